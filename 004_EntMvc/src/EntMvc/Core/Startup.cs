@@ -1,0 +1,41 @@
+using EntMvc.Core.Util;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Unity;
+using Utility.Core.MVC;
+using Utility.Core.Util;
+
+namespace EntMvc.Core
+{
+    /// <summary>
+    /// Point of Entry
+    /// </summary>
+    public class Startup
+    {
+        public Startup(IConfiguration configuration, IWebHostEnvironment env)
+        {
+            Configuration = configuration;
+            Env = env;
+        }
+
+        public IConfiguration Configuration { get; }
+        public IWebHostEnvironment Env { get; }
+
+        public void ConfigureServices(IServiceCollection services)
+        {
+            services.ConfigureServicesForMvc(Configuration, Env);
+        }
+
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil)
+        {
+            app.ConfigurePipelineForMvc(env, Configuration, mvcApplicationInitUtil, "ENT");
+        }
+
+        public void ConfigureContainer(IUnityContainer container)
+        {
+            Dependencies.ConfigureContainer(container);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using EntDataLayer.Standard.Dao;
+using EntDataLayer.Standard.Services.Impl;
+using EntServiceLayer.Standard.Service.ICommand;
+using EntServiceLayer.Standard.Service.IQuery;
+using GenDataLayer.Standard.Dao;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+using Utility.Standard.Util.Constants;
+
+namespace EntServiceLayer.Standard.Service.Impl.CommandService
+{
+    /// <summary>
+    /// Service class for Utility
+    /// </summary>
+    public class UtilityCommandService : IUtilityCommandService
+    {
+
+        /// <summary>
+        /// No dependencies or state, so the container can create it without arguments.
+        /// </summary>
+        public UtilityCommandService()
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using EntUICOutbound.Standard.Service.ICommand;
+using Utility.Standard.Util;
+using Utility.Standard.Util.Constants;
+using Utility.Standard.Vo.Enterprise;
+
+namespace EntUICOutbound.Standard.Service.Impl.CommandService
+{
+    /// <summary>
+    /// Has no members beyond the logger.
+    /// </summary>
+    internal class TitlePostPaymentCommandService : ITitlePostPaymentCommandService
+    {
+        AppLogger logger = new AppLogger(typeof(TitlePostPaymentCommandService));
+    }
+}

@@ -1,0 +1,19 @@
+namespace ExcelUtility.Workbook.Enums
+{
+    /// <summary>
+    /// Chooses how a column's cells are written; None and Default are separate values.
+    /// </summary>
+    public enum DataItemColumnDataType
+    {
+        None,
+        Default,
+        Amount,
+        Number,
+        NumberWithSeparater,
+        Rate,
+        RateWithSeparater,
+        Date,
+        DateTime
+    }
+
+}

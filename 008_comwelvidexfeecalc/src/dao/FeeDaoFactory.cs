@@ -1,0 +1,30 @@
+using System;
+using System.Data.SqlClient;
+using com.welvidex.feecalc.model;
+using com.welvidex.feecalc.util;
+using com.welvidex.feecalc.procedure;
+using com.welvidex.feecalc.exceptions;
+using com.welvidex.feecalc.engine;
+
+namespace com.welvidex.feecalc.dao
+{
+    public class FeeDaoFactory
+    {
+        /// <summary>
+        /// Created once on first request, then shared by every caller.
+        /// </summary>
+        private static MCSFeeDriverDAO mCSFeeDriverDAO;
+        public static MCSFeeDriverDAO getMCSFeeDriverDAO()
+        {
+            if (mCSFeeDriverDAO == null)
+            {
+                String className = ConfigManager.getProperty("fee-drivers", "mcs-fee-dao-impl");
+                // The configured type must be castable to MCSFeeDriverDAO, or this throws
+                // InvalidCastException; a null result leaves the field empty, so the lookup
+                // repeats next call.
+                mCSFeeDriverDAO = (MCSFeeDriverDAO)DynamicClass.getInstance(className);
+            }
+            return mCSFeeDriverDAO;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using com.welvidex.feecalc.busobj;
+using com.welvidex.feecalc.constants;
+using com.welvidex.feecalc.data;
+
+namespace com.welvidex.feecalc.juris.id
+{
+    /// <summary>
+    /// Takes all behavior from IxtavanFeeCalculator unchanged.
+    /// </summary>
+    public class IxtavanFeeCalculator01012000 : IxtavanFeeCalculator
+    { }
+}

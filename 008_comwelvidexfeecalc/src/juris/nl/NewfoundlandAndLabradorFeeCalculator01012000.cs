@@ -1,0 +1,16 @@
+using com.welvidex.feecalc;
+using com.welvidex.feecalc.busobj;
+using com.welvidex.feecalc.util;
+using com.welvidex.feecalc.dto;
+using com.welvidex.feecalc.exception;
+
+
+namespace com.welvidex.feecalc.juris.nl
+{
+	/// <summary>
+	/// Adds nothing, so it uses the base rules unchanged.
+	/// </summary>
+	public class NewfoundlandAndLabradorFeeCalculator01012000 : NewfoundlandAndLabradorFeeCalculator
+    {
+	}
+}

@@ -1,0 +1,13 @@
+using GenDataLayer.Standard.Locators;
+using GenServiceLayer.Standard.Service.Enterprise;
+
+namespace GenServiceLayer.Standard.Service.IQuery
+{
+    /// <summary>
+    /// Ends the current user session.
+    /// </summary>
+    public interface ISessionQueryService
+    {
+        void sessionAbandon();
+    }
+}

@@ -1,0 +1,121 @@
+using GenDataLayer.Standard.Dao;
+using GenServiceLayer.Standard.Service.ICommand;
+using System;
+using System.Collections.Generic;
+using Unity;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
+namespace GenServiceLayer.Standard.Service.Impl.CommandService
+{
+    /// <summary>
+    /// Command service that creates alerts and records their delivery results.
+    /// </summary>
+    public class AlertCommandService : IAlertCommandService
+    {
+        private static readonly AppLogger Applogger = new AppLogger(typeof(AlertCommandService));
+        private readonly AlertDao _AlertDao;
+        public AlertCommandService(AlertDao alertDao)
+        {
+            _AlertDao = alertDao;
+        }
+        /// <summary>
+        /// Takes a fresh alert id from the DAO and overwrites any id already on the DTO, so the
+        /// message rows inserted after it share the new id.
+        /// </summary>
+        public void insertAlertDto(AlertDto alertDto)
+        {
+            Applogger.debug("Entering AlertServiceImpl.insertAlertDto()");
+            try
+            {
+                var AlertUID = _AlertDao.getNewAlertID();
+                alertDto.AlertId = AlertUID;
+                _AlertDao.insertAlertDto(alertDto);
+
+                //to add alert message records
+                _AlertDao.insertAlertMessagesDto(alertDto);
+            }
+            catch (Exception ex)
+            {
+                Applogger.fatal("Exception in AlertServiceImpl.insertAlertDto():" + ex);
+                throw new Exception("Exception in AlertServiceImpl.insertAlertDto():" + ex.Message, ex);
+            }
+            Applogger.debug("Exiting AlertServiceImpl.insertAlertDto()");
+        }
+
+        /// <summary>
+        /// Same as insertAlertDto but inserts no alert message rows.
+        /// </summary>
+        public void insertAlertDtoForAnnouncement(AlertDto alertDto) 
+        {
+            Applogger.debug("Entering AlertServiceImpl.insertAlertDtoForAnnouncement()");
+            try
+            {
+                var AlertUID = _AlertDao.getNewAlertID();
+                alertDto.AlertId = AlertUID;
+                _AlertDao.insertAlertDto(alertDto);
+
+            }
+            catch (Exception ex)
+            {
+                Applogger.fatal("Exception in AlertServiceImpl.insertAlertDtoForAnnouncement():" + ex);
+                throw new Exception("Exception in AlertServiceImpl.insertAlertDtoForAnnouncement():" + ex.Message, ex);
+            }
+            Applogger.debug("Exiting AlertServiceImpl.insertAlertDto()");
+        }
+
+        public void updateAlertDto(AlertDto alertDto)
+        {
+            Applogger.debug("Entering AlertServiceImpl.updateAlertDto()");
+            try
+            {
+                _AlertDao.updateAlertDto(alertDto);
+            }
+            catch (Exception ex)
+            {
+                Applogger.fatal("Exception in AlertServiceImpl.updateAlertDto():" + ex);
+                throw new Exception("Exception in AlertServiceImpl.updateAlertDto():" + ex.Message, ex);
+            }
+            Applogger.debug("Exiting AlertServiceImpl.updateAlertDto()");
+        }
+
+        /// <summary>
+        /// Each response is matched to an alert by UID and its email, text and mobile results are
+        /// saved; an empty list does nothing, and a failure part way through leaves earlier alerts
+        /// already updated.
+        /// </summary>
+        public void updateAlertStatus(List<AlertResponseDto> alertResponseDtoList, SessionContext context)
+        {
+            Applogger.debug("Entering AlertServiceImpl.updateAlertStatus()");
+            try
+            {
+                foreach (AlertResponseDto obj in alertResponseDtoList)
+                {
+                    var AlertDTO = _AlertDao.GetAlertByAlertId(obj.UID);
+                    // Pass maps to "SENT", -1 to "CANC", anything else to "ERR"; the failure
+                    // message is cleared on pass.
+                    AlertDTO.EmailStatus = obj.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.EmailFailureMessage = obj.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.EMAIL_MESSAGE;
+                    // The cancelled check for text and mobile reads EMAIL_STATUS, so a -1 text or
+                    // mobile status alone still yields "ERR".
+                    AlertDTO.TextStatus = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.TextFailureMessage = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.TEXT_MESSAGE;
+                    AlertDTO.MobileStatus = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.MobileFailureMessage = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.MOBILE_MESSAGE;
+                    AlertDTO.LastUpdTs = System.DateTime.Now;
+                    AlertDTO.LastUpdUserid = context.UserId;
+                    AlertDTO.OfficeId = context.OfficeId;
+                    AlertDTO.WorkstationId = context.WorkstationId;
+
+                    _AlertDao.updateAlertDto(AlertDTO);
+
+                }
+            }
+            catch (Exception ex)
+            {
+                Applogger.fatal("Exception in AlertServiceImpl.updateAlertStatus():" + ex);
+                throw new Exception("Exception in AlertServiceImpl.updateAlertStatus():" + ex.Message, ex);
+            }
+            Applogger.debug("Exiting AlertServiceImpl.updateAlertStatus()");
+        }
+    }
+}

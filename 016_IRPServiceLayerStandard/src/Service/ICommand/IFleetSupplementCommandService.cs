@@ -1,0 +1,25 @@
+using System;
+using FeeAbstractClass.Standard.Abstract;
+using Utility.Standard.CustomException;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.IRP;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+using Utility.Standard.Vo.IRP;
+
+namespace IRPServiceLayer.Standard.Service.ICommand
+{
+    /// <summary>
+    /// Straight renewal for the supplement held in the session.
+    /// </summary>
+    public interface IFleetSupplementCommandService
+    {
+        /// <summary>
+        /// reinstatementInactiveDate defaults to DateTime.MinValue, which should be read as "not a
+        /// reinstatement".
+        /// </summary>
+        void straightRenewal(SessionContext irpSessionContext, string remoteAddr,
+                                   AppErrors errors,
+                                  SessionDocumentVo sessionDocumentVo, DateTime reinstatementInactiveDate = default(DateTime));
+    }
+}

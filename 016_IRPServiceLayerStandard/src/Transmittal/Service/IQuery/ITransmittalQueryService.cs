@@ -1,0 +1,15 @@
+using Utility.Standard.Dto.Transmittal;
+using Utility.Standard.Dto.IRP;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.Base;
+
+namespace IRPServiceLayer.Standard.Transmittal.Service.IQuery
+{
+    public interface ITransmittalQueryService
+    {
+        /// <summary>
+        /// Mileage rows belonging to the supplement given by the dto.
+        /// </summary>
+        MileageDto[] getMileageDetails(SupplementDto supplementDto);
+    }
+}

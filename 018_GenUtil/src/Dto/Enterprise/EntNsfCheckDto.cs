@@ -1,0 +1,22 @@
+using System;
+
+namespace GenUtil.Dto.Enterprise
+{
+    /// <summary>
+    /// Returned-cheque record built from auto-properties. CheckAmt is decimal, so cents are kept
+    /// exactly.
+    /// </summary>
+    public class EntNsfCheckDto
+    {
+        public int uid { get; set; }
+        public int CustUid { get; set; }
+        public int accNo { get; set; }
+        public decimal CheckAmt { get; set; }
+        public string CheckNo { get; set; }
+        public DateTime CheckDate { get; set; }
+        public DateTime lastUpdTs { get; set; }
+        public string lastUpdUserid { get; set; }
+        public string workStationId { get; set; }
+        public string officeId { get; set; }
+    }
+}

@@ -1,0 +1,70 @@
+#pragma warning disable 1591
+
+namespace AspNetCoreGeneratedDocument
+{
+    using System;
+    using System.Threading.Tasks;
+    using Microsoft.AspNetCore.Http;
+    using Microsoft.AspNetCore.Mvc;
+    using Microsoft.AspNetCore.Mvc.Rendering;
+    using Microsoft.AspNetCore.Mvc.ViewFeatures;
+    using Utility.Standard.Util;
+    using Utility.Standard.Util.Constants;
+    using Utility.Standard.Resources;
+    using Utility.Standard.Interface;
+    using Utility.Core.Models;
+    using Utility.Core.Util;
+    using IRPMvc.Core.Components.IrpMainTransTab;
+    using IRPMvc.Core.Components.IRPPVPageHeader;
+    using DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
+
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/ErrorCorrVehDetailsView.cshtml")]
+    [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
+    #nullable restore
+    internal sealed class Views_Vehicle_ErrorCorrVehDetailsView : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Vehicle.VehicleDetailsVM>
+    #nullable disable
+    {
+        #pragma warning disable 1998
+        public override async global::System.Threading.Tasks.Task ExecuteAsync()
+        {
+            ViewBag.Title = "VehicleDetails - " + AppResources.lblDefaultTitleIRP;
+            Layout = "~/Views/Shared/_IRPPageLayout.cshtml";
+            ViewBag.ViewPath = "~/views/Vehicle/VehicleDetailsVeiw.cshtml";
+            WriteLiteral("\r\n\r\n");
+            using (Html.BeginForm("ProcessRequest", "VEHICLE", new { pgIdx = DisplayPage.eERRORCORRVEHDETAILSVIEW }))
+            {
+                Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { pageIndex = DisplayPage.eVEHICLEDETAILSVEIW }));
+                await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
+                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new
+                {
+                    pageIndex = DisplayPage.ePROPERTIES,
+                    pageModel = new PageHeaderModel
+                    {
+                        PageDetail = AppResources.hdrVehicleDetails,
+                        isViewPage = true
+                    }
+                }));
+                Write(CelticGenericHtmlHelper.cValidationSummary(Html));
+                await Html.RenderPartialAsync("~/Views/Shared/PartialView/_VehicleDetailsViewPV.cshtml", Model);
+            }
+        }
+        #pragma warning restore 1998
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IHttpContextAccessor httpContextAccessor { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IUtilSettings utilSettings { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public GenServiceLayer.Standard.Interface.IServiceUtil _serviceUtil { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IModelExpressionProvider ModelExpressionProvider { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IUrlHelper Url { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IViewComponentHelper Component { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IJsonHelper Json { get; private set; } = default!;
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public global::Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<Utility.Core.Models.Vehicle.VehicleDetailsVM> Html { get; private set; } = default!;
+    }
+}
+#pragma warning restore 1591

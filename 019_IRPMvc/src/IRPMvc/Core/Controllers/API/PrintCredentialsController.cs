@@ -1,0 +1,57 @@
+using GenServiceLayer.Standard.Service.IQuery;
+using Microsoft.AspNetCore.Mvc;
+using System;
+using System.IO;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace IRPMvc.Core.Controllers.API
+{
+	[Route("api/PrintCredentials")]
+	[Controller]
+	public class PrintCredentialsController : ControllerBase
+	{
+		private readonly ISessionQueryService _iSessionQueryService;
+
+		public PrintCredentialsController(ISessionQueryService iSessionQueryService)
+		{
+			_iSessionQueryService = iSessionQueryService;
+		}
+		[HttpGet]
+		[Route("getPDFForPrinting")]
+		public GetPDFResponse getPDFForPrinting(string request)
+		{
+			GetPDFResponse response = new GetPDFResponse();
+			try
+			{
+				string path = request;
+				if (!System.IO.File.Exists(path))
+				{
+					response.ErrorCode = 2;
+					response.ErrorMessage = "File not found";
+					return response;
+				}
+				System.IO.FileInfo fileInfo = new System.IO.FileInfo(path);
+				using (System.IO.FileStream fileStream = fileInfo.OpenRead())
+				{
+					int bytesSize = System.Convert.ToInt32(fileStream.Length);
+
+					byte[] bytes = new byte[bytesSize];
+					fileStream.Read(bytes, 0, bytesSize);
+					fileStream.Close();
+
+					response.FileBase64 = System.Convert.ToBase64String(bytes);
+				}
+			}
+			catch (Exception e)
+			{
+				throw new Exception("Exception in PrintCredentialsActivityQueryService.getPDFForPrinting():" + e.Message, e);
+			}
+			finally
+			{
+				_iSessionQueryService.sessionAbandon();
+			}
+			return response;
+		}
+	}
+}

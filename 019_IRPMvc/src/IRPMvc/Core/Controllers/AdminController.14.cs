@@ -1,0 +1,9 @@
+namespace IRPMvc.Core.Controllers
+{
+    public partial class AdminController : BaseController
+    {
+       
+    }
+    
+
+}

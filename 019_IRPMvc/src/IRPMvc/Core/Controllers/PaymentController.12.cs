@@ -1,0 +1,6 @@
+namespace IRPMvc.Core.Controllers
+{
+    public partial class PaymentController : BaseController
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Data.Common;
+using System.Collections.Generic;
+using GenUtil.Dto.ODOW;
+using GenUtil.Dto.OO;
+using GenFWDataLayer.Helper;
+using PermitDataLayer.DBHelpers;
+
+
+
+namespace PermitServiceLayer.Service
+{
+    /// <summary>
+    /// The interface class for the DataService
+    /// </summary>
+    public interface ODSupplementFeeService
+    {
+        /// <summary>
+        /// Fees for one supplement, keyed like getSupplement.
+        /// </summary>
+        List<ODSuppFeeDto> getSupplementFeeList(Int32 accountNumber, String permitCd, Int16 permitCcyy, int seqNbr, Int16 supNbr, Int16 permitMm);
+    }
+}

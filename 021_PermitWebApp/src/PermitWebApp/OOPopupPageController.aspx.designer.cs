@@ -1,0 +1,7 @@
+namespace PermitWebApp
+{
+    public partial class OOPopupPageController
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Utility.Standard.Util
+{
+    public static class IdentityServer
+    {
+        public const string IdentityAuthorize = "IdentityAuthorize";
+    }
+}

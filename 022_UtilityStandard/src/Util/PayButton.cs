@@ -1,0 +1,11 @@
+namespace Utility.Standard.Util
+{
+    public enum PayButton
+    {
+        Proceed,
+        PayNow,
+        CreateNewCart,
+        UseExistingCart,
+        SaveAndQuit
+    }
+}

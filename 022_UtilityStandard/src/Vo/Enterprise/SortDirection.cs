@@ -1,0 +1,8 @@
+namespace Utility.Standard.Vo.Enterprise
+{
+    public enum SortDirection
+    {
+        Ascending
+        , Descending
+    }
+}

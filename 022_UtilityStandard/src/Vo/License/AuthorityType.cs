@@ -1,0 +1,10 @@
+namespace Utility.Standard.Vo.License
+{
+    public enum AuthorityType
+    {
+        Property
+        , HouseholdGoods
+        , Passenger
+        , Hazardous
+    }
+}

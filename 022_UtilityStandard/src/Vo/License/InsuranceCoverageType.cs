@@ -1,0 +1,14 @@
+namespace Utility.Standard.Vo.License
+{
+    public enum InsuranceCoverageType
+    {
+        Any
+        , InjuryOrDeath
+        , Accident
+        , PropertyDamage
+        , LossOrDamageToPropertyOnMotorVehicle
+        , LossOrDamageToOrAggregateOfLossesOrDamagesOfOrToProperty
+        , BP
+        , CA
+    }
+}

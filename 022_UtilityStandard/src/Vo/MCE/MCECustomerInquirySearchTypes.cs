@@ -1,0 +1,12 @@
+namespace Utility.Standard.Vo.MCE
+{
+    public enum MCECustomerInquirySearchTypes
+    {
+        /// <summary>
+        /// Explicit values so stored search types stay stable.
+        /// </summary>
+        TPID = 0
+        , USDOT = 1
+        , MCSID = 2        
+    }
+}

@@ -1,0 +1,10 @@
+namespace Utility.Standard.Vo
+{
+    public enum TreeNodeSelectAction
+    {
+        SelectExpand,
+        Select,
+        Expand,
+        None
+    }
+}

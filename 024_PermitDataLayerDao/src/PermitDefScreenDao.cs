@@ -1,0 +1,10 @@
+namespace PermitDataLayer.Dao
+{
+    /// <summary>
+    /// Stores screen definitions for permit types; insert is the only operation offered.
+    /// </summary>
+    public interface PermitDefScreenDao
+    {
+        void insertPermitDefScreen(PermitDefScreenDto permitDefScreenDto);
+    }
+}

@@ -1,0 +1,12 @@
+namespace PermitGenUtil.Util
+{
+    /// <summary>
+    /// Has no members. Constructing it has no effect.
+    /// </summary>
+    public class AHParameter
+    {
+        public AHParameter()
+        {
+        }
+    }
+}

@@ -1,0 +1,70 @@
+namespace RoutingUICOutbound.CustomerService {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="CustomerService.ICustomerService")]
+    public interface ICustomerService
+    {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustomerDto", ReplyAction="http://tempuri.org/ICustomerService/getMvCustomerDtoResponse")]
+        GenUtil.Dto.Enterprise.MvCustomerDto getMvCustomerDto(int can);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustIndividualDto", ReplyAction="http://tempuri.org/ICustomerService/getMvCustIndividualDtoResponse")]
+        GenUtil.Dto.Enterprise.MvCustIndividualDto getMvCustIndividualDto(int can);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustOrgDto", ReplyAction="http://tempuri.org/ICustomerService/getMvCustOrgDtoResponse")]
+        GenUtil.Dto.Enterprise.MvCustOrgDto getMvCustOrgDto(int can);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustomerDtoByTin", ReplyAction="http://tempuri.org/ICustomerService/getMvCustomerDtoByTinResponse")]
+        GenUtil.Dto.Enterprise.MvCustomerDto getMvCustomerDtoByTin(int tin);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustomerDtoByUsdot", ReplyAction="http://tempuri.org/ICustomerService/getMvCustomerDtoByUsdotResponse")]
+        GenUtil.Dto.Enterprise.MvCustomerDto getMvCustomerDtoByUsdot(int usdot);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustomerDtosByCustType", ReplyAction="http://tempuri.org/ICustomerService/getMvCustomerDtosByCustTypeResponse")]
+        System.Collections.Generic.List<GenUtil.Dto.Enterprise.MvCustomerDto> getMvCustomerDtosByCustType(string custType);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustomerDtobycvorParentRin", ReplyAction="http://tempuri.org/ICustomerService/getMvCustomerDtobycvorParentRinResponse")]
+        GenUtil.Dto.Enterprise.MvCustomerDto getMvCustomerDtobycvorParentRin(int parentRin);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMvCustAddrDtos", ReplyAction="http://tempuri.org/ICustomerService/getMvCustAddrDtosResponse")]
+        System.Collections.Generic.List<GenUtil.Dto.Enterprise.MvCustAddrDto> getMvCustAddrDtos(int can);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getEntClientDtoByCan", ReplyAction="http://tempuri.org/ICustomerService/getEntClientDtoByCanResponse")]
+        GenUtil.Dto.Enterprise.EntClientDto getEntClientDtoByCan(int can);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getCustomerByCvorOrAccountNoOrParentrinRin", ReplyAction="http://tempuri.org/ICustomerService/getCustomerByCvorOrAccountNoOrParentrinRinResponse")]
+        GenUtil.Dto.Enterprise.EntClientDto getCustomerByCvorOrAccountNoOrParentrinRin(int accountNo, int cvor, int parent_rin);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/UpdateClient", ReplyAction="http://tempuri.org/ICustomerService/UpdateClientResponse")]
+        void UpdateClient(GenUtil.Dto.Enterprise.EntClientDto entClientDto);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getClientStatus", ReplyAction="http://tempuri.org/ICustomerService/getClientStatusResponse")]
+        string getClientStatus(int can, GenUtil.Util.AppErrors mcsErrors);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/UpdateAccount", ReplyAction="http://tempuri.org/ICustomerService/UpdateAccountResponse")]
+        int UpdateAccount(GenUtil.Dto.Enterprise.EntClientDto entClientDto, GenUtil.Util.SessionContext irpContext);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getEntClientInfo", ReplyAction="http://tempuri.org/ICustomerService/getEntClientInfoResponse")]
+        System.Collections.Generic.List<GenUtil.Dto.Enterprise.EntClientDto> getEntClientInfo(System.Collections.Generic.List<int> clientIds);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/entClientDtoByClient_Type", ReplyAction="http://tempuri.org/ICustomerService/entClientDtoByClient_TypeResponse")]
+        System.Collections.Generic.List<GenUtil.Dto.Enterprise.EntClientDto> entClientDtoByClient_Type(string clientType);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getCustomerByCvorOrAccountNoOrbn", ReplyAction="http://tempuri.org/ICustomerService/getCustomerByCvorOrAccountNoOrbnResponse")]
+        GenUtil.Dto.Enterprise.EntClientDto getCustomerByCvorOrAccountNoOrbn(int accountNo, int cvor, int bn, int parentRin);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getSearchClientBYAccountNoOrNscNoOrCVOR", ReplyAction="http://tempuri.org/ICustomerService/getSearchClientBYAccountNoOrNscNoOrCVORResponse")]
+        GenUtil.Dto.Enterprise.EntClientDto getSearchClientBYAccountNoOrNscNoOrCVOR(int accountNo, string nscNo, int cvor);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getSearchClientBYAccountNoOrNscNoOrCVOROrLegalName", ReplyAction="http://tempuri.org/ICustomerService/getSearchClientBYAccountNoOrNscNoOrCVOROrLegalNameResponse")]
+        System.Collections.Generic.List<GenUtil.Dto.Enterprise.EntClientDto> getSearchClientBYAccountNoOrNscNoOrCVOROrLegalName(int accountNo, string nscNo, int cvor, string legalName);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMaxCan", ReplyAction="http://tempuri.org/ICustomerService/getMaxCanResponse")]
+        int getMaxCan(string userId);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getIrpAccountNbr", ReplyAction="http://tempuri.org/ICustomerService/getIrpAccountNbrResponse")]
+        int getIrpAccountNbr(int LegacyAccounNo);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICustomerService/getMcsClientAddByUid", ReplyAction="http://tempuri.org/ICustomerService/getMcsClientAddByUidResponse")]
+        GenUtil.Dto.Enterprise.EntClientAddressDto getMcsClientAddByUid(int uid);
+    }
+}

@@ -1,0 +1,30 @@
+namespace Utility.Core.Models
+{
+    /// <summary>
+    /// Same shape as IFTAHeaderVM and IRPHeaderVM. Changing one does not change the others.
+    /// </summary>
+    public class EntHeaderVM
+    {
+        #region Properties
+
+        public string WelvidexHeader { get; set; }
+        public string VersionNo { get; set; }
+
+        public string OfficeName { get; set; }
+
+        public string OfficeId { get; set; }
+
+        public string LoginName { get; set; }
+
+        /// <summary>
+        /// BusinessDay is already-formatted text. The flag controls its display separately.
+        /// </summary>
+        public bool ShowBusinessDay { get; set; }
+
+        public string BusinessDay { get; set; }
+
+        public bool ShowDMSLink { get; set; } 
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.AspNetCore.Http;
+
+using Utility.Core.Models.OO;
+using Utility.Core.Models.OO.Routing.Common;
+using Utility.Core.Util;
+
+namespace Utility.Core.Models.OO
+{
+    /// <summary>
+    /// Page header for the permit screens, with no members beyond the shared header model.
+    /// </summary>
+    public class OOPageHeaderModel : PageHeaderModel
+    {
+    }
+}

@@ -1,0 +1,117 @@
+namespace Utility.Core.Util
+{
+    /// <summary>
+    /// None is first and so equals 0, the default value of an uninitialised HelpModule field or
+    /// variable.
+    /// </summary>
+    public enum HelpModule
+    {
+        None,
+        Search,
+        Account,
+        Fleet,
+        Distance,
+        WeightGroup,
+        Vehicle,
+        Billing,
+        Payment,
+        Maintenance,
+        DoVehicle,
+        DoDistance,
+        UNDOVehicle,
+        IRPPayment,
+        Document,
+        Inquiry,
+        WIP,
+        IRPAdmin,
+        IRPReprint,
+        WebProcessing,
+        PrismSuspension,
+        VehicleMaintainance,
+        CHDataLoad,
+        Client,
+        Customer,
+        Prism,
+        Audit,
+        Jurisdiction,
+        Administrative,
+        EmailManagement,
+        Permit,
+        User,
+        Information,
+        Reports,
+
+        /// <summary>
+        /// Blank lines only group related modules visually. Numbering continues across them without
+        /// gaps.
+        /// </summary>
+        OPInventory,
+        OPInquiries,
+        OPReports,
+
+        FIOffice,
+        FICashDrawer,
+        FIReconciliation,
+        FIDeposit,
+        FIPayment,
+        FIRefund,
+        FIReprint,
+        FIEscrowBondDeposit,
+        FIBond,
+        FIReports,
+
+        UMUser,
+        UMRole,
+        UMLocation,
+        UMReports,
+
+        Temporary,
+        CorrespondenceManagement,
+        /// <summary>
+        /// This name is used exactly as spelled. Renaming it changes every reference and any lookup
+        /// done by name.
+        /// </summary>
+        RegostrationCode,
+        AccountInquiry,
+        General,
+        LoadDimension,
+        Restriction,
+        Verification,
+        Approval,
+        Transaction,
+        Other,
+        AdminFunctions,
+        ApplicationInquiry,
+        PermitInquiry,
+        ReprintFunctionality,
+        RouteEnvelope,
+        CreateMap,
+        Bridge,
+        IRPPERMITINQUIRY,
+        Credential,
+        InitPayment,
+        AuditTaxReturn,
+        TaxReturn,
+        AmendTaxReturn,
+        TemporaryDecal,
+        IFTAReprint,
+        PartialPayment,
+        CustomerInquiry,
+        JurisdictionInquiry,
+        TranslogInquiry,
+        RefundInquiry,
+        EscrowInquiry,
+        SegmentInquiry,
+        EnvelopeInquiry,
+        AdHoc,
+        ClientSupport,
+        SelfRegistration,
+        SelfRegistrationQueue,
+        CustomerAccount,
+        Announcement,
+        Update_Announcement,
+        RegistrationForm,
+        AuditProcess,
+        ThirdPartyAccesstoCustomerInformation,
+    }
+}
