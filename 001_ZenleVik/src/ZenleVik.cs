@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 
 namespace ZenleVik
 {
-    public class ZenleVik {
+    public partial class ZenleVik {
         static string defaultKey = "CelticDefaultKey";
         // key date = keyDate formatted as MMddyyyy
         // eg. if key date = 03/06/2007 (for "mm/dd/yyyy"), key date = 03062007

@@ -1,6 +1,5 @@
 using System.Net.Http.Headers;
 using System.Web;
-using ZenleVik.Core;
 using Unity;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;

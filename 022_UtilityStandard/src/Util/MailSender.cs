@@ -3,7 +3,6 @@ using MailKit.Security;
 using MimeKit;
 using System;
 using Utility.Standard;
-using Utility.Standard.Exceptions;
 
 namespace Utility.Standard.Util
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Utility.Standard.Exceptions;
 using Utility;
 using Utility.Standard.Vo.Routing;
 using System.Runtime.Serialization;

@@ -3,7 +3,7 @@
 
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 #endregion
 
 namespace Utility.Standard.DataLayer.Abstract

@@ -6,8 +6,7 @@ using System.Data;
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
 using System.Text;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Dto.ExceptionHandling;
+using static Utility.Standard.Util.Constants;
 #endregion
 
 namespace Utility.Standard.DataLayer.Abstract

@@ -1,10 +1,5 @@
-using Utility.Standard.Dto.Abstract;
 using System;
 using Utility.Standard.Util;
-using Utility.Standard.PlatformException;
-using Utility.Standard.Dao.Framework;
-using Utility.Standard.Dto.Attribute;
-using Utility.Standard.Dto.Enum;
 
 namespace Utility.Standard.Dto.Enterprise
 {

@@ -1,6 +1,5 @@
 using System;
 using Utility.Standard.Util;
-using Utility.Standard.Models.IFTA;
 
 namespace Utility.Standard.Dto.FTAX
 {

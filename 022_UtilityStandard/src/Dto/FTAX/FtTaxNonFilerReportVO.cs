@@ -1,5 +1,4 @@
 using Utility.Standard.Util;
-using Utility.Standard.Models.IFTA;
 
 namespace Utility.Standard.Dto.FTAX
 {

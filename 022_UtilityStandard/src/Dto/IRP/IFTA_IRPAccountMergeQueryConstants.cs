@@ -1,4 +1,4 @@
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace Utility.Standard.Dto.IRP
 {

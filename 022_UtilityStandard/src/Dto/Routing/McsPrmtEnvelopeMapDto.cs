@@ -1,6 +1,5 @@
 using System;
 
-using ZenleVik;
 
 using Utility.Standard.Util;
 

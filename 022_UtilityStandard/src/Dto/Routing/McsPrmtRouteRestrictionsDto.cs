@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 
-using ZenleVik;
 
 using Utility.Standard.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 
-using ZenleVik;
 
 using Utility.Standard.Util;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 

@@ -1,4 +1,3 @@
-using Utility.Standard.Vo.Common;
 using Utility.Standard.Dto.Enterprise;
 
 namespace Utility.Standard.Vo.Enterprise

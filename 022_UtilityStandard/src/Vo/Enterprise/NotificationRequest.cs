@@ -1,7 +1,4 @@
 using System.Runtime.Serialization;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Vo.Common;
-using Utility.Standard.Vo.Email;
 
 namespace Utility.Standard.Vo.Enterprise
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Utility.Standard.Vo.Common;
 
 namespace Utility.Standard.Vo.Enterprise
 {

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.Common;
 
 namespace Utility.Standard.Vo.Enterprise
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
-using Utility.Standard.Vo.Common;
 
 namespace Utility.Standard.Vo.Enterprise
 {

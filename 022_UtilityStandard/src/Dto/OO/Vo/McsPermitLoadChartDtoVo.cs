@@ -1,7 +1,6 @@
 using System;
 using Utility.Standard.Util;
 using Utility.Standard;
-using Utility.Standard.Exceptions;
 
 namespace Utility.Standard.Dto.OO.Vo
 	/// <summary>

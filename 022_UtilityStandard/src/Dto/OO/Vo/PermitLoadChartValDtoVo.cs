@@ -1,6 +1,5 @@
 using Utility.Standard.Util;
 using Utility.Standard;
-using Utility.Standard.Exceptions;
 
 
 namespace Utility.Standard.Dto.OO.Vo

@@ -1,4 +1,4 @@
-using Utility.Standard.Util.Constants.OO;
+using static Utility.Standard.Util.Constants.OO;
 
 namespace Utility.Standard.Dto.OO.Vo
 {

@@ -1,0 +1,225 @@
+using System;
+
+namespace Utility.Standard.Util
+{
+    /// <summary>
+    /// One message for the user: an error, a warning (IsError false), an information (IsInfo) or an
+    /// error the user may override (IsOverridable). AppErrors collects them; the pages show Message.
+    /// A message that comes from the message files carries its code in ErrorCode; a field message
+    /// carries the field's name in FieldName and its resource key in MessageKey.
+    /// </summary>
+    [Serializable]
+    public class AppError
+    {
+        private string errorCode;
+        private string fieldName;
+        private string message;
+        private string message2;
+        private string messageKey;
+        private bool _isError = true;
+        private bool _isInfo;
+        private bool _isKeySet;
+        private bool _isOverridable;
+        private bool _isInternal;
+
+        public AppError()
+        {
+        }
+
+        public AppError(string message)
+        {
+            this.message = message;
+        }
+
+        public AppError(string message, bool isError)
+        {
+            this.message = message;
+            this._isError = isError;
+        }
+
+        public AppError(string message, bool isError, bool isOverridable)
+        {
+            this.message = message;
+            this._isError = isError;
+            this._isOverridable = isOverridable;
+        }
+
+        public AppError(string message, bool isError, bool isOverridable, bool isInternal)
+            : this(string.Empty, message, isError, isOverridable, isInternal)
+        {
+        }
+
+        /// <summary>Field message: the field's name, the message and the message code.</summary>
+        public AppError(string fieldName, string message, string errorCode)
+        {
+            this.fieldName = fieldName;
+            this.message = message;
+            this.errorCode = errorCode;
+        }
+
+        /// <summary>Message from the message files: its code, its text, whether it stops the work and whether it may be overridden.</summary>
+        public AppError(string errorCode, string message, bool isError, bool isOverridable)
+        {
+            this.errorCode = errorCode;
+            this.message = message;
+            this._isError = isError;
+            this._isOverridable = isOverridable;
+        }
+
+        /// <summary>Field message with its resource key.</summary>
+        public AppError(string fieldName, string messageKey, string message, string errorCode)
+            : this(fieldName, messageKey, message, errorCode, true)
+        {
+        }
+
+        public AppError(string fieldName, string messageKey, string message, string errorCode, bool isError)
+        {
+            this.fieldName = fieldName;
+            this.MessageKey = messageKey;
+            this.message = message;
+            this.errorCode = errorCode;
+            this._isError = isError;
+        }
+
+        /// <summary>
+        /// Message from the message files raised for a user: only an internal user may override
+        /// an overridable message; for an external user it stays as it is raised.
+        /// </summary>
+        public AppError(string errorCode, string message, bool isError, bool isOverridable, bool isInternal)
+            : this(errorCode, message, isError, isOverridable, false, isInternal)
+        {
+        }
+
+        public AppError(string errorCode, string message, bool isError, bool isOverridable, bool isInfo, bool isInternal)
+        {
+            this.errorCode = errorCode;
+            this.message = message;
+            this._isError = isError;
+            this._isOverridable = isOverridable && isInternal;
+            this._isInfo = isInfo;
+            this._isInternal = isInternal;
+        }
+
+        /// <summary>Field message whose text is filled from args ({0}, {1}, ...) when args are given.</summary>
+        public AppError(string fieldName, string messageKey, string message, string errorCode, bool isError, string[] args)
+            : this(fieldName, messageKey, (args != null && args.Length > 0 && message != null) ? string.Format(message, args) : message, errorCode, isError)
+        {
+        }
+
+        public string ErrorCode
+        {
+            get { return errorCode; }
+            set { errorCode = value; }
+        }
+
+        public string FieldName
+        {
+            get { return fieldName; }
+            set { fieldName = value; }
+        }
+
+        public string Message
+        {
+            get { return message; }
+            set { message = value; }
+        }
+
+        public string Message2
+        {
+            get { return message2; }
+            set { message2 = value; }
+        }
+
+        /// <summary>Setting a key marks the error as keyed (IsKeySet).</summary>
+        public string MessageKey
+        {
+            get { return messageKey; }
+            set
+            {
+                messageKey = value;
+                _isKeySet = !string.IsNullOrEmpty(value);
+            }
+        }
+
+        public bool IsError
+        {
+            get { return _isError; }
+            set { _isError = value; }
+        }
+
+        public bool IsInfo
+        {
+            get { return _isInfo; }
+            set { _isInfo = value; }
+        }
+
+        public bool IsKeySet
+        {
+            get { return _isKeySet; }
+            set { _isKeySet = value; }
+        }
+
+        public bool IsOverridable
+        {
+            get { return _isOverridable; }
+            set { _isOverridable = value; }
+        }
+
+        public bool IsInternal
+        {
+            get { return _isInternal; }
+            set { _isInternal = value; }
+        }
+
+        public string AccountNo { get; set; }
+
+        public string Description { get; set; }
+
+        public string Value { get; set; }
+
+        public string getMessage()
+        {
+            return message;
+        }
+
+        public void setMessage(string message)
+        {
+            this.message = message;
+        }
+
+        public string getFieldName()
+        {
+            return fieldName;
+        }
+
+        public string getErrorCode()
+        {
+            return errorCode;
+        }
+
+        public string getMessageKey()
+        {
+            return messageKey;
+        }
+
+        public bool isError()
+        {
+            return _isError;
+        }
+
+        public bool isInfo()
+        {
+            return _isInfo;
+        }
+
+        public bool isOverridable()
+        {
+            return _isOverridable;
+        }
+
+        public override string ToString()
+        {
+            return message;
+        }
+    }
+}
