@@ -1,0 +1,31 @@
+using System;
+using Utility.Standard.Dto.IRP;
+
+namespace Utility.Standard.Dto.Errorcorrection
+{
+    /// <summary>
+    /// The registrant record of an error correction: the same columns as RegistrantDto, kept in the correction
+    /// tables under the correction's key CorUid.
+    /// </summary>
+    [Serializable]
+    public class CorrectionRegistrantDto : RegistrantDto
+    {
+        private int corUid;
+
+        public int CorUid
+        {
+            get { return corUid; }
+            set { corUid = value; }
+        }
+
+        public int getCorUid()
+        {
+            return corUid;
+        }
+
+        public void setCorUid(int corUid)
+        {
+            this.corUid = corUid;
+        }
+    }
+}
