@@ -1,4 +1,5 @@
     using System.Xml.Serialization;
+namespace Utility.Standard.Arts {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
@@ -92,3 +93,4 @@
             }
         }
     }
+}

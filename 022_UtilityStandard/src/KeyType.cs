@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Xml.Serialization;
+namespace Utility.Standard.Arts {
 
 [Serializable]
 [GeneratedCode("xsd", "4.0.30319.1")]
@@ -27,4 +28,13 @@ public enum KeyType
     RQ,
 
     SQ,
+
+    INQUIRY_VEH_VIN,
+
+    INQUIRY_VEH_VIN_DECAL,
+
+    INQUIRY_VEH_VIN_PLATE,
+
+    INQUIRY_VEH_VIN_EMPLOYER_NAME,
+}
 }

@@ -1,3 +1,4 @@
+namespace Utility.Standard.Arts {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -54,3 +55,4 @@
             }
         }
     }
+}
