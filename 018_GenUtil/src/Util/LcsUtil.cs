@@ -1,10 +1,10 @@
 using System;
 using GenUtil.Dto.LCS;
+using LcsEnums = GenUtil.Dto.LCS.LcsEnums;
 using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
 using System.Text;
-using GenUtil.Vo;
 namespace GenUtil.Util
 {
     /// <summary>

@@ -17,7 +17,6 @@ using System.Xml.Xsl;
 using System.Collections;
 using System.Text;
 using GenUtil.Util.OO;
-using GenUtil.Vo;
 
 namespace GenUtil.Util
 {

@@ -1,10 +1,3 @@
-using GenUtil.DbUtil.elc;
-using GenUtil.Irp;
-using GenUtil.NonIrp.Model;
-using GenUtil.NonIrp.Model.Favorite.Request;
-using GenUtil.NonIrp.Model.Print.ReportModel;
-using GenUtil.NonIrp.Model.Renewal.Request;
-using GenUtil.NonIrp.Model.Renewal.Response;
 
 namespace GenUtil.Util
 {

@@ -3,8 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Web;
-using GenUtil.Logger;
-using GenUtil.Exception;
+
 using GenUtil.Util.OO;
 using System.Xml;
 using System.Web.Configuration;

@@ -725,7 +725,7 @@ namespace GenUtil.Dto.OO
 		/// Returns the string containing the values of all the properties 
 		/// of ODLoadDimensionDto converted into string format
 		/// =========================================================================
-		public string getString()
+		public virtual string getString()
 		{
 			// String concatenation copies the growing string once per field. With 66 fields this
 			// cost stays small.

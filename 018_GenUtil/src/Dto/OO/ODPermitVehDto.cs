@@ -1,4 +1,3 @@
-using GenUtil.Dto.UserOptions;
 using GenUtil.Util;
 using System;
 

@@ -1,5 +1,3 @@
-using GenUtil.Dto.Title;
-using GenUtil.Card;
 using GenUtil.Util;
 using System;
 

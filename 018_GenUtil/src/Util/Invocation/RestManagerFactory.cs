@@ -1,4 +1,3 @@
-using GenUtil.Util.Interface;
 using System;
 using System.Collections.Generic;
 

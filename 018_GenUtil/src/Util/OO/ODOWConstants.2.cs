@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 
 namespace GenUtil.Util.OO
 {
-    public class ODOWConstants
+    public partial class ODOWConstants
     {
 
         /// <summary>

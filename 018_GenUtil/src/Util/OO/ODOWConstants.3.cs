@@ -1,4 +1,3 @@
-using GenUtil.MapServices;
 using System;
 using System.Collections.Generic;
 using System.Web;

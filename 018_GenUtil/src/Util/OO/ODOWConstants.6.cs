@@ -2,7 +2,7 @@ using System.Net.Http;
 
 namespace GenUtil.Util.OO
 {
-    public class ODOWConstants
+    public partial class ODOWConstants
     {
         public static class ErrorMessages
         {

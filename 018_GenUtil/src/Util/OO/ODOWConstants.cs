@@ -1,8 +1,5 @@
 using ZenleVik;
 using GenUtil.Util;
-using GenUtil.Util.BusLog;
-using GenUtil.Util.IRP;
-using GenUtil.Util.OO.IRP;
 using log4net;
 using System;
 using System.Collections.Generic;

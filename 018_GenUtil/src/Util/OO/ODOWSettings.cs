@@ -76,8 +76,8 @@ namespace GenUtil.Util.OO
         {
             get
             {
-                ConfigManager cmgr = new ConfigManager(Util.OO.ConfigManager.AppLevel.Permit, Util.OO.ConfigPropertiesKeys.CONFIG_FILE_NAME);
-                return cmgr.getProperty(Util.OO.ConfigPropertiesKeys.CONFIG, Util.OO.ConfigPropertiesKeys.OOConvertUserId);
+                ConfigManager cmgr = new ConfigManager(Util.ConfigManager.AppLevel.Permit, Util.ConfigPropertiesKeys.CONFIG_FILE_NAME);
+                return cmgr.getProperty(Util.ConfigPropertiesKeys.CONFIG, Util.ConfigPropertiesKeys.OOConvertUserId);
 
 
 
@@ -970,7 +970,7 @@ namespace GenUtil.Util.OO
         {
             get
             {
-                var cmgr = new ConfigManager(Util.OO.ConfigManager.AppLevel.Enterprise, "~/XML/", ConfigPropertiesKeys.EntConFigfileName);
+                var cmgr = new ConfigManager(Util.ConfigManager.AppLevel.Enterprise, "~/XML/", ConfigPropertiesKeys.EntConFigfileName);
 
                 return cmgr.getProperty(ConfigPropertiesKeys.OutPutFiles, ConfigPropertiesKeys.TemplateParentFolder);
             }
@@ -984,7 +984,7 @@ namespace GenUtil.Util.OO
         {
             get
             {
-                var cmgr = new ConfigManager(Util.OO.ConfigManager.AppLevel.Enterprise, "~/XML/", ConfigPropertiesKeys.EntConFigfileName);
+                var cmgr = new ConfigManager(Util.ConfigManager.AppLevel.Enterprise, "~/XML/", ConfigPropertiesKeys.EntConFigfileName);
                 return TemplateParentFolder + cmgr.getProperty(ConfigPropertiesKeys.OutPutFiles, ConfigPropertiesKeys.ReportTemplate);
             }
         }
@@ -997,7 +997,7 @@ namespace GenUtil.Util.OO
         {
             get
             {
-                var cmgr = new ConfigManager(Util.OO.ConfigManager.AppLevel.Enterprise, ConfigPropertiesKeys.CONFIG_FILE_NAME);
+                var cmgr = new ConfigManager(Util.ConfigManager.AppLevel.Enterprise, ConfigPropertiesKeys.CONFIG_FILE_NAME);
 
                 return TemplateParentFolder + cmgr.getProperty(ConfigPropertiesKeys.OutPutFiles, ConfigPropertiesKeys.EmailTemplate);
             }
@@ -1027,7 +1027,7 @@ namespace GenUtil.Util.OO
             {
                 var cmgr = new PermitConfigManager("~/XML/", PermitConfigPropertiesKeys.ODOW_CONFIG_FILE_NAME);
 
-                return TemplateParentFolder + cmgr.getProperty(Util.OO.ConfigPropertiesKeys.OutPutFiles, PermitConfigPropertiesKeys.AttachmentFiles);
+                return TemplateParentFolder + cmgr.getProperty(Util.ConfigPropertiesKeys.OutPutFiles, PermitConfigPropertiesKeys.AttachmentFiles);
             }
         }
 
@@ -1279,7 +1279,7 @@ namespace GenUtil.Util.OO
             {
                 var cmgr = new PermitConfigManager("~/XML/", PermitConfigPropertiesKeys.ODOW_CONFIG_FILE_NAME);
 
-                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.CELTIC_DEPARTMENT_OF);
+                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.WELVIDEX_DEPARTMENT_OF);
             }
         }
 
@@ -1289,7 +1289,7 @@ namespace GenUtil.Util.OO
             {
                 var cmgr = new PermitConfigManager("~/XML/", PermitConfigPropertiesKeys.ODOW_CONFIG_FILE_NAME);
 
-                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.CELTIC_HEADER2);
+                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.WELVIDEX_HEADER2);
             }
         }
 
@@ -1299,7 +1299,7 @@ namespace GenUtil.Util.OO
             {
                 var cmgr = new PermitConfigManager("~/XML/", PermitConfigPropertiesKeys.ODOW_CONFIG_FILE_NAME);
 
-                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.CELTIC_HEADER2_FR);
+                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.WELVIDEX_HEADER2_FR);
             }
         }
 
@@ -1329,7 +1329,7 @@ namespace GenUtil.Util.OO
             {
                 var cmgr = new PermitConfigManager("~/XML/", PermitConfigPropertiesKeys.ODOW_CONFIG_FILE_NAME);
 
-                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.CELTIC_HEADER3);
+                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.WELVIDEX_HEADER3);
             }
         }
 
@@ -1339,7 +1339,7 @@ namespace GenUtil.Util.OO
             {
                 var cmgr = new PermitConfigManager("~/XML/", PermitConfigPropertiesKeys.ODOW_CONFIG_FILE_NAME);
 
-                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.CELTIC_HEADER3_FR);
+                return cmgr.getProperty(PermitConfigPropertiesKeys.ODOWINVOICESETTING, PermitConfigPropertiesKeys.WELVIDEX_HEADER3_FR);
             }
         }
 
@@ -2057,9 +2057,9 @@ namespace GenUtil.Util.OO
         {
             get
             {
-                var cmgr = new ConfigManager(Util.OO.ConfigManager.AppLevel.Permit, Util.OO.ConfigPropertiesKeys.CONFIG_FILE_NAME);
+                var cmgr = new ConfigManager(Util.ConfigManager.AppLevel.Permit, Util.ConfigPropertiesKeys.CONFIG_FILE_NAME);
 
-                return CurrentDirectory + cmgr.getProperty(Util.OO.ConfigPropertiesKeys.OutPutFiles, Util.OO.ConfigPropertiesKeys.LedgerWebSummaryForOO);
+                return CurrentDirectory + cmgr.getProperty(Util.ConfigPropertiesKeys.OutPutFiles, Util.ConfigPropertiesKeys.LedgerWebSummaryForOO);
             }
         }
 

@@ -25,7 +25,9 @@ namespace GenUtil.Util.OO
 		/// </summary>
 		public class ReportSetting
 		{
-			private AHControlGroup ahControlGroup;
+			// The control group class (AHControlGroup) lives in 025 PermitGenUtil, above this part;
+			// the setting only carries it, so it is held as object.
+			private object ahControlGroup;
 
 			private string xmlFilePath;
 
@@ -41,7 +43,7 @@ namespace GenUtil.Util.OO
 			
 			public ReportSetting(){}
 
-			public AHControlGroup ControlGroup
+			public object ControlGroup
 			{
 			  get{ return ahControlGroup; }
 			  set{ ahControlGroup = value; }

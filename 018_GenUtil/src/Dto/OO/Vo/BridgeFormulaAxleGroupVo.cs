@@ -1,4 +1,4 @@
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using System;
 
 namespace GenUtil.Dto.OO.Vo

@@ -1,4 +1,4 @@
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 
 namespace GenUtil.Dto.OO.Vo
 {
