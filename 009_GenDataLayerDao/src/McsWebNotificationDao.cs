@@ -1,7 +1,6 @@
 using GenUtil.Util;
 using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Permit.Context;
 
 namespace GenDataLayer.Dao
 {

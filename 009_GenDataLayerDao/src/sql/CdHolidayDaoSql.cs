@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GenUtil.Util;
 using System.Data.Common;
-using GenUtil.Exception;
 using GenUtil.Dto.Enterprise;
 namespace GenDataLayer.Dao.Sql
 {

@@ -6,8 +6,6 @@ using GenDataLayer.Dao;
 using GenUtil.Util;
 
 using GenUtil.Dto.Enterprise;
-using GenDataLayer.Dao.Oracle.common;
-using GenDataLayer.Dao.Sql.common;
 
 
 namespace GenDataLayer.Dao.Sql

@@ -5,8 +5,6 @@ using System.Data.OleDb;
 using System.Data.Common;
 
 using GenUtil.Util;
-using GenUtil.Dba;
-using GenUtil.Dba.Resource;
 using GenUtil.Dto.Phoenix;
 namespace GenDataLayer.Dao.Sql
 {

@@ -1,7 +1,6 @@
 using GenUtil.Dto;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using GenUtil.Util.Email;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using GenUtil.Util;
 using GenUtil.Dto;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using System.Web;
 using System.Web.UI.WebControls;
 

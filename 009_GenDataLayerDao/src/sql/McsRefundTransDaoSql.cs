@@ -2160,7 +2160,7 @@ SELECT R.REFUND_M_CAD,
 
                 #region Query Selection Based on Types
 
-                DatabaseTypes type = ProviderName;
+                string type = ProviderName;
                 string REFUND_STATUS_IND_IN = string.Empty;
                 string REFUND_TYPE_IND_IN = string.Empty;
                 // The type checks below always overwrite this placeholder before it is used.

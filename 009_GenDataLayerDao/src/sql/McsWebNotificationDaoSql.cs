@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GenUtil.Util;
-using GenDataLayer.Dao.Ade;
 using System.Data.Common;
 using GenUtil.Dto;
 
