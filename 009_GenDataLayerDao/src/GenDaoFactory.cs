@@ -201,26 +201,6 @@ namespace GenDataLayer.Dao
 			return new UICMasterDaoSQL();
 		}
 
-		public static ExceptionLogsDao getExceptionLogsDao()
-		{
-			return new GenDataLayer.Dao.sql.ExceptionLogsDaoSql();
-		}
-
-		public static McsRefundTransDao getMcsRefundTransDao()
-		{
-			return new GenDataLayer.Dao.sql.McsRefundTransDaoSql();
-		}
-
-		public static EntDataLayer.dao.MvCustCrEscrowDao getMvCustCrEscrowDao()
-		{
-			return new EntDataLayer.dao.sql.MvCustCrEscrowDaoSql();
-		}
-
-		public static EntDataLayer.dao.MvInvPayDao getMvInvPayDao()
-		{
-			return new EntDataLayer.dao.sql.MvInvPayDaoSql();
-		}
-
 		
 	}
 }
