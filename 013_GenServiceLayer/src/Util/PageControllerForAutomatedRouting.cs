@@ -4,7 +4,6 @@ using System;
 using System.Web;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Util;
-using GenUtil.Util.Enterprise;
 using GenUtil.Util.OO;
 using GenUtil;
 using GenServiceLayer.service;

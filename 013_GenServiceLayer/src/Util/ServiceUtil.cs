@@ -8,10 +8,8 @@ using System.Web;
 using GenUtil.Dto.Enterprise;
 using GenServiceLayer.service;
 using System.Web.UI.WebControls;
-using GenServiceLayer.pojo;
 using GenServiceLayer;
 using System.Web.Caching;
-using GenUtil.Dto.ODOW;
 using System.Web.Security;
 
 

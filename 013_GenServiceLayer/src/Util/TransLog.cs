@@ -1,14 +1,9 @@
 using System;
 using GenUtil.Util;
-using GenDataLayer.Util;
 using GenDataLayer.Dao;
 using GenUtil;
 using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
-using GenDataLayer.Dao.Enterprise;
-using GenUtil.Dto.Move;
-using GenServiceLayer.Move.Dh;
-using GenServiceLayer.Enterprise.Cms;
 
 namespace GenServiceLayer.Util
 {

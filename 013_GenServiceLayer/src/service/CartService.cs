@@ -1,6 +1,5 @@
 using System;
 using GenUtil.Dto;
-using GenUtil.Exceptions;
 using GenUtil.Util;
 using GenUtil.Dto.vo;
 using GenUtil.Dto.Enterprise;

@@ -1,6 +1,5 @@
 using System;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Exceptions;
 
 namespace GenServiceLayer.service
 {

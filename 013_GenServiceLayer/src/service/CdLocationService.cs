@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Exceptions;
 
 namespace GenServiceLayer.service
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Exceptions;
 using GenUtil.Dto;
 using GenUtil.Util;
 using GenUtil.Dto.vo;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using GenUtil.Dto;
 using GenUtil.Dto.vo;
-using GenUtil.Exceptions;
 using GenUtil.Util;
 
 namespace GenServiceLayer.service

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using GenUtil.Dto;
 using GenUtil.Dto.vo;
-using GenUtil.Exceptions;
 using GenUtil.Util;
 using GenUtil.Dto.OO.Vo;
 

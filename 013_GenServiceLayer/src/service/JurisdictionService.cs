@@ -1,4 +1,3 @@
-using GenUtil.Exceptions;
 using GenUtil.Dto;
 
 

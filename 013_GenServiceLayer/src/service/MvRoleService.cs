@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GenUtil.Exceptions;
 using GenUtil.Dto.Enterprise;
 
 

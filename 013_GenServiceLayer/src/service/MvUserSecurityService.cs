@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GenUtil.Dto;
-using GenUtil.Exceptions;
 using GenUtil.Dto.Enterprise;
 
 namespace GenServiceLayer.service

@@ -76,7 +76,28 @@ namespace GenUtil.Util
             lblbtnProceedToolTip,
             lblbtnBackToolTip,
             EmailWithPdf,
-            lblMinutes
+            lblMinutes,
+            ACCOUNT,
+            VEHICLE_CARRRIER,
+            MultipleEmailDisplay,
+            Other,
+            btnBackTooltip,
+            btnCancelBillTooltip,
+            btnDoneTooltip,
+            btnHelpTooltip,
+            btnPreviousTooltip,
+            btnProceedTooltip,
+            btnQuitTooltip,
+            btnRefreshTooltip,
+            btnSubmitTooltip,
+            TOOLTIP_BACK_BUTTON,
+            TOOLTIP_CANCEL_BUTTON,
+            TOOLTIP_DONE_BUTTON,
+            TOOLTIP_HELP_BUTTON,
+            TOOLTIP_PROCEED_BUTTON,
+            TOOLTIP_QUIT_BUTTON,
+            TOOLTIP_REFRESH_BUTTON,
+            TOOLTIP_VIEW_HISTOIY_BUTTON
         }
 
         private static AppLogger logger = new AppLogger(typeof(AppUtil));

@@ -11,8 +11,9 @@ namespace GenUtil.Util
 {
     /// <summary>
     /// String, number and date helpers shared by every legacy part. Called statically
-    /// (StringUtil.isBlank(s)) and, for a few, as extension methods (s.equalsIgnoreCase(x),
-    /// dto.InvokeMethods(), paras.GiveStringOfParas()).
+    /// (StringUtil.isBlank(s), or isBlank(s) under "using static GenUtil.Util.StringUtil;") and,
+    /// for a few, as extension methods (s.equalsIgnoreCase(x), dto.InvokeMethods(),
+    /// paras.GiveStringOfParas()) through StringUtilExtensions.
     /// Dates on the screens are dd/MM/yyyy (DateToString) and dd/MM/yyyy hh:mm:ss tt
     /// (DateTimeToString); DateTime.MinValue stands for "no date" and shows as "".
     /// Conversions of a blank value give zero / DateTime.MinValue; other text that is not a
@@ -26,29 +27,29 @@ namespace GenUtil.Util
         #region blank / empty / trim
 
         /// <summary>True for null, "" and text of white space only.</summary>
-        public static bool isBlank(this string value)
+        public static bool isBlank(string value)
         {
             return value == null || value.Trim().Length == 0;
         }
 
-        public static bool isNotBlank(this string value)
+        public static bool isNotBlank(string value)
         {
             return !isBlank(value);
         }
 
         /// <summary>True for null and "" only (white space is not empty).</summary>
-        public static bool isEmpty(this string value)
+        public static bool isEmpty(string value)
         {
             return value == null || value.Length == 0;
         }
 
-        public static bool isNotEmpty(this string value)
+        public static bool isNotEmpty(string value)
         {
             return !isEmpty(value);
         }
 
         /// <summary>True for null or text that is empty once trimmed.</summary>
-        public static bool isEmptyTrim(this string value)
+        public static bool isEmptyTrim(string value)
         {
             return value == null || value.Trim().Length == 0;
         }
@@ -65,7 +66,7 @@ namespace GenUtil.Util
         }
 
         /// <summary>Trims; null gives "".</summary>
-        public static string trimToEmpty(this string value)
+        public static string trimToEmpty(string value)
         {
             return value == null ? string.Empty : value.Trim();
         }
@@ -105,7 +106,7 @@ namespace GenUtil.Util
         #region comparisons
 
         /// <summary>Case-insensitive equality; two nulls are equal, null and "" are not.</summary>
-        public static bool equalsIgnoreCase(this string value, string other)
+        public static bool equalsIgnoreCase(string value, string other)
         {
             if (value == null || other == null)
                 return value == null && other == null;
@@ -113,7 +114,7 @@ namespace GenUtil.Util
         }
 
         /// <summary>True when value equals (ignoring case) any of the others.</summary>
-        public static bool equalsIgnoreCaseOr(this string value, params string[] others)
+        public static bool equalsIgnoreCaseOr(string value, params string[] others)
         {
             if (others == null)
                 return false;
@@ -419,7 +420,7 @@ namespace GenUtil.Util
         /// The parameters of a call for a log line: "key-value#" per entry, a null value shows as
         /// "null".
         /// </summary>
-        public static string GiveStringOfParas<TKey, TValue>(this IDictionary<TKey, TValue> result)
+        public static string GiveStringOfParas<TKey, TValue>(IDictionary<TKey, TValue> result)
         {
             if (result == null)
                 return "null";
@@ -439,7 +440,7 @@ namespace GenUtil.Util
         /// (a simple value is shown as itself, a list as its items' count). A property whose
         /// getter throws shows the exception's type.
         /// </summary>
-        public static string InvokeMethods(this object obj)
+        public static string InvokeMethods(object obj)
         {
             if (obj == null)
                 return "null";
@@ -501,5 +502,63 @@ namespace GenUtil.Util
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// The extension-method forms of StringUtil (s.isBlank(), dto.InvokeMethods(), ...). They are
+    /// kept apart so that StringUtil's plain static methods stay callable by their bare names
+    /// under "using static".
+    /// </summary>
+    public static class StringUtilExtensions
+    {
+        public static bool isBlank(this string value)
+        {
+            return StringUtil.isBlank(value);
+        }
+
+        public static bool isNotBlank(this string value)
+        {
+            return StringUtil.isNotBlank(value);
+        }
+
+        public static bool isEmpty(this string value)
+        {
+            return StringUtil.isEmpty(value);
+        }
+
+        public static bool isNotEmpty(this string value)
+        {
+            return StringUtil.isNotEmpty(value);
+        }
+
+        public static bool isEmptyTrim(this string value)
+        {
+            return StringUtil.isEmptyTrim(value);
+        }
+
+        public static string trimToEmpty(this string value)
+        {
+            return StringUtil.trimToEmpty(value);
+        }
+
+        public static bool equalsIgnoreCase(this string value, string other)
+        {
+            return StringUtil.equalsIgnoreCase(value, other);
+        }
+
+        public static bool equalsIgnoreCaseOr(this string value, params string[] others)
+        {
+            return StringUtil.equalsIgnoreCaseOr(value, others);
+        }
+
+        public static string GiveStringOfParas<TKey, TValue>(this IDictionary<TKey, TValue> result)
+        {
+            return StringUtil.GiveStringOfParas(result);
+        }
+
+        public static string InvokeMethods(this object obj)
+        {
+            return StringUtil.InvokeMethods(obj);
+        }
     }
 }

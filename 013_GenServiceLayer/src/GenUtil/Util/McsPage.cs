@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Drawing;
 using System.Web.UI.WebControls;
-using Gen.Celtic.DataAccess.NameValueCollectionExtension;
 using GenDataLayer.Dao;
 using System.Globalization;
 

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Globalization;
 
 using GenDataLayer.Dao;
-using Gen.Celtic.DataAccess.NameValueCollectionExtension;
 using AjaxControlToolkit;
 
 namespace GenUtil.Util

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Web.UI.WebControls;
 
 using GenDataLayer.Dao;
-using Gen.Celtic.DataAccess.NameValueCollectionExtension;
 
 using AjaxControlToolkit;
 

@@ -4,6 +4,7 @@ using GenDataLayer.Dao;
 using GenUtil;
 using GenUtil.Dto;
 using GenUtil.Util;
+using GenServiceLayer.Util;
 
 namespace GenServiceLayer.service.Impl
 {

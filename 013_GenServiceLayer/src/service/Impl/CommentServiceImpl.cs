@@ -5,11 +5,9 @@ using System.Data;
 using System.Web.UI.WebControls;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
-using GenUtil.Dto.Rules;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenDataLayer.Dao.Sql;
-using GenDataLayer.Dao.Hibernate;
 using GenServiceLayer.Util;
 using System.Linq;
 #endregion Using Directives

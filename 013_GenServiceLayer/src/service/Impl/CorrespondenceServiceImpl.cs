@@ -6,11 +6,8 @@ using System.Data.SqlClient;
 
 
 using GenDataLayer.Dao.Sql;
-using GenDataLayer.Dao.OpenXml;
-using GenDataLayer.Dao.Hibernate;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
-using GenUtil.Dto.Rules;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Permit.Dto;

@@ -2,7 +2,6 @@ using GenDataLayer.Dao;
 using GenDataLayer.Dao.Sql;
 using GenUtil;
 using GenUtil.Dto.Phoenix;
-using GenUtil.Exceptions;
 using GenUtil.Util;
 using System;
 

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
-using GenUtil.Exceptions;
 using GenUtil.Util;
-using Map;
-using Patterns;
 
 namespace GenServiceLayer.service.Impl
 {

@@ -1,10 +1,7 @@
 using System;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
-using GenUtil.Exceptions;
 using GenUtil.Util;
-using Map;
-using Patterns;
 
 namespace GenServiceLayer.service.Impl
 {

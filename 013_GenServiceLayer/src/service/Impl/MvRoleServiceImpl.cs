@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Exceptions;
 using GenUtil.Util;
-using Map;
-using Patterns;
 
 
 namespace GenServiceLayer.service.Impl

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace GenUtil.Exceptions
+namespace GenUtil
 {
     /// <summary>
     /// Thrown by the service and data layers when a business operation fails; carries the
