@@ -95,6 +95,22 @@ namespace GenServiceLayer.Util
             return returnValue;
         }
         /// <summary>
+        /// The same query-string encryption under its other name (Welvidex = Celtic).
+        /// </summary>
+        public static String getWelvidexEncrypted(String value)
+        {
+            return getCelticEncrypted(value);
+        }
+
+        /// <summary>
+        /// The same query-string decryption under its other name (Welvidex = Celtic).
+        /// </summary>
+        public static String getWelvidexDecrypted(String value)
+        {
+            return getCelticDecrypted(value);
+        }
+
+        /// <summary>
         /// A blank input or a missing key row returns an empty string, never null.
         /// </summary>
         public static String getCelticDecrypted(String value)

@@ -26,6 +26,11 @@ namespace GenServiceLayer.Util
         static public string VEHICLE = "IVEH";
         static public string BLANK = " ";
         static public string SPECIAL_PERMIT = "SPMT"; 
+        // Table action and row image of a log row, as the callers' short names for Action.Update
+        // and ImageType.Before/After.
+        public const string UPDATE = Action.Update;
+        public const string BEFORE_ACTION = ImageType.Before;
+        public const string AFTER_ACTION = ImageType.After;
 
         /// <summary>
         /// Action

@@ -54,8 +54,8 @@ namespace GenUtil.Dto.Routing
 			LastUpdTs = mcsPermitSeasonalRestrictions.LastUpdTs;
 			LastUpdUserid = mcsPermitSeasonalRestrictions.LastUpdUserid;
 			Lrb = mcsPermitSeasonalRestrictions.Lrb;
-			MtoArea = mcsPermitSeasonalRestrictions.MtoArea;
-			MtoRegion = mcsPermitSeasonalRestrictions.MtoRegion;
+			JalrotorArea = mcsPermitSeasonalRestrictions.JalrotorArea;
+			JalrotorRegion = mcsPermitSeasonalRestrictions.JalrotorRegion;
 			Objectid = mcsPermitSeasonalRestrictions.Objectid;
 			Officeid = mcsPermitSeasonalRestrictions.Officeid;
             OfficialStreetName = mcsPermitSeasonalRestrictions.OfficialStreetName;
@@ -131,14 +131,15 @@ namespace GenUtil.Dto.Routing
 			set { lrb = value; }
 			get { return lrb; }
 		}
-		[DataMemberAttribute]
-		public string MtoArea
+		// The JALROTOR_AREA column; its wire name stays MtoArea for the routing service clients.
+		[DataMemberAttribute(Name = "MtoArea")]
+		public string JalrotorArea
 		{
 			set { mtoArea = value; }
 			get { return mtoArea; }
 		}
-		[DataMemberAttribute]
-		public string MtoRegion
+		[DataMemberAttribute(Name = "MtoRegion")]
+		public string JalrotorRegion
 		{
 			set { mtoRegion = value; }
 			get { return mtoRegion; }
@@ -252,8 +253,8 @@ namespace GenUtil.Dto.Routing
                 retValue = retValue + objCryptUtil.stringEncryption((LastUpdTs == DateTime.MinValue ? "" : StringUtil.DateTimeToString(LastUpdTs))) + "##";
                 retValue = retValue + objCryptUtil.stringEncryption((LastUpdUserid == null ? "" : LastUpdUserid.Trim())) + "##";
                 retValue = retValue + objCryptUtil.stringEncryption((Lrb == null ? "" : Lrb.Trim())) + "##";
-                retValue = retValue + objCryptUtil.stringEncryption((MtoArea == null ? "" : MtoArea.Trim())) + "##";
-                retValue = retValue + objCryptUtil.stringEncryption((MtoRegion == null ? "" : MtoRegion.Trim())) + "##";
+                retValue = retValue + objCryptUtil.stringEncryption((JalrotorArea == null ? "" : JalrotorArea.Trim())) + "##";
+                retValue = retValue + objCryptUtil.stringEncryption((JalrotorRegion == null ? "" : JalrotorRegion.Trim())) + "##";
                 retValue = retValue + objCryptUtil.stringEncryption(Convert.ToString(Objectid)) + "##";
                 retValue = retValue + objCryptUtil.stringEncryption((Officeid == null ? "" : Officeid.Trim())) + "##";
                 retValue = retValue + objCryptUtil.stringEncryption((OfficialStreetName == null ? "" : OfficialStreetName.Trim())) + "##";
@@ -306,8 +307,8 @@ namespace GenUtil.Dto.Routing
                 LastUpdTs = (strings[i++].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(strings[i - 1]));
                 LastUpdUserid = strings[i++];
                 Lrb = strings[i++];
-                MtoArea = strings[i++];
-                MtoRegion = strings[i++];
+                JalrotorArea = strings[i++];
+                JalrotorRegion = strings[i++];
                 Objectid = Convert.ToInt32(strings[i++]);
                 Officeid = strings[i++];
                 OfficialStreetName = strings[i++];

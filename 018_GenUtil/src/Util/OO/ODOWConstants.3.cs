@@ -24,6 +24,9 @@ namespace GenUtil.Util.OO
             public static string CANCEL_PERMIT = "CPT";
             public static string NEW_REQUEST = "VCE";
             public static string STALE_DATED = "ST";
+            public static string UPDATE_PERMIT = "UPDATE_PERMIT";
+            public static string BULK_HPT = "BULK_HPT";
+            public static string BULK_CPR = "BULK_CPR";
         }
 
         /// <summary>
