@@ -2308,7 +2308,7 @@ namespace GenUtil.Util
         {
             // Works without an HttpContext. "~/Reports/a.rpt" becomes the application root
             // followed by "\Reports\a.rpt".
-            return System.Web.HttpRuntime.AppDomainAppPath + fileName.Replace("~", string.Empty ).Replace('/', '\\');
+            return System.Web.HttpRuntime.AppDomainAppPath + fileName.Replace("~", string.Empty ).Replace('/', System.IO.Path.DirectorySeparatorChar);
         }
 
         /// <summary>

@@ -143,7 +143,7 @@ namespace GenUtil.Util
 
               XmlDocument document = new XmlDocument();
                     // Turns the "~/a/b.xml" form into a Windows path under the application root.
-                    document.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\'));
+                    document.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
             
             string searchProperty = propertyName;
             XmlNodeList nodeList = document.FirstChild.NextSibling.SelectNodes(scope);
@@ -200,7 +200,7 @@ namespace GenUtil.Util
                     // built second copy is cached. Changes to the returned dictionary do not reach
                     // the cache.
                     Dictionary<string, Dictionary<string, string>> configDictionary = getDictionaryForConfigFileAndEnvConfigFileCache(configFile, configFileForEnv);
-                    HttpContext.Current.Cache.Add(filename, getDictionaryForConfigFileAndEnvConfigFileCache(configFile, configFileForEnv), new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\')), System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, CacheItemPriority.Normal, delegate(String key, Object value, CacheItemRemovedReason reason) { return; });
+                    HttpContext.Current.Cache.Add(filename, getDictionaryForConfigFileAndEnvConfigFileCache(configFile, configFileForEnv), new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar)), System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, CacheItemPriority.Normal, delegate(String key, Object value, CacheItemRemovedReason reason) { return; });
 
                     return configDictionary;
                 }
@@ -214,7 +214,7 @@ namespace GenUtil.Util
                 }
                 else
                 {
-                    HttpRuntime.Cache.Add(filename, getdictionaryforConfigFileCache(filename), new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\')), System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, CacheItemPriority.Normal, delegate(String key, Object value, CacheItemRemovedReason reason) { return; });
+                    HttpRuntime.Cache.Add(filename, getdictionaryforConfigFileCache(filename), new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar)), System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, CacheItemPriority.Normal, delegate(String key, Object value, CacheItemRemovedReason reason) { return; });
 
                     return (Dictionary<string, Dictionary<string, string>>)HttpRuntime.Cache[filename];
                 }
@@ -290,7 +290,7 @@ namespace GenUtil.Util
 
            
 
-                    document.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\'));
+                    document.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
                 
                 XmlNodeList nodeList = document.FirstChild.NextSibling.ChildNodes;
 
@@ -379,7 +379,7 @@ namespace GenUtil.Util
 
              
 
-                    document.Load(HttpRuntime.AppDomainAppPath + CONFIG_IRP_FEE_FILE_PATH.Replace("~", string.Empty).Replace('/', '\\'));
+                    document.Load(HttpRuntime.AppDomainAppPath + CONFIG_IRP_FEE_FILE_PATH.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
                 
 
                 string searchProperty = propertyFileName;
@@ -433,7 +433,7 @@ namespace GenUtil.Util
                 XmlDocument document = new XmlDocument();
                 
 
-                    document.Load(HttpRuntime.AppDomainAppPath + (UtilSettings.FeeConfigFilePath + "config.xml").Replace("~", string.Empty).Replace('/', '\\'));
+                    document.Load(HttpRuntime.AppDomainAppPath + (UtilSettings.FeeConfigFilePath + "config.xml").Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
                 
 
                 string searchProperty = propertyName;

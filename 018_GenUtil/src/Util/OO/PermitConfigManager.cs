@@ -143,7 +143,7 @@ namespace GenUtil.Util.OO
 
                     // The dependency only watches the file named by filename, so editing the
                     // environment override file alone does not evict the cached entry.
-                    dep = new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\'));
+                    dep = new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
                     // Cache.Add keeps any entry another request added first, so concurrent first
                     // calls can each return their own fresh dictionary.
                     HttpContext.Current.Cache.Add(filename, getDictionaryForConfigFileAndEnvConfigFileCache(configFile, configFileForEnv), dep,
@@ -164,7 +164,7 @@ namespace GenUtil.Util.OO
                 {
                     CacheDependency dep;
 
-                    dep = new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\'));
+                    dep = new CacheDependency(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
                     HttpRuntime.Cache.Add(filename, getdictionaryforConfigFileCache(filename), dep,
                         Cache.NoAbsoluteExpiration, Cache.NoSlidingExpiration,
                         CacheItemPriority.Normal, (_, __, ___) =>
@@ -236,7 +236,7 @@ namespace GenUtil.Util.OO
             try
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', '\\'));
+                doc.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
 
                 // Every child of the root becomes a scope keyed by its element name, so two
                 // siblings with the same name throw on the duplicate Add.

@@ -1,0 +1,29 @@
+using GenUtil.Util;
+using Xunit;
+
+namespace Enterprise.Legacy.Tests.GenUtil
+{
+    public class CodecTests
+    {
+        [Fact]
+        public void Base64PairRoundTripsText()
+        {
+            string encoded = new Base64Encoder().getEncoded("pässword#1");
+            Assert.Equal("cMOkc3N3b3JkIzE=", encoded);
+            Assert.Equal("pässword#1", new Base64Decoder().GetDecoded(encoded));
+        }
+
+        [Fact]
+        public void DtoStringEscapesDelimitersAndSplitsOnDoubleHash()
+        {
+            DtoEncryptDecrypt encoder = new DtoEncryptDecrypt();
+            string whole = encoder.stringEncryption("a#b/c") + DtoMediator.DOUBLE_HASH
+                + StringUtil.stringEncryption(null) + DtoMediator.DOUBLE_HASH
+                + encoder.stringEncryption("x") + DtoMediator.DOUBLE_HASH;
+            Assert.Equal("a/#b//c####x##", whole);
+
+            string[] fields = new DtoEncryptDecrypt().stringDecryption(whole, 4);
+            Assert.Equal(new[] { "a#b/c", "", "x", "" }, fields);
+        }
+    }
+}
