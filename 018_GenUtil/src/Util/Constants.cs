@@ -32,12 +32,17 @@ namespace GenUtil.Util
             get { return UtilSettings.BaseJuris; }
         }
 
-        /// <summary>True when the settings name a demo jurisdiction (IsDemo = Y/true).</summary>
+        /// <summary>
+        /// True when the site runs as the demo jurisdiction: IsDemo = Y (or true) in the
+        /// "mcs/commonKeys" settings, beside BaseJuris.
+        /// </summary>
         public static bool IsDemo
         {
             get
             {
-                string value = System.Configuration.ConfigurationManager.AppSettings["IsDemo"];
+                System.Collections.Specialized.NameValueCollection settings =
+                    (System.Collections.Specialized.NameValueCollection)System.Configuration.ConfigurationManager.GetSection("mcs/commonKeys");
+                string value = settings == null ? null : settings["IsDemo"];
                 return StringUtil.equalsIgnoreCaseOr(StringUtil.trimToEmpty(value), YES, "TRUE");
             }
         }
