@@ -201,6 +201,22 @@ namespace GenUtil.Util
 
 
         /// <summary>
+        /// The number of messages held, as size().
+        /// </summary>
+        public int getCount()
+        {
+            return size();
+        }
+
+        /// <summary>
+        /// The messages held, or null when there are none (new or cleared).
+        /// </summary>
+        public AppError[] extractErrors()
+        {
+            return size() == 0 ? null : irpError;
+        }
+
+        /// <summary>
         /// This function will clear all the information is stored
         /// </summary>
         public void clear()

@@ -23,6 +23,7 @@ namespace GenUtil.Util
     {
         public static string getCvorInfo = "GETCVORINFO";
         public static string getRegistrantInfo = "GETREGISTRANTINFO";
+        public static string ApplicationStatus = "APPLICATIONSTATUS";
     }
     public static class Interface
     {
@@ -31,5 +32,8 @@ namespace GenUtil.Util
         /// the caller registers exactly.
         /// </summary>
         public static string VELLENO = "VELLENOService";
+
+        /// <summary>The permit application-status API offered to outside callers.</summary>
+        public static string OOAPI = "OOAPI";
     }
 }

@@ -97,7 +97,16 @@ namespace GenUtil.Util
             TOOLTIP_PROCEED_BUTTON,
             TOOLTIP_QUIT_BUTTON,
             TOOLTIP_REFRESH_BUTTON,
-            TOOLTIP_VIEW_HISTOIY_BUTTON
+            TOOLTIP_VIEW_HISTOIY_BUTTON,
+            ttlAllAxleGroupWtRatio,
+            ttlAllowGVW,
+            ttlBaseLengthW2,
+            ttlDistFromNearCOG,
+            ttlEccentricity,
+            ttlEquBendingMoment,
+            ttlLoadingSummary,
+            ttlResisSummary,
+            ttlValueForGVW
         }
 
         private static AppLogger logger = new AppLogger(typeof(AppUtil));

@@ -26,7 +26,7 @@ namespace GenUtil.Util
     {
         public enum AppLevel
         {
-            Enterprise ,IRP, Permit, APP
+            Enterprise ,IRP, Permit, APP, Web, eApplication
         }
         public string CONFIG_IRP_FILE_PATH = "~/Xml/";  // Path of the IRP Configuration File
         public string CONFIG_IRP_TXT_FILE_PATH = "~/Txt/";  // Path of the IRP Configuration used for text file

@@ -837,6 +837,26 @@ public class EmailVo : IEmailVo
         this.jalrotorContactNo_Fr = value;
     }
 
+    /// <summary>The same contact numbers under their other name (MTO = JALROTOR).</summary>
+    public string MTOContactNo
+    {
+        get { return jalrotorContactNo; }
+        set { jalrotorContactNo = value; }
+    }
+
+    public string MTOContactNo_Fr
+    {
+        get { return jalrotorContactNo_Fr; }
+        set { jalrotorContactNo_Fr = value; }
+    }
+
+    /// <summary>Route of a single-trip or project permit, as shown in the e-mail (HTML-encoded).</summary>
+    public string Origin { get; set; }
+
+    public string Destination { get; set; }
+
+    public string RouteVia { get; set; }
+
     private string allowableHeight;
     public string AllowableHeight
     {

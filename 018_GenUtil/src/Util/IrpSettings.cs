@@ -811,7 +811,7 @@ namespace GenUtil.Util
             }
             return appErr;
         }
-        public static AppError ApplicationMessages(string errorCode, string[] args)
+        public static AppError ApplicationMessages(string errorCode, params string[] args)
         {
             return ApplicationMessages("", errorCode, args);
         }

@@ -186,5 +186,14 @@ namespace GenUtil.Util
         {
             ext = value.Trim();
         }
-    }
+
+        /// <summary>"(905) 555-1234", with " x12" when there is an extension.</summary>
+        public string formatWithBracketNHyphen()
+        {
+            string formatted = "(" + firstNum + ") " + secNum + "-" + thrdNum;
+            if (!string.IsNullOrEmpty(ext) && ext.Trim().Length > 0)
+                formatted = formatted + " x" + ext.Trim();
+            return formatted;
+        }
+}
 }

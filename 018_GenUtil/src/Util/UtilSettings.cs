@@ -541,7 +541,7 @@ namespace GenUtil.Util
         /// <param name="entCode"></param>
         /// <param name="args">Column Name</param>
         /// <returns></returns>
-        public static AppError ApplicationMessages(string entCode, string[] args)
+        public static AppError ApplicationMessages(string entCode, params string[] args)
         {
             return ApplicationMessages("", entCode, args);
         }

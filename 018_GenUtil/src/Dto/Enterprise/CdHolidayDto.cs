@@ -193,5 +193,8 @@ namespace GenUtil.Dto.Enterprise
 				throw e;
 			}
 		}
-	}
+
+        /// <summary>Holiday code (HOL_CD), e.g. "C".</summary>
+        public string HolCd { get; set; }
+}
 }

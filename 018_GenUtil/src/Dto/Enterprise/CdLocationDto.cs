@@ -315,5 +315,14 @@ namespace GenUtil.Dto.Enterprise
             }
         }
         #endregion Methods
-    }
+
+        /// <summary>Y when the location is left out of read-only lists.</summary>
+        public string excludereadonly { get; set; } = string.Empty;
+
+        /// <summary>LocId as text, for matching against lists of location ids.</summary>
+        public string LocIdText
+        {
+            get { return LocId == null ? null : LocId.Trim(); }
+        }
+}
 }

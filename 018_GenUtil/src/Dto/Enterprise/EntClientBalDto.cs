@@ -180,5 +180,10 @@ namespace GenUtil.Dto.Enterprise
 				throw ex;
 			}
 		}
-	}
+
+        public void setDepositType(string value)
+        {
+            DepositType = value;
+        }
+}
 }

@@ -159,7 +159,26 @@ namespace GenUtil.Dto.OO
 			get{ return _LastUserId; }
 			set{ _LastUserId = value; }
 		}
-         
-    }//..End of Class CdQuaterDto
+
+		public string getQuaterNo()
+		{
+			return QuaterNo;
+		}
+
+		public int getReturnYear()
+		{
+			return ReturnYear;
+		}
+
+		public string getBeginMonthDay()
+		{
+			return BeginMonthDay;
+		}
+
+		public string getEndMonthDay()
+		{
+			return EndMonthDay;
+		}
+}//..End of Class CdQuaterDto
 
 }//..End of Namespace

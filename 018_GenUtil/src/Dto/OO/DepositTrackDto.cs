@@ -534,5 +534,41 @@ namespace GenUtil.Dto.OO
         {
             return false;
         }
-    }
+
+        /// <summary>
+        /// The permit side keeps one (Canadian) amount per column (DEPOSIT_M, OVERPAY_M); these
+        /// are the CAD amounts under those names.
+        /// </summary>
+        public decimal DepositM
+        {
+            get { return DepositMCad; }
+            set { DepositMCad = value; }
+        }
+
+        public decimal OverPayM
+        {
+            get { return OverPayMCad; }
+            set { OverPayMCad = value; }
+        }
+
+        public decimal getDepositM()
+        {
+            return DepositMCad;
+        }
+
+        public void setDepositM(decimal value)
+        {
+            DepositMCad = value;
+        }
+
+        public decimal getOverPayM()
+        {
+            return OverPayMCad;
+        }
+
+        public void setOverPayM(decimal value)
+        {
+            OverPayMCad = value;
+        }
+}
 }

@@ -218,5 +218,13 @@ namespace GenUtil.Dto.OO {
                 throw ex;
             }
         }
-    }
+
+        public string FormCode { get; set; }
+
+        public string PrintableF { get; set; }
+
+        public string AcceptableF { get; set; }
+
+        public string GenerateF { get; set; }
+}
 }

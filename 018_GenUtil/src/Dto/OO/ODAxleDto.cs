@@ -17,7 +17,12 @@ namespace GenUtil.Dto.OO
             Single = 0,
             Tandem = 1,
             Triple = 2,
-            Quad = 3
+            Quad = 3,
+            // The names the load dimension rules use.
+            SINGLE = Single,
+            TANDEM = Tandem,
+            TRIDEM = Triple,
+            BOGIE = 4
         };
 
         private int axleWeight;

@@ -72,5 +72,15 @@ namespace GenUtil.Dto.OO
                 throw e;
             }
         }
-    }
+
+        public int getSeqNo()
+        {
+            return SeqNo;
+        }
+
+        public void setSeqNo(int value)
+        {
+            SeqNo = value;
+        }
+}
 }

@@ -321,5 +321,23 @@ namespace GenUtil.Dto.OO
                 throw ex;
             }
         }
-    }
+
+        /// <summary>The fee type and amount under the names the billing pages use.</summary>
+        public String FeeType
+        {
+            get { return Adm_FeeType; }
+            set { Adm_FeeType = value; }
+        }
+
+        public Decimal FeeAmount
+        {
+            get { return Adm_FeeAmount; }
+            set { Adm_FeeAmount = value; }
+        }
+
+        public string FeeShortDescription { get; set; }
+
+        /// <summary>Fee code of the supplement performed (e.g. AM, HP, NF).</summary>
+        public string PerfFeeCd { get; set; }
+}
 }

@@ -2176,6 +2176,7 @@ namespace GenUtil.Dto.OO
             logger.debug("end - ODSupplementDto.setObject()");
         }//end of function
 
-
-    }//end of class
+        /// <summary>The sales tax paid on the supplement's fees (fees of type STX...).</summary>
+        public decimal TaxPaid { get; set; }
+}//end of class
 }

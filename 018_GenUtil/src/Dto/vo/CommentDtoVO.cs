@@ -212,5 +212,12 @@ namespace GenUtil.Dto.vo
             get { return officeId; }
             set {officeId=value; }
         }
-    }
+
+        /// <summary>The comment text under its short name.</summary>
+        public string Comment
+        {
+            get { return CommentTxt; }
+            set { CommentTxt = value; }
+        }
+}
 }

@@ -92,5 +92,9 @@ namespace GenUtil.Dto.OO.Vo
                 documentRefNo = value;
             }
         }
-    }
+
+        public string ReceivedF { get; set; }
+
+        public System.DateTime ReceivedDt { get; set; }
+}
 }
