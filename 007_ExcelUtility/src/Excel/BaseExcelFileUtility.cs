@@ -45,6 +45,17 @@ namespace ExcelUtility.Excel
             RateWithSeparater,
             Date,
             DateTime,
+            // The same formats under the names their callers use.
+            None = Default, NONE = Default, DEFAULT = Default, General = Default, GENERAL = Default, GeneralNoTab = Default,
+            Normal = Default, Standard = Default, Automatic = Default,
+            String = Default, STRING = Default, Text = Default, TEXT = Default, PlainText = Default, StringText = Default, SimpleText = Default,
+            Currency = Amount, CURRENCY = Amount, Dollar = Amount, Money = Amount,
+            NUMBER = Number, Numeric = Number, NumberInt = Number, Integer = Number, IntegerNoDecimal = Number, LONG = Number,
+            NumberFormat = NumberWithSeparater, No_decimals_separate_Number = NumberWithSeparater,
+            Decimal = Rate, DECIMAL = Rate, Decimal_2 = Rate, DEC_PTS = Rate, Number2 = Rate, NumberFormatF2 = Rate, TwoDecimalNumber = Rate,
+            TWO_DECIMAL = Rate, TWO_DECIMALS = Rate, FLOAT_TWO_DECIMAL = Rate, TWO_DECIMAL_ROUND_UP = Rate, AmountWithNoDollarSignTwoDecimal = Rate,
+            DATE = Date, DATEFORMAT = Date, MMDDYY_DateFormat = Date,
+            DATE_PLUSTIME = DateTime,
         }
 
         public enum CellBorder
@@ -64,7 +75,9 @@ namespace ExcelUtility.Excel
             TopBottomRight,
             TopBottomLeft,
             RightLeftTop,
-            RightLeftBottom
+            RightLeftBottom,
+            // The same borders under the names their callers use.
+            None = NoBorder, Allfour = All, Outline = All, bottomRight = BottomRight
         }
 
         public static class HAlign
@@ -365,7 +378,7 @@ namespace ExcelUtility.Excel
         /// </summary>
         public int getColumnWidth(int col)
         {
-            return sheet.GetColumnWidth(col);
+            return (int)sheet.GetColumnWidth(col);
         }
 
         /// <summary>

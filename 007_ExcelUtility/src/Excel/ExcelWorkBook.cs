@@ -19,8 +19,8 @@ namespace ExcelUtility.Excel
     public class ExcelWorkBook : WorkBookUI, IWorkBookIO
     {
         private IDateFormatter dateFormater;
-        public ExcelWorkBook(IDateFormatter dateFormater, string subject)
-            : base(subject)
+        public ExcelWorkBook(IDateFormatter dateFormater, string workbookName)
+            : base(workbookName)
         {
             this.dateFormater = dateFormater;
         }
@@ -518,11 +518,11 @@ namespace ExcelUtility.Excel
         private static BaseExcelFileUtility.CustomCellFormat GetCustomCellFormat(UI.Enums.HorizontalAlignment dataHAlignment, UI.Enums.VerticalAlignment dataVAlignment, Workbook.Enums.DataItemColumnDataType datatype, UI.Enums.CellBorder border, string dataFormat = "", bool wrapText = false)
         {
             // Each UI enum is mapped to the NPOI or utility enum by name, so both enums need
-            // members with matching names or Enum.Parse throws.
+            // members with matching names (case aside for the alignments) or Enum.Parse throws.
             BaseExcelFileUtility.CustomCellFormat cellFormat = new BaseExcelFileUtility.CustomCellFormat
             {
-                HAlignment = (NPOI.SS.UserModel.HorizontalAlignment)Enum.Parse(typeof(NPOI.SS.UserModel.HorizontalAlignment), dataHAlignment.ToString()),
-                VAlignment = (NPOI.SS.UserModel.VerticalAlignment)Enum.Parse(typeof(NPOI.SS.UserModel.VerticalAlignment), dataVAlignment.ToString()),
+                HAlignment = (NPOI.SS.UserModel.HorizontalAlignment)Enum.Parse(typeof(NPOI.SS.UserModel.HorizontalAlignment), dataHAlignment.ToString(), true),
+                VAlignment = (NPOI.SS.UserModel.VerticalAlignment)Enum.Parse(typeof(NPOI.SS.UserModel.VerticalAlignment), dataVAlignment.ToString(), true),
                 DataFormat = (BaseExcelFileUtility.CellDataFormat)Enum.Parse(typeof(BaseExcelFileUtility.CellDataFormat), datatype.ToString()),
                 Border = (BaseExcelFileUtility.CellBorder)Enum.Parse(typeof(BaseExcelFileUtility.CellBorder), border.ToString()),
                 CustomDataFormat = dataFormat,

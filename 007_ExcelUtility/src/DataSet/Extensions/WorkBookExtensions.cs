@@ -13,7 +13,6 @@ using ExcelUtility.Workbook.Enums;
 using ExcelUtility.UI.Interfaces;
 using System.Data;
 using ExcelUtility.DataSet.Extensions;
-using ExcelUtility.UI.Extensions;
 
 namespace ExcelUtility.DataSet.Extensions
 {
@@ -162,7 +161,7 @@ namespace ExcelUtility.DataSet.Extensions
             {
                 // A name not in the dataset gives a null table, which fails later when its columns
                 // are read.
-                workbook.DataTableToWorkSheet(input.WorksheetName,
+                var worksheet = workbook.DataTableToWorkSheet(input.WorksheetName,
                     input.RunDate,
                     input.MainHeader,
                     input.Subheader,
@@ -170,6 +169,9 @@ namespace ExcelUtility.DataSet.Extensions
                     input.DataTableColumnFilters,
                     input.DataTableColumnGroups,
                     input.DataTablesGroupByColumns);
+                worksheet.SearchParameters.AddRange(input.SearchParameteres);
+                worksheet.SearchParametersCellCount = input.SearchParametersCellCount;
+                worksheet.DataItems.ForEach(dataItem => ((DataItemUI)dataItem).AutoSizeColumn = input.AutoSizeColumn);
             }
         }
 

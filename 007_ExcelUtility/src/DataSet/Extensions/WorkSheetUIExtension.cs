@@ -11,7 +11,6 @@ using DataItemColumn = ExcelUtility.UI.DataItemColumnUI;
 using DataItem = ExcelUtility.UI.DataItemUI;
 using ExcelUtility.DataSet.Extensions;
 using ExcelUtility.UI.Enums;
-using ExcelUtility.UI.Extensions;
 
 namespace ExcelUtility.DataSet.Extensions
 {

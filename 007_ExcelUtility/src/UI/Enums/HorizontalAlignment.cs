@@ -19,6 +19,7 @@ namespace ExcelUtility.UI.Enums
         /// center aligment
         /// </summary>
         Center,
+        CENTER = Center,
         /// <summary>
         /// right alignment
         /// </summary>

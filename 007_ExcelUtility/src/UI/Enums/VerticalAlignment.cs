@@ -14,6 +14,7 @@ namespace ExcelUtility.UI.Enums
         /// top alignment
         /// </summary>
         Top,
+        TOP = Top,
         /// <summary>
         /// center aligment
         /// </summary>

@@ -1,6 +1,5 @@
 using ExcelUtility.UI.Enums;
 using WorkbookInterfaces = ExcelUtility.Workbook.Interfaces;
-using ExcelUtility.UI.Extensions;
 
 namespace ExcelUtility.UI.Interfaces
 {

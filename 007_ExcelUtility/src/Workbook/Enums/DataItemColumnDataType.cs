@@ -7,13 +7,15 @@ namespace ExcelUtility.Workbook.Enums
     {
         None,
         Default,
+        String = Default,
         Amount,
         Number,
         NumberWithSeparater,
         Rate,
         RateWithSeparater,
         Date,
-        DateTime
+        DateTime,
+        DATE_PLUSTIME = DateTime
     }
 
 }
