@@ -758,7 +758,10 @@ namespace ExcelUtility.Excel
         public CellRangeAddress mergeCell(int rowFrom, int colFrom, int rowTo, int colTo)
         {
             CellRangeAddress region = new CellRangeAddress(rowFrom, rowTo, colFrom, colTo);
-            sheet.AddMergedRegion(region);
+            // NPOI 2.7 rejects a merge of one cell (e.g. a header over one visible column); that
+            // cell is simply left unmerged.
+            if (region.NumberOfCells > 1)
+                sheet.AddMergedRegion(region);
 
             return region;
         }

@@ -204,5 +204,143 @@ namespace Enterprise.Tests.ExcelUtilityTests
             Assert.Equal("$#,##0.00", Format(book, Cell(ws, header + 3, 2)));
             Assert.Equal(28 * 256, ws.GetColumnWidth(0));
         }
+    
+
+        private static DataSet PermitData()
+        {
+            var data = new DataSet();
+            var table = data.Tables.Add("Permits");
+            table.Columns.Add("OFFICE", typeof(string));
+            table.Columns.Add("OS_COUNT", typeof(int));
+            table.Columns.Add("OS_FEE", typeof(decimal));
+            table.Columns.Add("TOTAL", typeof(int));
+            table.Rows.Add("North", 1, 25m, 1);
+            table.Rows.Add("South", 2, 50m, 2);
+            return data;
+        }
+
+        private static InputDataSetToWorkSheet PermitSheet(string groupBy) => new InputDataSetToWorkSheet
+        {
+            WorksheetName = "PERMITS",
+            DataTableNames = new List<string> { "Permits" },
+            DataTablesGroupByColumns = new List<string> { groupBy },
+        };
+
+        private static InputDataTableColumnFilter Column(string key) => new InputDataTableColumnFilter { ColumnKey = key, HeaderText = key };
+
+        [Fact]
+        public void GroupCaptionsSpanTheirColumnsAndLoneColumnsSpanAllHeaderRows()
+        {
+            var input = PermitSheet(string.Empty);
+            input.DataTableColumnGroups = new List<List<InputDataTableColumnGroup>>
+            {
+                new List<InputDataTableColumnGroup>
+                {
+                    new InputDataTableColumnGroup { Columns = new List<InputDataTableColumnFilter> { Column("OFFICE") } },
+                    new InputDataTableColumnGroup
+                    {
+                        HeaderText = "PERMITS",
+                        ColumnGroups = new List<InputDataTableColumnGroup>
+                        {
+                            new InputDataTableColumnGroup { HeaderText = "Oversize", Columns = new List<InputDataTableColumnFilter> { Column("OS_COUNT"), Column("OS_FEE") } },
+                            new InputDataTableColumnGroup { HeaderText = "ignored", Columns = new List<InputDataTableColumnFilter> { Column("TOTAL") } },
+                        }
+                    },
+                }
+            };
+            string path = NewPath();
+            WorkBookUIUtility.GetWorkBookUI(() => new ExcelWorkBook(new DateFormatter(true), "Permits"), PermitData(), new List<InputDataSetToWorkSheet> { input }).SaveFile(path);
+
+            var ws = Read(path).GetSheet("PERMITS");
+            var merged = Enumerable.Range(0, ws.NumMergedRegions).Select(i => ws.GetMergedRegion(i).FormatAsString()).ToList();
+            // The header takes rows 7-9 (1-based): a caption row per group level, then the columns.
+            Assert.Equal("PERMITS", Cell(ws, 6, 1).StringCellValue);
+            Assert.Contains("B7:D7", merged);
+            Assert.Equal("Oversize", Cell(ws, 7, 1).StringCellValue);
+            Assert.Contains("B8:C8", merged);
+            Assert.Equal(new[] { "OS_COUNT", "OS_FEE" }, new[] { Cell(ws, 8, 1).StringCellValue, Cell(ws, 8, 2).StringCellValue });
+            Assert.Equal("OFFICE", Cell(ws, 6, 0).StringCellValue);
+            Assert.Contains("A7:A9", merged);
+            Assert.Equal("TOTAL", Cell(ws, 7, 3).StringCellValue);
+            Assert.Contains("D8:D9", merged);
+            Assert.DoesNotContain(Enumerable.Range(6, 3).SelectMany(r => ws.GetRow(r).Cells), c => c.CellType == CellType.String && c.StringCellValue == "ignored");
+            Assert.Equal("North", Cell(ws, 9, 0).StringCellValue);
+            Assert.Equal(25, Cell(ws, 9, 2).NumericCellValue);
+        }
+
+        [Fact]
+        public void GroupByColumnIsLeftOutOfTheTableAndHeadsEachGroup()
+        {
+            var input = PermitSheet("office");
+            input.DataTableColumnFilters = new List<List<InputDataTableColumnFilter>> { new List<InputDataTableColumnFilter> { Column("OFFICE"), Column("TOTAL") } };
+            string path = NewPath();
+            WorkBookUIUtility.GetWorkBookUI(() => new ExcelWorkBook(new DateFormatter(true), "Permits"), PermitData(), new List<InputDataSetToWorkSheet> { input }).SaveFile(path);
+
+            var ws = Read(path).GetSheet("PERMITS");
+            Assert.Equal("OFFICE:", Cell(ws, 6, 0).StringCellValue);
+            Assert.Equal("North", Cell(ws, 6, 1).StringCellValue);
+            Assert.Equal("TOTAL", Cell(ws, 8, 0).StringCellValue);
+            Assert.Null(Cell(ws, 8, 1));
+            Assert.Equal(1, Cell(ws, 9, 0).NumericCellValue);
+            Assert.Equal("South", Cell(ws, 13, 1).StringCellValue);
+            Assert.Equal(2, Cell(ws, 16, 0).NumericCellValue);
+        }
+
+        [Fact]
+        public void ColumnKeysMissingFromTheTableAreRejectedByName()
+        {
+            var input = PermitSheet(string.Empty);
+            input.DataTableColumnFilters = new List<List<InputDataTableColumnFilter>> { new List<InputDataTableColumnFilter> { Column("OFFICE"), Column("REGION"), Column("ZONE") } };
+
+            var error = Assert.Throws<ArgumentException>(() => WorkBookUIUtility.GetWorkBookUI(() => new ExcelWorkBook(new DateFormatter(true), "Permits"), PermitData(), new List<InputDataSetToWorkSheet> { input }));
+            Assert.Contains("REGION,ZONE", error.Message);
+        }
+
+        [Fact]
+        public void SaveFileDoesNotOverwriteAnExistingFile()
+        {
+            var input = PermitSheet(string.Empty);
+            input.DataTableColumnFilters = new List<List<InputDataTableColumnFilter>> { new List<InputDataTableColumnFilter> { Column("OFFICE") } };
+            var workbook = WorkBookUIUtility.GetWorkBookUI(() => new ExcelWorkBook(new DateFormatter(true), "Permits"), PermitData(), new List<InputDataSetToWorkSheet> { input });
+            string path = NewPath();
+            File.WriteAllText(path, "earlier report");
+
+            Assert.Throws<IOException>(() => workbook.SaveFile(path));
+            Assert.Equal("earlier report", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void LastRowFooterCannotBeCombinedWithAFooterFormula()
+        {
+            var input = PermitSheet(string.Empty);
+            input.DataTableColumnFilters = new List<List<InputDataTableColumnFilter>> { new List<InputDataTableColumnFilter> { Column("OFFICE"), new InputDataTableColumnFilter { ColumnKey = "TOTAL", FooterFormula = DataItemFooterFormula.Sum } } };
+            var workbook = WorkBookUIUtility.GetWorkBookUI(() => new ExcelWorkBook(new DateFormatter(true), "Permits"), PermitData(), new List<InputDataSetToWorkSheet> { input });
+            workbook[0][0].IsLastRowFooter = true;
+            string path = NewPath();
+
+            Assert.Throws<ArgumentException>(() => workbook.SaveFile(path));
+            Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void CellsWithTheSameFontAndFormatShareOneStyle()
+        {
+            var excel = new ExcelFileUtility(new DateFormatter(true), "Styles");
+            excel.InitializeSheet("S");
+            var format = new BaseExcelFileUtility.CustomCellFormat { DataFormat = BaseExcelFileUtility.CellDataFormat.TEXT, Border = BaseExcelFileUtility.CellBorder.Allfour };
+            excel.getCell(0, 0);
+            excel.setCellStyle(new BaseExcelFileUtility.CustomFont { Bold = true }, format);
+            excel.getCell(0, 1);
+            excel.setCellStyle(new BaseExcelFileUtility.CustomFont { Bold = true }, format);
+            excel.getCell(0, 2);
+            excel.setCellStyle(new BaseExcelFileUtility.CustomFont { Bold = false }, format);
+            string path = NewPath();
+            excel.saveFile(path);
+
+            var ws = Read(path).GetSheet("S");
+            Assert.Equal(Cell(ws, 0, 0).CellStyle.Index, Cell(ws, 0, 1).CellStyle.Index);
+            Assert.NotEqual(Cell(ws, 0, 0).CellStyle.Index, Cell(ws, 0, 2).CellStyle.Index);
+            Assert.Equal(BorderStyle.Thin, Cell(ws, 0, 1).CellStyle.BorderLeft);
+        }
     }
 }
