@@ -1415,7 +1415,7 @@ namespace com.welvidex.feecalc
 
         //Added in 5.0-MCS-20
 
-        public FeeResponse calculateExitTaxOBDEVAN(FeeRequest feeRequest, List<VehicleFee> vehicleFeeList, ref decimal fee1, ref decimal fee2, ref decimal fee3)
+        public FeeResponse calculateExitTaxICBC(FeeRequest feeRequest, List<VehicleFee> vehicleFeeList, ref decimal fee1, ref decimal fee2, ref decimal fee3)
         {
             logger.Debug("ENTRY");
 
@@ -1488,7 +1488,7 @@ namespace com.welvidex.feecalc
             fleetFeeRequest.setVehicleFeeList(vehicleFeeList);
             fleetFeeRequest.setWeightGroup(weightGroup);
             logger.Debug("FleetFeeRequest = " + (fleetFeeRequest == null ? null : fleetFeeRequest.ToString()));
-            fleetFeeResponse = feeProcessor.calculateExitTaxOBDEVAN(fleetFeeRequest, ref fee1, ref fee2, ref fee3);
+            fleetFeeResponse = feeProcessor.calculateExitTaxICBC(fleetFeeRequest, ref fee1, ref fee2, ref fee3);
 
             // The query is ended only when the processor reports no errors.
             if ((null != fleetFeeResponse) && fleetFeeResponse.hasErrorResponse())

@@ -328,6 +328,19 @@ namespace com.welvidex.feecalc
         }
 
         /// <summary>
+        /// The form some calculators call: axles and years in service as double (whole numbers,
+        /// passed on as int) and the prorated flag optional.
+        /// </summary>
+        protected double getFeeRate(String jurisdiction, String feeType,
+            String vehicleType, double axels, String carrierType,
+            String commadityClass, double yearsInService, String effectiveDate,
+            int vehicleWeight, int months, bool isProratedFee = true)
+        {
+            return getFeeRate(jurisdiction, feeType, vehicleType, (int)axels, carrierType,
+                commadityClass, (int)yearsInService, effectiveDate, vehicleWeight, months, isProratedFee);
+        }
+
+        /// <summary>
         /// Get admin fees
         /// </summary>
         protected Dictionary<String, decimal> getAdminFees(List<String> adminFeeTypes,

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using com.welvidex.feecalc.datatypes;
 
 namespace com.welvidex.feecalc.busobj
 {

@@ -45,6 +45,12 @@ namespace com.welvidex.feecalc.constants
 		/// </summary>
 		public static String Extension = "EXT";
 		public static String FE = "FE";
+		/// <summary>
+		/// Z and TRUE fill the zero and the prorated-flag places of a rate key shown in the hand
+		/// calculation (as in StaggeredFeeRequest.getKey).
+		/// </summary>
+		public static String Z = "0";
+		public static String TRUE = "True";
 		
 	    /// <summary>
 	    /// The codes below follow the same exact-match rule, including the three-letter FP codes.

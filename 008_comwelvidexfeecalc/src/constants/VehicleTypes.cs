@@ -17,6 +17,7 @@ namespace com.welvidex.feecalc.constants
 		public static String TR = "TR" ;
 		public static String RT = "RT" ;
 		public static String BS = "BS" ;
+		public static String BR = "BR" ;
 		/// <summary>
 		/// LIGHT_TRUCK and TK both hold "TK", so either field matches the same stored code.
 		/// </summary>

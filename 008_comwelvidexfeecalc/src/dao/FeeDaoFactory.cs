@@ -1,10 +1,6 @@
 using System;
 using System.Data.SqlClient;
-using com.welvidex.feecalc.model;
 using com.welvidex.feecalc.util;
-using com.welvidex.feecalc.procedure;
-using com.welvidex.feecalc.exceptions;
-using com.welvidex.feecalc.engine;
 
 namespace com.welvidex.feecalc.dao
 {

@@ -6,7 +6,6 @@ using System.Text;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.log;
-using com.welvidex.feecalc.settings;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.dao

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.dao.impl;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.log;
 using Fees.com.welvidex.feecalc.busobj;

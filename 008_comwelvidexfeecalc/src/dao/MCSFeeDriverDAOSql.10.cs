@@ -6,9 +6,7 @@ using System.Data;
 using System.Data.Common;
 
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.busrules;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;
 

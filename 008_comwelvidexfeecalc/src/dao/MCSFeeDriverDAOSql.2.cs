@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.dto;
-using log4net;
 using System.Data.Common;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.constants;
@@ -13,7 +11,7 @@ namespace com.welvidex.feecalc.dao
     /// Holds the SQL text and procedure names for fee calculation. The statements use named
     /// parameters, and callers must bind every name a statement contains.
     /// </summary>
-    public class MCSFeeDriverDAOSql : BasicDao, MCSFeeDriverDAO
+    public partial class MCSFeeDriverDAOSql : BasicDao, MCSFeeDriverDAO
     {
 
         /// <summary>
@@ -39,12 +37,12 @@ namespace com.welvidex.feecalc.dao
         /// </summary>
         private static readonly String INSERTVEHICLEBASEFEE = BasicDao.SCHEMA_TRANS + ".INSERTVEHICLEBASEFEE";
         private static readonly String FLEET_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETFLEETFEE";
-        private static readonly String OLD_FLEET_INFO_CHC = BasicDao.SCHEMA_TRANS + ".GETOLDFLEETFEE_CHC";
-        private static readonly String WEIGHT_GROUP_INFO = BasicDao.SCHEMA_TRANS + ".GETALLWGTGROUP";
-        private static readonly String OLD_WEIGHT_GROUP_INFO_AUDIT = BasicDao.SCHEMA_TRANS + ".GET_OLD_ALLWGTGROUP_AUDIT";
+        protected static readonly String OLD_FLEET_INFO_CHC = BasicDao.SCHEMA_TRANS + ".GETOLDFLEETFEE_CHC";
+        protected static readonly String WEIGHT_GROUP_INFO = BasicDao.SCHEMA_TRANS + ".GETALLWGTGROUP";
+        protected static readonly String OLD_WEIGHT_GROUP_INFO_AUDIT = BasicDao.SCHEMA_TRANS + ".GET_OLD_ALLWGTGROUP_AUDIT";
         private static readonly String JURISDICTION_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETJURISFEE";
         private static readonly String ADJ_JURISDICTION_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETJURISFEE_ADJ";
-        private static readonly String VEHICLE_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEH_FEE_REC";
+        protected static readonly String VEHICLE_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEH_FEE_REC";
         private static readonly String VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES";
         private static readonly String ADJ_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES_ADJ";
         private static readonly String FTF_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES_FTF";
@@ -54,7 +52,7 @@ namespace com.welvidex.feecalc.dao
         private static readonly String OLD_FLEET_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETOLDFLEETFEE";
         private static readonly String OLD_WEIGHT_GROUP_NBR = BasicDao.SCHEMA_TRANS + ".GETWGTGRPNBR";
         private static readonly String OLD_SUP_EFFDT_FOR_WGTCHG = BasicDao.SCHEMA_TRANS + ".GETOLDSUPEFFDT";
-        private static readonly String OLD_WEIGHT_GROUP_FOR_WGTCHG = BasicDao.SCHEMA_TRANS + ".GETOLDWEIGHT";
+        protected static readonly String OLD_WEIGHT_GROUP_FOR_WGTCHG = BasicDao.SCHEMA_TRANS + ".GETOLDWEIGHT";
         private static readonly String SUP_TYPE_GETINFO = BasicDao.SCHEMA_TRANS + ".GETSUPTYPE";
         private static readonly String GETHANDCALC_INFO = BasicDao.SCHEMA_TRANS + ".GETHANDCALC_INFO";
         private static readonly String GETHNDCLCJVINFO = BasicDao.SCHEMA_TRANS + ".GETHNDCLCJVINFO";
@@ -74,7 +72,7 @@ namespace com.welvidex.feecalc.dao
         /// </summary>
         private static readonly String NVFACPRICEQUERY = @"SELECT FACTORY_M AS NV_FACTORY_PRICE FROM  " + BasicDao.SCHEMA_CD + ".MCS_IR_NEW_FACTORY_PRICE WHERE BODY_STYLE = @BODY_STYLE AND VEH_CCYY = @VEH_CCYY AND AXLES = @AXLES ";
 
-        private static readonly String INSERTVEHICLEFEE = BasicDao.SCHEMA_TRANS + ".INSERTVEHICLEFEE";
+        protected static readonly String INSERTVEHICLEFEE = BasicDao.SCHEMA_TRANS + ".INSERTVEHICLEFEE";
         private static readonly String INSERT_VEH_SUPPFEE = BasicDao.SCHEMA_TRANS + ".INSERT_VEH_SUPPFEE";
        
         /// <summary>
@@ -215,7 +213,7 @@ AND SUP_NBR      =
         //E-Fees Enhancements
         private static readonly String E_FLEET_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETFLEETFEE_E";
         private static readonly String E_FLEET_FEE_INFO_CHC = BasicDao.SCHEMA_TRANS + ".GETFLEETFEE_E_CHC";
-        private static readonly String E_OLD_FLEET_INFO_CHC = BasicDao.SCHEMA_TRANS + ".GETOLDFLEETFEE_CHC_E";
+        protected static readonly String E_OLD_FLEET_INFO_CHC = BasicDao.SCHEMA_TRANS + ".GETOLDFLEETFEE_CHC_E";
         private static readonly String E_ADJ_JURISDICTION_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETJURISFEE_ADJ_E";
         private static readonly String E_JURISDICTION_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETJURISFEE_E";
         private static readonly String E_JURISDICTION_FEE_INFO_OLD = BasicDao.SCHEMA_TRANS + ".GETJURISFEE_E_OLD";
@@ -223,14 +221,14 @@ AND SUP_NBR      =
         private static readonly String E_ADJ_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES_ADJ_E";
         private static readonly String E_CHC_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES_CHC_E";
         private static readonly String E_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES_E";
-        private static readonly String E_VEHICLE_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEH_FEE_REC_E";
+        protected static readonly String E_VEHICLE_FEE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEH_FEE_REC_E";
         private static readonly String E_OLD_SUP_EFFDT_FOR_WGTCHG = BasicDao.SCHEMA_TRANS + ".GETOLDSUPEFFDT_E";
         private static readonly String E_AMF_OLD_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETOLDVEHICLE_AMF_E";
         private static readonly String E_AMF_OLD_VEHICLE_INFO_AUDIT = BasicDao.SCHEMA_TRANS + ".GETOLDVEHICLE_AMF_E_AUD";
         private static readonly String E_ADX_OLD_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETOLDVEHICLE_ADX_E";
-        private static readonly String E_OLD_WEIGHT_GROUP_INFO_AUDIT = BasicDao.SCHEMA_TRANS + ".GET_OLD_ALLWGTGROUP_AUDIT_E";
-        private static readonly String E_WEIGHT_GROUP_INFO = BasicDao.SCHEMA_TRANS + ".GETALLWGTGROUP_E";
-        private static readonly String E_OLD_WEIGHT_GROUP_FOR_WGTCHG = BasicDao.SCHEMA_TRANS + ".GETOLDWEIGHT_E";
+        protected static readonly String E_OLD_WEIGHT_GROUP_INFO_AUDIT = BasicDao.SCHEMA_TRANS + ".GET_OLD_ALLWGTGROUP_AUDIT_E";
+        protected static readonly String E_WEIGHT_GROUP_INFO = BasicDao.SCHEMA_TRANS + ".GETALLWGTGROUP_E";
+        protected static readonly String E_OLD_WEIGHT_GROUP_FOR_WGTCHG = BasicDao.SCHEMA_TRANS + ".GETOLDWEIGHT_E";
         private static readonly String E_INSERTVEHICLE_ERR_CORRECTION_FEE = BasicDao.SCHEMA_TRANS + ".INSERT_COR_VEH_FEE_E";
         private static readonly String E_FTF_VEHICLE_INFO = BasicDao.SCHEMA_TRANS + ".GETVEHICLES_FTF_E";
         private static readonly String E_OLD_WEIGHT_GROUP_NBR = BasicDao.SCHEMA_TRANS + ".GETWGTGRPNBR_E";
@@ -570,6 +568,6 @@ ORDER BY FEE_EFF_CCYYMM DESC ";
         /// <summary>
         /// Shared instance created once when the type is initialised.
         /// </summary>
-        public static readonly MCSFeeDriverDAO dao = new MCSFeeDriverDAOSql();
+        public static readonly MCSFeeDriverDAOSql dao = new MCSFeeDriverDAOSql();
     }
 }

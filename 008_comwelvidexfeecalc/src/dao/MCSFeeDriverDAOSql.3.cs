@@ -4,9 +4,7 @@ using System.Collections.Concurrent;
 using System.Text;
 
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.dao.CWSCPFCalc;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.exception;	
 using com.welvidex.feecalc.util;
 namespace com.welvidex.feecalc.dao{	
 	/// <summary> This is the Sql Server version of MCSFeeDriverDAO.java

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.constants.data;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;
 
@@ -17,37 +16,17 @@ namespace com.welvidex.feecalc.dao
     /// <version>  : MCSFeeDriver,v 1.1,2004/04/28
     /// </version>
 
-    public class MCSFeeDriverDAOSql : BasicDao, MCSFeeDriverDAO
+    public partial class MCSFeeDriverDAOSql : BasicDao, MCSFeeDriverDAO
     {
         /// <summary>
         /// Connection handling, parameter creation and cleanup all come from BasicDao; every method
         /// here opens its own connection and releases it through disConnect in a finally block.
         /// </summary>
         private static readonly ILog logger = LogFactory.getInstance().getLogger(typeof(MCSFeeDriverDAOSql));
-        /// <summary>
-        /// Each procedure has a plain variant ending in _X and an audit-aware variant ending in
-        /// _EX. The _EX variant takes one extra corUid argument placed just before OUT_SQLCODE, so
-        /// its parameter count is always one higher.
-        /// </summary>
-        protected static String OLD_FLEET_INFO_CHC = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_OLD_FLEETBASE_INFO_X(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @OUT_SQLCODE)";
-        protected static String E_OLD_FLEET_INFO_CHC = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_OLD_FLEETBASE_INFO_EX(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @corUid, @OUT_SQLCODE)";
 
-        private static String JURISDICTION_FEE_INFO = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_JURIS_FEE_INFO_X(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @OUT_SQLCODE)";
-        private static String E_JURISDICTION_FEE_INFO = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_JURIS_FEE_INFO_EX(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @corUid, @OUT_SQLCODE)";
 
-        private static String ADJ_JURISDICTION_FEE_INFO = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_ADJ_JURIS_FEE_INFO_X(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @OUT_SQLCODE)";
-        private static String E_ADJ_JURISDICTION_FEE_INFO = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_ADJ_JURIS_FEE_INFO_EX(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @corUid, @OUT_SQLCODE)";
 
-        /// <summary>
-        /// This procedure has no plain counterpart. Outside audit and correction runs,
-        /// getOldJursidictionFee calls JURISDICTION_FEE_INFO with the old fleet's keys instead.
-        /// </summary>
-        private static String E_JURISDICTION_FEE_INFO_OLD = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_JURIS_INFO_OLD_FLT_EX(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @corUid, @OUT_SQLCODE)";
-        protected static String VEHICLE_FEE_INFO = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_VEH_FEE_INFO_X(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @vehId, @OUT_SQLCODE)";
-        protected static String E_VEHICLE_FEE_INFO = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_VEH_FEE_INFO_EX(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @vehId, @corUid, @OUT_SQLCODE)";
 
-        private static String OLD_WEIGHT_GROUP_NBR = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_OLD_VEHICLE_WGT_GRP_NBR_X(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @vehId, @OUT_SQLCODE)";
-        private static String E_OLD_WEIGHT_GROUP_NBR = "call " + DatabaseInfo.DB_FEE_SCHEMA_NAME + ".FCBSP_OLD_VEHICLE_WGT_GRP_NBR_EX(@carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @vehId, @corUid, @OUT_SQLCODE)";
 
         /// <summary> Gets the Old Fleet Base details for a Change of Carrier Type </summary>
         ///

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Text;
 
 using com.welvidex.feecalc.dao;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.util;

@@ -1,7 +1,6 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.util;
-using DatabaseConnection;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,6 +1,5 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.cwo.dao;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;
 using System;

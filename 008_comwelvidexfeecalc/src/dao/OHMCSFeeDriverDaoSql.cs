@@ -5,7 +5,6 @@ using System.Data;
 using System.Text;
 
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.util;
 
 using ConstantsFeeType = com.welvidex.feecalc.constants.FeeTypes;

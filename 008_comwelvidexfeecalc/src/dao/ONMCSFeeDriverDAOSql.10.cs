@@ -1,5 +1,4 @@
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.db;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;

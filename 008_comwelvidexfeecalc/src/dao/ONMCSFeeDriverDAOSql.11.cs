@@ -12,10 +12,9 @@ namespace com.welvidex.feecalc.dao
     /// SQL Server data access for fee calculation. Every method opens its own connection and
     /// releases it before returning, so calls share no transaction.
     /// </summary>
-    public class ONMCSFeeDriverDAOSql : BasicDao, MCSFeeDriverDAO
+    public partial class ONMCSFeeDriverDAOSql : BasicDao, MCSFeeDriverDAO
     {
         private static readonly com.welvidex.feecalc.util.ILog logger = com.welvidex.feecalc.util.LogFactory.getLog("com.welvidex.feecalc.dao.ONMCSFeeDriverDAOSql");
-        private static string INSERTVEHICLEBASEFEE = "cms_admin_rws.INSTVEHFEE";
         /// <summary>
         /// A price row matches by exact body, by MW_BODY1 with an exact axle count, or by MW_BODY1
         /// with the axles inside MIN_AXLE..MAX_AXLE, all for the given model year. Only the first
@@ -27,29 +26,10 @@ namespace com.welvidex.feecalc.dao
         /// NV_MODEL_YEAR.
         /// </summary>
         private static string NVFACPRICEQUERY = "SELECT NV_FACTORY_PRICE FROM IRP_NEW_FACT_PRICE " + "WHERE (MW_BODY = @MW_BODY1 or (MW_BODY1 = @MW_BODY2 and INS_INIT_FLG_AXLES =  @Axles) or(MW_BODY1 = @MW_BODY3 and  @Axles between MIN_AXLE and MAX_AXLE))" + " AND NV_MODEL_YEAR = @NV_MODEL_YEAR";
-        private static string E_DETERMINE_SUP_TYPE = "SELECT SUP_TYPE_IND FROM  REG_VEH  WHERE COR_UID = @COR_UID AND SUP_NBR = @SUP_NBR";
-        private static string E_GET_AUDIT_REFUND_INDICATOR = "select RECOMMEND_REFUND_F , FULL_FEE_F FROM CORRECTION WHERE COR_UID = @COR_UID";
 
-        /// <summary>
-        /// These three clauses pick every rate period that overlaps [start, end]. A period can
-        /// start inside the range, end inside it, or span the whole of it. BETWEEN is inclusive.
-        /// Example: for 1–31 March, a period from 15 Feb to 10 Mar matches on its end date, and 1
-        /// Jan to 31 Dec matches the third clause.
-        /// </summary>
-        private static string GET_INTEREST_RETE = "SELECT * FROM IFT_IRP_TAX_RATE WHERE (rate_begin_dt BETWEEN @RATE_BEGIN_DT_1 AND @RATE_END_DT_1 OR rate_end_dt BETWEEN @RATE_BEGIN_DT_2 AND @RATE_END_DT_2 OR (rate_begin_dt < @RATE_BEGIN_DT_3 AND rate_end_dt > @RATE_END_DT_3))";
-        private static string GET_VEH_INTEREST_RECORD = "Select * from VEH_INTEREST_RECORD WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FL_NBR = @FL_NBR AND FL_EXP_CCYY = @FL_EXP_CCYY AND FL_EXP_MM = @FL_EXP_MM AND SUP_NBR = @SUP_NBR AND VEH_ID = @VEH_ID";
 
-        private static string SET_VEH_INTEREST_RECORD = "INSERT INTO VEH_INTEREST_RECORD (INT_ADD_DAYS,BASE_JUR_FEE_M,INT_M,INT_END_DT,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,VEH_ID) VALUES (@INT_ADD_DAYS, @BASE_JUR_FEE_M, @INT_M, @INT_END_DT, @ACCOUNT_NBR, @FL_NBR, @FL_EXP_CCYY, @FL_EXP_MM, @SUP_NBR, @VEH_ID)";
 
-        private static string SET_VEH_PENALTY_RECORD = "INSERT INTO ADSP_SUPP_FEE (ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,VEH_ID,ADM_FEE_TYPE,ADM_FEE_M,LAST_UPD_TS,LAST_UPD_USERID) VALUES (@ACCOUNT_NBR, @FL_NBR, @FL_EXP_CCYY, @FL_EXP_MM, @SUP_NBR, @VEH_ID, @ADM_FEE_TYPE, @ADM_FEE_M, @LAST_UPD_TS, @LAST_UPD_USERID)";
 
-        private static string GET_ADMIN_FEE_PENALTY_RECORD = "SELECT * FROM ADSP_SUPP_FEE WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FL_NBR = @FL_NBR AND FL_EXP_CCYY = @FL_EXP_CCYY AND FL_EXP_MM = @FL_EXP_MM AND SUP_NBR = @SUP_NBR AND ADM_FEE_TYPE = @ADM_FEE_TYPE AND VEH_ID = @VEH_ID";
-        /// <summary>
-        /// The same date is bound to both bounds, so a row matches when the date falls inside its
-        /// service window, inclusive at both ends. Only the first row is read, and with no ORDER BY
-        /// the choice among overlapping windows is left to the database.
-        /// </summary>
-        private static string GET_ADMIN_FEE = "SELECT ADM_FEE_M FROM ADM_FEES_TABLE WHERE BASE_JUR = @BASE_JUR AND ADM_FEE_TYPE = @ADM_FEE_TYPE AND SRVC_EFF_DT <= @SRVC_EFF_DT AND SRVC_EXP_DT >= @SRVC_EXP_DT";
 
         public double getFacPriceCO(string vehType, int modelYear, int axles)
         {

@@ -1,10 +1,8 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dao;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;
-using com.ibm.ai4c.app.batch.foundation;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,3 @@
-using com.welvidex.feecalc.body.beans;
-using com.welvidex.feecalc.business;
-using com.welvidex.feecalc.business.ON;
-using com.welvidex.feecalc.dao.exceptions;
 using com.welvidex.feecalc.util;
 using System.Data.SqlClient;
 
@@ -77,25 +73,7 @@ namespace com.welvidex.feecalc.dao
 
         private static string GetStaggeredInfoForKgs = "dbo.GetStaggeredInfoForKgs";
 
-        /// <summary>
-        /// This returns the factory price for one body style, model year and axle count. If no row
-        /// matches, the result set is empty, and the caller has to handle a missing price.
-        /// </summary>
-        private static string COFACPRICEQUERY = "SELECT FACTORY_M AS CO_FACTORY_PRICE " +
-                      "FROM  dbo.MCS_IR_FACTORY_PRICE "                     +
-                      "WHERE BODY_STYLE = @BODY_STYLE "                     +
-                      "AND VEH_CCYY = @VEH_CCYY "                           +
-                      "AND AXLES = @AXLES ";
 
-        /// <summary>
-        /// This has the same key as COFACPRICEQUERY but reads the new-factory-price table. Keep the
-        /// two WHERE clauses identical so both prices describe the same vehicle.
-        /// </summary>
-        private static string NVFACPRICEQUERY = "SELECT FACTORY_M AS NV_FACTORY_PRICE "    +
-                      "FROM  dbo.MCS_IR_NEW_FACTORY_PRICE "                  +
-                      "WHERE BODY_STYLE = @BODY_STYLE "                      +
-                      "AND VEH_CCYY = @VEH_CCYY "                            +
-                      "AND AXLES = @AXLES ";
 
         private static string INSERTVEHICLEFEE = "dbo.INSERTVEHICLEFEE";
 

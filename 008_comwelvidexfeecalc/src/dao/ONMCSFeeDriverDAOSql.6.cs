@@ -4,7 +4,6 @@ using System.Data.Common;
 
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.dao

@@ -4,13 +4,9 @@ using System.Data.Common;
 using System.Collections;
 using System.Collections.Generic;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.controller;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.fee;
 using com.welvidex.feecalc.util;
-using com.welvidex.feecalc.exception;
-using com.welvidex.feecalc.audit;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.dao;
 

@@ -7,7 +7,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;
@@ -1661,9 +1660,9 @@ namespace com.welvidex.feecalc.dao
                     parameters = new DbParameter[paramCount];
                 }
 
-                for (int i = 0; i < paramCount; i++)
+                for (int k = 0; k < paramCount; k++)
                 {
-                    parameters[i] = dbCmd.CreateParameter();
+                    parameters[k] = dbCmd.CreateParameter();
                 }
                 parameters[0].ParameterName = getParameterString("carrAcctNum");
                 parameters[0].Value = accountNbr;

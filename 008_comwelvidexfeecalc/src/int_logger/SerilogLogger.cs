@@ -18,13 +18,30 @@ namespace int_logger
 
 namespace com.welvidex.feecalc.util
 {
-    public static class LogFactory
+    public class LogFactory
     {
+        private static readonly LogFactory instance = new LogFactory();
+
         public static ILog GetLogger(Type type)
         {
             // The type is ignored. Every logger writes to the static Serilog Log, so the source
             // type is not recorded.
             return new SerilogLogger();
+        }
+
+        public static ILog getLog(string name)
+        {
+            return GetLogger(null);
+        }
+
+        public static LogFactory getInstance()
+        {
+            return instance;
+        }
+
+        public ILog getLogger(Type type)
+        {
+            return GetLogger(type);
         }
     }
 

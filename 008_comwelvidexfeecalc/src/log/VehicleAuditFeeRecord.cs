@@ -1,4 +1,5 @@
 using com.welvidex.feecalc.busobj;
+using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using log4net;
 using System.Collections.Generic;
 using System.Text;
 using com.welvidex.feecalc.log;

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.calculator;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;

@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.calcinterface;
 using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
@@ -14,9 +13,8 @@ namespace com.welvidex.feecalc.processor
 	/// Works out the credit and final fee when a vehicle is deleted from a fleet. Each step is
 	/// written into the response under a HandCalcKeys entry so the calculation can be audited.
 	/// </summary>
-	public class VehicleFeeProcessor : Processor
+	public partial class VehicleFeeProcessor : Processor
 	{
-		private static readonly ILog logger = LogFactory.getLog();
 
 		/// <summary>
 		/// Always returns a response. Lookup and database failures are caught and end up on the
@@ -63,7 +61,7 @@ namespace com.welvidex.feecalc.processor
 				VehicleFeeCalculator feeCalcFactory = FeeCalculatorFactory.getFeeCalculator(jurisdiction.getJurisdiction(), feeComputationDate);
 				logger.Debug("VehicleFeeCalculator = " + feeCalcFactory);
 				response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR, getCalculatorDate(feeCalcFactory) ?? "");
-				string feeChangeDate = feeChangeDate(vehicle.getFeeComputationDate(), jurisdiction.getJurisdiction());
+				string feeChangeDate = this.feeChangeDate(vehicle.getFeeComputationDate(), jurisdiction.getJurisdiction());
 				response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR_CHANGE_DATE, feeChangeDate);
 				double creditFeeAfterRound = 0;
 				double creditExcessFeeAfterRound = 0;

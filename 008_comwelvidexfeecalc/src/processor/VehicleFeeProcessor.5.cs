@@ -8,7 +8,7 @@ using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.processor
 {
-    public class VehicleFeeProcessor : Processor
+    public partial class VehicleFeeProcessor : Processor
     {
         /*
          * plateTransfer() method is for Vehicle Plate Transfer fee calculations. 

@@ -1,11 +1,8 @@
 namespace com.welvidex.feecalc.processor
 {
 	using com.welvidex.feecalc.busobj;
-	using ErrorResponse = com.welvidex.feecalc.dto.ErrorResponse;
 	using com.welvidex.feecalc.dto;
 	using com.welvidex.feecalc.log;
-    using com.welvidex.feecalc.calculator;
-    using com.welvidex.feecalc.calculator.decorators;
     using com.welvidex.feecalc.constants;
 	using com.welvidex.feecalc.factory;
     using com.welvidex.feecalc.util;

@@ -2,10 +2,7 @@ using System;
 using System.Data.SqlClient;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.fees.util;
-using com.welvidex.feecalc.jurisdictionloader;
 using com.welvidex.feecalc.log;
 using com.welvidex.feecalc.util;
 

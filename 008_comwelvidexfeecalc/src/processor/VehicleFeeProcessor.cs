@@ -105,7 +105,7 @@ namespace com.welvidex.feecalc.processor
 				// An empty string is recorded when the calculator has no date, so the
 				// hand-calculation entry always exists.
 				response.set(HandCalcKeys.NEW_VEHICLE_CALCULATOR, getCalculatorDate(vehicleFeeCalculator) ?? "");
-				String feeChangeDate = feeChangeDate(newVehicle.getFeeComputationDate(), jurisdiction.getJurisdiction());
+				String feeChangeDate = this.feeChangeDate(newVehicle.getFeeComputationDate(), jurisdiction.getJurisdiction());
                 response.set(HandCalcKeys.NEW_VEHICLE_CALCULATOR_CHANGE_DATE, feeChangeDate);
 
 				// Trailers are priced only in these base jurisdictions. Anywhere else the new fee
@@ -167,7 +167,7 @@ namespace com.welvidex.feecalc.processor
 				VehicleFeeCalculator vehicleFeeCalculatorOld = FeeCalculatorFactory.getFeeCalculator(jurisdiction.getJurisdiction(), vehicleBefore.getFeeComputationDateAsDate());
 				response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR, getCalculatorDate(vehicleFeeCalculatorOld) ?? "");
 				logger.Debug("VehicleFeeCalculator = " + vehicleFeeCalculatorOld);
-				String feeChangeDate = feeChangeDate(vehicleBefore.getFeeComputationDate(), jurisdiction.getJurisdiction());
+				String feeChangeDate = this.feeChangeDate(vehicleBefore.getFeeComputationDate(), jurisdiction.getJurisdiction());
 				response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR_CHANGE_DATE, feeChangeDate);
 
 				// The trailer credit list includes Ixtavan, which the new-fee list above does not.

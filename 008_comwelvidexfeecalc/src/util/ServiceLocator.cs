@@ -8,7 +8,7 @@ namespace com.welvidex.feecalc.util
     /// <summary>
     /// Class to locate the Fee Driver Class to be used. 
     /// </summary>
-    public class ServiceLocator
+    public class ServiceLocator : ServiceLocatorInterface
     {
         #region members
         private static readonly ILog logger;

@@ -1,4 +1,3 @@
-using Welvidex.configuration;
 using System;
 
 using System.Collections.Generic;

@@ -2,9 +2,6 @@ using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.ErrorProcess;
-using com.welvidex.feecalc.fees;
-using com.welvidex.feecalc.fees.jdbc;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.juris.ab

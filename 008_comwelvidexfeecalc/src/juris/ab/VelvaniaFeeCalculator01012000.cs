@@ -1,5 +1,4 @@
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.db.dao;
 using com.welvidex.feecalc.dto;
 
 namespace com.welvidex.feecalc.juris.ab

@@ -1,7 +1,6 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.juris;
 using com.welvidex.feecalc.util;
 using System.Collections.Generic;

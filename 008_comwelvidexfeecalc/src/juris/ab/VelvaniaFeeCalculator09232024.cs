@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.welvidex.feecalc;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.common;
 using driver = com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.constants;

@@ -56,7 +56,7 @@ namespace com.welvidex.feecalc.juris.bc
                     weightChangeWithAdd = true;
                 }
             }
-            decimal purchasePrice = vehicle.getPurchasePriceCad();
+            decimal purchasePrice = (decimal)vehicle.getPurchasePriceCad();
             response.set(HandCalcKeys.NEW_VEHICLE_PURCHASE_PRICE, purchasePrice.ToString() ?? "");
             logger.Debug("purchasePrice = " + purchasePrice);
             // Age for the new fee is measured to the fleet effective date; the credit measures it
@@ -199,7 +199,7 @@ namespace com.welvidex.feecalc.juris.bc
                         weightChangeWithDelete = true;
                     }
                 }
-                decimal purchasePrice = vehicle.getPurchasePriceCad();
+                decimal purchasePrice = (decimal)vehicle.getPurchasePriceCad();
                 response.set(HandCalcKeys.OLD_VEHICLE_PURCHASE_PRICE, purchasePrice.ToString() ?? "");
                 logger.Debug("purchasePrice = " + purchasePrice);
                 int yearsSincePurchage = this.getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate());

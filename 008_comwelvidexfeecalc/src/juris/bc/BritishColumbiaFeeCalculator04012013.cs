@@ -1,10 +1,8 @@
 using System;
 
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.busobj.manager;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dao;
-using com.welvidex.feecalc.db;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 using Serilog;

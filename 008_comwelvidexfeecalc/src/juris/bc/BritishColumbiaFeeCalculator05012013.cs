@@ -3,8 +3,6 @@ using System;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
-using com.welvidex.feecalc.juris.common;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.juris.bc
@@ -51,7 +49,7 @@ namespace com.welvidex.feecalc.juris.bc
         #region ProratedNewFee
         public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
         {
-            string debugKey = BritishColumbiaFeeCalculator04012013.debugKey(vehicle, jurisdiction);
+            string debugKey = this.debugKey(vehicle, jurisdiction);
             logger.Debug("ENTRY" + debugKey);
 
             logger.Debug("Query = " + query + debugKey);
@@ -159,7 +157,7 @@ namespace com.welvidex.feecalc.juris.bc
         /// </summary>
         public override void getCreditFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
         {
-            string debugKey = BritishColumbiaFeeCalculator04012013.debugKey(vehicle, jurisdiction);
+            string debugKey = this.debugKey(vehicle, jurisdiction);
             logger.Debug("ENTRY" + debugKey);
 
             logger.Debug("Query = " + query + debugKey);

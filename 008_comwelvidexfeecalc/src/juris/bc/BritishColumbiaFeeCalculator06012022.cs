@@ -5,7 +5,6 @@ using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.driver;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.dto;
 using System.Globalization;
 

@@ -61,7 +61,7 @@ namespace com.welvidex.feecalc.juris.bc
 
 			// Only the price is shown here; the computation date of the fee lookup and the tax
 			// rate are not tied to it.
-			decimal purchasePrice = vehicle.getPurchasePriceCad();
+			decimal purchasePrice = (decimal)vehicle.getPurchasePriceCad();
             response.set(HandCalcKeys.NEW_VEHICLE_PURCHASE_PRICE, purchasePrice.ToString());
             logger.Debug("purchasePrice = " + purchasePrice);
 
@@ -196,7 +196,7 @@ namespace com.welvidex.feecalc.juris.bc
                     }
                 }    
 
-				decimal purchasePrice = vehicle.getPurchasePriceCad();
+				decimal purchasePrice = (decimal)vehicle.getPurchasePriceCad();
                 response.set(HandCalcKeys.OLD_VEHICLE_PURCHASE_PRICE, purchasePrice.ToString());
                 logger.Debug("purchasePrice = " + purchasePrice);
 

@@ -1,7 +1,6 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.util;
 namespace com.welvidex.feecalc.juris.bc
 {

@@ -63,7 +63,7 @@ namespace com.welvidex.feecalc.juris.bc
                 }
             }
 
-            decimal purchasePrice = vehicle.getPurchasePriceCad();
+            decimal purchasePrice = (decimal)vehicle.getPurchasePriceCad();
             response.set(HandCalcKeys.NEW_VEHICLE_PURCHASE_PRICE, "" + purchasePrice);
             logger.Debug("purchasePrice = " + purchasePrice);
 
@@ -254,7 +254,7 @@ namespace com.welvidex.feecalc.juris.bc
                     }
                 }
 
-                decimal purchasePrice = vehicle.getPurchasePriceCad();
+                decimal purchasePrice = (decimal)vehicle.getPurchasePriceCad();
                 response.set(HandCalcKeys.OLD_VEHICLE_PURCHASE_PRICE, "" + purchasePrice);
                 logger.Debug("purchasePrice = " + purchasePrice);
 

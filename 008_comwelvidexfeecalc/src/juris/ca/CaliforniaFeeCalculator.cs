@@ -2,7 +2,6 @@ using System;
 
 namespace com.welvidex.feecalc.juris.ca
 {
-	using AmendVehicleResponse = com.welvidex.feecalc.dto.AmendVehicleResponse;
 	using VehicleFeeRequest = com.welvidex.feecalc.dto.VehicleFeeRequest;
 	using VehicleFeeResponse = com.welvidex.feecalc.dto.VehicleFeeResponse;
 	using FleetBase = com.welvidex.feecalc.busobj.FleetBase;
@@ -10,9 +9,6 @@ namespace com.welvidex.feecalc.juris.ca
 	using Query = com.welvidex.feecalc.busobj.Query;
 	using VehicleBase = com.welvidex.feecalc.busobj.VehicleBase;
 	using WeightGroupBase = com.welvidex.feecalc.busobj.WeightGroupBase;
-	using AmendmentTransactionDAO = com.welvidex.feecalc.dao.AmendmentTransactionDAO;
-	using ContextKeys = com.welvidex.feecalc.@delegate.ContextKeys;
-	using VehicleFeeCalculator = com.welvidex.feecalc.@delegate.VehicleFeeCalculator;
 
 	using CarrierTypes = com.welvidex.feecalc.constants.CarrierTypes;
 	using CommadityClasses = com.welvidex.feecalc.constants.CommadityClasses;

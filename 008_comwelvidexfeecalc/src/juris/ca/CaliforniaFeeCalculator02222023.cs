@@ -403,7 +403,7 @@ namespace com.welvidex.feecalc.juris.ca
                     var purchasePrice = vehicle.getPurchasePrice();
                     response.set(HandCalcKeys.OLD_VEHICLE_PURCHASE_PRICE_BEFORE_ROUND, purchasePrice.ToString() ?? "");
                     logger.Debug("Vehicle Purchase price = " + purchasePrice);
-                    purchasePrice = getRoundedPurchasePrice(purchasePrice);
+                    purchasePrice = (float)getRoundedPurchasePrice(purchasePrice);
                     response.set(HandCalcKeys.OLD_VEHICLE_PURCHASE_PRICE_AFTER_ROUND, purchasePrice.ToString() ?? "");
                     logger.Debug("Rounded Vehicle Purchase price = " + purchasePrice);
                     licenceFee = licenceFee / 10000d;

@@ -29,7 +29,7 @@ namespace com.welvidex.feecalc.juris.ca
         {
             // The debug key is appended to every log line so lines from different vehicles and
             // jurisdictions can be told apart.
-            string debugKey = CaliforniaFeeCalculator04012023.debugKey(vehicle, jurisdiction);
+            string debugKey = this.debugKey(vehicle, jurisdiction);
 
             logger.Debug("ENTRY" + debugKey);
             logger.Debug("FleetBase = " + fleet + debugKey);
@@ -283,7 +283,7 @@ namespace com.welvidex.feecalc.juris.ca
         public override void getCreditFees(Query query, FleetBase fleet, Jurisdiction jurisdiction,
            WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
         {
-            string debugKey = CaliforniaFeeCalculator04012023.debugKey(vehicle, jurisdiction);
+            string debugKey = this.debugKey(vehicle, jurisdiction);
 
             logger.Debug("ENTRY" + debugKey);
             logger.Debug("feeCalcBusinessService = " + query.getFeeCalcBusinessService());

@@ -3,7 +3,6 @@ using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
-using log4net;
 
 namespace com.welvidex.feecalc.juris.ca
 {
@@ -14,7 +13,7 @@ namespace com.welvidex.feecalc.juris.ca
     /// </summary>
     public class CaliforniaFeeCalculator06052023 : CaliforniaFeeCalculator04012023
     {
-        private static readonly ILog logger = LogManager.GetLogger(typeof(CaliforniaFeeCalculator06052023));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(CaliforniaFeeCalculator06052023));
         public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
         {
             string DEBUG_KEY = debugKey(vehicle, jurisdiction);

@@ -3,7 +3,6 @@ using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.service;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.juris.co

@@ -2,7 +2,6 @@ using System;
 
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.data;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;

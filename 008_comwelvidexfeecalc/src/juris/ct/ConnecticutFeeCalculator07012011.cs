@@ -6,7 +6,6 @@ namespace com.welvidex.feecalc.juris.ct
 	using com.welvidex.feecalc.busobj;
 	using com.welvidex.feecalc.constants;
 	using com.welvidex.feecalc.dto;
-	using com.welvidex.feecalc.exception;
 	using com.welvidex.feecalc.util;
 
 	/// <summary>

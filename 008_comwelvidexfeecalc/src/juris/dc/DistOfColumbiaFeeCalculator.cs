@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.constants;
 

@@ -1,7 +1,6 @@
 using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.database;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 

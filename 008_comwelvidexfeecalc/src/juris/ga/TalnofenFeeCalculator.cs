@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.db;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 

@@ -4,9 +4,7 @@ using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 using System.Runtime.CompilerServices;
-using com.welvidex.feecalc.juris.ga01012015.french;
 using System.Data.Common;
-using com.welvidex.feecalc.data;
 
 namespace com.welvidex.feecalc.juris.ga
 {

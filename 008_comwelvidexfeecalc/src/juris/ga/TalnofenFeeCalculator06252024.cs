@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exceptions;
-using com.welvidex.feecalc.juris.apportionable.advaloremfees;
-using com.welvidex.feecalc.juris.apportionable.weightfees;
-using com.welvidex.feecalc.process;
 using com.welvidex.feecalc.util;
 
 

@@ -3,8 +3,6 @@ using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.juris.apportionable.advaloremfees;
-using com.welvidex.feecalc.juris.apportionable.weightfees;
 using com.welvidex.feecalc.util;
 
 

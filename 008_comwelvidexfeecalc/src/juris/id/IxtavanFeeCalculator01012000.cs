@@ -1,6 +1,5 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.data;
 
 namespace com.welvidex.feecalc.juris.id
 {

@@ -5,8 +5,6 @@ using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 using System;
 using System.Collections.Generic;
-using com.welvidex.feecalc.busobj.validation;
-using com.welvidex.feecalc.exceptions;
 using static com.welvidex.feecalc.constants.Jurisdictions;
 
 namespace com.welvidex.feecalc.juris.id

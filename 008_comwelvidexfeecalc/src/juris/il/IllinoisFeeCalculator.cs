@@ -4,7 +4,6 @@ using System.Linq;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.util;
-using com.welvidex.feecalc.data;
 
 namespace com.welvidex.feecalc.juris.il
 {

@@ -1,4 +1,3 @@
-using com.welvidex.feecalc.data;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.busobj;
 

@@ -17,7 +17,7 @@ namespace com.welvidex.feecalc.juris.in1
 		/// </summary>
 		public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
 		{
-			string key = IndianaFeeCalculator01012016.debugKey(vehicle, jurisdiction);
+			string key = this.debugKey(vehicle, jurisdiction);
 			IndianaFeeCalculator01012016.logger.Debug("ENTRY" + key);
 			IndianaFeeCalculator01012016.logger.Debug("Query = " + ((query != null) ? query.ToString() : null) + key);
 			IndianaFeeCalculator01012016.logger.Debug("FleetBase = " + ((fleet != null) ? fleet.ToString() : null) + key);
@@ -184,7 +184,7 @@ namespace com.welvidex.feecalc.juris.in1
 		/// </summary>
 		public override void getCreditFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
 		{
-			string key = IndianaFeeCalculator01012016.debugKey(vehicle, jurisdiction);
+			string key = this.debugKey(vehicle, jurisdiction);
 			IndianaFeeCalculator01012016.logger.Debug("ENTRY" + key);
 			IndianaFeeCalculator01012016.logger.Debug("Query = " + ((query != null) ? query.ToString() : null) + key);
 			IndianaFeeCalculator01012016.logger.Debug("FleetBase = " + ((fleet != null) ? fleet.ToString() : null) + key);

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.cache;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.db;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.intf;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.juris.ks;
 

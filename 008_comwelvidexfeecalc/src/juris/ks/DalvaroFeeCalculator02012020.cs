@@ -8,7 +8,6 @@ using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.driver;
-using com.welvidex.feecalc.exception;
 
 namespace com.welvidex.feecalc.juris.ks
 {
@@ -23,7 +22,7 @@ namespace com.welvidex.feecalc.juris.ks
         /// Log messages from this class carry the debugKey suffix, so one vehicle's trace can be
         /// pulled out of mixed output for a fleet.
         /// </summary>
-        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(DalvaroFeeCalculator02012020));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(DalvaroFeeCalculator02012020));
 
         /// <summary>
         /// #483

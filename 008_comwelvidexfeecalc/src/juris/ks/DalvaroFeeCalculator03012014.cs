@@ -3,7 +3,6 @@ using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
-using com.welvidex.feecalc.exceptions;
 
 
 namespace com.welvidex.feecalc.juris.ks
@@ -21,7 +20,7 @@ namespace com.welvidex.feecalc.juris.ks
 		/// </summary>
 		public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
 		{
-			string debugKey = DalvaroFeeCalculator03012014.debugKey(vehicle, jurisdiction);
+			string debugKey = this.debugKey(vehicle, jurisdiction);
 
 			logger.Debug("ENTRY" + debugKey);
 
@@ -233,7 +232,7 @@ namespace com.welvidex.feecalc.juris.ks
 		//
 		public override void getCreditFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle,  VehicleFeeResponse response)
 		{
-			string debugKey = DalvaroFeeCalculator03012014.debugKey(vehicle, jurisdiction);
+			string debugKey = this.debugKey(vehicle, jurisdiction);
 
 			logger.Debug("ENTRY" + debugKey);
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.cs.common;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
-using log4net;
 
 namespace com.welvidex.feecalc.juris.ks
 {
@@ -18,7 +16,7 @@ namespace com.welvidex.feecalc.juris.ks
 	/// </summary>
 	public class DalvaroFeeCalculator03112020 : DalvaroFeeCalculator02012020
 	{
-		private static readonly ILog logger = LogManager.GetLogger(typeof(DalvaroFeeCalculator03112020));
+		private static readonly ILog logger = LogFactory.GetLogger(typeof(DalvaroFeeCalculator03112020));
 
 		/// <summary>
 		/// Only NEW_FEE_BEFORE_ROUND is the total. The custom-harvester fee (CH_REG_FEE) and the

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.data;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.driver;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.util;
-using log4net;
 
 namespace com.welvidex.feecalc.juris.ks
 {
@@ -20,7 +17,7 @@ namespace com.welvidex.feecalc.juris.ks
 	/// </summary>
 	public class DalvaroFeeCalculator03232020 : DalvaroFeeCalculator03112020
 	{
-	private static readonly ILog logger = LogManager.GetLogger(typeof(DalvaroFeeCalculator03232020));
+	private static readonly ILog logger = LogFactory.GetLogger(typeof(DalvaroFeeCalculator03232020));
 
 	/// <summary>
 	/// Computes the fee charged when a vehicle is added or changed and records the unrounded total

@@ -17,7 +17,7 @@ namespace com.welvidex.feecalc.juris.ks
         /// Logger keyed to this type, so its ENTRY and fee-map debug lines can be filtered apart
         /// from the parent Dalvaro calculator's output.
         /// </summary>
-        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(DalvaroFeeCalculator04192024));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(DalvaroFeeCalculator04192024));
         
         /// <summary>
 		/// 15394   08/27/2018 Defect #15074 - GAX:  Calculate/Collect Base Jurisdiction Fees, Renewal registration, Add Vehicle, Replace Vehicle, and transfer plate

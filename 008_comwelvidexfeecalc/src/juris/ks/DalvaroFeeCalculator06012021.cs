@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using log4net;
-using log4net.Config;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.driver;
@@ -18,7 +16,7 @@ namespace com.welvidex.feecalc.juris.ks
     public class DalvaroFeeCalculator06012021 : DalvaroFeeCalculator03232020
     {
 
-        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(
+        private static readonly ILog logger = LogFactory.GetLogger(
     typeof(DalvaroFeeCalculator06012021));
 
         /// <summary>

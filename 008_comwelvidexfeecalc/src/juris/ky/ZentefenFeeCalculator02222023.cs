@@ -1,7 +1,6 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.util;
 using System;
 
@@ -70,7 +69,7 @@ namespace com.welvidex.feecalc.juris.ky
 				// getFeeRate below, so the report shows which rate row was looked up; keep the two
 				// in step.
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight3 + vehicle.getMonths() + true);
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight3, vehicle.getMonths(), jsr: true);
+				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight3, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE, num2.ToString());
 				logger.Debug("feeRate = " + num2 + debugKey);
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_FORMULA, num2.ToString() + "*(" + num + "/" + 100 + ")");
@@ -83,7 +82,7 @@ namespace com.welvidex.feecalc.juris.ky
 				int seats = vehicle.getSeats();
 				logger.Debug("numberOfSeats = " + seats);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + seats + vehicle.getMonths() + true);
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), jsr: true);
+				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE, num2.ToString());
 				logger.Debug("feeRate = " + num2 + debugKey);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_FORMULA, num2.ToString() + "*(" + num + "/" + 100 + ")");
@@ -98,7 +97,7 @@ namespace com.welvidex.feecalc.juris.ky
 				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()) + 12 + true);
 				// The tax rate is looked up by years since purchase with a fixed 12 months, so it
 				// is never prorated by the vehicle's own months.
-				num3 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()), 12, jsr: true);
+				num3 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()), 12, true);
 				// The table rate is per thousand of value, e.g. 12.5 becomes 0.0125 and a 40000
 				// purchase price gives 500.
 				num3 /= 1000.0;
@@ -172,7 +171,7 @@ namespace com.welvidex.feecalc.juris.ky
 					response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, num4.ToString());
 					logger.Debug("MaximumGrossWeight = " + num4 + debugKey);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + num4 + vehicle.getMonths() + true);
-					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num4, vehicle.getMonths(), jsr: true);
+					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num4, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, num3.ToString());
 					logger.Debug("feeRate = " + num3 + debugKey);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_FORMULA, num3.ToString() + "*(" + num2 + "/" + 100 + ")");
@@ -183,7 +182,7 @@ namespace com.welvidex.feecalc.juris.ky
 					int seats = vehicle.getSeats();
 					logger.Debug("numberOfSeats = " + seats);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + seats + vehicle.getMonths() + true);
-					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), jsr: true);
+					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, num3.ToString());
 					logger.Debug("feeRate = " + num3 + debugKey);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_FORMULA, num3.ToString() + "*(" + num2 + "/" + 100 + ")");
@@ -199,7 +198,7 @@ namespace com.welvidex.feecalc.juris.ky
 				if (!transfer && !StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.WEIGHT_CHANGE) && !flag)
 				{
 					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()) + 12 + true);
-					num5 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()), 12, jsr: true);
+					num5 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()), 12, true);
 					// Per-thousand rate, as for the new vehicle.
 					num5 /= 1000.0;
 					response.set(HandCalcKeys.OLD_ADVALOREM_FEE, num5.ToString());

@@ -45,7 +45,7 @@ namespace com.welvidex.feecalc.juris.ky
 				// This key string concatenates the same arguments passed to getFeeRate below, so a
 				// reader can find the table row used; keep the two in step when changing either.
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight + vehicle.getMonths() + true);
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), calcCanadianFeeInUSDollar: true);
+				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE, num2.ToString());
 				logger.Debug("feeRate = " + num2.ToString() + key);
 			}
@@ -54,7 +54,7 @@ namespace com.welvidex.feecalc.juris.ky
 				int seats = vehicle.getSeats();
 				logger.Debug("numberOfSeats = " + seats.ToString());
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + seats + vehicle.getMonths() + true);
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), calcCanadianFeeInUSDollar: true);
+				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE, num2.ToString());
 				logger.Debug("feeRate = " + num2.ToString() + key);
 			}
@@ -63,7 +63,7 @@ namespace com.welvidex.feecalc.juris.ky
 			// The ad valorem lookup always uses fee type TR and vehicle type AA, regardless of the
 			// vehicle's own fee and vehicle type.
 			response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()) + vehicle.getMonths() + true);
-			num3 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()), vehicle.getMonths(), calcCanadianFeeInUSDollar: true);
+			num3 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()), vehicle.getMonths(), true);
 			// The ad valorem rate is looked up with the whole years since purchase as its weight
 			// argument and divided by 1000, so a table value of 12 becomes 0.012 per unit of
 			// price; a 50000 purchase price then yields 600.
@@ -131,7 +131,7 @@ namespace com.welvidex.feecalc.juris.ky
 					response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, weight.ToString());
 					logger.Debug("MaximumGrossWeight = " + weight.ToString() + key);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight + vehicle.getMonths() + true);
-					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), calcCanadianFeeInUSDollar: true);
+					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, num3.ToString());
 					logger.Debug("feeRate = " + num3.ToString() + key);
 				}
@@ -140,7 +140,7 @@ namespace com.welvidex.feecalc.juris.ky
 					int seats = vehicle.getSeats();
 					logger.Debug("numberOfSeats = " + seats.ToString());
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + seats + vehicle.getMonths() + true);
-					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), calcCanadianFeeInUSDollar: true);
+					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, num3.ToString());
 					logger.Debug("feeRate = " + num3.ToString() + key);
 				}
@@ -157,7 +157,7 @@ namespace com.welvidex.feecalc.juris.ky
 					num7 *= num6;
 				}
 				response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()) + vehicle.getMonths() + true);
-				num4 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()), vehicle.getMonths(), calcCanadianFeeInUSDollar: true);
+				num4 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()), vehicle.getMonths(), true);
 				// Same per-thousand scaling as the new-fee path: a table value of 12 becomes 0.012
 				// times the price.
 				num4 /= 1000.0;

@@ -1,5 +1,4 @@
 using System;
-using log4net;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.constants;
@@ -9,7 +8,7 @@ namespace com.welvidex.feecalc.juris.ky
 {
 	class ZentefenFeeCalculator06052023 : ZentefenFeeCalculator10082021
 	{
-		private static readonly ILog logger = LogManager.GetLogger(typeof(ZentefenFeeCalculator06052023));
+		private static readonly ILog logger = LogFactory.GetLogger(typeof(ZentefenFeeCalculator06052023));
 
 		public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup,
 			VehicleBase vehicle, VehicleFeeResponse response)

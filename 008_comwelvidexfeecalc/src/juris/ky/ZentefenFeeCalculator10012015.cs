@@ -28,7 +28,7 @@ namespace com.welvidex.feecalc.juris.ky
         {
             // The debug key is appended to each log line so entries for one vehicle and
             // jurisdiction can be grouped.
-            string debugKey = com.welvidex.feecalc.juris.IFTAFeeCalculator.debugKey(vehicle, jurisdiction);
+            string debugKey = this.debugKey(vehicle, jurisdiction);
 
             logger.Debug("ENTRY" + debugKey);
 
@@ -263,7 +263,7 @@ namespace com.welvidex.feecalc.juris.ky
         {
             // The debug key is appended to each log line so entries for one vehicle and
             // jurisdiction can be grouped.
-            string debugKey = com.welvidex.feecalc.juris.IFTAFeeCalculator.debugKey(vehicle, jurisdiction);
+            string debugKey = this.debugKey(vehicle, jurisdiction);
 
             logger.Debug("ENTRY" + debugKey);
 

@@ -46,7 +46,7 @@ namespace com.welvidex.feecalc.juris.mb
 			logger.Debug("purchasePrice = " + (System.Double)purchasePrice);
 			// The year count is one-based: a vehicle bought within the last year looks up the rate
 			// row for year 1. The new-fee side measures age against the fleet effective date.
-			int yearsSincePurchage = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()) + 1;
+			int yearsSincePurchage = this.getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()) + 1;
 			logger.Debug("yrsSincePurchased + 1 = " + yearsSincePurchage);
 			response.set(HandCalcKeys.NEW_VEHICLE_PURCHASE_PRICE, ((System.Double)purchasePrice).ToString());
 			response.set(HandCalcKeys.NEW_VEHICLE_YEARS_SINCE_PURCHASE, yearsSincePurchage.ToString());
@@ -57,7 +57,7 @@ namespace com.welvidex.feecalc.juris.mb
 			response.set(HandCalcKeys.NEW_VEHICLE_PERCENT_TRAVEL, ((System.Double)percentageTravel).ToString());
 			// The raw percentage is recorded before rounding and the rounded value is used in all
 			// fee formulas. A hand calculation must therefore use the logged rounded value.
-			percentageTravel = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundPercentageTravel(percentageTravel);
+			percentageTravel = this.roundPercentageTravel(percentageTravel);
 			logger.Debug("After rounding Mileage Percentage = " + (System.Double)percentageTravel);
 			string supplementType = query.getSupplementType();
 			bool weightIsChanging = false;
@@ -81,10 +81,10 @@ namespace com.welvidex.feecalc.juris.mb
 				// The recorded key is the lookup arguments concatenated in the same order as the
 				// getFeeRate call below. Keep the two in step so the hand calculation shows the
 				// row actually used.
-				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false) + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight + vehicle.getMonths() + (true));
+				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight + vehicle.getMonths() + (true));
 				// The final true and the months argument make this a term-dependent rate lookup.
 				// The tax lookup below passes 12 and false instead.
-				weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), true);
+				weightFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_RATE, weightFee.ToString());
 				if (calcCADToUSD)
 				{
@@ -101,9 +101,9 @@ namespace com.welvidex.feecalc.juris.mb
 				// whole-dollar rounding. Folding these into one expression can shift the result by
 				// a cent or a dollar. For example, a rate of 1000 at 62.5% travel gives 625, at an
 				// exchange rate of 0.8 gives 500, and stays 500 after dollar rounding.
-				weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(weightFee * (percentageTravel / 100));
-				weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(weightFee * exchangeRate);
-				weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundToNearestDollar(weightFee);
+				weightFee = this.roundFee(weightFee * (percentageTravel / 100));
+				weightFee = this.roundFee(weightFee * exchangeRate);
+				weightFee = this.roundToNearestDollar(weightFee);
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE, ((System.Double)weightFee).ToString());
 				double taxFee = 0;
 				// The purchase-price tax is skipped for weight changes, whether the supplement
@@ -114,8 +114,8 @@ namespace com.welvidex.feecalc.juris.mb
 					// The tax rate is looked up by years since purchase with a fixed 12-month
 					// term. Proration by the vehicle's months happens in the formula, not in the
 					// lookup.
-					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true) + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
-					feePercent = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
+					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, true) + this.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
+					feePercent = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, true), this.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_FEE_RATE, ((System.Double)feePercent).ToString());
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_FORMULA, "(" + ((System.Double)purchasePrice) + "*" + ((System.Double)feePercent) + "/1000*" + vehicle.getMonths() + ")/12*" + ((System.Double)percentageTravel) + "/" + 100);
 					// The tax rate is per thousand of purchase price, prorated by months over 12
@@ -125,7 +125,7 @@ namespace com.welvidex.feecalc.juris.mb
 					// truncated the way the integer termRate is.
 					taxFee = purchasePrice * (feePercent / 1000) * vehicle.getMonths() / 12 * (percentageTravel / 100);
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, ((System.Double)taxFee).ToString());
-					taxFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(taxFee);
+					taxFee = this.roundFee(taxFee);
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_AFTER_ROUND, ((System.Double)taxFee).ToString());
 				}
 				// The new fee is the rounded tax plus the dollar-rounded weight fee. The key
@@ -144,8 +144,8 @@ namespace com.welvidex.feecalc.juris.mb
 				double seatFee = 0;
 				// The seat fee is looked up under vehicle type AA with the seat count in place of
 				// the weight. The tax lookup below still uses the vehicle's own type.
-				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false) + VehicleTypes.AA + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + numberOfSeats + vehicle.getMonths() + (true));
-				seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false), VehicleTypes.AA, 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), numberOfSeats, vehicle.getMonths(), true);
+				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + VehicleTypes.AA + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + numberOfSeats + vehicle.getMonths() + (true));
+				seatFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), VehicleTypes.AA, 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), numberOfSeats, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_RATE, seatFee.ToString());
 				if (calcCADToUSD)
 				{
@@ -155,20 +155,20 @@ namespace com.welvidex.feecalc.juris.mb
 				{
 					response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_FORMULA, ((System.Double)seatFee) + "*(" + ((System.Double)percentageTravel) + "/" + 100 + ")");
 				}
-				seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(seatFee * (percentageTravel / 100));
-				seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(seatFee * exchangeRate);
-				seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundToNearestDollar(seatFee);
+				seatFee = this.roundFee(seatFee * (percentageTravel / 100));
+				seatFee = this.roundFee(seatFee * exchangeRate);
+				seatFee = this.roundToNearestDollar(seatFee);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE, ((System.Double)seatFee).ToString());
 				double taxFee = 0;
 				if (!com.welvidex.feecalc.util.StringUtils.equalsIgnoreCaseOr(supplementType, com.welvidex.feecalc.constants.SupplementServiceTypes.WEIGHT_CHANGE) && !weightIsChanging)
 				{
-					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true) + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
-					feePercent = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
+					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, true) + this.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
+					feePercent = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, true), this.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_FEE_RATE, ((System.Double)feePercent).ToString());
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_FORMULA, "(" + ((System.Double)purchasePrice) + "*" + ((System.Double)feePercent) + "/1000*" + vehicle.getMonths() + ")/12*(" + ((System.Double)percentageTravel) + "/" + 100 + ")");
 					taxFee = purchasePrice * (feePercent / 1000) * vehicle.getMonths() / 12 * (percentageTravel / 100);
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, ((System.Double)taxFee).ToString());
-					taxFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(taxFee);
+					taxFee = this.roundFee(taxFee);
 					response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_AFTER_ROUND, ((System.Double)taxFee).ToString());
 				}
 				response.set(HandCalcKeys.NEW_FEE_COMPUTE, taxFee + "+" + seatFee);
@@ -214,7 +214,7 @@ namespace com.welvidex.feecalc.juris.mb
 				// The credit side measures age against the vehicle's fee computation date, not the
 				// fleet effective date as getNewFees does. The two can pick different tax rate
 				// rows for the same vehicle.
-				int yearsSincePurchage = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()) + 1;
+				int yearsSincePurchage = this.getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()) + 1;
 				logger.Debug("yrsSincePurchased + 1 = " + yearsSincePurchage);
 				response.set(HandCalcKeys.OLD_VEHICLE_PURCHASE_PRICE, ((System.Double)purchasePrice).ToString());
 				response.set(HandCalcKeys.OLD_VEHICLE_YEARS_SINCE_PURCHASE, yearsSincePurchage.ToString());
@@ -223,7 +223,7 @@ namespace com.welvidex.feecalc.juris.mb
 				logger.Debug("MaximumGrossWeight = " + weight + debugMessage);
 				double percentageTravel = jurisdiction.getPercentTravelOld();
 				response.set(HandCalcKeys.OLD_VEHICLE_PERCENT_TRAVEL, ((System.Double)percentageTravel).ToString());
-				percentageTravel = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundPercentageTravel(percentageTravel);
+				percentageTravel = this.roundPercentageTravel(percentageTravel);
 				logger.Debug("After rounding Mileage Percentage = " + (System.Double)percentageTravel);
 				bool weightIsChanging = false;
 				if (com.welvidex.feecalc.util.StringUtils.equalsIgnoreCaseOr(supplementType, com.welvidex.feecalc.constants.SupplementServiceTypes.AMEND_VEHICLE) || com.welvidex.feecalc.util.StringUtils.equalsIgnoreCase(supplementType, com.welvidex.feecalc.constants.SupplementServiceTypes.COMBINED) && com.welvidex.feecalc.util.StringUtils.equalsIgnoreCase(response.getServiceType(), com.welvidex.feecalc.constants.SupplementServiceTypes.AMEND_VEHICLE))
@@ -241,8 +241,8 @@ namespace com.welvidex.feecalc.juris.mb
 				if (!com.welvidex.feecalc.constants.VehicleTypes.BS.Equals(vehicle.getVehicleType()))
 				{
 					double weightFee = 0;
-					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false) + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight + vehicle.getMonths() + (true));
-					weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), true);
+					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight + vehicle.getMonths() + (true));
+					weightFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_RATE, weightFee.ToString());
 					if (calcCADToUSD)
 					{
@@ -252,9 +252,9 @@ namespace com.welvidex.feecalc.juris.mb
 					{
 						response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_FORMULA, "(" + ((System.Double)weightFee) + "*(" + ((System.Double)percentageTravel) + "/" + 100 + "))");
 					}
-					weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(weightFee * (percentageTravel / 100));
-					weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(weightFee * exchangeRate);
-					weightFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundToNearestDollar(weightFee);
+					weightFee = this.roundFee(weightFee * (percentageTravel / 100));
+					weightFee = this.roundFee(weightFee * exchangeRate);
+					weightFee = this.roundToNearestDollar(weightFee);
 					// The weight credit is always given. Only the tax part below depends on the
 					// supplement type.
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, weightFee.ToString());
@@ -269,13 +269,13 @@ namespace com.welvidex.feecalc.juris.mb
 					{
 						if (!com.welvidex.feecalc.util.StringUtils.equalsIgnoreCaseOr(supplementType, com.welvidex.feecalc.constants.SupplementServiceTypes.WEIGHT_CHANGE) && !weightIsChanging)
 						{
-							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true) + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
-							feePercent = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
+							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, true) + this.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
+							feePercent = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, true), this.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
 							response.set(HandCalcKeys.OLD_VEHICLE_TAX_FEE_RATE, feePercent.ToString());
 							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_FORMULA, "(" + ((System.Double)purchasePrice) + "*" + ((System.Double)feePercent) + "/1000*" + vehicle.getMonths() + ")/12*" + ((System.Double)percentageTravel) + "/" + 100);
 							taxFee = purchasePrice * (feePercent / 1000) * vehicle.getMonths() / 12 * (percentageTravel / 100);
 							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, ((System.Double)taxFee).ToString());
-							taxFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(taxFee);
+							taxFee = this.roundFee(taxFee);
 							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_AFTER_ROUND, ((System.Double)taxFee).ToString());
 						}
 					}
@@ -291,8 +291,8 @@ namespace com.welvidex.feecalc.juris.mb
 					int numberOfSeats = vehicle.getSeats();
 					logger.Debug("numberOfSeats = " + numberOfSeats);
 					double seatFee = 0;
-					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false) + VehicleTypes.AA + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + numberOfSeats + vehicle.getMonths() + (true));
-					seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, false), VehicleTypes.AA, 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), numberOfSeats, vehicle.getMonths(), true);
+					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + VehicleTypes.AA + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + numberOfSeats + vehicle.getMonths() + (true));
+					seatFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), VehicleTypes.AA, 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), numberOfSeats, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_RATE, seatFee.ToString());
 					if (calcCADToUSD)
 					{
@@ -302,9 +302,9 @@ namespace com.welvidex.feecalc.juris.mb
 					{
 						response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_FORMULA, ((System.Double)seatFee) + "*(" + ((System.Double)percentageTravel) + "/" + 100 + ")");
 					}
-					seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(seatFee * (percentageTravel / 100));
-					seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(seatFee * exchangeRate);
-					seatFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundToNearestDollar(seatFee);
+					seatFee = this.roundFee(seatFee * (percentageTravel / 100));
+					seatFee = this.roundFee(seatFee * exchangeRate);
+					seatFee = this.roundToNearestDollar(seatFee);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, seatFee.ToString());
 					double taxFee = 0;
 					bool isPlateTransferCombined = com.welvidex.feecalc.util.StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), com.welvidex.feecalc.constants.SupplementServiceTypes.COMBINED) && com.welvidex.feecalc.util.StringUtils.equalsIgnoreCaseOr(query.getFeeCalcBusinessService(), com.welvidex.feecalc.constants.ServiceTypes.PLATE_TRANSFER);
@@ -312,8 +312,8 @@ namespace com.welvidex.feecalc.juris.mb
 					{
 						if (!com.welvidex.feecalc.util.StringUtils.equalsIgnoreCaseOr(supplementType, com.welvidex.feecalc.constants.SupplementServiceTypes.WEIGHT_CHANGE) && !weightIsChanging)
 						{
-							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true) + com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
-							feePercent = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeRate(jurisdiction.getJurisdiction(), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getFeeType(vehicle, true), com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
+							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, true) + this.getVehicleType(vehicle) + 0 + com.welvidex.feecalc.constants.CarrierTypes.ALL + com.welvidex.feecalc.constants.CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsSincePurchage + 12 + (false));
+							feePercent = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, true), this.getVehicleType(vehicle), 0, com.welvidex.feecalc.constants.CarrierTypes.ALL, com.welvidex.feecalc.constants.CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsSincePurchage, 12, false);
 							response.set(HandCalcKeys.OLD_VEHICLE_TAX_FEE_RATE, feePercent.ToString());
 							response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_FORMULA, "(" + ((System.Double)purchasePrice) + "*" + ((System.Double)feePercent) + "/1000*" + vehicle.getMonths() + ")/12*(" + ((System.Double)percentageTravel) + "/" + 100 + ")");
 							taxFee = purchasePrice * (feePercent / 1000) * vehicle.getMonths() / 12 * (percentageTravel / 100);
@@ -322,7 +322,7 @@ namespace com.welvidex.feecalc.juris.mb
 					// Unlike the weight branch, these tax keys are written even when the tax was
 					// skipped. In that case they record 0.
 					response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, ((System.Double)taxFee).ToString());
-					taxFee = com.welvidex.feecalc.juris.mb.ManitobaFeeCalculator07012015.roundFee(taxFee);
+					taxFee = this.roundFee(taxFee);
 					response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_AFTER_ROUND, ((System.Double)taxFee).ToString());
 					response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, taxFee + "+" + seatFee);
 					double oldFees = taxFee + seatFee;

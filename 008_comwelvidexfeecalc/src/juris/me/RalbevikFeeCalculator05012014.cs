@@ -39,7 +39,7 @@ namespace com.welvidex.feecalc.juris.me
 				// the hand-calc breakdown shows which table row was used; keep both in step when
 				// changing the lookup.
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + getCareerType(vehicle) + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + 12 + false);
-				feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, 12, @bool: false);
+				feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, 12, false);
 				// The weight fee is looked up as an annual amount (12 months) and prorated here,
 				// e.g. 1200 for 7 months gives 700.
 				feeRate = feeRate * (double)vehicle.getMonths() / 12.0;
@@ -51,7 +51,7 @@ namespace com.welvidex.feecalc.juris.me
 				// Bus fees are looked up by months and weight 0 with the final flag true, so the
 				// table already holds the amount for the period and no proration by 12 follows.
 				response.set(HandCalcKeys.NEW_VEHICLE_REGISTRATION_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + getCareerType(vehicle) + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + 0 + vehicle.getMonths() + true);
-				feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, vehicle.getMonths(), @bool: true);
+				feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, vehicle.getMonths(), true);
 				response.set(HandCalcKeys.NEW_VEHICLE_REGISTRATION_FEE, feeRate.ToString() ?? "");
 				logger.Debug("feeRate = " + feeRate + @params);
 			}
@@ -80,7 +80,7 @@ namespace com.welvidex.feecalc.juris.me
 			// the same table for every vehicle, keyed only by years in service and computation
 			// date.
 			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yrsSincePurchased + 12 + true);
-			double taxRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yrsSincePurchased, 12, @bool: true);
+			double taxRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yrsSincePurchased, 12, true);
 			taxRate = taxRate * (double)vehicle.getMonths() / 12.0;
 			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, taxRate.ToString() ?? "");
 			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_FORMULA, taxRate.ToString() + "/" + 1000 + " *" + purchasePrice);
@@ -128,7 +128,7 @@ namespace com.welvidex.feecalc.juris.me
 					response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, System.Convert.ToString(maximumRegisteredWeight));
 					logger.Debug("maximumRegisteredWeight = " + maximumRegisteredWeight + @params);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + getCareerType(vehicle) + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + 12 + false);
-					feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, 12, @bool: false);
+					feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, 12, false);
 					feeRate = feeRate * (double)vehicle.getMonths() / 12.0;
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, feeRate.ToString() ?? "");
 					logger.Debug("feeRate = " + feeRate + @params);
@@ -136,7 +136,7 @@ namespace com.welvidex.feecalc.juris.me
 				else
 				{
 					response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + getCareerType(vehicle) + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + 0 + vehicle.getMonths() + true);
-					feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, vehicle.getMonths(), @bool: true);
+					feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, getCareerType(vehicle), CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, vehicle.getMonths(), true);
 					response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE, feeRate.ToString() ?? "");
 					logger.Debug("feeRate = " + feeRate + @params);
 				}
@@ -157,7 +157,7 @@ namespace com.welvidex.feecalc.juris.me
 				response.set(HandCalcKeys.OLD_VEHICLE_YEARS_IN_SERVICE, yrsSincePurchased.ToString() ?? "");
 				double taxRate = 0.0;
 				response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yrsSincePurchased + 12 + true);
-				taxRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yrsSincePurchased, 12, @bool: true);
+				taxRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yrsSincePurchased, 12, true);
 				taxRate = taxRate * (double)vehicle.getMonths() / 12.0;
 				response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, taxRate.ToString() ?? "");
 				response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_FORMULA, taxRate.ToString() + "/" + 1000 + " *" + purchasePrice);

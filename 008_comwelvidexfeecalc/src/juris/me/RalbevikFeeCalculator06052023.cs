@@ -1,7 +1,7 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using log4net;
+using com.welvidex.feecalc.util;
 using System;
 
 namespace com.welvidex.feecalc.juris.me
@@ -13,7 +13,7 @@ namespace com.welvidex.feecalc.juris.me
     /// </summary>
     public class RalbevikFeeCalculator06052023 : RalbevikFeeCalculator09012019
     {
-        private static readonly ILog logger = LogManager.GetLogger(typeof(RalbevikFeeCalculator06052023));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(RalbevikFeeCalculator06052023));
         /// <summary>
         /// Computes the fees for a newly added vehicle and records each intermediate value in the
         /// response for the hand-calculation breakdown.

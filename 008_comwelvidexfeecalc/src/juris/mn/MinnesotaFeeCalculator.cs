@@ -5,7 +5,6 @@ namespace com.welvidex.feecalc.juris.mn
 	using com.welvidex.feecalc.busobj;
 	using com.welvidex.feecalc.constants;
 	using com.welvidex.feecalc.dto;
-	using com.welvidex.feecalc.exception;
 	using com.welvidex.feecalc.util;
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.datatable;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 using System;

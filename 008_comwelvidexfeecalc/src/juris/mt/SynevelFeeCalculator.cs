@@ -5,7 +5,6 @@ using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.juris;
 using com.welvidex.feecalc.util;
-using JurisdictionType = com.welvidex.feecalc.constants.JurisdictionType;
 namespace com.welvidex.feecalc.juris.mt
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using log4net;
+using com.welvidex.feecalc.util;
 using static com.welvidex.feecalc.constants.HandCalcKeys;
 using static com.welvidex.feecalc.constants.SupplementServiceTypes;
 using static com.welvidex.feecalc.util.StringUtils;
@@ -16,7 +16,7 @@ namespace com.welvidex.feecalc.juris.mt
     /// </summary>
     public class SynevelFeeCalculator04182023 : SynevelFeeCalculator01012018
     {
-        private static readonly ILog logger = LogManager.GetLogger(typeof(SynevelFeeCalculator04182023));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(SynevelFeeCalculator04182023));
 
         public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
         {

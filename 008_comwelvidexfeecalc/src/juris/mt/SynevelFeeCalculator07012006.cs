@@ -1,7 +1,6 @@
 using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.dto;
-using log4net;
 using static com.welvidex.feecalc.constants.HandCalcKeys;
 using static com.welvidex.feecalc.constants.SupplementServiceTypes;
 using static com.welvidex.feecalc.util.StringUtils;

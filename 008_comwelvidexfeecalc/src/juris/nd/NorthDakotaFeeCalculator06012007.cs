@@ -1,11 +1,8 @@
 using System;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.context;
-using com.welvidex.feecalc.context.db;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.juris;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.juris.nd

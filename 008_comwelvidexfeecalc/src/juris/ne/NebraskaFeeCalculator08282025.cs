@@ -12,7 +12,6 @@ using Query = com.welvidex.feecalc.busobj.Query;
 namespace com.welvidex.feecalc.juris.ne
 {
 using Settings = com.welvidex.feecalc.util.Settings;
-using VehicleFeeCalculator = com.welvidex.feecalc.juris.VehicleFeeCalculator;
 using LogFactory = com.welvidex.feecalc.util.LogFactory;
 
 

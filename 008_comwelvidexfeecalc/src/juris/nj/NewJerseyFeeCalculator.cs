@@ -209,11 +209,11 @@ namespace com.welvidex.feecalc.juris.nj
                 logger.Debug("seatFeeRate = " + weightFeeRate + debugKey);
             }
 
-            response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + weightFeeRate + "+" + weightFeeExtra + ")*(" + mileagePercentage + "/" + Constants.Constants.UNIT_100 + ")");
+            response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + weightFeeRate + "+" + weightFeeExtra + ")*(" + mileagePercentage + "/" + Constants.UNIT_100 + ")");
 
             // Example: 300 + 100 at 50 percent gives 400*50/100 = 200. No exchange rate is applied
             // here.
-            double newFees = (weightFeeRate + weightFeeExtra) * mileagePercentage / Constants.Constants.UNIT_100;
+            double newFees = (weightFeeRate + weightFeeExtra) * mileagePercentage / Constants.UNIT_100;
             response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, newFees + "");
             logger.Debug("newFees = " + newFees + debugKey);
 
@@ -350,10 +350,10 @@ namespace com.welvidex.feecalc.juris.nj
                     logger.Debug("seatFeeRate = " + oldWeightFeeRate + debugKey);
                 }
 
-                response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + oldWeightFeeRate + "+" + oldWeightFeeExtra + ")*(" + oldMileagePercentage + "/" + Constants.Constants.UNIT_100 + ")");
+                response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + oldWeightFeeRate + "+" + oldWeightFeeExtra + ")*(" + oldMileagePercentage + "/" + Constants.UNIT_100 + ")");
                 // Same formula as the new fee, using old-side lookups. Example: (300+100)*25/100 =
                 // 100.
-                oldFees = (oldWeightFeeRate + oldWeightFeeExtra) * oldMileagePercentage / Constants.Constants.UNIT_100;
+                oldFees = (oldWeightFeeRate + oldWeightFeeExtra) * oldMileagePercentage / Constants.UNIT_100;
             }
             // Always recorded, 0 when no months apply.
             response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, oldFees + "");

@@ -3,7 +3,6 @@ using com.welvidex.feecalc;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
 using com.welvidex.feecalc.constants;
 
 

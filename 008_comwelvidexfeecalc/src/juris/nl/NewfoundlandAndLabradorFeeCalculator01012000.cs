@@ -2,7 +2,6 @@ using com.welvidex.feecalc;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exception;
 
 
 namespace com.welvidex.feecalc.juris.nl

@@ -5,7 +5,6 @@ namespace com.welvidex.feecalc.juris.nl
 	using com.welvidex.feecalc.busobj;
 	using com.welvidex.feecalc.util;
 	using com.welvidex.feecalc.dto;
-	using com.welvidex.feecalc.exception;
 	using com.welvidex.feecalc.constants;
 
 	/// <summary>

@@ -109,15 +109,15 @@ namespace com.welvidex.feecalc.juris.nl
             double newFees = 0.0;
             if (isCalculationInUSD)
             {
-                response.set(HandCalcKeys.NEW_FEE_COMPUTE, weightFeeRate + "*" + exchangeRate + "*(" + mileagePercentage + "/" + Constants.Constants.UNIT_100 + ")");
+                response.set(HandCalcKeys.NEW_FEE_COMPUTE, weightFeeRate + "*" + exchangeRate + "*(" + mileagePercentage + "/" + Constants.UNIT_100 + ")");
             }
             else
             {
-                response.set(HandCalcKeys.NEW_FEE_COMPUTE, weightFeeRate + "*(" + mileagePercentage + "/" + Constants.Constants.UNIT_100 + ")");
+                response.set(HandCalcKeys.NEW_FEE_COMPUTE, weightFeeRate + "*(" + mileagePercentage + "/" + Constants.UNIT_100 + ")");
             }
             // Example: rate 500, exchange 1.0, rounded percentage 40 gives 500*1.0*40/100 = 200.
             // Rounding to currency happens later.
-            newFees = weightFeeRate * exchangeRate * mileagePercentage / Constants.Constants.UNIT_100;
+            newFees = weightFeeRate * exchangeRate * mileagePercentage / Constants.UNIT_100;
 
             response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, newFees + "");
             logger.Debug("newFees = " + newFees + debugKey);
@@ -218,13 +218,13 @@ namespace com.welvidex.feecalc.juris.nl
                 //CER2016002 Changed to active calculations & aligned with tiered fee table
                 if (isCalculationInUSD)
                 {
-                    response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, weightFeeRate + "*" + exchangeRate + "*(" + mileagePercentage + "/" + Constants.Constants.UNIT_100 + ")");
+                    response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, weightFeeRate + "*" + exchangeRate + "*(" + mileagePercentage + "/" + Constants.UNIT_100 + ")");
                 }
                 else
                 {
-                    response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, weightFeeRate + "*(" + mileagePercentage + "/" + Constants.Constants.UNIT_100 + ")");
+                    response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, weightFeeRate + "*(" + mileagePercentage + "/" + Constants.UNIT_100 + ")");
                 }
-                oldFees = weightFeeRate * exchangeRate * mileagePercentage / Constants.Constants.UNIT_100;
+                oldFees = weightFeeRate * exchangeRate * mileagePercentage / Constants.UNIT_100;
             }
             // Recorded even when months is zero, so the response always carries a credit value.
             response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, oldFees + "");

@@ -4,7 +4,6 @@ using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.exceptions;
 
 
 namespace com.welvidex.feecalc.juris.nv

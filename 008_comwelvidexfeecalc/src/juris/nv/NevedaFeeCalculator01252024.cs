@@ -7,7 +7,6 @@ using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 
-using log4net;
 using Serilog;
 
 namespace com.welvidex.feecalc.juris.nv
@@ -18,7 +17,7 @@ namespace com.welvidex.feecalc.juris.nv
 	/// </summary>
 	public class NevedaFeeCalculator01252024 : NevedaFeeCalculator02182021
     {
-        private static readonly ILog logger = LogManager.GetLogger(typeof(NevedaFeeCalculator01252024));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(NevedaFeeCalculator01252024));
 
         public override void getNewFees(Query query, FleetBase fleet, Jurisdiction jurisdiction, WeightGroupBase weightGroup, VehicleBase vehicle, VehicleFeeResponse response)
         {

@@ -1,7 +1,5 @@
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.domain;
-using com.welvidex.feecalc.domain.accessor;
 using System;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.dto;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.db;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.busobj;

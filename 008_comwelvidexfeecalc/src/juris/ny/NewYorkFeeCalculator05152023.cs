@@ -3,7 +3,6 @@ using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
-using log4net;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +15,7 @@ namespace com.welvidex.feecalc.juris.ny
         /// The logger is registered under the base calculator's type, so entries from this class
         /// appear under that logger's name.
         /// </summary>
-        private static readonly ILog logger = LogManager.GetLogger(typeof(NewYorkFeeCalculator05012017));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(NewYorkFeeCalculator05012017));
 
         private String[] countiesForMTAMCTD = { "WEST", "SUFF", "ROCK", "PUTN", "ORAN", "NASS", "DUTC", "BRON", "KING", "NEWY", "QUEE", "RICH" };
 		protected String[] countiesForHUT = { "ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CHEN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "MONT", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "THOM", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST" };

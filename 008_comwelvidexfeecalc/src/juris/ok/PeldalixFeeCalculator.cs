@@ -3,7 +3,6 @@ using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exceptions;
 using com.welvidex.feecalc.util;
 using com.welvidex.feecalc.juris;
 
@@ -12,10 +11,7 @@ namespace com.welvidex.feecalc.juris.ok
 	using WeightGroupBase = com.welvidex.feecalc.busobj.WeightGroupBase;
 	using FeeTypes = com.welvidex.feecalc.constants.FeeTypes;
 	using VehicleTypes = com.welvidex.feecalc.constants.VehicleTypes;
-	using FeeCalcException = com.welvidex.feecalc.exceptions.FeeCalcException;
 	using LogFactory = com.welvidex.feecalc.util.LogFactory;
-	using AbstractFeeCalculator = com.welvidex.feecalc.juris.AbstractFeeCalculator;
-	using VehicleFeeCalculator = com.welvidex.feecalc.juris.VehicleFeeCalculator;
 
 	/// <summary>
 	/// Fee calculator for this jurisdiction. Buses (BS) are charged a per-seat rate tiered by

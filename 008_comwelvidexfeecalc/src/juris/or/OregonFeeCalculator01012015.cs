@@ -1,6 +1,5 @@
 namespace com.welvidex.feecalc.juris.or
 {
-	using Constants = com.welvidex.feecalc.constants.Constants;
 	using CarrierTypes = com.welvidex.feecalc.constants.CarrierTypes;
 	using CommadityClasses = com.welvidex.feecalc.constants.CommadityClasses;
 	using HandCalcKeys = com.welvidex.feecalc.constants.HandCalcKeys;
@@ -14,7 +13,6 @@ namespace com.welvidex.feecalc.juris.or
 	using VehicleFeeResponse = com.welvidex.feecalc.dto.VehicleFeeResponse;
 	using ILogger = com.welvidex.feecalc.util.ILog;
 	using LogFactory = com.welvidex.feecalc.util.LogFactory;
-	using MathUtils = com.welvidex.feecalc.util.MathUtils;
     using WeightGroupBase = com.welvidex.feecalc.busobj.WeightGroupBase;
     using WeightGroup = com.welvidex.feecalc.busobj.WeightGroup;
 

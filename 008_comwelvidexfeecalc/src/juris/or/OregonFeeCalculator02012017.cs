@@ -4,7 +4,6 @@ namespace com.welvidex.feecalc.juris.or
     using VehicleBase = com.welvidex.feecalc.busobj.VehicleBase;
     using CarrierTypes = com.welvidex.feecalc.constants.CarrierTypes;
     using CommadityClasses = com.welvidex.feecalc.constants.CommadityClasses;
-    using Constants = com.welvidex.feecalc.constants.Constants;
     using HandCalcKeys = com.welvidex.feecalc.constants.HandCalcKeys;
     using Jurisdictions = com.welvidex.feecalc.constants.Jurisdictions;
     using TnRVehicleTypes = com.welvidex.feecalc.constants.TnRVehicleTypes;
@@ -14,7 +13,6 @@ namespace com.welvidex.feecalc.juris.or
     using VehicleFeeResponse = com.welvidex.feecalc.dto.VehicleFeeResponse;
     using ILogger = com.welvidex.feecalc.util.ILog;
     using LogFactory = com.welvidex.feecalc.util.LogFactory;
-    using MathUtils = com.welvidex.feecalc.util.MathUtils;
     using StringUtils = com.welvidex.feecalc.util.StringUtils;
     using WeightGroupBase = com.welvidex.feecalc.busobj.WeightGroupBase;
     using WeightGroup = com.welvidex.feecalc.busobj.WeightGroup;

@@ -7,7 +7,6 @@ namespace com.welvidex.feecalc.juris.or
     using VehicleFeeResponse = com.welvidex.feecalc.dto.VehicleFeeResponse;
     using ILogger = com.welvidex.feecalc.util.ILog;
     using LogFactory = com.welvidex.feecalc.util.LogFactory;
-    using MathUtils = com.welvidex.feecalc.util.MathUtils;
     using WeightGroupBase = com.welvidex.feecalc.busobj.WeightGroupBase;
     using WeightGroup = com.welvidex.feecalc.busobj.WeightGroup;
     using CarrierTypes = com.welvidex.feecalc.constants.CarrierTypes;

@@ -1,8 +1,6 @@
 using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.db;
-using com.welvidex.feecalc.db.pe;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 

@@ -14,7 +14,6 @@ namespace com.welvidex.feecalc.juris.qc
     using VehicleFeeResponse = com.welvidex.feecalc.dto.VehicleFeeResponse;
 
     using Settings = util.Settings;
-    using StringUtils = util.StringUtils;
     using com.welvidex.feecalc.constants;
     using com.welvidex.feecalc.util;
 

@@ -6,11 +6,8 @@ namespace com.welvidex.feecalc.juris.qc {
     using com.welvidex.feecalc.constants;
     using com.welvidex.feecalc.dao;
     using com.welvidex.feecalc.dto;
-    using com.welvidex.feecalc.juris.abstracts;
     using com.welvidex.feecalc.juris.qc;
-    using com.welvidex.feecalc.service;
     using com.welvidex.feecalc.util;
-    using com.welvidex.feecalc.util.mapper;
 
 [SuppressMessage("ReSharper", "All")]
     internal class QuebecFeeCalculator06232020 : QuebecFeeCalculator01022020 {

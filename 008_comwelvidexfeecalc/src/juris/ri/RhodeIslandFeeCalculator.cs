@@ -9,7 +9,7 @@ namespace com.welvidex.feecalc.juris.ri
 	/// <summary>
 	/// Provides Rhode Island Fee Calculation Extended Logic.
 	/// </summary>	
-	public abstract class RhodeIslandFeeCalculator : com.welvidex.feecalc.juris.VehicleFeeCalculator
+	public abstract class RhodeIslandFeeCalculator : VehicleFeeCalculator
 	{
 		private static readonly ILog logger = LogFactory.GetLogger(typeof(RhodeIslandFeeCalculator));
 

@@ -1,9 +1,7 @@
 using System;
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.busobj.exceptions;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.persist;
 using com.welvidex.feecalc.util;
 
 namespace com.welvidex.feecalc.juris.sk

@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using com.welvidex.feecalc.com.welvidex.feecalc.constants;
-using com.welvidex.feecalc.com.welvidex.feecalc.units;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.dto;
-using com.welvidex.feecalc.exceptions;
-using com.welvidex.feecalc.juris.common;
 using com.welvidex.feecalc.juris.ga;
 using com.welvidex.feecalc.juris.il;
-using com.welvidex.feecalc.juris.imf;
-using com.welvidex.feecalc.service;
 using com.welvidex.feecalc.juris;
-using com.welvidex.feecalc.mapper;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.util;
 

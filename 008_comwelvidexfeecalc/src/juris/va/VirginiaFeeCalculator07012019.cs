@@ -18,7 +18,6 @@ namespace com.welvidex.feecalc.juris.va
     using VehicleFeeResponse = com.welvidex.feecalc.dto.VehicleFeeResponse;
     using LogFactory = com.welvidex.feecalc.util.LogFactory;
     using StringUtils = com.welvidex.feecalc.util.StringUtils;
-    using Fleet = com.welvidex.feecalc.busobj.Fleet;
     using WeightGroup = com.welvidex.feecalc.busobj.WeightGroup;
 
     /// <summary>

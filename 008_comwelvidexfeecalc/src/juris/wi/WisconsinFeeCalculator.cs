@@ -2,7 +2,6 @@ using System;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
-using com.welvidex.feecalc.configuration;
 using static com.welvidex.feecalc.constants.HandCalcKeys;
 
 namespace com.welvidex.feecalc.juris.wi

@@ -3,7 +3,6 @@ using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
-using InvalidDataException = com.welvidex.feecalc.exception.InvalidDataException;
 
 namespace com.welvidex.feecalc.juris.wv
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data.Common;
-using log4net;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
@@ -16,7 +15,7 @@ namespace com.welvidex.feecalc.juris.wv
     /// </summary>
     public class WestVirginiaFeeCalculator06052023 : WestVirginiaFeeCalculator03012020
     {
-        private static readonly ILog logger = LogManager.GetLogger(typeof(WestVirginiaFeeCalculator06052023));
+        private static readonly ILog logger = LogFactory.GetLogger(typeof(WestVirginiaFeeCalculator06052023));
 
         /// <summary>
         /// Works out the fee for the incoming vehicle as a weight fee plus a value tax, each scaled

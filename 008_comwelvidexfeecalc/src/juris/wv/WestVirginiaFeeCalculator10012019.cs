@@ -1,5 +1,4 @@
 using com.welvidex.feecalc.busobj;
-using com.welvidex.feecalc.configuration;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.processor;
