@@ -23,8 +23,8 @@ namespace com.welvidex.feecalc.util
 
         /// <summary>
         /// The config file is read again on every call, so nothing is cached. The path is the
-        /// current directory plus FeeConfigFilePath plus "config.xml", with "~" removed and "/"
-        /// turned into "\".
+        /// current directory plus FeeConfigFilePath plus "config.xml", with "~" removed and "\"
+        /// turned into "/", which serves as the separator on Windows and Linux alike.
         /// </summary>
         public static string getProperty(string propertyFileName, string propertyName)
         {
@@ -38,7 +38,7 @@ namespace com.welvidex.feecalc.util
                 string currentDir = null;
                  currentDir = System.IO.Directory.GetCurrentDirectory();
                 xmlDoc.Load(currentDir + (Settings.FeeConfigFilePath + "config.xml")
-                    .Replace("~", string.Empty).Replace('/', '\\'));
+                    .Replace("~", string.Empty).Replace('\\', '/'));
 
                 string nodePath = propertyFileName;
                 string key = propertyName;
@@ -95,7 +95,7 @@ namespace com.welvidex.feecalc.util
                 string currentDir = null;
                 currentDir = System.IO.Directory.GetCurrentDirectory();
                 xmlDoc.Load(currentDir + (Settings.FeeConfigFilePath + "config.xml")
-                    .Replace("~", string.Empty).Replace('/', '\\'));
+                    .Replace("~", string.Empty).Replace('\\', '/'));
 
                 string nodePath = propertyFileName;                
 

@@ -75,10 +75,10 @@ namespace com.welvidex.feecalc.util
             currentDirectory = System.IO.Directory.GetCurrentDirectory();
           
 
-            // The configured folder has '~' removed and '/' turned into '\' before being appended
-            // to the current directory, so "~/Config/" gives "\Config\fee-calculators.xml" under
+            // The configured folder has '~' removed and '\' turned into '/' before being appended
+            // to the current directory, so "~/Config/" gives "/Config/fee-calculators.xml" under
             // it.
-            doc.Load(currentDirectory +(Settings.FeeConfigFilePath + "fee-calculators.xml").Replace("~", string.Empty).Replace('/','\\'));
+            doc.Load(currentDirectory +(Settings.FeeConfigFilePath + "fee-calculators.xml").Replace("~", string.Empty).Replace('\\', '/'));
 
             XmlNodeList feeCalculator = doc.GetElementsByTagName(FEE_CALCULATOR);
 

@@ -80,7 +80,7 @@ namespace com.welvidex.feecalc.util
                 string configFile = ConfigFile;
                 string currentDirectory = null;
                 currentDirectory = System.IO.Directory.GetCurrentDirectory();
-                doc.Load(currentDirectory + configFile.Replace("~", string.Empty).Replace('/', '\\'));
+                doc.Load(currentDirectory + configFile.Replace("~", string.Empty).Replace('\\', '/'));
                
                 // Assumes the declaration is the first node and the root element the second. Each
                 // root child becomes a section keyed by its element name.
