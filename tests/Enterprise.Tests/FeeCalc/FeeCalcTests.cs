@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using com.welvidex.feecalc;
+using com.welvidex.feecalc.busobj;
+using com.welvidex.feecalc.constants;
+using com.welvidex.feecalc.driver;
+using com.welvidex.feecalc.dto;
+using com.welvidex.feecalc.factory;
+using com.welvidex.feecalc.juris.me;
+using com.welvidex.feecalc.juris.qc;
+using com.welvidex.feecalc.util;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Primitives;
+using Xunit;
+
+namespace Enterprise.Tests.FeeCalc
+{
+    /// <summary>
+    /// The engine reads its XML from the current directory plus FeesConfigFileName; the config
+    /// shipped with 008 is copied next to the test assembly.
+    /// </summary>
+    internal static class FeeCalcSetup
+    {
+        private static readonly object Lock = new object();
+        private static bool done;
+        private static Func<StaggeredFeeRequest, double> rates = r => 0;
+        internal static readonly List<StaggeredFeeRequest> RateRequests = new List<StaggeredFeeRequest>();
+
+        internal static void Configure()
+        {
+            lock (Lock)
+            {
+                if (done) return;
+                string folder = Path.GetRelativePath(Directory.GetCurrentDirectory(), AppContext.BaseDirectory);
+                new Settings(new MapConfiguration(new Dictionary<string, string>
+                {
+                    ["AppSettings:mcs:commonKeys:FeesConfigFileName"] = "/" + folder + "/FeeConfig/",
+                    ["ConnectionStrings:MainDatabase"] = "Server=localhost;Database=IRP;Integrated Security=true",
+                }));
+                // The rate tables live in SQL Server; the calculators get their rates from this driver.
+                FeeDriver driver = DispatchProxy.Create<FeeDriver, RateDriver>();
+                typeof(ServiceLocator).GetField("feeDriver", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(ServiceLocator.getInstance(), driver);
+                done = true;
+            }
+        }
+
+        internal static void UseRates(Func<StaggeredFeeRequest, double> table)
+        {
+            rates = table;
+            RateRequests.Clear();
+        }
+
+        public class RateDriver : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == "getStaggeredFeeRate")
+                {
+                    RateRequests.Add((StaggeredFeeRequest)args[0]);
+                    return rates((StaggeredFeeRequest)args[0]);
+                }
+                return targetMethod.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void)
+                    ? Activator.CreateInstance(targetMethod.ReturnType) : null;
+            }
+        }
+
+        private class MapConfiguration : IConfiguration
+        {
+            private readonly Dictionary<string, string> values;
+            public MapConfiguration(Dictionary<string, string> values) { this.values = values; }
+            public string this[string key]
+            {
+                get { return values.TryGetValue(key, out string v) ? v : null; }
+                set { values[key] = value; }
+            }
+            public IEnumerable<IConfigurationSection> GetChildren() { return Array.Empty<IConfigurationSection>(); }
+            public IChangeToken GetReloadToken() { return null; }
+            public IConfigurationSection GetSection(string key) { return null; }
+        }
+    }
+
+    [Collection("FeeCalc")]
+    public class CalculatorSelectionTests
+    {
+        public CalculatorSelectionTests() { FeeCalcSetup.Configure(); }
+
+        [Fact]
+        public void CalculatorInForceOnTheComputationDateIsChosen()
+        {
+            VehicleFeeCalculator calc = FeeCalculatorFactory.getFeeCalculator("ME", new DateTime(2015, 3, 15));
+
+            Assert.IsType<RalbevikFeeCalculator10012014>(calc);
+            Assert.Equal(new DateTime(2014, 10, 1), calc.getRuleEffectiveDate());
+        }
+
+        [Fact]
+        public void UnknownJurisdictionHasNoCalculator()
+        {
+            Assert.Null(FeeCalculatorFactory.getFeeCalculator("ZZ", new DateTime(2015, 3, 15)));
+        }
+    }
+
+    [Collection("FeeCalc")]
+    public class CalculatorFeeRuleTests
+    {
+        public CalculatorFeeRuleTests() { FeeCalcSetup.Configure(); }
+
+        private static VehicleFeeResponse NewFees(VehicleFeeCalculator calc, string vehicleType, int months)
+        {
+            Jurisdiction me = new Jurisdiction();
+            me.setJurisdiction("ME");
+            me.setPercentTravelNew(25f);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("ME", 80000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(vehicleType);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(months);
+            vehicle.setPurchasePrice(40000f);
+            vehicle.setModelYear(2012);
+            vehicle.setFeeComputationDate(new DateTime(2015, 3, 15));
+            FleetBase fleet = new FleetBase();
+            fleet.setEffectiveDate(new DateTime(2015, 3, 15));
+            Query query = new Query();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, me, fleet, vehicle, null, null, "AVE");
+            calc.getNewFees(query, fleet, me, weightGroup, vehicle, response);
+            return response;
+        }
+
+        [Fact]
+        public void WeightRateAndExciseTaxAreProratedByMonthsAndShared()
+        {
+            // Annual weight rate 240, excise tax 18 per 1000 of price.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.TR ? 18 : 240);
+
+            VehicleFeeResponse response = NewFees(new RalbevikFeeCalculator01012000(), VehicleTypes.TT, 6);
+
+            // The weight rate is looked up at the weight group's gross weight for the jurisdiction.
+            Assert.Contains(FeeCalcSetup.RateRequests, r => r.getFeeType() == FeeTypes.CF && r.getWeight() == 80000);
+            // (240 * 6/12 + 18 * 6/12 / 1000 * 40000) * 25 / 100 = (120 + 360) / 4
+            Assert.Equal(120.0, double.Parse(response.get(HandCalcKeys.NEW_FEE_BEFORE_ROUND)), 6);
+        }
+
+        [Fact]
+        public void BusPaysTheFlatFeeProratedInsteadOfAWeightRate()
+        {
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.TR ? 0 : 240);
+
+            VehicleFeeResponse response = NewFees(new RalbevikFeeCalculator01012000(), VehicleTypes.BS, 9);
+
+            Assert.DoesNotContain(FeeCalcSetup.RateRequests, r => r.getFeeType() != FeeTypes.TR);
+            Assert.Equal(37.5, double.Parse(response.get(HandCalcKeys.NEW_VEHICLE_REGISTRATION_FEE)), 6);
+        }
+
+        [Fact]
+        public void FeeIsRoundedToCentsHalfAwayFromZero()
+        {
+            Assert.Equal(12.35, new RalbevikFeeCalculator01012000().roundFee(12.345));
+        }
+
+        [Theory]
+        [InlineData(7.02, 7.00)]
+        [InlineData(12.34, 12.30)]
+        [InlineData(37.40, 37.50)]
+        [InlineData(150.50, 151.00)]
+        public void QuebecRoundsInTiersByAmount(double fee, double rounded)
+        {
+            Assert.Equal(rounded, new QuebecFeeCalculator01012014().roundFee(fee), 6);
+        }
+    }
+}
