@@ -49,8 +49,8 @@ namespace com.welvidex.feecalc.dao
 
         private static readonly String GET_FLEET_PHY_ADDR_COUNTY = "SELECT County.HUT_CNTY_CD, FlAddr.CNTY_CD FROM " + BasicDao.SCHEMA_TRANS + ".MCS_FL_ADDR FlAddr"
                 + " INNER JOIN " + BasicDao.SCHEMA_CD + ".CD_COUNTY County ON County.CNTY_ABBR = FlAddr.CNTY_CD"
-                + " WHERE FlAddr.ACCOUNT_NBR = @ACCOUNT_NBR AND FlAddr.FL_NBR = @FL_NBR AND FlAddr.FL_EXP_CCYY = @FL_EXP_CCYY AND FlAddr.FL_EXP_MM = @FL_EXP_MM AND FlAddr.ADDR_TYPE_IND = 'P'"
-                + " AND FlAddr.UID1 = (SELECT MAX(UID1) FROM " + BasicDao.SCHEMA_TRANS + ".MCS_FL_ADDR FlUidAddr WHERE FlUidAddr.ACCOUNT_NBR = @ACCOUNT_NBR AND FlUidAddr.FL_NBR = @FL_NBR"
+                + " WHERE FlAddr.CAN = @ACCOUNT_NBR AND FlAddr.FL_NBR = @FL_NBR AND FlAddr.FL_EXP_CCYY = @FL_EXP_CCYY AND FlAddr.FL_EXP_MM = @FL_EXP_MM AND FlAddr.ADDR_TYPE_IND = 'P'"
+                + " AND FlAddr.UID1 = (SELECT MAX(UID1) FROM " + BasicDao.SCHEMA_TRANS + ".MCS_FL_ADDR FlUidAddr WHERE FlUidAddr.CAN = @ACCOUNT_NBR AND FlUidAddr.FL_NBR = @FL_NBR"
                 + " AND FlUidAddr.FL_EXP_CCYY = @FL_EXP_CCYY AND FlUidAddr.FL_EXP_MM = @FL_EXP_MM AND FlUidAddr.ADDR_TYPE_IND = 'P')";
 
         private static readonly String GET_INTERNAL_CREDIT = "SELECT ORIG_CRDT_M, CRDT_START_DT, CRDT_END_DT FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_CREDIT"
@@ -58,10 +58,11 @@ namespace com.welvidex.feecalc.dao
         private static readonly String UPDATE_INTERNAL_CREDIT = "UPDATE " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_CREDIT SET CON_CRDT_M = @AMOUNT, CON_DT = @CON_DT"
                 + " WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND FL_NBR = @FL_NBR AND FL_EXP_CCYY = @FL_EXP_CCYY AND FL_EXP_MM = @FL_EXP_MM AND CON_SUP_NBR = @SUP_NBR AND CON_VEH_ID = @VEH_ID";
         /// <summary>
-        /// The amount is stored negative: it is credit taken against the supplement.
+        /// A supplement-level fee row; the amount is stored negative, as credit taken against the
+        /// supplement.
         /// </summary>
-        private static readonly String INSERT_SUPP_FEE = "INSERT INTO " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP_FEE (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, ADM_FEE_TYPE, ADM_FEE_M, LAST_UPD_TS, LAST_UPD_USERID)"
-                + " VALUES (@ACCOUNT_NBR, @FL_NBR, @FL_EXP_CCYY, @FL_EXP_MM, @SUP_NBR, @VEH_ID, @ADM_FEE_TYPE, -@AMOUNT, @LAST_UPD_TS, @LAST_UPD_USERID)";
+        private static readonly String INSERT_SUPP_FEE = "INSERT INTO " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUP_FEE"
+                + " VALUES (@ACCOUNT_NBR, @FL_NBR, @FL_EXP_CCYY, @FL_EXP_MM, @SUP_NBR, @ADM_FEE_TYPE, -@AMOUNT, 0.00, 'N', @LAST_UPD_TS, @LAST_UPD_USERID, ' ')";
 
         private static readonly String GET_PERMIT_CREDIT_LIST = "SELECT PERMIT_NUMBER, PERMIT_CREDIT_AMT FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_PMT_CREDIT WHERE" + VEH_KEY;
         private static readonly String E_GET_PERMIT_CREDIT_LIST = "SELECT PERMIT_NUMBER, PERMIT_CREDIT_AMT FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_COR_VEH_PMT_CREDIT WHERE" + COR_VEH_KEY;
@@ -81,9 +82,9 @@ namespace com.welvidex.feecalc.dao
                 + " AND S.FL_EXP_CCYY = @FL_EXP_CCYY AND S.FL_EXP_MM = @FL_EXP_MM AND S.SUP_NBR < @SUP_NBR AND S.VEH_ID = @VEH_ID)) THEN 1 ELSE 0 END AS RESULT";
         private static readonly String GET_CITY_TAX_RATE = "SELECT TOP 1 taxRate.TAX_RATE FROM " + BasicDao.SCHEMA_CD + ".CD_CITY_COUNTY_TAX_RATE taxRate"
                 + " INNER JOIN " + BasicDao.SCHEMA_TRANS + ".MCS_FL_ADDR FL ON FL.CITY = taxRate.CITY_COUNTY_NAME OR FL.CNTY = taxRate.CITY_COUNTY_NAME"
-                + " INNER JOIN " + BasicDao.SCHEMA_TRANS + ".{0} REG ON REG.ACCOUNT_NBR = FL.ACCOUNT_NBR AND REG.FL_NBR = FL.FL_NBR AND REG.FL_EXP_CCYY = FL.FL_EXP_CCYY AND REG.FL_EXP_MM = FL.FL_EXP_MM"
+                + " INNER JOIN " + BasicDao.SCHEMA_TRANS + ".{0} REG ON REG.ACCOUNT_NBR = FL.CAN"
                 + " WHERE REG.ACCOUNT_NBR = @ACCOUNT_NBR AND REG.FL_NBR = @FL_NBR AND REG.FL_EXP_CCYY = @FL_EXP_CCYY AND REG.FL_EXP_MM = @FL_EXP_MM AND REG.SUP_NBR = @SUP_NBR AND REG.VEH_ID = @VEH_ID"
-                + " AND FL.ADDR_TYPE_IND = 'P' AND GETDATE() BETWEEN taxRate.CD_EFF_DT AND taxRate.CD_EXP_DT";
+                + " AND REG.LAST_UPD_TS > FL.LAST_UPD_TS AND FL.ADDR_TYPE_IND = 'P' AND FL.APP_TYPE_IND = 'I' AND GETDATE() BETWEEN taxRate.CD_EFF_DT AND taxRate.CD_EXP_DT";
 
         private static readonly String IS_PAID_SUPP_FOUND_FOR_VEH = "SELECT 1 FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_FL_VEH FV, " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP VS, " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUP S"
                 + " WHERE FV.ACCOUNT_NBR = VS.ACCOUNT_NBR AND FV.FL_NBR = VS.FL_NBR AND FV.FL_EXP_CCYY = VS.FL_EXP_CCYY AND FV.FL_EXP_MM = VS.FL_EXP_MM AND FV.VEH_ID = VS.VEH_ID"
@@ -328,8 +329,8 @@ namespace com.welvidex.feecalc.dao
 
         public virtual void insertIntoSuppFee(int accountNo, int fleetNo, int flExpYear, int flExpMonth, int supNbr, int vehId, String adminFeeType, decimal amountToUpdate, String userId)
         {
-            runUpdate(INSERT_SUPP_FEE, vehKeyValues(accountNo, fleetNo, flExpYear, flExpMonth, supNbr, vehId,
-                "ADM_FEE_TYPE", adminFeeType ?? "", "AMOUNT", amountToUpdate, "LAST_UPD_TS", DateTime.Now, "LAST_UPD_USERID", userId ?? ""));
+            runUpdate(INSERT_SUPP_FEE, "ACCOUNT_NBR", accountNo, "FL_NBR", fleetNo, "FL_EXP_CCYY", flExpYear, "FL_EXP_MM", flExpMonth, "SUP_NBR", supNbr,
+                "ADM_FEE_TYPE", adminFeeType ?? "", "AMOUNT", amountToUpdate, "LAST_UPD_TS", DateTime.Now, "LAST_UPD_USERID", userId ?? "");
         }
 
         /// <summary>
