@@ -45,7 +45,13 @@ namespace Utility.Standard.Util
         }
 
         public AppError(string message, bool isError, bool isOverridable, bool isInternal)
-            : this(string.Empty, message, isError, isOverridable, isInternal)
+            : this(string.Empty, message, isOverridable, isError, isInternal)
+        {
+        }
+
+        /// <summary>Message whose text is filled from args ({0}, {1}, ...) when args are given.</summary>
+        public AppError(string message, bool isError, string[] args)
+            : this(format(message, args), isError)
         {
         }
 
@@ -55,6 +61,17 @@ namespace Utility.Standard.Util
             this.fieldName = fieldName;
             this.message = message;
             this.errorCode = errorCode;
+        }
+
+        public AppError(string fieldName, string message, string errorCode, bool isError)
+            : this(fieldName, message, errorCode)
+        {
+            this._isError = isError;
+        }
+
+        public AppError(string fieldName, string message, string errorCode, bool isError, string[] args)
+            : this(fieldName, format(message, args), errorCode, isError)
+        {
         }
 
         /// <summary>Message from the message files: its code, its text, whether it stops the work and whether it may be overridden.</summary>
@@ -82,28 +99,35 @@ namespace Utility.Standard.Util
         }
 
         /// <summary>
-        /// Message from the message files raised for a user: only an internal user may override
-        /// an overridable message; for an external user it stays as it is raised.
+        /// Message raised for a user, with its code: whether it may be overridden and whether it
+        /// stops the work. Only an internal user may override a message; for an external user it
+        /// stays as it is raised.
         /// </summary>
-        public AppError(string errorCode, string message, bool isError, bool isOverridable, bool isInternal)
-            : this(errorCode, message, isError, isOverridable, false, isInternal)
-        {
-        }
-
-        public AppError(string errorCode, string message, bool isError, bool isOverridable, bool isInfo, bool isInternal)
+        public AppError(string errorCode, string message, bool isOverridable, bool isError, bool isInternal)
         {
             this.errorCode = errorCode;
             this.message = message;
             this._isError = isError;
             this._isOverridable = isOverridable && isInternal;
-            this._isInfo = isInfo;
             this._isInternal = isInternal;
+        }
+
+        /// <summary>Message from the message files (UtilSettings.ApplicationMessages) for a user, with the information flag.</summary>
+        public AppError(string errorCode, string message, bool isError, bool isOverridable, bool isInfo, bool isInternal)
+            : this(errorCode, message, isOverridable, isError, isInternal)
+        {
+            this._isInfo = isInfo;
         }
 
         /// <summary>Field message whose text is filled from args ({0}, {1}, ...) when args are given.</summary>
         public AppError(string fieldName, string messageKey, string message, string errorCode, bool isError, string[] args)
-            : this(fieldName, messageKey, (args != null && args.Length > 0 && message != null) ? string.Format(message, args) : message, errorCode, isError)
+            : this(fieldName, messageKey, format(message, args), errorCode, isError)
         {
+        }
+
+        private static string format(string message, string[] args)
+        {
+            return (args != null && args.Length > 0 && message != null) ? string.Format(message, args) : message;
         }
 
         public string ErrorCode

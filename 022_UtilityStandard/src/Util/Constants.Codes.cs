@@ -16,10 +16,7 @@ namespace Utility.Standard.Util
         public const string APPLICATION_TYPE = "APPLICATION_TYPE";
         public const string AUDIT = "AUD";
         public static readonly Dictionary<string, string> AUD_APPL_TYPE = new Dictionary<string, string>();
-        public static class AUD_SAMPLING_TYPE
-        {
-            public const string Select = "Select";
-        }
+        public static readonly Dictionary<string, string> AUD_SAMPLING_TYPE = new Dictionary<string, string>();
         public const string AccStatusDescription = "AccStatusDescription";
         public static class AccountStatus
         {
@@ -52,7 +49,7 @@ namespace Utility.Standard.Util
         public static readonly string[] AllowJurToGenerateDeleteVehLetter = new string[0];
         public static bool AllowMultipleFromFleetsInXFF { get; set; }
         public static bool AllowServiceProviderToUseOwnOrAccountEscrow { get; set; }
-        public static bool AllowedPhyscialJur { get; set; }
+        public static readonly List<string> AllowedPhyscialJur = new List<string>();
         public static class Announcement
         {
             public const string AnnouncementFor = "AnnouncementFor";
@@ -76,10 +73,7 @@ namespace Utility.Standard.Util
             public const string OpininList = "OpininList";
             public const string YesNoList = "YesNoList";
         }
-        public static class AuditVehicleTxnType
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> AuditVehicleTxnType = new Dictionary<string, string>();
         public const string BASEJURIS = "BASEJURIS";
         public static class BATCHPROCESSRECORDSTATUS
         {
@@ -113,7 +107,7 @@ namespace Utility.Standard.Util
         {
             public const string DateFormat1 = "DateFormat1";
         }
-        public const string BatchBillCredStatus = "BatchBillCredStatus";
+        public static readonly Dictionary<string, string> BatchBillCredStatus = new Dictionary<string, string>();
         public static class BatchCredentialStatus
         {
             public const string COMPLETE = "COMPLETE";
@@ -125,21 +119,15 @@ namespace Utility.Standard.Util
         {
             public const string BatchOffceId = "BatchOffceId";
         }
-        public const string BatchProcessCodeNameDictonary = "BatchProcessCodeNameDictonary";
+        public static readonly Dictionary<string, string> BatchProcessCodeNameDictonary = new Dictionary<string, string>();
         public static class BatchWorkstationIdStr
         {
             public const string BatchWorkstationId = "BatchWorkstationId";
         }
         public const string BlockSize = "BlockSize";
-        public static class BodyStyle
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> BodyStyle = new Dictionary<string, string>();
         public static readonly Dictionary<string, string> BodystyleFullName = new Dictionary<string, string>();
-        public static class BootstrapAlertCSSForMessages
-        {
-            public const string Select = "Select";
-        }
+        public static readonly Dictionary<string, string> BootstrapAlertCSSForMessages = new Dictionary<string, string> { { "E", "alert-danger" }, { "O", "alert-danger" }, { "H", "alert-danger" }, { "W", "alert-warning" }, { "I", "alert-info" } };
         public static class BulkPermitStatus
         {
             public const string GetDisplayValue = "GetDisplayValue";
@@ -147,10 +135,7 @@ namespace Utility.Standard.Util
         public const string BusDayStatusInd = "BusDayStatusInd";
         public const string CAB_CARD_SALE = "CAB_CARD_SALE";
         public const string CASH_DRAWER_TRANS_VOS_BY_DATE = "CASH_DRAWER_TRANS_VOS_BY_DATE";
-        public static class CHBodyStyle
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> CHBodyStyle = new Dictionary<string, string>();
         public const string CLIENT_IRPCODE_CST = "CLIENT_IRPCODE_CST";
         public const string CMCS_ALLOW = "CMCS_ALLOW";
         public static class CMVFleetTypes
@@ -261,8 +246,8 @@ namespace Utility.Standard.Util
             public const string OPEN_CART_WITH_SAME_CAN_FOUND = "OPEN_CART_WITH_SAME_CAN_FOUND";
         }
         public static readonly Dictionary<string, string> CashDrStatus = new Dictionary<string, string>();
-        public const string CheckDetails = "CheckDetails";
-        public const string ChequeCheckDetails = "ChequeCheckDetails";
+        public static readonly List<string> CheckDetails = new List<string>();
+        public static readonly List<string> ChequeCheckDetails = new List<string>();
         public static class ClientSupportDeleteStatus
         {
             public const string NotDeleted = "NotDeleted";
@@ -431,10 +416,7 @@ namespace Utility.Standard.Util
             public const string PlateRenewalInquiryInfo = "PlateRenewalInquiryInfo";
         }
         public static bool DisplayDeleteVehicleCredit { get; set; }
-        public static class DistanceEndsValueForActual
-        {
-            public const string Split = "Split";
-        }
+        public const string DistanceEndsValueForActual = "DistanceEndsValueForActual";
         public static class DocCategory
         {
             public const string VEH = "VEH";
@@ -508,7 +490,7 @@ namespace Utility.Standard.Util
             public const string ReportInfo = "ReportInfo";
             public const string TearSuspension = "TearSuspension";
         }
-        public const string DynamicMenus = "DynamicMenus";
+        public static readonly List<string> DynamicMenus = new List<string>();
         public static class ENTFunctions
         {
             public const string ACCOUNTINQUIRY = "ACCOUNTINQUIRY";
@@ -948,10 +930,7 @@ namespace Utility.Standard.Util
             public const string GEN1325 = "GEN1325";
             public const string GEN1327 = "GEN1327";
             public const string GEN1329 = "GEN1329";
-            public static class GEN1330
-            {
-                public const string getMessage = "getMessage";
-            }
+            public const string GEN1330 = "GEN1330";
             public const string GEN1333 = "GEN1333";
             public const string GEN1335 = "GEN1335";
             public const string GEN1343 = "GEN1343";
@@ -1976,7 +1955,7 @@ namespace Utility.Standard.Util
             public const string ESCPMT = "ESCPMT";
             public const string PREIRP = "PREIRP";
         }
-        public const string EscrowPayTypes = "EscrowPayTypes";
+        public static readonly List<string> EscrowPayTypes = new List<string>();
         public static class EscrowPaymentType
         {
             public const string CNG = "CNG";
@@ -2079,7 +2058,7 @@ namespace Utility.Standard.Util
             public const string REVOKED = "REVOKED";
             public const string SUSPENDED = "SUSPENDED";
         }
-        public const string FleetStatusList = "FleetStatusList";
+        public static readonly Dictionary<string, string> FleetStatusList = new Dictionary<string, string>();
         public static class FleetTypes
         {
             public const string ALL = "ALL";
@@ -2453,7 +2432,7 @@ namespace Utility.Standard.Util
         }
         public const string MinUserIdLength = "MinUserIdLength";
         public const int MinimumWeightForInstallment = 0;
-        public const string MiscellaneousfeeType = "MiscellaneousfeeType";
+        public static readonly List<string> MiscellaneousfeeType = new List<string>();
         public static class Mobile
         {
             public static class StatusCodes
@@ -2487,10 +2466,7 @@ namespace Utility.Standard.Util
         }
         public const string NJ82AllowFuelType = "NJ82AllowFuelType";
         public const string Net_Amount_Due = "NetAmountDue";
-        public static class NonBaseJurAllwedForIRPFleetTypes
-        {
-            public const string Count = "Count";
-        }
+        public static readonly List<string> NonBaseJurAllwedForIRPFleetTypes = new List<string>();
         public const string NonOverridableFeesType = "NonOverridableFeesType";
         public static readonly string[] NonPublicLocations = new string[0];
         public static class NotificationType
@@ -2765,10 +2741,7 @@ namespace Utility.Standard.Util
             public const string REFUND = "REFUND";
             public const string StoredCreditToRefund = "StoredCreditToRefund";
         }
-        public static class RefundTransTypeDic
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> RefundTransTypeDic = new Dictionary<string, string>();
         public static class RefundTypeInd
         {
             public static readonly Dictionary<string, string> RefundTypeIndDic = new Dictionary<string, string>();
@@ -3062,15 +3035,8 @@ namespace Utility.Standard.Util
         public static bool ShowThirdPartyGlCodeDistribution { get; set; }
         public static bool ShowWarningForUCR { get; set; }
         public static bool SkipMilageAndWeightPageForIntrastate { get; set; }
-        public static class Status
-        {
-            public const string ContainsKey = "ContainsKey";
-            public const string UNPROCESSED = "UNPROCESSED";
-        }
-        public static class SuppStatus
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> Status = new Dictionary<string, string>();
+        public static readonly Dictionary<string, string> SuppStatus = new Dictionary<string, string>();
         public static class SuppTypes
         {
             public const string AAC = "AAC";
@@ -3090,10 +3056,7 @@ namespace Utility.Standard.Util
             public const string FLEET_TRANSFER = "FLEET_TRANSFER";
             public const string WEIGHT_CHANGE = "WEIGHT_CHANGE";
         }
-        public static class SupplementType
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> SupplementType = new Dictionary<string, string>();
         public static class SupplementTypeInd
         {
             public const string CMB = "CMB";
@@ -3141,6 +3104,7 @@ namespace Utility.Standard.Util
         {
             public const string VELLENOService = "VELLENOService";
         }
+        public const string UNIT_100 = "UNIT_100";
         public const string UPDATE = "U";
         public static class UpdateProfileAction
         {
@@ -3393,10 +3357,7 @@ namespace Utility.Standard.Util
             public const string ALL = "ALL";
             public const string BatchProcess = "BatchProcess";
         }
-        public static class UserType
-        {
-            public const string ContainsKey = "ContainsKey";
-        }
+        public static readonly Dictionary<string, string> UserType = new Dictionary<string, string>();
         public const string VEH = "VEH";
         public static class VehOrPlateSearchType
         {
@@ -3418,7 +3379,6 @@ namespace Utility.Standard.Util
         }
         public static class VehicleSafetyOperationCode
         {
-            public const string All = "All";
             public const string GENERATE_PRISM_LETTER = "GENERATE_PRISM_LETTER";
             public const string GENREPORT = "GENREPORT";
             public const string UPDATE_ACCOUNT_VEHICLE_STATUS = "UPDATE_ACCOUNT_VEHICLE_STATUS";
@@ -3431,7 +3391,7 @@ namespace Utility.Standard.Util
             public const string SUSPENDED = "SUSPENDED";
             public const string cshtml = "cshtml";
         }
-        public const string VehicleStatusList = "VehicleStatusList";
+        public static readonly Dictionary<string, string> VehicleStatusList = new Dictionary<string, string>();
         public static class VehicleSuspension
         {
             public const string VehicleLevelSuspension = "VehicleLevelSuspension";
@@ -3488,10 +3448,7 @@ namespace Utility.Standard.Util
             public const string Approved = "Approved";
             public const string Pending = "Pending";
         }
-        public static class WeekDaysForInstallmentPenalty
-        {
-            public const string IndexOf = "IndexOf";
-        }
+        public const string WeekDaysForInstallmentPenalty = "WeekDaysForInstallmentPenalty";
         public static class WelvidexMapName
         {
             public const string ENTINVOICEDTOS = "ENTINVOICEDTOS";
@@ -3534,7 +3491,7 @@ namespace Utility.Standard.Util
             public const string PREPAID = "PREPAID";
         }
         public static bool checkWgtInKgs { get; set; }
-        public const string fltMMDescription = "fltMMDescription";
+        public static readonly Dictionary<short, string> fltMMDescription = new Dictionary<short, string> { { 1, "January" }, { 2, "February" }, { 3, "March" }, { 4, "April" }, { 5, "May" }, { 6, "June" }, { 7, "July" }, { 8, "August" }, { 9, "September" }, { 10, "October" }, { 11, "November" }, { 12, "December" } };
         public static readonly Dictionary<string, string> getFleetType = new Dictionary<string, string>();
         public static readonly Dictionary<string, string> getQuarterName = new Dictionary<string, string> { { "1", "FIRST" }, { "2", "SECOND" }, { "3", "THIRD" }, { "4", "FOURTH" } };
         public static bool is0WgtGroupTrailerAvailable { get; set; }

@@ -185,12 +185,22 @@ namespace Utility.Standard.Util
             return TrailerFleetBodyTypes.Contains(StringUtil.trimToEmpty(bodyStyle).ToUpper()) ? VehicleType.Trailor : VehicleType.PowerUnit;
         }
 
-        /// <summary>Message type of an LCS request.</summary>
+        /// <summary>Message type of an outside-interface (LCS) request and of the messages it returns.</summary>
         public enum MessageType
         {
             Online,
             SEARCH,
-            IGNOREMESSAGE
+            IGNOREMESSAGE,
+            REQUEST,
+            RIN,
+            WS,
+            Error,
+            EROORMESSAGE,
+            ERROR_OVERRIDABLE,
+            INFOMESSAGE,
+            Confirmation,
+            OVERRIDE,
+            Override
         }
 
         #endregion

@@ -1095,6 +1095,11 @@ namespace Utility.Standard.Util
             return ((int)span.TotalHours).ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
         }
 
+        public static string ConvertToHours(TimeSpan elapsed)
+        {
+            return ConvertToHours((long)elapsed.TotalMilliseconds);
+        }
+
         public static string ConvertToHours(double milliseconds)
         {
             return ConvertToHours((long)milliseconds);
