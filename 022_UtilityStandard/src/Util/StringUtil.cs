@@ -631,6 +631,10 @@ namespace Utility.Standard.Util
             {
                 return Convert.ToDecimal(value, CultureInfo.InvariantCulture);
             }
+            if (value is Enum)
+            {
+                return Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            }
             string text = numberText(value);
             decimal result;
             if (text != null && (decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out result)
