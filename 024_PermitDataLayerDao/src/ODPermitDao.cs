@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Data;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Util;

@@ -1,5 +1,4 @@
 using System;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao {

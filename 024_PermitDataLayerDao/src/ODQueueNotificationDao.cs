@@ -1,4 +1,3 @@
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao {

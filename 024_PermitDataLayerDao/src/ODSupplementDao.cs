@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Dto.Base;
 using PermitGenUtil.Util;
 using SortDirection = System.Web.UI.WebControls.SortDirection;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao {

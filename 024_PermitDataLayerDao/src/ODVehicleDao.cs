@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.Base;
 using PermitGenUtil.Util;
 using SortDirection = System.Web.UI.WebControls.SortDirection;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 
 namespace PermitDataLayer.Dao {

@@ -1,8 +1,4 @@
-using BRANELOR.GL.Gov.Ky.TC.Permit.Common;
 
-using PermitDataLayer.bean;
-using PermitDataLayer.interfaces;
-using PermitDataLayer.exceptions;
 
 namespace PermitDataLayer.Dao
 {

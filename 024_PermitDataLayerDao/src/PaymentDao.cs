@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Dto.Base;
 using GenUtil.Dto.Enterprise;
 using PermitGenUtil.Util;
-using PermitGenUtil.Enum;
 
 namespace PermitDataLayer.Dao {
 /// This interface acts as a Data Access Object (DAO) for the Payment table. This interface

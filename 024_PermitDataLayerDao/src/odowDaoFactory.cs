@@ -1,7 +1,5 @@
 using System;
 using PermitDataLayer.Dao.sql;
-using PermitDataLayer.interfaces;
-using PermitDataLayer.exceptions;
 
 
 
@@ -135,7 +133,7 @@ namespace PermitDataLayer.Dao
         {
             // The returned class name does not follow the OD-prefix pattern of the interface;
             // callers depend only on the ODLoadDimensionDao interface.
-            return new BRANELORPermitOdowLoadDimDaoSql();
+            return new McsPermitOdowLoadDimDaoSql();
         }
 
         public static ODFeeDao getFeeDao()
@@ -377,9 +375,9 @@ namespace PermitDataLayer.Dao
 
         public static PermitSpecialFieldValueDao getPermitSpecialFieldValueDao()
         {
-            // Implementation carries the BRANELOR prefix while the interface does not; callers see
+            // Implementation carries the Mcs prefix while the interface does not; callers see
             // only the PermitSpecialFieldValueDao interface.
-            return new BRANELORPermitSpecialFieldValueDaoSql();
+            return new McsPermitSpecialFieldValueDaoSql();
         }
 
         public static CdPermitDefinitionDao getCdPermitDefinitionDao()
@@ -450,15 +448,15 @@ namespace PermitDataLayer.Dao
         /// Getter names in this block mix lower and upper initial letters; callers must use the
         /// exact casing as declared, since C# member names are case sensitive.
         /// </summary>
-        public static BRANELORPermitRoleWidgetDao getBRANELORPermitRoleWidgetDao()
+        public static McsPermitRoleWidgetDao getMcsPermitRoleWidgetDao()
         {
-            return new BRANELORPermitRoleWidgetDaoSql();
+            return new McsPermitRoleWidgetDaoSql();
         }
 
 
-        public static BranelorCommonPayDao getBranelorCommonPayDao()
+        public static McsCommonPayDao getMcsCommonPayDao()
         {
-            return new BranelorCommonPayDaoSql();
+            return new McsCommonPayDaoSql();
         }
 
         public static CdDocumentsDao getCdDocumentsDao()
@@ -466,146 +464,146 @@ namespace PermitDataLayer.Dao
             return new CdDocumentsDaoSql();
         }
 
-        public static BranelorPermitAddrDao getBranelorPermitAddrDao()
+        public static McsPermitAddrDao getMcsPermitAddrDao()
         {
-            return new BranelorPermitAddrDaoSql();
+            return new McsPermitAddrDaoSql();
         }
 
-        public static BranelorPermitSrvcProviderDao getBranelorPermitSrvcProviderDao()
+        public static McsPermitSrvcProviderDao getMcsPermitSrvcProviderDao()
         {
-            return new BranelorPermitSrvcProviderDaoSql();
+            return new McsPermitSrvcProviderDaoSql();
         }
 
         /// <summary>
-        /// The getters from here through GetBranelorPermitEditsDao start with a capital G, unlike
+        /// The getters from here through GetMcsPermitEditsDao start with a capital G, unlike
         /// most others in this class.
         /// </summary>
-        public static BranelorPermitCondVarDao GetBranelorPermitCondVarDao()
+        public static McsPermitCondVarDao GetMcsPermitCondVarDao()
         {
-            return new BranelorPermitCondVarDaoSql();
+            return new McsPermitCondVarDaoSql();
         }
 
-        public static BranelorPermitCondVarLookupDao GetBranelorPermitCondVarLookupDao()
+        public static McsPermitCondVarLookupDao GetMcsPermitCondVarLookupDao()
         {
-            return new BranelorPermitCondVarLookupDaoSql();
+            return new McsPermitCondVarLookupDaoSql();
         }
 
-        public static BranelorPermitCondLnkDefDao GetBranelorPermitCondLnkDefDao()
+        public static McsPermitCondLnkDefDao GetMcsPermitCondLnkDefDao()
         {
-            return new BranelorPermitCondLnkDefDaoSql();
+            return new McsPermitCondLnkDefDaoSql();
         }
 
-        public static BranelorPermitConditionsDao GetBranelorPermitConditionsDao()
+        public static McsPermitConditionsDao GetMcsPermitConditionsDao()
         {
-            return new BranelorPermitConditionsDaoSql();
+            return new McsPermitConditionsDaoSql();
         }
 
-        public static BranelorPermitRuleDao GetBranelorPermitRuleDao()
+        public static McsPermitRuleDao GetMcsPermitRuleDao()
         {
-            return new BranelorPermitRuleDaoSql();
+            return new McsPermitRuleDaoSql();
         }
 
-        public static BranelorPermitRulesetDao GetBranelorPermitRulesetDao()
+        public static McsPermitRulesetDao GetMcsPermitRulesetDao()
         {
-            return new BranelorPermitRulesetDaoSql();
+            return new McsPermitRulesetDaoSql();
         }
 
-        public static BranelorPermitRuleparamDao GetBranelorPermitRuleparamDao()
+        public static McsPermitRuleparamDao GetMcsPermitRuleparamDao()
         {
-            return new BranelorPermitRuleparamDaoSql();
+            return new McsPermitRuleparamDaoSql();
         }
 
-        public static BranelorPermitEditsDao GetBranelorPermitEditsDao()
+        public static McsPermitEditsDao GetMcsPermitEditsDao()
         {
-            return new BranelorPermitEditsDaoSql();
+            return new McsPermitEditsDaoSql();
         }
 
-        public static BranelorPermitDefDocDao getBranelorPermitDefDocDao()
+        public static McsPermitDefDocDao getMcsPermitDefDocDao()
         {
-            return new BranelorPermitDefDocDaoSql();
+            return new McsPermitDefDocDaoSql();
         }
 
-        public static BranelorPermitLoadChartDao getBranelorPermitLoadChartDao()
+        public static McsPermitLoadChartDao getMcsPermitLoadChartDao()
         {
-            return new BranelorPermitLoadChartDaoSql();
+            return new McsPermitLoadChartDaoSql();
         }
 
-        public static BranelorPermitAxleWgtDao getBranelorPermitAxleWgtDao()
+        public static McsPermitAxleWgtDao getMcsPermitAxleWgtDao()
         {
-            return new BranelorPermitAxleWgtDaoSql();
+            return new McsPermitAxleWgtDaoSql();
         }
-        public static BranelorPermitLoadChartValDao getBranelorPermitLoadChartValDao()
+        public static McsPermitLoadChartValDao getMcsPermitLoadChartValDao()
         {
-            return new BranelorPermitLoadChartValDaoSql();
+            return new McsPermitLoadChartValDaoSql();
         }
         
-        public static BranelorPermitOdowCondDao getBranelorPermitOdowCondDao()
+        public static McsPermitOdowCondDao getMcsPermitOdowCondDao()
         {
-            return new BranelorPermitOdowCondDaoSql();
+            return new McsPermitOdowCondDaoSql();
         }
 
-        public static BranelorPermitBridgeCalcDao getBranelorPermitBridgeCalcDao()
+        public static McsPermitBridgeCalcDao getMcsPermitBridgeCalcDao()
         {
-            return new BranelorPermitBridgeCalcDaoSql();
+            return new McsPermitBridgeCalcDaoSql();
         }
 
-        public static BranelorPermitAttachmentsDao getBranelorPermitAttachmentsDao()
+        public static McsPermitAttachmentsDao getMcsPermitAttachmentsDao()
         {
-            return new BranelorPermitAttachmentsDaoSql();
+            return new McsPermitAttachmentsDaoSql();
         }
 
-        public static BranelorOoCredAssignDao getBranelorOoCredAssignDao()
+        public static McsOoCredAssignDao getMcsOoCredAssignDao()
         {
-            return new BranelorOoCredAssignDaoSql();
+            return new McsOoCredAssignDaoSql();
         }
 
-        public static BranelorWorkQueueAssignDao getBranelorWorkQueueAssignDao()
+        public static McsWorkQueueAssignDao getMcsWorkQueueAssignDao()
         {
-            return new BranelorWorkQueueAssignDaoSql();
+            return new McsWorkQueueAssignDaoSql();
         }
 
-        public static BranelorWorkQueueAssignHistDao getBranelorWorkQueueAssignHistDao()
+        public static McsWorkQueueAssignHistDao getMcsWorkQueueAssignHistDao()
         {
-            return new BranelorWorkQueueAssignHistDaoSql();
+            return new McsWorkQueueAssignHistDaoSql();
         }
 
-        public static BranelorPermitRouteDao getBranelorPermitRouteDao()
+        public static McsPermitRouteDao getMcsPermitRouteDao()
         {
-            return new BranelorPermitRouteDaoSql();
+            return new McsPermitRouteDaoSql();
         }
 
         /// <summary>
         /// Method name is singular "Reason" while the interface and class use "Reasons"; callers
         /// must use the method name as declared.
         /// </summary>
-        public static BranelorWorkQueueReasonsDao getBranelorWorkQueueReasonDao()
+        public static McsWorkQueueReasonsDao getMcsWorkQueueReasonDao()
         {
-            return new BranelorWorkQueueReasonsDaoSql();
+            return new McsWorkQueueReasonsDaoSql();
         }
 
-        public static BranelorPermitRestrictionNotificationDao getBranelorPermitRestrictionNotificationDao()
+        public static McsPermitRestrictionNotificationDao getMcsPermitRestrictionNotificationDao()
         {
-            return new BranelorPermitRestrictionNotificationDaoSql();
+            return new McsPermitRestrictionNotificationDaoSql();
         }
 
-        public static BranelorPermitContactsDao getBranelorPermitContactsDao()
+        public static McsPermitContactsDao getMcsPermitContactsDao()
         {
-            return new BranelorPermitContactsDaoSql();
+            return new McsPermitContactsDaoSql();
         }
 
-        public static BranelorPrmtJSonDataDao getBranelorPrmtJSonDataDao()
+        public static McsPrmtJSonDataDao getMcsPrmtJSonDataDao()
         {
-            return new BranelorPrmtJSonDataDaoSql();
+            return new McsPrmtJSonDataDaoSql();
         }
 
-        public static BranelorOdowBulkTransactionDao getBranelorOdowBulkTransactionDao()
+        public static McsOdowBulkTransactionDao getMcsOdowBulkTransactionDao()
         {
-            return new BranelorOdowBulkTransactionDaoSql();
+            return new McsOdowBulkTransactionDaoSql();
         }
 
-        public static BranelorPermitTagDao getBranelorPermitTagDao()
+        public static McsPermitTagDao getMcsPermitTagDao()
         {
-            return new BranelorPermitTagDaoSql();
+            return new McsPermitTagDaoSql();
         }
 
         public static CdTagDao getCdTagDao()

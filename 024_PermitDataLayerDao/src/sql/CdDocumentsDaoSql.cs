@@ -1,6 +1,5 @@
 using System;
 using System.Data.Common;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using PermitDataLayer.Dto.Permit;
 using GenUtil.Util;
 using PermitGenUtil;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Data.Common;
 using System.Text;
-using PermitDataLayer.Util;
 using GenUtil.Util;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;

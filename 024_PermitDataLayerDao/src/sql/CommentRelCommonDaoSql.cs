@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using PermitDataLayer.Dao.sql;
-using PermitDataLayer.Util;
 using GenUtil;
 using GenUtil.Dto;
 using GenUtil.Util;

@@ -5,7 +5,6 @@ using System.Data.Common;
 
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Db.OO;
 
 namespace PermitDataLayer.Dao.sql 
 {

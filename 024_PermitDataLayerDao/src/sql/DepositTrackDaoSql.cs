@@ -3,7 +3,6 @@ using GenUtil.Dto.OO;
 using System;
 using System.Collections;
 using System.Data.Common;
-using GenUtil.DBUtil;
 using PermitDataLayer.Dao;
 using System.Collections.Generic;
 

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using GenUtil.Dto.Base;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using PermitDataLayer.Dao.Base;
 
 
 namespace PermitDataLayer.Dao.sql

@@ -1,6 +1,5 @@
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Common;
 using System;
 using System.Collections.Generic;
 using System.Data;

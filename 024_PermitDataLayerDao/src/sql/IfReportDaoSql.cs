@@ -4,8 +4,6 @@ using System.Data.Common;
 using System.Data.SqlTypes;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.DB;
-using PermitDataLayer.Dao.oV;
 
 namespace PermitDataLayer.Dao.sql
 {

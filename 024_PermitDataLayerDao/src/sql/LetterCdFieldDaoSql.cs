@@ -5,8 +5,6 @@ using System.Data.SqlTypes;
 using System.Linq;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.DB;
-using PermitDataLayer.Dao.oV;
 
 namespace PermitDataLayer.Dao.sql
 {

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using GenUtil.Util;
 using System.Data.Common;
-using GenUtil.Db.Util;
-using PermitGenUtil.Constraints;
 
 
 namespace PermitDataLayer.Dao.sql

@@ -5,7 +5,6 @@ namespace PermitDataLayer.Dao.sql
     using System.Data.Common;
     using GenUtil.Dto.OO;
     using GenUtil.Util;
-    using GenUtil.Util.DateUtil;
 
 
     /// <summary>

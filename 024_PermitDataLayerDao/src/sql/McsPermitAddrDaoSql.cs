@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using PermitDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
-using DataLayer;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
-using GenUtil.Ex;
 
 namespace PermitDataLayer.Dao.sql {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using GenUtil.Util;
 using GenUtil.Dto.OO;
-using PermitDataLayer.util;
 
 namespace PermitDataLayer.Dao.sql
 {

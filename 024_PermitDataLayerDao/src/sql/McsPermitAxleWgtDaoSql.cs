@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Dao;
-using GenUtil.Dao.Sql;
-using GenUtil.Annotation;
 using System.Data;
 using GenUtil.Dto.OO.Vo;
 

@@ -5,7 +5,6 @@ using GenUtil.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto;
 using System.Web;
-using DaoProcFramework;
 
 
 

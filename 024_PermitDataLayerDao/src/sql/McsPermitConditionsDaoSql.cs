@@ -15,7 +15,6 @@ namespace PermitDataLayer.Dao.sql
     using System.Linq;
     using GenUtil.Dto.OO.Vo;
     using GenUtil.Util;
-    using PermitDaoFactory;
 
     #endregion
 

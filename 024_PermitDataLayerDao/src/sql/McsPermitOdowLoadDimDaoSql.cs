@@ -1,7 +1,5 @@
 using System;
 using System.Data.Common;
-using PermitGenUtil.PermitGenUtil.Dto.OO;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 using StringUtil = GenUtil.Util.StringUtil;
 

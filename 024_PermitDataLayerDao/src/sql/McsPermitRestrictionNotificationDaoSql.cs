@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using PermitDataLayer.exceptions;
 
 namespace PermitDataLayer.Dao.sql
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Data.Common;
-using GenDataAccess.DbHelper;
-using GenDataAccess.Dso;
 using GenUtil.Dto.OO;
-using GenUtil.Exceptions;
 using GenUtil.Util;
 using PermitGenUtil.Util;
 using System.Collections.Generic;

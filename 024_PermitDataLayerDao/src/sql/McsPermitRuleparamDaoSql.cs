@@ -7,10 +7,7 @@ using System.Data.Common;
 
 using PermitDataLayer.Dao;
 using GenUtil.Dto.OO;
-using GenUtil.Csc;
-using GenUtil.Exp;
 using GenUtil.Util;
-using PermitGenUtil.Dto.UTIL;
 
 namespace PermitDataLayer.Dao.sql
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using PermitDataLayer.Dao;
 using GenUtil.dto;
-using GenUtil.Dao;
 using GenUtil.Util;
 namespace PermitDataLayer.Dao.sql
 {

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 
-using GenUtil.Exception;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 

@@ -5,7 +5,6 @@ using System.Data;
 
 using System.Text.RegularExpressions;
 
-using PermitDataLayer.DataSource;
 using System.Collections;
 
 using GenUtil.Dto.OO;

@@ -6,8 +6,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitDataLayer.Dao.VO;
-using PermitGenUtil.Util.OO;
 
 namespace PermitDataLayer.Dao.sql
 {
@@ -41,7 +39,7 @@ namespace PermitDataLayer.Dao.sql
                 // period overlaps the restriction: the restriction end falls inside it, the
                 // restriction start falls inside it, or the whole permit lies within the
                 // restriction.
-                const string query = @";with mytab2(LOAD_CHART_UID,ALLWD_HEIGHT,ALLWD_LENGTH,ALLWD_WIDTH_TWO_LANE,ALLWD_WIDTH_MULTI_LANE)
+                string query = @";with mytab2(LOAD_CHART_UID,ALLWD_HEIGHT,ALLWD_LENGTH,ALLWD_WIDTH_TWO_LANE,ALLWD_WIDTH_MULTI_LANE)
 as (
 select LOAD_CHART_UID ,(case when MAX(ALLWD_HEIGHT) > (case when  min(ALLWD_HEIGHT) = 0 then @HTA_HEIGHT else 0 end) then MAX(ALLWD_HEIGHT) else (case when  min(ALLWD_HEIGHT) = 0 then @HTA_HEIGHT else 0 end) end) as ALLWD_HEIGHT ,
 					   (case when MAX(ALLWD_LENGTH) > (case when  min(ALLWD_LENGTH) = 0 then @HTA_LENGTH else 0 end) then MAX(ALLWD_LENGTH) else (case when  min(ALLWD_LENGTH) = 0 then @HTA_LENGTH else 0 end) end) as ALLWD_LENGTH ,
@@ -83,7 +81,7 @@ inner join coo.CD_PERMIT_TYPE  pt on sup.PERMIT_CD = pt.PERMIT_CD and sup.PERMIT
                 // that date is used. The same expression is repeated in the overlap test, so a
                 // change to it must be made everywhere it appears. Certificates count only under
                 // the permit code set in SingleTripBatchCertificates.
-                const string query2 = @"select 0 as LOAD_CHART_UID,ld.OVER_ALL_HEIGHT as ALLWD_HEIGHT, ld.OVER_ALL_LENGTH as ALLWD_LENGTH,ld.OVER_ALL_WIDTH as ALLWD_WIDTH_MULTI_LANE , 0 as ALLWD_WIDTH_TWO_LANE,ld.GROUP_WGT, s.* from (  
+                string query2 = @"select 0 as LOAD_CHART_UID,ld.OVER_ALL_HEIGHT as ALLWD_HEIGHT, ld.OVER_ALL_LENGTH as ALLWD_LENGTH,ld.OVER_ALL_WIDTH as ALLWD_WIDTH_MULTI_LANE , 0 as ALLWD_WIDTH_TWO_LANE,ld.GROUP_WGT, s.* from (  
 	  SELECT 
 	  odow.AC_UID,odow.ACCOUNT_NBR ,odow.PERMIT_EFF_DT, CASE WHEN odow.PERMIT_EXP_DT3 IS NULL THEN (CASE WHEN odow.PERMIT_EXP_DT2 IS NULL THEN odow.PERMIT_EXP_DT ELSE odow.PERMIT_EXP_DT2 END) else odow.PERMIT_EXP_DT3 END AS PERMIT_EXPIRY_DATE
 	 ,sup.PERMIT_CD,sup.PERMIT_CCYY,sup.PERMIT_MM,sup.SEQ_NBR,sup.SUP_NBR,sup.PERMIT_NBR

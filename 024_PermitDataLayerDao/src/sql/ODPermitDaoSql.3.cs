@@ -7,7 +7,6 @@ using GenUtil.Util;
 using GenUtil.Dto.OO;
 using PermitDataLayer.Dao;
 using PermitDataLayer.Dao.sql;
-using GenUtil.Exceptions;
 
 namespace PermitDataLayer.Dao.sql
 {

@@ -6,7 +6,7 @@ using System.Data.Common;
 using GenUtil.Util;
 using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using PermitDataLayer.Dao;
 
 namespace PermitDataLayer.Dao.sql

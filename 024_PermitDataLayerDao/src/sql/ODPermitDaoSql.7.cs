@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitDataLayer.Dao.OO;
 
 #endregion
 

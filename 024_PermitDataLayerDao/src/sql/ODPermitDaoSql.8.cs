@@ -7,7 +7,6 @@ using System.Data.Common;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI.WebControls;
-using VIN;
 
 namespace PermitDataLayer.Dao.sql
 {

@@ -6,10 +6,6 @@ using System.Web.UI.WebControls;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenUtil.Dto.ETO;
-using GenUtil.Dto.AO;
-using GenUtil.Dto.Mapping;
-using GenUtil.Dao;
 using GenUtil.Dto.Routing.VO;
 
 namespace PermitDataLayer.Dao.sql

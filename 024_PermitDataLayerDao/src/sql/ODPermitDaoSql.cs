@@ -1,9 +1,5 @@
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Misc;
-using PermitGenUtil.dto.cd;
-using PermitGenUtil.dto.ex;
-using PermitGenUtil.dto.md;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -16,7 +12,7 @@ namespace PermitDataLayer.Dao.sql
         /// <summary>
         /// The logger is shared by every instance and is named after this class.
         /// </summary>
-        private static AppLogger logger = new AppLogger(Reflector.GetCurrentClassAndTypeName());
+        private static AppLogger logger = new AppLogger(typeof(ODPermitDaoSql));
         private static string SQL_FETCH_PERMITRECORD_FOR_AMEND_PERMIT;
         private static string SQL_FETCH_PERMIT_RECORDS_FOR_AMEND_PERMIT;
         private static string FETCH_LATEST_PERMIT_SUP_RECORD;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PermitDataLayer.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.CrystalUtil;
 using System.Data.Common;
 
 namespace PermitDataLayer.Dao.sql

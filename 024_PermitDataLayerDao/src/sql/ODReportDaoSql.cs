@@ -6,7 +6,6 @@ using GenUtil.Util;
 
 using GenUtil.Dto.OO;
 
-using GenUtil.Util.Exceptions;
 using System.Data.Common;
 
 namespace PermitDataLayer.Dao.sql

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Util.OO;
-using GenUtil.Util.Exceptions;
 using System.Data.Common;
 
 namespace PermitDataLayer.Dao.sql

@@ -3,14 +3,9 @@ using System.Collections.Generic;
 
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using PermitGenUtil.Dto.OO;
 using PermitGenUtil.Util;
 using System.Data;
 using System.Data.Common;
-using GenUtil.HQuery.Utils;
-using PermitGenUtil.Dao;
-using PermitGenUtil.Dao.sql;
-using GenUtil.Dto.FO;
 
 
 

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using GenUtil.Util;
-using PermitGenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.OO;
-using PermitGenUtil.Dto;
 using PermitGenUtil.Util;
 
 namespace PermitDataLayer.Dao.sql

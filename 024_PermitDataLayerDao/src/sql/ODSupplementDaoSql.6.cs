@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Web;
 using System.Web.UI.WebControls;
 using GenUtil.Util;
-using PermitDataLayer.Base;
 using PermitGenUtil.Util;
 namespace PermitDataLayer.Dao.sql
 {

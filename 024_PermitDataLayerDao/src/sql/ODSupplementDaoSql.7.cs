@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 
-using GenUtil.Entity;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 

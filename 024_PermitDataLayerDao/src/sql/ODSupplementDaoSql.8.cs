@@ -3,11 +3,9 @@ using System.Data;
 using System.Data.Common;
 using System.Collections.Generic;
 using GenUtil.Util.OO;
-using GenUtil.Dto.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
-using GenUtil.Util.Logger;
 namespace PermitDataLayer.Dao.sql
 {
     public partial class ODSupplementDaoSql : BasicDaoSql, ODSupplementDao
@@ -773,5 +771,266 @@ namespace PermitDataLayer.Dao.sql
             logger.debug("Exiting ODSupplementDaoSql.isOpenSupplementExist()");
             return openCount > 0;
         }
+        /// <summary>
+        /// Issued supplements per transaction type and permit category (the first two letters of
+        /// the permit code), for the production and revenue reports. The issue date range is
+        /// required; permit category ("ALL" or blank for every category), transaction type,
+        /// office, work group and the comma-separated user list narrow the rows when given.
+        /// </summary>
+        private static string SQL_GET_PRODUCTION_REVENUE =
+            "SELECT SUP.SUP_TYPE_IND AS SUP_TYPE, LEFT(SUP.PERMIT_CD, 2) AS PERMIT_TYPE{0}, " +
+            "CAST(COUNT(*) AS INT) AS NoOfApplications, " +
+            "CAST(SUM(ISNULL(SUP.PERMIT_COUNT, 0)) AS INT) AS NoOfPermits, " +
+            "CAST(SUM(ISNULL(SUP.ADMIN_FEE_AMT, 0)) AS DECIMAL(15,2)) AS TOTAL_FEES " +
+            "FROM coo.MCS_PERMIT_ODOW permit INNER JOIN coo.MCS_PERMIT_ODOW_SUP SUP ON " +
+            "permit.ACCOUNT_NBR = SUP.ACCOUNT_NBR AND permit.PERMIT_CD = SUP.PERMIT_CD AND permit.PERMIT_CCYY = SUP.PERMIT_CCYY " +
+            "AND permit.SEQ_NBR = SUP.SEQ_NBR AND permit.SUP_NBR = SUP.SUP_NBR AND permit.PERMIT_MM = SUP.PERMIT_MM " +
+            "WHERE permit.PERMIT_STATUS = 'I' AND CONVERT(date, permit.PERMIT_ISSUE_TS) BETWEEN @FROM_DATE AND @TO_DATE";
+
+        /// <summary>
+        /// Builds the production query with its optional filters and binds the parameters in the
+        /// order the clauses are appended.
+        /// </summary>
+        private DbCommand createProductionRevenueCommand(DbConnection dbConnection, string extraColumns, string groupBy, string permitType, string transactionType,
+                                                         string officeId, string workGroup, string user, DateTime fromDate, DateTime toDate, out DbParameter[] parameters, out string query)
+        {
+            int par = 2;
+            query = string.Format(SQL_GET_PRODUCTION_REVENUE, extraColumns);
+            bool hasPermitType = StringUtil.isNotBlank(permitType) && !StringUtil.equalsIgnoreCase(permitType.Trim(), "ALL");
+            if (hasPermitType)
+            {
+                query += " AND LEFT(SUP.PERMIT_CD, 2) = @PERMIT_TYPE";
+                par += 1;
+            }
+            if (StringUtil.isNotBlank(transactionType))
+            {
+                query += " AND SUP.SUP_TYPE_IND = @SUP_TYPE_IND";
+                par += 1;
+            }
+            if (StringUtil.isNotBlank(officeId))
+            {
+                query += " AND SUP.OFFICE_ID = @OFFICE_ID";
+                par += 1;
+            }
+            if (StringUtil.isNotBlank(workGroup))
+            {
+                query += " AND EXISTS (SELECT 1 FROM coo.MCS_WORK_QUEUE QUE INNER JOIN coo.MCS_WORK_QUEUE_ASSIGN WQA ON WQA.QUEUE_ID = QUE.QUEUE_ID " +
+                         "WHERE QUE.ACCOUNT_NBR = SUP.ACCOUNT_NBR AND QUE.APPLICATION_NBR = SUP.APPLICATION_NBR AND WQA.ASSIGN_TO_GROUP = @ASSIGN_TO_GROUP)";
+                par += 1;
+            }
+            List<string> users = new List<string>();
+            if (StringUtil.isNotBlank(user))
+            {
+                List<string> userParams = new List<string>();
+                foreach (string listEntry in user.Split(','))
+                {
+                    if (StringUtil.isBlank(listEntry.Trim().Trim('\'')))
+                    {
+                        continue;
+                    }
+                    userParams.Add("@LAST_UPD_USERID" + users.Count);
+                    users.Add(listEntry.Trim().Trim('\''));
+                }
+                if (users.Count > 0)
+                {
+                    query += " AND permit.LAST_UPD_USERID IN (" + string.Join(",", userParams) + ")";
+                    par += users.Count;
+                }
+            }
+            query += " GROUP BY " + groupBy;
+
+            DbCommand dbCommand = CreateDBCommand(dbConnection, query);
+            parameters = CreateDBParameter(dbCommand, par);
+            int i = 0;
+            PopulateDBParameter(parameters[i++], "FROM_DATE", fromDate.Date);
+            PopulateDBParameter(parameters[i++], "TO_DATE", toDate.Date);
+            if (hasPermitType)
+            {
+                PopulateDBParameter(parameters[i++], "PERMIT_TYPE", permitType.Trim());
+            }
+            if (StringUtil.isNotBlank(transactionType))
+            {
+                PopulateDBParameter(parameters[i++], "SUP_TYPE_IND", transactionType.Trim());
+            }
+            if (StringUtil.isNotBlank(officeId))
+            {
+                PopulateDBParameter(parameters[i++], "OFFICE_ID", officeId.Trim());
+            }
+            if (StringUtil.isNotBlank(workGroup))
+            {
+                PopulateDBParameter(parameters[i++], "ASSIGN_TO_GROUP", workGroup.Trim());
+            }
+            for (int k = 0; k < users.Count; k++)
+            {
+                PopulateDBParameter(parameters[i++], "LAST_UPD_USERID" + k, users[k]);
+            }
+            return dbCommand;
+        }
+
+        /// <summary>
+        /// Fills a DataSet for the production and revenue summary reports (PPS, PRS): one row per
+        /// transaction type and permit category with SUP_TYPE, PERMIT_TYPE, NoOfApplications,
+        /// NoOfPermits and TOTAL_FEES.
+        /// </summary>
+        public DataSet getDataforProductionRevenue_Summary(string permitType, string transactionType, string officeId, string workGroup, string user, DateTime fromDate, DateTime toDate,
+            string reportType)
+        {
+            logger.debug("Entering in ODSupplementDaoSql.getDataforProductionRevenue_Summary()");
+            DataSet retVal = new DataSet();
+            DbConnection dbConnection = null;
+            DbCommand dbCommand = null;
+            Dictionary<string, object> inputparams = new Dictionary<string, object>();
+            inputparams.Add("permitType", permitType);
+            inputparams.Add("transactionType", transactionType);
+            inputparams.Add("officeId", officeId);
+            inputparams.Add("workGroup", workGroup);
+            inputparams.Add("user", user);
+            inputparams.Add("fromDate", fromDate);
+            inputparams.Add("toDate", toDate);
+            inputparams.Add("reportType", reportType);
+            try
+            {
+                dbConnection = getDatabaseConnection();
+                DbDataAdapter adapter = DbProviderFactories.GetFactory(getProviderName()).CreateDataAdapter();
+                DbParameter[] parameters;
+                string query;
+                dbCommand = createProductionRevenueCommand(dbConnection, "", "SUP.SUP_TYPE_IND, LEFT(SUP.PERMIT_CD, 2)", permitType, transactionType, officeId, workGroup, user,
+                                                           fromDate, toDate, out parameters, out query);
+                dbCommand.Parameters.AddRange(parameters);
+                adapter.SelectCommand = dbCommand;
+                adapter.Fill(retVal);
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in ODSupplementDao.getDataforProductionRevenue_Summary() -Data[" + StringUtil.GiveStringOfParas(inputparams) + "] Exception : " + e);
+                throw new DaoException("SQLException : ODSupplementDao.getDataforProductionRevenue_Summary() : " + e.Message, e);
+            }
+            finally
+            {
+                if (dbConnection != null && dbConnection.State != ConnectionState.Closed)
+                {
+                    dbConnection.Close();
+                }
+            }
+            logger.debug("Exiting from ODSupplementDaoSql.getDataforProductionRevenue_Summary() ");
+            return retVal;
+        }
+
+        /// <summary>
+        /// Fills one page of the production detail report (PPD): the summary rows split by the
+        /// user who issued the permit (USERID). totalCount is counted when the caller passes -1
+        /// or 0, and returned by ref for the pager.
+        /// </summary>
+        public DataSet getDataforProductionDetail(int pageindex, int pageSize, string sortDirection, string sortExpression, ref int totalCount, string permitType, string transactionType,
+            string officeId, string workGroup, string user, DateTime fromDate, DateTime toDate)
+        {
+            logger.debug("Entering in ODSupplementDaoSql.getDataforProductionDetail()");
+            DataSet retVal = new DataSet();
+            DbConnection dbConnection = null;
+            DbCommand dbCommand = null;
+            Dictionary<string, object> inputparams = new Dictionary<string, object>();
+            inputparams.Add("pageindex", pageindex);
+            inputparams.Add("pageSize", pageSize);
+            inputparams.Add("sortDirection", sortDirection);
+            inputparams.Add("sortExpression", sortExpression);
+            inputparams.Add("permitType", permitType);
+            inputparams.Add("transactionType", transactionType);
+            inputparams.Add("officeId", officeId);
+            inputparams.Add("workGroup", workGroup);
+            inputparams.Add("user", user);
+            inputparams.Add("fromDate", fromDate);
+            inputparams.Add("toDate", toDate);
+            try
+            {
+                dbConnection = getDatabaseConnection();
+                DbDataAdapter adapter = DbProviderFactories.GetFactory(getProviderName()).CreateDataAdapter();
+                DbParameter[] parameters;
+                string query;
+                dbCommand = createProductionRevenueCommand(dbConnection, ", permit.LAST_UPD_USERID AS USERID", "SUP.SUP_TYPE_IND, LEFT(SUP.PERMIT_CD, 2), permit.LAST_UPD_USERID",
+                                                           permitType, transactionType, officeId, workGroup, user, fromDate, toDate, out parameters, out query);
+                if (totalCount == -1 || totalCount == 0)
+                {
+                    totalCount = givePagedCount(dbConnection, parameters, query);
+                }
+                adapter.SelectCommand = givePaged(dbConnection, parameters, query, pageindex, sortExpression, sortDirection, pageSize);
+                adapter.Fill(retVal);
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in ODSupplementDao.getDataforProductionDetail() -Data[" + StringUtil.GiveStringOfParas(inputparams) + "] Exception : " + e);
+                throw new DaoException("SQLException : ODSupplementDao.getDataforProductionDetail() : " + e.Message, e);
+            }
+            finally
+            {
+                if (dbCommand != null) dbCommand.Dispose();
+                if (dbConnection != null && dbConnection.State != ConnectionState.Closed)
+                {
+                    dbConnection.Close();
+                }
+            }
+            logger.debug("Exiting from ODSupplementDaoSql.getDataforProductionDetail() ");
+            return retVal;
+        }
+
+        /// <summary>
+        /// Returns the transaction type (SUP_TYPE_IND) of the supplement before supNbr on the same
+        /// permit, that is the highest lower supplement number; an empty string when there is none.
+        /// </summary>
+        public string getPrevsupplementType(int accountNbr, string permitcd, short permityear, int seqno, short permitMm, short supNbr)
+        {
+            logger.debug("Entering ODSupplementDaoSql.getPrevsupplementType()");
+            DbConnection dbConnection = null;
+            DbDataReader rs = null;
+            DbCommand dbCommand = null;
+            string suppType = string.Empty;
+            Dictionary<string, object> inputparams = new Dictionary<string, object>();
+            inputparams.Add("accountNbr", accountNbr);
+            inputparams.Add("permitcd", permitcd);
+            inputparams.Add("permityear", permityear);
+            inputparams.Add("seqno", seqno);
+            inputparams.Add("permitMm", permitMm);
+            inputparams.Add("supNbr", supNbr);
+            try
+            {
+                dbConnection = this.getDatabaseConnection();
+                dbCommand = this.CreateDBCommand(dbConnection, SQL_GET_PREV_SUPPLEMENT_TYPE);
+                DbParameter[] paras = this.CreateDBParameter(dbCommand, 6);
+                int i = 0;
+                PopulateDBParameter(paras[i++], "ACCOUNT_NBR", accountNbr);
+                PopulateDBParameter(paras[i++], "PERMIT_CD", permitcd);
+                PopulateDBParameter(paras[i++], "PERMIT_CCYY", permityear);
+                PopulateDBParameter(paras[i++], "SEQ_NBR", seqno);
+                PopulateDBParameter(paras[i++], "PERMIT_MM", permitMm);
+                PopulateDBParameter(paras[i++], "SUP_NBR", supNbr);
+                dbCommand.Parameters.AddRange(paras);
+                rs = dbCommand.ExecuteReader();
+                if (rs.Read())
+                {
+                    suppType = this.getStringValue(rs, "SUP_TYPE_IND");
+                }
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in  ODSupplementDaoSql.getPrevsupplementType()" +
+                "-Data[" + StringUtil.GiveStringOfParas(inputparams) + "]" + e.Message, e);
+                throw new DaoException("Exception in ODSupplementDaoSql.getPrevsupplementType()-" + e.Message, e);
+            }
+            finally
+            {
+                if (rs != null)
+                {
+                    rs.Close();
+                }
+                if (dbConnection != null)
+                {
+                    dbConnection.Close();
+                }
+            }
+            logger.debug("Exiting from ODSupplementDaoSql.getPrevsupplementType() ");
+            return suppType;
+        }
+
+        private static string SQL_GET_PREV_SUPPLEMENT_TYPE = "SELECT TOP 1 SUP_TYPE_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND PERMIT_CD = @PERMIT_CD " +
+            "AND PERMIT_CCYY = @PERMIT_CCYY AND SEQ_NBR = @SEQ_NBR AND PERMIT_MM = @PERMIT_MM AND SUP_NBR < @SUP_NBR ORDER BY SUP_NBR DESC";
     }//end of class 
 }//end of namespace

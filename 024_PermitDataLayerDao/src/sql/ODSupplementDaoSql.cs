@@ -16,13 +16,13 @@ namespace PermitDataLayer.Dao.sql
 	/// connection and closes it before returning. Any failure is logged with the input values and
 	/// rethrown as DaoException.
 	/// </summary>
-	public class ODSupplementDaoSql : BasicDaoSql, ODSupplementDao
+	public partial class ODSupplementDaoSql : BasicDaoSql, ODSupplementDao
 	{
 
 		/// <summary>
 		/// Static logger shared by all instances of this DAO.
 		/// </summary>
-		private static AppLogger logger = new AppLogger(SystemConstants.UTILITY);
+		private static AppLogger logger = new AppLogger(typeof(ODSupplementDaoSql));
 		/// <summary>
 		/// Matches the full six-part key, so at most one supplement is expected. The schema prefix
 		/// comes from Util.App_oa() once, when the class loads.

@@ -5,11 +5,8 @@ using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
-using GenUtil.Dao;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using PermitGenUtil.util;
-using GenUtil.Util.MapUtil;
 namespace PermitDataLayer.Dao.sql
 {
     /// <summary>

@@ -4,9 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
-using GenUtil.Dto.CO;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.SDT;
 using GenUtil.Util;
 
 namespace PermitDataLayer.Dao.sql

@@ -6,7 +6,6 @@ using System.Data.Common;
 using System.Linq;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
-using PermitGenUtil.Dto.OO;
 
 
 namespace PermitDataLayer.Dao.sql

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using GenUtil.Util;
-using Com.Ibm.Coo.Dtos.Cms;
 
 namespace PermitDataLayer.Dao.sql
 {

@@ -5,7 +5,6 @@ using PermitDataLayer.Dao;
 using System.Data;
 using System.Data.Common;
 using GenUtil.Dto;
-using GenUtil.Dao;
 using GenUtil.Util;
 using PermitGenUtil.Util;
 

@@ -4,10 +4,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 
-using PermitDataLayer.dto;
-using PermitDataLayer.Exceptions;
 using GenUtil.Util;
-using PermitDataLayer.UserVo;
 using GenUtil.Dto.OO.Vo;
 
 namespace PermitDataLayer.Dao.sql

@@ -5,8 +5,6 @@ using System.Web.UI.WebControls;
 namespace PermitDataLayer.Dao.sql
 {
     using PermitDataLayer.Dao;
-    using global::GenUtil.Dao;
-    using global::GenUtil.Dao.sql;
     using global::GenUtil.Dto.OO;
     using global::GenUtil.Util;
     using global::GenUtil.Util.OO;

@@ -1,5 +1,4 @@
 using GenUtil.Dto.OO;
-using GenUtil.exception;
 using GenUtil.Util;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using GenUtil.BusinessDelegate;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Util;
 using GenUtil.Util.Invocation;

@@ -1,4 +1,3 @@
-using GenUtil.BusinessDelegate;
 using GenUtil.Util;
 using System;
 using System.Linq;

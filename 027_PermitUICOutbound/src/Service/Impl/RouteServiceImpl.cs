@@ -1,4 +1,3 @@
-using GenUtil.BusinessDelegate;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Util;
