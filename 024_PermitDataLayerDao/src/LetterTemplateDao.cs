@@ -1,4 +1,5 @@
 using GenUtil.Dto.OO;
+using GenUtil.Permit.Dto;
 using System;
 using System.Collections.Generic;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using GenUtil.Dto.OO;
+using GenUtil.Permit.Dto;
 using GenUtil.Util;
 
 namespace PermitDataLayer.Dao.sql {
