@@ -180,7 +180,7 @@ namespace OdFeeDllProject
             bool hasLogic = !string.IsNullOrWhiteSpace(defFee.getFeeCalLogic());
             if (cdPermitFeeTypeDao != null)
             {
-                GenUtil.Dto.OO.CdPermitFeeTypeDto feeTypeDto = cdPermitFeeTypeDao.getCdPermitFeeTypeDto(baseJuris, defFee.getFeeType());
+                CdPermitFeeTypeDto feeTypeDto = cdPermitFeeTypeDao.getCdPermitFeeTypeDto(baseJuris, defFee.getFeeType());
                 if (feeTypeDto != null && FeeConstants.FeeCategory.Fixed.Equals((feeTypeDto.FeeCat ?? "").Trim(), StringComparison.OrdinalIgnoreCase))
                 {
                     return false;
