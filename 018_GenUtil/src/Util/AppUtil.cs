@@ -15,14 +15,11 @@ using System.Xml.Serialization;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using GenUtil.Dto.vo;
-using GenUtil.DataAccess;
-using GenUtil.Model;
 using System.Data.SqlClient;
 using System.Reflection;
 using System.Net;
 using System.Web.UI;
 using System.Configuration;
-using GenUtil.Common;
 using System.Data.Common;
 using System.Web.SessionState;
 using System.Security.Cryptography.X509Certificates;
@@ -35,7 +32,6 @@ using System.Data.SqlTypes;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using GenUtil.Util.OO;
-using GenUtil.Logging;
 using Newtonsoft.Json.Linq;
 using ListItem = System.Web.UI.WebControls.ListItem;
 
@@ -80,7 +76,37 @@ namespace GenUtil.Util
             lblbtnProceedToolTip,
             lblbtnBackToolTip,
             EmailWithPdf,
-            lblMinutes
+            lblMinutes,
+            ACCOUNT,
+            VEHICLE_CARRRIER,
+            MultipleEmailDisplay,
+            Other,
+            btnBackTooltip,
+            btnCancelBillTooltip,
+            btnDoneTooltip,
+            btnHelpTooltip,
+            btnPreviousTooltip,
+            btnProceedTooltip,
+            btnQuitTooltip,
+            btnRefreshTooltip,
+            btnSubmitTooltip,
+            TOOLTIP_BACK_BUTTON,
+            TOOLTIP_CANCEL_BUTTON,
+            TOOLTIP_DONE_BUTTON,
+            TOOLTIP_HELP_BUTTON,
+            TOOLTIP_PROCEED_BUTTON,
+            TOOLTIP_QUIT_BUTTON,
+            TOOLTIP_REFRESH_BUTTON,
+            TOOLTIP_VIEW_HISTOIY_BUTTON,
+            ttlAllAxleGroupWtRatio,
+            ttlAllowGVW,
+            ttlBaseLengthW2,
+            ttlDistFromNearCOG,
+            ttlEccentricity,
+            ttlEquBendingMoment,
+            ttlLoadingSummary,
+            ttlResisSummary,
+            ttlValueForGVW
         }
 
         private static AppLogger logger = new AppLogger(typeof(AppUtil));
@@ -2291,7 +2317,7 @@ namespace GenUtil.Util
         {
             // Works without an HttpContext. "~/Reports/a.rpt" becomes the application root
             // followed by "\Reports\a.rpt".
-            return System.Web.HttpRuntime.AppDomainAppPath + fileName.Replace("~", string.Empty ).Replace('/', '\\');
+            return System.Web.HttpRuntime.AppDomainAppPath + fileName.Replace("~", string.Empty ).Replace('/', System.IO.Path.DirectorySeparatorChar);
         }
 
         /// <summary>
