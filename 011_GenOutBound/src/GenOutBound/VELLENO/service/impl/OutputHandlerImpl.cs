@@ -97,7 +97,7 @@ namespace GenOutBound.VELLENO.service.impl
                     string filter = IrpSettings.EnvironmentVariable + "CELTICENC";
                     // The stored token is Base64-decoded and encrypted with an
                     // environment-specific filter and the current Canadian time.
-                    connectMgrRequest.arg5 = ZenleVik.ZenleVik.EncryptData(new Base64Decoder().GetDecoded(tok), filter, now);
+                    connectMgrRequest.arg5 = ZenleVik.ZenleVik.EncryptData(new GenUtil.Util.Base64Decoder().GetDecoded(tok), filter, now);
                 }
                 thirdPartyResultObj = client.callMFConnectMgr(connectMgrRequest.arg0, connectMgrRequest.arg1, connectMgrRequest.arg2, connectMgrRequest.arg3, connectMgrRequest.arg4, connectMgrRequest.arg5);
                 // The reply is cleaned before parsing: asterisks, "?" between tags and every

@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using VELLENO.Objects.VRSX50REGENQUIRY.response;
 
 namespace VELLENO.Objects.VRSX50REGVEHLISTENQUIRY.response
 {
