@@ -223,6 +223,15 @@ namespace PermitGenUtil.Util
             set { lastUpdUserid = value; }
         }
 
+        /// <summary>
+        /// The ledger report groups rows by issuing user under this name; it is LastUpdUserid.
+        /// </summary>
+        public string UserId
+        {
+            get { return lastUpdUserid; }
+            set { lastUpdUserid = value; }
+        }
+
         public short SuppNbr
         {
             get { return suppNbr; }

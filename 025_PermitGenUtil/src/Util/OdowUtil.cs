@@ -87,7 +87,24 @@ namespace PermitGenUtil.Util
             //From the Common - Permits layout
             hdrDimensionDtls,
             //From the PermitValidationToDate.aspx
-            lblRoute, lblDateOfCompletion, lblPermitNo, lblNotesIssues
+            lblRoute, lblDateOfCompletion, lblPermitNo, lblNotesIssues,
+            //Keys the permit screens and services read (grid headers, search fields, rule pages)
+            AccountNo, AccountNumber, AppStatus, ApplLoadDimesion, ApplSubmitFromDate,
+            ApplicationCreatedUser, ApplicationCreatedUserId, ApplicationNum, ApplicationNumber,
+            ApplsubmitToDate, Approved, CVOR, Comment, DBAName, Description, DocDescription,
+            EstiPermitEffestFromDate, EstiPermitEffestToDate, FROM_DATE, FieldName, FieldNameFr, LbtnlblAdd,
+            LbtnlblDynamicRuleAdd, LbtnlblDynamicRuleEdit, LbtnlblEdit, LegalName, MANDATORY, NOT_PERMIT,
+            NSC, OFFICE, PERMIT_EDITS_ADD_RULES, PERMIT_EDITS_MODIFY_RULES, PERMIT_TYPE, PermitEstiEffDate,
+            PermitIssueTime, PermitName, PermitNumber, PermitStatus, PrimaryUser, QueuePriority, QueueType,
+            RULES_ALLOWABLE_GVW, RULES_ALLOWABLE_GVW_RATIO, RULES_BRIDGE_BM_LHS, RULES_BRIDGE_BM_RHS,
+            RULES_BRIDGE_EQUI_BENDING_MOM, RULES_BRIDGE_EQUI_MOMENT_ARM, RULES_BRIDGE_MAX_EQUI_BASE,
+            RULES_BRIDGE_TK_GVTKWGT_NXP, RULES_BRIDGE_VEH_ALLOWABLE_WGTS, Route, Screen, Section,
+            ServiceLocation, SubmissionDate, TITLE_DYNAMIC_CONDITION_RULE, TITLE_DYNAMIC_CONDITION_RULE_EDIT,
+            TITLE_PERMIT_CONDITION_RULE, TITLE_PERMIT_CONDITION_RULE_EDIT, TO_DATE, TRANSACTION_TYPE,
+            TabConditionnm, TabEditNm, TabSpecialFieldBussineRulenm, Tags, USER, UserType,
+            WCN_TEXT98__PERMIT_CONDITION, WDS_TEXT3105__ENGLISH_CONDITION_TEXT,
+            WDS_TEXT3106__FRENCH_CONDITION_TEXT, WDS_TEXT3118__ORDER_NO, WDS_TEXT3122__DYNAMIC_RULE,
+            WDS_TEXT3152__RULE_ID, WORKGROUP, Work_Group, lblDuplicateDocumentName
         };
 
         /// <summary>

@@ -170,7 +170,30 @@ namespace PermitGenUtil.Util
             {
                 PROCEED,
                 MANUAL,
-                LOAD
+                LOAD,
+                // Execution types the services and screens select rules by.
+                validations,
+                Rule,
+                Value,
+                IN_PROGRESS,
+                ON_CLICK,
+                Q,
+                EDIT,
+                ENFORCED,
+                ExecuteOnApply,
+                GRID_EXECUTION,
+                LoadChartDriven,
+                Logged,
+                LogicExe,
+                PERMIT,
+                PopulateInfo,
+                VALIDATIONONLY,
+                BefJava,
+                DataValidation,
+                Normal,
+                PREADMIT,
+                PrintOO,
+                Sequential
             }
             public static class ExecutionTypeList
             {
@@ -331,17 +354,145 @@ namespace PermitGenUtil.Util
             }
 
             /// <summary>
-            /// Collection element names. ToString() of a member gives the element name.
+            /// Collection element names. ToString() of a member gives the element name. The
+            /// services and screens name the same collection in several ways (for example Edit,
+            /// BusRulevalidation and OVER_ALL_HEIGHT are all the edit rules); every name of one
+            /// collection is the same value and gives the same element name, which an enum with
+            /// repeated values would not. A cast from int gives the collection at that position.
             /// </summary>
-            public enum XmlCollectionElement
+            public struct XmlCollectionElement : System.IEquatable<XmlCollectionElement>
             {
-                EditCollection,
-                ConditionsCollection,
-                DocumentCollection,
-                HolidayCollection,
-                GenericCollection,
-                AttachmentCollection,
-                NameValueCollection
+                private static readonly string[] ElementNames =
+                {
+                    "XMLEditBusinessRuleVOElementCollection",
+                    "XMLCondBussinessRuleVOElementCollection",
+                    "XMLDocBussinessRuleVOElementCollection",
+                    "XMLHolyBussinessRuleVOElementCollection",
+                    "XMLGenericBussinessRuleVOElementCollection",
+                    "XMLAttachmentBussinessRuleVOElementCollection",
+                    "NameValueCollection",
+                    "Report"
+                };
+
+                private readonly int value;
+
+                private XmlCollectionElement(int value)
+                {
+                    this.value = value;
+                }
+
+                public static readonly XmlCollectionElement XMLEditBusinessRuleVOElementCollection = new XmlCollectionElement(0);
+                public static readonly XmlCollectionElement XMLCondBussinessRuleVOElementCollection = new XmlCollectionElement(1);
+                public static readonly XmlCollectionElement XMLDocBussinessRuleVOElementCollection = new XmlCollectionElement(2);
+                public static readonly XmlCollectionElement XMLHolyBussinessRuleVOElementCollection = new XmlCollectionElement(3);
+                public static readonly XmlCollectionElement XMLGenericBussinessRuleVOElementCollection = new XmlCollectionElement(4);
+                public static readonly XmlCollectionElement XMLAttachmentBussinessRuleVOElementCollection = new XmlCollectionElement(5);
+                public static readonly XmlCollectionElement NameValueCollection = new XmlCollectionElement(6);
+                public static readonly XmlCollectionElement Report = new XmlCollectionElement(7);
+
+                // Edit rules (read as XMLEditBusinessRuleVO).
+                public static readonly XmlCollectionElement Edit = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement BusRulevalidation = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement OVER_ALL_HEIGHT = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement Ruleset = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement ruleSet = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement VEHICLE = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement Validation = XMLEditBusinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement XML_VALIDATION_RULE = XMLEditBusinessRuleVOElementCollection;
+                // Condition rules (XMLCondBussinessRuleVO).
+                public static readonly XmlCollectionElement Conditional = XMLCondBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement CONDITIONS = XMLCondBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement ColA = XMLCondBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement xml_rules = XMLCondBussinessRuleVOElementCollection;
+                // Document rules (XMLDocBussinessRuleVO).
+                public static readonly XmlCollectionElement DCM = XMLDocBussinessRuleVOElementCollection;
+                // Holiday rules (XMLHolyBussinessRuleVO).
+                public static readonly XmlCollectionElement HOLIDAY_BUSSINESS_RULES = XMLHolyBussinessRuleVOElementCollection;
+                // Generic rules (XMLGenericBussinessRuleVO).
+                public static readonly XmlCollectionElement Business = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement Issuance = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement LD_Dim = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement PERMIT_COMMON_TYPE = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement PERMIT_TAG_VALIDATION = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement PermitWarning = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement RuleSetList = XMLGenericBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement SPECIALCONDITION = XMLGenericBussinessRuleVOElementCollection;
+                // Attachment rules (XMLAttachmentBussinessRuleVO).
+                public static readonly XmlCollectionElement AttachmentBusinessRule = XMLAttachmentBussinessRuleVOElementCollection;
+                public static readonly XmlCollectionElement nameValueCollection = NameValueCollection;
+
+                public static explicit operator XmlCollectionElement(int value)
+                {
+                    return new XmlCollectionElement(value);
+                }
+
+                public static explicit operator int(XmlCollectionElement element)
+                {
+                    return element.value;
+                }
+
+                public static bool operator ==(XmlCollectionElement left, XmlCollectionElement right)
+                {
+                    return left.value == right.value;
+                }
+
+                public static bool operator !=(XmlCollectionElement left, XmlCollectionElement right)
+                {
+                    return left.value != right.value;
+                }
+
+                public bool Equals(XmlCollectionElement other)
+                {
+                    return value == other.value;
+                }
+
+                public override bool Equals(object obj)
+                {
+                    return obj is XmlCollectionElement && Equals((XmlCollectionElement)obj);
+                }
+
+                public override int GetHashCode()
+                {
+                    return value;
+                }
+
+                public override string ToString()
+                {
+                    return value >= 0 && value < ElementNames.Length ? ElementNames[value] : value.ToString();
+                }
+            }
+
+            /// <summary>
+            /// Action codes of a rule's ActionList, compared through ToString().
+            /// </summary>
+            public enum Action
+            {
+                HS
+            }
+
+            /// <summary>
+            /// RefCode attribute values of grid rules, compared upper-cased through ToString().
+            /// </summary>
+            public enum BusinessrefCode
+            {
+                PWRUNT,
+                SINGLE_TRIP_SUPERLOAD
+            }
+
+            /// <summary>
+            /// Ids (XMLValCommonVO Id) of the ON_CLICK edit rules that check the load panel's
+            /// height, width and length. The validation XML is not in the code, so the numbers are
+            /// the order of the members (guess); 0 is left out because id 0 selects every rule.
+            /// </summary>
+            public enum ConditionElementType
+            {
+                MAX_HEIGHT = 1,
+                MAX_HEIGHT_ENH = 2,
+                OVERALLHIEIGHT = 3,
+                OVERALLWIDTH = 4,
+                OVERALL_HEIGHT_PR = 5,
+                OVERALL_LENGTH_PR = 6,
+                OVERLENGTH = 7
             }
         }
 

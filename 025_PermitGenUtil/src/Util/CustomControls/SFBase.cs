@@ -9,11 +9,16 @@ using System.ComponentModel;
 namespace PermitGenUtil.Util.CustomControls
 {
     /// <summary>
-    /// Edit is 0, so a default value of this enum is Edit.
+    /// Edit is 0, so a default value of this enum is Edit. The user controls name the three
+    /// modes in several ways: the read-only (confirm) layout is also View/ViewMode/ViewOnly, and
+    /// Both is also EditView/EditAndViewMode.
     /// </summary>
     public enum UCViewMode
     {
-        Edit = 0, Confirm = 1 ,Both =2
+        Edit = 0, Confirm = 1 ,Both =2,
+        EDIT = Edit, edit = Edit, EditMode = Edit,
+        CONFIRM = Confirm, View = Confirm, view = Confirm, ViewMode = Confirm, ViewOnly = Confirm,
+        EditView = Both, EditAndViewMode = Both
     }
 
     /// <summary>
