@@ -3,7 +3,6 @@ using System.Web;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Permissions;
-using IRP.GenUtil;
 namespace RoutingGenUtil
 {
     /// <summary>

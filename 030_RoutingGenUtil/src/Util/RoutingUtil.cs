@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.Caching;
 using System.Web.UI.WebControls;
 using System.Xml.Linq;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using System;
 
 namespace RoutingGenUtil.Util
