@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using GenUtil.Db;
 using GenUtil.Dto.Routing;
 using GenUtil.Util;
 

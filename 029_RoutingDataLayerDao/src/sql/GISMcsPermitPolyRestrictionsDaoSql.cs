@@ -390,10 +390,7 @@ namespace RoutingDataLayer.Dao.sql
             {
                 dto = new McsPermitPolyRestrictionsDto();
                 dto.Areaname = getStringValue(dr, "AreaName");
-                // Integer columns that can hold NULL are cast to int? so a missing value stays
-                // null rather than becoming zero. This assumes getIntValue's result converts to
-                // int?.
-                dto.Constatus = (int?)getIntValue(dr, "Constatus");
+                dto.Constatus = getIntValue(dr, "Constatus");
                 dto.Contactinfo = getStringValue(dr, "ContactInfo");
                 dto.CreateTs = getDateTimeValue(dr, "Create_TS");
                 dto.CreateUserid = getStringValue(dr, "Create_UserID");
@@ -405,20 +402,19 @@ namespace RoutingDataLayer.Dao.sql
                 dto.LastUpdTs = getDateTimeValue(dr, "Last_Upd_TS");
                 dto.LastUpdUserid = getStringValue(dr, "Last_Upd_UserID");
                 dto.Length = getDoubleValue(dr, "Length");
-                dto.Manualreview = (int?)getIntValue(dr, "ManualReview");
-                dto.Objectid = (int?)getIntValue(dr, "OBJECTID");
+                dto.Manualreview = getIntValue(dr, "ManualReview");
+                dto.Objectid = getIntValue(dr, "OBJECTID");
                 dto.OfficeId = getStringValue(dr, "OFFICE_ID");
                 dto.Reason = getStringValue(dr, "Reason");
                 dto.Region = getStringValue(dr, "Region");
-                dto.RestrictionAdded = (int?)getIntValue(dr, "Restriction_Added");
+                dto.RestrictionAdded = getIntValue(dr, "Restriction_Added");
                 dto.RestrictionEffDt = getDateTimeValue(dr, "Restriction_Eff_Dt");
                 dto.RestrictionExpDt = getDateTimeValue(dr, "Restriction_Exp_Dt");
-                // RouteUid is assigned without the int? cast, unlike the other integer columns.
                 dto.RouteUid = getIntValue(dr, "ROUTE_UID");
-                dto.Shape = (int?)getIntValue(dr, "SHAPE");
+                dto.Shape = getIntValue(dr, "SHAPE");
                 dto.Status = getStringValue(dr, "Status");
-                dto.Totallanes = (int?)getIntValue(dr, "TotalLanes");
-                dto.Warning = (int?)getIntValue(dr, "Warning");
+                dto.Totallanes = getIntValue(dr, "TotalLanes");
+                dto.Warning = getIntValue(dr, "Warning");
                 dto.Warningmsg = getStringValue(dr, "WarningMsg");
                 dto.Width = getDoubleValue(dr, "Width");
                 // SEQ_NBR is read here and also used as a filter in the select, but it is not set

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using GenUtil.Dto;
-using GenUtil.DBUtil;
 using GenUtil.Util;
 using RoutingDataLayer.Dao;
 
