@@ -2,7 +2,6 @@ using RoutingUICOutbound.Service.Impl;
 
 namespace RoutingUICOutbound.Service
 {
-    using Wims2.Outbound.Service;
 
     /// <summary>
     /// Each call returns a new instance, so every OOService gets its own WCF client.

@@ -4,7 +4,6 @@ using GenUtil;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Util;
 using GenUtil.Util.Invocation;
-using Wims2.Outbound.Service;
 
 namespace RoutingUICOutbound.Service.Impl
 {

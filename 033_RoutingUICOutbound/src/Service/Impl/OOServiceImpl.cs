@@ -4,15 +4,12 @@ using GenUtil;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 using RoutingUICOutbound.OOService;
-using GenUtil.Util.Auth;
-using Wims2.Helper.Util;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Dto.Routing;
 
 namespace RoutingUICOutbound.Service.Impl
 {
-    using Wims2.Outbound.Service;
 
     public class OOServiceImpl : OOService
     {
