@@ -1,15 +1,11 @@
 using System;
 using System.Web;
 using GenUtil.Util.OO;
-using RoutingDataLayer.DataObject;
-using RoutingDataLayer.Query;
 using System.Web.Security;
 using RoutingGenUtil;
 using System.Xml;
-using RoutingServiceLayer.Entity;
 using RoutingServiceLayer.Util;
 using GenUtil.Util;
-using GenServiceLayer.Entity;
 
 namespace RoutingServiceLayer.Util
 {

@@ -1,13 +1,8 @@
 using System.Data.SqlClient;
 using System.Web.Security;
-using GenDataLayer.DataObject;
 using GenUtil.Util;
-using GenServiceLayer.Entity;
 using System.Web;
-using GenServiceLayer.Query;
-using GenServiceLayer.Create;
 using GenUtil.Util.OO;
-using RoutingServiceLayer.Query;
 using GenDataLayer;
 using RoutingUICOutbound;
 using RoutingGenUtil;

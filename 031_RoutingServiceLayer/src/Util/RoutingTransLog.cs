@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using RoutingDataLayer.Dao;
 using GenDataLayer.Dao;
+using GenUtil;
 using GenUtil.Util;
 using RoutingGenUtil.Dto;
 using GenUtil.Dto;
 using RoutingGenUtil.Util;
-using RoutingGenUtil.Dto.PIV;
-using RoutingGenUtil.Dto.INV;
 using RoutingServiceLayer.Service;
 
 namespace RoutingServiceLayer.Util

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RoutingGenUtil.Dto;
 using RoutingDataLayer.Dao;
+using GenUtil;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto;

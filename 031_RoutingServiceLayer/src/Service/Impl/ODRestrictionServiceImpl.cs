@@ -1,5 +1,4 @@
 using GenDataLayer.Dao;
-using GenServiceLayer.Impl;
 using GenUtil.Dto;
 using GenUtil.Util;
 using RoutingDataLayer.Dao;

@@ -1,5 +1,5 @@
-using RoutingGenUtil.Dto.OS;
 using System;
+using GenUtil;
 using GenUtil.Util;
 using System.Collections.Generic;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using GenUtil;
 using GenUtil.Util;
 using System.Transactions;
 using RoutingServiceLayer.Util;
@@ -8,7 +9,6 @@ using GenUtil.Util.OO;
 using RoutingGenUtil.Dto;
 using GenDataLayer.Dao;
 using RoutingDataLayer.Dao;
-using GenDataLayer.Dto;
 
 namespace RoutingServiceLayer.Service.Impl
 {
