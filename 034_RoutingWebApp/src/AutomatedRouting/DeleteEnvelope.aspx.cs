@@ -10,15 +10,6 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenUtil.Dto.Enterprise;
 using RoutingGenUtil;
-using RoutingGenUtil.Converters;
-using RoutingGenUtil.Dump;
-using RoutingGenUtil.BPO;
-using RoutingServiceLayer.service;
-using RoutingGenUtil.CodeText;
-using RoutingGenUtil.Dto.Import;
-using RoutingGenUtil.Dto.Routing;
-using GenUtil.Exception;
-using GenUtil.Trace;
 
 
 namespace RoutingWebApp.AutomatedRouting

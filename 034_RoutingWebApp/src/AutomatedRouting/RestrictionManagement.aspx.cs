@@ -8,7 +8,7 @@ using System.Web.UI;
 
 namespace RoutingWebApp.AutomatedRouting
 {
-    public partial class RestrictionManagement : BranelorPage
+    public partial class RestrictionManagement : McsPage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -9,7 +9,6 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using RoutingGenUtil.Util;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Dto.Overlay;
 using System.Web.UI.WebControls;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Enterprise;

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 
 using GenUtil.Util;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.Common;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
 

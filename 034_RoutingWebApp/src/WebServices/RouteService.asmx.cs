@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using GenUtil.Dto.Routing.VO;
 using System.Collections.Generic;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.vo;
   
