@@ -27,7 +27,6 @@ namespace Enterprise.Legacy.Tests.Routing
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>" +
                 "<invoicesetting><add key=\"InvoiceHeader\" value=\"Ministry\" /><add key=\"Timeout\" value=\"20\" /></invoicesetting>" +
                 "<generic><add key=\"Timeout\" value=\"5\" /></generic></configuration>");
-            AppDomain.CurrentDomain.SetData(".appPath", root + "/");
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             HttpContext.Current = new HttpContext(new FolderWorkerRequest(root));
         }
@@ -35,6 +34,7 @@ namespace Enterprise.Legacy.Tests.Routing
         public void Dispose()
         {
             HttpContext.Current = null;
+            AppDomain.CurrentDomain.SetData(".appVPath", null);
             Directory.Delete(root, true);
         }
 
