@@ -219,6 +219,12 @@ namespace Utility.Standard.Util
             return GiveJavascriptStringForPopup(joinUrl(directory, url), windowName);
         }
 
+        /// <summary>As above, for the page of a user's session.</summary>
+        public static string GiveJavascriptStringForPopup(string url, string directory, string windowName, object context)
+        {
+            return GiveJavascriptStringForPopup(url, directory, windowName);
+        }
+
         public static string GiveJavascriptStringForPopupWithoutScriptTag(string url, string windowName)
         {
             return "window.open('" + (url ?? string.Empty).Replace("'", "\\'") + "','" + windowName + "','toolbar=no,location=no,status=no,menubar=no,scrollbars=yes,resizable=yes');";
