@@ -1,4 +1,3 @@
-using GenUtil.Dto.CdDynaDtos;
 using GenUtil.Dto.OO;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using GenUtil.Dto.vo;
 using System;
 using System.Collections.Generic;
 using GenUtil.Util;
-using GenUtil.Dto.vo.CommentDto;
 
 namespace PermitServiceLayer.Service
 {

@@ -1,4 +1,5 @@
 using System;
+using GenUtil.Permit.Dto;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 namespace PermitServiceLayer.Service

@@ -1,6 +1,5 @@
 #region
 
-using GenDataLayer.Beans;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.Phoenix;
 using GenUtil.Util;

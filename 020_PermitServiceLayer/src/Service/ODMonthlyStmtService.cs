@@ -1,12 +1,9 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
-using GenFWDataLayer.Helper;
 using GenUtil.Util;
 using GenUtil;
-using GenDataLayer.GenericDBHelpers;
 
 namespace PermitServiceLayer.Service
 {

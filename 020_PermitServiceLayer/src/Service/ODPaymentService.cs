@@ -3,17 +3,12 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Transactions;
 using System.Web.UI;
-using GenDataLayer.GenericDBHelpers;
-using GenFWDataLayer.Helper;
 using GenUtil;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.OO.VO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 
-using PermitDataLayer.DBHelpers;
 
 
 

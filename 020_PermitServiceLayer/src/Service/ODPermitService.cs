@@ -2,21 +2,15 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Collections.Generic;
-using GenFWDataLayer.Helper;
 using GenUtil;
 using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.GeneralInformation;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.OO.VO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using GenDataLayer.GenericDBHelpers;
-using PermitDataLayer.DBHelpers;
 
 namespace PermitServiceLayer.Service
 {

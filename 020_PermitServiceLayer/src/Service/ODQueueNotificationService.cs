@@ -1,12 +1,9 @@
 using System;
 using System.Data.Common;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
-using GenFWDataLayer.Helper;
 using PermitGenUtil;
 using GenUtil.Util;
 
-using PermitDataLayer.DBHelpers;
 
 namespace PermitServiceLayer.Service
 {

@@ -1,11 +1,7 @@
 using System;
 using System.Data.Common;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenFWDataLayer.Helper;
-using GenDataLayer.GenericDBHelpers;
-using PermitDataLayer.DBHelpers;
 
 
 namespace PermitServiceLayer.Service

@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Data.Common;
 using System.Collections.Generic;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
-using GenFWDataLayer.Helper;
-using GenDataLayer.GenericDBHelpers;
-using PermitDataLayer.DBHelpers;
 
 
 namespace PermitServiceLayer.Service

@@ -1,10 +1,7 @@
 using System;
 using System.Data.Common;
 using System.Collections.Generic;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
-using GenFWDataLayer.Helper;
-using PermitDataLayer.DBHelpers;
 
 
 

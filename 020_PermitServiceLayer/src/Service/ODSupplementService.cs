@@ -4,19 +4,13 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Transactions;
 using System.Web.UI.WebControls;
-using GenFWDataLayer.Helper;
-using GenFWDataLayer.Utility;
 using GenUtil;
-using GenUtil.Dto.ODOW;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.OO.VO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using PermitDataLayer.DBHelpers;
 using PermitGenUtil.Util;
-using GenDataLayer.GenericDBHelpers;
 
 namespace PermitServiceLayer.Service
 {

@@ -1,3 +1,4 @@
+using System;
 using GenUtil.Util;
 using System.Collections.Generic;
 using GenUtil.Dto.OO;

@@ -3,8 +3,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.vo;
-using GenUtil.dto.XVAL;
-using GenUtil.exceptions;
 using GenUtil.Util;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using GenUtil.Dto;
-using GenUtil.Dto.CELTICDto;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;

@@ -5,28 +5,12 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Xml.Linq;
-using PermitDataAccess.DataAccess.OO;
-using PermitGenUtil.PermitConstants;
-using PermitDataAccess.DataAccess.Vo;
-using GenUtil.Util.Extensions.Common;
 using PermitGenUtil.Util;
 using System.Transactions;
-using PermitGenUtil.VehicleClassManager;
 using Newtonsoft.Json.Linq;
-using GenUtil.Dto.PermitConditionOverDimension;
-using GenUtil.Util.Extensions.String;
-using GenUtil.Dto.VehicleSetup;
-using GenUtil.Repository.Expression;
-using PermitDataAccess.DataAccess.Dto;
-using PermitDataAccess.DataAccess.Procs;
-using PermitDataAccess.DataAccess.Procs.McsNetUAProc;
 using System.Net.Mail;
 using GenUtil.Dto;
 using Newtonsoft.Json;
-using GenUtil.Factories.Vo.Permit;
-using GenUtil.Constants;
-using GenUtil.Dto.Vo.IrpBilling;
-using GenUtil.Repository.OO;
 
 namespace PermitServiceLayer.Service
 {
@@ -71,14 +55,14 @@ namespace PermitServiceLayer.Service
         /// Filters an already loaded rule collection by reference code and transaction code,
         /// without loading it again.
         /// </summary>
-        IEnumerable<XElement> GetRulsetCollectionByRefCode(IEnumerable<XElement> rulsetCollection,string refcode, string transectioncode);
+        IEnumerable<XElement> GetRulsetCollectionByRefCode(IEnumerable<XElement> rulsetCollection,string refcode, string transectioncode = null);
         /// <summary>
         /// When isConfugurability is not passed it defaults to false.
         /// </summary>
         IEnumerable<XElement> GetRulsetCollection(SpecConditionConstants.XmlValidation.XmlCollectionElement collectiontype, SpecConditionConstants.XmlValidation.ExecutionType executionType, int id,
             bool isConfugurability = false);
         List<XElement> GetRulsetCollectionByPermit(SpecConditionConstants.XmlValidation.XmlCollectionElement collectiontype,
-            SpecConditionConstants.XmlValidation.ExecutionType executionType, string PermitCode, string screenid, bool isForwarding);
+            SpecConditionConstants.XmlValidation.ExecutionType executionType, string PermitCode, string screenid = null, bool isForwarding = false);
         /// <summary>
         /// Parameters are matched by the rule parameter list, so a missing parameter may change the
         /// outcome of the rule.
@@ -102,7 +86,7 @@ namespace PermitServiceLayer.Service
         /// supplied by the caller; formatparam is optional.
         /// </summary>
         void validateEdits(AppErrors appErrorsHardStop, AppErrors appErrorsOverridable, AppErrors appErrorsWarning, SessionContext context, List<PermitRuleParamVo> permitRuleParamVoList ,
-            int PermitDefSeqNbr, int Screenid, List<int> screenIDs, List<int> userControlIds, string[] formatparam = null);
+            int PermitDefSeqNbr, int Screenid, List<int> screenIDs, List<int> userControlIds, params string[] formatparam);
         void validateForward(AppErrors Errors, AppErrors apperrorsForwardToHO, AppErrors appErrorsForwardToIssuer, SessionContext context, List<PermitRuleParamVo> permitRuleParamVoList,
             ODSupplementDto odSupplementDto, List<GenUtil.dto.McsWorkQueueReasonsDto> mcsWorkQueueReasonsDtos, List<PermitRuleParamVo> prevPermitRuleParamVoList);
 

@@ -1,7 +1,6 @@
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 using System.Collections.Generic;
-using GenUtil.Dto.Vo.IrpBilling;
 using GenUtil.Dto.vo;
 
 namespace PermitServiceLayer.Service

@@ -1,10 +1,6 @@
 using System;
-using GenUtil.Util.Extensions.Common;
 using PermitGenUtil.Util;
-using PermitDataAccess.DataAccess.OO;
-using PermitDataAccess.DataAccess.Vo;
 using GenUtil.Dto.OO.Vo;
-using PermitGenUtil.Util.Extensions.Common;
 
 namespace PermitServiceLayer.Service
 {

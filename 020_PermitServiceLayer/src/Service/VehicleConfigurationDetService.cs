@@ -1,7 +1,5 @@
 using GenUtil.Dto.OO;
-using GenUtil.Exceptions;
 using GenUtil.Util;
-using PermitDataAccess.DataAccess.OO;
 using PermitGenUtil.Util;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using PermitDataAccess.DataAccess.OO;
 using PermitGenUtil.Util;
 
 namespace PermitServiceLayer.Service

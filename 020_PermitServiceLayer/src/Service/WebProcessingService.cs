@@ -4,23 +4,10 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI.WebControls;
-using GenUtil.Util.Extensions.Common;
 using PermitGenUtil.Util;
-using PermitDataAccess.DataAccess.Procs;
-using PermitDataAccess.DataAccess.OO;
-using PermitDataAccess.DataAccess.Vo;
-using GenRepository.DataAccess.OO;
-using PermitDataAccess.DataAccess.Utility;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Repository.OO;
 using GenUtil.Util;
-using PermitGenUtil.PermitConstants;
-using PermitGenUtil.LookupManager;
-using GenUtil.Exceptions;
-using GenUtil.Repository.Expression;
-using PermitGenUtil.CommentHandler;
-using GenUtil.Dto.Vo.IrpBilling;
 using GenUtil.Dto.vo;
 
 namespace PermitServiceLayer.Service

@@ -1,18 +1,9 @@
-using PermitGenUtil.PermitConstants;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using PermitGenUtil.LookupManager;
-using PermitDataAccess.DataAccess.Procs;
 using PermitGenUtil.Util;
-using GenUtil.Repository.OO;
-using GenUtil.Util.Extensions.Common;
-using PermitDataAccess.DataAccess.OO;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.OO.WidgetVo;
-using PermitDataAccess.DataAccess.LocalCopy;
-using GenUtil.Exceptions;
 using GenUtil.Dto.OO.Vo;
 
 namespace PermitServiceLayer.Service

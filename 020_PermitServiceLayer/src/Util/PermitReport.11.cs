@@ -24,7 +24,6 @@ using PermitUICOutbound.Service;
 using OdFeeDllProject;
 using System.Data.SqlTypes;
 using PermitGenUtil.Util;
-using GenDataLayer.iBitsDataTableAdapters;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Routing.VO;
 
@@ -600,7 +599,7 @@ namespace PermitServiceLayer.Util
                 short permitYear = renewalPermitsDto[0].PermitCCYY;
                 short suppNo = renewalPermitsDto[0].SuppNbr;
                 int seqNo = renewalPermitsDto[0].SeqNbr;
-                int permitNo = renewalPermitsDto[0].PermitNbr;
+                string permitNo = renewalPermitsDto[0].PermitNbr;
                 short permitMM = renewalPermitsDto[0].PermitMm;
 
                 EntClientDto entClientDto = PermitUICFactory.getEntCustomerService().getEntClientDtoByCan(renewalPermitsDto[0].AccountNbr);

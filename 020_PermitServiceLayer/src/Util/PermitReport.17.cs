@@ -9,17 +9,12 @@ using GenUtil.Util.OO;
 
 using PermitDataLayer.Dao;
 using OdFeeDllProject;
-using PermitDataLayer.DataObject;
-using PermitDataLayer.Dto;
 using GenUtil.Dto;
 using PermitGenUtil.Util;
 using GenDataLayer.Dao;
 using GenServiceLayer.service;
-using PermitDataLayer.Dao.operations;
-using PermitOutbound.io;
 using ExcelUtility.Workbook;
 using ExcelUtility.UI;
-using ExcelUtility.Entity;
 using ExcelUtility.Workbook.Enums;
 using ExcelUtility.UI.Enums;
 using ExcelUtility.Excel;

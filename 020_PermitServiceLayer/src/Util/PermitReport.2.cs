@@ -37,7 +37,7 @@ namespace PermitServiceLayer.Util
             short permitYear = context.PermitCcYy;
             short suppNbr = context.getSupplementNbr();
             int supSeqNo = context.PermitSupSeqNo;
-            int permitNo = context.PermitNo;
+            string permitNo = context.PermitNo;
             short permitMm = context.PermitMm;
             int permitSeqNbr = context.PermitSeqNbr;
 

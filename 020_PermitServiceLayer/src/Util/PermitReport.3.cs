@@ -8,10 +8,8 @@ using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Routing.VO;
-using GenUtil.Dto.Vehicle;
 using GenUtil.Util.OO;
 using IDAutomation.PDF417ServerControl;
-using PermitGenUtil.Metal;
 using PermitServiceLayer.Service;
 using PermitUICOutbound.Service;
 using System;
@@ -21,7 +19,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using GenUtil.Dto.OO.Vo;
-using PermitGenUtil.Lettering;
 
 namespace PermitServiceLayer.Util
 {
@@ -254,7 +251,7 @@ namespace PermitServiceLayer.Util
                 }
                 // Retrieve all fees
                 ODSupplementFeeService odSupplFeeService = odowServiceLocator.getODSupplementFeeService();
-                List<ODSupplementFeeDto> supplementFeeList = odSupplFeeService.getSupplementFeeList(accountNbr, permitCode, permitYr, supSeqNbr, supplNbr, permitMonth);
+                List<ODSuppFeeDto> supplementFeeList = odSupplFeeService.getSupplementFeeList(accountNbr, permitCode, permitYr, supSeqNbr, supplNbr, permitMonth);
                 // Only the supplement's individual fee is printed. The fee list fetched above does
                 // not affect the total.
                 decimal total = supplement.IndividualFee;

@@ -17,7 +17,6 @@ using GenServiceLayer.service;
 using PermitServiceLayer.Service;
 using PermitDataLayer.Dao;
 using GenUtil.Dto.Enterprise;
-using PermitGenUtil.Dto.OO;
 using IDAutomation.PDF417ServerControl;
 using Barcode = PermitServiceLayer.Util.Barcode;
 using GenUtil.Dto;
@@ -44,7 +43,7 @@ namespace PermitServiceLayer.Util
             short permitYear = context.PermitCcYy;
             short suppNbr = context.getSupplementNbr();
             int supSeqNbr = context.PermitSupSeqNo;
-            int? permitNbr = context.PermitNo;
+            string permitNbr = context.PermitNo;
             short permitMonth = context.PermitMm;
             int permitSeqNbr = context.PermitSeqNbr;
             int noOfCondition = 0;

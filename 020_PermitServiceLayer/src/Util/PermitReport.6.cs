@@ -8,11 +8,8 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitGenUtil.Qo.OO;
 
 using PermitServiceLayer.Service;
-using PermitGenUtil.Util.OO;
-using PermitGenUtil.Dto.OO;
 using System.Xml.Linq;
 
 namespace PermitServiceLayer.Util

@@ -18,8 +18,7 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
 using GenUtil.Dto.Enterprise;
 using IDAutomation;
-using GenUtil.Dto.util;
-using Pdf417Encoder = GenUtil.Util.Pdf417Encoder;
+using OO = GenUtil.Util.OO;
 namespace PermitServiceLayer.Util
 {
     /// <summary>

@@ -8,7 +8,6 @@ using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
 using GenServiceLayer.service;
 using GenUtil;
-using GenUtil.Util.Outbound;
 using PermitGenUtil.Util;
 using GenUtil.Dto.OO;
 using CrystalDecisions.Shared;
@@ -23,7 +22,7 @@ namespace PermitServiceLayer.Util
 	/// <summary>
 	/// Generates permit invoice reports
 	/// </summary>
-	public class PermitReport
+	public partial class PermitReport
 	{
 		private int outPutMode;
 		private string printerName= null;
@@ -34,7 +33,6 @@ namespace PermitServiceLayer.Util
 		private string faxToCompany = null;
 		private bool isprint = false;
 
-		private GenUtil.Util.AppErrors appErrors= null;
         public bool Isprint
         {
             get
@@ -48,7 +46,6 @@ namespace PermitServiceLayer.Util
         }
         #region genrateInvoiceReportPermit
 
-        private bool generateCoverSheetReport;
         
         public bool GenerateCoverSheetReport
         {
@@ -63,7 +60,6 @@ namespace PermitServiceLayer.Util
             }            
         
 
-        private String permitNosList;
         public String PermitNosList
         {
             get
@@ -75,7 +71,6 @@ namespace PermitServiceLayer.Util
                 permitNosList = value;
             }
         }
-         static GenUtil.Util.AppLogger logger = new GenUtil.Util.AppLogger("PermitServiceLayer.Util.PermitReport");
         /// <summary>
         /// Generates the permit invoice report (English or French) as a PDF file
         /// </summary>
@@ -106,7 +101,7 @@ namespace PermitServiceLayer.Util
                 short MonthNbr = context.PermitMm;
                 short SupplementNo = context.getSupplementNbr();
                 int supplementSeqNbr = context.PermitSupSeqNo;
-                int permitNo = context.PermitNo;
+                string permitNo = context.PermitNo;
 
                 DataSet ds = new DataSet();
 

@@ -7,26 +7,17 @@ using GenServiceLayer.service;
 using GenDataLayer.Dao;
 using PermitDataLayer.Dao;
 using GenServiceLayer;
-using GenDataLayer.service;
 using PermitServiceLayer.Service;
-using PermitUICOutbound.BusinessLogic.Util.PermitUtilityManager;
 using System.Web;
 using GenUtil.Dto.OO;
-using GenUtil.Dao;
 using System.Text;
-using GenUtil.Dao.ODOWImpl.MapperSql;
 using GenUtil.Dto;
-using GenUtil.Util.Exception;
-using GenUtil.Dao.ODOWImpl;
-using OdFeeDllProject.Forms;
 using PermitDataLayer;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using GenOutBound;
 using System.Web.UI;
-using GenUtil.Util.UtilImpl;
 using System.Web.UI.WebControls;
-using static GenUtil.Dto.OO.ODVehicleCfgDto;
 using System.Web.Script.Serialization;
 
 namespace PermitServiceLayer.Util
@@ -378,9 +369,9 @@ namespace PermitServiceLayer.Util
         public static Dictionary<string, string> getCdListByTableName(string tableName)
         {
             Dictionary<string, string> dauaForCountyCd = new Dictionary<string, string>();
-            List<ODPermitCodeTableDto> codeTableList = GenServiceFactory.getCodeTableService().getFieldOptionsFor(tableName);
+            System.Collections.ArrayList codeTableList = GenServiceFactory.getCodeTableService().getFieldOptionsFor(tableName);
 
-            foreach (ODPermitCodeTableDto odpcTableDto in codeTableList)
+            foreach (CodeTableDto odpcTableDto in codeTableList)
             {
                 dauaForCountyCd.Add(odpcTableDto.getTableCode().Trim(), odpcTableDto.getTableE());
             }

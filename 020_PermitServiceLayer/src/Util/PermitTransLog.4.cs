@@ -1,9 +1,7 @@
 namespace PermitServiceLayer.Util
 {
-    using GenUtil.Dao;
     using GenUtil.Util;
     using PermitDataLayer.Dao;
-    using PermitGenUtil.Dao;
     using GenServiceLayer.Util;
  
     public partial class PermitTransLog : TransLog

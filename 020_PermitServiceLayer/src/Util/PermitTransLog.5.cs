@@ -1,4 +1,3 @@
-using GenUtil.Log;
 using GenUtil.Util;
 using GenServiceLayer.Util;
 using GenUtil.Dto.OO;

@@ -2,13 +2,8 @@ using System;
 using GenServiceLayer.Util;
 using GenUtil.Util;
 using GenUtil.Dto.Phoenix;
-using PermitDataLayer.Models;
 using GenUtil.Dto;
-using PermitDataLayer.Models.OO;
-using PermitDataLayer.Util; 
-using PermitDataLayer.Models.KS; 
 using GenUtil.Dto.OO;
-using GenUtil.Dto.KS;
 
 namespace PermitServiceLayer.Util {
     public partial class PermitTransLog : TransLog {

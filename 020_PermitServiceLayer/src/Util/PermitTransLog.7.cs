@@ -1,11 +1,7 @@
 using System;
-using GenUtil.Dto.AC;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.CD;
 using GenUtil.Util;
-using GenDataLayer.Util.Dao;
 using GenDataLayer.Dao;
-using PermitUICOutbound.Util;
 using GenServiceLayer.Util;
 
 namespace PermitServiceLayer.Util

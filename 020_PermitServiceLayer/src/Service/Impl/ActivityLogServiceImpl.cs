@@ -1,3 +1,4 @@
+using GenServiceLayer.Util;
 using PermitDataLayer.Dao;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitDataLayer.Dao;
-using PermitDataLayer.Util.DataClasses;
 using PermitGenUtil.Util;
 
 namespace PermitServiceLayer.Service.Impl

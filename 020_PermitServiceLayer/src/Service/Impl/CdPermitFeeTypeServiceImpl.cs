@@ -4,8 +4,6 @@ using System.Web;
 
 using PermitServiceLayer.Service;
 using PermitGenUtil;
-using PermitGenUtil.Util.ExceptionHandling;
-using PermitGenUtil.Userprofile;
 using GenUtil.Util;
 
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using PermitServiceLayer.Service;
 using PermitGenUtil;
-using PermitGenUtil.Util.ExceptionHandling;
-using PermitGenUtil.Userprofile;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 using PermitDataLayer.Dao;

@@ -4,8 +4,6 @@ using System.Web;
 using System.Collections.Generic;
 using PermitServiceLayer.Service;
 using PermitGenUtil;
-using PermitGenUtil.Util.ExceptionHandling;
-using PermitGenUtil.Userprofile;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 

@@ -6,11 +6,9 @@ using PermitDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil.Dto;
 using GenUtil;
-using PermitDataLayer.MappingXml;
 using PermitServiceLayer.Util;
 using GenUtil.Dto.OO;
 using System.Transactions;
-using PermitDataLayer.Dao.Generic;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -45,7 +43,7 @@ namespace PermitServiceLayer.Service.Impl
             Boolean result = false;
             try
             {
-                result = prinerenDaoFactory.getCdsDao().CheckAddValidity(zip, city, county);
+                result = odowDaoFactory.getCdsDao().CheckAddValidity(zip, city, county);
 
             }
             catch (Exception ex)
@@ -70,7 +68,7 @@ namespace PermitServiceLayer.Service.Impl
             Boolean result = false;
             try
             {
-                result = prinerenDaoFactory.getCdsDao().IsValidCounty(county);
+                result = odowDaoFactory.getCdsDao().IsValidCounty(county);
 
             }
             catch (Exception ex)
@@ -96,7 +94,7 @@ namespace PermitServiceLayer.Service.Impl
             PermitCdHolidayDto result = null;
             try
             {
-                result = prinerenDaoFactory.getCdsDao().GetCdHolidayDto(jur, holiday, currentdate);
+                result = odowDaoFactory.getCdsDao().GetCdHolidayDto(jur, holiday, currentdate);
             }
             catch (Exception ex)
             {
@@ -117,7 +115,7 @@ namespace PermitServiceLayer.Service.Impl
             List<CdQuaterDto> result = null;
             try
             {
-                result = prinerenDaoFactory.getCdsDao().GetQuaters(year);
+                result = odowDaoFactory.getCdsDao().GetQuaters(year);
 
             }
             catch (Exception ex)
@@ -145,7 +143,7 @@ namespace PermitServiceLayer.Service.Impl
 
             // This lookup is outside the try block, so a DAO failure here propagates as thrown
             // rather than wrapped in BusinessException.
-            List<CdQuaterDto> lstQuaters = prinerenDaoFactory.getCdsDao().GetQuaters(currentdate.Year);
+            List<CdQuaterDto> lstQuaters = odowDaoFactory.getCdsDao().GetQuaters(currentdate.Year);
             try
             {
 
@@ -191,7 +189,7 @@ namespace PermitServiceLayer.Service.Impl
             IfCdIfJurDto jurisdiction = null;
             try
             {
-                jurisdiction = prinerenDaoFactory.getCdsDao().GetJuris(jurCode);
+                jurisdiction = odowDaoFactory.getCdsDao().GetJuris(jurCode);
             }
             catch (Exception ex)
             {
@@ -213,7 +211,7 @@ namespace PermitServiceLayer.Service.Impl
             List<short> strcityCodes = null;
             try
             {
-                strcityCodes = prinerenDaoFactory.getCdsDao().GetYear();
+                strcityCodes = odowDaoFactory.getCdsDao().GetYear();
             }
             catch (Exception exp)
             {
@@ -234,7 +232,7 @@ namespace PermitServiceLayer.Service.Impl
             CdCityDetDto cityDto = null;
             try
             {
-                cityDto = prinerenDaoFactory.getCdsDao().GetCityCntyCd(cityDesc);
+                cityDto = odowDaoFactory.getCdsDao().GetCityCntyCd(cityDesc);
             }
             catch (Exception ex)
             {
@@ -256,7 +254,7 @@ namespace PermitServiceLayer.Service.Impl
             CdCountyDetDto countyDto = null;
             try
             {
-                countyDto = prinerenDaoFactory.getCdsDao().GetCntyCd(countyDesc);
+                countyDto = odowDaoFactory.getCdsDao().GetCntyCd(countyDesc);
             }
             catch (Exception ex)
             {
@@ -280,7 +278,7 @@ namespace PermitServiceLayer.Service.Impl
             try
             {
 
-                commentDtos = prinerenDaoFactory.getCdsDao().getCdCommentDto(applicationType, commentType);
+                commentDtos = odowDaoFactory.getCdsDao().getCdCommentDto(applicationType, commentType);
 
             }
             catch (Exception ex)

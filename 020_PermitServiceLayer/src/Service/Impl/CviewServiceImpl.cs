@@ -4,11 +4,9 @@ using PermitDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil.Dto;
 using GenUtil;
-using PermitDataLayer.MappingXml;
 using PermitServiceLayer.Util;
 using GenUtil.Dto.OO;
 using System.Transactions;
-using PermitDataLayer.Dao.Generic;
 using ServiceLayer.LetsUsdotService;
 
 namespace PermitServiceLayer.Service.Impl

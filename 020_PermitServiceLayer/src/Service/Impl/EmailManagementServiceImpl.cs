@@ -1,4 +1,5 @@
 using System;
+using GenUtil.Permit.Dto;
 using System.Collections.Generic;
 using GenDataLayer.Dao;
 using PermitDataLayer.Dao;
@@ -7,12 +8,10 @@ using GenUtil.Util.OO;
 using GenUtil.Dto;
 using GenUtil;
 using System.IO;
-using PermitDataLayer.MappingXml;
 using PermitServiceLayer.Util;
 using GenUtil.Dto.OO;
 using System.Transactions;
-using PermitDataLayer.Dao.Generic;
-using GenServiceLayer.Service.Impl;
+using GenServiceLayer.service.Impl;
 
 
 namespace PermitServiceLayer.Service.Impl
@@ -47,11 +46,11 @@ namespace PermitServiceLayer.Service.Impl
             {
                 // The next version is one above the highest stored email version for this
                 // template; the first version is 1 only if the DAO returns 0 when none exist.
-                int versionId = prinerenDaoFactory.getLetterTemplateDao().getMaxLetterVersionId(letterTemplateDto.TemplateId, "E") + 1;
+                int versionId = odowDaoFactory.getLetterTemplateDao().getMaxLetterVersionId(letterTemplateDto.TemplateId, "E") + 1;
                 // The file path follows the pattern template id folder, then id_version.xslt; for
                 // template 12 version 3 it is ...\12\12_3.xslt.
-                fileName = PRINERENSettings.CurrentDirectory +
-                    PRINERENSettings.EmailTemplate + letterTemplateDto.TemplateId + "\\" + letterTemplateDto.TemplateId + "_" + versionId.ToString() + ".xslt";
+                fileName = ODOWSettings.CurrentDirectory +
+                    ODOWSettings.EmailTemplate + letterTemplateDto.TemplateId + "\\" + letterTemplateDto.TemplateId + "_" + versionId.ToString() + ".xslt";
 
                 string path = fileName;
                 // The per-template folder is created on first use so that StreamWriter can open
@@ -79,7 +78,7 @@ namespace PermitServiceLayer.Service.Impl
                 letterTemplateDto.TemplateType = "E";
                 letterTemplateDto.LastUpdTs = DateTime.Now;
                 letterTemplateDto.LastUpdUserid = irpSessionContext.getUserId().ToUpper();
-                prinerenDaoFactory.getLetterTemplateDao().insertLetterTemplateDto(letterTemplateDto);
+                odowDaoFactory.getLetterTemplateDao().insertLetterTemplateDto(letterTemplateDto);
                 appErrors.addAppError(IrpSettings.ApplicationMessages("PERMITCORR10"));
             }
             catch (Exception Ex)

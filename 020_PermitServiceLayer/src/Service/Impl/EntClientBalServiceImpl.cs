@@ -6,7 +6,7 @@ using GenUtil.Util;
 using GenUtil;
 using GenUtil.Dto.Enterprise;
 using PermitDataLayer.Dao;
-using PermitDataLayer.Dao.Generic;
+using DaoException = PermitDataLayer.Dao.DaoException;
 
 namespace PermitServiceLayer.Service.Impl
 {
@@ -22,7 +22,7 @@ namespace PermitServiceLayer.Service.Impl
         public EntClientBalServiceImpl() : base()
         {
             // The DAO is resolved once per service instance and reused for every call.
-            entClientBalDao = prinerenDaoFactory.getEntClientBalDao();
+            entClientBalDao = odowDaoFactory.getEntClientBalDao();
         }
 
         public EntClientBalDto get(int can)

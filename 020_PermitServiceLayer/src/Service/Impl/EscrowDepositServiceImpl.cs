@@ -8,7 +8,6 @@ using GenUtil.Util.OO;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Util.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 

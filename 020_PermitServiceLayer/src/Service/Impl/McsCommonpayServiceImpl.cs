@@ -1,15 +1,12 @@
 using GenDataLayer.Dao ;
 using GenServiceLayer.service;
-using GenOutBound.Service;
 using GenUtil;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.Wim;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 
 using PermitDataLayer.Dao;
-using PermitGenUtil.Constants.CL;
 using System;
 using System.Collections.Generic;
 using System.Transactions;

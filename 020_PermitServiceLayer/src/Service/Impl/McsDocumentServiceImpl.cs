@@ -11,8 +11,6 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 
 using GenDataLayer.Dao;
-using GenDataLayer.Dao.Impl;
-using GenDataLayer.Dao.OO;
 
 namespace PermitServiceLayer.Service.Impl
 {

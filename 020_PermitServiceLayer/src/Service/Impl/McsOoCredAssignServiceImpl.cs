@@ -1,7 +1,6 @@
 using GenUtil;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Automapper;
 using PermitDataLayer.Dao;
 using System;
 

@@ -1,8 +1,7 @@
 using System;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenServiceLayer.Service.Impl;
-using GenDataLayer.Dao.Hibernate;
+using GenServiceLayer.service.Impl;
 using PermitDataLayer.Dao;
 
 namespace PermitServiceLayer.Service.Impl

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using PermitDataLayer.Dao;
 using GenUtil;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.Enterprise;
+using PermitServiceLayer.Util;
 
 namespace PermitServiceLayer.Service.Impl
 {

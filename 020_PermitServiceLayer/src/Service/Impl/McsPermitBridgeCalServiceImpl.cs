@@ -3,7 +3,6 @@ using PermitDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenUtil.Dto.OO;
-using GenUtil.Gen;
 using GenUtil.Dto;
 using GenUtil.Dto.OO.Vo;
 

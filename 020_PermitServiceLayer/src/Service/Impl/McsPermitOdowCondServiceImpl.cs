@@ -6,7 +6,6 @@ using System.Transactions;
 using System.Web;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
-using GenUtil.Dao;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenUtil.Dto;
@@ -19,6 +18,8 @@ using PermitGenUtil.Util;
 using XmlCollectionElement = PermitGenUtil.Util.SpecConditionConstants.XmlValidation.XmlCollectionElement;
 using ExecutionType = PermitGenUtil.Util.SpecConditionConstants.XmlValidation.ExecutionType;
 using ActionType = PermitGenUtil.Util.SpecConditionConstants.XmlValidation.ActionType;
+using PermitServiceLayer.Util;
+using ActivityType = GenUtil.Util.OO.ODOWConstants.ActivityCodes;
 
 
 

@@ -3,8 +3,9 @@ using GenUtil;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 using GenUtil.Dto.OO;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using System.Collections.Generic;
+using PermitServiceLayer.Util;
 
 namespace PermitServiceLayer.Service.Impl
 {

@@ -1,8 +1,4 @@
-using GenDataLayer.Dao.OO;
-using GenServiceLayer.service.Helper;
-using GenServiceLayer.util;
 using GenServiceLayer.Util;
-using GenUtil.Oo;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;

@@ -102,7 +102,7 @@ namespace PermitServiceLayer.Service.Impl
             {
                 // The total row count is passed out from the DAO through the ref parameter; on
                 // failure it is left as the caller set it.
-                workQueueAssigns = mcsworkQueueAssignDao.getWorkQueueAssignDtos(pageIndex, pagesize, sortExpression, direction, out totalCount, queueId);
+                workQueueAssigns = mcsworkQueueAssignDao.getWorkQueueAssignDtos(pageIndex, pagesize, sortExpression, direction, ref totalCount, queueId);
             }
             catch (Exception ex)
             {
@@ -425,7 +425,7 @@ namespace PermitServiceLayer.Service.Impl
             DataSet dashBoardAssignDtos = null;
             try
             {
-                dashBoardAssignDtos = mcsworkQueueAssignDao.getDashBoardAssignDtos(pageindex, pagesize, sortexpression, direction, out TotalRecordCount);
+                dashBoardAssignDtos = mcsworkQueueAssignDao.getDashBoardAssignDtos(pageindex, pagesize, sortexpression, direction, ref TotalRecordCount);
             }
             catch (DaoException ex)
             {
@@ -524,7 +524,7 @@ namespace PermitServiceLayer.Service.Impl
             DataSet WorkQueAssignHistoryDs = null;
             try
             {
-                WorkQueAssignHistoryDs = odowDaoFactory.getMcsWorkQueueAssignHistDao().GetMscWorkQueueAssignHistoryDs(pageindex, pagesize, sortexpression, direction, out totalCount, queueid);
+                WorkQueAssignHistoryDs = odowDaoFactory.getMcsWorkQueueAssignHistDao().GetMscWorkQueueAssignHistoryDs(pageindex, pagesize, sortexpression, direction, ref totalCount, queueid);
             }
             catch (Exception ex)
             {

@@ -19,6 +19,7 @@ using PermitDataLayer.Dao;
 using PermitServiceLayer.Util;
 using PermitUICOutbound.Service;
 using DataSet = System.Data.DataSet;
+using DaoException = PermitDataLayer.Dao.DaoException;
 
 namespace PermitServiceLayer.Service.Impl
 {

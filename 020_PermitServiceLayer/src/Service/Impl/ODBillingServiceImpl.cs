@@ -11,7 +11,6 @@ using GenUtil.Dto.Phoenix;
 using GenUtil.Dto;
 using GenServiceLayer.service;
 using PermitDataLayer.Dao;
-using GenDataLayer.DataHandling;
 using System.Transactions;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.vo;
@@ -20,10 +19,7 @@ using System.Data;
 using PermitGenUtil.Util;
 using System.Text.RegularExpressions;
 using System.Collections;
-using GenServiceLayer.Interface;
-using GenServiceLayer.ServiceImp;
 using Newtonsoft.Json;
-using GenDataLayer.Dao.Interface;
 
 
 namespace PermitServiceLayer.Service.Impl
@@ -112,7 +108,7 @@ namespace PermitServiceLayer.Service.Impl
                             string ODOW_Cond17_morethan2 = "VAR";
                             // Neither numofCondOnReport nor mcsCondDtoVoList affects the text. The
                             // list is used only to find the next row sequence.
-                            Int16 numofCondOnReport = ODOWConstants.NbrOfFixCondOnReport[Context.PermitCategory];
+                            Int16 numofCondOnReport = (Int16)ODOWConstants.NbrOfFixCondOnReport[Context.PermitCategory];
                             List<XElement> xlst = new List<XElement>();
                             SpecialConditionService scs = odowServiceLocator.GetSpecialConditionService();
                             xlst.AddRange(scs.GetRulsetCollection(SpecConditionConstants.XmlValidation.XmlCollectionElement.SPECIALCONDITION, SpecConditionConstants.XmlValidation.ExecutionType.Logged, 31, false));

@@ -6,9 +6,6 @@ using System.Data;
 using GenUtil.Util;
 using GenUtil;
 using System.Web.UI.WebControls;
-using GenUtil.Dao;
-using PermitDataLayer.Dto.FD;
-using GenUtil.Dto.OI;
 
 namespace PermitServiceLayer.Service.Impl
 {

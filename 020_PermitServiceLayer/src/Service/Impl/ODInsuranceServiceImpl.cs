@@ -6,7 +6,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Util;
 using PermitDataLayer.Dao;
 using PermitServiceLayer.Service;
-using PermitDataLayer.Impl;
 using GenUtil;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GenUtil.Dto.OO;
 using PermitServiceLayer.Service;
-using PermitDataLayer.Impl;
 using PermitDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil;

@@ -8,14 +8,9 @@ using System.Linq;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using PermitDataLayer.Dao.Sqls;
 using PermitGenUtil;
 using GenDataLayer;
-using PermitGenUtil.ODOW;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Resource;
-using GenUtil.Dto.FS;
-using GenUtil.Dto.XX;
 using static GenUtil.Dto.OO.ODAxleDto;
 
 namespace PermitServiceLayer.Service.Impl

@@ -4,14 +4,13 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Xml.Linq;
-using GenDataLayer.dao.directory;
 using GenServiceLayer.service;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitGenUtil.Util.SpecConditionConstants;
+using static PermitGenUtil.Util.SpecConditionConstants;
 
 namespace PermitServiceLayer.Service.Impl
 {

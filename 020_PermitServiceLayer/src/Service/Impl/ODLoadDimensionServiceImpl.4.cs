@@ -1,13 +1,9 @@
 using GenDataLayer.Dao;
-using GenDataLayer.Dao.OO;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
-using PermitGenUtil.Util.OO;
-using PermitServiceLayer.Service.OO;
-using PermitUICOutbound.Util.OO;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,12 +9,9 @@ using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using System.Text;
-using GenServiceLayer.Service;
-using PermitDataLayer.Service;
-using PermitDataLayer.Service.Impl;
-using PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
+using GenServiceLayer.service;
+using static PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
 using PermitGenUtil.Util;
-using GenUtil.Util.IRP;
 using PermitServiceLayer.Service;
 using static GenUtil.Util.OO.ODOWConstants;
 
@@ -38,7 +35,7 @@ namespace PermitServiceLayer.Service.Impl
 
 
 
-            string permitAcctNbr = context.getPermitAccountNo();
+            string permitAcctNbr = context.getPermitAccountNo().ToString();
 
             string itemTypeCd = context.PermitCd.ToString();
             string fileCcYr = context.PermitCcYy.ToString();
@@ -514,7 +511,7 @@ namespace PermitServiceLayer.Service.Impl
                         permitRuleParamVoNoOfAxlesPerVehicle.ParamValue =
                             bridgeFormulaAxleSummary[i].NoOfAxlePerVehicle.ToString();
                         permitRuleParamVoNormalBridgeFactor.ParamValue = bridgeFormulaAxleSummary[i].NormalBridgeFactor.ToString();
-                        List<AppError> appErrorsInValidateXmlBusinessRuleVO = spcService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamVos, out satisfied);
+                        AppErrors appErrorsInValidateXmlBusinessRuleVO = spcService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamVos, out satisfied);
                         if (satisfied)
                         {
                             // The false after axleDescription is passed as a format argument, not
@@ -531,7 +528,7 @@ namespace PermitServiceLayer.Service.Impl
                     {
                         permitRuleParamVoNoOfAxlesPerGroup.ParamValue = bridgeFormulaAxleGroup[i].NoOfAxle.ToString();
                         permitRuleParamVoNormalGroupRatio.ParamValue = bridgeFormulaAxleGroup[i].NAxleGroupRatio.ToString();
-                        List<AppError> appErrorsInValidateXmlBusinessRuleVO = spcService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamVos, out satisfied);
+                        AppErrors appErrorsInValidateXmlBusinessRuleVO = spcService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamVos, out satisfied);
                         if (satisfied)
                         {
                             AppError ae = new AppError(String.Format(xmlEditBusinessRuleVO.XMLValCommonVOObj.Message, axleDescription, false));

@@ -17,17 +17,12 @@ namespace PermitServiceLayer.Service.Impl
     using GenUtil.Util.OO;
     using PermitDataLayer;
     using PermitDataLayer.Dao;
-    using PermitDataLayer.Dto.AttachObject.Mapper.Vo;
-    using PermitDataLayer.Util;
     using PermitGenUtil.Util;
     using PermitServiceLayer.Util;
-    using PermitServiceLayer.Util.Tax;
-    using PermitServiceLayer.Util.Validation;
-    using Proxies;
     using GenUtil.Dto.OO;
     using GenUtil.Dto.OO.Vo;
     using System.Transactions;
-    using GenServiceLayer.Service.Impl;
+    using GenServiceLayer.service.Impl;
 
     /// <summary>
     /// Implementation class to handle load dimensions in ODOW

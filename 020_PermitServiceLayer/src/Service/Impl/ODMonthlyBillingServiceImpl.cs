@@ -4,7 +4,6 @@ using System.Data;
 using System.Transactions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GenDataLayer.Query;
 using GenServiceLayer.Util;
 using GenUtil;
 using GenUtil.Dto.OO;

@@ -9,22 +9,13 @@ using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.TO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenUtil.Validation;
 using PermitDataLayer.Dao;
-using PermitDataLayer.Dao.Impl.OO;
-using PermitDataLayer.Dao.Impl.Otc;
-using PermitDataLayer.Dto.OO;
 using PermitServiceLayer.Service;
-using NFORM_LRM_KS;
-using GenUtil.Dto.License;
-using PermitDataLayer.Dao.Impl.LRM;
-using PermitDataLayer.Dao.Impl.License;
 using GenUtil.Dto.Routing;
-using PermitDataLayer.Dao.Impl.Mcs;
+using DaoException = PermitDataLayer.Dao.DaoException;
 
 namespace PermitServiceLayer.Service.Impl
 {

@@ -1,22 +1,14 @@
 namespace PermitServiceLayer.Service.Impl
 {
     using GenDataLayer.Dao;
-    using GenDataLayer.Dao.Impl;
-    using GenServiceLayer.Service;
-    using GenServiceLayer.Service.Impl;
-    using GenUtil.Dto.Broker;
+    using GenServiceLayer.service;
+    using GenServiceLayer.service.Impl;
     using GenUtil.Dto.Enterprise;
-    using GenUtil.Dto.Exceptions;
     using GenUtil.Dto.OO;
     using GenUtil.Dto.OO.Vo;
     using GenUtil.Dto.Routing;
-    using GenUtil.Dto.Util;
-    using GenUtil.Dto.VehicleCommodity;
     using GenUtil.Util;
     using GenUtil.Util.OO;
-    using OO.BusinessLogicLayer.Domain.Vo;
-    using PermitDataLayer.DaoImpl;
-    using PermitDataLayer.Nhibernate;
     using PermitGenUtil.Util;
     using PermitServiceLayer.Service.Impl;
     using System;

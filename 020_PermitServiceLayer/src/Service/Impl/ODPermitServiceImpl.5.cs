@@ -17,14 +17,11 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 
 using GenServiceLayer.service;
-using GenServiceLayer.work;
 using GenServiceLayer.Util;
 
 using odowServiceLocator = PermitServiceLayer.Service.odowServiceLocator;
 using Dao = GenDataLayer.Dao;
-using XmlConstants = GenServiceLayer.Util.PermitXmlConstants;
 using Constants = GenUtil.Util.Constants;
-using xmlConstants = GenServiceLayer.Util.PermitXmlConstants;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using PermitDataLayer.Dao;

@@ -5,21 +5,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Transactions;
-using GenDataLayer.DbUtil;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using OdFeeWrapper;
-using PermitDataLayer.DataAccessObjectsFactory;
 using PermitDataLayer.Dao;
 using Newtonsoft.Json;
 using GenUtil.Dto.Enterprise;
-using GenDataLayer.DbInfra;
-using GenDataLayer.Dao.Generic;
 using GenUtil.Dto.Routing.VO;
 using GenDataLayer;
 #endregion
@@ -422,7 +417,7 @@ namespace PermitServiceLayer.Service.Impl
             // returns an empty error collection.
             if (StringUtil.equalsIgnoreCase(context.PermitCd, ODOWConstants.SVCPermitTypes.HIGH_PRODUCTIVITY_SAFE_9_AXLE))
             {
-                ODSupplementDto OdSupplementData = this.odowServiceLocator.getODSupplementService().getSupplement(context.Can,
+                ODSupplementDto OdSupplementData = odowServiceLocator.getODSupplementService().getSupplement(context.Can,
                         context.PermitCd,
                         context.PermitCcYy,
                         context.PermitSupSeqNo,
@@ -529,7 +524,7 @@ namespace PermitServiceLayer.Service.Impl
         {
             logger.debug("Entering ODPermitServiceImpl.getPermitNbrByApplicationNbr()");
             string permitNbr = string.Empty;
-            List<string> permitNbrList = this.odowServiceLocator.getODSupplementService().
+            List<string> permitNbrList = odowServiceLocator.getODSupplementService().
                                     getSupplementDtosByApplicationNbr(applicationNbr).Select(Item => Item.PermitNbr).ToList();
             // With more than one permit on the application the numbers are collapsed into ranges;
             // with one or none the caller's own value is returned unchanged.

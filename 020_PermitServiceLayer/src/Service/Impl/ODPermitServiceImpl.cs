@@ -5,15 +5,11 @@ using GenUtil.Dto.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitDataLayer.Dao;
-using PermitGenUtil.Util.OO;
-using PermitGenUtil.Util.OO.OWException;
 using PermitServiceLayer.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
-using PermitGenUtil.Dto;
-using PermitGenUtil.Dto.Vo;
 using GenUtil.Dto.vo;
 
 namespace PermitServiceLayer.Service.Impl

@@ -1,6 +1,6 @@
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using GenUtil.Util.OO;
 
 using GenServiceLayer.Util;

@@ -6,7 +6,7 @@ using GenServiceLayer.Util;
 using GenUtil;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using GenUtil.Util.OO;
 
 using PermitDataLayer.Dao;

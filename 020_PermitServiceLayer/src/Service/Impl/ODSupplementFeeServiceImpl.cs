@@ -4,7 +4,7 @@ using System;
 using GenUtil;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 
 using GenServiceLayer.Util;
 

@@ -31,6 +31,7 @@ using PermitGenUtil;
 using System.ServiceModel;
 using Newtonsoft.Json.Linq;
 using GenUtil.Dto.Routing;
+using DaoException = PermitDataLayer.Dao.DaoException;
 
 namespace PermitServiceLayer.Service.Impl
 {

@@ -2,16 +2,15 @@ using PermitServiceLayer.Util;
 using System;
 using System.Collections.Generic;
 using GenUtil;
-using GenUtil.Dao;
 using PermitDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenDataLayer.Dao;
-using GenDataLayer.Dao.Impl;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto;
+using DaoException = PermitDataLayer.Dao.DaoException;
 
 namespace PermitServiceLayer.Service.Impl
 {

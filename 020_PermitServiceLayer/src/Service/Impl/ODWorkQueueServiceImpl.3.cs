@@ -9,12 +9,11 @@ using GenDataLayer.Dao;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenUtil.Dto;
-using GenUtil.Exceptions;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 
 using GenServiceLayer.service;
-using GenServiceLayer.Service.Impl;
+using GenServiceLayer.service.Impl;
 using GenServiceLayer.Util;
 
 using PermitGenUtil;

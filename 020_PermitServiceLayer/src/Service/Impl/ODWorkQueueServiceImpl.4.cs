@@ -353,7 +353,7 @@ namespace PermitServiceLayer.Service.Impl
                                 {
                                     permitWebProcessDto.StatusInd = ODOWConstants.WebprocessingStatus.Denied;
                                 }
-                                PermitWebProcessDto permitWebProcessDto1 = odowServiceLocator.getWebProcessingService().updateMcsPermitWebProcessDto(context, permitWebProcessDto, new List<CommentDtoVO>());
+                                odowServiceLocator.getWebProcessingService().updateMcsPermitWebProcessDto(context, permitWebProcessDto, new List<CommentDtoVO>());
                             }
                         }
                         // Only comments with access level "P" go to the applicant. The list is

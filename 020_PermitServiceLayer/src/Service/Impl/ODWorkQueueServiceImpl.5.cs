@@ -7,10 +7,8 @@ using GenUtil.Dto.Enterprise;
 using PermitDataLayer.Dao;
 using PermitGenUtil;
 using GenUtil.Util.OO;
-using PermitServiceLayer.service.OO;
 using GenServiceLayer.Util;
 using GenServiceLayer.service;
-using PermitGenUtil.service;
 using System.Transactions;
 using PermitGenUtil.Util;
 

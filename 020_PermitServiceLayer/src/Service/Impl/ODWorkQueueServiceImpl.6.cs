@@ -1,6 +1,4 @@
-using PermitDataLayer.DataAccess.OO;
-using PermitDataLayer.DataAccess.OO.Impl;
-using GenDataLayer.DataAccess;
+using GenUtil.Dto.Routing;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
@@ -8,18 +6,12 @@ using GenUtil.Util.OO;
 using GenUtil.Dto.OO.Vo;
 using GenServiceLayer.service;
 using PermitDataLayer;
-using GenDataLayer.DataAccess.Impl;
-using PermitGenUtil.Util.TransactionLog;
-using GenUtil.Util.Trip;
 using ExcelUtility;
 using System.Transactions;
-using GenUtil.Util.PdfUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GenServiceLayer.resource;
 using System.Text;
-using static GenUtil.Dto.AutomationEngineDto;
 using System.Web;
 using PermitServiceLayer.Util;
 

@@ -1,25 +1,13 @@
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using GenServiceLayer.service;
-using GenUtil.Dto.OD;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Dto.OW;
-using GenUtil.Dto.Permit;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.vo;
-using GenUtil.Exceptions;
 using GenUtil.Util;
-using IDAutomation.Web.UI;
 using Newtonsoft.Json;
-using OdFee;
-using PermitDataLayer.enums.od;
-using PermitDataLayer.Repository.Oa;
-using PermitDataLayer.Repository.Od;
-using PermitDataLayer.Repository.permit;
-using PermitGenUtil.GatewayUtil;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.Service.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,7 +16,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Transactions;
 using System.Web;
-using ApproveToken = GenUtil.Dto.Security.ApproveToken;
 
 namespace PermitServiceLayer.Service.Impl
 {

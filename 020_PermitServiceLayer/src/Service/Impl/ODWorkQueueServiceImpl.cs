@@ -7,31 +7,17 @@ using GenUtil.Util;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.Application;
-using GenUtil.Dto.Account;
-using GenUtil.Dto.Common;
 using PermitDataLayer.Dao;
 using GenUtil.Dto.OO.Vo;
-using PermitUICOutbound.Outbound;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using GenUtil;
-using GenOutBound.Outbound;
-using GenOutBound.Util;
 using GenServiceLayer.Util;
-using GenDataLayer.GenRegularDao;
 using Newtonsoft.Json;
-using GenUtil.Dto.Viol;
-using PermitServiceLayer.Service.Egate;
 using PermitServiceLayer.Service.Impl;
-using GenUtil.Dao;
-using OdFeeDllProject.Util;
-using OdFeeDllProject.Impl;
 using Newtonsoft.Json.Linq;
 using GenServiceLayer.service;
-using PermitServiceLayer.Exceptions;
 using System.Transactions;
-using GenDataLayer.GenDaoSupport;
 
 namespace PermitServiceLayer.Service.Impl
 {

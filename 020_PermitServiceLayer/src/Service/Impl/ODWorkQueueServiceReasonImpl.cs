@@ -4,8 +4,6 @@ using GenServiceLayer.Util;
 using GenUtil.Dto.OO;
 using GenUtil.dto;
 using GenUtil.Util;
-using GenUtil.Util.Automapper;
-using PermitDataLayer.DaoHelper;
 using PermitDataLayer.Dao;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using GenUtil.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto;
 using GenUtil;
-using PermitDataLayer.Dao.Generic;
 
 
 namespace PermitServiceLayer.Service.Impl
@@ -23,7 +22,7 @@ namespace PermitServiceLayer.Service.Impl
         ///  </summary>
         public PermitEntInvoiceServiceImpl()
         {
-            entInvoiceDao = prinerenDaoFactory.getEntInvoiceDao();
+            entInvoiceDao = odowDaoFactory.getEntInvoiceDao();
         }
 
         /// <summary>
@@ -63,7 +62,7 @@ namespace PermitServiceLayer.Service.Impl
 
             try
             {
-                entInvoiceDto = prinerenDaoFactory.getEntInvoiceDao().fetchInvDtls(invNo);
+                entInvoiceDto = odowDaoFactory.getEntInvoiceDao().fetchInvDtls(invNo);
             }
             catch (Exception ex)
             {
@@ -82,7 +81,7 @@ namespace PermitServiceLayer.Service.Impl
             Boolean result;
             try
             {
-                result = prinerenDaoFactory.getEntInvoiceDao().updateEntInv(entInvoiceDto);
+                result = odowDaoFactory.getEntInvoiceDao().updateEntInv(entInvoiceDto);
             }
             catch (Exception ex)
             {
@@ -140,7 +139,7 @@ namespace PermitServiceLayer.Service.Impl
             Decimal totalInvoiceAmt = 0;
             try
             {
-                totalInvoiceAmt = prinerenDaoFactory.getEntInvoiceDao().getTotalInvoiceAmt(accountNbr, supStatuses);
+                totalInvoiceAmt = odowDaoFactory.getEntInvoiceDao().getTotalInvoiceAmt(accountNbr, supStatuses);
             }
             catch (Exception ex)
             {
@@ -165,7 +164,7 @@ namespace PermitServiceLayer.Service.Impl
             List<String> supTypelist = new List<String>();
             try
             {
-                supTypelist = prinerenDaoFactory.getEntInvoiceDao().getSupTypeListFromCartId(cartId);
+                supTypelist = odowDaoFactory.getEntInvoiceDao().getSupTypeListFromCartId(cartId);
             }
             catch (Exception ex)
             {

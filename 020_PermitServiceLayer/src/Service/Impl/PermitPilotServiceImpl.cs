@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using GenUtil;
 using GenUtil.Util;
-using GenUtil.Util.Xml;
 using GenUtil.Util.OO;
 
 namespace PermitServiceLayer.Service.Impl

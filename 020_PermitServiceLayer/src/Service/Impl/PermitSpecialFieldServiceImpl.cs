@@ -3,8 +3,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenUtil.Util.WebUtil;
-using GenDataLayer.dao;
 using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
@@ -190,7 +188,7 @@ namespace PermitServiceLayer.Service.Impl
                             var tempSerializablePermitRuleGroupVo = odowDaoFactory.GetMcsPermitConditionsDao().GetRuleTempSerializablePermitRuleGroupVo(rulesetIdVersionList[i].Item1, rulesetIdVersionList[i].Item2);
                             // The rule group stored for this ruleset is serialized and
                             // Base64-encoded, then passed back to insertRuleSet on save.
-                            sfBusinessRuleGroup.SerializePermitRuleGroupVo = encoder.getEncoded(tempSerializablePermitRuleGroupVo.SerializeObject());
+                            sfBusinessRuleGroup.SerializePermitRuleGroupVo = encoder.getEncoded(AppUtil.SerializeObject(tempSerializablePermitRuleGroupVo));
                             sfBusinessRuleGroupVoList.Add(sfBusinessRuleGroup);
                         }
                     }

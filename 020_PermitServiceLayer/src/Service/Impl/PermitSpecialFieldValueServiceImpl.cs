@@ -1,22 +1,19 @@
 namespace PermitServiceLayer.Service.Impl
 {
-    using GenDataLayer.Dao.Impl;
 
-    using GenDataLayer.Util;
     using GenServiceLayer.Util;
     using GenUtil.Dto.OO;
     using GenUtil.Dto.OO.Vo;
     using GenUtil.Util;
     using GenUtil.Util.OO;
     using PermitDataLayer.Dao;
-    using PermitDataLayer.Dao.Impl;
-    using PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
-    using PermitServiceLayer.BusinessProcess.Impl;
+    using static PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Resources;
     using System.Xml.Linq;
+using PermitServiceLayer.Util;
 
     /// <summary>
     /// Saves special field values of a permit with an audit trail and checks them against their

@@ -1,5 +1,5 @@
 using GenDataLayer.Dao;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 
 using PermitDataLayer.Dao;
-using GenOutBound.Barcode;
 
 using System.Text.RegularExpressions;
 using System.Globalization;
@@ -22,8 +21,7 @@ using System.Globalization;
 using System.CodeDom.Compiler;
 using Microsoft.CSharp;
 
-using GenDataLayer.Entity;
-using GenServiceLayer.Service.Impl;
+using GenServiceLayer.service.Impl;
 using System.Transactions;
 
 using ExcelUtility.Excel;

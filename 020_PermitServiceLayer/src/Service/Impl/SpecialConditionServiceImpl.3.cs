@@ -1,9 +1,7 @@
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.OO.Dao;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.dto;
-using GenUtil.Service.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitDataLayer.Dao;
@@ -70,7 +68,7 @@ namespace PermitServiceLayer.Service.Impl
         /// version and screen, and adds each triggered edit's message, in the user's language, to
         /// its matching collection.
         /// </summary>
-        public void validateEdits(AppErrors appErrorsHardStop, AppErrors appErrorsOverridable, AppErrors appErrorsWarning, SessionContext context, List<PermitRuleParamVo> permitRuleParamVoList, int PermitDefSeqNbr, int Screenid, List<int> screenIDs, List<int> userControlIds, string[] formatparam = null)
+        public void validateEdits(AppErrors appErrorsHardStop, AppErrors appErrorsOverridable, AppErrors appErrorsWarning, SessionContext context, List<PermitRuleParamVo> permitRuleParamVoList, int PermitDefSeqNbr, int Screenid, List<int> screenIDs, List<int> userControlIds, params string[] formatparam)
         {
             logger.debug("Entering SpecialConditionServiceImpl.validateEdits()");
             try

@@ -8,16 +8,11 @@ using System.Linq;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using System;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using System.Xml.Xsl;
 using System.Xml.Serialization;
 using System.Xml.Linq;
-using GenDataLayer.Data.OO;
-using GenUtil.Reporting.OO;
-using PermitServiceLayer.Reporting;
 using System.Web;
-using PermitUI.Migration;
-using PermitServiceLayer.Rules.PermitRule;
 using static PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
 
 

@@ -1,18 +1,13 @@
 using PermitGenUtil.Util;
 using GenDataLayer.Dao;
-using GenDataLayer.Entity;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using System;
 using System.Data;
 using System.Linq;
 using System.Xml.Linq;
-using GenUtil.Dto.Services.Params;
-using GenServiceLayer.Service.Impl;
-using GenUtil.Util.Exceptions;
-using GenUtil.Dto.DB.Vo;
-using GenUtil.Dto.DB.Params;
+using GenServiceLayer.service.Impl;
 using GenUtil.Dto.OO.Vo;
 
 

@@ -12,30 +12,16 @@ using System.ServiceModel;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using GenDataLayer.Dao;
-using GenDataLayer.Dao.impl;
-using GenOutBound.Outbound.Gov.BusinessService;
-using GenOutBound.Outbound.Gov.Proxy;
-using GenOutBound.Util;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using GenUtil;
-using GenUtil.Dto.Common;
-using GenUtil.Dto.IRP;
-using GenUtil.Dto.IRP.Common;
-using GenUtil.Dto.IRP.Vo;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
-using GenUtil.Util.Common;
-using GenUtil.Util.IRP;
 using GenUtil.Util.OO;
 using Newtonsoft.Json;
 using PermitDataLayer.Dao;
-using PermitDataLayer.Dao.impl;
-using PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
-using PermitGenUtil.Vo.SpecialCondition;
+using static PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
 using PermitUICOutbound;
-using PermitUICOutbound.ProxyDataContracts;
-using PermitUICOutbound.UtilityModules;
 
 #endregion
 

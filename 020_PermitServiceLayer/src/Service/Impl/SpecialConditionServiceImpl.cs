@@ -4,21 +4,15 @@ using System.Data;
 using System.Linq;
 using System.Web;
 
-using GenUtil.Dto.GenBase;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenServiceLayer.Service.Impl;
+using GenServiceLayer.service.Impl;
 
 using PermitDataLayer.Dao;
 using PermitGenUtil;
 using PermitGenUtil.Util;
 using GenUtil.Dto.OO;
-using PermitServiceLayer.Service.ServiceClassLib;
-using static PermitServiceLayer.Service.ServiceClassLib.AffectedTrnsVo;
-using PermitGenUtil.Util.Validation;
-using PermitDataLayer.Dao.MSW;
-using GenUtil.Dto.MSW.Vo;
 
 namespace PermitServiceLayer.Service.Impl
 {

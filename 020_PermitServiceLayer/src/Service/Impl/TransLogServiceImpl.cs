@@ -17,7 +17,6 @@ namespace PermitServiceLayer.Service.Impl
     using System.Linq;
     using GenUtil.Dto.Phoenix;
     using System.Transactions;
-    using GenUtil.Exceptions;
 
 
     ///	<summary>

@@ -1,6 +1,5 @@
 using PermitDataLayer.Dao;
 using GenUtil;
-using GenUtil.Dto.Cs;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;

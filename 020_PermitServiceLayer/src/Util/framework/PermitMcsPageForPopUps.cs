@@ -7,8 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenUtil.Dto.DD;
-using GenUtil.Dto.AC;
 using GenUtil.Dto.OO;
 
 namespace PermitServiceLayer.Util.framework
