@@ -315,9 +315,9 @@ namespace PermitServiceLayer.Service.Impl
             else if (ParameterOperator.ToString() == "12")
             {
                 if (ignoreCaseValue)
-                { isVaild = param.ParamValue.StartsWith(rulevalue, StringComparison.OrdinalIgnoreCase); }
+                { isVaild = param.ParamValue.EndsWith(rulevalue, StringComparison.OrdinalIgnoreCase); }
                 else
-                { isVaild = param.ParamValue.StartsWith(rulevalue); }
+                { isVaild = param.ParamValue.EndsWith(rulevalue); }
 
             }
             else
