@@ -240,17 +240,18 @@ namespace PermitServiceLayer.Service.Impl
         }
 
         /// <summary>
-        /// The issued permits of the renewal month and year (of one account when accountNo is
-        /// positive) are listed in the run's details, one a permit.
+        /// Mails a renewal notice to the contact of each issued permit of the month and year (of
+        /// one account when accountNo is positive), with appUrl as the link to renew. A permit
+        /// whose contact has no e-mail address is named in the run's details.
         /// </summary>
         public BatchResponse UpdateRenewalBatchProcessStatus(SessionContext context, AppErrors appErrors, String operationCode, int month, int year, String appUrl, int accountNo)
         {
-            return runNoticeJob(context, appErrors, ODOWConstants.ODOWBatchProcessCode.RENEWAL_NOTICE, "UpdateRenewalBatchProcessStatus", "Renewal notice", month, year, accountNo);
+            return runNoticeJob(context, appErrors, ODOWConstants.ODOWBatchProcessCode.RENEWAL_NOTICE, "UpdateRenewalBatchProcessStatus", "Renewal notice", ODOWConstants.EmailTemplateTxt.RENEWAL, month, year, appUrl, accountNo);
         }
 
         public BatchResponse ExecuteExpirationReminderNoticeBatchProcess(SessionContext context, AppErrors appErrors, String operationCode, int month, int year, String appUrl, int accountNo)
         {
-            return runNoticeJob(context, appErrors, ODOWConstants.ODOWBatchProcessCode.EXPIRATION_REMINDER_NOTICE, "ExecuteExpirationReminderNoticeBatchProcess", "Expiration reminder", month, year, accountNo);
+            return runNoticeJob(context, appErrors, ODOWConstants.ODOWBatchProcessCode.EXPIRATION_REMINDER_NOTICE, "ExecuteExpirationReminderNoticeBatchProcess", "Expiration reminder", ODOWConstants.EmailTemplateTxt.EXPIRATION_REMINDER_NOTICE, month, year, appUrl, accountNo);
         }
 
         /// <summary>
@@ -273,7 +274,8 @@ namespace PermitServiceLayer.Service.Impl
 
         /// <summary>
         /// Stores one restriction notification under jobid for each permit given, numbered from 1,
-        /// with the restriction locations and reasons of the permit.
+        /// with the restriction locations and reasons of the permit, and mails it to the permit
+        /// contact.
         /// </summary>
         public BatchResponse SendRestrictionNotifications(SessionContext context, AppErrors appErrors, String operationCode
              , DateTime ProcessDate, DateTime restrictionupdatedate, List<RestrictionNotificationVo> restrictionNotificationVos, int jobid)
@@ -292,7 +294,10 @@ namespace PermitServiceLayer.Service.Impl
                     dto.ApplicationNbr = vo.ApplicationNbr;
                     dto.PermitNbr = vo.PermitNumber;
                     dto.PermitCd = vo.PermitCode;
+                    dto.PermitCcyy = vo.PermitYear;
+                    dto.PermitMm = vo.PermitMm;
                     dto.SeqNbr = vo.SupplimentSeqNbr;
+                    dto.SupNbr = vo.SuppNbr;
                     dto.RunDate = ProcessDate;
                     dto.Restrictions = vo.RestrictionLocations == null ? "" :
                         string.Join("; ", vo.RestrictionLocations.Select(l => l.Location + " " + l.Reason));
@@ -301,7 +306,8 @@ namespace PermitServiceLayer.Service.Impl
                     dto.LastUpdTs = DateTime.Now;
                     dto.LastUpdUserid = batchDto.getLastUpdUserId();
                     notificationService.insertMcsPermitRestrictionNotificationDto(dto);
-                    insertBatchProcessDetail(batchDto, "Restriction notification for permit " + vo.PermitNumber);
+                    bool sent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.RESTRICTION_NOTIFICATION);
+                    insertBatchProcessDetail(batchDto, "Restriction notification " + (sent ? "sent" : "stored, not sent (no e-mail address)") + " for permit " + vo.PermitNumber);
                     response.SuccessRecords++;
                 }
             });
@@ -319,8 +325,8 @@ namespace PermitServiceLayer.Service.Impl
         }
 
         /// <summary>
-        /// Lists the permits whose period meets a restriction within the next
-        /// UpcomingRestrictionsExpiration days from processDate.
+        /// Mails a notice to the contact of each permit whose period meets a restriction within
+        /// the next UpcomingRestrictionsExpiration days from processDate.
         /// </summary>
         public BatchResponse ExecuteUpcomingRestrictionExpirations(SessionContext context, AppErrors appErrors, string operationCode, DateTime processDate)
         {
@@ -330,8 +336,12 @@ namespace PermitServiceLayer.Service.Impl
                 foreach (RestrictionNotificationVo vo in odowDaoFactory.getPermitDao().GetRestrictionNotificationVo(processDate, processDate.AddDays(days)))
                 {
                     response.TotalRecords++;
-                    insertBatchProcessDetail(batchDto, "Upcoming restriction for permit " + vo.PermitNumber + " of account " + vo.AccountNbr);
-                    response.SuccessRecords++;
+                    bool sent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.UpcRestrictionExp);
+                    insertBatchProcessDetail(batchDto, "Upcoming restriction notice " + (sent ? "sent" : "not sent (no e-mail address)") + " for permit " + vo.PermitNumber + " of account " + vo.AccountNbr);
+                    if (sent)
+                    {
+                        response.SuccessRecords++;
+                    }
                 }
             });
         }
@@ -389,7 +399,7 @@ namespace PermitServiceLayer.Service.Impl
             return response;
         }
 
-        private BatchResponse runNoticeJob(SessionContext context, AppErrors appErrors, string batchCode, string method, string notice, int month, int year, int accountNo)
+        private BatchResponse runNoticeJob(SessionContext context, AppErrors appErrors, string batchCode, string method, string notice, string template, int month, int year, string appUrl, int accountNo)
         {
             return runJob(context, appErrors, batchCode, method, (batchDto, response) =>
             {
@@ -397,10 +407,57 @@ namespace PermitServiceLayer.Service.Impl
                 foreach (DataRow row in rows(ds))
                 {
                     response.TotalRecords++;
-                    insertBatchProcessDetail(batchDto, notice + " for permit " + row["PERMIT_NBR"] + " of account " + row["ACCOUNT_NBR"]);
-                    response.SuccessRecords++;
+                    EmailVo emailVo = new EmailVo();
+                    emailVo.AccountNbr = Convert.ToInt32(row["ACCOUNT_NBR"]);
+                    emailVo.ApplicationNbr = Convert.ToInt32(row["APPLICATION_NBR"]);
+                    emailVo.LegalName = Convert.ToString(row["BUS_NAME"]);
+                    emailVo.PermitNumber = Convert.ToString(row["PERMIT_NBR"]);
+                    emailVo.PermitCd = Convert.ToString(row["PERMIT_CD"]);
+                    emailVo.ExpiryDt = Convert.ToDateTime(row["PERMIT_EXP_DT"]).ToString("MMMM dd, yyyy");
+                    emailVo.ApplUrl = appUrl;
+                    bool sent = sendNotice(Convert.ToInt32(row["CONTACT_UID"]), emailVo, template);
+                    insertBatchProcessDetail(batchDto, notice + (sent ? " sent" : " not sent (no e-mail address)") + " for permit " + emailVo.PermitNumber + " of account " + emailVo.AccountNbr);
+                    if (sent)
+                    {
+                        response.SuccessRecords++;
+                    }
                 }
             });
+        }
+
+        /// <summary>
+        /// Mails the letter of the template to the permit contact; false when the contact has no
+        /// e-mail address or the mail could not be sent.
+        /// </summary>
+        private bool sendNotice(int contactUid, EmailVo emailVo, string template)
+        {
+            McsPermitContactsDto contact = odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByContactUid(contactUid);
+            if (contact == null || StringUtil.isBlank(contact.EmailId))
+            {
+                return false;
+            }
+            GenDataLayer.Dao.LetterTemplateDao letterTemplateDao = GenDaoFactory.getLetterTemplateDao();
+            string letterName = letterTemplateDao.getLetterTemplateFileName(letterTemplateDao.getLetterTemplateId(template));
+            return new MailSender(contact.EmailId.Trim(), string.Empty, string.Empty).SendEmailFromTemplate(letterName, emailVo, "ENT", null);
+        }
+
+        private EmailVo restrictionEmailVo(RestrictionNotificationVo vo)
+        {
+            EmailVo emailVo = new EmailVo();
+            emailVo.AccountNbr = vo.AccountNbr;
+            emailVo.ApplicationNbr = vo.ApplicationNbr;
+            emailVo.LegalName = vo.LegalName;
+            emailVo.PermitNumber = vo.PermitNumber;
+            emailVo.PermitCd = vo.PermitCode;
+            emailVo.ExpiryDt = vo.PermitEndDate.ToString("MMMM dd, yyyy");
+            emailVo.RestrictionLocations = vo.RestrictionLocations;
+            return emailVo;
+        }
+
+        private int permitContactUid(RestrictionNotificationVo vo)
+        {
+            ODPermitDto permitDto = odowServiceLocator.getPermitService().getPermitDto(vo.AccountNbr, vo.PermitCode, vo.PermitYear, vo.SupplimentSeqNbr, vo.PermitMm);
+            return permitDto == null ? 0 : permitDto.ContactUid;
         }
 
         private void releaseHeldQueues(SessionContext context, AppErrors appErrors, OnlineBatchProcessDto batchDto, BatchResponse response, List<int> queueIds, string status)
