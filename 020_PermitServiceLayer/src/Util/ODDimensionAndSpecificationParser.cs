@@ -794,7 +794,7 @@ namespace PermitServiceLayer.Util
                         // and no bound is applied.
                         if (definedMaxHeight != 0 && height > definedMaxHeight)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Maximum", "Height", convertToFtInch(definedMaxHeight)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Height", convertToFtInch(definedMaxHeight) }));
 
                         }
                         // Because of this else, isHeight records only the minimum test. A height
@@ -803,7 +803,7 @@ namespace PermitServiceLayer.Util
                         // weight below.
                         if (definedMinHeight != 0 && height < definedMinHeight)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Minimum", "Height", convertToFtInch(definedMinHeight)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Height", convertToFtInch(definedMinHeight) }));
 
                         }
                         else
@@ -815,12 +815,12 @@ namespace PermitServiceLayer.Util
                     {
                         if (definedMaxWidth != 0 && width > definedMaxWidth)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Maximum", "Width", convertToFtInch(definedMaxWidth)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Width", convertToFtInch(definedMaxWidth) }));
 
                         }
                         if (definedMinWidth != 0 && width < definedMinWidth)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Minimum", "Width", convertToFtInch(definedMinWidth)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Width", convertToFtInch(definedMinWidth) }));
 
                         }
                         else
@@ -832,12 +832,12 @@ namespace PermitServiceLayer.Util
                     {
                         if (definedMaxLength != 0 && length > definedMaxLength)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Maximum", "Length", convertToFtInch(definedMaxLength)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Length", convertToFtInch(definedMaxLength) }));
 
                         }
                         if (definedMinLength != 0 && length < definedMinLength)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Minimum", "Length", convertToFtInch(definedMinLength)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Length", convertToFtInch(definedMinLength) }));
 
                         }
                         else
@@ -849,12 +849,12 @@ namespace PermitServiceLayer.Util
                     {
                         if (definedMaxGrossWeight != 0 && grossWeight > definedMaxGrossWeight)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Maximum", "Gross Weight", convertToKg(definedMaxGrossWeight)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Gross Weight", convertToKg(definedMaxGrossWeight) }));
 
                         }
                         if (definedMinGrossWeight != 0 && grossWeight < definedMinGrossWeight)
                         {
-                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", "Minimum", "Gross Weight", convertToKg(definedMinGrossWeight)));
+                            errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Gross Weight", convertToKg(definedMinGrossWeight) }));
 
                         }
                         else
