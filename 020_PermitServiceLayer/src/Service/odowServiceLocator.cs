@@ -397,5 +397,13 @@ namespace PermitServiceLayer.Service
         {
             return new McsPermitTagServiceImpl();
         }
+
+        /// <summary>
+        /// The UIC master records (GenServiceLayer), for the permit screens that write them.
+        /// </summary>
+        public static GenServiceLayer.service.UicMasterService getUicMasterService()
+        {
+            return new GenServiceLayer.service.Impl.UicMasterServiceImpl();
+        }
     }
 }
