@@ -59,7 +59,7 @@ namespace PermitServiceLayer.Service
         /// <summary>
         /// When isConfugurability is not passed it defaults to false.
         /// </summary>
-        IEnumerable<XElement> GetRulsetCollection(SpecConditionConstants.XmlValidation.XmlCollectionElement collectiontype, SpecConditionConstants.XmlValidation.ExecutionType executionType, int id,
+        IEnumerable<XElement> GetRulsetCollection(SpecConditionConstants.XmlValidation.XmlCollectionElement collectiontype, SpecConditionConstants.XmlValidation.ExecutionType executionType, int id = 0,
             bool isConfugurability = false);
         List<XElement> GetRulsetCollectionByPermit(SpecConditionConstants.XmlValidation.XmlCollectionElement collectiontype,
             SpecConditionConstants.XmlValidation.ExecutionType executionType, string PermitCode, string screenid = null, bool isForwarding = false);
