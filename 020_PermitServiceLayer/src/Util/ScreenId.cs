@@ -1,14 +1,17 @@
+using GenUtil.Util.OO;
+
 namespace PermitServiceLayer.Util
 {
     /// <summary>
-    /// Special-field screens, by the ids the pages give their special-field controls: 301 the
-    /// permit's general fields (the rule-set parameters), 306 the special vehicle configuration
-    /// page, where the special fields are kept, and 307 its amendment.
+    /// The permit screens whose special-field edits the special vehicle configuration page runs,
+    /// by their ids in ODOWConstants.PermitDefPropertyID: the rule-set parameters are those of the
+    /// permit screen (301), the special fields are kept on the SVC screen (306), and an amendment
+    /// is checked with the axle screen's edits (307) (guess: no caller names that screen).
     /// </summary>
     public enum ScreenId
     {
-        SPECIAL_CONDITION_RULESET_PARAMETERS = 301,
-        SPECIAL_FIELD_MANAGEMENT = 306,
-        SPECIAL_FIELD_AMENDMENT = 307
+        SPECIAL_CONDITION_RULESET_PARAMETERS = ODOWConstants.PermitDefPropertyID.PERMIT_SCREEN,
+        SPECIAL_FIELD_MANAGEMENT = ODOWConstants.PermitDefPropertyID.SVC_SCREEN,
+        SPECIAL_FIELD_AMENDMENT = ODOWConstants.PermitDefPropertyID.AXLE_SCREEN
     }
 }
