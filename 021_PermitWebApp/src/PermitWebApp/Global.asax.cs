@@ -18,6 +18,7 @@ namespace PermitWebApp
         protected void Application_Start(object sender, EventArgs e)
         {
             // Code that runs on application startup
+            System.Web.Http.GlobalConfiguration.Configure(WebApiConfig.Register);
 
         }
 

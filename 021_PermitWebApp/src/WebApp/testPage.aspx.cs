@@ -1,8 +1,6 @@
 using GenUtil.Util.OO;
 using Newtonsoft.Json;
 using PermitGenUtil.Util;
-using PermitGenUtil.Util.DAO;
-using PermitGenUtil.Util.OO;
 using System;
 using System.Collections.Generic;
 using System.IO;

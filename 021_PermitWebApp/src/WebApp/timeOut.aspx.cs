@@ -7,8 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GenUtil.Util;
 using PermitGenUtil.Util;
-using PermitGenUtil.Util.DAO;
-using PermitGenUtil.Util.OO;
 
 namespace WebApp
 {

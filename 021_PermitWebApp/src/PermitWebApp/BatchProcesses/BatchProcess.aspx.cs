@@ -9,18 +9,12 @@ using GenServiceLayer.Util;
 using GenUtil;
 using GenUtil.Util;
 using GenServiceLayer.service;
-using OO.WebApp.Util;
 using GenUtil.Dto;
-using PermitUICOutbound.Handler.Request;
 using System.IO;
 using PermitServiceLayer.Util;
 using System.Transactions;
-using GenUtil.Service;
 using PermitGenUtil;
-using static GenUtil.Util.BmcAuthenticationLogic;
 using GenUtil.Util.OO;
-using GenUtil.Util.Oo.Validation;
-using static GenUtil.Util.BmcAuthenticationLogic.OnlineMotorAuthenticationUtil;
 using AjaxControlToolkit;
 
 
@@ -359,7 +353,7 @@ namespace PermitWebApp.BatchProcesses
         protected void btnBatchEnquiry_Click(object sender, EventArgs e)
         {
             string inquiryPathWithQueryString = Constants.GiveInquiryPopUpString(Constants.GiveRootAppPath() + "/BatchProcesses/BatchProcessInquiry.aspx"
-                                             , "BatchProcess");
+                                             );
             ScriptManager.RegisterClientScriptBlock(Page, Page.GetType(), "ShowBatchEnquiry", inquiryPathWithQueryString, true);
         }
    

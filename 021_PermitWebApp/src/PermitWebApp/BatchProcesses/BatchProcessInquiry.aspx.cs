@@ -106,7 +106,7 @@ namespace PermitWebApp.BatchProcesses
 
             // Always fetches page 1 sorted by BATCH_ID descending, so a new search discards any
             // sort the user picked on the grid before; the pager is set to match just below.
-            ds = odowServiceLocator.getBatchProcessService().getBatchProcessDtosForInquiry(dto, AppType.OO, 1, "BATCH_ID", SortDirection.Descending, UtilSettings.BlockSize, out totalCount);
+            ds = odowServiceLocator.getBatchProcessService().getBatchProcessDtosForInquiry(dto, AppType.OO, 1, "BATCH_ID", SortDirection.Descending, UtilSettings.BlockSize, ref totalCount);
 
             if (ds.Tables[0].Rows.Count == 0)
             {
@@ -191,7 +191,7 @@ namespace PermitWebApp.BatchProcesses
             // step with the query's result columns or sorting on a new column will not resolve.
             sortExpression = batchProcessGVPager.getSortExpressionsForGrid(sortExpression, bindingColumns);
 
-            ds = odowServiceLocator.getBatchProcessService().getBatchProcessDtosForInquiry(dto, AppType.OO, navigateTo, sortExpression, sortDirection, UtilSettings.BlockSize, out totalCount);
+            ds = odowServiceLocator.getBatchProcessService().getBatchProcessDtosForInquiry(dto, AppType.OO, navigateTo, sortExpression, sortDirection, UtilSettings.BlockSize, ref totalCount);
 
             // Reuses the pager's stored TotalCount rather than the count just returned, so the
             // page count stays as it was at the last search even if rows were added since.

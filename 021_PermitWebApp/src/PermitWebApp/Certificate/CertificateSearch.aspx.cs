@@ -1,7 +1,7 @@
 using GenServiceLayer.service;
 using GenUtil.Dto;
 using GenUtil.Util;
-using PermitServiceLayer.Service.impl;
+using PermitServiceLayer.Service.Impl;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,8 +14,6 @@ using PermitGenUtil;
 using System.Data.SqlClient;
 using GenServiceLayer.Util;
 using PermitServiceLayer.Service;
-using OdowPermitService.Model;
-using GenUtil.Tablet.Dto.impl;
 using GenUtil.Util.OO;
 
 namespace PermitWebApp.Certificate

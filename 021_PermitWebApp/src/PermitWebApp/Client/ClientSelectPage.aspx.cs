@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Linq;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.Service.Srvc;
 using PermitUICOutbound.Service;
 
 namespace PermitWebApp.Client

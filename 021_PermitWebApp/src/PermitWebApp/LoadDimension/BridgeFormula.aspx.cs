@@ -7,8 +7,6 @@ using System.Web.UI.WebControls;
 using GenServiceLayer.service;
 using GenUtil.Dto;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Exceptions;
-using GenUtil.Runtime;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
@@ -466,62 +464,62 @@ namespace PermitWebApp.LoadDimension
         {
             foreach (BridgeFormulaSummaryCalcVo vo in bridgeFormulaSummaryCalcVos)
             {
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlBaseLengthW2))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlBaseLengthW2))
                 {
                     txtBaseLength.Text = vo.NormalLoadValue.Trim();
 
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlResisSummary))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlResisSummary))
                 {
                     txtNRSMoment.Text = vo.NormalLoadValue.Trim();
                     txtRRSMoment.Text = vo.ReducedLoadValue.Trim();
                     txtERSMoment.Text = vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlLoadingSummary) )
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlLoadingSummary) )
                 {
                     txtNLSMoment.Text = vo.NormalLoadValue.Trim();
                     txtRLSMoment.Text = vo.ReducedLoadValue.Trim();
                     txtELSMoment.Text = vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlEquBendingMoment) )
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlEquBendingMoment) )
                 {
                     txtNEquBendMoment.Text = vo.NormalLoadValue.Trim();
                     txtREquBendMoment.Text = vo.ReducedLoadValue.Trim();
                     txtEEquBendMoment.Text = vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlDistFromNearCOG))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlDistFromNearCOG))
                 {
                     txtNNearCOG.Text = vo.NormalLoadValue.Trim();
                     txtRNearCOG.Text = vo.ReducedLoadValue.Trim();
                     txtENearCOG.Text= vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlEccentricity))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlEccentricity))
                 {
                     txtNEccentricity.Text = vo.NormalLoadValue.Trim();
                     txtREccentricity.Text = vo.ReducedLoadValue.Trim();
                     txtEEccentricity.Text = vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlAllowGVW))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlAllowGVW))
                 {
                     txtNAllowGVW.Text = vo.NormalLoadValue.Trim();
                     txtRAllowGVW.Text = vo.ReducedLoadValue.Trim();
                     txtEAllowGVW.Text = vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlValueForGVW))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlValueForGVW))
                 {
                     txtNTotalGVW.Text = vo.NormalLoadValue.Trim();
                     txtRTotalGVW.Text = vo.ReducedLoadValue.Trim();
                     txtETotalGVW.Text = vo.ExceptionalLoadValue.Trim();
                     continue;
                 }
-                if (vo.PropertiesLable == getResource(ResourceKeys.ttlAllAxleGroupWtRatio))
+                if (vo.PropertiesLable == getResource(AppUtil.ResourceKeys.ttlAllAxleGroupWtRatio))
                 {
                     txtNAGVWR.Text = vo.NormalLoadValue.Trim();
                     txtRAGVWR.Text = vo.ReducedLoadValue.Trim();

@@ -1,7 +1,6 @@
 using GenServiceLayer.service;
 using GenUtil.Dto.OO.Vo;
 using Newtonsoft.Json;
-using PermitServiceLayer.service.StateResidentPermitUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,13 +10,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenOutBound.Dto;
 using GenUtil.Dto.OO;
-using PermitServiceLayer.service.RevenueCheckListItem;
-using PermitServiceLayer.service.OO.DailyTransRule;
 using static GenUtil.Util.Constants;
 using System.Data;
-using GenServiceLayer.service.Common;
 using GenUtil.Dto;
 
 namespace PermitWebApp.LoadDimension

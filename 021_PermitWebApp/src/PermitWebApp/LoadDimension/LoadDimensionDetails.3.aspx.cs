@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using System.Data;
 using GenUtil.Util;
-using PermitServiceLayer.Service.OO;
 using GenUtil.Dto.OO.Vo;
 using System.Web.UI;
 using GenUtil.Util.OO;
 using System.Linq;
 using GenUtil.Dto.OO;
-using GenUtil.Id;
 using PermitWebApp.UserControl;
-using GenerateFile.BaseFile.FileProcess;
-using GenerateFile.FileHandlerFactory;
 using System.ComponentModel;
 namespace PermitWebApp.LoadDimension
 {
@@ -232,7 +228,7 @@ namespace PermitWebApp.LoadDimension
             // Other panels get messages with no prefix.
             if (StringUtil.equalsIgnoreCaseOr(LoadPanelType, "OPT-2", "OPT-3"))
             {
-                StrAxlOrLoad = PermitWebApp.Resources.Text.lblAxleDescription1 + " : ";
+                StrAxlOrLoad = Resources.Text.lblAxleDescription1 + " : ";
             }
             int noOfAxlesPowerUnit = this.UCAxleDescriptionEdit.NoOfAxlesPowerUnit;
             int noOfRows = this.UCAxleDescriptionEdit.NoOfRows;
@@ -258,7 +254,7 @@ namespace PermitWebApp.LoadDimension
             {
                 // The minimum of two axles is checked after the service call, so this error is
                 // reported together with the service's errors in one pass.
-                lifetimeErrorList.addAppError(IrpSettings.ApplicationMessages("GEN4080", PermitWebApp.Resources.Text.lblAxleDescription1 + " : "));
+                lifetimeErrorList.addAppError(IrpSettings.ApplicationMessages("GEN4080", Resources.Text.lblAxleDescription1 + " : "));
             }
 
             // IsValid is page state. It stays false when any error is present, and then nothing is
@@ -352,7 +348,7 @@ namespace PermitWebApp.LoadDimension
             String StrAxlOrLoad = string.Empty;
             if (StringUtil.equalsIgnoreCaseOr(LoadPanelType, "OPT-2", "OPT-3"))
             {
-                StrAxlOrLoad = PermitWebApp.Resources.Text.lblAxleDescription1 + " : ";
+                StrAxlOrLoad = Resources.Text.lblAxleDescription1 + " : ";
             }
             int noOfAxlesPowerUnit = this.UCAxleDescriptionEdit2.NoOfAxlesPowerUnit;
             int noOfRows = this.UCAxleDescriptionEdit2.NoOfRows;
@@ -374,7 +370,7 @@ namespace PermitWebApp.LoadDimension
             //Check for minimum no of axle
             if (permitAxleWgtDtoVos.Count < 2)
             {
-                lifetimeErrorList.addAppError(IrpSettings.ApplicationMessages("GEN4080", PermitWebApp.Resources.Text.lblAxleDescription2 + " : "));
+                lifetimeErrorList.addAppError(IrpSettings.ApplicationMessages("GEN4080", Resources.Text.lblAxleDescription2 + " : "));
             }
             IsValid = SetErrorAndOverrideMessage(overrideMsgList, lifetimeErrorList, warningMsgList);
 

@@ -4,14 +4,9 @@ using GenUtil.Dto.vo;
 using GenUtil.Util.OO;
 using GenServiceLayer.Util;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.ManualEntry.Vo;
 using GenUtil.Util;
-using GenUtil.Util.Transaction;
-using GenCommon.Util;
 using PermitServiceLayer.Service;
-using PermitWebApp.PermitValidation;
 using PermitWebApp.UserControl;
-using PermitWebApp.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,12 +14,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using WebApp.LoadDimension;
-using PermitServiceLayer.Service.ManualEntry;
 using PermitUICOutbound.Service;
-using PermitWebApp.ODPermit.OverWeight_Partials;
-using GenOutbound.Client.Payment.PaymentProcessingAPI;
-using GenUtil.Dto.IRP;
-using PermitEntity.Entity;
 
 namespace PermitWebApp.LoadDimension
 {

@@ -1,18 +1,15 @@
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Dto.PC;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitServiceLayer.Service;
 using OdFeeDllProject;
 using PermitUICOutbound;
-using PermitServiceLayer.BusinessAccess;
-using PermitWebApp.MasterPage;
 using System;
 using System.Collections.Generic;
 using System.Configuration.Provider;
@@ -24,7 +21,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using static System.Net.Mime.MediaTypeNames;
-using static PermitWebApp.Util.UtilCommon;
 using TransLog = GenServiceLayer.Util.TransLog;
 using System.Web.UI.HtmlControls;
 using System.Transactions;
@@ -281,7 +277,7 @@ namespace PermitWebApp.LoadDimension {
                     string pmtYear = sessionContext.getPermitCcYy().ToString();
                     string supplementPmtSeqNo = sessionContext.getPermitSupSeqNo().ToString();
                     string supplementPmtNo = sessionContext.getSupplementNbr().ToString();
-                    string queueId = sessionContext.QueueId;
+                    string queueId = sessionContext.QueueId.ToString();
                     string currentAction = sessionContext.CurrentAction;
                     string irpFunction = sessionContext.getIrpFunction();
                     // The token is stored with status "A" for this user and office before the

@@ -17,7 +17,7 @@ using static PermitGenUtil.Util.SpecConditionConstants;
 
 namespace PermitWebApp.LoadDimension
 {
-    public partial class LoadDimensionDetails :BranelorPage
+    public partial class LoadDimensionDetails :McsPage
     {
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace PermitWebApp.LoadDimension
                     // permitRuleParamDtoList is shared and never cleared. Each later rule in this
                     // block gets every parameter added before it, as well as its own.
                     permitRuleParamDtoList.Add(new PermitRuleParamVo { ParamName = "MaxHeight", ParamValue = decMaxHeight.ToString(), DataType = "DECIMAL" });
-                    appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, ref isValidate));
+                    appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, out isValidate));
 
                     if (isValidate)
                     {
@@ -399,7 +399,7 @@ namespace PermitWebApp.LoadDimension
                         decimal.TryParse(txtMaxLoadLength.Text.Trim(), out decOverallLength);
                         txtMaxLoadLength.Text = decOverallLength.ToString();
                         permitRuleParamDtoList.Add(new PermitRuleParamVo { ParamName = "OVERALL LENGTH", ParamValue = decOverallLength.ToString(), DataType = "DECIMAL" });
-                        appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, ref isValidate));
+                        appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, out isValidate));
 
                         if (isValidate)
                         {
@@ -426,7 +426,7 @@ namespace PermitWebApp.LoadDimension
                         decimal.TryParse(txtTwoLane.Text.Trim(), out decOverallWidth);
                         txtTwoLane.Text = decOverallWidth.ToString();
                         permitRuleParamDtoList.Add(new PermitRuleParamVo { ParamName = "OVERALL WIDTH", ParamValue = decOverallWidth.ToString(), DataType = "DECIMAL" });
-                        appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, ref isValidate));
+                        appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, out isValidate));
 
                         if (isValidate)
                         {
@@ -455,7 +455,7 @@ namespace PermitWebApp.LoadDimension
                         decimal.TryParse(txtMultiLane.Text.Trim(), out decOverallWidth);
                         txtMultiLane.Text = decOverallWidth.ToString();
                         permitRuleParamDtoList.Add(new PermitRuleParamVo { ParamName = "OVERALL WIDTH", ParamValue = decOverallWidth.ToString(), DataType = "DECIMAL" });
-                        appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, ref isValidate));
+                        appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, out isValidate));
 
                         if (isValidate)
                         {
@@ -487,7 +487,7 @@ namespace PermitWebApp.LoadDimension
                     // value 0 is still sent to the rule.
                     txtRearOverhang.Text = (decRearOverHang == 0) ? string.Empty : decRearOverHang.ToString();
                     permitRuleParamDtoList.Add(new PermitRuleParamVo { ParamName = "RearOverhang", ParamValue = decRearOverHang.ToString(), DataType = "DECIMAL" });
-                    appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, ref isValidate));
+                    appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, permitRuleParamDtoList, out isValidate));
 
                     if (isValidate)
                     {

@@ -12,23 +12,15 @@ using GenUtil.Util.OO;
 using AjaxControlToolkit;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
-using GenUtil.Resx;
-using PermitUIC.Invoices.Addon;
-using PermitUIC;
 using PermitServiceLayer.Service;
 using PermitWebApp.UserControl;
-using PermitWebApp.PDF;
 using GenUtil.Dto;
-using PermitWebApp.Invoices.Addon.Print;
 using PermitGenUtil.Util;
 using System.Xml.Linq;
 
 using GenUtil.Dto.OO.Vo;
-using PermitServiceLayer.Service.odowService.impl;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
-using GenUtil.Dto.OO.Interfaces;
-using PermitServiceLayer.Service.commonService;
 
 namespace PermitWebApp.LoadDimension
 {
@@ -58,20 +50,20 @@ namespace PermitWebApp.LoadDimension
                             // With HTA width checked, the configured HTA width itself is tested
                             // against the range 1 to the recorded load width. Both lane labels get
                             // the same check, so one bad setting reports two errors.
-                            appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(String.Format("{0}", vceHTAWidth), this.lblTwoLane.Text,   (decimal)1, Convert.ToDecimal(loadDimension.LoadWidth)));
-                            appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(String.Format("{0}", vceHTAWidth), this.lblMultiLane.Text,   (decimal)1, Convert.ToDecimal(loadDimension.LoadWidth)));
+                            appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(String.Format("{0}", vceHTAWidth), this.lblTwoLane.Text,   1, Convert.ToDecimal(loadDimension.LoadWidth)));
+                            appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(String.Format("{0}", vceHTAWidth), this.lblMultiLane.Text,   1, Convert.ToDecimal(loadDimension.LoadWidth)));
                            
                         }
                         else
                         {
                             if (txtTwoLane.Text.Trim() != String.Empty)
                             {
-                                appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(txtTwoLane.Text.Trim(), this.lblTwoLane.Text,   (decimal)1, Convert.ToDecimal(loadDimension.LoadWidth)));
+                                appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(txtTwoLane.Text.Trim(), this.lblTwoLane.Text,   1, Convert.ToDecimal(loadDimension.LoadWidth)));
 
                             }
                             if (txtMultiLane.Text.Trim() != String.Empty)
                             {
-                                appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(txtMultiLane.Text.Trim(), this.lblMultiLane.Text,   (decimal)1, Convert.ToDecimal(loadDimension.LoadWidth)));
+                                appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(txtMultiLane.Text.Trim(), this.lblMultiLane.Text,   1, Convert.ToDecimal(loadDimension.LoadWidth)));
 
                             }
                         }
@@ -80,13 +72,13 @@ namespace PermitWebApp.LoadDimension
                             // The HTA single-operate length is tested against the range 1 to the
                             // recorded load length, so the permitted length can never exceed the
                             // registered one.
-                            appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(String.Format("{0}", vceHTALength), this.lblMaxLength.Text,   (decimal)1, Convert.ToDecimal(loadDimension.LoadLength)));
+                            appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(String.Format("{0}", vceHTALength), this.lblMaxLength.Text,   1, Convert.ToDecimal(loadDimension.LoadLength)));
                         }
                         else
                         {
                             if (txtMaxLoadLength.Text.Trim() != String.Empty)
                             {
-                                appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(txtMaxLoadLength.Text.Trim(), this.lblMaxLength.Text,   (decimal)1, Convert.ToDecimal(loadDimension.LoadLength)));
+                                appErrors.addAppErrors(AppUtil.ValidateMinMaxValue(txtMaxLoadLength.Text.Trim(), this.lblMaxLength.Text,   1, Convert.ToDecimal(loadDimension.LoadLength)));
                             }
 
                         }
@@ -256,7 +248,7 @@ namespace PermitWebApp.LoadDimension
                     // The BOOM_DOLLY rule set is taken from the load-chart-driven load-dimension
                     // rules. Only its first element is converted, so its CodeList decides which
                     // OEQUPTYP codes count as boom-dolly equipment.
-                    xElement.AddRange(specialConditionService.GetRulsetCollection(PermitGenUtil.Util.SpecConditionConstants.XmlValidation.XmlCollectionElement.LD_Dim, PermitGenUtil.Util.SpecConditionConstants.XmlValidation.ExecutionType.LoadChartDriven));
+                    xElement.AddRange(specialConditionService.GetRulsetCollection(PermitGenUtil.Util.SpecConditionConstants.XmlValidation.XmlCollectionElement.LD_Dim, PermitGenUtil.Util.SpecConditionConstants.XmlValidation.ExecutionType.LoadChartDriven, 0));
                     xElement = specialConditionService.GetRulsetCollectionByRefCode(xElement, "BOOM_DOLLY").ToList();
                     XMLGenericBussinessRuleVO loadDimensionBussinessRuleObject = specialConditionService.XEelementToXMLGenericBussinessRuleVO(xElement.FirstOrDefault(), sessionContext);
 
@@ -400,7 +392,7 @@ namespace PermitWebApp.LoadDimension
         private void ValidateLoadChart(AppErrors appErrors)
         {
             SessionContext sessionContext = UtilSettings.SessionContext;
-            List<PermitLoadChartValDtoVo> PermitLoadChartValDtoVos = GetRowsFromLoadDetailsGrid();
+            List<PermitLoadChartValDtoVo> PermitLoadChartValDtoVos = GetRowsFromLoadDetailsGrid(false);
 
             // With no load-chart rows, the special-weight and farm-plate checks are not reached.
             if (PermitLoadChartValDtoVos.Count == 0)

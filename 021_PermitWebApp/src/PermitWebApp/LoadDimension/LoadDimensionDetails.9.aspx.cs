@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Exceptions;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util.OO;
 using PermitServiceLayer.Service;
@@ -374,7 +373,7 @@ namespace PermitWebApp.LoadDimension
                 bool isValidationError = false;
                 XMLEditBusinessRuleVO xMLEditBusinessRuleGridVO = specialConditionService.XEelementToXMLEditBusinessRuleVO(xElementGridBussinessrule, sessionContext);
                 // Every rule's errors are added whether or not its action list has HS.
-                appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xMLEditBusinessRuleGridVO, permitRuleParamVos, ref isValidationError));
+                appErrors.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xMLEditBusinessRuleGridVO, permitRuleParamVos, out isValidationError));
                 // A failing rule with the HS action adds its English message as well and stops the
                 // loop, so later rules are not evaluated.
                 if (isValidationError && xMLEditBusinessRuleGridVO.XMLValCommonVOObj.ActionList.Contains(SpecConditionConstants.XmlValidation.Action.HS.ToString()))

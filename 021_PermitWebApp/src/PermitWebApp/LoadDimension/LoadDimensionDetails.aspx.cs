@@ -3,7 +3,7 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
 using PermitGenUtil.Util.CustomControls;
-using PermitGenUtil.Util.OdowUtil;
+using static PermitGenUtil.Util.OdowUtil;
 using PermitServiceLayer.Service;
 using System;
 using System.Web.UI;
@@ -11,17 +11,8 @@ using System.Web.UI.HtmlControls;
 using WebApp;
 using WebApp.UserControl;
 using static GenUtil.Util.StringUtil;
-using static GenUtil.Util.SysOO.WebContextSettings;
 using static GenUtil.Util.OO.ODOWSettings;
-using GenUtil.Util.Exception;
-using PermitGenUtil.Util.Constants;
-using PermitServiceLayer.C1.Common;
-using PermitGenUtil.Util.Extensions;
-using PermitServiceLayer.C1.Service;
-using PermitGenUtil.C1.Util;
-using GenServiceLayer.C1.Common;
 using static GenUtil.Util.Constants.OOConstants;
-using PermitServiceLayer.Service.Dao.Jdbc;
 
 namespace PermitWebApp.LoadDimension
 {
@@ -71,7 +62,7 @@ namespace PermitWebApp.LoadDimension
             //For Master Page 
             MasterPage masterPage = this.Master;
             SessionContext _swm = ODOWSettings.SessionContext;
-            string accountNo = _swm.PermitAccountNo;
+            string accountNo = _swm.PermitAccountNo.ToString();
             string permitCd = _swm.PermitCd;
             short ccyy = _swm.PermitCcYy;
             int supplementNo = _swm.getSupplementNbr();

@@ -9,7 +9,6 @@ using GenUtil.Util;
 using Resources;
 using System.Xml.Serialization;
 using GenServiceLayer;
-using EventLogger.Log;
 using GenUtil.Util.OO;
 
 namespace PermitWebApp.Permit

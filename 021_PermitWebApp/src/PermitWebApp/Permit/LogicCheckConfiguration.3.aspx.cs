@@ -1,25 +1,11 @@
 using System;
-using GenUtil.Constants;
 using GenUtil.Util;
-using GenUtil.Util.IO;
-using PermitServiceLayer.Services;
-using PermitGenUtil.Constants;
 using GenUtil.Util.OO;
-using GenUtil.Communication;
-using GenUtil.Util.Web.UI;
-using PermitServiceLayer.Config.AppConfig;
-using GenUtil.Util.Web;
-using GenServiceLayer.Services;
 using PermitGenUtil.Util;
 using GenServiceLayer.Util;
-using GenUtil.Service;
 using PermitServiceLayer.Util;
 using System.Linq;
-using GenOutBound.Network;
-using PermitGenUtil.Config;
-using GenServiceLayer.Main;
 using System.Web.UI.WebControls;
-using GenServiceLayer.FBTConfig;
 
 namespace PermitWebApp.Permit
 {
@@ -41,7 +27,7 @@ namespace PermitWebApp.Permit
             SessionContext ctx = ODOWSettings.SessionContext;
 
             // validate Dimension And Weight       
-            if (ctx.IrpFunction == Function.Config.PROJECT_PERMIT_CONF)
+            if (ctx.IrpFunction == ODOWConstants.ODOWFunctions.PROJECT_PERMIT_CONF)
             {
                 //Length
                 isRequired(txtLengthMsgEnglish.Text, Resources.Text.lblOverLength + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
@@ -94,7 +80,7 @@ namespace PermitWebApp.Permit
                 _oAppErrors.addAppErrors(AppUtil.ValidateDecimal(txtRearOverhangMaxValue.Text.Trim(), Resources.Text.lblRearOverhang + " - " + Resources.Text.lblMaxValue, 4, 2));
                 validateMinMaxValue(txtRearOverhangMinValue.Text, txtRearOverhangMaxValue.Text, Resources.Text.lblRearOverhang, _oAppErrors);
             }
-            else if (ctx.IrpFunction == Function.Config.SINGLE_TRIP_PERMIT_CONF)
+            else if (ctx.IrpFunction == ODOWConstants.ODOWFunctions.SINGLE_TRIP_PERMIT_CONF)
             {
                 //Height
                 isRequired(txtHeightMsgEnglish.Text, Resources.Text.lblOverallHight + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
@@ -190,7 +176,7 @@ namespace PermitWebApp.Permit
             //User-Configurable Measurements            
 
             //Requested Axle Weight
-            if (StringUtil.equalsIgnoreCaseOr(ctx.IrpFunction, Function.Config.CONVENTIONAL_VCE_CONF, Function.Config.MOBILE_CRANE_VCE_CONF, Function.Config.ROAD_BUILDING_MACHINE_VCE_CONF, Function.Config.PROJECT_PERMIT_CONF))
+            if (StringUtil.equalsIgnoreCaseOr(ctx.IrpFunction, ODOWConstants.ODOWFunctions.CONVENTIONAL_VCE_CONF, ODOWConstants.ODOWFunctions.MOBILE_CRANE_VCE_CONF, ODOWConstants.ODOWFunctions.ROAD_BUILDING_MACHINE_VCE_CONF, ODOWConstants.ODOWFunctions.PROJECT_PERMIT_CONF))
             {
                 isRequired(txtReqWgtMsgEnglish.Text, Resources.Text.lblUCRequestedWeightN + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
                 isRequired(txtReqWgtMsgFrench.Text, Resources.Text.lblUCRequestedWeightN + " - " + Resources.Text.lblMessageFrench, _oAppErrors);
@@ -206,7 +192,7 @@ namespace PermitWebApp.Permit
 
                 // The project type gets the first two requested weight groups but not the third,
                 // so this check runs only for the three remaining types from the list above.
-                if (!StringUtil.equalsIgnoreCase(ctx.IrpFunction, Function.Config.PROJECT_PERMIT_CONF))
+                if (!StringUtil.equalsIgnoreCase(ctx.IrpFunction, ODOWConstants.ODOWFunctions.PROJECT_PERMIT_CONF))
                 {
                     isRequired(txtReqWgtEMsgEnglish.Text, Resources.Text.lblUCRequestedWeightE + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
                     isRequired(txtReqWgtEMsgFrench.Text, Resources.Text.lblUCRequestedWeightE + " - " + Resources.Text.lblMessageFrench, _oAppErrors);
@@ -228,7 +214,7 @@ namespace PermitWebApp.Permit
             // spacing boxes read correctly: the within-threshold wording for single trip, the
             // general wording for all other types.
             string _strIntraAxleSpacing = string.Empty;
-            if (ctx.IrpFunction == Function.Config.SINGLE_TRIP_PERMIT_CONF)
+            if (ctx.IrpFunction == ODOWConstants.ODOWFunctions.SINGLE_TRIP_PERMIT_CONF)
             {
                 _strIntraAxleSpacing = Resources.Text.lblIntAxlSpcWithinHta;
             }
@@ -246,7 +232,7 @@ namespace PermitWebApp.Permit
 
             // The exceed counterpart of the spacing group exists only for single trip, which is
             // why the caption above is chosen with the same condition.
-            if (ctx.IrpFunction == Function.Config.SINGLE_TRIP_PERMIT_CONF)
+            if (ctx.IrpFunction == ODOWConstants.ODOWFunctions.SINGLE_TRIP_PERMIT_CONF)
             {
                 //Intra Axle Spacing Exceed Hta
                 isRequired(txtAxleSpcExceedMsgEnglish.Text, Resources.Text.lblIntAxlSpcExceedHta + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
@@ -258,7 +244,7 @@ namespace PermitWebApp.Permit
 
             // Axle configuration, pavement and loading groups apply to single trip and project
             // types only, and each has a maximum value alone, so no order check is made for them.
-            if (StringUtil.equalsIgnoreCaseOr(ctx.IrpFunction, Function.Config.SINGLE_TRIP_PERMIT_CONF, Function.Config.PROJECT_PERMIT_CONF))
+            if (StringUtil.equalsIgnoreCaseOr(ctx.IrpFunction, ODOWConstants.ODOWFunctions.SINGLE_TRIP_PERMIT_CONF, ODOWConstants.ODOWFunctions.PROJECT_PERMIT_CONF))
             {
                 // 6 Axle Conf
                 isRequired(txt6AxleConfMsgEnglish.Text, Resources.Text.lbl6AxleConf + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
@@ -344,7 +330,7 @@ namespace PermitWebApp.Permit
             }
 
             // Distance and day fields apply only to the single trip type.
-            if (ctx.IrpFunction == Function.Config.SINGLE_TRIP_PERMIT_CONF)
+            if (ctx.IrpFunction == ODOWConstants.ODOWFunctions.SINGLE_TRIP_PERMIT_CONF)
             {
                 //Within Elreria                
                 _oAppErrors.addAppErrors(AppUtil.ValidateDecimal(txtWithinDist.Text.Trim(), Resources.Text.lblWithinElreria + " - " + Resources.Text.lblDistTravel, 9, 2));

@@ -5,14 +5,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using GenServiceLayer.Business;
 using GenServiceLayer.Util;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
-using PermitWebApp.Controls;
 using PermitServiceLayer.Util;
-using PermitServiceLayer.Common;
 using AjaxControlToolkit;
 
 namespace PermitWebApp.Permit

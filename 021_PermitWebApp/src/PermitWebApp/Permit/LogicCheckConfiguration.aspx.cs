@@ -2,8 +2,6 @@
 
 using AjaxControlToolkit;
 using GenUtil.Util;
-using PermitGenUtil.PermitUtil;
-using PermitServiceLayer.Facade;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -12,7 +10,7 @@ using System.Web.UI.WebControls;
 
 namespace PermitWebApp.Permit
 {
-    public partial class LogicCheckConfiguration : BranelorPage
+    public partial class LogicCheckConfiguration : McsPage
     {
         #region Controls Declaration
 

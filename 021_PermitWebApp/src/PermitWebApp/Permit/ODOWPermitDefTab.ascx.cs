@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GenUtil.Util;
 using System.IO;
-using GenServiceLayer.process.bfo.Query;
 using PermitServiceLayer.Util;
 
 

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GenUtil.Dao.OO.Constants;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;

@@ -3,7 +3,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitGenUtil.Util.OO;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using PermitUICOutbound.Service;

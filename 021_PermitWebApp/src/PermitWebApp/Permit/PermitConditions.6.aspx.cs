@@ -16,11 +16,6 @@ using System.Xml.Linq;
 using AjaxControlToolkit;
 
 using GenServiceLayer.service;
-using GenServiceLayer.service.core;
-using GenOutBound.ws.dto;
-using GenUtil.Dto.UI;
-using GenUtil.Util.ExceptionPackage;
-using GenUtil.Util.Logging;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
@@ -31,11 +26,7 @@ using Stream = System.IO.Stream;
 using File = System.IO.File;
 
 using PermitUICOutbound;
-using PermitServiceLayer.dao;
-using PermitServiceLayer.service.core;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.factory;
-using PermitGenUtil.utilTool;
 using PermitGenUtil.Util;
 using static PermitGenUtil.Util.SpecConditionConstants;
 using static PermitGenUtil.Util.SpecConditionConstants.XmlValidation;
@@ -498,7 +489,7 @@ namespace PermitWebApp.Permit
                             List<PermitAxleWgtDtoVo> axleDto = odowServiceLocator.getMcsPermitAxleWgtService().getMcsPermitAxleWgtDtos(loadDimVo.AxleUid);
 
                             List<XElement> rulesetElemenst = new List<XElement>();
-                            rulesetElemenst.AddRange(xmlValidationService.GetRulsetCollection(XmlCollectionElement.Issuance, ExecutionType.DataValidation));
+                            rulesetElemenst.AddRange(xmlValidationService.GetRulsetCollection(XmlCollectionElement.Issuance, ExecutionType.DataValidation, 0));
                             rulesetElemenst = xmlValidationService.GetRulsetCollectionByRefCode(rulesetElemenst, "NON_TRAILER", null).ToList();
                             XMLGenericBussinessRuleVO xmlGenericBusinessRuleNonTrailervo = xmlValidationService.XEelementToXMLGenericBussinessRuleVO(rulesetElemenst.FirstOrDefault(), context);
 
@@ -539,7 +530,7 @@ namespace PermitWebApp.Permit
                             // between the two passes.
                             axleDto = odowServiceLocator.getMcsPermitAxleWgtService().getMcsPermitAxleWgtDtos(loadDimVoOldDto.AxleUid);
                             rulesetElemenst = new List<XElement>();
-                            rulesetElemenst.AddRange(xmlValidationService.GetRulsetCollection(XmlCollectionElement.Issuance, ExecutionType.DataValidation));
+                            rulesetElemenst.AddRange(xmlValidationService.GetRulsetCollection(XmlCollectionElement.Issuance, ExecutionType.DataValidation, 0));
                             rulesetElemenst = xmlValidationService.GetRulsetCollectionByRefCode(rulesetElemenst, "NON_TRAILER", null).ToList();
                             xmlGenericBusinessRuleNonTrailervo = xmlValidationService.XEelementToXMLGenericBussinessRuleVO(rulesetElemenst.FirstOrDefault(), context);
 

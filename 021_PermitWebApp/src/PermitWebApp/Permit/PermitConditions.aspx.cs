@@ -20,7 +20,6 @@ namespace PermitWebApp.Permit {
     using PermitServiceLayer.Service;
     using PermitUICOutbound;
     using PermitUICOutbound.Service;
-    using PermitServiceLayer.Domain.OO.Vo;
     using Resources;
     using Newtonsoft.Json;
     using PermitGenUtil.Util;

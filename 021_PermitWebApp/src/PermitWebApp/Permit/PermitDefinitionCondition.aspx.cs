@@ -9,14 +9,13 @@ using PermitServiceLayer.Util;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
-using PermitServiceLayer.util;
+using PermitServiceLayer.Util;
 using PermitWebApp.UserControl;
 using WebApp.UserControl;
 using GenUtil.Dto.OO.Vo;
 using PermitServiceLayer.Service;
 using GenUtil.Dto.OO;
 using PermitServiceLayer.Util.framework;
-using GenUtil.Dto.Permit.Vo;
 
 namespace PermitWebApp.Permit
 {

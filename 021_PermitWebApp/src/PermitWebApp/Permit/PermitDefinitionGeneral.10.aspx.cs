@@ -3,15 +3,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 using GenUtil.Util;
-using GenUtil.Const;
 using GenUtil.Dto.OO.Vo;
-using GenServiceLayer.Utility.Validation;
-using Webcontrol = GenUtil.Util.WebControlManager.WebControlManager_WebControl;
-using PermitServiceLayer.Utility.Validation;
 
 namespace PermitWebApp.Permit
 {
-    public partial class PermitDefinitionGeneral : BranelorPage
+    public partial class PermitDefinitionGeneral : McsPage
     {
         private static AppLogger logger = new AppLogger(typeof(PermitDefinitionGeneral));
 
@@ -52,11 +48,6 @@ namespace PermitWebApp.Permit
                     }
                 }
             ";
-
-        /// <summary>
-        /// Static, so every request shares one dictionary.
-        /// </summary>
-        private static readonly Dictionary<String, String> StatusDictionary = new Dictionary<String, String>();
 
         private static readonly string OtherLoadCode = "OTR";
     }

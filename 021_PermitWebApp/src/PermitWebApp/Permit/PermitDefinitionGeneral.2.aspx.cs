@@ -8,7 +8,6 @@ using GenUtil.Dto;
 using AjaxControlToolkit;
 using System.Linq;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Constants;
 using GenServiceLayer.service;
 using GenUtil.Util.OO;
 using PermitServiceLayer.Util;

@@ -2,12 +2,8 @@ using GenServiceLayer.service;
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Enum;
-using GenUtil.G;
 using GenUtil.Util;
 using PermitGenUtil;
-using PermitServiceLayer.Enum;
-using PermitServiceLayer.Exception;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using System;
@@ -28,7 +24,7 @@ namespace PermitWebApp.Permit
         #region FILL
         private void FillAllDetails(CdPermitTypesDto cdPermitTypesDto)
         {
-            SessionContextProvider sessionContextProvider = UtilSettings.SessionContext;
+            SessionContext sessionContextProvider = UtilSettings.SessionContext;
             txtPermitNameEn.Text = cdPermitTypesDto.getPermitName();
             txtPermitNameFr.Text = cdPermitTypesDto.PermitNameFr;
             txtPermitCode.Text = cdPermitTypesDto.getPermitCd();
@@ -56,7 +52,7 @@ namespace PermitWebApp.Permit
                 if (cdPermitDefinitionDtoList[i].getPropertyId().Equals(PropertyId.PERMIT_CATEGORY))
                 {
                     CodeTableDto codeTableDto = new CodeTableDto();
-                    codeTableDto = GenServiceFactory.getCodeTableService().getCodeTableCd(PermitServiceLayer.Constants.OOPERMITCATEGORY, cdPermitDefinitionDtoList[i].getPropertyValue());
+                    codeTableDto = GenServiceFactory.getCodeTableService().getCodeTableCd(CodeTableConstant.OOPMTCAT, cdPermitDefinitionDtoList[i].getPropertyValue());
                     // The category is locked once loaded, so an existing permit type cannot be
                     // moved to another category from this page.
                     ddlPermitCategory.SelectedValue = codeTableDto.TableCode;

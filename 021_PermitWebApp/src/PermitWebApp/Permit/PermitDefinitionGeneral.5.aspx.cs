@@ -12,14 +12,11 @@ using GenUtil.Util.OO;
 using GenUtil.Util;
 using System.Transactions;
 using System.Data.SqlClient;
-using PermitUICOutbound.BusinessLogic;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Data;
-using PermitWebApp.Common;
 using System.Web.Configuration;
 using System.Web.UI.WebControls;
-using GenOutBound.Interface;
 
 namespace PermitWebApp.Permit
 {

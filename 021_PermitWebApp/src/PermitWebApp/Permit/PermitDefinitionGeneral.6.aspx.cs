@@ -1,17 +1,10 @@
 using AjaxControlToolkit;
 using GenServiceLayer;
-using GenUtil.Dao;
-using GenUtil.Dto.CO.Vo;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Service;
 using GenUtil.Util;
-using GenUtil.Util.Bc;
-using GenUtil.Util.CO;
-using GenUtil.Util.Controls;
 using GenUtil.Util.OO;
 using Newtonsoft.Json;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.ValidationEngine;
 using System;
 using System.Collections.Generic;
 using System.Data;

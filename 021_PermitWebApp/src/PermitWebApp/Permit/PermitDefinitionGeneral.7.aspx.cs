@@ -12,11 +12,6 @@ namespace PermitWebApp.Permit
 {
     public partial class PermitDefinitionGeneral : GenUtil.Util.McsPage
     {
-        public static Dictionary<string, string> StatusList
-        {
-            get;
-        }
-
         /// <summary>
         /// Rebuilds a field from one grid row, reading the visible labels and the hidden fields
         /// that carry ids and French text. The row and column hidden fields must hold integers and

@@ -6,7 +6,7 @@ using GenUtil.Util.OO;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using PermitGenUtil.Util;
-using PermitServiceLayer.service;
+using PermitServiceLayer.Service;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
-using PermitGenUtil.Dto;
-using PermitPresLayer;
-using PermitPresLayer.Permit;
-using PermitServiceLayer.service;
-using PermitServiceLayer.service.Permit;
-using PermitUICOutbound.Permit;
+using PermitServiceLayer.Service;
 using GenUtil.Util;
-using PermitWebApp.Util.helper;
 
 namespace PermitWebApp.Permit
 {
-    public partial class PermitDefinitionGeneral : BranelorPage
+    public partial class PermitDefinitionGeneral : McsPage
     {
         #region private variable
         private string _varDeclarationStringForHelp;

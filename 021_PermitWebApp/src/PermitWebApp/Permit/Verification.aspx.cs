@@ -8,16 +8,11 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GenServiceLayer.service;
-using GenUtil.Dao.impl.OO;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.Account;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using GenUtil.Util.Hibernate;
-using GenUtil.Util.Celtic;
-using PermitServiceLayer.trans;
 using PermitServiceLayer.Util;
 using PermitServiceLayer.Service;
 using PermitUICOutbound.Service;
@@ -25,17 +20,9 @@ using System.Data;
 using System.Transactions;
 
 using GenServiceLayer.Util;
-using PermitUICOutbound.Validator;
-using GenOutBound.outbound;
 using GenUtil.Util.OO;
 using System.Data.Common;
-using PermitUICOutbound.Validator.impl;
-using PermitUICOutbound.Outbound;
-using PermitServiceLayer.OutBound.impl;
-using PermitServiceLayer.Exceptions;
 using PermitWebApp.UserControl;
-using GenUtil.Util.Compare;
-using PermitWebApp.CommonUsage;
 using WebApp.UserControl;
 namespace PermitWebApp.Permit
 {

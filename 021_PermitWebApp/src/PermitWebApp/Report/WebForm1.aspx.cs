@@ -10,9 +10,7 @@ using GenServiceLayer.Util;
 using GenUtil.Util;
 using GenServiceLayer.service;
 using GenUtil.Permit.Dto;
-using PermitGenUtil.Permit;
 using AjaxControlToolkit;
-using GenServiceLayer.Permit;
 using PermitServiceLayer.Util;
 using PermitServiceLayer;
 

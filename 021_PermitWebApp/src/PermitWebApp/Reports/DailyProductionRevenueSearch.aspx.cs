@@ -16,23 +16,13 @@ using PermitServiceLayer.Util;
 using GenServiceLayer.Util;
 using GenUtil.Dto.Enterprise;
 using GenServiceLayer.service;
-using GenServiceLayer.service.enterprise;
-using GenServiceLayer.service.permit;
-using GenUtil.dao;
 using GenUtil.Permit.Dto;
-using GenUtil.Permit.dao;
-using GenUtil.Permit.enums;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using OdFee.service.enterprise;
-using PermitUICGenOutbound.ContactSearch;
-using PermitUICGenOutbound.GenOutBoundHelper;
-using PermitServiceLayer.Util.permit;
-using PermitServiceLayer.Util.permit.dao;
 
 namespace PermitWebApp.Reports
 {
-    public partial class DailyProductionRevenueSearch : BranelorPage
+    public partial class DailyProductionRevenueSearch : McsPage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

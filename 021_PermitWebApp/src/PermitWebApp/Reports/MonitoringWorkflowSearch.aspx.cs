@@ -13,7 +13,6 @@ using PermitServiceLayer.Util;
 using GenUtil.Dto;
 using GenUtil.Util;
 using GenUtil.Dto.Enterprise;
-using PermitServiceLayer.Dto;
 using PermitGenUtil.Util;
 using GenServiceLayer;
 using GenUtil.Permit.Dto;
@@ -265,7 +264,7 @@ namespace PermitWebApp.Reports
                         getLetterTemplateDtos("PermitAttachment", null, "E", string.Empty);
                     // The last template returned is used; an empty template list would throw here.
                     string templateName = docFileList[docFileList.Count - 1].FileName;
-                    bool isSent = mailSender.SendEmailFromTemplate(templateName, emailVo, "ENT");
+                    bool isSent = mailSender.SendEmailFromTemplate(templateName, emailVo, "ENT", null);
                     if (isSent)
                     {
                         result = string.Format(IrpSettings.ApplicationMessages("GEN4091", EmailTxt.Text.Trim()).getMessage());

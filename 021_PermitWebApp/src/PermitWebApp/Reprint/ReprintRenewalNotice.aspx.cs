@@ -12,17 +12,14 @@ using System.Net.Mail;
 using GenServiceLayer.service;
 using GenUtil.Util;
 using GenUtil;
-using GenUtil.IRPConstants;
+using static GenUtil.IRPConstants;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
 using GenUtil.Permit.Dto;
 using Newtonsoft.Json.Linq;
 using System.IO;
-using PermitOutboundLayer.service;
-using GenOutboundLayer.service;
 using GenUtil.Dto.OO;
 using static GenUtil.Util.OO.ODOWConstants;
-using GenUtil.Persistence.OO;
 using PermitServiceLayer.Util;
 using System.Runtime.InteropServices;
 using PermitServiceLayer.Service;
@@ -69,7 +66,7 @@ namespace PermitWebApp.Reprint
 
                 //fill the messages
                 RangeValAccount.ErrorMessage = IrpSettings.ApplicationMessages("PERMIT00").getMessage();
-                ICodeTableService codetableService = GenServiceFactory.getCodeTableService();
+                CodeTableService codetableService = GenServiceFactory.getCodeTableService();
                 List<CdPermitTypesDto> permitTypesDtoList = PermitServiceLayer.Service.odowServiceLocator.getCdPermitTypesService().getPermitTypesDtoList(ODOWSettings.BaseJuris, DateTime.Today);
                 AppUtil.fillDropdownPermitTypeList(ddlPermitVCEType, permitTypesDtoList, true);
 
@@ -142,7 +139,7 @@ namespace PermitWebApp.Reprint
                                     year, ddlPermitVCEType.SelectedValue.Trim(),
                                     txtPermitNo.Text.Trim(), -1, txtLegalName.Text.Trim(),
                                     _issueDate, blankStr, 1, "ACCOUNT_NBR",
-                                    SortDirection.Ascending, ref startRow, 0,ref spaceAvailable);
+                                    SortDirection.Ascending, ref startRow, 0,out spaceAvailable);
                 // spaceAvailable coming back true means the search could not run, and GEN4128 is
                 // reported instead of any results.
                 if (spaceAvailable)
@@ -216,7 +213,7 @@ namespace PermitWebApp.Reprint
                     year, ddlPermitVCEType.SelectedValue.Trim(),
                     txtPermitNo.Text.Trim(), Convert.ToInt32(hfSupNbr.Value.Trim()), txtLegalName.Text.Trim(),
                     _issueDate, reprintWithoutOrgMailText, 1, "ACCOUNT_NBR",
-                    SortDirection.Ascending, ref startRow, 0, ref spaceAvailable);
+                    SortDirection.Ascending, ref startRow, 0, out spaceAvailable);
 
                 if (spaceAvailable)
                 {
@@ -882,7 +879,7 @@ namespace PermitWebApp.Reprint
                 year, ddlPermitVCEType.SelectedValue.Trim(),
                 txtPermitNo.Text.Trim(), -1, txtLegalName.Text.Trim(),
                 _issueDate, blankStr, navigateTo, sortExpression,
-               sortdirection, ref startRow, 0, ref spaceAvailable);
+               sortdirection, ref startRow, 0, out spaceAvailable);
 
             if (spaceAvailable)
             {

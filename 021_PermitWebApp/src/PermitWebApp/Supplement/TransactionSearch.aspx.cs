@@ -16,12 +16,8 @@ using System.Transactions;
 using PermitUICOutbound.Service;
 using PermitServiceLayer.Service;
 using GenServiceLayer.service;
-using OdFeeDllProject.OD11;
-using PermitDll.Util;
 using GenOutBound.VELLENO.service;
 using GenUtil.Dto;
-using GenOutBound.CVOR.service;
-using GenOutBound.CVOR.dto;
 using System.Data;
 using AjaxControlToolkit;
 using WebApp.UserControl;
@@ -1220,7 +1216,7 @@ namespace PermitWebApp.Supplement
                     permityear, permitNo, permitcode, legalName, string.Empty, NCSNBR, expiryDateFrom, expiryDateTo, 0,CurrentIndex,
                     sortExpression,
                     sortDirection,
-                    pageSize, out totalCount, lang, CurrentAction, out IsTimeOut);
+                    pageSize, ref totalCount, lang, CurrentAction, out IsTimeOut);
                 if (IsTimeOut)
                 {
                     this.CustomValidator.IsValid = false;

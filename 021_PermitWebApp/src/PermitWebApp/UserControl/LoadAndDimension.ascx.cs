@@ -10,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GenUtil.Util;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.Vo;
+using GenUtil.Dto.vo;
 using GenUtil.Dto.vo;
 using PermitServiceLayer.Service;
 using GenUtil.Dto.Enterprise;
@@ -23,8 +23,6 @@ using System.Drawing;
 using PermitGenUtil.Util.CustomControls;
 using PermitGenUtil.Util;
 using GenServiceLayer.Util;
-using GenUtil.Dto.Vo.Outbound;
-using GenUtil.Assess.ServiceClient;
 
 namespace PermitWebApp.UserControl
 {
@@ -634,7 +632,7 @@ namespace PermitWebApp.UserControl
             int supplementNo = context.PermitSupSeqNo;
             short supplementNbr = context.getSupplementNbr();
 
-            int PermitNo = context.PermitNo;
+            int PermitNo = StringUtil.ConvertToInt(context.PermitNo);
             short mm = context.PermitMm;
             List<CommentDtoVO> lstCommentDtoVO = null;
 

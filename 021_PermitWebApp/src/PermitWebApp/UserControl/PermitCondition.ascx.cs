@@ -1,19 +1,13 @@
 using GenUtil.Dto;
-using GenUtil.Dto.Client;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.Fee;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
-using GenUtil.Util.Excep;
-using GenUtil.Util.EXCEP;
 using GenUtil.Util.OO;
-using GenUtil.ValueObject;
 using GenServiceLayer.service;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using PermitUICOutbound.Service;
-using PermitWebApp.Util;
 using Resources;
 using System;
 using System.Collections.Generic;
@@ -21,9 +15,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using OdFeeDllProject.Dll;
 using static GenServiceLayer.service.GenServiceFactory;
-using static OdFeeDllProject.Dll.OdFeeCalculator;
 
 namespace PermitWebApp.UserControl
 {

@@ -7,7 +7,6 @@ using GenUtil.Dto;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitGenUtil.PermitDto.Vo;
 using PermitServiceLayer.Service;
 using Resources;
 

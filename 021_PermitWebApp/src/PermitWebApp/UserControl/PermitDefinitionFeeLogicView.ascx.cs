@@ -9,7 +9,6 @@ using GenUtil.Dto;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 
-using PermitGenUtil.PermitDto.Vo;
 using PermitServiceLayer.Service;
 using PermitWebApp.Permit;
 using Resources;

@@ -1,17 +1,14 @@
 using GenServiceLayer;
 using GenServiceLayer.service;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.IM;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenUtil.Util.Utilities;
 using PermitGenUtil.Util.CustomControls;
 using PermitServiceLayer;
 using PermitServiceLayer.Service;
 using PermitUICOutbound.Service;
-using PermitUICOutbound.Service.IMFactory;
 using System;
 using System.Collections.Generic;
 using System.Linq;

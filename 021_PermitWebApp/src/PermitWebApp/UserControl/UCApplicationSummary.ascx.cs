@@ -5,15 +5,10 @@ using System.Text;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using GenUtil.ClientHistory.Service.ForeignDependency;
-using GenUtil.Dto.Inquiry;
 using GenUtil.Dto.vo;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Data.Adapter;
 using System.Data;
 using System.Data.SqlClient;
-using GenUtil.Service.Layer;
-using GenUtil.Util.WebCntrlGenerator;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 

@@ -13,7 +13,6 @@ using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.vo;
-using GenUtil.Mto.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenServiceLayer.service;
@@ -21,9 +20,7 @@ using GenServiceLayer.Util;
 using PermitGenUtil.Util;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
-using PermitServiceLayer.Service.Outbound;
 using PermitUICOutbound.Service;
-using PermitServiceLayer.Util.Outbound;
 
 namespace PermitWebApp.UserControl
 {
@@ -741,7 +738,7 @@ namespace PermitWebApp.UserControl
             string permitCategory = PermitServiceUtil.getPermitCategory(permitCd);
             if (mcsDocumentRelCparsDtos.Count > 0)
             {
-                ChildSessionContext childSessionContext = GenUtil.Util.UtilSettings.ChildSessionContext;
+                SessionContext childSessionContext = GenUtil.Util.UtilSettings.ChildSessionContext;
                 foreach (McsDocumentRelCparsDto dto in mcsDocumentRelCparsDtos)
                 {
                     McsPermitDefDocDtoVo mcsPermitDefDocDtoVo = new McsPermitDefDocDtoVo();

@@ -1,12 +1,12 @@
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using PermitWebApp.Resources;
 using System;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Resources;
 
 namespace PermitWebApp.UserControl
 {

@@ -1,10 +1,8 @@
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
-using GenUtil.Gui.OO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using Newtonsoft.Json;
-using PermitGenUtil.Gui.OO;
 using PermitGenUtil.Util.CustomControls;
 using System;
 using System.Collections.Generic;
@@ -18,8 +16,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using AjaxControlToolkit;
-using GenUtil.Gui;
-using GenUtil.Util.Gui.OO;
 namespace PermitWebApp.UserControl
 {
     public partial class UCSpecialFieldView : System.Web.UI.UserControl

@@ -19,14 +19,12 @@ using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 
 using PermitGenUtil.Util;
-using PermitGenUtil.Dto;
 
 using GenUtil.Dto;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Enterprise;
 using PermitUICOutbound.Service;
-using GenOutBound.Service;
 
 using service = GenServiceLayer.service;
 

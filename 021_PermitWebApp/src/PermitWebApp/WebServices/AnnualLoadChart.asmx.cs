@@ -155,12 +155,12 @@ namespace PermitWebApp.WebServices
             loadchartTest.VCENbrANReadOnlyF = true;
             loadchartTest.CommercialVehicleF = null;
             bool flag = false;
-            String permitAccountnumber = context.getPermitAccountNo();
+            String permitAccountnumber = context.getPermitAccountNo().ToString();
 
             String permitCode = context.PermitCd;
-            String permitYear = context.PermitCcYy;
-            String permitSupNbr = context.PermitSupSeqNo;
-            String supplementNbr = context.getSupplementNbr();
+            String permitYear = context.PermitCcYy.ToString();
+            String permitSupNbr = context.PermitSupSeqNo.ToString();
+            String supplementNbr = context.getSupplementNbr().ToString();
             // Each stage fills one dropdown and clears every selection below it, because a changed
             // parent makes the child values stale. When a stage reports that the next level can be
             // skipped (flag true), startindex moves forward so the later stages run in the same

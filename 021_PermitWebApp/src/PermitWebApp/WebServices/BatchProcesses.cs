@@ -1,8 +1,6 @@
-using GenServiceLayer.Service;
-using GenUtil.Dto.Permit;
+using GenServiceLayer.service;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Dto.vo;
-using GenUtil.Infrastructure.Settings;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using Newtonsoft.Json;

@@ -1,7 +1,4 @@
-using GenUtil.DataTypeExtensions;
-using GenUtil.Dto.Permit;
 using GenUtil.Dto.vo;
-using GenUtil.Infrastructure.Settings;
 using GenUtil.Util;
 using System.Collections.Generic;
 using System.Web;

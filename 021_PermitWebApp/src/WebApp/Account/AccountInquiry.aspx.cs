@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web.UI.WebControls;
-using GenServiceLayer.ServiceLayer.Interfaces;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitServiceLayer.Service.Interfaces;
 using PermitServiceLayer.Service;
 using PermitUICOutbound.Service;
-using PermitUICOutbound.UICService.Interfaces;
 using WebApp.UserControl;
 using Resources;
 
@@ -162,7 +159,7 @@ namespace WebApp.Account
                     , txtNscNumber.Text.Trim()
                     , txtLegalName.Text.Trim()
                     , ddlAccountStatus.SelectedValue.Trim()
-                    , 1, "ACCOUNT_NBR", SortDirection.Ascending, out count);
+                    , 1, "ACCOUNT_NBR", SortDirection.Ascending, ref count);
                 if (ds.Tables[0].Rows.Count == 0)
                 {
                     pnlGridView.Visible = false;
@@ -350,7 +347,7 @@ namespace WebApp.Account
                 StringUtil.ConvertToInt(txtAccountNbr.Text.Trim()),
                 StringUtil.ConvertToInt(txtCvor.Text.Trim()), txtNscNumber.Text.Trim(), txtLegalName.Text.Trim(),
                 ddlAccountStatus.SelectedValue.Trim(),
-                navigateTo, sortExpr, sortDir, out count);
+                navigateTo, sortExpr, sortDir, ref count);
 
             sender.TotalCount = count;
 

@@ -518,7 +518,7 @@ namespace WebApp.Account
                                                                 true, "ON", appNbr, appStatus, issueLocation, permitNumber,
                                                                 permitStatus, expiryYear, 0, "", startDate, endDate,
                                                                 CurrentIndex, SortExpression, sortDirection, blockSize,
-                                                                out totalCount, screenName, issueFrmDate, issueToDate,-1, (StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan))!=""? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan):0),
+                                                                ref totalCount, screenName, issueFrmDate, issueToDate,-1, (StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan))!=""? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan):0),
                                                                 null, languagePreference, out StartDateWithinRange);
                 if (StartDateWithinRange)
                 {

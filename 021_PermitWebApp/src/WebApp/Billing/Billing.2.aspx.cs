@@ -142,7 +142,7 @@ namespace WebApp.Billing
             // Weekend travel is read from the stored permit, not from the one being edited.
             bool isWeekendTravel = existPermitdto.WeekendTravelF == "Y";
 
-            Dictionary<DateTime, bool> singlePermitDurationDates =  permitService.getSinglePermitDurationDates(StringUtil.ConvertToDateTime(odPermitDto.PermitEffDT), mcsPermitOdowLoadDimDto, number, ref durationDatesFound, true, appErrors, mcsPermitRouteDto.LaneType,context,
+            Dictionary<DateTime, bool> singlePermitDurationDates =  permitService.getSinglePermitDurationDates(StringUtil.ConvertToDateTime(odPermitDto.PermitEffDT), mcsPermitOdowLoadDimDto, number, out durationDatesFound, true, appErrors, mcsPermitRouteDto.LaneType,context,
                 isWeekendTravel);
 
             List<DateTime> dateTimeList = new List<DateTime>();
@@ -277,7 +277,7 @@ namespace WebApp.Billing
 
                 // dateTimeList holds the start dates and dateTimeList2 the matching end dates, one
                 // per trip leg, up to three. Index 0 is assumed to exist.
-                permitService.getSingleTripStartDateEndDateList(singlePermitDurationDates, ref dateTimeList, ref dateTimeList2);
+                permitService.getSingleTripStartDateEndDateList(singlePermitDurationDates, out dateTimeList, out dateTimeList2);
                 txtStartDate1.Text = StringUtil.DateToString(dateTimeList[0]);
                 odPermitDto.PermitEffDT = StringUtil.ConvertToDateTime((object)dateTimeList[0]);
 
@@ -371,7 +371,7 @@ namespace WebApp.Billing
                 List<System.Xml.Linq.XElement> xmlRuleSetCollections = new List<System.Xml.Linq.XElement>();
 
                 SpecialConditionService obj = odowServiceLocator.GetSpecialConditionService();
-                xmlRuleSetCollections.AddRange(obj.GetRulsetCollection(XmlCollectionElement.xml_rules, ExecutionType.Normal));
+                xmlRuleSetCollections.AddRange(obj.GetRulsetCollection(XmlCollectionElement.xml_rules, ExecutionType.Normal, 0));
                 // Only rule sets with reference code WAIVE_FLAG are evaluated. Any one of them
                 // that validates waives every fee.
                 xmlRuleSetCollections = obj.GetRulsetCollectionByRefCode(xmlRuleSetCollections, "WAIVE_FLAG", null).ToList();
@@ -384,7 +384,7 @@ namespace WebApp.Billing
                     GenUtil.Dto.OO.Vo.XMLCondBussinessRuleVO xMLCondBussinessRuleVO = obj.XEelementToXMLCondBussinessRuleVO(item, context);
                     // Validation messages are gathered here but never shown. A failed rule only
                     // leaves the fees as they are.
-                    appMsgErrors.addAppErrors(obj.ValidateXMLCondBussinessRuleVO(xMLCondBussinessRuleVO, parameterVo, ref validatedFlag));
+                    appMsgErrors.addAppErrors(obj.ValidateXMLCondBussinessRuleVO(xMLCondBussinessRuleVO, parameterVo, out validatedFlag));
                     if (validatedFlag)
                     {
                         foreach (var suppFeeDto in lstOfFees)

@@ -10,46 +10,23 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Serialization;
-using WebApp.ControlTag;
-using WebApp.InventoryFactory;
 using AjaxControlToolkit;
 using GenServiceLayer;
-using GenUtil.Dao;
-using GenUtil.Dao.OO;
 using GenUtil.dto;
-using GenUtil.Dto.BOS;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil;
-using PermitPr;
-using PermitPr.OO.VO;
 using PermitServiceLayer.Service;
 using PermitUICOutbound.Service;
 using Resources;
 using GenUtil.Dto.Routing;
-using GenServiceLayer.Service;
-using GenDto.Dto.BOS;
-using GenUtil.Dto.Hauling;
-using PermitUICOutbound.Helper.Vo;
-using OdFeeDllProject.Service;
+using GenServiceLayer.service;
 using PermitServiceLayer;
 using OdFeeDllProject;
-using WebApp.Payment;
-using GenDBFramework.Query;
-using WebApp.Common;
-using System.Json;
-using DB.Dao.Caching;
 
 #region VO using statements
-using GenUtil.Dto.CMV;
-using GenUtil.Vo;
-using AccountingGen.Vo;
-using AccountingGen.Dao;
-using PermitServiceLayer.OO.Service;
-using GenOutBound.Dao.Entities;
-using GenOutBound.Service;
 
 #endregion VO using statements
 
@@ -319,7 +296,7 @@ namespace WebApp.Billing
                 // superLoadAutoIssuance is passed by ref. When it comes back true, the assignment
                 // category below becomes the superload one.
                 odowServiceLocator.GetSpecialConditionService().validateForwardXML(Errors, appErrorsForwardToHO, appErrorsForwardToIssuer,
-                  context, permitRuleParamVos, oDsupplementDto, ref superLoadAutoIssuance, mcsWorkQueueReasonsDtos,false, prevPermitRuleParamVos, prevsupplement, prevPermitDto);
+                  context, permitRuleParamVos, oDsupplementDto, out superLoadAutoIssuance, mcsWorkQueueReasonsDtos,false, prevPermitRuleParamVos, prevsupplement, prevPermitDto);
             }
 
 

@@ -13,9 +13,7 @@ using GenUtil.Dto.Routing;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
-using PermitGenUtil.Util.OO;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.Service.PermitProcess;
 using PermitWebApp.UserControl;
 using WebApp.UserControl;
 
@@ -146,7 +144,7 @@ namespace WebApp.Billing
                     paramList.Add(new PermitRuleParamVo { ParamName = "ETR_407_F", ParamValue = etr407F, DataType = "TEXT" });
 
                     var errorOccured = false;
-                    odowServiceLocator.GetSpecialConditionService().ValidateXMLGenericBussinessRuleVO(tsbr, paramList, ref errorOccured);
+                    odowServiceLocator.GetSpecialConditionService().ValidateXMLGenericBussinessRuleVO(tsbr, paramList, out errorOccured);
                     // When the rule reports an error, the LTOAP document is forced mandatory,
                     // which feeds the mandatory-document filter below. The same flag is set
                     // whether or not docCodeListInxml holds LTOAP, so the outcome is identical in

@@ -5,7 +5,7 @@ using GenUtil.Util.OO;
 using GenUtil.Dto.Phoenix;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using GenServiceLayer.util;
+using GenServiceLayer.Util;
 using GenServiceLayer.Util;
 using GenUtil.Dto.OO;
 using GenUtil.Dto;
@@ -15,17 +15,10 @@ using PermitServiceLayer.Service;
 using PermitGenUtil.presentation;
 using GenServiceLayer.service;
 using System.Data;
-using PermitGenUtil.util.OO;
 using System.Collections.Generic;
 using GenUtil.Dto.OO.Vo;
 using System.Linq;
-using PermitServiceLayer.Service.OO;
-using PermitGenUtil.util;
-using PermitWebApp.Base.OO;
-using PermitServiceLayer.question;
-using PermitServiceLayer.question.answer;
-using PermitServiceLayer.question.qvalidation;
-using PermitWebApp.common;
+using PermitGenUtil.Util;
 using System.Transactions;
 
 namespace WebApp.Billing

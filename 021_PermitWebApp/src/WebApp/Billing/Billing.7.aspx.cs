@@ -9,8 +9,6 @@ using System.Web.UI.WebControls;
 using System.Xml.Linq;
 using System.Data.Common;
 using PermitServiceLayer;
-using PermitServiceLayer.Front.PermitCredential;
-using PermitServiceLayer.DAO.OO.Entity;
 using GenUtil;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
@@ -21,9 +19,7 @@ using GenUtil.Util.OO;
 using GenServiceLayer.service;
 using GenUtil.dto;
 using GenServiceLayer.Util;
-using GenServiceLayer.Util.Enterprise;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.DAO.OO;
 using PermitGenUtil.Util;
 
 namespace WebApp.Billing
@@ -531,7 +527,7 @@ namespace WebApp.Billing
             {
                 bool isAlreadyValidate = false;
                 XMLEditBusinessRuleVO xmlEditBusinessRuleVO = specialConditionService.XEelementToXMLEditBusinessRuleVO(currentRuleSet, context);
-                appErrorsHardStop.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, staticpermitRuleParamVoList, ref isAlreadyValidate));
+                appErrorsHardStop.addAppErrors(specialConditionService.ValidateXMLEditBusinessRuleVO(xmlEditBusinessRuleVO, staticpermitRuleParamVoList, out isAlreadyValidate));
                 // Only a rule set flagged as already validated produces a message here, chosen by
                 // its action list in the order HS, WR, FH, FI.
                 if (isAlreadyValidate)
@@ -637,7 +633,7 @@ namespace WebApp.Billing
                 DateTime duration = DateTime.MinValue;
                 // The rule function named by RULE_FUNCTION works out the end date into duration.
                 // That date is written to the page only if no errors were returned.
-                appErrors.addAppErrors(specialConditionService.ValidatePermitDynamicCodeDateTime(permitCd, permitSeqNbr, null, null, cdpermitDef.PropertyValue, permitRuleParamVoList, ref duration));
+                appErrors.addAppErrors(specialConditionService.ValidatePermitDynamicCodeDateTime(permitCd, permitSeqNbr, null, null, cdpermitDef.PropertyValue, permitRuleParamVoList, out duration));
                 if (SetValidateMessage(appErrors))
                 {
                     this.txtEndDate.Text = StringUtil.DateToString(duration);

@@ -10,7 +10,7 @@ namespace WebApp.Billing
     /// <summary>
     /// Billing page.
     /// </summary>
-    public partial class Billing : GenUtil.Util.BranelorPage
+    public partial class Billing : GenUtil.Util.McsPage
     {
         public string helpDic;
 

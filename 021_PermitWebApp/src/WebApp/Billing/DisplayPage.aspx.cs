@@ -4,11 +4,8 @@ using System.Net;
 using GenServiceLayer.Util;
 using GenUtil.Util;
 using GenUtil.Util.OO;
-using PermitGenUtil.OO.Util;
 using PermitServiceLayer.Util;
-using GenUtil.Util.Permit;
 using PermitServiceLayer.Util.framework;
-using PermitServiceLayer.Service.OO;
 
 namespace WebApp.Billing
 {

@@ -17,7 +17,6 @@ namespace WebApp.Billing
     using GenUtil.dto;
     using GenUtil.Util;
     using GenUtil.Util.OO;
-    using GenUtil.Dto.Taxation;
     using GenUtil.Dto.OO;
     using PermitServiceLayer.Util;
     using GenUtil.Dto.OO.Vo;
@@ -27,8 +26,6 @@ namespace WebApp.Billing
 
     using Text = Resources.Text;
 
-    using PermitGenUtil.Report;
-    using GenUtil.Exceptions;
 
     public partial class Billing : McsPage
     {

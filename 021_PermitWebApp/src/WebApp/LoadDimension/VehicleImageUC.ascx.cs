@@ -1,9 +1,6 @@
 using System;
 using System.Web.UI.WebControls;
 using GenUtil.Util;
-using PermitServiceLayer.DataModel.domain;
-using GenXMLFD;
-using GenApp;
 
 namespace WebApp.LoadDimension
 {

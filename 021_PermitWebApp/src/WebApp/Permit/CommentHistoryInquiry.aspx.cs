@@ -11,10 +11,7 @@ using PermitServiceLayer.Service;
 using PermitGenUtil.Util;
 using GenServiceLayer.service;
 using GenUtil.Dto;
-using PermitUICOutbound.OO;
 using PermitUICOutbound.Service;
-using PermitOutBound.OO;
-using GenOutBound.OO;
 
 namespace WebApp.Permit
 {

@@ -13,15 +13,10 @@ using GenUtil.Util;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.LCS;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.Permit;
-using GenUtil.ExceptionHandling;
 using GenUtil.Dto.OO;
 using PermitServiceLayer.Service;
-using GenServiceLayer.service.odowservice;
 using PermitServiceLayer.Util;
 using GenUtil.Util.OO;
-using GenUtil.Services.OO;
-using GenUtil.Util.Misc;
 using PermitUICOutbound.Service;
 using GenOutBound.VELLENO.service;
 using GenServiceLayer.service;
@@ -400,7 +395,7 @@ namespace WebApp.Permit
                         //validation for rin coveind ind must be cvor and rinpar for reg not be zero
                         if (StringUtil.equalsIgnoreCase(entClientDto.RinCoveInd, Constants.RinCvorInd.CVOR) && entClientDto.ParentRin != 0)
                         {
-                            LcsRegDto lcsRegDto = VELLENOServiceFactory.getVELLENOService().getRegistrantInfo(entClientDto.ParentRin, null, appErrors);
+                            LcsRegDto lcsRegDto = VELLENOServiceFactory.getVELLENOService().getRegistrantInfo(entClientDto.ParentRin, null, appErrors, Constants.MessageType.EROORMESSAGE);
                             if (lcsRegDto != null && !VELLENOServiceFactory.getVELLENOService().checkingwithLcssystemForBusinessName(entClientDto, lcsRegDto))
                             {
                                 appErrors.addAppError(GenUtil.Util.UtilSettings.ApplicationMessages("GEN4033", new string[] { entClientDto.bussClient.BussName, lcsRegDto.Name }));
@@ -575,7 +570,7 @@ namespace WebApp.Permit
 
                 if (StringUtil.equalsIgnoreCase(entClientDtoTemp.RinCoveInd, Constants.RinCvorInd.CVOR) && entClientDtoTemp.ParentRin != 0)
                 {
-                    LcsRegDto lcsRegDto = VELLENOServiceFactory.getVELLENOService().getRegistrantInfo(entClientDtoTemp.ParentRin, null, appErrors);
+                    LcsRegDto lcsRegDto = VELLENOServiceFactory.getVELLENOService().getRegistrantInfo(entClientDtoTemp.ParentRin, null, appErrors, Constants.MessageType.EROORMESSAGE);
                     if (lcsRegDto != null && !VELLENOServiceFactory.getVELLENOService().checkingwithLcssystemForBusinessName(entClientDtoTemp, lcsRegDto))
                     {
                         appErrors.addAppError(GenUtil.Util.UtilSettings.ApplicationMessages("GEN4033", new string[] { entClientDtoTemp.bussClient.BussName, lcsRegDto.Name }));

@@ -6,8 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using WebApp.UserControl;
-using PermitOutBound.OO;
-using GenOutBound.OO;
 using System.Text;
 using GenServiceLayer.Util;
 using PermitGenUtil.Util;

@@ -13,7 +13,6 @@ using PermitGenUtil.Util;
 using GenServiceLayer.service;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Util.OO;
-using GenServiceLayer.service.Enterprise;
 
 
 #endregion

@@ -9,12 +9,10 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.IO;
-using GenServiceLayer.Jdbc;
 using GenServiceLayer.service;
-using GenServiceLayer.Service;
+using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
-using GenUtil.Dto.Leg;
 using GenUtil.Dto.OO;
 using GenUtil.Permit.Dto;
 using GenUtil.Util;
@@ -163,7 +161,7 @@ namespace WebApp.Reprint
 
                 // This fetches page 1 sorted by application number, newest first. reprintFlg set
                 // by the service blocks the result with message GEN4128.
-                dsPermit = odowServiceLocator.getPermitService().getDSForReprintPermit(StringUtil.ConvertToInt(txtAccountNbr.Text.Trim()), permityear, ddlPermitVCEType.SelectedValue.Trim(), txtPermitNo.Text.Trim(), -1, txtLegalName.Text.Trim(), (DateTime)IssueDate, permitCd, 1, "APPLICATION_NBR", SortDirection.Descending, out totalCount, 0, out reprintFlg);
+                dsPermit = odowServiceLocator.getPermitService().getDSForReprintPermit(StringUtil.ConvertToInt(txtAccountNbr.Text.Trim()), permityear, ddlPermitVCEType.SelectedValue.Trim(), txtPermitNo.Text.Trim(), -1, txtLegalName.Text.Trim(), (DateTime)IssueDate, permitCd, 1, "APPLICATION_NBR", SortDirection.Descending, ref totalCount, 0, out reprintFlg);
                 if (reprintFlg)
                 {
                     custValReprint.IsValid = false;
@@ -246,7 +244,7 @@ namespace WebApp.Reprint
                 bool reprintFlg = false;
                 // The search is rerun with the current inputs rather than relying on the grid, so
                 // the rows and keys come from fresh data.
-                ds = odowServiceLocator.getPermitService().getDSForReprintPermit(accountNbr, permityear, ddlPermitVCEType.SelectedValue.Trim(), txtPermitNo.Text.Trim(), supNbr, txtLegalName.Text.Trim(), (DateTime)IssueDate, permitCd, 1, "APPLICATION_NBR", SortDirection.Descending, out totalPage, 0, out reprintFlg);
+                ds = odowServiceLocator.getPermitService().getDSForReprintPermit(accountNbr, permityear, ddlPermitVCEType.SelectedValue.Trim(), txtPermitNo.Text.Trim(), supNbr, txtLegalName.Text.Trim(), (DateTime)IssueDate, permitCd, 1, "APPLICATION_NBR", SortDirection.Descending, ref totalPage, 0, out reprintFlg);
                 if (reprintFlg)
                 {
                     custValReprint.IsValid = false;
@@ -422,26 +420,26 @@ namespace WebApp.Reprint
                         // an amendment.
                         if (!StringUtil.equalsIgnoreCaseOr(sessionContext.PermitCategory, ODOWConstants.PermitCategory.VCE) && StringUtil.equalsIgnoreCase(supTypeIndVCE, ODOWConstants.PermitSupplementType.AMEND_PERMIT))
                         {
-                            crt2Name = permitReport.generateAmendmentReport(sessionContext, out totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
+                            crt2Name = permitReport.generateAmendmentReport(sessionContext, ref totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
                         }
                         else if (StringUtil.equalsIgnoreCaseOr(PermitCategory.Trim(), ODOWConstants.PermitCategory.VCE))
                         {
-                            crt2Name = permitReport.generateVCEReport(sessionContext, out totalPageCount, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
+                            crt2Name = permitReport.generateVCEReport(sessionContext, ref totalPageCount, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
                         }
                         else if (StringUtil.equalsIgnoreCaseOr(PermitCategory.Trim(), ODOWConstants.PermitCategory.ANNUAL, ODOWConstants.PermitCategory.SINGLE, ODOWConstants.PermitCategory.PROJECT)
                             || (sessionContext.PermitCategory.Equals(ODOWConstants.PermitCategory.CERTIFICATE) && ODOWSettings.SingleTripBatchCertificates.Split(',').Contains(sessionContext.PermitCd)))
                         {
-                            crt2Name = permitReport.generatePermitReport(sessionContext, out totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
+                            crt2Name = permitReport.generatePermitReport(sessionContext, ref totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
                         }
                         else if (StringUtil.equalsIgnoreCaseOr(PermitCategory.Trim(), ODOWConstants.PermitCategory.SVC))
                         {
                             // generateSVCReport replaces appErrors through its out parameter, so
                             // errors gathered earlier in this method are discarded at this point.
-                            crt2Name = permitReport.generateSVCReport(sessionContext, out totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim(), out appErrors);
+                            crt2Name = permitReport.generateSVCReport(sessionContext, ref totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim(), ref appErrors);
                         }
                         else if (StringUtil.equalsIgnoreCaseOr(PermitCategory.Trim(), ODOWConstants.PermitCategory.CERTIFICATE))
                         {
-                            crt2Name = permitReport.generateCertificateReport(sessionContext, out totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
+                            crt2Name = permitReport.generateCertificateReport(sessionContext, ref totalPageCount, isOriginal, isHIJPermit, ddlElecDevType.SelectedValue, txtFaxNbr.Text.Trim());
                         }
 
                         oominsert = new McsOoCredAssignDto();
@@ -1246,7 +1244,7 @@ namespace WebApp.Reprint
             }
             else
             {
-                dsPermit = odowServiceLocator.getPermitService().getDSForReprintPermit(StringUtil.ConvertToInt(txtAccountNbr.Text.Trim()), permityear, ddlPermitVCEType.SelectedValue.Trim(), txtPermitNo.Text.Trim(), -1, txtLegalName.Text.Trim(), (DateTime)IssueDate, permitCd, navigateTo, sortExpression, sortDirection, out totalCount, 0, out reprintFlg);
+                dsPermit = odowServiceLocator.getPermitService().getDSForReprintPermit(StringUtil.ConvertToInt(txtAccountNbr.Text.Trim()), permityear, ddlPermitVCEType.SelectedValue.Trim(), txtPermitNo.Text.Trim(), -1, txtLegalName.Text.Trim(), (DateTime)IssueDate, permitCd, navigateTo, sortExpression, sortDirection, ref totalCount, 0, out reprintFlg);
                 sender.TotalCount = totalCount;
                 if (reprintFlg)
                 {

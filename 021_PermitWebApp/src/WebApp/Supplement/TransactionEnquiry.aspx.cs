@@ -8,9 +8,8 @@ using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO;
 using GenUtil.Util;
-using GenUtil.Util.Constants;
+using static GenUtil.Util.Constants;
 using GenUtil.Util.OO;
-using PermitServiceLayer.Dto;
 using PermitServiceLayer.Util;
 using PermitUICOutbound.Service;
 using Resources;
@@ -623,7 +622,7 @@ namespace WebApp.Supplement
                     0, txnType, startDt, endDt, CurrentIndex,
                     SortExpression, sortDirection, BlockSize, ref totalCount, strFunc, startIssDate, endIssDate, invoiceNo,
                     StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ?
-                    Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, null, LangPref, ref OutboundErrors);
+                    Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, null, LangPref, out OutboundErrors);
             }
             // Outbound errors are reported through the validator even when rows were returned. The
             // callers then skip binding.

@@ -9,7 +9,6 @@ using Resources;
 
 using GenUtil.Util.OO;
 using PermitServiceLayer.Service;
-using GenUtil.Exceptions;
 using GenUtil.Util;
 using System.ComponentModel;
 using GenUtil.Dto.vo;

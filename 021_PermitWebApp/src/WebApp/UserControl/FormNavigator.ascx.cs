@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using GenUtil.Util;
-using GenServiceLayer.CommonServices;
 using GenUtil.Util.OO;
 
 namespace WebApp.UserControl

@@ -1,6 +1,5 @@
 using GenServiceLayer;
 using GenUtil.Util;
-using GenUtil.Util.LL;
 using GenUtil.Util.OO;
 using System;
 using System.Data;

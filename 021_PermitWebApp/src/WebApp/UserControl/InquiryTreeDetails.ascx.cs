@@ -307,7 +307,7 @@ namespace WebApp.UserControl
                 // row with the previous one, which relies on equal years being next to each other.
                 foreach (DataRow dr in odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, PermitCode, inquiryType, isCertPMOnly, jurisdication, 0,
                         string.Empty, string.Empty, string.Empty, accountName, StringUtil.ConvertToInt(Year), (short)0, string.Empty, string.Empty, string.Empty, startIndex,
-                        "PERMIT_CCYY", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY",LanPref, ref addSelYearTxn).Tables[0].Rows)
+                        "PERMIT_CCYY", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY",LanPref, out addSelYearTxn).Tables[0].Rows)
                 {
                     if (permitStr != dr["PERMIT_CCYY"].ToString().Trim())
                     {
@@ -334,7 +334,7 @@ namespace WebApp.UserControl
                 // enough to show each code once.
                 foreach (DataRow dr in odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, PermitCode, inquiryType, isCertPMOnly, jurisdication, StringUtil.ConvertToInt(ApplicationNbr),
                         string.Empty, string.Empty, string.Empty, accountName, StringUtil.ConvertToInt(Year), (short)0, string.Empty, string.Empty, string.Empty, startIndex,
-                        "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD",LanPref, ref addSelYearTxn).Tables[0].Rows)
+                        "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD",LanPref, out addSelYearTxn).Tables[0].Rows)
                 {
                     if (permitStr != dr["PERMIT_CD"].ToString().Trim())
                     {
@@ -381,7 +381,7 @@ namespace WebApp.UserControl
                 Count = -1;
                 foreach (DataRow dr in odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, PermitCode, inquiryType, isCertPMOnly, jurisdication, StringUtil.ConvertToInt(ApplicationNbr),
                       string.Empty, string.Empty, string.Empty, accountName, StringUtil.ConvertToInt(Year), (short)0, string.Empty, string.Empty, string.Empty, startIndex,
-                    applicationNbr, SortDirection.Ascending, count, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,null,LanPref, ref addSelYearTxn).Tables[0].Rows)
+                    applicationNbr, SortDirection.Ascending, count, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,null,LanPref, out addSelYearTxn).Tables[0].Rows)
                 {
                     TreeNode childNode = new TreeNode();
 
@@ -681,7 +681,7 @@ namespace WebApp.UserControl
                 // that codes next to each other can be de-duplicated.
                 foreach (DataRow dr in odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, string.Empty, inquiryType, isCertPMOnly, jurisdication, 0,
                         string.Empty, string.Empty, string.Empty, accountName, StringUtil.ConvertToInt(Year), (short)0, string.Empty, string.Empty, string.Empty, startIndex,
-                        "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,"ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD",LanPref, ref addSelYearTxn).Tables[0].Rows)
+                        "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,"ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD",LanPref, out addSelYearTxn).Tables[0].Rows)
                 {
 
                     if (permitStr != dr["PERMIT_CD"].ToString().Trim())
@@ -720,7 +720,7 @@ namespace WebApp.UserControl
                     // The year is passed as 0, so one VCE code is listed across all years.
                     foreach (DataRow dr in odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, PermitCode, inquiryType, isCertPMOnly, jurisdication, 0,
                      string.Empty, string.Empty, string.Empty, accountName, 0, (short)0, string.Empty, string.Empty, string.Empty, startIndex,
-                    applicationNbr, SortDirection.Ascending, count, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,null,LanPref, ref addSelYearTxn).Tables[0].Rows)
+                    applicationNbr, SortDirection.Ascending, count, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,null,LanPref, out addSelYearTxn).Tables[0].Rows)
                     {
                         TreeNode childNode = new TreeNode();
 
@@ -1148,7 +1148,7 @@ namespace WebApp.UserControl
                 // below use BaseJuris.
                 foreach (DataRow dr in odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, PermitCd, inquiryType, isCertPMOnly, "ON", 0,
                         string.Empty, string.Empty, string.Empty, accountName, 0, (short)0, string.Empty, string.Empty, string.Empty, 1,
-                        "PERMIT_CCYY", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY",LanPref, ref addSelYearTxn).Tables[0].Rows)
+                        "PERMIT_CCYY", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY",LanPref, out addSelYearTxn).Tables[0].Rows)
                 {
                   
                     if (YearStr!= dr["PERMIT_CCYY"].ToString().Trim())
@@ -1179,7 +1179,7 @@ namespace WebApp.UserControl
                         {
                             permitds= odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, string.Empty, inquiryType, isCertPMOnly, jurisdication, 0,
                                  string.Empty, string.Empty, string.Empty, accountName, Convert.ToInt16(dr["PERMIT_CCYY"].ToString()), (short)0, string.Empty, string.Empty, string.Empty, 1,
-                              "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty, -1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD", LanPref, ref addSelYearTxn);
+                              "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty, -1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, "ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD", LanPref, out addSelYearTxn);
                             foreach (DataRow z in permitds.Tables[0].Rows)
                             {
                                     // permitStr is not reset between years, so a code that is the
@@ -1214,7 +1214,7 @@ namespace WebApp.UserControl
                                             // "rnum" column.
                                             permitds = odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, z["PERMIT_CD"].ToString().Trim(), inquiryType, isCertPMOnly, jurisdication, 0,
                                               string.Empty, string.Empty, string.Empty, accountName, Convert.ToInt16(dr["PERMIT_CCYY"].ToString()), (short)0, string.Empty, string.Empty, string.Empty, 1,
-                                             applicationNbr, SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty, -1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, null, LanPref, ref addSelYearTxn);
+                                             applicationNbr, SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty, -1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, null, LanPref, out addSelYearTxn);
 
                                             // Field<long> and Field<Int32> must match the table's
                                             // column types, or the cast throws.
@@ -1551,7 +1551,7 @@ namespace WebApp.UserControl
                 // are next to each other.
                 permitds = odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, string.Empty, inquiryType, isCertPMOnly, jurisdication, 0,
                                  string.Empty, string.Empty, string.Empty, accountName, 0, (short)0, string.Empty, string.Empty, string.Empty, 1,
-                              "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,"ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD",LanPref, ref addSelYearTxn);
+                              "PERMIT_CD", SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty,-1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0,"ACCOUNT_NBR,PERMIT_CCYY,PERMIT_CD",LanPref, out addSelYearTxn);
 
                 foreach (DataRow dr in permitds.Tables[0].Rows)
                 {
@@ -1584,7 +1584,7 @@ namespace WebApp.UserControl
                             // as 0. The page of ten is cut out in memory.
                             permitds = odowServiceLocator.getPermitService().getPermitDtoListForSearch(StringUtil.ConvertToInt(accNbr), 0, "", string.Empty, permitStr.Trim(), inquiryType, isCertPMOnly, jurisdication, 0,
                                  string.Empty, string.Empty, string.Empty, accountName, 0, (short)0, string.Empty, string.Empty, string.Empty, 1,
-                              applicationNbr, SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty, -1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, null, LanPref, ref addSelYearTxn1);
+                              applicationNbr, SortDirection.Ascending, Int32.MaxValue, ref Count, inquirytype, string.Empty, string.Empty, -1, StringUtil.trimToEmpty(StringUtil.numberToString(UtilSettings.SessionContext.SrvcProviderCan)) != "" ? Convert.ToInt32(UtilSettings.SessionContext.SrvcProviderCan) : 0, null, LanPref, out addSelYearTxn1);
 
                             System.Data.EnumerableRowCollection<System.Data.DataRow> dr2 =
            System.Data.DataTableExtensions.AsEnumerable(permitds.Tables[0])

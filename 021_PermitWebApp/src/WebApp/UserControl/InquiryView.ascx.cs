@@ -15,7 +15,6 @@ using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using WebApp.Util;
 
 namespace WebApp.UserControl
 {

@@ -1,5 +1,3 @@
-using PermitServiceLayer.Dto.OO;
-using PermitServiceLayer.Facade.OO;
 using PermitServiceLayer.Service;
 using System;
 using System.ComponentModel;

@@ -1,6 +1,4 @@
 using AjaxControlToolkit;
-using GenServiceLayer.Service.odoh;
-using GenServiceLayer.Service.odos;
 using GenServiceLayer.Util;
 using GenUtil;
 using GenUtil.Dto.OO;

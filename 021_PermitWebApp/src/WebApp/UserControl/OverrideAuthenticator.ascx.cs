@@ -1,6 +1,5 @@
 using PermitServiceLayer.Util;
-using GenServiceLayer.Service;
-using GenServiceLayer.Service.Enterprise;
+using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Util;

@@ -9,8 +9,6 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitServiceLayer.Service;
 using GenUtil.Dto.OO;
-using GenUtil.Common.PermitApp;
-using GenUtil.IControl;
 
 namespace WebApp.UserControl
 {

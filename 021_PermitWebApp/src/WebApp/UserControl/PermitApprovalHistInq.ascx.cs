@@ -121,7 +121,7 @@ namespace WebApp.UserControl
         {
             int BlockSize1 = ODOWSettings.BlockSize;
             return odowServiceLocator.getODWorkQueueHistService().getDsWorkQueueHistForInquiry(CurrentIndex, BlockSize1,
-                SortExpression, sortDirection, out totalCount, queueid);
+                SortExpression, sortDirection, ref totalCount, queueid);
         }
         #endregion
 
@@ -156,7 +156,7 @@ namespace WebApp.UserControl
         {
             int BlockSize1 = ODOWSettings.BlockSize;
             return odowServiceLocator.getMcsWorkQueueAssignService().GetMscWorkQueueAssignHistoryDs(CurrentIndex, BlockSize1,
-                SortExpression, sortDirection, out totalCount, queueid);
+                SortExpression, sortDirection, ref totalCount, queueid);
         }
         #endregion
         #region GRIDVIEW SORTING EVENT

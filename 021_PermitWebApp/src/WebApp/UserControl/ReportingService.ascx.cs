@@ -12,7 +12,6 @@ using GenUtil.Dto.Enterprise;
 using GenUtil.Util;
 using PermitUICOutbound.Service;
 using GenServiceLayer.Util;
-using GenUtil.Dto.OO.Vo.Packet;
 
 
 namespace WebApp.UserControl

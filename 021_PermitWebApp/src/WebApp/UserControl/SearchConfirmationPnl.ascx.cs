@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GenUtil.Util.Enterprise;
 using GenServiceLayer.service;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
@@ -17,7 +16,6 @@ using GenUtil.Util.OO;
 using PermitUICOutbound.Service;
 using PermitGenUtil.Util;
 using PermitServiceLayer.Service;
-using PermitServiceLayer.Service.odowServiceFactory;
 using GenUtil.Dto.OO;
 
 namespace WebApp.UserControl
@@ -39,7 +37,7 @@ namespace WebApp.UserControl
         /// <param name="Uid"></param>
         public void AccHist_Inquiry_details(int accountno, int Uid)
         {
-            String newBack = ODOWSettings.ChildSessionContext;
+            SessionContext newBack = ODOWSettings.ChildSessionContext;
             ODAccountHistDto accountHistDto = null;
             // Fetches the account as it stood for the given history UID; the rest of the page is
             // built from this record.

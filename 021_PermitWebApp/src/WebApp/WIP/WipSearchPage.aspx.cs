@@ -7,6 +7,7 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using PermitGenUtil.Util;
 using PermitServiceLayer;
+using Service = PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using System;
 using System.Data;

@@ -22,8 +22,8 @@ namespace PermitWebApp.Controllers.Api
     {
         private static readonly AppLogger _logger = new AppLogger(typeof(ApplicationStatusController));
         private static readonly ApplicationStatusQueryService _applicationStatusQueryService =
-            prinerenServiceLocator.getApplicationStatusQueryService();
-        private static readonly UicMasterService _uicMasterService = prinerenServiceLocator.getUicMasterService();
+            odowServiceLocator.getApplicationStatusQueryService();
+        private static readonly UicMasterService _uicMasterService = odowServiceLocator.getUicMasterService();
 
         private static readonly string[] SupportedApiVersions = { "1" };
 
