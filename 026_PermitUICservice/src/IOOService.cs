@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
-using BusinessObjects;
 using GenUtil.Dto;
 using GenUtil.Dto.Enterprise;
 using GenUtil.Dto.OO;

@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using BusinessObjects;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;

@@ -12,16 +12,10 @@ using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenServiceLayer.Util;
 using System.Transactions;
-using Common.Util;
 using PermitDataLayer.Dao;
 using GenUtil;
 using PermitServiceLayer.Util;
-using GenUtil.Dto.OO.Vo.Popup;
 using GenServiceLayer.service;
-using GenServiceLayer.service.driver;
-using GenServiceLayer.service.common;
-using GenServiceLayer.constant;
-using GenUtil.Dto.driver.Vo;
 
 
 namespace PermitUIC.service.Impl

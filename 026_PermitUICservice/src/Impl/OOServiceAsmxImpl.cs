@@ -1,16 +1,14 @@
-using GenServiceLayer.service.driver;
-using GenServiceLayer.service.refData;
 using GenServiceLayer.Util;
 using GenUtil;
-using GenUtil.Dto.driver.Vo;
 using GenUtil.Dto.OO;
+using GenUtil.Dto.OO.Vo;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Util;
 using GenUtil.Util.OO;
 
 using PermitDataLayer.Dao;
-using PermitServiceLayer.service;
+using PermitServiceLayer.Service;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 using System;
@@ -61,7 +59,7 @@ namespace PermitUIC.service.Impl
                 short SupplementNbr = sessionContext.SupplementNbr;
                 using (var scope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions() { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted, Timeout = new TimeSpan(0, ODOWSettings.TransactionTimeout, 0) }))
                 {
-                    odowServiceLocator.getMcsPermitRouteService().insertRoute(mcsPermitRouteDto, sessionContext, out maxRouteUid, out maxRtSeqNbr,out IsSauted);
+                    odowServiceLocator.getMcsPermitRouteService().insertRoute(mcsPermitRouteDto, sessionContext, ref maxRouteUid, ref maxRtSeqNbr,ref IsSauted);
                     //update permit ranges for single trip
                     if (StringUtil.equalsIgnoreCase(sessionContext.PermitCategory, ODOWConstants.PermitCategory.SINGLE))
                     {
@@ -232,7 +230,7 @@ namespace PermitUIC.service.Impl
             }
             else
             {               
-                odPermitService.getSingleTripStartDateEndDateList(singlePermitDurationMap, ref startdates, ref enddates);
+                odPermitService.getSingleTripStartDateEndDateList(singlePermitDurationMap, out startdates, out enddates);
             }
             for (int index = 0; index < startdates.Count; index++)
             {             

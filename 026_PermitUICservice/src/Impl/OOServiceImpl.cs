@@ -10,19 +10,14 @@ using GenUtil.Util;
 using GenUtil.Util.OO;
 using GenServiceLayer.Util;
 using GenUtil.Dto;
-using GenUtil.Dto.Exceptions;
-using GenUtil.Dto.Base;
 using GenUtil.Dto.Phoenix;
 using PermitDataLayer.Dao;
 using GenUtil.Dto.OO;
-using GenUtil.Dto.imaging.vo;
 using GenUtil.Dto.vo;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Dto.Enterprise;
-using GenUtil.Dto.SapData;
 using GenUtil.Dto.Routing;
 using PermitServiceLayer.Service;
-using GenUtil.Dto.SpecialConditions.vo;
 using GenUtil.Dto.OO.Vo;
 using PermitServiceLayer.Util;
 
@@ -1145,7 +1140,7 @@ namespace PermitUIC.service.Impl
    
             var permitDto =permitService.getPermitDto(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, context.PermitMm);
             var isWeekending = (permitDto.WeekendTravelF == "Y" ? true : false);
-            Dictionary<DateTime, bool> isSingleTrip = permitService.getSinglePermitDurationDates(startdate, newLoadDim, maxDim, ref leapYearsingletrip, true, apperrors, mcsPermitRouteDto.LaneType, context, isWeekending);
+            Dictionary<DateTime, bool> isSingleTrip = permitService.getSinglePermitDurationDates(startdate, newLoadDim, maxDim, out leapYearsingletrip, true, apperrors, mcsPermitRouteDto.LaneType, context, isWeekending);
 
             if (AppUtil.extractErrors(apperrors) != null)
             {
@@ -1154,7 +1149,7 @@ namespace PermitUIC.service.Impl
 
             }
             else
-                permitService.getSingleTripStartDateEndDateList(isSingleTrip, ref validStart, ref validEnd);
+                permitService.getSingleTripStartDateEndDateList(isSingleTrip, out validStart, out validEnd);
             for (int i = 0; i < validStart.Count; i++)
                 validStart[i] = DateTime.SpecifyKind(validStart[i], DateTimeKind.Utc);
             for (int i = 0; i < validEnd.Count; i++)

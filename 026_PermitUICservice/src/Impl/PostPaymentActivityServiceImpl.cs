@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
-using PermitServiceLayer.Exceptions;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
 

@@ -10,11 +10,8 @@ using GenUtil.Dto.Routing;
 using GenUtil.Util;
 using GenUtil.Dto.Routing.VO;
 using PermitDataLayer.Dao;
-using PermitServiceLayer.Exceptions;
 using PermitServiceLayer.Service;
 using PermitServiceLayer.Util;
-using PermitUIC.UserSession;
-using PermitDataLayer.Util;
 
 namespace PermitUIC.service.Impl
 {
