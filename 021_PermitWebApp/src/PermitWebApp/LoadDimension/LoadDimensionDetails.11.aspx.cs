@@ -7,15 +7,25 @@ using System.Web.UI.WebControls;
 using GenServiceLayer.service;
 using GenUtil.Dto;
 using GenUtil.Dto.OO.Vo;
+using GenUtil.Dto.PY;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
 using GenUtil.Util.OO;
+using PermitServiceLayer.Vo;
 using PermitServiceLayer.Util;
 using GenServiceLayer.Util;
 using GenUtil;
 using Resources;
+using GenUtil.Util.PT;
+using GenUtil.Util.ENT;
+using GenServiceLayer.Util.Workflow;
 using GenUtil.Dto.Enterprise;
+using GenUtil.Dto.AN;
+using GenUtil.Util.AN;
 using System.Web.UI.HtmlControls;
+using GenServiceLayer.service.factory;
+using GenServiceLayer.service.impl.AN;
+using PermitWebApp.ICL_Reports;
 using PermitUICOutbound;
 using GenOutBound;
 
@@ -23,8 +33,6 @@ namespace PermitWebApp.LoadDimension
 {
     public partial class LoadDimensionDetails : McsPage
     {
-        private static AppLogger logger = new AppLogger(typeof(LoadDimensionDetails));
-
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -53,7 +61,7 @@ namespace PermitWebApp.LoadDimension
         {
             // The true flag is passed straight through to the code table service; the status list
             // is rebuilt from the LDSTAT code table each time.
-            List<ListItem> listItems = GenServiceFactory.getCodeTableService().getCodeTableListItems("LDSTAT");
+            List<ListItem> listItems = GenServiceFactory.getCodeTableService().getCodeTableListItems("LDSTAT", true);
             ddlStatus.Items.Clear();
             ddlStatus.Items.AddRange(listItems.ToArray());
             
@@ -97,6 +105,22 @@ namespace PermitWebApp.LoadDimension
                 args.IsValid = false;
             }
         }
+        /// <summary>
+        /// Returns false and pushes all collected text into the page validator when any error or
+        /// message exists; it never clears an earlier failure.
+        /// </summary>
+        private bool SetValidateMessage(AppErrors appErrors)
+        {
+            bool ret = true;
+            if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+            {
+                ret = false;
+                CustomValidator.IsValid = false;
+                CustomValidator.ErrorMessage = AppUtil.extractString(appErrors);
+            }
+            return ret;
+        }
+
         protected void RefreshBtn_Click(object sender, EventArgs e)
         {
             Response.Redirect(Request.RawUrl);
