@@ -156,7 +156,7 @@ namespace WebApp.Billing
 
                         if (!IsEligibleForQueue)
                         {
-                            List<McsPermitDefDocDto> defaultDocs = odowServiceLocator.getMcsPermitDefDocService().getMcsPermitDefDocDtoMax(ODOWSettings.BaseJuris, supplementDto.PermitCode, supplementDto.PermitDefSeqNbr, supplementDto.SuppTypeInd).Where(a => a.RequiredF == ODOWConstants.POS_ANSWER).ToList();
+                            List<McsPermitDefDocDto> defaultDocs = odowServiceLocator.getMcsPermitDefDocService().getMcsPermitDefDocDtoMax(ODOWSettings.BaseJuris, supplementDto.PermitCode, supplementDto.PermitDefSeqNbr, supplementDto.SuppTypeInd).Where(a => a.IsMandatory == ODOWConstants.POS_ANSWER).ToList();
                             List<McsPermitDefDocDtoVo> tableDocsData = UCDocumentCollection1.GetRowsFromDocumentGrid();
                             List<McsPermitDefDocDto> openDefDocs = defaultDocs.Where(a => a.PrintableF != ODOWConstants.POS_ANSWER).ToList();
                             List<McsPermitDefDocDto> closeDefDocs = defaultDocs.Where(a => a.AcceptableF == ODOWConstants.POS_ANSWER).ToList();
