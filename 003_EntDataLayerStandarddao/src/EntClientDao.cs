@@ -111,7 +111,7 @@ namespace EntDataLayer.Standard.Dao
                                   string nscExcmp, int currentindex,
                                   string sortExpression,
                                   SortDirection sortDirection,
-                                  int count, out int totalCount);
+                                  int count, ref int totalCount);
 
         /// <summary>
         /// Paged search overload keyed on client type and person name; IsWithoutUSDOT_TIN defaults
@@ -123,7 +123,7 @@ namespace EntDataLayer.Standard.Dao
                           string clientType, int currentindex,
                           string sortExpression,
                           SortDirection sortDirection,
-                          int count, out int totalCount, string firstName, string lastName,bool isHistChk,int serviceProviderID, bool isServiceProvider, bool IsWithoutUSDOT_TIN = false);
+                          int count, ref int totalCount, string firstName, string lastName,bool isHistChk,int serviceProviderID, bool isServiceProvider, bool IsWithoutUSDOT_TIN = false);
         
         /// <summary>
         /// Paged search overload that adds the Gratis customer id and DBA name to the filters.
@@ -135,7 +135,7 @@ namespace EntDataLayer.Standard.Dao
                   int currentindex,
                   string sortExpression,
                   SortDirection sortDirection,
-                  int count, out int totalCount);
+                  int count, ref int totalCount);
 
         /// <summary>
         /// Method to call SP SQL037 to get CAN Account Details
@@ -451,7 +451,7 @@ namespace EntDataLayer.Standard.Dao
                                        string sortExpression,
                                        SortDirection sortDirection,
                                        int count,
-                                       out int totalCount);
+                                       ref int totalCount);
        
         void UpdateGratisIDEntClient(EntClientDto mvCustomerDto);
         
@@ -459,7 +459,7 @@ namespace EntDataLayer.Standard.Dao
         /// Paged history search for a tree view of one CAN; TotalCount covers every history row.
         /// </summary>
         DataSet searchEntHistoryForTree(int can, string SortText, SortDirection SortDirection, int CurrentIndex, int Count,
-                                        out int TotalCount);
+                                        ref int TotalCount);
         
         List<string> getReportingServiceCustomersFltExpMMYY(int accountNbr);
         
@@ -501,7 +501,7 @@ namespace EntDataLayer.Standard.Dao
                                              string nscExcmp, int currentindex,
                                              string sortExpression,
                                              SortDirection sortDirection,
-                                             int count, out int totalCount);
+                                             int count, ref int totalCount);
 
         /// <summary>
         /// The pay types list filters which clients qualify for the minimum escrow notice.

@@ -55,7 +55,7 @@ namespace EntDataLayer.Standard.Dao
         /// <summary>
         /// Paged review-queue search over a date range; totalCount returns the full match count.
         /// </summary>
-        DataSet getMcsSelfRegistrationQueueDto(DateTime fromDate, DateTime todate, string status,string AppliedBy, string RequestFor,  int Tin, int CurrentIndex, string SortExpression, SortDirection sortDirection, out int totalCount);
+        DataSet getMcsSelfRegistrationQueueDto(DateTime fromDate, DateTime todate, string status,string AppliedBy, string RequestFor,  int Tin, int CurrentIndex, string SortExpression, SortDirection sortDirection, ref int totalCount);
 
         /// <summary>
         /// Method to get the selfRegUid1

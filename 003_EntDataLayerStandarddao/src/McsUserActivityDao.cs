@@ -24,7 +24,7 @@ namespace EntDataLayer.Standard.Dao
         /// </summary>
         DataSet getDatabaseChangeLog(int currentindex, string sortExpression, SortDirection SortDirection,
                                              int count, string DatabaseType,
-                                             out int totalCount);
+                                             ref int totalCount);
        
         /// <summary>
         /// Looks up the activity recorded for an activity code and invoice number.

@@ -69,7 +69,7 @@ namespace EntDataLayer.Standard.Dao
                                        string sortExpression,
                                        SortDirection SortDirection,
                                        int count,
-                                       out int totalCount);
+                                       ref int totalCount);
 
         List<MvInvPayDto> getInvPayDtosByCashDrId(int cashDrId);
 
@@ -88,7 +88,7 @@ namespace EntDataLayer.Standard.Dao
                                                   string sortExpression,
                                                   SortDirection SortDirection,
                                                   int count,
-                                                  out int totalCount);
+                                                  ref int totalCount);
 
 
         MvCashDrDto getMaxCashDrByUserId(string userId);
@@ -138,7 +138,7 @@ namespace EntDataLayer.Standard.Dao
         /// <returns></returns>
         DataSet getAllsupplementforTransactionInquiry(int cashDrId
                                                       ,int currentIndex, string sortingText,
-                                                      SortDirection sortDirection, int Count, out int totalCount);
+                                                      SortDirection sortDirection, int Count, ref int totalCount);
 
         /// <summary>
         /// Returns the vehicle supplement fee GL codes for one cash drawer.

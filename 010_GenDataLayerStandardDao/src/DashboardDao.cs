@@ -4,10 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Transactions;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Exceptions;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Logging;
 using Utility.Standard.Vo.Enterprise;
 
 namespace GenDataLayer.Standard.Dao {

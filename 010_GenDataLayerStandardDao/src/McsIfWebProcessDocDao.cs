@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;

@@ -1,6 +1,4 @@
-using Utility.Standard.Database;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Log;
 using System.Data.SqlClient;
 
 namespace GenDataLayer.Standard.Dao

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
 using System.Data.SqlClient;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Log;
-using Utility.Standard.Database;
 using Utility.Standard.Vo.IRP;
 
 namespace GenDataLayer.Standard.Dao

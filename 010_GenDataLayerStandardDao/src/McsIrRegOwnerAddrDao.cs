@@ -1,7 +1,5 @@
 using System.Data.SqlClient;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.IRP;
 
 namespace GenDataLayer.Standard.Dao

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Exceptions;
 
 namespace GenDataLayer.Standard.Dao
 {

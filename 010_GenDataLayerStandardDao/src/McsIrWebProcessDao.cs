@@ -2,10 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 

@@ -1,9 +1,6 @@
 using Utility.Standard.Dto.IRP;
 using System.Data.SqlClient;
 
-using Utility.Standard.Exceptions;
-using Utility.Standard.Log;
-using Utility.Standard.Database;
 
 namespace GenDataLayer.Standard.Dao
 {

@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 

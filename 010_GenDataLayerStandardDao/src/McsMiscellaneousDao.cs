@@ -1,8 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 

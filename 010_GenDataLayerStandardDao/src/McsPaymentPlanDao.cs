@@ -2,10 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 
-using Utility.Standard.Database;
-using Utility.Standard.Log;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exceptions;
 
 namespace GenDataLayer.Standard.Dao
 {

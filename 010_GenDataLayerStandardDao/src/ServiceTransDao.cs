@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using Utility.Standard.Dal.Standard;
 using Utility.Standard.Dto.Enterprise;
 
 namespace GenDataLayer.Standard.Dao

@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Utility.Standard.Dal.Standard;
 using Utility.Standard.Dto.Enterprise;
 
 namespace GenDataLayer.Standard.Dao

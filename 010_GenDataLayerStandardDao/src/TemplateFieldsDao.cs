@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dal.Standard;
 using Utility.Standard.Vo.Enterprise;
 
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dal.Standard;
 using Utility.Standard.Vo.Enterprise;
 
 

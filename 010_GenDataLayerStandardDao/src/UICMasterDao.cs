@@ -1,6 +1,5 @@
 using Utility.Standard.Dto.UIC;
 using System.Data.SqlClient;
-using Utility.Standard.Dal.Standard;
 
 
 namespace GenDataLayer.Standard.Dao

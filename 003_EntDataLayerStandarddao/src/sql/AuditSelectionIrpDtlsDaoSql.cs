@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

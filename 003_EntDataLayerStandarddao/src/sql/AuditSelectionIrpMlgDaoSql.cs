@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using EntDataLayer.Standard.Dao.Entity;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;

@@ -7,14 +7,14 @@ using Utility.Standard.Util;
 namespace EntDataLayer.Standard.Dao.Sql
 {
     /// <summary>
-    /// Reads the message of the day from BRANELOR_TODAYS_THOUGHTS.
+    /// Reads the message of the day from MCS_TODAYS_THOUGHTS.
     /// </summary>
-    public class BranelorTodaysThoughtsDaoSql : BasicDao, BranelorTodaysThoughtsDao
+    public class McsTodaysThoughtsDaoSql : BasicDao, McsTodaysThoughtsDao
     {
-        public BranelorTodaysThoughtsDaoSql(IDao daoImpl)
+        public McsTodaysThoughtsDaoSql(IDao daoImpl)
         {
             _daoImpl = daoImpl;
-            this.logger = new AppLogger(typeof(BranelorTodaysThoughtsDaoSql));
+            this.logger = new AppLogger(typeof(McsTodaysThoughtsDaoSql));
             _isInitialized = true;
         }
 
@@ -26,10 +26,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                                                    "                        LAST_UPD_TS,                              \r\n" +
                                                    "                        LAST_UPD_USERID,                          \r\n" +
                                                    "                        THOUGHT_TXT                               \r\n" +
-                                                   "                 FROM " + SCHEMA_TRANS + ".BRANELOR_TODAYS_THOUGHTS          \r\n" +
+                                                   "                 FROM " + SCHEMA_TRANS + ".MCS_TODAYS_THOUGHTS          \r\n" +
                                                    "                 WHERE DAY_ID =                                   \r\n" +
                                                    "                       (SELECT MAX(DAY_ID)                        \r\n" +
-                                                   "                 FROM " + SCHEMA_TRANS + ".BRANELOR_TODAYS_THOUGHTS)";
+                                                   "                 FROM " + SCHEMA_TRANS + ".MCS_TODAYS_THOUGHTS)";
 
         /// <summary>
         /// Returns THOUGHT_TXT of the newest row. An empty table or a NULL text both give an empty
@@ -38,7 +38,7 @@ namespace EntDataLayer.Standard.Dao.Sql
         public String GetTodaysThought()
         {
 
-            logger.debug("Entering in BranelorTodaysThoughtsDaoSql.GetTodaysThought()");
+            logger.debug("Entering in McsTodaysThoughtsDaoSql.GetTodaysThought()");
             IDbConnection connection = null;
             IDbCommand command = null;
             IDataReader dr = null;
@@ -56,8 +56,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             }
             catch (Exception ex)
             {
-                logger.fatal("Exception in BranelorTodaysThoughtsDaoSql.GetTodaysThought()-" + ex.Message, ex);
-                throw new Exception("Exception in BranelorTodaysThoughtsDaoSql.GetTodaysThought()-" + ex.Message, ex);
+                logger.fatal("Exception in McsTodaysThoughtsDaoSql.GetTodaysThought()-" + ex.Message, ex);
+                throw new Exception("Exception in McsTodaysThoughtsDaoSql.GetTodaysThought()-" + ex.Message, ex);
             }
             finally
             {
@@ -66,7 +66,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 if (connection != null) connection.Close();
             }
 
-            logger.debug("Ending in BranelorTodaysThoughtsDaoSql.GetTodaysThought()");
+            logger.debug("Ending in McsTodaysThoughtsDaoSql.GetTodaysThought()");
             return message;
         }
 

@@ -9,9 +9,7 @@ namespace EntDataLayer.Standard.Dao.Sql
     using Utility.Standard.Dto.Enterprise;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Util;
-    using Utility.Standard.Exceptions.Common;
     using Utility.Standard.Vo.Enterprise;
-    using Utility.Standard.Exceptions.Base;
     using Utility.Standard.Dto.IFTA;
     using Utility.Standard.Dto.FTAX;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Data.SqlClient;
 using System.Linq;
-using Utility.Standard.DataLayer.Dtos;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.DataLayer;
-using Utility.Standard.DataLayer.Util;
-using Utility.Standard.RNK;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {

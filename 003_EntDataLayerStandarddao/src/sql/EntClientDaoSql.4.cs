@@ -1,12 +1,9 @@
 using System;
 using System.Data;
-using Utility.Standard.Dao;
-using Utility.Standard.DataLayer.Implementation;
 using Utility.Standard.Dto;
 using EntDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.DataLayer.Adapter;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {

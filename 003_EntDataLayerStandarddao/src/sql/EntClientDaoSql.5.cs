@@ -8,7 +8,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Logger;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {

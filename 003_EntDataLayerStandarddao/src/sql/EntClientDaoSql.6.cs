@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Utility.Standard.Audit;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Constants;
 using Utility.Standard.DataLayer;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.LoggerLayer;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Utility.Standard;
 using Utility.Standard.Dto;
-using Utility.Standard.DataLayer.Impl.DbManager;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 

@@ -5,7 +5,6 @@ using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Message;
 using Utility.Standard.Util;
 
 namespace EntDataLayer.Standard.Dao.Sql {

@@ -4,7 +4,6 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using System.Data;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 
 namespace EntDataLayer.Standard.Dao.Sql

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EntDataLayer.Standard.Dao.Interface;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;

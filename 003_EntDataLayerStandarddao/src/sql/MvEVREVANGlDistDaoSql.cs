@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using Utility.Standard.DataLayer.Exception;
 using Utility.Standard.Dto.Enterprise;
 using System.Data;
 using Utility.Standard.DataLayer;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Properties;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Mobile;
 using System.Data;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Util.Constants;

@@ -2,15 +2,9 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 
-using Utility.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Dco;
-using Utility.Standard.Dco.Record;
-using Utility.Standard.Dco.Record.Impl;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

@@ -8,7 +8,6 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using System.Linq;
-using Utility.Standard.Dto.Enterprise.Lookup;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using Utility.Standard.Common;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Enterprise;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {

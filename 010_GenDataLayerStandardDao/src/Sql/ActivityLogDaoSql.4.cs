@@ -1,7 +1,5 @@
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Factory;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Util.Constants;

@@ -5,7 +5,6 @@ using System.Data;
 
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.DataLayer.Impl.Sql;
 using Utility.Standard.Vo.Enterprise;
 
 namespace GenDataLayer.Standard.Dao.Sql

@@ -8,7 +8,7 @@ using System.Data.Common;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {
-    public class ActivityLogDaoSql : Utility.Standard.DataLayer.Abstract.BasicDao, ActivityLogDao
+    public partial class ActivityLogDaoSql : Utility.Standard.DataLayer.Abstract.BasicDao, ActivityLogDao
     {
         private string SQL_GET_TOT_ACTIVITIES = @"SELECT USER_ID, COUNT(*) AS TOTACTIVITIES " +
             " FROM GVWADM.GVT_USER_ACTIVITY " +

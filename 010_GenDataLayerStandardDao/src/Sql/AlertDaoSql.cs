@@ -4,7 +4,6 @@ using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 
-using DaoException = Utility.Standard.DataLayer.Abstract.BasicDao.DaoException;
 using System;
 using System.Collections.Generic;
 using System.Data;

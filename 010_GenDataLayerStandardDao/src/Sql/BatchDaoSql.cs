@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.DataUtil;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Enumj;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

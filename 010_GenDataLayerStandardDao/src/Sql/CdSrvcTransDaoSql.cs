@@ -1,5 +1,4 @@
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Access;
 using Utility.Standard.Util;
 using System.Data.SqlClient;
 using Utility.Standard.Interface;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Utility.Standard.Dao.Impl;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.StateProvider;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

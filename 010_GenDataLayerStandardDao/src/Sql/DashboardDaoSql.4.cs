@@ -1,13 +1,10 @@
 #region
 
-using GenDataLayer.Standard.Factories;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Log;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.Account;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.DataLayer.Abstract;
 

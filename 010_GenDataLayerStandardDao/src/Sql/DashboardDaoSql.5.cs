@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using System.Data.Common;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Log;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;

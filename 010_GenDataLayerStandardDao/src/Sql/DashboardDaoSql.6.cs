@@ -5,8 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Dto.Dashboard;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
@@ -17,98 +15,8 @@ namespace GenDataLayer.Standard.Dao.Sql
     /// Read-only data access for tax return and fuel type lookups and the audit schedule dashboard.
     /// Each method opens its own connection and closes it before returning.
     /// </summary>
-    public class DashboardDaoSql : BasicDao, DashboardDao
+    public partial class DashboardDaoSql : BasicDao, DashboardDao
     {
-
-        private string SEARCH_TAX_RETURN_CHECK =
-                "select tr.can,tr.fl_nbr,tr.return_year,tr.return_qtr,tr.fuel_type,tr.amendment_nbr,return_type_ind, "
-                        + "tr.session_nbr,tr.financial_trans,tr.return_status,tr.estimated_f,tr.no_operation_f,tr.error_cd, "
-                        + "tr.total_miles,tr.total_iftamiles,tr.total_nonIftamiles,tr.total_gallons,tr.mpg_factor, "
-                        + "tr.filed_dt,tr.processed_dt,tr.last_paid_dt,tr.last_calc_dt,tr.invoice_nbr,tr.invoiced_dt, "
-                        + "tr.remitted_dt,tr.prv_tax_bal,tr.prv_nbr_months_late,tr.back_intl_m,tr.back_reissue_m, "
-                        + "tr.back_penalty_m,tr.back_ia_appl_m,tr.back_wo_appl_m,tr.back_paid_m,tr.total_due,tr.nbr_months_late, "
-                        + "tr.create_ts,tr.create_userid,tr.ori_invoice_nbr,tr.ori_invoice_dt,tr.transmit_return_f, "
-                        + "tr.reverse_int_f,tr.reverse_penalty_f,tr.client_remitted_m,tr.client_refund_m,tr.refund_salestax_m, "
-                        + "tr.audit_uid,tr.mcs_comment,tr.last_upd_ts,tr.last_upd_userid,tr.leeway_m,tr.return_sign_f, "
-                        + "tr.post_mark_dt,tr.prv_remain_bal_m,tr.total_non_ifta_gallons, "
-                        + "tr.can_ifta_license_f,tr.refund_f,tr.miles_percentage,tr.fuel_percentage,tr.overrided_mpg,"
-                        + " tr.cancellation_date,tr.pay_option,tr.elec_delivery_detail,tr.elec_delivery_type,tr.payment_dt, "
-                        + "tr.OFFICE_ID "
-                        + ",tr.WORKSTATION_ID "
-                        + " from if_tax_return_tb tr where tr.can =@CAN and tr.fl_nbr = @FL_NBR and tr.return_year =@RETURN_YEAR "
-                        + "and tr.return_qtr =@RETURN_QTR and tr.fuel_type =@FUEL_TYPE";
-
-        /// <summary>
-        /// Columns here are not listed in the same order as the other return queries.
-        /// FillDtoFromReader reads by name, so the order does not matter.
-        /// </summary>
-        private string SELECT_TAX_RETURN_INQUIRY =
-                "SELECT TOP(100) TR.CAN,TR.FL_NBR,TR.RETURN_YEAR,TR.RETURN_QTR,TR.FUEL_TYPE,TR.AMENDMENT_NBR,TR.RETURN_TYPE_IND,"
-                        + "TR.SESSION_NBR,TR.FINANCIAL_TRANS,TR.RETURN_STATUS,TR.ESTIMATED_F,TR.NO_OPERATION_F,TR.ERROR_CD,"
-                        + "TR.TOTAL_MILES,TR.TOTAL_IFTAMILES,TR.TOTAL_NON_IFTAMILES,TR.TOTAL_GALLONS,TR.MPG_FACTOR,TR.FILED_DT,"
-                        + "TR.PROCESSED_DT,TR.LAST_PAID_DT,TR.LAST_CALC_DT,TR.INVOICE_NBR,TR.INVOICED_DT,TR.REMITTED_DT,TR.PRV_TAX_BAL,"
-                        + "TR.PRV_NBR_MONTHS_LATE,PRV_PEN_INTL_M,TR.PRV_PAID_M,TR.NBR_MONTHS_LATE,TR.TOTAL_DUE,TR.CREATE_TS,"
-                        + "TR.CREATE_USERID,TR.ORI_INVOICE_NBR,TR.ORI_INVOICE_DT,TR.TRANSMIT_RETURN_F,TR.REVERSE_INT_F,"
-                        + "TR.REVERSE_PENALTY_F,TR.CLIENT_REMITTED_M,TR.CLIENT_REFUND_M,TR.AUDIT_UID,TR.MCS_COMMENT,TR.LAST_UPD_TS,"
-                        + "TR.LAST_UPD_USERID,TR.LEEWAY_M,TR.RETURN_SIGN_F,TR.POST_MARK_DT,TR.PRV_REMAIN_BAL_M,TR.TOTAL_NON_IFTA_GALLONS,"
-                        + "TR.CAN_IFTA_LICENSE_F,TR.REFUND_F,TR.BACK_INTL_M,TR.BACK_REISSUE_M,TR.BACK_PENALTY_M,TR.BACK_IA_APPL_M,"
-                        + "TR.BACK_WO_APPL_M,TR.REFUND_SALESTAX_M,TR.MILES_PERCENTAGE,TR.FUEL_PERCENTAGE,TR.OVERRIDED_MPG,TR.CANCELLATION_DATE,"
-                        + "TR.PAY_OPTION,TR.ELEC_DELIVERY_DETAIL,TR.ELEC_DELIVERY_TYPE,TR.PAYMENT_DT, " 
-                        + "TR.OFFICE_ID "
-                        + ",TR.WORKSTATION_ID "
-                        + " from if_tax_return_tb tr";
-
-        /// <summary>
-        /// Returns still in 'OPEN' status are left out of the summary. All quarters and fuel types
-        /// of the year are returned.
-        /// </summary>
-        private static string SQL_GET_IF_TAXRET_FOR_SUMMARY = "select tr.can, tr.fl_nbr, tr.return_year, tr.return_qtr, tr.fuel_type," +
-                        "tr.amendment_nbr, tr.return_type_ind, tr.session_nbr, tr.financial_trans, tr.return_status, tr.estimated_f," +
-                        "tr.no_operation_f, tr.error_cd, tr.total_miles, tr.total_iftamiles, tr.total_non_iftamiles," +
-                        "tr.total_gallons, tr.mpg_factor, tr.filed_dt, tr.processed_dt, tr.last_paid_dt, tr.last_calc_dt," +
-                        "tr.invoice_nbr, tr.invoiced_dt,tr.remitted_dt, tr.prv_tax_bal, tr.prv_nbr_months_late," +
-                        "tr.total_due, tr.nbr_months_late,tr.create_ts, tr.create_userid, tr.ori_invoice_nbr," +
-                        "tr.ori_invoice_dt, tr.transmit_return_f,tr.reverse_int_f, tr.reverse_penalty_f, tr.client_remitted_m," +
-                        "tr.client_refund_m, tr.audit_uid, tr.mcs_comment, tr.last_upd_ts, tr.last_upd_userid," +
-                        "tr.leeway_m, tr.return_sign_f, tr.post_mark_dt, tr.prv_remain_bal_m," +
-                        "tr.total_non_ifta_gallons, tr.can_ifta_license_f, tr.refund_f," +
-                        "tr.miles_percentage, tr.fuel_percentage, tr.overrided_mpg, tr.cancellation_date," +
-                        "tr.pay_option, tr.elec_delivery_detail, tr.elec_delivery_type, tr.payment_dt," +
-                        "tr.OFFICE_ID,tr.WORKSTATION_ID" +
-                " from if_tax_return_tb tr where tr.can=@can and tr.fl_nbr= @FL_NBR and tr.return_year=@RETURN_YEAR and tr.return_status != 'OPEN'";
-
-        /// <summary>
-        /// The left outer join keeps fleet fuel types that have no row in if_user_fuel_types_tb.
-        /// Every row is for the one expiry year given.
-        /// </summary>
-        private static string GET_IF_ALL_FUEL_TYPES_SQL = "select iff.CAN,iff.FL_NBR ,iff.FL_EXP_CCYY,iff.FUEL_TYPE,iff.LAST_UPD_TS,iff.LAST_UPD_USERID   ,iff.OFFICE_ID" +
-                "        ,iff.WORKSTATION_ID,iff.CREATE_TS,iff.CREATE_USERID,ifu.defaultfueltype" +
-               " from if_fuel_types_tb iff left outer join  if_user_fuel_types_tb ifu on iff.fuel_type=ifu.fuel_type " +
-               " where iff.can=@CAN and iff.fl_nbr=@FL_NBR and iff.fl_exp_ccyy=@FL_EXP_CCYY order by fl_exp_ccyy";
-        /// <summary>
-        /// The date range here gives the WHERE clause, so the optional user filter is appended with
-        /// AND.
-        /// </summary>
-        private static string SQL_GET_AT_AUD_SCHEDULE_ASSIGNED = "SELECT A.SCHD_UID, S.ACCOUNT_NBR, S.SCL_YR, a.AUD_USER_ID,A.SUPV_USER_ID, A.QCR_USERID, A.ADMIN_USERID,A.QCR_SUPV_USERID, " +
-                "A.HEARING_OFFICER, A.GENERAL_COUNSELOR, D.CASE_NBR, A.FILING_PERIOD,A.FILING_PERIOD_START_DT, D.AUDIT_INIT_SOURCE, S.AUD_STAT_IND, A.CREATE_TS, S.SCHD_STATUS_IND, D.APPLICATION," +
-                "S.ELIGIBLE_START_DT,S.ELIGIBLE_END_DT,S.DIV_LICENSE_NBR , " +
-                " S.APPLICATON_GRANT_DT,S.APPLICATION_DT, a.PROCESS_STATUS ,A.NEXT_REVIEW_DT  FROM AT_AUD_SCHEDULE_TB A WITH(NOLOCK)" +
-                "INNER JOIN LS_ACCOUNT_BUS_TB S WITH(NOLOCK) ON A.ACCOUNT_NBR = S.ACCOUNT_NBR " +
-                " LEFT OUTER JOIN AT_AUD_DETAIL_TB D WITH(NOLOCK) ON S.CUR_AUDIT_UID = D.AUDIT_REC_UID" +
-                " LEFT OUTER JOIN AT_APPLICATION_TYPE_TB T WITH(NOLOCK) ON D.APPLICATION= T.AT_APPLICATION_TYPE_CD " +
-                " WHERE A.CREATE_TS between @FROM_DATE and @TO_DATE";
-        /// <summary>
-        /// The always-true SCHD_UID &gt; 0 condition supplies the WHERE, so every filter in
-        /// getAtAudScheduleDtos can be appended with a leading AND.
-        /// </summary>
-        private static string SQL_GET_AT_AUD_SCHEDULE_ASSIGN = "SELECT A.SCHD_UID, S.ACCOUNT_NBR, S.SCL_YR, a.AUD_USER_ID,A.SUPV_USER_ID, A.QCR_USERID, A.ADMIN_USERID,A.QCR_SUPV_USERID, " +
-                "A.HEARING_OFFICER, A.GENERAL_COUNSELOR, D.CASE_NBR, A.FILING_PERIOD,A.FILING_PERIOD_START_DT, D.AUDIT_INIT_SOURCE, S.AUD_STAT_IND, A.CREATE_TS, S.SCHD_STATUS_IND, D.APPLICATION," +
-                "S.ELIGIBLE_START_DT,S.ELIGIBLE_END_DT,S.DIV_LICENSE_NBR , " +
-                " S.APPLICATON_GRANT_DT,S.APPLICATION_DT, a.PROCESS_STATUS ,A.NEXT_REVIEW_DT  FROM AT_AUD_SCHEDULE_TB A WITH(NOLOCK)" +
-                "INNER JOIN LS_ACCOUNT_BUS_TB S WITH(NOLOCK) ON A.ACCOUNT_NBR = S.ACCOUNT_NBR " +
-                " LEFT OUTER JOIN AT_AUD_DETAIL_TB D WITH(NOLOCK) ON S.CUR_AUDIT_UID = D.AUDIT_REC_UID" +
-                " LEFT OUTER JOIN AT_APPLICATION_TYPE_TB T WITH(NOLOCK) ON D.APPLICATION= T.AT_APPLICATION_TYPE_CD " +
-                " WHERE A.SCHD_UID > 0 ";
 
         /// <summary>
         /// Maps one if_tax_return_tb row by column name. CAN, FL_NBR, RETURN_YEAR, RETURN_QTR,

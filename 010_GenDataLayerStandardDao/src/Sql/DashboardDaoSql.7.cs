@@ -1,11 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Utility.Standard.API.AppContext;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
-using Utility.Standard.Log;
 using Utility.Standard.Vo.Enterprise;
 
 namespace GenDataLayer.Standard.Dao.Sql

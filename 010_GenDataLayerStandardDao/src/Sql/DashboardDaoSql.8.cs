@@ -1,5 +1,4 @@
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Connection.OleDb.MySql;
 using Utility.Standard.Dto;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;

@@ -1,6 +1,5 @@
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Exceptions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;

@@ -5,7 +5,6 @@ using GenDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Dto.FuelTax;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
 using System.Data;

@@ -1,4 +1,3 @@
-using Utility.Standard.Controls;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

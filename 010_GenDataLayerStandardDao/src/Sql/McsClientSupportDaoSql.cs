@@ -12,7 +12,6 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Enterprise.External;
 
 using static Utility.Standard.Util.StringUtil;
 

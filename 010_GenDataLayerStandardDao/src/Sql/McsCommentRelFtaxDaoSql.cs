@@ -4,7 +4,6 @@ using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.FTAX;
 using Utility.Standard.Interface;
-using Utility.Standard.Logging;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

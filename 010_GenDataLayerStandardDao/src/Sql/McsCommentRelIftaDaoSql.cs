@@ -1,6 +1,5 @@
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.Dto.Web_Content;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

@@ -6,7 +6,6 @@ using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Popi;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

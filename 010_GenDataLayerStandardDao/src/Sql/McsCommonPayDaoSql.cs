@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Interface.DataLayer;
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
 

@@ -7,7 +7,6 @@ using System.Transactions;
 
 using Utility.Standard.Dto.OO;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Exceptions.DataLayer;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

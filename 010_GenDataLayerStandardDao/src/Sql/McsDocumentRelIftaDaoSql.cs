@@ -4,11 +4,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Logging;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.Common;
 using System.Collections.Generic;
 
-using Utility.Standard.DataLayer.Vo;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Interface;

@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 
 
-using Utility.Standard.Business.Enterprise;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Log;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.DataLayer.Enum;
 using Utility.Standard.DataLayer.Abstract;
 
 namespace GenDataLayer.Standard.Dao.Sql

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.AppException;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

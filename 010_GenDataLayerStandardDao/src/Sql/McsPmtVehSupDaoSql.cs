@@ -3,11 +3,9 @@ using Utility.Standard.Dto.Enterprise;
 using System;
 using System.Data;
 using System.Data.Common;
-using Dao.Standard.Utility;
 using System.Collections.Generic;
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
-using GenDataLayer.Standard.MySql;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {

@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.Interface;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.DaoImpl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Service;
-using Utility.Standard.ExceptionHandling;
 using Utility.Standard.Dto;
 using System.Data.SqlClient;
-using Utility.Standard.Dto.Enterprise.Refund;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {

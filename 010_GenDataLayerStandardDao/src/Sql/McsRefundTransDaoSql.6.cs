@@ -2,11 +2,7 @@ using System;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-using GenDataLayer.Standard.Dto;
-using GenDataLayer.Standard.SearchDto;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Common;
-using Utility.Standard.Messaging;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {

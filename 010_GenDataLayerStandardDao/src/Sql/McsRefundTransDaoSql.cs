@@ -1,4 +1,3 @@
-using GenDataLayer.Standard.Dao.Oracle;
 using System;
 using System.Collections.Generic;
 using System.Data;

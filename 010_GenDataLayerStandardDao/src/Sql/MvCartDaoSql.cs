@@ -6,7 +6,6 @@ using System.Data.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.ControllerVo;
 using Utility.Standard.Vo.Enterprise;
 
 namespace GenDataLayer.Standard.Dao.Sql

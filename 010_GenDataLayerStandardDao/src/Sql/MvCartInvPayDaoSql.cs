@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exceptions;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;

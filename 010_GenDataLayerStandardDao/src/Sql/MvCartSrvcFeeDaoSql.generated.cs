@@ -8,9 +8,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using Utility.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Exceptions;
 using System.Collections.Generic;
-using Utility.Standard.Dao;
 using System.Linq;
 
 namespace  GenDataLayer.Standard.Dao.Sql

@@ -4,7 +4,6 @@ using System.Data;
 using System.Transactions;
 
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;

@@ -5,7 +5,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using com.CaltaNex.Exceptions;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
 using Utility.Standard.Vo.Enterprise;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Utility.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Util.Constants;

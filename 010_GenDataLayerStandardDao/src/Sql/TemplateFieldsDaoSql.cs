@@ -1,4 +1,3 @@
-using GenDataLayer.Standard.RulesImplementation;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,7 +9,7 @@ using Utility.Standard.Vo.Enterprise;
 using System.Linq;
 using Utility.Standard.DataLayer.Abstract;
 
-namespace FenmeRa.Standard.Dao.Sql
+namespace GenDataLayer.Standard.Dao.Sql
 {
     /// <summary>
     /// Data access for MCS_COMMENT_HIST rows. A row is keyed by COMMENT_NBR, HIST_TS and UID1
