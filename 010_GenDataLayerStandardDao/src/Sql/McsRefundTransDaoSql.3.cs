@@ -590,7 +590,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // An empty status skips the filter, but a null status still adds it.
                 if (refurndStatus != "")
                 {
-                    selectSql += "AND  R.REFUND_STATUS_IND =@REFUND_STATUS_IND";
+                    selectSql += " AND  R.REFUND_STATUS_IND =@REFUND_STATUS_IND";
                     i++;                    
                 }
 

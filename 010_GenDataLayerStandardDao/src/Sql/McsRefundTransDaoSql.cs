@@ -13,7 +13,12 @@ namespace GenDataLayer.Standard.Dao.Sql
     public partial class McsRefundTransDaoSql : BasicDao, McsRefundTransDao
     {
 
-        private string GET_REFUND_APPROVAL_DETAIL;
+        /// <summary>
+        /// The default approval query (IFTA tax return refunds, type "Q"): the latest invoice
+        /// payment and the latest client row (highest UID1) per CAN are used. The inquiry below
+        /// replaces this text for the other refund types.
+        /// </summary>
+        private string GET_REFUND_APPROVAL_DETAIL = "SELECT DISTINCT R.REFUND_M_CAD,\r\n                             R.REFUND_M_USD,\r\n                             R.REFUND_STATUS_IND,\r\n                             R.REFUND_STATUS_DT,\r\n                             R.REFUND_APPV_USERID,\r\n                             R.CREATE_TS,\r\n                             R.REFUND_TRANS,\r\n                             R.FINANCIAL_TRANS,\r\n                             R.REFUND_TYPE_IND,\r\n                             I.PROGRAM_TXN_DATA,\r\n                             I.CAN,\r\n                             B.TIN,\r\n                             T.RETURN_TYPE_IND,\r\n                             FL.REGISTRANT_NAME\r\n             FROM   " + SCHEMA_TRANS + ".MCS_REFUND_TRANS R,\r\n                    " + SCHEMA_TRANS + ".MV_INVOICE_PAY P,\r\n                    " + SCHEMA_TRANS + ".MCS_INVOICE I,\r\n                    " + SCHEMA_TRANS + ".MCS_CLIENT B,\r\n                    " + IftaSCHEMA_TRANS + ".MCS_IF_FL FL,\r\n                    " + IftaSCHEMA_TRANS + ".MCS_IF_TAX_RETURN T\r\n             WHERE  R.FINANCIAL_TRANS = P.FINANCIAL_TRANS\r\n                    AND R.FINANCIAL_TRANS = T.FINANCIAL_TRANS\r\n                    AND P.INV_ID = I.INVOICE_NBR\r\n                    AND R.REFUND_TYPE_IND = @REFUND_TYPE_IND\r\n                    AND R.REFUND_STATUS_IND = @REFUND_STATUS_IND\r\n                    AND P.PAY_REF_ID = (SELECT Max(PAY_REF_ID)\r\n                                        FROM   " + SCHEMA_TRANS + ".MV_INVOICE_PAY\r\n                                        WHERE  INV_ID = P.INV_ID)\r\n                    AND P.STATUS = 'P'\r\n                    AND I.CAN = B.CAN\r\n                    AND B.UID1 = (SELECT Max(UID1)\r\n                                  FROM   " + SCHEMA_TRANS + ".MCS_CLIENT\r\n                                  WHERE  CAN = I.CAN)\r\n                    AND FL.CAN = T.CAN\r\n                    AND FL.FL_NBR = T.FL_NBR\r\n                    AND FL.FL_EXP_CCYY = T.RETURN_YEAR \r\n             ";
 
         /// <summary>
         /// Looks up the single refund fee row for one vehicle, keyed by account, fleet, fleet
