@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.OO;
 
 namespace EntDataLayer.Standard.Dao
 {

@@ -7,7 +7,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using UtilSettings = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {

@@ -6,7 +6,7 @@ using Utility.Standard.DataLayer.Abstract;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace EntDataLayer.Standard.Dao.Sql

@@ -5,7 +5,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.DataLayer.Abstract;
 
 namespace EntDataLayer.Standard.Dao.Sql

@@ -3,7 +3,7 @@ using EntDataLayer.Standard.Dao;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Extensions;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer.Abstract;

@@ -2,7 +2,7 @@ using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using System;
 using System.Collections.Generic;

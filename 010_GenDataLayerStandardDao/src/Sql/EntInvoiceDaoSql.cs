@@ -9,7 +9,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using System.Data.SqlClient;
 using System.Linq;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {

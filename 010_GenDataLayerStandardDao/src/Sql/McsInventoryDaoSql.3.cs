@@ -7,7 +7,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 
 namespace GenDataLayer.Standard.Dao.Sql
