@@ -290,6 +290,8 @@ namespace GenDataLayer.Standard.Dao.Sql
 
             try
             {
+                // The stored row of this fee type, whose dates the new values are compared with.
+                temp = FeatchRecordByFeeType(adminFeeDto.GetFeeType());
                 // ToShortDateString compares calendar dates in the current culture's format, so
                 // differences in time of day are ignored.
                 if (!adminFeeDto.GetServ_Eff_Date().ToShortDateString().Equals(temp.GetServ_Eff_Date().ToShortDateString()))
