@@ -319,7 +319,7 @@ INV.INVOICE_AMT_DUE_USD AS LEEWAY_M,
 				// The fuel-tax and permit areas count only when that application is present in
 				// this installation; otherwise the area in the list is silently ignored. If "FTAX"
 				// is the only requested area and the app is absent, the query stays empty.
-				if (GenericConstants.IsFuelTaxAppPresent && appType.Contains("FTAX"))
+				if (Constants.IsFuelTaxAppPresent && appType.Contains("FTAX"))
 				{
 					if (StringUtil.isNotBlank(query))
 					{
@@ -329,7 +329,7 @@ INV.INVOICE_AMT_DUE_USD AS LEEWAY_M,
 				}
 				// O/O adds nothing to the query even when requested and the permit application is
 				// present.
-				if (GenericConstants.IsPermitAppPresent && appType.Contains("O/O"))
+				if (Constants.IsPermitAppPresent && appType.Contains("O/O"))
 				{
 				}
 				conn = _daoImpl.getDatabaseConnection();
