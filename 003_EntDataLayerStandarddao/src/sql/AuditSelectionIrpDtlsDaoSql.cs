@@ -988,7 +988,7 @@ GROUP  BY Account_nbr
             queryDictionary.Add("pageNbr",pageNbr);
             queryDictionary.Add("pageSize",pageSize);
 
-            // Only SortDirection.none gives ascending order; both other values give descending.
+            // Only SortDirection.NONE gives ascending order; both other values give descending.
             string orderBy = SortDirection == SortDirection.NONE ? "ASC" : "DESC";//Get order by direction (from SortDirection)
             IDbDataAdapter dbAdapter = _daoImpl.CreateIDbDataAdapter();
             DataSet dataSet = new DataSet();
