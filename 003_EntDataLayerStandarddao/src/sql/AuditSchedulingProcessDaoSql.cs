@@ -39,6 +39,16 @@ namespace EntDataLayer.Standard.Dao.Sql
             _auditSelectionMiscellaneousDao = auditSelectionMiscellaneousDao;
         }
 
+        /// <summary>
+        /// Sets both: the container builds the class through this constructor (the longest), so
+        /// the query methods and putFleetDetails work on the same instance.
+        /// </summary>
+        public AuditSchedulingProcessDaoSql(Utility.Standard.Interface.IDao daoImpl, AuditSelectionMiscellaneousDao auditSelectionMiscellaneousDao)
+            : this(daoImpl)
+        {
+            _auditSelectionMiscellaneousDao = auditSelectionMiscellaneousDao;
+        }
+
 
         /// <summary>
         /// Mileage is summed per account, fleet and expiry year/month, and rows with MLG_TYPE_IND
