@@ -4,11 +4,10 @@ using System.Data;
 using System.Data.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using UtilSettings = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {
@@ -989,8 +988,8 @@ GROUP  BY Account_nbr
             queryDictionary.Add("pageNbr",pageNbr);
             queryDictionary.Add("pageSize",pageSize);
 
-            // Only SortDirection.none gives ascending order; both other values give descending.
-            string orderBy = SortDirection == SortDirection.none ? "ASC" : "DESC";//Get order by direction (from SortDirection)
+            // Only SortDirection.NONE gives ascending order; both other values give descending.
+            string orderBy = SortDirection == SortDirection.NONE ? "ASC" : "DESC";//Get order by direction (from SortDirection)
             IDbDataAdapter dbAdapter = _daoImpl.CreateIDbDataAdapter();
             DataSet dataSet = new DataSet();
             IDbConnection dbConn = null;

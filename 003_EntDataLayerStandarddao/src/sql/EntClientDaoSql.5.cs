@@ -6,9 +6,8 @@ using Utility.Standard.DataLayer.Abstract;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Logger;
 
 namespace EntDataLayer.Standard.Dao.Sql
 {

@@ -1,10 +1,8 @@
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Factory;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using System;
 using System.Collections.Generic;

@@ -2,17 +2,14 @@ using System;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using GenDataLayer.Standard.Dto.Enterprise;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.DataLayer.Dao.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Text;
 using Utility.Standard.Vo.Enterprise;
 using System.Data.SqlClient;
 using System.Linq;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenDataLayer.Standard.Dao.Sql
 {
