@@ -7,7 +7,7 @@ namespace IRPDataLayer.Standard.Dao
     using Utility.Standard.DataLayer.Abstract;
     using Utility.Standard.Interface;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Dto.Enterprise;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
-using Utility.Standard.Enum;
 using Utility.Standard.Dto;
 using Utility.Standard.Interface;
 using Utility.Standard.DataLayer.Abstract;

@@ -3,9 +3,7 @@ using System.Data;
 using System.Collections;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Enum;
 using Utility.Standard.Interface;
-using Utility.Standard.Exception;
 using Utility.Standard.DataLayer.Abstract;
 
 namespace IRPDataLayer.Standard.Dao

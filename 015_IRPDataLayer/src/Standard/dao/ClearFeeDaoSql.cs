@@ -4,7 +4,6 @@ namespace IRPDataLayer.Standard.Dao
     using System.Collections.Generic;
     using System.Data;
     using Utility.Standard.DataLayer.Abstract;
-    using Utility.Standard.Exceptions;
     using Utility.Standard.Interface;
     using Utility.Standard.Util;
     using global::Utility.Standard.Dto.IRP;

@@ -1,4 +1,3 @@
-using IRPDataLayer.Standard.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.AbstractDao;
-using Utility.Standard.DataLayer.Dao;
-using Utility.Standard.DataLayer.DbTransaction;
-using Utility.Standard.Dto.Ifta;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using System.Data.Common;
-using Utility.Standard.DataLayer.Helper;
 
 
 namespace IRPDataLayer.Standard.Dao

@@ -5,8 +5,6 @@ using System.Data;
 using System.Text.RegularExpressions;
 
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Interface;
-using Utility.Standard.DataLayer.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;

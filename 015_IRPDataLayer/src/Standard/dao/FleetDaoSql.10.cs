@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRSMS;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

@@ -8,11 +8,8 @@ using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 
-using Utility.Standard.Dto.Request.IRP;
-using Utility.Standard.Dto.Response.IRP;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 
 namespace IRPDataLayer.Standard.Dao

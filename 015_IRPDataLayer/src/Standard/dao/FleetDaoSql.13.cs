@@ -1,7 +1,4 @@
-using IRPDataLayer.Standard.DataProvider;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Util.ErrorHandling;
-using Utility.Standard.Util.Logging;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer;
 using System.Linq;

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using IRPDataLayer.Standard.DataLayer.Factory;
-using IRPDataLayer.Standard.Dto.IRP;
 using System.Data;
-using IRPDataLayer.Standard.DaoImpl;
-using DataLayer_net.DataLayer.Factory;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Logging;
 
 namespace IRPDataLayer.Standard.Dao {
    public partial class FleetDaoSql : BasicDao, FleetDao {

@@ -9,8 +9,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Logging;
-using Utility.Standard.Dlgt;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Logging;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 

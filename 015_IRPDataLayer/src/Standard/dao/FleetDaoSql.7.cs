@@ -9,7 +9,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using static Utility.Standard.Vo.Enterprise;
+using Utility.Standard.Vo.Enterprise;
 
 namespace IRPDataLayer.Standard.Dao
 {

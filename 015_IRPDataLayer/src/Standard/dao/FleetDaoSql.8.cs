@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer.Abstract;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.StringHelper;
 using Utility.Standard.Dto.IRP;
 using System.Data.SqlClient;
 

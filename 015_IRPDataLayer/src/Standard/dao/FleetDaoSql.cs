@@ -1,10 +1,6 @@
 using System;
-using IRPDataLayer.Standard.DTO;
-using IRPDataLayer.Standard.DTO.CommonQueries;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Dto;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 namespace IRPDataLayer.Standard.Dao;

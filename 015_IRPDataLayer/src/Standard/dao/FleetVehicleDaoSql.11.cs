@@ -4,7 +4,6 @@ using System.Data;
 using System.Text.RegularExpressions;
 
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.SqlDbImpl;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
-using Utility.Standard.Dto.Utility;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util.IRP;
 
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DataLayer.Impl;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -3,12 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Utility.Standard.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Dto.Fuel;
-using IRPDataLayer.Standard.DaoFactory;
-using static Utility.Standard.Constants.CodeConstant;
 using Utility.Standard.Util;
 using System.Data.Common;
 

@@ -16,26 +16,8 @@ namespace IRPDataLayer.Standard.Dao
 	/// SubSystem:IRP
 	/// Description:This data layer class defines the methods to fetch data from database for FleetVehicle object.
 	/// </summary>
-	public class FleetVehicleDaoSql : BasicDao, FleetVehicleDao
+	public partial class FleetVehicleDaoSql : BasicDao, FleetVehicleDao
 	{
-		/// <summary>
-		/// Counts rows only where the vehicle's fleet entry also has a matching fleet header with
-		/// the same account, fleet number, expiry year and expiry month. Without a match the count
-		/// is 0.
-		/// </summary>
-		private static string SQL_FETCH_FLEET_VEH = "SELECT COUNT(A.VEH_ID) CNT " +
-													" FROM "+SCHEMA_TRANS+".MCS_IR_FL_VEH A, " + 
-													SCHEMA_TRANS+".MCS_IR_FL B  " + 
-													"WHERE A.ACCOUNT_NBR =  B.ACCOUNT_NBR " + 
-													" AND B.FL_NBR = A.FL_NBR " + 
-													" AND B.FL_EXP_CCYY = A.FL_EXP_CCYY " + 
-													" AND B.FL_EXP_MM = A.FL_EXP_MM " + 
-													" AND A.ACCOUNT_NBR = @ACCOUNT_NBR_IN " + 
-													" AND A.FL_NBR = @FL_NBR_IN " + 
-													" AND A.FL_EXP_CCYY = @FL_EXP_CCYY_IN " + 
-													" AND A.FL_EXP_MM = @FL_EXP_MM_IN " + 
-													" AND A.VEH_ID = @VEH_ID_IN " + 
-													" AND A.SEQ_NBR = @SEQ_NBR_IN " ;
 		/// <summary>
 		/// This method checks if Vehicle is already On Current Supplement
 		/// </summary>

@@ -12,36 +12,8 @@ namespace IRPDataLayer.Standard.Dao
 	/// This is the SQL implementation of FleetVehicleDao over the MCS_IR_FL_VEH table. Each method
 	/// opens its own connection and closes it before returning.
 	/// </summary>
-	public class FleetVehicleDaoSql : BasicDao, FleetVehicleDao
+	public partial class FleetVehicleDaoSql : BasicDao, FleetVehicleDao
 	{
-        /// <summary>
-        /// The key of a fleet vehicle row is account, fleet number, expiry year, expiry month and
-        /// vehicle id. SEQ_NBR is among the updated columns, not in the key, so update() can
-        /// renumber a row.
-        /// </summary>
-        private static string SQL_UPD_Fl_VEH_TBL="UPDATE  "+SCHEMA_TRANS+".MCS_IR_FL_VEH\r\n                     SET     VEH_STATUS_IND = @VEH_STATUS_IND_IN,\r\n                             VEH_SRVC_TS = @VEH_SRVC_TS_IN,\r\n                             LAST_UPD_TS = @LAST_UPD_TS_IN,\r\n                             LAST_UPD_USERID = @LAST_UPD_USERID_IN,\r\n                             REG_ID = @REG_ID_IN,\r\n                             SEQ_NBR = @SEQ_NBR_IN\r\n                     WHERE   ACCOUNT_NBR = @ACCOUNT_NBR_IN\r\n                     AND         FL_NBR =  @FL_NBR_IN\r\n                     AND         FL_EXP_CCYY =  @FL_EXP_CCYY_IN\r\n                     AND         FL_EXP_MM =  @FL_EXP_MM_IN\r\n                     AND         VEH_ID = @VEH_ID_IN ";
-        /// <summary>
-        /// This differs from SQL_UPD_Fl_VEH_TBL in that SEQ_NBR is left as it is.
-        /// </summary>
-        private static string SQL_UPD_Fl_SUP_VEH_TBL="UPDATE  "+SCHEMA_TRANS+".MCS_IR_FL_VEH\r\n                     SET     VEH_STATUS_IND = @VEH_STATUS_IND_IN,\r\n                             VEH_SRVC_TS = @VEH_SRVC_TS_IN,\r\n                             LAST_UPD_TS = @LAST_UPD_TS_IN,\r\n                             LAST_UPD_USERID = @LAST_UPD_USERID_IN,\r\n                             REG_ID = @REG_ID_IN \r\n                     WHERE   ACCOUNT_NBR = @ACCOUNT_NBR_IN\r\n                     AND     FL_NBR =  @FL_NBR_IN\r\n                     AND      FL_EXP_CCYY =  @FL_EXP_CCYY_IN\r\n                     AND      FL_EXP_MM =  @FL_EXP_MM_IN\r\n                     AND     VEH_ID = @VEH_ID_IN\r\n                     AND         ACCOUNT_NBR = @ACCOUNT_NBR2_IN\r\n                     AND         FL_NBR =  @FL_NBR2_IN\r\n                     AND         FL_EXP_CCYY =  @FL_EXP_CCYY2_IN\r\n                     AND         FL_EXP_MM =  @FL_EXP_MM2_IN\r\n                     AND         VEH_ID = @VEH_ID2_IN ";
-        /// <summary>
-        /// SEQ_NBR is part of the delete key, so only the entry with that sequence number goes.
-        /// Other entries for the same vehicle in the same fleet and period stay.
-        /// </summary>
-        private static string SQL_DEL_Fl_VEH_TBL="DELETE  FROM " + SCHEMA_TRANS+".MCS_IR_FL_VEH\r\n                     WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN\r\n                     AND FL_NBR =  @FL_NBR_IN\r\n                     AND FL_EXP_CCYY =  @FL_EXP_CCYY_IN\r\n                     AND FL_EXP_MM =  @FL_EXP_MM_IN\r\n                     AND VEH_ID = @VEH_ID_IN \r\n                     AND SEQ_NBR = @SEQ_NBR_IN ";
-        private static string SQL_FETCH_ACTIVE_VEH6="SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, VEH_ID,  VEH_STATUS_IND,\r\n                        VEH_SRVC_TS,LAST_UPD_TS,LAST_UPD_USERID,SEQ_NBR,WORKSTATION_ID, REG_ID  \r\n                    FROM  " + SCHEMA_TRANS+ ".MCS_IR_FL_VEH WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN AND FL_NBR = @FL_NBR_IN \r\n                    AND FL_EXP_CCYY = @FL_EXP_CCYY_IN\r\n                    AND FL_EXP_MM = @FL_EXP_MM_IN \r\n                    AND VEH_ID = @VEH_ID_IN  ";
-        private static string SQL_FETCH_ACTIVE_VEH="SELECT ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,VEH_ID,VEH_STATUS_IND,\r\n                         VEH_SRVC_TS,LAST_UPD_TS,LAST_UPD_USERID,SEQ_NBR, WORKSTATION_ID,REG_ID  \r\n                    FROM " + SCHEMA_TRANS+ ".MCS_IR_FL_VEH \r\n                    WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN AND FL_NBR = @FL_NBR_IN \r\n                    AND FL_EXP_CCYY = @FL_EXP_CCYY_IN\r\n                    AND FL_EXP_MM = @FL_EXP_MM_IN \r\n                    AND VEH_STATUS_IND = 'A' ";
-        /// <summary>
-        /// Unlike SQL_FETCH_ACTIVE_VEH, this has no FL_NBR condition, so it returns the active
-        /// vehicles of every fleet on the account that share the given expiry year and month.
-        /// </summary>
-        private static string SQL_FETCH_ACTIVE_VEH_FOR_CURRENT_REGISTRATION_PERIOD="SELECT ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,VEH_ID,VEH_STATUS_IND,\r\n                         VEH_SRVC_TS,LAST_UPD_TS,LAST_UPD_USERID,SEQ_NBR, WORKSTATION_ID,REG_ID  \r\n                    FROM " + SCHEMA_TRANS+ ".MCS_IR_FL_VEH \r\n                    WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN\r\n                    AND FL_EXP_CCYY = @FL_EXP_CCYY_IN\r\n                    AND FL_EXP_MM = @FL_EXP_MM_IN \r\n                    AND VEH_STATUS_IND = 'A' ";
-        /// <summary>
-        /// There is no VEH_STATUS_IND condition here, so find() returns a vehicle's rows in every
-        /// status. One vehicle can give several rows when it sits in more than one fleet or has
-        /// more than one SEQ_NBR for the period.
-        /// </summary>
-        private static string SQL_GET_VEH="SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, VEH_ID,  VEH_STATUS_IND,\r\n                        VEH_SRVC_TS,LAST_UPD_TS,LAST_UPD_USERID,SEQ_NBR,WORKSTATION_ID, REG_ID  \r\n                        FROM  " + SCHEMA_TRANS+ ".MCS_IR_FL_VEH WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN\r\n                        AND FL_EXP_CCYY = @FL_EXP_CCYY_IN\r\n                        AND FL_EXP_MM = @FL_EXP_MM_IN \r\n                        AND VEH_ID = @VEH_ID_IN  ";
 
         /// <summary>
         /// Return a map of reg_id, vehid,seq_no,dot and fleet type

@@ -6,10 +6,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Util;
-using Utility.Standard.Exception;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.IRP;
 
 

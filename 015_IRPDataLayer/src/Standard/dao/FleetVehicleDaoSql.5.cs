@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

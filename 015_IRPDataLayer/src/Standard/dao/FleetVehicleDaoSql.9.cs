@@ -7,8 +7,6 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
-using IRPDataLayer.Standard.Impl.IRP;
 using System.Collections.Generic;
 
 namespace IRPDataLayer.Standard.Dao

@@ -5,7 +5,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using System.Data;
-using Utility.Standard.Dto.General;
 using System.Linq;
 using static Utility.Standard.Dto.IRP.FleetVehicleDto;
 

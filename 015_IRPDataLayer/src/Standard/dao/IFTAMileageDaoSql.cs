@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using IRPDataLayer.Standard.Interface;
-using Utility.Standard.Dto.Admin;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Impl;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

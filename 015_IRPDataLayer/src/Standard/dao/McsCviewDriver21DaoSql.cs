@@ -4,7 +4,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using System.Data;
 using System.Data.Common;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Model = Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Collections.Generic;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.Util;
 
 namespace IRPDataLayer.Standard.Dao

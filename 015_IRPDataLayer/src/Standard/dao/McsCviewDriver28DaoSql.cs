@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using IRPDataLayer.Standard.Dao;
 using System.Data.Common;
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

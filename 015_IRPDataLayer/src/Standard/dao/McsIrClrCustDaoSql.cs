@@ -7,7 +7,7 @@ using System.Data.Common;
 using System.Text.RegularExpressions;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;

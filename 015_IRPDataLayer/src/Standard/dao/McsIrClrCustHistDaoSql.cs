@@ -5,7 +5,7 @@ using System.Data.Common;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace IRPDataLayer.Standard.Dao

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Admin;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.DataLayer.Abstract;

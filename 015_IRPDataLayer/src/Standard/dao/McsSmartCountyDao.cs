@@ -1,4 +1,3 @@
-using IRPDataLayer.ConnectionManager;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -1,4 +1,3 @@
-using IRPDataLayer.ConnectionManager;
 using System.Collections.Generic;
 using Utility.Standard;
 using Utility.Standard.Dto.IRP;

@@ -1,4 +1,3 @@
-using IRPDataLayer.ConnectionManager;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,7 +6,6 @@ using Utility.Standard;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Vo.Enterprise.Constants;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using IRPDataLayer.Standard.Factory;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Util;

@@ -4,7 +4,6 @@ using System.Data;
 
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.DataLayer.Extention;
 using Utility.Standard.DataLayer.Abstract;
 
 namespace IRPDataLayer.Standard.Dao

@@ -1,8 +1,5 @@
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Util.Logger;
-using IRPDataLayer.Standard.Util;
-using IRPDataLayer.Standard.Util.Constants;
 
 namespace IRPDataLayer.Standard.Dao
 {

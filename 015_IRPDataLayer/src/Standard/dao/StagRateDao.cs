@@ -1,4 +1,3 @@
-using IRPDataLayer.ConnectionManager;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;

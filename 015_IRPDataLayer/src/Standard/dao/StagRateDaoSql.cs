@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Dao;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;

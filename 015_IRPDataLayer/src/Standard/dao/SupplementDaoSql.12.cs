@@ -6,7 +6,6 @@
     using Utility.Standard.Dto.Enterprise;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Paging;
     using Utility.Standard.Vo.Enterprise;
 
     namespace IRPDataLayer.Standard.Dao

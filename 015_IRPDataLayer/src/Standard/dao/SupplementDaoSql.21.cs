@@ -1,12 +1,8 @@
 using Utility.Standard.DataLayer.Abstract;
 
-using Utility.Standard.Exceptions;
-using IRPDataLayer.Standard.Bean;
-using Utility.Standard.DataLayer.Basic;
 using Utility.Standard.Util;
 using System.Linq;
-using Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.Extensions;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPDataLayer.Standard.Dao
 {

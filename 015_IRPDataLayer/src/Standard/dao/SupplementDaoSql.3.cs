@@ -15,165 +15,17 @@ namespace IRPDataLayer.Standard.Dao
     /// are logged with the input values and rethrown as a new Exception that keeps the original as
     /// the inner exception.
     /// </summary>
-    public class SupplementDaoSql : BasicDao, SupplementDao
+    public partial class SupplementDaoSql : BasicDao, SupplementDao
     {
-        private static string SQL_GET_SUPPLEMENT_TBL = @"SELECT  ACCOUNT_NBR,
-                                                                FL_NBR,
-                                                                FL_EXP_CCYY,
-                                                                FL_EXP_MM,
-                                                                SUP_NBR,
-                                                                SUP_TYPE_IND,
-                                                                SUP_EFF_DT,
-                                                                SUP_STAT_IND,
-                                                                INVOICE_NBR,
-                                                                PAYMENT_AT,
-                                                                PAYMENT_NBR,
-                                                                PAYMENT_DT,
-                                                                SESSION_NBR,
-                                                                SESSION_CD,
-                                                                DELINQ_DT,
-                                                                INTERIM_ID_NBR,
-                                                                PAY_OPTION,
-                                                                EST_RENEWAL_VM_NBR,
-                                                                EST_RENEWAL_NM_NBR,
-                                                                LST_RENEWAL_VM_NBR,
-                                                                LST_RENEWAL_NM_NBR,
-                                                                DERIVED_TAX_F,
-                                                                MANUAL_TAX_F,
-                                                                APPEAL_F,
-                                                                BATCH_NBR,
-                                                                BILLED_YR,
-                                                                DERIVED_DT,
-                                                                MANUAL_DT,
-                                                                UpdateGroup
-                                                       FROM " + SCHEMA_TRANS + @".MCS_IR_SUP
-                                                       WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN AND  
-                                                       FL_NBR = @FL_NBR_IN AND  
-                                                       FL_EXP_CCYY = @FL_EXP_CCYY_IN AND  
-                                                       FL_EXP_MM = @FL_EXP_MM_IN AND  
-                                                       SUP_NBR = @SUP_NBR_IN";
 
-        /// <summary>
-        /// The rows are sorted by SUP_NBR descending, so the first row read is the supplement with
-        /// the highest number for the fleet and expiry.
-        /// </summary>
-        private static string SQL_FETCH_SUPPLEMENT_FOR_NEXT_YEAR = @"SELECT*
-                                                        
-            FROM " + SCHEMA_TRANS + @".MCS_IR_SUP
-            WHERE  ACCOUNT_NBR = @ACCOUNT_NBR_IN AND
-                FL_NBR = @FL_NBR_IN AND
-                FL_EXP_CCYY = @FL_EXP_CCYY_IN AND
-                FL_EXP_MM = @FL_EXP_MM_IN
-           
-            ORDER BY SUP_NBR DESC";
 
-        /// <summary>
-        /// The join matches MCS_IR_RGA on account and expiry month only. One supplement row can
-        /// therefore meet several RGA rows, and DISTINCT over the whole selected row folds those
-        /// copies back into one.
-        /// </summary>
-        private static string SQL_GET_SEARCHTREE_SUPP = @"SELECT distinct(MS.ACCOUNT_NBR), MS.* 
-                                FROM " + SCHEMA_TRANS + @".MCS_IR_SUP MS 
-                                JOIN " + SCHEMA_TRANS + @".MCS_IR_RGA MR ON 
-                               MS.FL_EXP_MM = MR.FL_EXP_MM
-                                AND MS.ACCOUNT_NBR = MR.ACCOUNT_NBR
-                                WHERE
-                                MS.ACCOUNT_NBR = @ACCOUNT_NBR_IN  AND
-                                MS.FL_EXP_CCYY = @FL_EXP_CCYY_IN  AND
-                                MS.FL_EXP_MM = @FL_EXP_MM_IN  AND
-                                MS.FL_NBR = @FL_NBR_IN";
 
-        private static string SQL_FETCH_SUPPLEMENT_FOR = @"SELECT * FROM " + SCHEMA_TRANS + @".MCS_IR_SUP 
-                                                            WHERE  ACCOUNT_NBR = @ACCOUNT_NBR AND
-                                                                    FL_NBR = @FL_NBR AND
-                                                                    FL_EXP_CCYY = @FL_EXP_CCYY AND
-                                                                    FL_EXP_MM = @FL_EXP_MM AND
-                                                                    SUP_NBR = @SUP_NBR";
 
-        /// <summary>
-        /// The key columns appear only in WHERE and are never changed. An update can only edit the
-        /// non-key fields of an existing row. If no row has the key, nothing changes and no error
-        /// is raised.
-        /// </summary>
-        private static string UPDATE_SUPPLEMENT_FOR_SQL = @"UPDATE " + SCHEMA_TRANS + @".MCS_IR_SUP                                                           
-             SET --ACCOUNT_NBR  = @ACCOUNT_NBR,
-                -- FL_NBR  = @FL_NBR,
-                -- FL_EXP_CCYY  = @FL_EXP_CCYY,
-                -- FL_EXP_MM  = @FL_EXP_MM,
-                -- SUP_NBR  = @SUP_NBR,
-                 SUP_TYPE_IND  = @SUP_TYPE_IND,
-                 SUP_EFF_DT  = @SUP_EFF_DT,
-                 SUP_STAT_IND  = @SUP_STAT_IND,
-                 INVOICE_NBR  = @INVOICE_NBR,
-                 PAYMENT_AT  = @PAYMENT_AT,
-                 PAYMENT_NBR  = @PAYMENT_NBR,
-                 PAYMENT_DT  = @PAYMENT_DT,
-                 SESSION_NBR  = @SESSION_NBR,
-                 SESSION_CD  = @SESSION_CD,
-                 DELINQ_DT  = @DELINQ_DT,
-                 INTERIM_ID_NBR  = @INTERIM_ID_NBR,
-                 PAY_OPTION  = @PAY_OPTION,
-                 EST_RENEWAL_VM_NBR  = @EST_RENEWAL_VM_NBR,
-                 EST_RENEWAL_NM_NBR  = @EST_RENEWAL_NM_NBR,
-                 LST_RENEWAL_VM_NBR  = @LST_RENEWAL_VM_NBR,
-                 LST_RENEWAL_NM_NBR  = @LST_RENEWAL_NM_NBR,
-                 DERIVED_TAX_F  = @DERIVED_TAX_F,
-                 MANUAL_TAX_F  = @MANUAL_TAX_F,
-                 APPEAL_F  = @APPEAL_F,
-                 BATCH_NBR  = @BATCH_NBR,
-                 BILLED_YR  = @BILLED_YR,
-                 DERIVED_DT  = @DERIVED_DT,
-                 MANUAL_DT  = @MANUAL_DT,
-                 UpdateGroup = @UpdateGroup
-             WHERE ACCOUNT_NBR  = @ACCOUNT_NBR AND
-                               FL_NBR  = @FL_NBR AND
-                               FL_EXP_CCYY  = @FL_EXP_CCYY AND
-                               FL_EXP_MM  = @FL_EXP_MM AND
-                               SUP_NBR  = @SUP_NBR";
 
-        private static string SQL_DELETE_SUPPLEMENT = @"DELETE FROM " + SCHEMA_TRANS + @".MCS_IR_SUP  WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN AND FL_NBR = @FL_NBR_IN AND FL_EXP_CCYY = @FL_EXP_CCYY_IN AND FL_EXP_MM = @FL_EXP_MM_IN AND SUP_NBR = @SUP_NBR_IN";
 
-        private static string SQL_FETCH_SUPPLEMENT = @"SELECT*
-                                                        
-            FROM " + SCHEMA_TRANS + @".MCS_IR_SUP
-            WHERE  ACCOUNT_NBR = @ACCOUNT_NBR_IN AND
-                FL_NBR = @FL_NBR_IN AND
-                FL_EXP_CCYY = @FL_EXP_CCYY_IN AND
-                SUP_NBR = @SUP_NBR_IN AND
-                FL_EXP_MM = @FL_EXP_MM_IN";
 
-        /// <summary>
-        /// Picks only the supplements numbered below the given one for the same fleet and expiry,
-        /// newest first. Example: given 5 with rows 1 to 6, it returns 4, 3, 2 and 1.
-        /// </summary>
-        private static string SEARCH_PREVIOUS_SUPP = "SELECT * FROM " + SCHEMA_TRANS + @".MCS_IR_SUP 
-                                                         WHERE  
-                                                            ACCOUNT_NBR = @ACCOUNT_NBR_IN AND 
-                                                            FL_NBR = @FL_NBR_IN  AND  
-                                                            FL_EXP_CCYY = @FL_EXP_CCYY_IN AND 
-                                                            FL_EXP_MM = @FL_EXP_MM_IN AND 
-                                                            SUP_NBR < @SUP_NBR_IN ORDER BY SUP_NBR DESC";
 
-        /// <summary>
-        /// Works out the next supplement number for one fleet and expiry. The inner query takes
-        /// MIN(SUP_NBR) over both MCS_IR_SUP and MCS_IR_RGA. It is null only when neither table has
-        /// a row for the key, and then the result is 1. Otherwise the result is the highest SUP_NBR
-        /// in MCS_IR_SUP plus one. The COALESCE covers the case where only MCS_IR_RGA has rows,
-        /// which also gives 1. Example: MCS_IR_SUP holds 1, 2 and 3, so the result is 4.
-        /// </summary>
-        private static string SQL_NEW_SUPP_NBR = @"select  case when sup.MAX_SUP is null then 1   else  
-                                                    ( select ( coalesce(MAX(sup_nbr),0) + 1 ) from  " + SCHEMA_TRANS + @".MCS_IR_SUP where ACCOUNT_NBR = @ACCOUNT_NBR_IN and FL_NBR = @FL_NBR_IN  AND  FL_EXP_CCYY = @FL_EXP_CCYY_IN AND FL_EXP_MM = @FL_EXP_MM_IN)                         
-                                                        END AS NEW_SUP_NBR  from 
-                                                        (
-                                                          select Min(SUP_NBR) AS MAX_SUP   from
-                                                        (
-                                                        select SUP_NBR from  " + SCHEMA_TRANS + @".MCS_IR_SUP where ACCOUNT_NBR = @ACCOUNT_NBR_IN  and FL_NBR = @FL_NBR_IN  AND  FL_EXP_CCYY = @FL_EXP_CCYY_IN AND FL_EXP_MM = @FL_EXP_MM_IN
-                                                        union all 
-                                                        select SUP_NBR from  " + SCHEMA_TRANS + @".MCS_IR_RGA where ACCOUNT_NBR = @ACCOUNT_NBR_IN  and FL_NBR = @FL_NBR_IN  AND  FL_EXP_CCYY = @FL_EXP_CCYY_IN AND FL_EXP_MM = @FL_EXP_MM_IN
-                                                        )temp  )sup";
 
-        private static string SQL_FETCH_SUPPLEMENT_FOR_INVOICE_NBR = @"SELECT * FROM " + SCHEMA_TRANS + @".MCS_IR_SUP 
-                                            WHERE  INVOICE_NBR = @INV_NBR_IND_IN";
 
         /// <summary>
         /// Unlike the other single-row readers, this returns a new DTO even when no row matches,

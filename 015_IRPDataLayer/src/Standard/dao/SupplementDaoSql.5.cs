@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;
-using Utility.Standard.DataLayer.Dao;
-using Utility.Standard.DataLayer.Exp;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using System.Linq;
-using Utility.Standard.Dto.BD;
-using Utility.Standard.Dto.Union;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
-using static IRPDataLayer.Standard.Exp.ErrorCodes;
-using static Utility.Standard.DataLayer.Abstract.DaoAbs;
-using Utility.Standard.Attributes;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -1,18 +1,14 @@
-using IRPDataLayer.Standard.Service;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Service;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Msg;
-using Utility.Standard.QueryParamExplorer.Service;
 using Utility.Standard.Util;
 
 namespace IRPDataLayer.Standard.Dao
 {
-    public class SupplementDaoSql : BasicDao, SupplementDao
+    public partial class SupplementDaoSql : BasicDao, SupplementDao
     {
         /// <summary>
         /// Returns the first blocking kind found among later supplements on the same account, fleet

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.IRP;
 
 namespace IRPDataLayer.Standard.Dao

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.DataLayer.Util.SQLDataAccessLayer;
 using System.Collections;
 using System.Text;
 using Utility.Standard.Vo.Enterprise;

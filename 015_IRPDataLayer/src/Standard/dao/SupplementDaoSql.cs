@@ -1,7 +1,5 @@
-using IRPDataLayer.Standard.DataObjects;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

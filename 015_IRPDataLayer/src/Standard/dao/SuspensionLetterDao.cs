@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using IRPDataLayer.Standard.DaoImpl;
-using Utility.Standard.Dto.CVISTA;
-using Utility.Standard.Dto.CVO;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Vo.CVISTA;
-using Utility.Standard.Vo.CVO;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 namespace IRPDataLayer.Standard.Dao

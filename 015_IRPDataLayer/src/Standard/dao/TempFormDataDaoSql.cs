@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Utility.Standard.Dto.Assets;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace IRPDataLayer.Standard.Dao

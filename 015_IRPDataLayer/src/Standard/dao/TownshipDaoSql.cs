@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using EntDataLayer.Dao;
-using Utility.Standard.Dto.Cashiering;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;

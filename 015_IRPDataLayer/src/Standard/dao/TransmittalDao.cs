@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Transactions;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Reference;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Transactions;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Reference;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.Dto.CVIEW;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Reference;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

@@ -1,8 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using Utility.Standard.DataLayer.Dto;
-using Utility.Standard.DataLayer.Util;
-using IRPDataLayer.Standard.Transaction;
 using Utility.Standard.DataLayer.Abstract;
 
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

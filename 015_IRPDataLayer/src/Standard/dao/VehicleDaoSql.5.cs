@@ -6,10 +6,8 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.CVIEW;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Util;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Exception;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPDataLayer.Standard.Dao
 {

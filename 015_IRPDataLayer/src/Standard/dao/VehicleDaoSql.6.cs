@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Helper;     
 using Utility.Standard.Util;
-using Utility.Standard.Configuration;
-using Utility.Standard.IRP;
-using Utility.Standard.Logger;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Dto.IRP;
 

@@ -6,23 +6,17 @@ using System.Data;
 
 using IRPDataLayer.Standard.Dao;
 
-using IRPDataLayer.Standard.Dao.Impl;
 
-using IRPDataLayer.Standard.Dto;
 
 using Utility.Standard.DataLayer.Abstract;
 
-using IRPDataLayer.Standard.Dto.Query;
 
 using Utility.Standard.Dto.IRP;
 
 using Utility.Standard.Util;
 
-using Utility.Standard.Util.Configuration;
 
-using Utility.Standard.Util.Exception;
 
-using Utility.Standard.Util.Logging;
 
 namespace IRPDataLayer.Standard.Dao
 {
@@ -30,7 +24,7 @@ namespace IRPDataLayer.Standard.Dao
     /// Data access for vehicle type-ahead lookups. Each method builds SQL against SCHEMA_TRANS
     /// tables, binds the fleet key and prefix, and returns the matches in a DataSet.
     /// </summary>
-    public class VehicleDaoSql : BasicDao, VehicleDao
+    public partial class VehicleDaoSql : BasicDao, VehicleDao
     {
 
         /// <summary>

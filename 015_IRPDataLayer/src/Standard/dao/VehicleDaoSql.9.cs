@@ -5,7 +5,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.CVIEW;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPDataLayer.Standard.Dao

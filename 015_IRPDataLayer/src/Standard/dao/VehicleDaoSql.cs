@@ -5,7 +5,6 @@ using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.DataLayer.Common.Impl;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

@@ -1,12 +1,9 @@
 using System.Data.Common;
-using Dao;
-using IRPDataLayer.Standard.DaoFactory;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Logging;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.DataLayer.Abstract.BasicDao;
 
 namespace IRPDataLayer.Standard.Dao

@@ -13,93 +13,17 @@ namespace IRPDataLayer.Standard.Dao
     /// finally. Every failure is logged at fatal level with the inputs and rethrown wrapped with
     /// the method name.
     /// </summary>
-    public class VehicleFeeDaoSql : BasicDao, VehicleFeeDao
+    public partial class VehicleFeeDaoSql : BasicDao, VehicleFeeDao
     {
-        /// <summary>
-        /// The stored fee is taken once when the vehicle's expiry year and month match the date
-        /// supplied to the two EXTRACT placeholders, and doubled otherwise. For example, a stored
-        /// fee of 120.50 gives 120.50 when they match and 241.00 when they don't. The result is
-        /// named JURIS_FEE, which the reader looks up by name.
-        /// </summary>
-        private static String FETCH_VEH_FEES_FOR_PENALTY = "SELECT (CASE WHEN (VEH.VEH_EXP_CCYY = EXTRACT(YEAR FROM ?) AND VEH.VEH_EXP_MM = EXTRACT(MONTH FROM ?)) THEN"
-            + " (VF.IRP_FEE_M) ELSE (VF.IRP_FEE_M * 2) END) AS JURIS_FEE FROM  IRP.VEHICLE_FEE VF INNER JOIN  IRP.VEHICLE VEH ON"
-            + " VEH.RGSTRNT_NBR=VF.RGSTRNT_NBR WHERE  VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=? AND VEH.FL_EXP_CCYY=? AND VEH.FL_EXP_MM=?"
-            + " AND VEH.SUP_NBR=? AND VEH.VEH_ID=? AND VF.JUR=?";
 
-        /// <summary>
-        /// The summed CREDIT_M for the supplement is used when any of it is present. When the sum
-        /// is NULL (no log rows, or every CREDIT_M is NULL), the credit falls back to half of
-        /// EXP_2ND_CREDIT_M plus IRP_FEE_M, summed over the same rows and rounded to two places.
-        /// For example, 150.25 + 49.76 = 200.01, and halving and rounding gives 100.01. Selecting
-        /// from DUAL makes the statement yield exactly one row, so the caller's single Read always
-        /// finds a CREDIT column.
-        /// </summary>
-        private static String GET_DALATEDVEH_CREDIT = "SELECT" + " CASE" + " WHEN (SUM(VL.CREDIT_M)IS NULL)" + " THEN"
-                                                    + " (SELECT ROUND(SUM(VL.EXP_2ND_CREDIT_M+VL.IRP_FEE_M)/2,2)AS CREDIT FROM   VEH_LOG VL   WHERE  VL.ACCOUNT_NBR = ?"
-                                                    + " AND VL.FL_NBR = ?  AND VL.FL_EXP_CCYY = ?  AND VL.FL_EXP_MM = ? AND VL.SUP_NBR = ?)" + " ELSE  (SELECT SUM(VL.CREDIT_M)"
-                                                    + " FROM     VEH_LOG VL    WHERE    VL.ACCOUNT_NBR = ?   AND VL.FL_NBR = ?  AND VL.FL_EXP_CCYY = ?  AND VL.FL_EXP_MM = ?"
-                                                    + " AND VL.SUP_NBR = ?)" + " END AS CREDIT" + "  FROM  DUAL";
 
-        private static String SQL_FWTCH_VEH_FEE_ALL_ONE_FLAG = "SELECT SUM( VF.IRP_FEE_M + VF.CREDIT_M) TOTAL FROM IRP.VEHICLE_FEE VF"
-                                                             + " JOIN IRP.VEHICLE VEH ON VEH.RGSTRNT_NBR=VF.RGSTRNT_NBR"
-                                                             + " JOIN IRP.SUPPLEMENT SUP ON VEH.ACCOUNT_NBR = SUP.ACCOUNT_NBR"
-                                                             + " AND VEH.FL_NBR = SUP.FL_NBR AND VEH.FL_EXP_CCYY = SUP.FL_EXP_CCYY"
-                                                             + " AND VEH.FL_EXP_MM = SUP.FL_EXP_MM AND VEH.SUP_NBR = SUP.SUP_NBR JOIN JURISDICTION JURIS"
-                                                             + "  ON SUP.SUP_JUR = JURIS.JUR_ID" + " JOIN IRP.VEHICLE_SERVICE VS ON VEH.ACCOUNT_NBR = VS.ACCOUNT_NBR"
-                                                             + " AND VS.FL_NBR = VEH.FL_NBR AND VS.FL_EXP_CCYY = VEH.FL_EXP_CCYY AND VS.FL_EXP_MM = VEH.FL_EXP_MM"
-                                                             + " AND VEH.SUP_NBR = VS.SUP_NBR AND VEH.VEH_ID = VS.VEH_ID WHERE  VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=? "
-                                                             + " AND VEH.FL_EXP_MM=? AND VEH.FL_EXP_CCYY=? AND VEH.SUP_NBR=?"
-                                                             + " AND JURIS.CY_INDICATOR='U' AND VS.DT_DELETED IS NULL";
 
-        private static String SQL_FETCH_VEH_FEES_ALL_ONE = "SELECT SUM( VF.IRP_FEE_M + VF.CREDIT_M) TOTAL FROM IRP.VEHICLE_FEE VF"
-                                                         + " JOIN IRP.VEHICLE VEH ON VEH.RGSTRNT_NBR=VF.RGSTRNT_NBR"
-                                                         + " JOIN IRP.SUPPLEMENT SUP ON VEH.ACCOUNT_NBR = SUP.ACCOUNT_NBR" + " AND VEH.FL_NBR = SUP.FL_NBR"
-                                                         + " AND VEH.FL_EXP_CCYY = SUP.FL_EXP_CCYY AND VEH.FL_EXP_MM = SUP.FL_EXP_MM"
-                                                         + " AND VEH.SUP_NBR = SUP.SUP_NBR JOIN JURISDICTION JURIS ON SUP.SUP_JUR = JURIS.JUR_ID"
-                                                         + " JOIN IRP.VEHICLE_SERVICE VS ON VEH.ACCOUNT_NBR = VS.ACCOUNT_NBR" + " AND VS.FL_NBR = VEH.FL_NBR AND VS.FL_EXP_CCYY = VEH.FL_EXP_CCYY AND VS.FL_EXP_MM = VEH.FL_EXP_MM"
-                                                         + " AND VEH.SUP_NBR = VS.SUP_NBR AND VEH.VEH_ID = VS.VEH_ID WHERE  VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=? "
-                                                         + " AND VEH.FL_EXP_MM=? AND VEH.FL_EXP_CCYY=? AND VEH.SUP_NBR=?"
-                                                         + " AND JURIS.CY_INDICATOR='U' AND VS.DT_DELETED IS NULL";
 
-        private static String SQL_FETCH_VEH_FEE_REFUND_BILLING = "SELECT VF.IRP_FEE_M,VF.CREDIT_M,VF.JUR,VF.VEH_ID FROM IRP.VEHICLE_FEE VF"
-                                                                + " JOIN IRP.VEHICLE VEH ON VEH.RGSTRNT_NBR=VF.RGSTRNT_NBR WHERE  VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=?"
-                                                                + " AND VEH.FL_EXP_MM=? AND VEH.FL_EXP_CCYY=? AND VEH.SUP_NBR=?";
 
-        /// <summary>
-        /// Sorting maps 'YT' to 'A', so YT rows come ahead of the other jurisdictions, which follow
-        /// in code order. Changing this CASE changes the order of the array callers receive.
-        /// </summary>
-        private static String SQL_FETCH_VEH_FEE = "SELECT VF.IRP_FEE_M, VF.CREDIT_M, VF.JUR, VF.VEH_ID FROM IRP.VEHICLE_FEE VF INNER JOIN"
-                                                + " IRP.VEHICLE VEH ON VEH.RGSTRNT_NBR=VF.RGSTRNT_NBR WHERE  VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=?"
-                                                + " AND VEH.FL_EXP_MM=? AND VEH.FL_EXP_CCYY=? AND VEH.SUP_NBR=? ORDER BY CASE VF.JUR WHEN 'YT' THEN 'A' ELSE VF.JUR END";
 
-        private static String SQL_FETCH_BASE_VEH_FEE = "SELECT VEH.JUR, VEH.SERVICE START_DATE, VEH.END_DATE, VEH.IRP_SECONDHALF_M,"
-                                                     + " VEH.CREDIT_M, VEH.EXPIRE_CCYY, VEH.EXPIRE_MM FROM IRP.VEHICLE VEH INNER JOIN JURISDICTION J ON"
-                                                     + " VEH.JUR=J.JUR_ID WHERE VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=? AND VEH.FL_EXP_MM=? AND VEH.FL_EXP_CCYY=?"
-                                                     + " AND VEH.SUP_NBR=? AND VEH.JUR=J.BASE_JUR_SW = 'Y' ORDER BY J.JUR_ID";
 
-        private static String SQL_FETCH_BASE_VEH_SECOND_HALF_FEE = "SELECT VEH.IRP_SECONDHALF_M FROM IRP.VEHICLE VEH INNER JOIN JURISDICTION J ON"
-                                                                 + " VEH.JUR=J.JUR_ID WHERE VEH.ACCOUNT_NBR=? AND VEH.FL_NBR=? AND VEH.FL_EXP_MM=? AND VEH.FL_EXP_CCYY=?"
-                                                                 + " AND VEH.SUP_NBR=? AND VEH.JUR=J.BASE_JUR_SW = 'Y'";
 
-        /// <summary>
-        /// {0} is a slot filled by String.Format in getFeeByVehId with either a blank or an extra
-        /// filter on B.SRVC_TYPE_IND. The query must not be run before formatting, because the
-        /// braces are not valid SQL.
-        /// </summary>
-        private static String GET_FEE_BY_VEH_ID = "SELECT VF.JUR,VF.IRP_FEE_M, VF.CREDIT_M FROM IRP.VEHICLE_FEE VF INNER JOIN  IRP.VEHICLE"
-                                                + "  B ON VF.RGSTRNT_NBR=B.RGSTRNT_NBR WHERE  B.ACCOUNT_NBR=? and B.FL_NBR=? and B.FL_EXP_MM=? and B.FL_EXP_CCYY=? and B.SUP_NBR=?"
-                                                + " and B.VEH_ID=? {0} order by VF.JUR";
 
-        /// <summary>
-        /// UNION returns the correction's row for the requested jurisdiction together with the rows
-        /// for base jurisdictions, and removes duplicate fee/credit pairs. Because there is no
-        /// ORDER BY, the query does not fix which of these rows comes first.
-        /// </summary>
-        private static String FETCH_JURIS_FEE_FOR_EC = "SELECT VCF.JURIS_FEE,VCF.CREDIT_FEE FROM IRP.VEHICLE_COR_FEE VCF "
-                + " WHERE  VCF.COR_UID =? AND  VCF.SUP_NBR=?  AND  VCF.JUR=? "
-                + "UNION (SELECT VCF1.JURIS_FEE,VCF1.CREDIT_FEE FROM IRP.VEHICLE_COR_FEE VCF1 WHERE  VCF1.COR_UID=?"
-                + " AND  VCF1.SUP_NBR=? AND VCF1.JUR IN (SELECT J.JUR_ID FROM JURISDICTION J WHERE BASE_JUR_SW = 'Y'))";
 
 
         /// <summary>

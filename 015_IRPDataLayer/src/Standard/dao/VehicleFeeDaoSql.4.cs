@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Dto.ForComplexTypes;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Plugin;
 using Utility.Standard.Util;
 
 namespace IRPDataLayer.Standard.Dao

@@ -1,4 +1,3 @@
-using IRPDataLayer.Standard.AbstractDao;
 using System;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Util;

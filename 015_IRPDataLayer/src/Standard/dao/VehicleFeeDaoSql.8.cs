@@ -14,99 +14,15 @@ namespace IRPDataLayer.Standard.Dao
     /// Every method opens its own connection and closes it before returning, so calls share no
     /// transaction and each statement commits independently.
     /// </summary>
-    public class VehicleFeeDaoSql : BasicDao, VehicleFeeDao
+    public partial class VehicleFeeDaoSql : BasicDao, VehicleFeeDao
     {
         // /////////////////////////////////////////////////////////////////////////////////////
         //                                        SQL SECTION
         // /////////////////////////////////////////////////////////////////////////////////////
-        private static string SQL_FETCH_SPECIAL_FEE_FOR_TRANSMITTAL =
-            "SELECT " +
-            "ACCOUNT_NBR, " +
-            "CREDIT_M, " +
-            "FEE_TYPE, " +
-            "FL_EXP_CCYY, " +
-            "FL_EXP_MM, " +
-            "FL_NBR, " +
-            "IRP_FEE_M, " +
-            "JUR, " +
-            "LAST_UPD_TS, " +
-            "LAST_UPD_USERID, " +
-            "SUP_NBR, " +
-            "VEH_ID " +
-            "FROM IRP_VEH_SPECIAL_FEES " +
-            "WHERE " +
-            "ACCOUNT_NBR = @ACCOUNT_NBR_IN AND " +
-            "FL_NBR = @FL_NBR_IN AND " +
-            "FL_EXP_MM = @FL_EXP_MM_IN AND " +
-            "FL_EXP_CCYY = @FL_EXP_CCYY_IN AND " +
-            "SUP_NBR = @SUP_NBR_IN AND " +
-            "VEH_ID = @VEH_ID_IN AND " + 
-            "JUR = @JUR_IN " +
-            "ORDER BY LAST_UPD_TS";
 
-        /// <summary>
-        /// No vehicle or jurisdiction filter is applied, so this removes every special-fee row of
-        /// the supplement. When nothing matches, zero rows are affected and no error is raised.
-        /// </summary>
-        private static string DELETE_ALL_VEH_SPECIAL_FEE_SQL =
-        "Delete FROM IRP_VEH_SPECIAL_FEES " +
-        "WHERE " +
-        "ACCOUNT_NBR = @ACCOUNT_NBR_IN AND " +
-        "FL_NBR = @FL_NBR_IN AND " +
-        "FL_EXP_CCYY = @FL_EXP_CCYY_IN AND " +
-        "FL_EXP_MM = @FL_EXP_MM_IN AND " +
-        "SUP_NBR = @SUP_NBR_IN";
 
-        /// <summary>
-        /// This uses the same fleet and supplement key as the delete, so it returns exactly the
-        /// rows that delete would remove. It has no ORDER BY, so row order is not guaranteed.
-        /// </summary>
-        private static String SQL_GET_VEH_SPEC_FEES =
-            "SELECT ACCOUNT_NBR, "
-            + "CREDIT_M, "
-            + "FEE_TYPE, "
-            + "FL_EXP_CCYY, "
-            + "FL_EXP_MM, "
-            + "FL_NBR, "
-            + "IRP_FEE_M, "
-            + "JUR, "
-            + "LAST_UPD_TS, "
-            + "LAST_UPD_USERID, "
-            + "SUP_NBR, "
-            + "VEH_ID "
-            + "FROM IRP_VEH_SPECIAL_FEES "
-            + "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN "
-            + "AND FL_NBR = @FL_NBR_IN "
-            + "AND FL_EXP_MM = @FL_EXP_MM_IN "
-            + "AND FL_EXP_CCYY = @FL_EXP_CCYY_IN "
-            + "AND SUP_NBR = @SUP_NBR_IN";
 
-        /// <summary>
-        /// The twelve values bind by position in the parameter array built by the insert method, in
-        /// the same order as this column list. Adding a column means changing both places and the
-        /// parameter count.
-        /// </summary>
-        private static String SQL_INSERT_MCS_IR_COR_VEH_SPECIAL_FEES =
-            "INSERT INTO IRP_VEH_SPECIAL_FEES (ACCOUNT_NBR,CREDIT_M,FEE_TYPE,FL_EXP_CCYY,FL_EXP_MM,FL_NBR,IRP_FEE_M,JUR,LAST_UPD_TS,LAST_UPD_USERID,SUP_NBR,VEH_ID) "
-            + "VALUES(@ACCOUNT_NBR, @CREDIT_M, @FEE_TYPE, @FL_EXP_CCYY, @FL_EXP_MM, @FL_NBR,@IRP_FEE_M,@JUR,@LAST_UPD_TS,@LAST_UPD_USERID, @SUP_NBR, @VEH_ID)";
 
-        /// <summary>
-        /// There is no GROUP BY, so this always returns exactly one row. ISNULL treats a NULL
-        /// amount as zero inside the sum: fees 10.00 and NULL add to 10.00. When no rows match at
-        /// all, SUM itself yields NULL for both columns.
-        /// </summary>
-        private static string SQL_FETCH_FEE_FOR_TRANSMITTAL_ALL_VEH =
-            "SELECT " +
-            "sum(ISNULL(IRP_FEE_M,0))  JURIS_FEE,   " +
-            "sum(ISNULL(CREDIT_M,0))  CREDIT_FEE   " +
-            " FROM IRP_VEH_SPECIAL_FEES " +
-            "WHERE " +
-            "ACCOUNT_NBR = @ACCOUNT_NBR_IN AND " +
-            "FL_NBR = @FL_NBR_IN AND " +
-            "FL_EXP_MM = @FL_EXP_MM_IN AND " +
-            "FL_EXP_CCYY = @FL_EXP_CCYY_IN AND " +
-            "SUP_NBR = @SUP_NBR_IN AND " +
-            "JUR = @JUR_IN "; 
 
         /// <summary>
         /// for reprint transmittal

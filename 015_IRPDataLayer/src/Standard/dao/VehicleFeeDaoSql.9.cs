@@ -1,9 +1,6 @@
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Dto;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ExceptionHandling;
-using Utility.Standard.Util.Properties;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPDataLayer.Standard.Dao
 {

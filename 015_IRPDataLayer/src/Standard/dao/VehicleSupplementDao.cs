@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.DaoMethodSearch;
+using static Utility.Standard.Util.DaoMethodSearch;
 using Utility.Standard.Dto.Mobile;
 
 namespace IRPDataLayer.Standard.Dao

@@ -11,10 +11,6 @@ namespace IRPDataLayer.Standard.Dao
 {
 	public partial class VehicleSupplementDaoSql : BasicDao, VehicleSupplementDao
 	{
-        /// <summary>
-        /// This is used only to map the supplement row in fetchDualRenewalStatusForAddVehicle.
-        /// </summary>
-        private readonly SupplementDao supplementDao;
 
 		/// <summary>
 		/// Used in Supplement screen Fetch button

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 

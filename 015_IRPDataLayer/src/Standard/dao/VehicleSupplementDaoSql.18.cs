@@ -4,11 +4,9 @@ using System.Data;
 
 
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Entity;
 using Utility.Standard.Util;
 
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Connect;
-using Utility.Standard.Constants;
 namespace IRPDataLayer.Standard.Dao
 {
     public partial class VehicleSupplementDaoSql:BasicDao, VehicleSupplementDao

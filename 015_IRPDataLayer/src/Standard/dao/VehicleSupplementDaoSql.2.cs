@@ -1,14 +1,8 @@
-using IRPDataLayer.Standard.DTOs;
-using Utility.Standard.DataAccess;
 using Utility.Standard.DataLayer.Abstract;
 using System;
 using System.Data.SqlClient;
 using Utility.Standard.Util;
-using IRPDataLayer.Standard.Dao.Helpers;
 using Utility.Standard.Interface;
-using Utility.Standard.Exception;
-using Utility.Standard.DTOs.Documents;
-using IRPDataLayer.Standard.Dao.Implementation;
 
 namespace IRPDataLayer.Standard.Dao
 {
@@ -100,11 +94,6 @@ namespace IRPDataLayer.Standard.Dao
         private string VEHICLE_EXISTS_IN_PREVIOUS_MAX_SUPPLEMENT = "Select *                       \r\n            from " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP \r\n                     where ACCOUNT_NBR = @ACCOUNT_NBR\r\n                     and FL_NBR = @FL_NBR\r\n                     and FL_EXP_CCYY = @FL_EXP_CCYY\r\n                     and FL_EXP_MM = @FL_EXP_MM\r\n                     and VEH_ID = @VEH_ID\r\n                     and SUP_NBR = (SELECT MAX(SUP_NBR) FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP\r\n            WHERE ACCOUNT_NBR = @ACCOUNT_NBR\r\n                     and FL_NBR = @FL_NBR\r\n                     and FL_EXP_CCYY = @FL_EXP_CCYY\r\n                     and FL_EXP_MM = @FL_EXP_MM\r\n                     and VEH_ID = @VEH_ID\r\n                     and SUP_NBR < @SUP_NBR)";
 
 
-        /// <summary>
-        /// Limited to fleets expiring in the current calendar year or later, by the database server
-        /// clock.
-        /// </summary>
-        private string FETCH_VEH_SUPP_DTO_VEH_ID = " select REG_ID,*from MCS_IR_VEH_SUP p\r\n                where VEH_ID= @VEH_ID\r\n                and FL_EXP_CCYY >= year(getdate()) and\r\n                SUP_NBR = (\r\n                SELECT max(s.SUP_NBR) FROM MCS_IR_VEH_SUP  s \r\n                where  s.ACCOUNT_NBR=p.ACCOUNT_NBR \r\n                and s.FL_EXP_CCYY=p.FL_EXP_CCYY\r\n                and s.FL_NBR=FL_NBR and s.FL_EXP_MM=p.FL_EXP_MM and  s.VEH_ID=p.VEH_ID\r\n                ) \r\n             ";
 
         /// <summary>
         /// {0} must be filled by string.Format with an extra predicate, or with an empty string,

@@ -8,7 +8,6 @@ using System.Collections;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Exceptions;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.DataLayer;
 namespace IRPDataLayer.Standard.Dao

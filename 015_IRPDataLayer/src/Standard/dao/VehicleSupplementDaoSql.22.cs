@@ -1,6 +1,5 @@
 using System;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.ReadOnly;
 using System.Collections.Generic;
 using System.Collections;
 using System.Data;

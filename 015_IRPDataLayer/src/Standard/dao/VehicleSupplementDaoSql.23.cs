@@ -1,6 +1,5 @@
 namespace IRPDataLayer.Standard.Dao
 {
-    using IRPDataLayer.Standard.util;
     using Utility.Standard.DataLayer.Abstract;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Util;

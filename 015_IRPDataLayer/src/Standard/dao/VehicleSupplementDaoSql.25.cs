@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Connection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

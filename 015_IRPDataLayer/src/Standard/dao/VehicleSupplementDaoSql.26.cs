@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using IRPDataLayer.Standard.API.Dao;
 
 
 using Utility.Standard.Dto.IRP;
@@ -9,7 +8,6 @@ using Utility.Standard.Util;
 using System.Collections;
 using Utility.Standard.DataLayer.Abstract;
 using System.Data;
-using IRPDataLayer.Standard.API.Dao.Impl;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -6,7 +6,6 @@ using System.Linq;
 
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 

@@ -6,7 +6,7 @@ using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.DaoMethodSearch;
+using static Utility.Standard.Util.DaoMethodSearch;
 
 namespace IRPDataLayer.Standard.Dao
 {

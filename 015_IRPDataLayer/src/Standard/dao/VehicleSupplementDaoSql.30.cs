@@ -4,18 +4,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;
 
-using IRPDataLayer.Standard.Dto;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.DataLayer.Impl.Exception;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.AppLogger;
-using IRPDataLayer.Standard.Impl;
-using Utility.Standard.DataLayer.Exception;
 using System.Data.SqlClient;
 
 namespace IRPDataLayer.Standard.Dao

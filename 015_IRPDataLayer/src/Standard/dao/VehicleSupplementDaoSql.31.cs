@@ -4,7 +4,6 @@ using System.Data.Common;
 using Utility.Standard.Util;
 using System.Collections.Generic;
 using System.Data;
-using IRPDataLayer.Standard.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.Enterprise;
 
@@ -19,12 +18,6 @@ namespace IRPDataLayer.Standard.Dao
         /// whatever order the database returns.
         /// </summary>
         private string FETCH_VEH_SUPP_DTO_VEH_ID = "select * from " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP where VEH_ID = @veh_id";
-        /// <summary>
-        /// Updates only the two temporary-authority flags and the audit columns. The WHERE clause
-        /// names the full six-part key (account, fleet expiration year and month, fleet,
-        /// supplement, vehicle), so at most the fee rows of one vehicle on one supplement change.
-        /// </summary>
-        private static string UPDATE_VEH_SUPP_TEAR = "UPDATE " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP_FEE SET TMP_AUTH_F = @TMP_AUTH_F , TEMP_AUTH_FEE_OVERRIDE_F =@TEMP_AUTH_FEE_OVERRIDE_F, LAST_UPD_TS = @LAST_UPD_TS , LAST_UPD_USERID = @LAST_UPD_USERID where ACCOUNT_NBR =@ACCOUNT_NBR AND FL_EXP_CCYY =@FL_EXP_CCYY AND FL_EXP_MM = @FL_EXP_MM AND FL_NBR = @FL_NBR AND SUP_NBR = @SUP_NBR AND VEH_ID = @VEH_ID";
         /// <summary>
         /// The inner join to the fee table drops supplement rows that have no matching fee row.
         /// Sorting by SUP_NBR descending puts the highest supplement number first, and the caller
@@ -135,42 +128,8 @@ namespace IRPDataLayer.Standard.Dao
 																	" AND V.FL_EXP_MM =@FL_EXP_MM  AND V.FL_EXP_CCYY=@FL_EXP_CCYY1 " +
                                                                     " AND V.VEH_ID = @VEH_ID )";
 
-        /// <summary>
-        /// Rows come only from fleets with no previous fleet, where each previous-fleet column is
-        /// zero or null. A unit number of '0000' is reported as NULL. COMMENCE_REC_LOC_ID comes
-        /// from a scalar subquery, so it must find at most one reciprocity row per account or the
-        /// query fails.
-        /// </summary>
-        private static string SQL_FETCH_FLEET_AND_VEHICLE_DT_FOR_GVW_GREATERTHAN_REPORT = "SELECT  FV.ACCOUNT_NBR, F.CARRIER_NAME, FV.FL_NBR, FV.FL_EXP_CCYY, FV.FL_EXP_MM, FV.SUP_NBR, VEH_ID,  FV.PLATE_NBR,  YEAR, STATE,  TITLE_NBR,TITLE_STATE,  VIN_ID, " +
-                                                                                                    " CASE WHEN UNIT_NBR = '0000' THEN NULL ELSE UNIT_NBR END AS UNIT_NBR, ADM_FEE_M, (SELECT MREC.COMMENCE_REC_LOC_ID FROM irp.MCS_RECIPROCITY MREC WHERE MREC.ACCOUNT_NBR=" + 
-																								   " FV.ACCOUNT_NBR)AS COMMENCE_REC_LOC_ID  FROM " + SCHEMA_TRANS + ".MCS_IR_FL F JOIN                               " +
-                                                                                                    " "+ SCHEMA_TRANS + ".MCS_IR_VEH_FEE V ON F.ACCOUNT_NBR=V.ACCOUNT_NBR AND F.FL_NBR=V.FL_NBR AND  F.FL_EXP_CCYY=V.FL_EXP_CCYY                                                                                  " +
-                                                                                                    " AND F.FL_EXP_MM=V.FL_EXP_MM AND F.SUP_NBR=V.SUP_NBR                                                       " +
-                                                                                                    " JOIN irp.MCS_IR_FL_VEH FV ON V.ACCOUNT_NBR=FV.ACCOUNT_NBR AND V.FL_NBR=FV.FL_NBR  AND  V.FL_EXP_CCYY=FV.FL_EXP_CCYY AND                       " +
-                                                                                                    " V.FL_EXP_MM=FV.FL_EXP_MM AND V.SUP_NBR=FV.SUP_NBR AND V.VEH_ID=FV.VEH_ID WHERE     " +
-																									" ( F.PREV_FL_NBR = 0 OR F.PREV_FL_NBR IS NULL ) AND ( F.PREV_FL_EXP_CCYY = 0 OR F.PREV_FL_EXP_CCYY IS NULL ) " +
-																									" AND ( F.PREV_FL_EXP_MM = 0 OR F.PREV_FL_EXP_MM IS NULL ) AND                                                    " +
-																									"  FV.FL_EXP_CCYY=@FL_EXP_CCYY  ";
                                                                                
 
-        /// <summary>
-        /// Base query for the paged transaction inquiry. The four inner joins mean a vehicle
-        /// appears only if it has supplement, fee, vehicle and rate rows under the same six-part
-        /// key. Callers append "AND ..." filters directly to this text.
-        /// </summary>
-        private static string SQL_VEHICLE_TRANSACTION_INQUIRY = "SELECT A.ACCOUNT_NBR, A.FL_NBR, A.FL_EXP_CCYY, A.FL_EXP_MM, A.SUP_NBR, A.SRVC_TYPE_IND, " +
-                                                                    " (SELECT table_e FROM " + SCHEMA_CD + ".cd_table_of WHERE table_cd = A.SRVC_TYPE_IND AND table_name = 'SRV_TYP') AS SRVC_TYPE_IND_TRN," +
-                                                                    " B.VEH_ID, B.VIN_ID, B.CONSIGNEE_CNTRY_CD, C.PLATE_NBR, C.UNIT_NBR, C.WGT_GROUP_NBR, C.TITLE_NBR, C.TITLE_STATE, " +
-                                                                    " C.ML_CNTRY_STATE_RGN_TOT_MI, C.ML_CNTRY_STATE_RGN_OL_MI, C.ML_CNTRY_STATE_RGN_SB_MI, C.ML_NOCNTRY_STATE_RGN_TOT_MI, " +
-                                                                    " C.ML_NOCNTRY_STATE_RGN_OL_MI, C.ML_NOCNTRY_STATE_RGN_SB_MI, " +
-                                                                    " D.RATE_PLATE_TYPE_PC, D.RATE_PLATE_TYPE_RV, D.RATE_PLATE_TYPE_MC, D.RATE_PLATE_TYPE_MH, D.RATE_PLATE_TYPE_LB, " +
-                                                                    " D.DIST_PLATE_TYPE_PC, D.DIST_PLATE_TYPE_RV, D.DIST_PLATE_TYPE_MC, D.DIST_PLATE_TYPE_MH, D.DIST_PLATE_TYPE_LB, " +
-                                                                    " D.NO_OF_VEHICLES_PC, D.NO_OF_VEHICLES_RV, D.NO_OF_VEHICLES_MC, D.NO_OF_VEHICLES_MH, D.NO_OF_VEHICLES_LB, " +
-                                                                    " A. LAST_UPD_TS, A.LAST_UPD_USERID " +
-                                                                    " FROM irp.MCS_IR_VEH_SUP A  " +
-                                                                    " JOIN irp.MCS_IR_VEH_SUP_FEE B ON A.ACCOUNT_NBR = B.ACCOUNT_NBR AND A.FL_NBR = B.FL_NBR AND A.FL_EXP_CCYY = B.FL_EXP_CCYY AND A.FL_EXP_MM = B.FL_EXP_MM AND A.SUP_NBR = B.SUP_NBR AND A.VEH_ID = B.VEH_ID " +
-                                                                    " JOIN irp.MCS_IR_VEH C ON A.ACCOUNT_NBR = C.ACCOUNT_NBR AND A.FL_NBR = C.FL_NBR AND A.FL_EXP_CCYY = C.FL_EXP_CCYY AND A.FL_EXP_MM = C.FL_EXP_MM AND A.SUP_NBR = C.SUP_NBR AND A.VEH_ID = C.VEH_ID " +
-                                                                    " JOIN irp.MCS_IR_VEH_RATE D ON A.ACCOUNT_NBR = D.ACCOUNT_NBR AND A.FL_NBR = D.FL_NBR AND A.FL_EXP_CCYY = D.FL_EXP_CCYY AND A.FL_EXP_MM = D.FL_EXP_MM AND A.SUP_NBR = D.SUP_NBR AND A.VEH_ID = D.VEH_ID ";
 
         /// <summary>
         /// Writes the temporary-authority flag and the fee override flag for one vehicle's

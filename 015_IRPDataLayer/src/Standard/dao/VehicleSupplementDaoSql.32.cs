@@ -9,9 +9,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
-using Utility.Standard.Validators;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPDataLayer.Standard.Dao

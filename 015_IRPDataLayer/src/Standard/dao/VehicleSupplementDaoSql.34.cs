@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
 using System.Data;
 using System.Data.SqlClient;
-using IRPDataLayer.Standard.IDao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPDataLayer.Standard.Dao

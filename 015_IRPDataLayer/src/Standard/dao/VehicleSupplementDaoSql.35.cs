@@ -1,6 +1,5 @@
 using System;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Exception;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
@@ -2845,80 +2844,13 @@ AND FL_EXP_MM     = @FL_EXP_MM_IN  And VEH_ID = B.VEH_ID)
 
 
         #region defect 6305
-        /// <summary>
-        /// The MAX(SUP_NBR) is read from MCS_IR_REG, not from MCS_IR_VEH_SUP.
-        /// </summary>
-        private static String SQL_FETCH_SUPP_DETAILS_PREV_SUPP =
-                "SELECT A.*\r\n" +
-                "                FROM                                                \r\n" +
-                "                       " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP  A             \r\n" +
-                "                 WHERE A.ACCOUNT_NBR = @ACCOUNT_NBR_IN              \r\n" +
-                "                 AND   A.FL_NBR = @FL_NBR_IN                        \r\n" +
-                "                 AND   A.FL_EXP_CCYY = @FL_EXP_CCYY_IN              \r\n" +
-                "                 AND   A.FL_EXP_MM = @FL_EXP_MM_IN                  \r\n" +
-                "                 AND   A.SUP_NBR =(SELECT MAX(SUP_NBR) FROM " + SCHEMA_TRANS + ".MCS_IR_REG WHERE  ACCOUNT_NBR= @ACCOUNT_NBR_IN AND FL_NBR= @FL_NBR_IN AND FL_EXP_CCYY= @FL_EXP_CCYY_IN  AND FL_EXP_MM= @FL_EXP_MM_IN  AND VEH_ID = @VEH_ID_IN)                    \r\n" +
-                "                 AND   A.VEH_ID = @VEH_ID_IN";
         #endregion
         #region 03164
 
-        /// <summary>
-        /// For each vehicle, the latest add or update service row among the listed types, on paid
-        /// or closed supplements with the given payment date.
-        /// </summary>
-        private static string SQL_RETURN_VEHICLES_ADDED_UPDATED_DETAIL =
-            "SELECT vsup.ACCOUNT_NBR,vsup.FL_NBR,vsup.FL_EXP_CCYY,vsup.FL_EXP_MM,vsup.SUP_NBR,flt.CMV_FL_TYPE,flt.FL_STATUS_IND,flt.FL_STATUS_EFF_DT,flt.REGISTRANT_NAME,reg.USDOT_NBR,reg.TIN,reg.OWNER_NAME,fltadr.ADDR_LINE1,fltadr.CITY,fltadr.JUR,fltadr.ZIP,flt.FL_PHONE,veh.VIN_ID,reg.PLATE_NBR,reg.WGT_GROUP_NBR,veh.MODEL_CCYY,veh.MODEL_MAKE_IND,veh.FUEL_TYPE_IND,veh.AXLES,veh.COLOR,vsup.LAST_UPD_TS\r\n" +
-            "       FROM   " + SCHEMA_TRANS + ".MCS_IR_SUP sup\r\n" +
-            "       INNER JOIN " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP vsup\r\n" +
-            "               ON sup.ACCOUNT_NBR = vsup.ACCOUNT_NBR\r\n" +
-            "                  AND sup.FL_NBR = vsup.FL_NBR\r\n" +
-            "                  AND sup.FL_EXP_CCYY = vsup.FL_EXP_CCYY\r\n" +
-            "                  AND sup.FL_EXP_MM = vsup.FL_EXP_MM\r\n" +
-            "                  AND sup.SUP_NBR = vsup.SUP_NBR\r\n" +
-            "       INNER JOIN " + SCHEMA_TRANS + ".MCS_IR_VEH veh\r\n" +
-            "               ON veh.VEH_ID = vsup.VEH_ID\r\n" +
-            "                  AND vsup.SEQ_NBR = veh.SEQ_NBR 		\r\n" +
-            "			Inner join " + SCHEMA_TRANS + @".MCS_IR_FL flt 
-					on flt.ACCOUNT_NBR=vsup.ACCOUNT_NBR 
-						and flt.FL_NBR=vsup.FL_NBR
-						and flt.FL_EXP_CCYY=vsup.FL_EXP_CCYY
-						and flt.FL_EXP_MM=vsup.FL_EXP_MM
-			left outer join " + SCHEMA_TRANS + @".MCS_FL_ADDR fltadr 
-					on flt.ACCOUNT_NBR=fltadr.CAN 
-						and flt.FL_NBR=fltadr.FL_NBR
-						and flt.FL_EXP_CCYY=fltadr.FL_EXP_CCYY
-						and flt.FL_EXP_MM=fltadr.FL_EXP_MM 
-						and fltadr.ADDR_TYPE_IND= @ADDR_TYPE_IND
-			inner join " + SCHEMA_TRANS + @".MCS_IR_REG reg
-						on reg.REG_ID=vsup.REG_ID
-       WHERE  PAYMENT_DT = @PAYMENT_DT   
-       AND SUP_STAT_IND IN ( 'P', 'C' )
-       AND vsup.SRVC_TYPE_IND IN( 'AAC', 'AVE', 'AFL', 'AXV',
-                                  'AFT', 'AXT', 'AXF', 'CVN', 'CVF', 'XFF' )
-       AND vsup.VEH_SRVC_TS = (SELECT Max(VEH_SRVC_TS)
-                               FROM   " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP\r\n" +
-            "                               WHERE  ACCOUNT_NBR = vsup.ACCOUNT_NBR\r\n" +
-            "                                      AND FL_NBR = vsup.FL_NBR\r\n" +
-            "                                      AND FL_EXP_CCYY = vsup.FL_EXP_CCYY\r\n" +
-            "                                      AND FL_EXP_MM = vsup.FL_EXP_MM\r\n" +
-            "                                      AND VEH_ID = vsup.VEH_ID\r\n" +
-            "                                      AND SRVC_TYPE_IND IN( 'AAC', 'AVE', 'AFL', 'AXV',\r\n" +
-            "                                                            'AFT', 'AXT', 'AXF', 'CVN', 'CVF', 'XFF' )) \r\n" +
-            "        ORDER BY vsup.ACCOUNT_NBR,vsup.FL_NBR,vsup.FL_EXP_CCYY,vsup.SUP_NBR,veh.VIN_ID";
         #endregion 03164
 
         #region U00008558 AS3960S4
 
-        /// <summary>
-        /// Deletion dates for the vehicle across a range of fleet years, with both ends included.
-        /// </summary>
-        private static String SQL_FETCH_DEL_DT_FOR_AUDIT_REPORT =
-                          " SELECT DELETE_DT FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP " +
-                          " WHERE  ACCOUNT_NBR = @ACCOUNT_NBR AND FL_NBR = @FL_NBR " +
-                          " AND FL_EXP_MM = @FL_EXP_MM " +
-                          " AND FL_EXP_CCYY >= @FL_EXP_CCYY1 " +
-                          " AND FL_EXP_CCYY <= @FL_EXP_CCYY2 " +
-                          " AND VEH_ID= @VEH_ID " +
-                          " AND SRVC_TYPE_IND IN ('DEV','AXF','AFF')";
         #endregion U00008558
 
         #region u00004966 - as3786

@@ -13,40 +13,8 @@ namespace IRPDataLayer.Standard.Dao
     /// Data access object that writes one vehicle supplement row to VEH_SUPP_TBL. Each call opens
     /// its own connection and releases it before returning.
     /// </summary>
-    public class VehicleSupplementDaoSql : BasicDao, VehicleSupplementDao
+    public partial class VehicleSupplementDaoSql : BasicDao, VehicleSupplementDao
     {
-        /// <summary>
-        /// Insert statement with positional "?" placeholders. Values bind by position, not by name,
-        /// so the column list and the order of parameters filled in insertVehicleSupplement must
-        /// match one for one. Adding, removing or reordering a column here needs the same change
-        /// there.
-        /// </summary>
-        static string SQL_INS_VEH_SUPP_TBL =
-           "INSERT INTO VEH_SUPP_TBL " +
-           "(ACCT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,VEH_SUP_NBR,VEH_ID," +
-           "VEH_SRVC_TS,SRVC_TRANS_ID,CAB_CARD_F,CAB_CARD_PRINT_F,INV_ASSIGN_F,ADM_F,TITLE_F," +
-           "TMP_AUTH_F,FED_VEH_USE_TAX_F,CHNG_SUP_EFF_DT_F,PLATE_RETURN_F,TFR_PLATE_TYPE," +
-           "TFR_PLATE_CCYY,TFR_FROM_FL_CCYY,TFR_FROM_FL_MM,CALRARIO_F,CALRARIO_TRL_F,SAFE_F,CNTY_PLATE_TYPE," +
-           "NEW_PLATE_F,NEW_STKR_F,PERSONALIZED_F,MFRM_UPDT_F,MFRM_PAY_ID,OLD_MFRM_PAY_ID,DISTINCTIVE_TAG_F,ADVALOREM_F,SALES_TAX_F," +
-           "NON_USE_F,CITATION_F,WGT_INCRS_F,CHNG_OWNER_F,OTHER_DOC_F,VEH_USED_F,TFR_180_DAY_F,CAB_CARD_RETURN_F,TFR_PLATE_NBR," +
-           "TFR_FROM_AC_NBR,TFR_FROM_FL_NBR,TFR_FROM_SUP_NBR,CNTY_PLATE_NBR,TMP_AUTH_DAYS_NBR,CREDIT_MM_NBR,SRVC_TYPE_IND,RALROREL_SPECIAL_TRK_IND," +
-           "DEL_REASON_IND,VEH_SUP_EFF_DT,DELETE_DT,CREATE_TS,CREATE_USERID,LAST_UPD_TS,LAST_UPD_USERID,SEQ_NBR,REG_ID,MCO_F,OVERRIDE_F," +
-           "MORE_DOC_F, MCS_COMMENT, SHORT_TERM_LEASE_F, FEE_COMP_IND, OTHER_STATE_PLATE_NBR,OTHER_STATE_EXP_DT, BCK_FEE_PENALTY_DT, BACK_WEIGHT_Q, BACK_MONTH_Q, " +
-           "REG_EXP_CCYYMM, REG_MONTH_Q, CNTY_WGT, TRL_FEE_INV_DT, LESSEE_CUSTOMER_NBR, LATE_PEN_F," +
-           "OFFICE_ID,EXISTING_PLATE_F,EXISTING_PLATE_NBR,FOR_REPORTING,WAIVE_F,CHRG_RPL_VEH_PER_IND,STKR_FEE_OVERRIDE_F, HVUT_TYPE, PLATE_FEE_OVERRIDE_F, " +
-           "CAB_CARD_FEE_OVERRIDE_F, STKR_ASSIGN_F, TEMP_AUTH_FEE_OVERRIDE_F, CNTY_USE_TAX_EXEMPTION_F, TAX_ADJ_AMT, CNTY_CREDIT_CON_AMT, REFUND_IND, PLATE_RETURN_DT, " +
-           "LIEN_HOLDER, WORKSTATION_ID, CNTY_CREDIT_AMT,HORSE_POWER,LUGGAGE_F, VIN_OVERRIDE_F,LEASE_TYPE,CNTY_PLATE_EXP_DT,CNTY_STATE_CREDIT_AMT,CNTY_STATE_CREDIT_CON_AMT, CNTY_STATE_AMT, " +
-           "CNTY_FEE, CALRARIO_SPTRUCK_F, PURCH_DT_WITHIN_SUP_EFF_MMYY, BASE_JUR_CREDIT_WAIVE_F, ORI_VEH_INSP_FEE_AMT, ORI_VEH_RINS_FEE_AMT, ORI_VEH_LATE_INSP_FEE_AMT, " +
-           "VEH_PARKING_FEE_AMT, VEH_INSP_FEE_AMT, VEH_RINS_FEE_AMT, VEH_LATE_INSP_FEE_AMT, VEH_INSP_FEE_AMT_OVERRIDE_F, VEH_RINS_FEE_AMT_OVERRIDE_F, " +
-           "VEH_LATE_INSP_FEE_AMT_OVERRIDE_F, MLG, MLG_TYPE_IND, COUNTY_CD, HIGHWAY_DIST_CD, OPERATION_TYPE_CD, REMANUFACTURE_F, ACTUAL_MLG_VERIFIED_F," +
-           "PERMIT_NUMBER, PERMIT_CREDIT_AMT, PERMIT_CREDIT_CON_AMT, PERMIT_ISSUE_DATE, PORT_LOCATION, BADGE_NBR, SECOND_PLATE_F, SECOND_PLATE_FEE_OVERRIDE_F, " +
-           "MCS150_F, PVT_DEALER_F, DEALER_NAME, DEALER_PLATE_STATE, PURCH_LOC, HST_SALES_TYPE_IND, HST_NBR, HST_SELL_DEALER_NBR, HST_SELL_DEALER_OVR_NBR, HST_BUYER_DEALER_NBR, " +
-           "HST_BUYER_DEALER_OVR_NBR, HST_EXEMPTION_CD, TAXABLE_M, CHRG_RPL_VEH_STKR_IND, CAB_CARD_COMMENT) VALUES " +
-           "(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?," +
-           "?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?," +
-           "?,?,?,?,?,?,?,?,?,?, ?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?, " +
-           "?,?,?,?,?,?, ?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?," +
-           "?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
 
         /// <summary>
         /// Inserts a single vehicle supplement built from the DTO. On any failure it logs the whole

@@ -8,9 +8,7 @@ using System.Text.RegularExpressions;
 
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Dto.Mcs;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Escort;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Util;
 

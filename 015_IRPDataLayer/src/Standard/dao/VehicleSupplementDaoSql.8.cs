@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Transactions;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 
 

@@ -5,13 +5,10 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
-using Utility.Standard.Converter;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.ServiceLocator;
-using Utility.Standard.Exception;
 
 namespace IRPDataLayer.Standard.Dao
 {

@@ -1,4 +1,3 @@
-using IRPDataLayer.Standard.Utility;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Linq;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Util;
 
 namespace IRPDataLayer.Standard.Dao

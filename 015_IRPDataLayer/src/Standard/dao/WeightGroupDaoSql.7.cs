@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Data.SqlClient;
 	
-using IRPDataLayer.Standard.Dto;
-using IRPDataLayer.Standard.Exception;
 using Utility.Standard.DataLayer.Abstract;
 
 namespace  IRPDataLayer.Standard.Dao{

@@ -1,4 +1,3 @@
-using IRPDataLayer.Standard.Dao.ErrorCorrection;
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;

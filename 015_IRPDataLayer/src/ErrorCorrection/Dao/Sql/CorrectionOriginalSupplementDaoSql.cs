@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Dao.Sql.Impl;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;

@@ -3,11 +3,9 @@
 using System;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using IRPDataLayer.IRP.Dao.Sql;
 
 #endregion Using Directives
 

@@ -6,7 +6,6 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Registration;
 using Utility.Standard.Util;
 
 #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 //Class Imports
-using IRPDataLayer.Dao;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;

@@ -3,11 +3,8 @@ using System.Data;
 using System.Collections.Generic;
 
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Errorcorrection;
-using IRPDataLayer.Util;
-using IRPDataLayer.Dao.Sql;
 
 namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using IRPDataLayer.DataProvider;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Util;

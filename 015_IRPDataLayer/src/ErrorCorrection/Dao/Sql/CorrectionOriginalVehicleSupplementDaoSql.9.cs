@@ -2,16 +2,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 {
     using System.Data.SqlClient;
 
-    using Helper;
-    using DataLayer;
-    using DataLayer.Helper;
-    using Annotations;
     using Utility.Standard.DataLayer.Abstract;
-    using DataLayer.AbstractClasses;
-    using IRPDataLayer.Classes.Ireg;
-    using IRPDataLayer.Classes.Vehicle;
-    using IRPDataLayer.ErrorCorrection.Classes;
-    using IRPDataLayer.ErrorCorrection.Dao.Oracle;
 
     using Utility.Standard.DataLayer;
     public partial class CorrectionOriginalVehicleSupplementDaoSql : BasicDao, CorrectionOriginalVehicleSupplementDao

@@ -1,14 +1,8 @@
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Interfaces;
-using IRPDataLayer.ErrorCorrection.DAO.Entity;
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Service;
 using System.Data.SqlClient;
-using Utility.Standard.DataLayer.Common;
-using Utility.Standard.DataLayer.Permissions;
 using System.Linq;
 
 namespace IRPDataLayer.ErrorCorrection.Dao.Sql

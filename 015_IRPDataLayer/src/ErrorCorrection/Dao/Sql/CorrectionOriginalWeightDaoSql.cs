@@ -6,8 +6,6 @@ using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
-using Utility.Standard.Database;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Dto.Errorcorrection;
 using System.Linq;
 

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.Common;
 
 using Utility.Standard.Util;
-using Utility.Standard.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Interface;

@@ -2,16 +2,11 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.DataLayer.Impl;
-using Utility.Standard.Exceptions.IrpDb2;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto;
 using System.Collections.Generic;
-using Utility.Standard.Enums;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Exceptions.DataLayer;
 
 namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 {

@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 
-using Utility.Standard.DaoAnnotation;
-using Utility.Standard.DaoDesign;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
-using Utility.Standard.Dto.Crud;
-using Utility.Standard.Dto.Custom;
 using Utility.Standard.DataLayer;
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Dto.Errorcorrection;
 
 namespace IRPDataLayer.ErrorCorrection.Dao.Sql

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Utility.Standard.Exception;
 using IRPDataLayer.ErrorCorrection.Dao.Sql;
-using IRPDataLayer.ErrorCorrection.Dto;
 using IRPDataLayer.ErrorCorrection.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Util;
 using System.Data;
-using IRPDataLayer.DataLayerConstants.Sql;
 using Utility.Standard.Dto.Errorcorrection;
 
 namespace IRPDataLayer.ErrorCorrection.Dao.Sql

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace SelvaTix.Standard.Dao {
+namespace IRPDataLayer.Standard.Dao {
 
 	public class DaoException : Exception {
 

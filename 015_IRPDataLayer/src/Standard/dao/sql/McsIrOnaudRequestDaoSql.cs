@@ -4,11 +4,8 @@ using System.Data;
 using System.Data.Common;
 using System.Transactions;
 
-using Utility.Standard.DataLayer.Interface;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.DataLayer;
-using Utility.Standard.DataLayer.Util;
-using Utility.Standard.Dto.Common;
 using System.Linq;
 
 
