@@ -18,6 +18,8 @@ namespace IRPDataLayer.Standard.Dao
     /// 
     public partial class FleetDaoSql : BasicDao, FleetDao
     {
+        private const string ClassName = "FleetDaoSql";
+
         /// @see Utility.Standard.DataLayer.FleetDao#searchFleetForReport(int, int, DateTime,DateTime)
         public List<FleetDto> searchFleetForReport(int accountNbr, int fleetNbr, DateTime startDate, DateTime endDate)
         {

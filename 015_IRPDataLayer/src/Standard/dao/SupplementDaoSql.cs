@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Utility.Standard.Dto.IRP;
 using System.Data.SqlClient;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
@@ -438,5 +442,80 @@ AND S.PAY_OPTION='H'";
             this._isInitialized = true;
         }
         #endregion constructor
+
+        /// <summary>
+        /// Supplements paid (receipt date in the half-open range) at the office, with the fleet's
+        /// DBA and registrant name, the payment option and, as PrepayM, the total of the
+        /// supplement's fees in MCS_IR_SUP_FEE.
+        /// </summary>
+        private static string SQL_FETCH_RECORDS_4_SC_FEES_REPORT = @"SELECT S.ACCOUNT_NBR, S.FL_NBR, S.FL_EXP_CCYY, S.FL_EXP_MM, S.SUP_NBR,
+                       S.PAY_RECEIPT_DT, S.PAY_OPTION, S.OFFICE_ID, F.FL_DBA_NAME, F.REGISTRANT_NAME,
+                       (SELECT SUM(SF.ADM_FEE_M) FROM " + SCHEMA_TRANS + @".MCS_IR_SUP_FEE SF
+                         WHERE SF.ACCOUNT_NBR = S.ACCOUNT_NBR AND SF.FL_NBR = S.FL_NBR AND SF.FL_EXP_CCYY = S.FL_EXP_CCYY
+                           AND SF.FL_EXP_MM = S.FL_EXP_MM AND SF.SUP_NBR = S.SUP_NBR) AS PREPAY_M
+                FROM   " + SCHEMA_TRANS + @".MCS_IR_SUP S
+                       INNER JOIN " + SCHEMA_TRANS + @".MCS_IR_FL F
+                               ON F.ACCOUNT_NBR = S.ACCOUNT_NBR AND F.FL_NBR = S.FL_NBR
+                                  AND F.FL_EXP_CCYY = S.FL_EXP_CCYY AND F.FL_EXP_MM = S.FL_EXP_MM
+                WHERE  S.PAY_RECEIPT_DT >= @START_DATE
+                       AND S.PAY_RECEIPT_DT < @END_DATE
+                       AND S.OFFICE_ID = @OFFICE_ID
+                ORDER BY S.PAY_RECEIPT_DT, S.ACCOUNT_NBR";
+
+        public SCFeesReportDto[] FetchRecords4ScFeesReport(DateTime startDate, DateTime endDate, string office_ID)
+        {
+            logger.debug("Entering SupplementDaoSql.FetchRecords4ScFeesReport()");
+            Dictionary<string, object> inputData = new Dictionary<string, object>();
+            inputData.Add("startDate", startDate);
+            inputData.Add("endDate", endDate);
+            inputData.Add("office_ID", office_ID);
+            List<SCFeesReportDto> dtos = new List<SCFeesReportDto>();
+            IDbConnection conn = null;
+            IDbCommand statement = null;
+            IDataReader rs = null;
+            try
+            {
+                conn = _daoImpl.getDatabaseConnection();
+                statement = _daoImpl.CreateIDbCommand(conn, SQL_FETCH_RECORDS_4_SC_FEES_REPORT);
+                IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(statement, 3);
+                _daoImpl.PopulateIDbDataParameter(parameters[0], "START_DATE", startDate);
+                _daoImpl.PopulateIDbDataParameter(parameters[1], "END_DATE", endDate);
+                _daoImpl.PopulateIDbDataParameter(parameters[2], "OFFICE_ID", office_ID);
+                _daoImpl.AddRange(statement, parameters);
+                rs = statement.ExecuteReader();
+                while (rs.Read())
+                {
+                    SCFeesReportDto dto = new SCFeesReportDto();
+                    dto.setAccountNbr(_daoImpl.getIntValue(rs, "ACCOUNT_NBR"));
+                    dto.setFltNbr(_daoImpl.getShortValue(rs, "FL_NBR"));
+                    dto.setFltExpCcYy(_daoImpl.getShortValue(rs, "FL_EXP_CCYY"));
+                    dto.setFltExpMm(_daoImpl.getShortValue(rs, "FL_EXP_MM"));
+                    dto.setSuppNbr(_daoImpl.getShortValue(rs, "SUP_NBR"));
+                    dto.setPayReceiptDt(_daoImpl.getDateTimeValue(rs, "PAY_RECEIPT_DT"));
+                    dto.setPaymentOption(_daoImpl.getStringValue(rs, "PAY_OPTION"));
+                    dto.setOfficeId(_daoImpl.getStringValue(rs, "OFFICE_ID"));
+                    dto.setDba(_daoImpl.getStringValue(rs, "FL_DBA_NAME"));
+                    dto.setRegistrationName(_daoImpl.getStringValue(rs, "REGISTRANT_NAME"));
+                    dto.setPrepayM(_daoImpl.getDecimalValue(rs, "PREPAY_M"));
+                    dtos.Add(dto);
+                }
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in SupplementDaoSql.FetchRecords4ScFeesReport()-Data[" + SerializationUtil.GiveStringOfParas(inputData) + "] " + e);
+                throw new DaoException("Exception @ SupplementDaoSql.FetchRecords4ScFeesReport() @ " + e.Message, e);
+            }
+            finally
+            {
+                if (rs != null)
+                    rs.Close();
+                if (statement != null)
+                    statement.Dispose();
+                if (conn != null)
+                    conn.Close();
+            }
+            logger.debug("Exiting SupplementDaoSql.FetchRecords4ScFeesReport()");
+            return dtos.ToArray();
+        }
     }
 }
