@@ -102,7 +102,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 // The input values are logged with the error so the failing fleet can be
                 // identified; the exception is rethrown wrapped with the method name.
-                logger.fatal("Exception occured in FleetVehicleDaoSql.getActiveVehicleForDuplicateplate()-Data[" + inputValues.GiveStringOfParas() + "]" + se.Message, se);
+                logger.fatal("Exception occured in FleetVehicleDaoSql.getActiveVehicleForDuplicateplate()-Data[" + SerializationUtil.GiveStringOfParas(inputValues) + "]" + se.Message, se);
                 throw new Exception("Exception @ FleetVehicleDaoSql.getActiveVehicleForDuplicateplate() @ " + se.Message, se);
             }
             finally
@@ -251,7 +251,7 @@ namespace IRPDataLayer.Standard.Dao
             }
             catch (Exception se)
             {
-                logger.fatal("Exception occured in FleetVehicleDaoSql.getActiveVehicleForDuplicatesticker()-Data[" + inputValues.GiveStringOfParas() + "]" + se.Message, se);
+                logger.fatal("Exception occured in FleetVehicleDaoSql.getActiveVehicleForDuplicatesticker()-Data[" + SerializationUtil.GiveStringOfParas(inputValues) + "]" + se.Message, se);
                 throw new Exception("Exception @ FleetVehicleDaoSql.getActiveVehicleForDuplicatesticker() @ " + se.Message, se);
             }
             finally
@@ -401,7 +401,7 @@ namespace IRPDataLayer.Standard.Dao
             }
             catch (Exception se)
             {
-                logger.fatal("Exception occured in FleetVehicleDaoSql.getAllVinCorrectionData()-Data[" + inputValues.GiveStringOfParas() + "]" + se.Message, se);
+                logger.fatal("Exception occured in FleetVehicleDaoSql.getAllVinCorrectionData()-Data[" + SerializationUtil.GiveStringOfParas(inputValues) + "]" + se.Message, se);
                 throw new Exception("Exception @ FleetVehicleDaoSql.getAllVinCorrectionData() @ " + se.Message, se);
             }
             finally

@@ -369,7 +369,7 @@ namespace IRPDataLayer.Standard.Dao
         /// <summary>
         /// Takes a fee DTO rather than a vehicle DTO, although it sits in this vehicle contract.
         /// </summary>
-        void deleteVehSuppFeeDto(VehSuppFeeDto vehSuppFeeDto);
+        void deleteVehSuppFeeDto(VehicleSuppFeeDto vehSuppFeeDto);
         DataSet getVehicleCountByMonth(DateTime fromDate, DateTime toDate, string reportType, string officeId);
         DataSet getTotalVehicleCount(DateTime fromDate, DateTime toDate);
         DataSet getSuppTypeCountByMonth(DateTime fromDate, DateTime toDate, string reportType, string officeId);

@@ -323,8 +323,8 @@ namespace IRPDataLayer.Standard.Dao
 
 
         /// <summary>
-        /// Returns one page of vehicles on a supplement for selection. The sort arguments are
-        /// logged but do not change the query text built here.
+        /// Returns one page of vehicles on a supplement for selection, ordered by SortExpression
+        /// in SortDirection.
         /// </summary>
         public List<VehicleSelectionDto> fetchVehicleSelectionDtos(String SortExpression, SortDirection SortDirection, int accountNbr, short fleetNo, short fleetExpYear, short fleetExpMonth, short suppNo, int pageNbr, int pageSize)
         {
@@ -360,7 +360,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(parameters[startIndex++], "SUP_NBR_IN", suppNo);
                 // The paged command is built from the same parameter array and replaces pStmt, so
                 // the paging wrapper, not the command created above, is the one executed.
-                pStmt = _daoImpl.givePaged(conn, parameters, searchSql,pageNbr,pageSize);
+                pStmt = _daoImpl.givePaged(conn, parameters, searchSql,pageNbr,pageSize, SortExpression, sortDirectionString);
                 rs = pStmt.ExecuteReader();
                 while (rs.Read())
                 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text.RegularExpressions;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
