@@ -57,7 +57,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao
          /// empty list rests on the implementation.
          /// </summary>
          int fetchVehicleSuppCountInv(int accountNbr, short fleetNumber, short fleetExpYear, short fleetExpMonth, short suppNo, int corUid, System.Collections.Generic.List<string> notInSrvcTypeInd);
-         System.Collections.Generic.List<CorrectionVehicleSupplementDto> fetchCorrVehSuppDtos(int accountNbr, short fleetNumber, short fleetExpYear, short fleetExpMonth, short suppNo, int corUid, string[] bodyStyles);
+         System.Collections.Generic.List<CorrectionVehicleSupplementDto> fetchCorrVehSuppDtos(int accountNbr, short fleetNumber, short fleetExpYear, short fleetExpMonth, short suppNo, int corUid, params string[] bodyStyles);
          System.Collections.Generic.List<CorrectionVehicleSupplementDto> fetchVehicleForCarrierTypeStatusIntraState(int accountNbr, short fltNbr, short fltExpYear, short supNbr, int corUid, string[] carrierTypesStatusIntraStateFlag, string fieldName);
          CorrectionVehicleSupplementDto fetchVehSupWithMaxSupNo(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm, int vehId, int corUid);
          int fetchVehicleSuppCount(int accountNbr, short fleetNumber, short fleetExpYear, short fleetExpMonth, short suppNo);

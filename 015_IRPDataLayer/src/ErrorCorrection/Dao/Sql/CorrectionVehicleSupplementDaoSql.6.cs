@@ -202,7 +202,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 		 * 	Fetching CorrectionVehicleSupplementDto(s).
 		 * @params corUid: correspondenceUID, supNbr: supplement no or -1(for latest supplement)
 		 * */
-		public List<CorrectionVehicleSupplementDto> fetchCorrVehSuppDtos(int accountNbr, short fleetNumber, short fleetExpYear, short fleetExpMonth, short suppNo, int corUid, String[] bodyStyles)
+		public List<CorrectionVehicleSupplementDto> fetchCorrVehSuppDtos(int accountNbr, short fleetNumber, short fleetExpYear, short fleetExpMonth, short suppNo, int corUid, params String[] bodyStyles)
 		{
 			// Passing -1 as suppNo drops the supplement filter, so rows for every supplement of
 			// the fleet are returned. An empty bodyStyles array adds no body style filter.
