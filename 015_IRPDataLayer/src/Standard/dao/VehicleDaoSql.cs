@@ -180,10 +180,9 @@ WHERE  A.VEH_ID = C.VEH_ID
         }
 
         /// <summary>
-        /// This overload stores only the fleet DAO. It sets neither the connection source nor the
-        /// logger.
+        /// Also takes the fleet DAO that the vehicle record methods look fleets up with.
         /// </summary>
-        public VehicleDaoSql(FleetDao fleetDao)
+        public VehicleDaoSql(IDao daoImpl, FleetDao fleetDao) : this(daoImpl)
         {
             _fleetDao = fleetDao;
         }
