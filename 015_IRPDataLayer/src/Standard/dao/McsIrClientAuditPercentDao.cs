@@ -46,5 +46,9 @@ namespace IRPDataLayer.Standard.Dao
         /// Returns the adjustment reasons as plain strings.
         /// </summary>
         List<string> getAdjustmentReasonList();
+        /// <summary>
+        /// The rows of one supplement (transaction) of the fleet, as an array.
+        /// </summary>
+        McsIrClientAuditPercentDto[] getIrClientAuditPercentFor(int accountNbr, short fltNbr, short fltExpCcYy, short fltExpMm, int transactionNbr);
     }
 }

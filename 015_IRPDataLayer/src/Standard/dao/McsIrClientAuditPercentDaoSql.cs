@@ -498,6 +498,15 @@ namespace IRPDataLayer.Standard.Dao
             return mcsIrClientAuditPercentDtos;
         }
 
+        /// <summary>
+        /// transactionNbr is the supplement number of the audit transaction; the rows come from
+        /// getClientAuditPercentDtos for that supplement.
+        /// </summary>
+        public McsIrClientAuditPercentDto[] getIrClientAuditPercentFor(int accountNbr, short fltNbr, short fltExpCcYy, short fltExpMm, int transactionNbr)
+        {
+            return getClientAuditPercentDtos(accountNbr, fltNbr, fltExpCcYy, fltExpMm, (short)transactionNbr).ToArray();
+        }
+
         /**
         * Gets all the list of Adjustment Reasons from the database
         * @throws Exception
