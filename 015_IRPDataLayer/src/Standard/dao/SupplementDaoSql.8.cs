@@ -11,7 +11,7 @@ namespace IRPDataLayer.Standard.Dao
 
 	using MatrixKeys = Utility.Standard.Util.IRP.MatrixKeys;
 
-	using Constants = Utility.Standard.Util.Constants.UtilSettings;
+	using static Utility.Standard.Util.Constants;
 
 	using SupplementDto = Utility.Standard.Dto.IRP.SupplementDto;
 
@@ -599,9 +599,9 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				// When the base jurisdiction is "ID", compared without regard to case, each report
 				// uses its CMV query variant. Otherwise it uses the standard query.
-				string SQL_GET_SUPP_FOR_TRANSMITTAL_STR = StringUtil.equalsIgnoreCase(Constants.BaseJuris, "ID") ? SQL_GET_SUPP_FOR_TRANSMITTAL_CMV : SQL_GET_SUPP_FOR_TRANSMITTAL;
-				string SQL_GET_SUPP_FOR_AUD_TRANSMITTAL_STR = StringUtil.equalsIgnoreCase(Constants.BaseJuris, "ID") ? SQL_GET_SUPP_FOR_AUD_TRANSMITTAL_CMV : SQL_GET_SUPP_FOR_AUD_TRANSMITTAL;
-				string SQL_GET_SUPP_FOR_ERR_CORR_TRANSMITTAL_STR = StringUtil.equalsIgnoreCase(Constants.BaseJuris, "ID") ? SQL_GET_SUPP_FOR_ERR_CORR_TRANSMITTAL_CMV : SQL_GET_SUPP_FOR_ERR_CORR_TRANSMITTAL;
+				string SQL_GET_SUPP_FOR_TRANSMITTAL_STR = StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") ? SQL_GET_SUPP_FOR_TRANSMITTAL_CMV : SQL_GET_SUPP_FOR_TRANSMITTAL;
+				string SQL_GET_SUPP_FOR_AUD_TRANSMITTAL_STR = StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") ? SQL_GET_SUPP_FOR_AUD_TRANSMITTAL_CMV : SQL_GET_SUPP_FOR_AUD_TRANSMITTAL;
+				string SQL_GET_SUPP_FOR_ERR_CORR_TRANSMITTAL_STR = StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") ? SQL_GET_SUPP_FOR_ERR_CORR_TRANSMITTAL_CMV : SQL_GET_SUPP_FOR_ERR_CORR_TRANSMITTAL;
 				// 'S' selects the supplement query, 'A' the audit query and 'E' the
 				// error-correction query. Any other code opens no connection and chooses no query,
 				// and whatever fails next is logged and rethrown wrapped.

@@ -5,7 +5,7 @@ using System.Data;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using UtilSettings = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPDataLayer.Standard.Dao
 {

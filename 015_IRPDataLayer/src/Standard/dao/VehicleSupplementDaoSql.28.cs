@@ -68,13 +68,13 @@ namespace IRPDataLayer.Standard.Dao
                 string suppStatusesPrefixed = _daoImpl.addQueryArray(" AND SUP_STAT_IND", vehSuppDaoSearch.SuppStatuses, true);
                 string serviceTypesPrefixed = _daoImpl.addQueryArray(" AND SRVC_TYPE_IND", vehSuppDaoSearch.ServiceTypes, true);
 
-                if (vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.noFilter)
+                if (vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.All)
                 {
 
                 }
                 else if (
-                    vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.maxYear
-                    || vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.minYear
+                    vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.Max
+                    || vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.Min
                     )
                 {
                     StringBuilder tempPara = new StringBuilder();
@@ -85,13 +85,13 @@ namespace IRPDataLayer.Standard.Dao
                                             "                                AND VS2.VEH_ID=VS1.VEH_ID\r\n" +
                                             "                                {1})");
 
-                    if (vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.maxYear)
+                    if (vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.Max)
                     {
                         paraQuery.Append(string.Format(tempPara.ToString(),
                             "MAX",
                             serviceTypesPrefixed));
                     }
-                    else if (vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.minYear)
+                    else if (vehSuppDaoSearch.Years == VehSuppDaoSearch.YearsEnum.Min)
                     {
                         paraQuery.Append(string.Format(tempPara.ToString(),
                             "MIN",
@@ -99,13 +99,13 @@ namespace IRPDataLayer.Standard.Dao
                     }
                 }
 
-                if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.noFilter)
+                if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.All)
                 {
 
                 }
                 else if (
-                    vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.maxSupplement
-                    || vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.minSupplement
+                    vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.Max
+                    || vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.Min
                     )
                 {
                     StringBuilder tempPara = new StringBuilder();
@@ -123,13 +123,13 @@ namespace IRPDataLayer.Standard.Dao
                                             "                                AND VS2.VEH_ID=VS1.VEH_ID\r\n" +
                                             "                                {1})");
 
-                    if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.maxSupplement)
+                    if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.Max)
                     {
                         paraQuery.Append(string.Format(tempPara.ToString(),
                             "MAX",
                             suppTypesPrefixed + suppStatusesPrefixed + suppTypesPrefixed));
                     }
-                    else if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.minSupplement)
+                    else if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.Min)
                     {
                         paraQuery.Append(string.Format(tempPara.ToString(),
                             "MIN",
