@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using Utility.Standard;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Vo.Enterprise;
 namespace IRPDataLayer.Standard.Dao
 {
     /// <summary>
