@@ -9,8 +9,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer;
 using Utility.Standard.DataLayer.Abstract;
-using Utility.Standard.Logging;
-using Utility.Standard.Dlgt;
 
 namespace IRPDataLayer.Standard.Dao
 {
@@ -20,6 +18,8 @@ namespace IRPDataLayer.Standard.Dao
     /// 
     public partial class FleetDaoSql : BasicDao, FleetDao
     {
+        private const string ClassName = "FleetDaoSql";
+
         /// @see Utility.Standard.DataLayer.FleetDao#searchFleetForReport(int, int, DateTime,DateTime)
         public List<FleetDto> searchFleetForReport(int accountNbr, int fleetNbr, DateTime startDate, DateTime endDate)
         {

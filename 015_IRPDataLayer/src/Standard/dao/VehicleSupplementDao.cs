@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.DaoMethodSearch;
+using static Utility.Standard.Util.DaoMethodSearch;
 using Utility.Standard.Dto.Mobile;
 
 namespace IRPDataLayer.Standard.Dao
@@ -369,7 +369,7 @@ namespace IRPDataLayer.Standard.Dao
         /// <summary>
         /// Takes a fee DTO rather than a vehicle DTO, although it sits in this vehicle contract.
         /// </summary>
-        void deleteVehSuppFeeDto(VehSuppFeeDto vehSuppFeeDto);
+        void deleteVehSuppFeeDto(VehicleSuppFeeDto vehSuppFeeDto);
         DataSet getVehicleCountByMonth(DateTime fromDate, DateTime toDate, string reportType, string officeId);
         DataSet getTotalVehicleCount(DateTime fromDate, DateTime toDate);
         DataSet getSuppTypeCountByMonth(DateTime fromDate, DateTime toDate, string reportType, string officeId);
