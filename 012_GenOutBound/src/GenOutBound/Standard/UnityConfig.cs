@@ -216,6 +216,7 @@ namespace GenOutbound.Standard
             container.RegisterType<AddressValidationInterface, AddressValidationInterfaceImpl>();
             container.RegisterType<CviewClientService, CelticProxyImpl>();
             container.RegisterType<PrintClientService, LocalPrintProxyImpl>();
+            container.RegisterType<PrintInterface, GenOutbound.Standard.ExternalServices.Print.Service.Impl.PrintInterfaceImpl>();
             container.RegisterType<SendFileInterfaceService, SendFileInterfaceImpl>();
             // A configuration flag picks one of two VIN-decoder proxies. Exactly one of them is
             // always registered for VINDecoderClientService, so this contract is never left

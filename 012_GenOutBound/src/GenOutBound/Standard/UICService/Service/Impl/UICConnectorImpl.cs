@@ -11,6 +11,7 @@ using GenOutbound.Standard.UICService.Service;
 using GenOutbound.Standard.APproxy.Service;
 using GenOutbound.Standard.ExternalServices;
 using GenOutbound.Standard.ExternalServices.CMVS.Service;
+using GenOutbound.Standard.ExternalServices.SendFile.Service;
 
 namespace GenOutbound.Standard.UICService.Service.Impl
 {
@@ -31,7 +32,7 @@ namespace GenOutbound.Standard.UICService.Service.Impl
         private readonly VinDecoderInterface vinDecoderInterface;
         private readonly ELNENORFirstPaymentInterface elneNorFirstPaymentInterface;
         private readonly PrintInterface printInterface;
-        private readonly SendFileInterface sendFileInterface;
+        private readonly SendFileInterfaceService sendFileInterface;
         private readonly VIDInspectionInterface vIDInspectionInterface;
         private readonly AddressValidationInterface addressValidationInterface;
         private readonly ReCaptchaInterface reCaptchaInterface;
@@ -41,13 +42,13 @@ namespace GenOutbound.Standard.UICService.Service.Impl
         private readonly ICMVSCustomerService cMVSCustomerService;
         private readonly ICMVSUserService _ICMVSUserService;
         /// <summary>
-        /// Only eleven of the sixteen fields get a value here; the print, send-file, VID
-        /// inspection, address validation and reCAPTCHA fields are never assigned, so they stay
-        /// null.
+        /// Every one of the sixteen services comes in here, one for each interface name.
         /// </summary>
         public UICConnectorImpl(ApProxyService apProxyService, MCECustomerInterface mCECustomerInterface, MCEAuthInterface mCEAuthInterface, CviewInterface cviewInterface, WebPayInterface webPayInterface,
              DMSInterface dMSInterface, VinDecoderInterface vinDecoderInterface,
-                                       ELNENORFirstPaymentInterface elneNorFirstPaymentInterface,ICMVSPaymentService cMVSPaymentService,ICMVSCustomerService iCMVSCustomerService, ICMVSUserService cMVSUserService
+                                       ELNENORFirstPaymentInterface elneNorFirstPaymentInterface,ICMVSPaymentService cMVSPaymentService,ICMVSCustomerService iCMVSCustomerService, ICMVSUserService cMVSUserService,
+                                       PrintInterface printInterface, SendFileInterfaceService sendFileInterface, VIDInspectionInterface vIDInspectionInterface,
+                                       AddressValidationInterface addressValidationInterface, ReCaptchaInterface reCaptchaInterface
                                        )
         {
             this.apProxyService = apProxyService;
@@ -61,6 +62,11 @@ namespace GenOutbound.Standard.UICService.Service.Impl
             _CMVSPaymentService = cMVSPaymentService;
             cMVSCustomerService = iCMVSCustomerService;
             _ICMVSUserService = cMVSUserService;
+            this.printInterface = printInterface;
+            this.sendFileInterface = sendFileInterface;
+            this.vIDInspectionInterface = vIDInspectionInterface;
+            this.addressValidationInterface = addressValidationInterface;
+            this.reCaptchaInterface = reCaptchaInterface;
         }
 
 		/*
@@ -104,19 +110,12 @@ namespace GenOutbound.Standard.UICService.Service.Impl
                     case "ELNENORFirst":
                         output = elneNorFirstPaymentInterface.realExecute(input, sentContext);
                         break;
-                    // printInterface is never assigned in this class, so this call throws a
-                    // NullReferenceException, which the catch below rewraps.
                     case "PrintDocument":
                         output = printInterface.realExecute(input, sentContext);
                         break;
-                    // Like printInterface, sendFileInterface has no assignment, so this case ends
-                    // in the catch block as well.
                     case "SendFile":
                         output = sendFileInterface.realExecute(input, sentContext);
                         break;
-                    // vIDInspectionInterface, addressValidationInterface and reCaptchaInterface
-                    // are not constructor parameters here, so these three cases also hit null
-                    // fields.
                     case "VIDInspection":
                         output = vIDInspectionInterface.realExecute(input, sentContext);
                         break;

@@ -12,6 +12,8 @@ using GenOutbound.Standard.UICService.Service.IQuery;
 using GenOutbound.Standard.APproxy.Service;
 using GenOutbound.Standard.ExternalServices;
 using GenOutbound.Standard.ExternalServices.CMVS.Service;
+using GenOutbound.Standard.ExternalServices.SendFile.Service;
+using GenOutbound.Standard.ExternalServices.VELLENO.Service;
 
 namespace GenOutbound.Standard.UICService.Service.Impl.QueryService
 {
@@ -32,7 +34,7 @@ namespace GenOutbound.Standard.UICService.Service.Impl.QueryService
         private readonly VinDecoderInterface vinDecoderInterface;
         private readonly ELNENORFirstPaymentInterface elneNorFirstPaymentInterface;
         private readonly PrintInterface printInterface;
-        private readonly SendFileInterface sendFileInterface;
+        private readonly SendFileInterfaceService sendFileInterface;
         private readonly VIDInspectionInterface vIDInspectionInterface;
         private readonly AddressValidationInterface addressValidationInterface;
         private readonly ReCaptchaInterface reCaptchaInterface;

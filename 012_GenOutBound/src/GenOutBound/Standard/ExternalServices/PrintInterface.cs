@@ -1,0 +1,9 @@
+namespace GenOutbound.Standard.ExternalServices
+{
+    /// <summary>
+    /// Document printing (interface name "PrintDocument").
+    /// </summary>
+    public interface PrintInterface : ExternalServiceInterface
+    {
+    }
+}

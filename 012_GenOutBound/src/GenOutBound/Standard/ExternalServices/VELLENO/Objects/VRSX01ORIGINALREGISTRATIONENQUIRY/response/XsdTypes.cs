@@ -1,0 +1,117 @@
+namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01ORIGINALREGISTRATIONENQUIRY.response {
+    using System;
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="FLAG-ELEMENT")]
+    public enum FLAGELEMENT {
+        
+        /// <remarks/>
+        Y,
+        
+        /// <remarks/>
+        N,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("[ ]")]
+        Item,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("")]
+        Item1,
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "LCS-REG-STATUS")]
+    public partial class LCSREGSTATUS
+    {
+        private string sTATUSField;
+
+        private string dATEField;
+
+        /// <remarks/>
+        public string STATUS
+        {
+            get
+            {
+                return this.sTATUSField;
+            }
+            set
+            {
+                this.sTATUSField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(DataType = "integer")]
+        public string DATE
+        {
+            get
+            {
+                return this.dATEField;
+            }
+            set
+            {
+                this.dATEField = value;
+            }
+        }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class LCSREG {
+        public string ADDR { get; set; }
+        public string CITY { get; set; }
+        public string COUNTYCODE { get; set; }
+        public string JUR { get; set; }
+        public string POSTCODE { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("RIN")]
+        public int RIN { get; set; }
+        public string NAME { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("MAIL-ADDR")]
+        public string MAILADDR { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("MAIL-CITY")]
+        public string MAILCITY { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("MAIL-JUR")]
+        public string MAILJUR { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("MAIL-POSTCODE")]
+        public string MAILPOSTCODE { get; set; }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class LCSVEH {
+        [System.Xml.Serialization.XmlElementAttribute("AXLES-NUM")]
+        public string AXLESNUM { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("BODY-TYPE")]
+        public string BODYTYPE { get; set; }
+        public string BRAND { get; set; }
+        public string COLOUR { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("CYLINDERS-NUM")]
+        public string CYLINDERSNUM { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("EMPTY-WEIGHT-NUM")]
+        public string EMPTYWEIGHTNUM { get; set; }
+        public string MAKE { get; set; }
+        public string MODEL { get; set; }
+        public string PERMIT { get; set; }
+        public string STATUS { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("SYSVIN")]
+        public int SYSVIN { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("VIN")]
+        public string VIN { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("MODEL-CCYY")]
+        public string MODELCCYY { get; set; }
+        public string CLASS { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("MOTIVE-POWER")]
+        public string MOTIVEPOWER { get; set; }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace GenOutbound.Standard.ExternalServices
+{
+    /// <summary>
+    /// VIN decoding (interface name "VINDecoder").
+    /// </summary>
+    public interface VinDecoderInterface : ExternalServiceInterface
+    {
+    }
+}
