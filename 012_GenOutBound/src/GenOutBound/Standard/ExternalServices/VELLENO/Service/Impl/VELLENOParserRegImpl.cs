@@ -205,17 +205,17 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                         if (vellenoObject.COMMERCIALVEHICLEOPERATOR != null)
                         {
                             LcsCvorDto lcsCvorDto = new LcsCvorDto();
-                            lcsCvorDto.AvionInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDAVION == COMMERCIALVEHICLEOPERATORINDAVION.Y);
+                            lcsCvorDto.AvionInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDAVION == FLAGELEMENT.Y);
                             lcsCvorDto.CertExpDt = StringUtil.ConvertToDateTime(vellenoObject.COMMERCIALVEHICLEOPERATOR.CERTEXPIRYDATE);
                             lcsCvorDto.CertSerialNbr = vellenoObject.COMMERCIALVEHICLEOPERATOR.CERTSERIALNUMBER;
                             lcsCvorDto.CvorStatus = vellenoObject.COMMERCIALVEHICLEOPERATOR.STATUSCVOR;
-                            lcsCvorDto.DangGoodsInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDDANGGOODS == COMMERCIALVEHICLEOPERATORINDDANGGOODS.Y);
+                            lcsCvorDto.DangGoodsInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDDANGGOODS == FLAGELEMENT.Y);
                             lcsCvorDto.InitialCertDt = StringUtil.ConvertToDateTime(vellenoObject.COMMERCIALVEHICLEOPERATOR.DATEINITIALCERT);
                             lcsCvorDto.LastCertIssueDt = StringUtil.ConvertToDateTime(vellenoObject.COMMERCIALVEHICLEOPERATOR.LASTCERTISSUEDATE);
-                            lcsCvorDto.MtoContractsInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDMTOCONTRACTS == COMMERCIALVEHICLEOPERATORINDMTOCONTRACTS.Y);
-                            lcsCvorDto.MvisInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDMVIS == COMMERCIALVEHICLEOPERATORINDMVIS.Y);
-                            lcsCvorDto.NoltaInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDNOLTA == COMMERCIALVEHICLEOPERATORINDNOLTA.Y);
-                            lcsCvorDto.RecAuthInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDRECAUTH == COMMERCIALVEHICLEOPERATORINDRECAUTH.Y);
+                            lcsCvorDto.MtoContractsInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDMTOCONTRACTS == FLAGELEMENT.Y);
+                            lcsCvorDto.MvisInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDMVIS == FLAGELEMENT.Y);
+                            lcsCvorDto.NoltaInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDNOLTA == FLAGELEMENT.Y);
+                            lcsCvorDto.RecAuthInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDRECAUTH == FLAGELEMENT.Y);
                             lcsCvorDto.Rin = vellenoObject.COMMERCIALVEHICLEOPERATOR.RINCARRIER;
                             lcsCvorDto.SafetyPending = vellenoObject.COMMERCIALVEHICLEOPERATOR.SAFETYPENDING;
                             lcsCvorDto.SafetyPendingDt = StringUtil.ConvertToDateTime(vellenoObject.COMMERCIALVEHICLEOPERATOR.SAFETYPENDINGDATE);
@@ -223,7 +223,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                             lcsCvorDto.SafetyRatingDesc = vellenoObject.COMMERCIALVEHICLEOPERATOR.DESCSAFETYRATING;
                             lcsCvorDto.SanctionDesc = vellenoObject.COMMERCIALVEHICLEOPERATOR.DESCSANCTION;
                             lcsCvorDto.SanctionStatus = vellenoObject.COMMERCIALVEHICLEOPERATOR.STATUSSANCTION;
-                            lcsCvorDto.SpecContractsInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDSPECCONTRACTS == COMMERCIALVEHICLEOPERATORINDSPECCONTRACTS.Y);
+                            lcsCvorDto.SpecContractsInd = (vellenoObject.COMMERCIALVEHICLEOPERATOR.INDSPECCONTRACTS == FLAGELEMENT.Y);
                             lcsCvorDto.StatusCvorDesc = vellenoObject.COMMERCIALVEHICLEOPERATOR.DESCSTATUSCVOR;
                             lcsCvorDto.TypeOperatorDesc = vellenoObject.COMMERCIALVEHICLEOPERATOR.DESCTYPEOPERATOR;
 

@@ -29,6 +29,10 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01CREATEREGU
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public partial class VRSR56CREATEFLEETUPDATEHEADER {
+        public VRSR56CREATEFLEETUPDATEHEADERTRAN TRAN { get; set; }
+        public VRSR56CREATEFLEETUPDATEHEADERFUNC FUNC { get; set; }
+        public string USERID { get; set; }
+        public IRPCHANNELELEMENT CHANNEL { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -49,6 +53,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01CREATEREGU
         [System.Xml.Serialization.XmlElementAttribute("MAIL-POSTCODE")]
         public string MAILPOSTCODE { get; set; }
         public int PARENTRIN { get; set; }
+        public VRSR56CREATEFLEETUPDATEREGTYPE TYPE { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("OPER-NAME")]
+        public string OPERNAME { get; set; }
     }
 
     /// <remarks/>
@@ -159,6 +166,25 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01CREATEREGU
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum LCSSPSERVICEPROVIDERID {
         IRP,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum VRSR56CREATEFLEETUPDATEHEADERTRAN {
+        VRSR56,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum VRSR56CREATEFLEETUPDATEHEADERFUNC {
+        [System.Xml.Serialization.XmlEnumAttribute("CREATE-REG-UPDATE")]
+        CREATEREGUPDATE,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum VRSR56CREATEFLEETUPDATEREGTYPE {
+        P,
     }
 
 }

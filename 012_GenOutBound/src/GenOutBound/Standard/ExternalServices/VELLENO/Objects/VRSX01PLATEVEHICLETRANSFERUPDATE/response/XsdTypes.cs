@@ -73,7 +73,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEVEHIC
         [System.Xml.Serialization.XmlElementAttribute("VEH")]
         public LCSVEH VEH { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("REG")]
-        public LCSREG[] REG { get; set; }
+        public LCSREG REG { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("VEHICLE-TRANSFER")]
         public LCSVEHTRANSFER VEHICLETRANSFER { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("PLT")]

@@ -305,6 +305,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01VEHICLESTA
 
     public partial class VEH {
         public string SSC { get; set; }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public ItemChoiceType ItemElementName { get; set; }
         public object Item { get; set; }
     }

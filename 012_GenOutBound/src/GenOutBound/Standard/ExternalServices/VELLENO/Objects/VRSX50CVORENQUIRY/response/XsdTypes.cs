@@ -30,7 +30,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50CVORENQUIR
     [System.Xml.Serialization.XmlRootAttribute("VRSX50-CVOR-ENQUIRY", Namespace="", IsNullable=false)]
     public partial class VRSX50CVORENQUIRY {
         [System.Xml.Serialization.XmlElementAttribute("COMMERCIAL-VEHICLE-OPERATOR")]
-        public string COMMERCIALVEHICLEOPERATOR { get; set; }
+        public LCSCVO COMMERCIALVEHICLEOPERATOR { get; set; }
         public LCSMSGS MSGS { get; set; }
     }
 

@@ -109,7 +109,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50PLTORVEHEN
         [System.Xml.Serialization.XmlElementAttribute("VEH")]
         public LCSVEH VEH { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("REG")]
-        public LCSREG[] REG { get; set; }
+        public LCSREG REG { get; set; }
     }
 
     [System.SerializableAttribute()]

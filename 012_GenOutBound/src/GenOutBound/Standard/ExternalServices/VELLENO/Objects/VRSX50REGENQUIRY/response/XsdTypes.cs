@@ -10,9 +10,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50REGENQUIRY
     public partial class LCSREG {
         public string CITY { get; set; }
         public string JUR { get; set; }
-        public FLAGELEMENT LICENSEEIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool LICENSEEINDSpecified { get; set; }
+        public OIFLICENSEEIND LICENSEEIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("MAIL-ADDR")]
         public string MAILADDR { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("MAIL-CITY")]
@@ -22,27 +20,17 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50REGENQUIRY
         [System.Xml.Serialization.XmlElementAttribute("MAIL-POSTCODE")]
         public string MAILPOSTCODE { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("MAIL-RESIDENT-ADDRESS-SAME-IND")]
-        public FLAGELEMENT MAILRESIDENTADDRESSSAMEIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool MAILRESIDENTADDRESSSAMEINDSpecified { get; set; }
+        public OIFMAILRESIDENTADDRESSSAMEIND MAILRESIDENTADDRESSSAMEIND { get; set; }
         public string MERGEDDATE { get; set; }
         public string MUNICIPALITYCODE { get; set; }
         public string NAME { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("NSF-DENIAL-IND")]
-        public FLAGELEMENT NSFDENIALIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool NSFDENIALINDSpecified { get; set; }
-        public FLAGELEMENT OFFICERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool OFFICERINDSpecified { get; set; }
+        public OIFNSFDENIALIND NSFDENIALIND { get; set; }
+        public OIFOFFICERIND OFFICERIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("ONT-ADDR-IND")]
-        public FLAGELEMENT ONTADDRIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ONTADDRINDSpecified { get; set; }
+        public OIFONTADDRIND ONTADDRIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("ONT-MAIL-ADDR-IND")]
-        public FLAGELEMENT ONTMAILADDRIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ONTMAILADDRINDSpecified { get; set; }
+        public OIFONTMAILADDRIND ONTMAILADDRIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("OPER-NAME")]
         public string OPERNAME { get; set; }
         public string PARENTRIN { get; set; }
@@ -55,18 +43,12 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50REGENQUIRY
         public string POSTCODESTATUS { get; set; }
         public string PRORATEPERCENT { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("REG-CARRIER-IND")]
-        public FLAGELEMENT REGCARRIERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool REGCARRIERINDSpecified { get; set; }
+        public OIFREGCARRIERIND REGCARRIERIND { get; set; }
         public string TYPE { get; set; }
-        public FLAGELEMENT RESTRICTIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool RESTRICTINDSpecified { get; set; }
+        public OIFRESTRICTIND RESTRICTIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("RIN")]
         public string RIN { get; set; }
-        public FLAGELEMENT SECURITYIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool SECURITYINDSpecified { get; set; }
+        public OIFSECURITYIND SECURITYIND { get; set; }
         public string SEX { get; set; }
         public string SURVIVINGRIN { get; set; }
         public string VEHICLECOUNT { get; set; }
@@ -75,34 +57,127 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50REGENQUIRY
         [System.Xml.Serialization.XmlElementAttribute("VERSION-NUM")]
         public string VERSIONNUM { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("XDC-DENIAL-IND")]
-        public FLAGELEMENT XDCDENIALIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool XDCDENIALINDSpecified { get; set; }
+        public OIFXDCDENIALIND XDCDENIALIND { get; set; }
         public string ADDR { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("CARRIER-IND")]
-        public FLAGELEMENT CARRIERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool CARRIERINDSpecified { get; set; }
-        public FLAGELEMENT COMPHOLDERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool COMPHOLDERINDSpecified { get; set; }
+        public OIFCARRIERIND CARRIERIND { get; set; }
+        public OIFCOMPHOLDERIND COMPHOLDERIND { get; set; }
         public string COUNTYCODE { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("DENIAL-IND")]
-        public FLAGELEMENT DENIALIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool DENIALINDSpecified { get; set; }
+        public OIFDENIALIND DENIALIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("DENIAL-OVERRIDE-DATE")]
         public string DENIALOVERRIDEDATE { get; set; }
         public string BIRTHDATE { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("FLEET-OWNER-IND")]
-        public FLAGELEMENT FLEETOWNERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool FLEETOWNERINDSpecified { get; set; }
-        public FLAGELEMENT JOINTPARTICIPANTIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool JOINTPARTICIPANTINDSpecified { get; set; }
+        public OIFFLEETOWNERIND FLEETOWNERIND { get; set; }
+        public OIFJOINTPARTICIPANTIND JOINTPARTICIPANTIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("STAGGER-MMDD")]
         public string STAGGERMMDD { get; set; }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFLICENSEEIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFMAILRESIDENTADDRESSSAMEIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFNSFDENIALIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFOFFICERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFONTADDRIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFONTMAILADDRIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFREGCARRIERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFRESTRICTIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFSECURITYIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFXDCDENIALIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFCARRIERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFCOMPHOLDERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFDENIALIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFFLEETOWNERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum OIFJOINTPARTICIPANTIND {
+        Y,
+        N,
     }
 
 }

@@ -59,8 +59,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50VEHHISTORY
         [System.Xml.Serialization.XmlElementAttribute("VEH")]
         public LCSVEH VEH { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("REG")]
-        public LCSREG[] REG { get; set; }
-        public string HISTORY { get; set; }
+        public LCSREG REG { get; set; }
+        public LCSHISTORY[] HISTORY { get; set; }
     }
 
     /// <remarks/>

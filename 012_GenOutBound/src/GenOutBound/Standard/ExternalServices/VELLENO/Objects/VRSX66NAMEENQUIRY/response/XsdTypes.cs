@@ -89,27 +89,17 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX66NAMEENQUIR
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public partial class LCSREG {
         [System.Xml.Serialization.XmlElementAttribute("MAIL-RESIDENT-ADDRESS-SAME-IND")]
-        public FLAGELEMENT MAILRESIDENTADDRESSSAMEIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool MAILRESIDENTADDRESSSAMEINDSpecified { get; set; }
+        public LCSREGMAILRESIDENTADDRESSSAMEIND MAILRESIDENTADDRESSSAMEIND { get; set; }
         public string MERGEDDATE { get; set; }
         public string MUNICIPALITYCODE { get; set; }
         public string NAME { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("NSF-DENIAL-IND")]
-        public FLAGELEMENT NSFDENIALIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool NSFDENIALINDSpecified { get; set; }
-        public FLAGELEMENT OFFICERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool OFFICERINDSpecified { get; set; }
+        public LCSREGNSFDENIALIND NSFDENIALIND { get; set; }
+        public LCSREGOFFICERIND OFFICERIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("ONT-ADDR-IND")]
-        public FLAGELEMENT ONTADDRIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ONTADDRINDSpecified { get; set; }
+        public LCSREGONTADDRIND ONTADDRIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("ONT-MAIL-ADDR-IND")]
-        public FLAGELEMENT ONTMAILADDRIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ONTMAILADDRINDSpecified { get; set; }
+        public LCSREGONTMAILADDRIND ONTMAILADDRIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("OPER-NAME")]
         public string OPERNAME { get; set; }
         public int PARENTRIN { get; set; }
@@ -118,54 +108,34 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX66NAMEENQUIR
         public string POSTCODE { get; set; }
         public string PRORATEPERCENT { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("REG-CARRIER-IND")]
-        public FLAGELEMENT REGCARRIERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool REGCARRIERINDSpecified { get; set; }
-        public FLAGELEMENT RESTRICTIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool RESTRICTINDSpecified { get; set; }
+        public LCSREGREGCARRIERIND REGCARRIERIND { get; set; }
+        public LCSREGRESTRICTIND RESTRICTIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("RIN")]
         public int RIN { get; set; }
-        public FLAGELEMENT SECURITYIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool SECURITYINDSpecified { get; set; }
+        public LCSREGSECURITYIND SECURITYIND { get; set; }
         public string SEX { get; set; }
         public int SURVIVINGRIN { get; set; }
         public string VEHICLECOUNT { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("VEH-REG-DATE")]
         public string VEHREGDATE { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("XDC-DENIAL-IND")]
-        public FLAGELEMENT XDCDENIALIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool XDCDENIALINDSpecified { get; set; }
+        public LCSREGXDCDENIALIND XDCDENIALIND { get; set; }
         public string ADDR { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("CARRIER-IND")]
-        public FLAGELEMENT CARRIERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool CARRIERINDSpecified { get; set; }
+        public LCSREGCARRIERIND CARRIERIND { get; set; }
         public string CITY { get; set; }
-        public FLAGELEMENT COMPHOLDERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool COMPHOLDERINDSpecified { get; set; }
+        public LCSREGCOMPHOLDERIND COMPHOLDERIND { get; set; }
         public string COUNTYCODE { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("DENIAL-IND")]
-        public FLAGELEMENT DENIALIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool DENIALINDSpecified { get; set; }
+        public LCSREGDENIALIND DENIALIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("DENIAL-OVERRIDE-DATE")]
         public string DENIALOVERRIDEDATE { get; set; }
         public string BIRTHDATE { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("FLEET-OWNER-IND")]
-        public FLAGELEMENT FLEETOWNERIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool FLEETOWNERINDSpecified { get; set; }
-        public FLAGELEMENT JOINTPARTICIPANTIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool JOINTPARTICIPANTINDSpecified { get; set; }
+        public LCSREGFLEETOWNERIND FLEETOWNERIND { get; set; }
+        public LCSREGJOINTPARTICIPANTIND JOINTPARTICIPANTIND { get; set; }
         public string JUR { get; set; }
-        public FLAGELEMENT LICENSEEIND { get; set; }
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool LICENSEEINDSpecified { get; set; }
+        public LCSREGLICENSEEIND LICENSEEIND { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("MAIL-ADDR")]
         public string MAILADDR { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("MAIL-CITY")]
@@ -175,6 +145,111 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX66NAMEENQUIR
         [System.Xml.Serialization.XmlElementAttribute("MAIL-POSTCODE")]
         public string MAILPOSTCODE { get; set; }
         public string TYPE { get; set; }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGMAILRESIDENTADDRESSSAMEIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGNSFDENIALIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGOFFICERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGONTADDRIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGONTMAILADDRIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGREGCARRIERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGRESTRICTIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGSECURITYIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGXDCDENIALIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGCARRIERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGCOMPHOLDERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGDENIALIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGFLEETOWNERIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGJOINTPARTICIPANTIND {
+        Y,
+        N,
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum LCSREGLICENSEEIND {
+        Y,
+        N,
     }
 
 }
