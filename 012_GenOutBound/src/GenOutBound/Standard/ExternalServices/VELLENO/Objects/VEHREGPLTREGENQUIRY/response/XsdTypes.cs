@@ -82,14 +82,4 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VEHREGPLTREGENQU
         public string VERSIONNUM { get; set; }
     }
 
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class VELLENOProxy {
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class GenDataLayer {
-    }
-
 }

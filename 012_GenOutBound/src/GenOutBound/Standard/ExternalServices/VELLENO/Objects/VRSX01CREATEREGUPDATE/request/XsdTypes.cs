@@ -7,17 +7,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01CREATEREGU
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class GenDataLayer {
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class TransLogDao {
-        public string getDtobySessionNbrLastUID { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public partial class VRSR56CREATEFLEETUPDATE {
         public VRSR56CREATEFLEETUPDATEHEADER HEADER { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("REG")]

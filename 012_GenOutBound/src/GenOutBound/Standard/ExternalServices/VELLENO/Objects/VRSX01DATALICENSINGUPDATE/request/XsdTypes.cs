@@ -187,12 +187,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01DATALICENS
         public HEADER HEADER { get; set; }
     }
 
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class TransLogDao {
-        public string getDtobySessionNbrLastUID { get; set; }
-    }
-
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.SerializableAttribute()]
@@ -243,11 +237,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01DATALICENS
         [System.Xml.Serialization.XmlElementAttribute("EFF-DATE")]
         public string EFFDATE { get; set; }
         public IRPCHANNELELEMENT CHANNEL { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class GenDataLayer {
     }
 
     [System.SerializableAttribute()]

@@ -73,17 +73,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PERMITREIS
         public LCSRESPONSEHEADER HEADER { get; set; }
     }
 
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class TransLogDao {
-        public string getDtobySessionNbrLastUID { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class GenDataLayer {
-    }
-
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
     [System.SerializableAttribute()]

@@ -7,17 +7,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTAC
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class GenDataLayer {
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class TransLogDao {
-        public string getDtobySessionNbrLastUID { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     [System.Xml.Serialization.XmlRootAttribute("VRSX01-PLATE-ATTACH-ENQUIRY", Namespace="", IsNullable=false)]
     public partial class VRSX01PLATEATTACHENQUIRY {
         public HEADER HEADER { get; set; }

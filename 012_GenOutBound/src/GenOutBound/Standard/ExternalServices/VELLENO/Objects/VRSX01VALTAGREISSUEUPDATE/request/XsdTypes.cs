@@ -7,12 +7,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01VALTAGREIS
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class TransLogDao {
-        public string getDtobySessionNbrLastUID { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     [System.Xml.Serialization.XmlRootAttribute("VRSX01-VALTAG-REISSUE-UPDATE", Namespace="", IsNullable=false)]
     public partial class VRSX01VALTAGREISSUEUPDATE {
         public HEADER HEADER { get; set; }
@@ -20,11 +14,6 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01VALTAGREIS
         public PLT PLT { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("SERVICE-PROVIDER")]
         public LCSSP SERVICEPROVIDER { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-    public partial class GenDataLayer {
     }
 
     /// <remarks/>
