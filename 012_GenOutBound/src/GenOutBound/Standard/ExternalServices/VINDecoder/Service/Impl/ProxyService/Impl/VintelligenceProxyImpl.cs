@@ -6,7 +6,7 @@ using System.ServiceModel.Channels;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using GenOutbound.Standard.ExternalServices.VINDecoder.Service;
-using GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxyService.Impl.VinDecoderServiceProxy;
+using VinDecoderServiceProxy;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.VINDecoder;
 using Utility.Standard.Interface;
