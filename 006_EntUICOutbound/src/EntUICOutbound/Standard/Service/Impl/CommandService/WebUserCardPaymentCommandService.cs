@@ -89,7 +89,7 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                         mcsOnMpgResponseDto.Amount = (decimal)response.amount;
                         // The authorisation fields are copied only for SUCCESS. For other results
                         // they keep whatever the incoming DTO held.
-                        if (response.result.Equals(WebUserCardPaymentServiceProxy.resultType.SUCCESS))
+                        if (response.result.Equals(WebUserCardPaymentServiceProxy.resultType.success))
                         {
                             mcsOnMpgResponseDto.AuthCd = response.authCode;
                             mcsOnMpgResponseDto.OpertationNametype = response.operationNameType;
@@ -186,7 +186,7 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                 var response = wrapper?.Result?.RefundResponse;
                 if (response != null)
                 {
-                    if (!response.result.Equals(WebUserCardPaymentServiceProxy.resultType.SUCCESS))
+                    if (!response.result.Equals(WebUserCardPaymentServiceProxy.resultType.success))
                     {
                         tsx.addAppError(response.message);
                     }

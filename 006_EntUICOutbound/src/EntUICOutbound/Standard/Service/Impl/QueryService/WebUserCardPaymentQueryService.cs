@@ -110,7 +110,7 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
 					// and responseDto null.
 					response = endpoint.GetPreAuthRedirectInfoAsync(request)?.Result?.PreAuthRedirectInfoResponse;
 					
-					if (response != null && response.result.Equals(WebUserCardPaymentServiceProxy.resultType.SUCCESS))
+					if (response != null && response.result.Equals(WebUserCardPaymentServiceProxy.resultType.success))
 					{ 
 						responseDto = new McsOnMpgResponseDto();
 						responseDto.Accessid = response.accessId;
@@ -221,7 +221,7 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
 						mcsOnMPGResposeDto.Result3 = response.result.ToString();
 						mcsOnMPGResposeDto.Code3 = response.code;
 
-						if (response.result.Equals(WebUserCardPaymentServiceProxy.resultType.SUCCESS)){
+						if (response.result.Equals(WebUserCardPaymentServiceProxy.resultType.success)){
 							mcsOnMPGResposeDto.TerminalId = response.terminalId;
 							mcsOnMPGResposeDto.RefNbr = response.referenceNumber;
 							mcsOnMPGResposeDto.AuthCd = response.authCode;
