@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
 
 namespace RoutingBatchProcessProxy
 {

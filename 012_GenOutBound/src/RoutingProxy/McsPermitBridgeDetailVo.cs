@@ -1,5 +1,7 @@
 using System.Runtime.Serialization;
 using RoutingProxy;
+using Utility.Standard.Dto.OO;
+using Utility.Standard.Dto.OO.Vo;
 
 namespace RoutingProxy
 {

@@ -1,3 +1,6 @@
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
 namespace RoutingProxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.1")]

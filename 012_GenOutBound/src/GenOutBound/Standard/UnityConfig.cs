@@ -21,12 +21,7 @@ using GenOutbound.Standard.ExternalServices.SendFile.Service.Impl;
 using GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxyService;
 using GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxyService.Impl;
 using Utility.Standard.Util;
-using MOVWebSvc;
-using MOWebSvc;
-using VINDecoder.Svc;
-using VINDecoder.Svc.TMProCore;
 using GenOutbound.Standard.ExternalServices.AddressValidation.Service.Impl;
-using GenOutbound.Standard.ExternalServices.DMS.Service.Impl;
 using GenOutBound.ExternalServices.DMS.Service.Impl;
 using GenOutBound.ExternalServices.ELNENORFirst.Service.Impl;
 using GenOutbound.Standard.ExternalServices.ReCaptcha.Service.Impl;
@@ -39,14 +34,12 @@ using GenOutbound.Standard.UICService.Service.Impl;
 using GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl;
 using GenOutbound.Standard.service;
 using GenOutbound.Standard.service.impl.QueryService;
-using GenOutBound.service.Impl.QueryService;
 using GenOutbound.Standard.service.impl.QueryService;
 using GenOutbound.Standard.ExternalServices.VINDecoder.Service;
 using GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl;
 using GenOutbound.Standard.ExternalServices.MCE.Service.Impl;
 using GenOutbound.Standard.ExternalServices.MCE.Service.Impl.ProxyService;
 using GenOutbound.Standard.ExternalServices.MCE.Service.Impl.ProxyService.Impl;
-using GenOutbound.Standard.ExternalServices.MCE.Apache.HttpClient;
 using GenOutbound.Standard.ExternalServices.MCE;
 using GenOutbound.Standard.ExternalServices.CMVS.Service;
 using GenOutbound.Standard.ExternalServices.CMVS.Service.Impl;
@@ -56,8 +49,6 @@ using Unity;
 using Unity.Lifetime;
 using GenDataLayer.Standard.Dao.Sql;
 using GenOutbound.Standard.UICService.Service.Impl;
-using GenOutBound.UICService.IQuery;
-using GenOutbound.UICService.impl.QueryService;
 
 namespace GenOutbound.Standard
 {

@@ -1,7 +1,7 @@
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Util.UICExceptions;
 using IRPUICOutbound.Standard.Service.ICommand;

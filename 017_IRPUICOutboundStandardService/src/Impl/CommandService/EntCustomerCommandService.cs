@@ -2,7 +2,7 @@ using IRPUICOutbound.Standard.Service.ICommand;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Util.UICExceptions;
 

@@ -1,6 +1,6 @@
 using System;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Vo.Enterprise;

@@ -4,7 +4,7 @@ using System.Data;
 using IRPUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Vo.Enterprise;
 

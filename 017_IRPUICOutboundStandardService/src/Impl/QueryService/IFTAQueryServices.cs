@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IRPUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Exceptions;
 using Utility.Standard.Util.Invocation;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.ServiceModel;
 using Utility.Standard.Util;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.Enterprise;

@@ -4,7 +4,7 @@ using System;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.MCE;
 
 namespace GenOutbound.Standard.ExternalServices.MCE

@@ -4,7 +4,7 @@ using GenOutbound.Standard.ExternalServices.MCE.Service.Impl.ProxyService;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.MCE;
 
 namespace GenOutbound.Standard.ExternalServices.MCE

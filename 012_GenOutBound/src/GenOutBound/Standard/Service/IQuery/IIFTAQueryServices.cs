@@ -1,5 +1,4 @@
 using System;
-using GenDataLayer.Standard.Models.FTAS;
 
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;

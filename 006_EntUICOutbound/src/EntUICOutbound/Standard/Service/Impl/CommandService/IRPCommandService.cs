@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EntUICOutbound.Standard.Service.ICommand;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;

@@ -1,7 +1,7 @@
 using System;
 using EntUICOutbound.Standard.Service.ICommand;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Vo.Enterprise;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntUICOutbound.Standard.Service.Impl.CommandService

@@ -1,7 +1,7 @@
 using EntUICOutbound.Standard.Service.ICommand;
 using System.Xml.Serialization;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntUICOutbound.Standard.Service.Impl.CommandService

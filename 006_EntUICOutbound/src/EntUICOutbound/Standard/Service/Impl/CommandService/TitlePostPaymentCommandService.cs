@@ -1,6 +1,6 @@
 using EntUICOutbound.Standard.Service.ICommand;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntUICOutbound.Standard.Service.Impl.CommandService

@@ -1,6 +1,6 @@
 using System;
 
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace EntUICOutbound.Standard.Service.Impl.QueryService

@@ -5,7 +5,7 @@ using System.ServiceModel;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using EntUICOutbound.Standard.Service.IQuery;
 
 namespace EntUICOutbound.Standard.Service.Impl.QueryService

@@ -13,7 +13,7 @@ using Utility.Standard.Pojo.IRP;
 using Utility.Standard.Service.Dal;
 using Utility.Standard.Service.Dal.Impl;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Util.Recovery;
 using Utility.Standard.Vo;

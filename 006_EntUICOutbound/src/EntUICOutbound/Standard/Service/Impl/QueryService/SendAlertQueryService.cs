@@ -9,7 +9,7 @@ using Utility.Standard.Pojo.IRP;
 using Utility.Standard.Service.Dal;
 using Utility.Standard.Service.Dal.Impl;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Constants.Mobile;
 using Gen.Dal.Transaction;
 using Gen.Service.Transaction.Impl;

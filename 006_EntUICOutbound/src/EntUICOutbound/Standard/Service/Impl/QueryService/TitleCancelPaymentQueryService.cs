@@ -6,7 +6,7 @@ using Utility.Standard.Service.Dal;
 using Utility.Standard.Service.Dal.Impl;
 using Utility.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using EntUICOutbound.Standard.Service;
 using EntUICOutbound.Standard.Service.IQuery;

@@ -5,7 +5,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.Impl.QueryService;
 using EntUICOutbound.Standard.Service.IQuery;

@@ -10,7 +10,7 @@ using System.ServiceModel.Security;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.DMS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutBound.ExternalServices.DMS.Service.Impl
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Interface;
 using GenDataLayer.Standard.Dao;
 using GenOutbound.Standard.ExternalServices;

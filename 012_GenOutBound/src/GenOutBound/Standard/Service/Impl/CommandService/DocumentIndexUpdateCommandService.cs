@@ -4,7 +4,7 @@ using System;
 using System.ServiceModel;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.Service.Impl.CommandService
 {

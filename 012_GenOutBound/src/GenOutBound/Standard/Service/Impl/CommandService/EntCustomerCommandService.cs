@@ -4,7 +4,7 @@ using ICommand = GenOutbound.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.Service.Impl.CommandService
 {

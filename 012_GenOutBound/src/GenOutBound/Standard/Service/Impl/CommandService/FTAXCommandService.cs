@@ -3,7 +3,7 @@ using Utility.Standard.Util;
 using ICommand = GenOutbound.Standard.Service.ICommand;
 using FuelTaxProxy;
 using System.ServiceModel;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.UIC;
 

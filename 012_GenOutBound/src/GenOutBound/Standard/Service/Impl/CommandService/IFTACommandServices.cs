@@ -1,5 +1,5 @@
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Vo.Enterprise;

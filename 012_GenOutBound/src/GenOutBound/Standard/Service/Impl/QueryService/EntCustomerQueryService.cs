@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using static GenOutbound.Standard.Util.Constants.QueryKeyConstants;
 
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Newtonsoft.Json;
 using GenOutbound.Standard.Service.IQuery;

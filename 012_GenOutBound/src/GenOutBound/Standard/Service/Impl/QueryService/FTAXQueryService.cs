@@ -7,7 +7,7 @@ using System.ServiceModel;
 using Utility.Standard.Dto.FTAX;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace GenOutbound.Standard.Service.Impl.QueryService

@@ -6,7 +6,7 @@ using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.Service.Impl.QueryService
 {

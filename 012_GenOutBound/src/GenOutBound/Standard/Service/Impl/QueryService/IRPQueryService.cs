@@ -2,7 +2,7 @@ using GenOutbound.Standard.Service.IQuery;
 using System;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 
 namespace GenOutbound.Standard.Service.Impl.QueryService

@@ -3,7 +3,7 @@ using System;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Vo.Enterprise;
 

@@ -1,8 +1,7 @@
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using GenDataLayer.Standard.Dao.Enterprise;
+using static Utility.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.UIC;

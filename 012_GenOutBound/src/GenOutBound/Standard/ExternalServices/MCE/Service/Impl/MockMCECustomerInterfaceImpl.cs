@@ -2,7 +2,7 @@ using GenOutbound.Standard.ExternalServices.MCE.Service.Impl.ProxyService;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Vo.MCE;
 

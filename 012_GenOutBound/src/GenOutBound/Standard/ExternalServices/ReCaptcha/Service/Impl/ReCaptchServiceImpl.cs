@@ -4,7 +4,7 @@ using System.Net;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.ExternalServices.ReCaptcha.Service.Impl
 {

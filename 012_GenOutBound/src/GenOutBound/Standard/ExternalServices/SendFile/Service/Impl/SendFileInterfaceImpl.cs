@@ -4,7 +4,7 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.SendFile;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.ExternalServices.SendFile.Service.Impl
 {

@@ -140,7 +140,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     String velleno = Constants.IrpSettings.EnvironmentVariable + "CELTICENC";
 
                     logger.info("Deployment variable: " + velleno);
-                    request.arg5 = ZenleVik.ZenleVik.EncryptData(Constants.DefaultEncryptionType, new Base64Decoder().GetDecoded(token), velleno, dtime);
+                    request.arg5 = ZenleVik.ZenleVik.EncryptData(Constants.DefaultEncryptionType, new Utility.Standard.Util.Base64Decoder().GetDecoded(token), velleno, dtime);
                 }
                 // Blocks on the async call. Failures arrive wrapped in AggregateException, and its
                 // message is what gets reported.

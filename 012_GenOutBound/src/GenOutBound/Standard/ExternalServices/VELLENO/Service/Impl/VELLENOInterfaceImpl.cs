@@ -8,8 +8,7 @@ using System.ServiceModel;
 using System.ServiceModel.Security;
 using System.Runtime.InteropServices;
 using Utility.Standard.Util;
-using Utility.Standard.Util.ExceptionHandling;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
@@ -1289,7 +1288,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 outputString = _outputHandler.CallVELLENO("VRSX01", requestString, appErrors);
                 if (outputString != null)
                 {
-                    LcsResponse lcsResponse = _VELLENOParserCreateCompanyUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
+                    _VELLENOParserCreateCompanyUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
                     uicMaster.ResponseXml = outputString;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
                     finalOutput = new UICOutput { AppErrors = appErrors };
@@ -1343,7 +1342,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 outputString = _outputHandler.CallVELLENO("VRSX01", requestString, appErrors);
                 if (outputString != null)
                 {
-                    LcsResponse lcsResponse = _VELLENOParserCreateIndividualUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
+                    _VELLENOParserCreateIndividualUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
                     uicMaster.ResponseXml = outputString;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
                     finalOutput = new UICOutput { AppErrors = appErrors };

@@ -1,6 +1,6 @@
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX13BACKOUT.request;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System;
 using System.IO;
 using System.Xml.Serialization;

@@ -1,7 +1,7 @@
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50CVORENQUIRY.request;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System;
 using System.IO;
 using System.Xml.Serialization;

@@ -2,7 +2,6 @@ using GenDataLayer.Standard.Dao;
 using System;
 using Request = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX17PLATEDENIALENQUIRY.request;
 using Response = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX17PLATEDENIALENQUIRY.response;
-using GenOutbound.Standard.Resource.Messages.Lcs;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;

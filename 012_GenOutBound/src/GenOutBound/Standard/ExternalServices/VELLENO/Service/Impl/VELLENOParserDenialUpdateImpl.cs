@@ -1,6 +1,5 @@
 using Request = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX17PLATEDENIALUPDATE.request;
 using Response = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX17PLATEDENIALUPDATE.response;
-using GenOutbound.Standard.Resource.Messages.Lcs;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
 using System;

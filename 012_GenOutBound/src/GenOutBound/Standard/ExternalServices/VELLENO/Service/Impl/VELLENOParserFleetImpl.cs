@@ -3,7 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Dto.IRP;
 using System.Collections.Generic;

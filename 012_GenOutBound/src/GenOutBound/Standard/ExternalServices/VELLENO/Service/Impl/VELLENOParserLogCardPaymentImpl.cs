@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX80LOGCARDPAYMENTREQUEST.request;
 using Response = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX80LOGCARDPAYMENTREQUEST.response;
 

@@ -2,7 +2,7 @@ using Utility.Standard.Util;
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.UIC.LCS;
 using System.Linq;
 using Request = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX66NAMEENQUIRY.request;

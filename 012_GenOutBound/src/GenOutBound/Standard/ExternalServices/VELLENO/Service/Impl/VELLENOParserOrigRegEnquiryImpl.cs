@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml.Serialization;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01ORIGINALREGISTRATIONENQUIRY.response;
 
 namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl

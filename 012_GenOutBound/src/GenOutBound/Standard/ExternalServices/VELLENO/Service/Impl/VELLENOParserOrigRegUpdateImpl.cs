@@ -5,7 +5,7 @@ using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
 {

@@ -6,7 +6,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PERMITREISSUEUPDATE.response;
 
 namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl

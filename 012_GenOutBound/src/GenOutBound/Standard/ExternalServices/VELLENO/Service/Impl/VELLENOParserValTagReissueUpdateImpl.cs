@@ -8,7 +8,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using static Utility.Standard.CommonUtility.CommonConstants;
 
 namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
 {

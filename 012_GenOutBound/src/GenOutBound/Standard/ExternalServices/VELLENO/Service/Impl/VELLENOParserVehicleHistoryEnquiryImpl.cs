@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50VEHHISTORYENQUIRYREQUEST.request;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Constants = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using ResponseObjects = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50VEHHISTORYENQUIRYREQUEST.response;
 
 
@@ -37,7 +37,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 vrsx50Object.HEADER.TRAN = VRSX50VEHHISTORYENQUIRYHEADERTRAN.VRSX59;
                 vrsx50Object.HEADER.FUNC = VRSX50VEHHISTORYENQUIRYHEADERFUNC.VEHHISTORYENQUIRY;
                 // Asks the service for up to BlockSize records per reply.
-                vrsx50Object.HEADER.NUMBERRECORDS = Constants.BlockSize.ToString();
+                vrsx50Object.HEADER.NUMBERRECORDS = UtilSettings.BlockSize.ToString();
 
                 vrsx50Object.VEH = new VRSX50VEHHISTORYENQUIRYVEH();// PlateNbr||SystemVinNbr||VinNbr
                 vrsx50Object.ENQUIRY = new VRSX50VEHHISTORYENQUIRYENQUIRY();
@@ -174,7 +174,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     logger.info("Error from VELLENO: " + GratisUtil.getSerializedXml(typeof(ResponseObjects.LCSMSGS), vellenoObject.MSGS));
                     // The error is added with false, while the update parser passes true. The code
                     // E41 tells this enquiry's failures apart from E18.
-                    appErrors.addAppError(new AppError(Constants.LcsErrorMessages("LCSGEN01", false) + "E41 " + Constants.LcsErrorMessages("LCSGEN02", false) + Constants.LcsErrorMessages(vellenoObject.MSGS.MSGNUM, true), false));
+                    appErrors.addAppError(new AppError(UtilSettings.LcsErrorMessages("LCSGEN01", false) + "E41 " + UtilSettings.LcsErrorMessages("LCSGEN02", false) + UtilSettings.LcsErrorMessages(vellenoObject.MSGS.MSGNUM, true), false));
 
                 }
             }

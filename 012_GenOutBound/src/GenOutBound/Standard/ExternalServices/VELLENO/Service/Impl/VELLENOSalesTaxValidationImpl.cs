@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
 {

@@ -2,11 +2,9 @@ using System;
 using System.Net.Http;
 using GenDataLayer.Standard.Dao;
 using Newtonsoft.Json;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.VIDInspection;
 using Utility.Standard.Dto.UIC.VINDecoder;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

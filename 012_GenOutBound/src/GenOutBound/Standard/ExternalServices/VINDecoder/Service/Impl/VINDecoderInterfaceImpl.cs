@@ -1,11 +1,9 @@
 using System;
 using System.Text;
 using Unity;
-using GenOutbound.Standard.ExternalServices.UIC;
-using GenOutbound.Standard.ExternalServices.UIC.Service.VINDecoders;
 
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.VINDecoder;
 using Utility.Standard.Util;

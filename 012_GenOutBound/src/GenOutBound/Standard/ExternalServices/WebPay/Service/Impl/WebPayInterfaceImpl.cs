@@ -3,7 +3,7 @@ using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.WebPay;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants.ErrorMessages;
 using GenOutbound.Standard.ExternalServices.WebPay.Service.Impl.ProxyService;
 

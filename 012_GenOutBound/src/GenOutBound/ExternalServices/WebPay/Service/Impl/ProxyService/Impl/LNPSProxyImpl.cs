@@ -2,7 +2,7 @@ using GenDataLayer.Standard.Dao;
 using Utility.Standard.Util;
 using System;
 using Utility.Standard.Dto.UIC;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Utility.Standard.Dto.Enterprise;

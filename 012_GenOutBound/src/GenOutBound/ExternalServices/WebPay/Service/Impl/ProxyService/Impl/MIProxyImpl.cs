@@ -8,7 +8,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.WebPay;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenDataLayer.Standard.Dao;
 using GenOutbound.Standard.ExternalServices.WebPay.Service.Impl.ProxyService;
 

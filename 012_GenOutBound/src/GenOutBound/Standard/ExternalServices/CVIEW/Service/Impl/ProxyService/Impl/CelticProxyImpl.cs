@@ -2,8 +2,6 @@ using Newtonsoft.Json;
 using GenDataLayer.Standard.Dao;
 using System;
 using System.Collections.Generic;
-using Utility.Standard.Dto.External;
-using Utility.Standard.Service;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.CVIEW;
@@ -11,7 +9,7 @@ using Utility.Standard.Resources;
 
 using static Utility.Standard.Dto.UIC.UICMasterDto;
 using Utility.Standard.Util.Invocation;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.CVIEW;
 using Utility.Standard.Interface;
 

@@ -1,9 +1,7 @@
 using System;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Vo.CallLog;
-using Utility.Standard.Vo.Pagination;
 using Utility.Standard.Vo.MCE;
 using static Utility.Standard.Util.StringUtil;
 using Utility.Standard.Interface;

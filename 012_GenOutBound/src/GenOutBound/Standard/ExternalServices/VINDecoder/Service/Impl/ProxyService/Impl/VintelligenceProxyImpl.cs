@@ -16,7 +16,6 @@ using Utility.Standard.Dto.IRP;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
-using Utility.Standard.Dto.Maintenance;
 
 namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxyService.Impl
 {
