@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
 namespace PermitProxy
 {

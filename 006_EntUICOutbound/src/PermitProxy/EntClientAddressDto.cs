@@ -4,8 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Permit;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
 namespace PermitProxy
 {

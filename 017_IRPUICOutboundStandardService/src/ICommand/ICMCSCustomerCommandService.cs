@@ -1,6 +1,5 @@
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.UICExceptions;
 
 namespace IRPUICOutbound.Standard.Service.ICommand
 {

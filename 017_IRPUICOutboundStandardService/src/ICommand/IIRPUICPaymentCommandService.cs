@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.UICExceptions;
 using Utility.Standard.Dto.UIC;
 
 namespace IRPUICOutbound.Standard.Service.ICommand

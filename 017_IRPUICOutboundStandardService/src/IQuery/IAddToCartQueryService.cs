@@ -1,5 +1,4 @@
 using Utility.Standard.Util;
-using Utility.Standard.Util.UICExceptions;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPUICOutbound.Standard.Service.IQuery

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
-using Utility.Standard.Util.UICExceptions;
 
 
 namespace IRPUICOutbound.Standard.Service.IQuery

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.UICExceptions;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPUICOutbound.Standard.Service.IQuery

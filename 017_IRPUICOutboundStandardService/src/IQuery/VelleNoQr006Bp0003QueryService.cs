@@ -1,8 +1,6 @@
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Jms.Msgpayloads.CJIN;
-using Utility.Standard.Util.UICExceptions;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPUICOutbound.Standard.Service.IQuery

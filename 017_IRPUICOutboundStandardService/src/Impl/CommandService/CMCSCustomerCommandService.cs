@@ -3,7 +3,6 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.UICExceptions;
 using IRPUICOutbound.Standard.Service.ICommand;
 using System;
 

@@ -4,7 +4,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.UICExceptions;
 
 namespace IRPUICOutbound.Standard.Service.Impl.CommandService
 {

@@ -4,7 +4,6 @@ using IRPUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Exceptions;
 using Utility.Standard.Util.Invocation;
 
 namespace IRPUICOutbound.Standard.Service.Impl.QueryService

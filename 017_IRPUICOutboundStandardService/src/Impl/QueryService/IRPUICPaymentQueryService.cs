@@ -5,7 +5,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.UICExceptions;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPUICOutbound.Standard.Service.Impl.QueryService

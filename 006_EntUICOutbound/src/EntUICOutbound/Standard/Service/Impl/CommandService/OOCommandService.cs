@@ -1,5 +1,6 @@
 using EntUICOutbound.Standard.Service.ICommand;
 using EntUICOutbound.Standard.Service.Impl.QueryService;
+using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
@@ -123,6 +124,31 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                 AppUtil.closeWebServiceClient(client);
             }
             logger.debug("Exiting OOCommandService.saveAccount()");
+        }
+
+        /// <summary>
+        /// Creates the permit account of a customer: saves the account, then its service providers
+        /// and addresses, then its contacts, through the permit service. The comment and document
+        /// lists have no permit service operation and are not sent.
+        /// </summary>
+        public void insertAccountDetail(SessionContext context, ODAccountDto oDAccountDto, List<McsPermitAddrDto> addressDtos, String remoteAddr, List<McsPermitSrvcProviderDto> srvcProviderDtos, List<CommentDtoVO> commentDtoList, List<McsDocumentDto> mcsDocDtoList, List<McsDocumentRelCparsDto> mcsDocumentRelCparsDtoList, List<McsPermitContactsDto> mcsPermitContactsDtoList)
+        {
+            logger.debug("Entering OOCommandService.insertAccountDetail()");
+            try
+            {
+                saveAccount(oDAccountDto, context);
+                UpdatePermitAccountDetails(context, oDAccountDto, srvcProviderDtos, addressDtos);
+                if (mcsPermitContactsDtoList != null && mcsPermitContactsDtoList.Count > 0)
+                {
+                    insertMcsPermitContactsDtoList(mcsPermitContactsDtoList, null, context);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                logger.fatal("Exception in OOCommandService.insertAccountDetail()-Data[" + remoteAddr + "]" + ex);
+                throw new System.Exception("Exception in OOCommandService.insertAccountDetail():" + ex.Message, ex);
+            }
+            logger.debug("Exiting OOCommandService.insertAccountDetail()");
         }
 
         public void UpdatePermitAccountDetails(SessionContext context, ODAccountDto oDAccountDto, List<McsPermitSrvcProviderDto> srvcProviderDtos, List<McsPermitAddrDto> addressDtos)

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Utility;
 using Utility.Standard.Util;
 using Utility.Standard.Util.Invocation;
 using static Utility.Standard.Util.Constants;

@@ -3,8 +3,6 @@ using Utility.Standard.Util;
 using Utility.Standard.Util.Invocation;
 using EntUICOutbound.Standard.Service.IQuery;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Dto.Utility;
-using Utility.Standard.Exceptions;
 
 namespace EntUICOutbound.Standard.Service.Impl.QueryService
 {

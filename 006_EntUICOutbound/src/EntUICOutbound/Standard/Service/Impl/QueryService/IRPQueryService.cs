@@ -5,18 +5,13 @@ using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Extension;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.Serialization;
 using Utility.Standard.Vo.Enterprise;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using Newtonsoft.Json;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Dto.IRP.Crm;
-using Utility.Standard.Dto.IRP.Audit;
 
 namespace EntUICOutbound.Standard.Service.Impl.QueryService
 {

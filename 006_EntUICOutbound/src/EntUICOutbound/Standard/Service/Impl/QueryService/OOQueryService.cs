@@ -269,6 +269,49 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             return dtos;
         }
 
+        /// <summary>
+        /// The name of the permit type with the given code, looked up among the base
+        /// jurisdiction's permit types; empty when no type has that code.
+        /// </summary>
+        public string getcdPermitType(string PermitCd)
+        {
+            logger.debug("Entering in OOQueryService.getcdPermitType()");
+            string permitName = string.Empty;
+            PermitProxy.OOServiceClient client = null;
+            try
+            {
+                client = getNewClient();
+                PermitProxy.CdPermitTypesDto permitType = client.getPermitTypesAsync(UtilSettings.BaseJuris).Result
+                    .FirstOrDefault(a => StringUtil.equalsIgnoreCase(a.PermitCd, PermitCd));
+                if (permitType != null)
+                {
+                    permitName = permitType.PermitName;
+                }
+            }
+            catch (Exception ex)
+            {
+                logger.fatal("Exception in OOQueryService.getcdPermitType()-Data[" + PermitCd + "]" + ex.Message, ex);
+                throw new Exception("Exception in OOQueryService.getcdPermitType()" + ex.Message, ex);
+            }
+            finally
+            {
+                AppUtil.closeWebServiceClient(client);
+            }
+            logger.debug("Ending of OOQueryService.getcdPermitType()");
+            return permitName;
+        }
+
+        /// <summary>
+        /// The permit types that permits are issued under, as getPermitTypesDtoList gives them.
+        /// </summary>
+        public List<CdPermitTypesDto> geIssuedPermitTypeDtoList(string baseJuris, DateTime curntDate)
+        {
+            logger.debug("Entering in OOQueryService.geIssuedPermitTypeDtoList()");
+            List<CdPermitTypesDto> dtos = getPermitTypesDtoList(baseJuris, curntDate);
+            logger.debug("Ending of OOQueryService.geIssuedPermitTypeDtoList()");
+            return dtos;
+        }
+
         public ODSupplementDto getSupplementByInvoiceNo(int invoiceNo)
         {
             logger.debug("Entering OOQueryService.getSupplementByInvoiceNo()");

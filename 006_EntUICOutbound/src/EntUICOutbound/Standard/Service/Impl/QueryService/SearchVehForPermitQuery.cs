@@ -2,26 +2,15 @@ using System;
 using System.Data;
 using System.Net.Http;
 using System.Web;
-using Gen.Dal.Transaction;
-using Gen.Service.Transaction;
-using Gen.Service.Transaction.Impl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
-using Utility.Standard.Pojo.Enterprise;
-using Utility.Standard.Pojo.IRP;
-using Utility.Standard.Service.Dal;
-using Utility.Standard.Service.Dal.Impl;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
-using Utility.Standard.Util.Recovery;
 using Utility.Standard.Vo;
-using Utility.Standard.Vo.EntAccountSearch;
 using Utility.Standard.Vo.Enterprise;
 using EntUICOutbound.Standard.Service;
 using EntUICOutbound.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Service.Query;
 
 namespace EntUICOutbound.Standard.Service.Impl.QueryService
 {

@@ -3,23 +3,15 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using Utility.Standard.Exception;
-using Utility.Standard.Pojo.Enterprise;
-using Utility.Standard.Pojo.IRP;
-using Utility.Standard.Service.Dal;
-using Utility.Standard.Service.Dal.Impl;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Constants.Mobile;
-using Gen.Dal.Transaction;
-using Gen.Service.Transaction.Impl;
+using static Utility.Standard.Util.Constants.Mobile;
 using Newtonsoft.Json;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Mobile;
 using EntUICOutbound.Standard.Service.IQuery;
 using System.Security.Cryptography.X509Certificates;
 
-using EntUICOutbound.Standard.Service.Query;
 
 namespace EntUICOutbound.Standard.Service.Impl.QueryService
 {
