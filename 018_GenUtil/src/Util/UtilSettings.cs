@@ -3,8 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Web;
-using GenUtil.Logger;
-using GenUtil.Exception;
+
 using GenUtil.Util.OO;
 using System.Xml;
 using System.Web.Configuration;
@@ -542,7 +541,7 @@ namespace GenUtil.Util
         /// <param name="entCode"></param>
         /// <param name="args">Column Name</param>
         /// <returns></returns>
-        public static AppError ApplicationMessages(string entCode, string[] args)
+        public static AppError ApplicationMessages(string entCode, params string[] args)
         {
             return ApplicationMessages("", entCode, args);
         }
