@@ -134,7 +134,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                 Jur = vellenoObject.REG.JUR,
                                 PostalCode = vellenoObject.REG.POSTCODE,
                                 Rin = vellenoObject.REG.RIN,
-                                RegType = vellenoObject.REG.TYPE == "I" ? RegType.I : vellenoObject.REG.TYPE == "C" ? RegType.C : vellenoObject.REG.TYPE == "J" ? RegType.J : vellenoObject.REG.TYPE == "F" ? RegType.F : vellenoObject.REG.TYPE == "P" ? RegType.P : RegType.I
+                                RegType = vellenoObject.REG.TYPE == "I" ? RegType.Individual : vellenoObject.REG.TYPE == "C" ? RegType.Company : vellenoObject.REG.TYPE == "J" ? RegType.Joint : vellenoObject.REG.TYPE == "F" ? RegType.OtherFleet : vellenoObject.REG.TYPE == "P" ? RegType.ProrateFleet : RegType.Individual
                             }
                         };
                         // HISTORY must be non-null once VEH is present, or ToList throws.
@@ -159,9 +159,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                         Jur = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().JUR,
                                         PostalCode = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().POSTCODE,
                                         Rin = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().RIN,
-                                        RegType = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().TYPE == "I" ? RegType.I :
-                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "C" ? RegType.C :
-                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "J" ? RegType.J : RegType.F
+                                        RegType = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().TYPE == "I" ? RegType.Individual :
+                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "C" ? RegType.Company :
+                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "J" ? RegType.Joint : RegType.OtherFleet
                                     };
                                     break;
                                 }
