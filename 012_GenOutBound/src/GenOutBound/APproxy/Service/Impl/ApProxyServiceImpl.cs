@@ -174,7 +174,7 @@ namespace GenOutBound.APproxy.Service.Impl
                     // message is added instead.
                     if (appUtil.extractErrors(appErrors) == null)
                     {
-                        uicOutput.AppErrors.addAppError("AP Service: " + MTInterfacesErrorMessages("VIND04", true));
+                        uicOutput.AppErrors.addAppError("AP Service: " + UtilSettings.MTInterfacesErrorMessages("VIND04", true));
                     }
                     else
                     {
@@ -186,7 +186,7 @@ namespace GenOutBound.APproxy.Service.Impl
             catch (FaultException faultException)
             {
                 logger.fatal("Fault Exception From getNextBatchID." + faultException.Message, faultException);
-                appErrors.addAppError(ApplicationMessages("GEN2023", faultException.Message));
+                appErrors.addAppError(ApplicationMessages("GEN2023", new string[] { faultException.Message }));
                 // Fault messages are kept up to 500 characters. For example, a 620-character fault
                 // is stored as its first 500.
                 uicOutput = new UICOutput()
@@ -202,7 +202,7 @@ namespace GenOutBound.APproxy.Service.Impl
             catch (Exception e)
             {
                 logger.fatal("Exception in ApProxyServiceImpl.getNextBatchID():" + e.Message, e);
-                appErrors.addAppError(ApplicationMessages("GEN2023", e.Message));
+                appErrors.addAppError(ApplicationMessages("GEN2023", new string[] { e.Message }));
                 // Other exceptions are cut to 50 characters, a tighter limit than the one used for
                 // faults.
                 uicOutput = new UICOutput()
@@ -299,7 +299,7 @@ namespace GenOutBound.APproxy.Service.Impl
 
                     if (appUtil.extractErrors(appErrors) == null)
                     {
-                        uicOutput.AppErrors.addAppError("AP Service: " + MTInterfacesErrorMessages("VIND04", true));
+                        uicOutput.AppErrors.addAppError("AP Service: " + UtilSettings.MTInterfacesErrorMessages("VIND04", true));
                     }
                     else
                     {
@@ -311,7 +311,7 @@ namespace GenOutBound.APproxy.Service.Impl
             catch (FaultException faultException)
             {
                 logger.fatal("Fault Exception From ApProxyServiceImpl.LoadAPTransaction" + faultException.Message, faultException);
-                appErrors.addAppError(ApplicationMessages("GEN2023", faultException.Message));
+                appErrors.addAppError(ApplicationMessages("GEN2023", new string[] { faultException.Message }));
                 uicOutput = new UICOutput()
                 {
                     ResponseDto = null,
@@ -325,7 +325,7 @@ namespace GenOutBound.APproxy.Service.Impl
             catch (Exception e)
             {
                 logger.fatal("Exception in ApProxyServiceImpl.LoadAPTransaction():" + e.Message, e);
-                appErrors.addAppError(ApplicationMessages("GEN2023", e.Message));
+                appErrors.addAppError(ApplicationMessages("GEN2023", new string[] { e.Message }));
                 uicOutput = new UICOutput()
                 {
                     ResponseDto = null,
@@ -429,7 +429,7 @@ namespace GenOutBound.APproxy.Service.Impl
 
                     if (appUtil.extractErrors(appErrors) == null)
                     {
-                        uicOutput.AppErrors.addAppError("Vin Decoder Service: " + MTInterfacesErrorMessages("VIND04", true));
+                        uicOutput.AppErrors.addAppError("Vin Decoder Service: " + UtilSettings.MTInterfacesErrorMessages("VIND04", true));
                     }
                     else
                     {
@@ -442,7 +442,7 @@ namespace GenOutBound.APproxy.Service.Impl
             catch (FaultException faultException)
             {
                 logger.fatal("Fault Exception From ApProxyServiceImpl.CallAPProxy" + faultException.Message, faultException);
-                appErrors.addAppError(ApplicationMessages("GEN2023", faultException.Message));
+                appErrors.addAppError(ApplicationMessages("GEN2023", new string[] { faultException.Message }));
                 uicOutput = new UICOutput()
                 {
                     ResponseDto = null,
@@ -456,7 +456,7 @@ namespace GenOutBound.APproxy.Service.Impl
             catch (Exception e)
             {
                 logger.fatal("Exception in ApProxyServiceImpl.CallAPProxy():" + e.Message, e);
-                appErrors.addAppError(ApplicationMessages("GEN2023", e.Message));
+                appErrors.addAppError(ApplicationMessages("GEN2023", new string[] { e.Message }));
                 uicOutput = new UICOutput()
                 {
                     ResponseDto = null,

@@ -113,7 +113,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             catch (Exception ex)
             {
                 logger.fatal("Exception in MCEAuthInterfaceImpl.DoPostAuthAccess():" + ex.Message, ex);
-                localAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1307, "DoPostAuthAccess", ex.Message));
+                localAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1307, new string[] { "DoPostAuthAccess", ex.Message }));
                 uICOutput = new UICOutput()
                 {
                     ResponseDto = null,
@@ -170,7 +170,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             catch (Exception ex)
             {
                 logger.fatal("Exception in MCEAuthInterfaceImpl.GetCredentialingAccessToken():" + ex.Message, ex);
-                localAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1307, "GetCredentialingAccessToken", ex.Message));
+                localAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1307, new string[] { "GetCredentialingAccessToken", ex.Message }));
                 uICOutput = new UICOutput()
                 {
                     ResponseDto = null,

@@ -233,7 +233,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                     Status = null,
                     ErrorCode = CviewInterfaceImpl.ErrorCode.Error.ToString()
                 };
-                output.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN26", "GetPrismVehicle_ByVin", ex.Message));
+                output.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN26", new string[] { "GetPrismVehicle_ByVin", ex.Message }));
             }
             finally
             {
@@ -323,7 +323,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                     Status = null,
                     ErrorCode = CviewInterfaceImpl.ErrorCode.Error.ToString()
                 };
-                output.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN26", "getLetsVinSearch", ex.Message));
+                output.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN26", new string[] { "getLetsVinSearch", ex.Message }));
             }
             finally
             {
@@ -488,7 +488,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                     Status = null,
                     ErrorCode = CviewInterfaceImpl.ErrorCode.Error.ToString()
                 };
-                output.AppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1359, "GetCarrierUCR", ex.Message));
+                output.AppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1359, new string[] { "GetCarrierUCR", ex.Message }));
             }
             finally
             {
@@ -581,7 +581,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                         {
                             errmsg = errmsg + " TIN [" + objCview.TIN.PadLeft(9, '0') + "]";
                         }
-                        output.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.CVIEW_RECORD_NOT_FOUND, ErrorMessages.GEN6002, errmsg));
+                        output.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.CVIEW_RECORD_NOT_FOUND, new string[] { ErrorMessages.GEN6002, errmsg }));
                     }
 
                     else if (temp.CVIEWSingleUSDOTSearchData.ValidationFlag == "Y")
@@ -590,7 +590,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                         // and the USDOT that were found.
                         if (StringUtil.isBlank(objCview.USDOT))
                         {
-                            output.AppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1395, temp.CVIEWSingleUSDOTSearchData.TIN, temp.CVIEWSingleUSDOTSearchData.USDOT));
+                            output.AppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1395, new string[] { temp.CVIEWSingleUSDOTSearchData.TIN, temp.CVIEWSingleUSDOTSearchData.USDOT }));
                         }
                         // Any carrier status other than "A", in any case, adds GEN27 with the
                         // found USDOT.
@@ -663,7 +663,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                     Status = null,
                     ErrorCode = CviewInterfaceImpl.ErrorCode.Error.ToString()
                 };
-                output.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.ERROR_FROM_CVIEW, "GEN26", "GetSingleUSDOTSearchData", ex.Message));
+                output.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.ERROR_FROM_CVIEW, new string[] { "GEN26", "GetSingleUSDOTSearchData", ex.Message }));
             }
             finally
             {
@@ -786,7 +786,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                     Status = null,
                     ErrorCode = CviewInterfaceImpl.ErrorCode.Error.ToString()
                 };
-                output.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.ERROR_FROM_CVIEW, "GEN26", "CviewPermitImport", ex.Message));
+                output.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.ERROR_FROM_CVIEW, new string[] { "GEN26", "CviewPermitImport", ex.Message }));
             }
             finally
             {

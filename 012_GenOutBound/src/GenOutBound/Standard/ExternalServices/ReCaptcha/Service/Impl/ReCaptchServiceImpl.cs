@@ -128,7 +128,7 @@ namespace GenOutbound.Standard.ExternalServices.ReCaptcha.Service.Impl
                 logger.fatal("Exception ReCaptchServiceImpl.ValidateReCaptcha():" + ex.Message, ex);
                 // Exceptions are added to the caller's appErrors, which then replaces the output's
                 // own error list.
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1307, ErrorMessagePrefix, ex.Message));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1307, new string[] { ErrorMessagePrefix, ex.Message }));
                 uICOut = new UICOutput()
                 {
                     ResponseDto = null,

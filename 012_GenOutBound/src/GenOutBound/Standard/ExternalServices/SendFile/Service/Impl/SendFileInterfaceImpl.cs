@@ -121,7 +121,7 @@ namespace GenOutbound.Standard.ExternalServices.SendFile.Service.Impl
                     ErrorCode = "1",
                     ErrorMessage = (ex.Message.Length > 50) ? ex.Message.Substring(0, 50) : ex.Message
                 };
-                uICOutput.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.ERROR_FROM_CVIEW, "GEN26", "CviewPermitImport", ex.Message));
+                uICOutput.AppErrors.addAppError(UtilSettings.ApplicationMessages(CviewErrorCodes.ERROR_FROM_CVIEW, new string[] { "GEN26", "CviewPermitImport", ex.Message }));
             }
             finally
             {

@@ -2112,7 +2112,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                         // application message. It carries the service's error code and a text
                         // chosen by the user's language preference.
                         if (!pcGenericResponse.status.equalsIgnoreCase("OK"))
-                            pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, pcGenericResponse.errCode, getPCLookUpMessage(pcGenericResponse.errCode, pcGenericResponse.errMsg, sessionContext.getUserLanguagePref())));
+                            pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, new string[] { pcGenericResponse.errCode, getPCLookUpMessage(pcGenericResponse.errCode, pcGenericResponse.errMsg, sessionContext.getUserLanguagePref()) }));
                         request.pcLookupErrors.Add(pcLookupErrors);
                     }
                 }
@@ -2129,7 +2129,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                         if (request.addressDtos[j].Country == "CA")
                         {
                             if (!pcGenericResponseArray[index].status.equalsIgnoreCase("OK"))
-                                pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, pcGenericResponseArray[index].errCode, getPCLookUpMessage(pcGenericResponseArray[index].errCode, pcGenericResponseArray[index].errMsg, sessionContext.getUserLanguagePref())));
+                                pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, new string[] { pcGenericResponseArray[index].errCode, getPCLookUpMessage(pcGenericResponseArray[index].errCode, pcGenericResponseArray[index].errMsg, sessionContext.getUserLanguagePref()) }));
                             request.pcLookupErrors.Add(pcLookupErrors);
                             index++;
                         }

@@ -219,7 +219,7 @@ namespace GenOutbound.Standard.ExternalServices.VIDInspection.Service.Impl
             catch (Exception ex)
             {
                 logger.fatal("Entering VIDInspectionServiceImpl.CallVIDInspectionService():" + ex.Message, ex);
-                appErr.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1307, errMsgPrefix, ex.Message));
+                appErr.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1307, new string[] { errMsgPrefix, ex.Message }));
                 uicOutput = new UICOutput
                 {
                     ResponseDto = null,

@@ -164,7 +164,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
 
                 // Builds the GEN1307 application message from the interface type and the exception
                 // text. A null WebPayDto would throw from inside this handler.
-                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, tokenRequestDto.WebPayDto.InterfaceType, e.Message));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, new string[] { tokenRequestDto.WebPayDto.InterfaceType, e.Message }));
                 uicOutput = new UICOutput
                 {
                     ResponseDto = null,
@@ -251,7 +251,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 logger.fatal("Exception in WebPayInterfaceImpl.GetPaymentInfo():" + e.Message, e);
 
                 // Same GEN1307 handling as the token call.
-                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, paymentInfoRequestDto.WebPayDto.InterfaceType, e.Message));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, new string[] { paymentInfoRequestDto.WebPayDto.InterfaceType, e.Message }));
                 uicOutput = new UICOutput
                 {
                     ResponseDto = null,
@@ -332,7 +332,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
             {
                 logger.fatal("Exception in WebPayInterfaceImpl.GetRedirectionUrl():" + e.Message, e);
 
-                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, redirectionUrlRequestDto.WebPayDto.InterfaceType, e.Message));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, new string[] { redirectionUrlRequestDto.WebPayDto.InterfaceType, e.Message }));
                 uicOutput = new UICOutput
                 {
                     ResponseDto = null,
@@ -409,7 +409,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
             catch (Exception e)
             {
                 logger.fatal("Exception in WebPayInterfaceImpl.VoidPayment():" + e.Message, e);
-                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, voidPayemntRequestDto.WebPayDto.InterfaceType, e.Message));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1307, new string[] { voidPayemntRequestDto.WebPayDto.InterfaceType, e.Message }));
                 // Same fallback output as the other operations: no response, status "1", message
                 // capped at 50 characters.
                 uicOutput = new UICOutput

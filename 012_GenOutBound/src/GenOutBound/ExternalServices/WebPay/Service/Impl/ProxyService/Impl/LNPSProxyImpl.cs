@@ -232,10 +232,10 @@ namespace GenOutBound.ExternalServices.WebPay.Service.Impl.ProxyService.Impl
                 voidPaymentResponseDto.ActivityDetailString = activityDetailString;
                 // The payment confirmation travels back as an ENTPAY153 message in AppErrors, with
                 // the amount formatted by amtToString.
-                voidPaymentResponseDto.AppErrors.addAppError(ApplicationMessages("ENTPAY153", "Interface Type: " + 
+                voidPaymentResponseDto.AppErrors.addAppError(ApplicationMessages("ENTPAY153", new string[] { "Interface Type: " + 
                     WebPay.InterfaceType + "; " + "Payment confirmation No.:" + WebPay.Auth + "; " + "Payment Date/Time:" + 
                     StringUtil.DateTimeToString(WebPay.ReceiveTs) +
-                    "; Amount Paid:" + StringUtil.amtToString(WebPay.PayAmt, true)));
+                    "; Amount Paid:" + StringUtil.amtToString(WebPay.PayAmt, true) }));
             }
             catch (Exception e)
             {
