@@ -206,7 +206,9 @@ namespace GenOutbound.Standard
             container.RegisterType<ApProxyService, ApProxyServiceImpl>();
             container.RegisterType<AddressValidationInterface, AddressValidationInterfaceImpl>();
             container.RegisterType<CviewClientService, CelticProxyImpl>();
-            container.RegisterType<PrintClientService, LocalPrintProxyImpl>();
+            // LocalPrintProxyImpl is abstract (local printing has no client of its own), so the
+            // print jobs go to the ID print server client.
+            container.RegisterType<PrintClientService, IDPrintProxyImpl>();
             container.RegisterType<PrintInterface, GenOutbound.Standard.ExternalServices.Print.Service.Impl.PrintInterfaceImpl>();
             container.RegisterType<SendFileInterfaceService, SendFileInterfaceImpl>();
             // A configuration flag picks one of two VIN-decoder proxies. Exactly one of them is
