@@ -153,6 +153,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.CREATEINDIVIDUAL
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum IRPCHANNELELEMENT {
+        IRPMCS,
     }
 
     [System.SerializableAttribute()]

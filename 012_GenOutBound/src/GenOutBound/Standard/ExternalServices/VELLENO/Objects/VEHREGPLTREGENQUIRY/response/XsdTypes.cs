@@ -51,6 +51,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VEHREGPLTREGENQU
         public string CLASS { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("MOTIVE-POWER")]
         public string MOTIVEPOWER { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("VERSION-NUM")]
         public string VERSIONNUM { get; set; }

@@ -153,6 +153,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01CREATECOMP
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum IRPCHANNELELEMENT {
+        IRPMCS,
     }
 
     [System.SerializableAttribute()]

@@ -181,6 +181,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01DATALICENS
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     [System.Xml.Serialization.XmlRootAttribute("VRSX01-DATA-LICENSING-UPDATE", Namespace="", IsNullable=false)]
     public partial class VRSX01DATALICENSINGUPDATE {
+        [System.Xml.Serialization.XmlElementAttribute("VEH", typeof(VEH))]
+        [System.Xml.Serialization.XmlElementAttribute("REG", typeof(REG))]
+        [System.Xml.Serialization.XmlElementAttribute("PLT", typeof(PLT))]
         public object Item { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("SERVICE-PROVIDER")]
         public LCSSP SERVICEPROVIDER { get; set; }

@@ -10,6 +10,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PERMITREIS
     [System.Xml.Serialization.XmlRootAttribute("VRSX01-PERMIT-REISSUE-UPDATE", Namespace="", IsNullable=false)]
     public partial class VRSX01PERMITREISSUEUPDATE {
         public HEADER HEADER { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("VEH", typeof(VEH))]
+        [System.Xml.Serialization.XmlElementAttribute("PLT", typeof(PLT))]
         public object Item { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("SERVICE-PROVIDER")]
         public LCSSP SERVICEPROVIDER { get; set; }

@@ -347,6 +347,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTAC
         public bool NEWPLATEINDSpecified { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("RGW-NUM")]
         public string RGWNUM { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
     }
 

@@ -173,6 +173,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTAC
         public int SYSVIN { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("VIN")]
         public string VIN { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
         public FLAGELEMENT VICNREQUIREDIND { get; set; }
         [System.Xml.Serialization.XmlIgnoreAttribute()]

@@ -289,6 +289,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTAC
     public partial class VEH {
         [System.Xml.Serialization.XmlElementAttribute("PLATE")]
         public string PLATE { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
         public string SSC { get; set; }
         public string SSCDATE { get; set; }
@@ -346,6 +348,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTAC
 
     public partial class PLT {
         public string PERMIT { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("SYSVIN")]
         public int SYSVIN { get; set; }

@@ -114,6 +114,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATETRANS
     }
 
     public partial class PLT {
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("DETACH-PLT")]
         public FLAGELEMENT DETACHPLT { get; set; }

@@ -325,6 +325,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01VEHICLETRA
 
     public partial class VEH {
         public string SSC { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("DL", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("RIN", typeof(int))]
         public object Item { get; set; }
     }
 

@@ -14,6 +14,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX13BACKOUT.re
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum LCSSPSERVICEPROVIDERID {
+        IRP,
     }
 
     [System.SerializableAttribute()]

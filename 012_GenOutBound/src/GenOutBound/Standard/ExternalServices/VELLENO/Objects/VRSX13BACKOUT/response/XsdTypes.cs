@@ -28,16 +28,20 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX13BACKOUT.re
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum LCSBACKOUTADJUSTFINANCIALSIND {
+        Y,
+        N,
     }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum LCSSPSERVICEPROVIDERID {
+        IRP,
     }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum IRPCHANNELELEMENT {
+        IRPMCS,
     }
 
 }

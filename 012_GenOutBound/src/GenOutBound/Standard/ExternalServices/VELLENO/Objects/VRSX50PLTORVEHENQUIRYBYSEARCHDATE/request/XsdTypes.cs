@@ -10,6 +10,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50PLTORVEHEN
     [System.Xml.Serialization.XmlRootAttribute("VRSX50-PLT-OR-VEH-ENQUIRY-BY-SEARCH-DATE", Namespace="", IsNullable=false)]
     public partial class VRSX50PLTORVEHENQUIRYBYSEARCHDATE {
         public VRSX50PLTORVEHENQUIRYBYSEARCHDATEHEADER HEADER { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("PLT", typeof(VRSX50PLTORVEHENQUIRYBYSEARCHDATEPLT))]
         public object Item { get; set; }
     }
 
