@@ -411,7 +411,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 {
                     var showWarning = UtilSettings.ErrorMessages(ErrorMessages.IRPFLT109, true);
                     output.AppErrors.addAppError(
-                        new AppError(string.Format(showWarning, usdot.ToString()), (!UtilSettings.ShowWarningForUCR)));
+                        new AppError(string.Format(showWarning, usdot.ToString()), (!Constants.ShowWarningForUCR)));
                     output.Status = "N";
                     // Here the stored response is the error text, not the serialized empty search.
                     resXmlString = appUtil.extractString(output.AppErrors);
@@ -446,7 +446,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                                 Status = "N"
                             };
                             AppError showWarning = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN6006)),
-                            (!UtilSettings.ShowWarningForUCR));
+                            (!Constants.ShowWarningForUCR));
                             output.AppErrors.addAppError(showWarning);
                         }
                         else
@@ -472,7 +472,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                             Status = "N"
                         };
                         AppError showWarning = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN6006)),
-                                  (!UtilSettings.ShowWarningForUCR));
+                                  (!Constants.ShowWarningForUCR));
                         output.AppErrors.addAppError(showWarning);
                     }
                 }
