@@ -8,8 +8,7 @@ using System.ServiceModel;
 using System.ServiceModel.Security;
 using System.Runtime.InteropServices;
 using Utility.Standard.Util;
-using Utility.Standard.Util.ExceptionHandling;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
@@ -1289,7 +1288,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 outputString = _outputHandler.CallVELLENO("VRSX01", requestString, appErrors);
                 if (outputString != null)
                 {
-                    LcsResponse lcsResponse = _VELLENOParserCreateCompanyUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
+                    _VELLENOParserCreateCompanyUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
                     uicMaster.ResponseXml = outputString;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
                     finalOutput = new UICOutput { AppErrors = appErrors };
@@ -1343,7 +1342,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 outputString = _outputHandler.CallVELLENO("VRSX01", requestString, appErrors);
                 if (outputString != null)
                 {
-                    LcsResponse lcsResponse = _VELLENOParserCreateIndividualUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
+                    _VELLENOParserCreateIndividualUpdate.ConvertXmlToVRSX01CREATEREGUPDATE(outputString, appErrors);
                     uicMaster.ResponseXml = outputString;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
                     finalOutput = new UICOutput { AppErrors = appErrors };
@@ -2113,7 +2112,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                         // application message. It carries the service's error code and a text
                         // chosen by the user's language preference.
                         if (!pcGenericResponse.status.equalsIgnoreCase("OK"))
-                            pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, pcGenericResponse.errCode, getPCLookUpMessage(pcGenericResponse.errCode, pcGenericResponse.errMsg, sessionContext.getUserLanguagePref())));
+                            pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, new string[] { pcGenericResponse.errCode, getPCLookUpMessage(pcGenericResponse.errCode, pcGenericResponse.errMsg, sessionContext.getUserLanguagePref()) }));
                         request.pcLookupErrors.Add(pcLookupErrors);
                     }
                 }
@@ -2130,7 +2129,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                         if (request.addressDtos[j].Country == "CA")
                         {
                             if (!pcGenericResponseArray[index].status.equalsIgnoreCase("OK"))
-                                pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, pcGenericResponseArray[index].errCode, getPCLookUpMessage(pcGenericResponseArray[index].errCode, pcGenericResponseArray[index].errMsg, sessionContext.getUserLanguagePref())));
+                                pcLookupErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN001, new string[] { pcGenericResponseArray[index].errCode, getPCLookUpMessage(pcGenericResponseArray[index].errCode, pcGenericResponseArray[index].errMsg, sessionContext.getUserLanguagePref()) }));
                             request.pcLookupErrors.Add(pcLookupErrors);
                             index++;
                         }

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50VEHHISTORYENQUIRYREQUEST.request;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Constants = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using ResponseObjects = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX50VEHHISTORYENQUIRYREQUEST.response;
 
 
@@ -37,7 +37,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 vrsx50Object.HEADER.TRAN = VRSX50VEHHISTORYENQUIRYHEADERTRAN.VRSX59;
                 vrsx50Object.HEADER.FUNC = VRSX50VEHHISTORYENQUIRYHEADERFUNC.VEHHISTORYENQUIRY;
                 // Asks the service for up to BlockSize records per reply.
-                vrsx50Object.HEADER.NUMBERRECORDS = Constants.BlockSize.ToString();
+                vrsx50Object.HEADER.NUMBERRECORDS = UtilSettings.BlockSize.ToString();
 
                 vrsx50Object.VEH = new VRSX50VEHHISTORYENQUIRYVEH();// PlateNbr||SystemVinNbr||VinNbr
                 vrsx50Object.ENQUIRY = new VRSX50VEHHISTORYENQUIRYENQUIRY();
@@ -134,7 +134,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                 Jur = vellenoObject.REG.JUR,
                                 PostalCode = vellenoObject.REG.POSTCODE,
                                 Rin = vellenoObject.REG.RIN,
-                                RegType = vellenoObject.REG.TYPE == "I" ? RegType.I : vellenoObject.REG.TYPE == "C" ? RegType.C : vellenoObject.REG.TYPE == "J" ? RegType.J : vellenoObject.REG.TYPE == "F" ? RegType.F : vellenoObject.REG.TYPE == "P" ? RegType.P : RegType.I
+                                RegType = vellenoObject.REG.TYPE == "I" ? RegType.Individual : vellenoObject.REG.TYPE == "C" ? RegType.Company : vellenoObject.REG.TYPE == "J" ? RegType.Joint : vellenoObject.REG.TYPE == "F" ? RegType.OtherFleet : vellenoObject.REG.TYPE == "P" ? RegType.ProrateFleet : RegType.Individual
                             }
                         };
                         // HISTORY must be non-null once VEH is present, or ToList throws.
@@ -159,9 +159,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                         Jur = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().JUR,
                                         PostalCode = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().POSTCODE,
                                         Rin = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().RIN,
-                                        RegType = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().TYPE == "I" ? RegType.I :
-                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "C" ? RegType.C :
-                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "J" ? RegType.J : RegType.F
+                                        RegType = h.Items.ToList().OfType<ResponseObjects.LCSREG>().FirstOrDefault().TYPE == "I" ? RegType.Individual :
+                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "C" ? RegType.Company :
+                                        h.Items.ToList().OfType<ResponseObjects.LCSREG>().First().TYPE == "J" ? RegType.Joint : RegType.OtherFleet
                                     };
                                     break;
                                 }
@@ -174,7 +174,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     logger.info("Error from VELLENO: " + GratisUtil.getSerializedXml(typeof(ResponseObjects.LCSMSGS), vellenoObject.MSGS));
                     // The error is added with false, while the update parser passes true. The code
                     // E41 tells this enquiry's failures apart from E18.
-                    appErrors.addAppError(new AppError(Constants.LcsErrorMessages("LCSGEN01", false) + "E41 " + Constants.LcsErrorMessages("LCSGEN02", false) + Constants.LcsErrorMessages(vellenoObject.MSGS.MSGNUM, true), false));
+                    appErrors.addAppError(new AppError(UtilSettings.LcsErrorMessages("LCSGEN01", false) + "E41 " + UtilSettings.LcsErrorMessages("LCSGEN02", false) + UtilSettings.LcsErrorMessages(vellenoObject.MSGS.MSGNUM, true), false));
 
                 }
             }

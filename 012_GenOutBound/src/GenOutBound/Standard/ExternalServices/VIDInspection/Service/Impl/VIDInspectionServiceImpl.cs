@@ -2,11 +2,9 @@ using System;
 using System.Net.Http;
 using GenDataLayer.Standard.Dao;
 using Newtonsoft.Json;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.VIDInspection;
 using Utility.Standard.Dto.UIC.VINDecoder;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 
@@ -221,7 +219,7 @@ namespace GenOutbound.Standard.ExternalServices.VIDInspection.Service.Impl
             catch (Exception ex)
             {
                 logger.fatal("Entering VIDInspectionServiceImpl.CallVIDInspectionService():" + ex.Message, ex);
-                appErr.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1307, errMsgPrefix, ex.Message));
+                appErr.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1307, new string[] { errMsgPrefix, ex.Message }));
                 uicOutput = new UICOutput
                 {
                     ResponseDto = null,

@@ -2,7 +2,7 @@ using GenDataLayer.Standard.Dao;
 using Utility.Standard.Util;
 using System;
 using Utility.Standard.Dto.UIC;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Utility.Standard.Dto.Enterprise;
@@ -232,10 +232,10 @@ namespace GenOutBound.ExternalServices.WebPay.Service.Impl.ProxyService.Impl
                 voidPaymentResponseDto.ActivityDetailString = activityDetailString;
                 // The payment confirmation travels back as an ENTPAY153 message in AppErrors, with
                 // the amount formatted by amtToString.
-                voidPaymentResponseDto.AppErrors.addAppError(ApplicationMessages("ENTPAY153", "Interface Type: " + 
+                voidPaymentResponseDto.AppErrors.addAppError(ApplicationMessages("ENTPAY153", new string[] { "Interface Type: " + 
                     WebPay.InterfaceType + "; " + "Payment confirmation No.:" + WebPay.Auth + "; " + "Payment Date/Time:" + 
                     StringUtil.DateTimeToString(WebPay.ReceiveTs) +
-                    "; Amount Paid:" + StringUtil.amtToString(WebPay.PayAmt, true)));
+                    "; Amount Paid:" + StringUtil.amtToString(WebPay.PayAmt, true) }));
             }
             catch (Exception e)
             {
