@@ -3,7 +3,6 @@ using System.Data;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using GenDataLayer.Standard.ErrorCorrection;
 using System.Data.SqlClient;
 
 namespace GenServiceLayer.Standard.Service.IQuery

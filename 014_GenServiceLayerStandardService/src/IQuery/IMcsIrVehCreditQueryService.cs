@@ -4,7 +4,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using GenDataLayer.Standard.ErrorCorrection;
 
 namespace GenServiceLayer.Standard.Service.IQuery
 {

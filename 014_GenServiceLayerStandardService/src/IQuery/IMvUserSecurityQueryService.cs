@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Vo.V3;
 
 namespace GenServiceLayer.Standard.Service.IQuery
 {

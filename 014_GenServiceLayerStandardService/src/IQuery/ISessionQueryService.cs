@@ -1,5 +1,3 @@
-using GenDataLayer.Standard.Locators;
-using GenServiceLayer.Standard.Service.Enterprise;
 
 namespace GenServiceLayer.Standard.Service.IQuery
 {

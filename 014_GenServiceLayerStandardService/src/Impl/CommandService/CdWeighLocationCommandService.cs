@@ -1,5 +1,4 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Mapper;
 using GenServiceLayer.Standard.Service.ICommand;
 using Microsoft.Extensions.Primitives;
 using Utility.Standard.Dto.Enterprise;

@@ -1,5 +1,4 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.DaoHelper;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;

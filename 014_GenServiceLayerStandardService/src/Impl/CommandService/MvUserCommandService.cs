@@ -7,7 +7,6 @@ using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Enums;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;

@@ -1,7 +1,6 @@
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

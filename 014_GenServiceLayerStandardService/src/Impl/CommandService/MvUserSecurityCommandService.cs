@@ -1,6 +1,5 @@
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Service.IService;
 using Microsoft.AspNetCore.Http;
 using System;
 using Utility.Standard.Dto.Enterprise;

@@ -3,7 +3,6 @@ using GenServiceLayer.Standard.Service.ICommand;
 using System;
 using System.Data.SqlClient;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 

@@ -3,7 +3,6 @@ using GenServiceLayer.Standard.Interface;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using ZenleVik.Core.Encryption;
 using GenServiceLayer.Standard.Service.ICommand;
 
 namespace GenServiceLayer.Standard.Service.Impl.CommandService

@@ -1,4 +1,3 @@
-using GenDataLayer.Standard.Celtic.Enterprise.Domain;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;

@@ -1,4 +1,3 @@
-using Celtic.Enterprise.Domain;
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Celtic.Enterprise.Domain;
 using System;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;

@@ -8,7 +8,6 @@ using System.Transactions;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Service.Query;
 
 namespace GenServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -1,4 +1,3 @@
-using Celtic.Enterprise.Domain;
 using System;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;

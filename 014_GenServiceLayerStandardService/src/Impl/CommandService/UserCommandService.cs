@@ -1,4 +1,3 @@
-using Celtic.Enterprise.Domain;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using GenServiceLayer.Standard.Interface;

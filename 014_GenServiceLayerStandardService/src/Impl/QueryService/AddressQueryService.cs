@@ -1,6 +1,5 @@
 using System;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions.Service;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exceptions.Service;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Util;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GenDataLayer.Standard.Dao;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using GenServiceLayer.Standard.Exceptions;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
@@ -13,9 +12,7 @@ using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using SessionContext = Utility.Standard.Util.SessionContext;
 using StringBuilder = Utility.Standard.Util.StringBuilder;
-using GenDataLayer.Standard.Dao.QueryDao;
 using static Utility.Standard.Util.Constants.ErrorMessages;
-using GenServiceLayer.Standard.Service.IQuery.System;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,5 +1,4 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.QueryModel;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Collections.Generic;

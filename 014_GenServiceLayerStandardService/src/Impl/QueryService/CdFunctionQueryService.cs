@@ -5,7 +5,6 @@ using System.Linq;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.QueryModel;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -2,21 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Entity.Message;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.CO;
-using Utility.Standard.Dto.ELNENOR;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.FTDT_QD;
-using Utility.Standard.Dto.FTI;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.Dto.Inbound;
-using Utility.Standard.Dto.Input;
 using Utility.Standard.Dto.OO;
-using Utility.Standard.Endpoint.ApplicationEndpoints;
-using Utility.Standard.Mapping;
-using Utility.Standard.Resource;
 using Utility.Standard.Util;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService

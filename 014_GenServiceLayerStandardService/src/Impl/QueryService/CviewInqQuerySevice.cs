@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Entity.Message;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.CVIEW;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.InputDto;
 using Utility.Standard.Dto.OO;
-using Utility.Standard.Dto.Outbound;
-using Utility.Standard.Endpoint.Endpoint;
-using Utility.Standard.Endpoint.File;
-using Utility.Standard.Endpoint.Filter;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.StringUtil;
 

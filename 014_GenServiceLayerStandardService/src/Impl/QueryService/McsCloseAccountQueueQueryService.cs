@@ -5,13 +5,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Repo;
-using GenDataLayer.Standard.Dao.Impl;
-using GenDataLayer.Standard.Repo.Impl;
 using GenServiceLayer.Standard.Service.IQuery;
-using Dapper;
-using ZenleVik.Core;
-using GenDataLayer.Standard.DapperDataAccess;
 
 
 

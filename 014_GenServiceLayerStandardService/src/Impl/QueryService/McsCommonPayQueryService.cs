@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Repo;
-using GenDataLayer.Standard.DapperDataAccess;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Dapper;
 using System.Data.SqlClient;
-using GenDataLayer.Standard.Dao.Impl;
-using GenDataLayer.Standard.Repo.Impl;
 using GenServiceLayer.Standard.Service.IQuery;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService

@@ -4,12 +4,7 @@ using System.Collections.Generic;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.Repo;
-using GenDataLayer.Standard.DapperDataAccess;
-using GenDataLayer.Standard.Repo.Impl;
-using Dapper;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.Impl;
 #endregion
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService

@@ -3,13 +3,8 @@ using System.Data;
 using Utility.Standard.Util;
 using Constants = Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.Repo;
-using Dapper;
-using GenDataLayer.Standard.DapperDataAccess;
-using GenDataLayer.Standard.Repo.Impl;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.Impl;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,7 +1,3 @@
-using Dapper;
-using GenDataLayer.Standard.DapperDataAccess;
-using GenDataLayer.Standard.Dao.Impl;
-using GenDataLayer.Standard.Repo.Impl;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Collections.Generic;
@@ -10,7 +6,6 @@ using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using System.Data.SqlClient;
-using GenDataLayer.Standard.Repo;
 using GenDataLayer.Standard.Dao;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService

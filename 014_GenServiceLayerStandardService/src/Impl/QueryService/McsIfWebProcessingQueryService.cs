@@ -7,14 +7,9 @@ using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
-using Dapper;
-using GenDataLayer.Standard.Repo;
-using GenDataLayer.Standard.DapperDataAccess;
-using GenDataLayer.Standard.Repo.Impl;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using Constants = Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.Dao.Impl;
 using GenDataLayer.Standard.Dao;
 
 

@@ -1,7 +1,6 @@
 using System;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Sessions;
 using Microsoft.AspNetCore.Http;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;

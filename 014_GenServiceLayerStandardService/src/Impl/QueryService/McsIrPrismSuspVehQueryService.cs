@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Sessions;
 using Microsoft.AspNetCore.Http;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

@@ -1,5 +1,4 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Entity;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Collections.Generic;

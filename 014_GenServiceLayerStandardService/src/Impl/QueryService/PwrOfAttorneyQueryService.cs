@@ -3,7 +3,6 @@ using GenServiceLayer.Standard.Service.IQuery;
 using System.Collections.Generic;
 using System;
 using GenDataLayer.Standard;
-using GenDataLayer.Standard.DaoUtil;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 

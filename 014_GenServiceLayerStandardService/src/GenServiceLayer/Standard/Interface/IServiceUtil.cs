@@ -5,7 +5,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IFTA;
 using Microsoft.AspNetCore.Http;
-using Utility.Standard.Vo.Enterprise.GenMenus;
+using static Utility.Standard.Vo.Enterprise.GenMenus;
 
 namespace GenServiceLayer.Standard.Interface
 {

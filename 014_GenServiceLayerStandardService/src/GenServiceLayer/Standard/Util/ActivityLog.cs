@@ -3,8 +3,6 @@ using GenDataLayer.Standard.Dao;
 using Unity;
 using Utility.Standard.Util;
 using Unity.Resolution;
-using GenOutbound.Standard.Service.Interface;
-using GenOutbound.Standard.Outbound;
 using Utility.Standard.Interface;
 
 namespace GenServiceLayer.Standard.Util

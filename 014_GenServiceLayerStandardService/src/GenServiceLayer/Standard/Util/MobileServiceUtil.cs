@@ -7,20 +7,12 @@ using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.Util;
 
-using GenServiceLayer.Standard.Service.Local;
-using GenDataLayer.Standard.Data.OleDb;
 
-using Utility.Standard.Plugin;
 using GenServiceLayer.Standard.Service;
-using Utility.Standard.Exception;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.SystemResources;
-using Utility.Standard.UICTransaction;
-using GenDataLayer.Standard.Data;
 
 
 namespace GenServiceLayer.Standard.Util

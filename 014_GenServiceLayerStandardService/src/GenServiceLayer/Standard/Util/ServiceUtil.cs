@@ -7,7 +7,7 @@ using GenServiceLayer.Standard.Interface;
 using System.Text.RegularExpressions;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Enterprise.GenMenus;
+using static Utility.Standard.Vo.Enterprise.GenMenus;
 using Utility.Standard.Interface;
 using GenOutbound.Standard.UICService;
 using GenOutbound.Standard.service;

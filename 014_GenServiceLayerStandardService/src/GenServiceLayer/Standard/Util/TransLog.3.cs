@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
-using GenDataLayer.Standard.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.License;

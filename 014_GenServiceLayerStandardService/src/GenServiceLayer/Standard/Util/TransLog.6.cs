@@ -3,7 +3,6 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto;
 using GenDataLayer.Standard.Dao;
 using System.Data.Common;
-using GenDataLayer.Standard.Dao.Builders;
 using Utility.Standard.Dto.Enterprise;
 
 namespace GenServiceLayer.Standard.Util

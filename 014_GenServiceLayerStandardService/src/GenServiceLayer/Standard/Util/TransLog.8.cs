@@ -5,9 +5,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.DirectAccess;
-using Utility.Standard.Factory.Common;
-using GenDataLayer.Standard.Factory.Common;
 
 namespace GenServiceLayer.Standard.Util
 {
@@ -48,6 +45,20 @@ namespace GenServiceLayer.Standard.Util
         /// </summary>
         public static String BLANK = " ";
         public static String SPECIAL_PERMIT = "SPMT";
+
+        /// <summary>
+        /// Table action and row image values passed to insertTransLog; the same letters as
+        /// Action and ImageType below.
+        /// </summary>
+        public const string INSERT = Action.Insert;
+        public const string UPDATE = Action.Update;
+        public const string DELETE = Action.Delete;
+        public const string BEFORE = ImageType.Before;
+        public const string AFTER = ImageType.After;
+        public const string DT_BEOFRE = ImageType.Before;
+        public const string DT_AFTER = ImageType.After;
+        public const string DataOriginCodeB = ImageType.Before;
+        public const string DataOriginCodeA = ImageType.After;
 
         /// <summary>
         /// Constant values for Table Action

@@ -262,11 +262,6 @@ namespace GenServiceLayer.Standard.Util
 
 
 
-        /// <summary>
-        /// This is static, so the 4 ms spacing applies across every TransLog instance in the
-        /// process, not just within one instance.
-        /// </summary>
-        private static DateTime lastLogServiceTs;
 
 
 
