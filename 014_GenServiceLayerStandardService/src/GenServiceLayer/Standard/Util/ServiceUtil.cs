@@ -85,7 +85,7 @@ namespace GenServiceLayer.Standard.Util
                 string secretToken = csrt.TableE;
                 DateTime TimestampToken = appUtil.getTimeAccordingToTimeZone();
 
-                String passPhrase = irpSettings.EnvironmentVariable + "<PASSPHRASE_SUFFIX>";
+                String passPhrase = irpSettings.EnvironmentVariable + irpSettings.CryptographyKey("PASSPHRASE_SUFFIX");
                 toKenId = ZenleVik.ZenleVik.EncryptData(Constants.DefaultEncryptionType, new Base64Decoder().GetDecoded(secretToken), passPhrase, TimestampToken);
             }
             return toKenId;
@@ -109,7 +109,7 @@ namespace GenServiceLayer.Standard.Util
             string value1 = "";
             DateTime TimestampToken = appUtil.getTimeAccordingToTimeZone();
 
-            String passPhrase = irpSettings.EnvironmentVariable + "<PASSPHRASE_SUFFIX>";
+            String passPhrase = irpSettings.EnvironmentVariable + irpSettings.CryptographyKey("PASSPHRASE_SUFFIX");
             value1 = ZenleVik.ZenleVik.EncryptData(Constants.DefaultEncryptionType, value, passPhrase, TimestampToken);
 
             return value1;
@@ -122,7 +122,7 @@ namespace GenServiceLayer.Standard.Util
             {
                 DateTime TimestampToken = appUtil.getTimeAccordingToTimeZone();
 
-                String passPhrase = irpSettings.EnvironmentVariable + "<PASSPHRASE_SUFFIX>";
+                String passPhrase = irpSettings.EnvironmentVariable + irpSettings.CryptographyKey("PASSPHRASE_SUFFIX");
                 value1 = ZenleVik.ZenleVik.DecryptData(Constants.DefaultEncryptionType, value, passPhrase, TimestampToken);
             }
             return value1;
