@@ -8,10 +8,8 @@ using System.Web;
 using GenUtil.Dto.Enterprise;
 using GenServiceLayer.service;
 using System.Web.UI.WebControls;
-using GenServiceLayer.pojo;
 using GenServiceLayer;
 using System.Web.Caching;
-using GenUtil.Dto.ODOW;
 using System.Web.Security;
 
 
@@ -96,6 +94,22 @@ namespace GenServiceLayer.Util
             //ENT-819
             return returnValue;
         }
+        /// <summary>
+        /// The same query-string encryption under its other name (Welvidex = Celtic).
+        /// </summary>
+        public static String getWelvidexEncrypted(String value)
+        {
+            return getCelticEncrypted(value);
+        }
+
+        /// <summary>
+        /// The same query-string decryption under its other name (Welvidex = Celtic).
+        /// </summary>
+        public static String getWelvidexDecrypted(String value)
+        {
+            return getCelticDecrypted(value);
+        }
+
         /// <summary>
         /// A blank input or a missing key row returns an empty string, never null.
         /// </summary>
