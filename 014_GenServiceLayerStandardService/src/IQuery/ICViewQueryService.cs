@@ -4,6 +4,7 @@ using SessionContext = Utility.Standard.Util.SessionContext;
 using AppErrors = Utility.Standard.Util.AppErrors;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
+using Utility.Standard.Dto.OO;
 
 namespace GenServiceLayer.Standard.Service.IQuery
 {

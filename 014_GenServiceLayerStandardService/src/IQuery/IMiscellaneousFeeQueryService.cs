@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 
 namespace GenServiceLayer.Standard.Service.IQuery

@@ -1,3 +1,4 @@
+using System;
 using Utility.Standard.Dto.Enterprise;
 
 using System.Data;

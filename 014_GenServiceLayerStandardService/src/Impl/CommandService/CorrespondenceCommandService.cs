@@ -268,12 +268,12 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 // GEN2018, and any later version reports GEN2019, each with the template id.
                 if (letterTemplateDto.TemplateVersion == 1)
                 {
-                    appErrors.addAppError(utilSettings.ApplicationMessages("GEN2018", letterTemplateDto.TemplateId));
+                    appErrors.addAppError(utilSettings.ApplicationMessages("GEN2018", new string[] { letterTemplateDto.TemplateId }));
                 }
                 else
                 {
 
-                    appErrors.addAppError(utilSettings.ApplicationMessages("GEN2019", letterTemplateDto.TemplateId));
+                    appErrors.addAppError(utilSettings.ApplicationMessages("GEN2019", new string[] { letterTemplateDto.TemplateId }));
                 }
 
                 McsReportNotificationDto mcsReportNotificationDto = null;
@@ -438,12 +438,12 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                         mcsReportNotificationDto.OfficeId = irpSessionContext.OfficeId;
                         mcsReportNotificationDto.WorkStationId = irpSessionContext.WorkstationId;
                         _McsReportNotificationDao.insertMcsReportNotificationDto(mcsReportNotificationDto);
-                        appErrors.addAppError(utilSettings.ApplicationMessages("PERMITCORR22", TemplateType));
+                        appErrors.addAppError(utilSettings.ApplicationMessages("PERMITCORR22", new string[] { TemplateType }));
                         // PERMITCORR23 is added only when the caller's DTO already carries status
                         // "N", because this method never sets TemplateStat itself.
                         if (StringUtil.equalsIgnoreCase(letterTemplateDto.TemplateStat, "N"))
                         {
-                            appErrors.addAppError(utilSettings.ApplicationMessages("PERMITCORR23", TemplateType));
+                            appErrors.addAppError(utilSettings.ApplicationMessages("PERMITCORR23", new string[] { TemplateType }));
                         }
                         // Complete is called only after both inserts and the messages succeed. Any
                         // exception before this point leaves the scope without Complete, so
@@ -1062,11 +1062,11 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 // GEN4138 on failure. Both show the address in lower case.
                                 if (sendEmail)
                                 {
-                                    appErrors.addAppError(utilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1329, emailType, emailAddress.ToLower()));
+                                    appErrors.addAppError(utilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1329, new string[] { emailType, emailAddress.ToLower() }));
                                 }
                                 else
                                 {
-                                    appErrors.addAppError(utilSettings.ApplicationMessages("GEN4138", emailAddress.ToLower()));
+                                    appErrors.addAppError(utilSettings.ApplicationMessages("GEN4138", new string[] { emailAddress.ToLower() }));
                                 }
                             }
                         }
@@ -1078,7 +1078,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     else
                     {
 
-                        appErrors.addAppError(utilSettings.ApplicationMessages("GEN21", templateId));
+                        appErrors.addAppError(utilSettings.ApplicationMessages("GEN21", new string[] { templateId }));
                     }
 
                 }

@@ -8,10 +8,10 @@ using Microsoft.Extensions.Primitives;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
+using Utility.Standard.Dto.OO;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using SessionContext = Utility.Standard.Util.SessionContext;
-using StringBuilder = Utility.Standard.Util.StringBuilder;
 using static Utility.Standard.Util.Constants.ErrorMessages;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService
@@ -722,14 +722,14 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
 					// triggers GEN6001.
 					if (StringUtil.equalsIgnoreCaseOr(cViewDto.MCSIP_LEVEL, VehicleUnsafeCode.UnsafeCode.Keys))
 					{
-						cviewerrors.addAppError(utilSettings.ApplicationMessages(GEN6001, usdotNo.ToString()));
+						cviewerrors.addAppError(utilSettings.ApplicationMessages(GEN6001, new string[] { usdotNo.ToString() }));
 					}
 
 					// An interstate value of "0", after trimming, is reported. Blank or null
 					// values are skipped.
 					if (StringUtil.isNotBlank(cViewDto.CARRIER_INTERSTATE) && StringUtil.equalsIgnoreCase(cViewDto.CARRIER_INTERSTATE.Trim(), "0"))
 					{
-						cviewerrors.addAppError(utilSettings.ApplicationMessages(GEN1345, cViewDto.CARRIER_INTERSTATE.Trim(), usdotNo.ToString()));
+						cviewerrors.addAppError(utilSettings.ApplicationMessages(GEN1345, new string[] { cViewDto.CARRIER_INTERSTATE.Trim(), usdotNo.ToString() }));
 					}
 				}
 			}

@@ -675,7 +675,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                     documentQueueUpdateRequestDto.FleetExpCcYy = context.FleetExpCcYy;
                     documentQueueUpdateRequestDto.SuppNo = context.SupplementNbr;
                     documentQueueUpdateRequestDto.TIN = context.Tin;
-                    documentQueueUpdateRequestDto.USDOT = context.UsdotNo.numberToString();
+                    documentQueueUpdateRequestDto.USDOT = StringUtil.numberToString(context.UsdotNo);
                     documentQueueUpdateRequestDto.Module = context.ModuleName;
                     documentQueueUpdateRequestDto.UniqueIdType = module;
                     documentQueueUpdateRequestDto.UniqueId = moduleKey;
@@ -814,7 +814,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                         documentQueueUpdateRequestDto.AccountName = context.RegistrantName;
                         documentQueueUpdateRequestDto.FleetNo = Convert.ToInt32(context.FleetNumber);
                         documentQueueUpdateRequestDto.FleetExpCcYy = context.FleetExpCcYy;
-                        documentQueueUpdateRequestDto.USDOT = context.UsdotNo.numberToString();
+                        documentQueueUpdateRequestDto.USDOT = StringUtil.numberToString(context.UsdotNo);
                     }
 
                     documentQueueUpdateRequestDto.Can = context.AccountNumber;                    
@@ -940,7 +940,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                     documentQueueUpdateRequestDto.FleetExpCcYy = context.FleetExpCcYy;
                     documentQueueUpdateRequestDto.SuppNo = context.SupplementNbr;
                     documentQueueUpdateRequestDto.TIN = context.Tin;
-                    documentQueueUpdateRequestDto.USDOT = context.UsdotNo.numberToString();
+                    documentQueueUpdateRequestDto.USDOT = StringUtil.numberToString(context.UsdotNo);
                     documentQueueUpdateRequestDto.Module = context.ModuleName;
                     documentQueueUpdateRequestDto.UniqueIdType = module;
                     documentQueueUpdateRequestDto.UniqueId = moduleKey;
@@ -1063,7 +1063,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                             // TIN and USDOT come from the first qualifying entry for the VIN
                             // rather than from the session.
                             documentQueueUpdateRequestDto.TIN = mcsDocumentTrackingVOListFilteredByVinAndDocStatus[0].Tin;
-                            documentQueueUpdateRequestDto.USDOT = mcsDocumentTrackingVOListFilteredByVinAndDocStatus[0].UsdotNo.numberToString();                           
+                            documentQueueUpdateRequestDto.USDOT = StringUtil.numberToString(mcsDocumentTrackingVOListFilteredByVinAndDocStatus[0].UsdotNo);                           
                             documentQueueUpdateRequestDto.Module = context.ModuleName;
                             documentQueueUpdateRequestDto.UniqueIdType = "VIN";
                             // The VIN itself is the unique id, whatever module key the session
@@ -1193,7 +1193,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                     documentQueueUpdateRequestDto.FleetExpCcYy = context.FleetExpCcYy;
                     documentQueueUpdateRequestDto.SuppNo = context.SupplementNbr;
                     documentQueueUpdateRequestDto.TIN = context.Tin;
-                    documentQueueUpdateRequestDto.USDOT = context.UsdotNo.numberToString();
+                    documentQueueUpdateRequestDto.USDOT = StringUtil.numberToString(context.UsdotNo);
                     documentQueueUpdateRequestDto.Module = context.ModuleName;
                     documentQueueUpdateRequestDto.UniqueIdType = module;
                     documentQueueUpdateRequestDto.UniqueId = moduleKey;

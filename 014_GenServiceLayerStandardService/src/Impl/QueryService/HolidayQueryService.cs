@@ -3,7 +3,7 @@ using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace GenServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,7 +1,7 @@
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -275,28 +275,28 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
         {
             if (StringUtil.isBlank(resetPasswordDto.UserId))
             {
-                errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserId));
+                errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
             }
             if (StringUtil.isBlank(resetPasswordDto.SecretQuestion) && StringUtil.isBlank(resetPasswordDto.SecretAnwer) && StringUtil.isBlank(resetPasswordDto.ConfirmEmail))
             {
-                errors.addAppError(utilSettings.ApplicationMessages("ENTUSER56", AppResources.lblSecretQuestion, AppResources.lblSecretAnswer, AppResources.lblConfirmEmail));
+                errors.addAppError(utilSettings.ApplicationMessages("ENTUSER56", new string[] { AppResources.lblSecretQuestion, AppResources.lblSecretAnswer, AppResources.lblConfirmEmail }));
             }
             else if ((StringUtil.isBlank(resetPasswordDto.SecretQuestion) || StringUtil.isBlank(resetPasswordDto.SecretAnwer)))
             {
                 if (!StringUtil.equalsIgnoreCase(resetPasswordDto.ContactEmail, resetPasswordDto.ConfirmEmail))
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTUSER57", AppResources.lblContactEmail, AppResources.lblConfirmEmail));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTUSER57", new string[] { AppResources.lblContactEmail, AppResources.lblConfirmEmail }));
                 }
                 else if (StringUtil.isBlank(resetPasswordDto.SecretQuestion) && StringUtil.isBlank(resetPasswordDto.SecretAnwer))
                 {
                     if (StringUtil.isBlank(resetPasswordDto.ConfirmEmail))
                     {
-                        errors.addAppError(utilSettings.ApplicationMessages("GEN38", AppResources.lblSecretQuestion, AppResources.lblSecretAnswer));
+                        errors.addAppError(utilSettings.ApplicationMessages("GEN38", new string[] { AppResources.lblSecretQuestion, AppResources.lblSecretAnswer }));
                     }
                 }
                 else
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTUSER56", AppResources.lblSecretQuestion, AppResources.lblSecretAnswer, AppResources.lblConfirmEmail));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTUSER56", new string[] { AppResources.lblSecretQuestion, AppResources.lblSecretAnswer, AppResources.lblConfirmEmail }));
                 }
             }
 
@@ -341,11 +341,11 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             {
                 if (StringUtil.isBlank(resetPasswordDto.SecretQuestion))
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblSecretQuestion));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblSecretQuestion }));
                 }
                 if (StringUtil.isBlank(resetPasswordDto.SecretAnwer))
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblSecretAnswer));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblSecretAnswer }));
                 }
             }
             if (!context.IrpFunction.Equals("SECRET_QUE_ANS"))
@@ -359,13 +359,13 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (StringUtil.isBlank(resetPasswordDto.UserId))
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserId));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
                 }
                 if (resetPasswordDto.isDisplayOldPassword)
                 {
                     if (StringUtil.isBlank(resetPasswordDto.OldPassword))
                     {
-                        errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblOldPassword));
+                        errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblOldPassword }));
                     }
                     else
                     {
@@ -382,7 +382,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (StringUtil.isBlank(resetPasswordDto.Password))
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblPassword));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblPassword }));
                 }
                 //Disallow UserID and password.
                 if (StringUtil.isNotBlank(resetPasswordDto.UserId) && StringUtil.isNotBlank(resetPasswordDto.Password))
@@ -399,7 +399,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (StringUtil.isBlank(resetPasswordDto.ConfirmPassword))
                 {
-                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", AppResources.lblConPassword));
+                    errors.addAppError(utilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblConPassword }));
                 }
                 else if (StringUtil.isNotBlank(resetPasswordDto.Password) && StringUtil.isNotBlank(resetPasswordDto.ConfirmPassword))
                 {

@@ -431,11 +431,11 @@ namespace GenServiceLayer.Standard.Util
 
                 if (StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "CREATE_USER", "New Client", "New Service Provider", "MBL_CREATEUSER"))
                 {
-                    retErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER53", e.Message));
+                    retErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER53", new string[] { e.Message }));
                 }
                 else if (StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "RESET_PASSWORD", "RESETPASSWORD", "CHANGE PASSWORD", "FORGET_PASSWORD", "REGISTRATIONFORM"))
                 {
-                    retErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER54", e.Message));
+                    retErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER54", new string[] { e.Message }));
                 }
             }
 

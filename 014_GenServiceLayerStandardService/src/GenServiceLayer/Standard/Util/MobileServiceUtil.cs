@@ -54,7 +54,7 @@ namespace GenServiceLayer.Standard.Util
                 {
                     InterfaceType = interfaceType,
                     Operation = operation,
-                    LastUpdTs = (System.DateTime?)StringUtil.ConvertToDateTime(DateTime.Now),
+                    LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now),
                     LastUpdUser = lastUpdateUserId,
                     WorkStation = context.WorkstationId,
                     OfficeId = Utility.Standard.Util.Constants.UtilSettings.Mobile_Office_ID,

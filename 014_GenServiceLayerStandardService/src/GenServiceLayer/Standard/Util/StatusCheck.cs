@@ -4,7 +4,7 @@ using GenServiceLayer.Standard.Service.IQuery;
 using GenOutbound.Standard.Service.IQuery;
 using System.Xml;
 using Microsoft.AspNetCore.Http;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.Enterprise;
