@@ -149,7 +149,7 @@ namespace Utility.Core.Extensions
         {
             return clientAuditPercentVos != null ? clientAuditPercentVos.Select(a => new ClientAuditPercentVM(a)).ToList() : null;
         }
-        public static List<AccountDetailVo> ToVOs(this List<AccountDetailVM> accountDetailVM)
+        public static List<Utility.Standard.Vo.IFTA.AccountDetailVo> ToVOs(this List<AccountDetailVM> accountDetailVM)
         {
             return accountDetailVM != null ? accountDetailVM.Select(a => a.toAccountDetailVo()).ToList() : null;
         }

@@ -14,13 +14,11 @@ using Microsoft.Extensions.Primitives;
 
 using Unity;
 
-using Utility.Standard.Classes;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using Utility.Standard.Constants;
 using Utility.Standard.Extensions;
 using Utility.Standard.Vo;
 

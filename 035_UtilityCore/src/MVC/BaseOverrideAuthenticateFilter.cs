@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
@@ -13,7 +12,6 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 
 namespace Utility.Core.MVC {
 	public class BaseOverrideAuthenticateFilter :

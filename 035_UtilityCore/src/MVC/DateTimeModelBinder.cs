@@ -1,7 +1,12 @@
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.ModelBinding.Binders;
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.ModelBinding.Metadata;
+using Utility.Standard.Util;
 
 namespace Utility.Core.MVC
 {
@@ -54,6 +59,58 @@ namespace Utility.Core.MVC
             }
 
             return null;
+        }
+    }
+
+    /// <summary>
+    /// Binds a DateTime or nullable DateTime from the posted text: in the DateFormat of a
+    /// DateTimeModelBinderAttribute on the property when there is one, else in any form
+    /// StringUtil.ConvertToDateTime reads. Blank text gives null (DateTime?) or no value; text that
+    /// is no date adds a model error.
+    /// </summary>
+    public class DateTimeModelBinder : IModelBinder
+    {
+        public static readonly Type[] SUPPORTED_TYPES = new Type[] { typeof(DateTime), typeof(DateTime?) };
+
+        public Task BindModelAsync(ModelBindingContext bindingContext)
+        {
+            if (bindingContext == null)
+            {
+                throw new ArgumentNullException(nameof(bindingContext));
+            }
+
+            ValueProviderResult valueProviderResult = bindingContext.ValueProvider.GetValue(bindingContext.ModelName);
+            if (valueProviderResult == ValueProviderResult.None)
+            {
+                return Task.CompletedTask;
+            }
+            bindingContext.ModelState.SetModelValue(bindingContext.ModelName, valueProviderResult);
+
+            string text = valueProviderResult.FirstValue;
+            if (string.IsNullOrWhiteSpace(text))
+            {
+                if (bindingContext.ModelType == typeof(DateTime?))
+                {
+                    bindingContext.Result = ModelBindingResult.Success(null);
+                }
+                return Task.CompletedTask;
+            }
+
+            string dateFormat = (bindingContext.ModelMetadata as DefaultModelMetadata)?.Attributes.PropertyAttributes?
+                .OfType<DateTimeModelBinderAttribute>().Select(a => a.DateFormat).FirstOrDefault();
+            DateTime value;
+            bool parsed = StringUtil.isNotBlank(dateFormat)
+                ? DateTime.TryParseExact(text.Trim(), dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out value)
+                : (value = StringUtil.ConvertToDateTime(text)) != DateTime.MinValue;
+
+            if (!parsed)
+            {
+                bindingContext.ModelState.TryAddModelError(bindingContext.ModelName, bindingContext.ModelMetadata.ModelBindingMessageProvider.AttemptedValueIsInvalidAccessor(text, bindingContext.ModelMetadata.GetDisplayName()));
+                return Task.CompletedTask;
+            }
+
+            bindingContext.Result = ModelBindingResult.Success(value);
+            return Task.CompletedTask;
         }
     }
 }

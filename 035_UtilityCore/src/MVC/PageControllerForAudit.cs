@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
-using Utility.Standard.TwoFactorAuthentication;
 using Utility.Standard.Util;
 
 namespace Utility.Core.MVC

@@ -1,5 +1,4 @@
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Interface;
 using Microsoft.AspNetCore.Http;
@@ -14,10 +13,8 @@ using Unity;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Interface.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace Utility.Core.MVC

@@ -1,5 +1,4 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.IQuery;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -14,7 +13,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 
 namespace Utility.Core.MVC
 {

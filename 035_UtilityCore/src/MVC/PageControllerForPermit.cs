@@ -6,13 +6,10 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Routing;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.VO;
 
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
-using GenDataLayer.Standard.Dao.OO;
 using Utility.Core.Util;
 using Utility.Core.Models.OO;
 using GenServiceLayer.Standard.Interface;

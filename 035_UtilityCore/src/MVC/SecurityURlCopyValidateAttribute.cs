@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using Microsoft.AspNetCore.Http.Extensions;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 using Utility.Core.Models.General;
 namespace Utility.Core.MVC
 {
@@ -61,12 +60,12 @@ namespace Utility.Core.MVC
         private static string abandonSessionAndRedirectToLoginIfFail(ActionExecutingContext filterContext)
         {
             filterContext.HttpContext.Session.Clear();
-            UtilSettings.ClearSession();
+            Constants.UtilSettings.ClearSession();
             var timeOutModel = new TimeoutModel();
             ViewResult viewResult = new ViewResult();
             viewResult.ViewName = "~/Views/GeneralPublic/TimeOut.cshtml";
             filterContext.Result = viewResult;
-            filterContext.Result = new RedirectResult(UtilSettings.StartUrl + UtilSettings._EntPath + "/GeneralPublic/ProcessRequest/" + ControllerConstants.GeneralPublic.DisplayPage.TimeOut.ToString());
+            filterContext.Result = new RedirectResult(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/GeneralPublic/ProcessRequest/" + ControllerConstants.GeneralPublic.DisplayPage.TimeOut.ToString());
             return viewResult.ViewName;
         }
     }

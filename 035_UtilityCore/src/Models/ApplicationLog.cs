@@ -3,13 +3,11 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Collections.Generic;
 using System.IO;
 using System.Web;
-using Utility.Core.Components.Navigation.MasterNavigation;
 using Utility.Core.Extensions;
 using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 
 namespace Utility.Core.Models

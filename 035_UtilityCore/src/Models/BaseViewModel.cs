@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using Utility.Core.Components.Navigation.MasterNavigation;
 using Utility.Core.Extensions;
 using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 
 namespace Utility.Core.Models
@@ -24,7 +22,7 @@ namespace Utility.Core.Models
         /// Settings come from the static UtilSettings at construction, not from dependency
         /// injection.
         /// </summary>
-        private readonly IUtilSettings utilSettings = UtilSettings;
+        private readonly IUtilSettings utilSettings = Constants.UtilSettings;
         public Buttons form_button_Name { get; set; }
 
         public string Form_Dropdown_Name { get; set; }
@@ -48,7 +46,7 @@ namespace Utility.Core.Models
 
         public string SessionGuid { get; set; }
 
-        public string Block_Size { get { return UtilSettings.BLOCK_SIZE; } }
+        public string Block_Size { get { return Constants.UtilSettings.BLOCK_SIZE; } }
 
         public bool commentVisible { get; set; }
 

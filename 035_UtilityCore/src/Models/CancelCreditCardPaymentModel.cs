@@ -1,11 +1,8 @@
 using System.ComponentModel.DataAnnotations;
-using Utility.Core.Components.Navigation.MasterNavigation;
 using Utility.Core.Extensions;
 using Utility.Core.Util;
-using Utility.Core.Util.PartialLoad;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 
 namespace Utility.Core.Models
 {

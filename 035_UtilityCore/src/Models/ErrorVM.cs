@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 #region USING
 
 using Utility.Standard.Util;

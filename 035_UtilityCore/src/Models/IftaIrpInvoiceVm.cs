@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 #region Using
 
 using Microsoft.AspNetCore.Mvc.Rendering;

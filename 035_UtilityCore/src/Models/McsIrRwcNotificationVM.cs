@@ -1,3 +1,4 @@
+using System;
 #region USING
 
 #endregion

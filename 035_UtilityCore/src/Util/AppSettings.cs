@@ -34,13 +34,13 @@ namespace Utility.Core.Util
 
         /// <summary>
         /// The setting is appended directly to ContentRootPath, so it needs a leading separator.
-        /// For example "~/Errors/msg.xml" becomes "\Errors\msg.xml" after the tilde is stripped and
-        /// the slashes are turned into backslashes. A missing key throws NullReferenceException
+        /// For example "~/Errors/msg.xml" becomes "/Errors/msg.xml" after the tilde is stripped and
+        /// the slashes are turned into the platform separator. A missing key throws NullReferenceException
         /// here.
         /// </summary>
-        public string ErrorMessagesFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:ErrorMessagesFilePath"].Replace("~", String.Empty).Replace('/', '\\');
+        public string ErrorMessagesFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:ErrorMessagesFilePath"].Replace("~", String.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar);
 
-        public string ErrorMessagesFilePathForJur => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:ErrorMessagesFilePathForJur"].Replace("~", String.Empty).Replace('/', '\\');
+        public string ErrorMessagesFilePathForJur => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:ErrorMessagesFilePathForJur"].Replace("~", String.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar);
 
         public string StatusCheckFilePath => configuration["AppSettings:mcs:commonKeys:StatusCheck"];
 
@@ -54,7 +54,7 @@ namespace Utility.Core.Util
         /// Built the same way as ErrorMessagesFilePath, and it throws in the same way if the key is
         /// missing.
         /// </summary>
-        public string MainFrameErrorMessagesFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:MainFrameErrorMessagesFilePath"].Replace("~", String.Empty).Replace('/', '\\');
+        public string MainFrameErrorMessagesFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:MainFrameErrorMessagesFilePath"].Replace("~", String.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar);
 
         /// <summary>
         /// Returned raw, while the English mainframe path is rooted and converted.
@@ -66,9 +66,9 @@ namespace Utility.Core.Util
         /// <summary>
         /// Both LCS paths, English and French, are rooted and backslash-converted.
         /// </summary>
-        public string LcsErrorMessagesFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:LcsErrorMessagesFilePath"].Replace("~", String.Empty).Replace('/', '\\');
+        public string LcsErrorMessagesFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:LcsErrorMessagesFilePath"].Replace("~", String.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar);
 
-        public string LcsErrorMessagesFrenchFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:LcsErrorMessagesFrenchFilePath"].Replace("~", String.Empty).Replace('/', '\\');
+        public string LcsErrorMessagesFrenchFilePath => hostingEnvironment.ContentRootPath + configuration["AppSettings:mcs:commonKeys:LcsErrorMessagesFrenchFilePath"].Replace("~", String.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar);
 
         public string BaseJurisDetails => configuration["AppSettings:mcs:commonKeys:BaseJurisDetails"];
 
@@ -99,17 +99,17 @@ namespace Utility.Core.Util
         //
         // Summary:
         //     Gets the Main connection string from the configuration.
-        public string MainDatabase => configuration["ConnectionString:MainDatabase"];
+        public string MainDatabase => configuration["ConnectionStrings:MainDatabase"];
 
         //
         // Summary:
         //     Gets the first Cview connection string from the configuration.
-        public string CviewDatabase1 => configuration["ConnectionString:CviewDatabase1"];
+        public string CviewDatabase1 => configuration["ConnectionStrings:CviewDatabase1"];
 
         //
         // Summary:
         //     Gets the second Cview connection string from the configuration.
-        public string CviewDatabase2 => configuration["ConnectionString:CviewDatabase2"];
+        public string CviewDatabase2 => configuration["ConnectionStrings:CviewDatabase2"];
 
         //
         // Summary:

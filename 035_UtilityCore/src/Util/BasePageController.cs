@@ -2,21 +2,14 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.Enterprise;
 using Utility.Standard.Dto.Enterprise;
-using GenServiceLayer.Standard.Interface.Command;
 using Unity;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Unity.Attributes;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Interface;
-using Utility.Standard.Util.ApplicationContext;
-using GenServiceLayer.Standard.Util.CelticContentService;
 using Utility.Core.Models.General;
-using GenDataLayer.Standard.Dao.Persistence;
 using Serilog;
-using Utility.Standard.Util.Helper;
 using System.Web;
 
 namespace Utility.Core.Util

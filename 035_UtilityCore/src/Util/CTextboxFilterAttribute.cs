@@ -34,13 +34,13 @@ namespace Utility.Core.Util
         /// validCharacters is used only by CustomValidCharacters, and invalidCharacters only by
         /// CustomInvalidCharacters. For those kinds a blank value throws ArgumentNullException.
         /// </summary>
-        public cTextboxFilterAttribute(FilterType filterType, string validCharacters = null, string invalidCharacters = null) : base(filterType, validCharacters, invalidCharacters)
+        public cTextboxFilterAttribute(FilterType filterType, string customFilter = null, string invalidCharacters = null) : base(filterType, customFilter, invalidCharacters)
         {
             this.type = filterType;
-            this.validCharacters = validCharacters;
+            this.validCharacters = customFilter;
             this.invalidCharacters = invalidCharacters;
 
-            setDataRegexValue(filterType, validCharacters, invalidCharacters);
+            setDataRegexValue(filterType, customFilter, invalidCharacters);
         }
 
         public cTextboxFilterAttribute(FilterType filterType) : base(filterType)

@@ -16,9 +16,9 @@ namespace Utility.Core.Util
         /// Takes the length exactly as given. There is no range check, so zero or a negative value
         /// is stored unchanged.
         /// </summary>
-        public cTextBoxMaxlengthAttribute(int textboxMaxLength)
+        public cTextBoxMaxlengthAttribute(int maxLength)
         {
-            this.textboxMaxLength = textboxMaxLength;
+            this.textboxMaxLength = maxLength;
         }
 
         /// <summary>

@@ -1,7 +1,3 @@
-using ZenleVik.Core.Util;
-using GenDataLayer.Standard.Domain.Enterprise;
-using GenOutbound.Standard.BusinessLogic.Enterprise;
-using GenOutbound.Standard.Interface.Enterprise.BusinessLogic;
 using iTextSharp.text.pdf;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Http;
@@ -67,7 +63,6 @@ using Utility.Core.Models.WebProcessing;
 
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Extensions;

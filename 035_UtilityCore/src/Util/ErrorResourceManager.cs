@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using Utility.Standard.Util.Constants;
 using Microsoft.Extensions.Options;
 
 namespace Utility.Core.Util

@@ -2,7 +2,6 @@ using System.IO;
 using System.Collections.Generic;
 
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Util
@@ -81,7 +80,7 @@ namespace Utility.Core.Util
             List<string> helpSectionList = new List<string>();
 
             // The help XML is read from disk again on every call.
-            TextReader reader = new StreamReader(AppUtil.getPhysicalPath("~/Xml/HelpVo.xml"));
+            TextReader reader = new StreamReader(Constants.AppUtil.getPhysicalPath("~/Xml/HelpVo.xml"));
             HelpVo helpVo = SerializationUtil.DeSerializeObject<HelpVo>(reader.ReadToEnd(), new HelpVo());
             helpVo.IsInternal = context.IsInternal;
             reader.Close();

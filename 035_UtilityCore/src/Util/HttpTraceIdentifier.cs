@@ -1,7 +1,7 @@
 using System;
+using System.Diagnostics;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
-using Steeltoe.Management.Census.Trace;
 using Utility.Standard.Interface;
 
 namespace Utility.Core.Util
@@ -10,13 +10,11 @@ namespace Utility.Core.Util
     {
         #region private variables
         private IHttpContextAccessor _IHttpContextAccessor;
-        private ITracing _Tracing;
         #endregion
 
-        public HttpTraceIdentifier(IHttpContextAccessor httpContextAccessor, ITracing Tracing)
+        public HttpTraceIdentifier(IHttpContextAccessor httpContextAccessor)
         {
             _IHttpContextAccessor = httpContextAccessor;
-            _Tracing = Tracing;
         }
 
         /// <summary>
@@ -32,7 +30,7 @@ namespace Utility.Core.Util
 
         /// <summary>
         /// An incoming B3 header wins so ids stay the same across services; otherwise the current
-        /// Steeltoe span supplies a lowercase hex id.
+        /// request activity (System.Diagnostics) supplies a lowercase hex id.
         /// </summary>
         public string TraceId
         {
@@ -40,9 +38,9 @@ namespace Utility.Core.Util
             {
                 string traceId = Convert.ToString(_IHttpContextAccessor?.HttpContext?.Request.Headers["X-B3-TraceId"]);
 
-                // With no header, this needs a current span, because CurrentSpan is used without a
-                // null check.
-                return string.IsNullOrWhiteSpace(traceId) ? _Tracing.Tracer.CurrentSpan.Context.TraceId.ToLowerBase16() : traceId;
+                // With no header, this needs a current activity, because Activity.Current is used
+                // without a null check.
+                return string.IsNullOrWhiteSpace(traceId) ? Activity.Current.TraceId.ToHexString() : traceId;
             }
         }
 
@@ -52,7 +50,7 @@ namespace Utility.Core.Util
             {
                 string spanId = Convert.ToString(_IHttpContextAccessor?.HttpContext?.Request.Headers["X-B3-SpanId"]);
 
-                return string.IsNullOrWhiteSpace(spanId) ? _Tracing.Tracer.CurrentSpan.Context.SpanId.ToLowerBase16() : spanId;
+                return string.IsNullOrWhiteSpace(spanId) ? Activity.Current.SpanId.ToHexString() : spanId;
             }
         }
 

@@ -7,14 +7,13 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Localization;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.Extensions.Caching.Redis;
 using Microsoft.Extensions.Caching.SqlServer;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Newtonsoft.Json.Serialization;
 using Serilog;
-using Steeltoe.Management.Tracing;
+using Microsoft.OpenApi;
 using Swashbuckle.AspNetCore.Swagger;
 using Swashbuckle.AspNetCore.SwaggerGen;
 using System;
@@ -28,7 +27,6 @@ using Utility.Core.Middleware;
 using Utility.Core.MVC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
 
 namespace Utility.Core.Util
 {
@@ -46,7 +44,7 @@ namespace Utility.Core.Util
 
             services.AddSwaggerGen(c =>
             {
-                c.SwaggerDoc("v1", new Info
+                c.SwaggerDoc("v1", new OpenApiInfo
                 {
                     Title = apiTitle,
                     Version = apiVersion
@@ -58,7 +56,7 @@ namespace Utility.Core.Util
 			string redisConnectionString = Configuration["AppSettings:RedisConnectionString"];
 			if (redisConnectionString.isNotEmpty())
 			{
-				services.AddDistributedRedisCache(options =>
+				services.AddStackExchangeRedisCache(options =>
 				{
 					options.Configuration = redisConnectionString;
 				});
@@ -67,8 +65,6 @@ namespace Utility.Core.Util
 			{
 				services.AddDistributedMemoryCache();
 			}
-
-			services.AddDistributedTracing(Configuration);
 		}
 
 		/// <summary>
@@ -120,7 +116,7 @@ namespace Utility.Core.Util
 			string configFilePath = Configuration["AppSettings:mcs:commonKeys:ConfigFileForEnv"];
 
 			XmlDocument xml = new XmlDocument();
-			xml.Load(env.ContentRootPath + configFilePath.Replace("~", string.Empty).Replace('/', '\\'));
+			xml.Load(env.ContentRootPath + configFilePath.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
 			XmlNodeList xmlNodeList = xml.FirstChild.NextSibling.ChildNodes;
 
 			foreach (XmlNode node in xmlNodeList)
@@ -251,7 +247,7 @@ namespace Utility.Core.Util
 			string redisConnectionString = Configuration["AppSettings:RedisConnectionString"];
             if (redisConnectionString.isNotEmpty())
             {
-                services.AddDistributedRedisCache(options =>
+                services.AddStackExchangeRedisCache(options =>
                 {
                     options.Configuration = redisConnectionString;
                 });

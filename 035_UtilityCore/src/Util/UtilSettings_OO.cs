@@ -129,7 +129,7 @@ namespace Utility.Core.Util
         public string ExternalRoutingMode { get { return configManager.getODOWProperty(ConfigPropertiesKeys.OO.ODOWCONFIG, "ExternalRoutingMode"); } }
 
         public string HeadOfficeLocation { get { return configManager.getProperty("config", "HeadOfficeLocation"); } }
-        public string Header3 { get { return configManager.getProperty(ConfigPropertiesKeys.OO.ODOWINVOICESETTING, ConfigPropertiesKeys.OO.WELVIDEX_HEADER3); } }
+        public string Header3 { get { return configManager.getProperty(ConfigPropertiesKeys.OO.ODOWINVOICESETTING, ConfigPropertiesKeys.OO.CELTIC_HEADER3); } }
         public string Add1 { get { return configManager.getProperty(ConfigPropertiesKeys.OO.ODOWINVOICESETTING, ConfigPropertiesKeys.OO.DIRECTOR_OF_MOTOR); } }
         public string Add2 { get { return configManager.getProperty(ConfigPropertiesKeys.OO.ODOWINVOICESETTING, ConfigPropertiesKeys.OO.POBOX_KEY); } }
         public string Add3 { get { return configManager.getProperty(ConfigPropertiesKeys.OO.ODOWINVOICESETTING, ConfigPropertiesKeys.OO.DES_IA_KEY); } }
@@ -137,9 +137,9 @@ namespace Utility.Core.Util
         public string ReportSubHeader { get { return configManager.getODOWProperty(ConfigPropertiesKeys.OO.ODOWCONFIG, ConfigPropertiesKeys.OO.ReportSubHeader); } }
         public string ReportSubHeader_FR { get { return configManager.getODOWProperty(ConfigPropertiesKeys.OO.ODOWCONFIG, ConfigPropertiesKeys.OO.ReportSubHeader_FR); } }
         public string RenewalNoticePdfPath { get { return utilSettings.CurrentDirectory + configManager.getODOWProperty(ConfigPropertiesKeys.OO.OutPutFiles, ConfigPropertiesKeys.OO.RenewalNoticePdfPath); } }
-        public string WelvidexAddLine1 { get { return configManager.getODOWProperty("invoicesetting", "WelvidexAddLine1"); } }
-        public string WelvidexAddLine2 { get { return configManager.getODOWProperty("invoicesetting", "WelvidexAddLine2"); } }
-        public string WelvidexAddLine3 { get { return configManager.getODOWProperty("invoicesetting", "WelvidexAddLine3"); } }
+        public string CelticAddLine1 { get { return configManager.getODOWProperty("invoicesetting", "CelticAddLine1"); } }
+        public string CelticAddLine2 { get { return configManager.getODOWProperty("invoicesetting", "CelticAddLine2"); } }
+        public string CelticAddLine3 { get { return configManager.getODOWProperty("invoicesetting", "CelticAddLine3"); } }
         /// <summary>
         /// Uses a forward slash, while XMLFilesFolderForOO uses a backslash; callers concatenate
         /// file names straight onto either.

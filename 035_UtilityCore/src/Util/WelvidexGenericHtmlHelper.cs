@@ -25,7 +25,7 @@ namespace Utility.Core.Util
 
         static WelvidexGenericHtmlHelper()
         {
-            dataValNumberErrorMessage = UtilSettings.ApplicationMessages("GEN18", "{0}").Message;
+            dataValNumberErrorMessage = Constants.UtilSettings.ApplicationMessages("GEN18", new[] { "{0}" }).Message;
         }
 
         #region cTextBox (Textbox, textarea etc.)

@@ -1,4 +1,3 @@
-using GenDataLayer.Util;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Collections.Generic;

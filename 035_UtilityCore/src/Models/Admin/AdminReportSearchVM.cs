@@ -4,7 +4,6 @@ namespace Utility.Core.Models.Admin
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
-    using Utility.Common;
     using Utility.Core.Util;
     using Utility.Standard.Resources;
 

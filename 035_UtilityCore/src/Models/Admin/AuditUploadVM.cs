@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace Utility.Core.Models.Admin
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using Utility.Core.Models.Supplement;
 using Utility.Core.Util;
-using Utility.Standard.Enum;
 using Utility.Standard.Resources;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -7,10 +7,6 @@ using Utility.Core.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Extensions;
 using Utility.Standard.Resources;
-using Utility.Standard.Services.Interface;
-using Unity.Attributes;
-using GenServiceLayer.Standard.Entities.Output;
-using GenDataLayer.Standard.Entities;
 
 namespace Utility.Core.Models.AuditTaxReturn
 { 

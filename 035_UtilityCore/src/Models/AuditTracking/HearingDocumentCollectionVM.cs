@@ -1,4 +1,3 @@
-using GenServiceLayer.Standard.Entities.Output;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Models.Comments;
-using Utility.Core.Models.TaskChecklists;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 

@@ -1,4 +1,3 @@
-using GenOutbound.Standard.Models.Query;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -7,9 +6,7 @@ using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Extensions;
-using Utility.Standard.Services.Interface;
 using Utility.Standard.Resources;
-using GenDataLayer.Standard.Entities;
 
 namespace Utility.Core.Models.AuditTracking
 {

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Enums.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;

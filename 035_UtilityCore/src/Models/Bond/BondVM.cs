@@ -6,7 +6,6 @@ using Utility.Core.Models.Comments;
 using Utility.Core.Models; 
 using Utility.Core.Util;
 using Newtonsoft.Json;
-using Utility.Standard.Dto.DmsMvr;
 using Utility.Standard.Vo;
 
 namespace Utility.Core.Models.Bond

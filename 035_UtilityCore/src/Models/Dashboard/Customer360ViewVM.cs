@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
-using DateTimeUtil = Utility.Standard.Util.DateTimeUtil;
 
 namespace Utility.Core.Models.Dashboard;
 

@@ -1,4 +1,3 @@
-using static Utility.Core.InfraConstant;
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -6,7 +5,6 @@ using Microsoft.AspNetCore.Mvc.ModelBinding;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
 using Utility.Core.Models.Comments;
-using Utility.Core.Domain.Enterprise;
 using Microsoft.AspNetCore.Html;
 using Utility.Standard.Resources;
 using Serilog;

@@ -12,7 +12,6 @@ using Utility.Core.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.HWY;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.IRP;

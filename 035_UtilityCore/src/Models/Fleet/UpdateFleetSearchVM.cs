@@ -1,9 +1,9 @@
 using System.Data;
 
 using Utility.Core.Util;
-using Vo = Utility.Standard.Vo;
 
 namespace Utility.Core.Models.Fleet{
+	using Vo = Utility.Standard.Vo;
 	public class UpdateFleetSearchVM : BaseViewModel
 	{
 		/// <summary>

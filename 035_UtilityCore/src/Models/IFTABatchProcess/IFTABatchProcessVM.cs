@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Utility.Core.Services.Auth;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using System.ComponentModel.DataAnnotations;

@@ -6,7 +6,6 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using static Utility.Core.Util.cBaseTextboxFilterAttribute;
 using static Utility.Core.Util.cRangeAttribute;
-using static Utility.Core.Util.cRequiredAttribute;
 using static Utility.Core.Util.cTextBoxMaskAttribute;
 using static Utility.Core.Util.cTextBoxMaxlengthAttribute;
 

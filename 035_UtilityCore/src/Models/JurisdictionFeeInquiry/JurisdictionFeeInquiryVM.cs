@@ -6,8 +6,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 using System.Linq.Expressions;
-using Utility.Standard.Util.Constants;
-using Utility.Core.Util.Common.ListItems;
 namespace Utility.Core.Models.JurisdictionFeeInquiry
 {
     /// <summary>

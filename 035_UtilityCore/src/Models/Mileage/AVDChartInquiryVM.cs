@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Utility.Core.Delegates;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 namespace Utility.Core.Models.Mileage

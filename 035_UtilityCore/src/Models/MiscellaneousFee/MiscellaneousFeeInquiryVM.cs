@@ -1,8 +1,6 @@
-using GenOutbound.Standard.Enums;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Collections.Generic;
-using Utility.Core.Delegates;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Comments;
 using Utility.Core.Util;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Collections.Generic;
-using Utility.Core.Delegates;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Comments;
 using Utility.Core.Util;

@@ -1,4 +1,3 @@
-using Utility.Core.Delegates;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 namespace Utility.Core.Models.MiscellaneousFee

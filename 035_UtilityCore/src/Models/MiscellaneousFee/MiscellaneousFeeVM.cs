@@ -1,18 +1,13 @@
-using GenOutbound.Standard.Api.Customer;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Collections.Generic;
-using Utility.Core.Delegates;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Comments;
-using Utility.Core.Security;
-using Utility.Core.ServiceAccess.Config;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Vo.Common;
 using Utility.Standard.Vo.Enterprise;
 namespace Utility.Core.Models.MiscellaneousFee
 {

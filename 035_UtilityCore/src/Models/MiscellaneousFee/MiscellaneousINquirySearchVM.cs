@@ -1,5 +1,4 @@
 using System;
-using Utility.Core.Delegates;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 namespace Utility.Core.Models.MiscellaneousFee

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Utility.Standard.Resources;
-using Utility.Standard.Session;
 using Utility.Core.Util;
 
 namespace Utility.Core.Models.OO

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Http;
 
 using Utility.Core.Models.OO;
-using Utility.Core.Models.OO.Routing.Common;
 using Utility.Core.Util;
 
 namespace Utility.Core.Models.OO

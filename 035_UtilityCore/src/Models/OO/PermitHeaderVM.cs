@@ -5,7 +5,6 @@ using Microsoft.Extensions.Configuration;
 
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Extensions;
-using Utility.Standard.Session;
 using Utility.Core.Util;
 
 namespace Utility.Core.Models.OO

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Utility.Core.CommonFunctions;
 using Utility.Core.Models.Address;
 using Utility.Core.Models.Comments;
 using Utility.Core.Util;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using Utility.Standard.Common;
 using Utility.Standard.Resources;
 
 namespace Utility.Core.Models.OPA

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
-using Utility.Standard.Common;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
-using Utility.Standard.Common;
 using Utility.Standard.Resources;
 
 namespace Utility.Core.Models.OPA

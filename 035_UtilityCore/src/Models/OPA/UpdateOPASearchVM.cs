@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
-using Utility.Standard.Common;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Utility.Standard.Constants;
 using Utility.Standard;
-using Utility.Standard.CustomExceptions;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Microsoft.AspNetCore.Mvc.Rendering;

@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Enterprise;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 

@@ -4,10 +4,7 @@ using System.Web;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Services.RoutingCommonHelpers;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Services.Routing;
 
 namespace Utility.Core.Models.Routing
 {

@@ -5,12 +5,8 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Utilities;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Services.RoutingCommonHelpers;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto;
-using Utility.Standard.Services.Routing;
 using Utility.Standard.Dto.OO;
 
 namespace Utility.Core.Models.Routing

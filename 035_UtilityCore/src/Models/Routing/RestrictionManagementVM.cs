@@ -4,10 +4,8 @@ using Resources = Utility.Standard.Resources;
 using GenDataLayer.Standard;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
-using Utility.Standard.CustomEntities;
 using System.ComponentModel.DataAnnotations;
 using Resource_Error = Utility.Standard.Resources.Error;
-using Resource = Utility.Core.Resource.Resource;
 
 namespace Utility.Core.Models.Routing
 {

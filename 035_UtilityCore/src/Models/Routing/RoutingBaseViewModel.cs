@@ -1,6 +1,4 @@
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Resource = Utility.Core.Resource.Resource;
-using Error = Utility.Core.Resource.Error;
 using Resources = Utility.Standard.Resources;
 
 

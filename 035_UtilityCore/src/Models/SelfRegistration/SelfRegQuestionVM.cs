@@ -33,7 +33,7 @@ namespace Utility.Core.Models.SelfRegistration
             ActualAnswer4 = selfRegQuestionVO.ActualAnswer4;
             ActualAnswer5 = selfRegQuestionVO.ActualAnswer5;
 
-            DataType= selfRegQuestionVO.DataType;
+            DataType= (AnswerDataType)selfRegQuestionVO.DataType;
             NoOfInput = selfRegQuestionVO.NoOfInput;
             IsBothMatch = selfRegQuestionVO.IsBothMatch;
         }

@@ -2,13 +2,11 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using System.ComponentModel.DataAnnotations;
-using Utility.Standard.Util.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using Newtonsoft.Json;
 using System.ServiceModel;
 using System.ComponentModel.DataAnnotations.Schema;
-using Utility.Standard.Vo.MainFrame;
 
 namespace Utility.Core.Models.SelfRegistration
 {

@@ -6,7 +6,6 @@ using Utility.Core.Models.Comments;
 using Utility.Core.Models.Address;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 
 namespace Utility.Core.Models.SelfRegistration

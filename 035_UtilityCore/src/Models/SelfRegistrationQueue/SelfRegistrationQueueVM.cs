@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using System.ComponentModel.DataAnnotations;
-using Utility.Standard.Util.Enterprise;
 
 namespace Utility.Core.Models.SelfRegistrationQueue
 {

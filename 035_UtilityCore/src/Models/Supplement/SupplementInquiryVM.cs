@@ -6,9 +6,7 @@ using System.Linq;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Supplement;
 using Utility.Core.Util;
-using Utility.Standard.Constants;
 using Utility.Standard.Resources;
-using Utility.Standard.Utils;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.IRP;
 

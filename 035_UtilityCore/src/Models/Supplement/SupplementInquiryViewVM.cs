@@ -1,4 +1,3 @@
-using ZenleVik.Core.Extentions;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
@@ -8,9 +7,7 @@ using Utility.Core.Models.Audit;
 using Utility.Core.Models.Billing;
 using Utility.Core.Models.Comments;
 using Utility.Core.Util;
-using Utility.Standard.Constants;
 using Utility.Standard.Resources;
-using Utility.Standard.Utils;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Extensions;

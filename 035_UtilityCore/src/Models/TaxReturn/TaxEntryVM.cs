@@ -5,7 +5,6 @@ using Utility.Core.Util;
 using Utility.Core.Models.Comments;
 using Utility.Standard.Util;
 using System.ComponentModel.DataAnnotations;
-using Utility.Standard.Util.Enums;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.IFTADocument;

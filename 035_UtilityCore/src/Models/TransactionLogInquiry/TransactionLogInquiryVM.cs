@@ -6,7 +6,6 @@ using Utility.Core.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Enum;
 
 namespace Utility.Core.Models.TransactionLogInquiry
 {

@@ -72,17 +72,17 @@ namespace Utility.Core.Models.Vehicle
 
         [Display(Name = nameof(AppResources.lblVin), ResourceType = typeof(AppResources))]
         [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.VIN)]
-        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, ValidCharacters = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789/")]
+        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, customFilter: "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789/")]
         public string Vin { get; set; }
 
         [Display(Name = nameof(AppResources.lblPlateNo), ResourceType = typeof(AppResources))]
         [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.PlateNo)]
-        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, ValidCharacters = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
+        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, customFilter: "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
         public string PlateNbr { get; set; }
 
 
         [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.PlateNo)]
-        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, ValidCharacters = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
+        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, customFilter: "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
         [Display(Name = nameof(AppResources.lblVanityPlateNo), ResourceType = typeof(AppResources))]
         public string VanityPlateNbr { get; set; }
 
@@ -178,7 +178,7 @@ namespace Utility.Core.Models.Vehicle
 
             [Display(Name = nameof(AppResources.lblExistingPlate), ResourceType = typeof(AppResources))]
             [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.CHAccountNo)]
-            [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, ValidCharacters = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
+            [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, customFilter: "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
             public string ExistingPlate { get; set; }
 
 
@@ -202,7 +202,7 @@ namespace Utility.Core.Models.Vehicle
             public bool Plate { get; set; }
 
             [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.PlateNo )]
-            [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, ValidCharacters = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
+            [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, customFilter: "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
             [Display(Name = nameof(AppResources.lblVanityPlateNo), ResourceType = typeof(AppResources))]
             public string VanityPlateNbr { get; set; }
 

@@ -7,7 +7,6 @@ using Utility.Standard.Util;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Utility.Standard.Utility;
 
 namespace Utility.Core.Models.WeightGroup
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
-using Utility.Core.Models.Common;
-using Utility.Standard.Models.DTO.Response.Business;
 
 namespace Utility.Core.Models.OO.Attachments
 {

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.Header;
 using Utility.Core.Models.OO.Attachments;
 using Utility.Core.Models.OO.Document;
 using Utility.Core.Util;
-using Utility.Standard.Classes;
-using Utility.Standard.Models;
 using Utility.Standard.Util;
 
 namespace Utility.Core.Models.OO.Billing

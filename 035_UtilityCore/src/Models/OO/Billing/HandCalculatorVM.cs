@@ -1,4 +1,3 @@
-using Utility.Core.Models.Common;
 using Utility.Core.Util;
 
 namespace Utility.Core.Models.OO.Billing

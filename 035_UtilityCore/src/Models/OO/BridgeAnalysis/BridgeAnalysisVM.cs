@@ -4,17 +4,12 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.OO.Attachments;
-using Utility.Core.Models.OO.BackGroundTasks;
-using Utility.Core.Models.OO.BackGroundTasks.Permit;
-using Utility.Core.Models.OO.Base.VM;
 using Utility.Core.Models.OO.BRRBridgeAnalysis;
 using Utility.Core.Models.OO.Conditions;
 using Utility.Core.Models.OO.LoadDimension;
 using Utility.Core.Models.OO.Permit;
-using Utility.Core.Models.OO.Search;
 using Utility.Core.Models.OO.Vehicle;
 using Utility.Core.Models.Routing;
-using Utility.Core.Raw.OO.BridgeAnalysis;
 using Utility.Core.Util;
 
 namespace Utility.Core.Models.OO.BridgeAnalysis

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Utility.Core.Util;
 using Utility.Standard.Dto.OO.Vo;
-using Utility.Standard.ExceptionHelper;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 

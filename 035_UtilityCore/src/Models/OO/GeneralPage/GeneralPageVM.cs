@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Utility.Core.Models.Comments;
-using Utility.Core.Models.Data;
-using Utility.Core.Models.OO.SVC;
+using static Utility.Core.Models.OO.OOPermitDef.OOPermitDefGeneralVM;
 using Utility.Core.Models.OO.Vehicle;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.ComponentModel.DataAnnotations;

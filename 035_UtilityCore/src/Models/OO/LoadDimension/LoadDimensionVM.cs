@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Standard.Resources;
 using Utility.Core.Util;
+using SVC = Utility.Core.Models.OO.OOPermitDef.OOPermitDefGeneralVM;
 
 namespace Utility.Core.Models.OO.LoadDimension
 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Utility.Standard.Dto.OO;
 
 namespace Utility.Core.Models.OO.OOPermitDef;

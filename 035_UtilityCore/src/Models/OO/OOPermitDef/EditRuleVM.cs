@@ -1,4 +1,4 @@
-using Utility.Core.Controllers.OO;
+using System.Collections.Generic;
 using Utility.Standard.Dto.OO;
 
 namespace Utility.Core.Models.OO.OOPermitDef;

@@ -8,7 +8,6 @@ using Utility.Standard.Resources;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.OO.Vo;
 using Utility.Standard.Util;
-using Utility.Core.Resources;
 
 
 namespace Utility.Core.Models.OO.OOPermitDef

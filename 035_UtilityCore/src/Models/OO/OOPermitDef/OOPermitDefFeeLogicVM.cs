@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Utility.Core.Resources;
 using Utility.Core.Util;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.OO.Vo;

@@ -9,11 +9,8 @@ using Utility.Standard.Dto.OO.Vo;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.OO;
 using static Utility.Core.Util.cRangeAttribute;
-using Utility.Standard.Dto.OO.PermitDefDocumentRulesDto;
-using Utility.Standard.Service.OOServicesLayer;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.Extensions.Primitives;
-using Utility.Standard.Resources.OO;
 
 
 namespace Utility.Core.Models.OO.OOPermitDef

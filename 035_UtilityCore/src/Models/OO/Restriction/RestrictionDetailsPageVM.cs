@@ -8,7 +8,6 @@ using Utility.Core.Models.Routing.Segment;
 using Utility.Standard.Resources;
 using Utility.Core.Util;
 using static Utility.Core.Util.cTextBoxMaxlengthAttribute;
-using static Utility.Core.Util.cBaseRegexPatternAttribute;
 using static Utility.Core.Util.cTextBoxMaskAttribute;
 using static Utility.Core.Util.cRangeAttribute;
 using static Utility.Core.Util.cBaseTextboxFilterAttribute;

@@ -6,11 +6,8 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using System.IO;
 using Utility.Standard.Util;
 using Utility.Standard.Dto;
-using Utility.Standard.Dto.G2G;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Constants;
 using Utility.Standard.Resources;
-using Utility.Core.Models.UserMgmt;
 using Utility.Core.Util;
 
 namespace Utility.Core.Models.OPA.BatchProcesses

@@ -4,9 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using Utility.Standard.Util;
-using Utility.Core.Resources;
 using Utility.Standard.Dto.OO;
-using Utility.Core.Controllers.Routing;
 
 namespace Utility.Core.Models.Routing.Bridge
 {

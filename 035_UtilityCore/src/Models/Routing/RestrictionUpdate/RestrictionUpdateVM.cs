@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using System.Web;
-using Utility.Core.Controllers.Permit;
-using Utility.Core.Controllers.Routing;
 
 namespace Utility.Core.Models.Routing.RestrictionUpdate
 {

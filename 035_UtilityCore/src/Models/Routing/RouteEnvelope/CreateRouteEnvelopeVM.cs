@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using Utility.Core.Models.OO.Bridge;
-using Utility.Core.Controllers.Routing;
 using Utility.Core.Models.OO.Map;
 
 namespace Utility.Core.Models.Routing.RouteEnvelope

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Utility.Core.Helpers;
 using Utility.Core.Util;
 using Resources = Utility.Standard.Resources;
 

@@ -1,0 +1,76 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
+using System;
+using System.Collections.Generic;
+using Utility.Core.Extensions;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
+
+namespace Utility.Core.Models.Comments
+{
+    /// <summary>
+    /// View model of CommentsVo, field for field.
+    /// </summary>
+    public class CommentsVM
+    {
+        public CommentsVM() { }
+
+        public CommentsVM(CommentsVo vo)
+        {
+            index = vo.index;
+            Name = vo.Name;
+            commentType = vo.commentType;
+            CommentList = vo.CommentList.ToVMs();
+            editComment = vo.editComment;
+            DefaultAccessLevel = vo.DefaultAccessLevel;
+            CommentDivVisible = vo.CommentDivVisible;
+        }
+
+        public string index { get; set; }
+        public string Name { get; set; }
+        public string commentType { get; set; }
+        public List<CommentsModel> CommentList { get; set; }
+        public CommentsModelVo editComment { get; set; }
+        public string DefaultAccessLevel { get; set; }
+        public bool CommentDivVisible { get; set; }
+
+        public CommentsVo ToCommentsVo()
+        {
+            return new CommentsVo
+            {
+                index = index,
+                Name = Name,
+                commentType = commentType,
+                CommentList = CommentList.ToVOs(),
+                editComment = editComment,
+                DefaultAccessLevel = DefaultAccessLevel,
+                CommentDivVisible = CommentDivVisible,
+            };
+        }
+
+        /// <summary>
+        /// The comments to save: every row not marked deleted, as a CommentDtoVO with row index 0.
+        /// </summary>
+        public List<CommentDtoVO> getCommentList()
+        {
+            List<CommentDtoVO> comments = new List<CommentDtoVO>();
+
+            foreach (CommentsModel model in CommentList ?? new List<CommentsModel>())
+            {
+                if (!model.CmntDeleted)
+                {
+                    CommentDtoVO cDto = new CommentDtoVO();
+                    cDto.TempRowIndex = 0;
+                    cDto.CommentTxt = model.CommentTxt;
+                    cDto.CommentType = model.commentType;
+                    cDto.AccessLevel = model.AccessLevel;
+                    cDto.LastUpdTs = StringUtil.ConvertToDateTime(model.LastUpdTs);
+                    cDto.LastUpdUserid = model.LastUpdUserid;
+                    cDto.CommentNbr = Convert.ToInt32(model.CommentNbr);
+                    cDto.setDelAllowed(model.DelAllowed ? "Y" : "N");
+                    comments.Add(cDto);
+                }
+            }
+            return comments;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.Reflection;
+using Utility.Standard.Util;
+
+namespace Utility.Core.Util
+{
+    /// <summary>
+    /// Fails a non-blank date later than the current moment. Text that is no date reads as
+    /// DateTime.MinValue and passes; cIsDateInFormatValidator catches it.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, Inherited = true, AllowMultiple = false)]
+    public sealed class cIsCurrentOrPastDateValidatorAttribute : cBaseIsCurrentOrPastDateValidatorAttribute
+    {
+        protected override DateTime FormatDate(object value)
+        {
+            return StringUtil.ConvertToDateTime(value);
+        }
+
+        public override string FormatErrorMessage(string name)
+        {
+            return getErrorMessage("GEN03", new string[] { name });
+        }
+
+        /// <summary>
+        /// Looks up the message text for errorNumber in the application messages and fills in the
+        /// given arguments. An ErrorMessage set on the attribute overrides it.
+        /// </summary>
+        private string getErrorMessage(string errorNumber, string[] arg)
+        {
+            if (StringUtil.isNotBlank(this.ErrorMessage))
+            {
+                return this.ErrorMessage;
+            }
+
+            AppErrors appErrors = new AppErrors();
+
+            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(errorNumber, arg));
+
+            return appErrors.AppError[0].Message;
+        }
+    }
+}
