@@ -112,6 +112,25 @@ namespace Utility.Core.Models
             set { _visiblePropDictionary = value; }
         }
 
+        private Dictionary<string, bool> _disablePropDictionary = null;
+
+        /// <summary>
+        /// Field and button ids mapped to whether they are disabled, beside VisiblePropDictionary;
+        /// created on first read like it.
+        /// </summary>
+        public Dictionary<string, bool> DisablePropDictionary
+        {
+            get
+            {
+                if (_disablePropDictionary == null)
+                {
+                    _disablePropDictionary = new Dictionary<string, bool>();
+                }
+                return _disablePropDictionary;
+            }
+            set { _disablePropDictionary = value; }
+        }
+
 
 
         /// <summary>
