@@ -84,6 +84,11 @@ public interface ODSupplementDao {
   List<ODSupplementDto> getSupplementDtosByApplicationNbr(int applNbr);
   DataSet getDataForBulkSupplimentSelectionByApplicationNbr(int applNbr);
   /// <summary>
+  /// One row per supplement of the given applications (the latest supplement first), with the
+  /// permit's dates and statuses, for the application-status API.
+  /// </summary>
+  DataSet GetSupplimentByApplicationNbrs(List<int> applicationNbrs);
+  /// <summary>
   /// totalCount is filled by ref; CurrentAction changes which rows come back.
   /// </summary>
   DataSet getSupplementData(int accountno, short permityear, string permitNbr, string permitcode, string regName, string userId, int applNbr, DateTime expiryFrom, DateTime Expiryto, short permitMm, int CurrentIndex, string SortExpression, SortDirection sortDirection, int blockSize, ref int totalCount, string CurrentAction, string languagePreferences);

@@ -405,5 +405,10 @@ namespace PermitServiceLayer.Service
         {
             return new GenServiceLayer.service.Impl.UicMasterServiceImpl();
         }
+
+        public static ApplicationStatusQueryService getApplicationStatusQueryService()
+        {
+            return new ApplicationStatusQueryServiceImpl();
+        }
     }
 }

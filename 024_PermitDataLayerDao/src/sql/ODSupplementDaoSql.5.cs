@@ -195,6 +195,75 @@ namespace PermitDataLayer.Dao.sql
 		}
 
 		/// <summary>
+		/// The supplements of the given applications with their permits, the latest supplement of
+		/// each application first. No application number gives an empty DataSet.
+		/// </summary>
+		public DataSet GetSupplimentByApplicationNbrs(List<int> applicationNbrs)
+		{
+			logger.debug("Entering ODSupplementDaoSql.GetSupplimentByApplicationNbrs()");
+
+			DbConnection conn = null;
+			DbCommand cmd = null;
+			DataSet ds = new DataSet();
+
+			if (applicationNbrs == null || applicationNbrs.Count == 0)
+			{
+				return ds;
+			}
+
+			int dynaParaCount = applicationNbrs.Count;
+			int counter = 0;
+
+			try
+			{
+				List<string> paraNames = new List<string>();
+				for (int i = 0; i < dynaParaCount; i++)
+				{
+					paraNames.Add("@APPLICATION_NBR_" + i);
+				}
+
+				conn = getDatabaseConnection();
+				cmd = CreateDBCommand(conn, string.Format(SQL_GET_SUPPLEMENT_BY_APPLICATION_NBRS, string.Join(", ", paraNames)));
+
+				DbParameter[] dbparam = CreateDBParameter(cmd, dynaParaCount);
+
+				foreach (int applNbr in applicationNbrs)
+				{
+					PopulateDBParameter(dbparam[counter], "APPLICATION_NBR_" + counter, applNbr);
+					counter++;
+				}
+
+				cmd.Parameters.AddRange(dbparam);
+
+				DbDataAdapter da = DbProviderFactories.GetFactory(getProviderName()).CreateDataAdapter();
+				da.SelectCommand = cmd;
+				da.Fill(ds);
+			}
+			catch (Exception exc)
+			{
+				Dictionary<string, object> fieldValues = new Dictionary<string, object>();
+				fieldValues.Add("applicationNbrs", string.Join(",", applicationNbrs));
+				logger.fatal("Exception in  ODSupplementDaoSql.GetSupplimentByApplicationNbrs()-Data[" + StringUtil.GiveStringOfParas(fieldValues) + "]" + exc.Message, exc);
+				throw new DaoException("Exception in ODSupplementDaoSql.GetSupplimentByApplicationNbrs()-" + exc.Message, exc);
+			}
+			finally
+			{
+				if (cmd != null)
+				{
+					cmd.Dispose();
+				}
+
+				if (conn != null)
+				{
+					conn.Close();
+				}
+			}
+
+			logger.debug("Exiting from ODSupplementDaoSql.GetSupplimentByApplicationNbrs() ");
+			return ds;
+		}
+
+		/// <summary>
 		/// Runs a filtered, sorted and paged search over supplements. totalCount is set only when
 		/// it comes in as -1 or 0.
 		/// </summary>

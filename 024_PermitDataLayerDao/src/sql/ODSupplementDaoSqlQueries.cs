@@ -420,6 +420,19 @@ namespace PermitDataLayer.Dao.sql
         /// </summary>
         private static string SQL_GET_OPEN_SUPP_LIST = @"SELECT COUNT(1) FROM coo.MCS_PERMIT_ODOW_SUP WHERE SUP_STAT_IND NOT IN ('C','R','D') AND ACCOUNT_NBR = @ACCOUNT_NBR";
 
+        /// <summary>
+        /// Status of each application (GetSupplimentByApplicationNbrs): its supplements with their
+        /// permits, the latest supplement first. The IN list {0} is filled with one
+        /// @APPLICATION_NBR_n parameter per application number.
+        /// </summary>
+        private static string SQL_GET_SUPPLEMENT_BY_APPLICATION_NBRS = @"SELECT S.APPLICATION_NBR AS APPLICATION_NO, S.ACCOUNT_NBR, S.PERMIT_NBR AS PERMIT_NO, S.PERMIT_CD,
+                   S.GENSVC_PERMIT_NAME AS PERMIT_TYPE, S.CREATE_USERID, S.CREATE_TS AS SUBMISSION_DATE, P.PERMIT_ISSUE_TS AS ISSUED_DATE,
+                   P.PERMIT_EFF_DT AS START_DATE, P.PERMIT_STATUS AS PERMIT_VCE_STATUS, P.PERMIT_EXP_DT AS END_DATE, P.PERMIT_APP_STATUS AS APPLICATION_STATUS
+            FROM coo.MCS_PERMIT_ODOW_SUP S
+            LEFT JOIN coo.MCS_PERMIT_ODOW P ON S.ACCOUNT_NBR = P.ACCOUNT_NBR AND S.PERMIT_CD = P.PERMIT_CD AND S.PERMIT_CCYY = P.PERMIT_CCYY AND S.SEQ_NBR = P.SEQ_NBR AND S.SUP_NBR = P.SUP_NBR AND S.PERMIT_MM = P.PERMIT_MM
+            WHERE S.APPLICATION_NBR IN ({0})
+            ORDER BY S.APPLICATION_NBR, S.SUP_NBR DESC";
+
         #endregion
     }
 }
