@@ -560,5 +560,20 @@ namespace GenUtil.Util
         {
             return StringUtil.InvokeMethods(obj);
         }
+
+        public static System.DateTime ConvertToDateTime(this string value)
+        {
+            return StringUtil.ConvertToDateTime(value);
+        }
+
+        public static string upperCase(this string value)
+        {
+            return StringUtil.upperCase(value);
+        }
+
+        public static bool IsNumber(this string value)
+        {
+            return StringUtil.IsNumber(value);
+        }
     }
 }
