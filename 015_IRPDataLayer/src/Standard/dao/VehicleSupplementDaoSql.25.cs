@@ -49,7 +49,7 @@ namespace IRPDataLayer.Standard.Dao
             inputMap.Add("titleNbr", titleNbr);
             inputMap.Add("pageSize", pageSize);
 
-            String sortDirection = (SortDirection == SortDirection.SD_ASC ? "ASC" : "DESC");
+            String sortDirection = (SortDirection == SortDirection.ASC ? "ASC" : "DESC");
             // Starts at 5 for the five fixed supplement keys. Each non-empty filter below adds
             // one, so the parameter array created later is exactly as long as the number of values
             // populated.

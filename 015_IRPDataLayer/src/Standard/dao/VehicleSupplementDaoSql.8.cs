@@ -28,7 +28,7 @@ namespace IRPDataLayer.Standard.Dao
 
             // These values are used only in the failure log. isPowerUnit is recorded here even
             // though it is not a query parameter.
-            IDictionary<String, Object> data = new Dictionary<String, Object>();
+            Dictionary<String, Object> data = new Dictionary<String, Object>();
             data.Add("accountNbr", accountNbr);
             data.Add("fleetNumber", fleetNumber);
             data.Add("fleetExpYear", fleetExpYear);
@@ -137,7 +137,7 @@ namespace IRPDataLayer.Standard.Dao
             ArrayList arr = new ArrayList();
             int count = 0;
 
-            IDictionary<String, Object> data = new Dictionary<String, Object>();
+            Dictionary<String, Object> data = new Dictionary<String, Object>();
             data.Add("accountNbr", accountNbr);
             data.Add("fleetNumber", fleetNumber);
             data.Add("fleetExpYear", fleetExpYear);

@@ -332,7 +332,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDataReader results = null;
 
             // The arguments are collected only so they can be written to the log on failure.
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("accountNbr", accountNbr);
             paras.Add("fltNbr", fltNbr);
             paras.Add("fltExpCcYy", fltExpCcYy);
@@ -389,7 +389,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDataReader results = null;
             CorrectionDto correctionDto = null;
 
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("accountNbr", accountNbr);
             paras.Add("fltNbr", fltNbr);
             paras.Add("fltExpCcYy", fltExpCcYy);
@@ -508,7 +508,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             // later, sorts descending.
             string sortDirection = SortDirection == SortDirection.ASCENDING ? "ASC" : "DESC";
 
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("sortExpression", sortExpression);
             paras.Add("sortDirection", SortDirection);
             paras.Add("accountNbr", accountNbr);
@@ -707,7 +707,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDbCommand stmt = null;
             IList<CorrectionDto> correctionList = new List<CorrectionDto>();
             int index = 0;
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("accountNbr", accountNbr);
             paras.Add("fltNbr", fltNbr);
             paras.Add("fltExpCcYy", fltExpCcYy);
@@ -885,7 +885,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDataReader results = null;
             CorrectionDto correctionDto = null;
 
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("corUid", corUid);
 
             try
@@ -955,7 +955,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDbCommand stmt = null;
             IDataReader results = null;
 
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("accountNbr", accountNbr);
             paras.Add("fltNbr", fltNbr);
             paras.Add("fltExpCcYy", fltExpCcYy);
@@ -1064,7 +1064,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDataReader results = null;
             CorrectionDto correctionDto = null;
 
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("accountNbr", accountNbr);
             paras.Add("fltNbr", fltNbr);
             paras.Add("fltExpCcYy", fltExpCcYy);
@@ -1172,7 +1172,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             IDataReader results = null;
             CorrectionDto correctionDto = null;
 
-            IDictionary<string, object> paras = new Dictionary<string, object>();
+            Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("accountNbr", accountNbr);
             paras.Add("fltNbr", fltNbr);
             paras.Add("fltExpCcYy", fltExpCcYy);

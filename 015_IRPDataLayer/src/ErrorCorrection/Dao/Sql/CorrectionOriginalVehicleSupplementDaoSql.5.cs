@@ -24,7 +24,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 			IDataReader rs = null;
 
 			// The same inputs are kept in a map only so a failure can log exactly what was sent.
-			IDictionary<String, Object> paramsMap = new Dictionary<String, Object>();
+			Dictionary<String, Object> paramsMap = new Dictionary<String, Object>();
 			paramsMap.Add("accountNbr", accountNbr);
 			paramsMap.Add("fltNbr", fltNbr);
 			paramsMap.Add("fltExpCcYy", fltExpCcYy);
@@ -87,7 +87,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 
 			CorrectionVehicleSupplementDto vehicleDto = null;
 
-			IDictionary<String, Object> paramsMap = new Dictionary<String, Object>();
+			Dictionary<String, Object> paramsMap = new Dictionary<String, Object>();
 			paramsMap.Add("accountNbr", accountNbr);
 			paramsMap.Add("fltNbr", fltNbr);
 			paramsMap.Add("fltExpCcYy", fltExpCcYy);
@@ -150,7 +150,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 			IDbCommand stmt = null;
 			IDataReader rs = null;
 
-			IDictionary<String, Object> paramsMap = new Dictionary<String, Object>();
+			Dictionary<String, Object> paramsMap = new Dictionary<String, Object>();
 			paramsMap.Add("corUid", corUid);
 
 			try
