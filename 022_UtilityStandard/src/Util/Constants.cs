@@ -185,12 +185,22 @@ namespace Utility.Standard.Util
             return TrailerFleetBodyTypes.Contains(StringUtil.trimToEmpty(bodyStyle).ToUpper()) ? VehicleType.Trailor : VehicleType.PowerUnit;
         }
 
-        /// <summary>Message type of an LCS request.</summary>
+        /// <summary>Message type of an outside-interface (LCS) request and of the messages it returns.</summary>
         public enum MessageType
         {
             Online,
             SEARCH,
-            IGNOREMESSAGE
+            IGNOREMESSAGE,
+            REQUEST,
+            RIN,
+            WS,
+            Error,
+            EROORMESSAGE,
+            ERROR_OVERRIDABLE,
+            INFOMESSAGE,
+            Confirmation,
+            OVERRIDE,
+            Override
         }
 
         #endregion
@@ -207,6 +217,12 @@ namespace Utility.Standard.Util
         public static string GiveJavascriptStringForPopup(string url, string directory, string windowName)
         {
             return GiveJavascriptStringForPopup(joinUrl(directory, url), windowName);
+        }
+
+        /// <summary>As above, for the page of a user's session.</summary>
+        public static string GiveJavascriptStringForPopup(string url, string directory, string windowName, object context)
+        {
+            return GiveJavascriptStringForPopup(url, directory, windowName);
         }
 
         public static string GiveJavascriptStringForPopupWithoutScriptTag(string url, string windowName)

@@ -631,6 +631,10 @@ namespace Utility.Standard.Util
             {
                 return Convert.ToDecimal(value, CultureInfo.InvariantCulture);
             }
+            if (value is Enum)
+            {
+                return Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            }
             string text = numberText(value);
             decimal result;
             if (text != null && (decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out result)
@@ -1093,6 +1097,11 @@ namespace Utility.Standard.Util
         {
             TimeSpan span = TimeSpan.FromMilliseconds(milliseconds);
             return ((int)span.TotalHours).ToString("00") + ":" + span.Minutes.ToString("00") + ":" + span.Seconds.ToString("00");
+        }
+
+        public static string ConvertToHours(TimeSpan elapsed)
+        {
+            return ConvertToHours((long)elapsed.TotalMilliseconds);
         }
 
         public static string ConvertToHours(double milliseconds)

@@ -5,7 +5,6 @@ using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.DataLayer.Common.Impl;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 
@@ -181,10 +180,9 @@ WHERE  A.VEH_ID = C.VEH_ID
         }
 
         /// <summary>
-        /// This overload stores only the fleet DAO. It sets neither the connection source nor the
-        /// logger.
+        /// Also takes the fleet DAO that the vehicle record methods look fleets up with.
         /// </summary>
-        public VehicleDaoSql(FleetDao fleetDao)
+        public VehicleDaoSql(IDao daoImpl, FleetDao fleetDao) : this(daoImpl)
         {
             _fleetDao = fleetDao;
         }
