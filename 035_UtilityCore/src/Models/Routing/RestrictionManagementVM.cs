@@ -5,7 +5,6 @@ using GenDataLayer.Standard;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Util;
 using System.ComponentModel.DataAnnotations;
-using Resource_Error = Utility.Standard.Resources.Error;
 
 namespace Utility.Core.Models.Routing
 {
