@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Utility.Core.Models.Comments;
+using Utility.Standard.Vo;
+using Utility.Standard.Vo.Enterprise;
+
+namespace Utility.Core.Models.Permit
+{
+    /// <summary>
+    /// View model of the PermitWIP page; its members are the ones the controllers and
+    /// views use.
+    /// </summary>
+    public class PermitWIPVM : BaseViewModel
+    {
+        public int? AccountNo { get; set; }
+        public string ElectronicDeliveryType { get; set; }
+        public List<SelectListItem> ElectronicDeliveryTypeList { get; set; }
+    }
+}
