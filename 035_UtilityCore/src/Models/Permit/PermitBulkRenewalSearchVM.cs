@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Utility.Core.Models.Comments;
+using Utility.Standard.Vo;
+using Utility.Standard.Vo.Enterprise;
+
+namespace Utility.Core.Models.Permit
+{
+    /// <summary>
+    /// View model of the PermitBulkRenewalSearch page; its members are the ones the controllers and
+    /// views use.
+    /// </summary>
+    public class PermitBulkRenewalSearchVM : BaseViewModel
+    {
+        public string AccountNo { get; set; }
+        public string DBA { get; set; }
+        public string FleetNo { get; set; }
+        public bool IsDisplayGrid { get; set; }
+        public bool isDisplayGrid { get; set; }
+        public string LegalName { get; set; }
+        public string PermitType { get; set; }
+        public string PermitTypeList { get; set; }
+        public string PermitYear { get; set; }
+        public string TIN { get; set; }
+        public string USDOTNo { get; set; }
+    }
+}
