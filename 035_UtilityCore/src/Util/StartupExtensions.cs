@@ -148,22 +148,22 @@ namespace Utility.Core.Util
 				.AddCookie("Cookies")
 				.AddOpenIdConnect("Okta", options =>
 				{
-					if (IrpSettings.DeploymentEnvironmentVariable != "PROD")
+					if (Constants.IrpSettings.DeploymentEnvironmentVariable != "PROD")
 					{
 						Microsoft.IdentityModel.Logging.IdentityModelEventSource.ShowPII = true;
 					}
 
-					AppUtil.ApplyTLS1Configuration();
-					options.Authority = UtilSettings.PSAuthorizationServerId ?? "";
-					options.ClientId = UtilSettings.PSClientId;
-					options.ClientSecret = UtilSettings.PSClientSecret;
+					Constants.AppUtil.ApplyTLS1Configuration();
+					options.Authority = Constants.UtilSettings.PSAuthorizationServerId ?? "";
+					options.ClientId = Constants.UtilSettings.PSClientId;
+					options.ClientSecret = Constants.UtilSettings.PSClientSecret;
 					options.ResponseType = "code";
 					options.Scope.Add("openid");
 					options.Scope.Add("email");
 					options.SaveTokens = true;
-					options.CallbackPath = UtilSettings.PSCallbackPath ?? "";
-					options.SignedOutCallbackPath = UtilSettings.PSSignedOutCallbackPath ?? "";
-					options.RemoteSignOutPath = UtilSettings.PSRemoteSignOutPath ?? "";
+					options.CallbackPath = Constants.UtilSettings.PSCallbackPath ?? "";
+					options.SignedOutCallbackPath = Constants.UtilSettings.PSSignedOutCallbackPath ?? "";
+					options.RemoteSignOutPath = Constants.UtilSettings.PSRemoteSignOutPath ?? "";
 					options.SkipUnrecognizedRequests = true;
 					options.Events.OnAuthenticationFailed = context =>
 					{
@@ -182,25 +182,25 @@ namespace Utility.Core.Util
 						}
 						catch
 						{
-							context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.ProtocolMessage?.ToString());
+							context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.ProtocolMessage?.ToString());
 						}
 						return System.Threading.Tasks.Task.CompletedTask;
 					};
 				}).AddOpenIdConnect("AzureAd", options =>
 				 {
-					 if (IrpSettings.DeploymentEnvironmentVariable != "PROD")
+					 if (Constants.IrpSettings.DeploymentEnvironmentVariable != "PROD")
 					 {
 						 Microsoft.IdentityModel.Logging.IdentityModelEventSource.ShowPII = true;
 					 }
 
-					 AppUtil.ApplyTLS1Configuration();
-					 options.Authority = UtilSettings.AZInstance + "/" + UtilSettings.AZTenantId;
-					 options.ClientId = UtilSettings.AZClientId;
-					 options.ClientSecret = UtilSettings.AZClientSecret;
+					 Constants.AppUtil.ApplyTLS1Configuration();
+					 options.Authority = Constants.UtilSettings.AZInstance + "/" + Constants.UtilSettings.AZTenantId;
+					 options.ClientId = Constants.UtilSettings.AZClientId;
+					 options.ClientSecret = Constants.UtilSettings.AZClientSecret;
 					 options.ResponseType = "code";
 					 options.Scope.Add("openid");
 					 options.Scope.Add("profile");
-					 options.CallbackPath = UtilSettings.AZCallbackPath;
+					 options.CallbackPath = Constants.UtilSettings.AZCallbackPath;
 					 options.Events.OnAuthenticationFailed = context =>
 					 {
 						 AuthenticationFailed(context);
@@ -211,7 +211,7 @@ namespace Utility.Core.Util
 					 options.Events.OnRemoteFailure = context =>
 					 {
 						 context.HandleResponse();
-						 context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Failure.Message);
+						 context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Failure.Message);
 
 						 return System.Threading.Tasks.Task.CompletedTask;
 					 };
@@ -261,7 +261,7 @@ namespace Utility.Core.Util
             {
                 var connectionString = Configuration["ConnectionStrings:MainDatabase"];
                 var array = new SqlConnectionStringBuilder(connectionString);
-                array.InitialCatalog = UtilSettings.Session_State;
+                array.InitialCatalog = Constants.UtilSettings.Session_State;
 
                 options.ConnectionString = array.ConnectionString;
                 options.SchemaName = "dbo";
@@ -270,9 +270,9 @@ namespace Utility.Core.Util
 
             services.AddSession(options =>
             {
-                options.Cookie.Name = CacheKey.CachePattern.SessionPattern;
+                options.Cookie.Name = Constants.CacheKey.CachePattern.SessionPattern;
                 options.IdleTimeout = TimeSpan.FromMinutes(60);
-                options.Cookie.SecurePolicy = (UtilSettings.SecureCookies ? CookieSecurePolicy.Always : CookieSecurePolicy.None);
+                options.Cookie.SecurePolicy = (Constants.UtilSettings.SecureCookies ? CookieSecurePolicy.Always : CookieSecurePolicy.None);
                 options.Cookie.IsEssential = true;
             });
 
@@ -324,7 +324,7 @@ namespace Utility.Core.Util
 			app.UseExceptionHandler("/GeneralPublic/ProcessRequest/Error");
 			app.UseCookiePolicy(new CookiePolicyOptions
 			{
-				Secure = UtilSettings.SecureCookies ? CookieSecurePolicy.Always : CookieSecurePolicy.None
+				Secure = Constants.UtilSettings.SecureCookies ? CookieSecurePolicy.Always : CookieSecurePolicy.None
 			});
 
 			app.UseSession();
@@ -394,15 +394,15 @@ namespace Utility.Core.Util
 			context.HandleResponse();
 			if (context.Exception != null && context.Exception.Message.Contains("AADSTS7000112"))
 			{
-				context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login");
+				context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login");
 			}
 			else if (context.Exception != null && context.Exception.Message.Contains("access_denied"))
 			{
-				context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Exception.Message);
+				context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Exception.Message);
 			}
 			else
 			{
-				context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Exception.Message);
+				context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Exception.Message);
 			}
 		}
 
@@ -420,26 +420,26 @@ namespace Utility.Core.Util
                 switch (context.Exception.HResult)
                 {
                     case 401:
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN16", AppResources.lblPublicSecureAuthentication));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN16", new[] { AppResources.lblPublicSecureAuthentication }));
                         break;
                     case 403:
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN17", AppResources.lblPublicSecureAuthentication));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN17", new[] { AppResources.lblPublicSecureAuthentication }));
                         break;
                     case 429:
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN18", AppResources.lblPublicSecureAuthentication));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN18", new[] { AppResources.lblPublicSecureAuthentication }));
                         break;
                     case 503:
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN19", AppResources.lblPublicSecureAuthentication));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN19", new[] { AppResources.lblPublicSecureAuthentication }));
                         break;
                     default:
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN15", AppResources.lblPublicSecureAuthentication));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN15", new[] { AppResources.lblPublicSecureAuthentication }));
                         break;
                 }
 
-                context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + AppUtil.extractMessages(appErrors)?.ToString());
+                context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + Constants.AppUtil.extractMessages(appErrors)?.ToString());
                 return;
             }
-            context.Response.Redirect(UtilSettings.StartUrl + UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Exception.Message);
+            context.Response.Redirect(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Login/ProcessRequest/Login?message=" + context.Exception.Message);
         }
     }
 }
