@@ -12,6 +12,7 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 
 namespace Utility.Core.MVC {
 	public class BaseOverrideAuthenticateFilter :
@@ -122,7 +123,7 @@ namespace Utility.Core.MVC {
 								overrideAuthenticatorVM.OUserName = userName;
 								MvUserDto mvUserDto = _MvUserDao.getMvUserDto(userName);
 								if (mvUserDto != null) {
-									string authType = AppUtil.getAuthenticationbyUserType(mvUserDto.UserType);
+									string authType = Constants.AppUtil.getAuthenticationbyUserType(mvUserDto.UserType);
 									Boolean isAuthenticated = false;
 									if (authType == "A") {
 									} else if (authType == "T") {
@@ -131,7 +132,7 @@ namespace Utility.Core.MVC {
 									}
 									if (isAuthenticated) {
 										List<MvUserRoleDto> userRoleList = _MvUserRoleDao.getMvUserRoleDtoListByUserId(mvUserDto.UserId);
-										List<MvRoleDto> mvRoles = _MvRoleDao.getMvRoleDtoListForInquiry();
+										List<MvRoleDto> mvRoles = _MvRoleDao.getMvRoleDtoListForInquiry(string.Empty, string.Empty);
 										List<string> mvRolesTobeChecked = null;
 										mvRolesTobeChecked = (from x in mvRoles
 															  where userRoleList.Any(y => y.RoleId.Equals(x.RoleId))
@@ -143,8 +144,8 @@ namespace Utility.Core.MVC {
 										if (appType == "ENT") {
 											if (mvRolesTobeChecked.Count == 0 && form["OverrideUserActivityCode"] == CviewErrorCodes.INTRASTATE_NOT_ALLOWED_USDOT) {
 												List<string> LbpRoRole = new List<string>();
-												LbpRoRole.Add(UtilSettings.ROUser);
-												LbpRoRole.Add(UtilSettings.RoleLBP);
+												LbpRoRole.Add(Constants.UtilSettings.ROUser);
+												LbpRoRole.Add(Constants.UtilSettings.RoleLBP);
 												mvRolesTobeChecked = (from x in mvRoles
 																	  where userRoleList.Any(y => y.RoleId.Equals(x.RoleId))
 																	  select x.RoleName.ToLower()).ToList<string>();
@@ -177,11 +178,11 @@ namespace Utility.Core.MVC {
 
 											} else if (mvRolesTobeChecked.Count == 0) {
 												overrideAuthenticatorVM.IsAuthenticated = false;
-												overrideAuthenticatorVM.ErrorMsg = UtilSettings.ApplicationMessages("GEN1158").getMessage();
+												overrideAuthenticatorVM.ErrorMsg = Constants.UtilSettings.ApplicationMessages("GEN1158").getMessage();
 											} else {
 
 												overrideAuthenticatorVM.IsAuthenticated = false;
-												overrideAuthenticatorVM.ErrorMsg = UtilSettings.ApplicationMessages("ENTCASH26").getMessage();
+												overrideAuthenticatorVM.ErrorMsg = Constants.UtilSettings.ApplicationMessages("ENTCASH26").getMessage();
 
 											}
 										} else {
@@ -207,7 +208,7 @@ namespace Utility.Core.MVC {
 
 											} else {
 												overrideAuthenticatorVM.IsAuthenticated = false;
-												overrideAuthenticatorVM.ErrorMsg = UtilSettings.ApplicationMessages("GEN1158").getMessage();
+												overrideAuthenticatorVM.ErrorMsg = Constants.UtilSettings.ApplicationMessages("GEN1158").getMessage();
 												if (appType == "ENT") {
 													overrideAuthenticatorVM.OverrideUserActivityCode = form["OverrideUserActivityCode"];
 												}
@@ -218,20 +219,20 @@ namespace Utility.Core.MVC {
 										}
 									} else {
 										overrideAuthenticatorVM.IsAuthenticated = false;
-										overrideAuthenticatorVM.ErrorMsg = UtilSettings.ApplicationMessages("GEN1159").getMessage();
+										overrideAuthenticatorVM.ErrorMsg = Constants.UtilSettings.ApplicationMessages("GEN1159").getMessage();
 										if (appType == "ENT") {
 											overrideAuthenticatorVM.OverrideUserActivityCode = form["OverrideUserActivityCode"];
 										}
 									}
 								} else {
 									overrideAuthenticatorVM.IsAuthenticated = false;
-									overrideAuthenticatorVM.ErrorMsg = UtilSettings.ApplicationMessages("GEN1159").getMessage();
+									overrideAuthenticatorVM.ErrorMsg = Constants.UtilSettings.ApplicationMessages("GEN1159").getMessage();
 									if (appType == "ENT") {
 										overrideAuthenticatorVM.OverrideUserActivityCode = form["OverrideUserActivityCode"];
 									}
 								}
 							} else {
-								overrideAuthenticatorVM.ErrorMsg = UtilSettings.ApplicationMessages("ENTCASH26").getMessage();
+								overrideAuthenticatorVM.ErrorMsg = Constants.UtilSettings.ApplicationMessages("ENTCASH26").getMessage();
 								overrideAuthenticatorVM.IsAuthenticated = false;
 							}
 						}

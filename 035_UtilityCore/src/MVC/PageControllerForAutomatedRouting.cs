@@ -85,7 +85,7 @@ namespace Utility.Core.MVC
                 // The session is read through the accessor rather than the cached HttpContext.
                 // Both must refer to the same request for the form check and the session changes
                 // to agree.
-                WebSessionContext locWebSessionContext = SessionExtensions.GetSessionContext(httpContextAccessor.HttpContext.Session);
+                WebSessionContext locWebSessionContext = Utility.Core.SessionExtensions.GetSessionContext(httpContextAccessor.HttpContext.Session);
                 SessionContext locSessionContext = locWebSessionContext.ToSessionContext();
                 string locAction = _ServiceUtil.getCelticDecrypted(action);
 
@@ -180,7 +180,7 @@ namespace Utility.Core.MVC
                             // live login is not removed.
                             if (locCdFunctionDto.FunctionTxt.Contains("~"))
                             {
-                                if (StringUtil.equalsIgnoreCase(UtilSettings.AllowSingleSessionForUser, "Y"))
+                                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.AllowSingleSessionForUser, "Y"))
                                 {
                                     MvUserSessionDto locMvUserSessionDto1 = _MvUserSessionDao.getMvUserSessionDto(locSessionContext.UserId);
                                     if (locMvUserSessionDto1 != null && StringUtil.equalsIgnoreCase(locMvUserSessionDto1.SessnGuid, locSessionContext.SessionGUID))
@@ -268,20 +268,20 @@ namespace Utility.Core.MVC
                         switch (locAction)
                         {
                             case "O/O":
-                                locSessionContext.ReturnPath = UtilSettings.EntPath;
+                                locSessionContext.ReturnPath = Constants.UtilSettings.EntPath;
                                 locSessionContext.IrpFunction = string.Empty;
                                 // The token window runs from now to now plus RequestTimeOut
                                 // seconds; for a value of 300, that is five minutes.
                                 // Convert.ToInt32 throws if the setting is not numeric, and a null
                                 // setting yields zero, which makes an empty window.
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
                                 locSessionContext.ApplicationType = "O/O";
                                 // IsSessionUsingDB "Y" hands the session over through the
                                 // database. Any other value posts it in a form. The same choice
                                 // repeats in every permit and payment case.
-                                string SendAway = UtilSettings.PermitPath;
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                string SendAway = Constants.UtilSettings.PermitPath;
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(SendAway, locSessionContext);
                                 }
@@ -295,16 +295,16 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl13 = UtilSettings.StartUrl;
-                                string permitPath13 = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl13 = Constants.UtilSettings.StartUrl;
+                                string permitPath13 = Constants.UtilSettings._PermitPath;
                                 string dimensionPath = "/LoadDimension/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage13 = ControllerConstants.OO.DisplayPage.LoadAndDimension;
                                 // Each permit URL is built as StartUrl + _PermitPath +
                                 // "/Controller/ProcessRequest/" + the DisplayPage enum name.
                                 // Renaming an enum member therefore changes the URL.
                                 string url13 = startUrl13 + permitPath13 + dimensionPath + indexDisplayPage13.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url13, locSessionContext);
                                 }
@@ -318,13 +318,13 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl = UtilSettings.StartUrl;
-                                string permitPath = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl = Constants.UtilSettings.StartUrl;
+                                string permitPath = Constants.UtilSettings._PermitPath;
                                 string generalPage = "/GeneralPage/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage = ControllerConstants.OO.DisplayPage.GeneralPage;
                                 string url1 = startUrl + permitPath + generalPage + indexDisplayPage.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url1, locSessionContext);
                                 }
@@ -338,13 +338,13 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl2 = UtilSettings.StartUrl;
-                                string permitPath2 = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl2 = Constants.UtilSettings.StartUrl;
+                                string permitPath2 = Constants.UtilSettings._PermitPath;
                                 string verification = "/Verification/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage2 = ControllerConstants.OO.DisplayPage.Verification;
                                 string url2 = startUrl2 + permitPath2 + verification + indexDisplayPage2.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url2, locSessionContext);
                                 }
@@ -358,13 +358,13 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl3 = UtilSettings.StartUrl;
-                                string permitPath3 = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl3 = Constants.UtilSettings.StartUrl;
+                                string permitPath3 = Constants.UtilSettings._PermitPath;
                                 string svcpage = "/SVC/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage3 = ControllerConstants.OO.DisplayPage.SVC;
                                 string url3 = startUrl3 + permitPath3 + svcpage + indexDisplayPage3.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url3, locSessionContext);
                                 }
@@ -378,13 +378,13 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl4 = UtilSettings.StartUrl;
-                                string permitPath4 = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl4 = Constants.UtilSettings.StartUrl;
+                                string permitPath4 = Constants.UtilSettings._PermitPath;
                                 string billingPath = "/Billing/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage4 = ControllerConstants.OO.DisplayPage.Billing;
                                 string url4 = startUrl4 + permitPath4 + billingPath + indexDisplayPage4.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url4, locSessionContext);
                                 }
@@ -398,13 +398,13 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl6 = UtilSettings.StartUrl;
-                                string permitPath6 = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl6 = Constants.UtilSettings.StartUrl;
+                                string permitPath6 = Constants.UtilSettings._PermitPath;
                                 string permitQueue = "/PermitQueue/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage6 = ControllerConstants.OO.DisplayPage.PermitQueue;
                                 string url6 = startUrl6 + permitPath6 + permitQueue + indexDisplayPage6.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url6, locSessionContext);
                                 }
@@ -418,13 +418,13 @@ namespace Utility.Core.MVC
                                 toSendAwayCommand = false;
                                 locSessionContext.ApplicationType = "O/O";
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
-                                string startUrl5 = UtilSettings.StartUrl;
-                                string permitPath5 = UtilSettings._PermitPath;
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
+                                string startUrl5 = Constants.UtilSettings.StartUrl;
+                                string permitPath5 = Constants.UtilSettings._PermitPath;
                                 string permitCondition = "/Conditions/ProcessRequest/";
                                 ControllerConstants.OO.DisplayPage indexDisplayPage5 = ControllerConstants.OO.DisplayPage.PermitCondition;
                                 string url5 = startUrl5 + permitPath5 + permitCondition + indexDisplayPage5.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToPermitBydb(url5, locSessionContext);
                                 }
@@ -469,16 +469,16 @@ namespace Utility.Core.MVC
                                 locSessionContext.CurrentData2 = null;
 
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
 
-                                string startUrl12 = UtilSettings.StartUrl;
-                                string EntPath12 = UtilSettings._EntPath;
+                                string startUrl12 = Constants.UtilSettings.StartUrl;
+                                string EntPath12 = Constants.UtilSettings._EntPath;
                                 string cpayment = "/CartPayment/ProcessRequest/";
                                 DisplayPage indexDisplayPage12 = DisplayPage.CartPayment;
 
                                 string url12 = startUrl12 + EntPath12 + cpayment + indexDisplayPage12.ToString();
 
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToEnterpriseBydb(url12, locSessionContext);
                                 }
@@ -498,16 +498,16 @@ namespace Utility.Core.MVC
                                 locSessionContext.CurrentData2 = null;
 
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
 
-                                string startUrl7 = UtilSettings.StartUrl;
-                                string EntPath7 = UtilSettings._EntPath;
+                                string startUrl7 = Constants.UtilSettings.StartUrl;
+                                string EntPath7 = Constants.UtilSettings._EntPath;
                                 string cpayment7 = "/CartPayment/ProcessRequest/";
                                 DisplayPage indexDisplayPage7 = DisplayPage.CartPayment;
 
                                 string url7 = startUrl7 + EntPath7 + cpayment7 + indexDisplayPage7.ToString();
 
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToEnterpriseBydb(url7, locSessionContext);
                                 }
@@ -543,15 +543,15 @@ namespace Utility.Core.MVC
                                 locSessionContext.IrpFunction = "CART_PAYMENT";
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", locSessionContext, false);
                                 locSessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(UtilSettings.RequestTimeOut)));
+                                locSessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Convert.ToInt32(Constants.UtilSettings.RequestTimeOut)));
 
-                                string startUrl9 = UtilSettings.StartUrl;
-                                string EntPath9 = UtilSettings._EntPath;
+                                string startUrl9 = Constants.UtilSettings.StartUrl;
+                                string EntPath9 = Constants.UtilSettings._EntPath;
                                 string cpayment9 = "/CartPayment/ProcessRequest/";
                                 DisplayPage indexDisplayPage9 = DisplayPage.CartPayment;
 
                                 string url9 = startUrl9 + EntPath9 + cpayment9 + indexDisplayPage9.ToString();
-                                if (Equals(UtilSettings.IsSessionUsingDB, "Y"))
+                                if (Equals(Constants.UtilSettings.IsSessionUsingDB, "Y"))
                                 {
                                     locActionResult = _basePageController.RedirectToEnterpriseBydb(url9, locSessionContext);
                                 }

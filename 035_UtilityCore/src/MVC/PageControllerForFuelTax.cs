@@ -15,6 +15,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 namespace Utility.Core.MVC
 {
@@ -208,13 +209,13 @@ namespace Utility.Core.MVC
                             }
                             _basePageController.setDefaultTabIdByFunctionText("FINANCE", context);
                             context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                            context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
+                            context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
 
                             context.ApplicationType = "ENT";
-                            string RedirectUrl = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CartReview.ToString();
+                            string RedirectUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CartReview.ToString();
                             // When sessions are kept in the database, the context is handed over
                             // through the database. Otherwise it travels in a form post.
-                            if (UtilSettings.IsSessionUsingDB == "Y")
+                            if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                             {
                                 returnValue = _basePageController.RedirectToEnterpriseBydb(RedirectUrl, context);
                             }
@@ -227,7 +228,7 @@ namespace Utility.Core.MVC
                         case "Finish":
                             RemotePost postTrip = new RemotePost(httpContextAccessor);
                             context.IrpFunction = "LOGIN";
-                            postTrip.Url = UtilSettings.EntPath;
+                            postTrip.Url = Constants.UtilSettings.EntPath;
                             postTrip.Add("communicationString", string.Empty);
                             break;
 

@@ -15,6 +15,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace Utility.Core.MVC
@@ -327,13 +328,13 @@ namespace Utility.Core.MVC
                             }
                             _basePageController.setDefaultTabIdByFunctionText("FINANCE", context);
                             context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                            context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
+                            context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
 
                             context.ApplicationType = "ENT";
-                            string RedirectUrl = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CartReview.ToString();
+                            string RedirectUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CartReview.ToString();
                             // When sessions are kept in the database, the context is handed over
                             // through the database. Otherwise it travels in a form post.
-                            if (UtilSettings.IsSessionUsingDB == "Y")
+                            if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                             {
                                 returnValue = _basePageController.RedirectToEnterpriseBydb(RedirectUrl, context);
                             }
@@ -346,7 +347,7 @@ namespace Utility.Core.MVC
                         case "Finish":
                             RemotePost postTrip = new RemotePost(httpContextAccessor);
                             context.IrpFunction = "LOGIN";
-                            postTrip.Url = UtilSettings.EntPath;
+                            postTrip.Url = Constants.UtilSettings.EntPath;
                             postTrip.Add("communicationString", string.Empty);
                             break;
                         // Opens enterprise post-payment search from web pending. It is explicitly
@@ -362,10 +363,10 @@ namespace Utility.Core.MVC
                             context.IsDirectPayment = "N";
                             context.ApplicationType = "ENT";
                             context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                            context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
+                            context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
 
-                            string RedirectUrl1 = UtilSettings.StartUrl + UtilSettings._EntPath + "/Payment/ProcessRequest/PostPaymentSearch";
-                            if (UtilSettings.IsSessionUsingDB == "Y")
+                            string RedirectUrl1 = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Payment/ProcessRequest/PostPaymentSearch";
+                            if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                             {
                                 returnValue = _basePageController.RedirectToEnterpriseBydb(RedirectUrl1, context);
                             }

@@ -13,6 +13,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 
 namespace Utility.Core.MVC
 {
@@ -66,7 +67,7 @@ namespace Utility.Core.MVC
 
             // Only used for the "My Elreria Account" case, where the scheme and host up to the
             // first ".ca" are cut from this setting and prefixed to the function URL.
-            string PSAuthorizationServerId = UtilSettings.PSAuthorizationServerId;
+            string PSAuthorizationServerId = Constants.UtilSettings.PSAuthorizationServerId;
             string psAuthorisationServerId = string.Empty;
             Tuple<string, RouteValueDictionary> redirectuState = null;
             string strDestPage = string.Empty;
@@ -146,7 +147,7 @@ namespace Utility.Core.MVC
                         // GEN41. isRoleAssigned stays false, so none of the routing below runs.
                         CdTabDto cdTabDtos = _cdTabDao.getCdTabDtoByName(AppResources.lblIRPTabName, "ENT");
                         context.DefaultTabId = cdTabDtos.TabId.ToString();
-                        context.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN41"));
+                        context.AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN41"));
 
                         returnView = _basePageController.redirectToCommonFunctions(context, "IRP");
 
@@ -432,11 +433,11 @@ namespace Utility.Core.MVC
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", context);
                                 context.IsDirectPayment = "Y";
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                string cartPaymentUrl = UtilSettings.StartUrl + UtilSettings._EntPath +
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                string cartPaymentUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                                         "/CartPayment/ProcessRequest/" +
                                                         ControllerConstants.DisplayPage.Cart_payment;
-                                if (UtilSettings.IsSessionUsingDB == "Y")
+                                if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseBydb(cartPaymentUrl, context);
                                 }
@@ -453,11 +454,11 @@ namespace Utility.Core.MVC
                                 context.SupplementDescHeader = AppResources.lblCartPayment;
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", context);
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                string cartPaymentIconUrl = UtilSettings.StartUrl + UtilSettings._EntPath +
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                string cartPaymentIconUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                        "/CartPayment/ProcessRequest/" +
                                        ControllerConstants.DisplayPage.Cart_payment;
-                                if (UtilSettings.IsSessionUsingDB == "Y")
+                                if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseBydb(cartPaymentIconUrl, context);
                                 }
@@ -484,11 +485,11 @@ namespace Utility.Core.MVC
                                 _basePageController.setDefaultTabIdByFunctionText("ENTERPRISE", context);
                                 context.IsDirectPayment = "N";
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
                                 ((BaseSessionContext)context).ApplicationType = "ENT";
-                                string enterpriseClientUrl = UtilSettings.StartUrl + UtilSettings._EntPath +
+                                string enterpriseClientUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                                         "/Customer/ProcessRequest/CustomerSearch";
-                                if (UtilSettings.IsSessionUsingDB == "Y")
+                                if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseBydb(enterpriseClientUrl, context);
                                 }
@@ -515,7 +516,7 @@ namespace Utility.Core.MVC
                             case "Finish":
                                 RemotePost rPost = new RemotePost(httpContextAccessor);
                                 context.IrpFunction = "LOGIN";
-                                rPost.Url = UtilSettings.EntPath;
+                                rPost.Url = Constants.UtilSettings.EntPath;
                                 rPost.Add("communicationString", string.Empty);
                                 break;
 
@@ -524,17 +525,17 @@ namespace Utility.Core.MVC
                                 context.IrpFunction = "POST_PAYMENT";
                                 context.CurrentAction = "PostPayment";
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", context);
-                                remotePost.Url = UtilSettings.EntPath;
+                                remotePost.Url = Constants.UtilSettings.EntPath;
                                 context.SupplementDescHeader = "Post Payment";
                                 remotePost.Add("communicationString", string.Empty);
                                 newPageRedirect = false;
                                 context.IsDirectPayment = "N";
                                 ((BaseSessionContext)context).ApplicationType = "ENT";
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                string EntPostPaymentUrl = UtilSettings.StartUrl + UtilSettings._EntPath +
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                string EntPostPaymentUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                                         "/Payment/ProcessRequest/PostPaymentSearch";
-                                if (UtilSettings.IsSessionUsingDB == "Y")
+                                if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseBydb(EntPostPaymentUrl, context);
                                 }
@@ -552,12 +553,12 @@ namespace Utility.Core.MVC
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", context);
                                 context.IsDirectPayment = "N";
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                string goToEntCartPayFromWebPendingUrl = UtilSettings.StartUrl + UtilSettings._EntPath +
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                string goToEntCartPayFromWebPendingUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                       "/CartPayment/ProcessRequest/" +
                                       ControllerConstants.DisplayPage.Cart_payment;
 
-                                if (UtilSettings.IsSessionUsingDB == "Y")
+                                if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseBydb(goToEntCartPayFromWebPendingUrl, context);
                                 }
@@ -593,10 +594,10 @@ namespace Utility.Core.MVC
                             case "SUPPORT":
                                 ((BaseSessionContext)context).ApplicationType = "ENT";
                                 _basePageController.setDefaultTabIdByFunctionText("SUPPORT", context);
-                                string supportUrl = UtilSettings.StartUrl + UtilSettings._EntPath +
+                                string supportUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                                          "/Support/ProcessRequest/" +
                                                          ControllerConstants.DisplayPage.Support;
-                                if (UtilSettings.IsSessionUsingDB == "Y")
+                                if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseBydb(supportUrl, context);
                                 }
@@ -736,11 +737,11 @@ namespace Utility.Core.MVC
                 {
                     context.SupplementDescHeader = "Amend Vehicle With Fees";
                 }
-                else if (StringUtil.equalsIgnoreCase(irpFunction, "CVN") && !StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+                else if (StringUtil.equalsIgnoreCase(irpFunction, "CVN") && !StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
                 {
                     context.SupplementDescHeader = "Amend Vehicle Without Fees";
                 }
-                else if (StringUtil.equalsIgnoreCase(irpFunction, "CVN") && StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+                else if (StringUtil.equalsIgnoreCase(irpFunction, "CVN") && StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
                 {
                     context.SupplementDescHeader = "Change Cab Card";
                 }

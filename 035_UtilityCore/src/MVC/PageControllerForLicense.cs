@@ -11,6 +11,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 
 namespace Utility.Core.MVC
 {
@@ -134,7 +135,7 @@ namespace Utility.Core.MVC
                         // lblIRPTabName.
                         CdTabDto cdTabDto = _cdTabDao.getCdTabDtoByName(AppResources.lblIRPTabName, ApplicationTypes.ENT);
                         context.DefaultTabId = cdTabDto.TabId.ToString();
-                        context.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN41"));
+                        context.AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN41"));
                         actionResult = _basePageController.redirectToCommonFunctions(context, ApplicationTypes.IRP);
                         // A denied function whose stored text contains "~" also logs the user off,
                         // after the redirect result has been built.
@@ -306,12 +307,12 @@ namespace Utility.Core.MVC
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", context, false);
                                 context.IsDirectPayment = ApplicationConstants.YES;
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                var cartPaymentUrl = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CARTPAYMENT_SELECTION;
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                var cartPaymentUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CARTPAYMENT_SELECTION;
                                 // With database-backed sessions the context is handed over through
                                 // the database. Otherwise it is sent with a form post to the
                                 // enterprise URL.
-                                if (UtilSettings.IsSessionUsingDB == ApplicationConstants.YES)
+                                if (Constants.UtilSettings.IsSessionUsingDB == ApplicationConstants.YES)
                                 {
                                     actionResult = _basePageController.RedirectToEnterpriseBydb(cartPaymentUrl, context);
                                 }
@@ -329,9 +330,9 @@ namespace Utility.Core.MVC
                                 context.SupplementDescHeader = AppResources.lblCartPayment;
                                 _basePageController.setDefaultTabIdByFunctionText("FINANCE", context, false);
                                 context.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                var cartPaymentUrl2 = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CARTPAYMENT_SELECTION;
-                                if (UtilSettings.IsSessionUsingDB == ApplicationConstants.YES)
+                                context.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                var cartPaymentUrl2 = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.DisplayPage.CARTPAYMENT_SELECTION;
+                                if (Constants.UtilSettings.IsSessionUsingDB == ApplicationConstants.YES)
                                 {
                                     actionResult = _basePageController.RedirectToEnterpriseBydb(cartPaymentUrl2, context);
                                 }
@@ -354,7 +355,7 @@ namespace Utility.Core.MVC
                             case "Finish":
                                 RemotePost timeOutRemotePost = new RemotePost(httpContextAccessor);
                                 context.IrpFunction = "LOGIN";
-                                timeOutRemotePost.Url = UtilSettings.EntPath;
+                                timeOutRemotePost.Url = Constants.UtilSettings.EntPath;
                                 timeOutRemotePost.Add("communicationString", string.Empty);
                                 break;
 

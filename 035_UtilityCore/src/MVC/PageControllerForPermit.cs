@@ -148,13 +148,13 @@ namespace Utility.Core.MVC
                             var cdTabs = _cdTabDao.getCdTabDtoByName("Permits", "ENT");
                             sessionContext.DefaultTabId = cdTabs.TabId.ToString();
 
-                            sessionContext.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN40"));
+                            sessionContext.AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN40"));
 
                             actionResult = _basePageController.redirectToCommonFunctions(sessionContext, "PRMT");
 
                             if (cdFunctionDto != null && cdFunctionDto.FunctionTxt.Contains("~"))
                             {
-                                if (StringUtil.equalsIgnoreCase(UtilSettings.AllowSingleSessionForUser, "Y"))
+                                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.AllowSingleSessionForUser, "Y"))
                                 {
                                     // For single session check Ext. apps (IRP, IFTA)
                                     var mvUserSessionDto = _MvUserSessionDao.getMvUserSessionDto(sessionContext.UserId);
@@ -329,11 +329,11 @@ namespace Utility.Core.MVC
                                     sessionContext.IrpFunction = ControllerConstants.ApplicationModules.CartPaymentModule;
                                         _basePageController.setDefaultTabIdByFunctionText(ControllerConstants.ApplicationTabsText.FinanceText, sessionContext, false);
                                         sessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                        var mergeRecordUrlCARTPAY = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.CartPayment.DisplayPage.CartPaymentSearch.ToString();
+                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                        var mergeRecordUrlCARTPAY = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.CartPayment.DisplayPage.CartPaymentSearch.ToString();
 
 
-                                        if (UtilSettings.IsSessionUsingDB == "Y")
+                                        if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                         {
                                             actionResult = _basePageController.RedirectToEnterpriseBydb(mergeRecordUrlCARTPAY, sessionContext);
                                         }
@@ -357,11 +357,11 @@ namespace Utility.Core.MVC
                                         sessionContext.CurrentData = null;
                                         sessionContext.CurrentData2 = null;
                                         sessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                        var mergeRecordUrlCART = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.CartPayment.DisplayPage.CartPaymentSearch.ToString();
+                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                        var mergeRecordUrlCART = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.CartPayment.DisplayPage.CartPaymentSearch.ToString();
 
 
-                                        if (UtilSettings.IsSessionUsingDB == "Y")
+                                        if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                         {
                                             actionResult = _basePageController.RedirectToEnterpriseBydb(mergeRecordUrlCART, sessionContext);
                                         }
@@ -380,11 +380,11 @@ namespace Utility.Core.MVC
                                         sessionContext.CurrentData = null;
                                         sessionContext.CurrentData2 = null;
                                         sessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                                        var mergeRecordUrlPOST = UtilSettings.StartUrl + UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.CartPayment.DisplayPage.CartPaymentSearch.ToString();
+                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
+                                        var mergeRecordUrlPOST = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/CartPayment/ProcessRequest/" + ControllerConstants.CartPayment.DisplayPage.CartPaymentSearch.ToString();
 
 
-                                        if (UtilSettings.IsSessionUsingDB == "Y")
+                                        if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                         {
                                             actionResult = _basePageController.RedirectToEnterpriseBydb(mergeRecordUrlPOST, sessionContext);
                                         }
@@ -477,13 +477,13 @@ namespace Utility.Core.MVC
                                         sessionContext.ApplicationType = ControllerConstants.ApplicationTabs.OODesc;
                                         sessionContext.IrpFunction = actionName;
                                         sessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
+                                        sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
                                       
 
-                                        var RouteRecordUrl = UtilSettings.StartUrl + UtilSettings._RoutingPath + "/" + tuple.Item1 + "/ProcessRequest/" + tuple.Item2["displayPage"]?.ToString();
+                                        var RouteRecordUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._RoutingPath + "/" + tuple.Item1 + "/ProcessRequest/" + tuple.Item2["displayPage"]?.ToString();
 
 
-                                        if (UtilSettings.IsSessionUsingDB == "Y")
+                                        if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                         {
                                             actionResult = _basePageController.RedirectToRoutingBydb(RouteRecordUrl, sessionContext);
                                         }
@@ -531,16 +531,16 @@ namespace Utility.Core.MVC
                                     isFramework = false;
                                     sessionContext.ApplicationType = ControllerConstants.ApplicationTabs.OODesc;
                                     sessionContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
-                                    sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
+                                    sessionContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
 
-                                    var RouteRecordUrl1 = UtilSettings.StartUrl + UtilSettings._RoutingPath +  "/Bridge/ProcessRequest/" + 
+                                    var RouteRecordUrl1 = Constants.UtilSettings.StartUrl + Constants.UtilSettings._RoutingPath +  "/Bridge/ProcessRequest/" + 
                                         ControllerConstants.Routing.DisplayPage.BridgeSearch.ToString() + "?SelectionMode=M&ShowDirection=Y";
 
 
                                     
 
 
-                                    if (UtilSettings.IsSessionUsingDB == "Y")
+                                    if (Constants.UtilSettings.IsSessionUsingDB == "Y")
                                         {
                                             actionResult = _basePageController.RedirectToRoutingBydb(RouteRecordUrl1, sessionContext);
                                         }

@@ -45,7 +45,7 @@ namespace Utility.Core.Util
     /// setDefaultTabIdFromfunctionOnly is true. Otherwise the tab is looked up through the function
     /// text. When either lookup finds nothing, DefaultTabId is left unchanged.
     /// </summary>
-    public void setDefaultTabIdByFunctionText(string FunctionText, SessionContext sessionContext,bool setDefaultTabIdFromfunctionOnly)
+    public void setDefaultTabIdByFunctionText(string FunctionText, SessionContext sessionContext,bool setDefaultTabIdFromfunctionOnly = false)
     {
       if (StringUtil.isNotEmpty(getTabId()) && !setDefaultTabIdFromfunctionOnly)
       {

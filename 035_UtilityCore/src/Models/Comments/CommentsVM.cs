@@ -20,7 +20,7 @@ namespace Utility.Core.Models.Comments
             Name = vo.Name;
             commentType = vo.commentType;
             CommentList = vo.CommentList.ToVMs();
-            editComment = vo.editComment;
+            editComment = vo.editComment != null ? new CommentsModel(vo.editComment) : null;
             DefaultAccessLevel = vo.DefaultAccessLevel;
             CommentDivVisible = vo.CommentDivVisible;
         }
@@ -29,7 +29,7 @@ namespace Utility.Core.Models.Comments
         public string Name { get; set; }
         public string commentType { get; set; }
         public List<CommentsModel> CommentList { get; set; }
-        public CommentsModelVo editComment { get; set; }
+        public CommentsModel editComment { get; set; }
         public string DefaultAccessLevel { get; set; }
         public bool CommentDivVisible { get; set; }
 
@@ -41,7 +41,7 @@ namespace Utility.Core.Models.Comments
                 Name = Name,
                 commentType = commentType,
                 CommentList = CommentList.ToVOs(),
-                editComment = editComment,
+                editComment = editComment?.ToCommentsModelVo(),
                 DefaultAccessLevel = DefaultAccessLevel,
                 CommentDivVisible = CommentDivVisible,
             };
