@@ -45,7 +45,6 @@ namespace RMSAgent.Standard
             container.RegisterType<IRestManagerFactory, RestManagerFactory>();
             container.RegisterType<EntRMSActivityService, EntRMSActivityServiceImpl>();
             container.RegisterType<IRPRMSActivityService, IRPRMSActivityServiceImpl>();
-            container.RegisterSingleton<OORMSActivityService, OORMSActivityServiceImpl>();
             container.RegisterType<OORMSActivityService, OORMSActivityServiceImpl>();
         }
 

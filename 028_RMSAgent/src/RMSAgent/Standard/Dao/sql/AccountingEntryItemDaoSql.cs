@@ -6,7 +6,7 @@ using System.Data.Common;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using RMSAgent.Standard.Dao;
 using RMSAgent.Standard.Dto;
 

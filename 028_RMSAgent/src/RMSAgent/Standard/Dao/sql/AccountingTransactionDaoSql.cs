@@ -6,7 +6,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using RMSAgent.Standard.Dto;
 
 namespace RMSAgent.Standard.Dao.sql

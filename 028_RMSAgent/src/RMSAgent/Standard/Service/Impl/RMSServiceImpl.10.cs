@@ -1,23 +1,14 @@
-using GenDataLayer.Standard.Impl;
-using RMSAgent.Standard.CaPostFile;
-using RMSAgent.Standard.Config;
-using RMSAgent.Standard.Dao.Impl;
 using RMSAgent.Standard.Dto;
 using RMSAgent.Standard.RMSOutBound.Service;
 using RMSAgent.Standard.RMSOutBound.Service.Impl;
-using RMSAgent.Standard.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;
-using Utility.Standard.Dto.CA;
-using Utility.Standard.Dto.Irp;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Rms;
-using Utility.Standard.RefData;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Data;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 
 namespace RMSAgent.Standard.Service.Impl

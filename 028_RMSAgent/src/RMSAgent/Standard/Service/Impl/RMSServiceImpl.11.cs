@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using RMSAgent.Standard.Dao;
 using RMSAgent.Standard.Dto;
-using RMSAgent.Standard.RMSOutBound.Web.Service;
 using RMSAgent.Standard.RMSOutBound;
 using RMSAgent.Standard.RMSOutBound.Service;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Rms;
 using Utility.Standard.Util;
 using System.Linq;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Exceptions;
+using static Utility.Standard.Util.Constants;
 
 namespace RMSAgent.Standard.Service.Impl
 {

@@ -1,24 +1,17 @@
 using RMSAgent.Standard.Dao;
 using RMSAgent.Standard.Dto;
 using RMSAgent.Standard.RMSOutBound.Service;
-using RMSAgent.Standard.Service.Util;
 using System;
 using System.Collections.Generic;
 using System.Security;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Utility.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Module;
-using Utility.Standard.Dto.OO.Es.Utl;
-using Utility.Standard.Dto.OO.Out;
+using McsDenialFeeDetailDto = Utility.Standard.Dto.Enterprise.McsDenialFeeDetailDto;
 using Utility.Standard.Dto.OO.Vo;
-using Utility.Standard.Dto.PAY;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.DateFormatUtil;
-using Utility.Standard.Util.FormatUtil;
+using static Utility.Standard.Util.Constants;
 
 namespace RMSAgent.Standard.Service.Impl
 {

@@ -1,11 +1,4 @@
-using RMSAgent.Standard.Data;
-using RMSAgent.Standard.Data.Impl;
-using RMSAgent.Standard.Model;
-using RMSAgent.Standard.ServiceImpl;
-using RMSAgent.Standard.ServiceImpl.Model;
-using Soap.RMSAgent.Proxy;
 using System.ServiceModel;
-using Unity.Abstractions;
 using Utility.Standard;
 
 namespace RMSAgent.Standard.Service.Impl {

@@ -4,26 +4,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;
-using Utility.Standard.Dao.Enterprise;
-using Utility.Standard.Dao.Inventory;
-using Utility.Standard.Dao.IRP;
-using Utility.Standard.Dao.OO;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Inventory;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.Rms;
-using Utility.Standard.Service;
-using Utility.Standard.Service.Impl;
-using Utility.Standard.Service.IRP;
-using Utility.Standard.Service.OO;
-using Utility.Standard.TxnResult;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.OO;
 
 namespace RMSAgent.Standard.Service.Impl
 {

@@ -5,26 +5,17 @@ using System.Text;
 
 using RMSAgent.Standard.Dto;
 using RMSAgent.Standard.RMSOutBound.Service;
-using RMSAgent.Standard.Constants;
-using RMSAgent.Standard.Util;
 
-using GenDataLayer.Standard.DataAccess.Dao;
 using Utility.Standard.Util;
 using Utility.Standard.Dto;
 
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.OO.Vo;
-using Utility.Standard.Dto.Oversize;
 using Utility.Standard.Dto.Routing;
 using Utility.Standard.Dto.Rms;
 
-using GenDataLayer.Standard.DataAccess.Pojo;
-using Utility.Standard.Dto.BaseObj;
-using Utility.Standard.FaultHandling;
 using System.ServiceModel;
-using GenServiceLayer.Standard.Service.Common;
-using GenDataLayer.Standard.DataAccess.Pojo.Rms;
 
 namespace RMSAgent.Standard.Service.Impl
 {

@@ -8,7 +8,7 @@ using RMSAgent.Standard.RMSOutBound.Service;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Rms;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace RMSAgent.Standard.Service.Impl

@@ -6,7 +6,7 @@ using RMSAgent.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Rms;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace RMSAgent.Standard.Service.Impl
 {

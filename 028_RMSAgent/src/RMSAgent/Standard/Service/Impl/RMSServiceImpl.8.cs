@@ -404,7 +404,7 @@ namespace RMSAgent.Standard.Service.Impl
                 + (mcsIrAuditsDto.Fleetexpiryyear - 2000).ToString().PadLeft(2, '0') + mcsIrAuditsDto.Fleetexpirymonth.ToString().PadLeft(2, '0') + mcsIrAuditsDto.Casenumber.ToString().PadLeft(7, '0');
             accountingTransactionDto.TransactionDesc = Constants.IRP_AUDIT_ENTRY;
             // Region falls back to "C" when the office has no location record.
-            accountingTransactionDto.JalrotorRegionIdentifier = (cdLocationDto != null) ? cdLocationDto.Region : "C";
+            accountingTransactionDto.MtoRegionIdentifier = (cdLocationDto != null) ? cdLocationDto.Region : "C";
             accountingTransactionDto.ServiceProvideerIdentifier = "MT";
             accountingTransactionDto.CompanyIdentifier = "01";
             accountingTransactionDto.ChannelTypeIdentifier = "INT";

@@ -7,7 +7,7 @@ using System.Linq;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Rms;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace RMSAgent.Standard.Service.Impl
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Utility.Standard.Util.Invocation;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace RMSAgent.Standard.RMSOutBound.Service.Impl
 {

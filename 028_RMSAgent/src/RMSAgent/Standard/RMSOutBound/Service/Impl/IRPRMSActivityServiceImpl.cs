@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.Invocation;
 using static Utility.Standard.Util.StringUtil;
 
