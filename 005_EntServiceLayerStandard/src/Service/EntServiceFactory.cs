@@ -5,7 +5,7 @@ using EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandService;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service
 {

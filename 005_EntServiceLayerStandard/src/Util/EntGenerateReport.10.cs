@@ -2,25 +2,14 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Data;
-using Utility.Standard.Log;
 using System.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
 using System.Data.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using GenDataLayer.Standard.Interface.Enterprise;
-using GenDataLayer.Standard.Vo.Enterprise;
-using EntDataLayer.Standard.Dao.Enterprise;
-using Utility.Standard.Util.Constants;
-using EntDataLayer.Standard.Dao.Enterprise.Interface;
-using EntUICOutbound.Standard.Vo.Enterprise;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
-using GenOutbound.Standard.Vo.Enterprise;
-using EntServiceLayer.Standard.Interface.Enterprise;
 using EntServiceLayer.Standard.Util;
-using GenDataLayer.Standard.Util.Constants;
-using EntUICOutbound.Standard.Vo;
 
 namespace EntServiceLayer.Standard.Util
 {

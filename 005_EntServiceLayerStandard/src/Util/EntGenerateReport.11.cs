@@ -1,14 +1,12 @@
 using System;
 using System.Data;
 using Newtonsoft.Json;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using NPOI.SS.Util;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using System.Linq;
-using Utility.Standard.Exception;
-using EntDataLayer.Standard.Models;
 
 namespace EntServiceLayer.Standard.Util
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using NPOI.SS.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 namespace EntServiceLayer.Standard.Util
 {

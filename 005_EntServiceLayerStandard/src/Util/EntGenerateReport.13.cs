@@ -1,18 +1,13 @@
-using GenDataLayer.Standard.PagedData;
-using GenServiceLayer.Standard.Service.IPaged;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Data;
 using System.IO;
 using static Utility.Standard.Util.Constants.Urls;
-using static Utility.Standard.Util.Constants.Database.DbColumns;
 
-using EntUICOutbound.Standard.ReportMgr;
-using GenOutbound.Standard.ExcelMgr;
-using Utility.Standard.Util.Constants.Database;
+using static Utility.Standard.Util.Constants.Database;
 using System.Linq;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Interface;
 using Utility.Standard.Vo;

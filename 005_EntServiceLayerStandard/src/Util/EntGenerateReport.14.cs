@@ -3,12 +3,8 @@ using System.Data;
 using System.Linq;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.BaseExcelFileUtility;
-using static Utility.Standard.Util.BasePDFUtil;
-using static EntServiceLayer.Standard.Util.Constants.Constants.EnterpriseReportConstants;
-using static Utility.Standard.Resources.ApplicationConstants;
-using EntServiceLayer.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 namespace EntServiceLayer.Standard.Util
 {

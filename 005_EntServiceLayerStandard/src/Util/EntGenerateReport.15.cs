@@ -9,14 +9,13 @@ using Utility.Standard.Vo;
 using Utility.Standard.Resources;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.IO;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard.Util;
 using Unity;
 using Utility.Standard.Dto.OO;
-using EntUICOutbound.Standard.Services;
 using Utility.Standard.Interface;
 
 namespace EntServiceLayer.Standard.Util

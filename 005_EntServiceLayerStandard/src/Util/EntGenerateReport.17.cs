@@ -13,7 +13,6 @@ using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo;
 using EntDataLayer.Standard.dao;

@@ -5,7 +5,6 @@ using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using System.Linq;
-using EntServiceLayer.Standard.ServiceFactory;
 using Utility.Standard.Resources;
 using System.Collections.Generic;
 using System.Data;

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 
-using Utility.Standard.CrystalUtil;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 
@@ -21,14 +20,8 @@ using EntServiceLayer.Standard.Service;
 using EntServiceLayer.Standard.Service.IQuery;
 using static Utility.Standard.Resources.AppResources;
 
-using Utility.Standard.Dao;
-using Utility.Standard.Vo.Enterprise.GenUser;
-using Utility.Standard.Dto.General;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Singleton;
-using Utility.Standard.Service;
 using Utility.Standard.Interface;
-using Utility.Standard.Converter;
 
 namespace EntServiceLayer.Standard.Util
 {

@@ -6,18 +6,16 @@ using System.Data;
 using System.Linq;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static Utility.Standard.Util.Constants;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using NPOI.SS.Util;
 
 #endregion
 
 namespace EntServiceLayer.Standard.Util
 {
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
-        private static AppLogger logger;
-        public String Message { get; set; }        
 
         private String generatePrepaidAccountsAvailableInExcel(DataSet ds, SessionContext context)
         {

@@ -4,16 +4,14 @@ using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Resources.AppResources;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Util
 {
-	public class EntGenerateReport
+	public partial class EntGenerateReport
 	{
-		private static AppLogger logger;
-		public string Message { get; set; }
 
 		private string generatePrepaidAccountsSummaryInExcel(DataSet ds, SessionContext context)
 		{

@@ -9,9 +9,7 @@ namespace EntServiceLayer.Standard.Util {
     using Utility.Standard.Util;
     using Resources = Utility.Standard.Resources;
 	
-	public class EntGenerateReport {
-		private static AppLogger logger = null;
-		public string Message { get; set; }
+	public partial class EntGenerateReport {
 
 		private String generatePrepaidAccountsDetailInExcel(DataSet ds, SessionContext context) {
 			logger.debug("Entering EntGenerateReport.generatePrepaidAccountsDetailInExcel()");

@@ -5,24 +5,17 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.DataMapper;
 using GenServiceLayer.Standard.Interface;
-using GenServiceLayer.Standard.OnlineReports;
-using GenServiceLayer.Standard.OnlineReports.PrintCredentails.EntCrystalPrintReports.Reports;
 using NPOI.SS.Formula.Functions;
 using Unity;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using EntCrystalReport = GenServiceLayer.Standard.OnlineReports.PrintCredentails.EntCrystalPrintReports.OracleDatabase.ViewFormatReportsDS;
 using GenServiceLayer.Standard.Service.IQuery;
-using EntDataLayer.Standard.DtoMapper;
 using static Utility.Standard.Util.Constants.ReportFolderPath;
 using Utility.Standard.Vo;
 using Newtonsoft.Json;
-using GenOutbound.Standard.Interface;
 
 
 namespace EntServiceLayer.Standard.Util

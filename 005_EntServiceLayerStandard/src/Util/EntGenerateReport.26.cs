@@ -2,7 +2,7 @@ using System;
 using Unity;
 using System.Data;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 
 namespace EntServiceLayer.Standard.Util

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo;
 using System.IO;

@@ -7,14 +7,12 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Util
 {
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService _CodeTableQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService _CdLocationQueryService;
 
         private void CreateDynamicTable(List<TransactionInquiryDetailVO> transactionInquiryDetailVOs, DataSet ds, SessionContext context)
         {

@@ -1,4 +1,3 @@
-using GenDataLayer.Standard.Repository.IRP;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Collections.Generic;
@@ -7,12 +6,11 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using Utility.Standard;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using EntUICOutbound.Standard.Service.IQuery;

@@ -3,13 +3,12 @@ using EntUICOutbound.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
-using Utility.Standard.Dto.CommonDto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using EntServiceLayer.Standard.Service.IQuery;
 using System.Data;
@@ -21,20 +20,10 @@ using System.Linq;
 
 namespace EntServiceLayer.Standard.Util
 {
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
-        private readonly IEntClientQueryService _entClientQueryService;
-        private readonly MvFinPayDao _mvFinPayDao;
-        private readonly MvCustCrEscrowDao _MvCustCrEscrowDao;
-        private readonly ICdLocationQueryService _CdLocationQueryService;
-        private readonly IIRPQueryService _irpQueryService;
-        private readonly IUtilSettings utilSettings;
-        private string message;
 
-        private static AppLogger logger;
 
-        public string ElectronicDeliveryDetails { get; set; }
-        public string Message { get; set; }
 
         #region Report
         public string generateApprovedRefundLetter(McsRefundTransDto mcsRefundDto, string eleDelType)

@@ -1,12 +1,11 @@
 using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntServiceLayer.Standard.Service.Query;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using GenDataLayer.Standard.Dao;

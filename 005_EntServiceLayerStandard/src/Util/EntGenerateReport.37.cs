@@ -10,9 +10,9 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 namespace EntServiceLayer.Standard.Util
 {
@@ -20,16 +20,9 @@ namespace EntServiceLayer.Standard.Util
     /// Builds the two audit-selection reports: a stratification spreadsheet of sampled fleet
     /// accounts, and a detail PDF that is either written to disk or sent to a printer.
     /// </summary>
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
-        private readonly AuditSelectionCalcDtlsDao _auditSelectionCalcDtlsDao;
-        public string ElectronicDeliveryType { get; set; }
-        private readonly IUtilSettings utilSettings;
-        private string elecDelDetails, message;
-        private bool IsPrintRequired;
-        public string Message { get; set; }
 
-        private static AppLogger logger = new AppLogger(MethodBase.GetCurrentMethod().DeclaringType.FullName);
         /// <summary>
         /// Writes the stratification sheet and returns the path of the saved file. The lists are
         /// written in the order large, medium, small, one row per item, with no subtotal or

@@ -4,7 +4,7 @@ using Utility.Standard.Dto.IRP;
 using System.Data;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;

@@ -1,4 +1,3 @@
-using EntDataLayer.Standard.Repository.IQuery;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,7 +10,6 @@ using static Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard;
-using GenServiceLayer.Standard.Service.IMaintain;
 
 namespace EntServiceLayer.Standard.Util;
 

@@ -1,28 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TRAction = Utility.Standard.Util.Constants.TmpReportFolderAction;
 using RPTCFlrPath = Utility.Standard.Util.Constants.ReportFolderPath.Enterprise;
-using Utility.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
 using NPOI;
 using System.Collections.Generic;
 using NPOI.SS.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using StringUtil = Utility.Standard.Util.StringUtil;
-using Utility.Standard.Dto.Setup;
-using Utility.Standard.Models.Enterprise.CVISN;
-using Utility.Standard.Dto.Enterprise.Permit;
-using Utility.Crystal;
-using Utility.Standard.Dto.Enterprise.Json;
 using System.Data;
-using Ent.DataLayer.DataAccess;
-using Grid;
 using Utility.Standard.Dto.Enterprise;
-using EntOutbound.Standard.JsonComponents.Output;
-using EntOutbound.Standard.JsonComponents.Output.Common;
-using AppUtil = Utility.Standard.Util.Constants.AppUtil;
 
 namespace EntServiceLayer.Standard.Util
 {

@@ -9,7 +9,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.Errorcorrection;

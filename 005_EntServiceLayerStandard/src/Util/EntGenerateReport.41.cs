@@ -1,6 +1,3 @@
-using EntDataLayer.Standard.Repositories;
-using GenDataLayer.Standard.Repositories;
-using GenOutbound.Standard.Stub.Generic;
 using GenServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Collections.Generic;
@@ -11,7 +8,7 @@ using System.IO;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 

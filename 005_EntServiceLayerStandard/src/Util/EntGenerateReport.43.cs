@@ -8,10 +8,8 @@ using Utility.Standard.Resources;
 
 namespace EntServiceLayer.Standard.Util
 {
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
-        private static AppLogger logger;
-        public String Message { get; set; }
 
         /// <summary>
         /// Writes the roles and functions workbook to the enterprise report folder and returns the

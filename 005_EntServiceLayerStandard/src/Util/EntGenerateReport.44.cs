@@ -3,24 +3,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Factory;
-using EntDataLayer.Standard.Manager.Impl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using EntServiceLayer.Standard.Util.ReportUtils;
 using GenDataLayer.Standard.Dao;
 using ExcelUtility;
 using Utility.Standard.Interface;
-using Utility.Standard.Dto.General;
-using Unity.Attributes;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using System.IO;
-using GenOutbound.Standard.Outbound.Impl;
 using Utility.Standard.Dto;
 using Utility.Standard.Resources;
-using Utility.Standard.Manager;
 using System.Transactions;
 
 namespace EntServiceLayer.Standard.Util
@@ -29,28 +22,16 @@ namespace EntServiceLayer.Standard.Util
     /// Builds ledger report data from fee lines and payment methods, exports it through the report
     /// engine, and can merge the detail and summary PDFs.
     /// </summary>
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
-        private readonly MvUserActivityLogDao _mvUserActivityLogDao;
-        private readonly MvFinPayMethodDao _mvFinPayMethodDao;
-        private readonly CdLocationDao _CdLocationDao;
         /// <summary>
         /// Source of the refund transactions. These are read only when a transaction has no escrow
         /// credit record.
         /// </summary>
-        private readonly McsRefundTransDao _McsRefundTransDao;
 
-        private readonly IUtilSettings utilSettings;
-        public string ElectronicDeliveryType { get; set; }
-        string elecDelDetails;
-        public string Message { get; set; }
-        string message;
-        bool IsPrintRequired;
         /// <summary>
         /// Source of the escrow credit records used to compute refunds per financial transaction.
         /// </summary>
-        private readonly MvCustCrEscrowDao _MvCustCrEscrowDao;
-        private static AppLogger logger;
 
         /// <summary>
         /// generate Ledger Report

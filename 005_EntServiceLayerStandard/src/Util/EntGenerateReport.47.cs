@@ -9,7 +9,6 @@ using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Vo;
 using Utility.Standard.Resources;
 using Unity;
-using Unity.Attributes;
 using Utility.Standard.Interface;
 namespace EntServiceLayer.Standard.Util
 {

@@ -7,16 +7,12 @@ using GenServiceLayer.Standard.Service.IQuery;
 using System.IO;
 using System.Linq;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo;
-using Utility.Standard.Enums;
 using Utility.Standard.Dto;
-using EntUICOutbound.Standard.IService;
 using Utility.Standard.Dto.UIC;
-using static Utility.Standard.Util.Constants.UtilSettings;
-using static Utility.Standard.Util.Constants.TagPrefix;
-using static Utility.Standard.Util.Constants.ExcelFilePath;
+using static Utility.Standard.Util.Constants;
 using NPOI.XSSF.Util;
 using System.Net.Http;
 using Newtonsoft.Json;
@@ -24,14 +20,10 @@ using System.Net.Http.Headers;
 using Utility.Standard.Interface;
 using Unity;
 using NPOI.Util.ArrayExtensions;
-using Utility.Standard.Resources.Languages.Util;
 using Utility.Standard.Resources;
 using Unity.Policy;
 using System.Transactions;
-using GenOutbound.Standard.IService;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Dto.Goods;
-using EntServiceLayer.Standard.Service.Query;
 
 namespace EntServiceLayer.Standard.Util
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Collections.Generic;
 
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto.Enterprise;
@@ -14,7 +14,7 @@ using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using NPOI.SS.Util;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 namespace EntServiceLayer.Standard.Util{
    public partial class EntGenerateReport{

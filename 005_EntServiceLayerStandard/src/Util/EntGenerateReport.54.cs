@@ -11,17 +11,12 @@ using System.Xml.Serialization;
 using Utility.Standard.Vo;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Mcs.Common.Service.Query;
-using Utility.Standard.Dto.Common;
-using EntDataLayer.Standard.Entity;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.OO;
-using Utility.Standard.Mcs.OO.Service.Query;
 using GenDataLayer.Standard.Dao;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using Utility.Standard.Interface;
-using Utility.Standard.Accessor;
 using EntUICOutbound.Standard.Service.IQuery;
 using Resources = Utility.Standard.Resources;
 

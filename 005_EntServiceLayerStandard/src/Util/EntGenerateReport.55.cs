@@ -8,31 +8,21 @@ using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.AuditTracking;
 using Utility.Standard.Vo.Enterprise;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
-using Utility.Standard.Base;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 
 namespace EntServiceLayer.Standard.Util
 {
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
         public static int OUTPUT_PRINT = 1;
-        private readonly IEntClientQueryService _entClientQueryService;
-        private readonly McsRefundTransDao _McsRefundTransDao;
-        private readonly MvCustCrEscrowDao _MvCustCrEscrowDao;
-        private readonly ICodeTableQueryService _CodeTableQueryService;
-        private readonly IEntInvoiceQueryService _EntInvoiceQueryService;
-        private readonly IIRPQueryService _irpQueryService;
-        private static AppLogger logger = new AppLogger(typeof(EntGenerateReport));
-        private readonly IAppUtil appUtil;
 
-        public string Message { get; set; }
 
         /// <summary>
         /// This returns true on success and rethrows on failure, so false is never actually

@@ -3,14 +3,11 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Gen;
-using Utility.Standard.Outbound.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Gen;
 
 namespace EntServiceLayer.Standard.Util
 {

@@ -5,19 +5,12 @@ using Newtonsoft.Json.Linq;
 using System.Web;
 using NPOI.SS.Util;
 using NPOI.SS.UserModel;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 using Utility.Standard.Util;
-using EntDataLayer.Standard.EntDL;
-using GenOutbound.Standard.FileData;
 using Utility.Standard.Resources;
 using EntUICOutbound.Standard;
-using EntUICOutbound.Standard.Models;
-using GenDataLayer.Standard.DL;
 using System.Resources;
-using EntUICOutbound.Standard.Util;
-using GenOutbound.Standard.GenUtil;
-using Utility.Standard.Security;
 
 namespace EntServiceLayer.Standard.Util
 {

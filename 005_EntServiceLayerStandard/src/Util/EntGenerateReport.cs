@@ -10,11 +10,8 @@ using GenServiceLayer.Standard.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
-using Utility.Standard.Util.Session;
-using static Utility.Standard.Util.Constants.BusDateUtil;
-using Utility.Standard.Decorator;
 using System.Net.Mail;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
@@ -28,14 +25,14 @@ namespace EntServiceLayer.Standard.Util
     /// Builds printable deposit reports from cashier data. It fills the schema-backed DataSet and
     /// exports it to a PDF in the report folder.
     /// </summary>
-    public class EntGenerateReport
+    public partial class EntGenerateReport
     {
         private SessionContext EntSessionContext = null;
         private string elecDelDetails = null;
         private int outPutMode = 0;
         private string elecDelType = null;
         private string message = null;
-        private static AppLogger logger;
+        private static AppLogger logger = new AppLogger(typeof(EntGenerateReport));
         private readonly GenDataLayer.Standard.Dao.McsPmtVehSupDao _McsPmtVehSupDao;
         private readonly EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService _entClientQueryService;
         private readonly EntServiceLayer.Standard.Service.IQuery.IWebPaymentQueryService _webPaymentQueryService;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Utility.Standard.Resources;
 using Utility.Standard.Util.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
 

@@ -1,3 +1,4 @@
+using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.ICommand

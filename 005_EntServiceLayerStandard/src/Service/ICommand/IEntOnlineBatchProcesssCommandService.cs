@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Utility.Standard.Exception;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
-using EntServiceLayer.Standard.Service.UICCommand;
 
 namespace EntServiceLayer.Standard.Service.ICommand
 {

@@ -1,5 +1,4 @@
 using System;
-using Utility.Standard.Exception;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
 

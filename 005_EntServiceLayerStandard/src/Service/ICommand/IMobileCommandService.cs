@@ -1,11 +1,9 @@
-using EntServiceLayer.Standard.Service.UICCommand;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Dto.User;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.User;
 
 namespace EntServiceLayer.Standard.Service.ICommand
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Data.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Mobile;
-using EntServiceLayer.Standard.Service.UICCommand;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Strings;
 namespace EntServiceLayer.Standard.Service.ICommand
 {
     public interface IPaymentCommandService

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Strings;
 using Utility.Standard.Util;
 
 

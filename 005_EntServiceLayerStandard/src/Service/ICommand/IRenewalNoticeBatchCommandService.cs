@@ -1,7 +1,6 @@
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using FO = Utility.Standard.Dto.Enterprise.FilterObject;
 
 
 namespace EntServiceLayer.Standard.Service.ICommand

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Utility.Standard.Dto.Enterprise;
-using FO = Utility.Standard.Dto.Enterprise.FilterObject;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.IQuery

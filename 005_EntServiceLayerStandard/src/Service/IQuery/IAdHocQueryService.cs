@@ -1,3 +1,4 @@
+using Utility.Standard.Dto.OO;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -62,7 +62,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <returns>it returns the Dataset set with AuditSchedulingfinalVO Object.</returns>
         DataSet getAuditSelectionFinalVO(System.String SortExpression,
                                                         SortDirection SortDirection, int sampleId,
-                                                        int pageNbr, int pageSize, out int totalpage);
+                                                        int pageNbr, int pageSize, ref int totalpage);
         
         /// <summary>
         /// sets the auditSelectionIrpDtlsVO vlaues based on the sample Id and detailid  by calling the AuditReportVO

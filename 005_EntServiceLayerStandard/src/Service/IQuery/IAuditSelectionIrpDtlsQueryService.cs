@@ -5,7 +5,6 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dto.Enterprise.ViewObject;
 using Unity;
 namespace EntServiceLayer.Standard.Service.IQuery
 {
@@ -58,6 +57,6 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <returns> If matching records are found then it returns sets the values to PageDataSet         
         ///  else it returns null </returns>
         DataSet getMcsAuditSelectionIrpDtlsDtos(System.String SortExpression,
-                                                        SortDirection SortDirection, int sampleId, int pageNbr, int pageSize, out int totalpage);
+                                                        SortDirection SortDirection, int sampleId, int pageNbr, int pageSize, ref int totalpage);
     }
 }

@@ -43,7 +43,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="count">count.</param>
         /// <param name="totalCount">total count</param>        
         DataSet searchByUserIdDrDtLocId(String userId, DateTime drDt, DateTime toDt, String locId, String cashDrStatus,
-            int currentindex, string sortExpression, SortDirection SortDirection, int count, out int totalCount);
+            int currentindex, string sortExpression, SortDirection SortDirection, int count, ref int totalCount);
 
         /// <summary>
         /// This method validates the inquiry search criteria for the given date range.
@@ -80,7 +80,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="count">The count.</param>
         /// <param name="totalCount">The totalCount.</param>
         DataSet searchByCashDrIdUserId(int cashDrId, String userId, DateTime busDateFrom, DateTime busDateTo,
-                                          String officeId, int currentindex, string sortExpression, SortDirection SortDirection, int count, out int totalCount);
+                                          String officeId, int currentindex, string sortExpression, SortDirection SortDirection, int count, ref int totalCount);
 
         /// <summary>
         /// get the details of the denominations from the data base.
@@ -326,7 +326,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// </summary>
         /// <param name="cashDrId">The cashDrId.</param>
         /// <returns>DataSet</returns>
-        DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentindex, string sortExpression, SortDirection SortDirection, int count, out int totalCount);
+        DataSet getAllsupplementforTransactionInquiry(int cashDrId, int currentindex, string sortExpression, SortDirection SortDirection, int count, ref int totalCount);
 
         /// <summary>
         /// Get vehicle supplemment GL code for given cashDrawer id.The searched results are displayed in dataset.
@@ -347,7 +347,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// number of matching rows so the grid can size its pager. This follows the same paging
         /// pattern as the other DataSet searches in this interface.
         /// </summary>
-        DataSet getDepositDetailsForReprint(System.DateTime businessDate, System.DateTime depositDate, string locId, int CurrentIndex, int BlockSize, string SortExpression, SortDirection SortDirection, out int totalCount);
+        DataSet getDepositDetailsForReprint(System.DateTime businessDate, System.DateTime depositDate, string locId, int CurrentIndex, int BlockSize, string SortExpression, SortDirection SortDirection, ref int totalCount);
 
         /// <summary>
         /// Return the Mvcd recond paytype dto by reconid and statusArr
@@ -373,7 +373,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="SortExpression"></param>
         /// <param name="direction"></param>
         /// <param name="totalCount"></param>
-        DataSet getMvDepositListByDepositDtForFeeCodeDistribution(DateTime DepositDate, int CurrentIndex, int BlockSize, string SortExpression, SortDirection direction, out int totalCount);
+        DataSet getMvDepositListByDepositDtForFeeCodeDistribution(DateTime DepositDate, int CurrentIndex, int BlockSize, string SortExpression, SortDirection direction, ref int totalCount);
 
         /// <summary>
         /// Single cash drawer lookup by id. It sits next to getCasgDrDtoByCashDrId, which takes the

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using EntDataLayer.Standard.ReportQuery;
 
 using Utility.Standard.Dto.Enterprise;
-using GenDataLayer.Standard.IDao;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dto.Enterprise.ViewObject;
 using System.Data;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.FTAX;
@@ -242,14 +239,14 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="usdot">usdot</param>
         /// <param name="resultCustomerNo">resultCustomerNo</param>
         /// <returns>AppErrors</returns>
-        AppErrors searchCustomerFromEnterPrise(int customerNo, int tin, int usdot, out int resultCustomerNo);
+        AppErrors searchCustomerFromEnterPrise(int customerNo, int tin, int usdot, ref int resultCustomerNo);
 
         /// <summary>
         /// Used to get Customer,if not exists the re-search CUstomer from enterprise. and returns MVCustomer Detail
         /// and CustOrgDetail
         /// </summary>
-        AppErrors searchCustomerFromEnterPrise(int customerNo, int tin, int usdot,out MvCustomerDto resultCustomerDto,
-                                               out MvCustOrgDto resultCustOrgDto);
+        AppErrors searchCustomerFromEnterPrise(int customerNo, int tin, int usdot,ref MvCustomerDto resultCustomerDto,
+                                               ref MvCustOrgDto resultCustOrgDto);
         /// <summary>
         /// For converting CommentDTO type to CommentHistDTO CommentHist
         /// </summary>
@@ -347,7 +344,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="count"> This is the block size</param>
         /// <param name="totalCount"> This returns the total number of records </param>
         DataSet getDsClientDtoFor(Int32 can, Int32 tin, Int32 usdot, Int32 parentRin, Int32 ownerRin, String legalnm, String nscNo, String nscExcmp
-            , int currentindex, String sortExpression, SortDirection sortDirection, int count, out int totalCount);
+            , int currentindex, String sortExpression, SortDirection sortDirection, int count, ref int totalCount);
 
         /// <summary>
         /// Overload of the paged client search that adds client type, first and last name, a
@@ -357,7 +354,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// </summary>
         DataSet getDsClientDtoFor(Int32 can, Int32 tin, Int32 usdot, Int32 parentRin, string nscNo, String legalnm
            , String clientType, int currentindex, String sortExpression, SortDirection sortDirection
-           , int count, out int totalCount,string firstName,string lastName,bool isHistChk, Int32 serviceProviderID, bool isServiceProviderID,bool getDsClientDtoFor = false);
+           , int count, ref int totalCount,string firstName,string lastName,bool isHistChk, Int32 serviceProviderID, bool isServiceProviderID,bool getDsClientDtoFor = false);
 
         /// <summary>
         ///  generic method to get all those entclients' information available in
@@ -376,7 +373,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="totalCount"> This returns the total number of records </param>
         DataSet getDsClientDtoFor(Int32 can, Int32 tin, Int32 usdotNo, long gratisCustId, String busName, String DBAName,
             String firstName, String lastName, int currentindex, String sortExpression, SortDirection sortDirection
-           , int count, out int totalCount);
+           , int count, ref int totalCount);
 
 
         /// <summary>
@@ -460,7 +457,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="totalCount">The ref param to update total count value</param>
         /// <returns>List of customers</returns>
         DataSet getCustomerDSByAccountNoOrTinOrUsdotOrCustName(Int32 accountNo, Int32 tin, Int32 usdotNo, String legalnm, 
-            int currentindex, String sortExpression, SortDirection sortDirection, int count, out int totalCount);
+            int currentindex, String sortExpression, SortDirection sortDirection, int count, ref int totalCount);
         
         /// <summary>
         /// Searches the account History Information based on can for the treeView functionality in the screen.
@@ -471,7 +468,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="CurrentIndex"></param>
         /// <param name="Count"></param>
         /// <param name="TotalCount"></param>
-        DataSet searchEntHistoryForTree(int can, String SortText, SortDirection SortDirection, int CurrentIndex, int Count, out int TotalCount);
+        DataSet searchEntHistoryForTree(int can, String SortText, SortDirection SortDirection, int CurrentIndex, int Count, ref int TotalCount);
         
         /// <summary>
         /// This method is used to FleetExpMMYY property to the List
@@ -505,7 +502,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="totalCount">The ref param to update total count value</param>
         /// <returns>List of customers</returns>
         DataSet getDsClientDtoForEscrowInq(Int32 can, Int32 tin, Int32 usdot, Int32 parentRin, Int32 ownerRin, String legalnm, String nscNo, String nscExcmp
-            , int currentindex, String sortExpression, SortDirection sortDirection, int count, out int totalCount);
+            , int currentindex, String sortExpression, SortDirection sortDirection, int count, ref int totalCount);
 
         /// <summary>
         /// Method to get data required for minimum escrow balance notification mail batch

@@ -33,7 +33,7 @@ namespace EntServiceLayer.Standard.Service.IQuery
         /// <param name="totalcount">The totalCount.</param>
         /// <returns>The DataSet.</returns>
         DataSet getBatchProcessDtosForInquiry(OnlineBatchProcessDto batchProcessDto, String appType, int currentIndex,
-            string SortExpression, SortDirection SortDirection, int count, out int totalcount);
+            string SortExpression, SortDirection SortDirection, int count, ref int totalcount);
 
         /// <summary>
         /// This method is used for fetching the Online Batch Process DTO records from the database.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EntDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 namespace EntServiceLayer.Standard.Service.IQuery
 {
     public class McsSelfRegSrvcProviderQueryService : IMcsSelfRegSrvcProvideQueryService

@@ -1,3 +1,4 @@
+using Utility.Standard.Dto.OO;
 using System;
 using EntDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;

@@ -9,7 +9,6 @@ using Utility.Standard.Vo.Enterprise;
 using System.Transactions;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Constants;
 using Utility.Standard.Resources;
 using GenDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Util;
@@ -17,16 +16,12 @@ using GenServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using EntUICOutbound.Standard.Service.IQuery;
-using Utility.Standard.UICService;
 using GenOutbound.Standard.Service.IQuery;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using EntUICOutbound.Standard.Service.Command;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Vo.IFTA;
-using GenOutbound.Standard.Service.Impl.OutboundService;
-using Utility.Standard.Vo.UIOutbound;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -1,9 +1,6 @@
-using EntDataLayer.Standard.Mappers.Quaterly;
 using EntServiceLayer.Standard.Service.ICommand;
-using GenOutbound.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using MsgBox;
 using NPOI.SS.Formula.Functions;
 using System;
 using System.Collections.Generic;
@@ -12,12 +9,10 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Utility.Standard.Comparator;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

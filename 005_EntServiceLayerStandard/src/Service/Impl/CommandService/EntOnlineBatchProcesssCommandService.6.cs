@@ -7,9 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Dao.Ids;
 using EntServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.Dao.Ids;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Unity;
@@ -19,7 +17,6 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Generic;
 using Unity.Resolution;
 using GenDataLayer.Standard.Dao;
 

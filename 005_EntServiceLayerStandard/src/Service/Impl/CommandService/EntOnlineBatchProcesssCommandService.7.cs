@@ -10,32 +10,18 @@ using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Comparators;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dao;
-using Utility.Standard.Dto.Common.ED;
-using Utility.Standard.Dto.Common.dto;
 using EntDataLayer.Standard;
-using EntDataLayer.Standard.Vo.Enterprise;
 using System.IO;
 using System.Data;
-using ExcelUtility.Standard;
 using Utility.Standard.Vo.IRP;
 using NPOI.HSSF.Util;
-using Utility.Standard.Vo.IRP.V2;
 using System.Threading;
 using NPOI.Util;
-using Utility.Standard.DtoV2.IRP;
-using Utility.Standard.Resources.V2;
-using EntServiceLayer.Standard.Vo;
 using System.Net.Mail;
-using Utility.Standard.Vo.IRP.BusinessRule;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Vo.Enterprise.V2;
-using EntDataLayer.Standard.Vo.IRP;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -6,7 +6,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Mobile;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;

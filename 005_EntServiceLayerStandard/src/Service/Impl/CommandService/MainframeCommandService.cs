@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using EntServiceLayer.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

@@ -1,4 +1,3 @@
-using EntDataLayer.Standard.QueryObject.Impl.Query;
 using EntServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Util;
 

@@ -1,11 +1,10 @@
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.QueryObject.Impl.Query;
 using EntServiceLayer.Standard.Service.ICommand;
 using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

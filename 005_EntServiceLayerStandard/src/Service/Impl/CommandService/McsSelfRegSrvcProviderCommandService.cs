@@ -6,7 +6,7 @@ using EntServiceLayer.Standard.Service.ICommand;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Mobile;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

@@ -17,7 +17,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

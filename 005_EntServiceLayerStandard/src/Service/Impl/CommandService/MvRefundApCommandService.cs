@@ -12,7 +12,7 @@ using Utility.Standard.Dto.APPayment;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.APSabhrAccounts;
+using static Utility.Standard.Util.APSabhrAccounts;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EntDataLayer.Standard.Dao.DaoIMPL;
-using EntServiceLayer.Standard.Service.BaseCommand;
-using EntServiceLayer.Standard.Service.BaseQuery;
 using EntServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.Dao.DaoIMPL;
-using GenOutbound.Standard.ExternalAppInterfaceFile;
-using Utility.Standard.Dto.DataLayer;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;

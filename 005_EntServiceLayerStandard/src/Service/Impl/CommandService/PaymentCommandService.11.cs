@@ -5,7 +5,7 @@ using System.Transactions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using EntServiceLayer.Standard.Service.ICommand;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

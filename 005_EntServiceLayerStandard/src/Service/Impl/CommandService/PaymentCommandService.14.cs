@@ -6,20 +6,15 @@ using EntServiceLayer.Standard.Service.IQuery;
 using EntDataLayer.Standard.dao;
 using Newtonsoft.Json;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Unity.Injection;
-using static Utility.Standard.Util.Constants.AppUtil;
-using Utility.Standard.Util.Comparer;
+using static Utility.Standard.Util.Constants;
 using System.Net.Mail;
-using Utility.ExcelUtility;
-using Unity.Attributes;
 using GenDataLayer.Standard.Dao;
 using EntUICOutbound.Standard.Service.ICommand;
 using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
-using GenOutbound.Standard.Soap.GlaccountingSoapService.GenOutbound.Standard.Soap.GlaccountingSoapService;
 using Utility.Standard.Dto.UIC.LCS;
-using EntServiceLayer.Standard.Service.Framework;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

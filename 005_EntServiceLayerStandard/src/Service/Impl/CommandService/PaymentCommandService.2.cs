@@ -7,7 +7,6 @@ using Utility.Standard.Vo.Enterprise;
 using GenDataLayer.Standard;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.PagingSetup;
 using EntDataLayer.Standard;
 using EntServiceLayer.Standard.Service.ICommand;
 using System.Transactions;

@@ -4,32 +4,16 @@ using System;
 using System.Collections.Generic;
 using System.Transactions;
 using Unity;
-using EntDataLayer.Standard.Dao.Impl.Oracle.UnitOfWork;
 using GenServiceLayer.Standard;
 using EntData = EntDataLayer.Standard;
-using EntDataLayer.Standard.Dao.Interface;
-using EntDataLayer.Standard.Dao.Interface.Oracle;
-using GenDataLayer.Standard.Dao.Impl.Oracle.UnitOfWork;
-using GenDataLayer.Standard.Dao.Interface.Oracle;
-using GenDataLayer.Standard.Dao.Interface.Sqlserver;
-using GenServiceLayer.Standard.Service.ICommand.Ifta;
-using GenServiceLayer.Standard.Service.ICommand.Irp;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IQuery.CreditCard;
-using GenServiceLayer.Standard.Service.IQuery.DebitCard;
-using GenServiceLayer.Standard.Service.IQuery.Ifta;
-using GenServiceLayer.Standard.Service.IQuery.Schedule;
 using GenServiceLayer.Standard.Util;
-using GenOutbound.Standard.Message.Outbound.Citation;
-using GenOutbound.Standard.Message.Outbound.Csi;
-using GenOutbound.Standard.Message.Outbound.Dit;
 using UI = Utility.Standard;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using GvrUserDto = GenDataLayer.Standard.Dto.Oracle.GvrUserDto;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -6,15 +6,13 @@ using System.Data;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
-using EntDataLayer.Standard.Dao.Impl;
+using static Utility.Standard.Util.Constants;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using GenOutbound.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using Utility.Standard.Dto.EntGeneric;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

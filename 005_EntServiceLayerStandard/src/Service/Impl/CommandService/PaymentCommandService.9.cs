@@ -1,11 +1,7 @@
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Entity;
-using EntDataLayer.Standard.IDao;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntServiceLayer.Standard.Service.Impl.CommonService;
 using EntServiceLayer.Standard.Util;
-using EntUICOutbound.Standard.DataPreProcess;
 using EntUICOutbound.Standard.Service.ICommand;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -24,10 +20,8 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Service;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.UIC;
 using GenOutbound.Standard.Service.ICommand;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
@@ -394,7 +388,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     appTypeList.Add(payTypeList[i].PayType);
                 }
 
-                WelvidexMap result = null;
+                CelticMap result = null;
                 if (context.CartId != 0)
                 {
                     payRefId = _paymentQueryService.getPayRefIdGivenCartId(context.CartId);

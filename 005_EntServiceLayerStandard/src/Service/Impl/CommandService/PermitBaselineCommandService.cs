@@ -4,7 +4,7 @@ using Utility.Standard.Util;
 using System;
 using System.Text;
 using System.Xml;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -3,7 +3,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using System;
 using System.Text;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

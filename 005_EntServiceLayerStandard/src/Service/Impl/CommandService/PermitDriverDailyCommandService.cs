@@ -9,7 +9,6 @@ using GenOutbound.Standard.UICService.Service.IQuery;
 
 using System;
 
-using Utility.Standard.Flow;
 using System.Collections.Generic;
 using System.Text;
 using Utility.Standard.Util;
@@ -17,9 +16,8 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.SendFile;
 
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.Xml;
-using Utility.Standard.Dto.UIC.RefundFileProcessAPI;
 
 using System.IO;
 using System.Linq;

@@ -1,5 +1,4 @@
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Services.Impl;
 using EntServiceLayer.Standard.Service.ICommand;
 using GenDataLayer.Standard.Dao;
 using Newtonsoft.Json;
@@ -7,7 +6,7 @@ using System;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

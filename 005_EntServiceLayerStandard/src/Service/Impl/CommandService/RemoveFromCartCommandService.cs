@@ -1,10 +1,9 @@
-using EntDataLayer.Standard.Services.ICommand;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

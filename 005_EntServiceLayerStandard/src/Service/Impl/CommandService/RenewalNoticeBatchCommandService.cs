@@ -1,5 +1,3 @@
-using EntDataLayer.Standard.Services.DaoManager.ICommand;
-using EntDataLayer.Standard.Services.Impl;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;
@@ -8,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

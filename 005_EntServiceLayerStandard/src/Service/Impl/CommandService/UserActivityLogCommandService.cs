@@ -1,12 +1,11 @@
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Services.Impl;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService

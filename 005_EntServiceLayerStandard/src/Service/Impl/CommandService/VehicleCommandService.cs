@@ -2,7 +2,7 @@ using EntDataLayer.Standard.Dao;
 using EntServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

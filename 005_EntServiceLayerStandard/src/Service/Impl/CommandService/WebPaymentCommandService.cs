@@ -1,5 +1,4 @@
 using EntDataLayer.Standard.Dao;
-using EntServiceLayer.Standard.Service.Common;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.ICommand;
@@ -24,8 +23,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Constants = Utility.Standard.Util.Constants.UtilSettings;
-using AppUtil = Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using ErrorMessages = Utility.Standard.Util.Constants.ErrorMessages;
 using CartStatus = Utility.Standard.Util.Constants.CartStatus;
 
@@ -147,13 +145,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     else
                     {
                         logger.info("WebPayDto regarding issue, " + (WebPayDto != null).ToString() + ", " + (WebPayDto != null ? WebPayDto.WebPayUid : 0).ToString() + ", " + (WebPayDto != null && StringUtil.isNotBlank(WebPayDto.Auth)).ToString());
-                        IRPinvfeeError.addAppError(Constants.ApplicationMessages(ErrorMessages.GENWEBP26));
+                        IRPinvfeeError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP26));
                     }
                 }
                 else
                 {
                     logger.info("token is blank");
-                    IRPinvfeeError.addAppError(Constants.ApplicationMessages("ENTPAY155"));
+                    IRPinvfeeError.addAppError(UtilSettings.ApplicationMessages("ENTPAY155"));
                 }
             }
             catch (Exception dataLayerException)
@@ -178,12 +176,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     WebPayDto.PayStatInd = webpayStatus;
                     WebPayDto.LastUpdTs = System.DateTime.Now;
-                    WebPayDto.LastUpdUserid = Constants.CCIPAYUserId;
+                    WebPayDto.LastUpdUserid = UtilSettings.CCIPAYUserId;
                     _paymentCommandService.updateMvWebPay(WebPayDto, sessionContext);
                     bool isSuccess = UpdateMvWebPayChild(WebPayDto, ref webPayChildDtos);
                     if (!isSuccess)
                     {
-                        errors.addAppError(Constants.ApplicationMessages(ErrorMessages.IRPWEBP40));
+                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP40));
                         if (StringUtil.equalsIgnoreCase(webpayStatus, "V") && StringUtil.isEmptyTrim(WebPayDto.Auth))
                         {
                             WebPayDto.PayStatInd = "D";
@@ -263,7 +261,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         logger.info("mvWebPayDto.WorkstationId 1" + webPayDto.WorkstationId);
                         IsCreditcardPaymentdone = true;
-                        errors.addAppError(Constants.ApplicationMessages("ENTPAY156"));
+                        errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY156"));
                     }
                     else if (StringUtil.equalsIgnoreCaseOr(webPayDto.PayStatInd, new string[1] { "E" }) && webPayDto.Token.Trim() != "")
                     {
@@ -280,13 +278,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             webPayDto.CardExpMmCcYy = GetPaymentInfoResponseDto.ExpMmCcYy;
                             logger.info("mvWebPayDto.WorkstationId 2" + webPayDto.WorkstationId);
                             UpdateWebPaymentDto(webPayDto, "V", context);
-                            errors.addAppError(Constants.ApplicationMessages("ENTPAY141", new string[2] { webPayDto.InterfaceType, webPayDto.Auth }));
+                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY141", new string[2] { webPayDto.InterfaceType, webPayDto.Auth }));
                             IsCreditcardPaymentdone = false;
                         }
                     }
                     else
                     {
-                        if (Constants.CpsPaymentEnabled)
+                        if (UtilSettings.CpsPaymentEnabled)
                         {
                             if (StringUtil.isNotBlank(webPayDto.TransactionId))
                             {
@@ -320,7 +318,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 webPayDto.CardExpMmCcYy = GetPaymentInfoResponseDto.ExpMmCcYy;
                                 logger.info("mvWebPayDto.WorkstationId 3" + webPayDto.WorkstationId);
                                 UpdateWebPaymentDto(webPayDto, "V", context);
-                                errors.addAppError(Constants.ApplicationMessages("ENTPAY141", new string[2] { webPayDto.InterfaceType, webPayDto.Auth}));
+                                errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY141", new string[2] { webPayDto.InterfaceType, webPayDto.Auth}));
                                 logger.info("mvWebPayDto.WorkstationId"+ webPayDto.WorkstationId);
                                 if (StringUtil.equalsIgnoreCase(webPayDto.WorkstationId, "MOBILE"))
                                 {
@@ -333,7 +331,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 else
                 {
-                    WebPayErrors.addAppError(Constants.ApplicationMessages("ENTPAY155"));
+                    WebPayErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY155"));
                 }
 
                 if(AppUtil.extractErrors(WebPayErrors) != null && !IsCreditcardPaymentdone)
@@ -371,7 +369,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     webPayDto = _paymentQueryService.getMvWebPayChildDtoUsingToken(token);
                     if (StringUtil.equalsIgnoreCaseOr(webPayDto.PayStatInd, new string[2] { "V", "P" }))
                     {
-                        errors.addAppError(Constants.ApplicationMessages("ENTPAY156"));
+                        errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY156"));
                     }
                     else
                     {
@@ -384,8 +382,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             webPayDto.CardType = remotePostRespDto.PaymentMethodCode;
                             webPayDto.CcMaskNbr = remotePostRespDto.MaskedPaymentAccountNumber;
                             UpdateWebPaymentDto(webPayDto, "V", context);
-                            errors.addAppError(Constants.ApplicationMessages("ENTPAY141", new string[2] { webPayDto.InterfaceType, webPayDto.Auth}));
-                            if (context.OfficeId == Constants.Mobile_Office_ID)
+                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY141", new string[2] { webPayDto.InterfaceType, webPayDto.Auth}));
+                            if (context.OfficeId == UtilSettings.Mobile_Office_ID)
                             {
                                 WebPayErrors.addAppErrors(ProcessIRPWebPaymentProcess(token, context));
                             }
@@ -394,7 +392,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 else
                 {
-                    WebPayErrors.addAppError(Constants.ApplicationMessages("ENTPAY155"));
+                    WebPayErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY155"));
                 }
 
                 if (AppUtil.extractErrors(WebPayErrors) != null)
@@ -481,8 +479,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             try
             {
                 context.setUserId(userId);
-                context.LocId = Constants.WebUserLocation;
-                context.OfficeId = Constants.WebUserLocation;
+                context.LocId = UtilSettings.WebUserLocation;
+                context.OfficeId = UtilSettings.WebUserLocation;
                 AppErrors IRPinvfeeError = new AppErrors();
                 for (int i = 0; i < invoiceNbrs.Count; i++)
                 {
@@ -502,7 +500,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             entInvoiceDtos.Add(entInvoiceDto);
                             _paymentCommandService.payInvoiceInCart(entInvoiceDtos, context, irp.AccountNbr);
                             int PayRefId = _paymentQueryService.getPayRefIdGivenCartId(context.CartId);
-                            string BusinessCode = Constants.LNPSBUCode;
+                            string BusinessCode = UtilSettings.LNPSBUCode;
                             string Carrier = string.Empty;
                             BusinessClientDto businessClientDto = _entClientQueryService.getBusinessClientDtoByCan(irp.AccountNbr);
                             if (businessClientDto != null)
@@ -516,7 +514,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 BusinessCode = locationDtos.Where(g => g.LocId.Trim() == context.OfficeId.Trim()).ToList().Count() > 0 ? locationDtos.Where(g => g.LocId.Trim() == context.OfficeId.Trim()).FirstOrDefault().BuNbr.ToString() : BusinessCode;
                                 if (BusinessCode == "0")
                                 {
-                                    BusinessCode = Constants.LNPSBUCode;
+                                    BusinessCode = UtilSettings.LNPSBUCode;
                                 }
                             }
                             MvWebPayDto mvWebPayDto = new MvWebPayDto
@@ -529,11 +527,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 CcMaskNbr = string.Empty,
                                 PayRefId = PayRefId,
                                 BusinessCode = BusinessCode,
-                                ProductName = Constants.LNPSProductName,
-                                PostBackCode = Constants.LNPSPostBack,
+                                ProductName = UtilSettings.LNPSProductName,
+                                PostBackCode = UtilSettings.LNPSPostBack,
                                 CarrierName = Carrier,
                                 MobilePay = "Y",
-                                InterfaceType = Constants.WebPayClientTypeForExternalUsers
+                                InterfaceType = UtilSettings.WebPayClientTypeForExternalUsers
                             };
                             int webPayUid = _paymentCommandService.insertMvWebPay(mvWebPayDto, context);
                             logger.info("Inserting into child table - Started");
@@ -558,11 +556,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             context.LNPSTotalAmount = mvWebPayDto.PayAmt.ToString();
                             context.LNPSPayRefId = mvWebPayDto.PayRefId.ToString();
                             context.WebPayIds = StringUtil.ConvertToInt(mvWebPayDto.WebPayUid);
-                            context.LNPSProductName = Constants.LNPSProductName;
+                            context.LNPSProductName = UtilSettings.LNPSProductName;
                             context.LNPSCarrierName = Carrier;
 
                             string token = string.Empty;
-                            if (StringUtil.equalsIgnoreCase(Constants.WebPayClientTypeForExternalUsers, "MI"))
+                            if (StringUtil.equalsIgnoreCase(UtilSettings.WebPayClientTypeForExternalUsers, "MI"))
                             {
                                 token = GetTokenForWebPay("", context, invoiceList, mvWebPayDto, IRPinvfeeError);
                             }
@@ -572,10 +570,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             respDto.CarrierName = Carrier;
                             respDto.PayRefID = PayRefId.ToString();
                             respDto.CartId = context.CartId.ToString();
-                            respDto.PostBack = Constants.LNPSPostBack;
-                            respDto.ProductName = Constants.LNPSProductName;
+                            respDto.PostBack = UtilSettings.LNPSPostBack;
+                            respDto.ProductName = UtilSettings.LNPSProductName;
                             respDto.TotalAmount = (entInvoiceDto.InvoiceAmtDueUsd > 0 ? entInvoiceDto.InvoiceAmtDueUsd : 0).ToString();
-                            respDto.LNPSTargetLink = Constants.LNPSTargetLink;
+                            respDto.LNPSTargetLink = UtilSettings.LNPSTargetLink;
                             respDto.TokenId = token;
                             if (AppUtil.extractErrors(IRPinvfeeError) != null)
                             {
@@ -771,7 +769,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                 EntInvoiceDto entInvoice = _EntInvoiceQueryService.fetchInvDtls(invoiceNo);
                                                 entInvoiceDtos.Add(entInvoice);
                                             }
-                                            WelvidexMap payMap = _paymentQueryService.getPaymentMapGivenCartId(context.CartId, payRefIdA, invoiceDetails, context.IrpFunction, context);
+                                            CelticMap payMap = _paymentQueryService.getPaymentMapGivenCartId(context.CartId, payRefIdA, invoiceDetails, context.IrpFunction, context);
                                             mvCustCrEscrowDtoList = (List<MvCustCrEscrowDto>)payMap.get("MV_CUST_PRE_PAID");
                                             for (int i = 0; i < mvFinPayMethodDtoListToSave.Count; i++)
                                             {
@@ -1025,7 +1023,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     string skippedfileNameWithPath = txtFilePath + skippedfileName;
                     streamWriteContentInFile(skippedInfos, runDate, skippedfileNameWithPath);
 
-                    string emailIdsForSkippedRecords = Constants.EmailIdsForSkippedRecords;
+                    string emailIdsForSkippedRecords = UtilSettings.EmailIdsForSkippedRecords;
                     if (!string.IsNullOrEmpty(emailIdsForSkippedRecords))
                     {
                         string[] emails = emailIdsForSkippedRecords.Split(',');
@@ -1090,11 +1088,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             {
                 if (context.UserId == null)
                 {
-                    context.UserId = Constants.BatchLastUpdUserId;
+                    context.UserId = UtilSettings.BatchLastUpdUserId;
                 }
                 EmailVo emailVoForEntApp = new EmailVo();
                 emailVoForEntApp.Subject = AppResources.lblcartCleanBatch;
-                emailVoForEntApp.MtUrl = Constants.AppUrlPathForEmailNotification;
+                emailVoForEntApp.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
                 emailVoForEntApp.AssignedUser = Utility.Standard.Util.Constants.EntBatchProcessCode.INTERNET_CARD_PAYMENT_COMPLETION;
                 emailVoForEntApp.AssignedWorkGroup = StringUtil.DateToString(DateTime.Now.Date);
                 string notificationType = Utility.Standard.Util.Constants.NotificationType.SKIPPEDRECORDSNOTIFICATION;
@@ -1137,7 +1135,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     invoiceDetails.Add(cdPayTypeDtos[i].PayType);
                 }
-                WelvidexMap payMap = _paymentQueryService.getPaymentMapGivenCartId(cartId, payRefId, invoiceDetails, context.IrpFunction, context);
+                CelticMap payMap = _paymentQueryService.getPaymentMapGivenCartId(cartId, payRefId, invoiceDetails, context.IrpFunction, context);
                 List<EntInvoiceDto> entInvoiceDtos = (List<EntInvoiceDto>)payMap.get("ENTINVOICEDTOS");
                 List<InvoiceReportVO> invoiceDtos = (List<InvoiceReportVO>)payMap.get("INVOICEVOS");
                 foreach (var x in invoiceDtos)
@@ -1169,7 +1167,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     totalAmountDue = totAmtDueUsd;
                     if (totalAmountDue <= 0)
                     {
-                        errors.addAppError(new AppError(Constants.ApplicationMessages("ENTPAY109").Message, false));
+                        errors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTPAY109").Message, false));
                     }
                     payCollModel.hftxtTotalAmountDueFooter = totalAmountDue.ToString();
                     payCollModel.hftxtTotalAmtDueUsFooter = totAmtDueUsd.ToString();
@@ -1316,8 +1314,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         if (StringUtil.equalsIgnoreCase(MvUserDto.UserType, "E") && StringUtil.equalsIgnoreCaseOr(mvRoleDto.RoleName, new string[2] { "EXTERNAL", Utility.Standard.Util.Constants.Rooll.SRVC_PRVDR }))
                         {
-                            userId = Constants.WebUserId;
-                            locId = Constants.WebUserLocation;
+                            userId = UtilSettings.WebUserId;
+                            locId = UtilSettings.WebUserLocation;
                         }
                         else
                         {
@@ -1327,10 +1325,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                 }
                 List<MvBusinessDayDto> mvBusinessDayDtos = null;
-                mvBusinessDayDtos = _mvBusinessDayDao.fetchBusinessDay(Constants.WebUserLocation, DateTime.MinValue, "O", "P");
+                mvBusinessDayDtos = _mvBusinessDayDao.fetchBusinessDay(UtilSettings.WebUserLocation, DateTime.MinValue, "O", "P");
                 if (mvBusinessDayDtos.Count == 0)
                 {
-                    List<MvBusinessDayDto> mvBusinessDayDtosFuture = _mvBusinessDayDao.getFutureBusinessDays(Constants.WebUserLocation, DateTime.Now);
+                    List<MvBusinessDayDto> mvBusinessDayDtosFuture = _mvBusinessDayDao.getFutureBusinessDays(UtilSettings.WebUserLocation, DateTime.Now);
                     string busDateStr = "";
                     if (mvBusinessDayDtosFuture != null && mvBusinessDayDtosFuture.Count > 0)
                     {
@@ -1340,25 +1338,25 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         busDateStr = StringUtil.DateToString(DateTime.Now);
                     }
-                    errors.addAppError(Constants.ApplicationMessages("ENTPAY169"));
+                    errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY169"));
                 }
 
                 if (mvBusinessDayDtos.Count > 0)
                 {
-                    List<MvCashDrDto> czMvCashDrDtos = _mvCashDrDao.searchByUserIdLocIdBusDtStatus(Constants.webUserIDIRP, DateTime.MinValue, Constants.WebUserLocation, "O");
-                    List<MvCashDrDto> ooMvCashDrDtos = _mvCashDrDao.searchByUserIdLocIdBusDtStatus(Constants.webUserIDOO, DateTime.MinValue, Constants.WebUserLocation, "O");
+                    List<MvCashDrDto> czMvCashDrDtos = _mvCashDrDao.searchByUserIdLocIdBusDtStatus(UtilSettings.webUserIDIRP, DateTime.MinValue, UtilSettings.WebUserLocation, "O");
+                    List<MvCashDrDto> ooMvCashDrDtos = _mvCashDrDao.searchByUserIdLocIdBusDtStatus(UtilSettings.webUserIDOO, DateTime.MinValue, UtilSettings.WebUserLocation, "O");
 
-                    CdLocationDto cdLocationDto = _CdLocationDao.getCdLocationDto(Constants.WebUserLocation);
+                    CdLocationDto cdLocationDto = _CdLocationDao.getCdLocationDto(UtilSettings.WebUserLocation);
                     if (!(czMvCashDrDtos != null && czMvCashDrDtos.Count > 0 && ooMvCashDrDtos != null && ooMvCashDrDtos.Count > 0))
                     {
-                        errors.addAppError(Constants.ApplicationMessages("ENTPAY169"));
+                        errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY169"));
                     }
 
                     if (mvBusinessDayDtos[0].EndTs != DateTime.MinValue)
                     {
                         if (mvBusinessDayDtos[0].EndTs < DateTime.Now)
                         {
-                            string EndTime_Payment_ErrorMesageType_Warrring = Constants.EndTime_Payment_ErrorMesageType_Warrring;
+                            string EndTime_Payment_ErrorMesageType_Warrring = UtilSettings.EndTime_Payment_ErrorMesageType_Warrring;
                             bool getErrorMesageType_Warrring = false;
                             if (EndTime_Payment_ErrorMesageType_Warrring == "Y")
                             {
@@ -1368,7 +1366,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             {
                                 getErrorMesageType_Warrring = true;
                             }
-                            errors.addAppError(new AppError(Constants.ApplicationMessages("ENTCASH05", new string[2] { StringUtil.DateToString(mvBusinessDayDtos[0].BusDt), cdLocationDto.LocName }).Message, getErrorMesageType_Warrring));
+                            errors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTCASH05", new string[2] { StringUtil.DateToString(mvBusinessDayDtos[0].BusDt), cdLocationDto.LocName }).Message, getErrorMesageType_Warrring));
                         }
                     }
                 }

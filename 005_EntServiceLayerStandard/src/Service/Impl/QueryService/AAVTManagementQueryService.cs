@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.IRP;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;

@@ -1,9 +1,10 @@
+using Utility.Standard.Dto.OO;
 using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using EntDataLayer.Standard.Dao;

@@ -12,7 +12,7 @@ using EntDataLayer.Standard.Dao;
 
 using Utility.Standard.Util;
 using SortDirection = Utility.Standard.Vo.Enterprise.SortDirection;
-using Constant = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 using System.Linq;
 
@@ -72,7 +72,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             DataSet voDataSet = null;
             try
             {
-                voDataSet = _auditSelectionCalcDtlsDao.getAuditSelectionFinalVO(SortExpression, SortDirection, sampleId, pageNbr, StringUtil.ConvertToInt(Constant.BLOCK_SIZE), ref totalpage);
+                voDataSet = _auditSelectionCalcDtlsDao.getAuditSelectionFinalVO(SortExpression, SortDirection, sampleId, pageNbr, StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE), ref totalpage);
             }
             catch (Exception ex)
             {

@@ -6,7 +6,7 @@ using Utility.Standard.Util;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using EntDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService

@@ -7,26 +7,16 @@ using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.UIC;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.UICTranslator.Helpers.Enterprise;
 using System.Data;
-using Utility.Standard.Dto.Secure;
-using EntServiceLayer.Standard.Service.Common;
 using EntServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Dto.Common;
-using GenDataLayer.Standard.DaoFactory;
-using EntDataLayer.Standard.DaoFactory;
 using GenServiceLayer.Standard.Service.ICommand;
 using System.Transactions;
-using Utility.Standard.Vo.Common;
-using Utility.Standard.Vo.Payment;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenOutbound.Standard.Service.ICommand;
 using GenOutbound.Standard.Service.IQuery;
 using Utility.Standard.Resources;
 
-using EntServiceLayer.Standard.Service.Common.Impl;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,5 +1,4 @@
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Entities;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;

@@ -1,26 +1,19 @@
 using System;
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
-	using EntDataLayer.Standard.Dao.IDao;
-	using EntDataLayer.Standard.Dao.IDaoImpl;
 	using EntServiceLayer.Standard.Service.IQuery;
 	using Unity;
 	using Utility.Standard.Dto.Audit;
 	using Utility.Standard.Dto.Enterprise;
-	using Utility.Standard.Exceptions;
 	using Utility.Standard.Util;
 	using Utility.Standard.Vo.Enterprise;
 	using System.Data;
 	using NPOI.SS.Formula;
 	using NPOI.SS.Formula.Functions;
-	using EntServiceLayer.Standard.Service.IOutbound;
 	using CommonConstants = Utility.Standard.Util.Constants;
 	using System.Collections;
 	using Utility.Standard.Dto.IRP;
 	using System.Collections.Generic;
-	using EntServiceLayer.Standard.Service.IManager;
-	using EntServiceLayer.Standard.Service.IImport;
-	using EntServiceLayer.Standard.Service.Impl.Outbound;
 	
 	using System.Linq;
 

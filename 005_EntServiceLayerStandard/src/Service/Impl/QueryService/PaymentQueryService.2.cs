@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntDataLayer.Standard.Dao;
-using EntServiceLayer.Standard.Service.Calculators;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using GenOutbound.Standard.Service;
-using GenServiceLayer.Standard.Service.Calculators;
-using GenServiceLayer.Standard.Service.Impl.UtilService;
-using GenServiceLayer.Standard.Service.IUtil;
-using Unity.Attributes;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using EntUICOutbound.Standard.Service.IQuery;
 
@@ -26,10 +21,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         /// payer, and the payer client. cmvsFunction and payRefId do not change the lookups here;
         /// payRefId appears only in error text.
         /// </summary>
-        public WelvidexMap getPaymentMapGivenCartId(int cartId, int payRefId, List<string> paymentTypes,
+        public CelticMap getPaymentMapGivenCartId(int cartId, int payRefId, List<string> paymentTypes,
             string cmvsFunction, SessionContext context)
         {
-            WelvidexMap map = new WelvidexHashMap();
+            CelticMap map = new CelticHashMap();
             try
             {
                 MvCartDto mvCartDto = _MvCartDao.getByKey(cartId);

@@ -12,11 +12,8 @@ using outbound = EntUICOutbound.Standard;
 using outboundr = EntUICOutbound.Standard.Service.IQuery;
 using IRPDto = Utility.Standard.Dto.IRP;
 using enumDto = Utility.Standard.Dto;
-using BO=Utility.Standard.BusinessObject.Enterprise;
-using BOIRP = Utility.Standard.BusinessObject.IRP;
 using dto = Utility.Standard.Dto.Enterprise;
-using dtoGen = Utility.Standard.Dto.Generic;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService

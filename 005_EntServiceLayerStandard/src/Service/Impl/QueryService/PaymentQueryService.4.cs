@@ -2,26 +2,17 @@ using System;
 using System.Data;
 
 using Unity;
-using Utility.Standard.BusinessVo;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.UIC;
 using EntDataLayer.Standard.Dao;
-using Utility.Standard.DDO;
 using GenDataLayer.Standard.Dao;
 using System.Collections.Generic;
 using System.Transactions;
-using GenDataLayer.Standard.Factory;
-using GenDataLayer.Standard.Query;
-using EntServiceLayer.Standard.Service.IApp;
-using Utility.Standard.UIC;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard;
-using Utility.Standard.Util.Language;
 using EntUICOutbound.Standard.Service.IQuery;
 using EntUICOutbound.Standard;
 

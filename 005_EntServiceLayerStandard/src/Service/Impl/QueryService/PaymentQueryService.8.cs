@@ -1,26 +1,16 @@
 using EntServiceLayer.Standard.Service;
-using EntServiceLayer.Standard.VoUtil;
-using GenServiceLayer.Standard.Service.Query;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utility.Standard.Dto;
-using Utility.Standard.Dto.Application;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Generics;
 using static Utility.Standard.Util.StringUtil;
-using EntDataLayer.Standard.DataLayer.IDataLayer;
-using EntDataLayer.Standard.DataLayer.IDataLayer.Common;
-using EntDataLayer.Standard.DataLayer.DataLayerUtil;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.Common;
-using GenServiceLayer.Standard.Service.IFee;
-using GenServiceLayer.Standard.ServiceUtil;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.CR;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.Fuel;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
-using Utility.Standard.Security;
-using Utility.Standard.SystemInterface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.UnitOfWork;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
@@ -1459,7 +1454,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 escrowMap.Clear();
                 int escrowCustCanFromCart = 0;
                 List<String> paymentTypeExceptEscrow = new List<String>();
-                WelvidexMap welvidexMap = null;
+                CelticMap welvidexMap = null;
 
                 // Both branches make the same call, so the cart id always decides the pay
                 // reference id.

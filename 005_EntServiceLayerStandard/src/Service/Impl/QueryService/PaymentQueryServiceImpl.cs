@@ -6,12 +6,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Generic;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -4,7 +4,7 @@ using GenDataLayer.Standard.Dao;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,7 +1,7 @@
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using System;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.IO;
 using System.Text;
 using Utility.Standard.Dto.IRP;

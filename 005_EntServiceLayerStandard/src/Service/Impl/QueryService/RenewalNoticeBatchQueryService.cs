@@ -1,7 +1,6 @@
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.Constants.Enterprise;
 using Utility.Standard.Dto.IRP;
 using EntServiceLayer.Standard.Service.IQuery;
 

@@ -2,7 +2,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using EntDataLayer.Standard.Dao;
 using System.Collections.Generic;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.Linq;
 using Utility.Standard.Resources;
 using System;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntDataLayer.Standard.Dao;
 

@@ -5,7 +5,7 @@ using System.Transactions;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService

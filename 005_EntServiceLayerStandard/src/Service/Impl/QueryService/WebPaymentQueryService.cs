@@ -6,7 +6,7 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.WebPay;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -6,13 +6,12 @@ using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.User;
 using Utility.Standard.Dto.Mobile;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Exception;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;
 

@@ -1,0 +1,7 @@
+namespace EntServiceLayer.Standard.Service.ICommand
+{
+    public interface IMvSrvcTransFeeCommandService
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace EntServiceLayer.Standard.Service.IQuery
+{
+    public interface IPermitDriverBaselineQueryService
+    {
+
+    }
+}
