@@ -24,6 +24,8 @@ using EntDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.OO;
 using Resources = Utility.Standard.Resources;
+using Constant = Utility.Standard.Util.Constants;
+using LetterTemplateDto = Utility.Standard.Dto.Enterprise.LetterTemplateDto;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
@@ -1951,7 +1953,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT90), oldAccountDto.AccountNbr), false));
                     }
-                    if (StringUtil.equalsIgnoreCase(oldAccountDto.AuditLockF, "Y"))
+                    if (StringUtil.equalsIgnoreCase(oldAccountDto.AcAuditLockF, "Y"))
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT124), oldAccountDto.AccountNbr), false));
                     }
@@ -1977,7 +1979,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT92), newAccountDto.AccountNbr), false));
                     }
-                    if (StringUtil.equalsIgnoreCase(newAccountDto.AuditLockF, "Y"))
+                    if (StringUtil.equalsIgnoreCase(newAccountDto.AcAuditLockF, "Y"))
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT125), newAccountDto.AccountNbr), false));
                     }
