@@ -1,5 +1,4 @@
 using EntServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.Vo.Gen;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
@@ -14,24 +13,19 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using GenOutbound.Standard.UICService.Vo.Gen;
 using System.Text;
-using EntDataLayer.Standard.Dto;
-using static GenServiceLayer.Standard.Util.ServiceAppUtil;
-using Utility.Standard.Dto.Gen;
 using Newtonsoft.Json;
 using Utility.Standard.Vo.IRP;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using EntDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Vo;
-using Utility.Standard.Vo.ABCUnit;
-using Utility.Standard.Dto.IRP.PermitDtos;
 using Utility.Standard.Dto.OO;
 using Resources = Utility.Standard.Resources;
+using Constant = Utility.Standard.Util.Constants;
+using LetterTemplateDto = Utility.Standard.Dto.Enterprise.LetterTemplateDto;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
@@ -1959,7 +1953,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT90), oldAccountDto.AccountNbr), false));
                     }
-                    if (StringUtil.equalsIgnoreCase(oldAccountDto.AuditLockF, "Y"))
+                    if (StringUtil.equalsIgnoreCase(oldAccountDto.AcAuditLockF, "Y"))
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT124), oldAccountDto.AccountNbr), false));
                     }
@@ -1985,7 +1979,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT92), newAccountDto.AccountNbr), false));
                     }
-                    if (StringUtil.equalsIgnoreCase(newAccountDto.AuditLockF, "Y"))
+                    if (StringUtil.equalsIgnoreCase(newAccountDto.AcAuditLockF, "Y"))
                     {
                         resultAppErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(MastersErrorMessages.ENTCLT125), newAccountDto.AccountNbr), false));
                     }
