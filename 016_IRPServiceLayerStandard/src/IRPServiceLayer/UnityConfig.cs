@@ -2,12 +2,9 @@ using IRPDataLayer.Standard.Dao;
 using IRPDataLayer.Standard.Dao.Sql;
 using Unity;
 using IRPDataLayer.ErrorCorrection.Dao.Sql;
-using Utility.Standard.Constants;
 using IRPDataLayer.ErrorCorrection.Dao;
-using IRPDataLayer.Standard.Constants;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPUICOutbound.Standard.Service.ICommand;
-using IRPServiceLayer.Standard.Service.Impl.MobileServiceImpl;
 using IRPServiceLayer.Standard.Service.Impl.CommandService;
 using IRPUICOutbound.Standard.Service.Impl.CommandService;
 using IRPUICOutbound.Standard.Service.IQuery;
@@ -21,7 +18,6 @@ using RMSAgent.Standard.Service.Impl;
 using Ionic.Zip;
 using GenDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao.Sql;
-using GenDataLayer.Standard.Constants;
 using IRPServiceLayer.Standard.Inbound.Service;
 using IRPServiceLayer.Standard.Inbound.Service.Impl.UICConnectorService;
 using EntDataLayer.Dao;
@@ -29,6 +25,11 @@ using IRPDataLayer.Standard.dao;
 using IRPDataLayer.Standard.dao.sql;
 using IRPDataLayer.dao.sql;
 
+using AuditSamplingDao = EntDataLayer.Standard.Dao.AuditSamplingDao;
+using AuditSelectionCalcDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCalcDtlsDao;
+using AuditSelectionCriteriaDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDao;
+using AuditSelectionCriteriaDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDtlsDao;
+using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
 namespace IRPServiceLayer
 {
     /// <summary>

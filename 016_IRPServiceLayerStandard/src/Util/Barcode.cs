@@ -7,7 +7,7 @@ using System;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using System.Linq;

@@ -1,5 +1,4 @@
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Util.Constants;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;
@@ -10,13 +9,10 @@ using IRPServiceLayer.Standard.Service;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.MCMV;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Dto.Vtrs;
-using Utility.Standard.Interfaces;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Util
 {

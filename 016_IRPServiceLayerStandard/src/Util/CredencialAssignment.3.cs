@@ -16,7 +16,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants.CredentialFileSuffix;
 using static Utility.Standard.Util.Constants.ErrorMessages;
 using StringUtil = Utility.Standard.Util.StringUtil;

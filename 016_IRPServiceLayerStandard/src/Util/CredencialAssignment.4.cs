@@ -9,8 +9,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Dto.Financial;
-using Utility.Standard.Dto.Void;
 using Utility.Standard.Dto.Errorcorrection;
 using GenServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;

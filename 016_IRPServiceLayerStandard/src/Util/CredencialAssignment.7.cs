@@ -4,29 +4,14 @@ using System.Linq;
 using Unity;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Enterprise.BLL.Command;
 using static Utility.Standard.Util.Constants;
 using UtilConstants = Utility.Standard.Util.Constants;
-using Utility.Standard.Vo.Irp;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dto.Cab;
-using Utility.Standard.Vo.Cab;
-using Utility.Standard.Vo.Claims;
-using Utility.Standard.Dto.Claims;
-using Utility.Standard.Vo.Itorp;
-using Utility.Standard.Dto.Itorp;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.ScanImport;
 using Newtonsoft.Json.Linq;
 using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Vo.Mobile;
-using Utility.Standard.CassGdr3._1.Aggregate;
-using Utility.Standard.Dto.Irp.Aggregate;
-using Utility.Standard.Vo.Enterprise.Aggregate;
-using Utility.Standard.Dto.Claims.Aggregate;
-using Utility.Standard.Util.Data;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -35,8 +20,6 @@ using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
-using IRPUICOutbound.Standard.UIController;
-using Utility.Standard.Dto.Errorcorrection.Aggregate;
 
 namespace IRPServiceLayer.Standard.Util
 {

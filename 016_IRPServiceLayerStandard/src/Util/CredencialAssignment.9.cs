@@ -7,12 +7,8 @@ using Utility.Standard.Util;
 
 namespace IRPServiceLayer.Standard.Util
 {
-    public class CredencialAssignment
+    public partial class CredencialAssignment
     {
-        private readonly IVehicleSupplementCommandSevice _iVehicleSupplementCommandSevice;
-        private readonly IVehicleCommandService _IVehicleCommandService;
-        SessionContext irpSessionContext;
-        private readonly SupplementDao _supplementDao;
 
         public static AppLogger logger = new AppLogger(typeof(CredencialAssignment));
         public AppErrors createAddSupplementToRenewalYear(SupplementDto supplementDto, SessionContext irpSessionContext)

@@ -8,7 +8,6 @@ using Utility.Standard.Dto;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.GenericTransfer;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
@@ -18,7 +17,6 @@ using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPDataLayer.ErrorCorrection.Dao;
 using Utility.Standard.Vo;
 using Utility.Standard.Resources;
-using Utility.Standard.Dto.IRP.Inquiry;
 using Utility.Standard.Dto.Errorcorrection;
 
 

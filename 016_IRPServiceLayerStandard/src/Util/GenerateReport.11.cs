@@ -7,26 +7,13 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto;
-using Utility.Standard.Util.Constants.IDS;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.Dto.Government;
-using Utility.Standard.Dto.Enterprise.RenewalProcessing;
-using Utility.Standard.Dto.Enterprise.IntAccess;
-using Utility.Standard.Exceptions;
-using IRPDataLayer.Standard.Datasource;
-using Fees.Interface;
-using Fees.Rule.IRP.Invoice;
-using Fees.Dto.Vo;
-using Fees.Rule.IRP.Invoice.Vo;
-using Fees.Dto.DataCarrier;
-using IRPDataLayer.Standard.Model.Base;
-using IRPDataLayer.Standard.Model;
 
 
 

@@ -1,4 +1,3 @@
-using IRPDataLayer.Standard.DAO.Interface;
 using Ionic.Zip;
 using NPOI.SS.Formula.Functions;
 using NPOI.SS.Util;
@@ -13,10 +12,7 @@ using Unity;
 using Utility.Standard;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Apportionment;
-using Utility.Standard.Util.Fees.jurisdiction;
-using Utility.Standard.Util.Fees.vehicle;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Util

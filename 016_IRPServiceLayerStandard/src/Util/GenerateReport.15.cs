@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using NPOI.SS.Util;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DataAccess;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;

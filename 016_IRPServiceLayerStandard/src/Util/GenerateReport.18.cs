@@ -1,5 +1,4 @@
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Vo;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
@@ -10,7 +9,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using System.Data;
-using Utility.Standard.Dto.Exchange;
 using Utility.Standard.Vo;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Errorcorrection;
@@ -18,7 +16,6 @@ using IRPDataLayer.ErrorCorrection.Dao;
 using System.Linq;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
-using GenDataLayer.Standard.Dao.ApplicationAudit;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -1,15 +1,10 @@
 #nullable disable
 using Ionic.Zip;
-using IRPDataLayer.Standard.AdminDaos;
-using IRPDataLayer.Standard.UserDaos;
-using IRPServiceLayer.Standard.SVCErrorResource;
-using IRPServiceLayer.Standard.Util.Accounting;
-using IRPServiceLayer.Standard.ViewModels;
 using NPOI.SS.Util;
 using System;
 using System.Data;
 using System.Linq;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using Constants = Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Util

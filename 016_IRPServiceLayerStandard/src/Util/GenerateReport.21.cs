@@ -1,6 +1,5 @@
 using IRPDataLayer.Standard.Dao;
 using IRPDataLayer.ErrorCorrection.Dao;
-using IRPServiceLayer.Standard.Service.Query;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,16 +8,11 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.ServiceHelper;
 using Utility.Standard.Interface;
 using static Utility.Standard.Util.Constants;
-using GenOutbound.Standard.IService;
 using Utility.Standard.Dto;
-using Utility.Standard.Exception;
 
 using Utility.Standard.Vo;
-using Utility.Standard.Dto.Common;
-using IRPUICOutbound.Standard.IService;
 using Utility.Standard.Dto.Errorcorrection;
 
 namespace IRPServiceLayer.Standard.Util

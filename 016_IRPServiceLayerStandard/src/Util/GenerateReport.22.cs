@@ -4,11 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-using Unity.Abstractions;
 
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Exception.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
@@ -25,25 +23,14 @@ using GenServiceLayer.Standard.Service.IQuery;
 
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
-using IRPServiceLayer.Standard.IRPInboundService.UICProcess;
 
-using IRPServiceLayer.Standard.OutBound.ProcessingRules.Helper;
 
 namespace IRPServiceLayer.Standard.Util
 {
-    public class GenerateReport
+    public partial class GenerateReport
     {
-        private readonly VehicleSupplementDao _vehicleSupplementDao;
-        private readonly IAuditBillingQueryService _iAuditBillingQueryService;
-        private readonly ICustomerQueryService _iCustomerQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly IAppUtil appUtil;
-        private readonly IUtilSettings utilSettings;
 
-        private readonly DocuTempDao _docuTempDao;
-        private readonly AccountDao _accountDao;
 
-        public String Message { get; set; }
         private static AppLogger logger = null;
         /// <summary>
         /// Fills jurInfo with one row per jurisdiction in three passes and returns the running

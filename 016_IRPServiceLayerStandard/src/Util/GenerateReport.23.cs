@@ -11,7 +11,6 @@ using System.Runtime.InteropServices.ComTypes;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Exceptions.Common;
 using Utility.Standard.Extensions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
@@ -19,28 +18,9 @@ using static Utility.Standard.Util.StringUtil;
 using SystemDateTime = System.DateTime;
 
 namespace IRPServiceLayer.Standard.Util {
-    public class GenerateReport {
+    public partial class GenerateReport {
 
-        private readonly RegistrantDao _registrantDao;
-        private readonly SupplementDao _supplementDao;
-        private readonly VehicleDao _vehicleDao;
-        private readonly VehicleSupplementDao _vehicleSupplementDao;
-        private readonly VehSupFeeDao _vehSupFeeDao;
-        private readonly SuppFeeDao _suppFeeDao;
-        private readonly IAccountQueryService _iAccountQueryService;
-        private readonly GenDataLayer.Standard.Dao.AddressDao _addressDao;
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICdJurQueryService _iCdJurQueryService;
-        private readonly IVehicleSupplementCommandSevice _iVehicleSupplementCommandSevice;
-        private readonly IAppUtil appUtil;
-        private readonly IUtilSettings utilSettings;
-        private readonly IrpTransLog _irpTransLog;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IMvUserQueryService _iMvUserQueryService;
-        private readonly McsIrSalesTaxDao _mcsIrSalesTaxDao;
-        private readonly FleetDao _fleetDao;
-        private readonly GenDataLayer.Standard.Dao.McsIrRegOwnerAddrDao _mcsIrRegOwnerAddrDao;
-        private static AppLogger logger;
 
-        public string Message { set; get; }
 
         public string generateVehiclePermitReport(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm, short supNo,
         int vehId, int printside, SessionContext context, LcsVehicleDto LcsVehicleDto, bool isReprint) {

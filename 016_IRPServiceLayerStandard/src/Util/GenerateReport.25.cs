@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Constants;
 using IRPDataLayer.Standard.Dao;
 using System.IO;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Util;
 
 using Microsoft.AspNetCore.Hosting;
-using RMSAgent.Standard.RMSRestAPIAgent;
 using Utility.Standard.Vo;
 
 namespace IRPServiceLayer.Standard.Util

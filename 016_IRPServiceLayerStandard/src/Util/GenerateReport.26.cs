@@ -1,8 +1,5 @@
 using IRPServiceLayer.Standard.Service;
 using Unity;
-using Utility.Standard.Dao.Enterprise.McsPaymentPlan;
-using Utility.Standard.Dao.Enterprise.McsRefundTrans;
-using Utility.Standard.Dao.Error;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;

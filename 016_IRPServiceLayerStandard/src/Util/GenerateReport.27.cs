@@ -2,15 +2,11 @@ using System;
 using Utility.Standard.Util;
 using IRPDataLayer.Standard.Dao;
 using System.Collections.Generic;
-using IRPServiceLayer.Standard.Common;
-using GenDataLayer.Standard.DropDowns;
 using Utility.Standard.Dto.Enterprise;
-using IRPServiceLayer.Standard.Vo;
 using System.Linq;
 using Utility.Standard.Dto.IRP;
 using System.Data;
 using Utility.Standard.Vo;
-using GenOutbound.Standard.RegClass;
 
 namespace IRPServiceLayer.Standard.Util
 {

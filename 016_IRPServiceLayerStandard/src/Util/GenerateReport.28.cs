@@ -6,22 +6,14 @@ using System.Linq;
 using Ionic.Zip;
 using IRPServiceLayer.Standard.Service;
 using Utility.Standard.Util;
-using static IRPServiceLayer.Standard.Service.IRPDataService;
 using static Utility.Standard.Util.Constants;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Utility.Standard.Vo;
-using IRPServiceLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using IRPServiceLayer.Standard.ClassMapper;
 using Unity;
-using IRPServiceLayer.Standard.IRPData.Fees;
-using MexicoSettingsHelper;
-using Utility.Standard.MvcHelper;
 using Fees;
-using IRPServiceLayer.Standard.ReportMgmt;
-using IRPDataLayer.Standard.DtoVO;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using IRPDataLayer.Standard.DataSets;
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.DataConverter;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.OutboundClient.Client;
 using Utility.Standard.Dto;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.OutboundEntities;
-using GenOutbound.Standard.Client;
 using Utility.Standard.Dto.Enterprise;
 using System.Data;
 using GenServiceLayer.Standard.Service.IQuery;

@@ -1,23 +1,15 @@
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Dao.IRP;
-using IRPDataLayer.Standard.DataFactory;
-using IRPServiceLayer.Standard.DataFactory;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
-using Utility.Standard.Exception;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using IRPDataLayer.DataAccess;
-using Utility.Standard.Exception.DataLayer;
 using GenServiceLayer.Standard.Service;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.Authorization;
-using IRPServiceLayer.Standard.Service.IRP;
 
 namespace IRPServiceLayer.Standard.Util
 {

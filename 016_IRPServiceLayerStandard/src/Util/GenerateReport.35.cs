@@ -108,7 +108,6 @@ namespace IRPServiceLayer.Standard.Util
                             {
                                 var lstFilLastUpdUser = lstFilteredPermitType.Where(y => y.LastUpdUserid.Equals(user.Key)).ToList();
 
-                                EntInvoiceDto _entInvoiceDto = null;
                                 foreach (var uu in lstFilLastUpdUser)
                                 {
                                     // These accumulators are reset for every entry, so each report

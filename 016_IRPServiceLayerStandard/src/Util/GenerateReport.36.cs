@@ -13,12 +13,9 @@ using System.Linq;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.QueryResult.GenFinData;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Db;
 using Utility.Standard.Vo;
 
 namespace IRPServiceLayer.Standard.Util

@@ -2,24 +2,17 @@ using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto.IRP;
-using Utility.Outbound.Standard.IRP;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Interface;
-using GenDataLayer.Standard.Model;
 using System.Linq;
 
-using IRPUICOutbound.Standard.IRP;
 using System.IO;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
-using GenOutbound.Standard.Enterprise;
-using Utility.Outbound.Standard.Enterprise;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using IRPDataLayer.Standard.Dao.IRPDatabase;
 
 namespace IRPServiceLayer.Standard.Util
 {

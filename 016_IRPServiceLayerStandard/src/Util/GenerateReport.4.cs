@@ -22,31 +22,7 @@ namespace IRPServiceLayer.Standard.Util
 {
     public partial class GenerateReport
     {
-        private readonly SupplementDao _supplementDao;
-        private readonly CorrectionOriginalVehicleFeeDao _correctionOriginalVehicleFeeDao;
-        private readonly CorrectionSupplementFeeDao _correctionSupplementFeeDao;
-        private readonly IAccountQueryService _iAccountQueryService;
-        private readonly IBillingQueryService _iBillingQueryService;
-        private readonly IVehicleErrorCorrectionQueryService _iVehicleErrorCorrectionQueryService;
-        private readonly IErrorCorrectionPaymentQueryService _iErrorCorrectionPaymentQueryService;
-        private readonly ICustomerQueryService _iCustomerQueryService;
-        private readonly MvCustCrEscrowDao _mvCustCrEscrowDao;
-        public string Message { get; set; }
-        private readonly IAppUtil appUtil;
-        private readonly IIrpSettings irpSettings;
-        private readonly IUtilSettings utilSettings;
-        private SupplementDto _supplementDto;
-        private EntInvoiceDto _entInvoiceDto;
-        private FleetDto _fleetDto;
-        private readonly AccountDao _accountDao;
-        private readonly FleetDao _fleetDao;
-        private readonly McsIrClientAuditPercentDao _mcsIrClientAuditPercentDao;
-        private readonly CorrectionDao _correctionDao;
-        private readonly CorrectionFleetDao _correctionFleetDao;
-        private readonly CorrectionVehicleFeeDao _correctionVehicleFeeDao;
-        private readonly McsIrAuditFeeAdjustmentDao _mcsIrAuditFeeAdjustmentDao;
 
-        private static AppLogger logger;
 
         /// <summary>
         /// Builds the audit fee invoice PDF for the session's fleet and supplement, prints it, and

@@ -5,11 +5,9 @@ using System.IO;
 using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Service.IOut.Informix;
 using Newtonsoft.Json.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Interfaces;
 using Utility.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
 

@@ -13,9 +13,7 @@ using GenDataLayer.Standard.Dao;
 
 
 using Utility.Standard.Util;
-using Utility.Standard.Dto.Batch;
 using Utility.Standard.Interface;
-using Utility.Standard.Enum;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using static Utility.Standard.Util.StringUtil;
@@ -25,16 +23,15 @@ using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Vo;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using GenServiceLayer.Standard.Service.IQuery;
-using GalbeLix.RMSAgent.Standard;
 using NPOI.HSSF.Util;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 namespace IRPServiceLayer.Standard.Util
 {

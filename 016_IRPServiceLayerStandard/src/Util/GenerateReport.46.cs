@@ -13,32 +13,18 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.AttributesHelper;
 using Utility.Standard.Vo;
 
 namespace IRPServiceLayer.Standard.Util
 {
-    public class GenerateReport
+    public partial class GenerateReport
     {
         #region fields and properties
-        private readonly IServiceUtil _serviceUtil;
-        private readonly SuspensionLetterDao _suspensionLetterDao;
 
-        public string Message { get; set; }
-        private readonly CodeTableDao _codeTableDao;
-        private readonly AddressDao _addressDao;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly IAppUtil appUtil;
-        private readonly IIrpSettings irpSettings;
-        private readonly IUtilSettings utilSettings;
-        private FleetDto _fleetDto;
-        private readonly FleetDao _fleetDao;
-        private string elecDelType;
         #endregion fields and properties
 
         #region logger
 
-        private static AppLogger logger = AppLogger.getLogger();
 
         #endregion logger
 

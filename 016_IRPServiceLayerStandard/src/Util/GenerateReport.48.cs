@@ -5,7 +5,7 @@ using Utility.Standard.Dto.IRP;
 using GenDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Vo;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using System.IO;
 using Utility.Standard.Util;
@@ -423,7 +423,6 @@ namespace IRPServiceLayer.Standard.Util
                 strRptFileName = appUtil.getReportFileName((strRptFileName), Constants.CredentialFileSuffix.PDF, context.getUserId());
                 fileName = foldeName + strRptFileName;
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.NoticeOfLienCarrier, _ds, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat, null);
-                string Message = string.Empty;
 
                 // Printing follows the export, so the file already exists when the print request
                 // is made.
@@ -558,7 +557,6 @@ namespace IRPServiceLayer.Standard.Util
                 strRptFileName = appUtil.getReportFileName((strRptFileName), Constants.CredentialFileSuffix.PDF, context.getUserId());
                 fileName = foldeName + strRptFileName;
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.NoticeOfLienCarrierRegisterOfDeeds, _ds, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat, null);
-                string Message = string.Empty;
 
                 if (StringUtil.equalsIgnoreCase(elecDelType, ReportDest.P))
                 {

@@ -22,23 +22,8 @@ namespace IRPServiceLayer.Standard.Util
     /// that schema. The fleet row is cached in _fleetDto, which each method overwrites on every
     /// call.
     /// </summary>
-    public class GenerateReport
+    public partial class GenerateReport
     {
-        private readonly IServiceUtil _serviceUtil;
-        private readonly RegistrantDao _registrantDao;
-        private readonly VehicleDao _vehicleDao;
-        private readonly VehicleFeeDao _vehicleFeeDao;
-        private readonly CdSrvcFeeTypeDao _cdSrvcFeeTypeDao;
-        private readonly AddressDao _addressDao;
-        private readonly IAppUtil appUtil;
-        private readonly IIrpSettings irpSettings;
-        private readonly IUtilSettings utilSettings;
-        private FleetDto _fleetDto;
-        private readonly FleetDao _fleetDao;
-        private readonly McsIrRegOwnerAddrDao _mcsIrRegOwnerAddrDao;
-        public string Message { get; set; }
-        private string elecDelType;
-        private static AppLogger logger;
         /// <summary>
         /// Writes two quarterly lien notices for the supplement, one to the carrier and one to the
         /// county registrar of deeds, then the stop-title orders. Returns the registrar copy's

@@ -6,19 +6,9 @@ using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Interface;
 using Fees;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Dao.Batch;
-using IRPDataLayer.Standard.Dao.Rules;
-using IRPServiceLayer.Standard.Dto.Enterprise;
-using IRPServiceLayer.Standard.Entity.Enterprise;
-using IRPServiceLayer.Standard.Entity.Irp;
-using IRPUICOutbound.Standard.IrpUi.ReportViewer;
-using IRPUICOutbound.Standard.IrpUi.Taxation;
 using NPOI.SS.Formula.Functions;
-using RMSAgent.Standard.internal1.rms.std.plateInv.lotSeqRpt;
-using RMSAgent.Standard.internal1.rms.supp.prorate;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
@@ -26,11 +16,6 @@ using Utility.Standard.Vo;
 using Constants = Utility.Standard.Util.Constants;
 using System.Data;
 using System.Web;
-using GenPar = GenDataLayer.Standard.GenericClass.Parameter;
-using IrpPar = IRPDataLayer.Standard.IrpClass.Parameter;
-using GenParFactory = GenDataLayer.Standard.GenericClass.ParameterFactory;
-using IrpParFactory = IRPDataLayer.Standard.IrpClass.ParameterFactory;
-using IRPServiceLayer.Standard.Dto.Irp;
 
 namespace IRPServiceLayer.Standard.Util
 {

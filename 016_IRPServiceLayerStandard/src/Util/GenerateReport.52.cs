@@ -3,7 +3,6 @@ using System.IO;
 using Utility.Standard.Resources;
 using NPOI.SS.Util;
 using Utility.Standard.Interface;
-using Utility.Standard.Model.IRP;
 using Utility.Standard.Util;
 
 namespace IRPServiceLayer.Standard.Util

@@ -12,8 +12,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Interface;
 using GenServiceLayer.Standard.Service.IQuery;
-using RMSAgent.Standard.Dto;
-using RMSAgent.Standard.Dto.rmsdto;
 
 namespace IRPServiceLayer.Standard.Util
 {
@@ -22,15 +20,9 @@ namespace IRPServiceLayer.Standard.Util
     /// header row and one data row per account/fleet pair, then saves it as a timestamped .xls file
     /// in the carrier report folder.
     /// </summary>
-    public class GenerateReport
+    public partial class GenerateReport
     {     
-        private readonly CodeTableDao _codeTableDao;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly  IUtilSettings utilSettings;
-        private readonly FleetDao _fleetDao;
-        private static AppLogger logger;
 
-        public string Message { get; set; }
 
         /// <summary>
         /// Returns the full path of the saved file. isDataFound is only ever set to true here,

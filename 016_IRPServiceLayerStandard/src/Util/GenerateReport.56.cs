@@ -4,25 +4,20 @@ using System.Linq;
 using Unity;
 using System.Data;
 using System.Text;
-using GenOutbound.Standard.Outbound;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using GenServiceLayer.Standard.Service.ICrud;
-using IRPServiceLayer.Standard.Service.ICrud;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
 using System.IO;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using IRPDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
-using Utility.Standard.Dao;
 using GenServiceLayer.Standard.Interface;
 
 namespace IRPServiceLayer.Standard.Util

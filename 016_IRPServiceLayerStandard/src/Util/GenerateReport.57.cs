@@ -1,16 +1,11 @@
 using GenDataLayer.Standard.Dao;
-using GenOutbound.Standard.Interface;
 using GenServiceLayer.Standard;
-using GenServiceLayer.Standard.Impl;
 using GenServiceLayer.Standard.Interface;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Dao.Impl;
 using IRPServiceLayer.Standard.Enterprise.Service;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
-using IRPServiceLayer.Standard.Processor;
 using IRPServiceLayer.Standard.Service;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Impl;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using Unity;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Model;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.CVIEW;
 using GenServiceLayer.Standard.Interface;
@@ -18,25 +17,10 @@ using Utility.Standard.Vo;
 
 namespace IRPServiceLayer.Standard.Util
 {
-    public class GenerateReport
+    public partial class GenerateReport
     {
         #region Dependency Injection params
-        private readonly IServiceUtil _serviceUtil;
-        private readonly ICustomerQueryService _iCustomerQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly ICviewInqQuerySevice _iCviewInqQuerySevice;
-        private readonly IAppUtil appUtil;
-        private readonly IIrpSettings irpSettings;
-        private readonly IUtilSettings utilSettings;
-        private readonly AccountDao _accountDao;
-        private readonly FleetDao _fleetDao;
         #endregion
-        private static AppLogger logger;
-        public String Message
-        {
-            get;
-            set;
-        }
 
         #region Method: generateDenialReport - generateDenialReport Report 
         public String generateDenialReport(DateTime startDate, DateTime endDate, String printername, ref bool isDatafound, SessionContext context)

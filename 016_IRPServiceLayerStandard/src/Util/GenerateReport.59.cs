@@ -1,5 +1,4 @@
 using GenServiceLayer.Standard.Interface;
-using GenServiceLayer.Standard.Service.Query;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
 using Newtonsoft.Json;
@@ -14,17 +13,10 @@ using Utility.Standard.Util;
 
 namespace IRPServiceLayer.Standard.Util
 {
-    public class GenerateReport
+    public partial class GenerateReport
     {
-        private readonly IServiceUtil _serviceUtil;
-        private readonly ICviewInqQuerySevice _iCviewInqQuerySevice;
 
-        private readonly IAppUtil appUtil;
-        private readonly IIrpSettings irpSettings;
-        private readonly IUtilSettings utilSettings;
-        private static AppLogger logger;
         
-        public string Message { get; set; }
 
         /// <summary>
         /// Builds the quarterly report PDF and returns the path it was written to. flag is set to

@@ -13,14 +13,10 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Mapper;
 using GenDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Outbound.Interface;
-using IRPServiceLayer.Standard.Outbound.OutRequestMapper;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 

@@ -1,6 +1,5 @@
 #region
 
-using IRPDataLayer.Standard.IRPEntity;
 using Newtonsoft.Json;
 using System.Data;
 using System;
@@ -8,8 +7,6 @@ using System.IO;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Constants = Utility.Standard.Util.Constants;
-using IrpDataLayer = IRPDataLayer.Standard.IrpDataLayer;
-using IIrpDataLayer = IRPDataLayer.Standard.IIrpDataLayer;
 using GenOutbound.Standard;
 
 #endregion

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using Utility.Standard.Util;
 using Constants = Utility.Standard.Util.Constants;
-using IRPConstants = Utility.Standard.Dto.IRP.Constants;
 using IRPResource = Utility.Standard.Resources;
 using IRPVo = Utility.Standard.Vo;
 using GenDataLayer.Standard.Dao;

@@ -18,7 +18,6 @@ using IRPDataLayer.ErrorCorrection.Dao;
 using Newtonsoft.Json;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Util.Extensions;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 

@@ -17,16 +17,6 @@ namespace IRPServiceLayer.Standard.Util
 {
     public partial class GenerateReport
     {
-        private readonly MileageDao _mileageDao;
-        private readonly SupplementDao _supplementDao;
-        private readonly Service.IQuery.IVehicleQueryService _iVehicleQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly ICdJurQueryService _iCdJurQueryService;
-        private readonly IVehicleSupplementCommandSevice _iVehicleSupplementCommandSevice;
-        private readonly IAppUtil appUtil;
-        private readonly IIrpSettings irpSettings;
-        private static AppLogger logger;
-        public string Message { get; set; }
 
         /// <summary>
         /// Builds the data set for one delete-vehicle letter per eligible jurisdiction, exports it

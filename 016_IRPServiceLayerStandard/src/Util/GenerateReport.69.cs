@@ -6,7 +6,7 @@ using NPOI.SS.Util;
 using System;
 using System.Data;
 using System.IO;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using static Utility.Standard.Util.BaseExcelFileUtility.CellDataFormat;
 
 namespace IRPServiceLayer.Standard.Util

@@ -5,14 +5,9 @@ using System.Data;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using RMSAgent.Standard.Model;
-using Fees.Standard.Util;
-using IRPServiceLayer.Standard.Util.Binder;
 using System.IO;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
-using RMSAgent.Standard;
-using RMSAgent.Standard.Operation;
 using NPOI.SS.Util;
 using static Utility.Standard.Util.Constants;
 

@@ -7,11 +7,9 @@ using NPOI.SS.Util;
 using NPOI.SS.UserModel;
 using Utility.Standard.Resources;
 using Ionic.Zip;
-using Utility.Standard.Exceptions;
 using Newtonsoft.Json.Linq;
 using System.Data;
-using IRPDataLayer.Standard.Entity.IRP;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 
 
 namespace IRPServiceLayer.Standard.Util

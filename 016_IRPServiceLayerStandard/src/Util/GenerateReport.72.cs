@@ -4,7 +4,7 @@ using System.IO;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Util
@@ -13,15 +13,11 @@ namespace IRPServiceLayer.Standard.Util
     {
         #region DI
 
-        readonly IAppUtil appUtil;       
-        readonly IUtilSettings utilSettings;
-        static AppLogger logger;
 
         #endregion
 
         
 
-        public String Message { get; set; }       
                 
         /// <summary>
         /// Builds the unpaid originals Excel report for one fleet expiry year and month and returns

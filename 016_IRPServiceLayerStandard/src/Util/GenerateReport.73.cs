@@ -1,16 +1,7 @@
-using IRPDAO.Standard;
-using IRPDAO.Standard.Impl;
 using System;
-using Util.Standard;
-using Utility.Standard.Dto.GEN;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.RTS.RTSAddress;
 using Utility.Standard.Util;
-using IRPServiceLayer.Standard.Util.SkipTracer;
-using Utility.Standard.Self;
 using Utility.Standard.Resources;
-using Utility.Standard.Jurisdiction;
-using GenDAO.Standard;
 using System.Data;
 using NPOI.SS.Util;
 

@@ -14,7 +14,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using System.Linq;
-using GenOutbound.Standard.Interface;
 using GenDataLayer.Standard.Dao;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

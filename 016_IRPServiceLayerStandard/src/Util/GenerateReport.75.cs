@@ -22,18 +22,12 @@ namespace IRPServiceLayer.Standard.Util
     /// This is a utility class that provides all generate report - pdf & excel in IRP screens
     /// </summary>
     ///
-    public class GenerateReport {
+    public partial class GenerateReport {
 
         /// <summary>
         /// Gets and sets the messages
         /// </summary>
-        public string Message { get; set; }
 
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IAuditBillingQueryService _iAuditBillingQueryService;
-        private readonly IAppUtil appUtil;
-        private readonly IUtilSettings utilSettings;
-        private static AppLogger logger;
         /// <summary>
         /// @method public String generateAgingReportInExcel()
         /// Returns the generated report path after creating aging report

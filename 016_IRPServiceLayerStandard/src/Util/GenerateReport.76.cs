@@ -10,9 +10,7 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.CVIEW;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IQuery.IRP;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DataAccess;
 using Utility.Standard.Vo;
 using NPOI.SS.Util;
 

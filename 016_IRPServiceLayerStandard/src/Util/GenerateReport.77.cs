@@ -8,20 +8,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
-using IRPDataLayer.Standard.Dao.IRP;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.Dao.IGenericCode;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
-using RMSAgent.Standard.ServiceAgents.IRP;
 using Utility.Standard.Util;
 using GenDataLayer.Standard;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto;
 using System.Linq;
-using Utility.Standard.Enum.IRP;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -9,7 +9,6 @@ using System.IO;
 using Microsoft.AspNetCore.Hosting;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
-using IRPDataLayer.Standard.Dto;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.Enterprise;

@@ -6,18 +6,14 @@ using System.IO;
 using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.Impl.Query;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dto.Fees;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Impl.Query;
 using Unity;
-using IRPServiceLayer.Standard.Service.IBatch;
 
 namespace IRPServiceLayer.Standard.Util
 {

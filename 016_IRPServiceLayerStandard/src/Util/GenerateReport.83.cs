@@ -14,7 +14,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using static Utility.Standard.Util.Constants.ReportFolderPath;
 using static Utility.Standard.Resources.AppResources;
 using static Utility.Standard.Util.Constants.CredentialFileSuffix;
-using GenOutbound.Standard.Dictionary;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -1,7 +1,5 @@
 using IRPDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.IDao;
 using IRPUICOutbound.Standard.Service.IQuery;
-using GenOutbound.Standard.Service.UICOutbound.UICOutboundService;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,7 +8,6 @@ using System.IO;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
-using Utility.Standard.Vo.Interface;
 using Utility.Standard.Resources;
 using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
@@ -23,9 +20,9 @@ using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Interface;
-using Utility.Standard.Dto.CRS;
 using Utility.Standard.Vo.Enterprise;
 
+using StringUtil = Utility.Standard.Util.StringUtil;
 namespace IRPServiceLayer.Standard.Util
 {
     public partial class GenerateReport

@@ -12,7 +12,6 @@ namespace IRPServiceLayer.Standard.Util
 {
     public partial class GenerateReport
     {
-        private static AppLogger logger = new AppLogger(typeof(GenerateReport));
 
         public static int OUTPUT_PRINT = 1;//enum Output
         public static int OUTPUT_FAX = 2;

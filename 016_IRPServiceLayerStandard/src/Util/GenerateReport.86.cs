@@ -1,8 +1,5 @@
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Shared;
-using Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.Interface;
-using IRPDataLayer.Standard.Implementation;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace IRPServiceLayer.Standard.Util

@@ -1,53 +1,30 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dto.Report.NoticeOfDisposition;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.ErrorCorrection.Dao;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Dto;
-using IRPDataLayer.Standard.Dto.Irp;
-using IRPDataLayer.Standard.Dto.Irp.Miles;
-using IRPDataLayer.Standard.Dto.Report.BufferData;
-using IRPDataLayer.Standard.Dto.Report.Clearance;
-using IRPDataLayer.Standard.Dto.Report.SuspensionLetter;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
-using IRPServiceLayer.Standard.Model;
-using IRPServiceLayer.Standard.Model.Irp;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPUICOutbound.Standard.Service.IQuery;
-using NpoiUtility;
-using NpoiUtility.Standard;
 using System;
 using System.Collections.Generic;
 using Utility.Standard;
-using Utility.Standard.Data;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.Miles;
 using Utility.Standard.Interface;
-using UtilityAddQueue;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.Dto.Report.PhotoLink;
-using GenDataLayer.Standard.Dao.Report.PhotoLink;
 using Ionic.Zip;
-using GenDataLayer.Standard.Dto;
-using Fees.Std.Event;
-using Proxy;
-using Proxy.Std.Impl;
 using GenServiceLayer.Standard;
-using GenDataLayer.Standard.Util;
-using IRPDataLayer.Standard.Dao.Irp;
-using GenOutbound.Standard.UICService.Model;
 using System.ServiceModel;
-using GenDataLayer.Standard.Dto.Report.ResWindowTax;
 using static System.Collections.Specialized.BitVector32;
-using Services.Main.BatchMainframe;
-using GenDataLayer.Standard.Model.Report;
 
+using AuditSelectionCalcDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCalcDtlsDao;
+using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
+using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
 namespace IRPServiceLayer.Standard.Util
 {
     public partial class GenerateReport

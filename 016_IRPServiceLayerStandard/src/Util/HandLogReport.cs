@@ -11,14 +11,15 @@ using System.Linq;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.IRP;
-using static Utility.Standard.Util.BaseExcelFileUtility;
+using static ExcelUtility.Excel.BaseExcelFileUtility;
 using GenDataLayer.Standard.Dao;
 
 
 
 
+using SupplementServiceTypes = Utility.Standard.Util.Constants.SupplementServiceTypes;
 namespace IRPServiceLayer.Standard.Util
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using GenServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using IRPDataLayer.Standard.Dao;

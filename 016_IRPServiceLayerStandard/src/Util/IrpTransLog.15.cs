@@ -1,8 +1,6 @@
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Entity;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Errorcorrection;
-using Global.Standard;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 
 #endregion

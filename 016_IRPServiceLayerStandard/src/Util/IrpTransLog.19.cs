@@ -2,26 +2,17 @@ using System;
 using Utility.Standard.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using GenOutbound.Standard.Outbound.FS;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
-using GenOutbound.Standard.LobLogic.FS;
-using GenServiceLayer.Standard.Context;
 using IRPDAO=IRPDataLayer.Standard.Dao;
 using IRPDTO=Utility.Standard.Dto.IRP;
-using IRPServiceLayer.Standard.Model;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
-using GenDataLayer.Standard.Dao.BD;
-using GenServiceLayer.Standard.Dao;
-using Utility.Standard.Util.ECommerce;
 using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Dto.IRP;
-using IRPServiceLayer.Standard.Dto;
-using IRPUICOutboundLayer.Standard.UICOutbound.ICommand.IRP;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -4,7 +4,6 @@ using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Errorcorrection;
 

@@ -1,19 +1,13 @@
 using System;
 using Unity;
-using IRPServiceLayer.Interface;
 using Utility.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.DaoImpl;
-using IRPServiceLayer.Standard.DaoImpl;
 using Utility.Standard.Dto.IRP;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DaoImpl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using GenDataLayer.Standard.Error;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.ErrorCorrection.Dao;
-using IRPDataLayer.ErrorCorrection.DaoImpl;
 
 namespace IRPServiceLayer.Standard.Util
 {

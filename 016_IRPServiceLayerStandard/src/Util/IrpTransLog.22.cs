@@ -4,18 +4,9 @@ using System.Linq;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using GenOutbound.Standard.Util;
-using GenServiceLayer.Standard.Service.Query;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Address;
-using Utility.Standard.Dto.Drivers;
-using Utility.Standard.Dto.Fees;
-using Utility.Standard.Dto.WebServices;
-using Utility.Standard.Dto.Registration;
-using Utility.Standard.Dto.UCR;
 using Utility.Standard.Dto.IFTA;
 
 namespace IRPServiceLayer.Standard.Util

@@ -4,7 +4,6 @@ using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using IRPServiceLayer.Standard.Dao;
 using IRPDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;

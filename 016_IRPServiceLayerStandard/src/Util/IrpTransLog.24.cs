@@ -2,18 +2,11 @@ using Unity;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.Dao.Intf;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.IRP;
-using IRPDataLayer.Standard.Dao.Intf.StagingDao;
-using Utility.Standard.Dto.OutBound;
-using Utility.Standard.Dto.OutBound.Mvr;
-using Utility.Standard.Util.OutBound.Mvr;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 
-using Utility.Standard.Util.CommonFunction;
-using IRPDataLayer.Standard.Dao.StagingDao;
 
 namespace IRPServiceLayer.Standard.Util
 {

@@ -5,10 +5,7 @@ namespace IRPServiceLayer.Standard.Util
     using GenDataLayer.Standard.Dao;
     using GenServiceLayer.Standard.Util;
     using IRPDataLayer.Standard.Dao;
-    using IRPDataLayer.Standard.Dao.Impl;
-    using profile;
     using Utility.Standard.Dto.Enterprise;
-    using GenServiceLayer.Standard.Service.Common.Util;
     using Utility.Standard.Dto.IRP;
 
     public partial class IrpTransLog : TransLog

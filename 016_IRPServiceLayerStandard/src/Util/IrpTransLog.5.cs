@@ -1,7 +1,6 @@
 using System;
 using GenDataLayer.Standard.Dao;
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Master;
 using Microsoft.AspNetCore.Hosting;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;

@@ -4,7 +4,6 @@ using IRPDataLayer.Standard.Dao;
 using System;
 using System.Transactions;
 using Unity;
-using Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

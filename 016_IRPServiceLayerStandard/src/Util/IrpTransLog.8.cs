@@ -1,30 +1,10 @@
-using GenDataLayer.Standard.CloudInterface.GenBizSql;
-using GenServiceLayer.Standard.MetaLogic;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.ValueLogic;
-using IRPDataLayer.Standard.Interfaces.RefundPermit;
-using IRPServiceLayer.Standard.MetaLogic;
-using IRPServiceLayer.Standard.MetaLogic.RefundPermit;
-using IRPServiceLayer.Standard.MetaLogic.RefundPermit.IrpCol;
-using IRPServiceLayer.Standard.Util.FAT;
-using IRPServiceLayer.Standard.ValueLogic.Errorcorrection;
-using IRPServiceLayer.Standard.Outbound;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.IEU;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using IRPServiceLayer.Standard.MetaLogic.Fleet;
-using static IRPServiceLayer.Standard.MetaLogic.RefundPermit.PermitNumbering;
 using System.Data.SqlClient;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Util.ProspectNumber;
-using static Utility.Standard.Util.Constants.WorkStationConstant;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Exceptions.ApMessages;
-using IRPDataLayer.Standard.Interfaces.FAT;
-using IRPDataLayer.Standard.Interfaces.IRP.FleetInformation;
-using IRPServiceLayer.Standard.ValueLogic.About;
+using static Utility.Standard.Util.Constants;
 using System.Linq.Expressions;
 
 namespace IRPServiceLayer.Standard.Util

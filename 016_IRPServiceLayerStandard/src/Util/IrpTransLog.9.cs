@@ -1,12 +1,9 @@
 using IRPServiceLayer.Standard.Service;
-using IRPServiceLayer.Standard.Model;
 using Unity;
 using Utility.Standard.Dto.IRP;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service;
-using IRPDataLayer.Standard.Util.Factory;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.Util.Factory;
 using IRPUICOutbound.Standard.Service;
 using GenServiceLayer.Standard.Util;
 

@@ -8,12 +8,11 @@ using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.IRP;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.Enterprise;
 
-using Utility.Standard.Dto.BatchProgram;
  
 
 

@@ -1,3 +1,4 @@
+using Utility.Standard.Dto.OO;
 using IRPDataLayer.ErrorCorrection.Dao;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.ICommand;

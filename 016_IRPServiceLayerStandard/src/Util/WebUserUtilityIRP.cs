@@ -5,7 +5,7 @@ using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
  
 namespace IRPServiceLayer.Standard.Util
 {

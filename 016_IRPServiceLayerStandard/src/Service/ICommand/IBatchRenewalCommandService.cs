@@ -1,4 +1,3 @@
-using Utility.Standard.Enums;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

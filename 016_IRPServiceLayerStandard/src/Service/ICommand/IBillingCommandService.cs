@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Utility.Standard.CustomException;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.FundRequestPayment.Factory;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.CustomException;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.Enterprise;

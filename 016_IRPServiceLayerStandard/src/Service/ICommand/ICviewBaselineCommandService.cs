@@ -1,5 +1,4 @@
 using System.Text;
-using Utility.Standard.CustomException;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

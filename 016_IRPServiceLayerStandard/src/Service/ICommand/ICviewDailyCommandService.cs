@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using FeeAbstractClass.Standard.Abstract;
-using Utility.Standard.CustomException;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Utility.Standard.CustomException;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

@@ -1,6 +1,4 @@
 using System;
-using FeeAbstractClass.Standard.Abstract;
-using Utility.Standard.CustomException;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.CustomException;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.ControllerConstants;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Utility.Standard.CustomException;
 using Utility.Standard.Util;
 
 namespace IRPServiceLayer.Standard.Service.ICommand

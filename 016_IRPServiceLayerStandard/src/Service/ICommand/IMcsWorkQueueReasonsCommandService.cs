@@ -1,4 +1,3 @@
-using Utility.Standard.CustomException;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 

@@ -5,7 +5,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using System.Collections.Generic;
-using Utility.Standard.Vo.IRP.BillingVo;
+using static Utility.Standard.Vo.IRP.BillingVo;
 using Utility.Standard.Dto.Errorcorrection;
 
 namespace IRPServiceLayer.Standard.Service.IQuery

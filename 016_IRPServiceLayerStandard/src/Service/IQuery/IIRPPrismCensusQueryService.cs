@@ -1,6 +1,3 @@
-using IRPServiceLayer.Standard.Dao.IDao;
-using IRPServiceLayer.Standard.Dao.Interface;
-using IRPServiceLayer.Standard.Service.Interface;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

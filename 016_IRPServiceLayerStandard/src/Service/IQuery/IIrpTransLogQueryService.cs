@@ -1,6 +1,3 @@
-using IRPServiceLayer.Standard.Dao.IDao;
-using IRPServiceLayer.Standard.Dao.Interface;
-using IRPServiceLayer.Standard.Service.Interface;
 using System.Collections;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;

@@ -1,5 +1,3 @@
-using IRPServiceLayer.Standard.Dao.IDao;
-using IRPServiceLayer.Standard.Service.Interface;
 using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
 

@@ -1,5 +1,3 @@
-using IRPServiceLayer.Standard.Dao.Interface;
-using IRPServiceLayer.Standard.Service.Interface;
 using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Errorcorrection;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Unity.Standard.ExceptionMgmt.Exceptions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

@@ -1,3 +1,4 @@
+using System;
 using Utility.Standard.Dto.IRP;
 using System.Collections.Generic;
 using System.Data;

@@ -5,7 +5,7 @@ using Utility.Standard.Dto.IRP;
 using IRPDataLayer.ErrorCorrection.Dao;
 using System.Data;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.IO;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;

@@ -6,7 +6,7 @@ using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPDataLayer;
 
 namespace IRPServiceLayer.Standard.Transmittal.Util

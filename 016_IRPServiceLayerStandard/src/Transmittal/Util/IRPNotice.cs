@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using GenDataLayer.Standard.Dao;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 
 namespace IRPServiceLayer.Standard.Transmittal.Util

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.Service.Query;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using AppUtil = Utility.Standard.Util.Constants.AppUtil;
 
 namespace IRPServiceLayer.Standard.Transmittal.Util
 {

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 
 namespace IRPServiceLayer.Standard.Transmittal.Util

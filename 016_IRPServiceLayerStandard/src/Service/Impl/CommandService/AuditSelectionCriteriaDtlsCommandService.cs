@@ -6,6 +6,7 @@ using System;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 
+using AuditSelectionCriteriaDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDtlsDao;
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     /// <summary>

@@ -6,6 +6,7 @@ using System;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 
+using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     public class AuditSelectionIrpDtlsCommandService : IAuditSelectionIrpDtlsCommandService

@@ -9,21 +9,14 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using IRPUICOutbound.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
-using GenOutbound.Standard.Data.Adapter.IRP;
 
 using Unity;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Enterprise.Report;
 using Utility.Standard.Vo.IRP;
-using static Utility.Standard.Util.Constants.Flag;
-using static Utility.Standard.Util.Constants.Message;
-using static Utility.Standard.Util.Constants.Table;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Vo.Report.Parameter;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

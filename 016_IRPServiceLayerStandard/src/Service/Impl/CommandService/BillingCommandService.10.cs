@@ -1,7 +1,5 @@
 using Unity;
 using IRPServiceLayer.Standard.Util;
-using IRPDataLayer.Standard.Dao.Service.IDao;
-using static IRPDataLayer.Standard.Dao.Service.IDao.ICodeTableDao;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

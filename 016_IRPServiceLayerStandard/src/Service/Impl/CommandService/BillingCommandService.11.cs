@@ -1,42 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GenDataLayer.Standard.Dao.GenMetaData;
-using GenDataLayer.Standard.Dao.GenOffice;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Util.AEMS;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Service.Impl.Billing;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Util.PDF;
-using IRPServiceLayer.Standard.Util.Reports.PDF;
-using com.welvidex.common.BusinessRule;
-using IRPServiceLayer.Standard.Util.MovSupp;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 using IRPServiceLayer.Standard.Util;
-using IRPDataLayer.Standard.Dao.Payments;
 using IRPDataLayer.ErrorCorrection.Dao;
-using IRPServiceLayer.Standard.Util.CalculateFeeImpl;
 
 using IRPServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.Dao.GenMailRoomBatch;
-using Utility.Standard.Vo.IRP.UnifiedCab;
-using Utility.Standard.Dao;
-using Utility.Standard.Dto.Charts;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.Fmcsa;
-using Utility.Standard.Dto.IRP.CRUD;
-using Utility.Standard.Dto.IRP.IFTA;
-using Utility.Standard.Dto.IRP.MovSupp;
-using Utility.Standard.Dto.IRP.USDOT;
-using Utility.Standard.Vo.BusinessRule;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.IRP.MovSupp;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -13,7 +13,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -9,7 +9,6 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using IRPDataLayer.Standard.Dao.Security;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using System.Transactions;

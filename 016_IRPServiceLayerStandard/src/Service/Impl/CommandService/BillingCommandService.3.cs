@@ -7,16 +7,9 @@ using Utility.Standard.Dto.IRP;
 
 using GenDataLayer.Standard.Dao;
 
-using IRPServiceLayer.Standard.View.Billing;
-using IRPServiceLayer.Standard.View.Supplement;
-using Utility.Standard.Enum;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Builder.Impl.AccountClass.Impl;
-using IRPServiceLayer.Standard.Service.IService;
-using GenDataLayer.Standard.Util;
 
 using Utility.Standard.Vo;
-using IRPServiceLayer.Standard.Util.EnvUtil;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.Dao;
 

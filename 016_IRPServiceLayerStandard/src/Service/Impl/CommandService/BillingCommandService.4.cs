@@ -6,7 +6,6 @@ using Unity;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Rules;
 using Utility.Standard.Util;
 using IrpDao = IRPDataLayer.Standard.Dao;
 using GenDao = GenDataLayer.Standard.Dao;
@@ -15,7 +14,6 @@ using SvcCommand = IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using Utility.Standard.Dto.Apportion;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

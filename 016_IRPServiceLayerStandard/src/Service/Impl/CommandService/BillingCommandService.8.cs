@@ -1,7 +1,4 @@
-using DataLayer.Dao.Enterprise;
-using DataLayer.Dao.GenDataLayer.Dao;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.ErrorHandling.IRP;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -19,23 +16,13 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.TableConstants;
 
-using IRPDataLayer.Dao.IRP;
-using UtilityService.Util;
 using Utility.Standard.Vo;
-using RMSAgent;
-using GenOutbound.Standard.UICService.Dao;
-using Utility.Standard.Dto.IRP.Fees;
-using Utility.Standard.SDU.DateCalculaltor;
 using System.Resources;
-using Utility.Standard.ErrorHandling;
-using static Utility.Standard.Util.BaseSessionContext.ErrorSubCode;
-using IRPServiceLayer.Standard.ErrorHandling;
 
 using static Utility.Standard.Util.AppErrors;
 

@@ -1,23 +1,16 @@
 using System;
 using System.Collections.Generic;
-using Unity.Abstractions;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Exceptions.Service.ServiceInitiation;
-using GenServiceLayer.Standard.Service.ServiceInitiation;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.ICommand;
-using IRPServiceLayer.Standard.Service.INotice;
-using IRPServiceLayer.Standard.Service.ISearch;
-using Utility.Standard.Dao.Impl;
 using System.Linq;
 using Utility.Standard.Vo;
-using Utility.Standard.Objects;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -10,7 +10,6 @@ using IRPServiceLayer.Standard.Util;
 using System;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 

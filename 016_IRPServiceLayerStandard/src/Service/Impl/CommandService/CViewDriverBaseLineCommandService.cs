@@ -9,9 +9,7 @@ using System.IO;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Outbound.Dto;
 
-using IRPDataLayer.Standard.DataAccess;
 using IRPDataLayer.Standard.Dao;
 
 using IRPServiceLayer.Standard.Service.ICommand;

@@ -9,10 +9,7 @@ using System.Data;
 using System.Transactions;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.MCS;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.Repository;
-using GenDataLayer.Standard.Controller;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using IRPServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using IRPDataLayer.Standard.DAO;
-using Utility.Standard.DAO;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -1,8 +1,6 @@
-using IRPDataLayer.Standard.DAO;
 using IRPServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.DAO;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

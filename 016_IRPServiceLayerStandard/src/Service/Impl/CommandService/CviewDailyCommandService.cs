@@ -7,7 +7,7 @@ using Unity;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -20,7 +20,6 @@ using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Dto.Enterprise;
 #endregion Using Directives
 

@@ -8,19 +8,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
     using System.Xml;
     using System.Xml.Linq;
     using System.Xml.Schema;
-    using IRPDataLayer.Standard.Data.Util;
     using IRPServiceLayer.Standard.Service.ICommand;
     using Microsoft.AspNetCore.Hosting;
     using Newtonsoft.Json.Linq;
-    using RMSAgent.Standard.DTO;
-    using RMSAgent.Standard.Service.Impl;
     using Unity;
     using Utility.Standard;
-    using Utility.Standard.Enum;
     using Utility.Standard.Interface;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
-    using static RMSAgent.Standard.Service.Impl.AppLogic;
+    using static Utility.Standard.Util.Constants;
 
     public partial class CviewDriverDailyCommandService : ICviewDriverDailyCommandService
     {

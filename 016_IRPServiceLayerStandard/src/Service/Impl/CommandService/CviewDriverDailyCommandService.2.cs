@@ -1,5 +1,4 @@
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DaoUtil;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using System.Text;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Security;
 using Utility.Standard.Util;
 
 

@@ -8,27 +8,15 @@ using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using IRPDataLayer.Standard.Repository.IDao;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using System.Linq;
-using Utility.Standard.Exception;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     public partial class CviewDriverDailyCommandService : ICviewDriverDailyCommandService
     {
-        private readonly IBatchProcessUtiltiyCommandService _iBatchProcessUtiltiyCommandService;
-        private readonly CviewDailyDao _cviewDailyDao;
-        private readonly ICviewDriverDailyQueryService _iCviewDriverDailyQueryService;
-        private readonly IActivityLogQueryService _iActivityLogQueryService;
-        private readonly McsCviewDriver19Dao _mcsCviewDriver19Dao;
-        private readonly McsCviewDriver20Dao _mcsCviewDriver20Dao;
-        private readonly McsCviewDriver21Dao _mcsCviewDriver21Dao;
-        private readonly McsCviewDriver22Dao _mcsCviewDriver22Dao;
-        private readonly McsCviewDriver28Dao _mcsCviewDriver28Dao;
-        private static AppLogger logger;
 
         /// <summary>
         /// Reads the changed fleet records for the run window and inserts one T0021 driver row per

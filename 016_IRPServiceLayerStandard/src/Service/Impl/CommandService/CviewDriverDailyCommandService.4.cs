@@ -8,9 +8,9 @@ using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using File = System.IO.File;
-using Constants = Utility.Standard.Util.Constants.Constants;
+using Constants = Utility.Standard.Util.Constants;
 using System.Linq;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService

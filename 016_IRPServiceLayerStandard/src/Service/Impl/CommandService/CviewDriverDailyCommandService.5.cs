@@ -1,6 +1,5 @@
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;

@@ -1,14 +1,10 @@
-using IRPDataLayer.Standard.Dao.ICommand;
-using IRPDataLayer.Standard.Dao.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPUICOutbound.Standard.Service.ICommand;
 using GenOutbound.Standard.Service.ICommand;
 using Microsoft.AspNetCore.Hosting;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.IntfStdLog;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using NPOI.XSSF.UserModel;
@@ -22,8 +18,6 @@ using System.Text;
 using System.Xml;
 using Ionic.Zip;
 using Unity;
-using Utility.Standard.Config;
-using Utility.Standard.Util.Outbound;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

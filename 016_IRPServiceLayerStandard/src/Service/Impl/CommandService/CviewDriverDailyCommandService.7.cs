@@ -1,9 +1,7 @@
-using IRPDataLayer.Standard.Repos.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPUICOutbound.Standard.Service.ICommand;
-using IRPUICOutbound.Standard.Util;
 using Microsoft.AspNetCore.Hosting;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -20,12 +18,11 @@ using System.Xml.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenOutbound.Standard.UICService.Service.Impl;
 using Utility.Standard.Dto.UIC.SendFile;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Dto.UIC.CreateDocumentWithExceptionHandling;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

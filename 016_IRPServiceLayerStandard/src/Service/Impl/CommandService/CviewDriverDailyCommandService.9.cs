@@ -6,7 +6,7 @@ using Unity;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Ionic.Zip;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService

@@ -15,16 +15,11 @@ using Utility.Standard.Util;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using Utility.Standard.Dto.IRP;
-using IRPServiceLayer.Standard.Service.IQuery.Dto;
 using Utility.Standard.Dto.Enterprise;
-using IRPServiceLayer.Standard.Service.ICommand.Dto;
-using QueryConstants = IRPDataLayer.Standard.Dao.QueryConstants;
 using Constants = Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Interface;
-using IRPDataLayer.Standard.Dao.Sp;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService {
 	public partial class CviewDriverDailyCommandService : ICviewDriverDailyCommandService {

@@ -6,7 +6,6 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.IRP.Collection;
 using System.IO;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -16,6 +15,7 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using System.Linq;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 
+using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     /// <summary>

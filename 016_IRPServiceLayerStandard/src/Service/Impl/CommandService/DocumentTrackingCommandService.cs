@@ -12,10 +12,9 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Dto.IRP;
 using GenServiceLayer.Standard.Service.Impl.CommandService;
-using Utility.Standard.Dao.IRP;
 using Utility.Standard.Dto.Enterprise;
 using GenDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Unity;
 using GenServiceLayer.Standard.Service.IQuery;
 

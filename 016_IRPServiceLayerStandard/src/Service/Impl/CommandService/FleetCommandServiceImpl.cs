@@ -15,17 +15,12 @@ using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 
-using GenDataLayer.Standard.Dao.IDao;
 
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 
-using IRPDataLayer.Standard.Dao.IDao;
-using IRPDataLayer.Standard.Dao.Impl.Derby;
-using IRPDataLayer.Standard.Dao.Impl.Derby.CommandLocator;
 
-using IRPUICOutbound.Standard.Service.IManager;
 
 using Utility.Standard.Dto.UIC.LCS;
 

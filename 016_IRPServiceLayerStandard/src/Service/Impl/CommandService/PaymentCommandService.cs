@@ -20,14 +20,9 @@ using IRPUICOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.UICService.Service.IQuery;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
-using IRPServiceLayer.Standard.Exceptions;
 using Ionic.Zip;
-using Utility.Standard.Dao;
-using static Utility.Standard.Util.Constants.LogFile;
-using IRPServiceLayer.Standard.Service.ICommand.RegPlate;
 using Newtonsoft.Json;
 
 

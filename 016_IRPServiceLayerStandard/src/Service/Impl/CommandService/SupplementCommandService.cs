@@ -17,10 +17,10 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Interfaces;
 using Utility.Standard.Vo.IRP;
 using Unity;
 
+using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     /// <summary>

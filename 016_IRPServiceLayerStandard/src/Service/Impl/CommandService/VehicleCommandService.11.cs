@@ -9,10 +9,10 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.GRATIS;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Resources;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

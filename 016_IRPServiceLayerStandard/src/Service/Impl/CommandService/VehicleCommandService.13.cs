@@ -5,16 +5,7 @@ using System.Data;
 
 using Utility.Standard.Util;
 using Utility.Standard.Dto;
-using Utility.Standard.Dto.GenReports;
 using Utility.Standard.Vo;
-using Utility.Standard.Vo.GenReports;
-using Utility.Standard.Util.Data;
-using VersionInfo = Utility.Standard.Util.StampedVersionInfo;
-using Utility.Standard.Util.Calendar;
-using Utility.Standard.Util.WebServices;
-using Utility.Standard.Util.Password;
-using Utility.Standard.Util.Context;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 
@@ -25,13 +16,11 @@ using Utility.Standard.Dto.IRP;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Integration.Out;
 using Utility.Standard.Vo.IRP;
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     public partial class VehicleCommandService : IVehicleCommandService
     {
-        private static AppLogger logger = new AppLogger(typeof(VehicleCommandService));
 
         public static String DUAL_ON = "A";
         public static String DUAL_OFF = "N";

@@ -5,7 +5,6 @@ using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using System;
-using Utility.Standard.Dto.UIRP;
 using System.Linq;
 using GenOutbound.Standard.UICService.Service.IQuery;
 

@@ -1,5 +1,4 @@
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Comp;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
@@ -7,7 +6,6 @@ using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
@@ -16,9 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
-using static Utility.Standard.Util.BooleanUtil;
-using static Utility.Standard.Util.DateUtil;
-using static Utility.Standard.Util.DBUtil;
 using static Utility.Standard.Util.SerializationUtil;
 using static Utility.Standard.Util.StringUtil;
 

@@ -1,18 +1,12 @@
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Source;
-using IRPDataLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Service.IClient;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Service.ICommandClient;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using RMSAgent.Standard;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
@@ -21,9 +15,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Transactions;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Vo.Enterprise.Pbdoc38;
-using Utility.Standard.Vo.Enterprise.Comment;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -5,7 +5,6 @@ using System.Transactions;
 using IRPServiceLayer.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Service;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard.Util;

@@ -4,27 +4,18 @@ using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.Vo.Base;
-using IRPDataLayer.Standard.Dao.Rules;
 using SessionContext = Utility.Standard.Util.SessionContext;
 using IRPServiceLayer.Standard.Service.IQuery;
 using System.Transactions;
 using System.Linq;
-using Utility.Standard.Vo.KMA;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Base.Register;
-using Utility.Standard.Vo.Fees;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Vo.Base.RegStatus;
-using Utility.Standard.Vo.Enterprise.Messages;
 
 
 using System.Threading;
 using GenDataLayer.Standard.Dao; 
 
 using GenOutbound.Standard.UICService.Service.IQuery;
-using Utility.Standard.Dto.Gen;
-using Utility.Standard.Vo.DB;
 using IRPDataLayer.ErrorCorrection.Dao;
 using Unity;
 

@@ -1,11 +1,9 @@
 using System;
 
 
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Amount;
 
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPDataLayer.Standard.Dao;

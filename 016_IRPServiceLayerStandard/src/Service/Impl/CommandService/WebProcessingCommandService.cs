@@ -1,7 +1,6 @@
 using static Utility.Standard.Util.Constants;
 using System;
 using System.Transactions;
-using Utility.Standard.DataModifier;
 using Utility.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPDataLayer.Standard.Dao;
@@ -13,7 +12,6 @@ using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
 using System.Linq;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Util.Trace;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -20,6 +20,7 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.MCE;
 
+using Error = Utility.Standard.Vo.MCE.Error;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

@@ -3,10 +3,10 @@ using System.Linq;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Masters;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
 
+using AuditSamplingDao = EntDataLayer.Standard.Dao.AuditSamplingDao;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

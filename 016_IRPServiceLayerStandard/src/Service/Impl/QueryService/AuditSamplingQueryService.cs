@@ -1,5 +1,4 @@
 using System;
-using Unity.Attributes;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
@@ -7,6 +6,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using System.Data;
 
+using AuditSamplingDao = EntDataLayer.Standard.Dao.AuditSamplingDao;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

@@ -4,17 +4,19 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Utility.Standard.Util.DateUtil;
-using Utility.Standard.Util.CommonFunction;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.NullHandling;
 
+using AuditSamplingDao = EntDataLayer.Standard.Dao.AuditSamplingDao;
+using AuditSelectionCalcDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCalcDtlsDao;
+using AuditSelectionCriteriaDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDao;
+using AuditSelectionCriteriaDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDtlsDao;
+using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

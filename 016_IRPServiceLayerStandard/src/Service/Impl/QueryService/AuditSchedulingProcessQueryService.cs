@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Unity.Attributes;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
@@ -11,10 +10,12 @@ using Utility.Standard.Dto.Errorcorrection;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using Utility.Standard.Vo.Enterprise;
 using System.Data;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPDataLayer.dao.sql;
 using IRPDataLayer.Standard.dao.sql;
 
+using AuditSelectionCalcDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCalcDtlsDao;
+using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Unity.Attributes;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 
+using AuditSelectionCriteriaDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDao;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

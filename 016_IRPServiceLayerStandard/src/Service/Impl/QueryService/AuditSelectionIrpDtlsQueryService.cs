@@ -8,6 +8,7 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 
+using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

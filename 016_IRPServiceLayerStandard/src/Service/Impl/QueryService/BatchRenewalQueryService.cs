@@ -5,7 +5,6 @@ using GenDataLayer.Standard.Dao;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Vo.AddressVo;
 using Microsoft.AspNetCore.Hosting.Server;
 using Unity;
 using Unity.Resolution;

@@ -9,7 +9,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.IRP.BillingVo;
+using static Utility.Standard.Vo.IRP.BillingVo;
 using Utility.Standard.Vo.Enterprise;
 using IRPDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
@@ -17,6 +17,7 @@ using GenServiceLayer.Standard.Service.IQuery;
 using com.welvidex.feecalc;
 using com.welvidex.feecalc.constants;
 using ErrorMessages = Utility.Standard.Util.Constants.ErrorMessages;
+using Constants = Utility.Standard.Util.Constants;
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {
     /// <summary>

@@ -4,11 +4,9 @@ using Unity;
 using Unity.Resolution;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions.IRP;
 using Utility.Standard.Vo.Enterprise;
-using IRPDataLayer.Standard.Dao.Query;
 using System;
 using System.Data;
 using System.Collections.Generic;
@@ -121,7 +119,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         K_PROGRAM_CONSTATS k_PRG_CONS = new K_PROGRAM_CONSTATS();
         DCLIRP_EXCHANGE_RATE dclIRP_EXCHANGE_RATE = new DCLIRP_EXCHANGE_RATE();
         DCLIRP_FEE_RATE dclIRP_FEE_RATE = new DCLIRP_FEE_RATE();
-        IEbcdic2Ascii.ParsedField ebcdic2Ascii = new IRPServiceLayer.Standard.Service.IQuery.IEbcdic2Ascii.ParsedField();
+        IRPServiceLayer.Standard.Service.ICommand.IEbcdic2Ascii.ParsedField ebcdic2Ascii = new IRPServiceLayer.Standard.Service.ICommand.IEbcdic2Ascii.ParsedField();
 
         //05
         #region  SUPPLEMENTARY RECORD DETAIL INFORMATION

@@ -1,6 +1,5 @@
 using Unity;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Repository.IQuery;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

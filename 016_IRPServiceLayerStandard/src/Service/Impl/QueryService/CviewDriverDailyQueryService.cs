@@ -7,12 +7,11 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.IFTA;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using IRPServiceLayer.Standard.Util;
-using Utility.Standard.Util.Exceptions;
 
 
 

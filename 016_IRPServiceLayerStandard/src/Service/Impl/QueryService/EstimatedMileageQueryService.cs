@@ -8,9 +8,7 @@ using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
 using IRPServiceLayer.Standard.Util;
 using System.IO;
-using Utility.Standard.DataAccess;
-using Utility.Standard.Util.Exceptions;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService {
     public class EstimatedMileageQueryService : IEstimatedMileageQueryService {

@@ -13,13 +13,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Vo.IsConvert;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.UIC;
-using Utility.Standard.Dto.IRP.IsConvert;
-using Utility.Standard.Dto.IRP.RAPIS;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -10,7 +10,6 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
-using IRPServiceLayer.Standard.Service.IPersist;
 using Utility.Standard.Dto.Mobile;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService

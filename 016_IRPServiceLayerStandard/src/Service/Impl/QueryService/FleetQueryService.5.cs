@@ -2,7 +2,7 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using System;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -4,22 +4,15 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Model.Gen;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DataException;
-using IRPDataLayer.Standard.DTOAssembler;
-using IRPDataLayer.Standard.Model.IRP;
-using IRPDataLayer.Standard.Model.IRPView;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.Carrier;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.IRP.IRPView;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,31 +1,20 @@
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Model;
-using IRPDataLayer.Standard.Service.Query;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Model.UIC;
 using IRPUICOutbound.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using Unity;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using GenDataLayer.Standard.Model;
-using GenOutbound.Standard.UICService.Model;
+using static Utility.Standard.Util.Constants;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using IRPUICOutbound.Standard.Request;
-using IRPUICOutbound.Standard.Response;
 using System;
 using System.Linq;
-using IRPDataLayer.Standard.Command;
 using NPOI.SS.Formula.Functions;
-using GenDataLayer.Standard.Model.CorrespondenceService;
-using RMSAgent.Standard.WSAClient;
 using System.Buffers;
 using System.Net;
 using static System.Net.WebRequestMethods;
 using System.Net.Sockets;
-using IRPDataLayer.Standard.Request;
 using IRPServiceLayer.Standard.Service.Impl.QueryService;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService

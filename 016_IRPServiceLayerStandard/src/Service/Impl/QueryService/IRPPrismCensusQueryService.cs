@@ -9,8 +9,8 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.CVIEW;
 using IRPServiceLayer.Standard.Service.IQuery;
+using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.ENT;
 using Unity;
 using IRPServiceLayer.Standard.Util;
 using System.IO;
@@ -22,7 +22,6 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
 using static IRPDataLayer.Standard.Dao.FleetVehicleDao;
-using IRPDataLayer.Standard.DbProcedureDao;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -1,7 +1,6 @@
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Vo.ErrorCorrection;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Newtonsoft.Json;
 using System;

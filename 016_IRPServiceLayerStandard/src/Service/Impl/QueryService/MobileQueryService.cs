@@ -1,11 +1,6 @@
-using GenDataLayer.Standard.IDataAccess;
-using IRPDataLayer.Standard.IDAO.SqlServer;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.Constants;
 using Newtonsoft.Json;
-using GenDataLayer.Standard.DAO;
-using GenOutbound.Standard.Mapper;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

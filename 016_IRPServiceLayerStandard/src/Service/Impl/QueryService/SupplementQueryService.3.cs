@@ -1,18 +1,11 @@
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.GEN;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.FedWeightDistanceReport;
 using Utility.Standard.Resources;
-using Utility.Standard.StateMileage;
 using Utility.Standard.Util;
-using Utility.Standard.Util.ECMAScript;
-using Utility.Standard.Util.Fileupload;
 using Utility.Standard.Util.IRP;
-using Rule = Utility.Standard.Util.IRP.Rule;
-using TokenType = Utility.Standard.Util.IRP.TokenType;
 using Constants = Utility.Standard.Util.Constants;
 using System;
 using System.Collections;

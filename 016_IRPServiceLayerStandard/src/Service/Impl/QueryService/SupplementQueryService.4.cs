@@ -1,17 +1,14 @@
 using System;
 using System.Data;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.DaoFactory;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.DaoFactory;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.IRP;

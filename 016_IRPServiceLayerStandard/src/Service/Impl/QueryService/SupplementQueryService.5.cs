@@ -4,15 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 
-using Utility.Standard.Common.ExceptionHandling;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.Enum;
-using Utility.Standard.Dto.Reports;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.UIC.MVR;
-using Utility.Standard.Dto.UIC.PRISM;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
@@ -21,11 +15,8 @@ using Utility.Standard.Resources;
 using Utility.Standard.Vo.Enterprise;
 
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.SqlTypes;
 using GenDataLayer.Standard.Dao;
 
-using IRPServiceLayer.Standard.Exceptions;
-using IRPServiceLayer.Contracts.Service.Query;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -33,13 +24,9 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using GenOutbound.Standard.UICService.Service.Factory;
-using IRPOutbound.Standard.UICService.Service.IQuery;
 
-using IRPServiceLayer.Standard.Service.IFta;
 using Microsoft.AspNetCore.Hosting;
 using Unity;
-using IRPServiceLayer.Standard.Service.IProxies;
 
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService

@@ -4,30 +4,24 @@ using System.Linq;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Vo.ReportRender;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Entity;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Util.Validation;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Entity;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using EntEditMessages = IRPServiceLayer.Standard.Enterprise.Util.EntEditMessages;
 using AccountStatus = Utility.Standard.Util.Constants.AccountStatus;
 using ErrorMessages = Utility.Standard.Util.Constants.ErrorMessages;
 using FleetTypes = Utility.Standard.Util.Constants.FleetTypes;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using IUICConnectorQueryService = GenOutbound.Standard.UICService.Service.IQuery.IUICConnectorQueryService;
-using IRPServiceLayer.Standard.Service.Validation;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

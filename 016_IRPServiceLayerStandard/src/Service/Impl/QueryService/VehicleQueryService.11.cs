@@ -12,18 +12,11 @@ using Utility.Standard.Util;
 using IRPDataLayer.Standard.Dao;
 using IRPUICOutbound.Standard.Service.IQuery;
 using System.Text;
-using GenOutbound.Standard.Service.IOutbound;
 using Utility.Standard.Vo.Enterprise;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Dto.Fees;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.Dto.Common;
-using RMSAgent.Standard;
-using RMSAgent.Standard.Dto;
-using RMSAgent.Standard.Types;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

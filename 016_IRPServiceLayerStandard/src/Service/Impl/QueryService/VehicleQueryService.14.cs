@@ -7,15 +7,10 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Hosting;
-using GenOutbound.Standard.Service.IOutbound;
-using Utility.Standard.Util.Config;
-using IRPServiceLayer.Standard.Service.IUpdate;
 using GenDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Util.Enum;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
-using GenDataLayer.Standard.Model;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

@@ -8,7 +8,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Dto.IRP.RegistrantDto;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService

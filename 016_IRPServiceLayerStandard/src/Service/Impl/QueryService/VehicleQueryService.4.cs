@@ -5,7 +5,7 @@ using System.Linq;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService {

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Database;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using GenDataLayer.Standard.Dao;

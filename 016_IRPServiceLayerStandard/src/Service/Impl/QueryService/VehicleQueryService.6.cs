@@ -7,15 +7,12 @@ using System.Linq;
 using System.ServiceModel;
 using Unity;
 using IRPDataLayer.Standard.Dao;
-using Utility.Standard.Dao.Sql;
 using Utility.Standard.Dto.CVIEW;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Service;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using IRPServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dao;
 
 #endregion namespace
 

@@ -21,14 +21,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
     /// InnerException. Callers that need the specific failure type, such as a DaoException, must
     /// inspect InnerException, because the outer type is always System.Exception.
     /// </summary>
-    public class VehicleQueryService : IVehicleQueryService
+    public partial class VehicleQueryService : IVehicleQueryService
     {
-        readonly VehicleDao _vehicleDao;
-        readonly VehicleSupplementDao _vehicleSupplementDao;
-        readonly FactoryPriceDao _factoryPriceDao;
-        readonly FleetVehicleDao _fleetVehicleDao;
-        readonly VehicleFeeDao _vehicleFeeDao;
-        private static AppLogger logger;
 
         /// <summary>
         /// 

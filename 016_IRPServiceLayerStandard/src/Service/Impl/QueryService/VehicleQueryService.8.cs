@@ -9,7 +9,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.Enterprise;
-using AxVrAdaptor = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using ErrorMessages = Utility.Standard.Util.Constants.ErrorMessages;
 
 
@@ -34,7 +34,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             if (mdlJurisdictionFeeInquiry.AccountNo == null && mdlJurisdictionFeeInquiry.FleetNo == null &&
                 mdlJurisdictionFeeInquiry.FleetExpYear == null && mdlJurisdictionFeeInquiry.SupplementNo==null && StringUtil.isEmptyTrim(mdlJurisdictionFeeInquiry.Vin))
             {
-                error.addAppError(AxVrAdaptor.ApplicationMessages(ErrorMessages.GEN1001));    //You must enter a search criteria 
+                error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));    //You must enter a search criteria 
             }
             else
             {
@@ -43,14 +43,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // Only zero is rejected here although the message states the range 1 to
                     // 999999999; negative or larger values are not checked in this method.
                     if (mdlJurisdictionFeeInquiry.AccountNo == 0)
-                        error.addAppError(AxVrAdaptor.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblAccountNo, "1", "999999999" }));
+                        error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblAccountNo, "1", "999999999" }));
                 }
                 if (mdlJurisdictionFeeInquiry.FleetNo != null)
                 {
                     // As with the account number, only zero is rejected even though the message
                     // states 1 to 999.
                     if (mdlJurisdictionFeeInquiry.FleetNo == 0)
-                        error.addAppError(AxVrAdaptor.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblFleet, "1", "999" }));
+                        error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblFleet, "1", "999" }));
                 }
                 if (mdlJurisdictionFeeInquiry.FleetExpYear != null)
                 {
@@ -58,7 +58,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // 2101 fail; the message takes its bounds from MinYear and MaxYear in
                     // settings, not from these literals.
                     if (mdlJurisdictionFeeInquiry.FleetExpYear > 2100 || mdlJurisdictionFeeInquiry.FleetExpYear < 1900)
-                        error.addAppError(AxVrAdaptor.ApplicationMessages("GEN05", new string[] { AppResources.lblFleetExpirationYear, AxVrAdaptor.MinYear, AxVrAdaptor.MaxYear }));
+                        error.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblFleetExpirationYear, UtilSettings.MinYear, UtilSettings.MaxYear }));
                 }
             }
             return error;

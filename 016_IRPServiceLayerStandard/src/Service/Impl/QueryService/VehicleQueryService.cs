@@ -2,13 +2,12 @@ using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using IRPDataLayer.Standard.Domain;
 using System;
 using System.Data;
 using System.Collections.Generic;
 using IRPDataLayer.ErrorCorrection.Dao;
 using UtilConstants = Utility.Standard.Util.Constants;
-using UtilSettings = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 // Round trip converted using Sharpen.NET.Converter version 2.1.623_2
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService

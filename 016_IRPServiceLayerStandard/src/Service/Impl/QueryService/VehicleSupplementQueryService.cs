@@ -4,7 +4,7 @@ using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.IRP;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService

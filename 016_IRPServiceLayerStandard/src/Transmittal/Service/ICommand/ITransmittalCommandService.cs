@@ -2,7 +2,6 @@ using IRPServiceLayer.Standard.Transmittal.Util;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Transmittal;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

@@ -1,7 +1,5 @@
-using Utility.Standard.Dto.Transmittal;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Base;
 
 namespace IRPServiceLayer.Standard.Transmittal.Service.IQuery
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Exception;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Resources;
-using RMSAgent.Standard.RMSCommunication;
 using System.Data;
 using System.Transactions;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -27,7 +25,6 @@ using Utility.Standard.Vo.IRP;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
 using Ionic.Zip;
 using Utility.Standard.Dto.Errorcorrection;
-using IRPDataLayer.ErrorCorrection.Vo;
 using Utility.Standard.Dto.UIC;
 
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService

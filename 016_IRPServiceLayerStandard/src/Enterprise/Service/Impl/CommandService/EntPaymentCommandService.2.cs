@@ -5,11 +5,9 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Utility.Standard.Dao.Abstractions.Logger;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 

@@ -1,32 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GenDataLayer.Standard.Generic.Dao.Query;
-using GenServiceLayer.Standard.Generic.Service.Impl.CommandService;
-using IRPDataLayer.Standard.Dao.Command;
-using IRPDataLayer.Standard.IRP.Dao.Query;
-using IRPServiceLayer.Standard.Generic.Service.Impl.CommandService;
-using IRPServiceLayer.Standard.IRP.Service.Impl.CommandService;
-using IRPServiceLayer.Standard.IRP.Service.Impl.QueryService;
-using RMSAgent.Standard.Generic.Service.Command;
 using System.ServiceModel.Channels;
 using Unity;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using GenServiceLayer.Standard.Generic.Service.ICommand;
-using GenOutbound.Standard.Generic.Outbound.Service.Command;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
-using IRPDataLayer.Standard.Enterprise.Dao.Query;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
-using IRPServiceLayer.Standard.IRP.Service.ICommand;
-using Utility.Standard.Dto.IRP.Search;
-using GenServiceLayer.Standard.Enterprise.Service.ICommand;
-using IRPServiceLayer.Standard.IRP.Service.IQuery;
-using IRPServiceLayer.Standard.Generic.Service.Impl.QueryService;
-using IRPDataLayer.Standard.Enterprise.Dao.Command;
 
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 {

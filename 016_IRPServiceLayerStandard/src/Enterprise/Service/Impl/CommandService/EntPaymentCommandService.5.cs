@@ -2,43 +2,19 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using System;
 using Unity;
 
-using Utility.Standard.Admin.Dto;
 using Utility.Standard.Util;
-using Utility.Standard.Abstract.Service;
-using Utility.Standard.Date.Dto;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Abstract.Dto;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Abstract.Vo;
 using Utility.Standard;
-using Utility.Standard.Dto.Fleet;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.DataAccess.Abstract.IIRPDao;
 using System.Transactions;
 using IRPServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Dto.Base;
-using Utility.Standard.Dto.Integration;
-using GenDataLayer.Standard.Abstract.IDao.IRegDao;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Vo.IRP.cs.Vo.ReceiptX;
-using Utility.Standard.DataAccess.Abstract.IIFTADao;
-using Utility.Standard.DataAccess.Abstract.IGenDao;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.IFTA;
-using Utility.Standard.Dto.Batch;
-using Utility.Standard.DtoBatch;
-using Utility.Standard.DataAccess.Abstract.IIRPBatchDao;
-using Utility.Standard.Vo.IRS;
-using IRPServiceLayer.Standard.Service.Query;
 using NPOI.HSSF.Model;
 using Ionic.Zip;
-using Utility.Standard.Dto.CnC;
-using Utility.Standard.Dto.ACCR;
-using IRPServiceLayer.Standard.Outbound.Http;
-using IRPUICOutbound.Standard.Outbound.Http;
-using GenOutbound.Standard.Outbound.Http.GENIRS;
-using GenOutbound.Standard.Outbound.Http.GENIFTA;
-using GenDataLayer.Standard.Dao.GenIFTADao;
 
+using InitPaymentVo = Utility.Standard.Vo.IRP.InitPaymentVo;
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 {
     public partial class EntPaymentCommandService : IRPServiceLayer.Standard.Enterprise.Service.ICommand.IEntPaymentCommandService

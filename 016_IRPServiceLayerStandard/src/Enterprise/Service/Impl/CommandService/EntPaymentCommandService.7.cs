@@ -21,7 +21,7 @@ using Utility.Standard.Interface;
 
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
     {
-    public class EntPaymentCommandService : IEntPaymentCommandService
+    public partial class EntPaymentCommandService : IEntPaymentCommandService
         {
 
         /// <summary>
@@ -379,26 +379,15 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
         /// </summary>
         private static AppLogger logger = new AppLogger(typeof(EntPaymentCommandService));
 
-        private readonly IrpTransLog _irpTransLog;
 
-        private readonly SuppFeeDao _suppFeeDao;
 
-        private readonly CorrectionVehicleSupplementDao _correctionVehicleSupplementDao;
 
-        private readonly IVehicleQueryService _iVehicleQueryService;
 
-        private readonly IVehicleCommandService _iVehicleCommandService;
 
-        private readonly IFleetQueryService _iFleetQueryService;
 
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
 
-        private readonly IUICConnectorQueryService _iUICConnectorQueryService;
 
-        private readonly IIRPCViewQueryService _iIRPCViewQueryService;
 
-        private readonly IIRPCViewCommandService _iIRPCViewCommandService;
 
-        readonly IAppUtil appUtil;
     }
 }

@@ -1,5 +1,4 @@
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Dao.Impl.DaoMetaData;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using System;
 using System.Collections.Generic;

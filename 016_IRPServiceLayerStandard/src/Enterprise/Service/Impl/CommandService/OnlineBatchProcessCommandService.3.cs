@@ -7,7 +7,6 @@ using Unity;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dao;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;

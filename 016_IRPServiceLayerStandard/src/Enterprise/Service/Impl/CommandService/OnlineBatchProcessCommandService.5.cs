@@ -13,7 +13,6 @@ using IRPServiceLayer.Standard.Util;
 using Unity;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Locale;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;

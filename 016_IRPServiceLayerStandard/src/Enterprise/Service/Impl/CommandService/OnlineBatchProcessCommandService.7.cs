@@ -7,14 +7,11 @@ using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dto.Charts;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
-using GenDataLayer.Standard.Dto.Fees;
 using Utility.Standard.Vo;
 using IRPUICOutbound.Standard.Service.IQuery;
-using GenDataLayer.Standard.Entity.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IFTA;
 

@@ -1,22 +1,8 @@
-using IRPServiceLayer.Standard.APICall;
-using IRPServiceLayer.Standard.AppCommonBIService;
-using IRPServiceLayer.Standard.AppCommonDS;
-using IRPServiceLayer.Standard.AppCommonWS;
-using IRPServiceLayer.Standard.Dto;
-using IRPServiceLayer.Standard.ErrorCorrection.Service.Command;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
-using IRPServiceLayer.Standard.ErrorCorrection.Service.Query;
-using IRPServiceLayer.Standard.Model;
-using IRPServiceLayer.Standard.RMSAgent.dotNet;
-using IRPServiceLayer.Standard.RMSAgent.dotNet.StatusUpdate;
-using IRPServiceLayer.Standard.RMSAgent.dotNet.Vo;
-using IRPServiceLayer.Standard.Service.Command;
-using IRPServiceLayer.Standard.Service.Command.RTS.Impl;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using IRPServiceLayer.Standard.Enterprise.Dto.PsCrt;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
@@ -35,23 +21,14 @@ using System.Threading.Tasks;
 using System.Timers;
 using Unity;
 using Utility.Standard;
-using Utility.Standard.Db;
-using Utility.Standard.DS;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Entities;
-using Utility.Standard.Entities.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
-using Utility.Standard.RestServices;
-using Utility.Standard.Service.IQuery;
-using Utility.Standard.TransactionsQuery;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using GenOutbound.Standard.Outbound;
-using IRPUICOutbound.Standard.Outbound;
 
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 {

@@ -1,22 +1,14 @@
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Lib;
-using GenDataLayer.Standard.Vo;
 using GenOutbound.Standard.Service.ICommand;
 using GenOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Iesi.Collections;
-using IRPDataLayer.Standard.Iesi.Collections.Generic;
-using IRPDataLayer.Standard.IO;
-using IRPDataLayer.Standard.Lib;
-using IRPDataLayer.Standard.Vo;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
 using IRPServiceLayer.Standard.Transmittal.Util;
 using IRPUICOutbound.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
-using IRPServiceLayer.Standard.Interface;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using System;
@@ -33,20 +25,17 @@ using System.Threading.Tasks;
 using Unity;
 using Ionic.Zip;
 using IRPServiceLayer.Standard.Service.Impl.CommandService;
-using Utility.Standard.Common;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Lib;
-using Utility.Standard.Log;
-using Utility.Standard.Mail;
 using Utility.Standard.Util;
-using Utility.Standard.Util.AppSetting;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 
+using IEntCustomerQueryService = IRPUICOutbound.Standard.Service.IQuery.IEntCustomerQueryService;
+using IIFTAQueryServices = IRPUICOutbound.Standard.Service.IQuery.IIFTAQueryServices;
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 {
     public partial class OnlineBatchProcessCommandService : IOnlineBatchProcessCommandService

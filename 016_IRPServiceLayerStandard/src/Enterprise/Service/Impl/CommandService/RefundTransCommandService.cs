@@ -4,12 +4,9 @@ using System.Text;
 
 using GenDataLayer.Standard.Dao;
 
-using GenServiceLayer.Standard.Impl.QueryService;
-using GenServiceLayer.Standard.Impl.QueryServices;
 using GenServiceLayer.Standard.Service.IQuery;
 
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Common;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -20,19 +17,14 @@ using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Ops;
 using Utility.Standard.Util;
-using static Utility.Standard.Ops.ExceptionOps;
 using System.Transactions;
 using Utility.Standard.Vo.Enterprise;
 using System.Data;
-using Utility.Standard.Dto.IRP.Common;
-using IRPUICOutbound.Standard.Outbound;
 using System.IO;
 using Ionic.Zip;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using GenDataLayer.Standard.Util;
 using Utility.Standard.Vo.IRP;
 
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService

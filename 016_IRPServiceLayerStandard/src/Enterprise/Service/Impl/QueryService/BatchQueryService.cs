@@ -4,7 +4,6 @@ using System.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Enterprise;
 using Utility.Standard.Dto.UIC;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using GenDataLayer.Standard.Dao;
@@ -14,7 +13,6 @@ using IRPServiceLayer.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Unity;
-using Utility.Standard.Default.Enterprise;
 using System.Data;
 
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService

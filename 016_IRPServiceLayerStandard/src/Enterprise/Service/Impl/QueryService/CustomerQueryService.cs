@@ -13,6 +13,8 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.MCE;
 using GenOutbound.Standard.Service.Impl.QueryService;
 
+using IEntCustomerQueryService = IRPUICOutbound.Standard.Service.IQuery.IEntCustomerQueryService;
+using IIFTAQueryServices = IRPUICOutbound.Standard.Service.IQuery.IIFTAQueryServices;
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using Unity.Attributes;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using GenDataLayer.Standard.Dao;

@@ -23,6 +23,7 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Resources;
 
 
+using IEntCustomerQueryService = IRPUICOutbound.Standard.Service.IQuery.IEntCustomerQueryService;
 namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
 {
     /// <summary>

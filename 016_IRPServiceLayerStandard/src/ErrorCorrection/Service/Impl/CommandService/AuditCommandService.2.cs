@@ -14,6 +14,7 @@ using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
 
+using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 {
     public partial class AuditCommandService : IAuditCommandService

@@ -4,22 +4,18 @@ using System.Collections.Generic;
 using System.IO;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using IRPServiceLayer.Standard.ManualPickup.Service.ICommand;
 using TPS = System;
 using Unity;
-using Utility.Standard.Context.RequestResponse.BulkMail.Vo;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
-using Unity.Attributes;
 using System.Linq;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Context.Enters;
-using IRPDataLayer.Standard.Gate;
 using Ionic.Zlib;
 using Ionic.Zip;
 
+using McsDenialFeeDetailDto = Utility.Standard.Dto.Enterprise.McsDenialFeeDetailDto;
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 {
     public partial class AuditCommandService : IAuditCommandService

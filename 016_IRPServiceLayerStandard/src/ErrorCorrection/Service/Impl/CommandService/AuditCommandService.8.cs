@@ -1,16 +1,11 @@
 #region Using Directives
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dao.Impl;
-using GenDataLayer.Standard.Info;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.dao;
-using IRPDataLayer.Standard.Dao.Impl;
-using IRPDataLayer.Standard.dao.Navigation;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
-using IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.ServiceOutput;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -27,15 +22,13 @@ using System.Transactions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.CSVReader;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.Audit;
-using static Utility.Standard.Util.Constants.Invoice;
 using static Utility.Standard.Util.Constants.NotificationType;
 
 #endregion Using Directives
 
+using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 {
     public partial class AuditCommandService : IAuditCommandService

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService

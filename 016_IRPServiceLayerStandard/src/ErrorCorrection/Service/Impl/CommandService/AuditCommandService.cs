@@ -16,25 +16,22 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
 using GenServiceLayer.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Dto.Gen;
 using IRPDataLayer.ErrorCorrection.Dao;
 using GenDataLayer.Standard.Dao;
 using IRPUICOutbound.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Vo.Enterprise;
-using IRPUICOutbound.Standard.Vo.Enterprise.OutboundUIC;
 using GenOutbound.Standard.Service.IQuery;
 using IRPUICOutbound.Standard.Service.ICommand;
-using IRPUICOutbound.Standard.Vo.IRP;
 using IRPUICOutbound.Standard.Service.Impl;
-using Utility.Standard.Vo.Gen;
 using IRPServiceLayer.Standard.Service.IQuery;
 
+using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
+using IEntCustomerQueryService = IRPUICOutbound.Standard.Service.IQuery.IEntCustomerQueryService;
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 {
     public partial class AuditCommandService : IAuditCommandService

@@ -8,8 +8,8 @@ using System.Collections.Generic;
 using System.Transactions;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.Constants.IrpSettings;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 {

@@ -14,9 +14,9 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.IrpSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 {

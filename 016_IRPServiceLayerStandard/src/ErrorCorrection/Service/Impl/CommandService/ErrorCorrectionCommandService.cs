@@ -1,15 +1,10 @@
 using IRPDataLayer.ErrorCorrection.Dao;
 using IRPDataLayer.Standard.Dao;
- using IRPServiceLayer.Standard.ErrorCorrection.Service.Common;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
-using IRPServiceLayer.Standard.ErrorCorrection.Service.Validation;
 using System;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.Errorcorrection.datatable;
-using Utility.Standard.Dto.irp.datatable;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.datatable;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 

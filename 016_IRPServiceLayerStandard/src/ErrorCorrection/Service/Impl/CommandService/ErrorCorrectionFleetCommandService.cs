@@ -2,10 +2,7 @@ using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.ErrorCorrection.Dao;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Dao.Util;
-using IRPServiceLayer.Standard.ErrorCorrection.Service.Common;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
-using IRPServiceLayer.Standard.ErrorCorrection.Service.Validation;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
@@ -17,10 +14,7 @@ using System.Linq;
 using System.Transactions;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.Errorcorrection.datatable;
-using Utility.Standard.Dto.irp.datatable;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.datatable;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService

@@ -17,6 +17,7 @@ using System.Linq;
 using Utility.Standard.Dto;
 using Constants = Utility.Standard.Util.Constants;
 
+using IAuditQueryService = IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery.IAuditQueryService;
 namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
 {
     public class AuditBillingQueryService : IAuditBillingQueryService
@@ -1936,7 +1937,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                               electricCredit + hybridCredit + equalHwyCredit + permitCreditTotal);
             return invAdjustamt;
         }
-        public Utility.Standard.Dto.IRP.McsIrClientAuditPercentDto[] getIrClientAuditPercentFor(int accountNbr, short fltNbr
+        public Utility.Standard.Dto.Errorcorrection.McsIrClientAuditPercentDto[] getIrClientAuditPercentFor(int accountNbr, short fltNbr
             , short fltExpCcYy, short fltExpMm, int transactionNbr)
         {
 

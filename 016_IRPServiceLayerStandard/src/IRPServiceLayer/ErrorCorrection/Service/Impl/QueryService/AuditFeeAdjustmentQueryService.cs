@@ -6,7 +6,7 @@ using Unity;
 using Utility.Standard.Dto.Errorcorrection;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Resources;
 

@@ -8,7 +8,7 @@ using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
 {

@@ -6,7 +6,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using IRPServiceLayer.Standard.ErrorCorrection.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.Data;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Errorcorrection;

@@ -18,7 +18,6 @@ using IRPServiceLayer.Standard.ErrorCorrection.Util;
 using Utility.Standard.Dto.Errorcorrection;
 
 using GenServiceLayer.Standard.Util;
-using Utility.Standard.Dto.IRPAdmin;
 
 namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
 {
