@@ -424,7 +424,7 @@ namespace IRPServiceLayer
         /// <param name="container"></param>
         /// <param name="interfaceType"></param>
         /// <returns></returns>
-        public static T InterfaceGetInstance<T>(IUnityContainer container, string interfaceType)
+        public static T InterfaceGetInstance<T>(this IUnityContainer container, string interfaceType)
         {
             // Resolves the registration whose name equals interfaceType. Only the versioned
             // services ("1.0.0", "1.0.1") are registered under a name. Every other mapping in

@@ -16,6 +16,7 @@ using System.Linq;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 
 using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
+using static Utility.Standard.Util.Constants;
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
     /// <summary>

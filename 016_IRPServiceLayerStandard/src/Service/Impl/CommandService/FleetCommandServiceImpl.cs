@@ -237,7 +237,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     dtoTransLog.Row_Image_Text = res.ServiceProviderTimestamp;
                                     _transLogDao.updateTransLogDto(dtoTransLog);
                                     Applogger.info("E23 called success mesage set with FlFleetRin - " + fleetRin.ToString("000000000"));
-                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT165, fleetRin.ToString("000000000")));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT165, new string[] { fleetRin.ToString("000000000") }));
                                     Applogger.info("E23 success message - " + fleetRin.ToString("000000000"));
                                 }
                             }

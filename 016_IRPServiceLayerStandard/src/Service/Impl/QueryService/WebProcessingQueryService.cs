@@ -21,6 +21,22 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             _webProcessingDao = webProcessingDao;
         }
 
+        /// <summary>
+        /// Activity code written to the activity log for a web processing status (the same codes
+        /// WebProcessingCommandService records); an unknown status gives "".
+        /// </summary>
+        public string getActivityCodeBasedOnWebProcStatus(string webStatus)
+        {
+            switch (webStatus)
+            {
+                case "INP": return "WEB IN PROCESS";
+                case "PEN": return "WEB PENDING";
+                case "APR": return "WEB APPROVED";
+                case "CLS": return "WEB CLOSED";
+                default: return "";
+            }
+        }
+
         public McsIrWebProcessDto fetchRecord(int accountNo, short fleetNo, short fleetExpCcYy, short suppNo)
         {
             return null;

@@ -595,7 +595,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
                         regAddrDto.LastUpdTs = DateTime.Now;
                         regAddrDto.LastUpdUserid = irpSessionContext.UserId;
                         regAddrDto.WorkStationId = irpSessionContext.WorkstationId;
-                        _mcsIrRegOwnerAddrDao.insertMcsIrRegOwnerAddrDto(regAddrDto);
+                        _mcsIrRegOwnerAddrDao.insertMcsIrRegOwnerAddrDto(ConvertCorrectionDtoToDto.McsIrCorRegOwnerAddDtoToMcsIrRegOwnerAddrDto(regAddrDto));
                         irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_REG_OWNER_ADDR, "I", "A", "IVEH", ConvertCorrectionDtoToDto.McsIrCorRegOwnerAddDtoToMcsIrRegOwnerAddrDto(regAddrDto).getString());
 
                     }
@@ -688,7 +688,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
                     regAddrDto.LastUpdUserid = irpSessionContext.UserId;
                     regAddrDto.WorkStationId = irpSessionContext.WorkstationId;
                     _mcsIrCorRegOwnerAddrDao.insertMcsIrCorRegOwnerAddrDto(regAddrDto);
-                    irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_COR_REG_OWNER_ADDR, "I", "A", "IVEH", regAddrDto.getString());
+                    irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_COR_REG_OWNER_ADDR, "I", "A", "IVEH", ConvertCorrectionDtoToDto.McsIrCorRegOwnerAddDtoToMcsIrRegOwnerAddrDto(regAddrDto).getString());
                     mcsIrRegOwnerAddrDtoList.Add(ConvertCorrectionDtoToDto.McsIrCorRegOwnerAddDtoToMcsIrRegOwnerAddrDto(regAddrDto));
 
                 }

@@ -1941,7 +1941,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
             , short fltExpCcYy, short fltExpMm, int transactionNbr)
         {
 
-            Utility.Standard.Dto.IRP.McsIrClientAuditPercentDto[] mcsIrclientAuditPerDto = null;
+            Utility.Standard.Dto.Errorcorrection.McsIrClientAuditPercentDto[] mcsIrclientAuditPerDto = null;
             logger.debug("Entering AuditBillingServiceImpl.getIrClientAuditPercentFor()");
             try
             {

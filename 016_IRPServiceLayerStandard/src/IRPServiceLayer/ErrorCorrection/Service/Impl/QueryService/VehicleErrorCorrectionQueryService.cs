@@ -738,7 +738,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                     if (vehicleRegisteredInOtherAccount != null)
                     {
                         appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH140),
-                            new string[] { vehicleDto.getVin().Trim(), vehicleRegisteredInOtherAccount.getAccountNo().ToString(), vehicleRegisteredInOtherAccount.getFltNbr().ToString(), vehicleRegisteredInOtherAccount.getFltExpCcYy() }), false));
+                            new string[] { vehicleDto.getVin().Trim(), vehicleRegisteredInOtherAccount.getAccountNo().ToString(), vehicleRegisteredInOtherAccount.getFltNbr().ToString(), vehicleRegisteredInOtherAccount.getFltExpCcYy().ToString() }), false));
 
                         RegistrantDto foundRegistrantDto = _registrantDao.fetchRegistrantDetails(vehicleRegisteredInOtherAccount.RegId);
                         if (foundRegistrantDto != null)
