@@ -847,7 +847,7 @@ namespace Utility.Standard.Interface
         /// <param name="addEmptyEntry">Boolean </param>
         /// <param name="EmptyEntryText">By default "Select" will be the text for first entry</param>
         /// <returns>Returns List of SelectListItemVo with value as Code</returns>
-        public List<SelectListItemVo> getJurisdictionSelectListItemsWithCode(Utility.Standard.Dto.Enterprise.CdJurDto[] jurisdictionDtos, Boolean addEmptyEntry, string EmptyEntryText = "");
+        public List<SelectListItemVo> getJurisdictionSelectListItemsWithCode(Utility.Standard.Dto.Enterprise.CdJurDto[] jurisdictionDtos, Boolean addEmptyEntry = false, string EmptyEntryText = "");
         /// <summary>
         /// Return a list of permit type select list item.
         /// </summary>

@@ -891,6 +891,7 @@ namespace Utility.Standard.Util
             public const string GEN1195 = "GEN1195";
             public const string GEN1198 = "GEN1198";
             public const string GEN1199 = "GEN1199";
+            public const string GEN1201 = "GEN1201";
             public const string GEN1204 = "GEN1204";
             public const string GEN1205 = "GEN1205";
             public const string GEN1206 = "GEN1206";
@@ -900,6 +901,7 @@ namespace Utility.Standard.Util
             public const string GEN1226 = "GEN1226";
             public const string GEN1228 = "GEN1228";
             public const string GEN1231 = "GEN1231";
+            public const string GEN1232 = "GEN1232";
             public const string GEN1233 = "GEN1233";
             public const string GEN1238 = "GEN1238";
             public const string GEN1239 = "GEN1239";
@@ -1684,6 +1686,9 @@ namespace Utility.Standard.Util
             public const string IRPVEH212 = "IRPVEH212";
             public const string IRPVEH213 = "IRPVEH213";
             public const string IRPVEH217 = "IRPVEH217";
+            public const string IRPVEH218 = "IRPVEH218";
+            public const string IRPVEH219 = "IRPVEH219";
+            public const string IRPVEH220 = "IRPVEH220";
             public const string IRPVEH221 = "IRPVEH221";
             public const string IRPVEH223 = "IRPVEH223";
             public const string IRPVEH224 = "IRPVEH224";
@@ -2199,6 +2204,19 @@ namespace Utility.Standard.Util
             public const string INITIALIZE = "INITIALIZE";
         }
         public static readonly Dictionary<string, string[]> IntrastateFleetBodyStyles = new Dictionary<string, string[]>();
+        public static class InventoryStatus
+        {
+            public const string INSTOCK = "IST";
+            public const string IST = "IN STOCK";
+            public const string BACK_TO_INVENTORY = "BAK";
+            public const string BAK = "BACK TO INVENTORY";
+            public const string STO = "STO";
+            public const string STOLEN = "STOLEN";
+            public const string DAM = "DAM";
+            public const string DAMAGED = "DAMAGED";
+            public const string VOI = "VOI";
+            public const string VOID = "VOID";
+        }
         public static class InvoiceStatus
         {
             public const string INVOICED = "INVOICED";
@@ -2437,7 +2455,7 @@ namespace Utility.Standard.Util
         {
             public static class StatusCodes
             {
-                public const string Pass = "Pass";
+                public const int Pass = 0;
             }
         }
         public static class ModuleName
@@ -2589,6 +2607,14 @@ namespace Utility.Standard.Util
             }
         }
         public const string OO_SALE = "OO_SALE";
+        /// <summary>
+        /// Permit definition property ids (CD_PERMIT_DEF.PROP_ID). The user-role id is not in
+        /// the 1xx list of ODOWConstants.PermitDefPropertyID; it takes the next number after it.
+        /// </summary>
+        public enum OOPermitDefPropsConstants
+        {
+            OPRMPRP_USER_ROLE = 155
+        }
         public static class OfficeStatReportMode
         {
             public const string AllReport = "AllReport";

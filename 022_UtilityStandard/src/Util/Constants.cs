@@ -200,7 +200,11 @@ namespace Utility.Standard.Util
             INFOMESSAGE,
             Confirmation,
             OVERRIDE,
-            Override
+            Override,
+            normal,
+            warning,
+            warningOverrideFlow,
+            findCvor
         }
 
         #endregion

@@ -52,7 +52,7 @@ namespace Utility.Standard.Util
                 CertificatesSearchPage, WebProcessingSubmit, WebProcessingPending, VehicleDrawing, PermitApprovalHist, AppSummary, BillingViewInq, RoutingDetailsView,
                 SidebarMenu, UploadValidateCertificateDetail, UploadValidateCertificateView, VehicleSearch, VehicleDetails, VehicleView, VehicleInquiry, VehicleSelection,
                 VerificationPage, VehicleSelectionTablePV, VehicleWeightAnalysis, HandWrittenPermitHome, HandwrittenPermitDetail, HandwrittenPermitDetailView, UnusedRoutes, AppCacheManifest, RefundReport, PermitSummaryReport, HandWrittenPermitReport,
-                CViewValidationReport, HandCalcInput, HandCalcNew, PermitDefInquirySearchPage, PermitDefInquiry, WatermarkText, BridgeAnalysis, BridgeAnalysisView, AddBridge, InsuranceReport, BRRBridgeAnalysis, BRRBridgeAnalysisView
+                CViewValidationReport, HandCalcInput, HandCalcNew, PermitDefInquirySearchPage, PermitDefInquiry, WatermarkText, BridgeAnalysis, BridgeAnalysisView, AddBridge, InsuranceReport, BRRBridgeAnalysis, BRRBridgeAnalysisView, OODisplayPage
             }
         }
         /// <summary>

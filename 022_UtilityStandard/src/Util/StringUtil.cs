@@ -295,6 +295,11 @@ namespace Utility.Standard.Util
             return str != null && searchStr != null && str.Contains(searchStr);
         }
 
+        public static bool contains(string str, char searchChar)
+        {
+            return str != null && str.IndexOf(searchChar) >= 0;
+        }
+
         public static bool containsIgnoreCase(string str, string searchStr)
         {
             return str != null && searchStr != null && str.IndexOf(searchStr, StringComparison.OrdinalIgnoreCase) >= 0;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Utility.Standard.Dto.Mobile;
 
 namespace Utility.Standard.Dto.Enterprise
 {
@@ -48,7 +50,11 @@ namespace Utility.Standard.Dto.Enterprise
 
         public int AlertId { get; set; }
 
-        public string ContentMultiLang { get; set; }
+        public List<MAlertMessageDto> ContentMultiLang { get; set; }
+
+        public DateTime EFF_DT { get; set; }
+
+        public DateTime EXP_DT { get; set; }
 
         public string AccAlert { get; set; }
 

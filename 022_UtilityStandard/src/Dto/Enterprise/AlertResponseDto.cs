@@ -8,17 +8,17 @@ namespace Utility.Standard.Dto.Enterprise
     [Serializable]
     public class AlertResponseDto
     {
-        public int UID { get; set; }
+        public string UID { get; set; }
 
-        public string EMAIL_STATUS { get; set; }
+        public int EMAIL_STATUS { get; set; }
 
         public string EMAIL_MESSAGE { get; set; }
 
-        public string TEXT_STATUS { get; set; }
+        public int TEXT_STATUS { get; set; }
 
         public string TEXT_MESSAGE { get; set; }
 
-        public string MOBILE_NOTIFICATION_STATUS { get; set; }
+        public int MOBILE_NOTIFICATION_STATUS { get; set; }
 
         public string MOBILE_MESSAGE { get; set; }
     }

@@ -59,7 +59,7 @@ namespace Utility.Standard.Dto.Enterprise
 			commentExpDt = value;
 		}
 
-		public int CommentIdx
+		public string CommentIdx
 		{
 			get
 			{
@@ -72,13 +72,13 @@ namespace Utility.Standard.Dto.Enterprise
 		}
 
 
-		private int commentIdx;
+		private string commentIdx;
 
-		public int getCommentIdx()
+		public string getCommentIdx()
 		{
 			return commentIdx;
 		}
-		public void setCommentIdx(int value)
+		public void setCommentIdx(string value)
 		{
 			commentIdx = value;
 		}
@@ -217,6 +217,8 @@ namespace Utility.Standard.Dto.Enterprise
 
 
 		private string officeId;
+
+		public string WorkStationId { get; set; }
 		public CommentRelCommonDto()
 		{
 		}
@@ -252,8 +254,8 @@ namespace Utility.Standard.Dto.Enterprise
 			{
 				dtoString += DToEncryptDecrypt.stringEncryption(getApplicationType() == null ? "" : getApplicationType().Trim()) + "##";
 				dtoString += DToEncryptDecrypt.stringEncryption(getCommentExpDt() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(getCommentExpDt())) + "##";
-				// CommentIdx and CommentNbr are always written as digits, and setObject parses
-				// them with Convert.ToInt32.
+				// CommentNbr is always written as digits, and setObject parses it with
+				// Convert.ToInt32.
 				dtoString += DToEncryptDecrypt.stringEncryption(Convert.ToString(getCommentIdx())) + "##";
 				dtoString += DToEncryptDecrypt.stringEncryption(getCommentIdxType() == null ? "" : getCommentIdxType().Trim()) + "##";
 				dtoString += DToEncryptDecrypt.stringEncryption(Convert.ToString(getCommentNbr())) + "##";
@@ -294,7 +296,7 @@ namespace Utility.Standard.Dto.Enterprise
 				setApplicationType(decryptedStringArray[count++]);
 				setCommentExpDt(decryptedStringArray[count] == "" ? DateTime.MinValue : StringUtil.ConvertToDateTime(decryptedStringArray[count]));
 				count++;
-				setCommentIdx(Convert.ToInt32(decryptedStringArray[count++]));
+				setCommentIdx(decryptedStringArray[count++]);
 				setCommentIdxType(decryptedStringArray[count++]);
 				setCommentNbr(Convert.ToInt32(decryptedStringArray[count++]));
 				setCommentType(decryptedStringArray[count++]);

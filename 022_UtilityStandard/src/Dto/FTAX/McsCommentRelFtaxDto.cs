@@ -1,4 +1,5 @@
 using System;
+using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.FTAX
 {
@@ -65,6 +66,53 @@ namespace Utility.Standard.Dto.FTAX
         public void setLastUpdUserid(string value)
         {
             LastUpdUserid = value;
+        }
+
+        /// <summary>
+        /// Writes the seventeen fields, each encrypted and ending in "##", in the order setObject
+        /// reads them; MinValue dates are written as empty fields.
+        /// </summary>
+        public string getString()
+        {
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
+            string[] fields = { Convert.ToString(CommentNbr), Convert.ToString(AccountNbr), Convert.ToString(LocNbr), Convert.ToString(LocExpCcyy),
+                Convert.ToString(LocExpMM), Convert.ToString(SupNbr), Convert.ToString(ReturnYear), Convert.ToString(ReturnQtr), FuelType,
+                Convert.ToString(AmendNbr), CommentType, ApplicationType, CommentExpDt == DateTime.MinValue ? "" : StringUtil.DateTimeToString(CommentExpDt),
+                WorkStationId, LastUpdTs == DateTime.MinValue ? "" : StringUtil.DateTimeToString(LastUpdTs), LastUpdUserid, OfficeId };
+            string tempString = "";
+            foreach (string field in fields)
+            {
+                tempString += dtoEncryptDecrypt.stringEncryption(field == null ? "" : field.Trim()) + "##";
+            }
+            return tempString;
+        }
+
+        /// <summary>
+        /// Rebuilds the object from a getString result.
+        /// </summary>
+        public void setObject(string tempString)
+        {
+            string[] f = new DtoEncryptDecrypt().stringDecryption(tempString, 17);
+            int i = 0;
+            CommentNbr = Convert.ToInt32(f[i++]);
+            AccountNbr = Convert.ToInt32(f[i++]);
+            LocNbr = Convert.ToInt32(f[i++]);
+            LocExpCcyy = Convert.ToInt32(f[i++]);
+            LocExpMM = Convert.ToInt32(f[i++]);
+            SupNbr = Convert.ToInt32(f[i++]);
+            ReturnYear = Convert.ToInt32(f[i++]);
+            ReturnQtr = Convert.ToInt32(f[i++]);
+            FuelType = f[i++];
+            AmendNbr = Convert.ToInt32(f[i++]);
+            CommentType = f[i++];
+            ApplicationType = f[i++];
+            CommentExpDt = f[i] == "" ? DateTime.MinValue : StringUtil.ConvertToDateTime(f[i]);
+            i++;
+            WorkStationId = f[i++];
+            LastUpdTs = f[i] == "" ? DateTime.MinValue : StringUtil.ConvertToDateTime(f[i]);
+            i++;
+            LastUpdUserid = f[i++];
+            OfficeId = f[i++];
         }
     }
 }

@@ -144,7 +144,7 @@ namespace Utility.Standard.Dto.OO
 		/// The county code is held as an int, so 0 is both the starting value and a value a caller
 		/// could store. An unset code cannot be told apart from a zero one.
 		/// </summary>
-		public int COUNTY_CODE
+		public string COUNTY_CODE
 		{
 			get
 			{
@@ -258,7 +258,7 @@ namespace Utility.Standard.Dto.OO
 				mail_city = value;
 			}
 		}
-		public int MAIL_COUNTY_CODE
+		public string MAIL_COUNTY_CODE
 		{
 			get
 			{
@@ -269,6 +269,7 @@ namespace Utility.Standard.Dto.OO
 				mail_county_code = value;
 			}
 		}
+		public string MAIL_COUNTRY { get; set; }
 		public string MAIL_STATE
 		{
 			get
@@ -470,7 +471,7 @@ namespace Utility.Standard.Dto.OO
 		private string carrier_name = "";
 		private string city = "";
 		private string country = "";
-		private int county_code = 0;
+		private string county_code = "";
 		/// <summary>
 		/// Dates start at DateTime.MinValue, not at the current time. A freshly built object
 		/// therefore carries no real date until one is set.
@@ -484,7 +485,7 @@ namespace Utility.Standard.Dto.OO
 		private System.DateTime last_udpate_date = System.DateTime.MinValue;
 		private string last_update_userid = "";
 		private string mail_city = "";
-		private int mail_county_code = 0;
+		private string mail_county_code = "";
 		private string mail_state = "";
 		private string mai_street = "";
 		private string mail_zip_code = "";

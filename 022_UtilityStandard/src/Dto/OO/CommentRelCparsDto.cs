@@ -29,6 +29,8 @@ namespace Utility.Standard.Dto.OO
         private String officeId; /* W002300 */
         private short permitMm;
 
+        public string WorkStationId { get; set; }
+
 		public CommentRelCparsDto()
 		{
 		}
