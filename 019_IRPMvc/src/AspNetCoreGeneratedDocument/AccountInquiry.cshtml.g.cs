@@ -13,7 +13,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/IRPAccount/AccountInquiry.cshtml")]
     [System.Runtime.CompilerServices.CreateNewOnMetadataUpdate]

@@ -18,25 +18,20 @@ namespace AspNetCoreGeneratedDocument
     using AppResources = Utility.Standard.Resources.AppResources;
     using Utility.Standard.Interface;
     using Utility.Core.Util;
-    using GenServiceLayer.Interface;
     using Utility.Core.Models;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Serilog;
     using Microsoft.Extensions.DependencyInjection;
     using Utility.Core.Models.Audit;
     using Utility.Standard.Util;
-    using Fees.Core.Util;
-    using GenServiceLayer.Standard.Implementation;
     using System.Web;
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel;
     using Utility.Core.Extensions;
-    using Utility.Core.Validation;
     using Microsoft.AspNetCore.Http;
     using Utility.Standard.Extensions;
     using Utility.Standard.Resources;
     using Microsoft.AspNetCore.Http;
-    using Utility.WrapperClasses;
     using ControllerConstants = Utility.Standard.Util.ControllerConstants;
 
     // Renders the audit letter search form for the AuditLetterSearch model. It posts back to the

@@ -13,7 +13,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models.Audit;
     using Utility.Core.Models;
     using Utility.Standard.Resources;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Utility.Standard.Util.ControllerConstants;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     

@@ -15,7 +15,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Standard.Util;
     using Utility.Standard.Resources;
     using Utility.Core.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/AuditUpload.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

@@ -9,7 +9,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Utility.Standard.Resources;
     using Utility.Standard.Interface;
     using Utility.Core.Models;

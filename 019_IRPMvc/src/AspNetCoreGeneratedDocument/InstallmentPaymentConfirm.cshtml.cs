@@ -17,7 +17,6 @@ namespace AspNetCoreGeneratedDocument
     using IRPMvc.Core.Models;
     using Microsoft.AspNetCore.Http;
     using DataTables.AspNet.AspNetCore;
-    using IRPMvc.Core.Extensions;
     using Microsoft.AspNetCore.Authorization;
     using GenServiceLayer.Standard.Interface;
     using System.Linq;
@@ -50,7 +49,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models;
     using Utility.Standard.Util;
     using Utility.Standard.Resources;
-    using IRPMvc.Core.Models.General;
     using IRPMvc.Core.Controllers;
     using IRPMvc.Core.Util;
     using GenServiceLayer.Standard;

@@ -52,7 +52,7 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     
     #line default
     #line hidden

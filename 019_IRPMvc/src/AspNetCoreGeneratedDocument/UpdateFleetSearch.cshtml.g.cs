@@ -73,7 +73,7 @@ using Utility.Standard.Util;
 #nullable disable
 #nullable restore
 #line 12 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\_ViewImports.cshtml"
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 #line default
 #line hidden
@@ -87,7 +87,6 @@ using static Utility.Standard.Resources.AppResources;
 #nullable disable
 #nullable restore
 #line 15 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\_ViewImports.cshtml"
-using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
 
 #line default
 #line hidden

@@ -12,7 +12,6 @@ namespace AspNetCoreGeneratedDocument
     using IRPMvc.Core.Components.IRPPVPageHeader;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Mvc.ApplicationParts;
-    using IRPMvc.Core.Reports;
     using Microsoft.AspNetCore.Mvc.RazorPages;
     using Utility.Standard.Resources;
     using System.Linq.Expressions;
@@ -23,24 +22,17 @@ namespace AspNetCoreGeneratedDocument
     using Serilog;
     using IRPServiceLayer.Standard;
     using GenDataLayer.Standard;
-    using GenDataLayer.Standard.Models;
     using GenOutbound.Standard;
     using IRPUICOutbound.Standard;
     using IRPDataLayer.Standard;
-    using IRPDataLayer.Standard.DataResponse;
     using Utility.Core.Models;
     using Utility.Core.Models.Vehicle;
-    using Utility.Standard.Exceptions;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Fees;
     using Microsoft.AspNetCore.Hosting;
     using System.Security.Claims;
     using Utility.Core.Util;
-    using Utility.Core.Util.Constants;
-    using Utility.Standard.Models.Security;
-    using Utility.Standard.Models.Report;
-    using IRPMvc.Core.Transaction.Customer;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VehicleInquiry.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

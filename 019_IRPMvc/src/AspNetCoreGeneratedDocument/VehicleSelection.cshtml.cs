@@ -11,7 +11,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor.Runtime;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPMvc.Core.Controllers;
 using IRPMvc.Core.Components.IrpMainTransTab;
 using IRPMvc.Core.Components.IRPPVPageHeader;

@@ -21,7 +21,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Core.Extensions;
     using Utility.Standard;
-    using Utility.Standard.Constant;
     using Utility.Standard.Util;
     using Utility.Standard.Resources;
     using static Utility.Standard.Util.ControllerConstants;

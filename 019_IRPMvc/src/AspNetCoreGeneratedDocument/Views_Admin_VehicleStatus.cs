@@ -53,7 +53,7 @@ namespace AspNetCoreGeneratedDocument
     #line hidden
     
     #line 8 "..\..\Views\Admin\VehicleStatus.cshtml"
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     
     #line default
     #line hidden

@@ -11,11 +11,10 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Extensions;
     using Utility.Core.Models;
     using Utility.Core.Util;
-    using Utility.Core.Enum;
     using Utility.Standard.Extensions;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using IRPMvc.Core.Components.IRPPVPageHeader;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/AuditSelection/AuditSelectionWIP.cshtml")]

@@ -7,29 +7,16 @@ namespace AspNetCoreGeneratedDocument
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
-    using IRPMvc.Core.AdditionalClasses;
     using IRPMvc.Core.Controllers;
     using Utility.Core;
-    using Utility.Core.AdditionalClasses;
-    using Utility.Core.Attributes;
     using Utility.Core.Models;
-    using Utility.Core.Models.Common;
     using Utility.Core.Util;
     using Utility.Core.Models.Admin;
-    using Utility.Core.Models.BIReport;
     using Utility.Core.Models.Document;
-    using Utility.Core.Models.GenericForm;
-    using Utility.Core.Models.IRPDataEntry;
-    using Utility.Core.Models.Laser;
-    using Utility.Core.Models.ManualIssuance;
     using Utility.Core.Models.Reprint;
-    using Utility.Core.Models.Security;
-    using Utility.Core.Models.Search;
-    using Utility.Core.Models.ElectronicRegistration;
     using IRPMvc.Core.Components;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     using Microsoft.Extensions.Primitives;
-    using GenOutbound.Standard.Interface;
     #line hidden
     #nullable disable
     /// <summary>

@@ -7,7 +7,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Http;
 using IRPMvc.Core;
-using IRPMvc.Core.Filters;
 using IRPMvc.Core.Models;
 using Microsoft.Extensions.Options;
 using System.Threading.Tasks;
@@ -18,7 +17,6 @@ using Utility.Core.Models;
 using Utility.Standard;
 using Utility.Standard.Resources;
 using IRPMvc.Core.Controllers;
-using IRPMvc.Core.Controllers.CommonControllers;
 using IRPMvc.Core.Components.IRPPVPageHeader;
 using Microsoft.AspNetCore.Mvc.TagHelpers;
 using Microsoft.AspNetCore.Html;

@@ -47,7 +47,7 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     
     #line 7 "D:\.corp\IRP\IRPMvc.Core\Views\Shared\Components\IRPPVPageHeader\_PageHeaderSupplement.cshtml"
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     #line default
     #line hidden

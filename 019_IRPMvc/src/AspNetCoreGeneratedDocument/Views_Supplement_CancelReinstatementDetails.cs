@@ -11,17 +11,11 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core;
     using Utility.Core.Extensions;
     using Utility.Core.Models;
-    using Utility.Core.Models.Base;
     using Utility.Core.Models.Fleet;
-    using Utility.Core.Models.Payments;
     using Utility.Core.Models.Supplement;
-    using Utility.Core.Models.Viewer;
-    using Utility.Core.Models.VINInterLock;
     using Utility.Core.Util;
-    using Utility.Standard.Models.Enums;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using IRPUICOutbound.Standard.Models;
     using IRPMvc.Core.Controllers;
 
     #line hidden

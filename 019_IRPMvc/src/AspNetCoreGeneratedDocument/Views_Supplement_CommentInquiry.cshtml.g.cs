@@ -13,16 +13,13 @@ namespace AspNetCoreGeneratedDocument
     using IRPServiceLayer.Standard;
     using Utility.Core;
     using Utility.Standard.Resources;
-    using Utility.Standard.BusinessEntities;
     using Utility.Standard.Interface;
     using Utility.Core.Models;
     using Utility.Core.Interface;
-    using Utility.Core.Models.Shared;
     using GenDataLayer.Standard;
     using GenServiceLayer.Standard;
     using GenServiceLayer.Standard.Interface;
     using GenOutbound.Standard;
-    using GenOutbound.Standard.Interface;
     using Utility.Standard.Util;
     using Microsoft.AspNetCore.Http.Features;
     using IRPMvc.Core.Components;

@@ -3,7 +3,6 @@
 namespace AspNetCoreGeneratedDocument
 {
     using Fees;
-    using GenServiceLayer.Interface;
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Mvc;
@@ -16,16 +15,12 @@ namespace AspNetCoreGeneratedDocument
     using System.Collections.Generic;
     using IRPMvc.Core;
     using IRPMvc.Core.Components.IRPPVPageHeader;
-    using IRPMvc.Core.Components.IRPPageHeader;
-    using IRPMvc.Core.PageModels.Mvc;
     using IRPMvc.Core.Util;
     using IRPServiceLayer.Standard;
-    using RMSAgent.Interface;
     using Utility.Core.Util;
     using Utility.Core.Models;
     using Utility.Standard.Interface;
     using Utility.Standard.Util;
-    using Utility.Standard.RPMUtility;
     using Utility.Standard.Resources;
     using GenServiceLayer.Standard.Interface;
     using Utility.Core.Models.Supplement;

@@ -14,7 +14,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models;
     using Utility.Core.Util;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Resources = Utility.Standard.Resources;
 
     /// <summary>

@@ -13,30 +13,20 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.Extensions.Configuration;
     using Microsoft.Extensions.Localization;
     using Utility.Core.Models;
-    using Utility.Core.Models.Common;
     using Utility.Core.Util;
     using Utility.Core.Extensions;
     using Utility.Standard.Resources;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Microsoft.AspNetCore.Html;
     using System.Text.Encodings.Web;
     using Utility.Standard.Util.ControllerConstants;
     using IRPMvc.Core.Util;
     using IRPMvc.Core.Models;
     using System.Data;
-    using IRPMvc.Core.Util.LogHandler;
     using Utility.Standard;
-    using Utility.Core.Models.Business;
-    using Utility.Core.Models.Uploader;
-    using RMSAgent.Standard.Util.Constants;
     using System.Web;
-    using IRPMvc.Core.Util.AppInit;
-    using IRPMvc.Core.Models.Plates;
-    using IRPMvc.Core.Util.AppResilience;
-    using IRPMvc.Core.Controllers.Base;
     using System.Xml.Serialization;
     using IRPMvc.Core.Components.IRPPVPageHeader;
-    using IRPMvc.Core.Controllers.Vehicle;
 
     /// <summary>
     /// Search page for registration supplements. It shows four search boxes and, after a search, a

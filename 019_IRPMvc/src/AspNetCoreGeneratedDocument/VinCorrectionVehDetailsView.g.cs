@@ -9,12 +9,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Core.Models;
     using Utility.Core.Models.Vehicle;
-    using Utility.Standard.Models.Vehicle;
-    using Utility.Standard.Models.RenewalReminder;
-    using Utility.Core.Models.RenewalReminder;
     using IRPMvc.Core.Controllers;
-    using Utility.Core.Models.Fees;
-    using Utility.Standard.Models.Fees;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     using IRPMvc.Core.Components.IrpMainTransTab;
     using Microsoft.AspNetCore.Mvc.Rendering;

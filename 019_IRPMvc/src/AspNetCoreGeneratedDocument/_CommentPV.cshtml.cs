@@ -64,7 +64,7 @@ using Utility.Standard.Resources;
 #nullable disable
 #nullable restore
 #line 7 "/Views/Shared/PartialView/_CommentPV.cshtml"
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 #line default
 #line hidden

@@ -20,8 +20,7 @@ using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using GenServiceLayer.Standard.Interface;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Interface.Query.ICodeTable;
+using static Utility.Standard.Util.Constants;
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Shared/PartialView/_CommentView.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Shared_PartialView__CommentView : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Comments.CommentsVM>

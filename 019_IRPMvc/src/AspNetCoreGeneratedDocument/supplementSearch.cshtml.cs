@@ -16,7 +16,6 @@ namespace AspNetCoreGeneratedDocument
     using global::IRPMvc.Core.Controllers;
     using global::IRPMvc.Core.Components.IRPPVPageHeader;
     using Resources = global::Utility.Standard.Resources;
-using IRPMvc.Core.Extensions;
 using System.ComponentModel.Design;
 using System.Net.Http;
 using GenOutbound.Standard;

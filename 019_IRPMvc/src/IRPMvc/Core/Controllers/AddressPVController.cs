@@ -19,9 +19,9 @@ using Utility.Core.Interface;
 using Utility.Core.Models.Address;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.Constants.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

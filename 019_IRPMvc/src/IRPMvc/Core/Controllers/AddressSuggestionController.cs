@@ -1,7 +1,6 @@
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Util.EnterpriseSearch;
 using IRPMvc.Core.ActionFilters;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -23,9 +22,8 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Interface;
-using Utility.Standard.RMS.Common;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers

@@ -18,25 +18,18 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Factories;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using IRPServiceLayer.Standard.Service.Command;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPMvc.Core.Util;
 using Newtonsoft.Json;
 using Serilog.Core;
-using GenOutboundMtactServiceLayer.Standard.Service.Outbound;
 using ted = IRPServiceLayer.Standard.Util.DateTimeExtensions;
 using Ier = IRPServiceLayer.Standard.Util.IRPExtensions;
-using IRPServiceLayer.Standard.Exceptions;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
-using Utility.Core.Models.Padstrak;
 using IRPServiceLayer.Standard.Util;
-using Unity.Interception.Utilities;
-using IRPServiceLayer.Standard.Service.Workflow;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using GenOutbound.Standard.Util.ClientNotification;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
@@ -10,7 +9,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.ICommand;
@@ -23,11 +22,8 @@ using static Utility.Standard.Util.ControllerConstants;
 using Enterprise = Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Microsoft.AspNetCore.Routing.Matching;
-using IRPServiceLayer.Standard.Enterprise.Service.IQuery.Reports;
 using static GenServiceLayer.Standard.Util.SqlExecuter;
 using static GenServiceLayer.Standard.Util.TransLog;
-using static Utility.Standard.Util.Constants.DatabaseTableColumnNames;
-using Utility.Standard.Dto.Enterprise.Reports;
 
 namespace IRPMvc.Core.Controllers
 {

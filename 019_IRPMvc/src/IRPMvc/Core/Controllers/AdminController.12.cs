@@ -1,39 +1,19 @@
 using Utility.Core.Extensions;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using IRPMvc.Core.Resources.Handlers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using GenDataLayer.Standard.Entity.CodeTable;
-using GenDataLayer.Standard.Models.Common;
-using GenServiceLayer.Standard.Service.Query;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Entity;
-using IRPDataLayer.Standard.Entity.PrintCounty;
-using IRPDataLayer.Standard.Entity.TitleMaintenance;
-using IRPDataLayer.Standard.Entity.TitleRecord;
-using IRPDataLayer.Standard.Entity.TitleMiscTxn;
-using IRPDataLayer.Standard.Models.Common;
-using IRPDataLayer.Standard.Models.RecordStatus;
-using IRPDataLayer.Standard.Models.TitleRecord;
-using IRPDataLayer.Standard.Models.TitleSearch;
-using IRPDataLayer.Standard.Models.TitleRecord.TitleSearch;
-using IRPServiceLayer.Standard.Service.Query;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.IntegrationServices;
 using System.Globalization;
-using IRPDataLayer.Standard.Models.TitleMaintenance;
 using Utility.Standard.Util;
 using Utility.Core.Interface;
 using Utility.Core.Models.Admin;
-using Utility.Standard.Messages;
 using GenServiceLayer.Standard.Interface;
-using Utility.Standard.Util.Constants;
-using IRPWebUI.Controllers;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
-using Utility.Standard.Http;
 using Microsoft.Extensions.Configuration;
 using Unity;
 
@@ -43,12 +23,8 @@ namespace IRPMvc.Core.Controllers
     /// Admin screens. This part builds the county fee distribution reports as CSV and shows or
     /// prints them.
     /// </summary>
-    public class AdminController : BaseController
+    public partial class AdminController : BaseController
     {
-        private IUnityContainer _iUnityContainer;
-        private readonly IServiceUtil _serviceUtil;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly ICoreUtil _CoreUtil;
 
         #region COUNTY DISTRIBUTION REPORT
 

@@ -4,12 +4,10 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Standard.Util;
-using Utility.Core.Analytics.Tableau;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.Common;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Util;
 using System;
 using System.Collections.Generic;
@@ -20,7 +18,6 @@ using Unity;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using Microsoft.Extensions.Primitives;
-using Utility.Core.Util.Core;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -17,18 +17,11 @@ using Unity;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.Filter;
-using Utility.Core.Models.Irp.Registration;
-using Utility.Core.Models.Irp.Renew;
-using Utility.Core.Security.Interface;
 using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Models;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Vo.Database;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 

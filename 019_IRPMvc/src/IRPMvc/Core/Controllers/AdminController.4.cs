@@ -1,6 +1,5 @@
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IQuery.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;

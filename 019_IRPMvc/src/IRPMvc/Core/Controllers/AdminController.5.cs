@@ -1,27 +1,17 @@
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using Utility.Standard.Domain.Entities.Enterprise;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Irp;
-using Utility.Standard.Models.Reports;
-using Utility.Standard.Util.Constants;
-using IRPMvc.Core.Enums;
+using static Utility.Standard.Util.Constants;
 using Newtonsoft.Json.Linq;
-using Utility.Standard.Models;
 using Utility.Standard.Util;
 using Utility.Core.Util;
 using Utility.Core.Extensions;
-using Utility.Core.Controllers;
 using Utility.Core.Models.Admin;
 using Utility.Core.Models;
 using System.Web;
 using System.Dynamic;
 using Newtonsoft.Json.Serialization;
-using GenDataLayer.Standard.Dao.Interface;
-using GenDataLayer.Standard.Daos.Standard.Impl.Dynamics;
 using Microsoft.Extensions.Options;
-using Utility.Core.Models.EmailPhoneMailFax;
-using IRPDataLayer.Standard.Scan;
 
 namespace IRPMvc.Core.Controllers
 {

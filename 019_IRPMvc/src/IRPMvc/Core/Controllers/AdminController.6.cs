@@ -1,15 +1,11 @@
 #region References
 
-using GenOutbound.Standard.Models.Irp;
-using GenOutbound.Standard.Models.OutboundService;
 using IRPMvc.Core.Util;
-using IRPServiceLayer.Standard.Gateway.DataQuery.Interfaces;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
-using RMSAgent.Standard.VerTrac.V2_0.RenewalNotice;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,20 +13,17 @@ using System.Linq;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.Common;
 using Utility.Core.Util;
 using Utility.Core.Vo;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Irp;
 using static GenOutbound.Standard.Util.Constants.AppConstants;
 using static System.Net.Mime.MediaTypeNames;
 using static Utility.Core.ControllerConstants.Constants;
 using static Utility.Standard.Resources.AppResources;
-using static Utility.Standard.Util.Constants.AppConstants;
 using static Utility.Standard.Vo.TransactionListVo;
 using Constants = Utility.Standard.Util.Constants.Constants;
 using Printer = Utility.Core.Util.Printer; 

@@ -15,10 +15,9 @@ using IRPServiceLayer.Standard.Util;
 using Utility.Core.Extensions;
 using Utility.Core.Util;
 using Utility.Core.Interface;
-using Utility.Core.filters;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Util.ControllerConstants;
@@ -36,13 +35,10 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using Unity;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using Unity.Builder;
-using GenServiceLayer.Standard.Service.QueryImpl;
 using Microsoft.AspNetCore.Hosting;
 using IRPMvc.Core.Models;
-using Fees.Standard.util;
-using Utility.Standard.Dto.Enterprise.Rpt;
 
 #endregion
 

@@ -12,7 +12,6 @@ using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.Extensions.Options;
 using IRPServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Hosting;
-using RMSAgent.Standard.Model;
 using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
@@ -20,8 +19,6 @@ using Utility.Core;
 using GenServiceLayer.Standard;
 using System.IO;
 using Utility.Core.Interface;
-using RMSAgent.Standard.INotification;
-using GenServiceLayer.Standard.UtilModel;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -5,8 +5,6 @@ using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.Util;
-using IRPServiceLayer.Standard.Service.Validator;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
@@ -21,15 +19,12 @@ using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.BatchBillingCredential;
-using Utility.Core.Models.MasterMaintenance.UnitDistrict;
-using Utility.Core.Models.MasterMaintenance.Supplement;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Validation;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using System;
@@ -1421,7 +1416,7 @@ namespace IRPMvc.Core.Controllers
             string fileName = null;
             // The client sends back the encrypted path it got from ReportDisplayGrid. It is
             // decrypted and checked against the report folders before anything is read.
-            string filePath = _serviceUtil.getWelvidexDecryptionForUrl(reportPath);
+            string filePath = _serviceUtil.getCelticDecryptionForUrl(reportPath);
             if (!isInReportFolder(filePath))
                 return Json(string.Empty);
             _CoreUtil.ShowOrPrintReport(filePath, title, "D", UtilSettings.AppUrl, out fileName, webContext);
@@ -1468,7 +1463,7 @@ namespace IRPMvc.Core.Controllers
                     // Entries arrive URL-encoded, so they are decoded before decryption. The third
                     // grid column holds the same value without the encoding.
                     string decodedReportPath = HttpUtility.UrlDecode(path);
-                    string finalPath = _serviceUtil.getWelvidexDecryptionForUrl(decodedReportPath);
+                    string finalPath = _serviceUtil.getCelticDecryptionForUrl(decodedReportPath);
                     if (!isInReportFolder(finalPath))
                     {
                         irpStatus = false;

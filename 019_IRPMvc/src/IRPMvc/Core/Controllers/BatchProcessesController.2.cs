@@ -706,8 +706,8 @@ namespace IRPMvc.Core.Controllers
                                         // The posted name is URL-decoded twice before decryption,
                                         // and the service receives the decrypted result. Changing
                                         // how many times the name is decoded changes the input to
-                                        // getWelvidexDecryptionForUrl.
-                                        transWorkSheetFileName = _serviceUtil.getWelvidexDecryptionForUrl(System.Web.HttpUtility.UrlDecode(System.Web.HttpUtility.UrlDecode(fileName)));
+                                        // getCelticDecryptionForUrl.
+                                        transWorkSheetFileName = _serviceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(System.Web.HttpUtility.UrlDecode(fileName)));
 
                                     }
                                     catch (Exception e)
@@ -821,7 +821,7 @@ namespace IRPMvc.Core.Controllers
                                     //"BatchFileList[0].FullName" "BatchFileList[0].isSelect"
                                     try
                                     {
-                                        transWorkSheetFileName = _serviceUtil.getWelvidexDecryptionForUrl(System.Web.HttpUtility.UrlDecode(System.Web.HttpUtility.UrlDecode(fileName)));
+                                        transWorkSheetFileName = _serviceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(System.Web.HttpUtility.UrlDecode(fileName)));
 
                                     }
                                     catch (Exception e)

@@ -1,4 +1,3 @@
-using IRPServiceLayer.Standard.Interface;
 using IRPServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -13,7 +12,6 @@ using Utility.Core.Util;
 using Utility.Standard.Extensions;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
-using Utility.Core.Models.RegisterBatchProcesses;
 using Utility.Core.Models.EntBatchProcesses;
 using Microsoft.AspNetCore.Http;
 

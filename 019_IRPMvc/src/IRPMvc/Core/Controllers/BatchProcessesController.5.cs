@@ -1,4 +1,3 @@
-using GenDataLayer.Standard.DbContext;
 using GenOutbound.Standard;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Util;
@@ -14,12 +13,10 @@ using IRPMvc.Core;
 using Utility.Core.Interface;
 using Utility.Core.Models.IRPBatchProcesses;
 using Utility.Standard.Util;
-using Utility.Core.Models.GenMessageDetails;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using IRPServiceLayer.Standard.Util;
-using IRPEnterpriseUtility;
 using static Utility.Standard.Util.Constants;
 using System.Net.Http;
 using Serilog;

@@ -7,44 +7,30 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Diagnostics;
 
-using GenServiceLayer.Standard.Exceptions;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Core.Models;
 using Utility.Standard.Util;
-using GenDataLayer.Standard.GenRepository.Models;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.IO;
 using Utility.Core.Extensions;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Core.MVC;
-using Utility.Standard.Dto.Security;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.EntBatchProcesses;
 using Utility.Core.Models.IRPBatchProcesses;
-using Utility.Core.Models.AuditBatchProcesses;
-using Utility.Core.Models.AuditReportPrintQueues;
 using Utility.Standard.Resources;
 
-using Utility.Core.Models.EntSendFiles;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.GenRepository.IRepository;
 using IRPDataLayer.Standard;
-using GenServiceLayer.Standard.Service.Command;
 using Fees;
 using Microsoft.AspNetCore.Http.Features;
-using Unity.Interception.Utilities;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
-using Utility.Standard.Dto.AuditBatchProcesses;
 using Serilog;
-using GenDataLayer.Standard.GenRepository.Repositories;
-using Utility.Core.Models.IRPBatchProcesses.HelpModel;
 using Utility.Core.Util;
 using Unity;
-using IRPDataLayer.Standard.IRPRepositoryWrapper.Repositories;
 using System.Numerics;
-using GenDataLayer.Standard.GenRepository.Wrapper;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -2,38 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Dto.Csrs;
-using Utility.Standard.Dto.Emailer;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.FleetReactivate;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRS;
-using Utility.Standard.Dto.Notifications;
-using Utility.Standard.Dto.Reporting;
-using Utility.Standard.Dto.Sors;
-using Utility.Standard.Dto.Springboard;
-using Utility.Standard.Jsonhelpers;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Outbound.AppService.Irp;
-using Utility.Standard.Vo.Payments;
-using Utility.Standard.Vo.Services.IRP;
 using IRS = Services.Standard.Vo.IRS;
 using Microsoft.AspNetCore.Mvc;
 using IRPVO2 = Utility.Standard.Vo.Outbound.AppService.Irp;
 using Version = Utility.Standard.Dto.AppService.Irp.Version;
 using Utility.Core.Models.Billing;
 using Utility.Core.Extensions;
-using Utility.Core.Utilities;
 using Utility.Core.Models.Comments;
 
 namespace IRPMvc.Core.Controllers
 {
-    public class BillingController : BaseController
+    public partial class BillingController : BaseController
     {
         /// <summary>
         /// Builds the billing view model for an error-correction or audit supplement. NonAction

@@ -18,7 +18,6 @@ using Unity;
 using Unity.Resolution;
 
 
-using IRPMvc.Core.Helpers;
 
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
@@ -31,24 +30,16 @@ using Utility.Standard.Dto.Errorcorrection;
 
 using Utility.Core.Extensions;
 using Utility.Core;
-using Utility.Core.Models.Report;
 using Utility.Core.Models.Billing;
 using Utility.Core.Models;
-using Utility.Core.Service;
 
-using IRPServiceLayer.Standard.Exceptions;
 using IRPServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Util.Constants;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
-using IRPUICOutbound.Standard.Messaging;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
-using IRPServiceLayer.Standard.TechSupport;
 
-using DataLayer.Standard.Constants;
-using DataLayer.Standard.Exceptions;
 
 using GenServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;

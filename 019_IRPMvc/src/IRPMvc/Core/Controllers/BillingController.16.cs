@@ -6,45 +6,30 @@ using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.web.Service.Query;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models;
-using Utility.Core.Models.Shared;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Dto.Insp;
 using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
-using IRPMvc.Core.Services;
-using IRPUICOutbound.Standard.web.Service.IBillingQuery;
 using Utility.Core.Models.Billing;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
 
 namespace IRPMvc.Core.Controllers
 {
-    public class BillingController : BaseController
+    public partial class BillingController : BaseController
     {
         private static AppLogger logger = new AppLogger(typeof(FleetController));
-        private IUnityContainer _iUnityContainer;
-        private readonly IrpTransLog _irpTransLog;
-        private readonly IBillingQueryService _iBillingQueryService;
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly IErrorCorrectionQueryService _iErrorCorrectionQueryService;
-        private readonly IErrorCorrectionCommandService _iErrorCorrectionCommandService;
-        private readonly ICorrespondenceCommandService _iCorrespondenceCommandService;
-        private readonly IDocumentQueryService _iDocumentQueryService;
-        AppErrors errors;
         public JsonResult DocumentTrackingFetchDmsLink(string data)
         {
             string viewUrl = string.Empty;

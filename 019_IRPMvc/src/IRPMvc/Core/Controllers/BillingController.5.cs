@@ -2,48 +2,30 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.welvidex.feecalc.busobj;
-using GenOutbound.Standard.OutBoundDtoandVO;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPMvc.Core.General;
 using IRPMvc.Core.Models;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.OutBoundDtoandVO;
 using Microsoft.AspNetCore.Mvc;
-using RMSAgent.Standard.Rest;
 using Utility.Core.Models.Billing;
-using Utility.Core.Models.Registration;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Generic;
 using Utility.Standard.Vo.IRP;
 using static Utility.Core.Models.Billing.BillingVM;
-using GenDataLayer.Standard.DataAccess.Query;
 using com.welvidex.feecalc;
 
 namespace IRPMvc.Core.Controllers
 {
-    public class BillingController : BaseController
+    public partial class BillingController : BaseController
     {
-        private readonly IAccountQueryService _iAccountQueryService;
-        private readonly IBillingCommandService _iBillingCommandService;
-        private readonly IBillingQueryService _iBillingQueryService;
-        private readonly ISupplementCommandService _iSupplementCommandService;
-        private readonly IBatchQueryService _iBatchQueryService;
-        private readonly IBatchCommandService _iBatchCommandService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly ICommentCommandService _iCommentCommandService;
 
-        private readonly IMvUserQueryService _iMvUserQueryService;
 
-        private static AppLogger logger = new AppLogger(nameof(BillingController));
         #region callback various methods
 
 

@@ -4,7 +4,6 @@ using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc;
 using GenDataLayer.Standard;
 using IRPDataLayer.Standard;
-using IRPMvc.Core.Helpers;
 using Utility.Core;
 using RMSAgent.Standard;
 using Serilog;
@@ -15,18 +14,14 @@ using Microsoft.AspNetCore.Http;
 using Utility.Core.Models;
 using Utility.Standard.Util;
 using Utility.Standard.DataLayer;
-using Utility.Core.Manager;
-using System.Linq.Custom;
 using Utility.Standard.Dto.IRP;
 using AR=Utility.Standard.Resources.AppResources;
-using Utility.Core.Models.UCR;
-using Utility.Core.Models.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.Payment;
 
 namespace IRPMvc.Core.Controllers
 {
-	public class BillingController : BaseController
+	public partial class BillingController : BaseController
 	{
 		#region Private Functions
 		/// <summary>

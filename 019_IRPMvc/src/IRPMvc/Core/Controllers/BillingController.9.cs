@@ -1,37 +1,27 @@
-using IRPMvc.Core.Filters;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
-using IRPMvc.Core.Helpers;
 using System.Linq;
 using System.Security.Claims;
-using static Utility.Standard.Util.Constants.AccountProbation;
-using static Utility.Standard.Util.Constants.AccountType;
 using static Utility.Standard.Util.Constants.MaintenanceActions;
 using static Utility.Standard.Util.Constants.MaintenanceActions.FleetFunction;
 
 using Utility.Core.Models;
 using Utility.Core.Models.Billing;
 using AccountMaintenanceVM = Utility.Core.Models.Account.AccountMaintenanceVM;
-using Utility.Core.Models.Enterprise.Comment;
 using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using static Utility.Standard.Util.StringUtil;
-using Utility.Standard.Vo.Fees;
 using Utility.Standard.Util;
-using Utility.Standard.Serialization;
 using Newtonsoft.Json;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Generic;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using GenOutbound.Standard.Dto;
 using Microsoft.AspNetCore.Http;
-using static Utility.Standard.Util.Constants.ReportType;
-using static Utility.Standard.Util.Constants.IrpSettings;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

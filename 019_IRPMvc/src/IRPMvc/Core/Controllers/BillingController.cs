@@ -1,16 +1,9 @@
 #region namespace
 
 using IRPMvc.Core.ActionFilters;
-using GenMvc.Controllers;
-using GenServiceLayer.Standard.ErrorCorrection.Util;
-using GenServiceLayer.Standard.Identity.Util;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Models.ErrorCorr.Batch;
-using IRPMvc.Core.Models.ErrorCorr.RNAccountMaintenance;
-using IRPMvc.Core.Helpers;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.PPR.Service.IQuery;
 using IRPUICOutbound.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Hosting;
@@ -37,14 +30,12 @@ using System.Security.Cryptography;
 using System.Web;
 using Unity;
 using Utility.Core.Interface;
-using Utility.Core.Models.AccountMaintenance;
 using Utility.Core.Models.Billing;
 using Utility.Core.Util;
 using Utility.Standard.Extensions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
-using Utility.Standard.Vo.ErrorCorr;
 using Utility.Standard.Vo.Enterprise;
 using Constants = Utility.Standard.Util.Constants;
 using ServiceUtil = GenServiceLayer.Standard.Util.ServiceUtil;

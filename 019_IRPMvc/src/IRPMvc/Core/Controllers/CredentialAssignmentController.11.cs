@@ -18,7 +18,7 @@ using Utility.Core.Interface;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using GenDataLayer.Standard.Dao;
 
 namespace IRPMvc.Core.Controllers

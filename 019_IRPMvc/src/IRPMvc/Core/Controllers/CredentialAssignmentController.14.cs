@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -13,22 +12,15 @@ using Utility.Core.Interface;
 using Utility.Core.Models.CredentialAssignment;
 using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using IRPServiceLayer.Standard.Service.IQuery.IQueryImpl;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Outbound.IRP;
-using IRPDataLayer.Standard.Inbound;
 using GenServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using GenDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Inbound.Gencode;
 using Unity;
 using IRPServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Service.Outbound;
-using IRPDataLayer.Standard.Outbound.IRP.GNApplyCreditUpdSp;
 using Microsoft.Extensions.Configuration;
 using System.Xml.Serialization;
 using System.Security.Policy;
-using IRPServiceLayer.Standard.Dto;
 
 namespace IRPMvc.Core.Controllers
 {

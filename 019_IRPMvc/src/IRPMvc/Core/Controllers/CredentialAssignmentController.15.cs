@@ -1,8 +1,5 @@
 using IRPServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Validator;
-using IRPServiceLayer.Standard.NonTransactional;
 using GenOutbound.Standard;
-using GenOutbound.Standard.Dto;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
 using GenServiceLayer.Standard;
@@ -13,26 +10,14 @@ using Utility.Standard.Util;
 using System;
 using System.Linq;
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Util.Printer;
-using IRPMvc.Core.Security;
 using Utility.Core.Models.CredentialAssignment;
-using IRPServiceLayer.Standard.Service.Displayer;
 using Serilog.Filters;
-using Utility.Core.Models.AccountTransaction;
-using IRPServiceLayer.Standard.Rules.IFields;
 using Utility.Core.Extensions;
-using Utility.Core.Models.AccountVehicle;
-using IRPDataLayer.Standard.Impl;
 using IRPMvc.Core.ActionFilters;
 using Utility.Standard.Dto;
-using IRPServiceLayer.Standard.Rules.Transactions;
-using GenDataLayer.Standard.Dao.Lookup.License;
 using Microsoft.Extensions.Primitives;
-using IRPMvc.Core.Extensions;
-using IRPServiceLayer.Standard.TransactionFactories;
 using IRPUICOutbound.Standard;
 using Fees;
-using IRPServiceLayer.Standard.Util.MicroFilm.CredentialAssignment;
 
 namespace IRPMvc.Core.Controllers
 {

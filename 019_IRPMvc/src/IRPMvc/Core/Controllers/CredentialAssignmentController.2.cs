@@ -18,22 +18,16 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Service.IStatic;
 using Utility.Core.Util;
 using Utility.Core.Models.CredentialAssignment;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Service.Impl.StandardAndIRPGenDataLayerImpl.Util;
 using IRPServiceLayer.Standard.Service.Impl;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPDataLayer.Standard.Dao;
 using Unity;
 using Microsoft.AspNetCore.Hosting;
-using IRPServiceLayer.Standard.Service.IStatic;
 using GenServiceLayer.Standard.Service.Impl;
-using GenServiceLayer.Standard.Service.Impl.CommonQueryService;
-using Utility.Standard.Log;
-using GenServiceLayer.Standard.ExceptionHandling.Impl;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
@@ -81,7 +75,7 @@ namespace IRPMvc.Core.Controllers
                         if (webContext.IsDirectPayment == "Y")
                         {
                             logger.info("Exiting CredentialAssignment.CredentialAssignment - IsDirectPayment = Y");
-                            return _pageControllerForIRP.redirectToPage(_serviceUtil.getWelvidexEncrypted("IRP"), "IRP");
+                            return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
                         }
                     }
                 }
@@ -106,7 +100,7 @@ namespace IRPMvc.Core.Controllers
                 if (model.redirectionToMainMenu)
                 {
                     logger.info("Exiting CredentialAssignment.CredentialAssignment - redirectionToMainMenu = true");
-                    return _pageControllerForIRP.redirectToPage(_serviceUtil.getWelvidexEncrypted("IRP"), "IRP");
+                    return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
                 }
 
 
@@ -182,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.IrpMessage = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
                 }
                 logger.info("Exiting CredentialAssignment.CredentialAssignment - suppDto = null");
-                return _pageControllerForIRP.redirectToPage(_serviceUtil.getWelvidexEncrypted("IRP"), "IRP");
+                return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
             }
 
             // Everything below runs only when a supplement was found.
@@ -288,7 +282,7 @@ namespace IRPMvc.Core.Controllers
             // Convert.ToInt32 throws if the decrypted text is not an integer.
             if (Constants.AppUtil.getQueryStringValue("invID") != string.Empty && Constants.AppUtil.getQueryStringValue("invID") != null)
             {
-                int invId = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("invID")));
+                int invId = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("invID")));
                 webContext.IrpFunction = "OLD_CREDENTIAL_ASSIGNMENT";
                 List<int> inv = new List<int> { invId };
                 webContext.InvoiceNbrs = inv;
@@ -429,10 +423,10 @@ namespace IRPMvc.Core.Controllers
             if ((Constants.AppUtil.extractString(errors)).Contains(ErrorMessages.IRPDOCT24) && Constants.AppUtil.getQueryStringValue("invID") != string.Empty && Constants.AppUtil.getQueryStringValue("invID") != null 
                 && Constants.AppUtil.getQueryStringValue("isDocupdate") != string.Empty && Constants.AppUtil.getQueryStringValue("isDocupdate") != null)
             {
-                int invId = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("invID")));
-                bool isDocupdate = Convert.ToBoolean(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("isDocupdate")));
+                int invId = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("invID")));
+                bool isDocupdate = Convert.ToBoolean(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("isDocupdate")));
                 if(isDocupdate)
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED39, $"{UtilSettings.AppUrl}CredentialAssignment/ProcessRequest/?invID={HttpUtility.UrlEncode(_serviceUtil.getWelvidexEncrypted(Convert.ToString(invId)))}"));
+                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED39, $"{UtilSettings.AppUrl}CredentialAssignment/ProcessRequest/?invID={HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(Convert.ToString(invId)))}"));
             }
 
             webContext.AppErrors.AddAppErrors(errors);

@@ -17,14 +17,12 @@ using Utility.Core.Models.CredentialAssignment;
 using Utility.Core.Models;
 using Utility.Standard.Dto.UIC;
 using Utility.Core.Util;
-using Utility.Core.Resources;
 using Utility.Core.Interface;
 using Utility.Standard.Dto.UIC.LCS;
 using IRPServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Reports;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -1,12 +1,9 @@
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Enterprise.Service.Command;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
-using IRPMvc.Core.Filters;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Adapter.IRP;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Primitives;
@@ -23,7 +20,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 

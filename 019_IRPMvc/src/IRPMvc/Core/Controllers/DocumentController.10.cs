@@ -2,9 +2,6 @@ using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.Document;
 using Utility.Core.Models;
 using Utility.Standard.Util;
-using Utility.Enumerators;
-using IRPMvc.Core.Extensions;
-using Utility.Models.Reports.Outbound.SpecialtyVehicle;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -4,32 +4,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using GenServiceLayer.Standard.IProcess;
-using GenServiceLayer.Standard.ServiceLayer;
 using GenServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.ServiceLayer;
 using GenDataLayer.Standard;
 using IRPDataLayer.Standard;
-using Utility.Core.Enum;
-using Utility.Core.Extension;
-using Utility.Core.Filters;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.Document;
 using Utility.Core.Models.Fleet;
 using Utility.Core.Models.Payment;
-using Utility.Core.Models.User;
 using LogMngr = Serilog.Log;
 using Utility.Core.Util;
-using Utility.Core.Models.ViewState;
-using Utility.Standard.Attribute;
 using Utility.Standard.Util;
-using Utility.Standard.Models;
-using Utility.Standard.Enum;
-using Utility.Standard.Jobs;
-using Utility.Core.Models.Background;
-using IRPDataLayer.Standard.DataAccess;
 using IRPMvc.Core.Util;
 using Unity.Microsoft.DependencyInjection;
 
@@ -50,7 +36,7 @@ using Unity.Microsoft.DependencyInjection;
             ModelState.Clear();
             // A missing or empty decrypted value sends the request down the posted-form path
             // below.
-            string webRequestData = _serviceUtil.getWelvidexDecryptionForUrl(Constants.AppUtil.getQueryStringValue("QueryString"));
+            string webRequestData = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("QueryString"));
 
             // set hidden field in model
             if (Constants.AppUtil.getQueryStringValue("Data") != null)

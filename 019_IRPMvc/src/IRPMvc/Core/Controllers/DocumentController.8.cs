@@ -11,8 +11,6 @@ using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.TagHelpers;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
-using IRPMvc.Core.CustomAttributes;
-using IRPMvc.Core.CustomModelBinders;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
@@ -30,9 +28,6 @@ using Utility.Standard.Resources;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using CoreUtil = Utility.Core.UIUtil;
 using InvalidOperationException = IRPServiceLayer.Standard.Error.Exception.InvalidOperationException;
-using Utility.Standard.Util.Caching;
-using Fees.Interface;
-using Fees.Service.Query;
 
 namespace IRPMvc.Core.Controllers
 {

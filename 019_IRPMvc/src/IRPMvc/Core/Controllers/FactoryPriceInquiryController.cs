@@ -26,7 +26,7 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -10,13 +10,10 @@ using IRPMvc.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Interface;
 using Utility.Core.Models.Fleet;
-using Utility.Core.Models.Enterprise.CustomerMaintenance;
-using Utility.Core.Report;
 using DTO = Utility.Standard.Dto;
 using IRPORION = IRPServiceLayer.Standard.Enterprise.Entity.Mapper;
 using ENTDto = Utility.Standard.Dto.Enterprise;
 using IRPDto = Utility.Standard.Dto.IRP;
-using Entity.DRAVONIX;
 using PDV = Utility.Standard.Util.ControllerConstants.DisplayPage;
 using IRPQService = IRPServiceLayer.Standard.Service.IQuery;
 using IRPCService = IRPServiceLayer.Standard.Service.ICommand;
@@ -27,7 +24,6 @@ using Util = Utility.Standard.Util;
 using DRAVONIX = Utility.Standard.Util.Constants;
 using MvcModels = Utility.Core.Models;
 using Microsoft.Extensions.Options;
-using Util.Configuration.Standard;
 
 namespace IRPMvc.Core.Controllers
 {

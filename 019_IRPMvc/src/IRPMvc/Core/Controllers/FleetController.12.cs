@@ -1,11 +1,4 @@
-using GenDataLayer.Standard.Repository.IRepository;
-using GenDataLayer.Standard.Repository.IRepository.Odbc;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Util;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Model.Session;
-using IRPDataLayer.Standard.Contants;
-using IRPDataLayer.Standard.Repository.IRepository.Odbc;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Newtonsoft.Json;
@@ -16,16 +9,14 @@ using System.Linq;
 using System.Transactions;
 using System.Web;
 using Utility.Core.MVC;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Session;
 using Utility.Core.Models;
 using Utility.Core.Models.Fleet;
 using Microsoft.AspNetCore.Mvc;
-using IRPUICOutbound.Standard.Util;
 using Utility.Core.Interface;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Util;
@@ -36,13 +27,10 @@ using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Mvc.ViewComponents;
 using Microsoft.AspNetCore.Localization;
-using Unity.Interception.Utilities;
 using Microsoft.CSharp.RuntimeBinder;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Core.Tools;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
-using IRPMvc.Core.Logging;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -284,7 +272,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // The id is HTML-decoded before decryption, which undoes any encoding applied to
                 // the encrypted text on the way in.
-                string dEncMessage = _serviceUtil.getWelvidexDecryptionForUrl(HttpUtility.HtmlDecode(Id));
+                string dEncMessage = _serviceUtil.getCelticDecryptionForUrl(HttpUtility.HtmlDecode(Id));
                 string[] searchQueryStrings = dEncMessage.Split(Utility.Standard.Util.Constants.CmndStrSep, StringSplitOptions.None);
                 if (searchQueryStrings != null && searchQueryStrings.Length > 0)
                 {

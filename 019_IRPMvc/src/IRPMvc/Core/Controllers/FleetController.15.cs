@@ -1,4 +1,3 @@
-using GenOutbound.Standard.TaxRate.Service.Query;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -21,17 +20,12 @@ using Utility.Core.Models.Address;
 using Utility.Core.Models.Fleet;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Util.Constants;
-using Utility.Standard.Dto.ES;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Fraud;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Logger;
+using static Utility.Standard.Util.Constants;
 using Resources = Utility.Standard.Resources;
 
 namespace IRPMvc.Core.Controllers

@@ -1,22 +1,17 @@
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IService;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Utility.Standard.Control;
 using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Core.Controllers;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Fleet;
-using Utility.Core.Models.LookUp;
 using Utility.Core.Util;
 using Utility.Core.MVC;
 using Microsoft.AspNetCore.Http;
@@ -26,18 +21,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
-using IRPServiceLayer.Standard.Service.Service;
 
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidateAttribute("FleetInquiry")]
-    public class FleetController : BaseController
+    public partial class FleetController : BaseController
     {
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly IDocumentQueryService _iDocumentQueryService;
         private static AppLogger logger = new AppLogger(typeof(FleetController));
-        private AppErrors errors;
         private static int warningCounter = 0;
 
         public static Dictionary<String, String> addrType = new Dictionary<String, String> {

@@ -1,10 +1,7 @@
-using IRPMvc.Core.Controllers.Base;
-using IRPMvc.Core.Support;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.CustomerProfile;
 using Utility.Core.Models.Document;
 using Utility.Core.Models.Fleet;
 using Utility.Core.Models.PwrOfAttorney;
@@ -24,17 +21,9 @@ namespace IRPMvc.Core.Controllers
     /// address and document records, and checks the carrier's UCR payment through CVIEW.
     /// </summary>
     [SecurityURlCopyValidate("FleetInquiry")]
-    public class FleetController : BaseController
+    public partial class FleetController : BaseController
     {
         #region Variable Declaration
-        private readonly IAccountQueryService _iAccountQueryService;
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly ICustomerQueryService _iCustomerQueryService;
-        private readonly GenOutbound.Standard.UICService.Service.IQuery.IUICConnectorQueryService _iUICConnectorQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService _iCodeTableQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService _iDocumentQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IAddressQueryService _iAddressQueryService;
 
         #endregion Variable Declaration
         #region Private Methods

@@ -1,4 +1,3 @@
-using IRPMvc.Core.Utility.HelperClasses;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Linq;
 using static IRPMvc.Core.Utility.HelperClasses.CommonDisplayText;
 using System.Net.Mail;
 
-using IRPMvc.Core.Utility;
 using Unity;
 using Unity.Interception;
 using System.Security.Cryptography;
@@ -21,16 +19,11 @@ using IRPDataLayer = IRPDataLayer.Standard;
 using GenOutbound = GenOutbound.Standard;
 using IRPUICOutbound = IRPUICOutbound.Standard;
 using IRPMvc.Core.Models;
-using IRPMvc.Core.ViewModels;
 using Microsoft.Extensions.Configuration;
-using GenDataLayer.Standard.Data.Model;
-using IRPServiceLayer.Standard.ViewModels;
 using Utility.Core.MVC;
 using Utility.Core.Models.Fleet;
 using System.Security.Claims;
-using GenDataLayer.Standard.Data;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Utility.Standard.Constants;
 using static Utility.Standard.Constants.GlConstants;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
@@ -39,39 +32,22 @@ using Utility.Core.Models;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.Extensions.Primitives;
 using static Fees.Standard.Constants.RecTypeConstant;
-using Utility.Core.Models.Owner;
 using Utility.Core.Models.Address;
-using IRPUICOutbound.Standard.MfUiToBusiness.Helper;
-using Fees.Standard.Constants;
-using IRPMvc.Core.Resources;
 using Utility.Core.Models.Vehicle;
-using IRPMvc.Core.Utility.ViewModels;
 
 
-using IRPUICOutbound.Standard.MfUiToBusiness;
-using GenOutbound.Standard.Inbound.Design;
 
 
-using IRPUICOutbound.Standard.MfUiToBusiness.AmazonS3;
 using System.IO.Compression;
 using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json;
-using Utility.Standard.Util.State;
-using IRPUICOutbound.Standard.Print;
-using IRPUICOutbound.Standard.Filesend.Service;
 using static IRPMvc.Core.ValidationsLogic.MfUiStmtsApplyInputSubmitValidations;
 using System.Text.Json;
 using Utility.Standard.Dto.CMVS;
 using Newtonsoft.Json.Serialization;
 using System.Net.Http;
-using Utility.Standard.Util.Logging;
 using Microsoft.AspNetCore.Authentication;
 
-using GenDataLayer.Standard.Data.Contract.Enterprise;
-using GenDataLayer.Standard.Data.Dto.Enterprise;
-using IRPMvc.Core.Models.SAP;
-using Fees.Standard;
-using GenDataLayer.Standard.Data.Dto;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -7,12 +7,10 @@ using Utility.Core.MVC;
 using Utility.Standard.Util;
 using Utility.Core;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.General;
 using Utility.Core.Util;
 using Utility.Core.Models.Account;
 using Utility.Standard;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Core.Domain.WorkFlowComponentModels;
 using Utility.Core.Models;
 using Utility.Core.Models.Fleet;
 namespace IRPMvc.Core.Controllers

@@ -11,7 +11,7 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using SelectListItem = Microsoft.AspNetCore.Mvc.Rendering.SelectListItem;
 

@@ -19,7 +19,6 @@ using Utility.Standard.Interface;
 using Utility.Core.Models.Fleet;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using Utility.Core.Models.Fleet.Fleet;
 using Utility.Standard.Util;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.IQuery;

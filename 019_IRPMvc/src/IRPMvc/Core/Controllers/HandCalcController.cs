@@ -20,7 +20,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using System;
 using System.Collections.Generic;
-using Utility.Core.Data;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.HandCalculator;
@@ -29,7 +28,7 @@ using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
 

@@ -1,6 +1,3 @@
-using GenServiceLayer.Standard.Dto.CMV.Orca;
-using GenServiceLayer.Standard.Dto.Enterprise;
-using GenServiceLayer.Standard.Dto.IRP;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -14,7 +11,6 @@ using static IRPServiceLayer.Standard.Service.SAQuery.SaQueryService;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
 using static IRPServiceLayer.Standard.Service.SAQuery.CVIBQueryService;
-using Utility.Standard.Dto.SystemAdmin;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -7,7 +7,6 @@ using System.Runtime;
 using System.Linq.Expressions;
 #endregion
 #region ThirdParty libraries
-using GenOutbound.Standard.Dto.MCE;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
@@ -24,76 +23,30 @@ using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 #endregion
 #region Application specific namespaces
-using IRPMvc.Core.Controllers.Base;
-using IRPVendorService.Vendor.MVR.Standard;
-using IRPVendorService.Vendor.MVR.Standard.MVRRequest;
 using Utility.Core.Models;
-using Utility.Core.Models.IRP.Plate;
 using Utility.Core.Models.IRPAccount;
 using Utility.Core.MVC;
-using Utility.Standard.Base;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.Query.IRPECommerceActivityQueryService;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpActivationQueryService;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpFeesQueryService;
-using Utility.Standard.Dto.Transaction;
 using Utility.Core.Models.Address;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Dto.Enterprise.Legacy.Vendor.MVR;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.IRP;
-using Numero.Standard.MCEServices.Request;
-using Results.Standard;
-using Results.Standard.Exceptions;
 using System.Web;
 using Serilog;
 using Dapper;
 using IRPUICOutbound.Standard.Service;
-using Utility.Standard.Util.EmailGenerator;
-using Utility.Standard.Dto.Enterprise.Legacy.IRP;
-using IRPVendorService.Standard.Base;
-using IRPVendorService.MCE.Standard.MCERequest;
-using IRPVendorService.MCE.Standard.MCEResponse;
-using IRPUICOutbound.Standard.Service.Legacy.MCE.MCECustomerInquiry;
-using GenOutbound.Standard.Base;
 
 
-using Utility.Standard.Dto.Enterprise.Plate;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpTransactionQueryService;
 
 
 
 using System.Xml.Serialization;
-using RMSAgent.Standard.Service.QueryService.RenewalChkDWService;
-using RMSAgent.Standard.Service.QueryService.RenewalECommService;
-using IRPVendorService.Standard.Dto;
-using IRPVendorService.Vendor.MCE.Account.CMVSSEARCH.Standard.CMVSSEARCHRequest;
 using System.Security.Cryptography;
-using Utility.Standard.Dto.Base;
-using Utility.Standard.Dto.IREG;
-using Utility.Standard.Dto.IREG.Common;
-using Utility.Standard.Base.Utils;
 using Utility.Standard.Vo.MCE;
 using Microsoft.AspNetCore.Http.Features;
 using Utility.Standard.Dto;
-using Utility.Standard.Dto.IRP.Vehicle;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpStatesQueryService;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpRegPlateQueryService;
-using GenServiceLayer.Standard.Service.IQuery.Security;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpApplicationQueryService.IRPIrpFeesQueryService;
-using GenServiceLayer.Standard.Dto.Security;
-using Utility.Standard.Dto.Enterprise.IRP.IRP52;
-using GenServiceLayer.Standard.Service.Query.CrrSupService;
-using IRPVendorService.Vendor.MCE.Account.CMVSCUSTOMER.Standard.CMVSCUSTOMERResponse;
-using Utility.Standard.Vo.IRP.Registration;
-using Utility.Standard.Dto.IRP.Registration;
-using IRPServiceLayer.Standard.Service.Query.IRPIrpApplicationQueryService;
-using IRPUICOutbound.Standard.Service.Legacy.IRP.IRP003;
-using IRPServiceLayer.Standard.Service.Query.CmvsClientCdTrlrQueryService;
-using Utility.Standard.Util.Exception;
-using IRPUICOutbound.Standard.Service.Legacy.IRP.IRP005;
 #endregion
 #endregion
 namespace IRPMvc.Core.Controllers

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GenDataLayer.Standard.Repository.Implementation.Query;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPDataLayer.Standard.Repository.Interface.Query;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -19,20 +17,14 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using static Utility.Standard.Util.Constants.ErrorMessages;
-using Fees.Standard.Repository.Implementation.Query;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Dto.UIC;
 using System.Data;
 using Utility.Core.MVC;
-using Utility.Standard.Entity.Enterprise.ENT;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Microsoft.Extensions.Primitives;
-using GenServiceLayer.Standard.Service.Query;
-using Utility.Standard.Interface.GEN;
 using Utility.Core.Interface;
 using Utility.Standard.Dto.CMVS;
-using Utility.Standard.Dto.Outbound.UIC;
-using Utility.Standard.Util.Linq;
 using System.Linq.Expressions;
 
 namespace IRPMvc.Core.Controllers

@@ -1,7 +1,5 @@
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Vo.IRPAccount;
-using IRPServiceLayer.Standard.Vo.Request;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -15,7 +13,7 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

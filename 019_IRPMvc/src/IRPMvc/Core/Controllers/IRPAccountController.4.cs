@@ -7,20 +7,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IRPMvc.Core.Util;
-using Utility.Core.Abstract;
 using Utility.Core.Util;
 using Utility.Standard.Util;
 using Utility.Core.Models.IRPAccount;
 using Microsoft.Extensions.Primitives;
 using Microsoft.AspNetCore.Http;
-using Utility.Standard.Constants;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Core.Models.Account;
 using Utility.Core.MVC;
-using GenDataLayer.Standard.Data.Entity.CMVS;
 using Utility.Core.Models.Comments;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.FAC;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.IRP;
@@ -410,7 +406,7 @@ namespace IRPMvc.Core.Controllers
 
             if (StringUtil.isNotBlank(strQueryStringValue))
             {
-                string welvidexValue = _serviceUtil.getWelvidexDecryptionForUrl(strQueryStringValue);
+                string welvidexValue = _serviceUtil.getCelticDecryptionForUrl(strQueryStringValue);
                 string[] accountDetailArray = welvidexValue.Split(Utility.Standard.Util.Constants.CmndStrSep);
                 int UserId = 0;
 

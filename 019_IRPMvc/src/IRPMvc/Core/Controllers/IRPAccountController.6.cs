@@ -13,7 +13,7 @@ using Utility.Core.Extensions;
 using Utility.Core.Models.Address;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.MVC;
 
 #endregion Using Directives

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.Account;
 using Utility.Core.Models.IRPAccount;
 using IRPDataLayer.Standard;
-using Utility.Core.Models.IFTA;
 using Utility.Core.Util;
 using Utility.Standard.Util;
 using System;

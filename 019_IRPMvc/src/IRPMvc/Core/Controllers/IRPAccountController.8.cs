@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using IRPMvc.Core.App_Code;
 using Utility.Core.Models;
 using Utility.Core.Models.IRPAccount;
 using Utility.Core.Util;
@@ -15,11 +14,8 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Util.Enterprise.Code;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.OperationLogic;
 using Utility.Standard.Vo.IRP;
-using GenServiceLayer.Standard.Exception.Config;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Diagnostics;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -32,7 +28,6 @@ using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using System.Data.Common;
 using System.Text;
 using Utility.Core.Interface;
-using Utility.Standard.Util.IRP.Code;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -7,7 +7,6 @@ using IRPUICOutbound.Standard.Service.IQuery;
 
 using IRPMvc.Core.ActionFilters;
 
-using GenDataLayer.Standard.Decorator;
 
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
@@ -57,9 +56,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 
 using Fees;
-using IRPMvc.Core.App_Start;
 
-using Utility.Core.Attributes;
 
 using C = Utility.Standard.Util.ControllerConstants;
 using B = Utility.Core.Util.Buttons;

@@ -15,7 +15,6 @@ using System.Linq;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Audit;
-using Utility.Core.Models.ErrorCorrection;
 using Utility.Core.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
@@ -24,7 +23,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.ControllerConstants;
 

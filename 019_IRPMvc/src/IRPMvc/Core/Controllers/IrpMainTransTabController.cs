@@ -1,15 +1,8 @@
 using System;
 using Microsoft.AspNetCore.Mvc;
-using IRPMvc.Core.Models.ViewModels;
-using Utility.Standard.Util.Constants;
-using IRPUICOutbound.Standard.Util.CommandDownload.Impl;
-using Utility.Standard.Util.Messages;
-using IRPDataLayer.Standard.Entities;
-using IRPDataLayer.Standard.Repository.Query;
-using GenDataLayer.Standard.Entities;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Extensions;
 using Microsoft.AspNetCore.Http;
-using GenOutbound.Standard.Entities;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
@@ -17,10 +10,8 @@ using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.Extensions.Options;
-using IRPMvc.Core.Lib;
 using IRPMvc.Core.Models;
 using Utility.Standard.Util;
-using IRPDataLayer.Standard.Util;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Rendering;
 

@@ -27,9 +27,8 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Util;
 using Utility.Core.Models.JurisdictionFeeInquiry;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.MVC;
-using Utility.Core.Handler.DisplayPageHandler.Interface;
 using IRPDataLayer.Standard.Dao;
 using Microsoft.VisualBasic;
 

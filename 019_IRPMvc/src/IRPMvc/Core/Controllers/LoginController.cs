@@ -12,11 +12,9 @@ using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 using Utility.Core.Util;
-using Utility.Core.Handler.DisplayPageHandler.Interface;
-using Utility.Core.Models.Login;
 using Microsoft.AspNetCore.Hosting;
 using Utility.Core.MVC;
 using IRPDataLayer.Standard.Dao;

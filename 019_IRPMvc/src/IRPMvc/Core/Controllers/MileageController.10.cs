@@ -7,13 +7,9 @@ using Microsoft.AspNetCore.Http;
 using Utility.Standard.Util;
 using IRPMvc.Core.Models;
 using Utility.Standard.Vo.IRP;
-using IRPServiceLayer.Standard.Service.IFace;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models.Mileage;
-using Utility.Core.Util.General;
 using Utility.Core.Models;
-using Utility.Standard.Xml;
-using Fees.Standard.Util;
 using Utility.Core.MVC;
 using Utility.Core.Interface;
 using Utility.Standard.Dto.Enterprise;
@@ -23,8 +19,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Core.Util;
 using IRPServiceLayer.Standard.Util;
-using Utility.Core.Models.Shared;
-using Utility.Standard.Enum.IRP;
 
 namespace IRPMvc.Core.Controllers
 {

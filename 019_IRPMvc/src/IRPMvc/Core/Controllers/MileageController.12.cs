@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Utility.Core.Extensions;
 using System.Data;
-using Utility.Core.Filters;
 using Utility.Core.Interface;
 using Utility.Core.MVC;
 using Utility.Core.Models.Mileage;
@@ -14,14 +13,12 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Interface.IQuery;
+using static Utility.Standard.Util.Constants;
 
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
 using IRPMvc.Core.Models;
-using Utility.Core.Helpers;
 using Unity;
 
 namespace IRPMvc.Core.Controllers

@@ -1,12 +1,9 @@
-using GenDataLayer.Standard.DataAccess.Interface;
-using GenServiceLayer.Standard.Dto;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using IRPDataLayer.Standard.DataAccess.Interface;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using System;
@@ -17,24 +14,16 @@ using System.Web;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
-using RMSAgent.Standard.IO;
 using Utility.Core.Models;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Fleet;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Fees.Standard.API;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Interface;
 using Utility.Core.Models.Mileage;
-using Fees.Standard.Model;
-using IRPDataLayer.Standard.DataAccess.ADO;
 
-using Utility.Core.Validator;
-using IRPMvc.Core.Helpers.View.Mileage;
 
 namespace IRPMvc.Core.Controllers
 {

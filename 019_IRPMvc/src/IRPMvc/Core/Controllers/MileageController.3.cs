@@ -9,7 +9,6 @@ using Utility.Core.Models;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.Mileage;
 using Utility.Core.MVC;
-using Utility.Standard.Dto.Abstract;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;

@@ -2,30 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using IRPServiceLayer.Standard.Service.Cmd;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Startup;
 using IRPUICOutbound.Standard;
-using Utility.Core.Extension;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using IRPServiceLayer.Standard.Service.Query;
-using Utility.Core.Models.Jurisdictions;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models.Mileage;
-using Utility.Core.Models.License;
 using Utility.Core.Models.Comments;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models.General;
-using Utility.Standard.CommandModel;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Core.Models;
 using Utility.Core;
-using Utility.Core.Command;
-using Utility.Standard.CommandModel.Models;
-using Utility.Core.Util.Extension;
 
 namespace IRPMvc.Core.Controllers
 {

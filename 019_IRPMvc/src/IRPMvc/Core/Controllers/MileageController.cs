@@ -30,7 +30,6 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Models;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 

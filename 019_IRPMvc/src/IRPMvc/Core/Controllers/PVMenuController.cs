@@ -1,10 +1,6 @@
-using GenDataLayer.Standard.Datasource;
-using GenDataLayer.Standard.Models;
-using GenOutbound.Standard.CWSJuris;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPDataLayer.Standard.Models;
 using IRPMvc.Core.Models;
 using IRPMvc.Core.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -29,18 +25,14 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Linq;
-using Unity.Interception.ContainerIntegration.ObjectResolution;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Configurations;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
-using Utility.Standard.Traveller;
 using Utility.Standard.Util;
-using Utility.Standard.Util.DataType;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPMvc.Core.Controllers

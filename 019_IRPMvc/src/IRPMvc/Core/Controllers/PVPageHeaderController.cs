@@ -1,5 +1,3 @@
-using GenDataLayer.Standard.Datasource;
-using GenDataLayer.Standard.Models;
 using GenServiceLayer.Standard.Service.ICommand;
 using IRPMvc.Core.Models;
 using IRPMvc.Core.Util;
@@ -17,21 +15,16 @@ using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Configurations;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
-using Utility.Standard.Traveller;
 using Utility.Standard.Util;
-using Utility.Standard.Util.DataType;
 using Utility.Standard.Vo.Enterprise;
 using Microsoft.Extensions.Options;
-using Unity.Interception.ContainerIntegration.ObjectResolution;
 using System.Net.Security;
 using System.Runtime.CompilerServices;
 using System.Net.Http.Headers;
 using System.IO.Compression;
 using GenServiceLayer.Standard.Util;
-using GenOutbound.Standard.CWSJuris;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.Extensions.Configuration.UserSecrets;
 

@@ -1,7 +1,6 @@
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRP.Models;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -17,7 +16,6 @@ using Microsoft.Extensions.Options;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Utility.Core.Controllers;
 using Utility.Core.Interface;
 using Utility.Core.Models.ReportingService;
 using Utility.Standard.Dto.Enterprise;

@@ -24,24 +24,16 @@ using Constants = Utility.Standard.Util.Constants;
 using ControllerConstants = Utility.Standard.Util.ControllerConstants;
  
 using IRPServiceLayer.Standard.Service.Impl;
-using IRPServiceLayer.Standard.Service.Command;
-using IRPServiceLayer.Standard.Service.Query;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.Security;
 using IRPServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Service.Security;
 using GenServiceLayer.Standard.Service.Impl;
  
 using ServiceConstants = GenDataLayer.Standard.Util.ServiceConstants;
-using GenServiceLayer.Standard.Service.Command;
-using GenServiceLayer.Standard.Service.Query;
 using Utility.Standard;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Service.Impl.Query;
-using IRPServiceLayer.Standard.Service.Impl.Command;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Interface;

@@ -3,7 +3,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPMvc.Core.Extensions;
 using Utility.Core;
 using Utility.Core.Interface;
 using Utility.Core.Models.Payment;

@@ -13,22 +13,15 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 using Utility.Core.Interface;
 using Utility.Core.Models;
-using Utility.Core.Models.Attributes;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;
-using Utility.Standard.Db;
 using Utility.Standard;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.ErrorCorrection;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.PrismDto;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using IRPEntDataLayer.Standard.DataLayer;
-using IRPParameters.Standard;
+using static Utility.Standard.Util.Constants;
 using System.Net.Http;
 using APIHelper = Utility.Core.Util.APIHelper;
 namespace IRPMvc.Core.Controllers

@@ -1401,11 +1401,11 @@ namespace IRPMvc.Core.Controllers
 			string URL = "/" + HandCalcController.ControllerName + "/ProcessRequest/" + ControllerConstants.DisplayPage.HandCalculation.ToString();
 			// Each key value is encrypted and then URL-encoded, so the encrypted text survives in
 			// the query string.
-			URL = URL + "?CAN=" + System.Web.HttpUtility.UrlEncode(_serviceUtil.getWelvidexEncrypted(model.AccountNo.ToString())) + "&FLNO="
-				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getWelvidexEncrypted(model.FleetNbr.ToString())) + "&EXPCCYY="
-				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getWelvidexEncrypted(webContext.FleetExpCcYy.ToString())) + "&EXPMM="
-				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getWelvidexEncrypted(webContext.FleetExpMm.ToString())) + "&SUPPNO="
-				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getWelvidexEncrypted(model.SupplementNo.ToString()));
+			URL = URL + "?CAN=" + System.Web.HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(model.AccountNo.ToString())) + "&FLNO="
+				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(model.FleetNbr.ToString())) + "&EXPCCYY="
+				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(webContext.FleetExpCcYy.ToString())) + "&EXPMM="
+				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(webContext.FleetExpMm.ToString())) + "&SUPPNO="
+				+ System.Web.HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(model.SupplementNo.ToString()));
 			var url = Constants.UtilSettings.IRPApplicationUrl;
 			// The popup opens the hand calculation page under the configured application URL. The
 			// script returns false so the click does nothing else.

@@ -2,16 +2,12 @@ using Microsoft.AspNetCore.Mvc;
 
 using Newtonsoft.Json;
 
-using IRPMvc.Core.Extensions;
 
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 
-using Utility.Core.Models.BankTransfer;
 using Utility.Core.Util;
-using Utility.Core.Util.Enum;
 
-using Utility.Core.Models.AppShell;
 
 using Enterprise = Utility.Standard.Dto.Enterprise;
 using IRP = Utility.Standard.Dto.IRP;
@@ -19,9 +15,7 @@ using RMS = Utility.Standard.Dto.RMS;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using Utility.Core.Models;
-using Utility.Core.Util.RenderPageToStringForPDF;
 using Microsoft.AspNetCore.Html;
-using GenDataLayer.Standard.Repository.Interface;
 using Utility.Core.Models.Payment;
 using Utility.Core.Models.Billing;
 using static Utility.Core.Models.Billing.BillingVM;

@@ -1,16 +1,7 @@
-using GenOutbound.Standard.Service.Outbound;
-using GenOutbound.Standard.Service.Outbound.GenOutService;
-using GenOutbound.Standard.Service.OutBound.OutboundDto;
-using GenOutbound.Standard.Service.OutBound.ServiceRequest;
-using GenOutbound.Standard.Service.OutBound.ServiceResponse;
-using GenServiceLayer.Standard.IService.Command;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.IService.Query;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Service.OutBound.ServiceRequest;
-using IRPUICOutbound.Standard.Service.OutBound.ServiceResponse;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -34,10 +25,7 @@ using Utility.Standard.Util;
 using Utility.Core.Models.Billing;
 using Utility.Core.Interface;
 using Utility.Core.Extensions;
-using IRPDataLayer.Standard.Models;
 using Utility.Core.Util;
-using IRPServiceLayer.Standard.Service.Search;
-using IRPMvc.Core.Utility;
 using Serilog.Core;
 
 namespace IRPMvc.Core.Controllers

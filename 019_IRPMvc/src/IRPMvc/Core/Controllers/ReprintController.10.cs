@@ -12,12 +12,12 @@ using Utility.Core.Models.ReprintIrp;
 using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.UtilSettings;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 namespace IRPMvc.Core.Controllers
 {
     public partial class ReprintController : BaseController

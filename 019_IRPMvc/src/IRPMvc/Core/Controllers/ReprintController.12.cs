@@ -9,25 +9,17 @@ using Utility.Standard.Util;
 using Utility.Core.Models;
 using Utility.Core.Models.ReprintIrp;
 using Utility.Core.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPServiceLayer.Standard.Util;
-using Utility.Standard.Util.Data;
 using Fees;
 using GenOutbound;
-using GenServiceLayer.Standard.Dao;
-using Utility.Standard.Dao.IRP;
-using IRPServiceLayer.Standard.Dao.IRP;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Dao.IRP;
-using IRPDataLayer.Standard.Service.IDao.IRP;
-using GenDataLayer.Standard.Service.IDao.Gen;
 using System.Security.Claims;
 using Serilog;
 using Microsoft.AspNetCore.Http.Features;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Resources;
-using Utility.Standard.Exception;
 using Microsoft.AspNetCore.Authentication;
 
 namespace IRPMvc.Core.Controllers

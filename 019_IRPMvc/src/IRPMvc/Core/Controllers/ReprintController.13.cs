@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using IRPServiceLayer.Standard.Service.Command;
-using IRPServiceLayer.Standard.Service.Query;
 using IRPServiceLayer.Standard.Util;
 
 using Microsoft.AspNetCore.Http;
@@ -13,18 +11,15 @@ using Microsoft.AspNetCore.Hosting;
 
 
 using static Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.Constants.AppUtil;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPMvc.Core.Util;
 using IRPServiceLayer.Standard.Service;
 using IRPDataLayer.Standard.Dao;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
 using S = Utility.Standard.Util.StringUtil;
-using IRPDataLayer.Standard.DataAccess;
-using GenOutbound.Standard.UICService.Service.Query;
 using System.Linq.Expressions;
-using Utility.Core.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using Serilog;
 using Utility.Core.Interface;
@@ -39,9 +34,6 @@ using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Dto.UIC;
 using GenDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.UIC;
-using IRPServiceLayer.Standard.UIC.Interfaces;
-using Utility.Standard.Enums;
 using Unity;
 
 namespace IRPMvc.Core.Controllers

@@ -30,18 +30,6 @@ using static Utility.Standard.Util.Constants;
 namespace IRPMvc.Core.Controllers;
 
 public partial class ReprintController : BaseController {
-  private IUnityContainer _iUnityContainer;
-  private readonly WebUserUtilityIRP _webUserUtilityIRP;
-  private readonly IVehicleQueryService _iVehicleQueryService;
-  private readonly IReprintQueryService _iReprintQueryService;
-  private readonly IFleetQueryService _iFleetQueryService;
-  private readonly IEntCustomerQueryService _iEntCustomerQueryService;
-  private readonly ServiceUtil _serviceUtil;
-  private readonly ICorrespondenceCommandService _iCorrespondenceCommandService;
-  private readonly ICodeTableQueryService _iCodeTableQueryService;
-  private readonly IMcsEventLogCommandService _iMcsEventLogCommandService;
-  private readonly ICoreUtil _CoreUtil;
-  private AppErrors appErrors;
 
   #region Renewal Selection
 
@@ -294,7 +282,6 @@ public partial class ReprintController : BaseController {
 
   public ActionResult FillRenewalNoticeGrid(JQueryDataTableParamModel param) {
     RenewalSelectionVM model = new RenewalSelectionVM();
-    AppErrors appErrors = new AppErrors();
     // Blank form fields become -1, matching the values RenewalSelection_Proceed uses for blank
     // fleet number and month.
     var acctnbr = this.Request.Form["AccountNo"].ToString().Trim() == string.Empty ? -1 : Convert.ToInt32(this.Request.Form["AccountNo"]);

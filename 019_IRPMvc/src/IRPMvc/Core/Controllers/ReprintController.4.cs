@@ -1,27 +1,17 @@
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Utility.Core.Models;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.ReprintIrp;
 using Utility.Core.Util;
-using Utility.Core.Util.Standard;
-using Utility.Standard.Dao;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.DataUtil;
 using DataTable = System.Data.DataTable;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using Utility.Core.Interface;
-using Utility.Core.Models.Irp;
-using Utility.Standard.Util.Session;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Interface.Service.IOutbound;
 using Utility.Standard.Resources;
-using Utility.Core.Models.Common.Section;
-using Utility.Standard.Objects.Interface;
 using Utility.Standard.Util;
-using IRPServiceLayer.Standard.Validation;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Microsoft.AspNetCore.Mvc;
@@ -35,28 +25,19 @@ namespace IRPMvc.Core.Controllers
         /// <summary>
         ///  Reprint controller.
         /// </summary>
-        public class ReprintController : BaseController
+        public partial class ReprintController : BaseController
         {
             /// <summary>
             /// more dependency injections
             /// </summary>
-            private readonly WebUserUtilityIRP _webUserUtilityIRP;
-            private readonly IVehicleQueryService _iVehicleQueryService;
-            private readonly IFleetQueryService _iFleetQueryService;
-            private readonly IFleetSupplementQueryService _iFleetSupplementQueryService;
-            private readonly HtmlHelper<ReprintcabcardVM> _ReprintcabcardVMHelper;
-            private readonly ICoreUtil _CoreUtil;
             // hide parent version, this one is more forgiving/less strict, particularly with enum types
-            private new Utility.Standard.Util.AppErrors appErrors;
             // properties used for IRENEW-2345
             // reset in set*ForPrefix() methods
-            private string buttonPrefix;
             /// <summary>
             /// Set by the search: true when the first page of matches holds at least one vehicle.
             /// While it is false, which is also the field default, the generate cab card button is
             /// added to the disabled list.
             /// </summary>
-            private bool disableCCGenerate;
             #region reprint Cabcard
             /// <summary>
             /// Purpose: This method would set properties for the view during page load.

@@ -1,4 +1,3 @@
-using IRPMvc.Core.Extensions;
 
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
@@ -8,7 +7,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
 using Microsoft.Extensions.Options;
 
-using IRPMvc.Core.Handlers.Internal;
 
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
@@ -29,10 +27,8 @@ using GenServiceLayer.Standard.Util;
 
 using Unity;
 
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Vo.UIC;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Enum.UIC;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -41,7 +37,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Utility.Standard.Util;
 
-using Fees.Core;
 
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
@@ -522,7 +517,7 @@ namespace IRPMvc.Core.Controllers
             // The grid argument is decrypted and split on Constants.CmndStrSep. The parts are
             // account, fleet, month, year and supplement, with month before year. Fewer than five
             // parts throws.
-            model.grid_argument = _serviceUtil.getWelvidexDecryptionForUrl(model.grid_argument);
+            model.grid_argument = _serviceUtil.getCelticDecryptionForUrl(model.grid_argument);
                 string[] grid_args = model.grid_argument.Split(Constants.CmndStrSep);
 
 

@@ -9,39 +9,30 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Utility.Core.Util;
-using Utility.Core.Models.ItinerarySchedulePermit;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.ReprintIrp;
-using Utility.Core.Models.Driver;
-using Utility.Core.Models.Plate;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 using Utility.Core.Extensions;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Comparer.IRP;
 using GenServiceLayer.Standard.Service.ICommand;
 using System.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using GenServiceLayer.Standard.Util;
 using System.Data;
 using Utility.Core.Models;
-using Utility.Core.Extensions.Report;
-using IRPOutbound.Standard.AbstractReport.CabCardAbstractReport;
 
-using IRPOutbound.Standard.AbstractReport.ReprintIRP;
-using RMSAgent.Standard.FileProvider;
 using Utility;
 using GenServiceLayer.Standard.Service.IQuery;
 using System.Data.Common;
 
 using Microsoft.Extensions.Logging;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Constants.Enumerators.AddressType;
+using static Utility.Standard.Util.Constants.Enumerators.AddressType;
 using Unity;
 using Microsoft.AspNetCore.Hosting;
-using IRPDataLayer.Standard.Util;
 
 namespace IRPMvc.Core.Controllers
 {

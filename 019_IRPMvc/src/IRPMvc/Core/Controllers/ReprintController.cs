@@ -1,16 +1,11 @@
 #pragma warning disable IDE1006 // Naming Styles
 #region Usings
 
-using IRPMvc.Core.Lib;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Data;
-using IRPDataLayer.Standard.DataSets;
 using IRPMvc.Core.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Constants;
-using IRPUICOutbound.Standard.Lib;
 using IRPUICOutbound.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -20,10 +15,7 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using Unity;
-using GenDataLayer.Standard.Data;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.Dto;
-using GenServiceLayer.Standard.Lib;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -35,14 +27,12 @@ using static GenDataLayer.Standard.Util.DAO_Constants;
 using Utility.Standard.Util;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
-using IRPMvc.Core.Resources.Reprint;
 using Reprint = Utility.Core.Models.ReprintIrp;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileSystemGlobbing.Internal.PatternContexts;
 using Microsoft.Extensions.Primitives;
 using static IRPServiceLayer.Standard.Lib.IRPServiceLib;
-using GenOutbound.Standard.UICService.DTO;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.VisualBasic;
 using Microsoft.AspNetCore.Hosting;
@@ -50,9 +40,7 @@ using Microsoft.AspNetCore.StaticFiles;
 using System.Security.Claims;
 using Utility.Core.Interface;
 using Utility.Standard.Interface;
-using Utility.Standard.Constants;
 using static Utility.Core.Util.Util;
-using IRPMvc.Core.Resources.IRP.Account.DetailTab;
 #endregion
 namespace IRPMvc.Core.Controllers;
 

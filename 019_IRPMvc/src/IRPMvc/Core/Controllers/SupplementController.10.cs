@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utility.Core;
-using Utility.Standard.DataSet.IRP;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
@@ -22,17 +21,11 @@ using Utility.Core.Models.IRPAccount;
 using Microsoft.AspNetCore.Http;
 using System.Net;
 using Microsoft.Extensions.Options;
-using Utility.Standard.Dto.Inbound;
 using Fees;
-using IRPDataLayer.Standard.DbWrapper.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Dto.IRP.Miscellaneous;
 using Utility.Core.Util;
-using RMSAgent.Standard.Vo;
-using RMSAgent.Standard.Dto.Supplement;
 using System.Web;
-using IRPServiceLayer.Standard.Business;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -12,19 +12,14 @@ using System.Runtime.InteropServices.ComTypes;
 using Utility.Core.Extensions;
 using Utility.Core.Models.IRPAccount;
 using Utility.Core.Models.Supplement;
-using Utility.Core.Models.Util;
 using Utility.Core.MVC;
-using Utility.Standard.Account;
-using Utility.Standard.AuditUtil;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Resources;
-using Utility.Standard.Types;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.ErrorCorrectionValidationCheck;
 
 namespace IRPMvc.Core.Controllers
 {

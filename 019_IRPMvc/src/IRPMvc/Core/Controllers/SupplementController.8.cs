@@ -20,8 +20,8 @@ namespace IRPMvc.Core.Controllers
     /// <summary>
     /// SupplementController
     /// </summary>
-    /// <seealso cref="Utility.Core.Controllers.BaseController" />
-    public partial class SupplementController : Utility.Core.Controllers.BaseController
+    /// <seealso cref="BaseController" />
+    public partial class SupplementController : BaseController
     {
         #region CommentInquiry
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using IRPMvc.Core.Util.Constants;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPUICOutbound.Standard.Service.IQuery;

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
-using IRPMvc.Core.Services;
 using Utility.Core;
 using Utility.Core.Models;
 using Utility.Core.Util;
@@ -16,7 +15,6 @@ using System.Configuration;
 using Serilog;
 using Microsoft.Extensions.Logging;
 using Utility.Standard.Util;
-using Utility.Standard.Util.StringHelpers;
 using Utility.Standard.Resources;
 
 namespace IRPMvc.Core.Controllers

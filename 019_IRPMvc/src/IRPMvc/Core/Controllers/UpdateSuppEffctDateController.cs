@@ -12,7 +12,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Minder;
 using System.Data;
 using Utility.Standard.Util;
 using GenServiceLayer.Standard.Util;

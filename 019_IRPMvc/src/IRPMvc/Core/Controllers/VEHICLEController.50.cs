@@ -15,7 +15,6 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models.Vehicle;
-using IRPMvc.Models;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;

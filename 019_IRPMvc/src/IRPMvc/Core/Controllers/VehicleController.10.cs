@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Utility.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IMaint;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Core.Models;
 using Utility.Core.Models.Address;
@@ -18,7 +16,7 @@ using Utility.Core.MVC;
 using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Hosting;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

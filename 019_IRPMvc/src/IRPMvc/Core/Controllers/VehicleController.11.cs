@@ -2,12 +2,10 @@
 
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using Utility.Core.Embed;
 using Utility.Core.Models.Address;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Logger;
 using Utility.Standard.Util;
 
 #endregion Using Directive

@@ -3,61 +3,41 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IBusiness;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.Presentation;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models.Account;
 using Utility.Core;
-using Utility.Core.General;
 using Utility.Core.MVC;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authorization;
 using System.Diagnostics.Tracing;
-using Utility.Standard.Dto.ENT;
 using Utility.Standard.Dto.Enterprise;
-using GenOutbound.Standard.Dto.DS;
-using IRPServiceLayer.Standard.Exceptions;
 using Microsoft.Extensions.Options;
 using Unity;
 using Microsoft.AspNetCore.Identity;
-using IRPDataLayer.Database.CommandProcessing;
-using GenDataLayer.Standard.Service.IBusiness;
-using GenDataLayer.Standard.Dao.Database;
-using GenDataLayer.Standard.Service.IData;
-using Utility.Core.Models.Search;
 using Microsoft.AspNetCore.Diagnostics;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IBusiness;
 using Utility.Core.Extensions;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Vehicle;
 using bool_ = System.Boolean;
 using string_ = System.String;
 using float_ = System.Double;
-using Utility.Core.Models.Cab;
-using Utility.Core.Models.List;
-using Utility.Core.Models.NumberIssuance;
 using System.Xml.Serialization;
-using IRPDataLayer.Standard.Service.IData;
 
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
         #region Fields
 
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly IDocumentQueryService _iDocumentQueryService;
 
         #endregion
         /// <summary>

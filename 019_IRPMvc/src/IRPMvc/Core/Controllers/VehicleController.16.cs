@@ -8,7 +8,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard.Service.IQuery;
 using static Utility.Standard.Util.StringUtil;

@@ -1,30 +1,11 @@
-using GenOutbound.Standard.Model;
-using IRPDataLayer.Standard.DTO.Event;
-using IRPDataLayer.Standard.DTO.Vehicle;
-using IRPDataLayer.Standard.DTO.Vehicle.Fees;
-using IRPDataLayer.Standard.DTO.Vehicle.Fees.ApiModel;
-using IRPDataLayer.Standard.DTO.Vehicle.Search;
-using IRPDataLayer.Standard.Model;
-using IRPDataLayer.Standard.Model.Fees;
-using IRPDataLayer.Standard.Model.Registration;
-using IRPDataLayer.Standard.Model.Vehicle;
 using IRPServiceLayer.Standard.Service;
 using IRPUICOutbound.Standard;
-using IRPUICOutbound.Standard.Model;
-using IRPUICOutbound.Standard.Model.Registration;
-using IRPUICOutbound.Standard.Reports.ReportModel;
-using IRPUICOutbound.Standard.SysViewModel;
-using IRPUICOutbound.Standard.Util;
-using IRPUICOutbound.Standard.Validation;
-using IRPUICOutbound.Standard.ViewModel;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using System.Linq.Expressions;
-using Utility.Core.Context;
 using Utility.Core.MVC;
 using Utility.Core.Models;
-using Utility.Core.Models.Bean;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.Util;
 using Utility.Standard.Util;
@@ -34,15 +15,13 @@ namespace IRPMvc.Core.Controllers
     [SecurityURlCopyValidate(new string[] { "EntMenuItem", "VehicleInquiry", 
                                             "VehicleTransactionInquiry", "USDOTVehicleInquiry", "VehicleCabCardFailInquiry", "TAInquiry"
                                        , "ErrorCorrVehicleInquiry", "ErrorCorrVehicleInquiryView", "VehicleMaintenance","DeleteVehicleGVWInquiry"})]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
 
 
 
-        private readonly IHtmlHelper<VehicleDetailsVM> _VehicleDetailsVMHelper;
 
         // Lay out Button/Panel/Field
-        private string buttonPrefix = EnumCategory.Button.ToString() + ".";
         // Locks fields and buttons for outside users and leaves internal users untouched. It only
         // ever writes true to DisablePropDictionary and false to VisiblePropDictionary, so it can
         // add restrictions but never lift one.

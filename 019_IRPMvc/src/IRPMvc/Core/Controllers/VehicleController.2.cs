@@ -1,33 +1,18 @@
 using IRPMvc.Core.ActionFilters;
-using IRPMvc.Core.Filters;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
-using IRPDataLayer.DataAccess.IRP.BP;
-using IRPDataLayer.DataAccess.IRP.CommandManager;
-using IRPDataLayer.DataAccess.IRP.PermitManager;
-using IRPDataLayer.Standard.DataAccess.IRP.DAO;
-using IRPDataLayer.Standard.IRP.DataAccessInterface;
-using IRP.Util.UIC.UICHelpers;
 using Utility.Core;
 using Utility.Core.Models;
-using Utility.Core.Models.IRPReplaceTags;
-using Utility.Core.Models.JQueryDataTable;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Dto.Vin;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.XSLTransformHelper;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.GenVo;
-using Utility.Standard.Vo.IRPVin;
-using Utility.UtilityStdImp;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -39,11 +24,7 @@ using System.Diagnostics;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using static Utility.Core.Models.BaseViewModel;
-using IRPDataLayer.Standard.DataAccess.IRP.DAO.Queries;
-using Utility.Standard.MemoryContainer;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using Utility.Standard.Enum.LOKI4U;
-using Utility.Core.Models.RenewalEntry;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -15,12 +15,10 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPMvc.Core.Models;
 using IRPMvc.Core.Controllers;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Dto.IRP.Mapper;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.Enterprise;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.MVC;
-using Utility.Standard.Dto.IRP.Mapper.Compare;
 using Utility.Standard.Resources;
 using Utility.Core.Interface;
 

@@ -2,8 +2,6 @@ using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using IRPMvc.Core.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Bo.Vehicle;
-using IRPUICOutbound.Standard.Service.Output;
 using Serilog.AspNetCore;
 using System;
 using System.Collections.Generic;
@@ -11,17 +9,14 @@ using System.Linq;
 using System.Runtime.Loader;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.Reg;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Utility.Standard.Security;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -409,8 +404,8 @@ namespace IRPMvc.Core.Controllers
             // Other functions leave them at 0.
             if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "VCV" }))
             {
-                rtnVal.VehicleID = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId")));
-                rtnVal.SequenceNo = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("SeqNo")));
+                rtnVal.VehicleID = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId")));
+                rtnVal.SequenceNo = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("SeqNo")));
             }
             rtnVal.CylindersN = vehicleDetailsVM.Cylinders;
             rtnVal.WheelBase = 0;

@@ -7,7 +7,7 @@ using IRPServiceLayer.Standard.Service;
 using Microsoft.AspNetCore.Http;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Util;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.Models;
@@ -15,21 +15,13 @@ using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPMvc.Core.Models.Vehicle;
-using Utility.Standard.Fees;
-using Utility.Standard.Exceptions;
 using System.Drawing;
-using Utility.Core.Models.Registrant;
 using Utility.Core.Models.Account;
-using Utility.Core.Models.UCR;
-using Utility.Core.Models.Dealer;
-using Utility.Core.Models.NewBusiness;
 using Utility.Core.MVC;
 using GenServiceLayer.Standard.Util;
 using System.Xml.Serialization;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Unity;
-using Utility.Standard.Fees.Inbound;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -82,8 +74,8 @@ namespace IRPMvc.Core.Controllers
             {
                 // For VCV, the vehicle and sequence numbers come from encrypted query-string
                 // values. Conversion throws if a decrypted value is not an integer.
-                vehicleDto.VehicleID = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId")));
-                vehicleDto.SequenceNo = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("SeqNo")));
+                vehicleDto.VehicleID = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId")));
+                vehicleDto.SequenceNo = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("SeqNo")));
             }
 
             // Any value other than "Y", in any case, including null, records "N".

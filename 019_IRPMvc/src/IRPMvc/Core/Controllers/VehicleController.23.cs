@@ -9,18 +9,13 @@ using Utility.Core.Models.Account;
 
 using Utility.Core.Models.Supplement;
 using Utility.Standard.Dto.IRP;
-using IRPDataLayer.Standard.DAO;
-using IRPDataLayer.Standard.DAO.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Util;
-using Utility.Core.Models.Lookup;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.ObjectExtensions;
-using Utility.Standard.Util.Collections;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models;
 
 namespace IRPMvc.Core.Controllers

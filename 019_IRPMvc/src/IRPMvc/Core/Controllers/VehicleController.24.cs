@@ -5,11 +5,8 @@ using System.Linq;
 using System.Transactions;
 using static IRPMvc.Core.Controllers.VehicleController;
 using Unity;
-using IRPServiceLayer.Standard.Service.IAction;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Model.Oracle.EntityFramework.IRP;
-using GenDataLayer.Standard.Model.Oracle.EntityFramework.General;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto;
@@ -17,35 +14,21 @@ using AppResources = Utility.Standard.Resources.AppResources;
 using Utility.Standard.Dto.IRP;
 using Resources;
 using Utility.Core.MVC;
-using IRPMvc.Core.Controllers.Base;
 using Utility.Core.Models;
-using Utility.Standard.Util.Common;
-using Utility.Core.Models.Home;
-using Utility.Standard.Util.Interface;
 using IRPServiceLayer.Standard.Service;
 using System.Data;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.Models.Registrant;
 using Utility.Standard.Resources;
 using Newtonsoft.Json.Linq;
-using Utility.Core.Models.PaymentInfo;
-using RMSAgent.Standard.Agent;
 using Fees;
-using IRPDataLayer.Standard.Model.Oracle.EntityFramework;
 #endregion
 
 
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
-        private readonly IVehicleQueryService _iVehicleQueryService;
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly IVehicleSupplementQueryService _iVehicleSupplementQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly ICdCountyQueryService _iCdCountyQueryService;
 
         /// <summary>
         /// Fills the passed registrant and returns that same instance. Fields handled only in some

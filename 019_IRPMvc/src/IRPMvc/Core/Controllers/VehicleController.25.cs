@@ -8,40 +8,27 @@ using Newtonsoft.Json.Linq;
 using IRPMvc.Core.Util;
 
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Fees;
 using Utility.Core.Models.Supplement;
 using Utility.Core.Models.Vehicle;
 
 using Utility.Core;
 using Utility.Core.Extensions;
 using Utility.Core.MVC;
-using Utility.Core.Security;
 using Utility.Core.Util;
-using IRPUICOutbound.Standard.Service.BusinessLogic;
 
-using GenServiceLayer.Standard.Service.BusinessLogic;
 using GenServiceLayer.Standard.Service.IQuery;
 
-using IRPServiceLayer.Standard.Service.BusinessLogic;
 using IRPServiceLayer.Standard.Service.IQuery;
 
 using Serilog;
 
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 
-using Utility.Core.Models.Security;
 
-using IRPDataLayer.Standard.DataLayer;
 using Document = Utility.Core.Models.Vehicle.Document;
-using GenDataLayer.Standard.DataLayer;
-using GenDataLayer.Standard.DataLayer.IQuery;
-using GenDataLayer.Standard.Repository.IRepository;
 
-using GenDataLayer.Standard.Models;
 using Constants = Utility.Standard.Util.Constants;
-using GenOutbound.Standard.Service.BusinessLogic;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 namespace IRPMvc.Core.Controllers

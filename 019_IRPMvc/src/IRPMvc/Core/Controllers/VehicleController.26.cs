@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using GenDataLayer.Standard.DbEntity.Enterprise;
-using GenDataLayer.Standard.DbEntity.IRP;
 using GenOutbound.Standard.Service;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPMvc.Core.AttributeValidation.AttributeClasses.CommonValidation;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Outbound;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Extensions;
@@ -18,14 +14,10 @@ using Utility.Standard;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.RTS;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Exceptions.Exceptions;
 using Utility.Standard.Util;
 
-using Utility.Core.Models.Inquiry;
 using static Utility.Standard.Util.CodeTableEnum;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models.Vehicle;
 using static Utility.Standard.Util.EditCheckEnum;
 
@@ -33,11 +25,8 @@ using System.Xml.XPath;
 using System.Transactions;
 using Newtonsoft.Json;
 using System.Data;
-using IRPDataLayer.Standard.DbEntity.Enterprise;
-using GenDataLayer.Standard.DbEntity;
 using Utility.Standard.Vo;
 using Microsoft.AspNetCore.Http;
-using Utility.Core.ActionFilterAttributeValidation;
 
 namespace IRPMvc.Core.Controllers
 {

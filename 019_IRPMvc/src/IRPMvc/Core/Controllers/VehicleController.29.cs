@@ -8,28 +8,21 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Utility.Core.Interface;
-using Utility.Core.ModelBinding.ModelMaker;
-using Utility.Core.Models.Common;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.IRP;
-using Utility.Core.Models.Plate;
-using Core.Org.Json;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Core.Models;
 using Utility.Standard.Vo;
-using Utility.Standard.BusinessRules;
 
 using JSParam = Utility.Standard.Vo.IRP.JurisdictionSpecificParameter;
 using System.Web;
 using Microsoft.Extensions.Primitives;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants.CMVFleetTypes;
-using Utility.Standard.BusinessRules.CMVRules;
-using Utility.Core.Business;
 
 namespace IRPMvc.Core.Controllers
 {

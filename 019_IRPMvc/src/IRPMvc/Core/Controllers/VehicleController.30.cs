@@ -6,13 +6,10 @@ using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
 using IRPMvc.Core.Models;
-using IRPServiceLayer.Standard.Impl.IQuery;
-using IRPServiceLayer.Standard.Impl.IService.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Utility.Core.Common;
 using Utility.Core.MVC;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.Util;
@@ -22,7 +19,7 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 #endregion
@@ -35,17 +32,10 @@ namespace IRPMvc.Core.Controllers
     /// </summary>
     [SecurityURlCopyValidateAttribute(
         "EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
         #region DI
 
-        private readonly IVehicleQueryService _iVehicleQueryService;
-        private readonly IVehicleCommandService _iVehicleCommandService;
-        private readonly IVehiclePermitCreditQueryService _iVehiclePermitCreditQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly IUICConnectorQueryService _iUICConnectorQueryService;
-        private readonly IDocumentQueryService _iDocumentQueryService;
-        private readonly McsIrRwcNotificationDao _mcsIrRwcNotificationDao;
 
         #endregion
 
@@ -54,7 +44,6 @@ namespace IRPMvc.Core.Controllers
         /// <summary>
         /// This is filled during proceed and handed to SetErrors once the button has been handled.
         /// </summary>
-        private AppErrors errors;
 
         #endregion
 

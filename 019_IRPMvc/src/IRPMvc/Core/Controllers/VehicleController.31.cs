@@ -13,23 +13,17 @@ using System.Runtime.ConstrainedExecution;
 using System.Web;
 using Utility.Core.Interface;
 using Utility.Core.Models;
-using Utility.Core.Models.AccountLookup;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
-using Utility.Core.Print;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRS;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using IRPServiceLayer.Standard.Dao.IQuery;
 using IRPServiceLayer.Standard.Service;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Dao.IQuery;
-using GenServiceLayer.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service;
 using GenServiceLayer.Standard.Util;
 using com.welvidex.feecalc;
@@ -39,23 +33,14 @@ using com.welvidex.feecalc.dto;
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
         #region initialize services
         
-        private readonly ICoreUtil _CoreUtil;
-        private readonly IHtmlHelper<VehicleDetailsVM> _VehicleDetailsVMHelper;
         
-        private readonly IVehicleQueryService _iVehicleQueryService;
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
 
-        private readonly ServiceUtil _serviceUtil;
-        private readonly IMvUserQueryService _iMvUserQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
 
         #endregion
-        AppErrors errors;
         private AppErrors callFeeCalculator(VehicleDetailsVM vehicleModel)
         {
             AppErrors appErrors = new AppErrors();

@@ -1,18 +1,14 @@
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.ViewModels;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System;
 using Utility.Core;
-using Utility.Core.CommonView;
-using Utility.Core.Models.Plate;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Key;
 using Utility.Standard.Util;
 
 namespace IRPMvc.Core.Controllers

@@ -3,76 +3,37 @@ using System.Collections.Generic;
 using System.Linq;
 using Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.ErrorCorrection.Util;
-using IRPUICOutbound.Standard.ViewOutbound.Registration;
-using IRPServiceLayer.Standard.SupportingDocument.Vo;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using IRPDataLayer.Standard.RelatedLink.Vo;
-using IRPDataLayer.Standard.ErrorCorrection.Vo;
-using IRPDataLayer.Standard.LongTermIndicator.Vo;
-using IRPDataLayer.Standard.Registration.Vo;
-using IRPDataLayer.Standard.RenewalType.Vo;
-using IRPDataLayer.Standard.RsaAddrOverride.Vo;
-using IRPDataLayer.Standard.TransPanel.Vo;
-using IRPDataLayer.Standard.Vehicle.Vo;
-using IRPDataLayer.Standard.Work.Vo;
-using IRPMvc.Core.Outbound.BusinessRule.ViewOutbound.Notification;
-using IRPMvc.Core.Outbound.BusinessRule.ViewOutbound.Vehicle;
-using IRPMvc.Core.Util.Messages;
 using IRPServiceLayer.Standard.ErrorCorrection.Service;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.UtilityService;
-using IRPUICOutbound.Standard.ViewOutbound.Permit;
 using Unity;
-using Utility.Core.BusinessRule.ViewOutbound.Vehicle;
 using Utility.Core.Models;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.Document;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.WebComponent;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.IRP;
-using WebAppJur.IRPCommon.Util;
 using System.Net.Security;
 using GenServiceLayer.Standard.Service.IQuery;
-using RMSAgent.Standard.Interface;
-using IRPDataLayer.Standard.Registrant.Vo;
-using IRPDataLayer.Standard.Renewal.Vo;
-using GenOutbound.Standard.Outbound.FileManager;
 using IRPServiceLayer.Standard.Service.ICommand;
-using IRPServiceLayer.Standard.Registration.Service;
-using OutboundBytecode.Standard.Swiss;
-using IRPDataLayer.Standard.Adr.Vo;
-using IRPDataLayer.Standard.CTCredential.Vo;
-using Utility.Core.Outbound.Credential.ViewOutbound.NameAddress;
-using IRPDataLayer.Standard.Credential.Vo;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
-using Fees.Fees;
-using Utility.Standard.Dto.File;
-using IRPServiceLayer.Standard.File.Command;
-using IRPServiceLayer.Standard.File.Query;
-using Outbound.Vehicle.ViewOutbound;
-using IRPServiceLayer.Standard.SupportingDocument.Command;
 using Microsoft.Extensions.Configuration.UserSecrets;
 using System.Reflection.Metadata;
-using Utility.Standard.ReturnObject;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
-using Utility.Standard.Util.Dates;
 using Microsoft.Extensions.Options;
 using System.Transactions;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Html;
-using GenDataLayer.Standard.UserSecurity.Common.Vo.Query;
 using static IRPMvc.Core.Controllers.VehicleController;
-using IRPUICOutbound.Standard.ViewOutbound.Payment;
 using System.Xml.Serialization;
 using System.Web;
 
@@ -159,9 +120,9 @@ namespace IRPMvc.Core.Controllers
 
                 List<CommentDtoVO> commentList = viewModel.commentsVM1 == null ? new List<CommentDtoVO>() : viewModel.commentsVM1.getCommentList();
 
-                string vehicleId = _serviceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("VehicleId"));
-                string fromSelection = _serviceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("FromSelection"));
-                viewModel.DelReasonIndForUndoHField = _serviceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("PlateStatus"));
+                string vehicleId = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("VehicleId"));
+                string fromSelection = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("FromSelection"));
+                viewModel.DelReasonIndForUndoHField = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("PlateStatus"));
                 if (vehicleId != null)
                 {
                     viewModel.VehicleIdTxt = vehicleId;
@@ -172,9 +133,9 @@ namespace IRPMvc.Core.Controllers
                 // CopyToVariables is a comma-separated list. Entries 0 to 4 and 6 are read. A list
                 // with fewer than seven entries throws IndexOutOfRangeException, and a non-numeric
                 // key part throws FormatException.
-                if (StringUtil.isNotBlank(_serviceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("CopyToVariables"))))
+                if (StringUtil.isNotBlank(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("CopyToVariables"))))
                 {
-                    string copyToVariables = _serviceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("CopyToVariables")).ToString();
+                    string copyToVariables = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("CopyToVariables")).ToString();
                     string[] copyToVariablesArray = copyToVariables.Split(',');
                     int _accountNumber = 0;
                     short _registrationKeyYr = 0;

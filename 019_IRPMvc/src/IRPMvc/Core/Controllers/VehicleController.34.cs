@@ -1,39 +1,19 @@
-using IRPServiceLayer.Standard.ErrorCorrection.Dto.Registration;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Core.MVC;
 using System;
 using System.Collections.Generic;
-using Utility.Standard.Dto.AvilityModule;
 using Utility.Standard.Dto.Errorcorrection;
 using DB = Utility.Standard.Util.DateUtil;
-using Utility.Core.Models.OnlineRenewal;
 using Microsoft.AspNetCore.Mvc;
-using Utility.Core.MVC.Filter;
-using Utility.Standard.Dto.Core;
-using Utility.Core.Models.AnnualAddendumRenewal;
 using Utility.Core.Models.Customer;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.Models.IRP;
-using Utility.Standard.Dto.Customer;
-using IRPUICOutbound.Standard.ErrorCorrection.Outbound.IOutbound;
-using IRPUICOutbound.Standard.Outbound.IOutbound;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Registration;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Core.Validations;
-using Fees.Standard.Fees.Api.IService;
-using IRPMVC.Core.Fees.Queries;
-using Utility.Standard.Dto.IRP.AccountMaintenance;
-using Utility.Standard.Util.Record;
-using Utility.Standard.Util.View;
-using Fees.Standard.Fees.Api.IOutbound;
+using static Utility.Standard.Util.Constants;
 using Serilog;
-using Fees.Standard.Dto.Acct;
 using System.Linq.Expressions;
 using DebtsSearchDto = Utility.Standard.Dto.Core.DebtsSearchDto;
-using IRPDataLayer.Standard.Exception;
 
 namespace IRPMvc.Core.Controllers
 {

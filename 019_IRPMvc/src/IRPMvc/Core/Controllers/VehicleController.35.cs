@@ -1,6 +1,5 @@
 using GenOutbound.Standard;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IQuery.ErrorCorrection;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
@@ -12,16 +11,14 @@ using Unity.Microsoft.DependencyInjection;
 using Utility.Core;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
-using Utility.Core.Models.ErrorCorrection;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.ErrorCorrection;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models.Vehicle;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
@@ -39,13 +36,7 @@ using System.Transactions;
 using static System.Net.Mime.MediaTypeNames;
 using static Utility.Core.Util.CommonConfig;
 using static Utility.Standard.Util.CommonMethods;
-using static Utility.Standard.Util.Constants.AppUtil;
-using IRPServiceLayer.Standard.Service.IMaintenance;
-using IRPServiceLayer.Standard.Service.IMaintenance.ErrorCorrection;
-using IRPServiceLayer.Standard.Service.IQuery.ErrorCorrection;
-using GenServiceLayer.Standard.Service.IAccounting;
-using GenServiceLayer.Standard.ServiceFactory;
-using GenServiceLayer.Standard.Service.IMaintenance;
+using static Utility.Standard.Util.Constants;
 using Microsoft.Extensions.DependencyInjection;
 using Unity.Interception;
 using Microsoft.Extensions.Configuration.UserSecrets;
@@ -53,26 +44,17 @@ using Microsoft.Extensions.Configuration;
 using Unity.Injection;
 using System.Net.NetworkInformation;
 using System.Linq.Expressions;
-using Utility.Standard.Dto.Agency;
 using System.Web;
 using System.Reflection.Emit;
-using IRPDataLayer.Standard.DataAccess;
 using IRPUICOutbound.Standard;
 using Microsoft.AspNetCore.Mvc.TagHelpers;
 using IRPMvc.Core.Util;
-using RMSAgent.Standard.ServiceFactory;
-using IRPDataLayer.Standard.Utility;
 
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
-        private readonly IHtmlHelper<VehicleDetailsVM> _VehicleDetailsVMHelper;
-        private readonly IVehicleQueryService _iVehicleQueryService;
-        private readonly ICodeTableQueryService _iCodeTableQueryService;
-        private readonly IDocumentQueryService _iDocumentQueryService;
-        private readonly ICdHighwayDistQueryService _iCdHighwayDistQueryService;
         /// <summary>
         /// Copies a corrected vehicle supplement record onto the vehicle detail panel and then
         /// loads the vehicle's documents. The source flags are "Y"/other strings and become

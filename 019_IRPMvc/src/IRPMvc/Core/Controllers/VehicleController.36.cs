@@ -7,7 +7,7 @@ using Utility.Core.MVC;
 using System.Linq.Expressions;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models.Account;
 using Utility.Core.Models;

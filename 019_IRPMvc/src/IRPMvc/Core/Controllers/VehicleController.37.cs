@@ -8,33 +8,18 @@ using Serilog;
 using Unity;
 using Unity.Microsoft.DependencyInjection;
 using Utility.Core.Models;
-using Utility.Core.Models.AccountMaint;
-using Utility.Core.Models.AccountMaintenance;
-using Utility.Core.Models.Enterprise;
-using Utility.Core.Models.Enterprise.Help;
-using Utility.Core.Models.IRP;
-using Utility.Core.Models.Permit.VehicleProfile;
-using Utility.Core.Models.Root;
-using Utility.Core.Models.Shared;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.entresource;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Reports;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Interfaces.IRP.ErrorCorrection;
-using Utility.Standard.Interfaces.UIC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Common.AutoMapper;
-using Utility.Standard.Util.ConfigProviders.Security.Outbound;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Shared;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Mvc;
-using IRPMvc.Core.Filters;
 using IRPMvc.Core.Models;
 using IRPMvc.Core.Util;
 using Utility.Core.Interface;
@@ -17,33 +16,15 @@ using System.Web;
 using Utility.Core;
 using Utility.Core.Models;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.AttachDocumentDto;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.Inquiry;
-using Utility.Core.Models.Inquiry.MvModel;
-using Utility.Core.Models.Inquiry.VehicleInquiry;
-using Utility.Core.Models.Inquiry.VehicleTransactionInquiry;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Dto;
-using Utility.Standard.Dto.MF;
-using Utility.Standard.Dto.Partnership;
-using Utility.Standard.Dto.Vehicle;
-using Utility.Standard.Dto.Vehicle.Query;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Core.Models.Partnership;
-using IRPMvc.Core.Models.Partnership;
-using Utility.Core.services;
 using IRPServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Exceptions;
-using GenDataLayer.Standard.Exceptions;
 using Utility.Standard.Dto.Errorcorrection;
 using GenServiceLayer.Standard.Util;
-using GenOutbound.Standard.Client;
-using Utility.Standard.Excp;
 using Utility.Standard.Dto.UIC.AddressValidation;
 using Utility.Standard.Dto.IRP;
-using Utility.Core.Models.Common.Search;
 
 namespace IRPMvc.Core.Controllers
 {

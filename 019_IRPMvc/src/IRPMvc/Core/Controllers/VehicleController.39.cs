@@ -1,11 +1,5 @@
-using ExceedLibrary;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPMvc.Core.Extensions;
-using IRPMvc.Core.Filters;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IValidation;
-using IRPUICOutbound.Standard.FreeFormFee;
-using IRPUICOutbound.Standard.Voi;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Serilog;
@@ -16,9 +10,8 @@ using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRPUIC.ForceEncode;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Kendo.DynamicLinqCore.Extensions;
 using static System.Net.WebRequestMethods;
 using Constants = ExceedLibrary.Constants;
@@ -26,11 +19,9 @@ using File = System.IO.File;
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
         #region struct variables
-        private readonly IVehicleQueryService _iVehicleQueryService;
-        private readonly ISupplementQueryService _iSupplementQueryService;
         #endregion
         #region private Functions
 

@@ -1,11 +1,6 @@
-using GenDataLayer.Standard.Util;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using GenServiceLayer.Standard.Dto.CodeTable;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Mapper;
-using IRPServiceLayer.Standard.Dto;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.UICService.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
@@ -16,21 +11,17 @@ using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Models.Document;
-using Utility.Core.Models.Sidemenu;
 
-using Utility.Core.View;
 using Utility.Core.Util;
 
 
 
-using Utility.Core.Validator;
 using Utility.Core.Models.Inventory;
-using Utility.Core.Util.Constants;
 using Utility.Core.Models.Vehicle;
 
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 using Utility.Standard.Vo.IRP;
@@ -39,30 +30,13 @@ using static Utility.Core.Util.Buttons;
 using static Utility.Standard.Util.ControllerConstants;
 using static Utility.Standard.Util.LogParameter;
 
-using Utility.Core.Models.AccouintAdmin;
-using Fees.Standard.Components.ErrorHandling;
 using GenServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Dto.Document;
-using IRPUICOutbound.Standard.UICService;
-using Utility.Standard.Dto.UIC.VELLENO;
-using Utility.Standard.Vo.UIC.VELLENO;
 using Utility.Standard.Dto.IRP;
-using Utility.Core.Service.Inventory;
-using Utility.Core.Models.Report;
-using Utility.Core.Models.EmmisionBill;
-using Utility.Standard.Dto.IRP.LeasedVehicleSearchInquiry;
-using Utility.Core.Models.LSVCopy;
-using Utility.Standard.Dto.ELT;
-using IRPDataLayer.Standard.Command.IQueryDMFactories.CommandFactory;
-using IRPDataLayer.Standard.Command.CommandImpl;
-using Utility.Standard.Dto.IRP.BillingControl;
-using Utility.Core.Models.RegVehicle;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Dto.UIC;
 using Fees;
 using Serilog;
 
-using GenDataLayer.Standard.Util.Constants;
 using Serilog.Context;
 using Serilog.Configuration;
 

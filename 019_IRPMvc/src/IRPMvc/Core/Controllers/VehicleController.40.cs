@@ -9,25 +9,19 @@ using System.Linq;
 using Utility.Core;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Fleet;
-using Utility.Core.Models.TransferApplication;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Util.UI;
 using Utility.Core.Vo;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Search.supplement;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Dto.UIC.MFSCaller;
-using Utility.Standard.Reports.dto;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants.ErrorMessages;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Layout;
 using Utility.Core.Models.Vehicle;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
@@ -43,26 +37,14 @@ namespace IRPMvc.Core.Controllers
     {
         #region Fields
 
-        private readonly IHtmlHelper<VehicleDetailsVM> _VehicleDetailsVMHelper;
 
         #endregion
 
         #region Service Declaration
 
-        private readonly IVehicleQueryService _iVehicleQueryService = null;
-        private readonly IVehiclePermitCreditQueryService _iVehiclePermitCreditQueryService= null;        
-        private readonly ISupplementQueryService _iSupplementQueryService = null;
-        private readonly IFleetQueryService _iFleetQueryService = null;        
-        private readonly IVehicleErrorCorrectionQueryService _iVehicleErrorCorrectionQueryService = null;        
-        private readonly IVehicleErrorCorrectionCommandService _iVehicleErrorCorrectionCommandService = null;
-        private readonly IUICConnectorQueryService _iUICConnectorQueryService = null;
-        private readonly ServiceUtil _serviceUtil;
-        private readonly IAddressQueryService _iAddressQueryService = null;
-        private readonly ICdJurQueryService _iCdJurQueryService = null;
 
         #endregion
 
-        private AppErrors errors;
 
         #region private utility methods
 

@@ -9,7 +9,6 @@ using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Util;
 using Utility.Core.Extensions;
-using Utility.Core.Models.Special;
 using Utility.Core.Models.Vehicle;
 using Serilog;
 using IRPServiceLayer.Standard;

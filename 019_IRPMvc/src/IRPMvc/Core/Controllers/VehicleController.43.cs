@@ -17,29 +17,17 @@ namespace IRPMvc.Core.Controllers
 	using Utility.Standard.Dto.IRP;
 	using Utility.Standard.Util;
 	using Utility.Standard.Resources;
-	using Utility.Standard.Exceptions;
 
 	using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 
-	using IRPServiceLayer.Standard.Service.Command;
 	using IRPServiceLayer.Standard.Service.IQuery;
-	using IRPServiceLayer.Standard.Service.Query;
 
 	using Utility.Core.Interface;
 	using Utility.Core.Util;
 	using Utility.Core.MVC;
 	using Utility.Core.Models;
-	using Utility.Core.Models.Fees;
-	using Utility.Core.Models.Lookup;
 	using Utility.Core.Models.Vehicle;
-	using Utility.Core.Exceptions;
-	using Utility.Core.Models.Authority;
-	using Utility.Core.Models.IftaJurisdiction;
-	using Utility.Core.Models.Carrier;
-	using Utility.Core.Models.Inquiry;
-	using Utility.Core.Models.VehicleInquiry;
 	using Utility.Standard.Dto.Errorcorrection;
-	using Utility.Standard.Resources.IRP;
 
 	public partial class VehicleController : BaseController
 	{

@@ -1,11 +1,8 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core;
-using Utility.Core.Enums;
-using Utility.Core.Exceptions;
 using Utility.Core.MVC;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.Models.BaseModel;
 using Utility.Core.Util;
 using static Utility.Standard.Util.ControllerConstants;
 using DispPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
@@ -21,7 +18,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Hosting;
 using Fees;
-using IRPDataLayer.Standard.OutboundData;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -1,10 +1,5 @@
-using IRPDataLayer.Standard.Util;
-using IRPServiceLayer.Standard.Extensions;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Common.Client;
-using IRPUICOutbound.Standard.Service.IServiceOutput;
-using IRPUICOutbound.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -14,20 +9,15 @@ using System.Data;
 using System.Diagnostics;  
 using System.Linq;
 using Unity;
-using Utility.Core.Common;
-using Utility.Core.Enum;
 using Utility.Core.Extensions;
 using Utility.Core.MVC;
 using Utility.Core.Models;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.RTS;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.MappingModule;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 namespace IRPMvc.Core.Controllers
 {

@@ -16,15 +16,13 @@ namespace IRPMvc.Core.Controllers
     using Utility.Core.MVC;
     using Utility.Core.Util;
     using Utility.Standard;
-    using Utility.Standard.Dto.Digitization;
     using Utility.Standard.Dto.Enterprise;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Dto.UIC;
     using Utility.Standard.Dto.UIC.LCS;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
-    using Vo;
+    using static Utility.Standard.Util.Constants;
     using GenDto = Utility.Standard.Dto.General;
     using IRPSL = IRPServiceLayer.Standard.Service.IQuery.IFleetQueryService;
     using TableService = GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService;

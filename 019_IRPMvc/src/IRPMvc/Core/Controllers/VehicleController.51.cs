@@ -10,30 +10,20 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json.Linq;
 
 using Utility.Core.Extensions;
-using Utility.Core.GenSC;
-using Utility.Core.IOD;
 using Utility.Core.Models;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.FleetCompliance;
-using Utility.Core.Models.Menu;
-using Utility.Core.Models.Renewal;
-using Utility.Core.Models.Title;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
-using Utility.Core.UTIL;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.RMS;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.Constants.CustConst;
-using static Utility.Standard.Util.Constants.FeatureToggleConstants;
 using static Utility.Standard.Util.StringUtil;
 
 namespace IRPMvc.Core.Controllers

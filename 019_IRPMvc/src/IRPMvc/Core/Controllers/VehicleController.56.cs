@@ -1,38 +1,26 @@
 #region Namespace
-using IRPMvc.Core.Extensions;
-using IRPMvc.Core.Util.Common;
-using IRPServiceLayer.Standard.Service.Query;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Service.Query;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.AppUtil;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using IRPServiceLayer.Standard.Service.Command;
 using Utility.Core.Util;
-using Utility.Core.QueryObjects;
 using Utility.Core.MVC;
 using Utility.Core.Interface;
-using Utility.Core.Models.Vehicle.VehicleInquiryVM;
-using static Utility.Standard.Util.Constants.Enums;
-using GenOutbound.Standard.UICService.Service.Query;
 using Utility.Standard.Dto.UIC;
 using Utility.Core.Models.Account;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Dto.IRP.ReadOnly;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Utility.Core.Models.Vehicle.CommonVM;
 using static Utility.Core.Interface.IUiXslt;
-using Utility.Core.Models.Vehicle.VehicleMaintenanceVM;
 using System.Linq.Expressions;
 #endregion
 namespace IRPMvc.Core.Controllers

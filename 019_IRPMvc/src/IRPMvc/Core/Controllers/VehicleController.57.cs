@@ -1,4 +1,3 @@
-using GenService.Util;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -12,51 +11,26 @@ using System.Linq;
 using System.Linq.Expressions;
 using Unity;
 using Unity.Interception.ContainerIntegration;
-using Utility.Core.Constants;
-using Utility.Core.EntityModels;
-using Utility.Core.EntityModels.Common;
 using Utility.Core.Extensions;
-using Utility.Core.Generator;
 using Utility.Core.Interface;
-using Utility.Core.Models.Accounts;
-using Utility.Core.Models.BaseComponent;
-using Utility.Core.Models.ControllerModels;
-using Utility.Core.Models.ControllerModels.BaseComponent;
-using Utility.Core.Models.ControllerModels.Common;
-using Utility.Core.Models.ControllerModels.Titling;
-using Utility.Core.Models.ControllerModels.Vehicle;
-using Utility.Core.Models.DTO.Credentials;
-using Utility.Core.Models.DTO.IRP;
-using Utility.Core.Models.Titling;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Util.Constants;
-using Utility.Core.Util.Criteria;
-using Utility.Core.Util.Extensions;
-using Utility.Core.Util.IO;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {
 	[SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-	public class VehicleController : BaseController
+	public partial class VehicleController : BaseController
 	{
 
 		#region private Field
 
-		private readonly ICoreUtil _CoreUtil;
-		private readonly IHtmlHelper<ReplaceTagVM> _ReplaceTagVMHelper;
-		private readonly IVehicleQueryService _iVehicleQueryService;
-		private readonly IFleetQueryService _iFleetQueryService;
-		private readonly ICodeTableQueryService _iCodeTableQueryService;
-		private Utility.Standard.Util.AppErrors errors;
 
 		#endregion
 
 		#region private property
-		private List<SelectListItem> ReplacePlateReasonList { get; }
 
 		#endregion
 

@@ -1,4 +1,3 @@
-using GenServiceLayer.Standard.Dto;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -15,7 +14,7 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Core.Models.Vehicle.ReplaceTagVM;
 using static Utility.Standard.Util.ControllerConstants;
 

@@ -8,27 +8,19 @@ using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Configuration;
 using Serilog;
-using GenServiceLayer.Standard.Dto;
 
-using Utility.Core.Code;
 using Utility.Core.Models;
-using Utility.Core.Models.Business.Renewal;
-using Utility.Core.Models.Exemption;
-using Utility.Core.Models.Transfer;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.Models.Vehicle.UndoSuspend;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Dto.UIC.WS;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
-using IRPMvc.Core.States;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.ICommand;

@@ -11,21 +11,14 @@
     using Utility.Core.Models;
     using Utility.Core.Models.Vehicle;
     using Utility.Core.MVC;
-    using Utility.Core.Notification;
     using Utility.Core.Util;
     using Utility.Standard.Dto.IRP;
-    using Utility.Standard.Dto.MCAssistant;
     using Utility.Standard.Dto.Enterprise;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.MCAssistant;
-    using static Utility.Standard.Util.Constants.rulesData;
     using static Utility.Core.Util.MVCUtil;
     using Microsoft.Extensions.Configuration;
-    using Utility.Core.Models.EntMenuItem;
     using Serilog;
-    using RMSAgent.Standard.Service.IQuery;
     using Microsoft.AspNetCore.Mvc.Rendering;
-    using Utility.Core.Util.PdfUtil;
     using IRPServiceLayer.Standard.Service.ICommand;
     using IRPServiceLayer.Standard.Service.IQuery;
     using GenOutbound.Standard.Service.ICommand;
@@ -33,17 +26,9 @@
     namespace IRPMvc.Core.Controllers
     {
         [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-        public class VehicleController : BaseController
+        public partial class VehicleController : BaseController
         {
             #region attributes
-            private readonly ICoreUtil _CoreUtil = null;
-            private readonly IVehicleQueryService _iVehicleQueryService = null;
-            private readonly IVehicleCommandService _iVehicleCommandService = null;
-            private readonly IIrpTransLogCommandService _iIrpTransLogCommandService = null;
-            private readonly IIrpTransLogQueryService _iIrpTransLogQueryService = null;
-            private readonly IFleetQueryService _iFleetQueryService = null;
-            private readonly ServiceUtil _serviceUtil = null;
-            private readonly IDocumentQueryService _iDocumentQueryService = null;
             #endregion attributes
             #region replaceTag
             /// <summary>

@@ -13,12 +13,9 @@ using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Models.Vehicle;
-using Utility.Standard.Dto.IRP.CompositeDto;
-using Utility.Standard.Util.Extenstions;
 using IRPServiceLayer.Standard.Util;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Dto.SI;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers

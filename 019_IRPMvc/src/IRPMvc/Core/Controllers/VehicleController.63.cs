@@ -10,15 +10,13 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models;
-using Utility.Core.Models.Security;
 using Utility.Core.Interface;
 using Utility.Core.Util;
 using Utility.Core.MVC;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Core.Models.User;
 
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.Models.Customer;
@@ -27,9 +25,7 @@ using Utility.Core.Extensions;
 
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using Utility.Standard.Util.Security;
 using Utility.Standard.Dto.IRP;
-using IRPDataLayer.Standard.DBHelper.Query;
 using GenServiceLayer.Standard.Service.IQuery;
 
 using System.Data.Common;

@@ -9,8 +9,6 @@ using Utility.Core.Interface;
 using Utility.Core.Extensions;
 using Utility.Core.MVC;
 using Utility.Standard.Util;
-using IRPDataLayer.Standard.Domains;
-using IRPDataLayer.Standard.Dto;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto;
 

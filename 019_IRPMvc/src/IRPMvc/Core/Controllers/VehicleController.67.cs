@@ -3,26 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Transactions;
-using GenServiceLayer.Standard.Service.Interface;
-using IRPMvc.Core.Extensions;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
-using Utility.Core.Extension;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Supplement;
 using Utility.Core.MVC;
-using Utility.Core.QBConnection;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using IRPServiceLayer.Standard.Service.Interface;
 using IRPServiceLayer.Standard.Service.IQuery;
 
 namespace IRPMvc.Core.Controllers

@@ -6,7 +6,6 @@ using System.Web;
 using System.Xml.Serialization;
 using IRPMvc.Core;
 using IRPMvc.Core.Controllers;
-using IRPMvc.Helpers;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -16,29 +15,18 @@ using Unity.Resolution;
 using Utility;
 using Utility.Core.Models;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.ServiceImpl;
 using Utility.Core.Util;
-using Utility.Core.Localization;
 using Utility.Core.MVC;
-using Utility.Core.ServiceFacade.Contract;
-using Utility.Core.ServiceProxy.Enterprise;
-using Utility.Core.ServiceProxy.Irp.UIC;
-using Utility.Core.ServiceProxy.Irp.UIC.dto;
-using Utility.Core.ServiceImpl.Irp;
 using AppResources = Utility.Standard.Resources.AppResources;
-using Utility.Core.ServiceImpl.Administration;
 using Constants = Utility.Standard.Util.Constants;
 using AppUtil = Utility.Standard.Util.Constants.AppUtil;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using AppError = Utility.Standard.Util.AppError;
 using AppErrors = Utility.Standard.Util.AppErrors;
-using Utility.Core.ServiceImpl.Smartcomm;
-using Utility.Core.ServiceProxy.Irp;
 
 using Utility.Standard;
 
 using Microsoft.AspNetCore.Mvc;
-using Celtic.Ent.Util;
 
 
 namespace IRPMvc.Core.Controllers

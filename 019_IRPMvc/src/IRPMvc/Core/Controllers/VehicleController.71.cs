@@ -3,10 +3,6 @@ namespace IRPMvc.Core.Controllers
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using GenDataLayer.Standard.Dao.Core;
-    using GenServiceLayer.Standard.Exception.Core;
-    using GenServiceLayer.Standard.Util.Core;
-    using IRPMvc.Core.Filters;
     using Microsoft.AspNetCore.Authorization;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Http.Extensions;
@@ -14,34 +10,14 @@ namespace IRPMvc.Core.Controllers
     using Utility.Core.Extensions;
     using Utility.Core.MVC;
     using Utility.Core.Models;
-    using Utility.Core.Models.Accounts;
     using Utility.Core.Models.Billing;
     using Utility.Core.Models.Comments;
-    using Utility.Core.Models.Common;
-    using Utility.Core.Models.Compliance;
-    using Utility.Core.Models.EnterpriseMaintenance;
-    using Utility.Core.Models.Errorcorrection;
-    using Utility.Core.Models.Fees;
-    using Utility.Core.Models.Fuel;
-    using Utility.Core.Models.IFTA;
-    using Utility.Core.Models.IRP;
-    using Utility.Core.Models.PrintHandler;
-    using Utility.Core.Models.Registrant;
-    using Utility.Core.Models.Settings;
-    using Utility.Core.Models.Unified;
-    using Utility.Core.Models.Users;
     using Utility.Core.Models.Vehicle;
-    using Utility.Standard.Constants.Core;
-    using Utility.Standard.Dto.Cab;
     using Utility.Standard.Dto.Enterprise;
     using Utility.Standard.Dto.Errorcorrection;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Resources;
-    using Utility.Standard.util;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Email;
-    using Utility.Standard.Util.Http;
-    using Utility.Standard.Util.Print;
     using Utility.Standard.Vo.Enterprise;
     using Utility.Standard.Vo.IRP;
     using static Utility.Standard.Util.Constants;
@@ -50,7 +26,7 @@ namespace IRPMvc.Core.Controllers
     using FeeDetailRow = Utility.Core.Models.Billing.BillingVM.FeeDetailRow;
 
     [SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
-    public class VehicleController : BaseController
+    public partial class VehicleController : BaseController
     {
         /// <summary>
         /// Handle incoming post data in error correction inquiry view

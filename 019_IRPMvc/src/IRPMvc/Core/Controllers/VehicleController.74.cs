@@ -1,43 +1,20 @@
 using Utility.Core.MVC;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Enumeration.IRP;
-using Utility.Standard.Excep;
-using Utility.Standard.Extension;
 using Utility.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IStream;
 
 
-using IRPServiceLayer.Standard.Service.ICommon;
-using GenServiceLayer.Standard.Service.Common;
-using GenServiceLayer.Standard.Service.ICommon;
-using GenServiceLayer.Standard.Service.IService.IStream;
-using Utility.Standard.Dto.Complete;
 using Microsoft.Extensions.Options;
-using Utility.Standard.Dto.Supplement;
-using GenServiceLayer.Standard.Service.IService.IQuery;
 using Microsoft.Extensions.Configuration;
 using System.Collections;
 using System.Reflection;
-using Utility.Standard.Security;
-using Utility.Standard.Reflection;
 using System.Data;
-using RMSAgent.Standard.Util;
-using Utility.Standard.Dto.HK;
-using IRPServiceLayer.Standard.Service.IPrint;
-using GenServiceLayer.Standard.Service.IStream;
-using Utility.Standard.Dto.Security;
-using Utility.Standard.Dto.Reports.Reporting;
 using Utility.Core.Models.Permit;
 using IRPMvc.Core.Util;
-using Utility.Standard.Dto.Outbound;
 using System.Web;
-using Utility.Standard.Dto.Devtool;
-using Utility.Standard.Enumeration.Common;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -17,7 +17,6 @@ namespace IRPMvc.Core.Controllers
     using global::Utility.Standard.Util;
     using global::Utility.Standard.Vo.Enterprise;
     using global::Utility.Standard.Resources;
-    using GenDataLayer.Standard.Stateful;
     using global::Utility.Core.Models.Appointment;
     using global::Utility.Core.Models.Comments;
     using global::Utility.Core.Models.ExpediteRule;
@@ -30,9 +29,7 @@ namespace IRPMvc.Core.Controllers
     using global::Utility.Standard.Dto.UIC.LCS;
     using global::Utility.Standard.Dto.UIC.MCSCardLog;
     using global::Utility.Standard.Services.Logger;
-    using IRPDataLayer.Standard.Dao.IRP;
     using IRPServiceLayer.Standard;
-    using GenDataLayer.Standard.Contracts;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.Extensions.Options;

@@ -8,16 +8,12 @@ using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Models.Vehicle;
 using static Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.DTO.Errorcorrection;
-using IRPServiceLayer.Standard.Services;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using GenOutbound.Standard;
-using GenDataLayer.Standard.DTO.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.OnlineUserManagement;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPMvc.Core.Controllers

@@ -19,7 +19,7 @@ using IRPServiceLayer.Standard.Util;
 using static Utility.Standard.Resources.AppResources;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using static Utility.Core.Models.Vehicle;
 

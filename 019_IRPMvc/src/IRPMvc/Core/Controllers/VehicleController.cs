@@ -29,14 +29,8 @@ using Utility.Standard.Interface;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Constants = Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.Domain;
-using Utility.Core.Models.Shared;
-using IRPDataLayer.Standard.Domain.OwnerParty;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.Models.ViewModel;
 using System.Web;
-using IRPDataLayer.Standard.Domain.VehicleSalvage;
-using IRPServiceLayer.Standard.Data;
 using System.Collections.Generic;
 namespace IRPMvc.Core.Controllers
 {

@@ -6,7 +6,6 @@ using System.Web;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
-using Utility.Core.Controllers;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.MVC;
@@ -17,19 +16,15 @@ using Utility.Standard.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 using IRPServiceLayer.Standard.Service;
-using IRPServiceLayer.Standard.Service.Query;
-using IRPServiceLayer.Standard.Service.CMV;
 using IRPServiceLayer.Standard.Service.IQuery;
 
 using IRPUICOutbound.Standard.Service;
-using GenServiceLayer.Standard.Service.Query;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenOutbound.Standard.Service;
 using GenOutbound.Standard.Service.Impl;
-using GenOutbound.Standard.Worker;
 
 using Utility.Standard.Extensions;
 
@@ -38,21 +33,17 @@ using Constants = Utility.Standard.Util.Constants;
 using DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Options;
-using Utility.Standard.Dto.Gen;
 using System.CodeDom;
 using System.Data;
 using Newtonsoft.Json.Linq;
 using System.Data.SqlTypes;
 using System.Net.Http;
-using Utility.Standard.Interface.Enterprise;
 using Microsoft.AspNetCore.Http.Features;
 using System.Net.Mail;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
 
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Constants;
 
 using Utility.Core.Models.Vehicle;
 

@@ -1,25 +1,13 @@
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
-using Utility.Core.Models.FeeManagement;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using GenDataLayer.Standard.DataContext;
-using GenOutbound.Standard.Connector.Interface;
-using GenOutbound.Standard.Models;
-using GenOutbound.Standard.Util;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Service.IBusiness;
-using GenServiceLayer.Standard.Service.Ixml;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.DataContext;
-using IRPServiceLayer.Standard.Service.IBusiness;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IXml;
-using IRPServiceLayer.Standard.Vo.Enterprise;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using RMSAgent.Standard.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,15 +16,13 @@ using System.Linq;
 using System.Net.Http;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Grid;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Resources;
 using Microsoft.AspNetCore.Http;
 using Serilog;
 using System.Transactions;
-using GenServiceLayer.Standard.Vo.Xml.Out.Ez;
 
 namespace IRPMvc.Core.Controllers
 {

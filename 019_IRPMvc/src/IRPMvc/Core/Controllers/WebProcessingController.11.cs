@@ -5,16 +5,13 @@ using System.Linq;
 using IRPMvc.Core.Controllers;
 using Utility.Core;
 using Utility.Core.Models;
-using Utility.Core.Models.Base;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using Utility.Core.Util.Constants;
-using Utility.Standard.Dto.Base;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc;
@@ -146,7 +143,7 @@ namespace IRPMvc.Core.Controllers
             AppErrors errs = new AppErrors();
             ActionResult actionResult = null;
 
-            string encCredArgmnts = _serviceUtil.getWelvidexDecryptionForUrl(this.Request.Form["grid_argument"]);
+            string encCredArgmnts = _serviceUtil.getCelticDecryptionForUrl(this.Request.Form["grid_argument"]);
             string[] arrCredArgmnts = encCredArgmnts.Split('#');
 
             int acctNbr = Convert.ToInt32(arrCredArgmnts[0].ToString());
@@ -179,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                     ViewBag.JavaScript = reportPath;
                 }
                 webContext.IsPostPaymentFromDashBoard = true;
-                actionResult = _pageControllerForIRP.redirectToPage(_serviceUtil.getWelvidexEncrypted(@"GoToEntPostPayFromWebPending"), "IRP", false, false);
+                actionResult = _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted(@"GoToEntPostPayFromWebPending"), "IRP", false, false);
             }
             #endregion
             else
@@ -215,7 +212,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult GridSelect(PendingVM mdlPending)
         {
             AppErrors appErrors = new AppErrors();
-            string encCredentials1 = _serviceUtil.getWelvidexDecryptionForUrl(this.Request.Form["grid_argument"]);
+            string encCredentials1 = _serviceUtil.getCelticDecryptionForUrl(this.Request.Form["grid_argument"]);
             string[] arrCredentials1 = encCredentials1.Split('#');
 
             int acctNbr = StringUtil.ConvertToInt(arrCredentials1[0].ToString());
@@ -234,7 +231,7 @@ namespace IRPMvc.Core.Controllers
             webContext.SupplementStatus = suppStatus;
 
             string return_param = string.Empty;
-            return_param = _serviceUtil.getWelvidexEncrypted("fromPending");
+            return_param = _serviceUtil.getCelticEncrypted("fromPending");
             string cmvFleetType = mdlPending.CMVFleetType == null ? string.Empty : mdlPending.CMVFleetType.Trim();
             string IsAssignedToMe = mdlPending.IsAssignedToMe ? "Y" : "N";
             TempData["searchParameters"] = mdlPending.Status + "#" + mdlPending.supplementType + "#" + mdlPending.OfficeLoc + "#" + mdlPending.AccountNo + "#" + mdlPending.LegalName
@@ -444,7 +441,7 @@ namespace IRPMvc.Core.Controllers
         {
             AppErrors appErrors = new AppErrors();
              
-            string encCredArgmnts = _serviceUtil.getWelvidexDecryptionForUrl(this.Request.Form["grid_argument"]);
+            string encCredArgmnts = _serviceUtil.getCelticDecryptionForUrl(this.Request.Form["grid_argument"]);
             string[] arrCredArgmnts = encCredArgmnts.Split('#');
 
             int acctNbr = StringUtil.ConvertToInt(arrCredArgmnts[0].ToString());
@@ -463,7 +460,7 @@ namespace IRPMvc.Core.Controllers
             webContext.SupplementStatus =  suppStatus;
 
             string return_param = string.Empty;
-            return_param = _serviceUtil.getWelvidexEncrypted("fromSubmit");
+            return_param = _serviceUtil.getCelticEncrypted("fromSubmit");
 
             return RedirectToAction(DisplayPage.ProcessRequest.ToString(), DisplayPage.WebProcessing.ToString(), new { id = DisplayPage._1712WebPendingSubmittedList.ToString(), param = return_param });
         }

@@ -16,7 +16,6 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.TimDto;
 using RMSAgent.Standard;
 
 namespace IRPMvc.Core.Controllers

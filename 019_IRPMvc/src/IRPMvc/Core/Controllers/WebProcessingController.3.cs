@@ -1,7 +1,3 @@
-using IRPMvc.Core.Filters;
-using IRPMvc.Core.Helpers.Modelbinder;
-using IRPServiceLayer.Standard.Dao.Query;
-using IRPServiceLayer.Standard.Enterprise.Dao.Query;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
@@ -18,7 +14,6 @@ using System.Linq;
 using System.Web;
 using Unity;
 using Utility.Core.Extensions;
-using Utility.Core.Models.TableMaintenance;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;

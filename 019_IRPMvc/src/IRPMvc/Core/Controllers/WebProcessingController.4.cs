@@ -12,27 +12,19 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using Utility.Core;
-using Utility.Core.Common;
-using Utility.Core.Constants;
 using System.IO.Compression;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Comments;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.GenVO;
-using Utility.Standard.Dto.GenVOConv;
-using Utility.Standard.Dto.GenVOExt;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.VO.Enterprise;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Gen;
 
 namespace IRPMvc.Core.Controllers
 {

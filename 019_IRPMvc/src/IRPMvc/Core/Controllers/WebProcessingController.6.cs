@@ -1,4 +1,3 @@
-using IRPMvc.Core.Controllers.IRP;
 using System.Data;
 #region EnterpriseClass
 
@@ -8,7 +7,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Core.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 #endregion
 

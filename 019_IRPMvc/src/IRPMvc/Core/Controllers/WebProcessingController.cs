@@ -7,9 +7,6 @@ using IRPMvc.Core.ActionFilters;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Primitives;
-using Unity.Interception.Utilities;
-using Utility.Core.ViewModels.Payment;
-using Utility.Standard.ViewModels;
 
 namespace IRPMvc.Core.Controllers
 {

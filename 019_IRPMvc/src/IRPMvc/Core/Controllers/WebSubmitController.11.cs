@@ -1,13 +1,10 @@
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPDataLayer.Standard.Dto.Enterprise;
-using IRPMvc.Core.Controllers.Base;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Service.QueryUICOB;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using System.Collections.Generic;
@@ -15,12 +12,9 @@ using System.Linq;
 using System.Security.Claims;
 using Unity;
 using Utility.Core.Interface;
-using Utility.Core.Models.Enterprise;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using Utility.Core.Util.Session;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Generic;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
@@ -34,20 +28,9 @@ namespace IRPMvc.Core.Controllers
     /// marked satisfied or uploaded to the DMS, their web-process status is updated, and the
     /// submission page is redisplayed.
     /// </summary>
-    public class WebSubmitController : BaseController
+    public partial class WebSubmitController : BaseController
     {
-        readonly ServiceTransDao _serviceTransDao;
-        readonly ISupplementQueryService _iSupplementQueryService;
-        readonly IMcsIrWebProcessDocQueryService _iMcsIrWebProcessDocQueryService;
-        readonly IMcsIrWebProcessDocCommandService _iMcsIrWebProcessDocCommandService;
-        readonly IDocumentQueryService _iDocumentQueryService;
-        readonly IDocumentCommandService _iDocumentCommandService;
-        readonly ICoreUtil _CoreUtil;
-        readonly HtmlHelper<SubmitVM> _SubmitVMHelper;
 
-        readonly IWebProcessingCommandService _iWebProcessingCommandService;
-        readonly IBillingCommandService _iBillingCommandService;
-        private static AppLogger logger;
 
         /// <summary>
         /// NonAction keeps this method from being routed directly, so it is reached only through

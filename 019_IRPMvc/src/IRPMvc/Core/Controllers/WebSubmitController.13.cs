@@ -5,32 +5,18 @@ using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
-using GenOutbound.Standard.Factory;
-using GenOutbound.Standard.Output.IReturn;
-using GenOutbound.Standard.Output.OutboundService;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPMvc.Core.Controllers;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
-using IRPUICOutbound.Standard.Factory;
-using IRPUICOutbound.Standard.Output.IReturn;
-using IRPUICOutbound.Standard.Output.OutboundService;
-using IRPDataLayer.Standard.DataAccessor.IQuery;
-using IRPDataLayer.Standard.MigratedDatabaseAccessor.Query;
 using Utility.Core.Models;
 using Utility.Core.Models.WebProcessing;
-using Utility.Standard.Constants;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Enterprise.Entity;
-using Utility.Standard.Exceptions;
-using Utility.Standard.Exceptions.InnerExceptions;
-using Utility.Standard.Exceptions.InnerExceptions.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Extension;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using Microsoft.AspNetCore.Mvc;
@@ -240,13 +226,6 @@ namespace IRPMvc.Core.Controllers
                 msg = Utility.Standard.Resources.AppResources.lblDocument;
             }
             return Json(msg);
-        }
-
-        private static bool IsInsideUploadFolder(string candidate)
-        {
-            string root = Path.GetDirectoryName(Path.GetFullPath(ReportFolderPath.IRP.WebUserDocumentUploadPath + "_"));
-            string rootWithSeparator = Path.EndsInDirectorySeparator(root) ? root : root + Path.DirectorySeparatorChar;
-            return Path.GetFullPath(candidate).StartsWith(rootWithSeparator, StringComparison.OrdinalIgnoreCase);
         }
 
         private List<DocumentTrackingGridRowVM> DocumentTrackingFetchGridRows(JQueryDataTableParamModel param, int accountNo, short fleetNo, short fleetExpCcYy, short fleetExpMm, short supplementNo, int vehicleId, int pageNo, ref int totalcount)

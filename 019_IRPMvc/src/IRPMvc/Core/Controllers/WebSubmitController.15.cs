@@ -11,7 +11,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Core.Models.WebProcessing;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Models.Common;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
@@ -24,7 +23,6 @@ using static System.String;
 using static Utility.Core.Models.WebProcessing.SubmitVM;
 using static Utility.Standard.Util.AppErrors;
 using Microsoft.AspNetCore.Hosting.Server.Features;
-using IRPDataLayer.Standard.Dao.Query;
 
 
 namespace IRPMvc.Core.Controllers

@@ -1,14 +1,10 @@
 #region Using Directives
-using GenOutbound.Standard.ReportImp;
 using IRPMvc.Core.Models;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using RMSAgent.Standard.Converter;
-using RMSAgent.Standard.Model;
-using RMSAgent.Standard.Util;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +17,7 @@ using Utility.Core.Models.WebProcessing;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Resources = Utility.Standard.Resources;
 #endregion Using Directives
 namespace IRPMvc.Core.Controllers

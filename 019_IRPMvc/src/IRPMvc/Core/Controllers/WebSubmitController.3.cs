@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Primitives;
 using Utility.Standard.Util;
-using Utility.Core.Models.Common;
 using Utility.Standard.Dto.IRP;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;

@@ -6,51 +6,21 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using IRPMvc.Core.Attributes;
-using IRPMvc.Core.JsonResponses;
-using IRPMvc.Core.JsonResponses.Output;
-using IRPMvc.Core.Resources;
 using IRPMvc.Core.Util;
-using IRPMvc.Core.Util.CelMetaDataServices;
 using IRPServiceLayer.Standard;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.Billing;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.Billing.IRP;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.Enterprise;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.EventManager;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.EventManager.IRP;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.IRP;
-using IRPServiceLayer.Standard.Interfaces.BusinessInterfaces.Renewal;
-using IRPServiceLayer.Standard.Interfaces.CachingInterfaces;
-using IRPServiceLayer.Standard.Interfaces.CachingInterfaces.IRP;
-using IRPServiceLayer.Standard.Interfaces.CachingInterfaces.Shared;
 using IRPUICOutbound.Standard;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
-using Utility.Core.Controllers;
 using Utility.Core.Extensions;
-using Utility.Core.JsonResponses;
-using Utility.Core.JsonResponses.Inputs;
 using Utility.Core.Models;
 using Utility.Core.Models.Account;
-using Utility.Core.Models.Charging;
 using Utility.Core.Models.Customer;
-using Utility.Core.Models.Enterprise;
-using Utility.Core.Models.Enterprise.Common;
-using Utility.Core.Models.Interfaces;
-using Utility.Core.Models.IRP;
-using Utility.Core.Models.Renewal;
-using Utility.Core.Models.Users;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using Utility.Standard.Dto.Billing;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Help;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.StateDocuments;
-using Utility.Standard.Dto.Webservice.Request;
-using Utility.Standard.Reports.Constants;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using static IRPMvc.Core.Util.WelvidexGenericDataDisplayHelper;
@@ -61,11 +31,10 @@ using static IRPMvc.Core.Util.WelvidexGenericViewHelper;
 using static IRPMvc.Core.Util.WelvidexParentChildListHelper;
 using static IRPMvc.Core.Util.ParentChildListHelper;
 using static IRPUICOutbound.Standard.IrpOutboundServicesOrchestration;
-using static Utility.Standard.Util.Constants.ApplicationKeys;
 using static Utility.Standard.Util.Constants.CredentialFileSuffix;
 using static Utility.Standard.Util.Constants.IrpRelatedAppConstants;
 using static Utility.Standard.Util.Constants.IrpRelatedAppConstants.IrpRelatedAppConstants_IrpCommonStates;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using AppResources = Utility.Standard.Resources.AppResources;
 using Convert = System.Convert;
 using ControllerConstants = Utility.Standard.Util.ControllerConstants;
@@ -74,18 +43,12 @@ using LogEvents = Utility.Standard.Util.LogEvents;
 using MessageEncryption = Utility.Standard.Util.MessageEncryption;
 using Queue = Utility.Standard.Util.Constants.QueueConstants;
 using TaskStatus = System.Threading.Tasks.TaskStatus;
-using Utility.Standard.Dto.Users;
-using Utility.Standard.Dto.CoreStandard;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Http.Extensions;
-using IRPServiceLayer.Standard.Services.Shared;
-using Utility.Standard.Environment;
 using System.Net.Mime;
 using System.Net.Sockets;
 using System.Data.Common;
 using Microsoft.AspNetCore.Authorization;
-using Utility.Core.Models.Vendor;
-using Utility.Standard.Dto.Renewal;
 
 #endregion
 
@@ -95,7 +58,7 @@ namespace IRPMvc.Core.Controllers
     /// Controller for the web submission pages; this part handles the upload of vehicle supporting
     /// documents for a supplement.
     /// </summary>
-    public class WebSubmitController : BaseController
+    public partial class WebSubmitController : BaseController
     {
 
         #region Document Upload

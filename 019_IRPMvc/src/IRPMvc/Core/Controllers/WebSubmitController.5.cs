@@ -1,4 +1,3 @@
-using IRPMvc.Core.Authorization;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -15,22 +14,15 @@ using System.Web;
 using Utility.Core.Models;
 using Utility.Core.Models.WebProcessing;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Modules.Irp.Enumeration.Webprocessing;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.Constants.IRPResources;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Interface;
 using Utility.Standard;
 using Utility.Core.Extensions;
 using Utility.Core.Util;
-using IRPServiceLayer.Standard.Enterprise.Service.Query;
 using IRPServiceLayer.Standard.Enterprise.Service;
-using static Utility.Standard.Util.Constants.PageMode;
 using System.IO;
-using Utility.Core.Models.IRWebPRocessing;
 using System.Xml.Linq;
-using static Utility.Standard.Util.Constants.IRWebProcessingResources;
-using Utility.Core.Models.Fees;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -11,19 +11,14 @@ using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Configuration;
-using Utility.Core.Dto.Master;
-using Utility.Core.Vo.Master;
 using IRPServiceLayer.Standard.Service.IQuery;
 
 using Utility.Core.Models;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.WebProcessing;
-using Utility.Core.Models.WebProcessing.DocumentVO;
-using Utility.Core.Controllers;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Configuration;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Util;
@@ -31,9 +26,7 @@ using Utility.Core.Extensions;
 
 using GenServiceLayer.Standard.Service.IQuery;
 
-using RMSAgent.Standard.Exceptions;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Generic;
 using IRPServiceLayer.Standard.Service.ICommand;
 using static System.Net.Mime.MediaTypeNames;
 using Utility.Core.Models.Document;

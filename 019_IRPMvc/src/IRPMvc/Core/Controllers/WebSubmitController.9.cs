@@ -1,6 +1,6 @@
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
@@ -10,10 +10,6 @@ using Utility.Standard.Vo.Enterprise;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using System.Data;
-using GenServiceLayer.Standard.Util.Constants;
-using IRPServiceLayer.Standard.Query.IRP;
-using IRPDataLayer.Standard.Dao.IRP;
-using GenServiceLayer.Standard.Query.Enterprise;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.IO;
 namespace IRPMvc.Core.Controllers

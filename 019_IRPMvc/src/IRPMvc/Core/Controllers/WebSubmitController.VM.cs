@@ -1,23 +1,19 @@
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility;
-using IRPMvc.Core.Models.CommonVM;
 using IRPMvc.Core.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPMvc.Core.Models;
-using GenServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Util; 
 using Utility.Standard.Resources;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.Enterprise;
 using Unity;
 using Microsoft.AspNetCore.Mvc;
-using Utility.Standard.Models;
 using System.Web; 
 
 using Microsoft.AspNetCore.Http.Features;

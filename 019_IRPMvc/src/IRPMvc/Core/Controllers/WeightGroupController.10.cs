@@ -1,7 +1,6 @@
 using GenServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -11,16 +10,13 @@ using System.Linq;
 using System.Web;
 using Utility.Core.Interface;
 using Utility.Core.Models;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.TransactionDetail;
 using Utility.Core.Models.WeightGroup;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ExtensionMethods;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPMvc.Core.Controllers

@@ -18,7 +18,6 @@ namespace IRPMvc.Core.Controllers
     using Utility.Core;
     using Utility.Core.Interface;
     using Utility.Core.Models;
-    using Utility.Core.Models.Common;
     using Utility.Core.Models.WeightGroup;
     using Utility.Core.MVC;
     using Utility.Standard.Dto.Errorcorrection;

@@ -1,4 +1,3 @@
-using IRPServiceLayer.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,15 +7,13 @@ using System.Web;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using IRPServiceLayer.Standard.Service.ICommand;
-using IRPServiceLayer.Standard.Service.IProcessor;
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Generic;
 using Utility.Core.Models;
 using Utility.Core.Models.WeightGroup;
 using Utility.Core.Models.Comments;
@@ -24,8 +21,6 @@ using IRPMvc.Core.Util;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Util;
-using Utility.Core.Controller;
-using Utility.Standard.Util.Exceptions;
 using Utility.Core.MVC;
 
 namespace IRPMvc.Core.Controllers

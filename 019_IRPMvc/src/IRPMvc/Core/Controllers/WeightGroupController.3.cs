@@ -2,22 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using GenDataLayer.Standard.DataHandling.DataRepository;
-using GenOutbound.Standard.Dto;
-using GenOutbound.Standard.Dto.IRPIntake;
-using GenOutbound.Standard.Dto.VendorToTax;
-using GenOutbound.Standard.Entity.IRPTransaction;
-using GenOutbound.Standard.Model.IRPPaymentModel;
 using GenServiceLayer.Standard.Util;
 
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.MVC;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Entity;
-using Utility.Standard.Model;
 
-using IRPDataLayer.Standard.IR.DataRepository.IRP;
 
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -26,26 +16,16 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 
 using Utility.Core;
-using Utility.Core.Dto;
-using Utility.Core.Extension.Controllers;
 using Utility.Core.Models.WeightGroup;
-using Utility.Core.Service.IService;
 using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Entity.IRP;
-using Utility.Standard.Model.IRP;
-using Utility.Standard.Model.IRPRenApp;
-using Utility.Standard.Model.IRPRenGeneral;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Validator;
 
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
 using System.Data;
-using GenServiceLayer.Standard.Base;
 using System.Net.Http;
-using Utility.Standard.Model.IRPRenApp.Stage;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -1,9 +1,7 @@
-using GenOutbound.Standard.Dto.GenWebsvc.Async_Mailing.RequestResponse;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.Dao;
-using IRPServiceLayer.Standard.Service.Command;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Hosting;
@@ -18,16 +16,10 @@ using Utility.Core.Models;
 using Utility.Core.Models.WeightGroup;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Classes;
-using Utility.Standard.Dao.Irp;
-using Utility.Standard.Dao.Irp.impl;
-using Utility.Standard.Dao.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Reg;
-using Utility.Standard.DTO.Util;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
 
 namespace IRPMvc.Core.Controllers

@@ -21,27 +21,20 @@ using GenServiceLayer.Standard.Service.IQuery;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using MessagesLib = Utility.Standard.Resources;
-using IRPMvc.Core.Models.BaseViewModel;
-using IRPMvc.Core.Models.Fleet;
-using IRPMvc.Core.Models.Search;
 using static Utility.Standard.Util.Constants.ConstantVariables;
 using static Utility.Standard.Util.Constants.ConstantVariables.IRP_YEARMonth;
 using static Utility.Standard.Util.Constants.ConstantVariables.IRPMessages;
 using static Utility.Standard.Util.Constants.ConstantVariables.MessageType;
 using Utility.Core.MVC;
-using Utility.Standard.Interfaces;
-using Utility.Core.Models.Fees;
 using Utility.Core.Models;
 using Utility.Standard.Resources;
 using static Fees.BusinessLogic.WelvidexMiscellaneous;
 using Utility.Core.Extensions;
 using Microsoft.Extensions.Options;
-using Utility.Standard.Options;
 using Utility.Core.Util;
 using static Utility.Core.Util.WelvidexGenericHtmlHelper;
 using Utility.Core.Models.WeightGroup;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.Query;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -121,7 +114,7 @@ namespace IRPMvc.Core.Controllers
                     disabledList.Add((cIdForController(_HtmlHelperWeightGroupVM, m => m.FleetExpYear)).ToString());
                     disabledList.Add((cIdForController(_HtmlHelperWeightGroupVM, m => m.FleetExpMonth)).ToString());
                     disabledList.Add((cIdForController(_HtmlHelperWeightGroupVM, m => m.SupplementDesc)).ToString());
-                    string wgtGroupDelStr = _serviceUtil.getWelvidexDecryptionForUrl(AppUtil.getQueryStringValue("WeightGroupNo"));
+                    string wgtGroupDelStr = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("WeightGroupNo"));
 
                     if (wgtGroupDelStr.Trim() == "")
                     {

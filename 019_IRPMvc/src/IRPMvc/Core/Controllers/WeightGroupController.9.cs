@@ -44,10 +44,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 
 
-using Utility.Core.Models.ActivateAccount;
-using Utility.Standard.Dao;
 using Utility.Core.Models.Account;
-using Utility.Standard.RuleEngine;
 using Utility.Core.Models.WeightGroup;
 
 
@@ -251,7 +248,7 @@ namespace IRPMvc.Core.Controllers
                 // replaces the posted WgtGroupNo and is the only entry left in TempData. All the
                 // lookups above still used the posted number, so the override affects only the
                 // button logic below.
-                UniqueKey = _serviceUtil.getWelvidexDecryptionForUrl(Constants.AppUtil.getQueryStringValue("WeightGroupNo"));
+                UniqueKey = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("WeightGroupNo"));
 
                 if (UniqueKey.Trim() == "")
                 {

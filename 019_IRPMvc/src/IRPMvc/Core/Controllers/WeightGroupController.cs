@@ -13,7 +13,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 
 using IRPMvc.Core.Util;
-using IRPWeb.Util;
 
 using Utility.Core.Models.WeightGroup;
 
@@ -33,7 +32,6 @@ using Utility.Standard.Interface;
 
 using Utility.Core.Util;
 using Utility.Core.Interface;
-using Utility.Core.Exceptions;
 using Utility.Core.MVC;
 using Utility.Core.Models;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using GenServiceLayer.Standard.Dto;
 
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -17,7 +16,6 @@ using Microsoft.AspNetCore.Http;
 
 using Microsoft.AspNetCore.Mvc;
 
-using RMSAgent.Standard.Message;
 
 using Utility.Core.MVC;
 using Utility.Core.Util;
@@ -25,10 +23,8 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 
-using Utility.Standard.Message.Saf;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.StringResource;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models;
 using Utility.Core.Interface;

@@ -21,14 +21,11 @@ using Utility.Core.Models;
 using Utility.Core.Models.ReportingService;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Util.Document.Resource;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 
-using Utility.Standard.Message.Saf;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.StringResource;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace IRPMvc.Core.Components.PVReportingService

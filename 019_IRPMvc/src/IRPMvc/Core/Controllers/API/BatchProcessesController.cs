@@ -21,12 +21,10 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using IRPServiceLayer.Standard.Audit.Service.ICommand;
 using Utility.Standard.Dto.Audit;
-using IRPServiceLayer.Standard.Backoffice.Service.ICommand;
 
 namespace IRPMvc.Core.Controllers.API
 {

@@ -1,5 +1,3 @@
-using GenDataLayer.Standard.UICOutbound;
-using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;

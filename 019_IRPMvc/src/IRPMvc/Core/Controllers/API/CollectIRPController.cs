@@ -14,15 +14,13 @@ using Microsoft.AspNetCore.Mvc;
 using Serilog;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Exception;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Microsoft.Extensions.DependencyInjection;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Core;
 using Utility.Core.Util;
-using Fees.Resource.Impl.Asycuda.Services;
 using Utility.Standard.Interface;
 
 namespace IRPMvc.Core.Controllers.API

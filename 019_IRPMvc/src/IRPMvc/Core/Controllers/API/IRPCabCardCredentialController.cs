@@ -11,7 +11,7 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Web;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers.API
 {

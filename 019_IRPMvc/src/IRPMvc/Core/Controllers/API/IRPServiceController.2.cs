@@ -1,4 +1,3 @@
-using GenOutbound.Standard.Impls.Service;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
@@ -15,7 +14,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net.Http;
-using Utility.Standard.Util.Data;
 
 
 namespace IRPMvc.Core.Controllers.API

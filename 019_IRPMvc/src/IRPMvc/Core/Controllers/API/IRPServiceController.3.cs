@@ -1,10 +1,8 @@
-using GenOutbound.Standard.Resource;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.ErrorCorrection.Dao;
 using IRPDataLayer.Standard.Dao;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IService;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Routing;
 using System.Data;

@@ -6,17 +6,13 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.Outbound;
-using IRPUICOutbound.Standard.Outbound.Impl;
-using IRPUICOutbound.Standard.Outbound.IQueryOutbound;
 using Microsoft.AspNetCore.Mvc;
 using System.Transactions;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Constants.ErrorManagement;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 

@@ -15,12 +15,8 @@ using Utility.Standard.Dto.IRP;
 using Microsoft.AspNetCore.Routing;
 using GenDataLayer.Standard.Dao;
 using Utility.Core;
-using GenOutbound.Standard.Settings.Utility;
-using GenOutbound.Standard.Mailer;
 using Microsoft.Extensions.Options;
-using GenOutbound.Standard.Settings;
 using IRPServiceLayer.Standard.Service;
-using GenDataLayer.Standard.Dto.Application.IRP;
 using System.Net.Http.Headers;
 using TransLog = GenServiceLayer.Standard.Util.TransLog;
 

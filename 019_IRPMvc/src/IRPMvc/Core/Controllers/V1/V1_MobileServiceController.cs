@@ -2,11 +2,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Unity;
 using Utility.Core;
-using Utility.Standard.Dto.CommonModel;
-using Utility.Standard.Dto.CommonRequestDto;
-using Utility.Standard.Dto.CommonResponseDto;
-using Utility.Standard.Dto.Identity;
-using Utility.Standard.Dto.MAINTENANCE;
 using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Dto.UIC;
 

@@ -1,0 +1,44 @@
+using IRPMvc.Core.Util;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Unity;
+using Utility.Core.MVC;
+using Utility.Core.Util;
+using Constants = Utility.Standard.Util.Constants;
+
+namespace IRPMvc.Core
+{
+    /// <summary>
+    /// Point of Entry
+    /// </summary>
+    public class Startup
+    {
+        public Startup(IConfiguration configuration, IWebHostEnvironment env)
+        {
+            Configuration = configuration;
+            Env = env;
+        }
+
+        public IConfiguration Configuration { get; }
+        public IWebHostEnvironment Env { get; }
+
+        public void ConfigureServices(IServiceCollection services)
+        {
+            services.ConfigureServicesForMvc(Configuration, Env);
+        }
+
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil, IUnityContainer container)
+        {
+            // Constants publishes the settings services to its static members once, at start.
+            container.Resolve<Constants>();
+            app.ConfigurePipelineForMvc(env, Configuration, mvcApplicationInitUtil, "IRP");
+        }
+
+        public void ConfigureContainer(IUnityContainer container)
+        {
+            Dependencies.ConfigureContainer(container);
+        }
+    }
+}
