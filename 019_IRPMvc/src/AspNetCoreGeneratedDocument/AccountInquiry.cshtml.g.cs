@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_IRPAccount_AccountInquiry), @"mvc.1.0.view", @"/Views/IRPAccount/AccountInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

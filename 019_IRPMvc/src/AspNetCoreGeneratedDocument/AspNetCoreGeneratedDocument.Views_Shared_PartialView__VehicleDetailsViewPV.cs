@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_PartialView__VehicleDetailsViewPV), @"mvc.1.0.view", @"/Views/Shared/PartialView/_VehicleDetailsViewPV.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -19,6 +20,19 @@ namespace AspNetCoreGeneratedDocument
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed partial class Views_Shared_PartialView__VehicleDetailsViewPV : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<global::Utility.Core.Models.Vehicle.VehicleDetailsVM>
     {
+        #line hidden
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.ViewFeatures.IModelExpressionProvider ModelExpressionProvider { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.IUrlHelper Url { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.IViewComponentHelper Component { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.Rendering.IJsonHelper Json { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<global::Utility.Core.Models.Vehicle.VehicleDetailsVM> Html { get; private set; }
         /// <summary>
         /// Renders the read-only vehicle summary in a fixed order: hidden flags, supplement, old
         /// vehicle, vehicle, addresses, credits, documents, hidden state, comments, then page

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Audit_AuditFeeAdjustmentView), @"mvc.1.0.view", @"/Views/Audit/AuditFeeAdjustmentView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

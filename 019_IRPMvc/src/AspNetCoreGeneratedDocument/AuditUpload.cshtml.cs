@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_AuditUpload), @"mvc.1.0.view", @"/Views/Admin/VIEW_AUDIT_UPLOAD_PAGE.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -17,7 +18,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using static Utility.Standard.Util.Constants;
     
-    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/AuditUpload.cshtml")]
+    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/VIEW_AUDIT_UPLOAD_PAGE.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Admin_AuditUpload : Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Admin.AuditUploadVM>
     {

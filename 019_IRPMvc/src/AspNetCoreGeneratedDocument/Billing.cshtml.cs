@@ -22,11 +22,27 @@ using CustomRoles = Utility.Standard.Util.CustomRoles;
 using DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
 using StringUtil = Utility.Standard.Util.StringUtil;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Billing_Billing), @"mvc.1.0.view", @"/Views/Billing/Billing.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     [RazorCompiledItemMetadata("Identifier", "/Views/Billing/Billing.cshtml")]
     internal sealed partial class Views_Billing_Billing : RazorPage<BillingVM>
     {
+        #line hidden
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public GenServiceLayer.Standard.Interface.IServiceUtil _serviceUtil { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.ViewFeatures.IModelExpressionProvider ModelExpressionProvider { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.IUrlHelper Url { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.IViewComponentHelper Component { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.Rendering.IJsonHelper Json { get; private set; }
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<BillingVM> Html { get; private set; }
         private const string FieldColumn = "<div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n";
 
         public override async Task ExecuteAsync()

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_CHDataLoad_CHDataLoadDetails), @"mvc.1.0.view", @"/Views/CHDataLoad/CHDataLoadDetails.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;

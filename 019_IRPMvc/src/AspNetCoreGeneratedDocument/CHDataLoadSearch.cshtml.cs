@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_CHDataLoad_CHDataLoadSearch), @"mvc.1.0.view", @"/Views/CHDataLoad/CHDataLoadSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
 	using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CancelReinstatementSearch), @"mvc.1.0.view", @"/Views/Supplement/Supplement_CANCEL_REINSTATEMENT.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -119,7 +120,7 @@ namespace AspNetCoreGeneratedDocument
     /// Razor view for the cancel or reinstatement supplement search. The model carries the three
     /// search values and the isDisplayGrid flag that decides whether the results grid is rendered.
     /// </summary>
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Supplement/CancelReinstatementSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Supplement/Supplement_CANCEL_REINSTATEMENT.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Supplement_CancelReinstatementSearch : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Supplement.CancelReinstatementVM>
     {

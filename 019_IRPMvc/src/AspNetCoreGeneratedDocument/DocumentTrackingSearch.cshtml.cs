@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Document_DocumentTrackingSearch), @"mvc.1.0.view", @"/Views/Document/IRPDocT.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -12,7 +13,7 @@ namespace AspNetCoreGeneratedDocument
     using System.Runtime.CompilerServices;
     #line default
 
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Document/DocumentTrackingSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Document/IRPDocT.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Document_DocumentTrackingSearch : Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Document.DocumentTrackingSearchVM>
     {

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehDetailsView), @"mvc.1.0.view", @"/Views/Vehicle/ErrorCorrVehDetailsView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehSelection), @"mvc.1.0.view", @"/Views/Vehicle/Error_Correction_Vehicle_Select.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Mvc;
@@ -15,7 +16,7 @@ namespace AspNetCoreGeneratedDocument
 
     // Page for ErrorCorrectionVehicleSelectionVM. It shows the supplement details read-only, puts
     // a correction type label in the header, and lists vehicles in a grid filled from the server.
-    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/ErrorCorrVehSelection.cshtml")]
+    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/Error_Correction_Vehicle_Select.cshtml")]
     #nullable restore
     internal sealed class Views_Vehicle_ErrorCorrVehSelection : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Vehicle.ErrorCorrectionVehicleSelectionVM>
     #nullable disable

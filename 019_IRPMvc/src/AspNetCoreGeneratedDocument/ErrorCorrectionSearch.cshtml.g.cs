@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_ErrorCorrection_ErrorCorrectionSearch), @"mvc.1.0.view", @"/Views/ErrorCorrection/ErrorCorrectionSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_FeesSchedule_FeesScheduleDetails), @"mvc.1.0.view", @"/Views/FeesSchedule/FEES_SCHEDULE_DETAIL.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::GenServiceLayer.Standard.Interface;
@@ -25,7 +26,7 @@ namespace AspNetCoreGeneratedDocument
     using global::Utility.Standard.Interface;
     #line default
 
-        [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/FeesSchedule/FeesScheduleDetails.cshtml")]
+        [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/FeesSchedule/FEES_SCHEDULE_DETAIL.cshtml")]
         #nullable restore
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_FeesSchedule_FeesScheduleDetails : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.FeesSchedule.FeesScheduleDetailsVM>

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Fleet_UpdateFleetSearch), @"mvc.1.0.view", @"/Views/Fleet/UpdateFleetSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_UpdateSuppEffctDate_UpdateSuppEffctDate), @"mvc.1.0.view", @"/Views/UpdateSuppEffctDate/UpdateSuppEffctDate.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

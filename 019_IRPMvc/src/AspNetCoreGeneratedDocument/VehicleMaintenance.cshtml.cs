@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VehicleMaintenance), @"mvc.1.0.view", @"/Views/Vehicle/VehicleMaintenance.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VehicleMaintenance.cshtml")]

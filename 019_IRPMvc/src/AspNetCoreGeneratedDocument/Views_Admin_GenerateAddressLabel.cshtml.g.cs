@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Utility.Core.Models.Admin;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_GenerateAddressLabel), @"mvc.1.0.view", @"/Views/Admin/GenerateAddressLabel.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadata("Identifier", "/Views/Admin/GenerateAddressLabel.cshtml")]

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_GratisWorkQueue), @"mvc.1.0.view", @"/Views/Admin/GratisWorkQueue.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

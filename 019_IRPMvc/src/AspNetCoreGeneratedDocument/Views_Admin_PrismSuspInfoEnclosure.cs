@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_PrismSuspInfoEnclosure), @"mvc.1.0.view", @"/Views/Admin/PrismSuspInfoEnclosure.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Builder;

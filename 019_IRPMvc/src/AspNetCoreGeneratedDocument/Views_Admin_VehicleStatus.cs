@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_VehicleStatus), @"mvc.1.0.view", @"/Views/Admin/VehicleStatus.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_ViewTransmittalReport), @"mvc.1.0.view", @"/Views/Admin/VIEW_TRANSMITTAL_REPORT.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -18,7 +19,7 @@ namespace AspNetCoreGeneratedDocument
     using static global::Utility.Standard.Util.ControllerConstants;
     using static global::Utility.Standard.Util.Constants;
 
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/ViewTransmittalReport.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/VIEW_TRANSMITTAL_REPORT.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Admin_ViewTransmittalReport : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Admin.ViewTransmittalReportVM>
     {

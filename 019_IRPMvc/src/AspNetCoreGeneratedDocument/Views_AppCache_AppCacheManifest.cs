@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_AppCache_AppCacheManifest), @"mvc.1.0.view", @"/Views/AppCache/AppCacheManifest.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_AuditSelection_AuditSelectionWIP), @"mvc.1.0.view", @"/Views/AuditSelection/AuditSelectionWIP.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Http;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_JurisdictionFeeInquiry_JurisdictionFeeInquiry), @"mvc.1.0.view", @"/Views/JurisdictionFeeInquiry/JURISDICTION_FEE_INQUIRY.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Mvc;
@@ -28,7 +29,7 @@ using System.Linq.Expressions;
     /// produced results, a Canadian-dollar fee table, the admin fee and totals, and then a
     /// US-dollar fee table with its total.
     /// </summary>
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/JurisdictionFeeInquiry/JurisdictionFeeInquiry.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/JurisdictionFeeInquiry/JURISDICTION_FEE_INQUIRY.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_JurisdictionFeeInquiry_JurisdictionFeeInquiry : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.JurisdictionFeeInquiry.JurisdictionFeeInquiryVM>
     {

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_Components_IRPPVPageHeader__PageHeaderSupplement), @"mvc.1.0.view", @"/Views/Shared/Components/IRPPVPageHeader/_PageHeaderSupplement.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

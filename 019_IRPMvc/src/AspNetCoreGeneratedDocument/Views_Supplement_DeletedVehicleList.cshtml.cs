@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_DeletedVehicleList), @"mvc.1.0.view", @"/Views/Supplement/DeletedVehicleList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Fees;

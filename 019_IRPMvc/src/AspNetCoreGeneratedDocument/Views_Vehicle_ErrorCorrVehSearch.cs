@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehSearch), @"mvc.1.0.view", @"/Views/Vehicle/ERROR_CORR_VEHICLE_SEARCH.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #pragma warning disable 1591
@@ -9,7 +10,7 @@ namespace AspNetCoreGeneratedDocument
     /// read-only. Staff enter a VIN, unit or plate, and after a search a results grid can copy a
     /// chosen vehicle back into those boxes.
     /// </summary>
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/ErrorCorrVehSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/ERROR_CORR_VEHICLE_SEARCH.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Vehicle_ErrorCorrVehSearch : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Vehicle.ErrorCorrectionVehicleSearchVM>
     {

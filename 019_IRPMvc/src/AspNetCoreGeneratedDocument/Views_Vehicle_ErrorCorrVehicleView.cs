@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehicleView), @"mvc.1.0.view", @"/Views/Vehicle/ErrorCorrVehicleView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_WeightGroup_WeightGroupDetails), @"mvc.1.0.view", @"/Views/WeightGroup/WeightGroupDetails.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VinCorrectionSuppSearch), @"mvc.1.0.view", @"/Views/Vehicle/VIN_CORRECTION_SUPP_SEARCH.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -32,7 +33,7 @@ namespace AspNetCoreGeneratedDocument
     /// Search page for registration supplements. It shows four search boxes and, after a search, a
     /// paged grid filled from the server, from which one supplement is picked for VIN correction.
     /// </summary>
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VinCorrectionSuppSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VIN_CORRECTION_SUPP_SEARCH.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Vehicle_VinCorrectionSuppSearch : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Vehicle.VinCorrectionSuppSearchVM>
     {

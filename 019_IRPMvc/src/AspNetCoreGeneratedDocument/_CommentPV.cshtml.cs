@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_PartialView__CommentPV), @"mvc.1.0.view", @"/Views/Shared/PartialView/_CommentPV.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Utility.Core.Util;
 using Utility.Standard.Util;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_PartialView__PageHeaderSupplement), @"mvc.1.0.view", @"/Views/Shared/PartialView/_PageHeaderSupplement.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
   /// <summary>

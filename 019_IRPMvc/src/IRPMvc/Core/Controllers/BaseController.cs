@@ -40,6 +40,12 @@ namespace IRPMvc.Core.Controllers
         protected Dictionary<string, bool> bkb = new Dictionary<string, bool>();
         protected Dictionary<string, bool> bkc = new Dictionary<string, bool>();
 
+        // Screens set field state under these names; BindPostUIState reads bkb (true = disabled) and bkc (true = required).
+        protected Dictionary<string, bool> disableEnableProperity => bkb;
+        protected Dictionary<string, bool> editableFields => bkb;
+        protected Dictionary<string, bool> requiredProperity => bkc;
+        protected Dictionary<string, bool> mandatoryFields => bkc;
+
         public BaseController(IMcsSessionActivityCommandService iMcsSessionActivityCommandService, IServiceUtil serviceUtil, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor, IHtmlGenerator htmlGenerator, ICompositeViewEngine compositeViewEngine, IModelMetadataProvider modelMetadataProvider, IViewBufferScope viewBufferScope, IActionContextAccessor actionContextAccessor, IOptions<MvcViewOptions> options, IWebHostEnvironment webHostEnvironment) :
             base(iMcsSessionActivityCommandService, utilSettings, httpContextAccessor, htmlGenerator, compositeViewEngine, modelMetadataProvider, viewBufferScope, actionContextAccessor, options, webHostEnvironment)
         {
