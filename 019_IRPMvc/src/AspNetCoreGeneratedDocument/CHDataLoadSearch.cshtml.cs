@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_CHDataLoad_CHDataLoadSearch), @"mvc.1.0.view", @"/Views/CHDataLoad/CHDataLoadSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
 	using System;
@@ -10,39 +11,20 @@ namespace AspNetCoreGeneratedDocument
 	using Microsoft.AspNetCore.Html;
 	using Microsoft.Extensions.Options;
 	using Utility.Standard.Util;
-	using Utility.Standard.Models;
 	using Utility.Standard.Interface;
 	using Microsoft.AspNetCore.Mvc.Razor;
 	using GenServiceLayer.Standard.Interface;
-	using IRPServiceLayer.Standard.Interface;
 	using Microsoft.Extensions.Logging;
 	using Microsoft.AspNetCore.Mvc.ViewComponents;
 	using Microsoft.AspNetCore.Mvc;
 	using IRPMvc.Core;
 	using IRPMvc.Core.Models;
 	using IRPMvc.Core.Controllers;
-	using IRPMvc.Core.Controllers.About;
-	using IRPMvc.Core.Controllers.Account;
-	using IRPMvc.Core.Controllers.Adhoc;
-	using IRPMvc.Core.Controllers.Arrangement;
-	using IRPMvc.Core.Controllers.Charge;
-	using IRPMvc.Core.Controllers.CHDataLoad;
-	using IRPMvc.Core.Controllers.Comment;
-	using IRPMvc.Core.Controllers.Common;
-	using IRPMvc.Core.Controllers.Contact;
-	using IRPMvc.Core.Controllers.Outbound;
-	using IRPMvc.Core.Controllers.Picklist;
-	using IRPMvc.Core.Controllers.Timeline;
-	using IRPMvc.Core.Controllers.Unitization;
-	using IRPMvc.Core.Controllers.Vehicle;
-	using IRPMvc.Core.Controllers.WorkQueue;
 	using IRPMvc.Core.Util;
-	using IRPMvc.Core.Providers.Menu;
 	using Utility.Core.Models;
 	using Utility.Core.Util;
 	using Utility.Core.Extensions;
-	using Utility.Standard.Util.Constants;
-	using Utility.Core.Util.Filters;
+	using static Utility.Standard.Util.Constants;
 	using Utility.Standard.Resources;
 #nullable disable
 #pragma warning disable 219, 649, 1591

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehDetailsView), @"mvc.1.0.view", @"/Views/Vehicle/ErrorCorrVehDetailsView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -9,7 +10,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Utility.Standard.Resources;
     using Utility.Standard.Interface;
     using Utility.Core.Models;

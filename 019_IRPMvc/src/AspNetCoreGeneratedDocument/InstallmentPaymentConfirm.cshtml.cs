@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Payment_InstallmentPaymentConfirm), @"mvc.1.0.view", @"/Views/Payment/InstallmentPaymentConfirm.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -17,7 +18,6 @@ namespace AspNetCoreGeneratedDocument
     using IRPMvc.Core.Models;
     using Microsoft.AspNetCore.Http;
     using DataTables.AspNet.AspNetCore;
-    using IRPMvc.Core.Extensions;
     using Microsoft.AspNetCore.Authorization;
     using GenServiceLayer.Standard.Interface;
     using System.Linq;
@@ -50,7 +50,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models;
     using Utility.Standard.Util;
     using Utility.Standard.Resources;
-    using IRPMvc.Core.Models.General;
     using IRPMvc.Core.Controllers;
     using IRPMvc.Core.Util;
     using GenServiceLayer.Standard;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Fleet_UpdateFleetSearch), @"mvc.1.0.view", @"/Views/Fleet/UpdateFleetSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -73,7 +74,7 @@ using Utility.Standard.Util;
 #nullable disable
 #nullable restore
 #line 12 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\_ViewImports.cshtml"
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 #line default
 #line hidden
@@ -87,7 +88,6 @@ using static Utility.Standard.Resources.AppResources;
 #nullable disable
 #nullable restore
 #line 15 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\_ViewImports.cshtml"
-using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
 
 #line default
 #line hidden

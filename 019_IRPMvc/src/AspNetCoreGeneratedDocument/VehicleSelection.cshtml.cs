@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VehicleSelection), @"mvc.1.0.view", @"/Views/Vehicle/VehicleSelection.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -11,7 +12,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor.Runtime;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPMvc.Core.Controllers;
 using IRPMvc.Core.Components.IrpMainTransTab;
 using IRPMvc.Core.Components.IRPPVPageHeader;

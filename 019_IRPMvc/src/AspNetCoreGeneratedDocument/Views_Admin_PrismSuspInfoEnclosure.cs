@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_PrismSuspInfoEnclosure), @"mvc.1.0.view", @"/Views/Admin/PrismSuspInfoEnclosure.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Builder;
@@ -21,7 +22,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Core.Extensions;
     using Utility.Standard;
-    using Utility.Standard.Constant;
     using Utility.Standard.Util;
     using Utility.Standard.Resources;
     using static Utility.Standard.Util.ControllerConstants;

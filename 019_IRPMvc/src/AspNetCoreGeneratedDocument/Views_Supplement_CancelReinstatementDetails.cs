@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CancelReinstatementDetails), @"mvc.1.0.view", @"/Views/Supplement/CancelReinstatementDetails.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -11,17 +12,11 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core;
     using Utility.Core.Extensions;
     using Utility.Core.Models;
-    using Utility.Core.Models.Base;
     using Utility.Core.Models.Fleet;
-    using Utility.Core.Models.Payments;
     using Utility.Core.Models.Supplement;
-    using Utility.Core.Models.Viewer;
-    using Utility.Core.Models.VINInterLock;
     using Utility.Core.Util;
-    using Utility.Standard.Models.Enums;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using IRPUICOutbound.Standard.Models;
     using IRPMvc.Core.Controllers;
 
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_supplementSearch), @"mvc.1.0.view", @"/Views/Supplement/supplementSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -16,7 +17,6 @@ namespace AspNetCoreGeneratedDocument
     using global::IRPMvc.Core.Controllers;
     using global::IRPMvc.Core.Components.IRPPVPageHeader;
     using Resources = global::Utility.Standard.Resources;
-using IRPMvc.Core.Extensions;
 using System.ComponentModel.Design;
 using System.Net.Http;
 using GenOutbound.Standard;

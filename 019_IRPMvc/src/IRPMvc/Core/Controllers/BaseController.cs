@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using GenServiceLayer.Standard.Interface;
-using GenServiceLayer.Standard.Model;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.UtilModel;
-using IRPDataLayer.Standard.Model;
-using IRPMvc.Core.Models.ViewModel.CopyAndLoad;
-using IRPServiceLayer.Standard.Service.ICommand.CopyAndLoadService;
 using IRPServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Hosting;
@@ -24,13 +19,11 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
-using RMSAgent.Standard.INotification;
 using Utility.Core;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Exception;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 
@@ -46,6 +39,12 @@ namespace IRPMvc.Core.Controllers
 
         protected Dictionary<string, bool> bkb = new Dictionary<string, bool>();
         protected Dictionary<string, bool> bkc = new Dictionary<string, bool>();
+
+        // Screens set field state under these names; BindPostUIState reads bkb (true = disabled) and bkc (true = required).
+        protected Dictionary<string, bool> disableEnableProperity => bkb;
+        protected Dictionary<string, bool> editableFields => bkb;
+        protected Dictionary<string, bool> requiredProperity => bkc;
+        protected Dictionary<string, bool> mandatoryFields => bkc;
 
         public BaseController(IMcsSessionActivityCommandService iMcsSessionActivityCommandService, IServiceUtil serviceUtil, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor, IHtmlGenerator htmlGenerator, ICompositeViewEngine compositeViewEngine, IModelMetadataProvider modelMetadataProvider, IViewBufferScope viewBufferScope, IActionContextAccessor actionContextAccessor, IOptions<MvcViewOptions> options, IWebHostEnvironment webHostEnvironment) :
             base(iMcsSessionActivityCommandService, utilSettings, httpContextAccessor, htmlGenerator, compositeViewEngine, modelMetadataProvider, viewBufferScope, actionContextAccessor, options, webHostEnvironment)
