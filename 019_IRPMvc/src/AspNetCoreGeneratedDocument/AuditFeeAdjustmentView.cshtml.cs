@@ -22,7 +22,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Standard.Interface;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.ControllerConstants;
+    using static Utility.Standard.Util.ControllerConstants;
     using static Utility.Standard.Util.Constants;
     using GenServiceLayer.Standard.Interface;
     using IRPMvc.Core.Components.IrpMainTransTab;

@@ -15,7 +15,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models;
     using Utility.Standard.Resources;
     using static Utility.Standard.Util.Constants;
-    using Utility.Standard.Util.ControllerConstants;
+    using static Utility.Standard.Util.ControllerConstants;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/AuditSelection/AuditSampling.cshtml")]

@@ -18,17 +18,10 @@ using Microsoft.AspNetCore.Http;
 #line default
 #line hidden
 #nullable disable
-    using EI = Utility.Core.Util.ErrorInfo;
-    using CS = Utility.Core.Util.ConstantStrings;
-    using Crt = TelriviaExceptionMgmtLib;
-    using Excep = IRPCommonLib.Exceptions;
-    using ALG = IRPCommonLib;
     using BLL = GenServiceLayer.Standard;
-    using IRKeys = IRPCommonLib.CommonSessionKeys;
     using Con = Utility.Standard.Util.Constants;
     using C = Utility.Standard.Util.Constants;
     using CUtil = Utility.Core.Util.CelticGenericHtmlHelper;
-    using FI = Utility.Standard.Util.FieldInfoProp;
     using Kendo.Mvc.UI;
     using SU = Utility.Standard.Util.StringUtil;
     using MVC = Utility.Core.Extensions.MVCExtensions;
@@ -48,7 +41,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #line default
 #line hidden
 #nullable disable
-    using static Utility.Standard.Util.FieldValidateConstantValues;
 #nullable restore
 #line 36 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
 using static Utility.Core.Util.PageExtensionValue;
@@ -56,12 +48,6 @@ using static Utility.Core.Util.PageExtensionValue;
 #line default
 #line hidden
 #nullable disable
-    using static Utility.Standard.Util.UtilityEnums;
-    using static Utility.Core.Util.EnumConstantExtension;
-    using static Utility.Core.Util.EnumValue;
-    using static IRPCommonLib.CommonStatus;
-    using static IRPCommonLib.InventoryCommonStatus;
-    using static Utility.Core.Util.ExtendedTool;
 
     // This view renders the vehicle-deletion screen for a DeleteVehicleVM. The grid rows come by
     // ajax one page at a time. Edits are kept across pages in hidden DeletedVehicleVMList fields,

@@ -17,7 +17,6 @@ namespace AspNetCoreGeneratedDocument
     using IRPMvc.Core.Controllers;
     using IRPMvc.Core.Models;
     using Microsoft.AspNetCore.Http;
-    using DataTables.AspNet.AspNetCore;
     using Microsoft.AspNetCore.Authorization;
     using GenServiceLayer.Standard.Interface;
     using System.Linq;

@@ -11,7 +11,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using myJSON = Utility.Core.JSON;
 
     /// <summary>
     /// Renders the update-supplement-effective-date page in three steps: search with a paged result

@@ -20,7 +20,7 @@ namespace AspNetCoreGeneratedDocument
     using static Utility.Standard.Util.Constants;
     using Microsoft.AspNetCore.Html;
     using System.Text.Encodings.Web;
-    using Utility.Standard.Util.ControllerConstants;
+    using static Utility.Standard.Util.ControllerConstants;
     using IRPMvc.Core.Util;
     using IRPMvc.Core.Models;
     using System.Data;

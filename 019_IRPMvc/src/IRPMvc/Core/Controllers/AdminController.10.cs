@@ -26,8 +26,6 @@ using GenServiceLayer.Standard.Service.IQuery;
 using IRPMvc.Core.Util;
 using Newtonsoft.Json;
 using Serilog.Core;
-using ted = IRPServiceLayer.Standard.Util.DateTimeExtensions;
-using Ier = IRPServiceLayer.Standard.Util.IRPExtensions;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 

@@ -22,7 +22,6 @@ using static Utility.Standard.Util.ControllerConstants;
 using Enterprise = Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Microsoft.AspNetCore.Routing.Matching;
-using static GenServiceLayer.Standard.Util.SqlExecuter;
 using static GenServiceLayer.Standard.Util.TransLog;
 
 namespace IRPMvc.Core.Controllers

@@ -20,12 +20,10 @@ using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using static GenOutbound.Standard.Util.Constants.AppConstants;
 using static System.Net.Mime.MediaTypeNames;
 using static Utility.Core.ControllerConstants.Constants;
 using static Utility.Standard.Resources.AppResources;
-using static Utility.Standard.Vo.TransactionListVo;
-using Constants = Utility.Standard.Util.Constants.Constants;
+using Constants = Utility.Standard.Util.Constants;
 using Printer = Utility.Core.Util.Printer; 
 #endregion References
 

@@ -35,7 +35,6 @@ using static Utility.Core.MVC.BaseController;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
-using static GenOutbound.Standard.ADS.GenerateCSVReport;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using System.Runtime.ConstrainedExecution;

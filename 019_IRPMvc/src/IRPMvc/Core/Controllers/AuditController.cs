@@ -60,6 +60,8 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 #endregion
 
+using IAuditQueryService = IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery.IAuditQueryService;
+using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
 namespace IRPMvc.Core.Controllers
 {
     public partial class AuditController : BaseController

@@ -20,7 +20,7 @@ using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;

@@ -20,7 +20,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using IrpTransactionsDto = Utility.Standard.Dto.IRP.IrpTransactionsDto;
 
 namespace IRPMvc.Core.Controllers;
 

@@ -7,7 +7,6 @@ using IRPDataLayer.Standard;
 using Utility.Core;
 using RMSAgent.Standard;
 using Serilog;
-using TH = Utility.Standard.Util.TaxHoldConstants;
 using IRPServiceLayer.Standard;
 using GenServiceLayer.Standard;
 using Microsoft.AspNetCore.Http;

@@ -5,11 +5,9 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using System.Linq;
 using System.Security.Claims;
 using static Utility.Standard.Util.Constants.MaintenanceActions;
-using static Utility.Standard.Util.Constants.MaintenanceActions.FleetFunction;
 
 using Utility.Core.Models;
 using Utility.Core.Models.Billing;
-using AccountMaintenanceVM = Utility.Core.Models.Account.AccountMaintenanceVM;
 using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;

@@ -2,7 +2,6 @@ using IRPMvc.Core.Models;
 using Microsoft.AspNetCore.Mvc.Filters;
 using IRPMvc.Core.Util;
 using System.Linq;
-using GenModels = GenDataLayer.Standard.Models;
 using GenDataLayer.Standard.Dao;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;

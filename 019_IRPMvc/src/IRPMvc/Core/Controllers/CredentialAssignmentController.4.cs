@@ -24,8 +24,6 @@ using Microsoft.AspNetCore.Mvc.Razor;
 using IRPServiceLayer.Standard.Service;
 using Utility.Standard.Dto.IRP;
 using IRPServiceLayer.Standard.Enterprise.Service;
-using ErrorSummaryDto = Utility.Standard.Dto.IRP.ErrorSummaryDto;
-using ErrorSummaryPlateDto = Utility.Standard.Dto.IRP.ErrorSummaryPlateDto;
 using Microsoft.AspNetCore.Html;
 
 namespace IRPMvc.Core.Controllers

@@ -32,6 +32,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Interface;
 using System.Text.RegularExpressions;
 
+using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

@@ -35,8 +35,6 @@ using Utility.Standard.Vo.Enterprise;
 using PageType = Utility.Standard.Util.ControllerConstants.DisplayPage;
 using static GenServiceLayer.Standard.Util.ServiceUtil;
 using IRPDataLayer.Standard;
-using static IRPMvc.Core.Util.RazorRenderer;
-using SelectRecord = Utility.Standard.Util.ControllerConstants.SelectRecord;
 using static Utility.Standard.Util.Constants;
 
 

@@ -21,7 +21,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using IRPBusiness = IRPUICOutbound.Standard.DataContractConverter.DataContractsIRP;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Microsoft.AspNetCore.Http;

@@ -18,7 +18,6 @@ using GenServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
 using Unity;
 using Utility.Core.Interface;
-using UIUtility = Utility.Core.UIUtil;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
@@ -26,8 +25,6 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using CoreUtil = Utility.Core.UIUtil;
-using InvalidOperationException = IRPServiceLayer.Standard.Error.Exception.InvalidOperationException;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -35,7 +35,6 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using static IRPMvc.Core.Controllers.DocumentTrackingController;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers

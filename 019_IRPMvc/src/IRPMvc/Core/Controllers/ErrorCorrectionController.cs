@@ -33,6 +33,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Constants = Utility.Standard.Util.ControllerConstants;
 
+using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using static IRPMvc.Core.Util.SubComponentsEnum;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -11,7 +11,6 @@ using Utility.Core.MVC;
 using Utility.Core.Interface;
 using Utility.Core.Models.Fleet;
 using DTO = Utility.Standard.Dto;
-using IRPORION = IRPServiceLayer.Standard.Enterprise.Entity.Mapper;
 using ENTDto = Utility.Standard.Dto.Enterprise;
 using IRPDto = Utility.Standard.Dto.IRP;
 using PDV = Utility.Standard.Util.ControllerConstants.DisplayPage;

@@ -23,7 +23,6 @@ using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.Util;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants.ErrorMessages;
-using static Utility.Standard.Util.GenUtil;
 using Utility.Core.MVC;
 using Utility.Core.Extensions;
 

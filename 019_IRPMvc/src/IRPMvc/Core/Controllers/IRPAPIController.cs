@@ -6,11 +6,8 @@ using System.Data;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using static IRPServiceLayer.Standard.Service.QueryService.RPUQueryService;
-using static IRPServiceLayer.Standard.Service.SAQuery.SaQueryService;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
-using static IRPServiceLayer.Standard.Service.SAQuery.CVIBQueryService;
 
 namespace IRPMvc.Core.Controllers
 {

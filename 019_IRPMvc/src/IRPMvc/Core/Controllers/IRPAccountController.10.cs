@@ -35,7 +35,6 @@ using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.IRP;
 using System.Web;
 using Serilog;
-using Dapper;
 using IRPUICOutbound.Standard.Service;
 
 

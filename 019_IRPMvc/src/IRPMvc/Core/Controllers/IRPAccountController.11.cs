@@ -22,13 +22,9 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static IRPMvc.Core.Controllers.IRPAccountController;
-using static IRPServiceLayer.Standard.Service.QueryService.ClientQueryService;
 using static IRPServiceLayer.Standard.Service.QueryService.FleetQueryService;
-using static IRPServiceLayer.Standard.Service.QueryService.FTPUploadService;
-using static IRPServiceLayer.Standard.Service.QueryService.RPUQueryService;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.FunctionConstants;
 
 namespace IRPMvc.Core.Controllers
 {

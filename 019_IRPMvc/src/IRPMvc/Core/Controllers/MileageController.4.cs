@@ -22,7 +22,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard;
-using intOption = Utility.Standard.Util.Constants.IrpSettings.intOption;
 using ControllerConstants = Utility.Standard.Util.ControllerConstants;
 using static Utility.Core.Models.Mileage.MileageVM;
 

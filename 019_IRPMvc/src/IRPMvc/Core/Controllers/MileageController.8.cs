@@ -25,7 +25,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 using Utility.Standard.Vo.Enterprise;
 using AppErrors = Utility.Standard.Util.AppErrors;
 

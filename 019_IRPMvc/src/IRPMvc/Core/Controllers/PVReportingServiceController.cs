@@ -23,8 +23,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.IRPMessages;
-using static Utility.Standard.Util.ViewConstant;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -29,7 +29,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.Impl;
  
-using ServiceConstants = GenDataLayer.Standard.Util.ServiceConstants;
 using Utility.Standard;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;

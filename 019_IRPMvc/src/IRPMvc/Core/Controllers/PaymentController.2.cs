@@ -23,7 +23,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using System.Net.Http;
-using APIHelper = Utility.Core.Util.APIHelper;
 namespace IRPMvc.Core.Controllers
 {
     public partial class PaymentController : BaseController

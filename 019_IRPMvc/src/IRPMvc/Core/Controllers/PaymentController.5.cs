@@ -11,7 +11,6 @@ using Utility.Core.Util;
 
 using Enterprise = Utility.Standard.Dto.Enterprise;
 using IRP = Utility.Standard.Dto.IRP;
-using RMS = Utility.Standard.Dto.RMS;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using Utility.Core.Models;

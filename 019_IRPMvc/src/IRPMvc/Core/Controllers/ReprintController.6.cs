@@ -30,7 +30,6 @@ using System.Data.Common;
 
 using Microsoft.Extensions.Logging;
 using Utility.Standard.Dto.Enterprise;
-using static Utility.Standard.Util.Constants.Enumerators.AddressType;
 using Unity;
 using Microsoft.AspNetCore.Hosting;
 

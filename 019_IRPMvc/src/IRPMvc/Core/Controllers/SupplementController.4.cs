@@ -15,7 +15,6 @@ using static Utility.Core.Models.Billing.BillingVM;
 using System.Reflection.Metadata;
 using Serilog;
 using Microsoft.Extensions.Configuration;
-using static Utility.Core.Models.ViewModels.AccountVM;
 using GenServiceLayer.Standard.Service.IQuery;
 
 namespace IRPMvc.Core.Controllers

@@ -11,8 +11,6 @@ namespace IRPMvc.Core.Controllers
     using Utility.Core.Models.Comments;
     using Utility.Standard.Util;
     using Buttons = Utility.Core.Util.Buttons;
-    using QueryStringEnum = Utility.Core.Util.QueryStringEnum;
-    using Validationkey = Utility.Core.Util.Validationkey;
     using Constants = Utility.Standard.Util.Constants;
     using DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
     using SortDirection = Utility.Standard.Vo.Enterprise.SortDirection;

@@ -42,7 +42,6 @@ using Utility.Standard.Vo;
 using Utility.Core.MVC;
 using IRPServiceLayer.Standard.Service.Impl.QueryService;
 using Fees;
-using SearchResultType = IRPServiceLayer.Standard.Vo.SearchResultVo.SearchResultType;
 using GenServiceLayer.Standard.Service;
 using GenOutbound.Standard.UICService;
 

@@ -3,7 +3,6 @@ using IRPDataLayer.Standard.Dao;
 using System.Data.Common;
 using System.Collections.Generic;
 using System;
-using static IRPMvc.Core.Util.SubComponentsEnum;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -157,7 +156,7 @@ namespace IRPMvc.Core.Controllers
         /// Requires setTabAction to have filled TabArray; indexes 0 to 8 map one to one onto the
         /// menu's tabs.
         /// </summary>
-        public void DoShowHide(Utility.Core.Interface.ITransactTabMenu TransactTabMenu, Utility.Core.Util.WebSessionContext webContext)
+        public void DoShowHide(ITransactTabMenu TransactTabMenu, Utility.Core.Util.WebSessionContext webContext)
         {
             TransactTabMenu.SetEnableTrueFalse(0, webContext.TabArray[0]);
             TransactTabMenu.SetEnableTrueFalse(1, webContext.TabArray[1]);

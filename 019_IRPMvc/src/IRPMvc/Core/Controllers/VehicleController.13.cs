@@ -25,7 +25,6 @@ using static Utility.Standard.Util.Constants;
 using Utility.Core.MVC;
 using Utility.Standard.Vo.Enterprise;
 using Microsoft.Extensions.Options;
-using Fees = GenOutbound.Standard.Dto.Common.Fees;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -12,7 +12,6 @@ using Utility.Core.Extensions;
 using Newtonsoft.Json;
 using System.Xml.XPath;
 using Newtonsoft.Json.Linq;
-using AppContext = Utility.Standard.Util.Constants.AppContext;
 using Microsoft.AspNetCore.Html;
 using Microsoft.VisualBasic.FileIO;
 using System.Data.Common;

@@ -26,7 +26,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 
 
-using Document = Utility.Core.Models.Vehicle.Document;
 
 using Constants = Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;

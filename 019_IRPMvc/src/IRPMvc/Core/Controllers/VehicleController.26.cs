@@ -16,10 +16,8 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 
-using static Utility.Standard.Util.CodeTableEnum;
 using static Utility.Standard.Util.Constants;
 using Utility.Core.Models.Vehicle;
-using static Utility.Standard.Util.EditCheckEnum;
 
 using System.Xml.XPath;
 using System.Transactions;

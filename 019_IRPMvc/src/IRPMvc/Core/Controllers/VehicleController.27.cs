@@ -21,7 +21,6 @@ using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
 using System.Security.Cryptography;
 using System.Reflection.Metadata.Ecma335;
 using GenOutbound.Standard.Service.IQuery;
-using JsonSerializer = Utility.Standard.Util.JsonSerializer;
 
 namespace IRPMvc.Core.Controllers
 {

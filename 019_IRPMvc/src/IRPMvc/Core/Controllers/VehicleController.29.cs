@@ -18,7 +18,6 @@ using Utility.Standard.Util;
 using Utility.Core.Models;
 using Utility.Standard.Vo;
 
-using JSParam = Utility.Standard.Vo.IRP.JurisdictionSpecificParameter;
 using System.Web;
 using Microsoft.Extensions.Primitives;
 using Utility.Standard.Vo.Enterprise;

@@ -4,7 +4,6 @@ using Utility.Core.MVC;
 using System;
 using System.Collections.Generic;
 using Utility.Standard.Dto.Errorcorrection;
-using DB = Utility.Standard.Util.DateUtil;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.Customer;
 using Utility.Core.Models.Vehicle;
@@ -13,7 +12,6 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Serilog;
 using System.Linq.Expressions;
-using DebtsSearchDto = Utility.Standard.Dto.Core.DebtsSearchDto;
 
 namespace IRPMvc.Core.Controllers
 {

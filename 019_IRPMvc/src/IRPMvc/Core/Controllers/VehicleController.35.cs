@@ -34,8 +34,6 @@ using System.Resources;
 using System.Security.Policy;
 using System.Transactions;
 using static System.Net.Mime.MediaTypeNames;
-using static Utility.Core.Util.CommonConfig;
-using static Utility.Standard.Util.CommonMethods;
 using static Utility.Standard.Util.Constants;
 using Microsoft.Extensions.DependencyInjection;
 using Unity.Interception;

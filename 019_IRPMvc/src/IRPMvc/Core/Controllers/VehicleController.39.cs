@@ -12,7 +12,6 @@ using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using static Kendo.DynamicLinqCore.Extensions;
 using static System.Net.WebRequestMethods;
 using Constants = ExceedLibrary.Constants;
 using File = System.IO.File;

@@ -28,7 +28,6 @@ using Utility.Standard.Vo.IRP;
 using static Utility.Core.Models.Vehicle.VehicleDetailsVM;
 using static Utility.Core.Util.Buttons;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.LogParameter;
 
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.IRP;

@@ -24,7 +24,6 @@ using Microsoft.AspNetCore.Http.HttpResults;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
-using SP = GenServiceLayer.Standard.DataSource.StoreProcedure;
 using System.Net.Http;
 using System.IO.Compression;
 using Microsoft.AspNetCore.Html;
@@ -43,7 +42,6 @@ using Microsoft.AspNetCore.Mvc.RazorPages;
 
 using Newtonsoft.Json.Linq;
 
-using DateValidator = IRPServiceLayer.Standard.Util.DateValidator;
 using Constants = Utility.Standard.Util.Constants;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using SortDirection = Utility.Standard.Vo.Enterprise.SortDirection;

@@ -6,8 +6,6 @@ using Utility.Core.Models.Vehicle;
 using Utility.Core.Util;
 using static Utility.Standard.Util.ControllerConstants;
 using DispPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
-using IrpMsgDesc = Utility.Standard.Util.Constants.Irp.IrpMsgDesc;
-using DataServiceExceptions = Utility.Standard.Util.Constants.Lookups.DataServiceExceptions;
 using Constant = Utility.Standard.Util.Constants;
 using RTSStandard = Utility.Standard;
 using RTSUtil = Utility.Standard.Util;

@@ -33,7 +33,6 @@ namespace IRPMvc.Core.Controllers
     using GenDataDTO = Utility.Standard.Dto.General;
     using Microsoft.AspNetCore.Authorization;
     using Microsoft.Extensions.Configuration;
-    using static Infrastructure.ValidationConstants;
 
     public partial class VehicleController : BaseController
     {

@@ -20,7 +20,6 @@ using Utility.Standard.Dto.UIC.LCS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Utility.Core.Interface.IUiXslt;
 using System.Linq.Expressions;
 #endregion
 namespace IRPMvc.Core.Controllers

@@ -15,7 +15,6 @@
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Dto.Enterprise;
     using Utility.Standard.Util;
-    using static Utility.Core.Util.MVCUtil;
     using Microsoft.Extensions.Configuration;
     using Serilog;
     using Microsoft.AspNetCore.Mvc.Rendering;

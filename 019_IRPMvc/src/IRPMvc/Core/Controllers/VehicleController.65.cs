@@ -16,7 +16,6 @@ using Utility.Core.Extensions;
 using Utility.Core.Models;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
-using static Utility.Core.Models.TicketInfoVM;
 #endregion
 
 namespace IRPMvc.Core.Controllers

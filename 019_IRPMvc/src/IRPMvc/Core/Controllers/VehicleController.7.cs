@@ -19,7 +19,7 @@ using Utility.Core.Util;
 using Utility.Core.MVC;
 using AppResources = Utility.Standard.Resources.AppResources;
 using Constants = Utility.Standard.Util.Constants;
-using AppUtil = Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using StringUtil = Utility.Standard.Util.StringUtil;
 using AppError = Utility.Standard.Util.AppError;
 using AppErrors = Utility.Standard.Util.AppErrors;

@@ -1,34 +1,18 @@
 namespace IRPMvc.Core.Controllers
 {
-    using global::Utility.Core.CustomActionFilters;
     using global::Utility.Core.MVC;
     using global::Utility.Core.Extensions;
-    using global::Utility.Core.Models.ErrorsAndMessages;
     using global::Utility.Core.Models.Fleet;
     using global::Utility.Standard.Dto.IRP;
-    using global::Utility.Core.Models.Lienholder;
-    using global::Utility.Core.Models.Mydoc;
-    using global::Utility.Core.Models.Service;
-    using global::Utility.Core.Models.Title;
-    using global::Utility.Core.Models.UIC;
     using global::Utility.Core.Models.Vehicle;
-    using global::Utility.Standard.CustomAttributes;
-    using global::Utility.Standard.Services.Interfaces;
     using global::Utility.Standard.Util;
     using global::Utility.Standard.Vo.Enterprise;
     using global::Utility.Standard.Resources;
-    using global::Utility.Core.Models.Appointment;
     using global::Utility.Core.Models.Comments;
-    using global::Utility.Core.Models.ExpediteRule;
-    using global::Utility.Core.Models.MCSO;
-    using global::Utility.Core.Models.SearchModule;
     using global::Utility.Core.Security;
-    using global::Utility.Core.Service;
     using global::Utility.Core.Util;
     using global::Utility.Standard.Dto.UIC;
     using global::Utility.Standard.Dto.UIC.LCS;
-    using global::Utility.Standard.Dto.UIC.MCSCardLog;
-    using global::Utility.Standard.Services.Logger;
     using IRPServiceLayer.Standard;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Mvc;
@@ -36,8 +20,6 @@ namespace IRPMvc.Core.Controllers
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using static global::Utility.Core.CustomActionFilters.UICSessionCheck;
-    using static global::Utility.Core.CustomActionFilters.SessionCheck;
     using static global::Utility.Standard.Util.Constants;
     using static global::Utility.Standard.Util.ControllerConstants;
 

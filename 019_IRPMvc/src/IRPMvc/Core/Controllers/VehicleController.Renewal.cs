@@ -21,8 +21,7 @@ using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Core.Models.Vehicle;
-
+using Utility.Core.Models.Vehicle;
 namespace IRPMvc.Core.Controllers
 {
     public partial class VehicleController : BaseController

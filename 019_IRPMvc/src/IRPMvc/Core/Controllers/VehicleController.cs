@@ -32,6 +32,7 @@ using Constants = Utility.Standard.Util.Constants;
 using Utility.Core.Models.Vehicle;
 using System.Web;
 using System.Collections.Generic;
+using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]

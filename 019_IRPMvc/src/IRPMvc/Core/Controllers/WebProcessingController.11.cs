@@ -12,7 +12,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc;
 using System.Linq.Expressions;

@@ -19,8 +19,6 @@ using Utility.Core;
 using Utility.Core.Util;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Resources;
-using FleetsCommand = GenServiceLayer.Standard.Enterprise.Service.ICommand.FleetsCommandService;
-using InventoryCommand = GenServiceLayer.Standard.Enterprise.Service.ICommand.InventoryCommandService;
 
 namespace IRPMvc.Core.Controllers
 {

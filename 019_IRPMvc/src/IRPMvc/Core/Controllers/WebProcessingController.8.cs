@@ -14,12 +14,11 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using AppUtil = Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using DocumentStatus = Utility.Standard.Util.Constants.DocumentStatus;
 using ErrorMessages = Utility.Standard.Util.Constants.ErrorMessages;
-using IrpSettings = Utility.Standard.Util.Constants.IrpSettings;
-using UtilSettings = Utility.Standard.Util.Constants.UtilSettings;
-
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 namespace IRPMvc.Core.Controllers
 {
     public partial class WebProcessingController : BaseController

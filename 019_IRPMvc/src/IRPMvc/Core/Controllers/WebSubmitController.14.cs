@@ -21,7 +21,6 @@ using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.IRP;
-using Document = IRPMvc.Core.Models.Document;
 using static IRPMvc.Core.Controllers.WebSubmitController;
 using static Utility.Core.Models.Document.DocumentTrackingVM;
 using System.Web;

@@ -15,7 +15,6 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 
-using Comment = Utility.Standard.Vo.Enterprise.Comment;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 

@@ -16,7 +16,6 @@ using Utility.Core.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants;
-using static Utility.Standard.Web.HtmlObject.HtmlObject;
 
 namespace IRPMvc.Core.Controllers
 {

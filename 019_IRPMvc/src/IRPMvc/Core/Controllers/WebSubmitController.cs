@@ -44,15 +44,12 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using static IRPMvc.Core.ActionFilters.GeneralizedExceptionFilter;
 using GenDataLayer.Standard.Dao;
 using static Utility.Core.Models.WebProcessing.SubmitVM;
 using Unity.Injection;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
-using static IRPMvc.Core.Controllers.IRP.OOIRP32Controller;
 using SecurityException = System.Security.SecurityException;
-using static IRPMvc.Core.Controllers.AdministrativeAdjustmentController;
 
 namespace IRPMvc.Core.Controllers
 {

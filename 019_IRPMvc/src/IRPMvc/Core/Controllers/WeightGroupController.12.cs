@@ -1,4 +1,3 @@
-using GeneralData = Utility.Core.Models.GeneralShow;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Mvc;
@@ -15,7 +14,6 @@ using Utility.Core.Models.WeightGroup;
 using Utility.Core.Models;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
-using static Utility.Core.MVC.SessionHelper;
 using System.Transactions;
 using Utility.Core.MVC;
 

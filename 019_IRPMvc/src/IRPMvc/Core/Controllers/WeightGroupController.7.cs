@@ -8,7 +8,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Server.IIS.Core;
 using Unity.Injection;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 using static Utility.Core.Models.WeightGroup.WeightGroupVM;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Utility.Core.MVC;
