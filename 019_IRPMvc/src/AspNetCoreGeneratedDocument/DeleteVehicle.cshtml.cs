@@ -33,7 +33,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.Extensions.Configuration;
     using Microsoft.Extensions.Options;
-    using Kendo.Mvc.UI;
     using Microsoft.AspNetCore.Html;
     using Microsoft.Extensions.Primitives;
     using Microsoft.AspNetCore.Mvc.Razor;

@@ -22,7 +22,6 @@ using Microsoft.AspNetCore.Http;
     using Con = Utility.Standard.Util.Constants;
     using C = Utility.Standard.Util.Constants;
     using CUtil = Utility.Core.Util.CelticGenericHtmlHelper;
-    using Kendo.Mvc.UI;
     using SU = Utility.Standard.Util.StringUtil;
     using MVC = Utility.Core.Extensions.MVCExtensions;
     using ut = Utility.Core.Util.CelticGenericHtmlHelper;

@@ -3,6 +3,8 @@
 
 #endregion
 
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 namespace IRPMvc.Core.Controllers;
 
 public partial class BillingController : BaseController

@@ -12,7 +12,6 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto;
 using AppResources = Utility.Standard.Resources.AppResources;
 using Utility.Standard.Dto.IRP;
-using Resources;
 using Utility.Core.MVC;
 using Utility.Core.Models;
 using IRPServiceLayer.Standard.Service;

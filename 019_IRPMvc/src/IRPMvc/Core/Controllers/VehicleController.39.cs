@@ -13,7 +13,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using static System.Net.WebRequestMethods;
-using Constants = ExceedLibrary.Constants;
+using Constants = Utility.Standard.Util.Constants;
 using File = System.IO.File;
 namespace IRPMvc.Core.Controllers
 {

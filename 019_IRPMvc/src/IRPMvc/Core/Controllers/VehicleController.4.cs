@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Http;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;

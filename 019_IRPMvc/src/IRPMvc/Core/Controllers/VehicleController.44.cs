@@ -54,7 +54,6 @@ using System.ComponentModel.Design;
 using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using System.Security.Claims;
-using Microsoft.AspNetCore.Razor.Language.Extensions;
 using Fees;
 using Newtonsoft.Json.Linq;
 using IRPServiceLayer.Standard.Service.IQuery;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Utility.Core.MVC;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Dto.Errorcorrection;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Util;
 using IRPDataLayer.Standard.Dao;
