@@ -160,9 +160,9 @@ namespace AspNetCoreGeneratedDocument
                 }
             }
             WriteLiteral("<div id=\"divInquiryModal\"></div>\r\n<script type=\"text/javascript\">\r\n    $(document).ready(function () {\r\n\r\n        $(\"#AccountGrid\").dataTable({\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@"),
             ""bAutoWidth"": false,
             ""bJQueryUI"": false,
@@ -191,7 +191,7 @@ namespace AspNetCoreGeneratedDocument
                             if(data.isServerSide==false)
                             {
                             var pageno = (oSettings._iDisplayStart/""");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
                                 $('#AccountGrid').DataTable().page(pageno).draw();
                         }

@@ -572,7 +572,7 @@ using (Html.BeginForm("ProcessRequest", "AUDIT", new { displayPage = DisplayPage
 #line 171 "C:\Welvidex\WelvidexCode\WelvidexCode\IRPMvc.Core\Views\Audit\AuditFeeAdjustmentView.cshtml"
                   // BLOCK_SIZE is written into the script as bare text, so it has to render as a
                   // valid JavaScript value inside the array. The next option wraps it in Number().
-                  Write(UtilSettings.BLOCK_SIZE);
+                  Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -580,7 +580,7 @@ using (Html.BeginForm("ProcessRequest", "AUDIT", new { displayPage = DisplayPage
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
 #nullable restore
 #line 172 "C:\Welvidex\WelvidexCode\WelvidexCode\IRPMvc.Core\Views\Audit\AuditFeeAdjustmentView.cshtml"
-                             Write(UtilSettings.BLOCK_SIZE);
+                             Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

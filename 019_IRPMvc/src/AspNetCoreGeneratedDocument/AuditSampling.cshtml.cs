@@ -642,7 +642,7 @@ WriteLiteral("                                <div class=\"col-xl-3 col-lg-4 col
                                    // When AuditSelection_Mileage is "N", the threshold labels
                                    // switch to their _unit variants. Any other value uses the
                                    // plain labels. The same rule applies to the small threshold.
-                                   Write(Html.cLabelFor(m => m.LargeThreshold, UtilSettings.AuditSelection_Mileage.Equals("N") ? AppResources.lblLargeThreshold_unit : AppResources.lblLargeThreshold));
+                                   Write(Html.cLabelFor(m => m.LargeThreshold, Utility.Standard.Util.Constants.UtilSettings.AuditSelection_Mileage.Equals("N") ? AppResources.lblLargeThreshold_unit : AppResources.lblLargeThreshold));
 
 #line default
 #line hidden
@@ -709,7 +709,7 @@ WriteLiteral("                                </div>\r\n");
 WriteLiteral("                                <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                                    <div class=\"input-label\">\r\n                                        ");
             
             #line 221 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
-                                   Write(Html.cLabelFor(m => m.SmallThreshold, UtilSettings.AuditSelection_Mileage.Equals("N") ? AppResources.lblSmallThreshold_unit : AppResources.lblSmallThreshold));
+                                   Write(Html.cLabelFor(m => m.SmallThreshold, Utility.Standard.Util.Constants.UtilSettings.AuditSelection_Mileage.Equals("N") ? AppResources.lblSmallThreshold_unit : AppResources.lblSmallThreshold));
 
 #line default
 #line hidden
@@ -1003,14 +1003,14 @@ WriteLiteral("\r\n\r\n    </div>\r\n    <script type=\"text/javascript\">\r\n   
                        // The page size is fixed. Length change is off and the menu holds only
                        // BLOCK_SIZE, which also sets iDisplayLength and the divisor used when
                        // restoring the page.
-                       Write(UtilSettings.BLOCK_SIZE);
+                       Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
 WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
             
             #line 308 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
-                               Write(UtilSettings.BLOCK_SIZE);
+                               Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -1029,7 +1029,7 @@ WriteLiteral("),\r\n            \"sAjaxSource\": '../getselectionDetails',\r\n  
                                                               // BLOCK_SIZE 20, pageno is 2, which is the third
                                                               // page. The divisor must match iDisplayLength, or
                                                               // the redraw lands on the wrong page.
-                                                              Write(UtilSettings.BLOCK_SIZE);
+                                                              Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

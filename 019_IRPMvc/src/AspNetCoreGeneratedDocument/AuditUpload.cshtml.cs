@@ -307,7 +307,7 @@ Write(Html.cButton((Buttons)Buttons.UTL070));
                        // The same BLOCK_SIZE is used for the page size and for the page arithmetic
                        // in fnServerData; they must agree or the recomputed page number will be
                        // wrong.
-                       Write(UtilSettings.BLOCK_SIZE);
+                       Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -315,7 +315,7 @@ Write(Html.cButton((Buttons)Buttons.UTL070));
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
 #nullable restore
 #line 126 "C:\VALREREL_DEV\Outfiles\9814 - IRP_14 Databasing Enhancements\VALREREL_IRP\IRPMvc.Core\Views\Admin\AuditUpload.cshtml"
-                                  Write(UtilSettings.BLOCK_SIZE);
+                                  Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -328,7 +328,7 @@ Write(Html.cButton((Buttons)Buttons.UTL070));
             WriteLiteral("),\r\n            \"bAutoWidth\": false,\r\n            \"bRetrive\": true,\r\n            \"bDestroy\": true,\r\n            \"sAjaxSource\": \'../fillAuditUploadGridView\',\r\n            \"fnServerData\": function (sSource, aoData, fnCallback, oSettings) {\r\n                oSettings.jqXHR = $.ajax({\r\n                    \"type\": \"POST\",\r\n                    \"url\": sSource,\r\n                    \"data\": aoData,\r\n                    \"success\": function (data, success, json) {\r\n                        fnCallback(data);\r\n                        if (data.isServerSide == false) {\r\n                            var pageno = (oSettings._iDisplayStart / \"");
 #nullable restore
 #line 136 "C:\VALREREL_DEV\Outfiles\9814 - IRP_14 Databasing Enhancements\VALREREL_IRP\IRPMvc.Core\Views\Admin\AuditUpload.cshtml"
-                                                                 Write(UtilSettings.BLOCK_SIZE);
+                                                                 Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

@@ -161,9 +161,9 @@ namespace AspNetCoreGeneratedDocument
                 // The same BLOCK_SIZE drives the page length here and the page-number division in
                 // the success handler. Both must use the one value or the redrawn page will be
                 // off.
-                Write(UtilSettings.BLOCK_SIZE);
+                Write(Constants.UtilSettings.BLOCK_SIZE);
                 WriteLiteral("],\r\n                \"iDisplayLength\": Number(");
-                Write(UtilSettings.BLOCK_SIZE);
+                Write(Constants.UtilSettings.BLOCK_SIZE);
                 // The initial sort is descending on column index 2, the CH_ACCOUNT_NBR column. The
                 // EDIT column at index 0 is not sortable, so index 0 must never be the default
                 // sort.
@@ -185,7 +185,7 @@ namespace AspNetCoreGeneratedDocument
                             fnCallback(data);
                             if (data.isServerSide == false) {
                                 var pageno = (oSettings._iDisplayStart / """);
-                Write(UtilSettings.BLOCK_SIZE);
+                Write(Constants.UtilSettings.BLOCK_SIZE);
                 // Draws the page just loaded from the client-side rows when the server says it
                 // sent the whole set. The page index is _iDisplayStart divided by BLOCK_SIZE, so a
                 // start of 40 with a block size of 20 gives page 2, the third page. The quoted

@@ -84,7 +84,7 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("    <div class=\"mainDiv\">\r\n        <div class=\"bottom-button\">\r\n            <ul>\r\n                <li>");
                 Write(CelticHtmlHelper.cButton(Html, Buttons.eSAVE));
                 WriteLiteral("</li>\r\n");
-                if (AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.eCANCEL.ToString()))
+                if (Constants.AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.eCANCEL.ToString()))
                 {
                     WriteLiteral("                    <li>");
                     Write(CelticHtmlHelper.cButton(Html, Buttons.eCANCEL, new { callBackMethodName = "cancel" }));

@@ -318,14 +318,14 @@ WriteLiteral(@"<script type=""text/javascript"">
             
                        // A one-entry length menu, with length change turned off, fixes every page
                        // at BLOCK_SIZE rows.
-                       Write(UtilSettings.BLOCK_SIZE);
+                       Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
             
             #line default
             #line hidden
 WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
             
-                                 Write(UtilSettings.BLOCK_SIZE);
+                                 Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
             
             #line default
@@ -355,7 +355,7 @@ WriteLiteral(@"),
                                                                 // The block size is written inside quotes, and
                                                                 // JavaScript division turns that string into a
                                                                 // number.
-                                                                Write(UtilSettings.BLOCK_SIZE);
+                                                                Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
             
             #line default

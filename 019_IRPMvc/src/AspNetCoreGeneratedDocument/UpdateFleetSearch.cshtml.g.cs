@@ -330,7 +330,7 @@ using static Utility.Standard.Resources.AppResources;
 #nullable restore
 #line 74 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
                             
-                                if (!Utility.Standard.Util.StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                                if (!Utility.Standard.Util.StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                                 {
 
 #line default
@@ -549,7 +549,7 @@ using static Utility.Standard.Resources.AppResources;
             WriteLiteral("</div>\r\n\r\n\r\n<script type=\"text/javascript\">\r\n\r\n    $(document).ready(function () {\r\n\r\n        $(\"#FleetUpdateSearchGrid\").dataTable({\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
 #nullable restore
 #line 146 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                           Write(UtilSettings.BLOCK_SIZE);
+                           Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -557,7 +557,7 @@ using static Utility.Standard.Resources.AppResources;
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
 #nullable restore
 #line 147 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                 Write(UtilSettings.BLOCK_SIZE);
+                                 Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -581,7 +581,7 @@ using static Utility.Standard.Resources.AppResources;
                             var pageno = (oSettings._iDisplayStart / """);
 #nullable restore
 #line 165 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                                                                        Write(UtilSettings.BLOCK_SIZE);
+                                                                                        Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

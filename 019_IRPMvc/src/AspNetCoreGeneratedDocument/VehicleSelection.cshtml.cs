@@ -260,10 +260,10 @@ Write(Html.cButton(Buttons.BTN_VEHCILE_SELECTION_SEARCH, new { text = AppResourc
         ""bServerSide"": true,
         ""sPaginationType"": ""full_numbers"",
         ""aLengthMenu"": [");
-                   Write(UtilSettings.BLOCK_SIZE);
+                   Write(Constants.UtilSettings.BLOCK_SIZE);
 
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
-                           Write(UtilSettings.BLOCK_SIZE);
+                           Write(Constants.UtilSettings.BLOCK_SIZE);
 
             WriteLiteral(@"),
         ""bAutoWidth"": false,
@@ -279,7 +279,7 @@ Write(Html.cButton(Buttons.BTN_VEHCILE_SELECTION_SEARCH, new { text = AppResourc
                     fnCallback(data);
                     if (data.isServerSide == false) {
                         var pageno = (oSettings._iDisplayStart / """);
-                                                                  Write(UtilSettings.BLOCK_SIZE);
+                                                                  Write(Constants.UtilSettings.BLOCK_SIZE);
 
             WriteLiteral(@""");
                         $('#gvVehicleList').DataTable().page(pageno).draw();

@@ -462,14 +462,14 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n<script type=\"text/javascript\">\r\n    $(\'#gvVehicleStatus\').DataTable(\r\n        {\r\n            \"bJQueryUI\": false,\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
             
             #line 113 "..\..\Views\Admin\VehicleStatus.cshtml"
-                       Write(UtilSettings.BLOCK_SIZE);
+                       Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
             
             #line 114 "..\..\Views\Admin\VehicleStatus.cshtml"
-                               Write(UtilSettings.BLOCK_SIZE);
+                               Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -499,7 +499,7 @@ namespace AspNetCoreGeneratedDocument
                                                  // With BLOCK_SIZE 10 and _iDisplayStart 20, page(2)
                                                  // is the third page. fnCallback runs first so the
                                                  // rows are loaded before page() is applied.
-                                                 Write(UtilSettings.BLOCK_SIZE);
+                                                 Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

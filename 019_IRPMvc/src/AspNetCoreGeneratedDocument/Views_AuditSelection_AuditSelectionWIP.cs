@@ -144,10 +144,10 @@ WriteLiteral("\r\n    </div>\r\n");
 // Length changing is turned off and the menu has one entry, so every page holds exactly BLOCK_SIZE
 // rows.
 WriteLiteral("    <script type=\"text/javascript\">\r\n        $(document).ready(function () {\r\n            $(\"#AudSelTable\").dataTable({\r\n                \"bJQueryUI\": false,\r\n                \"bFilter\": false,\r\n                \"bLengthChange\": false,\r\n                \"bServerSide\": true,\r\n                \"sPaginationType\": \"full_numbers\",\r\n                \"bPaginate\": true,\r\n                \"aLengthMenu\": [");
-Write(UtilSettings.BLOCK_SIZE);
+Write(Constants.UtilSettings.BLOCK_SIZE);
 // Number() turns the written block size into a numeric page length instead of leaving it as text.
 WriteLiteral("],\r\n                \"iDisplayLength\": Number(");
-Write(UtilSettings.BLOCK_SIZE);
+Write(Constants.UtilSettings.BLOCK_SIZE);
 WriteLiteral(@"),
                 ""sAjaxSource"": '../getWIPDetails',
                 ""fnServerData"": function (sSource, aoData, fnCallback, oSettings) {
@@ -163,7 +163,7 @@ WriteLiteral(@"),
 // When the server returns everything at once (isServerSide false), the current display start is
 // turned back into a zero-based page index and redrawn locally. With a start of 40 and BLOCK_SIZE
 // 20, that is page 2. JavaScript turns the quoted block size into a number before dividing.
-Write(UtilSettings.BLOCK_SIZE);
+Write(Constants.UtilSettings.BLOCK_SIZE);
 // The filter boxes are read again on every grid request, so paging and sorting use whatever is
 // typed now, not only what was posted with Continue. The selectors depend on the input names that
 // cTextBoxFor produces from the model properties. The sample ID goes to the server as "Id", not

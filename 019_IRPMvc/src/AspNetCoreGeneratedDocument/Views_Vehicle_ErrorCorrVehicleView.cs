@@ -81,7 +81,7 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_VehicleDetailsViewPV.
 WriteLiteral("    <div class=\"bottom-button\">\r\n        <ul>\r\n");
 
              // Help and Back appear only when the model's visibility map allows them.
-             if (AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Qmark))
+             if (Constants.AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Qmark))
             {
 
 WriteLiteral("                <li>");
@@ -92,7 +92,7 @@ WriteLiteral("</li>\r\n");
 
             }
 
-             if (AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Back))
+             if (Constants.AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Back))
             {
 
 WriteLiteral("                <li>");

@@ -150,9 +150,9 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("    <div id=\"divInquiryModal\"></div>\r\n    </div>\r\n    <script type=\"text/javascript\" charset=\"utf-8\">\r\n        $(document).ready(function () {\r\n\r\n            $(\"#VehCabCardFailInqGrid\").dataTable({\r\n                \"bJQueryUI\": false,\r\n                \"bFilter\": false,\r\n                \"bLengthChange\": false,\r\n                \"bServerSide\": true,\r\n                \"sPaginationType\": \"full_numbers\",\r\n                \"aLengthMenu\": [");
                 // The length menu has one entry and bLengthChange is off, so every page holds
                 // exactly BLOCK_SIZE rows.
-                Write(UtilSettings.BLOCK_SIZE);
+                Write(Constants.UtilSettings.BLOCK_SIZE);
                 WriteLiteral("],\r\n                \"iDisplayLength\": Number(");
-                Write(UtilSettings.BLOCK_SIZE);
+                Write(Constants.UtilSettings.BLOCK_SIZE);
                 // sAjaxSource is relative to the page URL, so moving the page to another path
                 // changes which endpoint the grid calls.
                 WriteLiteral(@"),
@@ -168,7 +168,7 @@ namespace AspNetCoreGeneratedDocument
                             fnCallback(data);
                             if (data.isServerSide == false) {
                                 var pageno = (oSettings._iDisplayStart / """);
-                Write(UtilSettings.BLOCK_SIZE);
+                Write(Constants.UtilSettings.BLOCK_SIZE);
                 // The parameter names sent here are what the grid endpoint reads for the filter.
                 // Each value comes from the matching hidden field, not from the visible input.
                 WriteLiteral("\");\r\n                                $(\'#VehCabCardFailInqGrid\').DataTable().page(pageno).draw();\r\n                            }\r\n                        },\r\n                        \"error\": function (error1, error2) {\r\n                            alert(error1.Status);\r\n                        }\r\n                    });\r\n                },\r\n                \"fnServerParams\": function (aoData) {\r\n                    aoData.push(\r\n                                { \"name\": \"");

@@ -64,7 +64,7 @@ namespace AspNetCoreGeneratedDocument
       
             // A posted override model is reused, so the entered user name and any error message
             // survive a round trip. Otherwise an empty prompt is shown with the ENTCASH26 message.
-            OverrideAuthenticatorVM objOverrideAuthenticatorVM = Model.overrideAuthenticatorVM != null ? Model.overrideAuthenticatorVM : new OverrideAuthenticatorVM { OUserName = "", Password = "", ErrorMsg = UtilSettings.ApplicationMessages("ENTCASH26").getMessage() };
+            OverrideAuthenticatorVM objOverrideAuthenticatorVM = Model.overrideAuthenticatorVM != null ? Model.overrideAuthenticatorVM : new OverrideAuthenticatorVM { OUserName = "", Password = "", ErrorMsg = Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages("ENTCASH26").getMessage() };
         
    Write(await Html.PartialAsync("~/Views/Shared/PartialView/" + DisplayPage.override_authenticator_PU.ToString() + ".cshtml", objOverrideAuthenticatorVM));
     }
@@ -153,9 +153,9 @@ await Html.RenderPartialAsync("_FleetFormatHelpPV");
                         // The length menu holds only BLOCK_SIZE and length change is turned off,
                         // so the page size is fixed at that value. Number() turns the written text
                         // into a numeric display length.
-                        Write(UtilSettings.BLOCK_SIZE);
+                        Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-                                Write(UtilSettings.BLOCK_SIZE);
+                                Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             // The data URL is relative, so it resolves against the current page address. Moving
             // the page to a different route depth changes the endpoint it reaches.
             WriteLiteral(@"),
@@ -177,7 +177,7 @@ await Html.RenderPartialAsync("_FleetFormatHelpPV");
                                                               // size; for example, start 40 with block size 20
                                                               // gives page 2. This must use the same BLOCK_SIZE as
                                                               // the page length, or the wrong page is shown.
-                                                              Write(UtilSettings.BLOCK_SIZE);
+                                                              Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
                             $('#VinCorrectionGrid').DataTable().page(pageno).draw();
                         }

@@ -2103,7 +2103,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
             WriteLiteral("\').hide();\r\n        }\r\n        else {\r\n            alert(\'");
 #nullable restore
 #line 358 "/Views/Shared/PartialView/_CommentPV.cshtml"
-              Write(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC56).getMessage());
+              Write(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC56).getMessage());
 
 #line default
 #line hidden
@@ -2138,7 +2138,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
             WriteLiteral("\').value == \'\') {\r\n            alert(\'");
 #nullable restore
 #line 363 "/Views/Shared/PartialView/_CommentPV.cshtml"
-              Write(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC24).getMessage());
+              Write(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC24).getMessage());
 
 #line default
 #line hidden

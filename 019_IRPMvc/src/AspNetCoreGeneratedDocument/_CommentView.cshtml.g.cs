@@ -307,7 +307,7 @@ WriteAttributeValue("", 9133, CommentList.Popupscript, 9133, 24, false);
             WriteLiteral("</label>\r\n\r\n                                </div>\r\n                                <div class=\"dropdownAccessLevel\">\r\n                                    <div id=\"dropdownAccessLevel\">\r\n");
                                          var cdTableDtolist = _iCodeTableQueryService.getAllCodeTable("ACSLVL", webContext.UserLanguagePref);
             WriteLiteral("<selectlistitem>\r\n                                            <string, string>\r\n                                                ");
-                                           Write(Html.cDropDownListFor(m => m.DefaultAccessLevel, AppUtil.getSelectListItemsWithCode(cdTableDtolist, false, "I").ToSelectListItems(), new
+                                           Write(Html.cDropDownListFor(m => m.DefaultAccessLevel, Utility.Standard.Util.Constants.AppUtil.getSelectListItemsWithCode(cdTableDtolist, false, "I").ToSelectListItems(), new
                                        {
 
                                            @id = Html.IdFor(m => m.DefaultAccessLevel) + Model.Name,

@@ -1,5 +1,5 @@
-using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Hosting;
 using Serilog;
 using Unity;
 using Unity.Microsoft.DependencyInjection;
@@ -12,19 +12,19 @@ namespace IRPMvc.Core
         {
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
-            CreateWebHostBuilder(args, container)
+            CreateHostBuilder(args, container)
                 .Build()
                 .Run();
         }
 
-        public static IWebHostBuilder CreateWebHostBuilder(string[] args, IUnityContainer container) =>
-            WebHost.CreateDefaultBuilder(args)
+        public static IHostBuilder CreateHostBuilder(string[] args, IUnityContainer container) =>
+            Host.CreateDefaultBuilder(args)
+                    .UseUnityServiceProvider(container)
                     .UseSerilog((ctx, cfg) =>
                     {
                         cfg.ReadFrom.Configuration(ctx.Configuration);
                         cfg.Enrich.FromLogContext();
                     })
-                    .UseStartup<Startup>()
-                    .UseUnityServiceProvider(container);
+                    .ConfigureWebHostDefaults(web => web.UseStartup<Startup>());
     }
 }

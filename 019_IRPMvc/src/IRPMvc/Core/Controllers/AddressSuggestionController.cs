@@ -126,7 +126,7 @@ namespace IRPMvc.Core.Controllers
             uicOut = _iUICConnectorQueryService.execute(uicin, webContext.ToSessionContext());
             // Service errors take precedence: when both the error list and its message text are
             // present, they are copied and the response is ignored.
-            if (AppUtil.extractErrors(uicOut.AppErrors) != null && AppUtil.extractString(uicOut.AppErrors) != null)
+            if (Constants.AppUtil.extractErrors(uicOut.AppErrors) != null && Constants.AppUtil.extractString(uicOut.AppErrors) != null)
             {
                 appErrors.addAppErrors(uicOut.AppErrors);
             }
@@ -142,12 +142,12 @@ namespace IRPMvc.Core.Controllers
                 {
                     // With no errors and no response, whatever message text the service returned
                     // is recorded as the error.
-                    appErrors.addAppError(AppUtil.extractString(uicOut.AppErrors));
+                    appErrors.addAppError(Constants.AppUtil.extractString(uicOut.AppErrors));
                 }
             }
             else
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1309, "PCLOOKUP", string.Empty));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1309, "PCLOOKUP", string.Empty));
             }
 
             // appErrors is created above and never cleared, so this always runs and copies any

@@ -66,7 +66,7 @@ namespace IRPMvc.Core.Controllers
             // Only delivery type "D" is offered, and "D" is also the default below. Generate
             // passes "D" to ShowOrPrintReport whatever is selected.
             dictionary = dictionary.Where(a => a.Key == "D").ToDictionary(a => a.Key, a => a.Value);
-            model.ElectronicDelieveryTypes = AppUtil.getSelectListItemsWithCode(dictionary, false, "").ToSelectListItems();
+            model.ElectronicDelieveryTypes = Constants.AppUtil.getSelectListItemsWithCode(dictionary, false, "").ToSelectListItems();
 
             if (model.SelectedElectronicDelieveryType == null || model.SelectedElectronicDelieveryType.Trim().Length == 0)
             {
@@ -84,7 +84,7 @@ namespace IRPMvc.Core.Controllers
 
             // The report type values are the resource label texts themselves, not codes. That is
             // why SelectedReportType is compared against AppResources labels throughout.
-            model.ReportTypes = AppUtil.getSelectListItemsWithOutCode(lstReportTypes, true, "").ToSelectListItems();
+            model.ReportTypes = Constants.AppUtil.getSelectListItemsWithOutCode(lstReportTypes, true, "").ToSelectListItems();
 
             if (model.SelectedReportType == null || model.SelectedReportType.Trim().Length == 0)
             {
@@ -104,7 +104,7 @@ namespace IRPMvc.Core.Controllers
 
             }
 
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -131,7 +131,7 @@ namespace IRPMvc.Core.Controllers
                     // Selected Carriers. There, only the first block, sorted by FL_NBR ascending,
                     // is fetched, and it is used just to detect an empty result.
                     var dsFltGrid = _iFleetQueryService.getDsFleetDtoFor(iAccountNbr, iTinNbr, Convert.ToInt32(-1), iFleetNbr, iFleetExpirationYear, "",
-                        string.Empty, string.Empty, iBlkNo, sortColumnName, sortOrder, Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref iTotalRecords, strLegalName, false);
+                        string.Empty, string.Empty, iBlkNo, sortColumnName, sortOrder, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref iTotalRecords, strLegalName, false);
 
                     if (StringUtil.equalsIgnoreCase(model.SelectedReportType, AppResources.lblSelectedCarriers))
                     {
@@ -143,8 +143,8 @@ namespace IRPMvc.Core.Controllers
 
                         if (dsFltGrid.Tables[0].Rows.Count == 0)
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPGEN297));
-                            if (AppUtil.extractErrors(appErrors) != null)
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN297));
+                            if (Constants.AppUtil.extractErrors(appErrors) != null)
                             {
                                 _CoreUtil.setModelErrors(appErrors, ModelState);
                             }
@@ -174,24 +174,24 @@ namespace IRPMvc.Core.Controllers
 
             if (model.SelectedReportType == "")
             {
-                appErrors.addAppError(UtilSettings.ErrorMessages("IFTALEDGER00"));
+                appErrors.addAppError(Constants.UtilSettings.ErrorMessages("IFTALEDGER00"));
             }
 
             if (StringUtil.equalsIgnoreCaseOr(model.SelectedReportType, AppResources.lblAllCarriers, AppResources.lblActiveCarriers))
             {
                 if (strFltExpirationYear.Trim().Length > 0)
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateYear(strFltExpirationYear, AppResources.lblFleetExpirationYear));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateYear(strFltExpirationYear, AppResources.lblFleetExpirationYear));
                 }
 
                 if (strFltExpirationMonth.Trim().Length > 0)
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateMonth(strFltExpirationMonth, AppResources.lblFleetExpirationMonth));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateMonth(strFltExpirationMonth, AppResources.lblFleetExpirationMonth));
                 }
 
                 if (strFltExpirationYear.Trim() == "" && strFltExpirationMonth.Trim() != "")
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1260));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1260));
                 }
             }
             
@@ -206,7 +206,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     appErrors.addAppError(
                                 new AppError(
-                                            UtilSettings.ErrorMessages("ENTCLT34")
+                                            Constants.UtilSettings.ErrorMessages("ENTCLT34")
                                  ));
                 }
                 //  Integer validation for Account Number
@@ -220,7 +220,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             appErrors.addAppError(
                                     new AppError(
-                                            UtilSettings.ErrorMessages(ErrorMessages.GEN1075)
+                                            Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1075)
                                  ));
                         }
                     }
@@ -234,7 +234,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             appErrors.addAppError(
                                         new AppError(
-                                                UtilSettings.ErrorMessages(ErrorMessages.GEN1076)
+                                                Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1076)
                                     ));
                         }
                     }                    
@@ -249,7 +249,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         appErrors.addAppError(
                                     new AppError(
-                                            UtilSettings.ErrorMessages(ErrorMessages.GEN1080)
+                                            Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1080)
                                  ));
                     }
                 }
@@ -257,7 +257,7 @@ namespace IRPMvc.Core.Controllers
                 // Numeric validation for Year                
                 if (strFltExpirationYear.Length > 0)
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateYear(strFltExpirationYear, AppResources.lblFleetExpirationYear));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateYear(strFltExpirationYear, AppResources.lblFleetExpirationYear));
                 }
 
                 EntClientDto entClientDto = null;
@@ -279,7 +279,7 @@ namespace IRPMvc.Core.Controllers
                     else
                     {
                         appErrors.addAppError(
-                              UtilSettings.ApplicationMessages(ErrorMessages.GEN1296));
+                              Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1296));
                     }
                 }
             }
@@ -301,12 +301,12 @@ namespace IRPMvc.Core.Controllers
                     bool blnIsSelected = model.generateAddressLabelVM.Any(a => a.isSelected);
                     if (!blnIsSelected)
                     {
-                        appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1335));
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1335));
                     }
                 }
             }
 
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -387,19 +387,19 @@ namespace IRPMvc.Core.Controllers
                         // right after, so any change the report call makes to webContext is undone
                         // before the page is rendered.
                         SessionContext webContextClone = this.webContext.ToSessionContext();
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(strfileName, AppResources.hdrAddressLables, "D", UtilSettings.AppUrl,
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(strfileName, AppResources.hdrAddressLables, "D", Constants.UtilSettings.AppUrl,
                             out url, webContext));
                         this.webContext.FromSessionContextVO(webContextClone);
                         ViewBag.JavaScript = url;
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
                     }
 
                     // Application messages are copied into ModelState as well as errors, so the
                     // GEN1100 message appears on the page.
-                    if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                     }
@@ -442,11 +442,11 @@ namespace IRPMvc.Core.Controllers
             // The grid posts a zero-based start record; this turns it into a one-based block
             // number. With a block size of 50, StartRecordNo 0 gives block 1 and StartRecordNo 100
             // gives block 3.
-            int pageCnt = StringUtil.ConvertToInt(this.Request.Form["StartRecordNo"].ToString()) / (Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageCnt = StringUtil.ConvertToInt(this.Request.Form["StartRecordNo"].ToString()) / (Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             
             var dt = _iFleetQueryService.getDsFleetDtoFor(iAccountNbr, Convert.ToInt32(iTinNbr), Convert.ToInt32(-1), iFleetNbr,
                 iFleetExpirationYear, strDbaName,
-                string.Empty, string.Empty, pageCnt, sortColumnName, sortOrder, Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref iRecordCount,
+                string.Empty, string.Empty, pageCnt, sortColumnName, sortOrder, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref iRecordCount,
                 strLegalName, false);
 
             var fleetGridData = GetResultofFleetGrid(dt);
@@ -457,7 +457,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = iRecordCount,
                 iTotalDisplayRecords = iRecordCount,
                 aaData = fleetGridData,
-                isShowReportOption = iRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                isShowReportOption = iRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 CurrentPageRecord = pageCnt,
             });
         }
@@ -550,7 +550,7 @@ namespace IRPMvc.Core.Controllers
                 // grid is shown.
                 if (!model.ReportDate.HasValue && model.VIN == null && !model.AccountNo.HasValue && model.Status == null)
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1368)));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1368)));
                 }
                 else
                 {
@@ -565,11 +565,11 @@ namespace IRPMvc.Core.Controllers
 
         private void BindAllDropdowns(GratisWorkQueueVM model)
         {
-            model.StatusList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("GRTWQSTS", webContext.UserLanguagePref), true).ToSelectListItems();
-            model.BodyStyleList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true).ToSelectListItems();
-            model.MakeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref), true).ToSelectListItems();
-            model.FuelTypeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref), true).ToSelectListItems();
-            model.ModelList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true).ToSelectListItems();
+            model.StatusList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("GRTWQSTS", webContext.UserLanguagePref), true).ToSelectListItems();
+            model.BodyStyleList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true).ToSelectListItems();
+            model.MakeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref), true).ToSelectListItems();
+            model.FuelTypeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref), true).ToSelectListItems();
+            model.ModelList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true).ToSelectListItems();
         }
 
         public ActionResult getGvgWorkQueuList(JQueryDataTableParamModel param)
@@ -620,11 +620,11 @@ namespace IRPMvc.Core.Controllers
             }
 
             // Variable Declaration for Pagination
-            int pageCnt = (param.iDisplayStart / UtilSettings.BlockSize) + 1;
+            int pageCnt = (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
 
             try
             {
-                dsMcsWorkQueueDetails = _iMcsWorkQueueQueryService.getMcsWorkQueueDetails(dtReportDate, strVIN, iAccountNo, strStatus, orderBy, sortDir, pageCnt, Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref count);
+                dsMcsWorkQueueDetails = _iMcsWorkQueueQueryService.getMcsWorkQueueDetails(dtReportDate, strVIN, iAccountNo, strStatus, orderBy, sortDir, pageCnt, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref count);
             }
             catch (Exception ex)
             {
@@ -662,7 +662,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = count,
                 iTotalDisplayRecords = count,
                 aaData = result,
-                isShowReportOption = (count > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isShowReportOption = (count > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 

@@ -65,12 +65,12 @@ namespace IRPMvc.Core.Controllers
                     _iMcsWorkQueueCommandService.insertGratisWorkQueueDetails(model.QueueId, model.Status, model.Email, comments, appErrors, webContext.ToSessionContext());
                     // The success message is added after the insert regardless of what the service
                     // put into appErrors.
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1412));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1412));
                     action = GratisWorkQueueLoad(model);
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, new string[] { AppResources.lblComment }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, new string[] { AppResources.lblComment }));
                     BindAllDropdowns(model);
                     action = View(DisplayPage.GratisWorkQueueDetails.ToString(), model);
                 }
@@ -170,7 +170,7 @@ namespace IRPMvc.Core.Controllers
             // The view renders after this method returns, so assigning the list to this same model
             // object still reaches views built from it. LoadPrismSuspension's own model and the
             // Quit path are not affected.
-            model.PrismSuspensionTypeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("PRISMSUSTYPE", webContext.UserLanguagePref), false);
+            model.PrismSuspensionTypeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("PRISMSUSTYPE", webContext.UserLanguagePref), false);
             return action;
 
         }
@@ -190,20 +190,20 @@ namespace IRPMvc.Core.Controllers
                 // At least one of account, TIN or USDOT is required.
                 if (model.AccountNo == null && model.TIN == null && model.USDOTNo == null)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
                 }
                 // A value that converts to 0, such as "000000000", is rejected with the
                 // 000000001–999999999 range message.
                 if (model.TIN != null && StringUtil.ConvertToInt(model.TIN) == 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblTin, "000000001", "999999999" }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblTin, "000000001", "999999999" }));
                 }
                 if (model.USDOTNo != null && StringUtil.ConvertToInt(model.USDOTNo) == 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblUsdot, "000000001", "999999999" }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblUsdot, "000000001", "999999999" }));
                 }
 
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 else
                 {
@@ -221,7 +221,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         else
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
                             _CoreUtil.setModelErrors(appErrors, ModelState);
                         }
                     }
@@ -239,7 +239,7 @@ namespace IRPMvc.Core.Controllers
                             // ShowOrPrintReport uses on the next line.
                             var _ = objGenerateReport.generaterenewalPlateReturnLetter(fleetDto, model.ToPrismSuspensionSearchVo(), sessionContext);
 
-                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(_, AppResources.lblRenewalPlateReturnLetter, "D", UtilSettings.AppUrl, out strEidScript, webContext));
+                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(_, AppResources.lblRenewalPlateReturnLetter, "D", Constants.UtilSettings.AppUrl, out strEidScript, webContext));
                             // sessionContext was handed to the report generator, so it is written
                             // back into webContext before the page renders.
                             webContext.FromSessionContextVO(sessionContext);
@@ -251,7 +251,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         else
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN09"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN09"));
                         }
                         // In the plate-return path, a GEN09 message is shown when no non-renewed
                         // fleet matches.
@@ -267,7 +267,7 @@ namespace IRPMvc.Core.Controllers
 
             PrismSuspensionSearchVM model = new PrismSuspensionSearchVM();
             ModelState.Clear();
-            model.PrismSuspensionTypeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("PRISMSUSTYPE", webContext.UserLanguagePref), false);
+            model.PrismSuspensionTypeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("PRISMSUSTYPE", webContext.UserLanguagePref), false);
             return View(DisplayPage.PrismSuspensionSearch.ToString(), model);
 
         }
@@ -353,7 +353,7 @@ namespace IRPMvc.Core.Controllers
             var result = from t in mcsIrPrismSuspVehDto select new[] { "", t.AccountNo.ToString(), t.Tin.ToString().PadLeft(9, '0'), t.UsdotNo.ToString() == "0" ? string.Empty : t.UsdotNo.ToString().PadLeft(9, '0'), _serviceUtil.getCelticEncrypted(t.AccountNo.ToString() + "#" + t.Tin.ToString() + "#" + t.UsdotNo.ToString()) };
 
             // Total counts are sent as -1.
-            return Json(new { param.sEcho, iTotalRecords = recordCount, iTotalDisplayRecords = recordCount, aaData = result, removeControl = recordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS) });
+            return Json(new { param.sEcho, iTotalRecords = recordCount, iTotalDisplayRecords = recordCount, aaData = result, removeControl = recordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS) });
         }
 
         private ActionResult handlePrismSuspInfoEnclosure()
@@ -396,9 +396,9 @@ namespace IRPMvc.Core.Controllers
                 // Only a null address is rejected here; whitespace passes this check.
                 if (model.addressInfo == null)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1429));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1429));
                 }
-                if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -433,7 +433,7 @@ namespace IRPMvc.Core.Controllers
             }
             // The same late assignment applies here; the Previous case returns before it and
             // renders without the list.
-            model.PrismSuspensionTypeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("PRISMSUSTYPE", webContext.UserLanguagePref), false);
+            model.PrismSuspensionTypeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("PRISMSUSTYPE", webContext.UserLanguagePref), false);
             return action;
 
         }
@@ -508,14 +508,14 @@ namespace IRPMvc.Core.Controllers
                 }
                 var objGenerateReport = _iUnityContainer.Resolve<GenerateReport>();
                 var _ = objGenerateReport.generateprismSuspension(mcsIrPrismSuspVehDtos, model.ToPrismSuspensionSearchVo(), webContext.UserId);
-                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(_, AppResources.lblPrismSuspension, "D", UtilSettings.AppUrl, out strEidScript, webContext));
+                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(_, AppResources.lblPrismSuspension, "D", Constants.UtilSettings.AppUrl, out strEidScript, webContext));
                 webContext.FromSessionContextVO(sessionContext);
                 ViewBag.JavaScript = strEidScript;
                 // The same order holds here: clear first, then copy the report messages into
                 // ModelState.
                 ModelState.Clear();
             }
-            if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }

@@ -71,7 +71,7 @@ namespace IRPMvc.Core.Controllers
 
             // Integer division gives a 1-based page number. With a BlockSize of 25, a start of 0
             // gives page 1 and a start of 50 gives page 3.
-            int reqPageNo = param.iDisplayStart / UtilSettings.BlockSize + 1;
+            int reqPageNo = param.iDisplayStart / Constants.UtilSettings.BlockSize + 1;
 
             // totalRecords starts at -1 and is filled through the ref argument with the count
             // across all pages.
@@ -86,7 +86,7 @@ namespace IRPMvc.Core.Controllers
                                                                       reqPageNo,
                                                                       sortColumnName,
                                                                       sortDirection,
-                                                                      UtilSettings.BlockSize,
+                                                                      Constants.UtilSettings.BlockSize,
                                                                       ref totalRecords);
 
             // Every SUP_STAT_IND in the result must exist in this code table. The dictionary
@@ -125,7 +125,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalDisplayRecords = totalRecords,
                 iTotalRecords = totalRecords,
                 aaData = result,
-                exceedsClientSideMaxRecordCount = totalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                exceedsClientSideMaxRecordCount = totalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
             });
         }
 
@@ -167,7 +167,7 @@ namespace IRPMvc.Core.Controllers
                 model.PrinterList.Add(new SelectListItem() { Value = printer, Text = printer });
             }
             // D is passed as the default selection.
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(codes, false, "D").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(codes, false, "D").ToSelectListItems();
 
             if (ModelState.IsValid)
             {
@@ -227,7 +227,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (StringUtil.equalsIgnoreCase(model.ElecDevType, "D"))
                             {
-                                reportErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, AppResources.hdrvehicleStatsReport, "D", UtilSettings.AppUrl, out retResult,webContext));
+                                reportErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, AppResources.hdrvehicleStatsReport, "D", Constants.UtilSettings.AppUrl, out retResult,webContext));
                                 webContext.FromSessionContextVO(sessionContext);
                                 ViewBag.JavaScript = retResult;
                             }
@@ -235,7 +235,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 if (StringUtil.equalsIgnoreCase(model.ElecDevType, "X"))
                                 {
-                                    reportErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, AppResources.hdrvehicleStatsReport, "X", UtilSettings.AppUrl, out retResult,webContext));
+                                    reportErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, AppResources.hdrvehicleStatsReport, "X", Constants.UtilSettings.AppUrl, out retResult,webContext));
                                     webContext.FromSessionContextVO(sessionContext);
                                     ViewBag.JavaScript = retResult;
                                 }
@@ -244,7 +244,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         // Errors and messages are moved into ModelState so the view can display
                         // them.
-                        if (AppUtil.extractErrors(reportErrors) != null || AppUtil.extractMessages(reportErrors) != null)
+                        if (Constants.AppUtil.extractErrors(reportErrors) != null || Constants.AppUtil.extractMessages(reportErrors) != null)
                         {
                             _CoreUtil.setModelErrors(reportErrors, ModelState);
                         }
@@ -273,14 +273,14 @@ namespace IRPMvc.Core.Controllers
                     if (StringUtil.equalsIgnoreCase(model.ElecDevType, "D"))
                     {
                         string headerKey = string.Empty;
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, headerKey, "D", UtilSettings.AppUrl, out retResult,webContext));
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, headerKey, "D", Constants.UtilSettings.AppUrl, out retResult,webContext));
                         webContext.FromSessionContextVO(sessionContext);
                         ViewBag.JavaScript = retResult;
                     }
                     if (StringUtil.equalsIgnoreCase(model.ElecDevType, "X"))
                     {
                         string dirPathExcelFormat = string.Empty;
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, dirPathExcelFormat, "X", UtilSettings.AppUrl, out retResult,webContext));
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(Url, dirPathExcelFormat, "X", Constants.UtilSettings.AppUrl, out retResult,webContext));
                         webContext.FromSessionContextVO(sessionContext);
                         ViewBag.JavaScript = retResult;
                     }

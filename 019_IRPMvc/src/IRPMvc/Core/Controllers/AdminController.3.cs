@@ -58,7 +58,7 @@ namespace IRPMvc.Core.Controllers
             {
                 model.PrinterList.Add(new SelectListItem { Value = obj, Text = obj });
             }
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(elecDelList, false, "D").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(elecDelList, false, "D").ToSelectListItems();
 
             List<String> requiedFludname = new List<String>();
             requiedFludname.Add(_htmlHelperAdminReportSearchVM.cIdForController(a => a.AccountNO).ToString());
@@ -102,14 +102,14 @@ namespace IRPMvc.Core.Controllers
                 // The result is used only for its row count. The call asks for page 1, sorted by
                 // account number ascending, with the configured block size. suppCount receives a
                 // value through ref but is not read afterwards.
-                ds = supplementQueryService.getSupplementDSForUnitStatusReport(actNbr, fltNbr, fltYear, fltMonth, supNo, suppPendDateMonth, suppPendDateYear, suppStatMonth, 1, "ACCOUNT_NBR", SortDirection.ASC, UtilSettings.BlockSize, ref suppCount);
+                ds = supplementQueryService.getSupplementDSForUnitStatusReport(actNbr, fltNbr, fltYear, fltMonth, supNo, suppPendDateMonth, suppPendDateYear, suppStatMonth, 1, "ACCOUNT_NBR", SortDirection.ASC, Constants.UtilSettings.BlockSize, ref suppCount);
                 // With no rows, the grid argument is reset and GEN1355 is shown in place of the
                 // grid.
                 if (ds.Tables[0].Rows.Count == 0)
                 {
                     ((BaseViewModel)model).grid_argument = null;
                     result = handleGridselect(model);
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                 }
                 else
                 {
@@ -156,14 +156,14 @@ namespace IRPMvc.Core.Controllers
                 // output block.
                 if (script == "")
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT104"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT104"));
                     ViewBag.JavaScript = null;
                 }
                 if (StringUtil.isNotBlank(script))
                 {
                     if (StringUtil.equalsIgnoreCase(model.ElecDevType, "D"))
                     {
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(script, AppResources.hdrvehicleStatsReport, "D", UtilSettings.AppUrl, out string jscript, webContext));
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(script, AppResources.hdrvehicleStatsReport, "D", Constants.UtilSettings.AppUrl, out string jscript, webContext));
                         // The session context was passed to the generator and is written back
                         // here, so anything the generator set on it is kept.
                         webContext.FromSessionContextVO(context);
@@ -172,7 +172,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else if (StringUtil.equalsIgnoreCase(model.ElecDevType, "X"))
                     {
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(script, AppResources.hdrvehicleStatsReport, "X", UtilSettings.AppUrl, out string jscript, webContext));
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(script, AppResources.hdrvehicleStatsReport, "X", Constants.UtilSettings.AppUrl, out string jscript, webContext));
                         webContext.FromSessionContextVO(context);
 
                         this.ViewBag.JavaScript = jscript;
@@ -184,12 +184,12 @@ namespace IRPMvc.Core.Controllers
                     if (isStatusAbort == false)
                     {
                         appErrors = new AppErrors();
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
                 }
             }
 
-            if (AppUtil.extractString(appErrors) != null)
+            if (Constants.AppUtil.extractString(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
             }
@@ -292,7 +292,7 @@ namespace IRPMvc.Core.Controllers
                     // When validation fails, the dropdowns are rebound and the page returns before
                     // any report is generated or sent.
                     validateLedgerReport(appErrors, model);
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         bindLedgerReportDDl(incommingFormCollection, model);
@@ -315,7 +315,7 @@ namespace IRPMvc.Core.Controllers
                                 EmailVo emailVo = new EmailVo();
                                 emailVo.Subject = "Ledger Report";
                                 String body = Utility.Standard.Util.Constants.EmailTemplateTxt.CREDENTIALTEMPLATE;
-                                emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                                emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                 // The email branch never checks element 0, so a report with no
                                 // data is still sent.
                                 appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string> { res[1] }, emailVo, model.EmailId, body, "Email", null));
@@ -323,14 +323,14 @@ namespace IRPMvc.Core.Controllers
                             else if (model.ElecDelType.Equals("D"))
                             {
 
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrSummaryLedger, "D", UtilSettings.AppUrl, out script, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrSummaryLedger, "D", Constants.UtilSettings.AppUrl, out script, webContext));
                                 ViewBag.JavaScript = script;
                                 if (res[0].Equals("0"))
                                 {
                                     // When there is no data, messages from ShowOrPrintReport are
                                     // dropped and only GEN1100 is shown.
                                     appErrors.clear();
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
                                 }
                             }
                         }
@@ -342,17 +342,17 @@ namespace IRPMvc.Core.Controllers
                                 EmailVo emailVo = new EmailVo();
                                 emailVo.Subject = "Ledger Report";
                                 String body = Utility.Standard.Util.Constants.EmailTemplateTxt.CREDENTIALTEMPLATE;
-                                emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                                emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                 appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string> { res[1] }, emailVo, model.EmailId, body, "Email", null));
                             }
                             else if (model.ElecDelType.Equals("D"))
                             {
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrDailyLedgerReport, "D", UtilSettings.AppUrl, out script, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrDailyLedgerReport, "D", Constants.UtilSettings.AppUrl, out script, webContext));
                                 ViewBag.JavaScript = script;
                                 if (res[0].Equals("0"))
                                 {
                                     appErrors.clear();
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
                                 }
                             }
                         }
@@ -364,17 +364,17 @@ namespace IRPMvc.Core.Controllers
                                 EmailVo emailVo = new EmailVo();
                                 emailVo.Subject = "Ledger Report";
                                 String body = Utility.Standard.Util.Constants.EmailTemplateTxt.CREDENTIALTEMPLATE;
-                                emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                                emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                 appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string> { res[1] }, emailVo, model.EmailId, body, "Email", null));
                             }
                             else if (model.ElecDelType.Equals("D"))
                             {
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrPermitLedger, "D", UtilSettings.AppUrl, out script, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrPermitLedger, "D", Constants.UtilSettings.AppUrl, out script, webContext));
                                 ViewBag.JavaScript = script;
                                 if (res[0].Equals("0"))
                                 {
                                     appErrors.clear();
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
                                 }
                             }
                         }
@@ -386,18 +386,18 @@ namespace IRPMvc.Core.Controllers
                                 EmailVo emailVo = new EmailVo();
                                 emailVo.Subject = "Ledger Report";
                                 String body = Utility.Standard.Util.Constants.EmailTemplateTxt.CREDENTIALTEMPLATE;
-                                emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                                emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                 appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string> { res[1] }, emailVo, model.EmailId, body, "Email", null));
                             }
                             else if (model.ElecDelType.Equals("D"))
                             {
                                 // The combined report is displayed under the daily ledger heading.
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrDailyLedgerReport, "D", UtilSettings.AppUrl, out script, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.hdrDailyLedgerReport, "D", Constants.UtilSettings.AppUrl, out script, webContext));
                                 ViewBag.JavaScript = script;
                                 if (res[0].Equals("0"))
                                 {
                                     appErrors.clear();
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
                                 }
                             }
                         }
@@ -412,28 +412,28 @@ namespace IRPMvc.Core.Controllers
                                 EmailVo emailVo = new EmailVo();
                                 emailVo.Subject = "Ledger Report";
                                 String body = Utility.Standard.Util.Constants.EmailTemplateTxt.CREDENTIALTEMPLATE;
-                                emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                                emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                 appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string> { res[1] }, emailVo, model.EmailId, body, "Email", null));
                             }
                             else if (model.ElecDelType.Equals("D"))
                             {
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.lblWebSummary, "D", UtilSettings.AppUrl, out script, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(res[1], AppResources.lblWebSummary, "D", Constants.UtilSettings.AppUrl, out script, webContext));
                                 this.ViewBag.JavaScript = script;
                                 if (res[0].Equals("0"))
                                 {
                                     appErrors.clear();
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100), true));
                                 }
                             }
                         }
 
                         // Informational messages and errors are both copied into ModelState so the
                         // view shows them.
-                        if (AppUtil.extractMessages(appErrors) != null)
+                        if (Constants.AppUtil.extractMessages(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         }
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         }

@@ -28,10 +28,10 @@ namespace IRPMvc.Core.Controllers
             var cdCountyDtoList = _iCdCountyQueryService.getAllCountyDetails();
             // This list is filtered, unlike the county and location lists, which are built from
             // the full query results.
-            mdlAdminReportSearch.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(elecDevTypDict, false, "PDF").ToSelectListItems();
-            mdlAdminReportSearch.ReportBylist = AppUtil.getSelectListItemsWithCode(AppConstants.ReportByOptionsDict).ToSelectListItems();
-            mdlAdminReportSearch.CountyList = AppUtil.getCountySelectListItemsWithCode(cdCountyDtoList, true).ToSelectListItems();
-            mdlAdminReportSearch.ServiceLocationList = AppUtil.getLocationSelectListItemsWithCode(cdLocList,false).ToSelectListItems();
+            mdlAdminReportSearch.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(elecDevTypDict, false, "PDF").ToSelectListItems();
+            mdlAdminReportSearch.ReportBylist = Constants.AppUtil.getSelectListItemsWithCode(AppConstants.ReportByOptionsDict).ToSelectListItems();
+            mdlAdminReportSearch.CountyList = Constants.AppUtil.getCountySelectListItemsWithCode(cdCountyDtoList, true).ToSelectListItems();
+            mdlAdminReportSearch.ServiceLocationList = Constants.AppUtil.getLocationSelectListItemsWithCode(cdLocList,false).ToSelectListItems();
         }
 
 
@@ -42,10 +42,10 @@ namespace IRPMvc.Core.Controllers
         private void Supplement_init(AdminReportSearchVM adminReportSearchVM)
         {
             
-            if(UtilSettings.BaseJuris == "ID")
+            if(Constants.UtilSettings.BaseJuris == "ID")
             {
                 Dictionary<string, string> fleettypeDict = _iCodeTableQueryService.getAllCodeTable("FLTAPTYP", webContext.UserLanguagePref);
-                adminReportSearchVM.Fleettypes = AppUtil.getSelectListItemsWithCode(fleettypeDict, true).ToSelectListItems();
+                adminReportSearchVM.Fleettypes = Constants.AppUtil.getSelectListItemsWithCode(fleettypeDict, true).ToSelectListItems();
 
             }
            

@@ -104,7 +104,7 @@ namespace IRPMvc.Core.Controllers
 					mdlAdminReportSearch.ElecDevTypeList = eDevTypeACL.getSelectListItemsWithCode(false, ERDlivTypes.EMAIL_SECURE.GetStringValue()).ToSelectListItems();
 					// Counties are limited to those whose FIPS jurisdiction code matches the base
 					// jurisdiction's. DAILY_USER_REPORT_ lists all counties unfiltered.
-					var countyACL = _iCdCountyQueryService.getAllCountyDetails().Where(a => a.FipsJurCd == Constants.GetJurFipsCodeDic[UtilSettings.BaseJuris]).ToList();
+					var countyACL = _iCdCountyQueryService.getAllCountyDetails().Where(a => a.FipsJurCd == Constants.GetJurFipsCodeDic[Constants.UtilSettings.BaseJuris]).ToList();
 					mdlAdminReportSearch.CountyDistributionList = countyACL.getCountySelectListItemsWithCode(true, "").ToSelectListItems();
 					var appTypeA = _iCodeTableQueryService.getAllCodeTable(CdTableName.FLTAPTYP.ToString(), webContext.UserLanguagePref);
 					mdlAdminReportSearch.Fleettypes = appTypeA.getSelectListItemsWithCode(true, "").ToSelectListItems();

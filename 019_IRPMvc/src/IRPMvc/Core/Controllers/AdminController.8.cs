@@ -51,7 +51,7 @@ namespace IRPMvc.Core.Controllers
                     if (mdlAdminReportSearch.startFleetExpYear != null && mdlAdminReportSearch.EndFleetExpYear != null
                         && liStartYear > liEndYear)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
                                                                               , [AppResources.lblStartFleetExpirationYear, AppResources.lblEndFleetExpirationYear]));
                     }
 
@@ -68,7 +68,7 @@ namespace IRPMvc.Core.Controllers
                         // this listing.
                         if (StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, CMV_FLEET_TYPES.INTRASTATE))
                         {
-                            appErrors.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.ADMREP15),
+                            appErrors.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.ADMREP15),
                                 [AppResources.hdrJurDistFeeListing, AppResources.lblIntrastate + " " + AppResources.lblFleet])));
                         }
                     }
@@ -79,7 +79,7 @@ namespace IRPMvc.Core.Controllers
                     if (mdlAdminReportSearch.startFleetExpYear != null && mdlAdminReportSearch.EndFleetExpYear != null
                         && liStartYear > liEndYear)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
                                                                               , [AppResources.lblStartFleetExpirationYear, AppResources.lblEndFleetExpirationYear]));
                     }
 
@@ -109,11 +109,11 @@ namespace IRPMvc.Core.Controllers
 
                     // The From/To order is compared only when no date error was recorded, so
                     // ConvertToDateTime sees only accepted dates.
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt) > StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt))
                         {
-                            appErrors.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPREP19),
+                            appErrors.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPREP19),
                                 AppResources.lblFromDate, AppResources.lblToDate)));
                         }
                     }
@@ -121,7 +121,7 @@ namespace IRPMvc.Core.Controllers
                     // whitespace-only input is rejected.
                     if (StringUtil.equalsIgnoreCase(mdlAdminReportSearch.ElecDevType, "P") && StringUtil.isEmptyTrim(mdlAdminReportSearch.Printer))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                     }
 
 
@@ -136,18 +136,18 @@ namespace IRPMvc.Core.Controllers
                     appErrors.addAppErrors(AppUtil
                      .ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt.Trim()));
 
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt.Trim()) > StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt.Trim()))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPREP19
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPREP19
                                                         , [AppResources.lblFromDate, AppResources.lblToDate]));
                         }
                     }
 
                     // Runs only when the error check above finds nothing, so the dates parsed
                     // below are ones ValidateDate accepted.
-                    if (AppUtil.extractErrors(appErrors) == null || appErrors.AppError.Length == 0)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null || appErrors.AppError.Length == 0)
                     {
                         DateTime fromDate = StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt.Trim());
                         DateTime toDate = StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt.Trim());
@@ -163,48 +163,48 @@ namespace IRPMvc.Core.Controllers
                         // the next year fails. A difference of two or more years always fails.
                         if ((liToMonth - liFromMonth) > 1)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
                         }
                         else if ((liToMonth - liFromMonth) == 1)
                         {
                             if (fromDate.Month < toDate.Month || (fromDate.Month == toDate.Month && fromDate.Day <= toDate.Day))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
                             }
                         }
                     }
                     break;
                 case "OFFICE STATISTICS":
-                    appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt.Trim()));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt.Trim()));
 
-                    appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt.Trim()));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt.Trim()));
 
                     // Delivery type "C" cannot be combined with the all-reports mode, whatever the
                     // dates are.
                     if (StringUtil.equalsIgnoreCase(mdlAdminReportSearch.ElecDevType, "C")
                         && StringUtil.equalsIgnoreCase(mdlAdminReportSearch.ReportType, OfficeStatReportMode.AllReport))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPREP46));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPREP46));
                     }
 
                     // For e-mail delivery the address is trimmed before validation, so EmailId
                     // must be non-null when "E" is chosen.
                     if (StringUtil.equalsIgnoreCase(mdlAdminReportSearch.ElecDevType, "E"))
                     {
-                        appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, mdlAdminReportSearch.EmailId.Trim()));
+                        appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, mdlAdminReportSearch.EmailId.Trim()));
                     }
 
                     // The order test and the span limits below run only on dates that passed
                     // validation and the delivery checks above.
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt.Trim()) > StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt.Trim()))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPREP19, AppResources.lblFromDate, AppResources.lblToDate));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPREP19, AppResources.lblFromDate, AppResources.lblToDate));
                         }
                     }
 
-                    if (AppUtil.extractErrors(appErrors) == null || appErrors.AppError.Length == 0)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null || appErrors.AppError.Length == 0)
                     {
                         DateTime fromDate = StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt.Trim());
                         DateTime toDate = StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt.Trim());
@@ -219,13 +219,13 @@ namespace IRPMvc.Core.Controllers
 
                             if ((liToMonth - liFromMonth) > 1)
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
                             }
                             else if ((liToMonth - liFromMonth) == 1)
                             {
                                 if (fromDate.Month < toDate.Month || (fromDate.Month == toDate.Month && fromDate.Day <= toDate.Day))
                                 {
-                                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
+                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN244));
                                 }
                             }
                         }
@@ -237,7 +237,7 @@ namespace IRPMvc.Core.Controllers
                             double dateDiffInWeek = (toDate - fromDate).TotalDays / 7;
                             if (dateDiffInWeek > 16)
                             {
-                                appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPREP47), "16"));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPREP47), "16"));
                             }
                         }
                     }
@@ -263,11 +263,11 @@ namespace IRPMvc.Core.Controllers
                          .ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt));
                     }
 
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt) > StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
                                                                               , [AppResources.lblFromDate, AppResources.lblToDate]));
                         }
                     }
@@ -290,26 +290,26 @@ namespace IRPMvc.Core.Controllers
                          .ValidateDate(AppResources.lblEndDt, mdlAdminReportSearch.EndDate));
                     }
 
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.StartDate) > StringUtil.ConvertToDateTime(mdlAdminReportSearch.EndDate))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
                                                                               , [AppResources.lblStartDate, AppResources.lblEndDt]));
                         }
                         // The future-date checks run only when both dates are valid and in order.
                         // Each date is compared with DateTime.Now, including the time of day.
-                        if (AppUtil.extractErrors(appErrors) == null)
+                        if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
                             if (mdlAdminReportSearch.StartDate != null && StringUtil.ConvertToDateTime(mdlAdminReportSearch.StartDate) > DateTime.Now)
 
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", AppResources.lblStartDate));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", AppResources.lblStartDate));
                             }
                             if (mdlAdminReportSearch.EndDate != null && StringUtil.ConvertToDateTime(mdlAdminReportSearch.EndDate) > DateTime.Now)
 
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", AppResources.lblEndDt));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", AppResources.lblEndDt));
                             }
                         }
                     }
@@ -321,22 +321,22 @@ namespace IRPMvc.Core.Controllers
                     mdlAdminReportSearch.ToDate = mdlAdminReportSearch.ToDate ?? StringUtil.ConvertToDateTime(string.Empty);
 
 
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDate) > StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDate))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1356
                                                                               , [AppResources.lblFromDate, AppResources.lblToDate]));
                         }
                         // These are independent tests, so one request can report a reversed range
                         // and future dates together.
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDate) > DateTime.Now)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", AppResources.lblFromDate));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", AppResources.lblFromDate));
                         }
                         if (StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDate) > DateTime.Now)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", AppResources.lblToDate));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", AppResources.lblToDate));
                         }
                     }
                     break;
@@ -381,7 +381,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             // Trailer fleets are rejected for this report. Fleet type is compared
                             // case-insensitively.
-                            if (StringUtil.equalsIgnoreCase(iftaFleetDto.FltType, FleetTypes.Trailer)) appErrors.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1436))));
+                            if (StringUtil.equalsIgnoreCase(iftaFleetDto.FltType, FleetTypes.Trailer)) appErrors.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1436))));
                         }
                     }
                     break;
@@ -394,12 +394,12 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (StringUtil.isBlank(mdlAdminReportSearch.EmailId))
                         {
-                            appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01)
+                            appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01)
                                     , AppResources.lblEmail));
                         }
                         else
                         {
-                            appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, mdlAdminReportSearch.EmailId));
+                            appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, mdlAdminReportSearch.EmailId));
                         }
                     }
                     break;
@@ -414,16 +414,16 @@ namespace IRPMvc.Core.Controllers
 
                     if (fromDt > toDt)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1356)
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1356)
                             , [AppResources.lblFromDate, AppResources.lblToDate]));
                     }
                     if (fromDt > DateTime.Now)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", AppResources.lblFromDate));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", AppResources.lblFromDate));
                     }
                     if (toDt > DateTime.Now)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", AppResources.lblToDate));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", AppResources.lblToDate));
                     }
 
 
@@ -471,11 +471,11 @@ namespace IRPMvc.Core.Controllers
             deliveryMethods.Remove("C");
             deliveryMethods.Remove("M");
 
-            adminReportSearchVM.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(deliveryMethods, false, "")
+            adminReportSearchVM.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(deliveryMethods, false, "")
                                                                          .ToSelectListItems();
 
             Dictionary<string, string> fltDTypeCds = _iCodeTableQueryService.getAllCodeTable("FLTAPTYP", webContext.UserLanguagePref);
-            adminReportSearchVM.Fleettypes = AppUtil.getSelectListItemsWithCode(fltDTypeCds, true, "")
+            adminReportSearchVM.Fleettypes = Constants.AppUtil.getSelectListItemsWithCode(fltDTypeCds, true, "")
                                                                          .ToSelectListItems();
 
             // The element ids come from the model's Year and Month properties, so renaming either

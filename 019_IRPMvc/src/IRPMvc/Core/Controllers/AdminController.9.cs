@@ -101,7 +101,7 @@ namespace IRPMvc.Core.Controllers
                 // value shows nothing.
                 if (adminReportSearchVM.ElecDevType == "D")
                 {
-                    appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(filePath, title, "D", UtilSettings.AppUrl, out filenameAbsolute, webContext));
+                    appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(filePath, title, "D", Constants.UtilSettings.AppUrl, out filenameAbsolute, webContext));
                     webContext.FromSessionContextVO(scPre);
                     ViewBag.JavaScript = filenameAbsolute;
                 }
@@ -110,13 +110,13 @@ namespace IRPMvc.Core.Controllers
                     if (generatePdf)
                     {
                         appErrors.addAppError(reportGenerator.Message);
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(filePath, title, "P", UtilSettings.AppUrl, out filenameAbsolute, webContext));
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(filePath, title, "P", Constants.UtilSettings.AppUrl, out filenameAbsolute, webContext));
                         webContext.FromSessionContextVO(scPre);
                     }
                     else
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
-                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(filePath, title, "P", UtilSettings.AppUrl, out filenameAbsolute, webContext));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                        appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(filePath, title, "P", Constants.UtilSettings.AppUrl, out filenameAbsolute, webContext));
                         webContext.FromSessionContextVO(scPre);
                     }
 
@@ -202,16 +202,16 @@ namespace IRPMvc.Core.Controllers
                     // other type looks only inside the folder named after that report type.
                     if (reportType == "All")
                     {
-                        var dirInfoWithMonth = AppUtil.getAllDirectoriesContainingPerticularSubDirectory(reportDirectoryInfo, month);
+                        var dirInfoWithMonth = Constants.AppUtil.getAllDirectoriesContainingPerticularSubDirectory(reportDirectoryInfo, month);
                         if (dirInfoWithMonth.Count > 0)
                         {
-                            var latestDir = AppUtil.getLatestDirectory(dirInfoWithMonth.ToArray());
+                            var latestDir = Constants.AppUtil.getLatestDirectory(dirInfoWithMonth.ToArray());
                             getFiles(reportFilesList, latestDir, reportType);
                         }
                     }
                     else
                     {
-                        var dirInfoWithMonth = AppUtil.getAllDirectoriesContainingPerticularSubDirectory(reportDirectoryInfo, month);
+                        var dirInfoWithMonth = Constants.AppUtil.getAllDirectoriesContainingPerticularSubDirectory(reportDirectoryInfo, month);
                         if (dirInfoWithMonth.Count > 0)
                         {
                             DirectoryInfo dirInfo = null;
@@ -219,7 +219,7 @@ namespace IRPMvc.Core.Controllers
                             // exactly after the month value. If it does not, the index throws, the
                             // catch below keeps whatever was gathered, and the grid comes back
                             // empty.
-                            dirInfo = AppUtil.getDirectoryByName(AppUtil.getLatestDirectory(dirInfoWithMonth.ToArray()).GetDirectories(month)[0], reportType);
+                            dirInfo = Constants.AppUtil.getDirectoryByName(Constants.AppUtil.getLatestDirectory(dirInfoWithMonth.ToArray()).GetDirectories(month)[0], reportType);
                             if (dirInfo != null)
                                 getFiles(reportFilesList, dirInfo, reportType);
                         }
@@ -233,8 +233,8 @@ namespace IRPMvc.Core.Controllers
             }
             FileInfo[] reportFiles = reportFilesList.ToArray();
             var list = new List<string[]>();
-            int iDisplayLength = Convert.ToInt32(UtilSettings.BlockSize);
-            int currentIndex = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int iDisplayLength = Convert.ToInt32(Constants.UtilSettings.BlockSize);
+            int currentIndex = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             int totalRecord = 0;
             if (reportFiles.Length != 0)
             {
@@ -312,7 +312,7 @@ namespace IRPMvc.Core.Controllers
             webContext.CurrentData = filePath;
             String jsonData = null;
             string titleHeaderName = string.Empty;
-            _CoreUtil.ShowOrPrintReport(filePath, titleHeaderName, "D", UtilSettings.AppUrl, out jsonData
+            _CoreUtil.ShowOrPrintReport(filePath, titleHeaderName, "D", Constants.UtilSettings.AppUrl, out jsonData
                                                     , webContext, null);
             webContext.FromSessionContextVO(sessionContext);
             // Only these exact tag spellings are removed. Any other form of the script wrapper
@@ -455,12 +455,12 @@ namespace IRPMvc.Core.Controllers
                     // non-text file.
                     if (Path.GetExtension(irpPdfFile.FileName) != ".txt")
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD11, AppResources.fileTypeTXT).Message);
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD11, AppResources.fileTypeTXT).Message);
                     }
                 }
                 else
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH356), AppResources.lblUploadAudit));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH356), AppResources.lblUploadAudit));
                 }
                 if (appErrors.extractErrors() != null)
                 {
@@ -473,7 +473,7 @@ namespace IRPMvc.Core.Controllers
                     bool flag = false;
                     try
                     {
-                        if (!Directory.Exists(IrpSettings.AuditUploadFilePath)) Directory.CreateDirectory(IrpSettings.AuditUploadFilePath);
+                        if (!Directory.Exists(Constants.IrpSettings.AuditUploadFilePath)) Directory.CreateDirectory(Constants.IrpSettings.AuditUploadFilePath);
                         string fileName = Path.GetFileNameWithoutExtension(irpPdfFile.FileName);
                         // The stored name is the original name plus month-day-year, 24-hour time
                         // to the second and an AM/PM marker. Two uploads of the same name within
@@ -481,7 +481,7 @@ namespace IRPMvc.Core.Controllers
                         // first.
                         string anotherUniqueFileName = fileName + "-" + DateTime.Now.ToString("MM-dd-yyyy HHmmss tt") + ".txt";
                         // The setting is joined without a separator, so it must end with one.
-                        path = IrpSettings.AuditUploadFilePath + anotherUniqueFileName;
+                        path = Constants.IrpSettings.AuditUploadFilePath + anotherUniqueFileName;
                         String inputFileName = irpPdfFile.FileName.ToString();
                         // The copy must finish and close before initializeAuditUploadFile runs,
                         // because the service reads the file from this path.
@@ -519,19 +519,19 @@ namespace IRPMvc.Core.Controllers
                         if (batchResponse.SuccessFlag)
                         {
                             flag = true;
-                            webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD12, new String[] { inputFileName.Trim(), totalKBSize.ToString() }));
+                            webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD12, new String[] { inputFileName.Trim(), totalKBSize.ToString() }));
                         }
                         else
                         {
                             flag = false;
-                            webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD34, new String[] { inputFileName.Trim(), totalKBSize.ToString() }));
+                            webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD34, new String[] { inputFileName.Trim(), totalKBSize.ToString() }));
                         }
 
                     }
                     catch (Exception e)
                     {
                         flag = false;
-                        appErrors.addAppError(UtilSettings.ErrorMessages("IFTAFLT97").ToString());
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages("IFTAFLT97").ToString());
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                         logger.CommonProcess("Exception Message: " + e.Message);
                         logger.CommonProcess("Exception StackTrace: " + e.StackTrace);
@@ -582,7 +582,7 @@ namespace IRPMvc.Core.Controllers
             }
             var reportFilesList = new List<FileInfo>();
             String reportPath = "";
-            string outputPath = UtilSettings.OutPutPath;
+            string outputPath = Constants.UtilSettings.OutPutPath;
             // OutPutPath must end with a separator for this folder name to join correctly.
             reportPath = outputPath + "AuditUpload";
             if (reportPath != "")
@@ -667,7 +667,7 @@ namespace IRPMvc.Core.Controllers
                         // A path outside the audit folder is thrown into the catch below, so it is
                         // reported the same way as a failed delete. The base here must stay the
                         // same as the one fillAuditUploadGridView lists from.
-                        if (!isFileInsideFolder(filePath, UtilSettings.OutPutPath + "AuditUpload"))
+                        if (!isFileInsideFolder(filePath, Constants.UtilSettings.OutPutPath + "AuditUpload"))
                         {
                             throw new UnauthorizedAccessException();
                         }
@@ -678,7 +678,7 @@ namespace IRPMvc.Core.Controllers
                     catch (Exception ex)
                     {
                         isException = false;
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1289).getMessage());
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1289).getMessage());
                     }
                 }
             }
@@ -686,7 +686,7 @@ namespace IRPMvc.Core.Controllers
             // with the GEN1289 message for each failed file.
             if (isException)
             {
-                appErrors.addAppError((new Utility.Standard.Util.AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPBATCH22), deletedCnt.ToString()), false)));
+                appErrors.addAppError((new Utility.Standard.Util.AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBATCH22), deletedCnt.ToString()), false)));
             }
             if (appErrors.extractErrors() != null || appErrors.extractMessages() != null)
             {

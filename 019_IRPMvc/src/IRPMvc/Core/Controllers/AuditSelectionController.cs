@@ -293,7 +293,7 @@ namespace IRPMvc.Core.Controllers
                 // The percentage must be 1 to 100, except for sampling type "N", which skips the
                 // check.
                 if ((model.SamplePercentage > 100 || model.SamplePercentage < 1) && !model.SamplingType.Equals("N"))
-                    appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13),AppResources.lblSamplePercentage));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13),AppResources.lblSamplePercentage));
                 else
                 {
                     var _mcsAuditSamplingDto = new McsAuditSamplingDto();
@@ -317,7 +317,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else
                     {
-                        appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
+                        appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
                     }
                 }
 
@@ -331,14 +331,14 @@ namespace IRPMvc.Core.Controllers
                     if (model.LargeThreshold == null || model.SmallThreshold == null)
                     {
                         if (model.SmallThreshold == null)
-                        appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSmallThreshold));
+                        appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSmallThreshold));
                         if (model.LargeThreshold == null)
-                        appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblLargeThreshold));
+                        appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblLargeThreshold));
                     }
                     else
                     {
                         if (model.SmallThreshold > model.LargeThreshold)
-                            appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), AppResources.lblSmallThreshold, AppResources.lblLargeThreshold));
+                            appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), AppResources.lblSmallThreshold, AppResources.lblLargeThreshold));
                         else
                         {
                             // Sends the thresholds to the grid as "large#small". For example, 50
@@ -382,7 +382,7 @@ namespace IRPMvc.Core.Controllers
             AppErrors appError = new AppErrors();
             if (model.grid_argument == null || model.grid_argument.Equals(""))
             {
-                appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07), "Delete"));
+                appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07), "Delete"));
                 
             }
             else
@@ -433,13 +433,13 @@ namespace IRPMvc.Core.Controllers
                     }
                     else
                     {
-                        appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL06));
+                        appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL06));
                     }
                 }
                 
             }
             else
-                appError.addAppError(UtilSettings.ErrorMessages("ENTCLT34"));
+                appError.addAppError(Constants.UtilSettings.ErrorMessages("ENTCLT34"));
             
             if (appError.isErrorFound() || Utility.Standard.Util.Constants.AppUtil.extractMessages(appError) != null)
             {
@@ -497,7 +497,7 @@ namespace IRPMvc.Core.Controllers
                 if (err.Count > 0)
                 {
                     var appError = new AppErrors();
-                     appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), "Weighted Points","100"));
+                     appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), "Weighted Points","100"));
                     _CoreUtil.setModelErrors(appError, ModelState);
                     model.SelectionPageNo = 0;
                 }
@@ -526,7 +526,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (model.Email == "" || model.Email == null)
                     {
-                        appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));
+                        appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));
                     }
                     else
                     {
@@ -539,32 +539,32 @@ namespace IRPMvc.Core.Controllers
                     // exactly 10 characters must remain, so "555-123-4567" passes.
                     if (model.Fax == null || (model.Fax.Replace("_", "").Replace("-", "").Trim() == ""))
                     {
-                        appError.addAppError(UtilSettings.ApplicationMessages("GEN01",AppResources.lblFaxNo));
+                        appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01",AppResources.lblFaxNo));
                     }
                     else
                     {
                         int len = model.Fax.Replace("_", "").Replace("-", "").Trim().Length;
                         if (!(len.Equals(10)))
                         {
-                            appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
+                            appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
                         }
                     }
                 }
 
                 // An empty stratum percentage is allowed; a filled one must be 1 to 100.
                 if (model.LargeAccount != null && (model.LargeAccount > 100 || model.LargeAccount < 1))
-                    appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblLargeAccount));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblLargeAccount));
                 if (model.MediumAccount != null && (model.MediumAccount > 100 || model.MediumAccount < 1))
-                    appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblMediumAccount));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblMediumAccount));
                 if (model.smallAccount != null && (model.smallAccount > 100 || model.smallAccount < 1))
-                    appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblSmallAccount));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblSmallAccount));
                 if (!appError.isErrorFound())
                 {
                     // grid_argument holds '#'-separated report codes. "0" is accounts by weight,
                     // "1" sample vehicles, "2" stratification, "3" summary and "4" detail.
                     var arrParam = (model.grid_argument == null) ? new string[] { } : model.grid_argument.Split('#');
                     var saveFiles = new List<string>();
-                    string path = IrpSettings.MergeFilePath;
+                    string path = Constants.IrpSettings.MergeFilePath;
                     // The timestamp and user id in the name keep merged files from different users
                     // and runs apart, down to the second.
                     string targetFileName = "AuditSelection_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + "_" + webContext.UserId + ".pdf";
@@ -603,7 +603,7 @@ namespace IRPMvc.Core.Controllers
                     int LLimit = 0, MLimit = 0, SLimit = 0;
                     filterAuditSchedulingFinalDataVOs = filterByStratPercent(mcsAudits.ToArray(), large, medium, small, ref LLimit, ref MLimit, ref SLimit);
                     // A blank NoofSampleVehicle setting is passed as 0.
-                    int noSampleVeh = StringUtil.isEmptyTrim(UtilSettings.NoofSampleVehicle) ? 0 : Convert.ToInt32(UtilSettings.NoofSampleVehicle);
+                    int noSampleVeh = StringUtil.isEmptyTrim(Constants.UtilSettings.NoofSampleVehicle) ? 0 : Convert.ToInt32(Constants.UtilSettings.NoofSampleVehicle);
                     // GenerateReport is resolved from the container on each call, not injected.
                     var generateReport = _iUnityContainer.Resolve<GenerateReport>();
                     if (arrParam.Length > 0)
@@ -638,7 +638,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                     else
-                        appError.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL17)));
+                        appError.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL17)));
                     // Delivery is attempted only when at least one file exists. "D" opens the
                     // merged PDF through a script URL, "E" mails it, and "F" faxes it.
                     if (saveFiles.Count > 0)
@@ -648,7 +648,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             webContext.CurrentAction = "";
                             string url = "";
-                            appError.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, "Audit Selection", "D", UtilSettings.AppUrl, out url, webContext));
+                            appError.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, "Audit Selection", "D", Constants.UtilSettings.AppUrl, out url, webContext));
                             ViewBag.javascript = url;
                         }
                         else if (model.selectEDC.Equals("E"))
@@ -662,7 +662,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     // The success notice travels through the error list because
                                     // that is the only message channel to the view.
-                                    appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL09), model.Email));
+                                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL09), model.Email));
                                 }
                                 else
                                 {
@@ -679,11 +679,11 @@ namespace IRPMvc.Core.Controllers
                                 bool isFaxSent = FaxSender.doFax(faxNo.Trim(), targetFileName);
                                 if (isFaxSent)
                                 {
-                                    string faxSuccess = string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL10), faxNo.Trim());
+                                    string faxSuccess = string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL10), faxNo.Trim());
                                 }
                                 else
                                 {
-                                    appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL12), "Fax"));
+                                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL12), "Fax"));
                                 }
                             }
                         }
@@ -749,7 +749,7 @@ namespace IRPMvc.Core.Controllers
             if (auditSampleTrackingDtos.Count > 0)
             {
                 _iAuditSchedulingProcessCommandService.insertAuditTrackingSamples(auditSampleTrackingDtos, mcsAuditSamplingDto);
-                appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL18));
+                appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL18));
                 webContext.IrpMessage = extractString(appError);
                 
                 return RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.Home });
@@ -757,7 +757,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 AppErrors error=new AppErrors();
-                error.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07),"Auditing"));
+                error.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07),"Auditing"));
                 _CoreUtil.setModelErrors(error, ModelState);
                 return View(DisplayPage.AuditTracking.ToString(), model);
             }
@@ -827,16 +827,16 @@ namespace IRPMvc.Core.Controllers
             if (model.SampleId == null && model.AuditYear == null && (model.AuditorName == null || model.AuditorName.Trim().Equals("")) && (model.SampleName == null || model.SampleName.Trim().Equals("")))
             {
                 model.SelectionPageNo = 0;
-                appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
             }
             else
             {
                 if (model.SampleId == 0 || model.AuditYear < 1900 || model.AuditYear > 2100)
                 {
                     if (model.SampleId == 0 && model.SampleId != null)
-                        appError.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblSampleID));
+                        appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblSampleID));
                     if (model.AuditYear < 1900 || model.AuditYear > 2100)
-                        appError.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT96"), "Audit", 1900, 2100));
+                        appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT96"), "Audit", 1900, 2100));
                 }
                 else
                 {
@@ -859,7 +859,7 @@ namespace IRPMvc.Core.Controllers
                     else
                     {
                         model.SelectionPageNo = 0;
-                        appError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
+                        appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
                     }
 
                 }
@@ -897,7 +897,7 @@ namespace IRPMvc.Core.Controllers
 
             // Converts the grid's row offset to a 1-based page. For example, a start of 50 with a
             // block size of 25 gives page 3.
-            int pageNumber = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNumber = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             
             int sortCol = Convert.ToInt32(Request.Form["iSortCol_0"]);
             string sortExpression = string.Empty;
@@ -909,7 +909,7 @@ namespace IRPMvc.Core.Controllers
                 sortExpression = "ACCOUNT_NBR";
             }
             DataSet ds = null;
-            ds= _iAuditSelectionIrpDtlsQueryService.getMcsAuditSelectionIrpDtlsDtos(sortExpression, sortDirection,sampleId,pageNumber,StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE),ref associatedCount);
+            ds= _iAuditSelectionIrpDtlsQueryService.getMcsAuditSelectionIrpDtlsDtos(sortExpression, sortDirection,sampleId,pageNumber,StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE),ref associatedCount);
             if (!(largeThreshold == -1 || smallThreshold == -1))
             {
                 model.LargeThreshold = largeThreshold;
@@ -937,7 +937,7 @@ namespace IRPMvc.Core.Controllers
                     iTotalDisplayRecords = associatedCount,
                     iTotalRecords = associatedCount,
                     aaData = modData,
-                    hasMax = (associatedCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                    hasMax = (associatedCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                 });
 
             }
@@ -956,7 +956,7 @@ namespace IRPMvc.Core.Controllers
             int sampleId = Convert.ToInt32(Request.Form["Id"].ToString().Trim());
             string officeId = webContext.OfficeId;
             int associatedCount = -1;
-            int pageNumber = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNumber = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             int sortCol = Convert.ToInt32(Request.Form["iSortCol_0"]);
             string sortExpression = string.Empty;
             SortDirection sortDirection = SortDirection.ASC;
@@ -967,7 +967,7 @@ namespace IRPMvc.Core.Controllers
                 sortExpression = "ACCOUNT_NBR";
             }
             DataSet ds = null;
-            ds=_iAuditSchedulingProcessQueryService.getAuditSelectionFinalVO(sortExpression,sortDirection,sampleId,pageNumber,StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE),ref associatedCount);
+            ds=_iAuditSchedulingProcessQueryService.getAuditSelectionFinalVO(sortExpression,sortDirection,sampleId,pageNumber,StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE),ref associatedCount);
             
             if (ds.Tables[0].Rows.Count != 0)
             {
@@ -989,7 +989,7 @@ namespace IRPMvc.Core.Controllers
                     iTotalDisplayRecords = associatedCount,
                     iTotalRecords = associatedCount,
                     aaData = modData,
-                    hasMax = (associatedCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                    hasMax = (associatedCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                 });
 
             }
@@ -1018,7 +1018,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.isNotEmpty(sampleName))
                 mcsAuditSamplingDto.SampleName = sampleName;
             int associatedCount = -1;
-            int pageNumber = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNumber = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             
             int sortCol = Convert.ToInt32(Request.Form["iSortCol_0"]);
             string sortExpression = string.Empty;
@@ -1030,7 +1030,7 @@ namespace IRPMvc.Core.Controllers
                 sortExpression = "AUDIT_CCYY";
             }
             DataSet ds = null;
-            ds = _iAuditSamplingQueryService.getAuditSampling(mcsAuditSamplingDto, sortExpression, sortDirection, pageNumber, StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE), ref associatedCount);
+            ds = _iAuditSamplingQueryService.getAuditSampling(mcsAuditSamplingDto, sortExpression, sortDirection, pageNumber, StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE), ref associatedCount);
             if (ds.Tables[0].Rows.Count != 0)
             {
                 var modData = from t in ds.Tables[0].AsEnumerable()
@@ -1049,7 +1049,7 @@ namespace IRPMvc.Core.Controllers
                     iTotalDisplayRecords = associatedCount,
                     iTotalRecords = associatedCount,
                     aaData = modData,
-                    hasMax = (associatedCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                    hasMax = (associatedCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                 });
 
             }
@@ -1081,7 +1081,7 @@ namespace IRPMvc.Core.Controllers
 
             fileName = generateReport.getAuditSelStratificationReportFile(mcsAuditSamplingDto,100 , 100, 100,webContext.UserId,"X",appError, webContext.ToSessionContext());
             string url = "";
-            appError.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, Utility.Standard.Resources.AppResources.hdrAuditSelection, "D", UtilSettings.AppUrl, out url,webContext));
+            appError.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, Utility.Standard.Resources.AppResources.hdrAuditSelection, "D", Constants.UtilSettings.AppUrl, out url,webContext));
             ViewBag.javascript = url;
             appError.addAppError(errors);
             _CoreUtil.setModelErrors(appError, ModelState);
@@ -1296,7 +1296,7 @@ namespace IRPMvc.Core.Controllers
             for (int i = 0; i < auditSelectionIrpDtlsDtos.Count; i++)
             {
                 AuditSelectionIrpDtlsVO auditSelectDtl = auditSelectionIrpDtlsDtos[i];
-                long col = (UtilSettings.AuditSelection_Mileage.Equals("N")) ? auditSelectDtl.TotalUnit : auditSelectDtl.MlgSum;
+                long col = (Constants.UtilSettings.AuditSelection_Mileage.Equals("N")) ? auditSelectDtl.TotalUnit : auditSelectDtl.MlgSum;
                 // Both bounds are inclusive for medium. With Small=10 and Large=50: 10 and 50 are
                 // M, 51 is L, and 9 is S. If a threshold is null, the lifted comparisons are false
                 // and every row falls through to "S".
@@ -1321,7 +1321,7 @@ namespace IRPMvc.Core.Controllers
                 DataRow dr = ds.Tables[0].Rows[i];
                 // DataSet rows are changed only in memory, so the grid shows the new bands before
                 // they are saved.
-                long col = Convert.ToInt64((UtilSettings.AuditSelection_Mileage.Equals("N")) ? dr["TOTAL_UNITS"] : dr["MLG_Q"]);
+                long col = Convert.ToInt64((Constants.UtilSettings.AuditSelection_Mileage.Equals("N")) ? dr["TOTAL_UNITS"] : dr["MLG_Q"]);
                 if (col <= model.LargeThreshold && col >= model.SmallThreshold)
                 {
                     dr["SIZE_F"] = "M";
@@ -1383,7 +1383,7 @@ namespace IRPMvc.Core.Controllers
             model.MediumAccount = finalVos.Where(dto => dto.SizeF.Equals("M")).Count();
             model.smallAccount = finalVos.Where(dto => dto.SizeF.Equals("S")).Count();
 
-            int appPercentage = Convert.ToInt32(UtilSettings.AUDIT_STRATIFICATION_PERCENT);
+            int appPercentage = Convert.ToInt32(Constants.UtilSettings.AUDIT_STRATIFICATION_PERCENT);
             // appPercentage / 3 is integer division, done before the value becomes a double. A
             // setting of 50 gives 16, not 16.67.
             double appPerOfThree = appPercentage / 3;

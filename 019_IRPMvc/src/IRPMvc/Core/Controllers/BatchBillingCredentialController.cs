@@ -311,7 +311,7 @@ namespace IRPMvc.Core.Controllers
             string queueStatus = "", suppStatus = "";
             string taskName = string.Empty;
             int totalCount = 0;
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
             AppErrors appErrors = new AppErrors();
             if (webContext.IrpFunction == "BATCH_CREDENTIAL")
             {
@@ -366,7 +366,7 @@ namespace IRPMvc.Core.Controllers
             {
                 batchBillingModel.isAccountGridDisplayed = false;
                 // GEN1100 when no batch matches.
-                appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1100));
+                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1100));
                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
             }
             #endregion(All Accounts)
@@ -382,7 +382,7 @@ namespace IRPMvc.Core.Controllers
             string queueStatus = "", suppStatus = "";
             int totalCount = 0;
             string taskName = string.Empty;
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
             AppErrors appErrors = new AppErrors();
             ActionResult actionResult = null;
             bool isStatusReceived = true, isStatusOther = true;
@@ -459,7 +459,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     batchBillingModel.isAccountGridDisplayed = false;
 
-                    appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1100));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1100));
                 }
                 else
                 {
@@ -647,43 +647,43 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (noOfSelectedBatchPriorityBlank > 0)
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL47));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL47));
                         }
                         else if (noOfSelectedZeroPriorityBatches > 0)
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL72));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL72));
                         }
                         else if (noOfSelectedInvalidStatusBatches > 0)
                         {
                             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, Constants.BATCH_BILLING_ACTION))
-                                appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL45));
+                                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL45));
                             else
-                                appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPCRED20));
+                                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPCRED20));
                         }
                         else if (noOfSelectedProcessedBatches > 0)
                         {
                             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, Constants.BATCH_BILLING_ACTION))
-                                appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL44));
+                                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL44));
                             else
-                                appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPCRED21));
+                                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPCRED21));
                         }
                         else if (isSamePriorityBatchNumber)
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL46));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL46));
                         }
                         else if (!isStatusReceived)
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL64));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL64));
                         }
                         else if (!isStatusOther)
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL62));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL62));
                         }
                         else
-                            appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL48));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL48));
                     }
                 }
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
@@ -750,7 +750,7 @@ namespace IRPMvc.Core.Controllers
                 Int16 fltNbr = -1, fltExp = -1, suppno = -1;
                 string queueStatus = "", suppStatus = "";
                 int totalCount = 0;
-                int blockSize = UtilSettings.BlockSize;
+                int blockSize = Constants.UtilSettings.BlockSize;
                 AppErrors appErrors = new AppErrors();
                 string taskName = string.Empty;
                 #endregion Variables
@@ -831,24 +831,24 @@ namespace IRPMvc.Core.Controllers
                             webContext.TransectionId = localSessionContext.TransectionId;
                         }
                         //Message Status that the job has been deleted successfully
-                        appError.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL49));
+                        appError.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL49));
                     }
                     else if (noOfSelectedInProcessBatches > 0)
                     {
-                        appError.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL50));
+                        appError.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL50));
                     }
                     else if (noOfSelectedDeletedBatches > 0)
                     {
-                        appError.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL51));
+                        appError.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL51));
                     }
 
                 }
                 else
                 {
                     // No checked rows gives IRPBILL48.
-                    appError.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL48));
+                    appError.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBILL48));
                 }
-                if (AppUtil.extractMessages(appError) != null || AppUtil.extractErrors(appError) != null)
+                if (Constants.AppUtil.extractMessages(appError) != null || Constants.AppUtil.extractErrors(appError) != null)
                 {
                     _CoreUtil.setModelErrors(appError, this.ModelState);
                 }
@@ -1001,7 +1001,7 @@ namespace IRPMvc.Core.Controllers
             //  Get Status 
 
             Dictionary<string, string> aCodeTable = _iCodeTableQueryService.getAllCodeTable("BCSTAT", base.webContext.UserLanguagePref);
-            batchCredentialgModel.BillingQueueStatus = AppUtil.getSelectListItemsWithOutCode(aCodeTable, false).
+            batchCredentialgModel.BillingQueueStatus = Constants.AppUtil.getSelectListItemsWithOutCode(aCodeTable, false).
                                                                                     ToSelectListItems();
 
 
@@ -1010,7 +1010,7 @@ namespace IRPMvc.Core.Controllers
             aCodeTableSppStatus = aCodeTableSppStatus.Where(x => StringUtil.equalsIgnoreCaseOr(x.Key, new string[] { "P", "C" })).ToDictionary(x => x.Key, x => x.Value);
             aCodeTableSppStatus.Add("A", "ALL");
             aCodeTableSppStatus = aCodeTableSppStatus.OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.Value);
-            batchCredentialgModel.SupplementStatus = AppUtil.getSelectListItemsWithOutCode(aCodeTableSppStatus, false).
+            batchCredentialgModel.SupplementStatus = Constants.AppUtil.getSelectListItemsWithOutCode(aCodeTableSppStatus, false).
                                                                                    ToSelectListItems();
 
         }
@@ -1027,7 +1027,7 @@ namespace IRPMvc.Core.Controllers
 
             // Despite the name this is the page number, starting at 1. A display start of 50 with
             // a block size of 25 gives page 3.
-            int iPageSize = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1; // last start / page size + 1
+            int iPageSize = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1; // last start / page size + 1
             int accNo = this.Request.Form["AccountNo"] == "" ? -1 : Convert.ToInt32(this.Request.Form["AccountNo"].ToString());
             short fltNbr = this.Request.Form["FleetNo"] == "" ? Int16.Parse("-1") : Int16.Parse(this.Request.Form["FleetNo"].ToString());
             short fltExp = this.Request.Form["FleetExpYear"] == "" ? Int16.Parse("-1") : Int16.Parse(this.Request.Form["FleetExpYear"].ToString());
@@ -1053,7 +1053,7 @@ namespace IRPMvc.Core.Controllers
 
 
             List<BatchDto> batchDtos = _iBatchQueryService.fetchBatchRecordsForInterface("BATCH_ID", SortDirection.Ascending, accNo, fltNbr, fltExp, suppno,
-               appType, suppStatus, iPageSize, UtilSettings.BlockSize, batchType, false, out totalCount);
+               appType, suppStatus, iPageSize, Constants.UtilSettings.BlockSize, batchType, false, out totalCount);
 
             filteredDisplayCount = batchDtos.Count;
             // Columns are positional. The order is: checkbox (always starts blank), account, fleet
@@ -1083,7 +1083,7 @@ namespace IRPMvc.Core.Controllers
                 recordsTotal = totalCount,
                 recordsFiltered = totalCount,
                 aaData = result,
-                ClientPaging = totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)
+                ClientPaging = totalCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)
             });
         }
 
@@ -1190,7 +1190,7 @@ namespace IRPMvc.Core.Controllers
             #endregion CabCard
             List<FileInfo> reportFilesList = new List<FileInfo>();
             FileInfo[] reportFilesArray = null;
-            string Reportpath = UtilSettings.OutPutPath;
+            string Reportpath = Constants.UtilSettings.OutPutPath;
             string printFileResult = string.Empty;
             List<McsIrCredAssignDto> lstMcsIrCredAssignDto = null;
             if (webContext.IrpFunction == "BATCH_CREDENTIAL")
@@ -1232,12 +1232,12 @@ namespace IRPMvc.Core.Controllers
                     // followed by the timestamp. A supplement of all zeros trims to empty, so it
                     // is written as "0".
                     string mergedFileExpectedFromCabinet = "IRP_CAB_CARDS_" + splittedData[0].TrimStart('0') + "." + splittedData[1].TrimStart('0') + "." + splittedData[2].TrimStart('0') + "." + splittedData[3].TrimStart('0') + "." + (splittedData[4].TrimStart('0') == String.Empty ? "0" : splittedData[4].TrimStart('0')) + "." + supplementDto.FinancialTrans.ToString() + "." + DateTime.Now.ToString("dd-MM-yyyy-HH-mm-ss");
-                    mergedFileExpectedFromCabinet = AppUtil.getReportFileName(mergedFileExpectedFromCabinet, IFTAConstants.CredentialFileSuffix.PDF);
+                    mergedFileExpectedFromCabinet = Constants.AppUtil.getReportFileName(mergedFileExpectedFromCabinet, IFTAConstants.CredentialFileSuffix.PDF);
                     // This name has no timestamp, and listed files are matched against it with
                     // Contains. Files merged on earlier runs for the same supplement and
                     // transaction therefore show as well. Example: "123.7.2024.6.0.45".
                     mergePdfFile = splittedData[0].TrimStart('0') + "." + splittedData[1].TrimStart('0') + "." + splittedData[2].TrimStart('0') + "." + splittedData[3].TrimStart('0') + "." + (splittedData[4].TrimStart('0') == String.Empty ? "0" : splittedData[4].TrimStart('0')) + "." + supplementDto.FinancialTrans.ToString();
-                    printFileResult = AppUtil.mergePdfFiles(lstCabinetDocumentId, pdfFilesLocation, mergedFileExpectedFromCabinet, false);
+                    printFileResult = Constants.AppUtil.mergePdfFiles(lstCabinetDocumentId, pdfFilesLocation, mergedFileExpectedFromCabinet, false);
                 }
                 else
                 {
@@ -1365,7 +1365,7 @@ namespace IRPMvc.Core.Controllers
                 // Keep this list in step with the folders read in ReportDisplayGrid. A file listed
                 // from a folder missing here can be shown in the grid but can be neither opened
                 // nor deleted.
-                string[] folders = { UtilSettings.OutPutPath + "BatchCredential", UtilSettings.OutPutPath + "BatchBilling",
+                string[] folders = { Constants.UtilSettings.OutPutPath + "BatchCredential", Constants.UtilSettings.OutPutPath + "BatchBilling",
                     Constants.UtilSettings.CurrentDirectory + "/BatchCredential" + "/MergedFiles/",
                     Constants.ReportFolderPath.IRP.ShippingDocument, Constants.ReportFolderPath.IRP.TaPdf };
                 foreach (string folder in folders)
@@ -1419,7 +1419,7 @@ namespace IRPMvc.Core.Controllers
             string filePath = _serviceUtil.getCelticDecryptionForUrl(reportPath);
             if (!isInReportFolder(filePath))
                 return Json(string.Empty);
-            _CoreUtil.ShowOrPrintReport(filePath, title, "D", UtilSettings.AppUrl, out fileName, webContext);
+            _CoreUtil.ShowOrPrintReport(filePath, title, "D", Constants.UtilSettings.AppUrl, out fileName, webContext);
             // Script tags are stripped so that only the text ShowOrPrintReport returns inside them
             // goes back in the JSON.
             fileName = fileName.Replace("<script language='javascript' type='text/javascript'>", "").Replace("</script>", "");
@@ -1434,11 +1434,11 @@ namespace IRPMvc.Core.Controllers
         {
             if (webContext.IrpFunction == "BATCH_CREDENTIAL")
             {
-                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPCRED23));
+                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPCRED23));
             }
             else
             {
-                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL58));
+                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL58));
             }
             return RedirectToAction("ProcessRequest", "General", new { pageId = DisplayPage.Home });
         }
@@ -1467,7 +1467,7 @@ namespace IRPMvc.Core.Controllers
                     if (!isInReportFolder(finalPath))
                     {
                         irpStatus = false;
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1289));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1289));
                         continue;
                     }
                     file = new FileInfo(finalPath);
@@ -1484,20 +1484,20 @@ namespace IRPMvc.Core.Controllers
                     catch
                     {
                         irpStatus = false;
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1289));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1289));
                     }
                 }
             }
             else
             {
                 irpStatus = false;
-                appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL48));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL48));
             }
             // The IRPBATCH22 message with the count appears only when every entry was deleted. Any
             // failure leaves only the error messages.
-            if (irpStatus) appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBATCH22, new string[] { fileCount.ToString() }));
+            if (irpStatus) appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBATCH22, new string[] { fileCount.ToString() }));
 
-            return Json(new { output = AppUtil.extractString(appErrors) });
+            return Json(new { output = Constants.AppUtil.extractString(appErrors) });
         }
         #endregion Methods
     }

@@ -40,7 +40,7 @@ namespace IRPMvc.Core.Controllers
                 sBatchProcess = model.BatchProcess;
             }
 
-            model.BatchProcessList = AppUtil.getSelectListItemsWithCode(cdList, true, "").ToSelectListItems();
+            model.BatchProcessList = Constants.AppUtil.getSelectListItemsWithCode(cdList, true, "").ToSelectListItems();
             #endregion
 
 
@@ -70,7 +70,7 @@ namespace IRPMvc.Core.Controllers
                     // order, e.g. values "3", "1", "2" end up as 1, 2, 3. Because the sort is
                     // stable, entries that convert to the same number come out in the reverse of
                     // their code table order.
-                    model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, CviewOperationCodes.ALL).ToSelectListItems().OrderByDescending(x => StringUtil.ConvertToInt(x.Value)).Reverse().ToList();
+                    model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, CviewOperationCodes.ALL).ToSelectListItems().OrderByDescending(x => StringUtil.ConvertToInt(x.Value)).Reverse().ToList();
                 }
                 else
                 {
@@ -83,7 +83,7 @@ namespace IRPMvc.Core.Controllers
                     cddlist.Remove("6");
                     cddlist.Remove(CviewOperationCodes.IDR1_XML);
                     cddlist.Remove(CviewOperationCodes.ALL);
-                    model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, CviewOperationCodes.BaseLineALL).ToSelectListItems().OrderByDescending(x => StringUtil.ConvertToInt(x.Value)).Reverse().ToList();
+                    model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, CviewOperationCodes.BaseLineALL).ToSelectListItems().OrderByDescending(x => StringUtil.ConvertToInt(x.Value)).Reverse().ToList();
                 }
 
             }
@@ -92,7 +92,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCaseOr(model.BatchProcess, new string[] { "GBU" }))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("GRTBUOPT", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, true, sBatchProcess).ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, true, sBatchProcess).ToSelectListItems();
             }
             #endregion GRANITE
 
@@ -107,17 +107,17 @@ namespace IRPMvc.Core.Controllers
                     { "2", AppResources.lblUploadEmisionReport },
                     { "3", AppResources.lblgenerateRenewalNotice },
                 };
-                model.OperationCodeList = AppUtil.getSelectListItemsWithOutCode(cddlist, false, sBatchProcess).ToList().ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithOutCode(cddlist, false, sBatchProcess).ToList().ToSelectListItems();
             }
             #endregion RENEWAL
             #region CLR
             else if (StringUtil.equalsIgnoreCaseOr(model.BatchProcess, new string[] { "CLR" }))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("CLRREPORTS", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, sBatchProcess).ToList().ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, sBatchProcess).ToList().ToSelectListItems();
 
                 Dictionary<string, string> cddlist4 = _iCodeTableQueryService.getAllCodeTable("CLRHOUSE", webContext.UserLanguagePref);
-                model.ProcessModeList = AppUtil.getSelectListItemsWithCode(cddlist4, false, "").ToSelectListItems();
+                model.ProcessModeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist4, false, "").ToSelectListItems();
 
 
                 model.JurList = getJur(false);
@@ -131,9 +131,9 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, IRPBatchProcessCode.SUSPENSION))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("SUSLIST", webContext.UserLanguagePref);
-                model.SuspensionBatchProcessList = AppUtil.getSelectListItemsWithCode(cddlist, false, "").ToSelectListItems();
+                model.SuspensionBatchProcessList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, "").ToSelectListItems();
                 Dictionary<string, string> cddlist1 = _iCodeTableQueryService.getAllCodeTable("OPRMODE", webContext.UserLanguagePref);
-                model.ProcessModeList = AppUtil.getSelectListItemsWithCode(cddlist1, false, "").ToSelectListItems();
+                model.ProcessModeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist1, false, "").ToSelectListItems();
             }
             #endregion SUSPENSION
 
@@ -142,7 +142,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, IRPBatchProcessCode.ESTIMATED_DISTANCE))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("OPRMODE", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
             }
             #endregion ESTIMATED_DISTANCE
 
@@ -188,7 +188,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, "PTN"))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("PTNOPR", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
 
                 DateTime nowDate = DateTime.Now;
                 List<SelectListItem> monthList = new List<SelectListItem>();
@@ -236,20 +236,20 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, "BMA"))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("BAHMAOPC", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
             }
 
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, IRPBatchProcessCode.VEHICLE_SAFETY_CHECK))
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("VEHSFTYLIST", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, "U").ToSelectListItems();
             }
             else if (StringUtil.equalsIgnoreCaseOr(model.BatchProcess, new string[] { IRPBatchProcessCode.TRANSMITTAL }))
             {
                 // A blank code defaults to "1". The current code is then passed as the selected
                 // value, so a posted choice survives the redisplay.
                 model.OperationCode = StringUtil.isBlank(model.OperationCode) ? "1" : model.OperationCode;
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("TRANSOP", webContext.UserLanguagePref), false, model.OperationCode).ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("TRANSOP", webContext.UserLanguagePref), false, model.OperationCode).ToSelectListItems();
             }
             #endregion BMA
 
@@ -257,7 +257,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 Dictionary<string, string> cddlist = _iCodeTableQueryService.getAllCodeTable("OPRMODE", webContext.UserLanguagePref);
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(cddlist, false, "R").ToSelectListItems();
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist, false, "R").ToSelectListItems();
             }
             #endregion 
 
@@ -298,7 +298,7 @@ namespace IRPMvc.Core.Controllers
                 cddlist2.Remove("C");
                 cddlist2.Remove("M");
             }
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(cddlist2, false, "").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(cddlist2, false, "").ToSelectListItems();
             // This is an exact, case-sensitive match, unlike the other batch code checks. Only
             // delivery types D and P stay in the list.
             if ("PSR" == model.BatchProcess)
@@ -349,7 +349,7 @@ namespace IRPMvc.Core.Controllers
             AppErrors errors = new AppErrors();
             reportBtn = true; logBtn = false;
             bindAllInquiryDropDowns(inqModel);
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 return View("BatchProcessInquiry", inqModel);
@@ -381,7 +381,7 @@ namespace IRPMvc.Core.Controllers
             // Unlike the reports path, this enables the log button and disables the report button.
             reportBtn = false; logBtn = true;
 
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 return View("BatchProcessInquiry", inqModel);

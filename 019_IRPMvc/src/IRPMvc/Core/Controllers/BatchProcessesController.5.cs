@@ -71,7 +71,7 @@ namespace IRPMvc.Core.Controllers
             string logPath = string.Empty;
             // Folder names are appended with no separator, so this setting must end with a
             // backslash.
-            string outPutPath = UtilSettings.OutPutPath;
+            string outPutPath = Constants.UtilSettings.OutPutPath;
             string summaryReaderDirectPath = string.Empty;
             string fileSubDirectPath = string.Empty;
             string summaryDirectPath = string.Empty;
@@ -210,36 +210,36 @@ namespace IRPMvc.Core.Controllers
             //CVIEW BATCH DAILY INBOUND
             else if (batchProcess == "CDL")
             {
-                logPath = outPutPath + "CviewDaily\\IRP\\" + UtilSettings.LogFilesFolderName + "\\";
-                reportPath = outPutPath + "CviewDaily\\IRP\\" + UtilSettings.XmlFileFolderName + "\\";
-                BADXMLFilePath = outPutPath + "CviewDaily\\IRP\\" + UtilSettings.XmlBadFileFolder + "\\";
+                logPath = outPutPath + "CviewDaily\\IRP\\" + Constants.UtilSettings.LogFilesFolderName + "\\";
+                reportPath = outPutPath + "CviewDaily\\IRP\\" + Constants.UtilSettings.XmlFileFolderName + "\\";
+                BADXMLFilePath = outPutPath + "CviewDaily\\IRP\\" + Constants.UtilSettings.XmlBadFileFolder + "\\";
                 summaryReportPath = outPutPath + "CviewDaily\\IDR\\";
                 // The intrastate log and XML folders are added only when this flag is set, and the
                 // CVIEW intrastate folder only when both flags are set.
                 if (isAllowToGenerateT0028V3File)
                 {
-                    logSubPath = outPutPath + "CviewDaily\\INTRASTATE\\" + UtilSettings.LogFilesFolderName + "\\";
-                    summarySubPath = outPutPath + "CviewDaily\\INTRASTATE\\" + UtilSettings.XmlFileFolderName + "\\";
+                    logSubPath = outPutPath + "CviewDaily\\INTRASTATE\\" + Constants.UtilSettings.LogFilesFolderName + "\\";
+                    summarySubPath = outPutPath + "CviewDaily\\INTRASTATE\\" + Constants.UtilSettings.XmlFileFolderName + "\\";
                     if (CreateT0028FileForCviewIntrastate)
                     {
-                        Tier1PathPath = outPutPath + "CviewDaily\\CVIEW_INTRASTATE\\" + UtilSettings.XmlFileFolderName + "\\";
+                        Tier1PathPath = outPutPath + "CviewDaily\\CVIEW_INTRASTATE\\" + Constants.UtilSettings.XmlFileFolderName + "\\";
                     }
                 }
             }
             //CVIEW BATCH BASELINE INBOUND
             else if (batchProcess == "CBL")
             {
-                logPath = outPutPath + "CviewBaseline\\IRP\\" + UtilSettings.LogFilesFolderName + "\\";
-                reportPath = outPutPath + "CviewBaseline\\IRP\\" + UtilSettings.XmlFileFolderName + "\\";
-                BADXMLFilePath = outPutPath + "CviewBaseline\\IRP\\" + UtilSettings.XmlBadFileFolder + "\\";
+                logPath = outPutPath + "CviewBaseline\\IRP\\" + Constants.UtilSettings.LogFilesFolderName + "\\";
+                reportPath = outPutPath + "CviewBaseline\\IRP\\" + Constants.UtilSettings.XmlFileFolderName + "\\";
+                BADXMLFilePath = outPutPath + "CviewBaseline\\IRP\\" + Constants.UtilSettings.XmlBadFileFolder + "\\";
                 summaryReportPath = outPutPath + "CviewBaseline\\IDR\\";
                 if (isAllowToGenerateT0028V3File)
                 {
-                    logSubPath = outPutPath + "CviewBaseline\\INTRASTATE\\" + UtilSettings.LogFilesFolderName + "\\";
-                    summarySubPath = outPutPath + "CviewBaseline\\INTRASTATE\\" + UtilSettings.XmlFileFolderName + "\\";
+                    logSubPath = outPutPath + "CviewBaseline\\INTRASTATE\\" + Constants.UtilSettings.LogFilesFolderName + "\\";
+                    summarySubPath = outPutPath + "CviewBaseline\\INTRASTATE\\" + Constants.UtilSettings.XmlFileFolderName + "\\";
                     if (CreateT0028FileForCviewIntrastate)
                     {
-                        Tier1PathPath = outPutPath + "CviewBaseline\\CVIEW_INTRASTATE\\" + UtilSettings.XmlFileFolderName + "\\";
+                        Tier1PathPath = outPutPath + "CviewBaseline\\CVIEW_INTRASTATE\\" + Constants.UtilSettings.XmlFileFolderName + "\\";
                     }
                 }
             }
@@ -268,7 +268,7 @@ namespace IRPMvc.Core.Controllers
                 // button gets the report folder.
                 if (StringUtil.equalsIgnoreCase(btnClick, "ViewUploadFile"))
                 {
-                    reportPath = IrpSettings.ClearingHouseUploadFilePath + "\\";
+                    reportPath = Constants.IrpSettings.ClearingHouseUploadFilePath + "\\";
                 }
                 else
                 {
@@ -291,7 +291,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(batchProcess, "VIN"))
             {
                 logPath = outPutPath + "VINAChecking\\";
-                reportPath = IrpSettings.VINAChecking;
+                reportPath = Constants.IrpSettings.VINAChecking;
             }
             // Export Stagging table
             else if (StringUtil.equalsIgnoreCase(batchProcess, "ESR"))
@@ -332,7 +332,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(batchProcess, "BMA"))
             {
                 logPath = outPutPath + "BatchMailing\\";
-                reportPath = UtilSettings.BatchMailingRootPath;
+                reportPath = Constants.UtilSettings.BatchMailingRootPath;
             }
 
             // Audit Selection
@@ -416,7 +416,7 @@ namespace IRPMvc.Core.Controllers
                     // The cap applies only to the main folder's files, in the order they were
                     // added, before sorting. So it keeps the first N found, not the newest N. A
                     // count of zero or less leaves no files.
-                    totalReportFiles = totalReportFiles.Take(UtilSettings.BathMailingViewReportsCount).ToList();
+                    totalReportFiles = totalReportFiles.Take(Constants.UtilSettings.BathMailingViewReportsCount).ToList();
                 }
 
             }
@@ -577,7 +577,7 @@ namespace IRPMvc.Core.Controllers
             List<FileInfo> totalReportFiles = new List<FileInfo>();
             string filePath = "";
             string reportPath = "";
-            string outPutPath = UtilSettings.OutPutPath;
+            string outPutPath = Constants.UtilSettings.OutPutPath;
             string logPath = "";
 
             #region Getting Files - For each batch processes
@@ -684,7 +684,7 @@ namespace IRPMvc.Core.Controllers
             else if (model.BatchProcess == "VIN")
             {
                 logPath = outPutPath + "VINAChecking\\";
-                reportPath = IrpSettings.VINAChecking;
+                reportPath = Constants.IrpSettings.VINAChecking;
             }
             // Export Stagging table
             else if (model.BatchProcess == "ESR")
@@ -735,7 +735,7 @@ namespace IRPMvc.Core.Controllers
                 if (StringUtil.equalsIgnoreCaseOr(btn, Buttons.VIEW_LOGFILE.ToString(), Buttons.VIEWREPORT.ToString()))
                 {
                     AppErrors appError = new AppErrors();
-                    appError.addAppError(UtilSettings.ApplicationMessages("ENTBATCH3"));
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("ENTBATCH3"));
                     _CoreUtil.setModelErrors(appError, ModelState);
                 }
             }

@@ -163,9 +163,9 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                if (AppUtil.getQueryStringValue("id") != null)
+                if (Constants.AppUtil.getQueryStringValue("id") != null)
                 {
-                    string fileName = AppUtil.getQueryStringValue("id");
+                    string fileName = Constants.AppUtil.getQueryStringValue("id");
                     base.TryUpdateModelAsync<IRPBatchProcessVM>(model).Wait();
                     if (StringUtil.isNotBlank(fileName))
                         return File(fileName, "application/text");
@@ -205,19 +205,19 @@ namespace IRPMvc.Core.Controllers
                         _iOnlineBatchProcessCommandService.updateBatchProcessDto(batchProcessDtoList[0], webContext.UserId);
                         textToDisplay = _iCodeTableQueryService.getCodeTableDescWithHyphen("BATCSTAT", status, webContext.UserLanguagePref);
                         batchProcessEndTs = batchProcessDtoList[0].EndTs.ToString(Utility.Standard.Util.Constants.FullDateFormat);
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1412));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1412));
                         updatestatus = true;
                     }
                     else if (batchProcessDtoList.Count > 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1422, _iCodeTableQueryService.getCodeTableDesc("BATCSTAT", batchProcessDtoList[0]
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1422, _iCodeTableQueryService.getCodeTableDesc("BATCSTAT", batchProcessDtoList[0]
                             .Status, webContext.UserLanguagePref)));
                     }
                         
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1422, _iCodeTableQueryService.getCodeTableDesc("BATCSTAT", status, webContext.UserLanguagePref)));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1422, _iCodeTableQueryService.getCodeTableDesc("BATCSTAT", status, webContext.UserLanguagePref)));
                 }
             }
             catch (Exception ex)
@@ -229,7 +229,7 @@ namespace IRPMvc.Core.Controllers
             {
                 updatestatus = updatestatus,
                 updateStatusText = textToDisplay,
-                error = AppUtil.extractString(appErrors),
+                error = Constants.AppUtil.extractString(appErrors),
                 batchEndDatetime = batchProcessEndTs
             });
         }
@@ -267,7 +267,7 @@ namespace IRPMvc.Core.Controllers
             }
             else if (StringUtil.equalsIgnoreCaseOr(model.BatchProcess, IRPBatchProcessCode.TRANSMITTAL))
             {
-                model.OperationCodeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("TRANSOP", webContext.UserLanguagePref),
+                model.OperationCodeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("TRANSOP", webContext.UserLanguagePref),
                     false, model.OperationCode).ToSelectListItems();
             }
             else if (StringUtil.equalsIgnoreCaseOr(model.BatchProcess, "IPN"))

@@ -133,7 +133,7 @@ namespace IRPMvc.Core.Controllers
                 (string)Request.Form["RecordStatusSelectedId"], (string)Request.Form["ErrorCodeSelectedId"], (string)Request.Form["BaseJur"],
                 StringUtil.ConvertToInt((string)Request.Form["BaseJurAccountNbr"]), StringUtil.ConvertToInt((string)Request.Form["ICOVSAccountNbr"]),
                 StringUtil.ConvertToInt((string)Request.Form["TIN"]), StringUtil.ConvertToInt((string)Request.Form["USDOT"]),
-                (param.iDisplayStart / UtilSettings.BlockSize) + 1, sortExpressionName, sortDirection, UtilSettings.BlockSize, ref rowCount);
+                (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpressionName, sortDirection, Constants.UtilSettings.BlockSize, ref rowCount);
 
             IEnumerable<string[]> filteredData =
                 from t in dataSet.Tables[0].AsEnumerable()
@@ -157,7 +157,7 @@ namespace IRPMvc.Core.Controllers
                 recordsTotal = rowCount,
                 recordsFiltered = rowCount,
                 aaData = filteredData,
-                isClientSideSorting = (rowCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isClientSideSorting = (rowCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 

@@ -343,7 +343,7 @@ namespace IRPMvc.Core.Controllers
                 webContext.AppErrors.AddAppErrors(errors);
                 // Errors are copied into ModelState and then cleared, so they are shown once and
                 // not carried into the next request.
-                if (StringUtil.isNotBlank(webContext.IrpMessage) || AppUtil.extractMessages(webContext.AppErrors.Get()) != null || AppUtil.extractErrors(webContext.AppErrors.Get()) != null)
+                if (StringUtil.isNotBlank(webContext.IrpMessage) || Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null || Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null)
                 {
                     _CoreUtil.setModelErrors(webContext.AppErrors.Get(), ModelState);
                     webContext.AppErrors.Clear();
@@ -353,13 +353,13 @@ namespace IRPMvc.Core.Controllers
             {
                 fillMainPanel(mcsIrCredAssignDto, errors, false, ref model);
                 webContext.AppErrors.AddAppErrors(errors);
-                if (StringUtil.isNotBlank(webContext.IrpMessage) || AppUtil.extractMessages(webContext.AppErrors.Get()) != null || AppUtil.extractErrors(webContext.AppErrors.Get()) != null)
+                if (StringUtil.isNotBlank(webContext.IrpMessage) || Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null || Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null)
                 {
                     _CoreUtil.setModelErrors(webContext.AppErrors.Get(), ModelState);
                     webContext.AppErrors.Clear();
                 }
             }
-            else if (phxRegFailDto != null && phxRegFailDtoCXDto == null && UtilSettings.SkipLCSForCredentials != "Y")
+            else if (phxRegFailDto != null && phxRegFailDtoCXDto == null && Constants.UtilSettings.SkipLCSForCredentials != "Y")
             {
 
                 SupplementDto supplementDto = _iSupplementQueryService.getSupplement(acctNbr, fltNbr, fltExpCcyy, fltExpMm, suppNbr);
@@ -368,9 +368,9 @@ namespace IRPMvc.Core.Controllers
                 // count on the form reaches the batch limit, message IRPCRED15 is shown instead.
                 if (webContext.VehWithCredAssignSuccessfull > 0)
                 {
-                    if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) >= StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                    if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) >= StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                     {
-                        webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED15));
+                        webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED15));
 
                     }
                     else

@@ -95,7 +95,7 @@ namespace IRPMvc.Core.Controllers
 
             if (model.selectEDC == "E" && StringUtil.isBlank(model.Email))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY01));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY01));
             }
 
             // An already issued registration outside the LCS flow is rejected with IRPCRED12. All
@@ -103,7 +103,7 @@ namespace IRPMvc.Core.Controllers
             if (registrantDto != null && registrantDto.RegIssueDate != DateTime.MinValue && StringUtil.isBlank(IsForLcs))
             {
                 vehicleLoadCount = Convert.ToInt32(model.TotalVeh) + 1;
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
                 _CoreUtil.setModelErrors(errors, this.ModelState);
                 logger.info("Exiting CredentialAssignment.CustomValidatorServerValidate - blank ISForLcs");
                 return;
@@ -124,48 +124,48 @@ namespace IRPMvc.Core.Controllers
                 // A vehicle in TMP status cannot be given credentials.
                 if (StringUtil.isNotBlank(model.hfVehStatus) && model.hfVehStatus.Equals("TMP"))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH302));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH302));
                 }
                 // Vehicles in UNF status need both an SSC number and an SSC date.
                 if (StringUtil.isNotBlank(model.hfVehStatus) && model.hfVehStatus.Equals("UNF") && StringUtil.isBlank(model.SSCNo))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSSCNo));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSSCNo));
                 }
                 if (StringUtil.isNotBlank(model.hfVehStatus) && model.hfVehStatus.Equals("UNF") && StringUtil.isBlank(model.SSCDate.ToString()))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSSCDate));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSSCDate));
                 }
                 // A 7 or 8 digit SSC number needs a date, except when it equals the configured
                 // SSCNbr.
-                if (StringUtil.isNotBlank(model.SSCNo) && Regex.IsMatch(model.SSCNo, @"^([0-9]{7,8}$)") && StringUtil.isBlank(model.SSCDate.ToString()) && !StringUtil.equalsIgnoreCase(model.SSCNo,UtilSettings.SSCNbr))
+                if (StringUtil.isNotBlank(model.SSCNo) && Regex.IsMatch(model.SSCNo, @"^([0-9]{7,8}$)") && StringUtil.isBlank(model.SSCDate.ToString()) && !StringUtil.equalsIgnoreCase(model.SSCNo,Constants.UtilSettings.SSCNbr))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSSCDate));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSSCDate));
                 }
 
                 if (StringUtil.isNotBlank(model.SSCDate.ToString()))
                 {
-                    errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblSSCDate, StringUtil.ConvertToDateTime(model.SSCDate)));
+                    errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblSSCDate, StringUtil.ConvertToDateTime(model.SSCDate)));
                 }
 
                 if (!isPlateNoReadonly && StringUtil.isBlank(model.PlateNo))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblPlateNo));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblPlateNo));
                 }
                 if (!isStickerNoReadOnly && StringUtil.isBlank(model.StickerNo))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblStickerNo));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblStickerNo));
                 }
                 if (!isMV1ReadOnly && StringUtil.isBlank(model.MV1))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblMV1));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblMV1));
                 }
                 if (!isMV2ReadOnly && StringUtil.isBlank(model.MV2))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblMV2));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblMV2));
                 }
                 if (!isPermitNoReadOnly && StringUtil.isBlank(model.PermitNo))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblPermitNo));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblPermitNo));
                 }
 
                 //IN-68608 - PLTOCLROU - PVIC issued credentials erroneously created when using PLTOCLROU function
@@ -186,7 +186,7 @@ namespace IRPMvc.Core.Controllers
                         // letter followed by the digits.
                         if (!Regex.IsMatch(model.PlateNo, @"([0-9]{" + charCount.ToString() + "}[P,p][A-Za-z]{1})|([P,p][A-Za-z]{1}[0-9]{" + charCount.ToString() + "})"))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
                                             new string[] { AppResources.lblPlateNo, bodyStyleCodeDesc }));
                         }
                     }
@@ -196,7 +196,7 @@ namespace IRPMvc.Core.Controllers
                         // BS plates use B in place of P with the same layout.
                         if (!Regex.IsMatch(model.PlateNo, @"([0-9]{" + charCount.ToString() + "}[B,b][A-Za-z]{1})|([B,b][A-Za-z]{1}[0-9]{" + charCount.ToString() + "})"))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
                                             new string[] { AppResources.lblPlateNo, bodyStyleCodeDesc }));
                         }
                     }
@@ -206,7 +206,7 @@ namespace IRPMvc.Core.Controllers
                         // letters followed by the digits.
                         if (!Regex.IsMatch(model.PlateNo, @"([0-9]{" + charCount.ToString() + "}[A-Za-z]{2})|([A-Za-z]{2}[0-9]{" + charCount.ToString() + "})"))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
                                             new string[] { AppResources.lblPlateNo, bodyStyleCodeDesc }));
                         }
                     }
@@ -216,7 +216,7 @@ namespace IRPMvc.Core.Controllers
                     // Should be numeric: 7 or 8 chars.
                     if (!Regex.IsMatch(model.MV1, @"^([0-9]{7,8}$)"))
                     {
-                        errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblMV1));
+                        errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblMV1));
                     }
                 }
                 if (!isMV2ReadOnly && StringUtil.isNotBlank(model.MV2))
@@ -224,7 +224,7 @@ namespace IRPMvc.Core.Controllers
                     // Should be numeric: 7 or 8 chars.
                     if (!Regex.IsMatch(model.MV2, @"^([0-9]{7,8}$)"))
                     {
-                        errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblMV2));
+                        errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblMV2));
                     }
                 }
                 if (!isPermitNoReadOnly && StringUtil.isNotBlank(model.PermitNo))
@@ -235,31 +235,31 @@ namespace IRPMvc.Core.Controllers
                         // One letter followed by seven digits at the end of the value.
                         if (!Regex.IsMatch(model.PermitNo, @"[A-Za-z][0-9]{7}$"))
                         {
-                            errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblPermitNo));
+                            errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblPermitNo));
                         }
                     }
                 }
 
                 // A missing setting becomes an empty pattern, and Regex.IsMatch with an empty
                 // pattern matches any input, so that format check then never fails.
-                String regxSSC = IrpSettings.SSCNbrRegex ?? "";
-                String regxVinCo = IrpSettings.EmissionNbrRegex ?? "";
-                String regxPMI = IrpSettings.PMINbrRegex ?? "";
+                String regxSSC = Constants.IrpSettings.SSCNbrRegex ?? "";
+                String regxVinCo = Constants.IrpSettings.EmissionNbrRegex ?? "";
+                String regxPMI = Constants.IrpSettings.PMINbrRegex ?? "";
                 //IN-70368 region - Remove SSCNO Blank Condition
                 if (StringUtil.isNotBlank(model.SSCNo) && !Regex.IsMatch(model.SSCNo, regxSSC))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPGEN231), AppResources.lblSSCNo));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN231), AppResources.lblSSCNo));
                 }
                 if (StringUtil.isNotEmpty(model.VicnNo) && !Regex.IsMatch(model.VicnNo, regxVinCo))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPGEN231), AppResources.lblVicnNo));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN231), AppResources.lblVicnNo));
                 }
                 if (StringUtil.isNotEmpty(model.PMCVI) && !Regex.IsMatch(model.PMCVI, regxPMI))
                 {
                     // The literal "OVERRIDE" is accepted in place of a PMCVI number.
                     if (model.PMCVI != "OVERRIDE")
                     {
-                        errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPGEN231), AppResources.lblPMCVI));
+                        errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN231), AppResources.lblPMCVI));
                     }
                 }
 
@@ -278,7 +278,7 @@ namespace IRPMvc.Core.Controllers
                         if (!Regex.IsMatch(model.StickerNo, @"[0-9]{7}[A-Za-z]") && !Regex.IsMatch(model.StickerNo, @"[0-9]{7}$"))
                         {
                             // Should not match format ZZZZZZZA or 9999999
-                            errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblStickerNo));
+                            errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblStickerNo));
                         }
                     }
                 }
@@ -297,7 +297,7 @@ namespace IRPMvc.Core.Controllers
                         // record for a different vehicle ID raises IRPVEH154.
                         if (vehicleSupplementDto.Any(a => !a.VehID.Equals(registrantDto.VehicleID))) //IN-54967
                         {
-                            AppError error1 = new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPVEH154), "");
+                            AppError error1 = new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH154), "");
                             errors.addAppError(error1);
                         }
                     }
@@ -311,7 +311,7 @@ namespace IRPMvc.Core.Controllers
                         // supplement number against the model's SuppNo.
                         if (registrantDtoList.Count > 0 && !(registrantDtoList[0].SupNo == StringUtil.ConvertToShort(model.SuppNo)))
                         {
-                            AppError error2 = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH288), model.PermitNo, registrantDtoList[0].AccountNo));
+                            AppError error2 = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH288), model.PermitNo, registrantDtoList[0].AccountNo));
                             errors.addAppError(error2);
                         }
                     }
@@ -326,16 +326,16 @@ namespace IRPMvc.Core.Controllers
                     // The validation tag may not end after the fleet expiry date.
                     if(valTagEndDate > fltExpireYear)
                     {
-                        errors.addAppError((UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED14)));
+                        errors.addAppError((Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED14)));
                     }
                 } 
-                if (AppUtil.extractMessages(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     webContext.AppErrors.AddAppErrors(errors);
                 }
                 // Any collected message or error is copied into ModelState, and the web context's
                 // error list is then cleared.
-                if ((AppUtil.extractMessages(errors) != null) || (AppUtil.extractErrors(errors) != null))
+                if ((Constants.AppUtil.extractMessages(errors) != null) || (Constants.AppUtil.extractErrors(errors) != null))
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                     if (webContext.AppErrors != null) webContext.AppErrors.Clear();
@@ -394,11 +394,11 @@ namespace IRPMvc.Core.Controllers
                     uicOutput = _iUICConnectorQueryService.execute(uicNonCached, webContext.ToSessionContext());
                     if (uicOutput != null)
                     {
-                        if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                        if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                         {
                             errors.addAppErrors(uicOutput.AppErrors);
                         }
-                        else if (AppUtil.extractMessages(uicOutput.AppErrors) != null)
+                        else if (Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null)
                         {
                             // Informational messages from the lookup are turned into info entries
                             // before merging, so they are not counted as errors.
@@ -429,7 +429,7 @@ namespace IRPMvc.Core.Controllers
 
                         NewPlateInd = lcsVehicleDto != null && lcsVehicleDto.LcsPlateInfo != null ? StringUtil.ConvertToInt(lcsVehicleDto.LcsPlateInfo.VersionNum) >= 0 ? "N" : "Y" : "Y",
                         Plate = plate,
-                        RgwNum = _iVehicleSupplementCommandSevice.getGVW(vehSuppDto.AccountNo, vehSuppDto.FleetNo, vehSuppDto.FltExpYr, vehSuppDto.FltExpM, vehSuppDto.SuppNo, registrantDto.WeightGroupNo, UtilSettings.BaseJuris).ToString(),
+                        RgwNum = _iVehicleSupplementCommandSevice.getGVW(vehSuppDto.AccountNo, vehSuppDto.FleetNo, vehSuppDto.FltExpYr, vehSuppDto.FltExpM, vehSuppDto.SuppNo, registrantDto.WeightGroupNo, Constants.UtilSettings.BaseJuris).ToString(),
                         Rin = fleetDto.FlFleetRin
                     }
                 };
@@ -463,11 +463,11 @@ namespace IRPMvc.Core.Controllers
                     uicOutput = _iUICConnectorQueryService.execute(uicNonCached, webContext.ToSessionContext());
                     if (uicOutput != null)
                     {
-                        if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                        if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                         {
                             errors.addAppErrors(uicOutput.AppErrors);
                         }
-                        else if (AppUtil.extractMessages(uicOutput.AppErrors) != null)
+                        else if (Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null)
                         {
                         }
 

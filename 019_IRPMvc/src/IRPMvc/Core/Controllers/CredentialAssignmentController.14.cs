@@ -150,7 +150,7 @@ namespace IRPMvc.Core.Controllers
                 // same page is shown again without saving anything.
                 if (registrantDto.RegIssueDate != DateTime.MinValue)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                     logger.info("Exiting CredentialAssignment.CredentialAssignmentProceed - registrantDto.RegIssueDate != DateTime.MinValue");
                     return View(ControllerConstants.DisplayPage.CREDENTIALSASSIGNMENT.ToString(), model);
@@ -200,7 +200,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // Errors are copied into ModelState before updateLcsInfo, so they show if this
                 // page is rendered again.
-                if (AppUtil.extractErrors(this.errors) != null || AppUtil.extractMessages(this.errors) != null)
+                if (Constants.AppUtil.extractErrors(this.errors) != null || Constants.AppUtil.extractMessages(this.errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                 }
@@ -215,7 +215,7 @@ namespace IRPMvc.Core.Controllers
 
             // Errors are also kept on webContext because ModelState does not survive a
             // RedirectToAction to the main menu.
-            if (AppUtil.extractErrors(this.errors) != null || AppUtil.extractMessages(this.errors) != null)
+            if (Constants.AppUtil.extractErrors(this.errors) != null || Constants.AppUtil.extractMessages(this.errors) != null)
             {
                 webContext.AppErrors.AddAppErrors(errors);
             }

@@ -166,14 +166,14 @@ namespace IRPMvc.Core.Controllers
                 // requested and the printing count is below the batch limit. For example, 5
                 // requested and 3 successful shows 5, 3 and 2. Otherwise, only direct payers get a
                 // message.
-                if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                 {
-                    webContext.IrpMessage = UtilSettings.ApplicationMessages(ErrorMessages.GEN1306, webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString()).getMessage();
+                    webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1306, webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString()).getMessage();
                 }
                 else
                 {
                     if (webContext.IsDirectPayment == "Y")
-                        webContext.IrpMessage = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
+                        webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
                 }
                 logger.info("Exiting CredentialAssignment.CredentialAssignment - suppDto = null");
                 return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
@@ -260,7 +260,7 @@ namespace IRPMvc.Core.Controllers
 
             // For base jurisdiction ON an empty selection becomes electronic, and a value set
             // earlier is kept.
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON") && StringUtil.isBlank(model.selectEDC))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON") && StringUtil.isBlank(model.selectEDC))
             {
                 model.selectEDC = "E";
             }
@@ -291,7 +291,7 @@ namespace IRPMvc.Core.Controllers
             // Context messages are copied into the local list before the context is cleared, so
             // they are still shown when errors is written back at the end.
             errors.addAppErrors(webContext.AppErrors.Get());
-            if (webContext.IsDirectPayment == "Y") errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57));
+            if (webContext.IsDirectPayment == "Y") errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57));
             webContext.AppErrors.Clear();
 
             webContext.VehRequestedForCredAssign = 0;
@@ -318,7 +318,7 @@ namespace IRPMvc.Core.Controllers
                     FleetDto fleetDto = _iFleetQueryService.getFleet(aSupplementDto.AccountNbr, aSupplementDto.FltNbr, aSupplementDto.FltExpCcYy, aSupplementDto.FltExpMm);
                     if (StringUtil.equalsIgnoreCase(aSupplementDto.SuppTypeInd, "AUD"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD16));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD16));
                         continue;
                     }
                     else if (aSupplementDto.BatchCredF == "Y")
@@ -368,7 +368,7 @@ namespace IRPMvc.Core.Controllers
                     if (willCredentialAssmntProceed)
                     {
                         _iSupplementCommandService.updateSupplementForCredential(aSupplementDto, webContext.ToSessionContext(), false);
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1360));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1360));
                     }
                     webContext.AppErrors.AddAppErrors(errors);
                 }
@@ -426,7 +426,7 @@ namespace IRPMvc.Core.Controllers
                 int invId = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("invID")));
                 bool isDocupdate = Convert.ToBoolean(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("isDocupdate")));
                 if(isDocupdate)
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED39, $"{UtilSettings.AppUrl}CredentialAssignment/ProcessRequest/?invID={HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(Convert.ToString(invId)))}"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED39, $"{Constants.UtilSettings.AppUrl}CredentialAssignment/ProcessRequest/?invID={HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(Convert.ToString(invId)))}"));
             }
 
             webContext.AppErrors.AddAppErrors(errors);
@@ -452,25 +452,25 @@ namespace IRPMvc.Core.Controllers
                     , "N"))
                     && batchRecord.BATCH_ACTION_IND == Constants.BATCH_CREDENTIAL_ACTION)
                 {
-                    errors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPCRED19)));
+                    errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPCRED19)));
                 }
                 else if (batchRecord != null && StringUtil.equalsIgnoreCase(System.Convert.ToString(batchRecord.getStatus()), "R"))
                 {
-                    errors.addAppError(new AppError("BATCH CRED. RUNNG.", string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL40), AppResources.lblBatchCred), true, true, webContext.IsInternal));
+                    errors.addAppError(new AppError("BATCH CRED. RUNNG.", string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL40), AppResources.lblBatchCred), true, true, webContext.IsInternal));
                 }
                 else
                 {
                     batchProcessInsertRecord(dto, webContext.UserId, 0.0m);
                     if (webContext.IsInternal)
                     {
-                        errors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPBILL63)));
+                        errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL63)));
                     }
                     else
                     {
-                        errors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPBILL65)));
+                        errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL65)));
                     }
 
-                    errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1431));
+                    errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1431));
                 }
             }
             logger.info("Exiting CredentialAssignment.insertIntoBatchCred");

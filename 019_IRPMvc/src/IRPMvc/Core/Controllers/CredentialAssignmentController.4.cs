@@ -267,7 +267,7 @@ namespace IRPMvc.Core.Controllers
                                                 // and the success count is not raised. Credentials
                                                 // then go through generateCredentialsORSendInfoMail
                                                 // instead.
-                                                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                                                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                                                 {
                                                     //JNE-1780 for field name changes
                                                     generateReports(mcsIrCredAssignDtoList, null);
@@ -398,7 +398,7 @@ namespace IRPMvc.Core.Controllers
                                 // At or over the batch limit, credentials are generated or mailed
                                 // for the whole supplement. Below the limit, only the supplement
                                 // status is updated.
-                                if (!(StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential)))
+                                if (!(StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential)))
                                 {
                                     generateCredentialsORSendInfoMail(ref model, supplement);
                                 }
@@ -468,7 +468,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // A mileage correction updates the status whatever the vehicle count.
                         // Otherwise the count must be under the batch limit.
-                        if (isMileageCheck || StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                        if (isMileageCheck || StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             // updateSupplementStatus can set isMainPanel, which keeps the clerk on
                             // this screen instead of going to the main menu.
@@ -487,7 +487,7 @@ namespace IRPMvc.Core.Controllers
                         int vehRequestedForCredAssign = webContext.VehRequestedForCredAssign; 
                         // The summary shows requested, printed and not printed. For example, 5
                         // requested and 3 printed gives 5, 3 and 2.
-                        if (StringUtil.ConvertToInt(vehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                        if (StringUtil.ConvertToInt(vehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             errors.addAppError((Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1306, new string[]{webContext.VehRequestedForCredAssign.ToString(),webContext.VehWithCredAssignSuccessfull.ToString(),(webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString()})).getMessage());
                         }

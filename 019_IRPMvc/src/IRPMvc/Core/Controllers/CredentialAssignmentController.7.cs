@@ -137,12 +137,12 @@ namespace IRPMvc.Core.Controllers
 
                 if (uicOutput != null)
                 {
-                    if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                    if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                     {
                         errors.addAppErrors(uicOutput.AppErrors);
                         _CoreUtil.setModelErrors(errors, ModelState);
                     }
-                    else if (AppUtil.extractMessages(uicOutput.AppErrors) != null)
+                    else if (Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null)
                     {
                         // Messages that come with no errors are re-flagged as information before
                         // they are merged into the shared list.
@@ -239,11 +239,11 @@ namespace IRPMvc.Core.Controllers
 
                             if (uicOutput0 != null)
                             {
-                                if (AppUtil.extractErrors(uicOutput0.AppErrors) != null)
+                                if (Constants.AppUtil.extractErrors(uicOutput0.AppErrors) != null)
                                 {
                                     errors.addAppErrors(uicOutput0.AppErrors);
                                 }
-                                else if (AppUtil.extractMessages(uicOutput0.AppErrors) != null)
+                                else if (Constants.AppUtil.extractMessages(uicOutput0.AppErrors) != null)
                                 {
                                     foreach (AppError appError in uicOutput0.AppErrors.AppError)
                                     {
@@ -301,7 +301,7 @@ namespace IRPMvc.Core.Controllers
 
                                 if (uicOutput1 != null)
                                 {
-                                    if (AppUtil.extractErrors(uicOutput1.AppErrors) != null || AppUtil.extractMessages(uicOutput1.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(uicOutput1.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput1.AppErrors) != null)
                                     {
                                         insertTransLogError.addAppErrors(uicOutput1.AppErrors);
                                         _CoreUtil.setModelErrors(errors, ModelState);
@@ -312,13 +312,13 @@ namespace IRPMvc.Core.Controllers
                                     }
                                 }
                                 AppErrors commitErrors = new AppErrors();
-                                if (AppUtil.extractMessages(insertTransLogError) != null)
+                                if (Constants.AppUtil.extractMessages(insertTransLogError) != null)
                                 {
                                     // An E14 response is rewritten without list tags. The model
                                     // VIN, "-" and the record's VinId are appended to it.
-                                    if (StringUtil.contains(AppUtil.extractString(insertTransLogError), UIConstants.E14Code))
+                                    if (StringUtil.contains(Constants.AppUtil.extractString(insertTransLogError), UIConstants.E14Code))
                                     {
-                                        string error = AppUtil.extractString(insertTransLogError).Replace("<li>", "").Replace("</li>", "") + " " + model.Vin + "-" + phxRegFailDto.VinId;
+                                        string error = Constants.AppUtil.extractString(insertTransLogError).Replace("<li>", "").Replace("</li>", "") + " " + model.Vin + "-" + phxRegFailDto.VinId;
                                         commitErrors.addAppError(error);                                        
                                     }
                                     else
@@ -331,7 +331,7 @@ namespace IRPMvc.Core.Controllers
 
                                 // The outcome here is judged by extractErrors, whereas most later
                                 // steps judge by extractMessages.
-                                if (AppUtil.extractErrors(commitErrors) != null)
+                                if (Constants.AppUtil.extractErrors(commitErrors) != null)
                                 {
                                     _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                         webContext.UserId, "");
@@ -382,11 +382,11 @@ namespace IRPMvc.Core.Controllers
 
                                 if (uicOutput0 != null)
                                 {
-                                    if (AppUtil.extractErrors(uicOutput0.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(uicOutput0.AppErrors) != null)
                                     {
                                         plateUpdErrorsE13.addAppErrors(uicOutput0.AppErrors);
                                     }
-                                    else if (AppUtil.extractMessages(uicOutput0.AppErrors) != null)
+                                    else if (Constants.AppUtil.extractMessages(uicOutput0.AppErrors) != null)
                                     {
                                         foreach (AppError appError in uicOutput0.AppErrors.AppError)
                                         {
@@ -435,7 +435,7 @@ namespace IRPMvc.Core.Controllers
                                     // no lookup errors, both lookups returned plate data, and the
                                     // plate lookup's system id is positive and equals the previous
                                     // vehicle's id.
-                                    if (AppUtil.extractErrors(plateUpdErrorsE13) == null && lcsVehicleDto1.LcsPlateInfo != null && 
+                                    if (Constants.AppUtil.extractErrors(plateUpdErrorsE13) == null && lcsVehicleDto1.LcsPlateInfo != null && 
                                         PreviousPlate != null && PreviousPlate.LcsPlateInfo != null && 
                                         PreviousPlate.SystemVin > 0 && PreviousPlate.SystemVin == prevVehicleDto.getPhoenixVehId())
                                     {
@@ -468,7 +468,7 @@ namespace IRPMvc.Core.Controllers
 
                                         if (uicOutput2 != null)
                                         {
-                                            if (AppUtil.extractErrors(uicOutput2.AppErrors) != null || AppUtil.extractMessages(uicOutput2.AppErrors) != null)
+                                            if (Constants.AppUtil.extractErrors(uicOutput2.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput2.AppErrors) != null)
                                             {
                                                 AddUIDErrors.addAppErrors(uicOutput2.AppErrors);
                                                 errors.addAppErrors(uicOutput2.AppErrors);
@@ -483,7 +483,7 @@ namespace IRPMvc.Core.Controllers
 
                                         TransLogDto transLogDto = _TransLogDao.getTanslogDtobyUID(irpTransLogId, webContext.TransectionId);
 
-                                        if (AppUtil.extractMessages(AddUIDErrors) != null)
+                                        if (Constants.AppUtil.extractMessages(AddUIDErrors) != null)
                                         {
                                             _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                                 webContext.UserId, "");
@@ -575,7 +575,7 @@ namespace IRPMvc.Core.Controllers
                             // base jurisdiction and sent as text.
                             int intGvw =  _iVehicleSupplementCommandSevice.getGVW(vehSuppDto.AccountNo, vehSuppDto.FleetNo, vehSuppDto.FltExpYr,
                                                                         vehSuppDto.FltExpM, vehSuppDto.SuppNo, registrantDto.WeightGroupNo,
-                                                                        UtilSettings.BaseJuris);
+                                                                        Constants.UtilSettings.BaseJuris);
                             plateDto.RgwNum = intGvw.ToString();
 
                             // A null NEW_PLATE_F is treated as empty. A plate number that differs
@@ -681,7 +681,7 @@ namespace IRPMvc.Core.Controllers
                                 // A blank SSC entry falls back to the configured default. An
                                 // entered value is sent in upper case.
                                 if (string.IsNullOrEmpty(model.SSCNo))
-                                    lcsVehicleDto.SscNbr = UtilSettings.SSCNbr;
+                                    lcsVehicleDto.SscNbr = Constants.UtilSettings.SSCNbr;
                                 else
                                     lcsVehicleDto.SscNbr = model.SSCNo.ToUpper();
                                 lcsVehicleDto.SscDate = StringUtil.ConvertToDateTime(model.SSCDate);
@@ -800,13 +800,13 @@ namespace IRPMvc.Core.Controllers
 
                                 if (uicOutput2 != null)
                                 {
-                                    if (AppUtil.extractErrors(uicOutput2.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(uicOutput2.AppErrors) != null)
                                     {
                                         E13CallErrors.addAppErrors(uicOutput2.AppErrors);
                                         plateInquiryError.addAppErrors(uicOutput2.AppErrors);
                                         _CoreUtil.setModelErrors(plateInquiryError, ModelState);
                                     }
-                                    else if (AppUtil.extractMessages(uicOutput2.AppErrors) != null)
+                                    else if (Constants.AppUtil.extractMessages(uicOutput2.AppErrors) != null)
                                     {
                                         errors.addAppErrors(uicOutput2.AppErrors);
                                         _CoreUtil.setModelErrors(plateInquiryError, ModelState);
@@ -857,13 +857,13 @@ namespace IRPMvc.Core.Controllers
                                 // only when a response came back and the attach produced no
                                 // messages.
                                 if (uicOutput2.ResponseDto != null &&
-                                    AppUtil.extractMessages(E13CallErrors) == null)
+                                    Constants.AppUtil.extractMessages(E13CallErrors) == null)
                                 {
                                     updateVehicleInfoFromLCS(vehicleDto, registrantDto, vehSuppDto, lcsVehicleDto);
                                 }
                                 var transLogDto = _TransLogDao.getTanslogDtobyUID(irpTransLogId, webContext.TransectionId);
 
-                                if (AppUtil.extractMessages(E13CallErrors) != null)
+                                if (Constants.AppUtil.extractMessages(E13CallErrors) != null)
                                 {
                                     _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                         webContext.UserId, "");
@@ -919,7 +919,7 @@ namespace IRPMvc.Core.Controllers
                                 lcsVehicleDto.Rin = Convert.ToString(fleetDto.FlFleetRin);
                                 var transLogDto = _TransLogDao.getTanslogDtobyUID(irpTransLogId, webContext.TransectionId);
                                 if (StringUtil.isBlank(lcsVehicleDto.SscNbr))
-                                    lcsVehicleDto.SscNbr = UtilSettings.SSCNbr;
+                                    lcsVehicleDto.SscNbr = Constants.UtilSettings.SSCNbr;
 
                                 LcsVehicleDto transferredVehicle = new LcsVehicleDto();
                                 AppErrors transferModelErrors = new AppErrors();
@@ -945,7 +945,7 @@ namespace IRPMvc.Core.Controllers
 
                                 if (uicOutput3 != null)
                                 {
-                                    if (AppUtil.extractErrors(uicOutput3.AppErrors) != null || AppUtil.extractMessages(uicOutput3.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(uicOutput3.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput3.AppErrors) != null)
                                     {
                                         transferErrors.addAppErrors(uicOutput3.AppErrors);
                                         transferModelErrors.addAppErrors(uicOutput3.AppErrors);
@@ -957,7 +957,7 @@ namespace IRPMvc.Core.Controllers
                                     }
                                 }
 
-                                if (AppUtil.extractMessages(transferErrors) != null)
+                                if (Constants.AppUtil.extractMessages(transferErrors) != null)
                                 {
                                     _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                         webContext.UserId, "");
@@ -997,11 +997,11 @@ namespace IRPMvc.Core.Controllers
 
                                     if (uicOutput4 != null)
                                     {
-                                        if (AppUtil.extractErrors(uicOutput4.AppErrors) != null)
+                                        if (Constants.AppUtil.extractErrors(uicOutput4.AppErrors) != null)
                                         {
                                             errors.addAppErrors(uicOutput4.AppErrors);
                                         }
-                                        else if (AppUtil.extractMessages(uicOutput4.AppErrors) != null)
+                                        else if (Constants.AppUtil.extractMessages(uicOutput4.AppErrors) != null)
                                         {
                                             foreach (AppError appError in uicOutput4.AppErrors.AppError)
                                             {
@@ -1111,7 +1111,7 @@ namespace IRPMvc.Core.Controllers
 
                                     if (uicOutput4 != null)
                                     {
-                                        if (AppUtil.extractErrors(uicOutput4.AppErrors) != null || AppUtil.extractMessages(uicOutput4.AppErrors) != null)
+                                        if (Constants.AppUtil.extractErrors(uicOutput4.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput4.AppErrors) != null)
                                         {
                                             transferErrors.addAppErrors(uicOutput4.AppErrors);
                                         }
@@ -1122,7 +1122,7 @@ namespace IRPMvc.Core.Controllers
                                     }
 
                                     var transLogDto = _TransLogDao.getTanslogDtobyUID(irpTransLogId, webContext.TransectionId);
-                                    if (AppUtil.extractMessages(transferErrors) != null)
+                                    if (Constants.AppUtil.extractMessages(transferErrors) != null)
                                     {
                                         _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                             webContext.UserId, "");
@@ -1144,7 +1144,7 @@ namespace IRPMvc.Core.Controllers
                                 // only when a sticker was entered and the transfer left no
                                 // messages. The plate is read again first so the call carries the
                                 // registry's current plate data.
-                                if (StringUtil.isNotBlank(model.StickerNo) && AppUtil.extractMessages(transferErrors) == null)
+                                if (StringUtil.isNotBlank(model.StickerNo) && Constants.AppUtil.extractMessages(transferErrors) == null)
                                 {
                                     LcsVehicleDto stickerVehicle = new LcsVehicleDto();
                                     UICInput uicInput5 = null;
@@ -1248,7 +1248,7 @@ namespace IRPMvc.Core.Controllers
                             CheckToGenerateVehiclePermitReport(vehSuppDto, registrantDto, vehicleDto, supplementDto);
                             intGvw = _iVehicleSupplementCommandSevice.getGVW(vehSuppDto.AccountNo, vehSuppDto.FleetNo, vehSuppDto.FltExpYr,
                                                                         vehSuppDto.FltExpM, vehSuppDto.SuppNo, registrantDto.WeightGroupNo,
-                                                                        UtilSettings.BaseJuris);
+                                                                        Constants.UtilSettings.BaseJuris);
 
 
                             plateDto.RgwNum = intGvw.ToString();
@@ -1365,7 +1365,7 @@ namespace IRPMvc.Core.Controllers
 
                 int intGvw = _iVehicleSupplementCommandSevice.getGVW(accoutNo, fltNo, fltExpYr,
                                                                         fltExpMn, suppNo, registrantDto.WeightGroupNo,
-                                                                        UtilSettings.BaseJuris);
+                                                                        Constants.UtilSettings.BaseJuris);
 
                 if (holdPrevRegVeh != null)
                 {
@@ -1374,7 +1374,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         int intHoldPrevGvw = _iVehicleSupplementCommandSevice.getGVW(accoutNo, fltNo, fltExpYr,
                                                                         fltExpMn, holdPrevRegRecord.SupNo, holdPrevRegRecord.WeightGroupNo,
-                                                                        UtilSettings.BaseJuris);
+                                                                        Constants.UtilSettings.BaseJuris);
 
                         // Equal gross weight against the previous supplement clears the flag. The
                         // licensing update below is then skipped, and only the permit-change check
@@ -1439,11 +1439,11 @@ namespace IRPMvc.Core.Controllers
 
                             if (uicOutput1 != null)
                             {
-                                if (AppUtil.extractErrors(uicOutput1.AppErrors) != null)
+                                if (Constants.AppUtil.extractErrors(uicOutput1.AppErrors) != null)
                                 {
                                     vehDataLcsErrors.addAppErrors(uicOutput1.AppErrors);
                                 }
-                                else if (AppUtil.extractMessages(uicOutput1.AppErrors) != null)
+                                else if (Constants.AppUtil.extractMessages(uicOutput1.AppErrors) != null)
                                 {
                                     foreach (AppError appError in uicOutput1.AppErrors.AppError)
                                     {
@@ -1463,7 +1463,7 @@ namespace IRPMvc.Core.Controllers
 
                             // Here both messages and errors count as failure. Most other steps
                             // check only extractMessages.
-                            if (AppUtil.extractMessages(vehDataLcsErrors) != null || AppUtil.extractErrors(vehDataLcsErrors) != null)
+                            if (Constants.AppUtil.extractMessages(vehDataLcsErrors) != null || Constants.AppUtil.extractErrors(vehDataLcsErrors) != null)
                             {
                                 _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                     webContext.UserId, "");
@@ -1549,7 +1549,7 @@ namespace IRPMvc.Core.Controllers
 
                     if (uicOutput1 != null)
                     {
-                        if (AppUtil.extractErrors(uicOutput1.AppErrors) != null || AppUtil.extractMessages(uicOutput1.AppErrors) != null)
+                        if (Constants.AppUtil.extractErrors(uicOutput1.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput1.AppErrors) != null)
                         {
                             printPermitErrors.addAppErrors(uicOutput1.AppErrors);
                         }
@@ -1559,7 +1559,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                     var transLogDto = _TransLogDao.getTanslogDtobyUID(irpTransLogId, webContext.TransectionId);
-                    if (AppUtil.extractMessages(printPermitErrors) != null)
+                    if (Constants.AppUtil.extractMessages(printPermitErrors) != null)
                     {
                         _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                             webContext.UserId, "");
@@ -1622,7 +1622,7 @@ namespace IRPMvc.Core.Controllers
 
                         if (uicOutput1 != null)
                         {
-                            if (AppUtil.extractErrors(uicOutput1.AppErrors) != null || AppUtil.extractMessages(uicOutput1.AppErrors) != null)
+                            if (Constants.AppUtil.extractErrors(uicOutput1.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput1.AppErrors) != null)
                             {
                                 valTagReqErrors.addAppErrors(uicOutput1.AppErrors);
                             }
@@ -1632,7 +1632,7 @@ namespace IRPMvc.Core.Controllers
                             }
                         }
                         var transLogDto = _TransLogDao.getTanslogDtobyUID(irpTransLogId, webContext.TransectionId);
-                        if (AppUtil.extractMessages(valTagReqErrors) != null)
+                        if (Constants.AppUtil.extractMessages(valTagReqErrors) != null)
                         {
                             _TransLogDao.updateTransLogForError(webContext.TransectionId, irpTransLogId,
                                                                 webContext.UserId, "");
@@ -1665,7 +1665,7 @@ namespace IRPMvc.Core.Controllers
             // No registry step set RegStatus, for example because the supplement type matched none
             // of the branches. With no errors or messages the record goes through updatePhxRegDto;
             // otherwise it is saved as "F". A status already set by a step is left as it is.
-            if (StringUtil.isBlank(phxRegFailDto.RegStatus) && AppUtil.extractMessages(errors) == null && AppUtil.extractErrors(errors) == null)
+            if (StringUtil.isBlank(phxRegFailDto.RegStatus) && Constants.AppUtil.extractMessages(errors) == null && Constants.AppUtil.extractErrors(errors) == null)
             {
                 updatePhxRegDto(phxRegFailDto);
             }
@@ -1698,7 +1698,7 @@ namespace IRPMvc.Core.Controllers
 
             bool success = false;
 
-            if (AppUtil.extractMessages(errors)==null && AppUtil.extractErrors(errors) == null)
+            if (Constants.AppUtil.extractMessages(errors)==null && Constants.AppUtil.extractErrors(errors) == null)
             {
                 // Sales tax, the credential list and reports run only when no error or message is
                 // left.
@@ -1731,13 +1731,13 @@ namespace IRPMvc.Core.Controllers
                 if (isCVRCOMPLETEEnabled)
                 {
                     webContext.AppErrors.AddAppError(
-                        UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN304).getMessage());
+                        Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN304).getMessage());
                     // The SSC message is added only when a number is present, the number is not
                     // "EXEMPT" and a date is set. The date is shown as dd/MM/yyyy.
                     if (StringUtil.isNotBlank(registrantDto.SSCNbr) && registrantDto.SSCNbr != "EXEMPT" && registrantDto.SSCDt != DateTime.MinValue)
                     {
                         webContext.AppErrors.AddAppError(
-                            UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED42, new []{registrantDto.SSCNbr, registrantDto.SSCDt.ToString("dd/MM/yyyy"), vehicleDto.VIN}));
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED42, new []{registrantDto.SSCNbr, registrantDto.SSCDt.ToString("dd/MM/yyyy"), vehicleDto.VIN}));
                     }
                 }
                 if (!StringUtil.equalsIgnoreCaseOr(vehSuppDto.SrvcTypeInd, IRPCodes.PRODIND_RST, IRPCodes.CREDASTYPEDEVICE))
@@ -1747,7 +1747,7 @@ namespace IRPMvc.Core.Controllers
                 }
             }
                    
-            else if (UtilSettings.SkipLCSForCredentials == "Y")
+            else if (Constants.UtilSettings.SkipLCSForCredentials == "Y")
             {
                 // When the configuration value is "Y", a vehicle with registry errors or messages
                 // is still treated as successful. Sales tax, reports, counters and the print popup
@@ -1771,11 +1771,11 @@ namespace IRPMvc.Core.Controllers
                 if (isCVRCOMPLETEEnabled)
                 {
                     webContext.AppErrors.AddAppError(
-                        UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN304).getMessage());
+                        Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN304).getMessage());
                     if (StringUtil.isNotBlank(registrantDto.SSCNbr) && registrantDto.SSCNbr != "EXEMPT" && registrantDto.SSCDt != DateTime.MinValue)
                     {
                         webContext.AppErrors.AddAppError(
-                            UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED42, new []{registrantDto.SSCNbr, registrantDto.SSCDt.ToString("dd/MM/yyyy"), vehicleDto.VIN}));
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED42, new []{registrantDto.SSCNbr, registrantDto.SSCDt.ToString("dd/MM/yyyy"), vehicleDto.VIN}));
                     }
                 }
                 if (!StringUtil.equalsIgnoreCaseOr(vehSuppDto.SrvcTypeInd, IRPCodes.PRODIND_RST, IRPCodes.CREDASTYPEDEVICE))
@@ -1794,7 +1794,7 @@ namespace IRPMvc.Core.Controllers
                 if (!StringUtil.equalsIgnoreCaseOr(vehSuppDto.SrvcTypeInd, IRPCodes.CREDASTYPEDEVICE))
                 {
                     errors.addAppError(new AppError("",
-                    UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED11).getMessage(), "", false));
+                    Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED11).getMessage(), "", false));
                 }
                 // A revert-type log entry captures the registrant before its issue date is
                 // cleared. The add-type entry after the update captures it with the cleared date.
@@ -1821,7 +1821,7 @@ namespace IRPMvc.Core.Controllers
                     if (StringUtil.isNotBlank(registrantDto.SSCNbr) && registrantDto.SSCNbr != "EXEMPT" && registrantDto.SSCDt != DateTime.MinValue)
                     {
                         webContext.AppErrors.AddAppError(
-                            UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED42, new[] { registrantDto.SSCNbr, registrantDto.SSCDt.ToString("dd/MM/yyyy"), vehicleDto.VIN }));
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED42, new[] { registrantDto.SSCNbr, registrantDto.SSCDt.ToString("dd/MM/yyyy"), vehicleDto.VIN }));
                     }
                     _CoreUtil.setModelErrors(errors, ModelState);
                     errors.clear();

@@ -59,7 +59,7 @@ namespace IRPMvc.Core.Controllers
                 // Small jobs print at once. The vehicle count must be strictly below the
                 // configured limit, or no assigned document may have a document type. Otherwise
                 // the batch path below runs.
-                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential) 
+                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential) 
                     || McsIrCredAssignDtoList.Count == 0)
                 {
                     // In the immediate path the RCC mail is sent before the print popup opens. The
@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
                     // The same application message is shown whether the batch was just queued or
                     // was closed with documents.
                     if (isComplete)
-                        webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED15));
+                        webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED15));
                 }
             }
             logger.info("Exiting CredentialAssignment.generateCredentialsORSendInfoMail");
@@ -399,7 +399,7 @@ namespace IRPMvc.Core.Controllers
             }
             // SuperRoles is a comma-separated setting. A case-insensitive match on the current
             // role enables the inventory correction button.
-            string[] SuperRoles = UtilSettings.SuperRoles.Split(',');
+            string[] SuperRoles = Constants.UtilSettings.SuperRoles.Split(',');
             if (StringUtil.equalsIgnoreCaseOr(webContext.Role, SuperRoles))
             {
                 model.btnCorrectInventory = true;

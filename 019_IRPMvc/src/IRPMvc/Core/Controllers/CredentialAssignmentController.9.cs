@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers
                         suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, (int)suppDto.SuppNbr);
                     // The supplement is updated for credentials only when no registration failures
                     // remain for shipping, or when LCS is configured to be skipped with "Y".
-                    if (phxRegFailDtoList.Count == 0 || UtilSettings.SkipLCSForCredentials == "Y")
+                    if (phxRegFailDtoList.Count == 0 || Constants.UtilSettings.SkipLCSForCredentials == "Y")
                     {
                         _iSupplementCommandService.updateSupplementForCredential(suppDto, webContext.ToSessionContext(), false);
                     }
@@ -64,7 +64,7 @@ namespace IRPMvc.Core.Controllers
                     // The message is set here only when nothing was requested, shipping ran, and
                     // the printed vehicle count is below the batch limit. Its arguments are
                     // requested, succeeded and their difference, for example 0, 0 and 0.
-                    if ((webContext.VehWithCredAssignSuccessfull == 0) && (webContext.VehRequestedForCredAssign == 0) && isShippingExecuted && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                    if ((webContext.VehWithCredAssignSuccessfull == 0) && (webContext.VehRequestedForCredAssign == 0) && isShippingExecuted && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                     {
                         webContext.IrpMessage = UtilSettings
                             .ApplicationMessages(ErrorMessages.GEN1306, new string[] { webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString() })
@@ -161,7 +161,7 @@ namespace IRPMvc.Core.Controllers
                         // the count is under the batch limit. Otherwise a direct payment gets its
                         // own message.
                         if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 &&
-                            StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                            StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             webContext.IrpMessage = UtilSettings
                                 .ApplicationMessages(ErrorMessages.GEN1306, new string[] { webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString() })
@@ -169,14 +169,14 @@ namespace IRPMvc.Core.Controllers
                         }
                         else if (webContext.IsDirectPayment == "Y")
                         {
-                            webContext.IrpMessage = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
+                            webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
                         }
                     }                   
                 }
             }
             else
             {
-                if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                 {
                     webContext.IrpMessage = UtilSettings
                         .ApplicationMessages(ErrorMessages.GEN1306, new string[] { webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString() })
@@ -184,7 +184,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else if (webContext.IsDirectPayment == "Y")
                 {
-                    webContext.IrpMessage = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
+                    webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
                 }
             }
             logger.info("Exiting CredentialAssignment.updateSupplementStatus");

@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers
             // The grid sends a row offset, but the query takes a 1-based page number. With a
             // BlockSize of 50 and iDisplayStart 100, integer division gives 2, so page 3 is asked
             // for. totalRecordCount stays -1 unless the query sets it.
-            dsQueryResultSet = getSupplementDocumentsList(iAccountNumber, iFleetNumber, iFleetExpYear, iSupplementNumber, isOutstandingF, (param.iDisplayStart / UtilSettings.BlockSize) + 1, strSortExpression, sortDirection, ref totalRecordCount);
+            dsQueryResultSet = getSupplementDocumentsList(iAccountNumber, iFleetNumber, iFleetExpYear, iSupplementNumber, isOutstandingF, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, strSortExpression, sortDirection, ref totalRecordCount);
 
             // The element order in each row must match strColumnNamesInGrid, or sorting a column
             // will order by a different field. The query is deferred, so rows are built and code
@@ -88,7 +88,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totalRecordCount,
                 iTotalDisplayRecords = totalRecordCount,
                 aaData = finalQueryResultSet,               
-                isClientSideProcessingRequired = (totalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isClientSideProcessingRequired = (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
      
@@ -152,7 +152,7 @@ namespace IRPMvc.Core.Controllers
 
             showDocument(mdlSupplementDocumentsDetails);
             //CR59537 add D statement of understanding document validation  
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
             {
                 // Convert turns a null string into 0 here, but text that is not numeric throws.
                 int iAccountNo = Convert.ToInt32(mdlSupplementDocumentsDetails.AccountNo);
@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.StatementOfUnderstanding.DocStatInd, Constants.DocumentStatus.OUTSTANDING))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblStatementOfUnderstanding, AppResources.lblOutstandingBill));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblStatementOfUnderstanding, AppResources.lblOutstandingBill));
                     }
                 }
 
@@ -174,7 +174,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.ELDCertification.DocStatInd, Constants.DocumentStatus.OUTSTANDING))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblEldCertification, AppResources.lblOutstandingBill));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblEldCertification, AppResources.lblOutstandingBill));
                     }
                 }
 
@@ -182,7 +182,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.InsuranceDocumentForFlt.DocStatInd, Constants.DocumentStatus.OUTSTANDING))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblInsuranceDocument, AppResources.lblOutstandingBill));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblInsuranceDocument, AppResources.lblOutstandingBill));
                     }
                 }
 
@@ -190,7 +190,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.DistanceCertification.DocStatInd, Constants.DocumentStatus.OUTSTANDING))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblDistanceCertification, AppResources.lblOutstandingBill));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblDistanceCertification, AppResources.lblOutstandingBill));
                     }
                 }
 
@@ -200,17 +200,17 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.PowerOfAttony.DocStatInd, Constants.DocumentStatus.OUTSTANDING))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblPowerofAttoney, AppResources.lblOutstandingBill));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblPowerofAttoney, AppResources.lblOutstandingBill));
                         }
                         else if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.PowerOfAttony.DocStatInd, Constants.DocumentStatus.NOTREQUIRED))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblPowerofAttoney, AppResources.lblNotRequiredBill));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblPowerofAttoney, AppResources.lblNotRequiredBill));
                         }
                     }
                 }
 
             }
-            else if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+            else if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
             {
                 if (mdlSupplementDocumentsDetails.IRPRequirementsForm != null)
                 {
@@ -218,7 +218,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (StringUtil.equalsIgnoreCase(mdlSupplementDocumentsDetails.IRPRequirementsForm.DocStatInd, Constants.DocumentStatus.NOTREQUIRED))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblIRPRequirementsForm, AppResources.lblNotRequiredBill));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT90, AppResources.lblIRPRequirementsForm, AppResources.lblNotRequiredBill));
                         }
                     }
                 }
@@ -285,7 +285,7 @@ namespace IRPMvc.Core.Controllers
 
                 // On success, IRPDOCT22 goes through the app error list so the confirmation page
                 // can show it from webContext.
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
                 webContext.AppErrors.AddAppErrors(appErrors);
                 proceedResult = RedirectToAction("ProcessRequest", "General", new { iPageId = ControllerConstants.DisplayPage.Confirmation });
             }
@@ -324,7 +324,7 @@ namespace IRPMvc.Core.Controllers
 
             if (StringUtil.isBlank(SupportingDocument))
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH266));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH266));
             }
 
             if (Constants.AppUtil.extractErrors(appErrors) == null)

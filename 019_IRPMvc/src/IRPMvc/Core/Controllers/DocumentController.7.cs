@@ -55,7 +55,7 @@ namespace IRPMvc.Core.Controllers
                 List<SupplementDto> supplement = _iSupplementQueryService.fetchSupplementBySuppByStatus(accountNo, fleetNo, fleetExpCcYy, fleetExpMm, new string[] { "EOD", "EOU", "AUD" }, new string[] { "O", "I" });
                 if (supplement.Count > 0)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH242, new string[] { supplement[0].getSuppTypeInd(), Constants.SuppStatus[supplement[0].getSuppStateInd()].ToUpper() }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH242, new string[] { supplement[0].getSuppTypeInd(), Constants.SuppStatus[supplement[0].getSuppStateInd()].ToUpper() }));
                 }
                 else
                 {
@@ -71,7 +71,7 @@ namespace IRPMvc.Core.Controllers
             int vehiclesCount = _iVehicleQueryService.getVehiclesCount(accountNo, fleetNo, fleetExpCcYy, fleetExpMm, supplementNo);
             if (vehiclesCount <= 0)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT01));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT01));
                 goToCollection = false;
             }
         }
@@ -305,7 +305,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         _iVehicleCommandService.updateDocuTrackingDetails(webContext.ToSessionContext(), docuTempDtos[count], false, false, false);
                     }
-                    tmpErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
+                    tmpErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
                 }
 
                 if (Constants.AppUtil.extractErrors(tmpErrors) == null)
@@ -363,7 +363,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.OpenDMSUrl = finalScanUrl;
                     }
                     _iDocumentTrackingCommandService.insertMcsDocumentTrackingVos(mcsDocumentTrackingVOs, webContext.ToSessionContext(), false, false);
-                    tmpErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
+                    tmpErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
 
                 }
             }

@@ -121,10 +121,10 @@ namespace IRPMvc.Core.Controllers
             // The grid stays hidden until Proceed passes validation.
             model.isDisplayGrid = false;
             model.setRequiredProps(new List<string>() { "BodyStyle" });
-            model.BodyStyleList = AppUtil.getSelectListItemsWithCode(this._iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true, "").ToSelectListItems();
+            model.BodyStyleList = Constants.AppUtil.getSelectListItemsWithCode(this._iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true, "").ToSelectListItems();
 
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
             {
                 // Find returns null when no TL entry exists. Remove(null) then just returns false,
                 // so a code table without TL is fine.
@@ -146,9 +146,9 @@ namespace IRPMvc.Core.Controllers
                 model.isDisplayGrid = true;
                 // The dropdown items are not posted back, so they are reloaded before the view is
                 // shown again.
-                model.BodyStyleList = AppUtil.getSelectListItemsWithCode(this._iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true, "").ToSelectListItems();
+                model.BodyStyleList = Constants.AppUtil.getSelectListItemsWithCode(this._iCodeTableQueryService.getAllCodeTable("BDYSTYL", webContext.UserLanguagePref), true, "").ToSelectListItems();
 
-                if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
                 {
                     // Applies the same DC filter as the initial page, so the rebuilt list matches
                     // what the clerk first saw.
@@ -183,7 +183,7 @@ namespace IRPMvc.Core.Controllers
             // 3 is requested. Integer division means a start that is not a multiple of BlockSize
             // falls back to the page containing it. The page length is always BlockSize, whatever
             // length the grid asks for.
-            dataSet = _iVehicleQueryService.getfactorypriceinformation(bodyStyle, ((param.iDisplayStart / UtilSettings.BlockSize) + 1), sortExpressionName, sortDirection, UtilSettings.BlockSize, ref rowCount);
+            dataSet = _iVehicleQueryService.getfactorypriceinformation(bodyStyle, ((param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1), sortExpressionName, sortDirection, Constants.UtilSettings.BlockSize, ref rowCount);
 
 
             // Each row must hold non-null values. Field<int> throws on DBNull, and a null VEH_CCYY
@@ -208,7 +208,7 @@ namespace IRPMvc.Core.Controllers
                 recordsTotal = rowCount,
                 recordsFiltered = rowCount,
                 aaData = filteredData,
-                isClientSideSorting = (rowCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isClientSideSorting = (rowCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             };
 
             return Json(result);

@@ -195,7 +195,7 @@ namespace IRPMvc.Core.Controllers
             if (IrpFeeType == string.Empty && VehicleType == string.Empty && AxlesSeats == -1 && CarrierType == string.Empty && CommodityClass == string.Empty
                     && YearInService == -1 && Jurisdiction == string.Empty && VehicleWeight == -1 && FeesEffMM == string.Empty && FeesEffYear == string.Empty)
             {
-                appErrs.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));
+                appErrs.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));
             }
             else
             {
@@ -206,8 +206,8 @@ namespace IRPMvc.Core.Controllers
                     // returned at once, so isDisplayFeesScheduleGrid stays false.
                     if (fee_Eff_Year > 2100 || fee_Eff_Year < 1900)
                     {
-                        appErrs.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1393));
-                        if (AppUtil.extractErrors(appErrs) != null)
+                        appErrs.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1393));
+                        if (Constants.AppUtil.extractErrors(appErrs) != null)
                         {
                             _CoreUtil.setModelErrors(appErrs, this.ModelState);
                         }
@@ -215,7 +215,7 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
 
-                if (AppUtil.extractErrors(appErrs) == null)
+                if (Constants.AppUtil.extractErrors(appErrs) == null)
                 {
                     // This method only validates. It reads no rate rows; this flag just lets the
                     // view show the grid.
@@ -223,7 +223,7 @@ namespace IRPMvc.Core.Controllers
                 }
             }
 
-            if (AppUtil.extractErrors(appErrs) != null)
+            if (Constants.AppUtil.extractErrors(appErrs) != null)
             {
                 _CoreUtil.setModelErrors(appErrs, this.ModelState);
             }
@@ -281,7 +281,7 @@ namespace IRPMvc.Core.Controllers
             // Converts the grid's zero-based row offset into a one-based page number. With a
             // BlockSize of 25, an offset of 50 gives 50 / 25 + 1 = 3. This only lines up if the
             // grid asks for pages of BlockSize rows, which is the page size sent to the query.
-            int currentIndex = param.iDisplayStart / UtilSettings.BlockSize + 1;
+            int currentIndex = param.iDisplayStart / Constants.UtilSettings.BlockSize + 1;
             SortDirection sortDirection = SortDirection.ASC;
             string sortExpression = string.Empty;
             // Keep this list in the same order as the visible columns in the rows built below,
@@ -336,7 +336,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totalCount,
                 iTotalDisplayRecords = totalCount,
                 aaData = result,
-                tooManyRecordsFlag = (totalCount > System.Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                tooManyRecordsFlag = (totalCount > System.Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
@@ -352,7 +352,7 @@ namespace IRPMvc.Core.Controllers
             DataSet ds = null;
             // Must be the same BlockSize used to compute currentIndex, or the requested page would
             // start at the wrong row.
-            int pageSize = UtilSettings.BlockSize;
+            int pageSize = Constants.UtilSettings.BlockSize;
             ds = _iStagRateQueryService.getstagrateinformation(IrpFeeType, VehicleType, AxlesSeats, CarrierType, CommodityClass, YearInService, Jurisdiction,
                                                                         VehicleWeight, FeesEffMM, FeesEffYear, currentIndex, sortingText,
                                                                         sortDirection, pageSize, out totalCount);
@@ -402,7 +402,7 @@ namespace IRPMvc.Core.Controllers
             }
 
             Dictionary<string, string> codeTable = _iCodeTableQueryService.getAllCodeTable("COMMCLS", webContext.UserLanguagePref);
-            mdlFeesScheduleInquiry.CommodityClasses = AppUtil.getSelectListItemsWithCode(codeTable, true, "").ToSelectListItems();
+            mdlFeesScheduleInquiry.CommodityClasses = Constants.AppUtil.getSelectListItemsWithCode(codeTable, true, "").ToSelectListItems();
 
             mdlFeesScheduleInquiry.FeesEffMMs = mdlFeesScheduleInquiry.FeesEffMMs == null ? new List<SelectListItem>() : mdlFeesScheduleInquiry.FeesEffMMs;
             mdlFeesScheduleInquiry.FeesEffMMs.Add(new SelectListItem { Text = string.Empty, Value = string.Empty });
@@ -415,14 +415,14 @@ namespace IRPMvc.Core.Controllers
 
             List<CdJurDto> jurisdiction = _iCdJurQueryService.getAllJurisdiction();
             // Single throws if BaseJuris is missing from the list or appears more than once.
-            CdJurDto baseJurisdictionUsaIn = jurisdiction.Single(m => m.Jur == UtilSettings.BaseJuris);
+            CdJurDto baseJurisdictionUsaIn = jurisdiction.Single(m => m.Jur == Constants.UtilSettings.BaseJuris);
             // The order is the base jurisdiction first, then Canadian ("C") entries, then US ("U")
             // entries. Jurisdictions with any other country indicator are left out.
-            List<CdJurDto> canadian = jurisdiction.Where(m => m.Jur != UtilSettings.BaseJuris && m.CountryCodeInd == "C").ToList();
+            List<CdJurDto> canadian = jurisdiction.Where(m => m.Jur != Constants.UtilSettings.BaseJuris && m.CountryCodeInd == "C").ToList();
             List<CdJurDto> reciprocalCanadian = new List<CdJurDto>();
             reciprocalCanadian.Insert(0, baseJurisdictionUsaIn);
             reciprocalCanadian.AddRange(canadian);
-            List<CdJurDto> usaJurisdictions = jurisdiction.Where(m => m.Jur != UtilSettings.BaseJuris && m.CountryCodeInd == "U").ToList();
+            List<CdJurDto> usaJurisdictions = jurisdiction.Where(m => m.Jur != Constants.UtilSettings.BaseJuris && m.CountryCodeInd == "U").ToList();
             reciprocalCanadian.AddRange(usaJurisdictions);
             mdlFeesScheduleInquiry.JurisdictionList = _CoreUtil.getJurisdictionSelectListItemsWithOutCode(reciprocalCanadian.ToArray(), true, "").ToSelectListItems();
         }
@@ -520,8 +520,8 @@ namespace IRPMvc.Core.Controllers
         public void FeesScheduleDetails_Load(FeesScheduleDetailsVM mdlFeesScheduleDetails)
         {
             // "id" carries the encrypted row key from the inquiry grid.
-            string val = AppUtil.getQueryStringValue("id");
-            string search = AppUtil.getQueryStringValue("search");
+            string val = Constants.AppUtil.getQueryStringValue("id");
+            string search = Constants.AppUtil.getQueryStringValue("search");
             TryUpdateModelAsync<FeesScheduleDetailsVM>(mdlFeesScheduleDetails);
             if (StringUtil.isNotBlank(val))
             {
@@ -629,8 +629,8 @@ namespace IRPMvc.Core.Controllers
 
                 mdlFeesScheduleDetails.FeeAddedTs = StringUtil.DateToString(stagRate.FeeAddedTs);
                 mdlFeesScheduleDetails.LastUpdatedTimeStamp = StringUtil.DateTimeToString(stagRate.getLastUpTs());
-                mdlFeesScheduleDetails.LastUpdatedUserID = AppUtil.TruncatedUserId(stagRate.UserId);
-                mdlFeesScheduleDetails.OfficeId = AppUtil.TruncatedUserId(stagRate.OfficeId);
+                mdlFeesScheduleDetails.LastUpdatedUserID = Constants.AppUtil.TruncatedUserId(stagRate.UserId);
+                mdlFeesScheduleDetails.OfficeId = Constants.AppUtil.TruncatedUserId(stagRate.OfficeId);
 
             }
         }

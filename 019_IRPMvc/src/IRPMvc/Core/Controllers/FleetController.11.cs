@@ -228,7 +228,7 @@ namespace IRPMvc.Core.Controllers
             if (!updateFleetSearchVM.AccountNO.HasValue && !updateFleetSearchVM.FleetNo.HasValue && !updateFleetSearchVM.FleetExpiryYear.HasValue && updateFleetSearchVM.USDot == null
                 && updateFleetSearchVM.Tin == null && updateFleetSearchVM.LegalName == null && updateFleetSearchVM.DBAName == null)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
             }
             return errors;
         }
@@ -302,7 +302,7 @@ namespace IRPMvc.Core.Controllers
             // the redirect.
             if (fleetDto.UsdotNbr != entClientDto.usdotNo)
             {
-                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH382));
+                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH382));
             }
             errors.addAppErrors(_iAccountQueryService.validateMceResponseDetails(entClientDto.can, entClientDto.OwnerRin, fleetDto.RegistrantName, fleetDto.DBA, errors, webContext.ToSessionContext(), "Fleet"));
             // A null result from extractErrors means nothing blocks the redirect.
@@ -364,7 +364,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // User ids are shortened for display after conversion, so the view never
                         // shows the full id.
-                        model.commentsVM1.CommentList[i].LastUpdUserid = AppUtil.TruncatedUserId(model.commentsVM1.CommentList[i].LastUpdUserid);
+                        model.commentsVM1.CommentList[i].LastUpdUserid = Constants.AppUtil.TruncatedUserId(model.commentsVM1.CommentList[i].LastUpdUserid);
                     }
                 }
             }
@@ -385,7 +385,7 @@ namespace IRPMvc.Core.Controllers
             {
                 cdJurDtoList = cdJurDtoList.Where(a => StringUtil.equalsIgnoreCaseOr(a.Jur, Constants.AllowedPhyscialJur)).ToArray();
             }
-            pp_jurisdictionItemList = AppUtil.getJurisdictionSelectListItemsWithCode(cdJurDtoList).ToSelectListItems();
+            pp_jurisdictionItemList = Constants.AppUtil.getJurisdictionSelectListItemsWithCode(cdJurDtoList).ToSelectListItems();
             return pp_jurisdictionItemList;
         }
 
@@ -395,7 +395,7 @@ namespace IRPMvc.Core.Controllers
             // No filtering here, unlike the physical jurisdiction list.
             CdJurDto[] cdJurDtoList = _iCdJurQueryService.getAllJurisdiction().ToArray();
             pmjurisdictionItemList.Clear();
-            pmjurisdictionItemList = AppUtil.getJurisdictionSelectListItemsWithCode(cdJurDtoList).ToSelectListItems();
+            pmjurisdictionItemList = Constants.AppUtil.getJurisdictionSelectListItemsWithCode(cdJurDtoList).ToSelectListItems();
             return pmjurisdictionItemList;
         }
         #endregion

@@ -53,7 +53,7 @@ namespace IRPMvc.Core.Controllers
 
             // Always asks for the first page, with one block of rows.
             int pageNo = 1;
-            var PageSizeValue = UtilSettings.BlockSize;
+            var PageSizeValue = Constants.UtilSettings.BlockSize;
             var recordsPerPage = PageSizeValue;
             System.Data.DataSet dt = null;
             int totalRecs = -1;
@@ -151,7 +151,7 @@ namespace IRPMvc.Core.Controllers
             System.Data.DataSet dt = null;
             dt = _iFleetQueryService.getDsFleetDtoFor(accountNo, tin, cvor, fltNo,
                                                       fltExpYr, DBA, firstName, lastName,
-                                                      param.iDisplayStart / UtilSettings.BlockSize + 1,
+                                                      param.iDisplayStart / Constants.UtilSettings.BlockSize + 1,
                                                       sortExpression, sortOrder, param.iDisplayLength, ref srRowcount, nameLastName, false);
 
             var cmndStrSep = Utility.Standard.Util.Constants.CmndStrSep;
@@ -176,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = srRowcount,
                 iTotalDisplayRecords = srRowcount,
                 aaData = lstResult,
-                PageThresholdReached = srRowcount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                PageThresholdReached = srRowcount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 xtraLoadPath = HttpUtility.UrlDecode(welvidexAdd)
             });
         }
@@ -242,20 +242,20 @@ namespace IRPMvc.Core.Controllers
             {
                 if (FleetModel.Addressess[0].Zip != null)
                 {
-                    FleetModel.Addressess[0].Zip = AppUtil.convertZipCode(FleetModel.Addressess[0].Zip, FleetModel.Addressess[0].Jur);
+                    FleetModel.Addressess[0].Zip = Constants.AppUtil.convertZipCode(FleetModel.Addressess[0].Zip, FleetModel.Addressess[0].Jur);
                 }
                 if (FleetModel.Addressess.Count > 1 && FleetModel.Addressess[1].Zip != null)
                 {
-                    FleetModel.Addressess[1].Zip = AppUtil.convertZipCode(FleetModel.Addressess[1].Zip, FleetModel.Addressess[1].Jur);
+                    FleetModel.Addressess[1].Zip = Constants.AppUtil.convertZipCode(FleetModel.Addressess[1].Zip, FleetModel.Addressess[1].Jur);
                 }
                 if (FleetModel.Addressess.Count > 2 && FleetModel.Addressess[2].Zip != null)
                 {
-                    FleetModel.Addressess[2].Zip = AppUtil.convertZipCode(FleetModel.Addressess[2].Zip, FleetModel.Addressess[2].Jur);
+                    FleetModel.Addressess[2].Zip = Constants.AppUtil.convertZipCode(FleetModel.Addressess[2].Zip, FleetModel.Addressess[2].Jur);
                 }
             }
             // The view gets the full user id before the model copy is truncated for display.
             ViewBag.LastUpdateUserId = FleetModel.LastUpdatedUserId;
-            FleetModel.LastUpdatedUserId = AppUtil.TruncatedUserId(FleetModel.LastUpdatedUserId);
+            FleetModel.LastUpdatedUserId = Constants.AppUtil.TruncatedUserId(FleetModel.LastUpdatedUserId);
             return View(ControllerConstants.DisplayPage.Fleet.ToString(), FleetModel);
 
         }

@@ -74,17 +74,17 @@ namespace IRPMvc.Core.Controllers
                         // adds nothing here.
                         if (model.HdnPhyAddValidate == "V")
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR71), false));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR71), false));
                         }
                         else
                         {
                             if (model.HdnPhyAddValidate == null || model.HdnPhyAddValidate == "")
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR72)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR72)));
                             }                                
                             else if (model.HdnPhyAddValidate == "N")
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR73)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR73)));
                             }                                
                         }
                     }
@@ -95,19 +95,19 @@ namespace IRPMvc.Core.Controllers
                         // and Line2 are not required.
                         if (StringUtil.isEmptyTrim(list[i].Line1))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblAddressLine1));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblAddressLine1));
                         }
                         if (StringUtil.isEmptyTrim(list[i].CityDesc))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblCity));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblCity));
                         }
                         if (StringUtil.isEmptyTrim(list[i].ZIP))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblPostalZipCode));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblPostalZipCode));
                         }
                         if (StringUtil.isEmptyTrim(list[i].Country))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblCountry));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblPhysicalAddress + " - " + Resources.AppResources.lblCountry));
                         }
                     }
                     validateDetail = model.HdnPhyAddValidate;
@@ -118,17 +118,17 @@ namespace IRPMvc.Core.Controllers
                     {                        
                         if (model.HdnMailAddValidate == "V")
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR75)));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR75)));
                         }
                         else
                         {
                             if (model.HdnMailAddValidate == null || model.HdnMailAddValidate == "")
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR76)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR76)));
                             }
                             else if (model.HdnMailAddValidate == "N")
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR77)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR77)));
                             }
                         }
                     }
@@ -136,19 +136,19 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (StringUtil.isEmptyTrim(list[i].Line1))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblAddressLine1));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblAddressLine1));
                         }
                         if (StringUtil.isEmptyTrim(list[i].CityDesc))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblCity));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblCity));
                         }
                         if (StringUtil.isEmptyTrim(list[i].ZIP))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblPostalZipCode));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblPostalZipCode));
                         }
                         if (StringUtil.isEmptyTrim(list[i].Country))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblCountry));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblMailingAddress + " - " + Resources.AppResources.lblCountry));
                         }
                     }
                     validateDetail = model.HdnMailAddValidate;
@@ -159,17 +159,17 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (model.HdnShpAddValidate == "V")
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR79)));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR79)));
                         }
                         else
                         {
                             if (model.HdnShpAddValidate == null || model.HdnShpAddValidate == "")
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR80)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR80)));
                             }
                             else if (model.HdnShpAddValidate == "N")
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR81)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR81)));
                             }
                         }                        
                     }
@@ -177,19 +177,19 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (StringUtil.isEmptyTrim(list[i].Line1))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblAddressLine1));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblAddressLine1));
                         }
                         if (StringUtil.isEmptyTrim(list[i].CityDesc))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblCity));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblCity));
                         }
                         if (StringUtil.isEmptyTrim(list[i].ZIP))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblPostalZipCode));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblPostalZipCode));
                         }
                         if (StringUtil.isEmptyTrim(list[i].Country))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblCountry));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", Resources.AppResources.lblShippingAdd + " - " + Resources.AppResources.lblCountry));
                         }
                     }
                     validateDetail = model.HdnShpAddValidate;
@@ -271,8 +271,8 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (model.HdnPhyAddValidate == "O")
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR74), false));
-                        _activityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNbr), StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth), sessionContext);
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR74), false));
+                        _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNbr), StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth), sessionContext);
                     }
 
                     }
@@ -280,8 +280,8 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (model.HdnMailAddValidate == "O")
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR78), false));
-                        _activityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNbr), StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth), sessionContext);
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR78), false));
+                        _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNbr), StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth), sessionContext);
                     }
 
                     }
@@ -289,8 +289,8 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (model.HdnShpAddValidate == "O")
                         {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR82), false));
-                        _activityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNbr), StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth), sessionContext);
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR82), false));
+                        _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNbr), StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth), sessionContext);
                     }
                 }
                 // The snapshot is built from the normalised DTOs, so null and "" fields compare
@@ -300,12 +300,12 @@ namespace IRPMvc.Core.Controllers
             model.HdnAddressString = newAddressString;
             // Errors are placed into ModelState only when getIrpError has entries. Otherwise only
             // messages are shown.
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 if (appErrors.getIrpError().Count() != 0)
                     _CoreUtil.setModelErrors(appErrors, ModelState);
             }
-            else if (AppUtil.extractMessages(appErrors) != null)
+            else if (Constants.AppUtil.extractMessages(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -335,7 +335,7 @@ namespace IRPMvc.Core.Controllers
                     int val = StringUtil.ConvertToInt(TIN.ToString());
                     if (val < 1 || val > 999999999)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
                     }
                 }
 
@@ -404,7 +404,7 @@ namespace IRPMvc.Core.Controllers
             EntClientDto entClientDto = new EntClientDto();
             string[] array = param.Split('#');
             DateTime effectDate;
-            if (AppUtil.ValidateDate(array[0]))
+            if (Constants.AppUtil.ValidateDate(array[0]))
             {
                 effectDate = StringUtil.ConvertToDateTime(array[0]);
             }
@@ -415,7 +415,7 @@ namespace IRPMvc.Core.Controllers
             }
             entClientDto.bussClient = new BusinessClientDto();
             entClientDto.regType = array[1];
-            if (AppUtil.isBussinesRegType(entClientDto.regType))
+            if (Constants.AppUtil.isBussinesRegType(entClientDto.regType))
             {
                 entClientDto.bussClient.BussName = array[2];
             }
@@ -438,7 +438,7 @@ namespace IRPMvc.Core.Controllers
             SessionContext sessionContext = webContext.ToSessionContext();
             // AllowedSuppCancel4LargeVehicles is a comma-separated list of IRP functions. Only
             // those run the vehicle-count check.
-            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
             {
                 bool isIrp4ViewApp = false;
                 // The BACK_OUT button runs the count check with isIrp4ViewApp set.
@@ -457,28 +457,28 @@ namespace IRPMvc.Core.Controllers
             // Overridable errors need an authenticated override. RouteData must carry
             // "overrideAuthenticatorVM" here, or the IsAuthenticated read throws. Without
             // authentication the authenticator stays shown and nothing is backed out.
-            if (AppUtil.extractOverridableErrors(appErrors) != null)
+            if (Constants.AppUtil.extractOverridableErrors(appErrors) != null)
             {
                 model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                 model.ShowOverrideAuthenticator = true;
                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
                 if (overrideAuthenticatorVM.IsAuthenticated)
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     canProceed = true;
                     model.ShowOverrideAuthenticator = false;
                 }
                 else
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     canProceed = false;
                 }
             }
             if (canProceed)
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     bindAllDropDowns(model);
@@ -486,7 +486,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // Non-overridable messages stop the back-out. If the count check returned
                 // anything, IsConfirmCancel asks the user to confirm before trying again.
-                if (AppUtil.extractMessagesNonOverridable(appErrors) != null)
+                if (Constants.AppUtil.extractMessagesNonOverridable(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     bindAllDropDowns(model);
@@ -500,7 +500,7 @@ namespace IRPMvc.Core.Controllers
                 // the error checks below.
                 if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "update_fleet"))
                 {
-                    appErrors.addAppError(new AppError(string.Empty, string.Empty, UtilSettings.ErrorMessages(ErrorMessages.IRPFLT02), string.Empty));
+                    appErrors.addAppError(new AppError(string.Empty, string.Empty, Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT02), string.Empty));
                 }
                 else
                 {
@@ -511,11 +511,11 @@ namespace IRPMvc.Core.Controllers
                     {
                         webContext.TransectionId = oldTransId;
                     }
-                    appErrors.addAppErrors(irpTransLogCommandService.backOut(webContext.TransectionId, string.Empty, sessionContext, string.Empty, UtilSettings.BaseJuris, null));
+                    appErrors.addAppErrors(irpTransLogCommandService.backOut(webContext.TransectionId, string.Empty, sessionContext, string.Empty, Constants.UtilSettings.BaseJuris, null));
                 }
                 // Errors that carry no IRP errors skip this view and fall through to the final
                 // FleetInquiry view without ModelState entries.
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     if (appErrors.getIrpError().Count() != 0)
                     {
@@ -528,7 +528,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     // ModelState does not survive a redirect, so messages travel in
                     // webContext.AppErrors to the BackOutSuccess page.
-                    webContext.AppErrors.AddAppErrors(AppUtil.extractMessagesNonOverridable(appErrors));
+                    webContext.AppErrors.AddAppErrors(Constants.AppUtil.extractMessagesNonOverridable(appErrors));
                     return RedirectToAction("ProcessRequest", "General", new { page = ControllerConstants.DisplayPage.BackOutSuccess });
                 }
             }
@@ -564,7 +564,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     AddressDto classAddressDto = (AddressDto)result.ResponseDto;
                 }
-                if (AppUtil.extractErrors(result.AppErrors) != null || result.AppErrors != null)
+                if (Constants.AppUtil.extractErrors(result.AppErrors) != null || result.AppErrors != null)
                 {
                     appErrors.addAppErrors(result.AppErrors);
                 }
@@ -572,7 +572,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 // A null connector result is reported as GEN1309 with "PCLOOKUP".
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1309, new string[]
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1309, new string[]
                 {
                     "PCLOOKUP",
                     ""

@@ -127,7 +127,7 @@ namespace IRPMvc.Core.Controllers
                 throw new Exception("Exception in CustomerController.DocumentTrackingFetchDmsLink(): " + exception.Message, exception);
             }
             logger.debug("Exiting CustomerController.DocumentTrackingFetchDmsLink()");
-            return Json(new { errorMessage = AppUtil.extractString(AppUtil.extractErrors(errors)), django_uri = retVal });
+            return Json(new { errorMessage = Constants.AppUtil.extractString(Constants.AppUtil.extractErrors(errors)), django_uri = retVal });
         }
 
         public static SupplementVM CopySupplementVMData(FleetModel model, WebSessionContext webContext)
@@ -187,12 +187,12 @@ namespace IRPMvc.Core.Controllers
                 string prefix = iftaNumber.Substring(0, 2);
                 if (!StringUtil.isAlpha(prefix))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 }
                 // A valid number is exactly 11 characters: 2 letters followed by 9 digits.
                 if (iftaNumber.Length != 11)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 }
                 else
                 {
@@ -223,19 +223,19 @@ namespace IRPMvc.Core.Controllers
 
                             if (!(sub == pDigits[8]))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                             }
                         }
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                     }
                 }
             }
             else
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
             }
             return appErrors;
         }
@@ -269,7 +269,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     isExsit = false;
 
-                    errormessage.Add(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] {AppResources.lblName }));
+                    errormessage.Add(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] {AppResources.lblName }));
                 }
 
             }
@@ -283,7 +283,7 @@ namespace IRPMvc.Core.Controllers
                     if (!Regex.IsMatch(Email, @"^([0-9a-zA-Z]([-\.\w]*[0-9a-zA-Z])*@((([0-9a-zA-Z][-\w]*[0-9a-zA-Z])|([a-zA-Z][0-9a-zA-Z]*))\.)+[a-zA-Z]{2,15})$") || Email.Trim().Length > 50)
                     {
                         isExsit = false;
-                        errormessage.Add(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] { AppResources.lblEmail }));
+                        errormessage.Add(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] { AppResources.lblEmail }));
                     }
                 }
             }
@@ -293,7 +293,7 @@ namespace IRPMvc.Core.Controllers
                 if (PhNum.Trim().Length != 10)
                 {
                     isExsit = false;
-                    errormessage.Add(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT164, false, true)));
+                    errormessage.Add(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT164, false, true)));
                 }
 
             }

@@ -90,7 +90,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(webContext.Role, CustomRoles.ServiceProvider))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP35));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP35));
                         }
                     }
                 }
@@ -111,11 +111,11 @@ namespace IRPMvc.Core.Controllers
                 // therefore leaves entClientDto null and reports GEN1199.
                 if (entClientDto == null)
                 {
-                    errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1199));
+                    errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1199));
                 }
                 else if (account == null)
                 {
-                    errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1012));
+                    errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1012));
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 if (Constants.NonBaseJurAllwedForIRPFleetTypes.Count() == 0)
                                 {
-                                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT219"));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT219"));
                                 }
                             }
                         }
@@ -188,7 +188,7 @@ namespace IRPMvc.Core.Controllers
                                 }
                                 else
                                 {
-                                    this.errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT93), acc_inqpartone.ToString())));
+                                    this.errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT93), acc_inqpartone.ToString())));
                                 }
                             }
                             // Any AppErrors returned by the connector are merged, including
@@ -207,27 +207,27 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (account != null && account.AuditLockF == "Y")
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, new string[] { AppResources.lblLockForAudit }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, new string[] { AppResources.lblLockForAudit }));
                     }
                     if (account != null && account.AcOtherLockF == "Y")
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN002, new string[] { AppResources.lblOther }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN002, new string[] { AppResources.lblOther }));
                     }
                     if (account != null && account.AcLockF == "Y")
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, new string[] { AppResources.lblAccLock }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, new string[] { AppResources.lblAccLock }));
                     }
                     if (account != null && account.AccountLockLatePF == "Y")
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, new string[] { AppResources.lblLockForLatePayment }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, new string[] { AppResources.lblLockForLatePayment }));
                     }
                     if (account != null && Utility.Standard.Util.StringUtil.equalsIgnoreCase(account.ContactSupervisorF, "Y"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1179));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1179));
                     }
                     if (account != null && Utility.Standard.Util.StringUtil.equalsIgnoreCase(account.AcPrivacyInd, "Y"))
                     {
-                        errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1390), new string[] { AppResources.lblDelinquentTaxHold }));
+                        errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1390), new string[] { AppResources.lblDelinquentTaxHold }));
                     }
                 }
 
@@ -236,7 +236,7 @@ namespace IRPMvc.Core.Controllers
                 if (Utility.Standard.Util.Constants.AppUtil.extractErrors(errors) == null)
                 {
                     AppErrors appe = new AppErrors();
-                    appe.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1179), false));
+                    appe.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1179), false));
                     ModelState.AddModelError("", Utility.Standard.Util.Constants.AppUtil.extractString(appe));
 
                     if (warningCounter == 0)
@@ -444,13 +444,13 @@ namespace IRPMvc.Core.Controllers
             AppErrors lcserrors = new AppErrors();
             if (lcsRegDto != null)
             {
-                if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(IrpSettings.ValidateAccountInfoFromLCS, "Y"))
+                if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(Constants.IrpSettings.ValidateAccountInfoFromLCS, "Y"))
                 {
                     // The name comparison is case-sensitive after trimming. The address fields
                     // below are compared ignoring case.
                     if (!lcsRegDto.Name.Trim().Equals(entclientDto.bussClient.BussName.Trim()))
                     {
-                        lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT85, new string[] { entclientDto.bussClient.BussName, lcsRegDto.Name }));
+                        lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT85, new string[] { entclientDto.bussClient.BussName, lcsRegDto.Name }));
                     }
 
                     var addressess = entclientDto.address;
@@ -465,12 +465,12 @@ namespace IRPMvc.Core.Controllers
                             {
                                 if (!Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(lcsRegDto.AddrLine1, new string[] { addr.addrlineOne }))
                                 {
-                                    lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblPhysicalAddress, AppResources.lblAddressLine1, lcsRegDto.AddrLine1 }));
+                                    lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblPhysicalAddress, AppResources.lblAddressLine1, lcsRegDto.AddrLine1 }));
                                 }
 
                                 if (!Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(lcsRegDto.PostalCode, new string[] { addr.zip }))
                                 {
-                                    lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblPhysicalAddress, AppResources.lblPostalZipCode, lcsRegDto.PostalCode }));
+                                    lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblPhysicalAddress, AppResources.lblPostalZipCode, lcsRegDto.PostalCode }));
                                 }
                             }
                             else if (addr.getAddrType().Trim() == "M")
@@ -481,12 +481,12 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     if (!Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(lcsRegDto.MailAddrLine1, new string[] { addr.addrlineOne }))
                                     {
-                                        lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblMailingAddress, AppResources.lblAddressLine1, lcsRegDto.MailAddrLine1 }));
+                                        lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblMailingAddress, AppResources.lblAddressLine1, lcsRegDto.MailAddrLine1 }));
                                     }
 
                                     if (!Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(lcsRegDto.MailPostalCode, new string[] { addr.zip }))
                                     {
-                                        lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblMailingAddress, AppResources.lblPostalZipCode, lcsRegDto.MailPostalCode }));
+                                        lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new string[] { AppResources.lblMailingAddress, AppResources.lblPostalZipCode, lcsRegDto.MailPostalCode }));
                                     }
                                 }
                             }
@@ -496,7 +496,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC36));
+                lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC36));
             }
 
             if (fleetDto != null)
@@ -504,7 +504,7 @@ namespace IRPMvc.Core.Controllers
                 // This is an exact comparison with no trimming or case folding.
                 if (entclientDto.bussClient.BussName != fleetDto.RegistrantName)
                 {
-                    lcserrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC37));
+                    lcserrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC37));
                 }
             }
             return lcserrors;
@@ -534,12 +534,12 @@ namespace IRPMvc.Core.Controllers
                 {
                     link = "/IFTA";
                 }
-                checkStatusErrors.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1403), link, csaLink, processYearMonth, oppositeApp)));
+                checkStatusErrors.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1403), link, csaLink, processYearMonth, oppositeApp)));
             }
             else if ((account != null) && (account.AcStatusInd != "A"))
             {
                 string status = _iCodeTableQueryService.getCodeTableDesc("IACCSTS", account.AcStatusInd, webContext.UserLanguagePref);
-                checkStatusErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1269, new string[] { status }));
+                checkStatusErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1269, new string[] { status }));
             }
             return checkStatusErrors;
         }
@@ -569,7 +569,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     AppErrors errors = new AppErrors();
                     // The false flag marks GENWEBP13 as a message rather than an error.
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
+                    errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
                     if (Utility.Standard.Util.Constants.AppUtil.extractMessages(errors) != null)
                     {
                         _CoreUtil.setModelErrors(errors, this.ModelState);
@@ -632,7 +632,7 @@ namespace IRPMvc.Core.Controllers
                 AppErrors errors = new AppErrors();
                 if (Utility.Standard.Util.Constants.AppUtil.extractErrors(errors) == null)
                 {
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
+                    errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
                 }
                 if (Utility.Standard.Util.Constants.AppUtil.extractMessages(errors) != null)
                 {

@@ -38,7 +38,7 @@ namespace IRPMvc.Core.Controllers
             {
                 dict = _iCodeTableQueryService.getAllCodeTable("FLTTYPE", webContext.UserLanguagePref);
             }
-            fleetModel.FleetTypeList = AppUtil.getSelectListItemsWithCode(dict, true, "").ToSelectListItems();
+            fleetModel.FleetTypeList = Constants.AppUtil.getSelectListItemsWithCode(dict, true, "").ToSelectListItems();
             fleetModel.FleetTypeList.Where(a => a.Value == "FOR").FirstOrDefault();
             // Under CFF the four trailer fleet types are removed from the list.
             if (webContext.IrpFunction == "CFF")
@@ -67,12 +67,12 @@ namespace IRPMvc.Core.Controllers
             if (webContext.IsIntrastateFleet)
             {
                 fleetModel.FleetCommodityClass = new List<SelectListItem>();
-                fleetModel.FleetCommodityClass = AppUtil.getSelectListItemsWithCode(dictClass, true, "").Where(x => x.Value == "A").ToList().ToSelectListItems();
+                fleetModel.FleetCommodityClass = Constants.AppUtil.getSelectListItemsWithCode(dictClass, true, "").Where(x => x.Value == "A").ToList().ToSelectListItems();
                 fleetModel.FleetCommodityClass.Insert(0, new SelectListItem { Value = "", Text = "" });
             }
             else
             {
-                fleetModel.FleetCommodityClass = AppUtil.getSelectListItemsWithCode(dictClass, true, "").ToSelectListItems();
+                fleetModel.FleetCommodityClass = Constants.AppUtil.getSelectListItemsWithCode(dictClass, true, "").ToSelectListItems();
             }
             List<CdLocationDto> cdLocationList = _iCdLocationQueryService.getCdLocationDtoList("F");
 
@@ -84,9 +84,9 @@ namespace IRPMvc.Core.Controllers
             }
             string loc = fleetModel.SrvcLocation.isBlank() ? webContext.LocId : fleetModel.SrvcLocation;
             // Preselects the user's own office.
-            fleetModel.PrefOfficeLocation = AppUtil.getSelectListItemsWithCode(dictLocation, false, webContext.LocId).ToSelectListItems();
+            fleetModel.PrefOfficeLocation = Constants.AppUtil.getSelectListItemsWithCode(dictLocation, false, webContext.LocId).ToSelectListItems();
             var _iCodeTableQueryService1 = _iCodeTableQueryService;
-            fleetModel.CdTblDocumentStatus = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService1.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems();
+            fleetModel.CdTblDocumentStatus = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService1.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems();
 
             // With no addresses yet, this creates three rows in fixed order: 0 is physical (P), 1
             // is mailing (M), 2 is the third address (S). The index and ParentPropertyName must
@@ -99,7 +99,7 @@ namespace IRPMvc.Core.Controllers
                 // The physical address may only use a base jurisdiction and defaults to the
                 // configured one. It is preselected only if that value appears in the list.
                 fleetModel.Addressess[0].JurList = _iCdJurQueryService.getBaseJur().ToList().ToSelectListItems();
-                fleetModel.Addressess[0].Jur = UtilSettings.BaseJuris;
+                fleetModel.Addressess[0].Jur = Constants.UtilSettings.BaseJuris;
                 fleetModel.Addressess[0].AddressType = "P";
                 var selectedItem = fleetModel.Addressess[0].JurList.FirstOrDefault(a => a.Value == fleetModel.Addressess[0].Jur);
                 if (selectedItem != null)
@@ -205,19 +205,19 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (fleetModel.Addressess[0].Zip != null)
                     {
-                        fleetModel.Addressess[0].Zip = AppUtil.convertZipCodeForDatabase(fleetModel.Addressess[0].Zip);
+                        fleetModel.Addressess[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(fleetModel.Addressess[0].Zip);
                     }
                     if (fleetModel.Addressess.Count > 1 && fleetModel.Addressess[1].Zip != null)
                     {
-                        fleetModel.Addressess[1].Zip = AppUtil.convertZipCodeForDatabase(fleetModel.Addressess[1].Zip);
+                        fleetModel.Addressess[1].Zip = Constants.AppUtil.convertZipCodeForDatabase(fleetModel.Addressess[1].Zip);
                     }
                     // The third address zip is converted only for these base jurisdictions.
                     // Elsewhere it is stored as entered.
-                    if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "MO", "ON"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "MO", "ON"))
                     {
                         if (fleetModel.Addressess.Count > 2 && fleetModel.Addressess[2].Zip != null)
                         {
-                            fleetModel.Addressess[2].Zip = AppUtil.convertZipCodeForDatabase(fleetModel.Addressess[2].Zip);
+                            fleetModel.Addressess[2].Zip = Constants.AppUtil.convertZipCodeForDatabase(fleetModel.Addressess[2].Zip);
                         }
                     }
                 }
@@ -227,11 +227,11 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (fleetModel.UsDotChangeAddress[0].Zip != null)
                     {
-                        fleetModel.UsDotChangeAddress[0].Zip = AppUtil.convertZipCodeForDatabase(fleetModel.UsDotChangeAddress[0].Zip);
+                        fleetModel.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(fleetModel.UsDotChangeAddress[0].Zip);
                     }
                     if (fleetModel.UsDotChangeAddress.Count > 1 && fleetModel.UsDotChangeAddress[1].Zip != null)
                     {
-                        fleetModel.UsDotChangeAddress[1].Zip = AppUtil.convertZipCodeForDatabase(fleetModel.UsDotChangeAddress[1].Zip);
+                        fleetModel.UsDotChangeAddress[1].Zip = Constants.AppUtil.convertZipCodeForDatabase(fleetModel.UsDotChangeAddress[1].Zip);
                     }
                 }
                 // Only Back, Proceed and Quit produce a result. Every other button, and any value
@@ -286,8 +286,8 @@ namespace IRPMvc.Core.Controllers
             {
                 // On a first load the page goes straight to the confirm view only when an id is on
                 // the query string. Otherwise the result stays null.
-                string idExternal = AppUtil.getQueryStringValue("id");
-                string searchType = AppUtil.getQueryStringValue("search");
+                string idExternal = Constants.AppUtil.getQueryStringValue("id");
+                string searchType = Constants.AppUtil.getQueryStringValue("search");
                 TryUpdateModelAsync(fleetModel).Wait();
                 if (idExternal.isNotBlank())
                 {
@@ -346,13 +346,13 @@ namespace IRPMvc.Core.Controllers
             // blocks below then append to it. For example, MO takes this branch (IRF, SOU, ITA),
             // then gets POA from the MO block, then POS as well under RWC, for five documents in
             // all.
-            if (Utility.Standard.Util.Constants.IsDemo || UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "AB", "BC", "MO"))
+            if (Utility.Standard.Util.Constants.IsDemo || Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "AB", "BC", "MO"))
             {
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblIRPRequirementsForm, model.IRPRequirementsFormDocNumber, model.IRPRequirementsForm, model.IRPRequirementsFormDocNbr, "IRF"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblStatementOfUnderstanding, model.StatementOfUnderstandingDocNumber, model.StatementOfUnderstanding, model.StatementOfUnderstandingDocNbr, "SOU"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblInstallmentAgreement, model.InstallmentAgreementDocNumber, model.InstallmentAgreement, model.InstallmentAgreementDocNbr, "ITA"));
             }
-            else if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("DC"))
+            else if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("DC"))
             {
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblPowerofAttoney, model.POADocNumber, model.PowerOfAttorney, model.POADBDocNbr, "POA"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblStatementOfUnderstanding, model.StatementOfUnderstandingDocNumber, model.StatementOfUnderstanding, model.StatementOfUnderstandingDocNbr, "SOU"));
@@ -360,7 +360,7 @@ namespace IRPMvc.Core.Controllers
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblEldCertification, model.ELDCertificationDocNumber, model.ELDCertification, model.ELDCertification, "ELD"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblInsuranceDocument, model.InsuranceDocumentForFltDocNumber, model.InsuranceDocumentForFlt, model.InsuranceDocumentForFlt, "INSF"));
             }
-            else if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("ON"))
+            else if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ON"))
             {
                 if (webContext.IrpFunction.equalsIgnoreCaseOr("AAC", "AFL"))
                 {
@@ -380,7 +380,7 @@ namespace IRPMvc.Core.Controllers
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblBusReg, model.BusRegDocRefNbr, model.BusRegDoc, model.BusRegDocNbr, "BSREG"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblletterOfAuth, model.LetterofAuthDocRefNbr, model.LetterofAuthDoc, model.LetterofAuthDocNbr, "LAUTH"));
             }
-            else if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("CT"))
+            else if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("CT"))
             {
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblPowerofAttoney, model.POADocNumber, model.PowerOfAttorney, model.POADBDocNbr, "POA"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblirp31, model.IRP31DocNumber, model.IRP31, model.IRP31DocNbr, "IRP31"));
@@ -398,18 +398,18 @@ namespace IRPMvc.Core.Controllers
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblproofofIns, model.SGNDocNumber, model.SignaturePage, model.SGNDBDocNbr, "SGN"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblPowerofAttoney, model.POADocNumber, model.PowerOfAttorney, model.POADBDocNbr, "POA"));
             }
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("WY"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("WY"))
             {
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblCertificationofPellavelEstablished, model.CertificationofPellavelDocNumber, model.CertificationofPellavel, model.CertificationofPellavelDocNbr, "CWR"));
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblAgreementMaintainRecord, model.AgreementMaintainRecordDocNumber, model.AgreementMaintainRecord, model.AgreementMaintainRecordDocNbr, "AMR"));
             }
-            else if (UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
+            else if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
             {
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblDesignatedAuthority, model.DesignatedAuthorityDocNumber, model.DesignatedAuthority, model.DesignatedAuthorityDocNbr, "DAU"));
             }
             // This is separate from the WY/WV chain, so an MO fleet keeps its IRF/SOU/ITA set and
             // gains POA here.
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("MO"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("MO"))
             {
                 docInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblPowerofAttoney, model.POADocNumber, model.PowerOfAttorney, model.POADBDocNbr, "POA"));
                 if (webContext.IrpFunction.equalsIgnoreCase("RWC"))
@@ -432,7 +432,7 @@ namespace IRPMvc.Core.Controllers
             }   //fill all the available documents for Jur.
             List<McsDocumentDto> docVehicleInfos = new List<McsDocumentDto>();
 
-            if (Utility.Standard.Util.Constants.IsDemo || UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "AB", "BC"))
+            if (Utility.Standard.Util.Constants.IsDemo || Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "AB", "BC"))
             {
                 docVehicleInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblTaxesPaid, model.HVUTDocNumber, model.HVUTForm2290, model.HVUTDocNumber, "HVUT"));
                 docVehicleInfos.Add(getMcsDocumentDto(Utility.Standard.Resources.AppResources.lblSafetyResponsibilityForm, model.SafetyResponsibilityFormNbr, model.SafetyResponsibilityForm, model.SafetyResponsibilityFormNbr, "SRF"));

@@ -117,11 +117,11 @@ namespace IRPMvc.Core.Controllers
                 // An account number of 0 means nothing was bound yet, so this is a first load. The
                 // fleet keys come from encrypted query-string values, which are decrypted and then
                 // converted.
-                model.AccountNo = StringUtil.ConvertToInt(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("CAN")));
-                model.FleetNbr = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("FLNO")));
-                model.FltExpYear = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("EXPCCYY")));
-                model.FltExpMonth = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("EXPMM")));
-                model.SupplementNo = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("SUPPNO")));
+                model.AccountNo = StringUtil.ConvertToInt(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("CAN")));
+                model.FleetNbr = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("FLNO")));
+                model.FltExpYear = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("EXPCCYY")));
+                model.FltExpMonth = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("EXPMM")));
+                model.SupplementNo = StringUtil.ConvertToShort(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("SUPPNO")));
                 return View("~/Views/HandCalculator/HandCalcInput.cshtml", model);
             }
             else
@@ -251,7 +251,7 @@ namespace IRPMvc.Core.Controllers
         [NonAction]
         private ActionResult ExportToExcel(HandCalculatorVM model)
         {
-            var excelPath = SetExcelFileName(model, IrpSettings.HandLogTempFilePath);
+            var excelPath = SetExcelFileName(model, Constants.IrpSettings.HandLogTempFilePath);
             _handLogReport.getExcel(model.toHandCalculatorVo(), excelPath);
             //get the report path information and pass it to javascript for the generated excel hand log
             System.IO.FileInfo fi = new System.IO.FileInfo(excelPath);

@@ -91,7 +91,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     registrantDto = _IVehicleQueryService.fetchRegistrantDetails(fleetVehicleDto.RegId);
                     vehicleDto = _IVehicleQueryService.fetchVehicleDetails(registrantDto.VehicleID);
-                    gvw = _IVehicleQueryService.getGVW(accountNo, fleetNo, fleetExpYear, fleetExpMonth, registrantDto.SupNo, registrantDto.WeightGroupNo, UtilSettings.BaseJuris);
+                    gvw = _IVehicleQueryService.getGVW(accountNo, fleetNo, fleetExpYear, fleetExpMonth, registrantDto.SupNo, registrantDto.WeightGroupNo, Constants.UtilSettings.BaseJuris);
                     dtbResList.Rows.Add(StringUtil.DateToString(vehicleDto.VehicleServiceTS), registrantDto.UnitNo, vehicleDto.ModelCCYY, vehicleDto.ModelMakeInd, vehicleDto.VIN, gvw);
                 }
             }

@@ -85,7 +85,7 @@ namespace IRPMvc.Core.Controllers
                 appErrors.addAppError(new AppError("Exception in CustomerController.DocumentTrackingFetchDmsLink(): " + ex.ToString()));
             }
             logger.debug("Exiting CustomerController.DocumentTrackingFetchDmsLink()");
-            return Json(new { errors = AppUtil.extractString(AppUtil.extractErrors(appErrors)), saveResult = saveResult });
+            return Json(new { errors = Constants.AppUtil.extractString(Constants.AppUtil.extractErrors(appErrors)), saveResult = saveResult });
         }
 
 
@@ -105,9 +105,9 @@ namespace IRPMvc.Core.Controllers
                 if (tabDto != null)
                 {
                     if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, LanguagePreferences.ENGLISH))
-                        webContext.SupplementDescHeader = AppUtil.ChangeToProperCasing(tabDto.TabName);
+                        webContext.SupplementDescHeader = Constants.AppUtil.ChangeToProperCasing(tabDto.TabName);
                     else if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, LanguagePreferences.FRENCH))
-                        webContext.SupplementDescHeader = AppUtil.ChangeToProperCasing(tabDto.TabNamef);
+                        webContext.SupplementDescHeader = Constants.AppUtil.ChangeToProperCasing(tabDto.TabNamef);
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace IRPMvc.Core.Controllers
                 entered = entered + 1;
             if (entered > 1)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC19));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC19));
             }
             return appErrors;
         }
@@ -201,14 +201,14 @@ namespace IRPMvc.Core.Controllers
                 bCheckCountVehicle = true;
             // The vehicle count check runs only for functions in the comma-separated
             // AllowedSuppCancel4LargeVehicles setting.
-            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
             {
                 appErrorsOutBound.addAppErrors(_iIrpTransLogQueryService.checkCountVehicle(sessionContext, bCheckCountVehicle));
                 appErrors.addAppErrors(appErrorsOutBound);
             }
             bool isAuthenticateSuccess = true;
 
-            if (AppUtil.extractOverridableErrors(appErrors) != null)
+            if (Constants.AppUtil.extractOverridableErrors(appErrors) != null)
             {
                 model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                 model.ShowOverrideAuthenticator = true;
@@ -216,27 +216,27 @@ namespace IRPMvc.Core.Controllers
                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
                 if (overrideAuthenticatorVM.IsAuthenticated)
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     isAuthenticateSuccess = true;
                     model.ShowOverrideAuthenticator = false;
                 }
                 else
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     isAuthenticateSuccess = false;
                 }
             }
             if (isAuthenticateSuccess)
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     bindDropdownsForAccopuntDetail(model);
                     return View(ControllerConstants.DisplayPage.ACCOUNT_DETAIL.ToString(), model);
                 }
-                else if (AppUtil.extractMessagesNonOverridable(appErrors) != null)
+                else if (Constants.AppUtil.extractMessagesNonOverridable(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     bindDropdownsForAccopuntDetail(model);
@@ -252,7 +252,7 @@ namespace IRPMvc.Core.Controllers
                     // update_fleet never backs out a transaction. It adds IRPFLT02 instead.
                     if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "update_fleet"))
                     {
-                        appErrors.addAppError(new AppError(string.Empty, string.Empty, UtilSettings.ErrorMessages(ErrorMessages.IRPFLT02), string.Empty));
+                        appErrors.addAppError(new AppError(string.Empty, string.Empty, Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT02), string.Empty));
                     }
                     else
                     {
@@ -264,9 +264,9 @@ namespace IRPMvc.Core.Controllers
                         {
                             webContext.TransectionId = transactionId;
                         }
-                        appErrors.addAppErrors(iIrpTransLogCommandService.backOut(webContext.TransectionId, string.Empty, sessionContext, string.Empty, UtilSettings.BaseJuris, (Hashtable)null));
+                        appErrors.addAppErrors(iIrpTransLogCommandService.backOut(webContext.TransectionId, string.Empty, sessionContext, string.Empty, Constants.UtilSettings.BaseJuris, (Hashtable)null));
                     }
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         if (appErrors.getIrpError().Length > 0)
                         {
@@ -279,7 +279,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // The messages are stored in webContext so they survive the redirect to
                         // the working queue.
-                        webContext.AppErrors.Set(AppUtil.extractMessagesNonOverridable(appErrors));
+                        webContext.AppErrors.Set(Constants.AppUtil.extractMessagesNonOverridable(appErrors));
                         return RedirectToAction("ProcessRequest", "General", new { Func = ControllerConstants.DisplayPage.WORKING_QUEUE });
                     }
                 }
@@ -323,13 +323,13 @@ namespace IRPMvc.Core.Controllers
                 int i = docs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Count();
                 if (i < 3)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT157"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT157"));
                 }
             }
 
             else if (StringUtil.equalsIgnoreCaseOr(mdlAccountDetail.Document.ProofOfResidency, DocumentStatus.OUTSTANDING, DocumentStatus.NOTREQUIRED))
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT221"));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT221"));
             }
             return appErrors;
         }
@@ -349,7 +349,7 @@ namespace IRPMvc.Core.Controllers
             // This assignment replaces appErrors, so every other check must append after it.
             appErrors = _iAccountQueryService.validateAccountDetailPage(mdlAccountDetail.ToAccountDetailVo(), sessionContext);
 
-            if (UtilSettings.ShowCustomerDocumentsOnAccount)
+            if (Constants.UtilSettings.ShowCustomerDocumentsOnAccount)
             {
 
                 appErrors = validatedocumentlist(mdlAccountDetail, appErrors);
@@ -358,7 +358,7 @@ namespace IRPMvc.Core.Controllers
 
             // Only hard errors keep the editable page. Other messages are still set on the
             // read-only page below.
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
                 bindDropdownsForAccopuntDetail(mdlAccountDetail);
@@ -385,11 +385,11 @@ namespace IRPMvc.Core.Controllers
             {
                 if (mdlAccountDetail.Addressess[0].Zip != null)
                 {
-                    mdlAccountDetail.Addressess[0].Zip = AppUtil.convertZipCode(mdlAccountDetail.Addressess[0].Zip, mdlAccountDetail.Addressess[0].Jur);
+                    mdlAccountDetail.Addressess[0].Zip = Constants.AppUtil.convertZipCode(mdlAccountDetail.Addressess[0].Zip, mdlAccountDetail.Addressess[0].Jur);
                 }
                 if (mdlAccountDetail.Addressess.Count > 1 && mdlAccountDetail.Addressess[1].Zip != null)
                 {
-                    mdlAccountDetail.Addressess[1].Zip = AppUtil.convertZipCode(mdlAccountDetail.Addressess[1].Zip, mdlAccountDetail.Addressess[1].Jur);
+                    mdlAccountDetail.Addressess[1].Zip = Constants.AppUtil.convertZipCode(mdlAccountDetail.Addressess[1].Zip, mdlAccountDetail.Addressess[1].Jur);
                 }
             }
             _CoreUtil.setModelErrors(appErrors, ModelState);

@@ -331,7 +331,7 @@ namespace IRPMvc.Core.Controllers
                     if (ds == null || ds.Tables[0].Rows.Count == 0)
                     {
                         model.isDisplayCustGrid = false;
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT239")));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT239")));
                     }
                 }
                 else
@@ -341,7 +341,7 @@ namespace IRPMvc.Core.Controllers
                     if (ds == null || ds.Tables[0].Rows.Count == 0)
                     {
                         model.isDisplayCustGrid = false;
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT239")));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT239")));
                     }
                 }
 
@@ -391,7 +391,7 @@ namespace IRPMvc.Core.Controllers
             short supplementNo = StringUtil.isNotBlank(model.SupplementNo) ? StringUtil.ConvertToShort(model.SupplementNo) : (short)-1;
 
 
-            int BLOCK_SIZE = StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE);
+            int BLOCK_SIZE = StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE);
             int count = -1;
 
             string sortExpression = string.Empty;
@@ -444,7 +444,7 @@ namespace IRPMvc.Core.Controllers
                            iTotalRecords = count,
                            iTotalDisplayRecords = count,
                            aaData = eligibleToPay,
-                           OverRideClientSide = (count > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                           OverRideClientSide = (count > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                        });
         }
 
@@ -467,7 +467,7 @@ namespace IRPMvc.Core.Controllers
             string selectedQuarter = StringUtil.trimToEmpty(model.selectedQuarter);
 
 
-            int BLOCK_SIZE = StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE);
+            int BLOCK_SIZE = StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE);
             int count = -1;
 
             string sortExpression = string.Empty;
@@ -523,7 +523,7 @@ namespace IRPMvc.Core.Controllers
                            iTotalRecords = count,
                            iTotalDisplayRecords = count,
                            aaData = eligibleToPay,
-                           OverRideClientSide = (count > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                           OverRideClientSide = (count > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                        });
         }
 
@@ -646,7 +646,7 @@ namespace IRPMvc.Core.Controllers
                             // taken in a drawer that is still open cannot be cancelled (IRPPAY68).
                             if (mvCashDr.DrStat == "O")
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY68));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY68));
                             }
                         }
                     }
@@ -655,7 +655,7 @@ namespace IRPMvc.Core.Controllers
 
             // For base jurisdiction "MO" the cancel validation is skipped, so only the cash drawer
             // check applies there.
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO") == false)
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO") == false)
             {
                 if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
@@ -792,7 +792,7 @@ namespace IRPMvc.Core.Controllers
                                         {
                                             if ((deleteDate >= payStrat && deleteDate <= payEnd))
                                             {
-                                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH345));
+                                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH345));
                                             }
                                         }
                                     }
@@ -830,7 +830,7 @@ namespace IRPMvc.Core.Controllers
 
                 if ((StringUtil.ConvertToDateTime(model.PaymentReceiptDate).CompareTo(fleetExpiry) > 0) && supplementDto != null && !StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD"))
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY40)));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY40)));
                 }
             }
 
@@ -846,7 +846,7 @@ namespace IRPMvc.Core.Controllers
 
                 // The "[W]" tag of ENTCLT257 is swapped for "[E]", so the NSF notice carries the
                 // error tag.
-                appErrors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTCLT257", clientSimpleDto.can.ToString()).Message.Replace("[W]", "[E]"), true));
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT257", clientSimpleDto.can.ToString()).Message.Replace("[W]", "[E]"), true));
             }
 
             // Plan checks run only when the expiry and NSF checks added no error. Each later stage
@@ -863,7 +863,7 @@ namespace IRPMvc.Core.Controllers
                     // though All would be true for it.
                     if ( plansForSuppelment.All(p => p.PayPlanStatus.Trim() == Constants.InvoiceStatus.PAID))
                     {
-                        appErrors.addAppError( new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1365)));
+                        appErrors.addAppError( new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1365)));
                     }
                 }
 
@@ -899,7 +899,7 @@ namespace IRPMvc.Core.Controllers
                             MvCartInvPayDto chkeq = _iCartQueryService.getMvCartInvPayDtobyInvId(plan.InvoiceNbr);
                             if (chkeq != null)
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("GENPAY01")));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("GENPAY01")));
                                 break;
                             }
                         }
@@ -920,7 +920,7 @@ namespace IRPMvc.Core.Controllers
                             // A receipt after the due date adds GEN1374 with the quarter's name.
                             // ToLower followed by ToTitleCase turns an all-capitals name into one
                             // with only its first letter capitalised.
-                            appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1374), System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(Constants.getQuarterName[hiddenPlanNo].ToLower())), false));
+                            appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1374), System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(Constants.getQuarterName[hiddenPlanNo].ToLower())), false));
 
                             // The penalty flag is set only when the receipt is late and billing
                             // reports a penalty for these two dates.

@@ -198,7 +198,7 @@ namespace IRPMvc.Core.Controllers
                 ModelState.Clear();
                 int Tsn = Convert.ToInt32(_iTransLogQueryService.getOldServiceTransId(webContext.SessionNbr));
                 AppErrors cancelErrors = new AppErrors();
-                cancelErrors.addAppErrors(_iIrpTransLogCommandService.irpCorrBackOut(Tsn, "", session, string.Empty, UtilSettings.BaseJuris));
+                cancelErrors.addAppErrors(_iIrpTransLogCommandService.irpCorrBackOut(Tsn, "", session, string.Empty, Constants.UtilSettings.BaseJuris));
                 // A null from extractErrors() means the backout reported no errors. Any messages
                 // are moved into webContext.AppErrors so that the next page load shows them once
                 // and then clears them.
@@ -238,7 +238,7 @@ namespace IRPMvc.Core.Controllers
                 if (intrastateAuditProcessingVm.VehicleTrackingGridRows == null ||
                     intrastateAuditProcessingVm.VehicleTrackingGridRows.Count == 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPERRCORR05));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPERRCORR05));
                 }
                 else
                 {
@@ -249,7 +249,7 @@ namespace IRPMvc.Core.Controllers
                             // The suffix list is split on bare commas and is not trimmed, so a
                             // space after a comma becomes part of the suffix. If the setting were
                             // "00,50", a distance of "1200" would match and "1234" would not.
-                            List<string> lstDistanceEndingValuesForActual = UtilSettings.DistanceEndsValueForActual.Split(',').ToList();
+                            List<string> lstDistanceEndingValuesForActual = Constants.UtilSettings.DistanceEndsValueForActual.Split(',').ToList();
                             // A VIN is reported only when the distance text ends in a listed
                             // suffix and the weight is at least 62000. Both conditions must hold.
                             if ((lstDistanceEndingValuesForActual.Any(x => Vo.AuditedDistance.EndsWith(x))) && Vo.Weight.ConvertToInt() >= 62000)
@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
                         // in different case or with padding is listed only once in the single
                         // combined error.
                         lstDistanceEndsVins = lstDistanceEndsVins.Distinct().ToList();
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPMLG77) + " For VIN ID: " + StringUtil.getCommaSeparatedStringFromList(lstDistanceEndsVins.ToList()) + "."), false));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG77) + " For VIN ID: " + StringUtil.getCommaSeparatedStringFromList(lstDistanceEndsVins.ToList()) + "."), false));
                     }
 
                     // At least one row must have a distance strictly above zero. Rows with zero or
@@ -272,7 +272,7 @@ namespace IRPMvc.Core.Controllers
                     bool anyGreaterVal = intrastateAuditProcessingVm.VehicleTrackingGridRows.Any(a => a.AuditedDistance.ConvertToInt() > 0);
                     if (!anyGreaterVal)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG78, AppResources.lblAuditedDistance));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG78, AppResources.lblAuditedDistance));
                     }
 
                     // The header is rebuilt from the session and the fleet and customer lookups.
@@ -452,8 +452,8 @@ namespace IRPMvc.Core.Controllers
                 sortExpressionRendered = "VIN_ID";
             }
             // Page numbers are 1-based. With a block size of 50, iDisplayStart 100 gives page 3.
-            int pageNumber = (param.iDisplayStart / StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE)) + 1;
-            int blockSize = StringUtil.ConvertToInt(UtilSettings.BlockSize);
+            int pageNumber = (param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE)) + 1;
+            int blockSize = StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize);
 
             ds = _iVehicleQueryService.fetchVehicleDataForAuditDS(accountNumber, fleetNumber, fleetExpDtYear, fleetExpDtMonth, pageNumber, sortDirection, blockSize, sortExpressionRendered, ref totalRecords);
 
@@ -471,7 +471,7 @@ namespace IRPMvc.Core.Controllers
             // when it has rows but none for this VEH_ID, and otherwise the Mileage of the first
             // matching row. The audited tier column is always "0".
             var listVehicles = (from t in ds.Tables[0].AsEnumerable()
-                                where t.Field<int>("MLG") < UtilSettings.IntrastateAuditMileage
+                                where t.Field<int>("MLG") < Constants.UtilSettings.IntrastateAuditMileage
                                 select new string[]
                 {
                     t["VIN_ID"].ToString(),

@@ -204,7 +204,7 @@ namespace IRPMvc.Core.Controllers
 
                             // Calculate subtotals
                             VehicleFeeDto vehicleFeeDtoBase =
-                                vehicleFeeDto.Where(m => m.Jur == UtilSettings.BaseJuris).ToList().FirstOrDefault();
+                                vehicleFeeDto.Where(m => m.Jur == Constants.UtilSettings.BaseJuris).ToList().FirstOrDefault();
 
                             List<VehicleFeeDto> lstFeeDto =
                                 _iVehicleQueryService.sortVehicleFeeDto(vehicleFeeDto.ToList());
@@ -243,7 +243,7 @@ namespace IRPMvc.Core.Controllers
                         else
                         {
                             //no vehicle found
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY182));                          
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY182));                          
                             _CoreUtil.setModelErrors(appErrors, ModelState);
                         }
 
@@ -261,7 +261,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // An empty search result is reported with ENTPAY182 and the details are
                         // hidden.
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY182));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY182));
                         mdlJurisdictionFeeInquiry.isDisplay = false;
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                     

@@ -69,7 +69,7 @@ namespace IRPMvc.Core.Controllers
                     // Drops the last 30 characters of EntPath. For example, a 40-character path
                     // keeps its first 10. A path shorter than 30 characters throws
                     // ArgumentOutOfRangeException.
-                    retView = Redirect(UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30));
+                    retView = Redirect(Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30));
                     break;
 
             }

@@ -92,7 +92,7 @@ namespace IRPMvc.Core.Controllers
             // Documents are built only when the base jurisdiction is ON; for any other
             // jurisdiction the list is empty. The EDDEC-then-IDDEC order and the type codes must
             // match FillDocumentDtoRelIrpDtosFromMainPnl.
-            if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ON"))
+            if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 McsDocumentDtoList.Add(getMcsDocumentDto(AppResources.lblEstimatedDistanceDeclaration,
                     model.EstimatedDistanceDeclarationDocRefNbr, model.EstimatedDistanceDeclaration, model.EstimatedDistanceDeclarationDocNbr, "EDDEC"));
@@ -131,7 +131,7 @@ namespace IRPMvc.Core.Controllers
 
             // Builds one MLG relation row per document type, only for base jurisdiction ON. The
             // types must stay in step with FillDocumentDtosFromMainPnl.
-            if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ON"))
+            if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 McsDocumentRelIrpDtoList.Add(GetDocumentDtoFromMainPnl(model, "EDDEC", "MLG"));
                 McsDocumentRelIrpDtoList.Add(GetDocumentDtoFromMainPnl(model, "IDDEC", "MLG"));
@@ -170,7 +170,7 @@ namespace IRPMvc.Core.Controllers
             ICodeTableQueryService _iCodeTableQueryService = this._iCodeTableQueryService;
             // Fills the document status dropdown from the DOCSTAT code table, in the user's
             // preferred language.
-            _mileageVM.CdTblDocumentStatus = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems();
+            _mileageVM.CdTblDocumentStatus = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems();
 
         }
     }

@@ -64,7 +64,7 @@ namespace IRPMvc.Core.Controllers
 
                 if (StringUtil.equalsIgnoreCaseOr(model.Jurisdiction, "S", "AJ", "SJ", "US", "A"))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPMLG47, false));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPMLG47, false));
                 }
             }
 
@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
             List<string> nonirpJurs = _iCdJurQueryService.getJurisForNonIRP();
 
             foreach (var m in MileageDataVMs) {
-                if (UtilSettings.BaseJuris == m.JurCode) {
+                if (Constants.UtilSettings.BaseJuris == m.JurCode) {
                     // The comparison is exact and case-sensitive. If several rows match the base,
                     // the later one ends up first.
                     sortedList.Insert(0, m);
@@ -590,7 +590,7 @@ namespace IRPMvc.Core.Controllers
             }
             // The count check runs only for IRP functions listed in the comma-separated
             // AllowedSuppCancel4LargeVehicles setting.
-            if (StringUtil.equalsIgnoreCaseOr(sessionContext.getIrpFunction(), UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(sessionContext.getIrpFunction(), Constants.UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
             {
                 countErrors.addAppErrors(_iIrpTransLogQueryService.checkCountVehicle(sessionContext, isCancelled));
                 appErrors.addAppErrors(countErrors);
@@ -667,11 +667,11 @@ namespace IRPMvc.Core.Controllers
                     // back-outs are passed BaseJuris.
                     if (IsErrorCorr || IsAudit)
                     {
-                        appErrors = _iIrpTransLogCommandService.irpCorrBackOut(sessionNbr, "", sessionContext, "", UtilSettings.BaseJuris, null);
+                        appErrors = _iIrpTransLogCommandService.irpCorrBackOut(sessionNbr, "", sessionContext, "", Constants.UtilSettings.BaseJuris, null);
                     }
                     else
                     {
-                        appErrors = _iIrpTransLogCommandService.backOut(sessionNbr, "", sessionContext, "", UtilSettings.BaseJuris, null);
+                        appErrors = _iIrpTransLogCommandService.backOut(sessionNbr, "", sessionContext, "", Constants.UtilSettings.BaseJuris, null);
                     }
 
 

@@ -203,7 +203,7 @@ namespace IRPMvc.Core.Controllers
             {
                 for (int i = 0; i < mileageDetails.Count; i++)
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, mileageDetails[i].Jur))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, mileageDetails[i].Jur))
                     {
                         if (mileageDetails[i].MileageTypeString.ToUpper() == SCuAcronyms.Actual)
                         {
@@ -283,17 +283,17 @@ namespace IRPMvc.Core.Controllers
             // int.TryParse and adds its own error.
             if (!int.TryParse(actual.ToString(), out no))
             {
-                AppError error = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG03), "IRP:00010");
+                AppError error = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG03), "IRP:00010");
                 errors.addAppError(error);
             }
             if (!int.TryParse(estimated.ToString(), out no))
             {
-                AppError error = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG04), "IRP:00010");
+                AppError error = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG04), "IRP:00010");
                 errors.addAppError(error);
             }
             if (!int.TryParse(nonIRP.ToString(), out no))
             {
-                AppError error = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG05), "IRP:00010");
+                AppError error = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG05), "IRP:00010");
                 errors.addAppError(error);
             }
 

@@ -49,7 +49,7 @@ namespace IRPMvc.Core.Controllers
                 // marked deleted, so only a non-deleted comment satisfies the override.
                 if (model.CommentsVM1 == null || model.CommentsVM1.CommentList == null || model.CommentsVM1.CommentList.Count == 0 || (model.CommentsVM1.CommentList.Count > 0 && model.CommentsVM1.CommentList.Where(a => a.CmntDeleted == false).ToList().Count == 0))
                 {
-                    AppError appErr = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG30), "IRP:00010");
+                    AppError appErr = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG30), "IRP:00010");
                     errorList1.addAppError(appErr);
                     model.CommentVMView1 = true;
                 }
@@ -103,7 +103,7 @@ namespace IRPMvc.Core.Controllers
                     // check above.
                     if (model.CommentsVM1 != null && model.CommentsVM1.getCommentList().Count > 0)
                     {
-                        errorList1.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPMLG39), sJuris.Substring(0, sJuris.Length - 2)), false));
+                        errorList1.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG39), sJuris.Substring(0, sJuris.Length - 2)), false));
                         model.CommentVMView1 = true;
                     }
                     else
@@ -112,16 +112,16 @@ namespace IRPMvc.Core.Controllers
                         // internal users get IRPMLG37 with CommentVMView1 set to true.
                         if (webContext.IsFRPFleet)
                         {
-                            errorList1.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMLG44), true));
+                            errorList1.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG44), true));
                         }
                         else if (webContext.IsInternal)
                         {
-                            errorList1.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG37));
+                            errorList1.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG37));
                             model.CommentVMView1 = true;
                         }
                         else
                         {
-                            errorList1.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMLG44), true));
+                            errorList1.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG44), true));
                             model.CommentVMView1 = false;
                         }
                     }
@@ -163,7 +163,7 @@ namespace IRPMvc.Core.Controllers
             if (juri.Length > 0)
             {
                 // The trailing ", " is removed. This is safe because juri is non-empty here.
-                errorList1.addAppError(new AppError("DISTANCE EFF. YEAR", string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPMLG42), juri.Substring(0, juri.Length - 2)), false, false, SessionContext.IsInternal));
+                errorList1.addAppError(new AppError("DISTANCE EFF. YEAR", string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG42), juri.Substring(0, juri.Length - 2)), false, false, SessionContext.IsInternal));
             }
             return errorList1;
         }
@@ -235,7 +235,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // Uses a case-sensitive Equals on "E2", unlike the case-insensitive comparisons
                 // further down.
-                if (StringUtil.equalsIgnoreCase(dto.getJur().Trim(), UtilSettings.BaseJuris) && dto.getMileageType().Equals("E2"))
+                if (StringUtil.equalsIgnoreCase(dto.getJur().Trim(), Constants.UtilSettings.BaseJuris) && dto.getMileageType().Equals("E2"))
                 {
                     baseJuris100Perc = true;
                 }
@@ -281,7 +281,7 @@ namespace IRPMvc.Core.Controllers
             {
                 for (int i = 0; i < convertedMileageDtos.Count; i++)
                 {
-                    if (StringUtil.equalsIgnoreCase(convertedMileageDtos[i].getJur().Trim().ToUpper(), UtilSettings.BaseJuris))
+                    if (StringUtil.equalsIgnoreCase(convertedMileageDtos[i].getJur().Trim().ToUpper(), Constants.UtilSettings.BaseJuris))
                     {
                         convertedMileageDtos[i].setMileagePercentage(Convert.ToDecimal("100"));
                         isBaseJuris100Percent = true;
@@ -298,7 +298,7 @@ namespace IRPMvc.Core.Controllers
             {
                 for (int i = 0; i < convertedMileageDtos.Count; i++)
                 {
-                    if (!StringUtil.equalsIgnoreCase(convertedMileageDtos[i].getJur(), UtilSettings.BaseJuris)
+                    if (!StringUtil.equalsIgnoreCase(convertedMileageDtos[i].getJur(), Constants.UtilSettings.BaseJuris)
                         && StringUtil.equalsIgnoreCaseOr(convertedMileageDtos[i].getMileageType(), new String[] { "E1", "A", "E" }))
                     {
                         if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AJU") && webContext.SupplementNbr == convertedMileageDtos[i].getSuppNumber())
@@ -380,7 +380,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // Base rows, E2 and N rows, and for AJU the current supplement's rows are all
                 // passed over.
-                if (dto.getJur().Equals(UtilSettings.BaseJuris.Trim()))
+                if (dto.getJur().Equals(Constants.UtilSettings.BaseJuris.Trim()))
                 {
                     continue;
                 }
@@ -420,7 +420,7 @@ namespace IRPMvc.Core.Controllers
 
                 // Plain == on the untrimmed BaseJuris is case-sensitive. There is no break, so
                 // every matching row gets the full difference.
-                if (dto.getJur() == UtilSettings.BaseJuris)
+                if (dto.getJur() == Constants.UtilSettings.BaseJuris)
                 {
                     decimal per = dto.getMileagePercentage();
                     per = per + extraPer;
@@ -441,7 +441,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // Renewal match ignores case and surrounding spaces, and leaves base rows of type
                 // E2 unchanged.
-                if (StringUtil.equalsIgnoreCase(convertedMileageDtos[j].Jur.Trim().ToUpper(), UtilSettings.BaseJuris.ToUpper()))
+                if (StringUtil.equalsIgnoreCase(convertedMileageDtos[j].Jur.Trim().ToUpper(), Constants.UtilSettings.BaseJuris.ToUpper()))
                 {
                     if (!(StringUtil.equalsIgnoreCase(convertedMileageDtos[j].getMileageType().Trim().ToUpper(), "E2".ToUpper())))
                     {
@@ -553,7 +553,7 @@ namespace IRPMvc.Core.Controllers
             string mdl_FirstName = string.Empty;
             string mdl_LastName = string.Empty;
             SortDirection mdl_SortDirection = SortDirection.Ascending;
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
             DataSet searchFleets = null; ;
             // -1 marks a search field as not entered.
             mdl_AccountNo = mdlMileageInquiry.AccountNo.GetValueOrDefault(-1);
@@ -572,36 +572,36 @@ namespace IRPMvc.Core.Controllers
             //added for 20320
             if (mdlMileageInquiry.ParentRin != null && Convert.ToInt32(mdlMileageInquiry.ParentRin) <= 0)
             {
-                errorList.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblcvor));
+                errorList.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblcvor));
             }
 
             if (mdlMileageInquiry.BN != null && Convert.ToInt32(mdlMileageInquiry.BN) <= 0)
             {
-                errorList.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
+                errorList.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
             }
 
             // At least one search criterion is required. A USDOT number, first name or last name
             // alone does not count.
             if (mdl_AccountNo == -1 && mdl_FlNbr == -1 && mdl_FlEffYr == -1 && mdl_LegalName.Trim() == string.Empty && mdl_DbaName.Trim() == string.Empty && mdl_ParentRin == -1 && tenantId == -1 && parentRin == -1)
             {
-                errorList.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));
+                errorList.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));
             }
             // Each later stage runs only while the list is free of errors, so the user sees the
             // first failing stage. ValidateMileageInquiry replaces the list rather than adding to
             // it.
-            if (AppUtil.extractErrors(errorList) == null)
+            if (Constants.AppUtil.extractErrors(errorList) == null)
             {
                 errorList = ValidateMileageInquiry(mdlMileageInquiry);
             }
 
             // External users only. Missing keys are passed as 0. On failure the page returns at
             // once with the grid hidden.
-            if (!webContext.IsInternal && AppUtil.extractErrors(errorList) == null)
+            if (!webContext.IsInternal && Constants.AppUtil.extractErrors(errorList) == null)
             {
                 errorList = _webUserUtilityIRP.checkForServiceProvider(mdlMileageInquiry.AccountNo.HasValue ? Convert.ToInt32(mdlMileageInquiry.AccountNo) : 0,
                     mdlMileageInquiry.FleetNo.HasValue ? Convert.ToInt16(mdlMileageInquiry.FleetNo) : (short)0,
                     mdlMileageInquiry.FleetExpYear.HasValue ? Convert.ToInt16(mdlMileageInquiry.FleetExpYear) : (short)0, webContext.ToSessionContext());
-                if (AppUtil.extractErrors(errorList) != null)
+                if (Constants.AppUtil.extractErrors(errorList) != null)
                 {
                     mdlMileageInquiry.isDisplayMileageInquiryGrid = false;
                     _CoreUtil.setModelErrors(errorList, this.ModelState);
@@ -609,7 +609,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 mdlMileageInquiry.isDisplayMileageInquiryGrid = true;
             }
-            if (AppUtil.extractErrors(errorList) == null)
+            if (Constants.AppUtil.extractErrors(errorList) == null)
             {
                 searchFleets = getMileageInquiryList(mdl_AccountNo, mdl_FlNbr, mdl_FlEffYr, mdl_TinNo, parentRin, mdl_LegalName,
                     mdl_DbaName, mdl_FirstName, mdl_LastName, mdl_CurrentIndex, mdl_SortingText, mdl_SortDirection, ref mdl_QueryCount, Constants.SkipMilageAndWeightPageForIntrastate);
@@ -624,7 +624,7 @@ namespace IRPMvc.Core.Controllers
 
                     if (restrictedFleet.Tables[0].Rows.Count != 0)
                     {
-                        errorList.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT107, new String[] { AppResources.lblRestricted }));
+                        errorList.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT107, new String[] { AppResources.lblRestricted }));
                     }
                     else
                     {
@@ -645,7 +645,7 @@ namespace IRPMvc.Core.Controllers
                 }
             }
 
-            if (AppUtil.extractErrors(errorList) != null)
+            if (Constants.AppUtil.extractErrors(errorList) != null)
             {
                 _CoreUtil.setModelErrors(errorList, this.ModelState);
             }
@@ -671,7 +671,7 @@ namespace IRPMvc.Core.Controllers
         }
 
         /// <summary>
-        /// Returns one block of UtilSettings.BlockSize rows starting at currentIndex. The service
+        /// Returns one block of Constants.UtilSettings.BlockSize rows starting at currentIndex. The service
         /// sets totalCount by reference.
         /// </summary>
         protected DataSet getMileageInquiryList(int AccountNo, short FleetNo, short FleetExpYear, int TinNo, int ParentRin, string legalName, string DbaName, string firstName, string lastName, int currentIndex,
@@ -679,7 +679,7 @@ namespace IRPMvc.Core.Controllers
         {
             AppErrors errorList = new AppErrors();
             DataSet searchFleets = null;
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
             searchFleets = _iFleetQueryService.getDsFleetDtoFor(AccountNo, TinNo, ParentRin, FleetNo, FleetExpYear, DbaName, firstName, lastName, currentIndex, sortingText, sortDirection, blockSize, ref totalCount, legalName, excludeIntrastate);
             return searchFleets;
         }

@@ -62,7 +62,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.isBlank(sortExpression))
                 sortExpression = "ACCOUNT_NBR";
             //Proper skip number based on the display size of the grid and the current page number
-            int blksize = UtilSettings.BlockSize;
+            int blksize = Constants.UtilSettings.BlockSize;
             // The grid sends a row offset and the query takes a page number. With a block size of
             // 100 and iDisplayStart 250, page 3 is requested. totalRecordsCount starts at -1 and
             // is filled by the query through ref.
@@ -423,8 +423,8 @@ namespace IRPMvc.Core.Controllers
         }
         public void MileageView_Load(MileageVM mdlMileage)
         {
-            string id = AppUtil.getQueryStringValue("id");
-            string search = AppUtil.getQueryStringValue("search");
+            string id = Constants.AppUtil.getQueryStringValue("id");
+            string search = Constants.AppUtil.getQueryStringValue("search");
             TryUpdateModelAsync(mdlMileage);
         }
         [NonAction]
@@ -449,8 +449,8 @@ namespace IRPMvc.Core.Controllers
         }
         public void MileageInquiryView_Load(MileageVM mdlMileage)
         {
-            string id = AppUtil.getQueryStringValue("id");
-            string search = AppUtil.getQueryStringValue("search");
+            string id = Constants.AppUtil.getQueryStringValue("id");
+            string search = Constants.AppUtil.getQueryStringValue("search");
             TryUpdateModelAsync(mdlMileage);
             // The decrypted id must start with the MileageInquiry page name, followed by account,
             // fleet, year and month. A key with fewer parts throws at indexing.

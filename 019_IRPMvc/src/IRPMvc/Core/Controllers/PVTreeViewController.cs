@@ -203,7 +203,7 @@ namespace IRPMvc.Core.Controllers
                         fleetHistoryNode.Action = TreeNodeSelectAction.Expand;
                         fleetHistoryNode.Text = hdrFleetHistory;
 
-                        String argument = String.Empty;
+                        string argument = string.Empty;
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
                             String historyString = dr["FL_SRVC_TS"].ToString();

@@ -28,11 +28,11 @@ namespace IRPMvc.Core.Controllers
                 webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);
             // External users are blocked from invoiced transactions only when the setting is
             // exactly "N", case ignored.
-            if (webContext.IsInternal == false && StringUtil.equalsIgnoreCase(UtilSettings.AllowExternalUserInvoicedTransactions, "N"))
+            if (webContext.IsInternal == false && StringUtil.equalsIgnoreCase(Constants.UtilSettings.AllowExternalUserInvoicedTransactions, "N"))
             {
-                AppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1449));
+                AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1449));
             }
-            AppErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentReceiptDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.ReceiptDate))));
+            AppErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentReceiptDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.ReceiptDate))));
 
             // Only renewals (RWC, RNC) check whether the same vehicles are still on an unpaid
             // supplement from the previous fleet year.
@@ -67,14 +67,14 @@ namespace IRPMvc.Core.Controllers
                     {
                         // For base jurisdiction ID the renewal error is built with an override
                         // label and flags; other jurisdictions get the plain IRPPAY73 error.
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                         {
                             AppErrors.addAppError(new AppError("OVERRIDE RENEWAL PAYMENT",
-                                UtilSettings.ErrorMessages(ErrorMessages.IRPPAY73), false, true, webContext.IsInternal));
+                                Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY73), false, true, webContext.IsInternal));
                         }
                         else
                         {
-                            AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY73)));
+                            AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY73)));
                         }
                     }
                 }
@@ -85,7 +85,7 @@ namespace IRPMvc.Core.Controllers
             // ignored.
             if (model.ReceiptDate.Value.Date < supplement_data.InvoiceD.Date)
             {
-                AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY43)));
+                AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY43)));
             }
             // Only invoice numbers above 1 are looked up.
             if (model.invoiceNbr > 1)
@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
                 EntDto.EntInvoiceDto invD = _iEntInvoiceQueryService.fetchInvDtls(model.invoiceNbr);
                 if (invD == null || invD.getInvoiceNo() < 1)
                 {
-                    AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY44)));
+                    AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY44)));
                 }
                 if (invD != null && invD.getInvoiceNo() > 1)
                 {
@@ -101,7 +101,7 @@ namespace IRPMvc.Core.Controllers
                     // the entered invoice number; a receipt recorded today raises GENPAY01.
                     var invHist = _iCartQueryService.getMvCartInvPayDtobyInvIdforCurrentDt(supplement_data.InvoiceNbrInd, DateTime.MinValue);
                     if (invHist != null && invHist.RectDt.Date.Equals(DateTime.Today.Date))
-                    { AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages("GENPAY01"))); }
+                    { AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("GENPAY01"))); }
 
                 }
             }
@@ -111,25 +111,25 @@ namespace IRPMvc.Core.Controllers
                 // days ahead fails.
                 if (StringUtil.ConvertToDateTime(model.ReceiptDate).Date > DateTime.Now.Date.AddDays(30))
                     AppErrors.addAppError(new AppError("",
-                        UtilSettings.ErrorMessages(ErrorMessages.IRPPAY39), ""));
+                        Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY39), ""));
             }
             if (StringUtil.equalsIgnoreCase(model.ElectronicDeliveryType, "F"))
             {
                 var faxNo = StringUtil.trimToEmpty(model.FaxNo);
-                AppErrors.addAppErrors(AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, faxNo));
+                AppErrors.addAppErrors(Constants.AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, faxNo));
             }
             if (StringUtil.equalsIgnoreCase(model.ElectronicDeliveryType, "E"))
             {
                 var emailId = StringUtil.trimToEmpty(model.EmailId);
                 if (emailId == "")
                 {
-                    AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", AppResources.lblEmail));
+                    AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblEmail));
                     // An empty email also blanks fleetEmailId on the model.
                     model.fleetEmailId = String.Empty;
                 }
                 else
                 {
-                    AppErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, emailId));
+                    AppErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, emailId));
                 }
 
             }
@@ -140,17 +140,17 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (model.Prinnter.Equals(string.Empty))
                     {
-                        AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                        AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                     }
                 }
                 else
-                    AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                    AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
             }
             if (!_iDocumentQueryService.CheckDocumentForCredential(Convert.ToInt32(webContext.AccountNumber),
                         webContext.FleetNumber, webContext.SupplementNbr, webContext.FleetExpCcYy,
                         webContext.FleetExpMm))
             {
-                AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPCRED0), false));
+                AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPCRED0), false));
             }
 
             if (StringUtil.equalsIgnoreCase(model.MailingMethod, "C"))
@@ -158,7 +158,7 @@ namespace IRPMvc.Core.Controllers
                 // Courier mailing needs both the courier account number and the courier name.
                 if (StringUtil.isBlank(model.CourierAcctNbr) || StringUtil.isBlank(model.CourierN))
                 {
-                    AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT71)));
+                    AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT71)));
                 }
             }
 
@@ -189,7 +189,7 @@ namespace IRPMvc.Core.Controllers
 
             // The limit is strictly exceeded: with a limit of 500, 501 vehicles trigger batch
             // credentials and 500 do not.
-            if (vehiclescount > StringUtil.ConvertToInt(UtilSettings.VehCntUpperLimit4BatchBillingWarning))
+            if (vehiclescount > StringUtil.ConvertToInt(Constants.UtilSettings.VehCntUpperLimit4BatchBillingWarning))
             {
                 if (webContext.SupplementDescHeader != "Next Day Cancellation")
                 {
@@ -200,15 +200,15 @@ namespace IRPMvc.Core.Controllers
                         model.BatchCredential = true;
                         disableproList.Add(nameof(model.BatchCredential));
                         if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "EOD", "EOU"))
-                            AppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED17,
-                                        UtilSettings.VehCntUpperLimit4BatchBillingWarning));
+                            AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED17,
+                                        Constants.UtilSettings.VehCntUpperLimit4BatchBillingWarning));
                     }
                     if (!webContext.IsInternal && !webContext.IrpFunction.Equals("DEV"))
                     {
                         model.BatchCredential = true;
                         disableproList.Add(nameof(model.BatchCredential));
-                        AppErrors.addAppError(new AppError(String.Format((UtilSettings.ErrorMessages(ErrorMessages.IRPBILL61)),
-                                    UtilSettings.VehCntUpperLimit4BatchBillingWarning), true));
+                        AppErrors.addAppError(new AppError(String.Format((Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL61)),
+                                    Constants.UtilSettings.VehCntUpperLimit4BatchBillingWarning), true));
                     }
                 }
             }

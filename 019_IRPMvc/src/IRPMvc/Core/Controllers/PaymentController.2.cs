@@ -95,14 +95,14 @@ namespace IRPMvc.Core.Controllers
                 var suppVehicleDetails = _iVehicleErrorCorrectionQueryService.fetchCorrVehDetails(supplementDto.getAccountNbr(), supplementDto.getFltNbr(), supplementDto.getFltExpCcYy(), supplementDto.getFltExpMm(), webContext.OldSupplementNbr, supplementDto.getUId());
                 // depositInvId is passed by ref to editMatrix and then to validate, so validate
                 // sees any value editMatrix set. Call order matters here.
-                errors.addAppErrors(_iPaymentQueryService.editMatrix(sc, webContext.IrpFunction, UtilSettings.BaseJuris, "~", ref depositInvId, null));
+                errors.addAppErrors(_iPaymentQueryService.editMatrix(sc, webContext.IrpFunction, Constants.UtilSettings.BaseJuris, "~", ref depositInvId, null));
                 errors.addAppErrors(_iEntPaymentQueryService.validate(sc, AppType.IRP, ref depositInvId, null, true));
                 // This starts as true and becomes false only when there are overridable errors and
                 // the override has not been authenticated.
                 bool callAdminApproval = true;
                 // The GRATIS call, the deposit invoice id and the override prompt are reached only
                 // when there are no hard errors.
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     var corVehicleDetails = _iVehicleErrorCorrectionQueryService.fetchCorrVehDetails(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.OldSupplementNbr, webContext.CorUid);
                     // GRATIS is called only when all of these hold: corrected vehicle rows exist,
@@ -111,7 +111,7 @@ namespace IRPMvc.Core.Controllers
                     if ((corVehicleDetails != null && corVehicleDetails.Count() > 0) &&
                         (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, new string[] { "EOD" }) &&
                          StringUtil.equalsIgnoreCaseOr(webContext.OperationLevel, new string[] { Utility.Standard.Util.Constants.ErrorCorrectionModule.Mileage, Utility.Standard.Util.Constants.ErrorCorrectionModule.Vehicle })) &&
-                         StringUtil.equalsIgnoreCase("Y", UtilSettings.IsCVIEWPrismAvailable)
+                         StringUtil.equalsIgnoreCase("Y", Constants.UtilSettings.IsCVIEWPrismAvailable)
                         )
                     {
                         errors.addAppErrors(_iEntPaymentCommandService.callCviewGRATIS(supplementDto, sc));
@@ -121,7 +121,7 @@ namespace IRPMvc.Core.Controllers
 
                     // This check runs after the GRATIS call, so overridable errors from that call
                     // also need an override.
-                    if (AppUtil.extractOverridableErrors(errors) != null)
+                    if (Constants.AppUtil.extractOverridableErrors(errors) != null)
                     {
                         model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                         model.ShowOverrideAuthenticator = true;
@@ -131,7 +131,7 @@ namespace IRPMvc.Core.Controllers
                         var overrideAuthVM = (OverrideAuthenticatorVM)this.RouteData.Values["overrideAuthenticatorVM"];
                         if (overrideAuthVM.IsAuthenticated)
                         {
-                            overrideAuthVM.Errors = AppUtil.extractOverridableErrors(errors);
+                            overrideAuthVM.Errors = Constants.AppUtil.extractOverridableErrors(errors);
                             callAdminApproval = true;
                             model.overrideAuthenticatorVM = overrideAuthVM;
                         }
@@ -139,14 +139,14 @@ namespace IRPMvc.Core.Controllers
                         {
                             callAdminApproval = false;
                             model.overrideAuthenticatorVM = overrideAuthVM;
-                            overrideAuthVM.Errors = AppUtil.extractOverridableErrors(errors);
+                            overrideAuthVM.Errors = Constants.AppUtil.extractOverridableErrors(errors);
                         }
                     }
                 }
                 // Role lists are split on commas without trimming. A setting written as "A, B"
                 // gives " B", which would not match a role.
-                string[] adminRolearr = UtilSettings.AdminRoles.Split(',');
-                string[] colRoleArr = UtilSettings.CollectionRoles.Split(',');
+                string[] adminRolearr = Constants.UtilSettings.AdminRoles.Split(',');
+                string[] colRoleArr = Constants.UtilSettings.CollectionRoles.Split(',');
                 if (StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD"))
                 {
                     // For AUD supplements, a user whose role is in neither the admin list nor the
@@ -155,7 +155,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (colRoleArr.Length != 0 && !StringUtil.equalsIgnoreCaseOr(webContext.Role, colRoleArr))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN5006));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN5006));
                         }
                     }
                 }
@@ -171,12 +171,12 @@ namespace IRPMvc.Core.Controllers
                         // passes this check.
                         if (cor.AuditApprovalF == "N")
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN5007));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN5007));
                         }
                         // A null date and DateTime.MinValue both count as a missing approval date.
                         if (model.AdminApprovalDate == DateTime.MinValue || model.AdminApprovalDate == null)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN5008));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN5008));
                         }
                     }
                 }
@@ -216,7 +216,7 @@ namespace IRPMvc.Core.Controllers
                 // errors, or when there are overridable errors that have not been approved.
                 // Overridable errors with callAdminApproval still true fall through to the else
                 // branch.
-                if (AppUtil.extractErrors(errors) != null || AppUtil.extractOverridableErrors(errors) != null && !callAdminApproval)
+                if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractOverridableErrors(errors) != null && !callAdminApproval)
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                     actionResult = View(ControllerConstants.DisplayPage.InitPayment.ToString(), model);
@@ -547,12 +547,12 @@ namespace IRPMvc.Core.Controllers
             // Errors and messages carried in the session context are shown once and then cleared,
             // so they do not repeat on the next page. They are added before this request's own
             // errors.
-            if (AppUtil.extractErrors(webContext.AppErrors.Get()) != null || AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+            if (Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null || Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
             {
                 _CoreUtil.setModelErrors(webContext.AppErrors.Get(), this.ModelState);
                 webContext.AppErrors.Clear();
             }
-            if (AppUtil.extractErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, this.ModelState);
             }
@@ -584,7 +584,7 @@ namespace IRPMvc.Core.Controllers
                 model.ReceiptDate = StringUtil.ConvertToDateTime(DateTime.Today);
                 // Installment dues are updated before the panel is filled, except when the base
                 // jurisdiction is MO.
-                if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+                if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
                 {
                     errors.addAppErrors(updateInstallmentDues(model));
                 }
@@ -598,12 +598,12 @@ namespace IRPMvc.Core.Controllers
             requiredPropertyIDs.Add(_HtmlHelperInitPaymentVM.cIdForController(m => m.ReceiptDate).ToString());
             model.setRequiredProps(requiredPropertyIDs);
 
-            if (AppUtil.extractErrors(webContext.AppErrors.Get()) != null || AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+            if (Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null || Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
             {
                 _CoreUtil.setModelErrors(webContext.AppErrors.Get(), this.ModelState);
                 webContext.AppErrors.Clear();
             }
-            if (AppUtil.extractErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, this.ModelState);
             }

@@ -192,7 +192,7 @@ namespace IRPMvc.Core.Controllers
                                 model.FltExpYear.HasValue ? Convert.ToInt16(model.FltExpYear) : 0,
                                 sessionContext);
 
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         // On an access failure the grid is hidden and the page is rebuilt with the
                         // errors. No query is run.
@@ -207,7 +207,7 @@ namespace IRPMvc.Core.Controllers
                 // this.appErrors are added back before the validity check below.
                 ModelState.Clear();
                 model.reprintMv1Mv2VM = null;
-                if (AppUtil.extractString(this.appErrors) != null)
+                if (Constants.AppUtil.extractString(this.appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(this.appErrors, ModelState);
                 }
@@ -266,7 +266,7 @@ namespace IRPMvc.Core.Controllers
                     sessionContext.setUserLanguagePref(webContext.UserLanguagePref);
 
                     VehicleSelectionDto[] vehicleSelectionDtos = _iVehicleQueryService.fetchRecordsForReprintMV1MV2(sortExp, sortDir, supNbr, accountNbr, fleetNbr, fltExpYear, fltExpMonth, plateNbr, vin, unitNo, 1,
-                            Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref noOfRows, webContext.IsInternal == true ? DateTime.MinValue : DateTime.Now.Date);
+                            Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref noOfRows, webContext.IsInternal == true ? DateTime.MinValue : DateTime.Now.Date);
 
                     // Only page 1 is fetched here, to decide whether Generate is enabled. The grid
                     // rows themselves are loaded by FillMv1Mv2Grid. The grid is shown whether or
@@ -326,7 +326,7 @@ namespace IRPMvc.Core.Controllers
                             fltExpYear < 0 ? Convert.ToInt16(0) : fltExpYear,
                             webContext.ToSessionContext());
 
-                if (AppUtil.extractErrors(accessErrors) != null)
+                if (Constants.AppUtil.extractErrors(accessErrors) != null)
                 {
                     // sEcho is echoed back with an empty row set, so the grid shows nothing rather
                     // than the vehicles of an account the user may not see.
@@ -380,11 +380,11 @@ namespace IRPMvc.Core.Controllers
             // DataTables sends a zero-based start row and the query takes a one-based page. With a
             // block size of 10, a start row of 20 gives page 3. This assumes the grid's page
             // length equals BLOCK_SIZE.
-            int gridPageIndex = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+            int gridPageIndex = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
 
             //now get the vehicles
             VehicleSelectionDto[] vehicleSelectionDtos = _iVehicleQueryService.fetchRecordsForReprintMV1MV2(sSortCol_, sortDir, supNbr, accountNbr, fleetNbr, fltExpYear, fltExpMonth, plateNbr, vin, unitNo, gridPageIndex,
-                    Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref totalRecordCount, webContext.IsInternal == true ? DateTime.MinValue : DateTime.Now.Date);
+                    Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref totalRecordCount, webContext.IsInternal == true ? DateTime.MinValue : DateTime.Now.Date);
 
 
             reprintMV1MV2VM.isDisplayCabCardGrid = true;
@@ -399,7 +399,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totalRecordCount,
                 iTotalDisplayRecords = totalRecordCount,
                 aaData = result,
-                isClientSideDataTableEnabled = (totalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isClientSideDataTableEnabled = (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
         #endregion

@@ -132,7 +132,7 @@ namespace IRPMvc.Core.Controllers
                                 // number, so only the first BLOCK_SIZE rows are fetched. Internal
                                 // users pass DateTime.MinValue as the date argument; others pass
                                 // the current time.
-                                Utility.Standard.Dto.IRP.VehicleSelectionDto[] allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (int)fleetNo, (Int16)fltExpYear, (Int16)fltExpMonth, (int)suppNo, plateNo, vinNo, unitNo, webContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, totalRecords, Convert.ToInt32(UtilSettings.BLOCK_SIZE), out count);
+                                Utility.Standard.Dto.IRP.VehicleSelectionDto[] allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (int)fleetNo, (Int16)fltExpYear, (Int16)fltExpMonth, (int)suppNo, plateNo, vinNo, unitNo, webContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, totalRecords, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), out count);
                                 bool isMergePdf = true;
                                 if (allSelectedVehicleDto.Length > 0)
                                 {
@@ -206,7 +206,7 @@ namespace IRPMvc.Core.Controllers
                         if (model.SelectedElectronicDelieveryType == "D")
                         {
                             string cmdStr;
-                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(response1, AppResources.lblDeleteVehicleLetter, "D", UtilSettings.AppUrl, out cmdStr, webContext));
+                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(response1, AppResources.lblDeleteVehicleLetter, "D", Constants.UtilSettings.AppUrl, out cmdStr, webContext));
                             ViewBag.JavaScript = cmdStr;
                             webContext.FromSessionContextVO(sessionContext);
                         }
@@ -216,7 +216,7 @@ namespace IRPMvc.Core.Controllers
                             Utility.Standard.Vo.Enterprise.EmailVo emailVo = new Utility.Standard.Vo.Enterprise.EmailVo();
                             emailVo.Subject = AppResources.lblReprintDeleteVehicleLetter;
                             String body = Utility.Standard.Util.Constants.EmailTemplateTxt.Template;
-                            emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                            emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                             // The merged file is sent as the only attachment.
                             appError = _iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string> { response1 }, emailVo, model.EmailId, body, "Email", null);
                         }
@@ -234,11 +234,11 @@ namespace IRPMvc.Core.Controllers
                             }
                             if (isSuccess)
                             {
-                                appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, new string[] { FaxSubject.DeleteVehicleLetter, model.FaxNo }));
+                                appError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, new string[] { FaxSubject.DeleteVehicleLetter, model.FaxNo }));
                             }
                             else
                             {
-                                appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1262, new string[] { FaxSubject.DeleteVehicleLetter }));
+                                appError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1262, new string[] { FaxSubject.DeleteVehicleLetter }));
                             }
                         }
                         else
@@ -253,7 +253,7 @@ namespace IRPMvc.Core.Controllers
                             }
                             else
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                             }
                         }
                         // Logged whenever a merged file exists, whatever the delivery result, so a
@@ -403,7 +403,7 @@ namespace IRPMvc.Core.Controllers
                 // Integer division turns the row offset into a 1-based page, assuming the grid
                 // page length equals BLOCK_SIZE. With BLOCK_SIZE 10, offset 20 gives page 3.
                 int pageNum = param.iDisplayStart / System.Convert.ToInt32(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE) + 1;
-                allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (int)fleetNumber, (Int16)fleetExpCcYy, (Int16)fleetExpMm, (int)suppNo, plateNo, vinNo, unitNo, sessionContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, pageNum, Convert.ToInt32(UtilSettings.BLOCK_SIZE), out count).ToList();
+                allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (int)fleetNumber, (Int16)fleetExpCcYy, (Int16)fleetExpMm, (int)suppNo, plateNo, vinNo, unitNo, sessionContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, pageNum, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), out count).ToList();
             }
             model.isDisplayGrid = true;
             Utility.Standard.Dto.IRP.VehicleSelectionDto[] vehicleList = allSelectedVehicleDto.ToArray();
@@ -418,7 +418,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = count,
                 iTotalDisplayRecords = count,
                 aaData = result,
-                isAllRecordsSelect = count > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                isAllRecordsSelect = count > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
             });
         }
         /// <summary>

@@ -47,7 +47,7 @@ public partial class ReprintController : BaseController {
           // External users only. Null account, fleet or year are passed as 0 to the service
           // provider check.
           errors = _webUserUtilityIRP.checkForServiceProvider(model.AccountNo == null ? 0 : Convert.ToInt32(model.AccountNo), model.FleetNbr == null ? (short)0 : Convert.ToInt16(model.FleetNbr), model.FltExpYear == null ? (short)0 : Convert.ToInt16(model.FltExpYear), ctx);
-          if (AppUtil.extractErrors(errors) != null) {
+          if (Constants.AppUtil.extractErrors(errors) != null) {
             model.isDisplayRenwalNoticeGrid = false;
             _CoreUtil.setModelErrors(errors, this.ModelState);
             return returnRenewalSelection(model);
@@ -59,10 +59,10 @@ public partial class ReprintController : BaseController {
         ModelState.Clear();
         appErrors = _iReprintQueryService.validateRenewalSelectionPage(vo, webContext.IrpFunction);
         model = new RenewalSelectionVM(vo);
-        if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractMessages(appErrors) != null) {
+        if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null) {
           _CoreUtil.setModelErrors(appErrors, this.ModelState);
         }
-        if (AppUtil.extractErrors(appErrors) != null) {
+        if (Constants.AppUtil.extractErrors(appErrors) != null) {
           _CoreUtil.setModelErrors(appErrors, this.ModelState);
         }
         if (ModelState.IsValid) {
@@ -80,7 +80,7 @@ public partial class ReprintController : BaseController {
           Int32 totalRecordCount = -1;
           // Only the first page is fetched here. The total count decides the path, and the rows
           // are read only when that count is 1.
-          ds = _iFleetQueryService.getFleetDtosForReprintRenewalNotice(1, UtilSettings.BlockSize, "ACCOUNT_NBR", SortDirection.Ascending, acctnbr, fl_nbr, fl_exp_year, fl_exp_month, ref totalRecordCount);
+          ds = _iFleetQueryService.getFleetDtosForReprintRenewalNotice(1, Constants.UtilSettings.BlockSize, "ACCOUNT_NBR", SortDirection.Ascending, acctnbr, fl_nbr, fl_exp_year, fl_exp_month, ref totalRecordCount);
           // Zero or several matches only show the grid. A notice is produced only when exactly one
           // fleet matches.
           if (totalRecordCount != 1) {
@@ -106,9 +106,9 @@ public partial class ReprintController : BaseController {
               // A missing fleet or a converter gear fleet gets a warning, and no report, delivery
               // or event log is produced.
               if (fleetdto == null) {
-                warningMessage = UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPSUPP05);
+                warningMessage = Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPSUPP05);
               } else if (StringUtil.equalsIgnoreCase(fleetdto.FltType, Constants.CMVFleetTypes.CONVERTER_GEAR)) {
-                warningMessage = UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPFLT113);
+                warningMessage = Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPFLT113);
               } else {
                 model.isDisplayRenwalNoticeGrid = true;
                 // These keys and IsIntrastateFleet must be set before MergeFiles, which builds the
@@ -142,7 +142,7 @@ public partial class ReprintController : BaseController {
                 }
                 DataSet CrystalReportDS = new DataSet();
                 // The schema is loaded into the dataset before it is handed to the report in Init.
-                CrystalReportDS.ReadXmlSchema(AppUtil.getServerMapPathForAsync("~/Reports/CrystalReport.xsd"));
+                CrystalReportDS.ReadXmlSchema(Constants.AppUtil.getServerMapPathForAsync("~/Reports/CrystalReport.xsd"));
                 RenewalReport wr = _iUnityContainer.Resolve<RenewalReport>();
                 wr.Init(ctx, DateOfprint, CrystalReportDS);
                 // Print is the only delivery type configured on the report object. The others act
@@ -206,10 +206,10 @@ public partial class ReprintController : BaseController {
                   emailVO.FleetNoStr = fleetdto.FleetNbr.ToString("000");
                   emailVO.FleetExpMonth = (fleetdto == null ? "" : CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(fleetdto.FltExpMonth));
                   emailVO.FleetExpyr = fleetdto.FltExpYear;
-                  emailVO.linkUrl = IrpSettings.DeploymentUrl;
+                  emailVO.linkUrl = Constants.IrpSettings.DeploymentUrl;
                   var templateId = "REN";
-                  String imageListPath = AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/ON_Black.png");
-                  emailVO.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                  String imageListPath = Constants.AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/ON_Black.png");
+                  emailVO.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                   // Empty text when no vehicle array is returned.
                   emailVO.noOfVehicle = vehicle != null ? vehicle.Count().ToString() : "";
                   a_appErrorAddress = _iCorrespondenceCommandService.sendEmailForAllApp(ctx, "IRP", new List<String>() { mergeFile }, emailVO, model.EmailId, templateId, "Email", new List<String>() { imageListPath });
@@ -223,9 +223,9 @@ public partial class ReprintController : BaseController {
                     returnBoolean = FaxSender.doFax(faxMessageConfirmation, mergeFile);
                   }
                   if (returnBoolean) {
-                    a_appErrorAddress.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1261, headerString, model.FaxNo));
+                    a_appErrorAddress.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1261, headerString, model.FaxNo));
                   } else {
-                    a_appErrorAddress.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1262, headerString));
+                    a_appErrorAddress.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1262, headerString));
                   }
                 } else if (model.SelectedElectronicDelieveryType == "P") {
                   a_appErrorAddress.addAppErrors(wr.AppErrors_);
@@ -256,10 +256,10 @@ public partial class ReprintController : BaseController {
               if (warningMessage != "") {
                 this.ModelState.AddModelError("", warningMessage);
               }
-              if (AppUtil.extractMessages(a_appErrorAddress) != null || AppUtil.extractString(a_appErrorAddress) != null) {
+              if (Constants.AppUtil.extractMessages(a_appErrorAddress) != null || Constants.AppUtil.extractString(a_appErrorAddress) != null) {
                 _CoreUtil.setModelErrors(a_appErrorAddress, this.ModelState);
               }
-              if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null) {
+              if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null) {
                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
               }
             }
@@ -271,7 +271,7 @@ public partial class ReprintController : BaseController {
       // dropped, and the page is returned with whatever state the model had.
       if (StringUtil.contains(ex.Message, "PdfReader not opened with owner password")) {
         if (a_HasExceptionOccured == false) {
-          a_appErrorAddress.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPSUPP77));
+          a_appErrorAddress.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPSUPP77));
           a_HasExceptionOccured = true;
           _CoreUtil.setModelErrors(a_appErrorAddress, this.ModelState);
         }
@@ -301,8 +301,8 @@ public partial class ReprintController : BaseController {
     int totalResultCount1 = -1;
     // The page number is 1-based. With a block size of 10 and iDisplayStart 20, this requests page
     // 3.
-    int startIndex = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
-    DataSet ds = queryService.getFleetDtosForReprintRenewalNotice(startIndex, UtilSettings.BlockSize, a_strSortExpression, a_sortDirection1, acctnbr, fl_nbr, fl_exp_year, fl_exp_month, ref totalResultCount1);
+    int startIndex = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
+    DataSet ds = queryService.getFleetDtosForReprintRenewalNotice(startIndex, Constants.UtilSettings.BlockSize, a_strSortExpression, a_sortDirection1, acctnbr, fl_nbr, fl_exp_year, fl_exp_month, ref totalResultCount1);
     model.isDisplayRenwalNoticeGrid = true;
     List<string[]> lstProrationInqDtos = GetResultofRenewalNotice(ds);
     return Json(new {
@@ -310,7 +310,7 @@ public partial class ReprintController : BaseController {
       iTotalRecords = totalResultCount1,
       iTotalDisplayRecords = totalResultCount1,
       aaData = lstProrationInqDtos,
-      IsRedirectToManualRun = (totalResultCount1 > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+      IsRedirectToManualRun = (totalResultCount1 > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
     });
   }
 
@@ -356,12 +356,12 @@ public partial class ReprintController : BaseController {
     // reprints of one fleet therefore get distinct names. The fleet number is not padded here.
     mergePdfFile = "ReprintRenewalNotice_" + webContext.AccountNumber + "." + webContext.FleetNumber + "." + webContext.FleetExpCcYy + "." + webContext.FleetExpMm + "_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
 
-    mergePdfFile = AppUtil.getReportFileName(mergePdfFile, Constants.CredentialFileSuffix.PDF, webContext.UserId);
+    mergePdfFile = Constants.AppUtil.getReportFileName(mergePdfFile, Constants.CredentialFileSuffix.PDF, webContext.UserId);
     if (webContext.IsIntrastateFleet) {
       // Merged files go to a per-day "Merged" folder, separate for intrastate and IRP fleets.
-      MergeFile = AppUtil.mergePdfFiles(Files, Constants.ReportFolderPath.IRP.RenewalIntrastateReportMergedFilePath + System.DateTime.Now.ToString("MM-dd-yyyy") + "/Merged/", mergePdfFile, false);
+      MergeFile = Constants.AppUtil.mergePdfFiles(Files, Constants.ReportFolderPath.IRP.RenewalIntrastateReportMergedFilePath + System.DateTime.Now.ToString("MM-dd-yyyy") + "/Merged/", mergePdfFile, false);
     } else {
-      MergeFile = AppUtil.mergePdfFiles(Files, Constants.ReportFolderPath.IRP.RenewalIRPMergedPath + System.DateTime.Now.ToString("MM-dd-yyyy") + "/Merged/", mergePdfFile, false);
+      MergeFile = Constants.AppUtil.mergePdfFiles(Files, Constants.ReportFolderPath.IRP.RenewalIRPMergedPath + System.DateTime.Now.ToString("MM-dd-yyyy") + "/Merged/", mergePdfFile, false);
     }
     // The merged path is kept in webContext.CurrentData after the request.
     webContext.CurrentData = MergeFile;
@@ -441,7 +441,7 @@ public partial class ReprintController : BaseController {
 
   private void setPageLoadForReprintInvoice(ReprintInvoiceVM model) {
     Dictionary<String, String> invoiceCodeTble = _iCodeTableQueryService.getAllCodeTable("IRPTTYPE", webContext.UserLanguagePref);
-    List<SelectListItem> lstInvoicetypes = AppUtil.getSelectListItemsWithOutCode(invoiceCodeTble, false, "").ToSelectListItems();
+    List<SelectListItem> lstInvoicetypes = Constants.AppUtil.getSelectListItemsWithOutCode(invoiceCodeTble, false, "").ToSelectListItems();
     model.InvoiceReportType = lstInvoicetypes;
     if (model.SelectedInvoiceReportType == null || model.SelectedInvoiceReportType.Trim().Length == 0) {
       // Defaults the report type to "3" when none is selected.

@@ -60,7 +60,7 @@ namespace IRPMvc.Core.Controllers
                 if (!webContext.IsInternal)
                 {
                     providerErrors = _webUserUtilityIRP.checkForServiceProvider(model.AccountNo.HasValue ? Convert.ToInt32(model.AccountNo) : 0, model.FleetNbr.HasValue ? Convert.ToInt16(model.FleetNbr) : (short)0, model.FltExpYear.HasValue ? Convert.ToInt16(model.FltExpYear) : (short)0, sessionContext);
-                    if (AppUtil.extractErrors(providerErrors) != null)
+                    if (Constants.AppUtil.extractErrors(providerErrors) != null)
                     {
                         model.isDisplayInvoiceGrid = false;
                         _CoreUtil.setModelErrors(providerErrors, ModelState);
@@ -74,9 +74,9 @@ namespace IRPMvc.Core.Controllers
                 model = new ReprintInvoiceVM(reprintInvoiceVo);
                 if (model.AccountNo == null && model.FleetNbr == null && model.FltExpYear == null && model.invoiceNbr == null)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPREP54));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPREP54));
                 }
-                if (AppUtil.extractString(appErrors) != null)
+                if (Constants.AppUtil.extractString(appErrors) != null)
                 {
                     model.isDisplayInvoiceGrid = false;
                     _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -107,14 +107,14 @@ namespace IRPMvc.Core.Controllers
 
                     model.isDisplayInvoiceGrid = true;
 
-                    if (UtilSettings.BaseJuris == "ID")
+                    if (Constants.UtilSettings.BaseJuris == "ID")
                     {
                         if(fleetDto!=null)
                         {
                             if (fleetDto.CMVFleetType == CMV_FLEET_TYPES.INTRASTATE && model.SelectedInvoiceReportType == "3")
                             {
                                 Dictionary<String, String> stateCodes = _iCodeTableQueryService.getAllCodeTable("IRPTTYPE", webContext.UserLanguagePref);
-                                model.InvoiceReportType = AppUtil.getSelectListItemsWithOutCode(stateCodes, false, "").ToSelectListItems();
+                                model.InvoiceReportType = Constants.AppUtil.getSelectListItemsWithOutCode(stateCodes, false, "").ToSelectListItems();
                                 string strDesc = "";
                                 foreach (var entry in model.InvoiceReportType)
                                 {
@@ -123,8 +123,8 @@ namespace IRPMvc.Core.Controllers
                                         strDesc = entry.Text;
                                     }
                                 }
-                                appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL88), strDesc)));
-                                if (AppUtil.extractErrors(appErrors) != null)
+                                appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL88), strDesc)));
+                                if (Constants.AppUtil.extractErrors(appErrors) != null)
                                 {
                                     _CoreUtil.setModelErrors(appErrors, ModelState);
                                     return returnReprintInvoice(model);
@@ -163,7 +163,7 @@ namespace IRPMvc.Core.Controllers
                                 if (StringUtil.equalsIgnoreCaseOr(supplementDto.getSuppTypeInd(), new string[] { "EOD", "EOU" }))
                                 {
                                     reportPaths.Add(generateReport.generateErrorCorrectionInvoiceReport(sessionContext));
-                                    if (StringUtil.equalsIgnoreCase(model.SelectedElectronicDelieveryType, "P") || StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                                    if (StringUtil.equalsIgnoreCase(model.SelectedElectronicDelieveryType, "P") || StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                                     {
                                         reportPaths.Add(generateReport.generateCoversheet(sessionContext, ref nbrRptPages));
                                     }
@@ -173,7 +173,7 @@ namespace IRPMvc.Core.Controllers
                                     webContext.OldSupplementNbr = (short)0;
                                     webContext.SupplementNbr = suppNbr;
                                     FleetDto fleetDtoObj = _iFleetQueryService.getFleet(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.ExtFleetExpMm);
-                                    if (supplementDto.QuatPaymF == "Y" && !StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "MO" }))
+                                    if (supplementDto.QuatPaymF == "Y" && !StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "MO" }))
                                     {
                                         reportPaths.Add(generateReport.generateVoucherReport(sessionContext, ref nbrRptPages, false));
                                         reportPaths.Add(generateReport.generateInstallmentAgrementReport(sessionContext, ref nbrRptPages, false));
@@ -202,7 +202,7 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         reportPaths.Add(generateReport.generateCoversheet(sessionContext, ref nbrRptPages));
                                     }
-                                    if (supplementDto.QuatPaymF == "Y" && !StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "MO" }))
+                                    if (supplementDto.QuatPaymF == "Y" && !StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "MO" }))
                                     {
                                         reportPaths.Add(generateReport.generateVoucherReport(sessionContext, ref nbrRptPages, false));
                                         reportPaths.Add(generateReport.generateInstallmentAgrementReport(sessionContext, ref nbrRptPages, false));
@@ -213,7 +213,7 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.Add(generateReport.generateIrpJurisReport(sessionContext, ref nbrRptPages, null, true));
 
-                                        if(!StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
+                                        if(!StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
                                             reportPaths.Add(generateReport.generateUnitJurisFeesReport(sessionContext, ref nbrRptPages, null, true));
                                     }
 
@@ -221,7 +221,7 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.Add(generateReport.generateIrpJurisReport(sessionContext, ref nbrRptPages, null, true));
                                         reportPaths.Add(generateReport.generateUnitJurisReport(sessionContext, ref nbrRptPages, null, true));
-                                        if (!StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
+                                        if (!StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
                                             reportPaths.Add(generateReport.generateUnitJurisFeesReport(sessionContext, ref nbrRptPages, null, true));
                                     }
 
@@ -230,14 +230,14 @@ namespace IRPMvc.Core.Controllers
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.Add(generateReport.generateIrpJurisReport(sessionContext, ref nbrRptPages, null, true));
                                         reportPaths.Add(generateReport.generateUnitJurisReport(sessionContext, ref nbrRptPages, null, true));
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.AddRange(generateReport.generateByUnitByJurisReport(sessionContext, ref nbrRptPages, null));
-                                        if (!StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
+                                        if (!StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
                                             reportPaths.Add(generateReport.generateUnitJurisFeesReport(sessionContext, ref nbrRptPages, null, true));
                                     }
                                     if (model.SelectedInvoiceReportType == "4")
                                     {
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.Add(generateReport.generateIrpJurisReport(sessionContext, ref nbrRptPages, null, true));
                                         reportPaths.Add(generateReport.generateUnitJurisReport(sessionContext, ref nbrRptPages, null, true));
-                                        if (!StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
+                                        if (!StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
                                             reportPaths.Add(generateReport.generateUnitJurisFeesReport(sessionContext, ref nbrRptPages, null, true));
                                     }
                                     if (model.SelectedInvoiceReportType == "5")
@@ -245,7 +245,7 @@ namespace IRPMvc.Core.Controllers
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.Add(generateReport.generateIrpJurisReport(sessionContext, ref nbrRptPages, null, true));
                                         reportPaths.Add(generateReport.generateUnitJurisReport(sessionContext, ref nbrRptPages, null, true));
                                         if (fleetDto != null && !StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE)) reportPaths.AddRange(generateReport.generateByUnitByJurisReport(sessionContext, ref nbrRptPages, null));
-                                        if (!StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
+                                        if (!StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "ID", "MO" }))
                                             reportPaths.Add(generateReport.generateUnitJurisFeesReport(sessionContext, ref nbrRptPages, null, true));
                                     }
                                 }
@@ -276,10 +276,10 @@ namespace IRPMvc.Core.Controllers
                             }
                             if (model.SelectedElectronicDelieveryType == "D")
                             {
-                                string IRPReportPath = UtilSettings.IRPApplicationUrl;
+                                string IRPReportPath = Constants.UtilSettings.IRPApplicationUrl;
                                 string reportUrl = null;
 
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(mergeFile, AppResources.lblFeeNotice, "D", UtilSettings.AppUrl, out reportUrl, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(mergeFile, AppResources.lblFeeNotice, "D", Constants.UtilSettings.AppUrl, out reportUrl, webContext));
                                 ViewBag.JavaScript = reportUrl;
                                 webContext.FromSessionContextVO(sessionContext);
                             }
@@ -288,7 +288,7 @@ namespace IRPMvc.Core.Controllers
                                 EmailVo emailVo = new EmailVo();
                                 emailVo.Subject = "Reprint Invoice";
                                 string emailTemplateTxt = EmailTemplateTxt.Template;
-                                emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                                emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                 deliveryErrors = _iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string>() { mergeFile }, emailVo, model.EmailId, emailTemplateTxt, "Email", null);
                             }
                             else if (model.SelectedElectronicDelieveryType == "F")
@@ -323,24 +323,24 @@ namespace IRPMvc.Core.Controllers
                                 }
                                 else
                                 {
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                                 }
 
                             }
 
                         }
-                        if (AppUtil.extractMessages(deliveryErrors) != null || AppUtil.extractErrors(deliveryErrors) != null)
+                        if (Constants.AppUtil.extractMessages(deliveryErrors) != null || Constants.AppUtil.extractErrors(deliveryErrors) != null)
                         {
                             _CoreUtil.setModelErrors(deliveryErrors, ModelState);
                         }
 
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, ModelState);
                         }
                         else
                         {
-                            if (AppUtil.extractMessages(appErrors) != null)
+                            if (Constants.AppUtil.extractMessages(appErrors) != null)
                             {
                                 _CoreUtil.setModelErrors(appErrors, ModelState);
                             }
@@ -376,8 +376,8 @@ namespace IRPMvc.Core.Controllers
                                            + fleetExpMm.ToString() + "."
                                            + suppNo.ToString() + "."
                                            + curDate + ".pdf";
-                mergePdfFile = AppUtil.getReportFileName(mergePdfFile, CredentialFileSuffix.PDF, webContext.UserId);
-                MergeFile = AppUtil.mergePdfFiles(Files, IrpSettings.MergeFilePath, mergePdfFile, false);
+                mergePdfFile = Constants.AppUtil.getReportFileName(mergePdfFile, CredentialFileSuffix.PDF, webContext.UserId);
+                MergeFile = Constants.AppUtil.mergePdfFiles(Files, Constants.IrpSettings.MergeFilePath, mergePdfFile, false);
             }
             else
             {
@@ -464,7 +464,7 @@ namespace IRPMvc.Core.Controllers
 
             int tatalItems = 0;
             Boolean hasMoreRecords = false;
-            int pageNumber = (int)(param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNumber = (int)(param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             DataSet reverseSupDS = _iSupplementQueryService.getSupplementDSforReprintInvoice(Convert.ToInt32(pageNumber),
                                                             Constants.UtilSettings.BlockSize, sortCol, OrderDir,
                                                             accountNo, fleetNo, fleetExpYear, fleetExpMonth,
@@ -495,7 +495,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = tatalItems,
                 iTotalDisplayRecords = tatalItems,
                 aaData = invoice_info,
-                _search = (tatalItems > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                _search = (tatalItems > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
         #endregion

@@ -56,7 +56,7 @@ namespace IRPMvc.Core.Controllers
                 var disabledProps = new List<string>();
 
                 // Plate Fleet only (3/27/17)
-                if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC") || (fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet)))
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC") || (fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet)))
                 {
                     // The element id comes from the view model expression, so it matches the id
                     // the view renders for IssueNewDecal. When fleetDto is null, only the
@@ -111,7 +111,7 @@ namespace IRPMvc.Core.Controllers
                         model.FleetNbr.HasValue ? Convert.ToInt16(model.FleetNbr) : (Int16)0,
                         model.FltExpYear.HasValue ? Convert.ToInt16(model.FltExpYear) : (Int16)0,
                         sessionContext);
-                    if (AppUtil.extractErrors(providerErrors) != null)
+                    if (Constants.AppUtil.extractErrors(providerErrors) != null)
                     {
                         model.isDisplayCabCardGrid = false;
 
@@ -132,11 +132,11 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (model.SupNbr == null)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementNo));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementNo));
                         }
 
                     }
-                    if (AppUtil.extractString(appErrors) != null)
+                    if (Constants.AppUtil.extractString(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                     }
@@ -188,7 +188,7 @@ namespace IRPMvc.Core.Controllers
                         // values written above are what later grid requests read back.
                         VehicleSelectionDto[] vehicleSelectionDtos = _iVehicleQueryService.fetchvehiclesupplementforreprintCabcard(sortExpress, sortDirection, SupNo1, AccountNo1,
                         FleetNo1, FleetExpYear1, FleetExpMonth1, strPlate_Nbr, strVin_Nbr, strUnit_Nbr, 1,
-                         Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref TotalCountvehicleinfo, webContext.IsInternal ? DateTime.MinValue : DateTime.Now.Date);
+                         Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref TotalCountvehicleinfo, webContext.IsInternal ? DateTime.MinValue : DateTime.Now.Date);
                         //End
                         if (vehicleSelectionDtos.Length > 0)
                         {
@@ -238,7 +238,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     SessionContext providerContext = webContext.ToSessionContext();
                     var providerErrors = _webUserUtilityIRP.checkForServiceProvider(AccountNo, FleetNo, FleetExpYear, providerContext);
-                    if (AppUtil.extractErrors(providerErrors) != null)
+                    if (Constants.AppUtil.extractErrors(providerErrors) != null)
                     {
                         return Json(new { sEcho = param.sEcho, iTotalRecords = 0, iTotalDisplayRecords = 0, aaData = new string[0][], tableDisplayType = false });
                     }
@@ -288,8 +288,8 @@ namespace IRPMvc.Core.Controllers
                 // integer division. With BLOCK_SIZE 50, offset 0 gives page 1 and offset 100 gives
                 // page 3. A BLOCK_SIZE of 0 would throw DivideByZeroException.
                 VehicleSelectionDto[] vehicleSelectionDtos = _iVehicleQueryService.fetchvehiclesupplementforreprintCabcard(sortExpress, sortDirection, SupNbr, AccountNo,
-                FleetNo, FleetExpYear, FleetExpMonth, strPlateNbr, strVinNbr, strUnitNbr, param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1,
-                Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref iTotalRecords, webContext.IsInternal ? DateTime.MinValue : DateTime.Now.Date);
+                FleetNo, FleetExpYear, FleetExpMonth, strPlateNbr, strVinNbr, strUnitNbr, param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1,
+                Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref iTotalRecords, webContext.IsInternal ? DateTime.MinValue : DateTime.Now.Date);
 
                 CancelSearchVM.isDisplayCabCardGrid = true;
 
@@ -309,7 +309,7 @@ namespace IRPMvc.Core.Controllers
                             };
                 // No separate filtered count exists, so both totals carry the same number.
                 // tableDisplayType is true only when the total exceeds CLIENT_SIDE_MAX_RECORDS.
-                return Json(new { sEcho = param.sEcho, iTotalRecords = iTotalRecords, iTotalDisplayRecords = iTotalRecords, aaData = result, tableDisplayType = iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS) });
+                return Json(new { sEcho = param.sEcho, iTotalRecords = iTotalRecords, iTotalDisplayRecords = iTotalRecords, aaData = result, tableDisplayType = iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS) });
             }
 
             #endregion Reprint Cabcard

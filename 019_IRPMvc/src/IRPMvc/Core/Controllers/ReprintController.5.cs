@@ -162,7 +162,7 @@ namespace IRPMvc.Core.Controllers
                 VehicleSelectionDto[] VehicleSelectionDto = _iVehicleQueryService.fetchvehiclesupplementforreprintCabcard(
                         "UNIT_NBR", SortDirection.Ascending, reprintSuppNo, accountno, reprintFleetNo,
                         reprintFltExpYear, reprintFltExpMonth, reprintPlateNbr, reprintVin, reprintUnitNbr, pageIndex,
-                        Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref totalCount, sessionContext2.IsInternal?DateTime.MinValue:DateTime.Now.Date);
+                        Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref totalCount, sessionContext2.IsInternal?DateTime.MinValue:DateTime.Now.Date);
 
                 if (VehicleSelectionDto.Length == 0)
                 {
@@ -189,7 +189,7 @@ namespace IRPMvc.Core.Controllers
                             if (vin.Length > 17)
                             {
 
-                                reprintErrors.addAppError(UtilSettings.ApplicationMessages("GEN06", AppResources.lblVin).getMessage());
+                                reprintErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN06", AppResources.lblVin).getMessage());
                                     
                                 _CoreUtil.setModelErrors(reprintErrors, ModelState);
                                 model.isDisplayCabCardGrid = true;
@@ -205,7 +205,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         if (isDisplayStickerError)
                         {
-                            reprintErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED28));
+                            reprintErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED28));
                         }
 
                     }
@@ -275,7 +275,7 @@ namespace IRPMvc.Core.Controllers
 
                     if (isDisplayStickerError)
                     {
-                        reprintErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED28));
+                        reprintErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED28));
                     }
                 }
 
@@ -290,7 +290,7 @@ namespace IRPMvc.Core.Controllers
                         // but their files are never merged, logged or delivered.
                         if (vin.Length > 17)
                         {
-                            reprintErrors.addAppError(UtilSettings.ApplicationMessages("GEN06", AppResources.lblVin).getMessage());
+                            reprintErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN06", AppResources.lblVin).getMessage());
                             _CoreUtil.setModelErrors(reprintErrors, ModelState);
                             model.isDisplayCabCardGrid = true;
                             return returnReprintCabcard(model);
@@ -370,7 +370,7 @@ namespace IRPMvc.Core.Controllers
                 if (model.SelectedElectronicDelieveryType == "D")
                 {
                     String outUrl = null;
-                    appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(taMergePdfFile, AppResources.hdrCabCard, "D", UtilSettings.AppUrl, out outUrl, webContext));
+                    appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(taMergePdfFile, AppResources.hdrCabCard, "D", Constants.UtilSettings.AppUrl, out outUrl, webContext));
                     ViewBag.JavaScript = outUrl;
                     webContext.FromSessionContextVO(sessionContext);
 
@@ -382,7 +382,7 @@ namespace IRPMvc.Core.Controllers
                     EmailVo emailVo = new EmailVo();
                     emailVo.Subject = "Reprint Cab Card";
                     String emailContentFilePath = EmailTemplateTxt.CREDENTIALTEMPLATE;
-                    emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                    emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                     appErrorTmp = _iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<String> { taMergePdfFile }, emailVo, model.EmailId, emailContentFilePath, "Email");
                 }
                 else if (model.SelectedElectronicDelieveryType == "F")
@@ -400,11 +400,11 @@ namespace IRPMvc.Core.Controllers
 
                     if (isFaxSent)
                     {
-                        appErrorTmp.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, FaxSubject.CabCard, model.FaxNo));
+                        appErrorTmp.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, FaxSubject.CabCard, model.FaxNo));
                     }
                     else
                     {
-                        appErrorTmp.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1262, FaxSubject.CabCard));
+                        appErrorTmp.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1262, FaxSubject.CabCard));
                     }
                 }
                 else if (model.SelectedElectronicDelieveryType == "P")
@@ -466,8 +466,8 @@ namespace IRPMvc.Core.Controllers
         {
             String dtStr = System.DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss");
             mergePdfFile = "ReprintCabcard_" + accountno + "." + fleetno + "." + fleetexpyear + "." + fleetexpmonth + "." + suppno + "." + dtStr;
-            mergePdfFile = AppUtil.getReportFileName(mergePdfFile, CredentialFileSuffix.PDF, webContext.UserId);
-            MergeFile = AppUtil.mergePdfFiles(taPdfFiles, IrpSettings.MergeFilePath, mergePdfFile);
+            mergePdfFile = Constants.AppUtil.getReportFileName(mergePdfFile, CredentialFileSuffix.PDF, webContext.UserId);
+            MergeFile = Constants.AppUtil.mergePdfFiles(taPdfFiles, Constants.IrpSettings.MergeFilePath, mergePdfFile);
             // The merged file path is kept in CurrentData.
             webContext.CurrentData = MergeFile;
         }
@@ -557,7 +557,7 @@ namespace IRPMvc.Core.Controllers
             Dictionary<String, String> selectedValueDDL;
             selectedValueDDL = _iCodeTableQueryService.getAllCodeTable("MAILTYPE", webContext.UserLanguagePref);
 
-            model.MailingMethod = AppUtil.getSelectListItemsWithCode(selectedValueDDL, true, "").ToSelectListItems();
+            model.MailingMethod = Constants.AppUtil.getSelectListItemsWithCode(selectedValueDDL, true, "").ToSelectListItems();
 
             // External users default to mailing method "E" when none is chosen. Internal users
             // keep a blank selection.
@@ -587,9 +587,9 @@ namespace IRPMvc.Core.Controllers
 
             // The role lists are comma-separated settings. Entries are not trimmed, so a space
             // after a comma becomes part of the role name.
-            String[] superRoles = UtilSettings.SuperRoles.Split(',');
-            String[] stateRoles = UtilSettings.RoleLBP.Split(',');
-            String[] collectionRoles = UtilSettings.CollectionRoles.Split(',');
+            String[] superRoles = Constants.UtilSettings.SuperRoles.Split(',');
+            String[] stateRoles = Constants.UtilSettings.RoleLBP.Split(',');
+            String[] collectionRoles = Constants.UtilSettings.CollectionRoles.Split(',');
 
             // Blank shipping stays enabled only for roles found in the collection, super or state
             // role lists, compared without regard to case.

@@ -76,35 +76,35 @@ namespace IRPMvc.Core.Controllers
             switch (DisplayPage)
             {
                 case DisplayPage.Renewal_Selection:
-                    renewalSelectionVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    renewalSelectionVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (renewalSelectionVM.SelectedElectronicDelieveryType == null || renewalSelectionVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         renewalSelectionVM.SelectedElectronicDelieveryType = "D";
                     }
                     break;
                 case DisplayPage.Reprint_Invoice:
-                    reprintInvoiceVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintInvoiceVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintInvoiceVM.SelectedElectronicDelieveryType == null || reprintInvoiceVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintInvoiceVM.SelectedElectronicDelieveryType = "D";
                     }
                     break;
                 case DisplayPage.Reprint_Ctc_index:
-                    reprintcabcardVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintcabcardVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintcabcardVM.SelectedElectronicDelieveryType == null || reprintcabcardVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintcabcardVM.SelectedElectronicDelieveryType = "D";
                     }
                     break;
                 case DisplayPage.Reprint_Shipping_IndexOld:
-                    reprintShippingVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintShippingVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintShippingVM.SelectedElectronicDelieveryType == null || reprintShippingVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintShippingVM.SelectedElectronicDelieveryType = "D";
                     }
                     break;
                 case DisplayPage.Reprint_TaxInstallmentAgreement_index:
-                    reprintTAVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintTAVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintTAVM.SelectedElectronicDelieveryType == null || reprintTAVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintTAVM.SelectedElectronicDelieveryType = "D";
@@ -112,7 +112,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case DisplayPage.Reprint_Delete_Vehicle:
-                    reprintDeleteVehicleVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintDeleteVehicleVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintDeleteVehicleVM.SelectedElectronicDelieveryType == null || reprintDeleteVehicleVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintDeleteVehicleVM.SelectedElectronicDelieveryType = "D";
@@ -120,14 +120,14 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case DisplayPage.Reprint_Mv1_Mv2:
                     ElecDelTypeList1 = ElecDelTypeList1.Where(a => a.Key.equalsIgnoreCaseOr("P")).ToDictionary(n => n.Key, n => n.Value);
-                    reprintMv1Mv2VM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintMv1Mv2VM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintMv1Mv2VM.SelectedElectronicDelieveryType == null || reprintMv1Mv2VM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintMv1Mv2VM.SelectedElectronicDelieveryType = "P";
                     }
                     break;
                 case DisplayPage.Reprint_VehiclePermit_index:
-                    reprintVehiclePermitVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
+                    reprintVehiclePermitVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1).ToSelectListItems();
                     if (reprintVehiclePermitVM.SelectedElectronicDelieveryType == null || reprintVehiclePermitVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
                         reprintVehiclePermitVM.SelectedElectronicDelieveryType = "P";
@@ -205,10 +205,10 @@ namespace IRPMvc.Core.Controllers
             {
                 ElecDelTypeList1 = ElecDelTypeList1.Where(a => a.Key == "D" || a.Key == "E").ToDictionary(n => n.Key, n => n.Value);
             }
-            model.ElecDelTypeList = AppUtil.getSelectListItemsWithCode(ElecDelTypeList1, false, "PDF").ToSelectListItems();
+            model.ElecDelTypeList = Constants.AppUtil.getSelectListItemsWithCode(ElecDelTypeList1, false, "PDF").ToSelectListItems();
 
             var LetterTypeList = _iCodeTableQueryService.getAllCodeTable("LETTERTYP", webContext.UserLanguagePref);
-            model.LetterTypeList = AppUtil.getSelectListItemsWithCode(LetterTypeList).ToSelectListItems();
+            model.LetterTypeList = Constants.AppUtil.getSelectListItemsWithCode(LetterTypeList).ToSelectListItems();
 
             viewAfOo = View(DisplayPage.Reprint_Suspensions.ToString(), model);
 
@@ -224,7 +224,7 @@ namespace IRPMvc.Core.Controllers
             if (!webContext.IsInternal)
             {
                 appErrors = _webUserUtilityIRP.checkForServiceProvider(model.AccountNo.HasValue ? Convert.ToInt32(model.AccountNo) : 0, (model.FleetNbr != null) ? Convert.ToInt16(model.FleetNbr) : (Int16)0, (model.FltExpYear.HasValue) ? Convert.ToInt16(model.FltExpYear) : (Int16)0, sc);
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     model.isDisplayGrid = false;
                     _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -254,7 +254,7 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
 
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -292,7 +292,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (dto.LetterType.equalsIgnoreCase("2290PRO1"))
                             {
-                                var daysdiff = UtilSettings._2290PRO2 - UtilSettings._2290PRO1;
+                                var daysdiff = Constants.UtilSettings._2290PRO2 - Constants.UtilSettings._2290PRO1;
                                 var duedate = dto.LetterVariable4.ConvertToDateTime().AddDays(-daysdiff);
 
                                 filepath = _generateReport.generateCorrespodenceForWarningAccountLocking2290(supdt, sc, duedate, suspType, true, dto.LetterVariable2);
@@ -353,7 +353,7 @@ namespace IRPMvc.Core.Controllers
                         }
 
                     }
-                    if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                     }
@@ -405,7 +405,7 @@ namespace IRPMvc.Core.Controllers
 
             var suspensionList = _iCodeTableQueryService.getAllCodeTable("SUSLIST", webContext.UserLanguagePref);
 
-            if (UtilSettings.BaseJuris == "ID")
+            if (Constants.UtilSettings.BaseJuris == "ID")
             {
                 foreach (var keyPair in InstallmentSuspension)
                 {
@@ -442,7 +442,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = iTotalRecords,
                 iTotalDisplayRecords = iTotalRecords,
                 aaData = aaData,
-                bCSRF_Flag = (iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                bCSRF_Flag = (iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
     }

@@ -46,7 +46,7 @@ namespace IRPMvc.Core.Controllers
             if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction,
              new string[] { "REI", "RWC" }) && (model as SupplementSearchViewModel).suppEffectiveDate == null)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementEffectiveDate));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementEffectiveDate));
                 _CoreUtil.setModelErrors(errors, this.ModelState);
 
                 return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
@@ -64,7 +64,7 @@ namespace IRPMvc.Core.Controllers
                     fleetDtos = fleetDtos.Where(x => x.FltType != FleetTypes.Trailer).ToArray();
                 }
 
-                if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new[] { JURISDICTIONS.IXTAVAN, JURISDICTIONS.Connecticut }))
+                if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new[] { JURISDICTIONS.IXTAVAN, JURISDICTIONS.Connecticut }))
                 {
                     // Checks only the first fleet, even when the search returned several.
                     if (fleetDtos.Count() > 0)
@@ -136,7 +136,7 @@ namespace IRPMvc.Core.Controllers
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "RWC" })
                         && model.CarryForwardOverlenPermit && webContext.IsTrailerFleet)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT138));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT138));
                     }
 
                     //fleet type- STA Transaction
@@ -148,7 +148,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             string fleeType = _iCodeTableQueryService.getCodeTableDesc(CodeTableCodes.FLTTYPEI, fleetDtos[0].FltType, webContext.UserLanguagePref);
                             errors.addAppError(
-                                UtilSettings.ApplicationMessages(
+                                Constants.UtilSettings.ApplicationMessages(
                                     ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader
                                                            , _iCodeTableQueryService.getCodeTableDesc(CodeTableCodes.FLTTYPEI, fleetDtos[0].FltType.ToString(), webContext.UserLanguagePref)));
                             _CoreUtil.setModelErrors(errors, this.ModelState);
@@ -160,38 +160,38 @@ namespace IRPMvc.Core.Controllers
                     // Reinstatement checks
                     if (
                      StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "REI" })
-                     && !StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, JURISDICTIONS.ELRERIA)
+                     && !StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, JURISDICTIONS.ELRERIA)
                     )
                     {
                         // Reinstatement errors are kept apart and returned at once. When they
                         // exist, only they are put on the page.
                         AppErrors errorsReInstate = new AppErrors();
                         if (!model.LastInactiveDate.HasValue)
-                            errorsReInstate.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN01, AppResources.lblLastInactiveDate));
+                            errorsReInstate.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN01, AppResources.lblLastInactiveDate));
                         else
                         {
                             DateTime LastInactiveDate = model.LastInactiveDate.Value;
                             // The latest last inactive date allowed is today plus
                             // FleetEftDateFuture days. That date is also printed in the message.
-                            DateTime CurrDate = DateTime.Now.Date.AddDays(Convert.ToDouble(IrpSettings.FleetEftDateFuture));
+                            DateTime CurrDate = DateTime.Now.Date.AddDays(Convert.ToDouble(Constants.IrpSettings.FleetEftDateFuture));
                             if (LastInactiveDate > CurrDate)
                             {
-                                errorsReInstate.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.FM_592, AppResources.lblLastInactiveDate, StringUtil.DateToString(CurrDate)));
+                                errorsReInstate.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.FM_592, AppResources.lblLastInactiveDate, StringUtil.DateToString(CurrDate)));
                             }
                             // The last inactive date must be the last day of its month. 2024-02-29
                             // passes, and 2024-02-28 fails because 2024 is a leap year.
                             if (LastInactiveDate.Day != DateTime.DaysInMonth(LastInactiveDate.Year, LastInactiveDate.Month))
                             {
-                                errorsReInstate.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN33, AppResources.lblLastInactiveDate));
+                                errorsReInstate.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN33, AppResources.lblLastInactiveDate));
 
                             }
                             // Counts whole months from the fleet's expiry month to the last
                             // inactive month. Expiry 2023/06 and last inactive 2024/01 gives
                             // (2024*12+1) - (2023*12+6) = 7, so an error is raised when 7 is below
                             // ReinstatementMonth.
-                            if (((LastInactiveDate.Year * 12 + LastInactiveDate.Month) - (fleetDtos[0].FltExpYear * 12 + fleetDtos[0].FltExpMonth) < IrpSettings.ReinstatementMonth))
+                            if (((LastInactiveDate.Year * 12 + LastInactiveDate.Month) - (fleetDtos[0].FltExpYear * 12 + fleetDtos[0].FltExpMonth) < Constants.IrpSettings.ReinstatementMonth))
                             {
-                                errorsReInstate.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP72, IrpSettings.ReinstatementMonth.ToString()));
+                                errorsReInstate.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP72, Constants.IrpSettings.ReinstatementMonth.ToString()));
                             }
                         }
                         // Applies only when the function is REI and the base jurisdiction is not
@@ -245,7 +245,7 @@ namespace IRPMvc.Core.Controllers
 
                                 // CVIEW is called only when the setting is "Y" or PROXY. Any other
                                 // value leaves the safety status unchecked.
-                                if (StringUtil.equalsIgnoreCaseOr(UtilSettings.IsCVIEWPrismAvailable, new[] { "Y", Constants.PROXY }))
+                                if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.IsCVIEWPrismAvailable, new[] { "Y", Constants.PROXY }))
                                 {
                                     UICOutput uICOutput = _iUICConnectorQueryService.execute(UICInput, SessionContext);
                                     bool IsOverRideGen27 = false;
@@ -262,7 +262,7 @@ namespace IRPMvc.Core.Controllers
                                         // error is then turned into a non-error and recorded in
                                         // the activity log. The errors go to webContext.AppErrors
                                         // instead of errors, so they never block the search.
-                                        if (StringUtil.equalsIgnoreCaseOr(webContext.Role, IrpSettings.SuperRoles.Split(',')) &&
+                                        if (StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.IrpSettings.SuperRoles.Split(',')) &&
                                           StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "CFN", "RWC" }) &&
                                             (uICOutput.AppErrors.IrpError.Any(a => a.Message.Contains(ErrorMessages.GEN27) || a.Message.Contains(ErrorMessages.GEN6002))) &&
                                             (ClientDto.usdotNo != fleetDtos[0].UsdotNbr))
@@ -400,7 +400,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     // A null registrant in the response is reported with the RIN
                                     // that was searched.
-                                    errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT93), Rin.ToString())));
+                                    errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT93), Rin.ToString())));
                                 }
                             }
                             if ((Constants.AppUtil.extractErrors(lcsResponse.AppErrors) != null) || (lcsResponse.AppErrors != null))
@@ -431,7 +431,7 @@ namespace IRPMvc.Core.Controllers
                                                                                 StringUtil.ConvertToDateTime(model.suppEffectiveDate) : DateTime.MinValue;
                     // Built from webContext again so the check sees the expiry year advanced for
                     // RWC, RNC and REI.
-                    errors.addAppErrors(_iSupplementQueryService.checkOpenEdit(webContext.ToSessionContext(), "~", UtilSettings.BaseJuris, supplementEffDate));
+                    errors.addAppErrors(_iSupplementQueryService.checkOpenEdit(webContext.ToSessionContext(), "~", Constants.UtilSettings.BaseJuris, supplementEffDate));
 
                     // Documents checks
                     SessionContext = webContext.ToSessionContext();
@@ -458,7 +458,7 @@ namespace IRPMvc.Core.Controllers
 
                                 if (mcsDocumentDto.DocStatInd == Constants.DocumentStatus.OUTSTANDING)
                                 {
-                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1400,
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1400,
                                                         AppResources.lblPowerofAttoney));
                                     break;
                                 }
@@ -469,7 +469,7 @@ namespace IRPMvc.Core.Controllers
                     // External users cannot start a change on a trailer type fleet.
                     if (!webContext.IsInternal && StringUtil.equalsIgnoreCase(fleetDtos[0].FltType, FleetTypes.Trailer))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1444, new String[] { _iCodeTableQueryService.getCodeTableDescWithHyphen(CodeTableCodes.FLTTYPE, fleetDtos[0].FltType, webContext.UserLanguagePref) }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1444, new String[] { _iCodeTableQueryService.getCodeTableDescWithHyphen(CodeTableCodes.FLTTYPE, fleetDtos[0].FltType, webContext.UserLanguagePref) }));
                     }
 
 
@@ -492,14 +492,14 @@ namespace IRPMvc.Core.Controllers
                                 DateTime currentDay = DateTime.Now.Date;
 
                                 // Out-of-renewal window days
-                                if ((currentDay.AddDays(Convert.ToDouble(IrpSettings.RenewalDayRange)).CompareTo(currentFleetDt) < 0))
+                                if ((currentDay.AddDays(Convert.ToDouble(Constants.IrpSettings.RenewalDayRange)).CompareTo(currentFleetDt) < 0))
                                 {
-                                    errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT64), IrpSettings.RenewalDayRange.ToString())));
+                                    errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT64), Constants.IrpSettings.RenewalDayRange.ToString())));
                                 }
                             }
                             else
                             {
-                                errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN4283),
+                                errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN4283),
                                         _iCodeTableQueryService.getCodeTableDesc(CodeTableCodes.FLTTYPEI, fleetDtos[0].FltType, webContext.UserLanguagePref))));
                             }
                         }
@@ -509,11 +509,11 @@ namespace IRPMvc.Core.Controllers
                             // Expiry 2023/06 with ReinstatementMonth 3 gives 2023*12+9. In 2023/09
                             // the index is equal, so the error is still raised; the first month
                             // that passes is 2023/10.
-                            int fleetExpDate = fleetDtos[0].getFltExpYear() * 12 + fleetDtos[0].getFltExpMonth() + IrpSettings.ReinstatementMonth;
+                            int fleetExpDate = fleetDtos[0].getFltExpYear() * 12 + fleetDtos[0].getFltExpMonth() + Constants.IrpSettings.ReinstatementMonth;
                             int currentDate = DateTime.Today.Year * 12 + DateTime.Today.Month;
                             if (fleetExpDate >= currentDate)
                             {
-                                errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT91), IrpSettings.ReinstatementMonth));
+                                errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT91), Constants.IrpSettings.ReinstatementMonth));
                             }
 
 
@@ -527,7 +527,7 @@ namespace IRPMvc.Core.Controllers
                             FleetVehicleDto[] oldFleetVehicles = _iSupplementQueryService.fetchActiveVehicle(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber,
                                                                                 webContext.OldFleetExpCcYy, webContext.OldFleetExpMm);
                             if (oldFleetVehicles == null || oldFleetVehicles.Length == 0)
-                            { errors.addAppError(new AppError(string.Empty, UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP11), string.Empty)); }
+                            { errors.addAppError(new AppError(string.Empty, Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP11), string.Empty)); }
                         }
                     }
                     else
@@ -545,12 +545,12 @@ namespace IRPMvc.Core.Controllers
                             if (StringUtil.equalsIgnoreCaseOr(func, new string[] { "AXV" })
                                 && StringUtil.equalsIgnoreCase(fleetDtos[0].FltType, CMVFleetTypes.TRAILER_FLEET))
                             {
-                                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH351));
+                                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH351));
                             }
 
                             FleetVehicleDto[] fleetVehicles = _iSupplementQueryService.fetchActiveVehicle(fleetDtos[0].AccountNbr, fleetDtos[0].FleetNbr, fleetDtos[0].FltExpYear, fleetDtos[0].FltExpMonth);
                             if (fleetVehicles == null || fleetVehicles.Length == 0)
-                            { errors.addAppError(new AppError(string.Empty, UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP11), string.Empty)); } //'ACTIVE' vehicle not found.
+                            { errors.addAppError(new AppError(string.Empty, Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP11), string.Empty)); } //'ACTIVE' vehicle not found.
 
                             else
                             {// evaluate if the fleet has issued permits or registrations
@@ -577,7 +577,7 @@ namespace IRPMvc.Core.Controllers
                                     string fleetType = fleetDtos[0].FltType + "-" +
                                         _iCodeTableQueryService.getCodeTableDesc(CodeTableCodes.FLTTYPEI, fleetDtos[0].FltType, webContext.UserLanguagePref);
 
-                                    errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP75)
+                                    errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP75)
                                         , fleetType.Trim())));
                                 }
                             }
@@ -604,12 +604,12 @@ namespace IRPMvc.Core.Controllers
                                 // reads webContext.IsInternal.
                                 if (!webContext.IsInternal && supplement_def.getSuppStateInd() == "O")
                                     errors.addAppError(new AppError(string.Format(
-                                                UtilSettings.ErrorMessages(ErrorMessages.GEN1390)
+                                                Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1390)
                                                 , AppResources.lblDelinquentTaxHold)));
                             }
                             if (StringUtil.equalsIgnoreCaseOr(func, new string[] { "RST" }) && webContext.IsTrailerFleet)
                             {
-                                errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP67)));
+                                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP67)));
                             }
                             if (StringUtil.equalsIgnoreCaseOr(func, new string[] { "AVE"
                                                                                         , "CVF"
@@ -622,11 +622,11 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     // Added as a non-error message, so it informs the user without
                                     // blocking.
-                                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP37), false));
+                                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP37), false));
                                 }
                                 else if (StringUtil.equalsIgnoreCase(supplement_def.SuppStateInd, "I"))
                                 {
-                                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP38), false));
+                                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP38), false));
                                 }
                             }
                             else if (StringUtil.equalsIgnoreCaseOr(func, new string[] { "CWT" }))
@@ -635,24 +635,24 @@ namespace IRPMvc.Core.Controllers
                                 // state raises GEN1117 with that state's description.
                                 if (!StringUtil.equalsIgnoreCaseOr(supplement_def.getSuppStateInd(), new string[] { "O" }))
                                 {
-                                    errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1117)
+                                    errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1117)
                                                                                     , Constants.SuppStatus[supplement_def.getSuppStateInd()]
                                                                                     , func)));
                                 }
                             }
                             else if (StringUtil.equalsIgnoreCaseOr(func, new string[] { "AJU" }))
                             {
-                                webContext.IrpMessage = UtilSettings.ErrorMessages(ErrorMessages.GEN1118);
+                                webContext.IrpMessage = Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1118);
                             }
                             else
                             {
-                                webContext.IrpMessage = UtilSettings.ErrorMessages(ErrorMessages.IRPGEN331);
+                                webContext.IrpMessage = Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN331);
                             }
                         }
                         else
                         {
                             // For external users, any next year supplement blocks the search.
-                            errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP67)));
+                            errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP67)));
                         }
                     }
 
@@ -660,13 +660,13 @@ namespace IRPMvc.Core.Controllers
                     {
                         EntClientDto srvcProviderDto = _iCustomerQueryService.getEntClientDtoByCan(webContext.SrvcProviderCan);
                         // The POA expiry check is skipped for Ixtavan.
-                        if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, JURISDICTIONS.IXTAVAN))
+                        if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, JURISDICTIONS.IXTAVAN))
                         {
                             // POA Expiration Date is not VOID
                             if (fleetDtos[0].PoaExpDt != DateTime.MinValue && fleetDtos[0].PoaExpDt < DateTime.Today)
                             {
 
-                                errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1388), true));
+                                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1388), true));
                             }
 
                         }

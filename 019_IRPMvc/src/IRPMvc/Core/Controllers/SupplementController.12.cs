@@ -92,24 +92,24 @@ namespace IRPMvc.Core.Controllers
             // allowed range 1 to 999999999.
             if (AccountNo == -1)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(@"GEN01", new string[] { AppResources.lblAccountNo }));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(@"GEN01", new string[] { AppResources.lblAccountNo }));
             }
             if (AccountNo == 0)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblAccountNo, "1", "999999999" }));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblAccountNo, "1", "999999999" }));
             }
             if (FleetNo == 0)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblFleetNo, "1", "999" }));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblFleetNo, "1", "999" }));
             }
 
             // A year of -1 skips the range check. Any other year must fall within the configured
             // MinYear and MaxYear, inclusive.
             if (FleetExpYear != -1)
             {
-                if ((FleetExpYear < StringUtil.ConvertToInt(UtilSettings.MinYear)) || (FleetExpYear > StringUtil.ConvertToInt(UtilSettings.MaxYear)))
+                if ((FleetExpYear < StringUtil.ConvertToInt(Constants.UtilSettings.MinYear)) || (FleetExpYear > StringUtil.ConvertToInt(Constants.UtilSettings.MaxYear)))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblFleetExpirationYear, UtilSettings.MinYear, UtilSettings.MaxYear }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblFleetExpirationYear, Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear }));
                 }
             }
 
@@ -118,7 +118,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if ((FleetExpMonth < 1) || (FleetExpMonth > 12))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblFleetExpirationMonth, "1", "12" }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(@"GEN05", new string[] { AppResources.lblFleetExpirationMonth, "1", "12" }));
                 }
             }
 
@@ -148,7 +148,7 @@ namespace IRPMvc.Core.Controllers
 
             // Blocks are 1-based and use integer division. For example, iDisplayStart 50 with
             // BlockSize 25 gives block 3.
-            int _currentIndex = (param.iDisplayStart / UtilSettings.BlockSize) + 1;
+            int _currentIndex = (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
 
             //fetch only the required data based on the blocksize, page no and also total records count
             DataSet _ds = getSupplement(AccountNo, FleetNo, FleetExpYear, FleetExpMonth, _sortingText, _sortDirection, _currentIndex, ref _totalRecordCount);
@@ -177,7 +177,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalDisplayRecords = _totalRecordCount,  // must be equals to "iTotalRecords" to display all the pages in the grid
                 iTotalRecords = _totalRecordCount,         // must be equals to "iTotalDisplayRecords" to display all the pages in the grid
                 aaData = rowVListToDataTable,              // holds the data of particular page size
-                fetchLimitExceeded = (_totalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)) //Check if the record count is exceeded the user's prefrence. We can show message to refine the search
+                fetchLimitExceeded = (_totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)) //Check if the record count is exceeded the user's prefrence. We can show message to refine the search
             }); // return result objects in Json format.
 		}
         /// <summary>
@@ -188,7 +188,7 @@ namespace IRPMvc.Core.Controllers
 			DataSet _ds = null;
             // The page size must be the same BlockSize that getSupplementList divides by, or the
             // requested block will not line up with the grid's start row.
-            int _minimumBlockSize = UtilSettings.BlockSize;
+            int _minimumBlockSize = Constants.UtilSettings.BlockSize;
             _ds = _iSupplementQueryService.fetchRecordForFTFXfrWOVehAandFltReinstatment(AccountNbr, FleetNo, FleetExpYear, FleetExpMonth, _minimumBlockSize, sortDirection, CurrentIndex, sortingText, ref totalCount);
 
             return _ds;
@@ -258,7 +258,7 @@ namespace IRPMvc.Core.Controllers
 
             #endregion
             mAppErrors = _iIrpTransLogCommandService.backOut(transId, string.Empty, mSessionContext, null, null, null);
-            var lstAppErrors = AppUtil.extractErrors(mAppErrors);
+            var lstAppErrors = Constants.AppUtil.extractErrors(mAppErrors);
             // A non-null extracted list is treated as a failure and the details page is shown
             // again with model errors. Otherwise the messages travel in webContext to the home
             // page.
@@ -361,7 +361,7 @@ namespace IRPMvc.Core.Controllers
             {
                 _iSupplementCommandService.updateSupplementToCloseForCredential(mSupplementDto, webContext.ToSessionContext());
                 closeSupp = true;
-                webContext.IrpMessage = UtilSettings.ApplicationMessages(@"PERMITACC09", new string[] { AppResources.lblSupplementStatus }).Message;
+                webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(@"PERMITACC09", new string[] { AppResources.lblSupplementStatus }).Message;
             }
             return Json(closeSupp);
         }

@@ -278,7 +278,7 @@ namespace IRPMvc.Core.Controllers {
                 iTotalRecords = totalItems,
                 iTotalDisplayRecords = totalItems,
                 ReturnedRecords = resultset,
-                oneRecordFound = (totalItems) > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                oneRecordFound = (totalItems) > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 autoOpenSuppDetailsUrl = System.Web.HttpUtility.UrlDecode(autoOpenSuppDetailsUrl)
             });
         }

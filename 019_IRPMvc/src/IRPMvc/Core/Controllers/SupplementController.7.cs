@@ -23,7 +23,7 @@ namespace IRPMvc.Core.Controllers {
 
         [NonAction]
         public void bindFICmvSuppType(SupplementInquiryVM model) {
-            model.SupplementTypeList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("SUPPTYPE", webContext.UserLanguagePref), true, "").ToList().ToSelectListItems();
+            model.SupplementTypeList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("SUPPTYPE", webContext.UserLanguagePref), true, "").ToList().ToSelectListItems();
             // When intrastate is not allowed, the AACI and AFLI supplement types are removed,
             // matched case-insensitively.
             if(!Constants.IsIntrastateAllowed){
@@ -127,8 +127,8 @@ namespace IRPMvc.Core.Controllers {
                     // Need to proceed.
                 } else {
                 string fleet_type = _iCodeTableQueryService.getCodeTableDtoByCode("FLTTYPEI", dtoFleet[0].FltType).getTableE();
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader, fleet_type));
-                if (AppUtil.extractErrors(errors) != null) {
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader, fleet_type));
+                if (Constants.AppUtil.extractErrors(errors) != null) {
                     _CoreUtil.setModelErrors(errors, ModelState);
                     suppSearchModel.isDisplayCustGrid = true;
                     return View(DisplayPage.displaySupplementSearch.ToString(), suppSearchModel);
@@ -138,8 +138,8 @@ namespace IRPMvc.Core.Controllers {
             // Only one of these function-specific rejections can apply. Any fleet that none of
             // them catches goes to selectRecord with the customer grid shown.
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RWC") && StringUtil.equalsIgnoreCase(dtoFleet[0].FltType, CMVFleetTypes.CONVERTER_GEAR)) {
-                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT112));
-                if (AppUtil.extractErrors(errors) != null) {
+                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT112));
+                if (Constants.AppUtil.extractErrors(errors) != null) {
                     _CoreUtil.setModelErrors(errors, ModelState);
                     return View(DisplayPage.displaySupplementSearch.ToString(), suppSearchModel);
                 }
@@ -162,8 +162,8 @@ namespace IRPMvc.Core.Controllers {
                     // When the vehicle lookup returns no rows, the view from selectRecord is
                     // dropped and the search page is shown again with IRPVEH050.
                     if (listVIN.Count == 0) {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH050));
-                        if (AppUtil.extractErrors(errors) != null) {
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH050));
+                        if (Constants.AppUtil.extractErrors(errors) != null) {
                             suppSearchModel.isDisplayCustGrid = true;
                             _CoreUtil.setModelErrors(errors, ModelState);
                             return View(DisplayPage.displaySupplementSearch.ToString(), suppSearchModel);
@@ -183,16 +183,16 @@ namespace IRPMvc.Core.Controllers {
                 }
             } else if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "XFF") && StringUtil.equalsIgnoreCase(dtoFleet[0].CMVFleetType, CMV_FLEET_TYPES.INTRASTATE)) {
                 string fleet_type = _iCodeTableQueryService.getCodeTableDtoByCode("FLTTYPEI", dtoFleet[0].FltType).getTableE();
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader, fleet_type));
-                if (AppUtil.extractErrors(errors) != null) {
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader, fleet_type));
+                if (Constants.AppUtil.extractErrors(errors) != null) {
                     suppSearchModel.isDisplayCustGrid = true;
                     _CoreUtil.setModelErrors(errors, ModelState);
                     return View(DisplayPage.displaySupplementSearch.ToString(), suppSearchModel);
                 }
             } else if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RTG") && StringUtil.equalsIgnoreCase(dtoFleet[0].FltType, CMVFleetTypes.Foreign_Power_Fleet)) {
                 string fleet_type = _iCodeTableQueryService.getCodeTableDtoByCode("FLTTYPEI", dtoFleet[0].FltType).getTableE();
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader, fleet_type));
-                if (AppUtil.extractErrors(errors) != null) {
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader, fleet_type));
+                if (Constants.AppUtil.extractErrors(errors) != null) {
                     suppSearchModel.isDisplayCustGrid = true;
                     _CoreUtil.setModelErrors(errors, ModelState);
                     return View(DisplayPage.displaySupplementSearch.ToString(), suppSearchModel);
@@ -227,7 +227,7 @@ namespace IRPMvc.Core.Controllers {
             model.PSCForm4 = DocumentStatus.OUTSTANDING;
             // The extra documents are defaulted only in demo mode or for these base jurisdictions.
             // Elsewhere they keep whatever value the model already had.
-            if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ID", "DC", "CT", "AB", "BC")) {
+            if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ID", "DC", "CT", "AB", "BC")) {
                 model.IRPRequirementsForm = DocumentStatus.OUTSTANDING;
                 model.StatementOfUnderstanding = DocumentStatus.OUTSTANDING;
                 model.InstallmentAgreement = DocumentStatus.NOTREQUIRED;
@@ -239,25 +239,25 @@ namespace IRPMvc.Core.Controllers {
             if (!webContext.IsInternal) {
                 if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AJU")) {
                     if (!webContext.IsInternal) {
-                        errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1178)));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1178)));
                     }
                 }
                 // Order matters here. The GENWEBP13 notice is added only if the AJU check added no
                 // error. The DEV error comes after it, so that error never suppresses the notice.
-                if (AppUtil.extractErrors(errors) == null) {
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
+                if (Constants.AppUtil.extractErrors(errors) == null) {
+                    errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
                 }
                 if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "DEV")) {
                     if (!webContext.IsInternal) {
-                        errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1443)));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1443)));
                     }
                 }
             }
 
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AVE") && StringUtil.equalsIgnoreCase(webContext.Action, "VEHICLE REINSTATEMENT")) {
-                errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1454), false));
+                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1454), false));
             }
-            if (AppUtil.extractMessages(errors) != null) {
+            if (Constants.AppUtil.extractMessages(errors) != null) {
                 _CoreUtil.setModelErrors(errors, ModelState);
             }
             // Coming from the customer dashboard, the account number is prefilled from the
@@ -276,10 +276,10 @@ namespace IRPMvc.Core.Controllers {
             // DocStatusList as it was.
             if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "RWC") && webContext.IsInternal) {
                 
-                model.DocStatusList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, DocumentStatus.OUTSTANDING).ToSelectListItems();
+                model.DocStatusList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, DocumentStatus.OUTSTANDING).ToSelectListItems();
 
             } else if (!webContext.IsInternal) {
-                model.DocStatusList = AppUtil.getSelectListItemsWithCode((_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref)), false, DocumentStatus.SYSTEMCOLLECTED).ToSelectListItems();
+                model.DocStatusList = Constants.AppUtil.getSelectListItemsWithCode((_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref)), false, DocumentStatus.SYSTEMCOLLECTED).ToSelectListItems();
             }
         }
 
@@ -375,7 +375,7 @@ namespace IRPMvc.Core.Controllers {
             if (StringUtil.isBlank(sortExpression)) {
                 sortExpression = "ACCOUNT_NBR";
             }
-            int clientMaxRecords = UtilSettings.BlockSize;
+            int clientMaxRecords = Constants.UtilSettings.BlockSize;
 
             // The grid sends a row offset but the service wants a 1-based page number. This
             // assumes the grid's page length equals BlockSize: offset 50 with a block size of 25
@@ -402,7 +402,7 @@ namespace IRPMvc.Core.Controllers {
                 iTotalRecords = totRecords,
                 iTotalDisplayRecords = totRecords,
                 data = data,
-                castAsList = totRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                castAsList = totRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 enq_param = System.Web.HttpUtility.UrlDecode(enq_param)
             });
         }

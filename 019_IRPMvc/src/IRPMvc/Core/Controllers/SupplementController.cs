@@ -313,7 +313,7 @@ namespace IRPMvc.Core.Controllers
             // Only the "P" and "C" entries of the SUPPSTS code table, in the user's language, are
             // offered as supplement statuses. This list is rebuilt on every request, postback or
             // not.
-            model.SupplementStatusList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref), false, "").Where(a => a.Value == "P" || a.Value == "C").ToList().ToSelectListItems();
+            model.SupplementStatusList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref), false, "").Where(a => a.Value == "P" || a.Value == "C").ToList().ToSelectListItems();
 
             // On a postback only Quit is handled here, and it returns before the logging call
             // below.
@@ -325,15 +325,15 @@ namespace IRPMvc.Core.Controllers
                         return Quit();
                 }
             }
-            else if (AppUtil.getQueryStringValue("cartId") != null)
+            else if (Constants.AppUtil.getQueryStringValue("cartId") != null)
             {
                 // Convert.ToInt32 throws FormatException for non-numeric text and
                 // OverflowException for values outside the Int32 range. A cartId present with
                 // either kind of value ends the request with an exception.
-                var cartId = Convert.ToInt32(AppUtil.getQueryStringValue("cartId"));
+                var cartId = Convert.ToInt32(Constants.AppUtil.getQueryStringValue("cartId"));
                 // This is set before binding. A bound form or query value with the same name as
                 // PaymentCurrencyType would replace it.
-                model.PaymentCurrencyType = AppUtil.getQueryStringValue("paymentType");
+                model.PaymentCurrencyType = Constants.AppUtil.getQueryStringValue("paymentType");
                 // Wait() blocks the request thread until binding finishes. A binding exception
                 // surfaces wrapped in an AggregateException.
                 TryUpdateModelAsync(model).Wait();
@@ -362,8 +362,8 @@ namespace IRPMvc.Core.Controllers
         {
             // The id value is an encrypted link that carries the fleet key. It is decrypted below,
             // never used as is.
-            var idURLEncr = AppUtil.getQueryStringValue("id");
-            var searchUrl = AppUtil.getQueryStringValue("search");
+            var idURLEncr = Constants.AppUtil.getQueryStringValue("id");
+            var searchUrl = Constants.AppUtil.getQueryStringValue("search");
             // Binding runs before the link is decoded. Any fields set from the link below override
             // the bound values for those fields.
             TryUpdateModelAsync(model).Wait();

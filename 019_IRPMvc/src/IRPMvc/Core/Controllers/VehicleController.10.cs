@@ -46,7 +46,7 @@ namespace IRPMvc.Core.Controllers
             vehicleDetailsVM.VehDtlVin = VinId;
             // The credit window runs from now to now plus PermitCreditDays. A setting of 30 puts
             // expDate 30 days ahead, and both dates go to the active-permit query.
-            DateTime expDate = DateTime.Now.AddDays(StringUtil.ConvertToDouble(UtilSettings.PermitCreditDays));
+            DateTime expDate = DateTime.Now.AddDays(StringUtil.ConvertToDouble(Constants.UtilSettings.PermitCreditDays));
             DateTime curDate = DateTime.Now;
             bool isValidPermit = true;
             bool validPermitType = true;
@@ -266,7 +266,7 @@ namespace IRPMvc.Core.Controllers
             List<CdHighwayDistDto> cdHighWayDistDtoList = new List<CdHighwayDistDto>();
             // When the base jurisdiction is MB, the county argument is ignored and an empty county
             // is passed to the query.
-            county = StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MB") ? string.Empty : county;
+            county = StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MB") ? string.Empty : county;
             cdHighWayDistDtoList = (List<CdHighwayDistDto>)_iCdHighwayDistQueryService.GetHighwayDistList(county);
 
             return Json(cdHighWayDistDtoList);
@@ -552,7 +552,7 @@ namespace IRPMvc.Core.Controllers
                             validateUsingVindecoder(vehicleDto.VIN, ref appErrorsTemp, true);
                         }
 
-                        if (AppUtil.extractErrors(appErrorsTemp) == null)
+                        if (Constants.AppUtil.extractErrors(appErrorsTemp) == null)
                         {
                             DtoToMainPnl(vehicleDetailsVM, registrantDto, vehicleDto,
                                     vehicleSupplementDto, false, fromPrevSupp, null, AppErrors);
@@ -579,12 +579,12 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    AppErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH248));
+                    AppErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH248));
                 }
             }
             else
             {
-                AppErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH248));
+                AppErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH248));
 
                 refreshFields(vehicleDetailsVM, AppErrors);
             }
@@ -601,7 +601,7 @@ namespace IRPMvc.Core.Controllers
             vehicleDetailsVM.NoOfVehicle = nbrOfVehicleSuppliment.ToString();
 
             // The navigation buttons are updated only when no errors were passed in.
-            if (AppUtil.extractErrors(AppErrors) == null)
+            if (Constants.AppUtil.extractErrors(AppErrors) == null)
             {
                 if (nbrOfVehicleSuppliment == 0)
                 {
@@ -638,7 +638,7 @@ namespace IRPMvc.Core.Controllers
             vehicleDetailsVM.OldVehWgtNo = vehicleDetailsVM.VehDtlWeightGroupNo = string.Empty;
 
             // The title jurisdiction falls back to the base jurisdiction.
-            vehicleDetailsVM.VehDtlTitleJurisdiction = UtilSettings.BaseJuris;
+            vehicleDetailsVM.VehDtlTitleJurisdiction = Constants.UtilSettings.BaseJuris;
             bkb[CelticGenericHtmlHelper.cIdForController(_VehicleDetailsVMHelper, m => m.VehDtlTitleJurisdiction).ToString()] = false;
 
             vehicleDetailsVM.NewUsedF = string.Empty;

@@ -40,7 +40,7 @@ namespace IRPMvc.Core.Controllers
         /// </summary>
         private void fillFieldsWithVinDecoder(VehicleDetailsVM model, FleetDto fleetDto, ref bool isVehicleFound, ref AppErrors appErrors)
         {
-            if ((StringUtil.isNotBlank(UtilSettings.VinDecoderClientType)) && (StringUtil.isNotBlank(model.VehDtlVin)))
+            if ((StringUtil.isNotBlank(Constants.UtilSettings.VinDecoderClientType)) && (StringUtil.isNotBlank(model.VehDtlVin)))
             {
                 SessionContext sessionCtx = this.webContext.ToSessionContext();
 
@@ -73,13 +73,13 @@ namespace IRPMvc.Core.Controllers
                 if (vDecodeUicOutput != null)
                 {
 
-                    if (AppUtil.extractErrors(vDecodeUicOutput.AppErrors) != null)
+                    if (Constants.AppUtil.extractErrors(vDecodeUicOutput.AppErrors) != null)
                     {
                         appErrors.addAppErrors(vDecodeUicOutput.AppErrors);
 
                         // For CT, a response that carries vehicles still counts as found even when
                         // errors came back, but no fields are filled from it.
-                        if ((vDecodeUicOutput.ResponseDto != null) && StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                        if ((vDecodeUicOutput.ResponseDto != null) && StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                         {
                             DecodeVINResponseDto errorResponseDto = (DecodeVINResponseDto)vDecodeUicOutput.ResponseDto;
 
@@ -95,7 +95,7 @@ namespace IRPMvc.Core.Controllers
 
                         // There are no blocking errors here, but any messages that did come back
                         // are copied into ModelState so the page displays them.
-                        if (AppUtil.extractString(vDecodeUicOutput.AppErrors) != null)
+                        if (Constants.AppUtil.extractString(vDecodeUicOutput.AppErrors) != null)
                         {
                             this._CoreUtil.setModelErrors(vDecodeUicOutput.AppErrors, this.ModelState);
                         }
@@ -117,7 +117,7 @@ namespace IRPMvc.Core.Controllers
                                 // appErrors arrives by ref from the caller and may already hold
                                 // errors. If so, the decoded body style is dropped, the VIN is
                                 // cleared and none of the field-state rules below are applied.
-                                if (AppUtil.extractErrors(appErrors) != null)
+                                if (Constants.AppUtil.extractErrors(appErrors) != null)
                                 {
                                     model.VehDtlBodyStyle = null;
                                     enableSelectedOnMakeModel = false;
@@ -164,7 +164,7 @@ namespace IRPMvc.Core.Controllers
                                     }
 
                                     //Make
-                                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                                     {
                                         // For CT, list items are matched on the text before the
                                         // first '-', for example "ABC - Description" matches make

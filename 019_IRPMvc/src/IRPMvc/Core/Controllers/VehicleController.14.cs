@@ -67,10 +67,10 @@ public partial class VehicleController : BaseController
                 if (uicOutput != null)
                 {
                     // Any messages returned by the interface are kept, followed by IRPVEH280.
-                    if (AppUtil.extractMessages(uicOutput.AppErrors) != null)
+                    if (Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null)
                     {
                         lcsAppErrors.addAppErrors(uicOutput.AppErrors);
-                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH280));
+                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH280));
                     }
 
                     if (uicOutput.ResponseDto != null)
@@ -84,14 +84,14 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.Axles.ToString().Trim(), lcsVehicleDto.Axles.Trim()))
                             {
                                 vehicleDetailsVM.VehDtlAxles = lcsVehicleDto.Axles;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblAxles, AppResources.lblAxles, lcsVehicleDto.Axles));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblAxles, AppResources.lblAxles, lcsVehicleDto.Axles));
                             }
 
                             //The comparison for the LcsBodyType
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.LcsBodyType.Trim(), lcsVehicleDto.BodtType.Trim()))
                             {
                                 vehicleDetailsVM.LcsBodyType = lcsVehicleDto.BodtType + " - " + _iCodeTableQueryService.getCodeTableDesc("LBDYSTYL", lcsVehicleDto.BodtType, webContext.UserLanguagePref);
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblLCSBodyType, AppResources.lblLCSBodyType, lcsVehicleDto.BodtType));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblLCSBodyType, AppResources.lblLCSBodyType, lcsVehicleDto.BodtType));
                             }
                             // The hidden body style always takes the LCS code, even when it
                             // matches the stored one.
@@ -105,28 +105,28 @@ public partial class VehicleController : BaseController
                                 )
                             {
                                 vehicleDetailsVM.VehicleBrand = lcsVehicleDto.Brand != null ? lcsVehicleDto.Brand + " - " + _iCodeTableQueryService.getCodeTableDesc("VEHBRAND", lcsVehicleDto.Brand, webContext.UserLanguagePref) : string.Empty;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblVehicleBrand, AppResources.lblVehicleBrand, lcsVehicleDto.Brand));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblVehicleBrand, AppResources.lblVehicleBrand, lcsVehicleDto.Brand));
                             }
 
                             //The comparison for the color
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.Color.Trim(), lcsVehicleDto.Colour.Substring(0, 3).Trim()))
                             {
                                 vehicleDetailsVM.VehDtlColor = lcsVehicleDto.Colour + " - " + _iCodeTableQueryService.getCodeTableDesc("COLOUR", lcsVehicleDto.Colour, webContext.UserLanguagePref);
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblColour, AppResources.lblColour, lcsVehicleDto.Colour));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblColour, AppResources.lblColour, lcsVehicleDto.Colour));
                             }
 
                             //The comparison for the UnLadenWeight
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.UnladenWeight.ToString().Trim(), lcsVehicleDto.EmptyWeight.Trim()))
                             {
                                 vehicleDetailsVM.VehDtlUnladenWeight = lcsVehicleDto.EmptyWeight;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblUnladenWeight, AppResources.lblUnladenWeight, lcsVehicleDto.EmptyWeight));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblUnladenWeight, AppResources.lblUnladenWeight, lcsVehicleDto.EmptyWeight));
                             }
 
                             // The comparison for the Fule Type
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.FuelTypeInd.Trim(), lcsVehicleDto.FuelType.Trim()))
                             {
                                 vehicleDetailsVM.VehDtlFuleType = lcsVehicleDto.FuelType + " - " + _iCodeTableQueryService.getCodeTableDesc("FUELTYPE", lcsVehicleDto.FuelType, webContext.UserLanguagePref);
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblFuelType, AppResources.lblFuelType, lcsVehicleDto.FuelType));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblFuelType, AppResources.lblFuelType, lcsVehicleDto.FuelType));
                             }
 
                             //The Plate Number
@@ -142,25 +142,25 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.VIN.Trim(), lcsVehicleDto.Vin.Trim()))
                             {
                                 vehicleDetailsVM.VehDtlVin = lcsVehicleDto.Vin;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblVin, AppResources.lblVin, lcsVehicleDto.Vin));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblVin, AppResources.lblVin, lcsVehicleDto.Vin));
                             }
 
                             // Title jurisdiction is always shown as the base jurisdiction,
                             // whatever LCS returns.
-                            vehicleDetailsVM.VehDtlTitleJurisdiction = _iCodeTableQueryService.getJurisDescription(UtilSettings.BaseJuris);
+                            vehicleDetailsVM.VehDtlTitleJurisdiction = _iCodeTableQueryService.getJurisDescription(Constants.UtilSettings.BaseJuris);
 
                             //The comparison for the OwnerName
                             if (!StringUtil.equalsIgnoreCase(regDto.OwnerName.Trim(), lcsVehicleDto.RegInfo.Name.Trim()))
                             {
                                 vehicleDetailsVM.OwnerDtlName = lcsVehicleDto.RegInfo.Name;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.txtOwner, AppResources.txtOwner, lcsVehicleDto.RegInfo.Name));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.txtOwner, AppResources.txtOwner, lcsVehicleDto.RegInfo.Name));
                             }
 
                             //The comparison for the dbaName
                             if (!StringUtil.equalsIgnoreCase(regDto.OperatingAs.Trim(), lcsVehicleDto.RegInfo.OperatingAs))
                             {
                                 vehicleDetailsVM.DbaName = lcsVehicleDto.RegInfo.OperatingAs;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOperatingAs, AppResources.lblOperatingAs, lcsVehicleDto.RegInfo.OperatingAs));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOperatingAs, AppResources.lblOperatingAs, lcsVehicleDto.RegInfo.OperatingAs));
                             }
 
 
@@ -184,7 +184,7 @@ public partial class VehicleController : BaseController
 
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.AddrLine1.Trim(), mcsIrRegOwnerAddrDto.AddrLine1.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblAddressLine1, lcsVehicleDto.RegInfo.AddrLine1));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblAddressLine1, lcsVehicleDto.RegInfo.AddrLine1));
                                     }
                                 }
 
@@ -193,7 +193,7 @@ public partial class VehicleController : BaseController
                                     vehicleDetailsVM.OwnerAddress = vehicleDetailsVM.OwnerAddress + ", " + lcsVehicleDto.RegInfo.City;
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.City.Trim(), mcsIrRegOwnerAddrDto.City.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblCity, lcsVehicleDto.RegInfo.City));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblCity, lcsVehicleDto.RegInfo.City));
                                     }
                                 }
 
@@ -205,7 +205,7 @@ public partial class VehicleController : BaseController
                                     // difference.
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.PostalCode, mcsIrRegOwnerAddrDto.Zip))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblPostalZipCode, lcsVehicleDto.RegInfo.PostalCode));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblPostalZipCode, lcsVehicleDto.RegInfo.PostalCode));
                                     }
                                 }
 
@@ -214,7 +214,7 @@ public partial class VehicleController : BaseController
                                     vehicleDetailsVM.OwnerAddress = vehicleDetailsVM.OwnerAddress + ", " + lcsVehicleDto.RegInfo.Jur;
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.Jur.Trim(), mcsIrRegOwnerAddrDto.Jur.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblJurisdiction, lcsVehicleDto.RegInfo.Jur));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerAddr, AppResources.lblJurisdiction, lcsVehicleDto.RegInfo.Jur));
                                     }
                                 }
 
@@ -235,7 +235,7 @@ public partial class VehicleController : BaseController
 
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.MailAddrLine1.Trim(), mcsIrRegOwnerMailAddrDto.AddrLine1.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblAddressLine1, lcsVehicleDto.RegInfo.MailAddrLine1));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblAddressLine1, lcsVehicleDto.RegInfo.MailAddrLine1));
                                     }
                                 }
 
@@ -244,7 +244,7 @@ public partial class VehicleController : BaseController
                                     vehicleDetailsVM.OwnerMailAddress = vehicleDetailsVM.OwnerMailAddress + ", " + lcsVehicleDto.RegInfo.MailCity;
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.MailCity.Trim(), mcsIrRegOwnerMailAddrDto.City.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblCity, lcsVehicleDto.RegInfo.MailCity));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblCity, lcsVehicleDto.RegInfo.MailCity));
                                     }
                                 }
 
@@ -253,7 +253,7 @@ public partial class VehicleController : BaseController
                                     vehicleDetailsVM.OwnerMailAddress = vehicleDetailsVM.OwnerMailAddress + ", " + lcsVehicleDto.RegInfo.MailPostalCode;
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.MailPostalCode.Trim(), mcsIrRegOwnerMailAddrDto.Zip.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblPostalZipCode, lcsVehicleDto.RegInfo.MailPostalCode));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblPostalZipCode, lcsVehicleDto.RegInfo.MailPostalCode));
                                     }
                                 }
 
@@ -262,7 +262,7 @@ public partial class VehicleController : BaseController
                                     vehicleDetailsVM.OwnerMailAddress = vehicleDetailsVM.OwnerMailAddress + ", " + lcsVehicleDto.RegInfo.MailJur;
                                     if (!StringUtil.equalsIgnoreCase(lcsVehicleDto.RegInfo.MailJur.Trim(), mcsIrRegOwnerMailAddrDto.Jur.Trim()))
                                     {
-                                        lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblJurisdiction, lcsVehicleDto.RegInfo.MailJur));
+                                        lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMailingAddress, AppResources.lblJurisdiction, lcsVehicleDto.RegInfo.MailJur));
                                     }
                                 }
 
@@ -274,7 +274,7 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.getModelCcYy().Trim(), lcsVehicleDto.Year.Trim()))
                             {
                                 vehicleDetailsVM.VehDtlYear = lcsVehicleDto.Year;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblYear, AppResources.lblYear, lcsVehicleDto.Year));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblYear, AppResources.lblYear, lcsVehicleDto.Year));
                             }
 
                             //*****
@@ -283,7 +283,7 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.getModelMakeInd().Trim(), lcsVehicleDto.Make.Trim()))
                             {
                                 vehicleDetailsVM.VehDtlMake = lcsVehicleDto.Make;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMake, AppResources.lblMake, lcsVehicleDto.Make));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblMake, AppResources.lblMake, lcsVehicleDto.Make));
                             }
 
                             //*****
@@ -292,7 +292,7 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.ModelModelInd.Trim(), lcsVehicleDto.Model))
                             {
                                 vehicleDetailsVM.VehDtlModel = lcsVehicleDto.Model;
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblModel, AppResources.lblModel, lcsVehicleDto.Model));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblModel, AppResources.lblModel, lcsVehicleDto.Model));
                             }
 
                             //*****
@@ -301,7 +301,7 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.LcsVehicleStatus.Trim(), lcsVehicleDto.Status.Trim()))
                             {
                                 vehicleDetailsVM.VehicleStatus = lcsVehicleDto.Status + " - " + _iCodeTableQueryService.getCodeTableDesc("VEHSTAT", lcsVehicleDto.Status, webContext.UserLanguagePref);
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblLCSVehicleStatus, AppResources.lblLCSVehicleStatus, lcsVehicleDto.Status));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblLCSVehicleStatus, AppResources.lblLCSVehicleStatus, lcsVehicleDto.Status));
                             }
 
                             //*****
@@ -322,7 +322,7 @@ public partial class VehicleController : BaseController
                             if (!regDto.OwnerRin.ToString().Equals(lcsVehicleDto.Rin))
                             {
                                 vehicleDetailsVM.OwnerRin = Convert.ToInt32(lcsVehicleDto.Rin);
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerRin, AppResources.lblOwnerRin, lcsVehicleDto.Rin));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblOwnerRin, AppResources.lblOwnerRin, lcsVehicleDto.Rin));
                             }
 
                             //*****
@@ -331,7 +331,7 @@ public partial class VehicleController : BaseController
                             if (!StringUtil.equalsIgnoreCase(vehicleDto.CylindersN.ToString(), lcsVehicleDto.Cylinders ?? "0"))
                             {
                                 vehicleDetailsVM.Cylinders = Convert.ToInt16(lcsVehicleDto.Cylinders);
-                                lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblCylinders, AppResources.lblCylinders, lcsVehicleDto.Cylinders));
+                                lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, AppResources.lblCylinders, AppResources.lblCylinders, lcsVehicleDto.Cylinders));
                             }
 
                             vehicleDetailsVM.OldVehCurrentPermitNo = lcsVehicleDto.LcsPlateInfo?.OldPermitNo;
@@ -345,9 +345,9 @@ public partial class VehicleController : BaseController
                 }
                 // IRPVEH280 is appended after the mismatch messages whenever lcsAppErrors holds
                 // errors.
-                if (AppUtil.extractErrors(lcsAppErrors) != null)
+                if (Constants.AppUtil.extractErrors(lcsAppErrors) != null)
                 {
-                    lcsAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH280));
+                    lcsAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH280));
                 }
 
             }
@@ -382,7 +382,7 @@ public partial class VehicleController : BaseController
     {
         ICodeTableQueryService codeQueryService = _iCodeTableQueryService;
 
-        vehicleDetailsVM.CdTblMake = AppUtil.getSelectListItemsWithCode(codeQueryService.getAllCodeTable("MAKEP", webContext.UserLanguagePref), true, "").ToSelectListItems();
+        vehicleDetailsVM.CdTblMake = Constants.AppUtil.getSelectListItemsWithCode(codeQueryService.getAllCodeTable("MAKEP", webContext.UserLanguagePref), true, "").ToSelectListItems();
 
         // CdTblBodyStyle must already be filled, because Where throws on a null list. The body
         // style is set only when the stored code is one of its options. Otherwise VehDtlBodyStyle
@@ -403,7 +403,7 @@ public partial class VehicleController : BaseController
         // For a WY base jurisdiction the fuel type is a bare code, left empty for trailer body
         // types. Other jurisdictions show "code - description", while the hidden field always
         // holds the bare code.
-        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "WY"))
+        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "WY"))
         {
 
             //WY base jurisdiction leaves the fuel type empty for trailers
@@ -431,7 +431,7 @@ public partial class VehicleController : BaseController
         if (vehicleDetailsVM.VehDtlColor != string.Empty)
         {
             bool whichsel = false;
-            vehicleDetailsVM.CdTblColor = AppUtil.getSelectListItemsWithCode(codeQueryService.getAllCodeTable("COLOUR", webContext.UserLanguagePref), true, "").ToSelectListItems();
+            vehicleDetailsVM.CdTblColor = Constants.AppUtil.getSelectListItemsWithCode(codeQueryService.getAllCodeTable("COLOUR", webContext.UserLanguagePref), true, "").ToSelectListItems();
             foreach (SelectListItem itemsel in vehicleDetailsVM.CdTblColor)
             {
                 if (vehicleDto.Color == itemsel.Value)

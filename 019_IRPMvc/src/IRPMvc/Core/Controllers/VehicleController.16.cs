@@ -226,7 +226,7 @@ namespace IRPMvc.Core.Controllers
                     vehicleDetailsVM.VisiblePropDictionary[_VehicleDetailsVMHelper.cIdForController(m => m.OldChangeVehSystemVin).ToString()] = false;
 
                     //29-12-2012 - New plate is required if weight is changed. Only for MO jurisdiction
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
                     {
                         int oldVehWeightNo = -1;
                         int newVehWeightNo = Convert.ToInt32(vehicleDetailsVM.VehDtlWeightGroupNo);

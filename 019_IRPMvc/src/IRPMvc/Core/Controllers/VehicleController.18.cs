@@ -232,7 +232,7 @@ namespace IRPMvc.Core.Controllers
             {
                 vehicleDetailsVM.commentsVM1 = new CommentsVM();
 
-                // Records are split on the output of AppUtil.EncodeNonAsciiCharacters for
+                // Records are split on the output of Constants.AppUtil.EncodeNonAsciiCharacters for
                 // CmndStrSep2, upper-cased. The sender must produce that same form, or the whole
                 // string becomes one record.
                 var comments = v10.Split(new string[] { Constants.AppUtil.EncodeNonAsciiCharacters(Constants.CmndStrSep2.ToString()).ToUpper() }, StringSplitOptions.None).ToList();

@@ -228,7 +228,7 @@ namespace IRPMvc.Core.Controllers
             // The back-out uses the previous service transaction of this session. A value above
             // int range makes Convert.ToInt32 throw. On errors the page stays; otherwise any
             // messages are carried in the session and the user quits.
-            appErr = _iIrpTransLogCommandService.backOut(Convert.ToInt32(srvTransId), string.Empty, webContext.ToSessionContext(), string.Empty, UtilSettings.BaseJuris, null);
+            appErr = _iIrpTransLogCommandService.backOut(Convert.ToInt32(srvTransId), string.Empty, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null);
             if (appErr.extractErrors() != null)
                 _CoreUtil.setModelErrors(appErr, ModelState);
             else
@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (fleetVehGridRowVM.IsProvideTa)
                             {
-                                prAppErrors.addAppError(UtilSettings.ApplicationMessages(GenServiceLayer.Standard.Util.Constants.ErrorMessages.IRPBILL74));
+                                prAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(GenServiceLayer.Standard.Util.Constants.ErrorMessages.IRPBILL74));
                             }
                         }
                     }
@@ -299,14 +299,14 @@ namespace IRPMvc.Core.Controllers
                         req.VIN = model.Vin;
                         req.APPTYPE = GenServiceLayer.Standard.Util.Constants.AppType.IRP;
                         req.OFFICEID = webContext.OfficeId;
-                        UICInput uicInput = new UICInput() { ParameterDto = req, InterfaceName = UtilSettings.UicInterfaceName, OperationName = UtilSettings.UicOperationName, UNAME = webContext.UserId, Enitity = Utility.Standard.Util.Constants.Entity.VEHICLE };
+                        UICInput uicInput = new UICInput() { ParameterDto = req, InterfaceName = Constants.UtilSettings.UicInterfaceName, OperationName = Constants.UtilSettings.UicOperationName, UNAME = webContext.UserId, Enitity = Utility.Standard.Util.Constants.Entity.VEHICLE };
 
                         if (usdotNo > 0)//cmp 351
                         {
                             // The carrier service is called only when the setting equals "Y" or
                             // the proxy value, ignoring case. Otherwise nothing is checked or
                             // written for this number.
-                            if (StringUtil.equalsIgnoreCaseOr(UtilSettings.IsCVIEWPrismAvailable, "Y", PrismConstant.PROXY))
+                            if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.IsCVIEWPrismAvailable, "Y", PrismConstant.PROXY))
                             {
                                 uicOutput = _iUICConnectorQueryService.execute(uicInput, sContext);
                                 bool isCviewFail = false;
@@ -321,7 +321,7 @@ namespace IRPMvc.Core.Controllers
                                         // the plain message instead.
                                         if (webContext.IsInternal)
                                         {
-                                            errorObj = new AppError(UtilSettings.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, true, webContext.IsInternal);
+                                            errorObj = new AppError(Constants.UtilSettings.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, true, webContext.IsInternal);
                                         }
                                         else
                                         {
@@ -338,7 +338,7 @@ namespace IRPMvc.Core.Controllers
                                             cviewErrorFromToHistory += Utility.Standard.Util.Constants.Symbols.SPLIT_SYMBOL_TO;//"{##}"
                                         }
                                         string btn = err.getMessage();
-                                        string btntype = AppUtil.getErrorMessageType(err, ref btn);
+                                        string btntype = Constants.AppUtil.getErrorMessageType(err, ref btn);
                                         cviewErrorFromToHistory = cviewErrorFromToHistory + err.FieldName + "#" + btn;
                                         // An error on the ERROR_FROM_CVIEW field marks the whole
                                         // check for this number as failed. Other errors are still
@@ -376,7 +376,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    if (AppUtil.extractErrors(crtAppErrors) == null) //no cview error exist then
+                    if (Constants.AppUtil.extractErrors(crtAppErrors) == null) //no cview error exist then
                     {
                         actionRes = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = ControllerConstants.DisplayPage.APPLY_BILLING });
                         return actionRes;
@@ -385,16 +385,16 @@ namespace IRPMvc.Core.Controllers
                     {
                         // This covers the case where there is no carrier data, only a message. The
                         // message is shown and the page returned.
-                        if (AppUtil.extractMessages(crtAppErrors) != null) //There is no Cview data for selected Vehicle, so need to show message only
+                        if (Constants.AppUtil.extractMessages(crtAppErrors) != null) //There is no Cview data for selected Vehicle, so need to show message only
                         {
-                            webContext.IrpMessage = AppUtil.extractString(crtAppErrors);
+                            webContext.IrpMessage = Constants.AppUtil.extractString(crtAppErrors);
                             return actionRes;
                         }
                     }
                 }
                 if (crtAppErrors != null && crtAppErrors.IrpError != null)
                 {
-                    if (AppUtil.extractString(crtAppErrors) != null)
+                    if (Constants.AppUtil.extractString(crtAppErrors) != null)
                     {
                         if (webContext.IsInternal)
                         {
@@ -402,7 +402,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 // Each setup error is re-wrapped as overridable for internal
                                 // staff. The flag passed differs for intrastate fleets.
-                                cviewAppErrors.addAppError(new AppError(UtilSettings.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, (webContext.IsIntrastateFleet) ? false : true, webContext.IsInternal));
+                                cviewAppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, (webContext.IsIntrastateFleet) ? false : true, webContext.IsInternal));
                             }
                         }
                         else
@@ -467,12 +467,12 @@ namespace IRPMvc.Core.Controllers
                                 IsTaFeeOverride = true;
                                 // One activity-log entry is written per vehicle marked for a fee
                                 // override.
-                                _activityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet),
+                                _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet),
                                                webContext.UserId,
                                                webContext.OfficeId,
                                                webContext.WorkstationId,
                                                webContext.IPAddress,
-                                               UtilSettings.ErrorMessages.TA_OVERRIDE,
+                                               Constants.UtilSettings.ErrorMessages.TA_OVERRIDE,
                                                StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNo),
                                                StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth),
                                                sContext);
@@ -483,7 +483,7 @@ namespace IRPMvc.Core.Controllers
                             VehicleSupplementDto Prevsuppobj = new VehicleSupplementDto(vehsupp);
                             #region TAX 38
                             if (isTaApplicable)
-                                vehsupp.TmpAuthDaysNbr = StringUtil.ConvertToShort(UtilSettings.TANoOfDays.Split(',')[0]);
+                                vehsupp.TmpAuthDaysNbr = StringUtil.ConvertToShort(Constants.UtilSettings.TANoOfDays.Split(',')[0]);
                             else
                                 vehsupp.TmpAuthDaysNbr = 0;
                             #endregion
@@ -621,7 +621,7 @@ namespace IRPMvc.Core.Controllers
             model.PermitNo1 = (StringUtil.isNotBlank(model.PermitNo1) ? model.PermitNo1 : string.Empty);
             // The page number is derived from the record offset; StartRecordNo 20 with a block
             // size of 10 gives page 3.
-            int currentPage = (StringUtil.ConvertToInt(this.Request.Form["StartRecordNo"].ToString()) / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int currentPage = (StringUtil.ConvertToInt(this.Request.Form["StartRecordNo"].ToString()) / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             Buttons button = Buttons.PROCEED;
             int accNbr = Convert.ToInt32(webContext.AccountNumber);
             short fNbr = Convert.ToInt16(webContext.FleetNumber);
@@ -670,7 +670,7 @@ namespace IRPMvc.Core.Controllers
                 model_PermitNo1 = string.Empty;
             }
             List<VehicleSelectionDto> fltSelectDetails = _iVehicleQueryService.fetchFleetVehicleSelectionDtos(sortExpression, sortDirection, accNbr, fNbr, fyr, fmnth, suppNbr, currentPage,
-                                                                                                            Convert.ToInt32(UtilSettings.BlockSize), model_UnitNbr, model_Vin, model_PermitNo1, ref totalCount);
+                                                                                                            Convert.ToInt32(Constants.UtilSettings.BlockSize), model_UnitNbr, model_Vin, model_PermitNo1, ref totalCount);
             // The fourth and sixth values are both derived from TmpAuthF. The fifth comes from the
             // fee-override flag.
             var result = from t in fltSelectDetails
@@ -678,7 +678,7 @@ namespace IRPMvc.Core.Controllers
 
             // The same count is sent as both the total and the filtered total. The last flag is
             // true once the count exceeds the client-side record limit.
-            return Json(new JQueryDataTableParamResponse<string[]>(param.sEcho, totalCount, totalCount, result, currentPage, (totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))));
+            return Json(new JQueryDataTableParamResponse<string[]>(param.sEcho, totalCount, totalCount, result, currentPage, (totalCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))));
         }
 
         #endregion

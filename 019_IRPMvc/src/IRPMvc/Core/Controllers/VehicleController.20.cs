@@ -330,8 +330,8 @@ namespace IRPMvc.Core.Controllers
                 }
                 if (model.hfAddrValidated == "O")
                 {
-                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPERRCORR92), AppResources.lblDomicileAddress), false));
-                    _activityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNo), StringUtil.ConvertToInt(model.ExpirationYear), StringUtil.ConvertToInt(model.ExpirationMonth), ctx);
+                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPERRCORR92), AppResources.lblDomicileAddress), false));
+                    _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "OVERRIDE ADDRESS", StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNo), StringUtil.ConvertToInt(model.ExpirationYear), StringUtil.ConvertToInt(model.ExpirationMonth), ctx);
                 }
                 // Stored as the baseline that validateAddresses compares the next submission
                 // against, so an unchanged address is not revalidated.
@@ -340,7 +340,7 @@ namespace IRPMvc.Core.Controllers
 
 
 
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     // Model errors are set only when the error list is non-empty; otherwise any
                     // messages are shown.
@@ -350,7 +350,7 @@ namespace IRPMvc.Core.Controllers
 
                     }
                 }
-                else if (AppUtil.extractMessages(appErrors) != null) //message exist
+                else if (Constants.AppUtil.extractMessages(appErrors) != null) //message exist
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -502,14 +502,14 @@ namespace IRPMvc.Core.Controllers
             output = _iUICConnectorQueryService.execute(uicInput, webContext.ToSessionContext());
             if (output != null)
             {
-                if (null != AppUtil.extractErrors(output.AppErrors) || null != AppUtil.extractMessages(output.AppErrors))
+                if (null != Constants.AppUtil.extractErrors(output.AppErrors) || null != Constants.AppUtil.extractMessages(output.AppErrors))
                 {
                     validateErrors.addAppErrors(output.AppErrors);
                     OverrideCheck = validateErrors.IrpError.Where(a => a.Message.Contains("MAINGEN02")).Count() > 0;
                 }
                 if (output != null)
                 {
-                    if (null != AppUtil.extractErrors(output.AppErrors) || null != AppUtil.extractMessages(output.AppErrors))
+                    if (null != Constants.AppUtil.extractErrors(output.AppErrors) || null != Constants.AppUtil.extractMessages(output.AppErrors))
                     {
                         validateErrors.addAppErrors(output.AppErrors);
                     }

@@ -162,7 +162,7 @@ namespace IRPMvc.Core.Controllers
             // County plate type, county weight and the short-term lease flag are filled only when
             // the base jurisdiction is MO. Elsewhere they keep the empty or zero defaults set just
             // above.
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
             {
                 vehSup.CntyPlateType = StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlCountyPlateType);
                 vehSup.setCntyWgt(StringUtil.IsNotNull(vehicleDetailsVM.VehDtlCountyWeight) ? vehicleDetailsVM.VehDtlCountyWeight : 0);
@@ -186,7 +186,7 @@ namespace IRPMvc.Core.Controllers
                 // Only the first value of the comma-separated TANoOfDays setting is used. The "-
                 // 1" makes the start day count as day one, so 30 days from June 20 ends on July
                 // 19.
-                DateTime calcTATearExpDate = suppEffDate.AddDays(Convert.ToInt32(UtilSettings.TANoOfDays.Split(',')[0]) - 1);
+                DateTime calcTATearExpDate = suppEffDate.AddDays(Convert.ToInt32(Constants.UtilSettings.TANoOfDays.Split(',')[0]) - 1);
                 if (calcTATearExpDate > fleetExpDate)
                 {
                     // The day count is capped so temporary authority never runs past fleet

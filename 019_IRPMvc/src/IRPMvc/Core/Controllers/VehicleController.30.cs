@@ -68,10 +68,10 @@ namespace IRPMvc.Core.Controllers
                 // UsDotChangeAddress must hold at least one entry here, unlike DomicileAddress,
                 // which is checked for null. Only the first entry's zip is converted.
                 if (!string.IsNullOrWhiteSpace(vm.UsDotChangeAddress[0].Zip))
-                    vm.UsDotChangeAddress[0].Zip = AppUtil.convertZipCodeForDatabase(vm.UsDotChangeAddress[0].Zip);
+                    vm.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(vm.UsDotChangeAddress[0].Zip);
 
                 if (vm.DomicileAddress != null && !string.IsNullOrWhiteSpace(vm.DomicileAddress[0].Zip))
-                    vm.DomicileAddress[0].Zip = AppUtil.convertZipCodeForDatabase(vm.DomicileAddress[0].Zip);
+                    vm.DomicileAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(vm.DomicileAddress[0].Zip);
 
                 // Any other button leaves result null, and that null is what this method then
                 // returns.
@@ -179,9 +179,9 @@ namespace IRPMvc.Core.Controllers
                     UICOutput uicOutput = null;
 
                     // The tax service is called only when there is a sale type and the purchase
-                    // date is on or after UtilSettings.ValidPurchaseDate. Otherwise uicOutput
+                    // date is on or after Constants.UtilSettings.ValidPurchaseDate. Otherwise uicOutput
                     // stays null and no fee record is built.
-                    if (!StringUtil.isEmpty(vehicleDetailsVM.HstSalTyp) && StringUtil.ConvertToDateTime(vehicleDetailsVM.PurchaseDate) >= StringUtil.ConvertToDateTime(UtilSettings.ValidPurchaseDate))
+                    if (!StringUtil.isEmpty(vehicleDetailsVM.HstSalTyp) && StringUtil.ConvertToDateTime(vehicleDetailsVM.PurchaseDate) >= StringUtil.ConvertToDateTime(Constants.UtilSettings.ValidPurchaseDate))
                     {
                         GetSalesTaxRequest request = new GetSalesTaxRequest();
                         request.salesTaxInfo = lcsSalesTaxDto;
@@ -240,7 +240,7 @@ namespace IRPMvc.Core.Controllers
                             }
                         }
 
-                        if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                        if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                         {
                             errors.addAppErrors(uicOutput.AppErrors);
                         }
@@ -319,7 +319,7 @@ namespace IRPMvc.Core.Controllers
                     // Bill of Sale status just copied in.
                     List<DocumentsVo> documentsVoList = getDocumentVos(vehicleDetailsVM);
                     UsdotAddrChangeDto usDotChgAdrDto = FillUsDotChangeAddrDtoFromMainPnl(vehicleDetailsVM);
-                    if (UtilSettings.CaptureAddressOnVehiclePage)
+                    if (Constants.UtilSettings.CaptureAddressOnVehiclePage)
                     {
                         mcsIrRegOwnerAddrDto2 = FillMcsIrRegOwnerAddrDtoFromMainpnl(vehicleDetailsVM);
                         mcsRegOwnrAddrDtoList.Add(mcsIrRegOwnerAddrDto2);// in the main panel if new address is on the screen. add it in the list
@@ -338,7 +338,7 @@ namespace IRPMvc.Core.Controllers
                         vehicleSupplementDto = MainPnlToSuppDto(vehicleDetailsVM);
 
 
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                         {
                             modifiedVehiclePermitCreditDtoList = MainPnlToVehiclePermitCredtDto(vehicleDetailsVM);
                         }
@@ -352,7 +352,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.VinNo = vehicleDto.VehicleID.ToString();
                         vehicleSupplementDto = _iVehicleQueryService.fetchVehicleSupplementDetails(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, Convert.ToInt32(vehicleDetailsVM.VehicleIdTxt));
 
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                         {
                             modifiedVehiclePermitCreditDtoList = MainPnlToVehiclePermitCredtDto(vehicleDetailsVM);
                         }
@@ -365,7 +365,7 @@ namespace IRPMvc.Core.Controllers
                         MainPnlToSuppDto(vehicleSupplementDto, vehicleDetailsVM);
                         MainPnlToRegistrantDto(registrantDto, vehicleDetailsVM);
 
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                         {
                             modifiedVehiclePermitCreditDtoList = new List<VehiclePermitCreditDto>();
                             MainPnlToVehiclePermitCredtDto(modifiedVehiclePermitCreditDtoList, vehicleDetailsVM);
@@ -418,14 +418,14 @@ namespace IRPMvc.Core.Controllers
                     // This gate runs before any write. An error from the sales tax service or from
                     // the purchase price check skips every add, update and transfer. Control then
                     // falls to EXIT, which redisplays the details view.
-                    if (AppUtil.extractErrors(errors) != null)
+                    if (Constants.AppUtil.extractErrors(errors) != null)
                     {
                         goto EXIT;
                     }
 
                     // Non-error messages are copied to webContext before the save, where the
                     // success messages below are also added.
-                    if (AppUtil.extractMessages(errors) != null)
+                    if (Constants.AppUtil.extractMessages(errors) != null)
                     {
                         webContext.AppErrors.AddAppErrors(errors);
                     }
@@ -438,7 +438,7 @@ namespace IRPMvc.Core.Controllers
 
                         OldVehicleDto oldVehicleDto = MainPnlToOldVehicleDto(vehicleDetailsVM);
                         appErrors = queryService.validate(oldVehicleDto, vehicleDto, registrantDto, vehicleSupplementDto, irpSessionContext, vehicleDetailsVM.ForUpdateChk ? "Y" : "N", string.Empty);
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             errors.addAppErrors(appErrors);
 
@@ -457,7 +457,7 @@ namespace IRPMvc.Core.Controllers
                                 webContext.OpenDMSUrl = irpSessionContext.OpenDMSUrl;
                                 setMessageForHSTRSTFee(irpSessionContext, vehicleSuppFeeDto);
 
-                                webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH001), false));
+                                webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH001), false));
                             }
                             else
                             {
@@ -468,7 +468,7 @@ namespace IRPMvc.Core.Controllers
                                 webContext.TransectionId = irpSessionContext.TransectionId;
                                 webContext.OpenDMSUrl = irpSessionContext.OpenDMSUrl;
                                 setMessageForHSTRSTFee(irpSessionContext, vehicleSuppFeeDto);
-                                webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH002), false));
+                                webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH002), false));
                             }
                             result = RedirectToAction("ProcessRequest", "VEHICLE", new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
 
@@ -491,7 +491,7 @@ namespace IRPMvc.Core.Controllers
 
                         }
 
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             errors.addAppErrors(appErrors);
 
@@ -513,7 +513,7 @@ namespace IRPMvc.Core.Controllers
                             }
                             else
                             {
-                                webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH004), false));
+                                webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH004), false));
 
                                 vehicleCommandService.amfSupplementForRenewal(irpSessionContext, vehicleDto, registrantDto, vehicleSupplementDto, vehicleSuppFeeDto, webContext.IPAddress
                                     , commentsList, documentsVoList, usDotChgAdrDto, mcsEventLogDto, mcsRegOwnrAddrDtoList, vehicleDetailsVM.scanDocumentNowOrLater);
@@ -573,7 +573,7 @@ namespace IRPMvc.Core.Controllers
                             webContext.AppErrors.AddAppErrors(checkOldFleetEdit(Convert.ToInt32(StringUtil.trimToEmpty(vehicleDetailsVM.VehicleIdTxt))));
 
 
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             errors.addAppErrors(appErrors);
                         }
@@ -593,12 +593,12 @@ namespace IRPMvc.Core.Controllers
                                     webContext.TransectionId = irpSessionContext.TransectionId;
                                     setMessageForHSTRSTFee(irpSessionContext, vehicleSuppFeeDto);
 
-                                    if (AppUtil.extractErrors(errors) != null)
+                                    if (Constants.AppUtil.extractErrors(errors) != null)
                                     {
                                         goto EXIT;
                                     }
 
-                                    webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH003));
+                                    webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH003));
 
                                     result = RedirectToAction("ProcessRequest", "VEHICLE",
                                         new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RES.ToString() });
@@ -663,11 +663,11 @@ namespace IRPMvc.Core.Controllers
                                 if (webContext.IrpFunction == UtilConstants.Irp_Function.CVF || webContext.IrpFunction == UtilConstants.Irp_Function.CVN
                                 || (StringUtil.equalsIgnoreCase(webContext.IrpFunction, UtilConstants.Irp_Function.CMB) && StringUtil.equalsIgnoreCase(webContext.VehSupp, UtilConstants.Irp_SubFunction.CVF)))
                                 {
-                                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH004), false));
+                                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH004), false));
                                 }
                                 else
                                 {
-                                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH001), false));
+                                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH001), false));
                                 }
 
                                 // This notice is sent only for external users adding a vehicle
@@ -698,7 +698,7 @@ namespace IRPMvc.Core.Controllers
                                 webContext.TransectionId = irpSessionContext.TransectionId;
                                 webContext.OpenDMSUrl = irpSessionContext.OpenDMSUrl;
                                 setMessageForHSTRSTFee(irpSessionContext, vehicleSuppFeeDto);
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH002));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH002));
 
                                 // XFF updates redirect to the search results and leave before the
                                 // session messages are copied.

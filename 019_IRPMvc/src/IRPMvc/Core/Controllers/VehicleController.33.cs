@@ -120,9 +120,9 @@ namespace IRPMvc.Core.Controllers
 
                 List<CommentDtoVO> commentList = viewModel.commentsVM1 == null ? new List<CommentDtoVO>() : viewModel.commentsVM1.getCommentList();
 
-                string vehicleId = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("VehicleId"));
-                string fromSelection = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("FromSelection"));
-                viewModel.DelReasonIndForUndoHField = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("PlateStatus"));
+                string vehicleId = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId"));
+                string fromSelection = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("FromSelection"));
+                viewModel.DelReasonIndForUndoHField = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("PlateStatus"));
                 if (vehicleId != null)
                 {
                     viewModel.VehicleIdTxt = vehicleId;
@@ -133,9 +133,9 @@ namespace IRPMvc.Core.Controllers
                 // CopyToVariables is a comma-separated list. Entries 0 to 4 and 6 are read. A list
                 // with fewer than seven entries throws IndexOutOfRangeException, and a non-numeric
                 // key part throws FormatException.
-                if (StringUtil.isNotBlank(_serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("CopyToVariables"))))
+                if (StringUtil.isNotBlank(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("CopyToVariables"))))
                 {
-                    string copyToVariables = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("CopyToVariables")).ToString();
+                    string copyToVariables = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("CopyToVariables")).ToString();
                     string[] copyToVariablesArray = copyToVariables.Split(',');
                     int _accountNumber = 0;
                     short _registrationKeyYr = 0;
@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH000));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH000));
                     }
                     // This flag is set whenever the copy path runs, even when no supplement was
                     // found, and it is passed to every panel mapper below.
@@ -298,7 +298,7 @@ namespace IRPMvc.Core.Controllers
                                             webContext.UserLanguagePref);
                                     errors.addAppError(new AppError(
                                         string.Format(
-                                            UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP75),
+                                            Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP75),
                                             fleettype.Trim())));
                                     viewModel.VisiblePropDictionary[buttonPrefix + Buttons.FillAll.ToString()] = true;
                                     enabledPropDictionary[buttonPrefix + Buttons.FillAll.ToString()] = false;
@@ -358,7 +358,7 @@ namespace IRPMvc.Core.Controllers
                             vehSupTrans.SuppNo,
                             StringUtil.ConvertToInt(vehicleId), corUid);
                         if (vehPermitCreditDtoCorrection != null && vehPermitCreditDtoCorrection.Count > 0 &&
-                            StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                            StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                         {
                             CorrectionVehPermitCreditDtoDtoToMainPnl(viewModel, vehPermitCreditDtoCorrection, isValidGarbageData);
                         }
@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
                            -1,
                            StringUtil.ConvertToInt(vehicleId));
                         if (vehPermitCreditDtoList != null && vehPermitCreditDtoList.Count > 0
-                            && StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                            && StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                         {
                             CorrectionVehPermitCreditDtoDtoToMainPnl(viewModel, convertVehicelPermitDtoToCorrectionDto(vehPermitCreditDtoList), isValidGarbageData);
                         }
@@ -403,7 +403,7 @@ namespace IRPMvc.Core.Controllers
                     if (!StringUtil.equalsIgnoreCase(viewModel.CancelBtnText, cancelButtonText.ConfirmCancelVehilce))
                     {
                         errors = _iIrpTransLogQueryService.checkForTA(session, Convert.ToInt32(viewModel.VehicleIdTxt));
-                        if (AppUtil.extractOverridableErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+                        if (Constants.AppUtil.extractOverridableErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
                         {
                             if (fromSelection != "Y")
                             {
@@ -430,7 +430,7 @@ namespace IRPMvc.Core.Controllers
                         // Once the confirm text is already shown, checkForTA is not called again.
                         // Any overridable errors or messages are queued in webContext so that a
                         // later request can show them.
-                        if (AppUtil.extractOverridableErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+                        if (Constants.AppUtil.extractOverridableErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
                         {
                             webContext.AppErrors.AddAppErrors(errors);
                         }
@@ -443,7 +443,7 @@ namespace IRPMvc.Core.Controllers
 
                     // This must stay after the AXV step so that "ON" always hides the old vehicle
                     // panel.
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                     {
                         viewModel.OldVehicleDetailsPnl = false;
                     }

@@ -183,7 +183,7 @@ namespace IRPMvc.Core.Controllers
                     var registeredCounties = new Dictionary<string, string>();
                     // When the base jurisdiction is MB, the lookup is not filtered by the
                     // vehicle's county.
-                    var vehcounty = UtilSettings.BaseJuris.equalsIgnoreCase("MB") ? string.Empty : vehicleDetailsVM.County;
+                    var vehcounty = Constants.UtilSettings.BaseJuris.equalsIgnoreCase("MB") ? string.Empty : vehicleDetailsVM.County;
                     highwayDist = _iCdHighwayDistQueryService.GetHighwayDistList(vehcounty);
                     if (highwayDist != null)
                     {

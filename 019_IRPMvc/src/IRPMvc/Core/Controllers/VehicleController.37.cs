@@ -36,7 +36,7 @@ namespace IRPMvc.Core.Controllers
             ActionResult actionResult = null;
             VehicleDetails_ServerValidate(vehicleDetailsVM);
 
-            if (ModelState.IsValid && AppUtil.extractErrors(errors) == null)
+            if (ModelState.IsValid && Constants.AppUtil.extractErrors(errors) == null)
             {
                 // ModelState and errors are emptied so that only the checks below decide the
                 // outcome. This method only reaches here when both are already clean.
@@ -85,7 +85,7 @@ namespace IRPMvc.Core.Controllers
                     // as past.
                     if (currentDate > fleetExpDate)
                     {
-                        AppError appError = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH295), 0), false);
+                        AppError appError = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH295), 0), false);
                         errors.addAppError(appError);
                     }
                 }
@@ -102,11 +102,11 @@ namespace IRPMvc.Core.Controllers
                     CorrectionVehicleSupplementDto correctionVehicleSupplementDto = MainPnlToCorrectionVehicleSupplementDto(vehicleDetailsVM, fleetDto);
                     UsdotAddrChangeDto usdotAddrChangeDto = FillUsDotChangeAddrDtoFromMainPnl(vehicleDetailsVM);
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
                     {
                         if (StringUtil.ConvertToDecimal(vehicleDetailsVM.ParkingFee) > 0)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH444, new string[] { vehicleDetailsVM.VehDtlVin, vehicleDetailsVM.ParkingFee }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH444, new string[] { vehicleDetailsVM.VehDtlVin, vehicleDetailsVM.ParkingFee }));
                         }
                     }
 
@@ -120,16 +120,16 @@ namespace IRPMvc.Core.Controllers
                     }
 
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
                     {
                         if (StringUtil.ConvertToDecimal(vehicleDetailsVM.ParkingFee) > 0)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH444, new string[] { vehicleDetailsVM.VehDtlVin, vehicleDetailsVM.ParkingFee }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH444, new string[] { vehicleDetailsVM.VehDtlVin, vehicleDetailsVM.ParkingFee }));
                         }
                     }
                     if (StringUtil.equals(vehicleDto.getColor(), "O"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH070));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH070));
                     }
 
                     AppErrors errorsTemporary = new AppErrors();
@@ -140,7 +140,7 @@ namespace IRPMvc.Core.Controllers
                     // and service validation is skipped.
                     if (vehicleDetailsVM.ForUpdateChk && StringUtil.equalsIgnoreCaseOr(supplementDto.getSuppStateInd(), "F", "I"))
                     {
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH133));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH133));
                     }
                     else
                     {
@@ -171,13 +171,13 @@ namespace IRPMvc.Core.Controllers
                             List<string> DistanceTex = Constants.DistanceEndsValueForActual.Split(',').ToList();
                             if (DistanceTex.Any(x => vehicleDetailsVM.Distance.EndsWith(x)))
                             {
-                                errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMLG75), true));
+                                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG75), true));
                             }
                         }
                     }
 
                     // batch - 1703Inter CVIEW prism check begin
-                    if (AppUtil.extractErrors(errors) == null)
+                    if (Constants.AppUtil.extractErrors(errors) == null)
                     {
                         // CVIEW and PRISM are consulted only when no blocking error has been found
                         // so far. This keeps external calls off posts that already fail.
@@ -205,7 +205,7 @@ namespace IRPMvc.Core.Controllers
                             // was checked today, single-call mode is "Y", and the stored USDOT and
                             // TIN match the entries. The errors saved from that check are replayed
                             // instead.
-                            if (regisDto != null && regisDto.CviewCheckDt.Date == DateTime.Today.Date && StringUtil.equalsIgnoreCase(UtilSettings.IsCVIEWCallSingleTime, "Y") && regisDto.UsdotNo == intUSDOTNbr && regisDto.TIN == Convert.ToInt32(StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlSafetyTin)))
+                            if (regisDto != null && regisDto.CviewCheckDt.Date == DateTime.Today.Date && StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsCVIEWCallSingleTime, "Y") && regisDto.UsdotNo == intUSDOTNbr && regisDto.TIN == Convert.ToInt32(StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlSafetyTin)))
                             {
                                 callCviewService = false;
                                 vehicleDetailsVM.cviewCheckDt = regisDto.CviewCheckDt;
@@ -240,7 +240,7 @@ namespace IRPMvc.Core.Controllers
                         // Defect#6210
                         UICInput uicInputDTO = new UICInput() { ParameterDto = cViewRequest, InterfaceName = UICConstants.InterfaceName.CVIEW, OperationName = UICConstants.OperationName.CVIEW.GetSingleUSDOTSearchData, UNAME = webContext.UserId, Enitity = Constants.Entity.VEHICLE };
                         // Defect#6210
-                        if (StringUtil.equalsIgnoreCaseOr(UtilSettings.IsCVIEWPrismAvailable, "Y", Constants.PROXY) && callCviewService && intUSDOTNbr > 0)
+                        if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.IsCVIEWPrismAvailable, "Y", Constants.PROXY) && callCviewService && intUSDOTNbr > 0)
                         {
 
                             OverrideAuthenticatorVM overrideAuthenticatorVMn = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
@@ -250,7 +250,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 UICOutput uicOutput = _iUICConnectorQueryService.execute(uicInputDTO, sessionContext);
                                 vehicleDetailsVM.cviewCheckDt = DateTime.Today.Date;
-                                if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                                if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                                 {
                                     foreach (var error in uicOutput.AppErrors.getIrpError())
                                     {
@@ -262,7 +262,7 @@ namespace IRPMvc.Core.Controllers
                                         string errorDescription = error.getMessage();
                                         // The description is passed by ref and the text left in it
                                         // afterwards is what gets stored in cviewError.
-                                        string errorMessageType = AppUtil.getErrorMessageType(error, ref errorDescription);
+                                        string errorMessageType = Constants.AppUtil.getErrorMessageType(error, ref errorDescription);
                                         vehicleDetailsVM.cviewError = vehicleDetailsVM.cviewError + error.FieldName + "#" + errorDescription;
                                         if (StringUtil.equalsIgnoreCase(uicOutput.ErrorCode, "Error"))
                                         {
@@ -324,7 +324,7 @@ namespace IRPMvc.Core.Controllers
                                         if (cviewTIN != Convert.ToInt32(vehicleDetailsVM.VehDtlSafetyTin.Trim()))
                                         {
                                             string errorCodeDate = Constants.CviewErrorCodes.WARNING_ON_VEHICLE_PAGE;
-                                            string errorMessageDate = UtilSettings.ErrorMessages("ENTCLT135");
+                                            string errorMessageDate = Constants.UtilSettings.ErrorMessages("ENTCLT135");
                                             var apperror = new AppError(errorCodeDate, string.Format(errorMessageDate, new string[] { intUSDOTNbr.ToString(), StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlSafetyTin) }), true, false, webContext.IsInternal);
                                             errs.addAppError(apperror);
 
@@ -333,7 +333,7 @@ namespace IRPMvc.Core.Controllers
                                                 vehicleDetailsVM.cviewError = vehicleDetailsVM.cviewError + "{##}";
                                             }
                                             string errorDescription = apperror.getMessage();
-                                            string errorMessageType = AppUtil.getErrorMessageType(apperror, ref errorDescription);
+                                            string errorMessageType = Constants.AppUtil.getErrorMessageType(apperror, ref errorDescription);
                                             vehicleDetailsVM.cviewError = vehicleDetailsVM.cviewError + apperror.FieldName + "#" + errorDescription;
                                         }
                                     }
@@ -356,7 +356,7 @@ namespace IRPMvc.Core.Controllers
                                     cViewRequest.OFFICEID = webContext.OfficeId;
                                     uicInputDTO = new UICInput() { ParameterDto = cViewRequest, InterfaceName = UICConstants.InterfaceName.CVIEW, OperationName = "CviewPrismVehicleByVin", UNAME = webContext.UserId, Enitity = Constants.Entity.VEHICLE };
 
-                                    if (StringUtil.equalsIgnoreCase("Y", UtilSettings.IsCVIEWPrismAvailable))
+                                    if (StringUtil.equalsIgnoreCase("Y", Constants.UtilSettings.IsCVIEWPrismAvailable))
                                     {
                                         List<LienDetails> lienDetailsList = new List<LienDetails>();
                                         dto = _iUICConnectorQueryService.execute(uicInputDTO, sessionContext);
@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
                                             // 456 turns every error into a non-error.
                                             bool isCurrentCarrierOneProcessing = intUSDOTNbr == USDOTNbrResp ? true : false;
 
-                                            if (AppUtil.extractErrors(dto.AppErrors) != null)
+                                            if (Constants.AppUtil.extractErrors(dto.AppErrors) != null)
                                             {
                                                 foreach (AppError appError in dto.AppErrors.getIrpError())
                                                 {
@@ -454,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     // batch - 1703Inter CVIEW prism check end
 
-                    if (AppUtil.extractErrors(errors) == null)
+                    if (Constants.AppUtil.extractErrors(errors) == null)
                     {
                         if (webContext.VehSupp == "AXV")
                         {
@@ -475,30 +475,30 @@ namespace IRPMvc.Core.Controllers
                             // is allowed.
                             if (StringUtil.ConvertToDateTime(vehicleDetailsVM.plateReturnDate).Date > DateTime.Today)
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH289, new string[] { AppResources.lblPlateReturnDate }));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH289, new string[] { AppResources.lblPlateReturnDate }));
                             }
 
                             // Document status "N" is rejected when a new plate is needed. Status
                             // "C" requires a return date.
                             if (vehicleDetailsVM.PlateReturndoc == "N" && vehicleDetailsVM.IsNewPlateRequired)
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH290, new string[] { AppResources.lblplatereturndocument }));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH290, new string[] { AppResources.lblplatereturndocument }));
 
                             }
                             else if (vehicleDetailsVM.PlateReturndoc == "C" && vehicleDetailsVM.plateReturnDate == null)
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH290, new string[] { AppResources.lblPlateReturnDate }));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH290, new string[] { AppResources.lblPlateReturnDate }));
                             }
                         }
 
                         //Added for HQ CAT
-                        if (AppUtil.extractOverridableErrors(errs) != null || AppUtil.extractOverridableErrors(errors) != null)
+                        if (Constants.AppUtil.extractOverridableErrors(errs) != null || Constants.AppUtil.extractOverridableErrors(errors) != null)
                         {
                             if (webContext.IsInternal)
                             {
                                 AppErrors tempErrors = new AppErrors();
-                                tempErrors.addAppErrors(AppUtil.extractOverridableErrors(errors));
-                                tempErrors.addAppErrors(AppUtil.extractOverridableErrors(errs));
+                                tempErrors.addAppErrors(Constants.AppUtil.extractOverridableErrors(errors));
+                                tempErrors.addAppErrors(Constants.AppUtil.extractOverridableErrors(errs));
                                 vehicleDetailsVM.VisiblePnlOverride = true;
                                 vehicleDetailsVM.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
@@ -513,8 +513,8 @@ namespace IRPMvc.Core.Controllers
                                     vehicleDetailsVM.VisiblePnlOverride = false;
                                     // remove overridable errors for backup purpose.
                                     AppErrors Xerrors = new AppErrors();
-                                    Xerrors.addAppErrors(AppUtil.extractErrors(tempErrors));
-                                    Xerrors.addAppErrors(AppUtil.extractMessages(tempErrors));
+                                    Xerrors.addAppErrors(Constants.AppUtil.extractErrors(tempErrors));
+                                    Xerrors.addAppErrors(Constants.AppUtil.extractMessages(tempErrors));
                                     errors = Xerrors;
                                 }
                                 else
@@ -525,7 +525,7 @@ namespace IRPMvc.Core.Controllers
                                     // stops both confirmation views below from being chosen, so
                                     // the method returns null for this post.
                                     errors.addAppErrors(errs);
-                                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(tempErrors);
+                                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(tempErrors);
                                     vehicleDetailsVM.overrideAuthenticatorVM = overrideAuthenticatorVM;
                                     callOverdridePopup = false;
                                     vehicleDetailsVM.VisiblePnlOverride = true;
@@ -543,7 +543,7 @@ namespace IRPMvc.Core.Controllers
                         if (callOverdridePopup)
                         {
                             // The panel is hidden only when neither list holds a blocking error.
-                            if (AppUtil.extractErrors(errs) == null && AppUtil.extractErrors(errors) == null)
+                            if (Constants.AppUtil.extractErrors(errs) == null && Constants.AppUtil.extractErrors(errors) == null)
                             {
                                 vehicleDetailsVM.VisiblePnlOverride = false;
                             }
@@ -578,7 +578,7 @@ namespace IRPMvc.Core.Controllers
                         // When blocking errors exist, the override panel is still prepared for
                         // internal users. Without authentication, message ENTCLT140 is also added
                         // and confirmation is withheld.
-                        if (AppUtil.extractOverridableErrors(errs) != null)
+                        if (Constants.AppUtil.extractOverridableErrors(errs) != null)
                         {
                             callOverdridePopup = true;
 
@@ -590,7 +590,7 @@ namespace IRPMvc.Core.Controllers
 
                                 if (overrideAuthenticatorVM.IsAuthenticated)
                                 {
-                                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(errs);
+                                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(errs);
                                     vehicleDetailsVM.overrideAuthenticatorVM = overrideAuthenticatorVM;
                                     callOverdridePopup = true;
                                     vehicleDetailsVM.VisiblePnlOverride = false;
@@ -599,10 +599,10 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     errors.addAppErrors(errs);
                                     // HQ CAT
-                                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(errs);
+                                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(errs);
                                     vehicleDetailsVM.overrideAuthenticatorVM = overrideAuthenticatorVM;
                                     callOverdridePopup = false;
-                                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT140"));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT140"));
                                 }
                             }
                             else
@@ -644,7 +644,7 @@ namespace IRPMvc.Core.Controllers
                     // township values are normalised only in that case.
                     if (callOverdridePopup)
                     {
-                        if (AppUtil.extractErrors(errors) == null)
+                        if (Constants.AppUtil.extractErrors(errors) == null)
                         {
 
                             // Only the first two USDOT change addresses are converted.
@@ -652,13 +652,13 @@ namespace IRPMvc.Core.Controllers
                             {
                                 if (vehicleDetailsVM.UsDotChangeAddress[0].Zip != null)
                                 {
-                                    vehicleDetailsVM.UsDotChangeAddress[0].Zip = AppUtil.convertZipCode(vehicleDetailsVM.UsDotChangeAddress[0].Zip, vehicleDetailsVM.UsDotChangeAddress[0].Jur);
+                                    vehicleDetailsVM.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCode(vehicleDetailsVM.UsDotChangeAddress[0].Zip, vehicleDetailsVM.UsDotChangeAddress[0].Jur);
                                 }
                                 if (vehicleDetailsVM.UsDotChangeAddress.Count > 1)
                                 {
                                     if (vehicleDetailsVM.UsDotChangeAddress[1].Zip != null)
                                     {
-                                        vehicleDetailsVM.UsDotChangeAddress[1].Zip = AppUtil.convertZipCode(vehicleDetailsVM.UsDotChangeAddress[1].Zip, vehicleDetailsVM.UsDotChangeAddress[1].Jur);
+                                        vehicleDetailsVM.UsDotChangeAddress[1].Zip = Constants.AppUtil.convertZipCode(vehicleDetailsVM.UsDotChangeAddress[1].Zip, vehicleDetailsVM.UsDotChangeAddress[1].Jur);
                                     }
                                 }
 
@@ -670,7 +670,7 @@ namespace IRPMvc.Core.Controllers
                                 // at least one entry.
                                 if (StringUtil.isNotBlank(vehicleDetailsVM.DomicileAddress[0].Zip))
                                 {
-                                    vehicleDetailsVM.DomicileAddress[0].Zip = AppUtil.convertZipCode(vehicleDetailsVM.DomicileAddress[0].Zip, vehicleDetailsVM.DomicileAddress[0].Jur);
+                                    vehicleDetailsVM.DomicileAddress[0].Zip = Constants.AppUtil.convertZipCode(vehicleDetailsVM.DomicileAddress[0].Zip, vehicleDetailsVM.DomicileAddress[0].Jur);
                                 }
 
                                 if (vehicleDetailsVM.DomicileAddress[0].TownshipList.Count > 0)
@@ -713,29 +713,29 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (vehicleDetailsVM.VehDtlMaxDesiredWeight != null && StringUtil.ConvertToInt(vehicleDetailsVM.VehDtlMaxDesiredWeight) >= 62000)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH402, new string[] { AppResources.lblEstimatedDistanceDocument }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH402, new string[] { AppResources.lblEstimatedDistanceDocument }));
                         }
                     }
                     if (webContext.IsIntrastateFleet && StringUtil.equalsIgnoreCase(vehicleDetailsVM.fleetSelected.FltType, Constants.CMVFleetTypes.Foreign_Power_Fleet) && StringUtil.equalsIgnoreCase(vehicleDetailsVM.CurrentbaseStateRegdoc, DocumentStatus.NOTREQUIRED))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH357, new string[] { AppResources.lblCurrentBaseStateRegDocument, _iCodeTableQueryService.getCodeTableDesc("FLTTYPEI", Constants.CMVFleetTypes.Foreign_Power_Fleet, webContext.UserLanguagePref) }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH357, new string[] { AppResources.lblCurrentBaseStateRegDocument, _iCodeTableQueryService.getCodeTableDesc("FLTTYPEI", Constants.CMVFleetTypes.Foreign_Power_Fleet, webContext.UserLanguagePref) }));
                     }
                     // On an intrastate fleet that is not a foreign power fleet, a title
                     // jurisdiction other than the base jurisdiction requires proof of ownership.
-                    if (webContext.IsIntrastateFleet && !StringUtil.equalsIgnoreCaseOr(vehicleDetailsVM.fleetSelected.FltType, Constants.CMVFleetTypes.Foreign_Power_Fleet) && StringUtil.isNotBlank(vehicleDetailsVM.VehDtlTitleJurisdiction) && !StringUtil.equalsIgnoreCase(vehicleDetailsVM.VehDtlTitleJurisdiction, UtilSettings.BaseJuris) && StringUtil.equalsIgnoreCase(vehicleDetailsVM.ProofOfOwnership, DocumentStatus.NOTREQUIRED))
+                    if (webContext.IsIntrastateFleet && !StringUtil.equalsIgnoreCaseOr(vehicleDetailsVM.fleetSelected.FltType, Constants.CMVFleetTypes.Foreign_Power_Fleet) && StringUtil.isNotBlank(vehicleDetailsVM.VehDtlTitleJurisdiction) && !StringUtil.equalsIgnoreCase(vehicleDetailsVM.VehDtlTitleJurisdiction, Constants.UtilSettings.BaseJuris) && StringUtil.equalsIgnoreCase(vehicleDetailsVM.ProofOfOwnership, DocumentStatus.NOTREQUIRED))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH358, new string[] { AppResources.lblPrfOwnrshp, "ID", _iCodeTableQueryService.getCodeTableDesc("FLTTYPEI", vehicleDetailsVM.fleetSelected.FltType, webContext.UserLanguagePref) }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH358, new string[] { AppResources.lblPrfOwnrshp, "ID", _iCodeTableQueryService.getCodeTableDesc("FLTTYPEI", vehicleDetailsVM.fleetSelected.FltType, webContext.UserLanguagePref) }));
                     }
                     if (webContext.IsIntrastateFleet && StringUtil.equalsIgnoreCase(vehicleDetailsVM.OperationType, OperationType.HaulForHire) && StringUtil.equalsIgnoreCase(vehicleDetailsVM.InsuranceDocument, DocumentStatus.NOTREQUIRED))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH352, new string[] { AppResources.lblInsuranceDocument, _iCodeTableQueryService.getCodeTableDesc("OPRTYPE", OperationType.HaulForHire, webContext.UserLanguagePref) }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH352, new string[] { AppResources.lblInsuranceDocument, _iCodeTableQueryService.getCodeTableDesc("OPRTYPE", OperationType.HaulForHire, webContext.UserLanguagePref) }));
                     }
                     // fetch fleet dto with USDOT
                     FleetDto fleet = _iFleetQueryService.fetchFleetDto(Convert.ToInt32(webContext.AccountNumber), Convert.ToInt16(webContext.FleetNumber), Convert.ToInt16(webContext.FleetExpCcYy), Convert.ToInt16(webContext.FleetExpMm));
                     // The demo build and base jurisdictions "ID", "AB" and "BC" may change the
                     // USDOT. For an internal user, a changed number needs a safety responsibility
                     // form, and on an intrastate fleet a missing form gives only a warning.
-                    if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ID", "AB", "BC"))//DefectId 7883 these jurisdictions are able to modify the USDOT number
+                    if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ID", "AB", "BC"))//DefectId 7883 these jurisdictions are able to modify the USDOT number
                     {
                         if (fleet != null)
                         {
@@ -750,7 +750,7 @@ namespace IRPMvc.Core.Controllers
                                         {
                                             IsErrorFlag = false;
                                         }
-                                        errors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH384).getMessage(), IsErrorFlag));
+                                        errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH384).getMessage(), IsErrorFlag));
                                     }
                                 }
                             }
@@ -760,7 +760,7 @@ namespace IRPMvc.Core.Controllers
                                 // has its form status reset to not required, and a warning is
                                 // added.
                                 vehicleDetailsVM.SafetyResponsibilityForm = DocumentStatus.NOTREQUIRED;
-                                errors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP46, new string[] { AppResources.lblSafetyResponsibilityForm, vehicleDetailsVM.VehDtlVin }).getMessage(), false));
+                                errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP46, new string[] { AppResources.lblSafetyResponsibilityForm, vehicleDetailsVM.VehDtlVin }).getMessage(), false));
                             }
                         }
                     }
@@ -774,13 +774,13 @@ namespace IRPMvc.Core.Controllers
                             {
                                 if (StringUtil.equalsIgnoreCase(vehicleDetailsVM.LeaseAgreement, DocumentStatus.NOTREQUIRED))
                                 {
-                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH395));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH395));
                                 }
                             }
                         }
                     }
 
-                    if (AppUtil.extractErrors(errors) == null)
+                    if (Constants.AppUtil.extractErrors(errors) == null)
                     {
                         // The lease agreement is checked only when there are no errors yet and the
                         // USDOT is unchanged. An outstanding agreement is flagged unless
@@ -791,7 +791,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 if (StringUtil.equalsIgnoreCase(vehicleDetailsVM.LeaseAgreement, DocumentStatus.OUTSTANDING))
                                 {
-                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH419, new string[] { AppResources.lblLeaseAgreement }));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH419, new string[] { AppResources.lblLeaseAgreement }));
                                 }
                             }
                         }
@@ -799,7 +799,7 @@ namespace IRPMvc.Core.Controllers
 
                     CheckForCountyCreditConsumed(vehicleDetailsVM, errors);
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                     {
                         // The credit window runs from now to PermitCreditDays days ahead. With a
                         // setting of 30, it ends 30 days from now.
@@ -848,7 +848,7 @@ namespace IRPMvc.Core.Controllers
 
 
 
-                    if (AppUtil.extractErrors(errors) != null)
+                    if (Constants.AppUtil.extractErrors(errors) != null)
                     {
                         actionResult = View(ControllerConstants.DisplayPage.ADD_VEHICLE.ToString(), vehicleDetailsVM);
                     }

@@ -189,11 +189,11 @@ namespace IRPMvc.Core.Controllers
 
                 if (StringUtil.isNotBlank(vehicleDetailsVM.UsDotChangeAddress[0].Zip))
                 {
-                    vehicleDetailsVM.UsDotChangeAddress[0].Zip = AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.UsDotChangeAddress[0].Zip);
+                    vehicleDetailsVM.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.UsDotChangeAddress[0].Zip);
                 }
                 if (vehicleDetailsVM.DomicileAddress != null && StringUtil.isNotBlank(vehicleDetailsVM.DomicileAddress[0].Zip))
                 {
-                    vehicleDetailsVM.DomicileAddress[0].Zip = AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.DomicileAddress[0].Zip);
+                    vehicleDetailsVM.DomicileAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.DomicileAddress[0].Zip);
                 }
 
                 // The back button is dispatched even when validation failed, so the user can leave
@@ -300,7 +300,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                string encryptedString = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("VehicleId"));
+                string encryptedString = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId"));
 
                 // Undo starts from the original correction record. If none is found, the permit
                 // credit list stays empty.
@@ -402,7 +402,7 @@ namespace IRPMvc.Core.Controllers
 
             // Stops before the sales tax call and any save when errors are already recorded. The
             // null action makes the correction page show again.
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 return action;
             }
@@ -497,7 +497,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                 }
-                if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                 {
                     errors.addAppErrors(uicOutput.AppErrors);
                 }
@@ -607,7 +607,7 @@ namespace IRPMvc.Core.Controllers
                 // Messages collected on this request, and those the command left on
                 // sessionContext, are moved to the web context to be shown on the confirmation
                 // page.
-                if (AppUtil.extractMessages(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     webContext.AppErrors.AddAppErrors(errors);
                 }

@@ -281,17 +281,17 @@ namespace IRPMvc.Core.Controllers
                 var strVehicleStatus = (model.vehStatus != null) ? model.vehStatus : string.Empty;
                 var codeTable = _iCodeTableQueryService;
                 var sessionContext = webContext.ToSessionContext();
-                model.CdTblFuelType = AppUtil.getSelectListItemsWithCode(
+                model.CdTblFuelType = Constants.AppUtil.getSelectListItemsWithCode(
                 codeTable.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref), true,"").ToSelectListItems();
                 getVehicleStatusList(model);
-                model.CdTblMcsIpLevel = AppUtil.getSelectListItemsWithCode(
+                model.CdTblMcsIpLevel = Constants.AppUtil.getSelectListItemsWithCode(
                 _iCodeTableQueryService.getAllCodeTable("IOOSMSGS", webContext.UserLanguagePref), true, "").ToSelectListItems();
                 // Both fleet type tables are merged, FLTTYPE entries first, and the texts are
                 // upper-cased. Unlike VehicleInquiry, the list here does not depend on
                 // IsIntrastateFleet.
-                List<SelectListItem> lstCMVFleetTypeforOOS = AppUtil.getSelectListItemsWithCode (
+                List<SelectListItem> lstCMVFleetTypeforOOS = Constants.AppUtil.getSelectListItemsWithCode (
                 _iCodeTableQueryService.getAllCodeTable("FLTTYPE", webContext.UserLanguagePref),true,"").ToSelectListItems();
-                List<SelectListItem> lstCMVFleetTypeforNoOOS = AppUtil.getSelectListItemsWithCode (
+                List<SelectListItem> lstCMVFleetTypeforNoOOS = Constants.AppUtil.getSelectListItemsWithCode (
                 _iCodeTableQueryService.getAllCodeTable("FLTTYPEI", webContext.UserLanguagePref),false,"").ToSelectListItems();
                 
                 foreach (var item in lstCMVFleetTypeforNoOOS)
@@ -306,7 +306,7 @@ namespace IRPMvc.Core.Controllers
                     // The check uses the 0 defaults when fields are blank. On any error, the page
                     // is redisplayed without the grid, and no log or search happens.
                     errors = _webUserUtilityIRP.checkForServiceProvider(acctno, flNbr, flExpCCYY, sessionContext);
-                    if (AppUtil.extractErrors(errors) != null)
+                    if (Constants.AppUtil.extractErrors(errors) != null)
                     {
                         model.isDisplayFlGrid = false;
                         _CoreUtil.setModelErrors(errors, ModelState);
@@ -327,14 +327,14 @@ namespace IRPMvc.Core.Controllers
                 // Fields are joined in a fixed order: account, fleet, year, VIN, plate, unit, fuel
                 // type, status, title. With only account 1234 entered, the record is 1234, 0, 0
                 // followed by six empty fields, each joined by CmndStrSep.
-                mcsEventLogDto.Eventdata = mcsEventLogDto.AccountNbr.ToString() + AppUtil.Constants.CmndStrSep +
-                mcsEventLogDto.FlNbr + AppUtil.Constants.CmndStrSep +
-                mcsEventLogDto.FlExpCcyy + AppUtil.Constants.CmndStrSep +
-                vin + AppUtil.Constants.CmndStrSep +
-                plateNo + AppUtil.Constants.CmndStrSep +
-                unitNo + AppUtil.Constants.CmndStrSep +
-                fuelType + AppUtil.Constants.CmndStrSep +
-                strVehicleStatus + AppUtil.Constants.CmndStrSep +
+                mcsEventLogDto.Eventdata = mcsEventLogDto.AccountNbr.ToString() + Constants.AppUtil.Constants.CmndStrSep +
+                mcsEventLogDto.FlNbr + Constants.AppUtil.Constants.CmndStrSep +
+                mcsEventLogDto.FlExpCcyy + Constants.AppUtil.Constants.CmndStrSep +
+                vin + Constants.AppUtil.Constants.CmndStrSep +
+                plateNo + Constants.AppUtil.Constants.CmndStrSep +
+                unitNo + Constants.AppUtil.Constants.CmndStrSep +
+                fuelType + Constants.AppUtil.Constants.CmndStrSep +
+                strVehicleStatus + Constants.AppUtil.Constants.CmndStrSep +
                 titleNo;
                 // Local server time, not UTC.
                 mcsEventLogDto.EventTs = DateTime.Now;
@@ -378,7 +378,7 @@ namespace IRPMvc.Core.Controllers
             // SearchDataForInquiry.
             string mcsipLevel = StringUtil.isNotBlank(model.McsipLevel) ? StringUtil.trimToEmpty(model.McsipLevel) : string.Empty;
             DataSet regVehicleDs = null;
-            int pgnationStart = AppUtil.Constants.UtilSettings.BlockSize;
+            int pgnationStart = Constants.AppUtil.Constants.UtilSettings.BlockSize;
             int totalRecords = -1;
             var registrantDto = new RegistrantDto();
             var vehicleQueryService = _iVehicleQueryService;
@@ -432,7 +432,7 @@ namespace IRPMvc.Core.Controllers
                 else
                 {
                     AppErrors appErrors = new AppErrors();
-                    appErrors.addAppError(AppUtil.Constants.UtilSettings.ApplicationMessages[AppUtil.Constants.UtilSettings.ErrorMessages[AppUtil.Constants.ErrorMessages.GEN1000]]);
+                    appErrors.addAppError(Constants.AppUtil.Constants.UtilSettings.ApplicationMessages[Constants.AppUtil.Constants.UtilSettings.ErrorMessages[Constants.AppUtil.Constants.ErrorMessages.GEN1000]]);
                 }
             }
         }
@@ -444,7 +444,7 @@ namespace IRPMvc.Core.Controllers
         private void getVehicleStatusList(VehicleDetailsVM model)
         {
             Dictionary<string, string> vehicleStatusList = getVehicleStatusList();
-            model.CdTblVehicleStatus = AppUtil.getSelectListItemsWithOutCode(vehicleStatusList, true, "ACT").ToSelectListItems();
+            model.CdTblVehicleStatus = Constants.AppUtil.getSelectListItemsWithOutCode(vehicleStatusList, true, "ACT").ToSelectListItems();
         }
 
         /// <summary>
@@ -468,10 +468,10 @@ namespace IRPMvc.Core.Controllers
         {
             VehicleDetailsVM model = new VehicleDetailsVM();
             var codeTable = _iCodeTableQueryService;
-            model.CdTblFuelType = AppUtil.getSelectListItemsWithCode(
+            model.CdTblFuelType = Constants.AppUtil.getSelectListItemsWithCode(
             codeTable.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref), true, "").ToSelectListItems();
             getVehicleStatusList(model);
-            model.CdTblMcsIpLevel = AppUtil.getSelectListItemsWithCode(
+            model.CdTblMcsIpLevel = Constants.AppUtil.getSelectListItemsWithCode(
             _iCodeTableQueryService.getAllCodeTable("IOOSMSGS", webContext.UserLanguagePref), true, "").ToSelectListItems();
             Dictionary<string, string> lstCMVFleetType;
             if (webContext.IsIntrastateFleet)
@@ -482,7 +482,7 @@ namespace IRPMvc.Core.Controllers
             {
                 lstCMVFleetType = _iCodeTableQueryService.getAllCodeTable("FLTTYPE", webContext.UserLanguagePref);
             }
-            model.CdTblCMVFleetType = AppUtil.getSelectListItemsWithCode(lstCMVFleetType, true,"").ToSelectListItems();
+            model.CdTblCMVFleetType = Constants.AppUtil.getSelectListItemsWithCode(lstCMVFleetType, true,"").ToSelectListItems();
             // Cleared so that values posted with the vehicle_inquiry button do not refill the
             // blank form.
             this.ModelState.Clear();

@@ -32,8 +32,8 @@ namespace IRPMvc.Core.Controllers
         {
             VehicleDetailsVM viewModel = new VehicleDetailsVM();
             var codeTableQueryService = _iCodeTableQueryService;
-            viewModel.CdTblFuelType = AppUtil.getSelectListItemsWithCode(codeTableQueryService.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref),false,"").ToSelectListItems();
-            viewModel.CdTblVehicleStatus = AppUtil.getSelectListItemsWithCode(codeTableQueryService.getAllCodeTable("VEHSTAT", webContext.UserLanguagePref),true,"").ToSelectListItems();
+            viewModel.CdTblFuelType = Constants.AppUtil.getSelectListItemsWithCode(codeTableQueryService.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref),false,"").ToSelectListItems();
+            viewModel.CdTblVehicleStatus = Constants.AppUtil.getSelectListItemsWithCode(codeTableQueryService.getAllCodeTable("VEHSTAT", webContext.UserLanguagePref),true,"").ToSelectListItems();
             ModelState.Clear();
             return View("VehicleInquiry", viewModel);
         }
@@ -75,7 +75,7 @@ namespace IRPMvc.Core.Controllers
 
             string fleetcarriertype = Request.Form["CMVFleetType"].ToString().Trim();
 
-            List<SelectListItem> CdTblFuelType = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref), false,"").ToSelectListItems();
+            List<SelectListItem> CdTblFuelType = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("FUELTYPE", webContext.UserLanguagePref), false,"").ToSelectListItems();
             int recordCount = -1;
             SortDirection direction = SortDirection.Descending;
             String sortExpression = String.Empty;
@@ -89,7 +89,7 @@ namespace IRPMvc.Core.Controllers
             DataSet vehilceDetails = null;
 
             var vehicleQueryService = _iVehicleQueryService;
-            vehilceDetails = vehicleQueryService.commonSearchVehicle(accountNo, -1, fleetNo, fleetExpYear, vin, plateNo, Title, unitNo, vehicleStatus, fuelType, mcsip, (param.iDisplayStart / UtilSettings.BlockSize) + 1, sortExpression, direction, UtilSettings.BlockSize, out recordCount, fleetcarriertype);
+            vehilceDetails = vehicleQueryService.commonSearchVehicle(accountNo, -1, fleetNo, fleetExpYear, vin, plateNo, Title, unitNo, vehicleStatus, fuelType, mcsip, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpression, direction, Constants.UtilSettings.BlockSize, out recordCount, fleetcarriertype);
 
             string welvidexEncryptedString = string.Empty;
             if (vehilceDetails.Tables[0].Rows.Count == 1)
@@ -132,7 +132,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = recordCount,
                 iTotalDisplayRecords = recordCount,
                 aaData = d,
-                clientSideDownload = !(recordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+                clientSideDownload = !(recordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
                 welvidexEncryptedString = HttpUtility.UrlDecode(welvidexEncryptedString)
             });
         }
@@ -224,12 +224,12 @@ namespace IRPMvc.Core.Controllers
             {
                 AppErrors errors = new AppErrors();
 
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
+                    errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
                 }
 
-                if (AppUtil.extractMessages(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
                 }
@@ -253,10 +253,10 @@ namespace IRPMvc.Core.Controllers
             if(accountDto != null && StringUtil.equalsIgnoreCaseOr("Y", accountDto.ContactSupervisorF)){
 
                 model.isDisplayGrid = false;
-                errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1179)));
+                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1179)));
 
             }
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
               model.isDisplayGrid = false;
                 _CoreUtil.setModelErrors(errors, ModelState);
@@ -274,7 +274,7 @@ namespace IRPMvc.Core.Controllers
                 var webUserUtilityIRP = _webUserUtilityIRP;
                 errors = webUserUtilityIRP.checkForServiceProvider(model.AccountNo.HasValue ? System.Convert.ToInt32(model.AccountNo) : 0, model.FleetNo != null ? System.Convert.ToInt16(model.FleetNo) : (short)0, model.ExpirationYear != null ? System.Convert.ToInt16(model.ExpirationYear): (short)0, sessionContext);
 
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     model.isDisplayGrid = false;
                     _CoreUtil.setModelErrors(errors, ModelState);
@@ -305,19 +305,19 @@ namespace IRPMvc.Core.Controllers
                     string status = "";
                     if (account.AcStatusInd.Equals("I")) status = "Inactive";
                     else status = "Locked";
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1269, status));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1269, status));
                 }
 
                 if (account != null && StringUtil.equalsIgnoreCaseOr("Y", account.AcLockF))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, AppResources.lblAccLock));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1390, AppResources.lblAccLock));
                 }
 
                 if (account != null && StringUtil.equalsIgnoreCase(account.AcPrivacyInd, "Y"))
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1390), AppResources.lblDelinquentTaxHold));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1390), AppResources.lblDelinquentTaxHold));
                 }
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     model.isDisplayGrid = false;
                     _CoreUtil.setModelErrors(errors, ModelState);
@@ -393,7 +393,7 @@ namespace IRPMvc.Core.Controllers
 
             dsSupplement = supplementQueryService.searchSupplementByType(accountNo, fleetNo, fleetExpYear, fleetExpMonth, suppNo,
                 suppTypeCode, suppActionCode, suppBussTranscd, /// These are req parameters
-               (param.iDisplayStart / UtilSettings.BlockSize) + 1, sortExpression, direction, UtilSettings.BlockSize, out recordCount);
+               (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpression, direction, Constants.UtilSettings.BlockSize, out recordCount);
 
             Dictionary<string, string> supplementStatusDictionary = _iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref);
 
@@ -413,7 +413,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = recordCount,
                 iTotalDisplayRecords = recordCount,
                 aaData = supplementDetails,
-                clientSideDownload = !(recordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))});
+                clientSideDownload = !(recordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))});
         }
 
 
@@ -441,27 +441,27 @@ namespace IRPMvc.Core.Controllers
 
             bool isApproved = true;
 
-            if (AppUtil.extractOverridableErrors(appErrors) != null)
+            if (Constants.AppUtil.extractOverridableErrors(appErrors) != null)
             {
                 model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                 model.ShowOverrideAuthenticator = true;
                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
                 if (overrideAuthenticatorVM.IsAuthenticated)
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     isApproved = true;
                     model.ShowOverrideAuthenticator = false;
                 }
                 else
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     isApproved = false;
                 }
             }
 
-            if (AppUtil.extractErrors(appErrors) == null && isApproved)
+            if (Constants.AppUtil.extractErrors(appErrors) == null && isApproved)
             {
                 _iSupplementCommandService.newSupplementForVinCorrection(sessionContext, effDate, webContext.IPAddress);       
                 webContext.SupplementStatus = "O";
@@ -470,7 +470,7 @@ namespace IRPMvc.Core.Controllers
                 entClientDto = _iCustomerQueryService.getEntClientDtoByCan(can);
                 webContext.RegistrantName = entClientDto.bussClient.BussName;
                 webContext.DbaName = entClientDto.bussClient.dbaName;
-                if (AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     webContext.AppErrors.AddAppErrors(appErrors);
                 }

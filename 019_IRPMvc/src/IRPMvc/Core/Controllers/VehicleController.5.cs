@@ -182,11 +182,11 @@ namespace IRPMvc.Core.Controllers
                     // township remains.
                     if (selectedTownList.Count == 1)
                     {
-                        model.DomicileAddress[0].TownshipList = AppUtil.getTownshipSelectListItems(selectedTownList.ToArray<TownshipDto>(), false, "").ToSelectListItems();
+                        model.DomicileAddress[0].TownshipList = Constants.AppUtil.getTownshipSelectListItems(selectedTownList.ToArray<TownshipDto>(), false, "").ToSelectListItems();
                     }
                     else
                     {
-                        model.DomicileAddress[0].TownshipList = AppUtil.getTownshipSelectListItems(selectedTownList.ToArray<TownshipDto>(), true, "").ToSelectListItems();
+                        model.DomicileAddress[0].TownshipList = Constants.AppUtil.getTownshipSelectListItems(selectedTownList.ToArray<TownshipDto>(), true, "").ToSelectListItems();
                     }
                 }
             }
@@ -238,14 +238,14 @@ namespace IRPMvc.Core.Controllers
                 // IRPVEH005 is raised.
                 if (!isPageBlank(model))
                 {
-                    errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH005));
+                    errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH005));
                 }
                 else
                 {
                     // The alphanumeric rule on the copied VIN is waived for intrastate fleets.
                     if (StringUtil.isNotBlank(model.CopyVIN) && !StringUtil.equalsIgnoreCase(_fleet.CMVFleetType, CMV_FLEET_TYPES.INTRASTATE) && !StringUtil.isAlphanumeric(model.CopyVIN.Trim()))
                     {
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH006));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH006));
                     }
                     else
                     {
@@ -268,7 +268,7 @@ namespace IRPMvc.Core.Controllers
                         // leave _uicOutput null, so no details are filled.
                         if (_Vin == 0)
                         {
-                            errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                            errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
                         }
                         else if (_Vin == 1)
                         {
@@ -298,10 +298,10 @@ namespace IRPMvc.Core.Controllers
                         {
                             // Service errors are passed through with IRPVEH226 added. Any
                             // ResponseDto that came back is still applied afterwards.
-                            if (AppUtil.extractMessages(_uicOutput.AppErrors) != null)
+                            if (Constants.AppUtil.extractMessages(_uicOutput.AppErrors) != null)
                             {
                                 errors.addAppErrors(_uicOutput.AppErrors);
-                                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH226));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH226));
                             }
                             if (_uicOutput.ResponseDto != null)
                             {
@@ -327,7 +327,7 @@ namespace IRPMvc.Core.Controllers
                                     model.PlatNo = ((_vehicleDto.LcsPlateInfo != null) ? _vehicleDto.LcsPlateInfo.Plate : null);
                                     model.PermitNo1 = _vehicleDto.PermitNbr;
                                     model.VehDtlVin = _vehicleDto.Vin;
-                                    model.VehDtlTitleJurisdiction = _iCodeTableQueryService.getJurisDescription(UtilSettings.BaseJuris);
+                                    model.VehDtlTitleJurisdiction = _iCodeTableQueryService.getJurisDescription(Constants.UtilSettings.BaseJuris);
                                     model.OwnerDtlName = _vehicleDto.RegInfo.Name;
                                     model.DbaName = _vehicleDto.RegInfo.OperatingAs;
                                     model.OwnerAddress = string.Empty;
@@ -378,9 +378,9 @@ namespace IRPMvc.Core.Controllers
                         }
                         // When the licensing check reported errors, IRPACC36 is added to that same
                         // collection.
-                        if (AppUtil.extractErrors(_errors) != null)
+                        if (Constants.AppUtil.extractErrors(_errors) != null)
                         {
-                            _errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC36));
+                            _errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC36));
                         }
                     }
                 }

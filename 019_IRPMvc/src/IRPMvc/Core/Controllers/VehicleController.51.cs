@@ -81,8 +81,8 @@ namespace IRPMvc.Core.Controllers
             // messages.
             ModelState.Clear();
             //IRPCHG-197
-            string encVehicleId = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("VehicleId"));
-            string encSeqNo = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("SeqNo"));
+            string encVehicleId = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("VehicleId"));
+            string encSeqNo = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("SeqNo"));
             if (!StringUtil.isEmpty(encVehicleId))
             {
                 model.VehicleIdTxt = encVehicleId;
@@ -215,7 +215,7 @@ namespace IRPMvc.Core.Controllers
             model.EmptyWeigt = vehicleDto.getUnladenWgt();
             model.Model = vehicleDto.ModelModelInd;
             // Only the first colour is shown.
-            model.Color = executor.getCodeTableDesc("COLOUR", AppUtil.getColor(vehicleDto.Color, Colours.Color1), webContext.UserLanguagePref);
+            model.Color = executor.getCodeTableDesc("COLOUR", Constants.AppUtil.getColor(vehicleDto.Color, Colours.Color1), webContext.UserLanguagePref);
         }
         #endregion
         //IRPCHG 469
@@ -294,28 +294,28 @@ namespace IRPMvc.Core.Controllers
                     // when the maximum desired weight is above 2000.
                     if (!isAlphanumeric(model.NewVIN) && ConvertToInt(model.VehDtlMaxDesiredWeight) > 2000)
                     {
-                        ors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN6016)));
+                        ors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN6016)));
                     }
                 }
                 // The correction service only runs when the trailer check found nothing. Its
                 // result replaces ors, so any service error must be returned by that call rather
                 // than added beforehand.
-                if (AppUtil.extractErrors(ors) == null)
+                if (Constants.AppUtil.extractErrors(ors) == null)
                 {
                     ors = _iVehicleQueryService.validateForVinCorrection(model.NewVIN, vehSupDto, vinContext);
                 }
                 // The parking-fee check comes after the service call on purpose: adding it earlier
                 // would be lost when ors is replaced. It applies only when the base jurisdiction
                 // is DC, and any fee above zero blocks the correction.
-                if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
                 {
                     if (ConvertToDecimal(model.ParkingFee) > 0.00M)
                     {
-                        ors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH444, model.VehDtlVin, model.ParkingFee));
+                        ors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH444, model.VehDtlVin, model.ParkingFee));
                     }
                 }
 
-                if (AppUtil.extractErrors(ors) != null)
+                if (Constants.AppUtil.extractErrors(ors) != null)
                 {
                     model.IrpFunction = DisplayPage.MAKE_VEHICLE_VIN_CHANGES.ToString(); // IRPCHG-1049
                     returnView = View(DisplayPage.MAKE_VEHICLE_VIN_CHANGES.ToString(), model);
@@ -344,7 +344,7 @@ namespace IRPMvc.Core.Controllers
                     // The external safety lookup runs only with a USDOT and when the availability
                     // setting is "Y" or the proxy value.
                     if (!isBlank(inputForCView.USDOT)
-                        && equalsIgnoreCaseOr(UtilSettings.IsCVIEWPrismAvailable, "Y", PROXY))
+                        && equalsIgnoreCaseOr(Constants.UtilSettings.IsCVIEWPrismAvailable, "Y", PROXY))
                     {
 
                         OverrideAuthenticatorVM overrideAuthenticatorVMBfr =((OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"]); // IRPCHG-482
@@ -359,7 +359,7 @@ namespace IRPMvc.Core.Controllers
                             // failed lookup is never recorded as checked today.
                             model.cviewCheckDt = DateTime.Today.Date;
 
-                            if (AppUtil.extractErrors(uICOutputForCView.AppErrors) != null)
+                            if (Constants.AppUtil.extractErrors(uICOutputForCView.AppErrors) != null)
                             {
                                 foreach (AppError appErrorForCView in uICOutputForCView.AppErrors.getIrpError())
                                 {
@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
                                         model.cviewError = model.cviewError + "{##}";
                                     }
                                     string msg = appErrorForCView.getMessage();
-                                    string type = AppUtil.getErrorMessageType(appErrorForCView, ref msg);
+                                    string type = Constants.AppUtil.getErrorMessageType(appErrorForCView, ref msg);
                                     model.cviewError = model.cviewError + appErrorForCView.FieldName + "#" + msg;
                                     if (equalsIgnoreCase(uICOutputForCView.ErrorCode, "Error"))
                                     {
@@ -467,11 +467,11 @@ namespace IRPMvc.Core.Controllers
                     // messages, and the authorised warnings no longer block. Without one, the
                     // dialog errors are merged into ors, the override panel is shown, and
                     // isQueryStringPass is set false so the entry page is shown again.
-                    if (AppUtil.extractOverridableErrors(dialogErrors) != null || AppUtil.extractOverridableErrors(ors) != null)
+                    if (Constants.AppUtil.extractOverridableErrors(dialogErrors) != null || Constants.AppUtil.extractOverridableErrors(ors) != null)
                     {
                         AppErrors overridableErrors = new AppErrors();
-                        overridableErrors.addAppErrors(AppUtil.extractOverridableErrors(ors));
-                        overridableErrors.addAppErrors(AppUtil.extractOverridableErrors(dialogErrors));
+                        overridableErrors.addAppErrors(Constants.AppUtil.extractOverridableErrors(ors));
+                        overridableErrors.addAppErrors(Constants.AppUtil.extractOverridableErrors(dialogErrors));
                         model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                         OverrideAuthenticatorVM overrideAuthenticatorVM = ((OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"]); // IRPCHG-482
                         if (overrideAuthenticatorVM.IsAuthenticated)
@@ -481,14 +481,14 @@ namespace IRPMvc.Core.Controllers
                             model.VisiblePnlOverride = false;
                             // Authentication has been successful, so any overridable errors can be ignored.
                             AppErrors errorsOnly = new AppErrors();
-                            errorsOnly.addAppErrors(AppUtil.extractErrors(overridableErrors));
-                            errorsOnly.addAppErrors(AppUtil.extractMessages(overridableErrors));
+                            errorsOnly.addAppErrors(Constants.AppUtil.extractErrors(overridableErrors));
+                            errorsOnly.addAppErrors(Constants.AppUtil.extractMessages(overridableErrors));
                             ors = errorsOnly;
                         }
                         else
                         {
                             ors.addAppErrors(dialogErrors);
-                            overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(overridableErrors);
+                            overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(overridableErrors);
                             // The authenticator carries only the overridable items, so the panel
                             // lists just what can be authorised.
                             model.overrideAuthenticatorVM = overrideAuthenticatorVM;
@@ -506,7 +506,7 @@ namespace IRPMvc.Core.Controllers
 
                     if (isQueryStringPass)
                     {
-                        if (AppUtil.extractErrors(dialogErrors) == null)
+                        if (Constants.AppUtil.extractErrors(dialogErrors) == null)
                         {
                             model.VisiblePnlOverride = false;
                         }
@@ -520,7 +520,7 @@ namespace IRPMvc.Core.Controllers
                         // The review page is the default here, but any GEN28 still flagged as an
                         // error in ors switches it back to the entry page.
                         returnView = View(DisplayPage.MAKE_INPUT_VEHICLE_VIN_CHANGES.ToString(), model);
-                        if (AppUtil.extractErrors(ors) != null)
+                        if (Constants.AppUtil.extractErrors(ors) != null)
                         {
                             if (ors.IrpError != null)
                             {
@@ -538,9 +538,9 @@ namespace IRPMvc.Core.Controllers
                 showHideDetailsForVehicleView(model, model.IrpFunction);
                 // IRPVEH416 is added after the page has been chosen, so it appears alongside
                 // whatever errors remain. It does not change which page is shown.
-                if (AppUtil.extractErrors(ors) != null)
+                if (Constants.AppUtil.extractErrors(ors) != null)
                 {
-                    ors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH416));
+                    ors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH416));
                 }
                 _CoreUtil.setModelErrors(ors, this.ModelState);
             }
@@ -587,7 +587,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if (!isAlphanumeric(model.NewVIN.Trim()))
                 {
-                    errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH006)); //IRPCHG-1426
+                    errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH006)); //IRPCHG-1426
                     IsValid = false;
                     disabledProp.Add("btn" + Buttons.btnVINCorrVehicleDetails_VINOverride.ToString());
                 }
@@ -621,7 +621,7 @@ namespace IRPMvc.Core.Controllers
             // The vehicle search runs only when no earlier error was recorded. It fills a separate
             // view model, and only the fee, make, year, VIN and validation-flag fields are copied
             // back.
-            if(AppUtil.extractErrors(errors) == null)
+            if(Constants.AppUtil.extractErrors(errors) == null)
             {
                 VehicleDetailsVM plateSearchInput = new VehicleDetailsVM();
                 plateSearchInput.VehDtlVin = model.NewVIN;

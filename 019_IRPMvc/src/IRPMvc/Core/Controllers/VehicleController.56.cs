@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
                         vehSuppDto.SecondPlateFeeOverrideF = row.SecondPlateFeeOverride ? "Y" : "N";
                         // MO takes the plate fee override from the replacement-plate column. Every
                         // other base jurisdiction uses the general fee override column.
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
                         {
                             vehSuppDto.PltFeeOvrrdF = row.ReplacementPlateFeeOverride ? "Y" : "N";
                         }
@@ -126,7 +126,7 @@ namespace IRPMvc.Core.Controllers
                     else if (webContext.IrpFunction.Equals("RCC"))
                     {
                         // Only DC records a new sticker flag on a cab card replacement.
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "DC"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
                         {
                             vehSuppDto.NewStkrF = row.Sticker ? "Y" : "N";
                         }
@@ -164,7 +164,7 @@ namespace IRPMvc.Core.Controllers
                     // TANoOfDays is a comma-separated list, and only its first entry is used. For
                     // example, "30,60" gives 30 days. Convert.ToInt16 throws if that entry is not
                     // a number or exceeds 32767, but it runs only when Ta is checked.
-                    vehSuppDto.TmpAuthDaysNbr = row.Ta ? ((Convert.ToInt16(UtilSettings.TANoOfDays.Split(',')[0])))
+                    vehSuppDto.TmpAuthDaysNbr = row.Ta ? ((Convert.ToInt16(Constants.UtilSettings.TANoOfDays.Split(',')[0])))
                                                            : Convert.ToInt16(0);
                     vehSuppDto.setLastUpdTs(DateTime.Now);
                     vehSuppDto.setLastUpdUserId(webContext.UserId);
@@ -199,7 +199,7 @@ namespace IRPMvc.Core.Controllers
                 // so the page starts a new entry.
                 if (at_least_one_updated)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH270));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH270));
 
                     model.ViewType = ReplaceTagVM.ViewTypes.NORMAL;
                     model.Srlv6 = DocumentStatus.OUTSTANDING;
@@ -332,7 +332,7 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         errorOccured = true;
                                         errors.addAppError(
-                                                        UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH488, new string[]
+                                                        Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH488, new string[]
                                                         {
                                                             vehicleIdDetail.VIN, registrant.PlateNbr, lcsVehicle.LcsPlateInfo.Plate
                                                         }));
@@ -342,7 +342,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     errorOccured = true;
                                     errors.addAppError(
-                                                     UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH488, new string[]
+                                                     Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH488, new string[]
                                                      {
                                                             vehicleIdDetail.VIN, registrant.PlateNbr == null ? "" : registrant.PlateNbr,
                                                             lcsVehicle.LcsPlateInfo == null ? "" : lcsVehicle.LcsPlateInfo.Plate
@@ -357,14 +357,14 @@ namespace IRPMvc.Core.Controllers
             {
                 // This is reached when the supplement has no RTG vehicles, whether the fetch
                 // returned null or an empty list.
-                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP44));
+                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP44));
             }
 
             // The all-clear message is added only when no message was recorded and no plate
             // mismatched.
             if (Constants.AppUtil.extractErrors(errors) == null && !errorOccured)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH487));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH487));
             }
 
             _CoreUtil.setModelErrors(errors, ModelState);

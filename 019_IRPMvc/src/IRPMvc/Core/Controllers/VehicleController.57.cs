@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers
 				// runs.
 				if (replaceTagVmSelectedList == null || replaceTagVmSelectedList.Count == 0)
 				{
-					errors.addAppError(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPBILL48));
+					errors.addAppError(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPBILL48));
 				}
 				else
 				{
@@ -62,7 +62,7 @@ namespace IRPMvc.Core.Controllers
 					if (webContext.IrpFunction.equalsIgnoreCaseOr("RTG", "RST"))
 						if (replaceTagVmSelectedList != null && replaceTagVmSelectedList.Count > 0)
 						{
-							replaceTagVmSelectedList.Where(a => a.Reason.equalsIgnoreCase("OTHR") && a.Comment.isBlank()).ToList().ForEach(a => errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH410, a.Vin)));
+							replaceTagVmSelectedList.Where(a => a.Reason.equalsIgnoreCase("OTHR") && a.Comment.isBlank()).ToList().ForEach(a => errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH410, a.Vin)));
 						}
 
 					if (webContext.IrpFunction.equalsIgnoreCaseOr("RTG"))
@@ -70,11 +70,11 @@ namespace IRPMvc.Core.Controllers
 						// A reason is required for RTG except on a permanent trailer fleet.
 						if (replaceTagVmSelectedList != null && replaceTagVmSelectedList.Count > 0 && !model.isPermanentTrlFlt)
 						{
-							replaceTagVmSelectedList.Where(a => a.Reason.isBlank()).ToList().ForEach(a => errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH407, a.Vin)));
+							replaceTagVmSelectedList.Where(a => a.Reason.isBlank()).ToList().ForEach(a => errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH407, a.Vin)));
 						}
 					}
 
-					if (UtilSettings.BaseJuris.equalsIgnoreCase("ID") && webContext.IrpFunction.equalsIgnoreCase("RST") && selectedFleet != null)
+					if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("ID") && webContext.IrpFunction.equalsIgnoreCase("RST") && selectedFleet != null)
 					{
 						if (selectedFleet.FltType.equalsIgnoreCase(CMVFleetTypes.Permanent_Trailer_Fleet))
 						{
@@ -82,7 +82,7 @@ namespace IRPMvc.Core.Controllers
 							{
 								// This covers every row with a verification date, including
 								// unselected ones.
-								model.ReplaceTagVMList.Where(a => a.VehicleVerificationDate != null).ToList().ForEach(a => errors.addAppErrors(AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.lblVehicleVerificationDate, a.VehicleVerificationDate.ConvertToDateTime())));
+								model.ReplaceTagVMList.Where(a => a.VehicleVerificationDate != null).ToList().ForEach(a => errors.addAppErrors(Constants.AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.lblVehicleVerificationDate, a.VehicleVerificationDate.ConvertToDateTime())));
 							}
 						}
 					}
@@ -94,12 +94,12 @@ namespace IRPMvc.Core.Controllers
 						var emptyReplacePlateNumbersTas = model.ReplaceTagVMList.Where(a => a.PlateNbr.isBlank() && !a.Ta && a.SelectFlag).ToList();
 						if (emptyReplacePlateNumbersTas.Count > 0)
 						{
-							errors.addAppError(new Utility.Standard.Util.AppError(String.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH353),
+							errors.addAppError(new Utility.Standard.Util.AppError(String.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH353),
 								emptyReplacePlateNumbersTas.Select(a => a.Vin).ToList().getCommaSeparatedStringFromList())));
 						}
 					}
 
-					if (UtilSettings.BaseJuris.equalsIgnoreCase("MO"))
+					if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("MO"))
 					{
 						if (webContext.IrpFunction.equalsIgnoreCase("RTG"))
 						{
@@ -113,7 +113,7 @@ namespace IRPMvc.Core.Controllers
 									.ForEach(a =>
 										{
 											a.ReplacementPlateFeeOverride = true;
-											errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH485,
+											errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPVEH485,
 												_iCodeTableQueryService.getCodeTableDesc("PLATDISP", a.Reason, webContext.UserLanguagePref),
 												a.Vin));
 										});
@@ -136,7 +136,7 @@ namespace IRPMvc.Core.Controllers
 							var sameplate = model.ReplaceTagVMList.Where(x => x.VanityPlateNbr == ReplaceTagGridRowVM.VanityPlateNbr).ToList().Count();
 							if (sameplate > 1)
 							{
-								errors.addAppError(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPSUPP73));
+								errors.addAppError(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPSUPP73));
 							}
 							var requestData = _iVehicleQueryService.fetchVehicleSupplementWithMaxSupNbr(model.AccountNo.ConvertToInt(), model.FleetNo.ConvertToShort(), model.FltExpYear.ConvertToShort(), model.FltExpMonth.ConvertToShort(), ReplaceTagGridRowVM.VehId);
 							// The vanity number is checked as if it were an existing plate on the
@@ -152,7 +152,7 @@ namespace IRPMvc.Core.Controllers
 							var sameplate = model.ReplaceTagVMList.Where(x => x.ExistingPlate == ReplaceTagGridRowVM.ExistingPlate).ToList().Count();
 							if (sameplate > 1)
 							{
-								errors.addAppError(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPSUPP73));
+								errors.addAppError(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPSUPP73));
 							}
 							var requestData = _iVehicleQueryService.fetchVehicleSupplementWithMaxSupNbr(((int?)selectedFleet.AccountNbr).ConvertToInt(), ((short?)selectedFleet.FleetNbr).ConvertToShort(), ((short?)selectedFleet.FltExpYear).ConvertToShort(), ((short?)selectedFleet.FltExpMonth).ConvertToShort(), ReplaceTagGridRowVM.VehId);
 							requestData.ExistingPlateF = "Y";
@@ -164,7 +164,7 @@ namespace IRPMvc.Core.Controllers
 						}
 					}
 					ViewData[_ReplaceTagVMHelper.cIdForController(m => m.SupplementType).ToString()] = true;
-					if (AppUtil.extractErrors(errors) == null)
+					if (Constants.AppUtil.extractErrors(errors) == null)
 					{
 						// Only an error-free post narrows the list to the selected rows and moves
 						// to the confirmation page. With errors, the full grid stays so the user
@@ -208,7 +208,7 @@ namespace IRPMvc.Core.Controllers
 			if (webContext.IrpFunction.Equals("RTG"))
 			{
 				var tempReplacePlateReasonList = ReplacePlateReasonList;
-				if (UtilSettings.BaseJuris.equalsIgnoreCase("MO"))
+				if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("MO"))
 				{
 					// Where and ToList build a new list, so the Insert below never touches the
 					// shared reason list. Missouri gets five codes after a blank first entry.

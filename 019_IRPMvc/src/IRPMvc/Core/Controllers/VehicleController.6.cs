@@ -49,24 +49,24 @@ namespace IRPMvc.Core.Controllers
             {
                 if (StringUtil.equalsIgnoreCaseOr(lcsVehicleDto.VehicleType, "PAS"))//Check VehicleType is PAS
                 {                    
-                    lcsErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH000));// IRPVEH000, "cannot manually enter a system vehicle record"
+                    lcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH000));// IRPVEH000, "cannot manually enter a system vehicle record"
                 }
 
                 if (StringUtil.equalsIgnoreCaseOr(lcsVehicleDto.Status, "WRK", "SUS"))//Check VehicleStatus is Wrk or Sus
                 {                    
-                    lcsErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH254, _iCodeTableQueryService.getCodeTableDesc("VEHSTAT", lcsVehicleDto.Status, webContext.UserLanguagePref)));//IRPVEH254 - The vehicle status does not permit use
+                    lcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH254, _iCodeTableQueryService.getCodeTableDesc("VEHSTAT", lcsVehicleDto.Status, webContext.UserLanguagePref)));//IRPVEH254 - The vehicle status does not permit use
                 }               
                 // A blank empty weight and one that converts to zero both count as missing and
                 // give the same message.
                 if (StringUtil.ConvertToInt(lcsVehicleDto.EmptyWeight) == 0 || StringUtil.isBlank(lcsVehicleDto.EmptyWeight))//Checking the EmptyWeight 
                 {                    
-                    lcsErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH287));//IRPVEH287.. "No empty weight on file, registrant must supply a valid plate scale." 
+                    lcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH287));//IRPVEH287.. "No empty weight on file, registrant must supply a valid plate scale." 
                 }
 
             }
             // The messages are copied into the page errors only when at least one check failed.
             // The same list is returned either way.
-            if (AppUtil.extractErrors(lcsErrors) != null)//Copying error messages to errors object to send it back to UI
+            if (Constants.AppUtil.extractErrors(lcsErrors) != null)//Copying error messages to errors object to send it back to UI
                 errors.addAppErrors(lcsErrors);
             return lcsErrors;//returning lcs error messages
         }
@@ -151,7 +151,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // With every search field blank, no lookup runs and the copy stops with
                         // GEN1104.
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
                         isSearchValid = false;
                     }
                 }
@@ -187,7 +187,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
                         isSearchValid = false;
                     }
                     if (registrantDto != null)
@@ -198,14 +198,14 @@ namespace IRPMvc.Core.Controllers
                         if (registrantDto.RegIssueDate >= new DateTime(2009, 07, 01).Date && StringUtil.equalsIgnoreCaseOr(model.FleetType.Substring(0, 3), CMVFleetTypes.Permanent_Trailer_Fleet, CMVFleetTypes.Logo_Fleet_Type))//Changes done for the PrePaid Changes of 07000.00
                         {
                             string dummy = model.FleetType.Substring(0, 3) + "-" + _iCodeTableQueryService.getCodeTableDesc("FLTTYPEI", model.FleetType.Substring(0, 3), webContext.UserLanguagePref);
-                            errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP75), dummy.Trim()))); //Error Message :You cannot add a vehicle to a {0} fleet.You must create a new fleet for this vehicle type.
+                            errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP75), dummy.Trim()))); //Error Message :You cannot add a vehicle to a {0} fleet.You must create a new fleet for this vehicle type.
                             isSearchValid = false;
                         }
-                        else if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AXV"))//For Missouri base jurisdiction If Irpfunction = 'AXV' and plate type is 'TR',generate error message
+                        else if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AXV"))//For Missouri base jurisdiction If Irpfunction = 'AXV' and plate type is 'TR',generate error message
                         {
                             if (registrantDto != null && registrantDto.PlateType == Utility.Standard.Util.Constants.PlateType.TRAILER_PLATES)
                             {
-                                errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP79))); //Error Message : "You cannot add a trailer to a tractor fleet."
+                                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP79))); //Error Message : "You cannot add a trailer to a tractor fleet."
                                 isSearchValid = false;
                             }
                         }
@@ -232,15 +232,15 @@ namespace IRPMvc.Core.Controllers
                             // record, which also fills fields left blank.
                             if (!StringUtil.isBlank(model.OldVehUnitNo) && !StringUtil.equalsIgnoreCase(model.OldVehUnitNo, StringUtil.trimToEmpty(registrantDto.getUnitNo())))
                             {
-                                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH223));
+                                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH223));
                             }
                             else if (!StringUtil.isBlank(model.OldVehPlateNo) && !StringUtil.equalsIgnoreCase(model.OldVehPlateNo, StringUtil.trimToEmpty(registrantDto.getPlateNbr())))
                             {
-                                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH225));
+                                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH225));
                             }
                             else if (!StringUtil.isBlank(model.OldVehVIN) && !StringUtil.equalsIgnoreCase(model.OldVehVIN, StringUtil.trimToEmpty(vehicleData.getVin())))
                             {
-                                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH224));
+                                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH224));
                             }
                             else
                             {
@@ -275,15 +275,15 @@ namespace IRPMvc.Core.Controllers
                                     // but reads the VIN from the active fleet vehicle's sequence.
                                     if (!StringUtil.isBlank(model.OldVehUnitNo) && !StringUtil.equalsIgnoreCase(model.OldVehUnitNo, StringUtil.trimToEmpty(registrantDto.getUnitNo())))
                                     {
-                                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH223));
+                                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH223));
                                     }
                                     else if (!StringUtil.isBlank(model.OldVehPlateNo) && !StringUtil.equalsIgnoreCase(model.OldVehPlateNo, StringUtil.trimToEmpty(registrantDto.getPlateNbr())))
                                     {
-                                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH225));
+                                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH225));
                                     }
                                     else if(!StringUtil.isBlank(model.OldVehVIN) && !StringUtil.equalsIgnoreCase(model.OldVehVIN, StringUtil.trimToEmpty(vehicleData.getVin())))
                                     {
-                                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH224));
+                                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH224));
                                     }
                                     else
                                     {
@@ -301,7 +301,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else//Registrant dto is null
                     {
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH244));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH244));
                     }
                 }
             }
@@ -337,7 +337,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.isNotBlank(vehicleDetailsVM.VehDtlWeightGroupNo))
             {
                 int gvw = _iVehicleSupplementCommandSevice.getGVW(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, //Phase 2 | Ticket 12929
-                    webContext.FleetExpMm, webContext.SupplementNbr, Convert.ToInt32(vehicleDetailsVM.VehDtlWeightGroupNo), UtilSettings.BaseJuris);
+                    webContext.FleetExpMm, webContext.SupplementNbr, Convert.ToInt32(vehicleDetailsVM.VehDtlWeightGroupNo), Constants.UtilSettings.BaseJuris);
                 // A zero or negative weight from the service also clears the field instead of
                 // showing 0.
                 if (gvw > 0)
@@ -367,13 +367,13 @@ namespace IRPMvc.Core.Controllers
             if (vehicleDetailsVM.IsNewPlateRequired && vehicleDetailsVM.IsUseExistingPlate)
             {
                 //If New Plate is required for changing the bodystyle is Trailer to Semi(or vice versa) then Use existing plate checkbox has to be unchecked.
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH284, AppResources.lblNewPlateRequired));// IRPVEH284, New Plate Required                
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH284, AppResources.lblNewPlateRequired));// IRPVEH284, New Plate Required                
                 vehicleDetailsVM.IsUseExistingPlate = false;
             }
 
             // When an error was raised, the client-side validation entry for the existing plate is
             // left as it was.
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 errors.addAppErrors(appErrors);
             }

@@ -47,7 +47,7 @@ namespace IRPMvc.Core.Controllers
                     StckrFeeOverride = a.StkrFeeOverride ? "Y" : "N",
                     TearFeeOvrrd = a.TAFeeOverride ? "Y" : "N",
                     TmpAuthF = a.Ta ? "Y" : "N",
-                    TmpAuthDaysNbr = a.Ta ? Convert.ToInt16(UtilSettings.TANoOfDays.Split(',')[0]) : Convert.ToInt16(0),
+                    TmpAuthDaysNbr = a.Ta ? Convert.ToInt16(Constants.UtilSettings.TANoOfDays.Split(',')[0]) : Convert.ToInt16(0),
                     Decal = a.Sticker ? "Y" : "N",
                     Remanufacture = a.remanufacture ? "Y" : "N",
                     PlateType = StringUtil.isBlank(a.PlateType) ? String.Empty : a.PlateType,
@@ -77,7 +77,7 @@ namespace IRPMvc.Core.Controllers
                     TearFeeOvrrd = a.TAFeeOverride ? "Y" : "N",
                     StckrFeeOverride = a.StkrFeeOverride ? "Y" : "N",
                     TmpAuthF = a.Ta ? "Y" : "N",
-                    TmpAuthDaysNbr = a.Ta ? Convert.ToInt16(UtilSettings.TANoOfDays.Split(',')[0]) : Convert.ToInt16(0),
+                    TmpAuthDaysNbr = a.Ta ? Convert.ToInt16(Constants.UtilSettings.TANoOfDays.Split(',')[0]) : Convert.ToInt16(0),
                     Decal = a.Sticker ? "Y" : "N",
                     VehicleVerificationDate = a.VehicleVerificationDate != null ? StringUtil.ConvertToDateTime(a.VehicleVerificationDate) : StringUtil.ConvertToDateTime(String.Empty)
                 }).ToList();
@@ -98,7 +98,7 @@ namespace IRPMvc.Core.Controllers
                     CabCardFeeOverride = a.FeeOverride ? "Y" : "N",
                     TearFeeOvrrd = a.TAFeeOverride ? "Y" : "N",
                     TmpAuthF = a.Ta ? "Y" : "N",
-                    TmpAuthDaysNbr = a.Ta ? Convert.ToInt16(UtilSettings.TANoOfDays.Split(',')[0]) : Convert.ToInt16(0),
+                    TmpAuthDaysNbr = a.Ta ? Convert.ToInt16(Constants.UtilSettings.TANoOfDays.Split(',')[0]) : Convert.ToInt16(0),
                     Decal = a.Sticker ? "Y" : "N"
                 }).ToList();
             }
@@ -132,20 +132,20 @@ namespace IRPMvc.Core.Controllers
                     lstReplaceTag = lstReplaceTag.OrderBy(a => a.UnitNbr).ToList();
                 }
                 // Permanent Trailer Logic 
-                if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RST") && fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet))
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RST") && fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet))
                     model.isPermanentTrlFlt = true;
                 else
                     model.isPermanentTrlFlt = false;
                 // Vehicle count validation
                 if (StringUtil.equalsIgnoreCase(model.SupplementType, "RPT") && StringUtil.isBlank(model.Vehiclecount))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG79));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG79));
                 }
                 else if (StringUtil.equalsIgnoreCase(model.SupplementType, "RPT") && !StringUtil.isBlank(model.Vehiclecount) && !(StringUtil.ConvertToInt(model.Vehiclecount) > 0))
                 {
                     // A count that is present but does not convert to more than zero is rejected,
                     // and the message is given "0" as its parameter.
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG80, "0"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG80, "0"));
                 }
 
                 foreach (var checkedRow in lstReplaceTag)
@@ -153,7 +153,7 @@ namespace IRPMvc.Core.Controllers
                     var registrantDto = _iVehicleQueryService.fetchRegistrantDetails(checkedRow.RegId);
                     var vehicleDetails = _iVehicleQueryService.fetchVehicleDetails(checkedRow.VehId);
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RTG"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RTG"))
                     {
                         checkedRow.PlateType = string.IsNullOrEmpty(registrantDto.PlateType) ? "" : registrantDto.PlateType;
                         checkedRow.VehicleType = string.IsNullOrEmpty(vehicleDetails.BodyStyleInd) ? "" : _iCodeTableQueryService.getCodeTableDesc("BDYSTYL", vehicleDetails.getBodyStyleInd().Trim(), webContext.UserLanguagePref);
@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
 
                     // Other fleets get DateTime.MinValue, which marks the verification date as not
                     // used.
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RST") && fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID") && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RST") && fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet))
                         checkedRow.VehicleVerificationDate = registrantDto.VehicleVerificationDate;
                     else
                         checkedRow.VehicleVerificationDate = DateTime.MinValue;
@@ -244,7 +244,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else if (model.SupplementType != "NSF" && model.SupplementType != "RPT")
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH278));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH278));
                 }
             }
             return checkedRows;
@@ -334,7 +334,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     // The backout reverses the service transaction logged for this session.
                     long oldservtransid = _iTransLogQueryService.getOldServiceTransId(webContext.SessionNbr);
-                    backout_errors.addAppErrors(_iIrpTransLogCommandService.backOut(Convert.ToInt32(oldservtransid), string.Empty, sessionContext, String.Empty, UtilSettings.BaseJuris, null));
+                    backout_errors.addAppErrors(_iIrpTransLogCommandService.backOut(Convert.ToInt32(oldservtransid), string.Empty, sessionContext, String.Empty, Constants.UtilSettings.BaseJuris, null));
                     if (Constants.AppUtil.extractErrors(backout_errors) == null)
                     {
                         // On success the messages are kept in webContext so they survive the Quit
@@ -345,7 +345,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    backout_errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP10));
+                    backout_errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP10));
                 }
                 _CoreUtil.setModelErrors(backout_errors, this.ModelState);
             }

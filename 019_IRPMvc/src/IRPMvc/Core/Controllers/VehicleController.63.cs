@@ -158,7 +158,7 @@ namespace IRPMvc.Core.Controllers
                 model.ShowHideFieldsDetails.ShowDocumentationRequirementsForAdminFeeandFeeCalculationSection = true;
                 model.ShowHideFieldsDetails.ShowCommentsSection = true;
                 //DOCUMENT TRACKING
-                if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "CT", "ID" }))
+                if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { "CT", "ID" }))
                 {
                     model.ShowHideFieldsDetails.ShowDocumentTrackingSection = true;
                 }
@@ -273,7 +273,7 @@ namespace IRPMvc.Core.Controllers
                 throw new Exception("Exception in CustomerController.DocumentTrackingFetchDmsLink(): " + ex.Message, ex);
             }
             logger.debug("Exiting CustomerController.DocumentTrackingFetchDmsLink()");
-            return Json(new { errors = AppUtil.extractString(AppUtil.extractErrors(errors)), DocumentTrackImagelink = dmsLink });
+            return Json(new { errors = Constants.AppUtil.extractString(Constants.AppUtil.extractErrors(errors)), DocumentTrackImagelink = dmsLink });
         }
 
 
@@ -341,7 +341,7 @@ namespace IRPMvc.Core.Controllers
             VehStatusList.Add("Deleted Vehicle");
             VehStatusList.Add("Suspended Vehicle");
 
-            model.VehStatusList = AppUtil.getSelectListItemsWithOutCode(VehStatusList, false, "").ToSelectListItems();
+            model.VehStatusList = Constants.AppUtil.getSelectListItemsWithOutCode(VehStatusList, false, "").ToSelectListItems();
             // A blank selection defaults to "Active Vehicle".
             if (StringUtil.trimToEmpty(model.SelectedVehStatus) == "")
                 model.SelectedVehStatus = "Active Vehicle";
@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
                 if (StringUtil.trimToEmpty(model.USDOT).Equals(""))
                 {
                     this.ModelState.AddModelError("",
-                        UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH142));
+                        Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH142));
 
                 }
                 if (model.FleetExpYear != null)
@@ -381,8 +381,8 @@ namespace IRPMvc.Core.Controllers
                     if (Convert.ToInt16(model.FleetExpYear) > 2100 ||
                         Convert.ToInt16(model.FleetExpYear) < 1900)
                     {
-                        Errors.addAppError(UtilSettings.ApplicationMessages("GEN05",
-                        new String[] { Utility.Standard.Resources.AppResources.lblFleetExpirationYear, UtilSettings.MinYear, UtilSettings.MaxYear }));
+                        Errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05",
+                        new String[] { Utility.Standard.Resources.AppResources.lblFleetExpirationYear, Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear }));
                         // CD3149
                         _CoreUtil.setModelErrors(Errors, this.ModelState);
                     }
@@ -393,7 +393,7 @@ namespace IRPMvc.Core.Controllers
                         Convert.ToInt16(model.FleetExpMonth) < 1)
                     {
                         this.ModelState.AddModelError("",
-                            UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1083));
+                            Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1083));
                     }
                 }
                 if (this.ModelState.IsValid)
@@ -504,7 +504,7 @@ namespace IRPMvc.Core.Controllers
             {
                 regStatus = "";
             }
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
 
 
             try
@@ -512,12 +512,12 @@ namespace IRPMvc.Core.Controllers
                 // lineNbr is the 1-based block number. With a block size of 50, iDisplayStart 0
                 // gives 1 and iDisplayStart 100 gives 3. The divisor comes from BLOCK_SIZE, while
                 // the block size passed to the query comes from BlockSize.
-                int lineNbr = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+                int lineNbr = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
                 dsVehicleList = vehicleQueryService.commonSearchVehicleUsdotInq(irp_acct_nbr, nUSDOTNbr, iUsdotNbr, flt_exp_ccyy, flt_exp_mon, strUnitNbr, strPltNbr, strPltYr, strTitleNbr, regStatus, "", lineNbr, orderByField, sortDirection, blockSize, out iTotalRecords, "");
             }
             catch (Exception ex)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY76").getMessage());
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY76").getMessage());
             }
             String id = string.Empty;
             //CD3179
@@ -543,7 +543,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = iTotalRecords,
                 iTotalDisplayRecords = iTotalRecords,               
                 aaData,
-                TotalRecordViewPopUp = iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                TotalRecordViewPopUp = iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 Url = System.Web.HttpUtility.UrlDecode(id)
             });
 

@@ -55,7 +55,7 @@ namespace IRPMvc.Core.Controllers
                 // gives a count of 2 and IRPVEH007.
                 if (riValue > 1)
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH007));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH007));
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     return View("DeleteVehicle", model);
                 }
@@ -79,7 +79,7 @@ namespace IRPMvc.Core.Controllers
                     short fleetCcYy = webContext.FleetExpCcYy;
                     short fleetMm = webContext.FleetExpMm;
                     short supplementNbr = webContext.SupplementNbr;
-                    int blockSize = UtilSettings.BlockSize;
+                    int blockSize = Constants.UtilSettings.BlockSize;
                     int pageNbr = 1;
                     // fetchDeleteVehicleDtos gets empty strings for missing criteria, while
                     // searchVehicleSupp receives the raw model values.
@@ -149,7 +149,7 @@ namespace IRPMvc.Core.Controllers
                 }
 
                 // Errors are copied only when at least one was added.
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
@@ -323,7 +323,7 @@ namespace IRPMvc.Core.Controllers
             string sortBy = "UNIT_NBR";
 
             int pageNbr = 0;
-            int blockSize = StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE);
+            int blockSize = StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE);
             // RWC reads renewal deletions. Every other function reads SUS inventory rows without
             // the RWC filter. Only page 1 of BLOCK_SIZE rows is requested.
             if (webContext.IrpFunction == "RWC")
@@ -471,28 +471,28 @@ namespace IRPMvc.Core.Controllers
                 Dictionary<string, string> plateReturns = this._iCodeTableQueryService
                     .getAllCodeTable("YES&NO",
                     this.webContext.UserLanguagePref);
-                model.PlateReturnList = AppUtil.getSelectListItemsWithCode(
+                model.PlateReturnList = Constants.AppUtil.getSelectListItemsWithCode(
                     plateReturns,false,
                     "").Select(x => x).ToList().ToSelectListItems();
 
                 Dictionary<string, string> plateStatus = this._iCodeTableQueryService
                     .getAllCodeTable("PLATSTAT",
                     this.webContext.UserLanguagePref);
-                model.PlateStatusList = AppUtil.getSelectListItemsWithCode(
+                model.PlateStatusList = Constants.AppUtil.getSelectListItemsWithCode(
                         plateStatus,
                         false,
                         "").Select(x => x).ToList().ToSelectListItems();
 
                 // The document status list preselects the plate return document status, and the
                 // bill of sale list preselects BillOfSale.
-                model.DocumentStatusList = AppUtil.getSelectListItemsWithCode(
+                model.DocumentStatusList = Constants.AppUtil.getSelectListItemsWithCode(
                         docStatus,
                         false,
                         dto.PlateReturnDocument).ToSelectListItems();
                 model.PlateReturnFlag = dto.PlateReturnF;
                 model.PlateStatusFlag = dto.DelReason;
 
-                model.DocumentBOSStatusList = AppUtil.getSelectListItemsWithCode(
+                model.DocumentBOSStatusList = Constants.AppUtil.getSelectListItemsWithCode(
                         docStatus,
                         false,
                         model.BillOfSale).ToSelectListItems();
@@ -707,17 +707,17 @@ namespace IRPMvc.Core.Controllers
             List<DeleteVehicleDto> deleteVehsDtos = this.ModelToDeleteVehicleDto(model);
             this.errors = this._iSupplementQueryService.ValidateForDeleteVehicle(
                         model.ToDeleteVehicleVo(), ctx);
-            if (AppUtil.extractErrors(this.errors) == null)
+            if (Constants.AppUtil.extractErrors(this.errors) == null)
             {
                 this.errors.addAppErrors(this._iVehicleQueryService
                         .validateForDEV(deleteVehsDtos, ctx));
             }
 
-            if (AppUtil.extractErrors(this.errors) == null)
+            if (Constants.AppUtil.extractErrors(this.errors) == null)
             {
                 // No errors exist at this point, so only messages can reach ModelState.
-                if (AppUtil.extractErrors(this.errors) != null
-                        || AppUtil.extractMessages(this.errors) != null)
+                if (Constants.AppUtil.extractErrors(this.errors) != null
+                        || Constants.AppUtil.extractMessages(this.errors) != null)
                 {
                     this._CoreUtil.setModelErrors(this.errors, this.ModelState);
                 }

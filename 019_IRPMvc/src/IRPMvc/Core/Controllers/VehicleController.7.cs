@@ -74,7 +74,7 @@ namespace IRPMvc.Core.Controllers
                 isCallForCviewRequired = false;
             }
 
-            if (ModelState.IsValid && AppUtil.extractErrors(errors) == null)
+            if (ModelState.IsValid && Constants.AppUtil.extractErrors(errors) == null)
             {
                 // External users get a shorter function list. For RWC the inquiry runs only when
                 // VehSupp is AVE or CVF.
@@ -104,7 +104,7 @@ namespace IRPMvc.Core.Controllers
 
 
             // Checked again after the inquiry, so anything it added stops the rest of the checks.
-            if (ModelState.IsValid && AppUtil.extractErrors(errors) == null)
+            if (ModelState.IsValid && Constants.AppUtil.extractErrors(errors) == null)
             {
                 // Clearing ModelState makes the re-rendered view show model values instead of the
                 // posted ones. errors is then reseeded with the entries carried in webContext.
@@ -279,7 +279,7 @@ namespace IRPMvc.Core.Controllers
                     errors.addAppErrors(_ivehicleService.validate(vehicleDto, registrantDto, vehicleSupplementDto, sCtx, model.ForUpdateChk ? "Y" : "N", webContext.IPAddress));
                 }
 
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     // Code for CVIEW 
                     bool fireCvEvent = true;
@@ -357,7 +357,7 @@ namespace IRPMvc.Core.Controllers
                                 model.cviewCheckDt = System.DateTime.Today.Date;
                                 cviewSingleUSDOTSearch = (Utility.Standard.Dto.UIC.CVIEWSingleUSDOTSearch)uicOutput.ResponseDto;
                             }
-                            if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                            if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                             {
                                 foreach (AppError cviewErrors in uicOutput.AppErrors.getIrpError())
                                 {
@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
                                     // getErrorMessageType takes the message by ref, so the text
                                     // stored in cviewError is whatever it leaves there, not the
                                     // raw message.
-                                    string messageType = AppUtil.getErrorMessageType(cviewErrors, ref errorMessage);
+                                    string messageType = Constants.AppUtil.getErrorMessageType(cviewErrors, ref errorMessage);
                                     model.cviewError = model.cviewError + cviewErrors.FieldName + "#" + errorMessage;
                                     if (StringUtil.equalsIgnoreCase(uicOutput.ErrorCode, "Error"))
                                     {
@@ -421,7 +421,7 @@ namespace IRPMvc.Core.Controllers
                                             model.cviewError = model.cviewError + "{##}";
                                         }
                                         string errorMessage = appError.getMessage();
-                                        string messageType = AppUtil.getErrorMessageType(appError, ref errorMessage);
+                                        string messageType = Constants.AppUtil.getErrorMessageType(appError, ref errorMessage);
                                         model.cviewError = model.cviewError + appError.FieldName + "#" + errorMessage;
                                     }
                                 }
@@ -455,7 +455,7 @@ namespace IRPMvc.Core.Controllers
 
                                     bool bIsUsdotEqual = (usdot == prismTargetedResponseUSDOT);
 
-                                    if (AppUtil.extractErrors(uicOutput.AppErrors) != null || AppUtil.extractMessages(uicOutput.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null)
                                     {
                                         foreach (AppError cviewErrors in uicOutput.AppErrors.getIrpError())
                                         {
@@ -521,7 +521,7 @@ namespace IRPMvc.Core.Controllers
                             errors.addAppError(cviewErrors);
                         }
                     }
-                    if (AppUtil.extractErrors(errors) == null)
+                    if (Constants.AppUtil.extractErrors(errors) == null)
                     {
                         //validating VehiculeFactOEm Dto in case of AXV
                         if ((webContext.IrpFunction == "AXV"))
@@ -545,10 +545,10 @@ namespace IRPMvc.Core.Controllers
                         // errors. After a supervisor has authenticated, errors is replaced
                         // wholesale by the error and message entries drawn from the overridable
                         // set.
-                        if (AppUtil.extractOverridableErrors(appErrors) != null || AppUtil.extractOverridableErrors(errors) != null)
+                        if (Constants.AppUtil.extractOverridableErrors(appErrors) != null || Constants.AppUtil.extractOverridableErrors(errors) != null)
                         {
                             // internal only
-                            if (webContext.IsInternal && AppUtil.extractErrors(errors) == null) // CVIEW intrastate eeror
+                            if (webContext.IsInternal && Constants.AppUtil.extractErrors(errors) == null) // CVIEW intrastate eeror
                             {
                                 // webContext errors are merged first and then cleared, so the same
                                 // entries are not merged again on a later post.
@@ -556,8 +556,8 @@ namespace IRPMvc.Core.Controllers
                                 if (this.webContext.AppErrors != null)
                                     this.webContext.AppErrors.Clear();
                                 AppErrors overrideAppErrors = new AppErrors();
-                                overrideAppErrors.addAppErrors(AppUtil.extractOverridableErrors(errors));
-                                overrideAppErrors.addAppErrors(AppUtil.extractOverridableErrors(appErrors));
+                                overrideAppErrors.addAppErrors(Constants.AppUtil.extractOverridableErrors(errors));
+                                overrideAppErrors.addAppErrors(Constants.AppUtil.extractOverridableErrors(appErrors));
                                 model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)this.RouteData.Values["overrideAuthenticatorVM"];
                                 if (overrideAuthenticatorVM.IsAuthenticated)
@@ -567,14 +567,14 @@ namespace IRPMvc.Core.Controllers
                                     IsOverride = true;
                                     model.VisiblePnlOverride = false;
                                     AppErrors newErrors = new AppErrors();
-                                    newErrors.addAppErrors(AppUtil.extractErrors(overrideAppErrors));
-                                    newErrors.addAppErrors(AppUtil.extractMessages(overrideAppErrors));
+                                    newErrors.addAppErrors(Constants.AppUtil.extractErrors(overrideAppErrors));
+                                    newErrors.addAppErrors(Constants.AppUtil.extractMessages(overrideAppErrors));
                                     errors = newErrors;
                                 }
                                 else
                                 {
                                     errors.addAppErrors(appErrors);
-                                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(overrideAppErrors);
+                                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(overrideAppErrors);
                                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                                     // False leaves viewResult null, so the details page comes back
                                     // with the override panel open instead of the review page.
@@ -593,7 +593,7 @@ namespace IRPMvc.Core.Controllers
                         if (IsOverride)
                         {
 
-                            if (AppUtil.extractErrors(appErrors) == null)
+                            if (Constants.AppUtil.extractErrors(appErrors) == null)
                             {
                                 model.VisiblePnlOverride = false;
                             }
@@ -631,7 +631,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // Blocking errors are present on this path, so no view is chosen here.
                         // Even an authenticated override returns to the details page.
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             if (webContext.IsInternal)
                             {
@@ -640,7 +640,7 @@ namespace IRPMvc.Core.Controllers
                                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)this.RouteData.Values["overrideAuthenticatorVM"];
                                 if (overrideAuthenticatorVM.IsAuthenticated)
                                 {
-                                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                                     IsOverride = true;
                                     model.VisiblePnlOverride = false;
@@ -648,7 +648,7 @@ namespace IRPMvc.Core.Controllers
                                 else
                                 {
                                     errors.addAppErrors(appErrors);
-                                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                                     model.overrideAuthenticatorVM = overrideAuthenticatorVM;
                                     IsOverride = false;
                                 }
@@ -731,7 +731,7 @@ namespace IRPMvc.Core.Controllers
 
                 }
 
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     // Matching USDOTs with a lease agreement still outstanding are rejected unless
                     // LeaseOrOwner is L or S.
@@ -875,7 +875,7 @@ namespace IRPMvc.Core.Controllers
                 }
 
                 // Any blocking error returns the details page instead of the review page.
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                     viewResult = View(Utility.Standard.Util.ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString(), model);
                 else
                 {
@@ -885,18 +885,18 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (model.UsDotChangeAddress[0].Zip != null)
                         {
-                            model.UsDotChangeAddress[0].Zip = AppUtil.convertZipCode(model.UsDotChangeAddress[0].Zip, model.UsDotChangeAddress[0].Jur);
+                            model.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCode(model.UsDotChangeAddress[0].Zip, model.UsDotChangeAddress[0].Jur);
                         }
                         if (model.UsDotChangeAddress.Count > 1 && model.UsDotChangeAddress[1].Zip != null)
                         {
-                            model.UsDotChangeAddress[1].Zip = AppUtil.convertZipCode(model.UsDotChangeAddress[1].Zip, model.UsDotChangeAddress[1].Jur);
+                            model.UsDotChangeAddress[1].Zip = Constants.AppUtil.convertZipCode(model.UsDotChangeAddress[1].Zip, model.UsDotChangeAddress[1].Jur);
                         }
                     }
                     if (model.DomicileAddress != null)
                     {
                         if (StringUtil.isNotBlank(model.DomicileAddress[0].Zip))
                         {
-                            model.DomicileAddress[0].Zip = AppUtil.convertZipCode(model.DomicileAddress[0].Zip, model.DomicileAddress[0].Jur);
+                            model.DomicileAddress[0].Zip = Constants.AppUtil.convertZipCode(model.DomicileAddress[0].Zip, model.DomicileAddress[0].Jur);
                         }
                     }
                     // The posted Township holds the list value. It is replaced by the matching
@@ -1060,7 +1060,7 @@ namespace IRPMvc.Core.Controllers
                 if ((webContext.IrpFunction == "RWC" && webContext.VehSupp == "CVF") && !(comparelistreg.Count > 0 || comparelistveh.Count > 0 || comparelistcomment.Count > 0 || commentsChanged || documentsChanged || UsdotTinChanged))
                 { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPSUPP06)); viewResult = View(Utility.Standard.Util.ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString(), model); }
 
-                if (AppUtil.extractErrors(errors) == null && model.VehDtlWeightGroupNo != null && model.VehDtlWeightGroupNo != "")
+                if (Constants.AppUtil.extractErrors(errors) == null && model.VehDtlWeightGroupNo != null && model.VehDtlWeightGroupNo != "")
                 {
                     string existedWeightGroupKey = model.VehDtlWeightGroupNo.ToString();
                     Utility.Standard.Dto.IRP.WeightGroupDto wght = this._iWeightGroupQueryService.getWeightGroup(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, Convert.ToInt32(model.VehDtlWeightGroupNo), webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);

@@ -63,7 +63,7 @@ namespace IRPMvc.Core.Controllers
                 // A permit credit is accepted only from a supplement whose status is C.
                 if (!StringUtil.equalsIgnoreCase(permitSuppDto.SupStatInd, "C"))
                 {
-                    this.errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT011, new[] { PermitNo, AppResources.lblcreditpermitno3 }));
+                    this.errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT011, new[] { PermitNo, AppResources.lblcreditpermitno3 }));
                     isSupClosed = false;
 
                 }
@@ -96,13 +96,13 @@ namespace IRPMvc.Core.Controllers
                                 // credit.
                                 if (mcsPmtSupFeeDto != null && StringUtil.equalsIgnoreCase(mcsPmtSupFeeDto.WaiveF, "Y"))
                                 {
-                                    this.errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT013, new[] { PermitNo }));
+                                    this.errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT013, new[] { PermitNo }));
                                     isSupClosed = false;
                                 }
                             }
                             else
                             {
-                                this.errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT014));
+                                this.errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT014));
                             }
                         }
                     }
@@ -124,7 +124,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else
                     {
-                        message = UtilSettings.ErrorMessages(ErrorMessages.IRPMLG66, false, true).Replace("[E]", "");
+                        message = Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG66, false, true).Replace("[E]", "");
                     }
 
                     // Internal users without a comment get IRPVEH468 with [W] rewritten to [E],
@@ -132,17 +132,17 @@ namespace IRPMvc.Core.Controllers
                     // the message with flag false. External users always get the [E] form.
                     if (vehicleDetailsVM.commentsVM1 == null || (vehicleDetailsVM.commentsVM1 != null && vehicleDetailsVM.commentsVM1.getCommentList().Count == 0))
                     {
-                        errors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH468, new[] { PermitNo, msgName }).Message.Replace("[W]", "[E]") + message, true));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH468, new[] { PermitNo, msgName }).Message.Replace("[W]", "[E]") + message, true));
                     }
                     else
                     {
-                        errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH468), PermitNo, msgName), false));
+                        errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH468), PermitNo, msgName), false));
                     }
 
                 }
                 else
                 {
-                    errors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH468, new[] { PermitNo, msgName }).Message.Replace("[W]", "[E]"), true));
+                    errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH468, new[] { PermitNo, msgName }).Message.Replace("[W]", "[E]"), true));
                     isSupClosed = false;
                 }
 
@@ -158,7 +158,7 @@ namespace IRPMvc.Core.Controllers
 
         private void CheckReqFieldForPmtCredit(VehicleDetailsVM vehicleDetailsVM, PermitDto permitdto, AppErrors errors, string PermitIssueDate, string CreditPermitAmount, string PermitNo, string msgAmtName, string msgIssueDate, string msgPermitNoName)
         {
-            DateTime agecheck = DateTime.Now.AddDays(StringUtil.ConvertToDouble(UtilSettings.PermitCreditDays));
+            DateTime agecheck = DateTime.Now.AddDays(StringUtil.ConvertToDouble(Constants.UtilSettings.PermitCreditDays));
             DateTime checkDate = DateTime.Now;
             string feeType = GetFeeType(permitdto, string.Empty);
             List<string> allVal = new List<string> { PermitNo, CreditPermitAmount, PermitIssueDate };
@@ -168,23 +168,23 @@ namespace IRPMvc.Core.Controllers
                 StringUtil.isNotBlank(CreditPermitAmount) ||
                 StringUtil.isNotBlank(PermitIssueDate)) && !StringUtil.isNotBlankAll(allVal.ToArray()))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH393, new[] { msgPermitNoName, msgAmtName, msgIssueDate }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH393, new[] { msgPermitNoName, msgAmtName, msgIssueDate }));
 
             }
             else if (permitdto != null && !StringUtil.equalsIgnoreCaseOr(feeType, new[] { "CVT", "SVT", "UWT" }))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT010, new[] { PermitNo, msgPermitNoName }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT010, new[] { PermitNo, msgPermitNoName }));
             }
             else if (PermitIssueDate != null && (StringUtil.ConvertToDateTime(PermitIssueDate) < agecheck || StringUtil.ConvertToDateTime(PermitIssueDate) > checkDate))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT009, new[] { AppResources.lblPermitIssueDate, (StringUtil.ConvertToDouble(UtilSettings.PermitCreditDays) * -1).ToString() }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT009, new[] { AppResources.lblPermitIssueDate, (StringUtil.ConvertToDouble(Constants.UtilSettings.PermitCreditDays) * -1).ToString() }));
             }
 
             // The amount range is checked independently of the chain above, so it can be added
             // alongside any of those errors.
             if (StringUtil.isNotEmpty(CreditPermitAmount) && (StringUtil.ConvertToDecimal(CreditPermitAmount.Trim()) > 9999999.99m || StringUtil.ConvertToDecimal(CreditPermitAmount.Trim()) < 0.01m))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new[] { msgAmtName, "0.01", "9999999.99" })); //0.01-9999999.99				
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new[] { msgAmtName, "0.01", "9999999.99" })); //0.01-9999999.99				
             }
         }
 
@@ -207,9 +207,9 @@ namespace IRPMvc.Core.Controllers
                 {
                     alreadyPermit = true;
                     if (webContext.IsInternal)
-                        errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.PERMITALT012), PermitNo, vehSup.AccountNo, vehSup.FleetNo, vehSup.FltExpYr, vehicleDto.VIN), false));
+                        errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.PERMITALT012), PermitNo, vehSup.AccountNo, vehSup.FleetNo, vehSup.FltExpYr, vehicleDto.VIN), false));
                     else
-                        errors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT012, new string[] { PermitNo, Convert.ToString(vehSup.AccountNo), Convert.ToString(vehSup.FleetNo), Convert.ToString(vehSup.FltExpYr), vehicleDto.VIN }).Message.Replace("[W]", "[E]"), true));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.PERMITALT012, new string[] { PermitNo, Convert.ToString(vehSup.AccountNo), Convert.ToString(vehSup.FleetNo), Convert.ToString(vehSup.FltExpYr), vehicleDto.VIN }).Message.Replace("[W]", "[E]"), true));
                 }
             }
 
@@ -256,10 +256,10 @@ namespace IRPMvc.Core.Controllers
                 string fldArg = AppResources.lblVin;
                 // External users see the error only when a VIN decoder client type is configured.
                 // Without one they still get the O mark, but no message.
-                if (StringUtil.isNotBlank(UtilSettings.VinDecoderClientType) && !webContext.IsInternal)
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), shortVehicleDtlVin, fldArg));
+                if (StringUtil.isNotBlank(Constants.UtilSettings.VinDecoderClientType) && !webContext.IsInternal)
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), shortVehicleDtlVin, fldArg));
                 else if (webContext.IsInternal)
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), shortVehicleDtlVin, fldArg));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), shortVehicleDtlVin, fldArg));
 
 
                 vehicleDetailsVM.hfVINValidated = "O";
@@ -276,7 +276,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.isNotBlank(iftaNumber))
             {
                 if (iftaNumber.Length != 11)
-                    errorsAC.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    errorsAC.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 else
                 {
                     errorsAC.addAppErrors(CheckIftaAccountNumberFormat(iftaNumber));
@@ -296,13 +296,13 @@ namespace IRPMvc.Core.Controllers
 
                 if (!StringUtil.isAlpha(stringPart))
                 {
-                    errorsAC.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    errorsAC.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 }
                 // This method is public and static, so it checks the length again. A
                 // non-alphabetic prefix and a wrong length each add their own IRPFLT73 entry.
                 if (iftaNumber.Length != 11)
                 {
-                    errorsAC.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    errorsAC.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 }
                 else
                 {
@@ -311,7 +311,7 @@ namespace IRPMvc.Core.Controllers
                     // number.
                     if (!int.TryParse(numberPart2, out numberPart))
                     {
-                        errorsAC.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                        errorsAC.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                     }
                     else
                     {
@@ -342,7 +342,7 @@ namespace IRPMvc.Core.Controllers
 
                             if (baseMod11 != digits[8])
                             {
-                                errorsAC.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                                errorsAC.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                             }
                         }
                     }
@@ -351,7 +351,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 // Two characters or fewer cannot hold both the prefix and the digits.
-                errorsAC.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                errorsAC.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
             }
 
 
@@ -366,7 +366,7 @@ namespace IRPMvc.Core.Controllers
             AppErrors errors = new AppErrors();
             // Vehicles with status WRK or SUS cannot be entered.
             if (StringUtil.equalsIgnoreCaseOr(vehicleStat, "WRK", "SUS"))
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH254, new string[] { vehicleStat }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH254, new string[] { vehicleStat }));
             return errors;
         }
 
@@ -381,11 +381,11 @@ namespace IRPMvc.Core.Controllers
             {
                 if (webContext.IsInternal)
                 {
-                    insuranceErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH251));
+                    insuranceErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH251));
                 }
                 else
                 {
-                    insuranceErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH250));
+                    insuranceErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH250));
                 }
             }
 
@@ -414,22 +414,22 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (webContext.IsInternal)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH159));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH159));
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP42));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP42));
                     }
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH158));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH158));
                 }
             }
 
             // Any error returns to the same page with the errors attached, so the routing below
             // runs only on a clean submission.
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 errors.addAppErrors(appErrors);
                 return View(DisplayPage.VehicleDetails.ToString(), vehicleDetailsVM);
@@ -487,10 +487,10 @@ namespace IRPMvc.Core.Controllers
                 vehicleDetailsVM.VINOverride = true;
                 vehicleDetailsVM.hfVINValidated = "V";
                 bkb["btn" + Buttons.btnVin] = true;
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH397));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH397));
                 // Each override is written to the activity log under the current account, fleet,
                 // expiration and supplement.
-                _activityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "VIN OVERRIDE", StringUtil.ConvertToInt(vehicleDetailsVM.AccountNo), StringUtil.ConvertToInt(vehicleDetailsVM.FleetNo), StringUtil.ConvertToInt(vehicleDetailsVM.ExpirationYear), StringUtil.ConvertToInt(vehicleDetailsVM.ExpirationMonth), StringUtil.ConvertToInt(vehicleDetailsVM.SupplementNo), 0, "", sessionContext);
+                _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress, "VIN OVERRIDE", StringUtil.ConvertToInt(vehicleDetailsVM.AccountNo), StringUtil.ConvertToInt(vehicleDetailsVM.FleetNo), StringUtil.ConvertToInt(vehicleDetailsVM.ExpirationYear), StringUtil.ConvertToInt(vehicleDetailsVM.ExpirationMonth), StringUtil.ConvertToInt(vehicleDetailsVM.SupplementNo), 0, "", sessionContext);
             }
 
             if (isErrorCorrection)

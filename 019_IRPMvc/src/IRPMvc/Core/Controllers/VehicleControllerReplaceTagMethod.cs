@@ -77,12 +77,12 @@ namespace IRPMvc.Core.Controllers
                 webContext.IrpMessage = null;
             }
             //Added for ID Permanent Trailer Fleet
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") &&
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID") &&
                 StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RST") &&
                 fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet))
             {
                 model.isPermanentTrlFlt = true;
-                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP08));
+                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP08));
             }
             else
             {
@@ -177,7 +177,7 @@ namespace IRPMvc.Core.Controllers
         private void fillDocumentDDl(ReplaceTagVM replaceTagVM)
         {
             var codeTableQuery = _iCodeTableQueryService;
-            replaceTagVM.CdTblDocumentStatus = AppUtil.getSelectListItemsWithCode(codeTableQuery.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems(); ;
+            replaceTagVM.CdTblDocumentStatus = Constants.AppUtil.getSelectListItemsWithCode(codeTableQuery.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems(); ;
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace IRPMvc.Core.Controllers
                     int currentPageOld = currentPage;
                     // A search moves the grid to the page holding the match. If the lookup reports
                     // any error, the page the user was on is kept instead.
-                    var appErrs = AppUtil.extractErrors(getPageNumberForGivenVehicleDetails(param, unitNbr, vinId, plateNbr, ref currentPage));
+                    var appErrs = Constants.AppUtil.extractErrors(getPageNumberForGivenVehicleDetails(param, unitNbr, vinId, plateNbr, ref currentPage));
                     if (appErrs != null)
                     {
                         currentPage = currentPageOld;
@@ -341,7 +341,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totalVehiclesOnServer,
                 iTotalDisplayRecords = totalVehiclesOnServer,
                 aaData = veh,
-                bDisplayTheClientSideWarning = (totalVehiclesOnServer > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+                bDisplayTheClientSideWarning = (totalVehiclesOnServer > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
                 currentPage = currentPage
             });
         }
@@ -399,7 +399,7 @@ namespace IRPMvc.Core.Controllers
             {
                 appErr.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104) + suppTypeDesc);
             }
-            if (AppUtil.extractErrors(appErr) == null)
+            if (Constants.AppUtil.extractErrors(appErr) == null)
             {
                 if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "RTG", "RCC", "RST"))
                 {
@@ -458,7 +458,7 @@ namespace IRPMvc.Core.Controllers
             get
             {
                 Dictionary<string, string> replaceTagRsnDesc = _iCodeTableQueryService.getAllCodeTable("PLATDISP", webContext.UserLanguagePref);
-                List<SelectListItem> replId = AppUtil.getSelectListItemsWithCode(replaceTagRsnDesc, false, "").ToSelectListItems();
+                List<SelectListItem> replId = Constants.AppUtil.getSelectListItemsWithCode(replaceTagRsnDesc, false, "").ToSelectListItems();
                 // OrderBy on a bool puts false first, so OTHR leads the list. The sort is stable,
                 // so the other reasons keep their code table order.
                 replId = replId.OrderBy(a => a.Value != "OTHR").ToList(); 

@@ -91,7 +91,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult Pending(PendingVM mdlPending)
         {
             TryUpdateModelAsync(mdlPending).Wait();
-            string sParameter = AppUtil.getQueryStringValue("Id");
+            string sParameter = Constants.AppUtil.getQueryStringValue("Id");
             string sDecrypted = _serviceUtil.getCelticDecryptionForUrl(sParameter);
             string[] aPara = sDecrypted.Split('#');
 
@@ -179,7 +179,7 @@ namespace IRPMvc.Core.Controllers
 
             // The earlier search is restored only when fromSubmit decrypts to a non-blank value.
             // These values overwrite the defaults set above.
-            if (StringUtil.isNotBlank(this._serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("fromSubmit"))))
+            if (StringUtil.isNotBlank(this._serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("fromSubmit"))))
             {
                 if (TempData["searchParameters"] != null && StringUtil.isNotBlank(TempData["searchParameters"].ToString()))
                 {

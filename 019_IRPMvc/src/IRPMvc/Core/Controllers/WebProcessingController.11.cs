@@ -170,9 +170,9 @@ namespace IRPMvc.Core.Controllers
                 mdlPending.isDisplayGrid = true;
                 if (credential != null && credential.Count > 0)
                 {
-                    string mergeReportPath = AppUtil.mergePdfFiles(credential, IrpSettings.MergeFilePath, "Credential_" + sessCtx.AccountNumber + "_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".pdf", false);
+                    string mergeReportPath = Constants.AppUtil.mergePdfFiles(credential, Constants.IrpSettings.MergeFilePath, "Credential_" + sessCtx.AccountNumber + "_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".pdf", false);
                     string reportPath = null;
-                    errs.addAppErrors(_CoreUtil.ShowOrPrintReport(mergeReportPath, AppResources.hdrCredentialAssignmentDetails, "D", UtilSettings.AppUrl, out reportPath, webContext, null), false);
+                    errs.addAppErrors(_CoreUtil.ShowOrPrintReport(mergeReportPath, AppResources.hdrCredentialAssignmentDetails, "D", Constants.UtilSettings.AppUrl, out reportPath, webContext, null), false);
                     ViewBag.JavaScript = reportPath;
                 }
                 webContext.IsPostPaymentFromDashBoard = true;
@@ -260,7 +260,7 @@ namespace IRPMvc.Core.Controllers
                     List<PendingVM> modelCount = model.Where(a => a.Status == "PEN").ToList();
                     if (model.Count != modelCount.Count)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN07"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN07"));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     }
                     else
@@ -285,7 +285,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN04"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN04"));
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
 
@@ -300,14 +300,14 @@ namespace IRPMvc.Core.Controllers
                         }
                         else
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN05"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN05"));
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                             return View(DisplayPage._1712WebPendingSubmittedList.ToString(), mdlPending);
                         }
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN08"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN08"));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     }
                 }
@@ -356,7 +356,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (updateMdlObj.OfficeLoc == model.ReassignOfficeLoc)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN09"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN09"));
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                             break;
                         }
@@ -375,7 +375,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 if (flag)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN06"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN06"));
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
             }
@@ -495,16 +495,16 @@ namespace IRPMvc.Core.Controllers
                         mcsIrWebProcessDto.LastUpdTs = DateTime.Now;
                         mcsIrWebProcessDto.LastUpdUserid = webContext.UserId;
                         _iMcsIrWebProcessingCommandService.updateAssigneeUserInMcsIrWebProcessDto(mcsIrWebProcessDto);
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
                     }
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER55", new string[] { mdlSubmit.AssignUserId }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER55", new string[] { mdlSubmit.AssignUserId }));
                 }
                 mdlSubmit.isdisplayVehicleDocPanel = true;
                 mdlSubmit.isdisplayFleetDocPanel = true;

@@ -64,7 +64,7 @@ namespace IRPMvc.Core.Controllers
                 // What filename are we going to be giving?
                 if (StringUtil.isEmptyTrim(mdlSubmit.FleetDocumentName))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
                 }
                 else
                 {
@@ -76,7 +76,7 @@ namespace IRPMvc.Core.Controllers
                     // checked because the name is used in each.
                     if (!IsPathUnderFolder(accountFolder, docTypeFolder) || !IsPathUnderFolder(accountFolder, docFilePath))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
                     }
                 }
                 // The duplicate lookup runs only after the document name has passed, so it is
@@ -88,7 +88,7 @@ namespace IRPMvc.Core.Controllers
                     // upload, so an existing document cannot be replaced this way.
                     if (existingDocs.Count() > 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1445, mdlSubmit.FleetDocumentName));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1445, mdlSubmit.FleetDocumentName));
                     }
                 }
                 // First pass: checks only, nothing written. Files with a blank client name skip
@@ -113,26 +113,26 @@ namespace IRPMvc.Core.Controllers
                         // held to the 100-character limit.
                         if (Path.GetFileName(Request.Form.Files[i].FileName).Length > 100)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, fileName));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, fileName));
                         }
                         if (StringUtil.isNotBlank(Request.Form.Files[i].FileName))
                         {
                             if (!StringUtil.equalsIgnoreCaseOr(Path.GetExtension(Request.Form.Files[i].FileName).ToUpper(), CredentialFileSuffix.JPG.ToUpper(), CredentialFileSuffix.PDF.ToUpper(),
                                 CredentialFileSuffix.JPEG.ToUpper(), CredentialFileSuffix.GIF.ToUpper(), CredentialFileSuffix.BMP.ToUpper(), CredentialFileSuffix.PNG.ToUpper()))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
                             }
                             // 4194304 bytes is 4 × 1024 × 1024, i.e. 4 MiB. A file of exactly that
                             // size passes.
                             if (Request.Form.Files[i].Length > 4194304)
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1285));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1285));
                             }
                         }
                     }
                     if (countFiles == 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
                     }
                 }
                 // Second pass, reached only when the first pass added no errors.
@@ -150,7 +150,7 @@ namespace IRPMvc.Core.Controllers
                                     // This confirmation is added after the error check above, so
                                     // it cannot stop the save. It is shown through ModelState with
                                     // the other messages.
-                                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), getFleetDocumentDescription(mcsIrWebProcessDocDto_DocumentCatalogueType)), false));
+                                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), getFleetDocumentDescription(mcsIrWebProcessDocDto_DocumentCatalogueType)), false));
                                 }
                                 else
                                 {
@@ -249,7 +249,7 @@ namespace IRPMvc.Core.Controllers
             switch (docCode)
             {
                 case "HVUT":
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                     {
                         docFullName = AppResources.lblTaxesPaid;
                     }
@@ -262,7 +262,7 @@ namespace IRPMvc.Core.Controllers
                     docFullName = DocumentNames.BillofSale;
                     break;
                 case "LSC":
-                    if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "DC", "CT"))
+                    if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "DC", "CT"))
                     {
                         docFullName = AppResources.lblLeaseAgreement;
                     }
@@ -272,7 +272,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     break;
                 case "REG":
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "WV"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "WV"))
                     {
                         docFullName = AppResources.lblCountyRegDoc;
                     }
@@ -285,7 +285,7 @@ namespace IRPMvc.Core.Controllers
                     docFullName = "Title Document";
                     break;
                 case "INS":
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                     {
                         docFullName = AppResources.lblInsuranceDocument;
                     }
@@ -312,7 +312,7 @@ namespace IRPMvc.Core.Controllers
                 // POS means Proof of Sale only for ID. Everywhere else, and always in the fleet
                 // map below, it means Property Tax.
                 case "POS":
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                     {
                         docFullName = "Proof of Sale";
                     }
@@ -379,7 +379,7 @@ namespace IRPMvc.Core.Controllers
                     docDescription = "Agreement to Prepare and Maintain Records";
                     break;
                 case "S15":
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                     {
                         docDescription = AppResources.lblIRPSchedule;
                     }
@@ -410,7 +410,7 @@ namespace IRPMvc.Core.Controllers
                     docDescription = "Distance Certification";
                     break;
                 case "INSF":
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                     {
                         docDescription = AppResources.lblInsuranceDocument;
                     }
@@ -555,7 +555,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (!webContext.IsInternal)
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1285).Replace("[E]", "[I]"), false));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1285).Replace("[E]", "[I]"), false));
                         }
                     }
                     if (!webContext.IsInternal)

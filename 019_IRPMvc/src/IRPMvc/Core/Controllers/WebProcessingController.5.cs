@@ -99,7 +99,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         if (Path.GetFileName(Request.Form.Files[i].FileName).Length > 100)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, new string[] { sProof }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, new string[] { sProof }));
                         }
 
                         if (StringUtil.isNotBlank(Request.Form.Files[i].FileName))
@@ -108,14 +108,14 @@ namespace IRPMvc.Core.Controllers
                            
                             if (!StringUtil.equalsIgnoreCaseOr((Path.GetExtension(Request.Form.Files[i].FileName).ToUpper()), new String[] { CredentialFileSuffix.JPG.ToUpper(), CredentialFileSuffix.PDF.ToUpper(), CredentialFileSuffix.JPEG.ToUpper(), CredentialFileSuffix.GIF.ToUpper(), CredentialFileSuffix.BMP.ToUpper(), CredentialFileSuffix.PNG.ToUpper() }))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
                             }
 
 
 
                             if (Request.Form.Files[i].Length > 4194304)
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1285));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1285));
                             }
 
                         }
@@ -125,7 +125,7 @@ namespace IRPMvc.Core.Controllers
 
                     if (iProofp == 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
 
                     }
                 }
@@ -133,7 +133,7 @@ namespace IRPMvc.Core.Controllers
 
 
 
-                if (AppUtil.extractErrors(appErrors) == null) 
+                if (Constants.AppUtil.extractErrors(appErrors) == null) 
                 {
                     if (Request.Form.Files.Count > 0)
                     {
@@ -145,14 +145,14 @@ namespace IRPMvc.Core.Controllers
                                 if (Request.Form.Files[i].Name.Contains("File4") == true)
                                 {
                                     strDocType = "SGN";
-                                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), new object[] { AppResources.lblproofofIns }), false));
+                                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), new object[] { AppResources.lblproofofIns }), false));
                                 }
                                 else if (Request.Form.Files[i].Name.Contains("File5") == true)
                                 {
 
                                     appErrors.addAppError(new AppError("", false));
                                     strDocType = "POA";
-                                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), new object[] { AppResources.lblPowerofAttoney }), false));
+                                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), new object[] { AppResources.lblPowerofAttoney }), false));
                                 }
                                 else
                                 {
@@ -209,7 +209,7 @@ namespace IRPMvc.Core.Controllers
                 }
 
 
-                if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
 
@@ -230,9 +230,9 @@ namespace IRPMvc.Core.Controllers
             var sessionContext = webContext.ToSessionContext();
             if (StringUtil.equalsIgnoreCase(sessionContext.UserType, "I"))
             {
-                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP60), false));
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP60), false));
 
-                if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -252,10 +252,10 @@ namespace IRPMvc.Core.Controllers
             TryUpdateModelAsync(mdlSubmit).Wait();
             ModelState.Clear();
             string queryString = string.Empty;
-            if (!StringUtil.isEmptyTrim(AppUtil.getQueryStringValue("QueryString")))
+            if (!StringUtil.isEmptyTrim(Constants.AppUtil.getQueryStringValue("QueryString")))
             {
-                mdlSubmit.FromPending = AppUtil.getQueryStringValue("QueryString");
-                queryString = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("QueryString"));
+                mdlSubmit.FromPending = Constants.AppUtil.getQueryStringValue("QueryString");
+                queryString = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("QueryString"));
             }
             else if (!StringUtil.isEmptyTrim(mdlSubmit.FromPending))
             {
@@ -272,7 +272,7 @@ namespace IRPMvc.Core.Controllers
             if (objEntClientDto != null)
                 mdlSubmit.LegalName = objEntClientDto.bussClient.BussName;
 
-            if (AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+            if (Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
             {
                 appErrors.addAppErrors(webContext.AppErrors.Get());
                 webContext.AppErrors.Clear();
@@ -326,10 +326,10 @@ namespace IRPMvc.Core.Controllers
             }
             if (!webContext.IsInternal)
             {
-                appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.ADMREP14), new string[] {}), false));
+                appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.ADMREP14), new string[] {}), false));
             }
             mdlSubmit.setDisableProp(lstDisableProperties);
-            if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractString(appErrors) != null)
+            if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractString(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -356,7 +356,7 @@ namespace IRPMvc.Core.Controllers
             if (webContext.IsInternal&& objEntClientDto!=null) {
 
                 int TempRowCountOut = -1;
-                int blockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+                int blockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
 
 
                 Utility.Standard.Vo.Enterprise.SortDirection sortDirection = Utility.Standard.Vo.Enterprise.SortDirection.Ascending;
@@ -415,7 +415,7 @@ namespace IRPMvc.Core.Controllers
                 
 
             }
-            mdlSubmit.OfficeLocList = AppUtil.getSelectListItemsWithCode(locationDict, false, "").ToSelectListItems();
+            mdlSubmit.OfficeLocList = Constants.AppUtil.getSelectListItemsWithCode(locationDict, false, "").ToSelectListItems();
             var queueStatusDict = _iCodeTableQueryService.getAllCodeTable("QUEUESTAT", webContext.UserLanguagePref);
             if (!StringUtil.equalsIgnoreCase(webContext.IrpFunction, "PENDING"))
                 if (!webContext.IsInternal)
@@ -423,7 +423,7 @@ namespace IRPMvc.Core.Controllers
                     queueStatusDict = queueStatusDict.Where(x => StringUtil.equalsIgnoreCase(x.Key, "PEN")).ToDictionary(x => x.Key, x => x.Value);
 
                 }
-                    mdlSubmit.statusList = AppUtil.getSelectListItemsWithCode(queueStatusDict, false, "").ToSelectListItems();
+                    mdlSubmit.statusList = Constants.AppUtil.getSelectListItemsWithCode(queueStatusDict, false, "").ToSelectListItems();
                 
 
                 if (StringUtil.equalsIgnoreCaseOr(webContext.FromProgram, new[] { "VEHICLE", "BILLING", "VEHICLE_RENEWAL", "REPLACETAGVEHICLE", "DELETE_VEHICLE" }))
@@ -456,7 +456,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 getIsPending(mdlSubmit);
             Dictionary<string, string> docStatusDict = _iCodeTableQueryService.getAllCodeTable("WPDOCS", webContext.UserLanguagePref);
-            mdlSubmit.DocStatusList = AppUtil.getSelectListItemsWithCode(docStatusDict, false, "P").ToSelectListItems();
+            mdlSubmit.DocStatusList = Constants.AppUtil.getSelectListItemsWithCode(docStatusDict, false, "P").ToSelectListItems();
 
 
         }

@@ -618,7 +618,7 @@ namespace IRPMvc.Core.Controllers
                                                     // The remaining labels are joined with ", ", so two
                                                     // missing documents produce "label1, label2" in the
                                                     // IRPWEBP37 text.
-                                                    appErrorsPrcsService.addAppError(new Utility.Standard.Util.AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP37),
+                                                    appErrorsPrcsService.addAppError(new Utility.Standard.Util.AppError(string.Format(Utility.Standard.Util.Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP37),
                                                                      (Utility.Standard.Util.StringUtil.join((irDocType.ToArray()), ", "))), false));
                                                 }
 

@@ -59,12 +59,12 @@ namespace IRPMvc.Core.Controllers
 
                 if (!selectionFlag)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
                 }
 
                 // Processing runs only when no errors have been collected so far. Errors added
                 // later inside the loop do not stop the rows that follow.
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     foreach (SubmitVM.SubmitRowGridVM item in mdlSubmit.SubmitVehicleVMList)
                     {
@@ -166,7 +166,7 @@ namespace IRPMvc.Core.Controllers
                                         // nothing is uploaded and the document is only marked
                                         // satisfied. With "Y", the files go to the document
                                         // management system first.
-                                        if (!StringUtil.equalsIgnoreCase(IrpSettings.IsDisplayDocumentScanLink, "Y"))
+                                        if (!StringUtil.equalsIgnoreCase(Constants.IrpSettings.IsDisplayDocumentScanLink, "Y"))
                                         {
                                             mcsDocumentDto.DocStatInd = DocumentStatus.SATISFIED;
                                             mcsDocumentDto.LastUpdTs = DateTime.Now;
@@ -317,7 +317,7 @@ namespace IRPMvc.Core.Controllers
 
                                         if (mcsDocumentDto != null && irpDto != null)
                                         {
-                                            if (!StringUtil.equalsIgnoreCase(IrpSettings.IsDisplayDocumentScanLink, "Y"))
+                                            if (!StringUtil.equalsIgnoreCase(Constants.IrpSettings.IsDisplayDocumentScanLink, "Y"))
                                             {
                                                 mcsDocumentDto.DocStatInd = DocumentStatus.SATISFIED;
                                                 mcsDocumentDto.LastUpdTs = DateTime.Now;
@@ -387,8 +387,8 @@ namespace IRPMvc.Core.Controllers
                                         // These two messages are added once for each approved
                                         // record processed in this branch. They are then shown
                                         // through the model state at the end.
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP48));
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1450));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP48));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1450));
 
 
                                     }
@@ -459,7 +459,7 @@ namespace IRPMvc.Core.Controllers
 
                                     if (mcsDocumentDto != null && irpDto != null)
                                     {
-                                        if (!StringUtil.equalsIgnoreCase(IrpSettings.IsDisplayDocumentScanLink, "Y"))
+                                        if (!StringUtil.equalsIgnoreCase(Constants.IrpSettings.IsDisplayDocumentScanLink, "Y"))
                                         {
                                             mcsDocumentDto.DocStatInd = DocumentStatus.SATISFIED;
                                             mcsDocumentDto.LastUpdTs = DateTime.Now;
@@ -534,7 +534,7 @@ namespace IRPMvc.Core.Controllers
 
             // Messages are copied to the model state as well as errors, so informational notices
             // show up too.
-            if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
             }

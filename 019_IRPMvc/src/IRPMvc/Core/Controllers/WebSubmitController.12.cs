@@ -97,7 +97,7 @@ namespace IRPMvc.Core.Controllers
 
                     }
                 }
-                if (UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) || !sessionContext.IsInternal && StringUtil.equalsIgnoreCase(mdlSubmit.SupplementType, "RWC"))
+                if (Constants.UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) || !sessionContext.IsInternal && StringUtil.equalsIgnoreCase(mdlSubmit.SupplementType, "RWC"))
                 {
                     var _irpTranLog = _irpTransLog;
 
@@ -183,7 +183,7 @@ namespace IRPMvc.Core.Controllers
             List<McsDocumentRelIrpDto> mitmDocRelDtos = new List<McsDocumentRelIrpDto>();
 
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.JurisdictionOH))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.JurisdictionOH))
             {
                 //insert the mcsDocumentRelirpDto, because we don't have irp door documents
                 if (StringUtil.isNotBlank(mdlSubmit.ToString()))
@@ -272,7 +272,7 @@ namespace IRPMvc.Core.Controllers
                 FltExpMm = StringUtil.ConvertToShort(jsonResult.Split('#')[3]);
                 supplementNo = StringUtil.ConvertToShort(jsonResult.Split('#')[4]);
             }
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
             string sortOrderfields = string.Empty;
             SortDirection sortOrderDirection = SortDirection.Ascending;
             String[] sColumns = { "Vin", "DocumentType", "FileName", "DocumentReferenceNumber", "DocumentStatus" };
@@ -280,7 +280,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.isBlank(sortOrderfields))
                 sortOrderfields = "AccountNbr";
 
-            int pageNum = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNum = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
 
 
             List<McsIrWebProcessDocDto> mcsIrWebVehDocVo = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessVehDocDtos(accountNo, FltExpYr, FleetNo, supplementNo, FltExpMm, string.Empty);
@@ -406,7 +406,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totRecs,
                 iTotalDisplayRecords = totRecs,
                 aaData = projects,
-                globalClientFilter = (totRecs > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+                globalClientFilter = (totRecs > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
                 CurrentPageNumber = pageNum,
                 isUpLoadComplete
             });
@@ -454,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                 sortOrderfields = "AccountNbr";
             var totRecs = -1;
 
-            int pageNum = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNum = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
 
 
             List<McsIrWebProcessDocDto> mcsIrWebFleetDocVos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessFleetDocDtos(accountNo, FltExpYr, FleetNo, supplementNo, FltExpMm);
@@ -514,7 +514,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totRecs,
                 iTotalDisplayRecords = totRecs,
                 aaData = projects,
-                globalClientFilter = (totRecs > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+                globalClientFilter = (totRecs > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
                 CurrentPageNumber = pageNum,
                 isUpLoadComplete
             });

@@ -126,12 +126,12 @@ namespace IRPMvc.Core.Controllers
                     // or ACR, or it carries a priority indicator.
                     if(mcsIrWebProcessDto != null && !(mcsIrWebProcessDto.StatusInd.equalsIgnoreCaseOr("INP", "ACR")) && (mcsIrWebProcessDto.PriorityInd).equalsIgnoreCase(""))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP20));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP20));
                     }
                 }
                 if(Request.Form.Files == null || !(Request.Form.Files.Count > 0))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
                 }
                 //for ALl Document Added
                 RepDependent = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos((int)accNo, (short)flExpyr, (short)flNbr, supNbr.Value, -1, string.Empty, (short)flExpmm, AppResources.lblForAllVehicle, false);
@@ -142,11 +142,11 @@ namespace IRPMvc.Core.Controllers
                 // it.
                 if(mdlSubmit.vin != null && RepDependent1.Count > 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP56));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP56));
                 }
                 else if((!mdlSubmit.IsForAllDocument || !mdlSubmit.IsForAllVehicle) && RepDependent1.Count > 0 && RepDependent.Count > 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP56));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP56));
                 }
                 // Fleet-wide mode: with no VIN, the active vehicles of the supplement are loaded.
                 // VehicleList later gates the save, so a supplement with no vehicles saves nothing
@@ -175,12 +175,12 @@ namespace IRPMvc.Core.Controllers
                 }
                 else if(mdlSubmit.vin == null || mdlSubmit.vin.Trim() == string.Empty)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblVin));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblVin));
                 }
                 // A document type is required unless the upload covers all documents.
                 if((mdlSubmit.vehDocumentName == null || mdlSubmit.vehDocumentName.Length == 0) && !mdlSubmit.IsForAllDocument)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
                 }
 
                 // Plate-return rule for plate type RWC. For DEV or AXF service types, every
@@ -208,13 +208,13 @@ namespace IRPMvc.Core.Controllers
                                         if(vehs.SrvcTypeInd.equalsIgnoreCaseOr("DEV", "AXF"))
                                         {
                                             if(!(mdlSubmit.vehDocumentName[i]).equalsIgnoreCase("PLRTN") && (plteType).equalsIgnoreCase("RWC"))
-                                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP46, getDocumentFullName(mdlSubmit.vehDocumentName[i], false), mdlSubmit.vin));
+                                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP46, getDocumentFullName(mdlSubmit.vehDocumentName[i], false), mdlSubmit.vin));
                                         }
 
                                         if(!vehs.SrvcTypeInd.equalsIgnoreCaseOr("DEV", "AXF"))
                                         {
                                             if((mdlSubmit.vehDocumentName[i]).equalsIgnoreCase("PLRTN") && (plteType).equalsIgnoreCase("RWC"))
-                                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP46, getDocumentFullName(mdlSubmit.vehDocumentName[i], false), mdlSubmit.vin));
+                                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP46, getDocumentFullName(mdlSubmit.vehDocumentName[i], false), mdlSubmit.vin));
                                         }
                                     }
                                     // Only the last comma is removed; its trailing space stays.
@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
                     // A group whose first record is already approved cannot take more files.
                     if(RepDependent.Count > 0 && (RepDependent[0].DocStatus).equalsIgnoreCase(WebprocessingDocStatus.Approved))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP65, string.Format("VIN :" + vinval + " and "), getDocumentFullName(selectedDocTypes, true)));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP65, string.Format("VIN :" + vinval + " and "), getDocumentFullName(selectedDocTypes, true)));
                     }
                     else
                     {
@@ -278,7 +278,7 @@ namespace IRPMvc.Core.Controllers
 
                         if(RepDependent.Count > 0 && !(fileNamSplit.Length < Constants.UtilSettings.MaxDocumentFileUploadLimit))
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), vinval, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : getDocumentFullName(selectedDocTypes, true)));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), vinval, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : getDocumentFullName(selectedDocTypes, true)));
                         }
 
                         // This runs with the same error list, so anything it adds also blocks the
@@ -315,7 +315,7 @@ namespace IRPMvc.Core.Controllers
                         // The file name without its directory part may be at most 100 characters.
                         if(Path.GetFileName(Request.Form.Files[i].FileName).Length > 100)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, data));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, data));
                         }
                         if(Request.Form.Files[i].FileName.isNotBlank())
                         {
@@ -324,12 +324,12 @@ namespace IRPMvc.Core.Controllers
                             // and is rejected.
                             if(!System.IO.Path.GetExtension(Request.Form.Files[i].FileName).ToUpper().equalsIgnoreCaseOr(new[] { JPG.ToUpper(), PDF.ToUpper(), JPEG.ToUpper(), GIF.ToUpper(), BMP.ToUpper(), PNG.ToUpper() }))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
                             }
                             // The size limit is configured in megabytes and compared in bytes.
-                            if(Request.Form.Files[i].Length > AppUtil.convertMegabytetoBytes(UtilSettings.MaxDocumentFileSizeUploadLimit))
+                            if(Request.Form.Files[i].Length > Constants.AppUtil.convertMegabytetoBytes(Constants.UtilSettings.MaxDocumentFileSizeUploadLimit))
                             {
-                                appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1285), UtilSettings.MaxDocumentFileSizeUploadLimit));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1285), Constants.UtilSettings.MaxDocumentFileSizeUploadLimit));
                             }
                         }
                     }
@@ -337,14 +337,14 @@ namespace IRPMvc.Core.Controllers
                     // no upload.
                     if(filesize == 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
                     }
                 }
                 var applicationMessageOutput = new AppError();
                 // Save phase. Exactly one branch runs: all vehicles is tested first, so a request
                 // with both flags set takes that branch. Then comes all documents with no VIN,
                 // then a specific VIN.
-                if(AppUtil.extractErrors(appErrors) == null)
+                if(Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     if(Request.Form.Files.Count > 0)
                     {
@@ -374,7 +374,7 @@ namespace IRPMvc.Core.Controllers
                                                 if((checkAllVinNo.Where(a => a.FileName.Contains(doc)).Count() == 0 && !selectedDocTypes.equalsIgnoreCase(AppResources.lblForAllVehicle)) ||
                                                    (!selectedDocTypes.equalsIgnoreCase(AppResources.lblForAllVehicle) && checkAllVinNo.Where(a => a.DocType == AppResources.lblForAllVehicle).Count() != 0))
                                                 {
-                                                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, checkAllVinNo.FirstOrDefault().VinId, checkAllVinNo.FirstOrDefault().FileName));
+                                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, checkAllVinNo.FirstOrDefault().VinId, checkAllVinNo.FirstOrDefault().FileName));
                                                     break;
                                                 }
                                             }
@@ -386,14 +386,14 @@ namespace IRPMvc.Core.Controllers
                                         if(mdlSubmit.IsForAllVehicle && mdlSubmit.IsForAllDocument &&
                                            (checkAllVinNo.Where(a => a.VinId != AppResources.lblForAllVehicle).Count() > 0 || checkAllVinNo.Where(a => a.DocType != AppResources.lblForAllVehicle).Count() > 0))
                                         {
-                                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, checkAllVinNo.FirstOrDefault().VinId, checkAllVinNo.FirstOrDefault().FileName));
+                                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, checkAllVinNo.FirstOrDefault().VinId, checkAllVinNo.FirstOrDefault().FileName));
                                         }
                                     }
                                     // The selected types become a folder name and part of the file
                                     // name, so they must form a single valid path segment.
                                     if(!selectedDocTypes.equalsIgnoreCase(AppResources.lblForAllVehicle) && !isValidPathSegment(selectedDocTypes.Replace(", ", "_")))
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
                                     }
                                     int FileNameAppend = 1;
                                     if(checkFileName.Count > 0)
@@ -406,13 +406,13 @@ namespace IRPMvc.Core.Controllers
                                     }
                                     if(FileNameAppend > Constants.UtilSettings.MaxDocumentFileUploadLimit)
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), AppResources.lblForAllVehicle, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : getDocumentFullName(selectedDocTypes, true)));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), AppResources.lblForAllVehicle, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : getDocumentFullName(selectedDocTypes, true)));
                                     }
                                     else
                                     {
                                         // This check is repeated because the conflict and path
                                         // checks just above may have added errors.
-                                        if(AppUtil.extractErrors(appErrors) == null)
+                                        if(Constants.AppUtil.extractErrors(appErrors) == null)
                                         {
                                             // errorString is set only when the first file's field
                                             // name matches the document control. Otherwise the
@@ -421,7 +421,7 @@ namespace IRPMvc.Core.Controllers
                                             if(Request.Form.Files[0].Name.Contains(strFileName + "VehicleDocFileControl_Name"))
                                             {
                                                 errorString = selectedDocTypes;
-                                                applicationMessageOutput = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
+                                                applicationMessageOutput = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
                                             }
                                             sFileName += "-" + AppResources.lblForAllVehicle != null ? AppResources.lblForAllVehicle.Replace("/", string.Empty) : string.Empty;
                                             sFileName1 = accNo + "_" + flNbr + "_" + flExpyr + "_" + flExpmm + "_" + supNbr;
@@ -495,14 +495,14 @@ namespace IRPMvc.Core.Controllers
                                     }
                                     if(FileNameAppend > Constants.UtilSettings.MaxDocumentFileUploadLimit)
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), mdlSubmit.vin, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : getDocumentFullName(selectedDocTypes, true)));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), mdlSubmit.vin, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : getDocumentFullName(selectedDocTypes, true)));
                                     }
                                     else
                                     {
                                         if(Request.Form.Files[0].Name.Contains(strFileName + "VehicleDocFileControl_Name"))
                                         {
                                             errorString = selectedDocTypes;
-                                            applicationMessageOutput = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
+                                            applicationMessageOutput = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
                                         }
                                         sFileName += "-" + AppResources.lblForAllDocument != null ? AppResources.lblForAllDocument.Replace("/", string.Empty) : string.Empty;
                                         sFileName1 = accNo + "_" + flNbr + "_" + flExpyr + "_" + flExpmm + "_" + supNbr;
@@ -559,25 +559,25 @@ namespace IRPMvc.Core.Controllers
                                         var checkAllVinNo = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos((int)accNo, (short)flExpyr, (short)flNbr, (short)supNbr, -1, string.Empty, (short)flExpmm, mdlSubmit.vin, true);
                                         if(checkAllVinNo.Count > 0 && checkVinNo.Where(a => a.FileName.Contains(AppResources.lblForAllVehicle)).Count() == 0)
                                         {
-                                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, mdlSubmit.vin, checkAllVinNo.FirstOrDefault().FileName));
+                                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, mdlSubmit.vin, checkAllVinNo.FirstOrDefault().FileName));
                                         }
                                     }
                                     // Once a VIN has a for-all record, specific document types can
                                     // no longer be added for it.
                                     if(checkforAllVin.Count > 0 && !selectedDocTypes.equalsIgnoreCase(AppResources.lblForAllVehicle))
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, mdlSubmit.vin, checkforAllVin.FirstOrDefault().FileName));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, mdlSubmit.vin, checkforAllVin.FirstOrDefault().FileName));
                                     }
 
                                     // The VIN, with "/" removed, becomes part of the folder and
                                     // file names, so it must be a valid path segment.
                                     if(mdlSubmit.vin != null && !isValidPathSegment(mdlSubmit.vin.Replace("/", string.Empty)))
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblVin));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblVin));
                                     }
                                     if(!selectedDocTypes.equalsIgnoreCase(AppResources.lblForAllVehicle) && !isValidPathSegment(selectedDocTypes.Replace(", ", "_")))
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1287, AppResources.lblDocumentType));
                                     }
                                     int FileNameAppend = 1;
                                     if(checkVinNo.Count > 0)
@@ -595,7 +595,7 @@ namespace IRPMvc.Core.Controllers
                                             {
                                                 if(checkVinNo.Where(a => a.FileName.Contains(doc)).Count() != 0)
                                                 {
-                                                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, mdlSubmit.vin, checkVinNo.Where(a => a.FileName.Contains(doc)).FirstOrDefault().FileName));
+                                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP70, mdlSubmit.vin, checkVinNo.Where(a => a.FileName.Contains(doc)).FirstOrDefault().FileName));
                                                     break;
                                                 }
                                             }
@@ -604,16 +604,16 @@ namespace IRPMvc.Core.Controllers
 
                                     if(FileNameAppend > Constants.UtilSettings.MaxDocumentFileUploadLimit)
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), mdlSubmit.vin, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : selectedDocTypes));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP68, Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), mdlSubmit.vin, mdlSubmit.IsForAllDocument ? AppResources.lblForAllVehicle : selectedDocTypes));
                                     }
                                     else
                                     {
-                                        if(AppUtil.extractErrors(appErrors) == null)
+                                        if(Constants.AppUtil.extractErrors(appErrors) == null)
                                         {
                                             if(Request.Form.Files[0].Name.Contains(strFileName + "VehicleDocFileControl_Name"))
                                             {
                                                 errorString = selectedDocTypes;
-                                                applicationMessageOutput = new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
+                                                applicationMessageOutput = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
                                                 sFileName += "-" + mdlSubmit.vin != null ? mdlSubmit.vin.Replace("/", string.Empty) : string.Empty;
                                                 sFileName1 += "_" + mdlSubmit.vin != null ? mdlSubmit.vin.Replace("/", string.Empty) : string.Empty;
                                                 string saveTitlePath1 = ReportFolderPath.IRP.WebUserDocumentUploadPath + sFileName + "\\" + errorString.Replace(", ", "_");
@@ -702,7 +702,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // Any message or error goes to ModelState and nothing is inserted. Files and
                 // in-place updates already written in the save phase stay as they are.
-                if(AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                if(Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }

@@ -84,11 +84,11 @@ namespace IRPMvc.Core.Controllers
                     if (mcsIrWebProcessDto != null && mcsIrWebProcessDto.StatusInd == "PEN"
                         && StringUtil.equalsIgnoreCase(mcsIrWebProcessDto.PriorityInd, Utility.Standard.Util.Constants.YesNoFlags.NO))
                     {                      
-                        errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GENWEBP20));                        
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GENWEBP20));                        
                     }
                 }
 
-                if (StringUtil.isEmptyTrim(mdlSubmit.FleetDocumentName)) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType })); }
+                if (StringUtil.isEmptyTrim(mdlSubmit.FleetDocumentName)) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType })); }
                 else
                 {
                     string fleetDocFolder = ReportFolderPath.IRP.WebUserDocumentUploadPath + folderPath;
@@ -98,7 +98,7 @@ namespace IRPMvc.Core.Controllers
                     // sample file name together before anything is written to disk.
                     if (!isWithinFolder(fleetDocFolder, fleetDocDirectory, fleetDocDirectory + "\\" + fileNamePath + "_" + mdlSubmit.FleetDocumentName.Trim()))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType }));
                     }
                 }
                 if (errors.size() == 0)
@@ -107,13 +107,13 @@ namespace IRPMvc.Core.Controllers
                     List<McsIrWebProcessDocDto> existingFleetDocDtos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(AccountNo, intFleetExpyear, intFleetNbr, intSUpplementNo, -1, mdlSubmit.FleetDocumentName, intFleetExpmonth, string.Empty, false).ToList();
                     if (existingFleetDocDtos.Count() > 0)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1445, new string[] { mdlSubmit.FleetDocumentName }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1445, new string[] { mdlSubmit.FleetDocumentName }));
                     }
                 }
 
                 // A request with no files adds the same error used when none of the files is
                 // usable. Validation still continues, so all messages are shown together.
-                if ((Request.Form.Files == null) || (Request.Form.Files.Count <= 0)) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP33)); }
+                if ((Request.Form.Files == null) || (Request.Form.Files.Count <= 0)) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP33)); }
                 Int32 doc_count = 1;
                 if (Request.Form.Files.Count > 0 && errors.size() == 0)
                 {
@@ -137,9 +137,9 @@ namespace IRPMvc.Core.Controllers
                                 // doc_count is the number of rows already stored for this type
                                 // plus one. Going over MaxDocumentFileUploadLimit adds an error
                                 // for each non-empty fleet file.
-                                if (doc_count > UtilSettings.MaxDocumentFileUploadLimit)
+                                if (doc_count > Constants.UtilSettings.MaxDocumentFileUploadLimit)
                                 {
-                                    errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP69, new string[] { UtilSettings.MaxDocumentFileUploadLimit.ToString(), getFleetDocumentDescription(mdlSubmit.FleetDocumentName) }));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP69, new string[] { Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), getFleetDocumentDescription(mdlSubmit.FleetDocumentName) }));
                                 }
                                 // Only non-empty files from the fleet control count. Zero after
                                 // the loop means nothing usable was sent.
@@ -151,7 +151,7 @@ namespace IRPMvc.Core.Controllers
                         // GetFileName drops any client-side directory part before the
                         // 100-character limit is applied. For files from other controls, docName
                         // stays empty in the message.
-                        if (System.IO.Path.GetFileName(Request.Form.Files[ctx].FileName).Length > 100) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1417, new string[] { docName })); }
+                        if (System.IO.Path.GetFileName(Request.Form.Files[ctx].FileName).Length > 100) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1417, new string[] { docName })); }
                         if (StringUtil.isNotBlank(Request.Form.Files[ctx].FileName))
                         {
                             // validate - the file must have a valid credential file suffix for upload.
@@ -166,19 +166,19 @@ namespace IRPMvc.Core.Controllers
                                                     Utility.Standard.Util.Constants.CredentialFileSuffix.PNG.ToUpper()
                                 }))
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP32));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP32));
                             }
                             // 4194304 bytes is 4 × 1024 × 1024, which is 4 MB.
                             if (Request.Form.Files[ctx].Length > 4194304)
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1285));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1285));
                             }
                         }
                     }
-                    if (client_ctx == 0) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP33)); }
+                    if (client_ctx == 0) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP33)); }
                 }
                 // Files are written only when validation produced no errors at all.
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     if (Request.Form.Files.Count > 0)
                     {
@@ -194,7 +194,7 @@ namespace IRPMvc.Core.Controllers
                                     // The upload notice is added with the flag false before the
                                     // file is written. It reaches the page through setModelErrors
                                     // at the end, together with any errors.
-                                    errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP34), fileName), false));
+                                    errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP34), fileName), false));
                                 }
                                 else
                                 {
@@ -252,7 +252,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     _iMcsIrWebProcessDocCommandService.insertMcsIrWebProcessDocDtos(mcsIrWebProcessDocs);
                 }
-                if (AppUtil.extractMessages(errors) != null || AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null || Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                 }
@@ -326,7 +326,7 @@ namespace IRPMvc.Core.Controllers
 
                 List<McsIrWebProcessDocDto> existingSupportDocDtos = new List<McsIrWebProcessDocDto>();
                 List<McsIrWebProcessDocDto> mcsIrWebProcessFleetSupportDocDtos = new List<McsIrWebProcessDocDto>();
-                if (StringUtil.isEmptyTrim(mdlSubmit.SupportDocumentName)) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType })); }
+                if (StringUtil.isEmptyTrim(mdlSubmit.SupportDocumentName)) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType })); }
                 else
                 {
                     string supportDocFolder = ReportFolderPath.IRP.WebUserDocumentUploadPath + FolederPath;
@@ -335,7 +335,7 @@ namespace IRPMvc.Core.Controllers
                     // number "_1_" in the sample file name.
                     if (!isWithinFolder(supportDocFolder, supportDocDirectory, supportDocDirectory + "\\" + FilederPath + "_1_" + mdlSubmit.SupportDocumentName))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1287, new string[] { Utility.Standard.Resources.AppResources.lblDocumentType }));
                     }
                 }
                 if (errors.size() == 0)
@@ -346,7 +346,7 @@ namespace IRPMvc.Core.Controllers
                     existingSupportDocDtos = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos(accountNo, mdlSubmit.SupportDocumentName, intFleetExpyear, intFleetNbr, intSupplementNo, -1, intFleetExpmonth, string.Empty, false).ToList();
                     if (existingSupportDocDtos.Count > 0 && StringUtil.equalsIgnoreCase(existingSupportDocDtos[0].DocStatus, Utility.Standard.Util.Constants.WebprocessingDocStatus.Approved))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP56, new string[] { string.Empty, getDocumentFullName(mdlSubmit.SupportDocumentName, false) }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP56, new string[] { string.Empty, getDocumentFullName(mdlSubmit.SupportDocumentName, false) }));
                     }
                     else
                     {
@@ -355,9 +355,9 @@ namespace IRPMvc.Core.Controllers
                         // The number of comma-separated names is the number of files already
                         // stored. With a limit of 3 and FileName "a,b,c", the count is 3 and the
                         // upload is rejected.
-                        if (existingSupportDocDtos.Count > 0 && mcsDocPath.Length >= UtilSettings.MaxDocumentFileUploadLimit)
+                        if (existingSupportDocDtos.Count > 0 && mcsDocPath.Length >= Constants.UtilSettings.MaxDocumentFileUploadLimit)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP68, new string[] { UtilSettings.MaxDocumentFileUploadLimit.ToString(), getFleetDocumentDescription(mdlSubmit.SupportDocumentName) }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP68, new string[] { Constants.UtilSettings.MaxDocumentFileUploadLimit.ToString(), getFleetDocumentDescription(mdlSubmit.SupportDocumentName) }));
                         }
                     }
                 }
@@ -382,7 +382,7 @@ namespace IRPMvc.Core.Controllers
                             docName = mdlSubmit.SupportDocumentName;
                         }
 
-                        if (System.IO.Path.GetFileName(Request.Form.Files[ctx].FileName).Length > 100) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1417, new string[] { docName })); }
+                        if (System.IO.Path.GetFileName(Request.Form.Files[ctx].FileName).Length > 100) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1417, new string[] { docName })); }
                         if (StringUtil.isNotBlank(Request.Form.Files[ctx].FileName))
                         {
                             // validate - the file must have a valid credential file suffix for upload.
@@ -397,19 +397,19 @@ namespace IRPMvc.Core.Controllers
                                                     Utility.Standard.Util.Constants.CredentialFileSuffix.PNG.ToUpper()
                                 }))
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP32));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP32));
                             }
                             // The size limit is configured in megabytes and converted to bytes
                             // before the comparison.
-                            if (Request.Form.Files[ctx].Length > AppUtil.convertMegabytetoBytes(UtilSettings.MaxDocumentFileSizeUploadLimit))
+                            if (Request.Form.Files[ctx].Length > Constants.AppUtil.convertMegabytetoBytes(Constants.UtilSettings.MaxDocumentFileSizeUploadLimit))
                             {
-                                errors.addAppError(string.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1285), UtilSettings.MaxDocumentFileSizeUploadLimit));
+                                errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1285), Constants.UtilSettings.MaxDocumentFileSizeUploadLimit));
                             }
                         }
                     }
-                    if (docCount == 0) { errors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP33)); }
+                    if (docCount == 0) { errors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP33)); }
                 }
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
 
                     if (Request.Form.Files.Count > 0)
@@ -423,7 +423,7 @@ namespace IRPMvc.Core.Controllers
                                 if ((Request.Form.Files[ctx].Name).Contains(folderName + "SupportDocFileControl_Name"))
                                 {
                                     fileName = mdlSubmit.SupportDocumentName;
-                                    errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP34), fileName), false));
+                                    errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP34), fileName), false));
                                 }
                                 else
                                 {
@@ -507,7 +507,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     _iMcsIrWebProcessDocCommandService.insertMcsIrWebProcessDocDtos(mcsIrWebProcessFleetSupportDocDtos);
                 }
-                if (AppUtil.extractMessages(errors) != null || AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null || Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                 }

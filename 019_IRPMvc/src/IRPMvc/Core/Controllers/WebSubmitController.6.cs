@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers
                 switch (docCode)
                 {
                     case "HVUT":
-                        if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+                        if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
                         {
                             docName = AppResources.lblTaxesPaid; break;
                         }
@@ -66,7 +66,7 @@ namespace IRPMvc.Core.Controllers
                         docName = DocumentNames.BillofSale; break;
 
                     case "LSC":
-                        if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("DC", "CT"))
+                        if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("DC", "CT"))
                         {
                             docName = AppResources.lblLeaseAgreement;
                         }
@@ -76,7 +76,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         break;
                     case "REG":
-                        if (UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
+                        if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
                         {
                             docName = AppResources.lblCountyRegDoc;
                         }
@@ -89,7 +89,7 @@ namespace IRPMvc.Core.Controllers
                         docName = "Title Document";
                         break;
                     case "INS":
-                        if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+                        if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
                         {
                             docName = AppResources.lblInsuranceDocument;
                         }
@@ -109,7 +109,7 @@ namespace IRPMvc.Core.Controllers
                     case "INR":
                         docName = "Inspection Report"; break;
                     case "POS":
-                        if (UtilSettings.BaseJuris.equalsIgnoreCase("ID"))
+                        if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("ID"))
                         {
                             docName = "Proof of Sale";
                         }
@@ -157,7 +157,7 @@ namespace IRPMvc.Core.Controllers
                     switch (sWhitespace.Replace(documentCodes[i], ""))
                     {
                         case "HVUT":
-                            if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+                            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
                             {
                                 docName += AppResources.lblTaxesPaid + ",";
                             }
@@ -168,7 +168,7 @@ namespace IRPMvc.Core.Controllers
                             docName += DocumentNames.BillofSale + ",";
                             break;
                         case "LSC":
-                            if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("DC", "CT"))
+                            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("DC", "CT"))
                             {
                                 docName += AppResources.lblLeaseAgreement + ",";
                             }
@@ -178,7 +178,7 @@ namespace IRPMvc.Core.Controllers
                             }
                             break;
                         case "REG":
-                            if (UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
+                            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
                             {
                                 docName += AppResources.lblCountyRegDoc + ",";
                             }
@@ -191,7 +191,7 @@ namespace IRPMvc.Core.Controllers
                             docName += "Title Document,";
                             break;
                         case "INS":
-                            if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+                            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
                             {
                                 docName += AppResources.lblInsuranceDocument + ",";
                             }
@@ -215,7 +215,7 @@ namespace IRPMvc.Core.Controllers
                             docName += "Inspection Report,";
                             break;
                         case "POS":
-                            if (UtilSettings.BaseJuris.equalsIgnoreCase("ID"))
+                            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("ID"))
                             {
                                 docName += "Proof of Sale,";
                             }
@@ -280,7 +280,7 @@ namespace IRPMvc.Core.Controllers
             switch (docType)
             {
                 case "SGN":
-                    if (UtilSettings.BaseJuris.equalsIgnoreCase("OH"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("OH"))
                         docName = AppResources.lblproofofIns;
                     else
                         docName = DocumentNames.SignaturePage; break;
@@ -289,7 +289,7 @@ namespace IRPMvc.Core.Controllers
                 case "AMR":
                     docName = "Agreement to Prepare and Maintain Records"; break;
                 case "S15":
-                    if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
                     {
                         docName = AppResources.lblIRPSchedule;
                     }
@@ -313,7 +313,7 @@ namespace IRPMvc.Core.Controllers
                 case "DIC":
                     docName = "Distance Certification"; break;
                 case "INSF":
-                    if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
                     {
                         docName = AppResources.lblInsuranceDocument;
                     }
@@ -342,7 +342,7 @@ namespace IRPMvc.Core.Controllers
                 case "TTL":
                     docName = "Title Document"; break;
                 case "LSC":
-                    if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("OH"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("OH"))
                     {
                         docName = AppResources.lblLeaseContract;
                     }
@@ -493,7 +493,7 @@ namespace IRPMvc.Core.Controllers
                     if ((Buttons.doSubmit.ToString().equalsIgnoreCase(mdlSubmit.form_button_Name.ToString())
                          ))
                     {
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPDOCT28))));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPDOCT28))));
                     }
                 }
 
@@ -523,12 +523,12 @@ namespace IRPMvc.Core.Controllers
                         // Roles are upper-cased before matching, so SkipdocumentValidation has to
                         // hold upper-case role names. Those roles see the Proceed label in the
                         // message instead of Submit.
-                        var toolTipMsg = UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) ?
+                        var toolTipMsg = Constants.UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) ?
                          AppResources.btnProceed : AppResources.btnSubmit;
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP66), toolTipMsg)));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWEBP66), toolTipMsg)));
                         // The size limit message is filled with the configured upload limit. Its
                         // [E] marker is changed to [I] before it is added.
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1285), UtilSettings.MaxDocumentFileSizeUploadLimit).Replace("[E]", "[I]")));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1285), Constants.UtilSettings.MaxDocumentFileSizeUploadLimit).Replace("[E]", "[I]")));
                         // A supplement in status "C" disables Proceed for external users.
                         if (mdlSubmit.SupplementStatus.equalsIgnoreCase("C"))
                         {
@@ -539,9 +539,9 @@ namespace IRPMvc.Core.Controllers
 
                     // GEN1455 is added for roles in the skip list. It is also added for external
                     // users on an RWC supplement.
-                    if (UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) || (!sessionContext.IsInternal && mdlSubmit.SupplementType.equalsIgnoreCase("RWC")))
+                    if (Constants.UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) || (!sessionContext.IsInternal && mdlSubmit.SupplementType.equalsIgnoreCase("RWC")))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1455));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1455));
                     }
                 }
 

@@ -101,28 +101,28 @@ namespace IRPMvc.Core.Controllers
 
                         if (Path.GetFileName(Request.Form.Files[i].FileName).Length >100)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, new []{upFileAlias}));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, new []{upFileAlias}));
                         }
                         if (StringUtil.isNotBlank(Request.Form.Files[i].FileName))
                         {
                             if (!StringUtil.equalsIgnoreCaseOr(Path.GetExtension(Request.Form.Files[i].FileName).ToUpper(), CredentialFileSuffix.JPG.ToUpper(), CredentialFileSuffix.PDF.ToUpper(), CredentialFileSuffix.JPEG.ToUpper(), CredentialFileSuffix.GIF.ToUpper(), CredentialFileSuffix.BMP.ToUpper(), CredentialFileSuffix.PNG.ToUpper()))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32)); 
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32)); 
                             }
 
-                            if (Request.Form.Files[i].Length > AppUtil.convertMegabytetoBytes(UtilSettings.MaxDocumentFileSizeUploadLimit))
+                            if (Request.Form.Files[i].Length > Constants.AppUtil.convertMegabytetoBytes(Constants.UtilSettings.MaxDocumentFileSizeUploadLimit))
                             {
-                                appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1285), (UtilSettings.MaxDocumentFileSizeUploadLimit)));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1285), (Constants.UtilSettings.MaxDocumentFileSizeUploadLimit)));
                             }
                         }
                     }
                     if (intFileWithSize == 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP33));
                     }
                 }
 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     if (Request.Form.Files.Count > 0)
                     {
@@ -133,13 +133,13 @@ namespace IRPMvc.Core.Controllers
                                 if (Request.Form.Files[i].Name.Contains("File4"))
                                 {
                                     sDocType = "SGN";
-                                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), AppResources.lblproofofIns), false));
+                                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), AppResources.lblproofofIns), false));
                                 }
                                 else if (Request.Form.Files[i].Name.Contains("File5"))
                                 {
                                     appErrors.addAppError(new AppError(string.Empty, false));
                                     sDocType = "POA";
-                                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), AppResources.lblPowerofAttoney), false));
+                                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), AppResources.lblPowerofAttoney), false));
                                 }
                                 else continue;
 
@@ -186,7 +186,7 @@ namespace IRPMvc.Core.Controllers
                     _iMcsIrWebProcessDocCommandService.insertMcsIrWebProcessDocDtos(mcsIrWebProcessDocDtos);
                 }
 
-                if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -209,8 +209,8 @@ namespace IRPMvc.Core.Controllers
             SessionContext context = webContext.ToSessionContext();
             if (StringUtil.equalsIgnoreCase(context.UserType, "I")) {
                 mdlSubmit.setDisableProp(aT);
-                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP60), false));
-                if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP60), false));
+                if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -237,9 +237,9 @@ namespace IRPMvc.Core.Controllers
             ModelState.Clear();
             var sDataValue = string.Empty;
              
-            if (!StringUtil.isEmptyTrim(AppUtil.getQueryStringValue("queryString"))) {
-                mdlSubmit.FromPending = AppUtil.getQueryStringValue("queryString"); 
-                sDataValue =_serviceUtil.getCelticDecrypted( AppUtil.getQueryStringValue("queryString"));
+            if (!StringUtil.isEmptyTrim(Constants.AppUtil.getQueryStringValue("queryString"))) {
+                mdlSubmit.FromPending = Constants.AppUtil.getQueryStringValue("queryString"); 
+                sDataValue =_serviceUtil.getCelticDecrypted( Constants.AppUtil.getQueryStringValue("queryString"));
             } else if(!StringUtil.isEmptyTrim(mdlSubmit.FromPending)) {
                 sDataValue =_serviceUtil.getCelticDecrypted(mdlSubmit.FromPending);
             }
@@ -252,7 +252,7 @@ namespace IRPMvc.Core.Controllers
 
             var entContact = _iEntCustomerQueryService.getEntClientDtoByCan(context.AccountNumber);
             if (entContact != null) mdlSubmit.LegalName = entContact.bussClient.BussName;
-            if (AppUtil.extractMessages(context.AppErrors) != null)
+            if (Constants.AppUtil.extractMessages(context.AppErrors) != null)
             {
                 appErrors.addAppErrors(context.AppErrors);
                 context.AppErrors.clear();
@@ -304,7 +304,7 @@ namespace IRPMvc.Core.Controllers
             mdlSubmit.setDisableProp(props);
                         
 
-            if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractString(appErrors) != null)
+            if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractString(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -334,7 +334,7 @@ namespace IRPMvc.Core.Controllers
                 if (entContact != null)
                 {
                     int iTotalRecords = -1;
-                    int aiblockRowSize = System.Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+                    int aiblockRowSize = System.Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
                     SortDirection aDirection = SortDirection.None;
 
                     //GetWebProcessingList
@@ -417,7 +417,7 @@ namespace IRPMvc.Core.Controllers
                 adic.Add(dto.LocId, dto.LocName);
             }
 
-            mdlSubmit.OfficeLocList = AppUtil.getSelectListItemsWithCode(adic, true).ToSelectListItems();
+            mdlSubmit.OfficeLocList = Constants.AppUtil.getSelectListItemsWithCode(adic, true).ToSelectListItems();
             var statusDic = _iCodeTableQueryService.getAllCodeTable("QUEUESTAT", webContext.UserLanguagePref);
 
             if (!StringUtil.equalsIgnoreCase(context.IrpFunction, "PENDING"))
@@ -425,7 +425,7 @@ namespace IRPMvc.Core.Controllers
                 statusDic = statusDic.Where(x => StringUtil.equalsIgnoreCase(x.Key, "PEN")).ToDictionary(x => x.Key, x => x.Value);
             }
 
-            mdlSubmit.statusList = AppUtil.getSelectListItemsWithCode(statusDic, false).ToSelectListItems();
+            mdlSubmit.statusList = Constants.AppUtil.getSelectListItemsWithCode(statusDic, false).ToSelectListItems();
 
 
             if (StringUtil.equalsIgnoreCaseOr(context.FromProgram, "VEHICLE",
@@ -455,7 +455,7 @@ namespace IRPMvc.Core.Controllers
             getIsPending(mdlSubmit, context);
 
             var wDStatusDic = _iCodeTableQueryService.getAllCodeTable("WPDOCS", webContext.UserLanguagePref);
-            mdlSubmit.DocStatusList = AppUtil.getSelectListItemsWithCode(wDStatusDic, false, "P").ToSelectListItems();
+            mdlSubmit.DocStatusList = Constants.AppUtil.getSelectListItemsWithCode(wDStatusDic, false, "P").ToSelectListItems();
 
             bindDocumentList(mdlSubmit);
         }

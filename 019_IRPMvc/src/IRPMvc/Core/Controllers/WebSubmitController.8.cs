@@ -56,7 +56,7 @@ namespace IRPMvc.Core.Controllers
             // Passed by ref and filled by the query with the total match count, which is reported
             // to the grid as both the total and the filtered count.
             int totalRecords = -1;
-            int blockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+            int blockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
             // Converts the row offset requested by the grid into a one-based block number, e.g.
             // iDisplayStart 250 with a block size of 100 gives block 3.
             int currDataBlockNeeded = param.iDisplayStart / (blockSize) + 1;
@@ -132,7 +132,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totalRecords,
                 iTotalDisplayRecords = totalRecords,
                 aaData = results,
-                isOutOfBounds = totalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)
+                isOutOfBounds = totalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)
             });
         }
     }

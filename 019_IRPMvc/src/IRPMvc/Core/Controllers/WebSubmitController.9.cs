@@ -176,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                         // activity log and redirect below still run. The message only reaches the
                         // user through the session errors.
                         lobjMcsIrWebProcessDtoUpd.StatusInd = lobjMcsIrWebProcessDto.StatusInd;
-                        lobjAppErr.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP58));
+                        lobjAppErr.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP58));
                     }
                     lobjMcsIrWebProcessDtoUpd.SrvcLocation = lobjMcsIrWebProcessDto.SrvcLocation;
                     // Local server time is used for both the submitted and last-updated
@@ -192,7 +192,7 @@ namespace IRPMvc.Core.Controllers
                     webSessionContext.SessionNbr = suppDto.SessionNbr;
                     _iMcsIrWebProcessingCommandService.updateMcsIrWebProcessDto(lobjMcsIrWebProcessDtoUpd);
                     //Update Activity log records for user.
-                    objActivityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress,
+                    objActivityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress,
                                         webContext.IsInternal ? "INT_SUBMIT" : "EXT_SUBMIT",
                                         lobjMcsIrWebProcessDtoUpd.AccountNbr, lobjMcsIrWebProcessDtoUpd.FlNbr, lobjMcsIrWebProcessDtoUpd.FlExpCcyy,
                                         lobjMcsIrWebProcessDtoUpd.FlExpMm, lobjMcsIrWebProcessDtoUpd.SupNbr, lobjMcsIrWebProcessDto.Uid1, lobjMcsIrWebProcessDtoUpd.StatusInd, webSessionContext);
@@ -202,7 +202,7 @@ namespace IRPMvc.Core.Controllers
                     // Messages meant for the next page therefore travel in the session's
                     // AppErrors; setting ModelState on the following line only affects this
                     // request.
-                    webSessionContext.AppErrors.addAppError(new AppError(UtilSettings.ErrorMessages("WEBPEN01"), false));
+                    webSessionContext.AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("WEBPEN01"), false));
                     webSessionContext.AppErrors.addAppErrors(lobjAppErr);
                     _CoreUtil.setModelErrors(lobjAppErr, ModelState);
                     // IrpFunction is what the PENDING test above reads. Switching it to SUBMIT
@@ -212,7 +212,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    lobjAppErr.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP16));
+                    lobjAppErr.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP16));
                     _CoreUtil.setModelErrors(lobjAppErr, ModelState);
                     return View(DisplayPage.Submit.ToString(), mdlSubmit);
                 }
@@ -236,26 +236,26 @@ namespace IRPMvc.Core.Controllers
                 // row with DocType HVUT clears it.
                 if (lstSuppDocList.Count > 0 && lstSuppDocList.Where(a => !a.DocType.equalsIgnoreCase(AppResources.lblForAllVehicle)).Count() == 0)
                 {
-                    lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP71));
+                    lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP71));
                 }
                 // Nullable<T>.ToString() returns an empty string when there is no value, so a
                 // missing number is caught here. The lookups above have already run with -1 in its
                 // place.
                 if (mdlSubmit.AccountNo.ToString().isBlank())
                 {
-                    lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblAccountNo));
+                    lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblAccountNo));
                 }
                 if (mdlSubmit.FleetNbr.isBlank())
                 {
-                    lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblFleetNo));
+                    lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblFleetNo));
                 }
                 if (mdlSubmit.FltExpYear.ToString().isBlank())
                 {
-                    lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblFleetExpirationYear));
+                    lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblFleetExpirationYear));
                 }
                 if (mdlSubmit.SupplementNo.ToString().isBlank())
                 {
-                    lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementNo));
+                    lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementNo));
                 }
 
                 // Only administrators must have an office id in the session.
@@ -263,13 +263,13 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (webSessionContext.OfficeId.isBlank())
                     {
-                        lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblPreferredLoc));
+                        lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblPreferredLoc));
                     }
                 }
                 FleetDto fleetobj = _iFleetQueryService.getFleet(iAcctNbr, sFleetNbr, (short)sFleetExpCcyy, sFleetExpMm);
                 if (fleetobj.EMailID.isBlank())
                 {
-                    lobjValidationErr.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP74));
+                    lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP74));
                 }
                 // extractErrors() is treated as null when no error was added; any error here skips
                 // the submit and leaves the errors in ModelState.
@@ -337,7 +337,7 @@ namespace IRPMvc.Core.Controllers
                         // file or document check runs.
                         if (existingMcsIrWebProcessDto != null && existingMcsIrWebProcessDto.StatusInd == "PEN" && existingMcsIrWebProcessDto.PriorityInd.equalsIgnoreCase(lStrSubstrSupFltExpMmNbr))
                         {
-                            lobjAppError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP20));
+                            lobjAppError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP20));
                         }
                         else
                         {
@@ -348,7 +348,7 @@ namespace IRPMvc.Core.Controllers
                                 // be submitted again.
                                 if (suppDto.SuppStateInd == "C" && existingMcsIrWebProcessDto.StatusInd.equalsIgnoreCase("CLS"))
                                 {
-                                    lobjAppError.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP16));
+                                    lobjAppError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP16));
                                 }
                                 else
                                 {
@@ -365,12 +365,12 @@ namespace IRPMvc.Core.Controllers
                                         String strFileNm = ReportFolderPath.IRP.WebProUserImagePath + Path.GetFileName(uploadFileInfo.FileName);
                                         if (strFileNm.Length > 100)
                                         {
-                                            lobjAppError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, AppResources.lblUploadFile));
+                                            lobjAppError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1417, AppResources.lblUploadFile));
                                         }
                                         if (uploadFileInfo.Length != 0)
                                         {
                                             // convert MegaBytee to Bytes
-                                            if (uploadFileInfo.Length < AppUtil.convertMegabytetoBytes(UtilSettings.MaxDocumentFileSizeUploadLimit))
+                                            if (uploadFileInfo.Length < Constants.AppUtil.convertMegabytetoBytes(Constants.UtilSettings.MaxDocumentFileSizeUploadLimit))
                                             {
                                                 if (!Directory.Exists(ReportFolderPath.IRP.WebProUserImagePath)) Directory.CreateDirectory(ReportFolderPath.IRP.WebProUserImagePath);
                                                 lStrCleanAccount = ReportFolderPath.IRP.WebProUserImagePath + Path.GetFileName(uploadFileInfo.FileName);
@@ -385,13 +385,13 @@ namespace IRPMvc.Core.Controllers
                                                     string lstrFileExtn = Path.GetExtension(uploadFileInfo.FileName).ToUpper();
                                                     if (!lstrFileExtn.equalsIgnoreCaseOr(CredentialFileSuffix.JPG.ToUpper(), CredentialFileSuffix.PDF.ToUpper(), CredentialFileSuffix.JPEG.ToUpper(), CredentialFileSuffix.GIF.ToUpper(), CredentialFileSuffix.BMP.ToUpper(), CredentialFileSuffix.PNG.ToUpper()))
                                                     {
-                                                        lobjAppError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
+                                                        lobjAppError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP32));
                                                     }
                                                 }
                                             }
                                             else
                                             {
-                                                lobjAppError.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1285), UtilSettings.MaxDocumentFileSizeUploadLimit), true));
+                                                lobjAppError.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1285), Constants.UtilSettings.MaxDocumentFileSizeUploadLimit), true));
                                             }
                                         }
                                     }
@@ -636,7 +636,7 @@ namespace IRPMvc.Core.Controllers
                                                 if (mdlSubmit.documentNamelist.Where(a => a.Value == item.Key).Count() > 0)
                                                 {
                                                     string lstrDocCodeDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("VDOCTYP", item.Key, webContext.UserLanguagePref);
-                                                    lobjAppError.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP57), lstrDocCodeDesc, StringUtil.getCommaSeparatedStringFromArray(item.Value)), true));
+                                                    lobjAppError.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP57), lstrDocCodeDesc, StringUtil.getCommaSeparatedStringFromArray(item.Value)), true));
                                                 }
                                             }
                                         }
@@ -685,7 +685,7 @@ namespace IRPMvc.Core.Controllers
                                                 }
                                             }
                                             lstrMissedDoctype = lstrMissedDoctype.removeStart(",");
-                                            lobjAppError.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP63), lstrMissedDoctype), true));
+                                            lobjAppError.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP63), lstrMissedDoctype), true));
                                         }
                                         //Fetch Supplemental Documents
                                         List<String> lstrNewSuppWebDocuments = new List<string>();
@@ -735,14 +735,14 @@ namespace IRPMvc.Core.Controllers
                                                 }
                                             }
                                             lstrMissedSuppDoctype = lstrMissedSuppDoctype.removeStart(",");
-                                            lobjAppError.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP64), lstrMissedSuppDoctype), true));
+                                            lobjAppError.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP64), lstrMissedSuppDoctype), true));
                                         }
                                         // Any missing vehicle, fleet or supporting document also
                                         // adds the general IRPWEBP61 message. That error blocks
                                         // the update below.
                                         if (lstrNewWebDocuments.Count > 0 || dicnts.Count > 0 || lstrNewSuppWebDocuments.Count > 0)
                                         {
-                                            lobjAppError.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP61)), true));
+                                            lobjAppError.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP61)), true));
                                         }
                                     }
                                     #endregion
@@ -758,7 +758,7 @@ namespace IRPMvc.Core.Controllers
                                         webSessionContext.SessionNbr = suppDto.SessionNbr;
                                         _iMcsIrWebProcessingCommandService.updateMcsIrWebProcessDto(lobjMcsIrWebProcessDto);
                                         //Update Activity log records for user.
-                                        objActivityLog.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress,
+                                        objActivityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress,
                                                                 webContext.IsInternal ? "INT_SUBMIT" : "EXT_SUBMIT",
                                                                 lobjMcsIrWebProcessDto.AccountNbr, lobjMcsIrWebProcessDto.FlNbr, lobjMcsIrWebProcessDto.FlExpCcyy,
                                                                 lobjMcsIrWebProcessDto.FlExpMm, lobjMcsIrWebProcessDto.SupNbr, lobjMcsIrWebProcessDto.Uid1, lobjMcsIrWebProcessDto.StatusInd, webSessionContext);
@@ -781,7 +781,7 @@ namespace IRPMvc.Core.Controllers
                                             _iCommentCommandService.insertupdateCommentDto(AppType.IRP, webSessionContext, CommentsList, -1, -1, "SUB", GenServiceLayer.Standard.Util.TransLog.VEHICLE);
                                             setCommentsinModel(mdlSubmit);
                                         }
-                                        lobjAppError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP00));
+                                        lobjAppError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP00));
                                         if (!webSessionContext.IsInternal)
                                         {
                                             List<McsIrWebProcessDocDto> mcsIrWebProcessDocDtos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(inserAcctNbr, inserFleetExpCcyy, inserFleetNbr, inserSupplementNo, -1, null, inserFleetExpMm, null, false);
@@ -819,9 +819,9 @@ namespace IRPMvc.Core.Controllers
                                                 }
                                                 if ((mcsIrWebProcessDocDtos.Count > 0) || (mcsDocumentRelIrpDtos.Count > 0))
                                                 {
-                                                    if (!UtilSettings.BaseJuris.equalsIgnoreCase("ON"))
+                                                    if (!Constants.UtilSettings.BaseJuris.equalsIgnoreCase("ON"))
                                                     {
-                                                        if (!Constants.IsDemo && !UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "DC", "CT", "AB", "BC"))
+                                                        if (!Constants.IsDemo && !Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "DC", "CT", "AB", "BC"))
                                                         {
                                                             surCharges.Add(AppResources.lblproofofIns);
                                                         }
@@ -882,7 +882,7 @@ namespace IRPMvc.Core.Controllers
                         existingMcsIrWebProcessDto = _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDto(inserAcctNbr, inserFleetExpCcyy, inserFleetNbr, inserSupplementNo, string.Empty);
                         if (existingMcsIrWebProcessDto != null)
                         {
-                            lobjAppError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP22));
+                            lobjAppError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GENWEBP22));
                         }
                     }
                     // Any error from this block returns the Submit view with the messages;

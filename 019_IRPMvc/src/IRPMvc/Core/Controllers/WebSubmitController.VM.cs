@@ -89,7 +89,7 @@ namespace IRPMvc.Core.Controllers
                 mdlSubmit.isdisplayVehicleDocPanel = true;
             }
             List<string> DocumentTypeSRVCTYPE = new List<string>();
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
             {
                 DocumentTypeSRVCTYPE = RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.CREDENTIALS, VehicleSRVCTYPE)
                     .Where(a =>  !a.equalsIgnoreCaseOr("POS", "TTL", "INSF", "CWR","POA", "POR", "SGN", "DAU", "IRF", "SOU", "ITA")).ToList();
@@ -111,7 +111,7 @@ namespace IRPMvc.Core.Controllers
                 DocumentTypeSRVCTYPE.AddRange(RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.INVOICE, VehicleSRVCTYPE).Where(a => a.Contains("HVUT")));
             }
             DocumentTypeSRVCTYPE = DocumentTypeSRVCTYPE.Distinct().ToList();   
-            if (Constants.IsDemo || UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "CT", "AB", "BC"))
+            if (Constants.IsDemo || Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "CT", "AB", "BC"))
             {
                 DocumentTypeSRVCTYPE = DocumentTypeSRVCTYPE.Where(a => !a.equalsIgnoreCaseOr("REG")).ToList();
             }
@@ -119,7 +119,7 @@ namespace IRPMvc.Core.Controllers
             if (!webContext.IsIntrastateFleet)
             {
                
-                    if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID"))
                     {
                         DocumentTypeSRVCTYPE = DocumentTypeSRVCTYPE.Where(a => !a.equalsIgnoreCaseOr("LSA", "LSC", "INS", "POW","EDS","CBR")).ToList();
                     }
@@ -132,18 +132,18 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 
-                    if (UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID"))
+                    if (Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID"))
                     {
                         DocumentTypeSRVCTYPE = DocumentTypeSRVCTYPE.Where(a => !a.equalsIgnoreCaseOr("LSA", "LSC")).ToList();
                     }
                 
             }
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("DC"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("DC"))
             {
                 DocumentTypeSRVCTYPE = DocumentTypeSRVCTYPE.Where(a => !a.equalsIgnoreCaseOr("BOSL", "INSF", "DIC","REG","ELD")).ToList();
             }
             List<string> vehicleDocument = new List<string>();
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("CT"))
             {
                 vehicleDocument = RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.INVOICE, VehicleSRVCTYPE).Where(a => a.equalsIgnoreCaseOr("POA", "IRP31", "VDOT", "VOSOS","PPUCR", "IDOCP", "INSF", "TTL", "S15","POS")).ToList();
 
@@ -162,11 +162,11 @@ namespace IRPMvc.Core.Controllers
             vehicleDocument.AddRange(RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.CREDENTIALS, VehicleSRVCTYPE).Where(a => a.equalsIgnoreCaseOr("POS","CWR")));
             vehicleDocument.AddRange(RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.CREDENTIALS, VehicleSRVCTYPE).Where(a => a.equalsIgnoreCaseOr("DAU", "IRF", "SOU","ITA")));
 
-            if (Constants.IsDemo || UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "AB", "BC"))
+            if (Constants.IsDemo || Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "AB", "BC"))
             {
                 vehicleDocument = vehicleDocument.Where(a => !a.equalsIgnoreCaseOr("POA", "SGN")).ToList();
             }  
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("DC"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("DC"))
             {
                 vehicleDocument = vehicleDocument.Where(a => !a.equalsIgnoreCaseOr("SGN")).ToList();
                 vehicleDocument.AddRange(RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.CREDENTIALS, VehicleSRVCTYPE).Where(a => a.equalsIgnoreCaseOr("DIC", "INSF","ELD")));
@@ -190,8 +190,8 @@ namespace IRPMvc.Core.Controllers
                     RegistrantDto registrantDto = _iVehicleQueryService.fetchRegistrantDetails(item.getRegId());
                     if (registrantDto != null)
                     {
-                        int gvw = _iVehicleSupplementCommandSevice.getGVW(registrantDto.getAccountNo(), registrantDto.getFleetNo(), registrantDto.getFltExpCcYy(), registrantDto.getFltExpMm(), registrantDto.getSupNo(), registrantDto.getWgtGrpNo(), UtilSettings.BaseJuris);
-                        if (gvw > StringUtil.ConvertToInt(UtilSettings.GVW54999))
+                        int gvw = _iVehicleSupplementCommandSevice.getGVW(registrantDto.getAccountNo(), registrantDto.getFleetNo(), registrantDto.getFltExpCcYy(), registrantDto.getFltExpMm(), registrantDto.getSupNo(), registrantDto.getWgtGrpNo(), Constants.UtilSettings.BaseJuris);
+                        if (gvw > StringUtil.ConvertToInt(Constants.UtilSettings.GVW54999))
                         {
                             checkGVW = false;
                         }
@@ -217,7 +217,7 @@ namespace IRPMvc.Core.Controllers
             if  (checkGVW)
             {
                 
-                if (!UtilSettings.BaseJuris.equalsIgnoreCaseOr("CT", "ID"))
+                if (!Constants.UtilSettings.BaseJuris.equalsIgnoreCaseOr("CT", "ID"))
                 {
                     DocumentTypeSRVCTYPE = DocumentTypeSRVCTYPE.Where(a => a != "HVUT").ToList();
                 }
@@ -234,7 +234,7 @@ namespace IRPMvc.Core.Controllers
 
                 }
             }
-            if (UtilSettings.BaseJuris.equalsIgnoreCase("ON"))
+            if (Constants.UtilSettings.BaseJuris.equalsIgnoreCase("ON"))
             {
                 documenTnamelist = new List<SelectListItem>();
                 DocumentTypeSRVCTYPE = new List<string>();
@@ -276,7 +276,7 @@ namespace IRPMvc.Core.Controllers
 
         public void isVINPresent(int accountNbr,short fleetNbr,short fleetCcYy,short fleetMm,short suppNo,string VIN,AppErrors appErrors)
         {
-            int maxListResults = UtilSettings.BlockSize;
+            int maxListResults = Constants.UtilSettings.BlockSize;
             int sortIndex = Convert.ToInt32(Request.Form["iSortCol_0"]);
             var sortColName = Request.Form["sSortDir_0"];
             string sortColumn = null;
@@ -316,7 +316,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1102));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1102));
             }
         }
 
@@ -374,11 +374,11 @@ namespace IRPMvc.Core.Controllers
                 .getMcsIrWebProcessDocDtos(accountNo, fltExpCcYy, fleetNo, supplementNo, -1, AppResources.lblForAllVehicle, fltExpMm, AppResources.lblForAllVehicle).FirstOrDefault();
                 if (mcsIrWebProcessDocVoDelVeh == null)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPWEBP73));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPWEBP73));
                 }
                 if (mdlSubmit.vehDocumentName == null || mdlSubmit.vehDocumentName.Length == 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPWEBP72));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPWEBP72));
                 }
                 McsIrWebProcessDto mcsIrWebProcessDto =  _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDto(accountNo, fltExpCcYy, fleetNo, supplementNo , userId);
                 if (mcsIrWebProcessDto != null)
@@ -386,10 +386,10 @@ namespace IRPMvc.Core.Controllers
                     if (mcsIrWebProcessDto != null && !mcsIrWebProcessDto.StatusInd.equalsIgnoreCaseOr("INP",
                         "ACR") && mcsIrWebProcessDto.PriorityInd.equalsIgnoreCase(""))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GENWEBP20));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GENWEBP20));
                     }
                 }
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     if (mcsIrWebProcessDocVoDelVeh != null)
                     {
@@ -403,7 +403,7 @@ namespace IRPMvc.Core.Controllers
                                .FirstOrDefault();
                                 if (mcsIrWebProcessDocVo1 != null)
                                 {
-                                    appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4016", (mdlSubmit.vehDocumentName[i]) + " " + AppResources.lblDocumentType));
+                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4016", (mdlSubmit.vehDocumentName[i]) + " " + AppResources.lblDocumentType));
                                 }
                                 else
                                 {
@@ -419,7 +419,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                 }
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }

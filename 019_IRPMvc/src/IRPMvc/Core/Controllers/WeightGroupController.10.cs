@@ -55,7 +55,7 @@ namespace IRPMvc.Core.Controllers
             // The grid sends a row offset, but the query takes a 1-based block number. With a
             // BlockSize of 50, offset 0 gives page 1 and offset 100 gives page 3. Integer division
             // maps a mid-block offset to the block that holds it.
-            dsWeightGroupMaintenance = getWeightGroupList(accountNo, fleetNo, fleetExpYear, wgtGroupNo, tin, inquiryId, param.iDisplayStart / UtilSettings.BlockSize + 1, sortCol, sortDirection, ref totalRecordCount);
+            dsWeightGroupMaintenance = getWeightGroupList(accountNo, fleetNo, fleetExpYear, wgtGroupNo, tin, inquiryId, param.iDisplayStart / Constants.UtilSettings.BlockSize + 1, sortCol, sortDirection, ref totalRecordCount);
 
             string urlProtectionToken = string.Empty;
             // A token is built only when exactly one row comes back. In every other case the last
@@ -121,7 +121,7 @@ namespace IRPMvc.Core.Controllers
             });
             }
             // and fill it with Json object
-            return Json(new ar<string, int, int, EnumerableRowCollection<string[]>, bool, string>(param.sEcho, totalRecordCount, totalRecordCount, dataRowInit, (totalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)), HttpUtility.UrlDecode(urlProtectionToken)));
+            return Json(new ar<string, int, int, EnumerableRowCollection<string[]>, bool, string>(param.sEcho, totalRecordCount, totalRecordCount, dataRowInit, (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)), HttpUtility.UrlDecode(urlProtectionToken)));
         }
 
         /// <summary>
@@ -137,21 +137,21 @@ namespace IRPMvc.Core.Controllers
                 // Account 0 is rejected, while a missing account number is not checked.
                 if (StringUtil.ConvertToInt(model.AccountNo) == 0)
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225,
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225,
                          Resources.AppResources.lblAccountNo, "1", "999999999"));
                 }
             }
 
             if (model.FleetNo.HasValue && StringUtil.ConvertToInt(model.FleetNo) == 0)
             {
-                appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225,
+                appError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225,
                      Resources.AppResources.lblFleetNo,"1","999"));
                }
 
             if ((model.FleetExpYear < StringUtil.ConvertToInt(1900)) || (model.FleetExpYear > StringUtil.ConvertToInt(2100)))
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages("GEN05",
-                         Resources.AppResources.lblFleetExpirationYear, UtilSettings.MinYear, UtilSettings.MaxYear));
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05",
+                         Resources.AppResources.lblFleetExpirationYear, Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear));
                 }
             // When this flag is set, group 0 is accepted, giving a range of 0–9999. Otherwise the
             // range is 1–9999.
@@ -160,14 +160,14 @@ namespace IRPMvc.Core.Controllers
                 
                 if ((model.WgtGroupNo > 9999) || (model.WgtGroupNo < 0))
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWGTGRP24));
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWGTGRP24));
                 }
             }
             else
             {
                 if ((model.WgtGroupNo > 9999) || (model.WgtGroupNo <= 0))
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWGTGRP24));
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWGTGRP24));
                 }
             }
             
@@ -178,10 +178,10 @@ namespace IRPMvc.Core.Controllers
             if (model.CVOR.HasValue && StringUtil.ConvertToInt(model.CVOR) == 0)
             {
                 if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
-                    appError.addAppError(UtilSettings.ApplicationMessages("GEN42", 
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN42", 
                             Resources.AppResources.lblcvor + " n°", "1", "999999999"));
                 else
-                    appError.addAppError(UtilSettings.ApplicationMessages("GEN42", 
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN42", 
                             Resources.AppResources.lblcvor, "1", "999999999"));
             }
 
@@ -199,26 +199,26 @@ namespace IRPMvc.Core.Controllers
             {
                 if (StringUtil.ConvertToInt(model.AccountNo) == 0)
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages("GEN05",
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05",
                           Resources.AppResources.lblAccountNo, "1", "999999999"));
                 }
             }
 
             if (model.FleetNo.HasValue && StringUtil.ConvertToInt(model.FleetNo) == 0)
             {
-                appError.addAppError(UtilSettings.ApplicationMessages("GEN05",
+                appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05",
                     Resources.AppResources.lblFleetNo, "1", "999"));
             }
  
-            if ((model.FleetExpYear < StringUtil.ConvertToInt(UtilSettings.MinYear)) || (model.FleetExpYear > StringUtil.ConvertToInt(UtilSettings.MaxYear)))
+            if ((model.FleetExpYear < StringUtil.ConvertToInt(Constants.UtilSettings.MinYear)) || (model.FleetExpYear > StringUtil.ConvertToInt(Constants.UtilSettings.MaxYear)))
             {
-                appError.addAppError(UtilSettings.ApplicationMessages("GEN05",
-                    Resources.AppResources.lblFleetExpirationYear, UtilSettings.MinYear, UtilSettings.MaxYear));
+                appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05",
+                    Resources.AppResources.lblFleetExpirationYear, Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear));
             }
 
             if ((model.WgtGroupNo > 9999) || (model.WgtGroupNo <= 0))
             {
-                appError.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWGTGRP24));
+                appError.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPWGTGRP24));
 
             }
             return appError;
@@ -238,7 +238,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if (StringUtil.ConvertToInt(BN) == 0)
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225,
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225,
                         Resources.AppResources.lblBN,
                         "000000001", "999999999"));
                 }
@@ -294,7 +294,7 @@ namespace IRPMvc.Core.Controllers
             int wgtGroupNo = -1;
             string sortCol = "ACCOUNT_NBR";
             SortDirection sortDirection = SortDirection.ASC;
-            int blockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+            int blockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
             DataSet dsWgtGroupSupBaseInq = null;
             accountNo = mdlwgtGroupSupBseInquiry.AccountNo.GetValueOrDefault(-1);
             fleetNo = mdlwgtGroupSupBseInquiry.FleetNo.GetValueOrDefault(-1);
@@ -308,7 +308,7 @@ namespace IRPMvc.Core.Controllers
             // GEN1001 is raised only when all five search keys are left blank.
             if ((accountNo == -1 && fleetNo == -1 && fleetExpYear == -1) && ((supplementNo == -1 && wgtGroupNo == -1)))
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1001));
             }
 
             // This assignment replaces appErrors. The field checks therefore run only when the

@@ -53,7 +53,7 @@ namespace IRPMvc.Core.Controllers
             }
             if (bfleetInProcessing)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP23,
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP23,
                   new string[] { StringUtil.join(intList.Select(a => (object)a).ToArray(), ',') }).getMessage());
                 actionMode = View(DisplayPage.wgtgrp_s.ToString(), mdlWgtGroupView);
             }
@@ -75,7 +75,7 @@ namespace IRPMvc.Core.Controllers
                     // an error and the add-group button shown.
                     if ((vehicleSupplementDtoArray == null) || (vehicleSupplementDtoArray.Length == 0) || (vehicleSupplementDtoArray == null))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP34));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP34));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         mdlWgtGroupView.VisibleAddWeightGroup = true;
                         actionMode = View(DisplayPage.wgtgrp_s.ToString(), mdlWgtGroupView);
@@ -147,23 +147,23 @@ namespace IRPMvc.Core.Controllers
             // The vehicle count check runs only for functions listed in the comma-separated
             // AllowedSuppCancel4LargeVehicles setting. It is told whether this post came from
             // Click_Btn43.
-            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',').ToArray()))
+            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',').ToArray()))
             {
                 appErrorsTemp.addAppErrors(_iIrpTransLogQueryService.checkCountVehicle(oSession, cancelBtn));
                 appErrors.addAppErrors(appErrorsTemp);
             }
             bool bBackout = true;
-            if (AppUtil.extractOverridableErrors(appErrors) != null)
+            if (Constants.AppUtil.extractOverridableErrors(appErrors) != null)
             {
             }
             if (bBackout)
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
 
                 }
-                else if (AppUtil.extractMessagesNonOverridable(appErrors) != null)
+                else if (Constants.AppUtil.extractMessagesNonOverridable(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     // When the count check produced messages, the button name is set to
@@ -180,8 +180,8 @@ namespace IRPMvc.Core.Controllers
                     // Backs out the session's earlier service transaction. Convert.ToInt32 throws
                     // OverflowException if the id exceeds the int range.
                     long iSessonTransId = _iTransLogQueryService.getOldServiceTransId(webContext.SessionNbr);
-                    appErrors = _iIrpTransLogCommandService.backOut(Convert.ToInt32(iSessonTransId), "", oSession, "", UtilSettings.BaseJuris, null);
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    appErrors = _iIrpTransLogCommandService.backOut(Convert.ToInt32(iSessonTransId), "", oSession, "", Constants.UtilSettings.BaseJuris, null);
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         // On success, the back-out's messages are carried on the web context into
                         // Quit.
@@ -317,7 +317,7 @@ namespace IRPMvc.Core.Controllers
                     // The country code decides which weight field is filled. In kilogram mode, a
                     // code other than US or CA fills neither, and the record is still added with
                     // only Juris set.
-                    cntryCode = AppUtil.getCountryCode(vo.Juris.Trim());
+                    cntryCode = Constants.AppUtil.getCountryCode(vo.Juris.Trim());
                     var cdJurDto = _iCdJurQueryService.getJurisDtoByJurisCode(vo.Juris.Trim());
                     int maxwtJuris = StringUtil.ConvertToInt(cdJurDto.MaxWeight);
 
@@ -390,7 +390,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     WeightDto wDto = new WeightDto();
                     wDto.Juris = vo.Juris.Trim();
-                    cntryCode = AppUtil.getCountryCode(vo.Juris.Trim());
+                    cntryCode = Constants.AppUtil.getCountryCode(vo.Juris.Trim());
                     {
                         if (Constants.checkWgtInKgs)
                         {
@@ -429,7 +429,7 @@ namespace IRPMvc.Core.Controllers
             {
                 WeightDto wDto = new WeightDto();
                 wDto.Juris = vo.Juris;
-                cntryCode = AppUtil.getCountryCode(vo.Juris.Trim());
+                cntryCode = Constants.AppUtil.getCountryCode(vo.Juris.Trim());
                 // The supplement is the same for every row, yet it is fetched once per row. Its
                 // effective date selects the jurisdiction record below.
                 var supplementDto = _iSupplementQueryService.getSupplement(webContext.AccountNumber,
@@ -484,7 +484,7 @@ namespace IRPMvc.Core.Controllers
             // The decrypted value carries the group number before the first '#'. For example, a
             // value of the form 12#... sets group 12. Any non-empty value marks the group as
             // updatable.
-            string encGrpNo = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("WeightGroupNo"));
+            string encGrpNo = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("WeightGroupNo"));
             if (encGrpNo != null && encGrpNo != string.Empty)
             {
                 string[] webIdWgtGroupNo = encGrpNo.ToString().Split('#');

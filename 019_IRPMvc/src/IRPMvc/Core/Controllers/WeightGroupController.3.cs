@@ -65,7 +65,7 @@ namespace IRPMvc.Core.Controllers
                     // A non-trailer fleet with a group of type T drops the configured
                     // MaxGrossWeights option and the "12000" option from the dropdown.
                     mdlWgtGroup.MaxGrossWeights = mdlWgtGroup.MaxGrossWeights.
-                        Where(m => m.Text != UtilSettings.MaxGrossWeights && m.Text != "12000").ToList();
+                        Where(m => m.Text != Constants.UtilSettings.MaxGrossWeights && m.Text != "12000").ToList();
                 }
                 if (StringUtil.equalsIgnoreCase(dto.WgtGrpTypeInd, "P"))
                 {
@@ -308,7 +308,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     // A trailer fleet on a synchronous request whose maximum equals the configured
                     // MaxGrossWeights gets blank pound fields instead of filled ones.
-                    if (mdlWgtGroup.MaxGrossWeight == UtilSettings.MaxGrossWeights)
+                    if (mdlWgtGroup.MaxGrossWeight == Constants.UtilSettings.MaxGrossWeights)
                     {
                         foreach (WeightVM item in mdlWgtGroup.WeightList)
                         {
@@ -385,14 +385,14 @@ namespace IRPMvc.Core.Controllers
             {
                 model.WgtGroupNo = 0;
                 model.WgtGroupNo = newWgtNo;
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP35));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP35));
             }
 
             // A non-updatable page whose target number already exists is rejected. The load runs
             // with number 0 and the entered number is then put back so the page still shows it.
             if (!model.IsUpdatable && newDto != null)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP16));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP16));
                 model.WgtGroupNo = 0;
                 WeightGroupDetails_Load(model, true);
                 model.WgtGroupNo = newWgtNo;
@@ -412,7 +412,7 @@ namespace IRPMvc.Core.Controllers
                 // A source group of type T cannot be copied from.
                 if (StringUtil.equalsIgnoreCase(oldDto.WgtGrpTypeInd, "T"))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP31));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP31));
                 }
                 if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
@@ -428,7 +428,7 @@ namespace IRPMvc.Core.Controllers
                 // The page is reloaded before the not-found error is added, so the error sits on
                 // the freshly loaded model.
                 WeightGroupDetails_Load(model, true);
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP36));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP36));
                 _CoreUtil.setModelErrors(appErrors, ModelState);
                 return View(nameof(DisplayPage.WeightGroupDetails), model);
             }
@@ -446,7 +446,7 @@ namespace IRPMvc.Core.Controllers
             // && binds tighter than ||, so both halves need a synchronous request, a group that is
             // neither updatable nor being added, and then either base jurisdiction WY or a trailer
             // fleet. These cases skip the details page and go straight to group selection.
-            if (!webContext.IsAync && !mdlWgtGroup.IsUpdatable && !mdlWgtGroup.IsAddWeightGroup && UtilSettings.BaseJuris == "WY"
+            if (!webContext.IsAync && !mdlWgtGroup.IsUpdatable && !mdlWgtGroup.IsAddWeightGroup && Constants.UtilSettings.BaseJuris == "WY"
               || !webContext.IsAync && !mdlWgtGroup.IsUpdatable && !mdlWgtGroup.IsAddWeightGroup && webContext.FleetType == FleetTypes.Trailer)
             {
                 //To clear the Error displayed

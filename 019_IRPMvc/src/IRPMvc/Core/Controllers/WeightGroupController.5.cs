@@ -62,14 +62,14 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (supplementDto.SuppNbr != webContext.SupplementNbr || supplementDto.FltExpCcYy != webContext.FleetExpCcYy)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP28));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP28));
                     }
                 }
             }
             
 
             //CP-14298
-           string encryptedWeightgroupId   = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("WeightGroupNo"));
+           string encryptedWeightgroupId   = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("WeightGroupNo"));
             WeightGroupDto wgtGrpcheckVal = _iWeightGroupQueryService.fetchWeightGroup((Convert.ToInt32(mdlWgtGroup.AccountNo)), (Convert.ToInt16(mdlWgtGroup.FleetNo)),  (Convert.ToInt32(mdlWgtGroup.WgtGroupNo)), Convert.ToInt16(mdlWgtGroup.FleetExpYear), Convert.ToInt16(mdlWgtGroup.FleetExpMonth), Convert.ToInt16(mdlWgtGroup.SupplementNo));
             
             //CP-15156 - Weight Group grid count is incorrect
@@ -131,7 +131,7 @@ namespace IRPMvc.Core.Controllers
 
             // Deletion happens only when nothing has been recorded, so an IRPWGTGRP28 error from
             // the supplement check above blocks it.
-            if ((AppUtil.extractErrors(appErrors) == null) && ((AppUtil.extractMessages(appErrors) == null)))
+            if ((Constants.AppUtil.extractErrors(appErrors) == null) && ((Constants.AppUtil.extractMessages(appErrors) == null)))
             {
                 // The group is deleted only when both lookups come back empty: no other use of the
                 // group, and no weights in another expiration year.
@@ -163,7 +163,7 @@ namespace IRPMvc.Core.Controllers
                         // The success message goes on webContext.AppErrors rather than ModelState,
                         // because the redirect starts a new request and ModelState does not carry
                         // over.
-                        webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP26));
+                        webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP26));
                         return RedirectToAction("ProcessRequest", "WeightGroup", new { pageFlag = ControllerConstants.DisplayPage.WeightGroup});//CP-7087
                     }
                 }
@@ -173,7 +173,7 @@ namespace IRPMvc.Core.Controllers
                 count = wgrdto.Count;
                 if (!count.Equals(0))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP25));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP25));
                 }
                 else
                 {
@@ -189,7 +189,7 @@ namespace IRPMvc.Core.Controllers
                             int curr_year = single_year;
                             years += curr_year.ToString() + ",";
                         }
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPWGTGRP29), years.Substring(0, years.Length - 1)));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWGTGRP29), years.Substring(0, years.Length - 1)));
 
                     }
                 }
@@ -237,7 +237,7 @@ namespace IRPMvc.Core.Controllers
             }
             // DOEnableJUR runs after the grid flags are final, so it sees the values set above.
             DOEnableJUR(mdlWgtGroup);
-            if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
             {
                // The details view is named explicitly so the model errors show on the Weight Group
                // Details page, whatever the current route's action is.
@@ -283,7 +283,7 @@ namespace IRPMvc.Core.Controllers
                 deleteTrigger = true;
             }
             //CP - 6987 Constructor changes updated to include no of vehicles check for backout 
-            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))         // CP-5565 large vehicle nine strategy
+            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))         // CP-5565 large vehicle nine strategy
             {
                 // The vehicle-count check runs only for IRP functions in
                 // AllowedSuppCancel4LargeVehicles. Its results stay in appErrors2 so the branch
@@ -340,7 +340,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // Any error stops the cancel before backOut, and the details page is shown again
                 // with the model errors.
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     //#19591
                    _CoreUtil.setModelErrors(appErrors,ModelState);
@@ -348,7 +348,7 @@ namespace IRPMvc.Core.Controllers
                     return View(Utility.Standard.Util.ControllerConstants.DisplayPage.WeightGroupDetails.ToString(), mdlWgtGroup);
                    
                 }
-                else if (AppUtil.extractMessagesNonOverridable(appErrors) != null)
+                else if (Constants.AppUtil.extractMessagesNonOverridable(appErrors) != null)
                 {
                    // Non-overridable messages also stop the back-out, even when there are no
                    // errors.
@@ -377,8 +377,8 @@ namespace IRPMvc.Core.Controllers
                 {
                     // backOut runs only when neither errors nor non-overridable messages were
                     // found. Its result replaces everything collected earlier.
-                    appErrors = _iIrpTransLogCommandService.backOut(oldtransactionId, "", sessionCtx, "", UtilSettings.BaseJuris, allUids);
-                    if ((AppUtil.extractErrors(appErrors) == null))
+                    appErrors = _iIrpTransLogCommandService.backOut(oldtransactionId, "", sessionCtx, "", Constants.UtilSettings.BaseJuris, allUids);
+                    if ((Constants.AppUtil.extractErrors(appErrors) == null))
                     {
                         // if nothing can be wrong go and do.
                         webContext.AppErrors.AddAppErrors(appErrors);
@@ -391,7 +391,7 @@ namespace IRPMvc.Core.Controllers
 
                         #region retain weight group in gr
                         //CP-14298
-                       string encryptedWeightgroupId  = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("WeightGroupNo"));
+                       string encryptedWeightgroupId  = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("WeightGroupNo"));
                         //CP-15156 - Weight Group grid count is incorrect
                         if (encryptedWeightgroupId != null && encryptedWeightgroupId != string.Empty)
                         {

@@ -89,7 +89,7 @@ namespace IRPMvc.Core.Controllers
                     // Select lists are not posted back, so the weight group types are reloaded in
                     // the user's language before the view is rendered.
                     Dictionary<string, string> map = _iCodeTableQueryService.getAllCodeTable("WGTTYPE", webContext.UserLanguagePref);
-                    mdlWgtGroup.WgtGroupTypes = AppUtil.getSelectListItemsWithCode(map, false, "").ToSelectListItems();
+                    mdlWgtGroup.WgtGroupTypes = Constants.AppUtil.getSelectListItemsWithCode(map, false, "").ToSelectListItems();
                     // Must stay after colourGridLabelforDiffWeight, which still expects the raw
                     // "O" code; from here on MaxGrossWeight holds the display text lblOther.
                     mdlWgtGroup.MaxGrossWeight = mdlWgtGroup.MaxGrossWeight == "O" ? AppResources.lblOther : mdlWgtGroup.MaxGrossWeight;
@@ -110,7 +110,7 @@ namespace IRPMvc.Core.Controllers
                     disabledList.Add((cIdForController(_HtmlHelperWeightGroupVM, m => m.FleetExpYear)).ToString());
                     disabledList.Add((cIdForController(_HtmlHelperWeightGroupVM, m => m.FleetExpMonth)).ToString());
                     disabledList.Add((cIdForController(_HtmlHelperWeightGroupVM, m => m.SupplementDesc)).ToString());
-                    string wgtGroupDelStr = _serviceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("WeightGroupNo"));
+                    string wgtGroupDelStr = _serviceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("WeightGroupNo"));
 
                     if (wgtGroupDelStr.Trim() == "")
                     {
@@ -298,7 +298,7 @@ namespace IRPMvc.Core.Controllers
             // set here, never cleared.
             foreach (WeightVM wvm in mdlWgtGroup.WeightList)
             {
-                cntryCode = AppUtil.getCountryCode(wvm.Juris.Trim());
+                cntryCode = Constants.AppUtil.getCountryCode(wvm.Juris.Trim());
                 // In kgs mode US rows compare WeightQ and CA rows compare WeightKgs; rows of any
                 // other country are never flagged.
                 if (checkWgtInKgs)

@@ -65,17 +65,17 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
 
-                st.MaxGrossWeights = AppUtil.getSelectListItemsWithOutCode(list1, false, "").ToSelectListItems();
-                st.MaxGrossWeightsCA = AppUtil.getSelectListItemsWithOutCode(list2, false, "").ToSelectListItems();
+                st.MaxGrossWeights = Constants.AppUtil.getSelectListItemsWithOutCode(list1, false, "").ToSelectListItems();
+                st.MaxGrossWeightsCA = Constants.AppUtil.getSelectListItemsWithOutCode(list2, false, "").ToSelectListItems();
                 // The account number must be numeric for Convert.ToInt32.
                 st.WgtGroupNo = _iWeightGroupQueryService.getNextWeightGroupNbr(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber);
             }
             else
             {
                 st.MaxGrossWeights = new List<SelectListItem>();
-                st.MaxGrossWeights.Add(new SelectListItem() { Text = UtilSettings.MaxGrossWeights, Value = UtilSettings.MaxGrossWeights });
+                st.MaxGrossWeights.Add(new SelectListItem() { Text = Constants.UtilSettings.MaxGrossWeights, Value = Constants.UtilSettings.MaxGrossWeights });
                 st.MaxGrossWeightsCA = new List<SelectListItem>();
-                st.MaxGrossWeightsCA.Add(new SelectListItem() { Text = UtilSettings.MaxGrossWeights, Value = UtilSettings.MaxGrossWeights });
+                st.MaxGrossWeightsCA.Add(new SelectListItem() { Text = Constants.UtilSettings.MaxGrossWeights, Value = Constants.UtilSettings.MaxGrossWeights });
                 st.WgtGroupNo = 0;
             }
             var result = new { MaxGrossWeights = st.MaxGrossWeights, MaxGrossWeightsCA = st.MaxGrossWeightsCA, WgtGroupNo = st.WgtGroupNo };
@@ -151,8 +151,8 @@ namespace IRPMvc.Core.Controllers
         /// </summary>
         public void WeightGroupDetailsConfirm_Load(WeightGroupVM mdlWgtGroup)
         {
-            string queryStringEncoded = AppUtil.getQueryStringValue("id");
-            string queryStringSearch = AppUtil.getQueryStringValue("search");
+            string queryStringEncoded = Constants.AppUtil.getQueryStringValue("id");
+            string queryStringSearch = Constants.AppUtil.getQueryStringValue("search");
             if (StringUtil.isNotBlank(queryStringEncoded))
             {
 

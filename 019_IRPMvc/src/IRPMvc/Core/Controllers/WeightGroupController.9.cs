@@ -80,7 +80,7 @@ namespace IRPMvc.Core.Controllers
                 lstPropertyToDisableFilter.Add("FleetExpYear");
                 lstPropertyToDisableFilter.Add("FleetExpMonth");
                 lstPropertyToDisableFilter.Add("SupplementDesc");
-                if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "WY", "MO"))
+                if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "WY", "MO"))
                 { }
                 else
                 {
@@ -456,7 +456,7 @@ namespace IRPMvc.Core.Controllers
             int prevPageNo = 1;
             string orderBy = "ACCOUNT_NBR";
             SortDirection ordering = SortDirection.Ascending;
-            int BlockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+            int BlockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
 
             DataSet dsWghtGrpList = null;
 
@@ -475,9 +475,9 @@ namespace IRPMvc.Core.Controllers
 
             SessionContext sessionContext = webContext.ToSessionContext();
             // Every key blank raises GEN1001.
-            if (incommingAccountNo == -1 && incommingFleetNo == -1 && incommingFleetExpCcYy == -1 && weightGrpNbr == -1 && (mdlWgtGroupInquiry.BN == string.Empty || mdlWgtGroupInquiry.BN == null) && incommingCvor == -1) { appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1001)); }
+            if (incommingAccountNo == -1 && incommingFleetNo == -1 && incommingFleetExpCcYy == -1 && weightGrpNbr == -1 && (mdlWgtGroupInquiry.BN == string.Empty || mdlWgtGroupInquiry.BN == null) && incommingCvor == -1) { appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1001)); }
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 appErrors = this.ValidateWeightGroupInquiry(mdlWgtGroupInquiry);
             }
@@ -493,7 +493,7 @@ namespace IRPMvc.Core.Controllers
                     -1,
                     sessionContext));
 
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     mdlWgtGroupInquiry.isDisplayWgtGroupGrid = false;
                 }
@@ -505,7 +505,7 @@ namespace IRPMvc.Core.Controllers
 
 
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 // Searching always starts on page 1, sorted by ACCOUNT_NBR ascending.
                 dsWghtGrpList = this.getWeightGroupList(incommingAccountNo, (short)incommingFleetNo, incommingFleetExpCcYy, weightGrpNbr, incommingCvorNo, incommingCvor, prevPageNo, orderBy, ordering, ref totalCount);
@@ -538,7 +538,7 @@ namespace IRPMvc.Core.Controllers
 
 
 
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 // Errors are copied into ModelState so the view can show them next to the fields.
                 _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -606,7 +606,7 @@ namespace IRPMvc.Core.Controllers
         {
             AppErrors appErrors = new AppErrors();
             DataSet dstWghtGrpList = null;
-            int BlockSize = UtilSettings.BlockSize;
+            int BlockSize = Constants.UtilSettings.BlockSize;
 
             dstWghtGrpList = _iWeightGroupQueryService.commonSearchWeightGroupDS(AccountNo, FleetNo, FleetExpYear, WgtGroupNo, TinNo, cvor, currentIndex, sortingText, sortDirection, BlockSize, ref totalCount);
 
@@ -634,7 +634,7 @@ namespace IRPMvc.Core.Controllers
                 // Only weights whose Juris exactly equals the base jurisdiction are kept, newest
                 // LastUpdTs first. With two entries stamped t1 < t2, the t2 weight supplies
                 // BaseJurWgt.
-                weights = weights.ToList().Where(a => a.Juris == UtilSettings.BaseJuris)
+                weights = weights.ToList().Where(a => a.Juris == Constants.UtilSettings.BaseJuris)
     .OrderByDescending(a => a.LastUpdTs).ToArray();
 
                 // The newest base-jurisdiction weight is in kilograms only when the jurisdiction

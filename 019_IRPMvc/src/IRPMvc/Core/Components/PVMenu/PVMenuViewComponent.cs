@@ -192,7 +192,7 @@ namespace IRPMvc.Core.Components.PVMenu
                 }
             }
 
-            sidebarVM.SidebarMenu = AppUtil.getGenMenuFromMenuListVo(menus, true, webContext.DefaultTabId, webContext.UserCulture);
+            sidebarVM.SidebarMenu = Constants.AppUtil.getGenMenuFromMenuListVo(menus, true, webContext.DefaultTabId, webContext.UserCulture);
             sidebarVM.ProfileMenu = new GenMenus();
             // SIDEBAR_TABS entries move to ProfileMenu; they must be taken before the next line
             // drops them from SidebarMenu.

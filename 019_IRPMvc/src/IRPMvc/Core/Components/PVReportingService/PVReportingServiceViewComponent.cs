@@ -205,7 +205,7 @@ namespace IRPMvc.Core.Components.PVReportingService
                     // untouched, and the extension is copied only with a valid phone.
                     if (custDto.bussClient.busPhone.Trim().Length.Equals(Constants.CONSTNUM.NUM_10))
                     {
-                        model.PhoneNo = AppUtil.convertPhoneNo(custDto.bussClient.busPhone.Trim());
+                        model.PhoneNo = Constants.AppUtil.convertPhoneNo(custDto.bussClient.busPhone.Trim());
                         if (!custDto.bussClient.busPhoneExt.Trim().Equals(string.Empty))
                         {
                             model.PhoneExt = custDto.bussClient.busPhoneExt;
@@ -213,7 +213,7 @@ namespace IRPMvc.Core.Components.PVReportingService
                     }
                     if (custDto.bussClient.busFax.Trim().Length.Equals(Constants.CONSTNUM.NUM_10))
                     {
-                        model.Fax = AppUtil.convertPhoneNo(custDto.bussClient.busFax.Trim());
+                        model.Fax = Constants.AppUtil.convertPhoneNo(custDto.bussClient.busFax.Trim());
                     }
                     List<Utility.Standard.Dto.Enterprise.EntClientAddressDto> clientAddress = custDto.address;
                 
@@ -229,10 +229,10 @@ namespace IRPMvc.Core.Components.PVReportingService
                                 model.Street1 = clientAddress[t].addrlineOne;
                                 // View mode shows the zip formatted for its jurisdiction; edit
                                 // mode keeps the raw value for the input.
-                                model.ZipCode = model.IsViewMode ? AppUtil.convertZipCode(clientAddress[t].zip, clientAddress[t].juris) : clientAddress[t].zip;
+                                model.ZipCode = model.IsViewMode ? Constants.AppUtil.convertZipCode(clientAddress[t].zip, clientAddress[t].juris) : clientAddress[t].zip;
                                 model.City = clientAddress[t].city;
                                 model.Jur = _iCodeTableQueryService.getJurisDescription(clientAddress[t].juris);
-                                model.Country = AppUtil.getCountryCode(clientAddress[t].juris);
+                                model.Country = Constants.AppUtil.getCountryCode(clientAddress[t].juris);
                                 break;
                             }
                         }
@@ -290,7 +290,7 @@ namespace IRPMvc.Core.Components.PVReportingService
                 }
                 if (mvCustomerDto.bussClient.busPhone.Trim().Length.Equals(Constants.CONSTNUM.NUM_10))
                 {
-                    reportingModel.PhoneNo = AppUtil.convertPhoneNo(mvCustomerDto.bussClient.busPhone.Trim());
+                    reportingModel.PhoneNo = Constants.AppUtil.convertPhoneNo(mvCustomerDto.bussClient.busPhone.Trim());
                     if (!mvCustomerDto.bussClient.busPhoneExt.Trim().Equals(string.Empty))
                     {
                         reportingModel.PhoneExt = mvCustomerDto.bussClient.busPhoneExt;
@@ -298,7 +298,7 @@ namespace IRPMvc.Core.Components.PVReportingService
                 }
                 if (mvCustomerDto.bussClient.busFax.Trim().Length.Equals(Constants.CONSTNUM.NUM_10))
                 {
-                    reportingModel.Fax = AppUtil.convertPhoneNo(mvCustomerDto.bussClient.busFax.Trim());
+                    reportingModel.Fax = Constants.AppUtil.convertPhoneNo(mvCustomerDto.bussClient.busFax.Trim());
                 }
                 List<Utility.Standard.Dto.Enterprise.EntClientAddressDto> clientAddress = mvCustomerDto.address;
                 if (clientAddress.Count > 0)
@@ -313,7 +313,7 @@ namespace IRPMvc.Core.Components.PVReportingService
                             reportingModel.ZipCode = clientAddress[t].zip;
                             reportingModel.City = clientAddress[t].city;
                             reportingModel.Jur = _iCodeTableQueryService.getJurisDescription(clientAddress[t].juris);
-                            reportingModel.Country = AppUtil.getCountryCode(clientAddress[t].juris);
+                            reportingModel.Country = Constants.AppUtil.getCountryCode(clientAddress[t].juris);
                             break;
                         }
                     }

@@ -22,6 +22,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
+using UtilConstants = Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Dto.Audit;
@@ -43,8 +44,8 @@ namespace IRPMvc.Core.Controllers.API
         protected readonly ISession session;
         protected readonly Utility.Core.Util.WebSessionContext webContext;
         private static AppLogger logger = new AppLogger(typeof(BatchProcessesController));
-        private static string urlForActivateIIS = UtilSettings.InternalUrlForPing + UtilSettings._EntPath + "/";
-        private static double TimeInMilisecond = StringUtil.ConvertToDouble(UtilSettings.AppPingTimeInMilliSeconds);
+        private static string urlForActivateIIS = Constants.UtilSettings.InternalUrlForPing + Constants.UtilSettings._EntPath + "/";
+        private static double TimeInMilisecond = StringUtil.ConvertToDouble(Constants.UtilSettings.AppPingTimeInMilliSeconds);
 
         public BatchProcessesController(IBatchQueryService iBatchQueryService, IOnlineBatchProcessQueryService iOnlineBatchProcessQueryService
             , IOnlineBatchProcessCommandService iOnlineBatchProcessCommandService, IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService iAuditCommandService, IFleetQueryService iFleetQueryService
@@ -113,9 +114,9 @@ namespace IRPMvc.Core.Controllers.API
                         errors = _iBatchQueryService.performCredential(batchDto, errors, batchResponse, ref detailForAccount);
 
 
-                        if (AppUtil.extractErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+                        if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
                         {
-                            var list = AppUtil.extractString(errors);
+                            var list = Constants.AppUtil.extractString(errors);
                             list = list.Replace("<li>", string.Empty).Replace("</li><li>", "\n").Replace("</li>", string.Empty);
                             logger.CommonProcess(list + " for Client ID-" + batchDto.getAccountNbr().ToString() + " Fleet No-" + batchDto.getFltNbr().ToString("000") + " Fleet Exp Year-" + batchDto.getFltExpCcYy().ToString() + " Supp No-" + batchDto.getSuppNbr().ToString("000"));
                         }
@@ -1606,7 +1607,7 @@ namespace IRPMvc.Core.Controllers.API
                         response = batchRenewalService.processRenewalOnBatchMode(txtFileName, fleetExpMonth, fleetExpYear, errors, sessionContext);
                         webContext.SessionNbr = sessionContext.SessionNbr;
                         webContext.TransectionId = sessionContext.TransectionId;
-                        if (AppUtil.extractErrors(errors) != null) {
+                        if (Constants.AppUtil.extractErrors(errors) != null) {
                             return response;
                         }
                     }
@@ -1661,9 +1662,9 @@ namespace IRPMvc.Core.Controllers.API
                         webContext.SessionNbr = sessioninfo.SessionNbr;
                         webContext.TransectionId = sessioninfo.TransectionId;
 
-                        if (AppUtil.extractErrors(errors) != null)
+                        if (Constants.AppUtil.extractErrors(errors) != null)
                         {
-                            logger.CommonProcess(AppUtil.extractString(errors) + " for Client ID-" + batchDto.getAccountNbr().ToString() + " Fleet No-" + batchDto.getFltNbr().ToString("000") + " Fleet Exp Year-" + batchDto.getFltExpCcYy().ToString() + " Supp No-" + batchDto.getSuppNbr().ToString("000"));
+                            logger.CommonProcess(Constants.AppUtil.extractString(errors) + " for Client ID-" + batchDto.getAccountNbr().ToString() + " Fleet No-" + batchDto.getFltNbr().ToString("000") + " Fleet Exp Year-" + batchDto.getFltExpCcYy().ToString() + " Supp No-" + batchDto.getSuppNbr().ToString("000"));
                         }
                         else
                         {

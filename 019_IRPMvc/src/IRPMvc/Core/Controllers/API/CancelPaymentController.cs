@@ -52,7 +52,7 @@ namespace IRPMvc.Core.Controllers.API
                 ex = _iIrpTransLogCommandService.cancelPaymentFromWebService(request.SessionId, request.SrvcTransId, request.UserId, request.WorkStationId, request.InvoiceNbr, request.UserLanguagePref, request.Ipaddress, request.MainFrameUserId, request.OfficeId, request.IsNotCartCleanUp);
 
                 cancelPaymentResponseDto.Error = ex;
-                if (AppUtil.extractErrors(ex) != null)
+                if (Constants.AppUtil.extractErrors(ex) != null)
                 {
                     cancelPaymentResponseDto.ErrorCode = 1;
                     cancelPaymentResponseDto.Error.addAppErrors(ex);
@@ -119,7 +119,7 @@ namespace IRPMvc.Core.Controllers.API
             AppErrors ex = new AppErrors();
             try
             {
-                ex.addAppErrors(_iIrpTransLogCommandService.backOut(TransId, ProgInd, sessionContext, path, UtilSettings.BaseJuris, null, transactionBackOpenEditCheck));
+                ex.addAppErrors(_iIrpTransLogCommandService.backOut(TransId, ProgInd, sessionContext, path, Constants.UtilSettings.BaseJuris, null, transactionBackOpenEditCheck));
             }
             catch (Exception e)
             {
@@ -161,7 +161,7 @@ namespace IRPMvc.Core.Controllers.API
                 };
 
 
-                ex.addAppErrors(_iIrpTransLogCommandService.backOut(0, "PAY", sessionContext, string.Empty, UtilSettings.BaseJuris, null, false));
+                ex.addAppErrors(_iIrpTransLogCommandService.backOut(0, "PAY", sessionContext, string.Empty, Constants.UtilSettings.BaseJuris, null, false));
             }
             catch (Exception e)
             {

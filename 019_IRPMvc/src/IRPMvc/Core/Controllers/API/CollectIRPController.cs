@@ -180,7 +180,7 @@ namespace IRPMvc.Core.Controllers.API
                                 response.Items = ds.Tables[0].Rows.Count;
                             }
                             
-                            int maxWantedRecords = StringUtil.ConvertToInt(UtilSettings.CollectIRPMaxRecord);
+                            int maxWantedRecords = StringUtil.ConvertToInt(Constants.UtilSettings.CollectIRPMaxRecord);
                             int allowedMaxRecords = ds.Tables[0].Rows.Count;
                             if (ds.Tables[0].Rows.Count > maxWantedRecords)
                             {
@@ -198,7 +198,7 @@ namespace IRPMvc.Core.Controllers.API
                                 int weightGroup = StringUtil.ConvertToInt(ds.Tables[0].Rows[rowCount]["WGT_GROUP_NBR"].ToString());
                                 int supplementNo = StringUtil.ConvertToInt(ds.Tables[0].Rows[rowCount]["SUP_NBR"].ToString());
                                 int unladenWeight = StringUtil.ConvertToInt(ds.Tables[0].Rows[rowCount]["UNLADEN_WGT"].ToString());
-                                int grossWeight = _iVehicleSupplementCommandSevice.getGVW(accountNo, (short)fleetNo, (short)year, (short)month, (short)supplementNo, weightGroup, UtilSettings.BaseJuris);
+                                int grossWeight = _iVehicleSupplementCommandSevice.getGVW(accountNo, (short)fleetNo, (short)year, (short)month, (short)supplementNo, weightGroup, Constants.UtilSettings.BaseJuris);
                                 DateTime regExpDt = new DateTime(StringUtil.ConvertToInt(year), StringUtil.ConvertToInt(month), StringUtil.ConvertToInt(day));
                                 string vehicleType = _iCodeTableQueryService.getCodeTableDescWithHyphen("BDYSTYL", ds.Tables[0].Rows[rowCount]["BODY_STYLE_IND"].ToString(), webContext.UserLanguagePref);
                                 string vehicleMakeDescription = _iCodeTableQueryService.getCodeTableDesc("VEHMAKE", ds.Tables[0].Rows[rowCount]["MODEL_MAKE_IND"].ToString(), webContext.UserLanguagePref);
@@ -258,7 +258,7 @@ namespace IRPMvc.Core.Controllers.API
                             }
                             if (ds.Tables[0].Rows.Count == 0)
                             {
-                                response.setErrors(new Error("1", UtilSettings.ApplicationMessages(ErrorMessages.GEN1100).Message)); 
+                                response.setErrors(new Error("1", Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100).Message)); 
                             }
                             else if (ds.Tables[0].Rows.Count > maxWantedRecords)
                             {

@@ -81,12 +81,12 @@ namespace IRPMvc.Core.Controllers.API
 
                 if (StringUtil.isEmpty(responseDto.cabCardLink))
                 {
-                    sysErrors.addAppError(UtilSettings.ApplicationMessages("AX360-03"));
+                    sysErrors.addAppError(Constants.UtilSettings.ApplicationMessages("AX360-03"));
                 }
 
-                if (AppUtil.extractErrors(sysErrors) != null || AppUtil.extractMessages(sysErrors) != null)
+                if (Constants.AppUtil.extractErrors(sysErrors) != null || Constants.AppUtil.extractMessages(sysErrors) != null)
                 {
-                    responseDto.errorMessage = AppUtil.extractErrors(sysErrors).IrpError[0].getMessage();
+                    responseDto.errorMessage = Constants.AppUtil.extractErrors(sysErrors).IrpError[0].getMessage();
                 }
 
                 xmlResponseMsgToDb = GratisUtil.getSerializedXml(typeof(IRPCabCardServiceResponse), responseDto);
@@ -94,7 +94,7 @@ namespace IRPMvc.Core.Controllers.API
             catch (Exception e)
             {
                 xmlResponseMsgToDb = e.ToString();
-                sysErrors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { e.Message }).getMessage(), true));
+                sysErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { e.Message }).getMessage(), true));
             }
             finally
             {
@@ -166,9 +166,9 @@ namespace IRPMvc.Core.Controllers.API
                         base64String = string.Empty;
                         strTransactionDatetime = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
                         fileName = "CabCard_" + requestDto.AccountNbr.ToString() + "." + requestDto.FlNbr.ToString() + "." + requestDto.FlExpYear.ToString() + "." + requestDto.FlExpMonth.ToString() + "." + strTransactionDatetime;
-                        dynamicGeneratedFileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, userId: webContext.ToSessionContext().getUserId());
+                        dynamicGeneratedFileName = Constants.AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, userId: webContext.ToSessionContext().getUserId());
 
-                        sMergeFileName = AppUtil.mergePdfFiles(cabCardList, IrpSettings.MergeFilePath, dynamicGeneratedFileName, false);
+                        sMergeFileName = Constants.AppUtil.mergePdfFiles(cabCardList, Constants.IrpSettings.MergeFilePath, dynamicGeneratedFileName, false);
                         tempSMergeFileName = sMergeFileName;
                         if (!StringUtil.isEmpty(tempSMergeFileName))
                         {
@@ -193,7 +193,7 @@ namespace IRPMvc.Core.Controllers.API
                 else
                 {
                     //Vehicle details not found for the selection criteria provided
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC007, new string[] { requestDto.AccountNbr.ToString(), requestDto.FlNbr.ToString(), requestDto.FlExpMonth.ToString(), requestDto.FlExpYear.ToString(), requestDto.VIN, requestDto.PlateNbr }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC007, new string[] { requestDto.AccountNbr.ToString(), requestDto.FlNbr.ToString(), requestDto.FlExpMonth.ToString(), requestDto.FlExpYear.ToString(), requestDto.VIN, requestDto.PlateNbr }));
                 }
                 if (!StringUtil.isEmpty(responseDto.cabCardLink))
                 {
@@ -207,7 +207,7 @@ namespace IRPMvc.Core.Controllers.API
             }
             catch (Exception ex)
             {
-                sysErrors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { ex.Message }).getMessage(), true));
+                sysErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { ex.Message }).getMessage(), true));
             }
             return base64String;
         }

@@ -37,7 +37,7 @@ namespace IRPMvc.Core.Controllers.API
             TransactionOptions txnOptions = new()
             {
                 IsolationLevel = IsolationLevel.ReadCommitted,
-                Timeout = new TimeSpan(0, IrpSettings.TransactionTimeout, 0)
+                Timeout = new TimeSpan(0, Constants.IrpSettings.TransactionTimeout, 0)
             };
 
             SessionContext sessionContext = webContext.ToSessionContext();
@@ -260,7 +260,7 @@ namespace IRPMvc.Core.Controllers.API
                             mcsIrWebProcessDto.CreateTs = currentdate;
                             mcsIrWebProcessDto.StatusInd = "INP";
                             mcsIrWebProcessDto.SupTypeInd = cFn;
-                            mcsIrWebProcessDto.SrvcLocation = (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID")) ?
+                            mcsIrWebProcessDto.SrvcLocation = (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID")) ?
                                 sessionContext.OfficeId : fleetDtoIn.SrvcLocation;
                             if (sessionContext.IsTrailerFleet)
                                 mcsIrWebProcessDto.AppTypeInd = "I";
@@ -276,7 +276,7 @@ namespace IRPMvc.Core.Controllers.API
                             webContext.SessionNbr = sessionContext.SessionNbr;
                             webContext.TransectionId = sessionContext.TransectionId;
                             activityLogDtoRef.addActivityToLog(
-                                    AppUtil.getFleetAppType(sessionContext.IsIntrastateFleet),
+                                    Constants.AppUtil.getFleetAppType(sessionContext.IsIntrastateFleet),
                                     userId,
                                     sessionContext.getOfficeId(),
                                     sessionContext.getWorkstationId(), remoteAddr,
@@ -292,7 +292,7 @@ namespace IRPMvc.Core.Controllers.API
                         }
                         // log activity
                         activityLogDtoRef.addActivityToLog(
-                                        AppUtil.getFleetAppType(sessionContext.IsIntrastateFleet),
+                                        Constants.AppUtil.getFleetAppType(sessionContext.IsIntrastateFleet),
                                         userId,
                                         sessionContext.getOfficeId(),
                                         sessionContext.getWorkstationId(), remoteAddr,
@@ -338,15 +338,15 @@ namespace IRPMvc.Core.Controllers.API
                 SupplementDto supplementDto = _supplementDao.getSupplement(invoiceNbr);
                 if (supplementDto == null)
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages("ENTCLT104"));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTCLT104"));
                 }
                 else if (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppStateInd, new String[] { "P", "C" }))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP64));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP64));
                 }
                 else if (!StringUtil.equalsIgnoreCase(supplementDto.SuppStateInd, "I"))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP65));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP65));
                 }
                 else
                 {
@@ -467,7 +467,7 @@ namespace IRPMvc.Core.Controllers.API
                 TransactionOptions txnOptions = new()
                 {
                     IsolationLevel = IsolationLevel.ReadCommitted,
-                    Timeout = new TimeSpan(0, IrpSettings.TransactionTimeout, 0)
+                    Timeout = new TimeSpan(0, Constants.IrpSettings.TransactionTimeout, 0)
                 };
                 using TransactionScope txScope = new(TransactionScopeOption.Required, txnOptions);
                 String userId = webContext.UserId;
@@ -494,7 +494,7 @@ namespace IRPMvc.Core.Controllers.API
                 webContext.SessionNbr = sessionContext.SessionNbr;
                 webContext.TransectionId = sessionContext.TransectionId;
                 ActivityLog activityLogDtoRef = _activityLog;
-                activityLogDtoRef.addActivityToLog(AppUtil.getFleetAppType(webContext.IsIntrastateFleet), userId,
+                activityLogDtoRef.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), userId,
                     webContext.OfficeId, webContext.WorkstationId, remoteAddr,
                     (webContext.IsTrailerFleet) ? "NEW INTRASTATE ACCOUNT" : "NEW ACCOUNT", account.AccountNbr,
                     sessionContext);

@@ -134,7 +134,7 @@ namespace IRPMvc.Core.Controllers.API
 
                 //Set the attributes like UserID and WorkstationID    
                 webContext.UserId=request.Kiosk_Terminal_Id;            
-                webContext.OfficeId = UtilSettings.KIOSKUserLocation;
+                webContext.OfficeId = Constants.UtilSettings.KIOSKUserLocation;
                 
                 string ipAddress = "";
                 webContext.IPAddress = ipAddress.Length>20?ipAddress.Substring(0,19):ipAddress;
@@ -148,7 +148,7 @@ namespace IRPMvc.Core.Controllers.API
                 appErrors.addAppErrors(validateRequestForSupplementInquiry(request));
 
                 // Validations 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     // Insert data into ActivitySystem table
                     insertDataIntoActivityTable(request);
@@ -171,7 +171,7 @@ namespace IRPMvc.Core.Controllers.API
                     if (supplementDto == null)
                     {
                         //Generic - Record not found.
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
                     }
                     else
                     {
@@ -185,7 +185,7 @@ namespace IRPMvc.Core.Controllers.API
                         if (supplementDto.SuppStateInd != "I")
                         {
                             string suppStatus = _iCodeTableQueryService.getCodeTableDesc("SUPPSTS", supplementDto.SuppStateInd, webContext.UserLanguagePref);
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1405, new string[] { suppStatus }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1405, new string[] { suppStatus }));
                         }
                         else
                         {
@@ -193,7 +193,7 @@ namespace IRPMvc.Core.Controllers.API
 
                             if (entInvoiceDto.InvoiceAmtDueUsd <= 0.00m)
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP63));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPSUPP63));
                             }
                             else
                             {
@@ -212,24 +212,24 @@ namespace IRPMvc.Core.Controllers.API
 
                                 appErrors.addAppErrors(_iWorkInProgressQueryService.validateWIP(accountNbr, fleetNbr, fleetExpCcyy, fleetExpMM, supType, supplementDto.SuppStateInd,context, ref wipErrors));
                                 appErrors.addAppErrors(wipErrors);
-                                if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                                if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                                 {
                                     if (webContext.SrvcProviderCan != 0)
                                     {
                                         DateTime dtPOAExpirationDate = fleetDto.PoaExpDt;
                                         if (dtPOAExpirationDate != DateTime.MinValue && dtPOAExpirationDate < DateTime.Now)
                                         {
-                                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1388));
+                                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1388));
                                         }
                                     }
                                 }
                                 // Carrier needs to provide its EMail ID
                                 if (StringUtil.isBlank(fleetDto.EMailID))
                                 {
-                                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1389));
+                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1389));
                                 }
 
-                                if (AppUtil.extractErrors(appErrors) == null)
+                                if (Constants.AppUtil.extractErrors(appErrors) == null)
                                 {
                                     // Get the ResponseDto data
                                     getResponseData(supplementDto, entInvoiceDto, ref appErrors, ref response);
@@ -239,7 +239,7 @@ namespace IRPMvc.Core.Controllers.API
                     }
                 }
 
-                if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     AppError[] appError = appErrors.getIrpError();
                     for (int index = 0; index < appError.Length; index++)
@@ -392,9 +392,9 @@ namespace IRPMvc.Core.Controllers.API
                         RegistrantDto registrantDto = _iVehicleQueryService.fetchRegistrantDetails(a.RegId); ;
                     
                         // Driver Safety Web
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.IsCVIEWPrismAvailable, "N") || 
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsCVIEWPrismAvailable, "N") || 
                         (registrantDto.CviewCheckDt.Date == DateTime.Today.Date &&
-                        AppUtil.extractErrors(_iIRPCViewQueryService.getCviewErrorsFromRegDto(registrantDto.CviewError, Utility.Standard.Util.ControllerConstants.DisplayPage.DriverSafetyCheckPage, webContext.ToSessionContext())) == null))
+                        Constants.AppUtil.extractErrors(_iIRPCViewQueryService.getCviewErrorsFromRegDto(registrantDto.CviewError, Utility.Standard.Util.ControllerConstants.DisplayPage.DriverSafetyCheckPage, webContext.ToSessionContext())) == null))
                             return false;
                         return true;
                     }
@@ -402,7 +402,7 @@ namespace IRPMvc.Core.Controllers.API
                 }
                 if (listNewPlateReqVehicleDto.Count > 0)
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH381));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH381));
                     responseDto.New_Plate_Required = "Y";
                 }
                 else
@@ -413,7 +413,7 @@ namespace IRPMvc.Core.Controllers.API
                 responseDto.Valid_Vehicle_Count = listValidVehicleDto.Count;
                 responseDto.TransID = uicMaster.UID;
                 responseDto.Customer_Name = StringUtil.equalsIgnoreCase(entClientDto.regType, "I") 
-                    ? AppUtil.getIndividualCustomerName(entClientDto.bussClient.FirstName, entClientDto.bussClient.LastName, entClientDto.bussClient.MiddleName, entClientDto.bussClient.NameSuffix) : entClientDto.bussClient.BussName;
+                    ? Constants.AppUtil.getIndividualCustomerName(entClientDto.bussClient.FirstName, entClientDto.bussClient.LastName, entClientDto.bussClient.MiddleName, entClientDto.bussClient.NameSuffix) : entClientDto.bussClient.BussName;
                 
                 errors.addAppErrors(appErrors);
             }
@@ -435,16 +435,16 @@ namespace IRPMvc.Core.Controllers.API
             {
                 if (StringUtil.isBlank(request.Kiosk_Terminal_Id))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { "Kiosk_Terminal_Id" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { "Kiosk_Terminal_Id" }));
                 }
                 else if (StringUtil.trimToEmpty(request.Kiosk_Terminal_Id).Length > 6)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { "Kiosk_Terminal_Id", "6" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { "Kiosk_Terminal_Id", "6" }));
                 }
 
                 if (request.Request_ts == DateTime.MinValue)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { "Request_ts" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { "Request_ts" }));
                 }
 
                 if (request.Invoice_Nbr <= 0)
@@ -452,27 +452,27 @@ namespace IRPMvc.Core.Controllers.API
                     // Account Number
                     if (request.Header.Account_Nbr < 1 || request.Header.Account_Nbr > 999999999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { "Account_Nbr", "1", "999999999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { "Account_Nbr", "1", "999999999" }));
                     }
                     // Fleet Number
                     if (request.Header.Fl_Nbr < 1 || request.Header.Fl_Nbr > 999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { "Account_Nbr", "1", "999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { "Account_Nbr", "1", "999" }));
                     }
                     // Fleet Expiration year
-                    if (request.Header.Fl_Exp_CcYy < StringUtil.ConvertToShort(UtilSettings.MinYear) || request.Header.Fl_Exp_CcYy > StringUtil.ConvertToShort(UtilSettings.MaxYear))
+                    if (request.Header.Fl_Exp_CcYy < StringUtil.ConvertToShort(Constants.UtilSettings.MinYear) || request.Header.Fl_Exp_CcYy > StringUtil.ConvertToShort(Constants.UtilSettings.MaxYear))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { "Fl_Exp_CcYy", UtilSettings.MinYear, UtilSettings.MaxYear }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { "Fl_Exp_CcYy", Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear }));
                     }
                     // Fleet Expiration Month
                     if (request.Header.Fl_Exp_Mm < 1 || request.Header.Fl_Exp_Mm > 12)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { "Fl_Exp_Mm", "1", "12" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { "Fl_Exp_Mm", "1", "12" }));
                     }
                     // Supplement Number
                     if (request.Header.Sup_Nbr < 0 || request.Header.Sup_Nbr > 999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { "Sup_Nbr", "0", "999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { "Sup_Nbr", "0", "999" }));
                     }
                 }
                 else if (request.Invoice_Nbr >0)
@@ -480,12 +480,12 @@ namespace IRPMvc.Core.Controllers.API
                     //Invoice Number
                     if (request.Invoice_Nbr < 1 || request.Invoice_Nbr > 999999999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { "Invoice_Nbr", "1", "999999999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { "Invoice_Nbr", "1", "999999999" }));
                     }
                     // If either one of them is > 0 then the other fields in the header should be 0 else throw exception
                     if(!(request.Header.Account_Nbr <= 0 && request.Header.Fl_Exp_CcYy <= 0 && request.Header.Fl_Exp_Mm <= 0 && request.Header.Fl_Nbr <= 0) || request.Header.Sup_Nbr > 0)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1404));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1404));
                     }
                 }
             }
@@ -529,7 +529,7 @@ namespace IRPMvc.Core.Controllers.API
                         entity.bussClient.NameSuffix;
             }
             DateTime sendTs = DateTime.Now;
-            if (AppUtil.extractErrors(errors) == null)
+            if (Constants.AppUtil.extractErrors(errors) == null)
             {
                 //Insert OPR00002 -- Add MvWebPayDto
                 MvWebPayDto mvWebPayDto = new MvWebPayDto();
@@ -560,7 +560,7 @@ namespace IRPMvc.Core.Controllers.API
                 EntInvoiceDto entInvoiceDto = _iEntInvoiceQueryService.fetchInvDtls(supplementDto.InvoiceNbrInd);
                 if (entInvoiceDto == null || entInvoiceDto.getInvoiceNo() < 1)
                 {
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY44)));
+                    errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY44)));
                 }
 
                 if (entInvoiceDto != null && entInvoiceDto.getInvoiceNo() > 1)
@@ -568,7 +568,7 @@ namespace IRPMvc.Core.Controllers.API
                     MvCartInvPayDto mvCartInvPayDto = _iCartQueryService.getMvCartInvPayDtobyInvId(entInvoiceDto.InvoiceNo);
                     if (mvCartInvPayDto != null && mvCartInvPayDto.RectDt.Date.Equals(DateTime.Today.Date))
                     {
-                        errors.addAppError(new AppError(UtilSettings.ErrorMessages("GENPAY01")));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("GENPAY01")));
                     }
                 }
             }
@@ -578,7 +578,7 @@ namespace IRPMvc.Core.Controllers.API
                 DateTime validCorrDate = StringUtil.ConvertToDateTime("01/01/" + 1900.ToString());
                 if (todayDate < validCorrDate.Date)
                 {
-                    errors.addAppError(new AppError(string.Empty, UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR40), string.Empty));
+                    errors.addAppError(new AppError(string.Empty, Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR40), string.Empty));
                 }
             }
             return errors;
@@ -638,7 +638,7 @@ namespace IRPMvc.Core.Controllers.API
 
                 //Set the attributes like UserID and WorkstationID    
                 webContext.UserId = request.Kiosk_Terminal_Id;
-                webContext.OfficeId = UtilSettings.KIOSKUserLocation;
+                webContext.OfficeId = Constants.UtilSettings.KIOSKUserLocation;
                 webContext.IsKIOSKWebUser = true;
 
                 string ipAddress = "";
@@ -647,10 +647,10 @@ namespace IRPMvc.Core.Controllers.API
                 
                 // Validations 
                 errors.addAppErrors(validateRequestForPayConfirm(request));
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     insertIntoUICMasterForPayConfirm(requestXml);
-                    string kioskUserId = UtilSettings.KIOSKUserId;
+                    string kioskUserId = Constants.UtilSettings.KIOSKUserId;
                     MvUserDto mvUserDto = _iMvUserQueryService.getMvUserDto(kioskUserId);
                     if (mvUserDto != null)
                     {
@@ -658,7 +658,7 @@ namespace IRPMvc.Core.Controllers.API
                     }
                     errors.addAppErrors(_iMvUserQueryService.validateUserInfo(context));
 
-                    if ( AppUtil.extractErrors(errors) == null)
+                    if ( Constants.AppUtil.extractErrors(errors) == null)
                     {
                         // Insert data into ActivitySystem table
                         insertDataIntoActivityTableForPayConfirm(request);
@@ -683,14 +683,14 @@ namespace IRPMvc.Core.Controllers.API
                         if (supplementDto == null)
                         {
                             //Generic - Record not found.
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
                         }
                         else
                         {
                             EntInvoiceDto entInvoiceDto = _iEntInvoiceQueryService.fetchInvDtls(supplementDto.InvoiceNbrInd);
                             if (entInvoiceDto != null && entInvoiceDto.InvoiceAmtDueUsd != request.Payment_Amt)
                             {
-                                errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY71));
+                                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY71));
                             }
                             else
                             {
@@ -719,7 +719,7 @@ namespace IRPMvc.Core.Controllers.API
                                         }
                                         else
                                         {
-                                            errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1416),
+                                            errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1416),
                                             Constants.SuppStatus.Where(x => x.Key == supplementDto.SuppStateInd).Select(x => x.Value).LastOrDefault()
                                             )));
                                         }
@@ -729,7 +729,7 @@ namespace IRPMvc.Core.Controllers.API
                                         int cartId = callKIOSKInitPayment(supplementDto, ref errors, ref isErrorCorr, ref lBFeeAssessmentResult);
                                         flagBackOut = true;
                                         webContext.CartId = cartId;
-                                        if (AppUtil.extractErrors(errors) == null)
+                                        if (Constants.AppUtil.extractErrors(errors) == null)
                                         {
                                             if (cartId > 0)
                                             {
@@ -746,7 +746,7 @@ namespace IRPMvc.Core.Controllers.API
                                         }
                                         else
                                         {
-                                            errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1416),
+                                            errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1416),
                                             Constants.SuppStatus.Where(x => x.Key == supplementDto.SuppStateInd).Select(x => x.Value).LastOrDefault()
                                             )));
                                         }
@@ -759,14 +759,14 @@ namespace IRPMvc.Core.Controllers.API
                                 }
                                 finally
                                 {
-                                    if (AppUtil.extractErrors(errors) != null)
+                                    if (Constants.AppUtil.extractErrors(errors) != null)
                                     {
                                         // rollback in any case of errors
                                         errorFlag = true;
                                     }
                                     if ( errorFlag && flagBackOut)
                                     {
-                                        _iIrpTransLogCommandService.backOut(0, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, context, string.Empty, UtilSettings.BaseJuris,
+                                        _iIrpTransLogCommandService.backOut(0, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, context, string.Empty, Constants.UtilSettings.BaseJuris,
                                         new Hashtable(), false);
                                         webContext.FromSessionContextVO(context);
                                         _iIRPUICPaymentCommandService.cartCleanup(webContext.Invoicenumber);
@@ -777,13 +777,13 @@ namespace IRPMvc.Core.Controllers.API
                     }
                 }
 
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     extractErrorMessage(errors, response, null);
                     errorFlag = true;
                 }
 
-                if (AppUtil.extractMessages(errors) != null && !errorFlag)
+                if (Constants.AppUtil.extractMessages(errors) != null && !errorFlag)
                 {
                     extractErrorMessage(errors, response, null);
                 }
@@ -857,48 +857,48 @@ namespace IRPMvc.Core.Controllers.API
             {   
                 if (StringUtil.isBlank(request.Kiosk_Terminal_Id))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblKioskTerminalID }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblKioskTerminalID }));
                 }
                 else if (StringUtil.trimToEmpty(request.Kiosk_Terminal_Id).Length > 6)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblKioskTerminalID, "6" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblKioskTerminalID, "6" }));
                 }
 
                 if (StringUtil.isBlank(request.CC_Mask_Nbr))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblCC_Mask_Nbr }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblCC_Mask_Nbr }));
                 }
                 else if (request.CC_Mask_Nbr.Length > 4)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblCC_Mask_Nbr, "4" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblCC_Mask_Nbr, "4" }));
                 }
 
                 if (StringUtil.isBlank(request.Card_Type))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblCard_Type }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblCard_Type }));
                 }
                 else if (request.Card_Type.Length > 5)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblCard_Type, "5" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblCard_Type, "5" }));
                 }
 
                 if (StringUtil.isBlank(request.Confirmation_Nbr))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblConfirmation_Nbr }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblConfirmation_Nbr }));
                 }
                 else if (request.Confirmation_Nbr.Length > 20)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblConfirmation_Nbr, "20" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV04, new string[] { AppResources.lblConfirmation_Nbr, "20" }));
                 }
 
                 if (request.PayTransID <= 0)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblPayTransID }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblPayTransID }));
                 }
 
                 if (request.Payment_Amt <= decimal.Zero)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblPayment_Amt }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblPayment_Amt }));
                 }
                 
                 if (request.Invoice_Nbr <= 0)
@@ -906,27 +906,27 @@ namespace IRPMvc.Core.Controllers.API
                     // Account Number
                     if (request.Header.Account_Nbr < 1 || request.Header.Account_Nbr > 999999999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblAccount_Nbr, "1", "999999999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblAccount_Nbr, "1", "999999999" }));
                     }
                     // Fleet Number
                     if (request.Header.Fl_Nbr < 1 || request.Header.Fl_Nbr > 999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblAccount_Nbr, "1", "999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblAccount_Nbr, "1", "999" }));
                     }
                     // Fleet Expiration year
-                    if (request.Header.Fl_Exp_CcYy < StringUtil.ConvertToShort(UtilSettings.MinYear) || request.Header.Fl_Exp_CcYy > StringUtil.ConvertToShort(UtilSettings.MaxYear))
+                    if (request.Header.Fl_Exp_CcYy < StringUtil.ConvertToShort(Constants.UtilSettings.MinYear) || request.Header.Fl_Exp_CcYy > StringUtil.ConvertToShort(Constants.UtilSettings.MaxYear))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblFl_Exp_CcYy, UtilSettings.MinYear, UtilSettings.MaxYear }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblFl_Exp_CcYy, Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear }));
                     }
                     // Fleet Expiration Month
                     if (request.Header.Fl_Exp_Mm < 1 || request.Header.Fl_Exp_Mm > 12)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblFl_Exp_Mm, "1", "12" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblFl_Exp_Mm, "1", "12" }));
                     }
                     // Supplement Number
                     if (request.Header.Sup_Nbr < 0 || request.Header.Sup_Nbr > 999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblSup_Nbr, "0", "999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblSup_Nbr, "0", "999" }));
                     }                    
                 }
                 else if (request.Invoice_Nbr > 0)
@@ -934,12 +934,12 @@ namespace IRPMvc.Core.Controllers.API
                     //Invoice Number
                     if (request.Invoice_Nbr < 1 || request.Invoice_Nbr > 999999999)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblInvoice_Nbr, "1", "999999999" }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblInvoice_Nbr, "1", "999999999" }));
                     }
                     // If either one of them is > 0 then the other fields in the header should be 0 else throw exception
                     if (!(request.Header.Account_Nbr <= 0 && request.Header.Fl_Exp_CcYy <= 0 && request.Header.Fl_Exp_Mm <= 0 && request.Header.Fl_Nbr <= 0) || request.Header.Sup_Nbr > 0)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1404));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1404));
                     }
                 }
             }
@@ -1049,7 +1049,7 @@ namespace IRPMvc.Core.Controllers.API
                     cmcsIrpCabCardPrint.Axles = vehDto.Axles.ToString();
                     cmcsIrpCabCardPrint.UnladenWeight = vehDto.UnladenWeight.ToString();
                     cmcsIrpCabCardPrint.CombinedGVW = _iVehicleSupplementCommandSevice.getGVW(item.getAccountNo(), item.getFleetNo(), item.getFltExpCcYy(), item.getFltExpMm(),
-                        item.getSupNo(), registrantDto.getWgtGrpNo(), UtilSettings.BaseJuris).ToString();
+                        item.getSupNo(), registrantDto.getWgtGrpNo(), Constants.UtilSettings.BaseJuris).ToString();
                     string fuelTypeDesc = _iCodeTableQueryService.getCodeTableDesc("FUELTYPE", vehDto.FuelTypeInd, webContext.UserLanguagePref);
                     cmcsIrpCabCardPrint.Fuel = (fuelTypeDesc == string.Empty) ? vehDto.FuelTypeInd : fuelTypeDesc;
 
@@ -1225,7 +1225,7 @@ namespace IRPMvc.Core.Controllers.API
                 AppErrors errors = null;
                 if (appErrors != null)
                 {
-                    errors = AppUtil.extractErrors(appErrors);
+                    errors = Constants.AppUtil.extractErrors(appErrors);
                 }
 
                 uicMaster.ResponseXml = responseXml;

@@ -1,3 +1,4 @@
+using System;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
 using Microsoft.AspNetCore.Mvc;

@@ -1,3 +1,4 @@
+using System;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -38,7 +39,7 @@ namespace IRPMvc.Core.Controllers.API
             _iAddressQueryService = iAddressQueryService;
 
             session = httpContextAccessor.HttpContext!.Session;
-            webContext = SessionExtensions.GetSessionContext(session!);
+            webContext = Utility.Core.SessionExtensions.GetSessionContext(session!);
         }
 
         #region API for Adv Vehicle Search Screen methods
@@ -84,7 +85,7 @@ namespace IRPMvc.Core.Controllers.API
                 if (requestDto == null || StringUtil.isBlank(requestDto.PLATE_NBR))
                 {
                     pResponseDto.STATUS = "1";
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC001));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC001));
                 }
                 else
                 {
@@ -94,7 +95,7 @@ namespace IRPMvc.Core.Controllers.API
                     if (fleetVehicleDto == null)
                     {
                         pResponseDto.STATUS = "1";
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC002));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC002));
                     }
                     else
                     {
@@ -103,7 +104,7 @@ namespace IRPMvc.Core.Controllers.API
                         if (vehicleDto == null)
                         {
                             pResponseDto.STATUS = "1";
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC002));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC002));
                         }
                         else
                         {
@@ -141,7 +142,7 @@ namespace IRPMvc.Core.Controllers.API
                             if (fleetDto == null)
                             {
                                 pResponseDto.STATUS = "2";
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC004));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC004));
                             }
                             else
                             {
@@ -154,7 +155,7 @@ namespace IRPMvc.Core.Controllers.API
                             if (addressDto == null)
                             {
                                 pResponseDto.STATUS = "3";
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC005));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC005));
                             }
                             else
                             {
@@ -175,14 +176,14 @@ namespace IRPMvc.Core.Controllers.API
             }
             catch (Exception ex)
             {
-                appErrors.addAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { ex.Message }).getMessage(), true));
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { ex.Message }).getMessage(), true));
             }
             finally
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
-                    pResponseDto.ERRORS.ERR_CODE = AppUtil.extractErrors(appErrors).IrpError[0].ErrorCode;
-                    pResponseDto.ERRORS.ERR_MESSAGE = AppUtil.extractErrors(appErrors).IrpError[0].getMessage();
+                    pResponseDto.ERRORS.ERR_CODE = Constants.AppUtil.extractErrors(appErrors).IrpError[0].ErrorCode;
+                    pResponseDto.ERRORS.ERR_MESSAGE = Constants.AppUtil.extractErrors(appErrors).IrpError[0].getMessage();
                 }
                 responseXml = GratisUtil.getSerializedXml(typeof(VehicleSearchByPlateResponseDto), pResponseDto);
                 uicMaster.ReturnStatus = pResponseDto.STATUS;
