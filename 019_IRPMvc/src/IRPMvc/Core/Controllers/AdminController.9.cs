@@ -129,6 +129,15 @@ namespace IRPMvc.Core.Controllers
             SetErrors(appErrors);
             return actionResult;
         }
+
+        /// <summary>
+        /// Shows the page's errors and messages on the model state.
+        /// </summary>
+        [NonAction]
+        private void SetErrors(AppErrors appErrors)
+        {
+            _CoreUtil.setModelErrors(appErrors, ModelState);
+        }
         #endregion AnnualActivityPlan_Proceed event
         #region HandleViewTransmittalReport event
         [NonAction]

@@ -45,6 +45,7 @@ namespace IRPMvc.Core.Controllers
         protected Dictionary<string, bool> editableFields => bkb;
         protected Dictionary<string, bool> requiredProperity => bkc;
         protected Dictionary<string, bool> mandatoryFields => bkc;
+        protected Dictionary<string, bool> requiredFields => bkc;
 
         public BaseController(IMcsSessionActivityCommandService iMcsSessionActivityCommandService, IServiceUtil serviceUtil, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor, IHtmlGenerator htmlGenerator, ICompositeViewEngine compositeViewEngine, IModelMetadataProvider modelMetadataProvider, IViewBufferScope viewBufferScope, IActionContextAccessor actionContextAccessor, IOptions<MvcViewOptions> options, IWebHostEnvironment webHostEnvironment) :
             base(iMcsSessionActivityCommandService, utilSettings, httpContextAccessor, htmlGenerator, compositeViewEngine, modelMetadataProvider, viewBufferScope, actionContextAccessor, options, webHostEnvironment)

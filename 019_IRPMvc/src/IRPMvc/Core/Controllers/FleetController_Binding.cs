@@ -198,10 +198,10 @@ namespace IRPMvc.Core.Controllers
             FleetModel.FltStatus = fleetDto.FltStatus;
             FleetModel.ContactName = fleetDto.ContactName;
             FleetModel.Email = fleetDto.EMailID;
-            FleetModel.PhoneNumber = convertPhoneNo(fleetDto.PhoneNumber);
+            FleetModel.PhoneNumber = Constants.AppUtil.convertPhoneNo(fleetDto.PhoneNumber);
             FleetModel.ExtensionNumber = fleetDto.ExtensionNumber;
-            FleetModel.FlCellNbr = convertPhoneNo(fleetDto.FlCellNbr);
-            FleetModel.FaxNo = convertPhoneNo(fleetDto.FaxNo);
+            FleetModel.FlCellNbr = Constants.AppUtil.convertPhoneNo(fleetDto.FlCellNbr);
+            FleetModel.FaxNo = Constants.AppUtil.convertPhoneNo(fleetDto.FaxNo);
             // Nine digits with leading zeros; for example, 12345 becomes "000012345". Zero or less
             // gives an empty field.
             FleetModel.TinNbr = (fleetDto.TinNbr > 0) ? fleetDto.TinNbr.ToString("000000000") : string.Empty;
@@ -463,10 +463,10 @@ namespace IRPMvc.Core.Controllers
             FleetModel.FltStatus = fleetDto.FleetStatus;
             FleetModel.ContactName = fleetDto.ContactPerson;
             FleetModel.Email = fleetDto.EmailAddress;
-            FleetModel.PhoneNumber = convertPhoneNo(fleetDto.PhoneNumber);
+            FleetModel.PhoneNumber = Constants.AppUtil.convertPhoneNo(fleetDto.PhoneNumber);
             FleetModel.ExtensionNumber = fleetDto.Extension;
-            FleetModel.FlCellNbr = convertPhoneNo(fleetDto.FlCellNbr);
-            FleetModel.FaxNo = convertPhoneNo(fleetDto.FaxNumber);
+            FleetModel.FlCellNbr = Constants.AppUtil.convertPhoneNo(fleetDto.FlCellNbr);
+            FleetModel.FaxNo = Constants.AppUtil.convertPhoneNo(fleetDto.FaxNumber);
             // Always nine digits, so a zero TIN shows as "000000000" rather than empty.
             FleetModel.TinNbr = fleetDto.TinNumber.ToString("000000000");
 
