@@ -170,6 +170,59 @@ namespace IRPMvc.Core.Controllers
             return actionResult;
         }
 
+        ///<summary>
+        /// Pay now: adds the supplement to the cart and goes on to the payment page.
+        /// </summary>
+        [NonAction]
+        private ActionResult InitpaymentConfirmProceed(InitPaymentVM model)
+        {
+            AppErrors isErrorEnterprise = new AppErrors();
+            ActionResult actionResult = addToEnterpriseAndProceed(true, false, ref model, ref isErrorEnterprise);
+
+            if (Constants.AppUtil.extractErrors(isErrorEnterprise) != null)
+            {
+                bindDropdowns(ref model);
+                _CoreUtil.setModelErrors(isErrorEnterprise, ModelState);
+                actionResult = View(ControllerConstants.DisplayPage.POST_PAYMENT.ToString(), model);
+            }
+            return actionResult;
+        }
+
+        ///<summary>
+        /// Pay now for the installment plan: adds it to the cart and goes on to the payment page.
+        /// </summary>
+        [NonAction]
+        private ActionResult InstallmentPaymentConfirmProceed(InitPaymentVM model)
+        {
+            AppErrors isErrorEnterprise = new AppErrors();
+            ActionResult actionResult = addToEnterpriseAndProceed(true, true, ref model, ref isErrorEnterprise);
+
+            if (Constants.AppUtil.extractErrors(isErrorEnterprise) != null)
+            {
+                _CoreUtil.setModelErrors(isErrorEnterprise, ModelState);
+                actionResult = View(ControllerConstants.DisplayPage.INSTALLMENT_PAY.ToString(), model);
+            }
+            return actionResult;
+        }
+
+        ///<summary>
+        /// Back from the confirmation to the payment page.
+        /// </summary>
+        [NonAction]
+        private ActionResult InitPaymentConfirmBack(InitPaymentVM model)
+        {
+            return InitPayment(model);
+        }
+
+        ///<summary>
+        /// Back from the confirmation to the installment payment page.
+        /// </summary>
+        [NonAction]
+        private ActionResult InstallmentPaymentConfirmBack(InitPaymentVM model)
+        {
+            return InstallmentPayment();
+        }
+
         /// <summary>
         /// This method handles the continue action executed when Cancel payment option is chosen.
         /// </summary>		

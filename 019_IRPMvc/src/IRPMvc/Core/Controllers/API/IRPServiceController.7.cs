@@ -588,6 +588,21 @@ namespace IRPMvc.Core.Controllers.API
             return nextPage;
         }
 
+        /// <summary>
+        /// The page a supplement in progress resumes at, by the same rules as the transaction
+        /// tabs (TabAction): while payment is collected (state C or P) only PAYMENT is open; once
+        /// billed (state I or F) the pages before BILLING are closed; otherwise the page its
+        /// data reached.
+        /// </summary>
+        private string getNextModuleStr(string suppTypeInd, string module, string suppStateInd)
+        {
+            if (StringUtil.equalsIgnoreCaseOr(suppStateInd, "C", "P"))
+                return "PAYMENT";
+            if (StringUtil.equalsIgnoreCaseOr(suppStateInd, "I", "F"))
+                return "BILLING";
+            return module;
+        }
+
         #endregion
     }
 }
