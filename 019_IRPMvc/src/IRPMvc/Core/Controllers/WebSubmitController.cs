@@ -476,6 +476,26 @@ namespace IRPMvc.Core.Controllers
             string basePath = Path.TrimEndingDirectorySeparator(Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder)) + Path.DirectorySeparatorChar;
             return Path.GetFullPath(path).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
+
+        /// <summary>
+        /// Quit leaves the submit page for the main menu.
+        /// </summary>
+        [NonAction]
+        private ActionResult Submit_Quit()
+        {
+            return Quit();
+        }
+
+        /// <summary>
+        /// Reset (false) and Refresh (true) rebuild the submit page; Refresh also lists the
+        /// uploads, as the View List button does.
+        /// </summary>
+        [NonAction]
+        private ActionResult Submit_Refresh(SubmitVM mdlSubmit, bool viewListClicked)
+        {
+            ModelState.Clear();
+            return Submit(mdlSubmit, viewListClicked);
+        }
         #endregion
    }
 }
