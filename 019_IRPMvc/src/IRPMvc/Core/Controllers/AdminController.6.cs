@@ -20,12 +20,10 @@ using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using static GenOutbound.Standard.Util.Constants.AppConstants;
 using static System.Net.Mime.MediaTypeNames;
 using static Utility.Core.ControllerConstants.Constants;
 using static Utility.Standard.Resources.AppResources;
-using static Utility.Standard.Vo.TransactionListVo;
-using Constants = Utility.Standard.Util.Constants.Constants;
+using Constants = Utility.Standard.Util.Constants;
 using Printer = Utility.Core.Util.Printer; 
 #endregion References
 
@@ -106,7 +104,7 @@ namespace IRPMvc.Core.Controllers
 					mdlAdminReportSearch.ElecDevTypeList = eDevTypeACL.getSelectListItemsWithCode(false, ERDlivTypes.EMAIL_SECURE.GetStringValue()).ToSelectListItems();
 					// Counties are limited to those whose FIPS jurisdiction code matches the base
 					// jurisdiction's. DAILY_USER_REPORT_ lists all counties unfiltered.
-					var countyACL = _iCdCountyQueryService.getAllCountyDetails().Where(a => a.FipsJurCd == Constants.GetJurFipsCodeDic[UtilSettings.BaseJuris]).ToList();
+					var countyACL = _iCdCountyQueryService.getAllCountyDetails().Where(a => a.FipsJurCd == Constants.GetJurFipsCodeDic[Constants.UtilSettings.BaseJuris]).ToList();
 					mdlAdminReportSearch.CountyDistributionList = countyACL.getCountySelectListItemsWithCode(true, "").ToSelectListItems();
 					var appTypeA = _iCodeTableQueryService.getAllCodeTable(CdTableName.FLTAPTYP.ToString(), webContext.UserLanguagePref);
 					mdlAdminReportSearch.Fleettypes = appTypeA.getSelectListItemsWithCode(true, "").ToSelectListItems();

@@ -6,11 +6,8 @@ using System.Data;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using static IRPServiceLayer.Standard.Service.QueryService.RPUQueryService;
-using static IRPServiceLayer.Standard.Service.SAQuery.SaQueryService;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
-using static IRPServiceLayer.Standard.Service.SAQuery.CVIBQueryService;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -94,7 +91,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     registrantDto = _IVehicleQueryService.fetchRegistrantDetails(fleetVehicleDto.RegId);
                     vehicleDto = _IVehicleQueryService.fetchVehicleDetails(registrantDto.VehicleID);
-                    gvw = _IVehicleQueryService.getGVW(accountNo, fleetNo, fleetExpYear, fleetExpMonth, registrantDto.SupNo, registrantDto.WeightGroupNo, UtilSettings.BaseJuris);
+                    gvw = _IVehicleQueryService.getGVW(accountNo, fleetNo, fleetExpYear, fleetExpMonth, registrantDto.SupNo, registrantDto.WeightGroupNo, Constants.UtilSettings.BaseJuris);
                     dtbResList.Rows.Add(StringUtil.DateToString(vehicleDto.VehicleServiceTS), registrantDto.UnitNo, vehicleDto.ModelCCYY, vehicleDto.ModelMakeInd, vehicleDto.VIN, gvw);
                 }
             }

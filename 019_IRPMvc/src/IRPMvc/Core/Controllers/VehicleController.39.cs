@@ -12,9 +12,8 @@ using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using static Kendo.DynamicLinqCore.Extensions;
 using static System.Net.WebRequestMethods;
-using Constants = ExceedLibrary.Constants;
+using Constants = Utility.Standard.Util.Constants;
 using File = System.IO.File;
 namespace IRPMvc.Core.Controllers
 {
