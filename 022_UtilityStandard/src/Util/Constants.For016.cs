@@ -102,11 +102,6 @@ namespace Utility.Standard.Util
             public const string INCOMPLETE_VERIFICATION_REPORT = "INCOMPLETE_VERIFICATION_REPORT";
         }
 
-        public static class MileageTypesForTransmittal
-        {
-            public const string FullName = "FullName";
-        }
-
         public static class ActivityTypeInd
         {
             public const string EXT_SUBMIT = "EXT_SUBMIT";

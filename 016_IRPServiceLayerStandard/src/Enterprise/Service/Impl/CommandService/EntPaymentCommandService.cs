@@ -14,6 +14,8 @@ public partial class EntPaymentCommandService : IEntPaymentCommandService
     /// class. Any field removed here must also be unused there.
     /// </summary>
     private readonly IRPDataLayer.Standard.Dao.VehicleDao _vehicleDao;
+    private readonly IRPServiceLayer.Standard.Util.IrpTransLog _irpTransLog;
+    private readonly IRPDataLayer.Standard.Dao.SuppFeeDao _suppFeeDao;
     private readonly IRPDataLayer.ErrorCorrection.Dao.CorrectionBaseVehFeesDao _correctionBaseVehFeesDao;
     private readonly IRPDataLayer.ErrorCorrection.Dao.CorrectionSupplementFeeDao _correctionSupplementFeeDao;
     /// <summary>
