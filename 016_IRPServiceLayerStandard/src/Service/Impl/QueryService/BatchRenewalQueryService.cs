@@ -804,8 +804,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 pr.Write(str5);
                 string str6 = StringUtil.rightPad("", 2, "");
                 pr.Write(str6);
-                string str7 = StringUtil.leftPad(str3, 7, "0");
-                pr.Write(str7);
+                string str7a = StringUtil.leftPad(str3, 7, "0");
+                pr.Write(str7a);
             }
 
             // Pads the weight group to 70 jurisdiction slots of 12 characters each (2+1+2+7),
