@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Xunit;
 
@@ -16,22 +15,11 @@ namespace Enterprise.Tests.IRPServiceLayer
     /// </summary>
     public class ErrorCorrectionPaymentValidationTests
     {
-        /// <summary>Settings whose error messages are the codes themselves.</summary>
-        public class CodeSettings : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                if (targetMethod.Name == "ErrorMessages") return args[0];
-                Type type = targetMethod.ReturnType;
-                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            }
-        }
-
         private readonly ErrorCorrectionPaymentQueryService service;
 
         public ErrorCorrectionPaymentValidationTests()
         {
-            Constants.UtilSettings = DispatchProxy.Create<IUtilSettings, CodeSettings>();
+            IrpTestSettings.Install();
             ConstructorInfo ctor = typeof(ErrorCorrectionPaymentQueryService).GetConstructors()[0];
             service = (ErrorCorrectionPaymentQueryService)ctor.Invoke(new object[ctor.GetParameters().Length]);
         }
