@@ -3,11 +3,11 @@ using System.Text;
 using DataLayer = IRPDataLayer.Standard;
 using Dao = IRPDataLayer.Standard.Dao;
 using IRP = Utility.Standard.Dto.IRP;
-using Util = Utility.Standard.Util;
 using Constant = Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 {
+    using Util = Utility.Standard.Util;
 	public partial class CviewDriverDailyCommandService : ICommand.ICviewDriverDailyCommandService
 	{
 		/// <summary>
