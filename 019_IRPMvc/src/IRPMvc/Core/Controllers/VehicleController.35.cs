@@ -34,8 +34,6 @@ using System.Resources;
 using System.Security.Policy;
 using System.Transactions;
 using static System.Net.Mime.MediaTypeNames;
-using static Utility.Core.Util.CommonConfig;
-using static Utility.Standard.Util.CommonMethods;
 using static Utility.Standard.Util.Constants;
 using Microsoft.Extensions.DependencyInjection;
 using Unity.Interception;
@@ -185,7 +183,7 @@ namespace IRPMvc.Core.Controllers
                     var registeredCounties = new Dictionary<string, string>();
                     // When the base jurisdiction is MB, the lookup is not filtered by the
                     // vehicle's county.
-                    var vehcounty = UtilSettings.BaseJuris.equalsIgnoreCase("MB") ? string.Empty : vehicleDetailsVM.County;
+                    var vehcounty = Constants.UtilSettings.BaseJuris.equalsIgnoreCase("MB") ? string.Empty : vehicleDetailsVM.County;
                     highwayDist = _iCdHighwayDistQueryService.GetHighwayDistList(vehcounty);
                     if (highwayDist != null)
                     {
