@@ -194,7 +194,7 @@ namespace EntServiceLayer.Standard.Util
                 {
                     AppUtil.reportLoadAndExportToDisk(false, false,
                         Urls.CrystalRepots.PrePaidEscrow, Xmlds1, string.Empty, string.Empty, filenamepath, false,
-                        ExportFormatType.pdf, null, printer);
+                        ExportFormatType.PortableDocFormat, null, printer);
                 } else if (StringUtil.equalsIgnoreCase(delType, "X"))
                 {
                     // The workbook is built from the raw query DataSet, not the mapped

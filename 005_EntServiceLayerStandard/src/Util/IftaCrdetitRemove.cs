@@ -252,7 +252,7 @@ namespace EntServiceLayer.Standard.Util
 
                 AppUtil.reportLoadAndExportToDisk(false, false,
                     Urls.CrystalRepots.IftaCrdtRemoveReport, Xmlds1, string.Empty, string.Empty, folderPath, false,
-                    ExportFormatType.pdf, null, null);
+                    ExportFormatType.PortableDocFormat, null, null);
                     
                 filenamepath = folderPath;
             }

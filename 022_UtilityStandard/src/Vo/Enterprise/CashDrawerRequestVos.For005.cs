@@ -54,3 +54,15 @@ public class InvoiceDetailsRequestVo
     public string suppType { get; set; }
     public string taxType { get; set; }
 }
+
+/// <summary>
+/// Inquiry of the parent system's cash drawer of one user, location and business day.
+/// </summary>
+public class CashDrawerStatusRequestVo
+{
+    public DateTime businessDate { get; set; }
+    public bool businessDateSpecified { get; set; }
+    public string cashDrUserId { get; set; }
+    public int locationId { get; set; }
+    public string cashDrawerStatus { get; set; }
+}

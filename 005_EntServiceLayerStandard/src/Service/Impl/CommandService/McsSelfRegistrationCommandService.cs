@@ -580,7 +580,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 }
                                 #endregion
                                 newCanAccount = _entClientCommandService.setAccount(entClientDto, commentList, documents, appErrors, "N", context, null, isAccountExist);
-                                appErrors.addAppError(ApplicationMessages("ENTCLT66", newCanAccount.ToString()));
+                                appErrors.addAppError(ApplicationMessages("ENTCLT66", new[] { newCanAccount.ToString() }));
                                 if (Constants.IsIRPAppPresent)
                                     isInsertUpdateSucces = true;
                                 
@@ -815,7 +815,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 {
                                     context.AccountNumber = newCanAccount;
                                     _ooCommandService.insertAccountDetail(context, oDAccountDto, mcsPermitAddrDtos, workstationId, mcsPermitSrvcProviderDtos, new List<CommentDtoVO>(),new List<McsDocumentDto>(), new List<McsDocumentRelCparsDto>(), mcsPermitContactsDtos);
-                                    appErrors.addAppError(ApplicationMessages("PERMITACC13",newCanAccount.ToString()));
+                                    appErrors.addAppError(ApplicationMessages("PERMITACC13", new[] { newCanAccount.ToString() }));
                                     isInsertUpdateSucces = true;
                                 }
                                 catch (Exception e)
@@ -851,7 +851,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                         }
                                         oDAccountDto = _ooQueryService.getAccountDto(newCanAccount); 
                                         _ooCommandService.UpdatePermitAccountDetails(context, oDAccountDto, mcsPermitSrvcProviderDtos, mcsPermitAddrDtos1);
-                                     appErrors.addAppError(ApplicationMessages("ENTCLT268",newCanAccount.ToString(),mcsSelfRegistrationDto.Tin.ToString().PadLeft(9, '0')));
+                                     appErrors.addAppError(ApplicationMessages("ENTCLT268", new[] { newCanAccount.ToString(),mcsSelfRegistrationDto.Tin.ToString().PadLeft(9, '0') }));
                                         isInsertUpdateSucces = true;
                                         suppressScope.Complete();
                                     }
@@ -916,8 +916,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
 
 
-                                    if (Constants.IsPermitAppPresent)   appErrors.addAppError(ApplicationMessages("PERMITACC13", newCanAccount.ToString()));
-                                    if (Constants.IsIRPAppPresent) appErrors.addAppError(ApplicationMessages(ErrorMessages.GEN6022, appTypeTxt, newCanAccount.ToString()));
+                                    if (Constants.IsPermitAppPresent)   appErrors.addAppError(ApplicationMessages("PERMITACC13", new[] { newCanAccount.ToString() }));
+                                    if (Constants.IsIRPAppPresent) appErrors.addAppError(ApplicationMessages(ErrorMessages.GEN6022, new[] { appTypeTxt, newCanAccount.ToString() }));
                                     isInsertUpdateSucces = true;
                                 }
                                 catch (Exception e)
@@ -1001,7 +1001,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     emailVo.TIN = mcsSelfRegistrationDto.Tin.ToString().PadLeft(9, '0');
                     appErrors.addAppErrors(_CorrespondenceCommandService.sendEmailForAllApp(context, "ENT", new List<string> { "" }, emailVo, mcsSelfRegistrationDto.EmailAddr, code, "Email", null));
 
-                    appErrors.addAppError(ApplicationMessages("ENTCLT269",mcsSelfRegistrationDto.Tin.ToString().PadLeft(9, '0')));
+                    appErrors.addAppError(ApplicationMessages("ENTCLT269", new[] { mcsSelfRegistrationDto.Tin.ToString().PadLeft(9, '0') }));
                 }
                 #endregion
 

@@ -491,7 +491,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         respDto.ProblemDtos = new MProblemDtos();
                         SupplementDto irp = irps[0];
                         int cartId = 0;
-                        AppErrors errors = _irpCommandService.InitPayment_ProceedAndAddToCartByInvoice(invoiceNbr, userId, out cartId);
+                        AppErrors errors = _irpCommandService.InitPayment_ProceedAndAddToCartByInvoice(invoiceNbr, userId, ref cartId);
                         if (AppUtil.extractErrors(errors) == null)
                         {
                             context.CartId = cartId;
@@ -1096,7 +1096,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 emailVoForEntApp.AssignedUser = Utility.Standard.Util.Constants.EntBatchProcessCode.INTERNET_CARD_PAYMENT_COMPLETION;
                 emailVoForEntApp.AssignedWorkGroup = StringUtil.DateToString(DateTime.Now.Date);
                 string notificationType = Utility.Standard.Util.Constants.NotificationType.SKIPPEDRECORDSNOTIFICATION;
-                bool isMailSent = _CorrespondenceCommandService.sendEmailForAllApp(context, "ENT", new List<string> { BatchFileWithPath }, emailVoForEntApp, EmailIDs, notificationType, "Email");
+                AppErrors isMailSent = _CorrespondenceCommandService.sendEmailForAllApp(context, "ENT", new List<string> { BatchFileWithPath }, emailVoForEntApp, EmailIDs, notificationType, "Email");
             }
             catch (Exception exception)
             {
@@ -1325,7 +1325,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                 }
                 List<MvBusinessDayDto> mvBusinessDayDtos = null;
-                mvBusinessDayDtos = _mvBusinessDayDao.fetchBusinessDay(UtilSettings.WebUserLocation, DateTime.MinValue, "O", "P");
+                mvBusinessDayDtos = _mvBusinessDayDao.fetchBusinessDay(UtilSettings.WebUserLocation, DateTime.MinValue, new[] { "O", "P" });
                 if (mvBusinessDayDtos.Count == 0)
                 {
                     List<MvBusinessDayDto> mvBusinessDayDtosFuture = _mvBusinessDayDao.getFutureBusinessDays(UtilSettings.WebUserLocation, DateTime.Now);
