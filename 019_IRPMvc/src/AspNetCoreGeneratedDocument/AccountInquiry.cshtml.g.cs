@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_IRPAccount_AccountInquiry), @"mvc.1.0.view", @"/Views/IRPAccount/AccountInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,7 +14,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/IRPAccount/AccountInquiry.cshtml")]
     [System.Runtime.CompilerServices.CreateNewOnMetadataUpdate]

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_AuditSelection_AuditSampling), @"mvc.1.0.view", @"/Views/AuditSelection/AuditSampling.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,7 +14,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models.Audit;
     using Utility.Core.Models;
     using Utility.Standard.Resources;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Utility.Standard.Util.ControllerConstants;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_AuditUpload), @"mvc.1.0.view", @"/Views/Admin/VIEW_AUDIT_UPLOAD_PAGE.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -15,9 +16,9 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Standard.Util;
     using Utility.Standard.Resources;
     using Utility.Core.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     
-    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/AuditUpload.cshtml")]
+    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Admin/VIEW_AUDIT_UPLOAD_PAGE.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Admin_AuditUpload : Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Admin.AuditUploadVM>
     {

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_VehicleStatus), @"mvc.1.0.view", @"/Views/Admin/VehicleStatus.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -53,7 +54,7 @@ namespace AspNetCoreGeneratedDocument
     #line hidden
     
     #line 8 "..\..\Views\Admin\VehicleStatus.cshtml"
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     
     #line default
     #line hidden

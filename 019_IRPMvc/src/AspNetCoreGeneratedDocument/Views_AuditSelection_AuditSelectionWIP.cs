@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_AuditSelection_AuditSelectionWIP), @"mvc.1.0.view", @"/Views/AuditSelection/AuditSelectionWIP.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Http;
@@ -11,11 +12,10 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Extensions;
     using Utility.Core.Models;
     using Utility.Core.Util;
-    using Utility.Core.Enum;
     using Utility.Standard.Extensions;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using IRPMvc.Core.Components.IRPPVPageHeader;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/AuditSelection/AuditSelectionWIP.cshtml")]

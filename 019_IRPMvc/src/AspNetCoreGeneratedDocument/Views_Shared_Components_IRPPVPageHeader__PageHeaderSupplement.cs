@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_Components_IRPPVPageHeader__PageHeaderSupplement), @"mvc.1.0.view", @"/Views/Shared/Components/IRPPVPageHeader/_PageHeaderSupplement.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -47,7 +48,7 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     
     #line 7 "D:\.corp\IRP\IRPMvc.Core\Views\Shared\Components\IRPPVPageHeader\_PageHeaderSupplement.cshtml"
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CommentInquiry), @"mvc.1.0.view", @"/Views/Supplement/CommentInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,16 +14,13 @@ namespace AspNetCoreGeneratedDocument
     using IRPServiceLayer.Standard;
     using Utility.Core;
     using Utility.Standard.Resources;
-    using Utility.Standard.BusinessEntities;
     using Utility.Standard.Interface;
     using Utility.Core.Models;
     using Utility.Core.Interface;
-    using Utility.Core.Models.Shared;
     using GenDataLayer.Standard;
     using GenServiceLayer.Standard;
     using GenServiceLayer.Standard.Interface;
     using GenOutbound.Standard;
-    using GenOutbound.Standard.Interface;
     using Utility.Standard.Util;
     using Microsoft.AspNetCore.Http.Features;
     using IRPMvc.Core.Components;

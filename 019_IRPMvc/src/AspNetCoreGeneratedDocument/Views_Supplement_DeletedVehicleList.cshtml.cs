@@ -1,9 +1,9 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_DeletedVehicleList), @"mvc.1.0.view", @"/Views/Supplement/DeletedVehicleList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Fees;
-    using GenServiceLayer.Interface;
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Mvc;
@@ -16,16 +16,12 @@ namespace AspNetCoreGeneratedDocument
     using System.Collections.Generic;
     using IRPMvc.Core;
     using IRPMvc.Core.Components.IRPPVPageHeader;
-    using IRPMvc.Core.Components.IRPPageHeader;
-    using IRPMvc.Core.PageModels.Mvc;
     using IRPMvc.Core.Util;
     using IRPServiceLayer.Standard;
-    using RMSAgent.Interface;
     using Utility.Core.Util;
     using Utility.Core.Models;
     using Utility.Standard.Interface;
     using Utility.Standard.Util;
-    using Utility.Standard.RPMUtility;
     using Utility.Standard.Resources;
     using GenServiceLayer.Standard.Interface;
     using Utility.Core.Models.Supplement;

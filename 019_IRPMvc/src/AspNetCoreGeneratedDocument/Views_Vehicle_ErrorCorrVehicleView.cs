@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehicleView), @"mvc.1.0.view", @"/Views/Vehicle/ErrorCorrVehicleView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -10,18 +11,15 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.TagHelpers;
     using IRPMvc.Core;
     using IRPMvc.Core.Models;
-    using IRPMvc.Core.Models.EntityModel;
-    using IRPMvc.Core.Helpers;
     using IRPMvc.Core.Components.IrpMainTransTab;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     using Utility.Core;
     using Utility.Core.Extensions;
-    using Utility.Standard.Entity;
     using Utility.Standard.Util;
     using Utility.Core.Models;
     using Utility.Core.Models.Vehicle;
     using Utility.Core.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using System.Text.Json;
     using System.Text.Json.Serialization;
     using Microsoft.AspNetCore.Http;
