@@ -24,8 +24,6 @@ using Microsoft.AspNetCore.Mvc.Razor;
 using IRPServiceLayer.Standard.Service;
 using Utility.Standard.Dto.IRP;
 using IRPServiceLayer.Standard.Enterprise.Service;
-using ErrorSummaryDto = Utility.Standard.Dto.IRP.ErrorSummaryDto;
-using ErrorSummaryPlateDto = Utility.Standard.Dto.IRP.ErrorSummaryPlateDto;
 using Microsoft.AspNetCore.Html;
 
 namespace IRPMvc.Core.Controllers
@@ -269,7 +267,7 @@ namespace IRPMvc.Core.Controllers
                                                 // and the success count is not raised. Credentials
                                                 // then go through generateCredentialsORSendInfoMail
                                                 // instead.
-                                                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                                                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                                                 {
                                                     //JNE-1780 for field name changes
                                                     generateReports(mcsIrCredAssignDtoList, null);
@@ -400,7 +398,7 @@ namespace IRPMvc.Core.Controllers
                                 // At or over the batch limit, credentials are generated or mailed
                                 // for the whole supplement. Below the limit, only the supplement
                                 // status is updated.
-                                if (!(StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential)))
+                                if (!(StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential)))
                                 {
                                     generateCredentialsORSendInfoMail(ref model, supplement);
                                 }
@@ -470,7 +468,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // A mileage correction updates the status whatever the vehicle count.
                         // Otherwise the count must be under the batch limit.
-                        if (isMileageCheck || StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                        if (isMileageCheck || StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             // updateSupplementStatus can set isMainPanel, which keeps the clerk on
                             // this screen instead of going to the main menu.
@@ -489,7 +487,7 @@ namespace IRPMvc.Core.Controllers
                         int vehRequestedForCredAssign = webContext.VehRequestedForCredAssign; 
                         // The summary shows requested, printed and not printed. For example, 5
                         // requested and 3 printed gives 5, 3 and 2.
-                        if (StringUtil.ConvertToInt(vehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                        if (StringUtil.ConvertToInt(vehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             errors.addAppError((Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1306, new string[]{webContext.VehRequestedForCredAssign.ToString(),webContext.VehWithCredAssignSuccessfull.ToString(),(webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString()})).getMessage());
                         }

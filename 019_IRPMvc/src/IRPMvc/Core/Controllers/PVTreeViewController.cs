@@ -29,7 +29,6 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.Impl;
  
-using ServiceConstants = GenDataLayer.Standard.Util.ServiceConstants;
 using Utility.Standard;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -204,7 +203,7 @@ namespace IRPMvc.Core.Controllers
                         fleetHistoryNode.Action = TreeNodeSelectAction.Expand;
                         fleetHistoryNode.Text = hdrFleetHistory;
 
-                        String argument = String.Empty;
+                        string argument = string.Empty;
                         foreach (DataRow dr in dataSet.Tables[0].Rows)
                         {
                             String historyString = dr["FL_SRVC_TS"].ToString();

@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Http;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -28,7 +29,6 @@ using Utility.Standard.Vo.IRP;
 using static Utility.Core.Models.Vehicle.VehicleDetailsVM;
 using static Utility.Core.Util.Buttons;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.LogParameter;
 
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.IRP;
