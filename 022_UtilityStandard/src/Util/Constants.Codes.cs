@@ -38,6 +38,11 @@ namespace Utility.Standard.Util
             public const string PHYSICAL_ADDRESS = "PHYSICAL_ADDRESS";
             public const string SHIPPING_ADDRESS = "SHIPPING_ADDRESS";
         }
+        public static class AddressTypeDbValues
+        {
+            public const string MailingAdd = "M";
+            public const string PhysicalAdd = "P";
+        }
         public static class AddressTypeParty
         {
             public const string MAIL = "MAIL";
@@ -297,6 +302,12 @@ namespace Utility.Standard.Util
             {
                 public const string Yflag = "Yflag";
             }
+        }
+        /// <summary>Which of a vehicle's two colours to read (AppUtil.getColor's vehicleColorNo).</summary>
+        public static class Colours
+        {
+            public const string Color1 = "1";
+            public const string Color2 = "2";
         }
         public static class CommonConstants
         {
@@ -2660,6 +2671,11 @@ namespace Utility.Standard.Util
             public const string INSTALLMENT_PAYMENT_TYPE = "INSTALLMENT_PAYMENT_TYPE";
         }
         public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string>();
+        public static class PermitCviewDailyModes
+        {
+            public const string ALL = "ALL";
+            public const string INITIALIZE = "INITIALIZE";
+        }
         public static class PlanNos
         {
             public const string AllQuarter = "AllQuarter";

@@ -1342,6 +1342,7 @@ namespace Utility.Standard.Util
         public static bool equalsIgnoreCase(this string str1, string str2) { return StringUtil.equalsIgnoreCase(str1, str2); }
         public static bool equalsIgnoreCaseOr(this string str, params string[] values) { return StringUtil.equalsIgnoreCaseOr(str, values); }
         public static string trimToEmpty(this string str) { return StringUtil.trimToEmpty(str); }
+        public static string join<T>(this IEnumerable<T> values, string separator) { return StringUtil.join(values, separator); }
         public static int ConvertToInt(this object value) { return StringUtil.ConvertToInt(value); }
         public static short ConvertToShort(this object value) { return StringUtil.ConvertToShort(value); }
         public static long ConvertToLongInt(this object value) { return StringUtil.ConvertToLongInt(value); }

@@ -8,6 +8,7 @@ using GenServiceLayer.Standard.Interface;
 using System.Web;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.UIC;
+using Utility.Standard.Dto.UIC.DMS;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IRP;
 using GenOutbound.Standard.UICService.Service.IQuery;

@@ -50,6 +50,13 @@ namespace Utility.Standard.Dto.Errorcorrection
 
         public string CashDrawID { get; set; }
 
+        public string SuppTypeInd { get; set; }
+
+        public void setSuppTypeInd(string value)
+        {
+            SuppTypeInd = value;
+        }
+
         public int getCorUid()
         {
             return corUid;

@@ -27,5 +27,16 @@ namespace Utility.Standard.Dto.Errorcorrection
         {
             this.corUid = corUid;
         }
+
+        /// <summary>COR_UID under the name the correction DAO uses.</summary>
+        public int getUid()
+        {
+            return corUid;
+        }
+
+        public void setUid(int value)
+        {
+            corUid = value;
+        }
     }
 }

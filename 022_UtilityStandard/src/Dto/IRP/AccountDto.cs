@@ -439,6 +439,28 @@ namespace Utility.Standard.Dto.IRP
             this.officeId = cellNo;
         }
 
+        [DataMember] public string AuditLockF { get; set; }
+        [DataMember] public string CashOnlyF { get; set; }
+        [DataMember] public string NoLockF { get; set; }
+        [DataMember] public string SuspensionF { get; set; }
+        [DataMember] public string TearSusF { get; set; }
+        [DataMember] public string NoPurgeF { get; set; }
+        [DataMember] public string ContactSupervisorF { get; set; }
+        [DataMember] public string AcRetenInd { get; set; }
+        [DataMember] public string FaxInd { get; set; }
+        [DataMember] public string ReturnNoticeF { get; set; }
+        [DataMember] public string MCSIP_LEVEL { get; set; }
+        [DataMember] public string IFTAAccountNo { get; set; }
+        [DataMember] public string AccountLockLatePF { get; set; }
+        [DataMember] public string ReturnNoticeType { get; set; }
+        [DataMember] public string WorkStationId { get; set; }
+        [DataMember] public string AccountLockPaymentPlanF { get; set; }
+        [DataMember] public string SelfIssuanceInventory { get; set; }
+        [DataMember] public string AcParentRin { get; set; }
+        [DataMember] public DateTime CashOnlyLastDt { get; set; }
+        [DataMember] public DateTime TearSusDate { get; set; }
+        [DataMember] public DateTime ReturnDate { get; set; }
+
         /// <summary>
         /// These string fields start as "" rather than null. A new account's flags are therefore
         /// written as empty fields instead of going through the null branches.

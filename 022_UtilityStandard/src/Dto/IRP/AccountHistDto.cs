@@ -27,7 +27,7 @@ namespace Utility.Standard.Dto.IRP
         /// A string here, while ActivityLogDto and BaseVehFeesDto hold the account number as an
         /// int. Copying between them needs a parse or a format step.
         /// </summary>
-        private string accountNbr;
+        private int accountNbr;
 
         private string acStatusInd;
 
@@ -127,9 +127,9 @@ namespace Utility.Standard.Dto.IRP
         /// @return the accountNbr
         /// 
         /// </summary>
-        public string AccountNbr { get => accountNbr; set => accountNbr = value; }
+        public int AccountNbr { get => accountNbr; set => accountNbr = value; }
 
-        public string getAccountNbr()
+        public int getAccountNbr()
         {
             return accountNbr;
         }
@@ -141,7 +141,7 @@ namespace Utility.Standard.Dto.IRP
         /// the accountNbr to set
         /// 
         /// </summary>
-        public void setAccountNbr(string value)
+        public void setAccountNbr(int value)
         {
             this.accountNbr = value;
         }
@@ -536,6 +536,26 @@ namespace Utility.Standard.Dto.IRP
         /// 
         /// </summary>
         public string OfficeID { get => officeID; set => officeID = value; }
+        public string OfficeId { get => officeID; set => officeID = value; }
+        public string AuditLockF { get; set; }
+        public string CashOnlyF { get; set; }
+        public string NoLockF { get; set; }
+        public string SuspensionF { get; set; }
+        public string TearSusF { get; set; }
+        public string NoPurgeF { get; set; }
+        public string ContactSupervisorF { get; set; }
+        public string AcRetenInd { get; set; }
+        public string FaxInd { get; set; }
+        public string ReturnNoticeF { get; set; }
+        public string MCSIP_LEVEL { get; set; }
+        public string IFTAAccountNo { get; set; }
+        public string AccountLockLatePF { get; set; }
+        public string ReturnNoticeType { get; set; }
+        public string WorkStationId { get; set; }
+        public string AccountLockPaymentPlanF { get; set; }
+        public DateTime CashOnlyLastDt { get; set; }
+        public DateTime TearSusDate { get; set; }
+        public DateTime ReturnDate { get; set; }
 
         public string getOfficeID()
         {
@@ -729,7 +749,7 @@ namespace Utility.Standard.Dto.IRP
                 // Convert.ToInt32 throws FormatException on an empty or non-numeric field.
                 // getString always writes digits for indices 0, 10, 18 and 24.
                 this.setCan(Convert.ToInt32(accHist[0]));
-                this.setAccountNbr(accHist[1]);
+                this.setAccountNbr(Convert.ToInt32(accHist[1]));
                 this.setAcStatusInd(accHist[2]);
                 this.setFeeCompInd(accHist[3]);
                 this.setAcPrivacyInd(accHist[4]);

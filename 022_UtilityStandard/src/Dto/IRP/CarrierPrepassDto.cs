@@ -106,6 +106,25 @@ namespace Utility.Standard.Dto.IRP
 
         public string CarrierType { get; set; }
 
+        public string CarrierStatus { get; set; }
+
+        public string AccountStatus { get; set; }
+
+        public void setfleetStatus(string value)
+        {
+            FleetStatus = value;
+        }
+
+        public void setcarrierStatus(string value)
+        {
+            CarrierStatus = value;
+        }
+
+        public void setaccountStatus(string value)
+        {
+            AccountStatus = value;
+        }
+
         public short getFltExpYear()
         {
             return FltExpYear;

@@ -1402,5 +1402,83 @@ namespace Utility.Standard.Dto.IRP
 //* ******************************************************************************************** 
 
 		static AppLogger logger = new AppLogger(typeof(FleetDto));
+
+		/// <summary>The MCS_IR_FL column names; the DAO names its parameters after them.</summary>
+		public static class fleetDBColumns
+		{
+			public const string ABR_IND = "ABR_IND";
+			public const string ACCOUNT_NBR = "ACCOUNT_NBR";
+			public const string ACTUAL_MLG_VERIFIED_F = "ACTUAL_MLG_VERIFIED_F";
+			public const string ALLOCATED_FL_F = "ALLOCATED_FL_F";
+			public const string AUDIT_FLAG = "AUDIT_FLAG";
+			public const string AUDIT_POTENTIAL_F = "AUDIT_POTENTIAL_F";
+			public const string BONDHOLDER_F = "BONDHOLDER_F";
+			public const string CASH_ONLY_F = "CASH_ONLY_F";
+			public const string CMV_FL_TYPE = "CMV_FL_TYPE";
+			public const string COMMODITY_CLASS_IND = "COMMODITY_CLASS_IND";
+			public const string COURIER_ACCT_NBR = "COURIER_ACCT_NBR";
+			public const string COURIER_N = "COURIER_N";
+			public const string CRED_LANG_PREF = "CRED_LANG_PREF";
+			public const string CUSTOM_HARVEST_F = "CUSTOM_HARVEST_F";
+			public const string EMAIL_ADDR = "EMAIL_ADDR";
+			public const string E_FILLER_F = "E_FILLER_F";
+			public const string FIRST_NAME = "FIRST_NAME";
+			public const string FIRST_OPERATION_DT = "FIRST_OPERATION_DT";
+			public const string FL_CARRIER_TYPE_IND = "FL_CARRIER_TYPE_IND";
+			public const string FL_CELL_NBR = "FL_CELL_NBR";
+			public const string FL_CONTACT_NAME = "FL_CONTACT_NAME";
+			public const string FL_CVOR = "FL_CVOR";
+			public const string FL_DBA_NAME = "FL_DBA_NAME";
+			public const string FL_DBA_SHORT_NAME = "FL_DBA_SHORT_NAME";
+			public const string FL_EFF_DT = "FL_EFF_DT";
+			public const string FL_EXP_CCYY = "FL_EXP_CCYY";
+			public const string FL_EXP_DAY = "FL_EXP_DAY";
+			public const string FL_EXP_MM = "FL_EXP_MM";
+			public const string FL_FAX = "FL_FAX";
+			public const string FL_NBR = "FL_NBR";
+			public const string FL_PHONE = "FL_PHONE";
+			public const string FL_PHONE_EXT = "FL_PHONE_EXT";
+			public const string FL_STATUS_EFF_DT = "FL_STATUS_EFF_DT";
+			public const string FL_STATUS_IND = "FL_STATUS_IND";
+			public const string IFTA_ACCT_NBR = "IFTA_ACCT_NBR";
+			public const string IFTA_MLG_F = "IFTA_MLG_F";
+			public const string IFTA_NO_ACCT_F = "IFTA_NO_ACCT_F";
+			public const string INS_COMPANY_CD = "INS_COMPANY_CD";
+			public const string INS_COMPANY_NAME = "INS_COMPANY_NAME";
+			public const string INS_EFF_DT = "INS_EFF_DT";
+			public const string INS_EXP_DT = "INS_EXP_DT";
+			public const string INS_POLICY_NBR = "INS_POLICY_NBR";
+			public const string LAST_AUDIT_DT = "LAST_AUDIT_DT";
+			public const string LAST_NAME = "LAST_NAME";
+			public const string LAST_UPD_TS = "LAST_UPD_TS";
+			public const string LAST_UPD_USERID = "LAST_UPD_USERID";
+			public const string MCS_COMMENT = "MCS_COMMENT";
+			public const string MIDDLE_NAME = "MIDDLE_NAME";
+			public const string MOBILE_IND = "MOBILE_IND";
+			public const string NAIC_NO = "NAIC_NO";
+			public const string NAME_SUFFIX = "NAME_SUFFIX";
+			public const string NEXT_YR_BOND_F = "NEXT_YR_BOND_F";
+			public const string NO_QUARTERLY_PAYMENT_DT = "NO_QUARTERLY_PAYMENT_DT";
+			public const string OFFICE_ID = "OFFICE_ID";
+			public const string OLD_ACCOUNT_NBR = "OLD_ACCOUNT_NBR";
+			public const string OLD_FL_NBR = "OLD_FL_NBR";
+			public const string POA_EFF_DT = "POA_EFF_DT";
+			public const string POA_EXP_DT = "POA_EXP_DT";
+			public const string PWR_OF_ATTORNEY_F = "PWR_OF_ATTORNEY_F";
+			public const string REGISTRANT_NAME = "REGISTRANT_NAME";
+			public const string REG_SHORT_NAME = "REG_SHORT_NAME";
+			public const string RENEWAL_RCVD_DT = "RENEWAL_RCVD_DT";
+			public const string SALES_TAX_EXEMPT_F = "SALES_TAX_EXEMPT_F";
+			public const string SRVC_LOCATION = "SRVC_LOCATION";
+			public const string SRVC_PRVDR_ID = "SRVC_PRVDR_ID";
+			public const string TIN = "TIN";
+			public const string TIN_TYPE = "TIN_TYPE";
+			public const string TRAILER_F = "TRAILER_F";
+			public const string UCR_PAID_IND = "UCR_PAID_IND";
+			public const string USDOT_NBR = "USDOT_NBR";
+			public const string WITHIN_CITY_F = "WITHIN_CITY_F";
+			public const string WORKSTATION_ID = "WORKSTATION_ID";
+			public const string WY_INTRA_ST_F = "WY_INTRA_ST_F";
+		}
 	}     //  end of class FleetDto. EOF. FleetDto.cs
 } // namespace Utility.Standard.Dto.IRP

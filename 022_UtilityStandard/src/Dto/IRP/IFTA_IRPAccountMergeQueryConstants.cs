@@ -261,7 +261,11 @@ namespace Utility.Standard.Dto.IRP
             public TableNames()
             {
             }
-            public static string MCS_TRANS_LOG = "MCS_TRANS_LOG";
+            public const string MCS_TRANS_LOG = "MCS_TRANS_LOG";
+            public const string MCS_EVENT_LOG = "MCS_EVENT_LOG";
+            public const string MCS_USER_ACTIVITY = "MCS_USER_ACTIVITY";
+            public const string MCS_EXCEPTION_LOGS = "MCS_EXCEPTION_LOGS";
+            public const string UICMASTER = "UICMASTER";
             public static string MCS_CLIENT = "MCS_CLIENT";
             public static string MCS_IF_AUDIT_DETAILS = "MCS_IF_AUDIT_DETAILS";
             public static string MCS_IF_AUDIT_PERIOD = "MCS_IF_AUDIT_PERIOD";

@@ -32,6 +32,10 @@ namespace Utility.Standard.Dto.OO
             set { id = value; }
         }
 
+        public String OfficeId { get; set; }
+
+        public String WorkStationId { get; set; }
+
         public String getUserId()
         {
             return userId;
