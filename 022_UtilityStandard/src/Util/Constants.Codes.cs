@@ -76,7 +76,8 @@ namespace Utility.Standard.Util
         public static class AuditTracking
         {
             public const string OpininList = "OpininList";
-            public const string YesNoList = "YesNoList";
+            /// <summary>Answer options of the audit questionnaires' yes/no questions, keyed Y and N.</summary>
+            public static readonly Dictionary<string, string> YesNoList = new Dictionary<string, string> { { "Y", Utility.Standard.Resources.AppResources.lblYes }, { "N", Utility.Standard.Resources.AppResources.lblNo } };
         }
         public static readonly Dictionary<string, string> AuditVehicleTxnType = new Dictionary<string, string>();
         public const string BASEJURIS = "BASEJURIS";
@@ -2212,7 +2213,11 @@ namespace Utility.Standard.Util
         public static class InternetCashDrawerExecutionModes
         {
             public const string ALL = "ALL";
+            public const string DEPOSIT = "DEPOSIT";
+            public const string HOLD = "HOLD";
             public const string INITIALIZE = "INITIALIZE";
+            public const string MANAGE_BUSINESSDAY = "MANAGE_BUSINESSDAY";
+            public const string RECONCILE = "RECONCILE";
         }
         public static readonly Dictionary<string, string[]> IntrastateFleetBodyStyles = new Dictionary<string, string[]>();
         public static class InventoryStatus
@@ -2637,6 +2642,7 @@ namespace Utility.Standard.Util
         public static class OpenBusinessPeriodModes
         {
             public const string ALL = "ALL";
+            public const string HOLD = "HOLD";
             public const string MANAGE_BUSINESSDAY = "MANAGE_BUSINESSDAY";
         }
         public static class OperationType
@@ -2719,7 +2725,7 @@ namespace Utility.Standard.Util
         public static bool PopulateIRPPrePaymentDefault { get; set; }
         public static class ProblemStatus
         {
-            public const string FAIL = "FAIL";
+            public const int FAIL = 2;
         }
         public static class ProgArea
         {
@@ -3010,8 +3016,8 @@ namespace Utility.Standard.Util
         }
         public static class ReturnCode
         {
-            public const string Error = "Error";
-            public const string NoError = "NoError";
+            public const int Error = 1;
+            public const int NoError = 0;
         }
         public static class RinCvorInd
         {
@@ -3517,7 +3523,7 @@ namespace Utility.Standard.Util
         }
         public static class ZipCodeMinLength
         {
-            public const string minUSZip = "minUSZip";
+            public const int minUSZip = 5;
         }
         public const string allowedCharacters = "^[A-Za-z0-9 ]*$";
         public const string appTypeFullName = "appTypeFullName";

@@ -81,6 +81,16 @@ namespace Utility.Standard.Util
             }
         }
         /// <summary>
+        /// Page identifiers of the public (signed-out) pages.
+        /// </summary>
+        public class GeneralPublic
+        {
+            public enum DisplayPage
+            {
+                TimeOut
+            }
+        }
+        /// <summary>
         /// Controller identifiers. As with the other enums, each member's underlying value follows
         /// its declaration order, so Login is 0.
         /// </summary>
