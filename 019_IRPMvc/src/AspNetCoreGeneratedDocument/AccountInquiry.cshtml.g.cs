@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_IRPAccount_AccountInquiry), @"mvc.1.0.view", @"/Views/IRPAccount/AccountInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,7 +14,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/IRPAccount/AccountInquiry.cshtml")]
     [System.Runtime.CompilerServices.CreateNewOnMetadataUpdate]
@@ -159,9 +160,9 @@ namespace AspNetCoreGeneratedDocument
                 }
             }
             WriteLiteral("<div id=\"divInquiryModal\"></div>\r\n<script type=\"text/javascript\">\r\n    $(document).ready(function () {\r\n\r\n        $(\"#AccountGrid\").dataTable({\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@"),
             ""bAutoWidth"": false,
             ""bJQueryUI"": false,
@@ -190,7 +191,7 @@ namespace AspNetCoreGeneratedDocument
                             if(data.isServerSide==false)
                             {
                             var pageno = (oSettings._iDisplayStart/""");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
                                 $('#AccountGrid').DataTable().page(pageno).draw();
                         }

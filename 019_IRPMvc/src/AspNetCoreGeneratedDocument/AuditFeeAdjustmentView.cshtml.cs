@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Audit_AuditFeeAdjustmentView), @"mvc.1.0.view", @"/Views/Audit/AuditFeeAdjustmentView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,68 +14,20 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Http;
     using Utility.Core;
-    using Utility.Core.BLL;
     using Utility.Core.Extensions;
     using Utility.Core.Models;
-    using Utility.Core.Models.Entity;
-    using Utility.Core.Settings;
     using Utility.Core.Util;
-    using Utility.Core.Util.Helper;
     using Utility.Standard;
-    using Utility.Standard.DAL;
-    using Utility.Standard.Define;
     using Utility.Standard.Extensions;
     using Utility.Standard.Interface;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.ControllerConstants;
-    using Utility.Standard.Util.Constants;
-    using Utility.Standard.Util.Helper;
-    using Utility.Standard.Util.Modal;
+    using static Utility.Standard.Util.ControllerConstants;
+    using static Utility.Standard.Util.Constants;
     using GenServiceLayer.Standard.Interface;
-    using IRPMvc.Core.Components.DataLookup;
-    using IRPMvc.Core.Components.Address;
-    using IRPMvc.Core.Components.Buttons;
-    using IRPMvc.Core.Components.ComboleBoxContent;
-    using IRPMvc.Core.Components.Common;
-    using IRPMvc.Core.Components.CommonWithTabBlock;
-    using IRPMvc.Core.Components.Common.CommonHeader;
-    using IRPMvc.Core.Components.Common.CommonMessage;
-    using IRPMvc.Core.Components.DataList;
-    using IRPMvc.Core.Components.DataList.FeeTransactionGridPopUp;
-    using IRPMvc.Core.Components.DateTextBox;
-    using IRPMvc.Core.Components.DualListBox;
-    using IRPMvc.Core.Components.Footer;
-    using IRPMvc.Core.Components.GridMessage;
-    using IRPMvc.Core.Components.Helper;
-    using IRPMvc.Core.Components.HiddenContent;
-    using IRPMvc.Core.Components.IFTA.IftaBasicContent;
-    using IRPMvc.Core.Components.IFTA.IftaJurisHelper;
-    using IRPMvc.Core.Components.IftaJurisTab;
-    using IRPMvc.Core.Components.IRPCommonForm;
-    using IRPMvc.Core.Components.IrpJurisTab;
     using IRPMvc.Core.Components.IrpMainTransTab;
     using IRPMvc.Core.Components.IRPPVPageHeader;
-    using IRPMvc.Core.Components.IRPTransaction;
-    using IRPMvc.Core.Components.JurisdictionDetails;
-    using IRPMvc.Core.Components.LinkButton;
-    using IRPMvc.Core.Components.LinkContent;
-    using IRPMvc.Core.Components.MaterialHeader;
-    using IRPMvc.Core.Components.MenuBar;
-    using IRPMvc.Core.Components.MultiSelect;
-    using IRPMvc.Core.Components.RegistrantProfileAddress;
-    using IRPMvc.Core.Components.RenewalGrid;
-    using IRPMvc.Core.Components.RenewalGrid.RenewalGridContent;
-    using IRPMvc.Core.Components.Scan;
-    using IRPMvc.Core.Components.SelectionListButton;
-    using IRPMvc.Core.Components.TabBlock;
-    using IRPMvc.Core.Components.TabBlock.EmailOutbox;
-    using IRPMvc.Core.Components.TransactHistoryTab;
-    using IRPMvc.Core.Models.IRPTransaction;
     using IRPMvc.Core.Util;
-    using IRPMvc.Core.Util.ActionResult;
-    using IRPMvc.Core.Util.FormatUtil;
-    using IRPMvc.Core.Util.Validation;
     using Microsoft.AspNetCore.Hosting;
 #nullable restore
 #line 2 "C:\Welvidex\WelvidexCode\WelvidexCode\IRPMvc.Core\Views\Audit\AuditFeeAdjustmentView.cshtml"
@@ -619,7 +572,7 @@ using (Html.BeginForm("ProcessRequest", "AUDIT", new { displayPage = DisplayPage
 #line 171 "C:\Welvidex\WelvidexCode\WelvidexCode\IRPMvc.Core\Views\Audit\AuditFeeAdjustmentView.cshtml"
                   // BLOCK_SIZE is written into the script as bare text, so it has to render as a
                   // valid JavaScript value inside the array. The next option wraps it in Number().
-                  Write(UtilSettings.BLOCK_SIZE);
+                  Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -627,7 +580,7 @@ using (Html.BeginForm("ProcessRequest", "AUDIT", new { displayPage = DisplayPage
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
 #nullable restore
 #line 172 "C:\Welvidex\WelvidexCode\WelvidexCode\IRPMvc.Core\Views\Audit\AuditFeeAdjustmentView.cshtml"
-                             Write(UtilSettings.BLOCK_SIZE);
+                             Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

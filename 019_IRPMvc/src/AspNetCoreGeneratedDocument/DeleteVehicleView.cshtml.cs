@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_DeleteVehicleView), @"mvc.1.0.view", @"/Views/Supplement/DeleteVehicleView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,7 +14,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models;
 	using global::Utility.Core.Models.Supplement;
 	using global::Utility.Standard.Util;
-	using global::Utility.Core.Util.CelticTagHelper;
 	using global::Utility.Core.Models.Components.Common;
 	using global::Utility.Standard;
 	using global::Utility.Standard.Resources;

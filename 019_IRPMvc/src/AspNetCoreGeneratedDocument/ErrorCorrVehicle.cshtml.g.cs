@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehicle), @"mvc.1.0.view", @"/Views/Vehicle/ErrorCorrVehicle.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -9,7 +10,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Utility.Standard.Resources;
     using Utility.Standard.Interface;
     using Utility.Core.Models;
@@ -83,7 +84,7 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("    <div class=\"mainDiv\">\r\n        <div class=\"bottom-button\">\r\n            <ul>\r\n                <li>");
                 Write(CelticHtmlHelper.cButton(Html, Buttons.eSAVE));
                 WriteLiteral("</li>\r\n");
-                if (AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.eCANCEL.ToString()))
+                if (Constants.AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.eCANCEL.ToString()))
                 {
                     WriteLiteral("                    <li>");
                     Write(CelticHtmlHelper.cButton(Html, Buttons.eCANCEL, new { callBackMethodName = "cancel" }));

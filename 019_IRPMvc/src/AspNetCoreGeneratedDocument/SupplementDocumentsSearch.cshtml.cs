@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Document_SupplementDocumentsSearch), @"mvc.1.0.view", @"/Views/Document/SupplementDocumentsSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -52,7 +53,7 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     
     #line default
     #line hidden
@@ -317,14 +318,14 @@ WriteLiteral(@"<script type=""text/javascript"">
             
                        // A one-entry length menu, with length change turned off, fixes every page
                        // at BLOCK_SIZE rows.
-                       Write(UtilSettings.BLOCK_SIZE);
+                       Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
             
             #line default
             #line hidden
 WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
             
-                                 Write(UtilSettings.BLOCK_SIZE);
+                                 Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
             
             #line default
@@ -354,7 +355,7 @@ WriteLiteral(@"),
                                                                 // The block size is written inside quotes, and
                                                                 // JavaScript division turns that string into a
                                                                 // number.
-                                                                Write(UtilSettings.BLOCK_SIZE);
+                                                                Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
             
             #line default

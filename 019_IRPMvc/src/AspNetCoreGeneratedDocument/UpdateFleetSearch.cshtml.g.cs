@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Fleet_UpdateFleetSearch), @"mvc.1.0.view", @"/Views/Fleet/UpdateFleetSearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -73,7 +74,7 @@ using Utility.Standard.Util;
 #nullable disable
 #nullable restore
 #line 12 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\_ViewImports.cshtml"
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 #line default
 #line hidden
@@ -87,7 +88,6 @@ using static Utility.Standard.Resources.AppResources;
 #nullable disable
 #nullable restore
 #line 15 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\_ViewImports.cshtml"
-using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
 
 #line default
 #line hidden
@@ -330,7 +330,7 @@ using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
 #nullable restore
 #line 74 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
                             
-                                if (!Utility.Standard.Util.StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                                if (!Utility.Standard.Util.StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                                 {
 
 #line default
@@ -549,7 +549,7 @@ using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
             WriteLiteral("</div>\r\n\r\n\r\n<script type=\"text/javascript\">\r\n\r\n    $(document).ready(function () {\r\n\r\n        $(\"#FleetUpdateSearchGrid\").dataTable({\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
 #nullable restore
 #line 146 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                           Write(UtilSettings.BLOCK_SIZE);
+                           Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -557,7 +557,7 @@ using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
 #nullable restore
 #line 147 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                 Write(UtilSettings.BLOCK_SIZE);
+                                 Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -581,7 +581,7 @@ using static Utility.Standard.Util.Constants.ConstantsControllerPermissions;
                             var pageno = (oSettings._iDisplayStart / """);
 #nullable restore
 #line 165 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                                                                        Write(UtilSettings.BLOCK_SIZE);
+                                                                                        Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_UpdateSuppEffctDate_UpdateSuppEffctDate), @"mvc.1.0.view", @"/Views/UpdateSuppEffctDate/UpdateSuppEffctDate.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -10,7 +11,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using myJSON = Utility.Core.JSON;
 
     /// <summary>
     /// Renders the update-supplement-effective-date page in three steps: search with a paged result

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_ErrorCorrVehicleView), @"mvc.1.0.view", @"/Views/Vehicle/ErrorCorrVehicleView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -10,18 +11,15 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.TagHelpers;
     using IRPMvc.Core;
     using IRPMvc.Core.Models;
-    using IRPMvc.Core.Models.EntityModel;
-    using IRPMvc.Core.Helpers;
     using IRPMvc.Core.Components.IrpMainTransTab;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     using Utility.Core;
     using Utility.Core.Extensions;
-    using Utility.Standard.Entity;
     using Utility.Standard.Util;
     using Utility.Core.Models;
     using Utility.Core.Models.Vehicle;
     using Utility.Core.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using System.Text.Json;
     using System.Text.Json.Serialization;
     using Microsoft.AspNetCore.Http;
@@ -83,7 +81,7 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_VehicleDetailsViewPV.
 WriteLiteral("    <div class=\"bottom-button\">\r\n        <ul>\r\n");
 
              // Help and Back appear only when the model's visibility map allows them.
-             if (AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Qmark))
+             if (Constants.AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Qmark))
             {
 
 WriteLiteral("                <li>");
@@ -94,7 +92,7 @@ WriteLiteral("</li>\r\n");
 
             }
 
-             if (AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Back))
+             if (Constants.AppUtil.IsVisibleProperty(Model.VisiblePropDictionary, buttonPrefix + Buttons.Back))
             {
 
 WriteLiteral("                <li>");

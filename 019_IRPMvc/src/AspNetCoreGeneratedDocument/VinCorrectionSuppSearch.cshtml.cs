@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VinCorrectionSuppSearch), @"mvc.1.0.view", @"/Views/Vehicle/VIN_CORRECTION_SUPP_SEARCH.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,36 +14,26 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.Extensions.Configuration;
     using Microsoft.Extensions.Localization;
     using Utility.Core.Models;
-    using Utility.Core.Models.Common;
     using Utility.Core.Util;
     using Utility.Core.Extensions;
     using Utility.Standard.Resources;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
     using Microsoft.AspNetCore.Html;
     using System.Text.Encodings.Web;
-    using Utility.Standard.Util.ControllerConstants;
+    using static Utility.Standard.Util.ControllerConstants;
     using IRPMvc.Core.Util;
     using IRPMvc.Core.Models;
     using System.Data;
-    using IRPMvc.Core.Util.LogHandler;
     using Utility.Standard;
-    using Utility.Core.Models.Business;
-    using Utility.Core.Models.Uploader;
-    using RMSAgent.Standard.Util.Constants;
     using System.Web;
-    using IRPMvc.Core.Util.AppInit;
-    using IRPMvc.Core.Models.Plates;
-    using IRPMvc.Core.Util.AppResilience;
-    using IRPMvc.Core.Controllers.Base;
     using System.Xml.Serialization;
     using IRPMvc.Core.Components.IRPPVPageHeader;
-    using IRPMvc.Core.Controllers.Vehicle;
 
     /// <summary>
     /// Search page for registration supplements. It shows four search boxes and, after a search, a
     /// paged grid filled from the server, from which one supplement is picked for VIN correction.
     /// </summary>
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VinCorrectionSuppSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VIN_CORRECTION_SUPP_SEARCH.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Vehicle_VinCorrectionSuppSearch : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Vehicle.VinCorrectionSuppSearchVM>
     {
@@ -73,7 +64,7 @@ namespace AspNetCoreGeneratedDocument
       
             // A posted override model is reused, so the entered user name and any error message
             // survive a round trip. Otherwise an empty prompt is shown with the ENTCASH26 message.
-            OverrideAuthenticatorVM objOverrideAuthenticatorVM = Model.overrideAuthenticatorVM != null ? Model.overrideAuthenticatorVM : new OverrideAuthenticatorVM { OUserName = "", Password = "", ErrorMsg = UtilSettings.ApplicationMessages("ENTCASH26").getMessage() };
+            OverrideAuthenticatorVM objOverrideAuthenticatorVM = Model.overrideAuthenticatorVM != null ? Model.overrideAuthenticatorVM : new OverrideAuthenticatorVM { OUserName = "", Password = "", ErrorMsg = Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages("ENTCASH26").getMessage() };
         
    Write(await Html.PartialAsync("~/Views/Shared/PartialView/" + DisplayPage.override_authenticator_PU.ToString() + ".cshtml", objOverrideAuthenticatorVM));
     }
@@ -162,9 +153,9 @@ await Html.RenderPartialAsync("_FleetFormatHelpPV");
                         // The length menu holds only BLOCK_SIZE and length change is turned off,
                         // so the page size is fixed at that value. Number() turns the written text
                         // into a numeric display length.
-                        Write(UtilSettings.BLOCK_SIZE);
+                        Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-                                Write(UtilSettings.BLOCK_SIZE);
+                                Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             // The data URL is relative, so it resolves against the current page address. Moving
             // the page to a different route depth changes the endpoint it reaches.
             WriteLiteral(@"),
@@ -186,7 +177,7 @@ await Html.RenderPartialAsync("_FleetFormatHelpPV");
                                                               // size; for example, start 40 with block size 20
                                                               // gives page 2. This must use the same BLOCK_SIZE as
                                                               // the page length, or the wrong page is shown.
-                                                              Write(UtilSettings.BLOCK_SIZE);
+                                                              Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
                             $('#VinCorrectionGrid').DataTable().page(pageno).draw();
                         }

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VinCorrectionVehDetailsView), @"mvc.1.0.view", @"/Views/Vehicle/VinCorrectionVehDetailsView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Microsoft.AspNetCore.Mvc.Localization;
@@ -9,12 +10,7 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Util;
     using Utility.Core.Models;
     using Utility.Core.Models.Vehicle;
-    using Utility.Standard.Models.Vehicle;
-    using Utility.Standard.Models.RenewalReminder;
-    using Utility.Core.Models.RenewalReminder;
     using IRPMvc.Core.Controllers;
-    using Utility.Core.Models.Fees;
-    using Utility.Standard.Models.Fees;
     using IRPMvc.Core.Components.IRPPVPageHeader;
     using IRPMvc.Core.Components.IrpMainTransTab;
     using Microsoft.AspNetCore.Mvc.Rendering;

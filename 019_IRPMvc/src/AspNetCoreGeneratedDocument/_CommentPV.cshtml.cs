@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_PartialView__CommentPV), @"mvc.1.0.view", @"/Views/Shared/PartialView/_CommentPV.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -64,7 +65,7 @@ using Utility.Standard.Resources;
 #nullable disable
 #nullable restore
 #line 7 "/Views/Shared/PartialView/_CommentPV.cshtml"
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 #line default
 #line hidden
@@ -2102,7 +2103,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
             WriteLiteral("\').hide();\r\n        }\r\n        else {\r\n            alert(\'");
 #nullable restore
 #line 358 "/Views/Shared/PartialView/_CommentPV.cshtml"
-              Write(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC56).getMessage());
+              Write(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC56).getMessage());
 
 #line default
 #line hidden
@@ -2137,7 +2138,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
             WriteLiteral("\').value == \'\') {\r\n            alert(\'");
 #nullable restore
 #line 363 "/Views/Shared/PartialView/_CommentPV.cshtml"
-              Write(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC24).getMessage());
+              Write(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC24).getMessage());
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Shared_PartialView__CommentView), @"mvc.1.0.view", @"/Views/Shared/PartialView/_CommentView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -20,8 +21,7 @@ using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using GenServiceLayer.Standard.Interface;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Interface.Query.ICodeTable;
+using static Utility.Standard.Util.Constants;
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Shared/PartialView/_CommentView.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Shared_PartialView__CommentView : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Comments.CommentsVM>
@@ -307,7 +307,7 @@ WriteAttributeValue("", 9133, CommentList.Popupscript, 9133, 24, false);
             WriteLiteral("</label>\r\n\r\n                                </div>\r\n                                <div class=\"dropdownAccessLevel\">\r\n                                    <div id=\"dropdownAccessLevel\">\r\n");
                                          var cdTableDtolist = _iCodeTableQueryService.getAllCodeTable("ACSLVL", webContext.UserLanguagePref);
             WriteLiteral("<selectlistitem>\r\n                                            <string, string>\r\n                                                ");
-                                           Write(Html.cDropDownListFor(m => m.DefaultAccessLevel, AppUtil.getSelectListItemsWithCode(cdTableDtolist, false, "I").ToSelectListItems(), new
+                                           Write(Html.cDropDownListFor(m => m.DefaultAccessLevel, Utility.Standard.Util.Constants.AppUtil.getSelectListItemsWithCode(cdTableDtolist, false, "I").ToSelectListItems(), new
                                        {
 
                                            @id = Html.IdFor(m => m.DefaultAccessLevel) + Model.Name,

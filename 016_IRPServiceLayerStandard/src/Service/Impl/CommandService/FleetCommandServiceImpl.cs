@@ -15,17 +15,12 @@ using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 
-using GenDataLayer.Standard.Dao.IDao;
 
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 
-using IRPDataLayer.Standard.Dao.IDao;
-using IRPDataLayer.Standard.Dao.Impl.Derby;
-using IRPDataLayer.Standard.Dao.Impl.Derby.CommandLocator;
 
-using IRPUICOutbound.Standard.Service.IManager;
 
 using Utility.Standard.Dto.UIC.LCS;
 
@@ -242,7 +237,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     dtoTransLog.Row_Image_Text = res.ServiceProviderTimestamp;
                                     _transLogDao.updateTransLogDto(dtoTransLog);
                                     Applogger.info("E23 called success mesage set with FlFleetRin - " + fleetRin.ToString("000000000"));
-                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT165, fleetRin.ToString("000000000")));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT165, new string[] { fleetRin.ToString("000000000") }));
                                     Applogger.info("E23 success message - " + fleetRin.ToString("000000000"));
                                 }
                             }

@@ -1,7 +1,6 @@
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Util.EnterpriseSearch;
 using IRPMvc.Core.ActionFilters;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -23,9 +22,8 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Interface;
-using Utility.Standard.RMS.Common;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers
@@ -128,7 +126,7 @@ namespace IRPMvc.Core.Controllers
             uicOut = _iUICConnectorQueryService.execute(uicin, webContext.ToSessionContext());
             // Service errors take precedence: when both the error list and its message text are
             // present, they are copied and the response is ignored.
-            if (AppUtil.extractErrors(uicOut.AppErrors) != null && AppUtil.extractString(uicOut.AppErrors) != null)
+            if (Constants.AppUtil.extractErrors(uicOut.AppErrors) != null && Constants.AppUtil.extractString(uicOut.AppErrors) != null)
             {
                 appErrors.addAppErrors(uicOut.AppErrors);
             }
@@ -144,12 +142,12 @@ namespace IRPMvc.Core.Controllers
                 {
                     // With no errors and no response, whatever message text the service returned
                     // is recorded as the error.
-                    appErrors.addAppError(AppUtil.extractString(uicOut.AppErrors));
+                    appErrors.addAppError(Constants.AppUtil.extractString(uicOut.AppErrors));
                 }
             }
             else
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1309, "PCLOOKUP", string.Empty));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1309, "PCLOOKUP", string.Empty));
             }
 
             // appErrors is created above and never cleared, so this always runs and copies any

@@ -1,27 +1,17 @@
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using Utility.Standard.Domain.Entities.Enterprise;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Irp;
-using Utility.Standard.Models.Reports;
-using Utility.Standard.Util.Constants;
-using IRPMvc.Core.Enums;
+using static Utility.Standard.Util.Constants;
 using Newtonsoft.Json.Linq;
-using Utility.Standard.Models;
 using Utility.Standard.Util;
 using Utility.Core.Util;
 using Utility.Core.Extensions;
-using Utility.Core.Controllers;
 using Utility.Core.Models.Admin;
 using Utility.Core.Models;
 using System.Web;
 using System.Dynamic;
 using Newtonsoft.Json.Serialization;
-using GenDataLayer.Standard.Dao.Interface;
-using GenDataLayer.Standard.Daos.Standard.Impl.Dynamics;
 using Microsoft.Extensions.Options;
-using Utility.Core.Models.EmailPhoneMailFax;
-using IRPDataLayer.Standard.Scan;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -38,10 +28,10 @@ namespace IRPMvc.Core.Controllers
             var cdCountyDtoList = _iCdCountyQueryService.getAllCountyDetails();
             // This list is filtered, unlike the county and location lists, which are built from
             // the full query results.
-            mdlAdminReportSearch.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(elecDevTypDict, false, "PDF").ToSelectListItems();
-            mdlAdminReportSearch.ReportBylist = AppUtil.getSelectListItemsWithCode(AppConstants.ReportByOptionsDict).ToSelectListItems();
-            mdlAdminReportSearch.CountyList = AppUtil.getCountySelectListItemsWithCode(cdCountyDtoList, true).ToSelectListItems();
-            mdlAdminReportSearch.ServiceLocationList = AppUtil.getLocationSelectListItemsWithCode(cdLocList,false).ToSelectListItems();
+            mdlAdminReportSearch.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(elecDevTypDict, false, "PDF").ToSelectListItems();
+            mdlAdminReportSearch.ReportBylist = Constants.AppUtil.getSelectListItemsWithCode(AppConstants.ReportByOptionsDict).ToSelectListItems();
+            mdlAdminReportSearch.CountyList = Constants.AppUtil.getCountySelectListItemsWithCode(cdCountyDtoList, true).ToSelectListItems();
+            mdlAdminReportSearch.ServiceLocationList = Constants.AppUtil.getLocationSelectListItemsWithCode(cdLocList,false).ToSelectListItems();
         }
 
 
@@ -52,10 +42,10 @@ namespace IRPMvc.Core.Controllers
         private void Supplement_init(AdminReportSearchVM adminReportSearchVM)
         {
             
-            if(UtilSettings.BaseJuris == "ID")
+            if(Constants.UtilSettings.BaseJuris == "ID")
             {
                 Dictionary<string, string> fleettypeDict = _iCodeTableQueryService.getAllCodeTable("FLTAPTYP", webContext.UserLanguagePref);
-                adminReportSearchVM.Fleettypes = AppUtil.getSelectListItemsWithCode(fleettypeDict, true).ToSelectListItems();
+                adminReportSearchVM.Fleettypes = Constants.AppUtil.getSelectListItemsWithCode(fleettypeDict, true).ToSelectListItems();
 
             }
            

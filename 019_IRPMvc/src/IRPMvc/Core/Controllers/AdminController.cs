@@ -1,21 +1,10 @@
-using GenOutbound.Standard.Dto.EFS;
-using GenOutbound.Standard.EFSLit;
 using GenOutbound.Standard.Service;
-using GenServiceLayer.Standard.Dto.Standard;
 using GenServiceLayer.Standard.Interface;
-using IRPMvc.Core.Resources;
-using IRPmvc.Core.Util;
-using IRPmvc.Core.Utility;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Common.Dto.EFS.JLVehicleAdd;
-using IRPUICOutbound.Standard.Common.Dto.EFS.JLVehicleQuery;
-using IRPUICOutbound.Standard.Service.EFSLit;
-using IRPUICOutbound.Standard.Service.EFSLit.IQuery;
-using IRPUICOutbound.Standard.Service.EFSLit.JLRequest;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
@@ -29,19 +18,16 @@ using System.Linq;
 using System.Runtime.ConstrainedExecution;
 using System.Text.Json.Nodes;
 using Unity;
-using Unity.Interception.Utilities;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.EFSLit;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Standard;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using AppResources = Utility.Standard.Resources.AppResources;
 using ControllerConstants = Utility.Standard.Util.ControllerConstants;
 
@@ -463,7 +449,7 @@ namespace IRPMvc.Core.Controllers
 
             }
 
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(deletionMethod, isAddAll: false, defaultKey: "D").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(deletionMethod, isAddAll: false, defaultKey: "D").ToSelectListItems();
 
             actionResult = View(ControllerConstants.DisplayPage.Vehicle_Status.ToString(), model);
 

@@ -37,11 +37,9 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Errorcorrection;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Mileage;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using Serilog;
@@ -53,7 +51,6 @@ using Microsoft.AspNetCore.Html;
 using System.IO;
 using System.ComponentModel.Design;
 using static Utility.Standard.Util.StringUtil;
-using IRPMvc.Core.Helpers;
 using Microsoft.Extensions.Primitives;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.Extensions.Options;
@@ -63,6 +60,8 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 #endregion
 
+using IAuditQueryService = IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery.IAuditQueryService;
+using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
 namespace IRPMvc.Core.Controllers
 {
     public partial class AuditController : BaseController

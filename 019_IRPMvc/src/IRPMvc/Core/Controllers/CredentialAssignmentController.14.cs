@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -13,22 +12,15 @@ using Utility.Core.Interface;
 using Utility.Core.Models.CredentialAssignment;
 using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using IRPServiceLayer.Standard.Service.IQuery.IQueryImpl;
 using IRPDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Outbound.IRP;
-using IRPDataLayer.Standard.Inbound;
 using GenServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using GenDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Inbound.Gencode;
 using Unity;
 using IRPServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Service.Outbound;
-using IRPDataLayer.Standard.Outbound.IRP.GNApplyCreditUpdSp;
 using Microsoft.Extensions.Configuration;
 using System.Xml.Serialization;
 using System.Security.Policy;
-using IRPServiceLayer.Standard.Dto;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -158,7 +150,7 @@ namespace IRPMvc.Core.Controllers
                 // same page is shown again without saving anything.
                 if (registrantDto.RegIssueDate != DateTime.MinValue)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                     logger.info("Exiting CredentialAssignment.CredentialAssignmentProceed - registrantDto.RegIssueDate != DateTime.MinValue");
                     return View(ControllerConstants.DisplayPage.CREDENTIALSASSIGNMENT.ToString(), model);
@@ -208,7 +200,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // Errors are copied into ModelState before updateLcsInfo, so they show if this
                 // page is rendered again.
-                if (AppUtil.extractErrors(this.errors) != null || AppUtil.extractMessages(this.errors) != null)
+                if (Constants.AppUtil.extractErrors(this.errors) != null || Constants.AppUtil.extractMessages(this.errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                 }
@@ -223,7 +215,7 @@ namespace IRPMvc.Core.Controllers
 
             // Errors are also kept on webContext because ModelState does not survive a
             // RedirectToAction to the main menu.
-            if (AppUtil.extractErrors(this.errors) != null || AppUtil.extractMessages(this.errors) != null)
+            if (Constants.AppUtil.extractErrors(this.errors) != null || Constants.AppUtil.extractMessages(this.errors) != null)
             {
                 webContext.AppErrors.AddAppErrors(errors);
             }

@@ -5,38 +5,25 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using IRPMvc.Core.Models;
-using GenEnigma.Standard;
 using IRPMvc.Core.Util;
 using Utility.Standard.Util;
 using Unity;
-using IRPComputation.Standard.Interface;
-using IRPComputation.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http.Extensions;
-using Utility.Standard.Util.Constants;
-using IRPListUpload.Core.Util;
+using static Utility.Standard.Util.Constants;
 using System.IO;
 using GenDataLayer.Standard.Dao;
-using IRPDataLayer.Standard.Interface;
 using IRPDataLayer.Standard.Dao;
 
-using IRPSelfService.Core;
-using IRPServiceLayer.Standard.Service.CommandIRP;
-using ExceptionHandling.Classes.Client;
 using Utility.Core.Models.CredentialAssignment;
 using Utility.Standard.Interface;
-using Exceptions.Standard;
 using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc.Razor;
-using IRPServiceLayer.Standard.Service.Command;
 using IRPServiceLayer.Standard.Service;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.IRP.DT.TransData;
 using IRPServiceLayer.Standard.Enterprise.Service;
-using ErrorSummaryDto = Utility.Standard.Dto.IRP.ErrorSummaryDto;
-using ErrorSummaryPlateDto = Utility.Standard.Dto.IRP.ErrorSummaryPlateDto;
 using Microsoft.AspNetCore.Html;
 
 namespace IRPMvc.Core.Controllers
@@ -280,7 +267,7 @@ namespace IRPMvc.Core.Controllers
                                                 // and the success count is not raised. Credentials
                                                 // then go through generateCredentialsORSendInfoMail
                                                 // instead.
-                                                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                                                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                                                 {
                                                     //JNE-1780 for field name changes
                                                     generateReports(mcsIrCredAssignDtoList, null);
@@ -411,7 +398,7 @@ namespace IRPMvc.Core.Controllers
                                 // At or over the batch limit, credentials are generated or mailed
                                 // for the whole supplement. Below the limit, only the supplement
                                 // status is updated.
-                                if (!(StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential)))
+                                if (!(StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential)))
                                 {
                                     generateCredentialsORSendInfoMail(ref model, supplement);
                                 }
@@ -481,7 +468,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // A mileage correction updates the status whatever the vehicle count.
                         // Otherwise the count must be under the batch limit.
-                        if (isMileageCheck || StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                        if (isMileageCheck || StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             // updateSupplementStatus can set isMainPanel, which keeps the clerk on
                             // this screen instead of going to the main menu.
@@ -500,7 +487,7 @@ namespace IRPMvc.Core.Controllers
                         int vehRequestedForCredAssign = webContext.VehRequestedForCredAssign; 
                         // The summary shows requested, printed and not printed. For example, 5
                         // requested and 3 printed gives 5, 3 and 2.
-                        if (StringUtil.ConvertToInt(vehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential))
+                        if (StringUtil.ConvertToInt(vehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
                             errors.addAppError((Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1306, new string[]{webContext.VehRequestedForCredAssign.ToString(),webContext.VehWithCredAssignSuccessfull.ToString(),(webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString()})).getMessage());
                         }

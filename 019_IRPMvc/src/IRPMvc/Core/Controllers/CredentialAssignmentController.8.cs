@@ -1,12 +1,9 @@
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Enterprise.Service.Command;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard.Dao;
-using IRPMvc.Core.Filters;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Adapter.IRP;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Primitives;
@@ -23,7 +20,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 
@@ -62,7 +59,7 @@ namespace IRPMvc.Core.Controllers
                 // Small jobs print at once. The vehicle count must be strictly below the
                 // configured limit, or no assigned document may have a document type. Otherwise
                 // the batch path below runs.
-                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(UtilSettings.NoOfVehicleLimitForBatchCredential) 
+                if (StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential) 
                     || McsIrCredAssignDtoList.Count == 0)
                 {
                     // In the immediate path the RCC mail is sent before the print popup opens. The
@@ -168,7 +165,7 @@ namespace IRPMvc.Core.Controllers
                     // The same application message is shown whether the batch was just queued or
                     // was closed with documents.
                     if (isComplete)
-                        webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED15));
+                        webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED15));
                 }
             }
             logger.info("Exiting CredentialAssignment.generateCredentialsORSendInfoMail");
@@ -402,7 +399,7 @@ namespace IRPMvc.Core.Controllers
             }
             // SuperRoles is a comma-separated setting. A case-insensitive match on the current
             // role enables the inventory correction button.
-            string[] SuperRoles = UtilSettings.SuperRoles.Split(',');
+            string[] SuperRoles = Constants.UtilSettings.SuperRoles.Split(',');
             if (StringUtil.equalsIgnoreCaseOr(webContext.Role, SuperRoles))
             {
                 model.btnCorrectInventory = true;

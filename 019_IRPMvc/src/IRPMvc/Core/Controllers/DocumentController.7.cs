@@ -1,21 +1,8 @@
-using DataContracts;
 using Microsoft.AspNetCore.Authorization;
 using GenDataLayer.Standard.Dao;
-using GenOutbound.Standard.Proxy;
-using GenOutbound.Standard.Proxy.WebService.Soap.WSPortTypeClient;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Controllers.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.DataContractConverter;
-using IRPUICOutbound.Standard.Proxy;
-using IRPUICOutbound.Standard.Proxy.Elnenor.Reminder;
-using IRPUICOutbound.Standard.Proxy.Mainframe;
-using IRPUICOutbound.Standard.Proxy.Mainframe.InquiryReversal;
-using IRPUICOutbound.Standard.Proxy.Mainframe.SelectCountyCity;
-using IRPUICOutbound.Standard.Proxy.WebService.Soap.Model;
-using IRPUICOutbound.Standard.Proxy.WebService.Soap.WSDataIntegration;
-using IRPUICOutbound.Standard.Proxy.WebService.Soap.WSPortType;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Primitives;
@@ -27,26 +14,16 @@ using System.Linq;
 using System.Text;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
-using Utility.Core.Models.Delegate;
 using Utility.Core.Models.Document;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using IRPBusiness = IRPUICOutbound.Standard.DataContractConverter.DataContractsIRP;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
-using IRPServiceLayer.Standard.DataLayer.Dao;
-using IRPMvc.Core.Controllers.ModelBinders;
 using Microsoft.AspNetCore.Http;
-using IRPServiceLayer.Standard.Service.Error;
-using GenOutbound.Standard.Proxy.Path;
-using IRPServiceLayer.Standard.DataLayer.Dao.Procedure;
-using IRPUICOutbound.Standard.Proxy.Mainframe.Ivtl;
-using IRPServiceLayer.Standard.Helpers.Util;
-using IRPMvc.Core.Extensions;
 using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
@@ -78,7 +55,7 @@ namespace IRPMvc.Core.Controllers
                 List<SupplementDto> supplement = _iSupplementQueryService.fetchSupplementBySuppByStatus(accountNo, fleetNo, fleetExpCcYy, fleetExpMm, new string[] { "EOD", "EOU", "AUD" }, new string[] { "O", "I" });
                 if (supplement.Count > 0)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH242, new string[] { supplement[0].getSuppTypeInd(), Constants.SuppStatus[supplement[0].getSuppStateInd()].ToUpper() }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH242, new string[] { supplement[0].getSuppTypeInd(), Constants.SuppStatus[supplement[0].getSuppStateInd()].ToUpper() }));
                 }
                 else
                 {
@@ -94,7 +71,7 @@ namespace IRPMvc.Core.Controllers
             int vehiclesCount = _iVehicleQueryService.getVehiclesCount(accountNo, fleetNo, fleetExpCcYy, fleetExpMm, supplementNo);
             if (vehiclesCount <= 0)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT01));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT01));
                 goToCollection = false;
             }
         }
@@ -328,7 +305,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         _iVehicleCommandService.updateDocuTrackingDetails(webContext.ToSessionContext(), docuTempDtos[count], false, false, false);
                     }
-                    tmpErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
+                    tmpErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
                 }
 
                 if (Constants.AppUtil.extractErrors(tmpErrors) == null)
@@ -386,7 +363,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.OpenDMSUrl = finalScanUrl;
                     }
                     _iDocumentTrackingCommandService.insertMcsDocumentTrackingVos(mcsDocumentTrackingVOs, webContext.ToSessionContext(), false, false);
-                    tmpErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
+                    tmpErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
 
                 }
             }

@@ -1,19 +1,12 @@
 #nullable disable warnings
-using GenDataLayer.Standard.ModelDao;
-using GenServiceLayer.Standard.Config;
-using GenServiceLayer.Standard.Exceptions;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using IRPDataLayer.Standard;
 using IRPDataLayer.Standard.Dao;
-using IRPMvc.Core.Models.DocumentTracking;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
-using IRPServiceLayer.Standard.Exceptions;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPUICOutbound.Standard.ModelUICO;
-using IRPUICOutbound.Standard.Note;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc;
@@ -35,17 +28,13 @@ using System.Net.NetworkInformation;
 using System.Xml.Serialization;
 using Utility.Core.Interface;
 using Utility.Core.Models.Document;
-using Utility.Core.Servicehelper.Web;
 using Utility.Core.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Records;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using static IRPMvc.Core.Controllers.DocumentTrackingController;
 using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers

@@ -1,11 +1,4 @@
-using GenDataLayer.Standard.Repository.IRepository;
-using GenDataLayer.Standard.Repository.IRepository.Odbc;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Util;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Model.Session;
-using IRPDataLayer.Standard.Contants;
-using IRPDataLayer.Standard.Repository.IRepository.Odbc;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Newtonsoft.Json;
@@ -16,16 +9,14 @@ using System.Linq;
 using System.Transactions;
 using System.Web;
 using Utility.Core.MVC;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Session;
 using Utility.Core.Models;
 using Utility.Core.Models.Fleet;
 using Microsoft.AspNetCore.Mvc;
-using IRPUICOutbound.Standard.Util;
 using Utility.Core.Interface;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Util;
@@ -36,13 +27,10 @@ using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Mvc.ViewComponents;
 using Microsoft.AspNetCore.Localization;
-using Unity.Interception.Utilities;
 using Microsoft.CSharp.RuntimeBinder;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Core.Tools;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
-using IRPMvc.Core.Logging;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -65,7 +53,7 @@ namespace IRPMvc.Core.Controllers
 
             // Always asks for the first page, with one block of rows.
             int pageNo = 1;
-            var PageSizeValue = UtilSettings.BlockSize;
+            var PageSizeValue = Constants.UtilSettings.BlockSize;
             var recordsPerPage = PageSizeValue;
             System.Data.DataSet dt = null;
             int totalRecs = -1;
@@ -163,7 +151,7 @@ namespace IRPMvc.Core.Controllers
             System.Data.DataSet dt = null;
             dt = _iFleetQueryService.getDsFleetDtoFor(accountNo, tin, cvor, fltNo,
                                                       fltExpYr, DBA, firstName, lastName,
-                                                      param.iDisplayStart / UtilSettings.BlockSize + 1,
+                                                      param.iDisplayStart / Constants.UtilSettings.BlockSize + 1,
                                                       sortExpression, sortOrder, param.iDisplayLength, ref srRowcount, nameLastName, false);
 
             var cmndStrSep = Utility.Standard.Util.Constants.CmndStrSep;
@@ -188,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = srRowcount,
                 iTotalDisplayRecords = srRowcount,
                 aaData = lstResult,
-                PageThresholdReached = srRowcount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                PageThresholdReached = srRowcount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 xtraLoadPath = HttpUtility.UrlDecode(welvidexAdd)
             });
         }
@@ -254,20 +242,20 @@ namespace IRPMvc.Core.Controllers
             {
                 if (FleetModel.Addressess[0].Zip != null)
                 {
-                    FleetModel.Addressess[0].Zip = AppUtil.convertZipCode(FleetModel.Addressess[0].Zip, FleetModel.Addressess[0].Jur);
+                    FleetModel.Addressess[0].Zip = Constants.AppUtil.convertZipCode(FleetModel.Addressess[0].Zip, FleetModel.Addressess[0].Jur);
                 }
                 if (FleetModel.Addressess.Count > 1 && FleetModel.Addressess[1].Zip != null)
                 {
-                    FleetModel.Addressess[1].Zip = AppUtil.convertZipCode(FleetModel.Addressess[1].Zip, FleetModel.Addressess[1].Jur);
+                    FleetModel.Addressess[1].Zip = Constants.AppUtil.convertZipCode(FleetModel.Addressess[1].Zip, FleetModel.Addressess[1].Jur);
                 }
                 if (FleetModel.Addressess.Count > 2 && FleetModel.Addressess[2].Zip != null)
                 {
-                    FleetModel.Addressess[2].Zip = AppUtil.convertZipCode(FleetModel.Addressess[2].Zip, FleetModel.Addressess[2].Jur);
+                    FleetModel.Addressess[2].Zip = Constants.AppUtil.convertZipCode(FleetModel.Addressess[2].Zip, FleetModel.Addressess[2].Jur);
                 }
             }
             // The view gets the full user id before the model copy is truncated for display.
             ViewBag.LastUpdateUserId = FleetModel.LastUpdatedUserId;
-            FleetModel.LastUpdatedUserId = AppUtil.TruncatedUserId(FleetModel.LastUpdatedUserId);
+            FleetModel.LastUpdatedUserId = Constants.AppUtil.TruncatedUserId(FleetModel.LastUpdatedUserId);
             return View(ControllerConstants.DisplayPage.Fleet.ToString(), FleetModel);
 
         }
@@ -284,7 +272,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // The id is HTML-decoded before decryption, which undoes any encoding applied to
                 // the encrypted text on the way in.
-                string dEncMessage = _serviceUtil.getWelvidexDecryptionForUrl(HttpUtility.HtmlDecode(Id));
+                string dEncMessage = _serviceUtil.getCelticDecryptionForUrl(HttpUtility.HtmlDecode(Id));
                 string[] searchQueryStrings = dEncMessage.Split(Utility.Standard.Util.Constants.CmndStrSep, StringSplitOptions.None);
                 if (searchQueryStrings != null && searchQueryStrings.Length > 0)
                 {

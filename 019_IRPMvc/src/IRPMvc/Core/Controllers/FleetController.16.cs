@@ -1,22 +1,17 @@
 using IRPServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Service.IService;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Utility.Standard.Control;
 using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Core.Controllers;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Fleet;
-using Utility.Core.Models.LookUp;
 using Utility.Core.Util;
 using Utility.Core.MVC;
 using Microsoft.AspNetCore.Http;
@@ -26,18 +21,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
-using IRPServiceLayer.Standard.Service.Service;
 
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidateAttribute("FleetInquiry")]
-    public class FleetController : BaseController
+    public partial class FleetController : BaseController
     {
-        private readonly ISupplementQueryService _iSupplementQueryService;
-        private readonly IFleetQueryService _iFleetQueryService;
-        private readonly IDocumentQueryService _iDocumentQueryService;
         private static AppLogger logger = new AppLogger(typeof(FleetController));
-        private AppErrors errors;
         private static int warningCounter = 0;
 
         public static Dictionary<String, String> addrType = new Dictionary<String, String> {
@@ -137,7 +127,7 @@ namespace IRPMvc.Core.Controllers
                 throw new Exception("Exception in CustomerController.DocumentTrackingFetchDmsLink(): " + exception.Message, exception);
             }
             logger.debug("Exiting CustomerController.DocumentTrackingFetchDmsLink()");
-            return Json(new { errorMessage = AppUtil.extractString(AppUtil.extractErrors(errors)), django_uri = retVal });
+            return Json(new { errorMessage = Constants.AppUtil.extractString(Constants.AppUtil.extractErrors(errors)), django_uri = retVal });
         }
 
         public static SupplementVM CopySupplementVMData(FleetModel model, WebSessionContext webContext)
@@ -197,12 +187,12 @@ namespace IRPMvc.Core.Controllers
                 string prefix = iftaNumber.Substring(0, 2);
                 if (!StringUtil.isAlpha(prefix))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 }
                 // A valid number is exactly 11 characters: 2 letters followed by 9 digits.
                 if (iftaNumber.Length != 11)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                 }
                 else
                 {
@@ -233,19 +223,19 @@ namespace IRPMvc.Core.Controllers
 
                             if (!(sub == pDigits[8]))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                             }
                         }
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
                     }
                 }
             }
             else
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT73));
             }
             return appErrors;
         }
@@ -279,7 +269,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     isExsit = false;
 
-                    errormessage.Add(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] {AppResources.lblName }));
+                    errormessage.Add(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] {AppResources.lblName }));
                 }
 
             }
@@ -293,7 +283,7 @@ namespace IRPMvc.Core.Controllers
                     if (!Regex.IsMatch(Email, @"^([0-9a-zA-Z]([-\.\w]*[0-9a-zA-Z])*@((([0-9a-zA-Z][-\w]*[0-9a-zA-Z])|([a-zA-Z][0-9a-zA-Z]*))\.)+[a-zA-Z]{2,15})$") || Email.Trim().Length > 50)
                     {
                         isExsit = false;
-                        errormessage.Add(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] { AppResources.lblEmail }));
+                        errormessage.Add(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT82, false, true), new object[] { AppResources.lblEmail }));
                     }
                 }
             }
@@ -303,7 +293,7 @@ namespace IRPMvc.Core.Controllers
                 if (PhNum.Trim().Length != 10)
                 {
                     isExsit = false;
-                    errormessage.Add(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT164, false, true)));
+                    errormessage.Add(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT164, false, true)));
                 }
 
             }

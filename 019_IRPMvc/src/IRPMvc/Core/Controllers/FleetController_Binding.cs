@@ -6,21 +6,14 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq.Expressions;
 using Unity;
-using Utility.Core.Models.ViewModel;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.Fleet;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.RSP;
-using Utility.Standard.Dto.UserSecurity;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.Constants.AppUtil;
-using static Utility.Standard.Util.Constants.GenericAppConstants;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using IRPServiceLayer.Standard.Service.Impl;
 using IRPServiceLayer.Standard.Util;
-using Utility.Core.Models.MoveToUtility;
-using Utility.Core.Models.Rental;
 using Utility.Core.Models.PwrOfAttorney;
 using Utility.Core.Models.ReportingService;
 using static Utility.Core.Models.ViewModel.Common;
@@ -205,10 +198,10 @@ namespace IRPMvc.Core.Controllers
             FleetModel.FltStatus = fleetDto.FltStatus;
             FleetModel.ContactName = fleetDto.ContactName;
             FleetModel.Email = fleetDto.EMailID;
-            FleetModel.PhoneNumber = convertPhoneNo(fleetDto.PhoneNumber);
+            FleetModel.PhoneNumber = Constants.AppUtil.convertPhoneNo(fleetDto.PhoneNumber);
             FleetModel.ExtensionNumber = fleetDto.ExtensionNumber;
-            FleetModel.FlCellNbr = convertPhoneNo(fleetDto.FlCellNbr);
-            FleetModel.FaxNo = convertPhoneNo(fleetDto.FaxNo);
+            FleetModel.FlCellNbr = Constants.AppUtil.convertPhoneNo(fleetDto.FlCellNbr);
+            FleetModel.FaxNo = Constants.AppUtil.convertPhoneNo(fleetDto.FaxNo);
             // Nine digits with leading zeros; for example, 12345 becomes "000012345". Zero or less
             // gives an empty field.
             FleetModel.TinNbr = (fleetDto.TinNbr > 0) ? fleetDto.TinNbr.ToString("000000000") : string.Empty;
@@ -470,10 +463,10 @@ namespace IRPMvc.Core.Controllers
             FleetModel.FltStatus = fleetDto.FleetStatus;
             FleetModel.ContactName = fleetDto.ContactPerson;
             FleetModel.Email = fleetDto.EmailAddress;
-            FleetModel.PhoneNumber = convertPhoneNo(fleetDto.PhoneNumber);
+            FleetModel.PhoneNumber = Constants.AppUtil.convertPhoneNo(fleetDto.PhoneNumber);
             FleetModel.ExtensionNumber = fleetDto.Extension;
-            FleetModel.FlCellNbr = convertPhoneNo(fleetDto.FlCellNbr);
-            FleetModel.FaxNo = convertPhoneNo(fleetDto.FaxNumber);
+            FleetModel.FlCellNbr = Constants.AppUtil.convertPhoneNo(fleetDto.FlCellNbr);
+            FleetModel.FaxNo = Constants.AppUtil.convertPhoneNo(fleetDto.FaxNumber);
             // Always nine digits, so a zero TIN shows as "000000000" rather than empty.
             FleetModel.TinNbr = fleetDto.TinNumber.ToString("000000000");
 

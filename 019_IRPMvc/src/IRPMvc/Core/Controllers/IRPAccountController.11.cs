@@ -1,11 +1,5 @@
-using GenServiceLayer.Standard.Dto.CMV.Orca;
-using GenServiceLayer.Standard.Dto.Enterprise;
-using GenServiceLayer.Standard.Dto.IRP;
-using GenServiceLayer.Standard.Dto.IRS;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Helper;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPUICOutbound.Standard.Helper;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -19,32 +13,18 @@ using Utility.Core.Models.Account;
 using Utility.Core.Models.Address;
 using Utility.Core.Models.Bond;
 using Utility.Core.Models.Customer;
-using Utility.Core.Models.InsJurLocation;
 using Utility.Core.Models.IRPAccount;
-using Utility.Core.Models.ManageIRPAccount;
-using Utility.Core.Models.Owners;
-using Utility.Core.Models.RegisteredPlates;
-using Utility.Core.Models.RegisterVehicle;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.MVC;
 using Utility.Standard.Dto.CMVS;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Fee;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Report;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Audit;
-using Utility.Standard.Util.Exceptions;
-using Utility.Standard.View;
 using static IRPMvc.Core.Controllers.IRPAccountController;
-using static IRPServiceLayer.Standard.Service.QueryService.ClientQueryService;
 using static IRPServiceLayer.Standard.Service.QueryService.FleetQueryService;
-using static IRPServiceLayer.Standard.Service.QueryService.FTPUploadService;
-using static IRPServiceLayer.Standard.Service.QueryService.RPUQueryService;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.FunctionConstants;
 
 namespace IRPMvc.Core.Controllers
 {

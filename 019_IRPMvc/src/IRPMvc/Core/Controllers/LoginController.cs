@@ -12,11 +12,9 @@ using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 using Utility.Core.Util;
-using Utility.Core.Handler.DisplayPageHandler.Interface;
-using Utility.Core.Models.Login;
 using Microsoft.AspNetCore.Hosting;
 using Utility.Core.MVC;
 using IRPDataLayer.Standard.Dao;
@@ -71,7 +69,7 @@ namespace IRPMvc.Core.Controllers
                     // Drops the last 30 characters of EntPath. For example, a 40-character path
                     // keeps its first 10. A path shorter than 30 characters throws
                     // ArgumentOutOfRangeException.
-                    retView = Redirect(UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30));
+                    retView = Redirect(Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30));
                     break;
 
             }

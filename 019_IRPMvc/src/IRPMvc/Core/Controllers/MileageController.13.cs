@@ -2,38 +2,24 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Extensions.Configuration;
 using GenServiceLayer.Standard;
-using IRPMvc.Core.Common;
 using Utility.Core.Extensions;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Generic;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Query.Generic;
 using Microsoft.AspNetCore.Mvc;
-using Utility.Standard.Enum;
-using Utility.Standard.Dto.OutBound;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Service.IQueryCommand;
 using Microsoft.AspNetCore.Http;
 using IRPServiceLayer.Standard.Service.ICommand;
-using IRPMvc.Core.Extensions;
 using IRPServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Query;
 using Newtonsoft.Json;
-using Utility.Standard.Query.IRP;
-using Utility.Core.Constant;
 using Microsoft.AspNetCore.Mvc.RazorPages;
-using GenDataLayer.Standard.Model;
-using GenOutbound.Standard.Dao;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Util;
-using Utility.Core.Models.Iter;
-using Utility.Standard.Dto.OutBound;
 using GenDataLayer;
 using Utility.Standard.Dto;
 using Utility.Standard.Resources;
@@ -41,21 +27,8 @@ using System.Net.NetworkInformation;
 using Utility.Core.Models.Mileage;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models;
-using Utility.Core.Util.Common;
-using Fees.Standard.Dto.Common;
-using Fees.Standard.Model;
-using IRPMvc.Core.Extentions;
-using Fees.Standard.Service.IQueryCommand;
-using Utility.Standard.Query.Enterprise;
-using Fees.Standard.Enums.Common;
 using IRPUICOutbound.Standard.Service;
-using Utility.Recovery.RecoveryPoints;
-using Utility.Recovery.Core;
-using Fees.Standard.Enum;
-using GenDataLayer.Standard.Services.Queries;
-using GenOutbound.Standard.Models;
 using RMSAgent.Standard.Dto;
-using GenOutbound.Standard.Dao.Queries.IRPOut.UniSub.OLBMFMCopyDataClient;
 using Microsoft.Extensions.Logging;
 
 namespace IRPMvc.Core.Controllers
@@ -119,7 +92,7 @@ namespace IRPMvc.Core.Controllers
             // Documents are built only when the base jurisdiction is ON; for any other
             // jurisdiction the list is empty. The EDDEC-then-IDDEC order and the type codes must
             // match FillDocumentDtoRelIrpDtosFromMainPnl.
-            if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ON"))
+            if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 McsDocumentDtoList.Add(getMcsDocumentDto(AppResources.lblEstimatedDistanceDeclaration,
                     model.EstimatedDistanceDeclarationDocRefNbr, model.EstimatedDistanceDeclaration, model.EstimatedDistanceDeclarationDocNbr, "EDDEC"));
@@ -158,7 +131,7 @@ namespace IRPMvc.Core.Controllers
 
             // Builds one MLG relation row per document type, only for base jurisdiction ON. The
             // types must stay in step with FillDocumentDtosFromMainPnl.
-            if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ON"))
+            if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 McsDocumentRelIrpDtoList.Add(GetDocumentDtoFromMainPnl(model, "EDDEC", "MLG"));
                 McsDocumentRelIrpDtoList.Add(GetDocumentDtoFromMainPnl(model, "IDDEC", "MLG"));
@@ -197,7 +170,7 @@ namespace IRPMvc.Core.Controllers
             ICodeTableQueryService _iCodeTableQueryService = this._iCodeTableQueryService;
             // Fills the document status dropdown from the DOCSTAT code table, in the user's
             // preferred language.
-            _mileageVM.CdTblDocumentStatus = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems();
+            _mileageVM.CdTblDocumentStatus = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref), false, "").ToSelectListItems();
 
         }
     }

@@ -1,12 +1,9 @@
-using GenDataLayer.Standard.DataAccess.Interface;
-using GenServiceLayer.Standard.Dto;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using IRPDataLayer.Standard.DataAccess.Interface;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
 using System;
@@ -17,24 +14,16 @@ using System.Web;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
-using RMSAgent.Standard.IO;
 using Utility.Core.Models;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Fleet;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Fees.Standard.API;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Interface;
 using Utility.Core.Models.Mileage;
-using Fees.Standard.Model;
-using IRPDataLayer.Standard.DataAccess.ADO;
 
-using Utility.Core.Validator;
-using IRPMvc.Core.Helpers.View.Mileage;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -75,7 +64,7 @@ namespace IRPMvc.Core.Controllers
 
                 if (StringUtil.equalsIgnoreCaseOr(model.Jurisdiction, "S", "AJ", "SJ", "US", "A"))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPMLG47, false));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPMLG47, false));
                 }
             }
 
@@ -383,7 +372,7 @@ namespace IRPMvc.Core.Controllers
             List<string> nonirpJurs = _iCdJurQueryService.getJurisForNonIRP();
 
             foreach (var m in MileageDataVMs) {
-                if (UtilSettings.BaseJuris == m.JurCode) {
+                if (Constants.UtilSettings.BaseJuris == m.JurCode) {
                     // The comparison is exact and case-sensitive. If several rows match the base,
                     // the later one ends up first.
                     sortedList.Insert(0, m);
@@ -601,7 +590,7 @@ namespace IRPMvc.Core.Controllers
             }
             // The count check runs only for IRP functions listed in the comma-separated
             // AllowedSuppCancel4LargeVehicles setting.
-            if (StringUtil.equalsIgnoreCaseOr(sessionContext.getIrpFunction(), UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(sessionContext.getIrpFunction(), Constants.UtilSettings.AllowedSuppCancel4LargeVehicles.Split(',')))
             {
                 countErrors.addAppErrors(_iIrpTransLogQueryService.checkCountVehicle(sessionContext, isCancelled));
                 appErrors.addAppErrors(countErrors);
@@ -678,11 +667,11 @@ namespace IRPMvc.Core.Controllers
                     // back-outs are passed BaseJuris.
                     if (IsErrorCorr || IsAudit)
                     {
-                        appErrors = _iIrpTransLogCommandService.irpCorrBackOut(sessionNbr, "", sessionContext, "", UtilSettings.BaseJuris, null);
+                        appErrors = _iIrpTransLogCommandService.irpCorrBackOut(sessionNbr, "", sessionContext, "", Constants.UtilSettings.BaseJuris, null);
                     }
                     else
                     {
-                        appErrors = _iIrpTransLogCommandService.backOut(sessionNbr, "", sessionContext, "", UtilSettings.BaseJuris, null);
+                        appErrors = _iIrpTransLogCommandService.backOut(sessionNbr, "", sessionContext, "", Constants.UtilSettings.BaseJuris, null);
                     }
 
 

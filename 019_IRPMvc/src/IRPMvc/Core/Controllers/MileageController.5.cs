@@ -2,30 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using IRPServiceLayer.Standard.Service.Cmd;
 using IRPServiceLayer.Standard.Service.IQuery;
-using IRPServiceLayer.Standard.Startup;
 using IRPUICOutbound.Standard;
-using Utility.Core.Extension;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using IRPServiceLayer.Standard.Service.Query;
-using Utility.Core.Models.Jurisdictions;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models.Mileage;
-using Utility.Core.Models.License;
 using Utility.Core.Models.Comments;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models.General;
-using Utility.Standard.CommandModel;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Core.Models;
 using Utility.Core;
-using Utility.Core.Command;
-using Utility.Standard.CommandModel.Models;
-using Utility.Core.Util.Extension;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -213,7 +203,7 @@ namespace IRPMvc.Core.Controllers
             {
                 for (int i = 0; i < mileageDetails.Count; i++)
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, mileageDetails[i].Jur))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, mileageDetails[i].Jur))
                     {
                         if (mileageDetails[i].MileageTypeString.ToUpper() == SCuAcronyms.Actual)
                         {
@@ -293,17 +283,17 @@ namespace IRPMvc.Core.Controllers
             // int.TryParse and adds its own error.
             if (!int.TryParse(actual.ToString(), out no))
             {
-                AppError error = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG03), "IRP:00010");
+                AppError error = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG03), "IRP:00010");
                 errors.addAppError(error);
             }
             if (!int.TryParse(estimated.ToString(), out no))
             {
-                AppError error = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG04), "IRP:00010");
+                AppError error = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG04), "IRP:00010");
                 errors.addAppError(error);
             }
             if (!int.TryParse(nonIRP.ToString(), out no))
             {
-                AppError error = new AppError("global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPMLG05), "IRP:00010");
+                AppError error = new AppError("global.error.msg", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPMLG05), "IRP:00010");
                 errors.addAppError(error);
             }
 

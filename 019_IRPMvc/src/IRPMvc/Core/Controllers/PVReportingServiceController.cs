@@ -1,7 +1,6 @@
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRP.Models;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -17,7 +16,6 @@ using Microsoft.Extensions.Options;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Utility.Core.Controllers;
 using Utility.Core.Interface;
 using Utility.Core.Models.ReportingService;
 using Utility.Standard.Dto.Enterprise;
@@ -25,8 +23,6 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.IRPMessages;
-using static Utility.Standard.Util.ViewConstant;
 
 namespace IRPMvc.Core.Controllers
 {

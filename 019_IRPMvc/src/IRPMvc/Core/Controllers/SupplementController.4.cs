@@ -2,33 +2,19 @@ using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
 
-using IRPMvc.Application;
-using Utility.Standard.ExceptionHandling;
 using Utility.Standard.Util;
-using Utility.Standard.Dto.Guts;
-using Utility.Standard.Dto.Account;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using IRPServiceLayer.Standard.Service.IQuery;
 using Utility.Core.Models.Supplement;
 using Utility.Core.MVC;
-using Utility.Core.Common;
 using Utility.Core.Models.Billing;
-using Utility.Core.Models.Page_Navigation;
-using Utility.Core.Models.ViewModels;
-using Utility.Core.Models.SharedModel;
 using Utility.Standard.Dto.Errorcorrection;
-using Utility.Standard.Dto.IRP.Query;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
-using IRPServiceLayer.Standard.Service.Command.Lookup;
-using IRPServiceLayer.Standard.Service.Command.Vehicle;
-using Utility.Core.Models.Searches;
 using static Utility.Core.Models.Billing.BillingVM;
-using Utility.Standard.Dto.IRP.Account;
 using System.Reflection.Metadata;
 using Serilog;
 using Microsoft.Extensions.Configuration;
-using static Utility.Core.Models.ViewModels.AccountVM;
 using GenServiceLayer.Standard.Service.IQuery;
 
 namespace IRPMvc.Core.Controllers

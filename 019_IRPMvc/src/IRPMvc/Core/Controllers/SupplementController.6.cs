@@ -6,8 +6,6 @@ using GenOutbound.Standard.UICService;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Common;
-using IRPMvc.Core.Controllers.IRP;
 using IRPMvc.Core.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
@@ -29,7 +27,6 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Fees;
-using GenDataLayer.Standard.DataAccess;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Vo.Enterprise;
 using System.Numerics;
@@ -281,7 +278,7 @@ namespace IRPMvc.Core.Controllers {
                 iTotalRecords = totalItems,
                 iTotalDisplayRecords = totalItems,
                 ReturnedRecords = resultset,
-                oneRecordFound = (totalItems) > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                oneRecordFound = (totalItems) > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 autoOpenSuppDetailsUrl = System.Web.HttpUtility.UrlDecode(autoOpenSuppDetailsUrl)
             });
         }

@@ -1,9 +1,6 @@
 #region Using Directives
 
-using GenDataLayer.Standard.Domain.Enums;
 using GenServiceLayer.Standard;
-using GenServiceLayer.Standard.Service.Impl.ComQueryService;
-using IRPServiceLayer.Standard.Constants;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
@@ -16,7 +13,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using System;
-using GenDataLayer.Standard.Domain;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -26,26 +22,14 @@ using IRPUICOutbound.Standard.Service.IQuery;
 using Microsoft.Extensions.Logging;
 using System.Linq;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using IRPDataLayer.Standard.Domain;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPServiceLayer.Standard.Vo;
-using IRPServiceLayer.Standard.Vo.MessagesVo;
-using IRPServiceLayer.Standard.Vo.SearchResultVo;
-using IRPServiceLayer.Standard.Vo.SupplementVo;
 using Newtonsoft.Json.Linq;
-using RMSAgent.Standard.DoServiceTest;
 using Utility.Core;
 using Utility.Core.Extensions;
-using Utility.Core.Filters;
 using Utility.Core.Interface;
 using Utility.Core.Models;
-using Utility.Core.Models.AuditFeeAdjustment;
-using Utility.Core.Models.Comment;
-using Utility.Core.Models.ErrorCorrectionPayment;
-using Utility.Core.Models.ErrorCorrectionSupplement;
-using Utility.Core.Models.IrpTransLog;
 using Utility.Core.Models.Payment;
 using Utility.Core.Models.Supplement;
 using Utility.Core.Models.Vehicle;
@@ -53,16 +37,11 @@ using Utility.Core.Util;
 using Utility.Standard;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Mappper;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Core.MVC;
-using IRPServiceLayer.Standard.StaticData;
-using GenServiceLayer.Standard.Vo;
 using IRPServiceLayer.Standard.Service.Impl.QueryService;
 using Fees;
-using SearchResultType = IRPServiceLayer.Standard.Vo.SearchResultVo.SearchResultType;
-using IRPUICOutbound.Standard.Util;
 using GenServiceLayer.Standard.Service;
 using GenOutbound.Standard.UICService;
 
@@ -334,7 +313,7 @@ namespace IRPMvc.Core.Controllers
             // Only the "P" and "C" entries of the SUPPSTS code table, in the user's language, are
             // offered as supplement statuses. This list is rebuilt on every request, postback or
             // not.
-            model.SupplementStatusList = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref), false, "").Where(a => a.Value == "P" || a.Value == "C").ToList().ToSelectListItems();
+            model.SupplementStatusList = Constants.AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref), false, "").Where(a => a.Value == "P" || a.Value == "C").ToList().ToSelectListItems();
 
             // On a postback only Quit is handled here, and it returns before the logging call
             // below.
@@ -346,15 +325,15 @@ namespace IRPMvc.Core.Controllers
                         return Quit();
                 }
             }
-            else if (AppUtil.getQueryStringValue("cartId") != null)
+            else if (Constants.AppUtil.getQueryStringValue("cartId") != null)
             {
                 // Convert.ToInt32 throws FormatException for non-numeric text and
                 // OverflowException for values outside the Int32 range. A cartId present with
                 // either kind of value ends the request with an exception.
-                var cartId = Convert.ToInt32(AppUtil.getQueryStringValue("cartId"));
+                var cartId = Convert.ToInt32(Constants.AppUtil.getQueryStringValue("cartId"));
                 // This is set before binding. A bound form or query value with the same name as
                 // PaymentCurrencyType would replace it.
-                model.PaymentCurrencyType = AppUtil.getQueryStringValue("paymentType");
+                model.PaymentCurrencyType = Constants.AppUtil.getQueryStringValue("paymentType");
                 // Wait() blocks the request thread until binding finishes. A binding exception
                 // surfaces wrapped in an AggregateException.
                 TryUpdateModelAsync(model).Wait();
@@ -383,8 +362,8 @@ namespace IRPMvc.Core.Controllers
         {
             // The id value is an encrypted link that carries the fleet key. It is decrypted below,
             // never used as is.
-            var idURLEncr = AppUtil.getQueryStringValue("id");
-            var searchUrl = AppUtil.getQueryStringValue("search");
+            var idURLEncr = Constants.AppUtil.getQueryStringValue("id");
+            var searchUrl = Constants.AppUtil.getQueryStringValue("search");
             // Binding runs before the link is decoded. Any fields set from the link below override
             // the bound values for those fields.
             TryUpdateModelAsync(model).Wait();

@@ -1,5 +1,4 @@
 using Utility.Core.Models;
-using Utility.Core.Models.Plates;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.Models.VinDecoder;
 using Utility.Core.Util;
@@ -8,83 +7,24 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using GenDataLayer.Standard.DAO.AdminDAO.AdminPage;
-using GenDataLayer.Standard.DAO.RTSDocumentsDAO;
-using GenDataLayer.Standard.IDao;
-using GenDataLayer.Standard.IDao.AdminDAO.IAdminPage;
-using GenDataLayer.Standard.IDao.IRTSDocumentsDAO;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Dto.UIC.Validation;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using GenServiceLayer.Standard.IService;
-using GenServiceLayer.Standard.IService.IQuery;
-using GenServiceLayer.Standard.IService.IRTSService.IQuery;
 using GenServiceLayer.Standard.Service;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IRTSService.IQuery;
-using IRPDataLayer.Standard.DAO;
-using IRPDataLayer.Standard.DAO.IRP.AdditionalServicesInfoPage.AdditionalServicesDAO;
-using IRPDataLayer.Standard.DAO.IRP.EnforcementPage.EnforcementInquiryDAO;
-using IRPDataLayer.Standard.DAO.IRP.FleetPage;
-using IRPDataLayer.Standard.DAO.IRP.FleetPage.VehicleDAO;
-using IRPDataLayer.Standard.DAO.IRP.ReinstatePage;
-using IRPDataLayer.Standard.IDao;
-using IRPDataLayer.Standard.IDao.IRP.AddressPage.AddressDAO;
-using IRPDataLayer.Standard.IDao.IRP.FleetPage;
-using IRPDataLayer.Standard.IDao.IRP.FleetPage.VehicleDAO;
-using IRPDataLayer.Standard.IDao.IRP.IReport;
-using IRPDataLayer.Standard.IDao.IRP.InventoryPage.InventoryDetailDAO;
-using IRPDataLayer.Standard.IDao.IRP.PlatesPage.PlateSearchDAO;
-using IRPDataLayer.Standard.IDao.IRP.RegistrationPage.RegistrationDAO;
-using IRPDataLayer.Standard.IDao.IRP.VinInqPage;
-using IRPDataLayer.Standard.IService;
-using IRPServiceLayer.Standard.Service.IRP.AdditionalServicesInfoPage.AdditionalServicesService;
-using IRPServiceLayer.Standard.Service.IRP.EnforcementPage.EnforcementInquiryService;
-using IRPServiceLayer.Standard.Service.IRP.FleetPage.FleetService;
-using IRPServiceLayer.Standard.Service.IRP.FleetPage.VehicleService;
-using IRPServiceLayer.Standard.Service.IRP.ReinstatePage.ReinstateService;
-using IRPServiceLayer.Standard.Service.IRP.RegFees;
-using IRPServiceLayer.Standard.Service.IRP.VehElectronicTitle.VehElectronicTitleService;
-using IRPServiceLayer.Standard.Service.IRP.VinInqPage;
-using IRPServiceLayer.Standard.IService.IRP.AddressPage.AddressService;
-using IRPServiceLayer.Standard.IService.IRP.FleetPage;
-using IRPServiceLayer.Standard.IService.IRP.FleetPage.FleetService;
-using IRPServiceLayer.Standard.IService.IRP.FleetPage.VehicleService;
-using IRPServiceLayer.Standard.IService.IRP.IReport;
-using IRPServiceLayer.Standard.IService.IRP.InventoryPage.InventoryService;
-using IRPServiceLayer.Standard.IService.IRP.PlatesPage.PlateSearchServcie;
-using IRPServiceLayer.Standard.IService.IRP.RegistrationPage.RegistrationService;
-using IRPServiceLayer.Standard.IService.IRP.VinInqPage;
-using IRPUICOutbound.Standard.UICService.Service.IQuery;
 using RMSAgent.Standard.Service;
-using RMSAgent.Standard.Service.IQuery;
 using Utility.Core.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Utility.Core.Interface;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Dto.Enterprise.RTS;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Dto.UIC.Title;
-using Utility.Standard.Dto.UIC.Title.RTSCustomAndInventorySearch;
-using Utility.Standard.Dto.UIC.UIC712Report;
 using Utility.Standard.Dto.UIC.VINDecoder;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.MVC;
 using Utility.Standard.Vo.Enterprise;
 using Microsoft.Extensions.Options;
-using IRPServiceLayer.Standard.Service.IRP.InventoryPage.InventoryService;
-using TctnvtSvcLayer.Standard.Service.IRP.TempTagFormat.TempTagFormatService;
-using Fees = GenOutbound.Standard.Dto.Common.Fees;
-using IRPServiceLayer.Standard.Service.IRP.ErrorCorrectionPage.ErrorCorrectionService;
-using IRPDataLayer.Standard.IDao.IRP.ErrorCorrectionPage.ErrorCorrectionDAO;
-using GenOutbound.Standard.Dto.UIC;
-using IRPDataLayer.Standard.IDao.IRP.BackgroundJobPage.BackgroundJobDAO;
-using GenDataLayer.Standard.DAO.AdminDAO.ManageAddressDAO;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -100,7 +40,7 @@ namespace IRPMvc.Core.Controllers
         /// </summary>
         private void fillFieldsWithVinDecoder(VehicleDetailsVM model, FleetDto fleetDto, ref bool isVehicleFound, ref AppErrors appErrors)
         {
-            if ((StringUtil.isNotBlank(UtilSettings.VinDecoderClientType)) && (StringUtil.isNotBlank(model.VehDtlVin)))
+            if ((StringUtil.isNotBlank(Constants.UtilSettings.VinDecoderClientType)) && (StringUtil.isNotBlank(model.VehDtlVin)))
             {
                 SessionContext sessionCtx = this.webContext.ToSessionContext();
 
@@ -133,13 +73,13 @@ namespace IRPMvc.Core.Controllers
                 if (vDecodeUicOutput != null)
                 {
 
-                    if (AppUtil.extractErrors(vDecodeUicOutput.AppErrors) != null)
+                    if (Constants.AppUtil.extractErrors(vDecodeUicOutput.AppErrors) != null)
                     {
                         appErrors.addAppErrors(vDecodeUicOutput.AppErrors);
 
                         // For CT, a response that carries vehicles still counts as found even when
                         // errors came back, but no fields are filled from it.
-                        if ((vDecodeUicOutput.ResponseDto != null) && StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                        if ((vDecodeUicOutput.ResponseDto != null) && StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                         {
                             DecodeVINResponseDto errorResponseDto = (DecodeVINResponseDto)vDecodeUicOutput.ResponseDto;
 
@@ -155,7 +95,7 @@ namespace IRPMvc.Core.Controllers
 
                         // There are no blocking errors here, but any messages that did come back
                         // are copied into ModelState so the page displays them.
-                        if (AppUtil.extractString(vDecodeUicOutput.AppErrors) != null)
+                        if (Constants.AppUtil.extractString(vDecodeUicOutput.AppErrors) != null)
                         {
                             this._CoreUtil.setModelErrors(vDecodeUicOutput.AppErrors, this.ModelState);
                         }
@@ -177,7 +117,7 @@ namespace IRPMvc.Core.Controllers
                                 // appErrors arrives by ref from the caller and may already hold
                                 // errors. If so, the decoded body style is dropped, the VIN is
                                 // cleared and none of the field-state rules below are applied.
-                                if (AppUtil.extractErrors(appErrors) != null)
+                                if (Constants.AppUtil.extractErrors(appErrors) != null)
                                 {
                                     model.VehDtlBodyStyle = null;
                                     enableSelectedOnMakeModel = false;
@@ -224,7 +164,7 @@ namespace IRPMvc.Core.Controllers
                                     }
 
                                     //Make
-                                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                                     {
                                         // For CT, list items are matched on the text before the
                                         // first '-', for example "ABC - Description" matches make

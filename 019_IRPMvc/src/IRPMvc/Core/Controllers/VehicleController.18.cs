@@ -2,63 +2,28 @@ using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Vehicle;
-using IRPUICOutbound.Standard.Service.OutBoundValidations.Vehicle;
 using System.Net.Http;
 using Utility.Standard.Util;
-using Utility.Core.Util.MVC;
-using Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.Transaction;
-using Utility.Core.Models.PermitIssueData;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.Address;
 using Utility.Core.Extensions;
-using FeesCalculator.Standard.Models;
-using FeesCalculator.Standard.Rules;
-using IRPIntegration.UI.Standard.WebService.Registration.v1.ProcessRegistration;
-using IRPServiceLayer.Standard.Service.QueryService.Vehicle;
-using Utility.Core.Models.Vehicle.VehicleMaintanence;
-using FeesCalculator.Standard.Models.Input;
-using FeesCalculator.Standard.Models.Calculations;
-using FeesCalculator.Standard.Rules.Postgres;
-using GenServiceLayer.Standard.Service.CommandService;
 using Newtonsoft.Json;
-using IRPUICOutbound.Standard.Service.OutBoundValidations.Document;
-using IRPUICOutbound.Standard.Service.OutBoundValidations.Address;
-using IRPIntegration.UI.Standard.WebService.Registration.v1.RetrieveLeinholder;
 using System.Xml.XPath;
 using Newtonsoft.Json.Linq;
-using FeesCalculator.Standard.ViewModels;
-using AppContext = Utility.Standard.Util.Constants.AppContext;
 using Microsoft.AspNetCore.Html;
-using IRPUICOutbound.Standard.Service.LicensedServices.DlSearch;
-using IRPServiceLayer.Standard.Service.QueryService.Common;
 using Microsoft.VisualBasic.FileIO;
 using System.Data.Common;
-using GenServiceLayer.Standard.Service.ExecutionService;
 using System.Runtime.CompilerServices;
-using GenDataLayer.Standard.Transaction;
-using GenDataLayer.Standard.Dto;
 using RMSAgent.Standard;
-using Utility.Core.Models.CertOrder;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.Account;
-using IRPDataLayer.Standard.Models.Seats.CdEntDriver;
 using Unity;
 using Serilog;
 using Microsoft.Extensions.Configuration.UserSecrets;
-using IRPDataLayer.Standard.Models.Seats.CdEntDoc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Configuration;
-using DB_Context;
-using TransactionManager.Standard.Transaction;
-using TransactionManager.Standard.Dto;
-using IRPUICOutbound.Standard.Service.OutBoundValidations.ErrorCorrection;
-using IRPUICOutbound.Standard.Service.LicensedServices.Broker;
-using Utility.UI.Standard.WebServices.BooksAndRecords.BrokerManagement.v1.QueryBrokers;
-using IRPUICOutbound.Standard.Service.LicensedServices;
-using IRPUICOutbound.Standard.Service.LicensedServices.IftaLicense;
 using Utility.Core.Models.Permit;
 using Utility.Core.Util;
 
@@ -267,7 +232,7 @@ namespace IRPMvc.Core.Controllers
             {
                 vehicleDetailsVM.commentsVM1 = new CommentsVM();
 
-                // Records are split on the output of AppUtil.EncodeNonAsciiCharacters for
+                // Records are split on the output of Constants.AppUtil.EncodeNonAsciiCharacters for
                 // CmndStrSep2, upper-cased. The sender must produce that same form, or the whole
                 // string becomes one record.
                 var comments = v10.Split(new string[] { Constants.AppUtil.EncodeNonAsciiCharacters(Constants.CmndStrSep2.ToString()).ToUpper() }, StringSplitOptions.None).ToList();

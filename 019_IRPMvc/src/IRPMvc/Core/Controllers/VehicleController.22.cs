@@ -7,7 +7,7 @@ using IRPServiceLayer.Standard.Service;
 using Microsoft.AspNetCore.Http;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Util;
 using Utility.Core.Models.Vehicle;
 using Utility.Core.Models;
@@ -15,21 +15,13 @@ using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
-using IRPMvc.Core.Models.Vehicle;
-using Utility.Standard.Fees;
-using Utility.Standard.Exceptions;
 using System.Drawing;
-using Utility.Core.Models.Registrant;
 using Utility.Core.Models.Account;
-using Utility.Core.Models.UCR;
-using Utility.Core.Models.Dealer;
-using Utility.Core.Models.NewBusiness;
 using Utility.Core.MVC;
 using GenServiceLayer.Standard.Util;
 using System.Xml.Serialization;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Unity;
-using Utility.Standard.Fees.Inbound;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -82,8 +74,8 @@ namespace IRPMvc.Core.Controllers
             {
                 // For VCV, the vehicle and sequence numbers come from encrypted query-string
                 // values. Conversion throws if a decrypted value is not an integer.
-                vehicleDto.VehicleID = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId")));
-                vehicleDto.SequenceNo = Convert.ToInt32(_serviceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("SeqNo")));
+                vehicleDto.VehicleID = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId")));
+                vehicleDto.SequenceNo = Convert.ToInt32(_serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("SeqNo")));
             }
 
             // Any value other than "Y", in any case, including null, records "N".
@@ -170,7 +162,7 @@ namespace IRPMvc.Core.Controllers
             // County plate type, county weight and the short-term lease flag are filled only when
             // the base jurisdiction is MO. Elsewhere they keep the empty or zero defaults set just
             // above.
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
             {
                 vehSup.CntyPlateType = StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlCountyPlateType);
                 vehSup.setCntyWgt(StringUtil.IsNotNull(vehicleDetailsVM.VehDtlCountyWeight) ? vehicleDetailsVM.VehDtlCountyWeight : 0);
@@ -194,7 +186,7 @@ namespace IRPMvc.Core.Controllers
                 // Only the first value of the comma-separated TANoOfDays setting is used. The "-
                 // 1" makes the start day count as day one, so 30 days from June 20 ends on July
                 // 19.
-                DateTime calcTATearExpDate = suppEffDate.AddDays(Convert.ToInt32(UtilSettings.TANoOfDays.Split(',')[0]) - 1);
+                DateTime calcTATearExpDate = suppEffDate.AddDays(Convert.ToInt32(Constants.UtilSettings.TANoOfDays.Split(',')[0]) - 1);
                 if (calcTATearExpDate > fleetExpDate)
                 {
                     // The day count is capped so temporary authority never runs past fleet

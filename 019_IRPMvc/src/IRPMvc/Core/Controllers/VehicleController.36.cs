@@ -7,7 +7,7 @@ using Utility.Core.MVC;
 using System.Linq.Expressions;
 using Utility.Core.Models.Vehicle;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models.Account;
 using Utility.Core.Models;
@@ -58,7 +58,7 @@ namespace IRPMvc.Core.Controllers
                         vehicleDetailsVM.UsDotChangeAddress[0].Jur = mcsIrUsdotAddrChangeDto.Jur;
                         vehicleDetailsVM.UsDotChangeAddress[0].County = mcsIrUsdotAddrChangeDto.Cnty;
                         vehicleDetailsVM.UsDotChangeAddress[0].City = mcsIrUsdotAddrChangeDto.City;
-                        vehicleDetailsVM.UsDotChangeAddress[0].Zip = AppUtil.convertZipCode(mcsIrUsdotAddrChangeDto.Zip, vehicleDetailsVM.UsDotChangeAddress[0].Jur);
+                        vehicleDetailsVM.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCode(mcsIrUsdotAddrChangeDto.Zip, vehicleDetailsVM.UsDotChangeAddress[0].Jur);
                         vehicleDetailsVM.UsDotChangeAddress[0].Country = mcsIrUsdotAddrChangeDto.Country;
                     }
                     else

@@ -9,25 +9,19 @@ using System.Linq;
 using Utility.Core;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Fleet;
-using Utility.Core.Models.TransferApplication;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Util.UI;
 using Utility.Core.Vo;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Errorcorrection;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Search.supplement;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.Dto.UIC.MFSCaller;
-using Utility.Standard.Reports.dto;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants.ErrorMessages;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Layout;
 using Utility.Core.Models.Vehicle;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery;
 using IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand;
@@ -43,26 +37,14 @@ namespace IRPMvc.Core.Controllers
     {
         #region Fields
 
-        private readonly IHtmlHelper<VehicleDetailsVM> _VehicleDetailsVMHelper;
 
         #endregion
 
         #region Service Declaration
 
-        private readonly IVehicleQueryService _iVehicleQueryService = null;
-        private readonly IVehiclePermitCreditQueryService _iVehiclePermitCreditQueryService= null;        
-        private readonly ISupplementQueryService _iSupplementQueryService = null;
-        private readonly IFleetQueryService _iFleetQueryService = null;        
-        private readonly IVehicleErrorCorrectionQueryService _iVehicleErrorCorrectionQueryService = null;        
-        private readonly IVehicleErrorCorrectionCommandService _iVehicleErrorCorrectionCommandService = null;
-        private readonly IUICConnectorQueryService _iUICConnectorQueryService = null;
-        private readonly ServiceUtil _serviceUtil;
-        private readonly IAddressQueryService _iAddressQueryService = null;
-        private readonly ICdJurQueryService _iCdJurQueryService = null;
 
         #endregion
 
-        private AppErrors errors;
 
         #region private utility methods
 
@@ -207,11 +189,11 @@ namespace IRPMvc.Core.Controllers
 
                 if (StringUtil.isNotBlank(vehicleDetailsVM.UsDotChangeAddress[0].Zip))
                 {
-                    vehicleDetailsVM.UsDotChangeAddress[0].Zip = AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.UsDotChangeAddress[0].Zip);
+                    vehicleDetailsVM.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.UsDotChangeAddress[0].Zip);
                 }
                 if (vehicleDetailsVM.DomicileAddress != null && StringUtil.isNotBlank(vehicleDetailsVM.DomicileAddress[0].Zip))
                 {
-                    vehicleDetailsVM.DomicileAddress[0].Zip = AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.DomicileAddress[0].Zip);
+                    vehicleDetailsVM.DomicileAddress[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(vehicleDetailsVM.DomicileAddress[0].Zip);
                 }
 
                 // The back button is dispatched even when validation failed, so the user can leave
@@ -318,7 +300,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                string encryptedString = _serviceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("VehicleId"));
+                string encryptedString = _serviceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("VehicleId"));
 
                 // Undo starts from the original correction record. If none is found, the permit
                 // credit list stays empty.
@@ -420,7 +402,7 @@ namespace IRPMvc.Core.Controllers
 
             // Stops before the sales tax call and any save when errors are already recorded. The
             // null action makes the correction page show again.
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 return action;
             }
@@ -515,7 +497,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                 }
-                if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                 {
                     errors.addAppErrors(uicOutput.AppErrors);
                 }
@@ -625,7 +607,7 @@ namespace IRPMvc.Core.Controllers
                 // Messages collected on this request, and those the command left on
                 // sessionContext, are moved to the web context to be shown on the confirmation
                 // page.
-                if (AppUtil.extractMessages(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     webContext.AppErrors.AddAppErrors(errors);
                 }

@@ -13,12 +13,9 @@ using Utility.Core.MVC;
 using Microsoft.AspNetCore.Http;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Extensions;
-using IRPMvc.Core.Models.Shared;
 using Utility.Core.Models;
-using Utility.Core.Util.ValueList;
 using IRPServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.ICommand;
-using static Utility.Core.Models.TicketInfoVM;
 #endregion
 
 namespace IRPMvc.Core.Controllers

@@ -29,15 +29,10 @@ using Utility.Standard.Interface;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Constants = Utility.Standard.Util.Constants;
-using IRPDataLayer.Standard.Domain;
-using Utility.Core.Models.Shared;
-using IRPDataLayer.Standard.Domain.OwnerParty;
 using Utility.Core.Models.Vehicle;
-using Utility.Core.Models.ViewModel;
 using System.Web;
-using IRPDataLayer.Standard.Domain.VehicleSalvage;
-using IRPServiceLayer.Standard.Data;
 using System.Collections.Generic;
+using IAddressQueryService = IRPServiceLayer.Standard.Enterprise.Service.IQuery.IAddressQueryService;
 namespace IRPMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]

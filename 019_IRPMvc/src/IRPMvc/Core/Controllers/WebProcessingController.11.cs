@@ -5,17 +5,14 @@ using System.Linq;
 using IRPMvc.Core.Controllers;
 using Utility.Core;
 using Utility.Core.Models;
-using Utility.Core.Models.Base;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using Utility.Core.Util.Constants;
-using Utility.Standard.Dto.Base;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc;
 using System.Linq.Expressions;
@@ -146,7 +143,7 @@ namespace IRPMvc.Core.Controllers
             AppErrors errs = new AppErrors();
             ActionResult actionResult = null;
 
-            string encCredArgmnts = _serviceUtil.getWelvidexDecryptionForUrl(this.Request.Form["grid_argument"]);
+            string encCredArgmnts = _serviceUtil.getCelticDecryptionForUrl(this.Request.Form["grid_argument"]);
             string[] arrCredArgmnts = encCredArgmnts.Split('#');
 
             int acctNbr = Convert.ToInt32(arrCredArgmnts[0].ToString());
@@ -173,13 +170,13 @@ namespace IRPMvc.Core.Controllers
                 mdlPending.isDisplayGrid = true;
                 if (credential != null && credential.Count > 0)
                 {
-                    string mergeReportPath = AppUtil.mergePdfFiles(credential, IrpSettings.MergeFilePath, "Credential_" + sessCtx.AccountNumber + "_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".pdf", false);
+                    string mergeReportPath = Constants.AppUtil.mergePdfFiles(credential, Constants.IrpSettings.MergeFilePath, "Credential_" + sessCtx.AccountNumber + "_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".pdf", false);
                     string reportPath = null;
-                    errs.addAppErrors(_CoreUtil.ShowOrPrintReport(mergeReportPath, AppResources.hdrCredentialAssignmentDetails, "D", UtilSettings.AppUrl, out reportPath, webContext, null), false);
+                    errs.addAppErrors(_CoreUtil.ShowOrPrintReport(mergeReportPath, AppResources.hdrCredentialAssignmentDetails, "D", Constants.UtilSettings.AppUrl, out reportPath, webContext, null), false);
                     ViewBag.JavaScript = reportPath;
                 }
                 webContext.IsPostPaymentFromDashBoard = true;
-                actionResult = _pageControllerForIRP.redirectToPage(_serviceUtil.getWelvidexEncrypted(@"GoToEntPostPayFromWebPending"), "IRP", false, false);
+                actionResult = _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted(@"GoToEntPostPayFromWebPending"), "IRP", false, false);
             }
             #endregion
             else
@@ -215,7 +212,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult GridSelect(PendingVM mdlPending)
         {
             AppErrors appErrors = new AppErrors();
-            string encCredentials1 = _serviceUtil.getWelvidexDecryptionForUrl(this.Request.Form["grid_argument"]);
+            string encCredentials1 = _serviceUtil.getCelticDecryptionForUrl(this.Request.Form["grid_argument"]);
             string[] arrCredentials1 = encCredentials1.Split('#');
 
             int acctNbr = StringUtil.ConvertToInt(arrCredentials1[0].ToString());
@@ -234,7 +231,7 @@ namespace IRPMvc.Core.Controllers
             webContext.SupplementStatus = suppStatus;
 
             string return_param = string.Empty;
-            return_param = _serviceUtil.getWelvidexEncrypted("fromPending");
+            return_param = _serviceUtil.getCelticEncrypted("fromPending");
             string cmvFleetType = mdlPending.CMVFleetType == null ? string.Empty : mdlPending.CMVFleetType.Trim();
             string IsAssignedToMe = mdlPending.IsAssignedToMe ? "Y" : "N";
             TempData["searchParameters"] = mdlPending.Status + "#" + mdlPending.supplementType + "#" + mdlPending.OfficeLoc + "#" + mdlPending.AccountNo + "#" + mdlPending.LegalName
@@ -263,7 +260,7 @@ namespace IRPMvc.Core.Controllers
                     List<PendingVM> modelCount = model.Where(a => a.Status == "PEN").ToList();
                     if (model.Count != modelCount.Count)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN07"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN07"));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     }
                     else
@@ -288,7 +285,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN04"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN04"));
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
 
@@ -303,14 +300,14 @@ namespace IRPMvc.Core.Controllers
                         }
                         else
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN05"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN05"));
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                             return View(DisplayPage._1712WebPendingSubmittedList.ToString(), mdlPending);
                         }
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN08"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN08"));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     }
                 }
@@ -359,7 +356,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (updateMdlObj.OfficeLoc == model.ReassignOfficeLoc)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN09"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN09"));
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                             break;
                         }
@@ -378,7 +375,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 if (flag)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("WEBPEN06"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("WEBPEN06"));
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
             }
@@ -444,7 +441,7 @@ namespace IRPMvc.Core.Controllers
         {
             AppErrors appErrors = new AppErrors();
              
-            string encCredArgmnts = _serviceUtil.getWelvidexDecryptionForUrl(this.Request.Form["grid_argument"]);
+            string encCredArgmnts = _serviceUtil.getCelticDecryptionForUrl(this.Request.Form["grid_argument"]);
             string[] arrCredArgmnts = encCredArgmnts.Split('#');
 
             int acctNbr = StringUtil.ConvertToInt(arrCredArgmnts[0].ToString());
@@ -463,7 +460,7 @@ namespace IRPMvc.Core.Controllers
             webContext.SupplementStatus =  suppStatus;
 
             string return_param = string.Empty;
-            return_param = _serviceUtil.getWelvidexEncrypted("fromSubmit");
+            return_param = _serviceUtil.getCelticEncrypted("fromSubmit");
 
             return RedirectToAction(DisplayPage.ProcessRequest.ToString(), DisplayPage.WebProcessing.ToString(), new { id = DisplayPage._1712WebPendingSubmittedList.ToString(), param = return_param });
         }
@@ -498,16 +495,16 @@ namespace IRPMvc.Core.Controllers
                         mcsIrWebProcessDto.LastUpdTs = DateTime.Now;
                         mcsIrWebProcessDto.LastUpdUserid = webContext.UserId;
                         _iMcsIrWebProcessingCommandService.updateAssigneeUserInMcsIrWebProcessDto(mcsIrWebProcessDto);
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PERMITACC70", new string[] { AppResources.lblAssignedUser }));
                     }
                 }
                 else
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER55", new string[] { mdlSubmit.AssignUserId }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER55", new string[] { mdlSubmit.AssignUserId }));
                 }
                 mdlSubmit.isdisplayVehicleDocPanel = true;
                 mdlSubmit.isdisplayFleetDocPanel = true;

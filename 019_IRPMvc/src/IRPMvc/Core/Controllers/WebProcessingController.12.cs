@@ -6,7 +6,6 @@ using IRPServiceLayer.Standard.Util;
 using System.Web;
 using System.Transactions;
 using Microsoft.AspNetCore.Mvc;
-using GenServiceLayer.Standard.Enterprise.Service.ICommand;
 using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.IRP;
@@ -18,13 +17,8 @@ using Utility.Core.Extensions;
 using Utility.Core.Models.Comments;
 using Utility.Core;
 using Utility.Core.Util;
-using IRPDataLayer.Standard.Util;
-using GenDataLayer.Standard.Util;
-using GenServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Utility.Standard.Resources;
-using FleetsCommand = GenServiceLayer.Standard.Enterprise.Service.ICommand.FleetsCommandService;
-using InventoryCommand = GenServiceLayer.Standard.Enterprise.Service.ICommand.InventoryCommandService;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -5,11 +5,7 @@ using System.Linq;
 using System.Web;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Query;
 using GenServiceLayer.Standard.Util;
-using IRPMvc.Core.Models.Constants;
-using IRPServiceLayer.Core.Response;
-using IRPServiceLayer.Standard.Config;
 using IRPServiceLayer.Standard.Service;
 using IRPServiceLayer.Standard.Service.ICommand;
 using IRPServiceLayer.Standard.Service.IQuery;
@@ -17,29 +13,17 @@ using IRPServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using RMSAgent.Standard.Service;
-using UI.Base.Util.Util;
-using UICtxMapper.Standard;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Billing;
-using Utility.Core.Models.FleetManagement;
-using Utility.Core.Models.Inquiry;
-using Utility.Core.Models.Maintenance;
-using Utility.Core.Models.Shopping;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
-using Utility.Core.Util.Session;
-using Utility.Core.Util.Session.Candidate;
-using Utility.Standard.Business;
-using Utility.Standard.Business.CodeTable;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.dtoToDataEntity.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Irp;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -113,7 +97,7 @@ namespace IRPMvc.Core.Controllers
 
                     }
                 }
-                if (UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) || !sessionContext.IsInternal && StringUtil.equalsIgnoreCase(mdlSubmit.SupplementType, "RWC"))
+                if (Constants.UtilSettings.SkipdocumentValidation.Contains(sessionContext.Role.ToUpper()) || !sessionContext.IsInternal && StringUtil.equalsIgnoreCase(mdlSubmit.SupplementType, "RWC"))
                 {
                     var _irpTranLog = _irpTransLog;
 
@@ -199,7 +183,7 @@ namespace IRPMvc.Core.Controllers
             List<McsDocumentRelIrpDto> mitmDocRelDtos = new List<McsDocumentRelIrpDto>();
 
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.JurisdictionOH))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.JurisdictionOH))
             {
                 //insert the mcsDocumentRelirpDto, because we don't have irp door documents
                 if (StringUtil.isNotBlank(mdlSubmit.ToString()))
@@ -288,7 +272,7 @@ namespace IRPMvc.Core.Controllers
                 FltExpMm = StringUtil.ConvertToShort(jsonResult.Split('#')[3]);
                 supplementNo = StringUtil.ConvertToShort(jsonResult.Split('#')[4]);
             }
-            int blockSize = UtilSettings.BlockSize;
+            int blockSize = Constants.UtilSettings.BlockSize;
             string sortOrderfields = string.Empty;
             SortDirection sortOrderDirection = SortDirection.Ascending;
             String[] sColumns = { "Vin", "DocumentType", "FileName", "DocumentReferenceNumber", "DocumentStatus" };
@@ -296,7 +280,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.isBlank(sortOrderfields))
                 sortOrderfields = "AccountNbr";
 
-            int pageNum = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNum = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
 
 
             List<McsIrWebProcessDocDto> mcsIrWebVehDocVo = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessVehDocDtos(accountNo, FltExpYr, FleetNo, supplementNo, FltExpMm, string.Empty);
@@ -422,7 +406,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totRecs,
                 iTotalDisplayRecords = totRecs,
                 aaData = projects,
-                globalClientFilter = (totRecs > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+                globalClientFilter = (totRecs > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
                 CurrentPageNumber = pageNum,
                 isUpLoadComplete
             });
@@ -470,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                 sortOrderfields = "AccountNbr";
             var totRecs = -1;
 
-            int pageNum = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNum = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
 
 
             List<McsIrWebProcessDocDto> mcsIrWebFleetDocVos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessFleetDocDtos(accountNo, FltExpYr, FleetNo, supplementNo, FltExpMm);
@@ -530,7 +514,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalRecords = totRecs,
                 iTotalDisplayRecords = totRecs,
                 aaData = projects,
-                globalClientFilter = (totRecs > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+                globalClientFilter = (totRecs > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
                 CurrentPageNumber = pageNum,
                 isUpLoadComplete
             });

@@ -1,5 +1,3 @@
-using GenServiceLayer.Standard.Enterprise.Service.ICommand;
-using GenServiceLayer.Standard.Enterprise.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -19,8 +17,6 @@ using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.Extensions.Options;
 using Serilog;
 using IRPMvc.Core.ActionFilters;
-using IRPMvc.Core.Extensions;
-using IRPMvc.Core.UICExtensions;
 using IRPMvc.Core.Models;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
@@ -44,28 +40,16 @@ using Utility.Core.Models;
 using Utility.Core.Models.WebProcessing;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
-using Utility.Standard.Dto.Containers;
-using Utility.Standard.Dto.GENERALIZED;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
-using Utility.Standard.Log;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static IRPMvc.Core.ActionFilters.GeneralizedExceptionFilter;
+using static Utility.Standard.Util.Constants;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Enumvalues;
 using static Utility.Core.Models.WebProcessing.SubmitVM;
 using Unity.Injection;
-using GenDataLayer.Standard.Ent.Models;
-using IRPUICOutbound.Standard.Dto;
-using Utility.Core.Interface.iText.Service;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
-using IRPUICOutbound.Standard.Util;
-using static IRPMvc.Core.Controllers.IRP.OOIRP32Controller;
 using SecurityException = System.Security.SecurityException;
-using IRPUICOutbound.Standard.Api.Request;
-using static IRPMvc.Core.Controllers.AdministrativeAdjustmentController;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -491,6 +475,26 @@ namespace IRPMvc.Core.Controllers
             // root falls back to the current directory. The comparison ignores case.
             string basePath = Path.TrimEndingDirectorySeparator(Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder)) + Path.DirectorySeparatorChar;
             return Path.GetFullPath(path).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Quit leaves the submit page for the main menu.
+        /// </summary>
+        [NonAction]
+        private ActionResult Submit_Quit()
+        {
+            return Quit();
+        }
+
+        /// <summary>
+        /// Reset (false) and Refresh (true) rebuild the submit page; Refresh also lists the
+        /// uploads, as the View List button does.
+        /// </summary>
+        [NonAction]
+        private ActionResult Submit_Refresh(SubmitVM mdlSubmit, bool viewListClicked)
+        {
+            ModelState.Clear();
+            return Submit(mdlSubmit, viewListClicked);
         }
         #endregion
    }

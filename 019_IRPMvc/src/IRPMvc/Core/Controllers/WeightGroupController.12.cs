@@ -1,6 +1,5 @@
-using GeneralData = Utility.Core.Models.GeneralShow;
 using Utility.Standard.Util;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
@@ -10,17 +9,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.Celtic;
 using Utility.Core.Util;
-using Utility.Standard.Dto.Celtic.Client;
 using Utility.Core.Models.WeightGroup;
-using Utility.Standard.AppObj;
 using Utility.Core.Models;
-using Utility.Standard.Dto.Request;
-using Utility.Standard.Dto.Base;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
-using static Utility.Core.MVC.SessionHelper;
 using System.Transactions;
 using Utility.Core.MVC;
 

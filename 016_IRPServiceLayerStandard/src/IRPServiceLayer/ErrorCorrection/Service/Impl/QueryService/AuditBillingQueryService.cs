@@ -17,6 +17,7 @@ using System.Linq;
 using Utility.Standard.Dto;
 using Constants = Utility.Standard.Util.Constants;
 
+using IAuditQueryService = IRPServiceLayer.Standard.ErrorCorrection.Service.IQuery.IAuditQueryService;
 namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
 {
     public class AuditBillingQueryService : IAuditBillingQueryService
@@ -1936,11 +1937,11 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                               electricCredit + hybridCredit + equalHwyCredit + permitCreditTotal);
             return invAdjustamt;
         }
-        public Utility.Standard.Dto.IRP.McsIrClientAuditPercentDto[] getIrClientAuditPercentFor(int accountNbr, short fltNbr
+        public Utility.Standard.Dto.Errorcorrection.McsIrClientAuditPercentDto[] getIrClientAuditPercentFor(int accountNbr, short fltNbr
             , short fltExpCcYy, short fltExpMm, int transactionNbr)
         {
 
-            Utility.Standard.Dto.IRP.McsIrClientAuditPercentDto[] mcsIrclientAuditPerDto = null;
+            Utility.Standard.Dto.Errorcorrection.McsIrClientAuditPercentDto[] mcsIrclientAuditPerDto = null;
             logger.debug("Entering AuditBillingServiceImpl.getIrClientAuditPercentFor()");
             try
             {
