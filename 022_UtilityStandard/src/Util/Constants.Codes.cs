@@ -38,11 +38,6 @@ namespace Utility.Standard.Util
             public const string PHYSICAL_ADDRESS = "PHYSICAL_ADDRESS";
             public const string SHIPPING_ADDRESS = "SHIPPING_ADDRESS";
         }
-        public static class AddressTypeDbValues
-        {
-            public const string MailingAdd = "M";
-            public const string PhysicalAdd = "P";
-        }
         public static class AddressTypeParty
         {
             public const string MAIL = "MAIL";
@@ -2677,11 +2672,6 @@ namespace Utility.Standard.Util
             public const string INSTALLMENT_PAYMENT_TYPE = "INSTALLMENT_PAYMENT_TYPE";
         }
         public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string>();
-        public static class PermitCviewDailyModes
-        {
-            public const string ALL = "ALL";
-            public const string INITIALIZE = "INITIALIZE";
-        }
         public static class PlanNos
         {
             public const string AllQuarter = "AllQuarter";

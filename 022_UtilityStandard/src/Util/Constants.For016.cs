@@ -55,10 +55,11 @@ namespace Utility.Standard.Util
             public const string UPDATE = "UPDATE";
         }
 
+        /// <summary>ADDR_TYPE as the address tables store it (the DAO SQL reads 'M' and 'P').</summary>
         public static class AddressTypeDbValues
         {
-            public const string MailingAdd = "MailingAdd";
-            public const string PhysicalAdd = "PhysicalAdd";
+            public const string MailingAdd = "M";
+            public const string PhysicalAdd = "P";
         }
 
         public static class GlobalAddressTypeValues
