@@ -94,6 +94,7 @@ namespace Utility.Standard.Util
         public static class PermitCviewDailyModes
         {
             public const string ALL = "ALL";
+            public const string INITIALIZE = "INITIALIZE";
         }
 
         public static class CodeTables
