@@ -5,9 +5,6 @@ namespace AspNetCoreGeneratedDocument
     using EntMvc.Core;
     using EntMvc.Core;
     using EntMvc.Core.Controllers;
-    using EntMvc.Design;
-    using EntMvc.UIConfiguration;
-    using GenOutbound.Std;
     using System;
     using System.Collections.Generic;
     using System.Dynamic;
@@ -27,26 +24,8 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Standard.Resources;
     using Utility.Core;
     using Utility.Core.Models;
-    using Utility.Standard.Util.Cache;
-    using EntServiceLayer.Std.Beans;
-    using EntServiceLayer.Std.Beans.OutBoundModel;
-    using EntServiceLayer.Std.Result;
-    using Utility.Standard.DataAccessObject;
-    using EntServiceLayer.Std.Beans.SearchBeans;
-    using EntServiceLayer.Std.Util.Exceptions;
-    using Utility.Core.MVC.Components.PVDropDown;
-    using GenServiceLayer.Std.Beans.ResultBeans;
     using Utility.Core.Util;
-    using Utility.Core.Util.Tables;
-    using Utility.Standard.DataAccessObject.Cache;
     using Microsoft.AspNetCore.Http;
-    using GenServiceLayer.Std.Beans;
-    using Utility.Standard.DataAccessObject.Table.Generated;
-    using SQL = GenOutbound.Std.SQL_Runtime;
-    using C = GenOutbound.Std.Constants_Runtime;
-    using EntServiceLayer.Std.Beans.ParsedCLL;
-    using Utility.Core.MVC.Components.PVPageHeader;
-    using Utility.Core.MVC.Components.PVComments;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Customer/CustomerDetails.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

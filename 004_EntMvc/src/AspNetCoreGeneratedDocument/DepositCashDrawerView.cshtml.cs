@@ -9,7 +9,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using Utility.Core.MVC.Components.PVPageHeader;
     using Utility.Core.Models;
 
     /// <summary>

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Razor.TagHelpers;
 using Utility.Core.Models;
 using Utility.Core.Models.Payment;
-using Utility.Core.MVC.Components.PVPageHeader;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using Buttons = Utility.Core.Util.Buttons;

@@ -16,13 +16,12 @@ namespace AspNetCoreGeneratedDocument
     using System.Text.Encodings.Web;
     using System.Threading.Tasks;
     using Utility.Core;
-    using Utility.Core.MVC.Components.PVPageHeader;
     using Utility.Core.Models;
     using Utility.Core.Models.Permit;
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     [RazorCompiledItemMetadata("Identifier", "/Views/IRPPermit/PermitSearch.cshtml")]
     internal sealed class Views_IRPPermit_PermitSearch : RazorPage<PermitSearchVM>

@@ -66,11 +66,11 @@ namespace AspNetCoreGeneratedDocument
 
     #nullable disable
     #line 17 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     #nullable disable
     #line 18 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-    using Utility.Standard.Util.ControllerConstants;
+    using static Utility.Standard.Util.ControllerConstants;
 
     #nullable disable
     #line 19 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"

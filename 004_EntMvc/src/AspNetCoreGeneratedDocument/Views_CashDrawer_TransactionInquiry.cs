@@ -9,11 +9,10 @@ namespace AspNetCoreGeneratedDocument
     using EntMvc.Core.Controllers;
     using Utility.Core.Models;
     using Utility.Core.Models.CashDrawer;
-    using Utility.Core.MVC.Components.PVPageHeader;
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/CashDrawer/TransactionInquiry.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

@@ -8,7 +8,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Utility.Core.Models;
-    using Utility.Core.MVC.Components.PVPageHeader;
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;

@@ -12,12 +12,11 @@ namespace AspNetCoreGeneratedDocument
     using global::Utility.Core;
     using global::Utility.Core.Models;
     using global::Utility.Core.MVC.Components.PVPageHeader;
-    using global::Utility.Core.MVC.ViewModelInterface;
     using global::Utility.Core.Util;
     using global::Utility.Standard;
     using global::Utility.Standard.Resources;
     using global::Utility.Standard.Util;
-    using global::Utility.Standard.Util.Constants;
+    using static global::Utility.Standard.Util.Constants;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Refund/RefundInquiry.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
 using Serilog;
 using Unity;
-using Unity.Extension;
 using Unity.Microsoft.DependencyInjection;
 
 namespace EntMvc.Core
@@ -21,11 +20,11 @@ namespace EntMvc.Core
 
         public static IWebHostBuilder CreateWebHostBuilder(string[] args, IUnityContainer container) =>
             WebHost.CreateDefaultBuilder(args)
-                    .UseSerilog((ctx, cfg) =>
+                    .ConfigureServices((ctx, services) => services.AddSerilog(cfg =>
                     {
                         cfg.ReadFrom.Configuration(ctx.Configuration);
                         cfg.Enrich.FromLogContext();
-                    })
+                    }))
                     .UseStartup<Startup>()
                     .UseUnityServiceProvider(container);
     }

@@ -28,8 +28,11 @@ namespace EntMvc.Core
             services.ConfigureServicesForMvc(Configuration, Env);
         }
 
-        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil)
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil, IUnityContainer container)
         {
+            // Constants publishes the settings services to its static members once, at start.
+            container.Resolve<Utility.Standard.Util.Constants>();
+            Utility.Standard.Util.Constants.IsRedisCacheAvailable = !string.IsNullOrEmpty(Configuration["AppSettings:RedisConnectionString"]);
             app.ConfigurePipelineForMvc(env, Configuration, mvcApplicationInitUtil, "ENT");
         }
 

@@ -3,7 +3,7 @@ using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Standard.Util;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 
 namespace MvcApp.Controllers
 {

@@ -7,7 +7,7 @@ using System;
 using System.Linq;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.ActionFilters
 {

@@ -20,7 +20,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using Utility.Core.Models.AavtManagement;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Helpers;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Core.Models;

@@ -1,3 +1,4 @@
+using Utility.Standard.Dto.OO;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +22,6 @@ using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.AdHoc;
 using Utility.Core.Util;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Microsoft.Extensions.Options;

@@ -19,37 +19,19 @@ using Utility.Standard.Util;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using EntMvc.Core.ActionFilters;
 using System.Xml.Linq;
-using GenDataLayer.DataAccess;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Dto.UIC;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Utility.Standard.Dto.Enterprise;
-using GenOutbound.Standard.UIC;
-using Utility.Standard.Util.DateTime;
 using EntServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.ActionHistory;
-using EntDataLayer.DataAccess.IRepository.Enterprise;
 using System.Text.Json;
 using Newtonsoft.Json.Linq;
-using Utility.Standard.ServiceBus.BusData;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Security.Cryptography;
-using Utility.Standard.Dto.Chakra;
-using Utility.Standard.Dto.Common.Chakra;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Http.Provider.HttpProvider;
-using Utility.Standard.Logging;
-using Utility.Standard.Util.AlsadexJSONLogs;
-using Utility.Standard.Http;
 using Microsoft.Extensions.Configuration;
-using Utility.Standard.Dto.Alsadex;
-using Utility.Standard.ApplicationConfigurations;
 using Microsoft.AspNetCore.Authentication;
-using GenServiceLayer.Standard.Util.Interface;
-using GenServiceLayer.Standard.ICommand;
-using GenServiceLayer.Standard.ICommand.Enterprise;
 
 
 

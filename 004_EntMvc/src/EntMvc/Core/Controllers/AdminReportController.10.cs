@@ -4,19 +4,14 @@ using System.Data;
 using System.Linq;
 using EntServiceLayer.Standard.Service;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntServiceLayer.Standard.Service.Query;
 using EntServiceLayer.Standard.Util;
-using Entities.Standard.Entity.Enterprise;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using EntServiceLayer.Standard.Vo.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using EntDataLayer.Standard.IDao.Enterprise;
 using Utility.Core.Interface;
 using Utility.Standard.Resources;
-using Utility.Standard.Service.Query;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
@@ -24,13 +19,8 @@ using Newtonsoft.Json;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.Application.Home;
 using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
-using EntUICOutbound.Standard.OutboundInterface.Service.iCommand;
-using EntUICOutbound.Standard.OutboundInterface.Service.iQuery;
-using EntUICOutbound.Standard.OutboundInterface.Vo.EntScheduler;
-using EntUICOutbound.Standard.OutboundInterface.Utility.EntTask;
 
 namespace EntMvc.Core.Controllers
 {

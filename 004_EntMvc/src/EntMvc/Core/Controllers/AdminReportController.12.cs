@@ -1,4 +1,3 @@
-using GenDataLayer.Standard.POCO.EntDataLayer.Standard.POCO;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Hosting;

@@ -1,11 +1,5 @@
-using EntDataLayer.Standard.Lib.UnitOfWorks;
-using EntMvc.Core.Filters;
-using EntServiceLayer.Standard.Dto.Enterprise;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
-using EntServiceLayer.Standard.Vo.Enterprise;
-using GenService.CustomExceptions;
-using GenServiceLayer.Standard.Dto.Generics;
 using GenServiceLayer.Standard.Service;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -25,10 +19,9 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Core.Models.BaseViewModel;
-using static Utility.Standard.Util.Constants.CommonUtil;
 
 namespace EntMvc.Core.Controllers
 {

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using GenOutbound.Standard.Service.Entity;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Serilog;
@@ -12,11 +11,10 @@ using Unity;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Admin;
 
-using Utility.Standard.Dto.Base;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers
 {

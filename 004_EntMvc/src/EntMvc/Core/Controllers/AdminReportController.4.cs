@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using Utility.Core;
 using Utility.Core.Models.Admin;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;

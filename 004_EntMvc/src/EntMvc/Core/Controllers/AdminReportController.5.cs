@@ -1,8 +1,6 @@
 using Utility.Core.Models;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.EnterpriseCyvivoCode;
-using Utility.Standard.Safety;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Extensions;
@@ -19,7 +17,6 @@ using Utility.Core.Util;
 using Utility.Core.Interface;
 using EntServiceLayer.Standard.Util;
 using Utility.Core.Models.Inventory;
-using Utility.Core.Filters;
 using Newtonsoft.Json;
 using Utility.Core.Models.Admin;
 using Microsoft.AspNetCore.Http;
@@ -27,11 +24,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using GenServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Model.Repository;
-using Utility.Controller_Core;
-using Utility.Core.Models.ELT;
-using Utility.Standard.Vo.Generic;
-using EntServiceLayer.Standard.Legacy.IService;
 
 
 namespace EntMvc.Core.Controllers

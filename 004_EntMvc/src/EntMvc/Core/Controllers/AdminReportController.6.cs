@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Extensions.DependencyInjection;
-using EntMvc.Core.Models;
 using EntServiceLayer.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;
@@ -20,7 +19,7 @@ using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.ControllerConstants;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Core.Util;
 using Utility.Standard.Resources;

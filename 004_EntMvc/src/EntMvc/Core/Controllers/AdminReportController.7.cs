@@ -4,7 +4,7 @@ using System;
 using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models.Admin;
 using Utility.Standard.Interface;
 using Microsoft.AspNetCore.Http;

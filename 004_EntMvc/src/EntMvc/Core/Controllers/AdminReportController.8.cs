@@ -2,26 +2,19 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using EntMvc.Core.Util;
-using EntServiceLayer.Standard.Service.Query;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Util;
-using EntServiceLayer.Standard.Vo.Common;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Vo.Common.Argument;
-using GenServiceLayer.Standard.Vo.Common.ReturnValue;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Unity;
-using Unity.Attributes;
 using Utility.Core.Interface;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers

@@ -1,18 +1,13 @@
 using Microsoft.AspNetCore.Mvc;
 using Unity;
-using GenDataLayer.DbCommon;
 using Serilog;
 using Utility.Standard.Util;
-using EntMvc.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using System.Linq.Expressions;
-using Utility.Standard.Dto.General;
 using Utility.Core.Models;
 using Utility.Core.Interface;
-using Utility.Standard.Dto.Generic;
 using EntServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.Rpt;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using GenServiceLayer.Standard.Service.IQuery;
 using System.Transactions;
@@ -33,7 +28,6 @@ using Utility.Core.Util;
 using Microsoft.AspNetCore.Http.Extensions;
 
 
-using Utility.Standard.Dto.Admin;
 using Utility.Standard.Vo;
 
 namespace EntMvc.Core.Controllers

@@ -26,7 +26,6 @@ using Newtonsoft.Json;
 using Microsoft.AspNetCore.Http.Features;
 using System.Collections.Generic;
 using System.Linq;
-using Utility.Core.Controllers;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
 using Microsoft.AspNetCore.Http.Extensions;

@@ -1,3 +1,4 @@
+using Utility.Core.Models.Admin;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -36,6 +37,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
+using IIRPQueryService = EntUICOutbound.Standard.Service.IQuery.IIRPQueryService;
 
 
 namespace EntMvc.Core.Controllers

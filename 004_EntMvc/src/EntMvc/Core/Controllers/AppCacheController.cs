@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using GenDataLayer.Standard.POCO.EntDataLayer.Standard.POCO;
-using GenServiceLayer.Standard.Model.Ent;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -17,7 +15,6 @@ using Microsoft.Extensions.Options;
 using Utility.Core.Models;
 using Utility.Core.Models.AppCache;
 using Utility.Standard.Util;
-using unity = Utility.Core.Util.Config.Unity;
 
 namespace EntMvc.Core.Controllers
 {

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using GenServiceLayer.Standard.Dto.Generic;
-using GenServiceLayer.Standard.Implementation.Service.Query;
-using GenServiceLayer.Standard.Interface.Repository.Command;
-using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -30,19 +26,15 @@ using Utility.Core.Models.Audit;
 using Utility.Core.Interface;
 using Utility.Core.Util;
 using Model = Utility.Core.Models.Audit.AuditSelectionVM;
-using Utility.Standard.Code;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Dto.Generic;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo.Enterprise;
 using EntServiceLayer.Standard.Util;
-using EntDataLayer.Standard.Component.Query;
-using Utility.Standard.Code.Enterprise.DtoHelper;
 
 namespace EntMvc.Core.Controllers
 {

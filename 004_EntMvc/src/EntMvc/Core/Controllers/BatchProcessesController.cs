@@ -1,5 +1,6 @@
 #nullable enable
 
+using BatchProcessVM = Utility.Core.Models.OPA.BatchProcesses.BatchProcessVM;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,7 +11,6 @@ using System.Web;
 using EntMvc.Core.ActionFilters;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Service.MessMgmtSvc;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -34,14 +34,12 @@ using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.EntBatchProcesses;
-using Utility.Core.Models.EntCheckIn;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
-using Utility.Standard.Security;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;

@@ -34,7 +34,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Core.SessionExtensions;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
 
 namespace EntMvc.Core.Controllers

@@ -1,14 +1,9 @@
 using EntDataLayer.Standard.Dao;
-using EntDataLayer.Standard.Dto.Enterprise;
 using EntMvc.Core.ActionFilters;
 using EntServiceLayer.Standard.Service;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Services;
 using GenDataLayer.Standard.Dao;
-using GenDataLayer.Standard.Dto.General;
-using GenDataLayer.Standard.Repo.IRepo.Ingres;
-using GenOutbound.Standard.Communication;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -38,10 +33,9 @@ using Utility.Core.Models;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Outbound;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
 
 namespace EntMvc.Core.Controllers

@@ -10,7 +10,6 @@ using EntUICOutbound.Standard.Service.IQuery;
 using GenOutbound.Standard.Service.ICommand;
 using GenOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard;
-using GenServiceLayer.Standard.Dao.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;

@@ -13,7 +13,6 @@ using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 
-using Util.Core.Controls;
 using Utility.Core.Models;
 using Utility.Standard.Util;
 using EntMvc.Core.ActionFilters;
@@ -41,6 +40,7 @@ using Utility.Standard.Interface;
 using Buttons = Utility.Core.Util.Buttons;
 using WebSessionContext = Utility.Core.Util.WebSessionContext;
 using DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage;
+using IIRPQueryService = EntUICOutbound.Standard.Service.IQuery.IIRPQueryService;
 namespace EntMvc.Core.Controllers
 {
     public class CartPaymentController : BaseController

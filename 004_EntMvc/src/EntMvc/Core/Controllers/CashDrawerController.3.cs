@@ -1,7 +1,4 @@
-using EntMvc.Core.Infrastructures;
-using EntMvc.Core.Models.CashDrawer;
-using EntMvc.Core.Resources;
-using EntServiceLayer.Standard.Service.Command;
+using Utility.Core.Models;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
 using EntUICOutbound.Standard.Service.IQuery;
@@ -21,9 +18,8 @@ using Utility.Core.MVC;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using static EntServiceLayer.Standard.Util.EntGenerateReport;
 using static Utility.Standard.Util.StringUtil;
 
 namespace EntMvc.Core.Controllers

@@ -1,7 +1,5 @@
 using EntServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.Entities.Mapping;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Util.Cashiering;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
@@ -16,21 +14,16 @@ using Newtonsoft.Json;
 using System;
 using System.Linq;
 using System.Security.Claims;
-using Utility.Core.Controllers;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
 using Utility.Core.Models.CashDrawer;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Util.CommonDto;
 
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using static Utility.Core.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.Enumerations;
-using static Utility.Standard.Util.RenderPartialViewToString;
 using Constants = Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers

@@ -1,9 +1,8 @@
+using Utility.Core.Models.OO.Vehicle;
 using EntMvc.Core.ActionFilters;
 using GenServiceLayer.Standard.Interface;
-using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Query;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Hosting;
@@ -31,7 +30,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using ResAppResources = Utility.Standard.Resources.AppResources;
 

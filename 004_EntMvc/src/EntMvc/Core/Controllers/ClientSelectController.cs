@@ -1,13 +1,12 @@
 namespace EntMvc.Core.Controllers
 {
     using EntMvc.Core.ActionFilters;
-    using EntMvc.Core.CustomAttribute;
     using EntServiceLayer.Standard.Service.ICommand;
     using EntServiceLayer.Standard.Service.IQuery;
     using EntUICOutbound.Standard.Service.IQuery;
     using GenOutbound.Standard.Service.IQuery;
+    using IIRPQueryService = EntUICOutbound.Standard.Service.IQuery.IIRPQueryService;
     using GenOutbound.Standard.UICService.Service.IQuery;
-    using GenOutbound.Standard.UICService.Utility;
     using GenServiceLayer.Standard.Interface;
     using GenServiceLayer.Standard.Service.ICommand;
     using GenServiceLayer.Standard.Service.IQuery;
@@ -39,7 +38,6 @@ namespace EntMvc.Core.Controllers
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
     using Utility.Standard.Vo;
-    using static GenOutbound.Standard.UICService.Utility.UicConstants;
 
     /// <summary>
     ///     Client Select Controller Class

@@ -19,7 +19,6 @@ using Utility.Standard.Resources;
 using System.Resources;
 using System.IO;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
-using EntMvc.Core.ModelValidators;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Mvc.ViewEngines;

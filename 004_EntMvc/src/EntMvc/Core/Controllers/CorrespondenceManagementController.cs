@@ -1,4 +1,4 @@
-using EntMvc.Core.Extensions;
+using Utility.Core.Models;
 using GenOutbound.Standard.service;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;

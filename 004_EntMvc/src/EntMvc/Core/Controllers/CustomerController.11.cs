@@ -15,8 +15,6 @@ namespace EntMvc.Core.Controllers
     using Utility.Core.Models;
     using Utility.Core.MVC;
     using Utility.Core.Util;
-    using Utility.Standard.Dto.EntServices;
-    using Utility.Standard.Dto.EntUIC;
     using Utility.Standard.Dto.GRATIS;
     using Utility.Standard.Dto.IRP;
     using Utility.Standard.Dto.UIC.LCS;
@@ -24,15 +22,9 @@ namespace EntMvc.Core.Controllers
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
     using static Utility.Standard.Util.Constants;
-    using Utility.Standard.Util.Constants.EntArgsCodes;
 
-    using DirectorsDto = Utility.Standard.Dto.Enterprise.DirectorsDto;
     using EntClientAddressDto = Utility.Standard.Dto.Enterprise.EntClientAddressDto;
-    using EntClientBankAccountDto = Utility.Standard.Dto.Enterprise.EntClientBankAccountDto;
-    using ClientUserAccountDto = Utility.Standard.Dto.Enterprise.ClientUserAccountDto;
     using EntClientDto = Utility.Standard.Dto.Enterprise.EntClientDto;
-    using EntClientOwnerDto = Utility.Standard.Dto.Enterprise.EntClientOwnerDto;
-    using EntClientPhoneDto = Utility.Standard.Dto.Enterprise.EntClientPhoneDto;
     using SortDirection = Utility.Standard.Vo.Enterprise.SortDirection;
 
     public partial class CustomerController : BaseController

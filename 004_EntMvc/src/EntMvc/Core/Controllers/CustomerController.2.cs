@@ -1,7 +1,5 @@
-using EntDataLayer.Standard.Dao.EntTables;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
-using GenDataLayer.Standard.Dao.GenTables;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -13,23 +11,20 @@ using Utility.Core.Extensions;
 using Utility.Core.Models.Address;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.Customer;
-using Utility.Core.Models.KnowledgeBase;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.FTAX;
-using Utility.Standard.Dto.GenTables;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.DataLayer;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidateAttribute("CustomerInquiry")]
-    public class CustomerController : BaseController
+    public partial class CustomerController : BaseController
     {
         private readonly IEntClientQueryService _entClientQueryService;
         private readonly IPaymentQueryService _paymentQueryService;

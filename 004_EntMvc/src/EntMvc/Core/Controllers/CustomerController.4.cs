@@ -3,27 +3,15 @@ using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
 using Utility.Standard.Util;
-using EntServiceLayer.Standard.Service.Query;
-using EntDataLayer.Standard.DataModels;
 using Microsoft.AspNetCore.Http.Extensions;
-using EntMvc.Controllers.Helper;
-using GenServiceLayer.Standard.Service.Command;
-using EntServiceLayer.Standard.Service.Command;
 using Serilog;
 using EntUICOutbound.Standard.Service;
-using GenDataLayer.Standard.DataModels;
-using EntServiceLayer.Standard.CommonModels.EntCoreModels;
 using System.Security.Cryptography;
-using Utility.Standard.BaseClass;
 using Utility.Core.MVC;
 using Utility.Core.Models;
 using Microsoft.AspNetCore.Http;
 using System.Data.Common;
 using EntServiceLayer.Standard.Service.IQuery;
-using Utility.Util;
-using Utility.Core.Server;
-using Utility.Core.DTO;
-using Utility.Core.Models.CVOPSTP;
 
 namespace EntMvc.Core.Controllers
 {

@@ -1,17 +1,14 @@
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using EntServiceLayer.Standard.Service.Command.Enterprise;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Core.Models;
 using Utility.Core.Models.Customer;
-using Utility.Standard.Config;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Context;
 using Utility.Core.Util;
 using Utility.Core.MVC;
 using Unity.Utility;
@@ -20,20 +17,13 @@ using System.Collections.Generic;
 using System;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.APPayment;
-using Utility.Standard.Util.ObjectMapper;
 using Microsoft.AspNetCore.Http.Extensions;
 using Utility.Standard.Dto.OO;
-using Utility.Standard.Dto.DOCUMENTPROCESSING;
 using EntUICOutbound.Standard.Service.IQuery;
 using System.Linq;
-using EntServiceLayer.Standard.Service.IQuery.IPermits;
 using Utility.Standard.Dto.UIC;
 using System.Data;
-using Utility.Standard.Dto.Enterprise.Spinners;
-using EntServiceLayer.Standard.Service.Impl.Query.IPermits;
 using Utility.Core.Models.Comments;
-using Utility.Standard.Constants;
-using Utility.Standard.Dto.LookUp;
 using GenOutbound.Standard.UICService.Service.IQuery;
 
 namespace EntMvc.Core.Controllers

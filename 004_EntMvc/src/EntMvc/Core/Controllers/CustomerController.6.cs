@@ -1,26 +1,17 @@
-using EntDataLayer.Standard.Data.Enterprise;
 using EntMvc.Core.Util;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Gateway;
-using EntUICOutbound.Standard.Remote.WSClient;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.Query;
 using Microsoft.AspNetCore.Mvc;
 using Serilog;
 using System.Collections.Generic;
 using Utility.Core.MVC;
-using Utility.Core.MVC.FilterAttribute;
 using Utility.Core.Models.Customer;
 using Utility.Core.Util;
-using Utility.Core.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.ExceptionHandler.Exceptions;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using static Utility.Core.MVC.CookieHelper;
-using static Utility.Standard.Util.Constants.AppUtil;
-using GenOutbound.Standard.Remote.WSClient;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers
 {

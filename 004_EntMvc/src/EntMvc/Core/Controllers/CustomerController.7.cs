@@ -1,15 +1,11 @@
-using EntMvc.Core.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using GenService.Standard.ComparisonModules;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using GenOutbound.Standard.Outbound.APService;
 using Newtonsoft.Json;
 using Utility.Core;
-using Utility.Core.Attributes;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Customer;
@@ -17,20 +13,11 @@ using Utility.Core.Models.Document;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard;
-using Utility.Standard.Dto.Acc;
-using Utility.Standard.Dto.Certnt;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Lov;
-using Utility.Standard.Models.Customer;
-using Utility.Standard.Requests.Org;
 using Utility.Standard.Util;
-using Utility.Standard.Util.EntClassConst;
-using Utility.Standard.Util.Entity.Query;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dto.IRPWA;
 using Microsoft.AspNetCore.Mvc.Routing;
-using EntService.Standard.EntityService;
 
 namespace EntMvc.Core.Controllers
 {

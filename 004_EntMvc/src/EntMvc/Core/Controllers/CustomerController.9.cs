@@ -1,4 +1,3 @@
-using EntMvc.Core.Constants;
 using EntMvc.Core.Util;
 using EntServiceLayer.Standard.Service.IQuery;
 using Newtonsoft.Json;
@@ -9,10 +8,6 @@ using Utility.Standard.Util;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Utility.Core.MVC;
-using EntServiceLayer.Standard.Service.IUpdate;
-using EntDataLayer.Standard.DLI.RepositoryVO.Query;
-using EntDataLayer.Standard.DLI.VO.Enterprise;
-using EntDataLayer.Standard.DLI.VO.Customer;
 using System.ComponentModel.DataAnnotations;
 using System.Security.Claims;
 using Microsoft.Extensions.DependencyInjection;
@@ -20,7 +15,7 @@ using EntDataLayer.Standard;
 using Unity;
 using GenServiceLayer.Standard.Util;
 using SortDirection = Utility.Standard.Vo.Enterprise.SortDirection;
-using UtilSettings = Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers
 {

@@ -5,7 +5,6 @@ using EntServiceLayer.Standard.Service.IQuery;
 using GenOutbound.Standard.Service.ICommand;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Interface;
-using GenServiceLayer.Standard.LogAndAudit;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -28,7 +27,6 @@ using Unity;
 using Serilog;
 using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Core.MVC;
-using Utility.Core.Controllers;
 using Utility.Standard.Interface;
 using Utility.Core.Models.Customer;
 using Utility.Core.Util;
@@ -59,9 +57,7 @@ namespace EntMvc.Core.Controllers
         private readonly IDocumentIndexUpdateCommandService _iDocumentIndexUpdateCommandService;
         private readonly HtmlHelper<CustomerDetailsVM> _HtmlHelperCustomerDetailsVM;
         private readonly IEntClientCommandService _entClientCommandService;
-        private readonly IEntClientQueryService _entClientQueryService;
         private readonly IUtilityQueryService _utilityQueryService;
-        private readonly IPaymentQueryService _paymentQueryService;
 
         // ReSharper disable once InconsistentNaming
 
@@ -71,19 +67,13 @@ namespace EntMvc.Core.Controllers
         private readonly IMcsSessionActivityCommandService _mcsSessionActivityCommandService;
         private readonly IMcsBondQueryService _mcsBondQueryService;
         private readonly ICdAppQueryService _cdAppQueryService;
-        private readonly ICommentQueryService _CommentQueryService;
-        private readonly IDashboardQueryService _dashboardQueryService;
         private readonly ICViewQueryService _cViewQueryService;
         private readonly ICdJurQueryService _cdJurQueryService;
-        private readonly ICodeTableQueryService _CodeTableQueryService;
-        private readonly IDocumentQueryService _DocumentQueryService;
-        private readonly CoreUtil _CoreUtil;
         private readonly IMvUserQueryService _MvUserQueryService;
         private readonly ICdCountyQueryService _cdCountyQueryService;
         private readonly ICdLocationQueryService _CdLocationQueryService;
         private readonly IMcsEventLogCommandService _McsEventLogCommandService;
         private readonly PageControllerForEnterprise _PageControllerForEnterprise;
-        private readonly IIRPQueryService _irpQueryService;
         private readonly IUICConnectorQueryService _iUICConnectorQueryService;
         private readonly IOOQueryService _ooQueryService;
 

@@ -27,7 +27,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IFTA;
 using Utility.Standard.Interface;

@@ -8,7 +8,7 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers {
     public partial class DashboardController : BaseController {

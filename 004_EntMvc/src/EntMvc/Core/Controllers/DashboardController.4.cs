@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using EntMvc.Core.Filters;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -11,21 +10,18 @@ using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Dashboard;
-using Utility.Core.Models.Enterprise;
-using Utility.Core.Models.IFTA.IFTAProcessARS;
-using Utility.Core.Models.IRP.IRPProcessARS.APInfo;
 using Utility.Core.Models.Permit;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using Utility.Core.Interface;
 
 namespace EntMvc.Core.Controllers
 {
-    public class DashboardController : BaseController
+    public partial class DashboardController : BaseController
     {
         private readonly IEntClientQueryService _entClientQueryService;
         private readonly IPaymentQueryService _paymentQueryService;

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using Utility.Core.ViewModels;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;

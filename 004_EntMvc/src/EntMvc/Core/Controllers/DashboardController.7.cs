@@ -2,7 +2,6 @@ using System.Web;
 using Utility.Core.Interface;
 using Utility.Core.Models.Dashboard;
 using Utility.Core.Models.General;
-using Utility.Core.Models.Selection;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
@@ -10,9 +9,7 @@ using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ReportJson;
-using GenDataLayer.Standard.Dao.I;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using System.Transactions;
 

@@ -1,21 +1,17 @@
+using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Options;
-using EntServiceLayer.Standard.Service.Command;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Core.Interface;
-using Utility.Core.Models.CentralSite;
 using Utility.Core.Models.Dashboard;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Entity.Enterprise;
-using Utility.Standard.Enum;
-using EntMvc.Core.GenericViews;
 using Utility.Standard.Interface;
 using GenOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
@@ -30,44 +26,36 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
 using Task = System.Threading.Tasks.Task;
-using Utility.Core.Models.Login;
 using SelectListItem = Microsoft.AspNetCore.Mvc.Rendering.SelectListItem;
 using Microsoft.Extensions.DependencyInjection;
-using Utility.Standard.Entity.Primary;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Extensions;
 using Utility.Standard.Util;
 using Utility.Standard.Resources;
+using IIRPQueryService = EntUICOutbound.Standard.Service.IQuery.IIRPQueryService;
 
 namespace EntMvc.Core.Controllers {
     /// <summary>
     /// The <see cref="DashboardController"/> class allows user to handle all the Dashboard Page.
     /// </summary>    
-    public class DashboardController : BaseController {
+    public partial class DashboardController : BaseController {
         public Dictionary<string, string> TaxReturnStatusDetails;
 
-        private readonly IEntClientQueryService _entClientQueryService;
 
         private readonly IWebPaymentCommandService _webPaymentCommandService;
-        private readonly IPaymentQueryService _paymentQueryService;
         private readonly IPaymentCommandService _paymentCommandService;
-        private readonly ServiceUtil _ServiceUtil;
         private readonly IAlertQueryService _alertQueryService;
-        private readonly ICoreUtil _CoreUtil;
         private readonly IMcsSessionActivityCommandService _mcsSessionActivityCommandService;
         private readonly IMvWidgetQueryService _mvWidgetQueryService;
         private readonly IMvWidgetCommandService _mvWidgetCommandService;
         private readonly ICartQueryService _CartQueryService;
-        private readonly IDashboardQueryService _dashboardQueryService;
         private readonly IDashboardCommandService _dashboardCommandService;
         private readonly IEntInvoiceQueryService _EntInvoiceQueryService;
-        private readonly ICodeTableQueryService _CodeTableQueryService;
         private readonly HtmlHelper<Customer360ViewVM> _Customer360ViewVMHelper;
         private readonly PageControllerForEnterprise _PageControllerForEnterprise;
         private readonly BasePageController _BasePageController;
-        private readonly IIRPQueryService _irpQueryService;
         private readonly IOOQueryService _ooQueryService;
         private readonly IWebPaymentQueryService _webPaymentQueryService;
         private readonly ICdTabQueryService _CdTabQueryService;

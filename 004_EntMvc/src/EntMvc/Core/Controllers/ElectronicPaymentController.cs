@@ -1,6 +1,5 @@
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.Dao.I;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Hosting;
@@ -17,19 +16,14 @@ using System;
 using System.Linq;
 using System.Web;
 using Utility.Core.Interface;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.General.DashboardVM;
-using Utility.Core.Models.Selection;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Enums;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.WebPay;
 using Utility.Standard.Interface;
-using Utility.Standard.Interface.Enums;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers
 {

@@ -24,7 +24,6 @@ using GenServiceLayer.Standard.Util;
 using EntMvc.Core.ActionFilters;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
-using Utility.Core.Models.CommonModels;
 using Utility.Core.Models.EmailManagement;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;

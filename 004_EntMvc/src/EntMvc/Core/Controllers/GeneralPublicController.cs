@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 #endregion .NET Using Directives
 
 #region Other Using Directives
-using EntDataLayer.Standard.Util;
 using EntServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -19,10 +18,9 @@ using Utility.Core.Interface;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Mobile;
-using Utility.Standard.Extension;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models;
 using Utility.Core.Models.General;
 using Utility.Core.Extensions;
@@ -195,7 +193,7 @@ namespace EntMvc.Core.Controllers
             // Drops the last 30 characters of EntPath to get the redirect target, so EntPath must
             // be at least 30 characters long or Substring throws. A 50-character EntPath yields
             // its first 20 characters.
-            string redirectURL = UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30);
+            string redirectURL = Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30);
             return Redirect(redirectURL);
         }
         /// <summary>
@@ -211,7 +209,7 @@ namespace EntMvc.Core.Controllers
             // Cancel ends on the REGPAGEPASS page with message IRPMBL016.
             model.currentPageType = "REGPAGEPASS";
             AppErrors appErrors = new AppErrors();
-            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMBL016));
+            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMBL016));
             _CoreUtil.setModelErrors(appErrors, this.ModelState);
             rtnValue = View(ControllerConstants.DisplayPage.RegistrationForm.ToString(), model);
             return rtnValue;
@@ -243,7 +241,7 @@ namespace EntMvc.Core.Controllers
             List<string> questionList = new List<string>();
             // SecretQuestions is one comma-separated setting, so no question text can contain a
             // comma; "Q1,Q2" gives two items.
-            questionList.AddRange(UtilSettings.SecretQuestions.Split(',').ToList());
+            questionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
             model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
             model.currentPageType = "USREML";
             rtnValue = View(ControllerConstants.DisplayPage.RegistrationForm.ToString(), model);
@@ -267,7 +265,7 @@ namespace EntMvc.Core.Controllers
                 MRegistrationReqDto mRegistrationReqDto = new MRegistrationReqDto();
                 mRegistrationReqDto.Userid = model.UserId;
                 mRegistrationReqDto.EmailId = model.EmailID;
-                mRegistrationReqDto.Jur = UtilSettings.BaseJuris;
+                mRegistrationReqDto.Jur = Constants.UtilSettings.BaseJuris;
                 List<string> disableProperty = new List<string>();
                 validateAll(appErrors, webContext, model);
                 // The service is called only when there are no errors. Messages that are not
@@ -298,7 +296,7 @@ namespace EntMvc.Core.Controllers
                             disableProperty.Add(_HtmlHelperMblRegFormVM.cNameFor(a => a.UserId).ToString());
                             disableProperty.Add(_HtmlHelperMblRegFormVM.cNameFor(a => a.EmailID).ToString());
                             model.currentPageType = "VERC";
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMBL012));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMBL012));
                         }
                         else if (StringUtil.isNotBlank(mRegistrationRespDto.ProblemDto.Messages))
                         {
@@ -351,7 +349,7 @@ namespace EntMvc.Core.Controllers
                                     disableProperty.Add(_HtmlHelperMblRegFormVM.cNameFor(a => a.UserId).ToString());
                                     disableProperty.Add(_HtmlHelperMblRegFormVM.cNameFor(a => a.EmailID).ToString());
                                     List<string> questionList = new List<string>();
-                                    questionList.AddRange(UtilSettings.SecretQuestions.Split(',').ToList());
+                                    questionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
                                     model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
                                     model.currentPageType = "SECQUEANS";
                                 }
@@ -383,7 +381,7 @@ namespace EntMvc.Core.Controllers
                             // The completion message is added whenever the user is valid, before
                             // and independent of the CUUID check. A blank CUUID only adds the
                             // service problem text as well.
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPMBL013));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMBL013));
                             if (StringUtil.isNotBlank(mRegistrationRespDto.CUUID))
                             {
                             }
@@ -421,7 +419,7 @@ namespace EntMvc.Core.Controllers
                     // Select list items are not posted back, so the secret question list is
                     // rebuilt before the page is shown again with the validation errors.
                     List<string> questionList = new List<string>();
-                    questionList.AddRange(UtilSettings.SecretQuestions.Split(',').ToList());
+                    questionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
                     model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
                     if (AppUtil.extractErrors(appErrors) != null)
                     {
@@ -451,11 +449,11 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isBlank(model.UserId))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserId));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserId));
                 }
                 if (StringUtil.isBlank(model.EmailID))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN2003", AppResources.lblEmailAddress));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN2003", AppResources.lblEmailAddress));
                 }
                 if (StringUtil.isNotBlank(model.EmailID))
                 {
@@ -466,14 +464,14 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isBlank(model.Password))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblPassword));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblPassword));
                 }
                 if (StringUtil.isNotBlank(model.UserId) && StringUtil.isNotBlank(model.Password))
                 {
                     // A password equal to the user id, ignoring case, is rejected.
                     if (StringUtil.equalsIgnoreCase(model.UserId, model.Password))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT106"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT106"));
                     }
                 }
 
@@ -483,7 +481,7 @@ namespace EntMvc.Core.Controllers
                 }
                 if (StringUtil.isBlank(model.ConfirmPassword))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblConPassword));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblConPassword));
                 }
                 else if (StringUtil.isNotBlank(model.Password) && StringUtil.isNotBlank(model.ConfirmPassword))
                 {
@@ -492,7 +490,7 @@ namespace EntMvc.Core.Controllers
                     int cmpResult = String.Compare(model.Password, model.ConfirmPassword);
                     if (cmpResult != 0)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT103"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT103"));
                     }
                 }
 
@@ -501,11 +499,11 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isBlank(model.SecretQuestion))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblSecretQuestion));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblSecretQuestion));
                 }
                 if (StringUtil.isBlank(model.SecretAnswer))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblSecretAnswer));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblSecretAnswer));
                 }
 
             }
@@ -525,31 +523,31 @@ namespace EntMvc.Core.Controllers
             // For jurisdictions other than ON, the first character must match the letter class.
             // The checks in this else-if chain stop at the first failure, so only one of ENTCLT107
             // or ENTCLT212 is reported.
-            if (!Regex.IsMatch(Password, "^[a-z,A-Z]{1}") && !StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+            if (!Regex.IsMatch(Password, "^[a-z,A-Z]{1}") && !StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT107"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT107"));
                 flag = false;
             }
-            else if (!Regex.IsMatch(Password, "(?=.*?[0-9])|(?=.*?[#$_])") && !StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+            else if (!Regex.IsMatch(Password, "(?=.*?[0-9])|(?=.*?[#$_])") && !StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT107"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT107"));
                 flag = false;
             }
-            else if (!Regex.IsMatch(Password, "^(?=.*\\d)(?=.*[a-z])(?=.*[A-Z])(?!.*\\s)") && StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+            else if (!Regex.IsMatch(Password, "^(?=.*\\d)(?=.*[a-z])(?=.*[A-Z])(?!.*\\s)") && StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT107"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT107"));
                 flag = false;
             }
             else if (isDisallowSpecialCharactersFound(Password))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT212"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT212"));
                 flag = false;
             }
             // Length is checked outside the chain, so a password can get both a pattern error and
             // ENTCLT258. Allowed lengths are 8 to 20 inclusive.
             if (Password.Length < 8 || Password.Length > 20)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT258"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT258"));
                 flag = false;
             } 
             // Runs only when every earlier check passed, and rejects numbers shared by the user id
@@ -557,7 +555,7 @@ namespace EntMvc.Core.Controllers
             // [345], so ENTCLT211 is added.
             if (flag && isUNumberExists(getAllDigitGroups(UserId), getAllDigitGroups(Password)))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT211"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT211"));
             }
             return errors;
         }
@@ -716,7 +714,7 @@ namespace EntMvc.Core.Controllers
             // Errors are cleared before leaving so they do not show on the next page.
             webContext.AppErrors.Clear();
             //Reset identity server at cancel
-            if (UtilSettings.IdentityServerEnabled && !webContext.IsInternal)
+            if (Constants.UtilSettings.IdentityServerEnabled && !webContext.IsInternal)
             {
                 // External users with an identity server end their session there; the local
                 // SignOut below runs only on the other path.
@@ -727,15 +725,15 @@ namespace EntMvc.Core.Controllers
                 SignOut();
                 // MO users are sent to the sign-on URL; all others go to the base URL derived from
                 // EntPath.
-                if (UtilSettings.BaseJuris == "MO")
+                if (Constants.UtilSettings.BaseJuris == "MO")
                 {
-                    return Redirect(AppSettings.EndPointAEndpointAddress_MCERedirectSignOnUrl);
+                    return Redirect(Constants.AppSettings.EndPointAEndpointAddress_MCERedirectSignOnUrl);
                 }
                 else
                 {
                     // This is the same base URL as the registration Quit button: EntPath minus its
                     // last 30 characters, which needs EntPath to be at least 30 characters long.
-                    return Redirect(UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30));
+                    return Redirect(Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30));
                 }
             }
         }
@@ -746,7 +744,7 @@ namespace EntMvc.Core.Controllers
         /// <returns></returns>
         private ActionResult handleWatermarkText()
         {
-            string fullImgFileName = AppUtil.generateDynamicImageForWatermark(UtilSettings.WaterMarkTxt, false);
+            string fullImgFileName = AppUtil.generateDynamicImageForWatermark(Constants.UtilSettings.WaterMarkTxt, false);
             // FileMode.Open requires the generated file to exist. FileStreamResult disposes the
             // stream once the response is written.
             FileStreamResult fileStreamResult = new FileStreamResult(new FileStream(fullImgFileName, FileMode.Open), "image/png");
@@ -772,7 +770,7 @@ namespace EntMvc.Core.Controllers
                 model.isInternalLogin = false;
             }
             //Align with Identity Server WebUser Login flow
-            if (UtilSettings.IdentityServerEnabled
+            if (Constants.UtilSettings.IdentityServerEnabled
                 && !webContext.IsInternal
                 && StringUtil.IsNotNull(webContext.WebTokenPsuid))
             {
@@ -862,7 +860,7 @@ namespace EntMvc.Core.Controllers
                     {
                         statusCode = string.Empty;
                     }
-                    exceptionModel.Message = UtilSettings.ApplicationMessages("GEN2029").getMessage() + statusCode;
+                    exceptionModel.Message = Constants.UtilSettings.ApplicationMessages("GEN2029").getMessage() + statusCode;
                     errorVM.ExceptionList = new List<Utility.Core.Models.ExceptionModel> { exceptionModel };
                     errorVM.StatusCode = statusCode;
                 }

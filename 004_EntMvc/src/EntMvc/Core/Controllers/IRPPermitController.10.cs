@@ -7,8 +7,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Account;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.BaseModels.Element;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Permit;
 using Utility.Core.MVC;
 using Utility.Core.Util;
@@ -16,7 +14,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers

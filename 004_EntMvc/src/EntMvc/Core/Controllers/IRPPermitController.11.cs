@@ -1,5 +1,4 @@
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Core.Controllers;
 using Utility.Core.Models.Permit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -14,17 +13,12 @@ using Utility.Core.Models.Supplement;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core.Models;
 using Utility.Core.Util;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using Utility.Standard.Entity;
-using GenServiceLayer.Standard.Service.Query;
-using EntServiceLayer.Standard.Service.Query;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Outbound.IRP;
 using Utility.Core.MVC;
-using EntDataLayer.Standard.Repository.Query;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 
 namespace EntMvc.Core.Controllers

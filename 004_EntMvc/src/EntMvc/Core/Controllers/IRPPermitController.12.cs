@@ -1,5 +1,4 @@
 using EntMvc.Core.Controllers;
-using EntMvc.Core.Models;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Http;
@@ -20,13 +19,10 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.Shared;
-using static Utility.Core.Models.PlateExcmpt.IrpPlateExemptionViewModel;
 using StringUtil = Utility.Standard.Util.StringUtil;
-using AppUtil = Utility.Standard.Util.Constants.AppUtil;
 
 
 namespace EntMvc.Core.Controllers

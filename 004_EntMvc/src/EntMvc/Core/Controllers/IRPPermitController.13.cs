@@ -11,31 +11,10 @@ using Utility.Core.Models;
 using Utility.Core.Models.Permit;
 using Utility.Core.MVC;
 using Utility.Core.Interface;
-using Utility.Core.Repository;
 using Utility.Core.Extensions;
-using Utility.Standard.Dao.GenCompare;
-using Utility.Standard.Dao.Enterprise;
-using Utility.Standard.Dao.OO;
-using Utility.Standard.Dao.Reference;
-using Utility.Standard.Dao.Outbound;
-using Utility.Standard.Dao.IRP;
-using Utility.Standard.Dao;
-using Utility.Standard.Dto.GenCompare;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.EntReq;
-using Utility.Standard.Dto.GenReq;
-using Utility.Standard.Dto.Reference;
-using Utility.Standard.Dto.Outbound;
-using Utility.Standard.Dto.View;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Service;
-using Utility.Standard.Service.GenCompare;
-using Utility.Standard.Service.ICommand;
-using Utility.Standard.Service.IQuery;
-using Utility.Standard.Service.Impl;
-using Utility.Standard.Service.Service;
-using Utility.Standard.Reports;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
@@ -45,7 +24,7 @@ using Microsoft.Extensions.Configuration;
 namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidateAttribute("PermitInquiry")]
-    public class IRPPermitController : BaseController
+    public partial class IRPPermitController : BaseController
     {
         #region Variable Declaration
 

@@ -5,15 +5,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using EntServiceLayer.Standard;
-using GenOutbound.Standard.Models;
 using GenServiceLayer.Standard;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using EntUICOutbound.Standard.Models.Common;
 using EntUICOutbound.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Utility;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models;
@@ -23,7 +20,7 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 #endregion

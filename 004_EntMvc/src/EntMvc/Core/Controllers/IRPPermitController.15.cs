@@ -6,11 +6,9 @@ using System.Web;
 
 using Microsoft.AspNetCore.Mvc;
 
-using Utility.Standard.Db;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 
-using EntMvc.Core.Converters;
 
 using Utility.Core.Models;
 using Utility.Core.Models.Permit;
@@ -27,9 +25,7 @@ using GenServiceLayer.Standard.Util;
 using EntServiceLayer.Standard;
 using EntServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.Dataset.Inquiry.GenTableDatasetTableAdapters;
 using Microsoft.AspNetCore.Http;
-using Utility.Standard.Dto.GenericOutbound;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers

@@ -13,14 +13,11 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Resources;
-using Utility.Standard.Search;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
-using Utility.Standard.Vo.Master.CdSpecialInstruction;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.Constants.UtilSettings;
-using static Utility.Standard.Util.CookieConstants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core;
 using Utility.Core.Models.Permit;
 using Utility.Core.MVC;
@@ -31,7 +28,6 @@ using EntUICOutbound.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
 using Utility.Core.Models;
 using Utility.Core.Models.Admin;
-using Utility.Core.Models.IRPCollection.IrpCollection;
 using Utility.Core.Interface;
 
 namespace EntMvc.Core.Controllers

@@ -1,7 +1,8 @@
+using Utility.Core.Models.Permit;
 namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("PermitInquiry")]
-    public class IRPPermitController : BaseController
+    public partial class IRPPermitController : BaseController
     {
         /// <summary>
         /// Collects all server-side errors for the permit form into appErrors; errors accumulate

@@ -16,48 +16,27 @@ using Utility.Core.MVC;
 
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IMaint;
 
-using Utility.Core.Services;
-using Utility.Core.Models.Enterprise;
-using Utility.Core.Models.Procedure;
 using Utility.Core.Util;
 using Utility.Core.Extensions;
 using Utility.Standard.Dto;
 using Utility.Standard.Dto.OO;
-using Utility.Standard.Dao;
 using Utility.Standard.Vo;
-using Utility.Standard.Fos3Check;
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
 
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models;
 using Utility.Standard.Dto.IRP;
-using Utility.Core.Models.Constants;
-using Utility.Standard.Dto.Goods;
 using Utility.Core.Models.Permit;
 using Utility.Standard.Dto.IFTA;
-using Utility.Standard.Messages;
-using Utility.Core.Factory;
-using UICOutbound.Standard.Util;
-using OutboundCaseSearchByIdxn;
-using Utility.Standard.Dto.FleetService;
 using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.Models.OO;
-using Utility.Standard.Util.Reflection;
-using Utility.Standard.TransferObject.Enterprise;
-using Utility.Standard.TransferObject.Goods;
 using Utility.Standard.Extensions;
 using Utility.Standard.Vo.Enterprise;
 
-using Utility.Standard.Dao.Goods;
 using EntUICOutbound.Standard.Service.IQuery;
-using EntMvc.Core.List;
-using Utility.Standard.Util.Enums;
-using Utility.Standard.TransferObject.IRP;
 
 namespace EntMvc.Core.Controllers
 {

@@ -1,12 +1,4 @@
 using System.Collections.Generic;
-using EntServiceLayer.Standard.Exceptions;
-using EntServiceLayer.Standard.Services.CommonHandling;
-using EntServiceLayer.Standard.Utilities.DM;
-using EntUICOutbound.Standard.Outbound.UIModel;
-using EntUICOutbound.Standard.Outbound.UIModel.UIData;
-using EntUICOutbound.Standard.Outbound.UIModel.UIData.Permit;
-using GenOutbound.Standard.OutboundData.OutboundData;
-using GenOutbound.Standard.Outbound.Enums;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Serilog;
@@ -14,11 +6,8 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard;
 using Utility.Standard.Util;
-using Utility.Standard.Exceptions;
 using Microsoft.AspNetCore.Http;
-using static Utility.Standard.Util.EnumConstants;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.CommonIRP;
 using Utility.Core.Models.Permit;
 using Microsoft.AspNetCore.Authorization;
 

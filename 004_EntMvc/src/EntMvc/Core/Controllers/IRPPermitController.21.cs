@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
@@ -10,47 +11,26 @@ using Newtonsoft.Json.Linq;
 using Microsoft.Extensions.Configuration;
 using Utility.Core.MVC;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Service.IRP;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Dto.UIC.IRP;
 using Utility.Standard.Util;
-using Utility.Standard.Service.Enterprise;
-using Utility.Standard.Dto.UIC.IRP16;
 using Utility.Standard.Dto.UIC.VINDecoder;
-using Utility.Standard.Parm;
-using Utility.Standard.Parm.UIC;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.UIC;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.RTS;
-using Utility.Standard.Dto.UIC.EFS;
-using Utility.Standard.Dto.UIC.DocInquiry;
-using Utility.Standard.Dto.UIC.RTS;
-using Utility.Standard.Dto.UIC.SearchVehicle;
-using Utility.Standard.Service.UIC;
 using Utility.Core.Util;
 using Utility.Core.Models.Permit;
 using Utility.Core.Models;
 using EntMvc.Core.Util;
 using Utility.Core.Extensions;
-using Utility.Core.Models.UI.SearchPanel;
-using Utility.Core.Models.UI;
-using Utility.Standard.Resources.Enterprise;
 using Utility.Core.Models.VinDecoder;
 using EntUICOutbound.Standard.Service.IQuery;
-using EntServiceLayer.Standard.IUtilityQuery;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using EntMvc.Core.Maps.IRP.PermitInquiryMapper;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IQuery.Impl;
 using GenServiceLayer.Standard.Util;
 using EntServiceLayer.Standard.Util;
 using GenOutbound.Standard.UICService.Service.Impl;
-using EntUICOutbound.Standard.Parm;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.Dto;
 
 namespace EntMvc.Core.Controllers
 {
@@ -544,7 +524,7 @@ namespace EntMvc.Core.Controllers
                 webContext.AppErrors.Clear();
                 // The search uses fleet 0 and the status codes "P" and "C", the same as the grid
                 // query.
-                List<PermitSuppDto> permitSuppdtos = _PermitSuppQueryService.fetchPermitSuppDtos(Convert.ToInt32(model.AccountNo), 0, Convert.ToInt16(model.PermitYear), model.SupplementNo, "P", "C");
+                List<PermitSuppDto> permitSuppdtos = _PermitSuppQueryService.fetchPermitSuppDtos(Convert.ToInt32(model.AccountNo), 0, Convert.ToInt16(model.PermitYear), model.SupplementNo, new[] { "P", "C" });
                 if (permitSuppdtos.Count == 0)
                 {
                     appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT03));

@@ -1,33 +1,22 @@
 using EntMvc.Core.Controllers;
-using GenDataLayer.Standard.Entity.Enterprise;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Serilog;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
-using GenServiceLayer.Standard.Service.Query;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.OO;
 using System.Data;
 using System.Runtime.InteropServices;
 using Microsoft.AspNetCore.Http;
-using static GenServiceLayer.Standard.Service.Specification.IPermitService;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using static Utility.Core.Util.ReportingConstants;
-using Utility.Core.CustomAttribute;
 using Utility.Core.Extensions;
-using Utility.Standard.Dto.CR;
 using static Utility.Standard.Util.ControllerConstants;
 using static System.Net.Mime.MediaTypeNames;
-using static Utility.Standard.Util.Constants.AppUtil;
-using static Utility.Standard.Util.Constants.OOConstants;
-using Utility.Core.Models.Common;
-using Utility.Core.Models.Reports;
-using Utility.Core.Models.MyWork;
+using static Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service;
-using static Utility.Core.Util.CommonConstants;
 using Utility.Core.Models.Permit;
 using System;
 using System.Collections.Generic;
@@ -39,7 +28,6 @@ using static Utility.Standard.Dto.Enterprise.PermitDto;
 using Microsoft.Extensions.Options;
 using System.Net.Mail;
 using System.Reflection.Metadata;
-using GeneralStd = Utility.Core.Controllers.GeneralController;
 
 // Jira #UC-53ss
 namespace EntMvc.Core.Controllers

@@ -1,4 +1,3 @@
-using EntMvc.Core.Helpers;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -10,13 +9,12 @@ using System.Data;
 using System.Linq;
 using Utility.Core.Interface;
 using Utility.Core.Models.Address;
-using Utility.Core.Models.Enterprise;
 using Utility.Core.Models.Permit;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers;
 public partial class IRPPermitController : BaseController

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.DT.TableDT;
-using GenDataLayer.Standard.DT.TableDT.IRP;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core;

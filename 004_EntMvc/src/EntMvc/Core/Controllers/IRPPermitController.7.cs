@@ -6,29 +6,17 @@ using Utility.Core.Models.Permit;
 using Utility.Core.Models.Address;
 using Utility.Core.Extensions;
 using Utility.Core.MVC;
-using Utility.Core.MVC.CustomAttribute;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Entity;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.Entity;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.OO;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Util.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
-using Utility.Standard.Util.Constants.UIC;
 using Utility.Standard.Dto.UIC.LCS;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using Utility.Standard.Util.Constants.UI.LCS;
-using Utility.Standard.Vo.OO;
 using System.Data;
-using Utility.Standard.Interface.Object;
-using Utility.Core.Attributes.Authorization;
-using Utility.Core.Mapper.Address;
-using Utility.Standard.Logging;
-using GenDataLayer.Standard.DataSet.UIC;
 namespace EntMvc.Core.Controllers
 {
     public partial class IRPPermitController : BaseController

@@ -6,9 +6,7 @@ using Utility.Standard.Interface;
 
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Core.Models.Drivers;
 using Utility.Core.Models.Permit;
-using Utility.Core.DtoUtil;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.Extensions.Options;
 using Utility.Core.Extensions;
@@ -18,49 +16,27 @@ using Utility.Standard.Dto.Enterprise;
 using GenDataLayer.Standard.Dao;
 using System.Linq;
 using Serilog;
-using Utility.Core.Models.NonTraditionalExpress;
-using Utility.Core.UIC;
 using Newtonsoft.Json;
-using GenOutbound.Standard.DtoBuilder;
 using System.Collections.Generic;
-using EntOutbound.Standard.Model;
-using EntOutbound.Standard.DtoBuilder;
-using EntUICOutbound.Standard.DtoBuilder;
-using GenOutbound.Standard.Util;
-using GenOutbound.Standard.UICService.Model;
-using GenDataLayer.Standard.DataBaseFactory;
-using GenDataLayer.Standard.DataBase;
-using EntMvc.Core.SessionFactory;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.Address;
 using EntMvc.Core;
-using GenDataLayer.Standard.Model;
-using Utility.Core.Views.Permit;
 using Utility.Core.Models;
-using GenOutbound.Standard.UICService.DtoBuilder;
-using GenOutbound.Standard.DtoBuilder.Agent;
-using GenOutbound.Standard.DtoBuilder.Personnel;
-using EntMvc.Core.Models.Agent.Drivers;
-using EntMvc.Core.Models.Permit;
 using static Utility.Core.Models.Permit.BulkRenewalPermitDetailsVM;
 
 namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("PermitInquiry")]
-    public partial class IRPPermitController : Utility.Core.MVC.BaseController
+    public partial class IRPPermitController : BaseController
     {
         #region Fields
 
         private readonly EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService _entClientQueryService;
         private readonly EntServiceLayer.Standard.Service.IQuery.IWIPPermitQueryService _wipPermitQueryService;
         private readonly EntServiceLayer.Standard.IUtilityQueryService _utilityQueryService;
-        private readonly EntServiceLayer.Standard.Service.ICommand.IPaymentCommandService _paymentCommandService;
         private readonly GenServiceLayer.Standard.Util.ActivityLog _ActivityLog;
         private readonly EntServiceLayer.Standard.Util.EntGenerateReport _EntGenerateReport;
-        private readonly GenServiceLayer.Standard.Util.ServiceUtil _ServiceUtil;
         private readonly EntServiceLayer.Standard.Util.MT_Status_Check _statusCheck;
         private readonly GenServiceLayer.Standard.Service.IQuery.ICdPmtTypeQueryService _cdPmtTypeQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IPermitSupFeeQueryService _permitSupFeeQueryService;
         private readonly GenServiceLayer.Standard.Service.ICommand.IMcsSessionActivityCommandService _mcsSessionActivityCommandService;
         private readonly GenServiceLayer.Standard.Service.IQuery.IMcsSessionActivityQueryService _mcsSessionActivityQueryService;
         private readonly GenServiceLayer.Standard.Service.IQuery.IPermitVehSupQueryService _permitVehSupQueryService;
@@ -69,19 +45,13 @@ namespace EntMvc.Core.Controllers
         private readonly GenServiceLayer.Standard.Service.IQuery.ITransLogQueryService _TransLogQueryService;
         private readonly GenServiceLayer.Standard.Service.ICommand.ITransLogCommandService _TransLogCommandService;
         private readonly GenServiceLayer.Standard.Service.IQuery.ICdJurQueryService _cdJurQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService _CodeTableQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IEntInvoiceQueryService _EntInvoiceQueryService;
         private readonly GenServiceLayer.Standard.Service.IQuery.IDocumentQueryService _DocumentQueryService;
         private readonly GenServiceLayer.Standard.Service.IQuery.IMvUserQueryService _MvUserQueryService;
         private readonly GenServiceLayer.Standard.Service.IQuery.ICdLocationQueryService _CdLocationQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IPermitSuppQueryService _PermitSuppQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.IPermitQueryService _PermitQueryService;
-        private readonly GenServiceLayer.Standard.Service.ICommand.IPermitCommandService _PermitCommandService;
         private readonly GenServiceLayer.Standard.Service.IQuery.ICorrespondenceQueryService _CorrespondenceQueryService;
         private readonly GenServiceLayer.Standard.Service.ICommand.ICorrespondenceCommandService _CorrespondenceCommandService;
         private readonly GenServiceLayer.Standard.Service.ICommand.IMcsEventLogCommandService _McsEventLogCommandService;
         private readonly GenServiceLayer.Standard.Service.IQuery.IMcsInventoryQueryService _McsInventoryQueryService;
-        private readonly Utility.Core.Util.BasePageController _BasePageController;
 
 
         private readonly EntUICOutbound.Standard.Service.IQuery.ISearchVehForPermitQuery _searchVehForPermitQuery;
@@ -89,7 +59,6 @@ namespace EntMvc.Core.Controllers
         private readonly EntUICOutbound.Standard.Service.IQuery.IOOQueryService _ooQueryService;
         private readonly GenServiceLayer.Standard.Service.IQuery.ICartQueryService _CartQueryService;
         private readonly GenOutbound.Standard.UICService.Service.IQuery.IUICConnectorQueryService _iUICConnectorQueryService;
-        private readonly ICoreUtil _CoreUtil;
         private readonly mvc.ViewFeatures.HtmlHelper<PermitDetailsVM> _PermitDetailsVM;
         private readonly mvc.ViewFeatures.HtmlHelper<PermitSearchVM> _PermitSearchVM;
         private readonly mvc.ViewFeatures.HtmlHelper<PermitReprintSearchVM> _PermitReprintSearchVM;

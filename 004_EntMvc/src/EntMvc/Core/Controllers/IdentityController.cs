@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Mvc;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Authentication;

@@ -30,7 +30,7 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.MCE;
 using static Utility.Core.Util.Buttons;
 using static Utility.Standard.Util.Constants;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants.CacheKey;
 using static Utility.Standard.Util.ControllerConstants;
 using EntServiceLayer.Standard.Service.IQuery;

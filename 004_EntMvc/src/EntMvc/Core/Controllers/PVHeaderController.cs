@@ -18,16 +18,12 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models;
 using Utility.Core.Models.Payment;
 using Utility.Standard.Interface;
-using Utility.Standard.Web.Core.Util;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Web.Core.Vo.Enterprise;
 using Microsoft.AspNetCore.Hosting;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Util.Enterprise;
-using Utility.Standard.Web;
 
 namespace EntMvc.Core.Controllers
 {
@@ -188,7 +184,7 @@ namespace EntMvc.Core.Controllers
             EntHeaderVM vm = new EntHeaderVM();
             string Version_No = Constants.UtilSettings.Version;
 
-            vm.CelticHeader = _IAppSettings.CelticHeader;
+            vm.WelvidexHeader = _IAppSettings.CelticHeader;
 
             vm.VersionNo = Version_No;
 

@@ -1,5 +1,3 @@
-using GenServiceLayer.Standard.Interface.Command;
-using GenServiceLayer.Standard.Interface.Query;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -18,15 +16,9 @@ using Utility.Core;
 using Utility.Core.Models;
 using Utility.Core.MVC;
 using Utility.Core.Util;
-using Utility.Standard.Dao.General;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Enum;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.Common;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.ControllerConstants.Identifiers;
-using GenDataLayer.Standard.Dao.General;
 namespace EntMvc.Core.Controllers
 {
     /// <summary>

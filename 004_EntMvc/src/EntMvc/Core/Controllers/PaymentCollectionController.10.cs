@@ -6,24 +6,18 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Utility.Core.Models;
-using Utility.Core.Models.Authentication;
 using Utility.Core.Models.Payment;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Errors.Exceptions;
-using Utility.Standard.Templates.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Serilog;
 using Newtonsoft.Json;
 using System.Security.Claims;
 using Utility.Standard.Resources;
-using Utility.Standard.AppEntity.Interface;
-using Utility.Standard.AppData.Interface;
-using Utility.Standard.Templates.IRP;
 
 namespace EntMvc.Core.Controllers
 {

@@ -2,31 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
-using EntMvc.Core.Models;
-using Utility.Standard.Util.ApplicationDTO;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System.Security.Cryptography;
 using Microsoft.AspNetCore.Http;
 using Utility.Standard.Resources;
-using Utility.Standard.Util.DataBaseUtil;
-using EntServiceLayer.Standard.Exception;
 using System.Transactions;
 
 namespace EntMvc.Core.Controllers
 {
-    using GenOutbound.Standard.Interface;
     using EntServiceLayer.Standard.Service.ICommand;
-    using EntDataLayer.Standard.Persistence;
     using System.Diagnostics.CodeAnalysis;
     using Utility.Core.MVC;
     using EntMvc.Core.Util;
     using EntServiceLayer.Standard.Service.IQuery;
-    using EntDataLayer.Standard.Query;
     using Utility.Standard.Dto.Enterprise;
     using System.Web;
     using System.Linq.Expressions;
-    using EntServiceLayer.Standard.DtoBuilder;
     using Utility.Core.Util;
     using Utility.Core.Models;
     using Utility.Core.Interface;

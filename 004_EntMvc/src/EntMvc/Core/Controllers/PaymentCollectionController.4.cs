@@ -6,36 +6,26 @@ using Utility.Core.MVC;
 using Utility.Core.Models;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;
-using EntDataLayer.Standard.Repository.Query;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
-using GenDataLayer.Standard.Repository.Command;
 using Microsoft.AspNetCore.Mvc;
-using Utility.Core.Util.Constants;
 using System.Transactions;
-using Utility.Core.Security;
 using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
-using GenOutbound.Standard.Service.IQueue;
 using Utility.Standard.Dto.IRP;
 using System.Data;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Dto.Vehicle;
 using Utility.Core.Models.Payment;
 using Utility.Core.Models.Customer;
 using Utility.Standard.Vo.Enterprise;
 using EntServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Services.Query;
 using Microsoft.AspNetCore.Authorization;
-using Utility.Core.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.Services;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Standard.Repository.Query;
 
 namespace EntMvc.Core.Controllers
 {

@@ -20,17 +20,13 @@ using static Utility.Standard.Util.ControllerConstants;
 namespace EntMvc.Core.Controllers
 {
     [SecurityURlCopyValidate("CreditCardPayment,UnderDevelopment")]
-    public class PaymentCollectionController : BaseController
+    public partial class PaymentCollectionController : BaseController
     {
         #region Declaration
 
-        private readonly ServiceUtil _ServiceUtil;
 
-        private readonly IEntInvoiceQueryService _EntInvoiceQueryService;
 
-        private readonly PageControllerForEnterprise _PageControllerForEnterprise;
 
-        private readonly BasePageController _BasePageController;
 
         #endregion Declaration
 

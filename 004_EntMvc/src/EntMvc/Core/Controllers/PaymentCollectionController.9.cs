@@ -1,16 +1,9 @@
-using EntDataLayerModelService;
+using System.Collections.Generic;
 using EntServiceLayer.Standard.Service;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntServiceLayer.Standard.Service.IValidation;
-using GenDataLayer.Standard.Database;
-using GenDataLayer.Standard.Util;
-using GenOutbound.Standard.Outbound.Service;
-using GenServiceLayer.Standard.Intf;
 using GenServiceLayer.Standard.Service;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IValidation;
 using GenServiceLayer.Standard.Util;
-using GenServiceLayer.Standard.Util.Modules.Outbound;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.MVC;
 using Utility.Core.Models;
@@ -19,21 +12,15 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static System.Net.WebRequestMethods;
-using UtilGlobal = Utility.Standard.Util.Constants.GlobalUtil;
 using File = System.IO.File;
 
 namespace EntMvc.Core.Controllers
 
 {
     [SecurityURlCopyValidate("CreditCardPayment,UnderDevelopment")]
-    public class PaymentCollectionController : BaseController
+    public partial class PaymentCollectionController : BaseController
     {
-        private readonly EntServiceLayer.Standard.Service.IQuery.IPaymentQueryService _paymentQueryService;
 
-        private readonly GenServiceLayer.Standard.Util.ServiceUtil _ServiceUtil;
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICdTabQueryService _CdTabQueryService;
-        private readonly GenServiceLayer.Standard.Service.IQuery.ICartQueryService _CartQueryService;
-        private Utility.Standard.Util.AppLogger logger;
        
         public ActionResult bindGVPaymentTypeUS(JQueryDataTableParamModel param)
         {

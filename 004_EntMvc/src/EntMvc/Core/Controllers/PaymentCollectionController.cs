@@ -4,36 +4,29 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using Serilog;
-using Utility.Core.Controllers;
 using Utility.Core.Models;
 using Utility.Core.Models.Payment;
-using Utility.Standard.Models;
 using Utility.Standard.Util;
 using Utility.Core.Util;
-using Utility.Core.Views.Common;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.Annotations;
-using Utility.Standard.Util.Annotations.Thread;
+using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Authorization;
 using GenDataLayer.Standard;
 using System.Collections.Generic;
 using Utility.Standard.Resources;
 using EntServiceLayer.Standard.Util;
-using Utility.Core.MVC.Types;
 
 namespace EntMvc.Core.Controllers
 {
     /// <inheritdoc />
     [Settings(tableSpecific = Eds.TABLE_PGM_MST)]
     [AutoConfirmDestroy]
-    public class PaymentCollectionController : BaseController<PaymentCollectionModel>
+    public partial class PaymentCollectionController : BaseController<PaymentCollectionModel>
     {
         #region Properties
         #region STATIC
         /// <summary>
         /// The name of this controller
         /// </summary>
-        public static string ControllerName = "PaymentCollection";
         #endregion
 
         #endregion

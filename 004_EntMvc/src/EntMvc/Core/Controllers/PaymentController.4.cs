@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Utility.Core.Converters;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models;

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto.Enterprise;

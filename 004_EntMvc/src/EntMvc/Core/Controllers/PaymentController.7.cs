@@ -1,7 +1,4 @@
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Core;
-using EntUICOutBound.Standard.Util;
-using GenOutbound.Standard.Util.ETicket;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Routing;
@@ -15,8 +12,8 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.ControllerConstants;
 
 namespace EntMvc.Core.Controllers
 {

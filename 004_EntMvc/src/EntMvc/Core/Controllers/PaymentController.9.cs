@@ -1,10 +1,6 @@
-using EntDataLayer.Standard.Query.Common;
-using EntDataLayer.Standard.Query.Payment;
 using EntServiceLayer.Standard;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard;
-using GenServiceLayer.Standard.Query.Authentication;
-using GenServiceLayer.Standard.Query.Common;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Hosting;
@@ -17,17 +13,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Utility.Core;
-using Utility.Core.Authentication;
-using Utility.Core.I18N;
 using Utility.Core.Interface;
 using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
-using Utility.Standard.Settings.AppSettings;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers

@@ -1,5 +1,3 @@
-using GenDataLayer.Standard.Db.EntityBuilder;
-using GenOutbound.Standard.MailHandler;
 using GenServiceLayer.Standard.Service.ICommand;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -7,16 +5,14 @@ using System;
 using System.Collections.Generic;
 using Utility.Core;
 using Utility.Core.Interface;
-using Utility.Core.Localization;
 using Utility.Core.Models;
 using Utility.Core.Models.Account;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Models;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 using GenServiceLayer.Standard.Service.IQuery;

@@ -26,7 +26,7 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Microsoft.AspNetCore.Hosting;
 using GenServiceLayer.Standard.Util;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers

@@ -1,13 +1,10 @@
-using GenOutbound.Standard.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using System;
-using Utility.Core.General;
 using Utility.Core.Models.General;
 using Utility.Core.MVC;
-using Utility.Standard.General;
 using Utility.Standard.Util;
 
 namespace EntMvc.Core.Controllers

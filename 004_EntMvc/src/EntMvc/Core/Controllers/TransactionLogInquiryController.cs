@@ -33,15 +33,13 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.OO;
 using Utility.Standard.Dto.OO.Vo;
 using Utility.Standard.Dto.Routing;
-using Utility.Standard.Dto.Security;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Entuic = EntUICOutbound.Standard.Service.IQuery;
 using GenUic = GenOutbound.Standard.Service.IQuery;
-using GetClientBalanceVO = Utility.Standard.Vo.Enterprise.GetClientBalanceVO;
 
 
 

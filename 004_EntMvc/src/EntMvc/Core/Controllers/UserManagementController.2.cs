@@ -8,7 +8,6 @@ using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Util;
 using EntServiceLayer.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Util.FileUpload;
 using Utility.Core.Util;
 using Utility.Core.Extensions;
 using Microsoft.AspNetCore.Http;
@@ -18,7 +17,7 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Resources;
 using GenOutbound.Standard;
 using GenServiceLayer.Standard.Service.ICommand;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Dto.Enterprise;
 using System.Linq;
 using Utility.Core.Models.Address;
@@ -27,9 +26,8 @@ using Utility.Core.Models.Comments;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Mvc.Filters;
 using System.IO;
-using Utility.Standard.Util.ControllerConstants;
+using static Utility.Standard.Util.ControllerConstants;
 using Serilog;
-using Utility.Core.Util.EnterpriseLog;
 
 namespace EntMvc.Core.Controllers
 {

@@ -13,25 +13,20 @@ using Utility.Core.Util;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Vo.General;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Extensions;
 using Utility.Standard.Interface;
-using Utility.Standard.Session;
 using Utility.Standard.Dto.Enterprise;
 using Unity;
 using System.Security.Claims;
 using Utility.Standard.Vo.Enterprise;
 using Microsoft.Extensions.DependencyInjection;
 using Utility.Core.Models.UserManagement;
-using Utility.Core.Models.EntClient;
-using Utility.Standard.Exceptions;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Microsoft.AspNetCore.Http.Features;
 using System.Linq;
-using GenServiceLayer.Standard.Dto.General;
 using EntServiceLayer.Standard.Service.ICommand;
 
 namespace EntMvc.Core.Controllers

@@ -13,28 +13,20 @@ using EntServiceLayer.Standard.Util;
 using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Models.UserManagement;
-using Utility.Standard.Dao;
 using Utility.Standard.Dto.Enterprise;
 using GenDataLayer.Standard;
-using EntDataLayer.Standard.Vo;
-using EntDataLayer.Standard.Dao.Factory;
-using GenOutbound.Standard.Outbound;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using EntServiceLayer.Standard.Service.Command;
 using EntUICOutbound.Standard;
 using EntUICOutbound.Standard.Service;
 using Microsoft.Extensions.Hosting;
 using Serilog;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using Utility.Standard.Enums;
-using static EntMvc.Core.Constants.ApplicationConstantUtil;
 using Buttons = Utility.Core.Util.Buttons;
-using DataLayerUtils = GenDataLayer.Standard.DataLayerUtils;
 
 #endregion
 

@@ -14,16 +14,12 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
-using static Utility.Standard.Util.Constants.AppUtil;
+using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants.ErrorMessages;
-using static Utility.Standard.Util.Constants.FormConstants;
-using static Utility.Standard.Util.Constants.IrpSettings;
-using static Utility.Standard.Util.Constants.StagingMessages;
-using static Utility.Standard.Util.Constants.TransactionCodes;
-using static Utility.Standard.Util.Constants.UrlSite;
-using static Utility.Standard.Util.Constants.UtilSettings;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers
 {

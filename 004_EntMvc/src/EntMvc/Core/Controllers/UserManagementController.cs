@@ -2,12 +2,7 @@ using EntMvc.Core.ActionFilters;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
 using EntUICOutbound.Standard.Service.IQuery;
-using EntUICOutbound.Standard.Util;
 using GenDataLayer.Standard.Dao;
-using GenServiceLayer.Standard.DocumentRendering.Reports;
-using GenServiceLayer.Standard.Interface.Command;
-using GenServiceLayer.Standard.Interface.Query;
-using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -35,9 +30,8 @@ using Utility.Core.Models.UserManagement;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Interface;
-using Utility.Standard.Models.UserManagement;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers

@@ -17,7 +17,7 @@ using Utility.Core.Interface;
 using Utility.Core.Models;
 using Utility.Core.Util;
 using Utility.Standard.Interface;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;

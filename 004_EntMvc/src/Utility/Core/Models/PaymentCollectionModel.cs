@@ -12,10 +12,7 @@ using GenDataLayer.Standard;
 using Microsoft.AspNetCore.Http.Extensions;
 using Utility.Standard.Resources;
 using Microsoft.Extensions.Configuration.UserSecrets;
-using Utility.Core.Util.Annotations;
-using Utility.Standard.Util.Annotations;
-using Utility.Standard.Util.Constants;
-using Utility.Standard.Models;
+using static Utility.Standard.Util.Constants;
 
 namespace Utility.Core.Models {
     /// <inheritdoc />

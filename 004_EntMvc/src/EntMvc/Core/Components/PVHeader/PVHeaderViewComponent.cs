@@ -3,12 +3,11 @@ using Microsoft.AspNetCore.Mvc;
 using System;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
-using GenServiceLayer.Standard.Service.Query;
 using Utility.Standard.Dto.Enterprise;
 using System.Collections.Generic;
 using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Core;
 using Utility.Core.Util;
 using Utility.Core.Models;
@@ -55,8 +54,8 @@ namespace EntMvc.Core.Components.PVHeader
         {
             EntHeaderVM entHeaderVM = new EntHeaderVM();
             var context = this._HttpContextAccessor.HttpContext.Session.GetSessionContext();
-            String version = UtilSettings.Version;
-            entHeaderVM.CelticHeader = _AppSettings.CelticHeader;
+            String version = Constants.UtilSettings.Version;
+            entHeaderVM.WelvidexHeader = _AppSettings.CelticHeader;
             entHeaderVM.VersionNo = version;
 
             MvUserDto mvUserDto = this._MvUserQueryService.getMvUserDto(context.UserId);

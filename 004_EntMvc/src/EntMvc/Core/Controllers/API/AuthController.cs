@@ -1,3 +1,4 @@
+using EntMvc.Core.Models.API;
 using System.Security.Cryptography;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Html;
@@ -8,7 +9,6 @@ using Serilog;
 using Utility.Core.Models.UserManagement;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.UIC.Auth;
 using Utility.Standard.Util;
 using GenServiceLayer.Standard.Util;
 using Utility.Standard.Dto.UIC;
@@ -16,11 +16,8 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Interface;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
-using Utility.Standard.Dto.IrpServices;
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Vo.Enterprise;
-using GenServiceLayer.Standard.Service.IQuery.Enterprise;
-using GenServiceLayer.Standard.Service.ICommand.Enterprise;
 
 namespace EntMvc.Core.Controllers.API
 {
@@ -211,5 +208,9 @@ namespace EntMvc.Core.Controllers.API
             return faceImag;
         }
 
+        public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

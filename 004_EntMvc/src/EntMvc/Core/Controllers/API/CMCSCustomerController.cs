@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
@@ -10,8 +12,6 @@ using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Interface;
 using Utility.Standard.Dto.UIC;
 using Utility.Core;
-using Utility.Core.Models.Common;
-using EntServiceLayer.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using  Utility.Standard;
 using GenServiceLayer.Standard.Service.ICommand;

@@ -55,5 +55,9 @@ namespace EntMvc.Core.Controllers.API
 			}
 			return response;
 		}
+		public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

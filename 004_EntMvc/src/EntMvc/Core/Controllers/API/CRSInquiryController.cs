@@ -10,7 +10,7 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,7 +83,7 @@ namespace EntMvc.Core.Controllers.API
 				if (requestDto.CUSTOMER_ID <= 0 && requestDto.USDOT <= 0 && !(requestDto.TIN > 0))
 				{
 
-					appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1368));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1368));
 
 				}
 
@@ -109,11 +109,11 @@ namespace EntMvc.Core.Controllers.API
 							searchCriteria.Add(AppResources.lblUsdot, AppResources.lblUsdot + "# " + requestDto.USDOT.ToString());
 						}
 
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT280", new string[] { AppResources.lblCustomer }).getMessage() + "[" + string.Join(",", searchCriteria.Values) + "]");
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT280", new string[] { AppResources.lblCustomer }).getMessage() + "[" + string.Join(",", searchCriteria.Values) + "]");
 					}
 					else if (lstCustomers == null || lstCustomers.Count() == 0)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100));
 					}
 					else
 					{
@@ -264,17 +264,17 @@ namespace EntMvc.Core.Controllers.API
 						}
 						else
 						{
-							objCRSVehicleInquiryResponseDto.setErrors(new Error("1", UtilSettings.ApplicationMessages(ErrorMessages.GEN1101).Message));
+							objCRSVehicleInquiryResponseDto.setErrors(new Error("1", Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1101).Message));
 						}
 					}
 					else
 					{
-						objCRSVehicleInquiryResponseDto.setErrors(new Error("1", UtilSettings.ApplicationMessages(ErrorMessages.GEN1100).Message));
+						objCRSVehicleInquiryResponseDto.setErrors(new Error("1", Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1100).Message));
 					}
 				}
 				else
 				{
-					objCRSVehicleInquiryResponseDto.setErrors(new Error("1", UtilSettings.ApplicationMessages(ErrorMessages.GEN1368).Message));
+					objCRSVehicleInquiryResponseDto.setErrors(new Error("1", Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1368).Message));
 				}
 
 				ResponseXml = GratisUtil.getSerializedXml(objCRSVehicleInquiryResponseDto.GetType(), objCRSVehicleInquiryResponseDto);

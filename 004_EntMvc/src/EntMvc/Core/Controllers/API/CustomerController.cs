@@ -1,4 +1,3 @@
-using EntMvc.Core.Areas.Ent.Models;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Mvc;
@@ -7,11 +6,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Security.Claims;
-using Utility.Standard.Dto.Common;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Lookup;
 using Utility.Standard.Util;
-using Utility.Standard.Vo.Common;
 using Utility.Standard.Vo.Enterprise;
 using EntServiceLayer.Standard.Service.ICommand;
 using System.Transactions;
@@ -21,7 +17,7 @@ namespace EntMvc.Core.Controllers.API
 {
     #region Customer API Controllers
     [Route("API/Customer")]
-    public class CustomerController : ControllerBase
+    public partial class CustomerController : ControllerBase
     {
         private readonly ISessionQueryService _SessionQueryService;
 
@@ -722,7 +718,7 @@ namespace EntMvc.Core.Controllers.API
 
             try
             {
-                cvorUploadDetails = _entClientQueryService.getDsClientDtoFor(can, tin, usdotNo, gratisCustId, busName, DBAName, firstName, lastName, currentindex, sortExpression, sortDirection, count, out totalCount);
+                cvorUploadDetails = _entClientQueryService.getDsClientDtoFor(can, tin, usdotNo, gratisCustId, busName, DBAName, firstName, lastName, currentindex, sortExpression, sortDirection, count, ref totalCount);
             }
             catch (Exception ex)
             {
@@ -784,7 +780,7 @@ namespace EntMvc.Core.Controllers.API
 
             try
             {
-                cvorUploadDetails = _entClientQueryService.getCustomerDSByAccountNoOrTinOrUsdotOrCustName(accountNo, tin, usdotNo, legalnm, currentindex, sortExpression, sortDirection, count, out totalCount);
+                cvorUploadDetails = _entClientQueryService.getCustomerDSByAccountNoOrTinOrUsdotOrCustName(accountNo, tin, usdotNo, legalnm, currentindex, sortExpression, sortDirection, count, ref totalCount);
             }
             catch (Exception ex)
             {

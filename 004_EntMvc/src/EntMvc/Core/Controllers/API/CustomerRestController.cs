@@ -5,8 +5,6 @@ using Microsoft.AspNetCore.Mvc;
 
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using EntDataLayer.Standard.Vo.Query;
-using GenDataLayer.Standard.Vo.Query;
 
 namespace EntMvc.Core.Controllers.API
 {
@@ -60,5 +58,9 @@ namespace EntMvc.Core.Controllers.API
             return customerDetails;
         }
 
+        public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

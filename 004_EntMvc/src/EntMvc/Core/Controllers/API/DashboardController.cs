@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EntDataLayer.Standard.Vo.Query;
 using EntServiceLayer.Standard.Service.IQuery;
-using GenDataLayer.Standard.Vo.Hierarchy;
-using GenDataLayer.Standard.Vo.Query;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -23,7 +20,7 @@ namespace EntMvc.Core.Controllers.API
 
     [Route("API/Dashboard")]
     [Controller]
-    public class DashboardController : ControllerBase
+    public partial class DashboardController : ControllerBase
     {
         private readonly IDashboardQueryService _dashboardQueryService;
         private readonly ISessionQueryService _SessionQueryService;

@@ -5,16 +5,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using EntDataLayer.Standard.Dao;
-using EntMvc.Core.Common.Util;
-using EntMvc.Core.Filter;
-using EntMvc.Core.Models;
-using EntServiceLayer.Standard.Service.Command;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;
-using GenOutbound.Standard.Outbound.Gen.OracleFinAppsIntegration.AccountPayablesServices;
-using GenOutbound.Standard.Outbound.Gen.OracleFinAppsIntegration.CustomerReceivablesServices;
-using GenServiceLayer.Standard.Service.Command;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -268,8 +261,8 @@ namespace EntMvc.Core.Controllers.API
                 }
 
                 batchResponse = _entOnlineBatchProcesssCommandService.executeInternetCashDrawerBatchProcess(executionmodes, executionmodesearn.ToArray(), _busDt, webContext.ToSessionContext(), errs);
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
                 if (StringUtil.isBlank(batchResponse.MessageToUser) && Constants.AppUtil.extractString(errs) != null)
                     batchResponse.MessageToUser = batchResponse.ErrorMessage.ToString(); 
                 _batchLogger.CommonProcess(batchResponse.toString());
@@ -345,8 +338,8 @@ namespace EntMvc.Core.Controllers.API
                 webContext.OfficeId = " ";
                 webContext.WorkstationId = Utility.Standard.Util.Constants.BatchWorkstationIdStr.BatchWorkstationId;
                 batchResponse = _entOnlineBatchProcesssCommandService.executeNotificationBatchProcess(webContext.ToSessionContext());
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
                 _batchLogger.CommonProcess(batchResponse.toString());
             }
             catch (Exception ex)
@@ -381,8 +374,8 @@ namespace EntMvc.Core.Controllers.API
                 webContext.OfficeId = " ";
                 webContext.WorkstationId = Utility.Standard.Util.Constants.BatchWorkstationIdStr.BatchWorkstationId;
                 batchResponse = _entOnlineBatchProcesssCommandService.executeServiceProviderBatchProcess(webContext.ToSessionContext(), process, reportMode, runDate);
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
                 _batchLogger.CommonProcess(batchResponse.toString());
             }
             catch (Exception ex)
@@ -462,8 +455,8 @@ namespace EntMvc.Core.Controllers.API
 
                 batchResponse = _entOnlineBatchProcesssCommandService.executeOpenBusinessPeriodbatchProcess(
                     _ExecuteOpenBusinessPeriodBatchRequest.Locations, _ExecuteOpenBusinessPeriodBatchRequest.Executionmodes, executionmodesearn.ToArray(), _ExecuteOpenBusinessPeriodBatchRequest.BusDt, webContext.ToSessionContext());
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
                 if (StringUtil.isBlank(batchResponse.MessageToUser) && StringUtil.isNotBlank(batchResponse.ErrorMessage.ToString()))
                     batchResponse.MessageToUser = batchResponse.ErrorMessage.ToString();
                 _batchLogger.CommonProcess(batchResponse.toString());
@@ -747,8 +740,8 @@ namespace EntMvc.Core.Controllers.API
                 webContext.OfficeId = " ";
                 webContext.WorkstationId = Utility.Standard.Util.Constants.BatchWorkstationIdStr.BatchWorkstationId;
                 batchResponse = _entOnlineBatchProcesssCommandService.sendAllAlertsListOfRunDate(webContext.ToSessionContext(), runDate);
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
 
                 _batchLogger.CommonProcess(batchResponse.toString());
             }
@@ -896,8 +889,8 @@ namespace EntMvc.Core.Controllers.API
             try
             {
                 batchResponse = _entOnlineBatchProcesssCommandService.resubmitPaidTransactionBatchProcess(webContext.ToSessionContext());
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
                 _batchLogger.CommonProcess(batchResponse.toString());
             }
             catch (Exception WebEx)
@@ -937,8 +930,8 @@ namespace EntMvc.Core.Controllers.API
                 webContext.WorkstationId = Utility.Standard.Util.Constants.IrpSettings.BatchWorkstationId(Utility.Standard.Util.Constants.BatchWorkstationIdStr.BatchWorkstationId);
                 webContext.UserLanguagePref = "E";
                 batchResponse = _entOnlineBatchProcesssCommandService.executeBatchProcessStatusNotification(webContext.ToSessionContext());
-                batchResponse.Info = batchResponse.Info.Replace("<li>", "\r\n");
-                batchResponse.Info = batchResponse.Info.Replace("</li>", "");
+                batchResponse.Info.Replace("<li>", "\r\n");
+                batchResponse.Info.Replace("</li>", "");
 
                 _batchLogger.CommonProcess(batchResponse.toString());
             }
@@ -955,6 +948,10 @@ namespace EntMvc.Core.Controllers.API
                 if (_batchLogger != null) _batchLogger.DisplayLog();
             }
             return batchResponse;
+        }
+        public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

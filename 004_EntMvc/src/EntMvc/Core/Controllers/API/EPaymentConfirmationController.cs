@@ -21,13 +21,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Dto.UIC.WY;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers.API
 {
@@ -491,6 +490,10 @@ namespace EntMvc.Core.Controllers.API
             {
                 throw new Exception("Exception:" + ex.Message);
             }
+        }
+        public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,10 +1,12 @@
+using System;
+using System.Collections.Generic;
 using EntDataLayer.Standard.dao;
 using EntDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 
 namespace EntMvc.Core.Controllers.API
 {

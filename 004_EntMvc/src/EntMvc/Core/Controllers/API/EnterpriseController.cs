@@ -1,3 +1,4 @@
+using EntMvc.Core.Models.API;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -5,12 +6,10 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.UIC.Auth;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.AuditTracking;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Standard.Util.Constants.AppErrorsCode;
 
 namespace EntMvc.Core.Controllers.API
 {

@@ -1,5 +1,4 @@
 using Unity;
-using GenDataLayer.Standard.DomainModel;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
@@ -21,12 +20,11 @@ using Microsoft.Extensions.Options;
 using Utility.Core;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Gen;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Interface;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using GenDataLayer.Standard.Dao;
 
@@ -84,12 +82,12 @@ namespace EntMvc.Core.Controllers.API
 
                 appErrors.addAppErrors(_cashDrawerQueryService.ValidateCashDrawerCloseStaus(request.BusinessDay, request.LocationId, request.UserId));
 
-                if (appErrors.extractErrors() != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     cartStatusResponse.Status = "F";
                     cartStatusResponse.ExecStatusCode = -1;
-                    cartStatusResponse.ExecStatusDesc = appErrors.extractString();
-                    cartStatusResponse.ErrorMessage = appErrors.extractString();
+                    cartStatusResponse.ExecStatusDesc = Constants.AppUtil.extractString(appErrors);
+                    cartStatusResponse.ErrorMessage = Constants.AppUtil.extractString(appErrors);
                     cartStatusResponse.ErrorFlag = "Y";
 
                 }

@@ -40,7 +40,7 @@ namespace EntMvc.Core.Controllers.API
         var deps = new List<IHealthCheckerDefinition>();
         var overallhealthCheckerStatus = new List<HealthCheckerOutputVO>();
         var healthCheckerOutputVO = new HealthCheckerOutputVO();
-        if (IsRedisCacheAvailable)
+        if (Constants.IsRedisCacheAvailable)
         {
           // Get Redis Config data
           var configData = _ICacheManager.GetData<Dictionary<string, Dictionary<string, string>>>(Constants.CacheKey.CachePattern.ConfigFilePattern + Constants.CacheKey.ConfigSuffix);

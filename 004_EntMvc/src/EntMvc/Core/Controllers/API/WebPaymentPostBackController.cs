@@ -190,5 +190,9 @@ namespace EntMvc.Core.Controllers.API
 
             return isValid;
         }
+        public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }
