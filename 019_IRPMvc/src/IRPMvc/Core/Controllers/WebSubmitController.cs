@@ -44,15 +44,12 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using static IRPMvc.Core.ActionFilters.GeneralizedExceptionFilter;
 using GenDataLayer.Standard.Dao;
 using static Utility.Core.Models.WebProcessing.SubmitVM;
 using Unity.Injection;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
-using static IRPMvc.Core.Controllers.IRP.OOIRP32Controller;
 using SecurityException = System.Security.SecurityException;
-using static IRPMvc.Core.Controllers.AdministrativeAdjustmentController;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -478,6 +475,26 @@ namespace IRPMvc.Core.Controllers
             // root falls back to the current directory. The comparison ignores case.
             string basePath = Path.TrimEndingDirectorySeparator(Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder)) + Path.DirectorySeparatorChar;
             return Path.GetFullPath(path).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Quit leaves the submit page for the main menu.
+        /// </summary>
+        [NonAction]
+        private ActionResult Submit_Quit()
+        {
+            return Quit();
+        }
+
+        /// <summary>
+        /// Reset (false) and Refresh (true) rebuild the submit page; Refresh also lists the
+        /// uploads, as the View List button does.
+        /// </summary>
+        [NonAction]
+        private ActionResult Submit_Refresh(SubmitVM mdlSubmit, bool viewListClicked)
+        {
+            ModelState.Clear();
+            return Submit(mdlSubmit, viewListClicked);
         }
         #endregion
    }
