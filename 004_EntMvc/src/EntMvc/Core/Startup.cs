@@ -1,6 +1,7 @@
 using EntMvc.Core.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Unity;
@@ -26,6 +27,8 @@ namespace EntMvc.Core
         public void ConfigureServices(IServiceCollection services)
         {
             services.ConfigureServicesForMvc(Configuration, Env);
+            // The compiled views (AspNetCoreGeneratedDocument) are found through this assembly's RazorCompiledItems.
+            services.AddMvc().ConfigureApplicationPartManager(apm => apm.ApplicationParts.Add(new CompiledRazorAssemblyPart(typeof(Startup).Assembly)));
         }
 
         public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil, IUnityContainer container)

@@ -273,7 +273,7 @@ namespace EntMvc.Core.Controllers
             string idStr = AppUtil.getQueryStringValue("id");
             string id = string.Empty;
             if (StringUtil.isNotBlank(idStr))
-                id = _ServiceUtil.getWelvidexDecryptionForUrl(HttpUtility.HtmlDecode(idStr));
+                id = _ServiceUtil.getCelticDecryptionForUrl(HttpUtility.HtmlDecode(idStr));
             DtoToModel(_aavTManagementQueryService.getMcsAavtDepositDto(StringUtil.ConvertToInt(id)), model);
             // The view set earlier is replaced here, so only the read-only view is ever returned.
             actionResult = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagementView).ToString(), model);
@@ -804,7 +804,7 @@ namespace EntMvc.Core.Controllers
             string UID = string.Empty;
             if (StringUtil.isNotBlank(param[0]))
             {
-                UID = _ServiceUtil.getWelvidexDecryptionForUrl(HttpUtility.HtmlDecode(param[0]));
+                UID = _ServiceUtil.getCelticDecryptionForUrl(HttpUtility.HtmlDecode(param[0]));
             }
             // D4P84 'To Get McsAavtDeposit Details for the selected node
             DtoToModel(_aavTManagementQueryService.getMcsAavtDepositDto(StringUtil.ConvertToInt(UID)), model);

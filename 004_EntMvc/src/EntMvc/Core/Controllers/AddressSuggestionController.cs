@@ -137,7 +137,7 @@ namespace EntMvc.Core.Controllers
             logger.debug("Entering AddressSuggestionController.AddressSuggestion()");
             AppErrors appErrors = new AppErrors();
             UICInput uicInput = null;
-            string arguments = _ServiceUtil.getWelvidexDecrypted(addressSuggestionVM.Arguments);
+            string arguments = _ServiceUtil.getCelticDecrypted(addressSuggestionVM.Arguments);
             string zipCode = addressSuggestionVM.zip;
             if (arguments != "" && zipCode == null)
             {

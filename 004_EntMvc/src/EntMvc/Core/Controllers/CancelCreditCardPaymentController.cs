@@ -251,8 +251,8 @@ namespace EntMvc.Core.Controllers
 
                         }
                     }
-                    string encrPayAmt = _ServiceUtil.getWelvidexEncrypted(cancelCreditCardPayment.Amount);
-                    string encrWebPayId = _ServiceUtil.getWelvidexEncrypted(cancelCreditCardPayment.webPayId.ToString());
+                    string encrPayAmt = _ServiceUtil.getCelticEncrypted(cancelCreditCardPayment.Amount);
+                    string encrWebPayId = _ServiceUtil.getCelticEncrypted(cancelCreditCardPayment.webPayId.ToString());
                     string payamt = cancelCreditCardPayment.Amount;
                     string WebPayId = cancelCreditCardPayment.webPayId.ToString();
                     string langPref = UtilSettings.SessionContext.UserLanguagePref;

@@ -26,7 +26,7 @@ namespace EntMvc.Core.Controllers {
                 // args[2] is the transaction or invoice id and args[3] the account number. From
                 // args[4] on, the layout depends on the item type. For example, "IRP # I # 123 #
                 // 456 # ..." routes to the IRP branch with action "I", id 123 and account 456.
-                String[] args = _ServiceUtil.getWelvidexDecrypted(gridArgument).Split(new String[] { " # " }, StringSplitOptions.None);
+                String[] args = _ServiceUtil.getCelticDecrypted(gridArgument).Split(new String[] { " # " }, StringSplitOptions.None);
                 if (args.Count() != 0) {
                     String action = args[1];
                     Int32 cartId = 0;
@@ -70,7 +70,7 @@ namespace EntMvc.Core.Controllers {
                                 // which passes no callFrom.
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 // The on-hold message is built with args[2], the transaction id,
@@ -117,7 +117,7 @@ namespace EntMvc.Core.Controllers {
                             // The forward key is encrypted before it is handed to the page
                             // controller, matching the form redirectToPage is called with
                             // throughout this method.
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_IRP_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_IRP_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                     }
                     break;
@@ -138,7 +138,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
@@ -173,7 +173,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.SupplementNbr = StringUtil.ConvertToShort(args[6]);
                             webContext.FleetExpCcYy = StringUtil.ConvertToShort(args[7]);
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_IFTA_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_IFTA_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "TAX":
@@ -198,7 +198,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
@@ -231,7 +231,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.QtrNo = StringUtil.ConvertToShort(args[7]);
                             webContext.FuelType = args[8];
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_IFTA_TAX_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_IFTA_TAX_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "FTAX":
@@ -250,7 +250,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
@@ -283,7 +283,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.QtrNo = StringUtil.ConvertToShort(args[7]);
                             webContext.FuelType = args[8];
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_FUELTAX_TAX_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_FUELTAX_TAX_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "IFTAAUDIT":
@@ -303,7 +303,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
@@ -340,7 +340,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.QtrNo = StringUtil.ConvertToShort(args[7]);
                             webContext.Token = args[8];
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_IFTA_AUDIT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_IFTA_AUDIT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "O/O":
@@ -357,7 +357,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
@@ -397,7 +397,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.PermitNo = args[11];
 
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_PERMIT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_PERMIT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "PMT":
@@ -417,7 +417,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
@@ -447,7 +447,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.PermitCcYy = StringUtil.ConvertToShort(args[6]);
                             webContext.PermitNo = args[5];
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_ENT_PMT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_ENT_PMT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "LIC":
@@ -465,7 +465,7 @@ namespace EntMvc.Core.Controllers {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
-                                    callFrom = _ServiceUtil.getWelvidexEncrypted("Y")
+                                    callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
@@ -499,7 +499,7 @@ namespace EntMvc.Core.Controllers {
                             webContext.SupplementNbr = StringUtil.ConvertToShort(args[6]);
                             webContext.FleetExpCcYy = StringUtil.ConvertToShort(args[7]);
 
-                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_LIC_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                            actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_LIC_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         }
                         break;
                     case "AUDT":
@@ -510,7 +510,7 @@ namespace EntMvc.Core.Controllers {
                         webContext.AuditId = StringUtil.ConvertToInt(args[2]);
                         webContext.AccountNumber = StringUtil.ConvertToInt(args[3]);
                         webContext.Action = args[4];
-                        actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("FORWARD_TO_AUDIT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
+                        actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("FORWARD_TO_AUDIT_WIP_FROM_USER_DASHBOARD"), "ENT", false, false);
                         break;
                     }
                 }

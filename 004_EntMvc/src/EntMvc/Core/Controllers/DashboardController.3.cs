@@ -309,7 +309,7 @@ namespace EntMvc.Core.Controllers
                 t.Field<object>("TRANSACTION_DESC").ToString(),
                 StringUtil.ChangeToProperCaseForSpecialWords(t.Field<object>("SUP_STATUS").ToString()),
                 StringUtil.DateToString(t.Field<DateTime>("TRANSACTION_DATE")),
-                _ServiceUtil.getWelvidexEncrypted(t.Field<object>("APP_TYPE").ToString() + " # " +  
+                _ServiceUtil.getCelticEncrypted(t.Field<object>("APP_TYPE").ToString() + " # " +  
                                                 t.Field<object>("STAT_IND").ToString() + " # " + 
                                                 t.Field<object>("INVOICE_NBR").ToString() + " # " +
                                                 t.Field<object>("ACCOUNT_NBR").ToString() + " # " +
@@ -402,7 +402,7 @@ namespace EntMvc.Core.Controllers
                 t.Field<object>("APPLICATION").ToString(),
                 StringUtil.isNotBlank(t.Field<object>("OPERATION_TYPE").ToString()) ? operationTypes[t.Field<object>("OPERATION_TYPE").ToString()] : string.Empty,
                 (auditStatusDictionary.ContainsKey(t.Field<object>("AUD_STAT_IND").ToString())) ? auditStatusDictionary[t.Field<object>("AUD_STAT_IND").ToString()] : t.Field<object>("AUD_STAT_IND").ToString(),
-                _ServiceUtil.getWelvidexEncrypted("AUDT".ToString() + " # " +
+                _ServiceUtil.getCelticEncrypted("AUDT".ToString() + " # " +
                                                 t.Field<object>("AUD_STAT_IND").ToString() + " # " +
                                                 t.Field<object>("AUD_ID").ToString() + " # " +
                                                 t.Field<object>("ACCOUNT_NBR").ToString() + " # " +
@@ -455,7 +455,7 @@ namespace EntMvc.Core.Controllers
                 StringUtil.DateToString(StringUtil.ConvertToDateTime(t.Field<object>("TRANSACTION_DATE") ?? "")),
                 StringUtil.DateToString(StringUtil.ConvertToDateTime(t.Field<object>("INVOICE_DATE") ?? "")),
                 (t.Field<object>("INVOICE_AMT") != null) ? StringUtil.amtToString(t.Field<Decimal>("INVOICE_AMT"), true) : "",
-                _ServiceUtil.getWelvidexEncrypted(t.Field<object>("APP_TYPE").ToString() + " # " + 
+                _ServiceUtil.getCelticEncrypted(t.Field<object>("APP_TYPE").ToString() + " # " + 
                                                 t.Field<object>("STAT_IND").ToString() + " # " + 
                                                 t.Field<object>("INVOICE_NBR").ToString() + " # " +
                                                 t.Field<object>("ACCOUNT_NBR").ToString() + " # " +

@@ -367,7 +367,7 @@ namespace EntMvc.Core.Controllers
 
 			}
 
-			url = _ServiceUtil.getWelvidexDecrypted(url);
+			url = _ServiceUtil.getCelticDecrypted(url);
 			if (!url.Contains("isPopupFromMenuFinder=Y"))
 				webContext.ApplicationType = "ENT";
 
@@ -560,7 +560,7 @@ namespace EntMvc.Core.Controllers
 		public ActionResult GoToLogin_Click()
 		{
 
-			ActionResult resultPage = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getWelvidexEncrypted("SIGN OFF"), "ENT", false, false);
+			ActionResult resultPage = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("SIGN OFF"), "ENT", false, false);
 			return resultPage;
 
 		}
@@ -580,15 +580,15 @@ namespace EntMvc.Core.Controllers
 			string fieldsNumberSelection = Constants.AppUtil.getQueryStringValue("documentNbrSelectionArray");
 			string idType = Constants.AppUtil.getQueryStringValue("idType");
 			string idNumber = Constants.AppUtil.getQueryStringValue("idNumber");
-			string tokenId = _ServiceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("tokenId"));
-			string uId = _ServiceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("uId"));
-			string pId = _ServiceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("pId"));
+			string tokenId = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("tokenId"));
+			string uId = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("uId"));
+			string pId = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("pId"));
 			DateTime startTime = DateTime.MinValue;
 			DateTime endTime = DateTime.MinValue;
 			if (Constants.AppUtil.getQueryStringValue("startTime") != null && Constants.AppUtil.getQueryStringValue("endTime") != null)
 			{
-				startTime = _ServiceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("startTime")).ConvertToDateTimeForDMSUrl();
-				endTime = _ServiceUtil.getWelvidexDecrypted(Constants.AppUtil.getQueryStringValue("endTime")).ConvertToDateTimeForDMSUrl();
+				startTime = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("startTime")).ConvertToDateTimeForDMSUrl();
+				endTime = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("endTime")).ConvertToDateTimeForDMSUrl();
 			}
 			string backUrl = string.Empty;
 			backUrl = _CodeTableQueryService.getCodeTableDesc("ENCKEY", "TOKEN", webContext.UserLanguagePref);
@@ -880,7 +880,7 @@ namespace EntMvc.Core.Controllers
 		}
 		public string getUrlForIntraState(string data)
 		{
-			string url = UtilSettings.IntraStateURL + "?token=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(webContext.UserId + DateTime.Today.ToString("MM/dd/yyyy"))) + "&pId=" + webContext.UserPass;
+			string url = UtilSettings.IntraStateURL + "?token=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(webContext.UserId + DateTime.Today.ToString("MM/dd/yyyy"))) + "&pId=" + webContext.UserPass;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -1045,7 +1045,7 @@ namespace EntMvc.Core.Controllers
 				responseStr = _MvUserQueryService.FetchUserProfileImageDetail(Uname, ApplicationType, mvUserDto);
 				if (!StringUtil.equalsIgnoreCase(responseStr, string.Empty))
 				{
-					imageUrl = _HtmlHelperCreateUSerVMHelper.cSrcForImageTags(_ServiceUtil.getWelvidexEncrypted(responseStr), UtilSettings.StartUrl + UtilSettings._EntPath + "/").ToString();
+					imageUrl = _HtmlHelperCreateUSerVMHelper.cSrcForImageTags(_ServiceUtil.getCelticEncrypted(responseStr), UtilSettings.StartUrl + UtilSettings._EntPath + "/").ToString();
 				}
 			}
 			return Json(new { imageUrl });
@@ -1070,19 +1070,19 @@ namespace EntMvc.Core.Controllers
 			CdFunctionDto dto = _cdFunctionDao.getCdFunctionDto(fucntionName);
 
 			string url = string.Empty;
-			url = UtilSettings.LcsTransactionUrl + "?functionName=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(dto.FunctionUrl.Replace("?functionName=", "")));
+			url = UtilSettings.LcsTransactionUrl + "?functionName=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(dto.FunctionUrl.Replace("?functionName=", "")));
 
-			url = url + "&UId=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(sessionContext.UserId));
+			url = url + "&UId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.UserId));
 			if (!UtilSettings.IdentityServerEnabled)
 			{
-				url = url + "&PId=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(sessionContext.UserPass));
+				url = url + "&PId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.UserPass));
 			}
-			url = url + "&OfficeId=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(sessionContext.OfficeId));
-			url = url + "&MainFrameUserId=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(sessionContext.MainFrameUserId));
-			url = url + "&startTime=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(appUtil.getCanadianTime().ToString("ddMMyyyyHHmmss")));
-			url = url + "&endTime=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(appUtil.getCanadianTime().AddSeconds(UtilSettings.RequestTimeOut).ToString("ddMMyyyyHHmmss")));
-			url = url + "&TokenId=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(_ServiceUtil.getTokenId()));
-			url = url + "&ThemeSelected=" + HttpUtility.UrlEncode(_ServiceUtil.getWelvidexEncrypted(sessionContext.UserThemePref));
+			url = url + "&OfficeId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.OfficeId));
+			url = url + "&MainFrameUserId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.MainFrameUserId));
+			url = url + "&startTime=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(appUtil.getCanadianTime().ToString("ddMMyyyyHHmmss")));
+			url = url + "&endTime=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(appUtil.getCanadianTime().AddSeconds(UtilSettings.RequestTimeOut).ToString("ddMMyyyyHHmmss")));
+			url = url + "&TokenId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(_ServiceUtil.getTokenId()));
+			url = url + "&ThemeSelected=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.UserThemePref));
 
 			string Script = "openPopupofDMS('" + url + "');";
 

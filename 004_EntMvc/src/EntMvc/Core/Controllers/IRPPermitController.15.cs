@@ -357,7 +357,7 @@ namespace EntMvc.Core.Controllers
             string strFunction = Constants.AppUtil.getQueryStringValue("Function");
             if (StringUtil.isNotBlank(strFunction))
             {
-                string strFunc = _ServiceUtil.getWelvidexDecryptionForUrl(HttpUtility.UrlDecode(strFunction));
+                string strFunc = _ServiceUtil.getCelticDecryptionForUrl(HttpUtility.UrlDecode(strFunction));
                 if (strFunc != null && !strFunc.isEmptyTrim())
                 {
                     mdlPermitInquirySearch.IrpFunction = strFunc;
@@ -368,7 +368,7 @@ namespace EntMvc.Core.Controllers
             string strApplicationNo = Constants.AppUtil.getQueryStringValue("applicationNbr");
             if (StringUtil.isNotBlank(strApplicationNo))
             {
-                string applicationNbr = _ServiceUtil.getWelvidexDecryptionForUrl(HttpUtility.UrlDecode(strApplicationNo));
+                string applicationNbr = _ServiceUtil.getCelticDecryptionForUrl(HttpUtility.UrlDecode(strApplicationNo));
                 mdlPermitInquirySearch.ApplicationNo = applicationNbr;
                 mdlPermitInquirySearch.IsDisplayGrid = true;
             }
@@ -500,7 +500,7 @@ namespace EntMvc.Core.Controllers
         public ActionResult getTreeView(string args)
         {
             var treeViewObj = new TreeViewVM();
-            string[] str = _ServiceUtil.getWelvidexDecryptionForUrl(args).Split(Constants.CmndStrSep);
+            string[] str = _ServiceUtil.getCelticDecryptionForUrl(args).Split(Constants.CmndStrSep);
             treeViewObj.AccountNo = StringUtil.ConvertToInt(str[1]);
             treeViewObj.InquiryType = str[0];
             ShowTreeView(treeViewObj);

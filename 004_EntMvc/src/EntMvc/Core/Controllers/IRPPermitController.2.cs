@@ -284,7 +284,7 @@ namespace EntMvc.Core.Controllers
             // Expects the key built in getDataForBulkRenewalPermit:
             // CAN#PERMIT_CCYY#PERMIT_TYPE#BUS_NAME#PERMIT_EXP_DT. A key with fewer than five
             // fields throws IndexOutOfRange below.
-            string[] decryptedStrings = _ServiceUtil.getWelvidexDecrypted(model.grid_argument).ToString().Split('#');
+            string[] decryptedStrings = _ServiceUtil.getCelticDecrypted(model.grid_argument).ToString().Split('#');
 
             this.webContext.AccountNumber = Convert.ToInt32(Convert.ToString(decryptedStrings[0]));
             this.webContext.AccountNumber = Convert.ToInt32(Convert.ToString(decryptedStrings[0]));
@@ -685,7 +685,7 @@ namespace EntMvc.Core.Controllers
                  case "PermitSearchGrid":
                      // Reads fields 0, 1, 2, 4, 5 and 6 of the '#' separated key, so the key must
                      // have at least seven fields; field 3 is not read.
-                     string decryptedString = _ServiceUtil.getWelvidexDecrypted(model.grid_argument);
+                     string decryptedString = _ServiceUtil.getCelticDecrypted(model.grid_argument);
                      string[] splittedRowData = decryptedString.Split('#');
                      int? canNo = StringUtil.ConvertToInt(splittedRowData[0]);
                      this.webContext.AccountNumber = StringUtil.ConvertToInt(splittedRowData[0]);

@@ -266,7 +266,7 @@ namespace EntMvc.Core.Controllers
 			if (model.UpdateLocId != null && model.UpdateLocId != String.Empty)
 			{
 				// Set the location Id in the web session
-				session.Set<string>("LocId", _ServiceUtil.getWelvidexDecryptionForUrl(model.UpdateLocId));
+				session.Set<string>("LocId", _ServiceUtil.getCelticDecryptionForUrl(model.UpdateLocId));
 				// Redirect to the LOCATION page in update mode
 				return RedirectToAction("ProcessRequest", DisplayPage.LOCATION.ToString(), new { displayPage = DisplayPage.LOCATION });
 			}
@@ -712,7 +712,7 @@ namespace EntMvc.Core.Controllers
 			ActionResult actionResult = null;
 			
 			model.IsDisplayGrid = false;
-			actionResult = RedirectToAction("ProcessRequest", new { displayPage = DisplayPage.PERMIT_LOCATION_MAIN, userId = _ServiceUtil.getWelvidexEncrypted(webContext.UserId) });
+			actionResult = RedirectToAction("ProcessRequest", new { displayPage = DisplayPage.PERMIT_LOCATION_MAIN, userId = _ServiceUtil.getCelticEncrypted(webContext.UserId) });
 			return actionResult;
 		}
 
@@ -848,7 +848,7 @@ namespace EntMvc.Core.Controllers
 				{
 					ModelState.Clear();
 					string grid_argument = Request.Form["grid_argument"].ToString();
-					actionResult = RedirectToAction("ProcessRequest", new { displayPage = DisplayPage.PERMIT_LOCATION_MAIN, userId = _ServiceUtil.getWelvidexEncrypted(grid_argument) });
+					actionResult = RedirectToAction("ProcessRequest", new { displayPage = DisplayPage.PERMIT_LOCATION_MAIN, userId = _ServiceUtil.getCelticEncrypted(grid_argument) });
 				}
 				return actionResult;
 			}
@@ -892,7 +892,7 @@ namespace EntMvc.Core.Controllers
 			string qryStrUserId = AppUtil.getQueryStringValue("userId");
 			if (StringUtil.isNotBlank(qryStrUserId))
 			{
-				qryStrUserId = _ServiceUtil.getWelvidexDecryptionForUrl(qryStrUserId);
+				qryStrUserId = _ServiceUtil.getCelticDecryptionForUrl(qryStrUserId);
 			}
 			else
 			{

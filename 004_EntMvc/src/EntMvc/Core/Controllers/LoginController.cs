@@ -459,7 +459,7 @@ namespace EntMvc.Core.Controllers
 
                         if (!StringUtil.isEmptyTrim(urlToken))
                         {
-                            urlToken = _ServiceUtil.getWelvidexDecrypted(base64Decoder.GetDecoded(urlToken));
+                            urlToken = _ServiceUtil.getCelticDecrypted(base64Decoder.GetDecoded(urlToken));
                         }
 
                         if (!StringUtil.isEmptyTrim(urlUserId))
@@ -470,7 +470,7 @@ namespace EntMvc.Core.Controllers
                             }
                             else
                             {
-                                urlUserId = _ServiceUtil.getWelvidexDecrypted(
+                                urlUserId = _ServiceUtil.getCelticDecrypted(
                                     base64Decoder.GetDecoded(urlUserId));
                             }
                         }
@@ -487,14 +487,14 @@ namespace EntMvc.Core.Controllers
                              &&
                             Constants.AppUtil.getQueryStringValue("locationId") != null)
                         {
-                            minTime = StringUtil.ConvertToDateTimeForDMSUrl(_ServiceUtil.getWelvidexDecrypted(base64Decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("startTime"))));
-                            maxTime = StringUtil.ConvertToDateTimeForDMSUrl(_ServiceUtil.getWelvidexDecrypted(base64Decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("endTime"))));
-                            LocationId = _ServiceUtil.getWelvidexDecrypted(base64Decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("locationId")));
+                            minTime = StringUtil.ConvertToDateTimeForDMSUrl(_ServiceUtil.getCelticDecrypted(base64Decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("startTime"))));
+                            maxTime = StringUtil.ConvertToDateTimeForDMSUrl(_ServiceUtil.getCelticDecrypted(base64Decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("endTime"))));
+                            LocationId = _ServiceUtil.getCelticDecrypted(base64Decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("locationId")));
                         }
 
                         string tokenInApp = string.Empty;
                         //Token Validation when directed by Enterprise
-                        tokenInApp = _ServiceUtil.getWelvidexDecrypted(_ServiceUtil.getTokenId());
+                        tokenInApp = _ServiceUtil.getCelticDecrypted(_ServiceUtil.getTokenId());
                         if ((StringUtil.isNotBlank(urlUserId)
                              && StringUtil.isNotBlank(LocationId)
                              && urlToken == tokenInApp

@@ -510,7 +510,7 @@ namespace EntMvc.Core.Controllers
 
                 // The total and the displayed count are the same value, since no server-side
                 // filtering is applied.
-                var obj = Json(new ag<string, int, int, IEnumerable<string[]>>(param.sEcho, iTotalRecords, iTotalRecords, v));
+                var obj = Json(new { sEcho = param.sEcho, iTotalRecords = iTotalRecords, iTotalDisplayrecords = iTotalRecords, aaData = v });
                 return obj;
             }
             catch (Exception ex)
@@ -519,23 +519,5 @@ namespace EntMvc.Core.Controllers
                 throw new Exception("Exception in PaymentCollection.setFormVariables():" + ex.Message, ex);
             }
         }
-    }
-    /// <summary>
-    /// Response shape for the DataTables grid. The property names become the JSON keys the grid
-    /// reads, so renaming any of them breaks the grid.
-    /// </summary>
-    class ag<S, E, C, V>
-    {
-        public ag(S sEcho, E iTotalRecords, C iTotalDisplayrecords, V aaData)
-        {
-            this.sEcho = sEcho;
-            this.iTotalRecords = iTotalRecords;
-            this.iTotalDisplayrecords = iTotalDisplayrecords;
-            this.aaData = aaData;
-        }
-        public S sEcho { get; set; }
-        public E iTotalRecords { get; set; }
-        public C iTotalDisplayrecords { get; set; }
-        public V aaData { get; set; }
     }
 }

@@ -63,7 +63,7 @@ namespace EntMvc.Core.Controllers
 
                 if (StringUtil.isNotBlank(link))
                 {
-                    var currentLink = _ServiceUtil.getWelvidexDecryptionForUrl(link);
+                    var currentLink = _ServiceUtil.getCelticDecryptionForUrl(link);
                     // The decrypted link is split on "##" with empty pieces dropped. Segment 0 is
                     // the pay type, segment 1 is the account number (CAN), and in the history form
                     // segment 3 is the prepay number. Doubled or trailing separators do not shift

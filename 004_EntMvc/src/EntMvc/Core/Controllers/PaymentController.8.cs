@@ -194,7 +194,7 @@ namespace EntMvc.Core.Controllers
                 {
 
                     //From Cash drawer Report
-                    String Arguments = _ServiceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("Arguments"));
+                    String Arguments = _ServiceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("Arguments"));
                     ReturnActionResult = CashDrawerTransReport(Arguments);
                 }
                 else if (AppUtil.getQueryStringValue("TransArguments") != null)

@@ -153,8 +153,8 @@ namespace EntMvc.Core.Controllers
             // the same filters.
             TempData["SelectedRecord"] = model.grid_argument;
             // The filter string is encrypted before it goes into TempData.
-            // SelfRegistrationQueueSearch expects to decrypt it with getWelvidexDecrypted.
-            TempData["SearchOptions"] = _ServiceUtil.getWelvidexEncrypted(model.SearchDataForInquiry);
+            // SelfRegistrationQueueSearch expects to decrypt it with getCelticDecrypted.
+            TempData["SearchOptions"] = _ServiceUtil.getCelticEncrypted(model.SearchDataForInquiry);
             return RedirectToAction("SelfRegDetailsViewForInquiry", "SelfRegistration", new { displayPage = ControllerConstants.DisplayPage.SelfRegistrationInquiry.ToString() });
         }
 
@@ -251,7 +251,7 @@ namespace EntMvc.Core.Controllers
                 // must match the order in which SelfRegistrationQueue_Proceed joins them with "#":
                 // FromDate, ToDate, Status, AppliedBy, RequestedFor, Tin. If either order changes,
                 // the other must change too.
-                string[] decryptedSearchDate = _ServiceUtil.getWelvidexDecrypted(model.SearchDataForInquiry).Split('#');
+                string[] decryptedSearchDate = _ServiceUtil.getCelticDecrypted(model.SearchDataForInquiry).Split('#');
 
                 model.FromDate = decryptedSearchDate[0];
                 model.ToDate = decryptedSearchDate[1];

@@ -380,7 +380,7 @@ namespace EntMvc.Core.Controllers
             if (!string.IsNullOrEmpty(model.ProfileImageWebCamVM.ImageFilePath))
             {
                 //split the path to get the file name that is saved in database
-                userProfileImage = _ServiceUtil.getWelvidexDecrypted(model.ProfileImageWebCamVM.ImageFilePath).Split("UserProfilePhotoTempFiles\\")[1];
+                userProfileImage = _ServiceUtil.getCelticDecrypted(model.ProfileImageWebCamVM.ImageFilePath).Split("UserProfilePhotoTempFiles\\")[1];
 
             }
 

@@ -1,0 +1,15 @@
+// The compiled views of this folder, as the Razor runtime finds them: one RazorCompiledItem per view,
+// with the view kind and the path a controller's View(name) resolves to.
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_AdHoc_AdHoc), @"mvc.1.0.view", @"/Views/AdHoc/AdHoc.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Customer_CustomerDetails), @"mvc.1.0.view", @"/Views/Customer/CustomerDetails.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_General_Default), @"mvc.1.0.view", @"/Views/General/Default.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_CashDrawer_DepositCashDrawerView), @"mvc.1.0.view", @"/Views/CashDrawer/DepositCashDrawerView.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_PaymentCollection_PaymentCollection), @"mvc.1.0.view", @"/Views/PaymentCollection/PaymentCollection.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_IRPPermit_PermitSearch), @"mvc.1.0.view", @"/Views/IRPPermit/PermitSearch.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_VersionInfo_VersionInfo), @"mvc.1.0.view", @"/Views/VersionInfo/VersionInfo.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_CashDrawer_TransactionInquiry), @"mvc.1.0.view", @"/Views/CashDrawer/TransactionInquiry.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_ElectronicPayment_PAYCanceled), @"mvc.1.0.view", @"/Views/ElectronicPayment/PAYCanceled.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_IRPPermit_PermitDetails), @"mvc.1.0.view", @"/Views/IRPPermit/PermitDetails.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Inventory_InventoryInquiry), @"mvc.1.0.view", @"/Views/Inventory/InventoryInquiry.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Refund_RefundInquiry), @"mvc.1.0.view", @"/Views/Refund/RefundInquiry.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views__ViewStart), @"mvc.1.0.view", @"/Views/_ViewStart.cshtml")]
