@@ -49,7 +49,7 @@ namespace AspNetCoreGeneratedDocument
         // This setting decides how many bad-cheque entry rows are drawn further down.
         // Convert.ToInt32 throws if the setting is not numeric. A value of zero or less draws no
         // rows, and the section header still shows.
-        int NsfCheckEntry = Convert.ToInt32(UtilSettings.NsfCheckEntry);
+        int NsfCheckEntry = Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry);
 
     // The shared hidden fields are written first, so they are inside the form and go back to the
     // server with every post.
@@ -84,7 +84,7 @@ namespace AspNetCoreGeneratedDocument
             {
                 overrideVm.OUserName = "";
                 overrideVm.Password = "";
-                overrideVm.ErrorMsg = UtilSettings.ApplicationMessages("ENTCASH26").getMessage();
+                overrideVm.ErrorMsg = Constants.UtilSettings.ApplicationMessages("ENTCASH26").getMessage();
             }
             else
             {
@@ -466,7 +466,7 @@ WriteAttributeValue("", 26713, global::Utility.Standard.Resources.AppResources.b
                            Write(Html.cTextBoxFor(m => m.CellNo, new Dictionary<String, object> { { "class", "wideText" } }));
             WriteLiteral("\r\n                            </div>\r\n                        </div>\r\n");
                         // The cell phone carrier list exists only when mobile integration is on.
-                        if (UtilSettings.MobileIntegration)
+                        if (Constants.UtilSettings.MobileIntegration)
                         {
             WriteLiteral("                            <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                                <div class=\"input-label\">\r\n                                    ");
                                Write(Html.cLabelFor(m => m.CellPhoneCarrier, AppResources.lblCellPhoneProvider));
@@ -477,7 +477,7 @@ WriteAttributeValue("", 26713, global::Utility.Standard.Resources.AppResources.b
             WriteLiteral("\r\n");
                         // The mobile notification checkbox also requires mobile integration, and
                         // is never shown for base jurisdiction ID.
-                        if (UtilSettings.MobileIntegration && !Model.BaseJuris.equalsIgnoreCase("ID"))
+                        if (Constants.UtilSettings.MobileIntegration && !Model.BaseJuris.equalsIgnoreCase("ID"))
                         {
             WriteLiteral("                            <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                                <div class=\"input-box labelCheckBox\">\r\n                                    <div class=\"elreria-checkboxes__item\">\r\n                                        ");
                                    Write(Html.cCheckBoxFor(m => m.MobileIND, new Dictionary<String, object> { { "class", "elreria-checkboxes__input" }, { "aria-label", "Checkbox" } }));
@@ -507,7 +507,7 @@ WriteAttributeValue("", 26713, global::Utility.Standard.Resources.AppResources.b
                                             {
                                                 foreach (var item in Model.IRPJurList)
                                                 {
-                                                    if (item.Value == UtilSettings.BaseJuris)
+                                                    if (item.Value == Constants.UtilSettings.BaseJuris)
                                                     {
                                                         item.Selected = false;
                                                     }
@@ -542,7 +542,7 @@ WriteAttributeValue("", 26713, global::Utility.Standard.Resources.AppResources.b
                         // choice below is shown instead.
                         if (((string)Constants.IrpSettings.IsDisplayDocumentScanLink).equalsIgnoreCase("Y"))
                         {
-                            if (!((string)UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
+                            if (!((string)Constants.UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
                             {
             WriteLiteral("                                <a href=\'javascript:getQueryStringForDMS(\"scan\");\'>");
                                                                         Write(global::Utility.Standard.Resources.AppResources.lblScanDocuments);
@@ -552,7 +552,7 @@ WriteAttributeValue("", 26713, global::Utility.Standard.Resources.AppResources.b
             WriteLiteral("                    </div>\r\n                    <div class=\"box-content\">\r\n                        <div class=\"row\" id=\"documentDiv\">\r\n");
                             if (((string)Constants.IrpSettings.IsDisplayDocumentScanLink).equalsIgnoreCase("Y"))
                             {
-                                if (((string)UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
+                                if (((string)Constants.UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
                                 {
             WriteLiteral("                                    <div class=\"col-12 marginBottom_12p AlignCenter elreria-radios-center\">\r\n                                        <div class=\"elreria-radios\">\r\n                                            <div class=\"elreria-radios__item\">\r\n                                                ");
                                            // The three radio values are "Y" (scan now), "L"
@@ -663,7 +663,7 @@ WriteAttributeValue("", 44401, docNumber, 44401, 10, false);
                     // CollectionRoles is a comma-separated list. The user's role must match one
                     // entry, ignoring case, before the bad-cheque and other-information boxes are
                     // drawn.
-                    var collectionRoles = UtilSettings.CollectionRoles.Split(',');
+                    var collectionRoles = Constants.UtilSettings.CollectionRoles.Split(',');
                     if (context.Role.equalsIgnoreCaseOr(collectionRoles))
                     {
                         if (!Model.ClientType.equalsIgnoreCase(Constants.ClientType.ServiceProvider))
@@ -729,7 +729,7 @@ WriteAttributeValue("", 44401, docNumber, 44401, 10, false);
             WriteLiteral("</h4>\r\n");
                             if (((string)Constants.IrpSettings.IsDisplayDocumentScanLink).equalsIgnoreCase("Y"))
                             {
-                                if (!((string)UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
+                                if (!((string)Constants.UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
                                 {
             WriteLiteral("                                    <a href=\'javascript:getQueryStringForDMS(\"scan\");\'>");
                                                                             Write(global::Utility.Standard.Resources.AppResources.lblScanDocuments);
@@ -741,7 +741,7 @@ WriteAttributeValue("", 44401, docNumber, 44401, 10, false);
             WriteLiteral("                        </div>\r\n\r\n                        <div class=\"box-content\">\r\n                            <div class=\"row\" id=\"documentDiv\">\r\n");
                                 if (((string)Constants.IrpSettings.IsDisplayDocumentScanLink).equalsIgnoreCase("Y"))
                                 {
-                                    if (((string)UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
+                                    if (((string)Constants.UtilSettings.IsUpdateDocumentByWebService).equalsIgnoreCase("Y"))
                                     {
             WriteLiteral("                                        <div class=\"col-12 marginBottom_12p AlignCenter\">\r\n\r\n                                            <label>\r\n                                                ");
                                            Write(Html.cRadioButtonFor(m => m.scanDocumentNowOrLater, "Y"));
@@ -1284,31 +1284,31 @@ else
             WriteLiteral("\';\r\n    document.getElementById(cellNo).addEventListener(\'input\', function (e) {\r\n        var x = e.target.value.replace(/\\D/g, \'\').match(/(\\d{0,3})(\\d{0,3})(\\d{0,4})/);\r\n        e.target.value = !x[2] ? x[1] : x[1] + \'-\' + x[2] + (x[3] ? \'-\' + x[3] : \'\');\r\n    });\r\n\r\n    function validateGrid() {\r\n        var retrunValue = true;\r\n        if (document.getElementById(\'");
                                 Write(Html.IdFor(m => m.ContactDetail.Name));
             WriteLiteral("\').value.trim() == \'\') {\r\n            displayAjaxErrorMessages(\'");
-                                Write(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblContactInformation + " - " + AppResources.lblContactNameJ).getMessage());
+                                Write(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblContactInformation + " - " + AppResources.lblContactNameJ).getMessage());
             WriteLiteral("\');\r\n            retrunValue = false;\r\n        }\r\n        if (document.getElementById(\'");
                                 Write(Html.IdFor(m => m.ContactDetail.Email));
             WriteLiteral("\').value.trim() == \'\') {\r\n            displayAjaxErrorMessages(\'");
-                                Write(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblContactInformation + " - " + AppResources.lblEmail).getMessage());
+                                Write(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblContactInformation + " - " + AppResources.lblEmail).getMessage());
             // The email must have one "@" and a dotted domain of letters, digits and hyphens.
             WriteLiteral("\');\r\n            retrunValue = false;\r\n        }\r\n        else if (!(/^[a-zA-Z0-9.!#$%&\'*+/=?^_`{|}~-]+");
             WriteLiteral("@[a-zA-Z0-9-]+(?:\\.[a-zA-Z0-9-]+)*$/.test(document.getElementById(\'");
                                                                                                                     Write(Html.IdFor(m => m.ContactDetail.Email));
             WriteLiteral("\').value))) {\r\n            displayAjaxErrorMessages(\'");
-                                Write(UtilSettings.ApplicationMessages("GEN2001", AppResources.lblContactInformation + " - " + AppResources.lblEmail).getMessage());
+                                Write(Constants.UtilSettings.ApplicationMessages("GEN2001", AppResources.lblContactInformation + " - " + AppResources.lblEmail).getMessage());
             WriteLiteral("\');\r\n            retrunValue = false;\r\n        }\r\n        var contactPhoneNo = document.getElementById(\'");
                                                  Write(Html.IdFor(m => m.ContactDetail.PhoneNo));
             // Any underscore in a phone, cell or fax value is rejected, for example
             // "416-55_-____". An empty value passes.
             WriteLiteral("\').value.trim();\r\n        if (contactPhoneNo != \'\' && contactPhoneNo.indexOf(\'_\') > -1) {\r\n            displayAjaxErrorMessages(\'");
-                                Write(UtilSettings.ApplicationMessages("GEN13", AppResources.lblContactInformation + " - " + AppResources.lblBussPhNo).getMessage());
+                                Write(Constants.UtilSettings.ApplicationMessages("GEN13", AppResources.lblContactInformation + " - " + AppResources.lblBussPhNo).getMessage());
             WriteLiteral("\');\r\n            retrunValue = false;\r\n        }\r\n        var contactCellNo = document.getElementById(\'");
                                                 Write(Html.IdFor(m => m.ContactDetail.CellPhoneNo));
             WriteLiteral("\').value.trim();\r\n        if (contactCellNo != \'\' && contactCellNo.indexOf(\'_\') > -1) {\r\n            displayAjaxErrorMessages(\'");
-                                Write(UtilSettings.ApplicationMessages("GEN13", AppResources.lblContactInformation + " - " + AppResources.lblCellNo).getMessage());
+                                Write(Constants.UtilSettings.ApplicationMessages("GEN13", AppResources.lblContactInformation + " - " + AppResources.lblCellNo).getMessage());
             WriteLiteral("\');\r\n            retrunValue = false;\r\n        }\r\n        var contactFaxNo = document.getElementById(\'");
                                               Write(Html.IdFor(m => m.ContactDetail.FaxNo));
             WriteLiteral("\').value.trim();\r\n        if (contactFaxNo != \'\' && contactFaxNo.indexOf(\'_\') > -1) {\r\n            displayAjaxErrorMessages(\'");
-                                Write(UtilSettings.ApplicationMessages("GEN13", AppResources.lblContactInformation + " - " + AppResources.lblFaxNo).getMessage());
+                                Write(Constants.UtilSettings.ApplicationMessages("GEN13", AppResources.lblContactInformation + " - " + AppResources.lblFaxNo).getMessage());
             WriteLiteral("\');\r\n            retrunValue = false;\r\n        }\r\n        return retrunValue;\r\n    }\r\n\r\n    function btnClear_Click() {\r\n        $(\"#");
         Write(Html.IdFor(m => m.ContactDetail.OrderSeq));
             WriteLiteral("\").val(\"\");\r\n        $(\"#");

@@ -46,11 +46,9 @@ namespace AspNetCoreGeneratedDocument
 
     #nullable disable
     #line 12 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-    using Utility.Core.MvcUI;
 
     #nullable disable
     #line 13 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-    using Utility.Core.MvcUI.HelperFunctions;
 
     #nullable disable
     #line 14 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
@@ -58,7 +56,6 @@ namespace AspNetCoreGeneratedDocument
 
     #nullable disable
     #line 15 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-    using Utility.Core.XmlHelper;
 
     #nullable disable
     #line 16 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
@@ -74,7 +71,6 @@ namespace AspNetCoreGeneratedDocument
 
     #nullable disable
     #line 19 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-    using Utility.Standard.Util.Enum;
 
     #nullable disable
     #line 20 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
@@ -315,13 +311,13 @@ Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new {
         ""sPag");
             WriteLiteral("inationType\": \"full_numbers\",\r\n        \"aLengthMenu\": [");
 #line 443 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-                    Write(UtilSettings.BLOCK_SIZE);
+                    Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
 #line 444 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-                            Write(UtilSettings.BLOCK_SIZE);
+                            Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -392,7 +388,7 @@ Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new {
                         if (data.isServerSide == false) {
                             var pageno = (oSettings._iDisplayStart / """);
 #line 467 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-                                                                Write(UtilSettings.BLOCK_SIZE);
+                                                                Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

@@ -137,15 +137,15 @@ namespace AspNetCoreGeneratedDocument
             // BLOCK_SIZE is written three times: once as the only menu length, once as the display
             // length, and once as the divisor for the page index. All three take the same server
             // setting.
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             // Runs after DataTables has drawn the returned data. When the server answers with
             // isServerSide false, it has sent the whole result set, and the table is moved to the
             // page matching the current start row. For example, _iDisplayStart 40 with a
             // BLOCK_SIZE of 20 gives page index 2, the third page.
             WriteLiteral("),\r\n            \"sAjaxSource\": '../getCAshDrawerListForEnq',\r\n            \"fnServerData\": function (sSource, aoData, fnCallback, oSettings) {\r\n                oSettings.jqXHR = $.ajax({\r\n                    \"type\": \"POST\",\r\n                    \"url\": sSource,\r\n                    \"data\": aoData,\r\n                    \"success\": function (data, success, json) {\r\n                        fnCallback(data);\r\n                        if (data.isServerSide == false) {\r\n                            var pageno = (oSettings._iDisplayStart / \"");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("\");\r\n                            $('#CashDrawerTable').DataTable().page(pageno).draw();;\r\n                        }\r\n                    },\r\n                    \"error\": function (data) {\r\n                        alert(data);\r\n\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var CashDrawerId = \"#");
             Write(Html.IdFor(m => m.CashDrawerId));
             WriteLiteral("\";\r\n                var CashDrawerUserId = \"#");

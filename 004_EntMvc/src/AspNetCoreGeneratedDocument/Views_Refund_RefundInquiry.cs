@@ -571,7 +571,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
                       // The page length menu holds a single entry, BLOCK_SIZE. It must agree with
                       // iDisplayLength and with the BLOCK_SIZE used in the page arithmetic below,
                       // or the offsets will point at the wrong rows.
-                      Write(UtilSettings.BLOCK_SIZE);
+                      Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -579,7 +579,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
 #nullable restore
 #line 223 "/Views/Refund/RefundInquiry.cshtml"
-                                Write(UtilSettings.BLOCK_SIZE);
+                                Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -736,7 +736,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
             WriteLiteral("\"\r\n            }\r\n        ],\r\n        \"fnServerParams\": function (aoData) {\r\n            var StartRecordNo = $(\"#gvRefundInquiry\").dataTable().dataTableSettings[0]._iDisplayStart;\r\n            if ($('input:hidden[name=\"form_button_Name\"]').val() != \"\") {\r\n                StartRecordNo = (($('input:hidden[name=\"CurrentPage\"]').val() - 1) * \"");
 #nullable restore
 #line 272 "/Views/Refund/RefundInquiry.cshtml"
-                                                                                  Write(StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE));
+                                                                                  Write(StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE));
 
 #line default
 #line hidden
@@ -835,7 +835,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
                 "alse) {\r\n                        var pageno = (oSettings._iDisplayStart / \"");
 #nullable restore
 #line 292 "/Views/Refund/RefundInquiry.cshtml"
-                                                                              Write(UtilSettings.BLOCK_SIZE);
+                                                                              Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
