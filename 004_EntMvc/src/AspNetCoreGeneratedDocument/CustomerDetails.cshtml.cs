@@ -2,6 +2,8 @@
 
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVComments;
+    using Utility.Core.MVC.Components.PVPageHeader;
     using EntMvc.Core;
     using EntMvc.Core;
     using EntMvc.Core.Controllers;

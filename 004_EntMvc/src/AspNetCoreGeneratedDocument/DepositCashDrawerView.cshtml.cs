@@ -2,6 +2,7 @@
 
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVPageHeader;
     using System;
     using System.Data.Common;
     using System.Linq;

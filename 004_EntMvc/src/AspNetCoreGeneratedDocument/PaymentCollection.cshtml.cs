@@ -1,3 +1,4 @@
+using Utility.Core.MVC.Components.PVPageHeader;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;

@@ -2,6 +2,7 @@
 
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVPageHeader;
     using EntMvc.Core;
     using EntMvc.Core.Controllers;
     using Microsoft.AspNetCore.Html;

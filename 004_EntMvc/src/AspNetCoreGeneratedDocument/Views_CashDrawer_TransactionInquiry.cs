@@ -1,5 +1,6 @@
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVPageHeader;
     using System;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;

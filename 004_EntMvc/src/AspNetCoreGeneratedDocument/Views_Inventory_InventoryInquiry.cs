@@ -1,5 +1,6 @@
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVPageHeader;
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
