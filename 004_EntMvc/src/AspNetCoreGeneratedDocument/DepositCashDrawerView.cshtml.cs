@@ -2,6 +2,7 @@
 
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVPageHeader;
     using System;
     using System.Data.Common;
     using System.Linq;
@@ -9,7 +10,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using Utility.Core.MVC.Components.PVPageHeader;
     using Utility.Core.Models;
 
     /// <summary>

@@ -12,12 +12,11 @@ namespace AspNetCoreGeneratedDocument
     using global::Utility.Core;
     using global::Utility.Core.Models;
     using global::Utility.Core.MVC.Components.PVPageHeader;
-    using global::Utility.Core.MVC.ViewModelInterface;
     using global::Utility.Core.Util;
     using global::Utility.Standard;
     using global::Utility.Standard.Resources;
     using global::Utility.Standard.Util;
-    using global::Utility.Standard.Util.Constants;
+    using static global::Utility.Standard.Util.Constants;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Refund/RefundInquiry.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
@@ -572,7 +571,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
                       // The page length menu holds a single entry, BLOCK_SIZE. It must agree with
                       // iDisplayLength and with the BLOCK_SIZE used in the page arithmetic below,
                       // or the offsets will point at the wrong rows.
-                      Write(UtilSettings.BLOCK_SIZE);
+                      Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -580,7 +579,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
 #nullable restore
 #line 223 "/Views/Refund/RefundInquiry.cshtml"
-                                Write(UtilSettings.BLOCK_SIZE);
+                                Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -737,7 +736,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
             WriteLiteral("\"\r\n            }\r\n        ],\r\n        \"fnServerParams\": function (aoData) {\r\n            var StartRecordNo = $(\"#gvRefundInquiry\").dataTable().dataTableSettings[0]._iDisplayStart;\r\n            if ($('input:hidden[name=\"form_button_Name\"]').val() != \"\") {\r\n                StartRecordNo = (($('input:hidden[name=\"CurrentPage\"]').val() - 1) * \"");
 #nullable restore
 #line 272 "/Views/Refund/RefundInquiry.cshtml"
-                                                                                  Write(StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE));
+                                                                                  Write(StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE));
 
 #line default
 #line hidden
@@ -836,7 +835,7 @@ Write(Html.HiddenFor(m => m.CurrentPage));
                 "alse) {\r\n                        var pageno = (oSettings._iDisplayStart / \"");
 #nullable restore
 #line 292 "/Views/Refund/RefundInquiry.cshtml"
-                                                                              Write(UtilSettings.BLOCK_SIZE);
+                                                                              Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

@@ -1,6 +1,7 @@
 using EntMvc.Core.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Unity;
@@ -26,10 +27,15 @@ namespace EntMvc.Core
         public void ConfigureServices(IServiceCollection services)
         {
             services.ConfigureServicesForMvc(Configuration, Env);
+            // The compiled views (AspNetCoreGeneratedDocument) are found through this assembly's RazorCompiledItems.
+            services.AddMvc().ConfigureApplicationPartManager(apm => apm.ApplicationParts.Add(new CompiledRazorAssemblyPart(typeof(Startup).Assembly)));
         }
 
-        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil)
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil, IUnityContainer container)
         {
+            // Constants publishes the settings services to its static members once, at start.
+            container.Resolve<Utility.Standard.Util.Constants>();
+            Utility.Standard.Util.Constants.IsRedisCacheAvailable = !string.IsNullOrEmpty(Configuration["AppSettings:RedisConnectionString"]);
             app.ConfigurePipelineForMvc(env, Configuration, mvcApplicationInitUtil, "ENT");
         }
 

@@ -1,19 +1,7 @@
-using GenDataLayer.DataAccess.IRepository.Enterprise;
-using GenOutbound.Standard.Outbound.DTO;
-using GenOutbound.Standard.Outbound.Response;
-using GenOutbound.Standard.UIC;
-using GenOutbound.Standard.UIC.UICProcessor;
-using GenOutbound.Standard.UIC.UICResponse;
-using GenOutbound.Standard.UIC.UICService.Service.Models;
 using GenOutbound.Standard.UICService.Service.IQuery;
-using GenService.Standard.Service.ICommand;
 using GenServiceLayer.Standard;
-using GenServiceLayer.Standard.Login;
-using GenServiceLayer.Standard.Service.Common;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Service.Query;
 using GenServiceLayer.Standard.Util;
-using GenServices.Standard.Service.ICommand.Common;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.AspNetCore.Mvc;
@@ -26,21 +14,12 @@ using System;
 using System.Collections.Generic;
 using Utility.Core.Models;
 using Utility.Core.Models.AddressSuggestion;
-using Utility.Standard.Dto.Chakra;
-using Utility.Standard.Dto.Common;
-using Utility.Standard.Dto.Common.ZipApi;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Dto.UIC.LCS;
-using Utility.Standard.ServiceBus.BusData;
 using Utility.Standard.Util;
-using Utility.Standard.Util.DateTime;
-using Utility.Standard.Util.ExceptionValue;
-using Utility.Standard.Util.ExceptionValue.ChakraAccess;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.SpecializedClasses;
-using EntDataLayer.DataAccess.IRepository.Enterprise;
 
 using EntMvc.Core.ActionFilters;
 using EntServiceLayer.Standard.Service.ICommand;
@@ -50,34 +29,17 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
-using GenService.Standard.Outbound.ICommand;
-using GenServiceLayer.Standard.Service.ICommand.Admin;
-using GenDataLayer.DataAccess.IRepository.Service;
-using static EntMvc.Core.Controllers.CommonMasterController;
 using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
-using static EntMvc.Core.Controllers.AdminProductDefinitionController;
-using EntServiceLayer.Standard.Service.ICommand.Website;
-using Utility.Standard.Security.Authentication;
 using System.Security.Claims;
-using GenDataLayer.Standard.Enumeration;
-using EntServiceLayer.Standard.Service.ICommand.Enterprise;
-using Utility.Standard.Dto.EFT;
 using Utility.Standard.Interface;
 
 using GenServiceLayer.Standard.Service.IQuery;
-using GenServiceLayer.Standard.Service.IQuery.Admin;
 using Newtonsoft.Json.Linq;
 using Utility.Core.Interface;
-using Utility.Standard.Util.AlsadexJSONLogs;
-using EntMvc.Core.Extensions;
 using Serilog;
-using static EntMvc.Core.Controllers.ClientMasterController;
-using EntDataLayer.DataAccess.IRepository.Website;
-using EntServiceLayer.Standard.Service.IQuery.Website;
 using Utility.Standard.Dto;
-using static Utility.Standard.Util.Constants.AlsadexConstants;
 using Microsoft.AspNetCore.Mvc.ModelBinding.Validation;
 
 namespace EntMvc.Core.Controllers
@@ -175,7 +137,7 @@ namespace EntMvc.Core.Controllers
             logger.debug("Entering AddressSuggestionController.AddressSuggestion()");
             AppErrors appErrors = new AppErrors();
             UICInput uicInput = null;
-            string arguments = _ServiceUtil.getWelvidexDecrypted(addressSuggestionVM.Arguments);
+            string arguments = _ServiceUtil.getCelticDecrypted(addressSuggestionVM.Arguments);
             string zipCode = addressSuggestionVM.zip;
             if (arguments != "" && zipCode == null)
             {
