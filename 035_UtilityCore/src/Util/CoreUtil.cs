@@ -313,7 +313,7 @@ namespace Utility.Core.Util
                 }
                 else
                 {
-                    dir = SortDirection.DES;
+                    dir = SortDirection.DESC;
                     sortText.Append(" DESC, ");
                 }
 
@@ -326,7 +326,7 @@ namespace Utility.Core.Util
             // Cutting the last six characters removes the final direction word and its comma but
             // keeps one space. For example, sColumns "Name,Date" with iSortCol_0=0/"asc" and
             // iSortCol_1=1/"desc" builds "Name ASC,  Date DESC, " (22 characters), which is cut to
-            // "Name ASC,  Date " (16), with dir set to DES. The last column's direction travels
+            // "Name ASC,  Date " (16), with dir set to DESC. The last column's direction travels
             // only in dir.
             sortTextStr = sortText.ToString().Substring(0, (sortText.Length - 6));
 

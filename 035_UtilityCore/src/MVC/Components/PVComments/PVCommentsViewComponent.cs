@@ -13,6 +13,7 @@ using Utility.Core.Util;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Interface;
@@ -321,7 +322,7 @@ namespace Utility.Core.MVC.Components.PVComments
 
                 // DelAllowed holds only for a column value equal to YorN.YES, ignoring case; null
                 // and any other value give false.
-                temp_history.DelAllowed = StringUtil.equalsIgnoreCase(row_acco.Field<string>("DEL_ALLOWED"), YorN.YES);
+                temp_history.DelAllowed = StringUtil.equalsIgnoreCase(row_acco.Field<string>("DEL_ALLOWED"), YorN.Y);
 
                 comment_hist.Add(temp_history);
             }
