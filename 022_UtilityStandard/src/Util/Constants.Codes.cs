@@ -71,7 +71,8 @@ namespace Utility.Standard.Util
         public static class AuditTracking
         {
             public const string OpininList = "OpininList";
-            public const string YesNoList = "YesNoList";
+            /// <summary>Answer options of the audit questionnaires' yes/no questions, keyed Y and N.</summary>
+            public static readonly Dictionary<string, string> YesNoList = new Dictionary<string, string> { { "Y", Utility.Standard.Resources.AppResources.lblYes }, { "N", Utility.Standard.Resources.AppResources.lblNo } };
         }
         public static readonly Dictionary<string, string> AuditVehicleTxnType = new Dictionary<string, string>();
         public const string BASEJURIS = "BASEJURIS";
@@ -297,6 +298,12 @@ namespace Utility.Standard.Util
             {
                 public const string Yflag = "Yflag";
             }
+        }
+        /// <summary>Which of a vehicle's two colours to read (AppUtil.getColor's vehicleColorNo).</summary>
+        public static class Colours
+        {
+            public const string Color1 = "1";
+            public const string Color2 = "2";
         }
         public static class CommonConstants
         {
@@ -2201,7 +2208,11 @@ namespace Utility.Standard.Util
         public static class InternetCashDrawerExecutionModes
         {
             public const string ALL = "ALL";
+            public const string DEPOSIT = "DEPOSIT";
+            public const string HOLD = "HOLD";
             public const string INITIALIZE = "INITIALIZE";
+            public const string MANAGE_BUSINESSDAY = "MANAGE_BUSINESSDAY";
+            public const string RECONCILE = "RECONCILE";
         }
         public static readonly Dictionary<string, string[]> IntrastateFleetBodyStyles = new Dictionary<string, string[]>();
         public static class InventoryStatus
@@ -2626,6 +2637,7 @@ namespace Utility.Standard.Util
         public static class OpenBusinessPeriodModes
         {
             public const string ALL = "ALL";
+            public const string HOLD = "HOLD";
             public const string MANAGE_BUSINESSDAY = "MANAGE_BUSINESSDAY";
         }
         public static class OperationType
@@ -2703,7 +2715,7 @@ namespace Utility.Standard.Util
         public static bool PopulateIRPPrePaymentDefault { get; set; }
         public static class ProblemStatus
         {
-            public const string FAIL = "FAIL";
+            public const int FAIL = 2;
         }
         public static class ProgArea
         {
@@ -2994,8 +3006,8 @@ namespace Utility.Standard.Util
         }
         public static class ReturnCode
         {
-            public const string Error = "Error";
-            public const string NoError = "NoError";
+            public const int Error = 1;
+            public const int NoError = 0;
         }
         public static class RinCvorInd
         {
@@ -3501,7 +3513,7 @@ namespace Utility.Standard.Util
         }
         public static class ZipCodeMinLength
         {
-            public const string minUSZip = "minUSZip";
+            public const int minUSZip = 5;
         }
         public const string allowedCharacters = "^[A-Za-z0-9 ]*$";
         public const string appTypeFullName = "appTypeFullName";
