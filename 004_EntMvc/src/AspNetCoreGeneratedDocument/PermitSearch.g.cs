@@ -2,6 +2,7 @@
 
 namespace AspNetCoreGeneratedDocument
 {
+    using Utility.Core.MVC.Components.PVPageHeader;
     using EntMvc.Core;
     using EntMvc.Core.Controllers;
     using Microsoft.AspNetCore.Html;
@@ -16,13 +17,12 @@ namespace AspNetCoreGeneratedDocument
     using System.Text.Encodings.Web;
     using System.Threading.Tasks;
     using Utility.Core;
-    using Utility.Core.MVC.Components.PVPageHeader;
     using Utility.Core.Models;
     using Utility.Core.Models.Permit;
     using Utility.Core.Util;
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
-    using Utility.Standard.Util.Constants;
+    using static Utility.Standard.Util.Constants;
 
     [RazorCompiledItemMetadata("Identifier", "/Views/IRPPermit/PermitSearch.cshtml")]
     internal sealed class Views_IRPPermit_PermitSearch : RazorPage<PermitSearchVM>
@@ -135,11 +135,11 @@ namespace AspNetCoreGeneratedDocument
             }
 
             WriteLiteral("<script type=\"text/javascript\">\r\n\r\n    $('#CustomerGridOld').DataTable(\r\n        {\r\n            \"bJQueryUI\": false,\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("),\r\n            \"bAutoWidth\": false,\r\n            \"bServerSide\": true,\r\n            \"bDestroy\": true,\r\n            \"aaSorting\": [[1, 'desc']],\r\n            \"sServerMethod\": \"POST\",\r\n            \"sAjaxSource\": '../getCustomerList',\r\n            \"fnDrawCallback\": function (oSettings) {\r\n                oSettings.oFeatures.bServerSide = oSettings.jqXHR.responseJSON.isServerSide;\r\n            },\r\n            \"fnServerData\": function (sSource, aoData, fnCallback, oSettings) {\r\n                oSettings.jqXHR = $.ajax({\r\n                    \"type\": \"POST\",\r\n                    \"url\": sSource,\r\n                    \"data\": aoData,\r\n                    \"success\": function (data, success, json) {\r\n                        fnCallback(data);\r\n                        if (data.isServerSide == false) {\r\n                            var pageno = (oSettings._iDisplayStart / \"");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("\");\r\n                            $('#CustomerGridOld').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
             Write(Html.Id("AccountNoHDF"));
             WriteLiteral("\";\r\n                var tIN = \"#");
@@ -163,12 +163,12 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\", \"value\": $(uSDOT).val() }\r\n\r\n                    );\r\n            },\r\n            \"aoColumns\": [\r\n                {\r\n                    \"sName\": \"\",\r\n                    \"bSearchable\": false,\r\n                    \"bSortable\": false,\r\n                    \"mRender\": function (data, type, full) {\r\n                        return \"");
             Write(Html.cGridButton(Buttons.NEW_PERMIT_SEARCH_DETAILS, "PermitSearchGrid", 0, "\"+full[6]+\"", AppResources.btnSelect, ButtonType.GridButton));
             WriteLiteral("\";\r\n                    },\r\n                    \"sWidth\": \"5%\"\r\n                },\r\n                { \"sName\": \"CAN\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"TIN\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"USDOT_NBR\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"DBA_NAME\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"BUS_NAME\", \"sClass\": \"leftAlign\" }\r\n\r\n            ]\r\n        });\r\n\r\n    $(\"#CustomerGrid\").dataTable({\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("),\r\n            \"bAutoWidth\": false,\r\n            \"bJQueryUI\": false,\r\n            \"bServerSide\": true,\r\n            \"bDestroy\": true,\r\n            \"sServerMethod\": \"POST\",\r\n            \"sAjaxSource\": '../getVehicleListForInq',\r\n            //\"aaSorting\": [[1, \"asc\"], [2, \"asc\"]],\r\n            \"aaSorting\": [0],\r\n            \"fnDrawCallback\": function (oSettings) {\r\n                oSettings.oFeatures.bServerSide = oSettings.jqXHR.responseJSON.isServerSide;\r\n            },\r\n            \"fnServerData\": function (sSource, aoData, fnCallback, oSettings) {\r\n                oSettings.jqXHR = $.ajax({\r\n                    \"type\": \"POST\",\r\n                    \"url\": sSource,\r\n                    \"data\": aoData,\r\n                    \"success\": function (data, success, json) {\r\n                        fnCallback(data);\r\n                        if (data.aaData.length == 1) {\r\n                            //showTreeView(data.ValueForTree);\r\n                        }\r\n                        else {\r\n                       ");
             WriteLiteral("     $(\"#rightGridDiv\").css({ width: '100%', float: 'right' });\r\n                        }\r\n                        if (data.isServerSide == false) {\r\n                            var pageno = (oSettings._iDisplayStart / \"");
-            Write(UtilSettings.BLOCK_SIZE);
+            Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("\");\r\n                            $('#VehInquiryGrid').DataTable().page(pageno).draw();\r\n                        }\r\n                        else if ($(\"#imgHide\").css(\"visibility\") == \"visible\") {\r\n                            $(\"#rightGridDiv\").css({ width: '72%', float: 'right' });\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = ");
             Write(Html.cJavascriptString(Model.AccountNo));
             WriteLiteral(";\r\n                var flNo = ");

@@ -2,11 +2,8 @@ using EntMvc.Core.Util;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
-using GenOutbound.Standard.Resources;
 using GenOutbound.Standard.Service.ICommand;
 using GenOutbound.Standard.Service.IQuery;
-using GenOutbound.Standard.Util;
-using GenOutbound.Standard.Vo;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -21,33 +18,18 @@ using Utility.Core.Interface;
 using Utility.Core.MVC;
 using Utility.Core.Models;
 using Utility.Core.Util;
-using Utility.Standard.Constants;
-using Utility.Standard.Constants.OutBoundEnums;
-using Utility.Standard.Constants.OutBoundEnums.Enterprise;
-using Utility.Standard.Dao.Enterprise;
 using Utility.Standard.Dto.IFTA;
 using Utility.Standard.Dto.IRP;
-using Utility.Standard.Dto.MISC;
-using Utility.Standard.Dto.PricePlan;
-using Utility.Standard.Interface.Enterprise;
-using Utility.Standard.Models.Enterprise;
-using Utility.Standard.Models.IFTA;
-using Utility.Standard.Models.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Enterprise.Constants;
 using Utility.Standard.Vo.IFTA;
 using Utility.Standard.Vo.IRP;
-using Utility.Standard.Vo.UIC;
-using Utility.Standard.Vo.UiConfig;
 using Utility.Standard.Dto.FTAX;
-using GenOutbound.Standard.Models;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenServiceLayer.Standard.Service.IQuery.Util;
 using Serilog.Core;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Routing;
@@ -528,7 +510,7 @@ namespace EntMvc.Core.Controllers
 
                 // The total and the displayed count are the same value, since no server-side
                 // filtering is applied.
-                var obj = Json(new ag<string, int, int, IEnumerable<string[]>>(param.sEcho, iTotalRecords, iTotalRecords, v));
+                var obj = Json(new { sEcho = param.sEcho, iTotalRecords = iTotalRecords, iTotalDisplayrecords = iTotalRecords, aaData = v });
                 return obj;
             }
             catch (Exception ex)
@@ -537,23 +519,5 @@ namespace EntMvc.Core.Controllers
                 throw new Exception("Exception in PaymentCollection.setFormVariables():" + ex.Message, ex);
             }
         }
-    }
-    /// <summary>
-    /// Response shape for the DataTables grid. The property names become the JSON keys the grid
-    /// reads, so renaming any of them breaks the grid.
-    /// </summary>
-    class ag<S, E, C, V>
-    {
-        public ag(S sEcho, E iTotalRecords, C iTotalDisplayrecords, V aaData)
-        {
-            this.sEcho = sEcho;
-            this.iTotalRecords = iTotalRecords;
-            this.iTotalDisplayrecords = iTotalDisplayrecords;
-            this.aaData = aaData;
-        }
-        public S sEcho { get; set; }
-        public E iTotalRecords { get; set; }
-        public C iTotalDisplayrecords { get; set; }
-        public V aaData { get; set; }
     }
 }

@@ -2,7 +2,7 @@ using EntMvc.Core;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
 using Utility.Standard.Util;
-using Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -12,21 +12,16 @@ using Utility.Core.MVC;
 using Utility.Core.Models;
 using Utility.Core.Util;
 using Utility.Core.Models.CashDrawer;
-using Utility.Core.Models.InventoryControl;
 using Utility.Core.Models.Payment;
-using Utility.Core.Views.Shared;
-using Utility.Standard.Util.Exception;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Core.Models.Refund;
 using Utility.Standard.Dto;
 using Utility.Standard.Vo.Enterprise;
-using EntServiceLayer.Standard.Crypto;
 using Utility.Core.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 using GenServiceLayer.Standard.Service.IQuery;
-using Utility.Core.Util.Convert;
 using GenOutbound.Standard.Service.IQuery;
 
 namespace EntMvc.Core.Controllers
@@ -199,7 +194,7 @@ namespace EntMvc.Core.Controllers
                 {
 
                     //From Cash drawer Report
-                    String Arguments = _ServiceUtil.getWelvidexDecrypted(AppUtil.getQueryStringValue("Arguments"));
+                    String Arguments = _ServiceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("Arguments"));
                     ReturnActionResult = CashDrawerTransReport(Arguments);
                 }
                 else if (AppUtil.getQueryStringValue("TransArguments") != null)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EntMvc.Utilities;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -13,7 +12,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
 using Microsoft.Extensions.Options;
 using GenServiceLayer.Standard.Interface;
-using GenServiceLayer.Standard.Service.Command.UID;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
@@ -27,10 +25,8 @@ using static Utility.Standard.Util.Constants;
 using Utility.Core.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models;
-using Utility.Standard.Vo.General;
 using Utility.Core.Models.SelfRegistrationQueue;
 using Utility.Standard.Resources;
-using Utility.Core.Models.Common;
 using Utility.Core.Models.SelfRegistration;
 using Utility.Core.Models.Address;
 using Utility.Core.Extensions;
@@ -157,8 +153,8 @@ namespace EntMvc.Core.Controllers
             // the same filters.
             TempData["SelectedRecord"] = model.grid_argument;
             // The filter string is encrypted before it goes into TempData.
-            // SelfRegistrationQueueSearch expects to decrypt it with getWelvidexDecrypted.
-            TempData["SearchOptions"] = _ServiceUtil.getWelvidexEncrypted(model.SearchDataForInquiry);
+            // SelfRegistrationQueueSearch expects to decrypt it with getCelticDecrypted.
+            TempData["SearchOptions"] = _ServiceUtil.getCelticEncrypted(model.SearchDataForInquiry);
             return RedirectToAction("SelfRegDetailsViewForInquiry", "SelfRegistration", new { displayPage = ControllerConstants.DisplayPage.SelfRegistrationInquiry.ToString() });
         }
 
@@ -255,7 +251,7 @@ namespace EntMvc.Core.Controllers
                 // must match the order in which SelfRegistrationQueue_Proceed joins them with "#":
                 // FromDate, ToDate, Status, AppliedBy, RequestedFor, Tin. If either order changes,
                 // the other must change too.
-                string[] decryptedSearchDate = _ServiceUtil.getWelvidexDecrypted(model.SearchDataForInquiry).Split('#');
+                string[] decryptedSearchDate = _ServiceUtil.getCelticDecrypted(model.SearchDataForInquiry).Split('#');
 
                 model.FromDate = decryptedSearchDate[0];
                 model.ToDate = decryptedSearchDate[1];

@@ -11,11 +11,9 @@ using Utility.Core.Models.Comments;
 using Utility.Core.Models.UserManagement;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
-using Utility.Standard.Dto.Shared;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Utility.Standard.Vo.Shared;
 using GenServiceLayer.Standard.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
@@ -382,7 +380,7 @@ namespace EntMvc.Core.Controllers
             if (!string.IsNullOrEmpty(model.ProfileImageWebCamVM.ImageFilePath))
             {
                 //split the path to get the file name that is saved in database
-                userProfileImage = _ServiceUtil.getWelvidexDecrypted(model.ProfileImageWebCamVM.ImageFilePath).Split("UserProfilePhotoTempFiles\\")[1];
+                userProfileImage = _ServiceUtil.getCelticDecrypted(model.ProfileImageWebCamVM.ImageFilePath).Split("UserProfilePhotoTempFiles\\")[1];
 
             }
 
