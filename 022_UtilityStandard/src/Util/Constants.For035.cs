@@ -63,6 +63,10 @@ namespace Utility.Standard.Util
         {
             public const string SUPPTYPE = CdTableNames.SUPPLEMENT_TYPE;
         }
+        public static class YorN
+        {
+            public const string YES = "Y";
+        }
         public static class GenCodes
         {
             public static class CommentHist

@@ -322,7 +322,7 @@ namespace Utility.Core.MVC.Components.PVComments
 
                 // DelAllowed holds only for a column value equal to YorN.YES, ignoring case; null
                 // and any other value give false.
-                temp_history.DelAllowed = StringUtil.equalsIgnoreCase(row_acco.Field<string>("DEL_ALLOWED"), YorN.Y);
+                temp_history.DelAllowed = StringUtil.equalsIgnoreCase(row_acco.Field<string>("DEL_ALLOWED"), YorN.YES);
 
                 comment_hist.Add(temp_history);
             }
