@@ -32,7 +32,7 @@ namespace Enterprise.Tests.DataLayer
         }
 
         /// <summary>A connection that is never opened; its commands are kept for the test.</summary>
-        private class RecordingConnection : IDbConnection
+        internal class RecordingConnection : IDbConnection
         {
             public readonly List<SqlCommand> Commands = new List<SqlCommand>();
             public string ConnectionString { get; set; } = "";

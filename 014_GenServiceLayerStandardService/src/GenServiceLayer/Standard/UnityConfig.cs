@@ -1,5 +1,6 @@
 using GenDataLayer.Standard.Dao;
 using GenDataLayer.Standard.Dao.Sql;
+using GenOutbound.Standard.UICService;
 using GenServiceLayer.Standard.Interface;
 using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -7,6 +8,7 @@ using GenServiceLayer.Standard.Service.Impl.CommandService;
 using GenServiceLayer.Standard.Service.Impl.QueryService;
 using GenServiceLayer.Standard.Util;
 using Unity;
+using Utility.Standard.Interface;
 
 namespace GenServiceLayer.Standard
 {
@@ -144,6 +146,14 @@ namespace GenServiceLayer.Standard
 
             #region Registering Service Util
             container.RegisterType<IServiceUtil, ServiceUtil>();
+            // MvCustFinPay and McsIrDailyLedger command services take a SessionContext: a new, empty
+            // one (left to itself Unity picks the copy constructor, which asks for itself).
+            container.RegisterType<Utility.Standard.Util.SessionContext>(new Unity.Injection.InjectionConstructor());
+            // UserQueryService asks for these by name: each name stands for the default registration.
+            container.RegisterFactory<IUtilSettings>("UtilSettings", c => c.Resolve<IUtilSettings>());
+            container.RegisterFactory<IAppUtil>("AppUtil", c => c.Resolve<IAppUtil>());
+            container.RegisterFactory<ICacheManager>("CacheManager", c => c.Resolve<ICacheManager>());
+            container.RegisterFactory<IUICConnector>("UICConnector", c => c.Resolve<IUICConnector>());
             #endregion
 
             #region Registering Command Services
