@@ -5,7 +5,7 @@ namespace Utility.Standard.Util
     /// types only group the enums and carry no state. The constructors are empty, so creating an
     /// instance adds nothing.
     /// </summary>
-    public class ControllerConstants
+    public partial class ControllerConstants
     {
         /// <summary>
         /// A fixed string name, kept as a const so that callers comparing against it all see the
@@ -52,7 +52,8 @@ namespace Utility.Standard.Util
                 CertificatesSearchPage, WebProcessingSubmit, WebProcessingPending, VehicleDrawing, PermitApprovalHist, AppSummary, BillingViewInq, RoutingDetailsView,
                 SidebarMenu, UploadValidateCertificateDetail, UploadValidateCertificateView, VehicleSearch, VehicleDetails, VehicleView, VehicleInquiry, VehicleSelection,
                 VerificationPage, VehicleSelectionTablePV, VehicleWeightAnalysis, HandWrittenPermitHome, HandwrittenPermitDetail, HandwrittenPermitDetailView, UnusedRoutes, AppCacheManifest, RefundReport, PermitSummaryReport, HandWrittenPermitReport,
-                CViewValidationReport, HandCalcInput, HandCalcNew, PermitDefInquirySearchPage, PermitDefInquiry, WatermarkText, BridgeAnalysis, BridgeAnalysisView, AddBridge, InsuranceReport, BRRBridgeAnalysis, BRRBridgeAnalysisView, OODisplayPage
+                CViewValidationReport, HandCalcInput, HandCalcNew, PermitDefInquirySearchPage, PermitDefInquiry, WatermarkText, BridgeAnalysis, BridgeAnalysisView, AddBridge, InsuranceReport, BRRBridgeAnalysis, BRRBridgeAnalysisView, OODisplayPage,
+                PROCESS_REQUEST, LoadAndDimension, Verification, SVC, PermitQueue, PermitCondition, PERMIT_WIP_PROCESS, PERMIT_ACCOUNT
             }
         }
         /// <summary>
@@ -77,7 +78,8 @@ namespace Utility.Standard.Util
                 EndRouteEnvelope, RouteEnvelopeInquiry, SidebarMenu, None, AppCacheManifest, ScaleBarDemo, RouteEnvelope, AutomatedRouteEnvelopeInquiry, RestrictionManagementNew,
                 Error, WatermarkText, RestrictionManagementHistory, LoadTrip, RestrictionUpdate, RoutingChart, RouteUsages, RouteTrip, AutomatedTripInquiry, GISAdhocQuery,
                 IconConfiguration, MapInquiryPage, MapDetailsPage, MapViewPage, MapSearchPage, BridgeDetailsPage, BridgeViewPage, BridgeSearchPage, BridgeInquiryPage, _RatePointPartialPage, 
-                SegmentEnvelopeSearch, SegmentEnvelopeDetails, SegmentEnvelopeDetailsView, SegmentEnvelopeInquiry, RestrictionSearchPage, RestrictionDetailsPage, RestrictionViewPage, UpdateBridge
+                SegmentEnvelopeSearch, SegmentEnvelopeDetails, SegmentEnvelopeDetailsView, SegmentEnvelopeInquiry, RestrictionSearchPage, RestrictionDetailsPage, RestrictionViewPage, UpdateBridge,
+                DASHBOARD, PROCESS_REQUEST, BridgeSearch
             }
         }
         /// <summary>
