@@ -87,7 +87,7 @@ namespace EntMvc.Core.Controllers.API
 
 				}
 
-				if (AppUtil.extractErrors(appErrors) == null)
+				if (Constants.AppUtil.extractErrors(appErrors) == null)
 				{
 					lstCustomers = _EntClientQueryService.searchClient(requestDto.TIN, requestDto.USDOT, requestDto.CUSTOMER_ID);
 					if (lstCustomers != null && lstCustomers.Count() > 1)
@@ -180,7 +180,7 @@ namespace EntMvc.Core.Controllers.API
 					}
 				}
 
-				if (AppUtil.extractErrors(appErrors) != null)
+				if (Constants.AppUtil.extractErrors(appErrors) != null)
 				{
 					objCrsCustomerInquiryResponseDto.setErrors(appErrors);
 				}
