@@ -10,6 +10,7 @@ using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using EntServiceLayer.Standard.Util;
+using Utility.Standard.Vo;
 
 namespace EntServiceLayer.Standard.Util
 {

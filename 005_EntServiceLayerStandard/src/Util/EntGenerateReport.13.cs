@@ -335,7 +335,7 @@ namespace EntServiceLayer.Standard.Util
 																 dataSet,
 																 string.Empty, string.Empty,
 																 reportFileName, IsPrintRequired,
-																 ExportFormatType.PDF, dataSet, printer);
+																 ExportFormatType.PortableDocFormat, dataSet, printer);
 
 					// A printer-related message is produced only when printing is required. If no
 					// printer is given, an application error is recorded instead of a status

@@ -201,7 +201,7 @@ namespace EntServiceLayer.Standard.Util
 
                 // bug 20978 - Tenant changes - START //
                 IsPrintRequired = ElectronicDeliveryType == "P" ? true : false; 
-                success = Constants.AppUtil.reportLoadAndExportToDisk(false, false, reportName, wgtDs, string.Empty, string.Empty, tempFileName, IsPrintRequired, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+                success = Constants.AppUtil.reportLoadAndExportToDisk(false, false, reportName, wgtDs, string.Empty, string.Empty, tempFileName, IsPrintRequired, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
                 // bug 20978 - Tenant changes - END //
             }
             catch (Exception ex)

@@ -324,7 +324,7 @@ namespace EntServiceLayer.Standard.Util
                             // ElectronicDeliveryType rather than the delType argument.
                             IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
                             isSuccess = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.PrepaidAccounts, ds, string.Empty,
-                                    string.Empty, reportPath, IsPrintRequired, ExportFormatType.NotSet, null, printer);
+                                    string.Empty, reportPath, IsPrintRequired, ExportFormatType.NoFormat, null, printer);
 
                             if (IsPrintRequired)
                             {
@@ -411,7 +411,7 @@ namespace EntServiceLayer.Standard.Util
                         {
                             IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
                             isSuccess = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.PrePaidAccountForAllAccount, ds, string.Empty,
-                                    string.Empty, reportPath, IsPrintRequired, ExportFormatType.NotSet, null, printer);
+                                    string.Empty, reportPath, IsPrintRequired, ExportFormatType.NoFormat, null, printer);
 
                             if (IsPrintRequired)
                             {
@@ -488,7 +488,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
                         isSuccess = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.UnusedEscrow, ds, string.Empty,
-                                string.Empty, reportPath, IsPrintRequired, ExportFormatType.NotSet, null, printer);
+                                string.Empty, reportPath, IsPrintRequired, ExportFormatType.NoFormat, null, printer);
 
                         if (IsPrintRequired)
                         {
@@ -605,7 +605,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
                         isSuccess = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.AvailableEscrow, ds, string.Empty,
-                                string.Empty, reportPath, IsPrintRequired, ExportFormatType.NotSet, null, printer);
+                                string.Empty, reportPath, IsPrintRequired, ExportFormatType.NoFormat, null, printer);
 
                         if (IsPrintRequired)
                         {

@@ -97,7 +97,7 @@ namespace EntServiceLayer.Standard.Util
 						// A CT jurisdiction widens the centered title by one column (merge ends at
 						// column 7 instead of 6), and the run-date label and value shift right
 						// with it, to columns 8 and 9 instead of 7 and 8.
-						if (StringUtil.equalsIgnoreCase(BaseJuris, "CT"))
+						if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
 						{
 							end = 7;
 							runTime = 8;

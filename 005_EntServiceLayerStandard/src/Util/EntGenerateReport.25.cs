@@ -3,6 +3,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 using NPOI.SS.Util;
 using System;
+using String = System.String;
 using System.Data;
 using System.Linq;
 using Utility.Standard.Util;

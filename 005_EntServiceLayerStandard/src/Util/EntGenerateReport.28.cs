@@ -371,7 +371,7 @@ namespace EntServiceLayer.Standard.Util
             string fileName = "";
             try
             {
-                List<McsDenialFeeDetailDto> receipts = new List<McsDenialFeeDetailDto>();
+                List<Utility.Standard.Dto.Enterprise.McsDenialFeeDetailDto> receipts = new List<Utility.Standard.Dto.Enterprise.McsDenialFeeDetailDto>();
                 // flExpMm is not passed here, so details are selected by account, expiry year,
                 // fleet and supplement.
                 receipts = _mcsDenialFeeDetailDao.getMcsDenialFeeDetailDto(accountNo, flExpCcyy, flNbr, supNbr, true);

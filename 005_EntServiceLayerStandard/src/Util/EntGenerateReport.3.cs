@@ -239,7 +239,7 @@ namespace EntServiceLayer.Standard.Util
                 // Printing depends on the ElectronicDeliveryType member, not on the elecDelType
                 // argument.
                 IsPrintRequired = (ElectronicDeliveryType == "P") ? true : false;
-                isPrintSuccess = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.CreditCardetailsReport, ds, string.Empty, string.Empty, reportPath + reportPathPrint, IsPrintRequired, ExportFormatType.No_Format, null, PrinterName);
+                isPrintSuccess = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.CreditCardetailsReport, ds, string.Empty, string.Empty, reportPath + reportPathPrint, IsPrintRequired, ExportFormatType.NoFormat, null, PrinterName);
                 // Assigning the ref-less reportName parameter only sets the value that this method
                 // returns.
                 reportName = reportPath + reportPathPrint;

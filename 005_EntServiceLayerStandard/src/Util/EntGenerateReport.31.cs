@@ -330,7 +330,7 @@ namespace EntServiceLayer.Standard.Util
                             false, false,
                             Constants.Urls.CrystalRepots.IssuedInventoryReport,
                             issuedDs, string.Empty, string.Empty, guiFilePath,
-                            IsPrintRequired, ExportFormatType.Pdf, issuedDs, printer);
+                            IsPrintRequired, ExportFormatType.PortableDocFormat, issuedDs, printer);
 
                 // The print success or failure message is set only when printing was asked for and
                 // a printer was given. Without a printer, an application error is recorded

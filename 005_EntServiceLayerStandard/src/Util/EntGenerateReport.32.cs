@@ -254,7 +254,7 @@ namespace EntServiceLayer.Standard.Util
                 // Printing is requested only when the delivery type is "P". The export to disk
                 // happens either way.
                 IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
-                isReportExported = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.RemainingInventoryReport, inventoryCountReport, string.Empty, string.Empty, filePath, IsPrintRequired, ExportFormatType.OfficePdf, inventoryCountReport, printer);
+                isReportExported = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.RemainingInventoryReport, inventoryCountReport, string.Empty, string.Empty, filePath, IsPrintRequired, ExportFormatType.PortableDocFormat, inventoryCountReport, printer);
 
                 if (IsPrintRequired)
                 {
@@ -368,7 +368,7 @@ namespace EntServiceLayer.Standard.Util
                             deleteVehicleRefundLetterTable.Rows.Add(dataRow);
                         }
 
-                        AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DeleteVehicleRefundForForeignJurisdiction, reportDataSet, string.Empty, string.Empty, generatedFilePath, false, ExportFormatType.OfficePdf, null, null);
+                        AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DeleteVehicleRefundForForeignJurisdiction, reportDataSet, string.Empty, string.Empty, generatedFilePath, false, ExportFormatType.PortableDocFormat, null, null);
                     }
                 }
 

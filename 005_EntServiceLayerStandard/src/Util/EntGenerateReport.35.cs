@@ -171,7 +171,7 @@ namespace EntServiceLayer.Standard.Util
                 export_flag = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.IRPRefundDetailsReportSummary,
                     dataSet, string.Empty, string.Empty, completeFilePath,
                     isToSendElectronically,
-                    ExportFormatType.Pdf, null, ElectronicDeliveryDetails);
+                    ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
                 // The success or failure message is only set when delivery details exist.
                 // Otherwise the same missing-location error is recorded.
                 if (isToSendElectronically)
@@ -263,7 +263,7 @@ namespace EntServiceLayer.Standard.Util
                 AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.TransacationEnquiry,
                     dataSet, string.Empty, string.Empty, reportPath,
                     false,
-                    ExportFormatType.Pdf, null, null);
+                    ExportFormatType.PortableDocFormat, null, null);
                
             }
             catch (Exception ex)
@@ -572,7 +572,7 @@ namespace EntServiceLayer.Standard.Util
                 AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.ServiceProviderNotification,
                     dataSet, string.Empty, string.Empty, reportPath,
                     false,
-                    ExportFormatType.Pdf, null, null);
+                    ExportFormatType.PortableDocFormat, null, null);
                 logger.debug("Exiting EntGenerateReport.serviceProviderBatch()");
                 return reportPath;
             }

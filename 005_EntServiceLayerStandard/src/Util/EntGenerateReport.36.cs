@@ -302,7 +302,7 @@ namespace EntServiceLayer.Standard.Util
 
                     print = Constants.AppUtil.reportLoadAndExportToDisk(false, false,
                         Constants.Urls.CrystalRepots.AuditSelection_stratification, ds, string.Empty,
-                        string.Empty, fileName, IsPrintRequired, ExportFormatType.pdf, null, printername);
+                        string.Empty, fileName, IsPrintRequired, ExportFormatType.PortableDocFormat, null, printername);
                     // The message is chosen from the export call's result only when printing was
                     // requested. Without a printer name, an application error is added to
                     // appErrors instead of a message.

@@ -10,6 +10,7 @@ using static Utility.Standard.Util.Constants;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard;
+using Resources = Utility.Standard.Resources;
 
 namespace EntServiceLayer.Standard.Util;
 

@@ -157,7 +157,7 @@ namespace EntServiceLayer.Standard.Util
                 DataSet dsSummaryDailyReceiptReport = new DataSet();
                 // Fills the DataSet in place and may set isDataFound through the ref argument.
                 CancelpaymentFeeCodeReportDataSet(dsSummaryDailyReceiptReport, startDate, endDate, locId, userID, appType, errors, ref isDataFound);
-                Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CancelPaymentFeeCodeDistribution, dsSummaryDailyReceiptReport, string.Empty, string.Empty, fileName, true, ExportFormatType.PdfFormat, null, null);
+                Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CancelPaymentFeeCodeDistribution, dsSummaryDailyReceiptReport, string.Empty, string.Empty, fileName, true, ExportFormatType.PortableDocFormat, null, null);
                 // Printing runs only after the export has written the file to disk. An export
                 // failure skips printing and goes to the catch block.
                 printReport(fileName, AppResources.lblCancelFeeCodeDistribution, context);

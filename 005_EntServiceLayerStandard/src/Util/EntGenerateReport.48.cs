@@ -210,7 +210,7 @@ namespace EntServiceLayer.Standard.Util
                                                                                                 string.Empty,
                                                                                                 outReportPath,
                                                                                                 IsPrintRequired,
-                                                                                                ExportFormatType.PDF,null, ElectronicDeliveryDetails);
+                                                                                                ExportFormatType.PortableDocFormat,null, ElectronicDeliveryDetails);
 
                 // The status message is set only when printing was requested. If no delivery
                 // details are present, an error goes to the local error list and the message field
@@ -334,7 +334,7 @@ namespace EntServiceLayer.Standard.Util
                                                                                                 string.Empty,
                                                                                                 outReportPath,
                                                                                                 isPrintRequired,
-                                                                                                ExportFormatType.PDF,null,ElectronicDeliveryDetails);
+                                                                                                ExportFormatType.PortableDocFormat,null,ElectronicDeliveryDetails);
 
                 if (isPrintRequired)
                 {
@@ -455,7 +455,7 @@ namespace EntServiceLayer.Standard.Util
                                                                                                 string.Empty,
                                                                                                 outReportPath,
                                                                                                 isPrintRequired,
-                                                                                                ExportFormatType.PDF,null,ElectronicDeliveryDetails);
+                                                                                                ExportFormatType.PortableDocFormat,null,ElectronicDeliveryDetails);
 
                 // The printing outcome works as in the journal report: a message on success or
                 // failure, or an error when no delivery details are present.

@@ -126,7 +126,7 @@ namespace EntServiceLayer.Standard.Util
                 IsPrintRequired = ElectronicDeliveryType == "P";
                 // Unlike the other reports, this one sends the caller's printername to the
                 // printer, and that value is also stored in elecDelDetails.
-                isattchmentPathUpdated = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_summary, reportDataset, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PDF, null, printername);
+                isattchmentPathUpdated = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_summary, reportDataset, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PortableDocFormat, null, printername);
                 elecDelDetails = printername;
                 // If printing was requested but no printer name was given, an error is added and
                 // message is left unchanged. With a printer, GEN1238 is chosen when the export
@@ -213,7 +213,7 @@ namespace EntServiceLayer.Standard.Util
                 IsPrintRequired = ElectronicDeliveryType == "P";
                 // Here the print target comes from ElectronicDeliveryDetails rather than from a
                 // parameter.
-                isattchmentPathUpdated = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CreditCard_Information, reportDataset, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+                isattchmentPathUpdated = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CreditCard_Information, reportDataset, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 
                 if (IsPrintRequired)
                 {
@@ -354,7 +354,7 @@ namespace EntServiceLayer.Standard.Util
                 }
 
                 IsPrintRequired = ElectronicDeliveryType == "P";
-                uploadResult = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.HandwrittenPermitReport, reportMainDataset, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+                uploadResult = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.HandwrittenPermitReport, reportMainDataset, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 
                 if (IsPrintRequired)
                 {
@@ -580,7 +580,7 @@ namespace EntServiceLayer.Standard.Util
 
 
                 IsPrintRequired = ElectronicDeliveryType == "P";
-                uploadResult = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.EntRenewalNoticeHAPReport, reportDataSet, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+                uploadResult = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.EntRenewalNoticeHAPReport, reportDataSet, string.Empty, string.Empty, genPath, IsPrintRequired, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 
                 if (IsPrintRequired)
                 {

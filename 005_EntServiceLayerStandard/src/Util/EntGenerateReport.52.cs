@@ -139,7 +139,7 @@ namespace EntServiceLayer.Standard.Util{
 
 					// Exports straight to renewalNoticeFilename. The returned name is the path the
 					// PDF was written to.
-					AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.EntRenewalNoticeHMPReport, ds, string.Empty, string.Empty, renewalNoticeFilename, true, ExportFormatType.PDF, null,ElectronicDeliveryDetails);
+					AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.EntRenewalNoticeHMPReport, ds, string.Empty, string.Empty, renewalNoticeFilename, true, ExportFormatType.PortableDocFormat, null,ElectronicDeliveryDetails);
 
 				}
 				catch (Exception ex)
@@ -185,7 +185,7 @@ namespace EntServiceLayer.Standard.Util{
 					}
 					DataSet ds = new DataSet();
 					MiscellaneousFeeReportDataSet(ds, startDate, endDate, locId, userID, feeType, errors, ref isDataFound);
-					AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.MiscellaneousFeeReport, ds, string.Empty, string.Empty, reportFilename, true, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+					AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.MiscellaneousFeeReport, ds, string.Empty, string.Empty, reportFilename, true, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 					// Prints only after a successful export. Any failure skips printing and
 					// rethrows.
 					printReport(reportFilename, AppResources.lblMiscellaneousFeeReport, context);

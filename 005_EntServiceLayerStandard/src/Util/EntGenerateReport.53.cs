@@ -397,7 +397,7 @@ namespace EntServiceLayer.Standard.Util
                 // requested.
                 IsPrintSuccess = AppUtil.reportLoadAndExportToDisk(false, false,
                Constants.Urls.CrystalRepots.MiscellaneousFeeInvoice, dsT, string.Empty,
-               string.Empty, filePath, IsPrintRequired, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+               string.Empty, filePath, IsPrintRequired, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 
                 if (IsPrintRequired)
                 {
@@ -457,7 +457,7 @@ namespace EntServiceLayer.Standard.Util
 
                 ServiceProviderAccountReportDataSet(ds, AccNo,FlExpCCYY, errors, ref isDataFound);
 
-                Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.ServiceProviderAccount, ds, string.Empty, string.Empty, filePath, true, ExportFormatType.PDF, null, ElectronicDeliveryDetails);
+                Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.ServiceProviderAccount, ds, string.Empty, string.Empty, filePath, true, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 
             }
             catch (Exception ex)

@@ -770,7 +770,7 @@ namespace EntServiceLayer.Standard.Util
                         IsPrintRequired = (ElectronicDeliveryType == "P" ? true : false);
                         // For the daily report the DataSet is passed a second time as the
                         // subreport source.
-                        blnReportError = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.DailySummaryReport, ds, string.Empty, string.Empty, targetDirectory, IsPrintRequired, ExportFormatType.PDF, ds, printer);
+                        blnReportError = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.DailySummaryReport, ds, string.Empty, string.Empty, targetDirectory, IsPrintRequired, ExportFormatType.PortableDocFormat, ds, printer);
                         if (IsPrintRequired)
                         {
                             if (StringUtil.IsNotNull(printer))
@@ -824,7 +824,7 @@ namespace EntServiceLayer.Standard.Util
                         IsPrintRequired = (ElectronicDeliveryType == "P" ? true : false);
                         // The internal and external report has no subreport data, so null is
                         // passed for that argument.
-                        blnReportError = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.SummaryIntExtUser, ds, string.Empty, string.Empty, targetDirectory, IsPrintRequired, ExportFormatType.PDF, null, printer);
+                        blnReportError = AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.SummaryIntExtUser, ds, string.Empty, string.Empty, targetDirectory, IsPrintRequired, ExportFormatType.PortableDocFormat, null, printer);
                         string itemdesc = string.Empty;
                         if (flag == "SEU")
                             itemdesc = AppResources.lblSummary4ExternalUser + " " + AppResources.hdrReports;

@@ -51,7 +51,7 @@ namespace Utility.Standard.Util
             public const string IRP = "IRP";
             public const string LIC = "LIC";
         }
-        public static class ApplicationConstants
+        public static partial class ApplicationConstants
         {
             public const string YES = "Y";
         }

@@ -6,7 +6,7 @@ namespace Utility.Standard.Util
     /// <summary>
     /// Adds only constructors; all behaviour comes from BaseExcelFileUtility.
     /// </summary>
-    public class ExcelFileUtility:BaseExcelFileUtility
+    public partial class ExcelFileUtility:BaseExcelFileUtility
     {
 		/// <summary>
 		/// Default constructor.

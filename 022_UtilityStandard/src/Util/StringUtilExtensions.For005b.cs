@@ -1,0 +1,11 @@
+namespace Utility.Standard.Util
+{
+    /// <summary>
+    /// Extension forms of StringUtil members that 005 (Enterprise service layer) calls on strings and
+    /// that StringUtilExtensions lacked; each forwards to StringUtil.
+    /// </summary>
+    public static class StringUtilExtensionsFor005b
+    {
+        public static string upperCase(this string str) { return StringUtil.upperCase(str); }
+    }
+}
