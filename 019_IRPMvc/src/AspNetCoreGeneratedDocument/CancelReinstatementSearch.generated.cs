@@ -91,7 +91,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 15 "D:\Projects\ZENLETIX\IRPMvc.Core\Views\Supplement\CancelReinstatementSearch.cshtml"
-    using Utility.Standard.Helper;
     
     #line default
     #line hidden

@@ -14,7 +14,6 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Models;
 	using global::Utility.Core.Models.Supplement;
 	using global::Utility.Standard.Util;
-	using global::Utility.Core.Models.Components.Common;
 	using global::Utility.Standard;
 	using global::Utility.Standard.Resources;
 	using global::IRPMvc.Core.Components.IRPPVPageHeader;

@@ -203,7 +203,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
             WriteLiteral("<script type=\"text/javascript\" charset=\"utf-8\">\r\n    $(document).ready(function () {\r\n    $(\"#TtrReportGrid\").dataTable({\r\n        \"bJQueryUI\": false,\r\n        \"bFilter\": false,\r\n        \"bLengthChange\": false,\r\n        \"bServerSide\": true,\r\n        \"sPaginationType\": \"full_numbers\",\r\n        \"aLengthMenu\": [");
 #nullable restore
 #line 78 "E:\Ralravik\Code\MVC\IRPMvc.Core\Views\Admin\ViewTransmittalReport.cshtml"
-                   Write(UtilSettings.BLOCK_SIZE);
+                   Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -211,7 +211,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
             WriteLiteral("],\r\n        \"iDisplayLength\": Number(");
 #nullable restore
 #line 79 "E:\Ralravik\Code\MVC\IRPMvc.Core\Views\Admin\ViewTransmittalReport.cshtml"
-                            Write(UtilSettings.BLOCK_SIZE);
+                            Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden
@@ -231,7 +231,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
                         var pageno = (oSettings._iDisplayStart / """);
 #nullable restore
 #line 88 "E:\Ralravik\Code\MVC\IRPMvc.Core\Views\Admin\ViewTransmittalReport.cshtml"
-                                                               Write(UtilSettings.BLOCK_SIZE);
+                                                               Write(Constants.UtilSettings.BLOCK_SIZE);
 
 #line default
 #line hidden

@@ -62,7 +62,6 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     
     #line 9 "D:\.corp\IRP\IRPMvc.Core\Views\Shared\Components\IRPPVPageHeader\_PageHeaderSupplement.cshtml"
-    using Utility.Core.ContextHelper;
 
     #line default
     #line hidden

@@ -70,13 +70,6 @@ using static Utility.Standard.Util.Constants;
 #line default
 #line hidden
 #nullable disable
-#nullable restore
-#line 8 "/Views/Shared/PartialView/_CommentPV.cshtml"
-using Utility.Core.Controllers;
-
-#line default
-#line hidden
-#nullable disable
     /// <summary>
     /// Renders one comment section for a CommentsVM: a collapsible list of comments with per-row
     /// hidden fields that post back as Name.CommentList, an editor for adding or updating a

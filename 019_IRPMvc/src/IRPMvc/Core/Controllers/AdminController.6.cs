@@ -21,10 +21,8 @@ using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 using static System.Net.Mime.MediaTypeNames;
-using static Utility.Core.ControllerConstants.Constants;
 using static Utility.Standard.Resources.AppResources;
 using Constants = Utility.Standard.Util.Constants;
-using Printer = Utility.Core.Util.Printer; 
 #endregion References
 
 namespace IRPMvc.Core.Controllers

@@ -10,7 +10,6 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using Microsoft.AspNetCore.Mvc;
-using IRPVO2 = Utility.Standard.Vo.Outbound.AppService.Irp;
 using Utility.Core.Models.Billing;
 using Utility.Core.Extensions;
 using Utility.Core.Models.Comments;

@@ -5,6 +5,7 @@
 
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Utility.Core.Models.Billing;
 namespace IRPMvc.Core.Controllers;
 
 public partial class BillingController : BaseController

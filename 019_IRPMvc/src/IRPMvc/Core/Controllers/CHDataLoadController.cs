@@ -26,6 +26,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
+using Utility.Core.MVC;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -18,7 +18,6 @@ using IRPServiceLayer.Standard.Service.ICommand;
 using IRPDataLayer.Standard.Dao;
 using GenOutbound.Standard.UICService.Service.IQuery;
 using GenServiceLayer.Standard.Service.ICommand;
-using GenDataLayer.Dao;
 using GenDataLayer.Standard.Dao;
 using Utility.Standard.Dto.UIC.LCS;
 using Utility.Standard.Dto.UIC;

@@ -25,6 +25,7 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Resources;
 using Microsoft.AspNetCore.Mvc.Rendering;
+using Document = Utility.Core.Models.Document;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -19,6 +19,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
+using Document = Utility.Core.Models.Document;
 
 namespace IRPMvc.Core.Controllers
 {

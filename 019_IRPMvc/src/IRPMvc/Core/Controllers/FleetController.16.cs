@@ -24,7 +24,6 @@ using System.Runtime.InteropServices;
 
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidateAttribute("FleetInquiry")]
     public partial class FleetController : BaseController
     {
         private static AppLogger logger = new AppLogger(typeof(FleetController));

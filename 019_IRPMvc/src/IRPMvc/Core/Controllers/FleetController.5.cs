@@ -20,7 +20,6 @@ namespace IRPMvc.Core.Controllers
     /// Controller for the fleet screen. Fills the model from stored fleet, account, customer,
     /// address and document records, and checks the carrier's UCR payment through CVIEW.
     /// </summary>
-    [SecurityURlCopyValidate("FleetInquiry")]
     public partial class FleetController : BaseController
     {
         #region Variable Declaration

@@ -16,7 +16,6 @@ using IRPServiceLayer.Standard.Service.Impl;
 using IRPServiceLayer.Standard.Util;
 using Utility.Core.Models.PwrOfAttorney;
 using Utility.Core.Models.ReportingService;
-using static Utility.Core.Models.ViewModel.Common;
 using GenServiceLayer.Standard.Service.IQuery;
 using Utility.Core.Models.Address;
 

@@ -23,7 +23,6 @@ using Utility.Standard.Dto.IFTA;
 using Fees;
 using Microsoft.Extensions.DependencyInjection;
 using System.Xml.Serialization;
-using static Utility.Standard.Dto.Common.Requests.Common;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Http.Features;
 using System.Security.Claims;

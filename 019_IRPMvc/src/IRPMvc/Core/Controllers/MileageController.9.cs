@@ -24,7 +24,6 @@ namespace IRPMvc.Core.Controllers
     using Utility.Standard.Vo.Enterprise;
     using Utility.Standard.Vo.IRP;
     using static Utility.Standard.Util.ControllerConstants;
-    using IBAPConstants = Utility.Core.Util.Constants;
 
     public partial class MileageController : BaseController
     {

@@ -9,7 +9,6 @@ using Utility.Core.Util;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
-using GenDto = Utility.Standard.Dto.Generic;
 using IRPDto = Utility.Standard.Dto.IRP;
 using EntDto = Utility.Standard.Dto.Enterprise;
 

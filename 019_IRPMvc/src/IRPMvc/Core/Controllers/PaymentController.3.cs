@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utility.Core.Extensions;
-using Utility.Core.Models.Billing.BillingVM;
+using static Utility.Core.Models.Billing.BillingVM;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;

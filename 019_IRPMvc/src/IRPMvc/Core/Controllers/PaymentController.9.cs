@@ -20,7 +20,6 @@ using Microsoft.AspNetCore.StaticFiles;
 using Utility.Standard.Extensions;
 using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Http;
-using static Utility.Standard.Util.ApplicationConstants;
 using Microsoft.AspNetCore.Authorization;
 using Utility.Standard.Dto.IFTA;
 using Utility.Core.Models.Payment;

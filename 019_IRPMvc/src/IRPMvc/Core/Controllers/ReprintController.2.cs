@@ -26,6 +26,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
 using static Utility.Standard.Util.Constants;
+using Utility.Core.Models.Reprint;
 
 namespace IRPMvc.Core.Controllers;
 

@@ -35,6 +35,7 @@ using System.Linq.Expressions;
 using Serilog.Context;
 using Serilog;
 using System.Runtime.Serialization.Json;
+using Utility.Core.Models.Reprint;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -27,6 +27,7 @@ using Utility.Standard.Util;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Reprint = Utility.Core.Models.ReprintIrp;
+using Utility.Core.Models.Reprint;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileSystemGlobbing.Internal.PatternContexts;
@@ -38,7 +39,6 @@ using Microsoft.AspNetCore.StaticFiles;
 using System.Security.Claims;
 using Utility.Core.Interface;
 using Utility.Standard.Interface;
-using static Utility.Core.Util.Util;
 #endregion
 namespace IRPMvc.Core.Controllers;
 
@@ -217,7 +217,7 @@ public partial class ReprintController : BaseController
     [NonAction]
     public ActionResult HandleRenewalSelection(IFormCollection incommingFormCollection)
     {
-        Reprint.RenewalSelectionVM model = new Reprint.RenewalSelectionVM();
+        RenewalSelectionVM model = new RenewalSelectionVM();
         // ProcessRequest is synchronous, so binding is waited on here. The binding result is not
         // checked, and the button switch runs whatever the outcome.
         this.TryUpdateModelAsync(model).Wait();
@@ -256,7 +256,7 @@ public partial class ReprintController : BaseController
         this._CoreUtil.DoWebProLogicForIrpOO(false, false, (object)this._CoreUtil.getModelNameFromActionResult(actionResult), this.webContext);
         return actionResult;
     }
-    private ActionResult RenewalSelection_Select(Reprint.RenewalSelectionVM model)
+    private ActionResult RenewalSelection_Select(RenewalSelectionVM model)
     {
         // The grid argument arrives encrypted for use in a URL and is decrypted first. The plain
         // text is split on CmndStrSep into account, fleet number, expiry month and expiry year, in
@@ -277,7 +277,7 @@ public partial class ReprintController : BaseController
     /// </summary>
     [NonAction]
 
-    public ActionResult RenewalSelection(Reprint.RenewalSelectionVM model)
+    public ActionResult RenewalSelection(RenewalSelectionVM model)
     {
         // Clearing ModelState is needed because HTML helpers render posted ModelState values ahead
         // of model values. Without it, the new empty model below would still show the previous
@@ -285,14 +285,14 @@ public partial class ReprintController : BaseController
         ModelState.Clear();
         // The posted model is replaced, so Submit and the first load both show a fresh screen.
         // Nothing the user entered carries over.
-        model = new Reprint.RenewalSelectionVM();
+        model = new RenewalSelectionVM();
         setPageLoadForRenewalSelection(model);
 
         return View("RenewalSelection", model);
     }
     [NonAction]
 
-    private void setRequiredFieldsForRenewalSelection(Reprint.RenewalSelectionVM model)
+    private void setRequiredFieldsForRenewalSelection(RenewalSelectionVM model)
     {
         // Only the account number and expiry year are flagged as required. Fleet number and expiry
         // month are left optional.
@@ -302,7 +302,7 @@ public partial class ReprintController : BaseController
         model.setRequiredProps(requiredProps);
     }
     [NonAction]
-    private void setPageLoadForRenewalSelection(Reprint.RenewalSelectionVM model)
+    private void setPageLoadForRenewalSelection(RenewalSelectionVM model)
     {
         // Only the display page and the model are supplied. Every other argument takes its default
         // or null.

@@ -33,7 +33,6 @@ using System.Xml.Serialization;
 
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         #region Fields

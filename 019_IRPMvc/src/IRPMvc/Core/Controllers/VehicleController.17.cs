@@ -12,9 +12,6 @@ using Utility.Standard.Util;
 
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate(new string[] { "EntMenuItem", "VehicleInquiry", 
-                                            "VehicleTransactionInquiry", "USDOTVehicleInquiry", "VehicleCabCardFailInquiry", "TAInquiry"
-                                       , "ErrorCorrVehicleInquiry", "ErrorCorrVehicleInquiryView", "VehicleMaintenance","DeleteVehicleGVWInquiry"})]
     public partial class VehicleController : BaseController
     {
 

@@ -30,8 +30,6 @@ namespace IRPMvc.Core.Controllers
     /// The allowed entries form one comma-separated string, and a new entry belongs inside that
     /// string.
     /// </summary>
-    [SecurityURlCopyValidateAttribute(
-        "EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         #region DI

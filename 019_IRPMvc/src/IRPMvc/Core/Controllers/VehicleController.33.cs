@@ -39,7 +39,6 @@ using System.Web;
 
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         #region HandleErrorCorrectionVehicle method

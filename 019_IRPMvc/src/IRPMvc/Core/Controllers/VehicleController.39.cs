@@ -17,7 +17,6 @@ using Constants = Utility.Standard.Util.Constants;
 using File = System.IO.File;
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         #region struct variables

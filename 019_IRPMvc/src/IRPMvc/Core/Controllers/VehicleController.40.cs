@@ -32,7 +32,6 @@ using GenOutbound.Standard.UICService.Service.IQuery;
 
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         #region Fields

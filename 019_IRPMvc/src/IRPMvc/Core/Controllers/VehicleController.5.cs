@@ -23,14 +23,12 @@ namespace IRPMvc.Core.Controllers
     using Utility.Standard.Resources;
     using Utility.Standard.Util;
     using static Utility.Standard.Util.Constants;
-    using GenDto = Utility.Standard.Dto.General;
     using IRPSL = IRPServiceLayer.Standard.Service.IQuery.IFleetQueryService;
     using TableService = GenServiceLayer.Standard.Service.IQuery.ICodeTableQueryService;
     using UIC = GenOutbound.Standard.UICService.Service.IQuery.IUICConnectorQueryService;
     using Microsoft.Extensions.Options;
     using DTO = Utility.Core.Models.Vehicle;
     using IRPDTO = Utility.Standard.Dto.IRP;
-    using GenDataDTO = Utility.Standard.Dto.General;
     using Microsoft.AspNetCore.Authorization;
     using Microsoft.Extensions.Configuration;
 

@@ -21,7 +21,6 @@ using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {
-	[SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
 	public partial class VehicleController : BaseController
 	{
 

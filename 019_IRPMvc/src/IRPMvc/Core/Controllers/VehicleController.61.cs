@@ -24,7 +24,6 @@
     using Resources = Utility.Standard.Resources;
     namespace IRPMvc.Core.Controllers
     {
-        [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
         public partial class VehicleController : BaseController
         {
             #region attributes

@@ -25,7 +25,6 @@ namespace IRPMvc.Core.Controllers
     using CorrectionDto = Utility.Standard.Dto.Errorcorrection.CorrectionDto;
     using FeeDetailRow = Utility.Core.Models.Billing.BillingVM.FeeDetailRow;
 
-    [SecurityURlCopyValidateAttribute("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry,VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         /// <summary>

@@ -9,7 +9,6 @@ namespace IRPMvc.Core.Controllers
     using global::Utility.Standard.Vo.Enterprise;
     using global::Utility.Standard.Resources;
     using global::Utility.Core.Models.Comments;
-    using global::Utility.Core.Security;
     using global::Utility.Core.Util;
     using global::Utility.Standard.Dto.UIC;
     using global::Utility.Standard.Dto.UIC.LCS;

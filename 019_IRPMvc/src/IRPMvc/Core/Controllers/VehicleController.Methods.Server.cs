@@ -18,8 +18,6 @@ using Utility.Standard.Vo.Enterprise;
 
 namespace IRPMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate("EntMenuItem,VehicleInquiry,VehicleTransactionInquiry,USDOTVehicleInquiry," +
-            "VehicleCabCardFailInquiry,TAInquiry,ErrorCorrVehicleInquiry,ErrorCorrVehicleInquiryView,VehicleMaintenance,DeleteVehicleGVWInquiry")]
     public partial class VehicleController : BaseController
     {
         /// <summary>

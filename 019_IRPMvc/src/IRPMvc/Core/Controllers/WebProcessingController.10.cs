@@ -23,6 +23,7 @@ using Utility.Standard.Resources;
 using Microsoft.AspNetCore.Http;
 using Serilog;
 using System.Transactions;
+using Utility.Core.Models;
 
 namespace IRPMvc.Core.Controllers
 {

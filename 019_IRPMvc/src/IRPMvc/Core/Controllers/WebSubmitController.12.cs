@@ -171,7 +171,7 @@ namespace IRPMvc.Core.Controllers
 
         #region Private Methods
 
-        private List<McsDocumentRelIrpDto> FillDocumentDtoRelIrpDtosFromMainPnl(SessionContext sessionContext, SubmitVM.SubmitRowGridVM mdlSubmit)
+        private List<McsDocumentRelIrpDto> FillDocumentDtoRelIrpDtosFromMainPnl(SessionContext sessionContext, SubmitRowGridVM mdlSubmit)
         {
 
 
@@ -219,7 +219,7 @@ namespace IRPMvc.Core.Controllers
 
             return mitmDocRelDtos;
         }
-        private List<DocumentsVo> getDocumentVos(SubmitVM.SubmitRowGridVM mdlSubmit)
+        private List<DocumentsVo> getDocumentVos(SubmitRowGridVM mdlSubmit)
         {
             SessionContext sessionContext = webContext.ToSessionContext();
             List<DocumentsVo> docVos = new List<DocumentsVo>();

@@ -21,6 +21,7 @@ using System.Xml.Serialization;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.AspNetCore.Http;
 using Utility.Core;
+using Utility.Standard.Arts;
 using StringUtil = Utility.Standard.Util.StringUtil;
 
 namespace IRPMvc.Core.Controllers.API
