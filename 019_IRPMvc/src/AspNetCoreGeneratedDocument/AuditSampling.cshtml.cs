@@ -878,8 +878,8 @@ WriteLiteral("                <li>");
             #line 261 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
                // Quit depends on a page-level giveAlertMessageForQuit function, and a false result
                // stops the click.
-               Write(Html.cButton(type: Buttons.CommonButton_QUIT,
-                       special: "if(!giveAlertMessageForQuit()) return false", isRef: false));
+               Write(Html.cButton(Buttons.CommonButton_QUIT,
+                       onClick: "if(!giveAlertMessageForQuit()) return false"));
 
 #line default
 #line hidden
