@@ -12,7 +12,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard;
 
 
-namespace IRPDataLayer.Standard.Dao
+namespace GenDataLayer.Standard.Dao.Sql
 {
     public class McsMainframeUpdateDaoSql : BasicDao, McsMainframeUpdateDao
     {
