@@ -68,9 +68,8 @@ namespace Utility.Standard.Util
             public const string Audit_Selection = "Audit_Selection";
             public const string Audit_process = "Audit_process";
         }
-        public static class AuditTracking
+        public static partial class AuditTracking
         {
-            public const string OpininList = "OpininList";
             /// <summary>Answer options of the audit questionnaires' yes/no questions, keyed Y and N.</summary>
             public static readonly Dictionary<string, string> YesNoList = new Dictionary<string, string> { { "Y", Utility.Standard.Resources.AppResources.lblYes }, { "N", Utility.Standard.Resources.AppResources.lblNo } };
         }
