@@ -115,7 +115,7 @@ namespace IRPServiceLayer.Standard.Util
                             if (!(!StringUtil.equalsIgnoreCase(UtilSettings.IsCVIEWPrismAvailable, "N")
                                 && (regDtoForPrismCheck.CviewCheckDt.Date != DateTime.Today.Date
                                 || AppUtil.extractErrors(_iIRPCViewQueryService.getCviewErrorsFromRegDto(regDtoForPrismCheck.CviewError, ControllerConstants.DisplayPage.CREDENTIAL_ASSIGNMENT, context)) != null))
-                                || (StringUtil.equalsIgnoreCase(fleetDtoList.CMVFleetType, CMV_FLEET_TYPES.INTRASTATE) && UtilSettings.ShowAllCviewErrorsAsWarningForIntrastate))
+                                || (StringUtil.equalsIgnoreCase(fleetDtoList.CMVFleetType, CMV_FLEET_TYPES.INTRASTATE) && Constants.ShowAllCviewErrorsAsWarningForIntrastate))
                             {
                                 vehSuppDtosForPrismCheck.Add(item);
                             }
@@ -313,7 +313,7 @@ namespace IRPServiceLayer.Standard.Util
                                 }
                             }
 
-                            if (!UtilSettings.IsTAGenerateFromInvoice &&
+                            if (!Constants.IsTAGenerateFromInvoice &&
                                 !StringUtil.equalsIgnoreCaseOr(currentSupplmentDtoErrorDisplay.SuppTypeInd, "DEV", "EOU") &&
                                 !StringUtil.equalsIgnoreCaseOr(context.SupplementDescHeader, "Vehicle Documents", AppResources.hdrSupplementDocuments))
                             {
@@ -327,7 +327,7 @@ namespace IRPServiceLayer.Standard.Util
                                     vehicleIdsToGenerateTears.Add(vehSuppDto.VehID);
                                 }
                             }
-                            if ((vehSuppDto.InvAssignf == "Y" || vehSuppDto.StkrAssignF == "Y") && UtilSettings.IsgenerateShippingDoc)
+                            if ((vehSuppDto.InvAssignf == "Y" || vehSuppDto.StkrAssignF == "Y") && Constants.IsgenerateShippingDoc)
                             {
                                 canGenerateShippingDoc = true;
                             }
@@ -387,7 +387,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 // For RWC, a DEV vehicle with missing credential documents clears isIRPFleet. This
                 // keeps the supplement from being closed.
-                if (UtilSettings.IsPlateReturnDate && StringUtil.equalsIgnoreCase(currentSupplmentDtoErrorDisplay.SuppTypeInd, "RWC"))
+                if (Constants.IsPlateReturnDate && StringUtil.equalsIgnoreCase(currentSupplmentDtoErrorDisplay.SuppTypeInd, "RWC"))
                 {
                     List<VehicleSupplementDto> vehicleDevList = _vehicleSupplementDao.fetchVehicleSuppDetails(accountNo, fltNo, fltExpCcYy, fltExpMm, supNotofetchvehiclesupp, new string[] { "DEV" });
                     if (vehicleDevList != null && vehicleDevList.Count > 0)
@@ -457,7 +457,7 @@ namespace IRPServiceLayer.Standard.Util
                     {
                         fillAlertDtoForCredentialGeneration(currentSupplmentDtoErrorDisplay, context);
                     }
-                    if (UtilSettings.IsCMVSAppPresent)
+                    if (Constants.IsCMVSAppPresent)
                     {
                         // The common payment row is set to status "S", with before and after
                         // images logged.

@@ -311,7 +311,7 @@ namespace IRPServiceLayer.Standard.Util
 
             try
             {
-                if (Constants.UtilSettings.UseCMCSInventory.equalsIgnoreCase(Constants.UtilSettings.CHAR_Y))
+                if (Constants.UtilSettings.UseCMCSInventory.equalsIgnoreCase(Constants.CHAR_Y))
                 {
                     if (vehicleSupplementDto.SrvcTypeInd != Constants.ServiceTypeCode.DEV)
                     {
@@ -527,7 +527,7 @@ namespace IRPServiceLayer.Standard.Util
             {
                 // The lock is released only when this call obtained it, so a lock held by another
                 // office is left in place.
-                if (Constants.UtilSettings.UseCMCSInventory.equalsIgnoreCase(Constants.UtilSettings.CHAR_Y) && updatedRows != 0)
+                if (Constants.UtilSettings.UseCMCSInventory.equalsIgnoreCase(Constants.CHAR_Y) && updatedRows != 0)
                 {
                     try
                     {
@@ -542,7 +542,7 @@ namespace IRPServiceLayer.Standard.Util
                         throw new Exception("Exception in CredencialAssignment.assignPlateAndSticker() while unlocking the inventory lock table:: " + exp.Message, exp);
                     }
                 }
-                else if(Constants.UtilSettings.UseCMCSInventory.equalsIgnoreCase(Constants.UtilSettings.CHAR_Y) && updatedRows == 0)
+                else if(Constants.UtilSettings.UseCMCSInventory.equalsIgnoreCase(Constants.CHAR_Y) && updatedRows == 0)
                 {
                     logger.error("Inventory Locked by other office");
                 }

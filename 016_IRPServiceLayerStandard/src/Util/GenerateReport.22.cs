@@ -467,7 +467,7 @@ namespace IRPServiceLayer.Standard.Util
                     // regName is never reassigned, so DocumentName is always an empty string.
                     drAccountInfo["DocumentName"] = regName;
                     dtReportInfo.Rows.Add(drAccountInfo);
-                    this.appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DocumentTrackingDetails, docuTrackingDataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.None, docuTrackingDataSet, null);
+                    this.appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DocumentTrackingDetails, docuTrackingDataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.NoFormat, docuTrackingDataSet, null);
                 }
             }
             catch (Exception ex)

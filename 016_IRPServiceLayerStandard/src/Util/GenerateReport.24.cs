@@ -343,7 +343,7 @@ namespace IRPServiceLayer.Standard.Util
                             }
                             else if (formate == "C")
                             {
-                                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AdministrationFeeRevenueReport, crDataSet, "", "", finalFileName, false, ExportFormatType.CSV);
+                                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AdministrationFeeRevenueReport, crDataSet, "", "", finalFileName, false, ExportFormatType.CharacterSeparatedValues);
                                 // In CSV mode no merge is done. Only the last location's file name
                                 // is kept and returned, while the earlier locations' files are
                                 // still written to disk.

@@ -838,9 +838,9 @@ namespace IRPServiceLayer.Standard.Util
                 #endregion
                 // IRP runs use the IRP layout. Every other appType uses the CMV layout.
                 if (StringUtil.equalsIgnoreCase(appType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.IRP))
-                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SummaryLedgerReport, l_dataSetSummaryDailyReport, string.Empty, string.Empty, l_fileName, true, ExportFormatType.PDF, l_dataSetSummaryDailyReport, null);
+                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SummaryLedgerReport, l_dataSetSummaryDailyReport, string.Empty, string.Empty, l_fileName, true, ExportFormatType.PortableDocFormat, l_dataSetSummaryDailyReport, null);
                 else
-                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SummaryLedgerReportCMV, l_dataSetSummaryDailyReport, string.Empty, string.Empty, l_fileName, true, ExportFormatType.PDF, l_dataSetSummaryDailyReport, null);
+                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SummaryLedgerReportCMV, l_dataSetSummaryDailyReport, string.Empty, string.Empty, l_fileName, true, ExportFormatType.PortableDocFormat, l_dataSetSummaryDailyReport, null);
                 elecDelDetails = printerName;
             }
             catch (System.Exception l_ex)

@@ -865,11 +865,11 @@ namespace IRPServiceLayer.Standard.Util
                 // are filled from the same dataset.
                 if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(appType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.IRP))
                 {
-                    appUtil.reportLoadAndExportToDisk(false, false, Utility.Standard.Util.Constants.Urls.CrystalRepots.DailyDetailLedgerReport, reportDataSet, string.Empty, string.Empty, reportFilePath, false, ExportFormatType.NotSet, null, null);
+                    appUtil.reportLoadAndExportToDisk(false, false, Utility.Standard.Util.Constants.Urls.CrystalRepots.DailyDetailLedgerReport, reportDataSet, string.Empty, string.Empty, reportFilePath, false, ExportFormatType.NoFormat, null, null);
                 }
                 else
                 {
-                    appUtil.reportLoadAndExportToDisk(false, false, Utility.Standard.Util.Constants.Urls.CrystalRepots.DailyDetailLedgerReportCMV, reportDataSet, string.Empty, string.Empty, reportFilePath, false, ExportFormatType.NotSet, null, null);
+                    appUtil.reportLoadAndExportToDisk(false, false, Utility.Standard.Util.Constants.Urls.CrystalRepots.DailyDetailLedgerReportCMV, reportDataSet, string.Empty, string.Empty, reportFilePath, false, ExportFormatType.NoFormat, null, null);
                 }
 
 

@@ -134,7 +134,7 @@ namespace IRPServiceLayer.Standard.Util
                 // The PDF is written to outputFile, the path returned to the caller. Any failure
                 // before or during export is logged and thrown again, wrapped with the method
                 // name.
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CountyUseTaxReport, reportDS, string.Empty, string.Empty, outputFile, false, ExportFormatType.PDF);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CountyUseTaxReport, reportDS, string.Empty, string.Empty, outputFile, false, ExportFormatType.PortableDocFormat);
             }
             catch (Exception e)
             {
@@ -283,7 +283,7 @@ namespace IRPServiceLayer.Standard.Util
                 // The file sits in a folder named for today's date (dd-MM-yyyy), which is created
                 // earlier if it does not exist.
                 newFilePath = strFilePath + outputFileJur;
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.jurisdictionfeeReport, jurRPT_DS, string.Empty, string.Empty, newFilePath, false, ExportFormatType.PDF);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.jurisdictionfeeReport, jurRPT_DS, string.Empty, string.Empty, newFilePath, false, ExportFormatType.PortableDocFormat);
 
                 // printReport is called after the PDF is written and before the path is returned;
                 // an exception it throws is wrapped like any other error.

@@ -183,7 +183,7 @@ namespace IRPServiceLayer.Standard.Util
             {
                 completeFilePath = pdfPath + pdfFile;
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SupplementKeyedReport, ds,
-                   string.Empty, string.Empty, completeFilePath, false, ExportFormatType.PDF, null, null);
+                   string.Empty, string.Empty, completeFilePath, false, ExportFormatType.PortableDocFormat, null, null);
                 printReport(completeFilePath, AppResources.hdrSuppKeyedByUser, context);
             }
             else if (equalsIgnoreCase(reportType, "X") && isNotBlank(fleetType)) //XLS
@@ -286,7 +286,7 @@ namespace IRPServiceLayer.Standard.Util
             {
                 completeFilePath = pdfPath + pdfFile;
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SupplementKeyedReportPermit, ds,
-                   string.Empty, string.Empty, completeFilePath, false, ExportFormatType.PDF, null, null);
+                   string.Empty, string.Empty, completeFilePath, false, ExportFormatType.PortableDocFormat, null, null);
                 printReport(completeFilePath, AppResources.hdrSuppKeyedByUser, context);
             }
             else if (equalsIgnoreCase(reportType, "X") && isNotBlank(fleetType)) //XLS
@@ -419,7 +419,7 @@ namespace IRPServiceLayer.Standard.Util
                 if (ifDataFound)
                 {
                     appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.DailyUserInventoryReport, ds,
-                        string.Empty, string.Empty, filePath + fileName, false, ExportFormatType.PDF, null, null);
+                        string.Empty, string.Empty, filePath + fileName, false, ExportFormatType.PortableDocFormat, null, null);
 
                     destFilePathName = filePath + fileName;
                     // give print

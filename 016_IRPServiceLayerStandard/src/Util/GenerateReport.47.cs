@@ -240,7 +240,7 @@ namespace IRPServiceLayer.Standard.Util
                 }
                 reportFileDirPath += AdjustmentNoticereportFileName;
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.NoticeOfInstallmentplanwarning,
-                dsReport, string.Empty, string.Empty, reportFileDirPath, false, ExportFormatType.PDF, null, null);
+                dsReport, string.Empty, string.Empty, reportFileDirPath, false, ExportFormatType.PortableDocFormat, null, null);
 
 
 
@@ -432,7 +432,7 @@ namespace IRPServiceLayer.Standard.Util
                 // The export writes to reportPath, which already includes the file name, so the
                 // returned path and the page count refer to the same file.
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.NoticeOfSuspWarningForQurtSupp,
-                dsReport, string.Empty, string.Empty, reportPath, false, ExportFormatType.PDF, null, null);
+                dsReport, string.Empty, string.Empty, reportPath, false, ExportFormatType.PortableDocFormat, null, null);
 
                 string createdDate = String.Empty;
 

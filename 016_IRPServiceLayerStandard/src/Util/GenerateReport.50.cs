@@ -154,7 +154,7 @@ namespace IRPServiceLayer.Standard.Util
                 appUtil.reportLoadAndExportToDisk(false, false,
                                                  Constants.Urls.CrystalRepots.NoticeSuspWarningWithOutQuarterly,
                                                  inpoutDataSet, string.Empty, string.Empty,
-                                                 appendFileVar, false, ExportFormatType.NotSet, null);
+                                                 appendFileVar, false, ExportFormatType.NoFormat, null);
                 
                 var externalMessage = string.Empty;
                 // Only when elecDelType is "P" is the print or show step called. elecDelType is a
@@ -301,7 +301,7 @@ namespace IRPServiceLayer.Standard.Util
                 appUtil.reportLoadAndExportToDisk(false, false,
                                                  Constants.Urls.CrystalRepots.NoticeOfSuspWarningWithListOfVeh,
                                                  inpoutDataSet, string.Empty, string.Empty,
-                                                 appendFileVar, false, ExportFormatType.NotSet,null);
+                                                 appendFileVar, false, ExportFormatType.NoFormat,null);
                 
                 var externalMessage = string.Empty;
                 if (StringUtil.equalsIgnoreCase(elecDelType, "P"))
@@ -462,7 +462,7 @@ namespace IRPServiceLayer.Standard.Util
                 appUtil.reportLoadAndExportToDisk(false, false,
                                                  Constants.Urls.CrystalRepots.TaxWarrantCarrier,
                                                  inpoutDataSet, string.Empty, string.Empty,
-                                                 appendFileVar, false, ExportFormatType.NotSet,null);
+                                                 appendFileVar, false, ExportFormatType.NoFormat,null);
 
                 var externalMessage = string.Empty;
                 if (StringUtil.equalsIgnoreCase(elecDelType, "P"))
@@ -619,7 +619,7 @@ namespace IRPServiceLayer.Standard.Util
                 appUtil.reportLoadAndExportToDisk(false, false,
                                                  Constants.Urls.CrystalRepots.TaxWarrantVehLetterOfCounty,
                                                  inpoutDataSet, string.Empty, string.Empty,
-                                                 appendFileVar, false, ExportFormatType.NotSet,null);
+                                                 appendFileVar, false, ExportFormatType.NoFormat,null);
 
 
                 var externalMessage = string.Empty;

@@ -123,7 +123,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 // The export must finish before printReport runs, because the print or preview
                 // step reads the file at this path.
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SupplementTrackingReport, dsReport, string.Empty, string.Empty, supplementRptFileName, false, ExportFormatType.NotDefined, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SupplementTrackingReport, dsReport, string.Empty, string.Empty, supplementRptFileName, false, ExportFormatType.NoFormat, null, null);
                 // This does something only when the electronic delivery type is "P". Otherwise the
                 // file is just returned to the caller.
                 printReport(supplementRptFileName, AppResources.hdrSuppTrackingRpt, context);
@@ -275,7 +275,7 @@ namespace IRPServiceLayer.Standard.Util
                     dr["Stratification"] = mcsAuditSamplingDto.StratificationPerc;
                     dt1.Rows.Add(dr);
                 }
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_sampling, dsReport, string.Empty, string.Empty, fileName, false, ExportFormatType.NotDefined, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_sampling, dsReport, string.Empty, string.Empty, fileName, false, ExportFormatType.NoFormat, null, null);
                 string msg = string.Empty;
                 // Only an exact, case-sensitive "P" sends the file to show or print. Any errors
                 // are added to the caller's appErrors instead of being thrown.
@@ -345,7 +345,7 @@ namespace IRPServiceLayer.Standard.Util
                     dr["weight"] = auditSchedulingFinalDataDto.TotalWgtPoint;
                     dt1.Rows.Add(dr);
                 }
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_AcByWeight, dsReport, string.Empty, string.Empty, fileName, false, ExportFormatType.NotDefined, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_AcByWeight, dsReport, string.Empty, string.Empty, fileName, false, ExportFormatType.NoFormat, null, null);
                 string msg = string.Empty;
                 if (pdforPrint.Equals("P"))
                 {
@@ -435,7 +435,7 @@ namespace IRPServiceLayer.Standard.Util
                     dr["Fuel"] = auditReportVO.getFuelTypeInd();
                     dt1.Rows.Add(dr);
                 }
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_schedulingVeh, dsReport, string.Empty, string.Empty, fileName, false, ExportFormatType.NotDefined, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AuditSelection_schedulingVeh, dsReport, string.Empty, string.Empty, fileName, false, ExportFormatType.NoFormat, null, null);
                 string msg = string.Empty;
                 if (pdforPrint.Equals("P"))
                 {

@@ -426,7 +426,7 @@ namespace IRPServiceLayer.Standard.Util
                 // text is kept.
                 dataWiseInfo["Name2"] = (commentDto.CommentTxt.Trim() != "") ? commentDto.CommentTxt : "";
                 dtAccountInfo.Rows.Add(dataWiseInfo);
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismOOSFinalLetter, dsReportCommon, string.Empty, string.Empty, outputFileName, true, ExportFormatType.Rich_Text, dsReportCommon);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismOOSFinalLetter, dsReportCommon, string.Empty, string.Empty, outputFileName, true, ExportFormatType.RichText, dsReportCommon);
             }
             catch (System.Exception e)
             {

@@ -141,7 +141,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 // The PDF is written to fileName before the name is returned, so any failure while
                 // exporting goes to the catch block and no name is returned.
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismQuaterlyReport, dataSet, string.Empty, string.Empty, fileName, false,ExportFormatType.NotSet);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismQuaterlyReport, dataSet, string.Empty, string.Empty, fileName, false,ExportFormatType.NoFormat);
                 returnFileName = fileName;
             }
             catch (Exception ex)
@@ -262,7 +262,7 @@ namespace IRPServiceLayer.Standard.Util
                 row["CustomerName"] = testDic[test].ToString();
                 largeAccountListReportDataTable.Rows.Add(row);
             }
-            appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SuspentionReport, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.NotSet);
+            appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SuspentionReport, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.NoFormat);
 
             String msg = string.Empty;
             // Delivery type "P" in any letter case sends the report to print once the PDF has been

@@ -536,7 +536,7 @@ namespace IRPServiceLayer.Standard.Util
                     System.IO.Directory.CreateDirectory(Constants.ReportFolderPath.IRP.InvoicepdfReportFilePath);
                 }
                 // The French template is chosen when the language preference is "F".
-                this.appUtil.reportLoadAndExportToDisk(false, false, StringUtil.equalsIgnoreCase(_fleetDto.CredLangPref, "F") ? Constants.Urls.CrystalRepots.InvoiceIrpJurFeesFrench : Constants.Urls.CrystalRepots.InvoiceIrpJurFees, DSDetails, string.Empty, string.Empty, reportFilePath, false, ExportFormatType.NotSet, null, null);
+                this.appUtil.reportLoadAndExportToDisk(false, false, StringUtil.equalsIgnoreCase(_fleetDto.CredLangPref, "F") ? Constants.Urls.CrystalRepots.InvoiceIrpJurFeesFrench : Constants.Urls.CrystalRepots.InvoiceIrpJurFees, DSDetails, string.Empty, string.Empty, reportFilePath, false, ExportFormatType.NoFormat, null, null);
                 this.printReport(reportFilePath, AppResources.hdrInvoiceDetails, context);
                 // A value of -1 means the page count could not be read. The running total is then
                 // left as it is.

@@ -219,7 +219,7 @@ namespace IRPServiceLayer.Standard.Util
                     dtSummaryData.Rows.Add(drSuppData);
 
                 }
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.TransmittalRecapReportByCustomer, ds, string.Empty, string.Empty, strFullFilePath, false, Utility.Standard.Vo.ExportFormatType.PDF, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.TransmittalRecapReportByCustomer, ds, string.Empty, string.Empty, strFullFilePath, false, Utility.Standard.Vo.ExportFormatType.PortableDocFormat, null, null);
                 string title = AppResources.hdrTransmittalRecapCustomer;
                 printReport(strFullFilePath, title, context);
 
@@ -380,7 +380,7 @@ namespace IRPServiceLayer.Standard.Util
                 if (!Directory.Exists(notificatioPath)) Directory.CreateDirectory(notificatioPath);
                 try
                 {
-                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.VehicleVerificationNotification, ds, string.Empty, string.Empty, notificatioPath + fileName, false, Utility.Standard.Vo.ExportFormatType.PDF, null, null);
+                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.VehicleVerificationNotification, ds, string.Empty, string.Empty, notificatioPath + fileName, false, Utility.Standard.Vo.ExportFormatType.PortableDocFormat, null, null);
                     returnFilePath = notificatioPath + fileName;
                     // The report is printed only after the PDF has been exported successfully.
                     this.printReport(returnFilePath, AppResources.btnCashDrawerReport, context);

@@ -160,7 +160,7 @@ namespace IRPServiceLayer.Standard.Util
                     j++;
                 }
                 // The filled dataset is bound to the exception report layout and written to sFile.
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CHDataUploadExceptionReport, ds, "", "", sFile, false, ExportFormatType.OutputType, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CHDataUploadExceptionReport, ds, "", "", sFile, false, ExportFormatType.NoFormat, null, null);
                 printReport(sFile, AppResources.lblInactiveAccount, context);
 
             }
@@ -311,7 +311,7 @@ namespace IRPServiceLayer.Standard.Util
                     row["Key1"] = dtoC["Comment"].ToString();
                     dt.Rows.Add(row);
                 }
-                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CHDataUploadCustomerReport, ds, "", "", sFile, false, ExportFormatType.OutputType, null, null);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CHDataUploadCustomerReport, ds, "", "", sFile, false, ExportFormatType.NoFormat, null, null);
                 printReport(sFile, AppResources.lblInactiveAccount, context);
                 batchResponse.SuccessFlag = true;
             }
@@ -414,7 +414,7 @@ namespace IRPServiceLayer.Standard.Util
                 if (StringUtil.equalsIgnoreCase(reportType, "D"))
                 {
                     path = fileloc + sFile;
-                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SupplementKeyedReportPermit, datasetInv, "", "", path, false, ExportFormatType.OutputType, null, null);
+                    appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SupplementKeyedReportPermit, datasetInv, "", "", path, false, ExportFormatType.NoFormat, null, null);
                     printReport(path, AppResources.hdrSuppKeyedByUser, context);
                 }
                 else if (StringUtil.equalsIgnoreCase(reportType, "X"))

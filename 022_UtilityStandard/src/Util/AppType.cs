@@ -19,7 +19,7 @@ namespace Utility.Standard.Util
     /// Codes are compared as strings, and values repeat. PREPAYMENT and OO are both "P", so a
     /// stored "P" cannot be told apart as one or the other.
     /// </summary>
-    public static class AppType
+    public static partial class AppType
     {
         /// <summary>
         /// Single-letter codes and the two-letter transfer codes are distinct strings, so "IF"

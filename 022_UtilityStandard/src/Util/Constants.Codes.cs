@@ -695,7 +695,7 @@ namespace Utility.Standard.Util
             public const string SUSPENDEDOTHERS = "SUSPENDEDOTHERS";
             public const string SUSPENDEDPAYMENT = "SUSPENDEDPAYMENT";
         }
-        public static class Entity
+        public static partial class Entity
         {
             public const string ACCOUNT_CREATE = "ACCOUNT_CREATE";
             public const string BATCH = "BATCH";
@@ -729,7 +729,7 @@ namespace Utility.Standard.Util
             public const string Vehicle = "Vehicle";
             public const string Weight = "Weight";
         }
-        public static class ErrorMessages
+        public static partial class ErrorMessages
         {
             public const string ADMREP01 = "ADMREP01";
             public const string ADMREP02 = "ADMREP02";
@@ -2121,7 +2121,7 @@ namespace Utility.Standard.Util
         public const string INACTIVE_CD = "I";
         public const string INSERT = "I";
         public const string INVOICE_STATUS_POSTED = "INVOICE_STATUS_POSTED";
-        public static class IRPBatchProcessCode
+        public static partial class IRPBatchProcessCode
         {
             public const string CARRIER_STATUS_CHECK_REPORT = "CARRIER_STATUS_CHECK_REPORT";
             public const string CLOSE_NON_RENEWED_FLEETS = "CLOSE_NON_RENEWED_FLEETS";
@@ -3148,9 +3148,9 @@ namespace Utility.Standard.Util
         {
             public const string UPDATE_PROFILE = "UPDATE_PROFILE";
         }
-        public static class Urls
+        public static partial class Urls
         {
-            public static class CrystalRepots
+            public static partial class CrystalRepots
             {
                 public const string AAVTException40000Report = "AAVTException40000Report";
                 public const string ACHDetailsReport = "ACHDetailsReport";
@@ -3415,7 +3415,7 @@ namespace Utility.Standard.Util
         {
             public const string BUSINESS = "BUSINESS";
         }
-        public static class VehicleSafetyOperationCode
+        public static partial class VehicleSafetyOperationCode
         {
             public const string GENERATE_PRISM_LETTER = "GENERATE_PRISM_LETTER";
             public const string GENREPORT = "GENREPORT";

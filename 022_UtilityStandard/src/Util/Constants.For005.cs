@@ -97,7 +97,7 @@ namespace Utility.Standard.Util
             public const string INITIALIZE = "INITIALIZE";
         }
 
-        public static class CodeTables
+        public static partial class CodeTables
         {
             public const string NSCVAL = "NSCVAL";
         }

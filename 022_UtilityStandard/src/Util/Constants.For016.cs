@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Utility.Standard.Util
 {
     /// <summary>
@@ -64,7 +66,12 @@ namespace Utility.Standard.Util
 
         public static class MileageTypes
         {
-            public const string FullName = "FullName";
+            /// <summary>Mileage type code to its name (A actual, E estimated).</summary>
+            public static readonly Dictionary<string, string> FullName = new Dictionary<string, string>
+            {
+                { "A", "Actual" },
+                { "E", "Estimated" },
+            };
         }
 
         public static class RegSuspTyp

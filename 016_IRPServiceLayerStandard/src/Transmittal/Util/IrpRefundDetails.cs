@@ -477,7 +477,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                         System.IO.Directory.CreateDirectory(reportOutPath);
                     }
 
-                    Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.IRPRefundDetailsReport, reportdataSet, "", "", reportIdFile, false, Utility.Standard.Vo.ExportFormatType.Pdf, reportdataSet, null);
+                    Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.IRPRefundDetailsReport, reportdataSet, "", "", reportIdFile, false, Utility.Standard.Vo.ExportFormatType.PortableDocFormat, reportdataSet, null);
 
                 }
 
@@ -699,7 +699,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                         System.IO.Directory.CreateDirectory(reportOutPath);
                     }
 
-                    Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.IRPRefundSummeryReport, reportdataSet, "", "", reportIdFile, false, Utility.Standard.Vo.ExportFormatType.Pdf, reportdataSet, null);
+                    Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.IRPRefundSummeryReport, reportdataSet, "", "", reportIdFile, false, Utility.Standard.Vo.ExportFormatType.PortableDocFormat, reportdataSet, null);
 
                 }
             }

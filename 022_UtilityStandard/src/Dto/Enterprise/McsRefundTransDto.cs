@@ -8,7 +8,7 @@ namespace Utility.Standard.Dto.Enterprise
 	/// get/set pair. Both reach the same backing field.
 	/// </summary>
 	[Serializable]
-	public class McsRefundTransDto
+	public partial class McsRefundTransDto
 	{
 		/// <summary>
 		/// Numeric fields start at zero and dates start at DateTime.MinValue. getString writes only

@@ -6,7 +6,7 @@ namespace Utility.Standard.Dto.Errorcorrection
     /// A fee adjustment by jurisdiction made by an audit: the distance, its percentage and the fee due, with the reason.
     /// </summary>
     [Serializable]
-    public class McsIrAuditFeeAdjustmentDto
+    public partial class McsIrAuditFeeAdjustmentDto
     {
         public decimal FeeDueM { get; set; }
 

@@ -6,7 +6,7 @@ namespace Utility.Standard.Dto.Errorcorrection
     /// The audit percentage assessed on a fleet supplement by an audit, with its invoice.
     /// </summary>
     [Serializable]
-    public class McsIrClientAuditPercentDto
+    public partial class McsIrClientAuditPercentDto
     {
         public int AccountNbr { get; set; }
 

@@ -6,7 +6,7 @@ namespace Utility.Standard.Dto.Errorcorrection
     /// The owner address of a registration as kept with an error correction (CorUid).
     /// </summary>
     [Serializable]
-    public class McsIrCorRegOwnerAddrDto
+    public partial class McsIrCorRegOwnerAddrDto
     {
         public string AddrLine1 { get; set; }
 

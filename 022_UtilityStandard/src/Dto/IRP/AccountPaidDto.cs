@@ -6,7 +6,7 @@ namespace Utility.Standard.Dto.IRP
     /// An account's invoice with its payment, deposit and amounts, for the paid-accounts report.
     /// </summary>
     [Serializable]
-    public class AccountPaidDto
+    public partial class AccountPaidDto
     {
         public int AccountNbr { get; set; }
 

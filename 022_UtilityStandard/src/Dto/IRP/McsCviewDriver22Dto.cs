@@ -6,7 +6,7 @@ namespace Utility.Standard.Dto.IRP
     /// One vehicle record of the CVIEW T0022 file.
     /// </summary>
     [Serializable]
-    public class McsCviewDriver22Dto
+    public partial class McsCviewDriver22Dto
     {
         public int Uid1 { get; set; }
 

@@ -5,7 +5,7 @@ namespace Utility.Standard.Dto.IRP
 /// <summary>
 /// One vehicle record of the CVIEW T0028 (driver/vehicle) file, one column of T0028_DRIVER each.
 /// </summary>
-public class McsCviewDriver28Dto
+public partial class McsCviewDriver28Dto
 {
     public DateTime CreateTs { get; set; }
     public DateTime FleetExpireDate { get; set; }

@@ -313,7 +313,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     var fltEffDate = new DateTime(fleetDto.getFltEffDate().Year, fleetDto.getFltEffDate().Month, 1);
                     // The result of this call is kept only so the catch block can log the fleet
                     // data on failure.
-                    str = fleetDto.InvokeMethods();
+                    str = SerializationUtil.InvokeMethods(fleetDto);
 
                     //In fleet_update, don't log to the transaction log table.                
                     if ((!StringUtil.equalsIgnoreCaseOr(irpSessionContext.getIrpFunction(), "fleet_update") && insertTransLog) || fromEnt)

@@ -17,6 +17,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.Mobile;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
+using Utility.Standard.Vo.Interfaces;
 using Utility.Standard.Vo.IRP;
 using Unity;
 

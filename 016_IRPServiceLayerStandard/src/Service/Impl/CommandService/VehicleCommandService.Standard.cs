@@ -311,7 +311,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         // Without a new sticker or an existing plate, the sticker and plate are
                         // copied from the previous registration and the sticker is marked as not
                         // new.
-                        if (vehicleSupplementDto.getNewStkrF() != "Y" && vehicleSupplementDto.getExistingPlateF() != "Y")
+                        if (vehicleSupplementDto.getNewStkrF() != "Y" && vehicleSupplementDto.ExistingPlateF != "Y")
                         {
                             vehicleSupplementDto.setNewStkrF("N");
                             registrantDto.setStkrNbr(oldRegistrantDto.getStkrNbr());

@@ -14,6 +14,8 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
+using static Utility.Standard.Util.Constants;
+using UtilConstants = Utility.Standard.Util.Constants;
 
 namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 {

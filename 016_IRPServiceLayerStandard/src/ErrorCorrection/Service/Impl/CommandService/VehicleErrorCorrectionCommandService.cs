@@ -406,7 +406,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     int transactionId = irpSessionContext.TransectionId;
                     // The vehicle ID for the correction supplement lookup comes from the
                     // correction supplement DTO, not from vehicleDto.
-                    int vehId = correctionVehicleSupplementDto.VehId;
+                    int vehId = correctionVehicleSupplementDto.VehID;
                     int accountNumber = irpSessionContext.AccountNumber;
                     short fleetNumber = irpSessionContext.FleetNumber;
                     short flExpCcyy = irpSessionContext.FleetExpCcYy;
@@ -415,14 +415,14 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     int uid = irpSessionContext.CorUid;
                     DateTime lastUpdTs = DateTime.Now;
                     //CR:23670 -VAD W229 - getting seqNo from veh_sup record
-                    VehicleSupplementDto tmpVehSupDto = _vehicleSupplementDao.fetchVehicleSuppDetailsByVinInd(correctionVehicleSupplementDto.AccountNo, correctionVehicleSupplementDto.FleetNo, correctionVehicleSupplementDto.FltExpCcYy, correctionVehicleSupplementDto.FltExpMm, correctionVehicleSupplementDto.SupNo, vehicleDto.Vin);
+                    VehicleSupplementDto tmpVehSupDto = _vehicleSupplementDao.fetchVehicleSuppDetailsByVinInd(correctionVehicleSupplementDto.AccountNo, correctionVehicleSupplementDto.FleetNo, correctionVehicleSupplementDto.FltExpYr, correctionVehicleSupplementDto.FltExpM, correctionVehicleSupplementDto.SuppNo, vehicleDto.VIN);
                     // If no vehicle supplement matches the VIN, this dereference throws and the
                     // whole scope rolls back. The sequence number always comes from the stored
                     // supplement, not from the caller.
                     int seqNo = tmpVehSupDto.SeqNo;
-                    vehicleDto.SeqNo = seqNo;
+                    vehicleDto.SequenceNo = seqNo;
                     // Vehicles written through this path are always marked shared.
-                    vehicleDto.SharedF = "Y";
+                    vehicleDto.SharedFlag = "Y";
                     vehicleDto.LastUpdTs = lastUpdTs;
                     vehicleDto.LastUpdUserId = irpSessionContext.UserId;
                     _vehicleDao.updateVehicle(vehicleDto);
@@ -447,7 +447,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     // The registrant passed in must be the one the correction vehicle supplement
                     // points to. A mismatch throws, and everything written above in this scope is
                     // rolled back.
-                    if (regDto.RegId != registrantDto.RegId)
+                    if (regDto.RegID != registrantDto.RegID)
                         throw new Exception("Registrant details not mathch with earlier details");
 
                     irpTransLog.insertTransLog(irpSessionContext, transactionId, DBTablesNames.MCS_IR_REG, "U", "B", TransLog.VEHICLE, regDto.getString());

@@ -1,0 +1,17 @@
+namespace Utility.Standard.Dto.IRP
+{
+    public partial class McsCviewDriver22Dto
+    {
+        /// <summary>Year of FleetExpireDate.</summary>
+        public short FleetExpCCYY
+        {
+            get { return (short)FleetExpireDate.Year; }
+        }
+
+        /// <summary>Month of FleetExpireDate.</summary>
+        public short FleetExpMM
+        {
+            get { return (short)FleetExpireDate.Month; }
+        }
+    }
+}
