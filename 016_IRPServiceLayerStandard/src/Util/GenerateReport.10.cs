@@ -229,7 +229,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 if (!StringUtil.equalsIgnoreCase(fleet.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                 {
-                    _iVehicleErrorCorrectionQueryService.getVehiclesFees(accNo, fltNo, fltExpYear, fleet.getFltExpMonth(), context.getCorUid(), utilSettings.BaseJuris, out regFee, out regCredit, out origFee, out origCredit, out newVinFee, out newVinCredit);
+                    _iVehicleErrorCorrectionQueryService.getVehiclesFees(accNo, fltNo, fltExpYear, fleet.getFltExpMonth(), context.getCorUid(), utilSettings.BaseJuris, ref regFee, ref regCredit, ref origFee, ref origCredit, ref newVinFee, ref newVinCredit);
                 }
                 correctBaseVehFees = _iErrorCorrectionPaymentQueryService.getCorBaseVehFee(accNo, fltNo, fltExpYear, fleet.getFltExpMonth(), context.getCorUid());
 
@@ -241,7 +241,7 @@ namespace IRPServiceLayer.Standard.Util
                 {
                     if (!StringUtil.equalsIgnoreCase(fleet.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                     {
-                        _iVehicleQueryService.getVehiclesFees(accNo, fltNo, fltExpYear, fleet.getFltExpMonth(), suppNbr, utilSettings.BaseJuris, out regFee, out regCredit, out origFee, out origCredit, out newVinFee, out newVinCredit, isAxVinConvertedData || Constants.DisplayDeleteVehicleCredit);
+                        _iVehicleQueryService.getVehiclesFees(accNo, fltNo, fltExpYear, fleet.getFltExpMonth(), suppNbr, utilSettings.BaseJuris, ref regFee, ref regCredit, ref origFee, ref origCredit, ref newVinFee, ref newVinCredit, isAxVinConvertedData || Constants.DisplayDeleteVehicleCredit);
                     }
                     baseVehFees = _iVehicleQueryService.getBaseVehFeesDtos(accNo, fltNo, fltExpYear, fleet.getFltExpMonth(), suppNbr);
                 }
@@ -303,25 +303,25 @@ namespace IRPServiceLayer.Standard.Util
             if (StringUtil.equalsIgnoreCase(_supplementDto.SuppTypeInd, "AUD"))
             {
                 var correctVehicleCredits =  _iErrorCorrectionVehiclePermitCreditQueryService.fetchCorrctionCorrectionVehiclePermitCreditDtoList(_supplementDto.getAccountNbr(), _supplementDto.getFltNbr(), _supplementDto.getFltExpCcYy(), _supplementDto.getFltExpMm(), -1, 0, _supplementDto.getUId());
-                _iAuditBillingQueryService.CalculateRegandCreditForQuaterPaymentForAudit(fleet, _supplementDto, corrVehicleSupplementDtos,correctBaseVehFees, correctVehicleCredits, out regFee, out regCredit, out calculatedFee, out calculatedCredit, out adjustmentFee, out adjustmentCredit, out deductionReg, out deductionCous
+                _iAuditBillingQueryService.CalculateRegandCreditForQuaterPaymentForAudit(fleet, _supplementDto, corrVehicleSupplementDtos,correctBaseVehFees, correctVehicleCredits, ref regFee, ref regCredit, ref calculatedFee, ref calculatedCredit, ref adjustmentFee, ref adjustmentCredit, ref deductionReg, ref deductionCous
 
 
-                , out extraAmt1
-                , out extraAmt2
-                , out extraAmt3
-                , out extraAmt4,context.CorUid);
+                , ref extraAmt1
+                , ref extraAmt2
+                , ref extraAmt3
+                , ref extraAmt4,context.CorUid);
                
             }
             else
             {
                 VehicleFeeDto[] vehicleFeeDtos = _iVehicleQueryService.getVehiclesFees(_supplementDto.AccountNbr, _supplementDto.FltNbr, _supplementDto.FltExpCcYy, _supplementDto.FltExpMm, _supplementDto.SuppNbr);
                 var vehiclePermitCredits = _iVehiclePermitCreditQueryService.fetchVehiclePermitCreditDtoList(_supplementDto.AccountNbr, _supplementDto.FltNbr, _supplementDto.FltExpCcYy, _supplementDto.FltExpMm, _supplementDto.SuppNbr, 0);
-                _iBillingCommandService.CalculateRegandCreditForQuaterPayment(fleet, _supplementDto, vehSuppDtos, baseVehFees, vehiclePermitCredits, vehicleFeeDtos, out regFee, out regCredit, out calculatedFee, out calculatedCredit, out adjustmentFee, out adjustmentCredit, out deductionReg, out deductionCous
+                _iBillingCommandService.CalculateRegandCreditForQuaterPayment(fleet, _supplementDto, vehSuppDtos, baseVehFees, vehiclePermitCredits, vehicleFeeDtos, ref regFee, ref regCredit, ref calculatedFee, ref calculatedCredit, ref adjustmentFee, ref adjustmentCredit, ref deductionReg, ref deductionCous
 
-           , out extraAmt1
-           , out extraAmt2
-           , out extraAmt3
-           , out extraAmt4);
+           , ref extraAmt1
+           , ref extraAmt2
+           , ref extraAmt3
+           , ref extraAmt4);
             }
 
             

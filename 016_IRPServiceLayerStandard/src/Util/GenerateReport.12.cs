@@ -190,7 +190,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 // Image height passed to the barcode generator.
                 int height = 350;
-                string barcodeFile = Constants.AppUtil.generateBarcode(barcodeData, (filePath + barcodeFileName), height);
+                string barcodeFile = Constants.AppUtil.generateBarcode(barcodeData, (filePath + barcodeFileName), height, -1, -1, -1);
                 DataRow barcodedr = reportInfodtBl.NewRow();
                 // The row stores the image file path returned by the generator, not the image
                 // bytes.

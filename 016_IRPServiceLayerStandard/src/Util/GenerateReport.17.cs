@@ -674,7 +674,7 @@ namespace IRPServiceLayer.Standard.Util
                         JurInfoRow["AuditDist"] = correctedMiles.ToString().Trim();
                         JurInfoRow["AuditDistPer"] = correctedMilesPer.ToString("0.00000").Trim();
                         JurInfoRow["EcFeesChange"] = milesPerChange.ToString("0.00000").Trim();
-                        JurInfoRow["TotalFees"] = StringUtil.amtToString(0, true);
+                        JurInfoRow["TotalFees"] = StringUtil.amtToString(0m, true);
                         JurInfoRow["AuditFees"] = StringUtil.amtToString(orginalMO, true);
                         JurInfoRow["AdjuPer"] = StringUtil.amtToString(manualAdjustment, true);
                         JurInfoRow["Factor"] = StringUtil.amtToString(factor, true);

@@ -118,8 +118,8 @@ namespace IRPServiceLayer.Standard.Util
                 }
 
                 //vehicle Fees
-                CP = StringUtil.ConvertToDecimal(_correctionVehicleFeeDao.getVehiclesFeesAllOneforCorrection(AccountNumber, FleetNumber, FleetExpYY, FleetExpMM, Convert.ToInt16(CurrentCorSequence), "C"));
-                NDU = StringUtil.ConvertToDecimal(_correctionVehicleFeeDao.getVehiclesFeesAllOneforCorrection(AccountNumber, FleetNumber, FleetExpYY, FleetExpMM, Convert.ToInt16(CurrentCorSequence), "U"));
+                CP = StringUtil.ConvertToDecimal(_correctionVehicleFeeDao.getVehiclesFeesAllOneforCorrection(AccountNumber, FleetNumber, FleetExpYY, FleetExpMM, Convert.ToInt16(CurrentCorSequence), "C", null));
+                NDU = StringUtil.ConvertToDecimal(_correctionVehicleFeeDao.getVehiclesFeesAllOneforCorrection(AccountNumber, FleetNumber, FleetExpYY, FleetExpMM, Convert.ToInt16(CurrentCorSequence), "U", null));
                 // The mailing address ("M") is looked up first. Further down, the "P" address is
                 // the fallback when no mailing address exists.
                 AddressDto addressDto = _addressDao.getAddress(AccountNumber, "M",

@@ -174,7 +174,7 @@ namespace IRPServiceLayer.Standard.Util
                 // P destination.
                 if (StringUtil.equalsIgnoreCase(elecDelType, ReportDest.P))
                 {
-                    _serviceUtil.ShowOrPrintReport("", "", elecDelType, "", out Message, context);
+                    _serviceUtil.ShowOrPrintReport("", "", elecDelType, "", out message, context);
                 }
                 // The page count is read from the exported file, so it must follow the export.
                 int noOfPages = XmlFileUtility.getNoOfPagesOfPdfReport(fileName);
@@ -428,7 +428,7 @@ namespace IRPServiceLayer.Standard.Util
                 // is made.
                 if (StringUtil.equalsIgnoreCase(elecDelType, ReportDest.P))
                 {
-                    _serviceUtil.ShowOrPrintReport("", "", elecDelType, "", out Message, context);
+                    _serviceUtil.ShowOrPrintReport("", "", elecDelType, "", out message, context);
                 }
                 int noOfPages = XmlFileUtility.getNoOfPagesOfPdfReport(fileName);
             }
@@ -560,7 +560,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 if (StringUtil.equalsIgnoreCase(elecDelType, ReportDest.P))
                 {
-                    _serviceUtil.ShowOrPrintReport("", "", elecDelType, "", out Message, context);
+                    _serviceUtil.ShowOrPrintReport("", "", elecDelType, "", out message, context);
                 }
                 // The stop-title order runs only after this letter is on disk. If it fails, the
                 // exception is wrapped here even though the lien PDF has already been written.

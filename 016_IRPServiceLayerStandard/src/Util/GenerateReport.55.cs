@@ -319,13 +319,13 @@ namespace IRPServiceLayer.Standard.Util
                     {
                         // Each source record carries its own year's figures in Miles1/Count1. The
                         // previous year's Miles1/Count1 therefore become this row's Miles2/Count2.
-                        dto.Miles2 = CarrierPrepasslstprevFltExpYr.Miles1;
-                        dto.Count2 = CarrierPrepasslstprevFltExpYr.Count1;
+                        dto.Miles2 = CarrierPrepasslstprevFltExpYr.Miles1.ToString();
+                        dto.Count2 = CarrierPrepasslstprevFltExpYr.Count1.ToString();
                     }
                     else
                     {
-                        dto.Miles2 = 0;
-                        dto.Count2 = 0;
+                        dto.Miles2 = "0";
+                        dto.Count2 = "0";
                     }
 
                     //Get the seconf value which is previous FleetExpcdc Year from the current Expcdc year for secondrecords, this record displayed in first row
@@ -334,13 +334,13 @@ namespace IRPServiceLayer.Standard.Util
                     {
                         // The same applies to the year two back: its Miles1/Count1 fill
                         // Miles3/Count3.
-                        dto.Miles3 = CarrierPrepasslstsecprevFltExpYr.Miles1;
-                        dto.Count3 = CarrierPrepasslstsecprevFltExpYr.Count1;
+                        dto.Miles3 = CarrierPrepasslstsecprevFltExpYr.Miles1.ToString();
+                        dto.Count3 = CarrierPrepasslstsecprevFltExpYr.Count1.ToString();
                     }
                     else
                     {
-                        dto.Miles3 = 0;
-                        dto.Count3 = 0;
+                        dto.Miles3 = "0";
+                        dto.Count3 = "0";
                     }
                     
                     // After the first group this flag stays true, so every data row passes true

@@ -237,7 +237,7 @@ namespace IRPServiceLayer.Standard.Util
 
                     CorrectionDto correctionDto = correctionDtosMultipleYears.First(a => a.CorUid == tempCorUid);
                     CorrectionVehicleFeeDto[] corrOriVehFeeDtos = _correctionOriginalVehicleFeeDao.getJurisFees(accountNo, fleetNo, fltExpYear, fltExpMonth, tempCorUid, utilSettings.BaseJuris);
-                    CorrectionVehicleFeeDto[] corrVehFeeDtos = _correctionVehicleFeeDao.getJurisFees(accountNo, fleetNo, fltExpYear, fltExpMonth, tempCorUid, utilSettings.BaseJuris, Constants.Status.UNPROCESSED);
+                    CorrectionVehicleFeeDto[] corrVehFeeDtos = _correctionVehicleFeeDao.getJurisFees(accountNo, fleetNo, fltExpYear, fltExpMonth, tempCorUid, utilSettings.BaseJuris, Constants.StatusInd.UNPROCESSED);
                     EntInvoiceDto entInvoiceDto = _iBillingQueryService.fetchInvoiceFor(corSupplementDto.InvoiceNbrInd);
                     CorrectionSupplementFeeDto[] supplementFees = _correctionSupplementFeeDao.getSupplementFeeDetail(accountNo, fleetNo, fltExpYear, fltExpMonth, tempCorUid);
                     // Get PrePayment Deposit data                   

@@ -118,7 +118,7 @@ namespace IRPServiceLayer.Standard.Util
             excelFileUtility.createPatriarch();
             var rowCount = 1;
 
-            var cell = excelFileUtility.getCell(rowCount, 0);
+            excelFileUtility.getCell(rowCount, 0);
             excelFileUtility.setCellValue(AppResources.lblsynevel);
             // Merged across columns 0 to 6 to centre the heading over the data columns.
             var cellRangeAddress = excelFileUtility.mergeCell(rowCount, 0, rowCount, 6);
@@ -130,7 +130,7 @@ namespace IRPServiceLayer.Standard.Util
             // positions use rowCount, so nothing else needs to change.
             if (Constants.IsDemo || utilSettings.BaseJuris.equalsIgnoreCaseOr("ID", "DC", "CT", "AB", "BC"))
             {
-                cell = excelFileUtility.getCell(rowCount, 0);
+                excelFileUtility.getCell(rowCount, 0);
                 excelFileUtility.setCellValue(AppResources.lblSubTitle);
                 var cellRangeAddress1 = excelFileUtility.mergeCell(rowCount, 0, rowCount, 6);
                 excelFileUtility.setCellStyleToMergedCell(cellRangeAddress1, fontAllBoldHeader, centerFont, true);
@@ -138,7 +138,7 @@ namespace IRPServiceLayer.Standard.Util
                 rowCount++;
             }
 
-            cell = excelFileUtility.getCell(rowCount, 0);
+            excelFileUtility.getCell(rowCount, 0);
             excelFileUtility.setCellValue(AppResources.lblDefaultTitleIRP + " - " + AppResources.lblDistanceAnalysisIRPIFTA.ToUpper());
             // The title spans two rows (rowCount and rowCount+1). That is why rowCount advances by
             // 2 afterwards, so the account line does not overlap the merged area.
@@ -146,57 +146,57 @@ namespace IRPServiceLayer.Standard.Util
             excelFileUtility.setCellStyleToMergedCell(cellRangeAddress2, fontAllBoldHeader, centerFont, true);
             // The run date sits beside the title on its first row, in columns 7 and 8, outside the
             // merged range, which ends at column 6.
-            cell = excelFileUtility.getCell(rowCount, 7);
+            excelFileUtility.getCell(rowCount, 7);
             excelFileUtility.setCellValue(AppResources.lblRunDate.ToUpper() + ":");
 
             excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
-            cell = excelFileUtility.getCell(rowCount, 8);
+            excelFileUtility.getCell(rowCount, 8);
             excelFileUtility.setCellValue(StringUtil.DateToString(DateTime.Now).ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
             rowCount += 2;
-            cell = excelFileUtility.getCell(rowCount, 0);
+            excelFileUtility.getCell(rowCount, 0);
             excelFileUtility.setCellValue(AppResources.lblCustomerNoColon.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
-            cell = excelFileUtility.getCell(rowCount, 1);
+            excelFileUtility.getCell(rowCount, 1);
             excelFileUtility.setCellValue(accountNO);
             excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
-            cell = excelFileUtility.getCell(rowCount, 2);
+            excelFileUtility.getCell(rowCount, 2);
             excelFileUtility.setCellValue(AppResources.lblLegalNameColon.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-            cell = excelFileUtility.getCell(rowCount, 3);
+            excelFileUtility.getCell(rowCount, 3);
             excelFileUtility.setCellValue(auditReportVos.Count > 0
                 ? auditReportVos.FirstOrDefault().getAccountName()
                 : string.Empty);
             excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
             rowCount++;
 
-            cell = excelFileUtility.getCell(rowCount, 0);
+            excelFileUtility.getCell(rowCount, 0);
             excelFileUtility.setCellValue(AppResources.lblFleetNoColon.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-            cell = excelFileUtility.getCell(rowCount, 1);
+            excelFileUtility.getCell(rowCount, 1);
             // The fleet number is zero-padded to three digits and the expiry month to two. Both
             // are written as text, so the leading zeros are kept. For example, fleet 7 shows as
             // "007" and month 3 as "03".
             excelFileUtility.setCellValue(fleetNO.ToString("000"));
             excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
-            cell = excelFileUtility.getCell(rowCount, 2);
+            excelFileUtility.getCell(rowCount, 2);
             excelFileUtility.setCellValue(AppResources.lblFleetExpYrColon.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-            cell = excelFileUtility.getCell(rowCount, 3);
+            excelFileUtility.getCell(rowCount, 3);
             excelFileUtility.setCellValue(fleetExpYear);
             excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
-            cell = excelFileUtility.getCell(rowCount, 4);
+            excelFileUtility.getCell(rowCount, 4);
             excelFileUtility.setCellValue(AppResources.lblFleetExpMmColon.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-            cell = excelFileUtility.getCell(rowCount, 5);
+            excelFileUtility.getCell(rowCount, 5);
             excelFileUtility.setCellValue(fleetExpMonth.ToString("00"));
             excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
@@ -206,27 +206,27 @@ namespace IRPServiceLayer.Standard.Util
             rowCount++;
 
             rowCount++;
-            cell = excelFileUtility.getCell(rowCount, 0);
+            excelFileUtility.getCell(rowCount, 0);
             excelFileUtility.setCellValue(AppResources.lblJur.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-            cell = excelFileUtility.getCell(rowCount, 1);
+            excelFileUtility.getCell(rowCount, 1);
             excelFileUtility.setCellValue(AppResources.lblIRPDistance.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-            cell = excelFileUtility.getCell(rowCount, 2);
+            excelFileUtility.getCell(rowCount, 2);
             excelFileUtility.setCellValue(AppResources.lblIRPprorate.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-            cell = excelFileUtility.getCell(rowCount, 3);
+            excelFileUtility.getCell(rowCount, 3);
             excelFileUtility.setCellValue(AppResources.lblIRPActualEsti.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-            cell = excelFileUtility.getCell(rowCount, 4);
+            excelFileUtility.getCell(rowCount, 4);
             excelFileUtility.setCellValue(AppResources.lblIRPDistancePercent.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-            cell = excelFileUtility.getCell(rowCount, 5);
+            excelFileUtility.getCell(rowCount, 5);
             excelFileUtility.setCellValue(AppResources.lblIFTAMileage.ToUpper());
             excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
@@ -236,33 +236,33 @@ namespace IRPServiceLayer.Standard.Util
                 {
                     rowCount++;
 
-                    cell = excelFileUtility.getCell(rowCount, 0);
+                    excelFileUtility.getCell(rowCount, 0);
                     excelFileUtility.setCellValue(auditReportVo.getJuris());
                     excelFileUtility.setCellStyle(fontAllBoldSubTitle, centerFont);
 
-                    cell = excelFileUtility.getCell(rowCount, 1);
+                    excelFileUtility.getCell(rowCount, 1);
                     // IRP distance goes in as a number via ConvertToLongInt. The IFTA column below
                     // is written as text.
                     excelFileUtility.setCellValue(StringUtil.ConvertToLongInt(auditReportVo.getIrpMiles()));
                     excelFileUtility.setCellStyle(null, fontRightBold);
 
-                    cell = excelFileUtility.getCell(rowCount, 2);
+                    excelFileUtility.getCell(rowCount, 2);
                    
                     excelFileUtility.setCellValue(auditReportVo.getIrpProrated());
                     excelFileUtility.setCellStyle(null, centerFont);
 
-                    cell = excelFileUtility.getCell(rowCount, 3);
+                    excelFileUtility.getCell(rowCount, 3);
                     excelFileUtility.setCellValue(auditReportVo.getIrpMileageType());
                     excelFileUtility.setCellStyle(null, centerFont);
 
-                    cell = excelFileUtility.getCell(rowCount, 4);
+                    excelFileUtility.getCell(rowCount, 4);
                     // The percentage is written as formatted text with two integer digits and five
                     // decimals, not as a number. For example, 7.5 appears as "07.50000".
                     excelFileUtility.setCellValue(
                         StringUtil.ConvertToDecimal(auditReportVo.getIrpMileagePer()).ToString("00.00000"));
                     excelFileUtility.setCellStyle(null, fontRightBold);
 
-                    cell = excelFileUtility.getCell(rowCount, 5);
+                    excelFileUtility.getCell(rowCount, 5);
                     // A "-" IFTA value is passed through as text. Anything else is normalised
                     // through ConvertToLongInt. The totals still run every value, including "-",
                     // through ConvertToLongInt.
@@ -275,21 +275,21 @@ namespace IRPServiceLayer.Standard.Util
                 // The totals block sits directly under the last jurisdiction row. Its header row
                 // reuses the distance column labels over columns 4 and 5.
                 rowCount++;
-                cell = excelFileUtility.getCell(rowCount, 3);
+                excelFileUtility.getCell(rowCount, 3);
                 excelFileUtility.setCellValue(AppResources.lblTotal.ToUpper());
                 excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-                cell = excelFileUtility.getCell(rowCount, 4);
+                excelFileUtility.getCell(rowCount, 4);
                 excelFileUtility.setCellValue(AppResources.lblIRPDistance.ToUpper());
                 excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
-                cell = excelFileUtility.getCell(rowCount, 5);
+                excelFileUtility.getCell(rowCount, 5);
                 excelFileUtility.setCellValue(AppResources.lblIFTAMileage.ToUpper());
                 excelFileUtility.setCellStyle(fontAllBold, centerFont);
 
                 rowCount++;
 
-                cell = excelFileUtility.getCell(rowCount, 3);
+                excelFileUtility.getCell(rowCount, 3);
                 excelFileUtility.setCellValue(AppResources.lblActual.ToUpper());
                 excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
@@ -347,41 +347,41 @@ namespace IRPServiceLayer.Standard.Util
                         .ToList().Sum(a => StringUtil.ConvertToLongInt(a.getIftaMiles())).ToString();
                 }
 
-                cell = excelFileUtility.getCell(rowCount, 4);
+                excelFileUtility.getCell(rowCount, 4);
                 excelFileUtility.setCellValue(irpActualMiles);
                 excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-                cell = excelFileUtility.getCell(rowCount, 5);
+                excelFileUtility.getCell(rowCount, 5);
                 excelFileUtility.setCellValue(iftaActualMiles);
                 excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
                 // Row order in the totals block is Actual, then Estimated, then Second Year for
                 // non-FRP fleets only.
                 rowCount++;
 
-                cell = excelFileUtility.getCell(rowCount, 3);
+                excelFileUtility.getCell(rowCount, 3);
                 excelFileUtility.setCellValue(AppResources.lblEstimated.ToUpper());
                 excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
-                cell = excelFileUtility.getCell(rowCount, 4);
+                excelFileUtility.getCell(rowCount, 4);
                 excelFileUtility.setCellValue(irpEstimatedMiles);
                 excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-                cell = excelFileUtility.getCell(rowCount, 5);
+                excelFileUtility.getCell(rowCount, 5);
                 excelFileUtility.setCellValue(iftaEstimatedMiles);
                 excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
                 // Only non-FRP fleets have a separate E2 total. See the branch above.
                 if (!isFrp)
                 {
                     rowCount++;
-                    cell = excelFileUtility.getCell(rowCount, 3);
+                    excelFileUtility.getCell(rowCount, 3);
                     excelFileUtility.setCellValue(AppResources.lblSecondYr.ToUpper());
                     excelFileUtility.setCellStyle(fontAllBold, fontLeftBold);
 
-                    cell = excelFileUtility.getCell(rowCount, 4);
+                    excelFileUtility.getCell(rowCount, 4);
                     excelFileUtility.setCellValue(irpEst2ndYrMiles);
                     excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
 
-                    cell = excelFileUtility.getCell(rowCount, 5);
+                    excelFileUtility.getCell(rowCount, 5);
                     excelFileUtility.setCellValue(iftaEst2ndYrMiles);
                     excelFileUtility.setCellStyle(fontAllBold, fontRightBold);
                 }

@@ -26,7 +26,7 @@ namespace IRPServiceLayer.Standard.Util
       // The time part uses a 12-hour clock down to milliseconds, so names differ between runs in
       // the same day. Two runs an hour apart on opposite halves of the day can still produce the
       // same hour digits.
-      string fileName = dirPath + "Supplement_Paid_But_Not_COMPLETED_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+      string fileName = dirPath + "Supplement_Paid_But_Not_COMPLETED_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
       // A blank user id passes "" rather than the original reference. The helper then gets the
       // extension and user part to append.
       fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.XLS, userId == string.Empty ? "" : userId);
@@ -118,7 +118,7 @@ namespace IRPServiceLayer.Standard.Util
         excelFileUtility.setCellStyle(headerFont,headerrightCellFormat);
         cellId++;
         excelFileUtility.getCell(rowNo, 12);
-        excelFileUtility.setCellValue(StringUtil.DateToString(DateTime.Now));
+        excelFileUtility.setCellValue(StringUtil.DateToString(System.DateTime.Now));
         excelFileUtility.setCellStyle(plainFont,headerCellFormat);
         // Skips one blank row before the title.
         rowNo += 2;

@@ -122,17 +122,17 @@ namespace IRPServiceLayer.Standard.Util
                 // Row 1 holds the run date label and value in columns 9-10. Row 0 is left empty.
                 int rowIdx = 1;
 
-                ICell cell = excelHDAgingReport.getCell(rowIdx, 9);
+                excelHDAgingReport.getCell(rowIdx, 9);
                 excelHDAgingReport.setCellValue(AppResources.lblRunDate + ":");
                 excelHDAgingReport.setCellStyle(fontBold8, rightTextFormat, true);
 
-                cell = excelHDAgingReport.getCell(rowIdx, 10);
+                excelHDAgingReport.getCell(rowIdx, 10);
                 excelHDAgingReport.setCellValue(DateTime.Today.ToString(Constants.DateFormat));
                 excelHDAgingReport.setCellStyle(fontNrm12, leftTextFormat, true);
 
                 rowIdx += 2;
 
-                cell = excelHDAgingReport.getCell(rowIdx, 0);
+                excelHDAgingReport.getCell(rowIdx, 0);
                 excelHDAgingReport.setCellValue(AppResources.lblsynevel);
                 // Each title block merges two rows across columns 0-10, so rowIdx advances by 2
                 // after each one.
@@ -146,7 +146,7 @@ namespace IRPServiceLayer.Standard.Util
                 // jurisdictions. Other jurisdictions skip it, and every later row moves up by two.
                 if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(utilSettings.BaseJuris, new string[] { "ID", "DC", "CT", "AB", "BC" }))
                 {
-                    cell = excelHDAgingReport.getCell(rowIdx, 0);
+                    excelHDAgingReport.getCell(rowIdx, 0);
                     excelHDAgingReport.setCellValue(AppResources.lblSubTitle);
                     CellRangeAddress crSubTitle = excelHDAgingReport.mergeCell(rowIdx, 0, rowIdx + 1, 10);
                     excelHDAgingReport.setCellStyleToMergedCell(crSubTitle, fontBold14, centerTextFormat, true);
@@ -155,7 +155,7 @@ namespace IRPServiceLayer.Standard.Util
                     rowIdx += 2;
                 }
 
-                cell = excelHDAgingReport.getCell(rowIdx, 0);
+                excelHDAgingReport.getCell(rowIdx, 0);
                 excelHDAgingReport.setCellValue(agingReportTitle);
                 CellRangeAddress cra1 = excelHDAgingReport.mergeCell(rowIdx, 0, rowIdx + 1, 10);
                 excelHDAgingReport.setCellStyleToMergedCell(cra1, fontBold14, centerTextFormat, true);
@@ -163,7 +163,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 rowIdx += 2;
 
-                cell = excelHDAgingReport.getCell(rowIdx, 0);
+                excelHDAgingReport.getCell(rowIdx, 0);
                 excelHDAgingReport.setCellValue("Aging Report For Run Date: " + DateTime.Today.ToString(Constants.DateFormat));
                 CellRangeAddress cra2 = excelHDAgingReport.mergeCell(rowIdx, 0, rowIdx + 1, 10);
                 excelHDAgingReport.setCellStyleToMergedCell(cra2, fontBold14, centerTextFormat, true);
@@ -174,52 +174,52 @@ namespace IRPServiceLayer.Standard.Util
 
                 int colIdx = 0;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("Account No.");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("Fleet No.");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("Exp. MM/ YYYY");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("Sup No.");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("Invoice Date");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("Amount Due");
                 excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("0-30 days");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("31-60 days");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("61-90 days");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
 
-                cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                excelHDAgingReport.getCell(rowIdx, colIdx);
                 excelHDAgingReport.setCellValue("91 days and Over");
                 excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
                 colIdx++;
@@ -305,36 +305,36 @@ namespace IRPServiceLayer.Standard.Util
                         NoOfDays = StringUtil.ConvertToInt((DateTime.Now.Date - data.InvoiceDate).TotalDays.ToString());
                     }
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(data.AccountNo);
                     excelHDAgingReport.setCellStyle(fontNrm12, leftTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     // Fleet and supplement numbers are zero-padded to three digits, so 7 prints as
                     // "007".
                     excelHDAgingReport.setCellValue(data.FleetNo.ToString("000"));
                     excelHDAgingReport.setCellStyle(fontNrm12, leftTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     // The expiry is shown as two-digit month, a slash, then the year, for example
                     // "03/2025".
                     excelHDAgingReport.setCellValue(data.FleetExpMonth.ToString("00") + "/" + data.FleetExpYear.ToString());
                     excelHDAgingReport.setCellStyle(fontNrm12, leftTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(data.SupNo.ToString("000"));
                     excelHDAgingReport.setCellStyle(fontNrm12, leftTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(data.InvoiceDate.ToString(Constants.DateFormat));
                     excelHDAgingReport.setCellStyle(fontNrm12, leftTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(StringUtil.amtToString(data.InvoiceDueAmt, true));
                     excelHDAgingReport.setCellStyle(fontNrm12, rightTextFormat, true);
                     colIdx++;
@@ -367,7 +367,7 @@ namespace IRPServiceLayer.Standard.Util
                         data.NoOfDays = NoOfDays;
                     }
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     // The four bucket cells test data.NoOfDays, which was just set from NoOfDays.
                     // They must use the same bounds as the totals above, so that the row cells add
                     // up to the subtotals.
@@ -375,17 +375,17 @@ namespace IRPServiceLayer.Standard.Util
                     excelHDAgingReport.setCellStyle(fontNrm12, rightTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(data.NoOfDays > 30 && data.NoOfDays <= 60 ? StringUtil.amtToString(data.InvoiceDueAmt, true) : "$0");
                     excelHDAgingReport.setCellStyle(fontNrm12, rightTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(data.NoOfDays > 60 && data.NoOfDays <= 90 ? StringUtil.amtToString(data.InvoiceDueAmt, true) : "$0");
                     excelHDAgingReport.setCellStyle(fontNrm12, rightTextFormat, true);
                     colIdx++;
 
-                    cell = excelHDAgingReport.getCell(rowIdx, colIdx);
+                    excelHDAgingReport.getCell(rowIdx, colIdx);
                     excelHDAgingReport.setCellValue(data.NoOfDays >= 91 ? StringUtil.amtToString(data.InvoiceDueAmt, true) : "$0");
                     excelHDAgingReport.setCellStyle(fontNrm12, rightTextFormat, true);
                     colIdx = 0;
@@ -402,23 +402,23 @@ namespace IRPServiceLayer.Standard.Util
                     // into the next account's subtotal.
                     if (i == agingReportVOs.Count - 1 || data.AccountNo != agingReportVOs[i + 1].AccountNo)
                     {
-                        cell = excelHDAgingReport.getCell(rowIdx, 4);
+                        excelHDAgingReport.getCell(rowIdx, 4);
                         excelHDAgingReport.setCellValue("Sub Total:");
                         excelHDAgingReport.setCellStyle(fontBold12, leftTextFormat, true);
 
-                        cell = excelHDAgingReport.getCell(rowIdx, 6);
+                        excelHDAgingReport.getCell(rowIdx, 6);
                         excelHDAgingReport.setCellValue(StringUtil.amtToString(subTotal0_30, true));
                         excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                        cell = excelHDAgingReport.getCell(rowIdx, 7);
+                        excelHDAgingReport.getCell(rowIdx, 7);
                         excelHDAgingReport.setCellValue(StringUtil.amtToString(subTotal31_60, true));
                         excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                        cell = excelHDAgingReport.getCell(rowIdx, 8);
+                        excelHDAgingReport.getCell(rowIdx, 8);
                         excelHDAgingReport.setCellValue(StringUtil.amtToString(subTotal61_90, true));
                         excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                        cell = excelHDAgingReport.getCell(rowIdx, 9);
+                        excelHDAgingReport.getCell(rowIdx, 9);
                         excelHDAgingReport.setCellValue(StringUtil.amtToString(subTotal91Over, true));
                         excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
@@ -438,12 +438,12 @@ namespace IRPServiceLayer.Standard.Util
 
                 // The grand total row follows the last subtotal row, and its label is merged
                 // across columns 3-4.
-                cell = excelHDAgingReport.getCell(rowIdx, 3);
+                excelHDAgingReport.getCell(rowIdx, 3);
                 excelHDAgingReport.setCellValue("Total Amount Due:");
                  CellRangeAddress cra3 = excelHDAgingReport.mergeCell(rowIdx, 3, rowIdx, 4);
                 excelHDAgingReport.setCellStyleToMergedCell(cra3, fontBold12, rightTextFormat, true);
 
-                cell = excelHDAgingReport.getCell(rowIdx, 5);
+                excelHDAgingReport.getCell(rowIdx, 5);
                 // The Amount Due total is summed over lst, the approved invoices, after prepayment
                 // deduction. The bucket totals, by contrast, check agingReportVOs.Count. So when
                 // every invoice is filtered out, this cell is blank while the bucket totals show
@@ -451,19 +451,19 @@ namespace IRPServiceLayer.Standard.Util
                 excelHDAgingReport.setCellValue(lst.Count > 0 ? StringUtil.amtToString(lst.Sum(a => (a.InvoiceDueAmt)), true) : "");
                 excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                cell = excelHDAgingReport.getCell(rowIdx, 6);
+                excelHDAgingReport.getCell(rowIdx, 6);
                 excelHDAgingReport.setCellValue(agingReportVOs.Count > 0 ? StringUtil.amtToString(total0_30, true) : "");
                 excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                cell = excelHDAgingReport.getCell(rowIdx, 7);
+                excelHDAgingReport.getCell(rowIdx, 7);
                 excelHDAgingReport.setCellValue(agingReportVOs.Count > 0 ? StringUtil.amtToString(total31_60, true) : "");
                 excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                cell = excelHDAgingReport.getCell(rowIdx, 8);
+                excelHDAgingReport.getCell(rowIdx, 8);
                 excelHDAgingReport.setCellValue(agingReportVOs.Count > 0 ? StringUtil.amtToString(total61_90, true) : "");
                 excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 
-                cell = excelHDAgingReport.getCell(rowIdx, 9);
+                excelHDAgingReport.getCell(rowIdx, 9);
                 excelHDAgingReport.setCellValue(agingReportVOs.Count > 0 ? StringUtil.amtToString(total91Over, true) : "");
                 excelHDAgingReport.setCellStyle(fontBold12, rightTextFormat, true);
 

@@ -199,7 +199,7 @@ namespace IRPServiceLayer.Standard.Util
 
                     // A month missing from the description map yields an empty name, giving a
                     // label such as "-24".
-                    var monthName = fltMMDescriptionObj.ContainsKey(mnth) ? fltMMDescriptionObj[mnth] : String.Empty;
+                    var monthName = fltMMDescriptionObj.ContainsKey((short)mnth) ? fltMMDescriptionObj[(short)mnth] : String.Empty;
                     // Takes the last two digits of the year, so 2024 gives "24". This assumes a
                     // four-digit year; a shorter year string makes Substring throw, which the
                     // catch below rethrows.

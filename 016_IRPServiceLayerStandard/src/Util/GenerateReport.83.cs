@@ -87,9 +87,9 @@ namespace IRPServiceLayer.Standard.Util
                     drNewVerifyException["CRSAccountNo"] = dtoMcsIrClrCust.CrsAccountNbr;
                     // Zero or negative means no value and prints blank; otherwise the value is
                     // zero-padded to nine digits, e.g. 12345 becomes "000012345".
-                    drNewVerifyException["TIN"] = (dtoMcsIrClrCust.Tin > 0) ? dtoMcsIrClrCust.Tin.ToString("000000000") : String.Empty;
+                    drNewVerifyException["TIN"] = (dtoMcsIrClrCust.Tin > 0) ? dtoMcsIrClrCust.Tin.ToString("000000000") : string.Empty;
                     // Same rule as the TIN, padded to seven digits, e.g. 4321 becomes "0004321".
-                    drNewVerifyException["USDOT"] = (dtoMcsIrClrCust.Usdot > 0) ? dtoMcsIrClrCust.Usdot.ToString("0000000") : String.Empty;
+                    drNewVerifyException["USDOT"] = (dtoMcsIrClrCust.Usdot > 0) ? dtoMcsIrClrCust.Usdot.ToString("0000000") : string.Empty;
                     drNewVerifyException["LegalName"] = dtoMcsIrClrCust.LegalName;
                     drNewVerifyException["DBAName"] = dtoMcsIrClrCust.DbaName;
                     drNewVerifyException["MAAdd1"] = dtoMcsIrClrCust.MaAddrLine1;
@@ -104,8 +104,8 @@ namespace IRPServiceLayer.Standard.Util
                     // the CH columns show the details as they stood then next to the current ones.
                     McsIrClrCustHistDto dtoMcsIrClrCustHist = _mcsIrClrCustHistDao.getMcsIrClrCustHistDtoforVerifyException(obj.CRSAccountNbr, lstClearFeeBySupnAndJur[0].LastUpdTs);
 
-                    drNewVerifyException["CHTIN"] = (dtoMcsIrClrCustHist.Tin > 0) ? dtoMcsIrClrCustHist.Tin.ToString("000000000") : String.Empty;
-                    drNewVerifyException["CHUSDOT"] = (dtoMcsIrClrCustHist.Usdot > 0) ? dtoMcsIrClrCustHist.Usdot.ToString("0000000") : String.Empty;
+                    drNewVerifyException["CHTIN"] = (dtoMcsIrClrCustHist.Tin > 0) ? dtoMcsIrClrCustHist.Tin.ToString("000000000") : string.Empty;
+                    drNewVerifyException["CHUSDOT"] = (dtoMcsIrClrCustHist.Usdot > 0) ? dtoMcsIrClrCustHist.Usdot.ToString("0000000") : string.Empty;
                     drNewVerifyException["CHLegalName"] = dtoMcsIrClrCustHist.LegalName;
                     drNewVerifyException["CHDBAName"] = dtoMcsIrClrCustHist.DbaName;
                     drNewVerifyException["CHMAAdd1"] = dtoMcsIrClrCustHist.MaAddrLine1;

@@ -11,6 +11,9 @@ namespace Utility.Standard.Util
         /// <summary>Setting: print the shipping document when credentials are assigned.</summary>
         public static bool IsgenerateShippingDoc { get; set; }
 
+        /// <summary>Setting: list the base jurisdiction among the cab card's jurisdictions.</summary>
+        public static bool IsBaseJurDisplayInCabCardJurInfo { get; set; }
+
         /// <summary>Trans log row codes: operation I insert, U update, D delete; image A after, B before.</summary>
         public static class TableNamesPkValues
         {
@@ -114,7 +117,16 @@ namespace Utility.Standard.Util
 
         public static partial class CodeTables
         {
-            public const string RegistrationTypes = "RegistrationTypes";
+            public static class RegistrationTypes
+            {
+                public const string EOD = "EOD";
+            }
+        }
+
+        /// <summary>Row status passed where Constants.Status (a dictionary) cannot hold it.</summary>
+        public static class StatusInd
+        {
+            public const string UNPROCESSED = "UNPROCESSED";
         }
 
         public static partial class Urls

@@ -7,7 +7,7 @@ namespace Utility.Standard.Dto.IRP
     /// as the source jurisdiction sent them (SRC) and as calculated here (CALC), each as full,
     /// registration and AAVT amounts with their credits, and the row's audit columns.
     /// </summary>
-    public class ClearFeeDto
+    public partial class ClearFeeDto
     {
         public int CRSAccountNbr { get; set; }
 
