@@ -14,6 +14,9 @@ namespace Utility.Standard.Util
         /// <summary>Setting: list the base jurisdiction among the cab card's jurisdictions.</summary>
         public static bool IsBaseJurDisplayInCabCardJurInfo { get; set; }
 
+        /// <summary>Error text by error code, as the batch exception reports print it (filled by the host).</summary>
+        public static readonly Dictionary<string, string> ErrorMessageFromCode = new Dictionary<string, string>();
+
         /// <summary>Trans log row codes: operation I insert, U update, D delete; image A after, B before.</summary>
         public static class TableNamesPkValues
         {

@@ -299,7 +299,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         suppSessionContext.setSupplementNbr(suppForCred.SuppNbr);
 
                         TaCabCardPrint TaCabcardprint = _IUnityContainer.Resolve<TaCabCardPrint>();
-                        TaCabcardprint.Init(suppSessionContext, 0);
+                        TaCabcardprint.Init(suppSessionContext, 0, null);
                         AppErrors appErrors = new AppErrors();
                         string warningMessage = "";
                         Dictionary<int, Utility.Standard.Dto.UIC.CVIEWSingleUSDOTSearch> lstVehicles = new Dictionary<int, Utility.Standard.Dto.UIC.CVIEWSingleUSDOTSearch>();
@@ -352,7 +352,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         suppSessionContext.setSupplementNbr(suppForCred.SuppNbr);
 
                         TaCabCardPrint TaCabcardprint = _IUnityContainer.Resolve<TaCabCardPrint>();
-                        TaCabcardprint.Init(suppSessionContext, 0);
+                        TaCabcardprint.Init(suppSessionContext, 0, null);
                         TaCabcardprint.RePrintFlag = true;
                         AppErrors appErrors = new AppErrors();
                         string warningMessage = "";

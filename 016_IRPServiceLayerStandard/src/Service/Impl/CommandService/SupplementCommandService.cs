@@ -2961,14 +2961,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     if (vehSuppDtos.Length == 0)
                                     {
                                         long OldTransid = _serviceTransDao.getOldServiceTransId(context.getSessionNbr());
-                                        appErrors.addAppErrors(_iIrpTransLogCommandService.backOut(Convert.ToInt32(OldTransid), "", context, string.Empty, Constants.UtilSettings.BaseJuris));
+                                        appErrors.addAppErrors(_iIrpTransLogCommandService.backOut(Convert.ToInt32(OldTransid), "", context, string.Empty, Constants.UtilSettings.BaseJuris, null));
                                     }
                                 }
                                 else
                                 {
                                     // Every other function backs out the context's transaction
                                     // while the supplement is still open.
-                                    appErrors.addAppErrors(_iIrpTransLogCommandService.backOut(Convert.ToInt32(context.getTransectionId()), "", context, string.Empty, Constants.UtilSettings.BaseJuris));
+                                    appErrors.addAppErrors(_iIrpTransLogCommandService.backOut(Convert.ToInt32(context.getTransectionId()), "", context, string.Empty, Constants.UtilSettings.BaseJuris, null));
                                 }
                             }
                         }

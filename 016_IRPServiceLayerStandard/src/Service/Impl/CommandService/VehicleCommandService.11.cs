@@ -505,7 +505,7 @@ logger.fatal("Exception at VehicleCommandService.suspendRevokeVehicle(): ", e); 
                 VINInquiryDto vINInquiryDto = _vehicleDao.getvehiclebyLast4DigitOfVIN(vin, context.AccountNumber);
                 if (vINInquiryDto == null)
                 {
-                    appErrors.addAppError(ApplicationMessages("ENTCLT64", AppResources.lblVin));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT64", AppResources.lblVin));
                 }
                 else
                 {

@@ -1231,7 +1231,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             try
             {
                 decimal totalFeeAmt = 0.0M;
-                _vehicleFeeDao.getHalfPaymentAmount(accountNumber, fleetNumber, fleetExpCcYy, fleetExpMm, suppNo, out totalFeeAmt, out secondHalfM);
+                _vehicleFeeDao.getHalfPaymentAmount(accountNumber, fleetNumber, fleetExpCcYy, fleetExpMm, suppNo, ref totalFeeAmt, ref secondHalfM);
                 // The secondHalfM returned by getHalfPaymentAmount is replaced here. The
                 // subtraction must come after this line.
                 secondHalfM = _vehicleFeeDao.getBaseVehiclesSecondHalfFees(accountNumber, fleetNumber, fleetExpCcYy, fleetExpMm, suppNo);

@@ -39,11 +39,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             DataSet dstagrateinformation = null;
             try
             {
-                // totalCount is ref here but out on the DAO, so whatever the caller passes in is
+                // totalCount goes to the DAO by ref, so whatever the caller passes in is
                 // always overwritten on success. On failure the exception propagates and the
                 // caller's value must not be relied on.
                 dstagrateinformation = _stagrateDao.getstagrateinformation(feetype, vehtype, axlesseats, carriertype, commodityclass, yearsinsrvc, jur, vehwgt,
-                                                                           feeMonth, feeYear, currentindex, sortExpression, SortDirection, count, out totalCount);
+                                                                           feeMonth, feeYear, currentindex, sortExpression, SortDirection, count, ref totalCount);
             }
             catch (Exception se)
             {

@@ -797,7 +797,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             FleetDto fleet = _iFleetQueryService.getFleet(Convert.ToInt32(sessionContext.getAccountNumber()), sessionContext.getFleetNumber(), sessionContext.getFleetExpCcYy(), sessionContext.getFleetExpMm());
             // The order of the adds is the page order of the merged PDFs. pageNbr is passed by
             // ref, and each generator moves it on.
-            taireportFiles.Add(generateReport.generateInvoiceReport(sessionContext, ref pageNbr, false, 0.0M, 0.0M, (SupplementDto)null, true));
+            taireportFiles.Add(generateReport.generateInvoiceReport(sessionContext, ref pageNbr, false, 0.0M, 0.0M, (String[])null, true));
             // The unit-jurisdiction fees page is left out when the base jurisdiction is ID.
             if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                 taireportFiles.Add(generateReport.generateUnitJurisFeesReport(sessionContext, ref pageNbr, null, true));

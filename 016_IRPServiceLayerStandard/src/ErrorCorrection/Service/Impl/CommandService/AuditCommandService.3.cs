@@ -51,7 +51,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                         // supplement 0 and skips every later supplement.
                         if (StringUtil.equalsIgnoreCase(Constants.IrpSettings.AuditZeroSupplementOnly, "Y"))
                         {
-                            if (supplementDto.getSuppNbr() != Constants.NumericConstants.ZERO)
+                            if (supplementDto.getSuppNbr() != StringUtil.ConvertToShort(Constants.NumericConstants.ZERO))
                                 continue;
                         }
                     }
