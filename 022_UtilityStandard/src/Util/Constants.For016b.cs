@@ -99,6 +99,15 @@ namespace Utility.Standard.Util
             public const string IRPVEH296 = "IRPVEH296";
             public const string IRPVEH477 = "IRPVEH477";
             public const string IRPVEH478 = "IRPVEH478";
+            public const string IRPVEH119 = "IRPVEH119";
+            public const string IRPVEH120 = "IRPVEH120";
+            public const string IRPVEH209 = "IRPVEH209";
+            public const string IRPVEH210 = "IRPVEH210";
+            public const string IRPVEH211 = "IRPVEH211";
+            public const string IRPVEH317 = "IRPVEH317";
+            public const string IRPVEH325 = "IRPVEH325";
+            public const string IRPVEH326 = "IRPVEH326";
+            public const string IRPVEH484 = "IRPVEH484";
         }
 
         public static partial class IRPBatchProcessCode
@@ -124,6 +133,11 @@ namespace Utility.Standard.Util
             {
                 public const string EOD = "EOD";
             }
+        }
+
+        public static class WorkingMode
+        {
+            public const string EDIT_RWC = "EDIT_RWC";
         }
 
         /// <summary>Row status passed where Constants.Status (a dictionary) cannot hold it.</summary>
