@@ -204,7 +204,13 @@ namespace Utility.Standard.Util
             normal,
             warning,
             warningOverrideFlow,
-            findCvor
+            findCvor,
+            Any,
+            ERROR,
+            ERROR_NO_OVERRIDE,
+            QUERY,
+            Request,
+            UPDATE
         }
 
         #endregion

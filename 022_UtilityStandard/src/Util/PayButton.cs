@@ -6,6 +6,10 @@ namespace Utility.Standard.Util
         PayNow,
         CreateNewCart,
         UseExistingCart,
-        SaveAndQuit
+        SaveAndQuit,
+        AddToCart,
+        BACK,
+        OK,
+        OTS
     }
 }

@@ -111,7 +111,10 @@ namespace Utility.Standard.Dto.IRP
         {
             ForTear = 0,
             ForSHP = 1,
-            ForAudit = 2
+            ForAudit = 2,
+            CBJ,
+            CBPATR,
+            CBPATR9
         }
 
     }

@@ -8,5 +8,7 @@ namespace Utility.Standard.Vo.MCE
         TPID = 0
         , USDOT = 1
         , MCSID = 2        
+        , TIN = 3
+        , FEIN = 4
     }
 }
