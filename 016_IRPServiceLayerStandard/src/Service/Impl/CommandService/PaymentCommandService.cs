@@ -725,17 +725,17 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             {
                                 //fleet -> vehsub-> singleveh dtails -> creditdto ->
 
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
 
                             }
                             else
                             {
 
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
 
                             }
                         }
@@ -748,16 +748,16 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         {
                             if (supplementDto1.SuppTypeInd.Equals("XFF"))
                             {
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, vehSup.TfrFrmFleetCcYy, vehSup.TfrFrmFleetMm, vehSup.TfrFrmFleetNbr, Constants.UtilSettings.BaseJuris, vehSup.TfrFrmSupNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
 
                             }
                             else
                             {
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING));
-                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.GVW_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_STATE_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
+                                creditDto.Add(_iMcsIrVehCreditQueryService.getMcsIrVehCreditDto(supplementDto.AccountNbr, Constants.CREDIT.CNTY_CREDIT, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.FltNbr, Constants.UtilSettings.BaseJuris, supplementDto.SuppNbr, vehSup.VehID, paymentStatusInd.PENDING, 0));
 
                             }
                         }

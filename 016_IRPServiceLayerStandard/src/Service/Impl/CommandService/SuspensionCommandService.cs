@@ -1979,7 +1979,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             logger.debug("Entering in SuspensionCommandService.getReprintSuspensiondata()");
             try
             {
-                dt = _suspensionLetterDao.getReprintSuspensiondata(accountno, fleetno, fleetyear, fleetmm, suppno, lettertype, invoiceNum, currentindex, sortExpression, sortDirection, count, out totalCount);
+                dt = _suspensionLetterDao.getReprintSuspensiondata(accountno, fleetno, fleetyear, fleetmm, suppno, lettertype, invoiceNum, currentindex, sortExpression, sortDirection, count, ref totalCount);
             }
             catch (Exception ex)
             {
@@ -1999,7 +1999,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             logger.debug("Entering in SuspensionCommandService.getReprintSuspensiondataList()");
             try
             {
-                dt = _suspensionLetterDao.getReprintSuspensiondataList(accountno, fleetno, fleetyear, fleetmm, suppno, lettertype, invoiceNum, currentindex, sortExpression, sortDirection, count, out totalCount);
+                dt = _suspensionLetterDao.getReprintSuspensiondataList(accountno, fleetno, fleetyear, fleetmm, suppno, lettertype, invoiceNum, currentindex, sortExpression, sortDirection, count, ref totalCount);
             }
             catch (Exception ex)
             {

@@ -34,7 +34,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             AppErrors appErrors = new AppErrors();
             // The operator-record status call only runs when the CvorCheckFlag setting is "Y",
             // compared without regard to case. With any other value no outside call is made.
-            if (StringUtil.equalsIgnoreCase(Constants.IrpSettings.CvorCheckFlag(CvorCheckFlagValidation.CvorCheckFlag), "Y"))
+            if (StringUtil.equalsIgnoreCase(Constants.IrpSettings.CvorCheckFlag(ConfigPropertiesKeys.OO.CvorCheck), "Y"))
             {
                 UICInput input = null;
                 UICOutput output = null;

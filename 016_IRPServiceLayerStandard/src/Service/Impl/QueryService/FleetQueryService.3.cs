@@ -291,7 +291,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             // method has no try block, so that exception reaches the caller unwrapped.
             DateTime dt = new DateTime(fleetDto.FltExpYear, fleetDto.FltExpMonth, fleetDto.FltExpDay);
             alertDto.ProgrameTxnArea = AppUtil.GetProgramTxnArea(alertDto.AppType, alertDto.AlertType, alertDto.AccountNbr, fleetDto.getFleetNbr(),
-                dt);
+                dt, -1, -1, -1, string.Empty);
             alertDto.ModuleId = "ACC";
             alertDto.EmailFailureMessage = string.Empty;
             alertDto.TextFailureMessage = string.Empty;

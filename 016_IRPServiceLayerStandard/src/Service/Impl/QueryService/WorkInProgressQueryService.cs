@@ -1555,7 +1555,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         {
                             // The GEN1381 text takes the value of the last entry whose key equals
                             // the batch status.
-                            string status1 = Constants.BatchBillCredStatus.Where(x => x.Key == batchIrpDto.STATUS).Select(y => y.Value).LastOrDefault().ToString();
+                            string status1 = Constants.BatchBillCredStatus.Where(x => x.Key == batchIrpDto.STATUS.ToString()).Select(y => y.Value).LastOrDefault().ToString();
                             AppErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1381), status1), false));
                         }
                     }
@@ -1568,9 +1568,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // negative number skips both the local status check and the remote lookup.
                     if (flDto.FlCvor > 0)
                     {
-                        // Local CVOR status errors are merged with overrideErrorCode set, before
+                        // Local CVOR status errors are merged with duplicates kept, before
                         // the remote lookup adds its own.
-                        AppErrors.addAppErrors(_iFleetQueryService.checkCVORStatus(context), overrideErrorCode: true);
+                        AppErrors.addAppErrors(_iFleetQueryService.checkCVORStatus(context), true);
 
                         UICInput uicInput = null;
                         UICOutput uicOutput = null;
