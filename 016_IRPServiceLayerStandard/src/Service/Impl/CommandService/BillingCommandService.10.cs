@@ -1770,7 +1770,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 {
                     appErrors =
                         _iIrpTransLogCommandService.backOut(transId, GenServiceLayer.Standard.Util.TransLog.INVOICE_PROGRAM_IND,
-                                                                irpSessionContext, "", Constants.UtilSettings.BaseJuris);
+                                                                irpSessionContext, "", Constants.UtilSettings.BaseJuris, null);
                     irpErrors.addAppErrors(appErrors);
                 }
                 // sStmt holds the last vehicle supplement serialised in a loop, so the log shows

@@ -52,7 +52,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     var result = _correctionBaseVehFeesDao.getCorBaseVehFee(supplementDto.AccountNbr,
                         supplementDto.FltNbr, supplementDto.FltExpCcYy, supplementDto.FltExpMm,
                         supplementDto.UId, -1).ToArray();
-                    baseVehFeesDtos = result.ToList();
+                    baseVehFeesDtos = result.ToList<BaseVehFeesDto>();
                 }
                 else
                 {

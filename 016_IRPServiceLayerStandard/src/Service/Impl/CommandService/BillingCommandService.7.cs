@@ -62,7 +62,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
                     var corBaseVehFeeList = _correctionBaseVehFeesDao.getCorBaseVehFee(supplementDto.AccountNbr, supplementDto.FltNbr,
                                                 supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.UId, -1).ToArray();
-                    baseVehFeesList = corBaseVehFeeList.ToList();
+                    baseVehFeesList = corBaseVehFeeList.ToList<BaseVehFeesDto>();
                 }
                 else
                 {

@@ -681,9 +681,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             try
             {
 
-                decimal firstHalf_Amount;
+                decimal firstHalf_Amount = 0m;
 
-                _vehicleFeeDao.getHalfPaymentAmount(accountNbr, fltNbr, fltExpMM, fltExpcCYY, supNbr, out firstHalf_Amount, out secondHalfM);
+                _vehicleFeeDao.getHalfPaymentAmount(accountNbr, fltNbr, fltExpMM, fltExpcCYY, supNbr, ref firstHalf_Amount, ref secondHalfM);
                 secondHalfM = _vehicleFeeDao.getBaseVehiclesSecondHalfFees(
                         (int)(accountNbr), fltNbr, fltExpMM, fltExpcCYY, supNbr);
                 firstHalfM = (firstHalf_Amount - secondHalfM);

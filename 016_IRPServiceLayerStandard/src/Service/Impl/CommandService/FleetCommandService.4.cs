@@ -380,7 +380,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 TextStatus = "PEND",
                 MobileStatus = "PEND",
                 Content = String.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPALT007), fleetDto.getFleetNbr().ToString("000"), flExpCCYY.ToString(Constants.DateFormat)),
-                ContentMultiLang = Constants.UtilSettings.GetMultiLanguageErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPALT007)
+                ContentMultiLang = Constants.UtilSettings.GetMultiLanguageErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPALT007, false, true)
                 .Select(x => new MAlertMessageDto() { LANGUAGE_PREFERENCE = x.LANGUAGE_PREFERENCE, MESSAGE = String.Format(x.MESSAGE, fleetDto.getFleetNbr().ToString("000"), flExpCCYY.ToString(Constants.DateFormat)) }).ToList(),
                 CommunicationType = "MBL",
                 AccountNbr = fleetDto.AccountNbr,

@@ -88,7 +88,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         foreach (McsIrRegOwnerAddrDto regOwnerAddrDto in mcsIrRegAddrsDtos) {
                             regOwnerAddrDto.LastUpdTs = DateTime.Now;
                             regOwnerAddrDto.LastUpdUserid = irpSessionContext.getUserId();
-                            regOwnerAddrDto.OfficeId = (int)irpSessionContext.getOfficeId();
+                            regOwnerAddrDto.OfficeId = irpSessionContext.getOfficeId();
                             regOwnerAddrDto.RegId = registrantDto.RegID;                           
                             _mcsIrRegOwnerAddrDao.updateMcsIrRegOwnerAddrDto(regOwnerAddrDto);
                             //log update to TranLog

@@ -343,7 +343,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         {
             // Appends irpDtlsDto to the list once for each fleet that the max-year lookup returns
             // for the account, fleet and year. An empty lookup adds nothing.
-            FleetDto[] fltDtos = _fleetDao.getFleetDtoForMaxYear(accountNbr, fleetNo, fleetExpCcYy, 0);
+            FleetDto[] fltDtos = _fleetDao.getFleetDtoForMaxYear(accountNbr, fleetNo, fleetExpCcYy, 0, "ACCOUNT_NBR", SortDirection.Ascending);
             foreach (FleetDto fleetDto in fltDtos)
             {
                 AuditSelectionIrpDtlsVO auditSelectionIrpDtlsDto = irpDtlsDto;
@@ -882,7 +882,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             try
             {
                 McsAuditSamplingDto mcsAuditSamplingDto = _auditSamplingDao.getMcsAuditSamplingDto(sampleId);
-                List<McsAuditSelectionCriteriaDto> auditSelectionCriteriasList = _auditSelectionCriteriaDao.getMcsAuditSelectionCriteriaDtos();
+                List<McsAuditSelectionCriteriaDto> auditSelectionCriteriasList = _auditSelectionCriteriaDao.getMcsAuditSelectionCriteriaDtos(mcsAuditSamplingDto.Application);
                 AuditSelectionAnalysisDto analysisDto = new AuditSelectionAnalysisDto();
                 // One new analysis id is shared by the analysis row and every criteria detail row
                 // inserted below.

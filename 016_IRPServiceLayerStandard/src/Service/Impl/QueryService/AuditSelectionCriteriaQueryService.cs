@@ -43,7 +43,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         }
 
         /// <summary>
-        /// Returns every criteria row with no filter, exactly as the DAO gives it.
+        /// Returns the IRP criteria rows, exactly as the DAO gives them.
         /// </summary>
         public List<McsAuditSelectionCriteriaDto> getMcsAuditSelectionCriteriaDtos()
         {
@@ -51,7 +51,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             List<McsAuditSelectionCriteriaDto> aMcsAuditSelectionCriteriaDto = null;
             try
             {
-                aMcsAuditSelectionCriteriaDto = _auditSelectionCriteriaDao.getMcsAuditSelectionCriteriaDtos();
+                aMcsAuditSelectionCriteriaDto = _auditSelectionCriteriaDao.getMcsAuditSelectionCriteriaDtos("IRP");
             }
             catch (Exception ex)
             {

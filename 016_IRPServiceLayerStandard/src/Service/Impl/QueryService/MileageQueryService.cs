@@ -1792,29 +1792,29 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 if (irpContext.getIrpFunction() != "EOD"
                     && !StringUtil.equalsIgnoreCase(irpContext.IrpFunction, "AUD"))
                 {
-                    switch (visiblityFlag)
+                    switch (visiblityFlag.ToString())
                     {
-                        case (int)Constants.JurMileageTypeEnability.READ_ONLY_TC_CHECKED:
-                        case (int)Constants.JurMileageTypeEnability.READ_ONLY_TC:
-                        case (int)Constants.JurMileageTypeEnability.INPUT_OFF:
-                        case (int)Constants.JurMileageTypeEnability.READ_ONLY_INCLUDING_TFC:
-                        case (int)Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_ENABLED:
-                        case (int)Constants.JurMileageTypeEnability.SHOW_INPUT_ENABLED_N_TYPE:
+                        case Constants.JurMileageTypeEnability.READ_ONLY_TC_CHECKED:
+                        case Constants.JurMileageTypeEnability.READ_ONLY_TC:
+                        case Constants.JurMileageTypeEnability.INPUT_OFF:
+                        case Constants.JurMileageTypeEnability.READ_ONLY_INCLUDING_TFC:
+                        case Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_ENABLED:
+                        case Constants.JurMileageTypeEnability.SHOW_INPUT_ENABLED_N_TYPE:
                             finalCondition = true;
                             break;
-                        case (int)Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_OFF:
+                        case Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_OFF:
                             finalCondition = (StringUtil.equalsIgnoreCase(MileageType, "N")) ? false : true;
                             break;
                     }
                 }
                 else
                 {
-                    switch (visiblityFlag)
+                    switch (visiblityFlag.ToString())
                     {
-                        case (int)Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_ENABLED:
-                        case (int)Constants.JurMileageTypeEnability.INPUT_ENABLED:
-                        case (int)Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_OFF:
-                        case (int)Constants.JurMileageTypeEnability.READ_ONLY_INCLUDING_TFC:
+                        case Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_ENABLED:
+                        case Constants.JurMileageTypeEnability.INPUT_ENABLED:
+                        case Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_OFF:
+                        case Constants.JurMileageTypeEnability.READ_ONLY_INCLUDING_TFC:
                             finalCondition = true;
                             break;
                     }
@@ -1832,7 +1832,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                     // The index follows MileageTypeString: A, E and N map to their own entries,
                     // and any other value maps to EX.
-                    var mileageTypeIdx = MileageTypeString == "A" ? (int)Constants.JurIndex.A : MileageTypeString == "E" ? (int)Constants.JurIndex.E : MileageTypeString == "N" ? (int)Constants.JurIndex.N : (int)Constants.JurIndex.EX;
+                    var mileageTypeIdx = MileageTypeString == "A" ? 0 : MileageTypeString == "E" ? 1 : MileageTypeString == "N" ? 2 : 3;
 
                     mileageDto.MileageType = MileageType;
                     mileageDto.MileageTypeString = MileageTypeString;
@@ -2132,7 +2132,7 @@ context.getFleetExpMm(), context.getSupplementNbr(), "AFL");
                 var mileageDataDto = new MileageDataDto();
                 model.JurisdictionId = Constants.UtilSettings.BaseJuris;
                 mileageDataDto.JurCode = Constants.UtilSettings.BaseJuris;
-                mileageDataDto.TypeIndex = (int)Constants.JurIndex.A;
+                mileageDataDto.TypeIndex = 0; // JurIndex A (A 0, E 1, N 2, EX 3)
                 mileageDataDto.Mileage =  0;
                 mileageDataDto.VisibilityFlag = Convert.ToInt32(Constants.JurMileageTypeEnability.HIDE_ROW_INPUT_ENABLED);
                 mileageDataDto.YearNbr = context.getFleetExpCcYy();

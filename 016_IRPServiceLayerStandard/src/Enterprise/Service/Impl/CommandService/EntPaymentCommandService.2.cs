@@ -22,7 +22,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
         /// </summary>
         public void ConfirmInitPayment(AppErrors AppErrors, ref InitPaymentVo model, bool IsErrorCorr, bool IsInstallmentPayment, bool IsAudit, SessionContext sessionContext)
         {
-            this.logger.debug("Entering EntPaymentCommandService.ConfirmInitPayment()");
+            logger.debug("Entering EntPaymentCommandService.ConfirmInitPayment()");
 
             int canId = Convert.ToInt32(sessionContext.getAccountNumber());
             short flnbr = sessionContext.getFleetNumber();
@@ -96,15 +96,15 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     supDto.RprntComment = deliveryDetails;
                     supDto.BatchCredF = model.BatchCredential ? "Y" : "N";
                     supDto.PaymentOption = StringUtil.equalsIgnoreCase(suppDto.QuatPaymF, "Y") ? Constants.PaymentType.Installment : "F";
-                    decimal Statebasefee;
-                    decimal jriStFee;
-                    decimal TaxbaseFee;
-                    decimal taxJriInterFee;
-                    decimal jriInterFee;
-                    decimal baseFee;
+                    decimal Statebasefee = 0m;
+                    decimal jriStFee = 0m;
+                    decimal TaxbaseFee = 0m;
+                    decimal taxJriInterFee = 0m;
+                    decimal jriInterFee = 0m;
+                    decimal baseFee = 0m;
                     this._iVehicleQueryService.getVehiclesFees(canId, flnbr, fltEXpCcYy, fltEXpMm, suppNbr,
-                        Constants.UtilSettings.BaseJuris, out Statebasefee, out jriStFee, out TaxbaseFee, out taxJriInterFee, out jriInterFee,
-                        out baseFee, true);
+                        Constants.UtilSettings.BaseJuris, ref Statebasefee, ref jriStFee, ref TaxbaseFee, ref taxJriInterFee, ref jriInterFee,
+                        ref baseFee, true);
                     List<BaseVehFeesDto> baseVehFeesDto = this._iVehicleQueryService.getBaseVehFeesDtos(canId, flnbr, fltEXpCcYy, fltEXpMm, suppNbr);
                     // Worked example with Statebasefee 100 and jriStFee 20: netBaseFee is 80. For
                     // a Canadian jurisdiction that 80 comes off the tax fee. Otherwise it comes
@@ -125,8 +125,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     decimal stateInsFee = 0.00m;
                     this.getCdSrvcFeeTypesForSupplement(sessionContext, canId, flnbr, fltEXpMm, fltEXpCcYy,
                             suppNbr, 0, 0, entinv, baseVehFeesDto,
-                            netBaseFee, netTaxFee, netInterFee, out finefot50m, out finegart50m, cdSrvcFeeTypes, cdSrvcFeeTypesForSupplement,
-                            out taxInspFee, out stateInspFee, out baseInsFee, out stateInsFee, false, 0m, 0m);
+                            netBaseFee, netTaxFee, netInterFee, ref finefot50m, ref finegart50m, cdSrvcFeeTypes, cdSrvcFeeTypesForSupplement,
+                            ref taxInspFee, ref stateInspFee, ref baseInsFee, ref stateInsFee, false, 0m, 0m);
                     SuppFeeDto[] paidSuppFees = this._iPaymentQueryService.getSuppFeeFor(canId, flnbr, fltEXpCcYy, fltEXpMm, suppNbr);
                     McsIrSupFeeUsdDto[] suppFeeUsds = this._iBillingQueryService.getSuppFeeUSDFor(canId, flnbr, fltEXpCcYy, fltEXpMm, suppNbr);
                     decimal cadVehicleFees = this._vehicleFeeDao.getVehiclesFeesAllOne(canId, flnbr, fltEXpCcYy, fltEXpMm, suppNbr, "C", "Y");
@@ -185,17 +185,17 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         this._iAuditBillingCommandService.reCalculateAuditBilling(sessionContext, AppErrors, supDto, entinv, overrideSuppFee, model.MailingFee.GetValueOrDefault(0.00m), model.AdjustMailingFee.GetValueOrDefault(0.00m), model.MailIn, null, null, null, sessionContext.IPAddress);
                         SuppFeeList = convertToCorrSuppFeeDtos(ficeeMap, sessionContext);
                     }
-                    decimal baseFee;
-                    decimal jriStFee;
-                    decimal jriInterFee;
-                    decimal Statebasefee;
-                    decimal TaxbaseFee;
-                    decimal taxJriInterFee;
+                    decimal baseFee = 0m;
+                    decimal jriStFee = 0m;
+                    decimal jriInterFee = 0m;
+                    decimal Statebasefee = 0m;
+                    decimal TaxbaseFee = 0m;
+                    decimal taxJriInterFee = 0m;
                     decimal finefot50m;
                     decimal finegart50m;
                     this._iVehicleQueryService.getVehiclesFees(canId, flnbr, fltEXpCcYy, fltEXpMm, suppNbr,
-                        Constants.UtilSettings.BaseJuris, out Statebasefee, out jriStFee, out TaxbaseFee, out taxJriInterFee, out jriInterFee,
-                        out baseFee, true);
+                        Constants.UtilSettings.BaseJuris, ref Statebasefee, ref jriStFee, ref TaxbaseFee, ref taxJriInterFee, ref jriInterFee,
+                        ref baseFee, true);
                     decimal baseJurisAdjFee = 0m;
                     decimal otherJurisAdjFee = 0m;
                     decimal netBaseFee = Statebasefee - jriStFee;
@@ -237,8 +237,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     // helper to correction mode, which also receives both adjustment totals.
                     this.getCdSrvcFeeTypesForSupplement(sessionContext, canId, flnbr, fltEXpMm, fltEXpCcYy,
                             suppNbr, sessionContext.CorUid, sessionContext.OldSupplementNbr, entinv, baseVehFeesDto,
-                            netBaseFee, netTaxFee, netInterFee, out finefot50m, out finegart50m, cdSrvcFeeTypes, cdSrvcFeeTypesForSupplement,
-                            out taxInspFee, out stateInspFee, out baseInsFee, out stateInsFee, true, baseJurisAdjFee, otherJurisAdjFee);
+                            netBaseFee, netTaxFee, netInterFee, ref finefot50m, ref finegart50m, cdSrvcFeeTypes, cdSrvcFeeTypesForSupplement,
+                            ref taxInspFee, ref stateInspFee, ref baseInsFee, ref stateInsFee, true, baseJurisAdjFee, otherJurisAdjFee);
 
                     //Dto Mapping for Correction Fees begin
                     List<MvSrvcTransFeeDto> mvSrvcTransFeeDtos = converToMvSrvcTransFeeDtoList(cdSrvcFeeTypesForSupplement, suppFeeDtoList,
@@ -403,7 +403,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 var auditpay = iscs.IrpInitpayment(suppDto, suppFeeList.ToArray(), sessionContext, ReceiptDate, false, null, TotalAmount, netOptF, mvSrvcTransFeeDtos);
             }
 
-            this.logger.debug("Exiting EntPaymentCommandService.ConfirmInitPayment()");
+            logger.debug("Exiting EntPaymentCommandService.ConfirmInitPayment()");
         }
     }
 }

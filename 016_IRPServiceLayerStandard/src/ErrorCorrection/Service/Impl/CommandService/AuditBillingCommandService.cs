@@ -294,10 +294,10 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
                                 _iAuditBillingQueryService.CalculateRegandCreditForQuaterPaymentForAudit(fleet,
                                         suppDto, suppVehDtos, OldCorBaseVehFeeDto, permitCredits,
-                                        out regAmt, out credAmt, out actualCredAmt3, out creditNumberPerAmt,
-                                        out regCountyConsumedAmt, out regStateConsumedAmt, out credCountyConsumedAmt,
-                                        out credStateConsumedAmt, out creditNumberConAmt, out extraAmt1,
-                                        out extraAmt2, out extraAmt3, correctionUid);
+                                        ref regAmt, ref credAmt, ref actualCredAmt3, ref creditNumberPerAmt,
+                                        ref regCountyConsumedAmt, ref regStateConsumedAmt, ref credCountyConsumedAmt,
+                                        ref credStateConsumedAmt, ref creditNumberConAmt, ref extraAmt1,
+                                        ref extraAmt2, ref extraAmt3, correctionUid);
 
                                 // A registration amount of zero or less writes no plan. Outside MO
                                 // it also clears the quarterly payment flag saved on the
@@ -563,7 +563,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                             // as read.
                             if (clientAuditPercentDto != null)
                             {
-                                CorrectionOriginalVehicleFeeDto oriFees = _correctionOriginalVehicleFeeDao.get(
+                                CorrectionVehicleFeeDto oriFees = _correctionOriginalVehicleFeeDao.get(
                                     vehicleFeeDto.CarrierAcNbr, vehicleFeeDto.FltNbr, vehicleFeeDto.FltExpCcYy,
                                     vehicleFeeDto.FltExpMm, vehicleFeeDto.getCorUid(), vehicleFeeDto.SupNbr,
                                     vehicleFeeDto.VehId, vehicleFeeDto.Jur
@@ -655,7 +655,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                     decimal admissibleFees = 0;
                                     CorrectionSupplementDto CorrectionSupDto = _correctionSupplementDao.fetchErrorCorrectionSearchSupplementFor(acctNbr, fltNbr, fltExpCcyy, fltExpMm, correctionUid);
 
-                                    _correctionVehicleFeeDao.getVehiclesFees(acctNbr, fltNbr, fltExpCcyy, fltExpMm, correctionUid, Constants.UtilSettings.BaseJuris, out admFeeAmt, out ptyFeeAmt, out usFeeAmt, out admissibleFees);
+                                    _correctionVehicleFeeDao.getVehiclesFees(acctNbr, fltNbr, fltExpCcyy, fltExpMm, correctionUid, Constants.UtilSettings.BaseJuris, ref admFeeAmt, ref ptyFeeAmt, ref usFeeAmt, ref admissibleFees);
                                     foreach (SuppFeeDto supFee in supfeesDtoArray.ToList())
                                     {
                                         if (supFee.AdmFeeType == "ALPPTY" && ALPPTY > 0)
@@ -1075,7 +1075,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
             {
                 _iBillingCommandService.GVWConsumeAndUpdate(supplementDto, entInvDto.InvoiceNo, irpSessionContext,
                                   supplementDto.AccountNbr, supplementDto.FltExpCcYy, supplementDto.FltExpMm,
-                                  supplementDto.FltNbr, irpSessionContext.getOldSupplementNbr(), out tempAuthCredit);
+                                  supplementDto.FltNbr, irpSessionContext.getOldSupplementNbr(), ref tempAuthCredit);
             }
 
             //Deduct the county, county state and permit credits from the amount due in the base jurisdiction's currency
