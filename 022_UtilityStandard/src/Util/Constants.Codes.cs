@@ -2492,7 +2492,7 @@ namespace Utility.Standard.Util
             public const string WEIGHT_GROUP_DETAILS = "WEIGHT_GROUP_DETAILS";
             public const string WEIGHT_GROUP_SELECTION = "WEIGHT_GROUP_SELECTION";
         }
-        public const string NJ82AllowFuelType = "NJ82AllowFuelType";
+        public static readonly List<string> NJ82AllowFuelType = new List<string>() { "N", "R", "U" };
         public const string Net_Amount_Due = "NetAmountDue";
         public static readonly List<string> NonBaseJurAllwedForIRPFleetTypes = new List<string>();
         public const string NonOverridableFeesType = "NonOverridableFeesType";
@@ -3444,7 +3444,7 @@ namespace Utility.Standard.Util
         public const string WEB_USER_PASSWORD_PREFIX = "WEB_USER_PASSWORD_PREFIX";
         public const string WV = "WV";
         public const string WY = "WY";
-        public const string WaiverReasons = "WaiverReasons";
+        public static readonly Dictionary<string, string> WaiverReasons = new Dictionary<string, string>();
         public static class WebProcessing
         {
             public const string PRIORITY = "PRIORITY";
