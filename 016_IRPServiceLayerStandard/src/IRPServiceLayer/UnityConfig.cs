@@ -30,6 +30,11 @@ using AuditSelectionCalcDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCalcDt
 using AuditSelectionCriteriaDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDao;
 using AuditSelectionCriteriaDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionCriteriaDtlsDao;
 using AuditSelectionIrpDtlsDao = EntDataLayer.Standard.Dao.AuditSelectionIrpDtlsDao;
+using AuditSamplingDaoSql = EntDataLayer.Standard.Dao.Sql.AuditSamplingDaoSql;
+using AuditSelectionCalcDtlsDaoSql = EntDataLayer.Standard.Dao.Sql.AuditSelectionCalcDtlsDaoSql;
+using AuditSelectionCriteriaDaoSql = EntDataLayer.Standard.Dao.Sql.AuditSelectionCriteriaDaoSql;
+using AuditSelectionCriteriaDtlsDaoSql = EntDataLayer.Standard.Dao.Sql.AuditSelectionCriteriaDtlsDaoSql;
+using AuditSelectionIrpDtlsDaoSql = EntDataLayer.Standard.Dao.Sql.AuditSelectionIrpDtlsDaoSql;
 namespace IRPServiceLayer
 {
     /// <summary>
