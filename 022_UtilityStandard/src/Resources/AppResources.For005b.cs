@@ -47,5 +47,17 @@ namespace Utility.Standard.Resources {
                 return getResourceString("hdrLedgerReport", resourceCulture);
             }
         }
+        
+        public static string hdrFleetExpYr {
+            get {
+                return getResourceString("hdrFleetExpYr", resourceCulture);
+            }
+        }
+        
+        public static string hdrInstallmentPayment {
+            get {
+                return getResourceString("hdrInstallmentPayment", resourceCulture);
+            }
+        }
     }
 }

@@ -660,7 +660,7 @@ namespace Utility.Standard.Util
             public const string User = "User";
         }
         public static bool EnableSecondPlateWgtGrps { get; set; }
-        public static class EntBatchProcessCode
+        public static partial class EntBatchProcessCode
         {
             public const string ALERT_NOTIFICATION = "ALERT_NOTIFICATION";
             public const string AP_BATCH = "AP_BATCH";

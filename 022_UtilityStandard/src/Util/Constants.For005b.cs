@@ -69,6 +69,11 @@ namespace Utility.Standard.Util
             public const string UNIT_NBR = "UNIT_NBR";
         }
 
+        public static partial class EntBatchProcessCode
+        {
+            public const string PURGE = "PURGE";
+        }
+
         public static partial class ApplicationConstants
         {
             public const string ALL = "ALL";

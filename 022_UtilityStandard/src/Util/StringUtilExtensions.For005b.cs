@@ -7,5 +7,7 @@ namespace Utility.Standard.Util
     public static class StringUtilExtensionsFor005b
     {
         public static string upperCase(this string str) { return StringUtil.upperCase(str); }
+        public static bool containsIgnoreCase(this string str, string searchStr) { return StringUtil.containsIgnoreCase(str, searchStr); }
+        public static string getCommaSeparatedStringFromArray<T>(this T[] values) { return StringUtil.getCommaSeparatedStringFromArray(values); }
     }
 }

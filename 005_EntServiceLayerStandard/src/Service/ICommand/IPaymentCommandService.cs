@@ -47,7 +47,7 @@ namespace EntServiceLayer.Standard.Service.ICommand
         /// <summary>
         /// Returns an int id. PayAmt arrives as a string and defaults to empty when omitted.
         /// </summary>
-        int pushInvoiceToCart(int sessionNbr, int invoiceNbr, int can, string locId, string workstationId, string userId, string progArea, string srvcTransType, string createNewCartStatus, string vin, string plateNbr, string userType, SessionContext context, int depInvId, string PayAmt = "");
+        int pushInvoiceToCart(int sessionNbr, int invoiceNbr, int can, string locId, string workstationId, string userId, string progArea, string srvcTransType, string createNewCartStatus, string vin, string plateNbr, string userType, SessionContext context, int depInvId = 0, string PayAmt = "");
         /// <summary>
         /// The flags after cashDraID are optional and default to false. LastUpdUserId defaults to
         /// an empty string.

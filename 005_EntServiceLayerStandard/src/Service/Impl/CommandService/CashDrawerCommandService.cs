@@ -729,11 +729,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
 
                 String strCheckDetailsList = StringUtil.getCommaSeparatedStringFromArray(Constants.CheckDetails.ToArray());
-                List<CheckDetailVO> checkDetailsList = _cashDrawerQueryService.getPayTypeDetails(StringUtil.ConvertToInt(cashDrId), Constants.UtilSettings.EMPTY_STRING, DateTime.MinValue, null, strCheckDetailsList, null, -1);
+                List<CheckDetailVO> checkDetailsList = _cashDrawerQueryService.getPayTypeDetails(StringUtil.ConvertToInt(cashDrId), Constants.EMPTY_STRING, DateTime.MinValue, null, strCheckDetailsList, null, -1);
 
-                String cashDrawerFilePath = Constants.UtilSettings.EMPTY_STRING; // Cash Drawwer Page
-                String miscCheckPaymentFilePath = Constants.UtilSettings.EMPTY_STRING; // Misc Paymnet Check
-                String ppaCheckPaymentFilePath = Constants.UtilSettings.EMPTY_STRING; //PPA Payment Check
+                String cashDrawerFilePath = Constants.EMPTY_STRING; // Cash Drawwer Page
+                String miscCheckPaymentFilePath = Constants.EMPTY_STRING; // Misc Paymnet Check
+                String ppaCheckPaymentFilePath = Constants.EMPTY_STRING; //PPA Payment Check
 
                 List<CdPayTypeDto> cdPayTypeDtoList = _CodeTableQueryService.getPayTypeDtos(context);
 

@@ -184,7 +184,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                     caltaRoTokenDto.USER_ID = userName;
                                     caltaRoTokenDto.START_TS = DateTime.Now;
                                     caltaRoTokenDto.END_TS = caltaRoTokenDto.START_TS.AddMinutes(Constants.UtilSettings.ValidTokenTimeDuration);
-                                    _MobileDao.InsertCALTAROTokenDto(caltaRoTokenDto);
+                                    _MobileDao.InsertMCSMDTokenDto(caltaRoTokenDto);
                                     authDto.TokenID = caltaRoTokenDto.TOKEN_ID;
                                 }
                                 catch (Exception exp)

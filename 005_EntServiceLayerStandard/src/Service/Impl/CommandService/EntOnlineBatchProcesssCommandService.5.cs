@@ -19,6 +19,7 @@ using GenServiceLayer.Standard.Service.ICommand;
 using GenServiceLayer.Standard.Service.IQuery;
 using Newtonsoft.Json.Linq;
 using static NPOI.HSSF.UserModel.HeaderFooter;
+using File = System.IO.File;
 
 namespace EntServiceLayer.Standard.Service.Impl.CommandService
 {

@@ -20,6 +20,7 @@ using Utility.Standard.Vo.IRP;
 using NPOI.HSSF.Util;
 using System.Threading;
 using NPOI.Util;
+using StringUtil = Utility.Standard.Util.StringUtil;
 using System.Net.Mail;
 using GenDataLayer.Standard.Dao;
 

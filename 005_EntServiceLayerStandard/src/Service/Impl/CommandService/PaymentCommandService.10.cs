@@ -144,7 +144,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 invoiceStatus.Add("INVC");
                 // Only rows whose invoices are paid ("P") or invoiced ("I") and in CALC or INVC
                 // status are returned, sorted by cart id.
-                var lPostPaymentSearchDto = _paymentQueryService.getPostPaymentDtosSearch(postPaymentSearchDto, invPaystat, invoiceStatus, context,sortColumn:"C.CART_ID");
+                var lPostPaymentSearchDto = _paymentQueryService.getPostPaymentDtosSearch(postPaymentSearchDto, invPaystat, invoiceStatus, context,SortExpression:"C.CART_ID");
 
                 // Reset before any credential generation so that only this run's report paths are
                 // returned through reportsPath.

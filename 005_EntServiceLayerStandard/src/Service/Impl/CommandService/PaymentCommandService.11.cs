@@ -109,8 +109,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             }
 
                             //UC-59//Start 
-                            List<AppError> ErrorAppList = AppUtil.extractErrors(cancelPaymentResponseDto.Error);
-                            List<AppError> MsgAppList = AppUtil.extractMessages(cancelPaymentResponseDto.Error);
+                            AppErrors ErrorAppList = AppUtil.extractErrors(cancelPaymentResponseDto.Error);
+                            AppErrors MsgAppList = AppUtil.extractMessages(cancelPaymentResponseDto.Error);
 
                             // Both errors and plain messages from the program area service are
                             // copied into appErrors. Only real errors stop the cancellation at the

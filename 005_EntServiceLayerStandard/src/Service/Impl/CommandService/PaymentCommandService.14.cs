@@ -226,7 +226,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 // The status is changed only when the refund call returns no errors. A failed
                 // refund leaves the payment status as it was.
-                if (extractErrors(appError) == null)
+                if (AppUtil.extractErrors(appError) == null)
                 {
                     mvWebPayDto.PayStatInd = "U";
                     updateMvWebPay(mvWebPayDto, context);

@@ -327,44 +327,44 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                     if (sessionIdList.Count > 0)
                     {
-                        List<MvTransFeeDistDto> fees = _mvTransFeeDistDao.getMvTransFeeDtobySessionIds(sessionIdList);
-                        for (int i = 0; i < fees.Count; i++)
+                        List<MvTransFeeDistDto> sessionFees = _mvTransFeeDistDao.getMvTransFeeDtobySessionIds(sessionIdList);
+                        for (int i = 0; i < sessionFees.Count; i++)
                         {
-                            if (fees[i].SrvcFeeType == "RUS")
+                            if (sessionFees[i].SrvcFeeType == "RUS")
                             {
                                 // Each RUS fee row takes the overPayment left by the invoice loop
                                 // above. The matching service fee row is fetched through the first
                                 // RUS distribution row of the sessions and updated with the same
                                 // amount.
-                                fees[i].SrvcFeeAmt = overPayment;
+                                sessionFees[i].SrvcFeeAmt = overPayment;
                                 List<MvTransFeeDistDto> ms = _mvTransFeeDistDao.getMvTransFeeDistDtobySessionIdsRUS(sessionIdList);
                                 MvSrvcTransFeeDto mst = _MvSrvcTransFeeDao.getMvSrvcTransFeeDto("RUS", ms[0].SrvcTransId);
                                 mst.SrvcFeeAmt = overPayment;
                                 _MvSrvcTransFeeDao.updateMvSrvcTransFeeDto(mst); 
 
                             }
-                            fees[i].CreateTs = System.DateTime.Now;
-                            fees[i].OfficeId = context.OfficeId;
-                            fees[i].WorkstationId = context.WorkstationId;
-                            fees[i].CreateUserid = context.UserId;
-                            fees[i].LastUpdTs = System.DateTime.Now;
-                            fees[i].LastUpdUserid = context.UserId;
+                            sessionFees[i].CreateTs = System.DateTime.Now;
+                            sessionFees[i].OfficeId = context.OfficeId;
+                            sessionFees[i].WorkstationId = context.WorkstationId;
+                            sessionFees[i].CreateUserid = context.UserId;
+                            sessionFees[i].LastUpdTs = System.DateTime.Now;
+                            sessionFees[i].LastUpdUserid = context.UserId;
                             
-                            fees[i].FinTransId = mvFinPayDto.FinTransId;
-                            fees[i].SessionNbr = mvFinPayDto.SessionNbr;
-                            fees[i].SrvcTransId = mvFinPayDto.SrvcTransId;
+                            sessionFees[i].FinTransId = mvFinPayDto.FinTransId;
+                            sessionFees[i].SessionNbr = mvFinPayDto.SessionNbr;
+                            sessionFees[i].SrvcTransId = mvFinPayDto.SrvcTransId;
                             // The ledger key is FinTransId + GlCd + SrvcFeeType. The first insert
                             // for a key wins, and later rows for the same key are only logged,
                             // never updated.
-                            MvTransFeeDistDto retFees = _mvTransFeeDistDao.getMvTransFeeDistDto(fees[i].FinTransId, fees[i].GlCd, fees[i].SrvcFeeType);
+                            MvTransFeeDistDto retFees = _mvTransFeeDistDao.getMvTransFeeDistDto(sessionFees[i].FinTransId, sessionFees[i].GlCd, sessionFees[i].SrvcFeeType);
                             if (null == retFees)
                             {
-                                _mvTransFeeDistDao.insertMvTransFeeDistDto(fees[i]);
+                                _mvTransFeeDistDao.insertMvTransFeeDistDto(sessionFees[i]);
 
                             }
                             else
                             {
-                                logger.info("Details already present for : " + fees[i].FinTransId + ", " + fees[i].GlCd + ", " + fees[i].SrvcFeeType);
+                                logger.info("Details already present for : " + sessionFees[i].FinTransId + ", " + sessionFees[i].GlCd + ", " + sessionFees[i].SrvcFeeType);
                             }
                         }
                     }
@@ -687,8 +687,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                         if (StringUtil.isNotBlank(entClnt.bussClient.emailId))
                                                         {
                                                             emailVo.LegalName = entClnt.bussClient.BussName;
-                                                            emailVo.MTOContactNo = Constants.UtilSettings.TelNoHelp;
-                                                            emailVo.MTOContactNo_Fr = Constants.UtilSettings.TelNoHelp_Fr;
+                                                            emailVo.JALROTORContactNo = Constants.UtilSettings.TelNoHelp;
+                                                            emailVo.JALROTORContactNo_Fr = Constants.UtilSettings.TelNoHelp_Fr;
                                                             emailVo.ApplUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                                                             string emailTitle = string.Empty;
                                                             // A balance of exactly zero selects the fully-used

@@ -180,7 +180,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             int can, string locId, string workstationId, string userId,
             String progArea, String srvcTransType, String createNewCartStatus,
             String vin, String plateNbr, String userType,
-            SessionContext context, int depInvId, String PayAmt = "")
+            SessionContext context, int depInvId = 0, String PayAmt = "")
         {
 
             // The cart lookup, invoice fetch and cart insert run in one ReadCommitted transaction,

@@ -7,6 +7,7 @@ using Utility.Standard.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
+using CartStatus = Utility.Standard.Util.Constants.CartStatus;
 using EntServiceLayer.Standard.Service.ICommand;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenDataLayer.Standard.Dao;

@@ -329,7 +329,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 string templateId = NotificationType.WEB_PAYMENT_FAILED;
                 AppErrors errors = _CorrespondenceCommandService.sendEmailForAllApp(context, "ENT",
                                                                     new List<string>() { "" }, emailVo, "", templateId, "Email", null);
-                string extractAppErr = AppUtil.extractErrors(errors);
+                AppErrors extractAppErr = AppUtil.extractErrors(errors);
                 if (extractAppErr != null)
                 {
                     isAppErrors = false;

@@ -18,6 +18,7 @@ using Utility.Standard.Util;
 
 namespace EntServiceLayer.Standard.Service.Impl.QueryService
 {
+    using Util = Utility.Standard.Util;
     public partial class PaymentQueryService : ServiceLayer.IPaymentQueryService
     {
         /// <summary>

@@ -273,14 +273,14 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     // severity is computed but never used; the end-of-day message's severity comes
                     // from the setting below.
                     string allowPayment = UtilSettings.allow_payment_after_bus_day_exp;
-                    int severity = ServiceConstants.SEVERITY_ERROR;
+                    int severity = ServiceConstans.SEVERITY_ERROR;
                     if (StringUtil.equalsIgnoreCase(allowPayment, "E"))
                     {
-                        severity = ServiceConstants.SEVERITY_ERROR;
+                        severity = ServiceConstans.SEVERITY_ERROR;
                     }
                     else
                     {
-                        severity = ServiceConstants.SEVERITY_WARN;
+                        severity = ServiceConstans.SEVERITY_WARN;
                     }
                     // DateTime.MinValue marks a business day that has no end time, so it never
                     // expires.
