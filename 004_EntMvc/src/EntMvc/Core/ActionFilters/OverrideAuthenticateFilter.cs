@@ -24,7 +24,7 @@ namespace EntMvc.Core.ActionFilters
 
             // Roles are lower-cased but not trimmed, so spaces after commas in the setting stay
             // part of the role name.
-            this.superRoles = UtilSettings.SuperRoles.Split(",").Select(a => a.ToLower()).ToList();
+            this.superRoles = Utility.Standard.Util.Constants.UtilSettings.SuperRoles.Split(",").Select(a => a.ToLower()).ToList();
 
             base.OverrideAuthenticate(filterContext);
         }
@@ -36,7 +36,7 @@ namespace EntMvc.Core.ActionFilters
         {
             this.appType = "ENT";
 
-            this.superRoles = UtilSettings.SuperRoles.Split(",").Select(a => a.ToLower()).ToList();
+            this.superRoles = Utility.Standard.Util.Constants.UtilSettings.SuperRoles.Split(",").Select(a => a.ToLower()).ToList();
 
             base.OverrideAuthenticate(filterContext);
         }

@@ -169,16 +169,16 @@ namespace EntMvc.Core.Controllers
             AavtManagementVM model = new AavtManagementVM();
             AppErrors appErrors = new AppErrors();
             // The ENTAAVT11 message is always added, so every fresh screen shows it.
-            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTAAVT11"));
+            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTAAVT11"));
             // Messages stored by a previous step, such as a save, are shown once and then cleared
             // so they do not reappear on the next load.
-            if (AppUtil.extractErrors(webContext.AppErrors.Get()) != null || AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+            if (Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null || Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
             {
                 appErrors.addAppErrors(webContext.AppErrors.Get());
                 webContext.AppErrors.Clear();
             }
 
-            if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -191,7 +191,7 @@ namespace EntMvc.Core.Controllers
             model.TransPerFormDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).ToString(Constants.DateFormat);
             model.TransPerToDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)).ToString(Constants.DateFormat);
             model.DateCheckRec = DateTime.Now.ToString(Constants.DateFormat);
-            model.RegPerc = StringUtil.ConvertToDecimal(IrpSettings.RegPerc);
+            model.RegPerc = StringUtil.ConvertToDecimal(Constants.IrpSettings.RegPerc);
             return View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
         }
 
@@ -270,7 +270,7 @@ namespace EntMvc.Core.Controllers
             ActionResult actionResult = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
             // The id comes encrypted in the query string. When it is absent, an empty id is
             // converted and looked up.
-            string idStr = AppUtil.getQueryStringValue("id");
+            string idStr = Constants.AppUtil.getQueryStringValue("id");
             string id = string.Empty;
             if (StringUtil.isNotBlank(idStr))
                 id = _ServiceUtil.getCelticDecryptionForUrl(HttpUtility.HtmlDecode(idStr));
@@ -300,7 +300,7 @@ namespace EntMvc.Core.Controllers
                 // deposit.
                 model.IsDisplayGrid = model.IsUpdate;
                 AppErrors serverErrors = ServersideValidate(model);
-                if (AppUtil.extractErrors(serverErrors) != null)
+                if (Constants.AppUtil.extractErrors(serverErrors) != null)
                 {
                     // The batch field's locked state must be restored before the form is
                     // redisplayed with errors. Otherwise a follow-up batch number would become
@@ -382,11 +382,11 @@ namespace EntMvc.Core.Controllers
             // ModelState.
             if ((model.BatchNo > 1))
             {
-                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTAAVT07"), false));
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTAAVT07"), false));
             }
             else
             {
-                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTAAVT06"), false));
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTAAVT06"), false));
             }
             webContext.AppErrors.AddAppErrors(appErrors);
 
@@ -462,14 +462,14 @@ namespace EntMvc.Core.Controllers
             if (model.form_button_Name == Buttons.ViewList)
             {
                 //Validate TransPerFormDate
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblTransmittalPeriodFrom, model.TransPerFormDate));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblTransmittalPeriodFrom, model.TransPerFormDate));
                 //Validate TransPerToDate
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblTransmittalPeriodTo, model.TransPerToDate));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblTransmittalPeriodTo, model.TransPerToDate));
                 // For a list request only the period dates are checked. The other deposit fields
                 // are validated only for the entry buttons.
                 if (StringUtil.ConvertToDateTime(model.TransPerFormDate) > StringUtil.ConvertToDateTime( model.TransPerToDate))
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT05"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT05"));
                 }
                 //If both From Date and To Dates were blank . 
                 // Generalized error message should not be displayed for 'From' and 'To' dates.
@@ -480,12 +480,12 @@ namespace EntMvc.Core.Controllers
             if (model.form_button_Name != Buttons.ViewList)
             {
                 //Validate TransPerFormDate
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblTransmittalPeriodFrom, model.TransPerFormDate));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblTransmittalPeriodFrom, model.TransPerFormDate));
                 //Validate TransPerToDate
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblTransmittalPeriodTo, model.TransPerToDate));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblTransmittalPeriodTo, model.TransPerToDate));
                 if (StringUtil.ConvertToDateTime(model.TransPerFormDate) > StringUtil.ConvertToDateTime(model.TransPerToDate))
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT05"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT05"));
                 }
 
                 //Required Fields
@@ -503,62 +503,62 @@ namespace EntMvc.Core.Controllers
                     {AppResources.lblRegistrationAmount, (model.RegAmt != null) ? model.RegAmt.ToString() : string.Empty},
                     {AppResources.lblAAVTAmount, (model.AavtAmt != null) ? model.AavtAmt.ToString() : string.Empty}
                     };
-                serverErrors.addAppErrors(AppUtil.ValidateForRequiredFields(inAppDict, webContext.ApplicationType));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateForRequiredFields(inAppDict, webContext.ApplicationType));
 
                 // BatchNo Max 99  
                 if (model.BatchNo > 99)
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT01"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT01"));
                 }
                 // CheckNo Max 10  
                 if ((model.CheckNo != null) && (model.CheckNo.Length > 10))
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT02"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT02"));
                 }
                 // DateCheckRec valid DateTime
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblDateCheckReceived, model.DateCheckRec));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblDateCheckReceived, model.DateCheckRec));
                 // ForJurPostDate valid DateTime
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblForeignJurisdictionPostdate, model.ForJurPostDate));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblForeignJurisdictionPostdate, model.ForJurPostDate));
                 // DateTransRec valid DateTime
-                serverErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblDateTransmittalReceived, model.DateTransRec));
+                serverErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblDateTransmittalReceived, model.DateTransRec));
 
                 //Only Decimal Values accepted   
                 if (model.CheckAmt != null)
-                    serverErrors.addAppErrors(AppUtil.ValidateDecimal(model.CheckAmt.Value.ToString(), AppResources.lblCheckAmt, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
+                    serverErrors.addAppErrors(Constants.AppUtil.ValidateDecimal(model.CheckAmt.Value.ToString(), AppResources.lblCheckAmt, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
                 if (model.TransAmt != null)
-                    serverErrors.addAppErrors(AppUtil.ValidateDecimal(model.TransAmt.Value.ToString(), AppResources.lblTransmittalAmount, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
+                    serverErrors.addAppErrors(Constants.AppUtil.ValidateDecimal(model.TransAmt.Value.ToString(), AppResources.lblTransmittalAmount, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
                 if (model.RegAmt != null)
-                    serverErrors.addAppErrors(AppUtil.ValidateDecimal(model.RegAmt.Value.ToString(), AppResources.lblRegistrationAmount, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
+                    serverErrors.addAppErrors(Constants.AppUtil.ValidateDecimal(model.RegAmt.Value.ToString(), AppResources.lblRegistrationAmount, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
                 if (model.RegPerc != null)
-                    serverErrors.addAppErrors(AppUtil.ValidateDecimal(model.RegPerc.Value.ToString(), AppResources.lblRegistrationPerc, 5, 2, webContext.UserLanguagePref, new decimal(0.0)));
+                    serverErrors.addAppErrors(Constants.AppUtil.ValidateDecimal(model.RegPerc.Value.ToString(), AppResources.lblRegistrationPerc, 5, 2, webContext.UserLanguagePref, new decimal(0.0)));
                 if (model.AavtAmt != null)
-                    serverErrors.addAppErrors(AppUtil.ValidateDecimal(model.AavtAmt.Value.ToString(), AppResources.lblAAVTAmount, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
+                    serverErrors.addAppErrors(Constants.AppUtil.ValidateDecimal(model.AavtAmt.Value.ToString(), AppResources.lblAAVTAmount, 14, 2, webContext.UserLanguagePref, new decimal(0.0)));
                 if ((model.RegPerc != null) && (model.RegPerc > 100))
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT03"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT03"));
                 }
                 //If Regamt is > Checkamt Per Rules
                 if ((model.RegAmt != null) && (model.RegAmt > model.CheckAmt))
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT04"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT04"));
                 }
                 if ((model.AavtAmt != null) && (model.AavtAmt > model.CheckAmt))
                 {
-                    serverErrors.addAppError(UtilSettings.ErrorMessages("ENTAAVT10"));
+                    serverErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTAAVT10"));
                 }
 
                 //Make sure that Date Received, Date Transmittal Received, and Foreign Jurisdiction Post Date cannot be in the future.
                 if (StringUtil.ConvertToDateTime(model.DateCheckRec) > DateTime.Now)
                 {
-                    serverErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTAAVT08"), AppResources.lblDateCheckReceived));
+                    serverErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTAAVT08"), AppResources.lblDateCheckReceived));
                 }
                 if (StringUtil.ConvertToDateTime(model.ForJurPostDate) > DateTime.Now)
                 {
-                    serverErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTAAVT08"), AppResources.lblForeignJurisdictionPostdate));
+                    serverErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTAAVT08"), AppResources.lblForeignJurisdictionPostdate));
                 }
                 if (StringUtil.ConvertToDateTime(model.DateTransRec) > DateTime.Now)
                 {
-                    serverErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTAAVT08"), AppResources.lblDateTransmittalReceived));
+                    serverErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTAAVT08"), AppResources.lblDateTransmittalReceived));
                 }
 
                 // A future "transmittal period from" or "transmittal period up to" must lie within the current month.
@@ -570,14 +570,14 @@ namespace EntMvc.Core.Controllers
                 {
                     if (!((StringUtil.ConvertToDateTime(model.TransPerFormDate) >= firstDay) && (StringUtil.ConvertToDateTime(model.TransPerFormDate) <= lastDay)))
                     {
-                        serverErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTAAVT09"), AppResources.lblTransmittalPeriodFrom));
+                        serverErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTAAVT09"), AppResources.lblTransmittalPeriodFrom));
                     }
                 }
                 if (StringUtil.ConvertToDateTime(model.TransPerToDate) > DateTime.Today)
                 {
                     if (!((StringUtil.ConvertToDateTime(model.TransPerToDate) >= firstDay) && (StringUtil.ConvertToDateTime(model.TransPerToDate) <= lastDay)))
                     {
-                        serverErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTAAVT09"), AppResources.lblTransmittalPeriodTo));
+                        serverErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTAAVT09"), AppResources.lblTransmittalPeriodTo));
                     }
                 }
             }
@@ -593,7 +593,7 @@ namespace EntMvc.Core.Controllers
         public ActionResult getTransPerToDate(string param)
         {
             DateTime transPerFormDate;
-            if (AppUtil.ValidateDate(param))
+            if (Constants.AppUtil.ValidateDate(param))
             {
                 transPerFormDate = StringUtil.ConvertToDateTime(param);
             }
@@ -644,7 +644,7 @@ namespace EntMvc.Core.Controllers
             if (model.BatchNo.HasValue)
                 this.setEnableDisableBatchNo((int)model.BatchNo, model);
             appErrors.addAppErrors(this.ServersideValidate(model));
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
                 model.IsDisplayGrid = false;
@@ -733,16 +733,16 @@ namespace EntMvc.Core.Controllers
             SortDirection sortOrder;
             if (strSortDir.ToString() == "asc")
             {
-                sortOrder = SortDirection.SortAscending;
+                sortOrder = SortDirection.Ascending;
             }
             else
             {
-                sortOrder = SortDirection.SortDescending;
+                sortOrder = SortDirection.Descending;
             }
 
             // The grid sends a row offset, but the query service takes a 1-based page number. With
             // a BlockSize of 50, an iDisplayStart of 100 gives page 3.
-            DataSet ds = _aavTManagementQueryService.getDsAavtDepositFor(queryParams, (param.iDisplayStart / UtilSettings.BlockSize) + 1, SortCol, sortOrder, UtilSettings.BlockSize, ref TotalRecordCount);
+            DataSet ds = _aavTManagementQueryService.getDsAavtDepositFor(queryParams, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, SortCol, sortOrder, Constants.UtilSettings.BlockSize, ref TotalRecordCount);
             // The first column is left empty. It is the selectedId slot in the column order listed
             // above, and it must stay aligned with sColumns.
             var mcsAavtDepositViewDto = ds.Tables[0].AsEnumerable().Select(t => new string[] {string.Empty,
@@ -762,7 +762,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = TotalRecordCount,
                 iTotalDisplayRecords = TotalRecordCount,
                 aaData = mcsAavtDepositViewDto,
-                exporttoexcel = TotalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)
+                exporttoexcel = TotalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)
             });
 
         }

@@ -193,7 +193,7 @@ namespace EntMvc.Core.Controllers
             {
                 ModelState.Clear();
                 appErrors = _adHocQueryService.validateProceedBtn(model.ToAdHocVo());
-                AppError appError = Constants.AppUtil.extractErrors(appErrors);
+                AppErrors appError = Constants.AppUtil.extractErrors(appErrors);
                 if (appError != null)
                 {
                     model.isDisplayGrid = false;
@@ -276,7 +276,7 @@ namespace EntMvc.Core.Controllers
             {
                 ModelState.Clear();
                 appErrors = _adHocQueryService.validateSaveBtn(model.ToAdHocVo(), webContext.ToSessionContext());
-                AppError appError = Constants.AppUtil.extractErrors(appErrors);
+                AppErrors appError = Constants.AppUtil.extractErrors(appErrors);
                 if (appError != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -387,7 +387,7 @@ namespace EntMvc.Core.Controllers
             {
                 ModelState.Clear();
                 appErrors = _adHocQueryService.validateExportToExcelBtn(model.ToAdHocVo());
-                AppError appError = Constants.AppUtil.extractErrors(appErrors);
+                AppErrors appError = Constants.AppUtil.extractErrors(appErrors);
                 if (appError == null)
                 {
                     createExcelReport(model);

@@ -142,7 +142,7 @@ namespace EntMvc.Core.Controllers
 
             // Unlike getPhyJur, this is always limited to the allowed list, whatever the flag
             // says. It also uses the formatter that includes the code.
-            cdJurDtolist = cdJurDtolist.Where(a => a.Jur.equalsIgnoreCaseOr(Constants.AllowedPhyscialJur)).ToList();
+            cdJurDtolist = cdJurDtolist.Where(a => StringUtil.equalsIgnoreCaseOr(a.Jur, Constants.AllowedPhyscialJur)).ToList();
 
             List<SelectListItemVo> baseJur = Constants.AppUtil.getJurisdictionSelectListItemsWithCode(cdJurDtolist.ToArray(), false, "");
             return baseJur;

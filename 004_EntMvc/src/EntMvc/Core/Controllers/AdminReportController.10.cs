@@ -63,7 +63,7 @@ namespace EntMvc.Core.Controllers
                     // SummaryCashDrawerByDate, so both methods must read and write the same layout
                     // or the indexes below pick the wrong values.
                     string[] commandArguments = _ServiceUtil.getCelticDecryptionForUrl(model.grid_argument).Split(CmndStrSep, StringSplitOptions.None);
-                    if (UtilSettings.SummaryCashDrawerByDate)
+                    if (Constants.UtilSettings.SummaryCashDrawerByDate)
                     {
                         // By-date token layout is location name, deposit date, business date;
                         // selectedDepRowNumber stays 0 in this mode.
@@ -127,7 +127,7 @@ namespace EntMvc.Core.Controllers
                             // otherwise the file is still shown and message GEN1355 is added.
                             if (nooFeeCodeDistributionWithPrintErrors > 0)
                             {
-                                err.addAppErrors(_CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle + " Report", "D", UtilSettings.AppUrl, out filePath, webContext));
+                                err.addAppErrors(_CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle + " Report", "D", Constants.UtilSettings.AppUrl, out filePath, webContext));
                                 // The session snapshot taken at entry is written back after
                                 // showing the report so the session state is the same as before
                                 // the call.
@@ -136,9 +136,9 @@ namespace EntMvc.Core.Controllers
 
                             else
                             {
-                                _CoreUtil.ShowOrPrintReport(fileGenerated, AppResources.lblFeeCodeDistribution, "D", UtilSettings.AppUrl, out filePath, webContext);
+                                _CoreUtil.ShowOrPrintReport(fileGenerated, AppResources.lblFeeCodeDistribution, "D", Constants.UtilSettings.AppUrl, out filePath, webContext);
                                 webContext.FromSessionContextVO(session);
-                                err.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                                err.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                             ViewBag.JavaScript = filePath;
                         }
@@ -168,21 +168,21 @@ namespace EntMvc.Core.Controllers
                                 // Excel title.
                                 if (model.ReportType == ReportType.DLS)
                                 {
-                                    err.addAppErrors(_CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle, "X", UtilSettings.AppUrl, out filePath, webContext));
+                                    err.addAppErrors(_CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle, "X", Constants.UtilSettings.AppUrl, out filePath, webContext));
                                     webContext.FromSessionContextVO(session);
                                 }
                                 else
                                 {
-                                    err.addAppErrors(_CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle + " Report", "X", UtilSettings.AppUrl, out filePath, webContext));
+                                    err.addAppErrors(_CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle + " Report", "X", Constants.UtilSettings.AppUrl, out filePath, webContext));
                                     webContext.FromSessionContextVO(session);
                                 }
                             }
 
                             else
                             {
-                                _CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle, "X", UtilSettings.AppUrl, out filePath, webContext);
+                                _CoreUtil.ShowOrPrintReport(fileGenerated, rptTitle, "X", Constants.UtilSettings.AppUrl, out filePath, webContext);
                                 webContext.FromSessionContextVO(session);
-                                err.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                                err.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                             ViewBag.JavaScript = filePath;
                         }
@@ -232,9 +232,9 @@ namespace EntMvc.Core.Controllers
             var pageIndex = (param.iDisplayStart / param.iDisplayLength) + 1;
             // The page size passed to the query is UtilSettings.BlockSize, not iDisplayLength, so
             // the two must agree for the page math above to land on the right rows.
-            var dataSetCustomers = _cashDrawerQueryService.getMvDepositListByDepositDtForFeeCodeDistribution(depositDate, pageIndex, UtilSettings.BlockSize, sortExp, sortDir, ref totalRecords);
+            var dataSetCustomers = _cashDrawerQueryService.getMvDepositListByDepositDtForFeeCodeDistribution(depositDate, pageIndex, Constants.UtilSettings.BlockSize, sortExp, sortDir, ref totalRecords);
             var cdLocationDtos = _CdLocationQueryService.getCdLocationDtoList("F");
-            if (UtilSettings.SummaryCashDrawerByDate)
+            if (Constants.UtilSettings.SummaryCashDrawerByDate)
             {
                 // Each row carries the display columns plus an encrypted argument that
                 // FeeCodeDistributionGridSelectbtn_Click splits on CmndStrSep. A LOC_ID with no
@@ -312,7 +312,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId));
+                    errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId));
                 }
             }
 
@@ -450,7 +450,7 @@ namespace EntMvc.Core.Controllers
                 _DeliveryTypeCodesDropdownData.Remove(CashDrawer.ELECTRONIC_DELIVERY_TYPE_PRINTER_AS_REPORT);
                 _DeliveryTypeCodesDropdownData.Remove(CashDrawer.ELECTRONIC_DELIVERY_TYPE_EMAIL_AS_REPORT);
             }
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(_DeliveryTypeCodesDropdownData, false, CashDrawer.ELECTRONIC_DELIVERY_TYPE_DISPLAY_AS_REPORT).ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(_DeliveryTypeCodesDropdownData, false, CashDrawer.ELECTRONIC_DELIVERY_TYPE_DISPLAY_AS_REPORT).ToSelectListItems();
             // Excel is put at position 1, right after the first item, with a fixed "X - EXCEL"
             // style label built from the code.
             model.ElecDevTypeList.Insert(1, new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem { Text = ErrorMessages.ELECTRONIC_DELIVERY_XLS.ToString() + " - " + "EXCEL", Value = ErrorMessages.ELECTRONIC_DELIVERY_XLS.ToString() });
@@ -503,16 +503,16 @@ namespace EntMvc.Core.Controllers
                 {
                     if (isValidReport)
                     {
-                        ErrorMessages1.addAppErrors(_CoreUtil.ShowOrPrintReport(resultSet, AppResources.lblCreditCardReportPayment, CashDrawer.ELECTRONIC_DELIVERY_TYPE_DISPLAY_AS_REPORT, UtilSettings.AppUrl, out filePath, webContext));
+                        ErrorMessages1.addAppErrors(_CoreUtil.ShowOrPrintReport(resultSet, AppResources.lblCreditCardReportPayment, CashDrawer.ELECTRONIC_DELIVERY_TYPE_DISPLAY_AS_REPORT, Constants.UtilSettings.AppUrl, out filePath, webContext));
                         webContext.FromSessionContextVO(session);
                     }
                     else
                     {
                         // When the report is not valid it is still shown, and message GEN1355 is
                         // added.
-                        _CoreUtil.ShowOrPrintReport(resultSet, AppResources.lblCreditCardReportPayment, CashDrawer.ELECTRONIC_DELIVERY_TYPE_DISPLAY_AS_REPORT, UtilSettings.AppUrl, out filePath, webContext);
+                        _CoreUtil.ShowOrPrintReport(resultSet, AppResources.lblCreditCardReportPayment, CashDrawer.ELECTRONIC_DELIVERY_TYPE_DISPLAY_AS_REPORT, Constants.UtilSettings.AppUrl, out filePath, webContext);
                         webContext.FromSessionContextVO(session);
-                        ErrorMessages1.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        ErrorMessages1.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
                     ViewBag.JavaScript = filePath;
                 }
@@ -522,11 +522,11 @@ namespace EntMvc.Core.Controllers
                     // For Excel an invalid report is not exported; only GEN1355 is added.
                     if (!isValidReport)
                     {
-                        ErrorMessages1.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        ErrorMessages1.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
                     else
                     {
-                        ErrorMessages1.addAppErrors(_CoreUtil.ShowOrPrintReport(resultSet, AppResources.lblCreditCardReportPayment, CashDrawer.ELECTRONIC_DELIVERY_TYPE_EXCEL_AS_REPORT, UtilSettings.AppUrl, out filePath, webContext));
+                        ErrorMessages1.addAppErrors(_CoreUtil.ShowOrPrintReport(resultSet, AppResources.lblCreditCardReportPayment, CashDrawer.ELECTRONIC_DELIVERY_TYPE_EXCEL_AS_REPORT, Constants.UtilSettings.AppUrl, out filePath, webContext));
                     }
                     // The entry session snapshot is restored whether or not the export ran.
                     webContext.FromSessionContextVO(session);

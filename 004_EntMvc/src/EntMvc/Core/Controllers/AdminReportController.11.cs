@@ -164,14 +164,14 @@ public partial class AdminReportController : BaseController
                 if (generateReportFlag)
                 {
                     appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(sFilePath, AppResources.lblCancelFeeCodeDistribution,
-                        "D", AppUrl, out reportPath, webContext));
+                        "D", Constants.UtilSettings.AppUrl, out reportPath, webContext));
                     webContext.FromSessionContextVO(sessionContext);
                 }
                 else
                 {
                     appErrors.addAppError(ApplicationMessages(ErrorMessages.GEN1355));
                 }
-                _CoreUtil.ShowOrPrintReport(sFilePath, AppResources.lblCancelFeeCodeDistribution, "D", AppUrl, out reportPath, webContext);
+                _CoreUtil.ShowOrPrintReport(sFilePath, AppResources.lblCancelFeeCodeDistribution, "D", Constants.UtilSettings.AppUrl, out reportPath, webContext);
                 webContext.FromSessionContextVO(sessionContext);
                 ViewBag.JavaScript = reportPath;
             }
@@ -183,7 +183,7 @@ public partial class AdminReportController : BaseController
                 emailVo.Subject = AppResources.lblCancelFeeCodeDistribution;
                 string template = EmailTemplateTxt.Template;
                 appErrors = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { sFilePath }, emailVo, model.EmailId, template);
-                _CoreUtil.ShowOrPrintReport(sFilePath, AppResources.lblCancelFeeCodeDistribution, "E", AppUrl, out reportPath, webContext);
+                _CoreUtil.ShowOrPrintReport(sFilePath, AppResources.lblCancelFeeCodeDistribution, "E", Constants.UtilSettings.AppUrl, out reportPath, webContext);
                 webContext.FromSessionContextVO(sessionContext);
                 ViewBag.JavaScript = reportPath;
             }

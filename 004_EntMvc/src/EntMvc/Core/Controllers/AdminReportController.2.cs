@@ -45,7 +45,7 @@ namespace EntMvc.Core.Controllers
             string reportName = null;
             AppErrors errors2 = new AppErrors();
             bindDropdownsforMiscellaneousReport(model);
-            if (AppUtil.extractErrors(errors2) == null)
+            if (Constants.AppUtil.extractErrors(errors2) == null)
             {
                 _EntGenerateReport.ElectronicDeliveryType = model.ElecDevType;
                 _EntGenerateReport.ElectronicDeliveryDetails = model.Printer;
@@ -57,16 +57,16 @@ namespace EntMvc.Core.Controllers
                     fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
                     {
-                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "D", UtilSettings.AppUrl, out reportName, webContext, null));
+                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "D", Constants.UtilSettings.AppUrl, out reportName, webContext, null));
                         webContext.FromSessionContextVO(sessionContext);
                     }
                     else
                     {
-                        errors2.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        errors2.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
                     // This call runs whether or not the report was built, so reportName is set for
                     // ViewBag.JavaScript on both branches.
-                    _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "D", UtilSettings.AppUrl, out reportName, webContext, null);
+                    _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "D", Constants.UtilSettings.AppUrl, out reportName, webContext, null);
                     webContext.FromSessionContextVO(sessionContext);
                     // ViewBag.JavaScript carries the script name the view uses to open or print
                     // the report.
@@ -79,17 +79,17 @@ namespace EntMvc.Core.Controllers
                     // all-space value is reported as missing, before the format check runs.
                     if (model.EmailId == null || model.EmailId.Trim() == "")
                     {
-                        errors2.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblEmail));
+                        errors2.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblEmail));
                     }
                     else
                     {
-                        errors2.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                        errors2.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
                         
                     }
 
                     // The report is generated and mailed only when the address passed both checks.
                     // Otherwise the errors are shown and nothing is sent.
-                    if (AppUtil.extractErrors(errors2) == null)
+                    if (Constants.AppUtil.extractErrors(errors2) == null)
                     {
                         
                         fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
@@ -100,7 +100,7 @@ namespace EntMvc.Core.Controllers
                         // This assignment replaces errors2 with the result of sending the mail.
                         // Anything added to errors2 before this point is dropped here.
                         errors2 = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { fileName }, mail, model.EmailId, emailBody, "Email",null);
-                        _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "E", UtilSettings.AppUrl, out reportName, webContext, null);
+                        _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "E", Constants.UtilSettings.AppUrl, out reportName, webContext, null);
                         webContext.FromSessionContextVO(sessionContext);
                         ViewBag.JavaScript = reportName;
                     }
@@ -119,14 +119,14 @@ namespace EntMvc.Core.Controllers
                     fileName = _EntGenerateReport.GenerateMiscellaneousFeeReportInExcel(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType,errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
                     {
-                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "X", UtilSettings.AppUrl, out reportName, webContext, null));
+                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "X", Constants.UtilSettings.AppUrl, out reportName, webContext, null));
                         webContext.FromSessionContextVO(sessionContext);
                     }
                     else
                     {
-                        _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "X", UtilSettings.AppUrl, out reportName, webContext, null);
+                        _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "X", Constants.UtilSettings.AppUrl, out reportName, webContext, null);
                         webContext.FromSessionContextVO(sessionContext);
-                        errors2.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        errors2.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
                     ViewBag.JavaScript = reportName;
                     
@@ -134,16 +134,16 @@ namespace EntMvc.Core.Controllers
              }
             // Only real errors from errors2 are merged into the shared errors collection. Plain
             // messages stay in errors2 and are pushed to ModelState by the last check below.
-            if (AppUtil.extractErrors(errors2) != null)
+            if (Constants.AppUtil.extractErrors(errors2) != null)
             {
                 errors.addAppErrors(errors2);
             }
-            if (AppUtil.extractMessages(errors) != null ||
-                AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractMessages(errors) != null ||
+                Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
             }
-            if (AppUtil.extractMessages(errors2) != null)
+            if (Constants.AppUtil.extractMessages(errors2) != null)
             {
                 _CoreUtil.setModelErrors(errors2, ModelState);
             }
@@ -166,7 +166,7 @@ namespace EntMvc.Core.Controllers
             // Both filters blank is rejected, but one of them is enough to go on.
             if ((model.AccountNO == null || StringUtil.isBlank(model.AccountNO.ToString())) && (model.FleetExpYear == null || StringUtil.isBlank(model.FleetExpYear.ToString())))
             {
-                errors2.addAppError(UtilSettings.ApplicationMessages("ENTCLT43")); 
+                errors2.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT43")); 
             }
             else
             {
@@ -178,11 +178,11 @@ namespace EntMvc.Core.Controllers
                     // A client that is not found fails the same way as a client of another type.
                     if (entClientDto == null || !(StringUtil.equalsIgnoreCase(entClientDto.clientType, ClientType.ServiceProvider)))
                     {
-                        errors2.addAppError(UtilSettings.ApplicationMessages("GEN4230", new string[] { AppResources.lblServiceProviderAccount }));
+                        errors2.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4230", new string[] { AppResources.lblServiceProviderAccount }));
                     }
                 }
             }
-            if (AppUtil.extractErrors(errors2) == null)
+            if (Constants.AppUtil.extractErrors(errors2) == null)
             {
                 _EntGenerateReport.ElectronicDeliveryType = model.ElecDevType;
                 _EntGenerateReport.ElectronicDeliveryDetails = model.Printer;
@@ -197,14 +197,14 @@ namespace EntMvc.Core.Controllers
                     fileName = _EntGenerateReport.GenerateServiceProviderAccountReport(model.AccountNO.ToString(), model.FleetExpYear.ToString(), errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
                     {
-                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "D", UtilSettings.AppUrl, out reportName, webContext, null));
+                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "D", Constants.UtilSettings.AppUrl, out reportName, webContext, null));
                         webContext.FromSessionContextVO(sessionContext);
                     }
                     else
                     {
-                        errors2.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        errors2.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
-                    _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "D", UtilSettings.AppUrl, out reportName, webContext, null);
+                    _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "D", Constants.UtilSettings.AppUrl, out reportName, webContext, null);
                     webContext.FromSessionContextVO(sessionContext);
                     ViewBag.JavaScript = reportName;
 
@@ -220,29 +220,29 @@ namespace EntMvc.Core.Controllers
                     fileName = _EntGenerateReport.GenerateServiceProviderAccountReportInExcel(model.AccountNO.ToString(), model.FleetExpYear.ToString(), errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
                     {
-                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "X", UtilSettings.AppUrl, out reportName, webContext, null));
+                        errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "X", Constants.UtilSettings.AppUrl, out reportName, webContext, null));
                         webContext.FromSessionContextVO(sessionContext);
                     }
                     else
                     {
-                        _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "X", UtilSettings.AppUrl, out reportName, webContext, null);
+                        _CoreUtil.ShowOrPrintReport(fileName, AppResources.lblServiceProviderAccountList + " " + AppResources.lblReport, "X", Constants.UtilSettings.AppUrl, out reportName, webContext, null);
                         webContext.FromSessionContextVO(sessionContext);
-                        errors2.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                        errors2.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                     }
                     ViewBag.JavaScript = reportName;
 
                 }
             }
-            if (AppUtil.extractErrors(errors2) != null)
+            if (Constants.AppUtil.extractErrors(errors2) != null)
             {
                 errors.addAppErrors(errors2);
             }
-            if (AppUtil.extractMessages(errors) != null ||
-                AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractMessages(errors) != null ||
+                Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
             }
-            if (AppUtil.extractMessages(errors2) != null)
+            if (Constants.AppUtil.extractMessages(errors2) != null)
             {
                 _CoreUtil.setModelErrors(errors2, ModelState);
             }
@@ -355,7 +355,7 @@ namespace EntMvc.Core.Controllers
             // Sorts the locations by LocId, highest first, before they are turned into dropdown
             // items.
             cdLocationTypeList = cdLocationTypeList.OrderByDescending(a => a.LocId).ToList();
-            model.ServiceLocationList = AppUtil.getLocationSelectListItemsWithCode(cdLocationTypeList, false, true, "").ToSelectListItems();
+            model.ServiceLocationList = Constants.AppUtil.getLocationSelectListItemsWithCode(cdLocationTypeList, false, true, "").ToSelectListItems();
             if (model.ServiceLocation == null || StringUtil.isBlank(model.ServiceLocation))
             {
                 // A blank service location defaults to the code "O". The deposit financial summary
@@ -375,7 +375,7 @@ namespace EntMvc.Core.Controllers
                 cd_E_Block_dict.Remove("P");
             }
             // The "PDF" argument is passed as the default choice for the delivery dropdown.
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(cd_E_Block_dict, false, "PDF").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(cd_E_Block_dict, false, "PDF").ToSelectListItems();
 
             List<string> requiredPropAttributes = new List<string>();
             // Month and Year are the required fields on this screen.
@@ -398,7 +398,7 @@ namespace EntMvc.Core.Controllers
             // Same location filter as the bank deposit screen, but the order from the query
             // service is kept.
             cdLocationTypeList.RemoveAll(a => a.OffType.Equals("D"));
-            model.ServiceLocationList = AppUtil.getLocationSelectListItemsWithCode(cdLocationTypeList, false, true, "").ToSelectListItems();
+            model.ServiceLocationList = Constants.AppUtil.getLocationSelectListItemsWithCode(cdLocationTypeList, false, true, "").ToSelectListItems();
             if (model.ServiceLocation == null || StringUtil.isBlank(model.ServiceLocation))
             {
                 model.ServiceLocation = webContext.LocId;
@@ -416,7 +416,7 @@ namespace EntMvc.Core.Controllers
                 cd_E_Block_dict.Remove("P");
                 cd_E_Block_dict.Remove("E");
             }
-           model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(cd_E_Block_dict, false, "PDF").ToSelectListItems();
+           model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(cd_E_Block_dict, false, "PDF").ToSelectListItems();
             
             List<string> requiredPropAttributes = new List<string>();
             // FromDate and ToDate are the required fields on this screen.

@@ -51,7 +51,7 @@ namespace EntMvc.Core.Controllers
 
             // The setting is a comma-separated role list matched without regard to case. Matching
             // roles may report only on themselves, so UserId is fixed and its field disabled.
-            if (StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.EntLedgerUserIdDisableRole.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.EntLedgerUserIdDisableRole.Split(',')))
             {
                 model.UserId = webContext.UserId;
                 disablePropListNew.Add(_HtmlHelperAdminReportSearchVM.cIdForController(a => a.UserId).ToString());
@@ -107,7 +107,7 @@ namespace EntMvc.Core.Controllers
                 validateLedgerReport(appErrorsLedgerReport, model);
                 // Validation failures return before any report is generated. The dropdowns are
                 // rebound because their lists are not posted back.
-                if (AppUtil.extractErrors(appErrorsLedgerReport) != null)
+                if (Constants.AppUtil.extractErrors(appErrorsLedgerReport) != null)
                 {
                     _CoreUtil.setModelErrors(appErrorsLedgerReport,ModelState);
                     bindLedgerReportDDl(incommingFormCollection, model);
@@ -144,13 +144,13 @@ namespace EntMvc.Core.Controllers
                             // end of this method.
                             if (outputFileRows.Equals(0))
                             {
-                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerSummary, "D", UtilSettings.AppUrl, out relativepath,webContext);
+                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerSummary, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext);
                                 webContext.FromSessionContextVO(tempSessionContext);
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                             else
                             {
-                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerSummary, "D", UtilSettings.AppUrl, out relativepath, webContext));
+                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerSummary, "D", Constants.UtilSettings.AppUrl, out relativepath, webContext));
                                 webContext.FromSessionContextVO(tempSessionContext);
 
 
@@ -181,13 +181,13 @@ namespace EntMvc.Core.Controllers
                         {
                             if (outputFileRows.Equals(0))
                             {
-                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerDetails, "D", UtilSettings.AppUrl, out relativepath,webContext);
+                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerDetails, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext);
                                 webContext.FromSessionContextVO(tempSessionContext);
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                             else
                             {
-                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerDetails, "D", UtilSettings.AppUrl, out relativepath,webContext));
+                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerDetails, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext));
                                 webContext.FromSessionContextVO(tempSessionContext);
                             }
 
@@ -198,7 +198,7 @@ namespace EntMvc.Core.Controllers
                             returnMessage = _EntGenerateReport.Message;
                             if (outputFileRows.Equals(0))
                             {
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                         }
                     }
@@ -210,13 +210,13 @@ namespace EntMvc.Core.Controllers
                         {
                             if (outputFileRows.Equals(0))
                             {
-                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerDetails, "D", UtilSettings.AppUrl, out relativepath,webContext);
+                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblLedgerDetails, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext);
                                 webContext.FromSessionContextVO(tempSessionContext);
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                             else
                             {
-                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblSoarJournal, "D", UtilSettings.AppUrl, out relativepath,webContext));
+                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblSoarJournal, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext));
                                 webContext.FromSessionContextVO(tempSessionContext);
                             }
 
@@ -227,7 +227,7 @@ namespace EntMvc.Core.Controllers
                             returnMessage = _EntGenerateReport.Message;
                             if (outputFileRows.Equals(0))
                             {
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                         }
                     }
@@ -239,13 +239,13 @@ namespace EntMvc.Core.Controllers
                         {
                             if (outputFileRows.Equals(0))
                             {
-                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.hdrLedgerReport, "D", UtilSettings.AppUrl, out relativepath,webContext);
+                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.hdrLedgerReport, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext);
                                 webContext.FromSessionContextVO(tempSessionContext);
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                             else
                             {
-                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.hdrLedgerReport, "D", UtilSettings.AppUrl, out relativepath, webContext));
+                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.hdrLedgerReport, "D", Constants.UtilSettings.AppUrl, out relativepath, webContext));
                                 webContext.FromSessionContextVO(tempSessionContext);
                             }
 
@@ -256,7 +256,7 @@ namespace EntMvc.Core.Controllers
                             returnMessage = _EntGenerateReport.Message;
                             if (outputFileRows.Equals(0))
                             {
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                         }
                     }
@@ -273,13 +273,13 @@ namespace EntMvc.Core.Controllers
                         {
                             if (outputFileRows.Equals(0))
                             {
-                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", UtilSettings.AppUrl, out relativepath, webContext);
+                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", Constants.UtilSettings.AppUrl, out relativepath, webContext);
                                 webContext.FromSessionContextVO(tempSessionContext);
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                             else
                             {
-                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", UtilSettings.AppUrl, out relativepath, webContext));
+                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", Constants.UtilSettings.AppUrl, out relativepath, webContext));
                                 webContext.FromSessionContextVO(tempSessionContext);
                             }
 
@@ -290,7 +290,7 @@ namespace EntMvc.Core.Controllers
                             returnMessage = _EntGenerateReport.Message;
                             if (outputFileRows.Equals(0))
                             {
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                         }
                         else if (StringUtil.equalsIgnoreCase(electDelType, "E"))
@@ -314,13 +314,13 @@ namespace EntMvc.Core.Controllers
                         {
                             if (outputFileRows.Equals(0))
                             {
-                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", UtilSettings.AppUrl, out relativepath, webContext);
+                                _CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", Constants.UtilSettings.AppUrl, out relativepath, webContext);
                                 webContext.FromSessionContextVO(tempSessionContext);
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                             else
                             {
-                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", UtilSettings.AppUrl, out relativepath,webContext));
+                                appErrorsLedgerReport.addAppErrors(_CoreUtil.ShowOrPrintReport(outputEmFile, AppResources.lblCreditEcheck + " " + AppResources.lblReport, "D", Constants.UtilSettings.AppUrl, out relativepath,webContext));
                                 webContext.FromSessionContextVO(tempSessionContext);
                             }
 
@@ -331,7 +331,7 @@ namespace EntMvc.Core.Controllers
                             returnMessage = _EntGenerateReport.Message;
                             if (outputFileRows.Equals(0))
                             {
-                                appErrorsLedgerReport.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrorsLedgerReport.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                         }
                         else if (StringUtil.equalsIgnoreCase(electDelType, "E"))
@@ -359,7 +359,7 @@ namespace EntMvc.Core.Controllers
                     appErrorsLedgerReport.addAppError(new AppError(returnMessage, isError));
                 }
 
-                if (AppUtil.extractString(appErrorsLedgerReport) != null)
+                if (Constants.AppUtil.extractString(appErrorsLedgerReport) != null)
                 {
 
                     _CoreUtil.setModelErrors(appErrorsLedgerReport, ModelState);
@@ -381,16 +381,16 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         private void applyLedgerReportRoleRestrictions(LedgerReportVM model)
         {
-            if (StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.EntLedgerUserIdDisableRole.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.EntLedgerUserIdDisableRole.Split(',')))
             {
                 model.UserId = webContext.UserId;
             }
 
             if (!StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.IrpSettings.SuperRoles.Split(','))
-                && !AppUtil.checkForFinancialLocationEnable(webContext.Role.ToString()))
+                && !Constants.AppUtil.checkForFinancialLocationEnable(webContext.Role.ToString()))
             {
                 // "O" matches the all-offices entry added in bindLocationDdl.
-                model.ServiceLocation = StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.CollectionRoles.Split(','))
+                model.ServiceLocation = StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.CollectionRoles.Split(','))
                     ? "O"
                     : webContext.LocId.ToString();
             }
@@ -416,12 +416,12 @@ namespace EntMvc.Core.Controllers
             List<SelectListItemVo> SelectListItems = new List<SelectListItemVo>();
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "ENT_LEDGER"))
             {
-                SelectListItems = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("ENTLDR", webContext.UserLanguagePref), false);
+                SelectListItems = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("ENTLDR", webContext.UserLanguagePref), false);
                 model.ReportTypeList = SelectListItems.ToSelectListItems();
             }
             else
             {
-                SelectListItems = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("ENTWEBSUM", webContext.UserLanguagePref), false);
+                SelectListItems = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("ENTWEBSUM", webContext.UserLanguagePref), false);
                 model.ReportTypeList = SelectListItems.ToSelectListItems();
             }
             // Every bind resets the date option to PAYMENT_DATE, so each render shows the from and
@@ -441,7 +441,7 @@ namespace EntMvc.Core.Controllers
             bindLocationDdl(false, model);
             if (!StringUtil.equalsIgnoreCaseOr(webContext.Role, SuperRoles))
             {
-                bool roleForFinancialLocationEnabled = AppUtil.checkForFinancialLocationEnable(webContext.Role.ToString());
+                bool roleForFinancialLocationEnabled = Constants.AppUtil.checkForFinancialLocationEnable(webContext.Role.ToString());
                 if (!roleForFinancialLocationEnabled)
                 {
                     disablePropListNew.Add(_ledgerReportVMHelper.cIdForController(m => m.ServiceLocation).ToString());
@@ -450,7 +450,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.ServiceLocation = webContext.LocId.ToString();
-            if (StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.CollectionRoles.Split(',')))
+            if (StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.CollectionRoles.Split(',')))
             {
                 model.ServiceLocation = "O";
             }
@@ -505,7 +505,7 @@ namespace EntMvc.Core.Controllers
 
         private void bindLedgerReportElectDelChannel(LedgerReportVM model)
         {
-            List<SelectListItemVo> SelectListItems = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false);
+            List<SelectListItemVo> SelectListItems = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false);
             // Only channels D and P are offered here. P is dropped when the user's location has no
             // default printers.
             SelectListItems = SelectListItems.Where(a => a.Value == "D" || a.Value == "P").ToList();

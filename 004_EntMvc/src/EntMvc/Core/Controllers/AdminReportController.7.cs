@@ -29,18 +29,18 @@ namespace EntMvc.Core.Controllers
             {
                 if (model.PaymentDateOption != null && StringUtil.equalsIgnoreCase((string)model.PaymentDateOption, "PAYMENT_DATE"))
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentFromDate, model.FromDate));
-                    appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentFromDate, model.FromDate));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
                     // The order check runs only when no errors exist yet. This stops a blank or
                     // malformed date from being converted and compared. Errors added before this
                     // method was called also skip the check.
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         // A from date later than the to date is rejected, but equal dates pass.
                         // For example, 05/10 to 05/01 fails and 05/01 to 05/01 is accepted.
                         if ((System.DateTime.Compare(StringUtil.ConvertToDateTime(model.FromDate), StringUtil.ConvertToDateTime(model.ToDate)) > 0))
                         {
-                            appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPREP19), AppResources.lblPaymentFromDate, AppResources.lblToDate)));
+                            appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPREP19), AppResources.lblPaymentFromDate, AppResources.lblToDate)));
                         }
                     }
                 }
@@ -51,7 +51,7 @@ namespace EntMvc.Core.Controllers
                     // report it. A null or unknown date option adds no date error.
                     if (model.PaymentDateOption != null && StringUtil.equalsIgnoreCase((string)model.PaymentDateOption, "DEPOSIT_DATE")){
                         
-                    appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblDepoDate, model.PaymentDate.HasValue ? StringUtil.DateToString(model.PaymentDate.Value) : string.Empty));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblDepoDate, model.PaymentDate.HasValue ? StringUtil.DateToString(model.PaymentDate.Value) : string.Empty));
 
                     }
 
@@ -62,15 +62,15 @@ namespace EntMvc.Core.Controllers
             {
                 // Any function other than ENT_LEDGER always validates the from/to range, whatever
                 // the date option.
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentFromDate, model.FromDate));
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
-                if (AppUtil.extractErrors(appErrors) == null)
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentFromDate, model.FromDate));
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     // This is the same range rule as the ledger branch, with the same message and
                     // labels.
                     if ((System.DateTime.Compare(StringUtil.ConvertToDateTime(model.FromDate.ToString()), StringUtil.ConvertToDateTime(model.ToDate.ToString())) > 0))
                     {
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPREP19), AppResources.lblPaymentFromDate, AppResources.lblToDate)));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPREP19), AppResources.lblPaymentFromDate, AppResources.lblToDate)));
                     }
                 }
 
@@ -82,7 +82,7 @@ namespace EntMvc.Core.Controllers
             {
                 if (model.PrinterName == null || model.PrinterName.Trim().Equals(string.Empty))
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                 }
             }
             else if (model.ElecDelType != null && model.ElecDelType.Equals("E"))
@@ -91,11 +91,11 @@ namespace EntMvc.Core.Controllers
                 // goes on to the e-mail format check.
                 if (model.EmailId == null || (model.EmailId != null && model.EmailId == ""))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT232"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT232"));
                 }
                 else
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, (string)model.EmailId));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, (string)model.EmailId));
                 }
             }
         }

@@ -341,7 +341,7 @@ namespace EntMvc.Core.Controllers
                 model.Application = "";
                 model.AuditorName = null;
                 model.SampleName = null;
-                model.SamplePercentage = Convert.ToInt32(UtilSettings.AuditSamplingPercentage);
+                model.SamplePercentage = Convert.ToInt32(Constants.UtilSettings.AuditSamplingPercentage);
                 model.SamplingType = "";
                 // The default audit year is next calendar year.
                 model.AuditYear = DateTime.Today.Year+1;
@@ -396,7 +396,7 @@ namespace EntMvc.Core.Controllers
                 // required-field error from validation then blocks the save.
                 if (model.SamplePercentage > 100 || model.SamplePercentage < 1)
                 {
-                    appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblSamplePercentage, "1", "100"));
+                    appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblSamplePercentage, "1", "100"));
                 }
                 else if (!appErrors.isErrorFound())
                 {
@@ -431,7 +431,7 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
                     }
                 }
             }
@@ -446,13 +446,13 @@ namespace EntMvc.Core.Controllers
 
                     if (model.LargeThreshold == null || model.SmallThreshold == null)
                     {
-                        if (model.SmallThreshold == null) appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSmallThreshold));
-                        if (model.LargeThreshold == null) appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblLargeThreshold));
+                        if (model.SmallThreshold == null) appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblSmallThreshold));
+                        if (model.LargeThreshold == null) appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblLargeThreshold));
                     }
                     else
                     {
                         // Equal thresholds are allowed. Only small above large is rejected.
-                        if (model.SmallThreshold > model.LargeThreshold) appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), AppResources.lblSmallThreshold, AppResources.lblLargeThreshold));
+                        if (model.SmallThreshold > model.LargeThreshold) appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), AppResources.lblSmallThreshold, AppResources.lblLargeThreshold));
                     }
 
                     if (!appErrors.isErrorFound())
@@ -512,75 +512,75 @@ namespace EntMvc.Core.Controllers
                 if (model.Application.Equals("IRP"))
                 {
                     if (model.AuditYearDuration == null)
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "Analysis Duration"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "Analysis Duration"));
                     if (model.AuditYear == null)
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "Fleet Expiration Year"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "Fleet Expiration Year"));
                     else if (model.AuditYear > 2100 || model.AuditYear < 1900)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), "Fleet Expiration Year", "1900", "2100"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), "Fleet Expiration Year", "1900", "2100"));
                     }
                 }
                 else if (model.Application.Equals("IFTA"))
                 {
                     if (StringUtil.isEmptyTrim(model.FromYear) || StringUtil.isEmptyTrim(model.FromQtr))
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "From Quarter and Year"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "From Quarter and Year"));
                     }
                     if (StringUtil.isEmptyTrim(model.ToYear) || StringUtil.isEmptyTrim(model.ToQtr))
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "To Quarter and Year"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "To Quarter and Year"));
                     }
                     // When a quarter is outside 1 to 4, the year range for that side is not
                     // checked. int.Parse throws on a non-numeric quarter.
                     if (!StringUtil.isEmptyTrim(model.FromQtr) && ((int.Parse(model.FromQtr) > 4 || int.Parse(model.FromQtr) < 1)))
                     {
-                        appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblFromQtr, "1", "4"));
+                        appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblFromQtr, "1", "4"));
                     }
                     else if (StringUtil.ConvertToInt(model.FromYear) > 2100 || StringUtil.ConvertToInt(model.FromYear) < 1900)
                     { 
-                        appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblFromYear, "1900", "2100"));
+                        appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblFromYear, "1900", "2100"));
                     }
                     if (!StringUtil.isEmptyTrim(model.ToQtr) && ((int.Parse(model.ToQtr) > 4 || int.Parse(model.ToQtr) < 1)))
                     {
-                        appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblToQtr, "1", "4"));
+                        appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblToQtr, "1", "4"));
                     }
                     else if (StringUtil.ConvertToInt(model.ToYear) > 2100 || StringUtil.ConvertToInt(model.ToYear) < 1900)
                     {
-                        appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblToYear, "1900", "2100"));
+                        appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblToYear, "1900", "2100"));
                     }
                     // Neither year may be later than the current calendar year.
                     if (!StringUtil.isEmptyTrim(model.FromYear) && int.Parse(model.FromYear) > DateTime.Today.Year)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL23), "From"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL23), "From"));
                     }
                     if (!StringUtil.isEmptyTrim(model.ToYear) && int.Parse(model.ToYear) > DateTime.Today.Year)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL23), "To"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL23), "To"));
                     }
                     // The period order is checked only when nothing else failed. From 2023 Q3 to
                     // 2023 Q2 is rejected, while 2023 Q2 to 2023 Q2 passes.
                     if (!appErrors.isErrorFound() && (Convert.ToInt32(model.FromYear) > Convert.ToInt32(model.ToYear) || ((Convert.ToInt32(model.FromYear) == Convert.ToInt32(model.ToYear)) && Convert.ToInt32(model.ToQtr) < Convert.ToInt32(model.FromQtr))))
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL22), "From Quarter and Year", "To Quarter and Year"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL22), "From Quarter and Year", "To Quarter and Year"));
                     }
                 }
                 if (StringUtil.isEmptyTrim(model.SampleName))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL02));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL02));
                 }
                 // This overload reports whether a sample with this name already exists, so a name
                 // can be used only once.
                 if (StringUtil.isNotBlank(model.SampleName) && _auditSamplingQueryService.getMcsAuditSamplingDto(model.SampleName))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL24));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL24));
                 }
                 if (StringUtil.isEmptyTrim(model.AuditorName))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL01));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL01));
                 }
                 if (model.SamplePercentage == null)
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL04));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL04));
                 }
 
 
@@ -591,21 +591,21 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.isEmptyTrim(model.HighMpg))
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "High Mpg"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "High Mpg"));
                     }
                     if (StringUtil.isEmptyTrim(model.LowMpg))
                     {
-                        appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "Low Mpg"));
+                        appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL00), "Low Mpg"));
                     }
                     // MPG values are parsed as doubles, and anything above 999999.99 is rejected.
                     // Non-numeric text makes Double.Parse throw.
                     if (!StringUtil.isEmptyTrim(model.HighMpg) && Double.Parse(model.HighMpg) > 999999.99)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL15), "High Mpg", "999999.99"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL15), "High Mpg", "999999.99"));
                     }
                     if (!StringUtil.isEmptyTrim(model.LowMpg) && Double.Parse(model.LowMpg) > 999999.99)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL15), "Low Mpg", "999999.99"));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL15), "Low Mpg", "999999.99"));
                     }
                 }
             }
@@ -624,7 +624,7 @@ namespace EntMvc.Core.Controllers
 
             if (model.grid_argument == null || model.grid_argument.Equals(""))
             {
-                appErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07), "Delete"));
+                appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07), "Delete"));
             }
             else
             {
@@ -640,7 +640,7 @@ namespace EntMvc.Core.Controllers
 
                 appErrors = _auditSchedulingProcessCommandService.deleteAuditSelection(dtos);
             }
-            if (AppUtil.extractMessages(appErrors) != null || appErrors.isErrorFound())
+            if (Constants.AppUtil.extractMessages(appErrors) != null || appErrors.isErrorFound())
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -695,7 +695,7 @@ namespace EntMvc.Core.Controllers
                         }
                         else
                         {
-                            appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL06));
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL06));
                         }
                     }
                     else
@@ -706,10 +706,10 @@ namespace EntMvc.Core.Controllers
                 }
             }
             else { 
-                appErrors.addAppError(UtilSettings.ErrorMessages("ENTCLT34"));
+                appErrors.addAppError(Constants.UtilSettings.ErrorMessages("ENTCLT34"));
                     }
             model.AccountNo = null;
-            if (appErrors.isErrorFound() || AppUtil.extractMessages(appErrors) != null)
+            if (appErrors.isErrorFound() || Constants.AppUtil.extractMessages(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -734,7 +734,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                List<SelectListItem> EDCitem = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+                List<SelectListItem> EDCitem = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
                 // Delivery types X, C and M are never offered on this page. The same filter is
                 // repeated wherever the delivery list is built.
                 model.EDC = EDCitem.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Value, new string[] { "X", "C", "M" })).ToList();
@@ -763,7 +763,7 @@ namespace EntMvc.Core.Controllers
                 if (mcsAuditSelectionCriteriaDtlsDtos1.Count > 0)
                 {
                     var appErrors = new AppErrors();
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), "Weighted Points", "100"));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL21), "Weighted Points", "100"));
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     model.SelectionPageNo = 0;
                 }
@@ -773,24 +773,24 @@ namespace EntMvc.Core.Controllers
                     // reports on page 1 read these results.
                     _auditSchedulingProcessCommandService.processData(webContext.SampleId, mcsAuditSelectionCriteriaDtlsDtos, webContext.WorkstationId, webContext.UserId);
                     model.SelectionPageNo = 1;
-                    List<SelectListItem> EDCitem = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+                    List<SelectListItem> EDCitem = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
                     model.EDC = EDCitem.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Value, new string[] { "X", "C", "M" })).ToList();
                 }
             }
             else
             {
                 AppErrors appErrors = new AppErrors();
-                List<SelectListItem> EDCitem = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+                List<SelectListItem> EDCitem = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
                 model.EDC = EDCitem.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Value, new string[] { "X", "C", "M" })).ToList();
                 if (model.selectEDC.Equals("E"))
                 {
                     if (model.Email == "" || model.Email == null)
                     {
-                        appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));
                     }
                     else
                     {
-                        appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, model.Email));
+                        appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, model.Email));
                     }
                 }
                 else if (model.selectEDC.Equals("F"))
@@ -799,11 +799,11 @@ namespace EntMvc.Core.Controllers
                     // leaves 10 digits and passes.
                     if (model.Fax == null || model.Fax.Replace("_", "").Replace("-", "").Trim() == "")
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblFaxNo }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblFaxNo }));
                     }
                     else if (!(model.Fax.Replace("_", "").Replace("-", "").Trim().Length.Equals(10)))
                     {
-                        appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
                     }
                 }
                 if (!appErrors.isErrorFound())
@@ -811,7 +811,7 @@ namespace EntMvc.Core.Controllers
 
                     string[] checkboxes = model.grid_argument == null ? new string[] { } : model.grid_argument.Split('#');
                     List<string> filePaths = new List<string>();
-                    string sourceFolder = UtilSettings.MergeFilePath;
+                    string sourceFolder = Constants.UtilSettings.MergeFilePath;
                     // The timestamp to the second plus the user id keep merged file names apart
                     // between runs.
                     string mergedFileName = "AuditSelection_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + "_" + webContext.UserId + ".pdf";
@@ -842,7 +842,7 @@ namespace EntMvc.Core.Controllers
                     int L_Count = 0, M_Count = 0, S_Count = 0;
                     finalVos = filterByStratPercent(finalVos1.ToArray(), L_limit, M_limit, S_limit, ref L_Count, ref M_Count, ref S_Count);
 
-                    int noSamleVeh = StringUtil.isEmptyTrim(UtilSettings.NoofSampleVehicle) ? 0 : Convert.ToInt32(UtilSettings.NoofSampleVehicle);
+                    int noSamleVeh = StringUtil.isEmptyTrim(Constants.UtilSettings.NoofSampleVehicle) ? 0 : Convert.ToInt32(Constants.UtilSettings.NoofSampleVehicle);
 
                     List<KeyValuePair<AuditSelectionIrpDtlsVO, List<AuditselectionCriteriadetaildto>>> finalDatas = null;
                     if (m.Application.Equals("IFTA"))
@@ -908,17 +908,17 @@ namespace EntMvc.Core.Controllers
                         }
 
                     }
-                    else appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL17)));
+                    else appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL17)));
 
                     if (filePaths.Count > 0)
                     {
-                        string finalFilePath = AppUtil.mergePdfFiles(filePaths, sourceFolder, mergedFileName, false);
+                        string finalFilePath = Constants.AppUtil.mergePdfFiles(filePaths, sourceFolder, mergedFileName, false);
                         if (model.selectEDC.Equals("D"))
                         {
                             webContext.CurrentAction = "";
                             string downloadLink = "";
                             appErrors.addAppErrors(
-                                _CoreUtil.ShowOrPrintReport(finalFilePath, "Audit Selection Report", "D", UtilSettings.AppUrl, out downloadLink, webContext)
+                                _CoreUtil.ShowOrPrintReport(finalFilePath, "Audit Selection Report", "D", Constants.UtilSettings.AppUrl, out downloadLink, webContext)
                             );
                             webContext.FromSessionContextVO(backupSessionContext);
 
@@ -927,7 +927,7 @@ namespace EntMvc.Core.Controllers
                             // non-error message.
                             if (finalVos.Count.Equals(0))
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
                         }
                         else if (model.selectEDC.Equals("E"))
@@ -939,9 +939,9 @@ namespace EntMvc.Core.Controllers
 
                             string EmailBody = Utility.Standard.Util.Constants.EmailTemplateTxt.Template;
                             AppErrors emilAppErrors = _correspondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", attachments, emailVo, model.Email, EmailBody, "Email");
-                            if (AppUtil.extractErrors(emilAppErrors) == null)
+                            if (Constants.AppUtil.extractErrors(emilAppErrors) == null)
                             {
-                                appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL09), model.Email));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL09), model.Email));
                             }
                             else appErrors.addAppError("Failed to send the mail.");
 
@@ -954,11 +954,11 @@ namespace EntMvc.Core.Controllers
                                 var faxResult = FaxSender.doFax(phoneNo.Trim(), mergedFileName);
                                 if (faxResult)
                                 {
-                                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL10), phoneNo.Trim()));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL10), phoneNo.Trim()));
                                 }
                                 else
                                 {
-                                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL12), "Fax"));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL12), "Fax"));
                                 }
                             }
                         }
@@ -970,7 +970,7 @@ namespace EntMvc.Core.Controllers
                             message = _EntGenerateReport.Message;
                             if (finalVos.Count.Equals(0))
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1355), false));
                             }
 
                         }
@@ -989,7 +989,7 @@ namespace EntMvc.Core.Controllers
                     appErrors.addAppError(new AppError(message, false1));
 
                 }
-                if (AppUtil.extractString(appErrors) != null)
+                if (Constants.AppUtil.extractString(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -1030,7 +1030,7 @@ namespace EntMvc.Core.Controllers
         {
             model.SelectionPageNo = 2;
 
-            List<SelectListItem> EDCitem = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+            List<SelectListItem> EDCitem = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
             model.EDC = EDCitem.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Value, new string[] { "X", "C", "M" })).ToList();
             model.LargeAccount = null;
             model.smallAccount = null;
@@ -1054,8 +1054,8 @@ namespace EntMvc.Core.Controllers
             if (dtos.Count > 0)
             {
                 _auditSchedulingProcessCommandService.insertAuditTrackingSamples(dtos, mcsAuditSamplingDto);
-                appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL18));
-                webContext.IrpMessage = AppUtil.extractString(appErrors);
+                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL18));
+                webContext.IrpMessage = Constants.AppUtil.extractString(appErrors);
                 return RedirectToAction("ProcessRequest", "General", new
                 {
                     displayPage = ControllerConstants.DisplayPage.Home
@@ -1064,7 +1064,7 @@ namespace EntMvc.Core.Controllers
             else
             {
                 var appErrors1 = new AppErrors();
-                appErrors1.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07), "Auditing"));
+                appErrors1.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL07), "Auditing"));
                 _CoreUtil.setModelErrors(appErrors1, ModelState);
                 return View(ControllerConstants.DisplayPage.AUDIT_TRACKING.ToString(), model);
             }
@@ -1111,7 +1111,7 @@ namespace EntMvc.Core.Controllers
                 else if (mcsAuditSamplingDto.SampleStatInd.Equals("C") || mcsAuditSamplingDto.SampleStatInd.Equals("R") || mcsAuditSamplingDto.SampleStatInd.Equals("T"))
                 {
                     model.SelectionPageNo = 1;
-                    List<SelectListItem> EDCitem = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+                    List<SelectListItem> EDCitem = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
                     model.EDC = EDCitem.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Value, new string[] { "X", "C", "M" })).ToList();
                     view = ControllerConstants.DisplayPage.CRITERIA_SELECTION.ToString();
                 }
@@ -1132,7 +1132,7 @@ namespace EntMvc.Core.Controllers
             if (model.SampleId == null && model.AuditYear == null && (model.AuditorName == null || model.AuditorName.Trim().Equals("")) && (model.SampleName == null || model.SampleName.Trim().Equals("")) && StringUtil.isEmptyTrim(model.Application))
             {
                 model.SelectionPageNo = 0;
-                appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
             }
             else
             {
@@ -1141,9 +1141,9 @@ namespace EntMvc.Core.Controllers
                 if (model.AuditYear < 1900 || model.AuditYear > 2100 || (model.SampleId != null && model.SampleId == 0))
                 {
                     if (model.SampleId != null && model.SampleId == 0)
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblSampleID));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblSampleID));
                     if (model.AuditYear != null && (model.AuditYear < 1900 || model.AuditYear > 2100))
-                        appErrors.addAppError(string.Format("{0} {1} and {2}.", UtilSettings.ErrorMessages("ENTCLT96"), 1900, 2100));
+                        appErrors.addAppError(string.Format("{0} {1} and {2}.", Constants.UtilSettings.ErrorMessages("ENTCLT96"), 1900, 2100));
                 }
                 else
                 {
@@ -1173,7 +1173,7 @@ namespace EntMvc.Core.Controllers
                     else
                     {
                         model.SelectionPageNo = 0;
-                        appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1100));
                     }
                 }
             }
@@ -1205,7 +1205,7 @@ namespace EntMvc.Core.Controllers
             int totalCount = -1;
             // Converts the grid's row offset to a 1-based page number: start 50 with a block size
             // of 25 gives page 3.
-            int pageIndex = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+            int pageIndex = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             string sortBy = string.Empty;
             SortDirection SortDirection = SortDirection.Asc;
             String[] columnNames = { "ACCOUNT_NBR", "FL_NBR", "FL_EXP_CCYY", "SIZE_F", "MLG_Q" };
@@ -1218,7 +1218,7 @@ namespace EntMvc.Core.Controllers
                 sortBy = "ACCOUNT_NBR";
             }
             DataSet mcsAuditSelectionIrpDtlsDtos = null;
-            mcsAuditSelectionIrpDtlsDtos = _auditSelectionIrpDtlsQueryService.getMcsAuditSelectionIrpDtlsDtos(sortBy, SortDirection, SampleId, pageIndex, StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE), ref totalCount);
+            mcsAuditSelectionIrpDtlsDtos = _auditSelectionIrpDtlsQueryService.getMcsAuditSelectionIrpDtlsDtos(sortBy, SortDirection, SampleId, pageIndex, StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE), ref totalCount);
 
             if (LargeThreshold != -1 && SmallThreshold != -1)
             {
@@ -1247,7 +1247,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = totalCount.ToString(),
                 iTotalDisplayRecords = totalCount.ToString(),
                 aaData = dataSource,
-                bServerError = totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                bServerError = totalCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
             });
         }
         public ActionResult gettrackingDetails(JQueryDataTableParamModel param)
@@ -1261,7 +1261,7 @@ namespace EntMvc.Core.Controllers
             string OfficeId = webContext.OfficeId; ;
 
             int totalCount = -1;
-            int pageIndex = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+            int pageIndex = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             string sortBy = string.Empty;
             SortDirection SortDirection = SortDirection.Asc;
             String[] columnNames = { "ACCOUNT_NBR", "FL_NBR", "FL_EXP_CCYY", "SIZE_F", "MLG_Q", "WGT_PT" };
@@ -1273,7 +1273,7 @@ namespace EntMvc.Core.Controllers
                 sortBy = "ACCOUNT_NBR";
             }
             DataSet dtos = null;
-            dtos = _auditSchedulingProcessQueryService.getAuditSelectionFinalVO(sortBy, SortDirection, sampleId, pageIndex, StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE), ref totalCount);
+            dtos = _auditSchedulingProcessQueryService.getAuditSelectionFinalVO(sortBy, SortDirection, sampleId, pageIndex, StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE), ref totalCount);
 
 
             if (dtos.Tables[0].Rows.Count > 0)
@@ -1299,7 +1299,7 @@ namespace EntMvc.Core.Controllers
                     iTotalRecords = totalCount.ToString(),
                     iTotalDisplayRecords = totalCount.ToString(),
                     aaData = dataSource,
-                    bServerError = totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                    bServerError = totalCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 });
             }
             else
@@ -1339,7 +1339,7 @@ namespace EntMvc.Core.Controllers
             if (StringUtil.isNotEmpty(Application))
                 mcsAuditSamplingDto.Application = Application;
 
-            int pageIndex = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+            int pageIndex = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             string sortBy = string.Empty;
             SortDirection SortDirection = SortDirection.Asc;
             String[] columnNames = { "AUDIT_CCYY", "STRATIFICATION_PERC", "APPLICATION", "AUDITOR_NAME", "CREATE_TS" };
@@ -1351,7 +1351,7 @@ namespace EntMvc.Core.Controllers
                 sortBy = "AUDIT_CCYY";
             }
             DataSet dtos = null;
-            dtos = _auditSamplingQueryService.getAuditSampling(mcsAuditSamplingDto, sortBy, SortDirection, pageIndex, StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE), ref totalCount);
+            dtos = _auditSamplingQueryService.getAuditSampling(mcsAuditSamplingDto, sortBy, SortDirection, pageIndex, StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE), ref totalCount);
 
             if (dtos.Tables[0].Rows.Count > 0)
             {
@@ -1373,7 +1373,7 @@ namespace EntMvc.Core.Controllers
                     iTotalRecords = totalCount.ToString(),
                     iTotalDisplayRecords = totalCount.ToString(),
                     aaData = dataSource,
-                    bServerError = totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                    bServerError = totalCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 });
             }
             else
@@ -1388,7 +1388,7 @@ namespace EntMvc.Core.Controllers
             var backupSessionContext = webContext.ToSessionContext();
             AppErrors appErrors = new AppErrors();
             string message = "";
-            List<SelectListItem> EDCitem = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+            List<SelectListItem> EDCitem = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
             model.EDC = EDCitem.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Value, new string[] { "X", "C", "M" })).ToList();
             McsAuditSamplingDto m = _auditSamplingQueryService.getMcsAuditSamplingDto(webContext.SampleId);
             string report;
@@ -1398,7 +1398,7 @@ namespace EntMvc.Core.Controllers
             string downloadReport1 = string.Empty;
             appErrors.addAppErrors(
                            _CoreUtil.ShowOrPrintReport(report,
-                           Utility.Standard.Resources.AppResources.hdrAuditSelection, "D", UtilSettings.AppUrl, out downloadReport1, webContext)
+                           Utility.Standard.Resources.AppResources.hdrAuditSelection, "D", Constants.UtilSettings.AppUrl, out downloadReport1, webContext)
                        );
             webContext.FromSessionContextVO(backupSessionContext);
             ViewBag.javascript = downloadReport1;
@@ -1429,13 +1429,13 @@ namespace EntMvc.Core.Controllers
                     Value = a.FipsCntyCd.ToString()
                 }).ToList());
 
-            model.SamplingTypeList = UtilSettings.AUD_SAMPLING_TYPE.Select(a => { return new SelectListItem() { Text = a.Value, Value = a.Key }; }).ToList();
+            model.SamplingTypeList = Constants.UtilSettings.AUD_SAMPLING_TYPE.Select(a => { return new SelectListItem() { Text = a.Value, Value = a.Key }; }).ToList();
 
             model.FuelTypeList = new List<SelectListItem>();
             var fuelNameDtos = _CodeTableQueryService.getAllCodeTable("IFFUEL", webContext.UserLanguagePref);
             // "ALL" is the preselected fuel type.
             model.FuelTypeList.Add(new SelectListItem() { Text = ("ALL"), Value = "ALL", Selected = true });
-            model.FuelTypeList.AddRange(AppUtil.getSelectListItemsWithCode(fuelNameDtos, false).ToSelectListItems());
+            model.FuelTypeList.AddRange(Constants.AppUtil.getSelectListItemsWithCode(fuelNameDtos, false).ToSelectListItems());
         }
 
         private McsAuditSamplingDto convertToDto(Model model)
@@ -1496,7 +1496,7 @@ namespace EntMvc.Core.Controllers
             model.AuditYear = mcsAuditSamplingDto.AuditCcyy;
             // This reverses the duration from convertToDto: From 2024 to To 2026 gives 3.
             model.AuditYearDuration = mcsAuditSamplingDto.ToCcyy - mcsAuditSamplingDto.FromCcyy + 1;
-            model.Application = UtilSettings.AUD_APPL_TYPE[mcsAuditSamplingDto.Application];
+            model.Application = Constants.UtilSettings.AUD_APPL_TYPE[mcsAuditSamplingDto.Application];
             // Resets the grid's threshold string to "#", meaning no thresholds, unlike
             // "Large#Small" set on proceed.
             model.SearchDataForInquiry = "#";
@@ -1513,7 +1513,7 @@ namespace EntMvc.Core.Controllers
             model.AuditorName = mcsAuditSamplingDto.AuditorName;
             model.SampleName = mcsAuditSamplingDto.SampleName;
             model.SamplePercentage = mcsAuditSamplingDto.StratificationPerc;
-            model.SamplingType = UtilSettings.AUD_SAMPLING_TYPE[mcsAuditSamplingDto.SampleType];
+            model.SamplingType = Constants.UtilSettings.AUD_SAMPLING_TYPE[mcsAuditSamplingDto.SampleType];
             model.LargeThreshold = (long)mcsAuditSamplingDto.getHighThres();
             model.SmallThreshold = (long)mcsAuditSamplingDto.getLowThres();
             if (mcsAuditSamplingDto.Application == "IFTA")
@@ -1706,7 +1706,7 @@ namespace EntMvc.Core.Controllers
                     // The AuditSelection_Mileage setting picks the measure: "N" uses total units,
                     // anything else uses summed mileage. List entries must actually be
                     // McsAuditSelectionIrpDtlsDto, or the cast throws.
-                    var mileage = UtilSettings.AuditSelection_Mileage.Equals("N") ? (long)((McsAuditSelectionIrpDtlsDto)p).TotalUnit : ((McsAuditSelectionIrpDtlsDto)p).MlgSum;
+                    var mileage = Constants.UtilSettings.AuditSelection_Mileage.Equals("N") ? (long)((McsAuditSelectionIrpDtlsDto)p).TotalUnit : ((McsAuditSelectionIrpDtlsDto)p).MlgSum;
                     if (mileage <= model.LargeThreshold && mileage >= model.SmallThreshold)
                     {
                         p.setSizeF("M");
@@ -1730,7 +1730,7 @@ namespace EntMvc.Core.Controllers
                     DataRow p = ds.Tables[0].Rows[i];
                     // The same measure choice as above is applied to the DataSet columns
                     // TOTAL_UNITS and MLG_Q.
-                    var mileage = Convert.ToInt64(UtilSettings.AuditSelection_Mileage.Equals("N") ? p["TOTAL_UNITS"] : p["MLG_Q"]);
+                    var mileage = Convert.ToInt64(Constants.UtilSettings.AuditSelection_Mileage.Equals("N") ? p["TOTAL_UNITS"] : p["MLG_Q"]);
                     if (mileage <= model.LargeThreshold && mileage >= model.SmallThreshold)
                     {
                         p["SIZE_F"] = "M";
@@ -1793,7 +1793,7 @@ namespace EntMvc.Core.Controllers
             model.MediumAccount = (int?)finalVos.Where(dto => dto.SizeF.Equals("M")).Count();
             model.smallAccount = (int?)finalVos.Where(dto => dto.SizeF.Equals("S")).Count();
 
-            int STRATIFICATION_PERCENT = Convert.ToInt32(UtilSettings.AUDIT_STRATIFICATION_PERCENT);
+            int STRATIFICATION_PERCENT = Convert.ToInt32(Constants.UtilSettings.AUDIT_STRATIFICATION_PERCENT);
 
             // Integer division happens before the value becomes a double. A setting of 20 gives 6,
             // not 6.67.
@@ -1841,9 +1841,9 @@ namespace EntMvc.Core.Controllers
             if (model.SampleId > 0)
             {
                 _auditSamplingCommandService.cancelAuditSelection(StringUtil.ConvertToInt(model.SampleId));
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1062));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1062));
             }
-            if (AppUtil.extractString(appErrors) != null)
+            if (Constants.AppUtil.extractString(appErrors) != null)
             {
                 this.webContext.AppErrors.AddAppErrors(appErrors);
                 // After a cancellation the message is carried in the session and the user leaves

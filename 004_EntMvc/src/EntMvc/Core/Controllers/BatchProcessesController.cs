@@ -169,8 +169,8 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                string encryptId = AppUtil.getQueryStringValue("id");
-                string search = AppUtil.getQueryStringValue("search");
+                string encryptId = Constants.AppUtil.getQueryStringValue("id");
+                string search = Constants.AppUtil.getQueryStringValue("search");
 
                 TryUpdateModelAsync(model).Wait();
                 if (StringUtil.isNotBlank(encryptId))
@@ -189,7 +189,7 @@ namespace EntMvc.Core.Controllers
                         model.BatchCode = allBatcDetails[0].getBatchCode().ToString() + "-" + _CodeTableQueryService.getCodeTableDesc("ENTBATCH", allBatcDetails[0].getBatchCode().ToString(), webContext.UserLanguagePref);
                         model.Status = _CodeTableQueryService.getCodeTableDesc("BATCSTAT", allBatcDetails[0].getStatus(), webContext.UserLanguagePref);
                         Dictionary<string, string> allBatchStatus = _CodeTableQueryService.getAllCodeTable("BATCSTAT", webContext.UserLanguagePref);
-                        model.StatusList = AppUtil.getSelectListItemsWithCode(allBatchStatus, true, "").ToSelectListItems();
+                        model.StatusList = Constants.AppUtil.getSelectListItemsWithCode(allBatchStatus, true, "").ToSelectListItems();
                         model.RunFrmDate = StringUtil.DateTimeToString(allBatcDetails[0].getStartTs());
                         model.RunToDate = StringUtil.DateTimeToString(allBatcDetails[0].getEndTs());
                         model.IPAddress = allBatcDetails[0].getWorkStationId();
@@ -274,7 +274,7 @@ namespace EntMvc.Core.Controllers
             else
             {
 
-                if (AppUtil.getQueryStringValue("id") == null)
+                if (Constants.AppUtil.getQueryStringValue("id") == null)
                 {
 
                     actionResult = BatchProcess(model);
@@ -284,7 +284,7 @@ namespace EntMvc.Core.Controllers
                 else
                 {
 
-                    string batchecryptId = AppUtil.getQueryStringValue("id");
+                    string batchecryptId = Constants.AppUtil.getQueryStringValue("id");
 
 
                     TryUpdateModelAsync(model).Wait();
@@ -442,7 +442,7 @@ namespace EntMvc.Core.Controllers
                     errors = new AppErrors();
                 }
             }
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 return View("EntBatchProcesses", model);
@@ -512,7 +512,7 @@ namespace EntMvc.Core.Controllers
                     errors = new AppErrors();
                 }
             }
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 return View("BatchProcessInquiry", inqModel);
@@ -529,8 +529,8 @@ namespace EntMvc.Core.Controllers
             AppErrors errors = new AppErrors();
             if (StringUtil.equalsIgnoreCase(model.BatchProcess, Constants.EntBatchProcessCode.CART_CLEANUP_PREVIOUS_DT))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblRunDate, model.RunDate));
-                if (AppUtil.extractErrors(errors) == null)
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblRunDate, model.RunDate));
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(model.RunDate) > StringUtil.ConvertToDateTime(DateTime.Today))
                     {
@@ -540,8 +540,8 @@ namespace EntMvc.Core.Controllers
             }
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, Constants.EntBatchProcessCode.REFUND_BATCH_PROCESS))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblRunDate, model.RunDate));
-                if (AppUtil.extractErrors(errors) == null)
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblRunDate, model.RunDate));
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(model.RunDate) > StringUtil.ConvertToDateTime(DateTime.Today))
                     {
@@ -552,10 +552,10 @@ namespace EntMvc.Core.Controllers
             }
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, Constants.EntBatchProcessCode.REFUND_OSS_BATCH_PROCESS))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblFromDate, model.FromDate));
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate, model.FromDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
 
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(model.FromDate) > StringUtil.ConvertToDateTime(model.ToDate))
                     {
@@ -606,9 +606,9 @@ namespace EntMvc.Core.Controllers
                 }
                 if (StringUtil.isNotBlank(model.OpeningBusinessDate))
                 {
-                    errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblOpeningBusinessDay, model.OpeningBusinessDate));
+                    errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblOpeningBusinessDay, model.OpeningBusinessDate));
                 }
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     if (StringUtil.isNotBlank(model.OpeningBusinessDate))
                     {
@@ -624,7 +624,7 @@ namespace EntMvc.Core.Controllers
                         }
                     }
                 }
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     if (model.BatchProcess == EntBatchProcessCode.OPEN_BUSINESS_PERIOD)
                     {
@@ -658,7 +658,7 @@ namespace EntMvc.Core.Controllers
             }
             if (StringUtil.equalsIgnoreCase(model.BatchProcess, EntBatchProcessCode.PEOPLESOFT_BATCH))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblDepoDate, model.DepositDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblDepoDate, model.DepositDate));
             }
             if (StringUtil.equalsIgnoreCase(model.BatchProcess, EntBatchProcessCode.EMAIL_BLAST))
             {
@@ -701,8 +701,8 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblRunFromDate, model.RunFrmDate));
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblRunToDate, model.RunToDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblRunFromDate, model.RunFrmDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblRunToDate, model.RunToDate));
                 if (StringUtil.ConvertToDateTime(model.RunFrmDate) > StringUtil.ConvertToDateTime(model.RunToDate))
                 {
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN10,
@@ -724,7 +724,7 @@ namespace EntMvc.Core.Controllers
                 AppErrors errors = new AppErrors();
                 errors = ValidateBatchProcessInquiry(model);
                 bindAllInquiryDropDowns(model);
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
                     return View("BatchProcessInquiry", model);
@@ -878,7 +878,7 @@ namespace EntMvc.Core.Controllers
                 allBatchProcessCodes.Remove(Constants.EntBatchProcessCode.UPLOAD_CARRIER_AND_VEHICLE_FILE);
             }
             Dictionary<string, string> DriverLicenseTypeCodes = _CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref);
-            model.BatchProcessList = AppUtil.getSelectListItemsWithCode(allBatchProcessCodes, false, "").ToSelectListItems();
+            model.BatchProcessList = Constants.AppUtil.getSelectListItemsWithCode(allBatchProcessCodes, false, "").ToSelectListItems();
 
             Dictionary<string, string> allBatchProcessModes = new Dictionary<string, string>();
             if (model.BatchProcess == Constants.EntBatchProcessCode.PEOPLESOFT_BATCH)
@@ -896,15 +896,15 @@ namespace EntMvc.Core.Controllers
             {
                 allBatchProcessModes = _CodeTableQueryService.getAllCodeTable("PROCESSMODE", webContext.UserLanguagePref);
             }
-            model.ProcessModeList = AppUtil.getSelectListItemsWithCode(allBatchProcessModes, false, "").ToSelectListItems();
+            model.ProcessModeList = Constants.AppUtil.getSelectListItemsWithCode(allBatchProcessModes, false, "").ToSelectListItems();
 
             Dictionary<string, string> tmpAllLocations = new Dictionary<string, string>();
             List<CdLocationDto> allLocations = _CdLocationQueryService.getCdLocationDtoList("F");
             allLocations = allLocations.Where(a => a.OffType == "I" || a.OffType == "B" || a.OffType == "O").OrderByDescending(a => a.LocId).ToList();
-            model.SrvLocationList = AppUtil.getLocationSelectListItemsWithCode(allLocations, false, true, "").ToSelectListItems();
+            model.SrvLocationList = Constants.AppUtil.getLocationSelectListItemsWithCode(allLocations, false, true, "").ToSelectListItems();
 
             Dictionary<string, string> allOperationModes = _CodeTableQueryService.getAllCodeTable("OPRMODE", webContext.UserLanguagePref);
-            model.OperationModeList = AppUtil.getSelectListItemsWithCode(allOperationModes, false, "").ToSelectListItems();
+            model.OperationModeList = Constants.AppUtil.getSelectListItemsWithCode(allOperationModes, false, "").ToSelectListItems();
 
             DriverLicenseTypeCodes.Remove("F");
             DriverLicenseTypeCodes.Remove("E");
@@ -912,11 +912,11 @@ namespace EntMvc.Core.Controllers
             DriverLicenseTypeCodes.Remove("P");
             DriverLicenseTypeCodes.Remove("C");
             DriverLicenseTypeCodes.Remove("M");
-            model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(DriverLicenseTypeCodes, false, "D").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(DriverLicenseTypeCodes, false, "D").ToSelectListItems();
 
             if (model.BatchProcess == Constants.EntBatchProcessCode.INTERNET_CASH_DRAWER)
             {
-                model.ExecutionModeList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable(
+                model.ExecutionModeList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable(
                     "INETCD", webContext.UserLanguagePref), false,
                         InternetCashDrawerExecutionModes.ALL).ToSelectListItems();
                 if (model.ExecutionMode == null || model.ExecutionMode.Length == 0)
@@ -935,8 +935,8 @@ namespace EntMvc.Core.Controllers
                         tmpAllLocations.Add(cdLoc.LocId, cdLoc.LocName);
                         if (!StringUtil.equalsIgnoreCaseOr(cdLoc.LocId,
                                         new string[] {
-                                        UtilSettings.WebUserLocation,
-                                        UtilSettings.BatchOfficeLocation
+                                        Constants.UtilSettings.WebUserLocation,
+                                        Constants.UtilSettings.BatchOfficeLocation
                                         }))
                             tmpSrcLoc.Add(cdLoc.LocId, cdLoc.LocName);
                     }
@@ -949,8 +949,8 @@ namespace EntMvc.Core.Controllers
                         tmpAllLocations.Add(cdLoc.LocId, cdLoc.LocName);
                         if (!StringUtil.equalsIgnoreCaseOr(cdLoc.LocId,
                                         new string[] {
-                                        UtilSettings.WebUserLocation,
-                                        UtilSettings.BatchOfficeLocation
+                                        Constants.UtilSettings.WebUserLocation,
+                                        Constants.UtilSettings.BatchOfficeLocation
                                         }))
                             tmpSrcLoc.Add(cdLoc.LocId, cdLoc.LocName);
                     }
@@ -960,11 +960,11 @@ namespace EntMvc.Core.Controllers
                     tmpSrcLoc.Add("ALL", "ALL");
                 }
 
-                model.SrvLocationList = AppUtil.getSelectListItemsWithCode(tmpSrcLoc, false, "ALL").ToSelectListItems();
+                model.SrvLocationList = Constants.AppUtil.getSelectListItemsWithCode(tmpSrcLoc, false, "ALL").ToSelectListItems();
                 Dictionary<string, string> allOBPModeCodes = _CodeTableQueryService.getAllCodeTable(
                     "OBPCD",
                     LanguagePreferences.ENGLISH);
-                model.ExecutionModeList = AppUtil.getSelectListItemsWithCode(allOBPModeCodes, false,
+                model.ExecutionModeList = Constants.AppUtil.getSelectListItemsWithCode(allOBPModeCodes, false,
                         InternetCashDrawerExecutionModes.ALL).ToSelectListItems();
                 if (model.ExecutionMode == null || model.ExecutionMode.Length == 0)
                 {
@@ -977,7 +977,7 @@ namespace EntMvc.Core.Controllers
             }
             if (model.BatchProcess == Constants.EntBatchProcessCode.PERMIT_CVIEW_DAILY)
             {
-                model.OperationModeList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable(
+                model.OperationModeList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable(
                     "PRMTDAILY", webContext.UserLanguagePref), false,
                         PermitCviewDailyModes.ALL).ToSelectListItems();
                 if (model.OperationMode == null || model.OperationMode.Length == 0)
@@ -987,7 +987,7 @@ namespace EntMvc.Core.Controllers
             }
             if (model.BatchProcess == Constants.EntBatchProcessCode.PERMIT_CVIEW_BASELINE)
             {
-                model.OperationModeList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable(
+                model.OperationModeList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable(
                     "PRMTBSLN", webContext.UserLanguagePref), false,
                         PermitCviewDailyModes.ALL).ToSelectListItems();
                 if (model.OperationMode == null || model.OperationMode.Length == 0)
@@ -1001,12 +1001,12 @@ namespace EntMvc.Core.Controllers
                 Dictionary<string, string> srcPrcs = new Dictionary<string, string>();
                 srcPrcs.Add("RN", "Reminder Notice");
                 srcPrcs.Add("US", "Update Status");
-                model.srvcProcessList = AppUtil.getSelectListItemsWithCode(srcPrcs, true, "").ToSelectListItems();
+                model.srvcProcessList = Constants.AppUtil.getSelectListItemsWithCode(srcPrcs, true, "").ToSelectListItems();
 
                 Dictionary<string, string> mdrPrcs = new Dictionary<string, string>();
                 mdrPrcs.Add("REP", "Report");
                 mdrPrcs.Add("UPD", "Update");
-                model.reportModeList = AppUtil.getSelectListItemsWithCode(mdrPrcs, false, "").ToSelectListItems();
+                model.reportModeList = Constants.AppUtil.getSelectListItemsWithCode(mdrPrcs, false, "").ToSelectListItems();
             }
 
         }
@@ -1015,7 +1015,7 @@ namespace EntMvc.Core.Controllers
         {
 
             Dictionary<string, string> allStatusCodes = _CodeTableQueryService.getAllCodeTable("BATCSTAT", webContext.UserLanguagePref);
-            model.StatusList = AppUtil.getSelectListItemsWithCode(allStatusCodes, true, "").ToSelectListItems();
+            model.StatusList = Constants.AppUtil.getSelectListItemsWithCode(allStatusCodes, true, "").ToSelectListItems();
 
             List<string> reqProps = new List<string>();
             reqProps.Add(CelticGenericHtmlHelper.cIdForController<BatchProcessInquiryVM, string>(_HtmlHelperBatchProcessInquiryVM,
@@ -1038,7 +1038,7 @@ namespace EntMvc.Core.Controllers
                 allBatchProcessCodes.Remove(Constants.EntBatchProcessCode.UPLOAD_CENSUS_FILE);
                 allBatchProcessCodes.Remove(Constants.EntBatchProcessCode.UPLOAD_CARRIER_AND_VEHICLE_FILE);
             }
-            model.BatchCodeList = AppUtil.getSelectListItemsWithCode(allBatchProcessCodes, true, "").ToSelectListItems();
+            model.BatchCodeList = Constants.AppUtil.getSelectListItemsWithCode(allBatchProcessCodes, true, "").ToSelectListItems();
         }
         private void bindRunDate(BatchProcessInquiryVM model)
         {
@@ -1076,7 +1076,7 @@ namespace EntMvc.Core.Controllers
             bindAllInquiryDropDowns(inqModel);
             AppErrors errors = new AppErrors();
             errors = ValidateBatchProcessInquiry(inqModel);
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 return View("BatchProcessInquiry", inqModel);
@@ -1122,7 +1122,7 @@ namespace EntMvc.Core.Controllers
             inqModel.PrevButton = Buttons.Log.ToString();
             AppErrors errors = new AppErrors();
             errors = ValidateBatchProcessInquiry(inqModel);
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 return View("BatchProcessInquiry", inqModel);
@@ -1315,8 +1315,8 @@ namespace EntMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(batchCode, EntBatchProcessCode.PERMIT_CVIEW_DAILY))
             {
                 
-                path = rootFolder + @"PermitCviewDaily\ENT\" + UtilSettings.LogFilesFolderName + @"\";
-                pathPdf = rootFolder + @"PermitCviewDaily\ENT\" + UtilSettings.XmlFileFolderName + @"\";
+                path = rootFolder + @"PermitCviewDaily\ENT\" + Constants.UtilSettings.LogFilesFolderName + @"\";
+                pathPdf = rootFolder + @"PermitCviewDaily\ENT\" + Constants.UtilSettings.XmlFileFolderName + @"\";
             }
             else if (StringUtil.equalsIgnoreCase(batchCode, EntBatchProcessCode.RESUBMIT_PAID_TRANSACTION))
             {
@@ -1326,8 +1326,8 @@ namespace EntMvc.Core.Controllers
             }
             else if (batchCode == EntBatchProcessCode.PERMIT_CVIEW_BASELINE)
             {
-                path = rootFolder + @"PermitCviewBaseline\ENT\" + UtilSettings.LogFilesFolderName + @"\";
-                pathPdf = rootFolder + @"PermitCviewBaseline\ENT\" + UtilSettings.XmlFileFolderName + @"\";
+                path = rootFolder + @"PermitCviewBaseline\ENT\" + Constants.UtilSettings.LogFilesFolderName + @"\";
+                pathPdf = rootFolder + @"PermitCviewBaseline\ENT\" + Constants.UtilSettings.XmlFileFolderName + @"\";
             }
             else if (batchCode == EntBatchProcessCode.EMAIL_BLAST)
             {
@@ -1468,8 +1468,8 @@ namespace EntMvc.Core.Controllers
             {
                 sortExpression = "BATCH_ID";
             }
-            int pageFrom = param.iDisplayStart / UtilSettings.BlockSize + 1;
-            int pageTo = StringUtil.ConvertToInt(UtilSettings.BlockSize);
+            int pageFrom = param.iDisplayStart / Constants.UtilSettings.BlockSize + 1;
+            int pageTo = StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize);
             dataSet = _entOnlineBatchProcesssQueryService.getBatchProcessDtosForInquiry(searcDtls, Utility.Standard.Util.AppType.ENTERPRISE, pageFrom, sortExpression, sortDirection, pageTo, ref count);
             Dictionary<string, string> allBatchCodes = _CodeTableQueryService.getAllCodeTable("ENTBATCH", webContext.UserLanguagePref);
             Dictionary<string, string> allStatusCodes = _CodeTableQueryService.getAllCodeTable("BATCSTAT", webContext.UserLanguagePref);
@@ -1479,8 +1479,8 @@ namespace EntMvc.Core.Controllers
                            {
                            _ServiceUtil.getZenleVikForUrl(t["BATCH_ID"].ToString()) + string.Empty,
                            t["BATCH_ID"]?.ToString() + string.Empty,
-                           AppUtil.getSelectListItemsWithCode(allBatchCodes, false, "").Where(x => x.Value == t["BATCH_CD"]?.ToString() + string.Empty).FirstOrDefault().Text,
-                           AppUtil.getSelectListItemsWithCode(allStatusCodes, false, "").Where(x => x.Value == t["STATUS"]?.ToString() + string.Empty).FirstOrDefault().Text,
+                           Constants.AppUtil.getSelectListItemsWithCode(allBatchCodes, false, "").Where(x => x.Value == t["BATCH_CD"]?.ToString() + string.Empty).FirstOrDefault().Text,
+                           Constants.AppUtil.getSelectListItemsWithCode(allStatusCodes, false, "").Where(x => x.Value == t["STATUS"]?.ToString() + string.Empty).FirstOrDefault().Text,
                            StringUtil.DateTimeToString(Convert.ToDateTime(t["START_TS"])),
                          ((StringUtil.isEmpty(t["END_TS"].ToString())) ?
                               string.Empty : StringUtil.DateTimeToString(StringUtil.ConvertToDateTime(t["END_TS"]))),
@@ -1544,7 +1544,7 @@ namespace EntMvc.Core.Controllers
             DataSet dataSet = null;
             int count = -1;
             dataSet = _entOnlineBatchProcesssQueryService.getBatchProcessDtosForInquiry(searcDtls, Utility.Standard.Util.AppType.ENTERPRISE, 1,
-                "BATCH_ID", SortDirection.ASC, UtilSettings.BlockSize, ref count);
+                "BATCH_ID", SortDirection.ASC, Constants.UtilSettings.BlockSize, ref count);
 
             for (int iCount = 0; iCount < dataSet.Tables.Count; iCount++)
             {
@@ -1747,7 +1747,7 @@ namespace EntMvc.Core.Controllers
             {
                 isSucc = isSucc,
                 statusDesc = _statusDesc,
-                errors = AppUtil.extractString(errorsData),
+                errors = Constants.AppUtil.extractString(errorsData),
                 lastUpde = lastUpde
             });
         }

@@ -353,10 +353,10 @@ namespace EntMvc.Core.Controllers
                 logger.info("doinit(): UPDATE_BUSINESS_DAY");
                 // DateTime.MinValue means no date was chosen from the search grid. In that case
                 // the location's currently open day is loaded, or a new open day is prepared.
-                DateTime busDt = Get<DateTime>(session, "busDt");
+                DateTime busDt = Utility.Core.SessionExtensions.Get<DateTime>(session, "busDt");
                 if (busDt != DateTime.MinValue)
                 {
-                    DateTime businessDay = Get<DateTime>(session, "busDt");
+                    DateTime businessDay = Utility.Core.SessionExtensions.Get<DateTime>(session, "busDt");
                     model.hfdfromPage = "true";
                     String locId = webContext.LocId;
                     if (locId != "" && businessDay != DateTime.MinValue)
@@ -1025,7 +1025,7 @@ namespace EntMvc.Core.Controllers
         private ActionResult BusinessDayBack()
         {
             ModelState.Clear();
-            DateTime dt = Get<DateTime>(session, "busDt");
+            DateTime dt = Utility.Core.SessionExtensions.Get<DateTime>(session, "busDt");
             // Back and Quit remove the grid selection, so the next page load starts from the
             // location's current day.
             session.Remove("busDt");
@@ -1038,7 +1038,7 @@ namespace EntMvc.Core.Controllers
         [NonAction]
         private ActionResult BuinessDayQuit()
         {
-            DateTime dt = Get<DateTime>(session, "busDt");
+            DateTime dt = Utility.Core.SessionExtensions.Get<DateTime>(session, "busDt");
 
             session.Remove("busDt");
 
@@ -1158,7 +1158,7 @@ namespace EntMvc.Core.Controllers
             logger.info("BusinessDayViewProceed(), model: " + model);
             // "busDt" is removed before saving, so a later entry to the BusinessDay page does not
             // reopen the same day from the search selection.
-            DateTime dt = Get<DateTime>(session, "busDt");
+            DateTime dt = Utility.Core.SessionExtensions.Get<DateTime>(session, "busDt");
             session.Remove("busDt");
             // The boolean result is ignored here. If date validation fails, SetErrors has already
             // pushed the errors to ModelState, but processing still goes on to insert or update
@@ -1458,7 +1458,7 @@ namespace EntMvc.Core.Controllers
             // The selected grid row's business date is kept in session under "busDt" as a string.
             // The next GET to the BusinessDay page reads it back in doinit and loads that day in
             // UPDATE_BUSINESS_DAY mode.
-            Set<string>(session, "busDt", Request.Form["grid_argument"].ToString());
+            Utility.Core.SessionExtensions.Set<string>(session, "busDt", Request.Form["grid_argument"].ToString());
             logger.info("Exiting BusinessDaySearchGridSelect()");
             return RedirectToAction(nameof(ProcessRequest), ControllerName, new
             {

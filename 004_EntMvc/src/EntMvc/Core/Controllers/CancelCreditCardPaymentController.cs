@@ -196,12 +196,12 @@ namespace EntMvc.Core.Controllers
                 cancelCreditCardPayment.hfCancelResponse = null;//5473 - CMCSReload issue fix
           
                 cancelCreditCardPayment.setRequiredProps(requiredProperties);
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY205));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY205));
             }
             // Clearing ModelState stops posted values from overriding the fresh, empty model in
             // the view.
             this.ModelState.Clear();
-            if (AppUtil.extractMessages(errors) != null)
+            if (Constants.AppUtil.extractMessages(errors) != null)
             {
                 webContext.AppErrors.AddAppErrors(errors);
                 this._CoreUtil.setModelErrors(errors, this.ModelState);
@@ -218,10 +218,10 @@ namespace EntMvc.Core.Controllers
             webContext.ScriptToOpenActiveXForCredential = null;
             AppErrors errors = new AppErrors();
             //Treating validation message as Errors
-            if (AppUtil.extractErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
             {
                 this._CoreUtil.setModelErrors(errors, this.ModelState);
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     return View(ControllerConstants.DisplayPage.CancelPosPaidPayment.ToString(), cancelCreditCardPayment);
                 }
@@ -255,10 +255,10 @@ namespace EntMvc.Core.Controllers
                     string encrWebPayId = _ServiceUtil.getCelticEncrypted(cancelCreditCardPayment.webPayId.ToString());
                     string payamt = cancelCreditCardPayment.Amount;
                     string WebPayId = cancelCreditCardPayment.webPayId.ToString();
-                    string langPref = UtilSettings.SessionContext.UserLanguagePref;
+                    string langPref = Constants.UtilSettings.SessionContext.UserLanguagePref;
                     string cardNumber = mvWebPayDto.CcMaskNbr;
                     string traceNumber = mvWebPayDto.TraceNumber;
-                    string url = UtilSettings.StartUrl + UtilSettings._EntPath;
+                    string url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath;
                     logger.info("Set dynamic URL for Cancel PosPaid Popup: " + url);
                     JObject _jOb = new JObject();
                     _jOb["Amount"] = payamt;
@@ -269,7 +269,7 @@ namespace EntMvc.Core.Controllers
                     _jOb["TraceNumber"] = traceNumber;
                     _jOb["ServiceUrl"] = url;
                     _jOb["MainFrameUserId"] = sessionContext.MainFrameUserId;
-                    _jOb["VOIDPayment"] = UtilSettings.VOIDPayment;
+                    _jOb["VOIDPayment"] = Constants.UtilSettings.VOIDPayment;
                     JObject _jObOut = new JObject();
                     // The outer envelope carries the application type and operation next to the
                     // request arguments.
@@ -298,16 +298,16 @@ namespace EntMvc.Core.Controllers
                             // paidInvIds is never empty here, because allPay went false only after
                             // an id was appended. Trimming the last character drops the trailing
                             // comma: "101,102," becomes "101,102".
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY94, new string[] { paidInvIds.Substring(0, paidInvIds.Length - 1) }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY94, new string[] { paidInvIds.Substring(0, paidInvIds.Length - 1) }));
                         }
                         else if (StringUtil.equalsIgnoreCase(mvWebPayDto.Auth, cancelCreditCardPayment.PayRefNo.ToString()) && mvWebPayDto.PayAmt.Equals(Convert.ToDecimal(cancelCreditCardPayment.Amount)) && StringUtil.equalsIgnoreCase(mvWebPayDto.PayStatInd, "U"))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY96));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY96));
                         }
 
                         else
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPERMIT19"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPERMIT19"));
                         }
                     }
                     else
@@ -348,29 +348,29 @@ namespace EntMvc.Core.Controllers
                             }
                             else
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY95));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY95));
                             }
                         }
                         else
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPERMIT19"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPERMIT19"));
                         }
                     }
                 }
                 else
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTPERMIT19"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPERMIT19"));
                 }
                 // Messages already held in the web context are merged in, so they show together
                 // with this search's results.
                 errors.addAppErrors(webContext.AppErrors.Get());
-                if (AppUtil.extractMessages(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     this._CoreUtil.setModelErrors(errors, this.ModelState);
                 }
                 // Only errors, not informational messages, force an immediate return to the search
                 // view.
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     this._CoreUtil.setModelErrors(errors, this.ModelState);
                     return View(ControllerConstants.DisplayPage.CancelPosPaidPayment.ToString(), cancelCreditCardPayment);
@@ -433,22 +433,22 @@ namespace EntMvc.Core.Controllers
             // missing.
             if (!(cancelCreditCard.webPayId > 0))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblCMCSTransNo }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblCMCSTransNo }));
             }
             if (StringUtil.isBlank(cancelCreditCard.PayRefNo))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblPaymentgatwayREfNo }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblPaymentgatwayREfNo }));
             }
             if (StringUtil.isBlank(cancelCreditCard.Amount))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblAmount }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblAmount }));
             }
 
             // Each blank field adds its own message, so the user sees every missing field at once.
-            if (AppUtil.extractErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
             {
                 this._CoreUtil.setModelErrors(errors, this.ModelState);
-                if (AppUtil.extractErrors(errors) != null) return View(ControllerConstants.DisplayPage.CancelPosPaidPayment.ToString(), cancelCreditCard);
+                if (Constants.AppUtil.extractErrors(errors) != null) return View(ControllerConstants.DisplayPage.CancelPosPaidPayment.ToString(), cancelCreditCard);
             }
             return View(ControllerConstants.DisplayPage.CancelPosPaidPayment.ToString(), cancelCreditCard);
         }
@@ -467,8 +467,8 @@ namespace EntMvc.Core.Controllers
                 cancelCreditCard.webPayId = 0;
                 cancelCreditCard.PayRefNo = string.Empty;
                 cancelCreditCard.Amount = string.Empty;
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY97));
-                if (AppUtil.extractMessages(errors) != null)
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY97));
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     this._CoreUtil.setModelErrors(errors, this.ModelState);
                     // If no message were produced, the result stays null on this path.
@@ -502,11 +502,11 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTPERMIT19"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPERMIT19"));
                 }
 
                 // On failure the user stays on the confirmation page with the errors shown.
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     this._CoreUtil.setModelErrors(errors, this.ModelState);
 
@@ -514,7 +514,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY202));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY202));
                     // The success message goes into webContext.AppErrors because model state does
                     // not survive the redirect below.
                     webContext.AppErrors.AddAppErrors(errors);

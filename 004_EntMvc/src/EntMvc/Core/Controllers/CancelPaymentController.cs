@@ -250,21 +250,21 @@ namespace EntMvc.Core.Controllers
                 return actionResult;
             }
 
-            if (AppUtil.getQueryStringValue("cartId") != null)
+            if (Constants.AppUtil.getQueryStringValue("cartId") != null)
             {
                 base.TryUpdateModelAsync(cashDrawerTransReportVM).Wait();
                 ModelState.Clear();
                 actionResult = this.fillCartDetailPopup(cashDrawerTransReportVM);
             }
-            else if (AppUtil.getQueryStringValue("Arguments") != null)
+            else if (Constants.AppUtil.getQueryStringValue("Arguments") != null)
             {
-                string param = this._ServiceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("Arguments"));
+                string param = this._ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("Arguments"));
                 actionResult = this.CashDrawerTransReport(param);
                 return actionResult;
             }
-            else if (AppUtil.getQueryStringValue("TransArguments") != null)
+            else if (Constants.AppUtil.getQueryStringValue("TransArguments") != null)
             {
-                string cashDrIds = AppUtil.getQueryStringValue("TransArguments");
+                string cashDrIds = Constants.AppUtil.getQueryStringValue("TransArguments");
                 actionResult = this.CashDrawerTransReport(cashDrIds);
             }
             return actionResult;
@@ -274,7 +274,7 @@ namespace EntMvc.Core.Controllers
         [NonAction]
         private ActionResult fillCartDetailPopup(CashDrawerTransReportVM model)
         {
-            int cartId = Convert.ToInt32(AppUtil.getQueryStringValue("cartId"));
+            int cartId = Convert.ToInt32(Constants.AppUtil.getQueryStringValue("cartId"));
             MvCartDto mvCartDto = _CartQueryService.getMvCartDto(cartId);
             if (mvCartDto != null)
             {
@@ -815,21 +815,21 @@ namespace EntMvc.Core.Controllers
             string payTypesCADSelected = cancelPaymentMdl.payTypesCADSelected == null ? string.Empty : cancelPaymentMdl.payTypesCADSelected.Trim();
             AppErrors appErrors = new AppErrors();
 
-            appErrors.addAppErrors(AppUtil.ValidateForRequiredAtleastOneField(new
+            appErrors.addAppErrors(Constants.AppUtil.ValidateForRequiredAtleastOneField(new
                 string[] { cartId, accountNo, invoiceNo, legalName, dbaName, payTypesSelected, fromDate, toDate, paymentNo, firstName, lastName,payTypesCADSelected }, webContext.ApplicationType));
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
 
                 if (StringUtil.isNotBlank(fromDate))
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.BusinessDayStartTs, fromDate));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.BusinessDayStartTs, fromDate));
                 }
                 if (StringUtil.isNotBlank(toDate))
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblTo, toDate));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblTo, toDate));
                 }
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     IDictionary<string, string> dictionary =
                                     new Dictionary<string, string> 
@@ -839,7 +839,7 @@ namespace EntMvc.Core.Controllers
 											{AppResources.lblPaymentNo,paymentNo}
 										};
 
-                    appErrors.addAppErrors(AppUtil.ValidateForNonZeroFields(dictionary, webContext.ApplicationType));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateForNonZeroFields(dictionary, webContext.ApplicationType));
 
 
 
@@ -865,7 +865,7 @@ namespace EntMvc.Core.Controllers
                 }
 
             }
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -891,13 +891,13 @@ namespace EntMvc.Core.Controllers
             {
                 payTypes.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
             }
-            cancelPaymentMdl.payTypesddl = AppUtil.getSelectListItemsWithOutCode(payTypes, true, "").ToSelectListItems();
+            cancelPaymentMdl.payTypesddl = Constants.AppUtil.getSelectListItemsWithOutCode(payTypes, true, "").ToSelectListItems();
 
             foreach (CdPayTypeDto cdPayTypeDto in cdPayTypeDtosForCAD)
             {
                 payTypesCAD.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
             }
-            cancelPaymentMdl.payTypesCADddl = AppUtil.getSelectListItemsWithOutCode(payTypesCAD, true, "").ToSelectListItems();
+            cancelPaymentMdl.payTypesCADddl = Constants.AppUtil.getSelectListItemsWithOutCode(payTypesCAD, true, "").ToSelectListItems();
         }
 
         /// <summary>
@@ -958,7 +958,7 @@ namespace EntMvc.Core.Controllers
                 appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(MessageConstants.EntMessage.ENTCLT104).getMessage());
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
-            logger.info("Exiting bindGridview(), error: " + AppUtil.extractString(appErrors));
+            logger.info("Exiting bindGridview(), error: " + Constants.AppUtil.extractString(appErrors));
         }
 
         private void formatPaymentSearchVo(PaymentSearchVo paymentSearchVo, CancelPaymentModel cancelPaymentMdl, string param = "")
@@ -1287,7 +1287,7 @@ namespace EntMvc.Core.Controllers
                 }
 
                 appErrors.addAppErrors(this._statusCheck.getStatusForENT(base.webContext.ToSessionContext(), EntMvcConstants.ProgramTypes.PAYMENT));
-                if ((AppUtil.extractErrors(appErrors) == null) && !isSameDay)
+                if ((Constants.AppUtil.extractErrors(appErrors) == null) && !isSameDay)
                 {
                     CelticMap celticMap = this._paymentQueryService.validateRecordForCancel(cartId, str[0]);
                     string status = (string)celticMap.get("STATUS");
@@ -1299,10 +1299,10 @@ namespace EntMvc.Core.Controllers
                     if (status.Equals("Y"))
                     {
                         appErrors = CancelPayment(cartId);
-                        if (AppUtil.extractErrors(appErrors) == null)
+                        if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
                             webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ApplicationMessages(MessageConstants.EntMessage.ENTPAY41, new string[] { cartId.ToString() }).getMessage(), false));
-                            if (AppUtil.extractMessages(appErrors) != null)
+                            if (Constants.AppUtil.extractMessages(appErrors) != null)
                             {
                                 appErrors.addAppErrors(appErrors);
 
@@ -1323,7 +1323,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    if (AppUtil.extractErrors(appErrors) == null & isSameDay)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null & isSameDay)
                     {
                         cancelPaymentMdl.IsDisplayDialogue = true;
                         cancelPaymentMdl.hfCartId = cartId;
@@ -1361,14 +1361,14 @@ namespace EntMvc.Core.Controllers
                 bool isSameDay = false;
                 appErrors = _paymentCommandService.validateForCancellation(cartId, webContext.AccountNumber, ref isSameDay, base.webContext.ToSessionContext());
                 appErrors.addAppErrors(this._statusCheck.getStatusForENT(base.webContext.ToSessionContext(), EntMvcConstants.ProgramTypes.PAYMENT));
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
                 else if (isSameDay)
                 {
                     appErrors = CancelPayment(cartId);
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(MessageConstants.EntMessage.ENTPAY41, new string[] { cartId.ToString() }).getMessage(), false));
                         webContext.AppErrors.AddAppErrors(appErrors);

@@ -134,7 +134,7 @@ namespace EntMvc.Core.Controllers
             // the other fields are also rejected when they are whitespace.
             if (USDotNumber == null && StringUtil.isEmptyTrim(Vin) && StringUtil.isEmptyTrim(Plate) && StringUtil.isEmptyTrim(TragetHistInd) && StringUtil.isEmptyTrim(RegJur))
             {
-                Errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                Errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
             }
             else
             {
@@ -142,10 +142,10 @@ namespace EntMvc.Core.Controllers
                 // 999999999.
                 if (USDotNumber == "0")
                 {
-                    Errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, ResAppResources.lblUSDotNo, "1", "999999999"));
+                    Errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, ResAppResources.lblUSDotNo, "1", "999999999"));
                 }
             }
-            if (AppUtil.extractErrors(Errors) != null)
+            if (Constants.AppUtil.extractErrors(Errors) != null)
             {
                 _CoreUtil.setModelErrors(Errors, this.ModelState);
                 // The search itself runs in getVehicleList. Here only the grid flag is set.
@@ -166,7 +166,7 @@ namespace EntMvc.Core.Controllers
             VehicleSearchVM mdlVehicleSearch = new VehicleSearchVM();
             TryUpdateModelAsync(mdlVehicleSearch).Wait();
             this.ModelState.Clear();
-            string Id = AppUtil.getQueryStringValue("id");
+            string Id = Constants.AppUtil.getQueryStringValue("id");
             if (StringUtil.isNotBlank(Id))
             {
                 string Idpass = _ServiceUtil.getCelticDecryptionForUrl(Id);
@@ -202,7 +202,7 @@ namespace EntMvc.Core.Controllers
             mdlVehicleSearch.PrismCarrierFileCreatedDate = prismVehicleDto.CAR_FILE_CREATED_DT == System.DateTime.MinValue ? "" : StringUtil.DateToString(prismVehicleDto.CAR_FILE_CREATED_DT);
             mdlVehicleSearch.PrismVehicleFileCreateDate = prismVehicleDto.VEH_FILE_CREATED_DT == System.DateTime.MinValue ? "" : StringUtil.DateToString(prismVehicleDto.VEH_FILE_CREATED_DT);
             Dictionary<String, String> CodeMap = _CodeTableQueryService.getAllCodeTable("TARGETHIST", webContext.UserLanguagePref);
-            mdlVehicleSearch.TargetHistIndList = AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
+            mdlVehicleSearch.TargetHistIndList = Constants.AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
             // This maps the stored TARGET_HIST_IND code to its display text. If no item matches,
             // TargetHistIndId keeps its bound value; if several match, the last one wins.
             foreach (SelectListItem TagetHistInd in mdlVehicleSearch.TargetHistIndList)
@@ -288,8 +288,8 @@ namespace EntMvc.Core.Controllers
             {
                 mdlCensusSearch = new CensusSearchVM();
                 BindTinDropDown(mdlCensusSearch);
-                string id = AppUtil.getQueryStringValue("id");
-                string search = AppUtil.getQueryStringValue("search");
+                string id = Constants.AppUtil.getQueryStringValue("id");
+                string search = Constants.AppUtil.getQueryStringValue("search");
                 if (StringUtil.isNotBlank(id))
                 {
                     // The encrypted id is kept in session so CensusSearch_Refresh and the update
@@ -311,11 +311,11 @@ namespace EntMvc.Core.Controllers
                         {
                             // fillCensusModel formats the physical ZIP for display. Here it is
                             // turned back into the stored form for the edit field.
-                            mdlCensusSearch.ZIP = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
+                            mdlCensusSearch.ZIP = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
                         }
                         if (mdlCensusSearch.MailingZip != null)
                         {
-                            mdlCensusSearch.MailingZip = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
+                            mdlCensusSearch.MailingZip = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
                         }
                         // The raw TIN_TYPE code replaces the "EIN"/"SSN" label set by
                         // fillCensusModel, so the value can match an item in TinTypeList.
@@ -338,11 +338,11 @@ namespace EntMvc.Core.Controllers
                         getDataFromDatabaseUsingSession(Id, mdlCensusSearch);
                         if (mdlCensusSearch.ZIP != null)
                         {
-                            mdlCensusSearch.ZIP = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
+                            mdlCensusSearch.ZIP = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
                         }
                         if (mdlCensusSearch.MailingZip != null)
                         {
-                            mdlCensusSearch.MailingZip = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
+                            mdlCensusSearch.MailingZip = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
                         }
                     }
                 }
@@ -373,26 +373,26 @@ namespace EntMvc.Core.Controllers
 
             if (uSDotNo == null || tin == null)
             {
-                if (uSDotNo == null) error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH142));
-                if (tin == null) error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
+                if (uSDotNo == null) error.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH142));
+                if (tin == null) error.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
             }
             if (uSDotNo == "0")
             {
-                error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225));
+                error.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225));
             }
             if (tin == "0")
             {
-                error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
+                error.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
             }
             if (StringUtil.isNotBlank(Zip))
             {
-                error.addAppErrors(AppUtil.validateZipCode(mdlCensusSearch.PhysicalStateCode, Zip, ResAppResources.lblAddress));
+                error.addAppErrors(Constants.AppUtil.validateZipCode(mdlCensusSearch.PhysicalStateCode, Zip, ResAppResources.lblAddress));
             }
             if (StringUtil.isNotBlank(mailingZip))
             {
-                error.addAppErrors(AppUtil.validateZipCode(mdlCensusSearch.MailingStateCode, mailingZip, ResAppResources.lblAddress));
+                error.addAppErrors(Constants.AppUtil.validateZipCode(mdlCensusSearch.MailingStateCode, mailingZip, ResAppResources.lblAddress));
             }
-            if (AppUtil.extractErrors(error) != null)
+            if (Constants.AppUtil.extractErrors(error) != null)
             {
                 _CoreUtil.setModelErrors(error, this.ModelState);
                 actionResult = View(ControllerConstants.DisplayPage.CENSUS_ADD.ToString(), mdlCensusSearch);
@@ -425,11 +425,11 @@ namespace EntMvc.Core.Controllers
                         {
                             // On the update path the ZIPs are converted to display form for the
                             // confirmation page. On the add path below they stay as entered.
-                            mdlCensusSearch.ZIP = AppUtil.convertZipCode(mdlCensusSearch.ZIP, mdlCensusSearch.PhysicalStateCode);
+                            mdlCensusSearch.ZIP = Constants.AppUtil.convertZipCode(mdlCensusSearch.ZIP, mdlCensusSearch.PhysicalStateCode);
                         }
                         if (mdlCensusSearch.MailingZip != null)
                         {
-                            mdlCensusSearch.MailingZip = AppUtil.convertZipCode(mdlCensusSearch.MailingZip, mdlCensusSearch.MailingStateCode);
+                            mdlCensusSearch.MailingZip = Constants.AppUtil.convertZipCode(mdlCensusSearch.MailingZip, mdlCensusSearch.MailingStateCode);
                         }
                         actionResult = View(ControllerConstants.DisplayPage.CENSUS_VIEW.ToString(), mdlCensusSearch);                        
                     }
@@ -440,8 +440,8 @@ namespace EntMvc.Core.Controllers
                         PrismCensusDto prismCensus = _PrismCensusQueryService.checkPrismCensus(prismCensusDto.USDOT_NBR);
                         if (prismCensus != null)
                         {
-                            error.addAppError(UtilSettings.ApplicationMessages("GEN1299"));
-                            if (AppUtil.extractErrors(error) != null)
+                            error.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1299"));
+                            if (Constants.AppUtil.extractErrors(error) != null)
                             {
                                 _CoreUtil.setModelErrors(error, this.ModelState);
                                 actionResult = View(ControllerConstants.DisplayPage.CENSUS_ADD.ToString(), mdlCensusSearch);
@@ -483,11 +483,11 @@ namespace EntMvc.Core.Controllers
                         BindTinDropDown(mdlCensusSearch);
                         if (mdlCensusSearch.ZIP != null)
                         {
-                            mdlCensusSearch.ZIP = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
+                            mdlCensusSearch.ZIP = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
                         }
                         if (mdlCensusSearch.MailingZip != null)
                         {
-                            mdlCensusSearch.MailingZip = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
+                            mdlCensusSearch.MailingZip = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
                         }
                         actionResult = View(ControllerConstants.DisplayPage.CENSUS_ADD.ToString(), mdlCensusSearch);
                         break;
@@ -498,8 +498,8 @@ namespace EntMvc.Core.Controllers
                 // Without a postback the page shows the record decoded from the query string id.
                 // With no id it shows an empty model.
                 mdlCensusSearch = new CensusSearchVM();
-                string id = AppUtil.getQueryStringValue("id");
-                string search = AppUtil.getQueryStringValue("search");
+                string id = Constants.AppUtil.getQueryStringValue("id");
+                string search = Constants.AppUtil.getQueryStringValue("search");
                 if (StringUtil.isNotBlank(id))
                 {
                     string Idpass = _ServiceUtil.getCelticDecryptionForUrl(id);
@@ -542,7 +542,7 @@ namespace EntMvc.Core.Controllers
             mdlCensusSearch.PhysicalCity = prismCensusDto.PHYS_CITY.Trim();
             // The physical ZIP is formatted with its state code, but the mailing ZIP below is only
             // trimmed. CensusSearch_Add converts both with convertZipCodeForDatabase.
-            mdlCensusSearch.ZIP = prismCensusDto.PHYS_ZIP_CD.Trim() == "" ? "" : AppUtil.convertZipCode(prismCensusDto.PHYS_ZIP_CD, prismCensusDto.PHYS_STATE_CD);
+            mdlCensusSearch.ZIP = prismCensusDto.PHYS_ZIP_CD.Trim() == "" ? "" : Constants.AppUtil.convertZipCode(prismCensusDto.PHYS_ZIP_CD, prismCensusDto.PHYS_STATE_CD);
             mdlCensusSearch.PhysicalStateCode = prismCensusDto.PHYS_STATE_CD.Trim();
             mdlCensusSearch.PhysicalCountyCode = prismCensusDto.PHYS_COUNTY_CD.Trim();
             // A 10-character phone number is shown as 3-3-4, e.g. "1234567890" becomes
@@ -594,7 +594,7 @@ namespace EntMvc.Core.Controllers
             prismCensusDto.DBA_NAME = mdlCensusSearch.DBA ?? "";
             prismCensusDto.PHYS_STREET = mdlCensusSearch.PhysicalStreet ?? "";
             prismCensusDto.PHYS_CITY = mdlCensusSearch.PhysicalCity ?? "";
-            prismCensusDto.PHYS_ZIP_CD = mdlCensusSearch.ZIP == null ? " " : AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
+            prismCensusDto.PHYS_ZIP_CD = mdlCensusSearch.ZIP == null ? " " : Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
             prismCensusDto.PHYS_STATE_CD = mdlCensusSearch.PhysicalStateCode ?? "";
             prismCensusDto.PHYS_COUNTY_CD = mdlCensusSearch.PhysicalCountyCode ?? "";
             // The dashes added for display are removed again, e.g. "123-456-7890" is stored as
@@ -602,7 +602,7 @@ namespace EntMvc.Core.Controllers
             prismCensusDto.OFF_PHONE_NBR = mdlCensusSearch.OfficePhoneNo == null ? "" : mdlCensusSearch.OfficePhoneNo.Trim().Replace("-", "");
             prismCensusDto.MAIL_STREET = mdlCensusSearch.MailingStreet ?? "";
             prismCensusDto.MAIL_CITY = mdlCensusSearch.MailingCity ?? "";
-            prismCensusDto.MAIL_ZIP_CD = mdlCensusSearch.MailingZip == null ? " " : AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
+            prismCensusDto.MAIL_ZIP_CD = mdlCensusSearch.MailingZip == null ? " " : Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
             prismCensusDto.MAIL_STATE_CD = mdlCensusSearch.MailingStateCode ?? "";
             prismCensusDto.MAIL_COUNTY_CD = mdlCensusSearch.MailingCountyCode ?? "";
             prismCensusDto.CARRIER_STATUS_CD = mdlCensusSearch.CarrierStatusCode ?? "";
@@ -633,25 +633,25 @@ namespace EntMvc.Core.Controllers
             if (mdlCensusSearch.isUpdate)
             {
                 _PrismCensusCommandService.update(prismCensusDto);
-                error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC59));
+                error.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC59));
             }
             else
             {
                 _PrismCensusCommandService.insertPrismCensusDto(prismCensusDto);
-                error.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC58));
+                error.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC58));
             }
-            if (AppUtil.extractString(error) != null)
+            if (Constants.AppUtil.extractString(error) != null)
             {
                 _CoreUtil.setModelErrors(error, this.ModelState);
             }
             // ZIPs are returned to their stored form before the model is rendered again.
             if (mdlCensusSearch.ZIP != null)
             {
-                mdlCensusSearch.ZIP = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
+                mdlCensusSearch.ZIP = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.ZIP);
             }
             if (mdlCensusSearch.MailingZip != null)
             {
-                mdlCensusSearch.MailingZip = AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
+                mdlCensusSearch.MailingZip = Constants.AppUtil.convertZipCodeForDatabase(mdlCensusSearch.MailingZip);
             }
             actionResult = View(ControllerConstants.DisplayPage.CENSUS_SEARCH.ToString(), mdlCensusSearch);
             return actionResult;
@@ -666,16 +666,16 @@ namespace EntMvc.Core.Controllers
             string LegalName = mdlCensusSearch.LegalName;
             if (USDotNumber == null && StringUtil.isEmptyTrim(DBA) && StringUtil.isEmptyTrim(Zip) && StringUtil.isEmptyTrim(LegalName))
             {
-                Errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                Errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
             }
             else
             {
                 if (USDotNumber == "0")
                 {
-                    Errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, ResAppResources.lblUSDotNo, "1", "999999999"));
+                    Errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, ResAppResources.lblUSDotNo, "1", "999999999"));
                 }
             }
-            if (AppUtil.extractErrors(Errors) != null)
+            if (Constants.AppUtil.extractErrors(Errors) != null)
             {
                 _CoreUtil.setModelErrors(Errors, this.ModelState);
                 mdlCensusSearch.isDisplayGrid = false;
@@ -722,7 +722,7 @@ namespace EntMvc.Core.Controllers
         private void BindDropDownForVehicle(VehicleSearchVM mdlVehicleSearch)
         {
             Dictionary<String, String> CodeMap = _CodeTableQueryService.getAllCodeTable("TARGETHIST", webContext.UserLanguagePref);
-            mdlVehicleSearch.TargetHistIndList = AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
+            mdlVehicleSearch.TargetHistIndList = Constants.AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
             Dictionary<String, String> jurMap = new Dictionary<String, String>();
             List<CdJurDto> cdJurDtoList = _cdJurQueryService.getAllJurisdiction();
             foreach (CdJurDto cdJur in cdJurDtoList)
@@ -730,13 +730,13 @@ namespace EntMvc.Core.Controllers
                 // Dictionary.Add throws ArgumentException if two jurisdictions share a code.
                 jurMap.Add(cdJur.Jur, cdJur.JurName);
             }
-            mdlVehicleSearch.RegJurList = mdlVehicleSearch.RegJurList = AppUtil.getSelectListItemsWithCode(jurMap, true, "").ToSelectListItems();
+            mdlVehicleSearch.RegJurList = mdlVehicleSearch.RegJurList = Constants.AppUtil.getSelectListItemsWithCode(jurMap, true, "").ToSelectListItems();
         }
 
         private void BindTinDropDown(CensusSearchVM mdlCensusSearch)
         {
             Dictionary<String, String> CodeMap = _CodeTableQueryService.getAllCodeTable("ENTITYTYP", webContext.UserLanguagePref);
-            List<SelectListItem> TinList = AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
+            List<SelectListItem> TinList = Constants.AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
             foreach (SelectListItem tinInd in TinList)
             {
                 if (tinInd.Value.Equals("I"))
@@ -756,7 +756,7 @@ namespace EntMvc.Core.Controllers
             CarrierSearchVM mdlCarrierSearch = new CarrierSearchVM();
             TryUpdateModelAsync(mdlCarrierSearch).Wait();
             this.ModelState.Clear();
-            string Id = AppUtil.getQueryStringValue("id");
+            string Id = Constants.AppUtil.getQueryStringValue("id");
             if (StringUtil.isNotBlank(Id))
             {
                 string Idpass = _ServiceUtil.getCelticDecryptionForUrl(Id);
@@ -805,7 +805,7 @@ namespace EntMvc.Core.Controllers
             model.MCMISLastUpdateDate = StringUtil.DateToString(prismCarrierDto.MCMIS_LAST_UPD_DT);
             model.MCIMSLastUpdateUserId = prismCarrierDto.MCMIS_LAST_UPD_USERID.Trim();
             Dictionary<String, String> CodeMap = _CodeTableQueryService.getAllCodeTable("TARGETHIST", webContext.UserLanguagePref);
-            model.TargetHistIndList = AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
+            model.TargetHistIndList = Constants.AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
             foreach (SelectListItem TagetHistInd in model.TargetHistIndList)
             {
                 if (TagetHistInd.Value == prismCarrierDto.TARGET_HIST_IND)
@@ -861,16 +861,16 @@ namespace EntMvc.Core.Controllers
             // criterion.
             if (USDotNumber == null && StringUtil.isEmptyTrim(DBA) && (TIN == string.Empty || TIN == null) && StringUtil.isEmptyTrim(Zip) && StringUtil.isEmptyTrim(TragetHistInd))
             {
-                Errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                Errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
             }
             else
             {
                 if (USDotNumber == "0")
                 {
-                    Errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, ResAppResources.lblUSDotNo, "1", "999999999"));
+                    Errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, ResAppResources.lblUSDotNo, "1", "999999999"));
                 }
             }
-            if (AppUtil.extractErrors(Errors) != null)
+            if (Constants.AppUtil.extractErrors(Errors) != null)
             {
                 _CoreUtil.setModelErrors(Errors, this.ModelState);
                 model.isDisplayGrid = false;
@@ -909,7 +909,7 @@ namespace EntMvc.Core.Controllers
         public void BindDropDown(CarrierSearchVM model)
         {
             Dictionary<String, String> CodeMap = _CodeTableQueryService.getAllCodeTable("TARGETHIST", webContext.UserLanguagePref);
-            model.TargetHistIndList = AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
+            model.TargetHistIndList = Constants.AppUtil.getSelectListItemsWithCode(CodeMap, true, "").ToSelectListItems();
         }
 
         public ActionResult getCarrierList(JQueryDataTableParamModel param)
@@ -917,7 +917,7 @@ namespace EntMvc.Core.Controllers
             int TotalRecordCount = 0;
             // This gives the 1-based block number, e.g. with a block size of 50 a display start of
             // 120 gives block 3.
-            int StartIndex = (param.iDisplayStart / UtilSettings.BlockSize) + 1;
+            int StartIndex = (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
             string SortExpression = string.Empty;
             SortDirection SortOrder = SortDirection.DESC;
             /* Add additional sortable columns here */
@@ -929,7 +929,7 @@ namespace EntMvc.Core.Controllers
             {
                 SortExpression = "US_DOT_NBR"; // Filtered By US_DOT_NBR
             }
-            int BlockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+            int BlockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
             bool hasMoreRecords;
             // A blank field is sent as 0. Non-numeric input makes Convert.ToInt32 throw
             // FormatException.
@@ -962,14 +962,14 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = TotalRecordCount,
                 iTotalDisplayRecords = TotalRecordCount,
                 aaData = searchDtoList,
-                hasMoreRecords = (TotalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                hasMoreRecords = (TotalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
         public ActionResult getCensusList(JQueryDataTableParamModel param)
         {
             int TotalRecordCount = 0;
-            int StartIndex = (param.iDisplayStart / UtilSettings.BlockSize) + 1;
+            int StartIndex = (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
             string SortExpression = string.Empty;
             SortDirection SortOrder = SortDirection.DESC;
             /* Add additional sortable columns here */
@@ -979,7 +979,7 @@ namespace EntMvc.Core.Controllers
             {
                 SortExpression = "US_DOT_NBR"; // Filtered By US_DOT_NBR
             }
-            int BlockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+            int BlockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
             bool hasMoreRecords;
             // A blank US DOT is sent as 0.
             int USDotNO = Request.Form["USDOT"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["USDOT"]);
@@ -995,7 +995,7 @@ namespace EntMvc.Core.Controllers
                                     (t.Field<object>(("US_DOT_NBR")) ?? 0).ToString() == "0" ? string.Empty : t.Field<object>("US_DOT_NBR").ToString().PadLeft(9, '0'),
                                     (t.Field<object>(("DBA_NAME")) ?? string.Empty).ToString(),
                                     (t.Field<object>(("LEGAL_NAME")) ?? string.Empty).ToString(),
-                                    t.Field<object>("PHYS_ZIP_CD").ToString() == "" ? "" : AppUtil.convertZipCode(t.Field<object>("PHYS_ZIP_CD").ToString(), t.Field<object>("PHYS_STATE_CD").ToString()),
+                                    t.Field<object>("PHYS_ZIP_CD").ToString() == "" ? "" : Constants.AppUtil.convertZipCode(t.Field<object>("PHYS_ZIP_CD").ToString(), t.Field<object>("PHYS_STATE_CD").ToString()),
                                     (t.Field<object>(("OFF_PHONE_NBR")) ?? string.Empty).ToString().Trim().Length == 10 ?  t.Field<object>("OFF_PHONE_NBR").ToString().Substring(0, 3) + "-" + t.Field<object>("OFF_PHONE_NBR").ToString().Substring(3, 3) + "-" + t.Field<object>("OFF_PHONE_NBR").ToString().Substring(6) : t.Field<object>("OFF_PHONE_NBR").ToString(),
                                     _ServiceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.CENSUS_SEARCH.ToString() + Constants.CmndStrSep + (t.Field<object>(("US_DOT_NBR")) ?? 0).ToString())
                                 };
@@ -1005,14 +1005,14 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = TotalRecordCount,
                 iTotalDisplayRecords = TotalRecordCount,
                 aaData = searchDtoList,
-                hasMoreRecords = (TotalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                hasMoreRecords = (TotalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
         public ActionResult getVehicleList(JQueryDataTableParamModel param)
         {
             int TotalRecordCount = 0;
-            int StartIndex = (param.iDisplayStart / UtilSettings.BlockSize) + 1;
+            int StartIndex = (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
             string SortExpression = string.Empty;
             SortDirection SortOrder = SortDirection.DESC;
             /* Add additional sortable columns here */
@@ -1023,7 +1023,7 @@ namespace EntMvc.Core.Controllers
                 // Vehicle results are sorted by VIN when no sort column is given.
                 SortExpression = "VIN"; // Filtered By VIN
             }
-            int BlockSize = Convert.ToInt32(UtilSettings.BLOCK_SIZE);
+            int BlockSize = Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
             bool hasMoreRecords;
             // The vehicle grid posts USDOTNo, PlateNo and Jurisdiction, which differ from the
             // field names used by the other two grids.
@@ -1050,7 +1050,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = TotalRecordCount,
                 iTotalDisplayRecords = TotalRecordCount,
                 aaData = searchDtoList,
-                hasMoreRecords = (TotalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                hasMoreRecords = (TotalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 

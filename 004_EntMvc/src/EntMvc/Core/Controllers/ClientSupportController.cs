@@ -291,7 +291,7 @@ namespace EntMvc.Core.Controllers
 
             DataSet myData = new DataSet();
 
-            myData = _ExceptionLogsQueryService.getExceptionLogDto(logId, fromDate, toDate, userId, 1, "", SortDirection.Ascend, 10, ref totalRows);
+            myData = _ExceptionLogsQueryService.getExceptionLogDto(logId, fromDate, toDate, userId, 1, "", SortDirection.Ascending, 10, ref totalRows);
 
             string celticParam = string.Empty;
             if (myData.Tables[0].Rows.Count == 1)
@@ -790,7 +790,7 @@ namespace EntMvc.Core.Controllers
             SortDirection direction1;
             if (sortDirection == "asc" || sortDirection == null)
             {
-                direction1 = SortDirection.Ascend;
+                direction1 = SortDirection.Ascending;
             }
             else
             {

@@ -978,7 +978,7 @@ namespace EntMvc.Core.Controllers
             String Application = (this.Request.Form["Application"].ToString() != null ? this.Request.Form["Application"].ToString().Trim() : "");
             bool IsLatestVersion = (this.Request.Form["IsLatestVersion"].ToString() != null && StringUtil.equalsIgnoreCase(this.Request.Form["IsLatestVersion"].ToString().Trim(), "True") ? true : false);
             string sortColumn = string.Empty;
-            SortDirection sortDirection = SortDirection.descending;
+            SortDirection sortDirection = SortDirection.Descending;
 
             string[] columnsByIndex = new string[] { "TEMPLATE_ID", "TEMPLATE_VERSION", "LAST_UPD_TS", "EFF_DT", "TEMPLATE_STAT", "FILE_NAME", "TEMPLATE_CATEGORY", "APPLICATION" };
             _CoreUtil.getSortExpressionsForDataTable(this.Request, param, columnsByIndex, out sortColumn, out sortDirection);
@@ -1784,7 +1784,7 @@ namespace EntMvc.Core.Controllers
             String TemplateId = (this.Request.Form["TemplateId"].ToString() != null ? this.Request.Form["TemplateId"].ToString().Trim() : "");
             String VersionNbr = (this.Request.Form["VersionNbr"].ToString() != null ? this.Request.Form["VersionNbr"].ToString().Trim() : "");
             string sortColumn = string.Empty;
-            SortDirection sortDirection = SortDirection.descending;
+            SortDirection sortDirection = SortDirection.Descending;
 
             string[] columnsByIndex = new string[] { "TEMPLATE_ID", "TABLE_ID", "FIELD_ID", "FIELD_DESC", "FIELD_CATEGORY", "deleteChck" };
             _CoreUtil.getSortExpressionsForDataTable(this.Request, param, columnsByIndex, out sortColumn, out sortDirection);

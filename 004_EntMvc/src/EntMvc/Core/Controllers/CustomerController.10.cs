@@ -188,7 +188,7 @@ namespace EntMvc.Core.Controllers
 					// The loop runs exactly NsfCheckEntry times and indexes NsfClient directly, so
 					// NsfClient must hold at least that many rows or an
 					// ArgumentOutOfRangeException follows.
-					for (int i = 0; i < Convert.ToInt32(UtilSettings.NsfCheckEntry); i++)
+					for (int i = 0; i < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry); i++)
 					{
 						EntNsfCheckDto ntDto = new EntNsfCheckDto();
 						ntDto.CheckAmt = customerModel.NsfClient[i].CheckAmt == null ? decimal.Zero : (decimal)customerModel.NsfClient[i].CheckAmt;
@@ -255,7 +255,7 @@ namespace EntMvc.Core.Controllers
 				adrs1.setAddrlineTwo(customerModel.Addressess[0].AddrLine2 == null ? string.Empty : customerModel.Addressess[0].AddrLine2.ToString());
 				adrs1.setJuris(customerModel.Addressess[0].Jur == null ? string.Empty : customerModel.Addressess[0].Jur);
 				string phyJur = customerModel.Addressess[0].Jur == null ? string.Empty : customerModel.Addressess[0].Jur;
-				if (StringUtil.equalsIgnoreCase(phyJur, UtilSettings.BaseJuris))
+				if (StringUtil.equalsIgnoreCase(phyJur, Constants.UtilSettings.BaseJuris))
 				{
 					adrs1.setCity(customerModel.Addressess[0].City == null ? string.Empty : customerModel.Addressess[0].City.ToString().Trim());
 					adrs1.setZip(customerModel.Addressess[0].Zip == null ? string.Empty : customerModel.Addressess[0].Zip.ToString().Trim());
@@ -302,7 +302,7 @@ namespace EntMvc.Core.Controllers
 					adrs2.setAddrlineTwo(customerModel.Addressess[1].AddrLine2 == null ? string.Empty : customerModel.Addressess[1].AddrLine2.ToString());
 					string mailJur = customerModel.Addressess[1].Jur == null ? string.Empty : customerModel.Addressess[1].Jur;
 
-					if (StringUtil.equalsIgnoreCaseOr(mailJur, UtilSettings.BaseJuris))
+					if (StringUtil.equalsIgnoreCaseOr(mailJur, Constants.UtilSettings.BaseJuris))
 					{
 						adrs2.setCity(customerModel.Addressess[1].City == null ? string.Empty : customerModel.Addressess[1].City.ToString().Trim());
 						adrs2.setZip(customerModel.Addressess[1].Zip == null ? string.Empty : customerModel.Addressess[1].Zip.ToString().Trim());
@@ -354,7 +354,7 @@ namespace EntMvc.Core.Controllers
 				adrs1.setAddrlineTwo(customerModel.Addressess[0].AddrLine2 == null ? string.Empty : customerModel.Addressess[0].AddrLine2.ToString());
 				string phyJur = customerModel.Addressess[0].Jur == null ? string.Empty : customerModel.Addressess[0].Jur;
 				adrs1.setJuris(phyJur);
-				if (StringUtil.equalsIgnoreCaseOr(phyJur, UtilSettings.BaseJuris))
+				if (StringUtil.equalsIgnoreCaseOr(phyJur, Constants.UtilSettings.BaseJuris))
 				{
 					adrs1.setCity(customerModel.Addressess[0].City == null ? string.Empty : customerModel.Addressess[0].City.ToString().Trim());
 					adrs1.setZip(customerModel.Addressess[0].Zip == null ? string.Empty : customerModel.Addressess[0].Zip.ToString().Trim());
@@ -410,7 +410,7 @@ namespace EntMvc.Core.Controllers
 					adrs2.setAddrlineOne(customerModel.Addressess[1].AddrLine1 == null ? string.Empty : customerModel.Addressess[1].AddrLine1.ToString());
 					adrs2.setAddrlineTwo(customerModel.Addressess[1].AddrLine2 == null ? string.Empty : customerModel.Addressess[1].AddrLine2.ToString());
 					string mailJur = customerModel.Addressess[1].Jur == null ? string.Empty : customerModel.Addressess[1].Jur;
-					if (StringUtil.equalsIgnoreCaseOr(mailJur, UtilSettings.BaseJuris))
+					if (StringUtil.equalsIgnoreCaseOr(mailJur, Constants.UtilSettings.BaseJuris))
 					{
 						adrs2.setCity(customerModel.Addressess[1].City == null ? string.Empty : customerModel.Addressess[1].City.ToString().Trim());
 						adrs2.setZip(customerModel.Addressess[1].Zip == null ? string.Empty : customerModel.Addressess[1].Zip.ToString().Trim());
@@ -483,7 +483,7 @@ namespace EntMvc.Core.Controllers
 					// The values array is matched to HeadersCommon by position, so both arrays
 					// must keep the same order and length, and the name is cut to 30 characters.
 					String[] ValuesCommon = { "IRP", webContext.AccountNumber.ToString(), "0", "0", "NCS", MainClient.tin.ToString(), MainClient.usdotNo.ToString(), MainClient.bussClient.BussName.Length > 30 ? MainClient.bussClient.BussName.Substring(0, 30) : MainClient.bussClient.BussName, "0", obj.DocumentCode };
-					token = _iDocumentIndexUpdateCommandService.generateUpdateDocumentIndex(StringUtil.ConvertToInt(obj.DocumentRefNo), UtilSettings.BaseJuris, HeadersCommon, ValuesCommon, _ServiceUtil.getCelticEncrypted(webContext.UserId), _ServiceUtil.getCelticEncrypted(webContext.UserPass), new Base64Encoder().getEncoded(webContext.LocId.ToString()), tokenID, webContext.UserLanguagePref);
+					token = _iDocumentIndexUpdateCommandService.generateUpdateDocumentIndex(StringUtil.ConvertToInt(obj.DocumentRefNo), Constants.UtilSettings.BaseJuris, HeadersCommon, ValuesCommon, _ServiceUtil.getCelticEncrypted(webContext.UserId), _ServiceUtil.getCelticEncrypted(webContext.UserPass), new Base64Encoder().getEncoded(webContext.LocId.ToString()), tokenID, webContext.UserLanguagePref);
 					// Any non-empty reply from the document system is recorded as an application
 					// error for each document, so several documents can add several messages.
 					if (!StringUtil.isEmpty(token))

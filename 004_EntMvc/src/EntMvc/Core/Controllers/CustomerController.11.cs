@@ -62,7 +62,7 @@ namespace EntMvc.Core.Controllers
         {
             Dictionary<string, string> documentStatuses = new Dictionary<string, string>();
             Dictionary<string, string> codes = _CodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref);
-            var statusList = AppUtil.getSelectListItemsWithCode(codes, false, "");
+            var statusList = Constants.AppUtil.getSelectListItemsWithCode(codes, false, "");
             if (statusList.Count > 0)
             {
                 foreach (var item in statusList)
@@ -156,7 +156,7 @@ namespace EntMvc.Core.Controllers
             uICOutput = _iUICConnectorQueryService.execute(uICInput, webContext.ToSessionContext());
             if (uICOutput != null)
             {
-                if (AppUtil.extractErrors(uICOutput.AppErrors) != null || AppUtil.extractMessages(uICOutput.AppErrors) != null)
+                if (Constants.AppUtil.extractErrors(uICOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uICOutput.AppErrors) != null)
                 {
                     appErrors.addAppErrors(uICOutput.AppErrors);
                 }
@@ -222,7 +222,7 @@ namespace EntMvc.Core.Controllers
                                     // Each address takes the lookup entry at its own position i,
                                     // not at the snapshot position j.
                                     errors = appErrorList[i];
-                                    if (AppUtil.extractErrors(errors) == null)
+                                    if (Constants.AppUtil.extractErrors(errors) == null)
                                     {
                                         // Under the CFF function a clean lookup leaves the hidden
                                         // status as it was instead of promoting it to V.
@@ -289,7 +289,7 @@ namespace EntMvc.Core.Controllers
                                     {
                                         if (model.HdnPhyAddValidate == "O")
                                         {
-                                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR74), false));
+                                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR74), false));
                                             model.Addressess[0].addressOverridenFlag = "Y";
                                         }
                                         else
@@ -301,7 +301,7 @@ namespace EntMvc.Core.Controllers
                                     {
                                         if (model.HdnMailAddValidate == "O")
                                         {
-                                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR78), false));
+                                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR78), false));
                                             model.Addressess[1].addressOverridenFlag = "Y";
                                         }
                                         else
@@ -313,7 +313,7 @@ namespace EntMvc.Core.Controllers
                                     {
                                         if (model.HdnShpAddValidate == "O")
                                         {
-                                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR82), false));
+                                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPERRCORR82), false));
                                         }
                                     }
                                 }
@@ -548,15 +548,15 @@ namespace EntMvc.Core.Controllers
                             };
                                                
                             AppErrors appErrors = new AppErrors();
-                            if (AppUtil.extractErrors(appErrors) != null)
+                            if (Constants.AppUtil.extractErrors(appErrors) != null)
                             {
                                 if (appErrors.IrpError[0].Message.Contains("3250"))
                                 {
-                                    appErrors.addAppError(String.Format(UtilSettings.ErrorMessages("ENTCLT192"), custnquiry.CustId));
+                                    appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT192"), custnquiry.CustId));
                                 }
                             }
 
-                            if (AppUtil.extractErrors(appErrors) != null)
+                            if (Constants.AppUtil.extractErrors(appErrors) != null)
                             {
                                 _CoreUtil.setModelErrors(appErrors, ModelState);
                                 model.IsDisplayGrid = true;
@@ -626,8 +626,8 @@ namespace EntMvc.Core.Controllers
 			}
 			// The page number is one-based. Example: iDisplayStart 50 with BLOCK_SIZE 25 gives
 			// page 3. The size passed to the query comes from the separate BlockSize setting.
-			int PageNumber = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
-			int BlockSize = StringUtil.ConvertToInt(UtilSettings.BlockSize);
+			int PageNumber = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
+			int BlockSize = StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize);
 			//Logic to populate the grid
 			IEntClientQueryService entClientQueryService = this._entClientQueryService;
 			int ClientCAN = AccountNo;
@@ -689,7 +689,7 @@ namespace EntMvc.Core.Controllers
 				iTotalRecords = v_TotalRowsInDB,
 				iTotalDisplayRecords = v_TotalRowsInDB,
 				aaData = rows,
-				IsFiltered = (v_TotalRowsInDB > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
+				IsFiltered = (v_TotalRowsInDB > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
 				DriverCAN = HttpUtility.UrlDecode(driverDecryptedCAN)
 			});
 		}

@@ -63,8 +63,8 @@ namespace EntMvc.Core.Controllers
             // block size, e.g. iDisplayStart 50 with a block size of 25 gives page 3 and 0 gives
             // page 1; an offset that is not a multiple of the block size is rounded down to its
             // page.
-            int pageNumber = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
-            int fetchSize = StringUtil.ConvertToInt(UtilSettings.BlockSize);
+            int pageNumber = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
+            int fetchSize = StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize);
 
             // Retrieve data
             DataSet ds = _entClientQueryService.getDsClientDtoFor(accountNo, parentRin, iUSDOT, iBN, nscNumber,
@@ -102,7 +102,7 @@ namespace EntMvc.Core.Controllers
                 recordsFiltered = totalRecords,     //1 
                 recordsTotal = totalRecords,        //2 
                 aaData = EntClientList,             //3
-                blockMode = totalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
+                blockMode = totalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
                 searchAutoDisplayUrl = HttpUtility.UrlDecode(EinURL)
             };
 
@@ -212,10 +212,10 @@ namespace EntMvc.Core.Controllers
             //Display the home jurisdiction at the top of the drop down,
             //followed by the remaining jurisdictions.
 
-            var baseJur = DicAllJurList.Single(m => m.Jur == UtilSettings.BaseJuris);
+            var baseJur = DicAllJurList.Single(m => m.Jur == Constants.UtilSettings.BaseJuris);
             // Single above throws unless exactly one entry matches BaseJuris; removing it here
             // keeps it from appearing twice once it is re-inserted at the head of the list.
-            DicAllJurList = DicAllJurList.Where(m => m.Jur != UtilSettings.BaseJuris).ToList();
+            DicAllJurList = DicAllJurList.Where(m => m.Jur != Constants.UtilSettings.BaseJuris).ToList();
 
             List<CdJurDto> joinedList = new List<CdJurDto>();
             joinedList.Insert(0, baseJur);
@@ -336,7 +336,7 @@ namespace EntMvc.Core.Controllers
                 // County is required when the first address has no jurisdiction yet or is in the
                 // home jurisdiction, except for partner profiles ("P"); a null address list passes
                 // the first test and then throws on the second.
-                if (!(model.Addressess != null && !StringUtil.isBlank(model.Addressess[0].Jur)) || StringUtil.equalsIgnoreCase(model.Addressess[0].Jur, UtilSettings.BaseJuris))
+                if (!(model.Addressess != null && !StringUtil.isBlank(model.Addressess[0].Jur)) || StringUtil.equalsIgnoreCase(model.Addressess[0].Jur, Constants.UtilSettings.BaseJuris))
                 {
                     // -- if we are creating a new profile for a Partner, Jurisdiction should be provided but Not Counties.
                     if (StringUtil.isNotBlank(clientAppType) && StringUtil.equalsIgnoreCase(clientAppType, "P")) 

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntUICOutbound.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Service.IQuery;
@@ -23,7 +26,6 @@ using Utility.Standard.Vo.Enterprise;
 
 namespace EntMvc.Core.Controllers
 {
-    [SecurityURlCopyValidateAttribute("CustomerInquiry")]
     public partial class CustomerController : BaseController
     {
         private readonly IEntClientQueryService _entClientQueryService;

@@ -52,7 +52,7 @@ namespace EntMvc.Core.Controllers
                     // reported as an existing new-customer request.
                     if (mcsClientdtos != null && mcsClientdtos.Where(a => a.RequestType == "1").Count() > 0)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT270", new string[] { AppResources.lblNewCustomer, mdlCustomerSearch.TIN }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT270", new string[] { AppResources.lblNewCustomer, mdlCustomerSearch.TIN }));
                     }
                     // When duplicate TINs are not allowed, every account already holding the TIN
                     // is listed in one blocking error.
@@ -67,7 +67,7 @@ namespace EntMvc.Core.Controllers
                             ErrorNotes = ErrorNotes + (ErrorNotes.equalsIgnoreCase(string.Empty) ? string.Empty : ", ") + "{" + string.Format("Account No.: {0}, Status: {1}", clDto.can.ToString(), AccStatusDescription[clDto.clientStatus]) + "}";
                         }
 
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT174"), AppResources.lblTin, ErrorNotes));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT174"), AppResources.lblTin, ErrorNotes));
                     }
                     else if (clientdtos.Count > 0 && Constants.IsAllowDuplicate_USDOT_TIN && mdlCustomerSearch.TIN != null && mdlCustomerSearch.TIN != "0")
                     {
@@ -78,7 +78,7 @@ namespace EntMvc.Core.Controllers
                         }
                         if (!ErrorNotes.isBlank())
                         {
-                            appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("ENTCLT174"), AppResources.lblTin, ErrorNotes), false));
+                            appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT174"), AppResources.lblTin, ErrorNotes), false));
                         }
                     }
                 }
@@ -237,12 +237,12 @@ namespace EntMvc.Core.Controllers
                             string checkForNull = null;
                             // With TestingFlag "Y", the check that the parent RIN already belongs
                             // to a client is skipped.
-                            if (UtilSettings.TestingFlag != "Y")
+                            if (Constants.UtilSettings.TestingFlag != "Y")
                             {
                                 EntClientDto parentCustDto = _entClientQueryService.getEntClientDtoFromParentRIN(parentRin);
                                 if (parentCustDto != null)
                                 {
-                                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT76"), parentRin));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT76"), parentRin));
                                 }
                             }
                             if (parentRin > 0)
@@ -313,7 +313,7 @@ namespace EntMvc.Core.Controllers
                                             // 4521 becomes "000004521".
                                             if (lcsRegDto.SurvingRin > 0)
                                             {
-                                                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT284", new string[] { lcsRegDto.SurvingRin.ToString("000000000") }));
+                                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT284", new string[] { lcsRegDto.SurvingRin.ToString("000000000") }));
                                                 logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                                 return View(ControllerConstants.DisplayPage.Customer.ToString(), mdlCustomerSearch);
                                             }
@@ -366,7 +366,7 @@ namespace EntMvc.Core.Controllers
 
                                             else
                                             {
-                                                appErrors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.ENTCLT74, new string[] { lcsRegDto.RegType.ToString(), RegType.R30Day.ToString(), RegType.Exempt.ToString(), RegType.OOP.ToString() }));
+                                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.ENTCLT74, new string[] { lcsRegDto.RegType.ToString(), RegType.R30Day.ToString(), RegType.Exempt.ToString(), RegType.OOP.ToString() }));
                                                 logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                                 return View(ControllerConstants.DisplayPage.Customer.ToString(), mdlCustomerSearch);
 
@@ -377,7 +377,7 @@ namespace EntMvc.Core.Controllers
                                             // An empty licensing response clears the stored parent
                                             // RIN, so a stale value is not carried forward.
                                             webContext.ParentRin = 0;
-                                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT64", new string[] { checkForNull }));
+                                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT64", new string[] { checkForNull }));
                                             logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                             return View(ControllerConstants.DisplayPage.Customer.ToString(), mdlCustomerSearch);
                                         }
@@ -389,7 +389,7 @@ namespace EntMvc.Core.Controllers
                                     else
                                     {
                                         webContext.ParentRin = 0;
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT64", new string[] { checkForNull }));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT64", new string[] { checkForNull }));
                                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                                         logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                         return View(ControllerConstants.DisplayPage.Customer.ToString(), mdlCustomerSearch);
@@ -400,7 +400,7 @@ namespace EntMvc.Core.Controllers
                                     // A parent RIN that is not above zero is rejected with the
                                     // same message as an unknown one.
                                     webContext.ParentRin = 0;
-                                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT64", new string[] { checkForNull }));
+                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT64", new string[] { checkForNull }));
                                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                                     logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                     return View(ControllerConstants.DisplayPage.Customer.ToString(), mdlCustomerSearch);
@@ -547,13 +547,13 @@ namespace EntMvc.Core.Controllers
                     // The zip is prefilled only when the carrier's physical jurisdiction is the
                     // base jurisdiction, with hyphens removed ("12345-6789" becomes "123456789").
                     // A carrier in another jurisdiction gets a non-blocking notice instead.
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, custArray[10]))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, custArray[10]))
                     {
                         model.ZipCode = custArray[11].Replace("-", "");
                     }
                     else if (StringUtil.isNotBlank(custArray[10]))
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT187"), false));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT187"), false));
                     }
                 }
             }
@@ -572,10 +572,10 @@ namespace EntMvc.Core.Controllers
 
             // This informational message is always shown on the fee-exempt screen. Individual
             // customers ("I") get one more message.
-            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT179"), false));
+            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT179"), false));
             if (model.CustomerTypeID == "I")
             {
-                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT207"), false));
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT207"), false));
             }
             if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
             {

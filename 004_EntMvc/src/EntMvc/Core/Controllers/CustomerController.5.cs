@@ -73,11 +73,11 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isNotBlank(model.SuretyBondExpiryDate))
             {
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblSuretyBondExpiryDate, model.SuretyBondExpiryDate));
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblSuretyBondExpiryDate, model.SuretyBondExpiryDate));
                 // ValidateDate is called twice on purpose. The first call adds a format error, and
                 // this one guards the conversion, so a past date is reported only when the text
                 // parses.
-                if (AppUtil.ValidateDate(model.SuretyBondExpiryDate) && StringUtil.ConvertToDateTime(model.SuretyBondExpiryDate) < DateTime.Today) appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT196"), AppResources.lblSuretyBondExpiryDate)));
+                if (Constants.AppUtil.ValidateDate(model.SuretyBondExpiryDate) && StringUtil.ConvertToDateTime(model.SuretyBondExpiryDate) < DateTime.Today) appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT196"), AppResources.lblSuretyBondExpiryDate)));
             }
             bool effectiveDtRequired = true;
             // effectiveDtRequired is passed by ref but is not read again in this method.
@@ -165,7 +165,7 @@ namespace EntMvc.Core.Controllers
             List<EntClientAddressDto> source = intEntClientDto.address.Where(a => !StringUtil.isBlank(a.addrlineOne) && !StringUtil.isBlank(a.juris) && !StringUtil.isBlank(a.city) && !StringUtil.isBlank(a.zip)).ToList();
             // Postal-code lookup runs only when no blocking errors exist yet, so a bad address is
             // not looked up while other fields are already failing.
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 if (StringUtil.equalsIgnoreCase(Constants.IrpSettings.PCLookUp, "Y"))
                 {
@@ -186,7 +186,7 @@ namespace EntMvc.Core.Controllers
             bool buttonVisible = true;
             // Overridable errors bring up the supervisor override. The button is shown only for
             // super, read-only (ROUser) or LBP roles, and the panel only for internal users.
-            if (AppUtil.extractOverridableErrors(appErrors) != null)
+            if (Constants.AppUtil.extractOverridableErrors(appErrors) != null)
             {
                 model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                 model.ShowOverrideAuthenticator = true;
@@ -214,20 +214,20 @@ namespace EntMvc.Core.Controllers
                 // continue.
                 if (VM.IsAuthenticated)
                 {
-                    VM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    VM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = VM;
                     buttonVisible = true;
                     model.ShowOverrideAuthenticator = false;
                     AppErrors appErrorsNew = new AppErrors();
-                    appErrorsNew.addAppErrors(AppUtil.extractErrors(appErrors));
-                    appErrorsNew.addAppErrors(AppUtil.extractMessages(appErrors));
+                    appErrorsNew.addAppErrors(Constants.AppUtil.extractErrors(appErrors));
+                    appErrorsNew.addAppErrors(Constants.AppUtil.extractMessages(appErrors));
                     appErrors = appErrorsNew;
                 }
                 else
                 {
                     // appErrors is added to itself here, which doubles every entry.
                     appErrors.addAppErrors(appErrors);
-                    VM.Errors = AppUtil.extractOverridableErrors(appErrors);
+                    VM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = VM;
 
                     buttonVisible = false;
@@ -236,7 +236,7 @@ namespace EntMvc.Core.Controllers
 
             // appErrorsOverridableMissingCustomerDocuments is never filled above. This block
             // therefore runs only when an override reason was posted.
-            if (AppUtil.extractOverridableErrors(appErrorsOverridableMissingCustomerDocuments) != null || model.selectedOverrideReason != null)
+            if (Constants.AppUtil.extractOverridableErrors(appErrorsOverridableMissingCustomerDocuments) != null || model.selectedOverrideReason != null)
             {
                 model.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                 model.ShowOverrideAuthenticator = true;
@@ -259,7 +259,7 @@ namespace EntMvc.Core.Controllers
 
                 if (VM.IsAuthenticated)
                 {
-                    VM.Errors = AppUtil.extractOverridableErrors(appErrorsOverridableMissingCustomerDocuments);
+                    VM.Errors = Constants.AppUtil.extractOverridableErrors(appErrorsOverridableMissingCustomerDocuments);
                     model.overrideAuthenticatorVM = VM;
                     buttonVisible = true;
                     model.ShowOverrideAuthenticator = false;
@@ -267,7 +267,7 @@ namespace EntMvc.Core.Controllers
                 else
                 {
                     appErrors.addAppErrors(appErrorsOverridableMissingCustomerDocuments);
-                    VM.Errors = AppUtil.extractOverridableErrors(appErrorsOverridableMissingCustomerDocuments);
+                    VM.Errors = Constants.AppUtil.extractOverridableErrors(appErrorsOverridableMissingCustomerDocuments);
                     model.overrideAuthenticatorVM = VM;
 
                     buttonVisible = false;
@@ -332,7 +332,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 // AP service errors return the page at once and skip every later
                                 // check. Internal users see them as overridable.
-                                if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                                if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                                 {
                                     if (this.webContext.IsInternal)
                                     {
@@ -369,12 +369,12 @@ namespace EntMvc.Core.Controllers
             }
             // A hidden override button also stops the flow, even with no blocking errors, because
             // overridable errors are still unresolved.
-            if (AppUtil.extractErrors(appErrors) != null || !buttonVisible)
+            if (Constants.AppUtil.extractErrors(appErrors) != null || !buttonVisible)
             {
-                AppErrors tmpErrors = AppUtil.extractErrors(appErrors);
+                AppErrors tmpErrors = Constants.AppUtil.extractErrors(appErrors);
                 if (tmpErrors != null) this._CoreUtil.setModelErrors(tmpErrors, this.ModelState);
 
-                AppErrors tmpOverridableErrors = AppUtil.extractOverridableErrors(appErrors);
+                AppErrors tmpOverridableErrors = Constants.AppUtil.extractOverridableErrors(appErrors);
                 if (tmpOverridableErrors != null) this._CoreUtil.setModelErrors(tmpOverridableErrors, this.ModelState);
                 logger.debug("Exiting CustomerController.CustomerDetails_Proceed()");
                 return (ActionResult)this.View(ControllerConstants.DisplayPage.CustomerDetails.ToString(), (object)model);
@@ -390,11 +390,11 @@ namespace EntMvc.Core.Controllers
                 {
                     if (model.Addressess[0].Zip != null)
                     {
-                        model.Addressess[0].Zip = AppUtil.convertZipCode(model.Addressess[0].Zip, model.Addressess[0].Jur);
+                        model.Addressess[0].Zip = Constants.AppUtil.convertZipCode(model.Addressess[0].Zip, model.Addressess[0].Jur);
                     }
                     if (model.Addressess.Count > 1 && model.Addressess[1].Zip != null)
                     {
-                        model.Addressess[1].Zip = AppUtil.convertZipCode(model.Addressess[1].Zip, model.Addressess[1].Jur);
+                        model.Addressess[1].Zip = Constants.AppUtil.convertZipCode(model.Addressess[1].Zip, model.Addressess[1].Jur);
                     }
                     // These checks run only after the earlier gate has passed. A physical
                     // jurisdiction outside AllowedPhyscialJur is rejected for non-service-provider
@@ -427,7 +427,7 @@ namespace EntMvc.Core.Controllers
                 // All remaining entries, including messages such as GEN2024, go into ModelState.
                 // Only blocking errors stop the move to CommentsAndHistory.
                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     logger.debug("Exiting CustomerController.CustomerDetails_Proceed()");
                     return (ActionResult)this.View(ControllerConstants.DisplayPage.CustomerDetails.ToString(), (object)model);

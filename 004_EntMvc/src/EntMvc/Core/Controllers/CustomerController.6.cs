@@ -54,7 +54,7 @@ namespace EntMvc.Core.Controllers
                         // Any difference in line 1, jurisdiction, zip, city, country or county,
                         // ignoring case, marks a change. Both zips are normalised before
                         // comparing, and a null zip is compared as null.
-                        if (!(StringUtil.equalsIgnoreCase(model.Addressess[i].AddrLine1, dto.getAddrlineOne()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Jur, dto.getJuris()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Zip != null ? AppUtil.convertZipCodeForDatabase(model.Addressess[i].Zip) : model.Addressess[i].Zip, dto.getZip() != null ? AppUtil.convertZipCodeForDatabase(dto.getZip()) : dto.getZip()) && StringUtil.equalsIgnoreCase(model.Addressess[i].City, dto.getCity()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Country, dto.getCountry()) && StringUtil.equalsIgnoreCase(model.Addressess[i].County, dto.getCounty())))
+                        if (!(StringUtil.equalsIgnoreCase(model.Addressess[i].AddrLine1, dto.getAddrlineOne()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Jur, dto.getJuris()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Zip != null ? Constants.AppUtil.convertZipCodeForDatabase(model.Addressess[i].Zip) : model.Addressess[i].Zip, dto.getZip() != null ? Constants.AppUtil.convertZipCodeForDatabase(dto.getZip()) : dto.getZip()) && StringUtil.equalsIgnoreCase(model.Addressess[i].City, dto.getCity()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Country, dto.getCountry()) && StringUtil.equalsIgnoreCase(model.Addressess[i].County, dto.getCounty())))
                         {
                             physicalAddrChange = true;
 
@@ -67,7 +67,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (!StringUtil.isEmpty(dto.addrlineOne) && !(StringUtil.isEmpty(model.Addressess[i].AddrLine1)))
                     {
-                        if (!(StringUtil.equalsIgnoreCase(model.Addressess[i].AddrLine1, dto.getAddrlineOne()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Jur, dto.getJuris()) &&StringUtil.equalsIgnoreCase(model.Addressess[i].Zip != null ? AppUtil.convertZipCodeForDatabase(model.Addressess[i].Zip): model.Addressess[i].Zip, dto.getZip() != null ? AppUtil.convertZipCodeForDatabase(dto.getZip()) : dto.getZip()) && StringUtil.equalsIgnoreCase(model.Addressess[i].City, dto.getCity()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Country, dto.getCountry()) && StringUtil.equalsIgnoreCase(model.Addressess[i].County, dto.getCounty())))
+                        if (!(StringUtil.equalsIgnoreCase(model.Addressess[i].AddrLine1, dto.getAddrlineOne()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Jur, dto.getJuris()) &&StringUtil.equalsIgnoreCase(model.Addressess[i].Zip != null ? Constants.AppUtil.convertZipCodeForDatabase(model.Addressess[i].Zip): model.Addressess[i].Zip, dto.getZip() != null ? Constants.AppUtil.convertZipCodeForDatabase(dto.getZip()) : dto.getZip()) && StringUtil.equalsIgnoreCase(model.Addressess[i].City, dto.getCity()) && StringUtil.equalsIgnoreCase(model.Addressess[i].Country, dto.getCountry()) && StringUtil.equalsIgnoreCase(model.Addressess[i].County, dto.getCounty())))
                         {
                             maillingAddrChange = true;
 

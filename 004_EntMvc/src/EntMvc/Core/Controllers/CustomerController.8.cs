@@ -47,18 +47,18 @@ namespace EntMvc.Core.Controllers
             string LegalName = mdlCustomerInquirySearch.LegalName == "" ? string.Empty : mdlCustomerInquirySearch.LegalName;
             string DBA = mdlCustomerInquirySearch.DBA == null ? string.Empty : mdlCustomerInquirySearch.DBA;
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 // ENTCLT105 is raised only for PROCEED, and only when both LegalName and DBA are
                 // blank after trimming.
                 if (StringUtil.isEmptyTrim(LegalName) && StringUtil.isEmptyTrim(DBA) && mdlCustomerInquirySearch.form_button_Name == Buttons.PROCEED)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
                 }
 
 
             }
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
                 mdlCustomerInquirySearch.IsDisplayGrid = false;
@@ -100,7 +100,7 @@ namespace EntMvc.Core.Controllers
             items = new Dictionary<string, string>();
             items.Add("C", AppResources.hdrCarrier);
             items.Add("S", AppResources.lblServiceProvider);
-            clientInquiryVM.clientTypeList = AppUtil.getSelectListItemsWithCode(items, true, "").ToSelectListItems();
+            clientInquiryVM.clientTypeList = Constants.AppUtil.getSelectListItemsWithCode(items, true, "").ToSelectListItems();
 
             if (!webContext.IsInternal)
             {
@@ -339,7 +339,7 @@ namespace EntMvc.Core.Controllers
                 int startRow = 1;
                 int pageNumber = 1;
                 int totalCount = -1;
-                int BLOCK_SIZE = StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE);
+                int BLOCK_SIZE = StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE);
                 DataSet dsHistory = _entClientQueryService.searchEntHistoryForTree(AC_NO, sortColumn, sortDirection, startRow, BLOCK_SIZE, ref totalCount);
 
                 foreach (DataRow historyrow in dsHistory.Tables[0].Rows)
@@ -442,7 +442,7 @@ namespace EntMvc.Core.Controllers
 
         private void bindDropDown(CustomerSearchVM model)
         {
-            model.CustomerTypeList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("CUSTMTYP", webContext.UserLanguagePref), true, "")
+            model.CustomerTypeList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("CUSTMTYP", webContext.UserLanguagePref), true, "")
                                     .ToSelectListItems();
         }
 
@@ -455,11 +455,11 @@ namespace EntMvc.Core.Controllers
             if (!webContext.IsInternal)
             {
                 AppErrors appErrors = new AppErrors();
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
                 }
-                if (AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -481,7 +481,7 @@ namespace EntMvc.Core.Controllers
                 AppErrors appErrors = new AppErrors();
                 appErrors.addAppErrors(_utilityQueryService.getWebProLogicForEnt(model.Can.GetValueOrDefault(), StringUtil.ConvertToInt(model.USDOTNo), StringUtil.ConvertToInt(model.TIN), webContext.ToSessionContext(), false));
 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     // This reassignment drops whatever the service check added. It is reached only
                     // when that check produced no errors.
@@ -491,7 +491,7 @@ namespace EntMvc.Core.Controllers
 
                     appErrors.addAppErrors(validateTin(tin));
 
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                         logger.debug("Exiting CustomerController.CustomerUpdateSearch_Proceed()");
@@ -515,7 +515,7 @@ namespace EntMvc.Core.Controllers
 
                     // Only the first block is fetched, sorted by CAN ascending. count receives the
                     // total.
-                    DataSet ds = _entClientQueryService.getDsClientDtoFor(can, TIN, usdot, ParentRin, 0, LastName, NSCNo, "", 1, "CAN", SortDirection.Ascending, Convert.ToInt32(UtilSettings.BLOCK_SIZE), ref count);
+                    DataSet ds = _entClientQueryService.getDsClientDtoFor(can, TIN, usdot, ParentRin, 0, LastName, NSCNo, "", 1, "CAN", SortDirection.Ascending, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref count);
 
                     // Zero or several matches fall through to the grid instead of redirecting.
                     if (ds.Tables[0].Rows.Count == 1)
@@ -529,12 +529,12 @@ namespace EntMvc.Core.Controllers
                         // value maps to "B".
                         mnFrmCustomerInqDto.CustType = StringUtil.equalsIgnoreCaseOr(regtype, "I") ? "I" : "B";
                         AppErrors customerUpdateSearchAppErrors = null;
-                        if (AppUtil.extractErrors(customerUpdateSearchAppErrors) != null)
+                        if (Constants.AppUtil.extractErrors(customerUpdateSearchAppErrors) != null)
                         {
 
                             if (customerUpdateSearchAppErrors.IrpError[0].Message.Contains("3250"))
                             {
-                                appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT192"), LegacyCustID));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT192"), LegacyCustID));
                             }
                             appErrors.addAppErrors(customerUpdateSearchAppErrors);
                         }
@@ -554,7 +554,7 @@ namespace EntMvc.Core.Controllers
                     }
                 }
 
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     model.IsDisplayGrid = false;
@@ -592,11 +592,11 @@ namespace EntMvc.Core.Controllers
 
             if (customermodel.ParentRin == null && customermodel.Can == null && customermodel.LegalName == null && customermodel.NscNumber == null)
             {
-                aErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT105"));
+                aErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT105"));
             }
             if (customermodel.Can != null && customermodel.Can == 0)
             {
-                aErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, AppResources.lblAccountNo, "1", "999999999"));
+                aErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, AppResources.lblAccountNo, "1", "999999999"));
             }
 
 

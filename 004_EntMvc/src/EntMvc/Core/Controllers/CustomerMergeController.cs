@@ -238,15 +238,15 @@ namespace EntMvc.Core.Controllers
             // when BaseJuris is "ID"; an existing-customer merge uses MERGEAPP.
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "CUSTOMER_MERGE"))
             {
-                if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                 {
                     Dictionary<string, string> LTAPP = _CodeTableQueryService.getAllCodeTable("LTAPP", webContext.UserLanguagePref);
-                    selectListItems = AppUtil.getSelectListItemsWithOutCode(LTAPP, false, "IRP").ToSelectListItems();
+                    selectListItems = Constants.AppUtil.getSelectListItemsWithOutCode(LTAPP, false, "IRP").ToSelectListItems();
                 }
                 else
                 {
                     Dictionary<string, string> newMerge = _CodeTableQueryService.getAllCodeTable("NEWMERGE", webContext.UserLanguagePref);
-                    selectListItems = AppUtil.getSelectListItemsWithCode(newMerge, false, "IFTA").ToSelectListItems();
+                    selectListItems = Constants.AppUtil.getSelectListItemsWithCode(newMerge, false, "IFTA").ToSelectListItems();
                 }
             }
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "EXISTING_CUSTOMER_MERGE"))
@@ -256,7 +256,7 @@ namespace EntMvc.Core.Controllers
                 if (Constants.ONE_IFTA_FLEET_ONLY == "Y")
                     MERGEAPP.Remove("FF");
                 
-                selectListItems = AppUtil.getSelectListItemsWithOutCode(MERGEAPP, false, "II").ToSelectListItems();
+                selectListItems = Constants.AppUtil.getSelectListItemsWithOutCode(MERGEAPP, false, "II").ToSelectListItems();
             }
 
             model.AccountUpdateModeList = selectListItems;
@@ -296,7 +296,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
 
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.IftaFlag, "Y")&& Constants.IsIFTAAppPresent)
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IftaFlag, "Y")&& Constants.IsIFTAAppPresent)
             {
                 IFTAOldcanExist = _customerMergeQueryService.checkIfIftaClientExists(OldAccountNo);
 
@@ -308,7 +308,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             IRPNewcanExist = _customerMergeQueryService.checkIfIrpClientExists(NewAccountNo);
 
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y"))
             {
                 PERMITOldcanExist = _customerMergeQueryService.checkIfPermitClientExists(OldAccountNo);
 
@@ -325,7 +325,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             {
 
                 appErrors.addAppError(
-                    new Utility.Standard.Util.AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1322)))
+                    new Utility.Standard.Util.AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1322)))
                     );
                 return appErrors;
             }
@@ -351,7 +351,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             
             if (!flag)
             {
-                AppError appError = new AppError(UtilSettings.ApplicationMessages("ENTCLT64", new string[]
+                AppError appError = new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT64", new string[]
                 {
             AppResources.lblOldAccountNo
                 }).getMessage());
@@ -364,7 +364,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             bool oldcanIsIRP = false;
 
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y"))
                 oldcanIsOO = _customerMergeQueryService.checkIfPermitClientExists(param);
            
             oldcanIsIRP = _customerMergeQueryService.checkIfIrpClientExists(param);
@@ -375,7 +375,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             {
                 appErrors.addAppError
                 (new AppError
-                (String.Format(UtilSettings.ErrorMessages("ENTCLT120"))));
+                (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT120"))));
             }
 
 
@@ -383,7 +383,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             {
                 appErrors.addAppError
                 (new AppError
-                (String.Format(UtilSettings.ErrorMessages("ENTCLT117"), OldAccountNo.ToString(), AppResources.lblOldAccountNo), true));
+                (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT117"), OldAccountNo.ToString(), AppResources.lblOldAccountNo), true));
             }
 
           
@@ -391,25 +391,25 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             {
                 appErrors.addAppError
                 (new AppError
-                (String.Format(UtilSettings.ErrorMessages("ENTCLT118"), OldAccountNo.ToString(), AppResources.lblOldAccountNo), true));
+                (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT118"), OldAccountNo.ToString(), AppResources.lblOldAccountNo), true));
             }
 
             else if ((oldcanIsOO) && (StringUtil.equalsIgnoreCase(accountUpdateMode, "IRP")))
             {
                 appErrors.addAppError
                     (new AppError(
-                    UtilSettings.ApplicationMessages("ENTCLT123",OldAccountNo.ToString(), AppResources.lblOO).getMessage(), true));
+                    Constants.UtilSettings.ApplicationMessages("ENTCLT123",OldAccountNo.ToString(), AppResources.lblOO).getMessage(), true));
             }
             else if ((oldcanIsIRP) && (StringUtil.equalsIgnoreCase(accountUpdateMode, "O/O")))
             {
                 appErrors.addAppError
                  (new AppError
-                    (UtilSettings.ApplicationMessages("ENTCLT123", OldAccountNo.ToString(), AppResources.lblIRP).getMessage(), true));
+                    (Constants.UtilSettings.ApplicationMessages("ENTCLT123", OldAccountNo.ToString(), AppResources.lblIRP).getMessage(), true));
             }
             // The open-work check is skipped when BaseJuris is "ON". IRP, II and IF look for open
             // IRP supplements, IFTA, FF and FI look for open IFTA transactions, and O/O looks for
             // open permit supplements. Any other mode leaves spnExist false.
-            if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+            if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 bool spnExist = false;
 
@@ -459,13 +459,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 if (spnExist)
                 {
                     appErrors.addAppError(
-                        UtilSettings.ApplicationMessages("ENTCLT256", OldAccountNo.ToString())
+                        Constants.UtilSettings.ApplicationMessages("ENTCLT256", OldAccountNo.ToString())
                         );
                 }
 
             // The fleet and TIN checks run only inside the non-"ON" branch, and only when no error
             // has been raised so far.
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
 
                 if (model.oldFlNo != null)
@@ -475,7 +475,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     if (System.Convert.ToInt16(model.oldFlNo.Trim()) <= 0 || System.Convert.ToInt16(model.oldFlNo.Trim()) > 999)
                     {
                         appErrors.addAppError(new AppError(
-                            UtilSettings.ErrorMessages(ErrorMessages.IRPFLT145)));
+                            Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT145)));
                     }
                     else
                     {
@@ -483,7 +483,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if (!flag1)
                         {
                             appErrors.addAppError(
-                            UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT144, OldAccountNo.ToString())
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT144, OldAccountNo.ToString())
                             );
                         }
                     }
@@ -500,13 +500,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     if ((oldd.tin == 0) && (neww.tin > 0))
                     {
                         appErrors.addAppError
-                        (new AppError(String.Format(UtilSettings.ErrorMessages("ENTCLT272"), model.OldAccountNo), false));
+                        (new AppError(String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT272"), model.OldAccountNo), false));
                     }
 
                     if ((neww.tin == 0) && (oldd.tin > 0))
                     {
                         appErrors.addAppError
-                        (new AppError(String.Format(UtilSettings.ErrorMessages("ENTCLT273"), model.OldAccountNo), false));
+                        (new AppError(String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT273"), model.OldAccountNo), false));
                     }
                 }
             }
@@ -525,7 +525,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 {
                     
                     appErrors.addAppError(new AppError(
-                        String.Format(UtilSettings.ErrorMessages("ENTCLT263"), model.OldAccountNo)));
+                        String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT263"), model.OldAccountNo)));
                 }
             }
 
@@ -548,7 +548,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                
                 if (!flag)
                 {
-                    AppError appError = new AppError(UtilSettings.ApplicationMessages("ENTCLT64", new string[]
+                    AppError appError = new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT64", new string[]
                     {
             AppResources.lblSurvivingAccountNo
                     }).getMessage());
@@ -601,7 +601,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         appErrors.addAppError
                     (new AppError
-                    (UtilSettings.ApplicationMessages("GEN36", AppResources.lblSurvivingAccountNo).getMessage()));
+                    (Constants.UtilSettings.ApplicationMessages("GEN36", AppResources.lblSurvivingAccountNo).getMessage()));
                     }
                 }
 
@@ -613,40 +613,40 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT117"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT117"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
                     }
                    
                     else if ((!newcanIsOO)&&(StringUtil.equalsIgnoreCase(accountUpdateMode, "PRMT")))
                     {
                         appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT118"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT118"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
                     }
                     else if ((!newcanIsIFTA) && (StringUtil.equalsIgnoreCase(accountUpdateMode, "IFTA")))
                     {
                         appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT242"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT242"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
                     }
                     else if ((!newcanIsFTAX) && (StringUtil.equalsIgnoreCase(accountUpdateMode, "FTAX")))
                     {
                         appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT243"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT243"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
                     }
 
                     else if ((!newcanIsIRP) && (StringUtil.equalsIgnoreCase(accountUpdateMode, "II")))
                     {
                         appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT117"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT117"), NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true));
                     }
                     else if (StringUtil.equalsIgnoreCase(accountUpdateMode, "FF"))
                     {
                         if (!IFTANewcanExist)
                         {
                             appErrors.addAppError(new AppError(String.Format
-                                (UtilSettings.ErrorMessages("ENTCLT242"), 
+                                (Constants.UtilSettings.ErrorMessages("ENTCLT242"), 
                                 NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true)
                                 );
                         }
@@ -658,14 +658,14 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         {
                             appErrors.addAppError(
                             new AppError(
-                            String.Format(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPACC61), "IRP",NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true)
+                            String.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPACC61), "IRP",NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo), true)
                             );
                         }
                         if (IFTANewcanExist)
                         {
                             appErrors.addAppError(
                                 new AppError
-                                (String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPACC62),"IFTA", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo))
+                                (String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPACC62),"IFTA", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo))
                                 );
                         }
                     }
@@ -673,13 +673,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         // IF: the surviving account must have IFTA, checked only when IftaFlag is
                         // "Y", and must not already have IRP.
-                        if (StringUtil.equalsIgnoreCase(UtilSettings.IftaFlag, "Y"))
+                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IftaFlag, "Y"))
                         {
                             if (!IFTANewcanExist)
                             {
                                 appErrors.addAppError(
                                     new AppError
-                                    (String.Format(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPACC61), "IFTA", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo))
+                                    (String.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPACC61), "IFTA", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo))
                                     );
                             }
                         }
@@ -688,7 +688,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         {
                             appErrors.addAppError(
                                 new AppError(
-                                    String.Format(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPACC62), "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo))
+                                    String.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPACC62), "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo))
                                 );
                         }
                     }
@@ -703,14 +703,14 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                             appErrors.addAppError
                         (new AppError
                         (
-                        UtilSettings.ApplicationMessages("ENTCLT136", accountDetails.AccountNbr.ToString()).getMessage(), 
+                        Constants.UtilSettings.ApplicationMessages("ENTCLT136", accountDetails.AccountNbr.ToString()).getMessage(), 
                         false));
 
                         EntClientDto dto = _entClientQueryService.getEntClientDto(param);
                         if (dto.NSFFlag == "Y")
                         {
                             appErrors.addAppError(new AppError(
-                                string.Format(UtilSettings.ErrorMessages("ENTCLT259"), accountDetails.AccountNbr), false));
+                                string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT259"), accountDetails.AccountNbr), false));
                         }
 
                     }
@@ -726,12 +726,12 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
                                 appErrors.addAppError
                         (new AppError
-                        (UtilSettings.ApplicationMessages("ENTCLT136", odAccountDtoNew.AccountNbr.ToString()).getMessage(),false));
+                        (Constants.UtilSettings.ApplicationMessages("ENTCLT136", odAccountDtoNew.AccountNbr.ToString()).getMessage(),false));
 
                         if (odAccountDtoNew != null && odAccountDtoNew.NsfF == "Y")
                         {
                             appErrors.addAppError(
-                            new AppError(string.Format(UtilSettings.ErrorMessages("ENTCLT259"), odAccountDtoNew.AccountNbr), false));
+                            new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT259"), odAccountDtoNew.AccountNbr), false));
                         }
                     }
 
@@ -746,13 +746,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if (ifClientDto != null && ifClientDto.AcStatusInd == "R")
                             appErrors.addAppError
                         (new AppError
-                        (UtilSettings.ApplicationMessages("ENTCLT136", ifClientDto.Can.ToString()).getMessage(),
+                        (Constants.UtilSettings.ApplicationMessages("ENTCLT136", ifClientDto.Can.ToString()).getMessage(),
                         false));
 
                         if (ifClientDto != null && ifClientDto.EntClientDto.NSFFlag == "Y")
                         {
                             appErrors.addAppError(
-                            new AppError(string.Format(UtilSettings.ErrorMessages("ENTCLT259"), ifClientDto.Can), false));
+                            new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT259"), ifClientDto.Can), false));
                         }
                     }
 
@@ -766,13 +766,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if (ftClientDto != null && ftClientDto.AcStatusInd == "R")
                             appErrors.addAppError
                         (new AppError
-                        (UtilSettings.ApplicationMessages("ENTCLT136", ftClientDto.Can.ToString()).getMessage(),
+                        (Constants.UtilSettings.ApplicationMessages("ENTCLT136", ftClientDto.Can.ToString()).getMessage(),
                         false));
 
                         if (ftClientDto != null && ftClientDto.EntClientDto.NSFFlag == "Y")
                         {
                             appErrors.addAppError(
-                            new AppError(string.Format(UtilSettings.ErrorMessages("ENTCLT259"), ftClientDto.Can), false));
+                            new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT259"), ftClientDto.Can), false));
                         }
                     }
                 }
@@ -794,8 +794,8 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
             // Both numbers must pass the 9-digit check. The numeric checks below run only when the
             // format passes, so Convert.ToInt32 there always gets digits.
-            appErrors.addAppErrors(AppUtil.Validate9DigitNumber(model.OldAccountNo, AppResources.lblOldAccountNo));
-            appErrors.addAppErrors(AppUtil.Validate9DigitNumber(model.NewAccountNo, AppResources.lblSurvivingAccountNo));
+            appErrors.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.OldAccountNo, AppResources.lblOldAccountNo));
+            appErrors.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.NewAccountNo, AppResources.lblSurvivingAccountNo));
 
             string MergeFromType = string.Empty;
             string MergeFromTypeOld = "Old";
@@ -817,7 +817,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
             }
 
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 int OldAccountNo = Convert.ToInt32(model.OldAccountNo);
                 int NewAccountNo = Convert.ToInt32(model.NewAccountNo);
@@ -828,13 +828,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 {
 
 
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1322));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1322));
                 }
 
                 bool canExistInOO = false;
                 bool newcanExistInOO = false;
 
-                if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y"))
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y"))
                 {
                     canExistInOO = _ooQueryService.isCanExist(OldAccountNo);
                     newcanExistInOO = _ooQueryService.isCanExist(NewAccountNo);
@@ -848,10 +848,10 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 // The surviving account must be in IRP and not in O/O.
                 if (model.AccountUpdateMode == "IO")
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y") && !canExistInOO)
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y") && !canExistInOO)
                     {
                         appErrors.addAppError(
-                            UtilSettings.ApplicationMessages(ErrorMessages.GEN1318, "O/O", OldAccountNo.ToString(),
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1318, "O/O", OldAccountNo.ToString(),
                             AppResources.lblOldAccountNo)
                             );
 
@@ -859,20 +859,20 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     if (!newcanExistInIRP)
                     {
                         appErrors.addAppError(
-                            UtilSettings.ApplicationMessages(ErrorMessages.GEN1318, "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1318, "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
                             );
                     }
                     if (newcanExistInOO)
                     {
                         appErrors.addAppError(
-                           string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1319), "O/O", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
+                           string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1319), "O/O", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
                            );
                     }
 
                     if (canExistInIRP)
                     {
                         appErrors.addAppError(new AppError(
-                                string.Format(UtilSettings.ErrorMessages("ENTCLT287"), OldAccountNo.ToString(), MergeFromType)
+                                string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT287"), OldAccountNo.ToString(), MergeFromType)
                                 , true));
 
                     }
@@ -887,14 +887,14 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     if (!canExistInIRP)
                     {
                         appErrors.addAppError(
-                            string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1318), "IRP", OldAccountNo.ToString(), AppResources.lblOldAccountNo)
+                            string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1318), "IRP", OldAccountNo.ToString(), AppResources.lblOldAccountNo)
 
                             );
                     }
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y") && !newcanExistInOO)
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y") && !newcanExistInOO)
                     {
                         appErrors.addAppError(
-                           string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1318), "O/O", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
+                           string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1318), "O/O", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
 
 
                            );
@@ -903,15 +903,15 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
 
                         appErrors.addAppError(
-                            string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1319), "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
+                            string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1319), "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)
                             );
 
                     }
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y")&&canExistInOO)
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y")&&canExistInOO)
                     {
                         appErrors.addAppError(new AppError(
-                                string.Format(UtilSettings.ErrorMessages("ENTCLT288"), OldAccountNo.ToString(), MergeFromType)
+                                string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT288"), OldAccountNo.ToString(), MergeFromType)
                                 , true));
 
                     }
@@ -925,50 +925,50 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if (!canExistInIRP)
                         {
                             appErrors.addAppError
-                            (UtilSettings.ApplicationMessages("ENTCLT117", OldAccountNo.ToString(), MergeFromType));
+                            (Constants.UtilSettings.ApplicationMessages("ENTCLT117", OldAccountNo.ToString(), MergeFromType));
                         }
                         else
                         {
                             appErrors.addAppError
-                            (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, OldAccountNo.ToString(), MergeFromType));
+                            (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, OldAccountNo.ToString(), MergeFromType));
                         }
                         if (!newcanExistInIRP)
                         {
                             appErrors.addAppError
-                            (UtilSettings.ApplicationMessages("ENTCLT117", NewAccountNo.ToString(), MergeToType));
+                            (Constants.UtilSettings.ApplicationMessages("ENTCLT117", NewAccountNo.ToString(), MergeToType));
                         }
                     else
                     {
                         appErrors.addAppError
-                    (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, NewAccountNo.ToString(), MergeToType));
+                    (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, NewAccountNo.ToString(), MergeToType));
                     }
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y"))
                     {
                         if (!canExistInOO)
                         {
                             appErrors.addAppError
                             (new AppError
-                            (String.Format(UtilSettings.ErrorMessages("ENTCLT118"), OldAccountNo.ToString(), MergeFromType),
+                            (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT118"), OldAccountNo.ToString(), MergeFromType),
                             false));
 
                         }
                         else
                         {
                             appErrors.addAppError
-                        (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", OldAccountNo.ToString(), MergeFromType));
+                        (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", OldAccountNo.ToString(), MergeFromType));
                         }
                         if (!newcanExistInOO)
                         {
                             appErrors.addAppError
                             (new AppError
-                            (String.Format(UtilSettings.ErrorMessages("ENTCLT118"), NewAccountNo.ToString(), MergeToType),
+                            (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT118"), NewAccountNo.ToString(), MergeToType),
                             false));
 
                         }
                         else
                         {
                             appErrors.addAppError
-                        (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", NewAccountNo.ToString(), MergeToType));
+                        (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", NewAccountNo.ToString(), MergeToType));
                         }
                     }
                     // An old IRP account with no fleets raises ENTCLT115.
@@ -978,7 +978,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if(details.Count == 0)
                         {
                             appErrors.addAppError((
-                                                String.Format(UtilSettings.ErrorMessages("ENTCLT115"), "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)));
+                                                String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT115"), "IRP", NewAccountNo.ToString(), AppResources.lblSurvivingAccountNo)));
 
 
                         }
@@ -987,14 +987,14 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
                     // The fleet number is checked only when nothing else failed. It must be 1–999
                     // (IRPGEN80) and must exist on the old account (IRPGEN284).
-                    if (AppUtil.extractErrors(appErrors) == null)
+                    if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.isNotBlank(model.oldFlNo))
                         {
                             if (System.Convert.ToInt16(model.oldFlNo) <= 0 || System.Convert.ToInt16(model.oldFlNo) > 999)
                             {
                                 appErrors.addAppError(
-                                new AppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPGEN80).getMessage())
+                                new AppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPGEN80).getMessage())
                                 );
                             }
                             else
@@ -1003,7 +1003,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                                 if (!flag)
                                 {
                                     appErrors.addAppError(
-                                    String.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPGEN284), model.oldFlNo, OldAccountNo.ToString())
+                                    String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN284), model.oldFlNo, OldAccountNo.ToString())
                                     );
                                 }
                             }
@@ -1013,20 +1013,20 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
                 else if (StringUtil.equalsIgnoreCase(model.AccountUpdateMode , "OO") )
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y"))
                     {
                         if (!canExistInOO)
                         {
                             appErrors.addAppError(
                            new AppError(
-                           String.Format(UtilSettings.ErrorMessages("ENTCLT118"), OldAccountNo.ToString(), MergeFromType), true)
+                           String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT118"), OldAccountNo.ToString(), MergeFromType), true)
                            );
 
                         }
                         else
                         {
                             appErrors.addAppError
-                        (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", OldAccountNo.ToString(),
+                        (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", OldAccountNo.ToString(),
                         MergeFromType));
 
                         }
@@ -1035,14 +1035,14 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                             appErrors.addAppError(
 
                             new AppError(
-                            String.Format(UtilSettings.ErrorMessages("ENTCLT118"), NewAccountNo.ToString(), MergeToType), true)
+                            String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT118"), NewAccountNo.ToString(), MergeToType), true)
                             );
 
                         }
                         else
                         {
                             appErrors.addAppError
-                        (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", NewAccountNo.ToString(),
+                        (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, "O/O", NewAccountNo.ToString(),
                         MergeToType));
                         }
                     }
@@ -1053,27 +1053,27 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         appErrors.addAppError(new AppError
                        (string.Format(
-                       UtilSettings.ErrorMessages("ENTCLT117"), OldAccountNo.ToString(), MergeFromType), false)
+                       Constants.UtilSettings.ErrorMessages("ENTCLT117"), OldAccountNo.ToString(), MergeFromType), false)
                        );
                     }
                     else
                     {
                         appErrors.addAppError
-                        (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, OldAccountNo.ToString(),
+                        (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, OldAccountNo.ToString(),
                         MergeFromType));
                     }
                     if (!newcanExistInIRP)
                     {
                         appErrors.addAppError(new AppError
                             (string.Format(
-                                UtilSettings.ErrorMessages("ENTCLT117"), NewAccountNo.ToString(), MergeToType)
+                                Constants.UtilSettings.ErrorMessages("ENTCLT117"), NewAccountNo.ToString(), MergeToType)
                                 , false)
                                 );
                     }
                     else
                     {
                         appErrors.addAppError
-                        (UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, NewAccountNo.ToString(),
+                        (Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN326, IRPapptype, NewAccountNo.ToString(),
                         MergeToType));
                     }
 
@@ -1092,7 +1092,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         {
 
                             appErrors.addAppError(new AppError(
-                                string.Format(UtilSettings.ErrorMessages("ENTCLT263"), model.OldAccountNo)));
+                                string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT263"), model.OldAccountNo)));
                         }
                     }
                 }
@@ -1127,7 +1127,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 appErrors = CustomerMerge_Validate(model);
             }
 
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 // Rebuilds the mode drop-down and the required fields before the entry page is
                 // shown again.
@@ -1198,7 +1198,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
                 if (autodeclineF == true)
                 {
-                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("ENTCLT244"), newKeyCode.ToString()), false));
+                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT244"), newKeyCode.ToString()), false));
                 }
 
                 // OLD ACCOUNT DETAILS
@@ -1226,7 +1226,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 if (!StringUtil.equalsIgnoreCase(webContext.IrpFunction, "EXISTING_CUSTOMER_MERGE"))
                 {
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.IsOOAvailable, "Y"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsOOAvailable, "Y"))
                         oldcanIsOO = _customerMergeQueryService.checkIfPermitClientExists(newKeyCode);
                 
 
@@ -1237,7 +1237,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         appErrors.addAppError(
                     new AppError(
-                    String.Format(UtilSettings.ErrorMessages("ENTCLT123"), AppResources.lblOldAccountNo,
+                    String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT123"), AppResources.lblOldAccountNo,
                     AppResources.lblIRP + " and " + AppResources.OOlbl), false)
                     );
                     }
@@ -1245,7 +1245,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         appErrors.addAppError(
                         new AppError(
-                        String.Format(UtilSettings.ErrorMessages("ENTCLT123"), AppResources.lblOldAccountNo,
+                        String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT123"), AppResources.lblOldAccountNo,
                         AppResources.OOlbl), false)
                         );
                     }
@@ -1253,7 +1253,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     {
                         appErrors.addAppError(
                         new AppError(
-                        String.Format(UtilSettings.ErrorMessages("ENTCLT123"), AppResources.lblOldAccountNo,
+                        String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT123"), AppResources.lblOldAccountNo,
                         AppResources.lblIRP), false)
                         );
                     }
@@ -1265,13 +1265,13 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if (oldAccountDetails.AcStatusInd == "L")
                             appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT121"), AppResources.lblOldAccountNo), false));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT121"), AppResources.lblOldAccountNo), false));
 
                         if (oldAccountDetails != null && oldAccountDetails.NsfF == "Y")
                         {
                             appErrors.addAppError(
                             new AppError(
-                            string.Format(UtilSettings.ErrorMessages("ENTCLT90"), oldAccountDetails.AccountNbr.ToString()), false));
+                            string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT90"), oldAccountDetails.AccountNbr.ToString()), false));
                         }
                     }
 
@@ -1283,12 +1283,12 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         if (odAccountDtoNew.AcStatusInd == "S")
                             appErrors.addAppError
                         (new AppError
-                        (String.Format(UtilSettings.ErrorMessages("ENTCLT136"), AppResources.lblOldAccountNo), false));
+                        (String.Format(Constants.UtilSettings.ErrorMessages("ENTCLT136"), AppResources.lblOldAccountNo), false));
 
                         if (odAccountDtoNew != null && odAccountDtoNew.NsfF == "Y")
                         {
                             appErrors.addAppError(
-                            new AppError(string.Format(UtilSettings.ErrorMessages("ENTCLT90"), odAccountDtoNew.AccountNbr.ToString()), false));
+                            new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT90"), odAccountDtoNew.AccountNbr.ToString()), false));
                         }
                     }
                 }
@@ -1354,7 +1354,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 {
                    
                        appErrors.addAppError(new AppError
-                        (UtilSettings.ApplicationMessages("ENTCLT86").getMessage()));
+                        (Constants.UtilSettings.ApplicationMessages("ENTCLT86").getMessage()));
 
                     webContext.AccountNumber = newAccountNo;
 
@@ -1439,7 +1439,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     // merge.
                     appErrors.addAppErrors(_CorrespondenceQueryService.sendEmail(NotificationType.UpdateAccountNo, "ENT", null, emailVo, ""));
 
-                    string descmessage = new AppError(UtilSettings.ApplicationMessages("ENTCLT86").getMessage()
+                    string descmessage = new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT86").getMessage()
                     , true).getMessage();
 
 
@@ -1534,7 +1534,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                         else
                         {
                             appErrors.addAppError(
-                            new AppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT146, oldAccountNo.ToString(),
+                            new AppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT146, oldAccountNo.ToString(),
                             newAccountNo.ToString()).getMessage(), true)
                             );
                             break;
@@ -1611,7 +1611,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 if (rows == 1)
                 {
                     appErrors.addAppError(
-                        new AppError(UtilSettings.ApplicationMessages("ENTCLT86").getMessage())
+                        new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT86").getMessage())
                         );
 
                     webContext.AccountNumber = newAccountNo;
@@ -1650,7 +1650,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                     emailVo.AccountNbr = newAccountNo;
                     appErrors.addAppErrors(_CorrespondenceQueryService.sendEmail(NotificationType.ExistingCustomerMerge, "ENT", null, emailVo, ""));
 
-                    string messageDesc = new AppError(UtilSettings.ApplicationMessages("ENTCLT86").getMessage()
+                    string messageDesc = new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT86").getMessage()
                     , true).getMessage();
 
                   
@@ -1676,7 +1676,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                 else
                 {
                     appErrors.addAppError(
-                    string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPGEN324))
+                    string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPGEN324))
                     );
 
 

@@ -75,7 +75,7 @@ namespace EntMvc.Core.Controllers {
                             } else if (cartOnHold) {
                                 // The on-hold message is built with args[2], the transaction id,
                                 // and the user is still sent to PaymentCollection.
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
@@ -141,7 +141,7 @@ namespace EntMvc.Core.Controllers {
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
@@ -201,7 +201,7 @@ namespace EntMvc.Core.Controllers {
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
                                 });
@@ -253,7 +253,7 @@ namespace EntMvc.Core.Controllers {
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
                                 });
@@ -306,7 +306,7 @@ namespace EntMvc.Core.Controllers {
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
                                 });
@@ -360,7 +360,7 @@ namespace EntMvc.Core.Controllers {
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
                                 });
@@ -468,7 +468,7 @@ namespace EntMvc.Core.Controllers {
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
                                 });

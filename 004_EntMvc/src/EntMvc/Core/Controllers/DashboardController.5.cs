@@ -33,8 +33,8 @@ namespace EntMvc.Core.Controllers
             int col = StringUtil.ConvertToInt(Request.Form["iSortCol_0"]);
             var sort = Request.Form["sSortDir_0"].ToString();
             SortDirection sortDir = (sort == "asc" || sort == null) ? Utility.Standard.Vo.Enterprise.SortDirection.ASC : Utility.Standard.Vo.Enterprise.SortDirection.DESC;
-            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
-            int pageSize = StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE);
+            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
+            int pageSize = StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE);
 
             bool isValidSrvcProvider = false;
             if (webContext.SrvcProviderCan > 0 && (!webContext.IsInternal))
@@ -75,7 +75,7 @@ namespace EntMvc.Core.Controllers
                 iTotalDisplayRecords = iTotalRecords,
                 aaData = result,
                 // Tell the client if returned data needs paging or not
-                record_gt_setting = (iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                record_gt_setting = (iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
@@ -100,8 +100,8 @@ namespace EntMvc.Core.Controllers
                 order = "VIN_ID";
             }
 
-            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
-            int pageSize = StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE);
+            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
+            int pageSize = StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE);
             bool isValidSrvcProvider = false;
             if (webContext.SrvcProviderCan > 0 && (!webContext.IsInternal))
             {
@@ -126,7 +126,7 @@ namespace EntMvc.Core.Controllers
                 iTotalDisplayRecords = iTotalRecords,
                 aaData = result,
                 // Tell the client if returned data needs paging or not
-                record_gt_setting = (iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                record_gt_setting = (iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
@@ -152,8 +152,8 @@ namespace EntMvc.Core.Controllers
                 order = "PERMIT_NBR";
             }
 
-            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
-            int pageSize = StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE);
+            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
+            int pageSize = StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE);
             bool isValidSrvcProvider = false;
             if (webContext.SrvcProviderCan > 0 && (!webContext.IsInternal))
             {
@@ -182,7 +182,7 @@ namespace EntMvc.Core.Controllers
                 iTotalDisplayRecords = iTotalRecords,
                 aaData = result,
                 // Tell the client if returned data needs paging or not
-                record_gt_setting = (iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                record_gt_setting = (iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
@@ -195,7 +195,7 @@ namespace EntMvc.Core.Controllers
             SessionContext sessionContext = webContext.ToSessionContext();
             ActionResult actionResult = null;
             string strUrl = string.Empty;
-            string appName = AppUtil.getQueryStringValue("pageName");
+            string appName = Constants.AppUtil.getQueryStringValue("pageName");
 
             sessionContext.DefaultTabId = "12";
 
@@ -203,29 +203,29 @@ namespace EntMvc.Core.Controllers
             {
                 sessionContext.SupplementDescHeader = appName == AppResources.lblAddVehicle ? AppResources.lblAddVehicle : appName == AppResources.lblReplaceVehicle ? AppResources.lblReplaceVehicle : AppResources.hdrReplacePlate;
                 sessionContext.IrpFunction = appName == AppResources.lblAddVehicle ? "AVE" : appName == AppResources.lblReplaceVehicle ? "AXV" : "RTG";
-                strUrl = UtilSettings.StartUrl + UtilSettings._IRPPath + "/Supplement/ProcessRequest/" + ControllerConstants.DisplayPage.IrpSupplement.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IRPPath + "/Supplement/ProcessRequest/" + ControllerConstants.DisplayPage.IrpSupplement.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.lblRenewal))
             {
                 sessionContext.SupplementDescHeader = AppResources.lblRenewal;
                 sessionContext.IrpFunction = "RWC";
-                strUrl = UtilSettings.StartUrl + UtilSettings._IRPPath + "/Supplement/ProcessRequest/" + ControllerConstants.DisplayPage.IrpSupplement.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IRPPath + "/Supplement/ProcessRequest/" + ControllerConstants.DisplayPage.IrpSupplement.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.hdrReprintCabCard))
             {
                 sessionContext.SupplementDescHeader = AppResources.hdrReprintCabCard;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IRPPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IrpReprint.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IRPPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IrpReprint.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.lblReprintTVC))
             {
                 sessionContext.SupplementDescHeader = AppResources.lblReprintTVC;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IRPPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IrpReprintTVC.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IRPPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IrpReprintTVC.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.lblNewAccount))
             {
                 sessionContext.SupplementDescHeader = AppResources.lblNewAccount;
                 sessionContext.IrpFunction = "AAC";
-                strUrl = UtilSettings.StartUrl + UtilSettings._IRPPath + "/IRPAccount/ProcessRequest/" + ControllerConstants.DisplayPage.NewIrpAccount.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IRPPath + "/IRPAccount/ProcessRequest/" + ControllerConstants.DisplayPage.NewIrpAccount.ToString();
             }
 
             actionResult = _BasePageController.RedirectToIrpBydb(strUrl, sessionContext);
@@ -242,7 +242,7 @@ namespace EntMvc.Core.Controllers
             SessionContext sessionContext = webContext.ToSessionContext();
             ActionResult actionResult = null;
             string strUrl = string.Empty;
-            string appName = AppUtil.getQueryStringValue("pageName");
+            string appName = Constants.AppUtil.getQueryStringValue("pageName");
 
             sessionContext.DefaultTabId = "17";
 
@@ -250,34 +250,34 @@ namespace EntMvc.Core.Controllers
             {
                 sessionContext.IrpFunction = "ReprintInvoice";
                 sessionContext.SupplementDescHeader = AppResources.lblInvoice;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IFTAPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAReprint.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IFTAPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAReprint.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.tbFleetBtn))
             {
                 sessionContext.SupplementDescHeader = AppResources.tbFleetBtn;
                 sessionContext.IrpFunction = PageActions.ReprintLicense;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IFTAPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAReprint.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IFTAPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAReprint.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.lblTaxReturn))
             {
                 sessionContext.IrpFunction = "ReprintTaxReturn";
                 sessionContext.SupplementDescHeader = AppResources.lblTaxReturn;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IFTAPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAReprintTaxReturn.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IFTAPath + "/Reprint/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAReprintTaxReturn.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.lblNewAccount))
             {
                 sessionContext.SupplementDescHeader = AppResources.lblNewAccount;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IFTAPath + "/IftaAccount/ProcessRequest/" + ControllerConstants.DisplayPage.NewIrpAccount.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IFTAPath + "/IftaAccount/ProcessRequest/" + ControllerConstants.DisplayPage.NewIrpAccount.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.hdrfileamend))
             {
                 sessionContext.SupplementDescHeader = AppResources.hdrfileamend;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IFTAPath + "/TaxReturn/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAFileAmend.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IFTAPath + "/TaxReturn/ProcessRequest/" + ControllerConstants.DisplayPage.IFTAFileAmend.ToString();
             }
             else if (StringUtil.equalsIgnoreCase(appName, AppResources.hdrTaxReturnInquiry))
             {
                 sessionContext.SupplementDescHeader = AppResources.lblTaxReturn;
-                strUrl = UtilSettings.StartUrl + UtilSettings._IFTAPath + "/TaxReturn/ProcessRequest/" + ControllerConstants.DisplayPage.IFTATaxReturn.ToString();
+                strUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IFTAPath + "/TaxReturn/ProcessRequest/" + ControllerConstants.DisplayPage.IFTATaxReturn.ToString();
             }
             actionResult = _BasePageController.RedirectToIFTABydb(strUrl, sessionContext);
             return actionResult;
@@ -311,8 +311,8 @@ namespace EntMvc.Core.Controllers
                 order = "ACCOUNT_NBR";
             }
 
-            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
-            int pageSize = StringUtil.ConvertToInt(UtilSettings.DASHBOARD_BLOCK_SIZE);
+            int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
+            int pageSize = StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE);
 
             var userId = StringUtil.equalsIgnoreCase(sessionContext.IrpFunction,"CUST_DASHBOARD") && sessionContext.IsInternal ? "" : sessionContext.UserId;
 
@@ -333,7 +333,7 @@ namespace EntMvc.Core.Controllers
                 iTotalDisplayRecords = iTotalRecords,
                 aaData = result,
                 // Tell the client if returned data needs paging or not
-                record_gt_setting = (iTotalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                record_gt_setting = (iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 

@@ -471,8 +471,8 @@ namespace EntMvc.Core.Controllers
             SessionContext sessionContext = webContext.ToSessionContext();
             ActionResult actionResult = null;
             string nextAction = string.Empty;
-            string pageName = AppUtil.getQueryStringValue("pageName");
-            string auditId = AppUtil.getQueryStringValue("Id");
+            string pageName = Constants.AppUtil.getQueryStringValue("pageName");
+            string auditId = Constants.AppUtil.getQueryStringValue("Id");
             sessionContext.DefaultTabId = "24";
             sessionContext.NextTabId = "4";
             webContext.AuditId = StringUtil.ConvertToInt(auditId);

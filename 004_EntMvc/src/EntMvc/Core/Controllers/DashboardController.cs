@@ -213,7 +213,7 @@ namespace EntMvc.Core.Controllers {
                 // Web-user roles come from a comma-separated setting. A user in one of those roles
                 // who already has an account number on the first GET goes straight to that
                 // customer's overview instead of the search page.
-                if (webContext.AccountNumber > 0 && StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.WebUserRole.Split(',')) == true) {
+                if (webContext.AccountNumber > 0 && StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.WebUserRole.Split(',')) == true) {
                     ModelState.Clear();
                     actionResult = PopulateCustomer360Info(webContext.AccountNumber.ToString());
                     model = (Customer360ViewVM)_CoreUtil.getModelNameFromActionResult(actionResult);
@@ -238,10 +238,10 @@ namespace EntMvc.Core.Controllers {
             // be added for the same input.
             if (!StringUtil.isEmptyTrim(model.SearchBN)) {
                 if (!(model.SearchBN.Length == 9)) {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1352, new string[] { AppResources.lblTin }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1352, new string[] { AppResources.lblTin }));
                 }
                 if (StringUtil.ConvertToInt(model.SearchBN) == 0) {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblTin, "000000001", "999999999" }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblTin, "000000001", "999999999" }));
                 }
             }
             // Messages left in webContext by an earlier request, such as the fleet-selection
@@ -252,7 +252,7 @@ namespace EntMvc.Core.Controllers {
                 webContext.AppErrors.Clear();
             }
             // Any error hides the result grid, even when Search set isDisplayGrid to true.
-            if (AppUtil.extractErrors(appErrors) != null) {
+            if (Constants.AppUtil.extractErrors(appErrors) != null) {
                 model.isDisplayGrid = false;
             }
 
@@ -342,7 +342,7 @@ namespace EntMvc.Core.Controllers {
                         // Clearing first leaves the ENTCLT247 confirmation as the only pending
                         // message, so older errors are not shown with it on the next page.
                         webContext.AppErrors.Clear();
-                        webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT247", messages));
+                        webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT247", messages));
                     }
                 }
                 // Every selection redirects through redirectToPage with the encrypted page tag

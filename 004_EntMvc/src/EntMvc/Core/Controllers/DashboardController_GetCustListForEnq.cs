@@ -41,26 +41,26 @@ namespace EntMvc.Core.Controllers
             // Falls back to sorting by account number when the request gives no sort column.
             if (StringUtil.isBlank(sortExpression))
             {
-                sortExpression = UtilSettings.COL_NAME_CAN;
+                sortExpression = Constants.UtilSettings.COL_NAME_CAN;
             }
 
             // Converts the row offset into a 1-based block number: with a block size of 25, offset
             // 50 gives block 3.
-            int startRecord = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
-            var basicDt = _entClientQueryService.getDsClientDtoFor(accountNumber, brandNo, usDOT, parentRIN, nscNumber, opsName, string.Empty, startRecord, sortExpression, sortOrder, StringUtil.ConvertToInt(UtilSettings.BlockSize), ref totalRecordFiltered, string.Empty, string.Empty, false, enquirySRRIN,(enquirySRIsAllPermit && !(enquirySRRIN==accountNumber)),false);
+            int startRecord = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
+            var basicDt = _entClientQueryService.getDsClientDtoFor(accountNumber, brandNo, usDOT, parentRIN, nscNumber, opsName, string.Empty, startRecord, sortExpression, sortOrder, StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize), ref totalRecordFiltered, string.Empty, string.Empty, false, enquirySRRIN,(enquirySRIsAllPermit && !(enquirySRRIN==accountNumber)),false);
 
             var result = from t in basicDt.Tables[0].AsEnumerable()
                          select new string[]
                          {                             
-                             (t.Field<object>(UtilSettings.COL_NAME_CAN) ?? string.Empty).ToString(),
-                             StringUtil.ConvertToInt((t.Field<object>(UtilSettings.COL_NAME_TIN) ?? string.Empty).ToString()) > 0 ? StringUtil.leftPad(t.Field<object>(UtilSettings.COL_NAME_TIN).ToString(), 9, '0') : "",
-                             StringUtil.ConvertToInt((t.Field<object>(UtilSettings.COL_NAME_PARENT_RIN) ?? string.Empty).ToString()) > 0 ? StringUtil.leftPad(t.Field<object>(UtilSettings.COL_NAME_PARENT_RIN).ToString(), 9, '0') : "",
-                             (t.Field<object>(UtilSettings.COL_NAME_BUS_NAME) ?? string.Empty).ToString(),
-                             (t.Field<object>(UtilSettings.COL_NAME_DBA_NAME) ?? string.Empty).ToString(),                           
-                             (t.Field<object>(UtilSettings.COL_NAME_CITY) ?? string.Empty).ToString(),
-                            (t.Field<object>(UtilSettings.COL_NAME_JUR) ?? string.Empty).ToString(),
-                            (t.Field<object>(UtilSettings.COL_NAME_CITY_M) ?? string.Empty).ToString(),
-                             (t.Field<object>(UtilSettings.COL_NAME_JUR_M) ?? string.Empty).ToString()
+                             (t.Field<object>(Constants.UtilSettings.COL_NAME_CAN) ?? string.Empty).ToString(),
+                             StringUtil.ConvertToInt((t.Field<object>(Constants.UtilSettings.COL_NAME_TIN) ?? string.Empty).ToString()) > 0 ? StringUtil.leftPad(t.Field<object>(Constants.UtilSettings.COL_NAME_TIN).ToString(), 9, '0') : "",
+                             StringUtil.ConvertToInt((t.Field<object>(Constants.UtilSettings.COL_NAME_PARENT_RIN) ?? string.Empty).ToString()) > 0 ? StringUtil.leftPad(t.Field<object>(Constants.UtilSettings.COL_NAME_PARENT_RIN).ToString(), 9, '0') : "",
+                             (t.Field<object>(Constants.UtilSettings.COL_NAME_BUS_NAME) ?? string.Empty).ToString(),
+                             (t.Field<object>(Constants.UtilSettings.COL_NAME_DBA_NAME) ?? string.Empty).ToString(),                           
+                             (t.Field<object>(Constants.UtilSettings.COL_NAME_CITY) ?? string.Empty).ToString(),
+                            (t.Field<object>(Constants.UtilSettings.COL_NAME_JUR) ?? string.Empty).ToString(),
+                            (t.Field<object>(Constants.UtilSettings.COL_NAME_CITY_M) ?? string.Empty).ToString(),
+                             (t.Field<object>(Constants.UtilSettings.COL_NAME_JUR_M) ?? string.Empty).ToString()
                          };
 
             return Json(new
@@ -69,7 +69,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = totalRecordFiltered,
                 iTotalDisplayRecords = totalRecordFiltered,
                 aaData = result,
-                isOverLimit = (totalRecordFiltered > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isOverLimit = (totalRecordFiltered > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 

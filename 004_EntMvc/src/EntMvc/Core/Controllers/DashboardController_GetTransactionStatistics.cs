@@ -32,7 +32,7 @@ namespace EntMvc.Core.Controllers
             int count = widgetsList.Count;
             // One colour is requested per row and assigned by index, so the list must hold at
             // least count entries.
-            List<string> rgbColorCodes = isAODATheme ? AppUtil.UniqColorList(count, true) : AppUtil.UniqColorList(count, false);
+            List<string> rgbColorCodes = isAODATheme ? Constants.AppUtil.UniqColorList(count, true) : Constants.AppUtil.UniqColorList(count, false);
 
             for (int i = 0; i < widgetsList.Count; i++)
             {

@@ -53,7 +53,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = totalRecordFiltered,
                 iTotalDisplayRecords = totalRecordFiltered,
                 aaData = result,
-                isOverLimit = (totalRecordFiltered > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isOverLimit = (totalRecordFiltered > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
     }

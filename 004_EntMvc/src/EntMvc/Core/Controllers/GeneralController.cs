@@ -232,7 +232,7 @@ namespace EntMvc.Core.Controllers
 			{
 				webContext.OfficeId = null;
 				webContext.IrpFunction = "CHANGE_LOCATION";
-				string url = UtilSettings.StartUrl + UtilSettings._EntPath + "/UserManagement/ProcessRequest/" + ControllerConstants.DisplayPage.UserProfile;
+				string url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/UserManagement/ProcessRequest/" + ControllerConstants.DisplayPage.UserProfile;
 				actionResult = Redirect(url);
 			}
 			else
@@ -259,14 +259,14 @@ namespace EntMvc.Core.Controllers
 		}
 		private ActionResult Disclaimer_Cancel(BaseViewModel model)
 		{
-			if (UtilSettings.IdentityServerEnabled && !webContext.IsInternal)
+			if (Constants.UtilSettings.IdentityServerEnabled && !webContext.IsInternal)
 			{
 				return new RedirectToActionResult("RedirectToIdentityEndSessionWebUser", "BasePage", "");
 			}
 			SignOut();
 
 
-			return Redirect(UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30));
+			return Redirect(Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30));
 		}
 
 		private ActionResult HandleDefault(IFormCollection incommingFormCollection)
@@ -279,7 +279,7 @@ namespace EntMvc.Core.Controllers
 			{
 				string script;
 				tmpAppErrorsPopup.addAppErrors(_CoreUtil.ShowOrPrintReport(webContext.ReportPath, webContext.ReportTitle, "D",
-						UtilSettings.AppUrl, out script, webContext));
+						Constants.UtilSettings.AppUrl, out script, webContext));
 
 				webContext.FromSessionContextVO(sessionContext);
 				webContext.AppErrors.AddAppErrors(tmpAppErrorsPopup);
@@ -342,7 +342,7 @@ namespace EntMvc.Core.Controllers
 			Base64Decoder myDecode = new Base64Decoder();
 			ActionResult actionResult = null;
 			string url = null;
-			if (UtilSettings.IsSessionUsingDB == "Y")
+			if (Constants.UtilSettings.IsSessionUsingDB == "Y")
 			{
 				url = myDecode.GetDecoded(Constants.AppUtil.getQueryStringValue("url"));
 			}
@@ -383,7 +383,7 @@ namespace EntMvc.Core.Controllers
 			webContext.DisplayPageInCredential = "FILE_OPEN_SAVE_CANCEL";
 			string stringScript = "";
 			tmpAppErrorsPopup.addAppErrors(_CoreUtil.ShowOrPrintReport(webContext.ReportPath, webContext.ReportTitle, "D",
-					UtilSettings.AppUrl, out stringScript, webContext));
+					Constants.UtilSettings.AppUrl, out stringScript, webContext));
 
 
 			webContext.FromSessionContextVO(sessionContext);
@@ -745,7 +745,7 @@ namespace EntMvc.Core.Controllers
 			{
 				CdTabDto menuDto = _cdTabDao.getCdTabDtoByName("ENTERPRISE", "ENT");
 				webContext.DefaultTabId = menuDto.TabId.ToString();
-				webContext.AppErrors.AddAppError(UtilSettings.ErrorMessages("GEN41"));
+				webContext.AppErrors.AddAppError(Constants.UtilSettings.ErrorMessages("GEN41"));
 				return string.Empty;
 			}
 			string url = _BasePageController.GetUrlForDMS(webContext);
@@ -766,7 +766,7 @@ namespace EntMvc.Core.Controllers
 			{
 				CdTabDto menuDto = _cdTabDao.getCdTabDtoByName("ENTERPRISE", "ENT");
 				webContext.DefaultTabId = menuDto.TabId.ToString();
-				webContext.AppErrors.AddAppError(UtilSettings.ErrorMessages("GEN41"));
+				webContext.AppErrors.AddAppError(Constants.UtilSettings.ErrorMessages("GEN41"));
 				return string.Empty;
 			}
 			Base64Encoder myEncoder = new Base64Encoder();
@@ -783,7 +783,7 @@ namespace EntMvc.Core.Controllers
 			{
 				CdTabDto menuDto = _cdTabDao.getCdTabDtoByName("ENTERPRISE", "ENT");
 				webContext.DefaultTabId = menuDto.TabId.ToString();
-				webContext.AppErrors.AddAppError(UtilSettings.ErrorMessages("GEN41"));
+				webContext.AppErrors.AddAppError(Constants.UtilSettings.ErrorMessages("GEN41"));
 				return string.Empty;
 			}
 			Base64Encoder myEncoder = new Base64Encoder();
@@ -800,18 +800,18 @@ namespace EntMvc.Core.Controllers
 			{
 				CdTabDto menuDto = _cdTabDao.getCdTabDtoByName("ENTERPRISE", "ENT");
 				webContext.DefaultTabId = menuDto.TabId.ToString();
-				webContext.AppErrors.AddAppError(UtilSettings.ErrorMessages("GEN41"));
+				webContext.AppErrors.AddAppError(Constants.UtilSettings.ErrorMessages("GEN41"));
 				return string.Empty;
 			}
 			Base64Encoder myEncoder = new Base64Encoder();
 			string url = "";
 			if (webContext.UserLanguagePref == "E")
 			{
-				url = UtilSettings.StartUrl + UtilSettings._EntPath + Urls.FAQ_FILE_PATH;
+				url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + Urls.FAQ_FILE_PATH;
 			}
 			else
 			{
-				url = UtilSettings.StartUrl + UtilSettings._EntPath + Urls.FAQ_FRENCH_FILE_PATH;
+				url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + Urls.FAQ_FRENCH_FILE_PATH;
 			}
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
@@ -819,14 +819,14 @@ namespace EntMvc.Core.Controllers
 		public string getUrlForIFTAFromHeader(string data)
 		{
 			Base64Encoder myEncoder = new Base64Encoder();
-			string url = UtilSettings.IFTAUrlForSidebar;
+			string url = Constants.UtilSettings.IFTAUrlForSidebar;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
 		public string getUrlForIRPFromHeader(string data)
 		{
 			Base64Encoder myEncoder = new Base64Encoder();
-			string url = UtilSettings.IRPUrlForSidebar;
+			string url = Constants.UtilSettings.IRPUrlForSidebar;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -846,7 +846,7 @@ namespace EntMvc.Core.Controllers
 			{
 				CdTabDto menuDto = _cdTabDao.getCdTabDtoByName("ENTERPRISE", "ENT");
 				webContext.DefaultTabId = menuDto.TabId.ToString();
-				webContext.AppErrors.AddAppError(UtilSettings.ErrorMessages("GEN41"));
+				webContext.AppErrors.AddAppError(Constants.UtilSettings.ErrorMessages("GEN41"));
 				return string.Empty;
 			}
 			string url = string.Empty;
@@ -858,7 +858,7 @@ namespace EntMvc.Core.Controllers
 		public string getUrlForTempTagsFromHeader(string data)
 		{
 			Base64Encoder myEncoder = new Base64Encoder();
-			string url = UtilSettings.TempTagsUrlForSidebar;
+			string url = Constants.UtilSettings.TempTagsUrlForSidebar;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -866,7 +866,7 @@ namespace EntMvc.Core.Controllers
 		public string getUrlForUSDOTFromHeader(string data)
 		{
 			Base64Encoder myEncoder = new Base64Encoder();
-			string url = UtilSettings.USDOTUrlForSidebar;
+			string url = Constants.UtilSettings.USDOTUrlForSidebar;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -874,20 +874,20 @@ namespace EntMvc.Core.Controllers
 		public string getUrlForSafetyFromHeader(string data)
 		{
 			Base64Encoder myEncoder = new Base64Encoder();
-			string url = UtilSettings.SafetyUrlForSidebar;
+			string url = Constants.UtilSettings.SafetyUrlForSidebar;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
 		public string getUrlForIntraState(string data)
 		{
-			string url = UtilSettings.IntraStateURL + "?token=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(webContext.UserId + DateTime.Today.ToString("MM/dd/yyyy"))) + "&pId=" + webContext.UserPass;
+			string url = Constants.UtilSettings.IntraStateURL + "?token=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(webContext.UserId + DateTime.Today.ToString("MM/dd/yyyy"))) + "&pId=" + webContext.UserPass;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
 
 		public string getUrlForBridgeAnalysis(string data)
 		{
-			string url = UtilSettings.BridgeAnalysisUrl;
+			string url = Constants.UtilSettings.BridgeAnalysisUrl;
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -896,7 +896,7 @@ namespace EntMvc.Core.Controllers
 			Base64Encoder myEncoder = new Base64Encoder();
 			MvUserSecurityDto mvUserSecurityDto = _MvUserSecurityQueryService.getMvUserSecurityDtoByUserId(webContext.UserId);
 			string decriptedPassword = Constants.AppUtil.getPasswordDecrypted(webContext.UserPass, mvUserSecurityDto.LastUpdTs, string.Empty);
-			string url = UtilSettings.AuditTrackingUrl + "?uId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(webContext.UserId)) + "&pId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(decriptedPassword));
+			string url = Constants.UtilSettings.AuditTrackingUrl + "?uId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(webContext.UserId)) + "&pId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(decriptedPassword));
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -906,7 +906,7 @@ namespace EntMvc.Core.Controllers
 			Base64Encoder myEncoder = new Base64Encoder();
 			MvUserSecurityDto mvUserSecurityDto = _MvUserSecurityQueryService.getMvUserSecurityDtoByUserId(webContext.UserId);
 			string decriptedPassword = Constants.AppUtil.getPasswordDecrypted(webContext.UserPass, mvUserSecurityDto.LastUpdTs, string.Empty);
-			string url = UtilSettings.LicenseUrl + "?uId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(webContext.UserId)) + "&pId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(decriptedPassword));
+			string url = Constants.UtilSettings.LicenseUrl + "?uId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(webContext.UserId)) + "&pId=" + HttpUtility.UrlEncode(myEncoder.getEncoded(decriptedPassword));
 			string Script = "openPopupofDMS('" + url + "');";
 			return Script;
 		}
@@ -930,13 +930,13 @@ namespace EntMvc.Core.Controllers
 
 			if (lastCartId > 0)
 			{
-				if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+				if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
 				{
 					webContext.CartId = lastCartId;
 				}
 				cartCount = _CartQueryService.getAddedOrSavedCartCountGivenUserId(webContext.UserId, lastCartId);
 			}
-			UtilSettings.SessionContext.CartCount = cartCount;
+			Constants.UtilSettings.SessionContext.CartCount = cartCount;
 			return Json(new { data = new { cartCount } });
 		}
 
@@ -1045,7 +1045,7 @@ namespace EntMvc.Core.Controllers
 				responseStr = _MvUserQueryService.FetchUserProfileImageDetail(Uname, ApplicationType, mvUserDto);
 				if (!StringUtil.equalsIgnoreCase(responseStr, string.Empty))
 				{
-					imageUrl = _HtmlHelperCreateUSerVMHelper.cSrcForImageTags(_ServiceUtil.getCelticEncrypted(responseStr), UtilSettings.StartUrl + UtilSettings._EntPath + "/").ToString();
+					imageUrl = _HtmlHelperCreateUSerVMHelper.cSrcForImageTags(_ServiceUtil.getCelticEncrypted(responseStr), Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/").ToString();
 				}
 			}
 			return Json(new { imageUrl });
@@ -1070,17 +1070,17 @@ namespace EntMvc.Core.Controllers
 			CdFunctionDto dto = _cdFunctionDao.getCdFunctionDto(fucntionName);
 
 			string url = string.Empty;
-			url = UtilSettings.LcsTransactionUrl + "?functionName=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(dto.FunctionUrl.Replace("?functionName=", "")));
+			url = Constants.UtilSettings.LcsTransactionUrl + "?functionName=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(dto.FunctionUrl.Replace("?functionName=", "")));
 
 			url = url + "&UId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.UserId));
-			if (!UtilSettings.IdentityServerEnabled)
+			if (!Constants.UtilSettings.IdentityServerEnabled)
 			{
 				url = url + "&PId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.UserPass));
 			}
 			url = url + "&OfficeId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.OfficeId));
 			url = url + "&MainFrameUserId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.MainFrameUserId));
 			url = url + "&startTime=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(appUtil.getCanadianTime().ToString("ddMMyyyyHHmmss")));
-			url = url + "&endTime=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(appUtil.getCanadianTime().AddSeconds(UtilSettings.RequestTimeOut).ToString("ddMMyyyyHHmmss")));
+			url = url + "&endTime=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(appUtil.getCanadianTime().AddSeconds(Constants.UtilSettings.RequestTimeOut).ToString("ddMMyyyyHHmmss")));
 			url = url + "&TokenId=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(_ServiceUtil.getTokenId()));
 			url = url + "&ThemeSelected=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(sessionContext.UserThemePref));
 

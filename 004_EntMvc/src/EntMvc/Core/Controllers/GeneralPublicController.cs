@@ -242,7 +242,7 @@ namespace EntMvc.Core.Controllers
             // SecretQuestions is one comma-separated setting, so no question text can contain a
             // comma; "Q1,Q2" gives two items.
             questionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
-            model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
+            model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
             model.currentPageType = "USREML";
             rtnValue = View(ControllerConstants.DisplayPage.RegistrationForm.ToString(), model);
             return rtnValue;
@@ -270,9 +270,9 @@ namespace EntMvc.Core.Controllers
                 validateAll(appErrors, webContext, model);
                 // The service is called only when there are no errors. Messages that are not
                 // errors are still copied into ModelState.
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
-                    if (AppUtil.extractMessages(appErrors) != null)
+                    if (Constants.AppUtil.extractMessages(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     }
@@ -350,7 +350,7 @@ namespace EntMvc.Core.Controllers
                                     disableProperty.Add(_HtmlHelperMblRegFormVM.cNameFor(a => a.EmailID).ToString());
                                     List<string> questionList = new List<string>();
                                     questionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
-                                    model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
+                                    model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
                                     model.currentPageType = "SECQUEANS";
                                 }
                                 else if (StringUtil.isNotBlank(mRegistrationRespDto.ProblemDto.Messages))
@@ -404,12 +404,12 @@ namespace EntMvc.Core.Controllers
                     model.setDisableProp(disableProperty);
                     // Both errors and plain messages, such as the step success texts, go into
                     // ModelState so the view can show them.
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
 
                     }
-                    else if (StringUtil.isNotBlank(AppUtil.extractString(appErrors)))
+                    else if (StringUtil.isNotBlank(Constants.AppUtil.extractString(appErrors)))
                     {
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                     }
@@ -420,8 +420,8 @@ namespace EntMvc.Core.Controllers
                     // rebuilt before the page is shown again with the validation errors.
                     List<string> questionList = new List<string>();
                     questionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
-                    model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(questionList, true, "").ToSelectListItems();
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
 
@@ -457,7 +457,7 @@ namespace EntMvc.Core.Controllers
                 }
                 if (StringUtil.isNotBlank(model.EmailID))
                 {
-                    errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailID));
+                    errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailID));
                 }
             }
             else if (StringUtil.equalsIgnoreCase(model.currentPageType, "PASSCPASS"))
@@ -744,7 +744,7 @@ namespace EntMvc.Core.Controllers
         /// <returns></returns>
         private ActionResult handleWatermarkText()
         {
-            string fullImgFileName = AppUtil.generateDynamicImageForWatermark(Constants.UtilSettings.WaterMarkTxt, false);
+            string fullImgFileName = Constants.AppUtil.generateDynamicImageForWatermark(Constants.UtilSettings.WaterMarkTxt, false);
             // FileMode.Open requires the generated file to exist. FileStreamResult disposes the
             // stream once the response is written.
             FileStreamResult fileStreamResult = new FileStreamResult(new FileStream(fullImgFileName, FileMode.Open), "image/png");
@@ -762,9 +762,9 @@ namespace EntMvc.Core.Controllers
             // Internal login is assumed unless the decrypted Action query value is exactly "P".
             model.isInternalLogin = true;
             model.IsPopUp =
-                AppUtil.getQueryStringValue("IsPopUpPage");
+                Constants.AppUtil.getQueryStringValue("IsPopUpPage");
             string Action = _ServiceUtil.getCelticDecrypted(
-                AppUtil.getQueryStringValue("Action"));
+                Constants.AppUtil.getQueryStringValue("Action"));
             if (Action != null && Action == "P")
             {
                 model.isInternalLogin = false;
@@ -792,9 +792,9 @@ namespace EntMvc.Core.Controllers
             {
                 TryUpdateModelAsync(errorVM).Wait();
                 string statusCode = string.Empty;
-                if (AppUtil.getQueryStringValue("status") != null && StringUtil.isNotBlank(AppUtil.getQueryStringValue("status")))
+                if (Constants.AppUtil.getQueryStringValue("status") != null && StringUtil.isNotBlank(Constants.AppUtil.getQueryStringValue("status")))
                 {
-                    statusCode = AppUtil.getQueryStringValue("status");
+                    statusCode = Constants.AppUtil.getQueryStringValue("status");
                 }
 
                 // Logged exception details are shown only for an ordinary error with no status

@@ -42,7 +42,7 @@ namespace EntMvc.Core.Controllers
             // number.
             if (entClientDto.bussClient.busPhone.Length == 10)
             {
-                mdlPermitDetails.PhoneNo = AppUtil.convertPhoneNo(entClientDto.bussClient.busPhone);
+                mdlPermitDetails.PhoneNo = Constants.AppUtil.convertPhoneNo(entClientDto.bussClient.busPhone);
                 mdlPermitDetails.Ext = entClientDto.bussClient.busPhoneExt;
             }
             else
@@ -61,7 +61,7 @@ namespace EntMvc.Core.Controllers
             // A positive USDOT number is zero-padded to nine digits, so 12345 becomes "000012345".
             // Zero or a negative value shows as blank.
             mdlPermitDetails.USDOTNo = permitdto.UsdotNo > 0 ? permitdto.UsdotNo.ToString("000000000") : "";
-            mdlPermitDetails.Fax = AppUtil.convertPhoneNo(permitdto.Fax);
+            mdlPermitDetails.Fax = Constants.AppUtil.convertPhoneNo(permitdto.Fax);
             mdlPermitDetails.EDC = permitSuppDto.ElecDelType;
             mdlPermitDetails.chkOwnership = StringUtil.equalsIgnoreCase(permitSuppDto.VerifyOwnership, "Y");
             // Only "E" (email) and "P" (printer) copy the delivery detail. Any other code,
@@ -284,7 +284,7 @@ namespace EntMvc.Core.Controllers
                     string faxNo = StringUtil.trimToEmpty(model.Fax).Replace("-", "").Replace("_", "").Trim();
                     if (faxNo.Trim().Length == 0)
                     {
-                        appError.addAppError(UtilSettings.ApplicationMessages("GEN4223", AppResources.lblFaxNo));
+                        appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", AppResources.lblFaxNo));
                     }
                     if (faxNo.Trim().Length > 0)
                     {
@@ -292,11 +292,11 @@ namespace EntMvc.Core.Controllers
                         // can add both errors.
                         if (!StringUtil.isNumeric(faxNo))
                         {
-                            appError.addAppError(UtilSettings.ApplicationMessages("GEN4251"));
+                            appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4251"));
                         }
                         if (!(faxNo.Trim().Length == 10))
                         {
-                            appError.addAppError(UtilSettings.ApplicationMessages("GEN4251",AppResources.lblFaxNo));
+                            appError.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4251",AppResources.lblFaxNo));
                         }
                     }
                 }

@@ -30,7 +30,7 @@ namespace EntMvc.Core.Controllers
             List<McsDocumentRelIrpDto> resp = new List<McsDocumentRelIrpDto>();
             // Supporting-document rows are only produced when the base jurisdiction is ON.
             // Everywhere else the list comes back empty.
-            if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, "ON"))
+            if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 if (webContext.SupplementDesc == "IRPUNLADENWGTPERMIT")
                 {
@@ -474,7 +474,7 @@ namespace EntMvc.Core.Controllers
                 mcsPmtVehSupDto.OwnerAddrLine2 = model.OwnerMailAddr != null ? model.OwnerMailAddr : string.Empty;
                 mcsPmtVehSupDto.OwnerCity = model.OwnerCity != null ? model.OwnerCity : string.Empty;
                 mcsPmtVehSupDto.OwnerJur = model.OwnerJur != null ? model.OwnerJur : string.Empty;
-                mcsPmtVehSupDto.OwnerZip = model.OwnerZip != null ? AppUtil.convertZipCodeForDatabase(model.OwnerZip) : string.Empty;
+                mcsPmtVehSupDto.OwnerZip = model.OwnerZip != null ? Constants.AppUtil.convertZipCodeForDatabase(model.OwnerZip) : string.Empty;
                 mcsPmtVehSupDto.OwnerCnty = model.OwnerCounty != null ? model.OwnerCounty : string.Empty;
                 mcsPmtVehSupDto.OwnerCountry = model.OwnerCountry != null ? model.OwnerCountry : string.Empty;
                 // An address counts as valid ("V") only when an owner zip is present.

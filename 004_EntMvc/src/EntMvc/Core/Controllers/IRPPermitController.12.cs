@@ -157,7 +157,7 @@ namespace EntMvc.Core.Controllers
                             if (!StringUtil.isEmpty(ophys.City))
                                 PAdd += ", " + ophys.City;
                             if (!StringUtil.isEmpty(ophys.Zip))
-                                PAdd += " , " + AppUtil.convertZipCode(ophys.Zip, ophys.Jur);
+                                PAdd += " , " + Constants.AppUtil.convertZipCode(ophys.Zip, ophys.Jur);
                             if (!StringUtil.isEmpty(ophys.Jur))
                                 PAdd += ", " + ophys.Jur;
                             if (!StringUtil.isEmpty(ophys.County))
@@ -174,7 +174,7 @@ namespace EntMvc.Core.Controllers
                             if (!StringUtil.isEmpty(opmail.City))
                                 MAdd += ", " + opmail.City;
                             if (!StringUtil.isEmpty(opmail.Zip))
-                                MAdd += " , " + AppUtil.convertZipCode(opmail.Zip, opmail.Jur);
+                                MAdd += " , " + Constants.AppUtil.convertZipCode(opmail.Zip, opmail.Jur);
                             if (!StringUtil.isEmpty(opmail.Jur))
                                 MAdd += ", " + opmail.Jur;
                             if (!StringUtil.isEmpty(opmail.County))
@@ -587,7 +587,7 @@ namespace EntMvc.Core.Controllers
                         mdlPermitDetails.Addressess[0].Jur = entClientAddressDto.juris + "-" + _cdJurQueryService.getIrpJurName(entClientAddressDto.getJuris().Trim());
                     // The country is always derived from the jurisdiction code and is set even
                     // when the jurisdiction is blank.
-                    mdlPermitDetails.Addressess[0].Country = AppUtil.getCountryCode(entClientAddressDto.juris.ToString());
+                    mdlPermitDetails.Addressess[0].Country = Constants.AppUtil.getCountryCode(entClientAddressDto.juris.ToString());
                 }
                 else if (entClientAddressDto.getAddrType().Trim() == "M")
                 {
@@ -599,7 +599,7 @@ namespace EntMvc.Core.Controllers
                         mdlPermitDetails.Addressess[1].Jur = entClientAddressDto.getJuris() + "-" + _cdJurQueryService.getIrpJurName(entClientAddressDto.getJuris().Trim());
                     mdlPermitDetails.Addressess[1].City = entClientAddressDto.getCity();
                     mdlPermitDetails.Addressess[1].Zip = entClientAddressDto.getZip();
-                    mdlPermitDetails.Addressess[1].Country = AppUtil.getCountryCode(entClientAddressDto.juris);
+                    mdlPermitDetails.Addressess[1].Country = Constants.AppUtil.getCountryCode(entClientAddressDto.juris);
                 }
 
             }

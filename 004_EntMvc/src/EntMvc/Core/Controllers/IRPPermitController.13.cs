@@ -23,7 +23,6 @@ using Microsoft.Extensions.Configuration;
 
 namespace EntMvc.Core.Controllers
 {
-    [SecurityURlCopyValidateAttribute("PermitInquiry")]
     public partial class IRPPermitController : BaseController
     {
         #region Variable Declaration

@@ -54,7 +54,7 @@ namespace EntMvc.Core.Controllers
             int Total = -1;
             // The page number starts at 1 and is derived from the row offset. Example: with a
             // block size of 25 and iDisplayStart = 50, CurrentRow = 3.
-            int CurrentRow = (param.iDisplayStart / UtilSettings.BlockSize) + 1;
+            int CurrentRow = (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
             string SortExpression = string.Empty;
             SortDirection SortDirection = SortDirection.ASC;
 
@@ -95,7 +95,7 @@ namespace EntMvc.Core.Controllers
                                                 CurrentRow,
                                                 SortExpression,
                                                 SortDirection,
-                                                UtilSettings.BlockSize,
+                                                Constants.UtilSettings.BlockSize,
                                                 vendorFilter,
                                                 webContext.IsInternal,
                                                 ref Total);
@@ -128,7 +128,7 @@ namespace EntMvc.Core.Controllers
                     iTotalRecords = Total,//total no of records without filtering
                     iTotalDisplayRecords = Total,//current display records
                     aaData = resultSet,
-                    bClientSide = (Total > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                    bClientSide = (Total > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                 });
             #endregion
         }
@@ -245,15 +245,15 @@ namespace EntMvc.Core.Controllers
             if (!webContext.IsInternal)
                 ElectricDeliveryType.Remove("E"); // vendor cannont reprint to email
             // When the base jurisdiction is ID, printer delivery is not offered.
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                 ElectricDeliveryType.Remove("P");
-            model.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(ElectricDeliveryType, false).ToSelectListItems();
+            model.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(ElectricDeliveryType, false).ToSelectListItems();
 
             CdPmtTypeDto[] pmt = GetPermitTypes(false, false);
             if (model.VendorF)
                 pmt = pmt.Where(p => p.PermitType == "HSP").ToArray();
             var ipmttype = _CodeTableQueryService.getAllCodeTable("PMTTYPE", webContext.UserLanguagePref);
-            model.PermitTypeList = AppUtil.getSelectListItemsWithCode(ipmttype, true).ToSelectListItems();
+            model.PermitTypeList = Constants.AppUtil.getSelectListItemsWithCode(ipmttype, true).ToSelectListItems();
         }
         #endregion
 
@@ -275,19 +275,19 @@ namespace EntMvc.Core.Controllers
                 if (StringUtil.equalsIgnoreCase(model.SelectedElectronicDelieveryType, "E"))
                 {
                     if (model.EmailId != null)
-                        errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, model.EmailId.Trim()));
+                        errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, model.EmailId.Trim()));
                     else
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN4223", AppResources.lblEmail));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", AppResources.lblEmail));
                 }
                 else if (StringUtil.equalsIgnoreCase(model.SelectedElectronicDelieveryType, "F"))
                 {
                     // Mask characters and dashes are stripped first, so a fully masked empty input
                     // counts as missing. The fax number must then have exactly 10 digits.
                     if ((model.FaxNo == null) || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
-                        errors.addAppError(UtilSettings.ApplicationMessages("GEN4223", AppResources.lblFaxNo));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", AppResources.lblFaxNo));
                     else if (!(model.FaxNo.Replace("_", "").Replace("-", "").Trim().Length.Equals(10)))
                     {
-                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
+                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
                     }
                 }
 
@@ -300,7 +300,7 @@ namespace EntMvc.Core.Controllers
                      && (model.PermitNo == null || StringUtil.isEmptyTrim(model.PermitNo)) && model.PermitYear == null)
                     )
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("GEN4001"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4001"));
                 }
 
                 else
@@ -308,17 +308,17 @@ namespace EntMvc.Core.Controllers
                     if (StringUtil.equalsIgnoreCase(model.SelectedElectronicDelieveryType, "E"))
                     {
                         if (model.EmailId != null)
-                            errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, model.EmailId.Trim()));
+                            errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, model.EmailId.Trim()));
                         else
-                            errors.addAppError(UtilSettings.ApplicationMessages("GEN4223", AppResources.lblEmail));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", AppResources.lblEmail));
                     }
                     else if (StringUtil.equalsIgnoreCase(model.SelectedElectronicDelieveryType, "F"))
                     {
                         if ((model.FaxNo == null) || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
-                            errors.addAppError(UtilSettings.ApplicationMessages("GEN4223", AppResources.lblFaxNo));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", AppResources.lblFaxNo));
                         else if (!(model.FaxNo.Replace("_", "").Replace("-", "").Trim().Length.Equals(10)))
                         {
-                            errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
+                            errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL34));
                         }
                     }
                     // The grid is shown only when the delivery checks found no errors.
@@ -349,9 +349,9 @@ namespace EntMvc.Core.Controllers
                 // validated only when those checks pass. Otherwise the account errors are the only
                 // ones shown.
                 errors.addAppErrors(_utilityQueryService.getWebProLogicForEnt(model.AccountNo.GetValueOrDefault(), -1, -1,webContext.ToSessionContext(), true));
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                     errors = validateReprintPermit(model);
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
                 }
@@ -376,7 +376,7 @@ namespace EntMvc.Core.Controllers
             string PrevPmtNo = model.PreviousPermitNo == null ? string.Empty : model.PreviousPermitNo.ToString().Trim();
             // At least one search field must be filled in, and the permit type counts as a
             // criterion.
-            errors.addAppErrors(AppUtil.ValidateForRequiredAtleastOneField(new[] { AccNo, PmtYear, PmtNo, LglName, PrevPmtNo, model.PermitType }, webContext.ApplicationType));
+            errors.addAppErrors(Constants.AppUtil.ValidateForRequiredAtleastOneField(new[] { AccNo, PmtYear, PmtNo, LglName, PrevPmtNo, model.PermitType }, webContext.ApplicationType));
 
             if (StringUtil.isNotBlank(AccNo))
             {
@@ -384,7 +384,7 @@ namespace EntMvc.Core.Controllers
                 // to 999999999.
                 if (!(StringUtil.ConvertToInt(AccNo) > 0))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new[] { AppResources.lblAccountNo, "1", "999999999" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new[] { AppResources.lblAccountNo, "1", "999999999" }));
                 }
             }
 
@@ -392,7 +392,7 @@ namespace EntMvc.Core.Controllers
             {
                 if (!(StringUtil.ConvertToInt(PmtYear) > 0))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new[] { AppResources.lblYear, "1", "9999" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new[] { AppResources.lblYear, "1", "9999" }));
                 }
             }
 
@@ -403,11 +403,11 @@ namespace EntMvc.Core.Controllers
             {
                 if ((model.EmailId == null) || model.EmailId.Trim() == "")
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01), AppResources.lblEmail));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01), AppResources.lblEmail));
                 }
                 else
                 {
-                    errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                    errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
                 }
             }
             if (model.SelectedElectronicDelieveryType.Equals("F"))
@@ -416,14 +416,14 @@ namespace EntMvc.Core.Controllers
                 // validated.
                 if (!StringUtil.isBlank(model.FaxNo))
                 {
-                    errors.addAppErrors(AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, model.FaxNo.Trim()));
+                    errors.addAppErrors(Constants.AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, model.FaxNo.Trim()));
                 }
             }
             if (model.SelectedElectronicDelieveryType.Equals("P"))
             {
                 if (StringUtil.isBlank(model.Printer))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                 }
             }
 
@@ -464,12 +464,12 @@ namespace EntMvc.Core.Controllers
             // The page number starts at 1 and is derived from the row offset. Example: with a
             // block size of 50 and iDisplayStart = 100, CurrentRow = 3. BLOCK_SIZE is a string
             // setting and must parse as a non-zero integer.
-            int CurrentRow = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int CurrentRow = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
 
             // Only permits whose code is listed here are returned for reprinting.
             string[] PermitCodeReq = new[] { "RPT" };
             int Total = -1;
-            int BlockSize = Int32.Parse(UtilSettings.BLOCK_SIZE);
+            int BlockSize = Int32.Parse(Constants.UtilSettings.BLOCK_SIZE);
             #region check if the logged in user is vendor location then restrict the records accordingly
             bool vendorFilter = false;
             vendorFilter = CheckForVendorLocation(webContext);
@@ -531,7 +531,7 @@ namespace EntMvc.Core.Controllers
                    iTotalRecords = Total,//total no of records without filtering
                    iTotalDisplayRecords = Total,//current display records
                    aaData = result,
-                   bClientSide = (Total > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                   bClientSide = (Total > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
                });
             
         }

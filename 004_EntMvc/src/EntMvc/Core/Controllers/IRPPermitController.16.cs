@@ -144,7 +144,7 @@ namespace EntMvc.Core.Controllers
 				StringUtil.isEmptyTrim(mdlApplicationInquirySearch.IssuedFromDate ?? string.Empty) &&
 				StringUtil.isEmptyTrim(mdlApplicationInquirySearch.IssuedToDate ?? string.Empty))
 			{
-				appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4001"));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4001"));
 			}
 			else
 			{
@@ -155,7 +155,7 @@ namespace EntMvc.Core.Controllers
 					// against the "from" date.
 					if (StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.FromPermitTravelDate ?? string.Empty) > DateTime.Now)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", new string[] { AppResources.lblFromPermitTravelDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", new string[] { AppResources.lblFromPermitTravelDate }));
 					}
 				}
 				// The order check runs only when both ends are given, so an open-ended range is
@@ -164,7 +164,7 @@ namespace EntMvc.Core.Controllers
 				{
 					if (StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.FromPermitTravelDate ?? string.Empty) > StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.ToPermitTravelDate ?? string.Empty))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4141", new string[] { AppResources.lblFromPermitTravelDate, AppResources.lblToPermitTravelDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4141", new string[] { AppResources.lblFromPermitTravelDate, AppResources.lblToPermitTravelDate }));
 					}
 				}
 
@@ -172,21 +172,21 @@ namespace EntMvc.Core.Controllers
 				{
 					if (StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.IssuedFromDate ?? string.Empty) > DateTime.Now)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", new string[] { AppResources.lblIssuedFromDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", new string[] { AppResources.lblIssuedFromDate }));
 					}
 				}
 				if (!StringUtil.isEmptyTrim(mdlApplicationInquirySearch.IssuedToDate ?? string.Empty))
 				{
 					if (StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.IssuedToDate ?? string.Empty) > DateTime.Now)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN03", new string[] { AppResources.lblIssuedToDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN03", new string[] { AppResources.lblIssuedToDate }));
 					}
 				}
 				if (!StringUtil.isEmptyTrim(mdlApplicationInquirySearch.IssuedFromDate ?? string.Empty) && !StringUtil.isEmptyTrim(mdlApplicationInquirySearch.IssuedToDate ?? string.Empty))
 				{
 					if (StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.IssuedFromDate ?? string.Empty) > StringUtil.ConvertToDateTime(mdlApplicationInquirySearch.IssuedToDate ?? string.Empty))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4141", new string[] { AppResources.lblIssuedFromDate, AppResources.lblIssuedToDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4141", new string[] { AppResources.lblIssuedFromDate, AppResources.lblIssuedToDate }));
 					}
 				}
 			}
@@ -297,7 +297,7 @@ namespace EntMvc.Core.Controllers
 				lstPermitType = lstPermitType.Where(p => p.PermitType == "HSP").ToArray();
 			// Vendors receive the list without whatever extra item the flag controls, because
 			// !VendorF is passed.
-			model.PermitTypeList = AppUtil.getPermitTypeSelectListItemsWithCode(lstPermitType, !model.VendorF, string.Empty).ToSelectListItems();
+			model.PermitTypeList = Constants.AppUtil.getPermitTypeSelectListItemsWithCode(lstPermitType, !model.VendorF, string.Empty).ToSelectListItems();
 
 			if (!webContext.IsInternal)
 			{
@@ -371,7 +371,7 @@ namespace EntMvc.Core.Controllers
 
 				appErrors = validateHandwrittenPermitReport(model);
 
-				if (AppUtil.extractErrors(appErrors) == null)
+				if (Constants.AppUtil.extractErrors(appErrors) == null)
 				{
 					DateTime fromDate = DateTime.MinValue;
 					DateTime toDate = DateTime.MinValue;
@@ -413,14 +413,14 @@ namespace EntMvc.Core.Controllers
 						if (noOfrecords.Equals(0))
 						{
 							_CoreUtil.ShowOrPrintReport(s, AppResources.lblHandwrittenPermitReport,
-						   "D", AppUrl, out filePath, webContext);
+						   "D", Constants.UtilSettings.AppUrl, out filePath, webContext);
 							webContext.FromSessionContextVO(sessioncontext);
-							appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1355), false));
+							appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1355), false));
 						}
 						else
 						{
 							appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(s, AppResources.lblHandwrittenPermitReportEmailSubject,
-						  "D", AppUrl, out filePath, webContext));
+						  "D", Constants.UtilSettings.AppUrl, out filePath, webContext));
 							webContext.FromSessionContextVO(sessioncontext);
 						}
 						ViewBag.JavaScript = filePath;
@@ -441,13 +441,13 @@ namespace EntMvc.Core.Controllers
 				}
 				// Messages are copied into ModelState only when there are no errors, so the user
 				// sees either errors or informational messages, never both.
-				if (AppUtil.extractErrors(appErrors) != null)
+				if (Constants.AppUtil.extractErrors(appErrors) != null)
 				{
 					_CoreUtil.setModelErrors(appErrors, this.ModelState);
 				}
 				else
 				{
-					if (AppUtil.extractMessages(appErrors) != null)
+					if (Constants.AppUtil.extractMessages(appErrors) != null)
 					{
 						_CoreUtil.setModelErrors(appErrors, this.ModelState);
 					}
@@ -470,7 +470,7 @@ namespace EntMvc.Core.Controllers
 			if (StringUtil.isBlank(mdlHandwrittenPermit.IssuedFromDate) &&
 				StringUtil.isBlank(mdlHandwrittenPermit.IssuedToDate) && StringUtil.isBlank(mdlHandwrittenPermit.UserId))
 			{
-				appErrors.addAppError(UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1368));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1368));
 			}
 			else
 			{
@@ -479,7 +479,7 @@ namespace EntMvc.Core.Controllers
 					var mvUserDto = _MvUserQueryService.getMvUserDto(mdlHandwrittenPermit.UserId);
 					if (null == mvUserDto)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER31"));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER31"));
 					}
 
 				}
@@ -487,40 +487,40 @@ namespace EntMvc.Core.Controllers
 				// error or message exists, so the user sees one kind of date problem at a time.
 				if (mdlHandwrittenPermit.IssuedFromDate != null && mdlHandwrittenPermit.IssuedToDate == null)
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblIssuedToDate }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblIssuedToDate }));
 				}
 				else if (mdlHandwrittenPermit.IssuedFromDate == null && mdlHandwrittenPermit.IssuedToDate != null)
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblIssuedFromDate }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblIssuedFromDate }));
 				}
 				if (mdlHandwrittenPermit.IssuedFromDate != null &&
-					AppUtil.extractErrors(appErrors) == null && AppUtil.extractMessages(appErrors) == null)
+					Constants.AppUtil.extractErrors(appErrors) == null && Constants.AppUtil.extractMessages(appErrors) == null)
 				{
 					if (!StringUtil.isDateInFormat(mdlHandwrittenPermit.IssuedFromDate))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN02", new string[] { AppResources.lblIssuedFromDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN02", new string[] { AppResources.lblIssuedFromDate }));
 					}
 					else if (!StringUtil.isDateInFormat(mdlHandwrittenPermit.IssuedToDate))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN02", new string[] { AppResources.lblIssuedToDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN02", new string[] { AppResources.lblIssuedToDate }));
 					}
 				}
-				if (AppUtil.extractErrors(appErrors) == null &&
-					AppUtil.extractMessages(appErrors) == null)
+				if (Constants.AppUtil.extractErrors(appErrors) == null &&
+					Constants.AppUtil.extractMessages(appErrors) == null)
 				{
 					if (mdlHandwrittenPermit.IssuedFromDate != null && StringUtil.ConvertToDateTime(mdlHandwrittenPermit.IssuedFromDate) > DateTime.Now)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY26", new string[] { AppResources.lblIssuedFromDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY26", new string[] { AppResources.lblIssuedFromDate }));
 					}
 					if (mdlHandwrittenPermit.IssuedToDate != null && StringUtil.ConvertToDateTime(mdlHandwrittenPermit.IssuedToDate) > DateTime.Now)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY26", new string[] { AppResources.lblIssuedToDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY26", new string[] { AppResources.lblIssuedToDate }));
 					}
 					// This comparison also runs when both dates are null. It depends on how
 					// ConvertToDateTime handles null, which is not shown here.
 					if (StringUtil.ConvertToDateTime(mdlHandwrittenPermit.IssuedFromDate) > StringUtil.ConvertToDateTime(mdlHandwrittenPermit.IssuedToDate))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4141", new string[] { AppResources.lblIssuedFromDate, AppResources.lblIssuedToDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4141", new string[] { AppResources.lblIssuedFromDate, AppResources.lblIssuedToDate }));
 					}
 				}
 				//229 start
@@ -528,11 +528,11 @@ namespace EntMvc.Core.Controllers
 				{
 					if (StringUtil.isEmptyTrim(mdlHandwrittenPermit.EmailId ?? string.Empty))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblEmail }).getMessage());
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblEmail }).getMessage());
 					}
 					else
 					{
-						appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, mdlHandwrittenPermit.EmailId));
+						appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, mdlHandwrittenPermit.EmailId));
 					}
 				}
 				//229 end
@@ -542,7 +542,7 @@ namespace EntMvc.Core.Controllers
 				{
 					if (StringUtil.isBlank(mdlHandwrittenPermit.Printer))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblPrinter }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4223", new string[] { AppResources.lblPrinter }));
 					}
 				}
 				//263-end
@@ -556,7 +556,7 @@ namespace EntMvc.Core.Controllers
 			model.ServiceLocation = webContext.LocId.ToString();
 			// Users in any of the comma-separated collection roles default to "O", the all-offices
 			// entry, instead of their own location.
-			if (StringUtil.equalsIgnoreCaseOr(webContext.Role, UtilSettings.CollectionRoles.Split(',')))
+			if (StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.CollectionRoles.Split(',')))
 			{
 				model.ServiceLocation = "O";
 			}
@@ -602,12 +602,12 @@ namespace EntMvc.Core.Controllers
 			deliveryTypes.Remove("C");
 			deliveryTypes.Remove("M");
 			//245 start
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
 			{
 				deliveryTypes.Remove("P");
 			}
 			//245 end
-			model.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(deliveryTypes, false, string.Empty).ToSelectListItems();
+			model.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(deliveryTypes, false, string.Empty).ToSelectListItems();
 		}
 		#endregion
 	}

@@ -1,7 +1,13 @@
+using Utility.Standard.Resources;
+using Utility.Standard.Dto.Enterprise;
+using static Utility.Standard.Util.Constants;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Utility.Standard.Util;
 using Utility.Core.Models.Permit;
 namespace EntMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate("PermitInquiry")]
     public partial class IRPPermitController : BaseController
     {
         /// <summary>
@@ -13,7 +19,7 @@ namespace EntMvc.Core.Controllers
         private void PermitDetails_ServerValidate(PermitDetailsVM model)
         {
             appErrors.clear();
-            if (!((WebContext)webContext).IrpFunction.equalsIgnoreCase("IRPDELETEPERMIT"))//IRPDELETEPERMIT - Delete Permit business rules not required
+            if (!webContext.IrpFunction.equalsIgnoreCase("IRPDELETEPERMIT"))//IRPDELETEPERMIT - Delete Permit business rules not required
             {
                 if (model.ExpDate.isBlank())
                 {
@@ -99,8 +105,8 @@ namespace EntMvc.Core.Controllers
                 }
                 else if (!AppUtil.isDateInRange(model.EffDate))//must
                 {
-                    string minDate = new DateTime(MinYear.ConvertToInt(), 1, 1).DateToString();
-                    string maxDate = new DateTime(MaxYear.ConvertToInt(), 12, 31).DateToString();
+                    string minDate = new DateTime(UtilSettings.MinYear.ConvertToInt(), 1, 1).DateToString();
+                    string maxDate = new DateTime(UtilSettings.MaxYear.ConvertToInt(), 12, 31).DateToString();
                     appErrors.addAppError(ApplicationMessages("GEN05", AppResources.lblEffectiveDate, minDate, maxDate));
                 }//(model.EffDate.isBlank())
 
@@ -152,7 +158,7 @@ namespace EntMvc.Core.Controllers
                         }
                         else
                         {
-                            if (!((WebContext)webContext).IrpFunction.equalsIgnoreCase("IRPRENEWALPERMIT"))
+                            if (!webContext.IrpFunction.equalsIgnoreCase("IRPRENEWALPERMIT"))
                             {
                                 if (model.EffDate.ConvertToDateTime() > System.DateTime.Today.AddDays(AnnualPermitAllowedExceedDays))
                                 {
@@ -166,7 +172,7 @@ namespace EntMvc.Core.Controllers
                     {
                         // On an update of a W30 permit the weight fields are not required; for WIP
                         // and OTA, and for W30 on any other function, they are.
-                        if (!((WebContext)webContext).IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") || !model.PermitType.equalsIgnoreCase("W30"))
+                        if (!webContext.IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") || !model.PermitType.equalsIgnoreCase("W30"))
                         {
                             if (model.GVW.isBlank())
                             {
@@ -182,7 +188,7 @@ namespace EntMvc.Core.Controllers
                         }
                         if (model.PermitType.equalsIgnoreCaseOr("W30", "WIP"))
                         {
-                            if (!((WebContext)webContext).IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") || !model.PermitType.equalsIgnoreCase("W30"))
+                            if (!webContext.IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") || !model.PermitType.equalsIgnoreCase("W30"))
                             {
                                 if (model.WgtIncreasedTo.isBlank())
                                 {
@@ -206,7 +212,7 @@ namespace EntMvc.Core.Controllers
                                     appErrors.addAppError(string.Format(ErrorMessages("GEN05"), AppResources.lblWgtIncreasedTo, 0, 129000));
                                 }
                             }
-                            if (!((WebContext)webContext).IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") && model.PermitType.equalsIgnoreCase("W30"))
+                            if (!webContext.IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") && model.PermitType.equalsIgnoreCase("W30"))
                             {
                                 // W30 typed weights must fall in 50001–60000 for GVW and
                                 // 60001–129000 for increased weight, so the two ranges cannot
@@ -251,7 +257,7 @@ namespace EntMvc.Core.Controllers
                         }//(model.PermitType.equalsIgnoreCaseOr("W30","WIP"))
                     }//(model.PermitType.equalsIgnoreCaseOr("W30", "WIP", "OTA"))
 
-                    if (BaseJuris.equalsIgnoreCase("WV"))
+                    if (UtilSettings.BaseJuris.equalsIgnoreCase("WV"))
                     {
                         if (!model.chkOwnership)
                         {
@@ -262,7 +268,7 @@ namespace EntMvc.Core.Controllers
                     PermitDto permitPrev = null;
                     List<McsPmtVehSupDto> permitVehSupPrev = null;
                     McsPmtVehSupDto permitVehSup = null;
-                    if (((WebContext)webContext).IrpFunction.equalsIgnoreCaseOr("IRPUPDATEPERMIT", "IRPRENEWALPERMIT"))
+                    if (webContext.IrpFunction.equalsIgnoreCaseOr("IRPUPDATEPERMIT", "IRPRENEWALPERMIT"))
                     {
                         // On update and renewal, the previous active permit and its first vehicle
                         // row are used below to tell an unchanged VIN from a changed one.
@@ -300,7 +306,7 @@ namespace EntMvc.Core.Controllers
                             // On update or renewal, an overlapping record is an error only when
                             // both the VIN and the permit type differ from the previous permit. If
                             // the previous vehicle row is missing, no error is added.
-                            if (((WebContext)webContext).IrpFunction.equalsIgnoreCaseOr("IRPUPDATEPERMIT", "IRPRENEWALPERMIT"))
+                            if (webContext.IrpFunction.equalsIgnoreCaseOr("IRPUPDATEPERMIT", "IRPRENEWALPERMIT"))
                             {
                                 if (permitVehSup != null)
                                 {
@@ -317,7 +323,7 @@ namespace EntMvc.Core.Controllers
                         }
                     }//recordspast
 
-                    if (((WebContext)webContext).IrpFunction.equalsIgnoreCaseOr("IRPRENEWALPERMIT"))
+                    if (webContext.IrpFunction.equalsIgnoreCaseOr("IRPRENEWALPERMIT"))
                     {
                         //Check for override permit - in case of duplicate HMP/HAP/HSP permits with in the same year, set DupPermitFlag
                         if (model.PermitType.equalsIgnoreCaseOr("HMP", "HSP", "HAP"))
@@ -398,7 +404,7 @@ namespace EntMvc.Core.Controllers
                     }
 
                     //Ready To Issue stock
-                    if (model.HandIssuedF && model.HandIssuedNbr.isNotBlank() && !((WebContext)webContext).IrpFunction.equalsIgnoreCase("IRPDELETEPERMIT"))
+                    if (model.HandIssuedF && model.HandIssuedNbr.isNotBlank() && !webContext.IrpFunction.equalsIgnoreCase("IRPDELETEPERMIT"))
                     {
                         var invTypeNbr = _PermitQueryService.getInventoryTypebyPermitTypeWise(model.PermitType);
                         var inv = _McsInventoryQueryService.getMcsInventoryDtoByProdCntlNbr(model.HandIssuedNbr.Trim(), invTypeNbr, 0, webContext.OfficeId);
@@ -417,11 +423,11 @@ namespace EntMvc.Core.Controllers
                     }
 
                     //VIN validation
-                    if (model.hfVINValidated != "V" && model.VIN != null && (model.PermitType.equalsIgnoreCaseOr("HMP", "HSP", "HAP") || !BaseJuris.equalsIgnoreCase("ID")))
+                    if (model.hfVINValidated != "V" && model.VIN != null && (model.PermitType.equalsIgnoreCaseOr("HMP", "HSP", "HAP") || !UtilSettings.BaseJuris.equalsIgnoreCase("ID")))
                     {
                         // On update or renewal the VIN is checked only if it differs from the
                         // previous permit's VIN.
-                        if (((WebContext)webContext).IrpFunction.equalsIgnoreCaseOr("IRPUPDATEPERMIT", "IRPRENEWALPERMIT"))
+                        if (webContext.IrpFunction.equalsIgnoreCaseOr("IRPUPDATEPERMIT", "IRPRENEWALPERMIT"))
                         {
                             if (permitVehSup != null)
                             {
@@ -437,7 +443,7 @@ namespace EntMvc.Core.Controllers
                         }
                     }
                     //Trailer VIN
-                    if (model.hfTrlVINValidated != "V" && model.hdnCopyTrailerVIN != null && !BaseJuris.equalsIgnoreCase("ID"))
+                    if (model.hfTrlVINValidated != "V" && model.hdnCopyTrailerVIN != null && !UtilSettings.BaseJuris.equalsIgnoreCase("ID"))
                         ValidateTrlVINToOverride(appErrors, model);
                 }//(AppUtil.extractErrors(appErrors) == null) //Continue permit level validations only if placeholder validations passed.(includes LitaHelper)
 
@@ -459,7 +465,7 @@ namespace EntMvc.Core.Controllers
             // A comment is required for delete, for update, and for the unladen-weight function on
             // OTA permits. && binds tighter than ||, so the OTA condition applies only to
             // IRPUNLADENWGTPERMIT.
-            if (((WebContext)webContext).IrpFunction.equalsIgnoreCaseOr("IRPDELETEPERMIT", "IRPUPDATEPERMIT") || webContext.IrpFunction.equalsIgnoreCase("IRPUNLADENWGTPERMIT") && model.PermitType.equalsIgnoreCase("OTA"))
+            if (webContext.IrpFunction.equalsIgnoreCaseOr("IRPDELETEPERMIT", "IRPUPDATEPERMIT") || webContext.IrpFunction.equalsIgnoreCase("IRPUNLADENWGTPERMIT") && model.PermitType.equalsIgnoreCase("OTA"))
             {
                 if (model.CommentsVM1 == null || (model.CommentsVM1 != null && model.CommentsVM1.getCommentList().Count == 0))
                 {

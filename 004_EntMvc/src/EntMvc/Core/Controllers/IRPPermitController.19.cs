@@ -80,28 +80,28 @@ namespace EntMvc.Core.Controllers
                         // The address proxy runs unless AddressValidationType is "N". It takes the
                         // address by ref, so the fields checked and saved afterwards may be the
                         // ones it returns.
-                        if (!StringUtil.equalsIgnoreCase("N", UtilSettings.AddressValidationType))
+                        if (!StringUtil.equalsIgnoreCase("N", Constants.UtilSettings.AddressValidationType))
                         {
                             CallAddressProxy(ref address, errors, model);
                         }
 
-                        var baseZip = AppUtil.convertZipCode(address.ZIP, UtilSettings.BaseJuris);
+                        var baseZip = Constants.AppUtil.convertZipCode(address.ZIP, Constants.UtilSettings.BaseJuris);
 
                         // With proxy validation off, only base-jurisdiction addresses are checked,
                         // against the code table's zip, city and county combinations. Other
                         // jurisdictions pass with no check.
-                        if (StringUtil.equalsIgnoreCase("N", UtilSettings.AddressValidationType) && StringUtil.equalsIgnoreCase(address.JUR, UtilSettings.BaseJuris))
+                        if (StringUtil.equalsIgnoreCase("N", Constants.UtilSettings.AddressValidationType) && StringUtil.equalsIgnoreCase(address.JUR, Constants.UtilSettings.BaseJuris))
                         {
                             if (!_CodeTableQueryService.checkZipCountyAndCityValidity(baseZip, address.CityDesc, address.CountyDesc, address.JUR))
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT131"));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT131"));
                             }
                         }
 
                         // No errors means the owner address is marked "V". Any entries still
                         // listed by getIrpError are copied through with the owner-details label
                         // and the false flag.
-                        if (AppUtil.extractErrors(errors) == null)
+                        if (Constants.AppUtil.extractErrors(errors) == null)
                         {
                             if (address.TypeInd == "O")
                             {
@@ -140,7 +140,7 @@ namespace EntMvc.Core.Controllers
                         if (StringUtil.equalsIgnoreCase(address.TypeInd, "O")
                                 && model.HdnVehAddValidate == "O")
                         {
-                            serverErrors.addAppError((new Utility.Standard.Util.AppError(UtilSettings.ErrorMessages("PERMIT17"), false)));
+                            serverErrors.addAppError((new Utility.Standard.Util.AppError(Constants.UtilSettings.ErrorMessages("PERMIT17"), false)));
                             // The override flag is always written to the first owner, whichever
                             // row is being processed.
                             model.VehicleOwnerDetails[0].addressOverridenFlag = "Y";
@@ -231,7 +231,7 @@ namespace EntMvc.Core.Controllers
                 string fullFieldName = AppResources.lblVin
                         + " [" + model.VIN.ToString() + "]";
                 string dataElementName = AppResources.lblVin;
-                errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), fullFieldName, dataElementName));
+                errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), fullFieldName, dataElementName));
 
                 model.hfVINValidated = "O";
             }
@@ -276,7 +276,7 @@ namespace EntMvc.Core.Controllers
             {
                 string fullFieldName = AppResources.lblVin + " [" + model.hdnCopyTrailerVIN.ToString() + "]";
                 string dataElementName = AppResources.lblVin;
-                errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), fullFieldName, dataElementName));
+                errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH398), fullFieldName, dataElementName));
                 model.hfTrlVINValidated = "O";
             }
             else
@@ -288,12 +288,12 @@ namespace EntMvc.Core.Controllers
         {
             List<SelectListItem> cdTbl = null;
             // The make code table is sorted by description before it becomes a select list.
-            cdTbl = AppUtil.getSelectListItemsWithDescriptionCode(_CodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref)
+            cdTbl = Constants.AppUtil.getSelectListItemsWithDescriptionCode(_CodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref)
                     .OrderBy(x => x.Value).ToDictionary(a => a.Key, a => a.Value)).ToSelectListItems(true, permitDetailsVM.Make);
             permitDetailsVM.CdTblMake = cdTbl;
             // A second list is built because each list marks its own selected value: Make for the
             // vehicle and TrlMake for the trailer.
-            cdTbl = AppUtil.getSelectListItemsWithDescriptionCode(_CodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref)
+            cdTbl = Constants.AppUtil.getSelectListItemsWithDescriptionCode(_CodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref)
                     .OrderBy(x => x.Value).ToDictionary(a => a.Key, a => a.Value)).ToSelectListItems(true, permitDetailsVM.TrlMake);
             permitDetailsVM.CdTblTrailerMake = cdTbl;
         }
@@ -302,13 +302,13 @@ namespace EntMvc.Core.Controllers
         {
             // Both branches copy into ModelState. Nothing is copied when the collection holds
             // neither errors nor messages.
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
             }
             else
             {
-                if (AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }

@@ -74,7 +74,7 @@ namespace EntMvc.Core.Controllers
          }
             // Converts the table's zero-based row offset into a one-based page number. With a
             // BLOCK_SIZE of 25, an iDisplayStart of 50 gives 50 / 25 + 1 = page 3.
-            int val = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+            int val = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             int recordCount = -1;
 
             // The last argument selects the details query of the shared bulk renewal procedure;
@@ -82,7 +82,7 @@ namespace EntMvc.Core.Controllers
             // and ExpYear goes in its place.
             DataSet ds3 = this._PermitQueryService.getDataForPermitBulkRenewal(AccountNo,
                   PermitType, ExpYear, LegalName, val, sortExpression,
-                   sortDirection, int.Parse(UtilSettings.BLOCK_SIZE), ref recordCount, AppResources.lblDetails);
+                   sortDirection, int.Parse(Constants.UtilSettings.BLOCK_SIZE), ref recordCount, AppResources.lblDetails);
 
             DataSet ds = new DataSet();
             // Builds one row for each distinct PERMIT_NBR on this page, used as the key list for
@@ -149,7 +149,7 @@ namespace EntMvc.Core.Controllers
                iTotalRecords = totalElements,
                iTotalDisplayRecords = totalElements,
                aaData = modelData,
-               IsOverSideLimit = (totalElements > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+               IsOverSideLimit = (totalElements > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
 
          
@@ -342,12 +342,12 @@ namespace EntMvc.Core.Controllers
          this._CoreUtil.getSortExpressionsForDataTable(Request, param, sortFields, out sortExpression, out sortDirection);
 
          // One-based page number, worked out the same way as in the details method.
-         int val = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+         int val = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
          int recordCount = -1;
 
          DataSet ds3 = this._PermitQueryService.getDataForPermitBulkRenewal(AccountNo,
                PermitType, PermitYear, LegalName, val, sortExpression,
-                sortDirection, int.Parse(UtilSettings.BLOCK_SIZE), ref recordCount, AppResources.btnSearch);
+                sortDirection, int.Parse(Constants.UtilSettings.BLOCK_SIZE), ref recordCount, AppResources.btnSearch);
 
          DataSet ds = new DataSet();
          // Distinct CAN values on this page. Repeated accounts get -1 in column 0 on every row
@@ -406,7 +406,7 @@ namespace EntMvc.Core.Controllers
             iTotalRecords = totalElements,
             iTotalDisplayRecords = totalElements,
             aaData = modelData,
-            IsOverSideLimit = (totalElements > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+            IsOverSideLimit = (totalElements > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
          });
 
       }
@@ -516,7 +516,7 @@ namespace EntMvc.Core.Controllers
             int recordCount = -1;
             // Only page 1 is fetched, sorted by CAN, to learn whether exactly one client matches.
             DataSet dsClientList = this._entClientQueryService.getDsClientDtoFor(can, usdot, tin, fein, legalName, dba, "","",1,
-              "CAN", (SortDirection)1, Convert.ToInt32(UtilSettings.BLOCK_SIZE),ref recordCount);
+              "CAN", (SortDirection)1, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE),ref recordCount);
             // Only a single match under the unladen weight or hazardous supplements goes straight
             // to issuance with PermitType "I". Any other result stays on the search view with the
             // grid shown.

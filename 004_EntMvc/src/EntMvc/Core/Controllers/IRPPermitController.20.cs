@@ -125,7 +125,7 @@ namespace EntMvc.Core.Controllers
                     DisablePropsList.Add(CelticGenericHtmlHelper.cNameFor(_PermitDetailsVM, m => m.PermitType).ToString());
                 }
             }
-            else if (Context.SupplementDesc.equalsIgnoreCase(nameof(SupplementDesc.IRPUNLADENWGTPERMIT)) || 
+            else if (Context.SupplementDesc.equalsIgnoreCase(nameof(EnumConstants.SupplementDesc.IRPUNLADENWGTPERMIT)) || 
                 Context.IrpFunction.equalsIgnoreCaseOr(nameof(EnumConstants.IRPFunction.IRPUPDATEPERMIT)))
             {
                 //Hazerdous data should be discarded before validation for HMP, HAP, HSP

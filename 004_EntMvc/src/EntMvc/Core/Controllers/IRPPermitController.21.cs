@@ -1,3 +1,4 @@
+using static Utility.Standard.Util.ControllerConstants;
 using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Generic;
@@ -46,7 +47,7 @@ namespace EntMvc.Core.Controllers
             {
                 var entity = _entClientQueryService.getEntDetalsByCAN(StringUtil.ConvertToInt((accountNo)));
                 if (entity == null)
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1199));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1199));
                 else
                 {
                     appErrors.addAppErrors(_utilityQueryService.getWebProLogicForEnt(StringUtil.ConvertToInt((accountNo)), -1, -1, webContext.ToSessionContext(), true));
@@ -69,7 +70,7 @@ namespace EntMvc.Core.Controllers
             AppErrors sameVinErrors = new AppErrors();
             if (StringUtil.equalsIgnoreCase(VinId, TrlVinId))
             {
-                sameVinErrors.addAppError(UtilSettings.ApplicationMessages("PERMIT20", new string[] { TrlVinId }));
+                sameVinErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PERMIT20", new string[] { TrlVinId }));
             }
             return sameVinErrors;
         }
@@ -95,8 +96,8 @@ namespace EntMvc.Core.Controllers
                 // list never grows past two through Add.
                 if (model.TrailerDetailRows.Count > 1)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("PERMIT12"));
-                    model.ErrorMessage = AppUtil.extractString(appErrors);
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PERMIT12"));
+                    model.ErrorMessage = Constants.AppUtil.extractString(appErrors);
                     return Json(model);
                 }
 
@@ -106,32 +107,32 @@ namespace EntMvc.Core.Controllers
 
                 // The override check runs only when the trailer VIN is not already validated
                 // ("V"), a previous trailer VIN is held, and the base jurisdiction is not ID.
-                if (model.hfTrlVINValidated != "V" && model.hdnCopyTrailerVIN != null && !StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+                if (model.hfTrlVINValidated != "V" && model.hdnCopyTrailerVIN != null && !StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                     ValidateTrlVINToOverride(appErrors, model);
 
                 // Errors from the checks above end the request before the required-field checks
                 // run.
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
-                    model.ErrorMessage = AppUtil.extractString(appErrors);
+                    model.ErrorMessage = Constants.AppUtil.extractString(appErrors);
                     return Json(model);
                 }
 
                 if (StringUtil.isEmptyTrim(model.CopyTrailerVIN))
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblVin));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblVin));
                 }
                 if (StringUtil.isEmptyTrim(model.CopyTrailerMake))
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblMake));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblMake));
                 }
                 if (StringUtil.isEmptyTrim(model.CopyTrailerModelYear))
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblModelYear));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblModelYear));
                 }
                 else
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateYear(model.CopyTrailerModelYear, AppResources.lblModelYear));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateYear(model.CopyTrailerModelYear, AppResources.lblModelYear));
                 }
 
                 // The stored VIN is trimmed before it is compared, ignoring case, against the
@@ -140,11 +141,11 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(detailRow.TrailerVIN.Trim(), model.CopyTrailerVIN))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(IFTAConstants.ErrorMessages.IFTAFLT129));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(IFTAConstants.ErrorMessages.IFTAFLT129));
                     }
                 }
 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     int VIN = 0;
                     DataSet searchVehResult = null;
@@ -159,7 +160,7 @@ namespace EntMvc.Core.Controllers
                     string plateNbr = "";
 
                     // BLOCK_SIZE must hold an integer; otherwise int.Parse throws.
-                    int blockSize = int.Parse(UtilSettings.BLOCK_SIZE);
+                    int blockSize = int.Parse(Constants.UtilSettings.BLOCK_SIZE);
                     if (StringUtil.isNotBlank(model.CopyTrailerVIN))
                     {
                         // A VIN that is not all digits leaves VIN at 0 for the last search
@@ -247,7 +248,7 @@ namespace EntMvc.Core.Controllers
                         // With no vehicle record, the VIN decoder is called only when a decoder
                         // client type is configured. Otherwise the trailer stays unmatched and the
                         // ENTPERMIT01 message below is raised.
-                        if ((StringUtil.isNotBlank(UtilSettings.VinDecoderClientType))
+                        if ((StringUtil.isNotBlank(Constants.UtilSettings.VinDecoderClientType))
                                && StringUtil.isNotBlank(model.CopyTrailerVIN))
                         {
 
@@ -271,7 +272,7 @@ namespace EntMvc.Core.Controllers
                                 // kept in trailerErrors so they can be copied to appErrors later.
                                 // Proceed is disabled when the first decoded vehicle's disposition
                                 // is Cancelled, Revoked or Suspended.
-                                if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                                if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                                 {
                                     trailerErrors.addAppErrors(uicOutput.AppErrors);
 
@@ -286,14 +287,14 @@ namespace EntMvc.Core.Controllers
                                                     disablePropList[buttonPrefix + Buttons.Proceed.ToString()] = true;
                                                 }
 
-                                                if (AppUtil.extractErrors(trailerErrors) == null)
+                                                if (Constants.AppUtil.extractErrors(trailerErrors) == null)
                                                     isTrailerAdded_ToDB = true;
                                             }                                         
                                     }
                                 }
                                 else
                                 {
-                                    if (AppUtil.extractString(uicOutput.AppErrors) != null)
+                                    if (Constants.AppUtil.extractString(uicOutput.AppErrors) != null)
                                     {
                                         _CoreUtil.setModelErrors(uicOutput.AppErrors, ModelState);
                                     }
@@ -306,7 +307,7 @@ namespace EntMvc.Core.Controllers
                                         isTrailerAdded_ToDB = true;
                                         DecodeVINResponseDto.VehicleVo vehVo = decodeVINResponse.VehicleVos[0];
 
-                                        if (AppUtil.extractErrors(trailerErrors) != null)
+                                        if (Constants.AppUtil.extractErrors(trailerErrors) != null)
                                         {
                                             isTrailerAdded_ToDB = false;
                                         }
@@ -362,7 +363,7 @@ namespace EntMvc.Core.Controllers
 
                     // In the ID jurisdiction, decoder errors are copied with the flag false;
                     // everywhere else they are copied with true.
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") && AppUtil.extractErrors(trailerErrors) != null)
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID") && Constants.AppUtil.extractErrors(trailerErrors) != null)
                     {
                         btn = false;
                     }
@@ -381,7 +382,7 @@ namespace EntMvc.Core.Controllers
                     if (!isTrailerAdded_ToDB)
                     {
                         model.hfTrlVINValidated = "O";
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("ENTPERMIT01"), diffErrorValue1, diffErrorValue), false));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTPERMIT01"), diffErrorValue1, diffErrorValue), false));
 
                     }
 
@@ -408,9 +409,9 @@ namespace EntMvc.Core.Controllers
 
                 // Messages as well as errors stop here and are returned in ErrorMessage. The model
                 // goes back with the new row included.
-                if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
                 {
-                    model.ErrorMessage = AppUtil.extractString(appErrors);
+                    model.ErrorMessage = Constants.AppUtil.extractString(appErrors);
                     return Json(model);
                 }
             }
@@ -527,14 +528,14 @@ namespace EntMvc.Core.Controllers
                 List<PermitSuppDto> permitSuppdtos = _PermitSuppQueryService.fetchPermitSuppDtos(Convert.ToInt32(model.AccountNo), 0, Convert.ToInt16(model.PermitYear), model.SupplementNo, new[] { "P", "C" });
                 if (permitSuppdtos.Count == 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT03));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT03));
                     model.isDisplayGrid = false;
                 }
                 else
                 {
                     model.isDisplayGrid = true;
                 }
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     model.isDisplayGrid = false;
@@ -567,9 +568,9 @@ namespace EntMvc.Core.Controllers
                 sortExp = "FL_NBR";
             }
             // Pages are 1-based. For example, iDisplayStart 50 with BLOCK_SIZE 25 gives page 3.
-            int intCurrentPage = (int)(param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1);
+            int intCurrentPage = (int)(param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1);
             int totalRows = -1;
-            int blockSize = int.Parse(UtilSettings.BLOCK_SIZE);
+            int blockSize = int.Parse(Constants.UtilSettings.BLOCK_SIZE);
             DataSet dsPermitSupp = null;
             dsPermitSupp = _PermitSuppQueryService.fetchPermitSuppDto(act, 0, StringUtil.ConvertToShort(expccyy), StringUtil.ConvertToShort((short?)fleetno), new string[] { "P", "C" },
                           intCurrentPage, sortExp, sortDir, blockSize, ref totalRows);
@@ -597,7 +598,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = totalRecordCount,
                 iTotalDisplayRecords = totalRecordCount,
                 aaData = results,
-                LoadOnDemandClientSide = (totalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                LoadOnDemandClientSide = (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 
@@ -637,12 +638,12 @@ namespace EntMvc.Core.Controllers
                             if (!isCartInserted)
                             {
                                 if (permitSupp.PaymentDt.Date.Equals(DateTime.Today.Date))
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY55)));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY55)));
                                 else
-                                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY56)));
+                                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY56)));
                             }
 
-                            if (AppUtil.extractErrors(appErrors) == null)
+                            if (Constants.AppUtil.extractErrors(appErrors) == null)
                             {
                                 // These session values are what PermitView_Load and CancelPayment
                                 // read later. CancelPayment takes the first invoice number and the
@@ -675,11 +676,11 @@ namespace EntMvc.Core.Controllers
                             }
                             else
                             {
-                                if (AppUtil.extractErrors(appErrors) != null)
+                                if (Constants.AppUtil.extractErrors(appErrors) != null)
                                 {
                                     _CoreUtil.setModelErrors(appErrors, ModelState);
                                 }
-                                else if (AppUtil.extractMessages(appErrors) != null)
+                                else if (Constants.AppUtil.extractMessages(appErrors) != null)
                                 {
                                     _CoreUtil.setModelErrors(appErrors, ModelState);
                                 }
@@ -735,17 +736,17 @@ namespace EntMvc.Core.Controllers
             // page, and the user leaves the flow. Otherwise the record update view is shown.
             if (cancelPaymentResponse.ErrorMsg == null)
             {
-                cancelErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1062)));
+                cancelErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1062)));
                 webContext.IrpMessage = Utility.Standard.Util.Constants.AppUtil.extractString(Utility.Standard.Util.Constants.AppUtil.extractErrors(cancelErrors));
                 return this.Quit();
             }
             else
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
-                else if (AppUtil.extractMessages(appErrors) != null)
+                else if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }

@@ -325,7 +325,7 @@ namespace EntMvc.Core.Controllers
                         {
                             appErrors.addAppError(
                                        new AppError(
-                                          string.Format(UtilSettings.ErrorMessages("PERMIT14"),
+                                          string.Format(Constants.UtilSettings.ErrorMessages("PERMIT14"),
                                                        Constants.UtilSettings.PermitRenewalMonthRange.ToString(),
                                                        string.Format("{0}", select_PermitNo))));
                         }
@@ -405,7 +405,7 @@ namespace EntMvc.Core.Controllers
             if (Constants.UtilSettings.PermitRenewalMonthRange > 0)
             {
                 DateTime dt = DateTime.Now;
-                dt = dt.AddMonths(UtilSettings.PermitRenewalMonthRange);
+                dt = dt.AddMonths(Constants.UtilSettings.PermitRenewalMonthRange);
                 // Dropping the time part makes the comparison go by calendar day only.
                 dt = dt.Date;
                 if (dt.CompareTo(permitExpDate.Date) < 0)

@@ -178,7 +178,7 @@ namespace EntMvc.Core.Controllers
                                 {
                                     bodyStyle = bodyStyle.Where(a => Constants.TrailerFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
                                 }
-                                model.BodyTypeList = AppUtil.getSelectListItemsWithCode(bodyStyle, true).ToSelectListItems();
+                                model.BodyTypeList = Constants.AppUtil.getSelectListItemsWithCode(bodyStyle, true).ToSelectListItems();
                             }
                         }
 
@@ -263,7 +263,7 @@ namespace EntMvc.Core.Controllers
                                 // "O" is added after sorting so OTHER is always the last option.
                                 // Dictionary.Add throws if the code table already contains "O".
                                 gvwList.Add("O", "OTHER".ToUpper());
-                                model.GVWList = AppUtil.getSelectListItemsWithOutCode(gvwList, true).ToSelectListItems();
+                                model.GVWList = Constants.AppUtil.getSelectListItemsWithOutCode(gvwList, true).ToSelectListItems();
 
                                 model.VIN = vehicleDto.VinId;
                                 model.hdnVIN = vehicleDto.VinId;
@@ -388,7 +388,7 @@ namespace EntMvc.Core.Controllers
                             ownerPhyAddr += model.Addressess[0].AddrLine1;
                             ownerPhyAddr += model.Addressess[0].AddrLine2;
                             ownerPhyAddr += $", {model.Addressess[0].City}";
-                            ownerPhyAddr += $" , {(StringUtil.isNotBlank(model.Addressess[0].Zip) ? AppUtil.convertZipCodeForDatabase(model.Addressess[0].Zip) : string.Empty)}";
+                            ownerPhyAddr += $" , {(StringUtil.isNotBlank(model.Addressess[0].Zip) ? Constants.AppUtil.convertZipCodeForDatabase(model.Addressess[0].Zip) : string.Empty)}";
                             ownerPhyAddr += $", {model.Addressess[0].Jur}";
                             ownerPhyAddr += $", {model.Addressess[0].County}";
                             ownerPhyAddr += $", {model.Addressess[0].Country}";
@@ -396,7 +396,7 @@ namespace EntMvc.Core.Controllers
                             ownerMailAddr += model.Addressess[1].AddrLine1;
                             ownerMailAddr += model.Addressess[1].AddrLine2;
                             ownerMailAddr += $", {model.Addressess[1].City}";
-                            ownerMailAddr += $" , {(StringUtil.isNotBlank(model.Addressess[1].Zip) ? AppUtil.convertZipCodeForDatabase(model.Addressess[1].Zip) : string.Empty)}";
+                            ownerMailAddr += $" , {(StringUtil.isNotBlank(model.Addressess[1].Zip) ? Constants.AppUtil.convertZipCodeForDatabase(model.Addressess[1].Zip) : string.Empty)}";
                             ownerMailAddr += $", {model.Addressess[1].Jur}";
                             ownerMailAddr += $", {model.Addressess[1].County}";
                             ownerMailAddr += $", {model.Addressess[1].Country}";

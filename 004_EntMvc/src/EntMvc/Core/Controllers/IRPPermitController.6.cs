@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
@@ -82,7 +83,7 @@ namespace EntMvc.Core.Controllers
             uICOutput = _iUICConnectorQueryService.execute(uICInput, webContext.ToSessionContext());
             if (uICOutput != null)
             {
-                if (AppUtil.extractErrors(uICOutput.AppErrors) != null || AppUtil.extractMessages(uICOutput.AppErrors) != null)
+                if (Constants.AppUtil.extractErrors(uICOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uICOutput.AppErrors) != null)
                 {
                     validateErrors.addAppErrors(uICOutput.AppErrors);
                     // MAINGEN02 is matched as a substring of each message in IrpError, so any
@@ -93,7 +94,7 @@ namespace EntMvc.Core.Controllers
                 // carries any of them puts them into validateErrors twice.
                 if (uICOutput != null && uICOutput != null)
                 {
-                    if (AppUtil.extractErrors(uICOutput.AppErrors) != null || AppUtil.extractMessages(uICOutput.AppErrors) != null)
+                    if (Constants.AppUtil.extractErrors(uICOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uICOutput.AppErrors) != null)
                     {
                         validateErrors.addAppErrors(uICOutput.AppErrors);
                     }
@@ -105,7 +106,7 @@ namespace EntMvc.Core.Controllers
                             validateErrors.addAppErrors(addressValidationResponseDto.Errors);
                             // County fields are copied only when the service reply holds no
                             // errors; messages alone do not stop the copy.
-                            if (AppUtil.extractErrors(uICOutput.AppErrors) == null)
+                            if (Constants.AppUtil.extractErrors(uICOutput.AppErrors) == null)
                             {
                                 addressDto.CountyDesc = addressValidationResponseDto.County;
                                 addressDto.CountyCode = addressValidationResponseDto.CountyCd;
@@ -166,7 +167,7 @@ namespace EntMvc.Core.Controllers
                 model.RegistrantTypeList = (from a in model.RegistrantTypeList
                                             where a.Value == "I"
                                             select a).ToList();
-                webContext.AppErrors.AddAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT190"), AppUtil.getIndividualCustomerName(model.LegalName)), false));
+                webContext.AppErrors.AddAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT190"), Constants.AppUtil.getIndividualCustomerName(model.LegalName)), false));
             }
             else if (model.RegistrantTypeID == "B")
             {

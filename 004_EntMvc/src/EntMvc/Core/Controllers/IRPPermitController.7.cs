@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -377,7 +380,7 @@ namespace EntMvc.Core.Controllers
                 vehicleScenario = PermitScenario.SYSTEMVIN;
             }
 
-            Logger.info("+++ Before lcs getvehicleinfo call");
+            logger.info("+++ Before lcs getvehicleinfo call");
             LcsVehicleDto lcsVehicleDtoModel = null;
             if (systemVinNumber > 0)
             {

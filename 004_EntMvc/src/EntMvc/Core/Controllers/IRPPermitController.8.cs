@@ -37,7 +37,7 @@ public partial class IRPPermitController : BaseController
 {
     private void fillFieldsWithVinDecoder(PermitDetailsVM model, ref Boolean isVehicleFound, ref AppErrors appErrors)
     {
-        if (StringUtil.isNotBlank(UtilSettings.VinDecoderClientType) && StringUtil.isNotBlank(model.VIN))
+        if (StringUtil.isNotBlank(Constants.UtilSettings.VinDecoderClientType) && StringUtil.isNotBlank(model.VIN))
         {
             DecodeVINRequestDto decodeVINRequestDto = new DecodeVINRequestDto()
             {
@@ -60,7 +60,7 @@ public partial class IRPPermitController : BaseController
                 // When extractErrors finds errors, they are still copied into appErrors and the
                 // first decoded vehicle is still examined. BodyType, Make and year are not filled
                 // on this path.
-                if (AppUtil.extractErrors(uicOutput.AppErrors) != null)
+                if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null)
                 {
                     appErrors.addAppErrors(uicOutput.AppErrors);
 
@@ -79,14 +79,14 @@ public partial class IRPPermitController : BaseController
                         // isVehicleFound is set only when appErrors still holds no errors. That
                         // includes errors already present before this call, not only the ones just
                         // added.
-                        if (AppUtil.extractErrors(appErrors) == null) isVehicleFound = true;
+                        if (Constants.AppUtil.extractErrors(appErrors) == null) isVehicleFound = true;
                     }
                 }
                 else
                 {
                     // On this branch, any message text from the connector is shown as model-state
                     // errors while the decoded data is still applied.
-                    if (AppUtil.extractString(uicOutput.AppErrors) != null)
+                    if (Constants.AppUtil.extractString(uicOutput.AppErrors) != null)
                     {
                         _CoreUtil.setModelErrors(uicOutput.AppErrors, this.ModelState);
                     }
@@ -99,7 +99,7 @@ public partial class IRPPermitController : BaseController
                         model.BodyType = vehicleVo.BodyStyleInd;
                         // If the caller's appErrors already carries errors, the decoded VIN and
                         // body type are not kept, even though isVehicleFound stays true.
-                        if (AppUtil.extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             model.BodyType = null;
                             model.VIN = null;
@@ -115,7 +115,7 @@ public partial class IRPPermitController : BaseController
                             loadMakeDdl(model);
                             model.Make = String.Empty;
 
-                            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "CT"))
+                            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
                             {
                                 // For the CT jurisdiction, make entries are matched on the text
                                 // before the first '-' in the display label. Example: "FORD - Ford
@@ -260,7 +260,7 @@ public partial class IRPPermitController : BaseController
                 if (!StringUtil.isEmpty(ownAdrDtoFrom.AddrLine1)) sAddr = sAddr + ownAdrDtoFrom.AddrLine1;
                 if (!StringUtil.isEmpty(ownAdrDtoFrom.AddrLine2)) sAddr = sAddr + ownAdrDtoFrom.AddrLine2;
                 if (!StringUtil.isEmpty(ownAdrDtoFrom.City)) sAddr = sAddr + ", " + ownAdrDtoFrom.City;
-                if (!StringUtil.isEmpty(ownAdrDtoFrom.Zip)) sAddr = sAddr + " , " + AppUtil.convertZipCode(ownAdrDtoFrom.Zip, ownAdrDtoFrom.Jur);
+                if (!StringUtil.isEmpty(ownAdrDtoFrom.Zip)) sAddr = sAddr + " , " + Constants.AppUtil.convertZipCode(ownAdrDtoFrom.Zip, ownAdrDtoFrom.Jur);
                 if (!StringUtil.isEmpty(ownAdrDtoFrom.Jur)) sAddr = sAddr + ", " + ownAdrDtoFrom.Jur;
                 if (!StringUtil.isEmpty(ownAdrDtoFrom.County)) sAddr = sAddr + ", " + ownAdrDtoFrom.County;
             }
@@ -269,7 +269,7 @@ public partial class IRPPermitController : BaseController
                 if (!StringUtil.isEmpty(ownAdrDtoTo.AddrLine1)) dAddr = dAddr + ownAdrDtoTo.AddrLine1;
                 if (!StringUtil.isEmpty(ownAdrDtoTo.AddrLine2)) dAddr = dAddr + ownAdrDtoTo.AddrLine2;
                 if (!StringUtil.isEmpty(ownAdrDtoTo.City)) dAddr = dAddr + ", " + ownAdrDtoTo.City;
-                if (!StringUtil.isEmpty(ownAdrDtoTo.Zip)) dAddr = dAddr + " , " + AppUtil.convertZipCode(ownAdrDtoTo.Zip, ownAdrDtoTo.Jur);
+                if (!StringUtil.isEmpty(ownAdrDtoTo.Zip)) dAddr = dAddr + " , " + Constants.AppUtil.convertZipCode(ownAdrDtoTo.Zip, ownAdrDtoTo.Jur);
                 if (!StringUtil.isEmpty(ownAdrDtoTo.Jur)) dAddr = dAddr + ", " + ownAdrDtoTo.Jur;
                 if (!StringUtil.isEmpty(ownAdrDtoTo.County)) dAddr = dAddr + ", " + ownAdrDtoTo.County;
                 if (!StringUtil.isEmpty(ownAdrDtoTo.AttnTo)) dAddr = dAddr + ", " + ownAdrDtoTo.AttnTo;
@@ -331,7 +331,7 @@ public partial class IRPPermitController : BaseController
                         if (!StringUtil.isEmpty(ownAdrDtoFrom.AddrLine1)) sAddr = sAddr + ownAdrDtoFrom.AddrLine1;
                         if (!StringUtil.isEmpty(ownAdrDtoFrom.AddrLine2)) sAddr = sAddr + ownAdrDtoFrom.AddrLine2;
                         if (!StringUtil.isEmpty(ownAdrDtoFrom.City)) sAddr = sAddr + ", " + ownAdrDtoFrom.City;
-                        if (!StringUtil.isEmpty(ownAdrDtoFrom.Zip)) sAddr = sAddr + " , " + AppUtil.convertZipCode(ownAdrDtoFrom.Zip, ownAdrDtoFrom.Jur);
+                        if (!StringUtil.isEmpty(ownAdrDtoFrom.Zip)) sAddr = sAddr + " , " + Constants.AppUtil.convertZipCode(ownAdrDtoFrom.Zip, ownAdrDtoFrom.Jur);
                         if (!StringUtil.isEmpty(ownAdrDtoFrom.Jur)) sAddr = sAddr + ", " + ownAdrDtoFrom.Jur;
                         if (!StringUtil.isEmpty(ownAdrDtoFrom.County)) sAddr = sAddr + ", " + ownAdrDtoFrom.County;
                     }
@@ -340,7 +340,7 @@ public partial class IRPPermitController : BaseController
                         if (!StringUtil.isEmpty(ownAdrDtoTo.AddrLine1)) dAddr = dAddr + ownAdrDtoTo.AddrLine1;
                         if (!StringUtil.isEmpty(ownAdrDtoTo.AddrLine2)) dAddr = dAddr + ownAdrDtoTo.AddrLine2;
                         if (!StringUtil.isEmpty(ownAdrDtoTo.City)) dAddr = dAddr + ", " + ownAdrDtoTo.City;
-                        if (!StringUtil.isEmpty(ownAdrDtoTo.Zip)) dAddr = dAddr + " , " + AppUtil.convertZipCode(ownAdrDtoTo.Zip, ownAdrDtoTo.Jur);
+                        if (!StringUtil.isEmpty(ownAdrDtoTo.Zip)) dAddr = dAddr + " , " + Constants.AppUtil.convertZipCode(ownAdrDtoTo.Zip, ownAdrDtoTo.Jur);
                         if (!StringUtil.isEmpty(ownAdrDtoTo.Jur)) dAddr = dAddr + ", " + ownAdrDtoTo.Jur;
                         if (!StringUtil.isEmpty(ownAdrDtoTo.County)) dAddr = dAddr + ", " + ownAdrDtoTo.County;
                         if (!StringUtil.isEmpty(ownAdrDtoTo.AttnTo)) dAddr = dAddr + ", " + ownAdrDtoTo.AttnTo;
@@ -410,7 +410,7 @@ public partial class IRPPermitController : BaseController
         if (StringUtil.equalsIgnoreCase(model.PermitType, "HMP"))
         {
             string monthDay = String.Empty;
-            if (UtilSettings.IsCanadianJurisdiction)
+            if (Constants.UtilSettings.IsCanadianJurisdiction)
             {
                 monthDay = string.Format("{0}{1}{2}{3}", "31", "/", "12", "/");
             }
@@ -437,13 +437,13 @@ public partial class IRPPermitController : BaseController
             // The amount is sent through the display format and parsed back, so the row and the
             // total hold the rounded value shown to the user. OriginalFeeAmount keeps the
             // unrounded value.
-            row1.FeeAmount = StringUtil.ConvertToDecimal(feeAmt.ToString(UtilSettings.FEES_DISPLAY_FORMAT));
+            row1.FeeAmount = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.UtilSettings.FEES_DISPLAY_FORMAT));
             row1.OriginalFeeAmount = cdSrvcFeeTypeDto.SrvcFeeAmt;
             row1.FeeDescription = cdSrvcFeeTypeDto.CdDesc;
             row1.SrvFeeType = cdSrvcFeeTypeDto.SrvcFeeType;
             row1.WaiveF = false;
-            row1.TotalDue = StringUtil.ConvertToDecimal(feeAmt.ToString(UtilSettings.FEES_DISPLAY_FORMAT));
-            model.TotalAmtDue = StringUtil.ConvertToDecimal(feeAmt.ToString(UtilSettings.FEES_DISPLAY_FORMAT));
+            row1.TotalDue = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.UtilSettings.FEES_DISPLAY_FORMAT));
+            model.TotalAmtDue = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.UtilSettings.FEES_DISPLAY_FORMAT));
             model.FeeDetailRows.Add(row1);
         }
     }

@@ -78,7 +78,7 @@ namespace EntMvc.Core.Controllers
                             .ToDictionary(t => t.Key, t => t.Value);
                     }
 
-                    mdlPermitDetails.BodyTypeList = AppUtil.getSelectListItemsWithCode(AllBodyStyles, true, string.Empty).ToSelectListItems();
+                    mdlPermitDetails.BodyTypeList = Constants.AppUtil.getSelectListItemsWithCode(AllBodyStyles, true, string.Empty).ToSelectListItems();
                     bodyTypeList = this.GenerateDropDownHtml(mdlPermitDetails.BodyTypeList.ToSelectListItemVos(), bodyType);
 
                     this.BindNumOfPermits(permitDur, mdlPermitDetails);
@@ -127,10 +127,10 @@ namespace EntMvc.Core.Controllers
                     // empty. For non-W30 types it holds only "O". The Add would throw if the
                     // WGTINCRSTO table already contained an "O" key.
                     wgtIncreaseDictionaries.Add("O", "OTHER".ToUpper());
-                    mdlPermitDetails.WgtIncreasedToList = AppUtil.getSelectListItemsWithOutCode(wgtIncreaseDictionaries, true, string.Empty).ToSelectListItems();
+                    mdlPermitDetails.WgtIncreasedToList = Constants.AppUtil.getSelectListItemsWithOutCode(wgtIncreaseDictionaries, true, string.Empty).ToSelectListItems();
                     strWgtIncTo = this.GenerateDropDownHtml(mdlPermitDetails.WgtIncreasedToList.ToSelectListItemVos(), Convert.ToString(wgtIncTo));
 
-                    mdlPermitDetails.GVWList = AppUtil.getSelectListItemsWithOutCode(gvwDictionaries, true, string.Empty).ToSelectListItems();
+                    mdlPermitDetails.GVWList = Constants.AppUtil.getSelectListItemsWithOutCode(gvwDictionaries, true, string.Empty).ToSelectListItems();
                     strGVW = this.GenerateDropDownHtml(mdlPermitDetails.GVWList.ToSelectListItemVos(), Convert.ToString(gvw));
                 }
             }
@@ -254,7 +254,7 @@ namespace EntMvc.Core.Controllers
                     break;
             }
 
-            PermitDetailsVM.NumberOfPermitsList = AppUtil.getSelectListItemsWithOutCode(noOfPermitDictionaries, false, string.Empty).ToSelectListItems();
+            PermitDetailsVM.NumberOfPermitsList = Constants.AppUtil.getSelectListItemsWithOutCode(noOfPermitDictionaries, false, string.Empty).ToSelectListItems();
         }
 
         private string GenerateDropDownHtml(List<SelectListItemVo> bodyTypeList, string selBodyType)

@@ -54,9 +54,9 @@ namespace EntMvc.Core.Controllers
             AppErrors _AppErrors = new AppErrors();
             if (_MvUserDto == null)
             {
-                _AppErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER27"));
+                _AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER27"));
                 _WebSessionContext.AppErrors.AddAppErrors(_AppErrors);
-                string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                 return RedirectToIdentityEndSession(errorMessage);
             }
 
@@ -131,9 +131,9 @@ namespace EntMvc.Core.Controllers
                         else
                         {
                             logger.info("Email Id not matched. Email in system:" + _MvUserDto.UserEmail + ". Email from Entra:" + email);
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN22"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN22"));
                             _WebSessionContext.AppErrors.AddAppErrors(errors);
-                            string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                            string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                             return RedirectToIdentityEndSession(errorMessage);
                         }
                     }
@@ -147,8 +147,8 @@ namespace EntMvc.Core.Controllers
                         }
                         else
                         {
-                            var errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
-                            errors.addAppError(UtilSettings.ApplicationMessages(errorMessage));
+                            var errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(errorMessage));
                             _WebSessionContext.AppErrors.AddAppErrors(errors);
                             return RedirectToIdentityEndSession(errorMessage);
                         }
@@ -157,9 +157,9 @@ namespace EntMvc.Core.Controllers
                     {
                         //OID received from Entra ID does not match
                         logger.info("SSO OID not matched. SSO OID in system:" + _MvUserSecurityDto.SsoOid + ". SSO OID from Entra:" + oidClaim);
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN22"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN22"));
                         _WebSessionContext.AppErrors.AddAppErrors(errors);
-                        string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                        string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                         return RedirectToIdentityEndSession(errorMessage);
                     }
                 }
@@ -167,9 +167,9 @@ namespace EntMvc.Core.Controllers
                 {
                     // _MvUserSecurityDto is null
                     logger.info("mvUserSecurityDto is null for user:" + UserId);
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN22"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN22"));
                     _WebSessionContext.AppErrors.AddAppErrors(errors);
-                    string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                    string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                     return RedirectToIdentityEndSession(errorMessage);
                 }
             }
@@ -179,9 +179,9 @@ namespace EntMvc.Core.Controllers
                 string errorMessageToLog = "Missing claims. The following claims " + "'http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name'" + " are mandatory.";
                 logger.info(errorMessageToLog);
                 string ssoType = _WebSessionContext.IsInternal ? AppResources.lblAzureAuthentication : AppResources.lblPublicSecureAuthentication;
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN15", new string[] { ssoType }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN15", new string[] { ssoType }));
                 _WebSessionContext.AppErrors.AddAppErrors(errors);
-                string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                 return RedirectToIdentityEndSession(errorMessage);
             }
         }
@@ -269,8 +269,8 @@ namespace EntMvc.Core.Controllers
                         }
                         else
                         {
-                            var errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
-                            errors.addAppError(UtilSettings.ApplicationMessages(errorMessage));
+                            var errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(errorMessage));
                             _WebSessionContext.AppErrors.AddAppErrors(errors);
                             return RedirectToIdentityEndSession(errorMessage);
                         }
@@ -279,18 +279,18 @@ namespace EntMvc.Core.Controllers
                     {
                         //OID received from PS does not match
                         logger.info("SSO OID not matched. SSO OID in system:" + _MvUserSecurityDto.SsoOid + ". SSO OID from PS:" + oidClaim);
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN22"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN22"));
                         _WebSessionContext.AppErrors.AddAppErrors(errors);
-                        string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                        string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                         return RedirectToIdentityEndSession(errorMessage);
                     }
                 }
                 else
                 {
                     logger.info("mvUserSecurityDto is null for user:" + UserId);
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN22"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN22"));
                     _WebSessionContext.AppErrors.AddAppErrors(errors);
-                    string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                    string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                     return RedirectToIdentityEndSession(errorMessage);
                 }
             }
@@ -300,9 +300,9 @@ namespace EntMvc.Core.Controllers
                 string errorMessageToLog = "Missing claims. The following claims " + "'http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier'" + " are mandatory.";
                 logger.info(errorMessageToLog);
                 string ssoType = _WebSessionContext.IsInternal ? AppResources.lblAzureAuthentication : AppResources.lblPublicSecureAuthentication;
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTLGN15", new string[] { ssoType }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN15", new string[] { ssoType }));
                 _WebSessionContext.AppErrors.AddAppErrors(errors);
-                string errorMessage = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+                string errorMessage = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
                 return RedirectToIdentityEndSession(errorMessage);
             }
         }
@@ -365,7 +365,7 @@ namespace EntMvc.Core.Controllers
                 if (!isMenuLoaded)
                 {
                     retVal = false;
-                    _WebSessionContext.AppErrors.AddAppError(UtilSettings.ErrorMessages("ENTCLT191"));
+                    _WebSessionContext.AppErrors.AddAppError(Constants.UtilSettings.ErrorMessages("ENTCLT191"));
                     logger.info("AuthorizeUser menu load failed. userId=" + UserId + ", role=" + ctxVO.Role + ", roleId=" + ctxVO.RoleId);
                 }
             }
@@ -385,13 +385,13 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isNull(_MvUserDto))
             {
-                _WebSessionContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages("ENTUSER27")));
+                _WebSessionContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTUSER27")));
                 retVal = false;
                 logger.info("CheckUserExist: user not found. userId=" + _UserId);
             }
             else if (_MvUserDto.UserStatusInd != "A")
             {
-                _WebSessionContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages("ENTLGN23")));
+                _WebSessionContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTLGN23")));
                 retVal = false;
                 logger.info("CheckUserExist: inactive user. userId=" + _UserId + ", status=" + _MvUserDto.UserStatusInd);
             }

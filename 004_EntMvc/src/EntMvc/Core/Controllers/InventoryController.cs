@@ -184,7 +184,7 @@ namespace EntMvc.Core.Controllers
             model.IrpFunction = webContext.IrpFunction;
             // Messages parked in webContext.AppErrors by earlier steps are copied into ModelState
             // once and then cleared, so they do not show again.
-            if (AppUtil.extractString(webContext.AppErrors.Get()) != string.Empty)
+            if (Constants.AppUtil.extractString(webContext.AppErrors.Get()) != string.Empty)
             {
                 _CoreUtil.setModelErrors(webContext.AppErrors.Get(), ModelState);
                 webContext.AppErrors.Clear();
@@ -321,7 +321,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.InventoryTypes =
-                AppUtil.getSelectListItemsWithCode(invTypes, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithCode(invTypes, false, "").ToSelectListItems();
             // A leading blank entry means nothing is preselected.
             model.InventoryTypes.Insert(0, new SelectListItem { Text = AppResources.btnSelect, Value = "" });
 
@@ -330,7 +330,7 @@ namespace EntMvc.Core.Controllers
 
 
             model.InventorySubTypes =
-                AppUtil.getSelectListItemsWithOutCode(dicOfFilteredInvSubTypes, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithOutCode(dicOfFilteredInvSubTypes, false, "").ToSelectListItems();
 
             Dictionary<string, string> dicInventoryStatus = _CodeTableQueryService.getAllCodeTable("INVSTAT",
                 webContext.UserLanguagePref);
@@ -343,7 +343,7 @@ namespace EntMvc.Core.Controllers
             {
                 model.RightSideHeaderName = AppResources.lblNewInventory;
                 model.InventoryStatuses =
-                    AppUtil.getSelectListItemsWithCode(dicInventoryStatus, false, InventoryStatus.INSTOCK)
+                    Constants.AppUtil.getSelectListItemsWithCode(dicInventoryStatus, false, InventoryStatus.INSTOCK)
                         .ToSelectListItems();
 
                 if (!model.SelectedApplicationType.equalsIgnoreCase("PMT"))
@@ -363,7 +363,7 @@ namespace EntMvc.Core.Controllers
                 dicInventoryStatus = dicInventoryStatus.Where(a => a.Key == "RDY")
                     .ToDictionary(a => a.Key, a => a.Value);
                 model.InventoryStatuses =
-                    AppUtil.getSelectListItemsWithCode(dicInventoryStatus, false, "").ToSelectListItems();
+                    Constants.AppUtil.getSelectListItemsWithCode(dicInventoryStatus, false, "").ToSelectListItems();
 
                 if (!model.SelectedApplicationType.equalsIgnoreCase("PMT"))
                 {
@@ -375,7 +375,7 @@ namespace EntMvc.Core.Controllers
             {
                 model.RightSideHeaderName = AppResources.hderissuedinventory;
                 model.ElectronicDeliveryType =
-                    AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
+                    Constants.AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
                 model.ApplicationTypes.Add(new SelectListItem { Text = "ALL", Value = "ALL" });
                 // IsSetDefaultValue is true after a report Proceed, so the application type the
                 // user picked survives this rebuild.
@@ -401,7 +401,7 @@ namespace EntMvc.Core.Controllers
                 }
 
                 model.ElectronicDeliveryType =
-                    AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
+                    Constants.AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
             }
 
 
@@ -410,7 +410,7 @@ namespace EntMvc.Core.Controllers
                 BindUserForInventory(model);
                 model.RightSideHeaderName = AppResources.hdrinventorycount;
                 model.ElectronicDeliveryType =
-                    AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
+                    Constants.AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
                 model.ApplicationTypes.Add(new SelectListItem
                 {
                     Text = "ALL",
@@ -435,7 +435,7 @@ namespace EntMvc.Core.Controllers
                 }
 
                 model.ElectronicDeliveryType =
-                    AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
+                    Constants.AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
             }
 
             if (webContext.IrpFunction.Equals("DAILY_USAGE_REPORT"))
@@ -453,7 +453,7 @@ namespace EntMvc.Core.Controllers
                 }
 
                 model.ElectronicDeliveryType =
-                    AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
+                    Constants.AppUtil.getSelectListItemsWithCode(deliveryTypes, false, "D").ToSelectListItems();
             }
         }
 
@@ -476,7 +476,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.IssueLocations =
-                AppUtil.getSelectListItemsWithCode(locationList, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithCode(locationList, false, "").ToSelectListItems();
             if ((webContext.IrpFunction.Equals("ISSUED_INVENTORY_REPORT") ||
                  webContext.IrpFunction.Equals(
                      "DAILY_USAGE_REPORT")) && model.IssueLocations.Count >= 2)
@@ -508,7 +508,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.IssueLocations =
-                AppUtil.getSelectListItemsWithCode(locationList, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithCode(locationList, false, "").ToSelectListItems();
             if (model.IssueLocations.Count >= 2)
             {
                 model.IssueLocations.Add(new SelectListItem
@@ -551,7 +551,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.IssueLocations =
-                AppUtil.getSelectListItemsWithCode(locationList, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithCode(locationList, false, "").ToSelectListItems();
             model.IssueLocations.Insert(0, new SelectListItem { Text = AppResources.btnSelect, Value = "" });
             if (webContext.IrpFunction.Equals("ISSUED_INVENTORY_REPORT"))
             {
@@ -581,7 +581,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.UserIdList =
-                AppUtil.getSelectListItemsWithOutCode(userList, false, webContext.UserId.ToUpper())
+                Constants.AppUtil.getSelectListItemsWithOutCode(userList, false, webContext.UserId.ToUpper())
                     .ToSelectListItems();
             model.UserIdList.Insert(0,
                 new SelectListItem { Text = AppResources.lblalluser, Value = "ALL" });
@@ -626,7 +626,7 @@ namespace EntMvc.Core.Controllers
                 invTypes = getInventoryTypes(selectedAppType);
             }
 
-            var selectListItemTypes = AppUtil.getSelectListItemsWithCode(invTypes, false, "");
+            var selectListItemTypes = Constants.AppUtil.getSelectListItemsWithCode(invTypes, false, "");
             selectListItemTypes.Insert(0, new SelectListItemVo { Text = AppResources.btnSelect, Value = "" });
 
             return Json(selectListItemTypes);
@@ -645,7 +645,7 @@ namespace EntMvc.Core.Controllers
             }
 
             var selectListItemStatus =
-                AppUtil.getSelectListItemsWithCode(dicInventoryStatus, false, "");
+                Constants.AppUtil.getSelectListItemsWithCode(dicInventoryStatus, false, "");
             selectListItemStatus.ForEach(a => a.Selected = a.Value == "IST");
             return Json(selectListItemStatus);
         }
@@ -1030,7 +1030,7 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        var temp = AppUtil.ValidateDate(AppResources.lblStatusEffDate, model.StatusEffDate);
+                        var temp = Constants.AppUtil.ValidateDate(AppResources.lblStatusEffDate, model.StatusEffDate);
                         if (temp.extractErrors() != null)
                         {
                             appErrors.addAppErrors(temp);
@@ -1229,9 +1229,9 @@ namespace EntMvc.Core.Controllers
                     //Check from date and to date
                     if (inventorymodel.FromDate != null)
                     {
-                        fromDateError.addAppErrors(AppUtil.ValidateDate(AppResources.lblFromDate,
+                        fromDateError.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate,
                             inventorymodel.FromDate));
-                        appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblFromDate,
+                        appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate,
                             inventorymodel.FromDate));
                         if (fromDateError.extractErrors() == null)
                         {
@@ -1247,9 +1247,9 @@ namespace EntMvc.Core.Controllers
 
                     if (inventorymodel.ToDate != null)
                     {
-                        toDateError.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate,
+                        toDateError.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate,
                             inventorymodel.ToDate));
-                        appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate,
+                        appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate,
                             inventorymodel.ToDate));
                         if (toDateError.extractErrors() == null)
                         {
@@ -1639,7 +1639,7 @@ namespace EntMvc.Core.Controllers
         {
             var users = _McsInventoryQueryService.getAllUserFromTable(selectedAppType);
             var selectListItems =
-                AppUtil.getSelectListItemsWithOutCode(users, false, "");
+                Constants.AppUtil.getSelectListItemsWithOutCode(users, false, "");
             selectListItems.Insert(0,
                 new SelectListItemVo { Text = AppResources.btnSelect, Value = AppResources.btnSelect });
             var items = from p in selectListItems select p;
@@ -1657,7 +1657,7 @@ namespace EntMvc.Core.Controllers
                 .SelectedApplicationType);
             bindDropdowns(model);
             model.InventoryTypes =
-                AppUtil.getSelectListItemsWithCode(invTypes, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithCode(invTypes, false, "").ToSelectListItems();
             model.InventoryTypes.Insert(0, new SelectListItem { Text = AppResources.btnSelect, Value = "" });
 
             if (model.SelectedInventoryType == null)
@@ -1671,7 +1671,7 @@ namespace EntMvc.Core.Controllers
             }
 
             model.InventoryStatuses =
-                AppUtil.getSelectListItemsWithOutCode(dicInventoryStatus, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithOutCode(dicInventoryStatus, false, "").ToSelectListItems();
             model.InventoryStatuses.Insert(0, new SelectListItem { Text = AppResources.lblAll, Value = "" });
 
             if (model.SelectedInventoryStatus == null)
@@ -1689,7 +1689,7 @@ namespace EntMvc.Core.Controllers
                     ? model.SelectedIssueLocation
                     : "");
             model.UserIdList =
-                AppUtil.getSelectListItemsWithOutCode(user, false, "").ToSelectListItems();
+                Constants.AppUtil.getSelectListItemsWithOutCode(user, false, "").ToSelectListItems();
             model.UserIdList.Insert(0,
                 new SelectListItem { Text = AppResources.btnSelect, Value = "" });
             if (model.SelectedUserId == null) model.SelectedUserId = "";

@@ -181,7 +181,7 @@ namespace EntMvc.Core.Controllers
 				}
 				if (StringUtil.isNotBlank(model.Addressess[0].Zip))
 				{
-					model.Addressess[0].Zip = AppUtil.convertZipCodeForDatabase(model.Addressess[0].Zip);
+					model.Addressess[0].Zip = Constants.AppUtil.convertZipCodeForDatabase(model.Addressess[0].Zip);
 				}
 				switch (model.form_button_Name)
 				{
@@ -288,7 +288,7 @@ namespace EntMvc.Core.Controllers
 			{
 				AppErrors appErrors = new AppErrors();
 				appErrors = validateLocation(LocationModelToDto(model), webContext, model);
-				if (AppUtil.extractErrors(appErrors) != null)
+				if (Constants.AppUtil.extractErrors(appErrors) != null)
 				{
 					_CoreUtil.setModelErrors(appErrors, ModelState);
 					sNextView = DisplayPage.LOCATION.ToString();
@@ -299,10 +299,10 @@ namespace EntMvc.Core.Controllers
 			{
 				if (StringUtil.isNotBlank(model.Addressess[0].Zip))
 				{
-					model.Addressess[0].Zip = AppUtil.convertZipCode(model.Addressess[0].Zip, model.Addressess[0].Jur);
+					model.Addressess[0].Zip = Constants.AppUtil.convertZipCode(model.Addressess[0].Zip, model.Addressess[0].Jur);
 				}
 			}
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.DC))
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.DC))
 			{
 				disablePropList[WelvidexGenericHtmlHelper.cTextBoxFor(_locationVMHelper, m => m.BankCode).ToString()] = true;
 			}
@@ -316,13 +316,13 @@ namespace EntMvc.Core.Controllers
 			if (webContext.IrpFunction.Equals(WebAppFunctions.ADD_LOCATION))
 			{
 				_CdLocationCommandService.insertCdLocationDto(cdLocationDto, webContext.ToSessionContext());
-				webContext.IrpMessage = UtilSettings.ApplicationMessages("ENTCLT169", new string[] { model.LocationName }).getMessage();
+				webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages("ENTCLT169", new string[] { model.LocationName }).getMessage();
 				
 			}
 			else
 			{
 				_CdLocationCommandService.updateCdLocationDto(cdLocationDto, webContext.ToSessionContext());
-				webContext.IrpMessage = UtilSettings.ApplicationMessages("ENTCLT95", new string[] { "Location", model.LocationName }).getMessage();
+				webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages("ENTCLT95", new string[] { "Location", model.LocationName }).getMessage();
 				// remove the location id in the web session
 				if (session.Get<string>("LocId") != null) session.Set<string>("LocId", null);
 			}
@@ -379,26 +379,26 @@ namespace EntMvc.Core.Controllers
 		private void bindDropDown(LocationVM model)
 		{
 			List<SelectListItem> locations = new List<SelectListItem>();
-			model.BuNumberList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("BUSDCLOSE", webContext.UserLanguagePref), false, "1").ToSelectListItems();
-			model.WeekdayStartList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("WEEKDAY", webContext.UserLanguagePref), false, "").ToSelectListItems();
+			model.BuNumberList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("BUSDCLOSE", webContext.UserLanguagePref), false, "1").ToSelectListItems();
+			model.WeekdayStartList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("WEEKDAY", webContext.UserLanguagePref), false, "").ToSelectListItems();
 			model.WeekdayStartList.Sort(delegate (SelectListItem a, SelectListItem b)
 			{
 				return getWeekDayValFromListItem(a).CompareTo(getWeekDayValFromListItem(b));
 			});
-			model.DenReqList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref), false, "").ToSelectListItems();
+			model.DenReqList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref), false, "").ToSelectListItems();
 			List<CdLocationDto> locList = _CdLocationQueryService.getCdLocationDtoList("F");
 
 			model.OfficeTypeList = locList.Where(x => !string.IsNullOrEmpty(x.OffType)).Select(x => x.OffType).Distinct().Select(x => new SelectListItem { Value = x, Text = x }).ToList();
 			model.OfficeTypeList.Insert(0, new SelectListItem { Text = "", Value = "" });
 			model.RegionList = locList.Where(x => !string.IsNullOrEmpty(x.Region)).Select(x => x.Region).Distinct().Select(x => new SelectListItem { Value = x, Text = x }).ToList();
 			model.RegionList.Insert(0, new SelectListItem { Text = "", Value = "" });
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.TN)) {
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.TN)) {
 				if(model.OfficeTypeList.Any(a => a.Value == "F")) {
 					model.OfficeType = "F";
                 }
             }
 
-			model.DistrictList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DIST_TYPES", webContext.UserLanguagePref), false, "").ToSelectListItems();
+			model.DistrictList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DIST_TYPES", webContext.UserLanguagePref), false, "").ToSelectListItems();
 
 			model.BankCodeList = model.DenReqList;
 
@@ -452,7 +452,7 @@ namespace EntMvc.Core.Controllers
 		{
 			List<string> disableProps = new List<string>();
 			disableProps.Add(WelvidexGenericHtmlHelper.cNameFor(_locationVMHelper, m => m.EffectiveDate).ToString());
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.WY)) {
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.WY)) {
 				disableProps.Add(WelvidexGenericHtmlHelper.cNameFor(_locationVMHelper, m => m.Printer).ToString());
             }
 			model.EffectiveDate = StringUtil.DateToString(DateTime.Today);
@@ -460,14 +460,14 @@ namespace EntMvc.Core.Controllers
 			{
 				disableProps.Add(WelvidexGenericHtmlHelper.cNameFor(_locationVMHelper, m => m.LocationId).ToString());
 			}
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.TN))
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.TN))
 			{
 				if (model.OfficeTypeList.Any(a => a.Value == "F"))
 				{
 					disableProps.Add("OfficeType");
 				}
 			}
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.DC))
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.DC))
 			{
 				disableProps.Add(WelvidexGenericHtmlHelper.cNameFor(_locationVMHelper, m => m.BankCode).ToString());
 			}
@@ -553,7 +553,7 @@ namespace EntMvc.Core.Controllers
 			
 			if (StringUtil.isBlank(cdLocationDto.LocId)) // Check for empty location ID
 			{
-				appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblLocId }));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblLocId }));
 			}
 
 			if (webContext.IrpFunction.Equals(WebAppFunctions.ADD_LOCATION) && StringUtil.isNotBlank(cdLocationDto.LocId)) // Check if this already exists
@@ -561,13 +561,13 @@ namespace EntMvc.Core.Controllers
 				CdLocationDto existingCdLocationDto = _CdLocationQueryService.getCdLocationDto(cdLocationDto.LocId);
 				if (existingCdLocationDto != null)
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT2", new string[] { "Location", cdLocationDto.LocId }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT2", new string[] { "Location", cdLocationDto.LocId }));
 				}
 			}
 
 			if (StringUtil.isBlank(cdLocationDto.LocName)) // Check for empty name
 			{
-				appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblLocationName }));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblLocationName }));
 			}
 			
 			//Additional checks for OfficeType=F
@@ -576,15 +576,15 @@ namespace EntMvc.Core.Controllers
 			{
 				if (cdLocationDto.BusStartTime == TimeSpan.MinValue) // Check for empty Business day start time
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT238", new string[] { AppResources.lblBusinessdayStartTime }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT238", new string[] { AppResources.lblBusinessdayStartTime }));
 				}
 				if (cdLocationDto.BusCloseTime == TimeSpan.MinValue) // Check for empty Business day close time
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT238", new string[] { AppResources.lblBusinessdayCloseTime }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT238", new string[] { AppResources.lblBusinessdayCloseTime }));
 				}
 				if (cdLocationDto.WeekDay == "") // Check for empty Week days
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT238", new string[] { AppResources.lblWeekDays }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT238", new string[] { AppResources.lblWeekDays }));
 				}
 			}
 
@@ -597,7 +597,7 @@ namespace EntMvc.Core.Controllers
 				{
 					if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, WebAppFunctions.ADD_LOCATION) && cdLocationDto.CdEffDt < DateTime.Today)
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblEffectiveDate }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblEffectiveDate }));
 					}
 				}
 			}
@@ -605,14 +605,14 @@ namespace EntMvc.Core.Controllers
 			{
 				if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, WebAppFunctions.ADD_LOCATION) && cdLocationDto.CdExpDt < DateTime.Today)
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblExpiryDate }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblExpiryDate }));
 				}
 			}
 			if (cdLocationDto.CdEffDt != DateTime.MinValue && cdLocationDto.CdExpDt != DateTime.MinValue) // Check for valid dates
 			{
 				if(cdLocationDto.CdEffDt > cdLocationDto.CdExpDt)
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER35", new string[] { AppResources.lblEffectiveDate, AppResources.lblExpiryDate }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER35", new string[] { AppResources.lblEffectiveDate, AppResources.lblExpiryDate }));
 				}
 			}
 
@@ -621,22 +621,22 @@ namespace EntMvc.Core.Controllers
             {
 				if (!StringUtil.ValidateTime(cdLocationDto.BusStartTime.ToString()) || cdLocationDto.BusStartTime == TimeSpan.MinValue) // Check for valid Busday start time
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT82, new string[] { AppResources.lblBusinessdayStartTime + " [" + model.BusinessdayStartTime + "] " }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT82, new string[] { AppResources.lblBusinessdayStartTime + " [" + model.BusinessdayStartTime + "] " }));
 				}
 				if (!StringUtil.ValidateTime(cdLocationDto.BusCloseTime.ToString()) || cdLocationDto.BusCloseTime == TimeSpan.MinValue) // Check for valid Busday close time
 				{
-					appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT82, new string[] { AppResources.lblBusinessdayCloseTime + " [" + model.BusinessdayCloseTime + "] " }));
+					appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPFLT82, new string[] { AppResources.lblBusinessdayCloseTime + " [" + model.BusinessdayCloseTime + "] " }));
 				}
 			}
 
 			if (!StringUtil.isBlank(cdLocationDto.WeekDay) && !Regex.IsMatch(cdLocationDto.WeekDay, @"([N,n]|[Y,y]){7}"))  // Check for valid weekdays chars
 			{
-				appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT228", new string[] { AppResources.lblWeekDays }));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT228", new string[] { AppResources.lblWeekDays }));
 			}
 
 			if (StringUtil.isNotBlank(cdLocationDto.Email))
 			{
-				appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, cdLocationDto.Email));
+				appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, cdLocationDto.Email));
 			}
 
 			if (model.Addressess.Find(a => a.AddressType == "P") != null)
@@ -648,23 +648,23 @@ namespace EntMvc.Core.Controllers
 				{
 					if (StringUtil.isBlank(model.Addressess.Single(a => a.AddressType == "P").City))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblCity }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblCity }));
 					}
 					if (StringUtil.isBlank(model.Addressess.Single(a => a.AddressType == "P").Zip))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblZipCode }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblZipCode }));
 					}
 					if (StringUtil.isBlank(model.Addressess.Single(a => a.AddressType == "P").AddrLine1))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblStreet1 }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblStreet1 }));
 					}
 					if (StringUtil.isBlank(model.Addressess.Single(a => a.AddressType == "P").Jur))
 					{
-						appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblJur }));
+						appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblJur }));
 					}
 				}
 			}
-			if (StringUtil.isNotBlank(cdLocationDto.PostCd)) appErrors.addAppErrors(AppUtil.validateZipCode(cdLocationDto.Jur, cdLocationDto.PostCd.Trim(), AppResources.lblAddress));
+			if (StringUtil.isNotBlank(cdLocationDto.PostCd)) appErrors.addAppErrors(Constants.AppUtil.validateZipCode(cdLocationDto.Jur, cdLocationDto.PostCd.Trim(), AppResources.lblAddress));
 			return appErrors;
 		}
 		#endregion Location
@@ -741,7 +741,7 @@ namespace EntMvc.Core.Controllers
 			int pageNumber = (param.iDisplayStart / param.iDisplayLength) + 1;
 
 			//load data from database and bind in to grid
-			DataSet userDataset = _CdLocationQueryService.getPermitLocationDataSet(userID, userName, pageNumber, sortExpression, sortDirection, UtilSettings.BlockSize, ref totalRecordCount);
+			DataSet userDataset = _CdLocationQueryService.getPermitLocationDataSet(userID, userName, pageNumber, sortExpression, sortDirection, Constants.UtilSettings.BlockSize, ref totalRecordCount);
 			List<CdLocationDto> cdLocationDtoList = _CdLocationQueryService.getCdLocationDtoList("B");
 			DataRow[] dr = null;
 			List<string[]> rows = new List<string[]>();
@@ -751,10 +751,10 @@ namespace EntMvc.Core.Controllers
 
 				foreach (DataRow row in dr)
 				{
-					if (!StringUtil.equalsIgnoreCaseOr(row["USER_ID"].ToString(), new string[] { UtilSettings.WebUserId, UtilSettings.KIOSKUserId }))
+					if (!StringUtil.equalsIgnoreCaseOr(row["USER_ID"].ToString(), new string[] { Constants.UtilSettings.WebUserId, Constants.UtilSettings.KIOSKUserId }))
 					{
 						string strPermitLocation = string.Empty;
-						if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
+						if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
 						{
 							Dictionary<string, string> pmtDic = _CodeTableQueryService.getAllCodeTable("PMTLOC", webContext.UserLanguagePref);
 							if (pmtDic != null && pmtDic.Count > 0)
@@ -785,10 +785,10 @@ namespace EntMvc.Core.Controllers
 			{
 				foreach (DataRow row in userDataset.Tables[0].Rows)
 				{
-					if (!StringUtil.equalsIgnoreCaseOr(row["USER_ID"].ToString(), new string[] { UtilSettings.WebUserId, UtilSettings.KIOSKUserId }))
+					if (!StringUtil.equalsIgnoreCaseOr(row["USER_ID"].ToString(), new string[] { Constants.UtilSettings.WebUserId, Constants.UtilSettings.KIOSKUserId }))
 					{
 						string strPermitLocation = string.Empty;
-						if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
+						if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
 						{
 							Dictionary<string, string> pmtDic = _CodeTableQueryService.getAllCodeTable("PMTLOC", webContext.UserLanguagePref);
 							if (pmtDic != null && pmtDic.Count > 0)
@@ -821,7 +821,7 @@ namespace EntMvc.Core.Controllers
 				iTotalRecords = totalRecordCount,
 				iTotalDisplayRecords = totalRecordCount,
 				aaData = rows,
-				isError = (totalRecordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+				isError = (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
 			});
 		}
 
@@ -839,7 +839,7 @@ namespace EntMvc.Core.Controllers
 			ActionResult actionResult = View(DisplayPage.PERMIT_LOCATION_MAIN.ToString(), model);
 			if (!webContext.IsInternal)
 			{
-				webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT236"));
+				webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT236"));
 				return Quit();
 			}
 			else
@@ -889,7 +889,7 @@ namespace EntMvc.Core.Controllers
 		{
 			AppErrors appErrors = new AppErrors();
 			ModelState.Clear();
-			string qryStrUserId = AppUtil.getQueryStringValue("userId");
+			string qryStrUserId = Constants.AppUtil.getQueryStringValue("userId");
 			if (StringUtil.isNotBlank(qryStrUserId))
 			{
 				qryStrUserId = _ServiceUtil.getCelticDecryptionForUrl(qryStrUserId);
@@ -937,9 +937,9 @@ namespace EntMvc.Core.Controllers
 			model.IsDisplayGrid = false;
 			AppErrors appErrors = new AppErrors();
 			if (StringUtil.equalsIgnoreCase("",model.LocationId))
-				appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblpermitissue }));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblpermitissue }));
 			bindDropDownForLocation(model);
-			if (AppUtil.extractErrors(appErrors) != null)
+			if (Constants.AppUtil.extractErrors(appErrors) != null)
 			{
 				_CoreUtil.setModelErrors(appErrors, ModelState);
 				strView = DisplayPage.PERMIT_LOCATION_MAIN.ToString();
@@ -955,7 +955,7 @@ namespace EntMvc.Core.Controllers
 			newMvUserDto.UserName = mvUserDto.UserName;
 			newMvUserDto.PermitIssue = model.LocationId;
 			//IsFirstLoginInd -->yes->1st login flow/no->normal login
-			if (StringUtil.equalsIgnoreCase(newMvUserDto.UserType, "W") && StringUtil.equalsIgnoreCase(UtilSettings.AuthenticationForExternalUser, "T") && !UtilSettings.IdentityServerEnabled)
+			if (StringUtil.equalsIgnoreCase(newMvUserDto.UserType, "W") && StringUtil.equalsIgnoreCase(Constants.UtilSettings.AuthenticationForExternalUser, "T") && !Constants.UtilSettings.IdentityServerEnabled)
 				newMvUserDto.IsFirstLoginInd = "Y";
 			else
 				newMvUserDto.IsFirstLoginInd = "N";
@@ -1028,7 +1028,7 @@ namespace EntMvc.Core.Controllers
 		{
 			model.IsDisplayGrid = false;
 			string location = string.Empty;
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
 			{
 				Dictionary<string, string> pmtLocDic = _CodeTableQueryService.getAllCodeTable("PMTLOC", webContext.UserLanguagePref);
 				if (pmtLocDic != null && pmtLocDic.Count > 0) location = string.Format("{0}-{1}", model.LocationId, pmtLocDic[model.LocationId]);
@@ -1046,7 +1046,7 @@ namespace EntMvc.Core.Controllers
 			MvUserDto newMvUserDto = convertToMvUserDto(model, webContext, mvUserDto);
 			_MvUserCommandService.updateMvUserDto(newMvUserDto);
 			webContext.PermitIssueLocation = newMvUserDto.PermitIssue;
-			webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT235", new string[] { AppResources.lblpermitissue, location, model.UserId }));
+			webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT235", new string[] { AppResources.lblpermitissue, location, model.UserId }));
 			return Quit();
 		}
 
@@ -1057,11 +1057,11 @@ namespace EntMvc.Core.Controllers
 			List<CdLocationDto> lstFiltPermitLocationDto = new List<CdLocationDto>();
 			if (StringUtil.equalsIgnoreCase(model.UserType, AppResources.lblInternal))
 			{
-				lstFiltPermitLocationDto = lstPermitLocationDto.Where(a => a.LocId != UtilSettings.WebUserLocation).ToList();
+				lstFiltPermitLocationDto = lstPermitLocationDto.Where(a => a.LocId != Constants.UtilSettings.WebUserLocation).ToList();
 			}
 			if (StringUtil.equalsIgnoreCase(model.UserType, AppResources.lblExternal))
 			{
-				lstFiltPermitLocationDto = lstPermitLocationDto.Where(a => a.LocId == UtilSettings.WebUserLocation).ToList();
+				lstFiltPermitLocationDto = lstPermitLocationDto.Where(a => a.LocId == Constants.UtilSettings.WebUserLocation).ToList();
 			}
 			List<SelectListItem> locations = new List<SelectListItem>();
 			foreach (CdLocationDto value in lstFiltPermitLocationDto)
@@ -1078,12 +1078,12 @@ namespace EntMvc.Core.Controllers
 				{
 					dicUser.Add(value.UserId, value.UserId);
 				}
-				model.LocationJurisdictionList = AppUtil.getSelectListItemsWithOutCode(dicUser, false, webContext.UserId.ToUpper()).ToSelectListItems();
+				model.LocationJurisdictionList = Constants.AppUtil.getSelectListItemsWithOutCode(dicUser, false, webContext.UserId.ToUpper()).ToSelectListItems();
 			}
-			if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
+			if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdiction.BaseJuridiction.ID))
 			{
 				Dictionary<string, string> pmtLocDic = _CodeTableQueryService.getAllCodeTable("PMTLOC", webContext.UserLanguagePref);
-				model.LocationList = AppUtil.getSelectListItemsWithCode(pmtLocDic, true, "").ToSelectListItems();
+				model.LocationList = Constants.AppUtil.getSelectListItemsWithCode(pmtLocDic, true, "").ToSelectListItems();
 			}
 		}
 		#endregion PermitIssueLocationConfirm

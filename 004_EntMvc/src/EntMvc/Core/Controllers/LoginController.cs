@@ -174,7 +174,7 @@ namespace EntMvc.Core.Controllers
             TryUpdateModelAsync(viewModel).Wait();
 
             DataSet ds;
-            if (UtilSettings.InternalURL != "" && !UtilSettings.StartUrl.ToUpper().Contains(UtilSettings.InternalURL.ToUpper()))
+            if (Constants.UtilSettings.InternalURL != "" && !Constants.UtilSettings.StartUrl.ToUpper().Contains(Constants.UtilSettings.InternalURL.ToUpper()))
             {
                     ds = _alertQueryService.getAnnouncementsOnlineUser();
             }
@@ -211,13 +211,13 @@ namespace EntMvc.Core.Controllers
 
             if (IsPostBack && !isCMVS)
             {
-                if (viewModel.form_button_Name == lit_login)
+                if (viewModel.form_button_Name == Buttons.Login)
                 {
                     Boolean modelBindingResult = TryUpdateModelAsync(loginModel).Result;
                     logger.info(
-                        $"Login submit received. userName={loginModel?.UserName}, identityServerEnabled={UtilSettings.IdentityServerEnabled}, modelBindingResult={modelBindingResult}");
+                        $"Login submit received. userName={loginModel?.UserName}, identityServerEnabled={Constants.UtilSettings.IdentityServerEnabled}, modelBindingResult={modelBindingResult}");
 
-                    if (UtilSettings.IdentityServerEnabled)
+                    if (Constants.UtilSettings.IdentityServerEnabled)
                     {
                         if (StringUtil.isNotBlank(loginModel.UserName))
                         {
@@ -290,10 +290,10 @@ namespace EntMvc.Core.Controllers
 
 
                 }
-                else if (viewModel.form_button_Name == lit_registerOrganization)
+                else if (viewModel.form_button_Name == Buttons.Register)
                 {
 
-                    vActionResult = this.RedirectToAction(nameof(SelfRegistrationController.ProcessRequest), "SelfRegistration", new
+                    vActionResult = this.RedirectToAction(nameof(ProcessRequest), "SelfRegistration", new
                     {
                         displayPage = DisplayPage.ORGQUALIFICATIONASSESSMENT.ToString()
                     });
@@ -313,9 +313,9 @@ namespace EntMvc.Core.Controllers
                     bool loadMenu = false;
 
                     string redirectionUrl = string.Empty;
-                    if (UtilSettings.AuthenticationForInternalUser == "M")
+                    if (Constants.UtilSettings.AuthenticationForInternalUser == "M")
                     {
-                        if (UtilSettings.BaseJuris == "MO")
+                        if (Constants.UtilSettings.BaseJuris == "MO")
                         {
                             var AuthorizationToken = Constants.AppUtil.getQueryStringValue("token") ?? string.Empty;
                             var vo = new AuthAccessRequestVo()
@@ -359,9 +359,9 @@ namespace EntMvc.Core.Controllers
                                     ActionResult postLoginProcessing = PostLoginProcessing(response.UserId, loadMenu);
                                     if (postLoginProcessing != null) return postLoginProcessing;
                                     Errors = AuthenticateUserAndLoadMenu(StringUtil.trimToEmpty(response.UserId), string.Empty, ref redirectionUrl, ref redirect, ref loadMenu, true, LocationId);
-                                    if (AppUtil.extractErrors(Errors) != null)
+                                    if (Constants.AppUtil.extractErrors(Errors) != null)
                                     {
-                                        return RedirectToMCEWithError(AppUtil.extractString(Errors));
+                                        return RedirectToMCEWithError(Constants.AppUtil.extractString(Errors));
                                     }
                                     else
                                     {
@@ -423,8 +423,8 @@ namespace EntMvc.Core.Controllers
                         {
                             SignOut();
                             setTempdataforLanguage();
-                            if (AppUtil.extractErrors(webContext.AppErrors.Get()) != null ||
-                                AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+                            if (Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null ||
+                                Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
                             {
                                 _CoreUtil.setModelErrors(webContext.AppErrors.Get(), ModelState);
                                 webContext.AppErrors.Clear();
@@ -480,7 +480,7 @@ namespace EntMvc.Core.Controllers
 
                         DateTime nowTime = Constants.AppUtil.getTimeAccordingToTimeZone();
 
-                        nowTime = nowTime.AddSeconds(UtilSettings.RequestTimeOut / 2);
+                        nowTime = nowTime.AddSeconds(Constants.UtilSettings.RequestTimeOut / 2);
                         if (Constants.AppUtil.getQueryStringValue("startTime") != null
                                 &&
                             Constants.AppUtil.getQueryStringValue("endTime") != null
@@ -558,8 +558,8 @@ namespace EntMvc.Core.Controllers
                             SignOut();
                             setTempdataforLanguage();
 
-                            if (AppUtil.extractErrors(webContext.AppErrors.Get()) != null ||
-                               AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+                            if (Constants.AppUtil.extractErrors(webContext.AppErrors.Get()) != null ||
+                               Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
                             {
                                 _CoreUtil.setModelErrors(webContext.AppErrors.Get(), ModelState);
                                 webContext.AppErrors.Clear();
@@ -662,7 +662,7 @@ namespace EntMvc.Core.Controllers
         {
             ActionResult vActionResult = null;
             Errors.addAppErrors(AuthenticateUserAndLoadMenu(StringUtil.trimToEmpty(userId), string.Empty, ref redirectionUrl, ref redirect, ref loadMenu, true, LocationId));
-            if (AppUtil.extractErrors(Errors) != null)
+            if (Constants.AppUtil.extractErrors(Errors) != null)
             {
                 _CoreUtil.setModelErrors(Errors, ModelState);
                 IsValid = false;
@@ -682,7 +682,7 @@ namespace EntMvc.Core.Controllers
                 {
                     string fullMenuListVoCacheKey = (CachePattern.MenuPattern + SideBarSuffix + Constants.Underscore + webContext.Role + Constants.Underscore + webContext.UserLanguagePref);
 
-                    GenMenus genMenus = AppUtil.getGenMenuFromMenuListVo(_CacheManager.GetData<List<MenuListVo>>(fullMenuListVoCacheKey), true, webContext.DefaultTabId, webContext.UserCulture);
+                    GenMenus genMenus = Constants.AppUtil.getGenMenuFromMenuListVo(_CacheManager.GetData<List<MenuListVo>>(fullMenuListVoCacheKey), true, webContext.DefaultTabId, webContext.UserCulture);
 
                     foreach (var menu in genMenus.Menus)
                     {
@@ -752,12 +752,12 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isBlank(incommingModel.UserName))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER16"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER16"));
                 }
 
                 if (StringUtil.isBlank(incommingModel.Password))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER38"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER38"));
                 }
             }
             else
@@ -765,18 +765,18 @@ namespace EntMvc.Core.Controllers
                 MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(incommingModel.UserName);
                 if (mvUserDto != null && Constants.UtilSettings.UserTypesNotAllowedFromLoginPage.Contains(mvUserDto.UserType))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER48", new[] { $"{Constants.UserType[ mvUserDto.UserType]} {AppResources.lblUser}" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER48", new[] { $"{Constants.UserType[ mvUserDto.UserType]} {AppResources.lblUser}" }));
                 }
             }
 
-            if (AppUtil.extractErrors(errors) == null)
+            if (Constants.AppUtil.extractErrors(errors) == null)
             {
                 errors.addAppErrors(AuthenticateUserAndLoadMenu(StringUtil.trimToEmpty(incommingModel.UserName), incommingModel.Password
                        , ref redirectionUrl
                        , ref redirect, ref loadMenu, false, string.Empty));
             }
 
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
                 IsValid = false;
@@ -847,7 +847,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    double sessionTimeoutMin = Constants.SessionTimeOut.TotalMinutes;
+                    double sessionTimeoutMin = 60; // the session idle timeout 035 sets (AddSession)
                     MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(userName);
                     if (mvUserSessionDto.LastAccessTs.AddMinutes(sessionTimeoutMin) < DateTime.Now || StringUtil.equalsIgnoreCase(mvUserDto.IsFirstLoginInd, "Y"))
                     {
@@ -897,7 +897,7 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isBlank(UserName))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER16"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER16"));
             }
             else
             {
@@ -913,11 +913,11 @@ namespace EntMvc.Core.Controllers
 
             if (IsValid)
             {
-                if (UtilSettings.InternalURL != "" && ((webContext.ToSessionContext().IsInternal && !UtilSettings.StartUrl.ToUpper().Contains(UtilSettings.InternalURL.ToUpper()))
-                    || (!webContext.ToSessionContext().IsInternal && UtilSettings.StartUrl.ToUpper().Contains(UtilSettings.InternalURL.ToUpper())))
+                if (Constants.UtilSettings.InternalURL != "" && ((webContext.ToSessionContext().IsInternal && !Constants.UtilSettings.StartUrl.ToUpper().Contains(Constants.UtilSettings.InternalURL.ToUpper()))
+                    || (!webContext.ToSessionContext().IsInternal && Constants.UtilSettings.StartUrl.ToUpper().Contains(Constants.UtilSettings.InternalURL.ToUpper())))
                     )
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.LOGINMSG09));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.LOGINMSG09));
                     IsValid = false;
                 }
 
@@ -928,7 +928,7 @@ namespace EntMvc.Core.Controllers
 
                     if (entClientDto.clientStatus == "I")
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT185"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT185"));
                         IsValid = false;
                     }
                 }
@@ -945,7 +945,7 @@ namespace EntMvc.Core.Controllers
                 session.GetSessionContext().FromSessionContextVO(context);
                 if (!exec)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT191"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT191"));
                 }
             }
             return errors;
@@ -961,10 +961,10 @@ namespace EntMvc.Core.Controllers
                 isInternal = true;
             }
 
-            if (UtilSettings.InternalURL != "" && ((isInternal && !UtilSettings.StartUrl.ToUpper().Contains(UtilSettings.InternalURL.ToUpper()))
-                || (!isInternal && UtilSettings.StartUrl.ToUpper().Contains(UtilSettings.InternalURL.ToUpper()))))
+            if (Constants.UtilSettings.InternalURL != "" && ((isInternal && !Constants.UtilSettings.StartUrl.ToUpper().Contains(Constants.UtilSettings.InternalURL.ToUpper()))
+                || (!isInternal && Constants.UtilSettings.StartUrl.ToUpper().Contains(Constants.UtilSettings.InternalURL.ToUpper()))))
             {
-                Errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.LOGINMSG09));
+                Errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.LOGINMSG09));
                 _CoreUtil.setModelErrors(Errors, this.ModelState);
                 result = false;
             }
@@ -974,7 +974,7 @@ namespace EntMvc.Core.Controllers
 
                 if (entClientDto.clientStatus == "I" && entClientDto.clientType == ClientType.ServiceProvider)
                 {
-                    Errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT185"));
+                    Errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT185"));
                     _CoreUtil.setModelErrors(Errors, this.ModelState);
                     result = false;
                 }

@@ -201,8 +201,8 @@ namespace EntMvc.Core.Controllers
             if (!webContext.IsInternal)
             {
                 AppErrors appErrors = new AppErrors();
-                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
-                if (AppUtil.extractMessages(appErrors) != null)
+                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GENWEBP13), false));
+                if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -230,7 +230,7 @@ namespace EntMvc.Core.Controllers
                 appErrors.addAppErrors(webContext.AppErrors.Get());
                 webContext.AppErrors.Clear();
                 appErrors = ValidateMiscellaneousFeeSearch(model);
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     if (webContext.SupplementDesc == "MISCELLANEOUS FEE")
                     {
@@ -257,14 +257,14 @@ namespace EntMvc.Core.Controllers
             appErrors.clear();
             if (StringUtil.isBlank(vModel.CustomerNbr.ToString()) || vModel.CustomerNbr.ToString() == "0")
             {
-                appErrors.addAppErrors(AppUtil.Validate9DigitNumber(vModel.CustomerNbr.ToString(), AppResources.lblCustomerNo));
+                appErrors.addAppErrors(Constants.AppUtil.Validate9DigitNumber(vModel.CustomerNbr.ToString(), AppResources.lblCustomerNo));
             }
             else
             {
                 EntClientDto entClientDto = _entClientQueryService.getEntDetalsByCAN(StringUtil.ConvertToInt(vModel.CustomerNbr));
                 if (entClientDto == null)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
                 }
                 else
                 {
@@ -275,17 +275,17 @@ namespace EntMvc.Core.Controllers
 
                     if (!StringUtil.equalsIgnoreCaseOr(entClientDto.clientStatus, new string[] { "A", "S" }))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC29, new string[] { entClientDto.can.ToString(), _CodeTableQueryService.getCodeTableDescWithHyphen("ENTCLSTS", entClientDto.clientStatus, webContext.UserLanguagePref) }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC29, new string[] { entClientDto.can.ToString(), _CodeTableQueryService.getCodeTableDescWithHyphen("ENTCLSTS", entClientDto.clientStatus, webContext.UserLanguagePref) }));
                     }
                     if (StringUtil.equalsIgnoreCase(entClientDto.getClientType(), "S"))
                     {
-                        appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPACC30), entClientDto.can.ToString())));
+                        appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPACC30), entClientDto.can.ToString())));
                     }
                     if (Account != null && StringUtil.equalsIgnoreCase(Account.AcLockF, "Y"))
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTPERMIT17")));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTPERMIT17")));
                     if (entClientDto != null && StringUtil.equalsIgnoreCase(entClientDto.NSFFlag, "Y"))
                     {
-                        AppError appErroR = new AppError(UtilSettings.ApplicationMessages("ENTCLT257", new string[] { entClientDto.can.ToString() }).Message.Replace("[W]", "[E]"), true);
+                        AppError appErroR = new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT257", new string[] { entClientDto.can.ToString() }).Message.Replace("[W]", "[E]"), true);
                         appErrors.addAppError(appErroR);
                     }
                 }
@@ -419,7 +419,7 @@ namespace EntMvc.Core.Controllers
 
             bindElecronicDelieveryDdl(model);
 
-            if (ModelState.IsValid && AppUtil.extractErrors(appErrors) == null)
+            if (ModelState.IsValid && Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 ModelState.Clear();
                 appErrors.clear();
@@ -439,12 +439,12 @@ namespace EntMvc.Core.Controllers
                     {
                         if (StringUtil.ConvertToDecimal(li.SrvfeeAmt) > 9999999.99M)
                         {
-                            this.appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTMSF008")));
+                            this.appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTMSF008")));
                         }
-                        this.appErrors.addAppErrors(AppUtil.ValidateDecimal(li.Adjustment.ToString(), AppResources.lblAdjustment, 9, 2, webContext.UserLanguagePref, Convert.ToDecimal(-9999999.99)));
+                        this.appErrors.addAppErrors(Constants.AppUtil.ValidateDecimal(li.Adjustment.ToString(), AppResources.lblAdjustment, 9, 2, webContext.UserLanguagePref, Convert.ToDecimal(-9999999.99)));
                         if (li.FeeAmount < 0.0M)
                         {
-                            this.appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTMSF007")));
+                            this.appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTMSF007")));
                         }
                         if (StringUtil.ConvertToDecimal(li.Adjustment) != 0.00M && StringUtil.ConvertToDecimal(li.Adjustment) != 0.0M)
                         {
@@ -475,30 +475,30 @@ namespace EntMvc.Core.Controllers
                 }
                 if (model.FeeDetailRows != null && !model.FeeDetailRows.Any(a => a.Quntity != null))
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTMSF002")));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTMSF002")));
                 }
                 else
                     if (model.FeeDetailRows != null && !model.FeeDetailRows.Any(a => StringUtil.ConvertToDecimal(a.Quntity) > 0.0M))
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTMSF009")));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTMSF009")));
                 }
                 if (missingFee != "" || missingFee != string.Empty)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTMSF010", new string[] { missingFee }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTMSF010", new string[] { missingFee }));
                 }
 
                 if (model.commentsVM1 == null || (model.commentsVM1 != null && model.commentsVM1.getCommentList().Count == 0))
                 {
                     if (adjTagTrue)
                     {
-                        appErrors.addAppError(new AppError("", UtilSettings.ErrorMessages("ENTMSF005"), ""));
+                        appErrors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages("ENTMSF005"), ""));
                         model.commentVisible = true;
                     }
                     else
                     {
                         if (FleetCustomerNotification)
                         {
-                            appErrors.addAppError(new AppError("", UtilSettings.ErrorMessages("ENTMSF011"), ""));
+                            appErrors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages("ENTMSF011"), ""));
                             model.commentVisible = true;
                         }
                     }
@@ -507,25 +507,25 @@ namespace EntMvc.Core.Controllers
                 {
                     if (model.EmailId == null || model.EmailId.Trim() == "")
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01), AppResources.lblEmail));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01), AppResources.lblEmail));
                     }
                     else
                     {
-                        appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                        appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
                     }
                 }
                 if (model.SelectedElectronicDelieveryType.Equals("P"))
                 {
                     if (StringUtil.isBlank(model.Printer))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                     }
                 }
                 if (model.receiptdate.Date < model.invoicedate.Date)
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTMSF004")));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTMSF004")));
                 }
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     return View(ControllerConstants.DisplayPage.MISC_FEE_DETAIL.ToString(), model);
@@ -543,7 +543,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -556,7 +556,7 @@ namespace EntMvc.Core.Controllers
         {
             Dictionary<string, string> allDeliveryType = _CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref);
             allDeliveryType = allDeliveryType.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Key, new string[] { "X", "C" })).ToDictionary(a => a.Key, a => a.Value);
-            model.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(allDeliveryType, false, "D").ToSelectListItems();
+            model.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(allDeliveryType, false, "D").ToSelectListItems();
         }
 
         private ActionResult HandleMiscellaneousFeeDetailView(IFormCollection incommingFormCollection)
@@ -686,7 +686,7 @@ namespace EntMvc.Core.Controllers
             if (model.SelectedElectronicDelieveryType == "D")
             {
                 
-                appErrors = _CoreUtil.ShowOrPrintReport(ReceiptPapersList, AppResources.lblMiscellaneousFeeReport, "D", UtilSettings.AppUrl, out script, webContext);
+                appErrors = _CoreUtil.ShowOrPrintReport(ReceiptPapersList, AppResources.lblMiscellaneousFeeReport, "D", Constants.UtilSettings.AppUrl, out script, webContext);
                 webContext.FromSessionContextVO(sessionContext);
 
                 ViewBag.JavaScript = script;
@@ -697,7 +697,7 @@ namespace EntMvc.Core.Controllers
                     EmailVo template = new EmailVo();
                     template.Subject = AppResources.lblReprintMiscellaneous;
                     string Template = EmailTemplateTxt.Template;
-                    template.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                    template.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                     infomessages = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { ReceiptPapersList }, template, model.EmailId, Template, "Email", null);
                 }
                 else if (model.SelectedElectronicDelieveryType == "P")
@@ -709,7 +709,7 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                     }
                 }
 
@@ -792,7 +792,7 @@ namespace EntMvc.Core.Controllers
             var ReceiptPapersList = _EntGenerateReport.generateMiscellaneousFeeInvoice(McsMiscellaneousDto, comentList, webContext.ToSessionContext());
             if (model.SelectedElectronicDelieveryType == "D")
             {
-                appErrors = _CoreUtil.ShowOrPrintReport(ReceiptPapersList, AppResources.lblMiscellaneousFeeReport, "D", UtilSettings.AppUrl, out script, webContext);
+                appErrors = _CoreUtil.ShowOrPrintReport(ReceiptPapersList, AppResources.lblMiscellaneousFeeReport, "D", Constants.UtilSettings.AppUrl, out script, webContext);
                 webContext.FromSessionContextVO(sessionContext);
                 ViewBag.JavaScript = script;
             }
@@ -802,7 +802,7 @@ namespace EntMvc.Core.Controllers
                     EmailVo template = new EmailVo();
                     template.Subject = AppResources.lblReprintMiscellaneous;
                     string Template = EmailTemplateTxt.Template;
-                    template.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                    template.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                     infomessages = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { ReceiptPapersList }, template, model.EmailId, Template, "Email", null);
                 }
                 else if (model.SelectedElectronicDelieveryType == "P")
@@ -814,7 +814,7 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                     }
                 }
             #endregion
@@ -839,7 +839,7 @@ namespace EntMvc.Core.Controllers
                     webContext.IrpMessage = null;
                     if (model.SelectedElectronicDelieveryType == "D")
                     {
-                        webContext.IrpMessage = UtilSettings.ApplicationMessages(ErrorMessages.GEN1239, AppResources.lblMiscellaneousFeeInvoiceReport).getMessage();
+                        webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1239, AppResources.lblMiscellaneousFeeInvoiceReport).getMessage();
                     }
                     else if (model.SelectedElectronicDelieveryType == "E")
                     {
@@ -855,7 +855,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY53, invnbr.ToString()).getMessage(), false));
+                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY53, invnbr.ToString()).getMessage(), false));
                     actionresult = Quit();
                 }
             }
@@ -912,10 +912,10 @@ namespace EntMvc.Core.Controllers
                  webContext.WorkstationId, webContext.Invoicenumber,
                  webContext.UserLanguagePref, webContext.IPAddress, "", webContext.OfficeId, false, true,
                  webContext.ToSessionContext());
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1062));
-                webContext.IrpMessage = AppUtil.extractString(AppUtil.extractMessagesNonOverridable(appErrors));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1062));
+                webContext.IrpMessage = Constants.AppUtil.extractString(Constants.AppUtil.extractMessagesNonOverridable(appErrors));
                 webContext.ActiveSideMenu = string.Format("{0}####{1}", "SERVICES", 2);
                 return Quit();
             }
@@ -1062,7 +1062,7 @@ namespace EntMvc.Core.Controllers
                     EntClientDto entClientDto = _entClientQueryService.getEntDetalsByCAN(StringUtil.ConvertToInt(model.CustomerNbr));
                     if (entClientDto == null)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
                     }
                     else
                     {
@@ -1072,11 +1072,11 @@ namespace EntMvc.Core.Controllers
                         var Account = _searchVehForPermitQuery.fetchAccount(StringUtil.ConvertToInt(model.CustomerNbr));
                         if (StringUtil.equalsIgnoreCase(entClientDto.getClientType(), "S"))
                         {
-                            appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPACC30), entClientDto.can.ToString())));
+                            appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPACC30), entClientDto.can.ToString())));
                         }
                         if (Account != null && StringUtil.equalsIgnoreCase(Account.AcLockF, "Y"))
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTPERMIT17")));
-                        if (AppUtil.extractErrors(appErrors) != null)
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTPERMIT17")));
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, ModelState);
                             return View(ControllerConstants.DisplayPage.MISCELLANEOUS_FEE_INQUIRY_SEARCH.ToString(), model);
@@ -1086,7 +1086,7 @@ namespace EntMvc.Core.Controllers
                 }
 
             }
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 model.isDisplayCustGrid = false;
                 _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -1101,24 +1101,24 @@ namespace EntMvc.Core.Controllers
             AppErrors appErrors = new AppErrors();
             if (model.CustomerNbr == null && model.invoicedate == null && model.TransactionFromDate == null && model.TransactionToDate == null)
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1368));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1368));
             }
             if ((model.TransactionFromDate == null && model.TransactionToDate != null) || (model.TransactionFromDate != null && model.TransactionToDate == null))
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCASH17"));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH17"));
             }
             if (model.CustomerNbr != null && Convert.ToInt32(model.CustomerNbr) == 0)
             {
-                appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("GEN2001"), AppResources.lblCustomerNo));
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN2001"), AppResources.lblCustomerNo));
             }
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 if (model.TransactionFromDate != null && model.TransactionFromDate != DateTime.MinValue && model.TransactionToDate != null && model.TransactionToDate != DateTime.MinValue && model.TransactionFromDate > model.TransactionToDate)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTMSF006"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTMSF006"));
                 }
             }
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 model.isDisplayCustGrid = false;
                 _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -1149,7 +1149,7 @@ namespace EntMvc.Core.Controllers
             {
                 model.TransactionToDate = StringUtil.ConvertToDateTime(Request.Form["ToDate"].ToString());
             }
-            int blockSize = StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE);
+            int blockSize = StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE);
             int totalCount = -1;
             SortDirection vSortDirection = SortDirection.Ascending;
             string[] sortExpression = new string[] {
@@ -1162,7 +1162,7 @@ namespace EntMvc.Core.Controllers
             DataSet dataSet = searchDataDto
            (StringUtil.ConvertToInt(model.CustomerNbr), StringUtil.ConvertToDateTime(model.invoicedate), StringUtil.ConvertToDateTime(model.TransactionFromDate),
                    StringUtil.ConvertToDateTime(model.TransactionToDate),
-                   SortField, vSortDirection, param.iDisplayStart / UtilSettings.BlockSize + 1, blockSize, ref totalCount);
+                   SortField, vSortDirection, param.iDisplayStart / Constants.UtilSettings.BlockSize + 1, blockSize, ref totalCount);
 
             if (dataSet != null)
             {
@@ -1188,7 +1188,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = totalCount,
                 iTotalDisplayRecords = totalCount,
                 aaData = data,
-                bPaging = (totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                bPaging = (totalCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
 
         }
@@ -1226,8 +1226,8 @@ namespace EntMvc.Core.Controllers
             ModelState.Clear();
             MiscellaneousFeeInquiryVM model = new MiscellaneousFeeInquiryVM();
             ActionResult actionResult = null;
-            var AccNo = AppUtil.getQueryStringValue("Accno");
-            var invoiceId = AppUtil.getQueryStringValue("Invoiceid");
+            var AccNo = Constants.AppUtil.getQueryStringValue("Accno");
+            var invoiceId = Constants.AppUtil.getQueryStringValue("Invoiceid");
             model.CustomerNbr = StringUtil.ConvertToInt(AccNo);
             model.Invoiceno = invoiceId;
             TryUpdateModelAsync(model).Wait();
@@ -1347,7 +1347,7 @@ namespace EntMvc.Core.Controllers
         {
             Dictionary<string, string> allDeliveryType = _CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref);
             allDeliveryType = allDeliveryType.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Key, new string[] { "X", "C" })).ToDictionary(a => a.Key, a => a.Value);
-            model.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(allDeliveryType, false, "D").ToSelectListItems();
+            model.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(allDeliveryType, false, "D").ToSelectListItems();
         }
         #endregion Miscellaneousfee_Inquiry
 
@@ -1430,11 +1430,11 @@ namespace EntMvc.Core.Controllers
                 // Atleast any one of key column must 
                 if (StringUtil.isBlank(mdlWip.CustomerNbr.ToString()) && StringUtil.isBlank(mdlWip.InvoiceNo.ToString()))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1001));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1001));
                 }
                 if (accountNo == 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblAccountNo, "1", "999999999" }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05", new string[] { AppResources.lblAccountNo, "1", "999999999" }));
                 }
                 else
                 {
@@ -1443,7 +1443,7 @@ namespace EntMvc.Core.Controllers
                         EntClientDto entClientDto = _entClientQueryService.getEntDetalsByCAN(StringUtil.ConvertToInt(mdlWip.CustomerNbr));
                         if (entClientDto == null)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
                         }
                     }
                 }
@@ -1451,7 +1451,7 @@ namespace EntMvc.Core.Controllers
                 int totalCount = -1;
                 int blockSize = -1;
 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     DataSet = _MiscellaneousFeeQueryService.searchMiscelleneousFeeDetailsForWIP(accountNo, invoiceNo, inDayNo, sortExpression, sortDirection, blockSize, webContext.IsInternal, ref totalCount);
                     var dataSetCount = DataSet.Tables[0].Rows.Count;
@@ -1523,42 +1523,42 @@ namespace EntMvc.Core.Controllers
             AppErrors infoMessages = new AppErrors();
             AppErrors overridableErrors = new AppErrors();
 
-            if (AppUtil.extractErrors(mvAppErrors) == null)
+            if (Constants.AppUtil.extractErrors(mvAppErrors) == null)
             {
                 DateTime systemDate = StringUtil.ConvertToDateTime(new DateTime?(System.DateTime.Now));
                 MvCartInvPayDto currentcartinvoicepay = _CartQueryService.getMvCartInvPayDtobyInvIdforCurrentDt(StringUtil.ConvertToInt(invoiceNo), systemDate);
                 if (currentcartinvoicepay != null)
                 {
-                    mvAppErrors.addAppError(UtilSettings.ErrorMessages("GENPAY01"));
+                    mvAppErrors.addAppError(Constants.UtilSettings.ErrorMessages("GENPAY01"));
                 }
                 string userIDName = string.Empty;
                 if (_MiscellaneousFeeQueryService.IsCurrentSupplementActiveByOtherUser(webContext.ToSessionContext(), mcsMiscellaneousDto, ref userIDName))
                 {
                     if (webContext.IsInternal)
                     {
-                        overridableErrors.addAppError(new AppError("SUPPLEMENT LOCKING OVERRIDE", string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1243), userIDName), true, true, webContext.IsInternal));
+                        overridableErrors.addAppError(new AppError("SUPPLEMENT LOCKING OVERRIDE", string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1243), userIDName), true, true, webContext.IsInternal));
                     }
                     else
                     {
-                        mvAppErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1244));
+                        mvAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1244));
                     }
                 }
             }
 
-            if (AppUtil.extractOverridableErrors(overridableErrors) != null)
+            if (Constants.AppUtil.extractOverridableErrors(overridableErrors) != null)
             {
                 mdlWip.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                 mdlWip.ShowOverrideAuthenticator = true;
                 OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
                 if (overrideAuthenticatorVM.IsAuthenticated)
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(overridableErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(overridableErrors);
                     mdlWip.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     success = true;
                 }
                 else
                 {
-                    overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(overridableErrors);
+                    overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(overridableErrors);
                     mdlWip.overrideAuthenticatorVM = overrideAuthenticatorVM;
                     success = false;
                     mvAppErrors.addAppErrors(overridableErrors);
@@ -1567,11 +1567,11 @@ namespace EntMvc.Core.Controllers
             var item = goToModule(accountNbr, invoiceNo,sessionNo);
             if (success)
             {
-                if (AppUtil.extractMessages(mvAppErrors) != null)
+                if (Constants.AppUtil.extractMessages(mvAppErrors) != null)
                 {
                     webContext.AppErrors.AddAppErrors(mvAppErrors);
                 }
-                if (AppUtil.extractErrors(mvAppErrors) != null)
+                if (Constants.AppUtil.extractErrors(mvAppErrors) != null)
                 {
                     _CoreUtil.setModelErrors(mvAppErrors, ModelState);
                     webContext.AppErrors.Clear();
@@ -1623,7 +1623,7 @@ namespace EntMvc.Core.Controllers
             string reportFileName = "Invoice_" + webContext.AccountNumber.ToString() + "." + webContext.FleetNumber.ToString()
                 + "." + webContext.FleetExpCcYy.ToString() + "." + webContext.FleetExpMm.ToString()
                 + "." + webContext.SupplementNbr.ToString() + "." + DateTime.Now.ToString("MM-dd-yyyy-hh-mm-ss-fff") + "." + webContext.UserId;
-            reportFileName = AppUtil.getReportFileName(reportFileName, CredentialFileSuffix.PDF, webContext.UserId);
+            reportFileName = Constants.AppUtil.getReportFileName(reportFileName, CredentialFileSuffix.PDF, webContext.UserId);
             List<CommentDtoVO> commentDtoList = _CommentQueryService.getCommentDtosForMISCELLANEOUS(webContext.ToSessionContext(), StringUtil.ConvertToInt(webContext.Invoicenumber), "MISFEE", -1);
             if (!webContext.IsInternal)
                 commentDtoList = commentDtoList.Where(a => a.LastUpdUserid.Equals(webContext.UserId) || a.AccessLevel.Equals("P")).ToList();
@@ -1640,7 +1640,7 @@ namespace EntMvc.Core.Controllers
 
 
             string nextController = "General/ProcessRequest/" + ControllerConstants.DisplayPage.GEN_REPORT.ToString();
-            return Json(UtilityStandardConstants.GiveJavascriptStringForPopupWithoutTag(nextController, UtilSettings.AppUrl, "INVOICE", webContext.ToSessionContext()));
+            return Json(UtilityStandardConstants.GiveJavascriptStringForPopupWithoutTag(nextController, Constants.UtilSettings.AppUrl, "INVOICE", webContext.ToSessionContext()));
         }
         #region Reprint
         [NonAction()]
@@ -1710,9 +1710,9 @@ namespace EntMvc.Core.Controllers
                 bindElecronicDelieveryDdl(mdlRep);
                 if (StringUtil.isBlank(mdlRep.CustomerNbr.ToString()) && StringUtil.isBlank(mdlRep.InvoiceNo.ToString()))
                 {
-                    appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1001));
+                    appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1001));
                 }
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -1753,11 +1753,11 @@ namespace EntMvc.Core.Controllers
             {
                 if (mdlRep.EmailId == null || mdlRep.EmailId.Trim() == "")
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01), AppResources.lblEmail));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01), AppResources.lblEmail));
                 }
                 else
                 {
-                    appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, mdlRep.EmailId.Trim()));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, mdlRep.EmailId.Trim()));
                 }
             }
 
@@ -1765,11 +1765,11 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isBlank(mdlRep.Printer))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                 }
             }
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 if (decriptedGridArgValue.Length != 0)
                 {
@@ -1789,16 +1789,16 @@ namespace EntMvc.Core.Controllers
                     }
                     if (ReceiptPapersList == "")
                     {
-                        if (AppUtil.extractErrors(appErrors) == null)
+                        if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT119")));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT119")));
                         }
                     }
                     else
                     {
                         if (mdlRep.SelectedElectronicDelieveryType == "D")
                         {
-                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(ReceiptPapersList, AppResources.lblMiscellaneousFeeInvoiceReport, "D", UtilSettings.AppUrl, out reportFileName, webContext));
+                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(ReceiptPapersList, AppResources.lblMiscellaneousFeeInvoiceReport, "D", Constants.UtilSettings.AppUrl, out reportFileName, webContext));
                             webContext.FromSessionContextVO(sessionContext);
 
                             ViewBag.JavaScript = reportFileName;
@@ -1809,7 +1809,7 @@ namespace EntMvc.Core.Controllers
                             EmailVo template = new EmailVo();
                             template.Subject = AppResources.lblReprintMiscellaneous;
                             string Template = EmailTemplateTxt.Template;
-                            template.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
+                            template.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
                             infomessages = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { ReceiptPapersList }, template, mdlRep.EmailId, Template, "Email", null);
                         }
                         else if (mdlRep.SelectedElectronicDelieveryType == "P")
@@ -1821,23 +1821,23 @@ namespace EntMvc.Core.Controllers
                             }
                             else
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67)));
                             }
                         }
                     }
                 }
             }
-            if (AppUtil.extractMessages(infomessages) != null || AppUtil.extractErrors(infomessages) != null)
+            if (Constants.AppUtil.extractMessages(infomessages) != null || Constants.AppUtil.extractErrors(infomessages) != null)
             {
                 _CoreUtil.setModelErrors(infomessages, ModelState);
             }
-            if (AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
             else
             {
-                if (AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -1897,7 +1897,7 @@ namespace EntMvc.Core.Controllers
             });
 
             return Json(new { param.sEcho, iTotalRecords = accountNbr, iTotalDisplayRecords = accountNbr,
-                aaData = data, bPaging = (accountNbr > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)) });
+                aaData = data, bPaging = (accountNbr > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)) });
         }
 
         public ActionResult FillWIPMiscellaneousGrid(JQueryDataTableParamModel param)
@@ -1955,7 +1955,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = accountNbr,
                 iTotalDisplayRecords = accountNbr,
                 aaData = data,
-                bPaging = (accountNbr > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                bPaging = (accountNbr > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
 
             });
         }
@@ -1963,7 +1963,7 @@ namespace EntMvc.Core.Controllers
         {
             Dictionary<string, string> allDeliveryType = _CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref);
             allDeliveryType = allDeliveryType.Where(a => !StringUtil.equalsIgnoreCaseOr(a.Key, new string[] { "X", "C" })).ToDictionary(a => a.Key, a => a.Value);
-            model.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(allDeliveryType, false, "D").ToSelectListItems();
+            model.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(allDeliveryType, false, "D").ToSelectListItems();
         }
         #endregion Reprint Misc
         #endregion

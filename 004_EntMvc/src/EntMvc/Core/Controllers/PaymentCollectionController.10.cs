@@ -78,7 +78,7 @@ namespace EntMvc.Core.Controllers
                 (((paymentVos.Count == 0 || paymentVos == null) && !isCCOrECheckButtonClicked) ||
                (((paymentVos.Count == 0) || paymentVos[0].PayType == null) && (StringUtil.ConvertToDecimal(paymentAmtToApply) > 0m) && !isCCOrECheckButtonClicked)))
             {
-                errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("GEN4291"), strCurrency)));
+                errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN4291"), strCurrency)));
             }
             else
             {
@@ -122,20 +122,20 @@ namespace EntMvc.Core.Controllers
                 // When change and overpayment are allowed, an internal user's received amount must
                 // equal change plus overpayment plus net paid. For example, 100 received must
                 // equal 10 change, 5 overpayment and 85 net.
-                if (UtilSettings.IsChangeOverPaymentAllow == "Y" && (AmountReceived != (ChangeAmt + overPaymentAmt + netAmountPaidAmt)) && webContext.IsInternal)
+                if (Constants.UtilSettings.IsChangeOverPaymentAllow == "Y" && (AmountReceived != (ChangeAmt + overPaymentAmt + netAmountPaidAmt)) && webContext.IsInternal)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY151", new string[] { AppResources.lblIsChangeOverPaymentAllow, strCurrency }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY151", new string[] { AppResources.lblIsChangeOverPaymentAllow, strCurrency }));
                 }
 
                 // When change and overpayment are not allowed, the net paid must equal the US
                 // footer due exactly. Card and e-check button requests skip this check because
                 // their amount is settled by the card flow.
-                if (UtilSettings.IsChangeOverPaymentAllow == "N")
+                if (Constants.UtilSettings.IsChangeOverPaymentAllow == "N")
                 {
                     if (StringUtil.ConvertToDecimal(hftxtTotalAmtDueUsFooter) != netAmountPaidAmt)
                     {
                         if (!isCCOrECheckButtonClicked)
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY151", new string[] { "", strCurrency }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY151", new string[] { "", strCurrency }));
                     }
                 }
 
@@ -166,11 +166,11 @@ namespace EntMvc.Core.Controllers
                         // for internal users, and for external users only on rows they selected.
                         if (paymentList[i].PayRefNbr == string.Empty && StringUtil.ConvertToDouble(paymentAmtToApply) <= 0 && StringUtil.ConvertToDouble(netAmountPaymentAmt) > 0)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY128", new string[] { strCurrency }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY128", new string[] { strCurrency }));
                         }
                         else if (paymentList[i].PayRefNbr == string.Empty && (webContext.IsInternal || (!webContext.IsInternal && paymentList[i].SelectedFlag)))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY69", new string[] { strCurrency }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY69", new string[] { strCurrency }));
                         }
 
                         // For CI card and debit rows, the method first checks whether the card
@@ -189,7 +189,7 @@ namespace EntMvc.Core.Controllers
                             List<MvWebPayDto> mvWebPayDtos = _paymentQueryService.getWebPaymentByPayRefNbr(payRefIdForAcc).Where(a => a.PayAmt == paymentList[i].PayAmt && (a.PayStatInd == "B" || a.PayStatInd == "P" || a.PayStatInd == "V")).ToList();
                             if ((mvWebPayDtos == null || mvWebPayDtos.Count == 0) && (webContext.IsInternal || (!webContext.IsInternal && paymentList[i].SelectedFlag)))
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY69", new string[] { strCurrency }));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY69", new string[] { strCurrency }));
                             }
                         }
                     }
@@ -220,7 +220,7 @@ namespace EntMvc.Core.Controllers
                                                                                                                 "UIECH", "UICHK", "UIVDPAY"))
                                                                           select a).ToList()
                                                  select cdpaymentType1.PayTypeDesc).ToList();
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY144", new string[] { StringUtil.DateToString(entClientDto.BadCheckLastDate), strCurrency, StringUtil.getCommaSeparatedStringFromList(payTypes) }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY144", new string[] { StringUtil.DateToString(entClientDto.BadCheckLastDate), strCurrency, StringUtil.getCommaSeparatedStringFromList(payTypes) }));
                     }
                     else if ((entClientDto.CashOnly_F == "Y") &&
                             paymentList.Any(a => StringUtil.equalsIgnoreCaseOr(a.PayType,
@@ -232,11 +232,11 @@ namespace EntMvc.Core.Controllers
                     {
                         if (webContext.IsInternal)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY36", new string[] { strCurrency }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY36", new string[] { strCurrency }));
                         }
                         else
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY129", new string[] { strCurrency }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY129", new string[] { strCurrency }));
                         }
                     }
                 }
@@ -261,7 +261,7 @@ namespace EntMvc.Core.Controllers
                     var payCollModelTAFaxNo = payCollModel.TAFaxNo;
                     if (payCollModel.TAFaxNo == null || payCollModelTAFaxNo.Trim().Length == 0)
                     {
-                        errors.addAppError(new AppError(string.Empty, UtilSettings.ErrorMessages("ENTPAY93"), string.Empty));
+                        errors.addAppError(new AppError(string.Empty, Constants.UtilSettings.ErrorMessages("ENTPAY93"), string.Empty));
                     }
                 }
                 if (!isCCOrECheckButtonClicked)
@@ -270,11 +270,11 @@ namespace EntMvc.Core.Controllers
                     {
                         if (StringUtil.trimToEmpty(payCollModel.emailId) == string.Empty)
                         {
-                            errors.addAppError(new AppError(string.Empty, UtilSettings.ErrorMessages("ENTPAY91"), string.Empty));
+                            errors.addAppError(new AppError(string.Empty, Constants.UtilSettings.ErrorMessages("ENTPAY91"), string.Empty));
                         }
                         else
                         {
-                            errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, payCollModel.emailId));
+                            errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, payCollModel.emailId));
                         }
                     }
                 }
@@ -283,7 +283,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.isBlank(payCollModel.printSelectedValue))
                     {
-                        errors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67), ""));
+                        errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY67), ""));
                     }
                 }
                 // This is set when any invoice belongs to an escrow, bond or pre-pay program area.
@@ -313,12 +313,12 @@ namespace EntMvc.Core.Controllers
                             {
                                 if (StringUtil.ConvertToDecimal(payCollModel.netAmountPaid.ToString()) <= 0 && StringUtil.ConvertToDecimal(payCollModel.totalAmount.ToString()) != 0)
                                 {
-                                    errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY108", new string[] { strCurrency }));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY108", new string[] { strCurrency }));
                                 }
 
 
                                 //IRP-PhaseII :[PBI - 186094]Payment button enable when pressing Credit Card, we need to display the Insta..Full Fee tab if transaction pending w/wo payment.
-                                if (AppUtil.extractErrors(errors) != null)
+                                if (Constants.AppUtil.extractErrors(errors) != null)
                                 {
                                     actionResult = View(ControllerConstants.DisplayPage.PaymentCollectionFeeViewFromDetail.ToString(), payCollModel);
                                     return actionResult;
@@ -330,7 +330,7 @@ namespace EntMvc.Core.Controllers
                             // -50 and an overpayment of 60, 60 - 50 = 10 > 0, so it is flagged.
                             if (overPaymentAmt - Math.Abs(payAmtUSD) > 0 && payAmtUSD < 0)
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY113"));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY113"));
                             }
                         }
                     }
@@ -338,7 +338,7 @@ namespace EntMvc.Core.Controllers
                     {
                         if (overPaymentAmt - Math.Abs(payAmtUSD) > 0 && payAmtUSD < 0)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY113"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY113"));
                         }
 
 
@@ -347,7 +347,7 @@ namespace EntMvc.Core.Controllers
                     {
                         if (overPaymentAmt - Math.Abs(payAmtUSD) > 0 && payAmtUSD < 0)
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY113"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY113"));
                         }
                     }
 
@@ -374,15 +374,15 @@ namespace EntMvc.Core.Controllers
                     if ((supplementDto != null && StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD")) ||
                         (auditSupplementDto != null && StringUtil.equalsIgnoreCase(auditSupplementDto.SuppTypeInd, "AUD")))
                     {
-                        if (amountToBeRefunded <= (decimal)UtilSettings.minAmountForRefundInAudit && StringUtil.equalsIgnoreCase(forOverPayment, "REFUND"))
+                        if (amountToBeRefunded <= (decimal)Constants.UtilSettings.minAmountForRefundInAudit && StringUtil.equalsIgnoreCase(forOverPayment, "REFUND"))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY79, new string[] { StringUtil.amtToString((decimal)UtilSettings.minAmountForRefundInAudit, true) }));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY79, new string[] { StringUtil.amtToString((decimal)Constants.UtilSettings.minAmountForRefundInAudit, true) }));
                         }
 
-                        if (amountToBeRefunded > (decimal)UtilSettings.minAmountForRefundInAudit && StringUtil.equalsIgnoreCase(forOverPayment, "REFUND"))
+                        if (amountToBeRefunded > (decimal)Constants.UtilSettings.minAmountForRefundInAudit && StringUtil.equalsIgnoreCase(forOverPayment, "REFUND"))
                         {
                             errors.addAppError(new AppError("OVERRIDE INSTALLMENT REFUND",
-                                UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY81, new string[] { StringUtil.amtToString((decimal)UtilSettings.minAmountForRefundInAudit, true) }).getMessage(), true,
+                                Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY81, new string[] { StringUtil.amtToString((decimal)Constants.UtilSettings.minAmountForRefundInAudit, true) }).getMessage(), true,
                                 true, webContext.IsInternal));
                         }
                     }
@@ -408,7 +408,7 @@ namespace EntMvc.Core.Controllers
                         }
                         strUnlinkedPayPlans = strUnlinkedPayPlans == string.Empty ? "No Payment Pending" : strUnlinkedPayPlans;
                         errors.addAppError(new AppError("OVERRIDE INSTALLMENT REFUND",
-                            UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY80,
+                            Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY80,
                                 new string[] { _CodeTableQueryService.getCodeTableDesc("IACCSTS", accountDto?.AcStatusInd,
                                     webContext.UserLanguagePref), strUnlinkedPayPlans }).getMessage(), true, true, webContext.IsInternal));
                     }
@@ -422,7 +422,7 @@ namespace EntMvc.Core.Controllers
                 // Overridable errors are collected into the override view model either way. The
                 // only difference is whether the override counts as cleared, which depends on
                 // IsAuthenticated.
-                if (AppUtil.extractOverridableErrors(errors) != null)
+                if (Constants.AppUtil.extractOverridableErrors(errors) != null)
                 {
                     payCollModel.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                     payCollModel.ShowOverrideAuthenticator = true;
@@ -432,13 +432,13 @@ namespace EntMvc.Core.Controllers
                     OverrideAuthenticatorVM overrideAuthenticatorVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
                     if (overrideAuthenticatorVM.IsAuthenticated)
                     {
-                        overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(errors);
+                        overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(errors);
                         payCollModel.overrideAuthenticatorVM = overrideAuthenticatorVM;
                         isOverrideCleared = true;
                     }
                     else
                     {
-                        overrideAuthenticatorVM.Errors = AppUtil.extractOverridableErrors(errors);
+                        overrideAuthenticatorVM.Errors = Constants.AppUtil.extractOverridableErrors(errors);
                         payCollModel.overrideAuthenticatorVM = overrideAuthenticatorVM;
                         isOverrideCleared = false;
                     }
@@ -519,7 +519,7 @@ namespace EntMvc.Core.Controllers
                                                     MvCartInvPayDto cartInvPayDto = _CartQueryService.getMvCartInvPayDtobyInvIdforCurrentDt(invDto.InvoiceNo , DateTime.MinValue);
                                                     if(cartInvPayDto != null)
                                                     {
-                                                        errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN5015)));
+                                                        errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN5015)));
                                                         break;
                                                     }
                                                 }
@@ -535,7 +535,7 @@ namespace EntMvc.Core.Controllers
                 // The stored-credit balance message is added only when an unpaid installment plan
                 // was found, no blocking errors exist yet, and the override is cleared. Adding it
                 // here makes the final check below send the user back to the fee view.
-                if (isPayPlanUnPaid && AppUtil.extractErrors(errors) == null && isOverrideCleared)
+                if (isPayPlanUnPaid && Constants.AppUtil.extractErrors(errors) == null && isOverrideCleared)
                 {
                     string pgmArea = invoiceReportVos[0].PgmArea.Split(';')[0];
 
@@ -554,14 +554,14 @@ namespace EntMvc.Core.Controllers
                     {
                         anyESCBalancePresentMsg = "Enterprise " + AppResources.lblStoredCredit;
                     }
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY138",
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY138",
                         new string[] { anyESCBalancePresentMsg }));
                 }
 
                 // This is the single gate for the success path. If there are any errors or an
                 // uncleared override, the method returns the fee view at once, and the tail checks
                 // after the region never run for this case.
-                if (AppUtil.extractErrors(errors) == null && isOverrideCleared)
+                if (Constants.AppUtil.extractErrors(errors) == null && isOverrideCleared)
                 {
                     // The overpayment confirmation runs only when something was overpaid and no
                     // invoice is in an escrow, bond or pre-pay program area. Those areas set
@@ -602,7 +602,7 @@ namespace EntMvc.Core.Controllers
                         if (paymentVos.Any(x => StringUtil.ConvertToDecimal(x.PaymentAmount) > 0))
                         {
                             string strOverPaymentCurrencyType = currencyType == "CAD" ? AppResources.lblCAD : AppResources.lblUSD;
-                            errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("ENTPAY122"), creditRecevedTitle, strOverPaymentCurrencyType), false));
+                            errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTPAY122"), creditRecevedTitle, strOverPaymentCurrencyType), false));
                         }
                         else
                         {
@@ -633,7 +633,7 @@ namespace EntMvc.Core.Controllers
                                 anyESCBalancePresentMsg = AppResources.lblRefund;
                             }
 
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY145",
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY145",
                                 new string[] { anyESCBalancePresentMsg }));
                         }
                     }
@@ -649,13 +649,13 @@ namespace EntMvc.Core.Controllers
             // After validation, any error returns the fee view when IsCCOrECheckClicked has a
             // value. Otherwise the method may only append ENTPAY168 and return null, leaving the
             // caller to decide what to show.
-            if (AppUtil.extractErrors(errors) != null && payCollModel.IsCCOrECheckClicked != null)
+            if (Constants.AppUtil.extractErrors(errors) != null && payCollModel.IsCCOrECheckClicked != null)
             {
                 actionResult = View(ControllerConstants.DisplayPage.PaymentCollectionFeeViewFromDetail.ToString(), payCollModel);
             }
             else
             {
-                if (AppUtil.extractErrors(errors) != null)
+                if (Constants.AppUtil.extractErrors(errors) != null)
                 {
                     decimal overPaymentAmt = StringUtil.ConvertToDecimal(overPaymentAmount);
                     decimal changeAmt = StringUtil.ConvertToDecimal(changeAmount);
@@ -675,7 +675,7 @@ namespace EntMvc.Core.Controllers
                                    a.PayType == "CICRV" ||
                                    a.PayType == "CIMOR" || a.PayType == "CICCH")) && ((overPaymentAmt > 0) || (changeAmt > 0)))
                     {
-                        errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("ENTPAY168")), false));
+                        errors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTPAY168")), false));
                     }
                 }
             }

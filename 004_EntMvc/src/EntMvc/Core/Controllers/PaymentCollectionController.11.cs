@@ -1,3 +1,4 @@
+using static Utility.Standard.Util.ControllerConstants;
 using System;
 using System.Collections.Generic;
 using System.Linq;

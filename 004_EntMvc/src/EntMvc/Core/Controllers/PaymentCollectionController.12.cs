@@ -16,7 +16,6 @@ using System.Web;
 
 namespace EntMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate("CreditCardPayment,UnderDevelopment")]
     public partial class PaymentCollectionController : BaseController
     {
     }

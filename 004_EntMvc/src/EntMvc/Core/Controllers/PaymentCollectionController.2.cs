@@ -6,7 +6,6 @@ using Utility.Standard.Util;
 namespace EntMvc.Core.Controllers
 {
     // Inheriting BaseController
-    [Utility.Core.MVC.SecurityURlCopyValidate("CreditCardPayment,UnderDevelopment")]
     public partial class PaymentCollectionController : BaseController
     {
         private readonly EntServiceLayer.Standard.Service.IQuery.IEntClientQueryService _entClientQueryService;

@@ -102,7 +102,7 @@ public partial class PaymentCollectionController : BaseController
                             {
                                 if (webpaylist[0].PayStatInd.equalsIgnoreCaseOr(new string[] { "P", "V","B" }))
                                 {
-                                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY194));
+                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY194));
                                 }
                             }
                         }
@@ -139,11 +139,11 @@ public partial class PaymentCollectionController : BaseController
 
                 if (balance <= balance1)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY137", new string[] { strCurrency }));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY137", new string[] { strCurrency }));
                 }
 
-                string[] data = UtilSettings.WebPayAmountRange.Split(',');
-                string[] data1 = UtilSettings.WebPayAmountRangeUsd.Split(',');
+                string[] data = Constants.UtilSettings.WebPayAmountRange.Split(',');
+                string[] data1 = Constants.UtilSettings.WebPayAmountRangeUsd.Split(',');
                 if (payCollModel.CreditCardPaymentCurrencyType == "CAD")
                 {
                     if (data.Length > 1)
@@ -152,7 +152,7 @@ public partial class PaymentCollectionController : BaseController
                         decimal end = StringUtil.ConvertToDecimal(data[1]);
                         if (balance < start || balance > end)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY191, new string[] { start.amtToString(true), end.amtToString(true) }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY191, new string[] { start.amtToString(true), end.amtToString(true) }));
                             if (payCollModel.paymentVos == null || payCollModel.paymentVos.Count == 0)
                             {
                                 payCollModel.paymentVos = addnewRowinGrid("USD").Select(a => new PaymentVM(a)).ToList();
@@ -168,7 +168,7 @@ public partial class PaymentCollectionController : BaseController
                         decimal end = StringUtil.ConvertToDecimal(data1[1]);
                         if (balance < start || balance > end)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY207, new string[] { start.amtToString(true), end.amtToString(true) }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY207, new string[] { start.amtToString(true), end.amtToString(true) }));
                             if (payCollModel.paymentVos == null || payCollModel.paymentVos.Count == 0)
                             {
                                 payCollModel.paymentVos = addnewRowinGrid("USD").Select(a => new PaymentVM(a)).ToList();
@@ -193,7 +193,7 @@ public partial class PaymentCollectionController : BaseController
                     bool paymentTypeSimilar = paymentList.Where(x => x.PayType.isNotBlank()).GroupBy(x => x.PayType).Select(x => new bt<string, int>(x.Key, x.Count())).Any(x => x.TotalRecord > 1);
                     if (paymentTypeSimilar)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY165", new string[] { strCurrency }));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY165", new string[] { strCurrency }));
                     }
 
 
@@ -231,9 +231,9 @@ public partial class PaymentCollectionController : BaseController
 
         var totalpaymentWithValues = paymenttypeList.Count(a => !a.PayType.equalsIgnoreCaseOr(new string[] { "UIESCENT", "UIESCIRP", "UIESCIFT", "UIESCPMT", "UIIPR", "UIESCLPG", "UIESCCNG", "UIBNDIFT", "UIBNDPMT", "UIBNDCNG", "UIBNDLPG", "CIESCENT", "CIESCIRP", "CIESCIFT", "CIESCPMT", "CIIPR", "CIESCLPG", "CIESCCNG", "CIBNDIFT", "CIBNDPMT", "CIBNDCNG", "CIBNDLPG" }) && a.PaymentAmount.ConvertToDecimal() > decimal.Zero);
         
-        if (totalpaymentWithValues > StringUtil.ConvertToInt(UtilSettings.max_allowed_payment_type))
+        if (totalpaymentWithValues > StringUtil.ConvertToInt(Constants.UtilSettings.max_allowed_payment_type))
         {
-            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY72", new string[] { strCurrency }));
+            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY72", new string[] { strCurrency }));
         }
         if (appErrors.extractErrors() != null)
         {
@@ -281,11 +281,11 @@ public partial class PaymentCollectionController : BaseController
                     {
                         if (i.PayRefNbr.isBlank())
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCASH60", new string[] { AppResources.lblPaymentNo, payTypeDtoForCheck.PayTypeDesc }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCASH60", new string[] { AppResources.lblPaymentNo, payTypeDtoForCheck.PayTypeDesc }));
 
                             if (i.PayType.equalsIgnoreCaseOr(new[] { "UIESCIRP", "UIESCENT", "UIESCIFT", "UIESCPMT", "UIESCLPG", "UIESCCNG", "UIIPR", "UIBNDIFT", "UIBNDPMT", "UIBNDLPG", "UIBNDCNG", "CIESCIRP", "CIESCENT", "CIESCIFT", "CIESCPMT", "CIESCLPG", "CIESCCNG", "CIIPR", "CIBNDIFT", "CIBNDPMT", "CIBNDLPG", "CIBNDCNG" }))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY37"));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY37"));
                             }
                         }
                     }
@@ -298,7 +298,7 @@ public partial class PaymentCollectionController : BaseController
                         {
                             if (i.PayType.equalsIgnoreCaseOr(new[] { "UIESCIRP", "CIESCIRP" }))
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY37"));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY37"));
                             }
                         }
                     }
@@ -306,9 +306,9 @@ public partial class PaymentCollectionController : BaseController
             }
 
             var totalpayment = paymentList.Where(a => !a.PayType.equalsIgnoreCaseOr(new string[] { "UIESCENT", "UIESCIRP", "UIESCIFT", "UIESCPMT", "UIIPR", "UIESCLPG", "UIESCCNG", "UIBNDIFT", "UIBNDPMT", "UIBNDCNG", "UIBNDLPG", "CIESCENT", "CIESCIRP", "CIESCIFT", "CIESCPMT", "CIIPR", "CIESCLPG", "CIESCCNG", "CIBNDIFT", "CIBNDPMT", "CIBNDCNG", "CIBNDLPG" }) && a.PayAmt > decimal.Zero).Count();
-            if (totalpayment > StringUtil.ConvertToInt(UtilSettings.max_allowed_payment_type))
+            if (totalpayment > StringUtil.ConvertToInt(Constants.UtilSettings.max_allowed_payment_type))
             {
-                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY72", new string[] { String.Empty }));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY72", new string[] { String.Empty }));
             }
 
             decimal invoiceAmt1 = invoiceAmt;
@@ -328,7 +328,7 @@ public partial class PaymentCollectionController : BaseController
                     if (payerDetails.bussClient.BussName.isNotBlank())
                         payerName = payerDetails.bussClient.BussName;
                     else
-                        payerName = AppUtil.getIndividualCustomerName(payerDetails.bussClient.FirstName, payerDetails.bussClient.MiddleName,
+                        payerName = Constants.AppUtil.getIndividualCustomerName(payerDetails.bussClient.FirstName, payerDetails.bussClient.MiddleName,
                             payerDetails.bussClient.LastName, payerDetails.bussClient.NameSuffix);
                 }
                 int payRefId = _paymentQueryService.getPayRefIdGivenCartId(webContext.CartId);
@@ -379,8 +379,8 @@ public partial class PaymentCollectionController : BaseController
                         CcMaskNbr = string.Empty,
                         PayRefId = payRefId,
                         BusinessCode = string.Empty,
-                        ProductName = UtilSettings.LNPSProductName,
-                        PostBackCode = UtilSettings.LNPSPostBack,
+                        ProductName = Constants.UtilSettings.LNPSProductName,
+                        PostBackCode = Constants.UtilSettings.LNPSPostBack,
                         CarrierName = payerName,
                         InterfaceType = payCollModel.CreditCardInterfaceType
                     };
@@ -437,7 +437,7 @@ public partial class PaymentCollectionController : BaseController
                         webContext.LNPSBUCode = payCollModel.payerCustAccountNo.ToString();
                         webContext.LNPSCarrierName = payerName;
                         webContext.LNPSPayRefId = payRefId.ToString();
-                        webContext.LNPSProductName = UtilSettings.LNPSProductName;
+                        webContext.LNPSProductName = Constants.UtilSettings.LNPSProductName;
                      webContext.LNPSTotalAmount =invoiceAmt1 > payAmtTotal ? (invoiceAmt1 - payAmtTotal).ToString() : 0.ToString();
                         paymentList = paymentList.Where(x => x.PayAmt > decimal.Zero).Select(x => x).ToList();
                         paymentListForCAD = paymentListForCAD.Where(x => x.PayType.isNotBlank()).Select(x => x).ToList();
@@ -445,22 +445,22 @@ public partial class PaymentCollectionController : BaseController
                         if (webPayDto.InterfaceType == "TC")
                         {
                             payCollModel.CardPaymentAmount = Convert.ToDecimal(webContext.LNPSTotalAmount).amtToString(false);
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY177", new string[] { webPayDto.InterfaceType }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY177", new string[] { webPayDto.InterfaceType }));
                         }
                         else
                         {
                             if (webContext.IsInternal)
                             {
                                 //Credit Card Popup Code: Credit Card Popup Starts
-                                var url = UtilSettings.StartUrl + UtilSettings._EntPath + "/PaymentCollection/ProcessRequest/" + ControllerConstants.DisplayPage.paymentCollectionProcessRequest.ToString() + "?isFrom=" + _ServiceUtil.getZenleVikForUrl("IRP");
+                                var url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/PaymentCollection/ProcessRequest/" + ControllerConstants.DisplayPage.paymentCollectionProcessRequest.ToString() + "?isFrom=" + _ServiceUtil.getZenleVikForUrl("IRP");
                                 payCollModel.openPopUpString = Constants.GiveJavascriptStringForPopupWithoutScriptTag(url, "creditCardWindow");
 
                                 string Amount = Convert.ToString((invoiceAmt1 > payAmtTotal) ? invoiceAmt1 - payAmtTotal : decimal.Zero);
                                 string WebPayId = webPayUid.ToString();
-                                string environment = UtilSettings.StartUrl + UtilSettings._EntPath;
+                                string environment = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath;
                                 logger.info("Set dynamic URL for PosPaid Popup: " + environment);
 
-                                var userLanguage = UtilSettings.SessionContext.UserLanguagePref;
+                                var userLanguage = Constants.UtilSettings.SessionContext.UserLanguagePref;
                                 JObject requestArgs = new JObject();
                                 requestArgs["Amount"] = Amount;
                                 requestArgs["ProductID"] = setProgramCode(payCollModel.invoiceVOs, webPayDto.PayType);
@@ -468,7 +468,7 @@ public partial class PaymentCollectionController : BaseController
                                 requestArgs["WebPayId"] = WebPayId;
                                 requestArgs["ServiceUrl"] = environment;
                                 requestArgs["MainFrameUserId"] = webContext.MainFrameUserId;
-                                requestArgs["VOIDPayment"] = UtilSettings.VOIDPayment;
+                                requestArgs["VOIDPayment"] = Constants.UtilSettings.VOIDPayment;
 
                                 JObject request = new JObject();
                                 request["ApplicationType"] = Utility.Standard.Util.Constants.WebSocket.WebSocketRequestType.POSPAID;                                
@@ -486,7 +486,7 @@ public partial class PaymentCollectionController : BaseController
                                 string clientId = string.Empty;
                                 McsOnMpgResponseDto vOResult = new McsOnMpgResponseDto();
                                
-                                    if (UtilSettings.CpsPaymentEnabled)
+                                    if (Constants.UtilSettings.CpsPaymentEnabled)
                                     {
                                         clientId = _iWebUserCardPaymentQueryService.setCpsClientId(entInvoice, webPayDto);
                                         vOResult = _iWebUserCardPaymentQueryService.initCpsPayment(webPayDto, webContext.ToSessionContext(), clientId);
@@ -496,11 +496,11 @@ public partial class PaymentCollectionController : BaseController
                                     {
                                       if (entInvoice.ProgramArea.Contains("IRP"))
                                       {
-                                        BeanStreamAppM2MCode = UtilSettings.IRPAppCodeForMPG;
+                                        BeanStreamAppM2MCode = Constants.UtilSettings.IRPAppCodeForMPG;
                                       }
                                       else if (entInvoice.ProgramArea.Contains("O/O"))
                                       {
-                                        BeanStreamAppM2MCode = UtilSettings.OOAppCodeForMPG;
+                                        BeanStreamAppM2MCode = Constants.UtilSettings.OOAppCodeForMPG;
                                       }
 
                                       vOResult = _iWebUserCardPaymentQueryService.getPreAuthRedirectInfo(webPayDto, webContext.ToSessionContext(), BeanStreamAppM2MCode);
@@ -527,7 +527,7 @@ public partial class PaymentCollectionController : BaseController
 
 
                                     string errorMsg = vOResult == null ? "Response is null" : vOResult.Code1;
-                                    appErrors.addAppError(UtilSettings.ApplicationMessages(errorMsg));
+                                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(errorMsg));
                                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                                 }
                             }

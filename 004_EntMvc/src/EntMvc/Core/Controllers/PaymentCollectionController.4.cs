@@ -86,7 +86,7 @@ namespace EntMvc.Core.Controllers
                     // check even when the account is cash-only.
                     if (webContext.IsInternal)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTPAY36"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY36"));
                     }
                 }
             }
@@ -95,7 +95,7 @@ namespace EntMvc.Core.Controllers
             var billableCrd = payVos.ToList().Where(a => StringUtil.equalsIgnoreCaseOr(a.PayType, "UICRD", "UIECH", "CICRD", "CIECH")).ToList().Where(b => StringUtil.ConvertToDecimal(b.PaymentAmount) > 0).Count();
             if (billableCrd > 1)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPERRCORR39));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPERRCORR39));
             }
 
             return errors;
@@ -130,7 +130,7 @@ namespace EntMvc.Core.Controllers
                 // negative.
                 if (!(totalAmount <= 0 && changeAmount <= 0 && overpaymentAmount <= 0) || netAmountPaid > 0)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY104"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY104"));
                 }
 
 
@@ -156,7 +156,7 @@ namespace EntMvc.Core.Controllers
             // page is shown again with the model as it was posted.
             restrictUSPaymentforOO(payCollModel, ref errors);
 
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 this._CoreUtil.setModelErrors(errors, this.ModelState);
                 ret = View(ControllerConstants.DisplayPage.PaymentCollection.ToString(), payCollModel);
@@ -184,13 +184,13 @@ namespace EntMvc.Core.Controllers
                 var invoiceReportVos = (List<InvoiceReportVO>)mapCel.get("INVOICEVOS");
                 foreach (InvoiceReportVO invoiceVO in invoiceReportVos)
                 {
-                    invoiceVO.IndividualName = AppUtil.getIndividualCustomerName(invoiceVO.FirstName, invoiceVO.LastName, invoiceVO.MiddleName, invoiceVO.NameSuffix);
+                    invoiceVO.IndividualName = Constants.AppUtil.getIndividualCustomerName(invoiceVO.FirstName, invoiceVO.LastName, invoiceVO.MiddleName, invoiceVO.NameSuffix);
                 }
                 payCollModel.invoiceVOs = invoiceReportVos.Select(a => new InvoiceReportVM(a)).ToList();
                 ret = validatePaymentFromDetailPage("USD", payCollModel, errors, webContext, ref redirectToPayment, false, true);
                 // For Canadian jurisdictions the CAD check runs second, and its result replaces
                 // the USD result in ret. Both checks add to the same errors collection.
-                if (UtilSettings.IsCanadianJurisdiction) ret = validatePaymentFromDetailPage("CAD", payCollModel, errors, webContext, ref redirectToPayment, false, true);
+                if (Constants.UtilSettings.IsCanadianJurisdiction) ret = validatePaymentFromDetailPage("CAD", payCollModel, errors, webContext, ref redirectToPayment, false, true);
 
                 var webpay = _paymentQueryService.getMvWebPayDto(webContext.WebPayIds);
                 // Finalisation runs only when the card or e-check step reports "Done" or "P", the
@@ -227,16 +227,16 @@ namespace EntMvc.Core.Controllers
                         if (StringUtil.equalsIgnoreCase(payCollModel.outPutModelSelect, "E") || StringUtil.equalsIgnoreCase(payCollModel.outPutModelSelect, "M"))
                         {
                             if (StringUtil.trimToEmpty(payCollModel.emailId) == String.Empty)
-                                errs.addAppError(new AppError(string.Empty, UtilSettings.ErrorMessages("ENTPAY91"), string.Empty));
+                                errs.addAppError(new AppError(string.Empty, Constants.UtilSettings.ErrorMessages("ENTPAY91"), string.Empty));
                             else
-                                errs.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmail, payCollModel.emailId));
+                                errs.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, payCollModel.emailId));
                         }
-                        if (AppUtil.extractErrors(errs) != null || AppUtil.extractMessages(errs) != null)
+                        if (Constants.AppUtil.extractErrors(errs) != null || Constants.AppUtil.extractMessages(errs) != null)
                             webContext.AppErrors.AddAppErrors(errs);
-                        if (AppUtil.extractErrors(errors) != null || AppUtil.extractMessages(errors) != null)
+                        if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
                             webContext.AppErrors.AddAppErrors(errors);
                     }
-                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(IFTAConstants.ErrorMessages.PAY14), false));
+                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(IFTAConstants.ErrorMessages.PAY14), false));
                     var paymentReceiptReportTitle = "";
                     // A payment receipt is produced unless every invoice's program transaction
                     // contains "VCE". With an empty invoice list, All returns true and no receipt
@@ -255,14 +255,14 @@ namespace EntMvc.Core.Controllers
                             reports.Add(paymentReceiptReportTitle);
                         }
                     }
-                    webContext.AppErrors.AddAppError(new AppError(UtilSettings.ErrorMessages(IFTAConstants.ErrorMessages.PAY14), false));
+                    webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(IFTAConstants.ErrorMessages.PAY14), false));
                     if (webContext.Reports.Count == 0)
                     {
                         // When Reports is empty, entInvDtos[0] is read, so this assumes at least
                         // one invoice was loaded for the web payment.
                         if (payCollModel.outPutModelSelect == "D" && (!StringUtil.contains(entInvDtos[0].getProgramTxn(), PayTypedESC.ESCROW) && !StringUtil.contains(entInvDtos[0].getProgramTxn(), PayTypedESC.BOND) && !StringUtil.contains(entInvDtos[0].getProgramTxn(), PayTypedESC.PRE_PAY)))
                         {
-                            webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("GEN24",
+                            webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("GEN24",
                                                        new string[] { "Payment Receipt" }));
                         }
                     }
@@ -276,7 +276,7 @@ namespace EntMvc.Core.Controllers
                     }
                     if (reports.Count > 0)
                     {
-                        var mergeLocation = AppUtil.mergePdfFiles(reports, IrpSettings.MergeFilePath,
+                        var mergeLocation = Constants.AppUtil.mergePdfFiles(reports, Constants.IrpSettings.MergeFilePath,
                             "Credential_" + webContext.AccountNumber.ToString() + "_" +
                             System.DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".pdf", false);
 
@@ -311,7 +311,7 @@ namespace EntMvc.Core.Controllers
                         {
                             if (payCollModel.outPutModelSelect == "D")
                             {
-                                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("GEN24",
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("GEN24",
                                                        new string[] { "Payment Receipt" }));
                             }
                         }
@@ -325,7 +325,7 @@ namespace EntMvc.Core.Controllers
                     // A validation that cleared redirectToPayment, or any hard error, returns the
                     // user to the payment page. Otherwise only non-overridable messages are shown,
                     // and they appear on the warning page.
-                    if (!redirectToPayment || AppUtil.extractErrors(errors) != null)
+                    if (!redirectToPayment || Constants.AppUtil.extractErrors(errors) != null)
                     {
                         setFleetEmailAndFaxNo(payCollModel, null);
                         this._CoreUtil.setModelErrors(errors, this.ModelState);
@@ -333,8 +333,8 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        AppErrors appWarnings = AppUtil.extractMessagesExceptOverridable(errors);
-                        if (AppUtil.extractMessages(appWarnings) != null)
+                        AppErrors appWarnings = Constants.AppUtil.extractMessagesExceptOverridable(errors);
+                        if (Constants.AppUtil.extractMessages(appWarnings) != null)
                         {
                             this._CoreUtil.setModelErrors(appWarnings, this.ModelState);
                         }

@@ -19,7 +19,6 @@ using static Utility.Standard.Util.ControllerConstants;
 
 namespace EntMvc.Core.Controllers
 {
-    [SecurityURlCopyValidate("CreditCardPayment,UnderDevelopment")]
     public partial class PaymentCollectionController : BaseController
     {
         #region Declaration

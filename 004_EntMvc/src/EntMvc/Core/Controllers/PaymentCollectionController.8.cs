@@ -141,22 +141,22 @@ namespace EntMvc.Core.Controllers
                 {
                     // A language preference that is neither English nor French adds nothing for
                     // that type.
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
                     {
                         allPayTypes.Add(new ListItemVo(item.PayTypeDesc, item.PayType));
                     }
-                    else if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
+                    else if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
                     {
                         allPayTypes.Add(new ListItemVo(item.PayTypeDescF, item.PayType));
                     }
                 }
                 else if (!item.PayTypeDesc.Contains("OO") && (programArea == "IRP"))
                 {
-                     if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
+                     if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
                      {
                          allPayTypes.Add(new ListItemVo(item.PayTypeDesc, item.PayType));
                      }
-                     else if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
+                     else if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
                      {
                          allPayTypes.Add(new ListItemVo(item.PayTypeDescF, item.PayType));
                      }
@@ -219,22 +219,22 @@ namespace EntMvc.Core.Controllers
             {
                 if (!item.PayTypeDesc.Contains("IRP") && (programArea == "O/O"))
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
                     {
                         allPayTypes.Add(new ListItemVo(item.PayTypeDesc, item.PayType));
                     }
-                    else if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
+                    else if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
                     {
                         allPayTypes.Add(new ListItemVo(item.PayTypeDescF, item.PayType));
                     }
                 }
                 else if (!item.PayTypeDesc.Contains("OO") && (programArea == "IRP"))
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.ENGLISH))
                     {
                         allPayTypes.Add(new ListItemVo(item.PayTypeDesc, item.PayType));
                     }
-                    else if (StringUtil.equalsIgnoreCase(UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
+                    else if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.SessionContext.UserLanguagePref, LanguagePreferences.FRENCH))
                     {
                         allPayTypes.Add(new ListItemVo(item.PayTypeDescF, item.PayType));
                     }
@@ -279,7 +279,7 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         private List<ListItemVo> RemoveEFTIfRequired(List<ListItemVo> allPayTypes, SessionContext context)
         {
-            string eftTypes = UtilSettings.RemoveEFTPayType;
+            string eftTypes = Constants.UtilSettings.RemoveEFTPayType;
             String[] eftTypesList = eftTypes.Split(',');
             if (eftTypesList.Length > 0)
             {
@@ -331,9 +331,9 @@ namespace EntMvc.Core.Controllers
                                 // Status-check messages are only shown when this call does not
                                 // come from the page load. Web-pay errors are shown only once the
                                 // payment is reported done.
-                                if (!isFromPaymentCollectionPageLoad && StringUtil.isNotBlank(AppUtil.extractString(WebPaymentErrors)))
+                                if (!isFromPaymentCollectionPageLoad && StringUtil.isNotBlank(Constants.AppUtil.extractString(WebPaymentErrors)))
                                     _CoreUtil.setModelErrors(WebPaymentErrors, ModelState);
-                                if (IsCreditcardPaymentdone && AppUtil.extractErrors(WebPayErrors) != null)
+                                if (IsCreditcardPaymentdone && Constants.AppUtil.extractErrors(WebPayErrors) != null)
                                     _CoreUtil.setModelErrors(WebPayErrors, ModelState);
                             }
                             catch (Exception ex)

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Collections.Generic;
 using EntServiceLayer.Standard.Service;
 using EntServiceLayer.Standard.Service.IQuery;
@@ -17,7 +19,6 @@ using File = System.IO.File;
 namespace EntMvc.Core.Controllers
 
 {
-    [SecurityURlCopyValidate("CreditCardPayment,UnderDevelopment")]
     public partial class PaymentCollectionController : BaseController
     {
 

@@ -318,13 +318,13 @@ namespace EntMvc.Core.Controllers
 
                 if (entTemp == null)
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT104")));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT104")));
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     return this.View("EscrowDeposit", model);
                 }
                 else if (!StringUtil.equalsIgnoreCase(entTemp.clientStatus, "A"))
                 {
-                    appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN5012)));
+                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN5012)));
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     return this.View("EscrowDeposit", model);
                 }
@@ -347,21 +347,21 @@ namespace EntMvc.Core.Controllers
                     // here, because the comparisons with null below are false.
                     if (model.CADDepositAmt == null && model.USDDepositAmt == null)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("PREPAID03"), AppResources.lblCADDepositAmount, AppResources.lblUSDDepositAmount));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PREPAID03"), AppResources.lblCADDepositAmount, AppResources.lblUSDDepositAmount));
                     }
 
                     // An amount of zero fails both this check and the range check below, so two
                     // messages are shown for the same field.
                     if (model.CADDepositAmt == 0.00M)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("GEN2004"), AppResources.lblCADDepositAmount));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN2004"), AppResources.lblCADDepositAmount));
                     }
 
                     // The allowed range is 0.01 to 9999999.99. Null passes because lifted
                     // comparisons with null are false.
                     if (model.CADDepositAmt > 9999999.99M || model.CADDepositAmt < 0.01M)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PREPAID12", AppResources.lblCADDepositAmount));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID12", AppResources.lblCADDepositAmount));
                     }
 
                     // O/O applications are not checked for a USD amount; only the CAD amount and
@@ -370,12 +370,12 @@ namespace EntMvc.Core.Controllers
                     {
                         if (model.USDDepositAmt == 0.00M)
                         {
-                            appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("GEN2004"), AppResources.lblUSDDepositAmount));
+                            appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN2004"), AppResources.lblUSDDepositAmount));
                         }
 
                         if (model.USDDepositAmt > 9999999.99M || model.USDDepositAmt < 0.01M)
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("PREPAID12", AppResources.lblUSDDepositAmount));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID12", AppResources.lblUSDDepositAmount));
                         }
                     }
 
@@ -392,7 +392,7 @@ namespace EntMvc.Core.Controllers
                                 && !Constants.AllowServiceProviderToUseOwnOrAccountEscrow
                                 )
                             {
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY74));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY74));
                             }
                         }
 
@@ -400,19 +400,19 @@ namespace EntMvc.Core.Controllers
                         // null, lets it go on.
                         if (entTemp.PrePaidF == "N")
                         {
-                            appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("PREPAID11"), entTemp.can.ToString()));
+                            appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PREPAID11"), entTemp.can.ToString()));
                         }
                     }
 
 
                     if (model.EscrowDepAmt == 0.00M)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("GEN2004"), AppResources.lblDepositAmount));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN2004"), AppResources.lblDepositAmount));
                     }
 
                     if ((model.EscrowDepAmt > 9999999.99M || model.EscrowDepAmt < 0.01M))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PREPAID12", AppResources.lblDepositAmount));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID12", AppResources.lblDepositAmount));
                     }
 
                     cdPayType = _CodeTableQueryService.getCdPayTypeDto(model.EscrowType);
@@ -442,7 +442,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 // cdPayType comes from the EscrowType lookup above. The message
                                 // text depends on it being found for the chosen escrow type.
-                                appErrors.addAppError(UtilSettings.ApplicationMessages("PREPAID13", cdPayType.PayTypeDesc + " " + AppResources.lblDepositAmount));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID13", cdPayType.PayTypeDesc + " " + AppResources.lblDepositAmount));
                             }
                         }
                         List<MvCustCrEscrowDto> pendingBalance = new List<MvCustCrEscrowDto>();
@@ -471,7 +471,7 @@ namespace EntMvc.Core.Controllers
 
                             // Indexes the description map by EscrowType. A type with no entry in
                             // that map throws instead of adding a message.
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("PREPAID07", article + " " + ret[model.EscrowType]));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID07", article + " " + ret[model.EscrowType]));
                         }
                     }
 
@@ -485,7 +485,7 @@ namespace EntMvc.Core.Controllers
                         // On success, PREPAID19 is added through the error channel so that it
                         // shows as a page message on the confirmation view. Nothing has been saved
                         // at this point; the view only asks the user to confirm.
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("PREPAID19"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID19"));
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                         result = this.View("EscrowDepositView", model);
                     }

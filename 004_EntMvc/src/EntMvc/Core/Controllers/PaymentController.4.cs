@@ -46,7 +46,7 @@ namespace EntMvc.Core.Controllers
                                     dictionary.Add(cdApp.AppId, cdApp.AppDesc);
                 }
                 model.ApplicationList =
-                   AppUtil.getSelectListItemsWithCode(
+                   Constants.AppUtil.getSelectListItemsWithCode(
                        dictionary, false, "").ToSelectListItems();
                 List<CdPayTypeDto> list = this._CodeTableQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<CdPayTypeDto>();
                 list = list.Where<CdPayTypeDto>((Func<CdPayTypeDto, bool>)(a => StringUtil.equalsIgnoreCaseOr(a.PayType, new string[2]
@@ -55,7 +55,7 @@ namespace EntMvc.Core.Controllers
             "CIIPR"
                     }))).ToList<CdPayTypeDto>();
                 Dictionary<string, string> dictionary2 = list.ToDictionary((Func<CdPayTypeDto, string>)(a => a.PayType), (Func<CdPayTypeDto, string>)(b => b.PayTypeDesc));
-                model.EscrowTypeList = AppUtil.getSelectListItemsWithCode(dictionary2, false, "").ToSelectListItems();
+                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(dictionary2, false, "").ToSelectListItems();
                 this.disablePropList[CelticGenericHtmlHelper.cIdForController<EscrowDepositVM, string>(this._EscrowDepositVMHelper, (Expression<Func<EscrowDepositVM, string>>)(m => m.EscrowType)).ToString()] = false;
                 this.disablePropList[CelticGenericHtmlHelper.cIdForController<EscrowDepositVM, string>(this._EscrowDepositVMHelper, (Expression<Func<EscrowDepositVM, string>>)(m => m.ApplicationType)).ToString()] = true;
                 List<string> stringList = new List<string>();
@@ -75,7 +75,7 @@ namespace EntMvc.Core.Controllers
                 }
                 // Unlike the prepayment list, this list is built with the code flag set and
                 // "ESCIFT" passed in.
-                model.ApplicationList = AppUtil.getSelectListItemsWithCode(dictionary, true, "ESCIFT").ToSelectListItems();
+                model.ApplicationList = Constants.AppUtil.getSelectListItemsWithCode(dictionary, true, "ESCIFT").ToSelectListItems();
                 List<Utility.Standard.Dto.Enterprise.CdPayTypeDto> list = this._CdTabQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<Utility.Standard.Dto.Enterprise.CdPayTypeDto>();
                 Dictionary<string, string> dictionary3 = new Dictionary<string, string>();
                 foreach (Utility.Standard.Dto.Enterprise.CdPayTypeDto cdPayTypeDto in list)
@@ -101,7 +101,7 @@ namespace EntMvc.Core.Controllers
                     }))
                         dictionary3.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
                 }
-                model.EscrowTypeList = AppUtil.getSelectListItemsWithCode(
+                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(
                     dictionary3, false, "").ToSelectListItems();
                 // A blank, preselected first entry makes the user pick an escrow type on purpose.
                 model.EscrowTypeList.Insert(0, new SelectListItem()
@@ -128,7 +128,7 @@ namespace EntMvc.Core.Controllers
                 }
                 // Bond deposits offer only the four UIBND pay types and pass "BNDIFT" into the
                 // list builder.
-                model.EscrowTypeList = AppUtil.getSelectListItemsWithCode(dictionary4, false, "BNDIFT").ToSelectListItems();
+                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(dictionary4, false, "BNDIFT").ToSelectListItems();
             }
         }
 
@@ -340,7 +340,7 @@ namespace EntMvc.Core.Controllers
                 string escrowDescByType = "";
                 List<MvCustCrEscrowDto> prepaidEscrows = new List<MvCustCrEscrowDto>();
                 string grid_argument = ((BaseViewModel)model).grid_argument;
-                string str1 = AppUtil.getQueryStringValue("search");
+                string str1 = Constants.AppUtil.getQueryStringValue("search");
                 this.TryUpdateModelAsync<EscrowToRefundViewModel>(model).Wait();
                 if (StringUtil.isNotBlank(grid_argument))
                 {
@@ -398,7 +398,7 @@ namespace EntMvc.Core.Controllers
                 }
                 // Either errors or informational messages keep the user on the search page with
                 // the grid shown. The detail view opens only when neither is present.
-                if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     this._CoreUtil.setModelErrors(appErrors, this.ModelState);
                     model.isGridDisplay = true;
@@ -431,7 +431,7 @@ namespace EntMvc.Core.Controllers
                     EntClientDto entClientDto = this._entClientQueryService.getEntDetalsByCAN(accountNo2);
                     if (entClientDto == null)
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID04"));
-                    if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null)
                         this._CoreUtil.setModelErrors(appErrors, this.ModelState);
                     else
                         model.isGridDisplay = true;
@@ -503,12 +503,12 @@ namespace EntMvc.Core.Controllers
                 // Errors keep the user on the detail view. Messages alone mean success: they are
                 // carried across in the web context and shown on a fresh search page with a reset
                 // model.
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     this._CoreUtil.setModelErrors(appErrors, this.ModelState);
                     actionResult = (ActionResult)this.View("EscrowToRefundView", (object)model);
                 }
-                else if (AppUtil.extractMessages(appErrors) != null)
+                else if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     this.webContext.AppErrors.Set(appErrors);
                     model = new EscrowToRefundViewModel();

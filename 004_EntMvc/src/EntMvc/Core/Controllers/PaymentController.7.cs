@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using EntServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -52,8 +55,8 @@ namespace EntMvc.Core.Controllers
             {
                 // On first load the account and pay type come from the encrypted "id" query value.
                 // The "search" value is read but not used further in this method.
-                string link = AppUtil.getQueryStringValue("id");
-                string search = AppUtil.getQueryStringValue("search");
+                string link = Constants.AppUtil.getQueryStringValue("id");
+                string search = Constants.AppUtil.getQueryStringValue("search");
                 // The model is bound again here, so any matching query or route values fill it
                 // before the link values overwrite AccountNo and the names.
                 TryUpdateModelAsync(model).Wait();

@@ -93,8 +93,8 @@ namespace EntMvc.Core.Controllers
                 sortExpr = "EscrowNbr";
             }
 
-            int blockNo = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
-            int blockSize = StringUtil.ConvertToInt(UtilSettings.BlockSize);
+            int blockNo = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
+            int blockSize = StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize);
             List<String> escrowPayStatuses = new List<String>();
             List<String> pmtTypes = new List<String>();
             pmtTypes.Add(PaytypeCriteria);
@@ -155,7 +155,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = count,
                 iTotalDisplayRecords = count,
                 aaData = dataToReturn,
-                ClientSide = ((count > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)) ? false : true)
+                ClientSide = ((count > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)) ? false : true)
             });
 
 
@@ -183,25 +183,25 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                if (AppUtil.getQueryStringValue("cartId") != null) //From cart 
+                if (Constants.AppUtil.getQueryStringValue("cartId") != null) //From cart 
                 {
 
                     TryUpdateModelAsync<CashDrawerTransReportVM>(model).Wait();
                     ModelState.Clear();
                     ReturnActionResult = fillCartDetailPopup(model);
                 }
-                else if (AppUtil.getQueryStringValue("Arguments") != null)
+                else if (Constants.AppUtil.getQueryStringValue("Arguments") != null)
                 {
 
                     //From Cash drawer Report
-                    String Arguments = _ServiceUtil.getCelticDecrypted(AppUtil.getQueryStringValue("Arguments"));
+                    String Arguments = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("Arguments"));
                     ReturnActionResult = CashDrawerTransReport(Arguments);
                 }
-                else if (AppUtil.getQueryStringValue("TransArguments") != null)
+                else if (Constants.AppUtil.getQueryStringValue("TransArguments") != null)
                 {
 
                     //From Cash drawer Report
-                    String Arguments = AppUtil.getQueryStringValue("TransArguments");
+                    String Arguments = Constants.AppUtil.getQueryStringValue("TransArguments");
                     ReturnActionResult = CashDrawerTransReport(Arguments);
                 }
             }
@@ -211,7 +211,7 @@ namespace EntMvc.Core.Controllers
         [NonAction]
         private ActionResult fillCartDetailPopup(CashDrawerTransReportVM model)
         {
-            int cartId = Convert.ToInt32(AppUtil.getQueryStringValue("cartId"));
+            int cartId = Convert.ToInt32(Constants.AppUtil.getQueryStringValue("cartId"));
             MvCartDto mvCartDto = _CartQueryService.getMvCartDto(cartId);
             if (mvCartDto != null)
             {

@@ -351,13 +351,13 @@ namespace EntMvc.Core.Controllers
 
             AppErrors MyErrors = ValidatePostpaymentSearch(model);
 
-            if (AppUtil.extractErrors(MyErrors) == null)
+            if (Constants.AppUtil.extractErrors(MyErrors) == null)
             {
                 // The entity-level business check runs only after the field checks pass, and only
                 // a result with no errors shows the grid. A blank AccountNo is passed through
                 // ConvertToInt.
                 MyErrors.addAppErrors(_utilityQueryService.getWebProLogicForEnt(StringUtil.ConvertToInt(model.AccountNo), -1, -1, webContext.ToSessionContext(), true));
-                if (AppUtil.extractErrors(MyErrors) == null)
+                if (Constants.AppUtil.extractErrors(MyErrors) == null)
                 {
                     model.isGridDisplay = true;
                 }
@@ -382,29 +382,29 @@ namespace EntMvc.Core.Controllers
             // checked on its own as well, so one request can collect several errors.
             if (!model.cartId.HasValue && !model.AccountNo.HasValue && !model.InvoiceNbr.HasValue && !model.PaymentDate.HasValue && StringUtil.isBlank(model.LegalName) && StringUtil.isBlank(model.DBAName))
             {
-                MyErrors.addAppError(UtilSettings.ApplicationMessages("ENTCUST0"));
+                MyErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCUST0"));
             }
             if (model.AccountNo.HasValue)
             {
-                MyErrors.addAppErrors(AppUtil.Validate9DigitNumber(model.AccountNo.ToString(),
+                MyErrors.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.AccountNo.ToString(),
                     AppResources.lblAccountNo));
             }
 
             if (model.cartId.HasValue)
             {
-                MyErrors.addAppErrors(AppUtil.Validate9DigitNumber(model.cartId.ToString(),
+                MyErrors.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.cartId.ToString(),
                     AppResources.lblCartId));
             }
 
             if (model.InvoiceNbr.HasValue)
             {
-                MyErrors.addAppErrors(AppUtil.Validate9DigitNumber(model.InvoiceNbr.ToString(),
+                MyErrors.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.InvoiceNbr.ToString(),
                     AppResources.lblInvoiceNo));
             }
 
             if (model.PaymentDate.HasValue)
             {
-                MyErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentDate,
+                MyErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentDate,
                     StringUtil.DateToString(model.PaymentDate.Value)));
             }
 

@@ -160,7 +160,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                if (AppUtil.getQueryStringValue("cartId") != null)
+                if (Constants.AppUtil.getQueryStringValue("cartId") != null)
                 {
                     this.ModelState.Clear();
                     TryUpdateModelAsync(model).Wait();
@@ -177,7 +177,7 @@ namespace EntMvc.Core.Controllers
         {
             // The cart id comes from the query string. HandleCartDetailInquiry calls this only
             // when "cartId" is present.
-            int cartId = Convert.ToInt32(AppUtil.getQueryStringValue("cartId"));
+            int cartId = Convert.ToInt32(Constants.AppUtil.getQueryStringValue("cartId"));
             MvCartDto mvCartDto = _CartQueryService.getMvCartDto(cartId);
             if (mvCartDto != null)
             {
@@ -648,7 +648,7 @@ namespace EntMvc.Core.Controllers
                                         if (uiOutput != null)
                                         {
 
-                                            if (AppUtil.extractErrors(uiOutput.AppErrors) != null)
+                                            if (Constants.AppUtil.extractErrors(uiOutput.AppErrors) != null)
                                             {
                                                 // For internal users, AP errors are marked
                                                 // overridable so a supervisor can accept them.
@@ -698,7 +698,7 @@ namespace EntMvc.Core.Controllers
                             errors.addAppError(forceCompleteError);
                         }
                         //US2312 Refund Approval-Prompt to adjust the IFTA overlapping transaction 01DEC16 - Begin                
-                        if (AppUtil.extractOverridableErrors(errors) != null)
+                        if (Constants.AppUtil.extractOverridableErrors(errors) != null)
                         {
                             refundMdl.overrideAuthenticatorVM = new OverrideAuthenticatorVM();
                             refundMdl.ShowOverrideAuthenticator = true;
@@ -709,7 +709,7 @@ namespace EntMvc.Core.Controllers
                             // and ifOverrideAuthenticated blocks the save.
                             if (overrideAuthenticationVM.IsAuthenticated)
                             {
-                                overrideAuthenticationVM.Errors = AppUtil.extractOverridableErrors(errors);
+                                overrideAuthenticationVM.Errors = Constants.AppUtil.extractOverridableErrors(errors);
                                 refundMdl.overrideAuthenticatorVM = overrideAuthenticationVM;
                                 ifOverrideAuthenticated = true;
                                 refundMdl.ShowOverrideAuthenticator = false;
@@ -717,7 +717,7 @@ namespace EntMvc.Core.Controllers
                             else
                             {
                                 errors.addAppErrors(errors);
-                                overrideAuthenticationVM.Errors = AppUtil.extractOverridableErrors(errors);
+                                overrideAuthenticationVM.Errors = Constants.AppUtil.extractOverridableErrors(errors);
                                 refundMdl.overrideAuthenticatorVM = overrideAuthenticationVM;
                                 ifOverrideAuthenticated = false;
                             }
@@ -729,7 +729,7 @@ namespace EntMvc.Core.Controllers
             // Any hard error, or an override that has not been authenticated, sends the user back
             // to the search grid. The database is written only later, by
             // RefundApprovalViewProceedClick from the review view.
-            if (AppUtil.extractErrors(errors) != null || !ifOverrideAuthenticated)
+            if (Constants.AppUtil.extractErrors(errors) != null || !ifOverrideAuthenticated)
             {
                 _CoreUtil.setModelErrors(errors, this.ModelState);
                 RefundApprovalViewBindDropDownList(refundMdl);
@@ -910,7 +910,7 @@ namespace EntMvc.Core.Controllers
                     }
                 }
             }
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 refundMdl.DisplayGridRecord = false;
                 _CoreUtil.setModelErrors(errors, this.ModelState);
@@ -1312,7 +1312,7 @@ namespace EntMvc.Core.Controllers
                 errors.addAppErrors(RefundInquiryValidateFromAndToDate(refundMdl.StatusFromDate, refundMdl.StatusToDate));
                 errors.addAppErrors(RefundInquiryValidateRefundAmt(refundAmtCad));
 
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     int CAN = refundMdl.AccountNo == null ? -1 : refundMdl.AccountNo.Value;
                     int InvoiceNo = StringUtil.ConvertToInt(refundMdl.InvoiceNbr);
@@ -1328,7 +1328,7 @@ namespace EntMvc.Core.Controllers
                 }
                }
 
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, this.ModelState);
                 refundMdl.DisplayGrid = false;
@@ -1385,7 +1385,7 @@ namespace EntMvc.Core.Controllers
             // The range and pairing checks run only when the order check passed. Each given date
             // must fall between the configured MinYear and MaxYear, and it must have a partner
             // date.
-            if (AppUtil.extractErrors(errors) == null)
+            if (Constants.AppUtil.extractErrors(errors) == null)
             {
                 if (StringUtil.isNotBlank(StatusFromDate))
                 {
@@ -1557,7 +1557,7 @@ namespace EntMvc.Core.Controllers
         {
             get
             {
-                var lstRefundStatus = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDSTS", webContext.UserLanguagePref), false, "");
+                var lstRefundStatus = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDSTS", webContext.UserLanguagePref), false, "");
 
                 //REMOVE add after approved or denied "PYD","CRD","MAN"
                 var returnList = lstRefundStatus.ToSelectListItems().Where(x =>!StringUtil.equalsIgnoreCaseOr(x.Value, "PYD","CRD","MAN")).ToList();
@@ -1576,7 +1576,7 @@ namespace EntMvc.Core.Controllers
         {
             get
             {
-                var lstRefundStatus = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDSTS", webContext.UserLanguagePref), true, "");
+                var lstRefundStatus = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDSTS", webContext.UserLanguagePref), true, "");
 
                 //REMOVE add after approved or denied "CRD","MAN"
                 var returnList = lstRefundStatus.ToSelectListItems().Where(x => !StringUtil.equalsIgnoreCaseOr(x.Value, "CRD", "MAN")).ToList();
@@ -1590,7 +1590,7 @@ namespace EntMvc.Core.Controllers
         {
             get
             {
-                var appList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+                var appList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
                 if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.OOAvailable, "N"))
                 {
                     // When OOAvailable is "N", the "O" application type is removed from the list.
@@ -1614,7 +1614,7 @@ namespace EntMvc.Core.Controllers
             get
             {
                 //I1352-BEG
-                var appList = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
+                var appList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDTYPE", webContext.UserLanguagePref), false, "").ToSelectListItems();
                 if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.OOAvailable, "N"))
                 {
                     appList = appList.Where(a => !StringUtil.equalsIgnoreCase(a.Value, "O")).ToList();
@@ -1629,7 +1629,7 @@ namespace EntMvc.Core.Controllers
             {
                 List<SelectListItem> items = new List<SelectListItem>();
                 List<SelectListItem> itemsSorted = new List<SelectListItem>();
-                items = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDRSCD", webContext.UserLanguagePref), true, "").ToSelectListItems();
+                items = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("RFNDRSCD", webContext.UserLanguagePref), true, "").ToSelectListItems();
                 // Builds a list with "Other" moved to the end, but the getter returns the unsorted
                 // items.
                 itemsSorted = items.Where(a => !a.Value.Equals(Constants.RefundReasonCd.OTHER)).ToList();
@@ -1649,7 +1649,7 @@ namespace EntMvc.Core.Controllers
 
 
                 List<SelectListItem> items = new List<SelectListItem>();
-                items = AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DENRSCD", webContext.UserLanguagePref), true, "").ToSelectListItems();
+                items = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DENRSCD", webContext.UserLanguagePref), true, "").ToSelectListItems();
 
                 return items;
             }

@@ -110,10 +110,10 @@ namespace EntMvc.Core.Controllers
 		private ActionResult RegistrationCodeSearch(RegistrationCodeModel model)
 		{
 			AppErrors appErrors = new AppErrors();
-			string registrationCode = AppUtil.saltingRegCode();
+			string registrationCode = Constants.AppUtil.saltingRegCode();
 			// The expiry is now plus the configured minutes. For example, with a setting of 10, a
 			// code made at 12:00 is accepted until 12:10.
-			DateTime RegTimeOut = DateTime.Now.AddMinutes(UtilSettings.RegistrationCodeTimeout);
+			DateTime RegTimeOut = DateTime.Now.AddMinutes(Constants.UtilSettings.RegistrationCodeTimeout);
 			string webSessionGUID = _WebSessionContext.SessionGUID;
 
 			// Without a session GUID, no code is stored and no email is sent. ENTLGN20 is still
@@ -127,15 +127,15 @@ namespace EntMvc.Core.Controllers
 				// The stored code has ':'-separated parts. Only the part before the first ':' is
 				// mailed, and that is the part the typed code is compared with.
 				emailVo.SsoRegistrationCode = registrationCode.Split(":")[0];
-				emailVo.RegCodeTimeOutMinutes = UtilSettings.RegistrationCodeTimeout;
-				emailVo.Logo = Convert.ToBase64String(System.IO.File.ReadAllBytes(AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/Demo_Login.png")));
+				emailVo.RegCodeTimeOutMinutes = Constants.UtilSettings.RegistrationCodeTimeout;
+				emailVo.Logo = Convert.ToBase64String(System.IO.File.ReadAllBytes(Constants.AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/Demo_Login.png")));
 				string emailTemplate = EmailTemplateTxt.SSORegistrationCode;
 
-				appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN14"));
+				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN14"));
 				appErrors.addAppErrors(this.ConvertToMaskedEmailAddr(_ICorrespondenceCommandService.sendEmailForAllApp(_WebSessionContext.ToSessionContext(), "ENT", new List<string> { "" }, emailVo, mvUserDto.UserEmail, emailTemplate, "Email", null), mvUserDto.UserEmail));
 			}
 			
-			appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN20"));
+			appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN20"));
 			_ICoreUtil.setModelErrors(appErrors, ModelState);
 			// Clearing the session GUID makes a later non-postback load skip the block above, so
 			// no new code is generated or mailed. Only Resend issues a fresh code after that.
@@ -165,7 +165,7 @@ namespace EntMvc.Core.Controllers
 
             if(StringUtil.isBlank(model.RegistrationCode))
 			{
-                appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lbSSOlRegistrationCodeNotification }));
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lbSSOlRegistrationCodeNotification }));
             }
             else
             {
@@ -187,7 +187,7 @@ namespace EntMvc.Core.Controllers
                             // Internal users, and everyone when the disclaimer page is skipped, go
                             // straight to Disclaimer_Agree. External users otherwise go to the
                             // confirm-password page.
-                            if (UtilSettings.IsSkipDisclaimerPage)
+                            if (Constants.UtilSettings.IsSkipDisclaimerPage)
                             {
                                 return _GeneralController.Disclaimer_Agree(model);
                             }
@@ -206,7 +206,7 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN11"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN11"));
                     }
                 }
                 else
@@ -226,12 +226,12 @@ namespace EntMvc.Core.Controllers
                         if (currentMvUserDto.LoginAttemptCount >= StringUtil.ConvertToInt(_IUtilSettings.LoginAttemptCount))
                         {
                             currentMvUserDto.UserStatusInd = "I";
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN21"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN21"));
                         }
                         else 
                         {
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN10"));
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN04", new string[] { (StringUtil.ConvertToInt(_IUtilSettings.LoginAttemptCount) - currentMvUserDto.LoginAttemptCount).ToString() }));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN10"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN04", new string[] { (StringUtil.ConvertToInt(_IUtilSettings.LoginAttemptCount) - currentMvUserDto.LoginAttemptCount).ToString() }));
                         }
 
                         _IMvUserQueryService.updateMvUserDto(currentMvUserDto);
@@ -240,7 +240,7 @@ namespace EntMvc.Core.Controllers
             }
             // A null result means the session holds no queued errors. Queued errors are merged
             // into this page and then cleared, so each one is shown once.
-            string errorCheck = AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
+            string errorCheck = Constants.AppUtil.extractStringWithComma(_WebSessionContext.AppErrors.Get());
             if (errorCheck != null)
 			{
                 appErrors.addAppErrors(_WebSessionContext.AppErrors.Get());
@@ -262,7 +262,7 @@ namespace EntMvc.Core.Controllers
 			properties.Add("RegistrationCode");
 			model.setRequiredProps(properties);
 			AppErrors appErrors = new AppErrors();
-			appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN14"));
+			appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN14"));
 			_ICoreUtil.setModelErrors(appErrors, ModelState);
 			return View(ControllerConstants.DisplayPage.RegistrationCode.ToString(), model);
 		}
@@ -273,20 +273,20 @@ namespace EntMvc.Core.Controllers
 			AppErrors appErrors = new AppErrors();
 			EmailVo emailVo = new EmailVo();
 			MvUserDto mvUserDto = _IMvUserQueryService.getMvUserDto(_WebSessionContext.UserId);
-			string registrationCode = AppUtil.saltingRegCode();
-			DateTime RegTimeOut = DateTime.Now.AddMinutes(UtilSettings.RegistrationCodeTimeout);
+			string registrationCode = Constants.AppUtil.saltingRegCode();
+			DateTime RegTimeOut = DateTime.Now.AddMinutes(Constants.UtilSettings.RegistrationCodeTimeout);
 
 			// This overwrites the stored code and expiry, so any code mailed earlier stops
 			// matching. Unlike the page load, it does not depend on the session GUID.
 			_IMvUserCommandService.updateRegistrationCode(_WebSessionContext.UserId, registrationCode, RegTimeOut);
 
 			emailVo.SsoRegistrationCode = registrationCode.Split(":")[0];
-			emailVo.RegCodeTimeOutMinutes = UtilSettings.RegistrationCodeTimeout;
-			emailVo.Logo = Convert.ToBase64String(System.IO.File.ReadAllBytes(AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/Demo_Login.png")));
+			emailVo.RegCodeTimeOutMinutes = Constants.UtilSettings.RegistrationCodeTimeout;
+			emailVo.Logo = Convert.ToBase64String(System.IO.File.ReadAllBytes(Constants.AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/Demo_Login.png")));
 			string emailTemplate = EmailTemplateTxt.SSORegistrationCode;
 
 			appErrors.addAppErrors(this.ConvertToMaskedEmailAddr(_ICorrespondenceCommandService.sendEmailForAllApp(_WebSessionContext.ToSessionContext(), "ENT", new List<string> { "" }, emailVo, mvUserDto.UserEmail, emailTemplate, "Email", null), mvUserDto.UserEmail));
-			appErrors.addAppError(UtilSettings.ApplicationMessages("ENTLGN14"));
+			appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTLGN14"));
 
 
 			_ICoreUtil.setModelErrors(appErrors, ModelState);
@@ -312,11 +312,11 @@ namespace EntMvc.Core.Controllers
 				// address. All other messages pass through unchanged.
 				if (error.Message.Contains(ErrorMessages.GEN1329))
 				{
-					newErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1329, new string[] { "Email", maskedEmailAddr.ToLower() }));
+					newErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1329, new string[] { "Email", maskedEmailAddr.ToLower() }));
 				}
 				else if (error.Message.Contains("GEN4138"))
 				{
-					newErrors.addAppError(UtilSettings.ApplicationMessages("GEN4138", new string[] { maskedEmailAddr.ToLower() }));
+					newErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN4138", new string[] { maskedEmailAddr.ToLower() }));
 				}
 				else
 				{

@@ -193,7 +193,7 @@ namespace EntMvc.Core.Controllers
                     // removed, so the receipt page offers only local, email and printer.
                     dDL = dDL.Where(a => a.Key.equalsIgnoreCaseOr(paymentElecType)).ToDictionary(a => a.Key, a => a.Value);
                     dDL.Remove("F");
-                    reprintPaymentReceiptVM.ElectronicDelieveryType = AppUtil.getSelectListItemsWithCode(dDL).ToSelectListItems();
+                    reprintPaymentReceiptVM.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(dDL, false).ToSelectListItems();
                     // A type already posted is kept. "D" is used only when none was chosen.
                     if (reprintPaymentReceiptVM.SelectedElectronicDelieveryType == null || reprintPaymentReceiptVM.SelectedElectronicDelieveryType.Trim().Length == 0)
                     {
@@ -202,7 +202,7 @@ namespace EntMvc.Core.Controllers
                     break;
                 case DisplayPage.ReprintDepositStatement:
                     dDL = dDL.Where(a => a.Key.equalsIgnoreCaseOr(paymentElecType)).ToDictionary(a => a.Key, a => a.Value);
-                    reprintDepositStatementVM.ElecDelTypeList = AppUtil.getSelectListItemsWithCode(dDL).ToSelectListItems();
+                    reprintDepositStatementVM.ElecDelTypeList = Constants.AppUtil.getSelectListItemsWithCode(dDL, false).ToSelectListItems();
                     if (reprintDepositStatementVM.ElecDelType == null || reprintDepositStatementVM.ElecDelType.Trim().Length == 0)
                     {
                         reprintDepositStatementVM.ElecDelType = "D"; //Default Print Locally
@@ -236,13 +236,13 @@ namespace EntMvc.Core.Controllers
               _utilityQueryService.getWebProLogicForEnt(StringUtil.ConvertToInt(model.AccountNo), -1, -1, webContext.ToSessionContext(), false)
               );
 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     appErrors = validateReprintPaymentReceipt(model);
                 }
 
                 //Return ModelState if Application errors
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -285,7 +285,7 @@ namespace EntMvc.Core.Controllers
             // The grid sends a row offset, but the service pages by block, and blocks are numbered
             // from 1. With a block size of 25, an offset of 0 gives block 1 and an offset of 50
             // gives block 3.
-            int blockNumber = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
+            int blockNumber = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
             PostPaymentSearchDto vo = new PostPaymentSearchDto();
 
             vo.CartId = cartId;
@@ -294,7 +294,7 @@ namespace EntMvc.Core.Controllers
             vo.LegalName = legalName;
             List<string> paymentType = new List<string>();
             paymentType.Add("P"); paymentType.Add("C"); paymentType.Add("R");
-            DataSet ds = _paymentQueryService.getPostPaymentDtosSearch(webContext.ToSessionContext(), blockNumber, UtilSettings.BlockSize, orderBy, sortDirection, vo, paymentType, ref iTotalRecordsCount);
+            DataSet ds = _paymentQueryService.getPostPaymentDtosSearch(webContext.ToSessionContext(), blockNumber, Constants.UtilSettings.BlockSize, orderBy, sortDirection, vo, paymentType, ref iTotalRecordsCount);
             DataSet tempDs = new DataSet();
             // Collapses repeated carts for display. The distinct CART_ID list drives an outer
             // pass, and every row after the first with that id gets CART_ID -1. The projection
@@ -349,7 +349,7 @@ namespace EntMvc.Core.Controllers
 
             errors = validateReprintPaymentReceipt(model);
 
-            if (AppUtil.extractErrors(errors) == null)
+            if (Constants.AppUtil.extractErrors(errors) == null)
             {
                 // Split always returns at least one element, so the first '#' segment is always
                 // read as the cart id.
@@ -367,9 +367,9 @@ namespace EntMvc.Core.Controllers
                     // only when the generator reported no error of its own.
                     if (filePath == "")
                     {
-                        if (AppUtil.extractErrors(errors) == null)
+                        if (Constants.AppUtil.extractErrors(errors) == null)
                         {
-                            errors.addAppError(new AppError(UtilSettings.ErrorMessages("ENTCLT119")));
+                            errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT119")));
                         }
                     }
                     else
@@ -434,13 +434,13 @@ namespace EntMvc.Core.Controllers
                             // the merge always runs on this path.
                             if (files.Count > 0)
                             {
-                                String destinationFile = IrpSettings.MergeFilePath;
+                                String destinationFile = Constants.IrpSettings.MergeFilePath;
                                 // The millisecond timestamp keeps merged file names distinct for
                                 // repeated reprints of one account, e.g.
                                 // PaymentReceipt_1234_<yyyyMMdd_HHmmssfff>.
                                 String fileName = "PaymentReceipt_" + accountNbr + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff");
-                                fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, webContext != null ? webContext.UserId : string.Empty);
-                                filePath = AppUtil.mergePdfFiles(files, destinationFile, fileName, false);
+                                fileName = Constants.AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, webContext != null ? webContext.UserId : string.Empty);
+                                filePath = Constants.AppUtil.mergePdfFiles(files, destinationFile, fileName, false);
                             }
 
                             // The generator's message is added with the flag false, so it is shown
@@ -453,13 +453,13 @@ namespace EntMvc.Core.Controllers
             }
 
             //Return ModelState if Application messages/errors exist
-            if (AppUtil.extractErrors(errors) != null)
+            if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
             }
             else
             {
-                if (AppUtil.extractMessages(errors) != null)
+                if (Constants.AppUtil.extractMessages(errors) != null)
                 {
                     _CoreUtil.setModelErrors(errors, ModelState);
                 }
@@ -493,11 +493,11 @@ namespace EntMvc.Core.Controllers
             }
             if (isFaxSent)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, AppResources.lblPaymentReceiprt, model.FaxNo));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, AppResources.lblPaymentReceiprt, model.FaxNo));
             }
             else
             {
-                errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1262, AppResources.lblPaymentReceiprt));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1262, AppResources.lblPaymentReceiprt));
             }
             return errors;
         }
@@ -506,7 +506,7 @@ namespace EntMvc.Core.Controllers
         {
             AppErrors validateErrors = new AppErrors();
             // At least one search field must be filled.
-            validateErrors.addAppErrors(AppUtil.ValidateForRequiredAtleastOneField(new string[] { model.cartId.ToString(), model.AccountNo.ToString(), model.PaymentDt.ToString(), model.LegalName, model.FirstName, model.LastName }, webContext.ApplicationType));
+            validateErrors.addAppErrors(Constants.AppUtil.ValidateForRequiredAtleastOneField(new string[] { model.cartId.ToString(), model.AccountNo.ToString(), model.PaymentDt.ToString(), model.LegalName, model.FirstName, model.LastName }, webContext.ApplicationType));
 
             if (StringUtil.isNotBlank(model.AccountNo.ToString()))
             {
@@ -514,41 +514,41 @@ namespace EntMvc.Core.Controllers
                 // 999999999 range message.
                 if (StringUtil.ConvertToInt(model.AccountNo.ToString()) <= 0)
                 {
-                    validateErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, AppResources.lblAccountNo, "1", "999999999"));
+                    validateErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, AppResources.lblAccountNo, "1", "999999999"));
                 }
             }
             if (StringUtil.isNotBlank(model.PaymentDt.ToString()))
             {
-                validateErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.PaymentDt))));
+                validateErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.PaymentDt))));
             }
             if (StringUtil.isNotBlank(model.cartId.ToString()))
             {
                 // Cart id "0" is rejected with the same range message.
                 if (model.cartId.ToString().Trim() == "0")
                 {
-                    validateErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, AppResources.lblCartId, "1", "999999999"));
+                    validateErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, AppResources.lblCartId, "1", "999999999"));
                 }
             }
             if (model.SelectedElectronicDelieveryType.Equals("E"))
             {
                 if (model.EmailId == null || model.EmailId.Trim() == "")
                 {
-                    validateErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblEmail));
+                    validateErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblEmail));
                 }
                 else
                 {
-                    validateErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                    validateErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
                 }
             }
             if (model.SelectedElectronicDelieveryType.Equals("F"))
             {
                 if (StringUtil.isBlank(model.FaxNo))
                 {
-                    validateErrors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblFaxNo));
+                    validateErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblFaxNo));
                 }
                 else
                 {
-                    validateErrors.addAppErrors(AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, model.FaxNo.Trim()));
+                    validateErrors.addAppErrors(Constants.AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, model.FaxNo.Trim()));
                 }
             }
 
@@ -574,13 +574,13 @@ namespace EntMvc.Core.Controllers
             {
                 if (!StringUtil.isBlank(paymentdate))
                 {
-                    errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentDate, paymentdate));
-                    if (AppUtil.extractErrors(errors) == null)
+                    errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentDate, paymentdate));
+                    if (Constants.AppUtil.extractErrors(errors) == null)
                     {
                         vo.PaymentDt = StringUtil.stringToDateTime(paymentdate);
                     }
                 }
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     List<string> paymentType = new List<string>();
                     paymentType.Add("P"); paymentType.Add("C"); paymentType.Add("R");
@@ -591,7 +591,7 @@ namespace EntMvc.Core.Controllers
 
                     // Block 1 is requested, so only the first block of matches is read. The total
                     // count comes back through minCartId.
-                    DataSet ds = _paymentQueryService.getPostPaymentDtosSearch(webContext.ToSessionContext(), totalRecords, UtilSettings.BlockSize, sortExpression, sortDirection, vo, paymentType, ref minCartId);
+                    DataSet ds = _paymentQueryService.getPostPaymentDtosSearch(webContext.ToSessionContext(), totalRecords, Constants.UtilSettings.BlockSize, sortExpression, sortDirection, vo, paymentType, ref minCartId);
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         // Results are sorted by CART_ID ascending, so the contact comes from the
@@ -610,7 +610,7 @@ namespace EntMvc.Core.Controllers
                     }
                 }
             }
-            var retData = new { elecDdlConstantType = txtElectronicDdlContantType, error = AppUtil.extractString(errors) };
+            var retData = new { elecDdlConstantType = txtElectronicDdlContantType, error = Constants.AppUtil.extractString(errors) };
             return Json(retData);
         }
 
@@ -679,7 +679,7 @@ namespace EntMvc.Core.Controllers
             {
                 this.ModelState.Clear();
                 appErrors = validateReprintDepositStatement(model);
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -701,37 +701,37 @@ namespace EntMvc.Core.Controllers
 
             if (model.BusinessDate != null)
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.BusinessDate))));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.BusinessDate))));
             }
             if (model.DepositDate != null)
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblPaymentDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.DepositDate))));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentDate, StringUtil.DateToString(StringUtil.ConvertToDateTime(model.DepositDate))));
             }
             // Validate depoist date or Business date is mandatory.
             if (model.BusinessDate == null && model.DepositDate == null)
             {
-                errors.addAppError(string.Format(UtilSettings.ErrorMessages("GEN2015"), AppResources.lblBusinessDate, AppResources.lblDepoDate));
+                errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN2015"), AppResources.lblBusinessDate, AppResources.lblDepoDate));
             }
             if (model.ElecDelType.Equals("E"))
             {
                 if (model.EmailId == null || model.EmailId.Trim() == "")
                 {
-                    errors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblEmail));
+                    errors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblEmail));
                 }
                 else
                 {
-                    errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                    errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
                 }
             }
             if (model.ElecDelType.Equals("F"))
             {
                 if (StringUtil.isBlank(model.FaxNo))
                 {
-                    errors.addAppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblFaxNo));
+                    errors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1226), AppResources.lblFaxNo));
                 }
                 else
                 {
-                    errors.addAppErrors(AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, model.FaxNo.Trim()));
+                    errors.addAppErrors(Constants.AppUtil.ValidateFaxNbr(AppResources.lblFaxNo, model.FaxNo.Trim()));
                 }
             }
             return errors;
@@ -764,7 +764,7 @@ namespace EntMvc.Core.Controllers
                 // and nothing is generated or logged.
                 if (model.EmailId == null || model.EmailId == "")
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblEmail));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblEmail));
                 }
                 else
                 {
@@ -772,7 +772,7 @@ namespace EntMvc.Core.Controllers
                     // to it.
                     appErrors = validateReprintDepositStatement(model);
                 }
-                if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     bindElecronicDelieveryDdl(DisplayPage.ReprintDepositStatement, null, model);
@@ -827,8 +827,8 @@ namespace EntMvc.Core.Controllers
             // <lblDepositReport>_<depId>_MM.dd.yyyy.HH.mm.ss.fff.
             var reportFileFormat = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
             string fileName = AppResources.lblDepositReport + "_" + depId + "_" + reportFileFormat;
-            fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, webContext.UserId);
-            filePath = AppUtil.mergePdfFiles(pdfList, IrpSettings.MergeFilePath, fileName, false);
+            fileName = Constants.AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, webContext.UserId);
+            filePath = Constants.AppUtil.mergePdfFiles(pdfList, Constants.IrpSettings.MergeFilePath, fileName, false);
             // The event is logged only when the merge produced a file. Deposit events carry
             // account number 0.
             if (StringUtil.isNotBlank(filePath))
@@ -898,13 +898,13 @@ namespace EntMvc.Core.Controllers
                     }
                     if (isFaxSent)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, reportName, model.FaxNo));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1261, reportName, model.FaxNo));
                     }
                     else
                     {
                         // On failure, the fax number is shown in three dash-separated groups taken
                         // from PhoneFaxForm.
-                        appErrors.addAppError(new AppError(String.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1262), phoneFaxForm.getFirstNum() + "-" + phoneFaxForm.getSecNum() + "-" + phoneFaxForm.getThrdNum())));
+                        appErrors.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1262), phoneFaxForm.getFirstNum() + "-" + phoneFaxForm.getSecNum() + "-" + phoneFaxForm.getThrdNum())));
                     }
                 }
             }
@@ -919,7 +919,7 @@ namespace EntMvc.Core.Controllers
             bindElecronicDelieveryDdl(DisplayPage.ReprintDepositStatement, null, model);
             model.DisplaySearchGrid = true;
             //Return ModelState if Application messages/errors exist
-            if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
+            if (Constants.AppUtil.extractMessages(appErrors) != null || Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
@@ -947,8 +947,8 @@ namespace EntMvc.Core.Controllers
             }
 
             int iTotalRecordsCount = -1;
-            int blockNumber = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
-            DataSet ds = _cashDrawerQueryService.getDepositDetailsForReprint(bussDt, depositDate, srvcLocation, blockNumber, Convert.ToInt32(UtilSettings.BLOCK_SIZE), orderBy, sortDirection, ref iTotalRecordsCount);
+            int blockNumber = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
+            DataSet ds = _cashDrawerQueryService.getDepositDetailsForReprint(bussDt, depositDate, srvcLocation, blockNumber, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), orderBy, sortDirection, ref iTotalRecordsCount);
 
             var data =
                 from t in ds.Tables[0].AsEnumerable()
@@ -958,7 +958,7 @@ namespace EntMvc.Core.Controllers
                 };
             // The warning flag is set only when the total is above CLIENT_SIDE_MAX_RECORDS. The
             // payment grid always sets it.
-            return Json(new { sEcho = param.sEcho, iTotalRecords = iTotalRecordsCount, iTotalDisplayRecords = iTotalRecordsCount, aaData = data, displayWarning = (iTotalRecordsCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS)) });
+            return Json(new { sEcho = param.sEcho, iTotalRecords = iTotalRecordsCount, iTotalDisplayRecords = iTotalRecordsCount, aaData = data, displayWarning = (iTotalRecordsCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)) });
         }
 
         #endregion Reprint Deposit Statement

@@ -173,7 +173,7 @@ namespace EntMvc.Core.Controllers
                     {
                         if (StringUtil.equalsIgnoreCase(model.RoleName, mvRoleDto.RoleName))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT2", AppResources.lblRoleName, model.RoleName));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT2", AppResources.lblRoleName, model.RoleName));
                             break;
                         }
                     }
@@ -214,7 +214,7 @@ namespace EntMvc.Core.Controllers
                 model.DefaultTabId = CdTabDtos[0].TabId;
                 model.DefaultTab = CdTabDtos[0].TabName;
                 var DisabledProperty = _CodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref);
-                model.DisablePropList = AppUtil.getSelectListItemsWithCode(DisabledProperty, false, "").ToSelectListItems();
+                model.DisablePropList = Constants.AppUtil.getSelectListItemsWithCode(DisabledProperty, false, "").ToSelectListItems();
 
                 // AssumendRole holds a role id here. It is swapped for the role name for display,
                 // and RoleView_Back matches against that name.
@@ -349,12 +349,12 @@ namespace EntMvc.Core.Controllers
                 _MvRoleCommandService.insertRoleDetails(mvRoleDto, assignedRole, mvRoleWidgetDtoList, webContext.ToSessionContext());
                 // Messages go into webContext.AppErrors rather than ModelState because this
                 // handler ends in a redirect.
-                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT3", "Role", model.RoleName));
+                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT3", "Role", model.RoleName));
             }
             else
             {
                 _MvRoleCommandService.updateRoleDetails(mvRoleDto, assignedRole, mvRoleWidgetDtoList, webContext.ToSessionContext());
-                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT95", "Role", model.RoleName));
+                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT95", "Role", model.RoleName));
             }
 
             //session cache
@@ -393,7 +393,7 @@ namespace EntMvc.Core.Controllers
             model.DefaultTab = model.DefaultTabId.ToString();
 
             var DisabledProperty = _CodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref);
-            model.DisablePropList = AppUtil.getSelectListItemsWithCode(DisabledProperty, false, model.RoleDisabledF).ToSelectListItems();
+            model.DisablePropList = Constants.AppUtil.getSelectListItemsWithCode(DisabledProperty, false, model.RoleDisabledF).ToSelectListItems();
 
             List<MvRoleDto> mvRoleDtoList = _MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
             mvRoleDtoList = mvRoleDtoList.OrderBy(a => a.RoleName).ToList();
@@ -473,7 +473,7 @@ namespace EntMvc.Core.Controllers
             }
 
             var DisabledProperty = _CodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref);
-            model.DisablePropList = AppUtil.getSelectListItemsWithCode(DisabledProperty, false, "").ToSelectListItems();
+            model.DisablePropList = Constants.AppUtil.getSelectListItemsWithCode(DisabledProperty, false, "").ToSelectListItems();
 
             List<MvRoleDto> mvRoleDtoList = _MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
             mvRoleDtoList = mvRoleDtoList.OrderBy(a => a.RoleName).ToList();
@@ -542,7 +542,7 @@ namespace EntMvc.Core.Controllers
                 }
 
                 var DisabledProperty = _CodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref);
-                model.DisablePropList = AppUtil.getSelectListItemsWithCode(DisabledProperty, false, mvRoleDto.RoleDisabledF).ToSelectListItems();
+                model.DisablePropList = Constants.AppUtil.getSelectListItemsWithCode(DisabledProperty, false, mvRoleDto.RoleDisabledF).ToSelectListItems();
 
                 List<MvRoleDto> mvRoleDtoList = _MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
                 mvRoleDtoList = mvRoleDtoList.OrderBy(a => a.RoleName).ToList();
@@ -626,12 +626,12 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isBlank(model.RoleName))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblName));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblName));
             }
 
             if (StringUtil.isBlank(model.RoleDesc))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblDescription));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblDescription));
             }
             if (StringUtil.isNotBlank(model.RoleName))
             {
@@ -643,7 +643,7 @@ namespace EntMvc.Core.Controllers
                     {
                         if (StringUtil.equalsIgnoreCase(model.RoleName.Trim(), mvRoleDto.RoleName))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT2", AppResources.lblName, model.RoleName.Trim()));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT2", AppResources.lblName, model.RoleName.Trim()));
                             break;
                         }
                     }
@@ -1517,7 +1517,7 @@ namespace EntMvc.Core.Controllers
 
             string roleDesc = Request.Form["RoleDesc"].ToString().Trim();
 
-            int blockSize = StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE);
+            int blockSize = StringUtil.ConvertToInt(Constants.UtilSettings.BLOCK_SIZE);
 
             var mvRoleDtoList = _MvRoleQueryService.getMvRoleDtoListForInquiry(roleName, roleDesc);
 
@@ -1539,7 +1539,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = blockSize,
                 iTotalDisplayRecords = blockSize,
                 aaData = data,
-                isClientSideData = (blockSize > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                isClientSideData = (blockSize > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
         #endregion
@@ -1555,8 +1555,8 @@ namespace EntMvc.Core.Controllers
         {
             ActionResult actionResult = null;
             TryUpdateModelAsync(model).Wait();
-            string id = getQueryStringValue("id");
-            string search = getQueryStringValue("search");
+            string id = Constants.AppUtil.getQueryStringValue("id");
+            string search = Constants.AppUtil.getQueryStringValue("search");
 
             if (model.grid_argument != null)
             {

@@ -370,14 +370,14 @@ namespace EntMvc.Core.Controllers
             model.ApplicationTypeList = TransLogList.Select(a => new SelectListItem { Text = a.Value, Value = a.Key }).ToList();
             if (model.ApplicationType == "O")
             {
-                List<CdPermitTypesDto> permitCdList = _ooQueryService.getPermitTypesDtoList(UtilSettings.BaseJuris, DateTime.Now);
+                List<CdPermitTypesDto> permitCdList = _ooQueryService.getPermitTypesDtoList(Constants.UtilSettings.BaseJuris, DateTime.Now);
                 Dictionary<string, string> permitCodDict = new Dictionary<string, string>();
                 foreach (CdPermitTypesDto item in permitCdList)
                 {
                     // Dictionary.Add throws if the service returns the same permit code twice.
                     permitCodDict.Add(item.PermitCd, item.PermitName);
                 }
-                model.PermitTypeList = AppUtil.getSelectListItemsWithOutCode(permitCodDict, true, "").ToSelectListItems();
+                model.PermitTypeList = Constants.AppUtil.getSelectListItemsWithOutCode(permitCodDict, true, "").ToSelectListItems();
             }
         }
         [NonAction]
@@ -427,17 +427,17 @@ namespace EntMvc.Core.Controllers
                 {
                     if ((model.AccountNo == null || model.FleetNo == null || model.FleetExpYear == null))
                     {
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblFleetNo + " and " + AppResources.lblFleetExpirationYear }));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblFleetNo + " and " + AppResources.lblFleetExpirationYear }));
                     }
                     else
                     {
                         if (!StringUtil.isNumeric(model.AccountNo.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTRFND06"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTRFND06"));
                         }
                         if (!StringUtil.isNumeric(model.FleetNo.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT35"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT35"));
                         }
                         // The conversion runs before the numeric check on the next line, so a
                         // non-numeric year throws here instead of adding GEN1081. The P and O
@@ -445,7 +445,7 @@ namespace EntMvc.Core.Controllers
                         short fleetExpirationControlNumber = Convert.ToInt16(model.FleetExpYear);
                         if (!StringUtil.isNumeric(model.FleetExpYear.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1081));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1081));
                         }
                         else
                         {
@@ -455,7 +455,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 if (fleetExpirationControlNumber > 2100 || fleetExpirationControlNumber <= 1900)
                                 {
-                                    mcsErrors.addAppError(UtilSettings.ApplicationMessages(UtilSettings.ErrorMessages(ErrorMessages.GEN1081)));
+                                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1081)));
                                 }
                             }
                         }
@@ -466,7 +466,7 @@ namespace EntMvc.Core.Controllers
                         if (Convert.ToInt64(model.SupplementNo.ToString()) > 32767)
                         {
 
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT161", new string[] { "32767" }));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT161", new string[] { "32767" }));
                         }
                     }
                 }
@@ -474,17 +474,17 @@ namespace EntMvc.Core.Controllers
                 {
                     if ((model.AccountNo != null || model.FleetNo != null || model.FleetExpYear != null || model.SupplementNo != null))
                     {
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblFleetNo + ", " + AppResources.lblFleetExpirationYear + " and " + AppResources.lblSupplementNo }));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblFleetNo + ", " + AppResources.lblFleetExpirationYear + " and " + AppResources.lblSupplementNo }));
 
                     }
                     // The transaction id is checked only if no error has been recorded yet. This
                     // way, a conflicting field error is not followed by a second message about the
                     // id.
-                    if (AppUtil.extractErrors(mcsErrors) == null)
+                    if (Constants.AppUtil.extractErrors(mcsErrors) == null)
                     {
                         if (!StringUtil.isNumeric(model.TransactionId.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS05"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS05"));
                         }
                         else
                         {
@@ -492,7 +492,7 @@ namespace EntMvc.Core.Controllers
                             // to int.
                             if (Convert.ToInt64(model.TransactionId.ToString()) > int.MaxValue)
                             {
-                                mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT163", new string[] { int.MaxValue.ToString() }));
+                                mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT163", new string[] { int.MaxValue.ToString() }));
                             }
                         }
                     }
@@ -506,25 +506,25 @@ namespace EntMvc.Core.Controllers
 
                     if ((model.AccountNo == null || model.PermitYear == null))
                     {
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + " and " + AppResources.lblPermitYear }));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + " and " + AppResources.lblPermitYear }));
                     }
                     else
                     {
                         if (!StringUtil.isNumeric(model.AccountNo.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTRFND06"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTRFND06"));
                         }
                         if (StringUtil.isNotBlank(model.PermitNbr))
                         {
                             if (!StringUtil.isNumeric(model.PermitNbr.ToString()))
                             {
-                                mcsErrors.addAppError(UtilSettings.ApplicationMessages("GEN18", new string[] { AppResources.lblPermitNumber }));
+                                mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN18", new string[] { AppResources.lblPermitNumber }));
                             }
                         }
                         short fleetExpirationControlNumber = StringUtil.isNumeric(model.PermitYear.ToString()) ? Convert.ToInt16(model.PermitYear) : (short)0;
                         if (!StringUtil.isNumeric(model.PermitYear.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1081));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1081));
                         }
                         else
                         {
@@ -532,7 +532,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 if (fleetExpirationControlNumber > 2100 || fleetExpirationControlNumber <= 1900)
                                 {
-                                    mcsErrors.addAppError(UtilSettings.ApplicationMessages(UtilSettings.ErrorMessages(ErrorMessages.GEN1081)));
+                                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1081)));
                                 }
                             }
                         }
@@ -543,19 +543,19 @@ namespace EntMvc.Core.Controllers
                 {
                     if ((model.AccountNo != null || model.PermitYear != null))
                     {
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + " and " + AppResources.lblPermitYear }));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + " and " + AppResources.lblPermitYear }));
                     }
-                    if (AppUtil.extractErrors(mcsErrors) == null)
+                    if (Constants.AppUtil.extractErrors(mcsErrors) == null)
                     {
                         if (!StringUtil.isNumeric(model.TransactionId.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS05"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS05"));
                         }
                         else
                         {
                             if (Convert.ToInt64(model.TransactionId.ToString()) > int.MaxValue)
                             {
-                                mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT163", new string[] { int.MaxValue.ToString() }));
+                                mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT163", new string[] { int.MaxValue.ToString() }));
                             }
                         }
                     }
@@ -568,18 +568,18 @@ namespace EntMvc.Core.Controllers
                 {
                     if (model.AccountNo == null || model.PermitNbr == null || model.PermitYear == null)
                     {
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblPermitNumber + " and " + AppResources.lblPermitYear }));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblPermitNumber + " and " + AppResources.lblPermitYear }));
                     }
                     else
                     {
                         if (!StringUtil.isNumeric(model.AccountNo.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTRFND06"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTRFND06"));
                         }
                         short fleetExpirationControlNumber = StringUtil.isNumeric(model.PermitYear.ToString()) ? Convert.ToInt16(model.PermitYear) : (short)0;
                         if (!StringUtil.isNumeric(model.PermitYear.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1081));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1081));
                         }
                         else
                         {
@@ -587,7 +587,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 if (fleetExpirationControlNumber > 2100 || fleetExpirationControlNumber <= 1900)
                                 {
-                                    mcsErrors.addAppError(UtilSettings.ApplicationMessages(UtilSettings.ErrorMessages(ErrorMessages.GEN1081)));
+                                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1081)));
                                 }
                             }
                         }
@@ -597,19 +597,19 @@ namespace EntMvc.Core.Controllers
                 {
                     if ((model.AccountNo != null || model.PermitNbr != null || model.PermitYear != null))
                     {
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblPermitNumber + " and  " + AppResources.lblPermitYear }));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS01", new string[] { AppResources.lblAccountNo + ", " + AppResources.lblPermitNumber + " and  " + AppResources.lblPermitYear }));
                     }
-                    if (AppUtil.extractErrors(mcsErrors) == null)
+                    if (Constants.AppUtil.extractErrors(mcsErrors) == null)
                     {
                         if (!StringUtil.isNumeric(model.TransactionId.ToString()))
                         {
-                            mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS05"));
+                            mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS05"));
                         }
                         else
                         {
                             if (Convert.ToInt64(model.TransactionId.ToString()) > int.MaxValue)
                             {
-                                mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT163", new string[] { int.MaxValue.ToString() }));
+                                mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT163", new string[] { int.MaxValue.ToString() }));
                             }
                         }
                     }
@@ -618,22 +618,22 @@ namespace EntMvc.Core.Controllers
 
             if (model.Fromdate == null)
             {
-                mcsErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblFromDate }));
+                mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblFromDate }));
             }
             if (model.Todate == null)
             {
-                mcsErrors.addAppError(UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblToDate }));
+                mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new string[] { AppResources.lblToDate }));
             }
             // DateTime.MinValue in short date form counts as no date, so it skips format
             // validation. This relies on the current culture, because ToShortDateString depends on
             // it.
             if (model.Fromdate != null && model.Fromdate != DateTime.MinValue.ToShortDateString())
-                mcsErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblFromDate, model.Fromdate));
+                mcsErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate, model.Fromdate));
             if (model.Todate != null && model.Todate != DateTime.MinValue.ToShortDateString())
-                mcsErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblToDate, model.Todate));
+                mcsErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, model.Todate));
             // The range is compared only once both dates have parsed without error. The to date
             // may equal the from date, but it may not come before it.
-            if (AppUtil.extractErrors(mcsErrors) == null)
+            if (Constants.AppUtil.extractErrors(mcsErrors) == null)
             {
                 if (model.Fromdate != null && model.Todate != null)
                 {
@@ -642,7 +642,7 @@ namespace EntMvc.Core.Controllers
                     TimeSpan diffDays = to_date - from_date;
                     double days = diffDays.TotalDays;
                     if (days < 0)
-                        mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS02"));
+                        mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS02"));
                 }
             }
             // Entering any one of hour, minute or second makes all three required. Hours must be 0
@@ -666,7 +666,7 @@ namespace EntMvc.Core.Controllers
 
                 if (!validateTime)
                 {
-                    mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS03"));
+                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS03"));
                 }
             }
             if (model.TodateHH != null || model.TodateMM != null || model.TodateSS != null)
@@ -687,10 +687,10 @@ namespace EntMvc.Core.Controllers
 
                 if (!validateTime)
                 {
-                    mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTTRANS04"));
+                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTTRANS04"));
                 }
             }
-            if (AppUtil.extractErrors(mcsErrors) != null)
+            if (Constants.AppUtil.extractErrors(mcsErrors) != null)
             {
                 success = false;
             }
@@ -740,7 +740,7 @@ namespace EntMvc.Core.Controllers
                 // Fills only the first page of BLOCK_SIZE rows, sorted by ACCOUNT_NBR. This call
                 // only checks that rows exist and reads header values; the grid itself pages
                 // through GetTransactionLogs.
-                int recsToShow = int.Parse(UtilSettings.BLOCK_SIZE);
+                int recsToShow = int.Parse(Constants.UtilSettings.BLOCK_SIZE);
 
                 dsRetVal = _TransLogQueryService.fetchTransactionLogForAllApplication(transLogQuery, 1, strOrdr, default(SortDirection), recsToShow, ref ParamOut);
 
@@ -749,7 +749,7 @@ namespace EntMvc.Core.Controllers
                 // first table is reported as "no records" rather than as a failure.
                 if (dsRetVal.Tables[0].Rows.Count == 0)
                 {
-                    mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTPERMIT19"));
+                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPERMIT19"));
                     success = false;
                 }
                 else
@@ -821,12 +821,12 @@ namespace EntMvc.Core.Controllers
                 sortString = "ACCOUNT_NBR";
             }
             DataSet dsRetVal = null;
-            int recsToShow = int.Parse(UtilSettings.BLOCK_SIZE);
+            int recsToShow = int.Parse(Constants.UtilSettings.BLOCK_SIZE);
             // The data table sends a zero-based row offset, and the service takes a one-based page
             // number. With a block size of 50, an offset of 100 becomes page 3. recsToShow and the
             // page size used in this division come from the same setting in two forms, string and
             // int, and the paging arithmetic is only correct when they agree.
-            dsRetVal = _TransLogQueryService.fetchTransactionLogForAllApplication(transLogQuery, (param.iDisplayStart / UtilSettings.BlockSize) + 1,
+            dsRetVal = _TransLogQueryService.fetchTransactionLogForAllApplication(transLogQuery, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1,
                  sortString, dir, recsToShow, ref TotalrecsFiltered);
 
             // Builds one string array per log row, in the column order the data table expects. The
@@ -862,7 +862,7 @@ namespace EntMvc.Core.Controllers
                 iTotalDisplayRecords = TotalrecsFiltered,
                 aaData = logAccounts,
                 isResultListLimitExceeded = (TotalrecsFiltered > Convert.ToInt32(
-                    UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                    Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
 
         }
@@ -896,7 +896,7 @@ namespace EntMvc.Core.Controllers
                 // The split indexes below depend on that exact order. For example, "123", uid "45"
                 // and table "T" arrive as [0]="123", [1]="45", [2]="T". Changing the order or the
                 // separator on either side breaks the image page.
-                string valuePair = _ServiceUtil.getCelticDecryptionForUrl(AppUtil.getQueryStringValue("data"));
+                string valuePair = _ServiceUtil.getCelticDecryptionForUrl(Constants.AppUtil.getQueryStringValue("data"));
                 string[] arrTransId = valuePair.Split(Constants.CmndStrSep);
                 // The log uid must parse as an int. If it does not, Convert.ToInt32 throws here.
                 int transLogUID = Convert.ToInt32(arrTransId[1]);
@@ -916,7 +916,7 @@ namespace EntMvc.Core.Controllers
                 if (!viewModel.isSuccess)
                 {
                     AppErrors mcsErrors = new AppErrors();
-                    mcsErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT104"));
+                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT104"));
                     _CoreUtil.setModelErrors(mcsErrors, ModelState);
                 }
 

@@ -91,7 +91,7 @@ namespace EntMvc.Core.Controllers
                         requiredlist.Add("Addressess[0].Country");
 
                     }
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                     {
                         requiredlist.Add("Addressess[0].AddrLine1");
                         requiredlist.Add("Addressess[0].Zip");
@@ -105,13 +105,13 @@ namespace EntMvc.Core.Controllers
                     model.StatusEffDate = StringUtil.DateToString(DateTime.Today);
                     model.EffectiveDate = StringUtil.DateToString(DateTime.Today);
                     // Adds a non-blocking information message for the create screen.
-                    uiErrors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTCLT155").Message, false));
+                    uiErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT155").Message, false));
 
                 }
 
                 else if (webContext.IrpFunction.Equals("UPDATE_USER") || webContext.IrpFunction.Equals("UPDATE_PROFILE"))
                 {
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                     {
                         requiredlist.Add("Addressess[0].AddrLine1");
                         requiredlist.Add("Addressess[0].Zip");
@@ -149,7 +149,7 @@ namespace EntMvc.Core.Controllers
                     // bound after fillMainPnl.
                     bindDropDownForRoleAndServiceLocation(model);
 
-                    if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ON"))
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                     {
                         requiredlist.Add("Addressess[0].AddrLine1");
                         requiredlist.Add("Addressess[0].Zip");
@@ -161,7 +161,7 @@ namespace EntMvc.Core.Controllers
                     // A user with no mainframe id gets a warning message but still gets the form.
                     if (string.IsNullOrEmpty(model.MainframeUserId))
                     {
-                        uiErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT285").getMessage());
+                        uiErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT285").getMessage());
                     }
                 }
                 model.setDisableProp(disablelist);
@@ -175,7 +175,7 @@ namespace EntMvc.Core.Controllers
                 }
                 if (string.IsNullOrEmpty(model.MainframeUserId) && webContext.IrpFunction.Equals("UPDATE_USER"))
                 {
-                    uiErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT285", new string[] { AppResources.lblMainframeuid }).getMessage());
+                    uiErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT285", new string[] { AppResources.lblMainframeuid }).getMessage());
                 }
                 // Messages are copied into ModelState so the view shows them beside the form.
                 _CoreUtil.setModelErrors(uiErrors, this.ModelState);
@@ -190,19 +190,19 @@ namespace EntMvc.Core.Controllers
             ActionResult mvResult = null;
             // The stored value holds a colon-separated part. Only the text before the first colon
             // goes into the e-mail.
-            var regCode = AppUtil.saltingRegCode();
+            var regCode = Constants.AppUtil.saltingRegCode();
             // The code expires in server local time. For example, a timeout of 30 sent at 10:00
             // expires at 10:30.
-            var regCodeEndDate = DateTime.Now.AddMinutes(UtilSettings.RegistrationCodeTimeout);
+            var regCodeEndDate = DateTime.Now.AddMinutes(Constants.UtilSettings.RegistrationCodeTimeout);
             // The code is saved before the e-mail is sent, so a failed send still replaces any
             // earlier code.
             _MvUserCommandService.updateRegistrationCode(model.UserId, regCode, regCodeEndDate);
             EmailVo emailVo = new EmailVo();
             emailVo.SsoRegistrationCode = regCode.Split(":")[0];
-            emailVo.RegCodeTimeOutMinutes = UtilSettings.RegistrationCodeTimeout;
+            emailVo.RegCodeTimeOutMinutes = Constants.UtilSettings.RegistrationCodeTimeout;
             // The logo is read from disk on every send and embedded as Base64. If the file is
             // missing, an exception is thrown before any e-mail goes out.
-            emailVo.Logo = Convert.ToBase64String(System.IO.File.ReadAllBytes(AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/Demo_Login.png")));
+            emailVo.Logo = Convert.ToBase64String(System.IO.File.ReadAllBytes(Constants.AppUtil.getPhysicalPath("~/wwwroot/Content/themes/DefaultTheme/images/Demo_Login.png")));
             string subject = EmailTemplateTxt.SSORegistrationCode;
             Utility.Standard.Util.AppErrors errostemp = new Utility.Standard.Util.AppErrors();
             // The mail goes to model.EmailAddress. Any errors from sending are shown on the form
@@ -265,12 +265,12 @@ namespace EntMvc.Core.Controllers
                 {
                     // The stored photo is shown only if its file is still in the temp folder.
                     // Otherwise the control stays empty.
-                    if (System.IO.File.Exists(UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\" + pstrProfileImage))
+                    if (System.IO.File.Exists(Constants.UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\" + pstrProfileImage))
                     {
-                        model.ProfileImageWebCamVM.ImageFilePath = UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\" + pstrProfileImage;
+                        model.ProfileImageWebCamVM.ImageFilePath = Constants.UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\" + pstrProfileImage;
                         // The path is encrypted before it is placed in the image URL, so the raw
                         // file path is not sent to the browser.
-                        model.ProfileImageWebCamVM.ImageFileSrc = CelticHtmlHelper.cSrcForImageTags(_HtmlHelperCreateUserVM, _ServiceUtil.getCelticEncrypted(model.ProfileImageWebCamVM.ImageFilePath), UtilSettings.StartUrl + UtilSettings._EntPath + "/").ToString();
+                        model.ProfileImageWebCamVM.ImageFileSrc = CelticHtmlHelper.cSrcForImageTags(_HtmlHelperCreateUserVM, _ServiceUtil.getCelticEncrypted(model.ProfileImageWebCamVM.ImageFilePath), Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/").ToString();
                     }
                 }
             }
@@ -326,8 +326,8 @@ namespace EntMvc.Core.Controllers
         {
             List<string> secretQuestions = new List<string>();
             // The secret questions come from a comma-separated setting, one list entry per item.
-            secretQuestions.AddRange(UtilSettings.SecretQuestions.Split(',').ToList());
-            model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(secretQuestions, true, "").ToSelectListItems();
+            secretQuestions.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
+            model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(secretQuestions, true, "").ToSelectListItems();
             Dictionary<string, string> statuses;
             List<string> defPriners;
             // The mobile create and update screens list only mobile user types and default to type
@@ -339,17 +339,17 @@ namespace EntMvc.Core.Controllers
                 {
                     // The search page gets a blank first option. The edit form has no blank and
                     // defaults to status P.
-                    model.StatusList = AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
+                    model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
                 }
                 else
                 {
-                    model.StatusList = AppUtil.getSelectListItemsWithOutCode(statuses, false, "P").ToSelectListItems();
+                    model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(statuses, false, "P").ToSelectListItems();
                 }
                 Dictionary<string, string> usertypes = Constants.UserType;
                 usertypes.Remove("I");
                 usertypes.Remove("W");
                 usertypes.Remove(" ");
-                model.UserTypeList = AppUtil.getSelectListItemsWithOutCode(usertypes, false, "D").ToSelectListItems();
+                model.UserTypeList = Constants.AppUtil.getSelectListItemsWithOutCode(usertypes, false, "D").ToSelectListItems();
             }
             else
             {
@@ -357,30 +357,30 @@ namespace EntMvc.Core.Controllers
                 statuses = Constants.Status.Where(x => !StringUtil.equalsIgnoreCase(x.Value, AppResources.lblPending)).ToDictionary(x => x.Key, x => x.Value);
                 if (isUpdateUserSearchPage)
                 {
-                    model.StatusList = AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
+                    model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
                 }
                 else
                 {
-                    model.StatusList = AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
+                    model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
                 }
                 Dictionary<string, string> usertypes = Constants.UserType;
                 // Enterprise screens never offer type D.
                 usertypes.Remove("D");
 
-                model.UserTypeList = AppUtil.getSelectListItemsWithOutCode(usertypes, true, "").ToSelectListItems();
+                model.UserTypeList = Constants.AppUtil.getSelectListItemsWithOutCode(usertypes, true, "").ToSelectListItems();
             }
             
-            model.UserPreferenceList = AppUtil.getSelectListItemsWithOutCode(UtilSettings.UserPreferences, true, "").ToSelectListItems();
+            model.UserPreferenceList = Constants.AppUtil.getSelectListItemsWithOutCode(Constants.UtilSettings.UserPreferences, true, "").ToSelectListItems();
             
             // Language names are shown in the signed-in user's own language.
             Dictionary<string, string> LanguageValues = _CodeTableQueryService.getAllCodeTable("LANGPREF", webContext.UserLanguagePref);
-            model.UserLanguagePrefList = AppUtil.getSelectListItemsWithOutCode(LanguageValues, false, "").ToSelectListItems();
+            model.UserLanguagePrefList = Constants.AppUtil.getSelectListItemsWithOutCode(LanguageValues, false, "").ToSelectListItems();
             
             defPriners = new List<string>();
             // The printers are those set up for the session location, given as a comma-separated
             // list.
             defPriners.AddRange(_ServiceUtil.DefaultPrinters(webContext.LocId).Split(',').ToList());
-            model.DefaultPrinterList = AppUtil.getSelectListItemsWithOutCode(defPriners, true, "").ToSelectListItems();
+            model.DefaultPrinterList = Constants.AppUtil.getSelectListItemsWithOutCode(defPriners, true, "").ToSelectListItems();
 
             // The view binds to Addressess[0], so exactly one primary address row is created when
             // none was posted.

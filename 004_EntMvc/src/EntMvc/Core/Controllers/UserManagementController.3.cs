@@ -32,7 +32,7 @@ namespace EntMvc.Core.Controllers
             model.RoleIdList = new List<SelectListItem>();
             model.RoleIdList.Add(new SelectListItem { Text = "", Value = "" });
             // The upper-cased restricted roles list is built but never consulted in this method.
-            List<string> restrictRoles = UtilSettings.RestrictRoles.Split(',').ToList();
+            List<string> restrictRoles = Constants.UtilSettings.RestrictRoles.Split(',').ToList();
             restrictRoles = restrictRoles.Select(x => x.ToUpper()).ToList();
             foreach (var item in results)
             {
@@ -55,7 +55,7 @@ namespace EntMvc.Core.Controllers
                 model.SrvcLocationList.Add(new SelectListItem { Text = "", Value = "" });
                 model.DefaultLocationList.Add(new SelectListItem { Text = "", Value = "" });
                 //only Outside user can select "OUTSIDE" location
-                locations = locations.Where(a => a.LocId == IrpSettings.ExternalLocation).ToList();
+                locations = locations.Where(a => a.LocId == Constants.IrpSettings.ExternalLocation).ToList();
             }
             else
             {
@@ -63,7 +63,7 @@ namespace EntMvc.Core.Controllers
                 List<SelectListItem> srvcLocationList = new List<SelectListItem>();
                 if (StringUtil.equalsIgnoreCase(model.UserType, "I"))
                 {//only internal users does not select "OUTSIDE" location
-                    locations = locations.Where(a => a.LocId != IrpSettings.ExternalLocation).ToList();
+                    locations = locations.Where(a => a.LocId != Constants.IrpSettings.ExternalLocation).ToList();
                 }
                 foreach (CdLocationDto item in locations)
                 {
@@ -78,7 +78,7 @@ namespace EntMvc.Core.Controllers
                 model.LocationList = srvcLocationList;
             }
 
-            List<string> restrictOffice = UtilSettings.RestrictOffice.Split(',').ToList();
+            List<string> restrictOffice = Constants.UtilSettings.RestrictOffice.Split(',').ToList();
             restrictOffice = restrictOffice.Select(x => x.ToUpper()).ToList();
             // Starts from whatever "locations" now holds: for "W" only the external location, for
             // "I" everything but it, otherwise the full "B" list. Office codes in RestrictOffice
@@ -95,10 +95,10 @@ namespace EntMvc.Core.Controllers
             
             // Overrides any LocationList built above with the PMTLOC code table, including the "W"
             // case where LocationList was never set.
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
             {
                 Dictionary<string, string> resources = _CodeTableQueryService.getAllCodeTable("PMTLOC", webContext.UserLanguagePref);
-                model.LocationList = AppUtil.getSelectListItemsWithCode(resources, true, string.Empty).ToSelectListItems();
+                model.LocationList = Constants.AppUtil.getSelectListItemsWithCode(resources, true, string.Empty).ToSelectListItems();
             }
             // The driver role is removed by its display text, so this depends on RoleName matching
             // the localized label exactly.
@@ -118,36 +118,36 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isEmptyTrim(UserId))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserId).getMessage());
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserId).getMessage());
                 }
                 if (StringUtil.isEmptyTrim(UserType))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserType).getMessage());
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblUserType).getMessage());
                 }
             }
             else
             {
                 // Length limits apply only to types whose authentication is not "A"; IDs for "A"
                 // types are checked against the directory instead.
-                if (AppUtil.getAuthenticationbyUserType(UserType.Trim()) != "A")
+                if (Constants.AppUtil.getAuthenticationbyUserType(UserType.Trim()) != "A")
                 {
                     if (UserId.Count() > Constants.MaxUserIdLength || UserId.Count() < Constants.MinUserIdLength)
                     {
                         //Account Name Length may be incorrect
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength.ToString() + " to " + Constants.MaxUserIdLength.ToString()));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength.ToString() + " to " + Constants.MaxUserIdLength.ToString()));
                     }
                 }
                 appErrors.addAppErrors(validateForUserId(UserType, UserId));
                 // Existence and space checks run only after all format errors are clear, so a bad
                 // ID never reaches the directory or the user lookup.
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     MvUserDto exists = null;
                     showError = false;
                     // Reset on every check so a value left from an earlier "A" lookup is not
                     // reported for a later ID.
                     isUserExistAD = false;
-                    if (AppUtil.getAuthenticationbyUserType(UserType.Trim()) == "A")
+                    if (Constants.AppUtil.getAuthenticationbyUserType(UserType.Trim()) == "A")
                     {
                         if (_Authenticator.UserExists(UserId))
                         {
@@ -159,24 +159,24 @@ namespace EntMvc.Core.Controllers
                     // record is found.
                     if (UserId.Contains(" "))
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER50"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER50"));
                         showError = true;
                     }
                     else if (exists != null)
                     {
                         showError = true;
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT98").getMessage());
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT98").getMessage());
                     }
                     else
                     {                     
                             // The second argument marks this as a non-blocking message, so the
                             // client sees the ID as available while showError stays false.
-                            appErrors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTCLT97").getMessage(), false));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTCLT97").getMessage(), false));
                     }
                 }
             }
 
-            return Json(new { showError, isUserExistAD, message, AppError = AppUtil.extractString(appErrors) });
+            return Json(new { showError, isUserExistAD, message, AppError = Constants.AppUtil.extractString(appErrors) });
         }
         [NonAction]
         public ActionResult Select_User_Type(CreateUserVM model)
@@ -210,7 +210,7 @@ namespace EntMvc.Core.Controllers
             if(webContext.IrpFunction == "UPDATE_PROFILE")
             {
                 model = setDataInModelForProfileFunction(model);
-                model.UserPreferenceList = AppUtil.getSelectListItemsWithOutCode(UtilSettings.UserPreferences, true, string.Empty).ToSelectListItems();
+                model.UserPreferenceList = Constants.AppUtil.getSelectListItemsWithOutCode(Constants.UtilSettings.UserPreferences, true, string.Empty).ToSelectListItems();
             }
 
             // With a single role and no default chosen, that role's location becomes the default,
@@ -240,11 +240,11 @@ namespace EntMvc.Core.Controllers
 
             }
 
-            if (AppUtil.extractErrors(appErrors) == null)
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 // Non-blocking messages such as warnings are still copied into ModelState so the
                 // confirm page can show them.
-                if (AppUtil.extractMessages(appErrors) != null)
+                if (Constants.AppUtil.extractMessages(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -259,7 +259,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                if (AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
 
@@ -267,7 +267,7 @@ namespace EntMvc.Core.Controllers
                     // password fields disabled when the form is redisplayed, since those accounts
                     // authenticate through the directory. isUserExistAD comes from the last ID
                     // check.
-                    if (isUserExistAD && AppUtil.getAuthenticationbyUserType(model.UserType) == "A")
+                    if (isUserExistAD && Constants.AppUtil.getAuthenticationbyUserType(model.UserType) == "A")
                     {
                         disable.Add("TempPassword");
                         disable.Add("TempConfirmPassword");

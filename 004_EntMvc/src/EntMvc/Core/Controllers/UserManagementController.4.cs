@@ -44,7 +44,7 @@ namespace EntMvc.Core.Controllers
             {
                 // The lookup is skipped once any error exists, so the existing-user message shows
                 // only on an otherwise clean form.
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     var mvuserDto = _MvUserQueryService.getMvUserDto(model.UserId);
                     if (mvuserDto == null)
@@ -52,7 +52,7 @@ namespace EntMvc.Core.Controllers
                         // For users whose type maps to authentication "A", the directory is asked
                         // whether the id exists. The result is kept in isUserExistAD rather than
                         // being turned into an error here.
-                        if (AppUtil.getAuthenticationbyUserType(model.UserType) == "A")
+                        if (Constants.AppUtil.getAuthenticationbyUserType(model.UserType) == "A")
                         {
                            
                             if (_Authenticator.UserExists(model.UserId))
@@ -71,7 +71,7 @@ namespace EntMvc.Core.Controllers
                         // An id already present in the user table clears the directory flag and
                         // reports the id as taken.
                         isUserExistAD = false;
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT98").getMessage());
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT98").getMessage());
                     }
                 }
             }
@@ -83,7 +83,7 @@ namespace EntMvc.Core.Controllers
                 if (StringUtil.isBlank(model.UserId))
                 {
                     // A blank user id is reported as required. validateForUserId still runs below.
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
 
                 }
                 else
@@ -92,7 +92,7 @@ namespace EntMvc.Core.Controllers
                     // in validateForUserId.
                     if(model.UserId.Contains(" "))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER50"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER50"));
                     }
 
                 }
@@ -100,18 +100,18 @@ namespace EntMvc.Core.Controllers
                
                 // Password fields are required only for users whose type maps to authentication
                 // "T", and only when the identity server is off.
-                if (AppUtil.getAuthenticationbyUserType(model.UserType) == "T"
-                    && !UtilSettings.IdentityServerEnabled)
+                if (Constants.AppUtil.getAuthenticationbyUserType(model.UserType) == "T"
+                    && !Constants.UtilSettings.IdentityServerEnabled)
                 {
                    
                         if (StringUtil.isBlank(model.Password))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblPassword }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblPassword }));
                     }
 
                     if (StringUtil.isBlank(model.ConfirmPassword))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblConPassword }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblConPassword }));
                     }
                  
                     if (StringUtil.isNotBlank(model.UserId) && StringUtil.isNotBlank(model.Password))
@@ -119,7 +119,7 @@ namespace EntMvc.Core.Controllers
                         // The password may not equal the user id, ignoring case.
                         if (StringUtil.equalsIgnoreCase(model.UserId, model.Password))
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT106"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT106"));
                         }
                     }
                     //Password Validation for letters/numbers/...
@@ -137,7 +137,7 @@ namespace EntMvc.Core.Controllers
                     // do not match.
                     if (String.Compare(model.Password, model.ConfirmPassword) != 0)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT103"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT103"));
                     }
                 }
 
@@ -146,23 +146,23 @@ namespace EntMvc.Core.Controllers
             //Empty Validation
             if (StringUtil.isBlank(model.UserName))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserName }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserName }));
             }
 
             if (StringUtil.isBlank(model.Status))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblStatus }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblStatus }));
             }
 
             if (StringUtil.isBlank(model.UserType))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserType }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserType }));
 
             }
 
             //IRP BaseJuris-only validation
             //Service Provider Role Validation 
-            var rolesToChangePermitLocation = UtilSettings.RolesToChangePermitLocation.Split(',');
+            var rolesToChangePermitLocation = Constants.UtilSettings.RolesToChangePermitLocation.Split(',');
             if (model.RoleList != null && model.RoleList.Count > 0)
             {
                 // Only the first role row decides the service-provider account check. The account
@@ -175,12 +175,12 @@ namespace EntMvc.Core.Controllers
                     EntClientDto ETdto = _entClientQueryService.getEntClientDto(Convert.ToInt32(model.AccountNbr));
                     if (ETdto == null)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER44"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER44"));
                     }else if(ETdto!=null)
                     {
                         if (ETdto.clientType != "S")
                         {
-                            errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER41"));
+                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER41"));
                         }
                     }
                     
@@ -188,7 +188,7 @@ namespace EntMvc.Core.Controllers
 
                 // The permit-location rules apply only when the base jurisdiction is "ID", and are
                 // skipped on a profile update.
-                if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID") &&
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID") &&
                     !StringUtil.equalsIgnoreCase(webContext.IrpFunction, "UPDATE_PROFILE"))
                 {
                     
@@ -202,7 +202,7 @@ namespace EntMvc.Core.Controllers
                         {
                             if (StringUtil.isBlank(model.BadgeNbr))
                             {
-                                perrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblBadgeNo }));
+                                perrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblBadgeNo }));
                             }
                             else
                             {
@@ -211,12 +211,12 @@ namespace EntMvc.Core.Controllers
                                 // bounds as its arguments.
                                 if (!(StringUtil.ConvertToInt(model.BadgeNbr) > 0))
                                 {
-                                   perrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT234", new string[] { AppResources.lblBadgeNo, "1000", "9999" }));
+                                   perrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT234", new string[] { AppResources.lblBadgeNo, "1000", "9999" }));
                                 }
                             }
                             if (StringUtil.isBlank(model.LocationId))
                             {
-                                perrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblpermitissue }));
+                                perrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblpermitissue }));
                             }
 
                             // Stop at the first role that produces errors. Each role in the
@@ -235,7 +235,7 @@ namespace EntMvc.Core.Controllers
                 }
             }
 
-            if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
             {
                
                 //BadgeNo Validation
@@ -244,7 +244,7 @@ namespace EntMvc.Core.Controllers
                 {
                     // With base jurisdiction "ID", an internal user ("I") who holds no
                     // permit-location role still needs a badge number.
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT278", new string[] { AppResources.lblBadgeNo }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT278", new string[] { AppResources.lblBadgeNo }));
                 }
                 //First User Role - LocationAssociatedWith Validation
                 //Permit Role/Badge No Validation
@@ -254,7 +254,7 @@ namespace EntMvc.Core.Controllers
                 {
                     // With at least one role, a default location must be chosen and must match the
                     // location of one of the role rows.
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT281"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT281"));
                 }
             }
 
@@ -264,12 +264,12 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isNotBlank(model.StartDate))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblStartDate, model.StartDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblStartDate, model.StartDate));
 
                 // extractErrors returns null only when no error is recorded so far. Any earlier
                 // error, even one unrelated to dates, therefore leaves the date unparsed, skips
                 // the past-date check, and leaves the value at MinValue.
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     validatedStartDate = model.StartDate.ConvertToDateTime();
                     // On create, a start date before today is refused. Only the date part is
@@ -277,7 +277,7 @@ namespace EntMvc.Core.Controllers
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "CREATE_USER")
                                 && model.StartDate.ConvertToDateTime().Date < DateTime.Today)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblStartDate }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblStartDate }));
                     }
                 }
             }
@@ -286,11 +286,11 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isNotBlank(model.EndDate))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblEndDt, model.EndDate));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblEndDt, model.EndDate));
                 
                 // Same gate as for the start date. An error from the start date also leaves the
                 // end date unparsed.
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                      
                     validatedEndDate = model.EndDate.ConvertToDateTime();
@@ -298,7 +298,7 @@ namespace EntMvc.Core.Controllers
                     if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "CREATE_USER") &&
                         model.EndDate.ConvertToDateTime().Date < DateTime.Today)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblEndDt }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblEndDt }));
                     }
                 }
             }
@@ -310,20 +310,20 @@ namespace EntMvc.Core.Controllers
                 
                 if (validatedStartDate > validatedEndDate)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER35", new string[] { AppResources.lblStartDate, AppResources.lblEndDt }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER35", new string[] { AppResources.lblStartDate, AppResources.lblEndDt }));
                 }
             }
 
             //Email Validation
             if (StringUtil.isNotBlank(model.EmailAddress))
             {
-                errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailAddress));
+                errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailAddress));
             }
             //Role Validations
 
             if (model.RoleList == null)
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT71"));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT71"));
             }
             else
             {
@@ -346,14 +346,14 @@ namespace EntMvc.Core.Controllers
                     // stops at the first one found, so the message appears once.
                     if (cnfg.Count > 1)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT100"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT100"));
                         break;
                     }
                     // Two new rows at the same location are rejected even when their roles differ.
                     // Only one new role per location is allowed.
                     if (cn.Count > 1)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT56"));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT56"));
                         break;
                     }
                     if (!StringUtil.equalsIgnoreCase(model.AccountNbr, string.Empty))
@@ -376,7 +376,7 @@ namespace EntMvc.Core.Controllers
                                         // Any one new role whose name appears in the configured
                                         // service-provider role list satisfies the check. Names
                                         // are trimmed and compared in upper case.
-                                        foreach (var role in UtilSettings.ServiceProviderRole.Split(','))
+                                        foreach (var role in Constants.UtilSettings.ServiceProviderRole.Split(','))
                                         {
                                             if (rolesNew.Any(a => a.RoleName.ToUpper().Equals(role.ToUpper().Trim())))
                                             {
@@ -385,7 +385,7 @@ namespace EntMvc.Core.Controllers
                                         }
                                         if (!isSys)
                                         {
-                                            errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER39"));
+                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER39"));
                                         }
                                     }
                                     else if (!StringUtil.equalsIgnoreCase(ETdto.clientType, ClientType.ServiceProvider))
@@ -412,7 +412,7 @@ namespace EntMvc.Core.Controllers
                                                 {
                                                     if (rolesNew.Any(a => a.RoleName.Equals(CustomRoles.ServiceProvider)))
                                                     {
-                                                        errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER41"));
+                                                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER41"));
                                                     }
                                                 }
                                             }
@@ -462,12 +462,12 @@ namespace EntMvc.Core.Controllers
                                 else{
                                     // The linked client account exists but is not active, so an
                                     // active user cannot be attached to it.
-                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN5012));
+                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN5012));
                                 }
                            }
                             else
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT89", new string[] { model.AccountNbr }));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT89", new string[] { model.AccountNbr }));
                             }
 
                         }
@@ -479,7 +479,7 @@ namespace EntMvc.Core.Controllers
                             EntClientDto ETdto = _entClientQueryService.getEntDetalsByCAN(Convert.ToInt32(model.AccountNbr));
                             if (ETdto == null)
                             {
-                                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT89", new string[] { model.AccountNbr }));
+                                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT89", new string[] { model.AccountNbr }));
                             }
                         }
                     }
@@ -492,26 +492,26 @@ namespace EntMvc.Core.Controllers
 
                 if (roles_deleted.Count == 0)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT71"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT71"));
                 }
                 else if (roles_deleted.Count > 1)
                 {
                     // Only one active role per user is allowed.
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT83").getMessage());
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT83").getMessage());
                 }
                 if (roles_deleted.Count > 0)
                 {
                     // The remaining role must fit the user type. An internal user ("I") may not
                     // hold a web or service-provider role, and a web user ("W") must hold one of
                     // them.
-                    if ((UtilSettings.WebUserRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName) ||
-                        UtilSettings.ServiceProviderRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName)) && string.Equals(model.UserType, "I"))
+                    if ((Constants.UtilSettings.WebUserRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName) ||
+                        Constants.UtilSettings.ServiceProviderRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName)) && string.Equals(model.UserType, "I"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT175", new string[] { "Web", roles_deleted[0].RoleDescription }).getMessage());
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT175", new string[] { "Web", roles_deleted[0].RoleDescription }).getMessage());
                     }
-                    else if (!UtilSettings.WebUserRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName) && !UtilSettings.ServiceProviderRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName) && string.Equals(model.UserType, "W"))
+                    else if (!Constants.UtilSettings.WebUserRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName) && !Constants.UtilSettings.ServiceProviderRole.ToString().Trim().Split(',').Contains(roles_deleted[0].RoleName) && string.Equals(model.UserType, "W"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT175", new string[] { "Internal", roles_deleted[0].RoleDescription }).getMessage());
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT175", new string[] { "Internal", roles_deleted[0].RoleDescription }).getMessage());
                     }
                 }
                 
@@ -529,39 +529,39 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(model.UserType, "I"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblStreet1 }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblStreet1 }));
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblStreet1 }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblStreet1 }));
                     }
                 }
 
                 // Outside the base jurisdiction, a missing zip uses the user-type message. Inside
                 // it, the check further down always uses GEN1226.
-                if (model.Addressess[0].Jur != UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].Zip))
+                if (model.Addressess[0].Jur != Constants.UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].Zip))
                 {
                     if (StringUtil.equalsIgnoreCase(model.UserType, "I"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblZipCode }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblZipCode }));
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblZipCode }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblZipCode }));
                     }
                 }
 
                 // City follows the same split as zip: the user-type message outside the base
                 // jurisdiction, and GEN1226 inside it.
-                if (model.Addressess[0].Jur != UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].City))
+                if (model.Addressess[0].Jur != Constants.UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].City))
                 {
                     if (StringUtil.equalsIgnoreCase(model.UserType, "I"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblCity }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblCity }));
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblCity }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblCity }));
                     }
                 }
 
@@ -569,40 +569,40 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCase(model.UserType, "I"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblJurisdiction }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblJurisdiction }));
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblJurisdiction }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblJurisdiction }));
                     }
                 }
                 // The zip format is checked against the address jurisdiction only when that
                 // jurisdiction is not the base one.
-                if (model.Addressess[0].Jur != UtilSettings.BaseJuris && !StringUtil.isEmptyTrim(model.Addressess[0].Zip))
+                if (model.Addressess[0].Jur != Constants.UtilSettings.BaseJuris && !StringUtil.isEmptyTrim(model.Addressess[0].Zip))
                 {
                     errors.addAppErrors(model.Addressess[0].Jur.validateZipCode(model.Addressess[0].Zip, AppResources.lblAddress));
                 }
                 // For the base jurisdiction, a blank zip always reports GEN1226, whatever the user
                 // type.
-                if (model.Addressess[0].Jur == UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].Zip))
+                if (model.Addressess[0].Jur == Constants.UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].Zip))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblZipCode }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblZipCode }));
                 }
 
-                if (model.Addressess[0].Jur == UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].City))
+                if (model.Addressess[0].Jur == Constants.UtilSettings.BaseJuris && StringUtil.isEmptyTrim(model.Addressess[0].City))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblCity }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblCity }));
                 }
 
                 if (StringUtil.isEmptyTrim(model.Addressess[0].Country))
                 {
                     if (StringUtil.equalsIgnoreCase(model.UserType, "I"))
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblCountry }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1226, new string[] { AppResources.lblCountry }));
                     }
                     else
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblCountry }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT237", new string[] { AppResources.lblCountry }));
                     }
                 }
 
@@ -613,7 +613,7 @@ namespace EntMvc.Core.Controllers
                     // The user id must still match the value held in the hidden field on the
                     // create form. A changed id is rejected. This check is reached only inside the
                     // address block.
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT154"));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT154"));
                 }
             }
         }

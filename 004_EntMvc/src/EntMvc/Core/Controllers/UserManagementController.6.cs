@@ -62,14 +62,14 @@ namespace EntMvc.Core.Controllers
             if (webContext.IrpFunction.Equals("RESETPASSWORD"))
             {
 
-                appError.addAppError(UtilSettings.ApplicationMessages("ENTCLT60").getMessage());
+                appError.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT60").getMessage());
                 model.isDisplayOldPassword = true;
                 requiredProperties.Add("OldPassword");
                 model.UserId = webContext.UserId;
                 disableProperties.Add("UserId");
-                if (UtilSettings.AuthenticationForInternalUser == "T" || UtilSettings.AuthenticationForExternalUser == "T")
+                if (Constants.UtilSettings.AuthenticationForInternalUser == "T" || Constants.UtilSettings.AuthenticationForExternalUser == "T")
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
                 }
                 MvUserDto mvUserLockInfoDto = _MvUserQueryService.getMvUserDto(model.UserId);
                 MvUserSecurityDto mvUserSecurityDto = _MvUserSecurityQueryService.getMvUserSecurityDtoByUserId(model.UserId);
@@ -96,9 +96,9 @@ namespace EntMvc.Core.Controllers
                     else
                         webContext.UserLanguagePref = LanguagePreferences.ENGLISH;
                 }
-                if (mvUserLockInfoDto != null && (AppUtil.getAuthenticationbyUserType(mvUserLockInfoDto.UserType) == "T"))
+                if (mvUserLockInfoDto != null && (Constants.AppUtil.getAuthenticationbyUserType(mvUserLockInfoDto.UserType) == "T"))
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
                 }
 
                 model.UserStatus = mvUserLockInfoDto != null ? mvUserLockInfoDto.UserStatusInd.Equals("A") ? AppResources.lblactive.ToUpper() : AppResources.lblinactive.ToUpper() : string.Empty;
@@ -125,9 +125,9 @@ namespace EntMvc.Core.Controllers
                 MvUserSecurityDto mvUserSecurityDto = _MvUserSecurityQueryService.getMvUserSecurityDtoByUserId(model.UserId);
                 model.SecretQuestion = mvUserSecurityDto.UserSecretQuestion;
                 model.SecretAnwer = mvUserSecurityDto.UserSecretAnswer;
-                if (AppUtil.getAuthenticationbyUserType(mvUserLockInfoDto.UserType) == "T")
+                if (Constants.AppUtil.getAuthenticationbyUserType(mvUserLockInfoDto.UserType) == "T")
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
                 }
                 // Errors left in webContext by an earlier step move into this page's list and are
                 // then cleared, so they are shown once only.
@@ -139,7 +139,7 @@ namespace EntMvc.Core.Controllers
                 Base64Decoder decoder = new Base64Decoder();
                 // The page counts as reached from login only when the "Item" query value is
                 // present and decodes to non-blank text. A missing value gives false.
-                model.isFromLogin = (AppUtil.getQueryStringValue("Item") == null ? false : (StringUtil.isNotBlank(decoder.GetDecoded(AppUtil.getQueryStringValue("Item").ToString())) ? true : false));
+                model.isFromLogin = (Constants.AppUtil.getQueryStringValue("Item") == null ? false : (StringUtil.isNotBlank(decoder.GetDecoded(Constants.AppUtil.getQueryStringValue("Item").ToString())) ? true : false));
 
                 if (!webContext.IsInternal)
                 { 
@@ -192,9 +192,9 @@ namespace EntMvc.Core.Controllers
                     requiredProperties.Add("SecretQuestion");
                     requiredProperties.Add("SecretAnwer");
                 }
-                if (UtilSettings.AuthenticationForInternalUser == "T" || UtilSettings.AuthenticationForExternalUser == "T")
+                if (Constants.UtilSettings.AuthenticationForInternalUser == "T" || Constants.UtilSettings.AuthenticationForExternalUser == "T")
                 {
-                    appError.addAppError(UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
+                    appError.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER46", new string[] { passwordMessage }).getMessage());
                 }
 
             }
@@ -229,7 +229,7 @@ namespace EntMvc.Core.Controllers
                 _MvUserQueryService.validateResetPassword(appErrors, resetPasswordDto, webContext.ToSessionContext());
                 // The reset runs only when validation added no errors. Messages alone do not block
                 // it.
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     resultPasswordReset = _MvUserCommandService.ResetPassword(appErrors, resetPasswordDto, webContext.ToSessionContext(), ipAddress);
                     if (resultPasswordReset)
@@ -243,7 +243,7 @@ namespace EntMvc.Core.Controllers
                             webContext.IrpFunction = "CHANGE_LOCATION";
 
                             var url = "/UserManagement/ProcessRequest/" + DisplayPage.ChangeLocation.ToString();
-                            url = UtilSettings.StartUrl + UtilSettings._EntPath + "/UserManagement/ProcessRequest/" + DisplayPage.ChangeLocation.ToString();
+                            url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/UserManagement/ProcessRequest/" + DisplayPage.ChangeLocation.ToString();
                             returnView = Redirect(url);
                         }
                         else
@@ -263,7 +263,7 @@ namespace EntMvc.Core.Controllers
 
 
                 // Messages are shown as well as errors when the form comes back.
-                if (AppUtil.extractErrors(appErrors) != null || AppUtil.extractMessages(appErrors) != null )
+                if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractMessages(appErrors) != null )
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -353,7 +353,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                return Redirect(UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30));
+                return Redirect(Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30));
             }
             return returnView;
         }
@@ -370,8 +370,8 @@ namespace EntMvc.Core.Controllers
 
             // The SecretQuestions setting is comma-separated, and each piece becomes one option
             // exactly as written, without trimming.
-            securityQuestionList.AddRange(UtilSettings.SecretQuestions.Split(',').ToList());
-            model.SecretQuestionList = AppUtil.getSelectListItemsWithOutCode(securityQuestionList, true, "").ToSelectListItems();
+            securityQuestionList.AddRange(Constants.UtilSettings.SecretQuestions.Split(',').ToList());
+            model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(securityQuestionList, true, "").ToSelectListItems();
         }
 
 
@@ -529,15 +529,15 @@ namespace EntMvc.Core.Controllers
                 if (webContext.IrpFunction == "UPDATE_PROFILE")
                 {
                     model = setDataInModelForProfileFunction(model);
-                    model.UserPreferenceList = AppUtil.getSelectListItemsWithOutCode(UtilSettings.UserPreferences, true, "").ToSelectListItems();
+                    model.UserPreferenceList = Constants.AppUtil.getSelectListItemsWithOutCode(Constants.UtilSettings.UserPreferences, true, "").ToSelectListItems();
                 }
                 validateAllMobileUser(appErrors, webContext, model);
                
                 // With no errors the flow moves on to the preference page, and any messages are
                 // shown there as notices.
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
-                    if (AppUtil.extractMessages(appErrors) != null)
+                    if (Constants.AppUtil.extractMessages(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                     }                   
@@ -545,7 +545,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    if (AppUtil.extractErrors(appErrors) != null)
+                    if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                     }

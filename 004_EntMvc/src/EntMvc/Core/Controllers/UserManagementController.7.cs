@@ -1,3 +1,4 @@
+using static Utility.Standard.Util.ControllerConstants;
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Antiforgery;
@@ -39,10 +40,10 @@ namespace EntMvc.Core.Controllers
             if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new String[] { "MBL_UPDATEUSER", "UPDATE_PROFILE" }) && StringUtil.isNotBlank(model.UserId))
             {
 
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(model.UserId);
-                    if (mvUserDto == null) { } else { errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT98").getMessage()); }
+                    if (mvUserDto == null) { } else { errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT98").getMessage()); }
                 }
             }
 
@@ -50,24 +51,24 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isBlank(model.UserId))
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
                 }
                 else if (model.UserId.Trim().Length > Constants.MaxUserIdLength || model.UserId.Trim().Length < Constants.MinUserIdLength)
                 {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength.ToString() + " to " + Constants.MaxUserIdLength.ToString()));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength.ToString() + " to " + Constants.MaxUserIdLength.ToString()));
                 }
             }
             if (StringUtil.isBlank(model.UserName))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserName }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserName }));
             }
             if (StringUtil.isBlank(model.Status))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblStatus }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblStatus }));
             }
             if (StringUtil.isBlank(model.UserType))
             {
-                errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserType }));
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserType }));
             }
             //Validate user start and end date
 
@@ -75,25 +76,25 @@ namespace EntMvc.Core.Controllers
             DateTime endDate = DateTime.MinValue;
             if (StringUtil.isNotBlank(model.StartDate))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblStartDate, model.StartDate));
-                if (AppUtil.extractErrors(errors) == null)
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblStartDate, model.StartDate));
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     startDate = StringUtil.ConvertToDateTime(model.StartDate);
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new String[] { "MBL_CREATEUSER" }) && StringUtil.ConvertToDateTime(model.StartDate).Date < DateTime.Today)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblStartDate }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblStartDate }));
                     }
                 }
             }
             if (StringUtil.isNotBlank(model.EndDate))
             {
-                errors.addAppErrors(AppUtil.ValidateDate(AppResources.lblEndDt, model.EndDate));
-                if (AppUtil.extractErrors(errors) == null)
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblEndDt, model.EndDate));
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     endDate = StringUtil.ConvertToDateTime(model.EndDate);
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new String[] { "MBL_CREATEUSER", "MBL_UPDATEUSER" }) && StringUtil.ConvertToDateTime(model.EndDate).Date < DateTime.Today)
                     {
-                        errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblEndDt }));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT84", new string[] { AppResources.lblEndDt }));
                     }
                 }
             }
@@ -101,12 +102,12 @@ namespace EntMvc.Core.Controllers
             {
                 if (startDate > endDate)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTUSER35", new string[] { AppResources.lblStartDate, AppResources.lblEndDt }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER35", new string[] { AppResources.lblStartDate, AppResources.lblEndDt }));
                 }
             }
             if (StringUtil.isNotBlank(model.EmailAddress))
             {
-                errors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailAddress));
+                errors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailAddress));
             }
 
             if (!StringUtil.equalsIgnoreCase(model.AccountNbr, string.Empty))
@@ -114,7 +115,7 @@ namespace EntMvc.Core.Controllers
                 EntClientDto entClientDto = _entClientQueryService.getEntDetalsByCAN(Convert.ToInt32(model.AccountNbr));
                 if (entClientDto == null)
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages("ENTCLT89", new string[] { model.AccountNbr }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT89", new string[] { model.AccountNbr }));
                 }
             }
 
@@ -202,10 +203,10 @@ namespace EntMvc.Core.Controllers
                 if(status)
                 {
                 webContext.AppErrors.AddAppErrors(SendInvitationMail(mvMobileUserDto));
-                    webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages(ErrorMessages.ADMREP11, new string[] { model.EmailAddress }));
+                    webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ADMREP11, new string[] { model.EmailAddress }));
 
                 }
-                webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT3", new string[] { AppResources.lblUser, model.UserId }));
+                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT3", new string[] { AppResources.lblUser, model.UserId }));
             }
             else if (webContext.IrpFunction.Equals("MBL_UPDATEUSER") || webContext.IrpFunction.Equals("UPDATE_PROFILE"))
             {
@@ -215,9 +216,9 @@ namespace EntMvc.Core.Controllers
                     webContext.AppErrors.AddAppErrors(SendInvitationMail(mvMobileUserDto));
                 }
                 if (StringUtil.equalsIgnoreCase(model.Status, "I"))
-                    webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT241", new string[] { model.UserId }));
+                    webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT241", new string[] { model.UserId }));
                 else
-                    webContext.AppErrors.AddAppError(UtilSettings.ApplicationMessages("ENTCLT240", new string[] { model.UserId }));
+                    webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT240", new string[] { model.UserId }));
 
               
             }
@@ -249,7 +250,7 @@ namespace EntMvc.Core.Controllers
             mvUserDto.UserEndDt = StringUtil.ConvertToDateTime(model.EndDate);
             mvUserDto.UserEmail = model.EmailAddress.Trim();
             mvUserDto.UserType = model.UserType;
-            if (StringUtil.equalsIgnoreCase(mvUserDto.UserType, "W") && StringUtil.equalsIgnoreCase(Convert.ToString(UtilSettings.AuthenticationForExternalUser), "T") && !UtilSettings.IdentityServerEnabled)
+            if (StringUtil.equalsIgnoreCase(mvUserDto.UserType, "W") && StringUtil.equalsIgnoreCase(Convert.ToString(Constants.UtilSettings.AuthenticationForExternalUser), "T") && !Constants.UtilSettings.IdentityServerEnabled)
                 mvUserDto.IsFirstLoginInd = "Y";
             else
                 mvUserDto.IsFirstLoginInd = "N";
@@ -268,7 +269,7 @@ namespace EntMvc.Core.Controllers
             }
             mvUserDto.City = tempMvUserDto.City;
             mvUserDto.PostCd = tempMvUserDto.PostCd;
-            mvUserDto.Jur = StringUtil.isBlank(tempMvUserDto.Jur) ? UtilSettings.BaseJuris : tempMvUserDto.Jur;
+            mvUserDto.Jur = StringUtil.isBlank(tempMvUserDto.Jur) ? Constants.UtilSettings.BaseJuris : tempMvUserDto.Jur;
             mvUserDto.OfficeId = tempMvUserDto.OfficeId;
             mvUserDto.UserExistsF = "N";
             return mvUserDto;
@@ -317,14 +318,14 @@ namespace EntMvc.Core.Controllers
             }
             mvUserSecurityDto.LastUpdTs = DateTime.Now;
             mvUserSecurityDto.PasswordEffTs = StringUtil.ConvertToDateTime(DateTime.Now);
-            if (UtilSettings.IdentityServerEnabled)
+            if (Constants.UtilSettings.IdentityServerEnabled)
             {
                 DateTime utcPassExpDt = StringUtil.ConvertToDateTime(Constants.UtilSettings.PasswordExpDt);
                 mvUserSecurityDto.PasswordExpDt = utcPassExpDt;
             }
             else
             {
-                mvUserSecurityDto.PasswordExpDt = DateTime.Today.AddDays(Convert.ToDouble(UtilSettings.EXTERNAL_USER_INTERVAL)); ;
+                mvUserSecurityDto.PasswordExpDt = DateTime.Today.AddDays(Convert.ToDouble(Constants.UtilSettings.EXTERNAL_USER_INTERVAL)); ;
             }
             return mvUserSecurityDto;
         }
@@ -423,10 +424,10 @@ namespace EntMvc.Core.Controllers
             {
                 if(( StringUtil.trimToEmpty(model.AccountNbr))=="0")
                 {
-                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblAccountNo, "1", "999999999" }));
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1225, new string[] { AppResources.lblAccountNo, "1", "999999999" }));
 
                 }
-                if (AppUtil.extractErrors(errors) == null)
+                if (Constants.AppUtil.extractErrors(errors) == null)
                 {
                     model.isDisplayGrid = true;
                 }
@@ -476,7 +477,7 @@ namespace EntMvc.Core.Controllers
                 string subject = Constants.NotificationType.MobileInvitation;
 
                 string filepath = letterTemplateDto1.FileName;
-                string tempPath = UtilSettings.EmailTemplate + Constants.NotificationType.MobileInvitation + "\\" + filepath;
+                string tempPath = Constants.UtilSettings.EmailTemplate + Constants.NotificationType.MobileInvitation + "\\" + filepath;
                 MailSender mailSender = new MailSender("", mvUserDto.UserEmail, "", subject, tempPath, true, (IEmailVo)emailVoForRqstPw, "");
                 bool blnIsTrue = mailSender.send();
                 if (!blnIsTrue)
@@ -572,7 +573,7 @@ namespace EntMvc.Core.Controllers
                 this.ModelState.Clear();
                 ResetPasswordDto resetPasswordDto = convertToResetPasswordDto(model);
                 this._MvUserQueryService.validateForgotPassword(appErrors, resetPasswordDto); 
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     this.webContext.IrpFunction = "FORGET_PASSWORD";
                     webContext.UserId = model.UserId;
@@ -592,7 +593,7 @@ namespace EntMvc.Core.Controllers
                         string pwdString = Convert.ToString(this._entClientQueryService.getRandomPassword(8));
                         MvUserDto userDtoForfgtUser = this._MvUserQueryService.getMvUserDto(model.UserId);
                         //set 'Y' to indicate reset password
-                        if (!UtilSettings.IdentityServerEnabled)
+                        if (!Constants.UtilSettings.IdentityServerEnabled)
                         {
                             userDtoForfgtUser.IsFirstLoginInd = "Y";
                         }
@@ -607,7 +608,7 @@ namespace EntMvc.Core.Controllers
                         mvUserDtoForfgtUserSecurity.UserPassword = pwdString;
                         mvUserDtoForfgtUserSecurity.PasswordResetReqF = "Y";
                         mvUserDtoForfgtUserSecurity.CreateTs = DateTime.Now;
-                        if (UtilSettings.IdentityServerEnabled)
+                        if (Constants.UtilSettings.IdentityServerEnabled)
                         {                            
                             DateTime utcPassExpDt = StringUtil.ConvertToDateTime(Constants.UtilSettings.PasswordExpDt);
                             mvUserDtoForfgtUserSecurity.PasswordExpDt = utcPassExpDt;
@@ -621,7 +622,7 @@ namespace EntMvc.Core.Controllers
                         
                         string URLtoMt = "";
                         URLtoMt = (mvUserDto.UserType == "I") ? utilSettings.AppUrlPathForEmailNotification : utilSettings.EntExternalApplicationUrl;
-                        if (AppUtil.extractErrors(appErrors) == null)
+                        if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
                             EmailVo emailVoForRqstPw = new EmailVo();
                             emailVoForRqstPw.UserId = model.UserId;
@@ -633,7 +634,7 @@ namespace EntMvc.Core.Controllers
                             string role = EmailTemplateTxt.Customer;
                             appErrors.addAppErrors(this._CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string> { "" }, emailVoForRqstPw, model.ConfirmEmail, role, "Email"));
                         }
-                        if (AppUtil.extractString(appErrors) != null)
+                        if (Constants.AppUtil.extractString(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         }
@@ -702,7 +703,7 @@ namespace EntMvc.Core.Controllers
         [NonAction]
         public ActionResult ForgotPassword_Quit()
         {
-            return this.Redirect(UtilSettings.EntPath.Substring(0, UtilSettings.EntPath.Length - 30));
+            return this.Redirect(Constants.UtilSettings.EntPath.Substring(0, Constants.UtilSettings.EntPath.Length - 30));
 
         }
 
@@ -713,7 +714,7 @@ namespace EntMvc.Core.Controllers
         private void bindAllDropDowns(ForgotPasswordVM model)
         {
             List<string> secretQuestionList = new List<string>();
-            secretQuestionList.AddRange((UtilSettings.SecretQuestions.Split(',')).ToList());
+            secretQuestionList.AddRange((Constants.UtilSettings.SecretQuestions.Split(',')).ToList());
             model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(secretQuestionList).ToSelectListItems();
         }
         #endregion
@@ -730,7 +731,7 @@ namespace EntMvc.Core.Controllers
             {
                 if (mvUserdto.UserEmail != string.Empty)
                 {
-                    EmailAddress = AppUtil.GetMaskEmailAddress(mvUserdto.UserEmail);
+                    EmailAddress = Constants.AppUtil.GetMaskEmailAddress(mvUserdto.UserEmail);
                 }
             }
             return Json(new { EmailAddress });

@@ -1,3 +1,4 @@
+using static Utility.Standard.Util.ControllerConstants;
 #region
 
 using System;
@@ -141,7 +142,7 @@ namespace EntMvc.Core.Controllers
                     //ElectronicDeliveryTypes should be filtered to have keys as P,E,X,D
                     codeList_DELTYPE = codeList_DELTYPE.Where(a => a.Key.equalsIgnoreCaseOr("P", "D", "E", "X"))
                                                        .ToDictionary(a => a.Key, a => a.Value);
-                    model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(codeList_DELTYPE, false, "D").ToSelectListItems();
+                    model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(codeList_DELTYPE, false, "D").ToSelectListItems();
 
 
                     List<MvRoleDto> MvRoleList = _MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
@@ -164,7 +165,7 @@ namespace EntMvc.Core.Controllers
                 case IrpFuncCode.USER_REPORT:
                     codeList_DELTYPE = codeList_DELTYPE.Where(a => a.Key.equalsIgnoreCaseOr("P", "D", "E", "X"))
                                                        .ToDictionary(a => a.Key, a => a.Value);
-                    model.ElecDevTypeList = AppUtil.getSelectListItemsWithCode(codeList_DELTYPE, false, "D").ToSelectListItems();
+                    model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(codeList_DELTYPE, false, "D").ToSelectListItems();
                     Dictionary<string, string> UserPreferenceListFromDB = new();
                     List<ListItemVo> ListUserPreference = _MvUserQueryService.getAllMvUserForInternal();
 
@@ -174,7 +175,7 @@ namespace EntMvc.Core.Controllers
                         // Dictionary.Add throw.
                         UserPreferenceListFromDB.Add(sp.Text, sp.Value);
                     }
-                    model.UserPreferenceList = AppUtil.getSelectListItemsWithOutCode(UserPreferenceListFromDB, false, "").ToSelectListItems();
+                    model.UserPreferenceList = Constants.AppUtil.getSelectListItemsWithOutCode(UserPreferenceListFromDB, false, "").ToSelectListItems();
                     // ALL is appended after the users rather than inserted at the top, and it is
                     // the preselected choice.
                     model.UserPreferenceList.Add(new SelectListItem
@@ -183,7 +184,7 @@ namespace EntMvc.Core.Controllers
                         Value = "ALL",
                         Selected = true
                     });
-                    model.UserTypeList = AppUtil.getSelectListItemsWithOutCode(Constants.UserType, false, "").ToSelectListItems();
+                    model.UserTypeList = Constants.AppUtil.getSelectListItemsWithOutCode(Constants.UserType, false, "").ToSelectListItems();
                     model.UserTypeList.Insert(0, new SelectListItem { Text = AppResources.lblAll, Value = "ALL" });
                     // Index 3 counts the ALL entry just inserted at 0, so the service provider
                     // choice lands after the first two user types. This needs Constants.UserType
@@ -193,7 +194,7 @@ namespace EntMvc.Core.Controllers
                         Text = AppResources.lblServiceProvider,
                         Value = "W"
                     });
-                    model.StatusList = AppUtil.getSelectListItemsWithOutCode(Constants.Status, false, "").ToSelectListItems();
+                    model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(Constants.Status, false, "").ToSelectListItems();
                     model.StatusList.Insert(0, new SelectListItem { Text = AppResources.lblAll, Value = "ALL" });
                     List<MvRoleDto> ListRoles = _MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
 
@@ -303,7 +304,7 @@ namespace EntMvc.Core.Controllers
                             if (result)
                             {
                                 appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportIRefno, AppResources.lblusersreport, "D",
-                                                                                   UtilSettings.AppUrl, out downloadUrl, webContext));
+                                                                                   Constants.UtilSettings.AppUrl, out downloadUrl, webContext));
                                 // ShowOrPrintReport receives webContext, so the session values
                                 // captured at the start of the request are written back
                                 // afterwards.
@@ -315,9 +316,9 @@ namespace EntMvc.Core.Controllers
                                 // downloadUrl gets filled, but its own errors are dropped and only
                                 // GEN1355 is reported.
                                 _CoreUtil.ShowOrPrintReport(reportIRefno, AppResources.lblusersreport, "D",
-                                                            UtilSettings.AppUrl, out downloadUrl, webContext);
+                                                            Constants.UtilSettings.AppUrl, out downloadUrl, webContext);
                                 webContext.FromSessionContextVO(sessionContext);
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                         }
 
@@ -345,7 +346,7 @@ namespace EntMvc.Core.Controllers
                         if (StringUtil.equalsIgnoreCase(model.ElecDevType, "X"))
                         {
                             appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportIRefno, AppResources.lblusersreport, "X",
-                                                                               UtilSettings.AppUrl, out downloadUrl, webContext));
+                                                                               Constants.UtilSettings.AppUrl, out downloadUrl, webContext));
                             // Restores the session context captured before generation, as in the
                             // download path.
                             webContext.FromSessionContextVO(sessionContext);
@@ -355,7 +356,7 @@ namespace EntMvc.Core.Controllers
                             if (!result)
                             {
                                 appErrors = new();
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                         }
                         break;
@@ -374,15 +375,15 @@ namespace EntMvc.Core.Controllers
                             {
                                 // Errors from the download step are added to the page only when
                                 // generation succeeded.
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportEntryfile, AppResources.lblrolefunctionsreport, "D", UtilSettings.AppUrl, out downloadUrl, webContext));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportEntryfile, AppResources.lblrolefunctionsreport, "D", Constants.UtilSettings.AppUrl, out downloadUrl, webContext));
                                 webContext.FromSessionContextVO(sessionContext);
                             }
                             else
                             {
                                 // When generation failed, the download is still attempted for the
                                 // URL, its errors are ignored and GEN1355 is added instead.
-                                _CoreUtil.ShowOrPrintReport(reportEntryfile, AppResources.lblrolefunctionsreport, "D", UtilSettings.AppUrl, out downloadUrl, webContext);
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                                _CoreUtil.ShowOrPrintReport(reportEntryfile, AppResources.lblrolefunctionsreport, "D", Constants.UtilSettings.AppUrl, out downloadUrl, webContext);
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                                 webContext.FromSessionContextVO(sessionContext);
                             }
                         }
@@ -406,7 +407,7 @@ namespace EntMvc.Core.Controllers
                         }
                         if (model.ElecDevType.Equals("X"))
                         {
-                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportEntryfile, AppResources.lblrolefunctionsreport, "X", UtilSettings.AppUrl, out downloadUrl, webContext));
+                            appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportEntryfile, AppResources.lblrolefunctionsreport, "X", Constants.UtilSettings.AppUrl, out downloadUrl, webContext));
                             webContext.FromSessionContextVO(sessionContext);
                             ViewBag.JavaScript = downloadUrl;
 
@@ -415,7 +416,7 @@ namespace EntMvc.Core.Controllers
                             if (!result)
                             {
                                 appErrors = new();
-                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
+                                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                         }
                         break;

@@ -62,9 +62,9 @@ namespace EntMvc.Core.Controllers
             AppErrors ltEndDtErrors = new AppErrors();
             if (model.StartDate != null)
             {
-                gtStartDtErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblstartdatefrom, model.StartDate));
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblstartdatefrom, model.StartDate));
-                if (AppUtil.extractErrors(gtStartDtErrors) == null)
+                gtStartDtErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblstartdatefrom, model.StartDate));
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblstartdatefrom, model.StartDate));
+                if (Constants.AppUtil.extractErrors(gtStartDtErrors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(gtStartDt) > DateTime.Now)
                     {
@@ -74,9 +74,9 @@ namespace EntMvc.Core.Controllers
             }
             if (model.StatusEffDate != null)
             {
-                ltEffDtErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblstartdateto, model.StatusEffDate));
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblstartdateto, model.StatusEffDate));
-                if (AppUtil.extractErrors(ltEffDtErrors) == null)
+                ltEffDtErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblstartdateto, model.StatusEffDate));
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblstartdateto, model.StatusEffDate));
+                if (Constants.AppUtil.extractErrors(ltEffDtErrors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(ltEffDt) > DateTime.Now)
                     {
@@ -86,9 +86,9 @@ namespace EntMvc.Core.Controllers
             }
             if (model.EndDate != null)
             {
-                gtEndDtErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblenddatefrom, model.EndDate));
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblenddatefrom, model.EndDate));
-                if (AppUtil.extractErrors(gtEndDtErrors) == null)
+                gtEndDtErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblenddatefrom, model.EndDate));
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblenddatefrom, model.EndDate));
+                if (Constants.AppUtil.extractErrors(gtEndDtErrors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(gtEndDt) > DateTime.Now)
                     {
@@ -98,9 +98,9 @@ namespace EntMvc.Core.Controllers
             }
             if (model.EndDateTo != null)
             {
-                ltEndDtErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblenddateto, model.EndDateTo));
-                appErrors.addAppErrors(AppUtil.ValidateDate(AppResources.lblenddateto, model.EndDateTo));
-                if (AppUtil.extractErrors(ltEndDtErrors) == null)
+                ltEndDtErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblenddateto, model.EndDateTo));
+                appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblenddateto, model.EndDateTo));
+                if (Constants.AppUtil.extractErrors(ltEndDtErrors) == null)
                 {
                     if (StringUtil.ConvertToDateTime(ltEndDt) > DateTime.Now)
                     {
@@ -109,7 +109,7 @@ namespace EntMvc.Core.Controllers
                 }
             }
             //start date should always less than or equal to  end date
-            if (AppUtil.extractErrors(gtStartDtErrors) == null || AppUtil.extractErrors(ltEffDtErrors) == null)
+            if (Constants.AppUtil.extractErrors(gtStartDtErrors) == null || Constants.AppUtil.extractErrors(ltEffDtErrors) == null)
             {
                 if (model.StartDate != null && model.StatusEffDate != null)
                 {
@@ -119,7 +119,7 @@ namespace EntMvc.Core.Controllers
                     }
                 }
             }
-            if (AppUtil.extractErrors(gtEndDtErrors) == null || AppUtil.extractErrors(ltEndDtErrors) == null)
+            if (Constants.AppUtil.extractErrors(gtEndDtErrors) == null || Constants.AppUtil.extractErrors(ltEndDtErrors) == null)
             {
                 if (model.EndDate != null && model.EndDateTo != null)
                 {
@@ -137,7 +137,7 @@ namespace EntMvc.Core.Controllers
                     appErrors.addAppError(String.Format(ErrorMessages(GEN1226), AppResources.lblEmail));
                 }
                 else
-                    appErrors.addAppErrors(AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
             }
             if (model.ElecDevType.Equals("P"))
             {
@@ -153,7 +153,7 @@ namespace EntMvc.Core.Controllers
                     var mvUserDto = _MvUserQueryService.getMvUserDto(model.SrvcLocation);
                     if (mvUserDto == null)
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT23", model.SrvcLocation));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT23", model.SrvcLocation));
                     }
                 }
             }
@@ -207,26 +207,26 @@ namespace EntMvc.Core.Controllers
                 }
 
                 appErrors.addAppErrors(UploadImages(model, context));
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
-                    successMsg = AppUtil.extractString(appErrors);
+                    successMsg = Constants.AppUtil.extractString(appErrors);
                     if (StringUtil.isNotBlank(model.ProfileImageWebCamVM.ImageFilePath))
                     {
                         model.ProfileImageWebCamVM.isImageUpdated = true;
                         _IsImageUpdated = true;
                         imagePath = _ServiceUtil.getCelticEncrypted(model.ProfileImageWebCamVM.ImageFilePath);
-                        imagebase64 = CelticHtmlHelper.cSrcForImageTags(_HtmlHelperCreateUserVM, imagePath, StartUrl + _EntPath + "/").ToString();
+                        imagebase64 = CelticHtmlHelper.cSrcForImageTags(_HtmlHelperCreateUserVM, imagePath, Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/").ToString();
                     }
                 }
                 else
                 {
-                    errorMsg = AppUtil.extractString(appErrors);
+                    errorMsg = Constants.AppUtil.extractString(appErrors);
                 }
             }
             catch (Exception ex)
             {
                 appErrors.addAppError(new AppError("Exception in UserManagementController.UploadPhotoDetails_UploadImages(). Exception : " + ex?.ToString()));
-                errorMsg = AppUtil.extractString(appErrors);
+                errorMsg = Constants.AppUtil.extractString(appErrors);
             }
             return Json(new { eMsg = errorMsg, sMsg = successMsg, imageData = new { imagePath = imagePath, imagebase64 = imagebase64, isImageUpdated = _IsImageUpdated } });
         }
@@ -249,13 +249,13 @@ namespace EntMvc.Core.Controllers
 
                 if (StringUtil.isNotBlank(model.ProfileImageWebCamVM.ImageBase64) && !StringUtil.equalsIgnoreCaseOr(extension, ImageExtension.ImgExtension))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER60"));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER60"));
                 }
                 else
                 {
                     string uploadedFilename = AppResources.lblUserProfileImg + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + "." + extension;
                     string dataDir = string.Empty;
-                    dataDir = UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\";
+                    dataDir = Constants.UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\";
                     if (!System.IO.Directory.Exists(dataDir))
                     {
                         System.IO.Directory.CreateDirectory(dataDir);
@@ -267,14 +267,14 @@ namespace EntMvc.Core.Controllers
                         saveImage(model.ProfileImageWebCamVM.ImageBase64, dataDir);
                     }
                     model.grid_argument = "Y";
-                    appErrors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTUSER58").getMessage(), false));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTUSER58").getMessage(), false));
                 }
             }
             else
             {
                 if (!isImageTransferDone)
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER59", AppResources.hdrPhoto));
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER59", AppResources.hdrPhoto));
                 }
             }
             return appErrors;
@@ -293,7 +293,7 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         public void UploadImage_LoadDefaulfValue(CreateUserVM model)
         {
-            model.ProfileImageWebCamVM.DefaultImage = StartUrl + _EntPath + "/Content/OpenFiles/default_pic.jpg";
+            model.ProfileImageWebCamVM.DefaultImage = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/Content/OpenFiles/default_pic.jpg";
             model.ProfileImageWebCamVM.ImageBase64 = string.Empty;
             model.ProfileImageWebCamVM.AspectRatio = "0.9";
             model.ProfileImageWebCamVM.Index = "1";
@@ -314,7 +314,7 @@ namespace EntMvc.Core.Controllers
             var mvUserDto = _MvUserQueryService.getMvUserDto(model.UserId);
             if (!string.IsNullOrEmpty(mvUserDto.User_Profile_Image))
             {
-                var imagepath = UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\" + mvUserDto.User_Profile_Image;
+                var imagepath = Constants.UtilSettings.CurrentDirectory + "UserProfilePhotoTempFiles\\" + mvUserDto.User_Profile_Image;
                 if (System.IO.File.Exists(imagepath))
                 {
                     System.IO.File.Delete(imagepath);

@@ -242,7 +242,7 @@ namespace EntMvc.Core.Controllers
                 // role is left as it was.
                 if (mvRoleDto.RoleDisabledF.Equals("Y"))
                 {
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT63").getMessage());
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT63").getMessage());
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace EntMvc.Core.Controllers
                     // today. DateTime.MinValue means no expiry date is set.
                     if (cdLocationDto != null && cdLocationDto.CdExpDt != DateTime.MinValue && cdLocationDto.CdExpDt <= DateTime.Today)
                     {
-                        appErrors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN5014)
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN5014)
                             , new[] { cdLocationDto.LocName }));
                     }
                     else if (cdLocationDto != null && cdLocationDto.OffType != "D")
@@ -269,7 +269,7 @@ namespace EntMvc.Core.Controllers
                             // left holding a role with no menu, and the old role is put back
                             // further down.
                             webContext.Role = null;
-                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT191"));
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT191"));
                         }
                         else
                         {
@@ -280,12 +280,12 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        appErrors.addAppError(UtilSettings.ApplicationMessages("ENTUSER45"));
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTUSER45"));
                     }
                 }
                 // Only an empty error set commits the switch. The role and the location ids are
                 // then written together.
-                if (AppUtil.extractErrors(appErrors) == null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     webContext.Role = mvRoleDto.RoleName;
                     webContext.RoleId = mvUserRoleDto.RoleId;
@@ -299,7 +299,7 @@ namespace EntMvc.Core.Controllers
                     // made during login is not reported.
                     if (!StringUtil.equalsIgnoreCase(webContext.FromProgram, "Login"))
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ApplicationMessages("ENTUSER62").Message, false));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages("ENTUSER62").Message, false));
                         webContext.AppErrors.AddAppErrors(appErrors);
                     }
                     actionResult = Quit();
@@ -347,7 +347,7 @@ namespace EntMvc.Core.Controllers
             List<CdLocationDto> cdLocationDtos = _CdLocationQueryService.getCdLocationGivenUserId(mvUserDto.UserId);
             // RestrictOffice is a comma-separated list. Entries are upper-cased so the comparison
             // ignores case.
-            var setRestrictedOffice = UtilSettings.RestrictOffice.Split(',').ToList();
+            var setRestrictedOffice = Constants.UtilSettings.RestrictOffice.Split(',').ToList();
             setRestrictedOffice = setRestrictedOffice.Select(x => x.ToUpper()).ToList();
             // Keeps offices whose expiry date is today or later, compared against the current
             // time. An office expiring today therefore drops out once midnight has passed.
@@ -367,11 +367,11 @@ namespace EntMvc.Core.Controllers
             {
                 // The user's default location is passed as the item to select in the list, when
                 // one is set.
-                model.SrvcLocationList = AppUtil.getSelectListItemsWithCode(hshOfficeloc, false, mvUserDto.DefaultLocation).ToSelectListItems();
+                model.SrvcLocationList = Constants.AppUtil.getSelectListItemsWithCode(hshOfficeloc, false, mvUserDto.DefaultLocation).ToSelectListItems();
             }
             else
             {
-                model.SrvcLocationList = AppUtil.getSelectListItemsWithCode(hshOfficeloc, false, "").ToSelectListItems();
+                model.SrvcLocationList = Constants.AppUtil.getSelectListItemsWithCode(hshOfficeloc, false, "").ToSelectListItems();
             }
         }
 
@@ -388,7 +388,7 @@ namespace EntMvc.Core.Controllers
             // sent to the path built from the login path. With no menu, the page falls back to
             // Quit.
             if(menus != null && menus.Count > 0)
-                actionResult = this.Redirect(UtilSettings.LoginPath.Substring(0,UtilSettings.EntPath.Length-30));
+                actionResult = this.Redirect(Constants.UtilSettings.LoginPath.Substring(0,Constants.UtilSettings.EntPath.Length-30));
             else
                 actionResult = Quit();
             return actionResult;

@@ -85,15 +85,15 @@ namespace EntMvc.Core.Controllers
             string irpdllneedpath = null;
             try
             {
-                if (IrpSettings.DeploymentEnvironmentVariable != "DEVT")
+                if (Constants.IrpSettings.DeploymentEnvironmentVariable != "DEVT")
                 {
-                    irpdllpath = AppUtil.getPhysicalPath("~/Fees.dll");
+                    irpdllpath = Constants.AppUtil.getPhysicalPath("~/Fees.dll");
                     irpdllneedpath = irpdllpath.Replace("Enterprise", "IRP");
                     mdlVerifyPrerequisites.FeesDLLVerion = FileVersionInfo.GetVersionInfo(irpdllneedpath).ProductVersion;
                 }
                 else
                 {
-                    irpdllpath = AppUtil.getPhysicalPath("/../../ImpDlls/Fees.dll");
+                    irpdllpath = Constants.AppUtil.getPhysicalPath("/../../ImpDlls/Fees.dll");
                     irpdllneedpath = irpdllpath.Replace("Enterprise", "IRP");
                     mdlVerifyPrerequisites.FeesDLLVerion = FileVersionInfo.GetVersionInfo(irpdllneedpath).ProductVersion;
                 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using EntServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
@@ -126,7 +128,7 @@ public class VersionInfoController : BaseController
         // DBTYPE codes are looked up in the user's preferred language, so the list labels follow
         // that language.
         Dictionary<string, string> dataBaseTypeCodes = _iCodeTableQueryService.getAllCodeTable("DBTYPE", webContext.UserLanguagePref);
-        model.dataBaseTypes = AppUtil.getSelectListItemsWithCode(dataBaseTypeCodes, false, "U").ToSelectListItems();
+        model.dataBaseTypes = Constants.AppUtil.getSelectListItemsWithCode(dataBaseTypeCodes, false, "U").ToSelectListItems();
 
         // The view name comes from the enum member, so renaming the member means renaming the
         // view.
@@ -154,10 +156,10 @@ public class VersionInfoController : BaseController
         String dataBaseType = this.Request.Form["DatabaseType"].ToString().Trim();
 
         //each block holds UtilSettings.BLOCK_SIZE records
-        int currentBlock = param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE) + 1;
+        int currentBlock = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
 
         //Holds the sort direction
-        SortDirection sSortDirection = SortDirection.None;
+        SortDirection sSortDirection = SortDirection.NONE;
 
         //Holds the Sort Expression
         string SortExpression = string.Empty;
@@ -187,7 +189,7 @@ public class VersionInfoController : BaseController
         if (StringUtil.isBlank(dataBaseType))
             dataBaseType = "CD";
         //Calling the Query function to the get the Data 
-        DataSet ds = _userActivityLogQueryService.getDatabaseChangeLog(currentBlock, SortExpression, sSortDirection, Convert.ToInt32(UtilSettings.BLOCK_SIZE), dataBaseType, ref recordCount);
+        DataSet ds = _userActivityLogQueryService.getDatabaseChangeLog(currentBlock, SortExpression, sSortDirection, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), dataBaseType, ref recordCount);
 
         // Each row's cells follow the same order as columnsToBeSorted, so a grid column index
         // means the same column both for sorting and for display. Every column must be non-NULL:
@@ -216,7 +218,7 @@ public class VersionInfoController : BaseController
             iTotalRecords = recordCount, //Used for Pagination
             iTotalDisplayRecords = recordCount, // Used for Pagination 
             aaData = results,
-            isClientSideMaxRecordsReached = (recordCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+            isClientSideMaxRecordsReached = (recordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS))
         });
     }
 

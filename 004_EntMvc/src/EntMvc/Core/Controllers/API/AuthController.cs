@@ -1,4 +1,5 @@
 using EntMvc.Core.Models.API;
+using System.Linq;
 using System.Security.Cryptography;
 using GenServiceLayer.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Html;
@@ -69,7 +70,7 @@ namespace EntMvc.Core.Controllers.API
             bool accountLocked = false;
             bool isPasswordSame = false;
             string token = "";
-            _userQueryService.AuthenticateUser(context, appErrors, userId, password, out accountLocked, out isPasswordSame, out token, skipPasswordChecking);
+            _userQueryService.AuthenticateUser(context, appErrors, userId, password, ref accountLocked, ref isPasswordSame, ref token, skipPasswordChecking, string.Empty);
             if (accountLocked)
             {
                 authenticateUserResponseDto.IsSuccess = true;
@@ -200,7 +201,7 @@ namespace EntMvc.Core.Controllers.API
                 {
                     faceImag =
                        CelticHtmlHelper.cSrcForImageTags(_HtmlHelperCreateUSerVMHelper,
-                       _ServiceUtil.getCelticEncrypted(UserImage), UtilSettings.StartUrl + UtilSettings._EntPath + "/").ToString();
+                       _ServiceUtil.getCelticEncrypted(UserImage), Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/").ToString();
                 }
             }
 

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using EntMvc.Core.Models.API;
 using EntServiceLayer.Standard.Service.IQuery;
 using EntServiceLayer.Standard.Util;

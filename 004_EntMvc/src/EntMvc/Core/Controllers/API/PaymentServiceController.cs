@@ -388,7 +388,7 @@ namespace EntMvc.Core.Controllers.API
             bool restartF = false;
             try
             {
-                appErrors = _paymentCommandService.CompletePostPayment(can, cartId, sessionContext, out temp, out restartF, false);
+                appErrors = _paymentCommandService.CompletePostPayment(can, cartId, sessionContext, ref temp, ref restartF, false);
                 var returnTuple = new Tuple<AppErrors, List<string>, bool>(appErrors, temp, restartF);
                 return returnTuple;
             }
