@@ -129,7 +129,7 @@ namespace EntMvc.Core.Controllers
             try
             {
                 bool isInquiry = false;
-                _webPaymentCommandService.checkStatusForWebPayment(token, errors, WebPayErrors, webContext.ToSessionContext(), response, out isInquiry);
+                _webPaymentCommandService.checkStatusForWebPayment(token, errors, WebPayErrors, webContext.ToSessionContext(), ref isInquiry);
                 if (!isFromPaymentCollectionPageLoad && StringUtil.isNotBlank(AppUtil.extractString(errors)))
                 {
                     _CoreUtil.setModelErrors(errors, this.ModelState);

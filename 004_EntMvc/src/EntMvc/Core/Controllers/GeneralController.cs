@@ -137,7 +137,7 @@ namespace EntMvc.Core.Controllers
 
 		public static string ControllerName
 		{
-			get { return ControllerConstants.Controller.General.ToString(); }
+			get { return "General"; }
 		}
 
 		#endregion
@@ -215,7 +215,7 @@ namespace EntMvc.Core.Controllers
 				viewModel.Announcements = announcementSet.Tables[0].AsEnumerable().Select(t => new DisclaimerVM.AnnouncementVM
 				{
 					Id = ((t.Field<object>("ALERT_ID") ?? 0).ToString() == "0" ? string.Empty : t.Field<object>("ALERT_ID").ToString()),
-					Text = (t.Field<object>("CONTENT") ?? string.Empty).ToString().ConvertUrlsToLinks(),
+					Text = Constants.ConvertUrlsToLinks((t.Field<object>("CONTENT") ?? string.Empty).ToString()),
 				}).ToList();
 				actionResult = View(ControllerConstants.DisplayPage.Disclaimer.ToString(), viewModel);
 

@@ -217,7 +217,7 @@ namespace EntMvc.Core.Controllers
                     }
                     // Every non-blank item reaches this point, including ones that match no case
                     // above. The item name is encrypted before it is handed to the redirect.
-                    mv = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted(selectedMenuItem), appType);
+                    mv = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted(selectedMenuItem), appType, false);
                 }
             }
             else

@@ -187,7 +187,7 @@ namespace EntMvc.Core.Controllers
                             // Internal users, and everyone when the disclaimer page is skipped, go
                             // straight to Disclaimer_Agree. External users otherwise go to the
                             // confirm-password page.
-                            if (Constants.UtilSettings.IsSkipDisclaimerPage)
+                            if (Constants.IsSkipDisclaimerPage)
                             {
                                 return _GeneralController.Disclaimer_Agree(model);
                             }
