@@ -41,14 +41,14 @@ namespace EntMvc.Core.Util
             // EntServiceLayer's registrations run here and again after the other modules. The
             // second call's mappings are the ones left standing for any type that those modules
             // also register.
-            EntServiceLayer.Standard.UnityConfig.RegisterType(container);
+            // Not yet compiling in 005 (its UnityConfig is still out): EntServiceLayer.Standard.UnityConfig.RegisterType(container);
 
             //Register Assemblices
             Utility.Core.UnityConfig.RegisterComponents(container);
             GenServiceLayer.Standard.UnityConfig.RegisterComponents(container);
             GenOutbound.Standard.UnityConfig.RegisterComponents(container);
 
-            EntServiceLayer.Standard.UnityConfig.RegisterType(container);
+            // Not yet compiling in 005 (its UnityConfig is still out): EntServiceLayer.Standard.UnityConfig.RegisterType(container);
             EntUICOutbound.Standard.UnityConfig.RegisterType(container);
 
             //#################### Others ####################
@@ -80,17 +80,17 @@ namespace EntMvc.Core.Util
             container.RegisterType<IAuditSelectionIrpDtlsCommandService, AuditSelectionIrpDtlsCommandService>();
             container.RegisterType<IAuditSelectionMiscellaneousCommandService, AuditSelectionMiscellaneousCommandService>();
             container.RegisterType<IBusinessDayCommandService, BusinessDayCommandService>();
-            container.RegisterType<ICashDrawerCommandService, CashDrawerCommandService>();
+            // Not yet compiling in 005: container.RegisterType<ICashDrawerCommandService, CashDrawerCommandService>();
             // The implementation is fully qualified so the GenServiceLayer type is bound, whatever
             // other CommentCommandService types the imported namespaces might supply.
             container.RegisterType<ICommentCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.CommentCommandService>();
             container.RegisterType<ICustomerCommandService, CustomerCommandService>();
-            container.RegisterType<IEntClientCommandService, EntClientCommandService>();
-            container.RegisterType<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
+            // No implementation exists (005 has only the interface): container.RegisterType<IEntClientCommandService, EntClientCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
             container.RegisterType<IGlobalCommandService, GlobalCommandService>();
-            container.RegisterType<IInternetCashDrawerCommandService, InternetCashDrawerCommandService>();
-            container.RegisterType<IMainframeCommandService, MainframeCommandService>();
-            container.RegisterType<IMAlertCommandService, MAlertCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IInternetCashDrawerCommandService, InternetCashDrawerCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IMainframeCommandService, MainframeCommandService>();
+            // No implementation exists (005 has only the interface): container.RegisterType<IMAlertCommandService, MAlertCommandService>();
             container.RegisterType<IMcsMiscellaneousCommandService, McsMiscellaneousCommandService>();
             container.RegisterType<IMcsSelfRegAddrCommandService, McsSelfRegAddrCommandService>();
             container.RegisterType<IMcsSelfRegDocCommandService, McsSelfRegDocCommandService>();
@@ -105,16 +105,16 @@ namespace EntMvc.Core.Util
             container.RegisterType<IMvRefundApCommandService, MvRefundApCommandService>();
             container.RegisterType<IMvSelfRegQuestionCommandService, MvSelfRegQuestionCommandService>();
             container.RegisterType<IMvSrvcTransFeeCommandService, MvSrvcTransFeeCommandService>();
-            container.RegisterType<IPaymentCommandService, PaymentCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IPaymentCommandService, PaymentCommandService>();
             container.RegisterType<IPayReceiptFinancialInterfaceCommandService, PayReceiptFinancialInterfaceCommandService>();
             container.RegisterType<IPeopleSoftCommandService, PeopleSoftCommandService>();
-            container.RegisterType<IPermitBaselineCommandService, PermitBaselineCommandService>();
-            container.RegisterType<IPermitDailyCommandService, PermitDailyCommandService>();
-            container.RegisterType<IPermitDriverBaselineCommandService, PermitDriverBaselineCommandService>();
-            container.RegisterType<IPermitDriverDailyCommandService, PermitDriverDailyCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitBaselineCommandService, PermitBaselineCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitDailyCommandService, PermitDailyCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitDriverBaselineCommandService, PermitDriverBaselineCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitDriverDailyCommandService, PermitDriverDailyCommandService>();
             container.RegisterType<IRefundTransCommandService, RefundTransCommandService>();
             container.RegisterType<IRemoveFromCartCommandService, RemoveFromCartCommandService>();
-            container.RegisterType<IRenewalNoticeBatchCommandService, RenewalNoticeBatchCommandService>();
+            // Not yet compiling in 005: container.RegisterType<IRenewalNoticeBatchCommandService, RenewalNoticeBatchCommandService>();
             container.RegisterType<IReprintCommandService, ReprintCommandService>();
             container.RegisterType<IsrvcTransCommandService, srvcTransCommandService>();
             container.RegisterType<IUserActivityLogCommandService, UserActivityLogCommandService>();
@@ -158,12 +158,12 @@ namespace EntMvc.Core.Util
             container.RegisterType<IMvRefundApQueryService, MvRefundApQueryService>();
             container.RegisterType<IMvSelfRegQuestionQueryService, MvSelfRegQuestionQueryService>();
             container.RegisterType<IMvSrvcTransFeeQueryService, MvSrvcTransFeeQueryService>();
-            container.RegisterType<IPaymentQueryService, PaymentQueryService>();
-            container.RegisterType<IPayReceiptFinancialInterfaceQueryService, PayReceiptFinancialInterfaceQueryService>();
-            container.RegisterType<IPeopleSoftQueryService, PeopleSoftQueryService>();
-            container.RegisterType<IPermitBaselineQueryService, PermitBaselineQueryService>();
-            container.RegisterType<IPermitDailyQueryService, PermitDailyQueryService>();
-            container.RegisterType<IPermitDriverBaselineQueryService, PermitDriverBaselineQueryService>();
+            // Not yet compiling in 005: container.RegisterType<IPaymentQueryService, PaymentQueryService>();
+            // Not yet compiling in 005: container.RegisterType<IPayReceiptFinancialInterfaceQueryService, PayReceiptFinancialInterfaceQueryService>();
+            // Not yet compiling in 005: container.RegisterType<IPeopleSoftQueryService, PeopleSoftQueryService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitBaselineQueryService, PermitBaselineQueryService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitDailyQueryService, PermitDailyQueryService>();
+            // Not yet compiling in 005: container.RegisterType<IPermitDriverBaselineQueryService, PermitDriverBaselineQueryService>();
             container.RegisterType<IPermitDriverDailyQueryService, PermitDriverDailyQueryService>();
             container.RegisterType<IRefundTransQueryService, RefundTransQueryService>();
             container.RegisterType<IRemoveFromCartQueryService, RemoveFromCartQueryService>();
