@@ -15,5 +15,21 @@ namespace Utility.Standard.Util
                 return DateTime.MinValue;
             return DateTime.ParseExact(value.Trim(), "ddMMyyyyHHmmss", CultureInfo.InvariantCulture);
         }
+
+        public static bool contains(this string str, string searchStr) { return StringUtil.contains(str, searchStr); }
+
+        public static bool contains(this string str, char searchChar) { return StringUtil.contains(str, searchChar); }
+
+        public static bool containsIgnoreCase(this string str, string searchStr) { return StringUtil.containsIgnoreCase(str, searchStr); }
+
+        public static DateTime stringToDateTime(this string dateTime) { return StringUtil.stringToDateTime(dateTime); }
+
+        public static string ChangeToProperCaseForSpecialWords(this string str) { return StringUtil.ChangeToProperCaseForSpecialWords(str); }
+
+        public static string convertZipCode(this string zipCode, string jur) { return StringUtil.convertZipCode(zipCode, jur); }
+
+        public static string trim(this string str) { return StringUtil.trim(str); }
+
+        public static bool IsNotNull(this object obj) { return StringUtil.IsNotNull(obj); }
     }
 }

@@ -461,7 +461,7 @@ namespace EntMvc.Core.Controllers
                                                                                             inventorymodel.ToDate,
                                                                                             inventorymodel.UserId,
                                                                                             inventorymodel.Printer,
-                                                                                            out returnValue, 
+                                                                                            ref returnValue, 
                                                                                             webContext.ToSessionContext());
                         if (returnValue)
                         {
@@ -498,7 +498,7 @@ namespace EntMvc.Core.Controllers
                                                                                             inventorymodel.ToDate,
                                                                                             inventorymodel.UserId,
                                                                                             inventorymodel.Printer,
-                                                                                            out returnValue,
+                                                                                            ref returnValue,
                                                                                             webContext.ToSessionContext());
                         EmailVo emailvo = new EmailVo();
                         emailvo.Subject = Constants.AppUtil.extractTextFromParenthesis(AppResources.lblauditpermit);
@@ -521,7 +521,7 @@ namespace EntMvc.Core.Controllers
                                                                                            inventorymodel.ToDate,
                                                                                            inventorymodel.UserId,
                                                                                            inventorymodel.Printer,
-                                                                                            out returnValue, 
+                                                                                            ref returnValue, 
                                                                                             webContext.ToSessionContext());
                         webContext.FromSessionContextVO(sessionContextForUserid);
                         errors.addAppError(new AppError(_EntGenerateReport.Message, false));

@@ -45,7 +45,7 @@ namespace EntMvc.Core.Controllers {
                         if (StringUtil.equalsIgnoreCase(action, "P")) {
 
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             // The function and the FINANCE tab are set before the outcome is
                             // known. They stay in the session even when the request ends on the
@@ -126,7 +126,7 @@ namespace EntMvc.Core.Controllers {
 
 
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
@@ -183,7 +183,7 @@ namespace EntMvc.Core.Controllers {
 
 
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCaseOr(action, new string[] { "INVC", "CALC" }) && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCaseOr(action, new string[] { "INVC", "CALC" }) && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
@@ -237,7 +237,7 @@ namespace EntMvc.Core.Controllers {
                     case "FTAX":
                         if (StringUtil.equalsIgnoreCase(action, "PAID")) {
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCaseOr(action, new string[] { "INVC", "CALC" }) && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCaseOr(action, new string[] { "INVC", "CALC" }) && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
@@ -290,7 +290,7 @@ namespace EntMvc.Core.Controllers {
                         if (StringUtil.equalsIgnoreCase(action, "PAID")) {
 
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCaseOr(action, new string[] { "INVC", "CALC" }) && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCaseOr(action, new string[] { "INVC", "CALC" }) && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
@@ -346,7 +346,7 @@ namespace EntMvc.Core.Controllers {
                     case "O/O":
                         if (StringUtil.equalsIgnoreCase(action, "P")) {
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
@@ -403,7 +403,7 @@ namespace EntMvc.Core.Controllers {
                     case "PMT":
                         if (StringUtil.equalsIgnoreCase(action, "P")) {
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
@@ -453,7 +453,7 @@ namespace EntMvc.Core.Controllers {
                     case "LIC":
                         if (StringUtil.equalsIgnoreCase(action, "P")) {
                             actionResult = doPostPaymentFromDashBoard(actionResult, args);
-                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), out cartId, out isAnyTransactionLocked, out arePaymentsSuccessful, out cartOnHold)) {
+                        } else if (StringUtil.equalsIgnoreCase(action, "I") && isTransactionAlreadyIntoCart(StringUtil.ConvertToInt(args[2]), ref cartId, ref isAnyTransactionLocked, ref arePaymentsSuccessful, ref cartOnHold)) {
 
                             webContext.IrpFunction = "CART_PAYMENT";
                             _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);

@@ -31,6 +31,7 @@ using Utility.Standard.Dto.FTAX;
 using Utility.Standard.Dto.Enterprise;
 using GenServiceLayer.Standard.Service.ICommand;
 using Serilog.Core;
+using Constants = Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Routing;
 using System.Security.Cryptography;

@@ -204,7 +204,7 @@ namespace EntMvc.Core.Controllers
         new Tuple<string, object,string>(DBTablesNames.MCS_WORK_QUEUE_ASSIGN, new McsWorkQueueAssignDto(), "Work Queue Assign"),
         new Tuple<string, object,string>(DBTablesNames.MCS_WORK_QUEUE_ASSIGN_HIST, new McsWorkQueueAssignHistDto(), "Work Queue Assign History"),
         new Tuple<string, object,string>(DBTablesNames.MCS_QUEUE_NOTIFICATION, new ODQueueNotificationDto(), "Work Queue Notification"),
-        new Tuple<string, object,string>(DBTablesNames.MCS_WORK_QUEUE_REASONS, new McsWorkQueueReasonsDto(), "Work Queue Reasons"),
+        new Tuple<string, object,string>(DBTablesNames.MCS_WORK_QUEUE_REASONS, new Utility.Standard.Dto.OO.McsWorkQueueReasonsDto(), "Work Queue Reasons"),
         new Tuple<string, object,string>(DBTablesNames.MCS_PERMIT_CLIENT, new ODAccountDto(), "Permit Account"),
         new Tuple<string, object,string>(DBTablesNames.MCS_PERMIT_CLIENT_HISTORY, new ODAccountHistDto(), "Permit Account History"),
         new Tuple<string, object,string>(DBTablesNames.MCS_PERMIT_CLIENT_ADDR, new ODClientAddrDto(), "Permit Account Address"),
