@@ -19,7 +19,7 @@ using Denomination = Utility.Core.Models.Payment.Denomination;
 namespace EntMvc.Core.Controllers
 {
     /// <summary>
-    /// The cash drawer handlers ProcessRequest dispatches to: initialize and push to parent. The drawer's
+    /// The cash drawer handlers ProcessRequest dispatches to: initialize, hold and maintain, push to parent. The drawer's
     /// float is held in the cash-in-lane pay types (UICSH for USD, CICSH for CAD), as the cash drawer
     /// services read it.
     /// </summary>
@@ -208,6 +208,173 @@ namespace EntMvc.Core.Controllers
             return (_cashDrawerQueryService.getMvUserDtoList(webContext.LocId) ?? new List<MvUserDto>())
                 .Select(a => new SelectListItem { Text = a.UserId, Value = a.UserId, Selected = a.UserId == webContext.UserId })
                 .ToList();
+        }
+        #endregion
+
+        #region Hold / Maintain CashDrawer
+        /// <summary>
+        /// The hold or maintain page (the function the menu set) for a user's open drawer: its float, what was
+        /// withdrawn, and per pay type the system total beside what the user counts.
+        /// </summary>
+        [NonAction]
+        private ActionResult Hold_MaintainCashDrawer(string cashDrawerUserId = null)
+        {
+            logger.info("Entering Hold_MaintainCashDrawer()");
+            ModelState.Clear();
+            string userId = StringUtil.isNotBlank(cashDrawerUserId) ? cashDrawerUserId : webContext.UserId;
+            CashDrawerHoldVM model = new CashDrawerHoldVM();
+            CelticMap initMap = _cashDrawerQueryService.getCashDrawerInitMap(userId, webContext.LocId, DateTime.Today,
+                webContext.IrpFunction, 0, 0, initializePayTypes());
+            MvCashDrDto mvCashDrDto = (MvCashDrDto)initMap.get("MV_CASH_DR");
+            CdLocationDto location = (CdLocationDto)initMap.get("CD_LOCATION");
+            List<MvCdReconPayTypeDto> payTypes = (List<MvCdReconPayTypeDto>)initMap.get("MV_CD_RECON_PAY_TYPE") ?? new List<MvCdReconPayTypeDto>();
+
+            model.EntryFuncion = webContext.IrpFunction;
+            model.CashDrawerUserId = userId;
+            model.selectCashDrawerUserId = userId;
+            model.ServiseLoc = location != null ? location.LocName : webContext.LocId;
+            model.DenFlag = location != null && StringUtil.equalsIgnoreCase(location.DenLog, "Y");
+            model.Withdrawal = Convert.ToDecimal(initMap.get("WITH_AMT_USD"));
+            model.WithdrawalCAD = Convert.ToDecimal(initMap.get("WITH_AMT_CAD"));
+            if (mvCashDrDto != null)
+            {
+                model.CashDrawerId = mvCashDrDto.CashDrId.ToString();
+                model.BusDt = mvCashDrDto.BusDt;
+                model.Status = mvCashDrDto.DrStat;
+                model.BankCode = mvCashDrDto.BankCd;
+                model.InitialFloat = mvCashDrDto.StartFlAmtUsd;
+                model.Float = mvCashDrDto.StartFlAmtUsd;
+                model.FloatCAD = mvCashDrDto.StartFlAmtCad;
+                model.isDisplay = true;
+            }
+            model.MvCdReconPayTypeVMList = payTypes.Where(a => !isCad(a)).Select(toPayTypeVM).ToList();
+            model.MvCdReconPayTypeVMListForCa = payTypes.Where(isCad).Select(toPayTypeVM).ToList();
+            model.SystemTotal = model.MvCdReconPayTypeVMList.Sum(a => a.SystemTotal);
+            model.SystemTotalCAD = model.MvCdReconPayTypeVMListForCa.Sum(a => a.SystemTotal);
+            fillDropdown(model);
+            logger.info("Exiting Hold_MaintainCashDrawer()");
+            return View(DisplayPage.Hold_MaintainCashDrawer.ToString(), model);
+        }
+
+        /// <summary>Proceed on the hold or maintain page: the service's rules for the function; the confirmation page follows.</summary>
+        [NonAction]
+        private ActionResult CashDrawerHold_MaintainProceed(CashDrawerHoldVM model)
+        {
+            logger.info("Entering CashDrawerHold_MaintainProceed()");
+            AppErrors appErrors = validateHoldMaintain(model);
+            _CoreUtil.setModelErrors(appErrors, ModelState);
+            ActionResult result = Constants.AppUtil.extractErrors(appErrors) != null
+                ? View(DisplayPage.Hold_MaintainCashDrawer.ToString(), model)
+                : View(DisplayPage.Hold_MaintainCashDrawerView.ToString(), model);
+            logger.info("Exiting CashDrawerHold_MaintainProceed()");
+            return result;
+        }
+
+        /// <summary>
+        /// Proceed on the confirmation page: the drawer is held (its counts and comments kept for the
+        /// reconciliation) or maintained (the operation the user chose), then the page shows it again.
+        /// </summary>
+        [NonAction]
+        private ActionResult CashDrawerHold_MaintainViewProceed(CashDrawerHoldVM model)
+        {
+            logger.info("Entering CashDrawerHold_MaintainViewProceed()");
+            AppErrors appErrors = validateHoldMaintain(model);
+            if (Constants.AppUtil.extractErrors(appErrors) == null)
+            {
+                List<DenominationVo> billsCad = model.denominationCAD.ToVOs() ?? new List<DenominationVo>();
+                List<DenominationVo> billsUsd = model.denomination.ToVOs() ?? new List<DenominationVo>();
+                int cashDrId = StringUtil.ConvertToInt(model.CashDrawerId);
+                if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "CASH_DRAWER_HOLD"))
+                {
+                    List<CommentDtoVO> comments = model.CommentsVM1 != null ? model.CommentsVM1.getCommentList() : new List<CommentDtoVO>();
+                    appErrors.addAppErrors(_cashDrawerCommandService.holdCashDrawer(billsCad, billsUsd, cashDrId, webContext.IrpFunction,
+                        model.CashDrawerUserId, webContext.ToSessionContext(), countedPayTypes(model), model.BusDt, comments,
+                        model.BankCode, model.hfCheckDetailFilePath, webContext.LocId));
+                }
+                else
+                {
+                    appErrors.addAppErrors(_cashDrawerCommandService.maintainCashDrawer(billsCad, billsUsd, webContext.IrpFunction, cashDrId,
+                        model.OperationType, model.CashDrawerUserId, webContext.ToSessionContext(), countedPayTypes(model), model.BusDt,
+                        webContext.ToSessionContext()));
+                }
+            }
+            ActionResult result;
+            if (Constants.AppUtil.extractErrors(appErrors) != null)
+            {
+                _CoreUtil.setModelErrors(appErrors, ModelState);
+                result = View(DisplayPage.Hold_MaintainCashDrawerView.ToString(), model);
+            }
+            else
+            {
+                result = Hold_MaintainCashDrawer(model.CashDrawerUserId);
+                _CoreUtil.setModelErrors(appErrors, ModelState);
+            }
+            logger.info("Exiting CashDrawerHold_MaintainViewProceed()");
+            return result;
+        }
+
+        /// <summary>Back on the confirmation page returns to the hold or maintain page with what was entered.</summary>
+        [NonAction]
+        private ActionResult CashDrawerHold_MaintainViewBack(CashDrawerHoldVM model)
+        {
+            logger.info("CashDrawerHold_MaintainViewBack()");
+            ModelState.Clear();
+            return View(DisplayPage.Hold_MaintainCashDrawer.ToString(), model);
+        }
+
+        /// <summary>Select in the user popup: the page shows the chosen user's drawer.</summary>
+        [NonAction]
+        private ActionResult CashDrawerPopupbtnSelectUser(CashDrawerHoldVM model)
+        {
+            logger.info("CashDrawerPopupbtnSelectUser()");
+            return Hold_MaintainCashDrawer(model.selectCashDrawerUserId);
+        }
+
+        private AppErrors validateHoldMaintain(CashDrawerHoldVM model)
+        {
+            return _cashDrawerQueryService.validate(StringUtil.ConvertToInt(model.CashDrawerId), webContext.LocId, webContext.IrpFunction,
+                webContext.UserId, webContext.RoleDesc, model.denomination.ToVOs() ?? new List<DenominationVo>(), model.OperationType,
+                DateTime.Today, false, new List<decimal> { model.FloatCAD, model.Float }, new List<decimal> { model.CurrentBalCAD, model.CurrentBal },
+                countedPayTypes(model), neviagater.PROCEED, webContext.ToSessionContext());
+        }
+
+        /// <summary>The pay types as counted on the page (USD rows, then CAD rows).</summary>
+        private List<MvCdReconPayTypeDto> countedPayTypes(CashDrawerHoldVM model)
+        {
+            return (model.MvCdReconPayTypeVMList ?? new List<MvCdReconPayTypeVM>()).Select(a => toPayTypeDto(a, "USD"))
+                .Concat((model.MvCdReconPayTypeVMListForCa ?? new List<MvCdReconPayTypeVM>()).Select(a => toPayTypeDto(a, "CAD")))
+                .ToList();
+        }
+
+        private static bool isCad(MvCdReconPayTypeDto payType)
+        {
+            return !StringUtil.equalsIgnoreCase(payType.CurrencyType, "USD");
+        }
+
+        private static MvCdReconPayTypeVM toPayTypeVM(MvCdReconPayTypeDto payType)
+        {
+            return new MvCdReconPayTypeVM
+            {
+                PayType = payType.PayType,
+                PayDesc = payType.PayTypeDesc,
+                SystemTotal = payType.TotSysAmt,
+                Total = payType.Amt,
+                ReasonCode = payType.AdjReason,
+            };
+        }
+
+        private static MvCdReconPayTypeDto toPayTypeDto(MvCdReconPayTypeVM payType, string currencyType)
+        {
+            return new MvCdReconPayTypeDto
+            {
+                PayType = payType.PayType,
+                PayTypeDesc = payType.PayDesc,
+                TotSysAmt = payType.SystemTotal,
+                Amt = payType.Total,
+                AdjAmt = payType.Total - payType.SystemTotal,
+                AdjReason = payType.ReasonCode,
+                CurrencyType = currencyType,
+            };
         }
         #endregion
 
