@@ -197,7 +197,7 @@ namespace IRPMvc.Core.Controllers
             string[] countyList = null;
             // With no matching key, FirstOrDefault yields a default pair, so fipsCode becomes 0
             // and is passed on as is.
-            int fipsCode = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(Utility.Standard.Util.Constants.Constants.GetJurFipsCodeDic, a => StringUtil.equalsIgnoreCase(a.Key, jur))).Value;
+            int fipsCode = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(Utility.Standard.Util.Constants.GetJurFipsCodeDic, a => StringUtil.equalsIgnoreCase(a.Key, jur))).Value;
             countyList = _iCodeTableQueryService.GetContextCountyList(prefixText, count, city, fipsCode);
             return Json(countyList);
         }

@@ -28,6 +28,7 @@ using Newtonsoft.Json;
 using Serilog.Core;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
+using Constants = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

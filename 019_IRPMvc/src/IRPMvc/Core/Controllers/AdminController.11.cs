@@ -24,6 +24,7 @@ using Enterprise = Utility.Standard.Vo.Enterprise;
 using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Microsoft.AspNetCore.Routing.Matching;
 using static GenServiceLayer.Standard.Util.TransLog;
+using System;
 
 namespace IRPMvc.Core.Controllers
 {

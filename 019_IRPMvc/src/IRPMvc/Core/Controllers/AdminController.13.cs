@@ -71,7 +71,7 @@ namespace IRPMvc.Core.Controllers
 				codeTableType = "CLDRMO";
 			}
 
-			var report_type_list = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable(codeTableType, webContext.UserLanguagePref)).ToSelectListItems();
+			var report_type_list = AppUtil.getSelectListItemsWithCode(_iCodeTableQueryService.getAllCodeTable(codeTableType, webContext.UserLanguagePref), false).ToSelectListItems();
 
 			var deliveryTypeList = bindDeleveiryTypeList(ReportName);
 
@@ -101,7 +101,7 @@ namespace IRPMvc.Core.Controllers
 
 			cab_type = _iCodeTableQueryService.getAllCodeTable(codeTableType, webContext.UserLanguagePref);
 
-			var fleet_type_list = AppUtil.getSelectListItemsWithCode(cab_type).ToSelectListItems();
+			var fleet_type_list = AppUtil.getSelectListItemsWithCode(cab_type, false).ToSelectListItems();
 			// ALL goes in at index 0 after the list is built, in the same code-dash-text form as
 			// the other entries.
 			fleet_type_list.Insert(0, new SelectListItem { Text = FleetTypes.ALL + " - " + FleetTypes.ALL, Value = FleetTypes.ALL });

@@ -12,6 +12,7 @@ using System.Web;
 using System.Dynamic;
 using Newtonsoft.Json.Serialization;
 using Microsoft.Extensions.Options;
+using System.Collections.Generic;
 
 namespace IRPMvc.Core.Controllers
 {

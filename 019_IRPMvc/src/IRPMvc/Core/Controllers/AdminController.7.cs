@@ -28,6 +28,7 @@ using System.Data.SqlTypes;
 
 namespace IRPMvc.Core.Controllers
 {
+    using Util = Utility.Standard.Util;
     public partial class AdminController : BaseController
     {
         #region ADMIN REPORTS

@@ -38,6 +38,7 @@ using static Utility.Standard.Util.StringUtil;
 using IRPServiceLayer.Standard.Util;
 using GenServiceLayer.Standard.Service.ICommand;
 using System.Runtime.ConstrainedExecution;
+using static Utility.Standard.Util.ControllerConstants;
 
 
 namespace IRPMvc.Core.Controllers

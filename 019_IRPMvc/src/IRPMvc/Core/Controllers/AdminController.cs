@@ -449,7 +449,7 @@ namespace IRPMvc.Core.Controllers
 
             }
 
-            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(deletionMethod, isAddAll: false, defaultKey: "D").ToSelectListItems();
+            model.ElecDevTypeList = Constants.AppUtil.getSelectListItemsWithCode(deletionMethod, addEmptyEntry: false, selectedValue: "D").ToSelectListItems();
 
             actionResult = View(ControllerConstants.DisplayPage.Vehicle_Status.ToString(), model);
 

@@ -354,7 +354,7 @@ namespace IRPMvc.Core.Controllers
 
             batchBillingModel.BatchBillCredGridRows = new List<BatchBillingCredentialVM.BatchBillCredGridVM>();
             batchDto = _iBatchQueryService.fetchBatchRecordsForInterface("BATCH_ID", SortDirection.Ascending, accNo, fltNbr, fltExp, suppno,
-               queueStatus, suppStatus, 1, blockSize, taskName, false, out totalCount);
+               queueStatus, suppStatus, 1, blockSize, taskName, false, ref totalCount);
 
             batchBillingModel.allCheckBoxAccGrid = false;
             batchBillingModel.allCheckBoxReportGrid = false;
@@ -454,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                 /*Ends Hiding Value to the IFormCollection*/
 
                 List<BatchDto> batchDto = _iBatchQueryService.fetchBatchRecordsForInterface("BATCH_ID", SortDirection.Ascending, accNo, fltNbr, fltExp, suppno,
-                    queueStatus, suppStatus, 1, blockSize, taskName, true, out totalCount);
+                    queueStatus, suppStatus, 1, blockSize, taskName, true, ref totalCount);
                 if (batchDto.Count == 0)
                 {
                     batchBillingModel.isAccountGridDisplayed = false;
@@ -788,7 +788,7 @@ namespace IRPMvc.Core.Controllers
                 // Fetched again so that getBatchBillCredGridVMRows can refill the checked rows
                 // before they are turned back into batches.
                 List<BatchDto> batchDto = _iBatchQueryService.fetchBatchRecordsForInterface("BATCH_ID", SortDirection.Ascending, accNo, fltNbr, fltExp, suppno,
-                    queueStatus, suppStatus, 1, blockSize, taskName, true, out totalCount);
+                    queueStatus, suppStatus, 1, blockSize, taskName, true, ref totalCount);
                 batchBillingModel.BatchBillCredGridRows = getBatchBillCredGridVMRows(batchDto, batchBillingModel);
                 batchBillingModel.allCheckBoxAccGrid = false;
                 #endregion(AccountGrid)
@@ -1053,7 +1053,7 @@ namespace IRPMvc.Core.Controllers
 
 
             List<BatchDto> batchDtos = _iBatchQueryService.fetchBatchRecordsForInterface("BATCH_ID", SortDirection.Ascending, accNo, fltNbr, fltExp, suppno,
-               appType, suppStatus, iPageSize, Constants.UtilSettings.BlockSize, batchType, false, out totalCount);
+               appType, suppStatus, iPageSize, Constants.UtilSettings.BlockSize, batchType, false, ref totalCount);
 
             filteredDisplayCount = batchDtos.Count;
             // Columns are positional. The order is: checkbox (always starts blank), account, fleet

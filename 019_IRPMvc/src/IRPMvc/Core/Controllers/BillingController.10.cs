@@ -20,6 +20,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using System;
 
 namespace IRPMvc.Core.Controllers;
 

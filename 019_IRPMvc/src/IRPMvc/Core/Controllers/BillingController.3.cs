@@ -6,6 +6,13 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Utility.Core.Models.Billing;
+using System;
+using System.Collections.Generic;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.IRP;
+using Utility.Standard.Util;
+using Utility.Standard.Vo.IRP;
+using static Utility.Standard.Util.Constants;
 namespace IRPMvc.Core.Controllers;
 
 public partial class BillingController : BaseController

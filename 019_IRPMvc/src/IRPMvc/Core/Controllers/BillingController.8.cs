@@ -17,6 +17,8 @@ using Utility.Standard.Dto.IRP;
 using AR=Utility.Standard.Resources.AppResources;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.Payment;
+using System;
+using System.Collections.Generic;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -22,6 +22,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
+using Constants = Utility.Standard.Util.Constants;
 
 
 namespace IRPMvc.Core.Controllers

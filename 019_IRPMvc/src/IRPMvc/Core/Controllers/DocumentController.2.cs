@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers
             // The grid sends a row offset, but the query takes a 1-based page number. With a
             // BlockSize of 50 and iDisplayStart 100, integer division gives 2, so page 3 is asked
             // for. totalRecordCount stays -1 unless the query sets it.
-            dsQueryResultSet = getSupplementDocumentsList(iAccountNumber, iFleetNumber, iFleetExpYear, iSupplementNumber, isOutstandingF, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, strSortExpression, sortDirection, ref totalRecordCount);
+            dsQueryResultSet = getSupplementDocumentsList(iAccountNumber, iFleetNumber, iFleetExpYear, iSupplementNumber, isOutstandingF, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, strSortExpression, sortDirection, out totalRecordCount);
 
             // The element order in each row must match strColumnNamesInGrid, or sorting a column
             // will order by a different field. The query is deferred, so rows are built and code

@@ -21,6 +21,7 @@ using System.Drawing.Imaging;
 using Microsoft.AspNetCore.Http.Features;
 using Utility.Standard.Vo;
 using IRPMvc.Core.Models;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -549,7 +549,7 @@ namespace IRPMvc.Core.Controllers
                                                                             sortDirection,
                                                                             currentIndex,
                                                                             blockSize,
-                                                                            out totalCount);
+                                                                            ref totalCount);
 
             return ds;
         }

@@ -31,7 +31,7 @@ using Utility.Standard.Dto.UIC;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
-using Constants = Utility.Standard.Util.ControllerConstants;
+using Constants = Utility.Standard.Util.Constants;
 
 using IAuditCommandService = IRPServiceLayer.Standard.ErrorCorrection.Service.ICommand.IAuditCommandService;
 namespace IRPMvc.Core.Controllers
@@ -157,18 +157,18 @@ namespace IRPMvc.Core.Controllers
         #region Action methods
         [ServiceFilter(typeof(OverrideAuthenticateFilter))]
 
-        public override ActionResult ProcessRequest(IFormCollection incommingFormCollection, Constants.DisplayPage displayPage)
+        public override ActionResult ProcessRequest(IFormCollection incommingFormCollection, ControllerConstants.DisplayPage displayPage)
         {
             // The result stays null for ERRORCORRECTIONSEARCHGRID and for any page not listed.
             ActionResult result = null;
             switch (displayPage)
             {
-                case Constants.DisplayPage.ERRORCORRECTIONSEARCH:
+                case ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH:
                     result = HandleErrorCorrectionSearch(incommingFormCollection);
                     break;
-                case Constants.DisplayPage.ERRORCORRECTIONSEARCHGRID:
+                case ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCHGRID:
                     break;
-                case Constants.DisplayPage.ERRORCORRVEHICLEINQUIRY:
+                case ControllerConstants.DisplayPage.ERRORCORRVEHICLEINQUIRY:
                     result = HandleErrorCorrVehicleInquiry(incommingFormCollection);
                     break;
             }
@@ -232,7 +232,7 @@ namespace IRPMvc.Core.Controllers
             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-            return View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+            return View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
         }
 
         [NonAction]
@@ -260,7 +260,7 @@ namespace IRPMvc.Core.Controllers
                     if (accountDto != null)
                     {
                         if (StringUtil.equalsIgnoreCase(accountDto.ContactSupervisorF,
-                            IRPServiceLayer.Standard.Util.Constants.YES_IND))
+                            Constants.YES_IND))
                         {
 
                             appErrors.addAppError(
@@ -278,7 +278,7 @@ namespace IRPMvc.Core.Controllers
                         {
 
                             if (StringUtil.equalsIgnoreCase(accountDto.AcPrivacyInd,
-                                IRPServiceLayer.Standard.Util.Constants.YES_IND))
+                                Constants.YES_IND))
                             {
 
                                 appErrors.addAppError(
@@ -314,7 +314,7 @@ namespace IRPMvc.Core.Controllers
                 else
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
-                    result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                    result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                 }
             }
             return result;
@@ -358,7 +358,7 @@ namespace IRPMvc.Core.Controllers
                             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
                             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
                             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-                            result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                            result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                             result_flag = false;
                             _CoreUtil.setModelErrors(mcsErrors, this.ModelState);
                         }
@@ -376,7 +376,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             result_flag = false;
                             string strFunction = string.Empty;
-                            if (webContext.IrpFunction.Equals(IRPServiceLayer.Standard.Util.Constants.EOU))
+                            if (webContext.IrpFunction.Equals(Constants.EOU))
                             {
                                 strFunction = AppResources.lblErrorUndoVehicle;
                             }
@@ -390,7 +390,7 @@ namespace IRPMvc.Core.Controllers
                             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
                             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
                             model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-                            result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                            result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                             _CoreUtil.setModelErrors(mcsErrors, this.ModelState);
 
                         }
@@ -403,7 +403,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         mcsErrors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPDOCT03));
                         _CoreUtil.setModelErrors(mcsErrors, this.ModelState);
-                        result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                        result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                         model.isDisplayGrid = false;
                     }
                     else if (resultDataSet.Tables[0].Rows.Count == 1)
@@ -427,7 +427,7 @@ namespace IRPMvc.Core.Controllers
                         #region For other state
                         if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Constants.BaseJuris.ONT))
                         {
-                            if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, IRPServiceLayer.Standard.Util.Constants.EOU))
+                            if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.EOU))
                             {
                                 FleetDto fleetDto = _iFleetQueryService.getFleet(Convert.ToInt32(webContext.AccountNumber),
                                             webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
@@ -454,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                                                         ParameterDto = USDOTSearchData,
                                                         InterfaceName = Constants.CVIEW,
                                                         UNAME = webContext.UserId,
-                                                        OperationName = IRPServiceLayer.Standard.Util.Constants.GETSINGLEUSDOTSEARCHDATAOP,
+                                                        OperationName = Constants.GETSINGLEUSDOTSEARCHDATAOP,
                                                         Enitity = Constants.Entity.FLEET
                                                     };
 
@@ -606,7 +606,7 @@ namespace IRPMvc.Core.Controllers
                                     model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
                                     model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
                                     model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-                                    result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                                    result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
 
                                 }
                                 else
@@ -628,12 +628,12 @@ namespace IRPMvc.Core.Controllers
                                     if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Mileage)
                                     {
                                         result = RedirectToAction("ProcessRequest", "MILEAGE",
-                                            new { displayPage = Constants.DisplayPage.MILEAGEDATA });
+                                            new { displayPage = ControllerConstants.DisplayPage.MILEAGEDATA });
                                     }
                                     else if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Vehicle)
                                     {
                                         result = RedirectToAction("ProcessRequest", "VEHICLE",
-                                            new { displayPage = Constants.DisplayPage.JURISDICTTIONSEARCH });
+                                            new { displayPage = ControllerConstants.DisplayPage.JURISDICTTIONSEARCH });
 
                                     }
                                     else if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Weight)
@@ -653,16 +653,16 @@ namespace IRPMvc.Core.Controllers
                                     string event_type = string.Empty;
                                     if (StringUtil.equalsIgnoreCase(webContext.OperationLevel,
                                         "VEHICLE"))
-                                        event_type = IRPServiceLayer.Standard.Util.Constants.SUP_EOD_VEH;
+                                        event_type = Constants.SUP_EOD_VEH;
                                     if (StringUtil.equalsIgnoreCase(webContext.OperationLevel,
                                         "MILEAGE"))
-                                        event_type = IRPServiceLayer.Standard.Util.Constants.SUP_EOD_DIST;
+                                        event_type = Constants.SUP_EOD_DIST;
                                     // Assigned after the operation-level checks, so an EOU request
                                     // always logs SUP_EOU whatever the operation level. Outside
                                     // EOU, an operation level other than VEHICLE or MILEAGE leaves
                                     // event_type empty.
-                                    if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, IRPServiceLayer.Standard.Util.Constants.EOU))
-                                        event_type = IRPServiceLayer.Standard.Util.Constants.SUP_EOU;
+                                    if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, Constants.EOU))
+                                        event_type = Constants.SUP_EOU;
                                     _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, address, event_type, webContext.AccountNumber, StringUtil.ConvertToInt(webContext.FleetNumber), StringUtil.ConvertToInt(webContext.FleetExpCcYy), StringUtil.ConvertToInt(webContext.FleetExpMm), sc);
                                 }
                             }
@@ -673,7 +673,7 @@ namespace IRPMvc.Core.Controllers
                                 model.VisiblePropDictionary[buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
                                 model.VisiblePropDictionary[buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
                                 model.VisiblePropDictionary[buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-                                result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                                result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                             }
                         }
                         #endregion
@@ -684,7 +684,7 @@ namespace IRPMvc.Core.Controllers
                         model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
                         model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
                         model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-                        result = View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                        result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                     }
                 }
             }
@@ -706,7 +706,7 @@ namespace IRPMvc.Core.Controllers
             correctionDto.setFltExpCcYy(Convert.ToInt16(webContext.FleetExpCcYy));
             correctionDto.setFltExpMm(Convert.ToInt16(webContext.FleetExpMm));
             correctionDto.setSuppNbr(Convert.ToInt16(webContext.OldSupplementNbr));
-            correctionDto.setCorTypeInd(IRPServiceLayer.Standard.Util.Constants.ERROR_CORRECTION_TYPE);
+            correctionDto.setCorTypeInd(Constants.ERROR_CORRECTION_TYPE);
             correctionDto.setCorDt(DateTime.Now);
             correctionDto.setLastUpdTs(DateTime.Now);
             correctionDto.setCreateTS(DateTime.Now);
@@ -900,7 +900,7 @@ namespace IRPMvc.Core.Controllers
                 model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.AUDIT] = false;
                 model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.EDIT] = false;
                 model.VisiblePropDictionary[this.buttonPrefix + Utility.Core.Util.Buttons.ROUTING] = false;
-                return View(Constants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
+                return View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
             }
 
             #endregion
@@ -976,7 +976,7 @@ namespace IRPMvc.Core.Controllers
                     _CoreUtil.setModelErrors(appError, this.ModelState);
                 }
             }
-            return View(Constants.DisplayPage.ERRORCORRVEHICLEINQUIRY.ToString(), model);
+            return View(ControllerConstants.DisplayPage.ERRORCORRVEHICLEINQUIRY.ToString(), model);
         }
 
         /// <summary>
@@ -989,7 +989,7 @@ namespace IRPMvc.Core.Controllers
             ErrorCorrectionVehicleSearchVM mode = new ErrorCorrectionVehicleSearchVM();
             ModelState.Clear();
 
-            return View(Constants.DisplayPage.ERRORCORRVEHICLEINQUIRY.ToString(), mode);
+            return View(ControllerConstants.DisplayPage.ERRORCORRVEHICLEINQUIRY.ToString(), mode);
         }
 
         /// <summary>
@@ -1011,7 +1011,7 @@ namespace IRPMvc.Core.Controllers
         {
             ErrorCorrectionVehicleSearchVM mode = new ErrorCorrectionVehicleSearchVM();
             ModelState.Clear();
-            return View(Constants.DisplayPage.ERRORCORRVEHICLEINQUIRY.ToString(), mode);
+            return View(ControllerConstants.DisplayPage.ERRORCORRVEHICLEINQUIRY.ToString(), mode);
         }
 
         /// <summary>
@@ -1038,7 +1038,7 @@ namespace IRPMvc.Core.Controllers
                  objDto.Eventdata = "Inquiry" + Constants.CmndStrSep + objDto.AccountNbr + Constants.CmndStrSep + objDto.FlNbr + Constants.CmndStrSep + objDto.FlExpCcyy + Constants.CmndStrSep;
                  objDto.EventTs= DateTime.Now;
                  objDto.EventType=Constants.EventLog.ERROR_CORRECTION_INQUIRY;
-                 objDto.ApplicationType= IRPServiceLayer.Standard.Util.Constants.APP_TYPE_IRP;
+                 objDto.ApplicationType= Constants.APP_TYPE_IRP;
                  objDto.WorkStationId=webContext.WorkstationId;
                 _iMcsEventLogCommandService.insertMcsEventLogDto(objDto, webContext.ToSessionContext());
             }
@@ -1107,7 +1107,7 @@ namespace IRPMvc.Core.Controllers
             
             if (resultSet.Tables[0].Rows.Count == 1)
             {
-                link = _serviceUtil.getZenleVikForUrl(Constants.DisplayPage.ERRORCORRVEHICLESEARCHRESULTS.ToString() + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString()
+                link = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.ERRORCORRVEHICLESEARCHRESULTS.ToString() + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString()
                    + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["FL_NBR"]?.ToString() + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["Fl_EXP_CCYY"]?.ToString() + Constants.CmndStrSep
                 + resultSet.Tables[0].Rows[0]["COR_SUP_NBR"]?.ToString() + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["OPERATION_TYPE"]?.ToString() + Constants.CmndStrSep
                 + resultSet.Tables[0].Rows[0]["FL_EXP_MM"]?.ToString() + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["SUP_TYPE_IND"].ToString() + Constants.CmndStrSep + resultSet.Tables[0].Rows[0]["PAYMENT_DT"]?.ToString()).ToString();
@@ -1158,7 +1158,7 @@ namespace IRPMvc.Core.Controllers
                 // supplement type and payment date. Whatever reads the link must split it in this
                 // order. "Fl_EXP_CCYY" still finds FL_EXP_CCYY because DataRow lookup by name
                 // falls back to a case-insensitive match.
-                var link = _serviceUtil.getZenleVikForUrl(Constants.DisplayPage.ERRORCORRVEHICLESEARCHRESULTS.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["ACCOUNT_NBR"]?.ToString()
+                var link = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.ERRORCORRVEHICLESEARCHRESULTS.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["ACCOUNT_NBR"]?.ToString()
                     + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["FL_NBR"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["Fl_EXP_CCYY"]?.ToString() + string.Empty + Constants.CmndStrSep
                     + dt.Tables[0].Rows[iRowCount]["COR_SUP_NBR"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["OPERATION_TYPE"]?.ToString() + string.Empty + Constants.CmndStrSep
                     + dt.Tables[0].Rows[iRowCount]["FL_EXP_MM"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["SUP_TYPE_IND"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[iRowCount]["PAYMENT_DT"]?.ToString() + string.Empty);

@@ -161,7 +161,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult GetFactoryPricesList(JQueryDataTableParamModel param)
         {
             // The body style is read from the posted form, not from the data table parameters.
-            string bodyStyle = Request.Form[FactoryPriceInquiryVM.FPI_BODY_STYLE].ToString() ?? string.Empty;
+            string bodyStyle = Request.Form[nameof(FactoryPriceInquiryVM.BodyStyle)].ToString() ?? string.Empty;
 
             string sortExpressionName = string.Empty;
             Utility.Standard.Vo.Enterprise.SortDirection sortDirection = Utility.Standard.Vo.Enterprise.SortDirection.Ascending;

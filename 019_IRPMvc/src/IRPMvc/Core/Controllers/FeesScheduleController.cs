@@ -355,7 +355,7 @@ namespace IRPMvc.Core.Controllers
             int pageSize = Constants.UtilSettings.BlockSize;
             ds = _iStagRateQueryService.getstagrateinformation(IrpFeeType, VehicleType, AxlesSeats, CarrierType, CommodityClass, YearInService, Jurisdiction,
                                                                         VehicleWeight, FeesEffMM, FeesEffYear, currentIndex, sortingText,
-                                                                        sortDirection, pageSize, out totalCount);
+                                                                        sortDirection, pageSize, ref totalCount);
 
             return ds;
         }

@@ -26,6 +26,7 @@ using Microsoft.Extensions.Options;
 
 namespace IRPMvc.Core.Controllers
 {
+    using Util = Utility.Standard.Util;
     public partial class FleetController : BaseController
     {
 

@@ -13,6 +13,9 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
+using System;
+using System.Collections.Generic;
+using IRPSettings = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -13,6 +13,7 @@ using Utility.Standard;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models;
 using Utility.Core.Models.Fleet;
+using System.Collections.Generic;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

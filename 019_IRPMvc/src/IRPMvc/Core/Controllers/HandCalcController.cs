@@ -30,6 +30,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
+using Constants = Utility.Standard.Util.Constants;
 
 
 namespace IRPMvc.Core.Controllers

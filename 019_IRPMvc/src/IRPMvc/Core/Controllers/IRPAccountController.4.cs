@@ -23,6 +23,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Vo.MCE;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Dto.IFTA;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -474,7 +474,7 @@ namespace IRPMvc.Core.Controllers
         {
             Dictionary<string, string> docStats = new Dictionary<string, string>();
             Dictionary<string, string> dict = _iCodeTableQueryService.getAllCodeTable("DOCSTAT", webContext.UserLanguagePref);
-            List<SelectListItemVo> test = AppUtil.getSelectListItemsWithCode(dict);
+            List<SelectListItemVo> test = AppUtil.getSelectListItemsWithCode(dict, false);
             if (test.Count > 0)
             {
                 foreach (SelectListItemVo svo in test)

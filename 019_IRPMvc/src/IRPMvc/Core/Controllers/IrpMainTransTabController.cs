@@ -14,6 +14,7 @@ using IRPMvc.Core.Models;
 using Utility.Standard.Util;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Rendering;
+using Utility.Core.Models;
 
 namespace IRPMvc.Core.Controllers
 {

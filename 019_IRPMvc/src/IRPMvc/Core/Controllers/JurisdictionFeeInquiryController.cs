@@ -31,6 +31,7 @@ using static Utility.Standard.Util.Constants;
 using Utility.Core.MVC;
 using IRPDataLayer.Standard.Dao;
 using Microsoft.VisualBasic;
+using Constants = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

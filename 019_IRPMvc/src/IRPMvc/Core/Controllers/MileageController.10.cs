@@ -19,6 +19,7 @@ using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Core.Util;
 using IRPServiceLayer.Standard.Util;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -22,6 +22,8 @@ using Utility.Standard.Dto.Errorcorrection;
 using System.Data;
 using System.Drawing;
 using System;
+using static Utility.Standard.Util.Constants;
+using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -615,7 +617,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // The YES&NO code table is fetched on each read, in the user's language.
                 var _yes_No_Codes = _iCodeTableQueryService.getAllCodeTable("YES&NO", webContext.UserLanguagePref);
-                return Constants.AppUtil.getSelectListItemsWithCode(_yes_No_Codes).ToSelectListItems();
+                return Constants.AppUtil.getSelectListItemsWithCode(_yes_No_Codes, false).ToSelectListItems();
             }
         }
 

@@ -23,6 +23,7 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Core.Interface;
 using Utility.Core.Models.Mileage;
+using static Utility.Standard.Util.ControllerConstants;
 
 
 namespace IRPMvc.Core.Controllers

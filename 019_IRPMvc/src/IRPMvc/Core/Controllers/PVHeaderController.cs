@@ -99,7 +99,7 @@ namespace IRPMvc.Core.Controllers
             IRPHeaderVM irpHeaderVM = new IRPHeaderVM();
 
             string ver = Constants.UtilSettings.Version;
-            irpHeaderVM.CelticHeader = _AppSettings.CelticHeader;
+            irpHeaderVM.WelvidexHeader = _AppSettings.CelticHeader;
             irpHeaderVM.VersionNo = ver;
             // The header cannot be built without an office, so a missing office id fails the
             // request instead of rendering an empty header.

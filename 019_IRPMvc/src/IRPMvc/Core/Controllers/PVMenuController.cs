@@ -194,7 +194,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // The item value is encrypted before it goes to the IRP page controller. appType
                 // is "IRP" unless the query gives a non-blank one.
-                theResult = _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted(stringEnt), appType);
+                theResult = _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted(stringEnt), appType, false);
             }
             else
             {

@@ -18,6 +18,8 @@ using Microsoft.AspNetCore.Html;
 using Utility.Core.Models.Payment;
 using Utility.Core.Models.Billing;
 using static Utility.Core.Models.Billing.BillingVM;
+using System;
+using System.Collections.Generic;
 
 namespace IRPMvc.Core.Controllers
 {

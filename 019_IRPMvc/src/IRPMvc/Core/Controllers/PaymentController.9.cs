@@ -25,6 +25,7 @@ using Utility.Standard.Dto.IFTA;
 using Utility.Core.Models.Payment;
 using System.Net.Mail;
 using Utility.Core.Models.Billing;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -39,6 +39,8 @@ using Microsoft.AspNetCore.StaticFiles;
 using System.Security.Claims;
 using Utility.Core.Interface;
 using Utility.Standard.Interface;
+using GenOutbound.Standard.UICService.Service.IQuery;
+using Utility.Core.Util;
 #endregion
 namespace IRPMvc.Core.Controllers;
 

@@ -13,6 +13,8 @@ using static Utility.Core.Models.SupplementSearchViewModel;
 using static Utility.Standard.Util.ControllerConstants;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
+using System;
+using System.Collections.Generic;
 
 namespace IRPMvc.Core.Controllers
 {

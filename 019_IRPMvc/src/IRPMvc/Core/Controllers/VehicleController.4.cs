@@ -39,6 +39,8 @@ using Serilog;
 
 using Serilog.Context;
 using Serilog.Configuration;
+using System;
+using System.Collections.Generic;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -31,6 +31,7 @@ namespace IRPMvc.Core.Controllers
     using IRPDTO = Utility.Standard.Dto.IRP;
     using Microsoft.AspNetCore.Authorization;
     using Microsoft.Extensions.Configuration;
+    using Utility.Standard.Vo;
 
     public partial class VehicleController : BaseController
     {

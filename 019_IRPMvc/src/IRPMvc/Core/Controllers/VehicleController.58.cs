@@ -21,6 +21,7 @@ using Utility.Core;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Interface;
 using Newtonsoft.Json;
+using System;
 
 namespace IRPMvc.Core.Controllers
 {

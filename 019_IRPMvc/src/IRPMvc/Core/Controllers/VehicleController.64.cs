@@ -11,6 +11,7 @@ using Utility.Core.MVC;
 using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Dto;
+using static Utility.Standard.Util.Constants;
 
 
 namespace IRPMvc.Core.Controllers

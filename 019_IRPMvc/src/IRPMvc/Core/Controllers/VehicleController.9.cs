@@ -58,7 +58,7 @@ namespace IRPMvc.Core.Controllers
                 // straight to errors and the final merge below is skipped.
                 if (!isPageBlank(vehicleDetailsVM))
                 {
-                    appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH005)));
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH005)));
                     errors.addAppErrors(appErrors);
 
                 }
@@ -117,11 +117,11 @@ namespace IRPMvc.Core.Controllers
                     // gives IRPVEH007.
                     if (cnt == 0)
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104)));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104)));
                     }
                     else if (cnt > 1)
                     {
-                        appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH007)));
+                        appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH007)));
                     }
                     else if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
@@ -134,7 +134,7 @@ namespace IRPMvc.Core.Controllers
                         RegistrantDto dt = null;
                         if (vehSuppDto != null && StringUtil.equalsIgnoreCaseOr(vehSuppDto.getSrvcTypeInd(), new string[] { "CVF", "CVN", "AVE" }))
                         {
-                            appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH157)));
+                            appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH157)));
                         }
                         else
                         {
@@ -166,7 +166,7 @@ namespace IRPMvc.Core.Controllers
 
                             if (dt == null)
                             {
-                                appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH000)));
+                                appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH000)));
                             }
                             else
                             {
@@ -185,7 +185,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     VehicleDto vo = _iVehicleQueryService.fetchVehicleDetails(dt.getVehId());
 
-                                    appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH221), vo.VIN.Trim(), dt.getAccountNo(), dt.getFleetNo().ToString("000"), dt.getFltExpCcYy(), dt.getFltExpMm().ToString("00")), true));
+                                    appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH221), vo.VIN.Trim(), dt.getAccountNo(), dt.getFleetNo().ToString("000"), dt.getFltExpCcYy(), dt.getFltExpMm().ToString("00")), true));
                                     vehicleDetailsVM.typeOfParameterWirhValue = lst + "," + searchCriteria + "," + vo.VIN.Trim();
                                     vehicleDetailsVM.VehDtlVin = vo.VIN.Trim();
                                 }
@@ -218,7 +218,7 @@ namespace IRPMvc.Core.Controllers
                                     // every other function clears ExistingPlate instead.
                                     if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AVE") && StringUtil.equalsIgnoreCase(webContext.Action, "VEHICLE REINSTATEMENT"))
                                     {
-                                        appErrors.addAppError(UtilSettings.ApplicationMessages(global::Utility.Standard.Util.Constants.ErrorMessages.GEN6025, vehicleDetailsVM.VehDtlVin));
+                                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(global::Utility.Standard.Util.Constants.ErrorMessages.GEN6025, vehicleDetailsVM.VehDtlVin));
                                     }
 
                                     else
@@ -267,7 +267,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     if (!StringUtil.isAlphanumeric(vehicleDetailsVM.CopyVIN.Trim()))
                                     {
-                                        errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH006));
+                                        errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH006));
                                         // This early return skips the inspection step and the
                                         // final merge of appErrors, so only what is already in
                                         // errors reaches the page.
@@ -292,7 +292,7 @@ namespace IRPMvc.Core.Controllers
                                 // is skipped without a message.
                                 if (isCombination == 0)
                                 {
-                                    errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                                    errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
 
                                 }
                                 else if (isCombination == 1)
@@ -326,7 +326,7 @@ namespace IRPMvc.Core.Controllers
                                         if (Constants.AppUtil.extractMessages(lcsOutput.AppErrors) != null)
                                         {
                                             errors.addAppErrors(lcsOutput.AppErrors);
-                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH280));
+                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH280));
                                         }
 
                                         if (lcsOutput.ResponseDto != null)
@@ -354,14 +354,14 @@ namespace IRPMvc.Core.Controllers
                                                     // Combined axles are recomputed from the new axle
                                                     // count and the body style already on the page.
                                                     vehicleDetailsVM.VehDtlCombinedAxles = LoadCombineAxle(vehicleDetailsVM.VehDtlAxles, vehicleDetailsVM.VehDtlBodyStyle);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblAxles, AppResources.lblAxles, lcsVehicle.Axles }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblAxles, AppResources.lblAxles, lcsVehicle.Axles }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.LcsBodyType.Trim(), lcsVehicle.BodtType.Trim()))
                                                 {
                                                     // Coded fields are shown as the code, " - " and its
                                                     // description in the user's language.
                                                     vehicleDetailsVM.LcsBodyType = lcsVehicle.BodtType + " - " + _iCodeTableQueryService.getCodeTableDesc("LBDYSTYL", lcsVehicle.BodtType, webContext.UserLanguagePref);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblVehType, AppResources.lblVehType, lcsVehicle.BodtType }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblVehType, AppResources.lblVehType, lcsVehicle.BodtType }));
                                                 }
                                                 // The hidden body style always takes the
                                                 // licensing-system value, even when nothing differs.
@@ -374,7 +374,7 @@ namespace IRPMvc.Core.Controllers
                                                     // field empty.
                                                     vehicleDetailsVM.VehicleBrand = (lcsVehicle.Brand != null) ? lcsVehicle.Brand + " - " + _iCodeTableQueryService.getCodeTableDesc("VEHBRAND", lcsVehicle.Brand, webContext.UserLanguagePref) : string.Empty;
 
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblVehicleBrand, AppResources.lblVehicleBrand, lcsVehicle.Brand }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblVehicleBrand, AppResources.lblVehicleBrand, lcsVehicle.Brand }));
                                                 }
                                                 // Only the first three characters of the
                                                 // licensing-system colour are compared, but the full
@@ -382,17 +382,17 @@ namespace IRPMvc.Core.Controllers
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.Color.Trim(), (lcsVehicle.Colour.Substring(0, 3).Trim())))
                                                 {
                                                     vehicleDetailsVM.VehDtlColor = lcsVehicle.Colour + " - " + _iCodeTableQueryService.getCodeTableDesc("COLOUR", lcsVehicle.Colour, webContext.UserLanguagePref);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblColour, AppResources.lblColour, lcsVehicle.Colour }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblColour, AppResources.lblColour, lcsVehicle.Colour }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.UnladenWeight.ToString().Trim(), lcsVehicle.EmptyWeight.Trim()))
                                                 {
                                                     vehicleDetailsVM.VehDtlUnladenWeight = lcsVehicle.EmptyWeight;
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblUnladenWeight, AppResources.lblUnladenWeight, lcsVehicle.EmptyWeight }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblUnladenWeight, AppResources.lblUnladenWeight, lcsVehicle.EmptyWeight }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.FuelTypeInd.Trim(), lcsVehicle.FuelType.Trim()))
                                                 {
                                                     vehicleDetailsVM.VehDtlFuleType = lcsVehicle.FuelType + " - " + _iCodeTableQueryService.getCodeTableDesc("FUELTYPE", lcsVehicle.FuelType, webContext.UserLanguagePref);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblFuelType, AppResources.lblFuelType, lcsVehicle.FuelType }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblFuelType, AppResources.lblFuelType, lcsVehicle.FuelType }));
                                                 }
                                                 // The plate is always overwritten, and becomes null
                                                 // when no plate info came back.
@@ -412,15 +412,15 @@ namespace IRPMvc.Core.Controllers
                                                     if (!(_utilSettings.IsVELLENOAvailable == "N"))
                                                     {
                                                         vehicleDetailsVM.VehDtlVin = vehDetails.VIN;
-                                                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblVin, AppResources.lblVin, lcsVehicle.Vin }));
+                                                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblVin, AppResources.lblVin, lcsVehicle.Vin }));
 
-                                                        errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC67, new[] { vehDetails.VIN }));
+                                                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC67, new[] { vehDetails.VIN }));
 
                                                     }
                                                 }
                                                 // The title jurisdiction is always the base
                                                 // jurisdiction, whatever the licensing system holds.
-                                                vehicleDetailsVM.VehDtlTitleJurisdiction = _iCodeTableQueryService.getJurisDescription(UtilSettings.BaseJuris);
+                                                vehicleDetailsVM.VehDtlTitleJurisdiction = _iCodeTableQueryService.getJurisDescription(Constants.UtilSettings.BaseJuris);
 
 
                                                 // Owner name and operating-as are compared with the
@@ -428,12 +428,12 @@ namespace IRPMvc.Core.Controllers
                                                 if (!StringUtil.equalsIgnoreCase(dt.OwnerName.Trim(), lcsVehicle.RegInfo.Name.Trim()))
                                                 {
                                                     vehicleDetailsVM.OwnerDtlName = lcsVehicle.RegInfo.Name;
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.txtOwner, AppResources.txtOwner, lcsVehicle.RegInfo.Name }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.txtOwner, AppResources.txtOwner, lcsVehicle.RegInfo.Name }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(dt.OperatingAs.Trim(), lcsVehicle.RegInfo.OperatingAs))
                                                 {
                                                     vehicleDetailsVM.DbaName = lcsVehicle.RegInfo.OperatingAs;
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOperatingAs, AppResources.lblOperatingAs, lcsVehicle.RegInfo.OperatingAs }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOperatingAs, AppResources.lblOperatingAs, lcsVehicle.RegInfo.OperatingAs }));
                                                 }
                                                 //VELLENO - Address
 
@@ -452,7 +452,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerAddress += lcsVehicle.RegInfo.AddrLine1;
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.AddrLine1.Trim(), addrDtoP.AddrLine1.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblAddressLine1, lcsVehicle.RegInfo.AddrLine1 }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblAddressLine1, lcsVehicle.RegInfo.AddrLine1 }));
                                                         }
                                                     }
                                                     if (!StringUtil.isEmpty(lcsVehicle.RegInfo.City))
@@ -460,7 +460,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerAddress += (", " + lcsVehicle.RegInfo.City);
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.City.Trim(), addrDtoP.City.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblCity, lcsVehicle.RegInfo.City }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblCity, lcsVehicle.RegInfo.City }));
                                                         }
                                                     }
                                                     if (!StringUtil.isEmpty(lcsVehicle.RegInfo.PostalCode))
@@ -470,7 +470,7 @@ namespace IRPMvc.Core.Controllers
                                                         // either side.
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.PostalCode, addrDtoP.Zip))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblPostalZipCode, lcsVehicle.RegInfo.PostalCode }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblPostalZipCode, lcsVehicle.RegInfo.PostalCode }));
 
                                                         }
                                                     }
@@ -479,7 +479,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerAddress += (", " + lcsVehicle.RegInfo.Jur);
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.Jur.Trim(), addrDtoP.Jur.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblJurisdiction, lcsVehicle.RegInfo.Jur }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerAddr, AppResources.lblJurisdiction, lcsVehicle.RegInfo.Jur }));
                                                         }
                                                     }
                                                 }
@@ -494,7 +494,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerMailAddress += lcsVehicle.RegInfo.MailAddrLine1;
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.MailAddrLine1.Trim(), addrDtoM.AddrLine1.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblAddressLine1, lcsVehicle.RegInfo.MailAddrLine1 }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblAddressLine1, lcsVehicle.RegInfo.MailAddrLine1 }));
                                                         }
                                                     }
 
@@ -503,7 +503,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerMailAddress += (", " + lcsVehicle.RegInfo.MailCity);
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.MailCity.Trim(), addrDtoM.City.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblCity, lcsVehicle.RegInfo.MailCity }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblCity, lcsVehicle.RegInfo.MailCity }));
                                                         }
                                                     }
 
@@ -512,7 +512,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerMailAddress += (", " + lcsVehicle.RegInfo.MailPostalCode);
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.MailPostalCode.Trim(), addrDtoM.Zip.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblPostalZipCode, lcsVehicle.RegInfo.MailPostalCode }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblPostalZipCode, lcsVehicle.RegInfo.MailPostalCode }));
 
                                                         }
                                                     }
@@ -522,7 +522,7 @@ namespace IRPMvc.Core.Controllers
                                                         vehicleDetailsVM.OwnerMailAddress += (", " + lcsVehicle.RegInfo.MailJur);
                                                         if (!StringUtil.equalsIgnoreCase(lcsVehicle.RegInfo.MailJur.Trim(), addrDtoM.Jur.Trim()))
                                                         {
-                                                            errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblJurisdiction, lcsVehicle.RegInfo.MailJur }));
+                                                            errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMailingAddress, AppResources.lblJurisdiction, lcsVehicle.RegInfo.MailJur }));
                                                         }
                                                     }
 
@@ -535,22 +535,22 @@ namespace IRPMvc.Core.Controllers
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.getModelCcYy().Trim(), lcsVehicle.Year.Trim()))
                                                 {
                                                     vehicleDetailsVM.VehDtlYear = lcsVehicle.Year;
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblYear, AppResources.lblYear, lcsVehicle.Year }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblYear, AppResources.lblYear, lcsVehicle.Year }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.getModelMakeInd().Trim(), lcsVehicle.Make.Trim()))
                                                 {
                                                     vehicleDetailsVM.VehDtlMake = lcsVehicle.Make;
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMake, AppResources.lblMake, lcsVehicle.Make }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblMake, AppResources.lblMake, lcsVehicle.Make }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.ModelModelInd.Trim(), lcsVehicle.Model))
                                                 {
                                                     vehicleDetailsVM.VehDtlModel = lcsVehicle.Model;
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblModel, AppResources.lblModel, lcsVehicle.Model }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblModel, AppResources.lblModel, lcsVehicle.Model }));
                                                 }
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.LcsVehicleStatus.Trim(), lcsVehicle.Status.Trim()))
                                                 {
                                                     vehicleDetailsVM.VehicleStatus = lcsVehicle.Status + " - " + _iCodeTableQueryService.getCodeTableDesc("VEHSTAT", lcsVehicle.Status, webContext.UserLanguagePref);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblvehicleStats, AppResources.lblvehicleStats, lcsVehicle.Status }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblvehicleStats, AppResources.lblvehicleStats, lcsVehicle.Status }));
                                                 }
                                                 // Insurance values from the fleet only fill blanks,
                                                 // while the IFTA account number is always taken from
@@ -571,7 +571,7 @@ namespace IRPMvc.Core.Controllers
                                                 if (!dt.OwnerRin.ToString().Equals(lcsVehicle.Rin))
                                                 {
                                                     vehicleDetailsVM.OwnerRin = Convert.ToInt32(lcsVehicle.Rin);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerRin, AppResources.lblOwnerRin, lcsVehicle.Rin }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblOwnerRin, AppResources.lblOwnerRin, lcsVehicle.Rin }));
                                                 }
                                                 // A missing cylinder count counts as "0". Example: a
                                                 // stored 6 and no value from the licensing system
@@ -579,7 +579,7 @@ namespace IRPMvc.Core.Controllers
                                                 if (!StringUtil.equalsIgnoreCase(vehDetails.CylindersN.ToString(), lcsVehicle.Cylinders == null ? "0" : lcsVehicle.Cylinders))
                                                 {
                                                     vehicleDetailsVM.Cylinders = Convert.ToInt16(lcsVehicle.Cylinders);
-                                                    errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblCylinders, AppResources.lblCylinders, lcsVehicle.Cylinders }));
+                                                    errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblCylinders, AppResources.lblCylinders, lcsVehicle.Cylinders }));
                                                 }
 
                                                 vehicleDetailsVM.OldVehCurrentPermitNo = lcsVehicle.LcsPlateInfo?.OldPermitNo;

@@ -22,6 +22,7 @@ using static Utility.Standard.Util.StringUtil;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using Utility.Core.Models.Vehicle;
+using Utility.Standard.Resources;
 namespace IRPMvc.Core.Controllers
 {
     public partial class VehicleController : BaseController

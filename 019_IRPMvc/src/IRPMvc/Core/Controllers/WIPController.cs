@@ -33,6 +33,7 @@ using Utility.Standard.Vo.Enterprise;
 using System.Linq.Expressions;
 using Utility.Standard.Dto.IFTA;
 using IRPUICOutbound.Standard.Service.IQuery;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -24,6 +24,7 @@ using Microsoft.AspNetCore.Http;
 using Serilog;
 using System.Transactions;
 using Utility.Core.Models;
+using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -17,6 +17,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using RMSAgent.Standard;
+using static Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -8,6 +8,9 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Core.Util;
 using static Utility.Standard.Util.Constants;
+using System;
+using System.Collections.Generic;
+using System.IO;
 
 #endregion
 

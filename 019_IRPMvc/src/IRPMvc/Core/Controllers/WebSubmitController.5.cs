@@ -23,6 +23,7 @@ using Utility.Core.Util;
 using IRPServiceLayer.Standard.Enterprise.Service;
 using System.IO;
 using System.Xml.Linq;
+using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -16,6 +16,7 @@ using Utility.Core.Util;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants;
+using Constants = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -12,6 +12,9 @@ using Microsoft.AspNetCore.Http;
 using System.Data;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.IO;
+using System;
+using System.Collections.Generic;
+using static Utility.Standard.Util.ControllerConstants;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

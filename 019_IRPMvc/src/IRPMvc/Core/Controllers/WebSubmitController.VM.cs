@@ -24,6 +24,8 @@ using Newtonsoft.Json;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
+using System;
+using System.Collections.Generic;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -49,6 +49,7 @@ using static Utility.Core.Models.WebProcessing.SubmitVM;
 using Unity.Injection;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
+using IRPServiceLayer.Standard.Enterprise.Service.ICommand;
 using SecurityException = System.Security.SecurityException;
 
 namespace IRPMvc.Core.Controllers

@@ -22,6 +22,8 @@ using Utility.Core.Extensions;
 using Utility.Core.Interface;
 using Utility.Core.Util;
 using Utility.Core.MVC;
+using Utility.Standard.Dto.Enterprise;
+using static Utility.Standard.Util.ControllerConstants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -46,6 +46,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 using Utility.Core.Models.Account;
 using Utility.Core.Models.WeightGroup;
+using Constants = Utility.Standard.Util.Constants;
 
 
 

@@ -92,7 +92,7 @@ namespace IRPMvc.Core.Components.PVHeader
 
             string version = Utility.Standard.Util.Constants.UtilSettings.Version;
 
-            iRPHeaderVM.CelticHeader = _AppSettings.CelticHeader;
+            iRPHeaderVM.WelvidexHeader = _AppSettings.CelticHeader;
             iRPHeaderVM.VersionNo = version;
 
             // The header cannot be built without an office, so this throws instead of rendering a

@@ -29,6 +29,8 @@ using Utility.Standard.Vo.Enterprise;
 using Utility.Core.Models;
 using Utility.Core.Interface;
 using Utility.Standard.Interface;
+using Microsoft.AspNetCore.Mvc.ViewComponents;
+using Utility.Core;
 
 namespace IRPMvc.Core.Components.PVMenu
 {

@@ -195,7 +195,7 @@ namespace IRPMvc.Core.Controllers.API
             try
             {
                 dataSet = _iWorkInProgressQueryService.searchSupplementForWIPWEBP(accountNbr, fleetNbr, fleetExpYear, fleetExpMonth, supplementNbr, currentIndex,
-                                                sortingText, sortDirection, Count, out totalCount, flag);  
+                                                sortingText, sortDirection, Count, ref totalCount, flag);  
             }            
             catch (System.Exception exception)
             {
@@ -222,7 +222,7 @@ namespace IRPMvc.Core.Controllers.API
             {
                 dataSet = _iWorkInProgressQueryService.searchSupplementForWIP(accountNbr, fleetNbr, fleetExpYear,
                     fleetExpMonth, supplementNbr, tuple1.Item1,tuple1.Item2, currentIndex,
-                    sortingText, tuple1.Item3, Count, out totalCount);
+                    sortingText, tuple1.Item3, Count, ref totalCount);
 
             }
             catch(System.Exception exception)

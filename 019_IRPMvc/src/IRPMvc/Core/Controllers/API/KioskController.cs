@@ -28,6 +28,7 @@ using Utility.Standard.Resources;
 using System.Linq;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http.Extensions;
+using Constants = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers.API
 {
