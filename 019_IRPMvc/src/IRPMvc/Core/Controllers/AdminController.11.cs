@@ -25,6 +25,7 @@ using IRPServiceLayer.Standard.Enterprise.Service.IQuery;
 using Microsoft.AspNetCore.Routing.Matching;
 using static GenServiceLayer.Standard.Util.TransLog;
 using System;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

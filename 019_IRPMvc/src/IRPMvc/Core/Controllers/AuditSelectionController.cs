@@ -750,7 +750,7 @@ namespace IRPMvc.Core.Controllers
             {
                 _iAuditSchedulingProcessCommandService.insertAuditTrackingSamples(auditSampleTrackingDtos, mcsAuditSamplingDto);
                 appError.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL18));
-                webContext.IrpMessage = extractString(appError);
+                webContext.IrpMessage = Constants.AppUtil.extractString(appError);
                 
                 return RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.Home });
             }

@@ -46,6 +46,11 @@ namespace IRPMvc.Core.Controllers
         protected Dictionary<string, bool> requiredProperity => bkc;
         protected Dictionary<string, bool> mandatoryFields => bkc;
         protected Dictionary<string, bool> requiredFields => bkc;
+        protected Dictionary<string, bool> DisabledDictionary => bkb;
+        protected Dictionary<string, bool> disabledControlKeyValuePairList => bkb;
+        protected Dictionary<string, bool> hook_controlStates => bkb;
+        protected Dictionary<string, bool> disableProperties => bkb;
+        protected Dictionary<string, bool> requiredPropDictionary => bkc;
 
         public BaseController(IMcsSessionActivityCommandService iMcsSessionActivityCommandService, IServiceUtil serviceUtil, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor, IHtmlGenerator htmlGenerator, ICompositeViewEngine compositeViewEngine, IModelMetadataProvider modelMetadataProvider, IViewBufferScope viewBufferScope, IActionContextAccessor actionContextAccessor, IOptions<MvcViewOptions> options, IWebHostEnvironment webHostEnvironment) :
             base(iMcsSessionActivityCommandService, utilSettings, httpContextAccessor, htmlGenerator, compositeViewEngine, modelMetadataProvider, viewBufferScope, actionContextAccessor, options, webHostEnvironment)

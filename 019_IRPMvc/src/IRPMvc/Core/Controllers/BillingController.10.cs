@@ -21,6 +21,7 @@ using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using System;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers;
 

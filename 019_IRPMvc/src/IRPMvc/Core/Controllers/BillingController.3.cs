@@ -13,6 +13,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
 using static Utility.Standard.Util.Constants;
+using System.Linq;
 namespace IRPMvc.Core.Controllers;
 
 public partial class BillingController : BaseController

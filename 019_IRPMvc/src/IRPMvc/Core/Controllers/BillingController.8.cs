@@ -19,6 +19,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.Payment;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -15,6 +15,7 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using IRPSettings = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers

@@ -14,6 +14,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models;
 using Utility.Core.Models.Fleet;
 using System.Collections.Generic;
+using System.Linq;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

@@ -107,7 +107,7 @@ namespace IRPMvc.Core.Controllers
                                 int effectiveYear = Convert.ToInt32(mile.MileageEffCCYY);
                                 int effectiveMonth = Convert.ToInt32(mile.MileageEffMonth);
                                 DateTime fleetEffDate = new DateTime(webContext.FleetExpCcYy, webContext.FleetExpMm, 1);
-                                estType = _iMileageQueryService.calculateEstimates(ctx, fleetEffDate, effectiveMonth, effectiveYear, out isIftaNeedHandle);
+                                estType = _iMileageQueryService.calculateEstimates(ctx, fleetEffDate, effectiveMonth, effectiveYear, ref isIftaNeedHandle);
                                 if (estType.Equals("E2"))
                                 {
                                     break;
@@ -334,7 +334,7 @@ namespace IRPMvc.Core.Controllers
                                              "RNC"))
                         {
 
-                            mileageDto = getMileageForRenewal(month, year, model, out allA, out isIftaFleet);
+                            mileageDto = getMileageForRenewal(month, year, model, ref allA, ref isIftaFleet);
 
 
                         }
@@ -487,7 +487,7 @@ namespace IRPMvc.Core.Controllers
                                         int effectiveYear = Convert.ToInt32(mile.MileageEffCCYY);
                                         int effectiveMonth = Convert.ToInt32(mile.MileageEffMonth);
                                         DateTime fleetEffDate = new DateTime(webContext.FleetExpCcYy, webContext.FleetExpMm, 1);
-                                        grpE = _iMileageQueryService.calculateEstimates(ctx, fleetEffDate, effectiveMonth, effectiveYear, out isIftaNeedsHandle);
+                                        grpE = _iMileageQueryService.calculateEstimates(ctx, fleetEffDate, effectiveMonth, effectiveYear, ref isIftaNeedsHandle);
                                         if (grpE.Equals("E2"))//E2 - At least 1 (non US regardless of years). E1 - No non-US jurisdictions with EXTENDED Years.
                                         {
                                             break;

@@ -20,6 +20,7 @@ using Utility.Core.Models.Billing;
 using static Utility.Core.Models.Billing.BillingVM;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -47,7 +47,7 @@ namespace IRPMvc.Core.Controllers
 
                 // From here on, the model reflects the value object as changed by validation.
                 model = new ReprintDeleteVehicleVM(reprintDeleteVehicleVo);
-                if (extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
@@ -281,23 +281,23 @@ namespace IRPMvc.Core.Controllers
                             // Uses a fresh session context taken from webContext.
                             _iMcsEventLogCommandService.insertMcsEventLogDto(eventLogDto, webContext.ToSessionContext());
                         }
-                        if (extractMessages(appError) != null || extractErrors(appError) != null)
+                        if (Constants.AppUtil.extractMessages(appError) != null || Constants.AppUtil.extractErrors(appError) != null)
                         {
                             _CoreUtil.setModelErrors(appError, this.ModelState);
                         }
-                        if (extractMessages(appErrors1) != null || extractErrors(appErrors1) != null)
+                        if (Constants.AppUtil.extractMessages(appErrors1) != null || Constants.AppUtil.extractErrors(appErrors1) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors1, this.ModelState);
                         }
                         // Errors and messages in appErrors both reach ModelState. The else branch
                         // adds messages only when there are no errors.
-                        if (extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         }
                         else
                         {
-                            if (extractMessages(appErrors) != null)
+                            if (Constants.AppUtil.extractMessages(appErrors) != null)
                             {
                                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
                             }

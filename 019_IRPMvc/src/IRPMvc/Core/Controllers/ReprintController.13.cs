@@ -75,7 +75,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     errorMessages1 = _webUserUtilityIRP.checkForServiceProvider(model.AccountNo.HasValue ? Convert.ToInt32(model.AccountNo) : 0, model.FleetNbr.HasValue ? Convert.ToInt16(model.FleetNbr) : (short)0, model.FltExpYear.HasValue ? Convert.ToInt16(model.FltExpYear) : (short)0, sc);
 
-                    if (extractErrors(errorMessages1) != null)
+                    if (Constants.AppUtil.extractErrors(errorMessages1) != null)
                     {
                         model.isDisplayVehiclePermitGrid = false;
                         _CoreUtil.setModelErrors(errorMessages1, ModelState);
@@ -90,7 +90,7 @@ namespace IRPMvc.Core.Controllers
                 ModelState.Clear();
                 model.reprintvehiclepermitVM = null;
 
-                if (extractString(appErrors) != null)
+                if (Constants.AppUtil.extractString(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
@@ -166,7 +166,7 @@ namespace IRPMvc.Core.Controllers
                 if (selectedCount == 0)
                     appErrors.addAppError(ApplicationMessages(ErrorMessages.GEN1298).getMessage());
 
-                if (extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) != null)
                 {
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                     return ReprintVehiclePermit_Search(model);
@@ -331,7 +331,7 @@ namespace IRPMvc.Core.Controllers
                                 UICOutput output = LCSGetVehicleRegInfo(vehicleDto);
                                 if (output != null)
                                 {
-                                    if (extractErrors(output.AppErrors) != null || extractMessages(output.AppErrors) != null)
+                                    if (Constants.AppUtil.extractErrors(output.AppErrors) != null || Constants.AppUtil.extractMessages(output.AppErrors) != null)
                                     {
                                         errors.addAppErrors(output.AppErrors);
                                         _CoreUtil.setModelErrors(errors, ModelState);
@@ -403,7 +403,7 @@ namespace IRPMvc.Core.Controllers
                                                 _CoreUtil.setModelErrors(errors, ModelState);
                                                 return ReprintVehiclePermit_Search(model);
                                             }
-                                            if (extractErrors(uICOutput.AppErrors) != null || extractMessages(uICOutput.AppErrors) != null)
+                                            if (Constants.AppUtil.extractErrors(uICOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uICOutput.AppErrors) != null)
                                             {
                                                 errors.addAppErrors(uICOutput.AppErrors);
                                                 _CoreUtil.setModelErrors(errors, ModelState);
@@ -488,7 +488,7 @@ namespace IRPMvc.Core.Controllers
                                     OperationName = "PermitReissueUpdate"
                                 };
                                 uICOutput = _iUICConnectorQueryService.execute(uICInput, webContext.ToSessionContext());
-                                if (extractMessages(appErrorsPhx) != null)
+                                if (Constants.AppUtil.extractMessages(appErrorsPhx) != null)
                                 {
                                     errors.addAppErrors(appErrorsPhx);
                                     _CoreUtil.setModelErrors(errors, ModelState);
@@ -516,24 +516,24 @@ namespace IRPMvc.Core.Controllers
                             printOption = generateReport.Message;
                             appErrors.addAppError(new AppError(printOption, false));
                         }
-                        if (extractMessages(extractSubReportErrors) != null || extractErrors(extractSubReportErrors) != null)
+                        if (Constants.AppUtil.extractMessages(extractSubReportErrors) != null || Constants.AppUtil.extractErrors(extractSubReportErrors) != null)
                         {
                             _CoreUtil.setModelErrors(extractSubReportErrors, ModelState);
                         }
 
-                        if (extractMessages(errors) != null || extractErrors(errors) != null)
+                        if (Constants.AppUtil.extractMessages(errors) != null || Constants.AppUtil.extractErrors(errors) != null)
                         {
                             _CoreUtil.setModelErrors(errors, ModelState);
                         }
 
-                        if (extractErrors(appErrors) != null)
+                        if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, ModelState);
                         }
                     }
                     else
                     {
-                        if (extractMessages(errors) != null || extractErrors(errors) != null)
+                        if (Constants.AppUtil.extractMessages(errors) != null || Constants.AppUtil.extractErrors(errors) != null)
                         {
                             _CoreUtil.setModelErrors(errors, ModelState);
                         }

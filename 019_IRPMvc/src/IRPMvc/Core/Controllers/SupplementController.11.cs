@@ -15,6 +15,7 @@ using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

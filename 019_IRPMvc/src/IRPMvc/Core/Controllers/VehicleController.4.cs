@@ -41,6 +41,7 @@ using Serilog.Context;
 using Serilog.Configuration;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

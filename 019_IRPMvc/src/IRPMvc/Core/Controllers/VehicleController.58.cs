@@ -22,6 +22,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Interface;
 using Newtonsoft.Json;
 using System;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -17,6 +17,7 @@ using System.Data;
 using Utility.Core.Models.Permit;
 using IRPMvc.Core.Util;
 using System.Web;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

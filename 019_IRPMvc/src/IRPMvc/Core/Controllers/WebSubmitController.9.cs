@@ -15,6 +15,7 @@ using System.IO;
 using System;
 using System.Collections.Generic;
 using static Utility.Standard.Util.ControllerConstants;
+using System.Linq;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

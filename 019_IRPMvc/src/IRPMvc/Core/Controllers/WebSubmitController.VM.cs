@@ -26,6 +26,7 @@ using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

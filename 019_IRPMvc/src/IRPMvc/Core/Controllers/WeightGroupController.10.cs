@@ -18,6 +18,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
+using Resources = Utility.Standard.Resources;
 
 namespace IRPMvc.Core.Controllers
 {

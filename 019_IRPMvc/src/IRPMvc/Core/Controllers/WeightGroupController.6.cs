@@ -31,6 +31,7 @@ using Utility.Core.Util;
 using static Utility.Core.Util.WelvidexGenericHtmlHelper;
 using Utility.Core.Models.WeightGroup;
 using IRPServiceLayer.Standard.Service.IQuery;
+using static Utility.Core.Util.CelticGenericHtmlHelper;
 using Constants = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers

@@ -58,7 +58,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if (StringUtil.ConvertToInt(wgtGrpNo) <= 0 || StringUtil.ConvertToInt(wgtGrpNo) > 9999)
                 {
-                    appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP24));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP24));
                 }
             }
             #endregion
@@ -75,7 +75,7 @@ namespace IRPMvc.Core.Controllers
                 var obj = _iWeightGroupQueryService.validateAddedWgtGrp(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, wgtGrpNo);
                 if (wgtGrp != null || obj != null)
                 {
-                    appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP16));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP16));
                     int nextWgtGrpNbr = _iWeightGroupQueryService.getNextWeightGroupNbr(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber);
                     mdlWeightGroup.OldWgtGroupNo = mdlWeightGroup.WgtGroupNo;
                     mdlWeightGroup.WgtGroupNo = nextWgtGrpNbr;
@@ -89,21 +89,21 @@ namespace IRPMvc.Core.Controllers
             // "O" selects the free-text weight. It must then be non-blank and a whole number.
             if (mdlWeightGroup.MaxGrossWeight == "O" && StringUtil.isBlank(mdlWeightGroup.WgtGroupTxt))
             {
-                appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP01, new string[] { AppResources.lblMaxGrossWeight }));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP01, new string[] { AppResources.lblMaxGrossWeight }));
             }
             else if (mdlWeightGroup.MaxGrossWeight == "O" && !StringUtil.isEmptyTrim(mdlWeightGroup.WgtGroupTxt ?? string.Empty))
             {
                 if (!int.TryParse(mdlWeightGroup.WgtGroupTxt, out int weightGrp))
                 {
-                    appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblMaxGrossWeight }));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblMaxGrossWeight }));
                 }
                 else if (weightGrp < 0 || weightGrp > 999999)
                 {
-                    appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblMaxGrossWeight }));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblMaxGrossWeight }));
                 }
                 else if (weightGrp <= 0)
                 {
-                    appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblMaxGrossWeight }));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblMaxGrossWeight }));
                 }
             }
             #endregion
@@ -113,24 +113,24 @@ namespace IRPMvc.Core.Controllers
             {
                 if (mdlWeightGroup.MaxGrossWeightCA == "O" && StringUtil.isBlank(mdlWeightGroup.WgtGroupTxtCA))
                 {
-                    appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP01, new string[] { AppResources.lblCAMaxGrossWeight }));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP01, new string[] { AppResources.lblCAMaxGrossWeight }));
                 }
                 else if (mdlWeightGroup.MaxGrossWeightCA == "O" && !StringUtil.isEmptyTrim(mdlWeightGroup.WgtGroupTxtCA ?? string.Empty))
                 {
                     if (!int.TryParse(mdlWeightGroup.WgtGroupTxtCA, out int weightGrpKgs))
                     {
-                        appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblCAMaxGrossWeight }));
+                        appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblCAMaxGrossWeight }));
                     }
                     else
                     {
                         // Same 1 to 999999 rule as the pounds field, applied to the kilogram text.
                         if (weightGrpKgs < 0 || weightGrpKgs > 999999)
                         {
-                            appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblCAMaxGrossWeight }));
+                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblCAMaxGrossWeight }));
                         }
                         else if (weightGrpKgs <= 0)
                         {
-                            appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblCAMaxGrossWeight }));
+                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP02, new string[] { AppResources.lblCAMaxGrossWeight }));
                         }
                     }
                 }
@@ -151,7 +151,7 @@ namespace IRPMvc.Core.Controllers
                         string Wgt = ((AppUtil.getCountryCode(item.Juris) == "CA") ? item.WeightKgs : item.WeightQ) ?? UtilSettings.MaxGrossWeights;
                         if (!StringUtil.isEmptyTrim(Wgt) && !int.TryParse(Wgt, out int Weight))
                         {
-                            appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP03));
+                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP03));
                         }
                     }
                 }
@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
                         string WgtQ = item.WeightQ ?? UtilSettings.MaxGrossWeights;
                         if (!StringUtil.isEmptyTrim(WgtQ) && !int.TryParse(WgtQ, out int Weight))
                         {
-                            appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP03));
+                            appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP03));
                         }
 
                         if (StringUtil.equalsIgnoreCaseOr(UtilSettings.BaseJuris, new string[] { "MO" }))
@@ -176,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                             if (StringUtil.equalsIgnoreCase(item.Juris, "MO") && !mdlWeightGroup.MaxGrossWeights.Any(x => StringUtil.equalsIgnoreCase(x.Value, WgtQ))
                                 && StringUtil.ConvertToInt(item.WeightQ) > 0)
                             {
-                                appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP39, new string[] { StringUtil.getCommaSeparatedStringFromArray(mdlWeightGroup.MaxGrossWeights.Select(x => StringUtil.ConvertToInt(x.Value)).ToList().ToArray()) }));
+                                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP39, new string[] { StringUtil.getCommaSeparatedStringFromArray(mdlWeightGroup.MaxGrossWeights.Select(x => StringUtil.ConvertToInt(x.Value)).ToList().ToArray()) }));
                             }
                         }
 
@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (StringUtil.ConvertToInt(mdlWeightGroup.WgtGroupTxt) == StringUtil.ConvertToInt(item.Value))
                             {
-                                AppError appWgt = new AppError("maxWgtGrpWgt", "global.error.msg", AppUtil.ErrorMessages(ErrorMessages.IRPWGTGRP04), "IRP:00010", false);
+                                AppError appWgt = new AppError("maxWgtGrpWgt", "global.error.msg", UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP04), "IRP:00010", false);
                                 appErrors.addAppError(appWgt);
                             }
                         }
@@ -339,7 +339,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 // This message is added after ModelState and hasErrors were set above, so here it
                 // changes neither.
-                appErrors.addAppError(AppUtil.ApplicationMessages(ErrorMessages.IRPWGTGRP30, new string[] { AppResources.lblUnladenWgt, vins }));
+                appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP30, new string[] { AppResources.lblUnladenWgt, vins }));
             }
             #endregion
             return hasErrors;
@@ -415,8 +415,8 @@ namespace IRPMvc.Core.Controllers
                     lstMaxGrossWeights.Add("O", AppResources.lblOther);
                     lstCAMaxGrossWeights.Add("O", AppResources.lblOther);
                 }
-                mdlWeightGroup.MaxGrossWeights = AppUtil.getSelectListItemsWithOutCode(lstCAMaxGrossWeights).ToSelectListItems();
-                mdlWeightGroup.MaxGrossWeightsCA = AppUtil.getSelectListItemsWithOutCode(lstMaxGrossWeights).ToSelectListItems();
+                mdlWeightGroup.MaxGrossWeights = AppUtil.getSelectListItemsWithOutCode(lstCAMaxGrossWeights, false).ToSelectListItems();
+                mdlWeightGroup.MaxGrossWeightsCA = AppUtil.getSelectListItemsWithOutCode(lstMaxGrossWeights, false).ToSelectListItems();
                 if (Constants.IsCanadianJurisdiction)
                 {
                     mdlWeightGroup.MaxGrossWeights.ForEach(x => x.Selected = x.Value == "80000");
@@ -467,7 +467,7 @@ namespace IRPMvc.Core.Controllers
             #region Weight Group Types
             Dictionary<string, string> lstWeightGroupTypes = new Dictionary<string, string>();
             lstWeightGroupTypes = _iCodeTableQueryService.getAllCodeTable("WGTTYPE", webContext.UserLanguagePref);
-            mdlWeightGroup.WgtGroupTypes = AppUtil.getSelectListItemsWithCode(lstWeightGroupTypes).ToSelectListItems();
+            mdlWeightGroup.WgtGroupTypes = AppUtil.getSelectListItemsWithCode(lstWeightGroupTypes, false).ToSelectListItems();
 
             #region check weight group type has to be updated with value or when screen is ready for update
             // A blank type is derived here. An async add gives "P". Otherwise a weight equal to
