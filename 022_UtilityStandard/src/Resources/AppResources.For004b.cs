@@ -11,7 +11,6 @@ namespace Utility.Standard.Resources {
         
         public static string hdrIftaApplication => getResourceString("hdrIftaApplication", resourceCulture);
         
-        public static string hdrInstallmentPayment => getResourceString("hdrInstallmentPayment", resourceCulture);
         
         public static string hdrIrpApplication => getResourceString("hdrIrpApplication", resourceCulture);
         

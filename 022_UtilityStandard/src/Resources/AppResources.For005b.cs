@@ -53,11 +53,6 @@ namespace Utility.Standard.Resources {
                 return getResourceString("hdrFleetExpYr", resourceCulture);
             }
         }
-        
-        public static string hdrInstallmentPayment {
-            get {
-                return getResourceString("hdrInstallmentPayment", resourceCulture);
-            }
-        }
+
     }
 }
