@@ -20,6 +20,8 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
+using System;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers;
 

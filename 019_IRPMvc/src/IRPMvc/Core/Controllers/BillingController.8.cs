@@ -17,6 +17,9 @@ using Utility.Standard.Dto.IRP;
 using AR=Utility.Standard.Resources.AppResources;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Core.Models.Payment;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

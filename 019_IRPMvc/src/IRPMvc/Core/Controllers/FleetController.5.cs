@@ -13,6 +13,10 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Dto.UIC;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IRPSettings = Utility.Standard.Util.Constants;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -21,6 +21,8 @@ using Utility.Core;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Interface;
 using Newtonsoft.Json;
+using System;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {

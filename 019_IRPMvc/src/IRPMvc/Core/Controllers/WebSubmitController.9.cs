@@ -12,6 +12,10 @@ using Microsoft.AspNetCore.Http;
 using System.Data;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.IO;
+using System;
+using System.Collections.Generic;
+using static Utility.Standard.Util.ControllerConstants;
+using System.Linq;
 namespace IRPMvc.Core.Controllers
 {
     /// <summary>

@@ -24,6 +24,9 @@ using Newtonsoft.Json;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {
