@@ -7,7 +7,7 @@ namespace Utility.Standard.Util
     public partial class Constants
     {
         /// <summary>Application-level names; 016 reads the DMS document-set name of the mileage scan.</summary>
-        public static class AppConstants
+        public static partial class AppConstants
         {
             /// <summary>DMS module (document set) of the IRP mileage documents.</summary>
             public const string IRP_SET_5_NAME = "IRP_SET_5_NAME";

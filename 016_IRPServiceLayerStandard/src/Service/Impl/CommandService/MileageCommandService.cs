@@ -1076,7 +1076,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                         // The lists are passed by ref, so this call may replace the caller's
                         // document and relation lists before they are written below.
-                        context.AppErrors.addAppErrors(_iDocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(context, "IRP", AppConstants.IRP_SET_5_NAME, string.Empty, out docNbrResultParam, ref mcsDocumentDtoList, ref mcsDocumentRelIrpDtoList));
+                        context.AppErrors.addAppErrors(_iDocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(context, "IRP", Constants.AppConstants.IRP_SET_5_NAME, string.Empty, out docNbrResultParam, ref mcsDocumentDtoList, ref mcsDocumentRelIrpDtoList));
                     }
 
                     // The returned value becomes the popup URL only for "Y" and only when it is
