@@ -12,5 +12,18 @@ namespace Utility.Standard.Util
             /// <summary>DMS module (document set) of the IRP mileage documents.</summary>
             public const string IRP_SET_5_NAME = "IRP_SET_5_NAME";
         }
+
+        public static partial class Urls
+        {
+            /// <summary>Report files of the IRP renewal notice pages (016's RenewalReport).</summary>
+            public static partial class CrystalRepots
+            {
+                public const string IrpRenewalNoticeFirstPage = "IrpRenewalNoticeFirstPage";
+                public const string IrpRenewalNoticeCoverPage = "IrpRenewalNoticeCoverPage";
+                public const string IrpRenewalNoticeVehicles = "IrpRenewalNoticeVehicles";
+                public const string IrpRenewalNoticeMileage = "IrpRenewalNoticeMileage";
+                public const string IrpRenewalInstructions = "IrpRenewalInstructions";
+            }
+        }
     }
 }
