@@ -18,6 +18,9 @@ using Microsoft.AspNetCore.Html;
 using Utility.Core.Models.Payment;
 using Utility.Core.Models.Billing;
 using static Utility.Core.Models.Billing.BillingVM;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {
