@@ -60,7 +60,11 @@ namespace Utility.Standard.Util
         {
             public const string IRP = "IRP";
         }
-        public const string ApplicationTypeFullName = "ApplicationTypeFullName";
+        public static readonly Dictionary<string, string> ApplicationTypeFullName = new Dictionary<string, string>
+        {
+            { "ENT", "Enterprise" }, { "IRP", "International Registration Plan" }, { "IFTA", "International Fuel Tax Agreement" },
+            { "OO", "Oversize/Overweight" }, { "LIC", "License" }, { "LPG", "Liquefied Petroleum Gas" }, { "CNG", "Compressed Natural Gas" }
+        };
         public static bool AssignNewPlateduringRenewal { get; set; }
         public static class AuditBatchProcessCode
         {
@@ -1984,7 +1988,13 @@ namespace Utility.Standard.Util
             public const string CARD_CANCEL = "CARD_CANCEL";
             public const string CARD_CANCEL_REVERSE = "CARD_CANCEL_REVERSE";
             public const string ESCROW = "ESCROW";
-            public const string EscrowReasonCodesDesc = "EscrowReasonCodesDesc";
+            public static readonly Dictionary<string, string> EscrowReasonCodesDesc = new Dictionary<string, string>
+            {
+                { "AUDIT", "Audit" }, { "CARD_CANCEL", "Card Cancel" }, { "CARD_CANCEL_REVERSE", "Card Cancel Reverse" }, { "ESCROW", "Escrow" },
+                { "IFTCRDRMV", "IFTA Credit Removed" }, { "NEGATIVE_PAYMENT", "Negative Payment" }, { "PAYMENT_CANCEL", "Payment Cancel" },
+                { "PAYMENT_COLLECTION", "Payment Collection" }, { "PAYMENT_COLLECTION_CONSUME", "Payment Collection Consumed" },
+                { "PAYMENT_DEPOSIT", "Payment Deposit" }, { "REFUND", "Refund" }
+            };
             public const string IFTCRDRMV = "IFTCRDRMV";
             public const string NEGATIVE_PAYMENT = "NEGATIVE_PAYMENT";
             public const string PAYMENT_CANCEL = "PAYMENT_CANCEL";
@@ -2661,7 +2671,7 @@ namespace Utility.Standard.Util
             public const string MISCELLSNEOUDFEE = "MISCELLSNEOUDFEE";
             public const string PRE_PAY = "PRE_PAY";
         }
-        public const string PaymentStatusFullName = "PaymentStatusFullName";
+        public static readonly Dictionary<string, string> PaymentStatusFullName = new Dictionary<string, string>();
         public static class PaymentType
         {
             public const string Installment = "Installment";
@@ -3515,7 +3525,7 @@ namespace Utility.Standard.Util
             public const int minUSZip = 5;
         }
         public const string allowedCharacters = "^[A-Za-z0-9 ]*$";
-        public const string appTypeFullName = "appTypeFullName";
+        public static readonly Dictionary<string, string> appTypeFullName = ApplicationTypeFullName;
         public static class cancelButtonText
         {
             public const string CancelVehicle = "CancelVehicle";

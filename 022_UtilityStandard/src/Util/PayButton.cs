@@ -10,6 +10,18 @@ namespace Utility.Standard.Util
         AddToCart,
         BACK,
         OK,
-        OTS
+        OTS,
+        ADD,
+        PAY,
+        CASH,
+        CHECK,
+        BTN_IRP_CREDENTIALS,
+        BTN_WEB_CREDENTIALS,
+        RECEIVE,
+        None,
+        Pay,
+        Plus,
+        Add,
+        PRINT
     }
 }

@@ -20,7 +20,6 @@ namespace Utility.Standard.Util
 
         public static bool contains(this string str, char searchChar) { return StringUtil.contains(str, searchChar); }
 
-        public static bool containsIgnoreCase(this string str, string searchStr) { return StringUtil.containsIgnoreCase(str, searchStr); }
 
         public static DateTime stringToDateTime(this string dateTime) { return StringUtil.stringToDateTime(dateTime); }
 

@@ -28,7 +28,7 @@ namespace Enterprise.Tests.EntServiceLayer
 
         // The mobile services need PaymentQueryService and PaymentCommandService, which wait for 022's
         // dictionaries and PayButton members (see the csproj); with them all 57 resolve.
-        [Fact(Skip = "waits for 022: PaymentQueryService/PaymentCommandService are out of 005's build")]
+        [Fact]
         public void EveryMappedClassResolves()
         {
             IUnityContainer container = new UnityContainer();
