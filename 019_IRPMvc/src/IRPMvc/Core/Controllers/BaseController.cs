@@ -50,6 +50,8 @@ namespace IRPMvc.Core.Controllers
         protected Dictionary<string, bool> disabledControlKeyValuePairList => bkb;
         protected Dictionary<string, bool> hook_controlStates => bkb;
         protected Dictionary<string, bool> disableProperties => bkb;
+        protected Dictionary<string, bool> Attributes => bkb;
+        protected Dictionary<string, bool> FieldStates => bkb;
         protected Dictionary<string, bool> requiredPropDictionary => bkc;
 
         public BaseController(IMcsSessionActivityCommandService iMcsSessionActivityCommandService, IServiceUtil serviceUtil, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor, IHtmlGenerator htmlGenerator, ICompositeViewEngine compositeViewEngine, IModelMetadataProvider modelMetadataProvider, IViewBufferScope viewBufferScope, IActionContextAccessor actionContextAccessor, IOptions<MvcViewOptions> options, IWebHostEnvironment webHostEnvironment) :

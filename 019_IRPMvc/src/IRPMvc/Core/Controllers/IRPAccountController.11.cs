@@ -22,7 +22,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static IRPMvc.Core.Controllers.IRPAccountController;
-using static IRPServiceLayer.Standard.Service.QueryService.FleetQueryService;
+using static IRPServiceLayer.Standard.Service.Impl.QueryService.FleetQueryService;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
 

@@ -406,13 +406,13 @@ namespace IRPMvc.Core.Controllers
                     // RegistrantDto and VehicleDto are parallel lists: index i in each describes
                     // the same result row, so both must always be added to together.
                     model.RegistrantDto =new List<RegistrantDto>();
-                    model.VehicleDto = new List<IRPServiceLayer.Standard.Dto.IRP.VehicleDto>();
+                    model.VehicleDto = new List<Utility.Standard.Dto.IRP.VehicleDto>();
                     RegistrantDto regisDto = null;
-                    IRPServiceLayer.Standard.Dto.IRP.VehicleDto vehDto = null;
+                    Utility.Standard.Dto.IRP.VehicleDto vehDto = null;
                     foreach (DataRow regVehicleDr in regVehicleDs.Tables[0].Rows)
                     {
                         regisDto = new RegistrantDto();
-                        vehDto = new IRPServiceLayer.Standard.Dto.IRP.VehicleDto();
+                        vehDto = new Utility.Standard.Dto.IRP.VehicleDto();
                         // Convert.ToInt32 and Convert.ToInt16 throw on DBNull, so these four
                         // columns must never be null. The string columns below turn DBNull into an
                         // empty string.
