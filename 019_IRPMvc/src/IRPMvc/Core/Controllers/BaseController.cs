@@ -151,6 +151,12 @@ namespace IRPMvc.Core.Controllers
 
         #region [Utility_Methods]
 
+        // Name of the model property an expression such as () => model.AuditYear reads; screens list required fields by it.
+        protected static string PropertyName<T>(System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            return ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+        }
+
         public JsonResult callForRefresh()
         {
             return Json(new { });

@@ -1033,8 +1033,8 @@ namespace IRPMvc.Core.Controllers
 
                     // These button flags are set for every dispatched request, whether or not a
                     // branch matched.
-                    this.reportBtn = true;
-                    this.logBtn = false;
+                    reportBtn = true;
+                    logBtn = false;
 
                     // Both paths render the same view. Outcome messages reach the page only by
                     // being copied into ModelState, so success text is shown through the error

@@ -155,7 +155,7 @@ namespace IRPMvc.Core.Controllers
                 // server time.
                 DateTime nowDate = DateTime.Now;
                 List<SelectListItem> monthList = new List<SelectListItem>();
-                Dictionary<int, string> object_IntStr = fltMMDescription;
+                Dictionary<short, string> object_IntStr = fltMMDescription;
                 foreach (var item in object_IntStr)
                 {
                     var month = new SelectListItem();
@@ -192,7 +192,7 @@ namespace IRPMvc.Core.Controllers
 
                 DateTime nowDate = DateTime.Now;
                 List<SelectListItem> monthList = new List<SelectListItem>();
-                Dictionary<int, string> object_IntStr = fltMMDescription;
+                Dictionary<short, string> object_IntStr = fltMMDescription;
                 foreach (var item in object_IntStr)
                 {
                     var month = new SelectListItem();

@@ -31,6 +31,7 @@ using Serilog;
 using Utility.Core.Util;
 using Unity;
 using System.Numerics;
+using BatchFile = Utility.Core.Models.IRPBatchProcesses.BatchFile;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -30,6 +30,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
+using SupplementServiceTypes = com.welvidex.feecalc.constants.SupplementServiceTypes;
 using Constants = Utility.Standard.Util.Constants;
 
 
