@@ -1,0 +1,35 @@
+using System;
+using System.Globalization;
+
+namespace Utility.Standard.Util
+{
+    /// <summary>
+    /// String extension forms the Enterprise web app (004) calls that StringUtil lacks.
+    /// </summary>
+    public static class StringUtilExtensionsFor004b
+    {
+        /// <summary>The DMS links carry their times as ddMMyyyyHHmmss; blank gives DateTime.MinValue.</summary>
+        public static DateTime ConvertToDateTimeForDMSUrl(this string value)
+        {
+            if (StringUtil.isBlank(value))
+                return DateTime.MinValue;
+            return DateTime.ParseExact(value.Trim(), "ddMMyyyyHHmmss", CultureInfo.InvariantCulture);
+        }
+
+        public static bool contains(this string str, string searchStr) { return StringUtil.contains(str, searchStr); }
+
+        public static bool contains(this string str, char searchChar) { return StringUtil.contains(str, searchChar); }
+
+        public static bool containsIgnoreCase(this string str, string searchStr) { return StringUtil.containsIgnoreCase(str, searchStr); }
+
+        public static DateTime stringToDateTime(this string dateTime) { return StringUtil.stringToDateTime(dateTime); }
+
+        public static string ChangeToProperCaseForSpecialWords(this string str) { return StringUtil.ChangeToProperCaseForSpecialWords(str); }
+
+        public static string convertZipCode(this string zipCode, string jur) { return StringUtil.convertZipCode(zipCode, jur); }
+
+        public static string trim(this string str) { return StringUtil.trim(str); }
+
+        public static bool IsNotNull(this object obj) { return StringUtil.IsNotNull(obj); }
+    }
+}
