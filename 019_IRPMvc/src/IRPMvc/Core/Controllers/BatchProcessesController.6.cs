@@ -31,7 +31,7 @@ using Serilog;
 using Utility.Core.Util;
 using Unity;
 using System.Numerics;
-using BatchFile = Utility.Core.Models.IRPBatchProcesses.BatchFile;
+using BatchFile = Utility.Core.Models.EntBatchProcesses.BatchFile;
 
 namespace IRPMvc.Core.Controllers
 {
