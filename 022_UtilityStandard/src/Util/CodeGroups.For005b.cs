@@ -7,14 +7,6 @@ namespace Utility.Standard.Util
     // own name.
 
     /// <summary>
-    /// Yes/no flag values of the settings.
-    /// </summary>
-    public static class AppConstants
-    {
-        public const string YES = "Y";
-    }
-
-    /// <summary>
     /// The two cash-in-lane pay types, the only ones that carry a float (US and Canadian cash).
     /// </summary>
     public static class PayTypeConstants

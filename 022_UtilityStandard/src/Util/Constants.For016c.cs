@@ -11,6 +11,9 @@ namespace Utility.Standard.Util
         {
             /// <summary>DMS module (document set) of the IRP mileage documents.</summary>
             public const string IRP_SET_5_NAME = "IRP_SET_5_NAME";
+
+            /// <summary>Yes flag value of the settings (005's cash drawer reads it).</summary>
+            public const string YES = "Y";
         }
 
         public static partial class Urls

@@ -722,7 +722,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 // The push to the parent finance system runs after the local transaction has
                 // committed. The hold is therefore kept even if the push fails, and its messages
                 // are added to the result at the end.
-                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsParentChildFinanceIntegrate, AppConstants.YES))
+                if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsParentChildFinanceIntegrate, Constants.AppConstants.YES))
                 {
                     // Attempt to close the cash drawer here
                     tempAppErrors.addAppErrors(PushtoParentCashDrawer(cashDrId, false, context, context.UserLanguagePref));
@@ -994,7 +994,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                     CdLocationDto cdLocationDto = _cdTableLocationDao.getCdLocation(DateTime.Now, locId);
 
-                    if (StringUtil.equalsIgnoreCase(cdLocationDto.DenLog, AppConstants.YES))
+                    if (StringUtil.equalsIgnoreCase(cdLocationDto.DenLog, Constants.AppConstants.YES))
                     {
                         // Bill denominations take the cash-in-lane row's update count, so bills
                         // line up with the pay-type row they belong to. The coin call uses the
@@ -1154,7 +1154,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     _cashDrDao.updateMvCashDrDto(mvCashDrDto);
 
                     CdLocationDto cdLocationDto = _cdTableLocationDao.getCdLocation(DateTime.Now, mvCashDrDto.LocId);
-                    if (StringUtil.equalsIgnoreCase(cdLocationDto.DenLog, AppConstants.YES))
+                    if (StringUtil.equalsIgnoreCase(cdLocationDto.DenLog, Constants.AppConstants.YES))
                     {
                         // CAD bills are recorded only for a Canadian jurisdiction. USD bills are
                         // recorded whenever the location logs denominations.
@@ -1241,7 +1241,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
 
                     CdLocationDto cdLocationDto = _cdTableLocationDao.getCdLocation(DateTime.Now, mvCashDrDto.LocId);
-                    if (StringUtil.equalsIgnoreCase(cdLocationDto.DenLog, AppConstants.YES))
+                    if (StringUtil.equalsIgnoreCase(cdLocationDto.DenLog, Constants.AppConstants.YES))
                     {
                         if (Constants.IsCanadianJurisdiction)
                         {
