@@ -11,8 +11,6 @@ namespace Utility.Standard.Resources {
         
         public static string hdrIftaApplication => getResourceString("hdrIftaApplication", resourceCulture);
         
-        public static string hdrInstallmentPayment => getResourceString("hdrInstallmentPayment", resourceCulture);
-        
         public static string hdrIrpApplication => getResourceString("hdrIrpApplication", resourceCulture);
         
         public static string hdrfileamend => getResourceString("hdrfileamend", resourceCulture);
