@@ -410,7 +410,7 @@ public partial class IRPPermitController : BaseController
         if (StringUtil.equalsIgnoreCase(model.PermitType, "HMP"))
         {
             string monthDay = String.Empty;
-            if (Constants.UtilSettings.IsCanadianJurisdiction)
+            if (Constants.IsCanadianJurisdiction)
             {
                 monthDay = string.Format("{0}{1}{2}{3}", "31", "/", "12", "/");
             }

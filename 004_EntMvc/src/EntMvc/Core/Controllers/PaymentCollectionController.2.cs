@@ -392,7 +392,7 @@ namespace EntMvc.Core.Controllers
 
                 // The account number comes from the first invoice only, so the list must not be
                 // empty. All invoices are assumed to share that account.
-                string accountNumber = entInvoiceDtos[0].AccountNo;
+                int accountNumber = entInvoiceDtos[0].AccountNo;
 
                 Utility.Standard.Dto.Enterprise.EntClientDto entClientDto = _entClientQueryService.getEntDetalsByCAN(accountNumber);
                 List<Utility.Standard.Dto.Enterprise.EntClientAddressDto> entClientAddrDtolist = _entClientQueryService.getAddrByCAN(accountNumber);

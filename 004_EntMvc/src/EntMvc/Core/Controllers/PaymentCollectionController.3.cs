@@ -190,7 +190,7 @@ public partial class PaymentCollectionController : BaseController
 
                 if (paymentList != null)
                 {
-                    bool paymentTypeSimilar = paymentList.Where(x => x.PayType.isNotBlank()).GroupBy(x => x.PayType).Select(x => new bt<string, int>(x.Key, x.Count())).Any(x => x.TotalRecord > 1);
+                    bool paymentTypeSimilar = paymentList.Where(x => x.PayType.isNotBlank()).GroupBy(x => x.PayType).Select(x => new { PayType = x.Key, TotalRecord = x.Count() }).Any(x => x.TotalRecord > 1);
                     if (paymentTypeSimilar)
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY165", new string[] { strCurrency }));
@@ -364,7 +364,7 @@ public partial class PaymentCollectionController : BaseController
 
                 if (existingTransactionCurrencyTypeMatch && StringUtil.equalsIgnoreCaseOr(webPayDto2.PayStatInd, new string[] { "V", "P" }))
                 {
-                    returnVal = pageRefresh(newRow: 0, isOnload: false);
+                    returnVal = pageRefresh(0, false);
                     return returnVal;
                 }
                 else
@@ -567,7 +567,7 @@ public partial class PaymentCollectionController : BaseController
                 }
                 else if (pageByPass)
                 {
-                    returnVal = pageRefresh(newRow: 0, isOnload: false);
+                    returnVal = pageRefresh(0, false);
                 }
             }
         }

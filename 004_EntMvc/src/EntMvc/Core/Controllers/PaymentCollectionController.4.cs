@@ -170,7 +170,7 @@ namespace EntMvc.Core.Controllers
                 var redirectToPayment = true;
                 var payRefId = 0;
                 var allowMethodCodes = new List<string>();
-                WelvidexMap mapCel = null;
+                CelticMap mapCel = null;
                 //check if we have a cartid
                 if (webContext.CartId != 0)
                 {
@@ -190,7 +190,7 @@ namespace EntMvc.Core.Controllers
                 ret = validatePaymentFromDetailPage("USD", payCollModel, errors, webContext, ref redirectToPayment, false, true);
                 // For Canadian jurisdictions the CAD check runs second, and its result replaces
                 // the USD result in ret. Both checks add to the same errors collection.
-                if (Constants.UtilSettings.IsCanadianJurisdiction) ret = validatePaymentFromDetailPage("CAD", payCollModel, errors, webContext, ref redirectToPayment, false, true);
+                if (Constants.IsCanadianJurisdiction) ret = validatePaymentFromDetailPage("CAD", payCollModel, errors, webContext, ref redirectToPayment, false, true);
 
                 var webpay = _paymentQueryService.getMvWebPayDto(webContext.WebPayIds);
                 // Finalisation runs only when the card or e-check step reports "Done" or "P", the

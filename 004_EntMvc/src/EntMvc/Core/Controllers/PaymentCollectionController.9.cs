@@ -13,6 +13,7 @@ using Utility.Core.Util;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
+using Utility.Standard.Vo;
 using static System.Net.WebRequestMethods;
 using File = System.IO.File;
 

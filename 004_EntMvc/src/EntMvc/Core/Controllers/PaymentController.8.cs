@@ -470,7 +470,7 @@ namespace EntMvc.Core.Controllers
 
                     transactionInquiryDetailVO.CashdrDto = mvCashDrDto;
 
-                    WelvidexMap transElementMap = _cashDrawerQueryService.getCashDrTransReportVOsByDate(cashDrawerId, 0, webContext.ToSessionContext(), fetchMode);
+                    CelticMap transElementMap = _cashDrawerQueryService.getCashDrTransReportVOsByDate(cashDrawerId, 0, webContext.ToSessionContext(), fetchMode);
                     List<CashDrawerTransVOsByDt> transReportElement = (List<CashDrawerTransVOsByDt>)transElementMap.get("CASH_DRAWER_TRANS_VOS_BY_DATE");
                     List<DepositCashDrawerVO> transGrandTotal = (List<DepositCashDrawerVO>)transElementMap.get("CASH_DRAWER_TRANS_GRAND_TOTAL");
 
