@@ -198,6 +198,11 @@ namespace Utility.Standard.Util
             }
         }
 
+        public static partial class ErrorMessages
+        {
+            public const string GEN1126 = "GEN1126";
+        }
+
         public enum PermitCommodityType { CVT, CFT, SFT }
 
         public static partial class EnumConstants

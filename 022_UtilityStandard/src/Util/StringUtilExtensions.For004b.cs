@@ -31,5 +31,11 @@ namespace Utility.Standard.Util
         public static string trim(this string str) { return StringUtil.trim(str); }
 
         public static bool IsNotNull(this object obj) { return StringUtil.IsNotNull(obj); }
+
+        /// <summary>True when the text holds none of the characters (blank text holds none).</summary>
+        public static bool containsNone(this string str, params char[] invalidChars)
+        {
+            return str == null || invalidChars == null || str.IndexOfAny(invalidChars) < 0;
+        }
     }
 }
