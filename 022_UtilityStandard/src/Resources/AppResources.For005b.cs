@@ -47,5 +47,12 @@ namespace Utility.Standard.Resources {
                 return getResourceString("hdrLedgerReport", resourceCulture);
             }
         }
+        
+        public static string hdrFleetExpYr {
+            get {
+                return getResourceString("hdrFleetExpYr", resourceCulture);
+            }
+        }
+
     }
 }

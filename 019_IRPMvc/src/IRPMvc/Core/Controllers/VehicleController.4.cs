@@ -39,6 +39,9 @@ using Serilog;
 
 using Serilog.Context;
 using Serilog.Configuration;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace IRPMvc.Core.Controllers
 {
