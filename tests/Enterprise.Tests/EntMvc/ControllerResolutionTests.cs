@@ -71,7 +71,7 @@ namespace Enterprise.Tests.EntMvc
             return webHost.Services;
         }
 
-        // Skipped until 005's UnityConfig (the 003 DAO registrations) is built: 37 of 43 controllers need it.
+        // Skipped until 005's UnityConfig (the 003 DAO registrations) is built: 40 of 46 controllers need it.
         [Theory(Skip = "waits for 005's UnityConfig")]
         [MemberData(nameof(Controllers))]
         public void The_container_builds_each_controller(string controller)
