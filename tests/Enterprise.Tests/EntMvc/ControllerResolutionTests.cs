@@ -71,8 +71,10 @@ namespace Enterprise.Tests.EntMvc
             return webHost.Services;
         }
 
-        // Skipped until 005's UnityConfig (the 003 DAO registrations) is built: 40 of 46 controllers need it.
-        [Theory(Skip = "waits for 005's UnityConfig")]
+        // Skipped until 012 registers WebPayClientService when the settings are published (it reads
+        // Constants.WebPayClientTypeForInternalUsers while the container is configured, before Startup.Configure
+        // publishes the settings: 34 of 49 controllers need it) and 005's Payment/EntOnlineBatchProcesss services build.
+        [Theory(Skip = "waits for 012's WebPayClientService registration and 005's payment services")]
         [MemberData(nameof(Controllers))]
         public void The_container_builds_each_controller(string controller)
         {

@@ -811,7 +811,7 @@ namespace EntMvc.Core.Controllers
 
                     string[] checkboxes = model.grid_argument == null ? new string[] { } : model.grid_argument.Split('#');
                     List<string> filePaths = new List<string>();
-                    string sourceFolder = Constants.UtilSettings.MergeFilePath;
+                    string sourceFolder = Constants.IrpSettings.MergeFilePath;
                     // The timestamp to the second plus the user id keep merged file names apart
                     // between runs.
                     string mergedFileName = "AuditSelection_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + "_" + webContext.UserId + ".pdf";
@@ -1429,7 +1429,7 @@ namespace EntMvc.Core.Controllers
                     Value = a.FipsCntyCd.ToString()
                 }).ToList());
 
-            model.SamplingTypeList = Constants.UtilSettings.AUD_SAMPLING_TYPE.Select(a => { return new SelectListItem() { Text = a.Value, Value = a.Key }; }).ToList();
+            model.SamplingTypeList = Constants.AUD_SAMPLING_TYPE.Select(a => { return new SelectListItem() { Text = a.Value, Value = a.Key }; }).ToList();
 
             model.FuelTypeList = new List<SelectListItem>();
             var fuelNameDtos = _CodeTableQueryService.getAllCodeTable("IFFUEL", webContext.UserLanguagePref);
@@ -1496,7 +1496,7 @@ namespace EntMvc.Core.Controllers
             model.AuditYear = mcsAuditSamplingDto.AuditCcyy;
             // This reverses the duration from convertToDto: From 2024 to To 2026 gives 3.
             model.AuditYearDuration = mcsAuditSamplingDto.ToCcyy - mcsAuditSamplingDto.FromCcyy + 1;
-            model.Application = Constants.UtilSettings.AUD_APPL_TYPE[mcsAuditSamplingDto.Application];
+            model.Application = Constants.AUD_APPL_TYPE[mcsAuditSamplingDto.Application];
             // Resets the grid's threshold string to "#", meaning no thresholds, unlike
             // "Large#Small" set on proceed.
             model.SearchDataForInquiry = "#";
@@ -1513,7 +1513,7 @@ namespace EntMvc.Core.Controllers
             model.AuditorName = mcsAuditSamplingDto.AuditorName;
             model.SampleName = mcsAuditSamplingDto.SampleName;
             model.SamplePercentage = mcsAuditSamplingDto.StratificationPerc;
-            model.SamplingType = Constants.UtilSettings.AUD_SAMPLING_TYPE[mcsAuditSamplingDto.SampleType];
+            model.SamplingType = Constants.AUD_SAMPLING_TYPE[mcsAuditSamplingDto.SampleType];
             model.LargeThreshold = (long)mcsAuditSamplingDto.getHighThres();
             model.SmallThreshold = (long)mcsAuditSamplingDto.getLowThres();
             if (mcsAuditSamplingDto.Application == "IFTA")

@@ -413,7 +413,7 @@ namespace EntMvc.Core.Controllers
                                 supplimentDto.SuppTypeInd = _iIFTAQueryServices.ProgAreaFromInvoiceNo(invoiceDto.InvoiceNo);
                                 supplimentDto.SuppEffDate = invoiceDto.InvoiceDt;
                                 srvcTransFeeDtos.RemoveAll(a => a.InvoiceNbr == invoiceDto.InvoiceNo);
-                                List<MvCartSrvcFeeDto> mvCartSrvcFeeDtos = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(cartId).Where(a => a.InvId == invoiceDto.InvoiceNo).ToList();
+                                List<MvCartSrvcFeeDto> mvCartSrvcFeeDtos = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(new[] { cartId }).Where(a => a.InvId == invoiceDto.InvoiceNo).ToList();
                                 foreach (MvCartSrvcFeeDto mvCartSrvcFeeDto in mvCartSrvcFeeDtos)
                                 {
                                     MvSrvcTransFeeDto mvSrvcTransFee = new MvSrvcTransFeeDto();
@@ -429,7 +429,7 @@ namespace EntMvc.Core.Controllers
                                 supplimentDto.SuppTypeInd = _iFTAXQueryService.ProgAreaFromInvoiceNo(invoiceDto.InvoiceNo);
                                 supplimentDto.SuppEffDate = invoiceDto.InvoiceDt;
                                 srvcTransFeeDtos.RemoveAll(a => a.InvoiceNbr == invoiceDto.InvoiceNo);
-                                List<MvCartSrvcFeeDto> mvCartSrvcFeeDtos = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(cartId).Where(a => a.InvId == invoiceDto.InvoiceNo).ToList();
+                                List<MvCartSrvcFeeDto> mvCartSrvcFeeDtos = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(new[] { cartId }).Where(a => a.InvId == invoiceDto.InvoiceNo).ToList();
                                 foreach (MvCartSrvcFeeDto mvCartSrvcFeeDto in mvCartSrvcFeeDtos)
                                 {
                                     MvSrvcTransFeeDto mvSrvcTransFee = new MvSrvcTransFeeDto();

@@ -156,7 +156,7 @@ namespace EntMvc.Core.Controllers
                             invOrSuppDto.SrvcTransId = srvcTransFeeDtoList.Count > 0 ? srvcTransFeeDtoList[0].SrvcTransId : 0;
                             invPayDto.SrvcTransId = srvcTransFeeDtoList.Count > 0 ? srvcTransFeeDtoList[0].SrvcTransId : 0;
                             PermitSuppDto permDto = null;
-                            if (AppUtil.IsEnterprisePermitPresent)
+                            if (Constants.IsEnterprisePermitPresent)
                             {
                                 permDto = _PermitSuppQueryService.getPermitDto(entInvoiceDto.InvoiceNo);
                             }
@@ -211,7 +211,7 @@ namespace EntMvc.Core.Controllers
                                 // the invoice's own service transaction fees are removed first to
                                 // avoid listing them twice.
                                 srvcTransFeeDtoList.RemoveAll(a => a.InvoiceNbr == entInvoiceDto.InvoiceNo);
-                                List<MvCartSrvcFeeDto> MvCartSrvcFeeDtoList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(cartId).Where(a => a.InvId == entInvoiceDto.InvoiceNo).ToList();
+                                List<MvCartSrvcFeeDto> MvCartSrvcFeeDtoList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(new[] { cartId }).Where(a => a.InvId == entInvoiceDto.InvoiceNo).ToList();
                                 foreach (MvCartSrvcFeeDto itm in MvCartSrvcFeeDtoList)
                                 {
                                     MvSrvcTransFeeDto mvSrvcTransFeeDto = new MvSrvcTransFeeDto();
@@ -229,7 +229,7 @@ namespace EntMvc.Core.Controllers
                                 // Same replacement as for IFTA: the cart service fees stand in for
                                 // the invoice's transaction fees.
                                 srvcTransFeeDtoList.RemoveAll(a => a.InvoiceNbr == entInvoiceDto.InvoiceNo);
-                                List<MvCartSrvcFeeDto> MvCartSrvcFeeDtoList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(cartId).Where(a => a.InvId == entInvoiceDto.InvoiceNo).ToList();
+                                List<MvCartSrvcFeeDto> MvCartSrvcFeeDtoList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(new[] { cartId }).Where(a => a.InvId == entInvoiceDto.InvoiceNo).ToList();
                                 foreach (MvCartSrvcFeeDto itm in MvCartSrvcFeeDtoList)
                                 {
                                     MvSrvcTransFeeDto mvSrvcTransFeeDto = new MvSrvcTransFeeDto();

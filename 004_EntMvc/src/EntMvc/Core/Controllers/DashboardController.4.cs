@@ -90,7 +90,7 @@ namespace EntMvc.Core.Controllers
                 }
 
             }
-            if (UtilSettings.IsAuditAppPresent) { LoadAuditTrackingDetails(vm.Can.ToString(), vm.AuditTrackingDashboardVM); }
+            if (Constants.IsAuditAppPresent) { LoadAuditTrackingDetails(vm.Can.ToString(), vm.AuditTrackingDashboardVM); }
             return View(ControllerConstants.DisplayPage.Customer360View.ToString(), vm);
         }
         #endregion
@@ -126,7 +126,7 @@ namespace EntMvc.Core.Controllers
 
             irpSummaryDs = _dashboardQueryService.getIRPSummaryInfo(accountNo, srvcProviderCan,
                                                                     pageNo, sortColumnName, direction,
-                                                                    pageSize, out iTotalRecords, true);
+                                                                    pageSize, ref iTotalRecords, true);
 
             object data = new object();
             string accountNbr = string.Empty;
@@ -201,7 +201,7 @@ namespace EntMvc.Core.Controllers
             int pageSize = UtilSettings.DASHBOARD_BLOCK_SIZE.ConvertToInt();
 
             iftaSummaryDs = _dashboardQueryService.getIFTASummaryInfo(accountNo, srvcProviderCan, pageNo,
-                                                                        sortColumnName, direction, pageSize, out iTotalRecords);
+                                                                        sortColumnName, direction, pageSize, ref iTotalRecords);
 
             object data = new object();
             string accountNbr = string.Empty;
@@ -273,7 +273,7 @@ namespace EntMvc.Core.Controllers
             if (webContext.SrvcProviderCan == 0)
                 fuelTaxSummaryDs = _dashboardQueryService.getFuelTaxSummaryInfo(accountNo, pageNo,
                                                                             sortColumnName, direction,
-                                                                            pageSize, out iTotalRecords);
+                                                                            pageSize, ref iTotalRecords);
 
             object data = new object();
             string accountNbr = string.Empty;
@@ -346,7 +346,7 @@ namespace EntMvc.Core.Controllers
                 hasAccessPermit = _dashboardQueryService.serviceProviderHasAccessPermit(webContext.SrvcProviderCan, accountNo);
             }
 
-            if (UtilSettings.IsPermitAppPresent && (webContext.SrvcProviderCan == 0 || webContext.IsInternal ||
+            if (Constants.IsPermitAppPresent && (webContext.SrvcProviderCan == 0 || webContext.IsInternal ||
                 (webContext.SrvcProviderCan > 0 && !webContext.IsInternal && hasAccessPermit)))
             {
                 PermitSummaryInfoDs = _dashboardQueryService.getPermitInsuranceDets(((int?)accountNo).ConvertToInt());
@@ -372,7 +372,7 @@ namespace EntMvc.Core.Controllers
 
             PermitSummaryInfoDs = _dashboardQueryService.getPermitSummaryInfo(accountNo, srvcProviderCan, pageNo,
                                                                         sortColumnName, direction,
-                                                                        pageSize, out iTotalRecords);
+                                                                        pageSize, ref iTotalRecords);
 
             object data = new object();
             string accountNbrStr = string.Empty;
@@ -426,7 +426,7 @@ namespace EntMvc.Core.Controllers
 
             delRtnSummaryDs = _dashboardQueryService.getIFTADelinquentInfo(accountNo, pageNo,
                                                                         sortColumnName, direction,
-                                                                        pageSize, out iTotalRecords, webContext.SrvcProviderCan);
+                                                                        pageSize, ref iTotalRecords, webContext.SrvcProviderCan);
             Dictionary<string, string> FuelType = _CodeTableQueryService.getAllCodeTable("IFFUEL", webContext.UserLanguagePref);
             Dictionary<string, string> NonFilesPayerStatus = IFTAConstants.NonFilerNonPayerBatchProcessTypes;
 
@@ -483,7 +483,7 @@ namespace EntMvc.Core.Controllers
                                                                        sortColumnName,
                                                                        direction,
                                                                        pageSize,
-                                                                       out iTotalRecords);
+                                                                       ref iTotalRecords);
 
 
             object data = new object();

@@ -437,13 +437,13 @@ public partial class IRPPermitController : BaseController
             // The amount is sent through the display format and parsed back, so the row and the
             // total hold the rounded value shown to the user. OriginalFeeAmount keeps the
             // unrounded value.
-            row1.FeeAmount = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.UtilSettings.FEES_DISPLAY_FORMAT));
+            row1.FeeAmount = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.FEES_DISPLAY_FORMAT));
             row1.OriginalFeeAmount = cdSrvcFeeTypeDto.SrvcFeeAmt;
             row1.FeeDescription = cdSrvcFeeTypeDto.CdDesc;
             row1.SrvFeeType = cdSrvcFeeTypeDto.SrvcFeeType;
             row1.WaiveF = false;
-            row1.TotalDue = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.UtilSettings.FEES_DISPLAY_FORMAT));
-            model.TotalAmtDue = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.UtilSettings.FEES_DISPLAY_FORMAT));
+            row1.TotalDue = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.FEES_DISPLAY_FORMAT));
+            model.TotalAmtDue = StringUtil.ConvertToDecimal(feeAmt.ToString(Constants.FEES_DISPLAY_FORMAT));
             model.FeeDetailRows.Add(row1);
         }
     }

@@ -341,7 +341,7 @@ namespace EntMvc.Core.Controllers
                                 sDtlFees.RemoveAll(a => a.InvoiceNbr == cartInvoiceDto.InvoiceNo);
 
                                 //This is distinct for the list of cart IDs
-                                List<MvCartSrvcFeeDto> mvCartSrvcFeesList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(cartId).Where(a => a.InvId == cartInvoiceDto.InvoiceNo).ToList();
+                                List<MvCartSrvcFeeDto> mvCartSrvcFeesList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(new[] { cartId }).Where(a => a.InvId == cartInvoiceDto.InvoiceNo).ToList();
                                 foreach (MvCartSrvcFeeDto mvSrvcFee in mvCartSrvcFeesList)
                                 {
                                     MvSrvcTransFeeDto mvSrvcFeeDto = new MvSrvcTransFeeDto();
@@ -361,7 +361,7 @@ namespace EntMvc.Core.Controllers
                                 sDtlFees.RemoveAll(a => a.InvoiceNbr == cartInvoiceDto.InvoiceNo);
 
                                 //This is distinct for the list of cart IDs
-                                List<MvCartSrvcFeeDto> mvCartSrvcFeesList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(cartId).Where(a => a.InvId == cartInvoiceDto.InvoiceNo).ToList();
+                                List<MvCartSrvcFeeDto> mvCartSrvcFeesList = _mvCartSrvcFeeQueryService.getMvCartSrvcFeesBycartIds(new[] { cartId }).Where(a => a.InvId == cartInvoiceDto.InvoiceNo).ToList();
                                 foreach (MvCartSrvcFeeDto mvSrvcFee in mvCartSrvcFeesList)
                                 {
                                     MvSrvcTransFeeDto mvSrvcFeeDto = new MvSrvcTransFeeDto();

@@ -41,14 +41,14 @@ namespace EntMvc.Core.Util
             // EntServiceLayer's registrations run here and again after the other modules. The
             // second call's mappings are the ones left standing for any type that those modules
             // also register.
-            // Not yet compiling in 005 (its UnityConfig is still out): EntServiceLayer.Standard.UnityConfig.RegisterType(container);
+            EntServiceLayer.Standard.UnityConfig.RegisterType(container);
 
             //Register Assemblices
             Utility.Core.UnityConfig.RegisterComponents(container);
             GenServiceLayer.Standard.UnityConfig.RegisterComponents(container);
             GenOutbound.Standard.UnityConfig.RegisterComponents(container);
 
-            // Not yet compiling in 005 (its UnityConfig is still out): EntServiceLayer.Standard.UnityConfig.RegisterType(container);
+            EntServiceLayer.Standard.UnityConfig.RegisterType(container);
             EntUICOutbound.Standard.UnityConfig.RegisterType(container);
 
             //#################### Others ####################
@@ -80,7 +80,7 @@ namespace EntMvc.Core.Util
             container.RegisterType<IAuditSelectionIrpDtlsCommandService, AuditSelectionIrpDtlsCommandService>();
             container.RegisterType<IAuditSelectionMiscellaneousCommandService, AuditSelectionMiscellaneousCommandService>();
             container.RegisterType<IBusinessDayCommandService, BusinessDayCommandService>();
-            // Not yet compiling in 005: container.RegisterType<ICashDrawerCommandService, CashDrawerCommandService>();
+            container.RegisterType<ICashDrawerCommandService, CashDrawerCommandService>();
             // The implementation is fully qualified so the GenServiceLayer type is bound, whatever
             // other CommentCommandService types the imported namespaces might supply.
             container.RegisterType<ICommentCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.CommentCommandService>();
@@ -88,8 +88,8 @@ namespace EntMvc.Core.Util
             // No implementation exists (005 has only the interface): container.RegisterType<IEntClientCommandService, EntClientCommandService>();
             // Not yet compiling in 005: container.RegisterType<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
             container.RegisterType<IGlobalCommandService, GlobalCommandService>();
-            // Not yet compiling in 005: container.RegisterType<IInternetCashDrawerCommandService, InternetCashDrawerCommandService>();
-            // Not yet compiling in 005: container.RegisterType<IMainframeCommandService, MainframeCommandService>();
+            container.RegisterType<IInternetCashDrawerCommandService, InternetCashDrawerCommandService>();
+            container.RegisterType<IMainframeCommandService, MainframeCommandService>();
             // No implementation exists (005 has only the interface): container.RegisterType<IMAlertCommandService, MAlertCommandService>();
             container.RegisterType<IMcsMiscellaneousCommandService, McsMiscellaneousCommandService>();
             container.RegisterType<IMcsSelfRegAddrCommandService, McsSelfRegAddrCommandService>();
@@ -108,13 +108,13 @@ namespace EntMvc.Core.Util
             // Not yet compiling in 005: container.RegisterType<IPaymentCommandService, PaymentCommandService>();
             container.RegisterType<IPayReceiptFinancialInterfaceCommandService, PayReceiptFinancialInterfaceCommandService>();
             container.RegisterType<IPeopleSoftCommandService, PeopleSoftCommandService>();
-            // Not yet compiling in 005: container.RegisterType<IPermitBaselineCommandService, PermitBaselineCommandService>();
-            // Not yet compiling in 005: container.RegisterType<IPermitDailyCommandService, PermitDailyCommandService>();
+            container.RegisterType<IPermitBaselineCommandService, PermitBaselineCommandService>();
+            container.RegisterType<IPermitDailyCommandService, PermitDailyCommandService>();
             // Not yet compiling in 005: container.RegisterType<IPermitDriverBaselineCommandService, PermitDriverBaselineCommandService>();
             // Not yet compiling in 005: container.RegisterType<IPermitDriverDailyCommandService, PermitDriverDailyCommandService>();
             container.RegisterType<IRefundTransCommandService, RefundTransCommandService>();
             container.RegisterType<IRemoveFromCartCommandService, RemoveFromCartCommandService>();
-            // Not yet compiling in 005: container.RegisterType<IRenewalNoticeBatchCommandService, RenewalNoticeBatchCommandService>();
+            container.RegisterType<IRenewalNoticeBatchCommandService, RenewalNoticeBatchCommandService>();
             container.RegisterType<IReprintCommandService, ReprintCommandService>();
             container.RegisterType<IsrvcTransCommandService, srvcTransCommandService>();
             container.RegisterType<IUserActivityLogCommandService, UserActivityLogCommandService>();
