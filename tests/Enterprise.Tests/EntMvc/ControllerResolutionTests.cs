@@ -73,8 +73,8 @@ namespace Enterprise.Tests.EntMvc
 
         // Skipped until 012 registers WebPayClientService when the settings are published (it reads
         // Constants.WebPayClientTypeForInternalUsers while the container is configured, before Startup.Configure
-        // publishes the settings: 34 of 49 controllers need it) and 005's Payment/EntOnlineBatchProcesss services build.
-        [Theory(Skip = "waits for 012's WebPayClientService registration and 005's payment services")]
+        // publishes the settings): today 9 of 49 controllers resolve and the other 40 fail only on WebPayClientService.
+        [Theory(Skip = "waits for 012's WebPayClientService registration")]
         [MemberData(nameof(Controllers))]
         public void The_container_builds_each_controller(string controller)
         {
