@@ -242,7 +242,7 @@ public partial class AdminReportController : BaseController
                 if (model.EmailId == null || model.EmailId.Trim() == "")
                 {
                     appError.addAppError(
-                        String.Format(ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1226), AppResources.lblEmail));
+                        String.Format(Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN1226), AppResources.lblEmail));
                 }
                 else
                 {

@@ -76,7 +76,7 @@ namespace EntMvc.Core.Controllers
                     // isEmailSent and dataSetDs are set by the generator through ref. The branches
                     // below use isEmailSent to decide whether GEN1355 is added.
                     reportOnPrepayAccount = _EntGenerateReport.generatePrepaidAccounts(fromDate, toDate, model.SupplementType,
-                        model.AccountNO.ConvertToInt(), model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), ref dataSetDs);
+                        model.AccountNO.ConvertToInt(), model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), out dataSetDs);
 
                     if (model.ElecDevType.Equals("D"))
                     {
@@ -165,7 +165,7 @@ namespace EntMvc.Core.Controllers
                 {
                     reportName = "Detail Report";
                     reportOnPrepayAccount = _EntGenerateReport.generatePrepaidAccounts(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime(), model.SupplementType,
-                      model.AccountNO.ConvertToInt(), model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), ref dataSetDs);
+                      model.AccountNO.ConvertToInt(), model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), out dataSetDs);
 
                     if (model.ElecDevType.Equals("D"))
                     {
@@ -235,7 +235,7 @@ namespace EntMvc.Core.Controllers
                 if (model.ReportType.Equals("UPR"))
                 {
                     reportOnPrepayAccount = _EntGenerateReport.generatePrepaidAccounts(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime(), model.SupplementType,
-                        model.AccountNO.ConvertToInt(), model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), ref dataSetDs);
+                        model.AccountNO.ConvertToInt(), model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), out dataSetDs);
 
                     if (model.ElecDevType.Equals("D"))
                     {
@@ -277,7 +277,7 @@ namespace EntMvc.Core.Controllers
                     toDate = currentDate;
 
                     reportOnPrepayAccount = _EntGenerateReport.generatePrepaidAccounts(fromDate, toDate, model.SupplementType, model.AccountNO.ConvertToInt(),
-                        model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), ref dataSetDs);
+                        model.ElecDevType, model.Printer, ref isEmailSent, reportType, webContext.ToSessionContext(), out dataSetDs);
 
                     if (model.ElecDevType.Equals("D"))
                     {
@@ -340,7 +340,7 @@ namespace EntMvc.Core.Controllers
                     // rather than replacing them.
                     appErrors.addAppErrors(_GeneratePrePaidReport.generatePrepaidDepositReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime(),
                         model.SupplementType, model.AccountNO.ConvertToInt(), model.ElecDevType,
-                        model.Printer, ref isEmailSent, webContext.UserId, webContext.UserLanguagePref, ref reportOnPrepayAccount));
+                        model.Printer, ref isEmailSent, webContext.UserId, webContext.UserLanguagePref, out reportOnPrepayAccount));
 
                     if (model.ElecDevType.Equals("D"))
                     {

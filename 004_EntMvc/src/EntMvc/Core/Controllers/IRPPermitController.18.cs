@@ -205,11 +205,11 @@ namespace EntMvc.Core.Controllers
                                 // increased weight at most 129000.
                                 if (model.PermitType.equalsIgnoreCase("WIP") && model.GVW.equalsIgnoreCase("O") && model.GVWTxt.ConvertToInt() > 128000)
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("GEN05"), AppResources.lblGvw, 0, 128000));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN05"), AppResources.lblGvw, 0, 128000));
                                 }
                                 if (model.WgtIncreasedTo.equalsIgnoreCase("O") && model.WgtIncreasedToTxt.ConvertToInt() > 129000)
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("GEN05"), AppResources.lblWgtIncreasedTo, 0, 129000));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN05"), AppResources.lblWgtIncreasedTo, 0, 129000));
                                 }
                             }
                             if (!webContext.IrpFunction.equalsIgnoreCase("IRPUPDATEPERMIT") && model.PermitType.equalsIgnoreCase("W30"))
@@ -219,11 +219,11 @@ namespace EntMvc.Core.Controllers
                                 // overlap.
                                 if (model.GVW.equalsIgnoreCase("O") && (model.GVWTxt.ConvertToInt() < 50001 || model.GVWTxt.ConvertToInt() > 60000))
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("GEN05"), AppResources.lblGvw, 50001, 60000));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN05"), AppResources.lblGvw, 50001, 60000));
                                 }
                                 if (model.WgtIncreasedTo.equalsIgnoreCase("O") && (model.WgtIncreasedToTxt.ConvertToInt() < 60001 || model.WgtIncreasedToTxt.ConvertToInt() > 129000))
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("GEN05"), AppResources.lblWgtIncreasedTo, 60001, 129000));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN05"), AppResources.lblWgtIncreasedTo, 60001, 129000));
                                 }
                             }
 
@@ -239,19 +239,19 @@ namespace EntMvc.Core.Controllers
                                 // matching branch runs, so at most one PERMIT19 error is added.
                                 if (!model.WgtIncreasedTo.equalsIgnoreCase("O") && !(model.GVW.ConvertToInt() < model.WgtIncreasedTo.ConvertToInt()))
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
                                 }
                                 else if (model.WgtIncreasedTo.equalsIgnoreCase("O") && !(model.GVW.ConvertToInt() < model.WgtIncreasedToTxt.ConvertToInt()))
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
                                 }
                                 else if (!model.WgtIncreasedTo.equalsIgnoreCase("O") && model.GVW.equalsIgnoreCase("O") && !(model.GVWTxt.ConvertToInt() < model.WgtIncreasedTo.ConvertToInt()))
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
                                 }
                                 else if (model.GVW.equalsIgnoreCase("O") && model.WgtIncreasedTo.equalsIgnoreCase("O") && !(model.GVWTxt.ConvertToInt() < model.WgtIncreasedToTxt.ConvertToInt()))
                                 {
-                                    appErrors.addAppError(string.Format(ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
+                                    appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT19"), AppResources.lblWgtIncreasedTo, AppResources.lblGvw));
                                 }
                             }
                         }//(model.PermitType.equalsIgnoreCaseOr("W30","WIP"))
@@ -299,7 +299,7 @@ namespace EntMvc.Core.Controllers
                         // instead of appErrors, unlike the other PERMIT13 errors here.
                         if (model.PermitType.equalsIgnoreCaseOr("OTA", "HSP"))
                         {
-                            webContext.AppErrors.AddAppError(new AppError(string.Format(ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN), false));
+                            webContext.AppErrors.AddAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN), false));
                         }
                         else
                         {
@@ -312,13 +312,13 @@ namespace EntMvc.Core.Controllers
                                 {
                                     if (!permitVehSup.VinId.equalsIgnoreCase(model.VIN) && !permitPrev.PermitType.equalsIgnoreCase(model.PermitType))
                                     {
-                                        appErrors.addAppError(string.Format(ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN));
+                                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN));
                                     }
                                 }
                             }
                             else
                             {
-                                appErrors.addAppError(string.Format(ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN));
                             }
                         }
                     }//recordspast
@@ -333,7 +333,7 @@ namespace EntMvc.Core.Controllers
                             var dupPmtRecs = ValidatePermitExistsOrNot(model.PermitType, model.Can.ConvertToInt(), model.VIN, model.ExpDate.ConvertToDateTime().Year.ConvertToInt());
                             if (dupPmtRecs.Count > 0)
                             {
-                                appErrors.addAppError(string.Format(ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN));
+                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT13"), model.PermitType, model.Can, model.VIN));
                             }
                         }
                     }//IRPRENEWALPERMIT
@@ -341,7 +341,7 @@ namespace EntMvc.Core.Controllers
                     //if exemption type is populated in UI but not populated in db from WDSL, then stop permit validations
                     if (model.ExemptionType.isNotBlank() && model.PermitType.equalsIgnoreCaseOr("CVT", "CFT", "OTA", "SFT", "SVT", "UWT", "W30", "WIP"))
                     {
-                        appErrors.addAppError(string.Format(ErrorMessages("PERMIT11"), "blank", model.PermitType));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT11"), "blank", model.PermitType));
                     }
 
                     //if exemption type populated in UI but not matched with the values entered in UT, stop permit validations
@@ -349,16 +349,16 @@ namespace EntMvc.Core.Controllers
                         switch (model.PermitType)
                         {
                             case "DLT":
-                                if (!model.ExemptionType.equalsIgnoreCase("D")) appErrors.addAppError(string.Format(ErrorMessages("PERMIT11"), "D", "Dealer Laden Permit"));
+                                if (!model.ExemptionType.equalsIgnoreCase("D")) appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT11"), "D", "Dealer Laden Permit"));
                                 break;
                             case "FTP":
-                                if (!model.ExemptionType.equalsIgnoreCase("F")) appErrors.addAppError(string.Format(ErrorMessages("PERMIT11"), "F", "Fuel Permit"));
+                                if (!model.ExemptionType.equalsIgnoreCase("F")) appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT11"), "F", "Fuel Permit"));
                                 break;
                             case "WTP":
-                                if (!model.ExemptionType.equalsIgnoreCase("W")) appErrors.addAppError(string.Format(ErrorMessages("PERMIT11"), "W", "Wrecker Permit"));
+                                if (!model.ExemptionType.equalsIgnoreCase("W")) appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT11"), "W", "Wrecker Permit"));
                                 break;
                             case "TTP":
-                                if (!model.ExemptionType.equalsIgnoreCase("T")) appErrors.addAppError(string.Format(ErrorMessages("PERMIT11"), "T", "Transporter Permit"));
+                                if (!model.ExemptionType.equalsIgnoreCase("T")) appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT11"), "T", "Transporter Permit"));
                                 break;
                         }
 
@@ -390,13 +390,13 @@ namespace EntMvc.Core.Controllers
                                         {
                                             if (permitVehSup.VinId != model.VIN)
                                             {
-                                                appErrors.addAppError(string.Format(ErrorMessages("PERMIT10", true), cdPmtTypeDto.IssuanceLimit.ToString()));
+                                                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT10", true), cdPmtTypeDto.IssuanceLimit.ToString()));
                                             }
                                         }
                                     }
                                     else
                                     {
-                                        appErrors.addAppError(string.Format(ErrorMessages("PERMIT10", true), cdPmtTypeDto.IssuanceLimit.ToString()));
+                                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT10", true), cdPmtTypeDto.IssuanceLimit.ToString()));
                                     }
                                 }
                             }//Issuance QTY
@@ -477,7 +477,7 @@ namespace EntMvc.Core.Controllers
             //Check to make sure there is at least one trailer on CFT and CVT permits
             if ((model.TrailerDetailRows == null || model.TrailerDetailRows.Count == 0) && model.PermitType.equalsIgnoreCaseOr("CFT", "CVT"))
             {
-                appErrors.addAppError(string.Format(ErrorMessages("ENTPERMIT30"), AppResources.lblAdditionalTrailerDetails));
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTPERMIT30"), AppResources.lblAdditionalTrailerDetails));
             }
 
             //Validate Trailer VINs entered onto the permit are not blank and are not the same as the power unit VIN

@@ -37,7 +37,7 @@ namespace EntMvc.Core.Controllers
                     {
                         if (model.EmailId == null || model.EmailId.Trim() == "")
                         {
-                            appErrors.addAppError(String.Format(ErrorMessages(GEN1226), AppResources.lblEmail));
+                            appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(GEN1226), AppResources.lblEmail));
                         }
                         else
                             appErrors.addAppErrors(ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
@@ -134,7 +134,7 @@ namespace EntMvc.Core.Controllers
             {
                 if (model.EmailId == null || model.EmailId.Trim() == "")
                 {
-                    appErrors.addAppError(String.Format(ErrorMessages(GEN1226), AppResources.lblEmail));
+                    appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(GEN1226), AppResources.lblEmail));
                 }
                 else
                     appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
