@@ -1,0 +1,29 @@
+namespace Utility.Standard.Util
+{
+    /// <summary>
+    /// Codes that 016 (IRP service layer) reads and 022 lacked (third session).
+    /// Values of unknown meaning equal their own name.
+    /// </summary>
+    public partial class Constants
+    {
+        /// <summary>Application-level names; 016 reads the DMS document-set name of the mileage scan.</summary>
+        public static partial class AppConstants
+        {
+            /// <summary>DMS module (document set) of the IRP mileage documents.</summary>
+            public const string IRP_SET_5_NAME = "IRP_SET_5_NAME";
+        }
+
+        public static partial class Urls
+        {
+            /// <summary>Report files of the IRP renewal notice pages (016's RenewalReport).</summary>
+            public static partial class CrystalRepots
+            {
+                public const string IrpRenewalNoticeFirstPage = "IrpRenewalNoticeFirstPage";
+                public const string IrpRenewalNoticeCoverPage = "IrpRenewalNoticeCoverPage";
+                public const string IrpRenewalNoticeVehicles = "IrpRenewalNoticeVehicles";
+                public const string IrpRenewalNoticeMileage = "IrpRenewalNoticeMileage";
+                public const string IrpRenewalInstructions = "IrpRenewalInstructions";
+            }
+        }
+    }
+}
