@@ -71,10 +71,7 @@ namespace Enterprise.Tests.EntMvc
             return webHost.Services;
         }
 
-        // Skipped until 012 registers WebPayClientService when the settings are published (it reads
-        // Constants.WebPayClientTypeForInternalUsers while the container is configured, before Startup.Configure
-        // publishes the settings): today 9 of 49 controllers resolve and the other 40 fail only on WebPayClientService.
-        [Theory(Skip = "waits for 012's WebPayClientService registration")]
+        [Theory]
         [MemberData(nameof(Controllers))]
         public void The_container_builds_each_controller(string controller)
         {
@@ -85,8 +82,19 @@ namespace Enterprise.Tests.EntMvc
             var request = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
             request.Features.Set<ISessionFeature>(new SessionFeature { Session = new RequestSession() });
             new HttpContextAccessor().HttpContext = request;
+            if (ReadsDatabaseWhenBuilt.Contains(controller))
+            {
+                Exception e = Assert.ThrowsAny<Exception>(() => scope.ServiceProvider.GetRequiredService(type));
+                while (e.InnerException != null) e = e.InnerException;
+                Assert.IsType<System.Data.SqlClient.SqlException>(e);
+                return;
+            }
             Assert.NotNull(scope.ServiceProvider.GetRequiredService(type));
         }
+
+        // Built with a service whose constructor reads the database (005's PeopleSoftCommandService loads the
+        // GL codes): with no server, every dependency was found when the only failure is the connection.
+        private static readonly string[] ReadsDatabaseWhenBuilt = { "EntMvc.Core.Controllers.API.ENTBatchProcessController" };
 
         /// <summary>An empty session of one request.</summary>
         private class RequestSession : ISession

@@ -222,21 +222,16 @@ namespace GenOutbound.Standard
             {
                 container.RegisterType<VINDecoderClientService, VintelligenceProxyImpl>();
             }
-            // Registering the same contract twice without a name replaces the first mapping. If
-            // neither client-type setting matches "MI" or "LNPS", WebPayClientService gets no
-            // mapping from this method, and resolving it or any class that depends on it fails. If
-            // one setting is "MI" and the other is "LNPS", both branches run and LNPS wins because
-            // it is registered last.
-            if (StringUtil.equalsIgnoreCaseOr("MI", Constants.WebPayClientTypeForInternalUsers, Constants.WebPayClientTypeForExternalUsers))
-            {
-                container.RegisterType<WebPayClientService, MIProxyImpl>();
-            }
-            // This is a separate if, not an else-if, so it runs after the "MI" check and overrides
-            // it when both match.
-            if (StringUtil.equalsIgnoreCaseOr("LNPS", Constants.WebPayClientTypeForInternalUsers, Constants.WebPayClientTypeForExternalUsers))
-            {
-                container.RegisterType<WebPayClientService, LNPSProxyImpl>();
-            }
+            // The client type is chosen when WebPayClientService is first resolved, so the settings
+            // the host publishes after configuring the container are the ones read. If one setting
+            // is "MI" and the other is "LNPS", LNPS wins. If neither matches, resolving it or any
+            // class that depends on it fails.
+            container.RegisterFactory<WebPayClientService>(c =>
+                StringUtil.equalsIgnoreCaseOr("LNPS", Constants.WebPayClientTypeForInternalUsers, Constants.WebPayClientTypeForExternalUsers)
+                    ? c.Resolve<LNPSProxyImpl>()
+                    : StringUtil.equalsIgnoreCaseOr("MI", Constants.WebPayClientTypeForInternalUsers, Constants.WebPayClientTypeForExternalUsers)
+                        ? (WebPayClientService)c.Resolve<MIProxyImpl>()
+                        : throw new System.InvalidOperationException("WebPayClientType is neither MI nor LNPS"));
             // These adapters are unconditional, so they are always registered no matter how the
             // payment or VIN settings are configured.
             container.RegisterType<DMSInterface, DMSInterfaceImpl>();

@@ -85,12 +85,12 @@ namespace EntMvc.Core.Util
             // other CommentCommandService types the imported namespaces might supply.
             container.RegisterType<ICommentCommandService, GenServiceLayer.Standard.Service.Impl.CommandService.CommentCommandService>();
             container.RegisterType<ICustomerCommandService, CustomerCommandService>();
-            // No implementation exists (005 has only the interface): container.RegisterType<IEntClientCommandService, EntClientCommandService>();
+            container.RegisterType<IEntClientCommandService, EntClientCommandService>();
             container.RegisterType<IEntOnlineBatchProcesssCommandService, EntOnlineBatchProcesssCommandService>();
             container.RegisterType<IGlobalCommandService, GlobalCommandService>();
             container.RegisterType<IInternetCashDrawerCommandService, InternetCashDrawerCommandService>();
             container.RegisterType<IMainframeCommandService, MainframeCommandService>();
-            // No implementation exists (005 has only the interface): container.RegisterType<IMAlertCommandService, MAlertCommandService>();
+            container.RegisterType<IMAlertCommandService, MAlertCommandService>();
             container.RegisterType<IMcsMiscellaneousCommandService, McsMiscellaneousCommandService>();
             container.RegisterType<IMcsSelfRegAddrCommandService, McsSelfRegAddrCommandService>();
             container.RegisterType<IMcsSelfRegDocCommandService, McsSelfRegDocCommandService>();
