@@ -31,12 +31,13 @@ namespace EntMvc.Core
             services.AddMvc().ConfigureApplicationPartManager(apm => apm.ApplicationParts.Add(new CompiledRazorAssemblyPart(typeof(Startup).Assembly)));
         }
 
-        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil, IUnityContainer container)
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, IUnityContainer container)
         {
             // Constants publishes the settings services to its static members once, at start.
             container.Resolve<Utility.Standard.Util.Constants>();
             Utility.Standard.Util.Constants.IsRedisCacheAvailable = !string.IsNullOrEmpty(Configuration["AppSettings:RedisConnectionString"]);
-            app.ConfigurePipelineForMvc(env, Configuration, mvcApplicationInitUtil, "ENT");
+            // MvcApplicationInitUtil's DAOs read the published settings when first built, so it is resolved after them.
+            app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "ENT");
         }
 
         public void ConfigureContainer(IUnityContainer container)
