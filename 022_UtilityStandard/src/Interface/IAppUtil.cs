@@ -45,7 +45,7 @@ namespace Utility.Standard.Interface
     /// call through a class-typed reference reaches them only when the class declares its own
     /// method.
     /// </summary>
-    public interface IAppUtil
+    public partial interface IAppUtil
     {
         /// <summary>
         /// Country list with code

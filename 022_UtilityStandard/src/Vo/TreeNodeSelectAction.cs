@@ -5,6 +5,13 @@ namespace Utility.Standard.Vo
         SelectExpand,
         Select,
         Expand,
-        None
+        None,
+        Nothing,
+        GetDetails,
+        DoNothing,
+        Navigate,
+        Folder,
+        FolderOpen,
+        File
     }
 }
