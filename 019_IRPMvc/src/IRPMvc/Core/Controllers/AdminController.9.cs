@@ -31,7 +31,7 @@ using Utility.Standard.Resources;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
-using static Utility.Core.MVC.BaseController;
+using static Utility.Core.MVC.Controller.BaseController;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.StringUtil;
