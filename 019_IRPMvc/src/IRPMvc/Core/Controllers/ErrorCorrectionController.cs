@@ -260,7 +260,7 @@ namespace IRPMvc.Core.Controllers
                     if (accountDto != null)
                     {
                         if (StringUtil.equalsIgnoreCase(accountDto.ContactSupervisorF,
-                            IRPServiceLayer.Standard.Util.Constants.YES_IND))
+                            Constants.YES_IND))
                         {
 
                             appErrors.addAppError(
@@ -278,7 +278,7 @@ namespace IRPMvc.Core.Controllers
                         {
 
                             if (StringUtil.equalsIgnoreCase(accountDto.AcPrivacyInd,
-                                IRPServiceLayer.Standard.Util.Constants.YES_IND))
+                                Constants.YES_IND))
                             {
 
                                 appErrors.addAppError(
@@ -376,7 +376,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             result_flag = false;
                             string strFunction = string.Empty;
-                            if (webContext.IrpFunction.Equals(IRPServiceLayer.Standard.Util.Constants.EOU))
+                            if (webContext.IrpFunction.Equals(Constants.EOU))
                             {
                                 strFunction = AppResources.lblErrorUndoVehicle;
                             }
@@ -427,7 +427,7 @@ namespace IRPMvc.Core.Controllers
                         #region For other state
                         if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Constants.BaseJuris.ONT))
                         {
-                            if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, IRPServiceLayer.Standard.Util.Constants.EOU))
+                            if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.EOU))
                             {
                                 FleetDto fleetDto = _iFleetQueryService.getFleet(Convert.ToInt32(webContext.AccountNumber),
                                             webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
@@ -454,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                                                         ParameterDto = USDOTSearchData,
                                                         InterfaceName = Constants.CVIEW,
                                                         UNAME = webContext.UserId,
-                                                        OperationName = IRPServiceLayer.Standard.Util.Constants.GETSINGLEUSDOTSEARCHDATAOP,
+                                                        OperationName = Constants.GETSINGLEUSDOTSEARCHDATAOP,
                                                         Enitity = Constants.Entity.FLEET
                                                     };
 
@@ -653,16 +653,16 @@ namespace IRPMvc.Core.Controllers
                                     string event_type = string.Empty;
                                     if (StringUtil.equalsIgnoreCase(webContext.OperationLevel,
                                         "VEHICLE"))
-                                        event_type = IRPServiceLayer.Standard.Util.Constants.SUP_EOD_VEH;
+                                        event_type = Constants.SUP_EOD_VEH;
                                     if (StringUtil.equalsIgnoreCase(webContext.OperationLevel,
                                         "MILEAGE"))
-                                        event_type = IRPServiceLayer.Standard.Util.Constants.SUP_EOD_DIST;
+                                        event_type = Constants.SUP_EOD_DIST;
                                     // Assigned after the operation-level checks, so an EOU request
                                     // always logs SUP_EOU whatever the operation level. Outside
                                     // EOU, an operation level other than VEHICLE or MILEAGE leaves
                                     // event_type empty.
-                                    if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, IRPServiceLayer.Standard.Util.Constants.EOU))
-                                        event_type = IRPServiceLayer.Standard.Util.Constants.SUP_EOU;
+                                    if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, Constants.EOU))
+                                        event_type = Constants.SUP_EOU;
                                     _activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, address, event_type, webContext.AccountNumber, StringUtil.ConvertToInt(webContext.FleetNumber), StringUtil.ConvertToInt(webContext.FleetExpCcYy), StringUtil.ConvertToInt(webContext.FleetExpMm), sc);
                                 }
                             }
@@ -706,7 +706,7 @@ namespace IRPMvc.Core.Controllers
             correctionDto.setFltExpCcYy(Convert.ToInt16(webContext.FleetExpCcYy));
             correctionDto.setFltExpMm(Convert.ToInt16(webContext.FleetExpMm));
             correctionDto.setSuppNbr(Convert.ToInt16(webContext.OldSupplementNbr));
-            correctionDto.setCorTypeInd(IRPServiceLayer.Standard.Util.Constants.ERROR_CORRECTION_TYPE);
+            correctionDto.setCorTypeInd(Constants.ERROR_CORRECTION_TYPE);
             correctionDto.setCorDt(DateTime.Now);
             correctionDto.setLastUpdTs(DateTime.Now);
             correctionDto.setCreateTS(DateTime.Now);
@@ -1038,7 +1038,7 @@ namespace IRPMvc.Core.Controllers
                  objDto.Eventdata = "Inquiry" + Constants.CmndStrSep + objDto.AccountNbr + Constants.CmndStrSep + objDto.FlNbr + Constants.CmndStrSep + objDto.FlExpCcyy + Constants.CmndStrSep;
                  objDto.EventTs= DateTime.Now;
                  objDto.EventType=Constants.EventLog.ERROR_CORRECTION_INQUIRY;
-                 objDto.ApplicationType= IRPServiceLayer.Standard.Util.Constants.APP_TYPE_IRP;
+                 objDto.ApplicationType= Constants.APP_TYPE_IRP;
                  objDto.WorkStationId=webContext.WorkstationId;
                 _iMcsEventLogCommandService.insertMcsEventLogDto(objDto, webContext.ToSessionContext());
             }

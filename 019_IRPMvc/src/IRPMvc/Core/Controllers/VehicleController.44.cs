@@ -370,7 +370,7 @@ namespace IRPMvc.Core.Controllers
             VehicleSupplementDto[] oVehSuppDto = _iVehicleQueryService.fetchVehicleSuppDetails(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm,webContext.SupplementNbr);
             // For the RWC function only rows whose service type indicator is AFT are counted.
             // Otherwise every supplement row counts.
-            if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, IRPServiceLayer.Standard.Util.Constants.IrpFunction.RWC))
+            if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, Constants.IrpFunction.RWC))
             {
                 for (int i = 0; (oVehSuppDto != null) && (i < oVehSuppDto.Length); i++)
                 {
