@@ -2105,7 +2105,7 @@ namespace Utility.Standard.Util
             public const string REPLACECABCARD = "REPLACECABCARD";
             public const string REPLACETAG = "REPLACETAG";
         }
-        public static class GeneralFunctions
+        public static partial class GeneralFunctions
         {
             public const string EOU = "EOU";
         }

@@ -17,5 +17,11 @@ namespace Utility.Standard.Util
         public const string ERROR_CORRECTION_TYPE = "E";
         /// <summary>Application type of IRP event log and document rows.</summary>
         public const string APP_TYPE_IRP = "IRP";
+
+        public static partial class GeneralFunctions
+        {
+            /// <summary>Error correction do.</summary>
+            public const string EOD = "EOD";
+        }
     }
 }

@@ -1028,7 +1028,7 @@ namespace IRPMvc.Core.Controllers
                 short fleetNbr = Convert.ToInt16(model.FleetNo);
                 // FlExpCcyy takes FleetExpirationMonth, the field
                 // validateForErrorCorrectionInquiry checks as a year.
-                short flExpCCyy = (!model.FleetExpirationMonth.HasValue ? Convert.ToInt16(0) : Convert.ToInt16(model.FleetExpirationMonth));
+                short flExpCCyy = (StringUtil.isBlank(model.FleetExpirationMonth) ? Convert.ToInt16(0) : Convert.ToInt16(model.FleetExpirationMonth));
 
                  objDto.AccountNbr=accountNbr ;
                  objDto.FlNbr=fleetNbr ;
