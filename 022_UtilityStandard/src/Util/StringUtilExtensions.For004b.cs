@@ -20,7 +20,6 @@ namespace Utility.Standard.Util
 
         public static bool contains(this string str, char searchChar) { return StringUtil.contains(str, searchChar); }
 
-
         public static DateTime stringToDateTime(this string dateTime) { return StringUtil.stringToDateTime(dateTime); }
 
         public static string ChangeToProperCaseForSpecialWords(this string str) { return StringUtil.ChangeToProperCaseForSpecialWords(str); }
@@ -30,5 +29,11 @@ namespace Utility.Standard.Util
         public static string trim(this string str) { return StringUtil.trim(str); }
 
         public static bool IsNotNull(this object obj) { return StringUtil.IsNotNull(obj); }
+
+        /// <summary>True when the text holds none of the characters (blank text holds none).</summary>
+        public static bool containsNone(this string str, params char[] invalidChars)
+        {
+            return str == null || invalidChars == null || str.IndexOfAny(invalidChars) < 0;
+        }
     }
 }

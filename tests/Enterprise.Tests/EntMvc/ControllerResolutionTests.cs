@@ -71,8 +71,10 @@ namespace Enterprise.Tests.EntMvc
             return webHost.Services;
         }
 
-        // Skipped until 005's UnityConfig (the 003 DAO registrations) is built: 37 of 43 controllers need it.
-        [Theory(Skip = "waits for 005's UnityConfig")]
+        // Skipped until 012 registers WebPayClientService when the settings are published (it reads
+        // Constants.WebPayClientTypeForInternalUsers while the container is configured, before Startup.Configure
+        // publishes the settings): today 9 of 49 controllers resolve and the other 40 fail only on WebPayClientService.
+        [Theory(Skip = "waits for 012's WebPayClientService registration")]
         [MemberData(nameof(Controllers))]
         public void The_container_builds_each_controller(string controller)
         {
