@@ -29,11 +29,12 @@ namespace IRPMvc.Core
             services.ConfigureServicesForMvc(Configuration, Env);
         }
 
-        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, MvcApplicationInitUtil mvcApplicationInitUtil, IUnityContainer container)
+        public void Configure(IApplicationBuilder app, IWebHostEnvironment env, IUnityContainer container)
         {
             // Constants publishes the settings services to its static members once, at start.
             container.Resolve<Constants>();
-            app.ConfigurePipelineForMvc(env, Configuration, mvcApplicationInitUtil, "IRP");
+            // MvcApplicationInitUtil's DAOs read the published settings when first built, so it is resolved after them.
+            app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "IRP");
         }
 
         public void ConfigureContainer(IUnityContainer container)
