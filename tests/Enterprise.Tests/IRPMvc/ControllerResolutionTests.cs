@@ -71,9 +71,7 @@ namespace Enterprise.Tests.IRPMvc
             return webHost.Services;
         }
 
-        // Skipped while 012's UnityConfig maps WebPayClientService from WebPayClientTypeForInternalUsers/ExternalUsers
-        // at ConfigureContainer time, before Startup.Configure publishes the settings: 32 of 39 controllers need it.
-        [Theory(Skip = "WebPayClientService is mapped before the settings are published")]
+        [Theory]
         [MemberData(nameof(Controllers))]
         public void The_container_builds_each_controller(string controller)
         {

@@ -1,6 +1,7 @@
 using IRPMvc.Core.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Unity;
@@ -27,6 +28,8 @@ namespace IRPMvc.Core
         public void ConfigureServices(IServiceCollection services)
         {
             services.ConfigureServicesForMvc(Configuration, Env);
+            // The compiled views (AspNetCoreGeneratedDocument) are found through this assembly's RazorCompiledItems.
+            services.AddMvc().ConfigureApplicationPartManager(apm => apm.ApplicationParts.Add(new CompiledRazorAssemblyPart(typeof(Startup).Assembly)));
         }
 
         public void Configure(IApplicationBuilder app, IWebHostEnvironment env, IUnityContainer container)

@@ -118,6 +118,7 @@ namespace IRPMvc.Core.Util
             container.RegisterSingleton<IRPServiceLayer.Standard.Service.IQuery.IAuditSelectionCriteriaDtlsQueryService, IRPServiceLayer.Standard.Service.Impl.QueryService.AuditSelectionCriteriaDtlsQueryService>();
             container.RegisterSingleton<IRPServiceLayer.Standard.Service.IQuery.IAuditSelectionCriteriaQueryService, IRPServiceLayer.Standard.Service.Impl.QueryService.AuditSelectionCriteriaQueryService>();
             container.RegisterSingleton<IRPServiceLayer.Standard.Service.IQuery.IAuditSelectionIrpDtlsQueryService, IRPServiceLayer.Standard.Service.Impl.QueryService.AuditSelectionIrpDtlsQueryService>();
+            container.RegisterSingleton<IRPServiceLayer.Standard.Service.ICommand.IAuditSelectionIrpDtlsCommandService, IRPServiceLayer.Standard.Service.Impl.CommandService.AuditSelectionIrpDtlsCommandService>();
             container.RegisterSingleton<IRPServiceLayer.Standard.Service.ICommand.IBatchRenewalCommandService, IRPServiceLayer.Standard.Service.Impl.CommandService.BatchRenewalCommandService>();
             container.RegisterSingleton<IRPServiceLayer.Standard.Service.IQuery.IBatchRenewalQueryService, IRPServiceLayer.Standard.Service.Impl.QueryService.BatchRenewalQueryService>();
             container.RegisterSingleton<IRPServiceLayer.Standard.Service.ICommand.IBillingCommandService, IRPServiceLayer.Standard.Service.Impl.CommandService.BillingCommandService>();
