@@ -8,7 +8,7 @@ namespace Utility.Standard.Interface
     /// <summary>
     /// This interface class will act as a main configurable source for the key's accross the application
     /// </summary>
-    public interface IUtilSettings
+    public partial interface IUtilSettings
     {
         #region Custom Keys from web config
         /// <summary>

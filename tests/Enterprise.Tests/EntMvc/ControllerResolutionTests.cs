@@ -92,9 +92,10 @@ namespace Enterprise.Tests.EntMvc
             Assert.NotNull(scope.ServiceProvider.GetRequiredService(type));
         }
 
-        // Built with a service whose constructor reads the database (005's PeopleSoftCommandService loads the
-        // GL codes): with no server, every dependency was found when the only failure is the connection.
-        private static readonly string[] ReadsDatabaseWhenBuilt = { "EntMvc.Core.Controllers.API.ENTBatchProcessController" };
+        // Constructors that read the database (005's PeopleSoftCommandService loads the GL codes, DashboardController
+        // the tax-return status codes): with no server, every dependency was found when the only failure is the connection.
+        private static readonly string[] ReadsDatabaseWhenBuilt =
+            { "EntMvc.Core.Controllers.API.ENTBatchProcessController", "EntMvc.Core.Controllers.DashboardController" };
 
         /// <summary>An empty session of one request.</summary>
         private class RequestSession : ISession

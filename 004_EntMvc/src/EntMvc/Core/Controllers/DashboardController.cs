@@ -391,7 +391,7 @@ namespace EntMvc.Core.Controllers {
                         MvUserWidgetDto dataRow = new MvUserWidgetDto();
                         // Convert.ToInt32 throws if UserId is not a valid number in the Int32
                         // range.
-                        dataRow.UserId = Convert.ToInt32(webContext.UserId);
+                        dataRow.UserId = Convert.ToInt32(webContext.UserId).ToString();
                         dataRow.WidgetType = widget.WidgetType;
                         dataRow.Visf = "Y";
                         customerWidgetList.Add(dataRow.WidgetType);
