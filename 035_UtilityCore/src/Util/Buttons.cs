@@ -1228,5 +1228,8 @@ namespace Utility.Core.Util
         vicselected,
         view_vehicle,
         withFEINButton,
+        install_selected,
+        cancel_group_select,
+        all_select,
     }
 }

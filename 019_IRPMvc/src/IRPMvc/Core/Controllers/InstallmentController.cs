@@ -874,8 +874,7 @@ namespace IRPMvc.Core.Controllers
                     DateTime paymentReceiptDt = StringUtil.ConvertToDateTime(model.PaymentReceiptDate).Date;
                     // This call fills hiddenPlanNo and feelist through ref. The plan number it
                     // returns decides every step below.
-                    decimal quarAmt = _iMcsPaymentPlanQueryService.getQuarterPaymentTotalDue(accountNo, fltExpYear, fltMonth, fleetNo, suppNo, webContext.ToSessionContext(), ref hiddenPlanNo, ref feelist
-                        , isquarterpayment: true);
+                    decimal quarAmt = _iMcsPaymentPlanQueryService.getQuarterPaymentTotalDue(accountNo, fltExpYear, fltMonth, fleetNo, suppNo, webContext.ToSessionContext(), ref hiddenPlanNo, ref feelist);
                     // This is reset before every check, so a value left on webContext by an
                     // earlier selection is not reused.
                     webContext.QuartPenaltyCharged = false;
