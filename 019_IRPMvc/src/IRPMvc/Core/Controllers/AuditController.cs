@@ -791,6 +791,42 @@ namespace IRPMvc.Core.Controllers
             return url;
         }
         /// <summary>
+        /// Runs the audit detail file batch. appErrors is handed to the service, which may add
+        /// entries before the outcome message below.
+        /// </summary>
+        [NonAction]
+        private ActionResult AuditGenerateDetailFileProceedButton(AuditSelectionVM auditSelectionhVm, IFormCollection incommingFormCollection)
+        {
+            ActionResult url = View(ControllerConstants.DisplayPage.PAGE224.ToString(), auditSelectionhVm);
+            var appErrors = new AppErrors();
+            this.setRequiredfields(auditSelectionhVm);
+            if (this.ModelState.IsValid)
+            {
+                var batchResponse = this._iAuditCommandService.AuditGenerateDetailFile(this.webContext.ToSessionContext(), appErrors);
+                if (batchResponse.SuccessFlag == true)
+                {
+                    if (batchResponse.TotalRecords == 0)
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT104"));
+                    else
+                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTBATCH1"));
+                }
+                else
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTBATCH2"));
+
+                if (Constants.AppUtil.extractMessages(webContext.AppErrors.Get()) != null)
+                {
+                    this._CoreUtil.setModelErrors(webContext.AppErrors.Get(), this.ModelState);
+                    webContext.AppErrors.Clear();
+                }
+                if (Constants.AppUtil.extractString(appErrors) != null)
+                {
+                    this._CoreUtil.setModelErrors(appErrors, this.ModelState);
+                    return View("AuditGenerateDetailFile", auditSelectionhVm);
+                }
+            }
+            return url;
+        }
+        /// <summary>
         /// Same listing as fillGridViewJquery, but for the audit detail file batch. Reports come
         /// from the configured detail folder and logs from OutPutPath + "AuditDetailFile\".
         /// </summary>
@@ -1418,7 +1454,7 @@ namespace IRPMvc.Core.Controllers
                 this.ModelState.Clear();
                 // The transaction to back out is looked up by session number, and its id must
                 // parse as an int.
-                string oldServiceTransId = this._iTransLogQueryService.getOldServiceTransId(this.webContext.SessionNbr);
+                string oldServiceTransId = this._iTransLogQueryService.getOldServiceTransId(this.webContext.SessionNbr).ToString();
                 int int_tran_id = Convert.ToInt32(oldServiceTransId);
                 AppErrors Service_Errors = new AppErrors();
                 Service_Errors.addAppErrors(this._iIrpTransLogCommandService.irpCorrBackOut(int_tran_id, "", sessionContext, "", Constants.UtilSettings.BaseJuris, null));
