@@ -10,7 +10,7 @@ namespace Utility.Standard.Util
     /// member reads. A const is copied into each calling assembly when that assembly is compiled,
     /// so a changed const string reaches another assembly only after it is rebuilt.
     /// </summary>
-    public class ConfigPropertiesKeys
+    public partial class ConfigPropertiesKeys
     {
         // New Centralized Constants
         public const string BaseJuris = "BaseJuris";

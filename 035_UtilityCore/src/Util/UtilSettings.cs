@@ -19,7 +19,7 @@ namespace Utility.Core.Util
 	/// IsDemo and UserPreferences are the exceptions: they keep the first value for the life of
 	/// this instance.
 	/// </summary>
-	public class UtilSettings : IUtilSettings
+	public partial class UtilSettings : IUtilSettings
 	{
 		private readonly IConfiguration configuration;
 		private readonly IConfigManager configManager;

@@ -8,5 +8,6 @@ namespace Utility.Standard.Vo.Enterprise
         , ASC = Ascending, ASCENDING = Ascending, Asc = Ascending
         , DESC = Descending, DESCENDING = Descending, Desc = Descending, Descend = Descending
         , NONE
+        , asc = Ascending
     }
 }

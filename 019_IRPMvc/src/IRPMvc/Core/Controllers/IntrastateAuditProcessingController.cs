@@ -198,7 +198,7 @@ namespace IRPMvc.Core.Controllers
                 ModelState.Clear();
                 int Tsn = Convert.ToInt32(_iTransLogQueryService.getOldServiceTransId(webContext.SessionNbr));
                 AppErrors cancelErrors = new AppErrors();
-                cancelErrors.addAppErrors(_iIrpTransLogCommandService.irpCorrBackOut(Tsn, "", session, string.Empty, Constants.UtilSettings.BaseJuris));
+                cancelErrors.addAppErrors(_iIrpTransLogCommandService.irpCorrBackOut(Tsn, "", session, string.Empty, Constants.UtilSettings.BaseJuris, null));
                 // A null from extractErrors() means the backout reported no errors. Any messages
                 // are moved into webContext.AppErrors so that the next page load shows them once
                 // and then clears them.
