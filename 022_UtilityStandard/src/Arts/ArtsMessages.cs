@@ -7,7 +7,7 @@ namespace Utility.Standard.Arts
     /// <summary>The transaction id of a CJIN request, echoed in the response.</summary>
     [Serializable]
     [XmlType(Namespace = "http://ct.gov/DOJ/IJIS/ARTS")]
-    public class TranIDType
+    public partial class TranIDType
     {
         [XmlText]
         public string Value { get; set; }
