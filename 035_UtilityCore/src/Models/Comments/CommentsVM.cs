@@ -72,5 +72,32 @@ namespace Utility.Core.Models.Comments
             }
             return comments;
         }
+
+        /// <summary>
+        /// Fills CommentList from the loaded comments (DelAllowed only for "Y", the time as the screens
+        /// show it) and returns it.
+        /// </summary>
+        public List<CommentsModel> SetCommentList(List<CommentDtoVO> comments)
+        {
+            CommentList = new List<CommentsModel>();
+            foreach (CommentDtoVO vo in comments ?? new List<CommentDtoVO>())
+            {
+                CommentList.Add(new CommentsModel
+                {
+                    AccessLevel = vo.AccessLevel,
+                    ApplicationType = vo.ApplicationType,
+                    commentType = vo.CommentType,
+                    CommentNbr = vo.CommentNbr,
+                    CommentTxt = vo.CommentTxt,
+                    DelAllowed = StringUtil.equalsIgnoreCase(vo.DelAllowed, "Y"),
+                    EditableComment = vo.EditableComment,
+                    LastUpdTs = StringUtil.DateTimeToString(vo.LastUpdTs),
+                    LastUpdUserid = vo.LastUpdUserid,
+                    OfficeId = vo.OfficeId,
+                    WorkstationId = vo.WorkstationId,
+                });
+            }
+            return CommentList;
+        }
     }
 }
