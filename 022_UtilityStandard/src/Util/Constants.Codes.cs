@@ -2005,7 +2005,7 @@ namespace Utility.Standard.Util
         }
         public static class EscrowWithApp
         {
-            public const string EscrowWithApplication = "EscrowWithApplication";
+            public static readonly Dictionary<string, string> EscrowWithApplication = new Dictionary<string, string>();
         }
         public static class EscrowWithdescription
         {

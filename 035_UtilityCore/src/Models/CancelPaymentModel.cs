@@ -16,7 +16,7 @@ namespace Utility.Core.Models
         public int? AccountNo { get; set; }
         public string BusDt { get; set; }
         public List<CartDetails> cartDetails { get; set; }
-        public string cartId { get; set; }
+        public int? cartId { get; set; }
         public List<Utility.Core.Models.CashDrawer.CashDrawerDetails> cashDrawerDetails { get; set; }
         public string CashDrawerId { get; set; }
         public List<SelectListItem> CashDrawerTransReportVMList { get; set; }
@@ -26,10 +26,10 @@ namespace Utility.Core.Models
         public List<GLCodeDistibution> EVREVANCodeDistibution { get; set; }
         public string FirstName { get; set; }
         public List<GLCodeDistibution> glCodeDistibution { get; set; }
-        public string hfCartId { get; set; }
-        public string invDateFrom { get; set; }
-        public string invDateTo { get; set; }
-        public string invoiceNbr { get; set; }
+        public int hfCartId { get; set; }
+        public DateTime? invDateFrom { get; set; }
+        public DateTime? invDateTo { get; set; }
+        public int? invoiceNbr { get; set; }
         public bool isCancelPayment { get; set; }
         public bool IsDisplayDialogue { get; set; }
         public bool isGridDisplay { get; set; }

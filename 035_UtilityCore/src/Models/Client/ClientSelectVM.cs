@@ -13,10 +13,10 @@ namespace Utility.Core.Models.Client
     /// </summary>
     public class ClientSelectVM : BaseViewModel
     {
-        public string AccountNo { get; set; }
-        public string AccountNos { get; set; }
+        public int? AccountNo { get; set; }
+        public List<SelectListItem> AccountNos { get; set; }
         public List<SelectListItem> AppTypeList { get; set; }
         public string FlNoFlExYr { get; set; }
-        public string FlNoFlExYrs { get; set; }
+        public List<SelectListItem> FlNoFlExYrs { get; set; }
     }
 }

@@ -532,7 +532,7 @@ namespace EntMvc.Core.Controllers
                 model.CashDrawerUserId = mvCashDrDto.UserId;
 
 
-                CdLocationDto locationDto = _CdLocationQueryService.getCdLocationDto(Convert.ToInt32(mvCashDrDto.LocId));
+                CdLocationDto locationDto = _CdLocationQueryService.getCdLocationDto(mvCashDrDto.LocId);
                 model.ServiseLoc = locationDto.LocName;
             }
             model.cartDetails = new List<CartDetails>();
@@ -659,7 +659,7 @@ namespace EntMvc.Core.Controllers
                 if (item.CashdrDto != null)
                 {
                     model.CashDrawerId = item.CashdrDto.CashDrId.ToString();
-                    model.ServiseLoc = _CdLocationQueryService.getCdLocationDto(Convert.ToInt32(item.CashdrDto.LocId)).LocName;
+                    model.ServiseLoc = _CdLocationQueryService.getCdLocationDto(item.CashdrDto.LocId).LocName;
                     model.CashDrawerUserId = item.CashdrDto.UserId.ToUpper();
                     model.BusDt = item.CashdrDto.BusDt;
                     

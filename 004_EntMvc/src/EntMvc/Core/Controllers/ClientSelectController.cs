@@ -371,7 +371,7 @@ namespace EntMvc.Core.Controllers
                                     true
                                 };
 
-                                var uicInput = new UICInput() { ParameterDto = objectList.ToList(), InterfaceName = UicConstants.InterfaceName.OSCARHUT, OperationName = OscarHutOperation.OscarHutValidate, UNAME = webContext.UserId };
+                                var uicInput = new UICInput() { ParameterDto = objectList.ToList(), InterfaceName = Constants.UicConstants.InterfaceName.OSCARHUT, OperationName = Constants.OscarHutOperation.OscarHutValidate, UNAME = webContext.UserId };
                                 UICOutput response = null;
                                 // The tax ID check runs only when IsOscarHUTAvailable is YES or
                                 // PROXY, ignoring case. Otherwise response stays null, nothing is

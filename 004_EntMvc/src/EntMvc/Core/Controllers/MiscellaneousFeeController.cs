@@ -2026,6 +2026,6 @@ namespace EntMvc.Core.Controllers
 
         #endregion
 
-        private static AppLogger logger = new AppLogger(typeof(IRPPermitController));
+        private static AppLogger logger = new AppLogger(typeof(MiscellaneousFeeController));
     }
 }

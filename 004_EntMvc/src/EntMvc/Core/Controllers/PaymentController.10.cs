@@ -290,7 +290,7 @@ namespace EntMvc.Core.Controllers
                 webContext.InvoiceNbrs = inSessionContext.InvoiceNbrs;
                 webContext.ModuleName = "CREDENTIAL_ASSIGNMENT";
                 string screenName = "CREDENCIALASSIGNMENT";
-                actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted(screenName), "ENT");
+                actionResult = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted(screenName), "ENT", false);
             }
             // Errors are added to ModelState again whenever the web context errors are non-null,
             // which can duplicate entries already set above.
