@@ -53,7 +53,7 @@ namespace Utility.Core.Models.Census
         public List<SelectListItem> TargetHistIndList { get; set; }
         public string TIN { get; set; }
         public string TinType { get; set; }
-        public string TinTypeList { get; set; }
+        public List<SelectListItem> TinTypeList { get; set; }
         public string UpdateDate { get; set; }
         public string USDOTNo { get; set; }
         public string UserId { get; set; }

@@ -13,9 +13,21 @@ namespace Utility.Core.Models.Refund
     /// </summary>
     public class RefundGridRowVM : BaseViewModel
     {
-        public string ApplyAdminFeeFlag { get; set; }
+        public int AccountNo { get; set; }
+        public bool? ApplyAdminFeeFlag { get; set; }
+        public int CaseNbr { get; set; }
+        public string CurrentStatus { get; set; }
         public string DeniedReasonCode { get; set; }
+        public bool Duplicate { get; set; }
+        public int FinancialTrans { get; set; }
         public string ReasonCode { get; set; }
+        public decimal RefundAmountCad { get; set; }
+        public decimal RefundAmountUsd { get; set; }
         public string RefundStatus { get; set; }
+        public int RefundTransNo { get; set; }
+        public string RefundType { get; set; }
+        public string RemittedDate { get; set; }
+        public string TransactionDescription { get; set; }
+        public string TransactionType { get; set; }
     }
 }

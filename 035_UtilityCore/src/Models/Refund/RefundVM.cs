@@ -13,21 +13,21 @@ namespace Utility.Core.Models.Refund
     /// </summary>
     public class RefundVM : BaseViewModel
     {
-        public string AccountNo { get; set; }
+        public int? AccountNo { get; set; }
         public string ApplicationType { get; set; }
         public List<SelectListItem> ApplicationTypeList { get; set; }
         public string CaseNbr { get; set; }
-        public string CurrentPage { get; set; }
+        public int CurrentPage { get; set; }
         public string Date { get; set; }
-        public string DeniedReasonCodeList { get; set; }
+        public List<SelectListItem> DeniedReasonCodeList { get; set; }
         public bool DisplayGrid { get; set; }
         public bool DisplayGridRecord { get; set; }
-        public string GridRefundStatusList { get; set; }
+        public List<SelectListItem> GridRefundStatusList { get; set; }
         public string InvoiceNbr { get; set; }
         public string RefundAmount { get; set; }
         public string RefundAmountCad { get; set; }
-        public string RefundGridRows { get; set; }
-        public string RefundReasonCodeList { get; set; }
+        public List<RefundGridRowVM> RefundGridRows { get; set; }
+        public List<SelectListItem> RefundReasonCodeList { get; set; }
         public string RefundStatus { get; set; }
         public List<SelectListItem> RefundStatusList { get; set; }
         public string StatusFromDate { get; set; }
