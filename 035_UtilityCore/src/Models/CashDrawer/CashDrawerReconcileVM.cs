@@ -114,5 +114,7 @@ namespace Utility.Core.Models.CashDrawer
         public DateTime? CREATE_TS { get; set; }
         public string ReconcileDate { get; set; }
         public bool IsReconEnquiry { get; set; }
+        /// <summary>The drawers of the reconcile search (Select opens one).</summary>
+        public List<ReconcileCashDrawerVO> ReconcileCashDrawerVOList { get; set; }
     }
 }
