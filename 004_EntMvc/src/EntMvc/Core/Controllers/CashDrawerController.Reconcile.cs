@@ -725,14 +725,20 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                ModelState.Clear();
-                model = new CashDrawerDepositVM { ServiseLoc = webContext.LocId };
-                model.LocationList = (_CdLocationQueryService.getCdLocationGivenUserId(webContext.UserId) ?? new List<CdLocationDto>())
-                    .Select(a => new SelectListItem { Text = a.LocName, Value = a.LocId, Selected = a.LocId == webContext.LocId }).ToList();
-                result = View(DisplayPage.AdjustDepositCashDrawer.ToString(), model);
+                result = AdjustDepositCashDrawer();
             }
             logger.info("Exiting HandleAdjustDepositCashDrawer()");
             return result;
+        }
+
+        [NonAction]
+        private ActionResult AdjustDepositCashDrawer()
+        {
+            ModelState.Clear();
+            CashDrawerDepositVM model = new CashDrawerDepositVM { ServiseLoc = webContext.LocId };
+            model.LocationList = (_CdLocationQueryService.getCdLocationGivenUserId(webContext.UserId) ?? new List<CdLocationDto>())
+                .Select(a => new SelectListItem { Text = a.LocName, Value = a.LocId, Selected = a.LocId == webContext.LocId }).ToList();
+            return View(DisplayPage.AdjustDepositCashDrawer.ToString(), model);
         }
 
         /// <summary>The adjust/discard grid: each deposit as DepId, business date, deposit date, (CAD end float,) USD end float, location.</summary>
@@ -950,7 +956,7 @@ namespace EntMvc.Core.Controllers
                 _CoreUtil.setModelErrors(appErrors, ModelState);
                 return View(DisplayPage.CashDrawerDepositView.ToString(), model);
             }
-            ActionResult result = HandleAdjustDepositCashDrawer(null);
+            ActionResult result = AdjustDepositCashDrawer();
             _CoreUtil.setModelErrors(appErrors, ModelState);
             return result;
         }
