@@ -131,10 +131,10 @@ namespace EntMvc.Core.Controllers
                 // types are checked against the directory instead.
                 if (Constants.AppUtil.getAuthenticationbyUserType(UserType.Trim()) != "A")
                 {
-                    if (UserId.Count() > Constants.MaxUserIdLength || UserId.Count() < Constants.MinUserIdLength)
+                    if (UserId.Count() > Constants.UtilSettings.MaxUserIdLength || UserId.Count() < Constants.UtilSettings.MinUserIdLength)
                     {
                         //Account Name Length may be incorrect
-                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength.ToString() + " to " + Constants.MaxUserIdLength.ToString()));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.UtilSettings.MinUserIdLength.ToString() + " to " + Constants.UtilSettings.MaxUserIdLength.ToString()));
                     }
                 }
                 appErrors.addAppErrors(validateForUserId(UserType, UserId));

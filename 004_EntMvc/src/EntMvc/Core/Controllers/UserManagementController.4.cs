@@ -580,7 +580,7 @@ namespace EntMvc.Core.Controllers
                 // jurisdiction is not the base one.
                 if (model.Addressess[0].Jur != Constants.UtilSettings.BaseJuris && !StringUtil.isEmptyTrim(model.Addressess[0].Zip))
                 {
-                    errors.addAppErrors(model.Addressess[0].Jur.validateZipCode(model.Addressess[0].Zip, AppResources.lblAddress));
+                    errors.addAppErrors(Constants.AppUtil.validateZipCode(model.Addressess[0].Jur, model.Addressess[0].Zip, AppResources.lblAddress));
                 }
                 // For the base jurisdiction, a blank zip always reports GEN1226, whatever the user
                 // type.

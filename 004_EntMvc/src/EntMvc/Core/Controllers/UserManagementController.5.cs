@@ -52,8 +52,8 @@ namespace EntMvc.Core.Controllers
                 }
                 else if (StringUtil.equalsIgnoreCase(userType, "I"))
                 {
-                    if (userId.Trim().Length > Constants.MaxUserIdLength || userId.Trim().Length < Constants.MinUserIdLength)
-                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength + " to " + Constants.MaxUserIdLength));
+                    if (userId.Trim().Length > Constants.UtilSettings.MaxUserIdLength || userId.Trim().Length < Constants.UtilSettings.MinUserIdLength)
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.UtilSettings.MinUserIdLength + " to " + Constants.UtilSettings.MaxUserIdLength));
 
                 }
             }

@@ -53,9 +53,9 @@ namespace EntMvc.Core.Controllers
                 {
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblUserId }));
                 }
-                else if (model.UserId.Trim().Length > Constants.MaxUserIdLength || model.UserId.Trim().Length < Constants.MinUserIdLength)
+                else if (model.UserId.Trim().Length > Constants.UtilSettings.MaxUserIdLength || model.UserId.Trim().Length < Constants.UtilSettings.MinUserIdLength)
                 {
-                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.MinUserIdLength.ToString() + " to " + Constants.MaxUserIdLength.ToString()));
+                    errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.UtilSettings.MinUserIdLength.ToString() + " to " + Constants.UtilSettings.MaxUserIdLength.ToString()));
                 }
             }
             if (StringUtil.isBlank(model.UserName))
@@ -715,7 +715,7 @@ namespace EntMvc.Core.Controllers
         {
             List<string> secretQuestionList = new List<string>();
             secretQuestionList.AddRange((Constants.UtilSettings.SecretQuestions.Split(',')).ToList());
-            model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(secretQuestionList).ToSelectListItems();
+            model.SecretQuestionList = Constants.AppUtil.getSelectListItemsWithOutCode(secretQuestionList, true, "").ToSelectListItems();
         }
         #endregion
         /// <summary>

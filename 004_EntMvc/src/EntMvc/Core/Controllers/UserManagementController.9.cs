@@ -40,7 +40,7 @@ namespace EntMvc.Core.Controllers
                             appErrors.addAppError(String.Format(Constants.UtilSettings.ErrorMessages(GEN1226), AppResources.lblEmail));
                         }
                         else
-                            appErrors.addAppErrors(ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
+                            appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId.Trim()));
                     }
                     if (model.ElecDevType.Equals("P") && StringUtil.isBlank(model.Printer))
                     {
@@ -68,7 +68,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.ConvertToDateTime(gtStartDt) > DateTime.Now)
                     {
-                        appErrors.addAppError(ApplicationMessages(IRPVEH289, AppResources.lblstartdatefrom));
+                        appErrors.addAppError(ApplicationMessages(IRPVEH289, new[] { AppResources.lblstartdatefrom }));
                     }
                 }
             }
@@ -80,7 +80,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.ConvertToDateTime(ltEffDt) > DateTime.Now)
                     {
-                        appErrors.addAppError(ApplicationMessages(IRPVEH289, AppResources.lblstartdateto));
+                        appErrors.addAppError(ApplicationMessages(IRPVEH289, new[] { AppResources.lblstartdateto }));
                     }
                 }
             }
@@ -92,7 +92,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.ConvertToDateTime(gtEndDt) > DateTime.Now)
                     {
-                        appErrors.addAppError(ApplicationMessages(IRPVEH289, AppResources.lblenddatefrom));
+                        appErrors.addAppError(ApplicationMessages(IRPVEH289, new[] { AppResources.lblenddatefrom }));
                     }
                 }
             }
@@ -104,7 +104,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.ConvertToDateTime(ltEndDt) > DateTime.Now)
                     {
-                        appErrors.addAppError(ApplicationMessages(IRPVEH289, AppResources.lblenddateto));
+                        appErrors.addAppError(ApplicationMessages(IRPVEH289, new[] { AppResources.lblenddateto }));
                     }
                 }
             }
@@ -115,7 +115,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.ConvertToDateTime(model.StartDate) > StringUtil.ConvertToDateTime(model.StatusEffDate))
                     {
-                        appErrors.addAppError(ApplicationMessages(IRPREP19, AppResources.lblstartdatefrom, AppResources.lblstartdateto));
+                        appErrors.addAppError(ApplicationMessages(IRPREP19, new[] { AppResources.lblstartdatefrom, AppResources.lblstartdateto }));
                     }
                 }
             }
@@ -125,7 +125,7 @@ namespace EntMvc.Core.Controllers
                 {
                     if (StringUtil.ConvertToDateTime(model.EndDate) > StringUtil.ConvertToDateTime(model.EndDateTo))
                     {
-                        appErrors.addAppError(ApplicationMessages(IRPREP19, AppResources.lblenddatefrom, AppResources.lblenddateto));
+                        appErrors.addAppError(ApplicationMessages(IRPREP19, new[] { AppResources.lblenddatefrom, AppResources.lblenddateto }));
                     }
                 }
             }
