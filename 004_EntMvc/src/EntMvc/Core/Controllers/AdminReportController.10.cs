@@ -157,7 +157,7 @@ namespace EntMvc.Core.Controllers
                             string templateVersion = EmailTemplateTxt.TemplateVersion;
                             // This assignment replaces err, so any messages collected before this
                             // point are dropped and only the e-mail result is kept.
-                            err = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), AppContext.ENT, new System.Collections.Generic.List<string>() { fileGenerated }, email, model.EmailId, templateVersion, GenServiceLayer.Standard.Util.CorrespondenceTypeRegistry.Email);
+                            err = _CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), ApplicationTypes.ENT, new System.Collections.Generic.List<string>() { fileGenerated }, email, model.EmailId, templateVersion, ConstantVariable.Email);
                         }
 
                         if (StringUtil.equalsIgnoreCase(model.ElecDevType.Trim(), "X"))
