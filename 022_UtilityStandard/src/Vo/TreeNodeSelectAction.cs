@@ -12,6 +12,7 @@ namespace Utility.Standard.Vo
         Navigate,
         Folder,
         FolderOpen,
-        File
+        File,
+        SetChecked
     }
 }

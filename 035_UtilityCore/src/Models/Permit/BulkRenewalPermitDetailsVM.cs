@@ -21,10 +21,25 @@ namespace Utility.Core.Models.Permit
         public string LegalName { get; set; }
         public string PermitExpYr { get; set; }
         public string PermitType { get; set; }
-        public string PermitTypeList { get; set; }
+        public List<SelectListItem> PermitTypeList { get; set; }
         public string PermitYear { get; set; }
         public List<RenewalListVM> RenewalListVMList { get; set; }
         public string TIN { get; set; }
         public string USDOTNo { get; set; }
+
+        /// <summary>
+        /// One fee row as the permit details page's script reads it back (amounts already
+        /// formatted for display).
+        /// </summary>
+        public class FeeDetail
+        {
+            public string FeeAmount { get; set; }
+            public string FeeDescription { get; set; }
+            public string SrvFeeType { get; set; }
+            public string OriginalFeeAmount { get; set; }
+            public string FeeCode { get; set; }
+            public bool WaiveF { get; set; }
+            public decimal TotalDue { get; set; }
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace Utility.Core.Models.Permit
         public bool isDisplayGrid { get; set; }
         public string LegalName { get; set; }
         public string PermitType { get; set; }
-        public string PermitTypeList { get; set; }
+        public List<SelectListItem> PermitTypeList { get; set; }
         public string PermitYear { get; set; }
         public string TIN { get; set; }
         public string USDOTNo { get; set; }

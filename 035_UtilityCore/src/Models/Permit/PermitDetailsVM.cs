@@ -21,8 +21,8 @@ namespace Utility.Core.Models.Permit
         public string BN { get; set; }
         public string BodyType { get; set; }
         public List<SelectListItem> BodyTypeList { get; set; }
-        public string Can { get; set; }
-        public string CdTblMake { get; set; }
+        public int Can { get; set; }
+        public List<SelectListItem> CdTblMake { get; set; }
         public List<SelectListItem> CdTblTrailerMake { get; set; }
         public bool chkOwnership { get; set; }
         public string CitationNbr { get; set; }
@@ -45,14 +45,14 @@ namespace Utility.Core.Models.Permit
         public string DbaName { get; set; }
         public string delEmail { get; set; }
         public string Destination { get; set; }
-        public string Document { get; set; }
+        public PermitDetailsVM.DocumentDetail Document { get; set; } = new PermitDetailsVM.DocumentDetail();
         public List<SelectListItem> DocumentStatusList { get; set; }
         public string DriverName { get; set; }
         public string Duration { get; set; }
         public List<SelectListItem> DurationList { get; set; }
-        public List<SelectListItem> EDC { get; set; }
+        public string EDC { get; set; }
         public List<SelectListItem> EDCList { get; set; }
-        public DateTime? EffDate { get; set; }
+        public string EffDate { get; set; }
         public List<SelectListItem> ElectronicDelieveryType { get; set; }
         public string Email { get; set; }
         public string EmailId { get; set; }
@@ -77,15 +77,15 @@ namespace Utility.Core.Models.Permit
         public string HandIssuedNbr { get; set; }
         public string HdnAddressString { get; set; }
         public string hdnCopyTrailerVIN { get; set; }
-        public string HdnDurationInDays { get; set; }
+        public int HdnDurationInDays { get; set; }
         public string HdnFeeDetailRows { get; set; }
         public string HdnMailAddValidate { get; set; }
         public string HdnPhyAddValidate { get; set; }
         public string HdnVehAddressString { get; set; }
         public string HdnVehAddValidate { get; set; }
         public string hdnVIN { get; set; }
-        public string hdnWaiveF1 { get; set; }
-        public string hdnWaiveF2 { get; set; }
+        public bool hdnWaiveF1 { get; set; }
+        public bool hdnWaiveF2 { get; set; }
         public string hfTrlVINValidated { get; set; }
         public string hfVINValidated { get; set; }
         public string IdentificationDetails { get; set; }
@@ -168,7 +168,7 @@ namespace Utility.Core.Models.Permit
         public string TIN { get; set; }
         public string TitleJur { get; set; }
         public List<SelectListItem> TitleJurList { get; set; }
-        public string TotalAmtDue { get; set; }
+        public decimal TotalAmtDue { get; set; }
         public List<PermitDetailsVM.TrailerDetailRow> TrailerDetailRows { get; set; }
         public string TrailerMake { get; set; }
         public string TrailerModelYear { get; set; }
@@ -196,6 +196,33 @@ namespace Utility.Core.Models.Permit
         public string Year { get; set; }
 
         /// <summary>
+        /// Status, reference number and database number of each document the permit supplement
+        /// collects (vehicle portion of permit, bill of sale, sworn affidavit, supporting
+        /// documentation, load application, other).
+        /// </summary>
+        public class DocumentDetail
+        {
+            public string VehiclePortionofPermit { get; set; }
+            public string VPOPDocNumber { get; set; }
+            public string VPOPDBDocNumber { get; set; }
+            public string BillofSale { get; set; }
+            public string BOSDocNumber { get; set; }
+            public string BOSDBDocNumber { get; set; }
+            public string SwornAffidavit { get; set; }
+            public string SADocNbr { get; set; }
+            public string SADBDocNbr { get; set; }
+            public string SupportingDocumentation { get; set; }
+            public string SDDocNbr { get; set; }
+            public string SDDBDocNbr { get; set; }
+            public string LoadApplication { get; set; }
+            public string LADocNbr { get; set; }
+            public string LADBDocNbr { get; set; }
+            public string Other { get; set; }
+            public string OthDocNumber { get; set; }
+            public string OthDBDocNumber { get; set; }
+        }
+
+        /// <summary>
         /// One row of the TrailerDetailRow grid.
         /// </summary>
         public class TrailerDetailRow
@@ -212,7 +239,7 @@ namespace Utility.Core.Models.Permit
         {
             public string Adjustment { get; set; }
             public string DisplayInFooter { get; set; }
-            public string FeeAmount { get; set; }
+            public decimal FeeAmount { get; set; }
             public string FeeCode { get; set; }
             public string FeeDescription { get; set; }
             public string GlCode { get; set; }
@@ -220,11 +247,11 @@ namespace Utility.Core.Models.Permit
             public string isWaivable { get; set; }
             public string Jur { get; set; }
             public string ManualAdjAmt { get; set; }
-            public string OriginalFeeAmount { get; set; }
+            public decimal OriginalFeeAmount { get; set; }
             public string Quntity { get; set; }
             public string SrvfeeAmt { get; set; }
             public string SrvFeeType { get; set; }
-            public string TotalDue { get; set; }
+            public decimal TotalDue { get; set; }
             public string Vehiclecount { get; set; }
             public string VisibleF { get; set; }
             public bool WaiveF { get; set; }

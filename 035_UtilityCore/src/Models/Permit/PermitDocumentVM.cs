@@ -13,6 +13,6 @@ namespace Utility.Core.Models.Permit
     /// </summary>
     public class PermitDocumentVM : BaseViewModel
     {
-
+        public long DocRefNbr { get; set; }
     }
 }

@@ -14,6 +14,7 @@ namespace Utility.Core.Models.Permit
     public class RenewalListVM : BaseViewModel
     {
         public string PermitNo { get; set; }
+        public bool SelectFlag { get; set; }
         public string VIN { get; set; }
     }
 }

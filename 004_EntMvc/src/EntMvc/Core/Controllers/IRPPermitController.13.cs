@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
+using Utility.Core;
 using Utility.Core.Util;
 using Utility.Core.Models;
 using Utility.Core.Models.Permit;
@@ -79,8 +80,8 @@ namespace EntMvc.Core.Controllers
             {
                 EntClientDto entClientDto = setEntClientDto(webContext, model);
                 PermitClientDto permitClientDto = setPermitClientDto(webContext, entClientDto, model);
-                PermitSuppDto setPermitSuppDto = setPermitSuppDto(webContext, model);
-                PermitDto setPermitDto = setPermitDto(webContext, model);
+                PermitSuppDto setPermitSuppDto = this.setPermitSuppDto(webContext, model);
+                PermitDto setPermitDto = this.setPermitDto(webContext, model);
 
                 McsPmtVehSupDto mcsPmtVehSupDto = setMcsPmtVehSupDto(webContext, model);
                 mcsPmtVehSupDtoList.Add(mcsPmtVehSupDto);
@@ -230,7 +231,7 @@ namespace EntMvc.Core.Controllers
                     // The FINANCE tab is made the default before leaving for the payment page.
                     _BasePageController.setDefaultTabIdByFunctionText("FINANCE", webContext.ToSessionContext(), false);
 
-                    redirectResult = RedirectToAction("ProcessRequest", "CartPayment", new Utility.Core.Util.ValueObject<Utility.Standard.Util.ControllerConstants.DisplayPage>(Utility.Standard.Util.ControllerConstants.DisplayPage.CART_PAYMENT));
+                    redirectResult = RedirectToAction("ProcessRequest", "CartPayment", new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.CART_PAYMENT });
                 }
                 else
                 {

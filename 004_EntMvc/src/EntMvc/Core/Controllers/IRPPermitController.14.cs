@@ -332,7 +332,7 @@ namespace EntMvc.Core.Controllers
             {
                 _CoreUtil.setModelErrors(errors, ModelState);
             }
-            return View(ControllerConstants.OO.DisplayPage.OOPermitGrid.ToString(), model);
+            return View("OOPermitGrid", model);
         }
         #endregion
 

@@ -75,7 +75,7 @@ namespace EntMvc.Core.Controllers
 						{
 							TreeViewNode hNode2 = new TreeViewNode();
 							onClick = "<a onclick=\"return openInquiryViewInModal(event,this, '" + AppResources.lblPermitEnquiry +
-							  "', 'divInquiryModal')\" href=\"/" + CustomerController.ControllerName + "/ProcessRequest/" +
+							  "', 'divInquiryModal')\" href=\"/Customer/ProcessRequest/" +
 								  DisplayPage.GenPermitInquiryCoreRe.ToString() + "?id=" + _ServiceUtil
 												   .getZenleVikForUrl("History" + "##" + entClientHistoryDto.can + "##"
 													+ entClientHistoryDto.lastUpdTs.ToString("yyyy-MM-dd HH:mm:ss.fff")) +
@@ -96,7 +96,7 @@ namespace EntMvc.Core.Controllers
 				// "History##" prefix, which lets the inquiry page tell it apart from a history
 				// entry.
 				onClick = "<a onclick=\"return openInquiryViewInModal(event,this, '" + AppResources.lblPermitEnquiry +
-						   "', 'divInquiryModal')\" href=\"/" + CustomerController.ControllerName + "/ProcessRequest/" +
+						   "', 'divInquiryModal')\" href=\"/Customer/ProcessRequest/" +
 								  DisplayPage.GenPermitInquiryCoreRe.ToString() + "?id=" +
 								  _ServiceUtil.getZenleVikForUrl
 								  (EntClientDto.can.ToString()) + "\">" + EntClientDto.bussClient.BussName + "</a>";

@@ -107,7 +107,7 @@ namespace EntMvc.Core.Controllers
                 {
                     string minDate = new DateTime(UtilSettings.MinYear.ConvertToInt(), 1, 1).DateToString();
                     string maxDate = new DateTime(UtilSettings.MaxYear.ConvertToInt(), 12, 31).DateToString();
-                    appErrors.addAppError(ApplicationMessages("GEN05", AppResources.lblEffectiveDate, minDate, maxDate));
+                    appErrors.addAppError(UtilSettings.ApplicationMessages("GEN05", AppResources.lblEffectiveDate, minDate, maxDate));
                 }//(model.EffDate.isBlank())
 
                 if (model.modelYear.isBlank())//must
@@ -145,7 +145,7 @@ namespace EntMvc.Core.Controllers
                         //This is an eticket-1846 validation and not UI validation.
                         if (!model.HandIssuedF && model.EffDate.ConvertToDateTime() < System.DateTime.Today.AddDays(SinglePermitAllowedExceedDays * -1))
                         {
-                            appErrors.addAppError(ApplicationMessages("ENTCLT229", SinglePermitAllowedExceedDays.ToString()));
+                            appErrors.addAppError(UtilSettings.ApplicationMessages("ENTCLT229", SinglePermitAllowedExceedDays.ToString()));
                         }
                         // HMP and HAP use the annual window and are not checked at all on renewal;
                         // every other type uses the single-permit window forward from today.
@@ -153,7 +153,7 @@ namespace EntMvc.Core.Controllers
                         {
                             if (model.EffDate.ConvertToDateTime() > System.DateTime.Today.AddDays(SinglePermitAllowedExceedDays))
                             {
-                                appErrors.addAppError(ApplicationMessages("PERMIT18", SinglePermitAllowedExceedDays.ToString()));
+                                appErrors.addAppError(UtilSettings.ApplicationMessages("PERMIT18", SinglePermitAllowedExceedDays.ToString()));
                             }
                         }
                         else
@@ -162,7 +162,7 @@ namespace EntMvc.Core.Controllers
                             {
                                 if (model.EffDate.ConvertToDateTime() > System.DateTime.Today.AddDays(AnnualPermitAllowedExceedDays))
                                 {
-                                    appErrors.addAppError(ApplicationMessages("PERMIT18", AnnualPermitAllowedExceedDays.ToString()));
+                                    appErrors.addAppError(UtilSettings.ApplicationMessages("PERMIT18", AnnualPermitAllowedExceedDays.ToString()));
                                 }
                             }
                         }

@@ -289,12 +289,12 @@ namespace EntMvc.Core.Controllers
             List<SelectListItem> cdTbl = null;
             // The make code table is sorted by description before it becomes a select list.
             cdTbl = Constants.AppUtil.getSelectListItemsWithDescriptionCode(_CodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref)
-                    .OrderBy(x => x.Value).ToDictionary(a => a.Key, a => a.Value)).ToSelectListItems(true, permitDetailsVM.Make);
+                    .OrderBy(x => x.Value).ToDictionary(a => a.Key, a => a.Value), true, permitDetailsVM.Make).ToSelectListItems();
             permitDetailsVM.CdTblMake = cdTbl;
             // A second list is built because each list marks its own selected value: Make for the
             // vehicle and TrlMake for the trailer.
             cdTbl = Constants.AppUtil.getSelectListItemsWithDescriptionCode(_CodeTableQueryService.getAllCodeTable("VEHMAKE", webContext.UserLanguagePref)
-                    .OrderBy(x => x.Value).ToDictionary(a => a.Key, a => a.Value)).ToSelectListItems(true, permitDetailsVM.TrlMake);
+                    .OrderBy(x => x.Value).ToDictionary(a => a.Key, a => a.Value), true, permitDetailsVM.TrlMake).ToSelectListItems();
             permitDetailsVM.CdTblTrailerMake = cdTbl;
         }
 

@@ -6,6 +6,7 @@ using Utility.Core.MVC;
 using Utility.Core.Util;
 using Utility.Standard;
 using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 using Microsoft.AspNetCore.Http;
 using Utility.Core.Models.Address;
 using Utility.Core.Models.Permit;

@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
+using EntServiceLayer.Standard.Service.IQuery;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Core.Models.Permit;
@@ -68,7 +69,7 @@ namespace EntMvc.Core.Controllers
                                                                      0, legalName, dbaName, "", "", pageIndex
                                                                       , sortColumnName,
                                                                      sortDirection,
-                                                                      Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), out totalRecords);
+                                                                      Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref totalRecords);
             // Column 0 is an empty placeholder. A TIN or USDOT of 0 shows blank; other values are
             // left-padded to 9 digits, so 12345 becomes "000012345". The last column encrypts
             // "CAN#LEGACY_CUST_ID#REG_TYPE" as the row key.
@@ -146,7 +147,7 @@ namespace EntMvc.Core.Controllers
                                                                         vin, licensePlate, title, unitNo,
                                                                         vehStatus, -1,
                                                                          "FL_EXP_CCYY DESC , FL_EXP_MM ",
-                                           (SortDirection)Enum.Parse(typeof(SortDirection), "Ascending"), Constants.UtilSettings.BlockSize, out totalRecords, -1);
+                                           (SortDirection)Enum.Parse(typeof(SortDirection), "Ascending"), Constants.UtilSettings.BlockSize, ref totalRecords, -1);
 
             // The fleet number is padded to 3 digits, so 7 becomes "007". Expiry is shown as
             // MM/CCYY, so month 3 of 2025 becomes "03/2025". The row key joins seven '#'-separated
@@ -504,7 +505,7 @@ namespace EntMvc.Core.Controllers
             bool vendorF = false;
             vendorF = CheckForVendorLocation(webContext);
             ds = _PermitQueryService.getDataForAmendment(iAccNo, sPermitType, sPermitNo, iPermitYear, sLegalName, iPageIndex, dgSortExpression, sortDirection
-                  , BLOCK_SIZE, out irecords, entStatus, sPrevPermitNo, vendorF, webContext.IsInternal);
+                  , BLOCK_SIZE, ref irecords, entStatus, sPrevPermitNo, vendorF, webContext.IsInternal);
             //Removed Duplicates From the Result
             DataSet removeDups = new DataSet();
             removeDups.Tables.Add(ds.Tables[0].DefaultView.ToTable(true, "PERMIT_NBR"));

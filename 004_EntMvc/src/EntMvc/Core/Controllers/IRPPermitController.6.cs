@@ -167,7 +167,7 @@ namespace EntMvc.Core.Controllers
                 model.RegistrantTypeList = (from a in model.RegistrantTypeList
                                             where a.Value == "I"
                                             select a).ToList();
-                webContext.AppErrors.AddAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT190"), Constants.AppUtil.getIndividualCustomerName(model.LegalName)), false));
+                webContext.AppErrors.AddAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT190"), Constants.AppUtil.getIndividualCustomerName(model.LegalName, null, null, null)), false));
             }
             else if (model.RegistrantTypeID == "B")
             {

@@ -61,7 +61,7 @@ namespace EntMvc.Core.Controllers
             // When trailer body types are turned off, the list starts limited to power-unit body
             // types, before any permit-specific filtering.
             if (!UtilSettings.isTrailerBodyType)
-                bodystyle = bodystyle.Where(a => UtilSettings.PowerUnitFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
+                bodystyle = bodystyle.Where(a => Constants.PowerUnitFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
             // The selected permit type sets the duration and may narrow the body styles further.
             // "P" keeps power-unit types and "T" keeps trailer types. Any other value, or a type
             // not returned for this process, leaves the list as it is.
@@ -76,9 +76,9 @@ namespace EntMvc.Core.Controllers
                     model.Duration = permit.DurationType;
                     model.HdnDurationInDays = permit.Duration;
                     if (permit.AllowedBodyType == "P")
-                        bodystyle = bodystyle.Where(a => UtilSettings.PowerUnitFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
+                        bodystyle = bodystyle.Where(a => Constants.PowerUnitFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
                     else if (permit.AllowedBodyType == "T")
-                        bodystyle = bodystyle.Where(a => UtilSettings.TrailerFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
+                        bodystyle = bodystyle.Where(a => Constants.TrailerFleetBodyTypes.Any(b => b.Equals(a.Key))).ToDictionary(t => t.Key, t => t.Value);
                 }
             }
             model.BodyTypeList = AppUtil.getSelectListItemsWithCode(bodystyle, true).ToSelectListItems();
@@ -334,11 +334,11 @@ namespace EntMvc.Core.Controllers
             {
                 if (StringUtil.isNotBlank(model.copyVIN))
                 {
-                    regDs = _searchVehForPermitQuery.commonSearchVehicleforPermit(-1, RegID, RegClassCD, SVW, GVW, model.copyVIN, PlateState, PlateCountry, RegType, PartnerIDType, 1, $"{AppDbConst.REG_VEH.FL_EXP_CCYY} DESC , {AppDbConst.REG_VEH.FL_EXP_MM}", SortDirection.DESC, blkSize, out vinCount, systemVinNumber);
+                    regDs = _searchVehForPermitQuery.commonSearchVehicleforPermit(-1, RegID, RegClassCD, SVW, GVW, model.copyVIN, PlateState, PlateCountry, RegType, PartnerIDType, 1, $"{AppDbConst.REG_VEH.FL_EXP_CCYY} DESC , {AppDbConst.REG_VEH.FL_EXP_MM}", SortDirection.DESC, blkSize, ref vinCount, systemVinNumber);
                 }
                 else if (StringUtil.isNotBlank(model.SystemVin))
                 {
-                    regDs = _searchVehForPermitQuery.commonSearchVehicleforPermit(-1, RegID, RegClassCD, SVW, GVW, model.copyVIN, PlateState, PlateCountry, RegType, PartnerIDType, 1, $"{AppDbConst.REG_VEH.FL_EXP_CCYY} DESC , {AppDbConst.REG_VEH.FL_EXP_MM}", SortDirection.DESC, blkSize, out vinCount, systemVinNumber);
+                    regDs = _searchVehForPermitQuery.commonSearchVehicleforPermit(-1, RegID, RegClassCD, SVW, GVW, model.copyVIN, PlateState, PlateCountry, RegType, PartnerIDType, 1, $"{AppDbConst.REG_VEH.FL_EXP_CCYY} DESC , {AppDbConst.REG_VEH.FL_EXP_MM}", SortDirection.DESC, blkSize, ref vinCount, systemVinNumber);
                 }
             }
             short exmp_Month = 0;

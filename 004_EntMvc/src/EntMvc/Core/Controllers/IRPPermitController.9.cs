@@ -17,6 +17,7 @@ using Utility.Standard.Dto.OO;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
+using static Utility.Core.Models.Permit.BulkRenewalPermitDetailsVM;
 
 namespace EntMvc.Core.Controllers
 {

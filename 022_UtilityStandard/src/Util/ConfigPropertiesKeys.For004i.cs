@@ -1,0 +1,7 @@
+namespace Utility.Standard.Util
+{
+    public partial class ConfigPropertiesKeys
+    {
+        public static string IsTrailerBodyType = "IsTrailerBodyType";
+    }
+}
