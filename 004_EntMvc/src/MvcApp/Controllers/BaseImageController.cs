@@ -24,7 +24,7 @@ namespace MvcApp.Controllers
             if (Request.Query["FileName"].Count > 0)
             {
                 string filePath = _ServiceUtil.getCelticDecrypted((string)Request.Query["FileName"]);
-                string fileExtension = filePath.substringAfterLast(".").ToLower();
+                string fileExtension = StringUtil.substringAfterLast(filePath, ".").ToLower();
                 result = new FileStreamResult(
                             new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read),
                             "image/" + fileExtension)
