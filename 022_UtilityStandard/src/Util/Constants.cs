@@ -206,6 +206,7 @@ namespace Utility.Standard.Util
             warningOverrideFlow,
             findCvor,
             Any,
+            Form,
             ERROR,
             ERROR_NO_OVERRIDE,
             QUERY,

@@ -10,7 +10,7 @@ namespace Utility.Standard.Dto.IRP
     /// fixed field order.
     /// </summary>
     [Serializable]
-    public class AccountHistDto
+    public partial class AccountHistDto
     {
         /// <summary>
         /// Used only for the start, end and failure messages of getString and setObject.

@@ -10,5 +10,9 @@ namespace Utility.Standard.Vo.MCE
         , MCSID = 2        
         , TIN = 3
         , FEIN = 4
+        , NscNo = 5
+        , RIN = 6
+        , MCENumber = 7
+        , ClientRIN = 8
     }
 }

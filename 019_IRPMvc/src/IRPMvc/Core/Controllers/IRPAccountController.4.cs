@@ -419,7 +419,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // The trimmed function is compared case-insensitively. Any other value
                         // leaves UserId at 0, which loads the current account instead of history.
-                        if (StringUtil.equalsIgnoreCase(AccountDetail.AccountHistoryInquiry.ToString(), accountDetailArray[3].Trim()))
+                        if (StringUtil.equalsIgnoreCase(ControllerConstants.DisplayPage.AccountHistoryInquiry.ToString(), accountDetailArray[3].Trim()))
                         {
                             mdlAccountDetail.IrpFunction = (accountDetailArray[3] ?? string.Empty).Trim();
                             UserId = StringUtil.ConvertToInt(accountDetailArray[2]);
@@ -472,7 +472,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                clientDto = _iAccountQueryService.fetchHistAccounts(mdlAccountDetail.AccountNo.Value, Uid);
+                clientDto = _iAccountQueryService.fetchHistAccounts(mdlAccountDetail.AccountNo.Value, Uid).ToAccountDto();
                 entClientDto = _iCustomerQueryService.getEntClientDtoByCanAndLastUpdTs(StringUtil.ConvertToInt(clientDto.AccountNbr), clientDto.LastUpdTs);
             }
             FillClientDetails(ref mdlAccountDetail, clientDto, entClientDto);

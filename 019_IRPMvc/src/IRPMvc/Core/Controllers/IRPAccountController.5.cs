@@ -296,7 +296,7 @@ namespace IRPMvc.Core.Controllers
                     SessionContext sessionContext = webContext.ToSessionContext();
                     // The command may set the session and transaction numbers on sessionContext.
                     // They are copied back so webContext carries them into the steps that follow.
-                    _iAccountCommandService.setAccount(accountDto, webContext.IPAddress, sessionContext, comments, documentsList, appErrors);
+                    _iAccountCommandService.setAccount(accountDto, webContext.IPAddress, sessionContext, comments, documentsList, appErrors, null);
                     webContext.SessionNbr = sessionContext.SessionNbr;
                     webContext.TransectionId = sessionContext.TransectionId;
                     // For an ID base jurisdiction, a new account saved with neither TIN nor USDOT
