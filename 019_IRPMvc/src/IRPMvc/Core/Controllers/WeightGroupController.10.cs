@@ -122,7 +122,7 @@ namespace IRPMvc.Core.Controllers
             });
             }
             // and fill it with Json object
-            return Json(new ar<string, int, int, EnumerableRowCollection<string[]>, bool, string>(param.sEcho, totalRecordCount, totalRecordCount, dataRowInit, (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)), HttpUtility.UrlDecode(urlProtectionToken)));
+            return Json(new { param.sEcho, iTotalRecords = totalRecordCount, iTotalDisplayRecords = totalRecordCount, aaData = dataRowInit, isClientSideRecords = (totalRecordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)), urlProtectionToken = HttpUtility.UrlDecode(urlProtectionToken) });
         }
 
         /// <summary>

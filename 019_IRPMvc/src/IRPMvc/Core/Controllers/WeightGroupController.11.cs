@@ -72,7 +72,7 @@ namespace IRPMvc.Core.Controllers
                 // The supplement number goes through Convert.ToInt32 here and in the row links, so
                 // both produce identical tokens. Column lookup by name ignores case, so
                 // "Fl_EXP_CCYY" finds FL_EXP_CCYY.
-                encryptedQueryStr = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WEIGHT_GROUP_INQUIRY_PAGE + Constants.CmndStrSep + dataSet.Tables[0].Rows[0]["ACCOUNT_NBR"] + Constants.CmndStrSep +
+                encryptedQueryStr = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WEIGHT_GROUP_INQUIRY_PAGE.ToString() + Constants.CmndStrSep + dataSet.Tables[0].Rows[0]["ACCOUNT_NBR"] + Constants.CmndStrSep +
                                                                                                               dataSet.Tables[0].Rows[0]["FL_NBR"] + Constants.CmndStrSep +
                                                                                                               dataSet.Tables[0].Rows[0]["Fl_EXP_CCYY"] + Constants.CmndStrSep +
                                                                                                               dataSet.Tables[0].Rows[0]["FL_EXP_MM"] + Constants.CmndStrSep +
@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
                                     t.Field<object>("Fl_EXP_CCYY").ToString(),
                                     t.Field<object>("SUP_NBR").ToString().PadLeft(3,'0'),
                                     t.Field<object>("WGT_GROUP_NBR").ToString(),
-                                    _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WEIGHT_GROUP_INQUIRY_PAGE + Constants.CmndStrSep + 
+                                    _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WEIGHT_GROUP_INQUIRY_PAGE.ToString() + Constants.CmndStrSep + 
                                                                            t.Field<object>("ACCOUNT_NBR").ToString() + Constants.CmndStrSep +
                                                                            t.Field<object>("FL_NBR").ToString() + Constants.CmndStrSep  +
                                                                            t.Field<object>("Fl_EXP_CCYY").ToString() + Constants.CmndStrSep  +
@@ -258,6 +258,41 @@ namespace IRPMvc.Core.Controllers
                 mdlWgtGroup.LastUpdatedTimeStamp = StringUtil.DateTimeToString(wgtGrpDto.LastUpdTs);
                 mdlWgtGroup.OfficeId = (wgtGrpDto.OfficeId);
             }
+        }
+
+        /// <summary>
+        /// Fills the inquiry model of a weight group outside any one supplement: fleet, group
+        /// header and the latest stored weight of each jurisdiction, sorted as on the supplement
+        /// inquiry.
+        /// </summary>
+        public void fillWeigtGroupInqiry(WeightGroupVM mdlWgtGroup)
+        {
+            short fleetNo = StringUtil.ConvertToShort(mdlWgtGroup.FleetNo);
+            WeightGroupDto wgtGrpDto = _iWeightGroupQueryService.fetchWeightGroupForInquiry((int)mdlWgtGroup.AccountNo, fleetNo, (int)mdlWgtGroup.WgtGroupNo);
+            FleetDto fleetDto = _iFleetQueryService.getFleet((int)mdlWgtGroup.AccountNo, fleetNo, Convert.ToInt16(mdlWgtGroup.FleetExpYear), Convert.ToInt16(mdlWgtGroup.FleetExpMonth));
+            if (fleetDto != null)
+            {
+                mdlWgtGroup.UsdotNbr = fleetDto.UsdotNbr > 0 ? fleetDto.UsdotNbr.ToString().PadLeft(9, '0') : "";
+                mdlWgtGroup.fleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleetDto.FltType, webContext.UserLanguagePref);
+                mdlWgtGroup.Tin = (Int32)fleetDto.TinNbr;
+                mdlWgtGroup.LegalName = fleetDto.RegistrantName;
+                mdlWgtGroup.DBA = fleetDto.DBA;
+            }
+            if (wgtGrpDto == null)
+            {
+                mdlWgtGroup.WeightList = new List<WeightVM>();
+                return;
+            }
+            mdlWgtGroup.MaxGrossWeight = wgtGrpDto.MaxGrossWgtQ.ToString();
+            mdlWgtGroup.MaxGrossWeightCA = wgtGrpDto.MaxGrossWgtKgs.ToString();
+            mdlWgtGroup.WgtGroupType = wgtGrpDto.WgtGrpTypeInd.Trim().Equals("P") ? WgtGrpType.PowerUnit : WgtGrpType.SemiTrailer;
+            WeightDto[] weights = _iWeightGroupQueryService.fetchWeightInquiry((int)mdlWgtGroup.AccountNo, fleetNo, (int)mdlWgtGroup.WgtGroupNo);
+            mdlWgtGroup.WeightList = mdlWgtGroup.getWeightsModelFromDtos((weights ?? new WeightDto[0]).ToList(), StringUtil.equalsIgnoreCase(mdlWgtGroup.WgtGroupType, "P") ? false : true);
+            mdlWgtGroup.WeightList = sortWeightVM(mdlWgtGroup);
+            ViewBag.LastUpdateUserId = wgtGrpDto.LastUpdUserId.ToString();
+            mdlWgtGroup.LastUpdatedUserId = AppUtil.TruncatedUserId(wgtGrpDto.LastUpdUserId.ToString());
+            mdlWgtGroup.LastUpdatedTimeStamp = StringUtil.DateTimeToString(wgtGrpDto.LastUpdTs);
+            mdlWgtGroup.OfficeId = wgtGrpDto.OfficeId;
         }
 
         /// <summary>

@@ -229,7 +229,7 @@ namespace IRPMvc.Core.Controllers
             // Display flags are reset on every request, and the handlers below may change them.
             mdlWeightGroup.DisableProp = string.Empty;
 
-            WeightGroupDetails_Load(mdlWeightGroup);
+            WeightGroupDetails_Load(mdlWeightGroup, false);
             mdlWeightGroup.disableGrid = false;
             ActionResult actionMode = null;
             FillDropDownList(mdlWeightGroup);

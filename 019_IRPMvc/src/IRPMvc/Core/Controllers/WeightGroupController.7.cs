@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (StringUtil.ConvertToInt(mdlWeightGroup.WgtGroupTxt) == StringUtil.ConvertToInt(item.Value))
                             {
-                                AppError appWgt = new AppError("maxWgtGrpWgt", "global.error.msg", UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP04), "IRP:00010", false);
+                                AppError appWgt = new AppError("maxWgtGrpWgt", "global.error.msg", UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP04).Message, "IRP:00010", false);
                                 appErrors.addAppError(appWgt);
                             }
                         }
