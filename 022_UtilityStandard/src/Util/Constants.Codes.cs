@@ -2381,7 +2381,7 @@ namespace Utility.Standard.Util
             public const string SHOW_INPUT_ENABLED_N_TYPE = "29";
             public const string Y = "30";
         }
-        public static class Jurisdiction
+        public static partial class Jurisdiction
         {
             public static class BaseJuridiction
             {

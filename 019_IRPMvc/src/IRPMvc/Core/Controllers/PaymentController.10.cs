@@ -441,8 +441,8 @@ namespace IRPMvc.Core.Controllers
                 // exactly, so "d" or "p" in slot two shows nothing.
                 if (StringUtil.equalsIgnoreCase(reportToShow, "D"))
                 {
-                    // preserveExisting is false here only, unlike the other calls that add errors.
-                    isErrorEnterprise.addAppErrors(_CoreUtil.ShowOrPrintReport(RPTPath2, RPTTitle2, "D", Constants.UtilSettings.AppUrl, out popupScriptInv, webContext: webContext), preserveExisting: false);
+                    // isDuplicateRequired is false here only, unlike the other calls that add errors.
+                    isErrorEnterprise.addAppErrors(_CoreUtil.ShowOrPrintReport(RPTPath2, RPTTitle2, "D", Constants.UtilSettings.AppUrl, out popupScriptInv, webContext), false);
                 }
                 else if (StringUtil.equalsIgnoreCase(reportToShow, "P"))
                 {
@@ -477,11 +477,11 @@ namespace IRPMvc.Core.Controllers
 
                 if (reportToShow2 == "D")
                 {
-                    isErrorEnterprise.addAppErrors(_CoreUtil.ShowOrPrintReport(RPTPath2, RPTTitle2, "D", Constants.UtilSettings.AppUrl, out popupScriptInv, webContext: webContext));
+                    isErrorEnterprise.addAppErrors(_CoreUtil.ShowOrPrintReport(RPTPath2, RPTTitle2, "D", Constants.UtilSettings.AppUrl, out popupScriptInv, webContext));
                 }
                 else if (reportToShow2 == "P")
                 {
-                    isErrorEnterprise.addAppErrors(_CoreUtil.ShowOrPrintReport(RPTPath2, RPTTitle2, "P", Constants.UtilSettings.AppUrl, out popupScriptInv, webContext: webContext));
+                    isErrorEnterprise.addAppErrors(_CoreUtil.ShowOrPrintReport(RPTPath2, RPTTitle2, "P", Constants.UtilSettings.AppUrl, out popupScriptInv, webContext));
                 }
                 session.Remove("DisplayPageInPayment2");
             }
@@ -644,7 +644,7 @@ namespace IRPMvc.Core.Controllers
                 // whatever file CurrentData names.
                 webContext.CurrentData = Constants.AppUtil.mergePdfFiles(invoicefiles, Constants.IrpSettings.MergeFilePath, fileName, false);
             }
-            string reportDisplay = (ControllerConstants.ControllerName.GENERAL_CONTROLLER + StringUtil.getForwardSlash() + ControllerConstants.PageMethodConstants.PROCESS_REQUEST_METHOD + StringUtil.getForwardSlash() + ControllerConstants.DisplayPage.INVOICE_REPORT_DELIVERY_POPUP.ToString());
+            string reportDisplay = (ControllerConstants.CONTROLLER_GENERAL + StringUtil.getForwardSlash() + ControllerConstants.GENERAL_PROCESS_REQUEST + StringUtil.getForwardSlash() + ControllerConstants.DisplayPage.INVOICE_REPORT_DELIVERY_POPUP.ToString());
             // Returns script text that opens the delivery popup rather than returning a rendered
             // page.
             return Json(Constants.GiveJavascriptStringForPopupWithoutTag(reportDisplay, Constants.UtilSettings.AppUrl, "INVOICE", webContext.ToSessionContext()));
@@ -663,7 +663,7 @@ namespace IRPMvc.Core.Controllers
             string errorMsg = ""; Dictionary<int, CVIEWSingleUSDOTSearch> USDOTSearchDTOResults = new Dictionary<int, CVIEWSingleUSDOTSearch>();
             // Printing fills the card file list read below and adds its errors to
             // isErrorEnterprise.
-            taCabCardPrint.print4Supplement(TaCabCardPrint.TA, "", ref isErrorEnterprise, context, errCorrJur: null, errCorrId: null, errCorrTxnDate: null, ref errorMsg, ref USDOTSearchDTOResults);
+            taCabCardPrint.print4Supplement(TaCabCardPrint.TA, "", ref isErrorEnterprise, context, null, null, null, ref errorMsg, ref USDOTSearchDTOResults);
 
            // The session number and transaction id are copied back from the context used for
            // printing, so webContext matches it.
@@ -686,8 +686,8 @@ namespace IRPMvc.Core.Controllers
                 if (mergedFile != "")
                 {
                     webContext.CurrentData = mergedFile;
-                    string reportDisplay = ControllerConstants.ControllerName.GENERAL_CONTROLLER + StringUtil.getForwardSlash() +
-                            ControllerConstants.PageMethodConstants.PROCESS_REQUEST_METHOD + StringUtil.getForwardSlash() + ControllerConstants.DisplayPage.INVOICE_REPORT_DELIVERY_POPUP.ToString();
+                    string reportDisplay = ControllerConstants.CONTROLLER_GENERAL + StringUtil.getForwardSlash() +
+                            ControllerConstants.GENERAL_PROCESS_REQUEST + StringUtil.getForwardSlash() + ControllerConstants.DisplayPage.INVOICE_REPORT_DELIVERY_POPUP.ToString();
                     return Json(Constants.GiveJavascriptStringForPopupWithoutTag(reportDisplay, Constants.UtilSettings.AppUrl, "TEAR", webContext.ToSessionContext()));
                 }
             }

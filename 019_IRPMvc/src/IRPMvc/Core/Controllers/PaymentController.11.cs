@@ -44,7 +44,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     List<IRPDto.SupplementDto> suppLst = _iSupplementQueryService.fetchSupplementBySuppByStatus(
                         fltPrevExpYear.AccountNbr, fltPrevExpYear.FleetNbr, fltPrevExpYear.FltExpYear,
-                        fltPrevExpYear.FltExpMonth, status: new string[] { "P", "I" });
+                        fltPrevExpYear.FltExpMonth, new string[0], new string[] { "P", "I" });
 
                     var vehiclesCurrent = _iVehicleQueryService.getVehicleSupplementFor(
                         webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy,

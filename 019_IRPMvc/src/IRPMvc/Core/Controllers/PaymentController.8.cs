@@ -189,7 +189,7 @@ namespace IRPMvc.Core.Controllers
                     int depInvId = 0;
                     // depInvId is filled by ref and copied into hfDepinvId below, so the next post
                     // carries it.
-                    appErrors.addAppErrors(_iEntPaymentQueryService.validate(sessionContext, Utility.Standard.Util.AppType.IRP, ref depInvId));
+                    appErrors.addAppErrors(_iEntPaymentQueryService.validate(sessionContext, Utility.Standard.Util.AppType.IRP, ref depInvId, null));
 
                     var fleetDto = _iFleetQueryService.fetchFleetDto(suppDto.AccountNbr, sessionContext.getFleetNumber(), sessionContext.getFleetExpCcYy(), sessionContext.getFleetExpMm());
                     if (fleetDto != null)
@@ -508,6 +508,41 @@ namespace IRPMvc.Core.Controllers
                 return appErrors;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Brings the installment dues of the supplement in webContext up to the receipt date: the
+        /// quarter now due is read from the payment plan, and webContext.QuartPenaltyCharged is set
+        /// when the receipt comes after that quarter's due date and billing charges a penalty for
+        /// it (the rule the installment selection applies). A late receipt adds GEN1374.
+        /// </summary>
+        private AppErrors updateInstallmentDues(InitPaymentVM model)
+        {
+            AppErrors appErrors = new AppErrors();
+            int accNbr = webContext.AccountNumber;
+            short fltNbr = webContext.FleetNumber;
+            short fltExpM = webContext.FleetExpMm;
+            short fltExpYr = webContext.FleetExpCcYy;
+            short suppNbr = webContext.SupplementNbr;
+            string planNo = string.Empty;
+            List<VehicleFeeDto> vehicleFeeDtos = new List<VehicleFeeDto>();
+            webContext.QuartPenaltyCharged = false;
+            _iMcsPaymentPlanQueryService.getQuarterPaymentTotalDue(accNbr, fltExpYr, fltExpM, fltNbr, suppNbr, webContext.ToSessionContext(), ref planNo, ref vehicleFeeDtos, true);
+            if (StringUtil.isBlank(planNo) || planNo == Constants.PlanNos.AllQuarter)
+            {
+                return appErrors;
+            }
+            var plan = _iMcsPaymentPlanQueryService.getMcsPaymentPlanDtos(accNbr, fltExpYr, fltExpM, fltNbr, suppNbr).FirstOrDefault(a => a.PlanNo == StringUtil.ConvertToShort(planNo));
+            DateTime receiptDate = StringUtil.ConvertToDateTime(model.ReceiptDate).Date;
+            if (plan != null && receiptDate.CompareTo(plan.PayDueDate) > 0)
+            {
+                appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1374), System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(Constants.getQuarterName[planNo].ToLower())), false));
+                if (_iBillingQueryService.isPenaltyCharged(receiptDate, plan.PayDueDate))
+                {
+                    webContext.QuartPenaltyCharged = true;
+                }
+            }
+            return appErrors;
         }
 
     }
