@@ -141,9 +141,9 @@ namespace Utility.Core.Models.AdministrativeFunction
 
         public enum FeeActions
         {
-            Add,
-            Edit,
-            Delete
+            add,
+            update,
+            delete
         }
     }
 

@@ -44,7 +44,7 @@ namespace Utility.Core.Models.AdministrativeFunction
 
         public enum CodeActions
         {
-            Add, Edit, Delete
+            add, update, delete
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc.Rendering;
+using Utility.Core.Extensions;
 using Utility.Core.Models.Comments;
+using Utility.Standard.Interface;
+using Utility.Standard.Util;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 
@@ -13,6 +16,16 @@ namespace Utility.Core.Models.EmailManagement
     /// </summary>
     public class EmailTemplateModel : BaseViewModel
     {
+        private readonly IAppUtil _appUtil;
+
+        public EmailTemplateModel() { }
+
+        /// <summary>The IAppUtil goes on to the EmailTemplateVo, which decodes the template text on reading.</summary>
+        public EmailTemplateModel(IAppUtil appUtil)
+        {
+            _appUtil = appUtil;
+        }
+
         public List<SelectListItem> Application { get; set; }
         public string ApplicationCode { get; set; }
         public List<SelectListItem> ApplicationTypes { get; set; }
@@ -54,14 +67,41 @@ namespace Utility.Core.Models.EmailManagement
         public string TemplateStat { get; set; }
         public List<SelectListItem> TemplateStatus { get; set; }
         public string TemplateType { get; set; }
-        public string TemplateVersion { get; set; }
+        public int TemplateVersion { get; set; }
+
+        /// <summary>
+        /// The template as CorrespondenceQueryService.ValidateEmailTemplate reads it, member for member.
+        /// </summary>
+        public EmailTemplateVo ToEmailTemplateVo()
+        {
+            return new EmailTemplateVo(_appUtil ?? Constants.AppUtil)
+            {
+                Description = Description,
+                FileName = FileName,
+                TemplateCategory = TemplateCategory,
+                TemplateType = TemplateType,
+                TemplateId = TemplateId,
+                TemplateStat = TemplateStat,
+                TemplateVersion = TemplateVersion,
+                Application = Application.ToSelectListItemVos(),
+                ApplicationCode = ApplicationCode,
+                TemplateContent = TemplateContent,
+                DisplaySearchGrid = DisplaySearchGrid,
+                IsEnableTemplate = Enable,
+                HfTemplateId = HfTemplateId,
+            };
+        }
 
         /// <summary>
         /// One row of the TemplateFieldGridRowVM grid.
         /// </summary>
         public class TemplateFieldGridRowVM
         {
-
+            public string fieldID { get; set; }
+            public string templateID { get; set; }
+            public string templateVersion { get; set; }
+            /// <summary>The posted checkbox state, "true" when ticked.</summary>
+            public string SelectFlag { get; set; }
         }
     }
 }

@@ -828,11 +828,11 @@ namespace EntMvc.Core.Controllers
             Dictionary<string, string> list;
             if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
             {
-                list = Constants.Announcement.AnnouncementForF;
+                list = Constants.AnnouncementForF;
             }
             else
             {
-                list = Constants.Announcement.AnnouncementFor;
+                list = Constants.AnnouncementFor;
             }
             model.AnncForList = Constants.AppUtil.getSelectListItemsWithOutCode(list, false, "D").ToSelectListItems();
         }
@@ -2536,7 +2536,7 @@ namespace EntMvc.Core.Controllers
 
             List<MvRoleDto> roleDtoList = _MvRoleQueryService.getMvRoleDtoListForInquiry(string.Empty, string.Empty);
             roleDtoList = roleDtoList.GroupBy(a => a.RoleName).Select(g => g.FirstOrDefault()).ToList();
-            Dictionary<string, string> dic_announcementTypes = Constants.Announcement.AnnouncementFor;
+            Dictionary<string, string> dic_announcementTypes = Constants.AnnouncementFor;
 
             string sortCol = string.Empty;
             SortDirection sortOrderDir;
