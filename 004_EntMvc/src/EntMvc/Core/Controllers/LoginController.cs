@@ -306,7 +306,9 @@ namespace EntMvc.Core.Controllers
             else // IsPostBack is false or calling application is CMVS
             {
                 // Not a post back
-                if (displayPage == DisplayPage.LOGIN_PAGE)
+                // "/" (the default route's page), the sign-in failure redirects (/Login/ProcessRequest/Login)
+                // and IdentityController's sign-off (LOGIN) all open the login page.
+                if (displayPage == DisplayPage.LOGIN_PAGE || displayPage == DisplayPage.Login || displayPage == DisplayPage.LOGIN)
                 {
                     string LocationId = null;
                     bool redirect = false;
