@@ -1,13 +1,11 @@
-using Utility.Standard.Util;
-
 namespace Utility.Standard.Interface
 {
     public partial interface IAppUtil
     {
         /// <summary>
-        /// The user type of external (web) users: the EXTERNALUSER setting, else "W", the type
-        /// LoginController sends to the external sign-in.
+        /// The user type of external (web) users, "W": LoginController sends this type to the external
+        /// sign-in, and LocationController flags its first login under the same rule UserManagement does.
         /// </summary>
-        string ExternalUser => StringUtil.isBlank(Constants.UtilSettings?.ExtenralUser) ? "W" : Constants.UtilSettings.ExtenralUser;
+        string ExternalUser => "W";
     }
 }
