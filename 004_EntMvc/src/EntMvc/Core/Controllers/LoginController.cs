@@ -811,7 +811,7 @@ namespace EntMvc.Core.Controllers
                     {
                         return this.RedirectToAction(nameof(GeneralController.ProcessRequest), "General", new
                         {
-                            displayPage = DisplayPage.DISCLAIMER_MVC
+                            displayPage = DisplayPage.Disclaimer
                         });
                     }
                 }

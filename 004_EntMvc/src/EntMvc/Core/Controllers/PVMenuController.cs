@@ -130,6 +130,12 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.MainMenuIftaOrIrpOrEnt: // New approach to deal with locating Menu tabs for both ifta and irp from one spot.
                     mv = HandleEntMenuItem();
                     break;
+                // The first page after sign-in: LoginController sends LEFT_MENU (menuId, tabId), the
+                // disclaimer's Agree sends Enterprise (param1, param2), each with the first side-bar item.
+                case DisplayPage.LEFT_MENU:
+                case DisplayPage.Enterprise:
+                    mv = HandleLandingMenuItem(displayPage == DisplayPage.LEFT_MENU ? "menuId" : "param1", displayPage == DisplayPage.LEFT_MENU ? "tabId" : "param2");
+                    break;
                 // Short-cut requests and unknown pages return null, so the caller must accept a
                 // null result.
                 case DisplayPage.SideBarShortCutMenu: // side bar short cut
@@ -228,6 +234,25 @@ namespace EntMvc.Core.Controllers
                 });
             }
             return mv;
+        }
+
+        /// <summary>
+        /// Opens the menu item (its function name) the sign-in hands on, on its tab, as a pick from the
+        /// menu does; with no item, the home page.
+        /// </summary>
+        private ActionResult HandleLandingMenuItem(string itemKey, string tabKey)
+        {
+            string menuItem = Constants.AppUtil.getQueryStringValue(itemKey);
+            string tabId = Constants.AppUtil.getQueryStringValue(tabKey);
+            if (StringUtil.isNotBlank(tabId))
+            {
+                webContext.DefaultTabId = tabId;
+            }
+            if (StringUtil.isBlank(menuItem))
+            {
+                return RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.Home });
+            }
+            return _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted(menuItem), "ENT", false);
         }
 
         /// <summary>
