@@ -210,6 +210,7 @@ namespace Utility.Standard.Util
             ERROR_NO_OVERRIDE,
             QUERY,
             Request,
+            CVOR_REINSTATE_VERIFY,
             UPDATE
         }
 

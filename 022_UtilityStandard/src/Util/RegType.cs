@@ -12,5 +12,8 @@ namespace Utility.Standard.Util
         , ProrateFleet = 3
         , OtherFleet = 4
         , InvalidRegType = 5
+        , R30Day = 6
+        , Exempt = 7
+        , OOP = 8
     }
 }

@@ -654,7 +654,7 @@ namespace EntMvc.Core.Controllers
 																	 Sortexp,
 																	 SortOrder1,
 																	 Blocksize,
-																	 out v_TotalRowsInDB,
+																	 ref v_TotalRowsInDB,
 																	 DbaName,
 																	 "",
 																	 HistCheck,

@@ -68,7 +68,7 @@ namespace EntMvc.Core.Controllers
 
             // Retrieve data
             DataSet ds = _entClientQueryService.getDsClientDtoFor(accountNo, parentRin, iUSDOT, iBN, nscNumber,
-            legalName, clientType, pageNumber, sortExpression, sortDirection, fetchSize, ref totalRecords, dbaName, "", includeHistory);
+            legalName, clientType, pageNumber, sortExpression, sortDirection, fetchSize, ref totalRecords, dbaName, "", includeHistory, 0, false);
 
             string EinURL = string.Empty;
             // When the search returns exactly one row, its encrypted detail URL is sent back as

@@ -45,7 +45,7 @@ namespace EntMvc.Core.Controllers
         public CustomerDetailsVM FillCustomerDetailForView(CustomerDetailsVM mdlCustomerDetails, EntClientDto MainClient)
         {
             AppErrors appErrors = new AppErrors();
-            Dictionary<string, string> AccStatDesc = Constants.AccStatusDescription;
+            Dictionary<string, string> AccStatDesc = Constants.MastersStatusCodes.AccStatusDescription;
             Dictionary<string, string> StatusDesc = _CodeTableQueryService.getAllCodeTable("IFFLTSTS", webContext.UserLanguagePref);
             if (MainClient.clientType != "S")
             {

@@ -64,7 +64,7 @@ namespace EntMvc.Core.Controllers
                             // The notes build up as, for example, "{Account No.: 101, Status:
                             // Active}, {Account No.: 205, Status: Closed}". A comma goes in only
                             // after the first entry.
-                            ErrorNotes = ErrorNotes + (ErrorNotes.equalsIgnoreCase(string.Empty) ? string.Empty : ", ") + "{" + string.Format("Account No.: {0}, Status: {1}", clDto.can.ToString(), AccStatusDescription[clDto.clientStatus]) + "}";
+                            ErrorNotes = ErrorNotes + (ErrorNotes.equalsIgnoreCase(string.Empty) ? string.Empty : ", ") + "{" + string.Format("Account No.: {0}, Status: {1}", clDto.can.ToString(), MastersStatusCodes.AccStatusDescription[clDto.clientStatus]) + "}";
                         }
 
                         appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT174"), AppResources.lblTin, ErrorNotes));
@@ -74,7 +74,7 @@ namespace EntMvc.Core.Controllers
                         string ErrorNotes = string.Empty;
                         foreach (EntClientDto clDto in clientdtos)
                         {
-                            ErrorNotes = ErrorNotes + (ErrorNotes.equalsIgnoreCase(string.Empty) ? string.Empty : ", ") + "{" + string.Format("Account No.: {0}, Status: {1}", clDto.can.ToString(), AccStatusDescription[clDto.clientStatus]) + "}";
+                            ErrorNotes = ErrorNotes + (ErrorNotes.equalsIgnoreCase(string.Empty) ? string.Empty : ", ") + "{" + string.Format("Account No.: {0}, Status: {1}", clDto.can.ToString(), MastersStatusCodes.AccStatusDescription[clDto.clientStatus]) + "}";
                         }
                         if (!ErrorNotes.isBlank())
                         {

@@ -45,6 +45,8 @@ using Microsoft.Extensions.Configuration.UserSecrets;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Http.HttpResults;
 using static Utility.Standard.Util.ControllerConstants;
+using Utility.Standard.Util;
+using static Utility.Standard.Util.Constants;
 
 
 
