@@ -1,6 +1,5 @@
 #nullable enable
 
-using BatchProcessVM = Utility.Core.Models.OPA.BatchProcesses.BatchProcessVM;
 using System;
 using System.Collections.Generic;
 using System.Data;
