@@ -92,10 +92,12 @@ namespace Enterprise.Tests.EntMvc
             Assert.NotNull(scope.ServiceProvider.GetRequiredService(type));
         }
 
-        // Constructors that read the database (005's PeopleSoftCommandService loads the GL codes, DashboardController
+        // Constructors that read the database (005's PeopleSoftCommandService loads the GL codes, also under the MVC
+        // BatchProcessesController's EntOnlineBatchProcesssCommandService; DashboardController
         // the tax-return status codes): with no server, every dependency was found when the only failure is the connection.
         private static readonly string[] ReadsDatabaseWhenBuilt =
-            { "EntMvc.Core.Controllers.API.ENTBatchProcessController", "EntMvc.Core.Controllers.DashboardController" };
+            { "EntMvc.Core.Controllers.API.ENTBatchProcessController", "EntMvc.Core.Controllers.DashboardController",
+              "EntMvc.Core.Controllers.BatchProcessesController" };
 
         /// <summary>An empty session of one request.</summary>
         private class RequestSession : ISession
