@@ -28,6 +28,7 @@ namespace EntMvc.Core.Controllers
     public partial class CashDrawerController : BaseController
     {
         private const string ReconcileInquiryFunction = "CASH_DR_RECONCILE_INQUIRY";
+        private const string ReconcileAdjustmentFunction = "RECONCILE_ADJUSTMENT";
         private const string InquiryFunction = "CASH_DR_INQUIRY";
         private const string DepositFunction = "CASH_DR_DEPOSIT";
         private const string AdjustDiscardDepositFunction = "ADJUST_DISCARD_DEPOSIT";
@@ -143,11 +144,16 @@ namespace EntMvc.Core.Controllers
                         if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
                             List<CommentDtoVO> comments = model.CommentsVM1 != null ? model.CommentsVM1.getCommentList() : new List<CommentDtoVO>();
-                            appErrors.addAppErrors(_cashDrawerCommandService.reconcileCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId,
-                                model.CloseCashDrawerFlag, model.ClosingFloatCAD ?? 0m, model.ClosingFloat ?? 0m,
-                                reconPayTypes(model.ReconcileCashDrVoListCAD, "CAD").Concat(reconPayTypes(model.ReconcileCashDrVoList, "USD")).ToList(),
-                                false, string.Empty, model.denominationCAD.ToVOs() ?? new List<DenominationVo>(),
-                                model.denomination.ToVOs() ?? new List<DenominationVo>(), comments, webContext.ToSessionContext(), model.BankCode));
+                            List<MvCdReconPayTypeVo> counted = reconPayTypes(model.ReconcileCashDrVoListCAD, "CAD").Concat(reconPayTypes(model.ReconcileCashDrVoList, "USD")).ToList();
+                            // The adjustment function replaces the figures of a drawer already reconciled (its status stays).
+                            appErrors.addAppErrors(StringUtil.equalsIgnoreCase(webContext.IrpFunction, ReconcileAdjustmentFunction)
+                                ? _cashDrawerCommandService.reconcileAdjustCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId,
+                                    model.denominationCAD.ToVOs() ?? new List<DenominationVo>(), model.denomination.ToVOs() ?? new List<DenominationVo>(),
+                                    counted, comments, model.BankCode, webContext.ToSessionContext())
+                                : _cashDrawerCommandService.reconcileCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId,
+                                    model.CloseCashDrawerFlag, model.ClosingFloatCAD ?? 0m, model.ClosingFloat ?? 0m, counted,
+                                    false, string.Empty, model.denominationCAD.ToVOs() ?? new List<DenominationVo>(),
+                                    model.denomination.ToVOs() ?? new List<DenominationVo>(), comments, webContext.ToSessionContext(), model.BankCode));
                         }
                         if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
