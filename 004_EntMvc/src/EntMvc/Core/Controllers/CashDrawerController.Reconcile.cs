@@ -237,11 +237,6 @@ namespace EntMvc.Core.Controllers
                 reconPayTypes(model.ReconcileCashDrVoList, "USD"), webContext.ToSessionContext());
         }
 
-        private static bool isCad(MvCdReconPayTypeVo payType)
-        {
-            return !StringUtil.equalsIgnoreCase(payType.CurrencyType, "USD");
-        }
-
         private static ReconcileCashDrAmtVo toReconcileAmt(MvCdReconPayTypeVo payType)
         {
             return new ReconcileCashDrAmtVo
@@ -826,8 +821,9 @@ namespace EntMvc.Core.Controllers
         {
             List<DepositCashDrawerVO> depositPayTypes;
             List<MvDepositPayTypeDto> mvDepositPayTypeDtos;
-            List<ReconcileCashDrawerVO> drawers = depositDrawers(model.BusDt, depId, out depositPayTypes, out mvDepositPayTypeDtos);
-            CdLocationDto location = _CdLocationQueryService.getCdLocationDto(StringUtil.isBlank(model.hfLocId) ? webContext.LocId : model.hfLocId);
+            string locId = StringUtil.isBlank(model.hfLocId) ? webContext.LocId : model.hfLocId;
+            List<ReconcileCashDrawerVO> drawers = depositDrawers(locId, model.BusDt, depId, out depositPayTypes, out mvDepositPayTypeDtos);
+            CdLocationDto location = _CdLocationQueryService.getCdLocationDto(locId);
             model.hfLocId = location != null ? location.LocId : webContext.LocId;
             model.ServiseLoc = location != null ? location.LocName : webContext.LocId;
             model.DenFlag = location != null && StringUtil.equalsIgnoreCase(location.DenLog, "Y");
@@ -847,7 +843,7 @@ namespace EntMvc.Core.Controllers
         }
 
         /// <summary>The service's reading of the deposit's drawers (it adds their totals to the deposit pay types).</summary>
-        private List<ReconcileCashDrawerVO> depositDrawers(DateTime busDt, int depId, out List<DepositCashDrawerVO> depositPayTypes,
+        private List<ReconcileCashDrawerVO> depositDrawers(string locId, DateTime busDt, int depId, out List<DepositCashDrawerVO> depositPayTypes,
             out List<MvDepositPayTypeDto> mvDepositPayTypeDtos)
         {
             depositPayTypes = new List<DepositCashDrawerVO>();
@@ -860,7 +856,7 @@ namespace EntMvc.Core.Controllers
                     mvDepositPayTypeDtos.Add(new MvDepositPayTypeDto { PayType = payType.PayType, PayTypeDesc = payType.PayTypeDesc, CurrType = payType.CurrencyType });
                 }
             }
-            return _cashDrawerQueryService.searchByTxnTypeStatInd("R", "R", webContext.LocId, busDt, depositPayTypes, mvDepositPayTypeDtos, 0m,
+            return _cashDrawerQueryService.searchByTxnTypeStatInd("R", "R", locId, busDt, depositPayTypes, mvDepositPayTypeDtos, 0m,
                 depId, webContext.ToSessionContext()) ?? new List<ReconcileCashDrawerVO>();
         }
 
@@ -915,7 +911,7 @@ namespace EntMvc.Core.Controllers
             {
                 List<DepositCashDrawerVO> depositPayTypes;
                 List<MvDepositPayTypeDto> mvDepositPayTypeDtos;
-                List<ReconcileCashDrawerVO> drawers = depositDrawers(model.BusDt, 0, out depositPayTypes, out mvDepositPayTypeDtos);
+                List<ReconcileCashDrawerVO> drawers = depositDrawers(webContext.LocId, model.BusDt, 0, out depositPayTypes, out mvDepositPayTypeDtos);
                 HashSet<int> selected = new HashSet<int>((model.ReconcileCashDrawerVOList ?? new List<ReconcileCashDrawerVO>())
                     .Concat(model.ReconcileCashDrawerVOListForCa ?? new List<ReconcileCashDrawerVO>())
                     .Where(a => a.SelectedFlag).Select(a => a.ReconcileId));
