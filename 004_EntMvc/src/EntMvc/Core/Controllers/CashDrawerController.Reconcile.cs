@@ -28,6 +28,7 @@ namespace EntMvc.Core.Controllers
     public partial class CashDrawerController : BaseController
     {
         private const string ReconcileInquiryFunction = "CASH_DR_RECONCILE_INQUIRY";
+        private const string ReconcileAdjustmentFunction = "RECONCILE_ADJUSTMENT";
         private const string InquiryFunction = "CASH_DR_INQUIRY";
         private const string DepositFunction = "CASH_DR_DEPOSIT";
         private const string AdjustDiscardDepositFunction = "ADJUST_DISCARD_DEPOSIT";
@@ -143,11 +144,16 @@ namespace EntMvc.Core.Controllers
                         if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
                             List<CommentDtoVO> comments = model.CommentsVM1 != null ? model.CommentsVM1.getCommentList() : new List<CommentDtoVO>();
-                            appErrors.addAppErrors(_cashDrawerCommandService.reconcileCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId,
-                                model.CloseCashDrawerFlag, model.ClosingFloatCAD ?? 0m, model.ClosingFloat ?? 0m,
-                                reconPayTypes(model.ReconcileCashDrVoListCAD, "CAD").Concat(reconPayTypes(model.ReconcileCashDrVoList, "USD")).ToList(),
-                                false, string.Empty, model.denominationCAD.ToVOs() ?? new List<DenominationVo>(),
-                                model.denomination.ToVOs() ?? new List<DenominationVo>(), comments, webContext.ToSessionContext(), model.BankCode));
+                            List<MvCdReconPayTypeVo> counted = reconPayTypes(model.ReconcileCashDrVoListCAD, "CAD").Concat(reconPayTypes(model.ReconcileCashDrVoList, "USD")).ToList();
+                            // The adjustment function replaces the figures of a drawer already reconciled (its status stays).
+                            appErrors.addAppErrors(StringUtil.equalsIgnoreCase(webContext.IrpFunction, ReconcileAdjustmentFunction)
+                                ? _cashDrawerCommandService.reconcileAdjustCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId,
+                                    model.denominationCAD.ToVOs() ?? new List<DenominationVo>(), model.denomination.ToVOs() ?? new List<DenominationVo>(),
+                                    counted, comments, model.BankCode, webContext.ToSessionContext())
+                                : _cashDrawerCommandService.reconcileCashDrawer(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId,
+                                    model.CloseCashDrawerFlag, model.ClosingFloatCAD ?? 0m, model.ClosingFloat ?? 0m, counted,
+                                    false, string.Empty, model.denominationCAD.ToVOs() ?? new List<DenominationVo>(),
+                                    model.denomination.ToVOs() ?? new List<DenominationVo>(), comments, webContext.ToSessionContext(), model.BankCode));
                         }
                         if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
@@ -229,11 +235,6 @@ namespace EntMvc.Core.Controllers
             return _cashDrawerQueryService.validateReconcilation(StringUtil.ConvertToInt(model.CashDrawerId), model.ReconId, model.CloseCashDrawerFlag,
                 model.ClosingFloatCAD ?? 0m, model.ClosingFloat ?? 0m, reconPayTypes(model.ReconcileCashDrVoListCAD, "CAD"),
                 reconPayTypes(model.ReconcileCashDrVoList, "USD"), webContext.ToSessionContext());
-        }
-
-        private static bool isCad(MvCdReconPayTypeVo payType)
-        {
-            return !StringUtil.equalsIgnoreCase(payType.CurrencyType, "USD");
         }
 
         private static ReconcileCashDrAmtVo toReconcileAmt(MvCdReconPayTypeVo payType)
@@ -820,8 +821,9 @@ namespace EntMvc.Core.Controllers
         {
             List<DepositCashDrawerVO> depositPayTypes;
             List<MvDepositPayTypeDto> mvDepositPayTypeDtos;
-            List<ReconcileCashDrawerVO> drawers = depositDrawers(model.BusDt, depId, out depositPayTypes, out mvDepositPayTypeDtos);
-            CdLocationDto location = _CdLocationQueryService.getCdLocationDto(StringUtil.isBlank(model.hfLocId) ? webContext.LocId : model.hfLocId);
+            string locId = StringUtil.isBlank(model.hfLocId) ? webContext.LocId : model.hfLocId;
+            List<ReconcileCashDrawerVO> drawers = depositDrawers(locId, model.BusDt, depId, out depositPayTypes, out mvDepositPayTypeDtos);
+            CdLocationDto location = _CdLocationQueryService.getCdLocationDto(locId);
             model.hfLocId = location != null ? location.LocId : webContext.LocId;
             model.ServiseLoc = location != null ? location.LocName : webContext.LocId;
             model.DenFlag = location != null && StringUtil.equalsIgnoreCase(location.DenLog, "Y");
@@ -841,7 +843,7 @@ namespace EntMvc.Core.Controllers
         }
 
         /// <summary>The service's reading of the deposit's drawers (it adds their totals to the deposit pay types).</summary>
-        private List<ReconcileCashDrawerVO> depositDrawers(DateTime busDt, int depId, out List<DepositCashDrawerVO> depositPayTypes,
+        private List<ReconcileCashDrawerVO> depositDrawers(string locId, DateTime busDt, int depId, out List<DepositCashDrawerVO> depositPayTypes,
             out List<MvDepositPayTypeDto> mvDepositPayTypeDtos)
         {
             depositPayTypes = new List<DepositCashDrawerVO>();
@@ -854,7 +856,7 @@ namespace EntMvc.Core.Controllers
                     mvDepositPayTypeDtos.Add(new MvDepositPayTypeDto { PayType = payType.PayType, PayTypeDesc = payType.PayTypeDesc, CurrType = payType.CurrencyType });
                 }
             }
-            return _cashDrawerQueryService.searchByTxnTypeStatInd("R", "R", webContext.LocId, busDt, depositPayTypes, mvDepositPayTypeDtos, 0m,
+            return _cashDrawerQueryService.searchByTxnTypeStatInd("R", "R", locId, busDt, depositPayTypes, mvDepositPayTypeDtos, 0m,
                 depId, webContext.ToSessionContext()) ?? new List<ReconcileCashDrawerVO>();
         }
 
@@ -909,7 +911,7 @@ namespace EntMvc.Core.Controllers
             {
                 List<DepositCashDrawerVO> depositPayTypes;
                 List<MvDepositPayTypeDto> mvDepositPayTypeDtos;
-                List<ReconcileCashDrawerVO> drawers = depositDrawers(model.BusDt, 0, out depositPayTypes, out mvDepositPayTypeDtos);
+                List<ReconcileCashDrawerVO> drawers = depositDrawers(webContext.LocId, model.BusDt, 0, out depositPayTypes, out mvDepositPayTypeDtos);
                 HashSet<int> selected = new HashSet<int>((model.ReconcileCashDrawerVOList ?? new List<ReconcileCashDrawerVO>())
                     .Concat(model.ReconcileCashDrawerVOListForCa ?? new List<ReconcileCashDrawerVO>())
                     .Where(a => a.SelectedFlag).Select(a => a.ReconcileId));
