@@ -158,9 +158,13 @@ namespace EntMvc.Core.Controllers
                     actionResult = HandleResetPassword(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage204:
+                case ControllerConstants.DisplayPage.FORGET_PASSWORD: // LoginController's forgot-password link
                     actionResult = HandleForgotPassword(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage307:
+                case ControllerConstants.DisplayPage.USER_LOC_ID: // LoginController: a user of several locations
+                case ControllerConstants.DisplayPage.UserProfile: // GeneralController.Disclaimer_Agree, likewise
+                case ControllerConstants.DisplayPage.ChangeLocation: // after a password reset without an office
                     actionResult = HandleChangeLocation(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage350:
