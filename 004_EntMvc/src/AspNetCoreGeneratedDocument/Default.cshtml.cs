@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_General_Default), @"mvc.1.0.view", @"/Views/General/Default.cshtml")]
 
 namespace AspNetCoreGeneratedDocument
 {

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_CashDrawer_TransactionInquiry), @"mvc.1.0.view", @"/Views/CashDrawer/TransactionInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Utility.Core.MVC.Components.PVPageHeader;

@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_ElectronicPayment_PAYCanceled), @"mvc.1.0.view", @"/Views/ElectronicPayment/PAYCanceled.cshtml")]
 
 namespace AspNetCoreGeneratedDocument
 {

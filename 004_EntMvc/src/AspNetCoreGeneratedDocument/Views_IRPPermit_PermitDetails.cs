@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_IRPPermit_PermitDetails), @"mvc.1.0.view", @"/Views/IRPPermit/PermitDetails.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

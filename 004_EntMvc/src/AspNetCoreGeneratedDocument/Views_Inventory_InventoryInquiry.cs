@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Inventory_InventoryInquiry), @"mvc.1.0.view", @"/Views/Inventory/InventoryInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using Utility.Core.MVC.Components.PVPageHeader;

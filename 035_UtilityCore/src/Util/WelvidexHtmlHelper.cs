@@ -166,6 +166,21 @@ namespace Utility.Core.Util
             return input;
         }
 
+        /// <summary>
+        /// Script that posts the form of the element <paramref name="elementId"/> as if <paramref name="button"/>
+        /// were pressed (a dropdown's change event refreshing the page); <paramref name="script"/> runs first, and
+        /// with <paramref name="validate"/> the form must pass its client-side validation.
+        /// </summary>
+        public static IHtmlContent CCustomSubmit(this IHtmlHelper helper, Buttons button, string elementId, string script, bool validate = true)
+        {
+            string name = button.ToString();
+            return new HtmlString((script ?? string.Empty)
+                + "var e=document.getElementById('" + elementId + "');var f=e?e.form:document.forms[0];"
+                + "if(f){if(f.elements['" + FormButtonField + "']){f.elements['" + FormButtonField + "'].value='" + name + "';}"
+                + (validate ? "if(typeof $==='function'&&$(f).valid&&!$(f).valid()){return false;}" : string.Empty)
+                + "f.submit();}");
+        }
+
         private static string formatValue<TModel, TProperty>(IHtmlHelper<TModel> helper, Expression<Func<TModel, TProperty>> expression, object value)
         {
             if (value == null)
@@ -260,6 +275,11 @@ namespace Utility.Core.Util
         public static IHtmlContent CCustomSubmit(IHtmlHelper helper, string name, string text, object htmlAttributes = null)
         {
             return WelvidexHtmlHelper.CCustomSubmit(helper, name, text, htmlAttributes);
+        }
+
+        public static IHtmlContent CCustomSubmit(IHtmlHelper helper, Buttons button, string elementId, string script, bool validate = true)
+        {
+            return WelvidexHtmlHelper.CCustomSubmit(helper, button, elementId, script, validate);
         }
     }
 }

@@ -18,8 +18,8 @@ namespace Utility.Core.Models.Permit
         public string DBA { get; set; }
         public string ElectronicDeliveryType { get; set; }
         public List<SelectListItem> ElectronicDeliveryTypeList { get; set; }
-        public string FleetExpCcYy { get; set; }
-        public string FleetExpMm { get; set; }
+        public short? FleetExpCcYy { get; set; }
+        public short? FleetExpMm { get; set; }
         public string FleetNo { get; set; }
         public bool isDisplayGrid { get; set; }
         public bool IsDisplayGrid { get; set; }
