@@ -662,7 +662,7 @@ namespace Utility.Standard.Util
             public const string TemplateVersion = "TemplateVersion";
             public const string User = "User";
         }
-        public static bool EnableSecondPlateWgtGrps { get; set; }
+        public static System.Collections.Generic.List<int> EnableSecondPlateWgtGrps { get; set; } = new System.Collections.Generic.List<int>();
         public static partial class EntBatchProcessCode
         {
             public const string ALERT_NOTIFICATION = "ALERT_NOTIFICATION";
@@ -2211,8 +2211,8 @@ namespace Utility.Standard.Util
         public const int InstallmentplanNoforLockingbatchprocess = 0;
         public static class InterfacesAvailable
         {
-            public const string IsCIVLSVinDecoderAvailable = "IsCIVLSVinDecoderAvailable";
-            public const string IsVIDInspectionInterfaceAvailable = "IsVIDInspectionInterfaceAvailable";
+            public static bool IsCIVLSVinDecoderAvailable { get; set; }
+            public static bool IsVIDInspectionInterfaceAvailable { get; set; }
         }
         public static class InternetCashDrawerExecutionModes
         {

@@ -145,7 +145,7 @@ namespace Utility.Standard.Util
         }
         public static partial class CustConst
         {
-            public const string TrailerFleetBodyTypes = "TrailerFleetBodyTypes";
+            public static System.Collections.Generic.List<string> TrailerFleetBodyTypes => Constants.TrailerFleetBodyTypes;
         }
         public static partial class DOCUMENTTYPE
         {
@@ -225,7 +225,7 @@ namespace Utility.Standard.Util
         }
         public static partial class IrpConstants
         {
-            public const string TrailerFleetBodyTypes = "TrailerFleetBodyTypes";
+            public static System.Collections.Generic.List<string> TrailerFleetBodyTypes => Constants.TrailerFleetBodyTypes;
         }
         public static partial class IrpCredAssignCoderef
         {
@@ -415,7 +415,7 @@ namespace Utility.Standard.Util
         }
         public static partial class UtilConstants
         {
-            public const string UtilSettings = "UtilSettings";
+            public static Utility.Standard.Interface.IUtilSettings UtilSettings => Constants.UtilSettings;
             public static partial class BusinessFunction
             {
                 public const string VEH = "VEH";

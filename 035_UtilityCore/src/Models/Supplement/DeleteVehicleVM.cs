@@ -80,6 +80,19 @@ namespace Utility.Core.Models.Supplement
         public DateTime? DeleteDate { get; set; }
         public List<VehicleListVM> DeletedVehicleVMList { get; set; }
         public string scanDocumentNowOrLater { get; set; }
+        public string PoliceReport { get; set; }
+        public string PoliceReportDocNbr { get; set; }
+        public string PoliceReportDocRefNbr { get; set; }
+        public string OriginalPlatePortionOwnership { get; set; }
+        public string OriginalPlatePortionOwnershipDocNbr { get; set; }
+        public string OriginalPlatePortionOwnershipDocRefNbr { get; set; }
+        public string LetterofAuthorization { get; set; }
+        public string LetterofAuthorizationDocNbr { get; set; }
+        public string LetterofAuthorizationDocRefNbr { get; set; }
+        public string DbaName { get; set; }
+        public int? Tin { get; set; }
+        public DateTime SupplementEffDate { get; set; }
+        public SupplementVM supplementVM { get; set; }
 
         public DeleteVehicleVo ToDeleteVehicleVo()
         {

@@ -14,14 +14,14 @@ namespace Utility.Core.Models.Vehicle
     public class DeleteVehGVWInqVM : BaseViewModel
     {
         public int? AccountNo { get; set; }
-        public string ExpirationMonth { get; set; }
-        public string ExpirationYear { get; set; }
-        public string FleetNo { get; set; }
+        public short? ExpirationMonth { get; set; }
+        public short? ExpirationYear { get; set; }
+        public short? FleetNo { get; set; }
         public string FltExpMonth { get; set; }
         public string FltExpYear { get; set; }
         public bool isDisplayGrid { get; set; }
         public string PlateNo { get; set; }
-        public string SupplementNo { get; set; }
+        public short? SupplementNo { get; set; }
         public string UnitNo { get; set; }
         public string VIN { get; set; }
     }

@@ -33,7 +33,7 @@ namespace Utility.Core.Models.Vehicle
         public string FleetExpiryMonth { get; set; }
         public string FleetExpiryYear { get; set; }
         public string FleetNo { get; set; }
-        public string fleetSelected { get; set; }
+        public Utility.Standard.Dto.IRP.FleetDto fleetSelected { get; set; }
         public string FleetToNo { get; set; }
         public string FleetType { get; set; }
         public string FltExpMonth { get; set; }
@@ -44,17 +44,17 @@ namespace Utility.Core.Models.Vehicle
         public bool IsDisplayVehicleList { get; set; }
         public string LegalName { get; set; }
         public string NoOfVehicle { get; set; }
-        public string paymentDateFrom { get; set; }
-        public string paymentDateTo { get; set; }
+        public DateTime? paymentDateFrom { get; set; }
+        public DateTime? paymentDateTo { get; set; }
         public string RegistrantName { get; set; }
         public string SuppDesc { get; set; }
         public string SuppEffectiveDate { get; set; }
         public string SupplementDesc { get; set; }
         public string SupplementDescription { get; set; }
-        public string SupplementEffDate { get; set; }
+        public DateTime SupplementEffDate { get; set; }
         public string SupplementNo { get; set; }
-        public string supplementVM { get; set; }
-        public string Tin { get; set; }
+        public SupplementVM supplementVM { get; set; }
+        public int? Tin { get; set; }
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }
         public string USDOTNo { get; set; }

@@ -42,8 +42,8 @@ namespace Utility.Core.Models.Vehicle
         public string SupplementDescription { get; set; }
         public string SupplementEffDate { get; set; }
         public string SupplementNo { get; set; }
-        public string supplementVM { get; set; }
-        public string Tin { get; set; }
+        public SupplementVM supplementVM { get; set; }
+        public int? Tin { get; set; }
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }
         public string USDOTNo { get; set; }

@@ -35,7 +35,7 @@ namespace Utility.Core.Models.Vehicle
         public string FltType { get; set; }
         public bool IsDisplayGrid { get; set; }
         public string LegalName { get; set; }
-        public string NoOfVeh { get; set; }
+        public int NoOfVeh { get; set; }
         public string PermitNo1 { get; set; }
         public string PlateNbr { get; set; }
         public string RegistrantName { get; set; }
@@ -43,10 +43,10 @@ namespace Utility.Core.Models.Vehicle
         public string SuppEffectiveDate { get; set; }
         public string SupplementDesc { get; set; }
         public string SupplementDescription { get; set; }
-        public string SupplementEffDate { get; set; }
+        public DateTime SupplementEffDate { get; set; }
         public string SupplementNo { get; set; }
-        public string supplementVM { get; set; }
-        public string Tin { get; set; }
+        public SupplementVM supplementVM { get; set; }
+        public int? Tin { get; set; }
         public string UnitNbr { get; set; }
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }
@@ -59,7 +59,9 @@ namespace Utility.Core.Models.Vehicle
         /// </summary>
         public class FleetVehGridRowVM
         {
-
+            public string Vin { get; set; }
+            public bool IsProvideTa { get; set; }
+            public bool IsTaFeeOverride { get; set; }
         }
     }
 }

@@ -31,8 +31,8 @@ namespace Utility.Core.Models.Vehicle
         public string PoliceReport { get; set; }
         public string RegIdHField { get; set; }
         public string RegistrantName { get; set; }
-        public string ReplaceTagVM { get; set; }
-        public List<ReplaceTagGridRowVM> ReplaceTagVMList { get; set; }
+        public ReplaceTagVM ReplaceTagVM { get; set; }
+        public List<ReplaceTagVM.ReplaceTagGridRowVM> ReplaceTagVMList { get; set; }
         public string scanDocumentNowOrLater { get; set; }
         public string Srlv6 { get; set; }
         public string SupplementDesc { get; set; }
@@ -43,7 +43,7 @@ namespace Utility.Core.Models.Vehicle
         public string UnitNbr { get; set; }
         public string UsdotNbr { get; set; }
         public string VehicleIdTxt { get; set; }
-        public string VehicleInquiryDetailsVM { get; set; }
+        public VehicleDetailsVM VehicleInquiryDetailsVM { get; set; }
         public string VehiclesProcessed { get; set; }
         public List<VehicleRenewalEntryVM.VehicleTrackingGridRowVM> VehicleTrackingGridRows { get; set; }
         public string ViewType { get; set; }

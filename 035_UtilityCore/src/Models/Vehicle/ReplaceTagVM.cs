@@ -252,6 +252,17 @@ namespace Utility.Core.Models.Vehicle
             public string PlateType { get; set; }
             public string VehicleType { get; set; }
 
+            public bool IsPermanentTrlFlt { get; set; }
+
+            public bool WarningMessageForBlueSkyTrailerFleetFlag { get; set; }
+        }
+
+        /// <summary>
+        /// Reasons a plate is replaced, as stored in the vehicle supplement's delete reason.
+        /// </summary>
+        public static class ReasonCodes
+        {
+            public const string LILW = "LILW";
         }
 
         /// <summary>
@@ -263,7 +274,20 @@ namespace Utility.Core.Models.Vehicle
             CommonEntry,
             SelectionEntry,
             UpdateEntry,
-            View
+            View,
+            Main,
+            NORMAL,
+            Find,
+            Selected,
+            UnSelected,
+            SelectVehicle,
+            Edit,
+            Editor,
+            PanelPage,
+            Confirm,
+            ConfirmPage,
+            Result,
+            RedirectedBasicRegistrationPage
         }
     }
 

@@ -19,6 +19,9 @@ namespace Utility.Core.Models.Vehicle
 {
     public class VehicleDetailsVM : BaseViewModel
     {
+        /// <summary>True when the vehicle is being entered for a fleet renewal (posted with the page).</summary>
+        public bool IsRenewal { get; set; }
+
         #region leftPaneldeclaration
         public string OverrideReason { get; set; }
         [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.UnitNo)]

@@ -14,8 +14,8 @@ namespace Utility.Core.Models.Vehicle
     /// </summary>
     public class VehicleInquiryDetailsVM : BaseViewModel
     {
-        public string AccountNo { get; set; }
-        public string Axles { get; set; }
+        public int? AccountNo { get; set; }
+        public short Axles { get; set; }
         public string BackFeePenaltyDate { get; set; }
         public string BillOfSale { get; set; }
         public string BillOfSaleDbDocNbr { get; set; }
@@ -24,7 +24,7 @@ namespace Utility.Core.Models.Vehicle
         public string CdTblMake { get; set; }
         public string CMVFleetType { get; set; }
         public string Color { get; set; }
-        public string CombineAxles { get; set; }
+        public int CombineAxles { get; set; }
         public CommentsVM CommentsVM1 { get; set; }
         public string CompanyOwned { get; set; }
         public string CreateTimeStamp { get; set; }
@@ -33,13 +33,13 @@ namespace Utility.Core.Models.Vehicle
         public string cviewError { get; set; }
         public string DBA { get; set; }
         public string DbaName { get; set; }
-        public string EmptyWeigt { get; set; }
+        public int EmptyWeigt { get; set; }
         public string ExistingPlate { get; set; }
         public string ExpirationMonth { get; set; }
         public string ExpirationYear { get; set; }
-        public string FactoryPrice { get; set; }
-        public string FleetExpMonth { get; set; }
-        public string FleetExpYear { get; set; }
+        public decimal FactoryPrice { get; set; }
+        public short? FleetExpMonth { get; set; }
+        public short? FleetExpYear { get; set; }
         public string FleetNo { get; set; }
         public string fleetSelected { get; set; }
         public string FleetType { get; set; }
@@ -64,7 +64,7 @@ namespace Utility.Core.Models.Vehicle
         public string Make { get; set; }
         public string MaxDesiredWeight { get; set; }
         public string Model { get; set; }
-        public string NbrOfVehicle { get; set; }
+        public int NbrOfVehicle { get; set; }
         public string NewDalvaroTitleRequired { get; set; }
         public string NewPlateRequired { get; set; }
         public string NewSystemVIN { get; set; }
@@ -72,7 +72,7 @@ namespace Utility.Core.Models.Vehicle
         public string NewVehDtlYear { get; set; }
         public string NewVIN { get; set; }
         public string NoOfVehicle { get; set; }
-        public string OwnedAccountNo { get; set; }
+        public int OwnedAccountNo { get; set; }
         public string OwnerCity { get; set; }
         public string OwnerCounty { get; set; }
         public string OwnerJurisdiction { get; set; }
@@ -93,7 +93,7 @@ namespace Utility.Core.Models.Vehicle
         public string ProofOfTotaledDbDocNbr { get; set; }
         public string ProofOfTotaledDocRefNbr { get; set; }
         public string PurchaseDate { get; set; }
-        public string PurchasePrice { get; set; }
+        public decimal PurchasePrice { get; set; }
         public string RegistrationEffDate { get; set; }
         public string RegistrationExpDate { get; set; }
         public string RegistrationIssueDate { get; set; }
@@ -104,12 +104,12 @@ namespace Utility.Core.Models.Vehicle
         public string RegTitleNo { get; set; }
         public string ReinspectionFee { get; set; }
         public string SafetyChange { get; set; }
-        public string SafetyTIN { get; set; }
-        public string SafetyUSDOT { get; set; }
+        public int SafetyTIN { get; set; }
+        public int SafetyUSDOT { get; set; }
         public string SalesTaxPaid { get; set; }
-        public string Seats { get; set; }
+        public short Seats { get; set; }
         public string SeqNoTxt { get; set; }
-        public string ServiceTransID { get; set; }
+        public int ServiceTransID { get; set; }
         public string ServiceType { get; set; }
         public string ServiceTypeCd { get; set; }
         public string SupplementDesc { get; set; }

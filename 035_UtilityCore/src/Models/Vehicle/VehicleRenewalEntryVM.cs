@@ -39,10 +39,10 @@ namespace Utility.Core.Models.Vehicle
         public bool IsDisplaygGrid { get; set; }
         public bool IsHideAddVehicle { get; set; }
         public string LegalName { get; set; }
-        public string NoOfAddVeh { get; set; }
-        public string NoOfAmendVeh { get; set; }
-        public string NoOfDelVeh { get; set; }
-        public string NoOfRenewVeh { get; set; }
+        public int NoOfAddVeh { get; set; }
+        public int NoOfAmendVeh { get; set; }
+        public int NoOfDelVeh { get; set; }
+        public int NoOfRenewVeh { get; set; }
         public string PageDetailDesc { get; set; }
         public string RegIdHField { get; set; }
         public string RegistrantName { get; set; }
@@ -51,10 +51,10 @@ namespace Utility.Core.Models.Vehicle
         public string SuppEffectiveDate { get; set; }
         public string SupplementDesc { get; set; }
         public string SupplementDescription { get; set; }
-        public string SupplementEffDate { get; set; }
+        public DateTime SupplementEffDate { get; set; }
         public string SupplementNo { get; set; }
-        public string supplementVM { get; set; }
-        public string Tin { get; set; }
+        public SupplementVM supplementVM { get; set; }
+        public int? Tin { get; set; }
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }
         public string USDOTNo { get; set; }
@@ -70,7 +70,13 @@ namespace Utility.Core.Models.Vehicle
         /// </summary>
         public class VehicleTrackingGridRowVM
         {
-
+            public string VehId { get; set; }
+            public string Vin { get; set; }
+            public string Weight { get; set; }
+            public string Distance { get; set; }
+            public string DistanceType { get; set; }
+            public bool ActualDistConfirmation { get; set; }
+            public string EstimatedDistanceDocument { get; set; }
         }
     }
 }

@@ -52,10 +52,10 @@ namespace Utility.Core.Models.Vehicle
         public string SuppEffectiveDate { get; set; }
         public string SupplementDesc { get; set; }
         public string SupplementDescription { get; set; }
-        public string SupplementEffDate { get; set; }
+        public DateTime SupplementEffDate { get; set; }
         public string SupplementNo { get; set; }
-        public string supplementVM { get; set; }
-        public string Tin { get; set; }
+        public SupplementVM supplementVM { get; set; }
+        public int? Tin { get; set; }
         public string TitleNo { get; set; }
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }

@@ -13,7 +13,7 @@ namespace Utility.Core.Models.Vehicle
     /// </summary>
     public class VinCorrectionVehSelVM : BaseViewModel
     {
-        public string AccountNo { get; set; }
+        public int AccountNo { get; set; }
         public string CMVFleetType { get; set; }
         public string CmvFlType { get; set; }
         public string Cvor { get; set; }
@@ -23,8 +23,8 @@ namespace Utility.Core.Models.Vehicle
         public string ExpirationYear { get; set; }
         public string FleetExpirationMonth { get; set; }
         public string FleetExpirationYear { get; set; }
-        public string FleetExpiryMonth { get; set; }
-        public string FleetExpiryYear { get; set; }
+        public short FleetExpiryMonth { get; set; }
+        public short FleetExpiryYear { get; set; }
         public string FleetNo { get; set; }
         public string FleetToNo { get; set; }
         public string FleetType { get; set; }
@@ -35,16 +35,16 @@ namespace Utility.Core.Models.Vehicle
         public bool isDisplayGrid { get; set; }
         public bool isDisplayVinCorrectionGrid { get; set; }
         public string LegalName { get; set; }
-        public string NoOfVehicles { get; set; }
+        public int NoOfVehicles { get; set; }
         public string RegistrantName { get; set; }
         public string SuppDesc { get; set; }
         public string SuppEffectiveDate { get; set; }
         public string SupplementDesc { get; set; }
         public string SupplementDescription { get; set; }
-        public string SupplementEffDate { get; set; }
+        public DateTime SupplementEffDate { get; set; }
         public string SupplementNo { get; set; }
-        public string supplementVM { get; set; }
-        public string Tin { get; set; }
+        public SupplementVM supplementVM { get; set; }
+        public int? Tin { get; set; }
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }
         public string USDOTNo { get; set; }

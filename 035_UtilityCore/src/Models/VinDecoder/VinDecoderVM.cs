@@ -13,6 +13,6 @@ namespace Utility.Core.Models.VinDecoder
     /// </summary>
     public class VinDecoderVM : BaseViewModel
     {
-        public string VinDecoderResponseDtos { get; set; }
+        public List<Utility.Standard.Dto.UIC.VINDecoder.DecodeVINResponseDto.VehicleVo> VinDecoderResponseDtos { get; set; }
     }
 }

@@ -348,12 +348,12 @@ namespace IRPMvc.Core.Controllers
             List<string> lstDisabledProp = new List<string>();
             // nameof gives only the member name, so these names disable the properties of the same
             // name on VinCorrectionVehSelVM.
-            lstDisabledProp.Add(nameof(IRPMvc.Models.VinCorrectionCancelVehicleVM.AccountNo));
-            lstDisabledProp.Add(nameof(IRPMvc.Models.VinCorrectionCancelVehicleVM.FleetNo));
-            lstDisabledProp.Add(nameof(IRPMvc.Models.VinCorrectionCancelVehicleVM.SupplementNo));
-            lstDisabledProp.Add(nameof(IRPMvc.Models.VinCorrectionCancelVehicleVM.CmvFlType));
-            lstDisabledProp.Add(nameof(IRPMvc.Models.VinCorrectionCancelVehicleVM.NoOfVehicles));
-            lstDisabledProp.Add(nameof(IRPMvc.Models.VinCorrectionCancelVehicleVM.USDOTNo));
+            lstDisabledProp.Add(nameof(VinCorrectionVehSelVM.AccountNo));
+            lstDisabledProp.Add(nameof(VinCorrectionVehSelVM.FleetNo));
+            lstDisabledProp.Add(nameof(VinCorrectionVehSelVM.SupplementNo));
+            lstDisabledProp.Add(nameof(VinCorrectionVehSelVM.CmvFlType));
+            lstDisabledProp.Add(nameof(VinCorrectionVehSelVM.NoOfVehicles));
+            lstDisabledProp.Add(nameof(VinCorrectionVehSelVM.USDOTNo));
 
             if (webContext.AppErrors != null)
             {

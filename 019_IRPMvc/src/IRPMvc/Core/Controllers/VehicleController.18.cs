@@ -269,7 +269,7 @@ namespace IRPMvc.Core.Controllers
 
             // Only an exact "Y" shows the over-length permit field. "y", "N" or an empty value
             // hide it.
-            visibleParams[CelticGenericHtmlHelper.cIdForController(_VehicleDetailsVMHelper, m => m.SpecialOverLengthPermit).ToString()] = fields[j++] == "Y" ? true : false;
+            vehicleDetailsVM.VisiblePropDictionary[CelticGenericHtmlHelper.cIdForController(_VehicleDetailsVMHelper, m => m.SpecialOverLengthPermit).ToString()] = fields[j++] == "Y" ? true : false;
 
             // These helpers run partway through the parse. Any model field they read that is
             // assigned further down still holds its earlier value at this point.
@@ -290,7 +290,7 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AAC", "AFL", "AVE", "CVF", "CVN", "CMB", "AXV"))
             {
                 // These functions never show Add vehicle, whatever the posted values are.
-                visibleParams[buttonPrefix + Buttons.Addvehicle.ToString()] = false;
+                vehicleDetailsVM.VisiblePropDictionary[buttonPrefix + Buttons.Addvehicle.ToString()] = false;
             }
 
             // For CVF and CVN only, the sender adds one extra slot here. It is read and ignored
@@ -307,7 +307,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if (StringUtil.equalsIgnoreCaseOr(vehicleDetailsVM.hfVINValidated, "O", "V"))
                 {
-                    visibleParams[buttonPrefix + Buttons.btnAcquireVehicleInfo.ToString()] = false;
+                    vehicleDetailsVM.VisiblePropDictionary[buttonPrefix + Buttons.btnAcquireVehicleInfo.ToString()] = false;
                 }
                 // This slot exists only for AAC, AFL, AVE and AXV. A non-empty value overrides the
                 // VIN-validated decision above: "N" hides the button and anything else shows it.
@@ -319,11 +319,11 @@ namespace IRPMvc.Core.Controllers
                     if (xvinacquireinfo == "N")
 
                     {
-                        visibleParams[buttonPrefix + Buttons.btnAcquireVehicleInfo.ToString()] = false;
+                        vehicleDetailsVM.VisiblePropDictionary[buttonPrefix + Buttons.btnAcquireVehicleInfo.ToString()] = false;
                     }
                     else
                     {
-                        visibleParams[buttonPrefix + Buttons.btnAcquireVehicleInfo.ToString()] = true;
+                        vehicleDetailsVM.VisiblePropDictionary[buttonPrefix + Buttons.btnAcquireVehicleInfo.ToString()] = true;
                     }
                 }
             }

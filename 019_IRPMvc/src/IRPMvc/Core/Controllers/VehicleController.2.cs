@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (fleetVehGridRowVM.IsProvideTa)
                             {
-                                prAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(GenServiceLayer.Standard.Util.Constants.ErrorMessages.IRPBILL74));
+                                prAppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL74));
                             }
                         }
                     }
@@ -297,9 +297,9 @@ namespace IRPMvc.Core.Controllers
                         req.USDOT = usdotNo > 0 ? usdotNo.ToString() : string.Empty;
                         req.TIN = string.Empty;
                         req.VIN = model.Vin;
-                        req.APPTYPE = GenServiceLayer.Standard.Util.Constants.AppType.IRP;
+                        req.APPTYPE = Constants.AppTypes.IRP;
                         req.OFFICEID = webContext.OfficeId;
-                        UICInput uicInput = new UICInput() { ParameterDto = req, InterfaceName = Constants.UtilSettings.UicInterfaceName, OperationName = Constants.UtilSettings.UicOperationName, UNAME = webContext.UserId, Enitity = Utility.Standard.Util.Constants.Entity.VEHICLE };
+                        UICInput uicInput = new UICInput() { ParameterDto = req, InterfaceName = UICConstants.InterfaceName.CVIEW, OperationName = UICConstants.OperationName.CVIEW.GetSingleUSDOTSearchData, UNAME = webContext.UserId, Enitity = Utility.Standard.Util.Constants.Entity.VEHICLE };
 
                         if (usdotNo > 0)//cmp 351
                         {
@@ -321,7 +321,7 @@ namespace IRPMvc.Core.Controllers
                                         // the plain message instead.
                                         if (webContext.IsInternal)
                                         {
-                                            errorObj = new AppError(Constants.UtilSettings.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, true, webContext.IsInternal);
+                                            errorObj = new AppError(Constants.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, true, webContext.IsInternal);
                                         }
                                         else
                                         {
@@ -402,7 +402,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 // Each setup error is re-wrapped as overridable for internal
                                 // staff. The flag passed differs for intrastate fleets.
-                                cviewAppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, (webContext.IsIntrastateFleet) ? false : true, webContext.IsInternal));
+                                cviewAppErrors.addAppError(new AppError(Constants.ErrorMessages.CVIEW_OVERRIDE, err.getMessage(), false, (webContext.IsIntrastateFleet) ? false : true, webContext.IsInternal));
                             }
                         }
                         else
@@ -472,7 +472,7 @@ namespace IRPMvc.Core.Controllers
                                                webContext.OfficeId,
                                                webContext.WorkstationId,
                                                webContext.IPAddress,
-                                               Constants.UtilSettings.ErrorMessages.TA_OVERRIDE,
+                                               Constants.ErrorMessages.TA_OVERRIDE,
                                                StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToInt(model.FleetNo),
                                                StringUtil.ConvertToInt(model.FltExpYear), StringUtil.ConvertToInt(model.FltExpMonth),
                                                sContext);

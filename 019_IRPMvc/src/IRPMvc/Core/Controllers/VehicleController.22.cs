@@ -370,7 +370,7 @@ namespace IRPMvc.Core.Controllers
             _iVehicleQueryService.CalculateCountyAndStateCredit(purDateToUse, vehicleDetailsVM.CountyPlateExpiration,
                 vehicleDetailsVM.CountyFee,
                 (StringUtil.ConvertToDecimal(vehicleDetailsVM.CountyStateFeeAmount) > 0 ? vehicleDetailsVM.CountyStateFeeAmount : "0"),
-                out cntyCreditAmount, out cntyStateCreditAmount);
+                ref cntyCreditAmount, ref cntyStateCreditAmount);
 
             vehSup.CntyStateCreditAmt = cntyStateCreditAmount;
             vehSup.CNTYCreditAmt = cntyCreditAmount;

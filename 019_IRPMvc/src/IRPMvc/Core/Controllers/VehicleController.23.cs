@@ -239,7 +239,7 @@ namespace IRPMvc.Core.Controllers
             _iVehicleQueryService.CalculateCountyAndStateCredit(creditEffDate,
                         vehicleDetailsVM.CountyPlateExpiration,
                         vehicleDetailsVM.CountyFee, StringUtil.equalsIgnoreCase(vehicleDetailsVM.BaseJuris, "WV") ? "0" : vehicleDetailsVM.CountyStateFeeAmount,
-                        out cntyCreditAmt, out cntyStateCreditAmt
+                        ref cntyCreditAmt, ref cntyStateCreditAmt
                       );
             vehicleSupplementDto.CntyStateCreditAmt = cntyStateCreditAmt;
             // These service results replace the GVW adjustment amount stored in CNTYCreditAmt

@@ -317,7 +317,7 @@ namespace IRPMvc.Core.Controllers
                     // Bill of Sale status just copied in.
                     List<DocumentsVo> documentsVoList = getDocumentVos(vehicleDetailsVM);
                     UsdotAddrChangeDto usDotChgAdrDto = FillUsDotChangeAddrDtoFromMainPnl(vehicleDetailsVM);
-                    if (Constants.UtilSettings.CaptureAddressOnVehiclePage)
+                    if (Constants.CaptureAddressOnVehiclePage)
                     {
                         mcsIrRegOwnerAddrDto2 = FillMcsIrRegOwnerAddrDtoFromMainpnl(vehicleDetailsVM);
                         mcsRegOwnrAddrDtoList.Add(mcsIrRegOwnerAddrDto2);// in the main panel if new address is on the screen. add it in the list

@@ -20,6 +20,7 @@ using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo.Enterprise;
 using Utility.Standard.Vo.IRP;
+using LienDetails = Utility.Standard.Dto.IRP.LienDetails;
 
 namespace IRPMvc.Core.Controllers
 {

@@ -248,7 +248,7 @@ namespace IRPMvc.Core.Controllers
             // credits come back through the out parameters.
             this._iVehicleQueryService.CalculateCountyAndStateCredit(suppDate, vehicleDetailsVM.CountyPlateExpiration,
                                                                      vehicleDetailsVM.CountyFee, (StringUtil.ConvertToDecimal(vehicleDetailsVM.CountyStateFeeAmount) > 0)? vehicleDetailsVM.CountyStateFeeAmount :  "0",
-                                                                     out credti, out cntystateCredit);
+                                                                     ref credti, ref cntystateCredit);
 
             // These computed credits are the final values for the two county credit fields.
             vehicleSupplementDto.CntyStateCreditAmt = (decimal)cntystateCredit;

@@ -42,6 +42,7 @@ using Serilog.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using YorN = Utility.Standard.Vo.Interfaces.YorN;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -412,8 +413,8 @@ namespace IRPMvc.Core.Controllers
             // submission.
             if (this.ModelState.IsValid)
             {
-                if (webContext.IsInternal) vResult = RedirectToAction(nameof(BILLINGController.ProcessRequest), "BILLING", new { Page = ControllerConstants.DisplayPage.BillingProcessPayment });
-                else vResult = RedirectToAction(nameof(WebSubmitController.ProcessRequest), "WebSubmit", new { Page = ControllerConstants.DisplayPage.WebSubmitCodeUser });
+                if (webContext.IsInternal) vResult = RedirectToAction(nameof(BaseController.ProcessRequest), "BILLING", new { Page = ControllerConstants.DisplayPage.BillingProcessPayment });
+                else vResult = RedirectToAction(nameof(BaseController.ProcessRequest), "WebSubmit", new { Page = ControllerConstants.DisplayPage.WebSubmitCodeUser });
             }
             // When validation fails, the selection page is shown again with the error.
             if (vResult == null)

@@ -90,7 +90,7 @@ namespace IRPMvc.Core.Controllers
                 vehicleDetailsVM.UsDotChangeAddress = new List<AddressVM>();
                 vehicleDetailsVM.UsDotChangeAddress.Add(new AddressVM { index = 0, ParentPropertyName = "UsDotChangeAddress" });
             }
-            vehicleDetailsVM.UsDotChangeAddress[0].JurList = _iCdJurQueryService.getJur(isActiveOnly: true).ToSelectListItems();
+            vehicleDetailsVM.UsDotChangeAddress[0].JurList = _iCdJurQueryService.getJur(true).ToSelectListItems();
 
             if (Constants.CaptureAddressOnVehiclePage)
             {
@@ -116,7 +116,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     vehicleDetailsVM.DomicileAddress[0].TownshipList.FirstOrDefault(x => x.Value == vehicleDetailsVM.DomicileAddress[0].TownShipId).Selected = true;
                 }
-                vehicleDetailsVM.DomicileAddress[0].JurList = (_iCdJurQueryService.getJur(isActiveOnly: true)).ToSelectListItems();
+                vehicleDetailsVM.DomicileAddress[0].JurList = (_iCdJurQueryService.getJur(true)).ToSelectListItems();
                 // When the base jurisdiction is CT, the domicile jurisdiction list is cut down to
                 // the blank entry and the base jurisdiction only.
                 if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, Jurisdictions.CT))

@@ -177,7 +177,7 @@ namespace IRPMvc.Core.Controllers
 				errorCorrectionVehicleSearchVM.RegistrantName = StringUtil.isNotBlank(fleetDto.RegistrationName) ? fleetDto.RegistrationName : string.Empty;
 				errorCorrectionVehicleSearchVM.DBA = StringUtil.isNotBlank(fleetDto.DBA) ? fleetDto.DBA : string.Empty;
 				errorCorrectionVehicleSearchVM.FleetExpirationYear = webContext.FleetExpCcYy.ToString();
-				errorCorrectionVehicleSearchVM.FleetExpirationMonth = StringUtil.ConvertToShort(webContext.FleetExpMm);
+				errorCorrectionVehicleSearchVM.FleetExpirationMonth = StringUtil.ConvertToShort(webContext.FleetExpMm).ToString();
 
 				// Intrastate fleets take their description from code table FLTTYPEI; all others
 				// use FLTTYPE.

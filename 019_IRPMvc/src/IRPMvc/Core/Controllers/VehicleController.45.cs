@@ -114,7 +114,7 @@ public partial class VehicleController : BaseController
         }
 
         // get Prev Supplement Dtls by diff.
-        prevSupp = _iVehicleQueryService.fetchPrevVehicleSuppDetails(ACT, FLEET, FltExpYr, FltExpM, SUPPNO, vehicleid);
+        prevSupp = _iVehicleQueryService.fetchPrevVehicleSuppDetails(ACT, FLEET, FltExpYr, FltExpM, SUPPNO, vehicleid, new string[0]);
 
         VehicleDetailsVM.Remanufactured = supplement.Remanufacture;
         prevVehicle.Remanufactured = prevSupp.Remanufacture;

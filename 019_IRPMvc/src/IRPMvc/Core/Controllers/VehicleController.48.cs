@@ -19,6 +19,7 @@ using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using static Utility.Standard.Util.ControllerConstants;
+using EventLog = Utility.Standard.Util.Constants.EventLog;
 namespace IRPMvc.Core.Controllers
 {
     public partial class VehicleController : BaseController
@@ -327,14 +328,14 @@ namespace IRPMvc.Core.Controllers
                 // Fields are joined in a fixed order: account, fleet, year, VIN, plate, unit, fuel
                 // type, status, title. With only account 1234 entered, the record is 1234, 0, 0
                 // followed by six empty fields, each joined by CmndStrSep.
-                mcsEventLogDto.Eventdata = mcsEventLogDto.AccountNbr.ToString() + Constants.AppUtil.Constants.CmndStrSep +
-                mcsEventLogDto.FlNbr + Constants.AppUtil.Constants.CmndStrSep +
-                mcsEventLogDto.FlExpCcyy + Constants.AppUtil.Constants.CmndStrSep +
-                vin + Constants.AppUtil.Constants.CmndStrSep +
-                plateNo + Constants.AppUtil.Constants.CmndStrSep +
-                unitNo + Constants.AppUtil.Constants.CmndStrSep +
-                fuelType + Constants.AppUtil.Constants.CmndStrSep +
-                strVehicleStatus + Constants.AppUtil.Constants.CmndStrSep +
+                mcsEventLogDto.Eventdata = mcsEventLogDto.AccountNbr.ToString() + Constants.CmndStrSep +
+                mcsEventLogDto.FlNbr + Constants.CmndStrSep +
+                mcsEventLogDto.FlExpCcyy + Constants.CmndStrSep +
+                vin + Constants.CmndStrSep +
+                plateNo + Constants.CmndStrSep +
+                unitNo + Constants.CmndStrSep +
+                fuelType + Constants.CmndStrSep +
+                strVehicleStatus + Constants.CmndStrSep +
                 titleNo;
                 // Local server time, not UTC.
                 mcsEventLogDto.EventTs = DateTime.Now;
@@ -378,7 +379,7 @@ namespace IRPMvc.Core.Controllers
             // SearchDataForInquiry.
             string mcsipLevel = StringUtil.isNotBlank(model.McsipLevel) ? StringUtil.trimToEmpty(model.McsipLevel) : string.Empty;
             DataSet regVehicleDs = null;
-            int pgnationStart = Constants.AppUtil.Constants.UtilSettings.BlockSize;
+            int pgnationStart = Constants.UtilSettings.BlockSize;
             int totalRecords = -1;
             var registrantDto = new RegistrantDto();
             var vehicleQueryService = _iVehicleQueryService;
@@ -386,7 +387,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // Results are sorted by ACCOUNT_NBR ascending. totalRecords is passed by ref for
                 // the service to fill.
-                regVehicleDs = vehicleQueryService.commonSearchVehicle(accountNbr, flNbr, flCCYY, vin, plateNo, null, regType,
+                regVehicleDs = vehicleQueryService.commonSearchVehicle(accountNbr, -1, flNbr, flCCYY, vin, plateNo, null,
                                 unitNbr, vehicleStatus, fuelType, mcsipLevel,1, "ACCOUNT_NBR", Utility.Standard.Vo.Enterprise.SortDirection.ASC, pgnationStart, ref totalRecords,"",false);
             }
             catch (Exception e)
@@ -432,7 +433,7 @@ namespace IRPMvc.Core.Controllers
                 else
                 {
                     AppErrors appErrors = new AppErrors();
-                    appErrors.addAppError(Constants.AppUtil.Constants.UtilSettings.ApplicationMessages[Constants.AppUtil.Constants.UtilSettings.ErrorMessages[Constants.AppUtil.Constants.ErrorMessages.GEN1000]]);
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1000));
                 }
             }
         }

@@ -89,7 +89,7 @@ namespace IRPMvc.Core.Controllers
             DataSet vehilceDetails = null;
 
             var vehicleQueryService = _iVehicleQueryService;
-            vehilceDetails = vehicleQueryService.commonSearchVehicle(accountNo, -1, fleetNo, fleetExpYear, vin, plateNo, Title, unitNo, vehicleStatus, fuelType, mcsip, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpression, direction, Constants.UtilSettings.BlockSize, out recordCount, fleetcarriertype);
+            vehilceDetails = vehicleQueryService.commonSearchVehicle(accountNo, -1, fleetNo, fleetExpYear, vin, plateNo, Title, unitNo, vehicleStatus, fuelType, mcsip, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpression, direction, Constants.UtilSettings.BlockSize, ref recordCount, fleetcarriertype);
 
             string welvidexEncryptedString = string.Empty;
             if (vehilceDetails.Tables[0].Rows.Count == 1)
@@ -393,7 +393,7 @@ namespace IRPMvc.Core.Controllers
 
             dsSupplement = supplementQueryService.searchSupplementByType(accountNo, fleetNo, fleetExpYear, fleetExpMonth, suppNo,
                 suppTypeCode, suppActionCode, suppBussTranscd, /// These are req parameters
-               (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpression, direction, Constants.UtilSettings.BlockSize, out recordCount);
+               (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1, sortExpression, direction, Constants.UtilSettings.BlockSize, ref recordCount);
 
             Dictionary<string, string> supplementStatusDictionary = _iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref);
 

@@ -59,7 +59,7 @@ namespace IRPMvc.Core.Controllers
             DataSet dataSet = null;
             dataSet = _iVehicleQueryService.commonSearchVehicle(accountNo, StringUtil.ConvertToInt(dot), fleetNo, fleetExpYear
                                                                , VIN, plateNo, title, unitNo, vehicleStatus, "", "", param.iDisplayStart / param.iDisplayLength + 1
-                                                               , sortColumn, sortOrder, StringUtil.ConvertToInt(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE), out vehiclecount, CMVFleetType, false);
+                                                               , sortColumn, sortOrder, StringUtil.ConvertToInt(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE), ref vehiclecount, CMVFleetType, false);
             var data = dataSet.Tables[0].AsEnumerable().Select(t => new object[]
                 {
                     "",
@@ -268,13 +268,13 @@ namespace IRPMvc.Core.Controllers
                                     long transId = _irpTransLog.insertTransLog(SessionCntxt, SessionCntxt.TransectionId, Utility.Standard.Util.DBTablesNames.PLATESTATUSUPDATE, "U", "B", GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, string.Empty);
                                     Utility.Standard.Dto.IRP.PhxRegFailDto phxRegDto = new Utility.Standard.Dto.IRP.PhxRegFailDto();
 
-                                    Utility.Standard.Dto.UIC.LCS.PlateStatusUpdateRequest request = new Utility.Standard.Dto.UIC.LCS.PlateStatusUpdateRequest
+                                    Utility.Standard.Dto.UIC.LCS.PlateStatusUpdateRequest plateStatusRequest = new Utility.Standard.Dto.UIC.LCS.PlateStatusUpdateRequest
                                     {
                                         appErrors = appErrors,
                                         plateInfo = lcsVehicleRes.LcsPlateInfo,
                                         phxRegFailDto = new Utility.Standard.Dto.IRP.PhxRegFailDto(),
                                     };
-                                    uicinput = new Utility.Standard.Dto.UIC.UICInput() { ParameterDto = request, InterfaceName = "VELLENOService", UNAME = SessionCntxt.UserId, OperationName = "PlateStatusUpdate" };
+                                    uicinput = new Utility.Standard.Dto.UIC.UICInput() { ParameterDto = plateStatusRequest, InterfaceName = "VELLENOService", UNAME = SessionCntxt.UserId, OperationName = "PlateStatusUpdate" };
                                     uicOutput = _iUICConnectorQueryService.execute(uicinput, SessionCntxt);
                                     Utility.Standard.Dto.UIC.LCS.LcsResponse plateresponse = new Utility.Standard.Dto.UIC.LCS.LcsResponse();
                                     if (uicOutput != null)

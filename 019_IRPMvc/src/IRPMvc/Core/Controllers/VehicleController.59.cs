@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
                         // This check applies only to Replace Sticker for a permanent trailer fleet
                         // with base jurisdiction ID. The date is validated only when one was
                         // entered.
-                        if ((StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID")) && StringUtil.equalsIgnoreCase(webContext.IrpFunction, ControllerConstants.OperationCode.REPLACE_STICKER) && (fleetDto != null) && (StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet)))
+                        if ((StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID")) && StringUtil.equalsIgnoreCase(webContext.IrpFunction, Constants.OperationCode.REPLACE_STICKER) && (fleetDto != null) && (StringUtil.equalsIgnoreCase(fleetDto.FltType, CMVFleetTypes.Permanent_Trailer_Fleet)))
                         {
                             foreach (ReplaceTagGridRowVM ro in model.ReplaceTagVMList)
                             {
@@ -177,7 +177,7 @@ namespace IRPMvc.Core.Controllers
                                 // vehicle.
                                 VehicleSupplementDto doc = _iVehicleQueryService.fetchVehicleSupplementWithMaxSupNbr(StringUtil.ConvertToInt(model.AccountNo), StringUtil.ConvertToShort(model.FleetNo), StringUtil.ConvertToShort(model.FltExpYear), StringUtil.ConvertToShort(model.FltExpMonth), dao.VehId);
 
-                                doc.ExistingPlateF = UtilSettings.IndicatorValues.Yes;
+                                doc.ExistingPlateF = IndicatorValues.Yes;
                                 doc.ExistingPlateNbr = dao.VanityPlateNbr;
                                 VehicleDto vehicle = _iVehicleQueryService.fetchVehicleDetails(doc.VehID);
                                 FleetDto fleet = _iFleetQueryService.fetchFleetDto(doc.getAccountNo(), doc.getFleetNo(), doc.getFltExpCcYy(), doc.getFltExpMm());
@@ -252,7 +252,7 @@ namespace IRPMvc.Core.Controllers
                         string useexistPlate = ro.UseExistingPlate;
                         string existPlate = ro.ExistingPlate;
                         // Reusing an existing plate requires a plate number.
-                        if (useexistPlate == UtilSettings.IndicatorValues.Yes && StringUtil.isBlank(existPlate))
+                        if (useexistPlate == IndicatorValues.Yes && StringUtil.isBlank(existPlate))
                         {
                             errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH265));
                         }
@@ -291,7 +291,7 @@ namespace IRPMvc.Core.Controllers
                             }
                             // The outside lookup runs only when the row reuses an existing plate.
                             // This test ignores case, while the check above compares exactly.
-                            if (StringUtil.equalsIgnoreCase(useexistPlate, UtilSettings.IndicatorValues.Yes))
+                            if (StringUtil.equalsIgnoreCase(useexistPlate, IndicatorValues.Yes))
                             {
                                 UICInput inputDto = null;
                                 UICOutput outputDto = null;

@@ -73,7 +73,7 @@ namespace IRPMvc.Core.Controllers
                         cviewRequestObjRenewal.USDOT = USDOT > 0 ? USDOT.ToString() : string.Empty;
                         cviewRequestObjRenewal.TIN = string.Empty;
                         cviewRequestObjRenewal.VIN = string.Empty;
-                        cviewRequestObjRenewal.APPTYPE = ApplicationType.IRP.ToString();
+                        cviewRequestObjRenewal.APPTYPE = Constants.AppTypes.IRP;
                         cviewRequestObjRenewal.OFFICEID = webContext.OfficeId;
 
                         var uicInputRenewal = new UICInput

@@ -513,7 +513,7 @@ namespace IRPMvc.Core.Controllers
                 // gives 1 and iDisplayStart 100 gives 3. The divisor comes from BLOCK_SIZE, while
                 // the block size passed to the query comes from BlockSize.
                 int lineNbr = (param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
-                dsVehicleList = vehicleQueryService.commonSearchVehicleUsdotInq(irp_acct_nbr, nUSDOTNbr, iUsdotNbr, flt_exp_ccyy, flt_exp_mon, strUnitNbr, strPltNbr, strPltYr, strTitleNbr, regStatus, "", lineNbr, orderByField, sortDirection, blockSize, out iTotalRecords, "");
+                dsVehicleList = vehicleQueryService.commonSearchVehicleUsdotInq(irp_acct_nbr, nUSDOTNbr, (short)iUsdotNbr, flt_exp_ccyy, flt_exp_mon, strUnitNbr, strPltNbr, strPltYr, strTitleNbr, regStatus, "", lineNbr, orderByField, sortDirection, blockSize, ref iTotalRecords, "");
             }
             catch (Exception ex)
             {

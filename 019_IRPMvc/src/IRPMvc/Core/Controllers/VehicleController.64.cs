@@ -166,7 +166,7 @@ namespace IRPMvc.Core.Controllers
                 // page length.
                 vehicleCabCardFailInqResults = _iVehicleQueryService.searchVehicleSuppForCabCardFail(acctNbr, flnbr, fleetexpyear, fleetexpmonth, suppNbr, cab_cart_error_cd,
                                                                                              param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1,
-                                                                                              sortExpression, sortDirection, blockSize, out totalCount);
+                                                                                              sortExpression, sortDirection, blockSize, ref totalCount);
             }
             catch (Exception)
             {
@@ -408,7 +408,7 @@ namespace IRPMvc.Core.Controllers
             // declarations. Keep it when editing.
             var TaSearchResults = _iVehicleQueryService.commonSearchTA(acctNbr, flnbr, fleetexpyear, fleetexpmonth, Vin, PlateNo, UnitNo, suppNbr,
                                                                                               param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1,
-                                                                                              sortExpression, sortDirection, blockSize, out totalCount, TearNo);
+                                                                                              sortExpression, sortDirection, blockSize, ref totalCount, TearNo);
 
 
             //transfer the sorted/paginated result to the model as required by JQuery Datatable

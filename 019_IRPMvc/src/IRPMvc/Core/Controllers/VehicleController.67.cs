@@ -67,7 +67,7 @@ namespace IRPMvc.Core.Controllers
                     // A VIN of 1 to 5 characters is refused before any query runs.
                     if (StringUtil.isNotBlank(model.VIN) && model.VIN.Length < 6)
                     {
-                        appErrors.addAppError(UtilSettings
+                        appErrors.addAppError(Constants.UtilSettings
                             .ApplicationMessages(ErrorMessages.GEN1358));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
                         return View("DeleteVehicle", model);
@@ -106,7 +106,7 @@ namespace IRPMvc.Core.Controllers
                     // IRPVEH355, and no grid is loaded.
                     if (null != vehSupp && vehSupp.Length > 0)
                     {
-                        appErrors.addAppError(UtilSettings
+                        appErrors.addAppError(Constants.UtilSettings
                             .ApplicationMessages(ErrorMessages.IRPVEH355));
                         _CoreUtil.setModelErrors(appErrors, this.ModelState);
 
@@ -131,7 +131,7 @@ namespace IRPMvc.Core.Controllers
                     if (deletedVehicleDtoList.Count == 0)
                     {
                         model.isDisplayGrid = false;
-                        appErrors.addAppError(UtilSettings
+                        appErrors.addAppError(Constants.UtilSettings
                             .ErrorMessages(ErrorMessages.IRPVEH000));
                     }
                     else
@@ -144,7 +144,7 @@ namespace IRPMvc.Core.Controllers
                             && StringUtil.isBlank(model.PlateNbr))
                 {
                     // Reached when all three criteria are blank.
-                    appErrors.addAppError(UtilSettings
+                    appErrors.addAppError(Constants.UtilSettings
                         .ApplicationMessages(ErrorMessages.GEN1104));
                 }
 

@@ -164,7 +164,7 @@ namespace IRPMvc.Core.Controllers
                 Utility.Standard.Dto.IRP.VehicleSupplementDto vehicleSupplementDto = MainPnlToSuppDto(model);
                 Utility.Standard.Dto.IRP.RegistrantDto registrantDto = MainPnlToRegistrantDto(model);
                 errors.addAppErrors(this.ValidateIftaAccountNumber(model.IftaAcctNbr));
-                errors.addAppErrors(this.ValidateVehicleStatus(model.VehicleStatus));
+                errors.addAppErrors(ValidateVehicleStatus(model.VehicleStatus));
                 errors.addAppErrors(this.ValidateCombinedAxles(model));
                 errors.addAppErrors(this.ValidateInsuranceExpiryDate(model.InsuranceExpiryDate));
 

@@ -175,7 +175,7 @@ namespace IRPMvc.Core.Controllers
                                 // the fleet keys in webContext.
                                 if (webContext.IrpFunction == "CVN")
                                 {
-                                    fillHVUTforCVN(vehicleDetailsVM: vehicleDetailsVM, accountNo: dt.AccountNo, fleetNo: dt.FleetNo, flExpCcYy: dt.FlExpCcYy, fltExpMm: dt.FltExpMm, supNo: dt.SupNo, vehicleId: dt.VehicleID);
+                                    fillHVUTforCVN(vehicleDetailsVM: vehicleDetailsVM, AccountNo: dt.AccountNo, FleetNo: dt.FleetNo, FltExpCcYy: dt.FlExpCcYy, FltExpMm: dt.FltExpMm, SupNo: dt.SupNo, VehId: dt.VehicleID);
                                 }
                                 // A suspended registration is not loaded into the page; only
                                 // IRPVEH221 is shown with the vehicle's VIN and registration key.
