@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Utility.Standard.Util
 {
     /// <summary>
@@ -14,6 +16,26 @@ namespace Utility.Standard.Util
             public const string IRPACC66 = "IRPACC66";
             /// <summary>Client last updated by an intrastate agent.</summary>
             public const string GEN1376 = "GEN1376";
+            /// <summary>Reprint suspension letter: no account, invoice or fleet year given.</summary>
+            public const string IRPREP51 = "IRPREP51";
+            /// <summary>Reprint suspension letter: the account is marked not to be locked.</summary>
+            public const string IRPREP52 = "IRPREP52";
+            /// <summary>Reprint suspension letter: a lock letter of a restricted suspension type.</summary>
+            public const string IRPREP53 = "IRPREP53";
         }
+
+        /// <summary>
+        /// The installment plan's suspension letter types, which the reprint suspension grid adds
+        /// to the SUSLIST code table for an ID base jurisdiction (the letter types the suspension
+        /// batch writes for installment plans).
+        /// </summary>
+        public static readonly Dictionary<string, string> InstallmentSuspension = new Dictionary<string, string>
+        {
+            { "INSTPRO1", "Installment Plan Suspension" },
+            { "INSTP1Q1", "Installment Plan Suspension - Quarter 1" },
+            { "INSTP1Q2", "Installment Plan Suspension - Quarter 2" },
+            { "INSTP1Q3", "Installment Plan Suspension - Quarter 3" },
+            { "INSTP1Q4", "Installment Plan Suspension - Quarter 4" }
+        };
     }
 }

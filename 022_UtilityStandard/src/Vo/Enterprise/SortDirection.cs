@@ -9,5 +9,6 @@ namespace Utility.Standard.Vo.Enterprise
         , DESC = Descending, DESCENDING = Descending, Desc = Descending, Descend = Descending
         , NONE
         , asc = Ascending
+        , desc = Descending
     }
 }

@@ -4,6 +4,8 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
+using Utility.Standard.Vo.IRP;
+using Utility.Core.Extensions;
 
 namespace Utility.Core.Models.Reprint
 {
@@ -13,13 +15,48 @@ namespace Utility.Core.Models.Reprint
     /// </summary>
     public class RenewalSelectionVM : BaseViewModel
     {
+        public RenewalSelectionVM() { }
+
+        /// <summary>The screen as the service handed it back (RenewalSelectionVo).</summary>
+        public RenewalSelectionVM(RenewalSelectionVo vo)
+        {
+            AccountNo = vo.AccountNo;
+            FleetNbr = vo.FleetNbr;
+            FltExpYear = vo.FltExpYear;
+            FltExpMonth = vo.FltExpMonth;
+            ElectronicDelieveryType = vo.ElectronicDelieveryType?.ToSelectListItems();
+            SelectedElectronicDelieveryType = vo.SelectedElectronicDelieveryType;
+            isDisplayRenwalNoticeGrid = vo.isDisplayRenwalNoticeGrid;
+            EmailId = vo.EmailId;
+            FaxNo = vo.FaxNo;
+            Printer = vo.Printer;
+        }
+
+        /// <summary>The screen for the service layer; mirrors the constructor.</summary>
+        public RenewalSelectionVo toRenewalSelectionVo()
+        {
+            return new RenewalSelectionVo
+            {
+                AccountNo = AccountNo,
+                FleetNbr = FleetNbr,
+                FltExpYear = FltExpYear,
+                FltExpMonth = FltExpMonth,
+                ElectronicDelieveryType = ElectronicDelieveryType?.ToSelectListItemVos(),
+                SelectedElectronicDelieveryType = SelectedElectronicDelieveryType,
+                isDisplayRenwalNoticeGrid = isDisplayRenwalNoticeGrid,
+                EmailId = EmailId,
+                FaxNo = FaxNo,
+                Printer = Printer
+            };
+        }
+
         public int? AccountNo { get; set; }
         public List<SelectListItem> ElectronicDelieveryType { get; set; }
         public string EmailId { get; set; }
         public string FaxNo { get; set; }
-        public string FleetNbr { get; set; }
-        public string FltExpMonth { get; set; }
-        public string FltExpYear { get; set; }
+        public short? FleetNbr { get; set; }
+        public short? FltExpMonth { get; set; }
+        public short? FltExpYear { get; set; }
         public string InvoiceReportType { get; set; }
         public bool isDisplayRenwalNoticeGrid { get; set; }
         public string Printer { get; set; }

@@ -18,8 +18,8 @@ namespace Utility.Core.Models.Reprint
         public List<SelectListItem> ElecDelTypeList { get; set; }
         public string EmailId { get; set; }
         public string FleetNbr { get; set; }
-        public string FltExpMonth { get; set; }
-        public string FltExpYear { get; set; }
+        public short? FltExpMonth { get; set; }
+        public short? FltExpYear { get; set; }
         public string InvoiceNo { get; set; }
         public bool isDisplayGrid { get; set; }
         public string LetterType { get; set; }

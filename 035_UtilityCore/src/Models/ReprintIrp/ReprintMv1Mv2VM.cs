@@ -54,6 +54,7 @@ namespace Utility.Core.Models.ReprintIrp
         public List<ReprintMv1Mv2VM> reprintMv1Mv2VM { get; set; }
         public bool IssueNewDecal { get; set; }
         public string Mv1Mv2 { get; set; }
+        public bool ReprintAllVehicle { get; set; }
 
         public ReprintMv1Mv2Vo toreprintMv1Mv2Vo()
         {

@@ -148,7 +148,7 @@ namespace IRPMvc.Core.Controllers
         }
         private void setPageLoadForReprintMv1Mv2(ReprintMv1Mv2VM model)
         {
-            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.IG12_REPRINTMV1MV2, model: model);
+            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Reprint_Mv1_Mv2, null, null, null, null, null, reprintMv1Mv2VM: model);
             setPropertiesForReprintMv1Mv2(model);
         }
         private void setPropertiesForReprintMv1Mv2(ReprintMv1Mv2VM model)
@@ -188,8 +188,8 @@ namespace IRPMvc.Core.Controllers
                 {
                     appErrors = _webUserUtilityIRP.checkForServiceProvider(
                                 model.AccountNo.HasValue ? Convert.ToInt32(model.AccountNo) : 0,
-                                model.FleetNbr.HasValue ? Convert.ToInt16(model.FleetNbr) : 0,
-                                model.FltExpYear.HasValue ? Convert.ToInt16(model.FltExpYear) : 0,
+                                model.FleetNbr.HasValue ? Convert.ToInt16(model.FleetNbr) : (short)0,
+                                model.FltExpYear.HasValue ? Convert.ToInt16(model.FltExpYear) : (short)0,
                                 sessionContext);
 
                     if (Constants.AppUtil.extractErrors(appErrors) != null)

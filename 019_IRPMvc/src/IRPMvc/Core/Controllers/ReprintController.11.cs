@@ -107,7 +107,7 @@ namespace IRPMvc.Core.Controllers
                         // To set the page flag which indicates if the reprint should happen in all fleet page.
                         webContext.IsInternal = oriContext.IsInternal;
                         vehicleDetails = _iVehicleQueryService.fetchRecordsForReprintMV1MV2(1, -1, "UNIT_NBR", SortDirection.ASC,
-                        inputAccNo, -1, -1, "", inputFleetNo, inputFltExpYr, inputFltExpM, inputSupNo, -1, "", inputVin, inputPltno, "", inputUnitno, "", -1, ref checkRecordCount, ref resultCnt, showMVEnabledVehicles: true);
+                        inputAccNo, -1, -1, "", inputFleetNo, inputFltExpYr, inputFltExpM, inputSupNo, -1, "", inputVin, inputPltno, "", inputUnitno, "", -1, out checkRecordCount, ref resultCnt, true);
                         resultCnt = 0;
                         webContext.UserId = oriContext.getUserId();
                         webContext.UserLanguagePref = oriContext.getUserLanguagePref();

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Http;
 using System;
+using Unity;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -88,10 +89,10 @@ namespace IRPMvc.Core.Controllers
                     // Set before ToSessionContext so the session context below carries this
                     // account, fleet and supplement.
                     webContext.AccountNumber = accountNo;
-                    webContext.FleetNumber = (int)fleetNo;
+                    webContext.FleetNumber = (short)fleetNo;
                     webContext.FleetExpCcYy = (Int16)fltExpYear;
                     webContext.FleetExpMm = (Int16)fltExpMonth;
-                    webContext.SupplementNbr = suppNo;
+                    webContext.SupplementNbr = (short)suppNo;
 
                     Utility.Standard.Util.SessionContext sessionContext = webContext.ToSessionContext();
                     Utility.Standard.Util.SessionContext oSessionContext = webContext.ToSessionContext();
@@ -100,7 +101,7 @@ namespace IRPMvc.Core.Controllers
                     // The fleet's stored expiry month replaces the entered month, or -1 when none
                     // was entered. Supplement lookups, the file name and the event log all use it
                     // after this point.
-                    Utility.Standard.Dto.IRP.FleetDto fleet = _iFleetQueryService.getFleet(accountNo, (int)fleetNo, (short)fltExpYear, (short)fltExpMonth);
+                    Utility.Standard.Dto.IRP.FleetDto fleet = _iFleetQueryService.getFleet(accountNo, (short)fleetNo, (short)fltExpYear, (short)fltExpMonth);
                     if (fleet != null)
                         fltExpMonth = fleet.getFltExpMonth();
                     sessionContext.setUserId(webContext.UserId);
@@ -124,7 +125,7 @@ namespace IRPMvc.Core.Controllers
                         // entered) produce no letters.
                         if (suppNo != 0 && suppNo != -1)
                         {
-                            Utility.Standard.Dto.IRP.SupplementDto supplementDto = _iSupplementQueryService.getSupplement(accountNo, (int)fleetNo, (short)fltExpYear, (short)fltExpMonth, (int)suppNo);
+                            Utility.Standard.Dto.IRP.SupplementDto supplementDto = _iSupplementQueryService.getSupplement(accountNo, (short)fleetNo, (short)fltExpYear, (short)fltExpMonth, (short)suppNo);
                             if (supplementDto != null)
                             {
                                 // The result is used only to check that the supplement has at
@@ -132,7 +133,7 @@ namespace IRPMvc.Core.Controllers
                                 // number, so only the first BLOCK_SIZE rows are fetched. Internal
                                 // users pass DateTime.MinValue as the date argument; others pass
                                 // the current time.
-                                Utility.Standard.Dto.IRP.VehicleSelectionDto[] allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (int)fleetNo, (Int16)fltExpYear, (Int16)fltExpMonth, (int)suppNo, plateNo, vinNo, unitNo, webContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, totalRecords, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), out count);
+                                Utility.Standard.Dto.IRP.VehicleSelectionDto[] allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (short)fleetNo, (Int16)fltExpYear, (Int16)fltExpMonth, (short)suppNo, plateNo, vinNo, unitNo, webContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, totalRecords, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref count);
                                 bool isMergePdf = true;
                                 if (allSelectedVehicleDto.Length > 0)
                                 {
@@ -155,14 +156,14 @@ namespace IRPMvc.Core.Controllers
                             {
                                 // Each selected row is looked up by its own supplement number and
                                 // VIN, not by the supplement on the search form.
-                                Utility.Standard.Dto.IRP.VehicleSupplementDto supplementVeh = _iVehicleQueryService.fetchVehicleSuppDetailsByVinInd(accountNo, (int)fleetNo, (short)fltExpYear, (short)fltExpMonth, (Int16)StringUtil.ConvertToShort(reprintVehicleRow.SupNo), reprintVehicleRow.VIN);
+                                Utility.Standard.Dto.IRP.VehicleSupplementDto supplementVeh = _iVehicleQueryService.fetchVehicleSuppDetailsByVinInd(accountNo, (short)fleetNo, (short)fltExpYear, (short)fltExpMonth, (Int16)StringUtil.ConvertToShort(reprintVehicleRow.SupNo), reprintVehicleRow.VIN);
                                 vehiclesuppdtoList.Add(supplementVeh);
                             }
                             if (vehiclesuppdtoList.Count > 0)
                             {
                                 foreach (Utility.Standard.Dto.IRP.VehicleSupplementDto vehiclesuppDto in vehiclesuppdtoList)
                                 {
-                                    Utility.Standard.Dto.IRP.SupplementDto supplement = _iSupplementQueryService.getSupplement(accountNo, (int)fleetNo, (short)fltExpYear, (short)fltExpMonth, StringUtil.ConvertToShort(vehiclesuppDto.getSupNo()));
+                                    Utility.Standard.Dto.IRP.SupplementDto supplement = _iSupplementQueryService.getSupplement(accountNo, (short)fleetNo, (short)fltExpYear, (short)fltExpMonth, StringUtil.ConvertToShort(vehiclesuppDto.getSupNo()));
                                     Utility.Standard.Dto.IRP.FleetDto fleetDto = _iFleetQueryService.fetchFleetDto(supplement.AccountNbr, supplement.FltNbr, supplement.FltExpCcYy, supplement.FltExpMm);
 
                                     // Tries address type "M" first and falls back to "P" only when
@@ -319,7 +320,7 @@ namespace IRPMvc.Core.Controllers
 
         private void setPageLoadForReprintDeleteVehicleLetter(ReprintDeleteVehicleVM model)
         {
-            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.REPRINT_DEL_VEHICLE, null, null, null, null, null, model, null, null);
+            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Reprint_Delete_Vehicle, null, null, null, null, null, model, null, null);
             setPropertiesForReprintDeleteVehicleLetter(model);
         }
 
@@ -374,19 +375,19 @@ namespace IRPMvc.Core.Controllers
             {
                 id = "SUP_NBR";
             }
-            Utility.Standard.Dto.IRP.FleetDto fleet = _iFleetQueryService.getFleet(accountNo, (int)fleetNumber, (short)fleetExpCcYy, (short)fleetExpMm);
+            Utility.Standard.Dto.IRP.FleetDto fleet = _iFleetQueryService.getFleet(accountNo, (short)fleetNumber, (short)fleetExpCcYy, (short)fleetExpMm);
             if (fleet != null)
                 fleetExpMm = fleet.getFltExpMonth();
 
             Utility.Standard.Util.SessionContext sessionContext = webContext.ToSessionContext();
             webContext.AccountNumber = accountNo;
-            webContext.FleetNumber = (int)fleetNumber;
+            webContext.FleetNumber = (short)fleetNumber;
             webContext.FleetExpCcYy = (Int16)fleetExpCcYy;
             webContext.FleetExpMm = (Int16)fleetExpMm;
-            webContext.SupplementNbr = suppNo;
+            webContext.SupplementNbr = (short)suppNo;
             sessionContext.setUserId(webContext.UserId);
             sessionContext.setUserLanguagePref(webContext.UserLanguagePref);
-            Boolean isFRP = _iFleetSupplementQueryService.isFRPFleet(System.Convert.ToInt32(sessionContext.AccountNumber), (int)sessionContext.FleetNumber, (short)sessionContext.FleetExpCcYy, (short)sessionContext.FleetExpMm);
+            Boolean isFRP = _iFleetSupplementQueryService.isFRPFleet(System.Convert.ToInt32(sessionContext.AccountNumber), (short)sessionContext.FleetNumber, (short)sessionContext.FleetExpCcYy, (short)sessionContext.FleetExpMm);
             sessionContext.IsFRPFleet = isFRP;
             if (fleet != null)
             {
@@ -403,7 +404,7 @@ namespace IRPMvc.Core.Controllers
                 // Integer division turns the row offset into a 1-based page, assuming the grid
                 // page length equals BLOCK_SIZE. With BLOCK_SIZE 10, offset 20 gives page 3.
                 int pageNum = param.iDisplayStart / System.Convert.ToInt32(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE) + 1;
-                allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (int)fleetNumber, (Int16)fleetExpCcYy, (Int16)fleetExpMm, (int)suppNo, plateNo, vinNo, unitNo, sessionContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, pageNum, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), out count).ToList();
+                allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (short)fleetNumber, (Int16)fleetExpCcYy, (Int16)fleetExpMm, (short)suppNo, plateNo, vinNo, unitNo, sessionContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, pageNum, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref count).ToList();
             }
             model.isDisplayGrid = true;
             Utility.Standard.Dto.IRP.VehicleSelectionDto[] vehicleList = allSelectedVehicleDto.ToArray();
@@ -535,7 +536,7 @@ namespace IRPMvc.Core.Controllers
 
         private void setPageLoadForReprintVehiclePermit(Utility.Core.Models.ReprintIrp.ReprintVehiclePermitVM model)
         {
-            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.REPRINT_VPERMIT, null, null, null, null, null, null, null, model);
+            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Reprint_VehiclePermit_index, null, null, null, null, null, null, null, model);
             setPropertiesForReprintVehiclePermit(model);
             bindPrintSideDdl(model);
         }

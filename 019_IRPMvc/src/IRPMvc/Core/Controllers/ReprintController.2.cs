@@ -9,6 +9,7 @@ using GenServiceLayer.Standard.Service.IQuery;
 using GenServiceLayer.Standard.Util;
 using IRPServiceLayer.Standard.Service.IQuery;
 using IRPServiceLayer.Standard.Util;
+using IRPMvc.Core.Util;
 using IRPUICOutbound.Standard.Service.IQuery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -448,7 +449,7 @@ public partial class ReprintController : BaseController {
       // Defaults the report type to "3" when none is selected.
       model.SelectedInvoiceReportType = "3";
     }
-    bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.ReprintInvoice, null, model);
+    bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Reprint_Invoice, null, model, null, null, null);
     setRequiredFieldsForReprintInvoice(model);
   }
 

@@ -469,7 +469,7 @@ namespace IRPMvc.Core.Controllers
             DataSet reverseSupDS = _iSupplementQueryService.getSupplementDSforReprintInvoice(Convert.ToInt32(pageNumber),
                                                             Constants.UtilSettings.BlockSize, sortCol, OrderDir,
                                                             accountNo, fleetNo, fleetExpYear, fleetExpMonth,
-                                                            suppNo, invoiceNo, ref hasMoreRecords, ref tatalItems);
+                                                            suppNo, invoiceNo, out hasMoreRecords, ref tatalItems, true);
             reprintInvoice.isDisplayInvoiceGrid = true;
             int numberOfRecords = reverseSupDS.Tables[0].Rows.Count;
             var invoice_info = reverseSupDS.Tables[0].AsEnumerable().Select(t => new string[] {

@@ -82,7 +82,7 @@ namespace IRPMvc.Core.Controllers
             private void setPageLoadForReprintCabcard(ReprintcabcardVM model, FleetDto fleetDto = null)
             {
 
-                bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.ReprintCabcard, null, null, model, null, null, null, null, null);
+                bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Reprint_Ctc_index, null, null, model, null, null, null, null, null);
                 setPropertiesForReprintCabcard(model, fleetDto);
 
             }

@@ -155,7 +155,7 @@ namespace IRPMvc.Core.Controllers
                 dataSet = _iVehicleQueryService.fetchvehiclesupplementforreprintCabcard(
                         1, -1, "UNIT_NBR", SortDirection.Ascending, accountno, -1, -1, "",
                         reprintFleetNo, reprintFltExpYear, reprintFltExpMonth, reprintSuppNo, -1, "", reprintVin,
-                        reprintPlateNbr, "", reprintUnitNbr, "", -1, ref vMoreRecord, ref totalCount, true);
+                        reprintPlateNbr, "", reprintUnitNbr, "", -1, out vMoreRecord, ref totalCount, true);
                 int pageIndex = 1;
                 // Both fetches write totalCount by ref, so it is reset between them.
                 totalCount = 0;
@@ -544,7 +544,7 @@ namespace IRPMvc.Core.Controllers
         void setPageLoadForReprintShipping(ReprintShippingVM model)
         {
 
-            bindElecronicDelieveryDdl(Utility.Standard.Util.ControllerConstants.DisplayPage.MvReprintShipping, null, null, null, model, null, null, null, null);
+            bindElecronicDelieveryDdl(Utility.Standard.Util.ControllerConstants.DisplayPage.Reprint_Shipping_IndexOld, null, null, null, model, null, null, null, null);
 
             bindMailingMethodDdl(model);
             setRequiredFieldsForReprintShipping(model);

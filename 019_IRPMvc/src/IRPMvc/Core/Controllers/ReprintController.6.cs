@@ -367,7 +367,7 @@ namespace IRPMvc.Core.Controllers
 
             string[] superRoles = Constants.IrpSettings.SuperRoles.Split(',');
 
-            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.REP_TA, null, null, null, null, model, null, null, null);
+            bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Reprint_TaxInstallmentAgreement_index, null, null, null, null, model, null, null, null);
 
             Dictionary<string, string> taCodeTables = _iCodeTableQueryService.getAllCodeTable("TATYPE", webContext.UserLanguagePref);
             //load the TA type dropdown

@@ -20,7 +20,7 @@ namespace IRPMvc.Core.Controllers
         {
             List<VehicleSuppSearchDto> vehicleList = _iVehicleQueryService.fetchvehiclesupplementforreprintTA(pageNbr, blockSize, sortingText, dir,
                                                        accountNo, fleetNo, fltExpYear, fltExpMonth, supNbr, vinId, 
-                                                       plateNbr, unitNbr, selectedTaType, ref isTimeout, out totalCount, isInternal);
+                                                       plateNbr, unitNbr, selectedTaType, out isTimeout, ref totalCount, isInternal);
 
             if (fleetDto != null && fltExpMonth == -1)
                 fltExpMonth = fleetDto.FltExpMonth;

@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
                             int totalcount = 0;
 
                             bool otdb = false;
-                            ds = _iVehicleQueryService.fetchvehiclesupplementforreprintTA(1, -1, "UNIT_NBR", SortDirection.Ascending, acnbr, -1, -1, "", flnbr, flyear, flmonth, supnbr, (short)-1, "", vin, plate, "", unit, "", -1, ref otdb, ref totalcount, model.ReprintAllVehicle, model.SelectedTAType, webContext.IsInternal);
+                            ds = _iVehicleQueryService.fetchvehiclesupplementforreprintTA(1, -1, "UNIT_NBR", SortDirection.Ascending, acnbr, -1, -1, "", flnbr, flyear, flmonth, supnbr, (short)-1, "", vin, plate, "", unit, "", -1, out otdb, ref totalcount, model.ReprintAllVehicle, model.SelectedTAType, webContext.IsInternal);
 
                             webContext.AccountNumber = acnbr;
                             webContext.FleetNumber = flnbr;
@@ -253,7 +253,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             var vehids = new List<VehicleSuppSearchDto>();
                             bool otb = false;
-                            List<VehicleSuppSearchDto> vehicleSuppSearch = _iVehicleQueryService.fetchvehiclesupplementforreprintTA(1, -1, "UNIT_NBR", SortDirection.Ascending, acnbr, flnbr, flyear, flmonth, supnbr, vin, plate, unit, model.SelectedTAType, ref otb, ref recordCnt, webContext.IsInternal);
+                            List<VehicleSuppSearchDto> vehicleSuppSearch = _iVehicleQueryService.fetchvehiclesupplementforreprintTA(1, -1, "UNIT_NBR", SortDirection.Ascending, acnbr, flnbr, flyear, flmonth, supnbr, vin, plate, unit, model.SelectedTAType, out otb, ref recordCnt, webContext.IsInternal);
 
                             foreach (var item in vehicleSuppSearch)
                             {

@@ -242,11 +242,11 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (model.EmailId == null)
                     {
-                        appErrors.addAppError(string.Format(ErrorMessages(GEN1226), lblEmail));
+                        appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(GEN1226), lblEmail));
                     }
                     else
                     {
-                        appErrors.addAppErrors(ValidateEmailId(lblEmailAddress, model.EmailId));
+                        appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(lblEmailAddress, model.EmailId));
                     }
                 }
 
@@ -278,7 +278,7 @@ namespace IRPMvc.Core.Controllers
                     var restrictSL = Utility.Standard.Util.Constants.UtilSettings.RestrictSuspensionLetterTypes.Split(',');
                     if (restrictSL.Contains(suspType) && lettertype == "LOCK")
                     {
-                        appErrors.addAppError(ErrorMessages(IRPREP53));
+                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(IRPREP53));
                     }
                     else
                     {
@@ -326,7 +326,7 @@ namespace IRPMvc.Core.Controllers
                                                                 filepath,
                                                                 lblSuspension,
                                                                 model.ElecDelType,
-                                                                AppUrl, out openOption, webContext));
+                                                                Constants.UtilSettings.AppUrl, out openOption, webContext));
                             ViewBag.JavaScript = openOption;
                             webContext.FromSessionContextVO(sc);
 
@@ -345,7 +345,7 @@ namespace IRPMvc.Core.Controllers
                         var acc = _iAccountQueryService.fetchAccount(Convert.ToInt64(AccountNumber));
                         if (acc.NoLockF == "Y")
                         {
-                            appErrors.addAppError(string.Format(ErrorMessages(IRPREP52), AccountNumber.ToString(), false));
+                            appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(IRPREP52), AccountNumber.ToString(), false));
                         }
 
                     }
@@ -394,7 +394,7 @@ namespace IRPMvc.Core.Controllers
             if (sortExpression.isBlank())
                 sortExpression = "ACCOUNT_NBR";
             #region Pagination values
-            var pageNo = param.iDisplayStart / Convert.ToInt32(BLOCK_SIZE) + 1;
+            var pageNo = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             var pageSize = BlockSize.ConvertToInt();
 
             #endregion

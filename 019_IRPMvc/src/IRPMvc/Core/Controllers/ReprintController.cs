@@ -308,7 +308,7 @@ public partial class ReprintController : BaseController
     {
         // Only the display page and the model are supplied. Every other argument takes its default
         // or null.
-        bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.RENEWSELECTION, model, default, default, default, default, null, default, default);
+        bindElecronicDelieveryDdl(ControllerConstants.DisplayPage.Renewal_Selection, model, default, default, default, default, null, default, default);
         // Required fields are set after the dropdown is bound, so both are in place before the
         // view renders.
         setRequiredFieldsForRenewalSelection(model);
