@@ -22,6 +22,10 @@ namespace Utility.Standard.Util
             public const string IRPREP52 = "IRPREP52";
             /// <summary>Reprint suspension letter: a lock letter of a restricted suspension type.</summary>
             public const string IRPREP53 = "IRPREP53";
+            /// <summary>Fleet view: notice when the fleet step ends without messages.</summary>
+            public const string IRPFLT38 = "IRPFLT38";
+            /// <summary>Fleet view message (FleetController).</summary>
+            public const string IRPFLT01 = "IRPFLT01";
         }
 
         /// <summary>

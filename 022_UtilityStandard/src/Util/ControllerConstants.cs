@@ -110,6 +110,7 @@ namespace Utility.Standard.Util
         {
             Login, RegistrationCodeSearch, Default, EntMenu, EntMenuItem, IrpMenu, IrpMenuItem, IftaMenu, IftaMenuItem, _CommentView, _Address,
             IRPHeader, IFTAHeader, FleetSearch, FleetUpdateSearch, FleetDetails, FleetView, WIP, GeneralIRPView, Customer, CustomerSearch,
+            FLEETVIEWMASTER, EXECLIB_FORWARD,
             CustomerBindName, CustomerSearchGratis, CustomerInquiry, EntHeader, CustomerDetails, CustomerView, CustomerUpdateSearch, 
             supplementSearch, TimeOut, MileageDetails, tabClick, _CommentHistoryInquiry, None, WeightGroupSelection, WeightGroupDetails, VehicleDetails, VehicleDetailsView,
             VehicleSelection, VehicleEmission, WeightGroupDetailsConfirm, SelfRegistrationSearch, SelfRegistrationDetails, SelfRegistrationDetailsView,

@@ -14,5 +14,6 @@ namespace Utility.Standard.Vo.MCE
         , RIN = 6
         , MCENumber = 7
         , ClientRIN = 8
+        , BY_DOT = 9
     }
 }

@@ -22,7 +22,7 @@ namespace Utility.Core.Models.Fleet
     /// Fleet View Model.
     /// </summary>
     /// <seealso cref="Utility.Core.Models.BaseViewModel" />
-    public class FleetModel : BaseViewModel
+    public partial class FleetModel : BaseViewModel
     {
         /// <summary>
         /// Builds the transfer object from this view model, one property at a time. It creates a

@@ -25,6 +25,7 @@ using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants.ErrorMessages;
 using Utility.Core.MVC;
 using Utility.Core.Extensions;
+using IRPMvc.Core.Support;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -47,7 +48,7 @@ namespace IRPMvc.Core.Controllers
                 CmvsCustomerOrganisationResponseDto custOrgInfoDto = null;
                 var getCmvsCustStatus = false;
                 getCmvsCustStatus = _iSupplementQueryService.GetCustomerInformationFromCMVS(
-                    entClientDto.can, webContext.ToSessionContext(), out cmvsCustomerDto, out mvCustAddrDtoList, out custIndividualInfoDto, out custOrgInfoDto);
+                    entClientDto.can, webContext.ToSessionContext(), ref cmvsCustomerDto, ref mvCustAddrDtoList, ref custIndividualInfoDto, ref custOrgInfoDto);
                 if (getCmvsCustStatus)
                 {
                     // All comparisons here ignore case, so a difference in case alone neither
@@ -259,6 +260,27 @@ namespace IRPMvc.Core.Controllers
             }
             return commentDtoList;
         }
+        #endregion
+        #region Fleet Update Grid Select
+
+        /// <summary>
+        /// Select on a row of the update fleet grid: the row posts account#fleet#CCYY/MM#... as
+        /// grid_argument (the grid's account, fleet and expiry columns), and the fleet it names is
+        /// opened for update.
+        /// </summary>
+        private ActionResult UpdateFleetGrd_SelectedIndexChanged(UpdateFleetSearchVM model)
+        {
+            string[] row = (model.grid_argument ?? string.Empty).Split('#');
+            string[] expiry = (row.Length > 2 ? row[2] : string.Empty).Split('/');
+            int accountNo = row.Length > 0 ? StringUtil.ConvertToInt(row[0]) : 0;
+            short fleetNo = row.Length > 1 ? StringUtil.ConvertToShort(row[1]) : (short)0;
+            short fltExpYear = StringUtil.ConvertToShort(expiry[0]);
+            short fltExpMonth = expiry.Length > 1 ? StringUtil.ConvertToShort(expiry[1]) : (short)0;
+            int tin = model.Tin == null ? -1 : StringUtil.ConvertToInt(model.Tin);
+            int usdot = model.USDot == null ? -1 : StringUtil.ConvertToInt(model.USDot);
+            return gotoUpdateFleetRedirection(accountNo, fleetNo, fltExpYear, fltExpMonth, tin, usdot, model.LegalName, model.DBAName, model);
+        }
+
         #endregion
         #region Fleet Update Page Redirection
 

@@ -16,7 +16,7 @@ using static Utility.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IRPSettings = Utility.Standard.Util.Constants;
+using IRPMvc.Core.Support;
 
 namespace IRPMvc.Core.Controllers
 {
@@ -189,7 +189,7 @@ namespace IRPMvc.Core.Controllers
                 // continues.
                 if ((srvcProviderVo == null || !srvcProviderVo.clientStatus.Equals(ACTIVE_CD)) && fleetModel.SrvcProviderId != 0) //Validate service provider id
                 {
-                    mcsErrors.addAppError(ErrorMessages.GEN1330.getMessage());
+                    mcsErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1330));
                 }
 
                 // The reporting services section is built only when the model has none, so values

@@ -252,8 +252,8 @@ namespace IRPMvc.Core.Controllers
             if (rsp != null && rsp.clientStatus.Equals(Constants.ACTIVE_CD))
             {
                 FleetModel.reportingServices.ServiceProviderID = fleetDto.SrvcProviderId.ToString();
-                FleetModel.reportingServices.PowerOfAttEffDate = fleetDto.PoaEffDt == DateTime.MinValue ? "" : fleetDto.PoaEffDt.ToString(AppUtil.Constants.DateFormat);
-                FleetModel.reportingServices.PowerOfAttExpDate = fleetDto.PoaExpDt == DateTime.MinValue ? "" : fleetDto.PoaExpDt.ToString(AppUtil.Constants.DateFormat);
+                FleetModel.reportingServices.PowerOfAttEffDate = fleetDto.PoaEffDt == DateTime.MinValue ? "" : fleetDto.PoaEffDt.ToString(Constants.DateFormat);
+                FleetModel.reportingServices.PowerOfAttExpDate = fleetDto.PoaExpDt == DateTime.MinValue ? "" : fleetDto.PoaExpDt.ToString(Constants.DateFormat);
                 FleetModel.reportingServices.checkedPwrattoony = StringUtil.equalsIgnoreCase(fleetDto.PowerOfAttorney, "Y");
                 
             }
@@ -506,8 +506,8 @@ namespace IRPMvc.Core.Controllers
             if (custRSP != null && custRSP.clientStatus.Equals(Constants.ACTIVE_CD))
             {
                 FleetModel.reportingServices.ServiceProviderID = fleetDto.SrvcProviderId.ToString();
-                FleetModel.reportingServices.PowerOfAttEffDate = fleetDto.PoaEffDt == DateTime.MinValue ? "" : fleetDto.PoaEffDt.ToString(AppUtil.Constants.DateFormat);
-                FleetModel.reportingServices.PowerOfAttExpDate = fleetDto.PoaExpDt == DateTime.MinValue ? "" : fleetDto.PoaExpDt.ToString(AppUtil.Constants.DateFormat);
+                FleetModel.reportingServices.PowerOfAttEffDate = fleetDto.PoaEffDt == DateTime.MinValue ? "" : fleetDto.PoaEffDt.ToString(Constants.DateFormat);
+                FleetModel.reportingServices.PowerOfAttExpDate = fleetDto.PoaExpDt == DateTime.MinValue ? "" : fleetDto.PoaExpDt.ToString(Constants.DateFormat);
                 FleetModel.reportingServices.checkedPwrattoony = StringUtil.equalsIgnoreCase(fleetDto.PwrOfAttorney, "Y");
             }
 
