@@ -444,7 +444,7 @@ namespace IRPMvc.Core.Controllers
             var errors = new AppErrors();
             // to remove any unwanted errors that is not required at this stage: for this screen the CL path reconstructed with vehicleid so the path validation error
             ModelState.Clear();
-            documentTrackingVM.CurrentPage = 1;
+            documentTrackingVM.CurrentPage = "1";
             // Errors that an earlier request left in the web context are moved into this request
             // and cleared, so they show only once.
             if (webContext.AppErrors != null)

@@ -153,14 +153,14 @@ namespace IRPMvc.Core.Controllers
             queryBuilder.Append(documentTrackingSearchVM.AccountNo.ToString() + Constants.CmndStrSep);
             queryBuilder.Append(documentTrackingSearchVM.FleetNo.ToString() + Constants.CmndStrSep);
             queryBuilder.Append(documentTrackingSearchVM.FltExpYear.ToString() + Constants.CmndStrSep);
-            queryBuilder.Append((documentTrackingSearchVM.SupplementNo.HasValue ? documentTrackingSearchVM.SupplementNo.ToString() : (-1).ToString()) + Constants.CmndStrSep);
+            queryBuilder.Append((StringUtil.isNotBlank(documentTrackingSearchVM.SupplementNo) ? documentTrackingSearchVM.SupplementNo : (-1).ToString()) + Constants.CmndStrSep);
             queryBuilder.Append(StringUtil.trimToEmpty(documentTrackingSearchVM.UnitNbr) + Constants.CmndStrSep);
             queryBuilder.Append(StringUtil.trimToEmpty(documentTrackingSearchVM.Vin) + Constants.CmndStrSep);
             queryBuilder.Append(StringUtil.trimToEmpty(documentTrackingSearchVM.PlateNbr) + Constants.CmndStrSep);
             queryBuilder.Append((documentTrackingSearchVM.OutstandingF ? "Y" : "N") + Constants.CmndStrSep);
             queryBuilder.Append(vehicleID.ToString() + Constants.CmndStrSep);
             queryBuilder.Append(seqNo.ToString() + Constants.CmndStrSep);
-            queryBuilder.Append((!documentTrackingSearchVM.FltExpMonth.HasValue ? -1 : documentTrackingSearchVM.FltExpMonth).ToString() + Constants.CmndStrSep);
+            queryBuilder.Append((StringUtil.isBlank(documentTrackingSearchVM.FltExpMonth) ? "-1" : documentTrackingSearchVM.FltExpMonth) + Constants.CmndStrSep);
             documentTrackingSearchVM.QueryString = _serviceUtil.getCelticEncrypted(queryBuilder.ToString());
         }
 
@@ -186,16 +186,16 @@ namespace IRPMvc.Core.Controllers
             }
 
             documentTrackingSearchVM.AccountNo = new int? (StringUtil.ConvertToInt(queryParams[0]));
-            documentTrackingSearchVM.FleetNo = new short? (StringUtil.ConvertToShort(queryParams[1]));
-            documentTrackingSearchVM.FltExpYear = new short? (StringUtil.ConvertToShort(queryParams[2]));
-            documentTrackingSearchVM.FltExpMonth = new short? (StringUtil.ConvertToShort(queryParams[10]));
-            documentTrackingSearchVM.SupplementNo = new short? (StringUtil.ConvertToShort(queryParams[3]));
+            documentTrackingSearchVM.FleetNo = StringUtil.ConvertToShort(queryParams[1]).ToString();
+            documentTrackingSearchVM.FltExpYear = StringUtil.ConvertToShort(queryParams[2]).ToString();
+            documentTrackingSearchVM.FltExpMonth = StringUtil.ConvertToShort(queryParams[10]).ToString();
+            documentTrackingSearchVM.SupplementNo = StringUtil.ConvertToShort(queryParams[3]).ToString();
             // Only the -1 sentinel clears the supplement, so supplement 0 stays a real value.
             // Fleet, year, month and account below treat both 0 and -1 as absent.
-            if (documentTrackingSearchVM.SupplementNo == -1) documentTrackingSearchVM.SupplementNo = null;
-            if (documentTrackingSearchVM.FleetNo == null || documentTrackingSearchVM.FleetNo == 0 || documentTrackingSearchVM.FleetNo == -1) documentTrackingSearchVM.FleetNo = null;
-            if (documentTrackingSearchVM.FltExpMonth == null || documentTrackingSearchVM.FltExpMonth == 0 || documentTrackingSearchVM.FltExpMonth == -1) documentTrackingSearchVM.FltExpMonth = null;
-            if (documentTrackingSearchVM.FltExpYear == null || documentTrackingSearchVM.FltExpYear == 0 || documentTrackingSearchVM.FltExpYear == -1) documentTrackingSearchVM.FltExpYear = null;
+            if (documentTrackingSearchVM.SupplementNo == "-1") documentTrackingSearchVM.SupplementNo = null;
+            if (documentTrackingSearchVM.FleetNo == null || documentTrackingSearchVM.FleetNo == "0" || documentTrackingSearchVM.FleetNo == "-1") documentTrackingSearchVM.FleetNo = null;
+            if (documentTrackingSearchVM.FltExpMonth == null || documentTrackingSearchVM.FltExpMonth == "0" || documentTrackingSearchVM.FltExpMonth == "-1") documentTrackingSearchVM.FltExpMonth = null;
+            if (documentTrackingSearchVM.FltExpYear == null || documentTrackingSearchVM.FltExpYear == "0" || documentTrackingSearchVM.FltExpYear == "-1") documentTrackingSearchVM.FltExpYear = null;
             if (documentTrackingSearchVM.AccountNo == null || documentTrackingSearchVM.AccountNo == 0 || documentTrackingSearchVM.AccountNo == -1) documentTrackingSearchVM.AccountNo = null;
 
             documentTrackingSearchVM.UnitNbr = queryParams[4];
@@ -420,7 +420,7 @@ namespace IRPMvc.Core.Controllers
                         string queryString = string.Empty;
                         queryString = _serviceUtil.getCelticEncrypted("fromDocUpdate");
                         if (webContext.AppErrors != null) webContext.AppErrors.AddAppErrors(tmpErrors);
-                        return this.RedirectToAction(ControllerConstants.AjaxServiceCalls.ProcessRequest.ToString(), ControllerConstants.DisplayPage.WebProcessing.ToString(), new { page_Name = ControllerConstants.DisplayPage.WebProcessing.ToString(), queryString = queryString });
+                        return this.RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.DisplayPage.WebProcessing.ToString(), new { page_Name = ControllerConstants.DisplayPage.WebProcessing.ToString(), queryString = queryString });
                     }
                     else
                     {

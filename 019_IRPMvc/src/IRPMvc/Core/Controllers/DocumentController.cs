@@ -539,6 +539,7 @@ namespace IRPMvc.Core.Controllers
             DataSet ds = null;
             // The page size comes from BlockSize in settings, and currentIndex is the page number.
             int blockSize = Constants.UtilSettings.BlockSize;
+            totalCount = 0;
 
             ds = _iVehicleQueryService.checkDocuTrackingDetailsForSuppDoc(AccountNo,
                                                                             FleetNo,
