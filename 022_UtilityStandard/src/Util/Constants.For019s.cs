@@ -15,5 +15,19 @@ namespace Utility.Standard.Util
             public const string AB = "AB";
             public const string BC = "BC";
         }
+
+        public static partial class ErrorMessages
+        {
+            /// <summary>Distance details: the message left for the next page after an AAC/AFL proceed.</summary>
+            public const string GEN1401 = "GEN1401";
+            /// <summary>Distance details: the message left for the next page after the distances are inserted.</summary>
+            public const string IRPMLG13 = "IRPMLG13";
+        }
+
+        /// <summary>SUP_TYPE_IND codes the distance screen compares with the previous period's supplement.</summary>
+        public static class csSupplementTypeInd
+        {
+            public const string Reinstated = "REI";
+        }
     }
 }

@@ -426,19 +426,19 @@ namespace IRPMvc.Core.Controllers
                 {
                     case Buttons.SVM: break;
 
-                    case Constants.Buttons.RAU: break;
+                    case Buttons.RAU: break;
 
                     case Buttons.CXL:
                     // BAN shares the cancel path with CXL, but only CXL counts as a cancellation
                     // for the vehicle count check.
-                    case Constants.Buttons.BAN:
+                    case Buttons.BAN:
                         result = MileageDetails_Cancel(model, incommingFormCollection);
                         break;
 
                     case Buttons.RDP: break;
                     case Buttons.PRO: break;
                     case Buttons.DAU: break;
-                    case Constants.Buttons.DAL: break;
+                    case Buttons.DAL: break;
                     case Buttons.AGR:
                         result = MileageDetails_Proceed(model, incommingFormCollection);
                         bool itest = false;
@@ -449,18 +449,18 @@ namespace IRPMvc.Core.Controllers
                         return Quit();
 
 
-                    case Constants.Buttons.PAU:
+                    case Buttons.PAU:
                         result = MileageDetails_Refresh(model, incommingFormCollection);
                         break;
-                    case Constants.Buttons.RCR: break;
-                    case Constants.Buttons.QDS: break;
-                    case Constants.Buttons.RDO: break;
-                    case Constants.Buttons.OBP: break;
-                    case Constants.Buttons.PDC: break;
-                    case Constants.Buttons.PDQ: break;
-                    case Constants.Buttons.CDS: break;
-                    case Constants.Buttons.NWI: break;
-                    case Constants.Buttons.YUP: break;
+                    case Buttons.RCR: break;
+                    case Buttons.QDS: break;
+                    case Buttons.RDO: break;
+                    case Buttons.OBP: break;
+                    case Buttons.PDC: break;
+                    case Buttons.PDQ: break;
+                    case Buttons.CDS: break;
+                    case Buttons.NWI: break;
+                    case Buttons.YUP: break;
                 }
             } else {
 
@@ -585,7 +585,7 @@ namespace IRPMvc.Core.Controllers
             FillJurisdictionList(model);
 
             bool isCancelled = false;
-            if (StringUtil.equalsIgnoreCase(model.form_button_Name.ToString(), Constants.Buttons.CXL.ToString()))
+            if (StringUtil.equalsIgnoreCase(model.form_button_Name.ToString(), Buttons.CXL.ToString()))
             {
                 isCancelled = true;
             }
@@ -649,7 +649,7 @@ namespace IRPMvc.Core.Controllers
                     // redisplayed page.
                     if (countErrors.size() > 0)
                     {
-                        model.form_button_Name = Constants.Buttons.CXL;
+                        model.form_button_Name = Buttons.CXL;
                     }
                     if (webContext.IrpFunction == "REI") {
                         return View(DisplayPage.ReinstateMileageDetail.ToString(), model);

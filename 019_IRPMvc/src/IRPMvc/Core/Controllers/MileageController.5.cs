@@ -61,7 +61,7 @@ namespace IRPMvc.Core.Controllers
                     // Format is the Estimated code, "_", then JurCode#Mileage#Percent per row
                     // joined by "##", only for rows with Mileage > 0. Example: 1200 at 7.5 percent
                     // becomes "1200#07.50000" after the code.
-                    model.hdfDistancesPercent = VehicleConst.Estimated + "_" + mileageDataDtos.Where(a => a.Mileage > 0).Select(a => a.JurCode + "#" + a.Mileage + "#" + a.Percent.ToString("00.00000")).ToArray().Join("##");
+                    model.hdfDistancesPercent = VehicleConst.Estimated + "_" + string.Join("##", mileageDataDtos.Where(a => a.Mileage > 0).Select(a => a.JurCode + "#" + a.Mileage + "#" + a.Percent.ToString("00.00000")).ToArray());
                 }
             }
         }
@@ -102,8 +102,8 @@ namespace IRPMvc.Core.Controllers
                 }
                 lstControls.Add(nameof(MileageVM.NoOfPowerVehicle));
 
-                lstControls.Add(nameof(MileageVM.YearNbr));
-                lstControls.Add(nameof(MileageVM.MonthNbr));
+                lstControls.Add(nameof(MileageVM.MileageDataVM.YearNbr));
+                lstControls.Add(nameof(MileageVM.MileageDataVM.MonthNbr));
             }
 
             if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AFL", "AAC"))
@@ -112,8 +112,8 @@ namespace IRPMvc.Core.Controllers
                 {
                     lstControls.Add(nameof(MileageVM.EstimatedDistanceChart));
                 }
-                lstControls.Add(nameof(MileageVM.YearNbr));
-                lstControls.Add(nameof(MileageVM.MonthNbr));
+                lstControls.Add(nameof(MileageVM.MileageDataVM.YearNbr));
+                lstControls.Add(nameof(MileageVM.MileageDataVM.MonthNbr));
             }
 
             if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AJU", "RWC") && !(webContext.IsInternal))

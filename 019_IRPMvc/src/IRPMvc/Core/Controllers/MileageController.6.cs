@@ -518,12 +518,12 @@ namespace IRPMvc.Core.Controllers
             for (int i = 0; i < mileageDataDtos.Count; i++)
             {
                 if (mileageDataDtos[i].VisibilityFlag ==
-                            (int)Constants.JurMileageTypeEnability.NOT_ENABLED)
+                            Convert.ToInt32(Constants.JurMileageTypeEnability.NOT_ENABLED))
                 {
                     continue;
                 }
                 mileageDataDtos[i].VisibilityFlag =
-                                (int)Constants.JurMileageTypeEnability.INSERTION_DISABLED;
+                                Convert.ToInt32(Constants.JurMileageTypeEnability.INSERTION_DISABLED);
             }
             return mileageDataDtos;
         }

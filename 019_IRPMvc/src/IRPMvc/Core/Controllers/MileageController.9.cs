@@ -34,9 +34,9 @@ namespace IRPMvc.Core.Controllers
             // An empty or whitespace field becomes -1 without conversion. A non-numeric value
             // still reaches the conversion, and Convert.ToInt16 throws FormatException.
             int accountNo = Request.Form["AccountNo"].ToString().Trim() == string.Empty ? -1 : StringUtil.ConvertToInt((string)Request.Form["AccountNo"]);
-            short fleetNo = Request.Form["FleetNo"].ToString().Trim() == string.Empty ? -1 : Convert.ToInt16((string)Request.Form["FleetNo"]);
-            short fleetExpMonth = Request.Form["FleetExpMonth"].ToString().Trim() == string.Empty ? -1 : Convert.ToInt16((string)Request.Form["FleetExpMonth"]);
-            short fleetExpYear = Request.Form["FleetExpYear"].ToString().Trim() == string.Empty ? -1 : Convert.ToInt16((string)Request.Form["FleetExpYear"]);
+            short fleetNo = Request.Form["FleetNo"].ToString().Trim() == string.Empty ? (short)-1 : Convert.ToInt16((string)Request.Form["FleetNo"]);
+            short fleetExpMonth = Request.Form["FleetExpMonth"].ToString().Trim() == string.Empty ? (short)-1 : Convert.ToInt16((string)Request.Form["FleetExpMonth"]);
+            short fleetExpYear = Request.Form["FleetExpYear"].ToString().Trim() == string.Empty ? (short)-1 : Convert.ToInt16((string)Request.Form["FleetExpYear"]);
             int bn = Request.Form["BN"].ToString().Trim() == string.Empty ? -1 : StringUtil.ConvertToInt((string)Request.Form["BN"]);
             // The FEIN criterion has no form field of its own; it takes the BN value.
             int fein = bn;
@@ -352,7 +352,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if (supdto != null)
                 {
-                    mdlMileage.CreateUserId = supdto.CreateUserId.TruncatedUserId();
+                    mdlMileage.CreateUserId = AppUtil.TruncatedUserId(supdto.CreateUserId);
                     mdlMileage.CreateTs = StringUtil.DateTimeToString(supdto.CreateTS);
                 }
             }
@@ -361,7 +361,7 @@ namespace IRPMvc.Core.Controllers
                 // The last-update fields come from the first row, in the order the service
                 // returned them.
                 ViewBag.LastUpdateUserId = mileageDtos[0].LastUpdUserId.ToString();
-                mdlMileage.LastUpdatedUserId = mileageDtos[0].LastUpdUserId.ToString().TruncatedUserId();
+                mdlMileage.LastUpdatedUserId = AppUtil.TruncatedUserId(mileageDtos[0].LastUpdUserId.ToString());
                 mdlMileage.LastUpdatedTimeTs = StringUtil.DateTimeToString(mileageDtos[0].LastUpdTs);
                 mdlMileage.OfficeId = mileageDtos[0].OfficeId;
             }
@@ -488,7 +488,7 @@ namespace IRPMvc.Core.Controllers
             BindSuppNos(model);
             foreach (MileageVM.MileageDataVM mdlMileageData in model.MileageDataVMList)
             {
-                DisableColumnsInMileageGrid(mdlMileageData);
+                DisableColumnsInMileageGrid(mdlMileageData, false);
                 // Months are shown with two digits, so "3" becomes "03".
                 mdlMileageData.MonthNbr = mdlMileageData.MonthNbr.Trim().PadLeft(2, '0');
             }
