@@ -24,6 +24,21 @@ namespace Utility.Standard.Util
             public const string IRPMLG13 = "IRPMLG13";
         }
 
+        /// <summary>The application names the supplement screen hands to CVIEW requests and to the
+        /// client check (validateMceResponseDetails compares the module name "Supplement").</summary>
+        public static class ApplicationContext
+        {
+            public const string Irp = "IRP";
+            public const string Supplement = "Supplement";
+        }
+
+        /// <summary>How many fleets a supplement search found.</summary>
+        public enum ResultCount
+        {
+            None = 0,
+            Single = 1
+        }
+
         /// <summary>SUP_TYPE_IND codes the distance screen compares with the previous period's supplement.</summary>
         public static class csSupplementTypeInd
         {

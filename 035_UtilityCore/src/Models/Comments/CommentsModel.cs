@@ -51,6 +51,13 @@ namespace Utility.Core.Models.Comments
         public bool IsHistory { get; set; }
         public string Popupscript { get; set; }
         public string commentType { get; set; }
+        /// <summary>Keys the supplement comment inquiry shows beside each comment: weight group,
+        /// supplement number, VIN and supplement type of a vehicle comment, invoice number.</summary>
+        public string WgtGrpNo { get; set; }
+        public string SuppNo { get; set; }
+        public string VIN { get; set; }
+        public string SuppType { get; set; }
+        public string InvNo { get; set; }
 
         public CommentsModelVo ToCommentsModelVo()
         {
