@@ -720,7 +720,7 @@ namespace Utility.Standard.Util
             public const string EOD = "EOD";
             public const string EOU = "EOU";
         }
-        public static class ErrorCorrectionModule
+        public static partial class ErrorCorrectionModule
         {
             public const string AUD = "AUD";
             public const string Distance = "Distance";

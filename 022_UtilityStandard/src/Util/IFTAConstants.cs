@@ -7,7 +7,7 @@ namespace Utility.Standard.Util
     /// Shared reference values for the fuel-tax modules. Most members are static. Two properties,
     /// EntPhyAddJuris and LedgerReportTypes, read settings that only the constructor stores.
     /// </summary>
-    public class IFTAConstants
+    public partial class IFTAConstants
     {
         #region Declarations
 

@@ -26,7 +26,7 @@ namespace Utility.Core.Models.CHDataLoad
         public string FleetExpirationDate { get; set; }
         public string FleetNbr { get; set; }
         public string ICOVSAccountNbr { get; set; }
-        public string isDisplayGrid { get; set; }
+        public bool isDisplayGrid { get; set; }
         public string IxtavanMiles { get; set; }
         public List<SelectListItem> JurList { get; set; }
         public List<SelectListItem> MonthList { get; set; }

@@ -338,7 +338,7 @@ namespace IRPMvc.Core.Controllers
 
                     if (StringUtil.equalsIgnoreCaseOr(model.SelectedReportType, AppResources.lblAllCarriers))
                     {
-                        strfileName = generateReport.generateAddressLbl(iExpirationCcYy, iExpirationMm);
+                        strfileName = generateReport.generateAddressLbl(iExpirationCcYy, iExpirationMm, null, new string[0]);
                     }
                     else if (StringUtil.equalsIgnoreCaseOr(model.SelectedReportType, AppResources.lblActiveCarriers))
                     {
@@ -373,7 +373,7 @@ namespace IRPMvc.Core.Controllers
                             }
                             if (fleets.Count > 0)
                             {
-                                strfileName = generateReport.generateAddressLbl(0, 0, fleets.ToArray());
+                                strfileName = generateReport.generateAddressLbl(0, 0, fleets.ToArray(), null);
                             }
                         }
                     }

@@ -19,6 +19,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Resources;
 using static Utility.Standard.Util.Constants;
 using Utility.Standard.Vo;
+using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using static System.Net.Mime.MediaTypeNames;
 using static Utility.Standard.Resources.AppResources;
@@ -344,7 +345,7 @@ namespace IRPMvc.Core.Controllers
 					// This report offers every delivery type left in the shared dictionary. It
 					// passes PDF where the other cases pass EMAIL_SECURE.
 					mdlAdminReportSearch.ElecDevTypeList = lElectronicDevTypeDict.getSelectListItemsWithCode(false, ERDlivTypes.PDF.GetStringValue()).ToSelectListItems();
-					mdlAdminReportSearch.ReportBylist = Constants.ReportByOptionsDict.getSelectListItemsWithCode(false).ToSelectListItems();
+					mdlAdminReportSearch.ReportBylist = AppConstants.ReportByOptionsDict.getSelectListItemsWithCode(false).ToSelectListItems();
 					mdlAdminReportSearch.CountyList = countyListDRT.getCountySelectListItemsWithCode(true).ToSelectListItems();
 					mdlAdminReportSearch.ServiceLocationList = serviceLocations.getLocationSelectListItemsWithCode().ToSelectListItems();
 					break;
@@ -467,7 +468,7 @@ namespace IRPMvc.Core.Controllers
 					var fleettypesettingsSK = _iCodeTableQueryService.getAllCodeTable(CdTableName.FLTAPTYP.ToString(), webContext.UserLanguagePref);
 					// The permit fleet type is not in FLTAPTYP, so it is added under code "P" with
 					// upper-cased text before the list is built.
-					fleettypesettingsSK.Add("P", CdFleetApportionedType.PERMIT.GetStringValue().ToUpper());
+					fleettypesettingsSK.Add("P", CdFleetApportionedType.PERMIT.ToUpper());
 					mdlAdminReportSearch.Fleettypes = fleettypesettingsSK.getSelectListItemsWithCode(true, "").ToSelectListItems();
 					var mdlSupplementKeyedsettings = new List<string>();
 					mdlSupplementKeyedsettings.Add(WelvidexGenericHtmlHelper.cIdForController(_htmlHelperAdminReportSearchVM, m => m.FromDt).ToString());

@@ -21,6 +21,7 @@ using Utility.Core.Models.Payment;
 using Utility.Core.Models.Admin;
 using System.Security.Claims;
 using UT = Utility.Standard.Util;
+using Utility.Standard.Util;
 using Utility.Standard.Extensions;
 using System.ComponentModel.DataAnnotations;
 using Utility.Standard.Resources;

@@ -32,7 +32,7 @@ namespace IRPMvc.Core.Controllers
               ? mdlAdminReportSearch.ReportYear.ToString()
               : string.Empty;
 
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                     .ValidateYear(lsYear, AppResources.lblReportYear));
 
                     break;
@@ -97,13 +97,13 @@ namespace IRPMvc.Core.Controllers
 
                     if (mdlAdminReportSearch.FromDt != null)
                     {
-                        appErrors.addAppErrors(AppUtil
+                        appErrors.addAppErrors(Constants.AppUtil
                         .ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt));
                     }
 
                     if (mdlAdminReportSearch.ToDt != null)
                     {
-                        appErrors.addAppErrors(AppUtil
+                        appErrors.addAppErrors(Constants.AppUtil
                          .ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt));
                     }
 
@@ -130,10 +130,10 @@ namespace IRPMvc.Core.Controllers
 
                     // FromDt and ToDt are trimmed directly here, so both must be non-null on entry
                     // for this report.
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                    .ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt.Trim()));
 
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                      .ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt.Trim()));
 
                     if (Constants.AppUtil.extractErrors(appErrors) == null)
@@ -253,13 +253,13 @@ namespace IRPMvc.Core.Controllers
 
                     if (mdlAdminReportSearch.FromDt != null)
                     {
-                        appErrors.addAppErrors(AppUtil
+                        appErrors.addAppErrors(Constants.AppUtil
                         .ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt));
                     }
 
                     if (mdlAdminReportSearch.ToDt != null)
                     {
-                        appErrors.addAppErrors(AppUtil
+                        appErrors.addAppErrors(Constants.AppUtil
                          .ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt));
                     }
 
@@ -280,13 +280,13 @@ namespace IRPMvc.Core.Controllers
 
                     if (mdlAdminReportSearch.StartDate != null)
                     {
-                        appErrors.addAppErrors(AppUtil
+                        appErrors.addAppErrors(Constants.AppUtil
                         .ValidateDate(AppResources.lblStartDate, mdlAdminReportSearch.StartDate));
                     }
 
                     if (mdlAdminReportSearch.EndDate != null)
                     {
-                        appErrors.addAppErrors(AppUtil
+                        appErrors.addAppErrors(Constants.AppUtil
                          .ValidateDate(AppResources.lblEndDt, mdlAdminReportSearch.EndDate));
                     }
 
@@ -343,11 +343,11 @@ namespace IRPMvc.Core.Controllers
 
                 case "NON-RENEWED_ACC_REPORT":
 
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                         .ValidateYear(mdlAdminReportSearch.FleetExpYear.ToString(),
                        AppResources.lblFleetExpirationYear));
 
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                     .ValidateMonth(mdlAdminReportSearch.FleetExpMonth.ToString(), AppResources.lblFleetExpirationMonth));
 
                     break;
@@ -358,11 +358,11 @@ namespace IRPMvc.Core.Controllers
 
                 case "ORIGINALS_NOT_PAID":
 
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                         .ValidateYear(mdlAdminReportSearch.Year.ToString(),
                        AppResources.lblFleetExpirationYear));
 
-                    appErrors.addAppErrors(AppUtil
+                    appErrors.addAppErrors(Constants.AppUtil
                     .ValidateMonth(mdlAdminReportSearch.Month.ToString(), AppResources.lblFleetExpirationMonth));
 
                     break;
@@ -499,7 +499,7 @@ namespace IRPMvc.Core.Controllers
             {
                 fleetExpirationYearDisplayName = AppResources.lblReportYear;
             }
-            appErrors.addAppErrors(AppUtil
+            appErrors.addAppErrors(Constants.AppUtil
                     .ValidateYear(adminReportSearchVM.Year.ToString() + string.Empty, fleetExpirationYearDisplayName));
         }
     }

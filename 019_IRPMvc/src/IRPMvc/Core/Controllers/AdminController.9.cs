@@ -622,7 +622,7 @@ namespace IRPMvc.Core.Controllers
                 totalCnt = reportFiles.Length;
                 // Delete rights require at least one listed file and a role matching one of the
                 // comma-separated AdminRoles, ignoring case.
-                if (StringUtil.equalsIgnoreCaseOr(webContext.Role, AdminRoles.Split(',')))
+                if (StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.AdminRoles.Split(',')))
                 {
                     hasDeleteRights = true;
                 }

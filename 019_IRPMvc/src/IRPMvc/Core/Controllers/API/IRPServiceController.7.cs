@@ -46,7 +46,7 @@ namespace IRPMvc.Core.Controllers.API
                     else
                     {
                         pageName = "MILEAGE";
-                        routeValueDictionary.Add("displayPage", ControllerConstants.ErrorCorrectionModule.MileageAdjustDisplayPage);
+                        routeValueDictionary.Add("displayPage", Constants.ErrorCorrectionModule.MileageAdjustDisplayPage);
                     }
                     break;
                 case "FEE_ADJUSTMENT":
@@ -55,15 +55,15 @@ namespace IRPMvc.Core.Controllers.API
                     break;
                 case "ERROR_VEHICLE":
                     pageName = "VEHICLE";
-                    routeValueDictionary.Add("displayPage", ControllerConstants.ErrorCorrectionModule.VehicleDisplayPage);
+                    routeValueDictionary.Add("displayPage", Constants.ErrorCorrectionModule.VehicleDisplayPage);
                     break;
                 case "ERROR_BILLING":
                     pageName = "BILLING";
-                    routeValueDictionary.Add("displayPage", ControllerConstants.ErrorCorrectionModule.BillingDisplayPage);
+                    routeValueDictionary.Add("displayPage", Constants.ErrorCorrectionModule.BillingDisplayPage);
                     break;
                 case "ERROR_PAYMENT":
                     pageName = "PAYMENT";
-                    routeValueDictionary.Add("displayPage", ControllerConstants.ErrorCorrectionModule.PaymentDisplayPage);
+                    routeValueDictionary.Add("displayPage", Constants.ErrorCorrectionModule.PaymentDisplayPage);
                     break;
                 case "ERROR_WGT_GROUP_SELECTION":
                     pageName = "ERROR_WGT_GROUP_SELECTION";
@@ -79,7 +79,7 @@ namespace IRPMvc.Core.Controllers.API
                 // dictionary with no displayPage.
                 default:
                     pageName = "GeneralController";
-                    routeValueDictionary.Add("displayPage", ControllerConstants.ErrorCorrectionModule.CorrectionsTab);
+                    routeValueDictionary.Add("displayPage", Constants.ErrorCorrectionModule.CorrectionsTab);
                     break;
             }
 
