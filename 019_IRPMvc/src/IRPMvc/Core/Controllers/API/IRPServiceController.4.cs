@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers.API
 
                 Boolean inserTransLog = false;
                 DateTime newDate = new(fleetDto.getFltEffDate().Year, fleetDto.getFltEffDate().Month, 1);
-                newStr = fleetDto.InvokeMethods();
+                newStr = SerializationUtil.InvokeMethods(fleetDto);
 
                 if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "fleet_update") && insertTransLog || fromEnt)
                 {
@@ -83,7 +83,7 @@ namespace IRPMvc.Core.Controllers.API
                 }
 
                 fleetDto.setNaicNbr(insuranceComNaicCode);
-                _ = _fleetDao.updateFleet(fleetDto);
+                _fleetDao.updateFleet(fleetDto);
 
                 FleetHistDto fleetHistDto = null;
                 fleetHistDto = _iFleetQueryService.convertToFleetHistDto(fleetDto, noonToday, sessionContext);
@@ -235,7 +235,7 @@ namespace IRPMvc.Core.Controllers.API
                         supplementDtoIn.BadgeNumber = StringUtil.isNotBlank(sessionContext.BadgeNbr)
                             ? sessionContext.BadgeNbr
                             : string.Empty;
-                        _ = _supplementDao.insertSupplement(supplementDtoIn);
+                        _supplementDao.insertSupplement(supplementDtoIn);
 
                         irpTransLogRef.insertTransLog(sessionContext, trnId, DBTablesNames.MCS_IR_SUP,
                             "I", "A", transLogHist, supplementDtoIn.getString());
@@ -268,7 +268,7 @@ namespace IRPMvc.Core.Controllers.API
                                 mcsIrWebProcessDto.AppTypeInd = "N";
                             mcsIrWebProcessDto.OfficeId = sessionContext.getOfficeId();
                             mcsIrWebProcessDto.LastUpdUserid = webContext.UserId;
-                            _ = _mcsIrWebProcessDao.insertMcsIrWebProcessDto(mcsIrWebProcessDto);
+                            _mcsIrWebProcessDao.insertMcsIrWebProcessDto(mcsIrWebProcessDto);
 
                             irpTransLogRef.insertTransLog(sessionContext, trnId, DBTablesNames.MCS_IR_WEB_PROCESS,
                                 "I", "A", transLogHist, mcsIrWebProcessDto.getString());
@@ -396,7 +396,7 @@ namespace IRPMvc.Core.Controllers.API
                     updateFleetRequestVo.physicalAddr, updateFleetRequestVo.mailingAddr,
                     updateFleetRequestVo.shippingAddr, null, updateFleetRequestVo.commentDtoVOs,
                     updateFleetRequestVo.mcsDocumentDtoList, updateFleetRequestVo.mcsDocumentRelIrpDtoList,
-                    null, null, updateFleetRequestVo.changeAddrDto, updateFleetRequestVo.overrideEventDto);
+                    null, null, updateFleetRequestVo.changeAddrDto, updateFleetRequestVo.overrideEventDto, null, null);
 
                 webContext.SessionNbr = sessionContext.SessionNbr;
                 webContext.TransectionId = sessionContext.TransectionId;
@@ -472,7 +472,7 @@ namespace IRPMvc.Core.Controllers.API
                 using TransactionScope txScope = new(TransactionScopeOption.Required, txnOptions);
                 String userId = webContext.UserId;
                 EntClientDto entClntDtoLocal = null;
-                newStr = account.InvokeMethods();
+                newStr = SerializationUtil.InvokeMethods(account);
                 DateTime dtToday = DateTime.Now;
 
                 webContext.SessionNbr = 0;
@@ -503,7 +503,7 @@ namespace IRPMvc.Core.Controllers.API
                 int srCommentSeqNbr = -1;
                 List<CommentDtoVO> commentDtoList = tuple.Item2;
 
-                _ = _iCommentCommandService.insertupdateCommentDto(
+                _iCommentCommandService.insertupdateCommentDto(
                   AppType.IRP, sessionContext, commentDtoList, irpCommentSeqNbr, srCommentSeqNbr, "ACT", TransLog.BLANK);
                 entClntDtoLocal = _iCustomerQueryService.getEntClientDtoByCan(account.Can);
 
@@ -554,7 +554,7 @@ namespace IRPMvc.Core.Controllers.API
 
                 cartId = _iPaymentQueryService.initPayment(payButton.Value,
                     ref showDialogForNewCart,
-                    0, ref invoiceNbr, ref depInvId, webContext.ToSessionContext());
+                    invoiceNbr, depInvId, webContext.ToSessionContext());
 
             }
             catch (Exception e)

@@ -380,7 +380,7 @@ namespace IRPMvc.Core.Controllers.API
                     listValidVehicleDto.RemoveAll(x => StringUtil.equalsIgnoreCase(x.NewPlateF, "Y"));
                     listValidVehicleDto.RemoveAll(a =>
                     {
-                        bool plateDeco = !_iDocumentTrackingQueryService.checkForDocuments(supplementDto.AccountNbr, supplementDto.FltNbr, supplementDto.SuppNbr, supplementDto.FltExpCcYy, supplementDto.FltExpMm, "VEH", supplementDto.SuppTypeInd, RequiredDocumentStatus.CREDENTIALS, context, ref appErrors, bCheckDecalData: false, a.VehID, false, 0);
+                        bool plateDeco = !_iDocumentTrackingQueryService.checkForDocuments(supplementDto.AccountNbr, supplementDto.FltNbr, supplementDto.SuppNbr, supplementDto.FltExpCcYy, supplementDto.FltExpMm, "VEH", supplementDto.SuppTypeInd, RequiredDocumentStatus.CREDENTIALS, context, ref appErrors, batchBillingAndCredential: false, a.VehID, false, 0);
                         return plateDeco;
                     }
                     );
@@ -609,6 +609,32 @@ namespace IRPMvc.Core.Controllers.API
                     int supNbrInd = model.invoiceNbr;
                     cartId = _iPaymentQueryService.initPayment(payButton, ref isPaidFullAmt, supNbrInd, depInvId, webContext.ToSessionContext());
 
+                }
+            }
+            return cartId;
+        }
+
+        /// <summary>
+        /// for ZENNEVANPayConfirm method: checks the supplement's invoice can be paid (not already
+        /// paid today; error corrections by date), sets the fee values and adds the invoice to a new
+        /// cart. Returns the cart id, 0 when nothing was added.
+        /// </summary>
+        private int callKIOSKInitPayment(SupplementDto supplementDto, ref AppErrors errors, ref bool isErrorCorr, ref bool lBFeeAssessmentResult)
+        {
+            int cartId = 0;
+            InitPaymentVM model = new InitPaymentVM();
+            isErrorCorr = StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, "EOD", "EOU");
+            bool isAudit = StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD");
+
+            errors = InitPaymentPageValidation(errors, supplementDto);
+            if (Constants.AppUtil.extractErrors(errors) == null)
+            {
+                model.invoiceNbr = supplementDto.InvoiceNbrInd;
+                setFeeVariableInitPayment(supplementDto, model, ref errors, isErrorCorr, isAudit);
+                if (Constants.AppUtil.extractErrors(errors) == null)
+                {
+                    lBFeeAssessmentResult = true;
+                    cartId = addToCart(false, PayButton.OK, 0, ref model);
                 }
             }
             return cartId;
