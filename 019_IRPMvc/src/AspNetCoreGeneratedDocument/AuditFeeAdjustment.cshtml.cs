@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Audit_AuditFeeAdjustment), @"mvc.1.0.view", @"/Views/Audit/AuditFeeAdjustment.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Audit_AuditFeeAdjustment), @"mvc.1.0.view", @"/Views/Audit/PAGE230.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -22,12 +22,13 @@ namespace AspNetCoreGeneratedDocument
     using Utility.Core.Extensions;
     using Microsoft.AspNetCore.Http;
     using GenServiceLayer.Standard.Interface;
+    using Resources = Utility.Standard.Resources;
     
     #line default
     // The fee adjustment screen. It shows the read-only account, fleet and supplement details,
     // then a grid of adjustment rows whose inputs post back to
     // AuditFeeAdjustmentVM.FeeAdjustmentDetailsRows by index.
-    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Audit/AuditFeeAdjustment.cshtml")]
+    [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Audit/PAGE230.cshtml")]
     [CreateNewOnMetadataUpdate]
     #nullable restore
     internal sealed class Views_Audit_AuditFeeAdjustment : Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Audit.AuditFeeAdjustmentVM>
@@ -79,7 +80,7 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
 #line default
 #line hidden
 #line 24 "/Views/Audit/AuditFeeAdjustment.cshtml"
-   Write(Html.cValidationSummary(showErrorHeading: false));
+   Write(Html.cValidationSummary());
 
 #line default
 #line hidden
@@ -421,7 +422,7 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
 #line 181 "/Views/Audit/AuditFeeAdjustment.cshtml"
            // adjustIndex runs on click before the form posts, so field names are renumbered by row
            // position before the post.
-           Write(Html.cButton(Buttons.btnSave, onclickEvent:"adjustIndex();",causesValidationFlag: false));
+           Write(Html.cButton(Buttons.btnSave, onClick: "adjustIndex();", htmlAttributes: new { formnovalidate = "formnovalidate" }));
 
 #line default
 #line hidden
@@ -435,7 +436,7 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
 #line 187 "/Views/Audit/AuditFeeAdjustment.cshtml"
            // Returning false from the handler cancels the quit when giveAlertMessageForQuit
            // declines.
-           Write(Html.cButton(Buttons.btnQuit, onclickEvent: "if(!giveAlertMessageForQuit()) return false", causesValidationFlag: false));
+           Write(Html.cButton(Buttons.btnQuit, onClick: "if(!giveAlertMessageForQuit()) return false", htmlAttributes: new { formnovalidate = "formnovalidate" }));
 
 #line default
 #line hidden
@@ -449,19 +450,19 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
 #line 193 "/Views/Audit/AuditFeeAdjustment.cshtml"
            // The add-row button only runs script; rows added this way exist on the client until
            // Save posts them.
-           Write(Html.cButton(onclickEvent:"addRow();"));
+           Write(Html.cButton(Buttons.btnAdd, onClick: "addRow();", submitButton: false));
 
 #line default
 #line hidden
             WriteLiteral("\r\n            </li>\r\n            <li>\r\n                ");
 #line 196 "/Views/Audit/AuditFeeAdjustment.cshtml"
-           Write(Html.cButton(Buttons.btnRemoveRow, onclickEvent: "removeRow();"));
+           Write(Html.cButton(Buttons.btnRemoveRow, onClick: "removeRow();", submitButton: false));
 
 #line default
 #line hidden
             WriteLiteral("\r\n            </li>\r\n            <li>\r\n                ");
 #line 199 "/Views/Audit/AuditFeeAdjustment.cshtml"
-           Write(Html.cButton(Buttons.btnHelp, callSection: HelpModule.FEE_ADJUSTMENT));
+           Write(Html.cButton(Buttons.btnHelp, HelpModule.FEE_ADJUSTMENT));
 
 #line default
 #line hidden

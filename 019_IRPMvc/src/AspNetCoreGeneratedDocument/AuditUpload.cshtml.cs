@@ -100,7 +100,7 @@ namespace AspNetCoreGeneratedDocument
 #line 50 "C:\VALREREL_DEV\Outfiles\9814 - IRP_14 Databasing Enhancements\VALREREL_IRP\IRPMvc.Core\Views\Admin\AuditUpload.cshtml"
  // multipart/form-data is needed for the file input to send its content. The formAction route
  // value carries IRP_221 to the ProcessRequest action of Admin.
- using (Html.BeginForm("ProcessRequest", "Admin", new { formAction = Utility.Standard.Util.ControllerConstants.DisplayPage.IRP_221 }, FormMethod.Post, enctype: new { @enctype = "multipart/form-data" }))
+ using (Html.BeginForm("ProcessRequest", "Admin", new { formAction = Utility.Standard.Util.ControllerConstants.DisplayPage.IRP_221 }, FormMethod.Post, htmlAttributes: new { @enctype = "multipart/form-data" }))
 {
 
 #line default

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_VehicleStatus), @"mvc.1.0.view", @"/Views/Admin/VehicleStatus.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Admin_VehicleStatus), @"mvc.1.0.view", @"/Views/Admin/Vehicle_Status.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -64,7 +64,7 @@ namespace AspNetCoreGeneratedDocument
     /// Model.isDisplayGrid is set, an empty table that DataTables fills one page at a time from
     /// getGvVehicleStatus.
     /// </summary>
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute(@"Identifier", @"/Views/Admin/VehicleStatus.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute(@"Identifier", @"/Views/Admin/Vehicle_Status.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Admin_VehicleStatus : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Admin.AdminReportSearchVM>
     {

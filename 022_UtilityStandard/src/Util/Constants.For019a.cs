@@ -24,6 +24,16 @@ namespace Utility.Standard.Util
             public const Utility.Standard.Util.ControllerConstants.DisplayPage CorrectionsTab = Utility.Standard.Util.ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH;
         }
 
+        public static partial class UtilConstants
+        {
+            /// <summary>Column names of the file list grids (019's audit upload page: file name and its link).</summary>
+            public static partial class GridView
+            {
+                public const string NAME = "Name";
+                public const string FULLNAME = "FullName";
+            }
+        }
+
         public static partial class AppConstants
         {
             /// <summary>"Report by" choices of the daily user report: by service location or by county.</summary>

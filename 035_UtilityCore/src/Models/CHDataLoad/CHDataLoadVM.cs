@@ -41,7 +41,7 @@ namespace Utility.Core.Models.CHDataLoad
         public List<SelectListItem> SuppTypeList { get; set; }
         public string TIN { get; set; }
         public string USDOT { get; set; }
-        public string WeightGroupDetailRows { get; set; }
+        public List<CHDataLoadWeightGroupRowVM> WeightGroupDetailRows { get; set; }
         public string Year { get; set; }
     }
 }
