@@ -45,9 +45,12 @@ namespace Utility.Standard.Util
         {
             public const string ACTIVE_CD = Constants.ACTIVE_CD;
             /// <summary>
-            /// Account status code to its description; filled at start like the other code dictionaries.
+            /// Account status code to its description (the codes of AccountStatusCodes, AppTypes and INACTIVE_CD).
             /// </summary>
-            public static readonly Dictionary<string, string> AccStatusDescription = new Dictionary<string, string>();
+            public static readonly Dictionary<string, string> AccStatusDescription = new Dictionary<string, string>
+            {
+                { "A", "Active" }, { "C", "Closed" }, { "I", "Inactive" }, { "R", "Revoked" }, { "S", "Suspended" }
+            };
 
             public static class ClientType
             {

@@ -9,5 +9,11 @@ namespace Utility.Standard.Dto.APPayment
     /// </summary>
     public class ApServiceResponseDto
     {
+        public string AddressLine1 { get; set; }
+        public string AddressLine2 { get; set; }
+        public string AddressLine3 { get; set; }
+        public string City { get; set; }
+        public string State { get; set; }
+        public string Postal { get; set; }
     }
 }
