@@ -45,7 +45,7 @@ using (Html.BeginForm("ProcessRequest", "VEHICLE", new { pageMode = ControllerCo
 Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { pageMode = ControllerConstants.DisplayPage.VEHICLE }));
 // The shared hidden fields are rendered inside the form so they travel with every post.
 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
-Write(Html.cValidationSummary(externalValidation: false));
+Write(Html.cValidationSummary(false));
 Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { PageMode = ControllerConstants.DisplayPage.VEHICLE_SELECTION, headerText = new PageHeaderModel { PageDetail = AppResources.hdrVehicleSelectionDetails, supplementVM = Model.supplementVM } }));
 
             WriteLiteral(@"    <div class=""mainDiv"" default-button=""btnBack"">
