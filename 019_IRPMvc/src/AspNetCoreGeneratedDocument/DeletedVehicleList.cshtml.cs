@@ -545,7 +545,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
                                            // value. Y is scan now, L is scan later and N is not
                                            // required. The script ticks the Y radio by its value,
                                            // so Y must stay the value for "now".
-                                           Write(ut.cRadioButtonFor(Html, m => m.scanDocumentNowOrLater, value: "Y", htmlAttributes: new Dictionary<string, object> { { "class", "elreria-radios__input" }, { "id", Resources.AppResources.labelDocumentScanNow }, { "aria-label", "Radio" } }));
+                                           Write(ut.cRadioButtonFor(Html, m => m.scanDocumentNowOrLater, value: "Y", attributes: new Dictionary<string, object> { { "class", "elreria-radios__input" }, { "id", Resources.AppResources.labelDocumentScanNow }, { "aria-label", "Radio" } }));
 
 #line default
 #line hidden
@@ -567,7 +567,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
                                                 ");
 #nullable restore
 #line 131 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
-                                           Write(ut.cRadioButtonFor(Html, m => m.scanDocumentNowOrLater, value: "L", htmlAttributes: new Dictionary<string, object> { { "class", "elreria-radios__input" }, { "id", Resources.AppResources.labelDocumentScanLater }, { "aria-label", "Radio" } }));
+                                           Write(ut.cRadioButtonFor(Html, m => m.scanDocumentNowOrLater, value: "L", attributes: new Dictionary<string, object> { { "class", "elreria-radios__input" }, { "id", Resources.AppResources.labelDocumentScanLater }, { "aria-label", "Radio" } }));
 
 #line default
 #line hidden
@@ -587,7 +587,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
                                                 ");
 #nullable restore
 #line 136 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
-                                           Write(ut.cRadioButtonFor(Html, m => m.scanDocumentNowOrLater, value: "N", htmlAttributes: new Dictionary<string, object> { { "class", "elreria-radios__input" }, { "id", Resources.AppResources.labelDocumentScanNotRequired }, { "aria-label", "Radio" } }));
+                                           Write(ut.cRadioButtonFor(Html, m => m.scanDocumentNowOrLater, value: "N", attributes: new Dictionary<string, object> { { "class", "elreria-radios__input" }, { "id", Resources.AppResources.labelDocumentScanNotRequired }, { "aria-label", "Radio" } }));
 
 #line default
 #line hidden
