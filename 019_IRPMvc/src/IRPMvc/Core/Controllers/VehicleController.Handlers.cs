@@ -128,8 +128,8 @@ namespace IRPMvc.Core.Controllers
 
         /// <summary>
         /// A county plate credit is given once per vehicle and fleet year: when the vehicle enters a
-        /// county fee while a county credit of this VIN was already used on the fleet, the page
-        /// gets IRPVEHCNTYCREDIT.
+        /// county fee while another supplement of the fleet year already used a county credit for
+        /// this VIN (the fleet year's total less this supplement's), the page gets IRPVEHCNTYCREDIT.
         /// </summary>
         private void CheckForCountyCreditConsumed(VehicleDetailsVM vehicleDetailsVM, AppErrors appErrors)
         {
@@ -137,9 +137,11 @@ namespace IRPMvc.Core.Controllers
             {
                 return;
             }
-            decimal consumed = _iVehicleQueryService.getTotalCountyCreditConsume(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber,
-                webContext.FleetExpCcYy, webContext.SupplementNbr, StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlVin));
-            if (consumed > 0)
+            int accountNbr = Convert.ToInt32(webContext.AccountNumber);
+            string vin = StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlVin);
+            decimal consumedInFleetYear = _iVehicleQueryService.getTotalCountyCreditConsume(accountNbr, webContext.FleetNumber, webContext.FleetExpCcYy, -1, vin);
+            decimal consumedHere = _iVehicleQueryService.getTotalCountyCreditConsume(accountNbr, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.SupplementNbr, vin);
+            if (consumedInFleetYear - consumedHere > 0)
             {
                 appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEHCNTYCREDIT, new[] { vehicleDetailsVM.VehDtlVin }));
             }
