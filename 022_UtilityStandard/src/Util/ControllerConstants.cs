@@ -110,6 +110,7 @@ namespace Utility.Standard.Util
         {
             Login, RegistrationCodeSearch, Default, EntMenu, EntMenuItem, IrpMenu, IrpMenuItem, IftaMenu, IftaMenuItem, _CommentView, _Address,
             IRPHeader, IFTAHeader, FleetSearch, FleetUpdateSearch, FleetDetails, FleetView, WIP, GeneralIRPView, Customer, CustomerSearch,
+            FLEETVIEWMASTER, EXECLIB_FORWARD,
             CustomerBindName, CustomerSearchGratis, CustomerInquiry, EntHeader, CustomerDetails, CustomerView, CustomerUpdateSearch, 
             supplementSearch, TimeOut, MileageDetails, tabClick, _CommentHistoryInquiry, None, WeightGroupSelection, WeightGroupDetails, VehicleDetails, VehicleDetailsView,
             VehicleSelection, VehicleEmission, WeightGroupDetailsConfirm, SelfRegistrationSearch, SelfRegistrationDetails, SelfRegistrationDetailsView,
@@ -209,6 +210,7 @@ namespace Utility.Standard.Util
             INVOICE_REPORT_DELIVERY_POPUP, IR_PAEntityView, IRP0020, IRP0031, IRP0033, IRP110A_Main_Menu, IRP112_FLEET, IRP126_MILEAGE_DATA, IRP130_WEIGHTGROUP_DETAILS,
             IRP131_WEIGHTGROUP_SELECTION, IRP136_BILLING, IRP143_PAYMENT, IRP145_WEIGHTGROUP_CONFIRMATION, IRP206_ACCOUNT, IRP208_ACCOUNT, IRP211_FLEET, IRP212_MILEAGE, IRP213_PAYMENT,
             IRP223_VEHICLE, IRP224_VEHICLE, IRP240_DELETE_VEHICLE, IRP265_VEHICLE, IRP299_DELETE_VEHICLE, IRP300_DELETE_VEHICLE, IRP336_REPLACE_TAG, IRP354_VEHICLE_RENEWAL,
+            IRPDocT, IRPDocTSRCHCollection,
             IRP372_ERROR_MILEAGE_DATA, IRP373_ERROR_MILEAGE_DATA_CONFIRMATION, IRP390_FROM_FLEET_VEHICLE_SELECTION, IRP430_ERROR_BILLING, IRP436_ERROR_CORRECTION_VEHICLE,
             IRP437_ERROR_CORRECTION_CREDENTIAL_ASSIGNMENT, IRP452_FEE_ADJUSTMENT, IRP453_FEE_ADJUSTMENT, IRP458_PAYMENT_ERROR_CORRECTION, IRP459_PAYMENT_ERROR_CORRECTION,
             IRP529_FLEET_VEHICLE_SELECTION, IRP580_VEHICLE_ERROR_CORRECTION, IRP581_VEHICLE_ERROR_CORRECTION, IRP_221, IRP_BILLING, IRP_FUNCTIONS_DASHBOARD, IRP_PERMIT_SEARCH, IRPAccount,
