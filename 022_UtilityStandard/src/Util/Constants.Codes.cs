@@ -114,10 +114,11 @@ namespace Utility.Standard.Util
         public static readonly Dictionary<string, string> BatchBillCredStatus = new Dictionary<string, string>();
         public static class BatchCredentialStatus
         {
-            public const string COMPLETE = "COMPLETE";
-            public const string FAILED = "FAILED";
-            public const string PENDING = "PENDING";
-            public const string PROCESSING = "PROCESSING";
+            // BatchDto.STATUS is one character, which the credential assignment sets and compares.
+            public const char COMPLETE = 'C';
+            public const char FAILED = 'F';
+            public const char PENDING = 'P';
+            public const char PROCESSING = 'R';
         }
         public static class BatchOffceIdStr
         {

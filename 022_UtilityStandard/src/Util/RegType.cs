@@ -12,5 +12,11 @@ namespace Utility.Standard.Util
         , ProrateFleet = 3
         , OtherFleet = 4
         , InvalidRegType = 5
+        // The names the credential assignment's sales tax step writes: the same types, and the
+        // registration types the LCS registration info also carries.
+        , INDIVIDUAL = Individual, CORPORATION = Company, JOINT = Joint, OTHER = OtherFleet
+        , PARTNERSHIP = 6
+        , HST = 7
+        , FEDERAL = 8
     }
 }

@@ -38,7 +38,7 @@ namespace Utility.Core.Models.CredentialAssignment
         public string hfRegPlateNo { get; set; }
         public string hfRegStickerNo { get; set; }
         public string hfValTagEndDate { get; set; }
-        public string hfvehCountForprintingPopUp { get; set; }
+        public int hfvehCountForprintingPopUp { get; set; }
         public string hfVehStatus { get; set; }
         public string InvoiceDate { get; set; }
         public string InvoiceNo { get; set; }
@@ -56,7 +56,7 @@ namespace Utility.Core.Models.CredentialAssignment
         public string NEW_PLATE_F { get; set; }
         public string NewPlateInd { get; set; }
         public string NewPlateRequiredE12 { get; set; }
-        public string NoOfVeh { get; set; }
+        public int NoOfVeh { get; set; }
         public string NoOfVehicle { get; set; }
         public string OldStickerExpiryDate { get; set; }
         public string OverrideFromLcs { get; set; }
@@ -79,7 +79,7 @@ namespace Utility.Core.Models.CredentialAssignment
         public string RINE10 { get; set; }
         public string RINE12 { get; set; }
         public string selectEDC { get; set; }
-        public string SSCDate { get; set; }
+        public DateTime? SSCDate { get; set; }
         public string SSCNo { get; set; }
         public string StatusE10 { get; set; }
         public string StatusE13 { get; set; }
@@ -94,14 +94,14 @@ namespace Utility.Core.Models.CredentialAssignment
         public string suppDtoElecDeliveryType { get; set; }
         public string suppDtoRprntComment { get; set; }
         public string SuppEffDate { get; set; }
-        public string supplementVM { get; set; }
+        public SupplementVM supplementVM { get; set; }
         public string SuppNo { get; set; }
         public string SuppStatus { get; set; }
         public string SystemVin { get; set; }
         public string SystemVinE10 { get; set; }
         public string SystemVinE12 { get; set; }
         public string totalNoOfVehicle { get; set; }
-        public string TotalVeh { get; set; }
+        public int TotalVeh { get; set; }
         public string UnitNo { get; set; }
         public string UnladenWgtE10 { get; set; }
         public string UnladenWgtE13 { get; set; }

@@ -53,6 +53,8 @@ namespace IRPMvc.Core.Controllers
         protected Dictionary<string, bool> Attributes => bkb;
         protected Dictionary<string, bool> FieldStates => bkb;
         protected Dictionary<string, bool> requiredPropDictionary => bkc;
+        protected Dictionary<string, bool> disabledFields => bkb;
+        protected Dictionary<string, bool> readOnlyControls => bkb;
 
         public BaseController(IMcsSessionActivityCommandService iMcsSessionActivityCommandService, IServiceUtil serviceUtil, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor, IHtmlGenerator htmlGenerator, ICompositeViewEngine compositeViewEngine, IModelMetadataProvider modelMetadataProvider, IViewBufferScope viewBufferScope, IActionContextAccessor actionContextAccessor, IOptions<MvcViewOptions> options, IWebHostEnvironment webHostEnvironment) :
             base(iMcsSessionActivityCommandService, utilSettings, httpContextAccessor, htmlGenerator, compositeViewEngine, modelMetadataProvider, viewBufferScope, actionContextAccessor, options, webHostEnvironment)

@@ -270,18 +270,18 @@ namespace IRPMvc.Core.Controllers
                                 // to a short for the lookup. The supplement with the highest
                                 // supplement number in that year is used.
                                 short fltExpYear = Convert.ToInt16(Convert.ToInt32(vehSuppDto.FltExpYr) - 1);
-                                VehicleSupplementDto prevVehSuppDto = _vehicleSupplementDao.fetchVehicleSupplementWithMaxSupNbr(vehSuppDto.AccountNo, vehSuppDto.FleetNo, fltExpYear,
+                                VehicleSupplementDto prevYearVehSuppDto = _vehicleSupplementDao.fetchVehicleSupplementWithMaxSupNbr(vehSuppDto.AccountNo, vehSuppDto.FleetNo, fltExpYear,
                                      vehSuppDto.FltExpM, vehSuppDto.VehID);
-                                if (prevVehSuppDto != null)
+                                if (prevYearVehSuppDto != null)
                                 {
-                                    RegistrantDto prevRegDto = _registrantDao.fetchRegistrantDetails(prevVehSuppDto.RegId);
+                                    RegistrantDto prevRegDto = _registrantDao.fetchRegistrantDetails(prevYearVehSuppDto.RegId);
                                     int baseJuringvw = _iVehicleSupplementCommandSevice.getGVW(vehSuppDto.AccountNo, vehSuppDto.FleetNo,
                                         vehSuppDto.FltExpYr, vehSuppDto.FltExpM, vehSuppDto.SuppNo,
                                         regDto.WeightGroupNo, Constants.UtilSettings.BaseJuris);
                                     int unLadenBaseJuringvw =
-                                        _iVehicleSupplementCommandSevice.getGVW(prevVehSuppDto.AccountNo,
-                                            prevVehSuppDto.FleetNo, prevVehSuppDto.FltExpYr, prevVehSuppDto.FltExpM,
-                                            prevVehSuppDto.SuppNo, prevRegDto.WeightGroupNo, Constants.UtilSettings.BaseJuris);
+                                        _iVehicleSupplementCommandSevice.getGVW(prevYearVehSuppDto.AccountNo,
+                                            prevYearVehSuppDto.FleetNo, prevYearVehSuppDto.FltExpYr, prevYearVehSuppDto.FltExpM,
+                                            prevYearVehSuppDto.SuppNo, prevRegDto.WeightGroupNo, Constants.UtilSettings.BaseJuris);
 
                                     if (!baseJuringvw.Equals(unLadenBaseJuringvw))
                                     {
@@ -290,7 +290,7 @@ namespace IRPMvc.Core.Controllers
                                     }
 
                                     VehicleDto prevVehicleDto = _iVehicleQueryService.fetchVehicleDetails(
-                                        prevVehSuppDto.VehID, prevVehSuppDto.SeqNo);
+                                        prevYearVehSuppDto.VehID, prevYearVehSuppDto.SeqNo);
 
                                     IList vehicleInfoResult = Compare(vehicleDto, prevVehicleDto);
                                     if (vehicleInfoResult.Count > 0)
@@ -320,10 +320,10 @@ namespace IRPMvc.Core.Controllers
                                                     vehSuppDto.RegId);
                                             McsIrRegOwnerAddrDto PreviousPhyReg =
                                                 _mcsIrRegOwnerAddrDao.getMcsIrRegOwnerAddrDto("P",
-                                                    prevVehSuppDto.RegId);
+                                                    prevYearVehSuppDto.RegId);
                                             McsIrRegOwnerAddrDto PreviousMalReg =
                                                 _mcsIrRegOwnerAddrDao.getMcsIrRegOwnerAddrDto("M",
-                                                    prevVehSuppDto.RegId);
+                                                    prevYearVehSuppDto.RegId);
                                             IList phyRegResult = new ArrayList();
                                             IList malRegResult = new ArrayList();
                                             if (CurPhyReg != null && PreviousPhyReg != null)

@@ -75,7 +75,7 @@ namespace IRPMvc.Core.Controllers
                         if (webContext.IsDirectPayment == "Y")
                         {
                             logger.info("Exiting CredentialAssignment.CredentialAssignment - IsDirectPayment = Y");
-                            return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
+                            return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP", false);
                         }
                     }
                 }
@@ -100,7 +100,7 @@ namespace IRPMvc.Core.Controllers
                 if (model.redirectionToMainMenu)
                 {
                     logger.info("Exiting CredentialAssignment.CredentialAssignment - redirectionToMainMenu = true");
-                    return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
+                    return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP", false);
                 }
 
 
@@ -176,7 +176,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.IrpMessage = Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY57).getMessage();
                 }
                 logger.info("Exiting CredentialAssignment.CredentialAssignment - suppDto = null");
-                return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP");
+                return _pageControllerForIRP.redirectToPage(_serviceUtil.getCelticEncrypted("IRP"), "IRP", false);
             }
 
             // Everything below runs only when a supplement was found.
@@ -452,7 +452,7 @@ namespace IRPMvc.Core.Controllers
                     , "N"))
                     && batchRecord.BATCH_ACTION_IND == Constants.BATCH_CREDENTIAL_ACTION)
                 {
-                    errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPCRED19)));
+                    errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPCRED19)));
                 }
                 else if (batchRecord != null && StringUtil.equalsIgnoreCase(System.Convert.ToString(batchRecord.getStatus()), "R"))
                 {
@@ -463,11 +463,11 @@ namespace IRPMvc.Core.Controllers
                     batchProcessInsertRecord(dto, webContext.UserId, 0.0m);
                     if (webContext.IsInternal)
                     {
-                        errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL63)));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL63)));
                     }
                     else
                     {
-                        errors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL65)));
+                        errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPBILL65)));
                     }
 
                     errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1431));

@@ -133,7 +133,7 @@ namespace IRPMvc.Core.Controllers
 			// Two registrant records are loaded. This one, from fenlaToId(), feeds the displayed
 			// plate, sticker, weight and documents. The one from RegId below is used for the
 			// previous-renewal comparison and the by-plate LCS lookup.
-			RegistrantDto registrantDto = _registrantDao.fetchRegistrantDetails(vehicleSupplementDto.fenlaToId());
+			RegistrantDto registrantDto = _registrantDao.fetchRegistrantDetails(vehicleSupplementDto.getRegId());
 
 			WeightGroupDto weightGroup = _weightGroupDao.fetchMaxWeightGroup(supplementDto.AccountNbr, supplementDto.FltNbr, registrantDto.WeightGroupNo, supplementDto.FltExpCcYy, supplementDto.FltExpMm, supplementDto.SuppNbr);
 			if (weightGroup != null)

@@ -378,7 +378,7 @@ namespace IRPMvc.Core.Controllers
                     }
 
                     taCabPr = _iUnityContainer.Resolve<TaCabCardPrint>();
-                    taCabPr.Init(webContext.ToSessionContext(), irCredAssignDto.VehId);
+                    taCabPr.Init(webContext.ToSessionContext(), irCredAssignDto.VehId, null);
                     taCabPr.CheckCabcardIssueDate = true;
                     // message and usdotDict are shared by every entry in the list, not reset per
                     // vehicle.
@@ -408,7 +408,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     // The permit is always generated with a vehicle count of 0.
                     int printVehicleCount = 0;
-                    string docRefNbr = generateReport.generateVehiclePermitReport(irCredAssignDto.AccountNbr, irCredAssignDto.FlNbr, irCredAssignDto.FlExpCcyy, irCredAssignDto.FlExpMm, irCredAssignDto.SupNbr, irCredAssignDto.VehId, printVehicleCount, webContext.ToSessionContext());
+                    string docRefNbr = generateReport.generateVehiclePermitReport(irCredAssignDto.AccountNbr, irCredAssignDto.FlNbr, irCredAssignDto.FlExpCcyy, irCredAssignDto.FlExpMm, irCredAssignDto.SupNbr, irCredAssignDto.VehId, printVehicleCount, webContext.ToSessionContext(), null, false);
                     irCredAssignDto.DocRefNbr = docRefNbr;
                 }
                 _iMcsIrCredAssignCommandService.updateMcsIrCredAssignDto(irCredAssignDto);

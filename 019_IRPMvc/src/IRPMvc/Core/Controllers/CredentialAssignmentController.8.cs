@@ -66,7 +66,7 @@ namespace IRPMvc.Core.Controllers
                     // In the immediate path the RCC mail is sent before the print popup opens. The
                     // batch is closed as complete only if a batch record exists.
                     senEmailForRCC(suppDto, model);
-                    openPopupToPrintCredentials(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (suppDto.FltExpMm), suppDto.SuppNbr);
+                    openPopupToPrintCredentials(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (suppDto.FltExpMm), suppDto.SuppNbr, 0);
                     if (batchDto != null)
                     {
                         batchDto.STATUS = BatchCredentialStatus.COMPLETE;

@@ -66,7 +66,7 @@ namespace IRPMvc.Core.Controllers
                     // requested, succeeded and their difference, for example 0, 0 and 0.
                     if ((webContext.VehWithCredAssignSuccessfull == 0) && (webContext.VehRequestedForCredAssign == 0) && isShippingExecuted && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                     {
-                        webContext.IrpMessage = UtilSettings
+                        webContext.IrpMessage = Constants.UtilSettings
                             .ApplicationMessages(ErrorMessages.GEN1306, new string[] { webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString() })
                                 .getMessage();
                     }
@@ -163,7 +163,7 @@ namespace IRPMvc.Core.Controllers
                         if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 &&
                             StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                         {
-                            webContext.IrpMessage = UtilSettings
+                            webContext.IrpMessage = Constants.UtilSettings
                                 .ApplicationMessages(ErrorMessages.GEN1306, new string[] { webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString() })
                                     .getMessage();
                         }
@@ -178,7 +178,7 @@ namespace IRPMvc.Core.Controllers
             {
                 if (StringUtil.ConvertToInt(webContext.VehRequestedForCredAssign.ToString()) > 0 && StringUtil.ConvertToInt(model.hfvehCountForprintingPopUp) < StringUtil.ConvertToInt(Constants.UtilSettings.NoOfVehicleLimitForBatchCredential))
                 {
-                    webContext.IrpMessage = UtilSettings
+                    webContext.IrpMessage = Constants.UtilSettings
                         .ApplicationMessages(ErrorMessages.GEN1306, new string[] { webContext.VehRequestedForCredAssign.ToString(), webContext.VehWithCredAssignSuccessfull.ToString(), (webContext.VehRequestedForCredAssign - webContext.VehWithCredAssignSuccessfull).ToString() })
                                     .getMessage();
                 }
