@@ -14,7 +14,7 @@ namespace Utility.Core.Models.WebProcessing
     public class SubmitRowGridVM : BaseViewModel
     {
         public string AccountNo { get; set; }
-        public string DocRefNbr { get; set; }
+        public long DocRefNbr { get; set; }
         public string DocType { get; set; }
         public string FleetNbr { get; set; }
         public string FltExpMm { get; set; }
@@ -25,5 +25,14 @@ namespace Utility.Core.Models.WebProcessing
         public bool isdisplayVehicleDocPanel { get; set; }
         public string SupplementNo { get; set; }
         public string SupplementType { get; set; }
+        /// <summary>Row of a web submission's document grid: ticked, vehicle, document, files and
+        /// the status the processor gives it.</summary>
+        public bool SelectFlag { get; set; }
+        public string VinId { get; set; }
+        public long DocNbr { get; set; }
+        public long QueueId { get; set; }
+        public string FilePath { get; set; }
+        public string VehicleDocStatus { get; set; }
+        public string FleetDocStatus { get; set; }
     }
 }

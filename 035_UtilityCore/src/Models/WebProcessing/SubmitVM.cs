@@ -26,12 +26,12 @@ namespace Utility.Core.Models.WebProcessing
         public string documentName { get; set; }
         public List<SelectListItem> documentNamelist { get; set; }
         public string FleetDocumentName { get; set; }
-        public string FleetDocumentNameList { get; set; }
+        public List<SelectListItem> FleetDocumentNameList { get; set; }
         public List<SelectListItem> fleetDocumentNameList { get; set; }
         public string FleetNbr { get; set; }
         public string FleetType { get; set; }
         public string FltExpMm { get; set; }
-        public string FltExpYear { get; set; }
+        public short? FltExpYear { get; set; }
         public string FromPending { get; set; }
         public string FuelType { get; set; }
         public string gridHiddenValues { get; set; }
@@ -55,8 +55,8 @@ namespace Utility.Core.Models.WebProcessing
         public DateTime? SubmitDate { get; set; }
         public List<SubmitRowGridVM> SubmitFleetVMList { get; set; }
         public List<SubmitRowGridVM> SubmitSupportVMList { get; set; }
-        public string SubmitVehicleVMList { get; set; }
-        public string SupplementNo { get; set; }
+        public List<SubmitRowGridVM> SubmitVehicleVMList { get; set; }
+        public short? SupplementNo { get; set; }
         public string SupplementStatus { get; set; }
         public string SupplementType { get; set; }
         public string SupportDocumentName { get; set; }

@@ -187,7 +187,7 @@ namespace IRPMvc.Core.Controllers
             }
 
 
-            List<VehicleSupplementDto> objVehicleList = _iVehicleQueryService.fetchVehicleSuppDetails(accountNo, fleetNo, fltExpcc, fltExpMm, suppNo);
+            List<VehicleSupplementDto> objVehicleList = _iVehicleQueryService.fetchVehicleSuppDetails(accountNo, fleetNo, fltExpcc, fltExpMm, suppNo).ToList();
             // PLRTN stays only for RWC supplements, or when some vehicle on the supplement has
             // service type DEV or AXF.
             if (!StringUtil.equalsIgnoreCase(vehicleSupptype, "RWC") && !objVehicleList.Any(a => StringUtil.equalsIgnoreCaseOr(a.SrvcTypeInd, new[] { "DEV", "AXF" })))

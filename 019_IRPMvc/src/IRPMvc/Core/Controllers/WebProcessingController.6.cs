@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using IRPServiceLayer.Standard.Service.ICommand;
 using Utility.Core.Util;
+using Utility.Standard.Util;
 using static Utility.Standard.Util.Constants;
 using System;
 using System.Collections.Generic;
@@ -108,7 +109,7 @@ namespace IRPMvc.Core.Controllers
 
             // The record count is used as both the total and the filtered total. The last flag is
             // true only when the count strictly exceeds CLIENT_SIDE_MAX_RECORDS.
-            return Json(new Utility.Core.Models.JQueryDataTableParamModel<string, int, int, System.Data.EnumerableRowCollection<object[]>, bool>(param.sEcho,
+            return Json(new Utility.Core.Models.JQueryDataTable<string, int, int, System.Data.EnumerableRowCollection<object[]>, bool>(param.sEcho,
                 recordCount,
                 recordCount,
                 valueResult, (recordCount > System.Convert.ToInt32(Utility.Standard.Util.Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)) ? true : false));

@@ -50,7 +50,7 @@ namespace IRPMvc.Core.Controllers
                 // IRPWEBP33 error is added and none of the documents are touched.
                 if (StringUtil.isNotBlank(mdlSubmit.SubmitVehicleVMList.ToString()))
                 {
-                    foreach (SubmitVM.SubmitRowGridVM item in mdlSubmit.SubmitVehicleVMList)
+                    foreach (SubmitRowGridVM item in mdlSubmit.SubmitVehicleVMList)
                     {
                         selectionFlag |= item.SelectFlag ? true : false;
                     }
@@ -66,7 +66,7 @@ namespace IRPMvc.Core.Controllers
                 // later inside the loop do not stop the rows that follow.
                 if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
-                    foreach (SubmitVM.SubmitRowGridVM item in mdlSubmit.SubmitVehicleVMList)
+                    foreach (SubmitRowGridVM item in mdlSubmit.SubmitVehicleVMList)
                     {
                         List<McsIrWebProcessDocDto> lstProcessVehDocDtos = null;
                         // A row whose VIN and document type both carry the all-vehicle label

@@ -53,8 +53,8 @@ namespace IRPMvc.Core.Controllers
                 var RegName = mdlSubmit.LegalName.ToString();
 
                 var objList = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(iAccountNbr, iflExpCcyy, flNbr, supNbr, -1, string.Empty, iflExpMm, string.Empty, false);
-                List<SubmitVM.SubmitRowGridVM> selectedFleetdocumentTypes = mdlSubmit.SubmitFleetVMList.Where(a => a.SelectFlag == true).ToList();
-                foreach (SubmitVM.SubmitRowGridVM item in mdlSubmit.SubmitFleetVMList)
+                List<SubmitRowGridVM> selectedFleetdocumentTypes = mdlSubmit.SubmitFleetVMList.Where(a => a.SelectFlag == true).ToList();
+                foreach (SubmitRowGridVM item in mdlSubmit.SubmitFleetVMList)
                 {
                     isFleetDocSelected = isFleetDocSelected || item.SelectFlag == true;
 
