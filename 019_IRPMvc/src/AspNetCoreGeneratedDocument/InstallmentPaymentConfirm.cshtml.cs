@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Payment_InstallmentPaymentConfirm), @"mvc.1.0.view", @"/Views/Payment/InstallmentPaymentConfirm.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Payment_InstallmentPaymentConfirm), @"mvc.1.0.view", @"/Views/Payment/INSTALLMENT_PAY.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
