@@ -79,14 +79,12 @@ using Utility.Core.Models;
     #nullable disable
 #nullable restore
 #line 10 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\_ViewImports.cshtml"
-using IRPMvc.Core.Models.ChangePage;
 
 #line default
 #line hidden
     #nullable disable
 #nullable restore
 #line 11 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\_ViewImports.cshtml"
-using IRPMvc.Core.Models.Jurisdiction;
 
 #line default
 #line hidden
