@@ -662,7 +662,7 @@ namespace Utility.Standard.Util
             public const string TemplateVersion = "TemplateVersion";
             public const string User = "User";
         }
-        public static bool EnableSecondPlateWgtGrps { get; set; }
+        public static System.Collections.Generic.List<int> EnableSecondPlateWgtGrps { get; set; } = new System.Collections.Generic.List<int>();
         public static partial class EntBatchProcessCode
         {
             public const string ALERT_NOTIFICATION = "ALERT_NOTIFICATION";
@@ -720,7 +720,7 @@ namespace Utility.Standard.Util
             public const string EOD = "EOD";
             public const string EOU = "EOU";
         }
-        public static class ErrorCorrectionModule
+        public static partial class ErrorCorrectionModule
         {
             public const string AUD = "AUD";
             public const string Distance = "Distance";
@@ -2005,7 +2005,7 @@ namespace Utility.Standard.Util
         }
         public static class EscrowWithApp
         {
-            public const string EscrowWithApplication = "EscrowWithApplication";
+            public static readonly Dictionary<string, string> EscrowWithApplication = new Dictionary<string, string>();
         }
         public static class EscrowWithdescription
         {
@@ -2211,8 +2211,8 @@ namespace Utility.Standard.Util
         public const int InstallmentplanNoforLockingbatchprocess = 0;
         public static class InterfacesAvailable
         {
-            public const string IsCIVLSVinDecoderAvailable = "IsCIVLSVinDecoderAvailable";
-            public const string IsVIDInspectionInterfaceAvailable = "IsVIDInspectionInterfaceAvailable";
+            public static bool IsCIVLSVinDecoderAvailable { get; set; }
+            public static bool IsVIDInspectionInterfaceAvailable { get; set; }
         }
         public static class InternetCashDrawerExecutionModes
         {

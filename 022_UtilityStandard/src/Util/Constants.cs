@@ -206,10 +206,12 @@ namespace Utility.Standard.Util
             warningOverrideFlow,
             findCvor,
             Any,
+            Form,
             ERROR,
             ERROR_NO_OVERRIDE,
             QUERY,
             Request,
+            CVOR_REINSTATE_VERIFY,
             UPDATE
         }
 
