@@ -1,6 +1,8 @@
 #pragma warning disable 1591
 
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CancelReinstatementSearch), @"mvc.1.0.view", @"/Views/Supplement/Supplement_CANCEL_REINSTATEMENT.cshtml")]
+// The search page is also returned as CancelReinstatementInquiry (back from the details page).
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CancelReinstatementSearch), @"mvc.1.0.view", @"/Views/Supplement/CancelReinstatementInquiry.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

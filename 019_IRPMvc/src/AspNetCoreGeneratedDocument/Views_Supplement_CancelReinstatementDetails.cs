@@ -1,6 +1,8 @@
 #pragma warning disable 1591
 
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CancelReinstatementDetails), @"mvc.1.0.view", @"/Views/Supplement/CancelReinstatementDetails.cshtml")]
+// The details page is also returned as Supplement_CANCEL_REINSTATEMENT_DETAILS (the grid select of the cancel reinstatement search).
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_CancelReinstatementDetails), @"mvc.1.0.view", @"/Views/Supplement/Supplement_CANCEL_REINSTATEMENT_DETAILS.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

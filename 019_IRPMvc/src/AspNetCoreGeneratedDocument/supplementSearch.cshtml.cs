@@ -1,6 +1,9 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_supplementSearch), @"mvc.1.0.view", @"/Views/Supplement/supplementSearch.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_supplementSearch), @"mvc.1.0.view", @"/Views/Supplement/displaySupplementSearch.cshtml")]
+// The supplement search page is returned under three display page names (the page load, its proceed step and the fleet search step).
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_supplementSearch), @"mvc.1.0.view", @"/Views/Supplement/suppSearch.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_supplementSearch), @"mvc.1.0.view", @"/Views/Supplement/Supplement.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -25,7 +28,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using System.Security;
 
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Supplement/supplementSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Supplement/displaySupplementSearch.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     #nullable restore
     internal sealed class Views_Supplement_supplementSearch : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.SupplementSearchViewModel>
