@@ -15,5 +15,11 @@ namespace Utility.Standard.Util
         , R30Day = 6
         , Exempt = 7
         , OOP = 8
+        // The names the credential assignment's sales tax step writes: the same types, and the
+        // registration types the LCS registration info also carries.
+        , INDIVIDUAL = Individual, CORPORATION = Company, JOINT = Joint, OTHER = OtherFleet
+        , PARTNERSHIP = 9
+        , HST = 10
+        , FEDERAL = 11
     }
 }
