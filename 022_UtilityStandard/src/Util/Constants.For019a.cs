@@ -62,11 +62,6 @@ namespace Utility.Standard.Util
             }
         }
 
-        public static List<SelectListItemVo> getSelectListItemsWithCode(this IAppUtil appUtil, Dictionary<string, string> cdTableData)
-        {
-            return appUtil.getSelectListItemsWithCode(cdTableData, false);
-        }
-
         public static List<SelectListItemVo> getCountySelectListItemsWithCode(this List<CdCountyDto> cdCountyDtos, bool addEmptyEntry, string EmptyEntryText = "")
         {
             return Constants.AppUtil.getCountySelectListItemsWithCode(cdCountyDtos, addEmptyEntry, EmptyEntryText);
