@@ -66,10 +66,10 @@ namespace AspNetCoreGeneratedDocument
             ViewBag.ViewPath = "~/Views/CashDrawer/DepositCashDrawerView.cshtml";
 
             // Every hidden field and button below sits inside this form, so they all post to
-            // ProcessRequest with the DepositCashDrawerView experience value. The form id is "btn"
+            // ProcessRequest with the DepositCashDrawerView page. The form id is "btn"
             // plus the Save button name, so script that looks the form up by that id depends on
             // this exact string.
-            using (Html.BeginForm("ProcessRequest", EntMvc.Core.Controllers.CashDrawerController.ControllerName, new { __experience = Utility.Standard.Util.ControllerConstants.DisplayPage.DepositCashDrawerView }, FormMethod.Post, true, new { id = "btn" + Utility.Core.Util.Buttons.cmdSave.ToString() }))
+            using (Html.BeginForm("ProcessRequest", EntMvc.Core.Controllers.CashDrawerController.ControllerName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.DepositCashDrawerView }, FormMethod.Post, true, new { id = "btn" + Utility.Core.Util.Buttons.cmdSave.ToString() }))
             {
                 // The validation summary sits inside the form, so errors returned from
                 // ProcessRequest show above the header.

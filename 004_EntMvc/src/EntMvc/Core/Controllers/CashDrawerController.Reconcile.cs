@@ -630,7 +630,7 @@ namespace EntMvc.Core.Controllers
                     case Buttons.Btn_Proceed:
                         AppErrors appErrors = validateDeposit(model);
                         _CoreUtil.setModelErrors(appErrors, ModelState);
-                        result = View((Constants.AppUtil.extractErrors(appErrors) != null ? DisplayPage.CashDrawerDeposit : DisplayPage.CashDrawerDepositView).ToString(), model);
+                        result = View((Constants.AppUtil.extractErrors(appErrors) != null ? DisplayPage.CashDrawerDeposit : DisplayPage.DepositCashDrawerView).ToString(), model);
                         break;
                     case Buttons.Btn_Refresh:
                         result = DepositCashDrawer(model.BusDt, model.hffromDepositSearch);
@@ -810,7 +810,7 @@ namespace EntMvc.Core.Controllers
                 _cashDrawerQueryService.getDenominationForAdjustDiscardDeposit(depId, CashInLaneUsd) ?? new List<MvDepoDenominationDto>()).ToVMs();
             model.denominationCAD = _cashDrawerQueryService.convertFromMvDepositDenToDenomination(
                 _cashDrawerQueryService.getDenominationForAdjustDiscardDeposit(depId, CashInLaneCad) ?? new List<MvDepoDenominationDto>()).ToVMs();
-            return View(DisplayPage.CashDrawerDepositView.ToString(), model);
+            return View(DisplayPage.DepositCashDrawerView.ToString(), model);
         }
 
         /// <summary>
@@ -935,7 +935,7 @@ namespace EntMvc.Core.Controllers
             if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
-                return View(DisplayPage.CashDrawerDepositView.ToString(), model);
+                return View(DisplayPage.DepositCashDrawerView.ToString(), model);
             }
             ActionResult result = DepositCashDrawer(model.BusDt, model.hffromDepositSearch);
             _CoreUtil.setModelErrors(appErrors, ModelState);
@@ -956,7 +956,7 @@ namespace EntMvc.Core.Controllers
             if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
-                return View(DisplayPage.CashDrawerDepositView.ToString(), model);
+                return View(DisplayPage.DepositCashDrawerView.ToString(), model);
             }
             ActionResult result = AdjustDepositCashDrawer();
             _CoreUtil.setModelErrors(appErrors, ModelState);

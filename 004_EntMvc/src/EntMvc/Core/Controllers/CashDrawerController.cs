@@ -171,6 +171,7 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CashDrawerDeposit:
                     result = HandleDepositCashDrawer(incommingFormCollection); break;
                 case DisplayPage.CashDrawerDepositView:
+                case DisplayPage.DepositCashDrawerView: // the page the compiled DepositCashDrawerView posts
                     result = HandleDepositCashDrawerView(incommingFormCollection); break;
                 case DisplayPage.AdjustDepositCashDrawer:
                     result = HandleAdjustDepositCashDrawer(incommingFormCollection); break;

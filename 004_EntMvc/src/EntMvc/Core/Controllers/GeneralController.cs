@@ -148,6 +148,8 @@ namespace EntMvc.Core.Controllers
 			ActionResult actionResult = null;
 			switch (displayPage)
 			{
+				case ControllerConstants.DisplayPage.HOME: // Home: PVMenu, AuditSelection (the route binds "Home" as HOME)
+				case ControllerConstants.DisplayPage.Home:
 				case ControllerConstants.DisplayPage.Default:
 					actionResult = HandleDefault(incommingFormCollection);
 					break;

@@ -584,7 +584,7 @@ namespace EntMvc.Core.Controllers
                     webContext.IrpFunction = "FORGET_PASSWORD";
                     vActionResult = this.RedirectToAction(nameof(UserManagementController.ProcessRequest), "UserManagement", new
                     {
-                        displayPage = DisplayPage.FORGET_PASSWORD.ToString()
+                        displayPage = DisplayPage.MODIFY_PASS_CINIC_FORGET_PWD_PAGE.ToString()
                     });
                 }
 

@@ -127,6 +127,8 @@ namespace EntMvc.Core.Controllers
                     string iftaCacheMenuKey = Constants.CacheKey.CachePattern.MenuPattern + Constants.CacheKey.IftaSuffix + suffix;
                     mv = GetMenu(iftaCacheMenuKey);
                     break;
+                case DisplayPage.PROCESS_REQUEST: // BasePageController's menu picks (item, tabId)
+                case DisplayPage.MPFDisplayPage2: // ServiceUtil's menu finder
                 case DisplayPage.MainMenuIftaOrIrpOrEnt: // New approach to deal with locating Menu tabs for both ifta and irp from one spot.
                     mv = HandleEntMenuItem();
                     break;

@@ -553,7 +553,7 @@ namespace EntMvc.Core.Controllers
             {
                 TempData["UserId"] = webContext.UserId;
 
-                urlToRedirectTo = RedirectToAction("ProcessRequest", ControllerName, new { pageToDisplay = ControllerConstants.DisplayPage.CreateUserScreen.ToString() });
+                urlToRedirectTo = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = ControllerConstants.DisplayPage.CreateUserScreen.ToString() });
             }
             else
             {
@@ -697,7 +697,7 @@ namespace EntMvc.Core.Controllers
                 // the edit screen through TempData.
                 string selectedRow = model.grid_argument.Split(Constants.CmndStrSep)[0];
                 TempData["UserId"] = selectedRow;
-                urlToRedirectTo = RedirectToAction("ProcessRequest", ControllerName, new { pageToDisplay = ControllerConstants.DisplayPage.CreateUserScreen.ToString() });
+                urlToRedirectTo = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = ControllerConstants.DisplayPage.CreateUserScreen.ToString() });
             }
 
             return urlToRedirectTo;

@@ -401,7 +401,7 @@ namespace EntMvc.Core.Controllers
                 if (webContext.IrpFunction == "UPDATE_PROFILE")
                 {
                     TempData["UserId"] = webContext.UserId;
-                    ret = RedirectToAction("ProcessRequest", ControllerName, new { reqstPath = DisplayPage.CreateUser.ToString() });
+                    ret = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.CreateUser.ToString() });
                 }
                 else
                 {
@@ -451,7 +451,7 @@ namespace EntMvc.Core.Controllers
             {
                 string argumentStr = model.grid_argument.Split(Constants.CmndStrSep)[0];
                 TempData["UserId"] = argumentStr;
-                ret = RedirectToAction("ProcessRequest", ControllerName, new { reqstPath = DisplayPage.MobileCreateUser.ToString() });
+                ret = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.MobileCreateUser.ToString() });
             }
             return ret;
         }
@@ -586,7 +586,7 @@ namespace EntMvc.Core.Controllers
 
                     if (StringUtil.isNotEmpty(model.SecretQuestion) && StringUtil.isNotEmpty(model.SecretAnwer))
                     {
-                        result = this.RedirectToAction("ProcessRequest", "UserManagement", new { reqstPath = DisplayPage.CaravanReset.ToString() });
+                        result = this.RedirectToAction("ProcessRequest", "UserManagement", new { displayPage = DisplayPage.CaravanReset.ToString() });
                     }
                     else if (StringUtil.equalsIgnoreCase(mvUserDto.UserEmail, model.ConfirmEmail))
                     {

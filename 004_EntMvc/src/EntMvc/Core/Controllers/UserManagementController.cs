@@ -146,6 +146,8 @@ namespace EntMvc.Core.Controllers
             switch (displayPage)
             {
                 case ControllerConstants.DisplayPage.DisplayPage147:
+                case ControllerConstants.DisplayPage.CreateUser: // UpdateMobileUser, UPDATE_PROFILE
+                case ControllerConstants.DisplayPage.CreateUserScreen: // UpdateUser (UPDATE_PROFILE, the user picked)
                     actionResult = HandleCreateUser(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage148:
@@ -155,10 +157,13 @@ namespace EntMvc.Core.Controllers
                     actionResult = HandleUpdateUser(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage168:
+                case ControllerConstants.DisplayPage.RenderResetPasswordPage: // the sign-in's reset on first login (UserQueryService)
+                case ControllerConstants.DisplayPage.CaravanReset: // ForgotPassword_Proceed with the secret question
                     actionResult = HandleResetPassword(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage204:
-                case ControllerConstants.DisplayPage.FORGET_PASSWORD: // LoginController's forgot-password link
+                case ControllerConstants.DisplayPage.MODIFY_PASS_CINIC_FORGET_PWD_PAGE: // LoginController's forgot-password link (the page CustomAuthorize lets a signed-out user open)
+                case ControllerConstants.DisplayPage.RenderForgottenPasswordPage: // the sign-in, on an expired password (UserQueryService)
                     actionResult = HandleForgotPassword(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage307:
@@ -171,6 +176,7 @@ namespace EntMvc.Core.Controllers
                     actionResult = HandleUserReports(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage149:
+                case ControllerConstants.DisplayPage.MobileCreateUser: // UpdateMobileUser_Select
                     actionResult = HandleMobileCreateUser(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DisplayPage150:
