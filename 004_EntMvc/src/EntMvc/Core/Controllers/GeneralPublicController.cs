@@ -107,6 +107,7 @@ namespace EntMvc.Core.Controllers
             // Pages not listed here return null.
             switch (displayPage)
             {
+                case ControllerConstants.DisplayPage.HOME: // CustomAuthorize sends a signed-out request here (?IsPopUpPage=false)
                 case ControllerConstants.DisplayPage.SessionTimeOut:
                     {
                         TimeoutModel timeoutModel = new TimeoutModel();

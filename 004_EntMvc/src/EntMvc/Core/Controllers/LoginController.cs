@@ -293,9 +293,10 @@ namespace EntMvc.Core.Controllers
                 else if (viewModel.form_button_Name == Buttons.Register)
                 {
 
-                    vActionResult = this.RedirectToAction(nameof(ProcessRequest), "SelfRegistration", new
+                    // The public registration screen (no SelfRegistration controller exists in any part).
+                    vActionResult = this.RedirectToAction(nameof(ProcessRequest), "GeneralPublic", new
                     {
-                        displayPage = DisplayPage.ORGQUALIFICATIONASSESSMENT.ToString()
+                        displayPage = DisplayPage.RegistrationForm.ToString()
                     });
                 }
                 else
