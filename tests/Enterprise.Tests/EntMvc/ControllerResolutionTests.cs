@@ -47,11 +47,14 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
-        private static IServiceProvider host()
+        internal static IServiceProvider host()
         {
             string root = Directory.CreateTempSubdirectory("entmvc").FullName;
-            File.WriteAllText(Path.Combine(root, "Config.xml"),
-                "<?xml version=\"1.0\"?><root><config><add key=\"IdentityServerEnabled\" value=\"N\"/><add key=\"WebPayClientTypeForInternalUsers\" value=\"MI\"/></config></root>");
+            // The shipped settings, and two a run on this machine needs: a card-payment client and the demo resources.
+            string shipped = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(shipped, "004_EntMvc/src/EntMvc/Core/Config/Config.xml"))) shipped = Path.GetDirectoryName(shipped);
+            File.WriteAllText(Path.Combine(root, "Config.xml"), File.ReadAllText(Path.Combine(shipped, "004_EntMvc/src/EntMvc/Core/Config/Config.xml"))
+                .Replace("</config>", "<add key=\"WebPayClientTypeForInternalUsers\" value=\"MI\"/><add key=\"IsDemo\" value=\"Y\"/></config>"));
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             IWebHost webHost = WebHost.CreateDefaultBuilder()
@@ -100,7 +103,7 @@ namespace Enterprise.Tests.EntMvc
               "EntMvc.Core.Controllers.BatchProcessesController" };
 
         /// <summary>An empty session of one request.</summary>
-        private class RequestSession : ISession
+        internal class RequestSession : ISession
         {
             private readonly Dictionary<string, byte[]> values = new Dictionary<string, byte[]>();
             public bool IsAvailable => true;
