@@ -309,7 +309,7 @@ namespace Utility.Standard.Util
             public const string Color1 = "1";
             public const string Color2 = "2";
         }
-        public static class CommonConstants
+        public static partial class CommonConstants
         {
             public const string CONST_Y = "CONST_Y";
             public const string CmndStrSep = "CmndStrSep";
@@ -2329,7 +2329,7 @@ namespace Utility.Standard.Util
         public static bool IsTraierFleetExists { get; set; }
         public static bool IsTripPermitAllowed { get; set; }
         public static bool IsVehicleWiseInventoryExpired { get; set; }
-        public static class JURISDICTION
+        public static partial class JURISDICTION
         {
             public const string AB = "AB";
             public const string BC = "BC";

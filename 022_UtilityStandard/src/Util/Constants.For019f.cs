@@ -26,6 +26,27 @@ namespace Utility.Standard.Util
             public const string IRPFLT38 = "IRPFLT38";
             /// <summary>Fleet view message (FleetController).</summary>
             public const string IRPFLT01 = "IRPFLT01";
+            /// <summary>Billing messages (BillingController).</summary>
+            public const string IRPBILL17 = "IRPBILL17";
+            public const string IRPBILL18 = "IRPBILL18";
+            public const string IRPBILL19 = "IRPBILL19";
+            public const string IRPBILL21 = "IRPBILL21";
+            public const string IRPBILL22 = "IRPBILL22";
+            public const string IRPBILL78 = "IRPBILL78";
+            public const string IRPBILL91 = "IRPBILL91";
+            public const string IRPWGTGRP21 = "IRPWGTGRP21";
+        }
+
+        public static partial class CommonConstants
+        {
+            /// <summary>The Missouri base jurisdiction (billing's MO rules).</summary>
+            public const string MOString = "MO";
+        }
+
+        public static partial class JURISDICTION
+        {
+            public const string MO = "MO";
+            public const string ON = "ON";
         }
 
         /// <summary>

@@ -34,5 +34,6 @@ namespace Utility.Core.Models.WebProcessing
         public string FilePath { get; set; }
         public string VehicleDocStatus { get; set; }
         public string FleetDocStatus { get; set; }
+        public string SupportDocStatus { get; set; }
     }
 }

@@ -62,7 +62,7 @@ namespace Utility.Core.Models.WebProcessing
         public string SupportDocumentName { get; set; }
         public List<SelectListItem> supportDocumentNameList { get; set; }
         public string UploadFile { get; set; }
-        public string vehDocumentName { get; set; }
+        public string[] vehDocumentName { get; set; }
         public string vin { get; set; }
 
         /// <summary>
@@ -72,8 +72,12 @@ namespace Utility.Core.Models.WebProcessing
         {
             public string AttachmentId { get; set; }
             public string AttachmentName { get; set; }
-            public string AttachmentTime { get; set; }
+            public DateTime AttachmentTime { get; set; }
             public string AttachmentUser { get; set; }
+            public string docStatus { get; set; }
+            public string docRefNum { get; set; }
+            public string deleteMode { get; set; }
+            public bool deleteAllowed { get; set; }
         }
     }
 }

@@ -72,7 +72,7 @@ namespace IRPMvc.Core.Controllers
                         supplementDto.FltNbr == 1 &&
                         !StringUtil.equalsIgnoreCase(model.BaseJuris, "MO"))
                 {
-                    int checkEscrowBalance = 0;
+                    decimal checkEscrowBalance = 0;
                     // For exactly one vehicle the first-vehicle amount alone is the threshold. The
                     // message shows the required amount.
                     if (model.NoOfPowerVehicle == 1 && model.IRPEscrow < Constants.EscrowBalanceForFirstVehicle)

@@ -12,6 +12,7 @@ using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.IRP;
+using Utility.Standard.Vo.Enterprise;
 using static Utility.Standard.Util.Constants;
 using System.Linq;
 namespace IRPMvc.Core.Controllers;
@@ -161,16 +162,16 @@ public partial class BillingController : BaseController
             {
                 if (StringUtil.equalsIgnoreCaseOr(webContext.OperationLevel.ToUpper().Trim(), ErrorCorrectionModule.Vehicle))
                 {
-                    appMessage = Resources.AppResources.lblerrCorrDoVeh;
+                    appMessage = Utility.Standard.Resources.AppResources.lblerrCorrDoVeh;
                 }
                 else
                 {
-                    appMessage = Resources.AppResources.lblerrCorrDodist;
+                    appMessage = Utility.Standard.Resources.AppResources.lblerrCorrDodist;
                 }
             }
             else if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, IrpFunctions.EOU))
             {
-                appMessage = Resources.AppResources.lblerrCorrUnDoVeh;
+                appMessage = Utility.Standard.Resources.AppResources.lblerrCorrUnDoVeh;
             }
             model.SupplementDesc = appMessage.ToUpper();
         }

@@ -460,7 +460,7 @@ namespace IRPMvc.Core.Controllers
 			}
 
 			// Only the web processing record with types "I" and "R" is checked.
-			var webProcessingDto = _iWebProcessingQueryService.fetchRecordForUpdate(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.SupplementNbr, "I", "R");
+			var webProcessingDto = _iWebProcessingQueryService.fetchRecordForUpdate(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.SupplementNbr, new string[] { "I", "R" });
 
 			//172+ disable refresh functions for DA when 1549 status is "in process" LPM2 is the supplement status, RP is renewal status, so need to remove except accounting. 
 			if (!webContext.IsInternal && webProcessingDto != null && webProcessingDto.StatusInd == "INP" && !StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "CFN", "RTG", "RCC", "RST", "DEV", "CFF", "CVF"))

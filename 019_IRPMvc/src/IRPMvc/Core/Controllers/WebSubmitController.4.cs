@@ -71,7 +71,7 @@ namespace IRPMvc.Core.Controllers
 
                 //bind dropDowns
                 bindAllDropDowns(mdlSubmit);
-                mdlSubmit.VisiblePropDictionary[cIdForController(_SubmitVMHelper, m => m.OfficeLoc).ToString()] = true;
+                mdlSubmit.VisiblePropDictionary[CelticGenericHtmlHelper.cIdForController(_SubmitVMHelper, m => m.OfficeLoc).ToString()] = true;
 
                 Submit_ViewList(mdlSubmit);
 
@@ -357,8 +357,8 @@ namespace IRPMvc.Core.Controllers
                                     // checkFileName holds the fleet-wide records for the selected
                                     // types. checkAllVinNo holds every record keyed by the posted
                                     // VIN, which is empty in this branch.
-                                    var checkFileName = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos((int)accNo, selectedDocTypes, (short)flExpyr, (short)flNbr, (short)supNbr, -1, (int)flExpmm, AppResources.lblForAllVehicle, true);
-                                    var checkAllVinNo = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos((int)accNo, string.Empty, (short)flExpyr, (short)flNbr, (short)supNbr, -1, (int)flExpmm, mdlSubmit.vin, false);
+                                    var checkFileName = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos((int)accNo, selectedDocTypes, (short)flExpyr, (short)flNbr, (short)supNbr, -1, (short)flExpmm, AppResources.lblForAllVehicle, true);
+                                    var checkAllVinNo = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos((int)accNo, string.Empty, (short)flExpyr, (short)flNbr, (short)supNbr, -1, (short)flExpmm, mdlSubmit.vin, false);
                                     if(checkAllVinNo.Count() > 0)
                                     {
                                         // If no record name contains the whole combined type
@@ -486,7 +486,7 @@ namespace IRPMvc.Core.Controllers
                                     // In the all-documents branch, the sequence number is the
                                     // number of existing fleet-wide records plus one, not a count
                                     // of distinct file names.
-                                    var checkAllVinNo = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos((int)accNo, selectedDocTypes, (short)flExpyr, (short)flNbr, (short)supNbr, -1, (int)flExpmm, AppResources.lblForAllVehicle, true);
+                                    var checkAllVinNo = _iMcsIrWebProcessDocCommandService.getMcsIrWebProcessFleetSupportDocDtos((int)accNo, selectedDocTypes, (short)flExpyr, (short)flNbr, (short)supNbr, -1, (short)flExpmm, AppResources.lblForAllVehicle, true);
 
                                     int FileNameAppend = 1;
                                     if(checkAllVinNo.Count > 0)

@@ -335,7 +335,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     int iTotalRecords = -1;
                     int aiblockRowSize = System.Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE);
-                    SortDirection aDirection = SortDirection.None;
+                    SortDirection aDirection = SortDirection.NONE;
 
                     //GetWebProcessingList
 
@@ -380,7 +380,7 @@ namespace IRPMvc.Core.Controllers
                 short flExpCcyy = (short)mdlSubmit.FltExpYear;
                 short sFlExpMm = StringUtil.ConvertToShort(mdlSubmit.FltExpMm);
                 short supplmentNo = (short)mdlSubmit.SupplementNo;
-                var mcsIrWebProcessDocDtos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(accountNbr: accountNbr, flExpCcyy: flExpCcyy, flNbr: flNbr, sNbr: supplmentNo, sFlExpMm: sFlExpMm).Where(a => !StringUtil.equalsIgnoreCaseOr(a.DocType, "PBQUE", "LAUTH", "BSREG")).ToList();
+                var mcsIrWebProcessDocDtos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(accountNbr: accountNbr, flExpCcyy: flExpCcyy, flNbr: flNbr, supNbr: supplmentNo, uid1: -1, docType: string.Empty, flExpMm: sFlExpMm, vin: string.Empty).Where(a => !StringUtil.equalsIgnoreCaseOr(a.DocType, "PBQUE", "LAUTH", "BSREG")).ToList();
                 if (mcsIrWebProcessDocDtos.Count > 0)
                 {
                     mdlSubmit.IsForAllDocument = (mcsIrWebProcessDocDtos.Where(a => a.VinId == AppResources.lblForAllVehicle).Select(a => a.VinId).Distinct().Count()== 0?0:1) == 1;

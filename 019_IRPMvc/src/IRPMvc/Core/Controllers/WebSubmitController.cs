@@ -491,6 +491,19 @@ namespace IRPMvc.Core.Controllers
         /// Reset (false) and Refresh (true) rebuild the submit page; Refresh also lists the
         /// uploads, as the View List button does.
         /// </summary>
+        /// <summary>
+        /// View List: the page shows the lists of the documents uploaded for the submission (the
+        /// grids load their rows themselves). Called with false, the lists stay as they were.
+        /// </summary>
+        [NonAction]
+        private void Submit_ViewList(SubmitVM mdlSubmit, bool viewListClicked = true)
+        {
+            if (viewListClicked)
+            {
+                mdlSubmit.isDisplayGrid = true;
+            }
+        }
+
         [NonAction]
         private ActionResult Submit_Refresh(SubmitVM mdlSubmit, bool viewListClicked)
         {
