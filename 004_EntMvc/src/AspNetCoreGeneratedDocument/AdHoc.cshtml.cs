@@ -24,7 +24,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html, false));
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 Write(Html.AntiForgeryToken());
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent.ComponentName, new { parentPageDispName = Utility.Standard.Util.ControllerConstants.DisplayPage.Reports, childPageDispName = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblReports, EntFun = Utility.Standard.Resources.AppResources.hdrAdHoc } }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Reports, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblReports, EntFun = Utility.Standard.Resources.AppResources.hdrAdHoc } }));
                 WriteLiteral("    <div id=\"divAllSelectValue\" style=\"display:none;\">\r\n        ");
                 Write(Html.HiddenFor(m => m.IsNewRecord));
                 WriteLiteral("\r\n        ");

@@ -65,7 +65,7 @@ namespace AspNetCoreGeneratedDocument
 
    // The header is rendered in PGCP mode even though the form posts with PGKSP.
    Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName,
-            new { pageViewMode = ControllerConstants.DisplayPage.PGCP, pageModel = modelsss }));
+            new { displayPage = ControllerConstants.DisplayPage.PGCP, model = modelsss }));
 
             WriteLiteral("    <div class=\"wrapper wrapper-content animated fadeInUp\">\r\n        ");
    // The physical and mailing address validation flags travel as hidden fields. Whatever values
@@ -1029,25 +1029,25 @@ WriteAttributeValue("", 59396, docNumber, 59396, 10, false);
                     if (Model.commentsVM1.CommentList.Count() > 0 || Model.commentsVM1.editComment.CommentTxt != null)
                     {
        Write(await Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new {
-           pageViewMode = ControllerConstants.DisplayPage.PKColDecSearchResult
-            , start = 1
+           displayPage = ControllerConstants.DisplayPage.PKColDecSearchResult
+            , index = 1
             ,commentsVM = Model.commentsVM1
-           , moduleName = "CLIENT"}));
+           , commentType = "CLIENT"}));
                     }
                     else
                     {
    Write(await Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new {
-       pageViewMode = ControllerConstants.DisplayPage.PKColDecSearchResult
-       , start = 1
-       , moduleName = "CLIENT"}));
+       displayPage = ControllerConstants.DisplayPage.PKColDecSearchResult
+       , index = 1
+       , commentType = "CLIENT"}));
                     }
                 }
                 else
                 {
    Write(await Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new {
-       pageViewMode = ControllerConstants.DisplayPage.PKColDecSearchResult
-       , start = 1
-       , moduleName = "CLIENT"}));
+       displayPage = ControllerConstants.DisplayPage.PKColDecSearchResult
+       , index = 1
+       , commentType = "CLIENT"}));
                 }
             }
          // The address string and shipping validation hidden fields are posted only by internal

@@ -77,7 +77,7 @@ namespace AspNetCoreGeneratedDocument
                 // The header is requested with DepositCashDrawer as the page key, not
                 // DepositCashDrawerView, and isViewPage set to true, which marks the page as
                 // read-only.
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent.ComponentName, new { can = Utility.Standard.Util.ControllerConstants.DisplayPage.DepositCashDrawer, cfg = new PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrCashDrawer, isViewPage = true } }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.DepositCashDrawer, model = new PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrCashDrawer, isViewPage = true } }));
                 // Common hidden properties shared across pages are rendered before the
                 // page-specific hidden fields.
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");

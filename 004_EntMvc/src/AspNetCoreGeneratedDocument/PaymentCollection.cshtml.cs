@@ -77,7 +77,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new
                 {
                     displayPage = DisplayPage.PAYMENT,
-                    pageHeaderModel = new PageHeaderModel { PageDetail = AppResources.hdrPayment }
+                    model = new PageHeaderModel { PageDetail = AppResources.hdrPayment }
                 }));
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 // These hidden fields carry card and escrow state across postbacks.

@@ -42,7 +42,7 @@ namespace AspNetCoreGeneratedDocument
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 Write(Html.AntiForgeryToken());
 
-                Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { xDisplayPage = ControllerConstants.DisplayPage.IRP_PERMIT_SEARCH, xHeaderModel = new PageHeaderModel()
+                Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IRP_PERMIT_SEARCH, model = new PageHeaderModel()
                 {
                     PageDetail = StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "NEW_OPA") ? AppResources.hdrOPA : AppResources.lblNewPermit
                 } }));

@@ -146,7 +146,7 @@ Write(CelticGenericHtmlHelper.cValidationSummary(Html));
 #line default
 #line hidden
 #line 364 "C:\Prj\VersionConversion\DotNetCore3.1Upgrade\SourceCode\Webapp\Views\VersionInfo\VersionInfo.cshtml"
-Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { DisplayPage = DisplayPage.Combined_Page, PageHeaderModel = new PageHeaderModel { PageDetail = AppResources.lblInformation } }));
+Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { DisplayPage = DisplayPage.Combined_Page, model = new PageHeaderModel { PageDetail = AppResources.lblInformation } }));
 
 #line default
 #line hidden

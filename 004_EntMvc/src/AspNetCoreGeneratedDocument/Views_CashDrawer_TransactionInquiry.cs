@@ -43,7 +43,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new
                 {
                     displayPage = ControllerConstants.DisplayPage.Inquiry,
-                    pageHeader = new PageHeaderModel
+                    model = new PageHeaderModel
                     {
                         PageDetail = AppResources.lblReports,
                         EntFun = AppResources.hdrTransactionInquiry

@@ -50,7 +50,7 @@ namespace AspNetCoreGeneratedDocument
         // The anti-forgery token has to stay inside the form, because addVehicle and removeVehicle
         // post the serialized form and carry the token along with it.
         Write(Html.AntiForgeryToken());
-        Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent.ComponentName, new { DPage= ControllerConstants.DisplayPage.PermitDetails, LblColor = "", data = new Utility.Core.Models.PageHeaderModel { PageDetail=AppResources.lblPermitDetails } }));
+        Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVPageHeader.PVPageHeaderViewComponent.ComponentName, new { displayPage= ControllerConstants.DisplayPage.PermitDetails, LblColor = "", model = new Utility.Core.Models.PageHeaderModel { PageDetail=AppResources.lblPermitDetails } }));
         WriteLiteral("    <div class=\"mainDiv\">\r\n        <div class=\"wrapper wrapper-content animated fadeInUp\">\r\n            <div class=\"box-wrapper\">\r\n                <div class=\"box-title\"><h4>");
         Write(AppResources.hdrCustomerDetails);
         WriteLiteral("</h4> </div>\r\n                <div class=\"box-content\">\r\n                    <div class=\"row\">\r\n                        <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                            <div class=\"input-label\"> ");
@@ -664,16 +664,16 @@ namespace AspNetCoreGeneratedDocument
             // component; otherwise it is called without one.
             if (Model.CommentsVM1.CommentList.Count() > 0 || Model.CommentsVM1.editComment.CommentTxt != null)
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { DPage = ControllerConstants.DisplayPage.IrpPermit, IvFlag = 1, CommentVM = Model.CommentsVM1, GrpCode = "UWT", commentVisible = Model.commentVisible }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 1, commentsVM = Model.CommentsVM1, commentType = "UWT", commentVisible = Model.commentVisible }));
             }
             else
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { DPage = ControllerConstants.DisplayPage.IrpPermit, IvFlag = 1, GrpCode = "UWT", commentVisible = Model.commentVisible }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 1, commentType = "UWT", commentVisible = Model.commentVisible }));
             }
         }
         else
         {
-            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { DPage = ControllerConstants.DisplayPage.IrpPermit, IvFlag = 1, GrpCode = "UWT", commentVisible = Model.commentVisible }));
+            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 1, commentType = "UWT", commentVisible = Model.commentVisible }));
         }
         if (context.IsInternal)
         {
@@ -697,11 +697,11 @@ namespace AspNetCoreGeneratedDocument
             // exist, the component gets the comment list and no visibility flag.
             if (Model.CommentsVM2 != null && Model.CommentsVM2.CommentList.Count() > 0)
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { DPage = ControllerConstants.DisplayPage.IrpPermit, IvFlag = 2, CommentVM = Model.CommentsVM2, GrpCode = "INVFO"}));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 2, commentsVM = Model.CommentsVM2, commentType = "INVFO"}));
             }
             else
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { DPage = ControllerConstants.DisplayPage.IrpPermit, IvFlag = 2, GrpCode = "INVFO", commentVisible = Model.feeOverrideCmntVisible }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 2, commentType = "INVFO", commentVisible = Model.feeOverrideCmntVisible }));
             }
             WriteLiteral("                </div>\r\n");
         }

@@ -83,7 +83,7 @@ Write(Html.cValidationSummary(false));
 #nullable disable
 #nullable restore
 #line 16 "/Views/Refund/RefundInquiry.cshtml"
-Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.EntRefundCaseType, PageHeaderModel = new PageHeaderModel { PageDetail = AppResources.hdrRefund, EntFun = AppResources.lblRefundEnquiry } }));
+Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.EntRefundCaseType, model = new PageHeaderModel { PageDetail = AppResources.hdrRefund, EntFun = AppResources.lblRefundEnquiry } }));
 
 #line default
 #line hidden

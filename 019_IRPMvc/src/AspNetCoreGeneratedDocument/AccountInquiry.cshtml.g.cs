@@ -39,7 +39,7 @@ namespace AspNetCoreGeneratedDocument
                     PageDetail = AppResources.hdrAccount,
                     EntFun = AppResources.hdrAccountInquiry
                 };
-                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.views, pageHeader = pageHeader }));
+                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.views, model = pageHeader }));
                 WriteLiteral(@"    <div class=""wrapper wrapper-content animated fadeInUp"">
         <div class=""box-wrapper"">
             <div class=""box-title"">

@@ -36,7 +36,7 @@ namespace AspNetCoreGeneratedDocument
    // Rendered inside the form so its hidden fields post with every request.
    await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
 
-     Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { currentPageId = ControllerConstants.DisplayPage.P_AccountSearch, pageSummaryInfo = new PageHeaderModel() { PageDetail = Utility.Standard.Resources.AppResources.hdrAccount }, saveBtnId = "btn" + Buttons.btnIRPSaveAndResume.ToString() }));
+     Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.P_AccountSearch, model = new PageHeaderModel() { PageDetail = Utility.Standard.Resources.AppResources.hdrAccount }, saveBtnId = "btn" + Buttons.btnIRPSaveAndResume.ToString() }));
 
             WriteLiteral("    <div class=\"wrapper wrapper-content animated fadeInUp\">\r\n        <div class=\"box-wrapper\">\r\n            <div class=\"box-title\">\r\n                <h4>");
                Write(Utility.Standard.Resources.AppResources.hdrClientSearch);

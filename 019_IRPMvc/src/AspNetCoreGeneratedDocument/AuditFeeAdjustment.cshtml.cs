@@ -69,7 +69,7 @@ namespace AspNetCoreGeneratedDocument
 #line 18 "/Views/Audit/AuditFeeAdjustment.cshtml"
 // The tab strip uses AUDIT_FEE_ADJUSTMENT while the page header below uses FEE_ADJUSTMENT; each
 // component is keyed by its own entry id.
-Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { pageEntryId = ControllerConstants.DisplayPage.AUDIT_FEE_ADJUSTMENT}));
+Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.AUDIT_FEE_ADJUSTMENT}));
 
 #line default
 #line hidden
@@ -85,7 +85,7 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
 #line default
 #line hidden
 #line 31 "/Views/Audit/AuditFeeAdjustment.cshtml"
-        Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { pageEntryId = ControllerConstants.DisplayPage.FEE_ADJUSTMENT, pageModel = new PageHeaderModel() { PageDetail = Resources.AppResources.lblFeeAdjustment, supplementVM = Model.supplementVM } }));
+        Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.FEE_ADJUSTMENT, model = new PageHeaderModel() { PageDetail = Resources.AppResources.lblFeeAdjustment, supplementVM = Model.supplementVM } }));
 
 #line default
 #line hidden

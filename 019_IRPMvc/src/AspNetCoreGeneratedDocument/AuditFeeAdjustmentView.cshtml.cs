@@ -90,7 +90,7 @@ using (Html.BeginForm("ProcessRequest", "AUDIT", new { displayPage = DisplayPage
     await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
     // isViewPage is true because this page only displays the adjustment rows. The page detail text
     // matches the first part of the browser title.
-    Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.AUDIT_FEE_ADJUSTMENT_VIEW, pageHeaderModel = new PageHeaderModel { PageDetail = AppResources.lblFeeAdjustment, isViewPage = true } }));
+    Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.AUDIT_FEE_ADJUSTMENT_VIEW, model = new PageHeaderModel { PageDetail = AppResources.lblFeeAdjustment, isViewPage = true } }));
 
 #line default
 #line hidden

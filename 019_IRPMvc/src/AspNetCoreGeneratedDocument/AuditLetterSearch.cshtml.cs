@@ -95,7 +95,7 @@ Write(Html.cValidationSummary(false));
 #line 11 "views\Audit\AuditLetterSearch.cshtml"
 // The header uses the same DisplayPage value as the form's eventId and shows the audit reporting
 // label as the page detail.
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, (new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.e_AuditLetterSearch, pageHeaderModel = new Utility.Core.Models.PageHeaderModel() { PageDetail = Utility.Standard.Resources.AppResources.lblauditreporting } })));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, (new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.e_AuditLetterSearch, model = new Utility.Core.Models.PageHeaderModel() { PageDetail = Utility.Standard.Resources.AppResources.lblauditreporting } })));
 
 #line default
 #line hidden

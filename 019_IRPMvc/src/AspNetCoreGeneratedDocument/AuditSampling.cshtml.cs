@@ -83,7 +83,7 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.c
 #line hidden
             
             #line 18 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { au = DisplayPage.AuditSelection, pageHeader = new PageHeaderModel { PageDetail = AppResources.hdrAudit } }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.AuditSelection, model = new PageHeaderModel { PageDetail = AppResources.hdrAudit } }));
 
             
             #line default
@@ -107,7 +107,7 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.c
             #line hidden
             
             #line 21 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { au = DisplayPage.AuditSelection, pageHeader = new PageHeaderModel { PageDetail = AppResources.hdrAuditSelection, EntFun = "Selection" } }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.AuditSelection, model = new PageHeaderModel { PageDetail = AppResources.hdrAuditSelection, EntFun = "Selection" } }));
 
             
             #line default

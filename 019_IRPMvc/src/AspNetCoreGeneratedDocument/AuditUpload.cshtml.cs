@@ -123,8 +123,8 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.c
 #nullable restore
 #line 54 "C:\VALREREL_DEV\Outfiles\9814 - IRP_14 Databasing Enhancements\VALREREL_IRP\IRPMvc.Core\Views\Admin\AuditUpload.cshtml"
 // The page header component receives the breadcrumb text built from the Admin and Audit headings.
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { hdrScreen = (Utility.Standard.Util.ControllerConstants.DisplayPage)UIControllerConstants.DirectorPageHeader,
-                                                           vmPageHeaderModel = new PageHeaderModel
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage)UIControllerConstants.DirectorPageHeader,
+                                                           model = new PageHeaderModel
                                                            {
                                                                PageDetail = AppResources.hdrAdmin + " > " + AppResources.hdrAudit
                                                            }

@@ -126,7 +126,7 @@ Write(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html, false))
 #line 16 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
 // Page header component for the details display page, with the clearing-house data label as its
 // detail text.
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, pageHeaderModel = new Utility.Core.Models.PageHeaderModel() { PageDetail = AppResources.lblClearingHousedata } }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, model = new Utility.Core.Models.PageHeaderModel() { PageDetail = AppResources.lblClearingHousedata } }));
 
 #line default
 #line hidden
@@ -994,7 +994,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 284 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
                              // This is the only call that passes existing comments. It runs only
                              // when the list has at least one entry.
-                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, entityInd = Utility.Core.Util.Comments.CommentsEntry.Tab1, CommentsVM1 = Model.commentsVM1, TranCode = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
+                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentsVM = Model.commentsVM1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
 
 #line default
 #line hidden
@@ -1013,7 +1013,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 287 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
                              // An empty comment list is handled the same way as a missing view
                              // model: the component gets no comments.
-                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, entityInd = Utility.Core.Util.Comments.CommentsEntry.Tab1, TranCode = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
+                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
 
 #line default
 #line hidden
@@ -1034,7 +1034,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 292 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
                        // Internal user with no comments view model. The arguments are identical to
                        // the empty-list case.
-                       Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, entityInd = Utility.Core.Util.Comments.CommentsEntry.Tab1, TranCode = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
+                       Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
 
 #line default
 #line hidden

@@ -53,7 +53,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(WelvidexGenericHtmlHelper.cValidationSummary(Html));
                 // The header component receives its own page constant and a PageHeaderModel whose
                 // detail text is the clearing-house label.
-                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.CHDataLoadPage, pageHeaderModel = new PageHeaderModel() { PageDetail =  AppResources.lblClearingHousedata}}));
+                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.CHDataLoadPage, model = new PageHeaderModel() { PageDetail =  AppResources.lblClearingHousedata}}));
                 // Rendered inside the form so the shared hidden fields post back with the search
                 // criteria.
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml", Model);

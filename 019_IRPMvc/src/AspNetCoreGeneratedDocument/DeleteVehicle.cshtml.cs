@@ -328,7 +328,7 @@ Write(Html.cValidationSummary(false));
 #nullable restore
 #line 55 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
 Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName,
-                    new { pageProperties = ControllerConstants.DisplayPage.DeleteVehicle, model = new PageHeaderModel() { PageDetail = AppResources.hdrVehicleDetails, supplementVM = Model.supplementVM } }));
+                    new { displayPage = ControllerConstants.DisplayPage.DeleteVehicle, model = new PageHeaderModel() { PageDetail = AppResources.hdrVehicleDetails, supplementVM = Model.supplementVM } }));
 
 #line default
 #line hidden

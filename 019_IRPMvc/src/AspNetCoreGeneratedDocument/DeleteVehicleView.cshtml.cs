@@ -76,7 +76,7 @@ Write(Html.cValidationSummary(false));
 #line 26 "/Views/Supplement/DeleteVehicleView.cshtml"
 // The header component gets the VehicleDetails display page and a header model flagged as a view
 // page.
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { isAdmin = ControllerConstants.DisplayPage.VehicleDetails, pageHeaderModel = new global::Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrVehicleDetails, isViewPage = true } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.VehicleDetails, model = new global::Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrVehicleDetails, isViewPage = true } }));
 
 #line default
 #line hidden

@@ -107,7 +107,7 @@ Write(ut.cValidationSummary(Html, false));
 #nullable disable
 #nullable restore
 #line 18 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
-Write(await Component.InvokeAsync(Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.DeletedVehicleList, pageHeaderModel = new PageHeaderModel { PageDetail = @Resources.AppResources.hdrVehicleDetails, supplementVM = Model.supplementVM } }));
+Write(await Component.InvokeAsync(Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.DeletedVehicleList, model = new PageHeaderModel { PageDetail = @Resources.AppResources.hdrVehicleDetails, supplementVM = Model.supplementVM } }));
 
 #line default
 #line hidden

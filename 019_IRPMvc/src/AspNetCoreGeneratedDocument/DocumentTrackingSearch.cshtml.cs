@@ -69,7 +69,7 @@ Write(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html, false))
 #line 10 "[[project path]]/Views/Document/DocumentTrackingSearch.cshtml"
 // The header component gets DisplayPage.DocumentTracking, not DocumentTrackingSearch, and takes
 // its detail text from lblDocumentCollection.
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPageEnum = Utility.Standard.Util.ControllerConstants.DisplayPage.DocumentTracking, pageHeaderModel = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblDocumentCollection } }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.DocumentTracking, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblDocumentCollection } }));
 
 #line default
 #line hidden

@@ -35,14 +35,14 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n\r\n");
             using (Html.BeginForm("ProcessRequest", "VEHICLE", new { pgIdx = DisplayPage.eERRORCORRVEHDETAILS }))
             {
-                Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { pageIndex = DisplayPage.eVEHICLEDETAILS, tabMode = "TabChange" }));
+                Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = DisplayPage.eVEHICLEDETAILS, target = "TabChange" }));
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "EOD"))
                 {
                     Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new
                     {
-                        pageIndex = DisplayPage.ePROPERTIES,
-                        pageModel = new PageHeaderModel
+                        displayPage = DisplayPage.ePROPERTIES,
+                        model = new PageHeaderModel
                         {
                             PageDetail = AppResources.hdrErrorCorrection
                         }
@@ -52,8 +52,8 @@ namespace AspNetCoreGeneratedDocument
                 {
                     Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new
                     {
-                        pageIndex = DisplayPage.ePROPERTIES,
-                        pageModel = new PageHeaderModel
+                        displayPage = DisplayPage.ePROPERTIES,
+                        model = new PageHeaderModel
                         {
                             PageDetail = AppResources.hdrErrorCorrection
                         }
@@ -63,8 +63,8 @@ namespace AspNetCoreGeneratedDocument
                 {
                     Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new
                     {
-                        pageIndex = DisplayPage.ePROPERTIES,
-                        pageModel = new PageHeaderModel
+                        displayPage = DisplayPage.ePROPERTIES,
+                        model = new PageHeaderModel
                         {
                             PageDetail = AppResources.hdrVehicleDetails
                         }

@@ -34,12 +34,12 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n\r\n");
             using (Html.BeginForm("ProcessRequest", "VEHICLE", new { pgIdx = DisplayPage.eERRORCORRVEHDETAILSVIEW }))
             {
-                Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { pageIndex = DisplayPage.eVEHICLEDETAILSVEIW }));
+                Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = DisplayPage.eVEHICLEDETAILSVEIW }));
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new
                 {
-                    pageIndex = DisplayPage.ePROPERTIES,
-                    pageModel = new PageHeaderModel
+                    displayPage = DisplayPage.ePROPERTIES,
+                    model = new PageHeaderModel
                     {
                         PageDetail = AppResources.hdrVehicleDetails,
                         isViewPage = true

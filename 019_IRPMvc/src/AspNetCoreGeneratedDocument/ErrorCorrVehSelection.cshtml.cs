@@ -79,7 +79,7 @@ Write(Html.Raw(Html.cValidationSummary(false)));
                 #line default
                 #line hidden
                 #nullable restore
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new {PageID=Utility.Standard.Util.ControllerConstants.DisplayPage.Vehicle_Ownership, headerModel=new Utility.Core.Models.PageHeaderModel { PageDetail=Utility.Standard.Resources.AppResources.hdrVehicleSelectionDetails, EntFun=DescriptionLbl , supplementVM=Model.supplementVM }}));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new {displayPage=Utility.Standard.Util.ControllerConstants.DisplayPage.Vehicle_Ownership, model=new Utility.Core.Models.PageHeaderModel { PageDetail=Utility.Standard.Resources.AppResources.hdrVehicleSelectionDetails, EntFun=DescriptionLbl , supplementVM=Model.supplementVM }}));
 
                 #line default
                 #line hidden

@@ -41,8 +41,8 @@ namespace AspNetCoreGeneratedDocument
             {
                 Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new
                 {
-                    pageIndex = DisplayPage.eERRORCORRVEHICLEDETAILS,
-                    tabMode = "TabChange"
+                    displayPage = DisplayPage.eERRORCORRVEHICLEDETAILS,
+                    target = "TabChange"
                 }));
                 Write(Html.Raw(CelticGenericHtmlHelper.cValidationSummary(Html)));
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
@@ -72,8 +72,8 @@ namespace AspNetCoreGeneratedDocument
                 }
                 Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new
                 {
-                    pageIndex = DisplayPage.ePROPERTIES_EOD,
-                    pageModel = new PageHeaderModel
+                    displayPage = DisplayPage.ePROPERTIES_EOD,
+                    model = new PageHeaderModel
                     {
                         PageDetail = AppResources.hdrVehicleDetails,
                         EntFun = DescriptionLbl,

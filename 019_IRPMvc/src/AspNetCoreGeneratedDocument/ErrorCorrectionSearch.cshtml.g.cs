@@ -103,7 +103,7 @@ using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", "
 #line (48,6)-(52,71) 2 "D:\PROJECT\IRP_WEB_Standard_Truck_Feature_1_Base_net8.0\IRPMvc.Core\Views\ErrorCorrection\ErrorCorrectionSearch.cshtml"
 Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName,
                     new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.FleetSearch,
-                    PageHeaderModel = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrErrorCorrection, EntFun = DescriptionLbl}}));
+                    model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrErrorCorrection, EntFun = DescriptionLbl}}));
 
 #line default
 #line hidden

@@ -170,7 +170,7 @@ using (Html.BeginForm("ProcessRequest", FactoryPriceInquiryController.Controller
 #nullable disable
 #nullable restore
 #line 14 "C:\Users\builduser\source\repos\IRP_4_0\IRPMvc.Core\Views\FactoryPriceInquiry\FactoryPriceInquiry.cshtml"
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { pageHeaderDisplayPage = ControllerConstants.DisplayPage.AdditionalInquiries, pHmodel = new PageHeaderModel() { PageDetail = AppResources.lbladditiionalInquiries, EntFun = AppResources.hdrFactoryPriceInquiry } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.AdditionalInquiries, model = new PageHeaderModel() { PageDetail = AppResources.lbladditiionalInquiries, EntFun = AppResources.hdrFactoryPriceInquiry } }));
 
 #line default
 #line hidden

@@ -104,7 +104,7 @@ Write(Html.HiddenFor(m => m.hfReceiptDate));
 WriteLiteral("\r\n");
 // The header component receives screen function InitPaymentConfirm, not the
 // InstallmentPaymentConfirm used as the form action. It is flagged as a view page.
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { screenFunction = Utility.Standard.Util.ControllerConstants.DisplayPage.InitPaymentConfirm, PageHeaderModel = new Utility.Core.Models.PageHeaderModel { PageDetail = AppResources.hdrPaymentVerification, isViewPage = true } }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.InitPaymentConfirm, model = new Utility.Core.Models.PageHeaderModel { PageDetail = AppResources.hdrPaymentVerification, isViewPage = true } }));
 WriteLiteral("        ");
         // The partial's file name is built from the enum member name, so renaming
         // OverrideAccountStatus means renaming the .cshtml too. When overrideAuthenticatorVM is

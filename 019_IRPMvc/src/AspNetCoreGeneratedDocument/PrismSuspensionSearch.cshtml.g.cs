@@ -58,7 +58,7 @@ namespace AspNetCoreGeneratedDocument
 #nullable disable
 
 #line 10 "IRPMvc.Core/Controllers/Admin/PrismSuspensionSearch.cshtml"
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { D = (ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.LandingPage, HeaderText = new PageHeaderModel() { PageDetail = AppResources.hdrAdministrative }, ButtonToDisplay = "btnProceed" }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = (ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.LandingPage, model = new PageHeaderModel() { PageDetail = AppResources.hdrAdministrative }, ButtonToDisplay = "btnProceed" }));
 
 #line default
 #line hidden

@@ -119,7 +119,7 @@ WriteLiteral("\r\n");
             #line default
             #line hidden
             
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.SubHeader, pageModel = new PageHeaderModel { PageDetail = AppResources.lblDocumentCollection }, controlToHideOnConfirm = "btnProceed" }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.SubHeader, model = new PageHeaderModel { PageDetail = AppResources.lblDocumentCollection }, controlToHideOnConfirm = "btnProceed" }));
 
             
             #line default

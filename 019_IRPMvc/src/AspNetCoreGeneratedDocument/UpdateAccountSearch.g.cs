@@ -117,7 +117,7 @@ using Constants = Utility.Standard.Util.Constants;
             await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
 #nullable restore
 #line 20 "/Views/IRPAccount/UpdateAccountSearch.cshtml"
-   Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = (ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.UpdateAccountSearch,pageDetails = new PageHeaderModel{PageDetail= AppResources.hdrAccount} }));
+   Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = (ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.UpdateAccountSearch,model = new PageHeaderModel{PageDetail= AppResources.hdrAccount} }));
 
 #line default
 #line hidden

@@ -148,7 +148,7 @@ using static Utility.Standard.Resources.AppResources;
         WriteLiteral("\r\n");
 #nullable restore
 #line 12 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-   Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.UPDATE_FLEET, PageHeaderModel = new PageHeaderModel() { PageDetail = lblFleet } }));
+   Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.UPDATE_FLEET, model = new PageHeaderModel() { PageDetail = lblFleet } }));
 
 #line default
 #line hidden

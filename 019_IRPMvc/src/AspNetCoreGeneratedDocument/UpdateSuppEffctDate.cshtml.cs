@@ -43,7 +43,7 @@ namespace AspNetCoreGeneratedDocument
 
                 Write(Html.cValidationSummary(false));
 
-                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { id = ControllerConstants.DisplayPage.IRP0033, control = new PageHeaderModel { PageDetail = AppResources.hdrAdministrative, EntFun = AppResources.hdrUpdateSupplementEffectiveDate } }));
+                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IRP0033, model = new PageHeaderModel { PageDetail = AppResources.hdrAdministrative, EntFun = AppResources.hdrUpdateSupplementEffectiveDate } }));
 
                 if (Model.ShowOverrideAuthenticator)
                 {

@@ -61,7 +61,7 @@ namespace AspNetCoreGeneratedDocument
                 // button.
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 Write(CelticGenericHtmlHelper.cValidationSummary(Html, false));
-                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new {DisplayPage =Utility.Standard.Util.ControllerConstants.DisplayPage.vwVehicleInquiry, pageHeader=new PageHeaderModel()
+                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new {DisplayPage =Utility.Standard.Util.ControllerConstants.DisplayPage.vwVehicleInquiry, model=new PageHeaderModel()
                 {
                     PageDetail = AppResources.hdrFleetSearch,
                     EntFun = AppResources.VehicleInquiry

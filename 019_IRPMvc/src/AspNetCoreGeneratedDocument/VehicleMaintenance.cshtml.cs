@@ -68,7 +68,7 @@ namespace AspNetCoreGeneratedDocument
 
             
             #line 17 "Views\Vehicle\VehicleMaintenance.cshtml"
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.VehicleMaintenance, PageHeader = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblvehicleadmin, EntFun = Utility.Standard.Resources.AppResources.hdrVehicleMaintenance } }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.VehicleMaintenance, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblvehicleadmin, EntFun = Utility.Standard.Resources.AppResources.hdrVehicleMaintenance } }));
 
             
             #line default

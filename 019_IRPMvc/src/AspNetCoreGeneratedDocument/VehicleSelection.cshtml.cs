@@ -42,11 +42,11 @@ WebSessionContext webContext = this.httpContextAccessor.HttpContext.Session.GetS
 // fields and the search boxes must stay inside it to be submitted.
 using (Html.BeginForm("ProcessRequest", "VEHICLE", new { pageMode = ControllerConstants.DisplayPage.VEHICLE }))
 {
-Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { pageMode = ControllerConstants.DisplayPage.VEHICLE }));
+Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.VEHICLE }));
 // The shared hidden fields are rendered inside the form so they travel with every post.
 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
 Write(Html.cValidationSummary(false));
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { PageMode = ControllerConstants.DisplayPage.VEHICLE_SELECTION, headerText = new PageHeaderModel { PageDetail = AppResources.hdrVehicleSelectionDetails, supplementVM = Model.supplementVM } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.VEHICLE_SELECTION, model = new PageHeaderModel { PageDetail = AppResources.hdrVehicleSelectionDetails, supplementVM = Model.supplementVM } }));
 
             WriteLiteral(@"    <div class=""mainDiv"" default-button=""btnBack"">
         <div class=""wrapper wrapper-content animated fadeInUp"">

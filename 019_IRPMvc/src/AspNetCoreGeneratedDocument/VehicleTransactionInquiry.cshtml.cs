@@ -100,7 +100,7 @@ using Utility.Standard.Resources;
 #line hidden
 #nullable restore
 #line 24 "IRP_New_Repo/IRPMvc.Core/Views/Vehicle/VehicleTransactionInquiry.cshtml"
-           Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.VehicleAuthorityInformationInquiry, objPageHeader = new PageHeaderModel { PageDetail = AppResources.VehicleInquiry, EntFun = AppResources.lblvehicleSupInquiry } }));
+           Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.VehicleAuthorityInformationInquiry, model = new PageHeaderModel { PageDetail = AppResources.VehicleInquiry, EntFun = AppResources.lblvehicleSupInquiry } }));
 
 #line default
 #line hidden

@@ -51,7 +51,7 @@ namespace AspNetCoreGeneratedDocument
             {
                 Write(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html, false));
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
-                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { buttonName = Utility.Standard.Util.ControllerConstants.DisplayPage.Others, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblothers } }));
+                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Others, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.lblothers } }));
                 Write(Html.HiddenFor(m => m.IsDisplayGrid));
                 Write(Utility.Core.Util.CelticGenericHtmlHelper.cHiddenFor(Html, m => m.currentPageNbr));
 

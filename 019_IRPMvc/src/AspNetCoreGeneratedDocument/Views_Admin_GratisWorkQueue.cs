@@ -43,7 +43,7 @@ using (Html.BeginForm("ProcessRequest", "Admin", new { DisplayPage = Utility.Sta
 
 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
 
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.ADMIN, PageHeaderModel = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrAdmin} }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.ADMIN, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrAdmin} }));
 
             WriteLiteral("    <div class=\"mainDiv\" default-button=\"btnSearch\">\r\n        <div class=\"searchPage\">\r\n            <div class=\"HeaderBackgroundColor myTablecontent\">");
             

@@ -81,7 +81,7 @@ Write(Html.cValidationSummary(false));
 #line 12 "C:\Section\Prism\IRPMVC.Core\Views\Admin\PrismSuspInfoEnclosure.cshtml"
 // The page header is rendered inside the form, ahead of the content boxes. submitButtonId is
 // passed to the component as "btnProceed".
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { currentModule = ControllerConstants.DisplayPage.Prism, PageHeaderProp = new PageHeaderModel { PageDetail = AppResources.lblothers }, submitButtonId = "btnProceed" }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Prism, model = new PageHeaderModel { PageDetail = AppResources.lblothers }, submitButtonId = "btnProceed" }));
 
 #line default
 #line hidden

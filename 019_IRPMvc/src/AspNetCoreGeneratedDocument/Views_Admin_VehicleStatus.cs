@@ -113,7 +113,7 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
             
             #line 12 "..\..\Views\Admin\VehicleStatus.cshtml"
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.AdminReports, pageHeaderModel = new PageHeaderModel { PageDetail = AppResources.lblReports } }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.AdminReports, model = new PageHeaderModel { PageDetail = AppResources.lblReports } }));
 
 #line default
 #line hidden

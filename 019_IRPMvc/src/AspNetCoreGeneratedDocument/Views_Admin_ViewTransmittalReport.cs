@@ -47,7 +47,7 @@ namespace AspNetCoreGeneratedDocument
 #nullable disable
 #nullable restore
 #line 10 "E:\Ralravik\Code\MVC\IRPMvc.Core\Views\Admin\ViewTransmittalReport.cshtml"
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.ViewTransmittalReport, pageHeaderModel = new PageHeaderModel() {PageDetail = AppResources.lblReports, EntFun = AppResources.lblTransmittalReport} }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.ViewTransmittalReport, model = new PageHeaderModel() {PageDetail = AppResources.lblReports, EntFun = AppResources.lblTransmittalReport} }));
 
 #line default
 #line hidden

@@ -67,7 +67,7 @@ Write(Html.cValidationSummary());
 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
 
 // The page header is given DisplayPage.Audit, while the form above posts DisplayPage.Wip.
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displaySelectionPage = ControllerConstants.DisplayPage.Audit, pageHeaderModel =new PageHeaderModel{PageDetail = AppResources.hdrAudit} }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Audit, model =new PageHeaderModel{PageDetail = AppResources.hdrAudit} }));
 
 WriteLiteral(@"    <div class=""mainDiv"">
         <div class=""wrapper wrapper-content animated fadeInUp"">

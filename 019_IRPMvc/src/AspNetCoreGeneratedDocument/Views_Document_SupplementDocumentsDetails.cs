@@ -71,7 +71,7 @@ WriteLiteral("\r\n");
             #line 29 "..\..\Views\Document\SupplementDocumentsDetails.cshtml"
    // The page header receives the supplementVM set above. buttonName ties it to the Proceed
    // button.
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.RefreshIrp, pageHeaderModel = new Utility.Core.Models.PageHeaderModel{PageDetail=Utility.Standard.Resources.AppResources.hdrDoc,supplementVM=Model.supplementVM}, buttonName = "btnProceed" }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.RefreshIrp, model = new Utility.Core.Models.PageHeaderModel{PageDetail=Utility.Standard.Resources.AppResources.hdrDoc,supplementVM=Model.supplementVM}, buttonName = "btnProceed" }));
 
             
             #line default

@@ -45,7 +45,7 @@ namespace AspNetCoreGeneratedDocument
 
    // The header is given CurrentPage = Fleet, not the Search value the form posts, with the Fleet
    // label as its detail text.
-   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { CurrentPage = ControllerConstants.DisplayPage.Fleet, PageModel = _pageHeaderModel }));
+   Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Fleet, model = _pageHeaderModel }));
 
    // The hidden fields get the whole model and sit inside the form, so their values post back with
    // the account number.

@@ -72,8 +72,8 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.c
 // The header component gets both a page code and a PageHeaderModel. It is invoked inside the form
 // and before the search box, so it appears above the fields.
 Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new {
-             headerCode = ControllerConstants.DisplayPage.JurisdictionfeeInquiryPage,
-             pageHeaderModel = new PageHeaderModel {
+             displayPage = ControllerConstants.DisplayPage.JurisdictionfeeInquiryPage,
+             model = new PageHeaderModel {
                   PageDetail = AppResources.hdrFleetSearch,
                   EntFun = AppResources.hdrJurisdictionFeeInq
              }

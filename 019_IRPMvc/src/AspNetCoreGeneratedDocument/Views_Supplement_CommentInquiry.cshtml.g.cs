@@ -48,7 +48,7 @@ using (Html.BeginForm("ProcessRequest", "Supplement", FormMethod.Post, new { id 
     await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
     Write(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html,false));
 
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayFunction = ControllerConstants.DisplayPage.HomePage, pageHeaderViewModel = new PageHeaderModel { PageDetail = AppResources.lbladditiionalInquiries, EntFun = AppResources.hdrCommentInquiry } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.HomePage, model = new PageHeaderModel { PageDetail = AppResources.lbladditiionalInquiries, EntFun = AppResources.hdrCommentInquiry } }));
 
         WriteLiteral("    <div class=\"mainDiv\">\r\n        <div class=\"wrapper wrapper-content animated fadeInUp\">\r\n            <div class=\"box-wrapper\">\r\n                <div class=\"box-title\">\r\n                    <h4>");
                    Write(AppResources.hdrCustomerSearch);

@@ -40,7 +40,7 @@ namespace AspNetCoreGeneratedDocument
             {
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 Write(WelvidexGenericHtmlHelper.cValidationSummary(Html, false));
-                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Supplement, pageHeaderModel = new PageHeaderModel { PageDetail = AppResources.hdrVehicleDetails } }));
+                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Supplement, model = new PageHeaderModel { PageDetail = AppResources.hdrVehicleDetails } }));
                 Write(WelvidexGenericHtmlHelper.cHiddenFor(Html, m => m.DeletionDate));
                 WriteLiteral("    <div class=\"mainDiv\">\r\n        <div class=\"HeaderBackgroundColor\">\r\n            <div>\r\n                ");
                 Write(AppResources.hdrAccountDetails);

@@ -114,7 +114,7 @@ Write(Html.Raw(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html
             #line 31 "D:\IRP_SourceCode\IRPUIC_90\Standard\IRPMvc.Core\Views\Vehicle\ErrorCorrVehSearch.cshtml"
    // This passes ERROR_CORRECTION_VEHICLE_SEARCH as its display page. The form and the tab use
    // ERROR_CORR_VEH_SEARCH, so the two constants must be kept in step separately.
-   Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE_SEARCH, pageHeaderModel = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrVehicleSearch, EntFun = DescriptionLbl, supplementVM = Model.supplementVM } }));
+   Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE_SEARCH, model = new Utility.Core.Models.PageHeaderModel { PageDetail = Utility.Standard.Resources.AppResources.hdrVehicleSearch, EntFun = DescriptionLbl, supplementVM = Model.supplementVM } }));
 
             
             #line default

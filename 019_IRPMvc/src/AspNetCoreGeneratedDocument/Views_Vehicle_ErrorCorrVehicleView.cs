@@ -63,7 +63,7 @@ await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.c
 
 // Tab clicks go to TabChange under their own display page, separate from the form's
 // ERRORCORR_VEHICLE.
-Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = DisplayPage.ERRORCORR_VEHICLE_TAB, actionName = "TabChange" }));
+Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = DisplayPage.ERRORCORR_VEHICLE_TAB, target = "TabChange" }));
 
 Write(Html.cValidationSummary(false));
 
@@ -71,7 +71,7 @@ Write(Html.cValidationSummary(false));
            // combination leaves the label empty, so the header shows no correction name.
            string DescriptionLbl = ""; if(webContext.OperationLevel == ErrorCorrectionModule.Vehicle){ if(webContext.IrpFunction == "EOD"){ DescriptionLbl = "Do-Vehicle"; }else if(webContext.IrpFunction == "EOU"){DescriptionLbl = "Undo Vehicle"; } }else if(webContext.OperationLevel == ErrorCorrectionModule.Fleet){ if(webContext.IrpFunction == "EOD"){ DescriptionLbl = "Do-Fleet"; }}else if(webContext.OperationLevel == ErrorCorrectionModule.Weight){ if(webContext.IrpFunction == "EOD"){ DescriptionLbl = "Do-Weight"; }}else if(webContext.OperationLevel == ErrorCorrectionModule.Mileage) { if(webContext.IrpFunction == "EOD"){ DescriptionLbl = "Do-Distance"; }}
 
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.EMPTY , pageHeaderModel = new PageHeaderModel { PageDetail = Resources.hdrVehicleDetails , EntFun = DescriptionLbl } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.EMPTY , model = new PageHeaderModel { PageDetail = Resources.hdrVehicleDetails , EntFun = DescriptionLbl } }));
 
 // This element starts empty on the server.
 WriteLiteral("   <div id=\"validationSummary\" class=\"mainValidation\"></div>\r\n");

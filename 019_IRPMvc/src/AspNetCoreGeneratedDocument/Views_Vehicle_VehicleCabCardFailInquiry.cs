@@ -39,7 +39,7 @@ namespace AspNetCoreGeneratedDocument
             {
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 Write(Html.cValidationSummary(false));
-                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.RegModule, pageHeader = new PageHeaderModel() { PageDetail = Resources.AppResources.VehicleInquiry, EntFun = Resources.AppResources.hdrVehicleCabCardFailInquiry } }));
+                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.RegModule, model = new PageHeaderModel() { PageDetail = Resources.AppResources.VehicleInquiry, EntFun = Resources.AppResources.hdrVehicleCabCardFailInquiry } }));
                 // These hidden fields hold the criteria of the last submitted search. The grid
                 // script reads them and not the text boxes, so paging and sorting keep the
                 // submitted filter even after the boxes are edited. A renamed field has to be

@@ -135,11 +135,11 @@ using Utility.Core.Models;
                 // Rendered inside the form so the shared hidden fields are posted with it.
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 // Called with the same AddWeightGroup mode that the form posts with.
-                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { mode = Utility.Standard.Util.ControllerConstants.DisplayPage.AddWeightGroup}));
+                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.AddWeightGroup}));
                 Write(Html.cValidationSummary(false));
                 // The header receives the supplementVM copied above together with the page
                 // heading. It is called inside the form, so any field it renders is posted.
-                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { viewPageId = Utility.Standard.Util.ControllerConstants.DisplayPage.WeightGroupDetails, pageHeaderModel = new Utility.Core.Models.PageHeaderModel() { PageDetail = AppResources.hdrFleetWeightGroupDetails, supplementVM = Model.supplementVM }, name = "btn" + Utility.Core.Util.Buttons.APPLY_BUTTON }));
+                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WeightGroupDetails, model = new Utility.Core.Models.PageHeaderModel() { PageDetail = AppResources.hdrFleetWeightGroupDetails, supplementVM = Model.supplementVM }, name = "btn" + Utility.Core.Util.Buttons.APPLY_BUTTON }));
                 // Renders as the bool's text, "True" or "False". The page script compares this
                 // field with 'False' before re-enabling weight boxes, so it must keep rendering in
                 // that form.
@@ -673,8 +673,8 @@ using Utility.Core.Models;
 #nullable restore
 #line 243 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\WeightGroup\WeightGroupDetails.cshtml"
                 // Only a non-empty list is passed to the component; otherwise all three calls
-                // share gridId 1 and Title "WGT".
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { viewPageId = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, gridId = 1, commentsVM = Model.commentsVM1, Title = "WGT" }));
+                // share index 1 and commentType "WGT".
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, index = 1, commentsVM = Model.commentsVM1, commentType = "WGT" }));
 
 #line default
 #line hidden
@@ -690,7 +690,7 @@ using Utility.Core.Models;
 #nullable disable
 #nullable restore
 #line 246 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\WeightGroup\WeightGroupDetails.cshtml"
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { viewPageId = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, gridId = 1, Title = "WGT" }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, index = 1, commentType = "WGT" }));
 
 #line default
 #line hidden
@@ -707,7 +707,7 @@ using Utility.Core.Models;
 #nullable disable
 #nullable restore
 #line 250 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\WeightGroup\WeightGroupDetails.cshtml"
-            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { viewPageId = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, gridId = 1, Title = "WGT" }));
+            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, index = 1, commentType = "WGT" }));
 
 #line default
 #line hidden

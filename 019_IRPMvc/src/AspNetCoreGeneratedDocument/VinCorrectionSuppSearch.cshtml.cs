@@ -54,7 +54,7 @@ namespace AspNetCoreGeneratedDocument
     // The shared hidden fields are rendered inside the form so they post back with each request.
     await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
     Write(Html.cValidationSummary(false));
-    Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { pageView = DisplayPage.detail, pageHeaderMod = new PageHeaderModel { PageDetail = AppResources.lblvehicleadmin } }));
+    Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.detail, model = new PageHeaderModel { PageDetail = AppResources.lblvehicleadmin } }));
      // The override prompt is written only when the model asks for it. It sits inside the form, so
      // its fields post with the search.
      if (Model.ShowOverrideAuthenticator)

@@ -41,7 +41,7 @@ Write(Html.cValidationSummary(false));
 
     var incompletePageHeaderModel2 = new PageHeaderModel() { PageDetail = AppResources.hdrAccountDetails, isViewPage = true };
 
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.ViewDetails, pageHeaderModel = incompletePageHeaderModel2 }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.ViewDetails, model = incompletePageHeaderModel2 }));
 
 Write(Html.cHiddenFor(m => m.cviewCheckDt));
 

@@ -77,7 +77,7 @@ ViewBag.ViewPath = "~/views/Vehicle/VinCorrectionVehSelectionView.cshtml";
 #line 14 "C:\CALVOVAN\IRP\IRP\Views\Vehicle\VinCorrectionVehSelectionView.cshtml"
 // The section is picked by casting the number 98 to DisplayPage, so renumbering or reordering that
 // enum silently changes which section the tab component receives.
-Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { section = (ControllerConstants.DisplayPage)98 }));
+Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = (ControllerConstants.DisplayPage)98 }));
 
 #line default
 #line hidden
@@ -131,7 +131,7 @@ Write(CelticGenericHtmlHelper.cValidationSummary(Html, false));
 // The header section is also a raw cast, here of 33, and it carries the same enum-ordering
 // dependency as the tab component above.
 Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName,
-new {section = (ControllerConstants.DisplayPage)33, param1 = baseModel }));
+new {displayPage = (ControllerConstants.DisplayPage)33, model = baseModel }));
 
 #line default
 #line hidden

@@ -70,13 +70,15 @@ namespace Utility.Core.MVC.Components.PVComments
         /// the caller must not expect a rendered result for them.
         /// </summary>
         public
-            IViewComponentResult Invoke(ControllerConstants.DisplayPage displayPage, int index, CommentsVM commentsVM, string commentType, string defaultAccessLevel)
+            IViewComponentResult Invoke(ControllerConstants.DisplayPage displayPage, int index, CommentsVM commentsVM, string commentType, string defaultAccessLevel, bool commentVisible)
         {
             IViewComponentResult view = null;
 
             switch (displayPage)
             {
                 case ControllerConstants.DisplayPage.Comment:
+                    // _CommentView reads the caller's visibility flag from the route values.
+                    RouteData.Values["CommentDivVisible"] = commentVisible;
                     view = CommentView(index, commentsVM, commentType, defaultAccessLevel);
                     break;
                 case ControllerConstants.DisplayPage.StagingComment:
