@@ -293,9 +293,10 @@ namespace EntMvc.Core.Controllers
                 else if (viewModel.form_button_Name == Buttons.Register)
                 {
 
-                    vActionResult = this.RedirectToAction(nameof(ProcessRequest), "SelfRegistration", new
+                    // The public registration screen (no SelfRegistration controller exists in any part).
+                    vActionResult = this.RedirectToAction(nameof(ProcessRequest), "GeneralPublic", new
                     {
-                        displayPage = DisplayPage.ORGQUALIFICATIONASSESSMENT.ToString()
+                        displayPage = DisplayPage.RegistrationForm.ToString()
                     });
                 }
                 else
@@ -584,7 +585,7 @@ namespace EntMvc.Core.Controllers
                     webContext.IrpFunction = "FORGET_PASSWORD";
                     vActionResult = this.RedirectToAction(nameof(UserManagementController.ProcessRequest), "UserManagement", new
                     {
-                        displayPage = DisplayPage.FORGET_PASSWORD.ToString()
+                        displayPage = DisplayPage.MODIFY_PASS_CINIC_FORGET_PWD_PAGE.ToString()
                     });
                 }
 
