@@ -1234,5 +1234,6 @@ namespace Utility.Core.Util
         install_selected,
         cancel_group_select,
         all_select,
+        ContinueCreate,
     }
 }

@@ -148,5 +148,9 @@ namespace Utility.Core.Util
         irpmclaimform,
         rdSearch,
         vinCorrection,
+        BusinessDay,
+        Inventory,
+        AdjustDeposit,
+        AdjustDiscardDeposit,
     }
 }
