@@ -16,5 +16,11 @@ namespace Utility.Standard.Resources {
         public static string hdrOutstandingBalanceforAudit => getResourceString("hdrOutstandingBalanceforAudit", resourceCulture);
         
         public static string hdrFromRetuenYearQuarter => getResourceString("hdrFromRetuenYearQuarter", resourceCulture);
+        
+        public static string hdrFeeCalcHandLog => getResourceString("hdrFeeCalcHandLog", resourceCulture);
+        
+        public static string hdrErrorAuditInquiry => getResourceString("hdrErrorAuditInquiry", resourceCulture);
+        
+        public static string hdrErrorCorrectionInquiry => getResourceString("hdrErrorCorrectionInquiry", resourceCulture);
     }
 }
