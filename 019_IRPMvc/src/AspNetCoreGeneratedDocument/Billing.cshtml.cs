@@ -141,7 +141,7 @@ namespace AspNetCoreGeneratedDocument
                     EntFun = descriptionLabel,
                     supplementVM = Model.supplementVM
                 };
-                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.BillingPageHeader, pageHeaderModel = pageHeader }));
+                Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = DisplayPage.BillingPageHeader, model = pageHeader }));
 
                 // These hidden fields carry server values back on post and feed the scripts.
                 // fleetEmailId and fleetFax are read by populateEmailIdandFax to prefill delivery
@@ -1686,17 +1686,17 @@ namespace AspNetCoreGeneratedDocument
 
         private Task<IHtmlContent> InvokeComments(int commentIndex, CommentsVM commentsVM, string commentType)
         {
-            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, commentIndex, commentsVM, commentType });
+            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, index = commentIndex, commentsVM, commentType });
         }
 
         private Task<IHtmlContent> InvokeComments(int commentIndex, string commentType, bool commentVisible)
         {
-            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, commentIndex, commentType, commentVisible });
+            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, index = commentIndex, commentType, commentVisible });
         }
 
         private Task<IHtmlContent> InvokeComments(int commentIndex, string commentType)
         {
-            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, commentIndex, commentType });
+            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, index = commentIndex, commentType });
         }
 
         /// <summary>
