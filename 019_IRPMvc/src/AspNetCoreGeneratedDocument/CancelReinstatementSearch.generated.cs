@@ -192,7 +192,7 @@ Write(Html.cValidationSummary(false));
 #line 28 "D:\Projects\ZENLETIX\IRPMvc.Core\Views\Supplement\CancelReinstatementSearch.cshtml"
 // The page header receives the cancel labels, while the box title below uses the general
 // supplement search heading.
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPageType = ControllerConstants.DisplayPage.HEADER, pageHeader = new PageHeaderModel() { PageDetail = AppResources.lbltransactioncancel, EntFun = AppResources.hdrCancelReinstatement } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.HEADER, model = new PageHeaderModel() { PageDetail = AppResources.lbltransactioncancel, EntFun = AppResources.hdrCancelReinstatement } }));
 
 #line default
 #line hidden

@@ -105,7 +105,7 @@ Write(Html.cHiddenFor<CancelReinstatementDetailsVM, string>(m => m.selectedStrin
 #line 33 "D:\IRP-master\IRpNewClone\IRPMvc.Core\Views\Supplement\CancelReinstatementDetails.cshtml"
 // The property names of the anonymous argument object must match the component's InvokeAsync
 // parameter names, Page and PageHeaderModel. A renamed property is not bound to its parameter.
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { Page = ControllerConstants.DisplayPage.ViewSupplement, PageHeaderModel = new PageHeaderModel() { PageDetail = AppResources.hdrSupplement, EntFun = AppResources.hdrCancelReinstatement } }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.ViewSupplement, model = new PageHeaderModel() { PageDetail = AppResources.hdrSupplement, EntFun = AppResources.hdrCancelReinstatement } }));
 
 #line default
 #line hidden

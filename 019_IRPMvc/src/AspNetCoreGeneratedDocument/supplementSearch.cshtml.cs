@@ -85,7 +85,7 @@ using (global::Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessReq
                     pageDetail = Resources.AppResources.hdrDistanceInquiry;
 			}
 
-Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.Supplement, PageHeaderModel = new PageHeaderModel { PageDetail = pageDetail, EntFun = entFun } }));
+Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { DisplayPage = ControllerConstants.DisplayPage.Supplement, model = new PageHeaderModel { PageDetail = pageDetail, EntFun = entFun } }));
 
         if (Model.ShowOverrideAuthenticator)
         {
