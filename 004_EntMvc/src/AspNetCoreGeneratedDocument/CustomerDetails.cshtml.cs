@@ -1029,7 +1029,7 @@ WriteAttributeValue("", 59396, docNumber, 59396, 10, false);
                     if (Model.commentsVM1.CommentList.Count() > 0 || Model.commentsVM1.editComment.CommentTxt != null)
                     {
        Write(await Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new {
-           displayPage = ControllerConstants.DisplayPage.PKColDecSearchResult
+           displayPage = ControllerConstants.DisplayPage.Comment
             , index = 1
             ,commentsVM = Model.commentsVM1
            , commentType = "CLIENT"}));
@@ -1037,7 +1037,7 @@ WriteAttributeValue("", 59396, docNumber, 59396, 10, false);
                     else
                     {
    Write(await Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new {
-       displayPage = ControllerConstants.DisplayPage.PKColDecSearchResult
+       displayPage = ControllerConstants.DisplayPage.Comment
        , index = 1
        , commentType = "CLIENT"}));
                     }
@@ -1045,7 +1045,7 @@ WriteAttributeValue("", 59396, docNumber, 59396, 10, false);
                 else
                 {
    Write(await Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new {
-       displayPage = ControllerConstants.DisplayPage.PKColDecSearchResult
+       displayPage = ControllerConstants.DisplayPage.Comment
        , index = 1
        , commentType = "CLIENT"}));
                 }

@@ -664,16 +664,16 @@ namespace AspNetCoreGeneratedDocument
             // component; otherwise it is called without one.
             if (Model.CommentsVM1.CommentList.Count() > 0 || Model.CommentsVM1.editComment.CommentTxt != null)
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 1, commentsVM = Model.CommentsVM1, commentType = "UWT", commentVisible = Model.commentVisible }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Comment, index = 1, commentsVM = Model.CommentsVM1, commentType = "UWT", commentVisible = Model.commentVisible }));
             }
             else
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 1, commentType = "UWT", commentVisible = Model.commentVisible }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Comment, index = 1, commentType = "UWT", commentVisible = Model.commentVisible }));
             }
         }
         else
         {
-            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 1, commentType = "UWT", commentVisible = Model.commentVisible }));
+            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Comment, index = 1, commentType = "UWT", commentVisible = Model.commentVisible }));
         }
         if (context.IsInternal)
         {
@@ -697,11 +697,11 @@ namespace AspNetCoreGeneratedDocument
             // exist, the component gets the comment list and no visibility flag.
             if (Model.CommentsVM2 != null && Model.CommentsVM2.CommentList.Count() > 0)
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 2, commentsVM = Model.CommentsVM2, commentType = "INVFO"}));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Comment, index = 2, commentsVM = Model.CommentsVM2, commentType = "INVFO"}));
             }
             else
             {
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.IrpPermit, index = 2, commentType = "INVFO", commentVisible = Model.feeOverrideCmntVisible }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Comment, index = 2, commentType = "INVFO", commentVisible = Model.feeOverrideCmntVisible }));
             }
             WriteLiteral("                </div>\r\n");
         }

@@ -1686,17 +1686,17 @@ namespace AspNetCoreGeneratedDocument
 
         private Task<IHtmlContent> InvokeComments(int commentIndex, CommentsVM commentsVM, string commentType)
         {
-            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, index = commentIndex, commentsVM, commentType });
+            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comment, index = commentIndex, commentsVM, commentType });
         }
 
         private Task<IHtmlContent> InvokeComments(int commentIndex, string commentType, bool commentVisible)
         {
-            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, index = commentIndex, commentType, commentVisible });
+            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comment, index = commentIndex, commentType, commentVisible });
         }
 
         private Task<IHtmlContent> InvokeComments(int commentIndex, string commentType)
         {
-            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comments, index = commentIndex, commentType });
+            return Component.InvokeAsync(PVCommentsViewComponent.ComponentName, new { displayPage = DisplayPage.Comment, index = commentIndex, commentType });
         }
 
         /// <summary>

@@ -994,7 +994,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 284 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
                              // This is the only call that passes existing comments. It runs only
                              // when the list has at least one entry.
-                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentsVM = Model.commentsVM1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
+                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Comment, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentsVM = Model.commentsVM1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
 
 #line default
 #line hidden
@@ -1013,7 +1013,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 287 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
                              // An empty comment list is handled the same way as a missing view
                              // model: the component gets no comments.
-                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
+                             Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Comment, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
 
 #line default
 #line hidden
@@ -1034,7 +1034,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 292 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
                        // Internal user with no comments view model. The arguments are identical to
                        // the empty-list case.
-                       Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = IRPMvc.Core.Controllers.CHDataLoadController.DisplayPage.CHDataLoadDetails, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
+                       Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Comment, index = Utility.Core.Util.Comments.CommentsEntry.Tab1, commentType = IRPMvc.Core.Controllers.CHDataLoadController.TranCode }));
 
 #line default
 #line hidden

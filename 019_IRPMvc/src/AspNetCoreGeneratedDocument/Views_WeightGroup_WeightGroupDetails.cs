@@ -674,7 +674,7 @@ using Utility.Core.Models;
 #line 243 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\WeightGroup\WeightGroupDetails.cshtml"
                 // Only a non-empty list is passed to the component; otherwise all three calls
                 // share index 1 and commentType "WGT".
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, index = 1, commentsVM = Model.commentsVM1, commentType = "WGT" }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Comment, index = 1, commentsVM = Model.commentsVM1, commentType = "WGT" }));
 
 #line default
 #line hidden
@@ -690,7 +690,7 @@ using Utility.Core.Models;
 #nullable disable
 #nullable restore
 #line 246 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\WeightGroup\WeightGroupDetails.cshtml"
-                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, index = 1, commentType = "WGT" }));
+                Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Comment, index = 1, commentType = "WGT" }));
 
 #line default
 #line hidden
@@ -707,7 +707,7 @@ using Utility.Core.Models;
 #nullable disable
 #nullable restore
 #line 250 "G:\Projects\IRP (4.0.22.0)\Start\IRP\IRPMvc.Core\Views\WeightGroup\WeightGroupDetails.cshtml"
-            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WgtGrpComments, index = 1, commentType = "WGT" }));
+            Write(await Component.InvokeAsync(Utility.Core.MVC.Components.PVComments.PVCommentsViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.Comment, index = 1, commentType = "WGT" }));
 
 #line default
 #line hidden
