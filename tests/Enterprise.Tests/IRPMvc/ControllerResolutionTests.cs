@@ -47,19 +47,7 @@ namespace Enterprise.Tests.IRPMvc
             }
         }
 
-        // One host per run: each WebHost watches its content root (an inotify instance that lives as long as the host).
-        private static readonly Lazy<IWebHost> built = new Lazy<IWebHost>(build);
-
         private static IServiceProvider host()
-        {
-            // Startup.Configure published this host's settings services (build); other tests' hosts publish theirs.
-            IUnityContainer container = built.Value.Services.GetRequiredService<IUnityContainer>();
-            (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = (container.Resolve<IUtilSettings>(),
-                container.Resolve<IIrpSettings>(), container.Resolve<IAppUtil>(), container.Resolve<IAppSettings>());
-            return built.Value.Services;
-        }
-
-        private static IWebHost build()
         {
             string root = Directory.CreateTempSubdirectory("irpmvc").FullName;
             File.WriteAllText(Path.Combine(root, "Config.xml"),
@@ -80,7 +68,7 @@ namespace Enterprise.Tests.IRPMvc
                 .Build();
             // Startup.Configure publishes the settings services first, from the container it is given, as here.
             webHost.Services.GetRequiredService<IUnityContainer>().Resolve<Constants>();
-            return webHost;
+            return webHost.Services;
         }
 
         [Theory]
