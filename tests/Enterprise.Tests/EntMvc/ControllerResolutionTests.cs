@@ -47,6 +47,9 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
+        // The host the last test built: each holds a watch on its content root (an inotify instance) until disposed.
+        private static IWebHost last;
+
         internal static IServiceProvider host()
         {
             string root = Directory.CreateTempSubdirectory("entmvc").FullName;
@@ -69,6 +72,8 @@ namespace Enterprise.Tests.EntMvc
                 .UseStartup<global::EntMvc.Core.Startup>()
                 .UseUnityServiceProvider(container)
                 .Build();
+            last?.Dispose();
+            last = webHost;
             // Startup.Configure publishes the settings services first, from the container it is given, as here.
             webHost.Services.GetRequiredService<IUnityContainer>().Resolve<Constants>();
             return webHost.Services;

@@ -47,6 +47,9 @@ namespace Enterprise.Tests.IRPMvc
             }
         }
 
+        // The host the last test built: each holds a watch on its content root (an inotify instance) until disposed.
+        private static IWebHost last;
+
         private static IServiceProvider host()
         {
             string root = Directory.CreateTempSubdirectory("irpmvc").FullName;
@@ -66,6 +69,8 @@ namespace Enterprise.Tests.IRPMvc
                 .UseStartup<global::IRPMvc.Core.Startup>()
                 .UseUnityServiceProvider(container)
                 .Build();
+            last?.Dispose();
+            last = webHost;
             // Startup.Configure publishes the settings services first, from the container it is given, as here.
             webHost.Services.GetRequiredService<IUnityContainer>().Resolve<Constants>();
             return webHost.Services;
