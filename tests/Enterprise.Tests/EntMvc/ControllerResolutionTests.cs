@@ -25,6 +25,7 @@ namespace Enterprise.Tests.EntMvc
     /// controllers as services, Dependencies.ConfigureContainer registers the rest), builds every controller.
     /// Settings point at localhost; nothing is started.
     /// </summary>
+    [Collection("EntMvc host")] // one host at a time: the settings services are published to static members
     public class ControllerResolutionTests : IDisposable
     {
         private readonly (IUtilSettings, IIrpSettings, IAppUtil, IAppSettings) published =
@@ -49,6 +50,8 @@ namespace Enterprise.Tests.EntMvc
 
         internal static IServiceProvider host()
         {
+            // A host per test watches its settings files: polled, not through inotify, whose instances run out on a shared machine.
+            Environment.SetEnvironmentVariable("DOTNET_USE_POLLING_FILE_WATCHER", "true");
             string root = Directory.CreateTempSubdirectory("entmvc").FullName;
             // The shipped settings, and two a run on this machine needs: a card-payment client and the demo resources.
             string shipped = AppContext.BaseDirectory;

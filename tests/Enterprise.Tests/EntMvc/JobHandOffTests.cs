@@ -25,6 +25,7 @@ namespace Enterprise.Tests.EntMvc
     /// The first steps of the web app's jobs that need no database, each from the page one step hands on to the
     /// controller (built from the Startup container, as a request builds it) that must answer it.
     /// </summary>
+    [Collection("EntMvc host")]
     public class JobHandOffTests : IDisposable
     {
         private readonly (IUtilSettings, IIrpSettings, IAppUtil, IAppSettings) published =
