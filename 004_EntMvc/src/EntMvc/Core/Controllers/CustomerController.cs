@@ -195,6 +195,8 @@ namespace EntMvc.Core.Controllers
                         return this.HandleCustomerView(incommingFormCollection);
                     }
                 case DisplayPage.CustomerDetail:
+                case DisplayPage.CustomerDetails: // the page the controller's own redirects name
+                case DisplayPage.PGKSP: // the page the compiled CustomerDetails view posts
                     {
                         return this.HandleCustomerDetail(incommingFormCollection);
                     }
