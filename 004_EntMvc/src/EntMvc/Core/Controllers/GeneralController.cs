@@ -151,6 +151,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.HOME: // Home: PVMenu, AuditSelection (the route binds "Home" as HOME)
 				case ControllerConstants.DisplayPage.Home:
 				case ControllerConstants.DisplayPage.Default:
+				case ControllerConstants.DisplayPage.GENERALDashboard: // BasePageController: FINANCE, INVENTORY, USER_MANAGEMENT from another app (?item, tabId)
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:

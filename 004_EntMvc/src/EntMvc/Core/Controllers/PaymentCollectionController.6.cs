@@ -125,12 +125,12 @@ namespace EntMvc.Core.Controllers
                 if (description.containsIgnoreCase(AppResources.lblhunterpermit) && !paramList[0].equalsIgnoreCase("O/O"))
                 {
                     _BasePageController.setDefaultTabIdByFunctionText("HAZTRIPPERMIT", webContext.ToSessionContext(), false);
-                    result = RedirectToAction("ProcessRequest", "General", new { PrevPage = DisplayPage.DEFAULT });
+                    result = RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.DEFAULT });
                 }
                 else if ((description.containsIgnoreCase(Constants.PayTypedESC.ESCROW) ||
                     description.containsIgnoreCase(Constants.PayTypedESC.BOND)) || description.containsIgnoreCase(Constants.PayTypedESC.PRE_PAY))
                 {
-                    result = RedirectToAction("ProcessRequest", "General", new { PrevPage = DisplayPage.DEFAULT });
+                    result = RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.DEFAULT });
                 }
                 else
                 {
@@ -152,12 +152,12 @@ namespace EntMvc.Core.Controllers
                     else if (paramList[0] == "LIC")
                         result = _PageControllerForEnterprise.redirectToPage(_ServiceUtil.getCelticEncrypted("LICENSE"), "ENT", false, false);
                     else
-                        result = RedirectToAction("ProcessRequest", "General", new { PrevPage = DisplayPage.DEFAULT });
+                        result = RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.DEFAULT });
                 }
             }
             else
             {
-                result = RedirectToAction("ProcessRequest", "General", new { PrevPage = DisplayPage.DEFAULT });
+                result = RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.DEFAULT });
             }
             return result;
         }
