@@ -999,9 +999,13 @@ namespace Utility.Core.Util
             }
         }
 
+        /// <summary>
+        /// The query string value of <paramref name="key"/>; null when the request has no such key (callers test for null).
+        /// </summary>
         public string getQueryStringValue(string key)
         {
-            return httpContextAccessor?.HttpContext?.Request.Query[key].ToString();
+            Microsoft.AspNetCore.Http.HttpRequest request = httpContextAccessor?.HttpContext?.Request;
+            return request != null && request.Query.ContainsKey(key) ? request.Query[key].ToString() : null;
         }
 
         public string getFormPostValue(string key)
