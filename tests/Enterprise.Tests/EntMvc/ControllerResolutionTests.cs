@@ -25,6 +25,7 @@ namespace Enterprise.Tests.EntMvc
     /// controllers as services, Dependencies.ConfigureContainer registers the rest), builds every controller.
     /// Settings point at localhost; nothing is started.
     /// </summary>
+    [Collection("EntMvc host")] // one host at a time: the settings services are published to static members
     public class ControllerResolutionTests : IDisposable
     {
         private readonly (IUtilSettings, IIrpSettings, IAppUtil, IAppSettings) published =
@@ -47,8 +48,13 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
+        // The host the last test built: each holds a watch on its content root (an inotify instance) until disposed.
+        private static IWebHost last;
+
         internal static IServiceProvider host()
         {
+            // A host per test watches its settings files: polled, not through inotify, whose instances run out on a shared machine.
+            Environment.SetEnvironmentVariable("DOTNET_USE_POLLING_FILE_WATCHER", "true");
             string root = Directory.CreateTempSubdirectory("entmvc").FullName;
             // The shipped settings, and two a run on this machine needs: a card-payment client and the demo resources.
             string shipped = AppContext.BaseDirectory;
@@ -69,6 +75,8 @@ namespace Enterprise.Tests.EntMvc
                 .UseStartup<global::EntMvc.Core.Startup>()
                 .UseUnityServiceProvider(container)
                 .Build();
+            last?.Dispose();
+            last = webHost;
             // Startup.Configure publishes the settings services first, from the container it is given, as here.
             webHost.Services.GetRequiredService<IUnityContainer>().Resolve<Constants>();
             return webHost.Services;
