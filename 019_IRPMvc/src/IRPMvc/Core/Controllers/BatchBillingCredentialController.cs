@@ -1440,7 +1440,7 @@ namespace IRPMvc.Core.Controllers
             {
                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPBILL58));
             }
-            return RedirectToAction("ProcessRequest", "General", new { pageId = DisplayPage.Home });
+            return RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.Home });
         }
 
         /// <summary>

@@ -333,7 +333,7 @@ public partial class BillingController : BaseController
             // On success any messages are stored on webContext so they are still available after
             // the redirect to the home page.
             webContext.AppErrors.Set(AppErrors);
-            return RedirectToAction(ControllerConstants.ProcessRequest, GeneralController.ControllerName, new { controllerDisplay = ControllerConstants.DisplayPage.Home });
+            return RedirectToAction(ControllerConstants.ProcessRequest, GeneralController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.Home });
         }
     }
     

@@ -119,6 +119,10 @@ namespace IRPMvc.Core.Controllers
             switch (displayPage)
             {
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.Default:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.HOME: // the home returns (Audit selection, Billing, Supplement, batch billing; the route binds "Home" as HOME)
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.Home:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.MainMenu: // BasePublicController
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.IRP110A_Main_Menu: // the transaction tabs' main menu
                     result = HandleDefault(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.UnderConstructionPage:
@@ -133,6 +137,7 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.ForceChangePassword:
                     break;
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.DISPLAY_PAGE: // PVMenu without a menu item
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DisplayPage:
                     result = handleDisplayPage(incommingFormCollection);
                     break;

@@ -213,7 +213,7 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "CredentialAssignment", new { displayMode = DisplayPage.IRP437_ERROR_CORRECTION_CREDENTIAL_ASSIGNMENT });
                     break;
                 case Constants.IRPTransectionFlow.MainMenu:
-                    result = RedirectToAction("ProcessRequest", "General", new { displayMode = DisplayPage.IRP110A_Main_Menu });
+                    result = RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.IRP110A_Main_Menu });
                     break;
                 case Constants.IRPTransectionFlow.VIN_COR_VEH_SELECTION:
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP265_VEHICLE });

@@ -62,6 +62,7 @@ namespace IRPMvc.Core.Controllers
             ActionResult retView = null;
             switch (displayPage)
             {
+                case ControllerConstants.DisplayPage.ContactInformation: // the default route's page (035 ConfigurePipelineForMvc, "IRP")
                 case ControllerConstants.DisplayPage.GENERAL_IRP_VIEW:
                     retView = handleGeneralIrpView(incommingFormCollection);
                     break;

@@ -708,7 +708,7 @@ namespace IRPMvc.Core.Controllers
                                                         (int)sessionContext.FleetExpCcYy,
                                                         (int)sessionContext.FleetExpMm,
                                                         sessionContext);
-                        return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { message = "Default" });
+                        return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
                     }
                 }
             }
@@ -720,7 +720,7 @@ namespace IRPMvc.Core.Controllers
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
             if (webContext.IrpFunction == "REI") {
-                return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { message = "Default" });
+                return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
             return View(DisplayPage.MileageDetail.ToString(), model);
           

@@ -102,6 +102,8 @@ namespace IRPMvc.Core.Controllers
                     string cacheEntMenukey = Constants.CacheKey.CachePattern.MenuPattern + Constants.CacheKey.EntSuffix + suffix;
                     theResult = GetMenu(cacheEntMenukey);
                     break;
+                case ControllerConstants.DisplayPage.PROCESS_REQUEST: // BasePageController's menu picks (item, tabId)
+                case ControllerConstants.DisplayPage.MPFDisplayPage2: // ServiceUtil's menu finder
                 case ControllerConstants.DisplayPage.HANDLE_ENT_MENU_ITEM:
                     theResult = HandleEntMenuItem(incommingFormCollection);
                     break;

@@ -143,7 +143,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                actionResult = this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { urlKey = "Default" });
+                actionResult = this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
             return actionResult;
         }
@@ -165,7 +165,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                actionResult = this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { urlKey = "Default" });
+                actionResult = this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
             return actionResult;
         }
@@ -294,7 +294,7 @@ namespace IRPMvc.Core.Controllers
                 InsertMvInvoicePayCancelDto(webContext.ToSessionContext());
                 _iMcsEventLogCommandService.insertMcsEventLogDto(mcsEventLogDto, webContext.ToSessionContext());
 
-                return this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { urlKey = "Default" });
+                return this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
             else //back to the current page with appropriate error messages
             {
@@ -393,7 +393,7 @@ namespace IRPMvc.Core.Controllers
             {
                 webContext.AppErrors.AddAppErrors(isErrorEnterprise);
 
-                return this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { urlKey = "Default" });
+                return this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
             else //back to the current page with appropriate error messages
             {

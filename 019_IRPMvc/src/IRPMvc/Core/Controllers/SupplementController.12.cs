@@ -270,7 +270,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 webContext.AppErrors.AddAppErrors(mAppErrors);
-                return RedirectToAction("ProcessRequest", "General", new {  NavKey = ControllerConstants.DisplayPage.Home });
+                return RedirectToAction("ProcessRequest", "General", new {  displayPage = ControllerConstants.DisplayPage.Home });
             }
         }
 

@@ -372,7 +372,7 @@ namespace IRPMvc.Core.Controllers
                 // On success the messages travel in webContext.AppErrors because ModelState does
                 // not survive the redirect.
                 webContext.AppErrors.AddAppErrors(appErrors);
-                return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { buttonType = "Default" });
+                return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
             return View("DeleteVehicle", model);
         }
