@@ -50,11 +50,14 @@ namespace Enterprise.Tests.IRPMvc
         // The host the last test built: each holds a watch on its content root (an inotify instance) until disposed.
         private static IWebHost last;
 
-        private static IServiceProvider host()
+        internal static IServiceProvider host()
         {
             string root = Directory.CreateTempSubdirectory("irpmvc").FullName;
-            File.WriteAllText(Path.Combine(root, "Config.xml"),
-                "<?xml version=\"1.0\"?><root><config><add key=\"IdentityServerEnabled\" value=\"N\"/><add key=\"WebPayClientTypeForInternalUsers\" value=\"MI\"/></config></root>");
+            // The shipped settings, and two a run on this machine needs: a card-payment client and the demo resources.
+            string shipped = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(shipped, "019_IRPMvc/src/IRPMvc/Core/Config/Config.xml"))) shipped = Path.GetDirectoryName(shipped);
+            File.WriteAllText(Path.Combine(root, "Config.xml"), File.ReadAllText(Path.Combine(shipped, "019_IRPMvc/src/IRPMvc/Core/Config/Config.xml"))
+                .Replace("</config>", "<add key=\"WebPayClientTypeForInternalUsers\" value=\"MI\"/><add key=\"IsDemo\" value=\"Y\"/></config>"));
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             IWebHost webHost = WebHost.CreateDefaultBuilder()
@@ -91,7 +94,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>An empty session of one request.</summary>
-        private class RequestSession : ISession
+        internal class RequestSession : ISession
         {
             private readonly Dictionary<string, byte[]> values = new Dictionary<string, byte[]>();
             public bool IsAvailable => true;

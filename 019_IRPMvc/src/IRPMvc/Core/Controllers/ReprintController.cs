@@ -198,6 +198,7 @@ public partial class ReprintController : BaseController
         {
             case ControllerConstants.DisplayPage.RENEWSELECTION: returnResults = HandleRenewalSelection(incommingFormCollection); break;
             case ControllerConstants.DisplayPage.REPRINT_INVOICE: returnResults = HandleReprintInvoice(incommingFormCollection); break;
+            case ControllerConstants.DisplayPage.IrpReprint: // 004 Dashboard's Reprint Cab Card quick link
             case ControllerConstants.DisplayPage.REPRINT_CABCARD: returnResults = HandleReprintCabCard(incommingFormCollection); break;
             case ControllerConstants.DisplayPage.REPRINT_SHIPPING: returnResults = HandleReprintShipping(incommingFormCollection); break;
             case ControllerConstants.DisplayPage.REPRINT_TA: returnResults = HandleReprintTA(incommingFormCollection); break;

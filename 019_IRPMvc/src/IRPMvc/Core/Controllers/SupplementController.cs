@@ -269,6 +269,7 @@ namespace IRPMvc.Core.Controllers
             // not listed here, leave the result null.
             switch (displayPage)
             {
+                case ControllerConstants.DisplayPage.IrpSupplement: // 004 Dashboard's IRP quick links (add, replace vehicle, replace plate, renewal: IrpFunction set)
                 case ControllerConstants.DisplayPage.SupplementSearch:
                     rtActionResponse = HandleSupplementSearch(incommingFormCollection);
                     break;
