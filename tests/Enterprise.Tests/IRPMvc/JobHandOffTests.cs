@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
@@ -56,6 +57,20 @@ namespace Enterprise.Tests.IRPMvc
             Exception e = Assert.ThrowsAny<Exception>(step);
             while (e.InnerException != null) e = e.InnerException;
             Assert.IsType<System.Data.SqlClient.SqlException>(e);
+        }
+
+        [Fact]
+        public void The_hand_on_from_the_other_apps_goes_on_to_the_page_it_names()
+        {
+            // 035's RedirectToIrpByFormPost posts to General/ProcessRequest/IRPDASHBOARD with the page encrypted as UrlOriginal.
+            var serviceUtil = scope.ServiceProvider.GetRequiredService<global::GenServiceLayer.Standard.Util.ServiceUtil>();
+            var form = new FormCollection(new Dictionary<string, Microsoft.Extensions.Primitives.StringValues>
+            {
+                ["UrlOriginal"] = serviceUtil.getCelticEncrypted("http://localhost/IRP/Supplement/ProcessRequest/IrpSupplement"),
+            });
+            var general = controller<IrpControllers.GeneralController>("/General/ProcessRequest/IRPDASHBOARD");
+            var onward = Assert.IsType<RedirectResult>(general.ProcessRequest(form, bound(DisplayPage.IRPDASHBOARD)));
+            Assert.Equal("http://localhost/IRP/Supplement/ProcessRequest/IrpSupplement", onward.Url);
         }
 
         [Fact]

@@ -141,6 +141,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DisplayPage:
                     result = handleDisplayPage(incommingFormCollection);
                     break;
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.IRPDASHBOARD: // 035 BasePageController's hand-on (RedirectToIrpBydb/ByFormPost)
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRP:
                     result = HandleIRP(incommingFormCollection);
                     break;
