@@ -74,6 +74,15 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void Web_submit_from_the_other_apps_opens_the_web_processing_dashboard()
+        {
+            // 035's BasePageController hands WEB SUBMIT and IFPENDING on to WebProcessing/ProcessRequest/WEBPROCESSINGDASHBOARD;
+            // the dashboard reads its counts first: reaching that read shows WebProcessing answers the page.
+            var web = controller<IrpControllers.WebProcessingController>("/WebProcessing/ProcessRequest/WEBPROCESSINGDASHBOARD");
+            assertReachesTheDatabase(() => web.ProcessRequest(null, bound(DisplayPage.WEBPROCESSINGDASHBOARD)));
+        }
+
+        [Fact]
         public void The_default_route_page_opens_the_IRP_landing()
         {
             // 035's ConfigurePipelineForMvc(..., "IRP") maps "/" to Login/ProcessRequest/ContactInformation.

@@ -158,6 +158,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.SR_Submitted_WP:
                     action = HandlePending(incommingFormCollection);
                     break;
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.WebProcessingDashboard: // 035 BasePageController's WEB SUBMIT/IFPENDING hand-on (the route binds WEBPROCESSINGDASHBOARD so)
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.ME_Ind_Rpt_Dashbrd_WP:
                     action = HandleDashboard(incommingFormCollection);
                     break;
