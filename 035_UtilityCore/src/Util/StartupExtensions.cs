@@ -233,6 +233,7 @@ namespace Utility.Core.Util
 			services.AddMvc(options =>
 			{
 				options.ModelBinderProviders.Insert(0, new DateTimeModelBinderProvider());
+				options.ModelBinderProviders.Insert(0, new ExactCaseEnumModelBinderProvider());
 				options.EnableEndpointRouting = false;
 			}).AddControllersAsServices()
 			.SetCompatibilityVersion(CompatibilityVersion.Version_3_0)
