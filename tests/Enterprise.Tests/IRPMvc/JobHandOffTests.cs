@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.AspNetCore.Session;
 using Microsoft.Extensions.DependencyInjection;
+using Utility.Core;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Xunit;
@@ -80,6 +81,23 @@ namespace Enterprise.Tests.IRPMvc
             // the dashboard reads its counts first: reaching that read shows WebProcessing answers the page.
             var web = controller<IrpControllers.WebProcessingController>("/WebProcessing/ProcessRequest/WEBPROCESSINGDASHBOARD");
             assertReachesTheDatabase(() => web.ProcessRequest(null, bound(DisplayPage.WEBPROCESSINGDASHBOARD)));
+        }
+
+        [Fact]
+        public void The_error_correction_billing_tab_is_answered_by_Billing()
+        {
+            // A transaction's next step (ProgramPredictor) and its tab bar go through IrpMainTransTab's commands.
+            request.Request.QueryString = new QueryString("?commandName=" + Constants.IRPTransectionFlow.ERROR_BILLING);
+            var tabs = controller<IrpControllers.IrpMainTransTabController>("/IrpMainTransTab/ProcessRequest/ERRORCORRECTION");
+            var toBilling = Assert.IsType<RedirectToActionResult>(tabs.ProcessRequest(null, DisplayPage.ERRORCORRECTION));
+            Assert.Equal("BILLING", toBilling.ControllerName);
+
+            // A signed-in user has a language (for the tab images); the page's form binding then needs the message files this
+            // run lacks: that the request gets into the error-correction billing shows Billing answers the page.
+            request.Session.GetSessionContext().UserLanguagePref = Constants.LanguagePreferences.ENGLISH;
+            var billing = controller<IrpControllers.BillingController>("/BILLING/ProcessRequest/" + toBilling.RouteValues["displayPage"]);
+            Exception stopped = Assert.ThrowsAny<Exception>(() => billing.ProcessRequest(null, bound(toBilling.RouteValues["displayPage"])));
+            Assert.Contains("BillingController.HandleErrorCorrBilling", stopped.ToString());
         }
 
         [Fact]

@@ -277,6 +277,7 @@ namespace IRPMvc.Core.Controllers
             TransTab btnBilling = new TransTab("BILLING", webContext);
             switch (displayPage)
             {
+                case ControllerConstants.DisplayPage.Billing: // a redirect to BILLING arrives as Billing (declared first; the route binds names without case)
                 case ControllerConstants.DisplayPage.BILLING:
                     // On the BILLING page, error-correction and audit functions share
                     // HandleErrorCorrBilling. Only other functions get normal billing.

@@ -186,40 +186,40 @@ namespace IRPMvc.Core.Controllers
                 case Constants.IRPTransectionFlow.Account:
                     // displayMode chooses the page on the target controller. Where a step spans
                     // several pages, the redirect always lands on one fixed page of that step.
-                    result = RedirectToAction( "ProcessRequest", "IRPAccount",new { displayMode = DisplayPage.IRP206_ACCOUNT });
+                    result = RedirectToAction( "ProcessRequest", "IRPAccount",new { displayPage = DisplayPage.IRPAccountDetail });
                     break;
                 case Constants.IRPTransectionFlow.Fleet:
                     result = RedirectToAction("ProcessRequest", "Fleet", new { displayMode = DisplayPage.IRP112_FLEET });
                     break;
                 case Constants.IRPTransectionFlow.Mileage:
-                    result = RedirectToAction("ProcessRequest", "MILEAGE", new { displayMode = DisplayPage.IRP126_MILEAGE_DATA });
+                    result = RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = DisplayPage.MileageDetail });
                     break;
                 case Constants.IRPTransectionFlow.Weight_Group_Details:
-                    result = RedirectToAction("ProcessRequest", "WeightGroup", new { displayMode = DisplayPage.IRP130_WEIGHTGROUP_DETAILS });
+                    result = RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = DisplayPage.WeightGroupDetails });
                     break;
                 case Constants.IRPTransectionFlow.Weight_Group_Selection:
-                    result = RedirectToAction("ProcessRequest", "WeightGroup", new { displayMode = DisplayPage.IRP130_WEIGHTGROUP_DETAILS });
+                    result = RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = DisplayPage.WeightGroupDetails });
                     break;
                 case Constants.IRPTransectionFlow.Vehicle:
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP223_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.Billing:
-                    result = RedirectToAction("ProcessRequest", "BILLING", new { displayMode = DisplayPage.IRP136_BILLING });
+                    result = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.BILLING });
                     break;
                 case Constants.IRPTransectionFlow.Payment:
-                    result = RedirectToAction("ProcessRequest", "PAYMENT", new { displayMode = DisplayPage.IRP143_PAYMENT });
+                    result = RedirectToAction("ProcessRequest", "PAYMENT", new { displayPage = DisplayPage.InitPayment });
                     break;
                 case Constants.IRPTransectionFlow.CredentialAssignment:
-                    result = RedirectToAction("ProcessRequest", "CredentialAssignment", new { displayMode = DisplayPage.IRP437_ERROR_CORRECTION_CREDENTIAL_ASSIGNMENT });
+                    result = RedirectToAction("ProcessRequest", "CredentialAssignment", new { displayPage = DisplayPage.CREDENTIAL_ASSIGNMENT_CONTROLLERCONST });
                     break;
                 case Constants.IRPTransectionFlow.MainMenu:
                     result = RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.IRP110A_Main_Menu });
                     break;
                 case Constants.IRPTransectionFlow.VIN_COR_VEH_SELECTION:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP265_VEHICLE });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VIN_CORRECTION_VEH_SELECTION });
                     break;
                 case Constants.IRPTransectionFlow.Delete_Vehicle:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP299_DELETE_VEHICLE });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.DELETE_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.REPLACETAGVEHICLE:
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP336_REPLACE_TAG });
@@ -228,25 +228,25 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP354_VEHICLE_RENEWAL });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_MILEAGE:
-                    result = RedirectToAction("ProcessRequest", "MILEAGE", new { displayMode = DisplayPage.IRP372_ERROR_MILEAGE_DATA });
+                    result = RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = DisplayPage.ErrorCorrMileageDetail });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_BILLING:
-                    result = RedirectToAction("ProcessRequest", "BILLING", new { displayMode = DisplayPage.IRP430_ERROR_BILLING });
+                    result = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.ERRORCORRECTION });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_PAYMENT:
-                    result = RedirectToAction("ProcessRequest", "PAYMENT", new { displayMode = DisplayPage.IRP458_PAYMENT_ERROR_CORRECTION });
+                    result = RedirectToAction("ProcessRequest", "PAYMENT", new { displayPage = DisplayPage.ErrorCorrInitPayment });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_VEHICLE:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP436_ERROR_CORRECTION_VEHICLE });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.ERROR_CORRECTION_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.FEE_ADJUSTMENT:
                     result = RedirectToAction("ProcessRequest", "AUDIT", new { displayMode = DisplayPage.IRP452_FEE_ADJUSTMENT });
                     break;
                 case Constants.IRPTransectionFlow.FLEETL_VEHICLE_SELECTION:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP390_FROM_FLEET_VEHICLE_SELECTION });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.FLEET_TO_FLEET_VEHICLE_SELECTION });
                     break;
                 case Constants.IRPTransectionFlow.FLEET_VEHICLE:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP529_FLEET_VEHICLE_SELECTION });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.FLEET_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_VEHICLE_CMV:
                     result = RedirectToAction("ProcessRequest", "IntrastateAuditProcessing", new { displayMode = DisplayPage.IRP580_VEHICLE_ERROR_CORRECTION });
