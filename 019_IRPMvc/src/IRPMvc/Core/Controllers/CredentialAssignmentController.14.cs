@@ -231,7 +231,7 @@ namespace IRPMvc.Core.Controllers
                 redirectTarget = RedirectToAction(
                   "ProcessRequest",
                   "General",
-                  new { pageToDisplay = ControllerConstants.DisplayPage.IRPDEFAULT }
+                  new { displayPage = ControllerConstants.DisplayPage.IRPDEFAULT }
                    );
             }
             else
