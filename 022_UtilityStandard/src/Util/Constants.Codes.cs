@@ -2162,28 +2162,29 @@ namespace Utility.Standard.Util
         }
         public static class IRPTransectionFlow
         {
-            public const string Account = "Account";
-            public const string Billing = "Billing";
-            public const string CredentialAssignment = "CredentialAssignment";
-            public const string Delete_Vehicle = "Delete_Vehicle";
+            // The module names the tab bar and ProgramPredictor send (getActionResult matches them upper-cased).
+            public const string Account = "ACCOUNT";
+            public const string Billing = "BILLING";
+            public const string CredentialAssignment = "CREDENTIAL_ASSIGNMENT";
+            public const string Delete_Vehicle = "DELETE_VEHICLE";
             public const string ERROR_BILLING = "ERROR_BILLING";
             public const string ERROR_MILEAGE = "ERROR_MILEAGE";
             public const string ERROR_PAYMENT = "ERROR_PAYMENT";
             public const string ERROR_VEHICLE = "ERROR_VEHICLE";
             public const string ERROR_VEHICLE_CMV = "ERROR_VEHICLE_CMV";
             public const string FEE_ADJUSTMENT = "FEE_ADJUSTMENT";
-            public const string FLEETL_VEHICLE_SELECTION = "FLEETL_VEHICLE_SELECTION";
+            public const string FLEETL_VEHICLE_SELECTION = "FROM_FLEET_VEHICLE_SELECTION";
             public const string FLEET_VEHICLE = "FLEET_VEHICLE";
-            public const string Fleet = "Fleet";
-            public const string MainMenu = "MainMenu";
-            public const string Mileage = "Mileage";
-            public const string Payment = "Payment";
+            public const string Fleet = "FLEET";
+            public const string MainMenu = "MAIN MENU";
+            public const string Mileage = "MILEAGE";
+            public const string Payment = "PAYMENT";
             public const string REPLACETAGVEHICLE = "REPLACETAGVEHICLE";
             public const string VEHICLE_RENEWAL = "VEHICLE_RENEWAL";
             public const string VIN_COR_VEH_SELECTION = "VIN_COR_VEH_SELECTION";
-            public const string Vehicle = "Vehicle";
-            public const string Weight_Group_Details = "Weight_Group_Details";
-            public const string Weight_Group_Selection = "Weight_Group_Selection";
+            public const string Vehicle = "VEHICLE";
+            public const string Weight_Group_Details = "WEIGHT_GROUP_DETAILS";
+            public const string Weight_Group_Selection = "WEIGHT_GROUP_SELECTION";
         }
         public const string IRP_AUDIT_ENTRY = "IRP_AUDIT_ENTRY";
         public const string IRP_FUNCTION_AJU = "IRP_FUNCTION_AJU";

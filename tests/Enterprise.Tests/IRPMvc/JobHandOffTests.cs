@@ -101,6 +101,15 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_transaction_tab_goes_to_the_program_it_names()
+        {
+            // The tab bar (HandleIRPTransTab) and ProgramPredictor name the programs as getProgramIndex does (BILLING, PAYMENT, ...).
+            var tabs = controller<IrpControllers.IrpMainTransTabController>("/IrpMainTransTab/ProcessRequest/BILLING");
+            var toBilling = Assert.IsType<RedirectToActionResult>(tabs.getActionResult(Constants.IRPTransectionFlow.Billing));
+            Assert.Equal("BILLING", toBilling.ControllerName);
+        }
+
+        [Fact]
         public void The_default_route_page_opens_the_IRP_landing()
         {
             // 035's ConfigurePipelineForMvc(..., "IRP") maps "/" to Login/ProcessRequest/ContactInformation.
