@@ -287,7 +287,7 @@ namespace IRPMvc.Core.Controllers
                 // can show it from webContext.
                 appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPDOCT22));
                 webContext.AppErrors.AddAppErrors(appErrors);
-                proceedResult = RedirectToAction("ProcessRequest", "General", new { iPageId = ControllerConstants.DisplayPage.Confirmation });
+                proceedResult = RedirectToAction("ProcessRequest", "General", new { displayPage = ControllerConstants.DisplayPage.Confirmation });
             }
             else
             {
@@ -303,7 +303,7 @@ namespace IRPMvc.Core.Controllers
             this.ModelState.Clear();
             // BackData is passed on as the query string so the supplement list reopens with its
             // earlier state.
-            return RedirectToAction("ProcessRequest", "Document", new { iPageId = ControllerConstants.DisplayPage.Supplement, strQueryString = mdlSupplementDocumentsDetails.BackData });
+            return RedirectToAction("ProcessRequest", "Document", new { displayPage = ControllerConstants.DisplayPage.Supplement, strQueryString = mdlSupplementDocumentsDetails.BackData });
         }
 
         private ActionResult SupplementDocumentsDetails_Quit()

@@ -359,7 +359,7 @@ namespace IRPMvc.Core.Controllers
 						// Zero vehicle id and sequence put no single vehicle in the collection
 						// query string.
 						DocumentTrackingSearchSetSearchQueryString(documentTrackingSearchVM, 0, 0);
-						returnToView = RedirectToAction("ProcessRequest", new { page = PageType.IRPDocTSRCHCollection.ToString(), documentTrackingSearchVM.QueryString });
+						returnToView = RedirectToAction("ProcessRequest", new { displayPage = PageType.IRPDocTSRCHCollection.ToString(), documentTrackingSearchVM.QueryString });
 					}
 					else
 						DocumentTrackingSearchSetRequiredProps();
@@ -410,7 +410,7 @@ namespace IRPMvc.Core.Controllers
                     // straight back to collection.
                     if (goToCollection && StringUtil.isBlank(Constants.AppUtil.getQueryStringValue("id")))
                     {
-                        returnToView = RedirectToAction("ProcessRequest", new { page = PageType.IRPDocTSRCHCollection.ToString(), documentTrackingVM.QueryString });
+                        returnToView = RedirectToAction("ProcessRequest", new { displayPage = PageType.IRPDocTSRCHCollection.ToString(), documentTrackingVM.QueryString });
                     }
                     else
                     {

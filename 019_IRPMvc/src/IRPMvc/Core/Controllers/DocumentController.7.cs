@@ -393,11 +393,11 @@ namespace IRPMvc.Core.Controllers
 
                     if (StringUtil.isNotBlank(webContext.OpenDMSUrl))
                     {
-                        actionResult = RedirectToAction("ProcessRequest", "CredentialAssignment", new { page_Name = ControllerConstants.DisplayPage.CredentialAssignment, invoiceNbr = _serviceUtil.getCelticEncrypted(Convert.ToString(supplementDto.InvoiceNbrInd)), urlStatus = _serviceUtil.getCelticEncrypted(true.ToString()) });
+                        actionResult = RedirectToAction("ProcessRequest", "CredentialAssignment", new { displayPage = ControllerConstants.DisplayPage.CredentialAssignment, invoiceNbr = _serviceUtil.getCelticEncrypted(Convert.ToString(supplementDto.InvoiceNbrInd)), urlStatus = _serviceUtil.getCelticEncrypted(true.ToString()) });
                     }
                     else
                     {
-                        actionResult = RedirectToAction("ProcessRequest", "CredentialAssignment", new { page_Name = ControllerConstants.DisplayPage.CredentialAssignment });
+                        actionResult = RedirectToAction("ProcessRequest", "CredentialAssignment", new { displayPage = ControllerConstants.DisplayPage.CredentialAssignment });
                     }
                 }
                 else
@@ -420,7 +420,7 @@ namespace IRPMvc.Core.Controllers
                         string queryString = string.Empty;
                         queryString = _serviceUtil.getCelticEncrypted("fromDocUpdate");
                         if (webContext.AppErrors != null) webContext.AppErrors.AddAppErrors(tmpErrors);
-                        return this.RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.DisplayPage.WebProcessing.ToString(), new { page_Name = ControllerConstants.DisplayPage.WebProcessing.ToString(), queryString = queryString });
+                        return this.RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.DisplayPage.WebProcessing.ToString(), new { displayPage = ControllerConstants.DisplayPage.WebProcessing.ToString(), queryString = queryString });
                     }
                     else
                     {

@@ -127,7 +127,7 @@ namespace IRPMvc.Core.Controllers
             if (ModelState.IsValid == true)
             {
                 ModelState.Clear();
-                ar = RedirectToAction("ProcessRequest", new { pgDtaInCmndStr = ControllerConstants.DisplayPage.FleetUnitSpecialApplications, querystring = documentTrackingVM.QueryString });
+                ar = RedirectToAction("ProcessRequest", new { displayPage = ControllerConstants.DisplayPage.FleetUnitSpecialApplications, querystring = documentTrackingVM.QueryString });
             }
 
             return ar;

@@ -578,7 +578,7 @@ namespace IRPMvc.Core.Controllers
             // by the program predictor.
             if (webContext.IrpFunction == "update_fleet")
             {
-                iResult = this.RedirectToAction("ProcessRequest", "General", new { display = PDV.EXECLIB_FORWARD });
+                iResult = this.RedirectToAction("ProcessRequest", "General", new { displayPage = PDV.EXECLIB_FORWARD });
             }
             else
             {

@@ -529,7 +529,7 @@ namespace IRPMvc.Core.Controllers
                     // ModelState does not survive a redirect, so messages travel in
                     // webContext.AppErrors to the BackOutSuccess page.
                     webContext.AppErrors.AddAppErrors(Constants.AppUtil.extractMessagesNonOverridable(appErrors));
-                    return RedirectToAction("ProcessRequest", "General", new { page = ControllerConstants.DisplayPage.BackOutSuccess });
+                    return RedirectToAction("ProcessRequest", "General", new { displayPage = ControllerConstants.DisplayPage.BackOutSuccess });
                 }
             }
             else

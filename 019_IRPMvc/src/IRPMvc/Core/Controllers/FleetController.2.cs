@@ -407,7 +407,7 @@ namespace IRPMvc.Core.Controllers
                         // ModelState does not survive the redirect, so any remaining non-error
                         // messages travel to ProcessRequest through webContext.
                         webContext.AppErrors.AddAppErrors(errors);
-                        returnAction = RedirectToAction("ProcessRequest", ControllerName, new { ControllerConstants.DisplayPage.ProcessWebRequest });
+                        returnAction = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = ControllerConstants.DisplayPage.ProcessWebRequest });
                     }
                     // Internal users also have their messages carried in webContext, whichever
                     // view is returned.

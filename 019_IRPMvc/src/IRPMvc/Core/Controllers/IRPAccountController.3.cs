@@ -280,7 +280,7 @@ namespace IRPMvc.Core.Controllers
                         // The messages are stored in webContext so they survive the redirect to
                         // the working queue.
                         webContext.AppErrors.Set(Constants.AppUtil.extractMessagesNonOverridable(appErrors));
-                        return RedirectToAction("ProcessRequest", "General", new { Func = ControllerConstants.DisplayPage.WORKING_QUEUE });
+                        return RedirectToAction("ProcessRequest", "General", new { displayPage = ControllerConstants.DisplayPage.WORKING_QUEUE });
                     }
                 }
             }

@@ -515,7 +515,7 @@ namespace IRPMvc.Core.Controllers
                                     webContext.Tin = StringUtil.ConvertToInt(entClientDtoDs.Tables[0].Rows[0]["TIN"].ToString());
                                     webContext.UsdotNo = StringUtil.ConvertToInt(entClientDtoDs.Tables[0].Rows[0]["USDOT_NBR"].ToString());
                                     webContext.AccountName = entClientDtoDs.Tables[0].Rows[0]["DBA_NAME"].ToString();
-                                    return RedirectToAction("ProcessRequest", ControllerName, new { fName = ControllerConstants.DisplayPage.MainMenu });
+                                    return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = ControllerConstants.DisplayPage.MainMenu });
                                 }
                             }
                             else

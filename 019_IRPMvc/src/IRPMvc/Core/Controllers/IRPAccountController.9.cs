@@ -144,7 +144,7 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
             }
-            return RedirectToAction("ProcessRequest", ControllerName, new { menuItem = ControllerConstants.DisplayPage.IrpAgColinMenu });
+            return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = ControllerConstants.DisplayPage.IrpAgColinMenu });
         }
         /// <summary>
         /// Always asks for page 1 of one block, sorted by CAN ascending. Null model fields become

@@ -189,7 +189,7 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction( "ProcessRequest", "IRPAccount",new { displayPage = DisplayPage.IRPAccountDetail });
                     break;
                 case Constants.IRPTransectionFlow.Fleet:
-                    result = RedirectToAction("ProcessRequest", "Fleet", new { displayMode = DisplayPage.IRP112_FLEET });
+                    result = RedirectToAction("ProcessRequest", "Fleet", new { displayPage = DisplayPage.IRP112_FLEET });
                     break;
                 case Constants.IRPTransectionFlow.Mileage:
                     result = RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = DisplayPage.MileageDetail });
@@ -201,7 +201,7 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = DisplayPage.WeightGroupDetails });
                     break;
                 case Constants.IRPTransectionFlow.Vehicle:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP223_VEHICLE });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.IRP223_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.Billing:
                     result = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.BILLING });
@@ -222,10 +222,10 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.DELETE_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.REPLACETAGVEHICLE:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP336_REPLACE_TAG });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.IRP336_REPLACE_TAG });
                     break;
                 case Constants.IRPTransectionFlow.VEHICLE_RENEWAL:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayMode = DisplayPage.IRP354_VEHICLE_RENEWAL });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.IRP354_VEHICLE_RENEWAL });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_MILEAGE:
                     result = RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = DisplayPage.ErrorCorrMileageDetail });
@@ -240,7 +240,7 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.ERROR_CORRECTION_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.FEE_ADJUSTMENT:
-                    result = RedirectToAction("ProcessRequest", "AUDIT", new { displayMode = DisplayPage.IRP452_FEE_ADJUSTMENT });
+                    result = RedirectToAction("ProcessRequest", "AUDIT", new { displayPage = DisplayPage.IRP452_FEE_ADJUSTMENT });
                     break;
                 case Constants.IRPTransectionFlow.FLEETL_VEHICLE_SELECTION:
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.FLEET_TO_FLEET_VEHICLE_SELECTION });
@@ -249,7 +249,7 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.FLEET_VEHICLE });
                     break;
                 case Constants.IRPTransectionFlow.ERROR_VEHICLE_CMV:
-                    result = RedirectToAction("ProcessRequest", "IntrastateAuditProcessing", new { displayMode = DisplayPage.IRP580_VEHICLE_ERROR_CORRECTION });
+                    result = RedirectToAction("ProcessRequest", "IntrastateAuditProcessing", new { displayPage = DisplayPage.IRP580_VEHICLE_ERROR_CORRECTION });
                     break;
             }
             // Null when the command matches no case.

@@ -560,7 +560,7 @@ namespace IRPMvc.Core.Controllers
             return RedirectToAction(
                         "ProcessRequest",
                         "MILEAGE",
-                        new { display = DisplayPage.MileageDetail });
+                        new { displayPage = DisplayPage.MileageDetail });
         }
 
         /// <summary>

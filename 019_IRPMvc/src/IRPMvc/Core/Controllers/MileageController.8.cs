@@ -662,7 +662,7 @@ namespace IRPMvc.Core.Controllers
         {
             this.ModelState.Clear();
             // Clears the posted state and redirects, so the form reloads without the old input.
-            return RedirectToAction("ProcessRequest", "MILEAGE", new { mpg = DisplayPage.MILEAGE });
+            return RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = DisplayPage.MILEAGE });
         }
         [NonAction]
         public ActionResult MileageInquiry(MileageInquiryVM mdlMileageInquiry)

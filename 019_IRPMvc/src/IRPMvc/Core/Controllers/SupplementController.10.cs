@@ -756,7 +756,7 @@ namespace IRPMvc.Core.Controllers
                                 // detail page.
                                 return RedirectToAction("ProcessRequest"
                                                         , "IRPAccount"
-                                                        , new { proc = ControllerConstants.DisplayPage.AccountDetail });
+                                                        , new { displayPage = ControllerConstants.DisplayPage.AccountDetail });
                             }
                             else if (StringUtil.equalsIgnoreCaseOr(func, new string[] { "RNC" }))
                             {

@@ -349,11 +349,11 @@ namespace IRPMvc.Core.Controllers
                     }
                     else if (sSuppTypeInd == "AUD" || sSuppTypeInd == "EOD" || sSuppTypeInd == "EOU")
                     {
-                        retPage = RedirectToAction("ProcessRequest", "PAYMENT", new { FromAction = DisplayPage.Supplement_CancelPaymentSearchSelect.ToString() });
+                        retPage = RedirectToAction("ProcessRequest", "PAYMENT", new { displayPage = DisplayPage.Supplement_CancelPaymentSearchSelect.ToString() });
                     }
                     else
                     {
-                        retPage = RedirectToAction("ProcessRequest", "PAYMENT", new { FromAction = DisplayPage.Supplement_CancelPaymentSearchSelect.ToString() });
+                        retPage = RedirectToAction("ProcessRequest", "PAYMENT", new { displayPage = DisplayPage.Supplement_CancelPaymentSearchSelect.ToString() });
                     }
                 }
                 else

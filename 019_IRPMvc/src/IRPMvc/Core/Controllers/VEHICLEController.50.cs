@@ -241,7 +241,7 @@ namespace IRPMvc.Core.Controllers
                     webContext.AppErrors.AddAppErrors(objIrpErrors);
                 }
 
-                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.VinCorrectionVehSelection });
+                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionVehSelection });
             }
             else
             {
@@ -333,7 +333,7 @@ namespace IRPMvc.Core.Controllers
 
             // Done goes straight to billing with no checks here. The button is disabled until at
             // least one vehicle has been corrected.
-            objActionResult = RedirectToAction("ProcessRequest", "BILLING", new { page = ControllerConstants.DisplayPage.Billing });
+            objActionResult = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = ControllerConstants.DisplayPage.Billing });
 
             return objActionResult;
         }
@@ -584,7 +584,7 @@ namespace IRPMvc.Core.Controllers
                     this._CoreUtil.setModelErrors(appErrors, ModelState);
                 // The vehicle id and sequence go into the query string encrypted, so the receiving
                 // page must decrypt them.
-                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.VinCorrectionVehCorrection, vehId = _serviceUtil.getCelticEncrypted(vehId.ToString()), vehNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()) });
+                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionVehCorrection, vehId = _serviceUtil.getCelticEncrypted(vehId.ToString()), vehNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()) });
             }
 
             return objActionResult;
@@ -604,7 +604,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // cancelVehicle="Y", also encrypted, opens the vehicle page in cancel mode instead
                 // of correction mode.
-                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.VinCorrectionCancelVehicle, vehId = _serviceUtil.getCelticEncrypted(vehId.ToString()), vehNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()), cancelVehicle = _serviceUtil.getCelticEncrypted("Y") });
+                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionCancelVehicle, vehId = _serviceUtil.getCelticEncrypted(vehId.ToString()), vehNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()), cancelVehicle = _serviceUtil.getCelticEncrypted("Y") });
             }
             else
             {

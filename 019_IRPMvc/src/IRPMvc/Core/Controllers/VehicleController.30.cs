@@ -468,7 +468,7 @@ namespace IRPMvc.Core.Controllers
                                 setMessageForHSTRSTFee(irpSessionContext, vehicleSuppFeeDto);
                                 webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH002), false));
                             }
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
 
                         }
                     }
@@ -559,7 +559,7 @@ namespace IRPMvc.Core.Controllers
                             webContext.AppErrors.AddAppErrors(irpSessionContext.AppErrors);
                             irpSessionContext.AppErrors.clear();
 
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
                         }
                     }
                     else
@@ -599,7 +599,7 @@ namespace IRPMvc.Core.Controllers
                                     webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH003));
 
                                     result = RedirectToAction("ProcessRequest", "VEHICLE",
-                                        new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RES.ToString() });
+                                        new { displayPage = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RES.ToString() });
 
                                     goto EXIT;
                                 }
@@ -702,12 +702,12 @@ namespace IRPMvc.Core.Controllers
                                 // session messages are copied.
                                 if (webContext.IrpFunction == UtilConstants.Irp_Function.XFF)
                                 {
-                                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RES.ToString() });
+                                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RES.ToString() });
                                     goto EXIT;
                                 }
                                 if (webContext.IrpFunction == UtilConstants.Irp_Function.RWC)
                                 {
-                                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RESULT_NEW });
+                                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_SEARCH_RESULT_NEW });
                                 }
                             }
 
@@ -715,7 +715,7 @@ namespace IRPMvc.Core.Controllers
                             // the inquiry page.
                             webContext.AppErrors.AddAppErrors(irpSessionContext.AppErrors);
 
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { pageToDisplay = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
 
                         }
                     }

@@ -553,28 +553,28 @@ namespace IRPMvc.Core.Controllers
             {
                 bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                 {
-                    page = ControllerConstants.DisplayPage.RENEW_WITH_CHANGE
+                    displayPage = ControllerConstants.DisplayPage.RENEW_WITH_CHANGE
                 });
             }
             else if (webContext.IrpFunction == "XFF")
             {
                 bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                 {
-                    page = ControllerConstants.DisplayPage.TRANSFER_FROM_FLEET
+                    displayPage = ControllerConstants.DisplayPage.TRANSFER_FROM_FLEET
                 });
             }
             else if(webContext.IrpFunction=="CMB")
             {
                 bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                 {
-                    page = ControllerConstants.DisplayPage.RENEW_WITH_CHANGE
+                    displayPage = ControllerConstants.DisplayPage.RENEW_WITH_CHANGE
                 });
             }
             else
             {
                 bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                 {
-                    page = ControllerConstants.DisplayPage.VEHICLE_TYPE_GROUP_WGT_DETAILS.ToString()
+                    displayPage = ControllerConstants.DisplayPage.VEHICLE_TYPE_GROUP_WGT_DETAILS.ToString()
                 });
             }
             return bActionResult;
@@ -672,7 +672,7 @@ namespace IRPMvc.Core.Controllers
 
                     bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                     {
-                        page = ControllerConstants.DisplayPage.VEHICLE_TYPE_GROUP_WGT_DETAILS.ToString(),
+                        displayPage = ControllerConstants.DisplayPage.VEHICLE_TYPE_GROUP_WGT_DETAILS.ToString(),
                         vehicleIdEncrypted = vehicleIdEncrypted,
                         phoenixVehIdEncrypted = phoenixVehIdEncrypted,
                         isFromXFF = isFromXFF

@@ -413,7 +413,7 @@ namespace IRPMvc.Core.Controllers
 			// search view showing the error.
 			if (Convert.ToInt32(errorCorrectionVehicleSearchVM.NoOfVehicle) > 0)
 			{
-				actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.ERROR_CORR_EDIT_VEHICLE_SEARCH_RESULTS });
+				actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORR_EDIT_VEHICLE_SEARCH_RESULTS });
 			}
 			else
 			{
@@ -425,7 +425,7 @@ namespace IRPMvc.Core.Controllers
 		private ActionResult ErrorCorrVehSearch_Refresh(ErrorCorrectionVehicleSearchVM errorCorrectionVehicleSearchVM)
 		{
 			// The redirect runs the first-load path again, which recomputes the vehicle count.
-			ActionResult actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.ERROR_CORR_VEHICLE_SEARCH });
+			ActionResult actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORR_VEHICLE_SEARCH });
 			return actionResult;
 		}
 		#endregion //MACR11210 Errorcorrection - To process IVIN/IMMR/IAXF/ISCN/IPMT Transaction
@@ -528,7 +528,7 @@ namespace IRPMvc.Core.Controllers
 					// this request's list. The search page reads them from webContext.AppErrors
 					// and then clears them.
 					webContext.AppErrors.AddAppErrors(dtoErrors);
-					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.ERROR_CORR_VEHICLE_SEARCH });
+					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORR_VEHICLE_SEARCH });
 				}
 			}
 
@@ -548,11 +548,11 @@ namespace IRPMvc.Core.Controllers
 			{
 				if (!vehicleDetailsVM.ForUpdateChk)
 				{
-					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.ERROR_CORR_VEHICLE_SEARCH });
+					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORR_VEHICLE_SEARCH });
 				}
 				else
 				{
-					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.ERROR_CORR_EDIT_VEHICLE_SEARCH_RESULTS });
+					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORR_EDIT_VEHICLE_SEARCH_RESULTS });
 				}
 
 			}
@@ -560,7 +560,7 @@ namespace IRPMvc.Core.Controllers
 			{
 				if (vehicleDetailsVM.ForUpdateChk)
 				{
-					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.ERROR_CORR_EDIT_VEHICLE_SEARCH_RESULTS });
+					actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORR_EDIT_VEHICLE_SEARCH_RESULTS });
 				}
 				else
 				{

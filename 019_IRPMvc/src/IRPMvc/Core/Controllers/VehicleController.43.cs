@@ -141,7 +141,7 @@ namespace IRPMvc.Core.Controllers
 		private ActionResult ErrorCorrVehSelect_Back(ErrorCorrectionVehicleSelectionVM errorCorrectionVehicleSelectionVM)
 		{
 			ActionResult result = null;
-			result = this.RedirectToAction("ProcessRequest", "VEHICLE", new { sgDisplayPage = ControllerConstants.DisplayPage.CORR_VEH_SUPP_MENU.ToString() });
+			result = this.RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.CORR_VEH_SUPP_MENU.ToString() });
 			return result;
 		}
 		/// <summary>
@@ -159,7 +159,7 @@ namespace IRPMvc.Core.Controllers
 				int vehicleId = Convert.ToInt32(data[0]);
 				result = this.RedirectToAction("ProcessRequest", "VEHICLE", new
 				{
-					sgDisplayPage = ControllerConstants.DisplayPage.CORRECT_VEH_SUPP.ToString(),
+					displayPage = ControllerConstants.DisplayPage.CORRECT_VEH_SUPP.ToString(),
 					Id = (_serviceUtil.getCelticEncrypted(vehicleId.ToString())),
 					isCor = (_serviceUtil.getCelticEncrypted("Y"))
 				});
@@ -405,7 +405,7 @@ namespace IRPMvc.Core.Controllers
 
 				retValue = this.RedirectToAction("ProcessRequest", "VEHICLE", new
 				{
-					sgDisplayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString(),
+					displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString(),
 					Id = vehIdEncrypted,
 					SeqNo = seqNoEncrypted,
 					isRewrite = rewriteEncrypted
@@ -470,11 +470,11 @@ namespace IRPMvc.Core.Controllers
 				// goes to billing vehicle fees.
 				if (webContext.IsInternal && StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "XFF" }))
 				{
-					retValue = this.RedirectToAction("ProcessRequest", "VEHICLE", new { sgDisplayPage = ControllerConstants.DisplayPage.FTOF_EDITFEE });
+					retValue = this.RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.FTOF_EDITFEE });
 				}
 				else
 				{
-					retValue = this.RedirectToAction("ProcessRequest", "BILLING", new { sgDisplayPage = ControllerConstants.DisplayPage.VEHICLE_FEES });
+					retValue = this.RedirectToAction("ProcessRequest", "BILLING", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_FEES });
 				}
 			}
 
@@ -504,7 +504,7 @@ namespace IRPMvc.Core.Controllers
 			// instead of rolling back.
 			if (vehicleCount != 0 && vehicleCountForSuppType != 0)
 			{
-				retValue = this.RedirectToAction("ProcessRequest", "VEHICLE", new { sgDisplayPage = ControllerConstants.DisplayPage.FLEET_FEE });
+				retValue = this.RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.FLEET_FEE });
 			}
 			else
 			{
@@ -544,7 +544,7 @@ namespace IRPMvc.Core.Controllers
 			ActionResult retValue = null;
 
 			retValue = this.RedirectToAction("ProcessRequest", "VEHICLE",
-					new { sgDisplayPage = ControllerConstants.DisplayPage.FTOF_VEHSELECTION });
+					new { displayPage = ControllerConstants.DisplayPage.FTOF_VEHSELECTION });
 
 			if (retValue == null)
 			{

@@ -625,7 +625,7 @@ namespace IRPMvc.Core.Controllers
             TryUpdateModelAsync<VehicleDetailsVM>(vehicleDetailsVM);
             // field1 names the target page and field2 carries the rebound model to ProcessRequest
             // on VEHICLE.
-            return RedirectToAction("ProcessRequest", "VEHICLE", new { field1 = ControllerConstants.DisplayPage.VehicleDetails, field2 = vehicleDetailsVM });
+            return RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VehicleDetails, field2 = vehicleDetailsVM });
         }
     }
 

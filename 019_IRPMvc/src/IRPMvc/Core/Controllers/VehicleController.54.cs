@@ -184,7 +184,7 @@ namespace IRPMvc.Core.Controllers
             ModelState.Clear();
 
             return RedirectToAction("ProcessRequest", "VEHICLE",
-                new { pageId = Utility.Standard.Util.ControllerConstants.DisplayPage.VehicleTransactionInquiry});
+                new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.VehicleTransactionInquiry});
         }
 
         [NonAction]

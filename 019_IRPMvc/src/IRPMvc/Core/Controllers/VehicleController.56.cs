@@ -431,7 +431,7 @@ namespace IRPMvc.Core.Controllers
                 rslt = RedirectToAction("ProcessRequest", "VEHICLE",
                                             new
                                             {
-                                                eventType = ControllerConstants.DisplayPage.REPLACE_TAG_CANCEL_VEHICLE,
+                                                displayPage = ControllerConstants.DisplayPage.REPLACE_TAG_CANCEL_VEHICLE,
                                                 my_auto_submit_grid = s
                                             });
             }

@@ -407,11 +407,11 @@ namespace IRPMvc.Core.Controllers
                 // go there only for replace tag.
                 if (!webContext.IsInternal && StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.FunctionTypes.REPLACETAG, Constants.FunctionTypes.REPLACECABCARD, Constants.FunctionTypes.RENEWSTICKER))
                 {
-                    return RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.VEHICLE, new { nextPage = ControllerConstants.DisplayPage.PROCESSREQUEST });
+                    return RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.VEHICLE, new { displayPage = ControllerConstants.DisplayPage.PROCESSREQUEST });
                 }
                 if (webContext.IsInternal && StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, Constants.FunctionTypes.REPLACETAG))
                 {
-                    return RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.VEHICLE, new { nextPage = ControllerConstants.DisplayPage.PROCESSREQUEST });
+                    return RedirectToAction(ControllerConstants.ProcessRequest, ControllerConstants.VEHICLE, new { displayPage = ControllerConstants.DisplayPage.PROCESSREQUEST });
                 }
 
                 // Every other case goes to the edit page the program predictor chooses for the

@@ -320,7 +320,7 @@ namespace IRPMvc.Core.Controllers
         private ActionResult VehicleDetails_VehicleList(VehicleDetailsVM model)
         {
             ActionResult result = null;
-            result = RedirectToAction("ProcessRequest", "VEHICLE", new { page = ControllerConstants.DisplayPage.VehicleList });
+            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VehicleList });
             return result;
         }
 

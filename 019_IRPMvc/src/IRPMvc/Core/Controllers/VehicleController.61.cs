@@ -118,7 +118,7 @@
                                     webContext.AppErrors.AddAppErrors(appErrorsSummary);
                                     viewResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                                     {
-                                        pageToDisplay = ControllerConstants.DisplayPage.BasicRegistrationPage,
+                                        displayPage = ControllerConstants.DisplayPage.BasicRegistrationPage,
                                         viewType = ReplaceTagVM.ViewTypes.RedirectedBasicRegistrationPage
                                     });
                                 }

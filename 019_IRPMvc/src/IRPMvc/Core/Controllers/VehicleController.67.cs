@@ -167,7 +167,7 @@ namespace IRPMvc.Core.Controllers
             return RedirectToAction("ProcessRequest", "VEHICLE",
                 new
                 {
-                    pageName =
+                    displayPage =
                             ControllerConstants.DisplayPage.DISPLAY_DELETED_VEHICLE_LIST,
                     isPrevious = true
                 });

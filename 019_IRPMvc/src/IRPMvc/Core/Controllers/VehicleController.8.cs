@@ -442,23 +442,23 @@ namespace IRPMvc.Core.Controllers
                 if (!webContext.IsInternal)
                 {
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "RWC", "CMB"))
-                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { page = DisplayPage.WebPreviewInformation });
+                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.WebPreviewInformation });
                     else if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AVE", "AXV", "CVF", "CVN", "RTG"))
                     {
-                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { page = DisplayPage.VehicleWeights });
+                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleWeights });
                     }
                     else
-                        retPage = RedirectToAction("ProcessRequest", "WebSubmit", new { page = DisplayPage.WebSubmitResults });
+                        retPage = RedirectToAction("ProcessRequest", "WebSubmit", new { displayPage = DisplayPage.WebSubmitResults });
                 }
                 else
                 {
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "RWC", "CMB"))
                     {
-                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { page = DisplayPage.WebPreviewInformation });
+                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.WebPreviewInformation });
                     }
                     else if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AVE", "AXV", "AXT", "CVF", "CVN", "RTG", "AAC", "AFL"))
                     {
-                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { page = DisplayPage.VehicleWeights });
+                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleWeights });
                     }
                 }
 
@@ -471,7 +471,7 @@ namespace IRPMvc.Core.Controllers
             // Billing is the fallback when the predictor gives no forward page.
             if (retPage == null)
             {
-                retPage = RedirectToAction("ProcessRequest", "BILLING", new { page = DisplayPage.Billing });
+                retPage = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.Billing });
             }
 
             return retPage;

@@ -109,7 +109,7 @@ namespace IRPMvc.Core.Controllers
         {
             if (Enum.TryParse(StringUtil.trimToEmpty(vehicleDetailsVM.grid_target), true, out ControllerConstants.DisplayPage page))
             {
-                return RedirectToAction("ProcessRequest", "VEHICLE", new { page = page });
+                return RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = page });
             }
             return View(ControllerConstants.DisplayPage.VehicleDetails.ToString(), vehicleDetailsVM);
         }

@@ -315,7 +315,7 @@ namespace IRPMvc.Core.Controllers
                     webContext.VehSupp = "AVE";
                     // Adding is allowed without checking existing vehicles. VehSupp tells the
                     // vehicle list page which action is in progress.
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.VehicleListForAdd });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleListForAdd });
                 }
                 else if (StringUtil.equalsIgnoreCase(model.VehicleAction, "CVF"))
                 {
@@ -323,7 +323,7 @@ namespace IRPMvc.Core.Controllers
                     if (vehicleSupplementDto != null && vehicleSupplementDto.Length > 0)
                     {
                         webContext.VehSupp = "CVF";
-                        result = RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.VehicleListForAdd });
+                        result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleListForAdd });
                     }
                     else
                     {
@@ -335,7 +335,7 @@ namespace IRPMvc.Core.Controllers
                     if (vehicleSupplementDto != null && vehicleSupplementDto.Length > 0)
                     {
                         webContext.VehSupp = "DEV";
-                        result = RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.VehicleListForDelete });
+                        result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleListForDelete });
                     }
                     else
                     {
@@ -348,7 +348,7 @@ namespace IRPMvc.Core.Controllers
                 if (StringUtil.equalsIgnoreCase(model.VehicleAction, "AVE"))
                 {
                     webContext.VehSupp = "AVE";
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.VehicleListForAdd });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleListForAdd });
                 }
                 else
                 {
@@ -362,7 +362,7 @@ namespace IRPMvc.Core.Controllers
                         if (lstVehicleSelectionDto != null && lstVehicleSelectionDto.Count > 0)
                         {
                             webContext.VehSupp = "CVF";
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.VehicleListForAdd });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleListForAdd });
                         }
                         else
                         {
@@ -374,7 +374,7 @@ namespace IRPMvc.Core.Controllers
                         if (lstVehicleSelectionDto != null && lstVehicleSelectionDto.Count > 0)
                         {
                             webContext.VehSupp = "DEV";
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.VehicleListForDelete });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleListForDelete });
                         }
                         else
                         {
@@ -604,7 +604,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             sessionContext.AppErrors = errors;
                             webContext.AppErrors.Set(sessionContext.AppErrors);
-                            result = this.RedirectToAction("ProcessRequest", "General", new { irpfunction = DisplayPage.RenewalModel });
+                            result = this.RedirectToAction("ProcessRequest", "General", new { displayPage = DisplayPage.RenewalModel });
                         }
                     }
                 }
@@ -612,7 +612,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                result = this.RedirectToAction("ProcessRequest", "VEHICLE", new { irpfunction = DisplayPage.PageRenewalCancelConfirmation });
+                result = this.RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.PageRenewalCancelConfirmation });
             }
             return result;
         }

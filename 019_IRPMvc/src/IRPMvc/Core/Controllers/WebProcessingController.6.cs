@@ -245,7 +245,7 @@ namespace IRPMvc.Core.Controllers
                         // Switching the function to SUBMIT keeps the next pass from taking the
                         // PENDING branch again.
                         webContext.IrpFunction = "SUBMIT";
-                        return RedirectToAction("ProcessRequest", ControllerName.ToString(), new { pageName = Utility.Standard.Util.ControllerConstants.DisplayPage.WebProcessingConfirmAgreePen.ToString() });
+                        return RedirectToAction("ProcessRequest", ControllerName.ToString(), new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WebProcessingConfirmAgreePen.ToString() });
 
 
                     }

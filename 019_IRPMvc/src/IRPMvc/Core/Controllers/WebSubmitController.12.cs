@@ -166,7 +166,7 @@ namespace IRPMvc.Core.Controllers
             sessionContext.SupplementNbr = StringUtil.ConvertToShort(mdlSubmit.SupplementNo);
 
             sessionContext.IrpFunction = "WEB_WIP";
-            return RedirectToAction("ProcessRequest", "WIP", new { irpDefaultPage = ControllerConstants.DisplayPage.WEBPROCESSING.ToString() });
+            return RedirectToAction("ProcessRequest", "WIP", new { displayPage = ControllerConstants.DisplayPage.WEBPROCESSING.ToString() });
         }
 
         #region Private Methods

@@ -374,7 +374,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.TransectionId = sessionContext.TransectionId;
                         wgtGroupNo++;
                     }
-                    return RedirectToAction("ProcessRequest", "VEHICLE", new { ds = ControllerConstants.DisplayPage.VEHICLEQUERY });
+                    return RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLEQUERY });
                 }
                 // Only reached on an async request. Nothing is inserted, and the weight and type
                 // fields stay locked.

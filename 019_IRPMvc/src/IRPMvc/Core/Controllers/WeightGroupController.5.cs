@@ -33,7 +33,7 @@ namespace IRPMvc.Core.Controllers
             // weight-group list.
             ModelState.Clear();
 
-            return RedirectToAction("ProcessRequest", "WeightGroup", new { pageFlag = Utility.Standard.Util.ControllerConstants.DisplayPage.WeightGroup });
+            return RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WeightGroup });
         }
 
         [NonAction]
@@ -164,7 +164,7 @@ namespace IRPMvc.Core.Controllers
                         // because the redirect starts a new request and ModelState does not carry
                         // over.
                         webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWGTGRP26));
-                        return RedirectToAction("ProcessRequest", "WeightGroup", new { pageFlag = ControllerConstants.DisplayPage.WeightGroup});//CP-7087
+                        return RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = ControllerConstants.DisplayPage.WeightGroup});//CP-7087
                     }
                 }
 

@@ -206,7 +206,7 @@ namespace IRPMvc.Core.Controllers
             confirmProceed(mdlWgtGroup);
             // The group is saved before redirecting to ProcessRequest with the success page as
             // ProceedTo.
-            return RedirectToAction("ProcessRequest", "WeightGroup", new { ProceedTo = ControllerConstants.DisplayPage.WeightGroupDetailsSuccess, mdlwgtgroup = mdlWgtGroup });
+            return RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = ControllerConstants.DisplayPage.WeightGroupDetailsSuccess, mdlwgtgroup = mdlWgtGroup });
         }
 
         /// <summary>

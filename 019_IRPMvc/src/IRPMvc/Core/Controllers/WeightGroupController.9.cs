@@ -554,7 +554,7 @@ namespace IRPMvc.Core.Controllers
         {
             ModelState.Clear();
             // Redirects instead of rendering, so the inquiry page reloads with no posted values.
-            return this.RedirectToAction("ProcessRequest", "WeightGroup", new { idmDisplayPage = ControllerConstants.DisplayPage.WeightGroupInquiry });
+            return this.RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = ControllerConstants.DisplayPage.WeightGroupInquiry });
         }
 
         [NonAction]
