@@ -522,7 +522,7 @@ namespace EntMvc.Core.Controllers
                     this._CoreUtil.setModelErrors(errors, this.ModelState);
                     // A redirect after a successful cancel means refreshing the page cannot repost
                     // ConfirmCancel.
-                    actionResult = this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { q = "Default" });
+                    actionResult = this.RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
 
                 }
             }

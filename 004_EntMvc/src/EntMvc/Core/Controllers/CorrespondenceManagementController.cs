@@ -1047,7 +1047,7 @@ namespace EntMvc.Core.Controllers
                         TempData["Selected_ApplicationType"] = (applicationType == null ? "" : applicationType.TableCode);
                         TempData["Selected_TemplateCategory"] = (templateCatagory == null ? "" : templateCatagory.TableCode);
                         webContext.SupplementDescHeader = AppResources.hdrEditTemplate;
-                        result = RedirectToAction("ProcessRequest", new { id = ControllerConstants.DisplayPage.ReviewReportTemplatePage });
+                        result = RedirectToAction("ProcessRequest", new { displayPage = ControllerConstants.DisplayPage.ReviewReportTemplatePage });
                         break;
                     case Utility.Core.Util.Buttons.Import:
                         break;
@@ -1272,7 +1272,7 @@ namespace EntMvc.Core.Controllers
                     webContext.SupplementDescHeader = AppResources.hdrEditTemplate;
                     model.DisplaySearchGrid = true;
                 }
-                return RedirectToAction("ProcessRequest", new { id = ControllerConstants.DisplayPage.ReviewReportTemplatePage });
+                return RedirectToAction("ProcessRequest", new { displayPage = ControllerConstants.DisplayPage.ReviewReportTemplatePage });
             }
             return View(ControllerConstants.DisplayPage.ReportReviewTemplatePage.ToString(), model);
         }

@@ -567,7 +567,7 @@ namespace EntMvc.Core.Controllers
                                 // The account number travels in webContext instead of the
                                 // redirect's route values.
                                 webContext.AccountNumber = StringUtil.ConvertToInt(idArray[0]);
-                                returnedAction = RedirectToAction("ProcessRequest", ControllerName, new { dest = ControllerConstants.DisplayPage.CustomerNewUpdate.ToString() });
+                                returnedAction = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = ControllerConstants.DisplayPage.CustomerNewUpdate.ToString() });
                                 _CoreUtil.setModelErrors(appErrors, ModelState);
                             }
                         }

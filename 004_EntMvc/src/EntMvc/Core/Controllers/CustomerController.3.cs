@@ -339,7 +339,7 @@ namespace EntMvc.Core.Controllers
                                                         logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                                         return RedirectToAction("ProcessRequest", ControllerName, new
                                                         {
-                                                            mode = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
+                                                            displayPage = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
                                                         });
                                                     }
                                                     else
@@ -359,7 +359,7 @@ namespace EntMvc.Core.Controllers
                                                     logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                                                     return RedirectToAction("ProcessRequest", ControllerName, new
                                                     {
-                                                        mode = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
+                                                        displayPage = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
                                                     });
                                                 }
                                             }
@@ -415,7 +415,7 @@ namespace EntMvc.Core.Controllers
                         logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                         return RedirectToAction("ProcessRequest", ControllerName, new
                         {
-                            mode = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
+                            displayPage = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
                         });
                     }
                     else
@@ -464,7 +464,7 @@ namespace EntMvc.Core.Controllers
                             logger.debug("Exiting CustomerController.CustomerSearch_Proceed()");
                             return RedirectToAction("ProcessRequest", ControllerName, new
                             {
-                                mode = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
+                                displayPage = ControllerConstants.DisplayPage.EnterCustomerPhase1.ToString()
                             });
                         }
                         else
@@ -588,7 +588,7 @@ namespace EntMvc.Core.Controllers
         {
             return this.RedirectToAction("ProcessRequest", ControllerName, new
             {
-                mode = ControllerConstants.DisplayPage.CustomerGratis.ToString()
+                displayPage = ControllerConstants.DisplayPage.CustomerGratis.ToString()
             });
         }   
 

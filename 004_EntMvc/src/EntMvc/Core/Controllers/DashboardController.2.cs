@@ -69,7 +69,7 @@ namespace EntMvc.Core.Controllers {
                                 // lets PaymentCollection tell it apart from the on-hold redirect,
                                 // which passes no callFrom.
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
@@ -78,13 +78,13 @@ namespace EntMvc.Core.Controllers {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 // A cart whose payments already succeeded is refused, so the same
                                 // items cannot be paid a second time from the dashboard.
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 // Marks this visit as a direct payment from the dashboard for the
@@ -92,11 +92,11 @@ namespace EntMvc.Core.Controllers {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
                         } else {
@@ -137,28 +137,28 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
 
@@ -197,27 +197,27 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
                         } else {
@@ -249,27 +249,27 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
                         } else {
@@ -302,27 +302,27 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
                         } else {
@@ -356,27 +356,27 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
 
@@ -416,22 +416,22 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
 
@@ -464,27 +464,27 @@ namespace EntMvc.Core.Controllers {
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection,
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
                                 });
                             } else if (cartOnHold) {
                                 webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.PaymentCollection
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             } else if (StringUtil.equalsIgnoreCase(mvCartDto.UserId, webContext.UserId)) {
                                 webContext.IsDirectPayment = "Y";
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "CartPayment", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.CartPayment
+                                    displayPage = ControllerConstants.DisplayPage.CartPayment
                                 });
                             } else {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
-                                    pageToDisplay = ControllerConstants.DisplayPage.InvalidRequest
+                                    displayPage = ControllerConstants.DisplayPage.InvalidRequest
                                 });
                             }
 
@@ -535,7 +535,7 @@ namespace EntMvc.Core.Controllers {
             webContext.IsPostPaymentFromDashBoard = true;
             webContext.SupplementDescHeader = AppResources.lblPostPayment;
             actionResult = this.RedirectToAction("ProcessRequest", "PAYMENT", new {
-                pageToDisplay = ControllerConstants.DisplayPage.CartCompletion
+                displayPage = ControllerConstants.DisplayPage.CartCompletion
             });
             return actionResult;
         }

@@ -369,9 +369,9 @@ namespace EntMvc.Core.Controllers {
             // Module "U" saves the user dashboard and "C" the customer overview. Each returns to
             // its own page through a redirect, so a browser refresh does not post the save again.
             if (StringUtil.equalsIgnoreCase(module, "U")) {
-                actionResult = RedirectToAction(nameof(ProcessRequest), new { q = DisplayPage.DASHBOARD.ToString() });
+                actionResult = RedirectToAction(nameof(ProcessRequest), new { displayPage = DisplayPage.DASHBOARD.ToString() });
             } else {
-                actionResult = RedirectToAction(nameof(ProcessRequest), new { q = DisplayPage.CUSTOMER_360.ToString() });
+                actionResult = RedirectToAction(nameof(ProcessRequest), new { displayPage = DisplayPage.CUSTOMER_360.ToString() });
             }
             return actionResult;
         }

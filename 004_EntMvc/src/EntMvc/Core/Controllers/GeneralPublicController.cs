@@ -701,7 +701,7 @@ namespace EntMvc.Core.Controllers
             rtnValue = RedirectToAction(
                 "ProcessRequest",
                 "General",
-                new { id = ControllerConstants.DisplayPage.MainMenu }
+                new { displayPage = ControllerConstants.DisplayPage.MainMenu }
             );
             return rtnValue;
         }

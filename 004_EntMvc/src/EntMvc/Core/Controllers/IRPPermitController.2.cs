@@ -299,7 +299,7 @@ namespace EntMvc.Core.Controllers
             this.appErrors = ValidatePermitAdminSearch(Convert.ToString(this.webContext.AccountNumber), appErrors);
             if ((Constants.AppUtil.extractErrors(this.appErrors) == null))
             {
-               redirectResult = this.RedirectToAction("ProcessRequest", ControllerName, new { processAction = DisplayPage.PermitRenewal_df_IRPMULTIPLERENEWALDET.ToString() });
+               redirectResult = this.RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.PermitRenewal_df_IRPMULTIPLERENEWALDET.ToString() });
             }
             if ((Constants.AppUtil.extractErrors(this.appErrors) != null))
             {
@@ -529,7 +529,7 @@ namespace EntMvc.Core.Controllers
                   if (StringUtil.equalsIgnoreCaseOr(this.webContext.SupplementDesc, new []{ "IRPUNLADENWGTPERMIT",  "IRPHAZARDOUSMATERIALSPERMIT" , "IRPHAZARDOUSWASTEPERMIT" }))
                   {
                      this.webContext.AccountNumber = Convert.ToInt32(canPermitSearch);
-                      displayPage = RedirectToAction("ProcessRequest", ControllerName, new { processAction = DisplayPage.PermitIssuance.ToString() });
+                      displayPage = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.PermitIssuance.ToString() });
 
                   }
 
@@ -568,7 +568,7 @@ namespace EntMvc.Core.Controllers
       }
       private ActionResult PermitSearch_Refresh()
       {
-         return this.RedirectToAction("ProcessRequest", ControllerName, new { processAction = DisplayPage.PermitSearch.ToString() });
+         return this.RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.PermitSearch.ToString() });
       }
       
       private void PermitSearch_InitModelState(PermitSearchVM model)
@@ -699,11 +699,11 @@ namespace EntMvc.Core.Controllers
                      // result.
                      if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "NEW_OPA"))
                      {
-                         redirectResult = RedirectToAction("ProcessRequest", ControllerName, new { processAction = DisplayPage.PermitRenewalOPAInquiryD4.ToString() });
+                         redirectResult = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.PermitRenewalOPAInquiryD4.ToString() });
 
                      } else
                      {
-                         redirectResult = RedirectToAction("ProcessRequest", ControllerName, new { processAction = DisplayPage.PermitIssuance.ToString() });   
+                         redirectResult = RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.PermitIssuance.ToString() });   
                      }
                    break;
                  default:

@@ -215,7 +215,7 @@ namespace EntMvc.Core.Controllers
         {
             return RedirectToAction("ProcessRequest", ControllerName, new
             {
-                i = ControllerConstants.DisplayPage.PermitDetails1.ToString()
+                displayPage = ControllerConstants.DisplayPage.PermitDetails1.ToString()
             });
         }
 

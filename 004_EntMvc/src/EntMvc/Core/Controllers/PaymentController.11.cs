@@ -92,7 +92,7 @@ namespace EntMvc.Core.Controllers
 
             _mcsBondCommandService.updateMcsBondDto(mcsBondDto);
 
-            return RedirectToAction("ProcessRequest", "CartPayment", new { page = ControllerConstants.DisplayPage.CartPaymentView });
+            return RedirectToAction("ProcessRequest", "CartPayment", new { displayPage = ControllerConstants.DisplayPage.CartPaymentView });
         }
 
         public ActionResult getBondDepositGrid(JQueryDataTableParamModel param)

@@ -256,7 +256,7 @@ namespace EntMvc.Core.Controllers
             SessionContext sessionContext = webContext.ToSessionContext();
             _paymentCommandService.initPrePaidDeposit(mvCustCrEscrowDtoList, entInvoiceDto, sessionContext);
             webContext.FromSessionContextVO(sessionContext);
-            return RedirectToAction("ProcessRequest", "CartPayment", new { backToDisplay = ControllerConstants.DisplayPage.IRPEscrowPrepaidARPayment });////Redirect to Process Request Screen
+            return RedirectToAction("ProcessRequest", "CartPayment", new { displayPage = ControllerConstants.DisplayPage.IRPEscrowPrepaidARPayment });////Redirect to Process Request Screen
         }
 
         [NonAction]
@@ -606,7 +606,7 @@ namespace EntMvc.Core.Controllers
             EntInvoiceDto entInvoiceDto = getEntInvoiceDto(webContext, model);
             webContext.AccountNumber = model.AccountNo.Value;
             _paymentCommandService.initPrePaidDeposit(mvCustCrEscrowDto, entInvoiceDto, webContext.ToSessionContext());
-            return RedirectToAction("ProcessRequest", "CartPayment", new { backToDisplay = ControllerConstants.DisplayPage.IRPEscrowPrepaidARPayment });//Redirect to Process Request Screen
+            return RedirectToAction("ProcessRequest", "CartPayment", new { displayPage = ControllerConstants.DisplayPage.IRPEscrowPrepaidARPayment });//Redirect to Process Request Screen
         }
 
         [NonAction]

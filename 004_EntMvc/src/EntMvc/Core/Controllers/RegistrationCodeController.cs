@@ -199,7 +199,7 @@ namespace EntMvc.Core.Controllers
                                 }
                                 else
                                 {
-                                    return RedirectToAction("ProcessRequest", "General", new { p = ControllerConstants.DisplayPage.Password_ConfirmPassword });
+                                    return RedirectToAction("ProcessRequest", "General", new { displayPage = ControllerConstants.DisplayPage.Password_ConfirmPassword });
                                 }
                             }
                         }
@@ -296,7 +296,7 @@ namespace EntMvc.Core.Controllers
 		//Return to Login Page
 		private ActionResult RegistrationCode_Quit()
         {
-            ActionResult result = RedirectToAction("ProcessRequest", LoginController.ControllerName, new { p = ControllerConstants.DisplayPage.Login_Login });
+            ActionResult result = RedirectToAction("ProcessRequest", LoginController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.Login_Login });
             return result;
         }
 
