@@ -22,6 +22,7 @@ namespace SqlServer
 
             F("tsql_add", a => Add(a[0], a[1]));
             F("tsql_convert", a => Types.Convert(Types.FromDeclared((string)a[0]), a[1], a[2] == null ? null : (int?)Convert.ToInt32(a[2]), Convert.ToInt64(a[3]) != 0));
+            F("tsql_date", a => Types.TryDate(a[0], out var dd) && a[0] is string ? (Convert.ToInt64(a[1]) != 0 ? dd.Date : dd).ToString(Types.DateFormat, inv) : a[0]);
             F("tsql_getdate", a => DateTime.Now.ToString(Types.DateFormat, inv));
             F("tsql_getutcdate", a => DateTime.UtcNow.ToString(Types.DateFormat, inv));
             F("tsql_nextval", a => s.Db.NextValue(s, (string)a[0]));

@@ -19,6 +19,9 @@ namespace SqlServer
         /// <summary>Types known from the text for output columns, by the name the SQL gives them.</summary>
         public readonly Dictionary<string, SqlType> Hints = new Dictionary<string, SqlType>(StringComparer.OrdinalIgnoreCase);
         public const string Unnamed = "__e";
+        /// <summary>Output columns that are MAX/MIN/SUM/ISNULL/COALESCE of a column: that column's name, to take its type from the tables read.</summary>
+        public readonly Dictionary<string, string> ColumnOf = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public readonly HashSet<string> Tables = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public Rewriter(TSqlFragment root, Func<string, SqlType> varType)
         {
@@ -84,6 +87,7 @@ namespace SqlServer
             {
                 case SchemaObjectName n: return Name(n);
                 case NamedTableReference t:
+                    Tables.Add(t.SchemaObject.BaseIdentifier.Value);
                     return Name(t.SchemaObject) + (t.Alias != null ? " AS [" + t.Alias.Value + "]" : "");
                 case Identifier i: return "[" + i.Value + "]";
                 case StringLiteral s: return Quote(s.Value);
@@ -148,6 +152,11 @@ namespace SqlServer
             if (name == null) name = Unnamed + (++unnamed);
             var hint = TypeOf(se.Expression);
             if (hint != null) Hints[name] = hint;
+            var e = se.Expression;
+            while (e is ParenthesisExpression pe) e = pe.Expression;
+            if (hint == null && e is FunctionCall fc && fc.Parameters.Count > 0 && fc.Parameters[0] is ColumnReferenceExpression cr && cr.MultiPartIdentifier != null
+                && fc.FunctionName.Value.ToUpperInvariant() is "MAX" or "MIN" or "SUM" or "ISNULL" or "COALESCE")
+                ColumnOf[name] = cr.MultiPartIdentifier.Identifiers.Last().Value;
             return expr + " AS [" + name + "]";
         }
 
@@ -237,7 +246,7 @@ namespace SqlServer
             string s = e switch
             {
                 ColumnReferenceExpression c => c.MultiPartIdentifier.Identifiers.Last().Value,
-                StringLiteral l => l.Value,
+                Literal l => l.Value,
                 _ => throw Refuse("this DATEADD/DATEDIFF/DATEPART date part")
             };
             switch (s.ToLowerInvariant())

@@ -331,7 +331,8 @@ namespace SqlServer
                 for (int i = 0; i < n; i++)
                 {
                     var name = rd.GetName(i);
-                    var t = r.Hints.TryGetValue(name, out var h) ? h : declared[i] ?? Types.Infer(rs.Rows.Select(x => x[i]));
+                    var t = r.Hints.TryGetValue(name, out var h) ? h : declared[i]
+                        ?? (r.ColumnOf.TryGetValue(name, out var cn) ? ColumnType(r.Tables, cn) : null) ?? Types.Infer(rs.Rows.Select(x => x[i]));
                     rs.Columns.Add(new Column { Name = name.StartsWith(Rewriter.Unnamed, StringComparison.Ordinal) ? "" : name, Type = t });
                 }
             }
@@ -358,6 +359,14 @@ namespace SqlServer
                 }
                 return types;
             }
+        }
+
+        SqlType ColumnType(IEnumerable<string> tables, string column)
+        {
+            foreach (var t in tables)
+                if (Database.Scalar(Connection, "SELECT type FROM pragma_table_info(@t) WHERE name = @c COLLATE NOCASE", ("@t", t), ("@c", column)) is string decl)
+                    return decl == "INTEGER" && Db.Identities.TryGetValue(t + "." + column, out var it) ? it : Types.FromDeclared(decl);
+            return null;
         }
 
         void Dml((string sql, Rewriter r) w, Frame f)
@@ -565,6 +574,16 @@ namespace SqlServer
             }
             bool temp = table.StartsWith("#");
             Database.Exec(Connection, "CREATE " + (temp ? "TEMP " : "") + "TABLE [" + table + "] (" + string.Join(", ", parts) + ")");
+            var dates = def.ColumnDefinitions.Where(x => x.IdentityOptions == null && x.ComputedColumnExpression == null && Types.IsDate(Types.FromReference(x.DataType)))
+                .Select(x => (name: "[" + x.ColumnIdentifier.Value + "]", day: Types.FromReference(x.DataType).Name == "date" ? 1 : 0)).ToList();
+            if (dates.Count > 0)
+            {
+                // Dates are kept as 'yyyy-MM-dd HH:mm:ss.fff' text so that they compare and convert as dates: written values are brought to that form.
+                var set = "UPDATE [" + table + "] SET " + string.Join(", ", dates.Select(d => d.name + " = tsql_date(" + d.name + ", " + d.day + ")")) + " WHERE rowid = NEW.rowid; END";
+                var kind = "CREATE " + (temp ? "TEMP " : "") + "TRIGGER [__dates_" + table;
+                Database.Exec(Connection, kind + "_i] AFTER INSERT ON [" + table + "] BEGIN " + set);
+                Database.Exec(Connection, kind + "_u] AFTER UPDATE OF " + string.Join(", ", dates.Select(d => d.name)) + " ON [" + table + "] BEGIN " + set);
+            }
             if (identity != null && seed != 1)
                 Database.Exec(Connection, "INSERT INTO " + (temp ? "temp." : "") + "sqlite_sequence (name, seq) VALUES (@n, @s)", ("@n", table), ("@s", seed - 1));
         }

@@ -189,7 +189,7 @@ namespace SqlServer
                     case "bit": return (long)Convert(t, v, null, false) != 0;
                     case "decimal": case "numeric": case "money": case "smallmoney":
                         var m = v is string s ? decimal.Parse(s.Trim(), NumberStyles.Float, inv) : System.Convert.ToDecimal(v, inv);
-                        return Math.Round(m, t.Scale, MidpointRounding.AwayFromZero);
+                        return Math.Round(m, t.Scale, MidpointRounding.AwayFromZero) + new decimal(0, 0, 0, false, Math.Min(t.Scale, (byte)28)); // keeps the scale's zeros
                     case "float": return System.Convert.ToDouble(Num(v, t), inv);
                     case "real": return System.Convert.ToSingle(Num(v, t), inv);
                     case "datetime": case "datetime2": case "date": case "smalldatetime": case "datetimeoffset":
