@@ -49,7 +49,7 @@ namespace SqlServer
             SchemaObjectName or NamedTableReference or FunctionCall or LeftFunctionCall or RightFunctionCall or ConvertCall or CastCall
                 or TryConvertCall or TryCastCall or ParameterlessCall or GlobalVariableExpression or VariableReference or NextValueForExpression
                 or IIfCall or SelectScalarExpression or OffsetClause => true,
-            QuerySpecification q => q.TopRowFilter != null,
+            QuerySpecification q => q.TopRowFilter != null || q.ForClause != null,
             StringLiteral s => s.IsNational,
             BinaryExpression b => b.BinaryExpressionType == BinaryExpressionType.Add,
             Identifier i => i.QuoteType == QuoteType.DoubleQuote,
@@ -136,8 +136,21 @@ namespace SqlServer
             throw Refuse(name);
         }
 
+        string xmlColumn;
+
         string Top(QuerySpecification q)
         {
+            if (q.ForClause != null)
+            {
+                // (SELECT ', ' + X FROM ... FOR XML PATH('')): the string-joining idiom, as group_concat over the rows
+                if (!(q.ForClause is XmlForClause x) || x.Options.Count != 1 || x.Options[0].OptionKind != XmlForClauseOptions.Path
+                    || (x.Options[0].Value?.Value ?? "") != "" || q.SelectElements.Count != 1 || q.TopRowFilter != null)
+                    throw Refuse("FOR XML/JSON other than FOR XML PATH('') of one column");
+                xmlColumn = "__xml";
+                int from = q.ForClause.FirstTokenIndex;
+                while (from > q.FirstTokenIndex && !tokens[from].Text.Equals("FOR", StringComparison.OrdinalIgnoreCase)) from--;
+                return "SELECT group_concat([__xml], '') FROM (" + Default(q, new List<(int, int)> { (from, q.ForClause.LastTokenIndex) }) + ")";
+            }
             var t = q.TopRowFilter;
             if (t.Percent || t.WithTies) throw Refuse("TOP ... PERCENT / WITH TIES");
             var body = Default(q, new List<(int, int)> { (t.FirstTokenIndex, t.LastTokenIndex) });
@@ -149,6 +162,7 @@ namespace SqlServer
             var expr = Emit(se.Expression);
             string name = se.ColumnName?.Value;
             if (name == null && se.Expression is ColumnReferenceExpression c && c.MultiPartIdentifier != null) name = c.MultiPartIdentifier.Identifiers.Last().Value;
+            if (xmlColumn != null) { name = xmlColumn; xmlColumn = null; }
             if (name == null) name = Unnamed + (++unnamed);
             var hint = TypeOf(se.Expression);
             if (hint != null) Hints[name] = hint;
