@@ -605,7 +605,7 @@ namespace SqlServer
                 Database.Exec(Connection, "INSERT OR REPLACE INTO __ident VALUES (@n, @t)", ("@n", key), ("@t", type.ToString()));
                 sql = name + " INTEGER PRIMARY KEY AUTOINCREMENT";
             }
-            else sql = name + " " + type.ToString().ToUpperInvariant() + (Types.IsString(type) ? " COLLATE TSQL" : "");
+            else sql = name + " " + type.ToString().ToUpperInvariant().Replace("(MAX)", "(-1)") + (Types.IsString(type) ? " COLLATE TSQL" : "");
             foreach (var k in col.Constraints)
                 switch (k)
                 {
