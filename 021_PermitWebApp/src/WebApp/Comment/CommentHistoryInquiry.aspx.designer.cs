@@ -2,7 +2,7 @@ namespace WebApp.Comment
 {
     public partial class CommentHistoryInquiry
     {
-        protected global::System.Web.UI.HtmlControls.HtmlElement html1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl html1;
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
         protected global::System.Web.UI.WebControls.Literal ltJSReference;
         protected global::System.Web.UI.WebControls.Label hdrCommentHistInq;

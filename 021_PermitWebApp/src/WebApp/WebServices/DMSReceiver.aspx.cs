@@ -18,7 +18,7 @@ namespace WebApp.WebServices
 {
     public class DMSReceiver : GenUtil.Util.McsPublicPage
     {
-        protected HtmlElement html;
+        protected HtmlGenericControl html;
         protected HtmlForm form1;
         protected Label lblMessage;
         protected Label lblDocs;

@@ -1,0 +1,25 @@
+using GenServiceLayer.Util;
+using GenUtil.Util;
+using System;
+
+namespace PermitWebApp
+{
+    /// <summary>
+    /// The permit site's entry from the other applications (UtilSettings.PermitPath, ODOWSettings.PermitUrl +
+    /// "/ODOWEnterprise.aspx"): takes the session they saved under MCSToken, as RoutingMain does for routing,
+    /// and goes on to the function it carries, or to the permit home.
+    /// </summary>
+    public partial class ODOWEnterprise : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            ServiceUtil.ValidateCommunicationString();
+            UtilSettings.SessionContext.ApplicationType = "O/O";
+            if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))
+            {
+                PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted(UtilSettings.SessionContext.IrpFunction), false);
+            }
+            Response.Redirect("~/ODOW_Default.aspx");
+        }
+    }
+}
