@@ -3158,7 +3158,16 @@ namespace GenUtil.Util
             // Converts the server clock to the Windows "Central Standard Time" zone, which
             // TimeZoneInfo adjusts for daylight saving. The lookup throws
             // TimeZoneNotFoundException where that zone is missing.
-            TimeZoneInfo easternZone = TimeZoneInfo.FindSystemTimeZoneById("Central Standard Time");
+            TimeZoneInfo easternZone;
+            try
+            {
+                easternZone = TimeZoneInfo.FindSystemTimeZoneById("Central Standard Time");
+            }
+            catch (TimeZoneNotFoundException)
+            {
+                // Mono knows the zone only by its IANA name (.NET maps the Windows name itself).
+                easternZone = TimeZoneInfo.FindSystemTimeZoneById("America/Chicago");
+            }
             return TimeZoneInfo.ConvertTime(DateTime.Now, easternZone);
         }
 
