@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="RoutingWebApp.UserControl.ODOWTransactTab" %>
