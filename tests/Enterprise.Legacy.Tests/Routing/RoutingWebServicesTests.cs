@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
+using iTextSharp.text.pdf;
 using Xunit;
 
 namespace Enterprise.Legacy.Tests.Routing
@@ -30,11 +31,18 @@ namespace Enterprise.Legacy.Tests.Routing
             using (var reader = new StreamReader(response.GetResponseStream()))
             {
                 XElement result = XDocument.Parse(reader.ReadToEnd()).Descendants(Tempuri + (method + "Result")).Single();
-                return result.Elements().Select(e => e.Value).ToArray();
+                return result.HasElements || result.IsEmpty ? result.Elements().Select(e => e.Value).ToArray() : new[] { result.Value };
             }
         }
 
         private static XElement P(string name, object value) { return new XElement(Tempuri + name, value); }
+
+        private static XElement Restriction(string highway, string reason, int closure, string width)
+        {
+            return new XElement(Tempuri + "ODRestrictionDto", P("HighwayName", highway), P("Closure", closure), P("ReducedWidth", width),
+                P("ReducedHeight", "4.2"), P("ReducedWeight", "40000"), P("ReducedLength", "25"), P("Restriction_Reason", reason),
+                P("RESTRICTION_EFFDT", "01/03/2031"), P("RESTRICTION_EXPDT", "31/03/2031"), P("Region", "North"));
+        }
 
         [Fact]
         public void CityNamesStartingWithTheTypedText()
@@ -61,6 +69,20 @@ namespace Enterprise.Legacy.Tests.Routing
             hosts.Sql("INSERT INTO dbo.ONSTREETNETWORK (ROAD_ID, STREET_NAME) VALUES (9, 'DUNDAS ST'), (9, 'DUNDAS ST'), (4, 'DUNDAS ST'), (5, 'BAY ST')");
 
             Assert.Equal(new[] { "4", "9" }, Call("RouteService.asmx", "GetdistinctRoadIds", P("whereClause", "STREET_NAME = 'DUNDAS ST'")));
+        }
+
+        [Fact]
+        public void TemporaryRestrictionReportListsTheRestrictionsGiven()
+        {
+            string path = Call("AutoCompleteService.asmx", "GenerateRestrictionReport",
+                new XElement(Tempuri + "list", Restriction("HWY 17", "Paving", 0, "3.1"), Restriction("HWY 11", "Bridge repair", 1, "3.5")),
+                P("FromDate", "01/03/2031"), P("ToDate", "31/03/2031"), P("Routename", "HWY 11"), P("Status", "A"), P("Region", "North")).Single();
+
+            var pdf = new PdfReader(path);
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(page => Encoding.UTF8.GetString(pdf.GetPageContent(page))));
+            Assert.Contains("RestrictionReport_", path);
+            Assert.True(text.IndexOf("Bridge repair") < text.IndexOf("Paving"), text);
+            Assert.Contains("Yes", text);
         }
     }
 }
