@@ -84,5 +84,31 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.True(text.IndexOf("Bridge repair") < text.IndexOf("Paving"), text);
             Assert.Contains("Yes", text);
         }
+    
+        [Fact]
+        public void VehicleImageIsSavedAsJpegInTheMapImagesFolderAndNowhereElse()
+        {
+            byte[] png;
+            using (var bitmap = new System.Drawing.Bitmap(4, 3))
+            using (var stream = new MemoryStream())
+            {
+                bitmap.SetPixel(1, 1, System.Drawing.Color.Red);
+                bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                png = stream.ToArray();
+            }
+            string name = "TRUCK" + System.Guid.NewGuid().ToString("N");
+
+            string[] saved = Call("AutoCompleteService.asmx", "SaveVehicleImage", new XElement(Tempuri + "flexImageVoObj", P("ImageData", System.Convert.ToBase64String(png)), P("ImageName", name)));
+            string[] refused = Call("AutoCompleteService.asmx", "SaveVehicleImage", new XElement(Tempuri + "flexImageVoObj", P("ImageData", System.Convert.ToBase64String(png)), P("ImageName", "/../../" + name)));
+
+            Assert.Equal(new[] { "true" }, saved);
+            Assert.Equal(new[] { "false" }, refused);
+            using (var image = System.Drawing.Image.FromFile("/tmp/RoutingWebApp/OO/MapImages/" + name + ".JPG"))
+            {
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
+                Assert.Equal(4, image.Width);
+            }
+            Assert.False(File.Exists("/tmp/" + name + ".JPG"));
+        }
     }
 }

@@ -159,7 +159,7 @@ namespace GenUtil.Util.OO
                 public static string PermitApplicationWorkflowQueueReportPath = currentDirectory + @"OO\Permit Application Workflow Queue Details\";
                 public static string TransactionrevenueReportPath = currentDirectory + @"OO\Transaction Revenue\";                
                 public static string PaymentReceiptPdfPath = currentDirectory + @"OO\PaymentReceipt\Pdf\";                
-                public static string MapImages = currentDirectory + @"OO\MapImages\";
+                public static string MapImages = currentDirectory + @"OO/MapImages/";
                 public static string ApplicationFromPdfPath = currentDirectory + @"OO\ApplicationFromPdfPath\";
                 public static string PermitAttachmentPdfPath = currentDirectory + @"OO\PermitAttachmentPdfPath\";
                 /// <summary>
@@ -182,7 +182,7 @@ namespace GenUtil.Util.OO
                 public static string DailyProductionRevenue = currentDirectory + @"OO\DailyProductionRevenue\";
                 public static string WebProUserImagePathOO = currentDirectory + @"OO\WebProcessingfiles\";
                 public static string RestrictionNotificationReportPath = currentDirectory + @"OOBatchProcessFiles\Restriction Notification\";
-                public static string RestrictionReportPdfPath = currentDirectory + @"OO\TemporaryRestrictionReport\";
+                public static string RestrictionReportPdfPath = currentDirectory + @"OO/TemporaryRestrictionReport/";
                 public static string HoldQueueBatchReportPath = currentDirectory + @"OOBatchProcessFiles\Hold Queue Batch\";
                 public static string UpcomingRestrictionExpirationReportPath = currentDirectory + @"OOBatchProcessFiles\Upcoming Restriction Expiration\";
                 public static string RenewalNoticeBatchProcessSFTP = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\SFTP\";
