@@ -2,7 +2,7 @@ namespace RoutingWebApp.Frames
 {
     public partial class Header
     {
-        protected global::System.Web.UI.HtmlControls.HtmlElement html;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl html;
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
         protected global::System.Web.UI.WebControls.Literal ltJSReference;
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
