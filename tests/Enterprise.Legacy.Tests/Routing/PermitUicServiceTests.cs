@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.ServiceModel;
+using GenUtil.Dto.vo;
+using Xunit;
+
+namespace Enterprise.Legacy.Tests.Routing
+{
+    /// <summary>026 PermitUICservice under stubs/WcfHost.</summary>
+    [Collection("RoutingHosts")]
+    public class PermitUicServiceTests
+    {
+        /// <summary>The print-credential client's view of the service (its own proxy was the Silverlight one, 002).</summary>
+        [ServiceContract(Name = "IPrintCredentialsActivity", Namespace = "http://tempuri.org/")]
+        public interface IPrintCredentialsActivity
+        {
+            [OperationContract]
+            GetPDFResponse getPDFForPrinting(GetPDFRequest request);
+        }
+
+        private readonly RoutingHosts hosts;
+
+        public PermitUicServiceTests(RoutingHosts hosts) { this.hosts = hosts; }
+
+        [Fact]
+        public void PrintCredentialsSendsTheDocumentAsBase64OrFileNotFound()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "credential-" + Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(file, new byte[] { 0x25, 0x50, 0x44, 0x46, 1, 2, 3 });
+            IPrintCredentialsActivity client = new ChannelFactory<IPrintCredentialsActivity>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue },
+                new EndpointAddress(hosts.PermitUicUrl("/WCF/PrintCredentialsActivityService.svc"))).CreateChannel();
+            try
+            {
+                GetPDFResponse found = client.getPDFForPrinting(new GetPDFRequest { DocLocator = file, FileNameAndType = "PDF" });
+                GetPDFResponse missing = client.getPDFForPrinting(new GetPDFRequest { DocLocator = file + ".gone", FileNameAndType = "PDF" });
+
+                Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(file)), found.FileBase64);
+                Assert.Equal(0, found.ErrorCode);
+                Assert.Equal(2, missing.ErrorCode);
+                Assert.Equal("File not found", missing.ErrorMessage);
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}
