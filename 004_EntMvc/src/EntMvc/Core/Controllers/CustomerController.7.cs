@@ -501,7 +501,7 @@ namespace EntMvc.Core.Controllers
 
 
             logger.debug("Exiting CustomerController.CustomerDetails()");
-            return View(ControllerConstants.DisplayPage.CustomerDetail.ToString(), model);
+            return View(ControllerConstants.DisplayPage.CustomerDetails.ToString(), model);
         }
         #endregion
     }

@@ -79,7 +79,7 @@ namespace EntMvc.Core.Controllers
                     // field for whatever splits CurrentData.
                     webContext.CurrentData = _ServiceUtil.getCelticEncrypted("CViewObject" + Constants.CmndStrSep + Constants.CmndStrSep + mdlCustomerInquirySearch.LegalName + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + mdlCustomerInquirySearch.DBA + Constants.CmndStrSep);
                 }
-                return RedirectToAction("ProcessRequest", ControllerName, new { id = DisplayPage.CustomerProfileDetails.ToString() });
+                return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.CustomerProfileDetails.ToString() });
             }
             else
             {
@@ -549,7 +549,7 @@ namespace EntMvc.Core.Controllers
                                 webContext.IrpFunction = "New Service Provider";
                             }
                             logger.debug("Exiting CustomerController.CustomerUpdateSearch_Proceed()");
-                            return RedirectToAction("ProcessRequest", ControllerName, new { id = DisplayPage.CustomerProfileDetails.ToString() });
+                            return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.CustomerProfileDetails.ToString() });
                         }
                     }
                 }
@@ -606,7 +606,7 @@ namespace EntMvc.Core.Controllers
 
         private ActionResult CustomerUpdateSearch_Refresh()
         {
-            return RedirectToAction("ProcessRequest", ControllerName, new { id = DisplayPage.CustomerUpdateSearch.ToString() });
+            return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.CustomerUpdateSearch.ToString() });
         }
         #endregion
 

@@ -183,6 +183,7 @@ namespace EntMvc.Core.Controllers
                         return this.HandleCustomerWithoutTIN_USDOT(incommingFormCollection);
                     }
                 case DisplayPage.CustomerSearchGratis:
+                case DisplayPage.CustomerGratis: // CustomerSearchGratis_Refresh's redirect
                     {
                         return this.HandleCustomerSearchGratis(incommingFormCollection);
                     }
@@ -197,6 +198,8 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CustomerDetail:
                 case DisplayPage.CustomerDetails: // the page the controller's own redirects name
                 case DisplayPage.PGKSP: // the page the compiled CustomerDetails view posts
+                case DisplayPage.EnterCustomerPhase1: // CustomerSearch_Proceed: the new customer's details
+                case DisplayPage.CustomerProfileDetails: // CustomerUpdateSearch_Proceed/CustomerNewSearch_Proceed: the customer picked
                     {
                         return this.HandleCustomerDetail(incommingFormCollection);
                     }
@@ -276,6 +279,10 @@ namespace EntMvc.Core.Controllers
                         break;
 
                     case Buttons.NSFProceed:
+                        actionResult = this.CustomerNewSearch_Proceed(model, incommingFormCollection);
+                        break;
+
+                    case Buttons.SEARCH: // CustomerNewSearch_Proceed's SEARCH: a new customer of this name
                         actionResult = this.CustomerNewSearch_Proceed(model, incommingFormCollection);
                         break;
 

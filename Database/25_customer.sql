@@ -1,0 +1,159 @@
+-- Customers (004 Customer, CustomerMerge, ClientSelect, Census, Dashboard's customer 360; 003's EntClientDao,
+-- 010's CustomerMergeDao/PrismCensusDao). A customer is versioned: each change adds a row under the next UID1 of its
+-- CAN, the newest (MAX(UID1)) being the current one.
+
+-- The client row (EntClientDaoSql.saveAccount, rsToEntClientDto).
+CREATE TABLE dbo.MCS_CLIENT (
+    CAN                      int           NOT NULL,
+    UID1                     int           NOT NULL,
+    TIN_TYPE                 varchar(1)    NULL,
+    TIN                      int           NULL,
+    CLIENT_APP_TYPE          varchar(10)   NULL,
+    CLIENT_STATUS            varchar(1)    NULL,
+    CLIENT_TYPE              varchar(1)    NULL,
+    DUP_CAN                  int           NULL,
+    USDOT_NBR                int           NULL,
+    USDOT_TYPE_F             varchar(1)    NULL,
+    CARRIER_TYPE             varchar(10)   NULL,
+    REG_TYPE                 varchar(10)   NULL,
+    LEGACY_IRP_NBR           int           NULL,
+    LEGACY_CUST_ID           bigint        NULL,
+    INFO_FRM_LEGACY_F        varchar(1)    NULL,
+    BANKRPTCY_F              varchar(1)    NULL,
+    BANKRPTCY_START_DT       datetime      NULL,
+    BANKRPTCY_END_DT         datetime      NULL,
+    CASH_ONLY_F              varchar(1)    NULL,
+    BAD_CHECK_LAST_DT        datetime      NULL,
+    IF_PENALTY_WAIVED_YR_QTR varchar(10)   NULL,
+    IR_LAST_WAIVED_DT        datetime      NULL,
+    REFUND_TO_ESCROW_F       varchar(1)    NULL,
+    ESCROW_ALLOWED_F         varchar(1)    NULL,
+    CONTACT_SUPERVISOR_F     varchar(1)    NULL,
+    RECORD_RETENTION_F       varchar(1)    NULL,
+    RETENTION_DT             datetime      NULL,
+    NSF_F                    varchar(1)    NULL,
+    PARENT_RIN               int           NULL,
+    PARENT_RIN_IND           varchar(1)    NULL,
+    OWNER_RIN                int           NULL,
+    CRED_LANG_PREF           varchar(10)   NULL,
+    NSC                      varchar(20)   NULL,
+    NSC_EXMPT_NBR            varchar(20)   NULL,
+    PRE_PAID_F               varchar(1)    NULL,
+    MCS_COMMENT              varchar(4000) NULL,
+    BOND_M                   decimal(15,2) NULL,
+    BOND_NBR                 varchar(30)   NULL,
+    BOND_EXP_DT              datetime      NULL,
+    CONTACT_TITLE            varchar(50)   NULL,
+    MIN_ESCROW_BAL_M         decimal(15,2) NULL,
+    OFFICE_ID                varchar(10)   NULL,
+    WORKSTATION_ID           varchar(50)   NULL,
+    LAST_UPD_TS              datetime      NULL,
+    LAST_UPD_USERID          varchar(50)   NULL,
+    CONSTRAINT PK_MCS_CLIENT PRIMARY KEY (CAN, UID1)
+);
+GO
+
+-- The business (name, contact) row of a client version (saveEntBussDto, rstoBusDto).
+CREATE TABLE dbo.MCS_BUS_CLIENT (
+    CAN                int           NOT NULL,
+    UID1               int           NOT NULL,
+    BUS_NAME           varchar(200)  NULL,
+    BUS_SHORT_NAME     varchar(50)   NULL,
+    BUS_TYPE           varchar(10)   NULL,
+    DBA_NAME           varchar(200)  NULL,
+    DBA_SHORT_NAME     varchar(50)   NULL,
+    FIRST_NAME         varchar(50)   NULL,
+    MIDDLE_NAME        varchar(50)   NULL,
+    LAST_NAME          varchar(50)   NULL,
+    NAME_SUFFIX        varchar(10)   NULL,
+    DOB                datetime      NULL,
+    GENDER             varchar(1)    NULL,
+    CONTACT_NAME       varchar(100)  NULL,
+    EMAIL_ADDR         varchar(100)  NULL,
+    BUS_PHONE          varchar(20)   NULL,
+    BUS_PHONE_EXT      varchar(10)   NULL,
+    BUS_FAX            varchar(20)   NULL,
+    CELL_PHONE         varchar(20)   NULL,
+    CELL_PHONE_CARRIER varchar(20)   NULL,
+    E_FILER_F          varchar(1)    NULL,
+    NAME_CHNG_COND_F   varchar(1)    NULL,
+    DOCS_COLLECTED     varchar(1)    NULL,
+    SRVC_PRVDR_ID      int           NULL,
+    AP_VENDOR_ID       varchar(20)   NULL,
+    AP_VENDOR_ADDR_SEQ int           NULL,
+    IRP_JUR            varchar(2)    NULL,
+    IFTA_JUR           varchar(2)    NULL,
+    MOBILE_IND         varchar(1)    NULL,
+    OFFICE_ID          varchar(10)   NULL,
+    WORKSTATION_ID     varchar(50)   NULL,
+    LAST_UPD_TS        datetime      NULL,
+    LAST_UPD_USERID    varchar(50)   NULL,
+    CONSTRAINT PK_MCS_BUS_CLIENT PRIMARY KEY (CAN, UID1)
+);
+GO
+
+-- The physical (P) and mailing (M) addresses of a client (setAddress, rsToAddrDto).
+CREATE TABLE dbo.MCS_CLIENT_ADDR (
+    CAN               int           NOT NULL,
+    UID1              int           NOT NULL,
+    APP_TYPE_IND      varchar(5)    NULL,
+    ADDR_TYPE         varchar(1)    NULL,
+    ATTENTION         varchar(100)  NULL,
+    ADDR_LINE1        varchar(100)  NULL,
+    ADDR_LINE2        varchar(100)  NULL,
+    CITY              varchar(50)   NULL,
+    CITY_CD           varchar(10)   NULL,
+    CNTY              varchar(50)   NULL,
+    CNTY_CD           varchar(10)   NULL,
+    JUR               varchar(2)    NULL,
+    ZIP               varchar(10)   NULL,
+    ZIP_DEL_POINT     varchar(5)    NULL,
+    COUNTRY           varchar(5)    NULL,
+    VALID_ADDRESS_IND varchar(1)    NULL,
+    ADDR_EFF_DT       datetime      NULL,
+    ADDR_EXP_DT       datetime      NULL,
+    OFFICE_ID         varchar(10)   NULL,
+    WORKSTATION_ID    varchar(50)   NULL,
+    LAST_UPD_TS       datetime      NULL,
+    LAST_UPD_USERID   varchar(50)   NULL,
+    CONSTRAINT PK_MCS_CLIENT_ADDR PRIMARY KEY (UID1)
+);
+GO
+
+-- Returned checks of a customer (the NSF rows of the customer details).
+CREATE TABLE dbo.MCS_NSF_CHECK (
+    UID1            int           NOT NULL,
+    CUST_UID        int           NULL,
+    ACCOUNT_NBR     int           NULL,
+    CHECK_AMT       decimal(15,2) NULL,
+    CHECK_NBR       varchar(20)   NULL,
+    CHECK_DT        datetime      NULL,
+    OFFICE_ID       varchar(10)   NULL,
+    WORKSTATION_ID  varchar(50)   NULL,
+    LAST_UPD_TS     datetime      NULL,
+    LAST_UPD_USERID varchar(50)   NULL,
+    CONSTRAINT PK_MCS_NSF_CHECK PRIMARY KEY (UID1)
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MCS_CLIENT__CAN AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_BUS_CLIENT__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_CLIENT_ADDR__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_NSF_CHECK__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+-- The customer-version record each save adds (EntClientDaoSql.saveAccountHist passes CAN, LAST_UPD_TS and
+-- LAST_UPD_USERID and reads nothing back; the versions themselves are the MCS_CLIENT rows).
+CREATE PROCEDURE dbo.INSERT_ENT_ACCOUNT_HIST
+    @CAN int = NULL,
+    @LAST_UPD_TS datetime = NULL,
+    @LAST_UPD_USERID varchar(50) = NULL
+AS
+BEGIN
+    SET NOCOUNT ON;
+    RETURN 0;
+END
+GO
