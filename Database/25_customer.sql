@@ -157,3 +157,89 @@ BEGIN
     RETURN 0;
 END
 GO
+
+-- Customers' own registration requests (McsSelfRegistrationDaoSql): the self-registration queue lists them and the new
+-- customer search refuses a TIN with a pending one.
+CREATE TABLE dbo.MCS_SELF_REGISTRATION (
+    SELF_REG_UID1      int           NOT NULL PRIMARY KEY,
+    TIN                int           NULL,
+    USDOT_NBR          int           NULL,
+    REG_TYPE           varchar(5)    NULL,
+    REQUEST_TYPE       varchar(10)   NULL,
+    STATUS_IND         varchar(1)    NULL,
+    BUSS_NAME          varchar(200)  NULL,
+    BUSS_TYPE          varchar(10)   NULL,
+    DBA_NAME           varchar(200)  NULL,
+    CONTACT_NAME       varchar(100)  NULL,
+    EMAIL_ADDR         varchar(100)  NULL,
+    BUS_PHONE          varchar(20)   NULL,
+    BUS_PHONE_EXT      varchar(10)   NULL,
+    BUS_FAX            varchar(20)   NULL,
+    CELL_PHONE         varchar(20)   NULL,
+    CELL_PHONE_CARRIER varchar(20)   NULL,
+    CRED_LANG_PREF     varchar(10)   NULL,
+    SRVC_PRVDR_F       varchar(1)    NULL,
+    SRVC_PRVDR_ID      int           NULL,
+    INS_COMPANY_NAME   varchar(100)  NULL,
+    INS_POLICY_NBR     varchar(50)   NULL,
+    INS_EXP_DT         datetime      NULL,
+    COMB_LIABILITY     decimal(15,2) NULL,
+    CREATE_TS          datetime      NULL,
+    CREATE_USERID      varchar(50)   NULL,
+    LAST_UPD_TS        datetime      NULL,
+    LAST_UPD_USERID    varchar(50)   NULL,
+    OFFICE_ID          varchar(10)   NULL,
+    WORKSTATION_ID     varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_SELF_REGISTRATION__SELF_REG_UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+-- Comments (010 CommentDaoSql, CommentHistDaoSql, CommentRelCommonDaoSql): the text and its access level; the customer's
+-- comments are tied to it through MCS_COMMENT_REL_COMMON (COMMENT_IDX = the CAN, COMMENT_IDX_TYPE 'CAN'), their
+-- earlier versions kept in MCS_COMMENT_HIST.
+CREATE TABLE dbo.MCS_COMMENT (
+    COMMENT_NBR      int            NOT NULL PRIMARY KEY,
+    APPLICATION_TYPE varchar(10)    NULL,
+    ACCESS_LEVEL     varchar(10)    NULL,
+    COMMENT_TXT      varchar(4000)  NULL,
+    DEL_ALLOWED      varchar(1)     NULL,
+    LOG_DEL          varchar(1)     NULL,
+    LAST_UPD_TS      datetime       NULL,
+    LAST_UPD_USERID  varchar(50)    NULL,
+    OFFICE_ID        varchar(10)    NULL,
+    WORKSTATION_ID   varchar(50)    NULL
+);
+GO
+CREATE TABLE dbo.MCS_COMMENT_HIST (
+    COMMENT_NBR      int            NOT NULL,
+    HIST_TS          datetime       NOT NULL,
+    UID1             int            NOT NULL,
+    UID              int            NULL,
+    APPLICATION_TYPE varchar(10)    NULL,
+    ACCESS_LEVEL     varchar(10)    NULL,
+    COMMENT_TXT      varchar(4000)  NULL,
+    DEL_ALLOWED      varchar(1)     NULL,
+    LOG_DEL          varchar(1)     NULL,
+    LAST_UPD_TS      datetime       NULL,
+    LAST_UPD_USERID  varchar(50)    NULL,
+    OFFICE_ID        varchar(10)    NULL,
+    WORKSTATION_ID   varchar(50)    NULL,
+    CONSTRAINT PK_MCS_COMMENT_HIST PRIMARY KEY (COMMENT_NBR, HIST_TS, UID1)
+);
+GO
+CREATE TABLE dbo.MCS_COMMENT_REL_COMMON (
+    COMMENT_NBR      int            NOT NULL,
+    COMMENT_IDX      varchar(50)    NOT NULL,
+    COMMENT_IDX_TYPE varchar(20)    NOT NULL,
+    COMMENT_TYPE     varchar(20)    NULL,
+    APPLICATION_TYPE varchar(10)    NULL,
+    COMMENT_EXP_DT   datetime       NULL,
+    LAST_UPD_TS      datetime       NULL,
+    LAST_UPD_USERID  varchar(50)    NULL,
+    OFFICE_ID        varchar(10)    NULL,
+    WORKSTATION_ID   varchar(50)    NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_COMMENT__COMMENT_NBR AS int START WITH 1 INCREMENT BY 1;
+GO
