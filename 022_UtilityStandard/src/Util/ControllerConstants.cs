@@ -110,7 +110,6 @@ namespace Utility.Standard.Util
         {
             Login, RegistrationCodeSearch, Default, EntMenu, EntMenuItem, IrpMenu, IrpMenuItem, IftaMenu, IftaMenuItem, _CommentView, _Address,
             IRPHeader, IFTAHeader, FleetSearch, FleetUpdateSearch, FleetDetails, FleetView, WIP, GeneralIRPView, Customer, CustomerSearch,
-            FLEETVIEWMASTER, EXECLIB_FORWARD,
             CustomerBindName, CustomerSearchGratis, CustomerInquiry, EntHeader, CustomerDetails, CustomerView, CustomerUpdateSearch, 
             supplementSearch, TimeOut, MileageDetails, tabClick, _CommentHistoryInquiry, None, WeightGroupSelection, WeightGroupDetails, VehicleDetails, VehicleDetailsView,
             VehicleSelection, VehicleEmission, WeightGroupDetailsConfirm, SelfRegistrationSearch, SelfRegistrationDetails, SelfRegistrationDetailsView,
@@ -272,7 +271,8 @@ namespace Utility.Standard.Util
             WebPaymentSuccess, WebPreviewInformation, WEBPROCESSING, WebProcessing, WebProcessingConfirmAgreePen, WEBPROCESSINGDASHBOARD, webprocessingSubmit, WebProcessingSubmitMod, WEBSUBMIT,
             WebSubmit, WebSubmitCodeUser, WebSubmitFileUpload, WebSubmitPage, WebSubmitProcessing, WebSubmitResults, WebUpload, WebVehicleDocumentUpload, WEIGHT_CALC, WEIGHT_GROUP_INQUIRY_LOAD,
             WEIGHT_GROUP_INQUIRY_PAGE, WEIGHT_GROUP_SELECTION, WeightGroup, WeightGroupDeatailPage, WeightGroupDetail, WeightGroupDetailsSuccess, WeightGroupMaintenance, WeightGroupPage,
-            WGT_GROUP_BASE_INQUIRY_LOAD, wgtgrp_s, WgtGrpComments, wgtgrpdtls, WgtGrpSelection, Wip, WIP_SEARCH, WORKING_QUEUE, WORKINPROGRESS, WPROCESSINGSUBMIT, X15_SEARCH_LOAD
+            WGT_GROUP_BASE_INQUIRY_LOAD, wgtgrp_s, WgtGrpComments, wgtgrpdtls, WgtGrpSelection, Wip, WIP_SEARCH, WORKING_QUEUE, WORKINPROGRESS, WPROCESSINGSUBMIT, X15_SEARCH_LOAD,
+            FLEETVIEWMASTER, EXECLIB_FORWARD
         }
     }
 }
