@@ -1,0 +1,373 @@
+-- Cash drawer, business day and inventory (004 CashDrawer, BusinessDay and Inventory screens; 005's cash drawer and
+-- business day services, 003's MvCashDr/MvCdRecon/MvDeposit/MvDen/MvBusinessDay DAOs, 010's McsInventory and the
+-- code tables they read: CD_PAY_TYPE, CD_LOCATION, CD_INVENTORY). Columns as the DAOs read and write them.
+
+CREATE TABLE dbo.MV_BUSINESS_DAY (
+    START_TS datetime NULL,
+    END_TS datetime NULL,
+    LOC_ID varchar(255) NULL,
+    BUS_DT datetime NULL,
+    BUS_FL_AMT_CAD decimal(18,2) NULL,
+    BUS_FL_AMT_USD decimal(18,2) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    STATUS_IND varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_CASH_DR (
+    BANK_CD varchar(255) NULL,
+    CASH_DR_ID int NULL,
+    BUS_DT datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DR_STAT varchar(255) NULL,
+    END_FL_AMT_CAD decimal(18,2) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    START_FL_AMT_CAD decimal(18,2) NULL,
+    USER_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    END_FL_AMT_USD decimal(18,2) NULL,
+    START_FL_AMT_USD decimal(18,2) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_CASH_DR__CASH_DR_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_CASH_DR_HIST (
+    BUS_DT datetime NULL,
+    CASH_DR_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DR_STAT varchar(255) NULL,
+    END_FL_AMT_CAD decimal(18,2) NULL,
+    HIST_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    START_FL_AMT_CAD decimal(18,2) NULL,
+    UID1 int NULL,
+    USER_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    END_FL_AMT_USD decimal(18,2) NULL,
+    START_FL_AMT_USD decimal(18,2) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_CASH_DR_HIST__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_CD_RECON (
+    CASH_DR_ID int NULL,
+    DEP_ID int NULL,
+    RECON_ID int NULL,
+    LAST_UPD_TS datetime NULL,
+    BUS_DT datetime NULL,
+    APPROVER_USERID varchar(255) NULL,
+    CD_STAT_IND varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    USER_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_CD_RECON__RECON_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_CD_RECON_HIST (
+    APPROVER_USERID varchar(255) NULL,
+    BUS_DT datetime NULL,
+    CASH_DR_ID int NULL,
+    CD_STAT_IND varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEP_ID int NULL,
+    HIST_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    RECON_ID int NULL,
+    UID1 int NULL,
+    USER_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID int NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_CD_RECON_HIST__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_CD_RECON_PAY_TYPE (
+    RECON_ID int NULL,
+    TXN_TYPE varchar(255) NULL,
+    PAY_TYPE varchar(255) NULL,
+    AMT decimal(18,2) NULL,
+    ADJ_AMT decimal(18,2) NULL,
+    ADJ_REASON varchar(4000) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    MAX_FIN_TXN_ID int NULL,
+    TOT_SYS_AMT decimal(18,2) NULL,
+    UPD_CNT smallint NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_DENOMINATION (
+    BILL_CNT int NULL,
+    BILL_COIN varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEN_TOT decimal(18,2) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    PAY_TYPE varchar(255) NULL,
+    RECON_ID int NULL,
+    UPD_CNT smallint NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_DEPOSIT (
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEP_STAT_IND varchar(255) NULL,
+    DEPOSIT_DT datetime NULL,
+    END_FL_AMT_CAD decimal(18,2) NULL,
+    END_FL_AMT_USD decimal(18,2) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    BUS_DT datetime NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    DEP_ID int NULL,
+    DEP_STAT_SEQ_NBR int NULL,
+    EVREVAN_ACCOUNTING_DT datetime NULL,
+    EVREVAN_BATCH_ID int NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_DEPOSIT__DEP_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_DEPOSIT_DENOMINATION (
+    BILL_CNT int NULL,
+    BILL_COIN varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEN_TOT decimal(18,2) NULL,
+    DEPO_ID int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    PAY_TYPE varchar(255) NULL,
+    UPD_CNT smallint NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_DEPOSIT_HIST (
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEP_ID int NULL,
+    DEPOSIT_DT datetime NULL,
+    END_FL_AMT_CAD decimal(18,2) NULL,
+    END_FL_AMT_USD decimal(18,2) NULL,
+    HIST_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    BUS_DT datetime NULL,
+    UID1 int NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID int NULL,
+    DEP_STAT_IND varchar(255) NULL,
+    EVREVAN_ACCOUNTING_DT datetime NULL,
+    EVREVAN_BATCH_ID int NULL,
+    END_FL_AMT decimal(18,2) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_DEPOSIT_HIST__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_DEPOSIT_PAY_TYPE (
+    TOTAL_RECON_AMT_CAD decimal(18,2) NULL,
+    TOTAL_DEPOSIT_AMT_CAD decimal(18,2) NULL,
+    TOTAL_RECON_AMT_USD decimal(18,2) NULL,
+    TOTAL_DEPOSIT_AMT_USD decimal(18,2) NULL,
+    DEP_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    PAY_TYPE varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_DEPOSIT_PAY_TYPE_HIST (
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEP_ID int NULL,
+    HIST_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    PAY_TYPE varchar(255) NULL,
+    TOTAL_DEPOSIT_AMT_CAD decimal(18,2) NULL,
+    TOTAL_DEPOSIT_AMT_USD decimal(18,2) NULL,
+    TOTAL_RECON_AMT_CAD decimal(18,2) NULL,
+    TOTAL_RECON_AMT_USD decimal(18,2) NULL,
+    UID1 int NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_DEPOSIT_PAY_TYPE_HIST__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MCS_INVENTORY (
+    ACCOUNT_NBR int NULL,
+    FL_NBR int NULL,
+    FL_EXP_CCYY varchar(255) NULL,
+    SUP_NBR int NULL,
+    PROD_TYPE varchar(255) NULL,
+    PROD_STATUS_IND varchar(255) NULL,
+    PROD_EXP_CCYY varchar(255) NULL,
+    PLATE_ISSUE_LOC_IND varchar(255) NULL,
+    PROD_ISSUE_DT datetime NULL,
+    PROD_CNTL_NBR int NULL,
+    USER_ID_INV varchar(255) NULL,
+    APP_TYPE varchar(255) NULL,
+    FL_EXP_MM varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    STATUS_EFF_DT datetime NULL,
+    UNIT_NBR_IND varchar(255) NULL,
+    VEH_ID int NULL,
+    OFFICE_ID int NULL,
+    WORKSTATION_ID int NULL,
+    GROUP_ID int NULL,
+    PROD_SUB_TYPE varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_INVENTORY_BATCH (
+    INV_UID varchar(255) NULL,
+    ORDER_DATE datetime NULL,
+    ORDER_NUMBER varchar(255) NULL,
+    INV_BEGIN varchar(255) NULL,
+    INV_END varchar(255) NULL,
+    INVENTORY_TYPE varchar(255) NULL,
+    LOGO varchar(255) NULL,
+    LEGENDS varchar(255) NULL,
+    FORMAT varchar(255) NULL,
+    INV_STATUS varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID int NULL
+);
+GO
+
+CREATE TABLE dbo.CD_INVENTORY (
+    APP_TYPE varchar(255) NULL,
+    INVENTORY_TYPE varchar(255) NULL,
+    VEH_YEAR_INTERVAL int NULL,
+    BASE_YEAR smallint NULL,
+    YEAR_INTERVAL smallint NULL,
+    PREFIX_REGEX varchar(255) NULL,
+    SUFFIX_REGEX varchar(255) NULL,
+    START_RANGE varchar(255) NULL,
+    END_RANGE varchar(255) NULL,
+    PREFIX_DISABLE_F varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.CD_PAY_TYPE (
+    CURRENCY_TYPE varchar(255) NULL,
+    PAY_TYPE varchar(255) NULL,
+    PAY_TYPE_DESC varchar(4000) NULL,
+    CD_EFF_DT datetime NULL,
+    PAY_TYPE_DESC_F varchar(4000) NULL,
+    FINANCIAL_TRANS int NULL,
+    CAD decimal(18,2) NULL,
+    USD decimal(18,2) NULL,
+    PRIORITY_ORDER int NULL,
+    ALLOW_AMT_RETURN_F varchar(255) NULL,
+    CD_EXP_DT datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    MAX_AMT_RETURN decimal(18,2) NULL,
+    SKIP_BANK_DEPOSIT_F varchar(255) NULL,
+    WEB_USE_F varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.CD_LOCATION (
+    LOC_NAME varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    CNTY_CD varchar(255) NULL,
+    ADDRESS varchar(4000) NULL,
+    BUS_CLOSE_TIME time NULL,
+    BUS_START_TIME time NULL,
+    BUS_DAY_F varchar(255) NULL,
+    CASH_DRWR_INIT_AMT_CAD decimal(18,2) NULL,
+    CASH_DRWR_INIT_AMT_USD decimal(18,2) NULL,
+    CD_EFF_DT datetime NULL,
+    CD_EXP_DT datetime NULL,
+    CITY varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEN_LOG varchar(255) NULL,
+    EMAIL varchar(255) NULL,
+    INVT_MGT_IND varchar(255) NULL,
+    JUR varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    REGION varchar(255) NULL,
+    OBS_F varchar(255) NULL,
+    OFF_TYPE varchar(255) NULL,
+    POST_CD varchar(255) NULL,
+    WEEK_DAY varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    PHONE_NO varchar(255) NULL,
+    BU_NBR int NULL,
+    CNTY_NAME varchar(255) NULL,
+    CONTACT_NAME varchar(255) NULL,
+    PRINTER_NAME varchar(255) NULL,
+    BNK_CODE varchar(255) NULL,
+    QUEUE_ID int NULL,
+    ASSIGN_TO_GROUP varchar(255) NULL,
+    ASSIGN_TO_USER varchar(255) NULL,
+    SRVC_LOC_ID varchar(255) NULL,
+    STATUS varchar(255) NULL,
+    COMMENT_NBR int NULL,
+    APPROVAL_ORDER int NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+

@@ -1,0 +1,429 @@
+-- Cart, payments, fees, cancellations and receipts (004 MaintainCart, CartPayment, Payment, MiscellaneousFee,
+-- CancelPayment, CancelCreditCardPayment, Reprint, ElectronicPayment, PaymentCollection screens; 005's payment, cart and
+-- web payment services, 010/014's cart, invoice, miscellaneous fee and fee code DAOs). Columns as the DAOs read and write them.
+
+CREATE TABLE dbo.MV_CART (
+    CART_ID int NULL,
+    CART_STAT_IND varchar(255) NULL,
+    CART_EXP_DT datetime NULL,
+    CART_TS datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    ESCROW_LCK_NBR int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOC_ID varchar(255) NULL,
+    PAYER_CAN int NULL,
+    USER_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    MULTIPLE_INV_ALLOWED_F varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    CAN int NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_CART__CART_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_CART_INVOICE_PAY (
+    CART_PAY_AMT_USD decimal(18,2) NULL,
+    CART_ID int NULL,
+    INV_ID int NULL,
+    CART_PAY_AMT_CAD decimal(18,2) NULL,
+    RECT_DT datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    DEP_INV_ID int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    POST_PAY_F varchar(255) NULL,
+    PRIORITY_ID int NULL,
+    RETURN_URL varchar(4000) NULL,
+    VALID_DT datetime NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    UNDER_OVER_PAY_ALLOW_F varchar(255) NULL,
+    UTILIZE_ESCROW_F varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_CART_SRVC_FEE (
+    CART_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    INV_ID int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    SRVC_TRANS_FEE_NM varchar(255) NULL,
+    FEE_M decimal(18,2) NULL,
+    SRVC_TRANS_GL_CD varchar(255) NULL,
+    SRVC_TRANS_ID int NULL,
+    STATUS_IND varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_FIN_PAY (
+    FINANCIAL_TRANS int NULL,
+    CASH_DR_ID int NULL,
+    FIN_PAY_DT datetime NULL,
+    OFFICE_ID varchar(255) NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    PAY_CAN int NULL,
+    PAY_REF_ID int NULL,
+    RECON_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    ESCROW_NBR int NULL,
+    FIN_PAY_AMT_CAD decimal(18,2) NULL,
+    FIN_PAY_AMT_USD decimal(18,2) NULL,
+    FIN_PAY_TRANS_DT datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    SESSION_NBR int NULL,
+    SRVC_TRANS_ID int NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    ELEC_DEL_TYPE_IND varchar(255) NULL,
+    PRINTER_NAME varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_FIN_PAY__FINANCIAL_TRANS AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_FIN_PAY_METHOD (
+    PAY_REF_NBR varchar(255) NULL,
+    PAY_AMT decimal(18,2) NULL,
+    PAY_TYPE varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    FINANCIAL_TRANS int NULL,
+    UID int NULL,
+    UID1 varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_INVOICE_PAY (
+    FINANCIAL_TRANS int NULL,
+    INV_ID int NULL,
+    INV_PAY_STAT varchar(255) NULL,
+    CART_ID int NULL,
+    PAY_REF_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_INVOICE_PAY_CANCEL (
+    INV_ID int NULL,
+    CANCEL_DT datetime NULL,
+    FINANCIAL_TRANS int NULL,
+    APP_TYPE varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    SUPPORT_USERID varchar(255) NULL,
+    OFFICE_ID int NULL,
+    WORKSTATION_ID int NULL,
+    SESSION_NBR int NULL,
+    SRVC_TRANS_ID int NULL,
+    PROGRAM_TXT_DATA varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_SRVC_TRANS_DIST (
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    INV_ID int NULL,
+    SESSION_NBR int NULL,
+    SRVC_TRANS_ID int NULL,
+    FINANCIAL_TRANS int NULL,
+    SRVC_TRANS_FEE_NM varchar(255) NULL,
+    SRVC_TRANS_GL_CD varchar(255) NULL,
+    SRVC_FEE_AMT decimal(18,2) NULL,
+    SRVC_TRANS_DT datetime NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    SUPPORT_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_SRVC_TRANS_FEE (
+    SRVC_TRANS_GL_CD varchar(255) NULL,
+    SRVC_TRANS_FEE_NM varchar(255) NULL,
+    SRVC_FEE_AMT decimal(18,2) NULL,
+    SRVC_TRANS_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    OR_AMT decimal(18,2) NULL,
+    OR_AUTH varchar(255) NULL,
+    OVER_F varchar(255) NULL,
+    SRVC_TRANS_DT datetime NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MV_TRANS_FEE_DIST (
+    SRVC_FEE_AMT decimal(18,2) NULL,
+    FINANCIAL_TRANS int NULL,
+    GL_CD varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    SRVC_FEE_PAID decimal(18,2) NULL,
+    SRVC_FEE_TYPE varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    SESSION_NBR int NULL,
+    SRVC_TRANS_ID int NULL
+);
+GO
+
+CREATE TABLE dbo.MV_WEB_PAY (
+    RECEIVE_TS datetime NULL,
+    AUTH_CD varchar(255) NULL,
+    PAY_REF_ID int NULL,
+    PAY_STAT_IND varchar(255) NULL,
+    BU_CODE varchar(255) NULL,
+    WEB_PAY_UID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    FINANCIAL_TRANS int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    PAY_AMT decimal(18,2) NULL,
+    PAY_TYPE varchar(255) NULL,
+    SEND_TS datetime NULL,
+    SETTLE_DT datetime NULL,
+    WORKSTATION_ID int NULL,
+    OFFICE_ID varchar(255) NULL,
+    CREDIT_CARD_MASK_NBR varchar(255) NULL,
+    TRANSACTION_ID varchar(255) NULL,
+    PROD_NAME varchar(255) NULL,
+    CARRIER_NAME varchar(255) NULL,
+    POST_BACK varchar(255) NULL,
+    TOKEN varchar(255) NULL,
+    TOT_PAY_AMT decimal(18,2) NULL,
+    CARD_TYPE varchar(255) NULL,
+    CARD_EXP_MM_CCYY varchar(255) NULL,
+    INTERFACE_TYPE varchar(255) NULL,
+    TRACE_NUMBER varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_WEB_PAY__WEB_PAY_UID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_WEB_PAY_CHILD (
+    WEB_PAY_UID int NULL,
+    PAY_TYPE varchar(255) NULL,
+    PAY_AMT decimal(18,2) NULL,
+    PAY_STAT_IND varchar(255) NULL,
+    AUTH_CD varchar(255) NULL,
+    WORKSTATION_ID int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_INVOICE (
+    PROGRAM_AREA varchar(255) NULL,
+    PROGRAM_TXN_DATA varchar(4000) NULL,
+    INVOICE_NBR int NULL,
+    CAN int NULL,
+    INVOICE_DT datetime NULL,
+    INVOICE_AMT_DUE_USD decimal(18,2) NULL,
+    BATCH_F varchar(255) NULL,
+    INVOICE_STATUS varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    SESSION_NBR int NULL,
+    INVOICE_ADJ_AMT_CAD decimal(18,2) NULL,
+    INVOICE_ADJ_AMT_USD decimal(18,2) NULL,
+    INVOICE_AMT_DUE_CAD decimal(18,2) NULL,
+    INVOICE_AMT_DUE_ROUNDED_USD decimal(18,2) NULL,
+    OFFICE_ID varchar(255) NULL,
+    ORIGINAL_INVOICE_AMT_CAD decimal(18,2) NULL,
+    ORIGINAL_INVOICE_AMT_USD decimal(18,2) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    SUPPORT_USERID varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MCS_INVOICE__INVOICE_NBR AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MCS_MISCELLANEOUS (
+    ACCOUNT_NBR int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    INVOICE_NBR int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    SESSION_NBR int NULL,
+    RECEIPT_DT datetime NULL,
+    TRANSACTION_ID int NULL,
+    ELEC_DEL_TYPE varchar(255) NULL,
+    ELEC_DEL_DETAIL varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_MISCELLANEOUS_FEE (
+    SRVC_FEE_TYPE varchar(255) NULL,
+    QUANTITY int NULL,
+    SRVC_FEE_AMT decimal(18,2) NULL,
+    FEE_AMT decimal(18,2) NULL,
+    ADJUSTMENT decimal(18,2) NULL,
+    ACCOUNT_NBR int NULL,
+    SESSION_NBR int NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    TRANSACTION_ID int NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_SRVC_TRANS (
+    SESSION_NBR int NULL,
+    SRVC_TRANS_ID int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MCS_SRVC_TRANS__SRVC_TRANS_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MCS_TRANS_LOG (
+    SRVC_TRANS_ID int NULL,
+    TRANS_LOG_UID int NULL,
+    DB2_TABLE_NAME varchar(255) NULL,
+    CONTROL_RECORD_F varchar(255) NULL,
+    ROW_IMAGE_TXT varchar(255) NULL,
+    TABLE_ACTION_IND varchar(255) NULL,
+    ROW_IMAGE_TYPE_IND varchar(255) NULL,
+    PROGRAM_GROUP_IND varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    LOG_SRVC_TS datetime NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MCS_TRANS_LOG__TRANS_LOG_UID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+CREATE TABLE dbo.MV_CUST_CR_ESCROW (
+    ESCROW_NBR int NULL,
+    INV_ID int NULL,
+    ESCROW_PAY_TYPE varchar(255) NULL,
+    CAN int NULL,
+    ESCROW_STAT_IND varchar(255) NULL,
+    CR_AMT_CUR decimal(18,2) NULL,
+    FINANCIAL_TRANS int NULL,
+    REFUND_IND varchar(255) NULL,
+    ESCROW_REASON varchar(4000) NULL,
+    PRE_PAY_SESSION_NBR int NULL,
+    APP_TYPE varchar(255) NULL,
+    CR_AMT_PREV decimal(18,2) NULL,
+    CR_DT datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    PAY_REF_ID int NULL,
+    PRE_PAY_IND varchar(255) NULL,
+    SESSION_NBR int NULL,
+    SRVC_TRANS_ID int NULL,
+    TRANS_DT datetime NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.CD_SRVC_FEE_TYPE (
+    FEE_GL_CD varchar(255) NULL,
+    CD_DESC varchar(4000) NULL,
+    SRVC_FEE_TYPE varchar(255) NULL,
+    SRVC_FEE_TYPE_EFF_DT datetime NULL,
+    APP_TYPE varchar(255) NULL,
+    CD_EXP_DT datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    FEE_DISBURSE_CD varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OR_SUPERVISOR_F varchar(255) NULL,
+    OVERRIDE_F varchar(255) NULL,
+    SRVC_FEE_AMT decimal(18,2) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.CD_GL_CODE (
+    EVREVAN_ORG varchar(255) NULL,
+    EVREVAN_ACCOUNT varchar(255) NULL,
+    GL_CD varchar(255) NULL,
+    CD_EFF_DT datetime NULL,
+    CD_EXP_DT datetime NULL,
+    GL_CD_DESC varchar(4000) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    EVREVAN_DESC varchar(4000) NULL,
+    EVREVAN_FUND varchar(255) NULL,
+    EVREVAN_SUB_CLASS varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.CD_GL_CODE_SRVC_TYPE (
+    SRVC_FEE_TYPE varchar(255) NULL,
+    GL_CD varchar(255) NULL,
+    DIST_PERCENTAGE decimal(18,2) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_NSF_CHECK (
+    ACCOUNT_NBR int NULL,
+    CUST_UID varchar(255) NULL,
+    UID1 int NULL,
+    CHECK_AMT decimal(18,2) NULL,
+    CHECK_NBR int NULL,
+    CHECK_DT datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID int NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MCS_NSF_CHECK__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
