@@ -135,6 +135,10 @@ namespace EntMvc.Core.Controllers
             switch (displayPage)
             {
                 case DisplayPage.Cart_Payment:
+                // the pages the cart's callers send (miscellaneous fee, IRP permit, payment collection, dashboard)
+                case DisplayPage.CSHR_CART_PAYMENT:
+                case DisplayPage.CART_PAYMENT:
+                case DisplayPage.CartPayment:
                     {
                         return handleCartPaymentDetail(incommingFormCollection);
                     }

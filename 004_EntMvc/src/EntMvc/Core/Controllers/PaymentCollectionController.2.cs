@@ -124,6 +124,7 @@ namespace EntMvc.Core.Controllers
             switch (displayPage)
             {
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PAYMENT_COLLECTION_DETAIL:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.Payment_Collection: // the page the cart payment sends
                     retActionResult = handlePaymentCollectionDetail(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PAYMENT_COLLECTION_VIEW:
