@@ -371,3 +371,30 @@ CREATE TABLE dbo.CD_LOCATION (
 );
 GO
 
+CREATE TABLE dbo.CD_HOLIDAY (
+    HOL_DT datetime NULL,
+    HOL_NAME varchar(255) NULL,
+    OBS_DT datetime NULL,
+    APP_TYPE varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+-- The pay types the cash drawer, the cart payment and the deposit read (newest row per type, by PRIORITY_ORDER):
+-- the cash types (UICSH, CICSH: the drawer's float, change given up to MAX_AMT_RETURN), cheques, card and web types
+-- (not counted into the bank deposit), the escrow and pre-payment types the payment collection names.
+INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, PAY_TYPE_DESC_F, CD_EFF_DT, CD_EXP_DT, CURRENCY_TYPE, ALLOW_AMT_RETURN_F, MAX_AMT_RETURN, SKIP_BANK_DEPOSIT_F, WEB_USE_F, PRIORITY_ORDER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('UICSH', 'CASH', 'ESPECES', '2000-01-01', '9999-12-31', 'USD', 'Y', 100.00, 'N', 'N', 1, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UICHK', 'CHECK', 'CHEQUE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 2, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIMOR', 'MONEY ORDER', 'MANDAT', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 3, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UICRD', 'CREDIT CARD', 'CARTE DE CREDIT', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'Y', 4, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIDEC', 'DEBIT CARD', 'CARTE DE DEBIT', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'Y', 5, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIECH', 'E-CHECK', 'CHEQUE ELECTRONIQUE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'Y', 6, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIEFT', 'EFT', 'TEF', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 7, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIIPR', 'IRP PRE-PAYMENT', 'PREPAIEMENT IRP', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 8, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIOPR', 'OVERPAYMENT', 'TROP-PERCU', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 9, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
