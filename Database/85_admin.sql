@@ -1,0 +1,141 @@
+-- Administration and correspondence (004 AdministrativeFunction, EmailManagement, CorrespondenceManagement; 010's
+-- AlertDaoSql, LetterTemplateDaoSql, McsReportNotificationDaoSql; 003's MAlertDaoSql).
+
+-- Alerts and announcements: an announcement is an ALERT_TYPE 'ANNOUNCEMENT' row; ALERT_LEVEL is whom it is for
+-- (A all, I internal, E external, S the roles in PROGRAM_TXN_DATA, joined by '#').
+CREATE TABLE MCS_ALERT (
+    ALERT_ID            INT            NOT NULL PRIMARY KEY,
+    ALERT_TYPE          VARCHAR(30)    NULL,
+    ALERT_LEVEL         VARCHAR(10)    NULL,
+    EMAIL_STATUS        VARCHAR(10)    NULL,
+    TEXT_STATUS         VARCHAR(10)    NULL,
+    MOBILE_STATUS       VARCHAR(10)    NULL,
+    CONTENT             NVARCHAR(4000) NULL,
+    ACCOUNT_NBR         INT            NULL,
+    PROGRAM_TXN_DATA    VARCHAR(1000)  NULL,
+    APP_TYPE            VARCHAR(10)    NULL,
+    MODULE_ID           VARCHAR(10)    NULL,
+    EMAIL_FAIL_MESSAGE  VARCHAR(500)   NULL,
+    TEXT_FAIL_MESSAGE   VARCHAR(500)   NULL,
+    MOBILE_FAIL_MESSAGE VARCHAR(500)   NULL,
+    CREATE_TS           DATETIME       NULL,
+    CREATE_USERID       VARCHAR(30)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    WORKSTATION_ID      VARCHAR(50)    NULL,
+    EFF_DT              DATETIME       NULL,
+    EXP_DT              DATETIME       NULL
+)
+GO
+CREATE SEQUENCE SEQ_MCS_ALERT__ALERT_ID AS INT START WITH 1 INCREMENT BY 1
+GO
+
+CREATE TABLE MCS_ALERT_MESSAGE (
+    MESSAGE_ID          INT            NOT NULL PRIMARY KEY,
+    ALERT_ID            INT            NOT NULL,
+    LANGUAGE_PREFERENCE VARCHAR(2)     NULL,
+    MESSAGES            NVARCHAR(4000) NULL
+)
+GO
+CREATE SEQUENCE SEQ_MCS_ALERT_MESSAGE__MESSAGE_ID AS INT START WITH 1 INCREMENT BY 1
+GO
+
+-- The mobile alert types (the catalogue the alert notification page maintains) and each mobile user's choices.
+CREATE TABLE MCS_MBL_ALERT (
+    TYPE                VARCHAR(30)  NOT NULL PRIMARY KEY,
+    NAME                VARCHAR(100) NULL,
+    APPLICATION         VARCHAR(10)  NULL,
+    ALLOW               CHAR(1)      NULL,
+    EMAIL               CHAR(1)      NULL,
+    MOBILE_NOTIFICATION CHAR(1)      NULL,
+    TEXT_MESSAGE        CHAR(1)      NULL,
+    WORKSTATION_ID      VARCHAR(50)  NULL,
+    CREATE_TS           DATETIME     NULL,
+    CREATE_USERID       VARCHAR(30)  NULL,
+    LAST_UPD_TS         DATETIME     NULL,
+    LAST_UPD_USERID     VARCHAR(30)  NULL,
+    OFFICE_ID           VARCHAR(10)  NULL
+)
+GO
+
+CREATE TABLE MCS_MBL_ALERT_HIST (
+    UID1                INT          NOT NULL PRIMARY KEY,
+    TYPE                VARCHAR(30)  NULL,
+    NAME                VARCHAR(100) NULL,
+    APPLICATION         VARCHAR(10)  NULL,
+    ALLOW               CHAR(1)      NULL,
+    EMAIL               CHAR(1)      NULL,
+    MOBILE_NOTIFICATION CHAR(1)      NULL,
+    TEXT_MESSAGE        CHAR(1)      NULL,
+    WORKSTATION_ID      VARCHAR(50)  NULL,
+    CREATE_TS           DATETIME     NULL,
+    CREATE_USERID       VARCHAR(30)  NULL,
+    LAST_UPD_TS         DATETIME     NULL,
+    LAST_UPD_USERID     VARCHAR(30)  NULL,
+    OFFICE_ID           VARCHAR(10)  NULL
+)
+GO
+CREATE SEQUENCE SEQ_MCS_MBL_ALERT_HIST__UID1 AS INT START WITH 1 INCREMENT BY 1
+GO
+
+CREATE TABLE MCS_MBL_USER_ALERT (
+    USER_ID         VARCHAR(100) NOT NULL,
+    TYPE            VARCHAR(30)  NOT NULL,
+    NAME            VARCHAR(100) NULL,
+    APPLICATION     VARCHAR(10)  NULL,
+    ALLOW           CHAR(1)      NULL,
+    WORKSTATION_ID  VARCHAR(50)  NULL,
+    CREATE_TS       DATETIME     NULL,
+    CREATE_USERID   VARCHAR(30)  NULL,
+    LAST_UPD_TS     DATETIME     NULL,
+    LAST_UPD_USERID VARCHAR(30)  NULL,
+    OFFICE_ID       VARCHAR(10)  NULL,
+    PRIMARY KEY (USER_ID, TYPE)
+)
+GO
+
+-- Letter and e-mail templates: one row per version; the file (XSLT) lies under the template folder the settings name.
+CREATE TABLE LETTER_TEMPLATE (
+    TEMPLATE_ID       VARCHAR(50)   NOT NULL,
+    TEMPLATE_VERSION  INT           NOT NULL,
+    TEMPLATE_TYPE     VARCHAR(10)   NOT NULL,
+    TEMPLATE_CATEGORY VARCHAR(30)   NULL,
+    TEMPLATE_STAT     VARCHAR(2)    NULL,
+    DESCRIPTION       VARCHAR(500)  NULL,
+    EFF_DT            DATETIME      NULL,
+    EXP_DT            DATETIME      NULL,
+    FILE_NAME         VARCHAR(200)  NULL,
+    APPLICATION       VARCHAR(10)   NULL,
+    COMMENT           VARCHAR(1000) NULL,
+    CREATE_TS         DATETIME      NULL,
+    CREATE_USERID     VARCHAR(30)   NULL,
+    LAST_UPD_TS       DATETIME      NULL,
+    LAST_UPD_USERID   VARCHAR(30)   NULL,
+    OFFICE_ID         VARCHAR(10)   NULL,
+    WORKSTATION_ID    VARCHAR(50)   NULL,
+    PRIMARY KEY (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE)
+)
+GO
+
+-- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
+CREATE TABLE MCS_REPORT_NOTIFICATION (
+    UID1                   INT          NOT NULL,
+    UID                    INT          NULL,
+    APPLICATION            VARCHAR(10)  NULL,
+    REPORTNAME             VARCHAR(100) NULL,
+    REPORT_DESC            VARCHAR(500) NULL,
+    REPORT_OWNER           VARCHAR(100) NULL,
+    REPORT_RECIPIENT_EMAIL VARCHAR(500) NULL,
+    REPORT_SENDER_EMAIL    VARCHAR(200) NULL,
+    TEMPLATE_ID            VARCHAR(50)  NULL,
+    TEMPLATE_TYPE          VARCHAR(10)  NULL,
+    TEMPLATE_VERSION       INT          NULL,
+    CREATE_TS              DATETIME     NULL,
+    CREATE_USERID          VARCHAR(30)  NULL,
+    LAST_UPD_TS            DATETIME     NULL,
+    LAST_UPD_USERID        VARCHAR(30)  NULL,
+    OFFICE_ID              VARCHAR(10)  NULL,
+    WORKSTATION_ID         VARCHAR(50)  NULL
+)
+GO
