@@ -1,33 +1,9 @@
 -- Administration and correspondence (004 AdministrativeFunction, EmailManagement, CorrespondenceManagement; 010's
 -- AlertDaoSql, LetterTemplateDaoSql, McsReportNotificationDaoSql; 003's MAlertDaoSql).
 
--- Alerts and announcements: an announcement is an ALERT_TYPE 'ANNOUNCEMENT' row; ALERT_LEVEL is whom it is for
--- (A all, I internal, E external, S the roles in PROGRAM_TXN_DATA, joined by '#').
-CREATE TABLE MCS_ALERT (
-    ALERT_ID            INT            NOT NULL PRIMARY KEY,
-    ALERT_TYPE          VARCHAR(30)    NULL,
-    ALERT_LEVEL         VARCHAR(10)    NULL,
-    EMAIL_STATUS        VARCHAR(10)    NULL,
-    TEXT_STATUS         VARCHAR(10)    NULL,
-    MOBILE_STATUS       VARCHAR(10)    NULL,
-    CONTENT             NVARCHAR(4000) NULL,
-    ACCOUNT_NBR         INT            NULL,
-    PROGRAM_TXN_DATA    VARCHAR(1000)  NULL,
-    APP_TYPE            VARCHAR(10)    NULL,
-    MODULE_ID           VARCHAR(10)    NULL,
-    EMAIL_FAIL_MESSAGE  VARCHAR(500)   NULL,
-    TEXT_FAIL_MESSAGE   VARCHAR(500)   NULL,
-    MOBILE_FAIL_MESSAGE VARCHAR(500)   NULL,
-    CREATE_TS           DATETIME       NULL,
-    CREATE_USERID       VARCHAR(30)    NULL,
-    LAST_UPD_TS         DATETIME       NULL,
-    LAST_UPD_USERID     VARCHAR(30)    NULL,
-    OFFICE_ID           VARCHAR(10)    NULL,
-    WORKSTATION_ID      VARCHAR(50)    NULL,
-    EFF_DT              DATETIME       NULL,
-    EXP_DT              DATETIME       NULL
-)
-GO
+-- Alerts and announcements: MCS_ALERT (the shell's start script: the sign-in page lists the announcements); an
+-- announcement is an ALERT_TYPE 'ANNOUNCEMENT' row, ALERT_LEVEL whom it is for (A all, I internal, E external, S the roles
+-- in PROGRAM_TXN_DATA joined by '#'). Its key comes from this sequence.
 CREATE SEQUENCE SEQ_MCS_ALERT__ALERT_ID AS INT START WITH 1 INCREMENT BY 1
 GO
 
