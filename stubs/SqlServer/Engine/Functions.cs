@@ -21,6 +21,7 @@ namespace SqlServer
             c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
 
             F("tsql_add", a => Add(a[0], a[1]));
+            F("tsql_xml_nodes", a => a[0] == null ? "[]" : XmlNodes(Str(a[0]), Str(a[1])));
             F("tsql_convert", a => Types.Convert(Types.FromDeclared((string)a[0]), a[1], a[2] == null ? null : (int?)Convert.ToInt32(a[2]), Convert.ToInt64(a[3]) != 0));
             F("tsql_date", a => Types.TryDate(a[0], out var dd) && a[0] is string ? (Convert.ToInt64(a[1]) != 0 ? dd.Date : dd).ToString(Types.DateFormat, inv) : a[0]);
             F("tsql_getdate", a => DateTime.Now.ToString(Types.DateFormat, inv));
@@ -154,5 +155,13 @@ namespace SqlServer
         };
 
         static DateTime Trunc(DateTime d, long ticks) => new DateTime(d.Ticks - d.Ticks % ticks);
+
+        /// <summary>The texts of the nodes an XPath selects in an XML text, as a JSON array (for json_each).</summary>
+        static string XmlNodes(string xml, string path)
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(xml);
+            return System.Text.Json.JsonSerializer.Serialize(doc.SelectNodes(path).Cast<System.Xml.XmlNode>().Select(n => n.InnerText).ToList());
+        }
     }
 }

@@ -48,7 +48,8 @@ namespace SqlServer
         {
             SchemaObjectName or NamedTableReference or FunctionCall or LeftFunctionCall or RightFunctionCall or ConvertCall or CastCall
                 or TryConvertCall or TryCastCall or ParameterlessCall or GlobalVariableExpression or VariableReference or NextValueForExpression
-                or IIfCall or SelectScalarExpression or OffsetClause => true,
+                or IIfCall or SelectScalarExpression or OffsetClause or SchemaObjectFunctionTableReference => true,
+            UnqualifiedJoin u => u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply,
             QuerySpecification q => q.TopRowFilter != null || q.ForClause != null,
             StringLiteral s => s.IsNational,
             BinaryExpression b => b.BinaryExpressionType == BinaryExpressionType.Add,
@@ -109,6 +110,16 @@ namespace SqlServer
                 case FunctionCall fc: return Function(fc);
                 case SelectScalarExpression se: return SelectElement(se);
                 case QuerySpecification q: return Top(q);
+                // x.nodes('/path') m(n) over a string made XML (CAST(... AS XML)): the list-splitting idiom, as json_each over the nodes' texts
+                case UnqualifiedJoin u:
+                    return Emit(u.FirstTableReference) + (u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply ? " JOIN " : " LEFT JOIN ") + Emit(u.SecondTableReference)
+                        + (u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply ? " ON 1=1 " : " ");
+                case SchemaObjectFunctionTableReference sf:
+                    if (!sf.SchemaObject.BaseIdentifier.Value.Equals("nodes", StringComparison.OrdinalIgnoreCase) || sf.SchemaObject.SchemaIdentifier == null
+                        || sf.Parameters.Count != 1 || sf.Alias == null)
+                        throw Refuse("the table function " + string.Join(".", sf.SchemaObject.Identifiers.Select(i => i.Value)));
+                    return " json_each(tsql_xml_nodes(" + (sf.SchemaObject.DatabaseIdentifier != null ? "[" + sf.SchemaObject.DatabaseIdentifier.Value + "]." : "")
+                        + "[" + sf.SchemaObject.SchemaIdentifier.Value + "], " + Emit(sf.Parameters[0]) + ")) AS [" + sf.Alias.Value + "] ";
                 case OffsetClause o: return " LIMIT " + Emit(o.FetchExpression ?? (ScalarExpression)new IntegerLiteral { Value = "-1" }) + " OFFSET " + Emit(o.OffsetExpression) + " ";
             }
             return Default(f);
@@ -180,7 +191,7 @@ namespace SqlServer
             switch (e)
             {
                 case ConvertCall c: return Types.FromReference(c.DataType);
-                case CastCall c: return Types.FromReference(c.DataType);
+                case CastCall c: return c.DataType is XmlDataTypeReference ? null : Types.FromReference(c.DataType);
                 case TryConvertCall c: return Types.FromReference(c.DataType);
                 case TryCastCall c: return Types.FromReference(c.DataType);
                 case ParenthesisExpression p: return TypeOf(p.Expression);
@@ -205,6 +216,7 @@ namespace SqlServer
 
         string Convert(DataTypeReference type, ScalarExpression value, ScalarExpression style, bool tryIt)
         {
+            if (type is XmlDataTypeReference) return Emit(value);
             var t = Types.FromReference(type);
             return "tsql_convert(" + Quote(t.ToString()) + ", " + Emit(value) + ", " + (style == null ? "NULL" : Emit(style)) + ", " + (tryIt ? 1 : 0) + ")";
         }
@@ -230,6 +242,10 @@ namespace SqlServer
         string Function(FunctionCall f)
         {
             var name = f.FunctionName.Value.ToUpperInvariant();
+            // m.n.value('.', 'type') on a node of x.nodes(): the node's text (json_each's value), in the type asked
+            if (f.CallTarget is MultiPartIdentifierCallTarget mt && name == "VALUE" && mt.MultiPartIdentifier.Count == 2 && f.Parameters.Count == 2
+                && f.Parameters[0] is StringLiteral xp && (xp.Value == "." || xp.Value == ".[1]" || xp.Value == "(./text())[1]") && f.Parameters[1] is StringLiteral vt)
+                return "tsql_convert(" + Quote(vt.Value) + ", [" + mt.MultiPartIdentifier.Identifiers[0].Value + "].[value], NULL, 0)";
             if (f.CallTarget != null) throw Refuse("the function " + f.CallTarget + "." + name);
             string args;
             switch (name)
