@@ -327,50 +327,6 @@ CREATE TABLE dbo.CD_PAY_TYPE (
 );
 GO
 
-CREATE TABLE dbo.CD_LOCATION (
-    LOC_NAME varchar(255) NULL,
-    LOC_ID varchar(255) NULL,
-    CNTY_CD varchar(255) NULL,
-    ADDRESS varchar(4000) NULL,
-    BUS_CLOSE_TIME time NULL,
-    BUS_START_TIME time NULL,
-    BUS_DAY_F varchar(255) NULL,
-    CASH_DRWR_INIT_AMT_CAD decimal(18,2) NULL,
-    CASH_DRWR_INIT_AMT_USD decimal(18,2) NULL,
-    CD_EFF_DT datetime NULL,
-    CD_EXP_DT datetime NULL,
-    CITY varchar(255) NULL,
-    CREATE_TS datetime NULL,
-    CREATE_USERID varchar(255) NULL,
-    DEN_LOG varchar(255) NULL,
-    EMAIL varchar(255) NULL,
-    INVT_MGT_IND varchar(255) NULL,
-    JUR varchar(255) NULL,
-    LAST_UPD_TS datetime NULL,
-    LAST_UPD_USERID varchar(255) NULL,
-    REGION varchar(255) NULL,
-    OBS_F varchar(255) NULL,
-    OFF_TYPE varchar(255) NULL,
-    POST_CD varchar(255) NULL,
-    WEEK_DAY varchar(255) NULL,
-    WORKSTATION_ID varchar(255) NULL,
-    PHONE_NO varchar(255) NULL,
-    BU_NBR int NULL,
-    CNTY_NAME varchar(255) NULL,
-    CONTACT_NAME varchar(255) NULL,
-    PRINTER_NAME varchar(255) NULL,
-    BNK_CODE varchar(255) NULL,
-    QUEUE_ID int NULL,
-    ASSIGN_TO_GROUP varchar(255) NULL,
-    ASSIGN_TO_USER varchar(255) NULL,
-    SRVC_LOC_ID varchar(255) NULL,
-    STATUS varchar(255) NULL,
-    COMMENT_NBR int NULL,
-    APPROVAL_ORDER int NULL,
-    OFFICE_ID varchar(255) NULL
-);
-GO
-
 CREATE TABLE dbo.CD_HOLIDAY (
     HOL_DT datetime NULL,
     HOL_NAME varchar(255) NULL,

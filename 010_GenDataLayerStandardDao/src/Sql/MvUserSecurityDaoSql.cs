@@ -457,6 +457,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
                 else
                 {
+                    // Without the encryption phase the password is stored as given (insertMvUserSecurityDto), and read so.
+                    dto.UserPassword = _daoImpl.getStringValue(dr, "USER_PASSWORD");
                     dto.UserSecretAnswer = _daoImpl.getStringValue(dr, "USER_SECRET_ANSWER");
                     dto.UserSecretQuestion = _daoImpl.getStringValue(dr, "USER_SECRET_QUESTION");
                 }

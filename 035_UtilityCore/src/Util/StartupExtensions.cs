@@ -278,6 +278,7 @@ namespace Utility.Core.Util
             });
 
             services.AddHttpContextAccessor();
+            services.AddSingleton<IServiceProviderIsService, UnityServiceProviderIsService>();
 
 			services.AddDataProtection()
 		   .SetApplicationName("CMCS")

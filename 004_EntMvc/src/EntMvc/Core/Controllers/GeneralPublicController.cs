@@ -115,6 +115,7 @@ namespace EntMvc.Core.Controllers
                         break;
                     }
                 case ControllerConstants.DisplayPage.ErrorPage:
+                case ControllerConstants.DisplayPage.Error: // 035 ConfigurePipelineForMvc's exception handler (/GeneralPublic/ProcessRequest/Error)
                 case ControllerConstants.DisplayPage.BadRequest404:
                     {
                         // This is true only for BadRequest404; the enum names are compared without
