@@ -370,6 +370,7 @@ namespace EntMvc.Core.Controllers
                         break;
 
                     case Buttons.Proceed:
+                    case Buttons.cmdSubmit: // the compiled CustomerDetails view's submit
                         actionResult = this.CustomerDetails_Proceed(model, incommingFormCollection);
                         break;
 
@@ -378,6 +379,7 @@ namespace EntMvc.Core.Controllers
                         break;
 
                     case Buttons.Refresh:
+                    case Buttons.cmdCancel: // the compiled CustomerDetails view's cancel
                         actionResult = this.CustomerDetails_Refresh();
                         break;
 
