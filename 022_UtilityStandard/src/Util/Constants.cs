@@ -140,6 +140,12 @@ namespace Utility.Standard.Util
             IsAuditAppPresent = StringUtil.isNotBlank(UtilSettings.AuditTrakingApplicationUrl);
             IsPermitAppPresent = StringUtil.equalsIgnoreCaseOr(UtilSettings.IsOOAvailable, "Y", "TRUE");
             IsEnterprisePermitPresent = IsPermitAppPresent;
+            // The physical jurisdiction a customer's address may have (the customer details' check, the physical
+            // jurisdiction lists): the agency's own.
+            if (!AllowedPhyscialJur.Contains(baseJuris))
+            {
+                AllowedPhyscialJur.Add(baseJuris);
+            }
         }
 
         public static DateTime TimeNow()
