@@ -9,7 +9,9 @@ namespace SqlServer.Tds
         public byte Type;
         public byte Status;
         public byte[] Data;
-        public bool ResetConnection => (Status & 0x08) != 0 || (Status & 0x10) != 0;
+        // 0x08 RESETCONNECTION; 0x10 RESETCONNECTIONSKIPTRAN, the reset of a pooled connection taken again inside its
+        // transaction (TransactionScope): the transaction stays open, so only 0x08 resets the session.
+        public bool ResetConnection => (Status & 0x08) != 0;
     }
 
     public sealed class TdsPacketStream
