@@ -244,6 +244,19 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_COMMENT__COMMENT_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- Physical addresses a customer may not give (EntClientDaoSql.getInvalidPhysicalAddresses: the customer details
+-- refuse a physical address listed here); none listed.
+CREATE TABLE dbo.MCS_CLIENT_INVALID_PADDR (
+    ADDR_LINE        varchar(100)  NULL,
+    CITY             varchar(50)   NULL,
+    JUR              varchar(2)    NULL,
+    ZIP              varchar(10)   NULL,
+    ADDR_TYPE        varchar(1)    NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+
 -- The code tables the customer and user pages list (CodeTableDaoSql over CD_TABLE_OF of 01_start.sql), a row another
 -- script already gave kept: customer status (MastersStatusCodes.AccStatusDescription), registrant/customer type (I an
 -- individual, B a business), the parent number's kind (PARENT_RIN_IND C a CVOR, R a RIN), carrier type (C needs a USDOT
