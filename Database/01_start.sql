@@ -177,3 +177,12 @@ GO
 
 CREATE SEQUENCE dbo.SEQ_MCS_EXCEPTION_LOGS__LOG_ID AS INT START WITH 1 INCREMENT BY 1;
 GO
+
+-- The thought of the day the Enterprise home page shows (McsTodaysThoughtsDaoSql: the row with the highest DAY_ID).
+CREATE TABLE dbo.MCS_TODAYS_THOUGHTS (
+    DAY_ID              INT            NOT NULL PRIMARY KEY,
+    THOUGHT_TXT         VARCHAR(1000)  NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO

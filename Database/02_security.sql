@@ -287,6 +287,43 @@ CREATE TABLE dbo.MCS_SESSION_ACTIVITY (
 );
 GO
 
+-- The user activity log (ActivityLogDaoSql): sign-on and each transaction step, numbered from its sequence.
+CREATE TABLE dbo.MCS_USER_ACTIVITY (
+    USER_ACTIVITY_UID   BIGINT         NULL,
+    USER_ID             VARCHAR(100)   NULL,
+    USER_TS             DATETIME       NULL,
+    ACTIVITY_CODE       VARCHAR(100)   NULL,
+    ACTIVITY_DETAILS    VARCHAR(4000)  NULL,
+    APPLICATION_TYPE    VARCHAR(10)    NULL,
+    WEB_USER            CHAR(1)        NULL,
+    IP_ADDR             VARCHAR(50)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    WORKSTATION_ID      VARCHAR(50)    NULL,
+    ACCOUNT_NBR         INT            NULL,
+    FL_NBR              INT            NULL,
+    FL_EXP_CCYY         INT            NULL,
+    FL_EXP_MM           INT            NULL,
+    SUP_NBR             INT            NULL,
+    VEH_ID              VARCHAR(30)    NULL,
+    FUEL_TYPE           VARCHAR(10)    NULL,
+    PERMIT_CD           VARCHAR(10)    NULL,
+    PERMIT_CCYY         SMALLINT       NULL,
+    PERMIT_MM           SMALLINT       NULL,
+    SEQ_NBR             INT            NULL,
+    PERMIT_SEQ_NBR      INT            NULL,
+    APPLICATION_NBR     INT            NULL,
+    PERMIT_NBR          VARCHAR(30)    NULL,
+    PERMIT_CATEGORY     VARCHAR(30)    NULL,
+    KEY_NAME            VARCHAR(100)   NULL,
+    KEY_IDX             VARCHAR(100)   NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+
+CREATE SEQUENCE dbo.SEQ_MCS_USER_ACTIVITY__USER_ACTIVITY_UID AS BIGINT START WITH 1 INCREMENT BY 1;
+GO
+
 -- Rows: the head office and the office of external users (Config.xml WebUserLocation).
 INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('HQ',  'HEAD OFFICE', 'H', NULL, 'Y', '2000-01-01', '2000-01-01', 'SYSTEM'),
@@ -315,7 +352,8 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 GO
 
 -- Tabs of ENT: the side bar (SERVICES with the applications, SUPPORT, and SIDEBAR_TABS, the profile menu) and the
--- cards of the Enterprise home page (level 3 under the ENTERPRISE tab, level 4 its items).
+-- cards of the Enterprise home page (level 3 under the ENTERPRISE tab, level 4 its items). WEB PROCESSING is the tab
+-- whose level-2 children make the web-processing menu (ApplicationQueryService looks it up by name); no role has it.
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (10,  'SERVICES',                1, 0,   1, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (11,  'ENTERPRISE',              2, 10,  1, 1,    'ENT', 'N', '2000-01-01', 'SYSTEM'),
@@ -328,13 +366,14 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FU
 (30,  'SIDEBAR_TABS',            1, 0,   3, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (31,  'CHANGE LOCATION',         2, 30,  1, 8,    'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (32,  'SIGN OFF',                2, 30,  2, 10,   'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(40,  'WEB PROCESSING',          1, 0,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (100, 'HOME',                    3, 11,  1, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (101, 'IRP FUNCTIONS DASHBOARD', 4, 100, 1, 9,    'ENT', 'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- The administrator gets every tab and function above; the web users the applications, support and sign-off.
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
-SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB;
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID <> 40;
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION;

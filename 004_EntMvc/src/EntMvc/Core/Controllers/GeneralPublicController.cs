@@ -109,6 +109,7 @@ namespace EntMvc.Core.Controllers
             {
                 case ControllerConstants.DisplayPage.HOME: // CustomAuthorize sends a signed-out request here (?IsPopUpPage=false)
                 case ControllerConstants.DisplayPage.SessionTimeOut:
+                case ControllerConstants.DisplayPage.TimeOut: // 035 SecurityURlCopyValidate's redirect of a request without a referrer
                     {
                         TimeoutModel timeoutModel = new TimeoutModel();
                         rtnValue = HandleTimeout(timeoutModel);
