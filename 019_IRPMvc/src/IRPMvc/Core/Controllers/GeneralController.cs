@@ -170,7 +170,12 @@ namespace IRPMvc.Core.Controllers
 
             if (incommingFormCollection["CommunicationString"].Count > 0 || Request.Query["MCSToken"].Count > 0)
             {
-                this.webContext.FromSessionContextVO(_serviceUtil.ValidateCommunicationString(this.webContext.ToSessionContext()));
+                // CustomAuthorize, the filter before this action, has already taken the one-time token (its row is
+                // deleted once read) into the session; it is read here only when the filter did not.
+                if (StringUtil.isEmpty(webContext.UserId))
+                {
+                    this.webContext.FromSessionContextVO(_serviceUtil.ValidateCommunicationString(this.webContext.ToSessionContext()));
+                }
                 if (StringUtil.isNotEmpty(webContext.UserId))
                 {
                     var claims = new List<Claim>
