@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using Microsoft.AspNetCore.Hosting;
+using Unity;
+using Utility.Standard.Interface;
+using Utility.Standard.Util;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004's start and sign-in, and the hand-on into 019, as a user meets them: the SQL Server stand-in on the shipped
+    /// Database scripts, the apps started by their own Program from their output folders, requests over HTTP with the
+    /// browser's cookies and referrer.
+    /// </summary>
+    [Collection("EntMvc host")] // one host at a time: the settings services are published to static members
+    public class SignInTests : IDisposable
+    {
+        private readonly (IUtilSettings, IIrpSettings, IAppUtil, IAppSettings) published =
+            (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings);
+        private readonly string root = Directory.CreateTempSubdirectory("signin").FullName;
+        private readonly SqlServer.TdsServer sql;
+        private readonly string connection;
+        private IDisposable app;
+        private int appPort;
+        private readonly CookieContainer cookies = new CookieContainer();
+        private readonly HttpClient browser;
+
+        public SignInTests()
+        {
+            sql = new SqlServer.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
+            connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
+            browser = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = false });
+        }
+
+        public void Dispose()
+        {
+            browser.Dispose();
+            app?.Dispose();
+            sql.Dispose();
+            (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = published;
+        }
+
+        private static string Repository
+        {
+            get
+            {
+                string dir = AppContext.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "Database"))) dir = Path.GetDirectoryName(dir);
+                return dir;
+            }
+        }
+
+        /// <summary>Starts 004 (or 019) as its Program does, from its output folder, on the stand-in.</summary>
+        private void start(bool irp)
+        {
+            app?.Dispose();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            appPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string[] args =
+            {
+                "--contentRoot=" + Path.Combine(Repository, irp ? "019_IRPMvc" : "004_EntMvc", "bin", "Debug", "net10.0"),
+                "--urls=http://127.0.0.1:" + appPort,
+                "--ConnectionStrings:MainDatabase=" + connection,
+                "--ConnectionStrings:CviewDatabase1=" + connection,
+                "--ConnectionStrings:CviewDatabase2=" + connection,
+                "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
+            };
+            var container = new UnityContainer();
+            container.AddNewExtension<Unity.Interception.Interception>();
+            if (irp)
+            {
+                var host = global::IRPMvc.Core.Program.CreateHostBuilder(args, container).Build();
+                app = host;
+                Microsoft.Extensions.Hosting.HostingAbstractionsHostExtensions.Start(host);
+            }
+            else
+            {
+                var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args, container).Build();
+                app = host;
+                host.Start();
+            }
+        }
+
+        private string url(string path) => "http://127.0.0.1:" + appPort + path;
+
+        /// <summary>A browser's GET: the referrer of the page before (the apps refuse a copied address), redirects followed.</summary>
+        private (HttpResponseMessage response, string body) get(string path, int hops = 10)
+        {
+            string address = path.StartsWith("http") ? path : url(path);
+            while (true)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, address);
+                request.Headers.Referrer = new Uri(url("/Enterprise/"));
+                HttpResponseMessage response = browser.SendAsync(request).Result;
+                if ((int)response.StatusCode / 100 != 3 || hops-- == 0) return (response, response.Content.ReadAsStringAsync().Result);
+                address = new Uri(new Uri(address), response.Headers.Location).ToString();
+            }
+        }
+
+        /// <summary>The sign-in form filled and its Login button pressed.</summary>
+        private HttpResponseMessage signIn(string user, string password)
+        {
+            string page = get("/Enterprise/").body;
+            string token = page.Split("name=\"__RequestVerificationToken\" type=\"hidden\" value=\"")[1].Split('"')[0];
+            var request = new HttpRequestMessage(HttpMethod.Post, url("/Enterprise/Login/ProcessRequest/LOGIN_PAGE"))
+            {
+                Content = new FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    ["UserName"] = user, ["Password"] = password, ["form_button_Name"] = "Login", ["__RequestVerificationToken"] = token,
+                }),
+            };
+            request.Headers.Referrer = new Uri(url("/Enterprise/"));
+            return browser.SendAsync(request).Result;
+        }
+
+        private object scalar(string sql)
+        {
+            using var db = new SqlConnection(connection);
+            db.Open();
+            using var command = new SqlCommand(sql, db);
+            return command.ExecuteScalar();
+        }
+
+        [Fact]
+        public void The_start_reads_the_jurisdictions_and_ends_on_the_sign_in_form()
+        {
+            start(irp: false);
+
+            Assert.True(StringUtil.IsUSJur("TX"));
+            Assert.True(StringUtil.IsCanadianJur("ON"));
+            Assert.False(StringUtil.IsUSJur("ON"));
+            var (response, body) = get("/Enterprise/");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("name=\"UserName\"", body);
+            Assert.Contains("name=\"Password\"", body);
+        }
+
+        [Fact]
+        public void A_user_of_the_table_signs_in_and_lands_on_the_home_page_with_his_menu()
+        {
+            start(irp: false);
+
+            HttpResponseMessage signedIn = signIn("ADMIN", "Admin#2000");
+            Assert.Equal(HttpStatusCode.Redirect, signedIn.StatusCode);
+            var (home, body) = get(signedIn.Headers.Location.ToString());
+
+            Assert.Equal(HttpStatusCode.OK, home.StatusCode);
+            Assert.EndsWith("/Enterprise/General/ProcessRequest/Default", home.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("AGENCY ADMINISTRATOR", body);             // the header
+            Assert.Contains("SERVICES / ENTERPRISE", body);            // the page header of the current tab
+            Assert.Contains(">IRP FUNCTIONS DASHBOARD<", body);        // the role's card on the home page
+            Assert.Contains(">CHANGE LOCATION<", body);                // the role's side bar
+        }
+
+        [Fact]
+        public void A_wrong_password_is_refused_and_counted()
+        {
+            start(irp: false);
+
+            HttpResponseMessage refused = signIn("ADMIN", "wrong");
+            string body = refused.Content.ReadAsStringAsync().Result;
+
+            Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
+            Assert.Contains("Invalid User Id or Password. 2 attempt(s) left", body);
+            Assert.Equal(1, Convert.ToInt32(scalar("SELECT LOGIN_ATTEMPT_COUNT FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'")));
+        }
+
+        [Fact]
+        public void An_inactive_user_and_an_empty_field_are_refused_with_their_messages()
+        {
+            start(irp: false);
+            scalar("UPDATE dbo.MV_USER SET USER_STATUS_IND = 'I' WHERE USER_ID = 'AGENT'");
+
+            Assert.Contains("The user is inactive.", signIn("AGENT", "Agent#2000").Content.ReadAsStringAsync().Result);
+            Assert.Contains("Password is required.", signIn("ADMIN", "").Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void The_menu_hands_the_signed_in_user_on_to_019_with_a_one_time_token()
+        {
+            start(irp: false);
+            get(signIn("ADMIN", "Admin#2000").Headers.Location.ToString());
+
+            var pick = new HttpRequestMessage(HttpMethod.Get, url("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12"));
+            pick.Headers.Referrer = new Uri(url("/Enterprise/General/ProcessRequest/Default"));
+            HttpResponseMessage handOn = browser.SendAsync(pick).Result;
+            Assert.Equal(HttpStatusCode.Redirect, handOn.StatusCode);
+            Uri to019 = handOn.Headers.Location;
+            Assert.StartsWith("/IRP/General/ProcessRequest/IRPDASHBOARD", to019.PathAndQuery);
+            Assert.Contains("MCSToken=", to019.Query);
+            Assert.Equal(1, Convert.ToInt32(scalar("SELECT COUNT(*) FROM dbo.MCS_SESSION_SERIALIZE")));
+
+            start(irp: true);
+            var (landing, body) = get(to019.PathAndQuery);
+
+            Assert.Equal(HttpStatusCode.OK, landing.StatusCode);
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", landing.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("<span>ADMIN</span>", body);                // 019's header: the same user
+            Assert.Contains("SERVICES##IRP", body);                     // on the IRP tab of his side bar
+            Assert.Equal(0, Convert.ToInt32(scalar("SELECT COUNT(*) FROM dbo.MCS_SESSION_SERIALIZE"))); // used once
+        }
+    }
+}
