@@ -25,7 +25,7 @@ namespace Enterprise.Tests.EntMvc
         private readonly (IUtilSettings, IIrpSettings, IAppUtil, IAppSettings) published =
             (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings);
         private readonly string root = Directory.CreateTempSubdirectory("signin").FullName;
-        private readonly SqlServer.TdsServer sql;
+        private readonly SqlServer.Tds.TdsServer sql;
         private readonly string connection;
         private IDisposable app;
         private int appPort;
@@ -34,7 +34,7 @@ namespace Enterprise.Tests.EntMvc
 
         public SignInTests()
         {
-            sql = new SqlServer.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
+            sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
             browser = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = false });
         }
@@ -102,7 +102,9 @@ namespace Enterprise.Tests.EntMvc
                 request.Headers.Referrer = new Uri(url("/Enterprise/"));
                 HttpResponseMessage response = browser.SendAsync(request).Result;
                 if ((int)response.StatusCode / 100 != 3 || hops-- == 0) return (response, response.Content.ReadAsStringAsync().Result);
-                address = new Uri(new Uri(address), response.Headers.Location).ToString();
+                // The apps build absolute addresses from the host they are reached at (one host serves /Enterprise and
+                // /IRP in production); here the app running answers for both.
+                address = url(new Uri(new Uri(address), response.Headers.Location).PathAndQuery);
             }
         }
 

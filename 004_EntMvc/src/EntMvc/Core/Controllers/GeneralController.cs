@@ -157,6 +157,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.DisplayPage:
 					actionResult = handleDisplayPage(incommingFormCollection);
 					break;
+				case ControllerConstants.DisplayPage.DASHBOARD: // 035 BasePageController's hand-on into 004 (RedirectToEnterpriseBydb/ByFormPost; the sign-off)
 				case ControllerConstants.DisplayPage.ENT:
 					actionResult = HandleENT(incommingFormCollection);
 					break;
@@ -355,7 +356,12 @@ namespace EntMvc.Core.Controllers
 			}
 			if (incommingFormCollection["CommunicationString"].Count > 0 || Request.Query["MCSToken"].Count > 0)
 			{
-				webContext.FromSessionContextVO(_ServiceUtil.ValidateCommunicationString(webContext.ToSessionContext()));
+				// CustomAuthorize, the filter before this action, has already taken the one-time token (its row is
+				// deleted once read) into the session; it is read here only when the filter did not.
+				if (StringUtil.isEmpty(webContext.UserId))
+				{
+					webContext.FromSessionContextVO(_ServiceUtil.ValidateCommunicationString(webContext.ToSessionContext()));
+				}
 
 				if (StringUtil.isNotEmpty(webContext.UserId))
 				{
