@@ -109,12 +109,14 @@ namespace EntMvc.Core.Controllers
             {
                 case ControllerConstants.DisplayPage.HOME: // CustomAuthorize sends a signed-out request here (?IsPopUpPage=false)
                 case ControllerConstants.DisplayPage.SessionTimeOut:
+                case ControllerConstants.DisplayPage.TimeOut: // 035 SecurityURlCopyValidate's redirect of a request without a referrer
                     {
                         TimeoutModel timeoutModel = new TimeoutModel();
                         rtnValue = HandleTimeout(timeoutModel);
                         break;
                     }
                 case ControllerConstants.DisplayPage.ErrorPage:
+                case ControllerConstants.DisplayPage.Error: // 035 ConfigurePipelineForMvc's exception handler (/GeneralPublic/ProcessRequest/Error)
                 case ControllerConstants.DisplayPage.BadRequest404:
                     {
                         // This is true only for BadRequest404; the enum names are compared without
