@@ -43,12 +43,12 @@ namespace WebHost
                 while (true)
                 {
                     HttpListenerContext ctx = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ =>
+                    new Thread(() =>
                     {
                         var wr = new ListenerWorkerRequest(ctx, vpath, site);
                         HttpRuntime.ProcessRequest(wr);
                         wr.Done.WaitOne();
-                    });
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
         }

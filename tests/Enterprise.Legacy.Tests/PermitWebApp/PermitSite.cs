@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Legacy.Tests.PermitWebApp
+{
+    /// <summary>
+    /// 021 as README starts it: the SQL Server stand-in on the shipped Database scripts, and the site folder served
+    /// by stubs/WebHost under Mono (a copy whose settings name this run's stand-in port).
+    /// </summary>
+    public sealed class PermitSite : IDisposable
+    {
+        readonly List<Process> processes = new List<Process>();
+        readonly string temp = Path.Combine(Path.GetTempPath(), "permit-site-" + Guid.NewGuid().ToString("N"));
+        public readonly string BaseUrl;
+        public readonly string ConnectionString;
+
+        public PermitSite()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            int sqlPort = FreePort(), webPort = FreePort();
+            Directory.CreateDirectory(temp);
+            ConnectionString = "Server=localhost," + sqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1";
+            Start("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll") + "\" --port " + sqlPort
+                + " --data \"" + Path.Combine(temp, "data.db") + "\" --scripts \"" + Path.Combine(root, "Database") + "\" --user enterprise --password Enterprise1");
+            string site = Path.Combine(temp, "site");
+            Copy(Path.Combine(root, "021_PermitWebApp/src/PermitWebApp"), site);
+            File.WriteAllText(Path.Combine(site, "web.config"), System.Text.RegularExpressions.Regex.Replace(
+                File.ReadAllText(Path.Combine(site, "web.config")), "localhost,[0-9]+;", "localhost," + sqlPort + ";"));
+            Replace(Path.Combine(site, "xml/Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
+            WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", sqlPort); });
+            Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + site + "\" /PermitWebApp " + webPort);
+            BaseUrl = "http://localhost:" + webPort + "/PermitWebApp/";
+            WaitFor(() => Get("ErrorPage.aspx"));
+        }
+
+        /// <summary>A browser's visit: its cookies, the Referer a click sends, no redirect followed.</summary>
+        public class Visit
+        {
+            public CookieContainer Cookies = new CookieContainer();
+            public string Referer = "http://localhost/Enterprise/";
+        }
+
+        public HttpWebResponse Get(string path, Visit visit = null, string form = null)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : BaseUrl + path);
+            req.AllowAutoRedirect = false;
+            req.Timeout = 180000;
+            if (visit != null) { req.CookieContainer = visit.Cookies; req.Referer = visit.Referer; }
+            if (form != null)
+            {
+                req.Method = "POST";
+                req.ContentType = "application/x-www-form-urlencoded";
+                byte[] body = Encoding.UTF8.GetBytes(form);
+                using (var s = req.GetRequestStream()) s.Write(body, 0, body.Length);
+            }
+            try { return (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
+        }
+
+        public static string Body(HttpWebResponse response)
+        {
+            using (response) using (var r = new StreamReader(response.GetResponseStream())) return r.ReadToEnd();
+        }
+
+        public void Sql(string text, params object[] nameValues)
+        {
+            using (var conn = new SqlConnection(ConnectionString))
+            using (var cmd = new SqlCommand(text, conn))
+            {
+                for (int i = 0; i < nameValues.Length; i += 2) cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        public object Scalar(string text, params object[] nameValues)
+        {
+            using (var conn = new SqlConnection(ConnectionString))
+            using (var cmd = new SqlCommand(text, conn))
+            {
+                for (int i = 0; i < nameValues.Length; i += 2) cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
+                conn.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        void Start(string file, string args)
+        {
+            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            p.OutputDataReceived += (s, e) => { };
+            p.ErrorDataReceived += (s, e) => { };
+            p.BeginOutputReadLine();
+            p.BeginErrorReadLine();
+            processes.Add(p);
+        }
+
+        static void WaitFor(Action probe)
+        {
+            for (int i = 0; ; i++)
+            {
+                try { probe(); return; }
+                catch (Exception) when (i < 240) { Thread.Sleep(500); }
+            }
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+            foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+        }
+
+        static void Replace(string file, string from, string to)
+        {
+            File.WriteAllText(file, File.ReadAllText(file).Replace(from, to));
+        }
+
+        public void Dispose()
+        {
+            foreach (var p in processes) { try { p.Kill(); p.WaitForExit(5000); } catch (Exception) { } }
+            try { Directory.Delete(temp, true); } catch (Exception) { }
+        }
+    }
+
+    [CollectionDefinition("PermitSite")]
+    public class PermitSiteCollection : ICollectionFixture<PermitSite> { }
+}
