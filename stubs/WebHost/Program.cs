@@ -21,6 +21,8 @@ namespace WebHost
             string exe = typeof(Program).Assembly.Location;
             Directory.CreateDirectory(Path.Combine(site, "bin"));
             File.Copy(exe, Path.Combine(site, "bin", Path.GetFileName(exe)), true);
+            // The site folder is the current directory: relative file paths in its settings resolve in it.
+            Environment.CurrentDirectory = site;
             var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), vpath, site);
             host.Listen(port, vpath, site);
             Console.WriteLine("Serving " + site + " at http://localhost:" + port + vpath);
