@@ -21,6 +21,8 @@ namespace WebHost
             string exe = typeof(Program).Assembly.Location;
             Directory.CreateDirectory(Path.Combine(site, "bin"));
             File.Copy(exe, Path.Combine(site, "bin", Path.GetFileName(exe)), true);
+            // The site folder is the current directory: relative file paths in its settings resolve in it.
+            Environment.CurrentDirectory = site;
             var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), vpath, site);
             host.Listen(port, vpath, site);
             Console.WriteLine("Serving " + site + " at http://localhost:" + port + vpath);
@@ -43,12 +45,12 @@ namespace WebHost
                 while (true)
                 {
                     HttpListenerContext ctx = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ =>
+                    new Thread(() =>
                     {
                         var wr = new ListenerWorkerRequest(ctx, vpath, site);
                         HttpRuntime.ProcessRequest(wr);
                         wr.Done.WaitOne();
-                    });
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
         }
