@@ -28,8 +28,8 @@ namespace PermitDataLayer.Dao.sql
 		/// comes from Util.App_oa() once, when the class loads.
 		/// </summary>
 		private static string SQL_GET_SUPPLEMENT_DTO = "SELECT * FROM " + Util.App_oa() + ".MCS_PERMIT_ODOW_SUP" +
-		 " WHERE ACCOUNT_NBR = :accountNumber and PERMIT_CD = :permitCd and PERMIT_CCYY=:permitCcyy " +
-		 " AND SEQ_NBR = :seqNbr  AND SUP_NBR = :supNbr and PERMIT_MM = :permitMm";
+		 " WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN and PERMIT_CD = @PERMIT_CD_IN and PERMIT_CCYY=@PERMIT_CCYY_IN " +
+		 " AND SEQ_NBR = @SEQ_NBR_IN  AND SUP_NBR = @SUP_NBR_IN and PERMIT_MM = @PERMIT_MM_IN";
 
 		/// <summary>
 		/// Looks up by application number only. If several supplements share one number, the caller
