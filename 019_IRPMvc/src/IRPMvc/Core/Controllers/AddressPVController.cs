@@ -87,7 +87,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                return PartialView("~/Views/Shared/PartialView/_AddressPV", null);
+                return PartialView("~/Views/Shared/PartialView/_AddressPV.cshtml", null);
             }
 
             return null;
