@@ -82,12 +82,15 @@ namespace EntMvc.Core.Controllers
             switch (displayPage)
             {
                 case ControllerConstants.DisplayPage.WebPaymentSuccess:
+                case ControllerConstants.DisplayPage.PAYSuccess: // the return pages the MI gateway is given (HREFSUCCESS, HREFCANCEL, HREFFAILURE)
                     ReturnValue = handleWebPaymentSuccess(incommingFormCollection, null, new AppErrors(), new AppErrors(), true);
                     break;
                 case ControllerConstants.DisplayPage.WebPaymentCancel:
+                case ControllerConstants.DisplayPage.PAYCanceled:
                     ReturnValue = handleWebPaymentFailure(incommingFormCollection, "D");
                     break;
                 case ControllerConstants.DisplayPage.WebPaymentFail:
+                case ControllerConstants.DisplayPage.PAYFailure:
                     ReturnValue = handleWebPaymentFailure(incommingFormCollection, "F");
                     break;
                 case ControllerConstants.DisplayPage.WebPaymentDecline:

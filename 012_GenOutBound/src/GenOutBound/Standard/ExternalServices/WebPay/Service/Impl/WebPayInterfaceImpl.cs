@@ -74,19 +74,19 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                     {
                         case "GetWebPayToken":
                             GetTokenRequestDto tokenRequestDto = (GetTokenRequestDto)input.ParameterDto;
-                            uicOutput = new UICOutput();
+                            uicOutput = GetWebPaymentToken(tokenRequestDto, appErrors);
                             break;
                         case "GetPaymentInfo":
                             GetPaymentInfoRequestDto paymentInfoRequestDto = (GetPaymentInfoRequestDto)input.ParameterDto;
-                            uicOutput = new UICOutput();
+                            uicOutput = GetPaymentInfo(paymentInfoRequestDto, appErrors);
                             break;
                         case "GetRedirectionUrl":
                             GetRedirectionUrlRequestDto redirectionUrlRequestDto = (GetRedirectionUrlRequestDto)input.ParameterDto;
-                            uicOutput = new UICOutput();
+                            uicOutput = GetRedirectionUrl(redirectionUrlRequestDto, appErrors);
                             break;
                         case "VoidPayment":
                             VoidPaymentRequestDto voidPayemntRequestDto = (VoidPaymentRequestDto)input.ParameterDto;
-                            uicOutput = new UICOutput();
+                            uicOutput = VoidPayment(voidPayemntRequestDto, appErrors);
                             break;
                     }
                 }
