@@ -1,6 +1,6 @@
 -- Cash drawer, business day and inventory (004 CashDrawer, BusinessDay and Inventory screens; 005's cash drawer and
 -- business day services, 003's MvCashDr/MvCdRecon/MvDeposit/MvDen/MvBusinessDay DAOs, 010's McsInventory and the
--- code tables they read: CD_PAY_TYPE, CD_LOCATION, CD_INVENTORY). Columns as the DAOs read and write them.
+-- code tables they read: CD_PAY_TYPE, CD_INVENTORY, CD_HOLIDAY). Columns as the DAOs read and write them.
 
 CREATE TABLE dbo.MV_BUSINESS_DAY (
     START_TS datetime NULL,
