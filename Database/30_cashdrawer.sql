@@ -354,3 +354,60 @@ INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, PAY_TYPE_DESC_F, CD_EFF_DT
  ('UIIPR', 'IRP PRE-PAYMENT', 'PREPAIEMENT IRP', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 8, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UIOPR', 'OVERPAYMENT', 'TROP-PERCU', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 9, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
 GO
+-- The menu that leads to the screens (the Enterprise home page's FINANCE and INVENTORY cards, level 3 under ENTERPRISE,
+-- their items level 4). PVMenu hands the function's name on as the session's IrpFunction, which the screens switch on.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2601, 'OPEN_BUSINESS_DAY',         'BusinessDay;displayPage=BusinessDay',                 'N', '2000-01-01', 'SYSTEM'),
+(2602, 'UPDATE_BUSINESS_DAY',       'BusinessDay;displayPage=BusinessDay',                 'N', '2000-01-01', 'SYSTEM'),
+(2603, 'CASH_DRAWER_INITIALIZE',    'CashDrawer;displayPage=CashDrawerInitialization',     'N', '2000-01-01', 'SYSTEM'),
+(2604, 'CASH_DRAWER_HOLD',          'CashDrawer;displayPage=Hold_MaintainCashDrawer',      'N', '2000-01-01', 'SYSTEM'),
+(2605, 'CASH_DRAWER_MAINTAIN',      'CashDrawer;displayPage=Hold_MaintainCashDrawer',      'N', '2000-01-01', 'SYSTEM'),
+(2606, 'RECONCILE',                 'CashDrawer;displayPage=ReconcileCashDrawerSearch',    'N', '2000-01-01', 'SYSTEM'),
+(2607, 'RECONCILE_ADJUSTMENT',      'CashDrawer;displayPage=ReconcileCashDrawerSearch',    'N', '2000-01-01', 'SYSTEM'),
+(2608, 'CASH_DR_INQUIRY',           'CashDrawer;displayPage=CashDrawerInquiry',            'N', '2000-01-01', 'SYSTEM'),
+(2609, 'CASH_DR_DEPOSIT',           'CashDrawer;displayPage=CashDrawerDeposit',            'N', '2000-01-01', 'SYSTEM'),
+(2610, 'DEPOSIT_SEARCH',            'CashDrawer;displayPage=DepositSearch',                'N', '2000-01-01', 'SYSTEM'),
+(2611, 'ADJUST_DISCARD_DEPOSIT',    'CashDrawer;displayPage=AdjustDepositCashDrawer',      'N', '2000-01-01', 'SYSTEM'),
+(2612, 'PUSH_CASH_DRAWER',          'CashDrawer;displayPage=PushCashDrawerToParent',       'N', '2000-01-01', 'SYSTEM'),
+(2613, 'TRANSACTION_INQUIRY',       'CashDrawer;displayPage=CashDrawerTransInquiry',       'N', '2000-01-01', 'SYSTEM'),
+(2620, 'NEW INVENTORY',             'Inventory;displayPage=Inventory',                     'N', '2000-01-01', 'SYSTEM'),
+(2621, 'ASSIGN INVENTORY',          'Inventory;displayPage=Inventory',                     'N', '2000-01-01', 'SYSTEM'),
+(2622, 'UPDATE INVENTORY',          'Inventory;displayPage=Inventory',                     'N', '2000-01-01', 'SYSTEM'),
+(2623, 'STATUS INQUIRY',            'Inventory;displayPage=StatusInquiry',                 'N', '2000-01-01', 'SYSTEM'),
+(2624, 'INVENTORY INQUIRY',         'Inventory;displayPage=InventoryInquiry',              'N', '2000-01-01', 'SYSTEM'),
+(2625, 'ISSUED_INVENTORY_REPORT',   'Inventory;displayPage=InventoryReportSearch',         'N', '2000-01-01', 'SYSTEM'),
+(2626, 'INVENTORY_COUNT_REPORT',    'Inventory;displayPage=InventoryReportSearch',         'N', '2000-01-01', 'SYSTEM'),
+(2627, 'DAILY_USAGE_REPORT',        'Inventory;displayPage=InventoryReportSearch',         'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2600, 'FINANCE',                   3, 11,   2, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2601, 'OPEN BUSINESS DAY',         4, 2600, 1, 2601, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2602, 'UPDATE BUSINESS DAY',       4, 2600, 2, 2602, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2603, 'INITIALIZE CASH DRAWER',    4, 2600, 3, 2603, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2604, 'HOLD CASH DRAWER',          4, 2600, 4, 2604, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2605, 'MAINTAIN CASH DRAWER',      4, 2600, 5, 2605, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2606, 'RECONCILE CASH DRAWER',     4, 2600, 6, 2606, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2607, 'RECONCILE ADJUSTMENT',      4, 2600, 7, 2607, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2608, 'CASH DRAWER INQUIRY',       4, 2600, 8, 2608, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2609, 'DEPOSIT',                   4, 2600, 9, 2609, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2610, 'DEPOSIT SEARCH',            4, 2600, 10, 2610, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2611, 'ADJUST OR DISCARD DEPOSIT', 4, 2600, 11, 2611, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2612, 'PUSH TO PARENT',            4, 2600, 12, 2612, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2613, 'TRANSACTION INQUIRY',       4, 2600, 13, 2613, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2619, 'INVENTORY',                 3, 11,   3, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2620, 'RECEIVE INVENTORY',         4, 2619, 1, 2620, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2621, 'ASSIGN INVENTORY',          4, 2619, 2, 2621, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2622, 'UPDATE INVENTORY',          4, 2619, 3, 2622, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2623, 'STATUS INQUIRY',            4, 2619, 4, 2623, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2624, 'INVENTORY INQUIRY',         4, 2619, 5, 2624, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2625, 'ISSUED INVENTORY REPORT',   4, 2619, 6, 2625, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2626, 'INVENTORY COUNT REPORT',    4, 2619, 7, 2626, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2627, 'DAILY USAGE REPORT',        4, 2619, 8, 2627, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+-- The administrator (role 1) gets them.
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 2600 AND 2627;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2600 AND 2627;
+GO
