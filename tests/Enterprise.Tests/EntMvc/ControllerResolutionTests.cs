@@ -56,11 +56,10 @@ namespace Enterprise.Tests.EntMvc
             // A host per test watches its settings files: polled, not through inotify, whose instances run out on a shared machine.
             Environment.SetEnvironmentVariable("DOTNET_USE_POLLING_FILE_WATCHER", "true");
             string root = Directory.CreateTempSubdirectory("entmvc").FullName;
-            // The shipped settings, and two a run on this machine needs: a card-payment client and the demo resources.
+            // The shipped settings.
             string shipped = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(shipped, "004_EntMvc/src/EntMvc/Core/Config/Config.xml"))) shipped = Path.GetDirectoryName(shipped);
-            File.WriteAllText(Path.Combine(root, "Config.xml"), File.ReadAllText(Path.Combine(shipped, "004_EntMvc/src/EntMvc/Core/Config/Config.xml"))
-                .Replace("</config>", "<add key=\"WebPayClientTypeForInternalUsers\" value=\"MI\"/><add key=\"IsDemo\" value=\"Y\"/></config>"));
+            File.WriteAllText(Path.Combine(root, "Config.xml"), File.ReadAllText(Path.Combine(shipped, "004_EntMvc/src/EntMvc/Core/Config/Config.xml")));
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             IWebHost webHost = WebHost.CreateDefaultBuilder()

@@ -53,11 +53,10 @@ namespace Enterprise.Tests.IRPMvc
         internal static IServiceProvider host()
         {
             string root = Directory.CreateTempSubdirectory("irpmvc").FullName;
-            // The shipped settings, and two a run on this machine needs: a card-payment client and the demo resources.
+            // The shipped settings.
             string shipped = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(shipped, "019_IRPMvc/src/IRPMvc/Core/Config/Config.xml"))) shipped = Path.GetDirectoryName(shipped);
-            File.WriteAllText(Path.Combine(root, "Config.xml"), File.ReadAllText(Path.Combine(shipped, "019_IRPMvc/src/IRPMvc/Core/Config/Config.xml"))
-                .Replace("</config>", "<add key=\"WebPayClientTypeForInternalUsers\" value=\"MI\"/><add key=\"IsDemo\" value=\"Y\"/></config>"));
+            File.WriteAllText(Path.Combine(root, "Config.xml"), File.ReadAllText(Path.Combine(shipped, "019_IRPMvc/src/IRPMvc/Core/Config/Config.xml")));
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             IWebHost webHost = WebHost.CreateDefaultBuilder()

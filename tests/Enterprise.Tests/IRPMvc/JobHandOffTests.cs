@@ -63,13 +63,13 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_hand_on_from_the_other_apps_goes_on_to_the_page_it_names()
         {
-            // 035's RedirectToIrpByFormPost posts to General/ProcessRequest/IRPDASHBOARD with the page encrypted as UrlOriginal.
+            // With the session in the database (the shipped IsSessionUsingDB Y), 035's RedirectToIrpBydb sends
+            // General/ProcessRequest/IRPDASHBOARD the page encrypted and Base64-encoded as the url query value.
             var serviceUtil = scope.ServiceProvider.GetRequiredService<global::GenServiceLayer.Standard.Util.ServiceUtil>();
-            var form = new FormCollection(new Dictionary<string, Microsoft.Extensions.Primitives.StringValues>
-            {
-                ["UrlOriginal"] = serviceUtil.getCelticEncrypted("http://localhost/IRP/Supplement/ProcessRequest/IrpSupplement"),
-            });
+            var form = new FormCollection(new Dictionary<string, Microsoft.Extensions.Primitives.StringValues>());
+            string page = new Base64Encoder().getEncoded(serviceUtil.getCelticEncrypted("http://localhost/IRP/Supplement/ProcessRequest/IrpSupplement"));
             var general = controller<IrpControllers.GeneralController>("/General/ProcessRequest/IRPDASHBOARD");
+            request.Request.QueryString = QueryString.Create("url", page);
             var onward = Assert.IsType<RedirectResult>(general.ProcessRequest(form, bound(DisplayPage.IRPDASHBOARD)));
             Assert.Equal("http://localhost/IRP/Supplement/ProcessRequest/IrpSupplement", onward.Url);
         }
