@@ -412,3 +412,58 @@ CREATE TABLE dbo.MCS_EXCHG_RATE (
 );
 GO
 
+-- The supplement types (SUPPTYPE: the transaction codes 008's config names and the IRP menu sets) and supplement
+-- statuses (SUPPSTS: I in progress, O invoiced, P paid, C completed, R reinstated, D deleted) the screens show.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('SUPPTYPE', 'AAC', 'NEW REGISTRANT', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'AFL', 'NEW FLEET', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'AVE', 'ADD VEHICLE', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'AJU', 'ADD JURISDICTION', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'DEV', 'DELETE VEHICLE', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'CWT', 'WEIGHT CHANGE', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'RWC', 'RENEWAL', '2000-01-01', 'SYSTEM'),
+('SUPPTYPE', 'RCC', 'REPLACE CAB CARD', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'I', 'IN PROGRESS', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'O', 'INVOICED', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'P', 'PAID', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'C', 'COMPLETED', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'R', 'REINSTATED', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'D', 'DELETED', '2000-01-01', 'SYSTEM');
+GO
+
+-- The IRP menu's supplement and fee cards (level-3 tabs under the side-bar tab IRP, 12), each item a function whose name
+-- PageControllerForIRP turns into the transaction (ADD VEHICLE -> AVE, RENEWAL -> RWC, DELETE VEHICLE -> DEV).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3401, 'ADD VEHICLE',              'Supplement;displayPage=SupplementSearch',                    'N', '2000-01-01', 'SYSTEM'),
+(3402, 'RENEWAL',                  'Supplement;displayPage=SupplementSearch',                    'N', '2000-01-01', 'SYSTEM'),
+(3403, 'DELETE VEHICLE',           'Supplement;displayPage=SupplementSearch',                    'N', '2000-01-01', 'SYSTEM'),
+(3404, 'SUPPLEMENT INQUIRY',       'Supplement;displayPage=SupplementInquirySearch',             'N', '2000-01-01', 'SYSTEM'),
+(3405, 'WIP',                      'WIP;displayPage=WIP',                                        'N', '2000-01-01', 'SYSTEM'),
+(3406, 'UPDATE EFFECTIVE DATE',    'UpdateSuppEffctDate;displayPage=UpdateSuppEffctDate',        'N', '2000-01-01', 'SYSTEM'),
+(3407, 'CANCEL PAYMENT',           'Supplement;displayPage=CancelPaymentSearch',                 'N', '2000-01-01', 'SYSTEM'),
+(3408, 'REINSTATEMENT',            'Supplement;displayPage=CancelFleetReinstatement',            'N', '2000-01-01', 'SYSTEM'),
+(3411, 'HAND CALCULATION',         'HandCalc;displayPage=HandCalCInput',                         'N', '2000-01-01', 'SYSTEM'),
+(3412, 'FEES SCHEDULE',            'FeesSchedule;displayPage=FEES_SCHEDULE_INQUIRY',             'N', '2000-01-01', 'SYSTEM'),
+(3413, 'JURISDICTION FEE INQUIRY', 'JurisdictionFeeInquiry;displayPage=JURISDICTION_FEE_INQUIRY', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3400, 'SUPPLEMENT',               3, 12,   3, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3401, 'ADD VEHICLE',              4, 3400, 1, 3401, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3402, 'RENEWAL',                  4, 3400, 2, 3402, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3403, 'DELETE VEHICLE',           4, 3400, 3, 3403, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3404, 'SUPPLEMENT INQUIRY',       4, 3400, 4, 3404, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3405, 'WORK IN PROGRESS',         4, 3400, 5, 3405, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3406, 'UPDATE EFFECTIVE DATE',    4, 3400, 6, 3406, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3407, 'CANCEL PAYMENT',           4, 3400, 7, 3407, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3408, 'REINSTATEMENT',            4, 3400, 8, 3408, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3410, 'FEES',                     3, 12,   4, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3411, 'HAND CALCULATION',         4, 3410, 1, 3411, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3412, 'FEES SCHEDULE',            4, 3410, 2, 3412, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3413, 'JURISDICTION FEE INQUIRY', 4, 3410, 3, 3413, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3400 AND 3419;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3400 AND 3419;
+GO

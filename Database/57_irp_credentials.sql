@@ -133,3 +133,39 @@ CREATE TABLE dbo.MCS_IR_SUSP_LETTERS (
 );
 GO
 
+-- The IRP menu's payment and credential cards (level-3 tabs under the side-bar tab IRP, 12); PageControllerForIRP sets
+-- the transaction of REPRINT INVOICE, REPRINT CAB CARD and REPRINT TEAR from their names.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3501, 'INSTALLMENT',             'Installment;displayPage=Installment_Search',                   'N', '2000-01-01', 'SYSTEM'),
+(3502, 'BATCH BILLING',           'BatchBillingCredential;displayPage=BatchBillingBatchCredential', 'N', '2000-01-01', 'SYSTEM'),
+(3511, 'REPRINT INVOICE',         'Reprint;displayPage=REPRINT_INVOICE',                          'N', '2000-01-01', 'SYSTEM'),
+(3512, 'REPRINT CAB CARD',        'Reprint;displayPage=REPRINT_CABCARD',                          'N', '2000-01-01', 'SYSTEM'),
+(3513, 'REPRINT TEAR',            'Reprint;displayPage=REPRINT_TA',                               'N', '2000-01-01', 'SYSTEM'),
+(3514, 'REPRINT SHIPPING',        'Reprint;displayPage=REPRINT_SHIPPING',                         'N', '2000-01-01', 'SYSTEM'),
+(3515, 'REPRINT SUSPENSION',      'Reprint;displayPage=REPRINT_SUSPENSION',                       'N', '2000-01-01', 'SYSTEM'),
+(3516, 'REPRINT DELETED VEHICLE', 'Reprint;displayPage=REPRINT_DELETE_VEH',                       'N', '2000-01-01', 'SYSTEM'),
+(3517, 'REPRINT MV1 MV2',         'Reprint;displayPage=REPRINT_MV1MV2',                           'N', '2000-01-01', 'SYSTEM'),
+(3518, 'REPRINT VEHICLE PERMIT',  'Reprint;displayPage=REPRINT_VEHICLE_PERMIT',                   'N', '2000-01-01', 'SYSTEM'),
+(3519, 'REPRINT RENEWAL NOTICE',  'Reprint;displayPage=RENEWSELECTION',                           'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3500, 'PAYMENT',                 3, 12,   5, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3501, 'INSTALLMENT',             4, 3500, 1, 3501, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3502, 'BATCH BILLING',           4, 3500, 2, 3502, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3510, 'CREDENTIALS',             3, 12,   6, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3511, 'REPRINT INVOICE',         4, 3510, 1, 3511, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3512, 'REPRINT CAB CARD',        4, 3510, 2, 3512, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3513, 'REPRINT TA',              4, 3510, 3, 3513, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3514, 'REPRINT SHIPPING',        4, 3510, 4, 3514, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3515, 'REPRINT SUSPENSION',      4, 3510, 5, 3515, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3516, 'REPRINT DELETED VEHICLE', 4, 3510, 6, 3516, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3517, 'REPRINT MV1 MV2',         4, 3510, 7, 3517, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3518, 'REPRINT VEHICLE PERMIT',  4, 3510, 8, 3518, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3519, 'REPRINT RENEWAL NOTICE',  4, 3510, 9, 3519, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3500 AND 3519;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3500 AND 3519;
+GO
