@@ -170,7 +170,8 @@ namespace IRPMvc.Core.Controllers
 
             if (incommingFormCollection["CommunicationString"].Count > 0 || Request.Query["MCSToken"].Count > 0)
             {
-                this.webContext.FromSessionContextVO(_serviceUtil.ValidateCommunicationString(this.webContext.ToSessionContext()));
+                // The one-time token was taken by CustomAuthorize before this action (the filter every BaseController
+                // page has): its row is gone, so a second ValidateCommunicationString here would find none.
                 if (StringUtil.isNotEmpty(webContext.UserId))
                 {
                     var claims = new List<Claim>

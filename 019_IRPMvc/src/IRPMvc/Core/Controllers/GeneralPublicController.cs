@@ -61,6 +61,7 @@ namespace IRPMvc.Core.Controllers
             switch (displayPage)
             {
                 case ControllerConstants.DisplayPage.GENERAL_PUBLIC_ERROR_PAGE:
+                case ControllerConstants.DisplayPage.Error: // 035 ConfigurePipelineForMvc's exception handler (/GeneralPublic/ProcessRequest/Error)
                     result = ErrorPage();
                     break;
                 case ControllerConstants.DisplayPage.GENERAL_PUBLIC_WATERMARK_PAGE:
