@@ -23,10 +23,20 @@ namespace WebHost
             File.Copy(exe, Path.Combine(site, "bin", Path.GetFileName(exe)), true);
             // The site folder is the current directory: relative file paths in its settings resolve in it.
             Environment.CurrentDirectory = site;
-            var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), vpath, site);
-            host.Listen(port, vpath, site);
             Console.WriteLine("Serving " + site + " at http://localhost:" + port + vpath);
-            Thread.Sleep(Timeout.Infinite);
+            while (true)
+            {
+                // ASP.NET unloads the site's AppDomain when its files change (web.config, bin/), as IIS recycles it:
+                // the listener closes with it and a new one is started in the new AppDomain.
+                var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), vpath, site);
+                host.Listen(port, vpath, site);
+                try
+                {
+                    while (true) { Thread.Sleep(1000); host.Ping(); }
+                }
+                catch (AppDomainUnloadedException) { }
+                catch (System.Runtime.Remoting.RemotingException) { }
+            }
         }
     }
 
@@ -35,16 +45,21 @@ namespace WebHost
     {
         public override object InitializeLifetimeService() { return null; }
 
+        public void Ping() { }
+
         public void Listen(int port, string vpath, string site)
         {
             var listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => listener.Close();
             new Thread(() =>
             {
-                while (true)
+                while (listener.IsListening)
                 {
-                    HttpListenerContext ctx = listener.GetContext();
+                    HttpListenerContext ctx;
+                    try { ctx = listener.GetContext(); }
+                    catch (Exception) { return; }
                     new Thread(() =>
                     {
                         var wr = new ListenerWorkerRequest(ctx, vpath, site);
