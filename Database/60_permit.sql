@@ -6,3 +6,53 @@
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('ENCKEY', 'TOKEN', 'Q0VMVElDRU5D', '2000-01-01', 'SYSTEM');
 GO
+
+-- Permit types, one row per version (PERMIT_SEQ_NBR); CdPermitTypesDaoSql reads the highest completed version
+-- (TRANS_STAT_IND 'C') that is active (PERMIT_STAT_IND 'A') and in effect.
+CREATE TABLE coo.CD_PERMIT_TYPE (
+    BASE_JUR            CHAR(2)        NOT NULL,
+    PERMIT_CD           VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR      INT            NOT NULL,
+    PERMIT_NAME         VARCHAR(100)   NULL,
+    PERMIT_NAME_F       VARCHAR(100)   NULL,
+    PERMIT_DESC         VARCHAR(500)   NULL,
+    PERMIT_EFF_DT       DATETIME       NULL,
+    PERMIT_EXP_DT       DATETIME       NULL,
+    PERMIT_STAT_IND     CHAR(1)        NULL,
+    SECOND_SEQ_NBR      INT            NULL,
+    THIRD_SEQ_NBR       INT            NULL,
+    TRANS_STAT_IND      CHAR(1)        NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    CONSTRAINT PK_CD_PERMIT_TYPE PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR)
+);
+GO
+
+-- A permit type's definition: one value per property (PROP_ID, ODOWConstants.PermitDefPropertyID) and version.
+CREATE TABLE coo.CD_PERMIT_DEF (
+    BASE_JUR            CHAR(2)        NOT NULL,
+    PERMIT_CD           VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR      INT            NOT NULL,
+    PROP_ID             INT            NOT NULL,
+    DEF_SEQ_NBR         INT            NOT NULL,
+    PROP_VAL            VARCHAR(4000)  NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    GENSVC_PERMIT_NAME  VARCHAR(100)   NULL,
+    CONSTRAINT PK_CD_PERMIT_DEF PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR)
+);
+GO
+
+-- Two permit types to apply for, one single-trip and one annual (the codes of the SN and AN families
+-- ODOWConstants names), their definitions as the application reads them. BASE_JUR is the site's BaseJuris (blank).
+INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME, PERMIT_NAME_F, PERMIT_DESC, PERMIT_EFF_DT, PERMIT_STAT_IND, TRANS_STAT_IND, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
+GO
+-- 101 the permit category.
+INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM');
+GO
