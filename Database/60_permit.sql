@@ -56,3 +56,52 @@ INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM');
 GO
+
+-- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit
+-- account, ACCOUNT_NBR being the customer's CAN.
+CREATE TABLE coo.MCS_PERMIT_CLIENT (
+    ACCOUNT_NBR         INT            NOT NULL,
+    ACCOUNT_UID         INT            NOT NULL,
+    MCS_CAN             INT            NULL,
+    MCS_CLIENT_UID      INT            NULL,
+    TIN_TYPE            VARCHAR(1)     NULL,
+    TIN                 INT            NULL,
+    PERMIT_APP_TYPE     VARCHAR(10)    NULL,
+    AC_STAT_IND         VARCHAR(1)     NULL,
+    AC_STAT_EFF_DT      DATETIME       NULL,
+    USDOT_NBR           INT            NULL,
+    MCS_COMMENT         VARCHAR(500)   NULL,
+    VOID_F              VARCHAR(1)     NULL,
+    VOID_REASON         VARCHAR(100)   NULL,
+    BLANKET_F           VARCHAR(1)     NULL,
+    PRE_ISSUE_F         VARCHAR(1)     NULL,
+    OTHER_VIOLATION_F   VARCHAR(1)     NULL,
+    VOID_DT             DATETIME       NULL,
+    MONTHLY_BILL        VARCHAR(1)     NULL,
+    REFUND_TO_ESCROW_F  VARCHAR(1)     NULL,
+    ESCROW_ALLOWED_F    VARCHAR(1)     NULL,
+    BATCH_F             VARCHAR(1)     NULL,
+    COURIER_ACCT_NBR    VARCHAR(30)    NULL,
+    COURIER_N           VARCHAR(100)   NULL,
+    COURIER_PHONE       VARCHAR(20)    NULL,
+    COURIER_PHONE_EXT   VARCHAR(10)    NULL,
+    CRED_LANG_PREF      VARCHAR(1)     NULL,
+    EMAIL_IND           VARCHAR(1)     NULL,
+    EXEMPTION_TYPE      VARCHAR(10)    NULL,
+    NSF_F               VARCHAR(1)     NULL,
+    BAD_CHECK_LAST_DT   DATETIME       NULL,
+    SRVC_LOCATION       VARCHAR(10)    NULL,
+    PREPAID_THRESHOLD   DECIMAL(12,2)  NULL,
+    CREATE_TS           DATETIME       NULL,
+    CREATE_USERID       VARCHAR(30)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_CLIENT PRIMARY KEY (ACCOUNT_NBR, ACCOUNT_UID)
+);
+GO
+
+-- The permit account search (ODAccountDaoSql.getClientDetails) reads the customer's bond flag beside the bond
+-- number, amount and expiry 25_customer.sql gives MCS_CLIENT.
+ALTER TABLE dbo.MCS_CLIENT ADD BOND_F VARCHAR(1) NULL;
+GO
