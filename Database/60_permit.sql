@@ -105,3 +105,155 @@ GO
 -- number, amount and expiry 25_customer.sql gives MCS_CLIENT.
 ALTER TABLE dbo.MCS_CLIENT ADD BOND_F VARCHAR(1) NULL;
 GO
+
+-- An OS/OW permit application, one row per permit (account, type, year, month, sequence): ODPermitDaoSql.
+CREATE TABLE coo.MCS_PERMIT_ODOW (
+    ACCOUNT_NBR                  INT            NOT NULL,
+    PERMIT_CD                    VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY                  SMALLINT       NOT NULL,
+    PERMIT_MM                    SMALLINT       NOT NULL,
+    SEQ_NBR                      INT            NOT NULL,
+    SUP_NBR                      INT            NULL,
+    AC_UID                       INT            NULL,
+    PERMIT_ISSUE_TS              DATETIME       NULL,
+    PERMIT_EFF_DT                DATETIME       NULL,
+    PERMIT_EXP_DT                DATETIME       NULL,
+    PERMIT_EFF_DT2               DATETIME       NULL,
+    PERMIT_EXP_DT2               DATETIME       NULL,
+    PERMIT_EFF_DT3               DATETIME       NULL,
+    PERMIT_EXP_DT3               DATETIME       NULL,
+    PERMIT_STATUS                VARCHAR(2)     NULL,
+    PERMIT_STATUS_DT             DATETIME       NULL,
+    REQUESTOR_NAME               VARCHAR(100)   NULL,
+    REQUEST_NBR                  INT            NULL,
+    REQUEST_DT                   DATETIME       NULL,
+    REQUEST_TYPE                 VARCHAR(10)    NULL,
+    GROSS_WGT                    DECIMAL(12,2)  NULL,
+    TOTAL_AXLES                  INT            NULL,
+    ESCORT_F                     VARCHAR(1)     NULL,
+    ISSUED_TO                    VARCHAR(100)   NULL,
+    ISSUED_TO_LIMIT              VARCHAR(1)     NULL,
+    ROUTING_REQUIRED_F           VARCHAR(1)     NULL,
+    CONSECUTIVE_DAYS             VARCHAR(1)     NULL,
+    LESSOR                       VARCHAR(100)   NULL,
+    SAFETY_USDOT                 VARCHAR(30)    NULL,
+    NBR_OF_IDENTICAL_PERMIT      INT            NULL,
+    CRED_LANG_PREF               VARCHAR(1)     NULL,
+    MAILING_ADDR_UID             INT            NULL,
+    EXEMPTION_CODE               VARCHAR(10)    NULL,
+    FARM_PLT_VEH_F               VARCHAR(1)     NULL,
+    SRVC_LOCATION                VARCHAR(10)    NULL,
+    PERMIT_APP_STATUS            VARCHAR(10)    NULL,
+    PERMIT_APP_STATUS_DT         DATETIME       NULL,
+    ORIGINAL_APPLICATION_F       VARCHAR(1)     NULL,
+    EVALUATION_ONLY_F            VARCHAR(1)     NULL,
+    WEEKEND_TRAVEL_F             VARCHAR(1)     NULL,
+    CONTACT_UID                  INT            NULL,
+    SRVC_PROVIDER_MAILING_ADDR_F VARCHAR(1)     NULL,
+    CREATE_TS                    DATETIME       NULL,
+    CREATE_USERID                VARCHAR(30)    NULL,
+    LAST_UPD_TS                  DATETIME       NULL,
+    LAST_UPD_USERID              VARCHAR(30)    NULL,
+    OFFICE_ID                    VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_ODOW PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR)
+);
+GO
+
+-- A permit's supplements (the application and each later change): ODSupplementDaoSql.
+CREATE TABLE coo.MCS_PERMIT_ODOW_SUP (
+    ACCOUNT_NBR                 INT            NOT NULL,
+    PERMIT_CD                   VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY                 SMALLINT       NOT NULL,
+    PERMIT_MM                   SMALLINT       NOT NULL,
+    SEQ_NBR                     INT            NOT NULL,
+    SUP_NBR                     INT            NOT NULL,
+    SUP_TYPE_IND                VARCHAR(5)     NULL,
+    SUP_STAT_IND                VARCHAR(2)     NULL,
+    STATUS_EFF_DT               DATETIME       NULL,
+    SUP_EFF_DT                  DATETIME       NULL,
+    FINANCIAL_TRANS             INT            NULL,
+    SESSION_NBR                 INT            NULL,
+    BILL_DT                     DATETIME       NULL,
+    INVOICE_NBR                 INT            NULL,
+    INVOICE_DT                  DATETIME       NULL,
+    ADMIN_FEE_AMT               DECIMAL(12,2)  NULL,
+    WAIVER_F                    VARCHAR(1)     NULL,
+    PAYMENT_MODE                VARCHAR(5)     NULL,
+    PAYMENT_DT                  DATETIME       NULL,
+    SHIPMENT_DT                 DATETIME       NULL,
+    DELIVERY_TYPE               VARCHAR(10)    NULL,
+    DELIVERY_TYPE_VALUE         VARCHAR(100)   NULL,
+    LPD_INSURANCE_F             VARCHAR(1)     NULL,
+    FINANCIAL_STATEMENT_F       VARCHAR(1)     NULL,
+    TARIFF_F                    VARCHAR(1)     NULL,
+    MC_ID_REPORT_F              VARCHAR(1)     NULL,
+    SAFETY_SELF_CERT_F          VARCHAR(1)     NULL,
+    LD_UID                      INT            NULL,
+    ROUTE_UID                   INT            NULL,
+    TRIP_PERMIT                 VARCHAR(10)    NULL,
+    PERMIT_COUNT                INT            NULL,
+    START_PERMIT_NBR            VARCHAR(20)    NULL,
+    END_PERMIT_NBR              VARCHAR(20)    NULL,
+    MCS_COMMENT                 VARCHAR(500)   NULL,
+    QUEUE_ID                    INT            NULL,
+    DELIVERY_METHOD             VARCHAR(10)    NULL,
+    COURIER_N                   VARCHAR(100)   NULL,
+    COURIER_ACCT_NBR            VARCHAR(30)    NULL,
+    COURIER_PHONE               VARCHAR(20)    NULL,
+    COURIER_PHONE_EXT           VARCHAR(10)    NULL,
+    PICKUP_LOCATION             VARCHAR(10)    NULL,
+    PERMIT_SEQ_NBR              INT            NULL,
+    APPLICATION_NBR             INT            NULL,
+    INDVIDUAL_FEE               DECIMAL(12,2)  NULL,
+    PERMIT_NBR                  VARCHAR(20)    NULL,
+    GENSVC_PERMIT_NAME          VARCHAR(100)   NULL,
+    FLEET_PERMIT_F              VARCHAR(1)     NULL,
+    TOW_TRUCK_CERTIFICATE_PATH  VARCHAR(500)   NULL,
+    AUTH_MVNT_E                 VARCHAR(4000)  NULL,
+    AUTH_MVNT_F                 VARCHAR(4000)  NULL,
+    HOLD_START_DATE             DATETIME       NULL,
+    HOLD_END_DATE               DATETIME       NULL,
+    SRVC_PROVIDER_CAN           INT            NULL,
+    NO_OF_LOADS                 INT            NULL,
+    FARM_PLATE_NBR              VARCHAR(20)    NULL,
+    PRV_NBR_PUR_PERMIT          INT            NULL,
+    NO_ACTIVE_PERMITS_PRV_YEAR  INT            NULL,
+    CREATE_TS                   DATETIME       NULL,
+    CREATE_USERID               VARCHAR(30)    NULL,
+    LAST_UPD_TS                 DATETIME       NULL,
+    LAST_UPD_USERID             VARCHAR(30)    NULL,
+    OFFICE_ID                   VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_ODOW_SUP PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR)
+);
+GO
+
+-- The request and application numbers a new application takes (getMaxRequestNbr, getApplicationNbrSequence read
+-- the first column of the procedure's row).
+CREATE SEQUENCE coo.MCS_PERMIT_ODOW_REQUEST_NBR_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE SEQUENCE coo.MCS_PERMIT_ODOW_APPLICATION_NBR_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.MCS_PERMIT_ODOW_REQUEST_NBR_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_ODOW_REQUEST_NBR_SEQ AS REQUEST_NBR;
+END
+GO
+CREATE PROCEDURE coo.MCS_PERMIT_ODOW_APPLICATION_NBR_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_ODOW_APPLICATION_NBR_SEQ AS APPLICATION_NBR;
+END
+GO
+
+-- The session numbers TransLog stamps every logged change with (009 SessionNbrDaoSql): no other script has them.
+CREATE SEQUENCE dbo.SEQ_MCS_SESSION__SESSION_NBR AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.MCS_SESSION (
+    SESSION_NBR         INT            NOT NULL PRIMARY KEY,
+    WORKSTATION_ID      VARCHAR(50)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL
+);
+GO

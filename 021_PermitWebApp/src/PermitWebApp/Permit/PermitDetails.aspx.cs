@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Web.UI.WebControls;
+using GenUtil.Dto;
+using GenUtil.Dto.OO;
+using GenUtil.Dto.vo;
+using GenServiceLayer.Util;
+using GenUtil.Util;
+using GenUtil.Util.OO;
+using PermitServiceLayer.Service;
+using PermitServiceLayer.Util;
+
+namespace PermitWebApp.Permit
+{
+    /// <summary>
+    /// The permit details, the application's first step (ODOWConstants PERMIT_ODOW), which the permit search and the
+    /// later steps redirect to and no file held: the account and permit type come from the session (the search put
+    /// them there); Proceed creates the application (insertPermitDetails, as the general screen entry does) and goes
+    /// on to the load and dimensions, or to the permit conditions when the type has none (property 117).
+    /// </summary>
+    public partial class PermitDetails : McsPage
+    {
+        protected ValidationSummary ValidationSummary1;
+        protected CustomValidator ValidateAll;
+        protected Label lblPermitType;
+        protected Label lblEffDate;
+        protected TextBox txtEffDate;
+        protected Button btnProceed;
+        protected Button btnQuit;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            SessionContext context = ODOWSettings.SessionContext;
+            if (!IsPostBack)
+            {
+                lblPermitType.Text = PermitServiceUtil.getPageHeader(context.PermitCd.Trim(), context.PermitSeqNbr);
+                lblEffDate.Text = Resources.Text.lblEffectiveDate;
+            }
+        }
+
+        protected void btnProceed_Click(object sender, EventArgs e)
+        {
+            SessionContext context = ODOWSettings.SessionContext;
+            AppErrors appErrors = new AppErrors();
+            string effDate = txtEffDate.Text.Trim();
+            if (StringUtil.isBlank(effDate))
+            {
+                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4223", lblEffDate.Text));
+            }
+            else if (!AppUtil.ValidateDate(effDate))
+            {
+                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4251", lblEffDate.Text));
+            }
+            if (appErrors.size() > 0)
+            {
+                ValidateAll.ErrorMessage = AppUtil.extractString(appErrors);
+                ValidateAll.IsValid = false;
+                return;
+            }
+
+            ODPermitDto permitDto = new ODPermitDto();
+            permitDto.PermitEffDT = StringUtil.ConvertToDateTime(effDate);
+            odowServiceLocator.getPermitService().insertPermitDetails(context, permitDto, Request.UserHostAddress,
+                new List<CommentDtoVO>(), new List<McsPermitSpecialFieldValueDto>(), false, TransLog.BLANK, new ODSupplementDto());
+
+            CdPermitDefinitionDto loadAndDimension = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto(
+                ODOWSettings.BaseJuris, context.PermitCd, ODOWConstants.PermitDefPropertyID.LOAD_AND_DIMENSION, context.PermitSeqNbr);
+            if (loadAndDimension != null && StringUtil.equalsIgnoreCase(loadAndDimension.getPropertyValue(), Constants.YES))
+            {
+                Response.Redirect("~/LoadDimension/LoadDimensionDetails.aspx");
+            }
+            Response.Redirect("~/Permit/PermitConditions.aspx");
+        }
+
+        protected void btnQuit_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("~/ODOW_Default.aspx");
+        }
+    }
+}
