@@ -401,3 +401,17 @@ CREATE TABLE dbo.StreetsLayer_CreateRoutes2 (
     Name varchar(255)
 );
 GO
+
+-- The routing functions the permit site's menu hands on to RoutingMain (013 PageControllerForAutomatedRouting looks
+-- up their page by the function text it receives: "~" + the menu key for the envelope and restriction enquiries),
+-- granted to the administrator role as the other areas' functions are.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(7000, '~ENVELOPE_DELETE',     '~/AutomatedRouting/DeleteEnvelope.aspx',        'N', '2000-01-01', 'SYSTEM'),
+(7001, '~ENVELOPE_INQUIRY',    '~/AutomatedRouting/DeleteEnvelope.aspx',        'N', '2000-01-01', 'SYSTEM'),
+(7002, '~RESTRICTION_ENQUIRY', '~/AutomatedRouting/RestrictionManagement.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(7003, 'ENVELOPE_CREATE',      '~/AutomatedRouting/Routing.aspx',               'N', '2000-01-01', 'SYSTEM'),
+(7004, 'TempRestrictionReport', '~/Restriction/RestrictionReportEnquiry.aspx',  'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 7000 AND 7004;
+GO

@@ -28,6 +28,7 @@ namespace WcfHost
             string site = Path.GetFullPath(args[0]);
             int port = args.Length > 1 ? int.Parse(args[1]) : 8080;
             string exe = typeof(Program).Assembly.Location;
+            Environment.CurrentDirectory = site;
             Directory.CreateDirectory(Path.Combine(site, "bin"));
             File.Copy(exe, Path.Combine(site, "bin", Path.GetFileName(exe)), true);
             var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", site);
