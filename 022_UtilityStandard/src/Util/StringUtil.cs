@@ -1062,7 +1062,9 @@ namespace Utility.Standard.Util
         /// <summary>True when the text is a date written in the application's date format.</summary>
         public static bool isDateInFormat(string date)
         {
-            return isDateInFormat(date, dateFormat, dateSeparator);
+            // Its callers also hand it dates written with their time (DateTime in FullDateFormat, as BusinessDay's
+            // ValidateDate calls do).
+            return isDateInFormat(date, dateFormat, dateSeparator) || isDateInFormat(date, fullDateFormat, dateSeparator);
         }
 
         public static bool isDateInFormat(string date, string format, string separator)

@@ -985,14 +985,14 @@ namespace Utility.Core.Util
                     {
                         if (StringUtil.isBlank(format))
                         {
-                            format = Constants.MvcFormatDate;
+                            format = "{0:" + Constants.MvcFormatDate + "}"; // TextBoxFor takes a composite format; 022 gives the bare date format
                         }
                     }
 
                 }
                 else
                 {
-                    format = Constants.MvcFormatDateTime;
+                    format = "{0:" + Constants.MvcFormatDateTime + "}";
                 }
             }
             else  // if not a datetime then

@@ -9,7 +9,9 @@ namespace SqlServer.Tds
         public byte Type;
         public byte Status;
         public byte[] Data;
-        public bool ResetConnection => (Status & 0x08) != 0 || (Status & 0x10) != 0;
+        // RESETCONNECTION (0x08) resets the session; RESETCONNECTIONSKIPTRAN (0x10) is what a pooled connection sends when it
+        // comes back inside a TransactionScope: the session's open transaction must survive it.
+        public bool ResetConnection => (Status & 0x08) != 0;
     }
 
     public sealed class TdsPacketStream

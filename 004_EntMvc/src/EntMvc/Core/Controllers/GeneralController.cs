@@ -152,6 +152,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.Home:
 				case ControllerConstants.DisplayPage.Default:
 				case ControllerConstants.DisplayPage.GENERALDashboard: // BasePageController: FINANCE, INVENTORY, USER_MANAGEMENT from another app (?item, tabId)
+				case ControllerConstants.DisplayPage.GeneralSearch: // BusinessDay's open and close end here, with their message
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:
