@@ -1,0 +1,140 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004 as the README starts it: the SQL Server stand-in on a file of its own with Database/, and EntMvc.Core.dll from its
+    /// output folder, each on a free port (the connection string given on the command line).
+    /// </summary>
+    public sealed class EntMvcProgram : IDisposable
+    {
+        public readonly int SqlPort = FreePort(), WebPort = FreePort();
+        private readonly Process sql, web;
+        private readonly string data = Path.Combine(Path.GetTempPath(), "entmvc-test-" + Guid.NewGuid().ToString("N") + ".db");
+        public readonly HttpClient Http = new HttpClient { Timeout = TimeSpan.FromMinutes(2) };
+
+        public EntMvcProgram()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            sql = Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database"));
+            Wait(SqlPort);
+            web = Start(Path.Combine(root, "004_EntMvc/bin/Debug/net10.0"), "EntMvc.Core.dll --urls http://localhost:" + WebPort
+                + " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\"");
+            Wait(WebPort);
+        }
+
+        public string ConnectionString => "Server=localhost," + SqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false";
+
+        public string Url(string path) => "http://localhost:" + WebPort + "/Enterprise" + path;
+
+        public object Scalar(string query)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                SqlCommand command = connection.CreateCommand();
+                command.CommandText = query;
+                return command.ExecuteScalar();
+            }
+        }
+
+        public JsonElement Get(string path) => JsonDocument.Parse(Http.GetStringAsync(Url(path)).Result).RootElement;
+
+        public JsonElement Post(string path, string json) =>
+            JsonDocument.Parse(Http.PostAsync(Url(path), new StringContent(json, Encoding.UTF8, "application/json")).Result
+                .Content.ReadAsStringAsync().Result).RootElement;
+
+        private static Process Start(string folder, string arguments)
+        {
+            string workingDirectory = folder;
+            if (!Directory.Exists(folder)) throw new DirectoryNotFoundException(folder);
+            var info = new ProcessStartInfo("dotnet", arguments) { WorkingDirectory = workingDirectory, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            Process process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => { };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            return process;
+        }
+
+        private static void Wait(int port)
+        {
+            for (int i = 0; i < 600; i++)
+            {
+                try { using (var client = new TcpClient("localhost", port)) return; }
+                catch (SocketException) { Thread.Sleep(200); }
+            }
+            throw new TimeoutException("port " + port);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            foreach (Process process in new[] { web, sql })
+            {
+                try { if (process != null && !process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
+            }
+            try { File.Delete(data); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// The batch process API (API/ENTBatchProcess) and the mobile services (v1/v2) as a client calls them.
+    /// </summary>
+    [Collection("EntMvc program")]
+    public class BatchAndMobileApiTests : IClassFixture<EntMvcProgram>
+    {
+        private readonly EntMvcProgram program;
+
+        public BatchAndMobileApiTests(EntMvcProgram program) { this.program = program; }
+
+        [Fact]
+        public void Cart_clean_up_batch_runs_and_records_its_run_completed()
+        {
+            JsonElement response = program.Get("/API/ENTBatchProcess/executeCartCleanUpBatch?date=2025-01-15&officeId=O&error=");
+
+            Assert.True(response.GetProperty("SuccessFlag").GetBoolean());
+            Assert.Equal("C", program.Scalar("SELECT MAX(STATUS) FROM MCS_BATCH_PROCESS WHERE BATCH_CD = 'CART_CLEANUP_PREVIOUS_DT'"));
+            Assert.Equal("End", program.Scalar("SELECT ACTIVITY FROM MCS_BATCH_PROCESS_DETAIL WHERE UID1 = (SELECT MAX(UID1) FROM MCS_BATCH_PROCESS_DETAIL)"));
+        }
+
+        [Fact]
+        public void Batch_for_an_unknown_office_is_refused_with_its_message()
+        {
+            JsonElement response = program.Get("/API/ENTBatchProcess/executeCartCleanUpBatch?date=2025-01-15&officeId=ZZ&error=");
+
+            Assert.False(response.GetProperty("SuccessFlag").GetBoolean());
+            Assert.Contains("Office Id", response.GetProperty("MessageToUser").GetString());
+        }
+
+        [Fact]
+        public void Mobile_sign_in_issues_a_token_and_a_wrong_password_is_refused()
+        {
+            JsonElement user = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}");
+            JsonElement refused = program.Post("/v2/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"wrong\",\"CORE_APP_VRSN\":\"1.0.1\"}");
+
+            Assert.True(user.GetProperty("IsAuthenticated").GetBoolean());
+            Assert.Equal(user.GetProperty("TokenID").GetString(), program.Scalar("SELECT MAX(TOKEN_ID) FROM MCS_MD_TOKEN WHERE USER_ID = 'ADMIN'"));
+            Assert.False(refused.GetProperty("IsAuthenticated").GetBoolean());
+        }
+    }
+}
