@@ -114,7 +114,7 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.True(response.GetProperty("SuccessFlag").GetBoolean());
             Assert.Equal("C", program.Scalar("SELECT MAX(STATUS) FROM MCS_BATCH_PROCESS WHERE BATCH_CD = 'CART_CLEANUP_PREVIOUS_DT'"));
-            Assert.Equal("End", program.Scalar("SELECT ACTIVITY FROM MCS_BATCH_PROCESS_DETAIL WHERE UID1 = (SELECT MAX(UID1) FROM MCS_BATCH_PROCESS_DETAIL)"));
+            Assert.Equal("END", program.Scalar("SELECT ACTIVITY FROM MCS_BATCH_PROCESS_DETAIL WHERE UID1 = (SELECT MAX(UID1) FROM MCS_BATCH_PROCESS_DETAIL)"));
         }
 
         [Fact]
