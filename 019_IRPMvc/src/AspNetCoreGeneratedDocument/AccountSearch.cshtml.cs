@@ -92,13 +92,13 @@ namespace AspNetCoreGeneratedDocument
                     }
 
             WriteLiteral("                    </div>\r\n            </div>\r\n        </div>\r\n    </div>\r\n    <div class=\"bottom-button\">\r\n        <ul>\r\n            <li>");
-           Write(WelvidexHtmlHelper.cButton(Html, Buttons.btnIRPSaveAndResume));
+           Write(WelvidexHtmlHelper.cButton(Html, Buttons.TBL_FOOT_SEARCH));
 
             WriteLiteral("</li>\r\n            <li>");
-           Write(WelvidexHtmlHelper.cButton(Html, Buttons.btnIRPCancelApp));
+           Write(WelvidexHtmlHelper.cButton(Html, Buttons.BOTTOM_CANCEL));
 
             WriteLiteral("</li>\r\n            <li>");
-           Write(WelvidexHtmlHelper.cButton(Html, Buttons.btnIRPClearAccSearch));
+           Write(WelvidexHtmlHelper.cButton(Html, Buttons.TOP_COPY));
 
             WriteLiteral("</li>\r\n            <li>");
            // Help opens the IRP_ACCOUNTSEARCH help module.

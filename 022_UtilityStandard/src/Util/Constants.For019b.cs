@@ -174,9 +174,10 @@ namespace Utility.Standard.Util
         }
         public static partial class IRPBusObject
         {
-            public const string ACTION_AAC = "ACTION_AAC";
-            public const string ACTION_RNC = "ACTION_RNC";
-            public const string ACTION_RWC = "ACTION_RWC";
+            // The transactions as the session's IrpFunction holds them (PageControllerForIRP: AAC new account, RWC/RNC renewals).
+            public const string ACTION_AAC = "AAC";
+            public const string ACTION_RNC = "RNC";
+            public const string ACTION_RWC = "RWC";
         }
         public static partial class IRPCodes
         {
