@@ -170,8 +170,12 @@ namespace IRPMvc.Core.Controllers
 
             if (incommingFormCollection["CommunicationString"].Count > 0 || Request.Query["MCSToken"].Count > 0)
             {
-                // The one-time token was taken by CustomAuthorize before this action (the filter every BaseController
-                // page has): its row is gone, so a second ValidateCommunicationString here would find none.
+                // CustomAuthorize, the filter before this action, has already taken the one-time token (its row is
+                // deleted once read) into the session; it is read here only when the filter did not.
+                if (StringUtil.isEmpty(webContext.UserId))
+                {
+                    this.webContext.FromSessionContextVO(_serviceUtil.ValidateCommunicationString(this.webContext.ToSessionContext()));
+                }
                 if (StringUtil.isNotEmpty(webContext.UserId))
                 {
                     var claims = new List<Claim>
