@@ -257,3 +257,23 @@ CREATE TABLE dbo.MCS_SESSION (
     OFFICE_ID           VARCHAR(10)    NULL
 );
 GO
+
+-- Comments' link to a permit (009 CommentRelCparsDaoSql), beside 25_customer.sql's MCS_COMMENT.
+CREATE TABLE coo.MCS_COMMENT_REL_CPARS (
+    COMMENT_NBR         INT            NOT NULL,
+    ACCOUNT_NBR         INT            NULL,
+    APPLICATION_TYPE    VARCHAR(10)    NULL,
+    COMMENT_TYPE        VARCHAR(10)    NULL,
+    COMMENT_EXP_DT      DATETIME       NULL,
+    PERMIT_CD           VARCHAR(10)    NULL,
+    PERMIT_CCYY         SMALLINT       NULL,
+    PERMIT_MM           SMALLINT       NULL,
+    SEQ_NBR             INT            NULL,
+    SUP_NBR             INT            NULL,
+    PERMIT_NBR          VARCHAR(20)    NULL,
+    VEH_ID              INT            NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL
+);
+GO

@@ -60,6 +60,8 @@ namespace PermitWebApp.Permit
 
             ODPermitDto permitDto = new ODPermitDto();
             permitDto.PermitEffDT = StringUtil.ConvertToDateTime(effDate);
+            permitDto.OriginalApplicationF = Constants.YES;
+            permitDto.IdenticalPermits = 1;
             odowServiceLocator.getPermitService().insertPermitDetails(context, permitDto, Request.UserHostAddress,
                 new List<CommentDtoVO>(), new List<McsPermitSpecialFieldValueDto>(), false, TransLog.BLANK, new ODSupplementDto());
 
