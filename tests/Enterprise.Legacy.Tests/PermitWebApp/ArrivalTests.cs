@@ -11,28 +11,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         readonly PermitSite site;
         public ArrivalTests(PermitSite site) { this.site = site; }
 
-        /// <summary>
-        /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
-        /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
-        /// </summary>
-        string HandOn(string userId)
-        {
-            var context = new SessionContext();
-            context.UserId = userId;
-            context.tokenValidfromTime = AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
-            context.tokenValidToTime = AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
-            string token = userId + DateTime.Now.ToString("MMddyyHHmmssff");
-            site.Sql("INSERT INTO dbo.MCS_SESSION_SERIALIZE (SESSION, USER_TOKEN) VALUES (@s, @t)",
-                "@s", SerializationUtil.JsonSerializeObject(context), "@t", token);
-            string encrypted = ZenleVik.ZenleVik.EncryptData(token, "CELTICENC", AppUtil.getCanadianTime());
-            return Uri.EscapeDataString(new Base64Encoder().getEncoded(encrypted));
-        }
-
         [Fact]
         public void AUserHandedOnWithATokenLandsOnThePermitHomeSignedIn()
         {
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + HandOn("PERMITCLERK"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("PERMITCLERK"), visit);
             Assert.Equal(HttpStatusCode.Found, entry.StatusCode);
             Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", entry.Headers["Location"]);
             entry.Close();

@@ -66,6 +66,39 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
         }
 
+        /// <summary>
+        /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
+        /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
+        /// </summary>
+        public string HandOn(string userId, string irpFunction = null)
+        {
+            var context = new global::GenUtil.Util.SessionContext();
+            context.UserId = userId;
+            context.IsInternal = true;
+            context.OfficeId = "HQ";
+            context.UserLanguagePref = "E";
+            if (irpFunction != null) context.IrpFunction = irpFunction;
+            context.tokenValidfromTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
+            context.tokenValidToTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
+            string token = userId + DateTime.Now.ToString("MMddyyHHmmssff");
+            Sql("INSERT INTO dbo.MCS_SESSION_SERIALIZE (SESSION, USER_TOKEN) VALUES (@s, @t)",
+                "@s", global::GenUtil.Util.SerializationUtil.JsonSerializeObject(context), "@t", token);
+            string encrypted = ZenleVik.ZenleVik.EncryptData(token, "CELTICENC", global::GenUtil.Util.AppUtil.getCanadianTime());
+            return Uri.EscapeDataString(new global::GenUtil.Util.Base64Encoder().getEncoded(encrypted));
+        }
+
+        /// <summary>A WebForms postback of the page last read: its hidden fields and the given ones.</summary>
+        public HttpWebResponse PostBack(string path, Visit visit, string page, params string[] nameValues)
+        {
+            var form = new StringBuilder();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page,
+                "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Append(Uri.EscapeDataString(m.Groups[1].Value) + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            for (int i = 0; i < nameValues.Length; i += 2)
+                form.Append(Uri.EscapeDataString(nameValues[i]) + "=" + Uri.EscapeDataString(nameValues[i + 1]) + "&");
+            return Get(path, visit, form.ToString());
+        }
+
         public static string Body(HttpWebResponse response)
         {
             using (response) using (var r = new StreamReader(response.GetResponseStream())) return r.ReadToEnd();
