@@ -423,3 +423,41 @@ INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE, LAS
  ('DUPRC', '4100', 100, '2000-01-01', 'SYSTEM'),
  ('RCHKF', '4200', 100, '2000-01-01', 'SYSTEM');
 GO
+-- The menu that leads to the screens (the Enterprise home page's PAYMENTS card, level 3 under ENTERPRISE, its items
+-- level 4). PVMenu hands the function's name on as the session's IrpFunction and, "_" read as " ", its SupplementDesc
+-- (MISCELLANEOUS_FEE gives the "MISCELLANEOUS FEE" the fee search proceeds on).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2701, 'MISCELLANEOUS_FEE',         'MiscellaneousFee;displayPage=MISC_FEE_SEARCH',                  'N', '2000-01-01', 'SYSTEM'),
+(2702, 'MISC_FEE_INQUIRY',          'MiscellaneousFee;displayPage=MISCELLANEOUS_FEE_INQUIRY_SEARCH', 'N', '2000-01-01', 'SYSTEM'),
+(2703, 'MISC_WIP',                  'MiscellaneousFee;displayPage=MISC_FEE_WIP',                     'N', '2000-01-01', 'SYSTEM'),
+(2704, 'MISC_FEE_REPRINT',          'MiscellaneousFee;displayPage=MISC_FEE_REPRINT',                 'N', '2000-01-01', 'SYSTEM'),
+(2705, 'CART_PAYMENT',              'CartPayment;displayPage=Cart_Payment',                          'N', '2000-01-01', 'SYSTEM'),
+(2706, 'POST_PAYMENT_SEARCH',       'Payment;displayPage=PostPaymentSearch',                         'N', '2000-01-01', 'SYSTEM'),
+(2707, 'ACCOUNT_CREDIT_INQUIRY',    'Payment;displayPage=EscrowInquiry',                             'N', '2000-01-01', 'SYSTEM'),
+(2708, 'IRP_PREPAYMENT',            'Payment;displayPage=Escrow',                                    'N', '2000-01-01', 'SYSTEM'),
+(2709, 'CANCEL_PAYMENT',            'CancelPayment;displayPage=CancelPaymentDisplay',                'N', '2000-01-01', 'SYSTEM'),
+(2710, 'CANCEL_POS_PAYMENT',        'CancelCreditCardPayment;displayPage=CancelPosPaidPayment',      'N', '2000-01-01', 'SYSTEM'),
+(2711, 'REPRINT_PAYMENT_RECEIPT',   'Reprint;displayPage=ReprintPaymentReceipt',                     'N', '2000-01-01', 'SYSTEM'),
+(2712, 'REPRINT_DEPOSIT_STATEMENT', 'Reprint;displayPage=ReprintDepositStatement',                   'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2700, 'PAYMENTS',                  3, 11,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2701, 'MISCELLANEOUS FEE',         4, 2700, 1, 2701, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2702, 'MISCELLANEOUS FEE INQUIRY', 4, 2700, 2, 2702, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2703, 'MISCELLANEOUS FEE WIP',     4, 2700, 3, 2703, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2704, 'MISCELLANEOUS FEE REPRINT', 4, 2700, 4, 2704, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2705, 'CART PAYMENT',              4, 2700, 5, 2705, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2706, 'POST PAYMENT',              4, 2700, 6, 2706, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2707, 'ACCOUNT CREDIT INQUIRY',    4, 2700, 7, 2707, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2708, 'IRP PRE-PAYMENT',           4, 2700, 8, 2708, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2709, 'CANCEL PAYMENT',            4, 2700, 9, 2709, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2710, 'CANCEL CARD PAYMENT',       4, 2700, 10, 2710, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2711, 'REPRINT PAYMENT RECEIPT',   4, 2700, 11, 2711, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2712, 'REPRINT DEPOSIT STATEMENT', 4, 2700, 12, 2712, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 2700 AND 2712;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2700 AND 2712;
+GO

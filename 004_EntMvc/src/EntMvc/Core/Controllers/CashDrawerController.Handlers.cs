@@ -348,7 +348,10 @@ namespace EntMvc.Core.Controllers
 
         private static bool isCad(MvCdReconPayTypeDto payType)
         {
-            return !StringUtil.equalsIgnoreCase(payType.CurrencyType, "USD");
+            // The service's pay types carry no currency (initializePayType sets none): a CI pay type is Canadian.
+            return StringUtil.isBlank(payType.CurrencyType)
+                ? (payType.PayType ?? string.Empty).StartsWith("CI")
+                : !StringUtil.equalsIgnoreCase(payType.CurrencyType, "USD");
         }
 
         private static MvCdReconPayTypeVM toPayTypeVM(MvCdReconPayTypeDto payType)
