@@ -55,6 +55,46 @@ namespace Enterprise.Tests.EntMvc
             JsonDocument.Parse(Http.PostAsync(Url(path), new StringContent(json, Encoding.UTF8, "application/json")).Result
                 .Content.ReadAsStringAsync().Result).RootElement;
 
+        /// <summary>A browser signed in as the given user: cookies kept, redirects followed with the referrer the pages check.</summary>
+        public Browser SignIn(string user, string password)
+        {
+            var browser = new Browser(this);
+            string login = browser.Get("/Login/ProcessRequest/LOGIN");
+            string token = System.Text.RegularExpressions.Regex.Match(login, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            browser.Post("/Login/ProcessRequest/LOGIN_PAGE", ("UserName", user), ("Password", password), ("__RequestVerificationToken", token), ("form_button_Name", "Login"));
+            return browser;
+        }
+
+        public sealed class Browser
+        {
+            private readonly EntMvcProgram program;
+            private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(2) };
+            private string referrer;
+
+            public Browser(EntMvcProgram program) { this.program = program; }
+
+            public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, program.Url(path)));
+
+            public string Post(string path, params (string, string)[] fields)
+            {
+                var form = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+                foreach (var (name, value) in fields) form.Add(new System.Collections.Generic.KeyValuePair<string, string>(name, value));
+                return Send(new HttpRequestMessage(HttpMethod.Post, program.Url(path)) { Content = new FormUrlEncodedContent(form) });
+            }
+
+            private string Send(HttpRequestMessage request)
+            {
+                for (int hop = 0; ; hop++)
+                {
+                    if (referrer != null) request.Headers.Referrer = new Uri(referrer);
+                    HttpResponseMessage response = client.SendAsync(request).Result;
+                    referrer = request.RequestUri.ToString();
+                    if ((int)response.StatusCode / 100 != 3 || hop > 10) return response.Content.ReadAsStringAsync().Result;
+                    request = new HttpRequestMessage(HttpMethod.Get, new Uri(request.RequestUri, response.Headers.Location));
+                }
+            }
+        }
+
         private static Process Start(string folder, string arguments)
         {
             string workingDirectory = folder;
@@ -135,6 +175,48 @@ namespace Enterprise.Tests.EntMvc
             Assert.True(user.GetProperty("IsAuthenticated").GetBoolean());
             Assert.Equal(user.GetProperty("TokenID").GetString(), program.Scalar("SELECT MAX(TOKEN_ID) FROM MCS_MD_TOKEN WHERE USER_ID = 'ADMIN'"));
             Assert.False(refused.GetProperty("IsAuthenticated").GetBoolean());
+        }
+    }
+
+    /// <summary>
+    /// Announcements as the administrator enters and finds them (AdministrativeFunction), signed in through the pages.
+    /// </summary>
+    [Collection("EntMvc program")]
+    public class AnnouncementTests : IClassFixture<EntMvcProgram>
+    {
+        private readonly EntMvcProgram program;
+
+        public AnnouncementTests(EntMvcProgram program) { this.program = program; }
+
+        private static string Grid(EntMvcProgram.Browser browser, string description) =>
+            browser.Post("/AdministrativeFunction/getAnnouncementListForUpdate", ("FromDate", ""), ("ToDate", ""), ("Description", description),
+                ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"));
+
+        [Fact]
+        public void An_announcement_entered_is_saved_and_found_by_its_text()
+        {
+            EntMvcProgram.Browser browser = program.SignIn("ADMIN", "Admin#2000");
+            browser.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ANNOUNCEMENT&tabId=11");
+            string view = browser.Post("/AdministrativeFunction/ProcessRequest/Announcement", ("form_button_Name", "PROCEED"), ("AnncFor", "A"),
+                ("AnncEffDt", "2026-01-01T08:00"), ("AnncExpDt", "2099-12-31T17:00"), ("Description", "Offices closed on the holiday"));
+            Assert.Contains("AnnouncementView", view);
+            string home = browser.Post("/AdministrativeFunction/ProcessRequest/AnnouncementView", ("form_button_Name", "PROCEED"), ("AnncFor", "A"),
+                ("AnncEffDt", "2026-01-01T08:00"), ("AnncExpDt", "2099-12-31T17:00"), ("Description", "Offices closed on the holiday"));
+
+            Assert.Contains("saved", home);
+            Assert.Contains("Offices closed on the holiday", Grid(browser, "holiday"));
+            Assert.Contains("\"iTotalRecords\":0", Grid(browser, "storm"));
+        }
+
+        [Fact]
+        public void A_search_with_no_dates_and_no_text_is_refused()
+        {
+            EntMvcProgram.Browser browser = program.SignIn("ADMIN", "Admin#2000");
+            browser.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=UPDATE_ANNOUNCEMENT&tabId=11");
+            string page = browser.Post("/AdministrativeFunction/ProcessRequest/AnnouncementSearch", ("form_button_Name", "BTN"), ("Description", ""));
+
+            Assert.Contains("Enter at least one search value.", page);
+            Assert.DoesNotContain("getAnnouncementListForUpdate", page);
         }
     }
 }
