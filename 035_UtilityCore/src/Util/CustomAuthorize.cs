@@ -105,8 +105,9 @@ namespace Utility.Core.Util
                 context.Result = new RedirectResult(Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + "/GeneralPublic/"
                                      + ControllerConstants.GENERAL_PROCESS_REQUEST + "/" + ControllerConstants.DisplayPage.HOME + "?IsPopUpPage=false");
             }
-            else
+            else if (context.RouteData.Values["displayPage"] != null)
             {
+                // The API routes (let through above) carry no page: the function check is for pages.
                 actionName = context.RouteData.Values["displayPage"].ToString();
 
                 ActionResult validationResult = null;
