@@ -9,8 +9,8 @@ namespace SqlServer.Tds
         public byte Type;
         public byte Status;
         public byte[] Data;
-        // 0x08 RESETCONNECTION; 0x10 RESETCONNECTIONSKIPTRAN, the reset of a pooled connection taken again inside its
-        // transaction (TransactionScope): the transaction stays open, so only 0x08 resets the session.
+        // RESETCONNECTION (0x08) resets the session; RESETCONNECTIONSKIPTRAN (0x10) is what a pooled connection sends when it
+        // comes back inside a TransactionScope: the session's open transaction must survive it.
         public bool ResetConnection => (Status & 0x08) != 0;
     }
 
