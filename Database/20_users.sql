@@ -125,3 +125,37 @@ CREATE SEQUENCE dbo.SEQ_MV_ROLE_WIDGET_HIST__UID1 AS int START WITH 1 INCREMENT 
 GO
 CREATE SEQUENCE dbo.SEQ_MV_APP_ROLE_HIST__UID1 AS int START WITH 1 INCREMENT BY 1;
 GO
+
+-- The user management card of the Enterprise home page (level 3 under ENTERPRISE, its items level 4), given to the
+-- administrator; FUNCTION_TXT is the function the pages test (CREATE_USER, UPDATE_USER, ADD_ROLE, EDIT_ROLE, ...).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2001, 'CREATE_USER',             'UserManagement;displayPage=CreateUser',                  'N', '2000-01-01', 'SYSTEM'),
+(2002, 'UPDATE_USER',             'UserManagement;displayPage=DisplayPage164',              'N', '2000-01-01', 'SYSTEM'),
+(2003, 'MBL_CREATEUSER',          'UserManagement;displayPage=MobileCreateUser',            'N', '2000-01-01', 'SYSTEM'),
+(2004, 'MBL_UPDATEUSER',          'UserManagement;displayPage=DisplayPage165',              'N', '2000-01-01', 'SYSTEM'),
+(2005, 'ADD_ROLE',                'Role;displayPage=CreateRole',                            'N', '2000-01-01', 'SYSTEM'),
+(2006, 'EDIT_ROLE',               'Role;displayPage=EditRoleSearch',                        'N', '2000-01-01', 'SYSTEM'),
+(2007, 'USER_REPORT',             'UserManagement;displayPage=DisplayPage350',              'N', '2000-01-01', 'SYSTEM'),
+(2008, 'ROLES_FUNCTION_REPORT',   'UserManagement;displayPage=DisplayPage350',              'N', '2000-01-01', 'SYSTEM'),
+(2009, 'CHANGE PASSWORD',         'UserManagement;displayPage=DisplayPage168',              'N', '2000-01-01', 'SYSTEM'),
+(2010, 'SELF_REGISTRATION_QUEUE', 'SelfRegistrationQueue;displayPage=SelfRegistrationQueue', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2000, 'USER MANAGEMENT',         3, 11,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2001, 'CREATE USER',             4, 2000, 1, 2001, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2002, 'UPDATE USER',             4, 2000, 2, 2002, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2003, 'CREATE MOBILE USER',      4, 2000, 3, 2003, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2004, 'UPDATE MOBILE USER',      4, 2000, 4, 2004, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2005, 'ADD ROLE',                4, 2000, 5, 2005, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2006, 'EDIT ROLE',               4, 2000, 6, 2006, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2007, 'USER REPORT',             4, 2000, 7, 2007, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2008, 'ROLES AND FUNCTIONS REPORT', 4, 2000, 8, 2008, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2009, 'CHANGE PASSWORD',         4, 2000, 9, 2009, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2010, 'SELF REGISTRATION QUEUE', 4, 2000, 10, 2010, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 2000 AND 2010;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2001 AND 2010;
+GO

@@ -297,3 +297,70 @@ FROM (
 ) AS v
 WHERE NOT EXISTS (SELECT 1 FROM dbo.CD_TABLE_OF c WHERE c.TABLE_NAME = v.TABLE_NAME AND c.TABLE_CD = v.TABLE_CD);
 GO
+
+-- The customer card of the Enterprise home page (CD_TAB/CD_FUNCTION of 02_security.sql: level 3 under ENTERPRISE, its
+-- items level 4), given to the administrator. FUNCTION_TXT is the function the pages test (webContext.IrpFunction:
+-- "New Client", "Update Customer", NEW_CLIENT_WITHOUT_TIN_USDOT, CLIENTINQUIRY, CUSTOMER_MERGE, CUST_DASHBOARD).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2501, 'New Client',                   'Customer;displayPage=CustomerSearch',           'N', '2000-01-01', 'SYSTEM'),
+(2502, 'NEW_CLIENT_WITHOUT_TIN_USDOT', 'Customer;displayPage=CustomerWithoutTIN_USDOT', 'N', '2000-01-01', 'SYSTEM'),
+(2503, 'Update Customer',              'Customer;displayPage=CustomerUpdateSearch',     'N', '2000-01-01', 'SYSTEM'),
+(2504, 'CLIENTINQUIRY',                'Customer;displayPage=CustomerInquiry',          'N', '2000-01-01', 'SYSTEM'),
+(2505, 'CUST_DASHBOARD',               'Dashboard;displayPage=CUSTOMER_360',            'N', '2000-01-01', 'SYSTEM'),
+(2506, 'CUSTOMER_MERGE',               'CustomerMerge;displayPage=CUSTOMER_MERGE',      'N', '2000-01-01', 'SYSTEM'),
+(2507, 'CARRIER_SEARCH',               'Census;displayPage=CARRIER_SEARCH',             'N', '2000-01-01', 'SYSTEM'),
+(2508, 'CENSUS_SEARCH',                'Census;displayPage=CENSUS_SEARCH',              'N', '2000-01-01', 'SYSTEM'),
+(2509, 'VEHICLE_SEARCH',               'Census;displayPage=VEHICLE_SEARCH',             'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2500, 'CUSTOMER',                     3, 11,   3, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2501, 'NEW CUSTOMER',                 4, 2500, 1, 2501, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2502, 'NEW CUSTOMER WITHOUT TIN/USDOT', 4, 2500, 2, 2502, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2503, 'UPDATE CUSTOMER',              4, 2500, 3, 2503, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2504, 'CUSTOMER INQUIRY',             4, 2500, 4, 2504, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2505, 'CUSTOMER 360',                 4, 2500, 5, 2505, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2506, 'CUSTOMER MERGE',               4, 2500, 6, 2506, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2507, 'CARRIER SEARCH',               4, 2500, 7, 2507, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2508, 'CENSUS',                       4, 2500, 8, 2508, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2509, 'VEHICLE SEARCH',               4, 2500, 9, 2509, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 2500 AND 2509;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2501 AND 2509;
+GO
+
+-- Documents (010 McsDocumentDaoSql, McsDocumentRelIrpDaoSql): a document kept in the document system (DOC_REF_NBR),
+-- and what it belongs to: the customer's own (MODULE_NAME 'CST', no fleet) or a fleet, supplement or vehicle of it.
+CREATE TABLE dbo.MCS_DOCUMENT (
+    DOC_NBR          int           NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR      int           NULL,
+    APPLICATION_TYPE varchar(10)   NULL,
+    DOC_REF_NBR      bigint        NULL,
+    DOC_STAT_IND     varchar(5)    NULL,
+    QUEUE_ID         varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_DOCUMENT_REL_IRP (
+    DOC_NBR          int           NOT NULL,
+    ACCOUNT_NBR      int           NULL,
+    DOC_TYPE         varchar(10)   NULL,
+    MODULE_NAME      varchar(10)   NULL,
+    FL_NBR           smallint      NULL,
+    FL_EXP_CCYY      smallint      NULL,
+    FL_EXP_MM        smallint      NULL,
+    SUP_NBR          smallint      NULL,
+    VEH_ID           int           NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_DOCUMENT__DOC_NBR AS int START WITH 1 INCREMENT BY 1;
+GO

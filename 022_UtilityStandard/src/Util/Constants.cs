@@ -135,9 +135,11 @@ namespace Utility.Standard.Util
             DateFormat = IsCanadianJurisdiction ? "dd/MM/yyyy" : "MM/dd/yyyy";
             FullDateFormat = DateFormat + " hh:mm:ss tt";
             IsIRPAppPresent = true;
-            IsIFTAAppPresent = StringUtil.isNotBlank(UtilSettings.IftaApplicationUrl);
-            IsLicenseAppPresent = StringUtil.isNotBlank(UtilSettings.LicenseApplicationUrl);
-            IsAuditAppPresent = StringUtil.isNotBlank(UtilSettings.AuditTrakingApplicationUrl);
+            // An application is present when its path is configured (the ...ApplicationUrl start with the request's
+            // address, so they are never blank).
+            IsIFTAAppPresent = StringUtil.isNotBlank(UtilSettings._IFTAPath);
+            IsLicenseAppPresent = StringUtil.isNotBlank(UtilSettings._LicensePath);
+            IsAuditAppPresent = StringUtil.isNotBlank(UtilSettings._AuditTrackingPath);
             IsPermitAppPresent = StringUtil.equalsIgnoreCaseOr(UtilSettings.IsOOAvailable, "Y", "TRUE");
             IsEnterprisePermitPresent = IsPermitAppPresent;
             // The physical jurisdiction a customer's address may have (the customer details' check, the physical
