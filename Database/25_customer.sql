@@ -257,6 +257,93 @@ CREATE TABLE dbo.MCS_CLIENT_INVALID_PADDR (
 );
 GO
 
+-- The events the customer pages log (McsEventLogDaoSql: an inquiry, an override), numbered MAX(UID1) + 1.
+CREATE TABLE dbo.MCS_EVENT_LOG (
+    UID1               int            NOT NULL PRIMARY KEY,
+    EVENT_TYPE         varchar(50)    NULL,
+    EVENT_TS           datetime       NULL,
+    EVENTDATA          varchar(4000)  NULL,
+    APPLICATION_TYPE   varchar(10)    NULL,
+    ACCOUNT_NBR        int            NULL,
+    FL_NBR             smallint       NULL,
+    FL_EXP_CCYY        smallint       NULL,
+    FL_EXP_MM          smallint       NULL,
+    SUP_NBR            smallint       NULL,
+    SUP_TYPE           varchar(10)    NULL,
+    VEH_ID             int            NULL,
+    VIN_I              varchar(30)    NULL,
+    WGT_GROUP_NBR      int            NULL,
+    PLATE_NBR          varchar(20)    NULL,
+    CAB_CARD_NBR       varchar(20)    NULL,
+    STKR_NBR           varchar(20)    NULL,
+    REG_ID             varchar(20)    NULL,
+    PERMIT_NBR         varchar(20)    NULL,
+    OO_PERMIT_NBR      varchar(20)    NULL,
+    OO_APPLICATION_NBR varchar(20)    NULL,
+    FEE_TYPE           varchar(20)    NULL,
+    FEE_AMOUNT         decimal(15,2)  NULL,
+    REPRINT_F          varchar(1)     NULL,
+    CREATE_TS          datetime       NULL,
+    CREATE_USERID      varchar(50)    NULL,
+    OFFICE_ID          varchar(10)    NULL,
+    WORKSTATION_ID     varchar(50)    NULL
+);
+GO
+
+-- The contacts of a customer version (024 McsPermitContactsDaoSql, reached through 026's OOService: the customer
+-- details list them, a service provider's are kept there), under the permit schema its SQL names.
+CREATE TABLE coo.MCS_PERMIT_CONTACTS (
+    CONTACT_UID      int           NOT NULL,
+    ACCOUNT_NBR      int           NULL,
+    ACCOUNT_UID      int           NULL,
+    CONTACT_TYPE_IND varchar(5)    NULL,
+    CONTACT_NAME     varchar(100)  NULL,
+    BUS_PHONE        varchar(20)   NULL,
+    BUS_PHONE_EXT    varchar(10)   NULL,
+    CELL_PHONE       varchar(20)   NULL,
+    FAX              varchar(20)   NULL,
+    EMAIL_ID         varchar(100)  NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    OFFICE_ID        varchar(10)   NULL
+);
+GO
+
+-- The surety bonds of a customer (010 McsBondDaoSql; the customer update refuses a change of TIN, USDOT or name while
+-- the customer has one), numbered from their sequence.
+CREATE TABLE dbo.MCS_BOND (
+    UID1             int           NOT NULL PRIMARY KEY,
+    CAN              int           NULL,
+    TIN              int           NULL,
+    USDOT_NBR        int           NULL,
+    LEGAL_NAME       varchar(200)  NULL,
+    DBA              varchar(200)  NULL,
+    BOND_NBR         varchar(30)   NULL,
+    BOND_TYPE        varchar(10)   NULL,
+    BOND_AMOUNT      decimal(15,2) NULL,
+    BOND_EFF_DATE    datetime      NULL,
+    BOND_EXP_DATE    datetime      NULL,
+    BOND_PRD_FRM_DT  datetime      NULL,
+    BOND_PRD_TO_DT   datetime      NULL,
+    BOND_REASON      varchar(200)  NULL,
+    BOND_STATUS      varchar(5)    NULL,
+    BOND_STATUS_DATE datetime      NULL,
+    BANK_NAME        varchar(100)  NULL,
+    ESCROW_NBR       varchar(30)   NULL,
+    INV_ID           int           NULL,
+    LICENSE_TYPE     varchar(10)   NULL,
+    LOCATION_NO      varchar(10)   NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_BOND__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
 -- The code tables the customer and user pages list (CodeTableDaoSql over CD_TABLE_OF of 01_start.sql), a row another
 -- script already gave kept: customer status (MastersStatusCodes.AccStatusDescription), registrant/customer type (I an
 -- individual, B a business), the parent number's kind (PARENT_RIN_IND C a CVOR, R a RIN), carrier type (C needs a USDOT

@@ -192,6 +192,7 @@ namespace EntMvc.Core.Controllers
                         return this.HandleCustomerInquiry(incommingFormCollection);
                     }
                 case DisplayPage.CustomerView:
+                case DisplayPage.CustomerNewUpdate: // the customer grids' row link (getCustListForEnq: CustomerNewUpdate and the CAN)
                     {
                         return this.HandleCustomerView(incommingFormCollection);
                     }

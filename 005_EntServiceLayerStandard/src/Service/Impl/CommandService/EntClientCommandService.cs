@@ -401,7 +401,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             _entClientDao.saveAccountHist(entHistoryDto);
             if (commentList != null && commentList.Count > 0)
             {
-                _commentCommandService.insertupdateCommentDto("ENT", irpContext, commentList, can, "CAN", overrideReason, TransLog.BLANK);
+                _commentCommandService.insertupdateCommentDto("ENT", irpContext, commentList, can, "ACCOUNTNO", "CLIENT", TransLog.BLANK);
             }
             insertUpdateDocuments(allDocumetVos, can, 0, irpContext);
             return can;
