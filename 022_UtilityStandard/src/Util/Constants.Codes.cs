@@ -3084,7 +3084,8 @@ namespace Utility.Standard.Util
         public static bool ShowThirdPartyGlCodeDistribution { get; set; }
         public static bool ShowWarningForUCR { get; set; }
         public static bool SkipMilageAndWeightPageForIntrastate { get; set; }
-        public static readonly Dictionary<string, string> Status = new Dictionary<string, string>();
+        /// <summary>A user's status (MV_USER.USER_STATUS_IND) and its text; the user pages list it, P only for mobile users.</summary>
+        public static readonly Dictionary<string, string> Status = new Dictionary<string, string> { { "A", "Active" }, { "I", "Inactive" }, { "P", "Pending" } };
         public static readonly Dictionary<string, string> SuppStatus = new Dictionary<string, string>();
         public static class SuppTypes
         {
@@ -3406,7 +3407,9 @@ namespace Utility.Standard.Util
             public const string ALL = "ALL";
             public const string BatchProcess = "BatchProcess";
         }
-        public static readonly Dictionary<string, string> UserType = new Dictionary<string, string>();
+        /// <summary>A user's type (MV_USER.USER_TYPE) and its text: I internal (ControllerConstants.INTERNAL_USER), W a carrier's web
+        /// user, E an external agent, D a mobile user (the mobile user pages keep only D and E).</summary>
+        public static readonly Dictionary<string, string> UserType = new Dictionary<string, string> { { "I", "Internal" }, { "W", "Web" }, { "E", "External" }, { "D", "Mobile" } };
         public const string VEH = "VEH";
         public static class VehOrPlateSearchType
         {

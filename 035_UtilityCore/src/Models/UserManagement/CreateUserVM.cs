@@ -96,6 +96,8 @@ namespace Utility.Core.Models.UserManagement
         [cRange(Util.cRangeAttribute.RangeType.AccountNo)]
         [cTextboxFilter(Util.cBaseTextboxFilterAttribute.FilterType.Numbers)]
         [cTextBoxMaxlength(9)]
+        // Posted blank it stays "": the user checks test it against string.Empty (an account number given or not).
+        [DisplayFormat(ConvertEmptyStringToNull = false)]
         public string AccountNbr { get; set; }
 
         public string Status { get; set; }

@@ -128,6 +128,7 @@ namespace EntMvc.Core.Controllers
                     mv = GetMenu(iftaCacheMenuKey);
                     break;
                 case DisplayPage.PROCESS_REQUEST: // BasePageController's menu picks (item, tabId)
+                case DisplayPage.ProcessRequest: // BasePublicController.Quit's return (currentView, no item: the home page)
                 case DisplayPage.MPFDisplayPage2: // ServiceUtil's menu finder
                 case DisplayPage.MainMenuIftaOrIrpOrEnt: // New approach to deal with locating Menu tabs for both ifta and irp from one spot.
                     mv = HandleEntMenuItem();
