@@ -51,10 +51,14 @@ INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME
 ('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
--- 101 the permit category.
+-- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM');
+('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
 GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit
@@ -276,4 +280,70 @@ CREATE TABLE coo.MCS_COMMENT_REL_CPARS (
     LAST_UPD_USERID     VARCHAR(30)    NULL,
     OFFICE_ID           VARCHAR(10)    NULL
 );
+GO
+
+-- The special fields a permit type's screens show (PermitSpecialFieldDaoSql), by screen and user control.
+CREATE TABLE coo.MCS_PERMIT_SPL_FIELD (
+    BASE_JUR                CHAR(2)        NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    SCREEN_ID               INT            NOT NULL,
+    USERCONTROL_ID          INT            NOT NULL,
+    SP_F_ID                 INT            NOT NULL,
+    FIELD_NAME              VARCHAR(100)   NULL,
+    FIELD_NAME_F            VARCHAR(100)   NULL,
+    FIELD_STAT_IND          VARCHAR(1)     NULL,
+    FIELD_DESC              VARCHAR(500)   NULL,
+    FIELD_DESC_F            VARCHAR(500)   NULL,
+    FIELD_TYPE              VARCHAR(30)    NULL,
+    FIELD_VALD              VARCHAR(500)   NULL,
+    FIELD_OPTIONS           VARCHAR(4000)  NULL,
+    DEFAULT_VALUE           VARCHAR(500)   NULL,
+    ROW_ID                  INT            NULL,
+    COLUMN_ID               INT            NULL,
+    TABLE_ID                INT            NULL,
+    ENABLED_RULESETID       INT            NULL,
+    ENABLED_RULESET_VERSION INT            NULL,
+    VISIBLE_RULESETID       INT            NULL,
+    VISIBLE_RULESET_VERSION INT            NULL,
+    REQUIRE_RULESETID       INT            NULL,
+    REQUIRE_RULESET_VERSION INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_SPL_FIELD PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, SCREEN_ID, USERCONTROL_ID, SP_F_ID)
+);
+GO
+
+-- Code rows the load and dimension step names: the single load's description (UCSingleLoadDetails: T, C, O).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('LOADDESC', 'T', 'TOWING',    'REMORQUAGE',   '2000-01-01', 'SYSTEM'),
+('LOADDESC', 'C', 'CARRYING',  'TRANSPORT',    '2000-01-01', 'SYSTEM'),
+('LOADDESC', 'O', 'OPERATING', 'FONCTIONNEMENT', '2000-01-01', 'SYSTEM');
+GO
+
+-- Comment types by application (CdsDaoSql CD_COMMENT), the comment box of the permit steps lists those of O/O ("O").
+CREATE TABLE dbo.CD_COMMENT (
+    APPLICATION_TYPE    VARCHAR(5)     NOT NULL,
+    COMMENT_TYPE        VARCHAR(10)    NOT NULL,
+    CD_DESC             VARCHAR(100)   NULL,
+    CD_EFF_DT           DATETIME       NULL,
+    CD_EXP_DT           DATETIME       NULL,
+    DEL_ALLOWED         VARCHAR(1)     NULL,
+    HIST_F              VARCHAR(1)     NULL,
+    CREATE_TS           DATETIME       NULL,
+    CREATE_USERID       VARCHAR(30)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    WORKSTATION_ID      VARCHAR(50)    NULL,
+    CONSTRAINT PK_CD_COMMENT PRIMARY KEY (APPLICATION_TYPE, COMMENT_TYPE)
+);
+GO
+INSERT INTO dbo.CD_COMMENT (APPLICATION_TYPE, COMMENT_TYPE, CD_DESC, CD_EFF_DT, DEL_ALLOWED, HIST_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('O', 'PERMIT', 'PERMIT', '2000-01-01', 'Y', 'Y', '2000-01-01', 'SYSTEM');
+GO
+-- The comments' access levels (CommentView: P public, I internal).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ACSLVL', 'P', 'PUBLIC',   'PUBLIC',  '2000-01-01', 'SYSTEM'),
+('ACSLVL', 'I', 'INTERNAL', 'INTERNE', '2000-01-01', 'SYSTEM');
 GO

@@ -12,6 +12,7 @@ namespace AjaxControlToolkit
     /// below, all but the active one hidden. A click on a header posts back and makes that tab
     /// active.
     /// </summary>
+    [ParseChildren(false), PersistChildren(true)]
     public class TabContainer : WebControl, IPostBackEventHandler
     {
         public TabContainer() : base(HtmlTextWriterTag.Div)
@@ -96,6 +97,7 @@ namespace AjaxControlToolkit
     }
 
     /// <summary>One tab of a <see cref="TabContainer"/>.</summary>
+    [ParseChildren(false), PersistChildren(true)]
     public class TabPanel : WebControl
     {
         public TabPanel() : base(HtmlTextWriterTag.Div)

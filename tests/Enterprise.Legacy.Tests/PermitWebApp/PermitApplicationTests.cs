@@ -39,12 +39,16 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var proceed = site.PostBack("Permit/PermitDetails.aspx", visit, details,
                 "ctl00$MainContent$txtEffDate", "20/12/2026", "ctl00$MainContent$btnProceed", "Proceed");
             Assert.Equal(HttpStatusCode.Found, proceed.StatusCode);
-            Assert.EndsWith("/Permit/PermitConditions.aspx", proceed.Headers["Location"]);
+            Assert.EndsWith("/LoadDimension/LoadDimensionDetails.aspx", proceed.Headers["Location"]);
             proceed.Close();
             Assert.Equal(new DateTime(2026, 12, 20), Convert.ToDateTime(site.Scalar(
                 "SELECT PERMIT_EFF_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7001 AND PERMIT_CD = 'SN01'")));
             Assert.True(Convert.ToInt32(site.Scalar(
                 "SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7001 AND SUP_STAT_IND = 'O'")) > 0);
+
+            // The next step opens on the application: its load and dimensions.
+            string loadAndDimensions = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
+            Assert.Contains("id=\"ctl00_MainContent_txtApplicationNo\"", loadAndDimensions);
         }
 
         [Fact]
