@@ -222,6 +222,8 @@ CREATE TABLE coo.MCS_PERMIT_ODOW_SUP (
     FARM_PLATE_NBR              VARCHAR(20)    NULL,
     PRV_NBR_PUR_PERMIT          INT            NULL,
     NO_ACTIVE_PERMITS_PRV_YEAR  INT            NULL,
+    NBR_OF_IDENTICAL_PERMIT     SMALLINT       NULL,
+    REFS_AN_PERMIT_NBR          VARCHAR(20)    NULL,
     CREATE_TS                   DATETIME       NULL,
     CREATE_USERID               VARCHAR(30)    NULL,
     LAST_UPD_TS                 DATETIME       NULL,

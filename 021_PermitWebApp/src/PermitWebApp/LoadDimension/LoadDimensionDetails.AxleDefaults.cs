@@ -3,6 +3,38 @@ namespace PermitWebApp.LoadDimension
     public partial class LoadDimensionDetails
     {
         /// <summary>
+        /// The two axle description grids and the axle details' special fields go into their placeholders
+        /// (UCAxleDescriptionEditPH, ...Edit2PH, UCSpecialFieldViewEditAXLDETPH), the grids
+        /// bridge-formula and clear buttons to the page's handlers of those names, and the page's single load details
+        /// are the ones they read (UCSingleLoadDetailsEdit); nothing else creates or joins them.
+        /// </summary>
+        protected override void OnInit(System.EventArgs e)
+        {
+            UCAxleDescriptionEdit = (PermitWebApp.UserControl.UCAxleDescription)LoadControl("~/UserControl/UCAxleDescription.ascx");
+            UCAxleDescriptionEdit.ID = "UCAxleDescriptionEdit";
+            UCAxleDescriptionEdit.BridgeFormulaClicked += UCAxleDescriptionEdit_BridgeFormulaClicked;
+            UCAxleDescriptionEdit.ClearBtnClicked += UCAxleDescriptionEdit_ClearbtnClicked;
+            UCAxleDescriptionEdit.UCSingleLoadDetailsEdit = UCSingleLoadDetailsEdit;
+            UCAxleDescriptionEditPH.Controls.Add(UCAxleDescriptionEdit);
+            UCAxleDescriptionEdit2 = (PermitWebApp.UserControl.UCAxleDescription)LoadControl("~/UserControl/UCAxleDescription.ascx");
+            UCAxleDescriptionEdit2.ID = "UCAxleDescriptionEdit2";
+            UCAxleDescriptionEdit2.BridgeFormulaClicked += UCAxleDescriptionEdit2_BridgeFormulaClicked;
+            UCAxleDescriptionEdit2.ClearBtnClicked += UCAxleDescriptionEdit2_ClearbtnClicked;
+            UCAxleDescriptionEdit2.UCSingleLoadDetailsEdit = UCSingleLoadDetailsEdit;
+            UCAxleDescriptionEdit2PH.Controls.Add(UCAxleDescriptionEdit2);
+            // The axle details' special fields: screen 302, control 407 (as LoadAndDimension and Verification read them).
+            UCSpecialFieldViewEditAXLDET = (PermitWebApp.UserControl.UCSpecialFieldView)LoadControl("~/UserControl/UCSpecialFieldView.ascx");
+            UCSpecialFieldViewEditAXLDET.ID = "UCSpecialFieldViewEditAXLDET";
+            UCSpecialFieldViewEditAXLDET.ViewMode = PermitGenUtil.Util.CustomControls.UCViewMode.EDIT;
+            UCSpecialFieldViewEditAXLDET.ScreenId = 302;
+            UCSpecialFieldViewEditAXLDET.UserControlId = 407;
+            UCSpecialFieldViewEditAXLDET.PermitCode = GenUtil.Util.OO.ODOWSettings.SessionContext.PermitCd;
+            UCSpecialFieldViewEditAXLDET.PermitSequence = GenUtil.Util.OO.ODOWSettings.SessionContext.PermitSeqNbr;
+            UCSpecialFieldViewEditAXLDETPH.Controls.Add(UCSpecialFieldViewEditAXLDET);
+            base.OnInit(e);
+        }
+
+        /// <summary>
         /// Fills both axle description grids with the default axles of the load panel type.
         /// </summary>
         private void bindAxleDefaultAxleDetails()

@@ -1,8 +1,6 @@
 <%@ Control Language="C#" Inherits="PermitWebApp.UserControl.UCAxleDescription" %>
 <%@ Register TagPrefix="uc" TagName="UCSingleDimensionDetails" Src="~/UserControl/UCSingleDimensionDetails.ascx" %>
-<%@ Register TagPrefix="uc" TagName="UCSingleLoadDetails" Src="~/UserControl/UCSingleLoadDetails.ascx" %>
 <uc:UCSingleDimensionDetails ID="UCSingleDimensionDetailsEdit" runat="server" />
-<uc:UCSingleLoadDetails ID="UCSingleLoadDetailsEdit" runat="server" />
 <table id="tblUCSpecialFieldView" runat="server"></table>
 <asp:CustomValidator ID="CustomValidator1" runat="server" Display="None" />
 <asp:Panel ID="pnlNoOfAxles" runat="server" />
