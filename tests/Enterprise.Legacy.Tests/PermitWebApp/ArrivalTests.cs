@@ -40,7 +40,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             string body = PermitSite.Body(site.Get("ODOWEnterprise.aspx?MCSToken=" + Uri.EscapeDataString(new Base64Encoder().getEncoded(
                 ZenleVik.ZenleVik.EncryptData("NOSUCHTOKEN", "CELTICENC", AppUtil.getCanadianTime()))), new PermitSite.Visit()));
-            Assert.Contains("top.location = 'http://localhost:5000/Enterprise/GeneralPublic/ProcessRequest/TimeOut'", body);
+            Assert.Contains("/Enterprise/GeneralPublic/ProcessRequest/TimeOut';</script>", body);
         }
     }
 }

@@ -62,5 +62,20 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("GEN4223 : Effective Date is required.", PermitSite.Body(refused));
             Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7002")));
         }
+
+        [Fact]
+        public void LoadAndDimensionsWithoutTheAxlesAreRefused()
+        {
+            var visit = ClerkAtPermitDetails(7003, "EASTERN MOVERS", "SN01");
+            string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
+            site.PostBack("Permit/PermitDetails.aspx", visit, details,
+                "ctl00$MainContent$txtEffDate", "21/12/2026", "ctl00$MainContent$btnProceed", "Proceed").Close();
+            string loadAndDimensions = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
+
+            var refused = site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, loadAndDimensions,
+                "ctl00$MainContent$btnProceed", "Proceed");
+            Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
+            Assert.Contains("GEN4294 : The axles entered do not match the Equipment Type: enter every axle.", PermitSite.Body(refused));
+        }
     }
 }

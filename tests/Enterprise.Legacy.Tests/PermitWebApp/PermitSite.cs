@@ -12,8 +12,9 @@ using Xunit;
 namespace Enterprise.Legacy.Tests.PermitWebApp
 {
     /// <summary>
-    /// 021 as README starts it: the SQL Server stand-in on the shipped Database scripts, and the site folder served
-    /// by stubs/WebHost under Mono (a copy whose settings name this run's stand-in port).
+    /// 021 as README starts it: the SQL Server stand-in on the shipped Database scripts, 004 (whose customer API the
+    /// permit services call), and the site folder served by stubs/WebHost under Mono (a copy whose settings name this
+    /// run's ports).
     /// </summary>
     public sealed class PermitSite : IDisposable
     {
@@ -26,7 +27,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            int sqlPort = FreePort(), webPort = FreePort();
+            int sqlPort = FreePort(), webPort = FreePort(), entPort = FreePort();
             Directory.CreateDirectory(temp);
             ConnectionString = "Server=localhost," + sqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1";
             Start("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll") + "\" --port " + sqlPort
@@ -35,11 +36,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Copy(Path.Combine(root, "021_PermitWebApp/src/PermitWebApp"), site);
             File.WriteAllText(Path.Combine(site, "web.config"), System.Text.RegularExpressions.Regex.Replace(
                 File.ReadAllText(Path.Combine(site, "web.config")), "localhost,[0-9]+;", "localhost," + sqlPort + ";"));
-            Replace(Path.Combine(site, "xml/Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
+            foreach (string folder in new[] { "XML", "Xml", "xml" }) // the folder and its two other spellings, copied as folders
+            {
+                Replace(Path.Combine(site, folder, "Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
+                Replace(Path.Combine(site, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
+            }
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", sqlPort); });
+            // 004, whose customer API the permit services call (EntApplicationUrl), on this run's stand-in.
+            string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
+            Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort, ent,
+                "ConnectionStrings__MainDatabase", ConnectionString, "ConnectionStrings__CviewDatabase1", ConnectionString,
+                "ConnectionStrings__CviewDatabase2", ConnectionString);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + site + "\" /PermitWebApp " + webPort);
             BaseUrl = "http://localhost:" + webPort + "/PermitWebApp/";
             WaitFor(() => Get("ErrorPage.aspx"));
+            WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", entPort); });
         }
 
         /// <summary>A browser's visit: its cookies, the Referer a click sends, no redirect followed.</summary>
@@ -126,9 +137,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
         }
 
-        void Start(string file, string args)
+        void Start(string file, string args, string folder = null, params string[] environment)
         {
-            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var info = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            if (folder != null) info.WorkingDirectory = folder;
+            for (int i = 0; i < environment.Length; i += 2) info.EnvironmentVariables[environment[i]] = environment[i + 1];
+            var p = Process.Start(info);
             p.OutputDataReceived += (s, e) => { };
             p.ErrorDataReceived += (s, e) => { };
             p.BeginOutputReadLine();
