@@ -13,7 +13,11 @@ namespace PermitWebApp
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            ServiceUtil.ValidateCommunicationString();
+            // 004 hands on with the token once; a user already in the permit site comes back without one.
+            if (Request.QueryString["MCSToken"] != null)
+            {
+                ServiceUtil.ValidateCommunicationString();
+            }
             UtilSettings.SessionContext.ApplicationType = "O/O";
             if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))
             {
