@@ -71,6 +71,8 @@ namespace SqlServer
                 TSqlFragment sub = null;
                 if (byStart.TryGetValue(i, out var l)) sub = l.FirstOrDefault(n => n != self && order[n] > me && n.LastTokenIndex <= b);
                 if (sub != null) { sb.Append(Emit(sub)); i = sub.LastTokenIndex; continue; }
+                // T-SQL reads a number run into a word as two tokens ("WHERE 1=1ORDER BY", MvRoleDaoSql); SQLite needs the space.
+                if (sb.Length > 0 && char.IsDigit(sb[sb.Length - 1]) && tokens[i].Text.Length > 0 && char.IsLetter(tokens[i].Text[0])) sb.Append(' ');
                 sb.Append(tokens[i].Text);
             }
             return sb.ToString();
