@@ -173,7 +173,8 @@ namespace Enterprise.Tests.EntMvc
             JsonElement refused = program.Post("/v2/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"wrong\",\"CORE_APP_VRSN\":\"1.0.1\"}");
 
             Assert.True(user.GetProperty("IsAuthenticated").GetBoolean());
-            Assert.Equal(user.GetProperty("TokenID").GetString(), program.Scalar("SELECT MAX(TOKEN_ID) FROM MCS_MD_TOKEN WHERE USER_ID = 'ADMIN'"));
+            // The data layer stores strings upper-cased.
+            Assert.Equal(user.GetProperty("TokenID").GetString().ToUpperInvariant(), program.Scalar("SELECT MAX(TOKEN_ID) FROM MCS_MD_TOKEN WHERE USER_ID = 'ADMIN'"));
             Assert.False(refused.GetProperty("IsAuthenticated").GetBoolean());
         }
     }
