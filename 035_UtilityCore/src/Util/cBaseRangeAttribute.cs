@@ -107,17 +107,19 @@ namespace Utility.Core.Util
                 // is converted.
                 if (converter is DateTimeConverter)
                 {
+                    // The bounds are the attribute's strings, or already the operand type once RangeAttribute has
+                    // converted them itself (its client validation adapter does so when a view renders the field).
                     this.Initialize(
-                    StringUtil.ConvertToDateTime((String)minimum),
-                    StringUtil.ConvertToDateTime((String)maximum),
+                    StringUtil.ConvertToDateTime(minimum),
+                    StringUtil.ConvertToDateTime(maximum),
                     value => value == null || value.GetType() != type ? (object)StringUtil.ConvertToDateTime(value): value);
                 }
                 else
                 {
                     this.Initialize(
-                    (IComparable)converter.ConvertFromString((String)minimum),
+                    (IComparable)(minimum is String ? converter.ConvertFromString((String)minimum) : minimum),
 
-                    (IComparable)converter.ConvertFromString((String)maximum),
+                    (IComparable)(maximum is String ? converter.ConvertFromString((String)maximum) : maximum),
 
                     value => value == null || value.GetType() != type ? converter.ConvertFrom(value): value);
                 }
