@@ -1,0 +1,128 @@
+// Stand-in for VELLENO, the SOAP connector (ConnectorWebServiceDelegate.callMFConnectMgr) in front of the licensing
+// system's mainframe transactions, which 012 GenOutbound's OutputHandlerImpl calls at EndpointAddresses:VELLENOProxyURL.
+// Called members only: the registrant enquiry (VRSX50-REG-ENQUIRY) that 019's IRP account search sends for the
+// customer's parent RIN. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
+// MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
+// licensing system's not-found status. Any other transaction is answered with an error status naming it.
+// Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Security;
+using System.Text;
+using System.Xml.Linq;
+
+namespace VELLENO
+{
+    public static class Program
+    {
+        static string connection;
+
+        public static void Main(string[] args)
+        {
+            int port = 5590;
+            for (int i = 0; i + 1 < args.Length; i++)
+            {
+                if (args[i] == "--port") port = int.Parse(args[i + 1]);
+                if (args[i] == "--connection") connection = args[i + 1];
+            }
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:" + port + "/");
+            listener.Start();
+            Console.WriteLine("VELLENO stand-in listening on http://localhost:" + port + "/");
+            while (true)
+            {
+                HttpListenerContext context = listener.GetContext();
+                try
+                {
+                    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    XElement call = XDocument.Parse(body).Root.Element(XName.Get("Body", "http://schemas.xmlsoap.org/soap/envelope/")).Element(XName.Get("callMFConnectMgr", "http://connector.webservice/"));
+                    string message = (string)call.Element("arg0");
+                    string transaction = (string)call.Element("arg1");
+                    string answer = Answer(transaction, XElement.Parse(message));
+                    string envelope = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>"
+                        + "<callMFConnectMgrResponse xmlns=\"http://connector.webservice/\"><return xmlns=\"\">" + SecurityElement.Escape(answer)
+                        + "</return></callMFConnectMgrResponse></s:Body></s:Envelope>";
+                    byte[] bytes = Encoding.UTF8.GetBytes(envelope);
+                    context.Response.ContentType = "text/xml; charset=utf-8";
+                    context.Response.ContentLength64 = bytes.Length;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e);
+                    context.Response.StatusCode = 500;
+                }
+                context.Response.Close();
+            }
+        }
+
+        /// <summary>The reply of one transaction: the same root element, the registrant and the message status.</summary>
+        static string Answer(string transaction, XElement message)
+        {
+            var reply = new XElement(message.Name, new XElement("HEADER", new XElement("TRAN", transaction), new XElement("FUNC", (string)message.Element("HEADER")?.Element("FUNC"))));
+            if (message.Name.LocalName == "VRSX50-REG-ENQUIRY")
+            {
+                string rin = (string)message.Element("REG")?.Element("RIN");
+                XElement reg = rin == null ? null : Registrant(int.Parse(rin));
+                if (reg != null)
+                {
+                    reply.Add(reg, Status("0", null, null));
+                }
+                else
+                {
+                    reply.Add(Status("1", "REG0001", "REGISTRANT " + rin + " NOT FOUND"));
+                }
+            }
+            else
+            {
+                reply.Add(Status("1", "GEN0001", "THE VELLENO STAND-IN DOES NOT HANDLE " + message.Name.LocalName));
+            }
+            return reply.ToString(SaveOptions.DisableFormatting);
+        }
+
+        static XElement Status(string status, string number, string text)
+        {
+            return new XElement("MSGS", new XElement("STATUS", status), new XElement("MSGNUM", number), new XElement("MSGTXT", text));
+        }
+
+        /// <summary>The registrant of a RIN: the newest customer rows whose parent RIN it is, the physical and mailing addresses.</summary>
+        static XElement Registrant(int rin)
+        {
+            using var db = new SqlConnection(connection);
+            db.Open();
+            var cmd = new SqlCommand("SELECT TOP 1 C.CAN, B.BUS_NAME, B.DBA_NAME FROM dbo.MCS_CLIENT C, dbo.MCS_BUS_CLIENT B "
+                + "WHERE C.CAN = B.CAN AND C.PARENT_RIN = @RIN ORDER BY C.UID1 DESC, B.UID1 DESC", db);
+            cmd.Parameters.AddWithValue("@RIN", rin);
+            int can;
+            string name, dba;
+            using (var r = cmd.ExecuteReader())
+            {
+                if (!r.Read()) return null;
+                can = Convert.ToInt32(r["CAN"]);
+                name = r["BUS_NAME"] as string;
+                dba = r["DBA_NAME"] as string;
+            }
+            var reg = new XElement("REG", new XElement("RIN", rin), new XElement("NAME", name), new XElement("OPER-NAME", dba), new XElement("PARENTRIN", rin));
+            // The registrant's indicators (denials, restrictions, carrier and CVOR marks): none is set on the agency's side.
+            foreach (string flag in new[] { "LICENSEEIND", "MAIL-RESIDENT-ADDRESS-SAME-IND", "NSF-DENIAL-IND", "OFFICERIND", "ONT-ADDR-IND", "ONT-MAIL-ADDR-IND",
+                "REG-CARRIER-IND", "RESTRICTIND", "SECURITYIND", "XDC-DENIAL-IND", "CARRIER-IND", "COMPHOLDERIND", "DENIAL-IND", "FLEET-OWNER-IND", "JOINTPARTICIPANTIND" })
+            {
+                reg.Add(new XElement(flag, "N"));
+            }
+            foreach (string type in new[] { "P", "M" })
+            {
+                var addr = new SqlCommand("SELECT TOP 1 ADDR_LINE1, CITY, JUR, ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN AND ADDR_TYPE = @TYPE ORDER BY UID1 DESC", db);
+                addr.Parameters.AddWithValue("@CAN", can);
+                addr.Parameters.AddWithValue("@TYPE", type);
+                using var r = addr.ExecuteReader();
+                if (!r.Read()) continue;
+                string prefix = type == "M" ? "MAIL-" : string.Empty;
+                reg.Add(new XElement(prefix + "ADDR", r["ADDR_LINE1"] as string), new XElement(prefix + "CITY", r["CITY"] as string),
+                    new XElement(prefix + "JUR", r["JUR"] as string), new XElement(prefix + "POSTCODE", r["ZIP"] as string));
+            }
+            return reg;
+        }
+    }
+}
