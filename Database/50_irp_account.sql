@@ -304,6 +304,20 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_IR_CLIENT__ACCOUNT_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- The code tables of the account page (CD_TABLE_OF of 01_start.sql): the account statuses the code tests (A, I, S, L, P)
+-- and the document statuses of its proof-of-residency box (Constants.DocumentStatus).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('IACCSTS', 'A', 'ACTIVE',               'ACTIF',              '2000-01-01', 'SYSTEM'),
+('IACCSTS', 'I', 'INACTIVE',             'INACTIF',            '2000-01-01', 'SYSTEM'),
+('IACCSTS', 'L', 'LOCKED',               'VERROUILLE',         '2000-01-01', 'SYSTEM'),
+('IACCSTS', 'P', 'SUSPENDED - PAYMENT',  'SUSPENDU - PAIEMENT','2000-01-01', 'SYSTEM'),
+('IACCSTS', 'S', 'SUSPENDED',            'SUSPENDU',           '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'NOTREQUIRED',     'NOT REQUIRED',     'NON REQUIS',       '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'OUTSTANDING',     'OUTSTANDING',      'EN ATTENTE',       '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'SATISFIED',       'SATISFIED',        'SATISFAIT',        '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'SYSTEMCOLLECTED', 'SYSTEM COLLECTED', 'RECUEILLI',        '2000-01-01', 'SYSTEM');
+GO
+
 -- The IRP menu (CD_TAB/CD_FUNCTION of 02_security.sql): the cards of the IRP home page are level-3 tabs of application
 -- IRP under the ENT side-bar tab IRP (12), their items level-4 tabs naming a function; PageControllerForIRP sends a
 -- menu pick to the function's URL ("Controller;displayPage=Page") and sets the transaction the name stands for.
@@ -331,3 +345,34 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3200 AND 3219;
 GO
+CREATE TABLE dbo.MCS_DOCUMENT_REL_IRP (
+    ACCOUNT_NBR int NULL,
+    FL_NBR int NULL,
+    FL_EXP_CCYY int NULL,
+    FL_EXP_MM int NULL,
+    SUP_NBR int NULL,
+    VEH_ID int NULL,
+    DOC_NBR bigint NULL,
+    DOC_TYPE varchar(255) NULL,
+    MODULE_NAME varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_DOCUMENT (
+    DOC_NBR bigint NULL,
+    DOC_STAT_IND varchar(10) NULL,
+    DOC_REF_NBR bigint NULL,
+    QUEUE_ID bigint NULL,
+    ACCOUNT_NBR int NULL,
+    APPLICATION_TYPE varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
