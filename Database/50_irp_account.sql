@@ -304,6 +304,20 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_IR_CLIENT__ACCOUNT_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- The code tables of the account page (CD_TABLE_OF of 01_start.sql): the account statuses the code tests (A, I, S, L, P)
+-- and the document statuses of its proof-of-residency box (Constants.DocumentStatus).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('IACCSTS', 'A', 'ACTIVE',               'ACTIF',              '2000-01-01', 'SYSTEM'),
+('IACCSTS', 'I', 'INACTIVE',             'INACTIF',            '2000-01-01', 'SYSTEM'),
+('IACCSTS', 'L', 'LOCKED',               'VERROUILLE',         '2000-01-01', 'SYSTEM'),
+('IACCSTS', 'P', 'SUSPENDED - PAYMENT',  'SUSPENDU - PAIEMENT','2000-01-01', 'SYSTEM'),
+('IACCSTS', 'S', 'SUSPENDED',            'SUSPENDU',           '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'NOTREQUIRED',     'NOT REQUIRED',     'NON REQUIS',       '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'OUTSTANDING',     'OUTSTANDING',      'EN ATTENTE',       '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'SATISFIED',       'SATISFIED',        'SATISFAIT',        '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'SYSTEMCOLLECTED', 'SYSTEM COLLECTED', 'RECUEILLI',        '2000-01-01', 'SYSTEM');
+GO
+
 -- The IRP menu (CD_TAB/CD_FUNCTION of 02_security.sql): the cards of the IRP home page are level-3 tabs of application
 -- IRP under the ENT side-bar tab IRP (12), their items level-4 tabs naming a function; PageControllerForIRP sends a
 -- menu pick to the function's URL ("Controller;displayPage=Page") and sets the transaction the name stands for.
