@@ -133,7 +133,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             DataSet data = null;
             try
             {
-                data = _McsMiscellaneousDao.getMcsMiscellaneousDataSet(accountNbr, invoiceNbr, sessionNbr);
+                data = _McsMiscellaneousDao.getMcsMiscellaneousDataSet(accountNbr, sessionNbr, invoiceNbr); // the DAO takes the session before the invoice
             }
             catch (Exception e)
             {
