@@ -410,6 +410,26 @@ CREATE TABLE dbo.CD_GL_CODE_SRVC_TYPE (
 );
 GO
 
+CREATE TABLE dbo.CD_APP (
+    APP_ID varchar(10) NULL,
+    APP_DESC varchar(255) NULL,
+    APP_DISABLED_F varchar(1) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+-- The applications an invoice's PROGRAM_AREA names (the cart lists an invoice only with its application).
+INSERT INTO dbo.CD_APP (APP_ID, APP_DESC, APP_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('ENT', 'ENTERPRISE', 'N', '2000-01-01', 'SYSTEM'),
+ ('IRP', 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+ ('IFTA', 'IFTA', 'N', '2000-01-01', 'SYSTEM'),
+ ('O/O', 'PERMITS', 'N', '2000-01-01', 'SYSTEM');
+GO
+
 -- The miscellaneous fees (APP_TYPE holds "M": the fee screen lists these) and the GL codes their fees post to.
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, CD_EXP_DT, APP_TYPE, FEE_GL_CD, FEE_DISBURSE_CD, OVERRIDE_F, OR_SUPERVISOR_F, SRVC_FEE_AMT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('DUPRC', 'DUPLICATE RECEIPT', '2000-01-01', '9999-12-31', 'M', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),

@@ -29,6 +29,11 @@ namespace Utility.Standard.Util
         public AppError(string message)
         {
             this.message = message;
+            // A message file's text carries its type: "[I] ..." and "[W] ..." are no error (as getMessageType reads the type).
+            if (message != null && (message.StartsWith("[I]") || message.StartsWith("[W]")))
+            {
+                this._isError = false;
+            }
         }
 
         public AppError(string message, bool isError)

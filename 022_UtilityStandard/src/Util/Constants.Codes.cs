@@ -2241,8 +2241,9 @@ namespace Utility.Standard.Util
         }
         public static class InvoiceStatus
         {
-            public const string INVOICED = "INVOICED";
-            public const string PAID = "PAID";
+            // The codes MCS_INVOICE.INVOICE_STATUS holds (the invoice SQL tests 'I' and 'P'; the fee screens write "I").
+            public const string INVOICED = "I";
+            public const string PAID = "P";
         }
         public static class Irp
         {
