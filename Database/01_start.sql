@@ -113,7 +113,7 @@ GO
 -- The generic code table (CodeTableDaoSql: TABLE_NAME, TABLE_CD and its English and French texts).
 CREATE TABLE dbo.CD_TABLE_OF (
     TABLE_NAME          VARCHAR(30)   NOT NULL,
-    TABLE_CD            VARCHAR(30)   NOT NULL,
+    TABLE_CD            VARCHAR(40)   NOT NULL,
     TABLE_E             VARCHAR(500)  NULL,
     TABLE_F             VARCHAR(500)  NULL,
     CD_EFF_DT           DATETIME      NULL,
