@@ -172,7 +172,9 @@ namespace SqlServer
         {
             var expr = Emit(se.Expression);
             string name = se.ColumnName?.Value;
-            if (name == null && se.Expression is ColumnReferenceExpression c && c.MultiPartIdentifier != null) name = c.MultiPartIdentifier.Identifiers.Last().Value;
+            var column = se.Expression;
+            while (column is ParenthesisExpression pc) column = pc.Expression; // (PAY_REF_ID), as in SELECT DISTINCT(PAY_REF_ID), keeps the column's name
+            if (name == null && column is ColumnReferenceExpression c && c.MultiPartIdentifier != null) name = c.MultiPartIdentifier.Identifiers.Last().Value;
             if (xmlColumn != null) { name = xmlColumn; xmlColumn = null; }
             if (name == null) name = Unnamed + (++unnamed);
             var hint = TypeOf(se.Expression);
