@@ -135,6 +135,10 @@ namespace Utility.Standard.Util
             DateFormat = IsCanadianJurisdiction ? "dd/MM/yyyy" : "MM/dd/yyyy";
             FullDateFormat = DateFormat + " hh:mm:ss tt";
             IsIRPAppPresent = true;
+            // The IRP account number is the customer's CAN: the account search tests the entered CAN against the account
+            // numbers (IsAccountNumberExist), and the steps after a new account (the fleet) find the customer through the
+            // session's account number, which the new account's documents leave at the CAN.
+            IsAccountNoSameAsCAN = true;
             // An application is present when its path is configured (the ...ApplicationUrl start with the request's
             // address, so they are never blank).
             IsIFTAAppPresent = StringUtil.isNotBlank(UtilSettings._IFTAPath);

@@ -193,6 +193,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.FleetEdit:
+                case ControllerConstants.DisplayPage.IRP112_FLEET: // the fleet step of a transaction (IrpMainTransTab's Fleet tab, ProgramPredictor after the account)
                     {
                         ar = HandleFleetDetails(incommingFormCollection);
                     }
