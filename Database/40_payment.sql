@@ -107,6 +107,16 @@ CREATE TABLE dbo.MV_FIN_PAY_METHOD (
 );
 GO
 
+-- A payment method's row number (UID1): the DAO runs the procedure and reads its "seq".
+CREATE SEQUENCE dbo.SEQ_MV_FIN_PAY_METHOD__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE dbo.MV_FIN_PAY_METHOD_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR dbo.SEQ_MV_FIN_PAY_METHOD__UID1 AS seq;
+END
+GO
+
 CREATE TABLE dbo.MV_INVOICE_PAY (
     FINANCIAL_TRANS int NULL,
     INV_ID int NULL,
@@ -370,6 +380,47 @@ GO
 
 CREATE SEQUENCE dbo.SEQ_MV_CUST_CR_ESCROW__ESCROW_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
+
+-- A permit supplement (the permit program's; no one else creates it): the payment reads it for every invoice it takes,
+-- to name the invoice's program (new, updated permit) and its dates.
+CREATE TABLE dbo.MCS_PMT_SUP (
+    PERMIT_TYPE varchar(255) NULL,
+    CAN int NULL,
+    FL_NBR int NULL,
+    FL_EXP_CCYY int NULL,
+    SUP_NBR int NULL,
+    SUP_STAT_IND varchar(255) NULL,
+    INVOICE_NBR int NULL,
+    SUP_TYPE_IND varchar(255) NULL,
+    SUP_EFF_DT datetime NULL,
+    SESSION_NBR int NULL,
+    FINANCIAL_TRANS int NULL,
+    BILL_DT datetime NULL,
+    ORIG_INVOICE_NBR int NULL,
+    ORIG_INVOICE_DT datetime NULL,
+    INVOICE_DT datetime NULL,
+    PAYMENT_DT datetime NULL,
+    TRIP_PERMIT_TYPE varchar(255) NULL,
+    PERMIT_COUNT int NULL,
+    START_PERMIT_NBR varchar(255) NULL,
+    END_PERMIT_NBR varchar(255) NULL,
+    SHIPMENT_DT datetime NULL,
+    SUP_COMMENT varchar(4000) NULL,
+    INVOICE_GENERATED_F varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    ELEC_DEL_TYPE varchar(255) NULL,
+    ELEC_DEL_DTL varchar(255) NULL,
+    CASH_DR_ID int NULL,
+    OWNERSHIP_F varchar(255) NULL,
+    SUPPORT_USERID varchar(255) NULL
+);
+GO
+
 
 CREATE TABLE dbo.CD_SRVC_FEE_TYPE (
     FEE_GL_CD varchar(255) NULL,
