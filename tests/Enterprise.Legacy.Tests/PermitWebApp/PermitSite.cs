@@ -12,8 +12,9 @@ using Xunit;
 namespace Enterprise.Legacy.Tests.PermitWebApp
 {
     /// <summary>
-    /// 021 as README starts it: the SQL Server stand-in on the shipped Database scripts, and the site folder served
-    /// by stubs/WebHost under Mono (a copy whose settings name this run's stand-in port).
+    /// 021 as README starts it: the SQL Server stand-in on the shipped Database scripts, 004 (whose customer API the
+    /// permit services call), and the site folder served by stubs/WebHost under Mono (a copy whose settings name this
+    /// run's ports).
     /// </summary>
     public sealed class PermitSite : IDisposable
     {
@@ -26,7 +27,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            int sqlPort = FreePort(), webPort = FreePort();
+            int sqlPort = FreePort(), webPort = FreePort(), entPort = FreePort();
             Directory.CreateDirectory(temp);
             ConnectionString = "Server=localhost," + sqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1";
             Start("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll") + "\" --port " + sqlPort
@@ -35,11 +36,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Copy(Path.Combine(root, "021_PermitWebApp/src/PermitWebApp"), site);
             File.WriteAllText(Path.Combine(site, "web.config"), System.Text.RegularExpressions.Regex.Replace(
                 File.ReadAllText(Path.Combine(site, "web.config")), "localhost,[0-9]+;", "localhost," + sqlPort + ";"));
-            Replace(Path.Combine(site, "xml/Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
+            foreach (string folder in new[] { "XML", "Xml", "xml" }) // the folder and its two other spellings, copied as folders
+            {
+                Replace(Path.Combine(site, folder, "Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
+                Replace(Path.Combine(site, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
+            }
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", sqlPort); });
+            // 004, whose customer API the permit services call (EntApplicationUrl), on this run's stand-in.
+            string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
+            Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort, ent,
+                "ConnectionStrings__MainDatabase", ConnectionString, "ConnectionStrings__CviewDatabase1", ConnectionString,
+                "ConnectionStrings__CviewDatabase2", ConnectionString);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + site + "\" /PermitWebApp " + webPort);
             BaseUrl = "http://localhost:" + webPort + "/PermitWebApp/";
             WaitFor(() => Get("ErrorPage.aspx"));
+            WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", entPort); });
         }
 
         /// <summary>A browser's visit: its cookies, the Referer a click sends, no redirect followed.</summary>
@@ -64,6 +75,39 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
             try { return (HttpWebResponse)req.GetResponse(); }
             catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
+        }
+
+        /// <summary>
+        /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
+        /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
+        /// </summary>
+        public string HandOn(string userId, string irpFunction = null)
+        {
+            var context = new global::GenUtil.Util.SessionContext();
+            context.UserId = userId;
+            context.IsInternal = true;
+            context.OfficeId = "HQ";
+            context.UserLanguagePref = "E";
+            if (irpFunction != null) context.IrpFunction = irpFunction;
+            context.tokenValidfromTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
+            context.tokenValidToTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
+            string token = userId + DateTime.Now.ToString("MMddyyHHmmssff");
+            Sql("INSERT INTO dbo.MCS_SESSION_SERIALIZE (SESSION, USER_TOKEN) VALUES (@s, @t)",
+                "@s", global::GenUtil.Util.SerializationUtil.JsonSerializeObject(context), "@t", token);
+            string encrypted = ZenleVik.ZenleVik.EncryptData(token, "CELTICENC", global::GenUtil.Util.AppUtil.getCanadianTime());
+            return Uri.EscapeDataString(new global::GenUtil.Util.Base64Encoder().getEncoded(encrypted));
+        }
+
+        /// <summary>A WebForms postback of the page last read: its hidden fields and the given ones.</summary>
+        public HttpWebResponse PostBack(string path, Visit visit, string page, params string[] nameValues)
+        {
+            var form = new StringBuilder();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page,
+                "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Append(Uri.EscapeDataString(m.Groups[1].Value) + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            for (int i = 0; i < nameValues.Length; i += 2)
+                form.Append(Uri.EscapeDataString(nameValues[i]) + "=" + Uri.EscapeDataString(nameValues[i + 1]) + "&");
+            return Get(path, visit, form.ToString());
         }
 
         public static string Body(HttpWebResponse response)
@@ -93,9 +137,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
         }
 
-        void Start(string file, string args)
+        void Start(string file, string args, string folder = null, params string[] environment)
         {
-            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var info = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            if (folder != null) info.WorkingDirectory = folder;
+            for (int i = 0; i < environment.Length; i += 2) info.EnvironmentVariables[environment[i]] = environment[i + 1];
+            var p = Process.Start(info);
             p.OutputDataReceived += (s, e) => { };
             p.ErrorDataReceived += (s, e) => { };
             p.BeginOutputReadLine();
