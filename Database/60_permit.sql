@@ -51,10 +51,14 @@ INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME
 ('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
--- 101 the permit category.
+-- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM');
+('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
 GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit
@@ -218,6 +222,8 @@ CREATE TABLE coo.MCS_PERMIT_ODOW_SUP (
     FARM_PLATE_NBR              VARCHAR(20)    NULL,
     PRV_NBR_PUR_PERMIT          INT            NULL,
     NO_ACTIVE_PERMITS_PRV_YEAR  INT            NULL,
+    NBR_OF_IDENTICAL_PERMIT     SMALLINT       NULL,
+    REFS_AN_PERMIT_NBR          VARCHAR(20)    NULL,
     CREATE_TS                   DATETIME       NULL,
     CREATE_USERID               VARCHAR(30)    NULL,
     LAST_UPD_TS                 DATETIME       NULL,
@@ -275,5 +281,179 @@ CREATE TABLE coo.MCS_COMMENT_REL_CPARS (
     LAST_UPD_TS         DATETIME       NULL,
     LAST_UPD_USERID     VARCHAR(30)    NULL,
     OFFICE_ID           VARCHAR(10)    NULL
+);
+GO
+
+-- The special fields a permit type's screens show (PermitSpecialFieldDaoSql), by screen and user control.
+CREATE TABLE coo.MCS_PERMIT_SPL_FIELD (
+    BASE_JUR                CHAR(2)        NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    SCREEN_ID               INT            NOT NULL,
+    USERCONTROL_ID          INT            NOT NULL,
+    SP_F_ID                 INT            NOT NULL,
+    FIELD_NAME              VARCHAR(100)   NULL,
+    FIELD_NAME_F            VARCHAR(100)   NULL,
+    FIELD_STAT_IND          VARCHAR(1)     NULL,
+    FIELD_DESC              VARCHAR(500)   NULL,
+    FIELD_DESC_F            VARCHAR(500)   NULL,
+    FIELD_TYPE              VARCHAR(30)    NULL,
+    FIELD_VALD              VARCHAR(500)   NULL,
+    FIELD_OPTIONS           VARCHAR(4000)  NULL,
+    DEFAULT_VALUE           VARCHAR(500)   NULL,
+    ROW_ID                  INT            NULL,
+    COLUMN_ID               INT            NULL,
+    TABLE_ID                INT            NULL,
+    ENABLED_RULESETID       INT            NULL,
+    ENABLED_RULESET_VERSION INT            NULL,
+    VISIBLE_RULESETID       INT            NULL,
+    VISIBLE_RULESET_VERSION INT            NULL,
+    REQUIRE_RULESETID       INT            NULL,
+    REQUIRE_RULESET_VERSION INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_SPL_FIELD PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, SCREEN_ID, USERCONTROL_ID, SP_F_ID)
+);
+GO
+
+-- Code rows the load and dimension step names: the single load's description (UCSingleLoadDetails: T, C, O).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('LOADDESC', 'T', 'TOWING',    'REMORQUAGE',   '2000-01-01', 'SYSTEM'),
+('LOADDESC', 'C', 'CARRYING',  'TRANSPORT',    '2000-01-01', 'SYSTEM'),
+('LOADDESC', 'O', 'OPERATING', 'FONCTIONNEMENT', '2000-01-01', 'SYSTEM');
+GO
+
+-- Comment types by application (CdsDaoSql CD_COMMENT), the comment box of the permit steps lists those of O/O ("O").
+CREATE TABLE dbo.CD_COMMENT (
+    APPLICATION_TYPE    VARCHAR(5)     NOT NULL,
+    COMMENT_TYPE        VARCHAR(10)    NOT NULL,
+    CD_DESC             VARCHAR(100)   NULL,
+    CD_EFF_DT           DATETIME       NULL,
+    CD_EXP_DT           DATETIME       NULL,
+    DEL_ALLOWED         VARCHAR(1)     NULL,
+    HIST_F              VARCHAR(1)     NULL,
+    CREATE_TS           DATETIME       NULL,
+    CREATE_USERID       VARCHAR(30)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    WORKSTATION_ID      VARCHAR(50)    NULL,
+    CONSTRAINT PK_CD_COMMENT PRIMARY KEY (APPLICATION_TYPE, COMMENT_TYPE)
+);
+GO
+INSERT INTO dbo.CD_COMMENT (APPLICATION_TYPE, COMMENT_TYPE, CD_DESC, CD_EFF_DT, DEL_ALLOWED, HIST_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('O', 'PERMIT', 'PERMIT', '2000-01-01', 'Y', 'Y', '2000-01-01', 'SYSTEM');
+GO
+-- The comments' access levels (CommentView: P public, I internal).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ACSLVL', 'P', 'PUBLIC',   'PUBLIC',  '2000-01-01', 'SYSTEM'),
+('ACSLVL', 'I', 'INTERNAL', 'INTERNE', '2000-01-01', 'SYSTEM');
+GO
+
+-- A supplement's load and dimensions (McsPermitOdowLoadDimDaoSql), joined from MCS_PERMIT_ODOW_SUP.LD_UID.
+CREATE TABLE coo.MCS_PERMIT_ODOW_LOAD_DIM (
+    LD_UID                       INT            NOT NULL PRIMARY KEY,
+    AXLES                        SMALLINT       NULL,
+    AXLE_SPACING                 VARCHAR(500)   NULL,
+    AXLE_WGT                     VARCHAR(500)   NULL,
+    MCS_COMMENT                  VARCHAR(500)   NULL,
+    FNT_DECK_NOTUSED             DECIMAL(12,2)          NULL,
+    FNT_DECK_USED                DECIMAL(12,2)          NULL,
+    FNT_OH                       DECIMAL(12,2)          NULL,
+    GROUP_WGT                    DECIMAL(12,2)          NULL,
+    HOUSE_MOVE_LIC_NBR           VARCHAR(500)   NULL,
+    HOUSE_MOVER_LIC              VARCHAR(500)   NULL,
+    LAST_UPD_TS                  DATETIME       NULL,
+    LAST_UPD_USERID              VARCHAR(30)    NULL,
+    LD_CD                        VARCHAR(500)   NULL,
+    LD_HEIGHT                    DECIMAL(12,2)          NULL,
+    LD_LENGTH                    DECIMAL(12,2)          NULL,
+    LD_MFG                       VARCHAR(500)   NULL,
+    LD_WIDTH                     DECIMAL(12,2)          NULL,
+    OTHER_LD                     VARCHAR(500)   NULL,
+    RAR_DECK_NOTUSED             DECIMAL(12,2)          NULL,
+    RAR_DECK_USED                DECIMAL(12,2)          NULL,
+    RAR_OH                       DECIMAL(12,2)          NULL,
+    SERIAL_NBR                   VARCHAR(500)   NULL,
+    TOTAL_AXLE_SPACING           DECIMAL(12,2)          NULL,
+    OFFICE_ID                    VARCHAR(500)   NULL,
+    SPECIAL_WGT_F                VARCHAR(500)   NULL,
+    CARRIERS_IDENTIFICATION      VARCHAR(500)   NULL,
+    VCE_FILE_NBR                 VARCHAR(500)   NULL,
+    UNIT_NBR_GROUP               VARCHAR(500)   NULL,
+    VIN_GROUP                    VARCHAR(500)   NULL,
+    PLATE_NBR_GROUP              VARCHAR(500)   NULL,
+    MAKE                         VARCHAR(500)   NULL,
+    MODEL_NBR                    VARCHAR(500)   NULL,
+    VCE_AN_PERMIT_NBR            VARCHAR(500)   NULL,
+    LD_DESC                      VARCHAR(500)   NULL,
+    VEH_LENGTH                   DECIMAL(15,2)  NULL,
+    TRAILER_WIDTH                DECIMAL(15,2)  NULL,
+    TRAILER_LENGTH               DECIMAL(15,2)  NULL,
+    LD_WEIGHT                    INT            NULL,
+    MFG_RATING                   INT            NULL,
+    BILL_LADING_NBR              VARCHAR(500)   NULL,
+    GROSS_WEIGHT_HTA_F           VARCHAR(500)   NULL,
+    REG_GROSS_VEH_WEIGHT         INT            NULL,
+    OVER_ALL_LENGTH              DECIMAL(15,2)  NULL,
+    OVER_ALL_WIDTH               DECIMAL(15,2)  NULL,
+    OVER_ALL_HEIGHT              DECIMAL(15,2)  NULL,
+    DISASSEMBLE_LOAD_F           VARCHAR(500)   NULL,
+    ELRERIA_CARRIER_F            VARCHAR(500)   NULL,
+    IRP_APPORTIONED_CABCARD_F    VARCHAR(500)   NULL,
+    VCE_WEIGHT_TYPE              VARCHAR(500)   NULL,
+    CODE_TYPE                    VARCHAR(500)   NULL,
+    BOOM_F                       VARCHAR(500)   NULL,
+    CNTR_WGT_F                   VARCHAR(500)   NULL,
+    OUTRIGGER_F                  VARCHAR(500)   NULL,
+    AUX_WINCH_F                  VARCHAR(500)   NULL,
+    BOOM_SCOPED_F                VARCHAR(500)   NULL,
+    BOOM_SCOPED                  VARCHAR(500)   NULL,
+    CRANE_WGT_F                  VARCHAR(500)   NULL,
+    CRANE_WGT_LOC                VARCHAR(500)   NULL,
+    CRANE_WGT_DATE               DATETIME       NULL,
+    NBR_OF_AXLE_PWR_UNT          INT            NULL,
+    NO_OF_TIRES                  VARCHAR(500)   NULL,
+    TIRE_WIDTH                   VARCHAR(500)   NULL,
+    TIRE_RATING                  VARCHAR(500)   NULL,
+    AXLE_UID                     INT            NULL,
+    LOAD_CHART_UID               INT            NULL
+);
+GO
+
+-- A supplement's route (McsPermitRouteDaoSql), by ROUTE_UID and its sequence.
+CREATE TABLE coo.MCS_PERMIT_ROUTE (
+    ETR_407_F                    VARCHAR(4000)   NULL,
+    BRIDGES                      VARCHAR(4000)   NULL,
+    CREATE_TS                    DATETIME       NULL,
+    CREATE_USERID                VARCHAR(30)     NULL,
+    DESTINATION                  VARCHAR(4000)   NULL,
+    LAST_UPD_TS                  DATETIME       NULL,
+    LAST_UPD_USERID              VARCHAR(30)     NULL,
+    MUNCIPALITY_LIST             VARCHAR(4000)   NULL,
+    OFFICE_ID                    VARCHAR(10)     NULL,
+    ORIGIN                       VARCHAR(4000)   NULL,
+    ROUTE_DETAILS                VARCHAR(4000)   NULL,
+    ROUTE_DIRECTION              VARCHAR(4000)   NULL,
+    ROUTE_REASON                 VARCHAR(4000)   NULL,
+    ROUTE_STATUS                 VARCHAR(4000)   NULL,
+    ROUTE_UID                    INT            NOT NULL,
+    SEQ_NBR                      INT            NOT NULL,
+    TEMP_BARRIERS                VARCHAR(4000)   NULL,
+    TOTAL_DIST                   VARCHAR(4000)   NULL,
+    TRACTOR_PLATE_NBR            VARCHAR(4000)   NULL,
+    TRAILER_PLATE_NBR1           VARCHAR(4000)   NULL,
+    TRAILER_PLATE_NBR2           VARCHAR(4000)   NULL,
+    TRAILER_PLATE_NBR3           VARCHAR(4000)   NULL,
+    TRANSPONDER_NBR              VARCHAR(4000)   NULL,
+    VIA_POINTS                   VARCHAR(4000)   NULL,
+    WARNINGS                     VARCHAR(4000)   NULL,
+    BORDER_CROSSING_F            VARCHAR(4000)   NULL,
+    TRAVEL_GTA_F                 VARCHAR(4000)   NULL,
+    ROUTE_STATUS_DT              DATETIME       NULL,
+    VIA_ROUTES                   VARCHAR(4000)   NULL,
+    LANE_TYPE                    VARCHAR(4000)   NULL,
+    VIA_ROUTES_REPLACED          VARCHAR(4000)   NULL,
+    CONSTRAINT PK_MCS_PERMIT_ROUTE PRIMARY KEY (ROUTE_UID, SEQ_NBR)
 );
 GO

@@ -71,7 +71,7 @@ namespace SqlServer
                 TSqlFragment sub = null;
                 if (byStart.TryGetValue(i, out var l)) sub = l.FirstOrDefault(n => n != self && order[n] > me && n.LastTokenIndex <= b);
                 if (sub != null) { sb.Append(Emit(sub)); i = sub.LastTokenIndex; continue; }
-                // T-SQL ends a number where a letter starts ("WHERE 1=1ORDER BY", MvRoleDaoSql's role list); SQLite does not.
+                // T-SQL reads a number run into a word as two tokens ("WHERE 1=1ORDER BY", MvRoleDaoSql); SQLite needs the space.
                 if (sb.Length > 0 && char.IsDigit(sb[sb.Length - 1]) && tokens[i].Text.Length > 0 && char.IsLetter(tokens[i].Text[0])) sb.Append(' ');
                 sb.Append(tokens[i].Text);
             }
@@ -174,7 +174,9 @@ namespace SqlServer
         {
             var expr = Emit(se.Expression);
             string name = se.ColumnName?.Value;
-            if (name == null && se.Expression is ColumnReferenceExpression c && c.MultiPartIdentifier != null) name = c.MultiPartIdentifier.Identifiers.Last().Value;
+            var column = se.Expression;
+            while (column is ParenthesisExpression pc) column = pc.Expression; // (PAY_REF_ID), as in SELECT DISTINCT(PAY_REF_ID), keeps the column's name
+            if (name == null && column is ColumnReferenceExpression c && c.MultiPartIdentifier != null) name = c.MultiPartIdentifier.Identifiers.Last().Value;
             if (xmlColumn != null) { name = xmlColumn; xmlColumn = null; }
             if (name == null) name = Unnamed + (++unnamed);
             var hint = TypeOf(se.Expression);
