@@ -582,7 +582,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             foreach (string id in ids.Split(','))
             {
                 int value;
-                if (int.TryParse(id.Trim(), out value))
+                // The services pass StringUtil.getCommaSeparatedStringFromArray's list, which quotes each id ('12','13').
+                if (int.TryParse(id.Trim().Trim('\''), out value))
                 {
                     safeIds.Add(value.ToString());
                 }

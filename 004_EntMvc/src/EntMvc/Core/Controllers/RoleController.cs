@@ -160,6 +160,12 @@ namespace EntMvc.Core.Controllers
         {
             ActionResult actionResult = null;
 
+            // The page's script refused a blank name before posting (RequiredProps RoleName); the server never checked, so a
+            // page without that script reached the insert and MV_ROLE refused a null ROLE_NAME.
+            if (StringUtil.isBlank(model.RoleName))
+            {
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", AppResources.lblRoleName));
+            }
             if (StringUtil.isNotBlank(model.RoleName))
             {
                 // Duplicate names are checked only when adding. The match ignores case and stops
