@@ -73,6 +73,7 @@ CREATE TABLE dbo.MV_ROLE_WIDGET_HIST (
     CREATE_USERID    varchar(50)   NULL,
     LAST_UPD_TS      datetime      NULL,
     LAST_UPD_USERID  varchar(50)   NULL,
+    SUPPORT_USERID   varchar(50)   NULL,
     OFFICE_ID        varchar(10)   NULL,
     WORKSTATION_ID   varchar(50)   NULL
 );
