@@ -160,3 +160,9 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2001 AND 2010;
 GO
+
+-- The role every mobile user gets (UserManagement's mobile user pages and the registration form look it up by the name
+-- DRIVER); it has no menu.
+INSERT INTO dbo.MV_ROLE (ROLE_ID, ROLE_NAME, ROLE_DESC, ROLE_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3, 'DRIVER', 'DRIVER', 'N', '2000-01-01', 'SYSTEM');
+GO
