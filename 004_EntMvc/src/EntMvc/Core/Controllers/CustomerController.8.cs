@@ -76,8 +76,9 @@ namespace EntMvc.Core.Controllers
                     // The command string is positional, with fields split by CmndStrSep.
                     // "CViewObject" comes first, LegalName third, and DBA after a long run of
                     // empty fields. Adding or dropping one separator shifts DBA to a different
-                    // field for whatever splits CurrentData.
-                    webContext.CurrentData = _ServiceUtil.getCelticEncrypted("CViewObject" + Constants.CmndStrSep + Constants.CmndStrSep + mdlCustomerInquirySearch.LegalName + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + mdlCustomerInquirySearch.DBA + Constants.CmndStrSep);
+                    // field for whatever splits CurrentData: the details page reads DBA at 19 and the TIN at 20 (one
+                    // separator more put the DBA in the TIN field).
+                    webContext.CurrentData = _ServiceUtil.getCelticEncrypted("CViewObject" + Constants.CmndStrSep + Constants.CmndStrSep + mdlCustomerInquirySearch.LegalName + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + Constants.CmndStrSep + mdlCustomerInquirySearch.DBA + Constants.CmndStrSep);
                 }
                 return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.CustomerProfileDetails.ToString() });
             }
