@@ -451,3 +451,98 @@ CREATE TABLE dbo.MCS_DOCUMENT_REL_IRP (
 GO
 CREATE SEQUENCE dbo.SEQ_MCS_DOCUMENT__DOC_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
+
+-- The safety (PRISM) census the census pages search, show and add to (PrismCensusDaoSql): the census of carriers by
+-- USDOT number, the carriers' target history and their vehicles.
+CREATE TABLE dbo.MCS_IR_PRISM_CENSUS (
+    US_DOT_NBR        int           NOT NULL PRIMARY KEY,
+    FILE_TYPE         varchar(5)    NULL,
+    RECORD_TYPE       varchar(5)    NULL,
+    ICC_NBR1          varchar(10)   NULL,
+    ICC_NBR2          varchar(10)   NULL,
+    ICC_NBR3          varchar(10)   NULL,
+    TIN_TYP           varchar(2)    NULL,
+    TIN_NBR           varchar(9)    NULL,
+    LEGAL_NAME        varchar(120)  NULL,
+    DBA_NAME          varchar(120)  NULL,
+    PHYS_STREET       varchar(60)   NULL,
+    PHYS_CITY         varchar(40)   NULL,
+    PHYS_STATE_CD     varchar(2)    NULL,
+    PHYS_ZIP_CD       varchar(10)   NULL,
+    PHYS_COUNTY_CD    varchar(5)    NULL,
+    OFF_PHONE_NBR     varchar(15)   NULL,
+    MAIL_STREET       varchar(60)   NULL,
+    MAIL_CITY         varchar(40)   NULL,
+    MAIL_STATE_CD     varchar(2)    NULL,
+    MAIL_ZIP_CD       varchar(10)   NULL,
+    MAIL_COUNTY_CD    varchar(5)    NULL,
+    CARRIER_STATUS_CD varchar(2)    NULL,
+    CREATED_DT        datetime      NULL,
+    ADDED_DT          datetime      NULL,
+    UPDATED_DT        datetime      NULL,
+    USER_ID           varchar(50)   NULL,
+    CARRIER_TYPE      varchar(2)    NULL,
+    INTERSTATE        varchar(1)    NULL,
+    INTERSTATE_HAZ    varchar(1)    NULL,
+    INTRASTATE        varchar(1)    NULL,
+    INTRASTATE_HAZ    varchar(1)    NULL,
+    MCSIP_STEP        varchar(5)    NULL,
+    MCSIP_DT          datetime      NULL,
+    SAFESTAT_SCORE    varchar(10)   NULL,
+    SAFESTAT_DATE     datetime      NULL,
+    NAME_ALPHA        varchar(120)  NULL,
+    MCS150_UPD_DATE   datetime      NULL,
+    LAST_UPD_TS       datetime      NULL,
+    LAST_UPD_USERID   varchar(50)   NULL,
+    WORKSTATION_ID    varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_IR_PRISM_CARRIER (
+    US_DOT_NBR            int           NOT NULL,
+    TARGET_HIST_DT        datetime      NOT NULL,
+    TARGET_HIST_IND       varchar(2)    NULL,
+    FILE_TYPE             varchar(5)    NULL,
+    RECORD_TYP            varchar(5)    NULL,
+    MCSIP_FLAG            varchar(1)    NULL,
+    LEGAL_NAME            varchar(120)  NULL,
+    DBA_NAME              varchar(120)  NULL,
+    PHYS_STREET           varchar(60)   NULL,
+    PHYS_CITY             varchar(40)   NULL,
+    PHYS_COUNTY_CD        varchar(5)    NULL,
+    PHYS_STATE_CD         varchar(2)    NULL,
+    PHYS_ZIP_CD           varchar(10)   NULL,
+    MCSIP_STEP            varchar(5)    NULL,
+    MCSIP_STEP_DT         datetime      NULL,
+    SAFE_STAT_IND         varchar(2)    NULL,
+    SAFE_STAT_DT          datetime      NULL,
+    TIN_TYP               varchar(2)    NULL,
+    TIN                   int           NULL,
+    CREATED_DT            datetime      NULL,
+    MCMIS_LAST_UPD_DT     datetime      NULL,
+    MCMIS_LAST_UPD_USERID varchar(50)   NULL,
+    LAST_UPD_TS           datetime      NULL,
+    LAST_UPD_USERID       varchar(50)   NULL,
+    WORKSTATION_ID        varchar(50)   NULL,
+    CONSTRAINT PK_MCS_IR_PRISM_CARRIER PRIMARY KEY (US_DOT_NBR, TARGET_HIST_DT)
+);
+GO
+CREATE TABLE dbo.MCS_IR_PRISM_VEH (
+    US_DOT_NBR          int           NOT NULL,
+    VIN                 varchar(25)   NOT NULL,
+    PLATE_NBR           varchar(15)   NOT NULL,
+    REG_JUR             varchar(2)    NOT NULL,
+    FILE_TYPE           varchar(5)    NULL,
+    RECORD_TYPE         varchar(5)    NULL,
+    REG_EFFECTIVE_DT    datetime      NULL,
+    REG_EXPIRY_DT       datetime      NULL,
+    MAKE                varchar(10)   NULL,
+    MODEL_YEAR          int           NULL,
+    CAR_FILE_CREATED_DT datetime      NULL,
+    VEH_FILE_CREATED_DT datetime      NULL,
+    TARGET_HIST_IND     varchar(2)    NULL,
+    TARGET_HIST_DT      datetime      NULL,
+    LAST_UPD_TS         datetime      NULL,
+    LAST_UPD_USERID     varchar(50)   NULL,
+    WORKSTATION_ID      varchar(50)   NULL
+);
+GO
