@@ -48,7 +48,7 @@ namespace SqlServer
         {
             SchemaObjectName or NamedTableReference or FunctionCall or LeftFunctionCall or RightFunctionCall or ConvertCall or CastCall
                 or TryConvertCall or TryCastCall or ParameterlessCall or GlobalVariableExpression or VariableReference or NextValueForExpression
-                or IIfCall or SelectScalarExpression or OffsetClause or SchemaObjectFunctionTableReference => true,
+                or IIfCall or SelectScalarExpression or OffsetClause or SchemaObjectFunctionTableReference or PivotedTableReference => true,
             UnqualifiedJoin u => u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply,
             QuerySpecification q => q.TopRowFilter != null || q.ForClause != null,
             StringLiteral s => s.IsNational,
@@ -122,6 +122,7 @@ namespace SqlServer
                         throw Refuse("the table function " + string.Join(".", sf.SchemaObject.Identifiers.Select(i => i.Value)));
                     return " json_each(tsql_xml_nodes(" + (sf.SchemaObject.DatabaseIdentifier != null ? "[" + sf.SchemaObject.DatabaseIdentifier.Value + "]." : "")
                         + "[" + sf.SchemaObject.SchemaIdentifier.Value + "], " + Emit(sf.Parameters[0]) + ")) AS [" + sf.Alias.Value + "] ";
+                case PivotedTableReference pv: return Pivot(pv);
                 case OffsetClause o: return " LIMIT " + Emit(o.FetchExpression ?? (ScalarExpression)new IntegerLiteral { Value = "-1" }) + " OFFSET " + Emit(o.OffsetExpression) + " ";
             }
             return Default(f);
@@ -187,6 +188,35 @@ namespace SqlServer
                 && fc.FunctionName.Value.ToUpperInvariant() is "MAX" or "MIN" or "SUM" or "ISNULL" or "COALESCE")
                 ColumnOf[name] = cr.MultiPartIdentifier.Identifiers.Last().Value;
             return expr + " AS [" + name + "]";
+        }
+
+        /// <summary>
+        /// (SELECT ...) dt PIVOT (AGG(v) FOR c IN ([a], [b])) pt: the derived table grouped by its other columns, one
+        /// AGG(CASE WHEN c = 'a' THEN v END) column for each value named (MvFinPayMethodDaoSql's payment by currency).
+        /// </summary>
+        string Pivot(PivotedTableReference pv)
+        {
+            if (!(pv.TableReference is QueryDerivedTable dt) || dt.Alias == null || !(dt.QueryExpression is QuerySpecification qs) || pv.ValueColumns.Count != 1)
+                throw Refuse("PIVOT other than over a derived table (SELECT ...) of one value column");
+            var names = new List<string>();
+            foreach (var e in qs.SelectElements)
+            {
+                var n = e is SelectScalarExpression se ? se.ColumnName?.Value ?? (se.Expression is ColumnReferenceExpression c && c.MultiPartIdentifier != null ? c.MultiPartIdentifier.Identifiers.Last().Value : null) : null;
+                if (n == null) throw Refuse("PIVOT over a SELECT whose columns are not all named");
+                names.Add(n);
+            }
+            string pivot = pv.PivotColumn.MultiPartIdentifier.Identifiers.Last().Value, value = pv.ValueColumns[0].MultiPartIdentifier.Identifiers.Last().Value;
+            var keep = names.Where(n => !n.Equals(pivot, StringComparison.OrdinalIgnoreCase) && !n.Equals(value, StringComparison.OrdinalIgnoreCase)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            string agg = pv.AggregateFunctionIdentifier.Identifiers.Last().Value.ToUpperInvariant(), src = "[" + dt.Alias.Value + "]";
+            if (!passThrough.Contains(agg)) throw Refuse("PIVOT with the aggregate " + agg);
+            var cols = keep.Select(k => src + ".[" + k + "] AS [" + k + "]").ToList();
+            foreach (var i in pv.InColumns)
+            {
+                cols.Add(agg + "(CASE WHEN " + src + ".[" + pivot + "] = " + Quote(i.Value) + " THEN " + src + ".[" + value + "] END) AS [" + i.Value + "]");
+                ColumnOf[i.Value] = value;
+            }
+            return " (SELECT " + string.Join(", ", cols) + " FROM (" + Emit(qs) + ") AS " + src + (keep.Count > 0 ? " GROUP BY " + string.Join(", ", keep.Select(k => src + ".[" + k + "]")) : "")
+                + ") AS [" + (pv.Alias?.Value ?? "__pivot") + "] ";
         }
 
         /// <summary>The T-SQL type of an expression where the text tells it.</summary>

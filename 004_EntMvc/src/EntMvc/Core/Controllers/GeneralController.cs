@@ -153,6 +153,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.Default:
 				case ControllerConstants.DisplayPage.GENERALDashboard: // BasePageController: FINANCE, INVENTORY, USER_MANAGEMENT from another app (?item, tabId)
 				case ControllerConstants.DisplayPage.GeneralSearch: // BusinessDay's open and close end here, with their message
+				case ControllerConstants.DisplayPage.DEFAULT: // the payment collection's end (PaymentCollectionController.RedirectToApplication), with the receipt
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:
