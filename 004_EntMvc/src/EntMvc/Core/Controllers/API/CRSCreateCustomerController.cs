@@ -30,7 +30,7 @@ namespace EntMvc.Core.Controllers.API
 
 			try
 			{
-				response = _iCustomerCommandService.CreateCustomer(request, webContext.ToSessionContext());
+				response = _iCustomerCommandService.CreateCustomer(request, callerSession().ToSessionContext());
 			}
 			catch (Exception ex)
 			{
@@ -47,7 +47,7 @@ namespace EntMvc.Core.Controllers.API
 
 			try
 			{
-				response = _iCustomerCommandService.UpdateCustomer(request, webContext.ToSessionContext());
+				response = _iCustomerCommandService.UpdateCustomer(request, callerSession().ToSessionContext());
 			}
 			catch (Exception ex)
 			{
@@ -55,6 +55,9 @@ namespace EntMvc.Core.Controllers.API
 			}
 			return response;
 		}
+		// The parameterless base constructor reads no session (webContext stays null): the caller's session is read here.
+		private WebSessionContext callerSession() => webContext ?? Utility.Core.SessionExtensions.GetSessionContext(HttpContext.Session);
+
 		public override ActionResult ProcessRequest(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, Utility.Standard.Util.ControllerConstants.DisplayPage displayPage)
 		{
 			throw new System.NotSupportedException();

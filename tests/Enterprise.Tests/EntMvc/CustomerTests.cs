@@ -1,0 +1,116 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004's customers as a clerk enters and finds them: the customer menu, the new customer's search, details and
+    /// confirmation, the customer inquiry's grid, the customer 360 (EntSite: the stand-in and the app's own start).
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class CustomerTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        /// <summary>New Client: the search by TIN and name (exempt), the details with both addresses, the confirmation.</summary>
+        private void enter(string name, string tin, string email)
+        {
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", tin), ("LegalName", name), ("ChkExempCode", "true"));
+            Assert.EndsWith("/Customer/ProcessRequest/EnterCustomerPhase1", site.Location);
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", tin), ("BN", tin), ("LegalName", name), ("EmailID", email),
+                ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"),
+                ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER " + name), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+            Assert.Contains(name, site.Text);                      // the confirmation shows what was entered
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+        }
+
+        private string inquiry(params (string, string)[] criteria)
+        {
+            var fields = new (string, string)[] { ("AccountNo", ""), ("USDOT", ""), ("BN", ""), ("ParentRin", ""), ("NscNumber", ""), ("LegalName", ""), ("ClientType", ""), ("DbaName", ""), ("HistCheck", "False") };
+            foreach (var c in criteria) fields[Array.FindIndex(fields, f => f.Item1 == c.Item1)] = c;
+            return site.grid("Customer/getCustListForEnq", fields);
+        }
+
+        [Fact]
+        public void Customers_entered_through_the_pages_are_saved_and_found_by_name_TIN_and_number()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "987654321", "beta@example.com");
+
+            Assert.Equal("ACME TRUCKING", site.scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = 1"));
+            Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT_ADDR WHERE CAN = 2")));
+            Assert.Equal("NEW CUSTOMER BETA FREIGHT", site.scalar("SELECT C.COMMENT_TXT FROM dbo.MCS_COMMENT C JOIN dbo.MCS_COMMENT_REL_COMMON R ON R.COMMENT_NBR = C.COMMENT_NBR WHERE R.COMMENT_IDX = '2' AND R.COMMENT_IDX_TYPE = 'ACCOUNTNO'"));
+
+            site.menu("CLIENTINQUIRY");
+            Assert.Contains("\"1\",\"\",\"123456789\",\"\",\"ACME TRUCKING\"", inquiry(("LegalName", "ACME")));
+            Assert.Contains("BETA FREIGHT", inquiry(("BN", "987654321")));
+            Assert.Contains("BETA FREIGHT", inquiry(("AccountNo", "2")));
+            Assert.Contains("\"aaData\":[]", inquiry(("LegalName", "ZULU")));
+        }
+
+        [Fact]
+        public void The_customer_360_shows_the_customer_a_clerk_names()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+
+            site.menu("CUST_DASHBOARD");
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_CONTINUE"), ("Can", "1"));
+
+            Assert.Contains("ACME TRUCKING", site.Text);
+            Assert.Contains("ACME@EXAMPLE.COM", site.Text);
+            Assert.Contains("100 MAIN ST", site.Text);
+        }
+
+        [Fact]
+        public void A_new_customer_search_without_criteria_is_refused_with_its_message()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("New Client");
+
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", ""), ("cviewCheck", "false"));
+
+            Assert.Contains("Enter the", site.Text);                // ENTCLT250: parent RIN, NSC number or exemption
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT")));
+        }
+
+        [Fact]
+        public void The_search_without_TIN_hands_the_name_and_DBA_to_the_new_customer_s_details()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("NEW_CLIENT_WITHOUT_TIN_USDOT");
+
+            site.post("Customer/ProcessRequest/CustomerWithoutTIN_USDOT", ("form_button_Name", "SEARCH"), ("LegalName", "GAMMA HAULING"), ("DBA", "GAMMA"));
+
+            Assert.EndsWith("/Customer/ProcessRequest/CustomerProfileDetails", site.Location);
+            Assert.Matches("id=\"DBA\"[^>]*value=\"GAMMA\"", site.Page);
+            Assert.Matches("id=\"TIN\"[^>]*value=\"\"", site.Page);
+            Assert.Matches("id=\"LegalName\"[^>]*value=\"GAMMA HAULING\"", site.Page);
+        }
+
+        [Fact]
+        public void A_census_record_added_through_its_pages_is_found_by_the_census_search()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+            site.post("Census/ProcessRequest/CENSUS_SEARCH", ("form_button_Name", "CLK_ADD"));
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", "1234567"), ("TinType", "E"), ("TIN", "123456789"),
+                ("LegalName", "ACME TRUCKING"), ("PhysicalStreet", "100 MAIN ST"), ("PhysicalCity", "COLUMBUS"), ("PhysicalStateCode", "OH"), ("ZIP", "43215"),
+                ("CarrierStatusCode", "A"), ("CarrierType", "A"), ("Interstate", "Y"));
+            Assert.Contains("001234567", site.Text);                 // the confirmation
+            site.post("Census/ProcessRequest/CENSUS_VIEW", ("form_button_Name", "CLK_PROCEED"));
+
+            Assert.Contains("The census record is added.", site.Text);
+            Assert.Equal("ACME TRUCKING", site.scalar("SELECT LEGAL_NAME FROM dbo.MCS_IR_PRISM_CENSUS WHERE US_DOT_NBR = 1234567"));
+            var search = new (string, string)[] { ("sColumns", "US_DOT_NBR"), ("USDOT", ""), ("LegalName", "ACME"), ("DbaName", ""), ("Zip", "") };
+            Assert.Contains("\"123456789\",\"001234567\"", site.grid("Census/getCensusList", search));
+            Assert.Contains("\"aaData\":[]", site.grid("Census/getCensusList", ("sColumns", "US_DOT_NBR"), ("USDOT", "999"), ("LegalName", ""), ("DbaName", ""), ("Zip", "")));
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using Unity;
+using Utility.Standard.Interface;
+using Utility.Standard.Util;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004 as a user meets it (the way SignInTests starts it): the SQL Server stand-in on the shipped Database scripts,
+    /// the app started by its own Program from its output folder, a browser with its cookies and referrer that fills in
+    /// the page it was last given (its hidden fields, selected options and the fields the test names) and presses a button.
+    /// </summary>
+    public sealed class EntSite : IDisposable
+    {
+        private readonly (IUtilSettings, IIrpSettings, IAppUtil, IAppSettings) published =
+            (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings);
+        private readonly string root = Directory.CreateTempSubdirectory("entsite").FullName;
+        private readonly SqlServer.Tds.TdsServer sql;
+        private readonly string connection;
+        private readonly IDisposable app;
+        private readonly int port;
+        private readonly HttpClient browser;
+
+        /// <summary>The page the browser shows now.</summary>
+        public string Page { get; private set; } = string.Empty;
+        public HttpStatusCode Status { get; private set; }
+        /// <summary>Where the last post or menu pick sent the browser (a redirect's target), or null.</summary>
+        public string Location { get; private set; }
+
+        public EntSite()
+        {
+            sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
+            connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
+            browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string[] args =
+            {
+                "--contentRoot=" + Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"),
+                "--urls=http://127.0.0.1:" + port,
+                "--ConnectionStrings:MainDatabase=" + connection,
+                "--ConnectionStrings:CviewDatabase1=" + connection,
+                "--ConnectionStrings:CviewDatabase2=" + connection,
+                "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
+            };
+            var container = new UnityContainer();
+            container.AddNewExtension<Unity.Interception.Interception>();
+            var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args, container).Build();
+            app = host;
+            host.Start();
+        }
+
+        public void Dispose()
+        {
+            browser.Dispose();
+            app.Dispose();
+            sql.Dispose();
+            (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = published;
+        }
+
+        private static string Repository
+        {
+            get
+            {
+                string dir = AppContext.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "Database"))) dir = Path.GetDirectoryName(dir);
+                return dir;
+            }
+        }
+
+        private string url(string path) => "http://127.0.0.1:" + port + (path.StartsWith("/") ? path : "/Enterprise/" + path);
+
+        private void send(HttpRequestMessage request)
+        {
+            request.Headers.Referrer = new Uri(url("/Enterprise/"));
+            HttpResponseMessage response = browser.SendAsync(request).Result;
+            Status = response.StatusCode;
+            Location = response.Headers.Location == null ? null : new Uri(new Uri(url("/")), response.Headers.Location).PathAndQuery;
+            if ((int)Status / 100 == 3)
+            {
+                string to = Location;
+                get(to);
+                Location = to;                                     // where this request sent the browser
+                return;
+            }
+            Page = response.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Opens a page (redirects followed).</summary>
+        public void get(string path) => send(new HttpRequestMessage(HttpMethod.Get, url(path)));
+
+        /// <summary>Signs in through the sign-in form.</summary>
+        public void signIn(string user, string password)
+        {
+            get("/Enterprise/");
+            post("Login/ProcessRequest/LOGIN_PAGE", ("UserName", user), ("Password", password), ("form_button_Name", "Login"));
+        }
+
+        /// <summary>Picks a menu item (PVMenu, as the home page's cards do).</summary>
+        public void menu(string function) => get("PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString(function) + "&tabId=11");
+
+        /// <summary>
+        /// Posts the page last shown to <paramref name="path"/> as a browser would (its inputs, ticked boxes only, each
+        /// list's selected or else first option), the named fields set; a name starting with "+" adds a value.
+        /// </summary>
+        public void post(string path, params (string name, string value)[] fields)
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            foreach (Match field in Regex.Matches(Page, "<input[^>]*>|<select[^>]*>.*?</select>", RegexOptions.Singleline))
+            {
+                string tag = Regex.Match(field.Value, "^<[^>]*>").Value, name = attribute(tag, "name");
+                if (name == null) continue;
+                if (tag.StartsWith("<select"))
+                {
+                    Match chosen = Regex.Match(field.Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected");
+                    Match first = Regex.Match(field.Value, "<option[^>]*value=\"([^\"]*)\"");
+                    form.Add(new KeyValuePair<string, string>(name, WebUtility.HtmlDecode(chosen.Success ? chosen.Groups[1].Value + chosen.Groups[2].Value : first.Success ? first.Groups[1].Value : string.Empty)));
+                    continue;
+                }
+                string type = attribute(tag, "type") ?? "text";
+                if (type == "submit" || type == "button") continue;
+                if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(tag, "\\schecked")) continue;
+                form.Add(new KeyValuePair<string, string>(name, attribute(tag, "value") ?? string.Empty));
+            }
+            foreach (var (name, value) in fields)
+            {
+                if (name.StartsWith("+")) { form.Add(new KeyValuePair<string, string>(name.Substring(1), value)); continue; }
+                form.RemoveAll(f => f.Key == name);
+                form.Add(new KeyValuePair<string, string>(name, value));
+            }
+            send(new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) });
+        }
+
+        /// <summary>The name of the field of the page's tab tree (the role pages) that holds <paramref name="tabId"/>, its Selected box.</summary>
+        public string tab(string tree, int tabId)
+        {
+            Match m = Regex.Match(Page, "name=\"(" + tree + "MenuComponentList[^\"]*)\\.TabId\" value=\"" + tabId + "\"");
+            return m.Groups[1].Value + ".Selected";
+        }
+
+        /// <summary>The grid's data request (DataTables' paging and sort fields and the page's search fields), its JSON.</summary>
+        public string grid(string path, params (string name, string value)[] fields)
+        {
+            var form = new List<KeyValuePair<string, string>>
+            {
+                new("sEcho", "1"), new("iDisplayStart", "0"), new("iDisplayLength", "25"), new("sColumns", "CAN"), new("iSortCol_0", "0"), new("sSortDir_0", "asc"),
+            };
+            form.RemoveAll(f => fields.Any(g => g.name == f.Key));
+            form.AddRange(fields.Select(f => new KeyValuePair<string, string>(f.name, f.value)));
+            var request = new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) };
+            request.Headers.Referrer = new Uri(url("/Enterprise/"));
+            return browser.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private static string attribute(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        /// <summary>The page's text (its tags removed).</summary>
+        public string Text => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Page, "<[^>]+>", " "), "\\s+", " "));
+
+        public object scalar(string text)
+        {
+            using var db = new SqlConnection(connection);
+            db.Open();
+            using var command = new SqlCommand(text, db);
+            return command.ExecuteScalar();
+        }
+    }
+}

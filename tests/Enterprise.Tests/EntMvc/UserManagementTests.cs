@@ -1,0 +1,145 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004's user management as the administrator and the users meet it: users created with a role at an office and
+    /// updated, roles made of menu functions, the password changed at the first sign-in and reset when forgotten, the
+    /// user report (EntSite: the stand-in and the app's own start).
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class UserManagementTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        /// <summary>Create User: the form with one role row (ticked to add), then the confirmation's Proceed.</summary>
+        private void create(string userId, string name, string roleId, string roleName, bool confirm = true)
+        {
+            site.menu("CREATE_USER");
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("UserId", userId), ("UserName", name),
+                ("UserType", "I"), ("Status", "A"), ("EmailAddress", userId + "@example.com"), ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"),
+                ("UserLanguagePref", "E"), ("DefaultLocationId", "HQ"), ("MainframeUserId", "MF" + userId),
+                ("+RoleList.index", "0"), ("RoleList[0].RoleId", roleId), ("RoleList[0].RoleName", roleName), ("RoleList[0].LocationId", "HQ"), ("RoleList[0].Location", "HQ"));
+            if (confirm) site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+        }
+
+        /// <summary>The first sign-in: the reset page asks for a new password and a secret question.</summary>
+        private void firstSignIn(string userId, string password)
+        {
+            site.signIn(userId, "Temp#1234");
+            Assert.Contains("/UserManagement/ProcessRequest/RenderResetPasswordPage", site.Location);
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"),
+                ("SecretAnwer", "DAYTON"), ("Password", password), ("ConfirmPassword", password));
+            Assert.Contains("The password of " + userId + " is changed.", site.Text);
+        }
+
+        [Fact]
+        public void A_user_is_created_with_a_role_updated_and_listed_in_the_user_report()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK1", "FIRST CLERK", "1", "ADMINISTRATOR", confirm: false);
+            Assert.Contains("FIRST CLERK", site.Text);               // the confirmation
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Contains("User CLERK1 is created.", site.Text);   // on the home page
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_USER_ROLE WHERE USER_ID = 'CLERK1' AND LOC_ID = 'HQ'")));
+
+            site.menu("UPDATE_USER");
+            Assert.Contains("CLERK1", site.grid("UserManagement/BindUpdateUserGrid", ("sColumns", "USER_ID"), ("UserID", "CLERK"), ("UserName", ""),
+                ("AccountNo", ""), ("Status", ""), ("Role", ""), ("UserType", ""), ("SrvcLocation", "")));
+            site.post("UserManagement/ProcessRequest/DisplayPage164", ("form_button_Name", "SELECT"), ("grid_argument", "CLERK1"));
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("UserName", "FIRST CLERK RENAMED"));
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Equal("FIRST CLERK RENAMED", site.scalar("SELECT USER_NAME FROM dbo.MV_USER WHERE USER_ID = 'CLERK1'"));
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_USER_ROLE WHERE USER_ID = 'CLERK1'")));
+
+            site.menu("USER_REPORT");
+            site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("UserType", "I"), ("UserId", "ALL"),
+                ("Status", "ALL"), ("RoleId", "ALL"), ("ElecDevType", "D"));
+            Assert.Contains("The User's Report is shown", site.Text);
+        }
+
+        [Fact]
+        public void A_user_id_already_taken_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            create("ADMIN", "ANOTHER ADMIN", "1", "ADMINISTRATOR", confirm: false);
+
+            Assert.Contains("This User Id is already taken.", site.Text);
+            Assert.Equal("AGENCY ADMINISTRATOR", site.scalar("SELECT USER_NAME FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'"));
+        }
+
+        [Fact]
+        public void A_role_made_of_chosen_functions_gives_its_user_that_menu()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADD_ROLE");
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnIn"), ("RoleName", "CUSTCLERK"), ("RoleDesc", "CUSTOMER CLERK"),
+                ("DefaultTab", "11"), ("RoleDisabledF", "N"), (site.tab("UnAssign", 2504), "true"), (site.tab("UnAssign", 2505), "true"), (site.tab("UnAssign", 32), "true"));
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnOut"), (site.tab("Assign", 2505), "true"));   // the 360 back out
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"));
+            Assert.Contains("CUSTOMER INQUIRY", site.Text);          // the confirmation's tree
+            site.post("Role/ProcessRequest/CreateRoleView", ("form_button_Name", "btnProceed"));
+            Assert.Contains("Role CUSTCLERK is created.", site.Text);
+
+            int role = Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_ROLE WHERE ROLE_NAME = 'CUSTCLERK'"));
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_ROLE_TAB WHERE ROLE_ID = " + role + " AND TAB_ID = 2504")));
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_ROLE_TAB WHERE ROLE_ID = " + role + " AND TAB_ID = 2505")));
+            create("CLERK2", "SECOND CLERK", role.ToString(), "CUSTCLERK");
+            firstSignIn("CLERK2", "Cust#2468a");
+            site.signIn("CLERK2", "Cust#2468a");
+
+            Assert.Contains("CUSTOMER INQUIRY", site.Text);
+            Assert.DoesNotContain("CUSTOMER 360", site.Text);
+            Assert.DoesNotContain("CREATE USER", site.Text);
+        }
+
+        [Fact]
+        public void A_role_without_name_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADD_ROLE");
+
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"), ("RoleName", ""), ("RoleDesc", "NO NAME"), ("DefaultTab", "11"));
+
+            Assert.Contains("Role Name is required.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_ROLE WHERE ROLE_DESC = 'NO NAME'")));
+        }
+
+        [Fact]
+        public void A_forgotten_password_is_reset_with_the_secret_answer_given_at_the_first_sign_in()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK3", "THIRD CLERK", "1", "ADMINISTRATOR");
+            firstSignIn("CLERK3", "Abc#2345x");
+
+            site.get("/Enterprise/");                                  // the sign-in page (signed out)
+            site.get("Login/ProcessRequest/FORGET_PASSWORD");         // its forgotten password link
+            site.post("UserManagement/ProcessRequest/MODIFY_PASS_CINIC_FORGET_PWD_PAGE", ("form_button_Name", "PROCEED"), ("UserId", "CLERK3"),
+                ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "DAYTON"));
+            Assert.EndsWith("/UserManagement/ProcessRequest/CaravanReset", site.Location);
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("Password", "Xyz#7654a"), ("ConfirmPassword", "Xyz#7654a"));
+            Assert.Contains("The password of CLERK3 is changed.", site.Text);
+
+            site.signIn("CLERK3", "Xyz#7654a");
+            Assert.Contains("/PVMenu/ProcessRequest/Enterprise", site.Location);
+        }
+
+        [Fact]
+        public void A_new_password_that_differs_from_its_confirmation_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK4", "FOURTH CLERK", "1", "ADMINISTRATOR");
+            site.signIn("CLERK4", "Temp#1234");
+
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"),
+                ("SecretAnwer", "DAYTON"), ("Password", "Abc#2345y"), ("ConfirmPassword", "Abc#2345z"));
+
+            Assert.Contains("The password and its confirmation differ.", site.Text);
+            Assert.Equal("Temp#1234", site.scalar("SELECT TOP 1 USER_PASSWORD FROM dbo.MV_USER_SECURITY WHERE USER_ID = 'CLERK4' ORDER BY LAST_UPD_TS DESC"));
+        }
+    }
+}
