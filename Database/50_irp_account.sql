@@ -303,6 +303,8 @@ GO
 
 CREATE SEQUENCE dbo.SEQ_MCS_IR_CLIENT__ACCOUNT_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
+CREATE SEQUENCE dbo.SEQ_MCS_FL_ADDR__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
 
 -- The code tables of the account page (CD_TABLE_OF of 01_start.sql): the account statuses the code tests (A, I, S, L, P)
 -- and the document statuses of its proof-of-residency box (Constants.DocumentStatus).
@@ -316,6 +318,18 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('DOCSTAT', 'OUTSTANDING',     'OUTSTANDING',      'EN ATTENTE',       '2000-01-01', 'SYSTEM'),
 ('DOCSTAT', 'SATISFIED',       'SATISFIED',        'SATISFAIT',        '2000-01-01', 'SYSTEM'),
 ('DOCSTAT', 'SYSTEMCOLLECTED', 'SYSTEM COLLECTED', 'RECUEILLI',        '2000-01-01', 'SYSTEM');
+GO
+
+-- The fleet page's lists: the fleet types the code tests (Constants.CMVFleetTypes) and the commodity class it names.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('FLTTYPE', 'Full_Fee_Fleet',          'FULL FEE FLEET',          'PARC A PLEIN TARIF',      '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Full_Fee_Power',          'FULL FEE POWER',          'TRACTEURS A PLEIN TARIF', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Foreign_Power_Fleet',     'FOREIGN POWER FLEET',     'PARC DE TRACTEURS ETRANGERS', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Annual_Trailer_Fleet',    'ANNUAL TRAILER FLEET',    'PARC DE REMORQUES ANNUEL', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Permanent_Trailer_Fleet', 'PERMANENT TRAILER FLEET', 'PARC DE REMORQUES PERMANENT', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Rental_Trailer_Fleet',    'RENTAL TRAILER FLEET',    'PARC DE REMORQUES DE LOCATION', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Logo_Fleet_Type',         'LOGO FLEET',              'PARC LOGO',               '2000-01-01', 'SYSTEM'),
+('COMMCLS', 'A', 'ALL COMMODITIES', 'TOUTES MARCHANDISES', '2000-01-01', 'SYSTEM');
 GO
 
 -- The IRP menu (CD_TAB/CD_FUNCTION of 02_security.sql): the cards of the IRP home page are level-3 tabs of application
@@ -361,6 +375,34 @@ CREATE TABLE dbo.MCS_COMMENT_REL_IRP (
     WGT_GROUP_NBR int NULL,
     OFFICE_ID varchar(255) NULL,
     WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.CD_COUNTY (
+    CNTY_ABBR varchar(255) NULL,
+    HUT_CNTY_CD int NULL,
+    CNTY_NAME varchar(255) NULL,
+    CAN int NULL,
+    FL_NBR int NULL,
+    FL_EXP_CCYY int NULL,
+    FL_EXP_MM int NULL,
+    ADDR_TYPE_IND varchar(10) NULL,
+    APP_TYPE_IND varchar(10) NULL,
+    ADDR_SRVC_TS datetime NULL,
+    FIPS_CNTY_CD int NULL,
+    FIPS_JUR_CD int NULL,
+    CD_EFF_DT datetime NULL,
+    CD_EXP_DT datetime NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    ADDRESS varchar(255) NULL,
+    CITY varchar(255) NULL,
+    POST_CD varchar(255) NULL,
+    JUR varchar(255) NULL,
+    VENDER_ACC int NULL
 );
 GO
 

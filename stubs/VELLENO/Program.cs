@@ -1,7 +1,8 @@
 // Stand-in for VELLENO, the SOAP connector (ConnectorWebServiceDelegate.callMFConnectMgr) in front of the licensing
 // system's mainframe transactions, which 012 GenOutbound's OutputHandlerImpl calls at EndpointAddresses:VELLENOProxyURL.
 // Called members only: the registrant enquiry (VRSX50-REG-ENQUIRY) that 019's IRP account search sends for the
-// customer's parent RIN. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
+// customer's parent RIN, and the fleet registration (VRSR56-CREATE-FLEET-UPDATE) a new fleet sends, answered with a
+// new fleet RIN. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. Any other transaction is answered with an error status naming it.
 // Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
@@ -75,6 +76,13 @@ namespace VELLENO
                     reply.Add(Status("1", "REG0001", "REGISTRANT " + rin + " NOT FOUND"));
                 }
             }
+            else if (message.Name.LocalName.Replace("-", "") == "VRSR56CREATEFLEETUPDATE")
+            {
+                // A new fleet registered for the parent RIN: the licensing system gives it its own RIN.
+                reply = new XElement("VRSR56-CREATE-FLEET-UPDATE",
+                    new XElement("HEADER", new XElement("TRAN", transaction), new XElement("TIMESTAMP", DateTime.Now.ToString("yyyyMMddHHmmssffff"))),
+                    new XElement("REG", new XElement("RIN", NextFleetRin())), Status("0", null, null));
+            }
             else
             {
                 reply.Add(Status("1", "GEN0001", "THE VELLENO STAND-IN DOES NOT HANDLE " + message.Name.LocalName));
@@ -85,6 +93,16 @@ namespace VELLENO
         static XElement Status(string status, string number, string text)
         {
             return new XElement("MSGS", new XElement("STATUS", status), new XElement("MSGNUM", number), new XElement("MSGTXT", text));
+        }
+
+        /// <summary>A RIN no fleet holds yet: above the fleets' RINs in the agency's database, in a range of their own.</summary>
+        static int NextFleetRin()
+        {
+            using var db = new SqlConnection(connection);
+            db.Open();
+            object max = new SqlCommand("SELECT MAX(FL_RIN) FROM dbo.MCS_IR_FL", db).ExecuteScalar();
+            int last = max == null || max == DBNull.Value ? 0 : Convert.ToInt32(max);
+            return Math.Max(last, 800000000) + 1;
         }
 
         /// <summary>The registrant of a RIN: the newest customer rows whose parent RIN it is, the physical and mailing addresses.</summary>

@@ -34,9 +34,10 @@ namespace Utility.Standard.Util
         }
         public static class AddressTypeCode
         {
-            public const string MAILING_ADDRESS = "MAILING_ADDRESS";
-            public const string PHYSICAL_ADDRESS = "PHYSICAL_ADDRESS";
-            public const string SHIPPING_ADDRESS = "SHIPPING_ADDRESS";
+            // The address type codes as stored and compared ("P", "M", "S"), as IFTAConstants.AddressTypeCode holds them.
+            public const string MAILING_ADDRESS = "M";
+            public const string PHYSICAL_ADDRESS = "P";
+            public const string SHIPPING_ADDRESS = "S";
         }
         public static class AddressTypeParty
         {
