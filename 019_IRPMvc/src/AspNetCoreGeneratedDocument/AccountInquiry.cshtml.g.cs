@@ -89,11 +89,11 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("\r\n                        </div>\r\n                    </div>\r\n");
                 WriteLiteral("\r\n                </div>\r\n            </div>\r\n        </div>\r\n    </div>\r\n");
                 WriteLiteral("    <div class=\"bottom-button middleButton\">\r\n        <ul>\r\n            <li>");
-                Write(Html.cButton(Buttons.SearchSubmit));
+                Write(Html.cButton(Buttons.BTN_NX_NEXT));
                 WriteLiteral("</li>\r\n            <li>");
-                Write(Html.cButton(Buttons.Clear));
+                Write(Html.cButton(Buttons.BTN_NX_CLEAR));
                 WriteLiteral("</li>\r\n            <li>");
-                Write(Html.cButton(Buttons.Home));
+                Write(Html.cButton(Buttons.BTN_NX_EXIT));
                 WriteLiteral("</li>\r\n            <li>");
                 Write(Html.cButton(Buttons.Help, HelpModule.HelpModule_Account));
                 WriteLiteral("</li>\r\n        </ul>\r\n    </div>\r\n");
