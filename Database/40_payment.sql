@@ -107,6 +107,16 @@ CREATE TABLE dbo.MV_FIN_PAY_METHOD (
 );
 GO
 
+-- A payment method's row number (UID1): the DAO runs the procedure and reads its "seq".
+CREATE SEQUENCE dbo.SEQ_MV_FIN_PAY_METHOD__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE dbo.MV_FIN_PAY_METHOD_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR dbo.SEQ_MV_FIN_PAY_METHOD__UID1 AS seq;
+END
+GO
+
 CREATE TABLE dbo.MV_INVOICE_PAY (
     FINANCIAL_TRANS int NULL,
     INV_ID int NULL,
@@ -120,6 +130,9 @@ CREATE TABLE dbo.MV_INVOICE_PAY (
     WORKSTATION_ID varchar(255) NULL,
     OFFICE_ID varchar(255) NULL
 );
+GO
+
+CREATE SEQUENCE dbo.SEQ_MV_INVOICE_PAY__PAY_REF_ID AS int START WITH 1 INCREMENT BY 1;
 GO
 
 CREATE TABLE dbo.MV_INVOICE_PAY_CANCEL (
@@ -365,6 +378,50 @@ CREATE TABLE dbo.MV_CUST_CR_ESCROW (
 );
 GO
 
+CREATE SEQUENCE dbo.SEQ_MV_CUST_CR_ESCROW__ESCROW_NBR AS int START WITH 1 INCREMENT BY 1;
+GO
+
+-- A permit supplement (the permit program's; no one else creates it): the payment reads it for every invoice it takes,
+-- to name the invoice's program (new, updated permit) and its dates.
+CREATE TABLE dbo.MCS_PMT_SUP (
+    PERMIT_TYPE varchar(255) NULL,
+    CAN int NULL,
+    FL_NBR int NULL,
+    FL_EXP_CCYY int NULL,
+    SUP_NBR int NULL,
+    SUP_STAT_IND varchar(255) NULL,
+    INVOICE_NBR int NULL,
+    SUP_TYPE_IND varchar(255) NULL,
+    SUP_EFF_DT datetime NULL,
+    SESSION_NBR int NULL,
+    FINANCIAL_TRANS int NULL,
+    BILL_DT datetime NULL,
+    ORIG_INVOICE_NBR int NULL,
+    ORIG_INVOICE_DT datetime NULL,
+    INVOICE_DT datetime NULL,
+    PAYMENT_DT datetime NULL,
+    TRIP_PERMIT_TYPE varchar(255) NULL,
+    PERMIT_COUNT int NULL,
+    START_PERMIT_NBR varchar(255) NULL,
+    END_PERMIT_NBR varchar(255) NULL,
+    SHIPMENT_DT datetime NULL,
+    SUP_COMMENT varchar(4000) NULL,
+    INVOICE_GENERATED_F varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    ELEC_DEL_TYPE varchar(255) NULL,
+    ELEC_DEL_DTL varchar(255) NULL,
+    CASH_DR_ID int NULL,
+    OWNERSHIP_F varchar(255) NULL,
+    SUPPORT_USERID varchar(255) NULL
+);
+GO
+
+
 CREATE TABLE dbo.CD_SRVC_FEE_TYPE (
     FEE_GL_CD varchar(255) NULL,
     CD_DESC varchar(4000) NULL,
@@ -408,6 +465,26 @@ CREATE TABLE dbo.CD_GL_CODE_SRVC_TYPE (
     LAST_UPD_USERID varchar(255) NULL,
     WORKSTATION_ID varchar(255) NULL
 );
+GO
+
+CREATE TABLE dbo.CD_APP (
+    APP_ID varchar(10) NULL,
+    APP_DESC varchar(255) NULL,
+    APP_DISABLED_F varchar(1) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+-- The applications an invoice's PROGRAM_AREA names (the cart lists an invoice only with its application).
+INSERT INTO dbo.CD_APP (APP_ID, APP_DESC, APP_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('ENT', 'ENTERPRISE', 'N', '2000-01-01', 'SYSTEM'),
+ ('IRP', 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+ ('IFTA', 'IFTA', 'N', '2000-01-01', 'SYSTEM'),
+ ('O/O', 'PERMITS', 'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- The miscellaneous fees (APP_TYPE holds "M": the fee screen lists these) and the GL codes their fees post to.
@@ -460,4 +537,12 @@ SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 27
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2700 AND 2712;
+GO
+-- Where a receipt or invoice goes (DELTYPE): shown (D), e-mailed (E), printed (P), faxed (F); the payment collection adds
+-- its own "M" (e-mail with the PDF).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('DELTYPE', 'D', 'DISPLAY', 'AFFICHER', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('DELTYPE', 'E', 'EMAIL', 'COURRIEL', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('DELTYPE', 'P', 'PRINT', 'IMPRIMER', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('DELTYPE', 'F', 'FAX', 'TELECOPIE', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO
