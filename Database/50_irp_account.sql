@@ -406,3 +406,19 @@ CREATE TABLE dbo.CD_COUNTY (
 );
 GO
 
+CREATE TABLE dbo.MCS_IR_CLIENT_AUDIT_PERCENT (
+    ACCOUNT_NBR int NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    FL_NBR smallint NULL,
+    SUP_NBR smallint NULL,
+    INVOICE_DT datetime NULL,
+    PERCENT_ASSESSED decimal(15,2) NULL,
+    ADJUSTMENT_REASON varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL
+);
+GO
+

@@ -177,6 +177,7 @@ namespace IRPMvc.Core.Controllers
                     response = HandleIRPAccountDetail(incommingFormCollection);
                     break;
                 case DisplayPage.IRPAccountView:
+                case DisplayPage.AccountView: // the account inquiry grid's view link (AccountView?id=...)
                     response = HandleIRPAccountView(incommingFormCollection);
                     break;
                 case DisplayPage.AccountInquiry:
