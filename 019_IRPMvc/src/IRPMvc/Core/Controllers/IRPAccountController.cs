@@ -174,6 +174,7 @@ namespace IRPMvc.Core.Controllers
                     response = HandleIRPAccountSearch(incommingFormCollection);
                     break;
                 case DisplayPage.IRPAccountDetail:
+                case DisplayPage.MainMenu: // the update-account search's onward step: the account page of the account it chose
                     response = HandleIRPAccountDetail(incommingFormCollection);
                     break;
                 case DisplayPage.IRPAccountView:
