@@ -422,3 +422,24 @@ CREATE TABLE dbo.MCS_IR_CLIENT_AUDIT_PERCENT (
 );
 GO
 
+CREATE TABLE dbo.MCS_PWR_ATTORNEY (
+    CAN int NULL,
+    CLIENT_APP_TYPE varchar(255) NULL,
+    FL_NBR int NULL,
+    FL_EXP_CCYY int NULL,
+    SEQ_NBR int NULL,
+    PWR_SRVC_TS datetime NULL,
+    ATTORNEY_NAME varchar(255) NULL,
+    ATTORNEY_PHONE varchar(255) NULL,
+    ATTORNEY_PHONE_EXT varchar(255) NULL,
+    ATTORNEY_STATUS_IND varchar(10) NULL,
+    ATTORNEY_STATUS_EFF_DT datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    ATTORNEY_EMAIL varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    FL_SRVC_TS datetime NULL
+);
+GO
+
