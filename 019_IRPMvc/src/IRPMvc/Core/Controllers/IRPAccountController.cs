@@ -174,9 +174,11 @@ namespace IRPMvc.Core.Controllers
                     response = HandleIRPAccountSearch(incommingFormCollection);
                     break;
                 case DisplayPage.IRPAccountDetail:
+                case DisplayPage.MainMenu: // the update-account search's onward step: the account page of the account it chose
                     response = HandleIRPAccountDetail(incommingFormCollection);
                     break;
                 case DisplayPage.IRPAccountView:
+                case DisplayPage.AccountView: // the account inquiry grid's view link (AccountView?id=...)
                     response = HandleIRPAccountView(incommingFormCollection);
                     break;
                 case DisplayPage.AccountInquiry:
