@@ -422,6 +422,35 @@ CREATE TABLE dbo.MCS_PMT_SUP (
 GO
 
 
+-- A refund of a payment (issue 28's refunds own its rows; no one else creates it): the cancellation of a payment
+-- looks for refunds of its financial transaction first.
+CREATE TABLE dbo.MCS_REFUND_TRANS (
+    REFUND_STATUS_DT datetime NULL,
+    FINANCIAL_TRANS int NULL,
+    REFUND_TRANS int NULL,
+    REFUND_STATUS_IND varchar(255) NULL,
+    AP_DISTRIBUTION_DT datetime NULL,
+    REFUND_TYPE_IND varchar(255) NULL,
+    REFUND_M_USD decimal(18,2) NULL,
+    ESCROW_NBR int NULL,
+    REFUND_M_CAD decimal(18,2) NULL,
+    REFUND_APPV_USERID varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    DEN_REASON_CD varchar(4000) NULL,
+    LAST_UPD_TS datetime NULL,
+    TRANS_TYPE_IND varchar(255) NULL,
+    REASON_CD varchar(4000) NULL,
+    APPLY_REFUND_FEE_F varchar(255) NULL,
+    WARRANT_NBR varchar(255) NULL,
+    DUPLICATE_F varchar(255) NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
+
 CREATE TABLE dbo.CD_SRVC_FEE_TYPE (
     FEE_GL_CD varchar(255) NULL,
     CD_DESC varchar(4000) NULL,

@@ -237,12 +237,13 @@ namespace Utility.Standard.Util
             public const string WebprocessingSuffix = "WebprocessingSuffix";
         }
         public static bool CaptureAddressOnVehiclePage { get; set; }
+        /// <summary>MV_CART.CART_STAT_IND codes, as the cart queries compare them ('O', 'S', 'P', 'D').</summary>
         public static class CartStatus
         {
-            public const string DELETED = "DELETED";
-            public const string OPEN = "OPEN";
-            public const string PAID = "PAID";
-            public const string SAVED = "SAVED";
+            public const string DELETED = "D";
+            public const string OPEN = "O";
+            public const string PAID = "P";
+            public const string SAVED = "S";
         }
         public static class CartStatusTemp
         {

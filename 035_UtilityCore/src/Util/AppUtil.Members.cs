@@ -904,14 +904,15 @@ namespace Utility.Core.Util
         }
 
         /// <summary>
-        /// Every field whose value is 0 (or blank) gets the required-field error.
+        /// Every field entered as 0 gets the not-valid error (GEN1226); a blank field passes (its one caller, the
+        /// cancel-payment search, takes any one of cart id, account and payment number).
         /// </summary>
         public AppErrors ValidateForNonZeroFields(IDictionary<string, string> fields, string ApplicationType)
         {
             AppErrors errors = new AppErrors();
             foreach (KeyValuePair<string, string> field in fields)
             {
-                if (StringUtil.isBlank(field.Value) || StringUtil.ConvertToDecimal(field.Value) == 0)
+                if (StringUtil.isNotBlank(field.Value) && StringUtil.ConvertToDecimal(field.Value) == 0)
                 {
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1226", new[] { field.Key }));
                 }

@@ -21,7 +21,8 @@ namespace Utility.Standard.Util.IRP
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 file =Constants.AppSettings.StatusCheckFilePath;
-                xmlDocument.Load(Constants.AppUtil.getServerMapPathForAsync(file.Replace("~", string.Empty).Replace(Convert.ToChar('/'), '\\')));
+                // getServerMapPathForAsync turns '/' into the system's separator (the '\\' this wrote named no file off Windows)
+                xmlDocument.Load(Constants.AppUtil.getServerMapPathForAsync(file.Replace("~", string.Empty)));
                 XmlNodeList objXMLNodeList = xmlDocument.FirstChild.NextSibling.SelectNodes(appLevel);
                 
                     if (objXMLNodeList[0].HasChildNodes)

@@ -154,6 +154,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.GENERALDashboard: // BasePageController: FINANCE, INVENTORY, USER_MANAGEMENT from another app (?item, tabId)
 				case ControllerConstants.DisplayPage.GeneralSearch: // BusinessDay's open and close end here, with their message
 				case ControllerConstants.DisplayPage.DEFAULT: // the payment collection's end (PaymentCollectionController.RedirectToApplication), with the receipt
+				case ControllerConstants.DisplayPage.ApplicationMenuDisplay: // the cancelled payment's end (CancelPaymentController), with its message
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:
