@@ -62,7 +62,9 @@ public partial class PaymentCollectionController : BaseController
             var paymentVo = new PaymentVM( new PaymentVo());
 
             var buttonName = payCollModel.form_button_Name;
-            if (buttonName is Buttons.STARTOVER or Buttons.ADDPAYMENT or Buttons.DELETE or Buttons.UPDATE)
+            // The card button's new line is a card line too (UICRD, or the debit type a debit line already has): left
+            // without a pay type it was no payment, and the validation refused the card payment (ENTPAY33).
+            if (buttonName is Buttons.STARTOVER or Buttons.ADDPAYMENT or Buttons.DELETE or Buttons.UPDATE or Buttons.CREDITCARD)
             {
                 creditcardPayList = payCollModel.CreditCardPaymentCurrencyType == "CAD" ?
                                 payCollModel.paymentVosCAD.Where(a => a.PayType.equalsIgnoreCaseOr(new string[] { "CICRD", "CIDEC" })).ToList() :

@@ -146,7 +146,8 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 uicOutput = new UICOutput
                 {
                     ResponseDto = tokenResponseDto,
-                    Status = tokenResponseDto.Status
+                    Status = tokenResponseDto.Status,
+                    AppErrors = appErrors // the gateway's refusal is added below (a new UICOutput has none: it threw)
                 };
 
                 // Check error messages from response.   
@@ -233,7 +234,8 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 uicOutput = new UICOutput
                 {
                     ResponseDto = getPaymentInfoResponseDto,
-                    Status = getPaymentInfoResponseDto.Status
+                    Status = getPaymentInfoResponseDto.Status,
+                    AppErrors = appErrors // the gateway's refusal is added below (a new UICOutput has none: it threw)
                 };
 
                 // Check error messages from response.
