@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// The cashier's programs as the README starts them: the SQL Server stand-in (Database/, and one customer, account 500001),
+    /// 019 (004's miscellaneous fee looks the account up there, and a payment asks it for the invoices' supplements), the card
+    /// gateway stand-in (stubs/MIWebPayment: every card declined) and 004, each from its output folder on a free port. 004
+    /// reads a copy of its Config.xml with the keys these jobs need (CollectionRoles, max_allowed_payment_type,
+    /// TimeOutForGenerateReport, ProductionLiveDate, InternalUrlForRestApi), the status edit matrix and the gateway's address
+    /// given on its command line.
+    /// </summary>
+    public sealed class CashierProgram : IDisposable
+    {
+        public readonly int SqlPort = FreePort(), WebPort = FreePort(), IrpPort = FreePort(), GatewayPort = FreePort();
+        private readonly List<Process> processes = new List<Process>();
+        private readonly string data = Path.Combine(Path.GetTempPath(), "cashier-test-" + Guid.NewGuid().ToString("N") + ".db");
+        private readonly string config = Path.Combine(Path.GetTempPath(), "cashier-config-" + Guid.NewGuid().ToString("N") + ".xml");
+        public const int Account = 500001;
+        public static string Today => DateTime.Today.ToString("MM/dd/yyyy");
+
+        public CashierProgram()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            processes.Add(Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database")));
+            Wait(SqlPort);
+            Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'P', '1 MAIN ST', 'SPRINGFIELD', 'IL', '62701', 'US', '2026-01-01', 'TEST');");
+
+            string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
+            string keys = "    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + IrpPort + "/\" />\n"
+                + "    <add key=\"CollectionRoles\" value=\"ADMINISTRATOR\" />\n    <add key=\"max_allowed_payment_type\" value=\"3\" />\n"
+                + "    <add key=\"TimeOutForGenerateReport\" value=\"5\" />\n    <add key=\"ProductionLiveDate\" value=\"01/01/2000\" />\n";
+            string xml = File.ReadAllText(Path.Combine(ent, "Config/Config.xml"));
+            foreach (Match key in Regex.Matches(keys, "key=\"([^\"]+)\"")) xml = Regex.Replace(xml, "\\s*<add key=\"" + key.Groups[1].Value + "\"[^>]*/>", "");
+            int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
+            File.WriteAllText(config, xml.Substring(0, config0) + "\n" + keys + xml.Substring(config0));
+
+            string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
+            processes.Add(Start(Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database));
+            processes.Add(Start(Path.Combine(root, "stubs/MIWebPayment/bin/Debug/net10.0"), "MIWebPayment.dll --port " + GatewayPort));
+            processes.Add(Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
+                + " \"--AppSettings:mcs:commonKeys:ConfigFile=" + config + "\" --AppSettings:mcs:commonKeys:StatusCheck=~/Xml/StatusCheck.xml"
+                + " --EndpointAddresses:MIWebPayment=http://localhost:" + GatewayPort + "/"));
+            Wait(IrpPort);
+            Wait(GatewayPort);
+            Wait(WebPort);
+        }
+
+        public string ConnectionString => "Server=localhost," + SqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false";
+
+        public string Url(string path) => "http://localhost:" + WebPort + "/Enterprise" + path;
+
+        public object Scalar(string query)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                SqlCommand command = connection.CreateCommand();
+                command.CommandText = query;
+                return command.ExecuteScalar();
+            }
+        }
+
+        public void Execute(string batch)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                SqlCommand command = connection.CreateCommand();
+                command.CommandText = batch;
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>ADMIN (role ADMINISTRATOR, office HQ) signed in.</summary>
+        public Cashier SignIn()
+        {
+            var cashier = new Cashier(this);
+            cashier.Get("/");
+            cashier.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            return cashier;
+        }
+
+        private readonly object dayLock = new object();
+
+        /// <summary>Today's business day open at HQ and a cash drawer initialized for ADMIN, once for the tests that take payments.</summary>
+        public void OpenDayAndDrawer()
+        {
+            lock (dayLock)
+            {
+                if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM dbo.MV_CASH_DR WHERE DR_STAT = 'O'")) > 0) return;
+                Cashier cashier = SignIn();
+                if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM dbo.MV_BUSINESS_DAY")) == 0)
+                {
+                    cashier.Menu("OPEN_BUSINESS_DAY");
+                    cashier.Press("Update", ("BusDt", Today), ("UsBusFlAmt", "200.00"));
+                    cashier.Press("Proceed");
+                }
+                cashier.Menu("CASH_DRAWER_INITIALIZE");
+                cashier.Press("Btn_Proceed", ("Cash", "150.00"));
+                cashier.Press("Btn_Proceed");
+            }
+        }
+
+        /// <summary>A miscellaneous fee (two duplicate receipts at 10.00) invoiced to account 500001; its invoice number.</summary>
+        public int InvoiceFee(Cashier cashier)
+        {
+            cashier.Menu("MISCELLANEOUS_FEE");
+            cashier.Press("proceed", ("CustomerNbr", Account.ToString()));
+            cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", Today), ("receiptdate", Today),
+                ("FeeDetailRows[0].Quntity", "2"), ("FeeDetailRows[0].Adjustment", "0.00"), ("FeeDetailRows[0].FeeAmount", "10.00"));
+            cashier.Press("proceed");
+            return Convert.ToInt32(Scalar("SELECT MAX(INVOICE_NBR) FROM dbo.MCS_INVOICE"));
+        }
+
+        /// <summary>
+        /// The invoice put in a cart (the cart service 019 and the application pages call), picked on the cart page (the selection
+        /// names the invoice's cart) and taken to the payment collection page; that page.
+        /// </summary>
+        public string ToPaymentCollection(Cashier cashier, int invoice)
+        {
+            int session = Convert.ToInt32(Scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string push = "{\"appCan\":" + Account + ",\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice + ",\"locId\":\"HQ\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\","
+                + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}";
+            string pushed;
+            using (var http = new HttpClient())
+                pushed = http.PostAsync(Url("/API/MaintainCart/pushInvoiceTocart"), new StringContent(push, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            Assert.Contains("\"successFlag\":\"Y\"", pushed);
+            string cart = Regex.Match(pushed, "\"cartId\":(\\d+)").Groups[1].Value;
+            cashier.Menu("CART_PAYMENT");
+            cashier.Press("Search", ("AccountNo", Account.ToString()));
+            cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", Account.ToString()), ("AllTransaction", "false"),
+                ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
+            string selected = Account + "^" + Account + "%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:" + Account + ";MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D"; // the cart the invoice is in follows its amount
+            cashier.Press("Pay", ("AccountNo", Account.ToString()), ("payerAccountNo", Account.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today), ("addToCartInvoiceNbr", selected));
+            return cashier.Press("Proceed");
+        }
+
+        public sealed class Cashier
+        {
+            private readonly CashierProgram program;
+            private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
+            private string referrer;
+            public string Page { get; private set; } = "";
+            public string Address { get; private set; } = "";
+
+            public Cashier(CashierProgram program) { this.program = program; }
+
+            public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, program.Url(path)));
+
+            public string Post(string path, params (string, string)[] fields) =>
+                Send(new HttpRequestMessage(HttpMethod.Post, path.StartsWith("http") ? path : program.Url(path))
+                { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
+
+            public string Menu(string item) => Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString(item) + "&tabId=11");
+
+            /// <summary>The page's form posted as its button would post it: its fields, these changed, and the button's name.</summary>
+            public string Press(string button, params (string, string)[] changed)
+            {
+                (string action, List<(string, string)> fields) = Form();
+                foreach ((string name, string value) in changed) { fields.RemoveAll(f => f.Item1 == name); fields.Add((name, value)); }
+                fields.RemoveAll(f => f.Item1 == "form_button_Name");
+                fields.Add(("form_button_Name", button));
+                return Post(new Uri(new Uri(Address), action).ToString(), fields.ToArray());
+            }
+
+            public (string, List<(string, string)>) Form()
+            {
+                Match form = Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline);
+                var fields = new List<(string, string)>();
+                foreach (Match m in Regex.Matches(form.Groups[2].Value, "<input\\b([^>]*)>|<select\\b([^>]*)>(.*?)</select>|<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
+                {
+                    string attributes = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[4].Value;
+                    Match name = Regex.Match(attributes, "\\bname=\"([^\"]*)\"");
+                    if (!name.Success) continue;
+                    string value;
+                    if (m.Groups[1].Success)
+                    {
+                        string type = Regex.Match(attributes, "\\btype=\"([^\"]*)\"").Groups[1].Value;
+                        if (type is "submit" or "button" or "image" or "reset") continue;
+                        if ((type is "checkbox" or "radio") && !attributes.Contains("checked")) continue;
+                        value = Regex.Match(attributes, "\\bvalue=\"([^\"]*)\"").Groups[1].Value;
+                    }
+                    else if (m.Groups[2].Success)
+                    {
+                        MatchCollection options = Regex.Matches(m.Groups[3].Value, "<option([^>]*)>");
+                        Match option = options.Cast<Match>().FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.Cast<Match>().FirstOrDefault();
+                        value = option == null ? "" : Regex.Match(option.Groups[1].Value, "value=\"([^\"]*)\"").Groups[1].Value;
+                    }
+                    else value = m.Groups[5].Value;
+                    fields.Add((WebUtility.HtmlDecode(name.Groups[1].Value), WebUtility.HtmlDecode(value)));
+                }
+                return (WebUtility.HtmlDecode(form.Groups[1].Value), fields);
+            }
+
+            public string Field(string name) => Form().Item2.FirstOrDefault(f => f.Item1 == name).Item2;
+
+            /// <summary>The messages the page lists (validation summary).</summary>
+            public List<string> Messages()
+            {
+                Match list = Regex.Match(Page, "<ul class=\"errorMessage\">(.*?)</ul>", RegexOptions.Singleline);
+                return list.Success ? Regex.Matches(list.Groups[1].Value, "<li[^>]*>(.*?)</li>", RegexOptions.Singleline)
+                    .Select(m => WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).Trim()).ToList() : new List<string>();
+            }
+
+            private string Send(HttpRequestMessage request)
+            {
+                for (int hop = 0; ; hop++)
+                {
+                    if (referrer != null) request.Headers.Referrer = new Uri(referrer);
+                    HttpResponseMessage response = client.SendAsync(request).Result;
+                    referrer = request.RequestUri.ToString();
+                    Address = referrer;
+                    if ((int)response.StatusCode / 100 != 3 || hop > 10)
+                    {
+                        Page = response.Content.ReadAsStringAsync().Result;
+                        Assert.True((int)response.StatusCode < 500, request.RequestUri + " answered " + (int)response.StatusCode);
+                        return Page;
+                    }
+                    request = new HttpRequestMessage(HttpMethod.Get, new Uri(request.RequestUri, response.Headers.Location));
+                }
+            }
+        }
+
+        private static Process Start(string folder, string arguments)
+        {
+            if (!Directory.Exists(folder)) throw new DirectoryNotFoundException(folder);
+            var info = new ProcessStartInfo("dotnet", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            Process process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => { };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            return process;
+        }
+
+        private static void Wait(int port)
+        {
+            for (int i = 0; i < 900; i++)
+            {
+                try { using (var client = new TcpClient("localhost", port)) return; }
+                catch (SocketException) { Thread.Sleep(200); }
+            }
+            throw new TimeoutException("port " + port);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            foreach (Process process in Enumerable.Reverse(processes))
+            {
+                try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
+            }
+            foreach (string file in new[] { data, config }) try { File.Delete(file); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>Issue 26: the business day, the cash drawer; issue 27: the fee, the cart, payments, cancellation, a declined card.</summary>
+    [Collection("Cashier program")]
+    public class CashDrawerAndPaymentTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public CashDrawerAndPaymentTests(CashierProgram program) { this.program = program; }
+
+        [Fact]
+        public void The_business_day_opens_and_a_cash_drawer_is_initialized_with_its_float()
+        {
+            program.OpenDayAndDrawer();
+            Assert.Equal("O", program.Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY WHERE LOC_ID = 'HQ'"));
+            Assert.Equal(150m, Convert.ToDecimal(program.Scalar("SELECT START_FL_AMT_USD FROM dbo.MV_CASH_DR WHERE USER_ID = 'ADMIN' AND DR_STAT = 'O'")));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON")));
+        }
+
+        [Fact]
+        public void A_miscellaneous_fee_is_invoiced_to_the_account()
+        {
+            program.OpenDayAndDrawer();
+            int invoice = program.InvoiceFee(program.SignIn());
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(10m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
+        }
+
+        [Fact]
+        public void A_cart_paid_in_cash_pays_its_invoice_into_the_cashiers_drawer()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            Assert.Equal("10.00", cashier.Field("hftxtTotalAmountDueFooter"));
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            Assert.Empty(cashier.Messages());
+            cashier.Press("PAYMENT_CONFIRM");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            object finance = program.Scalar("SELECT FINANCIAL_TRANS FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice);
+            Assert.Equal("UICSH", program.Scalar("SELECT PAY_TYPE FROM dbo.MV_FIN_PAY_METHOD WHERE FINANCIAL_TRANS = " + finance));
+            Assert.NotNull(program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
+        }
+
+        [Fact]
+        public void A_cash_payment_short_of_the_amount_due_is_refused()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "5.00"), ("netAmountPaid", "5.00"), ("totalAmount", "5.00"), ("outPutModelSelect", "D"));
+            Assert.Contains(cashier.Messages(), m => m.Contains("amount paid is less than the amount due"));
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+        }
+
+        [Fact]
+        public void A_check_payment_is_found_by_its_account_and_cancelled()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICHK"), ("paymentVos[0].PaymentNo", "1234"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            int cart = Convert.ToInt32(program.Scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice));
+
+            cashier.Menu("CANCEL_PAYMENT");
+            cashier.Press("Search", ("AccountNo", CashierProgram.Account.ToString()));
+            Assert.Empty(cashier.Messages());
+            string grid = cashier.Post("/CancelPayment/bindGVCartDetails", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("CartId", ""), ("AccountNo", CashierProgram.Account.ToString()),
+                ("DbaName", ""), ("InvoiceNo", ""), ("FromDate", ""), ("ToDate", ""), ("PayType", ""), ("PaymentNo", ""), ("FirstName", ""), ("LastName", ""), ("PayTypeCAD", ""));
+            Assert.Contains("[\"" + cart + "\",\"" + CashierProgram.Account + "\",\"" + invoice + "\"", grid);
+            cashier.Get("/CancelPayment/ProcessRequest/CancelPaymentDisplay");
+            cashier.Press("Search", ("AccountNo", CashierProgram.Account.ToString()));
+            cashier.Press("GridSelect", ("grid_argument", cart + "#" + CashierProgram.Account + "#" + CashierProgram.Account));
+            if (cashier.Field("IsDisplayDialogue") == "True") cashier.Press("OK_1");
+            Assert.Contains("The payment of cart " + cart + " is cancelled.", cashier.Messages());
+            Assert.Equal("U", program.Scalar("SELECT INV_PAY_STAT FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice));
+            Assert.Equal("D", program.Scalar("SELECT CART_STAT_IND FROM dbo.MV_CART WHERE CART_ID = " + cart));
+        }
+
+        [Fact]
+        public void A_card_payment_the_gateway_declines_leaves_the_invoice_unpaid()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            string cart = cashier.Field("CartId");
+            cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            const string lastCard = "SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = (SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY)";
+            Assert.Equal("W", program.Scalar(lastCard));
+            cashier.Post("/PaymentCollection/ProcessRequest/PAYMENT_COLLECTION_DETAIL", ("form_button_Name", "REFRESH"), ("CartId", cart));
+            Assert.Equal("D", program.Scalar(lastCard));
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+        }
+
+        [Fact]
+        public void The_stand_in_pivots_a_derived_table_into_one_column_a_value()
+        {
+            object usd = program.Scalar("CREATE TABLE #pay (K varchar(5), C varchar(5), V decimal(9,2)); INSERT INTO #pay VALUES ('A', 'USD', 2.5), ('A', 'USD', 1.5), ('A', 'CAD', 7);"
+                + " SELECT USD FROM (SELECT K, C, V FROM #pay) dt PIVOT (SUM(V) FOR dt.C IN ([CAD], [USD])) pt");
+            Assert.Equal(4m, Convert.ToDecimal(usd));
+        }
+
+        [Fact]
+        public void The_cart_status_constants_are_the_codes_the_cart_table_holds()
+        {
+            Assert.Equal(new[] { "O", "S", "P", "D" }, new[] { Utility.Standard.Util.Constants.CartStatus.OPEN, Utility.Standard.Util.Constants.CartStatus.SAVED,
+                Utility.Standard.Util.Constants.CartStatus.PAID, Utility.Standard.Util.Constants.CartStatus.DELETED });
+        }
+    }
+}
