@@ -324,6 +324,27 @@ CREATE TABLE dbo.CD_PAY_TYPE (
 );
 GO
 
+-- The banks the drawers are deposited in (the hold and deposit reports print the bank).
+CREATE TABLE dbo.CD_BANKS (
+    ACCOUNT_NBR varchar(255) NULL,
+    BANK_CD varchar(255) NULL,
+    BANK_NAME varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    LOCATION varchar(255) NULL,
+    RECON_BY varchar(255) NULL,
+    EFF_DT datetime NULL,
+    EXP_DT datetime NULL
+);
+GO
+
+
+INSERT INTO dbo.CD_BANKS (BANK_CD, BANK_NAME, ACCOUNT_NBR, LOCATION, RECON_BY, EFF_DT, EXP_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('B1', 'FIRST STATE BANK', '000123456', 'HQ', 'HQ', '2000-01-01', NULL, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
+
 CREATE TABLE dbo.CD_HOLIDAY (
     HOL_DT datetime NULL,
     HOL_NAME varchar(255) NULL,

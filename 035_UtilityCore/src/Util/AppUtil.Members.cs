@@ -771,6 +771,10 @@ namespace Utility.Core.Util
         /// </summary>
         public string mergePdfFiles(List<string> files, string mergeFilePath, string mergeFileName, bool isDisplayPageNbr = false)
         {
+            // Nothing to merge (the callers pass the paths of reports that may not have been made, blank or missing): no file,
+            // and "" for the path, which the callers test (a document without pages cannot be written: the cash drawer hold's
+            // check details threw here).
+            if (files == null || !files.Any(f => !string.IsNullOrWhiteSpace(f) && File.Exists(f))) return string.Empty;
             Directory.CreateDirectory(mergeFilePath);
             string output = Path.Combine(mergeFilePath, mergeFileName);
             using (FileStream stream = new FileStream(output, FileMode.Create))

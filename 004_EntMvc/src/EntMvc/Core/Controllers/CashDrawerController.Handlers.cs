@@ -212,6 +212,13 @@ namespace EntMvc.Core.Controllers
         #endregion
 
         #region Hold / Maintain CashDrawer
+        /// <summary>An entry of the service's map, or null where it has none (a user without an open drawer: the map holds no pay types).</summary>
+        private static object entry(CelticMap map, string key)
+        {
+            try { return map.get(key); }
+            catch (KeyNotFoundException) { return null; }
+        }
+
         /// <summary>
         /// The hold or maintain page (the function the menu set) for a user's open drawer: its float, what was
         /// withdrawn, and per pay type the system total beside what the user counts.
@@ -225,17 +232,17 @@ namespace EntMvc.Core.Controllers
             CashDrawerHoldVM model = new CashDrawerHoldVM();
             CelticMap initMap = _cashDrawerQueryService.getCashDrawerInitMap(userId, webContext.LocId, DateTime.Today,
                 webContext.IrpFunction, 0, 0, initializePayTypes());
-            MvCashDrDto mvCashDrDto = (MvCashDrDto)initMap.get("MV_CASH_DR");
-            CdLocationDto location = (CdLocationDto)initMap.get("CD_LOCATION");
-            List<MvCdReconPayTypeDto> payTypes = (List<MvCdReconPayTypeDto>)initMap.get("MV_CD_RECON_PAY_TYPE") ?? new List<MvCdReconPayTypeDto>();
+            MvCashDrDto mvCashDrDto = (MvCashDrDto)entry(initMap, "MV_CASH_DR");
+            CdLocationDto location = (CdLocationDto)entry(initMap, "CD_LOCATION");
+            List<MvCdReconPayTypeDto> payTypes = (List<MvCdReconPayTypeDto>)entry(initMap, "MV_CD_RECON_PAY_TYPE") ?? new List<MvCdReconPayTypeDto>();
 
             model.EntryFuncion = webContext.IrpFunction;
             model.CashDrawerUserId = userId;
             model.selectCashDrawerUserId = userId;
             model.ServiseLoc = location != null ? location.LocName : webContext.LocId;
             model.DenFlag = location != null && StringUtil.equalsIgnoreCase(location.DenLog, "Y");
-            model.Withdrawal = Convert.ToDecimal(initMap.get("WITH_AMT_USD"));
-            model.WithdrawalCAD = Convert.ToDecimal(initMap.get("WITH_AMT_CAD"));
+            model.Withdrawal = Convert.ToDecimal(entry(initMap, "WITH_AMT_USD"));
+            model.WithdrawalCAD = Convert.ToDecimal(entry(initMap, "WITH_AMT_CAD"));
             if (mvCashDrDto != null)
             {
                 model.CashDrawerId = mvCashDrDto.CashDrId.ToString();
