@@ -307,6 +307,8 @@ namespace SqlServer
             }
             if (s is SelectStatement && s.GetType() != typeof(SelectStatement)) throw Rewriter.Refuse(s.GetType().Name);
             var text = r.Emit(s);
+            // (SELECT ...) as the statement (MvFinPayDaoSql's amounts received): SQLite reads a parenthesised query only as a table
+            if (s.QueryExpression is QueryParenthesisExpression) text = "SELECT * FROM " + text;
             using (var cmd = Command(text, r, f))
             {
                 var rs = Read(cmd, r);
