@@ -629,6 +629,7 @@ namespace EntMvc.Core.Controllers
                 {
                     case Buttons.Btn_Proceed:
                         AppErrors appErrors = validateDeposit(model);
+                        refillDeposit(model);
                         _CoreUtil.setModelErrors(appErrors, ModelState);
                         result = View((Constants.AppUtil.extractErrors(appErrors) != null ? DisplayPage.CashDrawerDeposit : DisplayPage.DepositCashDrawerView).ToString(), model);
                         break;
@@ -831,15 +832,35 @@ namespace EntMvc.Core.Controllers
             model.DepositCashDrawerVOListForCA = depositPayTypes.Where(isCadDeposit).ToList();
             model.ReconcileCashDrawerVOList = drawers.Select(a => byCurrency(a, false)).ToList();
             model.ReconcileCashDrawerVOListForCa = drawers.Select(a => byCurrency(a, true)).ToList();
+            // The drawers' reconciled totals by pay type: the service adds a reconciliation's first pay type to the
+            // pay type's TotalReconAmt and its further pay types to TotalDepositAmt, so a total is the two together (read
+            // from TotalDepositAmt alone, a drawer of cash only deposited nothing).
             model.totalByPaymentTypeUs = mvDepositPayTypeDtos.Where(a => !isCadDeposit(a.CurrType))
-                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = a.TotalDepositAmtUsd }).ToList();
+                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = a.TotalReconAmtUsd + a.TotalDepositAmtUsd }).ToList();
             model.totalByPaymentTypeCa = mvDepositPayTypeDtos.Where(a => isCadDeposit(a.CurrType))
-                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = a.TotalDepositAmtCad }).ToList();
+                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = a.TotalReconAmtCad + a.TotalDepositAmtCad }).ToList();
             model.TotalAmt = model.totalByPaymentTypeUs.Sum(a => a.TotalAmt) + model.totalByPaymentTypeCa.Sum(a => a.TotalAmt);
             model.ElecDelTypeList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), true).ToSelectListItems();
             model.denomination = model.denomination ?? new List<Utility.Core.Models.Payment.Denomination>();
             model.denominationCAD = model.denominationCAD ?? new List<Utility.Core.Models.Payment.Denomination>();
             model.CommentsVM1 = model.CommentsVM1 ?? new CommentsVM { index = "1", CommentList = new List<CommentsModel>() };
+        }
+
+        /// <summary>
+        /// The posted deposit page carries what was entered (the drawers ticked, the amounts deposited, the bills); the drawers,
+        /// their totals by pay type and the lists the confirmation page shows are read again (posted back they had none: the
+        /// confirmation page threw on a drawer's pay types).
+        /// </summary>
+        private void refillDeposit(CashDrawerDepositVM model)
+        {
+            HashSet<int> selected = new HashSet<int>((model.ReconcileCashDrawerVOList ?? new List<ReconcileCashDrawerVO>())
+                .Concat(model.ReconcileCashDrawerVOListForCa ?? new List<ReconcileCashDrawerVO>()).Where(a => a.SelectedFlag).Select(a => a.ReconcileId));
+            ModelState.Clear();
+            fillDeposit(model, model.DepId);
+            model.ReconcileCashDrawerVOList.ForEach(a => a.SelectedFlag = selected.Contains(a.ReconcileId));
+            model.ReconcileCashDrawerVOListForCa.ForEach(a => a.SelectedFlag = selected.Contains(a.ReconcileId));
+            model.ActualDepositByPaymentTypeUs = model.ActualDepositByPaymentTypeUs ?? new List<DepositPayTypeTotalVM>();
+            model.ActualDepositByPaymentTypeCa = model.ActualDepositByPaymentTypeCa ?? new List<DepositPayTypeTotalVM>();
         }
 
         /// <summary>The service's reading of the deposit's drawers (it adds their totals to the deposit pay types).</summary>
