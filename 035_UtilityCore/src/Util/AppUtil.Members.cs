@@ -771,6 +771,10 @@ namespace Utility.Core.Util
         /// </summary>
         public string mergePdfFiles(List<string> files, string mergeFilePath, string mergeFileName, bool isDisplayPageNbr = false)
         {
+            // Nothing to merge (the callers pass the paths of reports that may not have been made, blank or missing): no file,
+            // and "" for the path, which the callers test (a document without pages cannot be written: the cash drawer hold's
+            // check details threw here).
+            if (files == null || !files.Any(f => !string.IsNullOrWhiteSpace(f) && File.Exists(f))) return string.Empty;
             Directory.CreateDirectory(mergeFilePath);
             string output = Path.Combine(mergeFilePath, mergeFileName);
             using (FileStream stream = new FileStream(output, FileMode.Create))
@@ -904,14 +908,15 @@ namespace Utility.Core.Util
         }
 
         /// <summary>
-        /// Every field whose value is 0 (or blank) gets the required-field error.
+        /// Every field entered as 0 gets the not-valid error (GEN1226); a blank field passes (its one caller, the
+        /// cancel-payment search, takes any one of cart id, account and payment number).
         /// </summary>
         public AppErrors ValidateForNonZeroFields(IDictionary<string, string> fields, string ApplicationType)
         {
             AppErrors errors = new AppErrors();
             foreach (KeyValuePair<string, string> field in fields)
             {
-                if (StringUtil.isBlank(field.Value) || StringUtil.ConvertToDecimal(field.Value) == 0)
+                if (StringUtil.isNotBlank(field.Value) && StringUtil.ConvertToDecimal(field.Value) == 0)
                 {
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1226", new[] { field.Key }));
                 }

@@ -155,6 +155,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.GeneralSearch: // BusinessDay's open and close end here, with their message
 				case ControllerConstants.DisplayPage.DEFAULT: // the payment collection's end (PaymentCollectionController.RedirectToApplication), with the receipt
 				case ControllerConstants.DisplayPage.DashBoardTab: // BasePublicController.Quit once the home page has set the side menu and a default tab (the end of a user, role or customer job)
+				case ControllerConstants.DisplayPage.ApplicationMenuDisplay: // the cancelled payment's end (CancelPaymentController), with its message
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:
