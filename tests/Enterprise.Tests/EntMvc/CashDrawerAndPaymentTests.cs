@@ -18,7 +18,7 @@ namespace Enterprise.Tests.EntMvc
     /// The cashier's programs as the README starts them: the SQL Server stand-in (Database/, and one customer, account 500001),
     /// 019 (004's miscellaneous fee looks the account up there, and a payment asks it for the invoices' supplements), the card
     /// gateway stand-in (stubs/MIWebPayment: every card declined) and 004, each from its output folder on a free port. 004
-    /// reads a copy of its Config.xml with the keys these jobs need (CollectionRoles, max_allowed_payment_type,
+    /// reads a copy of its Config.xml over it with the keys these jobs need (CollectionRoles, max_allowed_payment_type,
     /// TimeOutForGenerateReport, ProductionLiveDate, InternalUrlForRestApi), the status edit matrix and the gateway's address
     /// given on its command line.
     /// </summary>
@@ -54,7 +54,7 @@ namespace Enterprise.Tests.EntMvc
             processes.Add(Start(Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database));
             processes.Add(Start(Path.Combine(root, "stubs/MIWebPayment/bin/Debug/net10.0"), "MIWebPayment.dll --port " + GatewayPort));
             processes.Add(Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
-                + " \"--AppSettings:mcs:commonKeys:ConfigFile=" + config + "\" --AppSettings:mcs:commonKeys:StatusCheck=~/Xml/StatusCheck.xml"
+                + " \"" + EnvConfig(ent, config) + "\" --AppSettings:mcs:commonKeys:StatusCheck=~/Xml/StatusCheck.xml"
                 + " --EndpointAddresses:MIWebPayment=http://localhost:" + GatewayPort + "/"));
             Wait(IrpPort);
             Wait(GatewayPort);
@@ -238,7 +238,13 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
-        private static Process Start(string folder, string arguments)
+        /// <summary>
+        /// The setting that makes 004 read <paramref name="file"/> over its Config.xml, key by key (ConfigFileForEnv, which
+        /// the start loads from the content root and ConfigManager as a rooted path: both reach the file this way).
+        /// </summary>
+        internal static string EnvConfig(string contentRoot, string file) => "--AppSettings:mcs:commonKeys:ConfigFileForEnv=/" + Path.GetRelativePath(contentRoot, file);
+
+        internal static Process Start(string folder, string arguments)
         {
             if (!Directory.Exists(folder)) throw new DirectoryNotFoundException(folder);
             var info = new ProcessStartInfo("dotnet", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
@@ -250,7 +256,7 @@ namespace Enterprise.Tests.EntMvc
             return process;
         }
 
-        private static void Wait(int port)
+        internal static void Wait(int port)
         {
             for (int i = 0; i < 900; i++)
             {
@@ -260,7 +266,7 @@ namespace Enterprise.Tests.EntMvc
             throw new TimeoutException("port " + port);
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

@@ -10,7 +10,7 @@ namespace Enterprise.Tests.EntMvc
     [Collection("EntMvc host")]
     public class CustomerTests : IDisposable
     {
-        private readonly EntSite site = new EntSite();
+        private readonly EntSite site = new EntSite(irp: true);
 
         public void Dispose() => site.Dispose();
 
@@ -62,7 +62,6 @@ namespace Enterprise.Tests.EntMvc
 
             site.menu("CUST_DASHBOARD");
             site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_CONTINUE"), ("Can", "1"));
-
             Assert.Contains("ACME TRUCKING", site.Text);
             Assert.Contains("ACME@EXAMPLE.COM", site.Text);
             Assert.Contains("100 MAIN ST", site.Text);

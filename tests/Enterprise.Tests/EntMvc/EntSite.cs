@@ -28,6 +28,7 @@ namespace Enterprise.Tests.EntMvc
         private readonly IDisposable app;
         private readonly int port;
         private readonly HttpClient browser;
+        private readonly System.Diagnostics.Process irp;
 
         /// <summary>The page the browser shows now.</summary>
         public string Page { get; private set; } = string.Empty;
@@ -35,7 +36,8 @@ namespace Enterprise.Tests.EntMvc
         /// <summary>Where the last post or menu pick sent the browser (a redirect's target), or null.</summary>
         public string Location { get; private set; }
 
-        public EntSite()
+        /// <param name="irp">019 too, started as README says, and 004 pointed at it (its service API: the customer 360's IRP tab).</param>
+        public EntSite(bool irp = false)
         {
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
@@ -44,7 +46,7 @@ namespace Enterprise.Tests.EntMvc
             listener.Start();
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            string[] args =
+            var args = new List<string>
             {
                 "--contentRoot=" + Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"),
                 "--urls=http://127.0.0.1:" + port,
@@ -53,9 +55,19 @@ namespace Enterprise.Tests.EntMvc
                 "--ConnectionStrings:CviewDatabase2=" + connection,
                 "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
             };
+            if (irp)
+            {
+                int irpPort = CashierProgram.FreePort();
+                this.irp = CashierProgram.Start(Path.Combine(Repository, "019_IRPMvc", "bin", "Debug", "net10.0"), "IRPMvc.Core.dll --urls http://localhost:" + irpPort
+                    + " \"--ConnectionStrings:MainDatabase=" + connection + "\" \"--ConnectionStrings:CviewDatabase1=" + connection + "\" \"--ConnectionStrings:CviewDatabase2=" + connection + "\"");
+                string config = Path.Combine(root, "Config.xml");
+                File.WriteAllText(config, File.ReadAllText(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0", "Config", "Config.xml")).Replace("http://localhost:5001/", "http://localhost:" + irpPort + "/"));
+                args.Add(CashierProgram.EnvConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"), config));
+                CashierProgram.Wait(irpPort);
+            }
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
-            var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args, container).Build();
+            var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args.ToArray(), container).Build();
             app = host;
             host.Start();
         }
@@ -65,6 +77,7 @@ namespace Enterprise.Tests.EntMvc
             browser.Dispose();
             app.Dispose();
             sql.Dispose();
+            irp?.Kill(true);
             (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = published;
         }
 
