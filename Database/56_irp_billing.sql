@@ -15,6 +15,8 @@ CREATE TABLE dbo.MCS_IR_SUP (
     FINANCIAL_TRANS int NULL,
     SESSION_NBR int NULL,
     SUP_NBR_XREF smallint NULL,
+    BUS_DT datetime NULL,
+    EXTRACT_SMART_DT datetime NULL,
     REG_SMART_DT datetime NULL,
     BILL_RECEIPT_DT datetime NULL,
     VEH_ID int NULL,
