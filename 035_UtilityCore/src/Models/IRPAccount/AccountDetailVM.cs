@@ -187,6 +187,7 @@ namespace Utility.Core.Models.IRPAccount
                 StatusEffectiveDate = this.StatusEffectiveDate,
                 TAPrivilegeSuspension = this.TAPrivilegeSuspension,
                 USDOTNo = this.USDOTNo,
+                TIN = this.TIN, // validateAccountDetailPage checks the account's TIN (every account outside ON was refused GEN1076 without it)
                 supplementVM = this.supplementVM?.toSupplementVo(),
                 SelfIssuanceInventory = this.SelfIssuanceInventory,
                 BN=this.BN,
