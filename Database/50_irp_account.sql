@@ -443,3 +443,7 @@ CREATE TABLE dbo.MCS_PWR_ATTORNEY (
 );
 GO
 
+-- The IRP account and fleet steps check that the signed-in user has a mainframe user id (MvUserQueryService.validateUserInfo,
+-- ENTUSER25): the administrator of 02_security.sql gets his user id as one.
+UPDATE dbo.MV_USER SET MAINFRAME_USERID = USER_ID WHERE USER_ID = 'ADMIN';
+GO

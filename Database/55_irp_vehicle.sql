@@ -173,3 +173,40 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
 );
 GO
 
+
+-- The fleet's distance by jurisdiction (015 MileageDaoSql: the mileage step, its inquiry and view), one row per
+-- jurisdiction and supplement; MLG_TYPE_IND the distance type (A actual, E estimated, E2 ...).
+CREATE TABLE dbo.MCS_IR_MLG (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    JUR varchar(2) NOT NULL,
+    MLG bigint NULL,
+    MLG_PERCENT decimal(9,5) NULL,
+    MLG_PLAN_F varchar(1) NULL,
+    MLG_EFF_CCYY smallint NULL,
+    MLG_EFF_MM smallint NULL,
+    SUP_NBR smallint NOT NULL,
+    MLG_TYPE_IND varchar(2) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
+
+-- The estimated distance chart (015 EstimatedMileageDaoSql: the AVD chart inquiry and the estimates of the mileage step),
+-- by base jurisdiction, jurisdiction and effective date.
+CREATE TABLE dbo.CD_ESTIMATED_JUR (
+    BASE_JUR varchar(2) NOT NULL,
+    JUR varchar(2) NOT NULL,
+    EFF_DATE datetime NOT NULL,
+    COUNTRY_CODE_IND varchar(1) NULL,
+    ESTIMATED_MI bigint NULL,
+    REN_EST_MI bigint NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    MLG_PERCENT decimal(9,5) NULL
+);
+GO
