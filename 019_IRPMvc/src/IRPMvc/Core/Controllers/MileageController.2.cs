@@ -529,7 +529,7 @@ namespace IRPMvc.Core.Controllers
                 // Demo mode removes NU from both the jurisdiction options and the rows.
                 if (Constants.IsDemo) {
                     vm.JurisdictionList = vm.JurisdictionList.Where(a => a.Value != "NU").ToList();
-                    vm.MileageDataVMList = vm.MileageDataVMList.Where(b => b.JurCode != "NU").ToList(); ;
+                    vm.MileageDataVMList = vm.MileageDataVMList?.Where(b => b.JurCode != "NU").ToList(); ; // a new fleet has no rows yet (null)
                 }
 
 

@@ -1,0 +1,92 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>Issue 32: IRP accounts and fleets, from 004's sign-in and 019's menu (IrpProgram).</summary>
+    [Collection("IRP program")]
+    public class AccountAndFleetTests : IClassFixture<IrpProgram>
+    {
+        private readonly IrpProgram program;
+
+        public AccountAndFleetTests(IrpProgram program) { this.program = program; }
+
+        [Fact]
+        public void Each_customer_is_made_an_account_and_its_first_fleet_is_registered_under_a_new_fleet_RIN()
+        {
+            IrpProgram.User user = program.SignIn();
+            foreach (int can in IrpProgram.Customers) program.AccountWithFleet(user, can);
+
+            foreach (int can in IrpProgram.Customers)
+            {
+                Assert.Equal("A", program.Scalar("SELECT AC_STAT_IND FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = " + can));
+                Assert.Equal("FULL_FEE_FLEET", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));
+            }
+            Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(DISTINCT FL_RIN) FROM dbo.MCS_IR_FL WHERE FL_RIN > 0")));
+        }
+
+        [Fact]
+        public void A_customer_without_a_parent_RIN_is_refused_an_account()
+        {
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500003, 1, 'F', 111222333, 'A', 'B', 'ENT', 'B', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500003, 1, 'NO RIN FREIGHT', '2026-01-01', 'TEST');");
+            IrpProgram.User user = program.SignIn();
+            user.Menu("NEW ACCOUNT");
+            user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500003"));
+
+            Assert.Contains("This account cannot be processed for IRP: the customer has no parent RIN.", user.Text);
+            Assert.EndsWith("/IRPAccount/ProcessRequest/IRPAccountSearch", user.Address);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 500003")));
+        }
+
+        [Fact]
+        public void Account_inquiry_lists_the_account_and_its_view_shows_it()
+        {
+            IrpProgram.User user = program.SignIn();
+            program.AccountWithFleet(user, 500002);
+            user.Menu("ACCOUNTINQUIRY");
+            user.Press("BTN_NX_NEXT", ("AccountNo", "500002"));
+            string grid = user.Post("/IRP/IRPAccount/getAcctListForEnq", ("AccountNo", "500002"), ("sEcho", "1"), ("sColumns", ",CAN"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
+
+            Assert.Contains("\"500002\",\"987654321\",\"000005002\",\"ZENITH HAULING\",\"ZENITH\",\"B - BUSINESS\",\"A - ACTIVE\"", grid);
+            user.Get("/IRP/IRPAccount/ProcessRequest/AccountView?id=" + Regex.Match(grid, "\"A - ACTIVE\",\"([^\"]+)\"").Groups[1].Value);
+            Assert.Contains("name=\"LegalName\" type=\"hidden\" value=\"ZENITH HAULING\"", user.Page);
+            Assert.Contains("name=\"USDOTNo\" type=\"hidden\" value=\"001500002\"", user.Page);
+        }
+
+        [Fact]
+        public void Update_account_saves_the_account_page_as_changed()
+        {
+            IrpProgram.User user = program.SignIn();
+            program.AccountWithFleet(user, 500001);
+            user.Menu("UPDATE ACCOUNT");
+            user.Press("BTN_NX_NEXT", ("AccountNo", "500001"));
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("NoSuspention", "true"));
+            user.Press("BUTTON_PROCEED");
+
+            Assert.Contains("Account 500001 has been updated.", user.Text);
+            Assert.Equal("Y", program.Scalar("SELECT NO_SUSP_F FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 500001"));
+        }
+
+        [Fact]
+        public void Fleet_inquiry_lists_the_fleet_and_its_view_shows_it()
+        {
+            IrpProgram.User user = program.SignIn();
+            program.AccountWithFleet(user, 500001);
+            user.Menu("FLEETINQUIRY");
+            user.Press("Proceed", ("AccountNo", "500001"));
+            string grid = user.Post("/IRP/Fleet/getFleetListForEnq", ("AccountNo", "500001"), ("sEcho", "1"), ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,NAME,FL_DBA_NAME,FL_CARRIER_TYPE_IND,TIN,FL_CVOR"),
+                ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
+
+            Assert.Contains("\"500001\",\"001\"", grid);
+            Assert.Contains("\"ACME TRUCKING\",\"ACME\",\"FULL_FEE_FLEET\"", grid);
+            user.Get("/IRP/Fleet/ProcessRequest/FleetView?id=" + Regex.Match(grid, "\"([^\"]{20,})\"\\]\\]").Groups[1].Value);
+            Assert.Contains("JOHN SMITH", user.Page);
+            Assert.Contains("OH123456789", user.Page);
+        }
+    }
+
+    [CollectionDefinition("IRP program")]
+    public class IrpProgramCollection { }
+}

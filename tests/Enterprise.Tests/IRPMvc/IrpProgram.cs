@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+using Enterprise.Tests.EntMvc;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// 019 as its users meet it (README's start): the SQL Server stand-in on the shipped Database scripts, two customers of
+    /// the agency (as 004's customer pages leave them: parent RIN, TIN, USDOT, physical and mailing address in OH), the
+    /// licensing connector's stand-in (stubs/VELLENO) on that database, 019 and 004 each from its output folder on a free
+    /// port, each given the other's address (InternalUrlForRestApi). A user signs in to 004 and picks IRP.
+    /// </summary>
+    public sealed class IrpProgram : IDisposable
+    {
+        public readonly int WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), VellenoPort = CashierProgram.FreePort();
+        private readonly string root = Directory.CreateTempSubdirectory("irpprogram").FullName;
+        private readonly SqlServer.Tds.TdsServer sql;
+        private readonly List<Process> processes = new List<Process>();
+        public static readonly int[] Customers = { 500001, 500002 };
+        public static string Today => DateTime.Today.ToString("MM/dd/yyyy");
+
+        public IrpProgram()
+        {
+            string repository = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
+            sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(repository, "Database"))), 0, "enterprise", "Enterprise1");
+            Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                + "(500001, 1, 'F', 123456789, 1500001, 5001, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST'), (500002, 1, 'F', 987654321, 1500002, 5002, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST'), (500002, 1, 'ZENITH HAULING', 'ZENITH', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                + "(500001, 1, 'P', '1 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'), (500001, 2, 'M', 'PO BOX 10', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'),"
+                + "(500002, 3, 'P', '9 OAK AVE', 'CLEVELAND', 'OH', '44101', 'US', '2026-01-01', 'TEST'), (500002, 4, 'M', 'PO BOX 20', 'CLEVELAND', 'OH', '44101', 'US', '2026-01-01', 'TEST');");
+
+            string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
+            string ent = Path.Combine(repository, "004_EntMvc/bin/Debug/net10.0"), irp = Path.Combine(repository, "019_IRPMvc/bin/Debug/net10.0");
+            processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/VELLENO/bin/Debug/net10.0"), "VELLENO.dll --port " + VellenoPort + " --connection \"" + ConnectionString + "\""));
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
+                + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/")) + "\""));
+            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
+                + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
+            CashierProgram.Wait(VellenoPort);
+            CashierProgram.Wait(IrpPort);
+            CashierProgram.Wait(WebPort);
+        }
+
+        /// <summary>The app's Config.xml with the other app's address where README starts it replaced by the one started here.</summary>
+        private string Config(string app, string shipped, string here)
+        {
+            string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app))))) + ".xml");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(app, "Config", "Config.xml")).Replace(shipped, here));
+            return file;
+        }
+
+        public string ConnectionString => "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
+
+        public object Scalar(string query)
+        {
+            using var connection = new System.Data.SqlClient.SqlConnection(ConnectionString);
+            connection.Open();
+            using var command = new System.Data.SqlClient.SqlCommand(query, connection);
+            return command.ExecuteScalar();
+        }
+
+        public void Execute(string batch) => Scalar(batch);
+
+        /// <summary>ADMIN signed in to 004, IRP picked from the menu: on 019's landing page.</summary>
+        public User SignIn()
+        {
+            var user = new User(this);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
+            return user;
+        }
+
+        private readonly object accounts = new object();
+
+        /// <summary>
+        /// The customer made an IRP account (New Account: searched by its CAN, the account page proceeded with today's status
+        /// date, the confirmation proceeded) and given its first fleet (the fleet page filled, checked and saved), once.
+        /// </summary>
+        public void AccountWithFleet(User user, int can)
+        {
+            lock (accounts)
+            {
+                if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can)) > 0) return;
+                user.Menu("NEW ACCOUNT");
+                user.Press("TBL_FOOT_SEARCH", ("AccountNo", can.ToString()));
+                user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", Today));
+                user.Press("BUTTON_PROCEED");
+                Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
+                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
+                Assert.Empty(user.Messages());
+                user.Press("Button_Proceed");
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (Process process in Enumerable.Reverse(processes))
+            {
+                try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
+            }
+            sql.Dispose();
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        /// <summary>A browser on the one host the apps share in production (/Enterprise on 004's port, /IRP on 019's).</summary>
+        public sealed class User
+        {
+            private readonly IrpProgram program;
+            private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
+            private string referrer;
+            public string Page { get; private set; } = "";
+            public string Address { get; private set; } = "";
+
+            public User(IrpProgram program) { this.program = program; }
+
+            private string Url(string path) => "http://localhost:" + (path.StartsWith("/IRP") ? program.IrpPort : program.WebPort) + path;
+
+            public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, Url(path)));
+
+            /// <summary>A menu item of 019's side bar (PVMenu, as its links do).</summary>
+            public string Menu(string item) => Get("/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=" + Uri.EscapeDataString(item));
+
+            public string Post(string path, params (string, string)[] fields) =>
+                Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
+
+            /// <summary>The page's form posted as its button would post it (to the button's formaction if it has one): its fields, these changed, and the button's name.</summary>
+            public string Press(string button, params (string, string)[] changed)
+            {
+                Match form = Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline);
+                Match own = Regex.Match(Page, "<input[^>]*formaction=\"([^\"]*)\"[^>]*id=\"" + button + "\"");
+                var fields = new List<(string, string)>();
+                foreach (Match m in Regex.Matches(form.Groups[2].Value, "<input\\b([^>]*)>|<select\\b([^>]*)>(.*?)</select>|<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
+                {
+                    string attributes = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[4].Value;
+                    Match name = Regex.Match(attributes, "\\bname=\"([^\"]*)\"");
+                    if (!name.Success) continue;
+                    string value;
+                    if (m.Groups[1].Success)
+                    {
+                        string type = Regex.Match(attributes, "\\btype=\"([^\"]*)\"").Groups[1].Value;
+                        if (type is "submit" or "button" or "image" or "reset") continue;
+                        if ((type is "checkbox" or "radio") && !attributes.Contains("checked")) continue;
+                        value = Regex.Match(attributes, "\\bvalue=\"([^\"]*)\"").Groups[1].Value;
+                    }
+                    else if (m.Groups[2].Success)
+                    {
+                        MatchCollection options = Regex.Matches(m.Groups[3].Value, "<option([^>]*)>");
+                        Match option = options.Cast<Match>().FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.Cast<Match>().FirstOrDefault();
+                        value = option == null ? "" : Regex.Match(option.Groups[1].Value, "value=\"([^\"]*)\"").Groups[1].Value;
+                    }
+                    else value = m.Groups[5].Value;
+                    fields.Add((WebUtility.HtmlDecode(name.Groups[1].Value), WebUtility.HtmlDecode(value)));
+                }
+                foreach ((string name, string value) in changed) { fields.RemoveAll(f => f.Item1 == name); fields.Add((name, value)); }
+                fields.RemoveAll(f => f.Item1 == "form_button_Name");
+                fields.Add(("form_button_Name", button));
+                string action = WebUtility.HtmlDecode(own.Success ? own.Groups[1].Value : form.Groups[1].Value);
+                return Send(new HttpRequestMessage(HttpMethod.Post, Url(new Uri(new Uri(Url(Address)), action).PathAndQuery))
+                { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
+            }
+
+            /// <summary>The messages the page lists (its validation summary).</summary>
+            public List<string> Messages()
+            {
+                Match list = Regex.Match(Page, "validation-summary-errors[^>]*>\\s*<ul>(.*?)</ul>", RegexOptions.Singleline);
+                return list.Success ? Regex.Matches(list.Groups[1].Value, "<li[^>]*>(.*?)</li>", RegexOptions.Singleline)
+                    .Select(m => WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).Trim()).Where(m => m.Length > 0).ToList() : new List<string>();
+            }
+
+            /// <summary>The page's text, its tags removed.</summary>
+            public string Text => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Page, "<script.*?</script>|<[^>]+>", " ", RegexOptions.Singleline), "\\s+", " "));
+
+            private string Send(HttpRequestMessage request)
+            {
+                for (int hop = 0; ; hop++)
+                {
+                    if (referrer != null) request.Headers.Referrer = new Uri(referrer);
+                    HttpResponseMessage response = client.SendAsync(request).Result;
+                    referrer = request.RequestUri.ToString();
+                    Address = request.RequestUri.AbsolutePath;                 // the page's path (either app's)
+                    if ((int)response.StatusCode / 100 != 3 || hop > 10)
+                    {
+                        Page = response.Content.ReadAsStringAsync().Result;
+                        Assert.True((int)response.StatusCode < 500, request.RequestUri + " answered " + (int)response.StatusCode + ": " + Text);
+                        return Page;
+                    }
+                    Uri location = response.Headers.Location;
+                    request = new HttpRequestMessage(HttpMethod.Get, Url((location.IsAbsoluteUri ? location : new Uri(request.RequestUri, location)).PathAndQuery));
+                }
+            }
+        }
+    }
+}
