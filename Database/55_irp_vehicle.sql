@@ -210,3 +210,42 @@ CREATE TABLE dbo.CD_ESTIMATED_JUR (
     MLG_PERCENT decimal(9,5) NULL
 );
 GO
+
+-- The fleet's weight groups (015 WeightGroupDaoSql: the weight group pages, the mileage step's check of the fleet's groups),
+-- one row per group and supplement; MCS_IR_WGT the group's weight by jurisdiction.
+CREATE TABLE dbo.MCS_IR_WGT_GROUP (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    WGT_GROUP_NBR int NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    MAX_GROSS_WGT_LBS int NULL,
+    OLD_MAX_GROSS_WGT_LBS int NULL,
+    MAX_GROSS_WGT_KGS int NULL,
+    OLD_MAX_GROSS_WGT_KGS int NULL,
+    SUP_NBR smallint NOT NULL,
+    WGT_GROUP_TYPE_IND varchar(10) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
+CREATE TABLE dbo.MCS_IR_WGT (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    WGT_GROUP_NBR int NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    SUP_NBR smallint NOT NULL,
+    JUR varchar(2) NOT NULL,
+    WGT_LBS int NULL,
+    OLD_WGT_LBS int NULL,
+    WGT_KGS int NULL,
+    OLD_WGT_KGS int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO

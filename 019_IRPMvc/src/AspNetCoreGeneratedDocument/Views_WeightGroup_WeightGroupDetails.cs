@@ -135,7 +135,7 @@ using Utility.Core.Models;
                 // Rendered inside the form so the shared hidden fields are posted with it.
                 await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
                 // Called with the same AddWeightGroup mode that the form posts with.
-                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.AddWeightGroup}));
+                Write(await Component.InvokeAsync(IRPMvc.Core.Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.WeightGroupDetails}));
                 Write(Html.cValidationSummary(false));
                 // The header receives the supplementVM copied above together with the page
                 // heading. It is called inside the form, so any field it renders is posted.

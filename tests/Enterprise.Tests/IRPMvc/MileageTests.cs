@@ -1,0 +1,60 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>Issue 33: the fleet's distance by jurisdiction, the step after a new fleet (IrpProgram).</summary>
+    [Collection("IRP program")]
+    public class MileageTests : IClassFixture<IrpProgram>
+    {
+        private readonly IrpProgram program;
+
+        public MileageTests(IrpProgram program) { this.program = program; }
+
+        /// <summary>The mileage page a new fleet lands on, its first row and one row more filled, its button pressed.</summary>
+        private static void enter(IrpProgram.User user, string button, params (string jur, string distance)[] rows)
+        {
+            var fields = new System.Collections.Generic.List<(string, string)> { ("DistanceType", "A") };
+            for (int i = 0; i < rows.Length; i++)
+            {
+                fields.Add(("MileageDataVMList[" + i + "].JurCode", rows[i].jur));
+                fields.Add(("MileageDataVMList[" + i + "].Mileage", rows[i].distance));
+                fields.Add(("MileageDataVMList[" + i + "].MileageTypeString", "A"));
+                fields.Add(("MileageDataVMList[" + i + "].Percent", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].SuppNbr", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].TypeIndex", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].VisibilityFlag", "0"));
+            }
+            user.Press(button, fields.ToArray());
+        }
+
+        [Fact]
+        public void A_new_fleets_distance_in_two_jurisdictions_is_saved_with_their_shares()
+        {
+            IrpProgram.User user = program.SignIn();
+            program.AccountWithFleet(user, 500001);
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
+
+            enter(user, "AGR", ("OH", "60000"), ("IN", "40000"));
+            Assert.EndsWith("/MileageDetail", user.Address);
+            Assert.Contains("value=\"IN\"", user.Page);
+            user.Press("btnNext");
+
+            Assert.Equal(60000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500001 AND JUR = 'OH'")));
+            Assert.Equal(40000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500001 AND JUR = 'IN'")));
+        }
+
+        [Fact]
+        public void A_distance_without_the_base_jurisdiction_is_refused()
+        {
+            IrpProgram.User user = program.SignIn();
+            program.AccountWithFleet(user, 500002);
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
+
+            enter(user, "AGR", ("IN", "40000"));
+
+            Assert.Contains("The distance must include the base jurisdiction.", user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500002")));
+        }
+    }
+}
