@@ -85,6 +85,14 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("JOHN SMITH", user.Page);
             Assert.Contains("OH123456789", user.Page);
         }
+
+        [Fact]
+        public void The_health_page_reports_the_database_reachable()
+        {
+            var user = new IrpProgram.User(program);
+            Assert.Contains("\"label\":\"DB check fine\"", user.Get("/IRP/api/HealthInfo/getApplicationHealthInfo"));
+            Assert.Contains("\"applicationName\":\"IRP Service\"", user.Page);
+        }
     }
 
     [CollectionDefinition("IRP program")]

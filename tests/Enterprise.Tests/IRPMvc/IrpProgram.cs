@@ -31,8 +31,8 @@ namespace Enterprise.Tests.IRPMvc
             string repository = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(repository, "Database"))), 0, "enterprise", "Enterprise1");
-            Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
-                + "(500001, 1, 'F', 123456789, 1500001, 5001, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST'), (500002, 1, 'F', 987654321, 1500002, 5002, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+            Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                + "(500001, 1, 'F', 123456789, 1500001, 5001, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST'), (500002, 1, 'F', 987654321, 1500002, 5002, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST'), (500002, 1, 'ZENITH HAULING', 'ZENITH', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
                 + "(500001, 1, 'P', '1 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'), (500001, 2, 'M', 'PO BOX 10', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'),"
@@ -53,7 +53,7 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>The app's Config.xml with the other app's address where README starts it replaced by the one started here.</summary>
         private string Config(string app, string shipped, string here)
         {
-            string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app))))) + ".xml");
+            string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app)))) + ".xml");
             File.WriteAllText(file, File.ReadAllText(Path.Combine(app, "Config", "Config.xml")).Replace(shipped, here));
             return file;
         }
