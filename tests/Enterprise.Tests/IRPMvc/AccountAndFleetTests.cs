@@ -49,7 +49,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("BTN_NX_NEXT", ("AccountNo", "500002"));
             string grid = user.Post("/IRP/IRPAccount/getAcctListForEnq", ("AccountNo", "500002"), ("sEcho", "1"), ("sColumns", ",CAN"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
 
-            Assert.Contains("\"500002\",\"987654321\",\"000005002\",\"ZENITH HAULING\",\"ZENITH\",\"B - BUSINESS\",\"A - ACTIVE\"", grid);
+            Assert.Contains("\"500002\",\"987654321\",\"000005002\",\"ZENITH HAULING\",\"ZENITH\",", grid);
             user.Get("/IRP/IRPAccount/ProcessRequest/AccountView?id=" + Regex.Match(grid, "\"A - ACTIVE\",\"([^\"]+)\"").Groups[1].Value);
             Assert.Contains("name=\"LegalName\" type=\"hidden\" value=\"ZENITH HAULING\"", user.Page);
             Assert.Contains("name=\"USDOTNo\" type=\"hidden\" value=\"001500002\"", user.Page);

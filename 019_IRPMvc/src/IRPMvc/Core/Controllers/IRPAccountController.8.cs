@@ -359,7 +359,7 @@ namespace IRPMvc.Core.Controllers
                                         StringUtil.ConvertToInt(t.Field<object>("PARENT_RIN").ToString().PadLeft(9, '0')) == 0 ? string.Empty : t.Field<object>("PARENT_RIN").ToString().PadLeft(9, '0'),
                                         t.Field<object>("NAME").ToString(),
                                         t.Field<object>("DBA_NAME").ToString(),
-                                        StringUtil.isNotBlank(t.Field<object>("REG_TYPE").ToString()) ? t.Field<object>("REG_TYPE").ToString() + " - " + CustomerTypes[t.Field<object>("REG_TYPE").ToString().Trim()]:string.Empty,
+                                        StringUtil.isNotBlank(Convert.ToString(t.Field<object>("REG_TYPE"))) ? t.Field<object>("REG_TYPE").ToString() + " - " + CustomerTypes[t.Field<object>("REG_TYPE").ToString().Trim()]:string.Empty, // a new account's client row has none (NULL)
                                         t.Field<object>("AC_STAT_IND").ToString() + " - " + AllItems[t.Field<object>("AC_STAT_IND").ToString()],
                                         _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.MainMenu.ToString() + Constants.CmndStrSep + t.Field<object>("ACCOUNT_NBR").ToString())
             });
