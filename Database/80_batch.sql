@@ -101,6 +101,20 @@ CREATE TABLE MCS_MLB_USER_ERR_LOG (
 )
 GO
 
+-- The weigh locations the mobile app finds (CdWeighLocationDaoSql, GetWeightLocation; the agency enters them).
+CREATE TABLE CD_WEIGHT_LOCATION (
+    WLOC_ID         VARCHAR(20)    NOT NULL PRIMARY KEY,
+    OFFICE_NAME     VARCHAR(255)   NULL,
+    PHYSICAL_ADD    VARCHAR(4000)  NULL,
+    LATITUDE        DECIMAL(10,6)  NULL,
+    LONGITUDE       DECIMAL(10,6)  NULL,
+    CREATE_TS       DATETIME       NULL,
+    CREATE_USERID   VARCHAR(100)   NULL,
+    LAST_UPD_TS     DATETIME       NULL,
+    LAST_UPD_USERID VARCHAR(100)   NULL
+)
+GO
+
 -- Code-table rows: the batch codes of the Enterprise batch page and inquiry (EntBatchProcessCode) and the run states.
 INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('ENTBATCH', 'ALERT_NOTIFICATION', 'ALERT NOTIFICATION', 'ALERT NOTIFICATION', GETDATE(), 'BATCHPROC'),
