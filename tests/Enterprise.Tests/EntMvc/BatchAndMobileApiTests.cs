@@ -177,6 +177,56 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(user.GetProperty("TokenID").GetString().ToUpperInvariant(), program.Scalar("SELECT MAX(TOKEN_ID) FROM MCS_MD_TOKEN WHERE USER_ID = 'ADMIN'"));
             Assert.False(refused.GetProperty("IsAuthenticated").GetBoolean());
         }
+
+        [Fact]
+        public void Weigh_locations_are_found_with_a_token_and_refused_without()
+        {
+            program.Scalar("INSERT INTO CD_WEIGHT_LOCATION (WLOC_ID, OFFICE_NAME, PHYSICAL_ADD, LATITUDE, LONGITUDE) VALUES ('W1', 'NORTH SCALE', '12 HWY 7', 43.5, -80.25)");
+            string token = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+
+            JsonElement found = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"ADMIN\",\"TOKEN_ID\":\"" + token + "\",\"Latitude\":43.5,\"Longitude\":-80.2}");
+            JsonElement refused = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"ADMIN\",\"TOKEN_ID\":\"NO-SUCH-TOKEN\",\"Latitude\":43.5,\"Longitude\":-80.2}");
+
+            JsonElement location = found.GetProperty("MCdLocationDtoList")[0];
+            Assert.Equal("NORTH SCALE", location.GetProperty("Office_Name").GetString());
+            Assert.Equal(-80.25m, location.GetProperty("Longitude").GetDecimal());
+            Assert.Equal(JsonValueKind.Null, refused.GetProperty("MCdLocationDtoList").ValueKind);
+            Assert.Equal(4, refused.GetProperty("ProblemDtos").GetProperty("PassFailFlag").GetInt32());
+        }
+    }
+
+    /// <summary>
+    /// The customer REST API (API/CustomerRest) as a client asks it for a customer's status, the customer entered by a
+    /// clerk through the pages first (EntSite: the stand-in and the app's own start).
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class CustomerRestApiTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        [Fact]
+        public void A_customer_status_is_answered_by_number_and_an_unknown_number_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "123456789"), ("LegalName", "ACME TRUCKING"), ("ChkExempCode", "true"));
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "123456789"), ("BN", "123456789"), ("LegalName", "ACME TRUCKING"),
+                ("EmailID", "acme@example.com"), ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"));
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+
+            site.get("API/CustomerRest/CreateCustomer?can=1");
+            JsonElement known = JsonDocument.Parse(site.Page).RootElement;
+            site.get("API/CustomerRest/CreateCustomer?can=2");
+            JsonElement unknown = JsonDocument.Parse(site.Page).RootElement;
+
+            Assert.Equal("0", known.GetProperty("ErrorCode").GetString());
+            Assert.Equal(site.scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = 1"), known.GetProperty("CustomerStatus").GetString());
+            Assert.Equal("3", unknown.GetProperty("ErrorCode").GetString());
+        }
     }
 
     /// <summary>

@@ -187,6 +187,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_IRP_functions_dashboard_opens_from_the_menu()
+        {
+            start(irp: false);
+            get(signIn("ADMIN", "Admin#2000").Headers.Location.ToString());
+
+            var (dashboard, body) = get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP_FUNCTIONS_DASHBOARD&tabId=11");
+
+            Assert.Equal(HttpStatusCode.OK, dashboard.StatusCode);
+            Assert.EndsWith("/Enterprise/Dashboard/ProcessRequest/DASHBOARD", dashboard.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("value=\"ACTION_SAVE_WIDGET_CONFIGURATION\"", body);
+        }
+
+        [Fact]
         public void The_menu_hands_the_signed_in_user_on_to_019_with_a_one_time_token()
         {
             start(irp: false);
