@@ -345,7 +345,7 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (5,  'CONTACT_INFO',            'Support;displayPage=ContactInfo',                        'N', '2000-01-01', 'SYSTEM'),
 (6,  'VERIFY_PREREQUISITES',    'VerifyPrerequisites;displayPage=EPVR',                   'N', '2000-01-01', 'SYSTEM'),
 (7,  'VERSION_INFO',            'VersionInfo;displayPage=VersionInfo',                    'N', '2000-01-01', 'SYSTEM'),
-(8,  'CHANGE_LOCATION',         'Location;displayPage=LOCATION',                          'N', '2000-01-01', 'SYSTEM'),
+(8,  'CHANGE_LOCATION',         'UserManagement;displayPage=ChangeLocation',              'N', '2000-01-01', 'SYSTEM'),
 (9,  'IRP_FUNCTIONS_DASHBOARD', 'Dashboard;displayPage=DASHBOARD',                        'N', '2000-01-01', 'SYSTEM'),
 (10, 'SIGN OFF',                'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM'),
 (11, 'Finish',                  'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM');

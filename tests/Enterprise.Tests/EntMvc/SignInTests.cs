@@ -225,3 +225,29 @@ namespace Enterprise.Tests.EntMvc
         }
     }
 }
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>The shell's own steps as a signed-in user takes them (EntSite: the stand-in and the app's own start).</summary>
+    [Collection("EntMvc host")]
+    public class ShellTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        [Fact]
+        public void A_user_of_two_offices_changes_his_location_from_the_side_bar()
+        {
+            site.scalar("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT) VALUES ('ADMIN', 1, 'WEB', '2000-01-01')");
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.menu("CHANGE_LOCATION");
+            Assert.Contains("name=\"SrvcLocation\"", site.Page);
+            site.post("UserManagement/ProcessRequest/DisplayPage307", ("form_button_Name", "CHANGE_LOCATION_PROCEED"), ("SrvcLocation", "WEB"));
+
+            Assert.Contains("The location is changed.", site.Text);
+            Assert.Contains("ADMINISTRATOR WEB", site.Text);             // the header: the office now worked at
+        }
+    }
+}
