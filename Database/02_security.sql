@@ -324,10 +324,12 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_USER_ACTIVITY__USER_ACTIVITY_UID AS BIGINT START WITH 1 INCREMENT BY 1;
 GO
 
--- Rows: the head office and the office of external users (Config.xml WebUserLocation).
+-- Rows: the head office, the office of external users (Config.xml WebUserLocation) and an office that issues permits
+-- (OFF_TYPE P, the permit issue locations a user is given).
 INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('HQ',  'HEAD OFFICE', 'H', NULL, 'Y', '2000-01-01', '2000-01-01', 'SYSTEM'),
-('WEB', 'WEB',         'W', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM');
+('WEB', 'WEB',         'W', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('PIO', 'PERMIT ISSUE OFFICE', 'P', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO
 
 -- Roles: the agency's staff (internal users, type I) and the carriers' users (types W and E).
@@ -348,7 +350,8 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (8,  'CHANGE_LOCATION',         'UserManagement;displayPage=ChangeLocation',              'N', '2000-01-01', 'SYSTEM'),
 (9,  'IRP_FUNCTIONS_DASHBOARD', 'Dashboard;displayPage=DASHBOARD',                        'N', '2000-01-01', 'SYSTEM'),
 (10, 'SIGN OFF',                'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM'),
-(11, 'Finish',                  'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM');
+(11, 'Finish',                  'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM'),
+(12, 'PERMIT_LOCATION',         'Location;displayPage=PERMIT_LOCATION',                   'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- Tabs of ENT: the side bar (SERVICES with the applications, SUPPORT, and SIDEBAR_TABS, the profile menu) and the
@@ -368,7 +371,8 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FU
 (32,  'SIGN OFF',                2, 30,  2, 10,   'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (40,  'WEB PROCESSING',          1, 0,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (100, 'HOME',                    3, 11,  1, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
-(101, 'IRP FUNCTIONS DASHBOARD', 4, 100, 1, 9,    'ENT', 'N', '2000-01-01', 'SYSTEM');
+(101, 'IRP FUNCTIONS DASHBOARD', 4, 100, 1, 9,    'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(102, 'PERMIT ISSUE LOCATION',   4, 100, 2, 12,   'ENT', 'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- The administrator gets every tab and function above; the web users the applications, support and sign-off.

@@ -249,5 +249,20 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The location is changed.", site.Text);
             Assert.Contains("ADMINISTRATOR WEB", site.Text);             // the header: the office now worked at
         }
+
+        [Fact]
+        public void A_user_sets_his_permit_issue_location()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.menu("PERMIT_LOCATION");
+            Assert.Contains("<option value=\"PIO\">PIO-PERMIT ISSUE OFFICE", site.Page);   // the permit offices an internal user may take
+            site.post("Location/ProcessRequest/PERMIT_LOCATION_MAIN", ("form_button_Name", "NEXT"), ("LocationId", "PIO"));
+            Assert.Contains("PIO-PERMIT ISSUE OFFICE", site.Text);       // the confirmation
+            site.post("Location/ProcessRequest/PERMIT_LOCATION_CONFIRM", ("form_button_Name", "NEXT"));
+
+            Assert.Contains("PIO-PERMIT ISSUE OFFICE is set for user ADMIN.", site.Text);
+            Assert.Equal("PIO", site.scalar("SELECT PERM_ISSUE_LOC_ID FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'"));
+        }
     }
 }
