@@ -351,7 +351,9 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (9,  'IRP_FUNCTIONS_DASHBOARD', 'Dashboard;displayPage=DASHBOARD',                        'N', '2000-01-01', 'SYSTEM'),
 (10, 'SIGN OFF',                'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM'),
 (11, 'Finish',                  'PVMenu;displayPage=PROCESS_REQUEST',                     'N', '2000-01-01', 'SYSTEM'),
-(12, 'PERMIT_LOCATION',         'Location;displayPage=PERMIT_LOCATION',                   'N', '2000-01-01', 'SYSTEM');
+(12, 'PERMIT_LOCATION',         'Location;displayPage=PERMIT_LOCATION',                   'N', '2000-01-01', 'SYSTEM'),
+(13, 'ADD_LOCATION',            'Location;displayPage=LOCATION',                          'N', '2000-01-01', 'SYSTEM'),
+(14, 'SEARCH_LOCATION',         'Location;displayPage=LOCATION_SEARCH',                   'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- Tabs of ENT: the side bar (SERVICES with the applications, SUPPORT, and SIDEBAR_TABS, the profile menu) and the
@@ -372,7 +374,9 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FU
 (40,  'WEB PROCESSING',          1, 0,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (100, 'HOME',                    3, 11,  1, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
 (101, 'IRP FUNCTIONS DASHBOARD', 4, 100, 1, 9,    'ENT', 'N', '2000-01-01', 'SYSTEM'),
-(102, 'PERMIT ISSUE LOCATION',   4, 100, 2, 12,   'ENT', 'N', '2000-01-01', 'SYSTEM');
+(102, 'PERMIT ISSUE LOCATION',   4, 100, 2, 12,   'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(103, 'ADD LOCATION',            4, 100, 3, 13,   'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(104, 'SEARCH LOCATION',         4, 100, 4, 14,   'ENT', 'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- The administrator gets every tab and function above; the web users the applications, support and sign-off.

@@ -264,5 +264,27 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("PIO-PERMIT ISSUE OFFICE is set for user ADMIN.", site.Text);
             Assert.Equal("PIO", site.scalar("SELECT PERM_ISSUE_LOC_ID FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'"));
         }
+
+        [Fact]
+        public void An_office_is_added_and_an_office_id_taken_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            (string, string)[] office(string id) => new[]
+            {
+                ("form_button_Name", "NEXT"), ("LocationId", id), ("LocationName", "NORTH OFFICE"), ("OfficeType", "H"), ("EffectiveDate", DateTime.Today.AddDays(1).ToString("MM/dd/yyyy")),
+                ("BusinessdayStartTime", "08:00:00"), ("BusinessdayCloseTime", "17:00:00"), ("WeekDays", "YYYYYNN"),
+                ("Addressess[0].AddrLine1", "1 KING ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+            };
+
+            site.menu("ADD_LOCATION");
+            site.post("Location/ProcessRequest/LOCATION", office("HQ"));
+            Assert.Contains("Location HQ already exists.", site.Text);
+
+            site.post("Location/ProcessRequest/LOCATION", office("NTH"));
+            site.post("Location/ProcessRequest/LOCATION_VIEW", ("form_button_Name", "NEXT"));
+
+            Assert.Contains("Location NORTH OFFICE is added.", site.Text);
+            Assert.Equal("COLUMBUS", site.scalar("SELECT CITY FROM dbo.CD_LOCATION WHERE LOC_ID = 'NTH'"));
+        }
     }
 }
