@@ -158,6 +158,26 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_batch_run_is_found_by_the_inquiry_and_viewed_with_its_steps()
+        {
+            program.Get("/API/ENTBatchProcess/executeCartCleanUpBatch?date=2025-01-15&officeId=HQ&error=");
+            EntMvcProgram.Browser browser = program.SignIn("ADMIN", "Admin#2000");
+            browser.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=BATCH%20INQUIRY&tabId=11");
+            string today = DateTime.Today.ToString("MM/dd/yyyy");
+            browser.Post("/BatchProcesses/ProcessRequest/InqBatchProcess", ("form_button_Name", "Save"), ("RunFrmDate", today), ("RunToDate", today));
+
+            JsonElement runs = JsonDocument.Parse(browser.Post("/BatchProcesses/fillInquiryGridView", ("BatchCode", ""), ("Status", ""), ("FromDate", today), ("ToDate", today),
+                ("IPAddress", ""), ("UserID", ""), ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
+            JsonElement run = runs.GetProperty("aaData")[0];
+            Assert.Equal("CART_CLEANUP_PREVIOUS_DT - CART CLEAN UP", run[2].GetString());
+            Assert.Equal("C - COMPLETED", run[3].GetString());
+
+            string view = browser.Get("/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
+            Assert.Contains("ENTERING DELETEALLCARTSBEFORERUNDATE()", view);
+            Assert.Contains(">END<", view);
+        }
+
+        [Fact]
         public void Batch_for_an_unknown_office_is_refused_with_its_message()
         {
             JsonElement response = program.Get("/API/ENTBatchProcess/executeCartCleanUpBatch?date=2025-01-15&officeId=ZZ&error=");
@@ -192,6 +212,36 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(-80.25m, location.GetProperty("Longitude").GetDecimal());
             Assert.Equal(JsonValueKind.Null, refused.GetProperty("MCdLocationDtoList").ValueKind);
             Assert.Equal(4, refused.GetProperty("ProblemDtos").GetProperty("PassFailFlag").GetInt32());
+        }
+    }
+
+    /// <summary>The sign-in API (API/Auth) another application asks for a user and his roles and menus.</summary>
+    [Collection("EntMvc program")]
+    public class AuthApiTests : IClassFixture<EntMvcProgram>
+    {
+        private readonly EntMvcProgram program;
+
+        public AuthApiTests(EntMvcProgram program) { this.program = program; }
+
+        private JsonElement Get(string path)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, program.Url(path));
+            request.Headers.Referrer = new Uri(program.Url("/"));
+            return JsonDocument.Parse(program.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result).RootElement;
+        }
+
+        [Fact]
+        public void A_user_is_authenticated_with_his_roles_and_a_wrong_password_is_refused()
+        {
+            JsonElement user = Get("/API/Auth/authenticateUser?userId=ADMIN&password=Admin%232000&skipPasswordChecking=false");
+            JsonElement refused = Get("/API/Auth/authenticateUser?userId=ADMIN&password=wrong&skipPasswordChecking=false");
+            JsonElement menus = Get("/API/Auth/getMenus?roleId=1&appType=ENT");
+
+            Assert.True(user.GetProperty("IsSuccess").GetBoolean());
+            Assert.Equal("HQ", user.GetProperty("UserRoleList")[0].GetProperty("LocationId").GetString());
+            Assert.False(refused.GetProperty("IsSuccess").GetBoolean());
+            Assert.Contains("attempt(s) left", refused.GetProperty("ErrorMessage").GetString());
+            Assert.Contains("\"FunctionName\":\"IRP_FUNCTIONS_DASHBOARD\"", menus.GetRawText());
         }
     }
 
