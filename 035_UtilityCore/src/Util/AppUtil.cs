@@ -1137,8 +1137,8 @@ namespace Utility.Core.Util
             AppErrors errors = new AppErrors();
 
             // A blank date is required. The format comes next, and the range error quotes 1900 and
-            // 2100.
-            if (date.Trim() == "")
+            // 2100. An empty field posts as null in MVC (a blank text box in the legacy pages).
+            if ((date ?? "").Trim() == "")
             {
                 errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1226", new[] { dateField }));
             }

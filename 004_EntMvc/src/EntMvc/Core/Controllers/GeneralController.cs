@@ -159,6 +159,7 @@ namespace EntMvc.Core.Controllers
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:
+				case ControllerConstants.DisplayPage.FileReportDownload: // 014 ServiceUtil.ShowOrPrintReport's pop-up: the report file the session holds
 					actionResult = handleDisplayPage(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DASHBOARD: // 035 BasePageController's hand-on into 004 (RedirectToEnterpriseBydb/ByFormPost; the sign-off)
