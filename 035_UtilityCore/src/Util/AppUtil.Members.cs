@@ -1138,7 +1138,8 @@ namespace Utility.Core.Util
         /// </summary>
         public List<SelectListItemVo> getLocationSelectListItemsWithCode(List<CdLocationDto> cdLocationDtos, bool addEmptyEntry, bool isAddAllOffice = false, string EmptyEntryText = "")
         {
-            IEnumerable<SelectListItemVo> items = cdLocationDtos.Select(a => new SelectListItemVo { Value = a.BuNbr.ToString(CultureInfo.InvariantCulture), Text = a.BuNbr + " - " + a.City });
+            // The office's LocId is the value its callers default to (webContext.LocId) and the DAOs filter OFFICE_ID by.
+            IEnumerable<SelectListItemVo> items = cdLocationDtos.Select(a => new SelectListItemVo { Value = a.LocId, Text = a.LocId + " - " + a.LocName });
             if (isAddAllOffice)
             {
                 items = new[] { new SelectListItemVo { Value = "ALL", Text = "ALL" } }.Concat(items);

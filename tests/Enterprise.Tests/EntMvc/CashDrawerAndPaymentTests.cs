@@ -209,6 +209,14 @@ namespace Enterprise.Tests.EntMvc
                 return (WebUtility.HtmlDecode(form.Groups[1].Value), fields);
             }
 
+            /// <summary>A file the page hands on (a report's download), as its bytes.</summary>
+            public byte[] Download(string path)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, program.Url(path));
+                if (referrer != null) request.Headers.Referrer = new Uri(referrer);
+                return client.SendAsync(request).Result.Content.ReadAsByteArrayAsync().Result;
+            }
+
             public string Field(string name) => Form().Item2.FirstOrDefault(f => f.Item1 == name).Item2;
 
             /// <summary>The messages the page lists (validation summary).</summary>

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using iTextSharp.text.pdf;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, admin reports: a miscellaneous fee invoiced and paid in cash by the cashier's jobs, then the ledger report
+    /// (PDF through the report writer) and the miscellaneous fee report (Excel through 007's writer) asked for from the menu
+    /// for today, each file fetched through the pop-up the page opens and opened.
+    /// </summary>
+    [Collection("Cashier program")]
+    public class AdminReportTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public AdminReportTests(CashierProgram program) { this.program = program; }
+
+        private int PaidFee(CashierProgram.Cashier cashier)
+        {
+            program.OpenDayAndDrawer();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            return invoice;
+        }
+
+        [Fact]
+        public void The_ledger_and_miscellaneous_fee_reports_list_the_days_cash_payment_in_files_that_open()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = PaidFee(cashier);
+
+            cashier.Menu("ENT_LEDGER");
+            cashier.Press("PROCEED_BUTTON", ("ReportType", "D"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "O"));
+            Assert.Contains("[I] The Ledger Details is shown.", cashier.Messages());
+            Assert.Contains("General/ProcessRequest/FileReportDownload", cashier.Page);
+            using (var pdf = new PdfReader(cashier.Download("/General/ProcessRequest/FileReportDownload")))
+            {
+                // The pages' text as drawn: the strings the cells show, their line breaks and spaces left out.
+                string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                    .SelectMany(p => Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+                Assert.Contains("ENTERPRISE-LEDGERDETAILS", text);
+                Assert.Contains("HQ-HEADOFFICEADMIN", text);                   // the office and cashier of the payment, its account and amount
+                Assert.Matches("ADMIN\\d+" + CashierProgram.Account + "10\\.00", text);
+            }
+
+            cashier.Menu("MISCELLANEOUS_FEE_REPORT");
+            cashier.Press("PROCEED", ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "HQ"), ("ElecDevType", "X"));
+            Assert.Contains("[I] The Miscellaneous Fee Report is shown.", cashier.Messages());
+            cashier.Get("/General/ProcessRequest/FileReportDownload");      // an Excel file is offered first
+            IWorkbook book = new HSSFWorkbook(new MemoryStream(cashier.Download("/General/ProcessRequest/FileReportDownload?getFile=Y")));
+            ISheet sheet = book.GetSheetAt(0);
+            var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
+            Assert.Contains(invoice.ToString(), cells);
+            Assert.Contains("ACME TRUCKING", cells);
+        }
+
+        [Fact]
+        public void A_ledger_report_asked_for_without_dates_is_refused()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("ENT_LEDGER");
+            cashier.Press("PROCEED_BUTTON", ("ReportType", "S"), ("FromDate", ""), ("ToDate", ""));
+            Assert.Contains("Enter a valid Payment From Date.", cashier.Messages());
+            Assert.DoesNotContain("FileReportDownload", cashier.Page);
+        }
+    }
+}
