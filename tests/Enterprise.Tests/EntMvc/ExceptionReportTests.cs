@@ -1,0 +1,33 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>Issue 30, client support: the exception report finds the error a request met (logged in MCS_EXCEPTION_LOGS) and shows it.</summary>
+    public class ExceptionReportTests
+    {
+        [Fact]
+        public void An_error_a_user_met_is_found_by_the_user_and_opened_and_a_search_without_values_is_refused()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.get("ClientSupport/ProcessRequest/ExceptionReport?id=NO-SUCH-LOG");     // a link that is no log's: the error page, logged
+
+            site.menu("EXCEPTION_REPORT");
+            site.post("ClientSupport/ProcessRequest/ExceptionReport", ("form_button_Name", "CMD_PROCEED"));
+            Assert.Contains("Enter at least one search value.", site.Text);
+            Assert.DoesNotContain("BindExceptionReportGrid", site.Page);
+
+            site.post("ClientSupport/ProcessRequest/ExceptionReport", ("form_button_Name", "CMD_PROCEED"), ("UserId", "ADMIN"));
+            Assert.Contains("BindExceptionReportGrid", site.Page);
+            string grid = site.grid("ClientSupport/BindExceptionReportGrid", ("UserID", "ADMIN"), ("FromDate", ""), ("ToDate", ""), ("LogId", ""));
+            Match row = Regex.Match(grid, "\\[\"([^\"]+)\",\"(\\d+)\",\"ADMIN\"");
+            Assert.True(row.Success, grid);
+            Assert.Contains("\"aaData\":{}", site.grid("ClientSupport/BindExceptionReportGrid", ("UserID", "NOBODY"), ("FromDate", ""), ("ToDate", ""), ("LogId", "")));
+
+            site.get("ClientSupport/ProcessRequest/ExceptionReport?id=" + row.Groups[1].Value);
+            Assert.Contains(row.Groups[2].Value, site.Text);
+            Assert.Contains("not a valid Base-64 string", site.Text);
+        }
+    }
+}
