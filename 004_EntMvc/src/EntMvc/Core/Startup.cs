@@ -38,6 +38,13 @@ namespace EntMvc.Core
             Utility.Standard.Util.Constants.IsRedisCacheAvailable = !string.IsNullOrEmpty(Configuration["AppSettings:RedisConnectionString"]);
             // MvcApplicationInitUtil's DAOs read the published settings when first built, so it is resolved after them.
             app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "ENT");
+            // The escrow descriptions (022's EscrowDepositDic and EscrowWithdesc, keyed by the escrow pay type) are the pay
+            // types' descriptions of CD_PAY_TYPE, where the escrow and bond deposit pages list the same codes.
+            foreach (var payType in container.Resolve<GenDataLayer.Standard.Dao.CdPayTypeDao>().getpayTypeDtos())
+            {
+                Utility.Standard.Util.Constants.EscrowDepositDic[payType.PayType] = payType.PayTypeDesc;
+                Utility.Standard.Util.Constants.EscrowWithdescription.EscrowWithdesc[payType.PayType] = payType.PayTypeDesc;
+            }
         }
 
         public void ConfigureContainer(IUnityContainer container)

@@ -156,6 +156,7 @@ namespace EntMvc.Core.Controllers
 				case ControllerConstants.DisplayPage.DEFAULT: // the payment collection's end (PaymentCollectionController.RedirectToApplication), with the receipt
 				case ControllerConstants.DisplayPage.DashBoardTab: // BasePublicController.Quit once the home page has set the side menu and a default tab (the end of a user, role or customer job)
 				case ControllerConstants.DisplayPage.ApplicationMenuDisplay: // the cancelled payment's end (CancelPaymentController), with its message
+				case ControllerConstants.DisplayPage.MainMenu: // the bond's save (BondMgmtController.BondViewProceed), with its message
 					actionResult = HandleDefault(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:

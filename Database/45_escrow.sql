@@ -1,0 +1,62 @@
+-- Escrow, bonds, refunds and AAVT (issue 28): the menu that leads to their screens and the code tables they list.
+-- The tables they read and write are created where their first users are: MV_CUST_CR_ESCROW and MCS_REFUND_TRANS in
+-- 40_payment.sql, MCS_BOND in 25_customer.sql.
+
+-- The menu (the Enterprise home page's ESCROW AND BONDS card, level 3 under ENTERPRISE, its items level 4). PVMenu hands the
+-- function's name on as the session's IrpFunction: the escrow deposit page lists its application and escrow types by it
+-- (ESCROW_DEPOSIT, BOND_DEPOSIT), the bond pages switch between a new bond and an update by it (NEW_BOND, UPDATE_BOND).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(4501, 'ESCROW_DEPOSIT', 'Payment;displayPage=Escrow',      'N', '2000-01-01', 'SYSTEM'),
+(4502, 'NEW_BOND',       'BondMgmt;displayPage=BondMgmt',   'N', '2000-01-01', 'SYSTEM'),
+(4503, 'UPDATE_BOND',    'BondMgmt;displayPage=BondMgmt',   'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(4500, 'ESCROW AND BONDS', 3, 11,   6, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(4501, 'ESCROW DEPOSIT',   4, 4500, 1, 4501, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(4502, 'NEW BOND',         4, 4500, 2, 4502, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(4503, 'UPDATE BOND',      4, 4500, 3, 4503, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 4500 AND 4599;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 4500 AND 4599;
+GO
+
+-- The bond pages' lists (BondMgmtController.BindDropDownValues) and the values the code names: the license a bond is for
+-- (IRP, IFTA, O/O and PRMT checked against their client tables, CNG/LPG against the fuel tax locations), the bond's kind
+-- (SRT, CSH, COD, ILC), its reason (IRP, IFTA, BP, LTF: LTF needs the period dates) and its status (a new bond is PST,
+-- a deleted one DEL).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('LICENSETYPE', 'IRP',  'IRP',  'IRP',  '2000-01-01', '2000-01-01', 'SYSTEM'),
+('LICENSETYPE', 'IFTA', 'IFTA', 'IFTA', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('LICENSETYPE', 'O/O',  'OVERSIZE/OVERWEIGHT', 'HORS NORMES', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('LICENSETYPE', 'CNG',  'CNG',  'GNC',  '2000-01-01', '2000-01-01', 'SYSTEM'),
+('LICENSETYPE', 'LPG',  'LPG',  'GPL',  '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDTYPE', 'SRT', 'SURETY BOND', 'CAUTIONNEMENT', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDTYPE', 'CSH', 'CASH BOND', 'DEPOT EN ESPECES', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDTYPE', 'COD', 'CERTIFICATE OF DEPOSIT', 'CERTIFICAT DE DEPOT', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDTYPE', 'ILC', 'IRREVOCABLE LETTER OF CREDIT', 'LETTRE DE CREDIT IRREVOCABLE', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDRSN', 'IRP',  'IRP',  'IRP',  '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDRSN', 'IFTA', 'IFTA', 'IFTA', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDRSN', 'BP',   'BAD PAYMENT HISTORY', 'MAUVAIS HISTORIQUE DE PAIEMENT', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDRSN', 'LTF',  'LATE FILING', 'PRODUCTION TARDIVE', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDSTAT', 'PST', 'POSTED', 'AFFICHE', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('BONDSTAT', 'DEL', 'DELETED', 'SUPPRIME', '2000-01-01', '2000-01-01', 'SYSTEM');
+GO
+
+-- The escrow and bond pay types the escrow and bond deposit pages offer (PaymentController.bindAppType names them: the
+-- escrow of each program UIESCIRP, UIESCIFT, UIESCPMT, UIESCLPG, UIESCCNG, UIESCENT; the bond deposits UIBNDIFT,
+-- UIBNDPMT, UIBNDCNG, UIBNDLPG); held in escrow, so not counted into the bank deposit.
+INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, PAY_TYPE_DESC_F, CD_EFF_DT, CD_EXP_DT, CURRENCY_TYPE, ALLOW_AMT_RETURN_F, MAX_AMT_RETURN, SKIP_BANK_DEPOSIT_F, WEB_USE_F, PRIORITY_ORDER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('UIESCIRP', 'IRP ESCROW', 'DEPOT IRP', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 20, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCIFT', 'IFTA ESCROW', 'DEPOT IFTA', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 21, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCPMT', 'PERMIT ESCROW', 'DEPOT PERMIS', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 22, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCLPG', 'LPG ESCROW', 'DEPOT GPL', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 23, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCCNG', 'CNG ESCROW', 'DEPOT GNC', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 24, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCENT', 'ENTERPRISE ESCROW', 'DEPOT ENTREPRISE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 25, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIBNDIFT', 'IFTA BOND', 'CAUTION IFTA', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 30, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIBNDPMT', 'PERMIT BOND', 'CAUTION PERMIS', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 31, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIBNDCNG', 'CNG BOND', 'CAUTION GNC', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 32, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIBNDLPG', 'LPG BOND', 'CAUTION GPL', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 33, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
