@@ -1,0 +1,100 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004's escrow and bonds as a clerk enters them (EntSite: the stand-in and the app's own start): a customer entered
+    /// through the customer pages (escrow allowed), with the IRP account 019's account job gives him; a new bond; an escrow deposit.
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class EscrowTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        /// <summary>ACME TRUCKING entered through New Client (account 1), an IRP account.</summary>
+        private void customer()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "123456789"), ("LegalName", "ACME TRUCKING"), ("ChkExempCode", "true"));
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "123456789"), ("BN", "123456789"), ("LegalName", "ACME TRUCKING"), ("EmailID", "acme@example.com"),
+                ("CredLangPref", "E"), ("McsStatusID", "A"), ("EscrowAllowed", "true"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"),
+                ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+            site.scalar("INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (1)");
+        }
+
+        /// <summary>New Bond: the account searched, picked in the grid, the bond's details entered; the details page's answer.</summary>
+        private void bond(string license, string amount)
+        {
+            site.menu("NEW_BOND");
+            site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
+            string grid = site.grid("BondMgmt/getCustomerList", ("AccountNo", "1"), ("TIN", ""), ("DbaName", ""), ("CustomerName", ""));
+            Assert.Contains("\"1\",\"123456789\"", grid);
+            string row = Regex.Match(grid, "\"([^\"]+)\"\\]\\]").Groups[1].Value;        // the row's token, its last column
+            site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Select"), ("grid_target", "NewBondGrid"), ("grid_argument", row));
+            Assert.Contains("ACME TRUCKING", site.Text);
+            site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("LicenseType", license), ("BondType", "SRT"), ("BondReason", "IRP"),
+                ("BondAmount", amount), ("BondEffDate", "12/01/2026"), ("BondExpDate", "11/30/2027"), ("BondNbr", "SB-1001"), ("BankName", "FIRST BANK"),
+                ("commentsVM1.CommentList[0].CommentTxt", "SURETY BOND"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+        }
+
+        [Fact]
+        public void A_new_bond_entered_for_a_customer_is_saved_with_its_comment()
+        {
+            customer();
+            bond("IRP", "5000.00");
+            Assert.Contains("SURETY BOND", site.Text);                                // the confirmation
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+
+            Assert.EndsWith("/General/ProcessRequest/MainMenu", site.Location);
+            Assert.Contains("The bond is added; its id is 1.", site.Text);
+            Assert.Equal(5000.00m, site.scalar("SELECT BOND_AMOUNT FROM dbo.MCS_BOND WHERE UID1 = 1 AND CAN = 1 AND LICENSE_TYPE = 'IRP' AND BOND_STATUS = 'PST'"));
+            Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT")));   // the customer's and the bond's
+        }
+
+        [Fact]
+        public void A_bond_for_a_licence_the_account_does_not_hold_or_without_amount_is_refused()
+        {
+            customer();
+            bond("O/O", "5000.00");                                                  // no permit account
+            Assert.Contains("The account is not a OO account.", site.Text);
+            bond("IRP", "0");
+            Assert.Contains("The bond amount must be greater than zero.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_BOND")));
+        }
+
+        [Fact]
+        public void An_escrow_deposit_makes_its_invoice_and_pending_escrow_and_goes_to_the_cart()
+        {
+            customer();
+            site.menu("ESCROW_DEPOSIT");
+            site.post("Payment/ProcessRequest/Escrow", ("form_button_Name", "CONTINUE"), ("AccountNo", "1"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"),
+                ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
+            Assert.Contains("ACME TRUCKING", site.Text);
+            Assert.Contains("Please review the deposit", site.Text);
+            site.post("Payment/ProcessRequest/EscrowView", ("form_button_Name", "Proceed"));
+
+            Assert.EndsWith("/CartPayment/ProcessRequest/IRPEscrowPrepaidARPayment", site.Location);
+            Assert.Equal(250.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PENDING' AND APP_TYPE = 'IRP'"));
+            Assert.Equal("AC#:1;IRP ESCROW", site.scalar("SELECT I.PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE I JOIN dbo.MV_CUST_CR_ESCROW E ON E.INV_ID = I.INVOICE_NBR"));
+        }
+
+        [Fact]
+        public void An_escrow_deposit_without_amount_is_refused()
+        {
+            customer();
+            site.menu("ESCROW_DEPOSIT");
+            site.post("Payment/ProcessRequest/Escrow", ("form_button_Name", "CONTINUE"), ("AccountNo", "1"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"),
+                ("EscrowDepAmt", ""), ("USDDepositAmt", ""), ("CADDepositAmt", ""));
+            Assert.Contains("Enter CAD Deposit Amount or USD Deposit Amount.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CUST_CR_ESCROW")));
+        }
+    }
+}
