@@ -70,16 +70,22 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_BOND")));
         }
 
-        [Fact]
-        public void An_escrow_deposit_makes_its_invoice_and_pending_escrow_and_goes_to_the_cart()
+        /// <summary>Escrow Deposit: an IRP escrow of 250.00 USD for account 1, confirmed.</summary>
+        private void deposit()
         {
-            customer();
             site.menu("ESCROW_DEPOSIT");
             site.post("Payment/ProcessRequest/Escrow", ("form_button_Name", "CONTINUE"), ("AccountNo", "1"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"),
                 ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
             Assert.Contains("ACME TRUCKING", site.Text);
             Assert.Contains("Please review the deposit", site.Text);
             site.post("Payment/ProcessRequest/EscrowView", ("form_button_Name", "Proceed"));
+        }
+
+        [Fact]
+        public void An_escrow_deposit_makes_its_invoice_and_pending_escrow_and_goes_to_the_cart()
+        {
+            customer();
+            deposit();
 
             Assert.EndsWith("/CartPayment/ProcessRequest/IRPEscrowPrepaidARPayment", site.Location);
             Assert.Equal(250.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PENDING' AND APP_TYPE = 'IRP'"));
@@ -95,6 +101,19 @@ namespace Enterprise.Tests.EntMvc
                 ("EscrowDepAmt", ""), ("USDDepositAmt", ""), ("CADDepositAmt", ""));
             Assert.Contains("Enter CAD Deposit Amount or USD Deposit Amount.", site.Text);
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CUST_CR_ESCROW")));
+        }
+
+        [Fact]
+        public void The_account_credit_inquiry_lists_the_available_escrow_of_the_account()
+        {
+            customer();
+            deposit();
+            site.scalar("UPDATE dbo.MV_CUST_CR_ESCROW SET ESCROW_STAT_IND = 'AVL'");   // paid at the cart (the payment jobs)
+            site.menu("ACCOUNT_CREDIT_INQUIRY");
+            site.post("Payment/ProcessRequest/EscrowInquiry", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
+            (string, string)[] search(string account) => new[] { ("AccountNo", account), ("CVOR", ""), ("BN", ""), ("LegalName", ""), ("ParentRin", ""), ("NscNumber", "") };
+            Assert.Contains("\"1\",\"ACME TRUCKING\",\"\",\"123456789\",\"\",\"UIIPR - IRP PRE-PAYMENT\",\"250.00\"", site.grid("Payment/getEscrowListForEnq", search("1")));
+            Assert.Contains("\"aaData\":[]", site.grid("Payment/getEscrowListForEnq", search("2")));
         }
     }
 }
