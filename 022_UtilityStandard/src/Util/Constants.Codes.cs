@@ -3559,11 +3559,11 @@ namespace Utility.Standard.Util
         public static bool isSupplementlockingAllowed { get; set; }
         public static class paymentStatusInd
         {
-            public const string AVIALABLE = "AVIALABLE";
+            public const string AVIALABLE = "AVL";         // the product's SQL and checks read an available escrow as 'AVL'
             public const string CANCEL = "CANCEL";
             public const string Consumed = "Consumed";
             public const string Deleted = "Deleted";
-            public const string PENDING = "PENDING";
+            public const string PENDING = "PND";           // and a pending one as "PND" (PaymentController.7's history)
         }
         public static class paymentTypeList
         {

@@ -88,7 +88,7 @@ namespace Enterprise.Tests.EntMvc
             deposit();
 
             Assert.EndsWith("/CartPayment/ProcessRequest/IRPEscrowPrepaidARPayment", site.Location);
-            Assert.Equal(250.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PENDING' AND APP_TYPE = 'IRP'"));
+            Assert.Equal(250.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PND' AND APP_TYPE = 'IRP'"));
             Assert.Equal("AC#:1;IRP ESCROW", site.scalar("SELECT I.PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE I JOIN dbo.MV_CUST_CR_ESCROW E ON E.INV_ID = I.INVOICE_NBR"));
         }
 
