@@ -380,11 +380,7 @@ namespace EntMvc.Core.Controllers
                         }
                         if (entClientDto != null)
                         {
-                            // The escrow is looked up under its application, as the refund step (EscrowToRefundView_Proceed)
-                            // takes it again: IRP for the IRP pre-paid and stored-credit types, O/O for the others (the
-                            // description went in its place and no escrow was found).
-                            string escrowApp = StringUtil.equalsIgnoreCaseOr(escrowReason, new string[] { "CIIPR", "CIISC", "UIIPR", "UIISC" }) ? "IRP" : "O/O";
-                            prepaidEscrows = this._paymentQueryService.getPrepaidEscrowDto(accountNo1, escrowReason, escrowApp, sessionNumbList);
+                            prepaidEscrows = this._paymentQueryService.getPrepaidEscrowDto(accountNo1, escrowReason, escrowDescByType, sessionNumbList);
                             if (prepaidEscrows.Count > 0)
                             {
                                 // Only the first prepaid escrow returned is checked. A zero or
