@@ -150,6 +150,7 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CashDrawerTransReport:
                     result = HandleCashDrawerTransReport(incommingFormCollection); break;
                 case DisplayPage.CashDrawerTransInquiry:
+                case DisplayPage.TransactionInquiry: // the page the compiled TransactionInquiry view posts (its search)
                     result = HandleCashDrawerTransInquiry(incommingFormCollection); break;
                 case DisplayPage.CashDrawerViewVehicleDetail:
                     result = HandleCashDrawerViewVehicleDetail(incommingFormCollection); break;
@@ -439,10 +440,11 @@ namespace EntMvc.Core.Controllers
             ActionResult result = null;
             if (IsPostBack)
             {
+                TryUpdateModelAsync(cashDrawerTransReportVM).Wait(); // the button pressed (unbound, Quit answered nothing)
                 switch (cashDrawerTransReportVM.form_button_Name)
                 {
                     case Buttons.Btn_Quit:
-                        Quit();
+                        result = Quit();
                         break;
 
                 }
@@ -495,21 +497,26 @@ namespace EntMvc.Core.Controllers
                 switch (transactionInquiryVM.form_button_Name)
                 {
                     case Buttons.Btn_Search:
+                    case Buttons.Search: // the compiled TransactionInquiry page's buttons: Search, ViewVehicleByGL, Reset, ViewReport, Back
                         result = TransactionInquirySearch(incommingFormCollection, transactionInquiryVM);
 
                         break;
                     case Buttons.btnPayByGL:
+                    case Buttons.ViewVehicleByGL:
                         result = TransactionInquiryVehicleByGL(incommingFormCollection, transactionInquiryVM);
                         break;
                     case Buttons.Btn_Refresh:
+                    case Buttons.Reset:
                         // Refresh re-runs the same initial inquiry used for a first load, with the
                         // currently bound model.
                         result = transactionInquiry(incommingFormCollection, transactionInquiryVM);
                         break;
                     case Buttons.btn_ViewReport:
+                    case Buttons.ViewReport:
                         result = TransactionInquiryViewReport(incommingFormCollection, transactionInquiryVM);
                         break;
                     case Buttons.Btn_Quit:
+                    case Buttons.Back:
                         result = Quit();
 
                         break;
