@@ -128,12 +128,13 @@ namespace EntMvc.Core.Controllers
                 switch (model.form_button_Name)
                 {
                     case Buttons.Proceed:
+                    case Buttons.Update: // the page's button (BusinessDay.cshtml names it Update): the day is validated first
                         {
                             logger.info("HandleBusinessDay(), Button Clicked= Proceed");
                             actionResult = ValidateBusinessDayOnProcced(incommingFormCollection, model);
                             break;
                         }
-                    case Buttons.Update:
+                    case Buttons.ContinueCreate: // the button the page's confirmation presses
                         {
                             logger.info("HandleBusinessDay(), Button Clicked= Update");
                             actionResult = BusinessDayProceed(incommingFormCollection, model);
