@@ -246,24 +246,24 @@ GO
 
 CREATE TABLE dbo.MCS_INVENTORY (
     ACCOUNT_NBR int NULL,
-    FL_NBR int NULL,
-    FL_EXP_CCYY varchar(255) NULL,
-    SUP_NBR int NULL,
+    FL_NBR smallint NULL,
+    FL_EXP_CCYY smallint NULL,
+    SUP_NBR smallint NULL,
     PROD_TYPE varchar(255) NULL,
     PROD_STATUS_IND varchar(255) NULL,
-    PROD_EXP_CCYY varchar(255) NULL,
+    PROD_EXP_CCYY smallint NULL,
     PLATE_ISSUE_LOC_IND varchar(255) NULL,
     PROD_ISSUE_DT datetime NULL,
-    PROD_CNTL_NBR int NULL,
+    PROD_CNTL_NBR varchar(255) NULL,
     USER_ID_INV varchar(255) NULL,
     APP_TYPE varchar(255) NULL,
-    FL_EXP_MM varchar(255) NULL,
+    FL_EXP_MM smallint NULL,
     LAST_UPD_TS datetime NULL,
     LAST_UPD_USERID varchar(255) NULL,
     STATUS_EFF_DT datetime NULL,
     UNIT_NBR_IND varchar(255) NULL,
     VEH_ID int NULL,
-    OFFICE_ID int NULL,
+    OFFICE_ID varchar(255) NULL,
     WORKSTATION_ID varchar(255) NULL,
     GROUP_ID int NULL,
     PROD_SUB_TYPE varchar(255) NULL
@@ -444,4 +444,9 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, 
 ('INVSTAT', 'DAM', 'DAMAGED', 'ENDOMMAGE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('INVSTAT', 'VOI', 'VOID', 'ANNULE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('IRPINVTYPE', 'PLT', 'PLATE', 'PLAQUE', '2000-01-01', '2000-01-01', 'SYSTEM');
+GO
+-- The inventory the screens receive and assign (CD_INVENTORY: an application's inventory types, the screens' application
+-- and type lists): IRP plates, a two-letter prefix (@@) and numbers 1 to 99999.
+INSERT INTO dbo.CD_INVENTORY (APP_TYPE, INVENTORY_TYPE, VEH_YEAR_INTERVAL, BASE_YEAR, YEAR_INTERVAL, PREFIX_REGEX, SUFFIX_REGEX, START_RANGE, END_RANGE, PREFIX_DISABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('IRP', 'PLT', 0, 0, 0, '@@', '', '1', '99999', 'N', '2000-01-01', 'SYSTEM');
 GO

@@ -223,7 +223,7 @@ namespace EntServiceLayer.Standard.Util
                     // and status.
                     foreach (var s in InventoryCodes)
                     {
-                        var dataRows = vRows.Where(a => a.Field<string>(AppResources.lblVin) == s);
+                        var dataRows = vRows.Where(a => a.Field<string>("VIN") == s); // the column the rows above fill (lblVin is its heading text)
                         if (dataRows.Count() == 0)
                         {
                             DataRow newRow = inventoryTable.NewRow();
