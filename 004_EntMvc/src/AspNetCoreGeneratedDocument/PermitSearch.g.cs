@@ -94,11 +94,11 @@ namespace AspNetCoreGeneratedDocument
                 }
 
                 WriteLiteral("                    </div>\r\n                </div>\r\n            </div>\r\n        </div>\r\n        <div class=\"bottom-button middleButton\">\r\n            <ul>\r\n                <li>");
-                Write(Html.cButton(Buttons.NEW_PERMIT_SEARCH_START));
+                Write(Html.cButton(Buttons.PROCEED));
                 WriteLiteral("</li>\r\n                <li>");
-                Write(Html.cButton(Buttons.NEW_PERMIT_SEARCH_RESET));
+                Write(Html.cButton(Buttons.RESET));
                 WriteLiteral("</li>\r\n                <li>");
-                Write(Html.cButton(Buttons.NEW_PERMIT_SEARCH_PREV));
+                Write(Html.cButton(Buttons.QUIT));
                 WriteLiteral("</li>\r\n                <li>");
                 Write(Html.cButton(Buttons.NEW_PERMIT_SEARCH_HELP, HelpModule.NEW_PERMIT_SEARCH_CONST));
                 WriteLiteral("</li>\r\n            </ul>\r\n        </div>\r\n        <div class=\"wrapper wrapper-content animated fadeInUp\">\r\n");
@@ -162,7 +162,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\", \"value\": $(customerName).val() },\r\n                    { \"name\": \"");
             Write("USDOT");
             WriteLiteral("\", \"value\": $(uSDOT).val() }\r\n\r\n                    );\r\n            },\r\n            \"aoColumns\": [\r\n                {\r\n                    \"sName\": \"\",\r\n                    \"bSearchable\": false,\r\n                    \"bSortable\": false,\r\n                    \"mRender\": function (data, type, full) {\r\n                        return \"");
-            Write(Html.cGridButton(Buttons.NEW_PERMIT_SEARCH_DETAILS, "PermitSearchGrid", 0, "\"+full[6]+\"", AppResources.btnSelect, ButtonType.GridButton));
+            Write(Html.cGridButton(Buttons.GRID_SELECT, "PermitSearchGrid", 0, "\"+full[6]+\"", AppResources.btnSelect, ButtonType.GridButton));
             WriteLiteral("\";\r\n                    },\r\n                    \"sWidth\": \"5%\"\r\n                },\r\n                { \"sName\": \"CAN\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"TIN\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"USDOT_NBR\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"DBA_NAME\", \"sClass\": \"leftAlign\" },\r\n                { \"sName\": \"BUS_NAME\", \"sClass\": \"leftAlign\" }\r\n\r\n            ]\r\n        });\r\n\r\n    $(\"#CustomerGrid\").dataTable({\r\n            \"sPaginationType\": \"full_numbers\",\r\n            \"bFilter\": false,\r\n            \"bLengthChange\": false,\r\n            \"aLengthMenu\": [");
             Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral("],\r\n            \"iDisplayLength\": Number(");
@@ -199,7 +199,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\", \"value\": plateNo },\r\n                    { \"name\": \"");
             Write("UnitNo");
             WriteLiteral("\", \"value\": untNo });\r\n            },\r\n            \"aoColumnDefs\":\r\n            [\r\n                {\r\n                    \"aTargets\": [0],\r\n                    \"sType\": \"string\",\r\n                    \"bSearchable\": false,\r\n                    \"bSortable\": false,\r\n                    \"mRender\": function (data, type, full) {\r\n                        return \"");
-            Write(Html.cGridButton(Buttons.NEW_PERMIT_SEARCH_DETAILS, "PermitSearchGrid", 0, "\"+full[8]+\"", AppResources.btnSelect, ButtonType.GridButton));
+            Write(Html.cGridButton(Buttons.GRID_SELECT, "PermitSearchGrid", 0, "\"+full[8]+\"", AppResources.btnSelect, ButtonType.GridButton));
             WriteLiteral("\";\r\n                    }\r\n                },\r\n                {\r\n                    \"aTargets\": [1],\r\n                    \"sName\": \"");
             Write("VIN_ID");
             WriteLiteral("\",\r\n                    \"sClass\": \"leftAlign\"\r\n                },\r\n                {\r\n                    \"aTargets\": [2],\r\n                    \"sName\": \"");

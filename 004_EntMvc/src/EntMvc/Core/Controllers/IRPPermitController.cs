@@ -197,6 +197,8 @@ namespace EntMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PERMITBULKRENEWALSEARCH:
                     return HandlePermitBulkRenewalSearch(incommingFormCollection);
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PERMITDETAILS:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.PermitIssuance: // the permit search's choice
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.PERMITAMENDSEARCHSINGLE: // the amendment search's choice
                     return HandlePermitDetails(incommingFormCollection);
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.BULKRENEWALPERMITDETAILS:
                     return HandleBulkRenewalPermitDetails(incommingFormCollection);
