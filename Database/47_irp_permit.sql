@@ -152,29 +152,165 @@ CREATE TABLE dbo.MCS_PMT_OWNER_ADDR (
 );
 GO
 
+-- The IRP vehicles and their registrations (015's VehicleDaoSql and RegistrantDaoSql; no script creates them yet): the
+-- permit details check the permit's VIN against the IRP vehicles (getVehicleDtoByVinOrPlateNo, through 019's API) and
+-- offer the VIN override when it is not registered. Columns as the DAOs insert and read them; the IRP vehicle area
+-- (55_irp_vehicle.sql) may take them over.
+CREATE TABLE dbo.MCS_IR_VEH (
+    VEH_ID int NULL,
+    VIN_ID varchar(255) NULL,
+    MODEL_CCYY varchar(10) NULL,
+    AXLES int NULL,
+    COMBINED_AXLES int NULL,
+    SEATS int NULL,
+    UNLADEN_WGT int NULL,
+    COLOR varchar(255) NULL,
+    MODEL_MAKE_IND varchar(255) NULL,
+    FUEL_TYPE_IND varchar(255) NULL,
+    BODY_STYLE_IND varchar(255) NULL,
+    VEH_SRVC_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    SEQ_NBR int NULL,
+    SHARED_F varchar(255) NULL,
+    PHX_VEH_ID int NULL,
+    CYLINDERS_N int NULL,
+    MODEL_MAKE_OTHER_DESC varchar(255) NULL,
+    LCS_VEHICLE_STATUS varchar(255) NULL,
+    MODEL_MODEL_IND varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    LCS_BODY_TYPE varchar(255) NULL,
+    NADA_IND varchar(255) NULL,
+    WHEELBASE varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    LCS_VEHICLE_BRAND varchar(255) NULL
+);
+GO
+
+CREATE TABLE dbo.MCS_IR_REG (
+    REG_ID int NULL,
+    VEH_ID int NULL,
+    FL_EXP_CCYY int NULL,
+    FL_EXP_MM int NULL,
+    PLATE_TYPE varchar(255) NULL,
+    PLATE_CCYY int NULL,
+    REG_STATUS_CD varchar(255) NULL,
+    STKR_TYPE varchar(255) NULL,
+    CC_PERMANENT_F varchar(255) NULL,
+    STKR_CCYY int NULL,
+    GROSS_WGT_LBS int NULL,
+    LEGAL_WGT int NULL,
+    OWNER_NAME varchar(255) NULL,
+    TITLE_JUR varchar(255) NULL,
+    PURCH_M_USD decimal(18,2) NULL,
+    LCS_PLATE_STATUS varchar(255) NULL,
+    FACTORY_M decimal(18,2) NULL,
+    TIN int NULL,
+    TIN_TYPE varchar(255) NULL,
+    ACCOUNT_NBR int NULL,
+    FL_NBR int NULL,
+    SUP_NBR int NULL,
+    UNIT_NBR varchar(255) NULL,
+    PLATE_NBR varchar(255) NULL,
+    STKR_NBR varchar(255) NULL,
+    TMP_AUTH_NBR varchar(255) NULL,
+    WGT_GROUP_NBR varchar(255) NULL,
+    TITLE_NBR varchar(255) NULL,
+    USDOT_NBR varchar(255) NULL,
+    REG_ISSUE_DT datetime NULL,
+    REG_EFF_DT datetime NULL,
+    TMP_AUTH_ISSUE_DT datetime NULL,
+    TMP_AUTH_EFF_DT datetime NULL,
+    TMP_AUTH_EXP_DT datetime NULL,
+    PURCH_DT datetime NULL,
+    FIRST_OPERATED_DT datetime NULL,
+    OUT_OF_STATE_DT datetime NULL,
+    DEALER_DT datetime NULL,
+    LEASE_DT datetime NULL,
+    CAB_CARD_ISSUE_DT datetime NULL,
+    SHIPMENT_DT datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    TRL_LST_FEE_CCYY varchar(255) NULL,
+    INS_COMPANY_NAME varchar(255) NULL,
+    INS_POLICY_NBR varchar(255) NULL,
+    INS_EXP_DT datetime NULL,
+    NAIC_NO varchar(255) NULL,
+    MCSIP_LEVEL varchar(255) NULL,
+    RG03_ERROR_CODE varchar(255) NULL,
+    LESSOR_CVOR varchar(255) NULL,
+    PERMIT_ISSUE_DT datetime NULL,
+    STICKER_ISSUE_DT datetime NULL,
+    PURCH_M_CAD varchar(255) NULL,
+    LEGACY_PLATE_STATUS varchar(255) NULL,
+    GROSS_WGT_KGS varchar(255) NULL,
+    CAB_CARD_NBR varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    IFTA_ACCT_NBR varchar(255) NULL,
+    OVERWEIGHT_F varchar(255) NULL,
+    TRANSFERABLE_REG_F varchar(255) NULL,
+    TITLE_DOC_TYPE varchar(255) NULL,
+    BATCH_NBR varchar(255) NULL,
+    TRANSACTION_TIME varchar(255) NULL,
+    LEGACY_TITLE_IND varchar(255) NULL,
+    OWNER_CUST_NBR varchar(255) NULL,
+    COMP_OWN_IND varchar(255) NULL,
+    REG_STATUS_DT datetime NULL,
+    RESTRICTED_PLATE_TYPE varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    LEGACY_SRVC_TRANS_ID varchar(255) NULL,
+    LEGACY_OWNER_CUST_ID varchar(255) NULL,
+    LEGACY_RGSTRNT_IND varchar(255) NULL,
+    CVIEW_CHECK_DT datetime NULL,
+    CVIEW_ERROR varchar(255) NULL,
+    SPL_PMT_F varchar(255) NULL,
+    OWNER_PHONE varchar(255) NULL,
+    MSRP_M decimal(18,2) NULL,
+    VEH_VERIFIED_DATE varchar(255) NULL,
+    PORT_LOCATION varchar(255) NULL,
+    BADGE_NBR varchar(255) NULL,
+    VICN_NBR varchar(255) NULL,
+    SSC_NBR varchar(255) NULL,
+    MV1 varchar(255) NULL,
+    MV2 varchar(255) NULL,
+    SSC_DT datetime NULL,
+    MV_ISSUE_DT datetime NULL,
+    OWNER_DBA_NAME varchar(255) NULL,
+    OWNER_RIN varchar(255) NULL,
+    PROPERTY_TAX_OWNER varchar(255) NULL,
+    PROPERTY_TAX_TIN varchar(255) NULL,
+    PMCVI varchar(255) NULL,
+    PMCVI_DT datetime NULL
+);
+GO
+
 -- Permit types the details page offers (the codes GetPermitFullName names), and the fees their fee types charge
 -- (PermitSupFeeQueryService.getFeeTypeByPermitType: the type itself, W30 by weight).
 INSERT INTO dbo.CD_PMT_TYPE (TYPE_ID, PERMIT_TYPE, PERMIT_NAME_E, PERMIT_NAME_F, AMENDMENT_F, DELETE_F, RENEWAL_F, DURATION, DURATION_TYPE, ISSUANCE_LIMIT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (1, 'FTP', 'FUEL PERMIT',                   'PERMIS DE CARBURANT',       'Y', 'Y', 'N', 10, 'D', 0, '2000-01-01', 'SYSTEM'),
 (2, 'CVT', 'COMBINATION VEHICLE PERMIT',    'PERMIS VEHICULE COMBINE',   'Y', 'Y', 'N', 10, 'D', 0, '2000-01-01', 'SYSTEM'),
-(3, 'W30', 'TWIP30 WEIGHT INCREASE PERMIT', 'PERMIS AUGMENTATION POIDS', 'Y', 'Y', 'Y', 30, 'D', 0, '2000-01-01', 'SYSTEM');
+(3, 'W30', 'TWIP30 WEIGHT INCREASE PERMIT', 'PERMIS AUGMENTATION POIDS', 'Y', 'Y', 'Y', 30, 'D', 0, '2000-01-01', 'SYSTEM'),
+(4, 'UWT', 'UNLADEN PERMIT',                'PERMIS SANS CHARGE',        'Y', 'Y', 'Y', 30, 'D', 0, '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, CD_EXP_DT, APP_TYPE, FEE_GL_CD, FEE_DISBURSE_CD, OVERRIDE_F, OR_SUPERVISOR_F, SRVC_FEE_AMT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('FTP',   'FUEL PERMIT',                  '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 35.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('CVT',   'COMBINATION VEHICLE PERMIT',   '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 50.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('W30_1', 'WEIGHT INCREASE TO 80000',     '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 75.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+ ('W30_1', 'WEIGHT INCREASE TO 80000',     '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 75.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UWT',   'UNLADEN PERMIT',               '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 20.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('FTP', '4100', 100, '2000-01-01', 'SYSTEM'),
  ('CVT', '4100', 100, '2000-01-01', 'SYSTEM'),
- ('W30_1', '4100', 100, '2000-01-01', 'SYSTEM');
+ ('W30_1', '4100', 100, '2000-01-01', 'SYSTEM'),
+ ('UWT', '4100', 100, '2000-01-01', 'SYSTEM');
 GO
 
 -- The permit types the inquiry's type list offers (code table PMTTYPE).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('PMTTYPE', 'FTP', 'FUEL PERMIT', 'PERMIS DE CARBURANT', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('PMTTYPE', 'CVT', 'COMBINATION VEHICLE PERMIT', 'PERMIS VEHICULE COMBINE', '2000-01-01', '2000-01-01', 'SYSTEM'),
-('PMTTYPE', 'W30', 'TWIP30 WEIGHT INCREASE PERMIT', 'PERMIS AUGMENTATION POIDS', '2000-01-01', '2000-01-01', 'SYSTEM');
+('PMTTYPE', 'W30', 'TWIP30 WEIGHT INCREASE PERMIT', 'PERMIS AUGMENTATION POIDS', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('PMTTYPE', 'UWT', 'UNLADEN PERMIT', 'PERMIS SANS CHARGE', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO
 
 -- The menu: the Enterprise home page's IRP PERMITS card (level 3 under ENTERPRISE, its items level 4). The function's

@@ -707,11 +707,13 @@ namespace AspNetCoreGeneratedDocument
         }
 
         WriteLiteral("\r\n        <div class=\"bottom-button\">\r\n            <ul>\r\n                <li>");
-        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Submit));
+        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Permit_Proceed));
         WriteLiteral("</li>\r\n                <li>");
-        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Reset));
+        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Permit_VINOverride));
         WriteLiteral("</li>\r\n                <li>");
-        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Quit, "if(!giveAlertMessageForQuit()) return false", false));
+        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Permit_Refresh));
+        WriteLiteral("</li>\r\n                <li>");
+        Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Permit_Quit, "if(!giveAlertMessageForQuit()) return false", false));
         WriteLiteral("</li>\r\n                <li>");
         Write(Utility.Core.Util.WelvidexHtmlHelper.cButton(Html, Buttons.Help, HelpModule.IRPPERMIT));
         WriteLiteral("</li>\r\n            </ul>\r\n\r\n        </div>\r\n        <div>\r\n            ");
