@@ -71,6 +71,22 @@ CREATE TABLE dbo.MCS_PMT_PERMIT (
 );
 GO
 
+-- The permit account of a customer (PermitClientDaoSql: a permit's client row, one per account sequence).
+CREATE TABLE dbo.MCS_PMT_CLIENT (
+    CAN                 INT           NULL,
+    AC_SEQ_NBR          INT           NULL,
+    AC_TYPE             VARCHAR(10)   NULL,
+    AC_STAT_IND         VARCHAR(10)   NULL,
+    AC_STAT_EFF_DT      DATETIME      NULL,
+    MCS_COMMENT         VARCHAR(4000) NULL,
+    OFFICE_ID           VARCHAR(10)   NULL,
+    SUPPORT_USERID      VARCHAR(30)   NULL,
+    WORKSTATION_ID      VARCHAR(50)   NULL,
+    LAST_UPD_TS         DATETIME      NULL,
+    LAST_UPD_USERID     VARCHAR(30)   NULL
+);
+GO
+
 -- The permit numbers (PermitDaoSql.getNewPermitNbr).
 CREATE SEQUENCE dbo.SEQ_MCS_PMT_PERMIT__PERMIT_NBR AS INT START WITH 1000001 INCREMENT BY 1;
 GO

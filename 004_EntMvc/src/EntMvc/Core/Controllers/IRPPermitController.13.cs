@@ -63,7 +63,7 @@ namespace EntMvc.Core.Controllers
             webContext.PermitType = "I";
 
             List<McsDocumentRelIrpDto> mcsDocRelIrpDtoList = new List<McsDocumentRelIrpDto>();
-            mcsDocRelIrpDtoList = FillDocumentDtoRelIrpDtosFromMainPnl(model);
+            mcsDocRelIrpDtoList = FillDocumentDtoRelIrpDtosFromMainPnl(webContext, model);
 
             // The supplement is never looked up for temporary breakdown or bulk renewal permits.
             // For those, permitSuppDto stays null and the code below always takes the insert path.
