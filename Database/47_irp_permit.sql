@@ -321,12 +321,17 @@ INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE, LAS
  ('UWT', '4100', 100, '2000-01-01', 'SYSTEM');
 GO
 
--- The permit types the inquiry's type list offers (code table PMTTYPE).
+-- The permit types the inquiry's type list offers (code table PMTTYPE) and the permit statuses its grid names (PMTSTATUS:
+-- A active, I inactive (replaced by an update), D deleted, R renewed).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('PMTTYPE', 'FTP', 'FUEL PERMIT', 'PERMIS DE CARBURANT', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('PMTTYPE', 'CVT', 'COMBINATION VEHICLE PERMIT', 'PERMIS VEHICULE COMBINE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('PMTTYPE', 'W30', 'TWIP30 WEIGHT INCREASE PERMIT', 'PERMIS AUGMENTATION POIDS', '2000-01-01', '2000-01-01', 'SYSTEM'),
-('PMTTYPE', 'UWT', 'UNLADEN PERMIT', 'PERMIS SANS CHARGE', '2000-01-01', '2000-01-01', 'SYSTEM');
+('PMTTYPE', 'UWT', 'UNLADEN PERMIT', 'PERMIS SANS CHARGE', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('PMTSTATUS', 'A', 'ACTIVE', 'ACTIF', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('PMTSTATUS', 'I', 'INACTIVE', 'INACTIF', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('PMTSTATUS', 'D', 'DELETED', 'SUPPRIME', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('PMTSTATUS', 'R', 'RENEWED', 'RENOUVELE', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO
 
 -- The menu: the Enterprise home page's IRP PERMITS card (level 3 under ENTERPRISE, its items level 4). The function's
