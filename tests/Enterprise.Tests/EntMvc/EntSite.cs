@@ -35,7 +35,10 @@ namespace Enterprise.Tests.EntMvc
         /// <summary>Where the last post or menu pick sent the browser (a redirect's target), or null.</summary>
         public string Location { get; private set; }
 
-        public EntSite()
+        public EntSite() : this(null) { }
+
+        /// <summary>The same, with further command-line settings <paramref name="more"/> gives from the stand-in's connection string.</summary>
+        public EntSite(Func<string, string[]> more)
         {
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
@@ -53,6 +56,7 @@ namespace Enterprise.Tests.EntMvc
                 "--ConnectionStrings:CviewDatabase2=" + connection,
                 "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
             };
+            if (more != null) args = args.Concat(more(connection)).ToArray();
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args, container).Build();

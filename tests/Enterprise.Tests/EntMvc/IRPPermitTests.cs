@@ -1,0 +1,149 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 29: IRP permits on the Enterprise side as a clerk issues and finds them: the unladen weight permit's search by
+    /// account, the permit details (fees from the page's fee grid, the VIN checked against IRP's vehicles and overridden),
+    /// the permit view, the cart; the permit inquiry. 004 as EntSite starts it, with 019 (the account and VIN look-ups the
+    /// permit pages ask it for) started from its output folder on the same stand-in and named by InternalUrlForRestApi.
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class IRPPermitTests : IDisposable
+    {
+        private readonly string config = Path.Combine(Path.GetTempPath(), "irppermit-config-" + Guid.NewGuid().ToString("N") + ".xml");
+        private Process irp;
+        private readonly EntSite site;
+        private static string Today => DateTime.Today.ToString("MM/dd/yyyy");
+
+        public IRPPermitTests()
+        {
+            site = new EntSite(connection =>
+            {
+                string root = AppContext.BaseDirectory;
+                while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+                int port = FreePort();
+                var info = new ProcessStartInfo("dotnet", "IRPMvc.Core.dll --urls http://localhost:" + port + " \"--ConnectionStrings:MainDatabase=" + connection
+                    + "\" \"--ConnectionStrings:CviewDatabase1=" + connection + "\" \"--ConnectionStrings:CviewDatabase2=" + connection + "\"")
+                { WorkingDirectory = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+                info.Environment["DOTNET_USE_POLLING_FILE_WATCHER"] = "true";
+                irp = Process.Start(info);
+                irp.OutputDataReceived += (s, e) => { };
+                irp.ErrorDataReceived += (s, e) => { };
+                irp.BeginOutputReadLine();
+                irp.BeginErrorReadLine();
+                string xml = File.ReadAllText(Path.Combine(root, "004_EntMvc/bin/Debug/net10.0/Config/Config.xml"));
+                xml = Regex.Replace(xml, "\\s*<add key=\"InternalUrlForRestApi\"[^>]*/>", "");
+                int at = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
+                File.WriteAllText(config, xml.Substring(0, at) + "\n    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + port + "/\" />" + xml.Substring(at));
+                for (int i = 0; ; i++)
+                {
+                    try { using (new TcpClient("localhost", port)) break; }
+                    catch (SocketException) when (i < 900) { Thread.Sleep(200); }
+                }
+                return new[] { "--AppSettings:mcs:commonKeys:ConfigFile=" + config };
+            });
+            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'P', '100 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 2, 'M', 'PO BOX 9', 'COLUMBUS', 'OH', '43216', 'US', '2026-01-01', 'TEST');");
+        }
+
+        public void Dispose()
+        {
+            site.Dispose();
+            try { if (!irp.HasExited) { irp.Kill(true); irp.WaitForExit(10000); } } catch (InvalidOperationException) { }
+            try { File.Delete(config); } catch (IOException) { }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>The unladen weight permit's search by account; the details page it leads to.</summary>
+        private void details()
+        {
+            site.menu("IRPUNLADENWGTPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITSEARCH", ("form_button_Name", "PROCEED"), ("AccountNo", "500001"));
+            Assert.EndsWith("/IRPPermit/ProcessRequest/PermitIssuance", site.Location);
+            Assert.Contains("ACME TRUCKING", site.Page);
+        }
+
+        /// <summary>The details of a permit for <paramref name="vin"/>, the fee row the page's fee grid gives, and Proceed.</summary>
+        private void proceed(string vin, string person)
+        {
+            string fees = site.grid("IRPPermit/PopulateFeesGrid", ("permitType", "UWT"), ("numOfPermits", "1"), ("isVendor", "false"));
+            Assert.Contains("\"SrvFeeType\":\"UWT\"", fees);
+            string amount = Regex.Match(fees, "\"FeeAmount\":\"([^\"]+)\"").Groups[1].Value;
+            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"), ("EffDate", Today), ("VIN", vin), ("UnitNbr", "U1"),
+                ("Plate", "ABC123"), ("Make", "FORD"), ("modelYear", "2020"), ("PermittingPerson", person), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
+                ("+FeeDetailRows[0].FeeDescription", "UNLADEN PERMIT"), ("+FeeDetailRows[0].FeeCode", "4100"), ("+FeeDetailRows[0].SrvFeeType", "UWT"),
+                ("+FeeDetailRows[0].FeeAmount", amount), ("+FeeDetailRows[0].OriginalFeeAmount", amount), ("TotalAmtDue", amount));
+        }
+
+        private void issue(string vin, string button)
+        {
+            details();
+            proceed(vin, "JOHN DOE");
+            Assert.Contains("is not registered in IRP", site.Text);       // IRPVEH398: no IRP vehicle has the VIN
+            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_VINOverride"));
+            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"));
+            Assert.Contains(vin, site.Text);                               // the permit view
+            site.post("IRPPermit/ProcessRequest/PERMITVIEW", ("form_button_Name", button));
+        }
+
+        [Fact]
+        public void Permits_issued_from_the_details_page_are_stored_invoiced_and_found_by_the_inquiry()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            issue("1HGCM82633A004352", "cmdProceed");
+            Assert.EndsWith("/CartPayment/ProcessRequest/CART_PAYMENT", site.Location);
+            issue("2FTRX18W1XCA01234", "cmdAddtoEnt");
+
+            Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500001 AND PERMIT_TYPE = 'UWT' AND PERMIT_STATUS = 'A'")));
+            Assert.Equal("2FTRX18W1XCA01234", site.scalar("SELECT VIN_ID FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1"));
+            Assert.Equal(20.00m, Convert.ToDecimal(site.scalar("SELECT ADM_FEE_M FROM dbo.MCS_PMT_SUP_FEE WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0")));
+            Assert.NotNull(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = 500001 AND SUP_NBR = 0"));
+
+            site.menu("IRPPERMITINQUIRY");
+            site.post("IRPPermit/ProcessRequest/PERMITINQUIRYSEARCHPAGE", ("form_button_Name", "Proceed"), ("AccountNo", "500001"));
+            string found = site.grid("IRPPermit/getPermitListForEnq", ("AccountNo", "500001"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""), ("UnitNbr", ""));
+            Assert.Contains("1HGCM82633A004352", found);
+            Assert.Contains("2FTRX18W1XCA01234", found);
+            Assert.Contains("A - ACTIVE", found);
+        }
+
+        [Fact]
+        public void A_permit_without_its_permitting_person_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            details();
+            proceed("1HGCM82633A004352", "");
+
+            Assert.Contains("Enter a valid Permitting Person.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT")));
+        }
+
+        [Fact]
+        public void The_permit_inquiry_without_criteria_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("IRPPERMITINQUIRY");
+            site.post("IRPPermit/ProcessRequest/PERMITINQUIRYSEARCHPAGE", ("form_button_Name", "Proceed"));
+
+            Assert.Contains("Enter at least one search criterion.", site.Text);   // ENTCLT105
+            Assert.DoesNotContain("PermitInquiryGrid", site.Page);
+        }
+    }
+}
