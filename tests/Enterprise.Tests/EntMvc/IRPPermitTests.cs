@@ -1,9 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -12,64 +8,23 @@ namespace Enterprise.Tests.EntMvc
     /// Issue 29: IRP permits on the Enterprise side as a clerk issues and finds them: the unladen weight permit's search by
     /// account, the permit details (fees from the page's fee grid, the VIN checked against IRP's vehicles and overridden),
     /// the permit view, the cart; the permit inquiry. 004 as EntSite starts it, with 019 (the account and VIN look-ups the
-    /// permit pages ask it for) started from its output folder on the same stand-in and named by InternalUrlForRestApi.
+    /// permit pages ask it for) started with it.
     /// </summary>
     [Collection("EntMvc host")]
     public class IRPPermitTests : IDisposable
     {
-        private readonly string config = Path.Combine(Path.GetTempPath(), "irppermit-config-" + Guid.NewGuid().ToString("N") + ".xml");
-        private Process irp;
-        private readonly EntSite site;
+        private readonly EntSite site = new EntSite(irp: true);
         private static string Today => DateTime.Today.ToString("MM/dd/yyyy");
 
         public IRPPermitTests()
         {
-            site = new EntSite(connection =>
-            {
-                string root = AppContext.BaseDirectory;
-                while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-                int port = FreePort();
-                var info = new ProcessStartInfo("dotnet", "IRPMvc.Core.dll --urls http://localhost:" + port + " \"--ConnectionStrings:MainDatabase=" + connection
-                    + "\" \"--ConnectionStrings:CviewDatabase1=" + connection + "\" \"--ConnectionStrings:CviewDatabase2=" + connection + "\"")
-                { WorkingDirectory = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-                info.Environment["DOTNET_USE_POLLING_FILE_WATCHER"] = "true";
-                irp = Process.Start(info);
-                irp.OutputDataReceived += (s, e) => { };
-                irp.ErrorDataReceived += (s, e) => { };
-                irp.BeginOutputReadLine();
-                irp.BeginErrorReadLine();
-                string xml = File.ReadAllText(Path.Combine(root, "004_EntMvc/bin/Debug/net10.0/Config/Config.xml"));
-                xml = Regex.Replace(xml, "\\s*<add key=\"InternalUrlForRestApi\"[^>]*/>", "");
-                int at = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
-                File.WriteAllText(config, xml.Substring(0, at) + "\n    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + port + "/\" />" + xml.Substring(at));
-                for (int i = 0; ; i++)
-                {
-                    try { using (new TcpClient("localhost", port)) break; }
-                    catch (SocketException) when (i < 900) { Thread.Sleep(200); }
-                }
-                return new[] { "--AppSettings:mcs:commonKeys:ConfigFile=" + config };
-            });
             site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'P', '100 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 2, 'M', 'PO BOX 9', 'COLUMBUS', 'OH', '43216', 'US', '2026-01-01', 'TEST');");
         }
 
-        public void Dispose()
-        {
-            site.Dispose();
-            try { if (!irp.HasExited) { irp.Kill(true); irp.WaitForExit(10000); } } catch (InvalidOperationException) { }
-            try { File.Delete(config); } catch (IOException) { }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
+        public void Dispose() => site.Dispose();
 
         /// <summary>The unladen weight permit's search by account; the details page it leads to.</summary>
         private void details()
@@ -122,6 +77,22 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("1HGCM82633A004352", found);
             Assert.Contains("2FTRX18W1XCA01234", found);
             Assert.Contains("A - ACTIVE", found);
+        }
+
+        [Fact]
+        public void A_permit_saved_to_be_paid_later_is_listed_in_progress_and_opened_again()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            issue("1HGCM82633A004352", "cmdAddtoEnt");
+
+            site.menu("PERMIT_WIP");
+            string wip = site.grid("IRPPermit/getGvWIPList", ("AccountNo", "500001"), ("PermitType", ""), ("PermitNo", ""), ("PreviousPermitNo", ""), ("PermitYear", ""), ("LegalName", ""));
+            Assert.Contains("NPMT - NEW PERMIT", wip);
+            string row = Regex.Match(wip, "\"([^\"]+)\"\\]\\]").Groups[1].Value;   // the row's last cell: its key
+            site.post("IRPPermit/ProcessRequest/WORKINPROGRESS", ("form_button_Name", "gridSelect"), ("grid_target", "PermitWIPGrid"), ("grid_argument", row));
+
+            Assert.Contains("1HGCM82633A004352", site.Text);                // the permit view of the stored permit
+            Assert.Contains("JOHN DOE", site.Text);
         }
 
         [Fact]

@@ -158,12 +158,12 @@ namespace EntMvc.Core.Controllers
 
         /// <summary>
         /// The grid argument is "CAN#PERMIT_CCYY#SUP_NBR#PERMIT_NBR#PERMIT_TYPE#FL_EXP_CCYY", as
-        /// getGvWIPList builds it.
+        /// getGvWIPList builds it (encrypted for a URL, so URL-decoded first).
         /// </summary>
         private ActionResult WorkInProgress_GridSelect(PermitWIPVM model)
         {
             ModelState.Clear();
-            string[] args = _ServiceUtil.getCelticDecrypted(Request.Form["grid_argument"].ToString()).Split('#');
+            string[] args = _ServiceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(Request.Form["grid_argument"].ToString())).Split('#');
             if (args.Length < 6)
             {
                 return View(DisplayPage.PermitWIP.ToString(), model);
@@ -266,7 +266,7 @@ namespace EntMvc.Core.Controllers
             ModelState.Clear();
             BindDropDownPermitReprintRenewalNotice(model);
             AppErrors errors = new AppErrors();
-            string[] args = _ServiceUtil.getCelticDecrypted(Request.Form["grid_argument"].ToString()).Split('#');
+            string[] args = _ServiceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(Request.Form["grid_argument"].ToString())).Split('#');
             if (args.Length >= 3)
             {
                 int can = StringUtil.ConvertToInt(args[0]);
