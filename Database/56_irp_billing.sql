@@ -467,3 +467,405 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3400 AND 3419;
 GO
+
+-- 008's fee engine (MCSFeeDriverDAOSql): the procedures of a supplement's fee calculation, written from their callers
+-- (the parameters each DAO method passes, the columns it reads back). The fleet (MCS_IR_FL), its supplements (MCS_IR_SUP),
+-- the supplement's vehicles (MCS_IR_VEH_SUP with the vehicle row MCS_IR_VEH of the highest SEQ_NBR, as REPRINT_FEE_INFO
+-- joins them), the fleet's distance by jurisdiction (MCS_IR_MLG) and its weight groups (MCS_IR_WGT_GROUP) in; the
+-- computed fees (MCS_IR_VEH_FEES, MCS_IR_BASE_VEH_FEES, MCS_IR_VEH_SUP_FEE) out. The rates: MCS_IR_STAG_RATE.
+
+-- getSupType: the supplement's type (SUPP_TYPE_I).
+CREATE PROCEDURE dbo.GETSUPTYPE
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT SUP_TYPE_IND AS SUPP_TYPE_I
+    FROM dbo.MCS_IR_SUP
+    WHERE ACCOUNT_NBR = @carrAcctNum AND FL_NBR = @fleetNum AND FL_EXP_MM = @fleetMonth AND FL_EXP_CCYY = @fleetCCYY
+      AND SUP_NBR = @suppNum;
+END
+GO
+
+-- getFleetFee / getOldFleetFee: the fleet's carrier type and commodity class, the supplement's effective date and type.
+CREATE PROCEDURE dbo.GETFLEETFEE
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT ISNULL(F.FL_CARRIER_TYPE_IND, '') AS FLT_CARRIER_TYPE_I,
+           ISNULL(F.COMMODITY_CLASS_IND, '') AS COMMODITY_CLASS_I,
+           ISNULL(S.SUP_EFF_DT, F.FL_EFF_DT) AS SUPP_EFF_D,
+           ISNULL(F.FL_EFF_DT, S.SUP_EFF_DT) AS FL_EFF_DT,
+           ISNULL(F.WY_INTRA_ST_F, 'N') AS WY_INTRA_ST_F,
+           ISNULL(S.MAIL_F, 'N') AS MAIL_F,
+           S.SUP_TYPE_IND AS SUPP_TYPE_I
+    FROM dbo.MCS_IR_SUP S
+    JOIN dbo.MCS_IR_FL F ON F.ACCOUNT_NBR = S.ACCOUNT_NBR AND F.FL_NBR = S.FL_NBR AND F.FL_EXP_CCYY = S.FL_EXP_CCYY
+                        AND F.FL_EXP_MM = S.FL_EXP_MM
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum;
+END
+GO
+
+-- getFleetToFleetInfo: the fleet a transferred or renewed fleet comes from (its vehicles' transfer-from keys).
+CREATE PROCEDURE dbo.GETOLDFLEETFEE
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT DISTINCT TFR_FROM_AC_NBR, TFR_FROM_FL_NBR, TFR_FROM_FL_CCYY, TFR_FROM_FL_MM, ISNULL(TFR_FROM_SUP_NBR, 0) AS TFR_FROM_SUP_NBR
+    FROM dbo.MCS_IR_VEH_SUP
+    WHERE ACCOUNT_NBR = @carrAcctNum AND FL_NBR = @fleetNum AND FL_EXP_MM = @fleetMonth AND FL_EXP_CCYY = @fleetCCYY
+      AND SUP_NBR = @suppNum AND TFR_FROM_FL_NBR IS NOT NULL;
+END
+GO
+
+-- getJursidictionFee (JURIS, PERCENT_Q) and getJurisMileageMap (JURIS, MILEAGE_Q): the fleet's distance by jurisdiction,
+-- the rows of the latest mileage entered up to this supplement.
+CREATE PROCEDURE dbo.GETJURISFEE
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT M.JUR AS JURIS, CAST(ISNULL(M.MLG_PERCENT, 0) AS decimal(9,4)) AS PERCENT_Q, CAST(ISNULL(M.MLG, 0) AS int) AS MILEAGE_Q
+    FROM dbo.MCS_IR_MLG M
+    WHERE M.ACCOUNT_NBR = @carrAcctNum AND M.FL_NBR = @fleetNum AND M.FL_EXP_MM = @fleetMonth AND M.FL_EXP_CCYY = @fleetCCYY
+      AND M.SUP_NBR = (SELECT MAX(M2.SUP_NBR) FROM dbo.MCS_IR_MLG M2
+                       WHERE M2.ACCOUNT_NBR = @carrAcctNum AND M2.FL_NBR = @fleetNum AND M2.FL_EXP_MM = @fleetMonth
+                         AND M2.FL_EXP_CCYY = @fleetCCYY AND M2.SUP_NBR <= @suppNum)
+    ORDER BY M.JUR;
+END
+GO
+
+-- The same for an add-jurisdiction supplement (its own rows hold the jurisdictions added).
+CREATE PROCEDURE dbo.GETJURISFEE_ADJ
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    EXEC dbo.GETJURISFEE @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @OUT_SQLCODE OUTPUT;
+END
+GO
+
+-- getVehicles: the supplement's vehicles, rows startIndex..endIndex, with what each fee calculator reads of them.
+CREATE PROCEDURE dbo.GETVEHICLES
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT * FROM (
+    SELECT ROW_NUMBER() OVER (ORDER BY S.VEH_ID) AS ROW_NBR,
+           ISNULL(V.BODY_STYLE_IND, '') AS BODY_STYLE_I,
+           NULL AS TRL_LST_FEE_CCYY,
+           CAST(ISNULL(S.BACK_WEIGHT_Q, 0) AS int) AS BACK_WEIGHT_Q,
+           CAST(ISNULL(S.BACK_MONTH_Q, 0) AS smallint) AS BACK_MONTH_Q,
+           S.PLATE_NBR,
+           ISNULL(S.ADM_F, 'N') AS ADM_F,
+           S.TRL_FEE_INV_DT,
+           NULL AS STKR_TYPE,
+           NULL AS STKR_CCYY,
+           ISNULL(CAST(S.CNTY_PLATE_NBR AS varchar(20)), '') AS CNTY_PLATE_NBR,
+           ISNULL(S.CNTY_PLATE_TYPE, '') AS CNTY_PLATE_TYPE,
+           S.CREDIT_MM_NBR,
+           CAST(ISNULL(S.CNTY_WGT, 0) AS int) AS CNTY_WGT,
+           CAST(S.VEH_ID AS int) AS VEH_ID,
+           ISNULL(V.VIN_ID, '') AS VIN_I,
+           ISNULL(S.PLATE_RETURN_F, 'N') AS PLATE_RETURNED_F,
+           S.DELETE_DT,
+           CAST(ISNULL(S.REG_ID, 0) AS int) AS REG_ID,
+           CAST(ISNULL(V.SEATS, 0) AS smallint) AS SEATS_Q,
+           V.FACTORY_M,
+           CAST(ISNULL(V.PURCH_M_USD, 0) AS decimal(15,2)) AS PURCHASE_M,
+           ISNULL(V.PURCH_DT, S.VEH_SUP_EFF_DT) AS PURCHASE_D,
+           CAST(ISNULL(V.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q,
+           CAST(ISNULL(V.UNLADEN_WGT, 0) AS int) AS UNLADEN_WEIGHT_Q,
+           ISNULL(V.FUEL_TYPE_IND, '') AS FUEL_TYPE_I,
+           V.MODEL_CCYY,
+           CAST(ISNULL(V.AXLES, 0) AS smallint) AS AXLES_Q,
+           CAST(ISNULL(V.COMBINED_AXLES, 0) AS smallint) AS COMBINED_AXLES,
+           CAST(ISNULL(S.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
+           S.VEH_SUP_EFF_DT AS VEH_SUPP_EFF_D,
+           ISNULL(S.CALRARIO_F, 'N') AS CALRARIO_F,
+           ISNULL(S.CALRARIO_TRL_F, 'N') AS CALRARIO_TRL_F,
+           ISNULL(S.RALROREL_SPECIAL_TRK_IND, 'N') AS RALROREL_SPECIAL_TRK_I,
+           ISNULL(S.CALRARIO_SPTRUCK_F, 'N') AS CO_SPECIAL_TRUCK,
+           ISNULL(S.MCO_F, 'N') AS MCO_F,
+           ISNULL(S.CAB_CARD_F, 'N') AS CAB_CARD_F,
+           CAST(ISNULL(S.TFR_FROM_FL_NBR, 0) AS smallint) AS XFR_FRM_FLT_NBR,
+           ISNULL(CAST(S.TFR_PLATE_NBR AS varchar(20)), '') AS XFR_PLATE_NBR,
+           ISNULL(S.SRVC_TYPE_IND, '') AS SERVICE_TYPE_I,
+           CAST(ISNULL(S.SRVC_TRANS_ID, 0) AS int) AS SERVICE_TRANS_ID,
+           ISNULL(S.PERSONALIZED_F, 'N') AS PERSONALIZED_F,
+           ISNULL(S.DISTINCTIVE_TAG_F, 'N') AS DISTINCTIVE_TAG_F,
+           ISNULL(S.CITATION_F, 'N') AS CITATION_F,
+           ISNULL(S.CHNG_OWNER_F, 'N') AS CHNG_OWNER_F,
+           ISNULL(S.NEW_PLATE_F, 'N') AS NEW_PLATE_F,
+           ISNULL(S.TFR_PLATE_TYPE, '') AS XFR_PLATE_TYPE
+    FROM dbo.MCS_IR_VEH_SUP S
+    JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.ACCOUNT_NBR = S.ACCOUNT_NBR AND V.FL_NBR = S.FL_NBR
+                         AND V.FL_EXP_CCYY = S.FL_EXP_CCYY AND V.FL_EXP_MM = S.FL_EXP_MM
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum
+      AND V.SEQ_NBR = (SELECT MAX(V2.SEQ_NBR) FROM dbo.MCS_IR_VEH V2
+                       WHERE V2.VEH_ID = S.VEH_ID AND V2.ACCOUNT_NBR = S.ACCOUNT_NBR AND V2.FL_NBR = S.FL_NBR
+                         AND V2.FL_EXP_CCYY = S.FL_EXP_CCYY AND V2.FL_EXP_MM = S.FL_EXP_MM)
+    ) R
+    WHERE R.ROW_NBR BETWEEN @startIndex AND @endIndex
+    ORDER BY R.ROW_NBR;
+END
+GO
+
+CREATE PROCEDURE dbo.GETVEHICLES_ADJ
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    EXEC dbo.GETVEHICLES @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @startIndex, @endIndex, @OUT_SQLCODE OUTPUT;
+END
+GO
+
+-- getJurisWeightMap: three result sets in this order: the weight group's maximum gross weight, the jurisdictions that
+-- take it (the fleet's mileage jurisdictions), the weights registered per jurisdiction (none kept apart here).
+CREATE PROCEDURE dbo.GETALLWGTGROUP
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @wgtGrpNbr int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT CAST(W.MAX_GROSS_WGT_LBS AS int) AS MAX_GROSS_WEIGHT_Q
+    FROM dbo.MCS_IR_WGT_GROUP W
+    WHERE W.ACCOUNT_NBR = @carrAcctNum AND W.FL_NBR = @fleetNum AND W.FL_EXP_MM = @fleetMonth AND W.FL_EXP_CCYY = @fleetCCYY
+      AND W.WGT_GROUP_NBR = @wgtGrpNbr
+      AND W.SUP_NBR = (SELECT MAX(W2.SUP_NBR) FROM dbo.MCS_IR_WGT_GROUP W2
+                       WHERE W2.ACCOUNT_NBR = @carrAcctNum AND W2.FL_NBR = @fleetNum AND W2.FL_EXP_MM = @fleetMonth
+                         AND W2.FL_EXP_CCYY = @fleetCCYY AND W2.WGT_GROUP_NBR = @wgtGrpNbr AND W2.SUP_NBR <= @suppNum);
+    SELECT DISTINCT M.JUR AS JURIS
+    FROM dbo.MCS_IR_MLG M
+    WHERE M.ACCOUNT_NBR = @carrAcctNum AND M.FL_NBR = @fleetNum AND M.FL_EXP_MM = @fleetMonth AND M.FL_EXP_CCYY = @fleetCCYY
+      AND M.SUP_NBR <= @suppNum;
+END
+GO
+
+-- getOldWgtGrpNbr: the vehicle's weight group in the supplement before this one.
+CREATE PROCEDURE dbo.GETWGTGRPNBR
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @vehId int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT CAST(S.WGT_GROUP_NBR AS smallint) AS WEIGHT_GROUP_NBR
+    FROM dbo.MCS_IR_VEH_SUP S
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.VEH_ID = @vehId
+      AND S.SUP_NBR = (SELECT MAX(S2.SUP_NBR) FROM dbo.MCS_IR_VEH_SUP S2
+                       WHERE S2.ACCOUNT_NBR = @carrAcctNum AND S2.FL_NBR = @fleetNum AND S2.FL_EXP_MM = @fleetMonth
+                         AND S2.FL_EXP_CCYY = @fleetCCYY AND S2.VEH_ID = @vehId AND S2.SUP_NBR < @suppNum);
+END
+GO
+
+-- getVehSupEffDtForWgtChange: the vehicle's effective date in the supplement before this one.
+CREATE PROCEDURE dbo.GETOLDSUPEFFDT
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @vehId int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT S.VEH_SUP_EFF_DT AS SUPP_EFF_D
+    FROM dbo.MCS_IR_VEH_SUP S
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.VEH_ID = @vehId
+      AND S.SUP_NBR = (SELECT MAX(S2.SUP_NBR) FROM dbo.MCS_IR_VEH_SUP S2
+                       WHERE S2.ACCOUNT_NBR = @carrAcctNum AND S2.FL_NBR = @fleetNum AND S2.FL_EXP_MM = @fleetMonth
+                         AND S2.FL_EXP_CCYY = @fleetCCYY AND S2.VEH_ID = @vehId AND S2.SUP_NBR < @suppNum);
+END
+GO
+
+-- getVehicleFeeList / getVehicleFeeRecord: the fees the vehicle was charged by jurisdiction in its supplement before this
+-- one (what a credit is counted from).
+CREATE PROCEDURE dbo.GETVEH_FEE_REC
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @vehId int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT CAST(F.VEH_ID AS int) AS VEH_ID, F.JUR AS JURIS,
+           ISNULL(B.TRAILER_FEE_F, 'N') AS TRAILER_FEE_F,
+           CAST(ISNULL(F.IRP_FEE_M, 0) AS decimal(18,2)) AS IRP_FEE_M,
+           CAST(ISNULL(F.IRP_FEE_2ND_M, 0) AS decimal(18,2)) AS IRP_FEE_2ND_M,
+           CAST(ISNULL(F.VEH_FULL_M, 0) AS decimal(18,2)) AS VEH_FULL_M,
+           CAST(ISNULL(F.CREDIT_M, 0) AS decimal(18,2)) AS CREDIT_M,
+           CAST(0 AS decimal(18,2)) AS PERMIT_FEE_M,
+           CAST(ISNULL(B.PERMIT_CREDIT_FEE_M, 0) AS decimal(18,2)) AS PERMIT_CRD_FEE_M,
+           CAST(ISNULL(B.BASE_M, 0) AS decimal(18,2)) AS BASE_M,
+           CAST(ISNULL(B.ADVALOREM_TAX_M, 0) AS decimal(18,2)) AS ADVALOREM_TAX_M,
+           CAST(ISNULL(B.BASE_EXTRA_M, 0) AS decimal(18,2)) AS BASE_EXTRA_M
+    FROM dbo.MCS_IR_VEH_FEES F
+    LEFT JOIN dbo.MCS_IR_BASE_VEH_FEES B ON B.ACCOUNT_NBR = F.ACCOUNT_NBR AND B.FL_NBR = F.FL_NBR AND B.FL_EXP_CCYY = F.FL_EXP_CCYY
+                                        AND B.FL_EXP_MM = F.FL_EXP_MM AND B.SUP_NBR = F.SUP_NBR AND B.VEH_ID = F.VEH_ID
+    WHERE F.ACCOUNT_NBR = @carrAcctNum AND F.FL_NBR = @fleetNum AND F.FL_EXP_MM = @fleetMonth AND F.FL_EXP_CCYY = @fleetCCYY
+      AND F.VEH_ID = @vehId
+      AND F.SUP_NBR = (SELECT MAX(F2.SUP_NBR) FROM dbo.MCS_IR_VEH_FEES F2
+                       WHERE F2.ACCOUNT_NBR = @carrAcctNum AND F2.FL_NBR = @fleetNum AND F2.FL_EXP_MM = @fleetMonth
+                         AND F2.FL_EXP_CCYY = @fleetCCYY AND F2.VEH_ID = @vehId AND F2.SUP_NBR < @suppNum);
+END
+GO
+
+-- deleteFeeEntry: a new calculation starts from no fee rows of the supplement (of the one vehicle when a VIN is given).
+CREATE PROCEDURE dbo.DELETE_FEE_ENTRY
+    @accountNbr int, @fltNbr int, @fltExpMM int, @fltExpCCYY int, @suppNbr int, @OUT_SQLCODE int OUTPUT,
+    @OUT_TABLE_NAME varchar(30) OUTPUT, @vin varchar(255)
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SET @OUT_TABLE_NAME = '';
+    DELETE FROM dbo.MCS_IR_VEH_FEES
+    WHERE ACCOUNT_NBR = @accountNbr AND FL_NBR = @fltNbr AND FL_EXP_MM = @fltExpMM AND FL_EXP_CCYY = @fltExpCCYY AND SUP_NBR = @suppNbr
+      AND (@vin = '' OR VEH_ID IN (SELECT VEH_ID FROM dbo.MCS_IR_VEH WHERE VIN_ID = @vin));
+    DELETE FROM dbo.MCS_IR_BASE_VEH_FEES
+    WHERE ACCOUNT_NBR = @accountNbr AND FL_NBR = @fltNbr AND FL_EXP_MM = @fltExpMM AND FL_EXP_CCYY = @fltExpCCYY AND SUP_NBR = @suppNbr
+      AND (@vin = '' OR VEH_ID IN (SELECT VEH_ID FROM dbo.MCS_IR_VEH WHERE VIN_ID = @vin));
+    DELETE FROM dbo.MCS_IR_VEH_SUP_FEE
+    WHERE ACCOUNT_NBR = @accountNbr AND FL_NBR = @fltNbr AND FL_EXP_MM = @fltExpMM AND FL_EXP_CCYY = @fltExpCCYY AND SUP_NBR = @suppNbr
+      AND (@vin = '' OR VEH_ID IN (SELECT VEH_ID FROM dbo.MCS_IR_VEH WHERE VIN_ID = @vin));
+END
+GO
+
+-- logVehicleFee: one jurisdiction's fee, full fee and credit, written for each vehicle of the '|'-joined id list.
+CREATE PROCEDURE dbo.INSERTVEHICLEFEE
+    @qid varchar(30), @carrAcctNum int, @fltNbr smallint, @fleetExpCCYY smallint, @fleetExpMM smallint, @supNbr smallint,
+    @in_vinlist varchar(4000), @juris varchar(10), @fee_m decimal(18,2), @vech_full_m decimal(18,2), @credit_m decimal(18,2),
+    @lastUpdtUserId varchar(255), @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    DECLARE @list varchar(4000) = @in_vinlist + '|';
+    DECLARE @at int = CHARINDEX('|', @list);
+    WHILE @at > 0
+    BEGIN
+        IF @at > 1
+        BEGIN
+            DELETE FROM dbo.MCS_IR_VEH_FEES
+            WHERE ACCOUNT_NBR = @carrAcctNum AND FL_NBR = @fltNbr AND FL_EXP_CCYY = @fleetExpCCYY AND FL_EXP_MM = @fleetExpMM
+              AND SUP_NBR = @supNbr AND VEH_ID = CAST(SUBSTRING(@list, 1, @at - 1) AS int) AND JUR = @juris;
+            INSERT INTO dbo.MCS_IR_VEH_FEES (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, JUR, IRP_FEE_M,
+                                             VEH_FULL_M, CREDIT_M, LAST_UPD_TS, LAST_UPD_USERID)
+            VALUES (@carrAcctNum, @fltNbr, @fleetExpCCYY, @fleetExpMM, @supNbr, CAST(SUBSTRING(@list, 1, @at - 1) AS int), @juris,
+                    @fee_m, @vech_full_m, @credit_m, GETDATE(), @lastUpdtUserId);
+        END
+        SET @list = SUBSTRING(@list, @at + 1, 4000);
+        SET @at = CHARINDEX('|', @list);
+    END
+    SET @OUT_SQLCODE = 0;
+END
+GO
+
+-- logVehicleBaseFee: the base jurisdiction's own amounts of each vehicle of the list.
+CREATE PROCEDURE dbo.INSERTVEHICLEBASEFEE
+    @qid varchar(30), @carrAcctNum int, @fltNbr int, @fleetExpCCYY int, @fleetExpMM int, @supNbr int, @in_vinlist varchar(4000),
+    @IRP_FEE_2ND_M decimal(18,2), @TRAILER_FEE_F varchar(10), @PERMIT_CRD_FEE_M decimal(18,2), @ADVALOREM_TAX_M decimal(18,2),
+    @BASE_M decimal(18,2), @BASE_EXTRA_M decimal(18,2), @TAG_CREDIT_M decimal(18,2), @lastUpdtUserId varchar(255),
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    DECLARE @list varchar(4000) = @in_vinlist + '|';
+    DECLARE @at int = CHARINDEX('|', @list);
+    WHILE @at > 0
+    BEGIN
+        IF @at > 1
+        BEGIN
+            DELETE FROM dbo.MCS_IR_BASE_VEH_FEES
+            WHERE ACCOUNT_NBR = @carrAcctNum AND FL_NBR = @fltNbr AND FL_EXP_CCYY = @fleetExpCCYY AND FL_EXP_MM = @fleetExpMM
+              AND SUP_NBR = @supNbr AND VEH_ID = CAST(SUBSTRING(@list, 1, @at - 1) AS int);
+            INSERT INTO dbo.MCS_IR_BASE_VEH_FEES (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, TRAILER_FEE_F,
+                                                  PERMIT_CREDIT_FEE_M, ADVALOREM_TAX_M, BASE_M, BASE_EXTRA_M, TAG_CREDIT_FEE_M,
+                                                  LAST_UPD_TS, LAST_UPD_USERID)
+            VALUES (@carrAcctNum, @fltNbr, @fleetExpCCYY, @fleetExpMM, @supNbr, CAST(SUBSTRING(@list, 1, @at - 1) AS int),
+                    @TRAILER_FEE_F, @PERMIT_CRD_FEE_M, @ADVALOREM_TAX_M, @BASE_M, @BASE_EXTRA_M, @TAG_CREDIT_M, GETDATE(), @lastUpdtUserId);
+        END
+        SET @list = SUBSTRING(@list, @at + 1, 4000);
+        SET @at = CHARINDEX('|', @list);
+    END
+    SET @OUT_SQLCODE = 0;
+END
+GO
+
+-- logVehicleSuppFee: the supplement fees (administrative fee types and their amounts, '|'-joined in the same order) of each
+-- vehicle of the list.
+CREATE PROCEDURE dbo.INSERT_VEH_SUPPFEE
+    @queryId varchar(30), @carrAcctNum int, @fltNbr int, @fleetExpCCYY int, @fleetExpMM int, @supNbr int, @in_vinlist varchar(4000),
+    @feeTypeList varchar(4000), @feeRateList varchar(4000), @lastUpdtUserId varchar(255), @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    DECLARE @vehicles varchar(4000) = @in_vinlist + '|';
+    DECLARE @at int = CHARINDEX('|', @vehicles);
+    DECLARE @types varchar(4000);
+    DECLARE @rates varchar(4000);
+    DECLARE @t int;
+    DECLARE @r int;
+    WHILE @at > 0
+    BEGIN
+        IF @at > 1
+        BEGIN
+            SET @types = @feeTypeList + '|';
+            SET @rates = @feeRateList + '|';
+            SET @t = CHARINDEX('|', @types);
+            SET @r = CHARINDEX('|', @rates);
+            WHILE @t > 1 AND @r > 1
+            BEGIN
+                INSERT INTO dbo.MCS_IR_VEH_SUP_FEE (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, ADM_FEE_TYPE, ADM_FEE_M,
+                                                    LAST_UPD_TS, LAST_UPD_USERID)
+                VALUES (@carrAcctNum, @fltNbr, @fleetExpCCYY, @fleetExpMM, @supNbr, CAST(SUBSTRING(@vehicles, 1, @at - 1) AS int),
+                        SUBSTRING(@types, 1, @t - 1), CAST(SUBSTRING(@rates, 1, @r - 1) AS decimal(18,2)), GETDATE(), @lastUpdtUserId);
+                SET @types = SUBSTRING(@types, @t + 1, 4000);
+                SET @rates = SUBSTRING(@rates, @r + 1, 4000);
+                SET @t = CHARINDEX('|', @types);
+                SET @r = CHARINDEX('|', @rates);
+            END
+        END
+        SET @vehicles = SUBSTRING(@vehicles, @at + 1, 4000);
+        SET @at = CHARINDEX('|', @vehicles);
+    END
+    SET @OUT_SQLCODE = 0;
+END
+GO
+
+-- getStaggeredFeeRate: the rate row of the jurisdiction, fee type, vehicle type, axles/seats, carrier type, commodity class
+-- and years in service in force at the effective month (the latest FEE_EFF_CCYYMM not after it), in the lightest weight
+-- bracket (VEH_WGT, its upper bound) that holds the weight; FEE_RATE_k_M is the rate for 13 - k months.
+CREATE PROCEDURE dbo.GetStaggeredInfo
+    @in_juris varchar(10), @feetype varchar(10), @vehicletype varchar(10), @axels_seats smallint, @in_carrierType varchar(10),
+    @in_commodityclass varchar(10), @in_yearsinservice smallint, @in_vehweight int, @in_effec_ccyymm varchar(6), @month int,
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT TOP 1 FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M,
+                 FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M
+    FROM dbo.MCS_IR_STAG_RATE R
+    WHERE R.JUR = @in_juris AND R.IRP_FEE_TYPE = @feetype AND R.VEH_TYPE = @vehicletype AND R.AXLES_SEATS = @axels_seats
+      AND R.CARRIER_TYPE = @in_carrierType AND R.COMMODITY_CLASS = @in_commodityclass AND R.YEARS_IN_SRVC = @in_yearsinservice
+      AND R.VEH_WGT >= @in_vehweight
+      AND R.FEE_EFF_CCYYMM = (SELECT MAX(R2.FEE_EFF_CCYYMM) FROM dbo.MCS_IR_STAG_RATE R2
+                              WHERE R2.JUR = @in_juris AND R2.IRP_FEE_TYPE = @feetype AND R2.FEE_EFF_CCYYMM <= @in_effec_ccyymm)
+    ORDER BY R.VEH_WGT;
+END
+GO
+
+-- The same with the weight in kilograms (the rows of such a jurisdiction hold kilograms).
+CREATE PROCEDURE dbo.GetStaggeredInfoForKgs
+    @in_juris varchar(10), @feetype varchar(10), @vehicletype varchar(10), @axels_seats smallint, @in_carrierType varchar(10),
+    @in_commodityclass varchar(10), @in_yearsinservice smallint, @in_vehweight int, @in_effec_ccyymm varchar(6), @month int,
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    EXEC dbo.GetStaggeredInfo @in_juris, @feetype, @vehicletype, @axels_seats, @in_carrierType, @in_commodityclass,
+         @in_yearsinservice, @in_vehweight, @in_effec_ccyymm, @month, @OUT_SQLCODE OUTPUT;
+END
+GO
+
+-- getStaggeredFeeChangeDate: the month the jurisdiction's rates last changed, not after the month given.
+CREATE PROCEDURE dbo.GetStaggeredFeeChangeDate
+    @in_jur varchar(10), @in_dateyyyymm varchar(6), @sql_err_code_out int OUTPUT, @out_dateyyyymm varchar(6) OUTPUT
+AS
+BEGIN
+    SET @sql_err_code_out = 0;
+    SELECT @out_dateyyyymm = ISNULL(MAX(FEE_EFF_CCYYMM), '0') FROM dbo.MCS_IR_STAG_RATE
+    WHERE JUR = @in_jur AND FEE_EFF_CCYYMM <= @in_dateyyyymm;
+END
+GO
