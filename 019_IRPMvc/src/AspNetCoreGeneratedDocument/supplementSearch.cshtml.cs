@@ -153,11 +153,11 @@ WriteLiteral("></i></span></div>\r\n                            </div>\r\n");
 }
 
 WriteLiteral("                    </div>\r\n                </div>\r\n            </div>\r\n        </div>\r\n        <div class=\"bottom-button middleButton\">\r\n            <ul>\r\n                <li>");
-Write(CelticHtmlHelper.cButton(Html, Buttons.NEXT_TO_DETAIL));
+Write(CelticHtmlHelper.cButton(Html, Buttons.Proceed));
 WriteLiteral("</li>\r\n                <li>");
-Write(CelticHtmlHelper.cButton(Html, Buttons.RESET_SUPPLEMENT_PAGE));
+Write(CelticHtmlHelper.cButton(Html, Buttons.Reset));
 WriteLiteral("</li>\r\n                <li>");
-Write(CelticHtmlHelper.cButton(Html, Buttons.EXIT));
+Write(CelticHtmlHelper.cButton(Html, Buttons.Quit));
 WriteLiteral("</li>\r\n                <li>");
 Write(CelticHtmlHelper.cButton(Html, Buttons.HELP, HelpModule.IRP));
 WriteLiteral("</li>\r\n            </ul>\r\n        </div>\r\n\r\n");
@@ -225,7 +225,7 @@ Write(Html.IdFor(m => m.hfFleetExpMn));
 // is FL_EXP_CCYY. The select button's value is therefore account#fleet#year#month. Reordering the
 // column entries, or the server's row layout, changes which values the button sends.
 WriteLiteral("\').val() }\r\n                                );\r\n            },\r\n            \"aoColumns\": [\r\n            {\r\n                \"aTargets\": [3],\r\n                \"sName\": \"Fl_EXP_CCYY\",\r\n                \"bSortable\": false,\r\n                \"sClass\": \"leftAlign\",\r\n                \"mRender\": function (data, type, full) {\r\n                    return \"");
-Write(CelticHtmlHelper.cGridButton(Html, Buttons.SELECT_FLEET, "CustomerGrid", 0, "\"+full[1]+\'#\'+full[2]+\'#\'+full[4]+\'#\'+full[3]+\"", Resources.AppResources.btnSelect, ButtonType.AncherButton));
+Write(CelticHtmlHelper.cGridButton(Html, Buttons.Search, "CustomerGrid", 0, "\"+full[1]+\'#\'+full[2]+\'#\'+full[4]+\'#\'+full[3]+\"", Resources.AppResources.btnSelect, ButtonType.AncherButton));
 WriteLiteral("\";\r\n                }, \"sWidth\": \"2%\"\r\n            },\r\n            { \"sName\": \"");
 Write("ACCOUNT_NBR");
 WriteLiteral("\", \"sWidth\": \"3%\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
