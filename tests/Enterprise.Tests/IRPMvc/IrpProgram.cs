@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// 019 as its users reach it, started as the README starts the programs: the SQL Server stand-in on Database/, 004 and
+    /// 019 from their output folders on free ports. 019 reads a copy of its Config.xml that names the 004 started here
+    /// (InternalUrlForRestApi, where it asks 004's customer API). A user signs in on 004 and picks IRP: the one-time token
+    /// carries him into 019 (the apps build their addresses from the host they are reached at; in production one host
+    /// serves /Enterprise and /IRP, here the browser sends /IRP to 019's port).
+    /// </summary>
+    public sealed class IrpProgram : IDisposable
+    {
+        public readonly int SqlPort = FreePort(), WebPort = FreePort(), IrpPort = FreePort();
+        private readonly List<Process> processes = new List<Process>();
+        private readonly string data = Path.Combine(Path.GetTempPath(), "irp-test-" + Guid.NewGuid().ToString("N") + ".db");
+        private readonly string config = Path.Combine(Path.GetTempPath(), "irp-config-" + Guid.NewGuid().ToString("N") + ".xml");
+
+        public IrpProgram()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            processes.Add(Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database")));
+            Wait(SqlPort);
+
+            string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0");
+            string keys = "    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + WebPort + "/\" />\n";
+            string xml = File.ReadAllText(Path.Combine(irp, "Config/Config.xml"));
+            foreach (Match key in Regex.Matches(keys, "key=\"([^\"]+)\"")) xml = Regex.Replace(xml, "\\s*<add key=\"" + key.Groups[1].Value + "\"[^>]*/>", "");
+            int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
+            File.WriteAllText(config, xml.Substring(0, config0) + "\n" + keys + xml.Substring(config0));
+
+            string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
+            processes.Add(Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"--AppSettings:mcs:commonKeys:ConfigFile=" + config + "\""));
+            processes.Add(Start(Path.Combine(root, "004_EntMvc/bin/Debug/net10.0"), "EntMvc.Core.dll --urls http://localhost:" + WebPort + database));
+            Wait(IrpPort);
+            Wait(WebPort);
+        }
+
+        public string ConnectionString => "Server=localhost," + SqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false";
+
+        public object Scalar(string query)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                return new SqlCommand(query, connection).ExecuteScalar();
+            }
+        }
+
+        public void Execute(string batch)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand(batch, connection).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>ADMIN signed in on 004 and carried into 019 by the IRP pick of his menu.</summary>
+        public User SignIn()
+        {
+            var user = new User(this);
+            user.Get("/Enterprise/");
+            user.Post("/Enterprise/Login/ProcessRequest/LOGIN_PAGE", ("UserName", "ADMIN"), ("Password", "Admin#2000"), ("form_button_Name", "Login"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            return user;
+        }
+
+        /// <summary>A browser: its cookies and referrer, redirects followed, the last page's form posted with the fields given.</summary>
+        public sealed class User
+        {
+            private readonly IrpProgram program;
+            private readonly HttpClient browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+            public string Page { get; private set; } = "";
+            public string Address { get; private set; } = "";
+
+            public User(IrpProgram program) { this.program = program; }
+
+            private string url(string path) =>
+                "http://localhost:" + (path.StartsWith("/IRP", StringComparison.OrdinalIgnoreCase) ? program.IrpPort : program.WebPort) + path;
+
+            private string send(HttpRequestMessage request)
+            {
+                for (int hops = 0; ; hops++)
+                {
+                    request.Headers.Referrer = new Uri("http://localhost:" + program.WebPort + "/Enterprise/");
+                    HttpResponseMessage response = browser.SendAsync(request).Result;
+                    Address = request.RequestUri.PathAndQuery;
+                    if ((int)response.StatusCode / 100 != 3 || hops == 10)
+                    {
+                        Page = response.Content.ReadAsStringAsync().Result;
+                        return Page;
+                    }
+                    request = new HttpRequestMessage(HttpMethod.Get, url(new Uri(request.RequestUri, response.Headers.Location).PathAndQuery));
+                }
+            }
+
+            public string Get(string path) => send(new HttpRequestMessage(HttpMethod.Get, url(path)));
+
+            /// <summary>A menu item of 019's home page (its link, as the page draws it).</summary>
+            public string Menu(string item) => Get("/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=" + Uri.EscapeDataString(item));
+
+            /// <summary>The page's form (inputs, ticked boxes, each list's selected or first option) posted with the fields given.</summary>
+            public string Post(string path, params (string name, string value)[] fields)
+            {
+                var form = new List<KeyValuePair<string, string>>();
+                foreach (Match field in Regex.Matches(Page, "<input[^>]*>|<select[^>]*>.*?</select>", RegexOptions.Singleline))
+                {
+                    string tag = Regex.Match(field.Value, "^<[^>]*>").Value, name = attribute(tag, "name");
+                    if (name == null) continue;
+                    if (tag.StartsWith("<select"))
+                    {
+                        Match chosen = Regex.Match(field.Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected");
+                        Match first = Regex.Match(field.Value, "<option[^>]*value=\"([^\"]*)\"");
+                        form.Add(new KeyValuePair<string, string>(name, WebUtility.HtmlDecode(chosen.Success ? chosen.Groups[1].Value + chosen.Groups[2].Value : first.Success ? first.Groups[1].Value : "")));
+                        continue;
+                    }
+                    string type = attribute(tag, "type") ?? "text";
+                    if (type == "submit" || type == "button") continue;
+                    if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(tag, "\\schecked")) continue;
+                    form.Add(new KeyValuePair<string, string>(name, attribute(tag, "value") ?? ""));
+                }
+                foreach (var (name, value) in fields)
+                {
+                    form.RemoveAll(f => f.Key == name);
+                    form.Add(new KeyValuePair<string, string>(name, value));
+                }
+                return send(new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) });
+            }
+
+            /// <summary>A grid's data request (DataTables' paging and sort fields and the fields given), its JSON.</summary>
+            public string Grid(string path, params (string name, string value)[] fields)
+            {
+                var form = new List<KeyValuePair<string, string>>
+                {
+                    new("sEcho", "1"), new("iDisplayStart", "0"), new("iDisplayLength", "25"), new("iSortCol_0", "0"), new("sSortDir_0", "asc"),
+                };
+                form.RemoveAll(f => fields.Any(g => g.name == f.Key));
+                form.AddRange(fields.Select(f => new KeyValuePair<string, string>(f.name, f.value)));
+                var request = new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) };
+                request.Headers.Referrer = new Uri("http://localhost:" + program.WebPort + "/Enterprise/");
+                return browser.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            }
+
+            private static string attribute(string tag, string name)
+            {
+                Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+                return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+            }
+
+            /// <summary>The page's text (its tags removed).</summary>
+            public string Text => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Page, "<[^>]+>", " "), "\\s+", " "));
+        }
+
+        private static Process Start(string folder, string arguments)
+        {
+            if (!Directory.Exists(folder)) throw new DirectoryNotFoundException(folder);
+            var info = new ProcessStartInfo("dotnet", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            Process process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => { };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            return process;
+        }
+
+        private static void Wait(int port)
+        {
+            for (int i = 0; i < 900; i++)
+            {
+                try { using (var client = new TcpClient("localhost", port)) return; }
+                catch (SocketException) { Thread.Sleep(200); }
+            }
+            throw new TimeoutException("port " + port);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            foreach (Process process in Enumerable.Reverse(processes))
+            {
+                try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
+            }
+            try { File.Delete(data); File.Delete(config); } catch (IOException) { }
+        }
+    }
+}
