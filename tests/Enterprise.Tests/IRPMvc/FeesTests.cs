@@ -46,7 +46,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("FEES SCHEDULE");
             user.Post("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", ("Jurisdiction", ""), ("form_button_Name", "BTN_PROCEED"));
             Assert.DoesNotContain("name=\"isDisplayFeesScheduleGrid\" type=\"checkbox\" value=\"true\" checked", user.Page);
-            Assert.Contains("GEN1001", user.Text);
+            Assert.Contains("Enter at least one search criterion.", user.Text);
         }
 
         /// <summary>GetStaggeredInfo as getStaggeredFeeRate calls it; FEE_RATE_1_M (the year's fee) of the row found.</summary>
