@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
+using Enterprise.Tests.EntMvc;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -14,37 +15,43 @@ namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
     /// 019 as its users reach it, started as the README starts the programs: the SQL Server stand-in on Database/, 004 and
-    /// 019 from their output folders on free ports. 019 reads a copy of its Config.xml that names the 004 started here
-    /// (InternalUrlForRestApi, where it asks 004's customer API). A user signs in on 004 and picks IRP: the one-time token
+    /// 019 from their output folders on free ports, each naming the other's service API (InternalUrlForRestApi). A user signs in on 004 and picks IRP: the one-time token
     /// carries him into 019 (the apps build their addresses from the host they are reached at; in production one host
     /// serves /Enterprise and /IRP, here the browser sends /IRP to 019's port).
     /// </summary>
     public sealed class IrpProgram : IDisposable
     {
-        public readonly int SqlPort = FreePort(), WebPort = FreePort(), IrpPort = FreePort();
+        public readonly int SqlPort = CashierProgram.FreePort(), WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort();
         private readonly List<Process> processes = new List<Process>();
         private readonly string data = Path.Combine(Path.GetTempPath(), "irp-test-" + Guid.NewGuid().ToString("N") + ".db");
-        private readonly string config = Path.Combine(Path.GetTempPath(), "irp-config-" + Guid.NewGuid().ToString("N") + ".xml");
+        private readonly List<string> files = new List<string>();
 
         public IrpProgram()
         {
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            processes.Add(Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database")));
-            Wait(SqlPort);
+            processes.Add(CashierProgram.Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database")));
+            CashierProgram.Wait(SqlPort);
 
-            string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0");
-            string keys = "    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + WebPort + "/\" />\n";
-            string xml = File.ReadAllText(Path.Combine(irp, "Config/Config.xml"));
-            foreach (Match key in Regex.Matches(keys, "key=\"([^\"]+)\"")) xml = Regex.Replace(xml, "\\s*<add key=\"" + key.Groups[1].Value + "\"[^>]*/>", "");
-            int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
-            File.WriteAllText(config, xml.Substring(0, config0) + "\n" + keys + xml.Substring(config0));
-
+            // Each app reads a copy of its Config.xml over its own (ConfigFileForEnv) naming the other one started here.
+            string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
             string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
-            processes.Add(Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"--AppSettings:mcs:commonKeys:ConfigFile=" + config + "\""));
-            processes.Add(Start(Path.Combine(root, "004_EntMvc/bin/Debug/net10.0"), "EntMvc.Core.dll --urls http://localhost:" + WebPort + database));
-            Wait(IrpPort);
-            Wait(WebPort);
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + CashierProgram.EnvConfig(irp, config(irp, WebPort, "irp")) + "\""));
+            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + " \"" + CashierProgram.EnvConfig(ent, config(ent, IrpPort, "ent")) + "\""));
+            CashierProgram.Wait(IrpPort);
+            CashierProgram.Wait(WebPort);
+        }
+
+        /// <summary>A copy of the app's Config.xml whose InternalUrlForRestApi is the other app's address.</summary>
+        private string config(string app, int other, string name)
+        {
+            string xml = File.ReadAllText(Path.Combine(app, "Config/Config.xml"));
+            xml = Regex.Replace(xml, "\\s*<add key=\"InternalUrlForRestApi\"[^>]*/>", "");
+            int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
+            string file = Path.Combine(Path.GetTempPath(), "irp-" + name + "-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, xml.Substring(0, config0) + "\n    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + other + "/\" />" + xml.Substring(config0));
+            files.Add(file);
+            return file;
         }
 
         public string ConnectionString => "Server=localhost," + SqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false";
@@ -163,44 +170,13 @@ namespace Enterprise.Tests.IRPMvc
             public string Text => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Page, "<[^>]+>", " "), "\\s+", " "));
         }
 
-        private static Process Start(string folder, string arguments)
-        {
-            if (!Directory.Exists(folder)) throw new DirectoryNotFoundException(folder);
-            var info = new ProcessStartInfo("dotnet", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            Process process = Process.Start(info);
-            process.OutputDataReceived += (s, e) => { };
-            process.ErrorDataReceived += (s, e) => { };
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            return process;
-        }
-
-        private static void Wait(int port)
-        {
-            for (int i = 0; i < 900; i++)
-            {
-                try { using (var client = new TcpClient("localhost", port)) return; }
-                catch (SocketException) { Thread.Sleep(200); }
-            }
-            throw new TimeoutException("port " + port);
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         public void Dispose()
         {
             foreach (Process process in Enumerable.Reverse(processes))
             {
                 try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
             }
-            try { File.Delete(data); File.Delete(config); } catch (IOException) { }
+            try { File.Delete(data); files.ForEach(File.Delete); } catch (IOException) { }
         }
     }
 }
