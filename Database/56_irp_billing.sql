@@ -412,6 +412,25 @@ CREATE TABLE dbo.MCS_EXCHG_RATE (
 );
 GO
 
+-- The service (administrative) fees a supplement is charged besides the apportioned fees (008's getAdminFees and 015's
+-- GET_SERVICE_FEE by base jurisdiction, fee type and date; 010's AdminFeeDaoSql keeps them), and the two of the base
+-- jurisdiction the OH fee calculator names: BMV (every vehicle added or renewed) and TA (a temporary authority).
+CREATE TABLE dbo.MCS_SRVC_FEE (
+    BASE_JUR varchar(2) NULL,
+    ADM_FEE_TYPE varchar(10) NULL,
+    SRVC_EFF_DT datetime NULL,
+    SRVC_EXP_DT datetime NULL,
+    ADM_FEE_M decimal(18,2) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL
+);
+GO
+INSERT INTO dbo.MCS_SRVC_FEE (BASE_JUR, ADM_FEE_TYPE, SRVC_EFF_DT, SRVC_EXP_DT, ADM_FEE_M, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OH', 'BMV', '2000-01-01', '2099-12-31', 11.00, '2000-01-01', 'SYSTEM'),
+('OH', 'TA', '2000-01-01', '2099-12-31', 15.00, '2000-01-01', 'SYSTEM');
+GO
+
 -- The supplement types (SUPPTYPE: the transaction codes 008's config names and the IRP menu sets) and supplement
 -- statuses (SUPPSTS: I in progress, O invoiced, P paid, C completed, R reinstated, D deleted) the screens show.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
