@@ -432,7 +432,7 @@ INSERT INTO dbo.MCS_SRVC_FEE (BASE_JUR, ADM_FEE_TYPE, SRVC_EFF_DT, SRVC_EXP_DT, 
 GO
 
 -- The supplement types (SUPPTYPE: the transaction codes 008's config names and the IRP menu sets) and supplement
--- statuses (SUPPSTS: I in progress, O invoiced, P paid, C completed, R reinstated, D deleted) the screens show.
+-- statuses (SUPPSTS: O open, F finalized, I invoiced, P paid, C completed, R reinstated, D deleted; the codes the code compares) the screens show.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('SUPPTYPE', 'AAC', 'NEW REGISTRANT', '2000-01-01', 'SYSTEM'),
 ('SUPPTYPE', 'AFL', 'NEW FLEET', '2000-01-01', 'SYSTEM'),
@@ -442,8 +442,9 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('SUPPTYPE', 'CWT', 'WEIGHT CHANGE', '2000-01-01', 'SYSTEM'),
 ('SUPPTYPE', 'RWC', 'RENEWAL', '2000-01-01', 'SYSTEM'),
 ('SUPPTYPE', 'RCC', 'REPLACE CAB CARD', '2000-01-01', 'SYSTEM'),
-('SUPPSTS', 'I', 'IN PROGRESS', '2000-01-01', 'SYSTEM'),
-('SUPPSTS', 'O', 'INVOICED', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'O', 'OPEN', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'F', 'FINALIZED', '2000-01-01', 'SYSTEM'),
+('SUPPSTS', 'I', 'INVOICED', '2000-01-01', 'SYSTEM'),
 ('SUPPSTS', 'P', 'PAID', '2000-01-01', 'SYSTEM'),
 ('SUPPSTS', 'C', 'COMPLETED', '2000-01-01', 'SYSTEM'),
 ('SUPPSTS', 'R', 'REINSTATED', '2000-01-01', 'SYSTEM'),

@@ -169,3 +169,29 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3500 AND 3519;
 GO
+
+-- The supplements queued for batch billing and batch credentials (010's BatchDaoSql: the billing page reads the
+-- supplement's latest batch, the batch billing/credential pages queue one), one row per batch.
+CREATE TABLE dbo.MCS_BATCH (
+    BATCH_ID int NULL,
+    BATCH_ACTION_IND varchar(10) NULL,
+    INPUT_PARAM varchar(4000) NULL,
+    STATUS varchar(10) NULL,
+    SUBMITTED_DT datetime NULL,
+    DESCRIPTION varchar(4000) NULL,
+    SUBMITTED_BY varchar(255) NULL,
+    BATCH_START datetime NULL,
+    BATCH_END datetime NULL,
+    ACCOUNT_NBR int NULL,
+    FL_NBR smallint NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    SUP_NBR smallint NULL,
+    OFFICE_ID varchar(255) NULL,
+    RESTARTABLE varchar(10) NULL,
+    SUPPORT_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL
+);
+GO

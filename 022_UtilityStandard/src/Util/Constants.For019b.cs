@@ -357,11 +357,12 @@ namespace Utility.Standard.Util
         {
             public const string AUD = "AUD";
         }
+        /// <summary>The supplement states as MCS_IR_SUP.SUP_STAT_IND holds them (O open, F finalized, I invoiced).</summary>
         public static partial class SupplementStateCodes
         {
-            public const string Finalized = "Finalized";
-            public const string Invoiced = "Invoiced";
-            public const string Open = "Open";
+            public const string Finalized = "F";
+            public const string Invoiced = "I";
+            public const string Open = "O";
         }
         public static partial class TaxTypes
         {
