@@ -491,7 +491,7 @@ GO
 -- 008's fee engine (MCSFeeDriverDAOSql): the procedures of a supplement's fee calculation, written from their callers
 -- (the parameters each DAO method passes, the columns it reads back). The fleet (MCS_IR_FL), its supplements (MCS_IR_SUP),
 -- the supplement's vehicles (MCS_IR_VEH_SUP with the vehicle row MCS_IR_VEH of the highest SEQ_NBR, as REPRINT_FEE_INFO
--- joins them), the fleet's distance by jurisdiction (MCS_IR_MLG) and its weight groups (MCS_IR_WGT_GROUP) in; the
+-- joins them, and its registration MCS_IR_REG: weight, purchase, plate), the fleet's distance by jurisdiction (MCS_IR_MLG) and its weight groups (MCS_IR_WGT_GROUP) in; the
 -- computed fees (MCS_IR_VEH_FEES, MCS_IR_BASE_VEH_FEES, MCS_IR_VEH_SUP_FEE) out. The rates: MCS_IR_STAG_RATE.
 
 -- getSupType: the supplement's type (SUPP_TYPE_I).
@@ -577,14 +577,14 @@ BEGIN
     SELECT * FROM (
     SELECT ROW_NUMBER() OVER (ORDER BY S.VEH_ID) AS ROW_NBR,
            ISNULL(V.BODY_STYLE_IND, '') AS BODY_STYLE_I,
-           NULL AS TRL_LST_FEE_CCYY,
+           R.TRL_LST_FEE_CCYY,
            CAST(ISNULL(S.BACK_WEIGHT_Q, 0) AS int) AS BACK_WEIGHT_Q,
            CAST(ISNULL(S.BACK_MONTH_Q, 0) AS smallint) AS BACK_MONTH_Q,
-           S.PLATE_NBR,
+           R.PLATE_NBR,
            ISNULL(S.ADM_F, 'N') AS ADM_F,
            S.TRL_FEE_INV_DT,
-           NULL AS STKR_TYPE,
-           NULL AS STKR_CCYY,
+           R.STKR_TYPE,
+           R.STKR_CCYY,
            ISNULL(CAST(S.CNTY_PLATE_NBR AS varchar(20)), '') AS CNTY_PLATE_NBR,
            ISNULL(S.CNTY_PLATE_TYPE, '') AS CNTY_PLATE_TYPE,
            S.CREDIT_MM_NBR,
@@ -595,13 +595,13 @@ BEGIN
            S.DELETE_DT,
            CAST(ISNULL(S.REG_ID, 0) AS int) AS REG_ID,
            CAST(ISNULL(V.SEATS, 0) AS smallint) AS SEATS_Q,
-           V.FACTORY_M,
-           CAST(ISNULL(V.PURCH_M_USD, 0) AS decimal(15,2)) AS PURCHASE_M,
-           ISNULL(V.PURCH_DT, S.VEH_SUP_EFF_DT) AS PURCHASE_D,
-           CAST(ISNULL(V.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q,
+           R.FACTORY_M,
+           CAST(ISNULL(R.PURCH_M_USD, 0) AS decimal(15,2)) AS PURCHASE_M,
+           ISNULL(R.PURCH_DT, S.VEH_SUP_EFF_DT) AS PURCHASE_D,
+           CAST(ISNULL(R.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q,
            CAST(ISNULL(V.UNLADEN_WGT, 0) AS int) AS UNLADEN_WEIGHT_Q,
            ISNULL(V.FUEL_TYPE_IND, '') AS FUEL_TYPE_I,
-           V.MODEL_CCYY,
+           ISNULL(R.MODEL_CCYY, V.MODEL_CCYY) AS MODEL_CCYY,
            CAST(ISNULL(V.AXLES, 0) AS smallint) AS AXLES_Q,
            CAST(ISNULL(V.COMBINED_AXLES, 0) AS smallint) AS COMBINED_AXLES,
            CAST(ISNULL(S.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
@@ -625,6 +625,7 @@ BEGIN
     FROM dbo.MCS_IR_VEH_SUP S
     JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.ACCOUNT_NBR = S.ACCOUNT_NBR AND V.FL_NBR = S.FL_NBR
                          AND V.FL_EXP_CCYY = S.FL_EXP_CCYY AND V.FL_EXP_MM = S.FL_EXP_MM
+    LEFT JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
     WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
       AND S.SUP_NBR = @suppNum
       AND V.SEQ_NBR = (SELECT MAX(V2.SEQ_NBR) FROM dbo.MCS_IR_VEH V2
