@@ -492,7 +492,8 @@ GO
 -- (the parameters each DAO method passes, the columns it reads back). The fleet (MCS_IR_FL), its supplements (MCS_IR_SUP),
 -- the supplement's vehicles (MCS_IR_VEH_SUP with the vehicle row MCS_IR_VEH of the highest SEQ_NBR, as REPRINT_FEE_INFO
 -- joins them, and its registration MCS_IR_REG: weight, purchase, plate), the fleet's distance by jurisdiction (MCS_IR_MLG) and its weight groups (MCS_IR_WGT_GROUP) in; the
--- computed fees (MCS_IR_VEH_FEES, MCS_IR_BASE_VEH_FEES, MCS_IR_VEH_SUP_FEE) out. The rates: MCS_IR_STAG_RATE.
+-- computed fees (MCS_IR_VEH_FEES, MCS_IR_BASE_VEH_FEES, MCS_IR_VEH_SUP_FEE) out; the tables of the vehicle and mileage steps
+-- are 55_irp_vehicle.sql's. The rates: MCS_IR_STAG_RATE.
 
 -- getSupType: the supplement's type (SUPP_TYPE_I).
 CREATE PROCEDURE dbo.GETSUPTYPE
@@ -647,7 +648,7 @@ END
 GO
 
 -- getJurisWeightMap: three result sets in this order: the weight group's maximum gross weight, the jurisdictions that
--- take it (the fleet's mileage jurisdictions), the weights registered per jurisdiction (none kept apart here).
+-- take it (the fleet's mileage jurisdictions), the weights registered per jurisdiction (MCS_IR_WGT).
 CREATE PROCEDURE dbo.GETALLWGTGROUP
     @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @wgtGrpNbr int, @OUT_SQLCODE int OUTPUT
 AS
@@ -664,6 +665,13 @@ BEGIN
     FROM dbo.MCS_IR_MLG M
     WHERE M.ACCOUNT_NBR = @carrAcctNum AND M.FL_NBR = @fleetNum AND M.FL_EXP_MM = @fleetMonth AND M.FL_EXP_CCYY = @fleetCCYY
       AND M.SUP_NBR <= @suppNum;
+    SELECT G.JUR AS JURIS, CAST(ISNULL(G.WGT_LBS, 0) AS int) AS WEIGHT_Q
+    FROM dbo.MCS_IR_WGT G
+    WHERE G.ACCOUNT_NBR = @carrAcctNum AND G.FL_NBR = @fleetNum AND G.FL_EXP_MM = @fleetMonth AND G.FL_EXP_CCYY = @fleetCCYY
+      AND G.WGT_GROUP_NBR = @wgtGrpNbr
+      AND G.SUP_NBR = (SELECT MAX(G2.SUP_NBR) FROM dbo.MCS_IR_WGT G2
+                       WHERE G2.ACCOUNT_NBR = @carrAcctNum AND G2.FL_NBR = @fleetNum AND G2.FL_EXP_MM = @fleetMonth
+                         AND G2.FL_EXP_CCYY = @fleetCCYY AND G2.WGT_GROUP_NBR = @wgtGrpNbr AND G2.SUP_NBR <= @suppNum);
 END
 GO
 
