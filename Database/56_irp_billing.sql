@@ -431,6 +431,36 @@ INSERT INTO dbo.MCS_SRVC_FEE (BASE_JUR, ADM_FEE_TYPE, SRVC_EFF_DT, SRVC_EXP_DT, 
 ('OH', 'TA', '2000-01-01', '2099-12-31', 15.00, '2000-01-01', 'SYSTEM');
 GO
 
+-- The supplements submitted for the agency's processing (015's WebProcessingDaoSql: the web process queue and dashboard; a
+-- billed supplement's record is read for update when it is billed), one row per submission.
+CREATE TABLE dbo.MCS_IR_WEB_PROCESS (
+    UID1 int NULL,
+    ACCOUNT_NBR int NULL,
+    FL_NBR smallint NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    SUP_NBR smallint NULL,
+    SUP_TYPE_IND varchar(10) NULL,
+    AMENDMENT_NBR int NULL,
+    APP_TYPE_IND varchar(10) NULL,
+    FUEL_TYPE varchar(10) NULL,
+    IMAGEFILE varchar(4000) NULL,
+    MCS_COMMENT varchar(4000) NULL,
+    RETURN_QTR smallint NULL,
+    RETURN_YEAR smallint NULL,
+    STATUS_IND varchar(10) NULL,
+    SUBMITTED_DT datetime NULL,
+    WEB_USERID varchar(255) NULL,
+    PRIORITY_IND varchar(10) NULL,
+    SRVC_LOCATION varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
 -- The supplement types (SUPPTYPE: the transaction codes 008's config names and the IRP menu sets) and supplement
 -- statuses (SUPPSTS: O open, F finalized, I invoiced, P paid, C completed, R reinstated, D deleted; the codes the code compares) the screens show.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
