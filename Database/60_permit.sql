@@ -324,6 +324,15 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('LOADDESC', 'O', 'OPERATING', 'FONCTIONNEMENT', '2000-01-01', 'SYSTEM');
 GO
 
+-- The axles' equipment types (UCAxleDescription lists OEQUPTYP): steer, drive, steer-drive (ODOWConstants.AxleEquipmentType)
+-- and other (ODOWConstants.OTHER_EQUIPMENTS, typed in).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OEQUPTYP', 'STA', 'STEER AXLE',       'ESSIEU DIRECTEUR',        '2000-01-01', 'SYSTEM'),
+('OEQUPTYP', 'DRA', 'DRIVE AXLE',       'ESSIEU MOTEUR',           '2000-01-01', 'SYSTEM'),
+('OEQUPTYP', 'SDA', 'STEER DRIVE AXLE', 'ESSIEU DIRECTEUR MOTEUR', '2000-01-01', 'SYSTEM'),
+('OEQUPTYP', 'OTR', 'OTHER',            'AUTRE',                   '2000-01-01', 'SYSTEM');
+GO
+
 -- Comment types by application (CdsDaoSql CD_COMMENT), the comment box of the permit steps lists those of O/O ("O").
 CREATE TABLE dbo.CD_COMMENT (
     APPLICATION_TYPE    VARCHAR(5)     NOT NULL,
@@ -455,5 +464,204 @@ CREATE TABLE coo.MCS_PERMIT_ROUTE (
     LANE_TYPE                    VARCHAR(4000)   NULL,
     VIA_ROUTES_REPLACED          VARCHAR(4000)   NULL,
     CONSTRAINT PK_MCS_PERMIT_ROUTE PRIMARY KEY (ROUTE_UID, SEQ_NBR)
+);
+GO
+
+-- The load chart of a permit type (McsPermitLoadChartDaoSql; the load chart values join it for the load's names).
+CREATE TABLE coo.MCS_PERMIT_LOAD_CHART (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    LOAD_ID                 INT            NOT NULL,
+    LOAD_CATEGORY_E         VARCHAR(200)   NULL,
+    LOAD_CATEGORY_F         VARCHAR(200)   NULL,
+    LOAD_SUB_CATEGORY_E     VARCHAR(200)   NULL,
+    LOAD_SUB_CATEGORY_F     VARCHAR(200)   NULL,
+    LOAD_TYPE_E             VARCHAR(200)   NULL,
+    LOAD_TYPE_F             VARCHAR(200)   NULL,
+    EQUIP_TYPE_E            VARCHAR(200)   NULL,
+    EQUIP_TYPE_F            VARCHAR(200)   NULL,
+    ALLWD_HEIGHT            DECIMAL(10,2)  NULL,
+    ALLWD_LENGTH            DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_MULTI_LANE  DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_TWO_LANE    DECIMAL(10,2)  NULL,
+    HEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    LENGTH_HTA_ONLY         VARCHAR(1)     NULL,
+    WIDTH_HTA_ONLY          VARCHAR(1)     NULL,
+    WEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_SPC_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_STD_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_ENH_ONLY         VARCHAR(1)     NULL,
+    HEIGHT_FILLABLE_F       VARCHAR(1)     NULL,
+    LENGTH_FILLABLE_F       VARCHAR(1)     NULL,
+    WIDTH_FILLABLE_F        VARCHAR(1)     NULL,
+    ALLW_AUTO_ISSUANCE      VARCHAR(1)     NULL,
+    ALLW_AUTO_SELECTED      VARCHAR(1)     NULL,
+    AUTHORIZING_LOAD_DESC_E VARCHAR(500)   NULL,
+    AUTHORIZING_LOAD_DESC_F VARCHAR(500)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_LOAD_CHART PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, LOAD_ID)
+);
+GO
+
+-- The loads of an application (McsPermitLoadChartValDaoSql): one row per load under the supplement's LOAD_CHART_UID.
+CREATE TABLE coo.MCS_PERMIT_LOAD_CHART_VAL (
+    LOAD_CHART_UID          INT            NOT NULL,
+    LOAD_ID                 INT            NOT NULL,
+    ALLWD_HEIGHT            DECIMAL(10,2)  NULL,
+    ALLWD_LENGTH            DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_MULTI_LANE  DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_TWO_LANE    DECIMAL(10,2)  NULL,
+    HEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    LENGTH_HTA_ONLY         VARCHAR(1)     NULL,
+    WIDTH_HTA_ONLY          VARCHAR(1)     NULL,
+    WEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_SPC_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_STD_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_ENH_ONLY         VARCHAR(1)     NULL,
+    OTHER_LD_CAT            VARCHAR(200)   NULL,
+    MAKE                    VARCHAR(100)   NULL,
+    MODEL_NBR               VARCHAR(100)   NULL,
+    SERIAL_NBR              VARCHAR(100)   NULL,
+    UNIT_NBR                VARCHAR(100)   NULL,
+    VIN                     VARCHAR(30)    NULL,
+    NBR_OF_AXLE             INT            NULL,
+    REAR_OVERHANG           DECIMAL(10,2)  NULL,
+    LOAD_TYPE               VARCHAR(10)    NULL,
+    LOAD_TYPE_QUANTITY      INT            NULL,
+    VEHICLE_TYPE            VARCHAR(10)    NULL,
+    AXLE_UID                INT            NULL,
+    VCE_FILE_NBR            VARCHAR(30)    NULL,
+    VCE_WEIGHT_TYPE         VARCHAR(10)    NULL,
+    AUTHORIZING_LOAD_DESC_E VARCHAR(500)   NULL,
+    AUTHORIZING_LOAD_DESC_F VARCHAR(500)   NULL,
+    NBR_OF_AXLE_PWR_UNT     INT            NULL,
+    NBR_OF_AXLE_BOOM_DLY    INT            NULL,
+    CMV_F                   VARCHAR(1)     NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_LOAD_CHART_VAL PRIMARY KEY (LOAD_CHART_UID, LOAD_ID)
+);
+GO
+
+-- The axles of an application (McsPermitAxleWgtDaoSql): one row per axle under its AXLE_UID.
+CREATE TABLE coo.MCS_PERMIT_AXLE_WGT (
+    AXLE_UID                INT            NOT NULL,
+    AXLE_NBR                INT            NOT NULL,
+    EQUIP_TYPE              VARCHAR(100)   NULL,
+    NBR_OF_TIRES            INT            NULL,
+    MFG_RATING              INT            NULL,
+    TIRE_WIDTH              INT            NULL,
+    TIRE_RATING             INT            NULL,
+    REQ_WGT_PER_AXLE        INT            NULL,
+    NORMAL_LOAD             INT            NULL,
+    REDUCED_LOAD            INT            NULL,
+    EXCEPTIONAL_LOAD        INT            NULL,
+    INTER_AXLE_SPACING      DECIMAL(10,2)  NULL,
+    NORMAL_PVMNT_FACT       DECIMAL(18,4)  NULL,
+    NORMAL_BRDG_FACT        DECIMAL(18,4)  NULL,
+    REDUCED_PVMNT_FACT      DECIMAL(18,4)  NULL,
+    REDUCED_BRDG_FACT       DECIMAL(18,4)  NULL,
+    EXCEPTIONAL_PVMT_FACT   DECIMAL(18,4)  NULL,
+    EXCEPTIONAL_BRDG_FACT   DECIMAL(18,4)  NULL,
+    ALL_PVMNT_WGT           DECIMAL(18,4)  NULL,
+    ALL_BRDG_WGT            DECIMAL(18,4)  NULL,
+    GROUP_INDICATOR         SMALLINT       NULL,
+    GROUP_ALLOWABLE_WGT     DECIMAL(18,4)  NULL,
+    N_AXLE_GROUP_RATIO      DECIMAL(18,4)  NULL,
+    R_AXLE_GROUP_RATIO      DECIMAL(18,4)  NULL,
+    E_AXLE_GROUP_RATIO      DECIMAL(18,4)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_AXLE_WGT PRIMARY KEY (AXLE_UID, AXLE_NBR)
+);
+GO
+
+-- The axle, load chart and load/dimension numbers the save takes (getAxleUid, getLoadChartUid, getNextLoadDimensionUID
+-- read the first column of the procedure's row).
+CREATE SEQUENCE coo.PERMIT_AXLE_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_AXLE_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_AXLE_UID_SEQ AS AXLE_UID;
+END
+GO
+CREATE SEQUENCE coo.PERMIT_LOAD_CHART_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_LOAD_CHART_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_LOAD_CHART_UID_SEQ AS LOAD_CHART_UID;
+END
+GO
+CREATE SEQUENCE coo.PERMIT_VEH_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_VEH_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_VEH_UID_SEQ AS LD_UID;
+END
+GO
+
+-- The bridge formula's result for an axle set (McsPermitBridgeCalcDaoSql): normal (N), reduced (R), exceptional (E) loads.
+CREATE TABLE coo.MCS_PERMIT_BRIDGE_CALC (
+    AXLE_UID                INT            NOT NULL,
+    BASE_LENGTH             DECIMAL(18,4)  NULL,
+    WHEEL_BASE_WIDTH        DECIMAL(18,4)  NULL,
+    N_AGVWR                 DECIMAL(18,4)  NULL,
+    N_ALLOWABLE_GVW         DECIMAL(18,4)  NULL,
+    N_AXLE_NEAREST_COG      INT            NULL,
+    N_ECCENTRICITY          DECIMAL(18,4)  NULL,
+    N_EQUI_BEND_MOMENT      DECIMAL(18,4)  NULL,
+    N_LEFT_SIDE_MOMENT      DECIMAL(18,4)  NULL,
+    N_RIGHT_SIDE_MOMENT     DECIMAL(18,4)  NULL,
+    N_TOTAL_GVW             INT            NULL,
+    R_AGVWR                 DECIMAL(18,4)  NULL,
+    R_ALLOWABLE_GVW         DECIMAL(18,4)  NULL,
+    R_AXLE_NEAREST_COG      INT            NULL,
+    R_ECCENTRICITY          DECIMAL(18,4)  NULL,
+    R_EQUI_BEND_MOMENT      DECIMAL(18,4)  NULL,
+    R_LEFT_SIDE_MOMENT      DECIMAL(18,4)  NULL,
+    R_RIGHT_SIDE_MOMENT     DECIMAL(18,4)  NULL,
+    R_TOTAL_GVW             INT            NULL,
+    E_AGVWR                 DECIMAL(18,4)  NULL,
+    E_ALLOWABLE_GVW         DECIMAL(18,4)  NULL,
+    E_AXLE_NEAREST_COG      INT            NULL,
+    E_ECCENTRICITY          DECIMAL(18,4)  NULL,
+    E_EQUI_BEND_MOMENT      DECIMAL(18,4)  NULL,
+    E_LEFT_SIDE_MOMENT      DECIMAL(18,4)  NULL,
+    E_RIGHT_SIDE_MOMENT     DECIMAL(18,4)  NULL,
+    E_TOTAL_GVW             INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_BRIDGE_CALC PRIMARY KEY (AXLE_UID)
+);
+GO
+
+-- The edits (rules) of a permit type by screen (McsPermitEditsDaoSql); a type without rows has no edits to run.
+CREATE TABLE coo.MCS_PERMIT_EDITS (
+    EDIT_ID                 INT            NOT NULL,
+    EDIT_VERSION            INT            NOT NULL,
+    EDIT_STATUS             VARCHAR(1)     NULL,
+    EDIT_TYPE               VARCHAR(10)    NULL,
+    PERMIT_CD               VARCHAR(10)    NULL,
+    PERMIT_SEQ_NBR          INT            NULL,
+    RULESET_ID              INT            NULL,
+    RULESET_VERSION         INT            NULL,
+    MESSAGE_E               VARCHAR(1000)  NULL,
+    MESSAGE_F               VARCHAR(1000)  NULL,
+    SCREEN_ID               INT            NULL,
+    EDIT_LOGIC              VARCHAR(MAX)   NULL,
+    EDIT_LOGIC_PARAMS       VARCHAR(MAX)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_EDITS PRIMARY KEY (EDIT_ID, EDIT_VERSION)
 );
 GO

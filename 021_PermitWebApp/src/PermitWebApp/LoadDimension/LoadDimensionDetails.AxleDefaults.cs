@@ -35,6 +35,21 @@ namespace PermitWebApp.LoadDimension
         }
 
         /// <summary>
+        /// The step's first showing (no code of the page filled it): the application it belongs to, the load description
+        /// choices and the default axles.
+        /// </summary>
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            if (IsPostBack) return;
+            var context = GenUtil.Util.OO.ODOWSettings.SessionContext;
+            var supplement = PermitServiceLayer.Service.odowServiceLocator.getODSupplementService().getSupplement(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, context.SupplementNbr, context.PermitMm);
+            txtAccNo.Text = context.PermitAccountNo.ToString();
+            if (supplement != null) txtApplicationNo.Text = supplement.ApplicationNbr.ToString();
+            FillRbtnListLoadDescription();
+            bindAxleDefaultAxleDetails();
+        }
+
+        /// <summary>
         /// Fills both axle description grids with the default axles of the load panel type.
         /// </summary>
         private void bindAxleDefaultAxleDetails()

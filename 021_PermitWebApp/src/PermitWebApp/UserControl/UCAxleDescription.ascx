@@ -22,7 +22,29 @@
 <table><tr><td id="Td2" runat="server"></td></tr></table>
 <table><tr><td id="Td3" runat="server"></td></tr></table>
 <asp:Panel ID="pnlUcMain" runat="server" />
-<asp:ListView ID="lsvAxleDtlEdit" runat="server" OnItemDataBound="lsvAxleDtlEdit_ItemDataBound" />
+<asp:ListView ID="lsvAxleDtlEdit" runat="server" OnItemDataBound="lsvAxleDtlEdit_ItemDataBound" OnPreRender="lsvAxleDtlEdit_PreRender">
+<LayoutTemplate>
+<table id="itemPlaceholderContainer" runat="server">
+<tr runat="server"><th runat="server"></th><th runat="server"></th><th runat="server"></th><th runat="server"></th><th runat="server"></th><th runat="server"></th><th id="Th17" runat="server"></th><th id="Th7" runat="server"></th><th id="Th8" runat="server"></th><th id="Th9" runat="server"></th><th runat="server"></th></tr>
+<tr id="itemPlaceholder" runat="server"></tr>
+<tr runat="server"><td runat="server"><asp:Button ID="btnBridgeFormula" runat="server" OnClick="btnBridgeFormula_Click" Text="Bridge Formula" /></td><td runat="server"><asp:TextBox ID="txtTotalWgtRequested" runat="server" /></td><td runat="server"><asp:TextBox ID="txtTotalWgtRequestedRed" runat="server" /></td><td runat="server"><asp:TextBox ID="txtTotalWgtRequestedExc" runat="server" /></td></tr>
+</table>
+</LayoutTemplate>
+<ItemTemplate>
+<tr runat="server">
+<td runat="server"><asp:Label ID="lblAxleNbr" runat="server" /></td>
+<td runat="server"><asp:DropDownList ID="ddlEquipmentType" runat="server" DataSource="<%# EquipmentType %>" DataTextField="TableE" DataValueField="TableCode" /><asp:TextBox ID="txtEquipmentType" runat="server" Text='<%# Eval("EquipType") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtNoOfTire" runat="server" Text='<%# Eval("NbrOfTires") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtMfgRate" runat="server" Text='<%# Eval("MfgRating") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtTireSize" runat="server" Text='<%# Eval("TireWidth") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtTireRate" runat="server" Text='<%# Eval("TireRating") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtRequestedWeight" runat="server" Text='<%# Eval("ReqWgtPerAxle") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtReducedLoad" runat="server" Text='<%# Eval("ReducedLoad") %>' /></td>
+<td runat="server"><asp:TextBox ID="txtExceptionalLoad" runat="server" Text='<%# Eval("ExceptionalLoad") %>' /></td>
+<td runat="server"><asp:Label ID="lblIntraAxleSpacing" runat="server" /><asp:TextBox ID="txtIntraAxleSpacing" runat="server" Text='<%# Eval("InterAxleSpacing") %>' /></td>
+</tr>
+</ItemTemplate>
+</asp:ListView>
 <asp:Button ID="copyBtn2" runat="server" Text="copy Btn2" />
 <img id="Img11" runat="server" />
 <asp:Button ID="DrawTruckBtn" runat="server" OnClick="DrawTruckBtn_Click" Text="Draw Truck" />
@@ -32,4 +54,26 @@
 <table><tr id="trNoOfAxlePuConf" runat="server"><td></td></tr></table>
 <asp:Label ID="Label11" runat="server" />
 <asp:Label ID="lblNoOfAxlesPowerUnitConf" runat="server" />
-<asp:ListView ID="lsvAxleDtlConfirm" runat="server" />
+<asp:ListView ID="lsvAxleDtlConfirm" runat="server" OnPreRender="lsvAxleDtlConfirm_PreRender">
+<LayoutTemplate>
+<table id="itemPlaceholderContainer" runat="server">
+<tr runat="server"><th runat="server"></th><th runat="server"></th><th runat="server"></th><th runat="server"></th><th runat="server"></th><th runat="server"></th><th id="Th17" runat="server"></th><th id="Th7" runat="server"></th><th id="Th8" runat="server"></th><th id="Th9" runat="server"></th><th runat="server"></th></tr>
+<tr id="itemPlaceholder" runat="server"></tr>
+<tr runat="server"><td runat="server"><asp:Label ID="lblTotalWgtRequestedValue" runat="server" /></td><td runat="server"><asp:Label ID="lblTotalWgtRequestedRedValue" runat="server" /></td><td runat="server"><asp:Label ID="lblTotalWgtRequestedExcValue" runat="server" /></td></tr>
+</table>
+</LayoutTemplate>
+<ItemTemplate>
+<tr runat="server">
+<td runat="server"><asp:Label ID="lblAxleNbr" runat="server" Text='<%# Eval("AxleNbr") %>' /></td>
+<td runat="server"><asp:Label ID="lblEquipmentType" runat="server" Text='<%# Eval("EquipType") %>' /></td>
+<td runat="server"><asp:Label ID="lblNoOfTire" runat="server" Text='<%# Eval("NbrOfTires") %>' /></td>
+<td runat="server"><asp:Label ID="lblMfgRate" runat="server" Text='<%# Eval("MfgRating") %>' /></td>
+<td runat="server"><asp:Label ID="lblTireSize" runat="server" Text='<%# Eval("TireWidth") %>' /></td>
+<td runat="server"><asp:Label ID="lblTireRate" runat="server" Text='<%# Eval("TireRating") %>' /></td>
+<td runat="server"><asp:Label ID="lblRequestedWeight" runat="server" Text='<%# Eval("ReqWgtPerAxle") %>' /></td>
+<td runat="server"><asp:Label ID="lblReducedLoad" runat="server" Text='<%# Eval("ReducedLoad") %>' /></td>
+<td runat="server"><asp:Label ID="lblExceptionalLoad" runat="server" Text='<%# Eval("ExceptionalLoad") %>' /></td>
+<td runat="server"><asp:Label ID="lblIntraAxleSpacing" runat="server" Text='<%# Eval("InterAxleSpacing") %>' /></td>
+</tr>
+</ItemTemplate>
+</asp:ListView>
