@@ -665,3 +665,45 @@ CREATE TABLE coo.MCS_PERMIT_EDITS (
     CONSTRAINT PK_MCS_PERMIT_EDITS PRIMARY KEY (EDIT_ID, EDIT_VERSION)
 );
 GO
+
+-- The special field values entered on an application's steps (McsPermitSpecialFieldValueDaoSql), by screen, control
+-- and field (coo.MCS_PERMIT_SPL_FIELD).
+CREATE TABLE coo.MCS_PERMIT_SPL_FIELD_VAL (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SUP_SEQ_NBR             INT            NOT NULL,
+    SUP_NBR                 INT            NOT NULL,
+    SCREEN_ID               INT            NOT NULL,
+    USERCONTROL_ID          INT            NOT NULL,
+    SP_F_ID                 INT            NOT NULL,
+    ROW_ID                  INT            NOT NULL,
+    FIELD_VAL               VARCHAR(4000)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_SPL_FIELD_VAL PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SUP_SEQ_NBR, SUP_NBR, SCREEN_ID, USERCONTROL_ID, SP_F_ID, ROW_ID)
+);
+GO
+
+-- The conditions linked to a permit type's definition (McsPermitCondLnkDefDaoSql); a type with none goes from load
+-- and dimensions straight to verification.
+CREATE TABLE coo.MCS_PERMIT_COND_LNK_DEF (
+    COND_ID                 INT            NOT NULL,
+    COND_VERSION            INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    RULESET_ID              INT            NOT NULL,
+    RULESET_VERSION         INT            NOT NULL,
+    ORDER_NBR               INT            NULL,
+    STATUS                  VARCHAR(1)     NULL,
+    ALWAYS_INC              VARCHAR(1)     NULL,
+    COND_LOGIC              VARCHAR(MAX)   NULL,
+    COND_LOGIC_PARAMS       VARCHAR(MAX)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_COND_LNK_DEF PRIMARY KEY (COND_ID, COND_VERSION, PERMIT_CD, PERMIT_SEQ_NBR, RULESET_ID, RULESET_VERSION)
+);
+GO

@@ -77,5 +77,41 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
             Assert.Contains("GEN4294 : The axles entered do not match the Equipment Type: enter every axle.", PermitSite.Body(refused));
         }
+
+        [Fact]
+        public void TheAxlesEnteredAreSavedWithTheLoadAndTheApplicationGoesOnToVerification()
+        {
+            var visit = ClerkAtPermitDetails(7004, "WESTERN RIGGING", "SN01");
+            string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
+            site.PostBack("Permit/PermitDetails.aspx", visit, details,
+                "ctl00$MainContent$txtEffDate", "22/12/2026", "ctl00$MainContent$btnProceed", "Proceed").Close();
+            string page = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
+
+            // Three axles asked for: the grid shows three rows to fill.
+            const string axle = "ctl00$MainContent$UCAxleDescriptionEdit$";
+            page = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page,
+                axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles"));
+            var rows = System.Text.RegularExpressions.Regex.Matches(page, "name=\"(" + System.Text.RegularExpressions.Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
+            Assert.Equal(3, rows.Count);
+            var form = new System.Collections.Generic.List<string> { axle + "txtNoOfAxlesPowerUnit", "3", "ctl00$MainContent$btnProceed", "Proceed" };
+            string[] types = { "STA", "DRA", "DRA" }, weights = { "5000", "9000", "9000" }, spacings = { "3.5", "1.3" };
+            for (int i = 0; i < 3; i++)
+            {
+                string row = rows[i].Groups[1].Value;
+                form.AddRange(new[] { row + "ddlEquipmentType", types[i], row + "txtNoOfTire", i == 0 ? "2" : "4", row + "txtMfgRate", "9000",
+                    row + "txtTireSize", "11", row + "txtTireRate", "9000", row + "txtRequestedWeight", weights[i] });
+                if (i < 2) form.AddRange(new[] { row + "txtIntraAxleSpacing", spacings[i] }); // the last axle has no spacing box
+            }
+            string confirm = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page, form.ToArray()));
+            Assert.DoesNotContain("GEN4", confirm);
+
+            var proceed = site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
+            Assert.Equal(HttpStatusCode.Found, proceed.StatusCode);
+            Assert.EndsWith("/Permit/Verification.aspx", proceed.Headers["Location"]);
+            proceed.Close();
+            Assert.Equal(23000, Convert.ToInt32(site.Scalar(
+                "SELECT SUM(a.REQ_WGT_PER_AXLE) FROM coo.MCS_PERMIT_AXLE_WGT a JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM l ON l.AXLE_UID = a.AXLE_UID " +
+                "JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7004")));
+        }
     }
 }
