@@ -707,3 +707,61 @@ CREATE TABLE coo.MCS_PERMIT_COND_LNK_DEF (
     CONSTRAINT PK_MCS_PERMIT_COND_LNK_DEF PRIMARY KEY (COND_ID, COND_VERSION, PERMIT_CD, PERMIT_SEQ_NBR, RULESET_ID, RULESET_VERSION)
 );
 GO
+
+-- A permit account's addresses (McsPermitAddrDaoSql): the newest ADDR_UID of each type is the one in force; the
+-- permit details' view lists them.
+CREATE TABLE coo.MCS_PERMIT_ADDR (
+    ACCOUNT_NBR             INT            NOT NULL,
+    ADDR_UID                INT            NOT NULL,
+    ADDR_TYPE_IND           VARCHAR(2)     NULL,
+    PERMIT_TYPE_IND         VARCHAR(2)     NULL,
+    ADDR_LINE1              VARCHAR(100)   NULL,
+    ADDR_LINE2              VARCHAR(100)   NULL,
+    CITY                    VARCHAR(60)    NULL,
+    CITY_CD                 VARCHAR(10)    NULL,
+    CNTY                    VARCHAR(60)    NULL,
+    CNTY_CD                 VARCHAR(10)    NULL,
+    JUR                     VARCHAR(2)     NULL,
+    COUNTRY                 VARCHAR(3)     NULL,
+    ZIP                     VARCHAR(10)    NULL,
+    ZIP_DEL_POINT           VARCHAR(5)     NULL,
+    VALID_ADDRESS_IND       VARCHAR(1)     NULL,
+    ADDR_EFF_DT             DATETIME       NULL,
+    ADDR_EXP_DT             DATETIME       NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_ADDR PRIMARY KEY (ACCOUNT_NBR, ADDR_UID)
+);
+GO
+
+-- The transaction types an application shows (PMTTRNS, by ODOWConstants.PermitSupplementType's codes).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('PMTTRNS', 'APR', 'NEW PERMIT',     'NOUVEAU PERMIS',       '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'CPR', 'AMEND PERMIT',   'MODIFIER LE PERMIS',   '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'RWC', 'RENEW PERMIT',   'RENOUVELER LE PERMIS', '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'REI', 'REINSTATEMENT',  'REMISE EN VIGUEUR',    '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'RPT', 'REPLACEMENT',    'REMPLACEMENT',         '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'HPT', 'HOLD PERMIT',    'SUSPENDRE LE PERMIS',  '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'CPT', 'CANCEL PERMIT',  'ANNULER LE PERMIS',    '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'VCE', 'NEW REQUEST',    'NOUVELLE DEMANDE',     '2000-01-01', 'SYSTEM');
+GO
+
+-- The application statuses (OOAPPSTS, ODOWConstants.ApplicationStatus's codes) the application's views show.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OOAPPSTS', 'A',  'APPROVED',      'APPROUVEE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'C',  'CANCELLED',     'ANNULEE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'CO', 'CORRECTED',     'CORRIGEE',      '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'D',  'DENIED',        'REFUSEE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'F',  'FEEDBACK',      'RETROACTION',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'NS', 'NOT SUBMITTED', 'NON SOUMISE',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'P',  'PENDING',       'EN ATTENTE',    '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'R',  'REVIEW',        'EN REVISION',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'S',  'SUBMITTED',     'SOUMISE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'ST', 'STALE DATED',   'PERIMEE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'HL', 'HOLD',          'SUSPENDUE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'IA', 'INACTIVE',      'INACTIVE',      '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'DL', 'DELETED',       'SUPPRIMEE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'CM', 'COMPLETED',     'TERMINEE',      '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'PD', 'PAID',          'PAYEE',         '2000-01-01', 'SYSTEM');
+GO

@@ -62,6 +62,9 @@ namespace PermitWebApp.Permit
             permitDto.PermitEffDT = StringUtil.ConvertToDateTime(effDate);
             permitDto.OriginalApplicationF = Constants.YES;
             permitDto.IdenticalPermits = 1;
+            // Not submitted until it is paid or sent, as every other path that creates an application sets it.
+            permitDto.PermitAppStatus = ODOWConstants.ApplicationStatus.NOT_SUBMITTED;
+            permitDto.AppStatusDate = System.DateTime.Now;
             odowServiceLocator.getPermitService().insertPermitDetails(context, permitDto, Request.UserHostAddress,
                 new List<CommentDtoVO>(), new List<McsPermitSpecialFieldValueDto>(), false, TransLog.BLANK, new ODSupplementDto());
 
