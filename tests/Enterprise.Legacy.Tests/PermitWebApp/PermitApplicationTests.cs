@@ -79,7 +79,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
-        public void TheAxlesEnteredAreSavedWithTheLoadAndTheApplicationGoesOnToVerification()
+        public void TheAxlesEnteredAreSavedWithTheLoadAndTheApplicationIsVerifiedForBilling()
         {
             var visit = ClerkAtPermitDetails(7004, "WESTERN RIGGING", "SN01");
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
@@ -112,6 +112,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(23000, Convert.ToInt32(site.Scalar(
                 "SELECT SUM(a.REQ_WGT_PER_AXLE) FROM coo.MCS_PERMIT_AXLE_WGT a JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM l ON l.AXLE_UID = a.AXLE_UID " +
                 "JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7004")));
+
+            // Verification shows the application as entered, and goes on to billing.
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            Assert.Contains(">WESTERN RIGGING</span>", verification);
+            Assert.Contains(">NOT SUBMITTED</span>", verification);
+            Assert.Contains(">22/12/2026</span>", verification);
+            var verified = site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed");
+            Assert.EndsWith("/Billing/Billing.aspx", verified.Headers["Location"]);
+            verified.Close();
         }
     }
 }
