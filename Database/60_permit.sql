@@ -765,3 +765,58 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('OOAPPSTS', 'CM', 'COMPLETED',     'TERMINEE',      '2000-01-01', 'SYSTEM'),
 ('OOAPPSTS', 'PD', 'PAID',          'PAYEE',         '2000-01-01', 'SYSTEM');
 GO
+
+-- The documents kept for an application (McsDocumentRelCparsDaoSql): each links a document (DOC_NBR) to the
+-- application's account, permit, year, month, sequence and supplement, by module.
+CREATE TABLE coo.MCS_DOCUMENT_REL_CPARS (
+    DOC_NBR                 INT            NOT NULL,
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NULL,
+    PERMIT_CCYY             SMALLINT       NULL,
+    PERMIT_MM               SMALLINT       NULL,
+    SEQ_NBR                 INT            NULL,
+    SUP_NBR                 SMALLINT       NULL,
+    PERMIT_NBR              VARCHAR(30)    NULL,
+    VEH_ID                  INT            NULL,
+    DOC_TYPE                VARCHAR(10)    NULL,
+    MODULE_NAME             VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- The documents a permit type's definition asks for (McsPermitDefDocDaoSql); MANDATORY_F holds the per-transaction
+-- flags as the definition page writes them.
+CREATE TABLE coo.MCS_PERMIT_DEF_DOC (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    DOC_ID                  INT            NOT NULL,
+    DOC_NAME                VARCHAR(200)   NULL,
+    DOC_DESC                VARCHAR(1000)  NULL,
+    MANDATORY_F             VARCHAR(50)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_DEF_DOC PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, DOC_ID)
+);
+GO
+
+-- The files attached to an application (McsPermitAttachmentsDaoSql), by its account, permit, year, month, sequence
+-- and supplement.
+CREATE TABLE coo.MCS_PERMIT_ATTACHMENTS (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 SMALLINT       NOT NULL,
+    ATTACHMENT_ID           INT            NOT NULL,
+    ATTACHMENT_NAME         VARCHAR(500)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_ATTACHMENTS PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, ATTACHMENT_ID)
+);
+GO

@@ -49,6 +49,12 @@ namespace WebHost
 
         public void Listen(int port, string vpath, string site)
         {
+            // The sites carry their global resources compiled (bin/App_GlobalResources.dll), as a precompiled site does;
+            // Mono takes that assembly as the site's global resources (HttpContext.GetGlobalResourceObject) only for a
+            // wholly precompiled site, so it is given here.
+            if (File.Exists(Path.Combine(site, "bin", "App_GlobalResources.dll")) && !Directory.Exists(Path.Combine(site, "App_GlobalResources")))
+                typeof(HttpContext).GetField("AppGlobalResourcesAssembly", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                    ?.SetValue(null, System.Reflection.Assembly.Load("App_GlobalResources"));
             var listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
