@@ -78,13 +78,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("GEN4294 : The axles entered do not match the Equipment Type: enter every axle.", PermitSite.Body(refused));
         }
 
-        [Fact]
-        public void TheAxlesEnteredAreSavedWithTheLoadAndTheApplicationIsVerifiedForBilling()
+        /// <summary>The details, then three axles entered and the load saved; the page verification opens on.</summary>
+        string ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
         {
-            var visit = ClerkAtPermitDetails(7004, "WESTERN RIGGING", "SN01");
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
             site.PostBack("Permit/PermitDetails.aspx", visit, details,
-                "ctl00$MainContent$txtEffDate", "22/12/2026", "ctl00$MainContent$btnProceed", "Proceed").Close();
+                "ctl00$MainContent$txtEffDate", effectiveDate, "ctl00$MainContent$btnProceed", "Proceed").Close();
             string page = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
 
             // Three axles asked for: the grid shows three rows to fill.
@@ -109,18 +108,39 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(HttpStatusCode.Found, proceed.StatusCode);
             Assert.EndsWith("/Permit/Verification.aspx", proceed.Headers["Location"]);
             proceed.Close();
+            return PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+        }
+
+        [Fact]
+        public void TheAxlesEnteredAreSavedWithTheLoadAndTheApplicationIsVerifiedForBilling()
+        {
+            var visit = ClerkAtPermitDetails(7004, "WESTERN RIGGING", "SN01");
+            string verification = ThroughLoadAndDimensions(visit, "22/12/2026");
             Assert.Equal(23000, Convert.ToInt32(site.Scalar(
                 "SELECT SUM(a.REQ_WGT_PER_AXLE) FROM coo.MCS_PERMIT_AXLE_WGT a JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM l ON l.AXLE_UID = a.AXLE_UID " +
                 "JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7004")));
 
             // Verification shows the application as entered, and goes on to billing.
-            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             Assert.Contains(">WESTERN RIGGING</span>", verification);
             Assert.Contains(">NOT SUBMITTED</span>", verification);
             Assert.Contains(">22/12/2026</span>", verification);
             var verified = site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed");
             Assert.EndsWith("/Billing/Billing.aspx", verified.Headers["Location"]);
             verified.Close();
+        }
+
+        [Fact]
+        public void AnAnnualApplicationVerifiedOpensItsBill()
+        {
+            var visit = ClerkAtPermitDetails(7005, "NORTHERN LIFTS", "AN01");
+            string verification = ThroughLoadAndDimensions(visit, "23/12/2026");
+            Assert.Contains(">Annual Oversize</span>", verification);
+            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
+
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7005"));
+            Assert.Contains("value=\"NORTHERN LIFTS\" name=\"ctl00$MainContent$txtLegalName\"", bill);
+            Assert.Contains("value=\"" + application + "\" name=\"ctl00$MainContent$txtApplicationNo\"", bill);
         }
     }
 }
