@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.ServiceModel;
+using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
+using RoutingUICOutbound.OOService;
 using Xunit;
 
 namespace Enterprise.Legacy.Tests.Routing
@@ -40,6 +42,20 @@ namespace Enterprise.Legacy.Tests.Routing
                 Assert.Equal("File not found", missing.ErrorMessage);
             }
             finally { File.Delete(file); }
+        }
+    
+        [Fact]
+        public void RoutingReadsAPermitThroughItsOwnClient()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, EXEMPTION_CODE) " +
+                      "VALUES (4200001, 'SN01', 2031, 3, 1, 0, '2031-03-10', 'EX1'), (4200001, 'SN01', 2031, 3, 2, 0, '2031-04-01', 'EX2')");
+            var client = new OOServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/OOService.svc")));
+
+            ODPermitDto permit = client.getPermitDto(4200001, "SN01", 2031, 1, 3);
+
+            Assert.Equal(new DateTime(2031, 3, 10), permit.PermitEffDT);
+            Assert.Equal("EX1", permit.ExemptionCode);
+            Assert.Equal("EX2", client.getPermitDto(4200001, "SN01", 2031, 2, 3).ExemptionCode);
         }
     }
 }
