@@ -415,3 +415,14 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 7000 AND 7004;
 GO
+
+-- The one-time tokens a step hands on to automated routing with (SecurityTokenDaoSql; NEWID() values, status A).
+CREATE TABLE coo.MCS_SECURITY_TOKEN (
+    TOKEN_ID                VARCHAR(50)    NOT NULL PRIMARY KEY,
+    USER_ID                 VARCHAR(30)    NULL,
+    TOKEN_STAT_IND          VARCHAR(1)     NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO

@@ -67,6 +67,9 @@ namespace PermitWebApp.Permit
             permitDto.AppStatusDate = System.DateTime.Now;
             odowServiceLocator.getPermitService().insertPermitDetails(context, permitDto, Request.UserHostAddress,
                 new List<CommentDtoVO>(), new List<McsPermitSpecialFieldValueDto>(), false, TransLog.BLANK, new ODSupplementDto());
+            // The transaction the application is ("APR - NEW PERMIT"), as resuming one sets it; the later steps and
+            // routing read it from the session.
+            context.setSupplementDesc(GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDescNewWithhif("PMTTRNS", ODOWConstants.PermitSupplementType.NEW_PERMIT));
 
             CdPermitDefinitionDto loadAndDimension = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto(
                 ODOWSettings.BaseJuris, context.PermitCd, ODOWConstants.PermitDefPropertyID.LOAD_AND_DIMENSION, context.PermitSeqNbr);
