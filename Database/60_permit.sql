@@ -51,14 +51,16 @@ INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME
 ('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
--- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details).
+-- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details), 118 the
+-- route drawn by automated routing after the load (a single trip's dates come from its route).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
+('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit

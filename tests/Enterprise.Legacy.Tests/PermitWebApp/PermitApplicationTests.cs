@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Enterprise.Legacy.Tests.PermitWebApp
@@ -78,8 +80,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("GEN4294 : The axles entered do not match the Equipment Type: enter every axle.", PermitSite.Body(refused));
         }
 
-        /// <summary>The details, then three axles entered and the load saved; the page verification opens on.</summary>
-        string ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
+        /// <summary>The details, then three axles entered and the load saved: the answer to the load's confirmation.</summary>
+        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
         {
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
             site.PostBack("Permit/PermitDetails.aspx", visit, details,
@@ -90,9 +92,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             const string axle = "ctl00$MainContent$UCAxleDescriptionEdit$";
             page = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page,
                 axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles"));
-            var rows = System.Text.RegularExpressions.Regex.Matches(page, "name=\"(" + System.Text.RegularExpressions.Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
+            var rows = Regex.Matches(page, "name=\"(" + Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
             Assert.Equal(3, rows.Count);
-            var form = new System.Collections.Generic.List<string> { axle + "txtNoOfAxlesPowerUnit", "3", "ctl00$MainContent$btnProceed", "Proceed" };
+            var form = new List<string> { axle + "txtNoOfAxlesPowerUnit", "3", "ctl00$MainContent$btnProceed", "Proceed" };
             string[] types = { "STA", "DRA", "DRA" }, weights = { "5000", "9000", "9000" }, spacings = { "3.5", "1.3" };
             for (int i = 0; i < 3; i++)
             {
@@ -103,39 +105,52 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
             string confirm = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page, form.ToArray()));
             Assert.DoesNotContain("GEN4", confirm);
-
-            var proceed = site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
-            Assert.Equal(HttpStatusCode.Found, proceed.StatusCode);
-            Assert.EndsWith("/Permit/Verification.aspx", proceed.Headers["Location"]);
-            proceed.Close();
-            return PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            return site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
         }
 
         [Fact]
-        public void TheAxlesEnteredAreSavedWithTheLoadAndTheApplicationIsVerifiedForBilling()
+        public void ASingleTripsAxlesAreSavedWithItsLoadAndAutomatedRoutingOpensOnIt()
         {
             var visit = ClerkAtPermitDetails(7004, "WESTERN RIGGING", "SN01");
-            string verification = ThroughLoadAndDimensions(visit, "22/12/2026");
+            string handOn = PermitSite.Body(ThroughLoadAndDimensions(visit, "22/12/2026"));
             Assert.Equal(23000, Convert.ToInt32(site.Scalar(
                 "SELECT SUM(a.REQ_WGT_PER_AXLE) FROM coo.MCS_PERMIT_AXLE_WGT a JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM l ON l.AXLE_UID = a.AXLE_UID " +
                 "JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7004")));
 
-            // Verification shows the application as entered, and goes on to billing.
-            Assert.Contains(">WESTERN RIGGING</span>", verification);
-            Assert.Contains(">NOT SUBMITTED</span>", verification);
-            Assert.Contains(">22/12/2026</span>", verification);
-            var verified = site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed");
-            Assert.EndsWith("/Billing/Billing.aspx", verified.Headers["Location"]);
-            verified.Close();
+            // The browser posts the hand-on form to routing's entry, which names the automated routing page.
+            string action = WebUtility.HtmlDecode(Regex.Match(handOn, "<form target=\"_parent\" name=\"form1\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value);
+            Assert.Contains("/RoutingWebApp/RoutingMain.aspx?MCSToken=", action);
+            string communication = Regex.Match(handOn, "<input name=\"communicationString\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            var routing = new PermitSite.Visit();
+            string main = PermitSite.Body(site.Get(action, routing, "communicationString=" + Uri.EscapeDataString(communication)));
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            string page = PermitSite.Body(site.Get(action.Substring(0, action.IndexOf("RoutingMain.aspx")) + "AutomatedRouting/Routing.aspx", routing));
+            string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7004"));
+            Assert.Contains("value=\"WESTERN RIGGING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", page);
+            Assert.Contains("value=\"" + application + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtApplicationNo\"", page);
+            Assert.Contains("transactionType=NEW PERMIT;", page);
+            Assert.Contains(";permitAccountNbr=7004;permitCd=SN01;", page);
+            Assert.Contains(";weight=23000;", page);
         }
 
         [Fact]
-        public void AnAnnualApplicationVerifiedOpensItsBill()
+        public void AnAnnualApplicationIsVerifiedAndItsBillOpens()
         {
             var visit = ClerkAtPermitDetails(7005, "NORTHERN LIFTS", "AN01");
-            string verification = ThroughLoadAndDimensions(visit, "23/12/2026");
+            var saved = ThroughLoadAndDimensions(visit, "23/12/2026");
+            Assert.Equal(HttpStatusCode.Found, saved.StatusCode);
+            Assert.EndsWith("/Permit/Verification.aspx", saved.Headers["Location"]);
+            saved.Close();
+
+            // Verification shows the application as entered, and goes on to billing.
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             Assert.Contains(">Annual Oversize</span>", verification);
-            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
+            Assert.Contains(">NORTHERN LIFTS</span>", verification);
+            Assert.Contains(">NOT SUBMITTED</span>", verification);
+            Assert.Contains(">23/12/2026</span>", verification);
+            var verified = site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed");
+            Assert.EndsWith("/Billing/Billing.aspx", verified.Headers["Location"]);
+            verified.Close();
 
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
             string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7005"));

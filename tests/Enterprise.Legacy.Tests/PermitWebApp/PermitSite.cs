@@ -14,7 +14,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
     /// <summary>
     /// 021 as README starts it: the SQL Server stand-in on the shipped Database scripts, 004 (whose customer API the
     /// permit services call), and the site folder served by stubs/WebHost under Mono (a copy whose settings name this
-    /// run's ports).
+    /// run's ports); automated routing, which a single trip is handed on to, with 034 on WebHost and 026 on WcfHost.
     /// </summary>
     public sealed class PermitSite : IDisposable
     {
@@ -27,7 +27,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            int sqlPort = FreePort(), webPort = FreePort(), entPort = FreePort();
+            int sqlPort = FreePort(), webPort = FreePort(), entPort = FreePort(), permitUicPort = FreePort(), routingPort = FreePort();
             Directory.CreateDirectory(temp);
             ConnectionString = "Server=localhost," + sqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1";
             Start("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll") + "\" --port " + sqlPort
@@ -40,6 +40,20 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             {
                 Replace(Path.Combine(site, folder, "Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
                 Replace(Path.Combine(site, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
+                Replace(Path.Combine(site, folder, "Config.xml"), ":5300/RoutingWebApp", ":" + routingPort + "/RoutingWebApp");
+            }
+            // Automated routing, where a single trip goes after its load (034 on WebHost, reading the permit through 026).
+            string permitUic = Path.Combine(temp, "permituic"), routing = Path.Combine(temp, "routing");
+            Copy(Path.Combine(root, "026_PermitUICservice/src"), permitUic);
+            Replace(Path.Combine(permitUic, "web.config"), "localhost,1433;", "localhost," + sqlPort + ";");
+            Copy(Path.Combine(root, "034_RoutingWebApp/src"), routing);
+            Replace(Path.Combine(routing, "web.config"), "localhost,1433;", "localhost," + sqlPort + ";");
+            Replace(Path.Combine(routing, "web.config"), "http://localhost:5302/", "http://localhost:" + permitUicPort + "/");
+            foreach (string folder in new[] { "XML", "Xml", "xml" })
+            {
+                Replace(Path.Combine(routing, folder, "Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
+                Replace(Path.Combine(routing, folder, "Config.xml"), ":5300/RoutingWebApp", ":" + routingPort + "/RoutingWebApp");
+                Replace(Path.Combine(routing, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
             }
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", sqlPort); });
             // 004, whose customer API the permit services call (EntApplicationUrl), on this run's stand-in.
@@ -48,9 +62,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ConnectionStrings__MainDatabase", ConnectionString, "ConnectionStrings__CviewDatabase1", ConnectionString,
                 "ConnectionStrings__CviewDatabase2", ConnectionString);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + site + "\" /PermitWebApp " + webPort);
+            Start("mono", "\"" + Path.Combine(root, "stubs/WcfHost/bin/Debug/net48/WcfHost.exe") + "\" \"" + permitUic + "\" " + permitUicPort);
+            Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + routing + "\" /RoutingWebApp " + routingPort);
             BaseUrl = "http://localhost:" + webPort + "/PermitWebApp/";
             WaitFor(() => Get("ErrorPage.aspx"));
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", entPort); });
+            WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", permitUicPort); });
+            WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", routingPort); });
         }
 
         /// <summary>A browser's visit: its cookies, the Referer a click sends, no redirect followed.</summary>
