@@ -80,8 +80,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("GEN4294 : The axles entered do not match the Equipment Type: enter every axle.", PermitSite.Body(refused));
         }
 
-        /// <summary>The details, then three axles entered and the load saved: the answer to the load's confirmation.</summary>
-        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
+        /// <summary>The details, then three axles entered and the load proceeded with: the page that answers.</summary>
+        string EnterAxles(PermitSite.Visit visit, string effectiveDate, string powerUnitAxles)
         {
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
             site.PostBack("Permit/PermitDetails.aspx", visit, details,
@@ -94,7 +94,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles"));
             var rows = Regex.Matches(page, "name=\"(" + Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
             Assert.Equal(3, rows.Count);
-            var form = new List<string> { axle + "txtNoOfAxlesPowerUnit", "3", "ctl00$MainContent$btnProceed", "Proceed" };
+            var form = new List<string> { axle + "txtNoOfAxlesPowerUnit", powerUnitAxles, "ctl00$MainContent$btnProceed", "Proceed" };
             string[] types = { "STA", "DRA", "DRA" }, weights = { "5000", "9000", "9000" }, spacings = { "3.5", "1.3" };
             for (int i = 0; i < 3; i++)
             {
@@ -103,9 +103,25 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                     row + "txtTireSize", "11", row + "txtTireRate", "9000", row + "txtRequestedWeight", weights[i] });
                 if (i < 2) form.AddRange(new[] { row + "txtIntraAxleSpacing", spacings[i] }); // the last axle has no spacing box
             }
-            string confirm = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page, form.ToArray()));
+            return PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page, form.ToArray()));
+        }
+
+        /// <summary>The load entered and confirmed: the answer to the confirmation.</summary>
+        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
+        {
+            string confirm = EnterAxles(visit, effectiveDate, "3");
             Assert.DoesNotContain("GEN4", confirm);
             return site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
+        }
+
+        [Fact]
+        public void AxlesWithoutThePowerUnitsAxleCountAreRefused()
+        {
+            var visit = ClerkAtPermitDetails(7006, "CENTRAL HAULAGE", "SN01");
+            string refused = EnterAxles(visit, "24/12/2026", "");
+            Assert.Contains("GEN4152 : Number of Power Unit Axles is required.", refused);
+            Assert.Equal(0, Convert.ToInt32(site.Scalar(
+                "SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_LOAD_DIM l JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7006")));
         }
 
         [Fact]
