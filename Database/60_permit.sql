@@ -822,3 +822,73 @@ CREATE TABLE coo.MCS_PERMIT_ATTACHMENTS (
     CONSTRAINT PK_MCS_PERMIT_ATTACHMENTS PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, ATTACHMENT_ID)
 );
 GO
+
+-- The application's earlier states (ODPermitDaoSql's history): MCS_PERMIT_ODOW's columns with the time of the snapshot
+-- (PERMIT_TS), written before a change of the permit.
+CREATE TABLE coo.MCS_PERMIT_ODOW_HIST (
+    ACCOUNT_NBR                  INT            NOT NULL,
+    PERMIT_CD                    VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY                  SMALLINT       NOT NULL,
+    SEQ_NBR                      INT            NOT NULL,
+    PERMIT_TS                    DATETIME       NOT NULL,
+    AC_UID                       INT            NULL,
+    PERMIT_ISSUE_TS              DATETIME       NULL,
+    PERMIT_EFF_DT                DATETIME       NULL,
+    PERMIT_EXP_DT                DATETIME       NULL,
+    PERMIT_STATUS                VARCHAR(2)     NULL,
+    PERMIT_STATUS_DT             DATETIME       NULL,
+    REQUESTOR_NAME               VARCHAR(100)   NULL,
+    REQUEST_NBR                  INT            NULL,
+    REQUEST_DT                   DATETIME       NULL,
+    REQUEST_TYPE                 VARCHAR(10)    NULL,
+    GROSS_WGT                    DECIMAL(12,2)  NULL,
+    TOTAL_AXLES                  INT            NULL,
+    CREATE_TS                    DATETIME       NULL,
+    CREATE_USERID                VARCHAR(30)    NULL,
+    ESCORT_F                     VARCHAR(1)     NULL,
+    ISSUED_TO                    VARCHAR(100)   NULL,
+    ISSUED_TO_LIMIT              VARCHAR(1)     NULL,
+    ROUTING_REQUIRED_F           VARCHAR(1)     NULL,
+    LAST_UPD_TS                  DATETIME       NULL,
+    LAST_UPD_USERID              VARCHAR(30)    NULL,
+    CONSECUTIVE_DAYS             VARCHAR(1)     NULL,
+    LESSOR                       VARCHAR(100)   NULL,
+    SAFETY_USDOT                 VARCHAR(30)    NULL,
+    OFFICE_ID                    VARCHAR(10)    NULL,
+    NBR_OF_IDENTICAL_PERMIT      INT            NULL,
+    CRED_LANG_PREF               VARCHAR(1)     NULL,
+    MAILING_ADDR_UID             INT            NULL,
+    EXEMPTION_CODE               VARCHAR(10)    NULL,
+    FARM_PLT_VEH_F               VARCHAR(1)     NULL,
+    SRVC_LOCATION                VARCHAR(10)    NULL,
+    PERMIT_APP_STATUS            VARCHAR(10)    NULL,
+    ORIGINAL_APPLICATION_F       VARCHAR(1)     NULL,
+    EVALUATION_ONLY_F            VARCHAR(1)     NULL,
+    SUP_NBR                      INT            NULL,
+    WEEKEND_TRAVEL_F             VARCHAR(1)     NULL,
+    PERMIT_EFF_DT2               DATETIME       NULL,
+    PERMIT_EXP_DT2               DATETIME       NULL,
+    PERMIT_EFF_DT3               DATETIME       NULL,
+    PERMIT_EXP_DT3               DATETIME       NULL,
+    PERMIT_MM                    SMALLINT       NOT NULL,
+    PERMIT_APP_STATUS_DT         DATETIME       NULL,
+    CONTACT_UID                  INT            NULL,
+    SRVC_PROVIDER_MAILING_ADDR_F VARCHAR(1)     NULL,
+    CONSTRAINT PK_MCS_PERMIT_ODOW_HIST PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, PERMIT_TS)
+);
+GO
+
+-- The fee types a permit definition's fee logic is made of (CdPermitFeeTypeDaoSql): category, operation and GL account.
+CREATE TABLE coo.CD_PERMIT_FEE_TYPE (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    FEE_TYPE                VARCHAR(10)    NOT NULL,
+    FEE_CAT                 VARCHAR(10)    NULL,
+    FEE_OPR                 VARCHAR(10)    NULL,
+    FEE_DESC_E              VARCHAR(200)   NULL,
+    FEE_DESC_F              VARCHAR(200)   NULL,
+    GL_AC_NBR               VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    CONSTRAINT PK_CD_PERMIT_FEE_TYPE PRIMARY KEY (BASE_JUR, FEE_TYPE)
+);
+GO
