@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Enterprise.Legacy.Tests.PermitWebApp
@@ -76,6 +78,100 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ctl00$MainContent$btnProceed", "Proceed");
             Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
             Assert.Contains("GEN4294 : The axles entered do not match the Equipment Type: enter every axle.", PermitSite.Body(refused));
+        }
+
+        /// <summary>The details, then three axles entered and the load proceeded with: the page that answers.</summary>
+        string EnterAxles(PermitSite.Visit visit, string effectiveDate, string powerUnitAxles)
+        {
+            string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
+            site.PostBack("Permit/PermitDetails.aspx", visit, details,
+                "ctl00$MainContent$txtEffDate", effectiveDate, "ctl00$MainContent$btnProceed", "Proceed").Close();
+            string page = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
+
+            // Three axles asked for: the grid shows three rows to fill.
+            const string axle = "ctl00$MainContent$UCAxleDescriptionEdit$";
+            page = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page,
+                axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles"));
+            var rows = Regex.Matches(page, "name=\"(" + Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
+            Assert.Equal(3, rows.Count);
+            var form = new List<string> { axle + "txtNoOfAxlesPowerUnit", powerUnitAxles, "ctl00$MainContent$btnProceed", "Proceed" };
+            string[] types = { "STA", "DRA", "DRA" }, weights = { "5000", "9000", "9000" }, spacings = { "3.5", "1.3" };
+            for (int i = 0; i < 3; i++)
+            {
+                string row = rows[i].Groups[1].Value;
+                form.AddRange(new[] { row + "ddlEquipmentType", types[i], row + "txtNoOfTire", i == 0 ? "2" : "4", row + "txtMfgRate", "9000",
+                    row + "txtTireSize", "11", row + "txtTireRate", "9000", row + "txtRequestedWeight", weights[i] });
+                if (i < 2) form.AddRange(new[] { row + "txtIntraAxleSpacing", spacings[i] }); // the last axle has no spacing box
+            }
+            return PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page, form.ToArray()));
+        }
+
+        /// <summary>The load entered and confirmed: the answer to the confirmation.</summary>
+        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
+        {
+            string confirm = EnterAxles(visit, effectiveDate, "3");
+            Assert.DoesNotContain("GEN4", confirm);
+            return site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
+        }
+
+        [Fact]
+        public void AxlesWithoutThePowerUnitsAxleCountAreRefused()
+        {
+            var visit = ClerkAtPermitDetails(7006, "CENTRAL HAULAGE", "SN01");
+            string refused = EnterAxles(visit, "24/12/2026", "");
+            Assert.Contains("GEN4152 : Number of Power Unit Axles is required.", refused);
+            Assert.Equal(0, Convert.ToInt32(site.Scalar(
+                "SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_LOAD_DIM l JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7006")));
+        }
+
+        [Fact]
+        public void ASingleTripsAxlesAreSavedWithItsLoadAndAutomatedRoutingOpensOnIt()
+        {
+            var visit = ClerkAtPermitDetails(7004, "WESTERN RIGGING", "SN01");
+            string handOn = PermitSite.Body(ThroughLoadAndDimensions(visit, "22/12/2026"));
+            Assert.Equal(23000, Convert.ToInt32(site.Scalar(
+                "SELECT SUM(a.REQ_WGT_PER_AXLE) FROM coo.MCS_PERMIT_AXLE_WGT a JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM l ON l.AXLE_UID = a.AXLE_UID " +
+                "JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7004")));
+
+            // The browser posts the hand-on form to routing's entry, which names the automated routing page.
+            string action = WebUtility.HtmlDecode(Regex.Match(handOn, "<form target=\"_parent\" name=\"form1\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value);
+            Assert.Contains("/RoutingWebApp/RoutingMain.aspx?MCSToken=", action);
+            string communication = Regex.Match(handOn, "<input name=\"communicationString\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            var routing = new PermitSite.Visit();
+            string main = PermitSite.Body(site.Get(action, routing, "communicationString=" + Uri.EscapeDataString(communication)));
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            string page = PermitSite.Body(site.Get(action.Substring(0, action.IndexOf("RoutingMain.aspx")) + "AutomatedRouting/Routing.aspx", routing));
+            string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7004"));
+            Assert.Contains("value=\"WESTERN RIGGING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", page);
+            Assert.Contains("value=\"" + application + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtApplicationNo\"", page);
+            Assert.Contains("transactionType=NEW PERMIT;", page);
+            Assert.Contains(";permitAccountNbr=7004;permitCd=SN01;", page);
+            Assert.Contains(";weight=23000;", page);
+        }
+
+        [Fact]
+        public void AnAnnualApplicationIsVerifiedAndItsBillOpens()
+        {
+            var visit = ClerkAtPermitDetails(7005, "NORTHERN LIFTS", "AN01");
+            var saved = ThroughLoadAndDimensions(visit, "23/12/2026");
+            Assert.Equal(HttpStatusCode.Found, saved.StatusCode);
+            Assert.EndsWith("/Permit/Verification.aspx", saved.Headers["Location"]);
+            saved.Close();
+
+            // Verification shows the application as entered, and goes on to billing.
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            Assert.Contains(">Annual Oversize</span>", verification);
+            Assert.Contains(">NORTHERN LIFTS</span>", verification);
+            Assert.Contains(">NOT SUBMITTED</span>", verification);
+            Assert.Contains(">23/12/2026</span>", verification);
+            var verified = site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed");
+            Assert.EndsWith("/Billing/Billing.aspx", verified.Headers["Location"]);
+            verified.Close();
+
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7005"));
+            Assert.Contains("value=\"NORTHERN LIFTS\" name=\"ctl00$MainContent$txtLegalName\"", bill);
+            Assert.Contains("value=\"" + application + "\" name=\"ctl00$MainContent$txtApplicationNo\"", bill);
         }
     }
 }
