@@ -62,8 +62,14 @@ namespace PermitWebApp.Permit
             permitDto.PermitEffDT = StringUtil.ConvertToDateTime(effDate);
             permitDto.OriginalApplicationF = Constants.YES;
             permitDto.IdenticalPermits = 1;
+            // Not submitted until it is paid or sent, as every other path that creates an application sets it.
+            permitDto.PermitAppStatus = ODOWConstants.ApplicationStatus.NOT_SUBMITTED;
+            permitDto.AppStatusDate = System.DateTime.Now;
             odowServiceLocator.getPermitService().insertPermitDetails(context, permitDto, Request.UserHostAddress,
                 new List<CommentDtoVO>(), new List<McsPermitSpecialFieldValueDto>(), false, TransLog.BLANK, new ODSupplementDto());
+            // The transaction the application is ("APR - NEW PERMIT"), as resuming one sets it; the later steps and
+            // routing read it from the session.
+            context.setSupplementDesc(GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDescNewWithhif("PMTTRNS", ODOWConstants.PermitSupplementType.NEW_PERMIT));
 
             CdPermitDefinitionDto loadAndDimension = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto(
                 ODOWSettings.BaseJuris, context.PermitCd, ODOWConstants.PermitDefPropertyID.LOAD_AND_DIMENSION, context.PermitSeqNbr);
