@@ -202,10 +202,10 @@ namespace Enterprise.Tests.EntMvc
         public void Weigh_locations_are_found_with_a_token_and_refused_without()
         {
             program.Scalar("INSERT INTO CD_WEIGHT_LOCATION (WLOC_ID, OFFICE_NAME, PHYSICAL_ADD, LATITUDE, LONGITUDE) VALUES ('W1', 'NORTH SCALE', '12 HWY 7', 43.5, -80.25)");
-            string token = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+            string token = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"AGENT\",\"Password\":\"Agent#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
 
-            JsonElement found = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"ADMIN\",\"TOKEN_ID\":\"" + token + "\",\"Latitude\":43.5,\"Longitude\":-80.2}");
-            JsonElement refused = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"ADMIN\",\"TOKEN_ID\":\"NO-SUCH-TOKEN\",\"Latitude\":43.5,\"Longitude\":-80.2}");
+            JsonElement found = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"AGENT\",\"TOKEN_ID\":\"" + token + "\",\"Latitude\":43.5,\"Longitude\":-80.2}");
+            JsonElement refused = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"AGENT\",\"TOKEN_ID\":\"NO-SUCH-TOKEN\",\"Latitude\":43.5,\"Longitude\":-80.2}");
 
             JsonElement location = found.GetProperty("MCdLocationDtoList")[0];
             Assert.Equal("NORTH SCALE", location.GetProperty("Office_Name").GetString());
