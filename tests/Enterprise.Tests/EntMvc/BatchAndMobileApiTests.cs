@@ -199,6 +199,15 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_mobile_user_who_forgot_his_password_is_known_by_his_secret_answer()
+        {
+            string request(string answer) => "{\"CORE_APP_VRSN\":\"1.0.0\",\"UserId\":\"WEBUSER\",\"ForgotPasswordStep\":\"FPASSVER\",\"SecretQuestion\":\"OFFICE\",\"SecretAnwer\":\"" + answer + "\",\"Jur\":\"OH\"}";
+
+            Assert.True(program.Post("/v1/ExecuteForgotPassword", request("WEB")).GetProperty("IsValidUser").GetBoolean());
+            Assert.False(program.Post("/v1/ExecuteForgotPassword", request("NOPE")).GetProperty("IsValidUser").GetBoolean());
+        }
+
+        [Fact]
         public void Weigh_locations_are_found_with_a_token_and_refused_without()
         {
             program.Scalar("INSERT INTO CD_WEIGHT_LOCATION (WLOC_ID, OFFICE_NAME, PHYSICAL_ADD, LATITUDE, LONGITUDE) VALUES ('W1', 'NORTH SCALE', '12 HWY 7', 43.5, -80.25)");
@@ -242,6 +251,18 @@ namespace Enterprise.Tests.EntMvc
             Assert.False(refused.GetProperty("IsSuccess").GetBoolean());
             Assert.Contains("attempt(s) left", refused.GetProperty("ErrorMessage").GetString());
             Assert.Contains("\"FunctionName\":\"IRP_FUNCTIONS_DASHBOARD\"", menus.GetRawText());
+        }
+
+        [Fact]
+        public void The_identity_check_knows_a_user_of_the_database()
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, program.Url("/Identity/CheckUserExist?_UserId=ADMIN"));
+            request.Headers.Referrer = new Uri(program.Url("/"));
+            var unknown = new HttpRequestMessage(HttpMethod.Get, program.Url("/Identity/CheckUserExist?_UserId=NOBODY"));
+            unknown.Headers.Referrer = new Uri(program.Url("/"));
+
+            Assert.Equal("true", program.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+            Assert.Equal("false", program.Http.SendAsync(unknown).Result.Content.ReadAsStringAsync().Result);
         }
     }
 
