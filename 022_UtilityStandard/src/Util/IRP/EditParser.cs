@@ -32,8 +32,9 @@ namespace Utility.Standard.Util.IRP
                 XmlDocument xmlDocument = new XmlDocument();
                 // For example, module "ABC" with jurisdiction "XY" gives path\XML\ABC_edit_XY.xml.
                 // When Constants.IsDemo is set, "demo" replaces the jurisdiction.
-                file = path + "\\XML\\" + module.Trim() + "_edit_" + (Constants.IsDemo?"demo":baseJuris.Trim() )+ ".xml";
-                xmlDocument.Load(Constants.AppUtil.getServerMapPathForAsync(file.Replace("~", string.Empty).Replace(Convert.ToChar('/'), '\\')));
+                // '/' separators: getServerMapPathForAsync turns them into the system's (the '\\' this wrote named no file off Windows)
+                file = path + "/XML/" + module.Trim() + "_edit_" + (Constants.IsDemo?"demo":baseJuris.Trim() )+ ".xml";
+                xmlDocument.Load(Constants.AppUtil.getServerMapPathForAsync(file.Replace("~", string.Empty)));
                 // The search starts at the second top-level node, so the root element has to come
                 // after another node such as the XML declaration.
                 XmlNodeList objXMLNodeList = xmlDocument.FirstChild.NextSibling.SelectNodes(CURRENT_SUPPLEMENT);
