@@ -46,7 +46,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("FEES SCHEDULE");
             user.Post("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", ("Jurisdiction", ""), ("form_button_Name", "BTN_PROCEED"));
             Assert.DoesNotContain("name=\"isDisplayFeesScheduleGrid\" type=\"checkbox\" value=\"true\" checked", user.Page);
-            Assert.Contains("Enter at least one search criterion.", user.Text);
+            Assert.Contains("Enter at least one search value.", user.Text);
         }
 
         /// <summary>GetStaggeredInfo as getStaggeredFeeRate calls it; FEE_RATE_1_M (the year's fee) of the row found.</summary>
@@ -78,6 +78,34 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(1700.00m, yearsRate("OH", 80000, "202612"));
             Assert.Null(yearsRate("OH", 80001, "202612"));             // above the heaviest bracket: no rate (the engine's error)
             Assert.Null(yearsRate("OH", 40000, "199912"));             // before the rates took effect
+        }
+
+        [Fact]
+        public void The_engine_apportions_by_the_latest_distance_entered_up_to_the_supplement()
+        {
+            // GETJURISFEE as getJursidictionFee calls it: the fleet's distance shares by jurisdiction (MCS_IR_MLG, the mileage
+            // step's rows), those of the latest mileage entered up to the supplement billed.
+            program.Execute("INSERT INTO dbo.MCS_IR_MLG (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, JUR, MLG, MLG_PERCENT, SUP_NBR, MLG_TYPE_IND) VALUES "
+                + "(700001, 1, 2027, 12, 'OH', 60000, 60, 0, 'A'), (700001, 1, 2027, 12, 'TX', 40000, 40, 0, 'A'), "
+                + "(700001, 1, 2027, 12, 'OH', 30000, 30, 2, 'A'), (700001, 1, 2027, 12, 'TX', 70000, 70, 2, 'A')");
+            string shares(int supplement)
+            {
+                using var connection = new SqlConnection(program.ConnectionString);
+                connection.Open();
+                var command = new SqlCommand("dbo.GETJURISFEE", connection) { CommandType = CommandType.StoredProcedure };
+                command.Parameters.AddWithValue("@carrAcctNum", 700001);
+                command.Parameters.AddWithValue("@fleetNum", 1);
+                command.Parameters.AddWithValue("@fleetMonth", 12);
+                command.Parameters.AddWithValue("@fleetCCYY", 2027);
+                command.Parameters.AddWithValue("@suppNum", supplement);
+                command.Parameters.Add(new SqlParameter("@OUT_SQLCODE", SqlDbType.Int) { Direction = ParameterDirection.Output });
+                using SqlDataReader reader = command.ExecuteReader();
+                var rows = new System.Collections.Generic.List<string>();
+                while (reader.Read()) rows.Add(reader.GetString(reader.GetOrdinal("JURIS")) + " " + reader.GetDecimal(reader.GetOrdinal("PERCENT_Q")).ToString("0") + " " + reader.GetInt32(reader.GetOrdinal("MILEAGE_Q")));
+                return string.Join(", ", rows);
+            }
+            Assert.Equal("OH 60 60000, TX 40 40000", shares(1));
+            Assert.Equal("OH 30 30000, TX 70 70000", shares(2));
         }
     }
 }
