@@ -173,5 +173,32 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("value=\"NORTHERN LIFTS\" name=\"ctl00$MainContent$txtLegalName\"", bill);
             Assert.Contains("value=\"" + application + "\" name=\"ctl00$MainContent$txtApplicationNo\"", bill);
         }
+
+        [Fact]
+        public void TheRouteDrawnForASingleTripIsSavedThroughRoutingsClientAndDatesThePermit()
+        {
+            var visit = ClerkAtPermitDetails(7007, "LAKESHORE TRANSPORT", "SN01");
+            ThroughLoadAndDimensions(visit, "26/12/2026").Close();
+            short year = Convert.ToInt16(site.Scalar("SELECT PERMIT_CCYY FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7007"));
+            short month = Convert.ToInt16(site.Scalar("SELECT PERMIT_MM FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7007"));
+
+            // The map client's save, as 034 passes it on through 033's client to 026.
+            var client = new RoutingUICOutbound.OOService.OOServiceClient(new System.ServiceModel.BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue },
+                new System.ServiceModel.EndpointAddress(site.PermitUicUrl + "WCF/OOService.svc"));
+            var application = new global::GenUtil.Dto.Routing.VO.RouteRequestResponseVO { PermitAccountNo = 7007, PermitCd = "SN01", PermitCcYy = year, PermitMm = month,
+                PermitSupSeqNo = 0, SupplementNbr = 0, PermitSeqNbr = 1, UserId = "CLERK7007", OfficeId = "HQ", SessionNo = 1, TransectionId = 1 };
+            var dates = new global::GenUtil.Dto.Routing.VO.RestrictionRangeDatesVo { StartDateList = new List<string> { "26/12/2026" }, EndDateList = new List<string> { "29/12/2026" } };
+            var saved = client.InsertRoute1(new global::GenUtil.Dto.Routing.McsPermitRouteDto { Origin = "TORONTO", Destination = "OTTAWA", TotalDist = "450" }, application, dates);
+            Assert.True(saved.IsSucceed);
+            Assert.Equal(1, saved.RouteSeqNbr);
+            Assert.Equal("OTTAWA", client.getMaxMcsPermitRouteDto(saved.RouteUid).Destination);
+            Assert.Equal(new DateTime(2026, 12, 29), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7007")));
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_HIST WHERE ACCOUNT_NBR = 7007")));
+
+            // The route changed: its next version under the same number.
+            var changed = client.InsertRoute1(new global::GenUtil.Dto.Routing.McsPermitRouteDto { RouteUid = saved.RouteUid, Origin = "TORONTO", Destination = "KINGSTON", TotalDist = "260" }, application, dates);
+            Assert.True(changed.RouteSeqNbr > saved.RouteSeqNbr);
+            Assert.Equal("KINGSTON", client.getMaxMcsPermitRouteDto(saved.RouteUid).Destination);
+        }
     }
 }

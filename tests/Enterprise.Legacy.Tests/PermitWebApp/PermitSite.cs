@@ -22,6 +22,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         readonly string temp = Path.Combine(Path.GetTempPath(), "permit-site-" + Guid.NewGuid().ToString("N"));
         public readonly string BaseUrl;
         public readonly string ConnectionString;
+        public readonly string PermitUicUrl;
 
         public PermitSite()
         {
@@ -65,6 +66,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Start("mono", "\"" + Path.Combine(root, "stubs/WcfHost/bin/Debug/net48/WcfHost.exe") + "\" \"" + permitUic + "\" " + permitUicPort);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + routing + "\" /RoutingWebApp " + routingPort);
             BaseUrl = "http://localhost:" + webPort + "/PermitWebApp/";
+            PermitUicUrl = "http://localhost:" + permitUicPort + "/";
             WaitFor(() => Get("ErrorPage.aspx"));
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", entPort); });
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", permitUicPort); });
