@@ -421,7 +421,7 @@ GO
 -- Documents (010 McsDocumentDaoSql, McsDocumentRelIrpDaoSql): a document kept in the document system (DOC_REF_NBR),
 -- and what it belongs to: the customer's own (MODULE_NAME 'CST', no fleet) or a fleet, supplement or vehicle of it.
 CREATE TABLE dbo.MCS_DOCUMENT (
-    DOC_NBR          int           NOT NULL PRIMARY KEY,
+    DOC_NBR          int           NOT NULL,
     ACCOUNT_NBR      int           NULL,
     APPLICATION_TYPE varchar(10)   NULL,
     DOC_REF_NBR      bigint        NULL,
