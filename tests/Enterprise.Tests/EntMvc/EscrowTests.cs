@@ -116,4 +116,39 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("\"aaData\":[]", site.grid("Payment/getEscrowListForEnq", search("2")));
         }
     }
+
+    /// <summary>
+    /// Escrow to refund, with 019 beside 004 (the refund page asks 019 for the escrow's supplement): CashierProgram's
+    /// processes and its account 500001, which allows pre-payment and holds an IRP account.
+    /// </summary>
+    public class EscrowRefundTests
+    {
+        [Fact]
+        public void A_refund_of_escrow_above_its_balance_is_refused_and_one_within_it_goes_for_approval()
+        {
+            using var program = new CashierProgram();
+            program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
+            CashierProgram.Cashier clerk = program.SignIn();
+            clerk.Menu("ESCROW_DEPOSIT");
+            clerk.Press("CONTINUE", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"), ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
+            clerk.Press("Proceed");
+            program.Execute("UPDATE dbo.MV_CUST_CR_ESCROW SET ESCROW_STAT_IND = 'AVL'");          // paid at the cart (the payment jobs)
+
+            clerk.Menu("ESCROW_REFUND");
+            string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", "ALL"),
+                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\",\"250.00\"", grid);
+            string row = Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value;
+            clerk.Menu("ESCROW_REFUND");
+            clerk.Press("Submit", ("AccountNo", "500001"), ("grid_argument", row));
+            Assert.Equal("250.00", clerk.Field("CreditAvailable"));
+
+            clerk.Press("Proceed", ("RefundAmt", "300.00"));
+            Assert.Contains("Refund Amt is more than the credit available.", clerk.Messages());
+            clerk.Press("Proceed", ("RefundAmt", "100.00"));
+            Assert.Contains(clerk.Messages(), m => m.EndsWith("The refund is sent for approval."));
+            Assert.Equal(100.00m, program.Scalar("SELECT REFUND_M_USD FROM dbo.MCS_REFUND_TRANS WHERE REFUND_STATUS_IND = 'PEN' AND TRANS_TYPE_IND = 'PP'"));
+            Assert.Equal(150.00m, program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE ESCROW_STAT_IND = 'AVL' AND ESCROW_REASON = 'REFUND'"));
+        }
+    }
 }
