@@ -344,6 +344,41 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_BOND__UID1 AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- A bond as it stood before each update (BondMgmtController.BondViewProceed writes it; the bond inquiry's history reads it).
+CREATE TABLE dbo.MCS_BOND_HISTORY (
+    UID1             int           NOT NULL PRIMARY KEY,
+    BOND_UID         int           NULL,
+    CAN              int           NULL,
+    TIN              int           NULL,
+    USDOT_NBR        int           NULL,
+    LEGAL_NAME       varchar(200)  NULL,
+    DBA              varchar(200)  NULL,
+    BOND_NBR         varchar(30)   NULL,
+    BOND_TYPE        varchar(10)   NULL,
+    BOND_AMOUNT      decimal(15,2) NULL,
+    BOND_EFF_DT      datetime      NULL,
+    BOND_EXP_DT      datetime      NULL,
+    BOND_PRD_FRM_DT  datetime      NULL,
+    BOND_PRD_TO_DT   datetime      NULL,
+    BOND_REASON      varchar(200)  NULL,
+    BOND_STATUS      varchar(5)    NULL,
+    BOND_STATUS_DT   datetime      NULL,
+    BANK_NAME        varchar(100)  NULL,
+    ESCROW_NBR       varchar(30)   NULL,
+    INV_ID           int           NULL,
+    LICENSE_TYPE     varchar(10)   NULL,
+    LOCATION_NO      varchar(10)   NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_BOND_HISTORY__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
 -- The code tables the customer and user pages list (CodeTableDaoSql over CD_TABLE_OF of 01_start.sql), a row another
 -- script already gave kept: customer status (MastersStatusCodes.AccStatusDescription), registrant/customer type (I an
 -- individual, B a business), the parent number's kind (PARENT_RIN_IND C a CVOR, R a RIN), carrier type (C needs a USDOT

@@ -1383,9 +1383,12 @@ namespace EntMvc.Core.Controllers
                     webContext.DbaName = enrollmentResults.bussClient.dbaName;
                     webContext.Tin = enrollmentResults.tin;
                     webContext.UsdotNo = enrollmentResults.usdotNo;
-                    webContext.ApplicationType = app_typ;
+                    // The row's token holds the bond type before the license type (getUpdateBondSearchGrid): app_typ
+                    // is the bond type, sourc the license type, and BondDetails reads the license type from
+                    // ApplicationType and the bond type from Name1.
+                    webContext.ApplicationType = sourc;
                     webContext.FleetNumber = locationNo;
-                    webContext.Name1 = sourc;
+                    webContext.Name1 = app_typ;
                     webContext.Name2 = bondRsn;
                     webContext.SupplementStatus = bondStat;
                     webContext.QueueId = queueId;
