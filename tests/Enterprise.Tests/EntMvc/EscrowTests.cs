@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -57,6 +58,30 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The bond is added; its id is 1.", site.Text);
             Assert.Equal(5000.00m, site.scalar("SELECT BOND_AMOUNT FROM dbo.MCS_BOND WHERE UID1 = 1 AND CAN = 1 AND LICENSE_TYPE = 'IRP' AND BOND_STATUS = 'PST'"));
             Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT")));   // the customer's and the bond's
+        }
+
+        [Fact]
+        public void A_bond_picked_in_the_update_search_is_deleted_with_a_comment_and_its_former_state_kept()
+        {
+            customer();
+            bond("IRP", "5000.00");
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+            site.menu("UPDATE_BOND");
+            site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
+            string grid = site.grid("BondMgmt/getUpdateBondSearchGrid", ("AccountNo", "1"), ("TIN", ""), ("USDOT", ""), ("BondType", ""), ("LicenseType", ""), ("LegalName", ""), ("DBA", ""), ("Id", ""), ("sColumns", "UID1"));
+            Assert.Contains("\"1\",\"SB-1001\",\"1\",\"123456789\",\"\",\"ACME TRUCKING\",\"IRP\",\"SURETY BOND\"", grid);
+            string row = WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);
+            site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Select"), ("grid_target", "UpdateBondGrid"), ("grid_argument", row));
+            Assert.EndsWith("/BondMgmt/ProcessRequest/BondDetails", site.Location);
+            site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("BondStatus", "DEL"));
+            Assert.Contains("A comment is required when the bond status changes.", site.Text);
+            site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("BondStatus", "DEL"),
+                ("commentsVM1.CommentList[1].CommentTxt", "BOND RELEASED"), ("commentsVM1.CommentList[1].CommentNbr", "-1"));
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+
+            Assert.Contains("The bond is updated.", site.Text);
+            Assert.Equal("DEL", site.scalar("SELECT BOND_STATUS FROM dbo.MCS_BOND WHERE UID1 = 1 AND LICENSE_TYPE = 'IRP' AND BOND_TYPE = 'SRT'"));
+            Assert.Equal("PST", site.scalar("SELECT BOND_STATUS FROM dbo.MCS_BOND_HISTORY WHERE BOND_UID = 1"));
         }
 
         [Fact]
