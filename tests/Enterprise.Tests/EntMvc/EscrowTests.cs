@@ -85,6 +85,21 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_bond_inquiry_finds_the_bonds_of_an_account()
+        {
+            customer();
+            bond("IRP", "5000.00");
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+            site.menu("BOND_INQUIRY");
+            site.post("BondMgmt/ProcessRequest/BondInquiry", ("form_button_Name", "Proceed"));
+            Assert.Contains("Enter at least one search criterion.", site.Text);
+            site.post("BondMgmt/ProcessRequest/BondInquiry", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
+            (string, string)[] search(string account) => new[] { ("AccountNo", account), ("TIN", ""), ("USDOT", ""), ("BondType", ""), ("LicenseType", ""), ("LegalName", ""), ("DBA", ""), ("Id", ""), ("sColumns", "UID1") };
+            Assert.Contains("SB-1001", site.grid("BondMgmt/getBondInquiryGrid", search("1")));
+            Assert.DoesNotContain("SB-1001", site.grid("BondMgmt/getBondInquiryGrid", search("2")));
+        }
+
+        [Fact]
         public void A_bond_for_a_licence_the_account_does_not_hold_or_without_amount_is_refused()
         {
             customer();
