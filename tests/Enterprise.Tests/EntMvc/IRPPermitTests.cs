@@ -107,6 +107,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_handwritten_permit_report_of_a_day_without_handwritten_permits_says_so()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            issue("1HGCM82633A004352", "cmdAddtoEnt");                     // issued by the system, not by hand
+
+            site.menu("HandWrittenPermitReport");
+            site.post("IRPPermit/ProcessRequest/HANDWRITTENPERMITREPORT", ("form_button_Name", "ButtonProceed"), ("IssuedFromDate", Today), ("IssuedToDate", Today),
+                ("ServiceLocation", "HQ"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.Contains("No records were found for the report.", site.Text);  // GEN1355
+        }
+
+        [Fact]
         public void The_permit_inquiry_without_criteria_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
