@@ -116,7 +116,7 @@ namespace Enterprise.Tests.EntMvc
             site.post("IRPPermit/ProcessRequest/HANDWRITTENPERMITREPORT", ("form_button_Name", "ButtonProceed"), ("IssuedFromDate", Today), ("IssuedToDate", Today),
                 ("ServiceLocation", "HQ"), ("SelectedElectronicDelieveryType", "D"));
 
-            Assert.Contains("No records were found for the report.", site.Text);  // GEN1355
+            Assert.Contains("No data found for the given criteria.", site.Text);   // GEN1355
         }
 
         [Fact]
