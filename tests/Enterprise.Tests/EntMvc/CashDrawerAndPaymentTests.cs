@@ -19,7 +19,7 @@ namespace Enterprise.Tests.EntMvc
     /// 019 (004's miscellaneous fee looks the account up there, and a payment asks it for the invoices' supplements), the card
     /// gateway stand-in (stubs/MIWebPayment: every card declined) and 004, each from its output folder on a free port. 004
     /// reads a copy of its Config.xml over it with the keys these jobs need (CollectionRoles, max_allowed_payment_type,
-    /// TimeOutForGenerateReport, ProductionLiveDate, InternalUrlForRestApi), the status edit matrix and the gateway's address
+    /// TimeOutForGenerateReport, ProductionLiveDate, InternalUrlForRestApi, the inventory's MinYear, MaxYear, ADD_MAX_INV_ITEMS), the status edit matrix and the gateway's address
     /// given on its command line.
     /// </summary>
     public sealed class CashierProgram : IDisposable
@@ -44,7 +44,8 @@ namespace Enterprise.Tests.EntMvc
             string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
             string keys = "    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + IrpPort + "/\" />\n"
                 + "    <add key=\"CollectionRoles\" value=\"ADMINISTRATOR\" />\n    <add key=\"max_allowed_payment_type\" value=\"3\" />\n"
-                + "    <add key=\"TimeOutForGenerateReport\" value=\"5\" />\n    <add key=\"ProductionLiveDate\" value=\"01/01/2000\" />\n";
+                + "    <add key=\"TimeOutForGenerateReport\" value=\"5\" />\n    <add key=\"ProductionLiveDate\" value=\"01/01/2000\" />\n"
+                + "    <add key=\"MinYear\" value=\"2000\" />\n    <add key=\"MaxYear\" value=\"2099\" />\n    <add key=\"ADD_MAX_INV_ITEMS\" value=\"500\" />\n";
             string xml = File.ReadAllText(Path.Combine(ent, "Config/Config.xml"));
             foreach (Match key in Regex.Matches(keys, "key=\"([^\"]+)\"")) xml = Regex.Replace(xml, "\\s*<add key=\"" + key.Groups[1].Value + "\"[^>]*/>", "");
             int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
@@ -248,6 +249,7 @@ namespace Enterprise.Tests.EntMvc
         {
             if (!Directory.Exists(folder)) throw new DirectoryNotFoundException(folder);
             var info = new ProcessStartInfo("dotnet", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            info.Environment["DOTNET_USE_POLLING_FILE_WATCHER"] = "1"; // the settings' change watch without an inotify instance (the machine's are few)
             Process process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { };
             process.ErrorDataReceived += (s, e) => { };
@@ -383,6 +385,81 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_cash_drawer_inquiry_finds_the_cashiers_drawer_and_reports_what_it_took()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice).ToString();
+            string drawer = program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_CASH_DR WHERE USER_ID = 'ADMIN' AND DR_STAT = 'O'").ToString();
+
+            cashier.Menu("CASH_DR_INQUIRY");
+            cashier.Press("Btn_Search", ("CashDrawerUserId", "ADMIN"), ("BusDtFrom", CashierProgram.Today), ("BusDtTo", CashierProgram.Today));
+            Assert.Empty(cashier.Messages());
+            string grid = cashier.Post("/CashDrawer/getCashDrawerListForInquiry", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "USER_ID,BUS_DT,DR_STAT"),
+                ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("CashDrawerUserId", "ADMIN"), ("BusDtFrom", CashierProgram.Today), ("BusDtTo", CashierProgram.Today), ("Status", ""), ("hfLocId", "HQ"));
+            Assert.Contains("[\"" + drawer + "\",\"ADMIN\",\"" + CashierProgram.Today + "\",\"O\",\"HEAD OFFICE\",\"$150.00\"", grid);
+            cashier.Menu("CASH_DR_INQUIRY");
+            cashier.Press("Btn_Search", ("CashDrawerUserId", "ADMIN"), ("BusDtFrom", CashierProgram.Today), ("BusDtTo", CashierProgram.Today));
+            cashier.Press("btnSelect", ("grid_argument", drawer));
+            Assert.Equal(drawer, cashier.Field("CashDrawerId"));
+            cashier.Press("btn_ViewReport");
+            Assert.Contains("cartId=" + cart + "\"", cashier.Page);
+            cashier.Get("/CashDrawer/ProcessRequest/CashDrawerTransReport?cartId=" + cart);
+            Assert.Matches("CASH</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
+        }
+
+        [Fact]
+        public void The_transaction_inquiry_finds_a_carts_drawer_and_shows_its_report()
+        {
+            program.OpenDayAndDrawer();
+            string drawer = program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_CASH_DR WHERE USER_ID = 'ADMIN' AND DR_STAT = 'O'").ToString();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("TRANSACTION_INQUIRY");
+            cashier.Press("Search", ("CashDrawerUserId", "ADMIN"), ("FromBusDt", CashierProgram.Today), ("ToBusDt", CashierProgram.Today));
+            Assert.Empty(cashier.Messages());
+            string grid = cashier.Post("/CashDrawer/getCAshDrawerListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "CASH_DR_ID,USER_ID,BUS_DT"),
+                ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("CashDrawerId", drawer), ("CashDrawerUserId", "ADMIN"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today),
+                ("AppType", ""), ("CartId", ""), ("InvoiceNo", ""));
+            Assert.Contains("[\"" + drawer + "\",\"ADMIN\",\"" + CashierProgram.Today + "\",\"HQ\"", grid);
+            cashier.Menu("TRANSACTION_INQUIRY");
+            cashier.Press("Search", ("CashDrawerUserId", "ADMIN"), ("FromBusDt", CashierProgram.Today), ("ToBusDt", CashierProgram.Today));
+            cashier.Press("ViewReport", ("grid_argument", drawer + "-HQ"));
+            Assert.Contains("[I] The Mini-Float Total - To Reconcile is shown.", cashier.Messages());
+        }
+
+        [Fact]
+        public void Plates_are_received_assigned_and_found_by_the_status_inquiry()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("NEW INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "AB"), ("FromNbr", "100"), ("ToNbr", "109"));
+            cashier.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory received.", cashier.Messages());
+            Assert.Equal(10, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVENTORY WHERE PROD_CNTL_NBR LIKE 'AB1%' AND PROD_STATUS_IND = 'IST'")));
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "AB"), ("FromNbr", "105"), ("ToNbr", "106"));
+            Assert.Contains("Inventory already exists in the range entered.", cashier.Messages());
+
+            cashier.Menu("ASSIGN INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedInventoryType", "PLT"), ("PreFix", "AB"), ("FromNbr", "100"), ("ToNbr", "104"), ("UserId", "ADMIN"));
+            cashier.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory assigned.", cashier.Messages());
+
+            cashier.Menu("STATUS INQUIRY");
+            string grid = cashier.Post("/Inventory/FillStatusInquiryGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "User_id,FROM,TO"), ("iSortCol_0", "0"),
+                ("sSortDir_0", "asc"), ("inventoryType", "PLT"), ("inventorySubType", ""), ("inventoryStatus", ""), ("issueLocation", ""), ("UserId", ""), ("appType", "IRP"), ("invYear", ""), ("groupID", ""));
+            Assert.Contains("[\"ADMIN\",\"AB100\",\"AB104\",\"PLT\"", grid);
+            Assert.Contains("[\"\",\"AB105\",\"AB109\",\"PLT\"", grid);
+
+            cashier.Menu("INVENTORY_COUNT_REPORT");
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("ElecDevType", "D"));
+            Assert.Contains("[I] The Inventory Count is shown.", cashier.Messages());
+        }
+
+        [Fact]
         public void The_stand_in_pivots_a_derived_table_into_one_column_a_value()
         {
             object usd = program.Scalar("CREATE TABLE #pay (K varchar(5), C varchar(5), V decimal(9,2)); INSERT INTO #pay VALUES ('A', 'USD', 2.5), ('A', 'USD', 1.5), ('A', 'CAD', 7);"
@@ -395,6 +472,39 @@ namespace Enterprise.Tests.EntMvc
         {
             Assert.Equal(new[] { "O", "S", "P", "D" }, new[] { Utility.Standard.Util.Constants.CartStatus.OPEN, Utility.Standard.Util.Constants.CartStatus.SAVED,
                 Utility.Standard.Util.Constants.CartStatus.PAID, Utility.Standard.Util.Constants.CartStatus.DELETED });
+        }
+    }
+
+    /// <summary>
+    /// Issue 26: the day's end, on programs of its own (it closes the drawer and the day the other tests pay into): a day with an
+    /// open drawer is not closed; the drawer pushed to the parent (it took nothing, so it is reconciled and closed at once); the day closed.
+    /// </summary>
+    public class CashierDayEndTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public CashierDayEndTests(CashierProgram program) { this.program = program; }
+
+        [Fact]
+        public void The_business_day_closes_once_its_drawer_is_pushed_to_the_parent()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("UPDATE_BUSINESS_DAY");
+            cashier.Press("Update", ("StatusInd", "C"));
+            Assert.Contains("The business day cannot be closed: cash drawers are opened for 'ADMIN'.", cashier.Messages());
+            Assert.Equal("O", program.Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY"));
+
+            cashier.Menu("PUSH_CASH_DRAWER");
+            string drawer = cashier.Field("CashDrGrid[0].DrawerID");
+            cashier.Press("btnSubmit", ("CashDrGrid[0].IsForceClose", "true"));
+            Assert.Contains("[I] Cash drawer (" + drawer + ") reconciled.", cashier.Messages());
+            Assert.Equal("C", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
+
+            cashier.Menu("UPDATE_BUSINESS_DAY");
+            cashier.Press("Update", ("StatusInd", "C"));
+            cashier.Press("Proceed");
+            Assert.Equal("C", program.Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY"));
         }
     }
 }
