@@ -15,7 +15,7 @@ namespace Utility.Core.Models.Reprint
     {
         public int? AccountNo { get; set; }
         public string BusinessDate { get; set; }
-        public string cartId { get; set; }
+        public int? cartId { get; set; } // the checks read cartId, PaymentDt and AccountNo as values that may be blank (ToString of none is "")
         public string DepositDate { get; set; }
         public bool DisplaySearchGrid { get; set; }
         public string ElecDelType { get; set; }
@@ -25,7 +25,7 @@ namespace Utility.Core.Models.Reprint
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string LegalName { get; set; }
-        public string PaymentDt { get; set; }
+        public DateTime? PaymentDt { get; set; }
         public string Printer { get; set; }
         public string SelectedElectronicDelieveryType { get; set; }
     }
