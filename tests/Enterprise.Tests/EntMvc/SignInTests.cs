@@ -187,6 +187,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_IRP_functions_dashboard_opens_from_the_menu()
+        {
+            start(irp: false);
+            get(signIn("ADMIN", "Admin#2000").Headers.Location.ToString());
+
+            var (dashboard, body) = get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP_FUNCTIONS_DASHBOARD&tabId=11");
+
+            Assert.Equal(HttpStatusCode.OK, dashboard.StatusCode);
+            Assert.EndsWith("/Enterprise/Dashboard/ProcessRequest/DASHBOARD", dashboard.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Contains("value=\"ACTION_SAVE_WIDGET_CONFIGURATION\"", body);
+        }
+
+        [Fact]
         public void The_menu_hands_the_signed_in_user_on_to_019_with_a_one_time_token()
         {
             start(irp: false);
@@ -209,6 +222,69 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("<span>ADMIN</span>", body);                // 019's header: the same user
             Assert.Contains("SERVICES##IRP", body);                     // on the IRP tab of his side bar
             Assert.Equal(0, Convert.ToInt32(scalar("SELECT COUNT(*) FROM dbo.MCS_SESSION_SERIALIZE"))); // used once
+        }
+    }
+}
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>The shell's own steps as a signed-in user takes them (EntSite: the stand-in and the app's own start).</summary>
+    [Collection("EntMvc host")]
+    public class ShellTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        [Fact]
+        public void A_user_of_two_offices_changes_his_location_from_the_side_bar()
+        {
+            site.scalar("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT) VALUES ('ADMIN', 1, 'WEB', '2000-01-01')");
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.menu("CHANGE_LOCATION");
+            Assert.Contains("name=\"SrvcLocation\"", site.Page);
+            site.post("UserManagement/ProcessRequest/DisplayPage307", ("form_button_Name", "CHANGE_LOCATION_PROCEED"), ("SrvcLocation", "WEB"));
+
+            Assert.Contains("The location is changed.", site.Text);
+            Assert.Contains("ADMINISTRATOR WEB", site.Text);             // the header: the office now worked at
+        }
+
+        [Fact]
+        public void A_user_sets_his_permit_issue_location()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.menu("PERMIT_LOCATION");
+            Assert.Contains("<option value=\"PIO\">PIO-PERMIT ISSUE OFFICE", site.Page);   // the permit offices an internal user may take
+            site.post("Location/ProcessRequest/PERMIT_LOCATION_MAIN", ("form_button_Name", "NEXT"), ("LocationId", "PIO"));
+            Assert.Contains("PIO-PERMIT ISSUE OFFICE", site.Text);       // the confirmation
+            site.post("Location/ProcessRequest/PERMIT_LOCATION_CONFIRM", ("form_button_Name", "NEXT"));
+
+            Assert.Contains("PIO-PERMIT ISSUE OFFICE is set for user ADMIN.", site.Text);
+            Assert.Equal("PIO", site.scalar("SELECT PERM_ISSUE_LOC_ID FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'"));
+        }
+
+        [Fact]
+        public void An_office_is_added_and_an_office_id_taken_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            (string, string)[] office(string id) => new[]
+            {
+                ("form_button_Name", "NEXT"), ("LocationId", id), ("LocationName", "NORTH OFFICE"), ("OfficeType", "H"), ("EffectiveDate", DateTime.Today.AddDays(1).ToString("MM/dd/yyyy")),
+                ("BusinessdayStartTime", "08:00:00"), ("BusinessdayCloseTime", "17:00:00"), ("WeekDays", "YYYYYNN"),
+                ("Addressess[0].AddrLine1", "1 KING ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+            };
+
+            site.menu("ADD_LOCATION");
+            site.post("Location/ProcessRequest/LOCATION", office("HQ"));
+            Assert.Contains("Location HQ already exists.", site.Text);
+
+            site.post("Location/ProcessRequest/LOCATION", office("NTH"));
+            site.post("Location/ProcessRequest/LOCATION_VIEW", ("form_button_Name", "NEXT"));
+
+            Assert.Contains("Location NORTH OFFICE is added.", site.Text);
+            Assert.Equal("COLUMBUS", site.scalar("SELECT CITY FROM dbo.CD_LOCATION WHERE LOC_ID = 'NTH'"));
         }
     }
 }
