@@ -468,6 +468,46 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_paid_carts_receipt_reprint_finds_the_cart_and_answers_that_a_fee_has_no_receipt()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice).ToString();
+
+            cashier.Menu("REPRINT_PAYMENT_RECEIPT");
+            cashier.Press("reprintPaymentReceipt_Proceed", ("cartId", cart));
+            Assert.Empty(cashier.Messages());
+            string grid = cashier.Post("/Reprint/FillReprintPaymentReceiptGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "CART_ID,RECT_DT,CAN"),
+                ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("CartId", cart), ("AccountNo", ""), ("PaymentDate", ""), ("CustomerName", ""));
+            Assert.Contains("[\"" + cart + "\",\"" + CashierProgram.Today + "\",\"" + CashierProgram.Account + "\",\"ACME TRUCKING\",\"ENT\"]", grid);
+            cashier.Menu("REPRINT_PAYMENT_RECEIPT");
+            cashier.Press("reprintPaymentReceipt_Proceed", ("cartId", cart));
+            cashier.Press("grid_select", ("grid_argument", cart + "#"));
+            Assert.Contains("No payment receipt can be made for this cart.", cashier.Messages()); // the receipt is made for IRP, O/O and pre-paid invoices only
+        }
+
+        [Fact]
+        public void A_declined_card_payment_cannot_be_cancelled_at_the_terminal()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            string card = program.Scalar("SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY").ToString();
+
+            cashier.Menu("CANCEL_POS_PAYMENT");
+            cashier.Press("Search");
+            Assert.Contains("Amount is required.", cashier.Messages());
+            cashier.Press("Search", ("webPayId", card), ("PayRefNo", "A1"), ("Amount", "10.00"));
+            Assert.Contains("No card payment matches the transaction number, payment gateway reference and amount entered.", cashier.Messages());
+        }
+
+        [Fact]
         public void The_stand_in_pivots_a_derived_table_into_one_column_a_value()
         {
             object usd = program.Scalar("CREATE TABLE #pay (K varchar(5), C varchar(5), V decimal(9,2)); INSERT INTO #pay VALUES ('A', 'USD', 2.5), ('A', 'USD', 1.5), ('A', 'CAD', 7);"
