@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -60,6 +61,45 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_bond_picked_in_the_update_search_is_deleted_with_a_comment_and_its_former_state_kept()
+        {
+            customer();
+            bond("IRP", "5000.00");
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+            site.menu("UPDATE_BOND");
+            site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
+            string grid = site.grid("BondMgmt/getUpdateBondSearchGrid", ("AccountNo", "1"), ("TIN", ""), ("USDOT", ""), ("BondType", ""), ("LicenseType", ""), ("LegalName", ""), ("DBA", ""), ("Id", ""), ("sColumns", "UID1"));
+            Assert.Contains("\"1\",\"SB-1001\",\"1\",\"123456789\",\"\",\"ACME TRUCKING\",\"IRP\",\"SURETY BOND\"", grid);
+            string row = WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);
+            site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Select"), ("grid_target", "UpdateBondGrid"), ("grid_argument", row));
+            Assert.EndsWith("/BondMgmt/ProcessRequest/BondDetails", site.Location);
+            site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("BondStatus", "DEL"));
+            Assert.Contains("A comment is required when the bond status changes.", site.Text);
+            site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("BondStatus", "DEL"),
+                ("commentsVM1.CommentList[1].CommentTxt", "BOND RELEASED"), ("commentsVM1.CommentList[1].CommentNbr", "-1"));
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+
+            Assert.Contains("The bond is updated.", site.Text);
+            Assert.Equal("DEL", site.scalar("SELECT BOND_STATUS FROM dbo.MCS_BOND WHERE UID1 = 1 AND LICENSE_TYPE = 'IRP' AND BOND_TYPE = 'SRT'"));
+            Assert.Equal("PST", site.scalar("SELECT BOND_STATUS FROM dbo.MCS_BOND_HISTORY WHERE BOND_UID = 1"));
+        }
+
+        [Fact]
+        public void The_bond_inquiry_finds_the_bonds_of_an_account()
+        {
+            customer();
+            bond("IRP", "5000.00");
+            site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
+            site.menu("BOND_INQUIRY");
+            site.post("BondMgmt/ProcessRequest/BondInquiry", ("form_button_Name", "Proceed"));
+            Assert.Contains("Enter at least one search criterion.", site.Text);
+            site.post("BondMgmt/ProcessRequest/BondInquiry", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
+            (string, string)[] search(string account) => new[] { ("AccountNo", account), ("TIN", ""), ("USDOT", ""), ("BondType", ""), ("LicenseType", ""), ("LegalName", ""), ("DBA", ""), ("Id", ""), ("sColumns", "UID1") };
+            Assert.Contains("SB-1001", site.grid("BondMgmt/getBondInquiryGrid", search("1")));
+            Assert.DoesNotContain("SB-1001", site.grid("BondMgmt/getBondInquiryGrid", search("2")));
+        }
+
+        [Fact]
         public void A_bond_for_a_licence_the_account_does_not_hold_or_without_amount_is_refused()
         {
             customer();
@@ -114,6 +154,41 @@ namespace Enterprise.Tests.EntMvc
             (string, string)[] search(string account) => new[] { ("AccountNo", account), ("CVOR", ""), ("BN", ""), ("LegalName", ""), ("ParentRin", ""), ("NscNumber", "") };
             Assert.Contains("\"1\",\"ACME TRUCKING\",\"\",\"123456789\",\"\",\"UIIPR - IRP PRE-PAYMENT\",\"250.00\"", site.grid("Payment/getEscrowListForEnq", search("1")));
             Assert.Contains("\"aaData\":[]", site.grid("Payment/getEscrowListForEnq", search("2")));
+        }
+    }
+
+    /// <summary>
+    /// Escrow to refund, with 019 beside 004 (the refund page asks 019 for the escrow's supplement): CashierProgram's
+    /// processes and its account 500001, which allows pre-payment and holds an IRP account.
+    /// </summary>
+    public class EscrowRefundTests
+    {
+        [Fact]
+        public void A_refund_of_escrow_above_its_balance_is_refused_and_one_within_it_goes_for_approval()
+        {
+            using var program = new CashierProgram();
+            program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
+            CashierProgram.Cashier clerk = program.SignIn();
+            clerk.Menu("ESCROW_DEPOSIT");
+            clerk.Press("CONTINUE", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"), ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
+            clerk.Press("Proceed");
+            program.Execute("UPDATE dbo.MV_CUST_CR_ESCROW SET ESCROW_STAT_IND = 'AVL'");          // paid at the cart (the payment jobs)
+
+            clerk.Menu("ESCROW_REFUND");
+            string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", "ALL"),
+                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\",\"250.00\"", grid);
+            string row = Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value;
+            clerk.Menu("ESCROW_REFUND");
+            clerk.Press("Submit", ("AccountNo", "500001"), ("grid_argument", row));
+            Assert.Equal("250.00", clerk.Field("CreditAvailable"));
+
+            clerk.Press("Proceed", ("RefundAmt", "300.00"));
+            Assert.Contains("Refund Amt is more than the credit available.", clerk.Messages());
+            clerk.Press("Proceed", ("RefundAmt", "100.00"));
+            Assert.Contains(clerk.Messages(), m => m.EndsWith("The refund is sent for approval."));
+            Assert.Equal(100.00m, program.Scalar("SELECT REFUND_M_USD FROM dbo.MCS_REFUND_TRANS WHERE REFUND_STATUS_IND = 'PEN' AND TRANS_TYPE_IND = 'PP'"));
+            Assert.Equal(150.00m, program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE ESCROW_STAT_IND = 'AVL' AND ESCROW_REASON = 'REFUND'"));
         }
     }
 }
