@@ -51,14 +51,16 @@ INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME
 ('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
--- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details).
+-- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details), 118 the
+-- route drawn by automated routing after the load (a single trip's dates come from its route).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
+('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit
@@ -324,6 +326,15 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('LOADDESC', 'O', 'OPERATING', 'FONCTIONNEMENT', '2000-01-01', 'SYSTEM');
 GO
 
+-- The axles' equipment types (UCAxleDescription lists OEQUPTYP): steer, drive, steer-drive (ODOWConstants.AxleEquipmentType)
+-- and other (ODOWConstants.OTHER_EQUIPMENTS, typed in).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OEQUPTYP', 'STA', 'STEER AXLE',       'ESSIEU DIRECTEUR',        '2000-01-01', 'SYSTEM'),
+('OEQUPTYP', 'DRA', 'DRIVE AXLE',       'ESSIEU MOTEUR',           '2000-01-01', 'SYSTEM'),
+('OEQUPTYP', 'SDA', 'STEER DRIVE AXLE', 'ESSIEU DIRECTEUR MOTEUR', '2000-01-01', 'SYSTEM'),
+('OEQUPTYP', 'OTR', 'OTHER',            'AUTRE',                   '2000-01-01', 'SYSTEM');
+GO
+
 -- Comment types by application (CdsDaoSql CD_COMMENT), the comment box of the permit steps lists those of O/O ("O").
 CREATE TABLE dbo.CD_COMMENT (
     APPLICATION_TYPE    VARCHAR(5)     NOT NULL,
@@ -456,4 +467,438 @@ CREATE TABLE coo.MCS_PERMIT_ROUTE (
     VIA_ROUTES_REPLACED          VARCHAR(4000)   NULL,
     CONSTRAINT PK_MCS_PERMIT_ROUTE PRIMARY KEY (ROUTE_UID, SEQ_NBR)
 );
+GO
+
+-- The load chart of a permit type (McsPermitLoadChartDaoSql; the load chart values join it for the load's names).
+CREATE TABLE coo.MCS_PERMIT_LOAD_CHART (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    LOAD_ID                 INT            NOT NULL,
+    LOAD_CATEGORY_E         VARCHAR(200)   NULL,
+    LOAD_CATEGORY_F         VARCHAR(200)   NULL,
+    LOAD_SUB_CATEGORY_E     VARCHAR(200)   NULL,
+    LOAD_SUB_CATEGORY_F     VARCHAR(200)   NULL,
+    LOAD_TYPE_E             VARCHAR(200)   NULL,
+    LOAD_TYPE_F             VARCHAR(200)   NULL,
+    EQUIP_TYPE_E            VARCHAR(200)   NULL,
+    EQUIP_TYPE_F            VARCHAR(200)   NULL,
+    ALLWD_HEIGHT            DECIMAL(10,2)  NULL,
+    ALLWD_LENGTH            DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_MULTI_LANE  DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_TWO_LANE    DECIMAL(10,2)  NULL,
+    HEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    LENGTH_HTA_ONLY         VARCHAR(1)     NULL,
+    WIDTH_HTA_ONLY          VARCHAR(1)     NULL,
+    WEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_SPC_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_STD_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_ENH_ONLY         VARCHAR(1)     NULL,
+    HEIGHT_FILLABLE_F       VARCHAR(1)     NULL,
+    LENGTH_FILLABLE_F       VARCHAR(1)     NULL,
+    WIDTH_FILLABLE_F        VARCHAR(1)     NULL,
+    ALLW_AUTO_ISSUANCE      VARCHAR(1)     NULL,
+    ALLW_AUTO_SELECTED      VARCHAR(1)     NULL,
+    AUTHORIZING_LOAD_DESC_E VARCHAR(500)   NULL,
+    AUTHORIZING_LOAD_DESC_F VARCHAR(500)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_LOAD_CHART PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, LOAD_ID)
+);
+GO
+
+-- The loads of an application (McsPermitLoadChartValDaoSql): one row per load under the supplement's LOAD_CHART_UID.
+CREATE TABLE coo.MCS_PERMIT_LOAD_CHART_VAL (
+    LOAD_CHART_UID          INT            NOT NULL,
+    LOAD_ID                 INT            NOT NULL,
+    ALLWD_HEIGHT            DECIMAL(10,2)  NULL,
+    ALLWD_LENGTH            DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_MULTI_LANE  DECIMAL(10,2)  NULL,
+    ALLWD_WIDTH_TWO_LANE    DECIMAL(10,2)  NULL,
+    HEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    LENGTH_HTA_ONLY         VARCHAR(1)     NULL,
+    WIDTH_HTA_ONLY          VARCHAR(1)     NULL,
+    WEIGHT_HTA_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_SPC_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_STD_ONLY         VARCHAR(1)     NULL,
+    WEIGHT_ENH_ONLY         VARCHAR(1)     NULL,
+    OTHER_LD_CAT            VARCHAR(200)   NULL,
+    MAKE                    VARCHAR(100)   NULL,
+    MODEL_NBR               VARCHAR(100)   NULL,
+    SERIAL_NBR              VARCHAR(100)   NULL,
+    UNIT_NBR                VARCHAR(100)   NULL,
+    VIN                     VARCHAR(30)    NULL,
+    NBR_OF_AXLE             INT            NULL,
+    REAR_OVERHANG           DECIMAL(10,2)  NULL,
+    LOAD_TYPE               VARCHAR(10)    NULL,
+    LOAD_TYPE_QUANTITY      INT            NULL,
+    VEHICLE_TYPE            VARCHAR(10)    NULL,
+    AXLE_UID                INT            NULL,
+    VCE_FILE_NBR            VARCHAR(30)    NULL,
+    VCE_WEIGHT_TYPE         VARCHAR(10)    NULL,
+    AUTHORIZING_LOAD_DESC_E VARCHAR(500)   NULL,
+    AUTHORIZING_LOAD_DESC_F VARCHAR(500)   NULL,
+    NBR_OF_AXLE_PWR_UNT     INT            NULL,
+    NBR_OF_AXLE_BOOM_DLY    INT            NULL,
+    CMV_F                   VARCHAR(1)     NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_LOAD_CHART_VAL PRIMARY KEY (LOAD_CHART_UID, LOAD_ID)
+);
+GO
+
+-- The axles of an application (McsPermitAxleWgtDaoSql): one row per axle under its AXLE_UID.
+CREATE TABLE coo.MCS_PERMIT_AXLE_WGT (
+    AXLE_UID                INT            NOT NULL,
+    AXLE_NBR                INT            NOT NULL,
+    EQUIP_TYPE              VARCHAR(100)   NULL,
+    NBR_OF_TIRES            INT            NULL,
+    MFG_RATING              INT            NULL,
+    TIRE_WIDTH              INT            NULL,
+    TIRE_RATING             INT            NULL,
+    REQ_WGT_PER_AXLE        INT            NULL,
+    NORMAL_LOAD             INT            NULL,
+    REDUCED_LOAD            INT            NULL,
+    EXCEPTIONAL_LOAD        INT            NULL,
+    INTER_AXLE_SPACING      DECIMAL(10,2)  NULL,
+    NORMAL_PVMNT_FACT       DECIMAL(18,4)  NULL,
+    NORMAL_BRDG_FACT        DECIMAL(18,4)  NULL,
+    REDUCED_PVMNT_FACT      DECIMAL(18,4)  NULL,
+    REDUCED_BRDG_FACT       DECIMAL(18,4)  NULL,
+    EXCEPTIONAL_PVMT_FACT   DECIMAL(18,4)  NULL,
+    EXCEPTIONAL_BRDG_FACT   DECIMAL(18,4)  NULL,
+    ALL_PVMNT_WGT           DECIMAL(18,4)  NULL,
+    ALL_BRDG_WGT            DECIMAL(18,4)  NULL,
+    GROUP_INDICATOR         SMALLINT       NULL,
+    GROUP_ALLOWABLE_WGT     DECIMAL(18,4)  NULL,
+    N_AXLE_GROUP_RATIO      DECIMAL(18,4)  NULL,
+    R_AXLE_GROUP_RATIO      DECIMAL(18,4)  NULL,
+    E_AXLE_GROUP_RATIO      DECIMAL(18,4)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_AXLE_WGT PRIMARY KEY (AXLE_UID, AXLE_NBR)
+);
+GO
+
+-- The axle, load chart and load/dimension numbers the save takes (getAxleUid, getLoadChartUid, getNextLoadDimensionUID
+-- read the first column of the procedure's row).
+CREATE SEQUENCE coo.PERMIT_AXLE_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_AXLE_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_AXLE_UID_SEQ AS AXLE_UID;
+END
+GO
+CREATE SEQUENCE coo.PERMIT_LOAD_CHART_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_LOAD_CHART_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_LOAD_CHART_UID_SEQ AS LOAD_CHART_UID;
+END
+GO
+CREATE SEQUENCE coo.PERMIT_VEH_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_VEH_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_VEH_UID_SEQ AS LD_UID;
+END
+GO
+
+-- The bridge formula's result for an axle set (McsPermitBridgeCalcDaoSql): normal (N), reduced (R), exceptional (E) loads.
+CREATE TABLE coo.MCS_PERMIT_BRIDGE_CALC (
+    AXLE_UID                INT            NOT NULL,
+    BASE_LENGTH             DECIMAL(18,4)  NULL,
+    WHEEL_BASE_WIDTH        DECIMAL(18,4)  NULL,
+    N_AGVWR                 DECIMAL(18,4)  NULL,
+    N_ALLOWABLE_GVW         DECIMAL(18,4)  NULL,
+    N_AXLE_NEAREST_COG      INT            NULL,
+    N_ECCENTRICITY          DECIMAL(18,4)  NULL,
+    N_EQUI_BEND_MOMENT      DECIMAL(18,4)  NULL,
+    N_LEFT_SIDE_MOMENT      DECIMAL(18,4)  NULL,
+    N_RIGHT_SIDE_MOMENT     DECIMAL(18,4)  NULL,
+    N_TOTAL_GVW             INT            NULL,
+    R_AGVWR                 DECIMAL(18,4)  NULL,
+    R_ALLOWABLE_GVW         DECIMAL(18,4)  NULL,
+    R_AXLE_NEAREST_COG      INT            NULL,
+    R_ECCENTRICITY          DECIMAL(18,4)  NULL,
+    R_EQUI_BEND_MOMENT      DECIMAL(18,4)  NULL,
+    R_LEFT_SIDE_MOMENT      DECIMAL(18,4)  NULL,
+    R_RIGHT_SIDE_MOMENT     DECIMAL(18,4)  NULL,
+    R_TOTAL_GVW             INT            NULL,
+    E_AGVWR                 DECIMAL(18,4)  NULL,
+    E_ALLOWABLE_GVW         DECIMAL(18,4)  NULL,
+    E_AXLE_NEAREST_COG      INT            NULL,
+    E_ECCENTRICITY          DECIMAL(18,4)  NULL,
+    E_EQUI_BEND_MOMENT      DECIMAL(18,4)  NULL,
+    E_LEFT_SIDE_MOMENT      DECIMAL(18,4)  NULL,
+    E_RIGHT_SIDE_MOMENT     DECIMAL(18,4)  NULL,
+    E_TOTAL_GVW             INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_BRIDGE_CALC PRIMARY KEY (AXLE_UID)
+);
+GO
+
+-- The edits (rules) of a permit type by screen (McsPermitEditsDaoSql); a type without rows has no edits to run.
+CREATE TABLE coo.MCS_PERMIT_EDITS (
+    EDIT_ID                 INT            NOT NULL,
+    EDIT_VERSION            INT            NOT NULL,
+    EDIT_STATUS             VARCHAR(1)     NULL,
+    EDIT_TYPE               VARCHAR(10)    NULL,
+    PERMIT_CD               VARCHAR(10)    NULL,
+    PERMIT_SEQ_NBR          INT            NULL,
+    RULESET_ID              INT            NULL,
+    RULESET_VERSION         INT            NULL,
+    MESSAGE_E               VARCHAR(1000)  NULL,
+    MESSAGE_F               VARCHAR(1000)  NULL,
+    SCREEN_ID               INT            NULL,
+    EDIT_LOGIC              VARCHAR(MAX)   NULL,
+    EDIT_LOGIC_PARAMS       VARCHAR(MAX)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_EDITS PRIMARY KEY (EDIT_ID, EDIT_VERSION)
+);
+GO
+
+-- The special field values entered on an application's steps (McsPermitSpecialFieldValueDaoSql), by screen, control
+-- and field (coo.MCS_PERMIT_SPL_FIELD).
+CREATE TABLE coo.MCS_PERMIT_SPL_FIELD_VAL (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SUP_SEQ_NBR             INT            NOT NULL,
+    SUP_NBR                 INT            NOT NULL,
+    SCREEN_ID               INT            NOT NULL,
+    USERCONTROL_ID          INT            NOT NULL,
+    SP_F_ID                 INT            NOT NULL,
+    ROW_ID                  INT            NOT NULL,
+    FIELD_VAL               VARCHAR(4000)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_SPL_FIELD_VAL PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SUP_SEQ_NBR, SUP_NBR, SCREEN_ID, USERCONTROL_ID, SP_F_ID, ROW_ID)
+);
+GO
+
+-- The conditions linked to a permit type's definition (McsPermitCondLnkDefDaoSql); a type with none goes from load
+-- and dimensions straight to verification.
+CREATE TABLE coo.MCS_PERMIT_COND_LNK_DEF (
+    COND_ID                 INT            NOT NULL,
+    COND_VERSION            INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    RULESET_ID              INT            NOT NULL,
+    RULESET_VERSION         INT            NOT NULL,
+    ORDER_NBR               INT            NULL,
+    STATUS                  VARCHAR(1)     NULL,
+    ALWAYS_INC              VARCHAR(1)     NULL,
+    COND_LOGIC              VARCHAR(MAX)   NULL,
+    COND_LOGIC_PARAMS       VARCHAR(MAX)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_COND_LNK_DEF PRIMARY KEY (COND_ID, COND_VERSION, PERMIT_CD, PERMIT_SEQ_NBR, RULESET_ID, RULESET_VERSION)
+);
+GO
+
+-- A permit account's addresses (McsPermitAddrDaoSql): the newest ADDR_UID of each type is the one in force; the
+-- permit details' view lists them.
+CREATE TABLE coo.MCS_PERMIT_ADDR (
+    ACCOUNT_NBR             INT            NOT NULL,
+    ADDR_UID                INT            NOT NULL,
+    ADDR_TYPE_IND           VARCHAR(2)     NULL,
+    PERMIT_TYPE_IND         VARCHAR(2)     NULL,
+    ADDR_LINE1              VARCHAR(100)   NULL,
+    ADDR_LINE2              VARCHAR(100)   NULL,
+    CITY                    VARCHAR(60)    NULL,
+    CITY_CD                 VARCHAR(10)    NULL,
+    CNTY                    VARCHAR(60)    NULL,
+    CNTY_CD                 VARCHAR(10)    NULL,
+    JUR                     VARCHAR(2)     NULL,
+    COUNTRY                 VARCHAR(3)     NULL,
+    ZIP                     VARCHAR(10)    NULL,
+    ZIP_DEL_POINT           VARCHAR(5)     NULL,
+    VALID_ADDRESS_IND       VARCHAR(1)     NULL,
+    ADDR_EFF_DT             DATETIME       NULL,
+    ADDR_EXP_DT             DATETIME       NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_ADDR PRIMARY KEY (ACCOUNT_NBR, ADDR_UID)
+);
+GO
+
+-- The transaction types an application shows (PMTTRNS, by ODOWConstants.PermitSupplementType's codes).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('PMTTRNS', 'APR', 'NEW PERMIT',     'NOUVEAU PERMIS',       '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'CPR', 'AMEND PERMIT',   'MODIFIER LE PERMIS',   '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'RWC', 'RENEW PERMIT',   'RENOUVELER LE PERMIS', '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'REI', 'REINSTATEMENT',  'REMISE EN VIGUEUR',    '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'RPT', 'REPLACEMENT',    'REMPLACEMENT',         '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'HPT', 'HOLD PERMIT',    'SUSPENDRE LE PERMIS',  '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'CPT', 'CANCEL PERMIT',  'ANNULER LE PERMIS',    '2000-01-01', 'SYSTEM'),
+('PMTTRNS', 'VCE', 'NEW REQUEST',    'NOUVELLE DEMANDE',     '2000-01-01', 'SYSTEM');
+GO
+
+-- The application statuses (OOAPPSTS, ODOWConstants.ApplicationStatus's codes) the application's views show.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OOAPPSTS', 'A',  'APPROVED',      'APPROUVEE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'C',  'CANCELLED',     'ANNULEE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'CO', 'CORRECTED',     'CORRIGEE',      '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'D',  'DENIED',        'REFUSEE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'F',  'FEEDBACK',      'RETROACTION',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'NS', 'NOT SUBMITTED', 'NON SOUMISE',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'P',  'PENDING',       'EN ATTENTE',    '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'R',  'REVIEW',        'EN REVISION',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'S',  'SUBMITTED',     'SOUMISE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'ST', 'STALE DATED',   'PERIMEE',       '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'HL', 'HOLD',          'SUSPENDUE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'IA', 'INACTIVE',      'INACTIVE',      '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'DL', 'DELETED',       'SUPPRIMEE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'CM', 'COMPLETED',     'TERMINEE',      '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'PD', 'PAID',          'PAYEE',         '2000-01-01', 'SYSTEM');
+GO
+
+-- The documents kept for an application (McsDocumentRelCparsDaoSql): each links a document (DOC_NBR) to the
+-- application's account, permit, year, month, sequence and supplement, by module.
+CREATE TABLE coo.MCS_DOCUMENT_REL_CPARS (
+    DOC_NBR                 INT            NOT NULL,
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NULL,
+    PERMIT_CCYY             SMALLINT       NULL,
+    PERMIT_MM               SMALLINT       NULL,
+    SEQ_NBR                 INT            NULL,
+    SUP_NBR                 SMALLINT       NULL,
+    PERMIT_NBR              VARCHAR(30)    NULL,
+    VEH_ID                  INT            NULL,
+    DOC_TYPE                VARCHAR(10)    NULL,
+    MODULE_NAME             VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- The documents a permit type's definition asks for (McsPermitDefDocDaoSql); MANDATORY_F holds the per-transaction
+-- flags as the definition page writes them.
+CREATE TABLE coo.MCS_PERMIT_DEF_DOC (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    DOC_ID                  INT            NOT NULL,
+    DOC_NAME                VARCHAR(200)   NULL,
+    DOC_DESC                VARCHAR(1000)  NULL,
+    MANDATORY_F             VARCHAR(50)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_DEF_DOC PRIMARY KEY (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, DOC_ID)
+);
+GO
+
+-- The files attached to an application (McsPermitAttachmentsDaoSql), by its account, permit, year, month, sequence
+-- and supplement.
+CREATE TABLE coo.MCS_PERMIT_ATTACHMENTS (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 SMALLINT       NOT NULL,
+    ATTACHMENT_ID           INT            NOT NULL,
+    ATTACHMENT_NAME         VARCHAR(500)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_ATTACHMENTS PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, ATTACHMENT_ID)
+);
+GO
+
+-- The application's earlier states (ODPermitDaoSql's history): MCS_PERMIT_ODOW's columns with the time of the snapshot
+-- (PERMIT_TS), written before a change of the permit.
+CREATE TABLE coo.MCS_PERMIT_ODOW_HIST (
+    ACCOUNT_NBR                  INT            NOT NULL,
+    PERMIT_CD                    VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY                  SMALLINT       NOT NULL,
+    SEQ_NBR                      INT            NOT NULL,
+    PERMIT_TS                    DATETIME       NOT NULL,
+    AC_UID                       INT            NULL,
+    PERMIT_ISSUE_TS              DATETIME       NULL,
+    PERMIT_EFF_DT                DATETIME       NULL,
+    PERMIT_EXP_DT                DATETIME       NULL,
+    PERMIT_STATUS                VARCHAR(2)     NULL,
+    PERMIT_STATUS_DT             DATETIME       NULL,
+    REQUESTOR_NAME               VARCHAR(100)   NULL,
+    REQUEST_NBR                  INT            NULL,
+    REQUEST_DT                   DATETIME       NULL,
+    REQUEST_TYPE                 VARCHAR(10)    NULL,
+    GROSS_WGT                    DECIMAL(12,2)  NULL,
+    TOTAL_AXLES                  INT            NULL,
+    CREATE_TS                    DATETIME       NULL,
+    CREATE_USERID                VARCHAR(30)    NULL,
+    ESCORT_F                     VARCHAR(1)     NULL,
+    ISSUED_TO                    VARCHAR(100)   NULL,
+    ISSUED_TO_LIMIT              VARCHAR(1)     NULL,
+    ROUTING_REQUIRED_F           VARCHAR(1)     NULL,
+    LAST_UPD_TS                  DATETIME       NULL,
+    LAST_UPD_USERID              VARCHAR(30)    NULL,
+    CONSECUTIVE_DAYS             VARCHAR(1)     NULL,
+    LESSOR                       VARCHAR(100)   NULL,
+    SAFETY_USDOT                 VARCHAR(30)    NULL,
+    OFFICE_ID                    VARCHAR(10)    NULL,
+    NBR_OF_IDENTICAL_PERMIT      INT            NULL,
+    CRED_LANG_PREF               VARCHAR(1)     NULL,
+    MAILING_ADDR_UID             INT            NULL,
+    EXEMPTION_CODE               VARCHAR(10)    NULL,
+    FARM_PLT_VEH_F               VARCHAR(1)     NULL,
+    SRVC_LOCATION                VARCHAR(10)    NULL,
+    PERMIT_APP_STATUS            VARCHAR(10)    NULL,
+    ORIGINAL_APPLICATION_F       VARCHAR(1)     NULL,
+    EVALUATION_ONLY_F            VARCHAR(1)     NULL,
+    SUP_NBR                      INT            NULL,
+    WEEKEND_TRAVEL_F             VARCHAR(1)     NULL,
+    PERMIT_EFF_DT2               DATETIME       NULL,
+    PERMIT_EXP_DT2               DATETIME       NULL,
+    PERMIT_EFF_DT3               DATETIME       NULL,
+    PERMIT_EXP_DT3               DATETIME       NULL,
+    PERMIT_MM                    SMALLINT       NOT NULL,
+    PERMIT_APP_STATUS_DT         DATETIME       NULL,
+    CONTACT_UID                  INT            NULL,
+    SRVC_PROVIDER_MAILING_ADDR_F VARCHAR(1)     NULL,
+    CONSTRAINT PK_MCS_PERMIT_ODOW_HIST PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, PERMIT_TS)
+);
+GO
+
+-- The fee types a permit definition's fee logic is made of (CdPermitFeeTypeDaoSql): category, operation and GL account.
+CREATE TABLE coo.CD_PERMIT_FEE_TYPE (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    FEE_TYPE                VARCHAR(10)    NOT NULL,
+    FEE_CAT                 VARCHAR(10)    NULL,
+    FEE_OPR                 VARCHAR(10)    NULL,
+    FEE_DESC_E              VARCHAR(200)   NULL,
+    FEE_DESC_F              VARCHAR(200)   NULL,
+    GL_AC_NBR               VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    CONSTRAINT PK_CD_PERMIT_FEE_TYPE PRIMARY KEY (BASE_JUR, FEE_TYPE)
+);
+GO
+
+-- The route numbers automated routing's saved routes take (McsPermitRouteDaoSql.getRouteUID reads the column "seq").
+CREATE SEQUENCE coo.PERMIT_ROUTE_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_ROUTE_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_ROUTE_UID_SEQ AS seq;
+END
 GO

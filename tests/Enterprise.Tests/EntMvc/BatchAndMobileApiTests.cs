@@ -158,6 +158,26 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_batch_run_is_found_by_the_inquiry_and_viewed_with_its_steps()
+        {
+            program.Get("/API/ENTBatchProcess/executeCartCleanUpBatch?date=2025-01-15&officeId=HQ&error=");
+            EntMvcProgram.Browser browser = program.SignIn("ADMIN", "Admin#2000");
+            browser.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=BATCH%20INQUIRY&tabId=11");
+            string today = DateTime.Today.ToString("MM/dd/yyyy");
+            browser.Post("/BatchProcesses/ProcessRequest/InqBatchProcess", ("form_button_Name", "Save"), ("RunFrmDate", today), ("RunToDate", today));
+
+            JsonElement runs = JsonDocument.Parse(browser.Post("/BatchProcesses/fillInquiryGridView", ("BatchCode", ""), ("Status", ""), ("FromDate", today), ("ToDate", today),
+                ("IPAddress", ""), ("UserID", ""), ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
+            JsonElement run = runs.GetProperty("aaData")[0];
+            Assert.Equal("CART_CLEANUP_PREVIOUS_DT - CART CLEAN UP", run[2].GetString());
+            Assert.Equal("C - COMPLETED", run[3].GetString());
+
+            string view = browser.Get("/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
+            Assert.Contains("ENTERING DELETEALLCARTSBEFORERUNDATE()", view);
+            Assert.Contains(">END<", view);
+        }
+
+        [Fact]
         public void Batch_for_an_unknown_office_is_refused_with_its_message()
         {
             JsonElement response = program.Get("/API/ENTBatchProcess/executeCartCleanUpBatch?date=2025-01-15&officeId=ZZ&error=");
@@ -176,6 +196,107 @@ namespace Enterprise.Tests.EntMvc
             // The data layer stores strings upper-cased.
             Assert.Equal(user.GetProperty("TokenID").GetString().ToUpperInvariant(), program.Scalar("SELECT MAX(TOKEN_ID) FROM MCS_MD_TOKEN WHERE USER_ID = 'ADMIN'"));
             Assert.False(refused.GetProperty("IsAuthenticated").GetBoolean());
+        }
+
+        [Fact]
+        public void A_mobile_user_who_forgot_his_password_is_known_by_his_secret_answer()
+        {
+            string request(string answer) => "{\"CORE_APP_VRSN\":\"1.0.0\",\"UserId\":\"WEBUSER\",\"ForgotPasswordStep\":\"FPASSVER\",\"SecretQuestion\":\"OFFICE\",\"SecretAnwer\":\"" + answer + "\",\"Jur\":\"OH\"}";
+
+            Assert.True(program.Post("/v1/ExecuteForgotPassword", request("WEB")).GetProperty("IsValidUser").GetBoolean());
+            Assert.False(program.Post("/v1/ExecuteForgotPassword", request("NOPE")).GetProperty("IsValidUser").GetBoolean());
+        }
+
+        [Fact]
+        public void Weigh_locations_are_found_with_a_token_and_refused_without()
+        {
+            program.Scalar("INSERT INTO CD_WEIGHT_LOCATION (WLOC_ID, OFFICE_NAME, PHYSICAL_ADD, LATITUDE, LONGITUDE) VALUES ('W1', 'NORTH SCALE', '12 HWY 7', 43.5, -80.25)");
+            string token = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"AGENT\",\"Password\":\"Agent#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+
+            JsonElement found = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"AGENT\",\"TOKEN_ID\":\"" + token + "\",\"Latitude\":43.5,\"Longitude\":-80.2}");
+            JsonElement refused = program.Post("/v1/GetWeightLocation", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"AGENT\",\"TOKEN_ID\":\"NO-SUCH-TOKEN\",\"Latitude\":43.5,\"Longitude\":-80.2}");
+
+            JsonElement location = found.GetProperty("MCdLocationDtoList")[0];
+            Assert.Equal("NORTH SCALE", location.GetProperty("Office_Name").GetString());
+            Assert.Equal(-80.25m, location.GetProperty("Longitude").GetDecimal());
+            Assert.Equal(JsonValueKind.Null, refused.GetProperty("MCdLocationDtoList").ValueKind);
+            Assert.Equal(4, refused.GetProperty("ProblemDtos").GetProperty("PassFailFlag").GetInt32());
+        }
+    }
+
+    /// <summary>The sign-in API (API/Auth) another application asks for a user and his roles and menus.</summary>
+    [Collection("EntMvc program")]
+    public class AuthApiTests : IClassFixture<EntMvcProgram>
+    {
+        private readonly EntMvcProgram program;
+
+        public AuthApiTests(EntMvcProgram program) { this.program = program; }
+
+        private JsonElement Get(string path)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, program.Url(path));
+            request.Headers.Referrer = new Uri(program.Url("/"));
+            return JsonDocument.Parse(program.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result).RootElement;
+        }
+
+        [Fact]
+        public void A_user_is_authenticated_with_his_roles_and_a_wrong_password_is_refused()
+        {
+            JsonElement user = Get("/API/Auth/authenticateUser?userId=ADMIN&password=Admin%232000&skipPasswordChecking=false");
+            JsonElement refused = Get("/API/Auth/authenticateUser?userId=ADMIN&password=wrong&skipPasswordChecking=false");
+            JsonElement menus = Get("/API/Auth/getMenus?roleId=1&appType=ENT");
+
+            Assert.True(user.GetProperty("IsSuccess").GetBoolean());
+            Assert.Equal("HQ", user.GetProperty("UserRoleList")[0].GetProperty("LocationId").GetString());
+            Assert.False(refused.GetProperty("IsSuccess").GetBoolean());
+            Assert.Contains("attempt(s) left", refused.GetProperty("ErrorMessage").GetString());
+            Assert.Contains("\"FunctionName\":\"IRP_FUNCTIONS_DASHBOARD\"", menus.GetRawText());
+        }
+
+        [Fact]
+        public void The_identity_check_knows_a_user_of_the_database()
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, program.Url("/Identity/CheckUserExist?_UserId=ADMIN"));
+            request.Headers.Referrer = new Uri(program.Url("/"));
+            var unknown = new HttpRequestMessage(HttpMethod.Get, program.Url("/Identity/CheckUserExist?_UserId=NOBODY"));
+            unknown.Headers.Referrer = new Uri(program.Url("/"));
+
+            Assert.Equal("true", program.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+            Assert.Equal("false", program.Http.SendAsync(unknown).Result.Content.ReadAsStringAsync().Result);
+        }
+    }
+
+    /// <summary>
+    /// The customer REST API (API/CustomerRest) as a client asks it for a customer's status, the customer entered by a
+    /// clerk through the pages first (EntSite: the stand-in and the app's own start).
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class CustomerRestApiTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        [Fact]
+        public void A_customer_status_is_answered_by_number_and_an_unknown_number_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "123456789"), ("LegalName", "ACME TRUCKING"), ("ChkExempCode", "true"));
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "123456789"), ("BN", "123456789"), ("LegalName", "ACME TRUCKING"),
+                ("EmailID", "acme@example.com"), ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"));
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+
+            site.get("API/CustomerRest/CreateCustomer?can=1");
+            JsonElement known = JsonDocument.Parse(site.Page).RootElement;
+            site.get("API/CustomerRest/CreateCustomer?can=2");
+            JsonElement unknown = JsonDocument.Parse(site.Page).RootElement;
+
+            Assert.Equal("0", known.GetProperty("ErrorCode").GetString());
+            Assert.Equal(site.scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = 1"), known.GetProperty("CustomerStatus").GetString());
+            Assert.Equal("3", unknown.GetProperty("ErrorCode").GetString());
         }
     }
 

@@ -4,21 +4,21 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 32: IRP accounts and fleets, from 004's sign-in and 019's menu (IrpProgram).</summary>
-    [Collection("IRP program")]
-    public class AccountAndFleetTests : IClassFixture<IrpProgram>
+    /// <summary>Issue 32: IRP accounts and fleets, from 004's sign-in and 019's menu (IrpSite).</summary>
+    [Collection("IRP site")]
+    public class AccountAndFleetTests : IClassFixture<IrpSite>
     {
-        private readonly IrpProgram program;
+        private readonly IrpSite program;
 
-        public AccountAndFleetTests(IrpProgram program) { this.program = program; }
+        public AccountAndFleetTests(IrpSite program) { this.program = program; }
 
         [Fact]
         public void Each_customer_is_made_an_account_and_its_first_fleet_is_registered_under_a_new_fleet_RIN()
         {
-            IrpProgram.User user = program.SignIn();
-            foreach (int can in IrpProgram.Customers) program.AccountWithFleet(user, can);
+            IrpSite.User user = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
 
-            foreach (int can in IrpProgram.Customers)
+            foreach (int can in IrpSite.Customers)
             {
                 Assert.Equal("A", program.Scalar("SELECT AC_STAT_IND FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = " + can));
                 Assert.Equal("FULL_FEE_FLEET", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));
@@ -31,7 +31,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500003, 1, 'F', 111222333, 'A', 'B', 'ENT', 'B', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500003, 1, 'NO RIN FREIGHT', '2026-01-01', 'TEST');");
-            IrpProgram.User user = program.SignIn();
+            IrpSite.User user = program.SignIn();
             user.Menu("NEW ACCOUNT");
             user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500003"));
 
@@ -43,7 +43,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void Account_inquiry_lists_the_account_and_its_view_shows_it()
         {
-            IrpProgram.User user = program.SignIn();
+            IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, 500002);
             user.Menu("ACCOUNTINQUIRY");
             user.Press("BTN_NX_NEXT", ("AccountNo", "500002"));
@@ -58,7 +58,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void Update_account_saves_the_account_page_as_changed()
         {
-            IrpProgram.User user = program.SignIn();
+            IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, 500001);
             user.Menu("UPDATE ACCOUNT");
             user.Press("BTN_NX_NEXT", ("AccountNo", "500001"));
@@ -72,7 +72,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void Fleet_inquiry_lists_the_fleet_and_its_view_shows_it()
         {
-            IrpProgram.User user = program.SignIn();
+            IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, 500001);
             user.Menu("FLEETINQUIRY");
             user.Press("Proceed", ("AccountNo", "500001"));
@@ -89,12 +89,12 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_health_page_reports_the_database_reachable()
         {
-            var user = new IrpProgram.User(program);
+            var user = new IrpSite.User(program);
             Assert.Contains("\"label\":\"DB check fine\"", user.Get("/IRP/api/HealthInfo/getApplicationHealthInfo"));
             Assert.Contains("\"applicationName\":\"IRP Service\"", user.Page);
         }
     }
 
-    [CollectionDefinition("IRP program")]
-    public class IrpProgramCollection { }
+    [CollectionDefinition("IRP site")]
+    public class IrpSiteCollection { }
 }

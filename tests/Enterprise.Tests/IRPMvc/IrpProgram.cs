@@ -1,107 +1,173 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Diagnostics;
+using Enterprise.Tests.EntMvc;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using Xunit;
-using Enterprise.Tests.EntMvc;
+using System.Threading;
 
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// 019 as its users meet it (README's start): the SQL Server stand-in on the shipped Database scripts, two customers of
-    /// the agency (as 004's customer pages leave them: parent RIN, TIN, USDOT, physical and mailing address in OH), the
-    /// licensing connector's stand-in (stubs/VELLENO) on that database, 019 and 004 each from its output folder on a free
-    /// port, each given the other's address (InternalUrlForRestApi). A user signs in to 004 and picks IRP.
+    /// 019 as its users reach it, started as the README starts the programs: the SQL Server stand-in on Database/, 004 and
+    /// 019 from their output folders on free ports, each naming the other's service API (InternalUrlForRestApi). A user signs in on 004 and picks IRP: the one-time token
+    /// carries him into 019 (the apps build their addresses from the host they are reached at; in production one host
+    /// serves /Enterprise and /IRP, here the browser sends /IRP to 019's port).
     /// </summary>
     public sealed class IrpProgram : IDisposable
     {
-        public readonly int WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), VellenoPort = CashierProgram.FreePort();
-        private readonly string root = Directory.CreateTempSubdirectory("irpprogram").FullName;
-        private readonly SqlServer.Tds.TdsServer sql;
+        public readonly int SqlPort = CashierProgram.FreePort(), WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort();
         private readonly List<Process> processes = new List<Process>();
-        public static readonly int[] Customers = { 500001, 500002 };
-        public static string Today => DateTime.Today.ToString("MM/dd/yyyy");
+        private readonly string data = Path.Combine(Path.GetTempPath(), "irp-test-" + Guid.NewGuid().ToString("N") + ".db");
+        private readonly List<string> files = new List<string>();
 
         public IrpProgram()
         {
-            string repository = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
-            sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(repository, "Database"))), 0, "enterprise", "Enterprise1");
-            Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
-                + "(500001, 1, 'F', 123456789, 1500001, 5001, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST'), (500002, 1, 'F', 987654321, 1500002, 5002, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST'), (500002, 1, 'ZENITH HAULING', 'ZENITH', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
-                + "(500001, 1, 'P', '1 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'), (500001, 2, 'M', 'PO BOX 10', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'),"
-                + "(500002, 3, 'P', '9 OAK AVE', 'CLEVELAND', 'OH', '44101', 'US', '2026-01-01', 'TEST'), (500002, 4, 'M', 'PO BOX 20', 'CLEVELAND', 'OH', '44101', 'US', '2026-01-01', 'TEST');");
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
+            processes.Add(CashierProgram.Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database")));
+            CashierProgram.Wait(SqlPort);
 
+            // Each app reads a copy of its Config.xml over its own (ConfigFileForEnv) naming the other one started here.
+            string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
             string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
-            string ent = Path.Combine(repository, "004_EntMvc/bin/Debug/net10.0"), irp = Path.Combine(repository, "019_IRPMvc/bin/Debug/net10.0");
-            processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/VELLENO/bin/Debug/net10.0"), "VELLENO.dll --port " + VellenoPort + " --connection \"" + ConnectionString + "\""));
-            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
-                + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/")) + "\""));
-            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
-                + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
-            CashierProgram.Wait(VellenoPort);
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + CashierProgram.EnvConfig(irp, config(irp, WebPort, "irp")) + "\""));
+            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + " \"" + CashierProgram.EnvConfig(ent, config(ent, IrpPort, "ent")) + "\""));
             CashierProgram.Wait(IrpPort);
             CashierProgram.Wait(WebPort);
         }
 
-        /// <summary>The app's Config.xml with the other app's address where README starts it replaced by the one started here.</summary>
-        private string Config(string app, string shipped, string here)
+        /// <summary>A copy of the app's Config.xml whose InternalUrlForRestApi is the other app's address.</summary>
+        private string config(string app, int other, string name)
         {
-            string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app)))) + ".xml");
-            File.WriteAllText(file, File.ReadAllText(Path.Combine(app, "Config", "Config.xml")).Replace(shipped, here));
+            string xml = File.ReadAllText(Path.Combine(app, "Config/Config.xml"));
+            xml = Regex.Replace(xml, "\\s*<add key=\"InternalUrlForRestApi\"[^>]*/>", "");
+            int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
+            string file = Path.Combine(Path.GetTempPath(), "irp-" + name + "-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, xml.Substring(0, config0) + "\n    <add key=\"InternalUrlForRestApi\" value=\"http://localhost:" + other + "/\" />" + xml.Substring(config0));
+            files.Add(file);
             return file;
         }
 
-        public string ConnectionString => "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
+        public string ConnectionString => "Server=localhost," + SqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false";
 
         public object Scalar(string query)
         {
-            using var connection = new System.Data.SqlClient.SqlConnection(ConnectionString);
-            connection.Open();
-            using var command = new System.Data.SqlClient.SqlCommand(query, connection);
-            return command.ExecuteScalar();
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                return new SqlCommand(query, connection).ExecuteScalar();
+            }
         }
 
-        public void Execute(string batch) => Scalar(batch);
+        public void Execute(string batch)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand(batch, connection).ExecuteNonQuery();
+            }
+        }
 
-        /// <summary>ADMIN signed in to 004, IRP picked from the menu: on 019's landing page.</summary>
+        /// <summary>ADMIN signed in on 004 and carried into 019 by the IRP pick of his menu.</summary>
         public User SignIn()
         {
             var user = new User(this);
             user.Get("/Enterprise/");
-            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Post("/Enterprise/Login/ProcessRequest/LOGIN_PAGE", ("UserName", "ADMIN"), ("Password", "Admin#2000"), ("form_button_Name", "Login"));
             user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
-            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
             return user;
         }
 
-        private readonly object accounts = new object();
-
-        /// <summary>
-        /// The customer made an IRP account (New Account: searched by its CAN, the account page proceeded with today's status
-        /// date, the confirmation proceeded) and given its first fleet (the fleet page filled, checked and saved), once.
-        /// </summary>
-        public void AccountWithFleet(User user, int can)
+        /// <summary>A browser: its cookies and referrer, redirects followed, the last page's form posted with the fields given.</summary>
+        public sealed class User
         {
-            lock (accounts)
+            private readonly IrpProgram program;
+            private readonly HttpClient browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+            public string Page { get; private set; } = "";
+            public string Address { get; private set; } = "";
+
+            public User(IrpProgram program) { this.program = program; }
+
+            private string url(string path) =>
+                "http://localhost:" + (path.StartsWith("/IRP", StringComparison.OrdinalIgnoreCase) ? program.IrpPort : program.WebPort) + path;
+
+            private string send(HttpRequestMessage request)
             {
-                if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can)) > 0) return;
-                user.Menu("NEW ACCOUNT");
-                user.Press("TBL_FOOT_SEARCH", ("AccountNo", can.ToString()));
-                user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", Today));
-                user.Press("BUTTON_PROCEED");
-                Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
-                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
-                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
-                Assert.Empty(user.Messages());
-                user.Press("Button_Proceed");
+                for (int hops = 0; ; hops++)
+                {
+                    request.Headers.Referrer = new Uri("http://localhost:" + program.WebPort + "/Enterprise/");
+                    HttpResponseMessage response = browser.SendAsync(request).Result;
+                    Address = request.RequestUri.PathAndQuery;
+                    if ((int)response.StatusCode / 100 != 3 || hops == 10)
+                    {
+                        Page = response.Content.ReadAsStringAsync().Result;
+                        return Page;
+                    }
+                    request = new HttpRequestMessage(HttpMethod.Get, url(new Uri(request.RequestUri, response.Headers.Location).PathAndQuery));
+                }
             }
+
+            public string Get(string path) => send(new HttpRequestMessage(HttpMethod.Get, url(path)));
+
+            /// <summary>A menu item of 019's home page (its link, as the page draws it).</summary>
+            public string Menu(string item) => Get("/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=" + Uri.EscapeDataString(item));
+
+            /// <summary>The page's form (inputs, ticked boxes, each list's selected or first option) posted with the fields given.</summary>
+            public string Post(string path, params (string name, string value)[] fields)
+            {
+                var form = new List<KeyValuePair<string, string>>();
+                foreach (Match field in Regex.Matches(Page, "<input[^>]*>|<select[^>]*>.*?</select>", RegexOptions.Singleline))
+                {
+                    string tag = Regex.Match(field.Value, "^<[^>]*>").Value, name = attribute(tag, "name");
+                    if (name == null) continue;
+                    if (tag.StartsWith("<select"))
+                    {
+                        Match chosen = Regex.Match(field.Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected");
+                        Match first = Regex.Match(field.Value, "<option[^>]*value=\"([^\"]*)\"");
+                        form.Add(new KeyValuePair<string, string>(name, WebUtility.HtmlDecode(chosen.Success ? chosen.Groups[1].Value + chosen.Groups[2].Value : first.Success ? first.Groups[1].Value : "")));
+                        continue;
+                    }
+                    string type = attribute(tag, "type") ?? "text";
+                    if (type == "submit" || type == "button") continue;
+                    if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(tag, "\\schecked")) continue;
+                    form.Add(new KeyValuePair<string, string>(name, attribute(tag, "value") ?? ""));
+                }
+                foreach (var (name, value) in fields)
+                {
+                    form.RemoveAll(f => f.Key == name);
+                    form.Add(new KeyValuePair<string, string>(name, value));
+                }
+                return send(new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) });
+            }
+
+            /// <summary>A grid's data request (DataTables' paging and sort fields and the fields given), its JSON.</summary>
+            public string Grid(string path, params (string name, string value)[] fields)
+            {
+                var form = new List<KeyValuePair<string, string>>
+                {
+                    new("sEcho", "1"), new("iDisplayStart", "0"), new("iDisplayLength", "25"), new("iSortCol_0", "0"), new("sSortDir_0", "asc"),
+                };
+                form.RemoveAll(f => fields.Any(g => g.name == f.Key));
+                form.AddRange(fields.Select(f => new KeyValuePair<string, string>(f.name, f.value)));
+                var request = new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) };
+                request.Headers.Referrer = new Uri("http://localhost:" + program.WebPort + "/Enterprise/");
+                return browser.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            }
+
+            private static string attribute(string tag, string name)
+            {
+                Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+                return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+            }
+
+            /// <summary>The page's text (its tags removed).</summary>
+            public string Text => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Page, "<[^>]+>", " "), "\\s+", " "));
         }
 
         public void Dispose()
@@ -110,96 +176,7 @@ namespace Enterprise.Tests.IRPMvc
             {
                 try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
             }
-            sql.Dispose();
-            try { Directory.Delete(root, true); } catch (IOException) { }
-        }
-
-        /// <summary>A browser on the one host the apps share in production (/Enterprise on 004's port, /IRP on 019's).</summary>
-        public sealed class User
-        {
-            private readonly IrpProgram program;
-            private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
-            private string referrer;
-            public string Page { get; private set; } = "";
-            public string Address { get; private set; } = "";
-
-            public User(IrpProgram program) { this.program = program; }
-
-            private string Url(string path) => "http://localhost:" + (path.StartsWith("/IRP") ? program.IrpPort : program.WebPort) + path;
-
-            public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, Url(path)));
-
-            /// <summary>A menu item of 019's side bar (PVMenu, as its links do).</summary>
-            public string Menu(string item) => Get("/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=" + Uri.EscapeDataString(item));
-
-            public string Post(string path, params (string, string)[] fields) =>
-                Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
-
-            /// <summary>The page's form posted as its button would post it (to the button's formaction if it has one): its fields, these changed, and the button's name.</summary>
-            public string Press(string button, params (string, string)[] changed)
-            {
-                Match form = Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline);
-                Match own = Regex.Match(Page, "<input[^>]*formaction=\"([^\"]*)\"[^>]*id=\"" + button + "\"");
-                var fields = new List<(string, string)>();
-                foreach (Match m in Regex.Matches(form.Groups[2].Value, "<input\\b([^>]*)>|<select\\b([^>]*)>(.*?)</select>|<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
-                {
-                    string attributes = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[4].Value;
-                    Match name = Regex.Match(attributes, "\\bname=\"([^\"]*)\"");
-                    if (!name.Success) continue;
-                    string value;
-                    if (m.Groups[1].Success)
-                    {
-                        string type = Regex.Match(attributes, "\\btype=\"([^\"]*)\"").Groups[1].Value;
-                        if (type is "submit" or "button" or "image" or "reset") continue;
-                        if ((type is "checkbox" or "radio") && !attributes.Contains("checked")) continue;
-                        value = Regex.Match(attributes, "\\bvalue=\"([^\"]*)\"").Groups[1].Value;
-                    }
-                    else if (m.Groups[2].Success)
-                    {
-                        MatchCollection options = Regex.Matches(m.Groups[3].Value, "<option([^>]*)>");
-                        Match option = options.Cast<Match>().FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.Cast<Match>().FirstOrDefault();
-                        value = option == null ? "" : Regex.Match(option.Groups[1].Value, "value=\"([^\"]*)\"").Groups[1].Value;
-                    }
-                    else value = m.Groups[5].Value;
-                    fields.Add((WebUtility.HtmlDecode(name.Groups[1].Value), WebUtility.HtmlDecode(value)));
-                }
-                foreach ((string name, string value) in changed) { fields.RemoveAll(f => f.Item1 == name); fields.Add((name, value)); }
-                fields.RemoveAll(f => f.Item1 == "form_button_Name");
-                fields.Add(("form_button_Name", button));
-                string action = WebUtility.HtmlDecode(own.Success ? own.Groups[1].Value : form.Groups[1].Value);
-                return Send(new HttpRequestMessage(HttpMethod.Post, Url(new Uri(new Uri(Url(Address)), action).PathAndQuery))
-                { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
-            }
-
-            /// <summary>The messages the page lists (its validation summary).</summary>
-            public List<string> Messages()
-            {
-                Match list = Regex.Match(Page, "validation-summary-errors[^>]*>\\s*<ul>(.*?)</ul>", RegexOptions.Singleline);
-                return list.Success ? Regex.Matches(list.Groups[1].Value, "<li[^>]*>(.*?)</li>", RegexOptions.Singleline)
-                    .Select(m => WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).Trim()).Where(m => m.Length > 0).ToList() : new List<string>();
-            }
-
-            /// <summary>The page's text, its tags removed.</summary>
-            public string Text => WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Page, "<script.*?</script>|<[^>]+>", " ", RegexOptions.Singleline), "\\s+", " "));
-
-            private string Send(HttpRequestMessage request)
-            {
-                for (int hop = 0; ; hop++)
-                {
-                    if (referrer != null) request.Headers.Referrer = new Uri(referrer);
-                    HttpResponseMessage response = client.SendAsync(request).Result;
-                    referrer = request.RequestUri.ToString();
-                    Address = request.RequestUri.AbsolutePath;                 // the page's path (either app's)
-                    if ((int)response.StatusCode / 100 != 3 || hop > 10)
-                    {
-                        Page = response.Content.ReadAsStringAsync().Result;
-                        Assert.True((int)response.StatusCode < 500, request.RequestUri + " answered " + (int)response.StatusCode + ": " + Text);
-                        return Page;
-                    }
-                    Uri location = response.Headers.Location;
-                    request = new HttpRequestMessage(HttpMethod.Get, Url((location.IsAbsoluteUri ? location : new Uri(request.RequestUri, location)).PathAndQuery));
-                }
-            }
+            try { File.Delete(data); files.ForEach(File.Delete); } catch (IOException) { }
         }
     }
 }

@@ -3,16 +3,16 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 33: the fleet's distance by jurisdiction, the step after a new fleet (IrpProgram).</summary>
-    [Collection("IRP program")]
-    public class MileageTests : IClassFixture<IrpProgram>
+    /// <summary>Issue 33: the fleet's distance by jurisdiction, the step after a new fleet (IrpSite).</summary>
+    [Collection("IRP site")]
+    public class MileageTests : IClassFixture<IrpSite>
     {
-        private readonly IrpProgram program;
+        private readonly IrpSite program;
 
-        public MileageTests(IrpProgram program) { this.program = program; }
+        public MileageTests(IrpSite program) { this.program = program; }
 
         /// <summary>The mileage page a new fleet lands on, its first row and one row more filled, its button pressed.</summary>
-        private static void enter(IrpProgram.User user, string button, params (string jur, string distance)[] rows)
+        private static void enter(IrpSite.User user, string button, params (string jur, string distance)[] rows)
         {
             var fields = new System.Collections.Generic.List<(string, string)> { ("DistanceType", "A") };
             for (int i = 0; i < rows.Length; i++)
@@ -31,7 +31,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_new_fleets_distance_in_two_jurisdictions_is_saved_with_their_shares()
         {
-            IrpProgram.User user = program.SignIn();
+            IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, 500001);
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
 
@@ -47,7 +47,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_distance_without_the_base_jurisdiction_is_refused()
         {
-            IrpProgram.User user = program.SignIn();
+            IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, 500002);
             user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
 
