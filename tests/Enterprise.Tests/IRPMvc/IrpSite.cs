@@ -19,7 +19,7 @@ namespace Enterprise.Tests.IRPMvc
     /// </summary>
     public sealed class IrpSite : IDisposable
     {
-        public readonly int WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), VellenoPort = CashierProgram.FreePort();
+        public readonly int WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), VellenoPort = CashierProgram.FreePort(), DmsPort = CashierProgram.FreePort();
         private readonly string root = Directory.CreateTempSubdirectory("irpprogram").FullName;
         private readonly SqlServer.Tds.TdsServer sql;
         private readonly List<Process> processes = new List<Process>();
@@ -41,20 +41,26 @@ namespace Enterprise.Tests.IRPMvc
             string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
             string ent = Path.Combine(repository, "004_EntMvc/bin/Debug/net10.0"), irp = Path.Combine(repository, "019_IRPMvc/bin/Debug/net10.0");
             processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/VELLENO/bin/Debug/net10.0"), "VELLENO.dll --port " + VellenoPort + " --connection \"" + ConnectionString + "\""));
-            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
+            processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/Dms/bin/Debug/net10.0"), "Dms.dll --port " + DmsPort + " --store \"" + Path.Combine(root, "dms") + "\" --app-url http://localhost:" + WebPort + "/Enterprise/"));
+            string dms = " --EndpointAddresses:DocumentScanQueueUpdate=" + DmsUrl + "DocumentScanQueueUpdate --EndpointAddresses:DMSScanQueue=" + DmsUrl + "DMSScanQueue --EndpointAddresses:DMSFileDonwloadService=" + DmsUrl + "DMSFileDonwloadService";
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + dms + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
                 + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/")) + "\""));
             processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
                 + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
             CashierProgram.Wait(VellenoPort);
+            CashierProgram.Wait(DmsPort);
             CashierProgram.Wait(IrpPort);
             CashierProgram.Wait(WebPort);
         }
 
-        /// <summary>The app's Config.xml with the other app's address where README starts it replaced by the one started here.</summary>
+        /// <summary>The document management system's stand-in (stubs/Dms) started here: its services and pages.</summary>
+        public string DmsUrl => "http://localhost:" + DmsPort + "/";
+
+        /// <summary>The app's Config.xml with the other app's address (and the DMS's) where README starts it replaced by the one started here.</summary>
         private string Config(string app, string shipped, string here)
         {
             string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app)))) + ".xml");
-            File.WriteAllText(file, File.ReadAllText(Path.Combine(app, "Config", "Config.xml")).Replace(shipped, here));
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(app, "Config", "Config.xml")).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl));
             return file;
         }
 

@@ -452,7 +452,7 @@ namespace IRPMvc.Core.Controllers
             // as Data when the user returns.
             string backData = SupplementDocumentsSearch_GetBackValue(mdlSupplementDocumentsSearch);
             // Redirect to the Supplement Documents Details page
-            return RedirectToAction("ProcessRequest", ControllerName, new { DisplayPage = DisplayPage.SupplementDocumentsDetails, GridArg = backToResultArg, BackData = backData });
+            return RedirectToAction("ProcessRequest", ControllerName, new { DisplayPage = DisplayPage.SupplementDocumentsDetails, QueryString = backToResultArg, Data = backData });
         }
 
         private AppErrors checkErrorCorrectionSuppOpenOrInvoice(SupplementDocumentsSearchVM mdlSupplementDocumentsSearch)

@@ -1,0 +1,83 @@
+-- 019's documents, carriers' web submissions, error correction and audits (DocumentController, WebSubmitController,
+-- WebProcessingController, ErrorCorrectionController, AuditController, AuditSelectionController,
+-- IntrastateAuditProcessingController): the tables, procedures and rows these jobs need that no other script creates.
+
+-- The IRP menu's document cards (level-3 tabs under the side-bar tab IRP, 12; 50_irp_account.sql says how a pick is led).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3801, 'DOCUMENT TRACKING',    'Document;displayPage=DocumentTrackingSearch',    'N', '2000-01-01', 'SYSTEM'),
+(3802, 'SUPPLEMENT DOCUMENTS', 'Document;displayPage=SupplementDocumentsSearch', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3800, 'DOCUMENTS',            3, 12,   8, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3801, 'DOCUMENT TRACKING',    4, 3800, 1, 3801, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3802, 'SUPPLEMENT DOCUMENTS', 4, 3800, 2, 3802, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3800 AND 3819;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3800 AND 3819;
+GO
+
+-- The supporting documents a supplement's document page offers to add (code table BLDOCTYP; the supplement documents
+-- search counts SP1-SP5 as the supplement's own documents).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('BLDOCTYP', 'SP1', 'SUPPORTING DOCUMENT 1', 'DOCUMENT JUSTIFICATIF 1', '2000-01-01', 'SYSTEM'),
+('BLDOCTYP', 'SP2', 'SUPPORTING DOCUMENT 2', 'DOCUMENT JUSTIFICATIF 2', '2000-01-01', 'SYSTEM'),
+('BLDOCTYP', 'SP3', 'SUPPORTING DOCUMENT 3', 'DOCUMENT JUSTIFICATIF 3', '2000-01-01', 'SYSTEM'),
+('BLDOCTYP', 'SP4', 'SUPPORTING DOCUMENT 4', 'DOCUMENT JUSTIFICATIF 4', '2000-01-01', 'SYSTEM'),
+('BLDOCTYP', 'SP5', 'SUPPORTING DOCUMENT 5', 'DOCUMENT JUSTIFICATIF 5', '2000-01-01', 'SYSTEM');
+GO
+
+-- Audit selection (019 AuditController, page PAGE222; 016 AuditCommandService.auditSelection through McsIrAuditHdrDaoSql):
+-- the run's "001" header and a "002" detail per fleet selected, numbered from their sequences.
+CREATE TABLE dbo.MCS_IR_AUDIT_SUMMARY_HEADER (
+    RUN_NBR          int           NOT NULL PRIMARY KEY,
+    DESCRIPTION      varchar(100)  NULL,
+    RECORD_COUNT     int           NULL,
+    RECORD_TYPE      varchar(3)    NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_IR_AUDIT_SUMMARY_HEADER__RUN_NBR AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.MCS_IR_AUDIT_SUMMARY_DETAIL (
+    UID              int           NOT NULL PRIMARY KEY,
+    RUN_NBR          int           NOT NULL,
+    ACCOUNT_NBR      int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    FL_EXP_MM        smallint      NOT NULL,
+    FL_DBA_NAME      varchar(100)  NULL,
+    REGISTRANT_NAME  varchar(100)  NULL,
+    IFTA_ACCT_NBR    varchar(20)   NULL,
+    TIN              int           NULL,
+    NO_OF_VEH        int           NULL,
+    REQUIREMENT_CCYY smallint      NULL,
+    RECORD_TYPE      varchar(3)    NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_IR_AUDIT_SUMMARY_DETAIL__UID AS int START WITH 1 INCREMENT BY 1;
+GO
+
+-- The IRP menu's audit card: the audit selection of the fleets expiring in a month, and the audit detail file.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3821, 'AUDIT SELECTION',   'Audit;displayPage=PAGE222', 'N', '2000-01-01', 'SYSTEM'),
+(3822, 'AUDIT DETAIL FILE', 'Audit;displayPage=PAGE224', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3820, 'AUDIT',             3, 12,   9, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3821, 'AUDIT SELECTION',   4, 3820, 1, 3821, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3822, 'AUDIT DETAIL FILE', 4, 3820, 2, 3822, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3820 AND 3829;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3820 AND 3829;
+GO

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// The supplement's documents (IRP menu, SUPPLEMENT DOCUMENTS): the fleet's supplement searched and picked, two supporting
+    /// documents added to be scanned now; the document system (its stand-in, stubs/Dms) queues them, the scan page takes the
+    /// two files and reports their numbers back to the agency; the supplement's document page then shows them and each view
+    /// link opens the file that was uploaded.
+    /// </summary>
+    public class DocumentTests : IClassFixture<IrpSite>
+    {
+        private readonly IrpSite site;
+
+        public DocumentTests(IrpSite site) { this.site = site; }
+
+        [Fact]
+        public void Two_supporting_documents_scanned_for_a_supplement_are_found_and_viewed()
+        {
+            IrpSite.User user = site.SignIn();
+            site.AccountWithFleet(user, 500002);
+            OpenDocuments(user);
+            Assert.Contains("SupportingDocumentList[0].DocumentDesc", user.Page);
+
+            user.Press("P", ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "OUTSTANDING"),
+                ("SupportingDocumentList[1].DocumentDesc", "SP2"), ("SupportingDocumentList[1].DocStatInd", "OUTSTANDING"),
+                ("scanDocumentNowOrLaterForSupportingDocs", "Y"));
+            Assert.Contains("The documents are updated.", user.Messages());
+            string[] queue = Rows("SELECT D.QUEUE_ID FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
+            Assert.Equal(2, queue.Length);
+
+            // The scan popup the page opens (getDMSUrlPopup's pairs): the DMS's page of the two queue entries, a file for each.
+            using var browser = new HttpClient();
+            string Encoded(string text) => Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+            string scan = browser.PostAsync(site.DmsUrl + "DMS", new FormUrlEncodedContent(new Dictionary<string, string> { ["fromWeb"] = "Y", ["opr"] = Encoded("QUEUE"), ["queueIdArray"] = Encoded(string.Join(",", queue)) })).Result.Content.ReadAsStringAsync().Result;
+            var files = new MultipartFormDataContent { { new StringContent(Regex.Match(scan, "name=\"opr\" value=\"([^\"]*)\"").Groups[1].Value), "opr" } };
+            foreach (string id in queue)
+            {
+                var file = new ByteArrayContent(Encoding.UTF8.GetBytes("%PDF-1.4 document of queue " + id));
+                file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/pdf");
+                Assert.Contains("name=\"file_" + id + "\"", scan);
+                files.Add(file, "file_" + id, "scan" + id + ".pdf");
+            }
+            Assert.Contains("updated successfully", browser.PostAsync(site.DmsUrl + "DMS", files).Result.Content.ReadAsStringAsync().Result);
+
+            // Found: the supplement's document page shows both documents' numbers, and each view link opens its file.
+            OpenDocuments(user);
+            string[] references = Rows("SELECT D.DOC_REF_NBR FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.NotEqual("0", references[i]);
+                Assert.Contains("value=\"" + references[i] + "\"", user.Page);
+                string link = (string)JObject.Parse(user.Get("/IRP/Document/DocumentTrackingFetchDmsLink?data=" + Uri.EscapeDataString("view#" + references[i] + "#")))["dmsLink"];
+                string address = Regex.Match(link, "openPopupofDMS\\('([^']*)'\\)").Groups[1].Value;
+                Assert.Equal("%PDF-1.4 document of queue " + queue[i], browser.GetStringAsync(address).Result);
+            }
+        }
+
+        /// <summary>The account's supplement searched on the menu's page: its one supplement (the new fleet's) is opened at once.</summary>
+        private static void OpenDocuments(IrpSite.User user)
+        {
+            user.Menu("SUPPLEMENT DOCUMENTS");
+            Assert.EndsWith("/IRP/Document/ProcessRequest/SupplementDocumentsSearch", user.Address);
+            user.Press("SupplementDocumentsSearch_SUBMIT", ("AccountNo", "500002"), ("chkOutstanding", "false"));
+            Assert.EndsWith("/IRP/Document/ProcessRequest/SupplementDocumentsDetails", user.Address);
+        }
+
+        private string[] Rows(string query)
+        {
+            using var connection = new System.Data.SqlClient.SqlConnection(site.ConnectionString);
+            connection.Open();
+            using var reader = new System.Data.SqlClient.SqlCommand(query, connection).ExecuteReader();
+            var rows = new List<string>();
+            while (reader.Read()) rows.Add(Convert.ToString(reader.GetValue(0)));
+            return rows.ToArray();
+        }
+    }
+}
