@@ -32,9 +32,9 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("P", ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "OUTSTANDING"),
                 ("SupportingDocumentList[1].DocumentDesc", "SP2"), ("SupportingDocumentList[1].DocStatInd", "OUTSTANDING"),
                 ("scanDocumentNowOrLaterForSupportingDocs", "Y"));
-            Assert.Contains("The documents are updated.", user.Messages());
+            Assert.Contains("[I] The documents are updated.", user.Messages());
             string[] queue = Rows("SELECT D.QUEUE_ID FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
-            Assert.Equal(2, queue.Length);
+            Assert.True(queue.Length == 2 && !queue.Contains("0"), string.Join(" ; ", Rows("SELECT COALESCE(INTERFACETYPE, '-') + ',' + COALESCE(OPERATION, '-') + ',' + COALESCE(STATUS, '-') + ',' + COALESCE(FAILURE_REASON, '-') + ',' + COALESCE(RESPONSE_DATA, '-') + ',' + COALESCE(XML_DATA, '-') FROM UICMASTER")));
 
             // The scan popup the page opens (getDMSUrlPopup's pairs): the DMS's page of the two queue entries, a file for each.
             using var browser = new HttpClient();
@@ -48,14 +48,15 @@ namespace Enterprise.Tests.IRPMvc
                 Assert.Contains("name=\"file_" + id + "\"", scan);
                 files.Add(file, "file_" + id, "scan" + id + ".pdf");
             }
-            Assert.Contains("updated successfully", browser.PostAsync(site.DmsUrl + "DMS", files).Result.Content.ReadAsStringAsync().Result);
+            string reported = browser.PostAsync(site.DmsUrl + "DMS", files).Result.Content.ReadAsStringAsync().Result;
+            Assert.Contains("updated successfully", reported);
 
             // Found: the supplement's document page shows both documents' numbers, and each view link opens its file.
             OpenDocuments(user);
             string[] references = Rows("SELECT D.DOC_REF_NBR FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
             for (int i = 0; i < 2; i++)
             {
-                Assert.NotEqual("0", references[i]);
+                Assert.True(references[i] != "0", reported + " | " + string.Join(" ; ", Rows("SELECT CAST(DOC_NBR AS varchar(20)) + ',' + COALESCE(QUEUE_ID, '-') + ',' + CAST(COALESCE(DOC_REF_NBR, -1) AS varchar(20)) + ',' + COALESCE(DOC_STAT_IND, '-') FROM dbo.MCS_DOCUMENT")));
                 Assert.Contains("value=\"" + references[i] + "\"", user.Page);
                 string link = (string)JObject.Parse(user.Get("/IRP/Document/DocumentTrackingFetchDmsLink?data=" + Uri.EscapeDataString("view#" + references[i] + "#")))["dmsLink"];
                 string address = Regex.Match(link, "openPopupofDMS\\('([^']*)'\\)").Groups[1].Value;
