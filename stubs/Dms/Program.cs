@@ -57,7 +57,7 @@ namespace Dms
             HttpRequest request = context.Request;
             if (request.Method == "POST" && (request.ContentType ?? "").Contains("xml"))
             {
-                XElement call = XDocument.Load(request.Body).Root.Element(Soap + "Body").Elements().First();
+                XElement call = (await XDocument.LoadAsync(request.Body, LoadOptions.None, default)).Root.Element(Soap + "Body").Elements().First();
                 context.Response.ContentType = "text/xml; charset=utf-8";
                 await context.Response.WriteAsync("<s:Envelope xmlns:s=\"" + Soap + "\"><s:Body>" + Answer(call) + "</s:Body></s:Envelope>");
                 return;
