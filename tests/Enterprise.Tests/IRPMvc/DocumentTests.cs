@@ -34,7 +34,7 @@ namespace Enterprise.Tests.IRPMvc
                 ("scanDocumentNowOrLaterForSupportingDocs", "Y"));
             Assert.Contains("[I] The documents are updated.", user.Messages());
             string[] queue = Rows("SELECT D.QUEUE_ID FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
-            Assert.True(queue.Length == 2 && !queue.Contains("0"), string.Join(" ; ", Rows("SELECT COALESCE(INTERFACETYPE, '-') + ',' + COALESCE(OPERATION, '-') + ',' + COALESCE(STATUS, '-') + ',' + COALESCE(FAILURE_REASON, '-') + ',' + COALESCE(RESPONSE_DATA, '-') + ',' + COALESCE(XML_DATA, '-') FROM UICMASTER")));
+            Assert.Equal(2, queue.Distinct().Count(q => q != "0"));
 
             // The scan popup the page opens (getDMSUrlPopup's pairs): the DMS's page of the two queue entries, a file for each.
             using var browser = new HttpClient();
@@ -48,16 +48,16 @@ namespace Enterprise.Tests.IRPMvc
                 Assert.Contains("name=\"file_" + id + "\"", scan);
                 files.Add(file, "file_" + id, "scan" + id + ".pdf");
             }
-            string reported = browser.PostAsync(site.DmsUrl + "DMS", files).Result.Content.ReadAsStringAsync().Result;
-            Assert.Contains("updated successfully", reported);
+            Assert.Contains("updated successfully", browser.PostAsync(site.DmsUrl + "DMS", files).Result.Content.ReadAsStringAsync().Result);
 
             // Found: the supplement's document page shows both documents' numbers, and each view link opens its file.
             OpenDocuments(user);
             string[] references = Rows("SELECT D.DOC_REF_NBR FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
+            string page = user.Page;
             for (int i = 0; i < 2; i++)
             {
-                Assert.True(references[i] != "0", reported + " | " + string.Join(" ; ", Rows("SELECT CAST(DOC_NBR AS varchar(20)) + ',' + COALESCE(QUEUE_ID, '-') + ',' + CAST(COALESCE(DOC_REF_NBR, -1) AS varchar(20)) + ',' + COALESCE(DOC_STAT_IND, '-') FROM dbo.MCS_DOCUMENT")));
-                Assert.Contains("value=\"" + references[i] + "\"", user.Page);
+                Assert.NotEqual("0", references[i]);
+                Assert.Matches("name=\"SupportingDocumentList\\[\\d\\]\\.DocRefNbr\" type=\"text\" value=\"" + references[i] + "\"", page);
                 string link = (string)JObject.Parse(user.Get("/IRP/Document/DocumentTrackingFetchDmsLink?data=" + Uri.EscapeDataString("view#" + references[i] + "#")))["dmsLink"];
                 string address = Regex.Match(link, "openPopupofDMS\\('([^']*)'\\)").Groups[1].Value;
                 Assert.Equal("%PDF-1.4 document of queue " + queue[i], browser.GetStringAsync(address).Result);
