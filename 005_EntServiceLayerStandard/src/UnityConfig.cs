@@ -41,6 +41,8 @@ namespace EntServiceLayer.Standard
             container.RegisterSingleton<AuditSelectionIrpMlgDao, AuditSelectionIrpMlgDaoSql>();
             container.RegisterSingleton<AuditSelectionMiscellaneousDao, AuditSelectionMiscellaneousDaoSql>();
             container.RegisterSingleton<EntClientDao, EntClientDaoSql>();
+            // The customer-number queries EntClientCommandService runs (the customer merge).
+            container.RegisterInstance(EntServiceLayer.Standard.Service.Impl.CommandService.CustomerNumberQueries.Create());
             container.RegisterSingleton<GlobalDao, GlobalDaoSql>();
             container.RegisterSingleton<MAlertDao, MAlertDaoSql>();
             container.RegisterSingleton<McsAavtDepositDao, McsAavtDepositDaoSql>();

@@ -55,6 +55,38 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_customer_merged_into_another_hands_him_its_rows_and_the_search_shows_it_inactive()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "987654321", "beta@example.com");
+
+            site.menu("CUSTOMER_MERGE");
+            site.post("CustomerMerge/ProcessRequest/CUSTOMER_MERGE", ("form_button_Name", "PROCEED30"), ("AccountUpdateMode", "ENT"), ("OldAccountNo", "1"), ("NewAccountNo", "2"));
+            Assert.Contains("ACME TRUCKING", site.Text);             // the confirmation names both
+            Assert.Contains("BETA FREIGHT", site.Text);
+            site.post("CustomerMerge/ProcessRequest/CUSTOMER_MERGE_CONFIRM", ("form_button_Name", "PROCEED30"));
+
+            Assert.Equal("2", site.scalar("SELECT R.COMMENT_IDX FROM dbo.MCS_COMMENT_REL_COMMON R JOIN dbo.MCS_COMMENT C ON C.COMMENT_NBR = R.COMMENT_NBR WHERE C.COMMENT_TXT = 'NEW CUSTOMER ACME TRUCKING'"));
+            site.menu("CLIENTINQUIRY");
+            Assert.Contains("ACME TRUCKING\",\"\",\"I - INACTIVE", inquiry(("AccountNo", "1")));
+            Assert.Contains("BETA FREIGHT\",\"\",\"A - ACTIVE", inquiry(("AccountNo", "2")));
+        }
+
+        [Fact]
+        public void A_customer_is_not_merged_into_himself()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+
+            site.menu("CUSTOMER_MERGE");
+            site.post("CustomerMerge/ProcessRequest/CUSTOMER_MERGE", ("form_button_Name", "PROCEED30"), ("AccountUpdateMode", "ENT"), ("OldAccountNo", "1"), ("NewAccountNo", "1"));
+
+            Assert.Contains("The old and surviving account numbers must differ.", site.Text);
+            Assert.Equal("A", site.scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = 1"));
+        }
+
+        [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {
             site.signIn("ADMIN", "Admin#2000");
