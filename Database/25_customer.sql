@@ -453,6 +453,47 @@ INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_US
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2501 AND 2509;
 GO
 
+-- The client select of a web user or service provider (ClientSelectController: the customers whose fleets or permits
+-- report through him, EntClientDaoSql.getReportingServiceCustomers), a card of the Enterprise home page for the web
+-- users' role; the administrator gets it too.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2510, 'CLIENT_SELECT', 'ClientSelect;displayPage=ClientSelect', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2510, 'CLIENT',        3, 11,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2511, 'CLIENT SELECT', 4, 2510, 1, 2510, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT R.ROLE_ID, T.TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE R, dbo.CD_TAB T WHERE R.ROLE_ID IN (1, 2) AND T.TAB_ID IN (2510, 2511);
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT ROLE_ID, 2510, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE WHERE ROLE_ID IN (1, 2);
+GO
+
+-- The service providers of the client select's union beside the IRP fleets' (MCS_IR_FL.SRVC_PRVDR_ID): an IFTA fleet's
+-- (its CAN) and a permit account's (024 McsPermitSrvcProviderDaoSql, versioned by UID, under the permit schema).
+CREATE TABLE dbo.MCS_IF_FL (
+    CAN              int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    SRVC_PRVDR_ID    int           NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+CREATE TABLE coo.MCS_PERMIT_SRVC_PROVIDER (
+    ACCOUNT_NBR       int          NOT NULL,
+    UID               int          NOT NULL,
+    SRVC_PRVDR_ID     int          NULL,
+    PWR_OF_ATTORNEY_F char(1)      NULL,
+    SPROVIDER_EFF_DT  datetime     NULL,
+    SPROVIDER_EXP_DT  datetime     NULL,
+    LAST_UPD_TS       datetime     NULL,
+    LAST_UPD_USERID   varchar(50)  NULL,
+    OFFICE_ID         varchar(10)  NULL
+);
+GO
+
 -- Documents (010 McsDocumentDaoSql, McsDocumentRelIrpDaoSql): a document kept in the document system (DOC_REF_NBR),
 -- and what it belongs to: the customer's own (MODULE_NAME 'CST', no fleet) or a fleet, supplement or vehicle of it.
 CREATE TABLE dbo.MCS_DOCUMENT (

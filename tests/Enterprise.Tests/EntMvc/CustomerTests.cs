@@ -86,6 +86,44 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("A", site.scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = 1"));
         }
 
+        /// <summary>Two customers whose fleet (IRP) or permits report through the web user's account (1000001).</summary>
+        private int reportingThroughWebUser()
+        {
+            int year = DateTime.Today.Year + 1;
+            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'I', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_STATUS_IND, SRVC_PRVDR_ID, REGISTRANT_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, " + year + ", 12, 'A', 1000001, 'ACME TRUCKING', '2026-01-01', 'TEST');"
+                + "INSERT INTO coo.MCS_PERMIT_SRVC_PROVIDER (ACCOUNT_NBR, UID, SRVC_PRVDR_ID, SPROVIDER_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500002, 1, 1000001, '2026-01-01', '2026-01-01', 'TEST');");
+            return year;
+        }
+
+        [Fact]
+        public void A_web_user_selects_a_customer_whose_fleet_reports_through_him()
+        {
+            int year = reportingThroughWebUser();
+            site.signIn("WEBUSER", "Web#2000");
+            site.menu("CLIENT_SELECT");
+            Assert.Contains("value=\"500001\"", site.Page);                // the customers reporting through him
+            Assert.Contains("value=\"500002\"", site.Page);
+
+            site.post("ClientSelect/ProcessRequest/ClientSelect", ("form_button_Name", "Proceed"), ("AccountNo", "500001"), ("FlNoFlExYr", "001-December-" + year));
+
+            Assert.Contains("Account 500001, fleet 001 (" + year + ") is selected.", site.Text);
+        }
+
+        [Fact]
+        public void The_client_select_asks_for_the_fleet()
+        {
+            reportingThroughWebUser();
+            site.signIn("WEBUSER", "Web#2000");
+            site.menu("CLIENT_SELECT");
+
+            site.post("ClientSelect/ProcessRequest/ClientSelect", ("form_button_Name", "Proceed"), ("AccountNo", "500001"), ("FlNoFlExYr", ""));
+
+            Assert.Contains("is required.", site.Text);
+            Assert.Contains("value=\"500001\"", site.Page);                // the page again, its list built
+        }
+
         [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {

@@ -299,6 +299,9 @@ namespace EntMvc.Core.Controllers
             if (ModelState.IsValid)
             {
                 AppErrors appErrors = new AppErrors();
+                // The lists are not posted: they are built for the check below (the account list)
+                // and for the page shown again.
+                bindDropdown(model);
                 // Every account list starts with one blank entry, so a count of one means there
                 // are no customer accounts to pick.
                 if(model.AccountNos.Count == 1)
@@ -328,9 +331,6 @@ namespace EntMvc.Core.Controllers
                             }
                         }
 
-                        // The dropdowns are rebuilt before any error view is returned, so the page
-                        // shows its lists again with the posted AccountNo's fleets.
-                        bindDropdown(model);
                         if (Constants.AppUtil.extractErrors(appErrors) != null)
                         {
                             _CoreUtil.setModelErrors(appErrors, ModelState);
