@@ -622,3 +622,35 @@ CREATE TABLE dbo.MCS_IR_PRISM_VEH (
     WORKSTATION_ID      varchar(50)   NULL
 );
 GO
+
+-- The cities and their postal codes (010 CdCityDaoSql, CdPostalCityDaoSql): with AddressValidationType N, a customer's
+-- address in the base jurisdiction is checked against them (CRS create and update: CodeTableQueryService
+-- checkZipAndCityValidity, ENTCLT131 when the zip is not the city's). The agency's list; none given here.
+CREATE TABLE dbo.CD_CITY (
+    CITY_CD_UID      int           NOT NULL,
+    CITY             varchar(50)   NOT NULL,
+    JUR              char(2)       NULL,
+    CD_EFF_DT        datetime      NOT NULL,
+    CD_EXP_DT        datetime      NULL,
+    LAT              decimal(10,6) NULL,
+    LON              decimal(10,6) NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.CD_POSTAL_CITY (
+    CITY_CD_UID      int           NOT NULL,
+    POSTAL_CD        varchar(10)   NOT NULL,
+    JUR              char(2)       NULL,
+    CNTY_CD          int           NULL,
+    CD_EFF_DT        datetime      NOT NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO

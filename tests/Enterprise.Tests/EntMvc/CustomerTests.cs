@@ -124,6 +124,42 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("value=\"500001\"", site.Page);                // the page again, its list built
         }
 
+        /// <summary>A CRS create request (API/CRSCreateCustomer) for a permit customer at <paramref name="zip"/> in Columbus, the city the agency's list knows at 43215.</summary>
+        private void crsCreate(string name, string tin, string zip)
+        {
+            if (site.scalar("SELECT COUNT(*) FROM dbo.CD_CITY").ToString() == "0")
+                site.scalar("INSERT INTO dbo.CD_CITY (CITY_CD_UID, CITY, JUR, CD_EFF_DT) VALUES (1, 'COLUMBUS', 'OH', '2000-01-01');"
+                    + "INSERT INTO dbo.CD_POSTAL_CITY (CITY_CD_UID, POSTAL_CD, JUR, CD_EFF_DT) VALUES (1, '43215', 'OH', '2000-01-01');");
+            site.post("API/CRSCreateCustomer/CreateCustomer", ("APP_TYPE", "P"), ("TIN", tin), ("LEGAL_NAME", name), ("CUSTOMER_TYPE", "O"), ("REGISTRANT_TYPE", "C"),
+                ("PRIMARY_CONTACT_NAME", "JOHN DOE"), ("PRIMARY_PHONE", "6145551234"), ("EMAIL", "crs@example.com"),
+                ("PHY_STREET_1", "100 MAIN ST"), ("PHY_CITY", "COLUMBUS"), ("PHY_ZIP", zip), ("PHY_JUR", "OH"), ("PHY_COUNTRY", "US"));
+        }
+
+        [Fact]
+        public void A_customer_created_through_CRS_is_saved_and_found()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("GAMMA HAULING", "111222333", "43215");
+
+            Assert.Contains("\"CUSTOMER_ID\":1,", site.Page);
+            Assert.Contains("\"Result\":0,", site.Page);
+
+            Assert.Equal("GAMMA HAULING", site.scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = 1"));
+            site.menu("CLIENTINQUIRY");
+            Assert.Contains("GAMMA HAULING", inquiry(("BN", "111222333")));
+        }
+
+        [Fact]
+        public void A_CRS_customer_whose_zip_is_not_his_city_s_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("GAMMA HAULING", "111222333", "44101");
+
+            Assert.Contains("The zip code is not the city's. [Physical Address]", site.Page);
+
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT")));
+        }
+
         [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {

@@ -9,10 +9,14 @@ namespace Utility.Standard.Dto.UIC
     /// </summary>
     public class CRSCreateCustomerResponseDto : ResponseDto
     {
-        /// <summary>
-        /// With no parameterless constructor, a serializer that needs one cannot create this type.
-        /// </summary>
         public CRSCreateCustomerResponseDto(IAppUtil appUtil)
+        {
+        }
+
+        /// <summary>
+        /// For the XML serializer the service logs and audits the response with (GratisUtil.getSerializedXml).
+        /// </summary>
+        public CRSCreateCustomerResponseDto()
         {
         }
 

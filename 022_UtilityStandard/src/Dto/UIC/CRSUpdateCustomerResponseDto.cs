@@ -5,11 +5,18 @@ namespace Utility.Standard.Dto.UIC
     using System.Runtime.Serialization;
 
     /// <summary>
-    /// The appUtil argument is never used, and there is no parameterless constructor.
+    /// The appUtil argument is never used.
     /// </summary>
     public class CRSUpdateCustomerResponseDto : ResponseDto
     {
         public CRSUpdateCustomerResponseDto(IAppUtil appUtil)
+        {
+        }
+
+        /// <summary>
+        /// For the XML serializer the service logs and audits the response with (GratisUtil.getSerializedXml).
+        /// </summary>
+        public CRSUpdateCustomerResponseDto()
         {
         }
         /// <summary>
