@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -140,6 +141,49 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Contains("The password and its confirmation differ.", site.Text);
             Assert.Equal("Temp#1234", site.scalar("SELECT TOP 1 USER_PASSWORD FROM dbo.MV_USER_SECURITY WHERE USER_ID = 'CLERK4' ORDER BY LAST_UPD_TS DESC"));
+        }
+
+        /// <summary>Two requests of the self-registration site (no page of 004 makes them): one pending, one rejected, both of yesterday.</summary>
+        private void selfRegistrations()
+        {
+            string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+            site.scalar("INSERT INTO dbo.MCS_SELF_REGISTRATION (SELF_REG_UID1, TIN, USDOT_NBR, REG_TYPE, REQUEST_TYPE, STATUS_IND, BUSS_NAME, BUSS_TYPE, CONTACT_NAME, EMAIL_ADDR, SRVC_PRVDR_F, CREATE_TS) VALUES "
+                + "(1, 123456789, 1234567, 'B', 'IRP', 'P', 'DELTA CARRIERS', 'C', 'JANE ROE', 'delta@example.com', 'N', '" + yesterday + "'),"
+                + "(2, 987654321, 0, 'B', 'OO', 'R', 'EPSILON FREIGHT', 'R', 'JOHN ROE', 'epsilon@example.com', 'Y', '" + yesterday + "')");
+        }
+
+        private string field(string name) => System.Text.RegularExpressions.Regex.Match(site.Page, "id=\"" + name + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
+
+        [Fact]
+        public void The_self_registration_queue_lists_the_requests_of_the_status_and_dates_asked()
+        {
+            selfRegistrations();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("SELF_REGISTRATION_QUEUE");
+            string from = field("FromDate"), to = field("ToDate");                  // the last month, pending
+            site.post("SelfRegistrationQueue/ProcessRequest/SelfRegistrationQueue", ("form_button_Name", "Buttons_Proceed"));
+            Assert.Equal(HttpStatusCode.OK, site.Status);
+
+            var search = new (string, string)[] { ("sColumns", "CREATE_TS"), ("FromDate", from), ("ToDate", to), ("Status", "P"), ("AppliedBy", ""), ("RequestFor", ""), ("TIN", "") };
+            string pending = site.grid("SelfRegistrationQueue/getSelfRegistrationQueue", search);
+            Assert.Contains("\"123456789\",\"001234567\",\"P - PENDING\"", pending);
+            Assert.Contains("DELTA CARRIERS", pending);
+            Assert.DoesNotContain("EPSILON FREIGHT", pending);
+            search[3] = ("Status", "");
+            search[4] = ("AppliedBy", "ServiceProvider");
+            Assert.Contains("EPSILON FREIGHT\",\"R - REGISTRANT ONLY\",\"JOHN ROE\",\"epsilon@example.com\",\"ServiceProvider - SERVICE PROVIDER\"", site.grid("SelfRegistrationQueue/getSelfRegistrationQueue", search));
+        }
+
+        [Fact]
+        public void The_self_registration_queue_refuses_dates_out_of_order()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("SELF_REGISTRATION_QUEUE");
+            string from = field("FromDate"), to = field("ToDate");
+
+            site.post("SelfRegistrationQueue/ProcessRequest/SelfRegistrationQueue", ("form_button_Name", "Buttons_Proceed"), ("FromDate", to), ("ToDate", from));
+
+            Assert.Contains("must be after", site.Text);                             // GEN4350
         }
     }
 }
