@@ -150,6 +150,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_CRS_inquiry_answers_the_customer_of_a_TIN()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("GAMMA HAULING", "111222333", "43215");
+
+            site.post("API/CRSInquiry/GetCustomerInformation", ("APP_TYPE", "P"), ("TIN", "111222333"));
+            Assert.Contains("\"Customer_Id\":1,\"USDOT\":0,\"TIN\":111222333,\"Legal_Name\":\"GAMMA HAULING\"", site.Page);
+            Assert.Contains("\"Street1\":\"100 MAIN ST\",\"City\":\"COLUMBUS\"", site.Page);
+            site.post("API/CRSInquiry/GetCustomerInformation", ("APP_TYPE", "P"), ("TIN", "999888777"));
+            Assert.Contains("No record found.", site.Page);
+        }
+
+        [Fact]
         public void A_CRS_customer_whose_zip_is_not_his_city_s_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
