@@ -249,3 +249,22 @@ CREATE TABLE dbo.MCS_IR_WGT (
     WORKSTATION_ID varchar(50) NULL
 );
 GO
+
+-- The fleet's vehicles (015 FleetVehicleDaoSql: the add vehicle step, the vehicle list, delete and the fleet's counts),
+-- one row per vehicle and sequence in a fleet period; VEH_STATUS_IND A active, D deleted.
+CREATE TABLE dbo.MCS_IR_FL_VEH (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    VEH_ID int NOT NULL,
+    SEQ_NBR int NOT NULL,
+    REG_ID int NULL,
+    VEH_STATUS_IND varchar(1) NULL,
+    VEH_SRVC_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
