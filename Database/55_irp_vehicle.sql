@@ -156,7 +156,6 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
     CAB_CARD_COMMENT varchar(255) NULL,
     SUP_TYPE_IND varchar(10) NULL,
     SUP_STAT_IND varchar(10) NULL,
-    JUR varchar(255) NULL,
     PLATE_NBR varchar(255) NULL,
     CAN int NULL,
     UID1 int NULL,
