@@ -267,3 +267,18 @@ CREATE TABLE dbo.MCS_IR_FL_VEH (
     WORKSTATION_ID varchar(50) NULL
 );
 GO
+
+-- The weight group page's lists (WeightGroupController.FillDropDownList): the group types the code tests (P, T) and the
+-- maximum gross weights it names (12000, 80000; the Canadian list's 37000, which the page looks up).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('WGTTYPE', 'P', 'POWER UNIT', 'VEHICULE MOTEUR', '2000-01-01', 'SYSTEM'),
+('WGTTYPE', 'T', 'TRAILER', 'REMORQUE', '2000-01-01', 'SYSTEM'),
+('MAXGWT', '12000', '12000', '12000', '2000-01-01', 'SYSTEM'),
+('MAXGWT', '80000', '80000', '80000', '2000-01-01', 'SYSTEM'),
+('CAMAXGWT', '37000', '37000', '37000', '2000-01-01', 'SYSTEM');
+GO
+
+-- Each jurisdiction's maximum weight and its effective date (CdJurDaoSql.getJurisDtoByJurisCodeAndEffDate: the weight
+-- group step caps each jurisdiction's weight by it and finds no jurisdiction without it). CD_JUR is 01_start.sql's.
+UPDATE dbo.CD_JUR SET MAX_WEIGHT = '80000', MAX_WGT_EFF_DT = '2000-01-01' WHERE MAX_WGT_EFF_DT IS NULL;
+GO

@@ -126,7 +126,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult WgtGroupSelection_btnAddWgtGrp(WgtGroupViewVM mdlWgtGroupView)
         {
             ModelState.Clear();
-            return RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = DisplayPage.wgtgrpdtls, addWgtGroup = "Y" });
+            return RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = DisplayPage.WeightGroupDetails, IsAddWeightGroup = "Y" });
         }
 
         [NonAction]
@@ -239,6 +239,7 @@ namespace IRPMvc.Core.Controllers
                 switch (mdlWeightGroup.form_button_Name)
                 {
                     case Buttons.Click_Btn48:
+                    case Buttons.APPLY_BUTTON:
                         actionMode = WeightGroupDertails_btnProceed(mdlWeightGroup, incommingFormCollection);
                         bool barea = false;
                         break;
@@ -246,19 +247,23 @@ namespace IRPMvc.Core.Controllers
                         actionMode = WeightGroupDetails_btnGoToWeightGroupSelection();
                         break;
                     case Buttons.Click_Btn82:
+                    case Buttons.DELETE_BUTTON:
                         actionMode = WeightGroupDetails_btnDeleteWeightGroup(mdlWeightGroup);
                         break;
                     case Buttons.Click_Btn68:
                     case Buttons.Click_Btn43:
+                    case Buttons.CANCEL_BUTTON:
                         actionMode = WeightGroupDetails_btnCancel(mdlWeightGroup);
                         break;
                     case Buttons.Click_Btn51:
                         actionMode = WeightGroupDetails_btnRefresh(mdlWeightGroup, incommingFormCollection);
                         break;
                     case Buttons.Click_Btn97:
+                    case Buttons.COPY_BUTTON:
                         actionMode = WeightGroupDetails_CopyFrom(mdlWeightGroup);
                         break;
                     case Buttons.Click_Btn54:
+                    case Buttons.QUIT_BUTTON:
                         actionMode = WeightGroupDetails_btnQuit();
                         break;
                     case Buttons.Click_Btn56:

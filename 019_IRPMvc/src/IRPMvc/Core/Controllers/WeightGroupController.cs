@@ -167,6 +167,9 @@ namespace IRPMvc.Core.Controllers
                 case DisplayPage.WeightGroupDetailsConfirm:
                     result = HandleWeightGroupDetailsConfirm(incommingFormCollection);
                     break;
+                case DisplayPage.WeightGroupDetailsSuccess:
+                    result = HandleWgtGrpSelection(incommingFormCollection);
+                    break;
                 case DisplayPage.WeightGroupInquiry:
                     result = HandleWeightGroupInquiry(incommingFormCollection);
                     break;

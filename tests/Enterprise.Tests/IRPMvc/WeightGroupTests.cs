@@ -1,0 +1,80 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>Issue 33: the fleet's weight groups, the step after the distance (IrpSite).</summary>
+    [Collection("IRP site")]
+    public class WeightGroupTests : IClassFixture<IrpSite>
+    {
+        private readonly IrpSite program;
+
+        public WeightGroupTests(IrpSite program) { this.program = program; }
+
+        /// <summary>A new fleet's distance entered in OH and IN and saved: on the weight group page.</summary>
+        private IrpSite.User onWeightGroups(int can)
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, can);
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
+            var fields = new System.Collections.Generic.List<(string, string)> { ("DistanceType", "A") };
+            string[][] rows = { new[] { "OH", "60000" }, new[] { "IN", "40000" } };
+            for (int i = 0; i < rows.Length; i++)
+            {
+                fields.Add(("MileageDataVMList[" + i + "].JurCode", rows[i][0]));
+                fields.Add(("MileageDataVMList[" + i + "].Mileage", rows[i][1]));
+                fields.Add(("MileageDataVMList[" + i + "].MileageTypeString", "A"));
+                fields.Add(("MileageDataVMList[" + i + "].Percent", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].SuppNbr", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].TypeIndex", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].VisibilityFlag", "0"));
+            }
+            user.Press("AGR", fields.ToArray());
+            user.Press("btnNext");
+            Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails", user.Address);
+            return user;
+        }
+
+        /// <summary>The comment the comment panel's script adds to the form.</summary>
+        private static readonly (string, string)[] comment =
+        {
+            ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
+            ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
+            ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),
+            ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"),
+        };
+
+        [Fact]
+        public void A_weight_group_is_added_listed_and_the_step_goes_on()
+        {
+            IrpSite.User user = onWeightGroups(500001);
+
+            var fields = new System.Collections.Generic.List<(string, string)>(comment)
+                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
+            user.Press("APPLY_BUTTON", fields.ToArray());
+            Assert.EndsWith("/WeightGroupDetailsConfirm", new Uri(new Uri("http://h"), System.Text.RegularExpressions.Regex.Match(user.Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value).AbsolutePath);
+            user.Press("BTNPROCEED");
+
+            Assert.EndsWith("/WeightGroupDetailsSuccess", user.Address);
+            Assert.Equal(80000, Convert.ToInt32(program.Scalar("SELECT MAX_GROSS_WGT_LBS FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 500001 AND WGT_GROUP_NBR = 1")));
+            Assert.Equal("P", program.Scalar("SELECT WGT_GROUP_TYPE_IND FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 500001 AND WGT_GROUP_NBR = 1"));
+            user.Get("/IRP/WeightGroup/getWgtGrpList?sEcho=1&iDisplayStart=0&iDisplayLength=10");
+            Assert.Contains("[\"\",\"1\",\"P - POWER UNIT\",\"80000\",\"80000\"", user.Page);
+
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_ADDWEIGHTGROUP");
+            Assert.Contains("name=\"WgtGroupNo\" type=\"text\" value=\"2\"", user.Page);
+        }
+
+        [Fact]
+        public void Weights_far_from_the_base_jurisdictions_without_a_comment_are_refused()
+        {
+            IrpSite.User user = onWeightGroups(500002);
+
+            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"));
+
+            Assert.Contains(user.Messages(), m => m.StartsWith("The weight differs from the base jurisdiction's weight by more than ten percent"));
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 500002")));
+        }
+    }
+}
