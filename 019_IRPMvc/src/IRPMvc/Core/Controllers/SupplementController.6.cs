@@ -422,7 +422,10 @@ namespace IRPMvc.Core.Controllers {
             bindFICmvSuppType(model);
             model.isDisplayGrid = true;
 
-            errors.addAppError(webContext.IrpMessage);
+            if (StringUtil.isNotBlank(webContext.IrpMessage))
+            {
+                errors.addAppError(webContext.IrpMessage);
+            }
             _CoreUtil.setModelErrors(errors, ModelState);
             webContext.IrpMessage = null;
             return View(ControllerConstants.DisplayPage.SUPPLEMENT_INQUIRY.ToString(), model);
