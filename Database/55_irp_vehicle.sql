@@ -156,7 +156,6 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
     CAB_CARD_COMMENT varchar(255) NULL,
     SUP_TYPE_IND varchar(10) NULL,
     SUP_STAT_IND varchar(10) NULL,
-    JUR varchar(255) NULL,
     PLATE_NBR varchar(255) NULL,
     CAN int NULL,
     UID1 int NULL,
@@ -243,6 +242,25 @@ CREATE TABLE dbo.MCS_IR_WGT (
     OLD_WGT_LBS int NULL,
     WGT_KGS int NULL,
     OLD_WGT_KGS int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
+
+-- The fleet's vehicles (015 FleetVehicleDaoSql: the add vehicle step, the vehicle list, delete and the fleet's counts),
+-- one row per vehicle and sequence in a fleet period; VEH_STATUS_IND A active, D deleted.
+CREATE TABLE dbo.MCS_IR_FL_VEH (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    VEH_ID int NOT NULL,
+    SEQ_NBR int NOT NULL,
+    REG_ID int NULL,
+    VEH_STATUS_IND varchar(1) NULL,
+    VEH_SRVC_TS datetime NULL,
     LAST_UPD_TS datetime NULL,
     LAST_UPD_USERID varchar(30) NULL,
     OFFICE_ID varchar(10) NULL,
