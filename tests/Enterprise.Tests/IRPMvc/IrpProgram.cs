@@ -21,7 +21,9 @@ namespace Enterprise.Tests.IRPMvc
     /// </summary>
     public sealed class IrpProgram : IDisposable
     {
-        public readonly int SqlPort = CashierProgram.FreePort(), WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort();
+        public readonly int SqlPort = CashierProgram.FreePort(), WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), HostPort = CashierProgram.FreePort();
+        private readonly HttpListener host = new HttpListener();
+        private readonly HttpClient forwarder = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false });
         private readonly List<Process> processes = new List<Process>();
         private readonly string data = Path.Combine(Path.GetTempPath(), "irp-test-" + Guid.NewGuid().ToString("N") + ".db");
         private readonly List<string> files = new List<string>();
@@ -33,16 +35,48 @@ namespace Enterprise.Tests.IRPMvc
             processes.Add(CashierProgram.Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database")));
             CashierProgram.Wait(SqlPort);
 
-            // Each app reads a copy of its Config.xml over its own (ConfigFileForEnv) naming the other one started here.
+            // The one host that serves both apps in production (/Enterprise and /IRP under one address): each app reaches the
+            // service APIs, its own and the other's, at InternalUrlForRestApi, which names this host.
+            host.Prefixes.Add("http://localhost:" + HostPort + "/");
+            host.Start();
+            System.Threading.Tasks.Task.Run(() => { while (host.IsListening) { try { HttpListenerContext c = host.GetContext(); System.Threading.Tasks.Task.Run(() => forward(c)); } catch (HttpListenerException) { } } });
+
+            // Each app reads a copy of its Config.xml over its own (ConfigFileForEnv) naming the host.
             string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
             string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
-            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + CashierProgram.EnvConfig(irp, config(irp, WebPort, "irp")) + "\""));
-            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + " \"" + CashierProgram.EnvConfig(ent, config(ent, IrpPort, "ent")) + "\""));
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + CashierProgram.EnvConfig(irp, config(irp, HostPort, "irp")) + "\""));
+            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + " \"" + CashierProgram.EnvConfig(ent, config(ent, HostPort, "ent")) + "\""));
             CashierProgram.Wait(IrpPort);
             CashierProgram.Wait(WebPort);
         }
 
-        /// <summary>A copy of the app's Config.xml whose InternalUrlForRestApi is the other app's address.</summary>
+        /// <summary>A request to the host handed to the app whose path it names, its answer handed back.</summary>
+        private void forward(HttpListenerContext context)
+        {
+            string path = context.Request.RawUrl;
+            var request = new HttpRequestMessage(new HttpMethod(context.Request.HttpMethod), "http://localhost:" + (path.StartsWith("/IRP", StringComparison.OrdinalIgnoreCase) ? IrpPort : WebPort) + path);
+            if (context.Request.HasEntityBody)
+            {
+                var body = new MemoryStream();
+                context.Request.InputStream.CopyTo(body);
+                request.Content = new ByteArrayContent(body.ToArray());
+                if (context.Request.ContentType != null) request.Content.Headers.TryAddWithoutValidation("Content-Type", context.Request.ContentType);
+            }
+            foreach (string name in context.Request.Headers.AllKeys)
+                if (name != "Host" && name != "Content-Type" && name != "Content-Length") request.Headers.TryAddWithoutValidation(name, context.Request.Headers[name]);
+            try
+            {
+                HttpResponseMessage response = forwarder.SendAsync(request).Result;
+                context.Response.StatusCode = (int)response.StatusCode;
+                if (response.Content.Headers.ContentType != null) context.Response.ContentType = response.Content.Headers.ContentType.ToString();
+                byte[] answer = response.Content.ReadAsByteArrayAsync().Result;
+                context.Response.OutputStream.Write(answer, 0, answer.Length);
+            }
+            catch (AggregateException) { context.Response.StatusCode = 502; }
+            context.Response.Close();
+        }
+
+        /// <summary>A copy of the app's Config.xml whose InternalUrlForRestApi is the address given.</summary>
         private string config(string app, int other, string name)
         {
             string xml = File.ReadAllText(Path.Combine(app, "Config/Config.xml"));
@@ -172,6 +206,7 @@ namespace Enterprise.Tests.IRPMvc
 
         public void Dispose()
         {
+            host.Close();
             foreach (Process process in Enumerable.Reverse(processes))
             {
                 try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }

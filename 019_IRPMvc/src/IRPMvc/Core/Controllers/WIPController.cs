@@ -727,7 +727,7 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case Constants.ModuleName.PAYMENT:
                     URL = ControllerConstants.UrlConstants.PAYMENT;
-                    dict.Add("displayPage", ControllerConstants.DisplayPage.PAYMENT);
+                    dict.Add("displayPage", ControllerConstants.DisplayPage.InitPayment);
                     break;
                 case Constants.ModuleName.BILLING:
                     URL = ControllerConstants.UrlConstants.BILLING;
@@ -747,7 +747,7 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case Constants.ModuleName.MILEAGE:
                     URL = ControllerConstants.UrlConstants.MILEAGE;
-                    dict.Add("displayPage", ControllerConstants.DisplayPage.MILEAGE);
+                    dict.Add("displayPage", ControllerConstants.DisplayPage.MileageDetail);
                     break;
                 case Constants.ModuleName.DUPLICATE_PLATE:
                     URL = ControllerConstants.UrlConstants.VEHICLE;
