@@ -31,7 +31,7 @@ namespace IRPServiceLayer.Standard.Util
     {
 
 
-        private static AppLogger logger = null;
+        private static AppLogger logger = AppLogger.getLogger();
         /// <summary>
         /// Fills jurInfo with one row per jurisdiction in three passes and returns the running
         /// totals through the ref parameters. Passes are type 0, entries in the original figures

@@ -171,6 +171,14 @@ namespace Enterprise.Tests.IRPMvc
                 { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
             }
 
+            /// <summary>A file the page offers (its pop-up's address), as bytes.</summary>
+            public byte[] Download(string path)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, Url(path));
+                if (referrer != null) request.Headers.Referrer = new Uri(referrer);
+                return client.SendAsync(request).Result.Content.ReadAsByteArrayAsync().Result;
+            }
+
             /// <summary>The messages the page lists (its validation summary).</summary>
             public List<string> Messages()
             {

@@ -140,6 +140,7 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DISPLAY_PAGE: // PVMenu without a menu item
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DisplayPage:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.FileReportDownload: // 014 ServiceUtil.ShowOrPrintReport's pop-up: the report file the session holds
                     result = handleDisplayPage(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRPDASHBOARD: // 035 BasePageController's hand-on (RedirectToIrpBydb/ByFormPost)

@@ -1,0 +1,116 @@
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 37: 019's service APIs (IRP API, IRP service, mobile v1/v2), its batch processes and admin reports, from 004's
+    /// sign-in and 019's menu (IrpSite).
+    /// </summary>
+    [Collection("IRP site")]
+    public class AdminAndServiceApiTests : IClassFixture<IrpSite>
+    {
+        private readonly IrpSite program;
+        private readonly HttpClient client = new HttpClient();
+
+        public AdminAndServiceApiTests(IrpSite program) { this.program = program; }
+
+        /// <summary>A client's call: JSON in (when given) and out, with the Referer the routes require.</summary>
+        private JsonElement Call(int port, string path, string json = null)
+        {
+            var request = new HttpRequestMessage(json == null ? HttpMethod.Get : HttpMethod.Post, "http://localhost:" + port + path);
+            request.Headers.Referrer = new Uri("http://localhost:" + port + "/");
+            if (json != null) request.Content = new StringContent(json, Encoding.UTF8, "application/json");
+            HttpResponseMessage response = client.SendAsync(request).Result;
+            string body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(response.IsSuccessStatusCode, path + " answered " + (int)response.StatusCode + ": " + body);
+            return JsonDocument.Parse(body).RootElement;
+        }
+
+        [Fact]
+        public void The_mobile_service_answers_each_account_for_a_signed_in_user_and_refuses_a_bad_token()
+        {
+            IrpSite.User user = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
+            string token = Call(program.WebPort, "/v1/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+            string request(string version, string tokenId, int can) => "{\"CORE_APP_VRSN\":\"" + version + "\",\"USER_ID\":\"ADMIN\",\"TOKEN_ID\":\"" + tokenId + "\",\"can\":\"" + can + "\"}";
+
+            JsonElement first = Call(program.IrpPort, "/v1/GetAccountDetail", request("1.0.0", token, 500001));
+            JsonElement second = Call(program.IrpPort, "/v2/GetAccountDetail", request("1.0.1", token, 500002));
+            JsonElement refused = Call(program.IrpPort, "/v1/GetAccountDetail", request("1.0.0", "NO-SUCH-TOKEN", 500001));
+
+            Assert.Equal(500001, first.GetProperty("AccountNo").GetInt32());
+            Assert.Equal(1500001, first.GetProperty("USDOT").GetInt32());
+            Assert.Equal(500002, second.GetProperty("AccountNo").GetInt32());
+            Assert.Equal(1500002, second.GetProperty("USDOT").GetInt32());
+            Assert.Equal("JOHN SMITH", second.GetProperty("ContactName").GetString());
+            Assert.Equal(0, second.GetProperty("ProblemDto").GetProperty("PassFailFlag").GetInt32());
+            Assert.Equal(4, refused.GetProperty("ProblemDto").GetProperty("PassFailFlag").GetInt32());
+            Assert.Equal(0, refused.GetProperty("AccountNo").GetInt32());
+        }
+
+        [Fact]
+        public void The_IRP_API_answers_each_accounts_fleet_and_nothing_for_an_unknown_one()
+        {
+            IrpSite.User user = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
+            string fleet(int can) => "/API/IRP/getFleetDto?accountNbr=" + can + "&fltNbr=1&fltExpYear=" + program.Scalar("SELECT MAX(FL_EXP_CCYY) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can)
+                + "&fltExpMm=" + program.Scalar("SELECT MAX(FL_EXP_MM) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can);
+
+            JsonElement first = Call(program.IrpPort, fleet(500001));
+            JsonElement second = Call(program.IrpPort, fleet(500002));
+            var unknown = new HttpRequestMessage(HttpMethod.Get, "http://localhost:" + program.IrpPort + fleet(500001).Replace("500001", "599999"));
+            unknown.Headers.Referrer = new Uri("http://localhost:" + program.IrpPort + "/");
+
+            Assert.Equal(500001, first.GetProperty("AccountNbr").GetInt32());
+            Assert.Equal(500002, second.GetProperty("AccountNbr").GetInt32());
+            Assert.Equal("JOHN SMITH", second.GetProperty("ContactName").GetString());
+            Assert.Equal(System.Net.HttpStatusCode.NoContent, client.SendAsync(unknown).Result.StatusCode);
+        }
+
+        [Fact]
+        public void A_batch_run_from_the_batch_page_is_found_by_the_inquiry_and_viewed_with_its_steps()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("BATCH PROCESS");
+            Assert.EndsWith("/IRP/BatchProcesses/ProcessRequest/BatchProcess", user.Address);
+            user.Press("Proceed", ("BatchProcess", "STALE_DATED_SUPPLEMENTS"));
+            string messages = string.Join(" | ", user.Messages());
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'STALE_DATED_SUPPLEMENTS' AND STATUS <> 'P'")) == 0; i++) System.Threading.Thread.Sleep(200);
+            Assert.Equal("C", program.Scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'STALE_DATED_SUPPLEMENTS'"));
+
+            user.Menu("IRP BATCH INQUIRY");
+            Assert.EndsWith("/IRP/BatchProcesses/ProcessRequest/BatchProcessInquiry", user.Address);
+            string tomorrow = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy");
+            user.Press("PROCEED", ("AppType", "I"), ("BatchCode", "STALE_DATED_SUPPLEMENTS"), ("RunFrmDate", IrpSite.Today), ("RunToDate", tomorrow));
+            Assert.Contains("STALE_DATED_SUPPLEMENTS", user.Text);
+            JsonElement runs = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillInquiryGridView", ("AppType", "I"), ("BatchCode", ""), ("Status", ""), ("FromDate", IrpSite.Today), ("ToDate", tomorrow),
+                ("IPAddress", ""), ("UserID", ""), ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
+            JsonElement run = runs.GetProperty("data")[0];
+            Assert.Equal("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS", run[2].GetString());
+
+            user.Get("/IRP/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
+            // The data layer stores strings upper-cased.
+            Assert.Contains("ENTERING IN STALEDATED SUPPLEMENTS", user.Text);
+            Assert.Contains("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS Status C - COMPLETED", user.Text);
+            Assert.Contains("TOTAL NUMBER OF RECORDS :0", user.Text);
+            Assert.True(messages.Length > 0);
+        }
+
+        [Fact]
+        public void The_report_search_refuses_an_account_list_for_a_year_out_of_range()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("ACCOUNT_LIST");
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/ReportMaintenance", user.Address);
+            user.Press("Proceed", ("Year", "1"), ("ElecDevType", "D"));
+
+            Assert.Contains(user.Messages(), m => m.Contains("must be between"));
+            Assert.DoesNotContain("FileReportDownload", user.Page);
+        }
+    }
+}
