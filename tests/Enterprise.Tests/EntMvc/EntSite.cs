@@ -28,7 +28,7 @@ namespace Enterprise.Tests.EntMvc
         private readonly IDisposable app;
         private readonly int port;
         private readonly HttpClient browser;
-        private readonly System.Diagnostics.Process irp;
+        private readonly System.Diagnostics.Process irp, permit;
 
         /// <summary>The page the browser shows now.</summary>
         public string Page { get; private set; } = string.Empty;
@@ -37,11 +37,12 @@ namespace Enterprise.Tests.EntMvc
         public string Location { get; private set; }
 
         /// <param name="irp">019 too, started as README says, and 004 pointed at it (its service API: the customer 360's IRP tab).</param>
-        public EntSite(bool irp = false)
+        /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, a linked copy of its folder with its web.config on this stand-in), 004 pointed at them.</param>
+        public EntSite(bool irp = false, bool permitService = false)
         {
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
-            browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+            browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(5) };   // a payment confirmation waits on 026 and 019
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -65,6 +66,20 @@ namespace Enterprise.Tests.EntMvc
                 args.Add(CashierProgram.EnvConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"), config));
                 CashierProgram.Wait(irpPort);
             }
+            if (permitService)
+            {
+                int permitPort = CashierProgram.FreePort();
+                string source = Path.Combine(Repository, "026_PermitUICservice", "src"), site = Path.Combine(root, "permit");
+                System.Diagnostics.Process.Start("cp", "-rs \"" + source + "\" \"" + site + "\"").WaitForExit();
+                File.Delete(Path.Combine(site, "web.config"));
+                File.WriteAllText(Path.Combine(site, "web.config"), File.ReadAllText(Path.Combine(source, "web.config")).Replace("localhost,1433;", "127.0.0.1," + sql.Port + ";"));
+                permit = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", Path.Combine(Repository, "stubs", "WcfHost", "bin", "Debug", "net48", "WcfHost.exe") + " " + site + " " + permitPort) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                permit.BeginOutputReadLine();
+                permit.BeginErrorReadLine();
+                args.Add("--EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitPort + "/WebServices/PostPaymentActivity.svc/ws");
+                args.Add("--EndpointAddresses:PermitService=http://localhost:" + permitPort + "/WCF/OOService.svc/ws");
+                CashierProgram.Wait(permitPort);
+            }
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args.ToArray(), container).Build();
@@ -78,6 +93,7 @@ namespace Enterprise.Tests.EntMvc
             app.Dispose();
             sql.Dispose();
             irp?.Kill(true);
+            permit?.Kill(true);
             (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = published;
         }
 
@@ -174,6 +190,10 @@ namespace Enterprise.Tests.EntMvc
             request.Headers.Referrer = new Uri(url("/Enterprise/"));
             return browser.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
         }
+
+        /// <summary>A JSON post (the service API the pages call), its answer.</summary>
+        public string json(string path, string body) =>
+            browser.PostAsync(url(path), new StringContent(body, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
 
         private static string attribute(string tag, string name)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,7 +14,7 @@ namespace Enterprise.Tests.EntMvc
     [Collection("EntMvc host")]
     public class IRPPermitTests : IDisposable
     {
-        private readonly EntSite site = new EntSite(irp: true);
+        private readonly EntSite site = new EntSite(irp: true, permitService: true);
         private static string Today => DateTime.Today.ToString("MM/dd/yyyy");
 
         public IRPPermitTests()
@@ -77,6 +78,48 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("1HGCM82633A004352", found);
             Assert.Contains("2FTRX18W1XCA01234", found);
             Assert.Contains("A - ACTIVE", found);
+        }
+
+        /// <summary>The page's form posted as its button would post it, these fields changed.</summary>
+        private void press(string button, params (string, string)[] fields)
+        {
+            string action = System.Net.WebUtility.HtmlDecode(Regex.Match(site.Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            site.post(action, fields.Append(("form_button_Name", button)).ToArray());
+        }
+
+        [Fact]
+        public void A_permit_put_in_the_cart_is_taken_to_the_payment_collection_and_paid_in_cash()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("OPEN_BUSINESS_DAY");
+            press("Update", ("BusDt", Today), ("UsBusFlAmt", "200.00"));
+            press("Proceed");
+            site.menu("CASH_DRAWER_INITIALIZE");
+            press("Btn_Proceed", ("Cash", "150.00"));
+            press("Btn_Proceed");
+            issue("1HGCM82633A004352", "cmdProceed");
+            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = 500001 AND SUP_NBR = 0"));
+            int session = Convert.ToInt32(site.scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+
+            // the permit's invoice put in a cart by the cart service the pages call, picked on the cart page and paid
+            string pushed = site.json("API/MaintainCart/pushInvoiceTocart", "{\"appCan\":500001,\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice + ",\"locId\":\"HQ\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\","
+                + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}");
+            Assert.Contains("\"successFlag\":\"Y\"", pushed);
+            press("Search", ("AccountNo", "500001"));
+            site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
+                ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            site.get("CartPayment/ProcessRequest/Cart_Payment");
+            press("Pay", ("AccountNo", "500001"), ("payerAccountNo", "500001"), ("payerName", "ACME TRUCKING"), ("recieptDate", Today),
+                ("addToCartInvoiceNbr", "500001^500001%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:500001;PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+            press("Proceed");
+            Assert.Contains("value=\"" + due + "\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);
+
+            press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            Assert.Contains("PAYMENT_COLLECTION_VIEW", Regex.Match(site.Page, "<form[^>]*>").Value);   // the payment to confirm
+            press("PAYMENT_CONFIRM");
+            Assert.Equal("P", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }
 
         [Fact]
