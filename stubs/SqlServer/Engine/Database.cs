@@ -16,6 +16,15 @@ namespace SqlServer
         /// <summary>Declared types of IDENTITY columns (SQLite keeps them as INTEGER PRIMARY KEY), by "table.column".</summary>
         internal readonly Dictionary<string, SqlType> Identities = new Dictionary<string, SqlType>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>
+        /// The distributed session cache's table (Microsoft.Extensions.Caching.SqlServer, dbo.SQLSessions), kept in a file of
+        /// its own. In SQL Server its row locks never wait on another program's transaction; in one SQLite file, whose one
+        /// writer is whoever holds a transaction, each request of 019 (or 004) made while 004 holds one (the cart, the
+        /// payment, asking 019 for an invoice's supplement) would wait out the busy timeout twice, to load and to save its session.
+        /// </summary>
+        internal Database SessionStore;
+        internal const string SessionTable = "SQLSessions";
+
         Database(string file) { ConnectionString = new SqliteConnectionStringBuilder { DataSource = file, DefaultTimeout = 30 }.ToString(); }
 
         /// <summary>Opens (creates) the SQLite file; when it holds no tables yet, runs each script (T-SQL, batches split on GO) in order.</summary>
@@ -31,7 +40,7 @@ namespace SqlServer
                 Exec(c, "CREATE TABLE IF NOT EXISTS __proc (name TEXT PRIMARY KEY COLLATE NOCASE, body TEXT)");
                 Exec(c, "CREATE TABLE IF NOT EXISTS __ident (name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT)");
                 db.Load(c);
-                if (!empty) return db;
+                if (!empty) return db.WithSessionStore(file);
             }
             using (var s = (Session)db.OpenSession())
                 foreach (var path in scriptPaths ?? Enumerable.Empty<string>())
@@ -39,7 +48,22 @@ namespace SqlServer
                     try { s.Execute(File.ReadAllText(path), Array.Empty<Param>()); }
                     catch (TSqlError e) { throw new TSqlError(e.Number, Path.GetFileName(path) + ": " + e.Message, e.Class); }
                 }
-            return db;
+            return db.WithSessionStore(file);
+        }
+
+        /// <summary>The session table's own file beside this one (its table as the scripts made it), when the scripts make it.</summary>
+        Database WithSessionStore(string file)
+        {
+            string ddl;
+            using (var c = new SqliteConnection(ConnectionString)) { c.Open(); ddl = Scalar(c, "SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @n COLLATE NOCASE", ("@n", SessionTable)) as string; }
+            if (ddl == null) return this;
+            SessionStore = new Database(file + "." + SessionTable);
+            using (var s = new Session(SessionStore))   // its collation and functions
+            {
+                Exec(s.Connection, "PRAGMA journal_mode=WAL");
+                if (Scalar(s.Connection, "SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @n COLLATE NOCASE", ("@n", SessionTable)) == null) Exec(s.Connection, ddl);
+            }
+            return this;
         }
 
         public ISession OpenSession() => new Session(this);

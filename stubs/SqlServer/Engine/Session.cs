@@ -34,7 +34,10 @@ namespace SqlServer
             Functions.Register(Connection, this);
         }
 
-        public void Dispose() => Connection.Dispose();
+        /// <summary>This connection's session on the session table's own file (Database.SessionStore), opened when first used.</summary>
+        ISession sessionStore;
+
+        public void Dispose() { Connection.Dispose(); sessionStore?.Dispose(); }
 
         public static TSqlScript Parse(string sql)
         {
@@ -47,6 +50,8 @@ namespace SqlServer
 
         public BatchResult Execute(string sql, IReadOnlyList<Param> parameters)
         {
+            if (Db.SessionStore != null && sql.IndexOf(Database.SessionTable, StringComparison.OrdinalIgnoreCase) >= 0)
+                return (sessionStore ??= Db.SessionStore.OpenSession()).Execute(sql, parameters);
             result = new BatchResult();
             var script = Parse(sql);
             Frame f = null;
