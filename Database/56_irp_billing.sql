@@ -415,8 +415,9 @@ CREATE TABLE dbo.MCS_EXCHG_RATE (
 GO
 
 -- The service (administrative) fees a supplement is charged besides the apportioned fees (008's getAdminFees and 015's
--- GET_SERVICE_FEE by base jurisdiction, fee type and date; 010's AdminFeeDaoSql keeps them), and the two of the base
--- jurisdiction the OH fee calculator names: BMV (every vehicle added or renewed) and TA (a temporary authority).
+-- GET_SERVICE_FEE by base jurisdiction, fee type and date; 010's AdminFeeDaoSql keeps them), the two of the base
+-- jurisdiction the OH fee calculator names: BMV (every vehicle added or renewed) and TA (a temporary authority), and the
+-- unladen weight permit's (UWT), which its report reads (005 GenerateUnladenWeightPmtReport).
 CREATE TABLE dbo.MCS_SRVC_FEE (
     BASE_JUR varchar(2) NULL,
     ADM_FEE_TYPE varchar(10) NULL,
@@ -430,7 +431,8 @@ CREATE TABLE dbo.MCS_SRVC_FEE (
 GO
 INSERT INTO dbo.MCS_SRVC_FEE (BASE_JUR, ADM_FEE_TYPE, SRVC_EFF_DT, SRVC_EXP_DT, ADM_FEE_M, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('OH', 'BMV', '2000-01-01', '2099-12-31', 11.00, '2000-01-01', 'SYSTEM'),
-('OH', 'TA', '2000-01-01', '2099-12-31', 15.00, '2000-01-01', 'SYSTEM');
+('OH', 'TA', '2000-01-01', '2099-12-31', 15.00, '2000-01-01', 'SYSTEM'),
+('OH', 'UWT', '2000-01-01', '2099-12-31', 20.00, '2000-01-01', 'SYSTEM');
 GO
 
 -- The supplements submitted for the agency's processing (015's WebProcessingDaoSql: the web process queue and dashboard; a
