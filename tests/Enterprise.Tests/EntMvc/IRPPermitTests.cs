@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -14,30 +13,33 @@ namespace Enterprise.Tests.EntMvc
     [Collection("EntMvc host")]
     public class IRPPermitTests : IDisposable
     {
-        private readonly EntSite site = new EntSite(irp: true, permitService: true);
+        private readonly EntSite site = new EntSite(irp: true);
         private static string Today => DateTime.Today.ToString("MM/dd/yyyy");
 
-        public IRPPermitTests()
+        public IRPPermitTests() => customer(site, 500001);
+
+        /// <summary>A business customer of the agency (ACME TRUCKING), with its physical and mailing addresses.</summary>
+        internal static void customer(EntSite site, int can)
         {
-            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'P', '100 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 2, 'M', 'PO BOX 9', 'COLUMBUS', 'OH', '43216', 'US', '2026-01-01', 'TEST');");
+            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'F', " + (can + 123000000) + ", 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'P', '100 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 2, 'M', 'PO BOX 9', 'COLUMBUS', 'OH', '43216', 'US', '2026-01-01', 'TEST');");
         }
 
         public void Dispose() => site.Dispose();
 
         /// <summary>The unladen weight permit's search by account; the details page it leads to.</summary>
-        private void details()
+        internal static void details(EntSite site, int can = 500001)
         {
             site.menu("IRPUNLADENWGTPERMIT");
-            site.post("IRPPermit/ProcessRequest/PERMITSEARCH", ("form_button_Name", "PROCEED"), ("AccountNo", "500001"));
+            site.post("IRPPermit/ProcessRequest/PERMITSEARCH", ("form_button_Name", "PROCEED"), ("AccountNo", can.ToString()));
             Assert.EndsWith("/IRPPermit/ProcessRequest/PermitIssuance", site.Location);
             Assert.Contains("ACME TRUCKING", site.Page);
         }
 
         /// <summary>The details of a permit for <paramref name="vin"/>, the fee row the page's fee grid gives, and Proceed.</summary>
-        private void proceed(string vin, string person)
+        internal static void proceed(EntSite site, string vin, string person)
         {
             string fees = site.grid("IRPPermit/PopulateFeesGrid", ("permitType", "UWT"), ("numOfPermits", "1"), ("isVendor", "false"));
             Assert.Contains("\"SrvFeeType\":\"UWT\"", fees);
@@ -48,10 +50,10 @@ namespace Enterprise.Tests.EntMvc
                 ("+FeeDetailRows[0].FeeAmount", amount), ("+FeeDetailRows[0].OriginalFeeAmount", amount), ("TotalAmtDue", amount));
         }
 
-        private void issue(string vin, string button)
+        internal static void issue(EntSite site, string vin, string button, int can = 500001)
         {
-            details();
-            proceed(vin, "JOHN DOE");
+            details(site, can);
+            proceed(site, vin, "JOHN DOE");
             Assert.Contains("is not registered in IRP", site.Text);       // IRPVEH398: no IRP vehicle has the VIN
             site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_VINOverride"));
             site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"));
@@ -63,9 +65,9 @@ namespace Enterprise.Tests.EntMvc
         public void Permits_issued_from_the_details_page_are_stored_invoiced_and_found_by_the_inquiry()
         {
             site.signIn("ADMIN", "Admin#2000");
-            issue("1HGCM82633A004352", "cmdProceed");
+            issue(site, "1HGCM82633A004352", "cmdProceed");
             Assert.EndsWith("/CartPayment/ProcessRequest/CART_PAYMENT", site.Location);
-            issue("2FTRX18W1XCA01234", "cmdAddtoEnt");
+            issue(site, "2FTRX18W1XCA01234", "cmdAddtoEnt");
 
             Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500001 AND PERMIT_TYPE = 'UWT' AND PERMIT_STATUS = 'A'")));
             Assert.Equal("2FTRX18W1XCA01234", site.scalar("SELECT VIN_ID FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1"));
@@ -80,53 +82,11 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("A - ACTIVE", found);
         }
 
-        /// <summary>The page's form posted as its button would post it, these fields changed.</summary>
-        private void press(string button, params (string, string)[] fields)
-        {
-            string action = System.Net.WebUtility.HtmlDecode(Regex.Match(site.Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            site.post(action, fields.Append(("form_button_Name", button)).ToArray());
-        }
-
-        [Fact]
-        public void A_permit_put_in_the_cart_is_taken_to_the_payment_collection_and_paid_in_cash()
-        {
-            site.signIn("ADMIN", "Admin#2000");
-            site.menu("OPEN_BUSINESS_DAY");
-            press("Update", ("BusDt", Today), ("UsBusFlAmt", "200.00"));
-            press("Proceed");
-            site.menu("CASH_DRAWER_INITIALIZE");
-            press("Btn_Proceed", ("Cash", "150.00"));
-            press("Btn_Proceed");
-            issue("1HGCM82633A004352", "cmdProceed");
-            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = 500001 AND SUP_NBR = 0"));
-            int session = Convert.ToInt32(site.scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-
-            // the permit's invoice put in a cart by the cart service the pages call, picked on the cart page and paid
-            string pushed = site.json("API/MaintainCart/pushInvoiceTocart", "{\"appCan\":500001,\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice + ",\"locId\":\"HQ\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\","
-                + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}");
-            Assert.Contains("\"successFlag\":\"Y\"", pushed);
-            press("Search", ("AccountNo", "500001"));
-            site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
-                ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            site.get("CartPayment/ProcessRequest/Cart_Payment");
-            press("Pay", ("AccountNo", "500001"), ("payerAccountNo", "500001"), ("payerName", "ACME TRUCKING"), ("recieptDate", Today),
-                ("addToCartInvoiceNbr", "500001^500001%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:500001;PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
-            press("Proceed");
-            Assert.Contains("value=\"" + due + "\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);
-
-            press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
-            Assert.Contains("PAYMENT_COLLECTION_VIEW", Regex.Match(site.Page, "<form[^>]*>").Value);   // the payment to confirm
-            press("PAYMENT_CONFIRM");
-            Assert.Equal("P", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-        }
-
         [Fact]
         public void A_permit_saved_to_be_paid_later_is_listed_in_progress_and_opened_again()
         {
             site.signIn("ADMIN", "Admin#2000");
-            issue("1HGCM82633A004352", "cmdAddtoEnt");
+            issue(site, "1HGCM82633A004352", "cmdAddtoEnt");
 
             site.menu("PERMIT_WIP");
             string wip = site.grid("IRPPermit/getGvWIPList", ("AccountNo", "500001"), ("PermitType", ""), ("PermitNo", ""), ("PreviousPermitNo", ""), ("PermitYear", ""), ("LegalName", ""));
@@ -142,8 +102,8 @@ namespace Enterprise.Tests.EntMvc
         public void A_permit_without_its_permitting_person_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
-            details();
-            proceed("1HGCM82633A004352", "");
+            details(site);
+            proceed(site, "1HGCM82633A004352", "");
 
             Assert.Contains("Enter a valid Permitting Person.", site.Text);
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT")));
@@ -153,7 +113,7 @@ namespace Enterprise.Tests.EntMvc
         public void The_handwritten_permit_report_of_a_day_without_handwritten_permits_says_so()
         {
             site.signIn("ADMIN", "Admin#2000");
-            issue("1HGCM82633A004352", "cmdAddtoEnt");                     // issued by the system, not by hand
+            issue(site, "1HGCM82633A004352", "cmdAddtoEnt");                     // issued by the system, not by hand
 
             site.menu("HandWrittenPermitReport");
             site.post("IRPPermit/ProcessRequest/HANDWRITTENPERMITREPORT", ("form_button_Name", "ButtonProceed"), ("IssuedFromDate", Today), ("IssuedToDate", Today),

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issues 29 and 27: an IRP permit paid at the counter, and what is done with a paid permit. One 004 for the class, as
+    /// EntSite starts it with 019 and 026's WCF services (the payment asks 026 for each invoice's program area), the
+    /// business day opened and ADMIN's cash drawer initialized once; each test its own account.
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class IRPPaidPermitTests : IClassFixture<IRPPaidPermitTests.Counter>
+    {
+        /// <summary>The counter: the site, the day opened, the clerk's drawer initialized.</summary>
+        public sealed class Counter : IDisposable
+        {
+            public readonly EntSite Site = new EntSite(irp: true, permitService: true);
+
+            public Counter()
+            {
+                Site.signIn("ADMIN", "Admin#2000");
+                Site.menu("OPEN_BUSINESS_DAY");
+                press(Site, "Update", ("BusDt", Today), ("UsBusFlAmt", "200.00"));
+                press(Site, "Proceed");
+                Site.menu("CASH_DRAWER_INITIALIZE");
+                press(Site, "Btn_Proceed", ("Cash", "150.00"));
+                press(Site, "Btn_Proceed");
+            }
+
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly EntSite site;
+        private static string Today => DateTime.Today.ToString("MM/dd/yyyy");
+
+        public IRPPaidPermitTests(Counter counter) => site = counter.Site;
+
+        /// <summary>The page's form posted as its button would post it, these fields changed.</summary>
+        private static void press(EntSite site, string button, params (string, string)[] fields)
+        {
+            string action = System.Net.WebUtility.HtmlDecode(Regex.Match(site.Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            site.post(action, fields.Append(("form_button_Name", button)).ToArray());
+        }
+
+        private void press(string button, params (string, string)[] fields) => press(site, button, fields);
+
+        /// <summary>
+        /// A permit for <paramref name="vin"/> issued to a new account <paramref name="can"/> and paid in cash: its invoice
+        /// put in a cart by the cart service the pages call (the permit view's Proceed starts the payment without a cart),
+        /// picked on the cart page, the payment collection with the permit's amount due, cash taken and confirmed.
+        /// </summary>
+        /// <returns>The permit's invoice.</returns>
+        private int pay(int can, string vin)
+        {
+            IRPPermitTests.customer(site, can);
+            IRPPermitTests.issue(site, vin, "cmdProceed", can);
+            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = " + can + " AND SUP_NBR = 0"));
+            int session = Convert.ToInt32(site.scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+
+            string pushed = site.json("API/MaintainCart/pushInvoiceTocart", "{\"appCan\":" + can + ",\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice + ",\"locId\":\"HQ\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\","
+                + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}");
+            Assert.Contains("\"successFlag\":\"Y\"", pushed);
+            press("Search", ("AccountNo", can.ToString()));
+            site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
+                ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            site.get("CartPayment/ProcessRequest/Cart_Payment");
+            press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today),
+                ("addToCartInvoiceNbr", can + "^" + can + "%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:" + can + ";PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+            press("Proceed");
+            Assert.Contains("value=\"" + due + "\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);
+
+            press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            Assert.Contains("PAYMENT_COLLECTION_VIEW", Regex.Match(site.Page, "<form[^>]*>").Value);   // the payment to confirm
+            press("PAYMENT_CONFIRM");
+            return invoice;
+        }
+
+        [Fact]
+        public void A_permit_paid_in_cash_is_closed_and_its_permit_printed()
+        {
+            int invoice = pay(500101, "1HGCM82633A004352");
+
+            Assert.Equal("P", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", site.scalar("SELECT SUP_STAT_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500101 AND SUP_NBR = 0"));   // the post payment's close
+            string permit = Convert.ToString(site.scalar("SELECT PERMIT_NBR FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500101"));
+            Assert.NotEmpty(Directory.GetFiles("/Enterprise/UnladenWeightReportpdfFilePath", permit + "_500101_*.pdf"));   // the permit's report (005's ReportFolderPath)
+        }
+    }
+}
