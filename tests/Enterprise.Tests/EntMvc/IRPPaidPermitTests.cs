@@ -90,5 +90,23 @@ namespace Enterprise.Tests.EntMvc
             string permit = Convert.ToString(site.scalar("SELECT PERMIT_NBR FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500101"));
             Assert.NotEmpty(Directory.GetFiles("/Enterprise/UnladenWeightReportpdfFilePath", permit + "_500101_*.pdf"));   // the permit's report (005's ReportFolderPath)
         }
+
+        [Fact]
+        public void A_paid_permit_is_found_for_reprint_and_printed_again()
+        {
+            pay(500102, "2FTRX18W1XCA01234");
+            string permit = Convert.ToString(site.scalar("SELECT PERMIT_NBR FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500102"));
+            Func<int> printed = () => Directory.GetFiles("/Enterprise/UnladenWeightReportpdfFilePath", permit + "_500102_*.pdf").Length;
+            int before = printed();
+
+            site.menu("PermitReprint");
+            site.post("IRPPermit/ProcessRequest/PERMITREPRINTSEARCH", ("form_button_Name", "BTN_PROCEED"), ("AccountNo", "500102"), ("SelectedElectronicDelieveryType", "D"));
+            Assert.Contains("PermitReprintGrid", site.Page);
+            string found = site.grid("IRPPermit/FillReprintPermitGrid", ("AccountNo", "500102"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            Assert.Contains(permit, found);
+            site.post("IRPPermit/ProcessRequest/PERMITREPRINTSEARCH", ("form_button_Name", "grid_SELECT"), ("grid_argument", permit), ("AccountNo", "500102"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.Equal(before + 1, printed());
+        }
     }
 }
