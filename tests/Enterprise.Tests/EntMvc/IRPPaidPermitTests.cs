@@ -55,6 +55,22 @@ namespace Enterprise.Tests.EntMvc
         /// <returns>The permit's invoice.</returns>
         private int pay(int can, string vin)
         {
+            (int invoice, string due, string row) = cart(can, vin);
+            site.get("CartPayment/ProcessRequest/Cart_Payment");
+            press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today), ("addToCartInvoiceNbr", row));
+            press("Proceed");
+            Assert.Contains("value=\"" + due + "\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);
+
+            press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            Assert.Contains("PAYMENT_COLLECTION_VIEW", Regex.Match(site.Page, "<form[^>]*>").Value);   // the payment to confirm
+            press("PAYMENT_CONFIRM");
+            return invoice;
+        }
+
+        /// <summary>A permit issued to a new account and put in a cart, the cart page's grid listing it.</summary>
+        /// <returns>The permit's invoice, its amount due, and its row as the cart page's grid selects it.</returns>
+        private (int, string, string) cart(int can, string vin)
+        {
             IRPPermitTests.customer(site, can);
             IRPPermitTests.issue(site, vin, "cmdProceed", can);
             int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = " + can + " AND SUP_NBR = 0"));
@@ -65,19 +81,23 @@ namespace Enterprise.Tests.EntMvc
                 + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}");
             Assert.Contains("\"successFlag\":\"Y\"", pushed);
             press("Search", ("AccountNo", can.ToString()));
-            site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
+            string listed = site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
                 ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            Assert.Contains(invoice.ToString(), listed);
             string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            site.get("CartPayment/ProcessRequest/Cart_Payment");
-            press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today),
-                ("addToCartInvoiceNbr", can + "^" + can + "%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:" + can + ";PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
-            press("Proceed");
-            Assert.Contains("value=\"" + due + "\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);
+            Assert.NotEmpty(cart);
+            return (invoice, due, can + "^" + can + "%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:" + can + ";PERMIT%0%0.00%" + due + "%" + cart + "%%D");
+        }
 
-            press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
-            Assert.Contains("PAYMENT_COLLECTION_VIEW", Regex.Match(site.Page, "<form[^>]*>").Value);   // the payment to confirm
-            press("PAYMENT_CONFIRM");
-            return invoice;
+        [Fact]
+        public void A_permit_put_in_the_cart_is_listed_and_removed()
+        {
+            (int invoice, _, string row) = cart(500103, "3GNEK13T12G123456");
+
+            site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", "500103"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
+                ("PageLoadAddRemove", "R"), ("RemovedInvoiceNbrs", row), ("PrvslySelectedRecords", row));
+
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice)));
         }
 
         [Fact]
