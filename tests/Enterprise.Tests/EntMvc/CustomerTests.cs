@@ -55,6 +55,125 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_customer_merged_into_another_hands_him_its_rows_and_the_search_shows_it_inactive()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "987654321", "beta@example.com");
+
+            site.menu("CUSTOMER_MERGE");
+            site.post("CustomerMerge/ProcessRequest/CUSTOMER_MERGE", ("form_button_Name", "PROCEED30"), ("AccountUpdateMode", "ENT"), ("OldAccountNo", "1"), ("NewAccountNo", "2"));
+            Assert.Contains("ACME TRUCKING", site.Text);             // the confirmation names both
+            Assert.Contains("BETA FREIGHT", site.Text);
+            site.post("CustomerMerge/ProcessRequest/CUSTOMER_MERGE_CONFIRM", ("form_button_Name", "PROCEED30"));
+
+            Assert.Equal("2", site.scalar("SELECT R.COMMENT_IDX FROM dbo.MCS_COMMENT_REL_COMMON R JOIN dbo.MCS_COMMENT C ON C.COMMENT_NBR = R.COMMENT_NBR WHERE C.COMMENT_TXT = 'NEW CUSTOMER ACME TRUCKING'"));
+            site.menu("CLIENTINQUIRY");
+            Assert.Contains("ACME TRUCKING\",\"\",\"I - INACTIVE", inquiry(("AccountNo", "1")));
+            Assert.Contains("BETA FREIGHT\",\"\",\"A - ACTIVE", inquiry(("AccountNo", "2")));
+        }
+
+        [Fact]
+        public void A_customer_is_not_merged_into_himself()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+
+            site.menu("CUSTOMER_MERGE");
+            site.post("CustomerMerge/ProcessRequest/CUSTOMER_MERGE", ("form_button_Name", "PROCEED30"), ("AccountUpdateMode", "ENT"), ("OldAccountNo", "1"), ("NewAccountNo", "1"));
+
+            Assert.Contains("The old and surviving account numbers must differ.", site.Text);
+            Assert.Equal("A", site.scalar("SELECT CLIENT_STATUS FROM dbo.MCS_CLIENT WHERE CAN = 1"));
+        }
+
+        /// <summary>Two customers whose fleet (IRP) or permits report through the web user's account (1000001).</summary>
+        private int reportingThroughWebUser()
+        {
+            int year = DateTime.Today.Year + 1;
+            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'I', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_STATUS_IND, SRVC_PRVDR_ID, REGISTRANT_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, " + year + ", 12, 'A', 1000001, 'ACME TRUCKING', '2026-01-01', 'TEST');"
+                + "INSERT INTO coo.MCS_PERMIT_SRVC_PROVIDER (ACCOUNT_NBR, UID, SRVC_PRVDR_ID, SPROVIDER_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500002, 1, 1000001, '2026-01-01', '2026-01-01', 'TEST');");
+            return year;
+        }
+
+        [Fact]
+        public void A_web_user_selects_a_customer_whose_fleet_reports_through_him()
+        {
+            int year = reportingThroughWebUser();
+            site.signIn("WEBUSER", "Web#2000");
+            site.menu("CLIENT_SELECT");
+            Assert.Contains("value=\"500001\"", site.Page);                // the customers reporting through him
+            Assert.Contains("value=\"500002\"", site.Page);
+
+            site.post("ClientSelect/ProcessRequest/ClientSelect", ("form_button_Name", "Proceed"), ("AccountNo", "500001"), ("FlNoFlExYr", "001-December-" + year));
+
+            Assert.Contains("Account 500001, fleet 001 (" + year + ") is selected.", site.Text);
+        }
+
+        [Fact]
+        public void The_client_select_asks_for_the_fleet()
+        {
+            reportingThroughWebUser();
+            site.signIn("WEBUSER", "Web#2000");
+            site.menu("CLIENT_SELECT");
+
+            site.post("ClientSelect/ProcessRequest/ClientSelect", ("form_button_Name", "Proceed"), ("AccountNo", "500001"), ("FlNoFlExYr", ""));
+
+            Assert.Contains("is required.", site.Text);
+            Assert.Contains("value=\"500001\"", site.Page);                // the page again, its list built
+        }
+
+        /// <summary>A CRS create request (API/CRSCreateCustomer) for a permit customer at <paramref name="zip"/> in Columbus, the city the agency's list knows at 43215.</summary>
+        private void crsCreate(string name, string tin, string zip)
+        {
+            if (site.scalar("SELECT COUNT(*) FROM dbo.CD_CITY").ToString() == "0")
+                site.scalar("INSERT INTO dbo.CD_CITY (CITY_CD_UID, CITY, JUR, CD_EFF_DT) VALUES (1, 'COLUMBUS', 'OH', '2000-01-01');"
+                    + "INSERT INTO dbo.CD_POSTAL_CITY (CITY_CD_UID, POSTAL_CD, JUR, CD_EFF_DT) VALUES (1, '43215', 'OH', '2000-01-01');");
+            site.post("API/CRSCreateCustomer/CreateCustomer", ("APP_TYPE", "P"), ("TIN", tin), ("LEGAL_NAME", name), ("CUSTOMER_TYPE", "O"), ("REGISTRANT_TYPE", "C"),
+                ("PRIMARY_CONTACT_NAME", "JOHN DOE"), ("PRIMARY_PHONE", "6145551234"), ("EMAIL", "crs@example.com"),
+                ("PHY_STREET_1", "100 MAIN ST"), ("PHY_CITY", "COLUMBUS"), ("PHY_ZIP", zip), ("PHY_JUR", "OH"), ("PHY_COUNTRY", "US"));
+        }
+
+        [Fact]
+        public void A_customer_created_through_CRS_is_saved_and_found()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("GAMMA HAULING", "111222333", "43215");
+
+            Assert.Contains("\"CUSTOMER_ID\":1,", site.Page);
+            Assert.Contains("\"Result\":0,", site.Page);
+
+            Assert.Equal("GAMMA HAULING", site.scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = 1"));
+            site.menu("CLIENTINQUIRY");
+            Assert.Contains("GAMMA HAULING", inquiry(("BN", "111222333")));
+        }
+
+        [Fact]
+        public void The_CRS_inquiry_answers_the_customer_of_a_TIN()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("GAMMA HAULING", "111222333", "43215");
+
+            site.post("API/CRSInquiry/GetCustomerInformation", ("APP_TYPE", "P"), ("TIN", "111222333"));
+            Assert.Contains("\"Customer_Id\":1,\"USDOT\":0,\"TIN\":111222333,\"Legal_Name\":\"GAMMA HAULING\"", site.Page);
+            Assert.Contains("\"Street1\":\"100 MAIN ST\",\"City\":\"COLUMBUS\"", site.Page);
+            site.post("API/CRSInquiry/GetCustomerInformation", ("APP_TYPE", "P"), ("TIN", "999888777"));
+            Assert.Contains("No record found.", site.Page);
+        }
+
+        [Fact]
+        public void A_CRS_customer_whose_zip_is_not_his_city_s_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("GAMMA HAULING", "111222333", "44101");
+
+            Assert.Contains("The zip code is not the city's. [Physical Address]", site.Page);
+
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT")));
+        }
+
+        [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {
             site.signIn("ADMIN", "Admin#2000");
