@@ -16,27 +16,30 @@ namespace Enterprise.Tests.EntMvc
         private readonly EntSite site = new EntSite(irp: true);
         private static string Today => DateTime.Today.ToString("MM/dd/yyyy");
 
-        public IRPPermitTests()
+        public IRPPermitTests() => customer(site, 500001);
+
+        /// <summary>A business customer of the agency (ACME TRUCKING), with its physical and mailing addresses.</summary>
+        internal static void customer(EntSite site, int can)
         {
-            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'F', 123456789, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 1, 'P', '100 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 2, 'M', 'PO BOX 9', 'COLUMBUS', 'OH', '43216', 'US', '2026-01-01', 'TEST');");
+            site.scalar("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'F', " + (can + 123000000) + ", 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", " + (can * 10 + 1) + ", 'P', '100 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", " + (can * 10 + 2) + ", 'M', 'PO BOX 9', 'COLUMBUS', 'OH', '43216', 'US', '2026-01-01', 'TEST');");
         }
 
         public void Dispose() => site.Dispose();
 
         /// <summary>The unladen weight permit's search by account; the details page it leads to.</summary>
-        private void details()
+        internal static void details(EntSite site, int can = 500001)
         {
             site.menu("IRPUNLADENWGTPERMIT");
-            site.post("IRPPermit/ProcessRequest/PERMITSEARCH", ("form_button_Name", "PROCEED"), ("AccountNo", "500001"));
+            site.post("IRPPermit/ProcessRequest/PERMITSEARCH", ("form_button_Name", "PROCEED"), ("AccountNo", can.ToString()));
             Assert.EndsWith("/IRPPermit/ProcessRequest/PermitIssuance", site.Location);
             Assert.Contains("ACME TRUCKING", site.Page);
         }
 
         /// <summary>The details of a permit for <paramref name="vin"/>, the fee row the page's fee grid gives, and Proceed.</summary>
-        private void proceed(string vin, string person)
+        internal static void proceed(EntSite site, string vin, string person)
         {
             string fees = site.grid("IRPPermit/PopulateFeesGrid", ("permitType", "UWT"), ("numOfPermits", "1"), ("isVendor", "false"));
             Assert.Contains("\"SrvFeeType\":\"UWT\"", fees);
@@ -47,10 +50,10 @@ namespace Enterprise.Tests.EntMvc
                 ("+FeeDetailRows[0].FeeAmount", amount), ("+FeeDetailRows[0].OriginalFeeAmount", amount), ("TotalAmtDue", amount));
         }
 
-        private void issue(string vin, string button)
+        internal static void issue(EntSite site, string vin, string button, int can = 500001)
         {
-            details();
-            proceed(vin, "JOHN DOE");
+            details(site, can);
+            proceed(site, vin, "JOHN DOE");
             Assert.Contains("is not registered in IRP", site.Text);       // IRPVEH398: no IRP vehicle has the VIN
             site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_VINOverride"));
             site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"));
@@ -62,9 +65,9 @@ namespace Enterprise.Tests.EntMvc
         public void Permits_issued_from_the_details_page_are_stored_invoiced_and_found_by_the_inquiry()
         {
             site.signIn("ADMIN", "Admin#2000");
-            issue("1HGCM82633A004352", "cmdProceed");
+            issue(site, "1HGCM82633A004352", "cmdProceed");
             Assert.EndsWith("/CartPayment/ProcessRequest/CART_PAYMENT", site.Location);
-            issue("2FTRX18W1XCA01234", "cmdAddtoEnt");
+            issue(site, "2FTRX18W1XCA01234", "cmdAddtoEnt");
 
             Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500001 AND PERMIT_TYPE = 'UWT' AND PERMIT_STATUS = 'A'")));
             Assert.Equal("2FTRX18W1XCA01234", site.scalar("SELECT VIN_ID FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1"));
@@ -83,7 +86,7 @@ namespace Enterprise.Tests.EntMvc
         public void A_permit_saved_to_be_paid_later_is_listed_in_progress_and_opened_again()
         {
             site.signIn("ADMIN", "Admin#2000");
-            issue("1HGCM82633A004352", "cmdAddtoEnt");
+            issue(site, "1HGCM82633A004352", "cmdAddtoEnt");
 
             site.menu("PERMIT_WIP");
             string wip = site.grid("IRPPermit/getGvWIPList", ("AccountNo", "500001"), ("PermitType", ""), ("PermitNo", ""), ("PreviousPermitNo", ""), ("PermitYear", ""), ("LegalName", ""));
@@ -99,8 +102,8 @@ namespace Enterprise.Tests.EntMvc
         public void A_permit_without_its_permitting_person_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
-            details();
-            proceed("1HGCM82633A004352", "");
+            details(site);
+            proceed(site, "1HGCM82633A004352", "");
 
             Assert.Contains("Enter a valid Permitting Person.", site.Text);
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT")));
@@ -110,7 +113,7 @@ namespace Enterprise.Tests.EntMvc
         public void The_handwritten_permit_report_of_a_day_without_handwritten_permits_says_so()
         {
             site.signIn("ADMIN", "Admin#2000");
-            issue("1HGCM82633A004352", "cmdAddtoEnt");                     // issued by the system, not by hand
+            issue(site, "1HGCM82633A004352", "cmdAddtoEnt");                     // issued by the system, not by hand
 
             site.menu("HandWrittenPermitReport");
             site.post("IRPPermit/ProcessRequest/HANDWRITTENPERMITREPORT", ("form_button_Name", "ButtonProceed"), ("IssuedFromDate", Today), ("IssuedToDate", Today),
