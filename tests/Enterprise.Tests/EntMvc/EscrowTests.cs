@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -110,6 +111,27 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_BOND")));
         }
 
+        [Fact]
+        public void A_cash_bond_is_deposited_as_escrow_of_its_bond_pay_type_and_goes_to_the_cart()
+        {
+            customer();
+            site.scalar("INSERT INTO dbo.MCS_BOND (UID1, CAN, BOND_NBR, BOND_TYPE, BOND_AMOUNT, BOND_STATUS, LICENSE_TYPE) VALUES (NEXT VALUE FOR dbo.SEQ_MCS_BOND__UID1, 1, 'CB-7', 'CSH', 1200.00, 'PST', 'IFTA')");
+            site.menu("BOND_DEPOSIT");
+            site.post("Payment/ProcessRequest/BondDeposit", ("form_button_Name", "PROCEED_BUTTON"), ("AccountNo", "1"), ("EscrowType", "UIBNDIFT"));
+            Assert.Contains("ACME TRUCKING", site.Text);
+            string grid = site.grid("Payment/getBondDepositGrid", ("AccountNo", "1"), ("LicenseType", "UIBNDIFT"), ("sColumns", "UID1"));
+            Assert.Contains("\"1\",\"1\",\"IFTA\",\"CASH BOND\",\"POSTED\",\"1200.00\"", grid);
+            Assert.Contains("\"aaData\":[]", site.grid("Payment/getBondDepositGrid", ("AccountNo", "1"), ("LicenseType", "UIBNDCNG"), ("sColumns", "UID1")));
+            string row = WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);
+            site.post("Payment/ProcessRequest/BondDeposit", ("form_button_Name", "SELECT_BUTTON"), ("grid_argument", row));
+            Assert.Contains("UIBNDIFT - IFTA BOND", site.Text);
+            site.post("Payment/ProcessRequest/BondDepositView", ("form_button_Name", "PROCEED_BUTTON"));
+
+            Assert.EndsWith("/CartPayment/ProcessRequest/CartPaymentView", site.Location);
+            Assert.Equal(1200.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIBNDIFT' AND ESCROW_STAT_IND = 'PND' AND APP_TYPE = 'IFTA'"));
+            Assert.Equal(1200.00m, site.scalar("SELECT I.INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_BOND B ON B.INV_ID = I.INVOICE_NBR WHERE B.UID1 = 1"));
+        }
+
         /// <summary>Escrow Deposit: an IRP escrow of 250.00 USD for account 1, confirmed.</summary>
         private void deposit()
         {
@@ -163,32 +185,79 @@ namespace Enterprise.Tests.EntMvc
     /// </summary>
     public class EscrowRefundTests
     {
-        [Fact]
-        public void A_refund_of_escrow_above_its_balance_is_refused_and_one_within_it_goes_for_approval()
+        /// <summary>An IRP escrow of 250.00 USD for account 500001 (allowed pre-payment, an IRP account), paid at the cart.</summary>
+        private static CashierProgram.Cashier escrow(CashierProgram program)
         {
-            using var program = new CashierProgram();
             program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
             CashierProgram.Cashier clerk = program.SignIn();
             clerk.Menu("ESCROW_DEPOSIT");
             clerk.Press("CONTINUE", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"), ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
             clerk.Press("Proceed");
             program.Execute("UPDATE dbo.MV_CUST_CR_ESCROW SET ESCROW_STAT_IND = 'AVL'");          // paid at the cart (the payment jobs)
+            return clerk;
+        }
 
+        /// <summary>Escrow To Refund: the account's available escrow picked in the grid, the refund's amount proceeded.</summary>
+        private static void refund(CashierProgram.Cashier clerk, string amount)
+        {
             clerk.Menu("ESCROW_REFUND");
             string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", "ALL"),
                 ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
-            Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\",\"250.00\"", grid);
+            Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\"", grid);
             string row = Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value;
             clerk.Menu("ESCROW_REFUND");
             clerk.Press("Submit", ("AccountNo", "500001"), ("grid_argument", row));
-            Assert.Equal("250.00", clerk.Field("CreditAvailable"));
+            clerk.Press("Proceed", ("RefundAmt", amount));
+        }
 
-            clerk.Press("Proceed", ("RefundAmt", "300.00"));
+        [Fact]
+        public void A_refund_of_escrow_above_its_balance_is_refused_and_one_within_it_goes_for_approval()
+        {
+            using var program = new CashierProgram();
+            CashierProgram.Cashier clerk = escrow(program);
+            refund(clerk, "300.00");
+            Assert.Equal("250.00", clerk.Field("CreditAvailable"));
             Assert.Contains("Refund Amt is more than the credit available.", clerk.Messages());
             clerk.Press("Proceed", ("RefundAmt", "100.00"));
             Assert.Contains(clerk.Messages(), m => m.EndsWith("The refund is sent for approval."));
             Assert.Equal(100.00m, program.Scalar("SELECT REFUND_M_USD FROM dbo.MCS_REFUND_TRANS WHERE REFUND_STATUS_IND = 'PEN' AND TRANS_TYPE_IND = 'PP'"));
             Assert.Equal(150.00m, program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE ESCROW_STAT_IND = 'AVL' AND ESCROW_REASON = 'REFUND'"));
+        }
+
+        [Fact]
+        public void Of_two_pending_refunds_one_is_approved_and_one_denied_with_its_reason()
+        {
+            using var program = new CashierProgram();
+            CashierProgram.Cashier clerk = escrow(program);
+            refund(clerk, "100.00");
+            refund(clerk, "50.00");
+            Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_REFUND_TRANS WHERE REFUND_STATUS_IND = 'PEN'")));
+
+            string grid = clerk.Post("/Refund/RefundApprovalFetchRecords", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("StartRecordNo", "0"), ("AppType", "I"),
+                ("RefStuts", "PEN"), ("AccountNo", "500001"), ("InvoiceNbrs", ""), ("InvoiceDate", ""), ("CaseNbr", ""), ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            string[][] rows = System.Text.Json.JsonDocument.Parse(grid).RootElement.GetProperty("aaData").EnumerateArray()
+                .Select(r => r.EnumerateArray().Select(c => c.GetString()).ToArray()).ToArray();
+            Assert.Equal(2, rows.Length);
+            Assert.All(rows, r => Assert.Equal(("500001", "PRE-PAID TO REFUND", "PEN"), (r[0], r[2], r[5])));
+            string approved = rows.Single(r => r[4] == "$100.00")[12], denied = rows.Single(r => r[4] == "$50.00")[12];
+
+            clerk.Menu("REFUND_APPROVAL");
+            clerk.Press("PROCEED", ("ApplicationType", "I"), ("RefundStatus", "PEN"), ("AccountNo", "500001"));
+            clerk.Press("REFUNDUPDATE");
+            Assert.Contains("Select a status for at least one refund.", clerk.Messages());
+            clerk.Press("REFUNDUPDATE", ("RefundGridRows[0].AccountNo", "500001"), ("RefundGridRows[0].RefundTransNo", approved), ("RefundGridRows[0].RefundStatus", "APP"), ("RefundGridRows[0].ReasonCode", "PREPAID"),
+                ("RefundGridRows[1].AccountNo", "500001"), ("RefundGridRows[1].RefundTransNo", denied), ("RefundGridRows[1].RefundStatus", "DEN"), ("RefundGridRows[1].DeniedReasonCode", "OWED"));
+            Assert.Contains("RefundApprovalView", clerk.Form().Item1);                   // the update to confirm
+            clerk.Press("PROCEED");
+
+            Assert.Contains("The refunds are updated.", clerk.Messages());
+            Assert.Equal("APP", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + approved));
+            Assert.Equal("PREPAID", program.Scalar("SELECT REASON_CD FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + approved));
+            Assert.Equal("DEN", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + denied));
+            Assert.Equal("OWED", program.Scalar("SELECT DEN_REASON_CD FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + denied));
+            Assert.Equal("ADMIN", program.Scalar("SELECT REFUND_APPV_USERID FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + denied));
+            // the escrow stays as the two refunds left it (250.00 - 100.00 - 50.00): neither the approval nor the denial moves it
+            Assert.Equal(100.00m, program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE ESCROW_STAT_IND = 'AVL'"));
         }
     }
 }

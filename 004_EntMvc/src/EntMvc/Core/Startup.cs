@@ -40,10 +40,13 @@ namespace EntMvc.Core
             app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "ENT");
             // The escrow descriptions (022's EscrowDepositDic and EscrowWithdesc, keyed by the escrow pay type) are the pay
             // types' descriptions of CD_PAY_TYPE, where the escrow and bond deposit pages list the same codes.
+            // The application of each escrow and bond pay type (EscrowWithApp, the bond deposit's) is 005's getOpenItemkey's.
+            var payment = container.Resolve<EntServiceLayer.Standard.Service.Impl.CommandService.PaymentCommandService>();
             foreach (var payType in container.Resolve<GenDataLayer.Standard.Dao.CdPayTypeDao>().getpayTypeDtos())
             {
                 Utility.Standard.Util.Constants.EscrowDepositDic[payType.PayType] = payType.PayTypeDesc;
                 Utility.Standard.Util.Constants.EscrowWithdescription.EscrowWithdesc[payType.PayType] = payType.PayTypeDesc;
+                Utility.Standard.Util.Constants.EscrowWithApp.EscrowWithApplication[payType.PayType] = payment.getOpenItemkey(payType.PayType);
             }
         }
 

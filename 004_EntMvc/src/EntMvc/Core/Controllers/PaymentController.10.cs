@@ -496,10 +496,10 @@ namespace EntMvc.Core.Controllers
             {
                 ModelState.Clear();
                 Utility.Standard.Util.AppErrors appError = new Utility.Standard.Util.AppErrors();
-                // The decrypted argument is read as "bondUid#can#amount#escrowType". Fewer than
-                // four '#'-separated parts throws.
+                // The decrypted argument is read as "bondUid, can, amount, escrowType", joined by
+                // CmndStrSep as getBondDepositGrid builds it. Fewer than four parts throws.
                 string arg = _ServiceUtil.getCelticDecryptionForUrl(model.grid_argument);
-                string[] arg_array = arg.Split('#');
+                string[] arg_array = arg.Split(Utility.Standard.Util.Constants.CmndStrSep);
 
                 int can = System.Convert.ToInt32(arg_array[1]);
                 string escrowType = arg_array[3];

@@ -74,6 +74,7 @@ namespace EntMvc.Core.Controllers
             }
             // Set before the model is passed on to build the invoice.
             model.DepositAmt = model.BondAmt;
+            model.USDDepositAmt = model.BondAmt;   // the invoice of a UI (USD) bond reads its amount here
             EntInvoiceDto entInvoiceDto = getEntInvoiceDto(webContext, model);
 
             _paymentCommandService.initPrePaidDeposit(mvCustCrEscrowDtoList, entInvoiceDto, webContext.ToSessionContext());
@@ -84,7 +85,7 @@ namespace EntMvc.Core.Controllers
 
             // Reads the first escrow row after initPrePaidDeposit has run on the same list. This
             // path needs a positive amount and a non-null row, because an empty list throws here.
-            mcsBondDto.InvId = Convert.ToInt32(mvCustCrEscrowDtoList[0].InvId);
+            mcsBondDto.InvId = Convert.ToInt32(mvCustCrEscrowDtoList[0].InvoiceId);   // initPrePaidDeposit sets the invoice under InvoiceId
             mcsBondDto.EscrowNo = mvCustCrEscrowDtoList[0].EscrowNbr;
 
             mcsBondDto.LastUpdTs = DateTime.Now;

@@ -1200,6 +1200,7 @@ namespace EntMvc.Core.Controllers
             {
                 a.RefundStatus = b.RefundStatus;
                 a.ReasonCode = b.ReasonCode;
+                a.DenReasonCD = b.DeniedReasonCode;
                 // A null admin-fee flag from the form is stored as false, and so is written as "N"
                 // below.
                 a.ApplyAdminFeeFlag = b.ApplyAdminFeeFlag.GetValueOrDefault();
