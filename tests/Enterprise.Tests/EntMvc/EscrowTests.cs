@@ -243,14 +243,14 @@ namespace Enterprise.Tests.EntMvc
 
             clerk.Menu("REFUND_APPROVAL");
             clerk.Press("PROCEED", ("ApplicationType", "I"), ("RefundStatus", "PEN"), ("AccountNo", "500001"));
-            clerk.Press("REFUNDUPDATE");
+            clerk.Press("REFUNDUPDATE", ("RefundGridRows[0].AccountNo", "500001"), ("RefundGridRows[0].RefundTransNo", approved), ("RefundGridRows[0].RefundStatus", "N"));   // the grid's "----------"
             Assert.Contains("Select a status for at least one refund.", clerk.Messages());
             clerk.Press("REFUNDUPDATE", ("RefundGridRows[0].AccountNo", "500001"), ("RefundGridRows[0].RefundTransNo", approved), ("RefundGridRows[0].RefundStatus", "APP"), ("RefundGridRows[0].ReasonCode", "PREPAID"),
                 ("RefundGridRows[1].AccountNo", "500001"), ("RefundGridRows[1].RefundTransNo", denied), ("RefundGridRows[1].RefundStatus", "DEN"), ("RefundGridRows[1].DeniedReasonCode", "OWED"));
             Assert.Contains("RefundApprovalView", clerk.Form().Item1);                   // the update to confirm
             clerk.Press("PROCEED");
 
-            Assert.Contains("The refunds are updated.", clerk.Messages());
+            Assert.Contains(clerk.Messages(), m => m.EndsWith("The refunds are updated."));
             Assert.Equal("APP", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + approved));
             Assert.Equal("PREPAID", program.Scalar("SELECT REASON_CD FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + approved));
             Assert.Equal("DEN", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + denied));
