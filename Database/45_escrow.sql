@@ -121,3 +121,40 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 4508, '2000-01-01', 'SYSTEM');
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 4508, '2000-01-01', 'SYSTEM');
 GO
+
+-- AAVT management (AavtManagementController): a jurisdiction's AAVT transmittal received and deposited, by transmittal
+-- month and batch (McsAavtDepositDaoSql); its menu item.
+CREATE TABLE dbo.MCS_AAVT_DEPOSIT (
+    UID1                   int           NOT NULL PRIMARY KEY,
+    JUR_CD                 char(2)       NOT NULL,
+    BATCH_NBR              smallint      NOT NULL,
+    TRANSMITTAL_FROM_DT    datetime      NOT NULL,
+    TRANSMITTAL_TO_DT      datetime      NOT NULL,
+    CHECK_NO               varchar(10)   NULL,
+    CHECK_RECIEVE_DT       datetime      NULL,
+    CHECK_AMT              decimal(14,2) NULL,
+    REG_PERC               decimal(5,2)  NULL,
+    FOREIGN_JUR_POST_DT    datetime      NULL,
+    TRANSMITTAL_RECIEVE_DT datetime      NULL,
+    TRANSMITTAL_AMT        decimal(14,2) NULL,
+    REG_AMT                decimal(14,2) NULL,
+    AAVT_AMT               decimal(14,2) NULL,
+    CREATE_TS              datetime      NULL,
+    CREATE_USERID          varchar(50)   NULL,
+    LAST_UPD_TS            datetime      NULL,
+    LAST_UPD_USERID        varchar(50)   NULL,
+    OFFICE_ID              varchar(10)   NULL,
+    WORKSTATION_ID         varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_AAVT_DEPOSIT__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(4509, 'AAVT_MANAGEMENT', 'AavtManagement;displayPage=Displayed_AavtManagement', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(4509, 'AAVT MANAGEMENT', 4, 4500, 9, 4509, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 4509, '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 4509, '2000-01-01', 'SYSTEM');
+GO

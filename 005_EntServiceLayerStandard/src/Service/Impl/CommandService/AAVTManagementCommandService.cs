@@ -7,6 +7,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
     public class AAVTManagementCommandService : EntServiceLayer.Standard.Service.ICommand.IAAVTManagementCommandService
     {
         private AppLogger logger = new AppLogger(typeof(AAVTManagementCommandService));
+        private readonly EntDataLayer.Standard.Dao.McsAavtDepositDao _McsAavtDepositDao;
+
+        public AAVTManagementCommandService(EntDataLayer.Standard.Dao.McsAavtDepositDao mcsAavtDepositDao)
+        {
+            _McsAavtDepositDao = mcsAavtDepositDao;
+        }
+
         /// <summary>
         /// Only stamps audit fields onto the given dto; nothing is written to storage here. Create
         /// and update times come from two separate DateTime.Now reads, so they can differ slightly.
@@ -23,6 +30,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 mcsAavtDepositDto.LastUpdUserid = UserId;
                 mcsAavtDepositDto.OfficeId = OfficeId;
                 mcsAavtDepositDto.WorkstationId = WorkstationId;
+                _McsAavtDepositDao.insertMcsAavtDepositDto(mcsAavtDepositDto);
 
             }
             catch (Exception e)

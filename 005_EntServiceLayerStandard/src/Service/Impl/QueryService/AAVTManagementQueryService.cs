@@ -14,6 +14,12 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
     public class AAVTManagementQueryService : IAAVTManagementQueryService
     {
         private AppLogger logger = new AppLogger(typeof(AAVTManagementQueryService));
+        private readonly McsAavtDepositDao _McsAavtDepositDao;
+
+        public AAVTManagementQueryService(McsAavtDepositDao mcsAavtDepositDao)
+        {
+            _McsAavtDepositDao = mcsAavtDepositDao;
+        }
 
         /// <summary>
         /// Method to Get McsAavtDepositDto
@@ -24,7 +30,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             AppErrors Error = new AppErrors();
             McsAavtDepositDto returnAavtDepositDto = null;
             try
-            {                
+            {
+                returnAavtDepositDto = _McsAavtDepositDao.getMcsAavtDepositDto(uid1);
                 returnAavtDepositDto.LastUpdUserid = AppUtil.TruncatedUserId(returnAavtDepositDto.LastUpdUserid);
                 returnAavtDepositDto.CreateUserid = AppUtil.TruncatedUserId(returnAavtDepositDto.CreateUserid);
 
@@ -47,6 +54,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             int count = 0;
             try
             {
+                count = _McsAavtDepositDao.getBatchNo(month, year, jur);
             }
             catch (Exception e)
             {
@@ -69,6 +77,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             DataSet DsAavt = null;
             try
             {
+                DsAavt = _McsAavtDepositDao.getDsAavtDepositFor(Params, currentindex, sortExpression, sortDirection, count, ref totalCount);
             }
             catch (Exception e)
             {

@@ -1,0 +1,57 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// 004's AAVT management from the menu (EntSite: the stand-in and the app's own start): a jurisdiction's AAVT
+    /// transmittal entered, confirmed and saved; the period's deposits listed; the next batch of the month.
+    /// </summary>
+    [Collection("EntMvc host")]
+    public class AavtTests : IDisposable
+    {
+        private readonly EntSite site = new EntSite();
+
+        public void Dispose() => site.Dispose();
+
+        private static readonly DateTime today = DateTime.Today;
+        private static string date(DateTime d) => d.ToString("MM/dd/yyyy");
+        private static readonly string from = date(new DateTime(today.Year, today.Month, 1)), to = date(new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month)));
+
+        private void enter(string check, string aavt)
+        {
+            site.post("AavtManagement/ProcessRequest/Displayed_AavtManagement", ("form_button_Name", "Proceed"), ("Jur", "AL"), ("TransPerFormDate", from), ("TransPerToDate", to),
+                ("BatchNo", "1"), ("CheckNo", check), ("DateCheckRec", date(today)), ("CheckAmt", "1000.00"), ("RegPerc", "50"), ("ForJurPostDate", date(today)),
+                ("DateTransRec", date(today)), ("TransAmt", "1000.00"), ("RegAmt", "500.00"), ("AavtAmt", aavt));
+        }
+
+        [Fact]
+        public void An_aavt_transmittal_is_saved_and_listed_for_its_period_and_the_next_batch_of_the_month_follows_it()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AAVT_MANAGEMENT");
+            Assert.Contains("Enter the AAVT transmittal received", site.Text);
+            enter("CK100", "400.00");
+            Assert.Contains("Displayed_AavtManagementView", site.Page);                   // the confirmation
+            site.post("AavtManagement/ProcessRequest/Displayed_AavtManagementView", ("form_button_Name", "Proceed"));
+
+            Assert.Contains("The AAVT deposit is saved.", site.Text);
+            Assert.Equal(400.00m, site.scalar("SELECT AAVT_AMT FROM dbo.MCS_AAVT_DEPOSIT WHERE JUR_CD = 'AL' AND BATCH_NBR = 1 AND CHECK_NO = 'CK100' AND CREATE_USERID = 'ADMIN'"));
+            (string, string)[] period(string jur) => new[] { ("Jur", jur), ("TransPerFormDate", from), ("TransPerToDate", to), ("sColumns", ",JUR_CD,BATCH_NBR"), ("iSortCol_0", "1") };
+            Assert.Contains("\"AL\",\"1\",\"CK100\"", site.grid("AavtManagement/getAavtDepositList", period("AL")));
+            Assert.Contains("\"aaData\":[]", site.grid("AavtManagement/getAavtDepositList", period("AZ")));
+            site.get("AavtManagement/setBatchNumber?param=AL%23" + Uri.EscapeDataString(from));
+            Assert.Contains("\"BatNo\":\"2\"", site.Page);
+        }
+
+        [Fact]
+        public void An_aavt_amount_above_the_check_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AAVT_MANAGEMENT");
+            enter("CK100", "1500.00");
+            Assert.Contains("AAVT Amount cannot be more than the Check Amount.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_AAVT_DEPOSIT")));
+        }
+    }
+}
