@@ -186,7 +186,7 @@ namespace Enterprise.Tests.EntMvc
     public class EscrowRefundTests
     {
         /// <summary>An IRP escrow of 250.00 USD for account 500001 (allowed pre-payment, an IRP account), paid at the cart.</summary>
-        private static CashierProgram.Cashier escrow(CashierProgram program)
+        internal static CashierProgram.Cashier escrow(CashierProgram program)
         {
             program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
             CashierProgram.Cashier clerk = program.SignIn();
@@ -198,7 +198,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>Escrow To Refund: the account's available escrow picked in the grid, the refund's amount proceeded.</summary>
-        private static void refund(CashierProgram.Cashier clerk, string amount)
+        internal static void refund(CashierProgram.Cashier clerk, string amount)
         {
             clerk.Menu("ESCROW_REFUND");
             string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", "ALL"),
