@@ -893,6 +893,47 @@ CREATE TABLE coo.CD_PERMIT_FEE_TYPE (
 );
 GO
 
+-- The fee types ODOWConstants.FeeTypePD names (fixed fees, FEE_OPR 'F'); billing shows each fee under its description.
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (BASE_JUR, FEE_TYPE, FEE_OPR, FEE_DESC_E, FEE_DESC_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'AFE', 'F', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
+('', 'AFF', 'F', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
+('', 'AMF', 'F', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
+('', 'HPT', 'F', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
+('', 'NPF', 'F', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
+('', 'NFP', 'F', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'ODF', 'F', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
+('', 'RFF', 'F', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RNF', 'F', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RLF', 'F', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'RPF', 'F', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RFP', 'F', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'VCF', 'F', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
+('', 'ADJ', 'F', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
+('', 'TXF', 'F', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
+GO
+
+-- A permit definition's fee logic (PermitDefFeeDaoSql): per fee type, a fixed admin fee or a calculation.
+CREATE TABLE coo.MCS_PERMIT_DEF_FEE (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    FEE_TYPE                VARCHAR(10)    NOT NULL,
+    FEE_CAL_LOGIC           VARCHAR(4000)  NULL,
+    DEF_FEE_EFF_DT          DATETIME       NULL,
+    DEF_FEE_EXP_DT          DATETIME       NULL,
+    ADM_FEE                 DECIMAL(12,2)  NULL,
+    FORMULA_FEE             DECIMAL(12,2)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+-- The new-permit fee of the two permit types (billing charges a new application its NPF).
+INSERT INTO coo.MCS_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FEE_CAL_LOGIC, DEF_FEE_EFF_DT, DEF_FEE_EXP_DT, ADM_FEE, FORMULA_FEE, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'SN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 45.00, 0, '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 250.00, 0, '2000-01-01', 'SYSTEM');
+GO
+
 -- The route numbers automated routing's saved routes take (McsPermitRouteDaoSql.getRouteUID reads the column "seq").
 CREATE SEQUENCE coo.PERMIT_ROUTE_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
 GO

@@ -133,20 +133,51 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "SELECT SUM(a.REQ_WGT_PER_AXLE) FROM coo.MCS_PERMIT_AXLE_WGT a JOIN coo.MCS_PERMIT_ODOW_LOAD_DIM l ON l.AXLE_UID = a.AXLE_UID " +
                 "JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.LD_UID = l.LD_UID WHERE s.ACCOUNT_NBR = 7004")));
 
-            // The browser posts the hand-on form to routing's entry, which names the automated routing page.
-            string action = WebUtility.HtmlDecode(Regex.Match(handOn, "<form target=\"_parent\" name=\"form1\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value);
-            Assert.Contains("/RoutingWebApp/RoutingMain.aspx?MCSToken=", action);
-            string communication = Regex.Match(handOn, "<input name=\"communicationString\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            string routingUrl;
             var routing = new PermitSite.Visit();
-            string main = PermitSite.Body(site.Get(action, routing, "communicationString=" + Uri.EscapeDataString(communication)));
-            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
-            string page = PermitSite.Body(site.Get(action.Substring(0, action.IndexOf("RoutingMain.aspx")) + "AutomatedRouting/Routing.aspx", routing));
+            string page = OpenAutomatedRouting(handOn, routing, out routingUrl);
             string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7004"));
             Assert.Contains("value=\"WESTERN RIGGING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", page);
             Assert.Contains("value=\"" + application + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtApplicationNo\"", page);
             Assert.Contains("transactionType=NEW PERMIT;", page);
             Assert.Contains(";permitAccountNbr=7004;permitCd=SN01;", page);
             Assert.Contains(";weight=23000;", page);
+        }
+
+        /// <summary>The browser posts the hand-on form to routing's entry, which names the automated routing page: that page.</summary>
+        string OpenAutomatedRouting(string handOn, PermitSite.Visit routing, out string routingUrl)
+        {
+            string action = WebUtility.HtmlDecode(Regex.Match(handOn, "<form target=\"_parent\" name=\"form1\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value);
+            Assert.Contains("/RoutingWebApp/RoutingMain.aspx?MCSToken=", action);
+            string communication = Regex.Match(handOn, "<input name=\"communicationString\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            string main = PermitSite.Body(site.Get(action, routing, "communicationString=" + Uri.EscapeDataString(communication)));
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            routingUrl = action.Substring(0, action.IndexOf("RoutingMain.aspx")) + "AutomatedRouting/Routing.aspx";
+            return PermitSite.Body(site.Get(routingUrl, routing));
+        }
+
+        [Fact]
+        public void TheSingleTripsRouteProceedsToItsConditions()
+        {
+            var visit = ClerkAtPermitDetails(7008, "RIVERSIDE HAULING", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
+
+            // Proceed as the browser posts it: the page's hidden fields and its checked radio buttons.
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            Assert.Equal(6, checkedRadios.Count); // the routing mode (automated), no border crossing, no ETR
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnProceed", "Proceed" });
+            var proceed = site.PostBack(routingUrl, routing, page, checkedRadios.ToArray());
+            Assert.Equal(HttpStatusCode.OK, proceed.StatusCode);
+
+            // Routing hands the application back to the permit site, at its conditions step.
+            string action = WebUtility.HtmlDecode(Regex.Match(PermitSite.Body(proceed), "action=\"([^\"]*/PermitWebApp/ODOWEnterprise.aspx\\?MCSToken=[^\"]*)\"").Groups[1].Value);
+            var back = site.Get(action, visit);
+            Assert.EndsWith("/PermitWebApp/Permit/PermitConditions.aspx", back.Headers["Location"]);
+            back.Close();
         }
 
         [Fact]
@@ -172,6 +203,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7005"));
             Assert.Contains("value=\"NORTHERN LIFTS\" name=\"ctl00$MainContent$txtLegalName\"", bill);
             Assert.Contains("value=\"" + application + "\" name=\"ctl00$MainContent$txtApplicationNo\"", bill);
+            // The new-permit fee of the annual type's definition (MCS_PERMIT_DEF_FEE), and the total due.
+            Assert.Contains(">NPF</span>", bill);
+            Assert.Contains("<td>NEW PERMIT</td>", bill);
+            Assert.Contains("value=\"250.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
         }
 
         [Fact]

@@ -28,26 +28,23 @@ namespace WebApp.Billing
             }
             ODPermitDto permitDto = odowServiceLocator.getPermitService().getPermitDto(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, context.PermitMm);
             int identicalPermits = (permitDto == null || permitDto.IdenticalPermits == 0) ? 1 : permitDto.IdenticalPermits;
-            DateTime effDate = (permitDto == null || permitDto.PermitEffDT == DateTime.MinValue) ? DateTime.Today : permitDto.PermitEffDT;
 
-            ODFeeDto[] fees = odowServiceLocator.getODFeeService().calculateFee(context, ODOWSettings.BaseJuris, effDate);
-            if (fees == null)
-            {
-                return rows;
-            }
-            foreach (ODFeeDto fee in fees)
+            // The fees of the permit's definition (its fee logic: one admin fee per fee type, NPF, AMF, RNF, ...,
+            // which fillFeeDetailsGrid then narrows to the supplement's type, the delivery fee and the tax).
+            List<PermitDefFeeDto> fees = odowServiceLocator.getPermitDefFeeService().getPermitDefFeeDtoList(ODOWSettings.BaseJuris, context.PermitCd, context.PermitSeqNbr);
+            foreach (PermitDefFeeDto fee in fees)
             {
                 ODSuppFeeDto row = new ODSuppFeeDto();
                 row.PermitCode = context.PermitCd;
-                row.Adm_FeeType = fee.AdminFeeType;
-                row.FeeType = fee.AdminFeeType;
-                row.Ori_FeeAmount = Convert.ToDecimal(fee.AdminFeeM);
-                row.Adm_FeeAmount = Convert.ToDecimal(fee.AdminFeeM) * identicalPermits;
+                row.Adm_FeeType = fee.FeeType;
+                row.FeeType = fee.FeeType;
+                row.Ori_FeeAmount = fee.AdminFee;
+                row.Adm_FeeAmount = fee.AdminFee * identicalPermits;
                 row.FeeAmount = row.Adm_FeeAmount;
                 row.IdenticalPermits = identicalPermits;
                 row.WaiverF = Constants.NO;
                 row.Waiveflag = false;
-                CdPermitFeeTypeDto feeType = odowServiceLocator.getPermitDefFeeService().getCdPermitFeeTypeDto(fee.AdminFeeType.Trim());
+                CdPermitFeeTypeDto feeType = odowServiceLocator.getPermitDefFeeService().getCdPermitFeeTypeDto(fee.FeeType.Trim());
                 if (feeType != null)
                 {
                     row.Fee_Description = StringUtil.equalsIgnoreCase(context.UserLanguagePref, Constants.LanguagePreferences.FRENCH) ? feeType.FeeDescF : feeType.FeeDescE;
