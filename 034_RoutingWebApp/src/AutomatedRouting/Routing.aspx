@@ -14,7 +14,7 @@
 <asp:TextBox ID="txtOOverallHight" runat="server" ReadOnly="true" />
 <asp:TextBox ID="txtlblOverLength" runat="server" ReadOnly="true" />
 <asp:TextBox ID="txtlblOverallWeight" runat="server" ReadOnly="true" />
-<asp:RadioButton ID="rdAutomated" runat="server" GroupName="mode" AutoPostBack="true" OnCheckedChanged="btnAutomated_Click" />
+<asp:RadioButton ID="rdAutomated" runat="server" GroupName="mode" Checked="true" AutoPostBack="true" OnCheckedChanged="btnAutomated_Click" />
 <asp:RadioButton ID="rdManual" runat="server" GroupName="mode" AutoPostBack="true" OnCheckedChanged="btnManual_Click" />
 <asp:TextBox ID="txtTotalDistance" runat="server" />
 <asp:TextBox ID="txtRoutingDetails" runat="server" />
