@@ -139,6 +139,30 @@ namespace GenServiceLayer.Util
         }
 
         /// <summary>
+        /// A token is in its window when its two times, read in one form, hold now. The permit applications write
+        /// them day first (AppUtil.DateTimeToString), the form StringUtil.ConvertToDateTime reads; the Enterprise
+        /// application (004) writes them in its base jurisdiction's form, month first for a US one
+        /// (MM/dd/yyyy hh:mm:ss tt).
+        /// </summary>
+        private static bool isInTokenWindow(string validFrom, string validTo)
+        {
+            Func<string, DateTime>[] readings = { t => StringUtil.ConvertToDateTime(t),
+                t => DateTime.ParseExact((t ?? "").Trim(), "MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) };
+            foreach (Func<string, DateTime> read in readings)
+            {
+                try
+                {
+                    if (read(validFrom) <= DateTime.Now && read(validTo) >= DateTime.Now)
+                        return true;
+                }
+                catch (FormatException)
+                {
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Loads the session saved by RedirectBydb from the MCSToken query value and makes it
         /// current. It ends the response with a redirect to the timeout page when the token is
         /// missing or outside its window.
@@ -165,7 +189,7 @@ namespace GenServiceLayer.Util
                 // The session is installed even when the window check then fails.
                 UtilSettings.SessionContext = s;
 
-                if (StringUtil.ConvertToDateTime(s.tokenValidfromTime) <= DateTime.Now && StringUtil.ConvertToDateTime(s.tokenValidToTime) >= DateTime.Now)
+                if (isInTokenWindow(s.tokenValidfromTime, s.tokenValidToTime))
                 {
 
                     // A valid token is deleted on first use, so it cannot be replayed.

@@ -29,6 +29,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void AUserHandedOnBy004WithItsTokenTimesMonthFirstLandsOnThePermitHome()
+        {
+            // 004 with a US base jurisdiction writes the token's window as MM/dd/yyyy hh:mm:ss tt (022's StringUtil).
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ENTCLERK", null, "MM/dd/yyyy hh:mm:ss tt"), new PermitSite.Visit());
+            Assert.Equal(HttpStatusCode.Found, entry.StatusCode);
+            Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", entry.Headers["Location"]);
+            entry.Close();
+
+            // A token whose window has passed, in the same form, is refused.
+            var expired = new PermitSite.Visit();
+            string body = PermitSite.Body(site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("LATECLERK", null, "MM/dd/yyyy hh:mm:ss tt", -10), expired));
+            Assert.Contains("/Enterprise/GeneralPublic/ProcessRequest/TimeOut';</script>", body);
+        }
+
+        [Fact]
         public void AVisitWithoutSignInIsSentToTheTimeOutPage()
         {
             string body = PermitSite.Body(site.Get("ODOW_Default.aspx", new PermitSite.Visit()));

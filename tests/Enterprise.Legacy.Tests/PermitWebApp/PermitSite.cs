@@ -101,7 +101,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
         /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
         /// </summary>
-        public string HandOn(string userId, string irpFunction = null)
+        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0)
         {
             var context = new global::GenUtil.Util.SessionContext();
             context.UserId = userId;
@@ -111,6 +111,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             if (irpFunction != null) context.IrpFunction = irpFunction;
             context.tokenValidfromTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
             context.tokenValidToTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
+            if (timeFormat != null) // the times as another application writes them
+            {
+                context.tokenValidfromTime = DateTime.Now.AddMinutes(shiftMinutes - 1).ToString(timeFormat, System.Globalization.CultureInfo.InvariantCulture);
+                context.tokenValidToTime = DateTime.Now.AddMinutes(shiftMinutes + 5).ToString(timeFormat, System.Globalization.CultureInfo.InvariantCulture);
+            }
             string token = userId + DateTime.Now.ToString("MMddyyHHmmssff");
             Sql("INSERT INTO dbo.MCS_SESSION_SERIALIZE (SESSION, USER_TOKEN) VALUES (@s, @t)",
                 "@s", global::GenUtil.Util.SerializationUtil.JsonSerializeObject(context), "@t", token);
