@@ -749,6 +749,14 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('PMTTRNS', 'VCE', 'NEW REQUEST',    'NOUVELLE DEMANDE',     '2000-01-01', 'SYSTEM');
 GO
 
+-- The delivery methods billing offers (ODELVMTH: electronic, pick-up, courier, mail, the codes its handlers switch on).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ODELVMTH', 'E', 'ELECTRONIC', 'ELECTRONIQUE', '2000-01-01', 'SYSTEM'),
+('ODELVMTH', 'P', 'PICK UP',    'RAMASSAGE',    '2000-01-01', 'SYSTEM'),
+('ODELVMTH', 'C', 'COURIER',    'MESSAGERIE',   '2000-01-01', 'SYSTEM'),
+('ODELVMTH', 'M', 'MAIL',       'COURRIER',     '2000-01-01', 'SYSTEM');
+GO
+
 -- The application statuses (OOAPPSTS, ODOWConstants.ApplicationStatus's codes) the application's views show.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('OOAPPSTS', 'A',  'APPROVED',      'APPROUVEE',     '2000-01-01', 'SYSTEM'),
