@@ -951,3 +951,113 @@ BEGIN
     SELECT NEXT VALUE FOR coo.PERMIT_ROUTE_UID_SEQ AS seq;
 END
 GO
+
+-- The approval work queue an application goes into when billed (ODWorkQueueDaoSql): one row per queue entry and cycle.
+CREATE TABLE coo.MCS_WORK_QUEUE (
+    QUEUE_ID                INT            NOT NULL,
+    ACCOUNT_NBR             INT            NULL,
+    QUEUE_TYPE              VARCHAR(50)    NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    ALT_INDEX_TYPE          VARCHAR(50)    NULL,
+    ALTERNATIVE_INDEX       VARCHAR(50)    NULL,
+    QUEUE_AGENT             VARCHAR(30)    NULL,
+    QUEUE_PRIORITY          INT            NULL,
+    DUE_DATE                DATETIME       NULL,
+    DUE_TIME                TIME           NULL,
+    QUEUE_RECEIPT_ACK       VARCHAR(10)    NULL,
+    WORKSTATION_ID          VARCHAR(30)    NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    QUEUE_CYCLE             INT            NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    APPLICATION_NBR         INT            NULL,
+    PERMIT_NBR              VARCHAR(30)    NULL,
+    VCE_FILE_NBR            VARCHAR(30)    NULL,
+    SRVC_LOC_ID             VARCHAR(10)    NULL,
+    FINAL_DISPOSITION_TS    DATETIME       NULL,
+    FR_INTERNAL_USER_F      VARCHAR(1)     NULL,
+    QUEUE_HOLD_DAYS         INT            NULL,
+    MCS_PRMT_JSON_UID       INT            NULL,
+    IS_MODIFIED             VARCHAR(1)     NULL
+);
+GO
+CREATE SEQUENCE coo.PERMIT_QUEUE_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+-- The next queue id (GetMaxQueueId reads the column "seq").
+CREATE PROCEDURE coo.PERMIT_MAX_QUEUE_ID_SEQ_NBR
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_QUEUE_ID_SEQ AS seq;
+END
+GO
+
+-- The application's summary as queued (McsPrmtJSonDataDaoSql), compared when it is queued again.
+CREATE SEQUENCE coo.SEQ_MCS_PRMT_JSON_DATA__UID1 AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE coo.MCS_PRMT_JSON_DATA (
+    UID1                    INT            NOT NULL PRIMARY KEY,
+    JSON_DATA               VARCHAR(MAX)   NULL,
+    MODULE                  VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    WORKSTATION_ID          VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- Why an application was queued (McsWorkQueueReasonsDaoSql).
+CREATE TABLE coo.MCS_WORK_QUEUE_REASONS (
+    QUEUE_ID                INT            NOT NULL,
+    REASON_UID              INT            NOT NULL,
+    REASON_EN_TEXT          VARCHAR(4000)  NULL,
+    REASON_FR_TEXT          VARCHAR(4000)  NULL,
+    REASON_VALUE            VARCHAR(100)   NULL,
+    REASON_SEQ_NBR          INT            NULL,
+    CREATE_TS               DATETIME       NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- Who a queue entry is assigned to (McsWorkQueueAssignDaoSql): approval order 0 the primary assignment.
+CREATE TABLE coo.MCS_WORK_QUEUE_ASSIGN (
+    QUEUE_ID                INT            NOT NULL,
+    ASSIGN_ID               INT            NOT NULL,
+    ASSIGN_TO_USER          VARCHAR(30)    NULL,
+    ASSIGN_TO_GROUP         VARCHAR(50)    NULL,
+    SRVC_LOC_ID             VARCHAR(10)    NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    COMMENT_NBR             INT            NULL,
+    APPROVAL_ORDER          INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- The notices a queue entry raises (ODQueueNotificationDaoSql).
+CREATE TABLE coo.MCS_QUEUE_NOTIFICATION (
+    NOTIFICATION_ID             INT            NOT NULL,
+    QUEUE_UID                   INT            NULL,
+    USER_ID                     VARCHAR(30)    NULL,
+    USER_NAME                   VARCHAR(100)   NULL,
+    NOTIFICATION_TYPE           VARCHAR(10)    NULL,
+    NOTIFICATION_DATE           DATETIME       NULL,
+    ALERT_NOTIFICATION_RECEIPT  VARCHAR(10)    NULL,
+    EMAIL_ID                    VARCHAR(200)   NULL,
+    WORKSTATION_ID              VARCHAR(30)    NULL,
+    CREATE_USERID               VARCHAR(30)    NULL,
+    CREATE_TS                   DATETIME       NULL,
+    LAST_UPD_TS                 DATETIME       NULL,
+    LAST_UPD_USERID             VARCHAR(30)    NULL,
+    OFFICE_ID                   VARCHAR(10)    NULL
+);
+GO
