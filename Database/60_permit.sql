@@ -1061,3 +1061,52 @@ CREATE TABLE coo.MCS_QUEUE_NOTIFICATION (
     OFFICE_ID                   VARCHAR(10)    NULL
 );
 GO
+
+-- The conditions catalogue (McsPermitConditionsDaoSql), by condition and version; a permit definition's conditions
+-- link to it (MCS_PERMIT_COND_LNK_DEF).
+CREATE TABLE coo.MCS_PERMIT_CONDITIONS (
+    COND_ID                 INT            NOT NULL,
+    COND_VERSION            INT            NOT NULL,
+    EN_TEXT                 VARCHAR(4000)  NULL,
+    FR_TEXT                 VARCHAR(4000)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    MANUAL_EDIT             VARCHAR(1)     NULL,
+    NOTES                   VARCHAR(4000)  NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CATEGORY                VARCHAR(10)    NULL,
+    VARIABLE_F              VARCHAR(1)     NULL,
+    REFER_COND_F            VARCHAR(1)     NULL,
+    PRISM_COND_ID           VARCHAR(30)    NULL,
+    CND_CATEGORY            VARCHAR(30)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_CONDITIONS PRIMARY KEY (COND_ID, COND_VERSION)
+);
+GO
+
+-- An application's conditions as applied (McsPermitOdowCondDaoSql), per supplement, condition and version.
+CREATE TABLE coo.MCS_PERMIT_ODOW_COND (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 SMALLINT       NOT NULL,
+    COND_ID                 INT            NOT NULL,
+    COND_VERSION            INT            NOT NULL,
+    COND_UID                INT            NOT NULL,
+    CATEGORY                VARCHAR(10)    NULL,
+    EN_TEXT                 VARCHAR(4000)  NULL,
+    FR_TEXT                 VARCHAR(4000)  NULL,
+    ESCORT_TYPE             VARCHAR(10)    NULL,
+    COND_APPLY_F            VARCHAR(1)     NULL,
+    WEIGHT_TYPE             VARCHAR(10)    NULL,
+    NOTES                   VARCHAR(4000)  NULL,
+    PRISM_COND_ID           VARCHAR(30)    NULL,
+    CND_CATEGORY            VARCHAR(30)    NULL,
+    ROW_SEQ_NBR             INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
