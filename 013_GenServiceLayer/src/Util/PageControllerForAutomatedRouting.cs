@@ -123,7 +123,7 @@ namespace GenServiceLayer.Util
                     RemotePost redirectPermitCondtion = new RemotePost();
                     context.tokenValidfromTime = AppUtil.DateTimeToString(DateTime.Now);
                     context.tokenValidToTime = AppUtil.DateTimeToString(DateTime.Now.AddSeconds(UtilSettings.RequestTimeOut));
-                    context.IrpFunction = "PERMIT_CONDITIONS";
+                    context.IrpFunction = "FORWARD_TO_PERMIT_CONDITIONS";
                     context.ApplicationType = "O/O";
                     context.ScriptToOpenActiveXForCredential = null;
                     Base64Encoder encoderPermitCondition = new Base64Encoder();
