@@ -383,7 +383,8 @@ GO
 -- script already gave kept: customer status (MastersStatusCodes.AccStatusDescription), registrant/customer type (I an
 -- individual, B a business), the parent number's kind (PARENT_RIN_IND C a CVOR, R a RIN), carrier type (C needs a USDOT
 -- number, R may not have one), the TIN's kind (EntityType), the credential language (E/F), documents' status, override
--- reasons, the self-registration queue's status/applicant/request, yes and no.
+-- reasons, the self-registration queue's status, applicant (ClientType's Customer/ServiceProvider, as the queue's grid and
+-- filter name them) and request (C, A, S: the queue's filter), yes and no.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT v.TABLE_NAME, v.TABLE_CD, v.TABLE_E, v.TABLE_E, '2000-01-01', '2000-01-01', 'SYSTEM'
 FROM (
@@ -410,10 +411,11 @@ FROM (
     UNION ALL SELECT 'SRAPPSTS', 'P', 'PENDING'
     UNION ALL SELECT 'SRAPPSTS', 'A', 'APPROVED'
     UNION ALL SELECT 'SRAPPSTS', 'R', 'REJECTED'
-    UNION ALL SELECT 'APPLIEDBYTP', 'C', 'CUSTOMER'
-    UNION ALL SELECT 'APPLIEDBYTP', 'S', 'SERVICE PROVIDER'
-    UNION ALL SELECT 'REQFOR', '1', 'CUSTOMER'
-    UNION ALL SELECT 'REQFOR', '2', 'IRP ACCOUNT'
+    UNION ALL SELECT 'APPLIEDBYTP', 'Customer', 'CUSTOMER'
+    UNION ALL SELECT 'APPLIEDBYTP', 'ServiceProvider', 'SERVICE PROVIDER'
+    UNION ALL SELECT 'REQFOR', 'C', 'CUSTOMER'
+    UNION ALL SELECT 'REQFOR', 'A', 'ACCOUNT'
+    UNION ALL SELECT 'REQFOR', 'S', 'SERVICE PROVIDER'
     UNION ALL SELECT 'YES&NO', 'Y', 'YES'
     UNION ALL SELECT 'YES&NO', 'N', 'NO'
 ) AS v
@@ -451,6 +453,47 @@ SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 25
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2501 AND 2509;
+GO
+
+-- The client select of a web user or service provider (ClientSelectController: the customers whose fleets or permits
+-- report through him, EntClientDaoSql.getReportingServiceCustomers), a card of the Enterprise home page for the web
+-- users' role; the administrator gets it too.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2510, 'CLIENT_SELECT', 'ClientSelect;displayPage=ClientSelect', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2510, 'CLIENT',        3, 11,   4, NULL, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(2511, 'CLIENT SELECT', 4, 2510, 1, 2510, 'ENT', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT R.ROLE_ID, T.TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE R, dbo.CD_TAB T WHERE R.ROLE_ID IN (1, 2) AND T.TAB_ID IN (2510, 2511);
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT ROLE_ID, 2510, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE WHERE ROLE_ID IN (1, 2);
+GO
+
+-- The service providers of the client select's union beside the IRP fleets' (MCS_IR_FL.SRVC_PRVDR_ID): an IFTA fleet's
+-- (its CAN) and a permit account's (024 McsPermitSrvcProviderDaoSql, versioned by UID, under the permit schema).
+CREATE TABLE dbo.MCS_IF_FL (
+    CAN              int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    SRVC_PRVDR_ID    int           NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+CREATE TABLE coo.MCS_PERMIT_SRVC_PROVIDER (
+    ACCOUNT_NBR       int          NOT NULL,
+    UID               int          NOT NULL,
+    SRVC_PRVDR_ID     int          NULL,
+    PWR_OF_ATTORNEY_F char(1)      NULL,
+    SPROVIDER_EFF_DT  datetime     NULL,
+    SPROVIDER_EXP_DT  datetime     NULL,
+    LAST_UPD_TS       datetime     NULL,
+    LAST_UPD_USERID   varchar(50)  NULL,
+    OFFICE_ID         varchar(10)  NULL
+);
 GO
 
 -- Documents (010 McsDocumentDaoSql, McsDocumentRelIrpDaoSql): a document kept in the document system (DOC_REF_NBR),
@@ -579,5 +622,37 @@ CREATE TABLE dbo.MCS_IR_PRISM_VEH (
     LAST_UPD_TS         datetime      NULL,
     LAST_UPD_USERID     varchar(50)   NULL,
     WORKSTATION_ID      varchar(50)   NULL
+);
+GO
+
+-- The cities and their postal codes (010 CdCityDaoSql, CdPostalCityDaoSql): with AddressValidationType N, a customer's
+-- address in the base jurisdiction is checked against them (CRS create and update: CodeTableQueryService
+-- checkZipAndCityValidity, ENTCLT131 when the zip is not the city's). The agency's list; none given here.
+CREATE TABLE dbo.CD_CITY (
+    CITY_CD_UID      int           NOT NULL,
+    CITY             varchar(50)   NOT NULL,
+    JUR              char(2)       NULL,
+    CD_EFF_DT        datetime      NOT NULL,
+    CD_EXP_DT        datetime      NULL,
+    LAT              decimal(10,6) NULL,
+    LON              decimal(10,6) NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.CD_POSTAL_CITY (
+    CITY_CD_UID      int           NOT NULL,
+    POSTAL_CD        varchar(10)   NOT NULL,
+    JUR              char(2)       NULL,
+    CNTY_CD          int           NULL,
+    CD_EFF_DT        datetime      NOT NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
 );
 GO
