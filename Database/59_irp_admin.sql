@@ -3,7 +3,7 @@
 -- clearing house data load, the CJIN request and the RMS activity.
 
 -- Code-table rows: the IRP batch codes (IRPBatchProcessCode; the inquiry lists the runs whose code is one of them)
--- and the agencies of the inquiry (RFNDTYPE: I loads the IRP batch codes, A the audit ones).
+-- and the audit agency of the inquiry (RFNDTYPE A loads the audit batch codes; I, the IRP ones, is 45_escrow.sql's).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('IRPBATCH', 'CARRIER_STATUS_CHECK_REPORT', 'CARRIER STATUS CHECK REPORT', 'CARRIER STATUS CHECK REPORT', '2000-01-01', 'SYSTEM'),
  ('IRPBATCH', 'CLOSE_NON_RENEWED_FLEETS', 'CLOSE NON RENEWED FLEETS', 'CLOSE NON RENEWED FLEETS', '2000-01-01', 'SYSTEM'),
@@ -20,7 +20,6 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
  ('IRPBATCH', 'TITLE_STATUS_CHECK_REPORT', 'TITLE STATUS CHECK REPORT', 'TITLE STATUS CHECK REPORT', '2000-01-01', 'SYSTEM'),
  ('IRPBATCH', 'TRANSMITTAL', 'TRANSMITTAL', 'TRANSMITTAL', '2000-01-01', 'SYSTEM'),
  ('IRPBATCH', 'VEHICLE_SAFETY_CHECK', 'VEHICLE SAFETY CHECK', 'VEHICLE SAFETY CHECK', '2000-01-01', 'SYSTEM'),
- ('RFNDTYPE', 'I', 'IRP', 'IRP', '2000-01-01', 'SYSTEM'),
  ('RFNDTYPE', 'A', 'AUDIT', 'AUDIT', '2000-01-01', 'SYSTEM')
 GO
 

@@ -54,7 +54,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void The_IRP_API_answers_each_accounts_fleet_and_nothing_for_an_unknown_one()
+        public void The_IRP_API_and_service_answer_each_accounts_fleet_and_status_and_nothing_for_an_unknown_one()
         {
             IrpSite.User user = program.SignIn();
             foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
@@ -70,6 +70,15 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(500002, second.GetProperty("AccountNbr").GetInt32());
             Assert.Equal("JOHN SMITH", second.GetProperty("ContactName").GetString());
             Assert.Equal(System.Net.HttpStatusCode.NoContent, client.SendAsync(unknown).Result.StatusCode);
+            // The IRP service's account status: "A" for an active account, blank for none.
+            string status(int can)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost:" + program.IrpPort + "/api/IRPService/getIRPAccountStatus?accNbr=" + can);
+                request.Headers.Referrer = new Uri("http://localhost:" + program.IrpPort + "/");
+                return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            }
+            Assert.Equal("A", status(500002));
+            Assert.Equal("", status(599999));
         }
 
         [Fact]
