@@ -128,5 +128,39 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Equal(before + 1, printed());
         }
+
+        [Fact]
+        public void A_paid_permits_payment_receipt_is_reprinted_from_its_cart()
+        {
+            int invoice = pay(500104, "4T1BF1FK5CU123456");
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice));
+
+            site.menu("REPRINT_PAYMENT_RECEIPT");
+            press("reprintPaymentReceipt_Proceed", ("cartId", cart));
+            press("grid_select", ("grid_argument", cart + "#"));
+
+            Assert.DoesNotContain("No payment receipt can be made for this cart.", site.Text);   // made for IRP invoices
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_EVENT_LOG WHERE EVENT_TYPE = 'REPRINT_PAYMENT_RECEIPT' AND ACCOUNT_NBR = 500104")));
+        }
+
+        [Fact]
+        public void A_paid_permit_is_found_for_amendment_and_opened_to_amend()
+        {
+            pay(500105, "5YJSA1E26HF123456");
+            string permit = Convert.ToString(site.scalar("SELECT PERMIT_NBR FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500105"));
+
+            site.menu("IRPUPDATEPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "FormSearchButtonId"), ("AccountNo", "500105"));
+            string found = site.grid("IRPPermit/getPermitListForAmendment", ("AccountNo", "500105"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            Assert.Contains("\"" + permit + "\"", found);
+            string key = Regex.Unescape(Regex.Match(found, "\\[\\[\"([^\"]*)\"").Groups[1].Value);   // the row's first cell: the permit's key
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "GridSelectButtonId"), ("grid_target", "IRPUPDATEPERMIT"), ("grid_argument", key));
+
+            Assert.EndsWith("/IRPPermit/ProcessRequest/PERMITAMENDSEARCHSINGLE", site.Location);
+            string expires = Convert.ToDateTime(site.scalar("SELECT PERMIT_EXP_DT FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500105")).ToString("MM/dd/yyyy");
+            Assert.Matches("name=\"Can\"[^>]*value=\"500105\"", site.Page);              // the permit's details to amend: its account,
+            Assert.Matches("name=\"ExpDate\"[^>]*value=\"" + expires, site.Page);       // its term
+            Assert.Matches("<option selected=\"selected\" value=\"UWT\"", site.Page);   // and type
+        }
     }
 }
