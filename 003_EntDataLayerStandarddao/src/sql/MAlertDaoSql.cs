@@ -205,8 +205,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(parameters[i++], "WORKSTATION_ID", mAlertsDto.WORKSTATION_ID);
                     _daoImpl.AddRange(updateCommand, parameters);
                     updateCommand.ExecuteNonQuery();
-                    // These references are set to null after each row without closing, so finally
-                    // only cleans up the objects of a row that failed.
+                    // Each row's connection is closed before the next opens (two open at once in
+                    // the caller's transaction make it a distributed one).
+                    connection.Close();
                     connection = null;
                     updateCommand = null;
                     // Reset the index so the next row fills its new array from slot 0.
@@ -286,13 +287,14 @@ namespace EntDataLayer.Standard.Dao.Sql
             {
                 foreach (MAlertsDto mAlertsDto in mAlertsDtoList)
                 {
+                    // The id is fetched over a second, separate connection before this insert's
+                    // opens, so each history row costs two round trips.
+                    int uid1 = this.getAlertHistSeq();
                     connection = _daoImpl.getDatabaseConnection();
                     updateCommand = _daoImpl.CreateIDbCommand(connection, INSERT_ALERTS_HISTORY_QUERY);
                     IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(updateCommand, 14);
 
-                    // The id is fetched over a second, separate connection before this insert
-                    // runs, so each history row costs two round trips.
-                    _daoImpl.PopulateIDbDataParameter(parameters[i++], "UID1", this.getAlertHistSeq());
+                    _daoImpl.PopulateIDbDataParameter(parameters[i++], "UID1", uid1);
                     _daoImpl.PopulateIDbDataParameter(parameters[i++], "TYPE", mAlertsDto.TYPE);
                     _daoImpl.PopulateIDbDataParameter(parameters[i++], "NAME", mAlertsDto.NAME);
                     _daoImpl.PopulateIDbDataParameter(parameters[i++], "APPLICATION", mAlertsDto.APPLICATION);
@@ -308,6 +310,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(parameters[i++], "OFFICE_ID", mAlertsDto.OFFICE_ID);
                     _daoImpl.AddRange(updateCommand, parameters);
                     updateCommand.ExecuteNonQuery();
+                    connection.Close();
                     connection = null;
                     updateCommand = null;
                     i = 0;
