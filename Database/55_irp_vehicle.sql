@@ -156,7 +156,6 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
     CAB_CARD_COMMENT varchar(255) NULL,
     SUP_TYPE_IND varchar(10) NULL,
     SUP_STAT_IND varchar(10) NULL,
-    JUR varchar(255) NULL,
     PLATE_NBR varchar(255) NULL,
     CAN int NULL,
     UID1 int NULL,
@@ -248,4 +247,38 @@ CREATE TABLE dbo.MCS_IR_WGT (
     OFFICE_ID varchar(10) NULL,
     WORKSTATION_ID varchar(50) NULL
 );
+GO
+
+-- The fleet's vehicles (015 FleetVehicleDaoSql: the add vehicle step, the vehicle list, delete and the fleet's counts),
+-- one row per vehicle and sequence in a fleet period; VEH_STATUS_IND A active, D deleted.
+CREATE TABLE dbo.MCS_IR_FL_VEH (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    VEH_ID int NOT NULL,
+    SEQ_NBR int NOT NULL,
+    REG_ID int NULL,
+    VEH_STATUS_IND varchar(1) NULL,
+    VEH_SRVC_TS datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
+
+-- The weight group page's lists (WeightGroupController.FillDropDownList): the group types the code tests (P, T) and the
+-- maximum gross weights it names (12000, 80000; the Canadian list's 37000, which the page looks up).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('WGTTYPE', 'P', 'POWER UNIT', 'VEHICULE MOTEUR', '2000-01-01', 'SYSTEM'),
+('WGTTYPE', 'T', 'TRAILER', 'REMORQUE', '2000-01-01', 'SYSTEM'),
+('MAXGWT', '12000', '12000', '12000', '2000-01-01', 'SYSTEM'),
+('MAXGWT', '80000', '80000', '80000', '2000-01-01', 'SYSTEM'),
+('CAMAXGWT', '37000', '37000', '37000', '2000-01-01', 'SYSTEM');
+GO
+
+-- Each jurisdiction's maximum weight and its effective date (CdJurDaoSql.getJurisDtoByJurisCodeAndEffDate: the weight
+-- group step caps each jurisdiction's weight by it and finds no jurisdiction without it). CD_JUR is 01_start.sql's.
+UPDATE dbo.CD_JUR SET MAX_WEIGHT = '80000', MAX_WGT_EFF_DT = '2000-01-01' WHERE MAX_WGT_EFF_DT IS NULL;
 GO

@@ -749,6 +749,14 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('PMTTRNS', 'VCE', 'NEW REQUEST',    'NOUVELLE DEMANDE',     '2000-01-01', 'SYSTEM');
 GO
 
+-- The delivery methods billing offers (ODELVMTH: electronic, pick-up, courier, mail, the codes its handlers switch on).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ODELVMTH', 'E', 'ELECTRONIC', 'ELECTRONIQUE', '2000-01-01', 'SYSTEM'),
+('ODELVMTH', 'P', 'PICK UP',    'RAMASSAGE',    '2000-01-01', 'SYSTEM'),
+('ODELVMTH', 'C', 'COURIER',    'MESSAGERIE',   '2000-01-01', 'SYSTEM'),
+('ODELVMTH', 'M', 'MAIL',       'COURRIER',     '2000-01-01', 'SYSTEM');
+GO
+
 -- The application statuses (OOAPPSTS, ODOWConstants.ApplicationStatus's codes) the application's views show.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('OOAPPSTS', 'A',  'APPROVED',      'APPROUVEE',     '2000-01-01', 'SYSTEM'),
@@ -893,6 +901,47 @@ CREATE TABLE coo.CD_PERMIT_FEE_TYPE (
 );
 GO
 
+-- The fee types ODOWConstants.FeeTypePD names (fixed fees, FEE_OPR 'F'); billing shows each fee under its description.
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (BASE_JUR, FEE_TYPE, FEE_OPR, FEE_DESC_E, FEE_DESC_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'AFE', 'F', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
+('', 'AFF', 'F', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
+('', 'AMF', 'F', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
+('', 'HPT', 'F', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
+('', 'NPF', 'F', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
+('', 'NFP', 'F', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'ODF', 'F', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
+('', 'RFF', 'F', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RNF', 'F', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RLF', 'F', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'RPF', 'F', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RFP', 'F', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'VCF', 'F', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
+('', 'ADJ', 'F', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
+('', 'TXF', 'F', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
+GO
+
+-- A permit definition's fee logic (PermitDefFeeDaoSql): per fee type, a fixed admin fee or a calculation.
+CREATE TABLE coo.MCS_PERMIT_DEF_FEE (
+    BASE_JUR                VARCHAR(2)     NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_SEQ_NBR          INT            NOT NULL,
+    FEE_TYPE                VARCHAR(10)    NOT NULL,
+    FEE_CAL_LOGIC           VARCHAR(4000)  NULL,
+    DEF_FEE_EFF_DT          DATETIME       NULL,
+    DEF_FEE_EXP_DT          DATETIME       NULL,
+    ADM_FEE                 DECIMAL(12,2)  NULL,
+    FORMULA_FEE             DECIMAL(12,2)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+-- The new-permit fee of the two permit types (billing charges a new application its NPF).
+INSERT INTO coo.MCS_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FEE_CAL_LOGIC, DEF_FEE_EFF_DT, DEF_FEE_EXP_DT, ADM_FEE, FORMULA_FEE, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'SN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 45.00, 0, '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 250.00, 0, '2000-01-01', 'SYSTEM');
+GO
+
 -- The route numbers automated routing's saved routes take (McsPermitRouteDaoSql.getRouteUID reads the column "seq").
 CREATE SEQUENCE coo.PERMIT_ROUTE_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
 GO
@@ -901,4 +950,163 @@ AS
 BEGIN
     SELECT NEXT VALUE FOR coo.PERMIT_ROUTE_UID_SEQ AS seq;
 END
+GO
+
+-- The approval work queue an application goes into when billed (ODWorkQueueDaoSql): one row per queue entry and cycle.
+CREATE TABLE coo.MCS_WORK_QUEUE (
+    QUEUE_ID                INT            NOT NULL,
+    ACCOUNT_NBR             INT            NULL,
+    QUEUE_TYPE              VARCHAR(50)    NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    ALT_INDEX_TYPE          VARCHAR(50)    NULL,
+    ALTERNATIVE_INDEX       VARCHAR(50)    NULL,
+    QUEUE_AGENT             VARCHAR(30)    NULL,
+    QUEUE_PRIORITY          INT            NULL,
+    DUE_DATE                DATETIME       NULL,
+    DUE_TIME                TIME           NULL,
+    QUEUE_RECEIPT_ACK       VARCHAR(10)    NULL,
+    WORKSTATION_ID          VARCHAR(30)    NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    QUEUE_CYCLE             INT            NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    APPLICATION_NBR         INT            NULL,
+    PERMIT_NBR              VARCHAR(30)    NULL,
+    VCE_FILE_NBR            VARCHAR(30)    NULL,
+    SRVC_LOC_ID             VARCHAR(10)    NULL,
+    FINAL_DISPOSITION_TS    DATETIME       NULL,
+    FR_INTERNAL_USER_F      VARCHAR(1)     NULL,
+    QUEUE_HOLD_DAYS         INT            NULL,
+    MCS_PRMT_JSON_UID       INT            NULL,
+    IS_MODIFIED             VARCHAR(1)     NULL
+);
+GO
+CREATE SEQUENCE coo.PERMIT_QUEUE_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+-- The next queue id (GetMaxQueueId reads the column "seq").
+CREATE PROCEDURE coo.PERMIT_MAX_QUEUE_ID_SEQ_NBR
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_QUEUE_ID_SEQ AS seq;
+END
+GO
+
+-- The application's summary as queued (McsPrmtJSonDataDaoSql), compared when it is queued again.
+CREATE SEQUENCE coo.SEQ_MCS_PRMT_JSON_DATA__UID1 AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE coo.MCS_PRMT_JSON_DATA (
+    UID1                    INT            NOT NULL PRIMARY KEY,
+    JSON_DATA               VARCHAR(MAX)   NULL,
+    MODULE                  VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    WORKSTATION_ID          VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- Why an application was queued (McsWorkQueueReasonsDaoSql).
+CREATE TABLE coo.MCS_WORK_QUEUE_REASONS (
+    QUEUE_ID                INT            NOT NULL,
+    REASON_UID              INT            NOT NULL,
+    REASON_EN_TEXT          VARCHAR(4000)  NULL,
+    REASON_FR_TEXT          VARCHAR(4000)  NULL,
+    REASON_VALUE            VARCHAR(100)   NULL,
+    REASON_SEQ_NBR          INT            NULL,
+    CREATE_TS               DATETIME       NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- Who a queue entry is assigned to (McsWorkQueueAssignDaoSql): approval order 0 the primary assignment.
+CREATE TABLE coo.MCS_WORK_QUEUE_ASSIGN (
+    QUEUE_ID                INT            NOT NULL,
+    ASSIGN_ID               INT            NOT NULL,
+    ASSIGN_TO_USER          VARCHAR(30)    NULL,
+    ASSIGN_TO_GROUP         VARCHAR(50)    NULL,
+    SRVC_LOC_ID             VARCHAR(10)    NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    COMMENT_NBR             INT            NULL,
+    APPROVAL_ORDER          INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
+-- The notices a queue entry raises (ODQueueNotificationDaoSql).
+CREATE TABLE coo.MCS_QUEUE_NOTIFICATION (
+    NOTIFICATION_ID             INT            NOT NULL,
+    QUEUE_UID                   INT            NULL,
+    USER_ID                     VARCHAR(30)    NULL,
+    USER_NAME                   VARCHAR(100)   NULL,
+    NOTIFICATION_TYPE           VARCHAR(10)    NULL,
+    NOTIFICATION_DATE           DATETIME       NULL,
+    ALERT_NOTIFICATION_RECEIPT  VARCHAR(10)    NULL,
+    EMAIL_ID                    VARCHAR(200)   NULL,
+    WORKSTATION_ID              VARCHAR(30)    NULL,
+    CREATE_USERID               VARCHAR(30)    NULL,
+    CREATE_TS                   DATETIME       NULL,
+    LAST_UPD_TS                 DATETIME       NULL,
+    LAST_UPD_USERID             VARCHAR(30)    NULL,
+    OFFICE_ID                   VARCHAR(10)    NULL
+);
+GO
+
+-- The conditions catalogue (McsPermitConditionsDaoSql), by condition and version; a permit definition's conditions
+-- link to it (MCS_PERMIT_COND_LNK_DEF).
+CREATE TABLE coo.MCS_PERMIT_CONDITIONS (
+    COND_ID                 INT            NOT NULL,
+    COND_VERSION            INT            NOT NULL,
+    EN_TEXT                 VARCHAR(4000)  NULL,
+    FR_TEXT                 VARCHAR(4000)  NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    MANUAL_EDIT             VARCHAR(1)     NULL,
+    NOTES                   VARCHAR(4000)  NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    CATEGORY                VARCHAR(10)    NULL,
+    VARIABLE_F              VARCHAR(1)     NULL,
+    REFER_COND_F            VARCHAR(1)     NULL,
+    PRISM_COND_ID           VARCHAR(30)    NULL,
+    CND_CATEGORY            VARCHAR(30)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_CONDITIONS PRIMARY KEY (COND_ID, COND_VERSION)
+);
+GO
+
+-- An application's conditions as applied (McsPermitOdowCondDaoSql), per supplement, condition and version.
+CREATE TABLE coo.MCS_PERMIT_ODOW_COND (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 SMALLINT       NOT NULL,
+    COND_ID                 INT            NOT NULL,
+    COND_VERSION            INT            NOT NULL,
+    COND_UID                INT            NOT NULL,
+    CATEGORY                VARCHAR(10)    NULL,
+    EN_TEXT                 VARCHAR(4000)  NULL,
+    FR_TEXT                 VARCHAR(4000)  NULL,
+    ESCORT_TYPE             VARCHAR(10)    NULL,
+    COND_APPLY_F            VARCHAR(1)     NULL,
+    WEIGHT_TYPE             VARCHAR(10)    NULL,
+    NOTES                   VARCHAR(4000)  NULL,
+    PRISM_COND_ID           VARCHAR(30)    NULL,
+    CND_CATEGORY            VARCHAR(30)    NULL,
+    ROW_SEQ_NBR             INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
 GO
