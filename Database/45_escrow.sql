@@ -71,7 +71,7 @@ GO
 
 -- Refund approval (RefundController RefundApprovalDetail, then RefundApprovalView): its menu item, the statuses a refund
 -- goes through (RFNDSTS: PEN asked for, APP approved, DEN denied, PYD paid, MAN manual, CRD credited), the refund's
--- application (RFNDTYPE: O any other than IRP, as the escrow to refund writes them; I, IRP, is 59_irp_admin.sql's), its reason (RFNDRSCD, the
+-- application (RFNDTYPE: I an IRP refund, O any other, as the escrow to refund writes them), its reason (RFNDRSCD, the
 -- codes of Constants.RefundReasonCd) and why it was denied (DENRSCD).
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (4506, 'REFUND_APPROVAL', 'Refund;displayPage=RefundApprovalDetail', 'N', '2000-01-01', 'SYSTEM');
@@ -89,6 +89,7 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, 
 ('RFNDSTS', 'PYD', 'PAID', 'PAYE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('RFNDSTS', 'MAN', 'MANUAL', 'MANUEL', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('RFNDSTS', 'CRD', 'CREDITED', 'CREDITE', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('RFNDTYPE', 'I', 'IRP', 'IRP', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('RFNDTYPE', 'O', 'OTHER', 'AUTRE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('RFNDRSCD', 'PREPAID', 'PRE-PAID', 'PREPAYE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('RFNDRSCD', 'STORED_CREDIT', 'STORED CREDIT', 'CREDIT', '2000-01-01', '2000-01-01', 'SYSTEM'),
