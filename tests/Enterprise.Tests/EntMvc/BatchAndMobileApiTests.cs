@@ -222,6 +222,34 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(JsonValueKind.Null, refused.GetProperty("MCdLocationDtoList").ValueKind);
             Assert.Equal(4, refused.GetProperty("ProblemDtos").GetProperty("PassFailFlag").GetInt32());
         }
+
+        [Fact]
+        public void A_driver_registered_by_the_app_finds_and_changes_his_alerts_and_a_bad_token_gets_none()
+        {
+            // A driver an agency clerk entered (pending, his e-mail on file, the DRIVER role) and the alert catalogue the alert page keeps.
+            program.Scalar("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_EMAIL, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID)"
+                + " VALUES ('DRIVER1', 'JOHN DRIVER', 'D', 'P', 'john@example.com', '2000-01-01', 'E', 0, 'N', 0, 'WEB', 'WEB', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');"
+                + "INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('DRIVER1', '2000-01-01', 'Drive#2000', 'N', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');"
+                + "INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) SELECT 'DRIVER1', ROLE_ID, 'WEB', '2000-01-01', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE WHERE ROLE_NAME = 'DRIVER';"
+                + "INSERT INTO MCS_MBL_ALERT (TYPE, NAME, APPLICATION, ALLOW, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID, OFFICE_ID) VALUES ('PERMIT_EXPIRY', 'PERMIT EXPIRY', 'ENT', 'Y', '2026-01-01', 'ADMIN', '2026-01-01', 'ADMIN', 'HQ')");
+            string register(string email) => "{\"CORE_APP_VRSN\":\"1.0.0\",\"Userid\":\"DRIVER1\",\"EmailId\":\"" + email + "\",\"RegistrationStep\":\"SECQUEANS\",\"SecurityQuestion\":\"OFFICE\",\"SecurityAnswer\":\"WEB\"}";
+
+            Assert.False(program.Post("/v1/ExecuteRegistration", register("other@example.com")).GetProperty("IsValidUser").GetBoolean());
+            JsonElement registered = program.Post("/v1/ExecuteRegistration", register("john@example.com"));
+            Assert.True(registered.GetProperty("IsValidUser").GetBoolean());
+            Assert.Equal("A", program.Scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'DRIVER1'"));
+
+            string token = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"DRIVER1\",\"Password\":\"Drive#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+            string alerts(string tokenId, string change) => "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"DRIVER1\",\"TOKEN_ID\":\"" + tokenId + "\",\"Office_ID\":\"WEB\",\"Workstation_ID\":\"127.0.0.1\",\"mAlertStatusDtoList\":[" + change + "]}";
+            JsonElement found = program.Post("/v1/GetAlertsStatus", alerts(token, ""));
+            Assert.Contains("{\"STATUS_NAME\":\"PERMIT_EXPIRY\",\"STATUS_VALUE\":true}", found.GetProperty("mAlertStatusDtoList").GetRawText());
+            Assert.True(program.Post("/v1/AlertsStatusProcess", alerts(token, "{\"STATUS_NAME\":\"PERMIT_EXPIRY\",\"STATUS_VALUE\":false}")).GetProperty("isUpdated").GetBoolean());
+            Assert.Contains("{\"STATUS_NAME\":\"PERMIT_EXPIRY\",\"STATUS_VALUE\":false}", program.Post("/v2/GetAlertsStatus", alerts(token, "")).GetProperty("mAlertStatusDtoList").GetRawText());
+
+            JsonElement refused = program.Post("/v1/GetAlertsStatus", alerts("NO-SUCH-TOKEN", ""));
+            Assert.Equal(4, refused.GetProperty("ProblemDto").GetProperty("PassFailFlag").GetInt32());
+            Assert.Equal(0, refused.GetProperty("mAlertStatusDtoList").GetArrayLength());
+        }
     }
 
     /// <summary>The sign-in API (API/Auth) another application asks for a user and his roles and menus.</summary>
