@@ -555,4 +555,77 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("C", program.Scalar("SELECT STATUS_IND FROM dbo.MV_BUSINESS_DAY"));
         }
     }
+
+    /// <summary>
+    /// Issue 26: a drawer's day after the payments, on programs of its own (it holds, reconciles and deposits the drawer the other
+    /// tests pay into): a drawer that took a cart in cash held with its count, the held drawer reconciled and closed, the reconciled
+    /// drawer deposited (none ticked refused). Each test brings a drawer to the step it starts from, whichever test ran before.
+    /// </summary>
+    public class CashDrawerCloseTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public CashDrawerCloseTests(CashierProgram program) { this.program = program; }
+
+        private string Drawer(string status) => program.Scalar("SELECT MAX(CASH_DR_ID) FROM dbo.MV_CASH_DR WHERE DR_STAT = '" + status + "'") is int drawer ? drawer.ToString() : null;
+
+        /// <summary>ADMIN's open drawer paid into in cash (a 10.00 fee) and held, its cash counted as the system has it (float 150.00 and the fee).</summary>
+        private string Hold(CashierProgram.Cashier cashier)
+        {
+            program.OpenDayAndDrawer();
+            program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            string drawer = Drawer("O");
+            cashier.Menu("CASH_DRAWER_HOLD");
+            cashier.Press("Btn_Proceed", ("MvCdReconPayTypeVMList[0].Total", "160.00"));
+            cashier.Press("Btn_Proceed");
+            return drawer;
+        }
+
+        /// <summary>A held drawer picked on the reconcile search, its cash counted at the system total and the drawer closed.</summary>
+        private string Reconcile(CashierProgram.Cashier cashier)
+        {
+            string drawer = Drawer("H") ?? Hold(cashier);
+            object recon = program.Scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer);
+            cashier.Menu("RECONCILE");
+            cashier.Press("btnSelect", ("grid_argument", drawer + "#" + recon));
+            cashier.Press("Btn_Proceed", ("ReconcileCashDrVoList[0].UserTotal", cashier.Field("ReconcileCashDrVoList[0].SystemTotal")), ("CloseCashDrawerFlag", "true"), ("ClosingFloat", "150.00"));
+            cashier.Press("Btn_Proceed");
+            return drawer;
+        }
+
+        [Fact]
+        public void A_drawer_that_took_cash_is_held_with_its_count()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            string drawer = Hold(cashier);
+            Assert.Contains("[I] Cash drawer (" + drawer + ") held.", cashier.Messages());
+            Assert.Equal("H", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
+        }
+
+        [Fact]
+        public void A_held_drawer_is_reconciled_and_closed()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            string drawer = Reconcile(cashier);
+            Assert.Contains("[I] Cash drawer (" + drawer + ") reconciled.", cashier.Messages());
+            Assert.Equal("C", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
+        }
+
+        [Fact]
+        public void A_reconciled_drawer_is_deposited_and_a_deposit_of_no_drawer_is_refused()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            string drawer = Reconcile(cashier);
+            cashier.Menu("CASH_DR_DEPOSIT");
+            cashier.Press("Btn_Proceed", cashier.Form().Item2.Where(f => f.Item1.EndsWith(".SelectedFlag")).Select(f => (f.Item1, "false")).Distinct().ToArray());
+            Assert.Contains("Select at least one cash drawer to deposit for business day " + CashierProgram.Today + ".", cashier.Messages());
+            cashier.Menu("CASH_DR_DEPOSIT");
+            cashier.Press("Btn_Proceed");
+            cashier.Press("Btn_Proceed");
+            Assert.Contains("[I] The deposit is saved.", cashier.Messages());
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON WHERE DEP_ID > 0 AND CASH_DR_ID = " + drawer)));
+        }
+    }
 }
