@@ -569,8 +569,11 @@ namespace Enterprise.Tests.EntMvc
 
         private string Drawer(string status) => program.Scalar("SELECT MAX(CASH_DR_ID) FROM dbo.MV_CASH_DR WHERE DR_STAT = '" + status + "'") is int drawer ? drawer.ToString() : null;
 
-        /// <summary>ADMIN's open drawer paid into in cash (a 10.00 fee) and held, its cash counted as the system has it (float 150.00 and the fee).</summary>
-        private string Hold(CashierProgram.Cashier cashier)
+        /// <summary>
+        /// ADMIN's open drawer paid into in cash (a 10.00 fee) and held, its cash counted as the system has it (float 150.00 and the
+        /// fee); the messages of a count of the fee alone, first, when asked.
+        /// </summary>
+        private string Hold(CashierProgram.Cashier cashier, List<string> refused = null)
         {
             program.OpenDayAndDrawer();
             program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
@@ -578,6 +581,12 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("PAYMENT_CONFIRM");
             string drawer = Drawer("O");
             cashier.Menu("CASH_DRAWER_HOLD");
+            if (refused != null)
+            {
+                cashier.Press("Btn_Proceed", ("MvCdReconPayTypeVMList[0].Total", "10.00"));
+                refused.AddRange(cashier.Messages());
+                cashier.Menu("CASH_DRAWER_HOLD");
+            }
             cashier.Press("Btn_Proceed", ("MvCdReconPayTypeVMList[0].Total", "160.00"));
             cashier.Press("Btn_Proceed");
             return drawer;
@@ -599,7 +608,9 @@ namespace Enterprise.Tests.EntMvc
         public void A_drawer_that_took_cash_is_held_with_its_count()
         {
             CashierProgram.Cashier cashier = program.SignIn();
-            string drawer = Hold(cashier);
+            var refused = new List<string>();
+            string drawer = Hold(cashier, refused);
+            Assert.Contains(refused, m => m.EndsWith("CASH amount is outside the 5% variance of the drawer's system total."));
             Assert.Contains("[I] Cash drawer (" + drawer + ") held.", cashier.Messages());
             Assert.Equal("H", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
         }
