@@ -35,7 +35,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n\r\n\r\n\r\n\r\n\r\n");
             // Every button posts to ProcessRequest with page IRP0031. The controller decides the
             // next step from the clicked button and the posted panel flags.
-            using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", IRPMvc.Core.Controllers.UpdateSuppEffctDateController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.IRP0031 }, FormMethod.Post, new { defaultButton = "btn" + Buttons.btnProceed.ToString() }))
+            using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", IRPMvc.Core.Controllers.UpdateSuppEffctDateController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.UpdateSuppEffctDate }, FormMethod.Post, new { defaultButton = "btn" + Buttons.btnProceed.ToString() }))
             {
                 // The shared hidden properties are rendered inside the form so that they post back
                 // with every button.
@@ -122,20 +122,20 @@ namespace AspNetCoreGeneratedDocument
                 <div class=""bottom-button middleButton"">
                     <ul>
                         <li>");
-                    Write(Html.cButton(Buttons.btnProceed));
+                    Write(Html.cButton(Buttons.BUTTON_PROCEED));
                     WriteLiteral("</li>\r\n                        <li>");
-                    Write(Html.cButton(Buttons.btnClear));
+                    Write(Html.cButton(Buttons.BUTTON_RESET));
                     WriteLiteral("</li>\r\n                        <li>\r\n");
                     // Under the RWC function, Quit is rendered without the confirmation.
                     // Everywhere else, Quit calls giveAlertMessageForQuit first, and the click is
                     // cancelled when that returns false.
                     if (Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "RWC"))
                     {
-                        Write(Html.cButton(Buttons.btnQuit));
+                        Write(Html.cButton(Buttons.BUTTON_QUIT));
                     }
                     else
                     {
-                        Write(Html.cButton(Buttons.btnQuit, "if(!giveAlertMessageForQuit()) return false", false));
+                        Write(Html.cButton(Buttons.BUTTON_QUIT, "if(!giveAlertMessageForQuit()) return false", false));
                     }
                     WriteLiteral("                        </li>\r\n                        <li>");
                     Write(Html.cButton(Buttons.btnHelp, HelpModule.IRPSF270));
@@ -215,9 +215,9 @@ namespace AspNetCoreGeneratedDocument
                 <div class=""bottom-button middleButton"">
                     <ul>
                         <li>");
-                    Write(Html.cButton(Buttons.btnProceed));
+                    Write(Html.cButton(Buttons.BUTTON_PROCEED));
                     WriteLiteral("</li>\r\n                        <li>");
-                    Write(Html.cButton(Buttons.btnEdit));
+                    Write(Html.cButton(Buttons.BUTTON_BACK));
                     WriteLiteral("</li>\r\n                    </ul>\r\n                </div>\r\n            </div>\r\n");
                 }
 
@@ -243,7 +243,7 @@ namespace AspNetCoreGeneratedDocument
                             "   <div class=\"input-label\">");
                     Write(Html.cLabelForView(m => m.newSupEffDate, AppResources.lblNewSupplementEffectiveDate));
                     WriteLiteral("</div>\r\n                                <div class=\"input-box\">");
-                    Write(Html.cDisplayForView(m => m.newSupEffDate, null, false));
+                    Write(Html.cDisplayForView(m => m.newSupEffDate, null, true));
                     WriteLiteral("</div>\r\n                            </div>\r\n                            <div class=\"c" +
                             "ol-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                             " +
                             "   <div class=\"input-label\">");
@@ -258,9 +258,9 @@ namespace AspNetCoreGeneratedDocument
                 <div class=""bottom-button"">
                     <ul>
                         <li>");
-                    Write(Html.cButton(Buttons.btnModify));
+                    Write(Html.cButton(Buttons.BUTTON_UPDATE));
                     WriteLiteral("</li>\r\n                        <li>");
-                    Write(Html.cButton(Buttons.btnEdit));
+                    Write(Html.cButton(Buttons.BUTTON_BACK));
                     WriteLiteral("</li>\r\n                    </ul>\r\n                </div>\r\n            </div>\r\n");
                 }
 
@@ -358,7 +358,7 @@ namespace AspNetCoreGeneratedDocument
             // in the row's first value, and reopens the string. The select link therefore carries
             // each row's own key. The quotes here and in the surrounding literals must stay
             // balanced, or the whole script fails to parse.
-            Write(Html.cGridButton(Buttons.btnSelect, "CustomerGrid", 0, "\"+ full[0]+\"", AppResources.btnSelect, Utility.Core.Util.ButtonType.Link));
+            Write(Html.cGridButton(Buttons.BUTTON_GRID_SELECT_SUPPLEMENT, "CustomerGrid", 0, "\"+ full[0]+\"", AppResources.btnSelect, Utility.Core.Util.ButtonType.Link));
             WriteLiteral(@""";
                 }, ""sWidth"": ""2%""
             },

@@ -21,7 +21,7 @@ namespace Enterprise.Tests.IRPMvc
     /// </summary>
     public sealed class IrpProgram : IDisposable
     {
-        public readonly int SqlPort = CashierProgram.FreePort(), WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), HostPort = CashierProgram.FreePort();
+        public readonly int SqlPort = CashierProgram.FreePort(), WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), HostPort = CashierProgram.FreePort(), VellenoPort = CashierProgram.FreePort();
         private readonly HttpListener host = new HttpListener();
         private readonly HttpClient forwarder = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false });
         private readonly List<Process> processes = new List<Process>();
@@ -44,8 +44,10 @@ namespace Enterprise.Tests.IRPMvc
             // Each app reads a copy of its Config.xml over its own (ConfigFileForEnv) naming the host.
             string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
             string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
-            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + CashierProgram.EnvConfig(irp, config(irp, HostPort, "irp")) + "\""));
+            processes.Add(CashierProgram.Start(Path.Combine(root, "stubs/VELLENO/bin/Debug/net10.0"), "VELLENO.dll --port " + VellenoPort + " --connection \"" + ConnectionString + "\""));
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/ \"" + CashierProgram.EnvConfig(irp, config(irp, HostPort, "irp")) + "\""));
             processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + " \"" + CashierProgram.EnvConfig(ent, config(ent, HostPort, "ent")) + "\""));
+            CashierProgram.Wait(VellenoPort);
             CashierProgram.Wait(IrpPort);
             CashierProgram.Wait(WebPort);
         }
@@ -178,6 +180,22 @@ namespace Enterprise.Tests.IRPMvc
                     form.Add(new KeyValuePair<string, string>(name, value));
                 }
                 return send(new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = new FormUrlEncodedContent(form) });
+            }
+
+            /// <summary>The page's form posted as its button would post it: to the button's formaction or the form's action, with the button's name.</summary>
+            public string Press(string button, params (string name, string value)[] fields)
+            {
+                Match own = Regex.Match(Page, "<input[^>]*formaction=\"([^\"]*)\"[^>]*id=\"" + button + "\"");
+                string action = WebUtility.HtmlDecode(own.Success ? own.Groups[1].Value : Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+                return Post(new Uri(new Uri("http://localhost" + Address), action).PathAndQuery, fields.Append(("form_button_Name", button)).ToArray());
+            }
+
+            /// <summary>The messages the page lists (its validation summary).</summary>
+            public List<string> Messages()
+            {
+                Match list = Regex.Match(Page, "validation-summary-errors.*?<ul[^>]*>(.*?)</ul>", RegexOptions.Singleline);
+                return list.Success ? Regex.Matches(list.Groups[1].Value, "<li[^>]*>(.*?)</li>", RegexOptions.Singleline)
+                    .Select(m => WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).Trim()).Where(m => m.Length > 0).ToList() : new List<string>();
             }
 
             /// <summary>A grid's data request (DataTables' paging and sort fields and the fields given), its JSON.</summary>

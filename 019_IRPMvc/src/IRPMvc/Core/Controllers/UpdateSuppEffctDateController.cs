@@ -367,7 +367,7 @@ namespace IRPMvc.Core.Controllers
             if (gridArg != null && gridArg != string.Empty)
             {
                 //Acccount#Number
-                string decryptedArgment = this._serviceUtil.getCelticDecryptionForUrl(model.grid_argument);
+                string decryptedArgment = this._serviceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(model.grid_argument));
                 string[] argumentDatas = decryptedArgment.Split('#');
                 if (argumentDatas.Count() != 0)
                 {
