@@ -124,6 +124,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.MainMenu: // BasePublicController
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRP110A_Main_Menu: // the transaction tabs' main menu
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRPDEFAULT: // CredentialAssignment's return to the IRP default page
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.Confirmation: // the supplement documents' return, with their message (IRPDOCT22)
                     result = HandleDefault(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.UnderConstructionPage:
@@ -140,6 +141,7 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DISPLAY_PAGE: // PVMenu without a menu item
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DisplayPage:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.FileReportDownload: // 014 ServiceUtil.ShowOrPrintReport's pop-up: the report file the session holds
                     result = handleDisplayPage(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRPDASHBOARD: // 035 BasePageController's hand-on (RedirectToIrpBydb/ByFormPost)
