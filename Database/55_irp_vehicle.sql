@@ -282,3 +282,47 @@ GO
 -- group step caps each jurisdiction's weight by it and finds no jurisdiction without it). CD_JUR is 01_start.sql's.
 UPDATE dbo.CD_JUR SET MAX_WEIGHT = '80000', MAX_WGT_EFF_DT = '2000-01-01' WHERE MAX_WGT_EFF_DT IS NULL;
 GO
+
+-- The owner's address of a vehicle's registration (010 McsIrRegOwnerAddrDaoSql: the vehicle step writes it, one row per
+-- registration and address type).
+CREATE TABLE dbo.MCS_IR_REG_OWNER_ADDR (
+    REG_ID int NOT NULL,
+    ADDR_TYPE varchar(10) NOT NULL,
+    ADDR_LINE1 varchar(100) NULL,
+    ADDR_LINE2 varchar(100) NULL,
+    CITY varchar(50) NULL,
+    CITY_CD varchar(10) NULL,
+    CNTY varchar(50) NULL,
+    CNTY_CD varchar(10) NULL,
+    COUNTRY varchar(10) NULL,
+    JUR varchar(2) NULL,
+    TOWNSHIP_ID varchar(10) NULL,
+    TOWNSHIP_NAME varchar(50) NULL,
+    ZIP varchar(10) NULL,
+    ZIP_DPBC varchar(10) NULL,
+    CITY_LIMIT_F varchar(1) NULL,
+    VALID_ADDRESS_IND varchar(10) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
+
+-- The vehicle page's lists (VehicleController.fillDocumentDDl): the body styles of power units and trailers the code
+-- filters by (Constants.PowerUnitFleetBodyTypes, TrailerFleetBodyTypes), the fuel types it names, and the sale types it
+-- tests (I, taken off the list; N, R, D).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('BDYSTYL', 'BS', 'BUS', 'AUTOBUS', '2000-01-01', 'SYSTEM'),
+('BDYSTYL', 'PC', 'PASSENGER CAR', 'VOITURE', '2000-01-01', 'SYSTEM'),
+('BDYSTYL', 'TK', 'TRUCK', 'CAMION', '2000-01-01', 'SYSTEM'),
+('BDYSTYL', 'TT', 'TRUCK TRACTOR', 'TRACTEUR ROUTIER', '2000-01-01', 'SYSTEM'),
+('BDYSTYL', 'ST', 'SEMI-TRAILER', 'SEMI-REMORQUE', '2000-01-01', 'SYSTEM'),
+('BDYSTYL', 'TR', 'TRAILER', 'REMORQUE', '2000-01-01', 'SYSTEM'),
+('FUELTYPE', 'D', 'DIESEL', 'DIESEL', '2000-01-01', 'SYSTEM'),
+('FUELTYPE', 'G', 'GAS', 'ESSENCE', '2000-01-01', 'SYSTEM'),
+('HSTSLTYP', 'I', 'I', 'I', '2000-01-01', 'SYSTEM'),
+('HSTSLTYP', 'N', 'N', 'N', '2000-01-01', 'SYSTEM'),
+('HSTSLTYP', 'R', 'R', 'R', '2000-01-01', 'SYSTEM'),
+('HSTSLTYP', 'D', 'D', 'D', '2000-01-01', 'SYSTEM');
+GO

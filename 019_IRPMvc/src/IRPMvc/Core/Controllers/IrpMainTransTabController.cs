@@ -201,7 +201,7 @@ namespace IRPMvc.Core.Controllers
                     result = RedirectToAction("ProcessRequest", "WeightGroup", new { displayPage = DisplayPage.WeightGroupDetails });
                     break;
                 case Constants.IRPTransectionFlow.Vehicle:
-                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.IRP223_VEHICLE });
+                    result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VEHICLE_DETAILS });
                     break;
                 case Constants.IRPTransectionFlow.Billing:
                     result = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.BILLING });
