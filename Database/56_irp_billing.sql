@@ -934,7 +934,7 @@ END
 GO
 
 -- The staggered rates the fee engine (GetStaggeredInfo) and the fee schedule inquiry read, for the two jurisdictions of the
--- example fleets (OH, the base jurisdiction, and TX): the apportionable fee (CF) of a tractor (TT) for any axles, carrier
+-- example fleets (OH, the base jurisdiction, and IN, its neighbour): the apportionable fee (CF) of a tractor (TT) for any axles, carrier
 -- type and commodity class (0, A, A, 0 as the calculators ask), by the upper bound of its weight bracket; FEE_RATE_k_M is
 -- the fee for 13 - k months (FEE_RATE_1_M the year's).
 INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT,
@@ -943,7 +943,7 @@ INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARR
 ('OH', 'CF', 'TT', 0, 'A', 'A', 0, 26000, '200001', 700.00, 641.67, 583.33, 525.00, 466.67, 408.33, 350.00, 291.67, 233.33, 175.00, 116.67, 58.33, '2000-01-01', 'SYSTEM'),
 ('OH', 'CF', 'TT', 0, 'A', 'A', 0, 54000, '200001', 1340.00, 1228.33, 1116.67, 1005.00, 893.33, 781.67, 670.00, 558.33, 446.67, 335.00, 223.33, 111.67, '2000-01-01', 'SYSTEM'),
 ('OH', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1700.00, 1558.33, 1416.67, 1275.00, 1133.33, 991.67, 850.00, 708.33, 566.67, 425.00, 283.33, 141.67, '2000-01-01', 'SYSTEM'),
-('TX', 'CF', 'TT', 0, 'A', 'A', 0, 26000, '200001', 540.00, 495.00, 450.00, 405.00, 360.00, 315.00, 270.00, 225.00, 180.00, 135.00, 90.00, 45.00, '2000-01-01', 'SYSTEM'),
-('TX', 'CF', 'TT', 0, 'A', 'A', 0, 54000, '200001', 840.00, 770.00, 700.00, 630.00, 560.00, 490.00, 420.00, 350.00, 280.00, 210.00, 140.00, 70.00, '2000-01-01', 'SYSTEM'),
-('TX', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM');
+('IN', 'CF', 'TT', 0, 'A', 'A', 0, 26000, '200001', 540.00, 495.00, 450.00, 405.00, 360.00, 315.00, 270.00, 225.00, 180.00, 135.00, 90.00, 45.00, '2000-01-01', 'SYSTEM'),
+('IN', 'CF', 'TT', 0, 'A', 'A', 0, 54000, '200001', 840.00, 770.00, 700.00, 630.00, 560.00, 490.00, 420.00, 350.00, 280.00, 210.00, 140.00, 70.00, '2000-01-01', 'SYSTEM'),
+('IN', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM');
 GO

@@ -24,14 +24,14 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("FEES SCHEDULE");
             Assert.EndsWith("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", user.Address);
 
-            user.Post("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", ("Jurisdiction", "TX"), ("form_button_Name", "BTN_PROCEED"));
+            user.Post("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", ("Jurisdiction", "IN"), ("form_button_Name", "BTN_PROCEED"));
             JObject grid = JObject.Parse(user.Grid("/IRP/FeesSchedule/getFeesScheduleInquirySearchList",
                 ("sColumns", ",JUR,IRP_FEE_TYPE,VEH_TYPE,FEE_EFF_CCYYMM,COMMODITY_CLASS,VEH_WGT,AXLES_SEATS,YEARS_IN_SRVC,CARRIER_TYPE"),
-                ("Jurisdiction", "TX"), ("IRPFeeType", ""), ("VehicleType", ""), ("AxlesSeats", ""), ("CarrierType", ""), ("CommodityClass", ""),
+                ("Jurisdiction", "IN"), ("IRPFeeType", ""), ("VehicleType", ""), ("AxlesSeats", ""), ("CarrierType", ""), ("CommodityClass", ""),
                 ("YearInService", ""), ("VehicleWeight", ""), ("FeesEffMM", ""), ("FeesEffYear", "")));
             var rows = grid["aaData"].Select(r => r.ToObject<string[]>()).ToList();
             Assert.Equal(new[] { "26000", "54000", "80000" }, rows.Select(r => r[6]));
-            Assert.All(rows, r => Assert.Equal(new[] { "TX", "CF", "TT", "01/2000" }, r.Skip(1).Take(4)));
+            Assert.All(rows, r => Assert.Equal(new[] { "IN", "CF", "TT", "01/2000" }, r.Skip(1).Take(4)));
 
             user.Get("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_DETAIL?id=" + Uri.EscapeDataString(Uri.UnescapeDataString(rows[1][0])) + "&search=");
             Assert.Contains("54000", user.Text);
@@ -73,8 +73,8 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_rate_is_the_lightest_weight_bracket_that_holds_the_weight()
         {
-            Assert.Equal(540.00m, yearsRate("TX", 26000, "202612"));
-            Assert.Equal(840.00m, yearsRate("TX", 26001, "202612"));
+            Assert.Equal(540.00m, yearsRate("IN", 26000, "202612"));
+            Assert.Equal(840.00m, yearsRate("IN", 26001, "202612"));
             Assert.Equal(1700.00m, yearsRate("OH", 80000, "202612"));
             Assert.Null(yearsRate("OH", 80001, "202612"));             // above the heaviest bracket: no rate (the engine's error)
             Assert.Null(yearsRate("OH", 40000, "199912"));             // before the rates took effect
@@ -86,8 +86,8 @@ namespace Enterprise.Tests.IRPMvc
             // GETJURISFEE as getJursidictionFee calls it: the fleet's distance shares by jurisdiction (MCS_IR_MLG, the mileage
             // step's rows), those of the latest mileage entered up to the supplement billed.
             program.Execute("INSERT INTO dbo.MCS_IR_MLG (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, JUR, MLG, MLG_PERCENT, SUP_NBR, MLG_TYPE_IND) VALUES "
-                + "(700001, 1, 2027, 12, 'OH', 60000, 60, 0, 'A'), (700001, 1, 2027, 12, 'TX', 40000, 40, 0, 'A'), "
-                + "(700001, 1, 2027, 12, 'OH', 30000, 30, 2, 'A'), (700001, 1, 2027, 12, 'TX', 70000, 70, 2, 'A')");
+                + "(700001, 1, 2027, 12, 'OH', 60000, 60, 0, 'A'), (700001, 1, 2027, 12, 'IN', 40000, 40, 0, 'A'), "
+                + "(700001, 1, 2027, 12, 'OH', 30000, 30, 2, 'A'), (700001, 1, 2027, 12, 'IN', 70000, 70, 2, 'A')");
             string shares(int supplement)
             {
                 using var connection = new SqlConnection(program.ConnectionString);
@@ -104,8 +104,8 @@ namespace Enterprise.Tests.IRPMvc
                 while (reader.Read()) rows.Add(reader.GetString(reader.GetOrdinal("JURIS")) + " " + reader.GetDecimal(reader.GetOrdinal("PERCENT_Q")).ToString("0") + " " + reader.GetInt32(reader.GetOrdinal("MILEAGE_Q")));
                 return string.Join(", ", rows);
             }
-            Assert.Equal("OH 60 60000, TX 40 40000", shares(1));
-            Assert.Equal("OH 30 30000, TX 70 70000", shares(2));
+            Assert.Equal("OH 60 60000, IN 40 40000", shares(1));
+            Assert.Equal("OH 30 30000, IN 70 70000", shares(2));
         }
     }
 }
