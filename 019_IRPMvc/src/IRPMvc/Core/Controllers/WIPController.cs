@@ -735,11 +735,11 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case Constants.ModuleName.VEHICLE:
                     URL = ControllerConstants.UrlConstants.VEHICLE;
-                    dict.Add("displayPage", ControllerConstants.DisplayPage.VEHICLE);
+                    dict.Add("displayPage", ControllerConstants.DisplayPage.VEHICLE_DETAILS);
                     break;
                 case Constants.ModuleName.WEIGHT_GROUP_DETAILS:
                     URL = "WeightGroup";
-                    dict.Add("displayPage", ControllerConstants.DisplayPage.WEIGHT_GROUP_SELECTION);
+                    dict.Add("displayPage", ControllerConstants.DisplayPage.WeightGroupDetails);
                     break;
                 case Constants.ModuleName.AMEND_WEIGHT_GROUP:
                     URL = "WeightGroup";
