@@ -104,8 +104,8 @@ namespace Enterprise.Tests.IRPMvc
                 while (reader.Read()) rows.Add(reader.GetString(reader.GetOrdinal("JURIS")) + " " + reader.GetDecimal(reader.GetOrdinal("PERCENT_Q")).ToString("0") + " " + reader.GetInt32(reader.GetOrdinal("MILEAGE_Q")));
                 return string.Join(", ", rows);
             }
-            Assert.Equal("OH 60 60000, IN 40 40000", shares(1));
-            Assert.Equal("OH 30 30000, IN 70 70000", shares(2));
+            Assert.Equal("IN 40 40000, OH 60 60000", shares(1));
+            Assert.Equal("IN 70 70000, OH 30 30000", shares(2));
         }
     }
 }
