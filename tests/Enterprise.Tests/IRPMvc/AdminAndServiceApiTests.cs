@@ -111,6 +111,33 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_account_list_of_a_fleet_year_is_shown_as_a_PDF_and_exported_as_a_workbook_listing_the_active_fleets_only()
+        {
+            IrpSite.User user = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
+            // 500001's fleet issued (active), 500002's still in its application: the account list is of active fleets.
+            program.Execute("UPDATE dbo.MCS_IR_FL SET FL_STATUS_IND = 'A' WHERE ACCOUNT_NBR = 500001");
+            string year = program.Scalar("SELECT MAX(FL_EXP_CCYY) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001").ToString();
+            string month = program.Scalar("SELECT MAX(FL_EXP_MM) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001").ToString();
+
+            user.Menu("ACCOUNT_LIST");
+            user.Press("Proceed", ("Year", year), ("Month", month), ("ElecDevType", "D"));
+            Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
+            byte[] pdf = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(pdf, 0, 4));
+
+            user.Menu("ACCOUNT_LIST");
+            user.Press("Proceed", ("Year", year), ("Month", month), ("ElecDevType", "X"));
+            user.Get("/IRP/General/ProcessRequest/FileReportDownload");      // an Excel file is offered first
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook(new System.IO.MemoryStream(user.Download("/IRP/General/ProcessRequest/FileReportDownload?getFile=Y")));
+            var sheet = book.GetSheetAt(0);
+            var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
+            Assert.True(cells.Contains("500001"), string.Join(",", cells));
+            Assert.Contains("ACME TRUCKING", cells);
+            Assert.DoesNotContain("500002", cells);
+        }
+
+        [Fact]
         public void The_report_search_refuses_an_account_list_for_a_year_out_of_range()
         {
             IrpSite.User user = program.SignIn();
