@@ -64,6 +64,11 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
             user.Press("BTN_ADDWEIGHTGROUP");
             Assert.Contains("name=\"WgtGroupNo\" type=\"text\" value=\"2\"", user.Page);
+
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
+            Assert.Contains("name=\"VehDtlVin\"", user.Page);
         }
 
         [Fact]
