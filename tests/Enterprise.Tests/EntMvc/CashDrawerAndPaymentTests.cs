@@ -46,13 +46,15 @@ namespace Enterprise.Tests.EntMvc
                 + "    <add key=\"CollectionRoles\" value=\"ADMINISTRATOR\" />\n    <add key=\"max_allowed_payment_type\" value=\"3\" />\n"
                 + "    <add key=\"TimeOutForGenerateReport\" value=\"5\" />\n    <add key=\"ProductionLiveDate\" value=\"01/01/2000\" />\n"
                 + "    <add key=\"MinYear\" value=\"2000\" />\n    <add key=\"MaxYear\" value=\"2099\" />\n    <add key=\"ADD_MAX_INV_ITEMS\" value=\"500\" />\n";
-            string xml = File.ReadAllText(Path.Combine(ent, "Config/Config.xml"));
+            string xml = SingleHostConfig(ent);
             foreach (Match key in Regex.Matches(keys, "key=\"([^\"]+)\"")) xml = Regex.Replace(xml, "\\s*<add key=\"" + key.Groups[1].Value + "\"[^>]*/>", "");
             int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
             File.WriteAllText(config, xml.Substring(0, config0) + "\n" + keys + xml.Substring(config0));
 
             string database = " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase1=" + ConnectionString + "\" \"--ConnectionStrings:CviewDatabase2=" + ConnectionString + "\"";
-            processes.Add(Start(Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0"), "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database));
+            string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0");
+            File.WriteAllText(config + ".irp", SingleHostConfig(irp));
+            processes.Add(Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + EnvConfig(irp, config + ".irp") + "\""));
             processes.Add(Start(Path.Combine(root, "stubs/MIWebPayment/bin/Debug/net10.0"), "MIWebPayment.dll --port " + GatewayPort));
             processes.Add(Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
                 + " \"" + EnvConfig(ent, config) + "\" --AppSettings:mcs:commonKeys:StatusCheck=~/Xml/StatusCheck.xml"
@@ -248,6 +250,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
+        /// The app's shipped Config.xml (<paramref name="app"/>: the folder of its Config/Config.xml) as the tests' hosts read it.
+        /// README's start gives each app its own port, which the shipped paths carry (EntPath ":5000/Enterprise" after the host
+        /// without its port, ReplaceToProxyURl; InternalUrlForRestApi "http://localhost"); here the paths are the app's own
+        /// host's and InternalUrlForRestApi is README's address of the other app, which the hosts replace as they did.
+        /// </summary>
+        internal static string SingleHostConfig(string app)
+        {
+            string xml = File.ReadAllText(Path.Combine(app, "Config", "Config.xml"));
+            xml = Regex.Replace(xml, "(key=\"(?:EntPath|IRPPath)\" value=\"):\\d+/", "$1");
+            xml = Regex.Replace(xml, "(key=\"ReplaceToProxyURl\" value=\")[^\"]*", "$1");
+            return xml.Replace("key=\"InternalUrlForRestApi\" value=\"http://localhost\"", "key=\"InternalUrlForRestApi\" value=\"http://localhost:" + (app.Contains("019_IRPMvc") ? "5000" : "5001") + "/\"");
+        }
+
+        /// <summary>
         /// The setting that makes 004 read <paramref name="file"/> over its Config.xml, key by key (ConfigFileForEnv, which
         /// the start loads from the content root and ConfigManager as a rooted path: both reach the file this way).
         /// </summary>
@@ -291,7 +307,7 @@ namespace Enterprise.Tests.EntMvc
             {
                 try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
             }
-            foreach (string file in new[] { data, config }) try { File.Delete(file); } catch (IOException) { }
+            foreach (string file in new[] { data, config, config + ".irp" }) try { File.Delete(file); } catch (IOException) { }
         }
     }
 

@@ -56,14 +56,15 @@ namespace Enterprise.Tests.EntMvc
                 "--ConnectionStrings:CviewDatabase2=" + connection,
                 "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
             };
+            string config = Path.Combine(root, "Config.xml");
+            File.WriteAllText(config, CashierProgram.SingleHostConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0")));
+            args.Add(CashierProgram.EnvConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"), config));
             if (irp)
             {
                 int irpPort = CashierProgram.FreePort();
                 this.irp = CashierProgram.Start(Path.Combine(Repository, "019_IRPMvc", "bin", "Debug", "net10.0"), "IRPMvc.Core.dll --urls http://localhost:" + irpPort
                     + " \"--ConnectionStrings:MainDatabase=" + connection + "\" \"--ConnectionStrings:CviewDatabase1=" + connection + "\" \"--ConnectionStrings:CviewDatabase2=" + connection + "\"");
-                string config = Path.Combine(root, "Config.xml");
-                File.WriteAllText(config, File.ReadAllText(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0", "Config", "Config.xml")).Replace("http://localhost:5001/", "http://localhost:" + irpPort + "/"));
-                args.Add(CashierProgram.EnvConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"), config));
+                File.WriteAllText(config, File.ReadAllText(config).Replace("http://localhost:5001/", "http://localhost:" + irpPort + "/"));
                 CashierProgram.Wait(irpPort);
             }
             if (permitService)

@@ -65,6 +65,7 @@ namespace Enterprise.Tests.EntMvc
             listener.Start();
             appPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            string config = Path.Combine(root, irp ? "irp.xml" : "ent.xml");
             string[] args =
             {
                 "--contentRoot=" + Path.Combine(Repository, irp ? "019_IRPMvc" : "004_EntMvc", "bin", "Debug", "net10.0"),
@@ -73,7 +74,9 @@ namespace Enterprise.Tests.EntMvc
                 "--ConnectionStrings:CviewDatabase1=" + connection,
                 "--ConnectionStrings:CviewDatabase2=" + connection,
                 "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
+                CashierProgram.EnvConfig(Path.Combine(Repository, irp ? "019_IRPMvc" : "004_EntMvc", "bin", "Debug", "net10.0"), config),
             };
+            File.WriteAllText(config, CashierProgram.SingleHostConfig(Path.Combine(Repository, irp ? "019_IRPMvc" : "004_EntMvc", "bin", "Debug", "net10.0")));
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             if (irp)

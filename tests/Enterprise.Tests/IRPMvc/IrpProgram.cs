@@ -79,7 +79,7 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>A copy of the app's Config.xml whose InternalUrlForRestApi is the address given.</summary>
         private string config(string app, int other, string name)
         {
-            string xml = File.ReadAllText(Path.Combine(app, "Config/Config.xml"));
+            string xml = CashierProgram.SingleHostConfig(app);
             xml = Regex.Replace(xml, "\\s*<add key=\"InternalUrlForRestApi\"[^>]*/>", "");
             int config0 = xml.IndexOf(">", xml.IndexOf("<config", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
             string file = Path.Combine(Path.GetTempPath(), "irp-" + name + "-" + Guid.NewGuid().ToString("N") + ".xml");

@@ -60,7 +60,7 @@ namespace Enterprise.Tests.IRPMvc
         private string Config(string app, string shipped, string here)
         {
             string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app)))) + ".xml");
-            File.WriteAllText(file, File.ReadAllText(Path.Combine(app, "Config", "Config.xml")).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl));
+            File.WriteAllText(file, CashierProgram.SingleHostConfig(app).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl));
             return file;
         }
 
