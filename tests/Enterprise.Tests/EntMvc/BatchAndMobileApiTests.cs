@@ -29,8 +29,10 @@ namespace Enterprise.Tests.EntMvc
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
             sql = Start(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port " + SqlPort + " --data " + data + " --scripts " + Path.Combine(root, "Database"));
             Wait(SqlPort);
-            web = Start(Path.Combine(root, "004_EntMvc/bin/Debug/net10.0"), "EntMvc.Core.dll --urls http://localhost:" + WebPort
-                + " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\"");
+            string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
+            File.WriteAllText(data + ".xml", CashierProgram.SingleHostConfig(ent));
+            web = Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort
+                + " \"--ConnectionStrings:MainDatabase=" + ConnectionString + "\" \"" + CashierProgram.EnvConfig(ent, data + ".xml") + "\"");
             Wait(WebPort);
         }
 
@@ -133,7 +135,7 @@ namespace Enterprise.Tests.EntMvc
             {
                 try { if (process != null && !process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
             }
-            try { File.Delete(data); } catch (IOException) { }
+            try { File.Delete(data); File.Delete(data + ".xml"); } catch (IOException) { }
         }
     }
 

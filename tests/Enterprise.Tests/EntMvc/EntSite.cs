@@ -62,8 +62,11 @@ namespace Enterprise.Tests.EntMvc
             if (irp)
             {
                 int irpPort = CashierProgram.FreePort();
+                string irpConfig = Path.Combine(root, "IrpConfig.xml");
+                File.WriteAllText(irpConfig, CashierProgram.SingleHostConfig(Path.Combine(Repository, "019_IRPMvc", "bin", "Debug", "net10.0")));
                 this.irp = CashierProgram.Start(Path.Combine(Repository, "019_IRPMvc", "bin", "Debug", "net10.0"), "IRPMvc.Core.dll --urls http://localhost:" + irpPort
-                    + " \"--ConnectionStrings:MainDatabase=" + connection + "\" \"--ConnectionStrings:CviewDatabase1=" + connection + "\" \"--ConnectionStrings:CviewDatabase2=" + connection + "\"");
+                    + " \"--ConnectionStrings:MainDatabase=" + connection + "\" \"--ConnectionStrings:CviewDatabase1=" + connection + "\" \"--ConnectionStrings:CviewDatabase2=" + connection + "\""
+                    + " \"" + CashierProgram.EnvConfig(Path.Combine(Repository, "019_IRPMvc", "bin", "Debug", "net10.0"), irpConfig) + "\"");
                 File.WriteAllText(config, File.ReadAllText(config).Replace("http://localhost:5001/", "http://localhost:" + irpPort + "/"));
                 CashierProgram.Wait(irpPort);
             }
