@@ -81,3 +81,26 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3820 AND 3829;
 GO
+
+-- A carrier's web-submission uploads (019 WebSubmitController.UploadFiles, WebProcessingController; 015
+-- McsIrWebProcessDocDaoSql): a row per file a web user uploads for a supplement, the file kept under the upload folder.
+CREATE TABLE dbo.MCS_IR_WEB_PROCESS_DOC (
+    UID1             int           NOT NULL,
+    ACCOUNT_NBR      int           NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    FL_EXP_MM        smallint      NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    SUP_NBR          smallint      NOT NULL,
+    DOC_TYPE         varchar(10)   NULL,
+    VIN_ID           varchar(30)   NULL,
+    FILE_NAME        varchar(255)  NULL,
+    PATH             varchar(1000) NULL,
+    DOC_STATUS       varchar(10)   NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    OFFICE_ID        varchar(10)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO

@@ -141,6 +141,15 @@ namespace Enterprise.Tests.IRPMvc
             public string Post(string path, params (string, string)[] fields) =>
                 Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
 
+            /// <summary>A file sent as the page's upload control sends it (multipart: the file and the page's fields).</summary>
+            public string Upload(string path, string fileField, string fileName, byte[] content, params (string, string)[] fields)
+            {
+                var form = new MultipartFormDataContent();
+                foreach ((string name, string value) in fields) form.Add(new StringContent(value), name);
+                form.Add(new ByteArrayContent(content), fileField, fileName);
+                return Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = form });
+            }
+
             /// <summary>The page's form posted as its button would post it (to the button's formaction if it has one): its fields, these changed, and the button's name.</summary>
             public string Press(string button, params (string, string)[] changed)
             {
