@@ -21,7 +21,13 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_web_users_upload_is_kept_under_the_upload_folder_and_one_leading_outside_it_is_refused()
         {
-            IrpSite.User user = site.SignIn();
+            // The carrier's web user signed in to 004 (its disclaimer agreed), IRP picked from the menu.
+            var user = new IrpSite.User(site);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "WEBUSER"), ("Password", "Web#2000"));
+            user.Press("Agree");
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
             // The upload folder's name and the file's stem (the path's '\\' separators are part of a name on Linux).
             string root = Constants.ReportFolderPath.IRP.WebUserDocumentUploadPath, stem = "500001-2027-6-1-0-VIN500001";
             foreach (string old in Directory.GetFiles(root, stem + "*")) File.Delete(old);
