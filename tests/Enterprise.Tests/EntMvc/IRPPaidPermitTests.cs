@@ -162,5 +162,20 @@ namespace Enterprise.Tests.EntMvc
             Assert.Matches("name=\"ExpDate\"[^>]*value=\"" + expires, site.Page);       // its term
             Assert.Matches("<option selected=\"selected\" value=\"UWT\"", site.Page);   // and type
         }
+
+        [Fact]
+        public void A_paid_permits_cart_is_not_offered_again_by_the_post_payment_search()
+        {
+            int invoice = pay(500106, "1FTFW1ET5DFC10312");
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice));
+
+            site.menu("POST_PAYMENT_SEARCH");
+            press("Search", ("AccountNo", "500106"));
+            Assert.Contains("PostPaymentSearchGrid", site.Page);
+            string found = site.grid("Payment/bindGVPostPaymentSearch", ("CartId", ""), ("AccountNo", "500106"), ("CustomerName", ""), ("DbaName", ""), ("InvoiceNo", ""), ("PaymentDate", ""));
+
+            Assert.Contains("\"aaData\":[]", found);   // its post payment done at the counter (the supplement closed), nothing left to post
+            Assert.DoesNotContain("\"" + cart + "\"", found);
+        }
     }
 }
