@@ -29,18 +29,86 @@ GO
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3901, 'BATCH PROCESS',             'BatchProcesses;displayPage=BatchProcess',          'N', '2000-01-01', 'SYSTEM'),
 (3902, 'IRP BATCH INQUIRY',         'BatchProcesses;displayPage=BatchProcessInquiry',   'N', '2000-01-01', 'SYSTEM'),
-(3911, 'ACCOUNT_LIST',              'Admin;displayPage=ReportMaintenance',              'N', '2000-01-01', 'SYSTEM')
+(3911, 'ACCOUNT_LIST',              'Admin;displayPage=ReportMaintenance',              'N', '2000-01-01', 'SYSTEM'),
+(3912, 'COUNTY DISTRIBUTION REPORT', 'Admin;displayPage=CountyDistributionReport',      'N', '2000-01-01', 'SYSTEM')
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3900, 'ADMINISTRATION',     3, 12,   9, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3901, 'BATCH PROCESS',      4, 3900, 1, 3901, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3902, 'IRP BATCH INQUIRY',  4, 3900, 2, 3902, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3910, 'REPORTS',            3, 12,  10, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
-(3911, 'ACCOUNT LIST',       4, 3910, 1, 3911, 'IRP', 'N', '2000-01-01', 'SYSTEM')
+(3911, 'ACCOUNT LIST',       4, 3910, 1, 3911, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3912, 'COUNTY DISTRIBUTION REPORT', 4, 3910, 2, 3912, 'IRP', 'N', '2000-01-01', 'SYSTEM')
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3900 AND 3949;
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3900 AND 3949;
+GO
+
+-- The county distribution report (AdminController, displayPage CountyDistributionReport): its monthly and yearly report
+-- types (CLDRMO/CLDRYR, the codes its Proceed switch names), its delivery type (DELTYPE C, the only one it offers
+-- but for TRBC), its months (IFMONTH: the code parsed as "MMM", the text
+-- as "MMMM"), and the tables its generators read: the monthly distribution factors (InitMonthlyDistributionDaoSql)
+-- and the county service fees of a period (McsSmartCountyDaoSql).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('CLDRMO', 'ALL', 'ALL', 'ALL', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'AF', 'ACCOUNTING SPREADSHEET', 'ACCOUNTING SPREADSHEET', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'CD', 'COUNTY DISTRIBUTION 2516', 'COUNTY DISTRIBUTION 2516', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'CRF', 'COUNTY REPORT', 'COUNTY REPORT', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'CW15', 'COUNTY WARRANT 2515', 'COUNTY WARRANT 2515', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'CW16', 'COUNTY WARRANT 2516', 'COUNTY WARRANT 2516', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'CWMM', 'COUNTY WARRANT MOBILE MACHINERY', 'COUNTY WARRANT MOBILE MACHINERY', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'MMC', 'MOBILE MACHINERY COUNT', 'MOBILE MACHINERY COUNT', '2000-01-01', 'SYSTEM'),
+ ('CLDRMO', 'TRBC', 'TRANSMITTAL RECAP BY CUSTOMER', 'TRANSMITTAL RECAP BY CUSTOMER', '2000-01-01', 'SYSTEM'),
+ ('DELTYPE', 'C', 'CSV', 'CSV', '2000-01-01', 'SYSTEM'),
+ ('CLDRYR', 'EYDS', 'END OF YEAR DISTRIBUTION SUMMARY', 'END OF YEAR DISTRIBUTION SUMMARY', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Jan', 'January', 'January', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Feb', 'February', 'February', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Mar', 'March', 'March', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Apr', 'April', 'April', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'May', 'May', 'May', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Jun', 'June', 'June', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Jul', 'July', 'July', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Aug', 'August', 'August', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Sep', 'September', 'September', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Oct', 'October', 'October', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Nov', 'November', 'November', '2000-01-01', 'SYSTEM'),
+ ('IFMONTH', 'Dec', 'December', 'December', '2000-01-01', 'SYSTEM')
+GO
+CREATE TABLE dbo.MCS_INIT_MNTH_DIST (
+    UID1            INT           NOT NULL PRIMARY KEY,
+    YEAR            SMALLINT      NULL,
+    MONTH           SMALLINT      NULL,
+    FIPS_CNTY_CD    INT           NULL,
+    SRVC_FEE_TYPE   VARCHAR(30)   NULL,
+    DIST_FEE_M      DECIMAL(13,2) NULL,
+    CREATE_TS       DATETIME      NULL,
+    CREATE_USERID   VARCHAR(30)   NULL,
+    OFFICE_ID       VARCHAR(30)   NULL,
+    WORKSTATION_ID  VARCHAR(30)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_SMART_COUNTY (
+    UID1            INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR     INT           NULL,
+    FL_NBR          SMALLINT      NULL,
+    FL_EXP_CCYY     SMALLINT      NULL,
+    FL_EXP_MM       SMALLINT      NULL,
+    SUP_NBR         SMALLINT      NULL,
+    ADM_FEE_TYPE    VARCHAR(30)   NULL,
+    ADM_FEE_M       DECIMAL(13,2) NULL,
+    CMV_FL_TYPE     VARCHAR(10)   NULL,
+    PAYMENT_DT      DATETIME      NULL,
+    PAY_LOCATION    VARCHAR(30)   NULL,
+    SRVC_LOCATION   VARCHAR(30)   NULL,
+    FROM_DATE       DATETIME      NULL,
+    TO_DATE         DATETIME      NULL,
+    CREATE_TS       DATETIME      NULL,
+    CREATE_USERID   VARCHAR(30)   NULL,
+    LAST_UPD_TS     DATETIME      NULL,
+    LAST_UPD_USERID VARCHAR(30)   NULL,
+    OFFICE_ID       VARCHAR(30)   NULL
+);
 GO

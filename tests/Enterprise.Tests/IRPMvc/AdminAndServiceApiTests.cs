@@ -138,6 +138,23 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_county_distribution_accounting_spreadsheet_of_a_month_lists_each_countys_distributed_fee()
+        {
+            IrpSite.User user = program.SignIn();
+            program.Execute("INSERT INTO dbo.CD_COUNTY (CNTY_NAME, FIPS_CNTY_CD, FIPS_JUR_CD, VENDER_ACC) VALUES ('LARAMIE', 21, 56, 7001)");
+            program.Execute("INSERT INTO dbo.MCS_INIT_MNTH_DIST (UID1, YEAR, MONTH, FIPS_CNTY_CD, SRVC_FEE_TYPE, DIST_FEE_M) VALUES (1, 2026, 3, 21, 'IrpRemittanceAmt', 125.50)");
+
+            user.Menu("COUNTY DISTRIBUTION REPORT");
+            user.Press("btn_Proceed", ("ReportType", "AF"), ("ReportMonth", "Mar"), ("ReportYear", "2026"), ("ElecDelType", "C"));
+            Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
+            user.Get("/IRP/General/ProcessRequest/FileReportDownload");
+            string csv = Encoding.ASCII.GetString(user.Download("/IRP/General/ProcessRequest/FileReportDownload?getFile=Y"));
+            Assert.Contains("2026 MARCH ACCOUNTING SPREADSHEET", csv);
+            string laramie = csv.Split('\n').Single(line => line.Contains("LARAMIE"));
+            Assert.Contains("125.50", laramie);
+        }
+
+        [Fact]
         public void The_report_search_refuses_an_account_list_for_a_year_out_of_range()
         {
             IrpSite.User user = program.SignIn();
