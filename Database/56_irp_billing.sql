@@ -186,6 +186,7 @@ CREATE TABLE dbo.MCS_IR_BASE_VEH_FEES (
     LIGHT_VEH_CREDIT_M float NULL,
     ADVALOREM_TAX_M decimal(18,2) NULL,
     PERMIT_CREDIT_FEE_M decimal(18,2) NULL,
+    IRP_FEE_2ND_M decimal(18,2) NULL,
     TRAILER_FEE_F varchar(255) NULL,
     AGE_CREDIT_M float NULL,
     AGE_FEE_M float NULL,
@@ -455,6 +456,7 @@ CREATE TABLE dbo.MCS_IR_WEB_PROCESS (
     STATUS_IND varchar(10) NULL,
     SUBMITTED_DT datetime NULL,
     WEB_USERID varchar(255) NULL,
+    ASSIGNEE_USERID varchar(255) NULL,
     PRIORITY_IND varchar(10) NULL,
     SRVC_LOCATION varchar(255) NULL,
     CREATE_TS datetime NULL,
@@ -463,6 +465,10 @@ CREATE TABLE dbo.MCS_IR_WEB_PROCESS (
     OFFICE_ID varchar(255) NULL,
     WORKSTATION_ID varchar(255) NULL
 );
+GO
+
+-- The web process record's UID1 (McsIrWebProcessDaoSql.getUid, WebProcessingDaoSql; billing inserts the record).
+CREATE SEQUENCE dbo.SEQ_MCS_IR_WEB_PROCESS__UID1 AS int START WITH 1 INCREMENT BY 1;
 GO
 
 -- The supplement types (SUPPTYPE: the transaction codes 008's config names and the IRP menu sets) and supplement
@@ -636,7 +642,7 @@ BEGIN
            CAST(ISNULL(R.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q,
            CAST(ISNULL(V.UNLADEN_WGT, 0) AS int) AS UNLADEN_WEIGHT_Q,
            ISNULL(V.FUEL_TYPE_IND, '') AS FUEL_TYPE_I,
-           ISNULL(R.MODEL_CCYY, V.MODEL_CCYY) AS MODEL_CCYY,
+           V.MODEL_CCYY,
            CAST(ISNULL(V.AXLES, 0) AS smallint) AS AXLES_Q,
            CAST(ISNULL(V.COMBINED_AXLES, 0) AS smallint) AS COMBINED_AXLES,
            CAST(ISNULL(S.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
@@ -658,14 +664,12 @@ BEGIN
            ISNULL(S.NEW_PLATE_F, 'N') AS NEW_PLATE_F,
            ISNULL(S.TFR_PLATE_TYPE, '') AS XFR_PLATE_TYPE
     FROM dbo.MCS_IR_VEH_SUP S
-    JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.ACCOUNT_NBR = S.ACCOUNT_NBR AND V.FL_NBR = S.FL_NBR
-                         AND V.FL_EXP_CCYY = S.FL_EXP_CCYY AND V.FL_EXP_MM = S.FL_EXP_MM
+    JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID
     LEFT JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
     WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
       AND S.SUP_NBR = @suppNum
       AND V.SEQ_NBR = (SELECT MAX(V2.SEQ_NBR) FROM dbo.MCS_IR_VEH V2
-                       WHERE V2.VEH_ID = S.VEH_ID AND V2.ACCOUNT_NBR = S.ACCOUNT_NBR AND V2.FL_NBR = S.FL_NBR
-                         AND V2.FL_EXP_CCYY = S.FL_EXP_CCYY AND V2.FL_EXP_MM = S.FL_EXP_MM)
+                       WHERE V2.VEH_ID = S.VEH_ID)
     ) R
     WHERE R.ROW_NBR BETWEEN @startIndex AND @endIndex
     ORDER BY R.ROW_NBR;
