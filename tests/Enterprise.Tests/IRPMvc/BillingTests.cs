@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>Issue 34: the supplement's billing, the step after the distance and weight groups (IrpSite).</summary>
+    [Collection("IRP site")]
+    public class BillingTests : IClassFixture<IrpSite>
+    {
+        private readonly IrpSite program;
+
+        public BillingTests(IrpSite program) { this.program = program; }
+
+        /// <summary>A new fleet's distance (OH 60,000, IN 40,000) and a weight group of 80,000 lb: on the billing page.</summary>
+        private IrpSite.User onBilling(int can)
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, can);
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
+            var fields = new List<(string, string)> { ("DistanceType", "A") };
+            string[][] rows = { new[] { "OH", "60000" }, new[] { "IN", "40000" } };
+            for (int i = 0; i < rows.Length; i++)
+            {
+                fields.Add(("MileageDataVMList[" + i + "].JurCode", rows[i][0]));
+                fields.Add(("MileageDataVMList[" + i + "].Mileage", rows[i][1]));
+                fields.Add(("MileageDataVMList[" + i + "].MileageTypeString", "A"));
+                fields.Add(("MileageDataVMList[" + i + "].Percent", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].SuppNbr", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].TypeIndex", "0"));
+                fields.Add(("MileageDataVMList[" + i + "].VisibilityFlag", "0"));
+            }
+            user.Press("AGR", fields.ToArray());
+            user.Press("btnNext");
+            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"),
+                ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
+                ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
+                ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),
+                ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"));
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            Assert.Contains("name=\"Form1Status\"", user.Page);
+            return user;
+        }
+
+        [Fact]
+        public void Continue_with_the_documents_satisfied_goes_on_to_the_fees()
+        {
+            IrpSite.User user = onBilling(500001);
+            Assert.DoesNotContain("Plate Transfer Fee", user.Text);
+
+            // An internal user marks the four forms (the page's Form1Status..Form4Status lists, the DOCSTAT codes) and continues.
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+
+            Assert.DoesNotContain("is outstanding", user.Text);
+            Assert.Contains("Plate Transfer Fee", user.Text);   // the fee calculation's rows
+            Assert.Contains("Denial Fees", user.Text);
+        }
+
+        [Fact]
+        public void Continue_with_a_form_outstanding_is_refused()
+        {
+            IrpSite.User user = onBilling(500002);
+            user.Press("Continue", ("Form1Status", "OUTSTANDING"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+
+            Assert.Contains("is outstanding.", user.Text);   // IRPFLT90, the form's label (lblForm1) is not among the texts
+            Assert.DoesNotContain("Plate Transfer Fee", user.Text);
+        }
+    }
+}
