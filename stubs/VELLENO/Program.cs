@@ -1,7 +1,7 @@
 // Stand-in for VELLENO, the SOAP connector (ConnectorWebServiceDelegate.callMFConnectMgr) in front of the licensing
 // system's mainframe transactions, which 012 GenOutbound's OutputHandlerImpl calls at EndpointAddresses:VELLENOProxyURL.
 // Called members only: the registrant enquiry (VRSX50-REG-ENQUIRY) that 019's IRP account search sends for the
-// customer's parent RIN, and the fleet registration (VRSR56-CREATE-FLEET-UPDATE) a new fleet sends, answered with a
+// customer's parent RIN, the plate denial enquiry (VRSX17-PLATE-DENIAL-ENQUIRY, billing's; no denials), and the fleet registration (VRSR56-CREATE-FLEET-UPDATE) a new fleet sends, answered with a
 // new fleet RIN. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. Any other transaction is answered with an error status naming it.
@@ -82,6 +82,11 @@ namespace VELLENO
                 reply = new XElement("VRSR56-CREATE-FLEET-UPDATE",
                     new XElement("HEADER", new XElement("TRAN", transaction), new XElement("TIMESTAMP", DateTime.Now.ToString("yyyyMMddHHmmssffff"))),
                     new XElement("REG", new XElement("RIN", NextFleetRin())), Status("0", null, null));
+            }
+            else if (message.Name.LocalName.Replace("-", "") == "VRSX17PLATEDENIALENQUIRY")
+            {
+                // The plate denials billing asks for (019's fee calculation): none is held on the licensing side.
+                reply.Add(Status("0", null, null));
             }
             else
             {
