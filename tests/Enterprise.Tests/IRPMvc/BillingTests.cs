@@ -55,6 +55,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.DoesNotContain("is outstanding", user.Text);
             Assert.Contains("Plate Transfer Fee", user.Text);   // the fee calculation's rows
             Assert.Contains("Denial Fees", user.Text);
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // invoiced
         }
 
         [Fact]
