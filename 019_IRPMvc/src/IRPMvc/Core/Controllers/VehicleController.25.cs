@@ -100,14 +100,14 @@ namespace IRPMvc.Core.Controllers
                 vehicleDetailsVM.InsuranceComName = StringUtil.isNull(vehicleDetailsVM.InsuranceComName) ? vehicleDetailsVM.fleetSelected.InsuranceComName : vehicleDetailsVM.InsuranceComName; 
                 // For CVF and CVN the entered expiry date is kept and the fleet date only fills a
                 // blank. Every other function always overwrites it with the fleet date in
-                // dd/MM/yyyy form.
+                // the application's date form.
                 if ((webContext.IrpFunction == "CVF") ||(webContext.IrpFunction == "CVN"))
                 {
                     vehicleDetailsVM.InsuranceExpiryDate = StringUtil.isNull(vehicleDetailsVM.InsuranceExpiryDate) ? StringUtil.DateTimeToString(vehicleDetailsVM.fleetSelected.InsExpDt) : vehicleDetailsVM.InsuranceExpiryDate;
                 }
                 else
                 {
-                    vehicleDetailsVM.InsuranceExpiryDate = vehicleDetailsVM.fleetSelected.InsExpDt.ToString("dd/MM/yyyy");
+                    vehicleDetailsVM.InsuranceExpiryDate = vehicleDetailsVM.fleetSelected.InsExpDt.ToString(Constants.DateFormat);
                 }
                 vehicleDetailsVM.InsurancePolicyNo = StringUtil.isNull(vehicleDetailsVM.InsurancePolicyNo) ? vehicleDetailsVM.fleetSelected.InsurancePolicyNo : vehicleDetailsVM.InsurancePolicyNo;
                 vehicleDetailsVM.IftaAcctNbr = StringUtil.isNull(vehicleDetailsVM.IftaAcctNbr) ? vehicleDetailsVM.fleetSelected.IftaAcctNbr : vehicleDetailsVM.IftaAcctNbr;

@@ -130,14 +130,14 @@ namespace IRPMvc.Core.Controllers
                 vehicleDetailsVM.InsuranceComName = (StringUtil.isNull(vehicleDetailsVM.InsuranceComName)) ? vehicleDetailsVM.fleetSelected.InsuranceComName : vehicleDetailsVM.InsuranceComName;
                 // For fleet-to-fleet and non-pool-to-fleet conversions, a posted insurance expiry
                 // date is kept. For every other function the fleet's date always replaces it, in
-                // dd/MM/yyyy form.
+                // the application's date form.
                 if (webContext.IrpFunction == IRP_FUNCTIONS.CONVERT_VEHICLE_FLEETTOFLEET || webContext.IrpFunction == IRP_FUNCTIONS.CONVERT_VEHICLE_NONPOOL_TO_FLEET)
                 {
                     vehicleDetailsVM.InsuranceExpiryDate = (StringUtil.isNull(vehicleDetailsVM.InsuranceExpiryDate)) ? StringUtil.DateTimeToString(vehicleDetailsVM.fleetSelected.InsExpDt) : vehicleDetailsVM.InsuranceExpiryDate;
                 }
                 else
                 {
-                    vehicleDetailsVM.InsuranceExpiryDate = vehicleDetailsVM.fleetSelected.InsExpDt.ToString("dd/MM/yyyy");
+                    vehicleDetailsVM.InsuranceExpiryDate = vehicleDetailsVM.fleetSelected.InsExpDt.ToString(Constants.DateFormat);
                 }
                 vehicleDetailsVM.InsurancePolicyNo = (StringUtil.isNull(vehicleDetailsVM.InsurancePolicyNo)) ? vehicleDetailsVM.fleetSelected.InsurancePolicyNo : vehicleDetailsVM.InsurancePolicyNo;
                 vehicleDetailsVM.IftaAcctNbr = (StringUtil.isNull(vehicleDetailsVM.IftaAcctNbr)) ? vehicleDetailsVM.fleetSelected.IftaAcctNbr : vehicleDetailsVM.IftaAcctNbr;

@@ -236,7 +236,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         if (StringUtil.isNotBlank(vehicleDetailsVM.InsuranceExpiryDate))
                         {
-                            if (!StringUtil.isDateInFormat(vehicleDetailsVM.PurchaseDate, "dd/MM/yyyy", "/"))
+                            if (!StringUtil.isDateInFormat(vehicleDetailsVM.PurchaseDate, Constants.DateFormat, "/"))
                             {
                                 errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH008), ""));
                             }
@@ -245,12 +245,12 @@ namespace IRPMvc.Core.Controllers
                                 errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH008), ""));
                             }
                         }
-                        // The insurance expiry date must be dd/MM/yyyy and within the accepted
+                        // The insurance expiry date must be in the application's date format and within the accepted
                         // range. Both failures give the same message. This is reached only when a
                         // purchase date was entered.
                         if (StringUtil.isNotBlank(vehicleDetailsVM.InsuranceExpiryDate))
                         {
-                            if (!StringUtil.isDateInFormat(vehicleDetailsVM.InsuranceExpiryDate, "dd/MM/yyyy", "/"))
+                            if (!StringUtil.isDateInFormat(vehicleDetailsVM.InsuranceExpiryDate, Constants.DateFormat, "/"))
                             {
                                 errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH108), ""));
                             }
