@@ -1,8 +1,8 @@
 // Stand-in for VELLENO, the SOAP connector (ConnectorWebServiceDelegate.callMFConnectMgr) in front of the licensing
 // system's mainframe transactions, which 012 GenOutbound's OutputHandlerImpl calls at EndpointAddresses:VELLENOProxyURL.
 // Called members only: the registrant enquiry (VRSX50-REG-ENQUIRY) that 019's IRP account search sends for the
-// customer's parent RIN, and the fleet registration (VRSR56-CREATE-FLEET-UPDATE) a new fleet sends, answered with a
-// new fleet RIN. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
+// customer's parent RIN, the fleet registration (VRSR56-CREATE-FLEET-UPDATE) a new fleet sends, answered with a
+// new fleet RIN, and the plate attach enquiry (VRSX01-PLATE-ATTACH-ENQUIRY, E12) of a vehicle added to a fleet. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. Any other transaction is answered with an error status naming it.
 // Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
@@ -82,6 +82,16 @@ namespace VELLENO
                 reply = new XElement("VRSR56-CREATE-FLEET-UPDATE",
                     new XElement("HEADER", new XElement("TRAN", transaction), new XElement("TIMESTAMP", DateTime.Now.ToString("yyyyMMddHHmmssffff"))),
                     new XElement("REG", new XElement("RIN", NextFleetRin())), Status("0", null, null));
+            }
+            else if (message.Name.LocalName == "VRSX01-PLATE-ATTACH-ENQUIRY")
+            {
+                // The plate attach enquiry (E12) a vehicle added to a fleet sends: the plate may go on the vehicle; the
+                // vehicle and plate come back under the fleet's RIN the enquiry names, no VICN asked for.
+                XElement plt = message.Element("PLT");
+                string rin = (string)plt?.Element("RIN") ?? "0";
+                reply.Add(Status("0", null, null),
+                    new XElement("VEH", new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)),
+                    new XElement("PLT", new XElement("PLATE", (string)plt?.Element("PLATE")), new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)));
             }
             else
             {
