@@ -326,3 +326,17 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('HSTSLTYP', 'R', 'R', 'R', '2000-01-01', 'SYSTEM'),
 ('HSTSLTYP', 'D', 'D', 'D', '2000-01-01', 'SYSTEM');
 GO
+
+-- The vehicle page's colours and makes (VehicleController.fillDocumentDDl, COLOUR and VEHMAKE; the colour O it moves
+-- to the end, the make UNK it takes off the list): with none, no vehicle could be given a colour and the step failed.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('COLOUR', 'BK', 'BLACK', 'NOIR', '2000-01-01', 'SYSTEM'),
+('COLOUR', 'BL', 'BLUE', 'BLEU', '2000-01-01', 'SYSTEM'),
+('COLOUR', 'RD', 'RED', 'ROUGE', '2000-01-01', 'SYSTEM'),
+('COLOUR', 'WH', 'WHITE', 'BLANC', '2000-01-01', 'SYSTEM'),
+('COLOUR', 'O', 'OTHER', 'AUTRE', '2000-01-01', 'SYSTEM'),
+('VEHMAKE', 'FRHT', 'FREIGHTLINER', 'FREIGHTLINER', '2000-01-01', 'SYSTEM'),
+('VEHMAKE', 'INTL', 'INTERNATIONAL', 'INTERNATIONAL', '2000-01-01', 'SYSTEM'),
+('VEHMAKE', 'KW', 'KENWORTH', 'KENWORTH', '2000-01-01', 'SYSTEM'),
+('VEHMAKE', 'UNK', 'UNKNOWN', 'INCONNU', '2000-01-01', 'SYSTEM');
+GO
