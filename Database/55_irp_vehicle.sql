@@ -340,3 +340,18 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('VEHMAKE', 'KW', 'KENWORTH', 'KENWORTH', '2000-01-01', 'SYSTEM'),
 ('VEHMAKE', 'UNK', 'UNKNOWN', 'INCONNU', '2000-01-01', 'SYSTEM');
 GO
+
+-- Factory prices by body style, model year and axles (015 FactoryPriceDaoSql reads and inserts them; the vehicle step
+-- looks the vehicle's up, the fee SQL of 008 joins it).
+CREATE TABLE dbo.MCS_IR_FACTORY_PRICE (
+    BODY_STYLE varchar(2) NOT NULL,
+    VEH_CCYY smallint NOT NULL,
+    AXLES smallint NOT NULL,
+    FACTORY_M int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL,
+    PRIMARY KEY (BODY_STYLE, VEH_CCYY, AXLES)
+);
+GO
