@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Enterprise.Legacy.Tests.PermitWebApp
@@ -156,6 +158,29 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return PermitSite.Body(site.Get(routingUrl, routing));
         }
 
+        /// <summary>The map client's save of the route it drew: RouteService.asmx's InsertRoute over SOAP, with the values the page hands it.</summary>
+        string SaveRouteAsTheMapDoes(string routingUrl, string page, string origin, string destination, string startDate, string endDate)
+        {
+            var flashvars = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(WebUtility.HtmlDecode(Regex.Match(Regex.Match(page, "<input[^>]*filePathHid[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value), "([A-Za-z]+)=([^;]*);"))
+                flashvars[m.Groups[1].Value] = m.Groups[2].Value;
+            XNamespace t = "http://tempuri.org/", soap = "http://schemas.xmlsoap.org/soap/envelope/";
+            var call = new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(t + "InsertRoute",
+                new XElement(t + "mcsPermitRouteDto", new XElement(t + "Origin", origin), new XElement(t + "Destination", destination), new XElement(t + "TotalDist", "450")),
+                new XElement(t + "routeRequestResponseVO", new XElement(t + "PermitAccountNo", flashvars["permitAccountNbr"]), new XElement(t + "PermitCd", flashvars["permitCd"]),
+                    new XElement(t + "PermitCcYy", flashvars["permitCcYy"]), new XElement(t + "PermitMm", flashvars["permitMm"]), new XElement(t + "PermitSupSeqNo", flashvars["PermitSupSeqNo"]),
+                    new XElement(t + "SupplementNbr", flashvars["SupplementNbr"]), new XElement(t + "PermitSeqNbr", flashvars["PermitSeqNbr"]), new XElement(t + "SessionNo", flashvars["SessionNbr"]),
+                    new XElement(t + "TransectionId", flashvars["transId"]), new XElement(t + "UserId", flashvars["UserId"]), new XElement(t + "OfficeId", flashvars["OfficeId"])),
+                new XElement(t + "restrictionRangeDatesVo", new XElement(t + "StartDateList", new XElement(t + "string", startDate)), new XElement(t + "EndDateList", new XElement(t + "string", endDate))))));
+            var request = (HttpWebRequest)WebRequest.Create(routingUrl.Replace("AutomatedRouting/Routing.aspx", "WebServices/RouteService.asmx"));
+            request.Method = "POST";
+            request.ContentType = "text/xml; charset=utf-8";
+            request.Headers["SOAPAction"] = "\"http://tempuri.org/InsertRoute\"";
+            byte[] body = Encoding.UTF8.GetBytes(call.ToString());
+            using (var stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+            return PermitSite.Body((HttpWebResponse)request.GetResponse());
+        }
+
         [Fact]
         public void TheSingleTripsRouteProceedsToItsConditions()
         {
@@ -163,6 +188,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string routingUrl;
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
+
+            // The route drawn on the map is saved and linked to the application's supplement.
+            string saved = SaveRouteAsTheMapDoes(routingUrl, page, "TORONTO", "SUDBURY", "27/12/2026", "30/12/2026");
+            Assert.Contains("<IsSucceed>true</IsSucceed>", saved);
+            int routeUid = Convert.ToInt32(Regex.Match(saved, "<RouteUid>(\\d+)</RouteUid>").Groups[1].Value);
+            Assert.Equal(routeUid, Convert.ToInt32(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7008")));
 
             // Proceed as the browser posts it: the page's hidden fields and its checked radio buttons.
             var checkedRadios = new List<string>();
@@ -178,6 +209,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var back = site.Get(action, visit);
             Assert.EndsWith("/PermitWebApp/Permit/PermitConditions.aspx", back.Headers["Location"]);
             back.Close();
+            string conditions = PermitSite.Body(site.Get("Permit/PermitConditions.aspx", visit));
+            // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
+            Assert.Contains("value=\"RIVERSIDE HAULING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
+            Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
         }
 
         [Fact]

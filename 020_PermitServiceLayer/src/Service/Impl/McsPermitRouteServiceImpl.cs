@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using GenUtil;
+using GenUtil.Dto.OO;
 using GenUtil.Dto.Routing;
 using GenUtil.Dto.Routing.VO;
 using GenUtil.Util;
@@ -53,6 +54,23 @@ namespace PermitServiceLayer.Service.Impl
                 mcsPermitRouteDto.LastUpdUserid = context.UserId;
                 mcsPermitRouteDto.OfficeId = context.OfficeId;
                 routeDao.insertMcsPermitRouteDto(mcsPermitRouteDto);
+
+                // The supplement the context names is linked to its route (ROUTE_UID), which the
+                // permit pages (conditions, verification, billing) read the route by.
+                ODSupplementService supplementService = odowServiceLocator.getODSupplementService();
+                ODSupplementDto supplementDto = supplementService.getSupplement(context.PermitAccountNo, context.PermitCd, context.PermitCcYy,
+                    context.PermitSupSeqNo, context.SupplementNbr, context.PermitMm);
+                if (supplementDto != null && supplementDto.RouteUid != mcsPermitRouteDto.RouteUid)
+                {
+                    GenServiceLayer.Util.TransLog transLog = new GenServiceLayer.Util.TransLog();
+                    transLog.insertTransLog(context, context.TransectionId, DBTablesNames.MCS_PERMIT_ODOW_SUP, "U", "B", GenServiceLayer.Util.TransLog.BLANK, supplementDto.getString());
+                    supplementDto.RouteUid = mcsPermitRouteDto.RouteUid;
+                    supplementDto.LastUpdTs = now;
+                    supplementDto.LastUpdUserId = context.UserId;
+                    supplementDto.OfficeId = context.OfficeId;
+                    supplementService.updatePermitSup(supplementDto);
+                    transLog.insertTransLog(context, context.TransectionId, DBTablesNames.MCS_PERMIT_ODOW_SUP, "U", "A", GenServiceLayer.Util.TransLog.BLANK, supplementDto.getString());
+                }
 
                 routeId = mcsPermitRouteDto.RouteUid;
                 routeSeqNbr = mcsPermitRouteDto.SeqNbr;
