@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Text;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
@@ -158,28 +159,44 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return PermitSite.Body(site.Get(routingUrl, routing));
         }
 
-        /// <summary>The map client's save of the route it drew: RouteService.asmx's InsertRoute over SOAP, with the values the page hands it.</summary>
-        string SaveRouteAsTheMapDoes(string routingUrl, string page, string origin, string destination, string startDate, string endDate)
+        static readonly XNamespace Tempuri = "http://tempuri.org/";
+
+        static XElement P(string name, object value) { return new XElement(Tempuri + name, value); }
+
+        /// <summary>The map client's call to 034's RouteService.asmx over SOAP: the answer's result element.</summary>
+        static XElement MapCall(string routingUrl, string method, params XElement[] parameters)
         {
-            var flashvars = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(WebUtility.HtmlDecode(Regex.Match(Regex.Match(page, "<input[^>]*filePathHid[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value), "([A-Za-z]+)=([^;]*);"))
-                flashvars[m.Groups[1].Value] = m.Groups[2].Value;
-            XNamespace t = "http://tempuri.org/", soap = "http://schemas.xmlsoap.org/soap/envelope/";
-            var call = new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(t + "InsertRoute",
-                new XElement(t + "mcsPermitRouteDto", new XElement(t + "Origin", origin), new XElement(t + "Destination", destination), new XElement(t + "TotalDist", "450")),
-                new XElement(t + "routeRequestResponseVO", new XElement(t + "PermitAccountNo", flashvars["permitAccountNbr"]), new XElement(t + "PermitCd", flashvars["permitCd"]),
-                    new XElement(t + "PermitCcYy", flashvars["permitCcYy"]), new XElement(t + "PermitMm", flashvars["permitMm"]), new XElement(t + "PermitSupSeqNo", flashvars["PermitSupSeqNo"]),
-                    new XElement(t + "SupplementNbr", flashvars["SupplementNbr"]), new XElement(t + "PermitSeqNbr", flashvars["PermitSeqNbr"]), new XElement(t + "SessionNo", flashvars["SessionNbr"]),
-                    new XElement(t + "TransectionId", flashvars["transId"]), new XElement(t + "UserId", flashvars["UserId"]), new XElement(t + "OfficeId", flashvars["OfficeId"])),
-                new XElement(t + "restrictionRangeDatesVo", new XElement(t + "StartDateList", new XElement(t + "string", startDate)), new XElement(t + "EndDateList", new XElement(t + "string", endDate))))));
+            XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
+            var call = new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(Tempuri + method, parameters)));
             var request = (HttpWebRequest)WebRequest.Create(routingUrl.Replace("AutomatedRouting/Routing.aspx", "WebServices/RouteService.asmx"));
             request.Method = "POST";
             request.ContentType = "text/xml; charset=utf-8";
-            request.Headers["SOAPAction"] = "\"http://tempuri.org/InsertRoute\"";
+            request.Headers["SOAPAction"] = "\"http://tempuri.org/" + method + "\"";
             byte[] body = Encoding.UTF8.GetBytes(call.ToString());
             using (var stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
-            return PermitSite.Body((HttpWebResponse)request.GetResponse());
+            return XDocument.Parse(PermitSite.Body((HttpWebResponse)request.GetResponse())).Descendants(Tempuri + (method + "Result")).Single();
         }
+
+        /// <summary>The values the routing page hands the map client (its filePathHid: name=value;...).</summary>
+        static Dictionary<string, string> FlashVars(string page)
+        {
+            var flashvars = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(WebUtility.HtmlDecode(Regex.Match(Regex.Match(page, "<input[^>]*filePathHid[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value), " ?([A-Za-z]+)=([^;]*);"))
+                flashvars[m.Groups[1].Value] = m.Groups[2].Value;
+            return flashvars;
+        }
+
+        /// <summary>The map client's route of the given length, and the single trip's dates it asks 034 for from the start date.</summary>
+        static XElement Route(string totalDist) { return new XElement(Tempuri + "mcsPermitRouteDto", P("Origin", "TORONTO"), P("Destination", "SUDBURY"), P("TotalDist", totalDist)); }
+
+        static XElement TripDates(string routingUrl, Dictionary<string, string> v, string startDate, string totalDist)
+        {
+            return MapCall(routingUrl, "GetSingleTripRestrictionDates", P("startdate", startDate), Route(totalDist), P("ldUid", v["LoadUID"]),
+                P("userid", v["UserId"]), P("userLanguagePrefrance", "E"), P("officeid", v["OfficeId"]), P("PermitCd", v["permitCd"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCcYy", v["permitCcYy"]), P("PermitMm", v["permitMm"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]));
+        }
+
+        static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
         [Fact]
         public void TheSingleTripsRouteProceedsToItsConditions()
@@ -189,11 +206,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
 
-            // The route drawn on the map is saved and linked to the application's supplement.
-            string saved = SaveRouteAsTheMapDoes(routingUrl, page, "TORONTO", "SUDBURY", "27/12/2026", "30/12/2026");
-            Assert.Contains("<IsSucceed>true</IsSucceed>", saved);
-            int routeUid = Convert.ToInt32(Regex.Match(saved, "<RouteUid>(\\d+)</RouteUid>").Groups[1].Value);
-            Assert.Equal(routeUid, Convert.ToInt32(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7008")));
+            // The map client's route (450 km within the province): the trip's days from it (3 up to 500 km), from Monday 28/12/2026.
+            var v = FlashVars(page);
+            XElement dates = TripDates(routingUrl, v, "28/12/2026", "450");
+            Assert.Equal(new[] { "28/12/2026" }, Dates(dates, "StartDateList"));
+            Assert.Equal(new[] { "30/12/2026" }, Dates(dates, "EndDateList"));
+
+            // The route saved with those dates: the permit dated from them, the route linked to the application's supplement.
+            XElement saved = MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", dates.Element(Tempuri + "StartDateList"), dates.Element(Tempuri + "EndDateList")));
+            Assert.Equal("true", saved.Element(Tempuri + "IsSucceed").Value);
+            Assert.Equal(saved.Element(Tempuri + "RouteUid").Value, Convert.ToString(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7008")));
+            Assert.Equal(new DateTime(2026, 12, 30), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7008")).Date);
 
             // Proceed as the browser posts it: the page's hidden fields and its checked radio buttons.
             var checkedRadios = new List<string>();
@@ -213,6 +240,19 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
             Assert.Contains("value=\"RIVERSIDE HAULING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
             Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
+        }
+
+        [Fact]
+        public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
+        {
+            var visit = ClerkAtPermitDetails(7009, "HIGHLAND HAULING", "SN01");
+            string routingUrl;
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl);
+
+            // 600 km in December: 7 days (the winter's), weekdays only, so two periods around the weekend of 2-3 January.
+            XElement dates = TripDates(routingUrl, FlashVars(page), "28/12/2026", "600");
+            Assert.Equal(new[] { "28/12/2026", "04/01/2027" }, Dates(dates, "StartDateList"));
+            Assert.Equal(new[] { "01/01/2027", "05/01/2027" }, Dates(dates, "EndDateList"));
         }
 
         [Fact]

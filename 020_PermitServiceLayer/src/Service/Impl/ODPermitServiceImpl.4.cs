@@ -255,10 +255,12 @@ namespace PermitServiceLayer.Service.Impl
 
                         }
                     }
-                    // Every entry in dates is still false here, so this selects all base dates
-                    // plus any holiday added just above; it is a deferred query, evaluated when
+                    // The holidays among the trip's days (the one added just above included): the
+                    // days the trip is extended for below. Every entry in dates is still false
+                    // here, so without the holiday test it selected every day and the extension
+                    // below called itself without end. It is a deferred query, evaluated when
                     // counted and copied below, before dates is changed.
-                    var nonWeekendDates = dates.Where(a => a.Value == false);
+                    var nonWeekendDates = dates.Where(a => a.Value == false && holidays.Any(h => h.Date == a.Key.Date));
 
                     List<KeyValuePair<DateTime, bool>> MondayHolDateList = new List<KeyValuePair<DateTime, bool>>();
                     //add MondayHolDate Incase Picked date occurs on close to holiday weekend
