@@ -111,6 +111,35 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_RMS_batch_books_the_days_deposit_as_a_balanced_accounting_transaction_once()
+        {
+            IrpSite.User user = program.SignIn();
+            // A closed drawer's deposit of today (as 004's deposit writes it): 300.00 USD cash counted by ADMIN, whose
+            // mainframe operator id the booking carries.
+            program.Execute("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
+            program.Execute("INSERT INTO dbo.MV_DEPOSIT (DEP_ID, DEP_STAT_IND, DEPOSIT_DT, BUS_DT, LOC_ID, OFFICE_ID, CREATE_USERID, CREATE_TS) VALUES (9001, 'C', CAST(GETDATE() AS DATE), CAST(GETDATE() AS DATE), 'HQ', 'HQ', 'ADMIN', GETDATE())");
+            program.Execute("INSERT INTO dbo.MV_DEPOSIT_PAY_TYPE (DEP_ID, PAY_TYPE, TOTAL_RECON_AMT_USD, TOTAL_DEPOSIT_AMT_USD, TOTAL_RECON_AMT_CAD, TOTAL_DEPOSIT_AMT_CAD, OFFICE_ID, CREATE_USERID, CREATE_TS) VALUES (9001, 'UICSH', 300.00, 300.00, 0, 0, 'HQ', 'ADMIN', GETDATE())");
+
+            void run()
+            {
+                int before = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS'"));
+                user.Menu("BATCH PROCESS");
+                user.Press("Proceed", ("BatchProcess", "RMS_BATCH_PROCESS"), ("ProcessDate", IrpSite.Today));
+                Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
+                for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'P'")) == before; i++) System.Threading.Thread.Sleep(200);
+            }
+            run();
+            run();
+
+            Assert.Equal("PROCESSED", program.Scalar("SELECT STATUS FROM dbo.MCS_RMS_BATCH WHERE CMCS_ID = 9001 AND REQUEST_TYPE = 'DEPOSIT'"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.ACCOUNTING_TRANSACTION")));
+            Assert.Equal("F27", program.Scalar("SELECT TRANSACTION_DESC FROM dbo.ACCOUNTING_TRANSACTION"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY WHERE DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0077' AND CURRENCY_UOM_IDENTIFIER = 'USD'"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY WHERE DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0017'"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TOTAL_QTY FROM dbo.ACCOUNTING_CONTROL WHERE TOTAL_CODE = 'ACCOUNTING_ENTRY_TOTAL_DEBIT'"));
+        }
+
+        [Fact]
         public void The_account_list_of_a_fleet_year_is_shown_as_a_PDF_and_exported_as_a_workbook_listing_the_active_fleets_only()
         {
             IrpSite.User user = program.SignIn();
