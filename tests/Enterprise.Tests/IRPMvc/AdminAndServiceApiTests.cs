@@ -167,6 +167,32 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_vehicle_status_report_of_each_fleet_is_a_PDF_headed_by_its_registrant()
+        {
+            IrpSite.User user = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
+            string report(int can)
+            {
+                user.Menu("VEHICLE STATUS REPORT");
+                user.Press("Search", ("AccountNO", can.ToString()), ("FleetNo", "1"), ("FleetExpYear", program.Scalar("SELECT MAX(FL_EXP_CCYY) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString()),
+                    ("FleetExpMonth", program.Scalar("SELECT MAX(FL_EXP_MM) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString()), ("chkForAllVeh", "true"), ("ElecDevType", "D"));
+                Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
+                using var pdf = new iTextSharp.text.pdf.PdfReader(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+                return string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                    .SelectMany(p => System.Text.RegularExpressions.Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+            }
+
+            string first = report(500001), second = report(500002);
+
+            // The fleet's header (no vehicle yet): its number, registrant and account.
+            Assert.Contains("001ACMETRUCKING", first);
+            Assert.Contains("500001", first);
+            Assert.Contains("VehicleStatus", first);
+            Assert.Contains("001ZENITHHAULING", second);
+            Assert.DoesNotContain("ACMETRUCKING", second);
+        }
+
+        [Fact]
         public void The_county_distribution_accounting_spreadsheet_of_a_month_lists_each_countys_distributed_fee()
         {
             IrpSite.User user = program.SignIn();

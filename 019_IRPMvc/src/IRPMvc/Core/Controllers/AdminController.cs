@@ -390,6 +390,8 @@ namespace IRPMvc.Core.Controllers
                 this.TryUpdateModelAsync<AdminReportSearchVM>(model).Wait();
                 switch (model.form_button_Name)
                 {
+                    // The page the menu opens (Vehicle_Status) offers Search; the result page (SearchVehicleStatus), Proceed.
+                    case Buttons.Search:
                     case Buttons.Proceed:
                         result = VehicleStatusProceedBtn_Click(incommingFormCollection, model);
                         break;
