@@ -99,7 +99,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("STALE_DATED_SUPPLEMENTS", user.Text);
             JsonElement runs = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillInquiryGridView", ("AppType", "I"), ("BatchCode", ""), ("Status", ""), ("FromDate", IrpSite.Today), ("ToDate", tomorrow),
                 ("IPAddress", ""), ("UserID", ""), ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
-            JsonElement run = runs.GetProperty("data")[0];
+            // The runs of the day, of every batch code (another test's RMS run among them).
+            JsonElement run = runs.GetProperty("data").EnumerateArray().First(r => r[2].GetString().StartsWith("STALE_DATED_SUPPLEMENTS"));
             Assert.Equal("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS", run[2].GetString());
 
             user.Get("/IRP/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
