@@ -20,8 +20,10 @@ namespace Utility.Standard.Util
         RECEIVE,
         None,
         Pay,
-        Plus,
-        Add,
+        // 019's payment page passes Plus (pay now) and Add (pay later) to 016's initPayment, which puts the invoice in a
+        // cart on OK or OTS: the same buttons.
+        Plus = OK,
+        Add = OTS,
         PRINT
     }
 }
