@@ -392,6 +392,14 @@ namespace SqlServer
             if (spec.InsertSource is ExecuteInsertSource) throw Rewriter.Refuse("INSERT ... EXEC");
             var r = For(s, f);
             var target = spec.Target is NamedTableReference nt ? "[" + nt.SchemaObject.BaseIdentifier.Value + "]" : throw Rewriter.Refuse("INSERT into " + spec.Target.GetType().Name);
+            if (spec.Columns.Count > 0 && spec.Columns.Any(c => c.MultiPartIdentifier.Count > 1))
+            {
+                // T-SQL takes a column of the list qualified (veh.CNTY_FEE, VehicleSupplementDaoSql): SQLite only the bare name.
+                int close = spec.Columns[spec.Columns.Count - 1].LastTokenIndex + 1;
+                while (s.ScriptTokenStream[close].TokenType != TSqlTokenType.RightParenthesis) close++;
+                return ("INSERT INTO " + target + " (" + string.Join(", ", spec.Columns.Select(c => "[" + c.MultiPartIdentifier.Identifiers[c.MultiPartIdentifier.Count - 1].Value + "]"))
+                    + ")" + r.Emit(close + 1, s.LastTokenIndex, s), r);
+            }
             return ("INSERT INTO " + target + " " + r.Emit(spec.Target.LastTokenIndex + 1, s.LastTokenIndex, s), r);
         }
 
