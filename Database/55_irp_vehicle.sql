@@ -355,3 +355,10 @@ CREATE TABLE dbo.MCS_IR_FACTORY_PRICE (
     PRIMARY KEY (BODY_STYLE, VEH_CCYY, AXLES)
 );
 GO
+
+-- The vehicle and registration ids the vehicle step takes for a new vehicle (015 VehicleDaoSql.getNewVehId,
+-- RegistrantDaoSql's SQL_REG_Id: NEXT VALUE FOR each).
+CREATE SEQUENCE dbo.SEQ_MCS_IR_VEH__VEH_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_IR_REG__REG_ID AS int START WITH 1 INCREMENT BY 1;
+GO

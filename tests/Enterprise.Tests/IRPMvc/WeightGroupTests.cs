@@ -11,8 +11,10 @@ namespace Enterprise.Tests.IRPMvc
 
         public WeightGroupTests(IrpSite program) { this.program = program; }
 
+        private IrpSite.User onWeightGroups(int can) => OnWeightGroups(program, can);
+
         /// <summary>A new fleet's distance entered in OH and IN and saved: on the weight group page.</summary>
-        private IrpSite.User onWeightGroups(int can)
+        internal static IrpSite.User OnWeightGroups(IrpSite program, int can)
         {
             IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, can);
@@ -36,7 +38,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>The comment the comment panel's script adds to the form.</summary>
-        private static readonly (string, string)[] comment =
+        internal static readonly (string, string)[] comment =
         {
             ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
             ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),

@@ -451,7 +451,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // check.
                     int maxGrossWgtKgs = -1;
                     if (weightGroupDto != null)
-                        maxGrossWgtKgs = weightGroupDto.MaxGrossWgtKgs;
+                        maxGrossWgtKgs = Constants.checkWgtInKgs ? weightGroupDto.MaxGrossWgtKgs : weightGroupDto.MaxGrossWgtQ;
 
                     // Unladen weight cannot exceed the maximum gross weight of the weight group.
                     if (vehicleDto.getUnladenWgt() > maxGrossWgtKgs)

@@ -1,0 +1,77 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>Issue 33: the fleet's vehicles, the step after the weight groups (IrpSite).</summary>
+    [Collection("IRP site")]
+    public class VehicleTests : IClassFixture<IrpSite>
+    {
+        private readonly IrpSite program;
+
+        public VehicleTests(IrpSite program) { this.program = program; }
+
+        /// <summary>A new fleet's distance saved, weight group 1 (80000) added, Done: on the vehicle page.</summary>
+        private IrpSite.User onVehicles(int can)
+        {
+            IrpSite.User user = WeightGroupTests.OnWeightGroups(program, can);
+            var fields = new System.Collections.Generic.List<(string, string)>(WeightGroupTests.comment)
+                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
+            user.Press("APPLY_BUTTON", fields.ToArray());
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
+            return user;
+        }
+
+        /// <summary>A tractor as the vehicle page takes it.</summary>
+        private static (string, string)[] tractor(string vin, string unit) => new[]
+        {
+            ("VehDtlVin", vin), ("VehDtlUnitNo", unit), ("VehDtlYear", "2012"), ("VehDtlMake", "FRHT"), ("VehDtlModel", "CASCADIA"),
+            ("VehDtlBodyStyle", "TT"), ("VehDtlFuleType", "D"), ("VehDtlColor", "WH"), ("VehDtlAxles", "3"), ("VehDtlCombinedAxles", "5"), ("VehDtlSeats", "2"),
+            ("VehDtlUnladenWeight", "18000"), ("VehDtlWeightGroupNo", "1"), ("VehDtlMaxDesiredWeight", "80000"),
+            ("VehDtlTitleJurisdiction", "OH"), ("VehDtlTitleNo", "T" + unit), ("PurchasePrice", "95000"),
+            ("PurchaseDate", DateTime.Today.AddYears(-1).ToString("MM/dd/yyyy")), ("FactoryPrice", "120000"), ("OwnerDtlName", "ACME TRUCKING"),
+        };
+
+        [Fact]
+        public void A_vehicle_is_added_confirmed_and_listed_on_the_fleet()
+        {
+            IrpSite.User user = onVehicles(500001);
+
+            user.Press("Proceed", tractor("1FUJGLDR0CLBP8834", "101"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("1FUJGLDR0CLBP8834", user.Text);
+            Assert.Contains("120000", user.Text);
+            user.Press("PROCEED");
+
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address);
+            Assert.Equal("101", program.Scalar("SELECT R.UNIT_NBR FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_REG R ON R.REG_ID = VS.REG_ID JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500001 AND V.VIN_ID = '1FUJGLDR0CLBP8834'"));
+            Assert.Equal(120000m, Convert.ToDecimal(program.Scalar("SELECT R.FACTORY_M FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001")));
+            user.Post("/IRP/VEHICLE/GetVehicleList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            Assert.Contains("[\"\",\"101\",\"1FUJGLDR0CLBP8834\",", user.Page);
+
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
+            user.Press("Proceed", tractor("3AKJGLDR5HSHX1234", "102"));
+            Assert.Empty(user.Messages());
+            user.Press("PROCEED");
+            user.Post("/IRP/VEHICLE/GetVehicleList", ("sEcho", "2"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            Assert.Contains("\"iTotalRecords\":2", user.Page);
+            Assert.Contains("[\"\",\"102\",\"3AKJGLDR5HSHX1234\",", user.Page);
+        }
+
+        [Fact]
+        public void A_vehicle_whose_VIN_is_short_or_not_letters_and_digits_is_refused()
+        {
+            IrpSite.User user = onVehicles(500002);
+
+            user.Press("Proceed", tractor("1FUJ-LDR0CLBP8834", "201"));
+            Assert.Contains(user.Messages(), m => m.EndsWith("may hold only letters and digits."));
+
+            user.Press("Proceed", tractor("1FUJGLDR0CLBP", "201"));
+            Assert.Contains("The VIN must have 17 characters.", user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500002")));
+        }
+    }
+}
