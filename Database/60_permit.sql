@@ -326,6 +326,23 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('LOADDESC', 'O', 'OPERATING', 'FONCTIONNEMENT', '2000-01-01', 'SYSTEM');
 GO
 
+-- The single load's types (SLOADTYP) the code names (ODOWConstants.LoadTypeCodes: crane and boom dolly, other, and the
+-- mobile crane and road building machine the VCE check compares), and those each permit type offers by load description
+-- (properties 137 towing, 138 carrying, 139 operating: UCSingleLoadDetails lists them from the definition).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('SLOADTYP', 'CND', 'CRANE AND BOOM DOLLY',   'GRUE ET DIABOLO DE FLECHE',    '2000-01-01', 'SYSTEM'),
+('SLOADTYP', 'MCN', 'MOBILE CRANE',           'GRUE MOBILE',                  '2000-01-01', 'SYSTEM'),
+('SLOADTYP', 'RBM', 'ROAD BUILDING MACHINE',  'MACHINE DE CONSTRUCTION ROUTIERE', '2000-01-01', 'SYSTEM'),
+('SLOADTYP', 'OTR', 'OTHER',                  'AUTRE',                        '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'SN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 139, 1, 'MCN', '2000-01-01', 'SYSTEM');
+GO
+
 -- The axles' equipment types (UCAxleDescription lists OEQUPTYP): steer, drive, steer-drive (ODOWConstants.AxleEquipmentType)
 -- and other (ODOWConstants.OTHER_EQUIPMENTS, typed in).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES

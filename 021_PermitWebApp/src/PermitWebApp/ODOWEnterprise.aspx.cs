@@ -17,6 +17,10 @@ namespace PermitWebApp
             if (Request.QueryString["MCSToken"] != null)
             {
                 ServiceUtil.ValidateCommunicationString();
+                // 004's session carries the user's id, not his name, which the permit services record (the work
+                // queue's notification): taken from his user record.
+                GenUtil.Dto.Enterprise.MvUserDto user = GenServiceLayer.service.GenServiceFactory.getMvUserService().getMvUserDto(UtilSettings.SessionContext.UserId);
+                if (user != null) UtilSettings.SessionContext.UserName = user.UserName;
             }
             UtilSettings.SessionContext.ApplicationType = "O/O";
             if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))

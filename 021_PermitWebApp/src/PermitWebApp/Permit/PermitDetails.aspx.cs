@@ -16,7 +16,8 @@ namespace PermitWebApp.Permit
     /// The permit details, the application's first step (ODOWConstants PERMIT_ODOW), which the permit search and the
     /// later steps redirect to and no file held: the account and permit type come from the session (the search put
     /// them there); Proceed creates the application (insertPermitDetails, as the general screen entry does) and goes
-    /// on to the load and dimensions, or to the permit conditions when the type has none (property 117).
+    /// on to the load and dimensions, or to the permit conditions when the type has none (property 117). The application's
+    /// contact is one of the account's contacts (the account details keep them), whom the approval queue's summary names.
     /// </summary>
     public partial class PermitDetails : McsPage
     {
@@ -25,6 +26,7 @@ namespace PermitWebApp.Permit
         protected Label lblPermitType;
         protected Label lblEffDate;
         protected TextBox txtEffDate;
+        protected DropDownList ddlContact;
         protected Button btnProceed;
         protected Button btnQuit;
 
@@ -35,6 +37,11 @@ namespace PermitWebApp.Permit
             {
                 lblPermitType.Text = PermitServiceUtil.getPageHeader(context.PermitCd.Trim(), context.PermitSeqNbr);
                 lblEffDate.Text = Resources.Text.lblEffectiveDate;
+                ODAccountDto account = odowServiceLocator.getAccountService().getODAccountDtoByAccountNbr(context.getPermitAccountNo());
+                foreach (McsPermitContactsDto contact in odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByAccountUid(account.AccountNbr, account.AccountUID))
+                {
+                    ddlContact.Items.Add(new ListItem(contact.ContactName, contact.ContactUid.ToString()));
+                }
             }
         }
 
@@ -62,6 +69,7 @@ namespace PermitWebApp.Permit
             permitDto.PermitEffDT = StringUtil.ConvertToDateTime(effDate);
             permitDto.OriginalApplicationF = Constants.YES;
             permitDto.IdenticalPermits = 1;
+            permitDto.ContactUid = StringUtil.isBlank(ddlContact.SelectedValue) ? 0 : Convert.ToInt32(ddlContact.SelectedValue);
             // Not submitted until it is paid or sent, as every other path that creates an application sets it.
             permitDto.PermitAppStatus = ODOWConstants.ApplicationStatus.NOT_SUBMITTED;
             permitDto.AppStatusDate = System.DateTime.Now;

@@ -2,7 +2,7 @@
 <asp:CustomValidator ID="CustomValidator1" runat="server" Display="None" />
 <asp:Panel ID="pnlEditMode" runat="server" />
 <asp:Label ID="lblSLoadDetails" runat="server" />
-<asp:RadioButtonList ID="rbtnListLoadDescription" runat="server" />
+<asp:RadioButtonList ID="rbtnListLoadDescription" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rbtnListLoadDescription_SelectedIndexChanged" />
 <img id="Img19" runat="server" />
 <asp:Label ID="lblSLoadType" runat="server" />
 <asp:DropDownList ID="ddlSLoadType" runat="server" />
