@@ -1127,3 +1127,32 @@ CREATE TABLE coo.MCS_PERMIT_ODOW_COND (
     OFFICE_ID               VARCHAR(10)    NULL
 );
 GO
+
+-- The tags an application may carry (CdTagDaoSql), and those billing identified for a supplement (McsPermitTagDaoSql:
+-- IdentifyAndInsertTags, from the permit tag rules).
+CREATE TABLE coo.CD_TAG (
+    TAG_UID                 INT            NOT NULL PRIMARY KEY,
+    TAG_CODE                VARCHAR(30)    NULL,
+    TAG_NAME                VARCHAR(100)   NULL,
+    TAG_DESCRIPTION         VARCHAR(500)   NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    WORKSTATION_ID          VARCHAR(50)    NULL
+);
+GO
+
+CREATE TABLE coo.MCS_PERMIT_TAG (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             INT            NOT NULL,
+    PERMIT_MM               INT            NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 INT            NOT NULL,
+    TAG_UID                 INT            NOT NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    WORKSTATION_ID          VARCHAR(50)    NULL
+);
+GO

@@ -14,13 +14,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public PermitApplicationTests(PermitSite site) { this.site = site; }
 
         /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk handed on with a permit type.</summary>
-        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd)
+        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null)
         {
             site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
             site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
             site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("CLERK" + can, "NewPermit-" + permitCd), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "CLERK" + can, "NewPermit-" + permitCd), visit);
             Assert.EndsWith("/Permit/PermitSearchPage.aspx", entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", visit));
@@ -81,7 +81,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>The details, then three axles entered and the load proceeded with: the page that answers.</summary>
-        string EnterAxles(PermitSite.Visit visit, string effectiveDate, string powerUnitAxles)
+        string EnterAxles(PermitSite.Visit visit, string effectiveDate, string powerUnitAxles, string loadType = null)
         {
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
             site.PostBack("Permit/PermitDetails.aspx", visit, details,
@@ -90,11 +90,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
             // Three axles asked for: the grid shows three rows to fill.
             const string axle = "ctl00$MainContent$UCAxleDescriptionEdit$";
+            const string load = "ctl00$MainContent$UCSingleLoadDetailsEdit$";
             page = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page,
-                axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles"));
+                axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles", load + "rbtnListLoadDescription", "T"));
             var rows = Regex.Matches(page, "name=\"(" + Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
             Assert.Equal(3, rows.Count);
             var form = new List<string> { axle + "txtNoOfAxlesPowerUnit", powerUnitAxles, "ctl00$MainContent$btnProceed", "Proceed" };
+            if (loadType != null) form.AddRange(new[] { load + "rbtnListLoadDescription", "T", load + "ddlSLoadType", loadType });
             string[] types = { "STA", "DRA", "DRA" }, weights = { "5000", "9000", "9000" }, spacings = { "3.5", "1.3" };
             for (int i = 0; i < 3; i++)
             {
@@ -107,9 +109,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>The load entered and confirmed: the answer to the confirmation.</summary>
-        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
+        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate, string loadType = null)
         {
-            string confirm = EnterAxles(visit, effectiveDate, "3");
+            string confirm = EnterAxles(visit, effectiveDate, "3", loadType);
             Assert.DoesNotContain("GEN4", confirm);
             return site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
         }
@@ -207,6 +209,28 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains(">NPF</span>", bill);
             Assert.Contains("<td>NEW PERMIT</td>", bill);
             Assert.Contains("value=\"250.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+        }
+
+        [Fact]
+        public void AnAnnualApplicationsBillGoesToTheApprovalQueueWithItsSummary()
+        {
+            var visit = ClerkAtPermitDetails(7009, "HIGHLAND CARRIERS", "AN01", "ADMIN");
+            // The account's contact and physical address (the account details keep them); the details name the contact.
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (79, 7009, 1, 'P', 'ANNA HILL', 'anna@highland.example')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7009, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')");
+            ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            site.PostBack("Billing/Billing.aspx", visit, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn").Close();
+
+            // The application waits for approval in the annual queue, assigned to the work flow's group, with the
+            // summary the reviewer reads (the contact, the load's type); the supplement is billed under that queue entry.
+            Assert.Equal("ANNUAL", Convert.ToString(site.Scalar("SELECT q.QUEUE_TYPE FROM coo.MCS_WORK_QUEUE q JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009")));
+            Assert.Equal("ISSUERS", Convert.ToString(site.Scalar("SELECT a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009")));
+            string summary = Convert.ToString(site.Scalar("SELECT j.JSON_DATA FROM coo.MCS_PRMT_JSON_DATA j JOIN coo.MCS_WORK_QUEUE q ON q.MCS_PRMT_JSON_UID = j.UID1 JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009"));
+            Assert.Contains("ANNA HILL", summary);
+            Assert.Contains("CRANE AND BOOM DOLLY", summary);
         }
 
         [Fact]
