@@ -104,3 +104,80 @@ CREATE TABLE dbo.MCS_IR_WEB_PROCESS_DOC (
     LAST_UPD_USERID  varchar(50)   NULL
 );
 GO
+
+-- A carrier's web user starts a supplement from the IRP menu (NEW ACCOUNT, 50_irp_account.sql's card 3200: the account
+-- and its first fleet, supplement 000): the web users' role (2) is given that card and its item; the fleet's save then
+-- makes the supplement's web process record (status INP), which the web user submits to the agency's queue.
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2, 3200, '2000-01-01', 'SYSTEM'),
+(2, 3201, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2, 3201, '2000-01-01', 'SYSTEM');
+GO
+
+-- The IRP menu's web-processing card: the queue of the carriers' submissions (WebProcessingController, SR_Submitted_WP).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3831, 'WEB SUBMISSIONS', 'WebProcessing;displayPage=SR_Submitted_WP', 'N', '2000-01-01', 'SYSTEM'),
+(3832, 'WEB SUBMIT',      'WebSubmit;displayPage=WebSubmit',           'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3830, 'WEB PROCESSING',  3, 12,   10, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3831, 'WEB SUBMISSIONS', 4, 3830, 1,  3831, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3832, 'WEB SUBMIT',      4, 3830, 2,  3832, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3830 AND 3839;
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3830 AND 3839;
+GO
+-- The carrier's web user submits its supplement from the same card (WEB SUBMIT: the submit page of WebSubmitController).
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2, 3830, '2000-01-01', 'SYSTEM'),
+(2, 3832, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2, 3832, '2000-01-01', 'SYSTEM');
+GO
+
+-- The web process record's statuses (code table QUEUESTAT; the codes WebSubmitController, WebProcessingController and
+-- 016's WebProcessingCommandService compare): in process, pending, review, approved, closed, denied.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('QUEUESTAT', 'INP', 'IN PROCESS', '2000-01-01', 'SYSTEM'),
+('QUEUESTAT', 'PEN', 'PENDING',    '2000-01-01', 'SYSTEM'),
+('QUEUESTAT', 'RVW', 'REVIEW',     '2000-01-01', 'SYSTEM'),
+('QUEUESTAT', 'APR', 'APPROVED',   '2000-01-01', 'SYSTEM'),
+('QUEUESTAT', 'CLS', 'CLOSED',     '2000-01-01', 'SYSTEM'),
+('QUEUESTAT', 'DEN', 'DENIED',     '2000-01-01', 'SYSTEM');
+GO
+
+-- The web process record as it was before each change (014 McsIrWebProcessingCommandService.updateMcsIrWebProcessDto
+-- through 010's McsIrWebProcessHistDaoSql): one row per update, the columns the DAO inserts (MCS_IR_WEB_PROCESS's types).
+CREATE TABLE dbo.MCS_IR_WEB_PROCESS_HIST (
+    ACCOUNT_NBR int NULL,
+    AMENDMENT_NBR int NULL,
+    APP_TYPE_IND varchar(10) NULL,
+    CREATE_TS datetime NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    FL_NBR smallint NULL,
+    FUEL_TYPE varchar(10) NULL,
+    IMAGEFILE varchar(4000) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    MCS_COMMENT varchar(4000) NULL,
+    OFFICE_ID varchar(255) NULL,
+    PRIORITY_IND varchar(10) NULL,
+    RETURN_QTR smallint NULL,
+    RETURN_YEAR smallint NULL,
+    SRVC_LOCATION varchar(255) NULL,
+    STATUS_IND varchar(10) NULL,
+    SUBMITTED_DT datetime NULL,
+    SUP_NBR smallint NULL,
+    SUP_TYPE_IND varchar(10) NULL,
+    UID1 int NULL,
+    WEB_USERID varchar(255) NULL,
+    ASSIGNEE_USERID varchar(255) NULL
+);
+GO

@@ -26,8 +26,9 @@ namespace Utility.Core.Models.WebProcessing
         public string documentName { get; set; }
         public List<SelectListItem> documentNamelist { get; set; }
         public string FleetDocumentName { get; set; }
-        public List<SelectListItem> FleetDocumentNameList { get; set; }
-        public List<SelectListItem> fleetDocumentNameList { get; set; }
+        public List<SelectListItem> FleetDocumentNameList { get; set; } = new List<SelectListItem>();
+        // The one list of fleet documents under the spelling the submit page's check reads (bindDocumentList fills FleetDocumentNameList).
+        public List<SelectListItem> fleetDocumentNameList { get => FleetDocumentNameList; set => FleetDocumentNameList = value; }
         public string FleetNbr { get; set; }
         public string FleetType { get; set; }
         public string FltExpMm { get; set; }
@@ -60,7 +61,7 @@ namespace Utility.Core.Models.WebProcessing
         public string SupplementStatus { get; set; }
         public string SupplementType { get; set; }
         public string SupportDocumentName { get; set; }
-        public List<SelectListItem> supportDocumentNameList { get; set; }
+        public List<SelectListItem> supportDocumentNameList { get; set; } = new List<SelectListItem>();
         public string UploadFile { get; set; }
         public string[] vehDocumentName { get; set; }
         public string vin { get; set; }
