@@ -450,6 +450,20 @@ CREATE TABLE dbo.MCS_REFUND_TRANS (
 );
 GO
 
+-- A cart's batch sent to RMS, per request type (028's McsRmsBatchDao writes it; the cart DAO's IsCartInsertedIntoRMS
+-- reads it under the cart id: the cancellation of a permit's payment asks it first).
+CREATE TABLE dbo.MCS_RMS_BATCH (
+    CMCS_ID int NULL,
+    FIN_PAY_DT datetime NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    RECORD_COUNT int NULL,
+    REQUEST_TYPE varchar(255) NULL,
+    SCAN_NBR int NULL,
+    STATUS varchar(255) NULL
+);
+GO
+
 
 CREATE TABLE dbo.CD_SRVC_FEE_TYPE (
     FEE_GL_CD varchar(255) NULL,

@@ -177,5 +177,31 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("\"aaData\":[]", found);   // its post payment done at the counter (the supplement closed), nothing left to post
             Assert.DoesNotContain("\"" + cart + "\"", found);
         }
+
+        [Fact]
+        public void A_paid_permits_payment_is_cancelled_once_its_cart_is_sent_to_RMS()
+        {
+            int invoice = pay(500107, "1G1ZT53826F109149");
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice));
+            string year = Convert.ToString(site.scalar("SELECT PERMIT_CCYY FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500107"));
+
+            site.menu("CANCEL_PERMIT_PAYMENT");
+            press("Proceed", ("AccountNo", "500107"), ("PermitYear", year));
+            Assert.Contains("SupplementGrid", site.Page);
+            string found = site.grid("IRPPermit/getSupplementList", ("AccountNo", "500107"), ("PermitYear", year), ("SupplementNo", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\"([^\"]*)\"\\]\\]").Groups[1].Value);   // the row's last cell: the supplement's key
+            Action select = () => site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "grid_SelectButton"), ("grid_target", "CancelSelect"), ("grid_argument", key),
+                ("AccountNo", "500107"), ("PermitYear", year));
+            select();
+            Assert.Contains("This payment was made today and is not yet sent to RMS", site.Text);   // IRPPAY55: its cart not yet sent
+
+            site.scalar("INSERT INTO dbo.MCS_RMS_BATCH (CMCS_ID, FIN_PAY_DT, REQUEST_TYPE, RECORD_COUNT, SCAN_NBR, STATUS) VALUES (" + cart + ", GETDATE(), 'SUPPLEMENT', 1, 1, 'S')");   // as RMS's batch sends it
+            select();
+            Assert.Matches("name=\"Can\"[^>]*value=\"500107\"", site.Page);   // the paid permit shown to cancel,
+            Assert.Contains("name=\"Remove\"", site.Page);                       // its Remove posting to the cancellation
+            site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "Remove"));
+
+            Assert.Equal("I", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));   // the invoice's payment undone
+        }
     }
 }
