@@ -432,3 +432,16 @@ GO
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 147, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
 GO
+
+-- The conditions the single trip's conditions page draws up (McsPermitOdowCondService.executeRuleForDefaultCondSelection
+-- reads SN01's links, definition sequence 1, with their catalogue rows): a standard condition, which every single trip
+-- carries (category S), and a non-standard one the clerk may add (category N, off until chosen). No rule set (0): the
+-- agency's rule sets are its own data. Texts: guess, of the kind a permit prints.
+INSERT INTO coo.MCS_PERMIT_CONDITIONS (COND_ID, COND_VERSION, EN_TEXT, FR_TEXT, NOTES, STATUS, CATEGORY, VARIABLE_F, REFER_COND_F, PRISM_COND_ID, CND_CATEGORY, MANUAL_EDIT, LAST_UPD_TS, LAST_UPD_USERID, OFFICE_ID) VALUES
+(1, 1, 'TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.', 'LE DEPLACEMENT N''EST PERMIS QUE SUR L''ITINERAIRE INDIQUE SUR CE PERMIS.', '', 'A', 'S', 'N', 'N', 'ROUTE', 'GENERAL', 'N', '2000-01-01', 'SYSTEM', 'HQ'),
+(2, 1, 'A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.', 'UN VEHICULE PILOTE DOIT ACCOMPAGNER LE CHARGEMENT.', '', 'A', 'N', 'N', 'N', 'PILOT', 'ESCORT', 'N', '2000-01-01', 'SYSTEM', 'HQ');
+GO
+INSERT INTO coo.MCS_PERMIT_COND_LNK_DEF (COND_ID, COND_VERSION, PERMIT_CD, PERMIT_SEQ_NBR, RULESET_ID, RULESET_VERSION, ORDER_NBR, STATUS, ALWAYS_INC, LAST_UPD_TS, LAST_UPD_USERID, OFFICE_ID) VALUES
+(1, 1, 'SN01', 1, 0, 0, 1, 'A', 'Y', '2000-01-01', 'SYSTEM', 'HQ'),
+(2, 1, 'SN01', 1, 0, 0, 2, 'A', 'N', '2000-01-01', 'SYSTEM', 'HQ');
+GO

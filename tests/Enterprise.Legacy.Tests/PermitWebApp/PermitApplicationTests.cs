@@ -242,6 +242,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
             Assert.Contains("value=\"RIVERSIDE HAULING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
             Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
+            // SN01's conditions from the catalogue: the standard one every single trip carries, the escort one to choose.
+            Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
+            Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.</textarea>", conditions);
+
+            // The conditions confirmed, the single trip's bill: its dates from the route (450 km, 3 days) and its fee.
+            // Proceed as the browser posts the grids: the conditions' texts and the checked boxes.
+            var fields = new List<string>();
+            foreach (Match m in Regex.Matches(conditions, "<textarea[^>]* name=\"([^\"]*)\"[^>]*>([^<]*)</textarea>"))
+                fields.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value).Trim() });
+            foreach (Match m in Regex.Matches(conditions, "<input id=\"[^\"]*\" type=\"checkbox\" name=\"([^\"]*)\" checked=\"checked\""))
+                fields.AddRange(new[] { m.Groups[1].Value, "on" });
+            fields.AddRange(new[] { "ctl00$MainContent$btnProceed", "Proceed" });
+            string confirm = PermitSite.Body(site.PostBack("Permit/PermitConditions.aspx", visit, conditions, fields.ToArray()));
+            var confirmed = site.PostBack("Permit/PermitConditions.aspx", visit, confirm, "ctl00$MainContent$btnProceeConfrm", "Proceed");
+            Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
+            confirmed.Close();
+            Assert.Equal("Y", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = 7008 AND COND_ID = 1")));
+            Assert.Equal("N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = 7008 AND COND_ID = 2")));
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            Assert.Contains("value=\"30/12/2026\" name=\"ctl00$MainContent$txtEndDate1\"", bill);
+            Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
         }
 
         [Fact]

@@ -294,6 +294,8 @@ namespace PermitWebApp.Permit {
             odSupplementDto.ApplicationNbr = Convert.ToInt32(txtApplicationNo.Text.Trim());
             odPermitDto.ExemptionCode = txtExcemptionCd.Text;
             odSupplementDto.PermitNbr = txtPermitNo.Text.Trim();
+            // The supplement's type, which the confirmation view compares with the amendment's (the session's function).
+            odSupplementDto.SuppTypeInd = sessionContext.IrpFunction;
             List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtos = GetMcsPermitOdowCondDto();
             // For the category VCE a condition is shown if any of its three apply flags is set;
             // other categories use only the normal flag.
