@@ -268,7 +268,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
-            var visit = ClerkAtPermitDetails(7009, "HIGHLAND HAULING", "SN01");
+            var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
             string routingUrl;
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl);
 
