@@ -279,6 +279,33 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheMapsRestrictionReportOfASingleTripIsAPdfOfItsRouteAndLoad()
+        {
+            var visit = ClerkAtPermitDetails(7020, "BAYVIEW HAULING", "SN01");
+            string routingUrl;
+            var v = FlashVars(OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl));
+
+            // The map client's report of the route it drew: a restriction on it, its directions, the application's load.
+            XElement report = MapCall(routingUrl, "GenerateRestrictionReport",
+                new XElement(Tempuri + "permanantRestrictionDto", new XElement(Tempuri + "PermanantRestrictionDto",
+                    P("Sectdscrpt", "HWY 69 BRIDGE OVER FRENCH RIVER"), P("Hwydistintnm", "12.5"), P("TotalHorizClearance", "7.5"))),
+                new XElement(Tempuri + "routeLoadInofVO", P("AccountNbr", v["permitAccountNbr"]), P("PermitCode", v["permitCd"]), P("PermitYear", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("SupplimentSeqNbr", v["PermitSupSeqNo"]), P("SuppNbr", v["SupplementNbr"]), P("OverallWidth", "3.5"), P("OverallHeight", "4.2")),
+                new XElement(Tempuri + "routeDirectionsVo", new XElement(Tempuri + "RouteDirectionsVo", P("Direction", "NORTH ON HWY 400"), P("Distance", "120"), P("OrderNbr", "1"))),
+                new XElement(Tempuri + "temporaryErrorRestriconsVo"), new XElement(Tempuri + "temporaryWarningRestriconsVo"), P("showVoidVoid", "false"),
+                new XElement(Tempuri + "mcsPermitEscortRestrictions"), new XElement(Tempuri + "mcsPermitSeasonalRestrictionsDto"));
+
+            var pdf = new iTextSharp.text.pdf.PdfReader(report.Value);
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(page => Encoding.UTF8.GetString(pdf.GetPageContent(page))));
+            // The restriction and the direction as given (the report wraps the cell's text), the load type the
+            // application's load chart names (read through 026).
+            Assert.StartsWith("/tmp/RoutingWebApp/OO/Reports/ROUTING_DIRECTION_AND_RESTRICTION", report.Value);
+            Assert.Contains("(HWY 69 BRIDGE)Tj", text);
+            Assert.Contains("(NORTH ON HWY 400)Tj", text);
+            Assert.Contains("(CRANE AND)Tj", text);
+        }
+
+        [Fact]
         public void AnAnnualApplicationIsVerifiedAndItsBillOpens()
         {
             var visit = ClerkAtPermitDetails(7005, "NORTHERN LIFTS", "AN01");
