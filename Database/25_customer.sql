@@ -383,7 +383,7 @@ GO
 -- script already gave kept: customer status (MastersStatusCodes.AccStatusDescription), registrant/customer type (I an
 -- individual, B a business), the parent number's kind (PARENT_RIN_IND C a CVOR, R a RIN), carrier type (C needs a USDOT
 -- number, R may not have one), the TIN's kind (EntityType), the credential language (E/F), documents' status, override
--- reasons, the self-registration queue's status, applicant (ClientType's Customer/ServiceProvider, as the queue's grid and
+-- reasons, the self-registration queue's status, applicant (ClientType's Customer, and S the service provider as MCS_CLIENT holds it, as the queue's grid and
 -- filter name them) and request (C, A, S: the queue's filter), yes and no.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT v.TABLE_NAME, v.TABLE_CD, v.TABLE_E, v.TABLE_E, '2000-01-01', '2000-01-01', 'SYSTEM'
@@ -412,7 +412,7 @@ FROM (
     UNION ALL SELECT 'SRAPPSTS', 'A', 'APPROVED'
     UNION ALL SELECT 'SRAPPSTS', 'R', 'REJECTED'
     UNION ALL SELECT 'APPLIEDBYTP', 'Customer', 'CUSTOMER'
-    UNION ALL SELECT 'APPLIEDBYTP', 'ServiceProvider', 'SERVICE PROVIDER'
+    UNION ALL SELECT 'APPLIEDBYTP', 'S', 'SERVICE PROVIDER'
     UNION ALL SELECT 'REQFOR', 'C', 'CUSTOMER'
     UNION ALL SELECT 'REQFOR', 'A', 'ACCOUNT'
     UNION ALL SELECT 'REQFOR', 'S', 'SERVICE PROVIDER'

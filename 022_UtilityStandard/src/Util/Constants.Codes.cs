@@ -266,7 +266,7 @@ namespace Utility.Standard.Util
         public static class ClientType
         {
             public const string Customer = "Customer";
-            public const string ServiceProvider = "ServiceProvider";
+            public const string ServiceProvider = "S";
         }
         public const string CmndStrSep2 = "CmndStrSep2";
         public static class CodeTable

@@ -170,8 +170,8 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("DELTA CARRIERS", pending);
             Assert.DoesNotContain("EPSILON FREIGHT", pending);
             search[3] = ("Status", "");
-            search[4] = ("AppliedBy", "ServiceProvider");
-            Assert.Contains("EPSILON FREIGHT\",\"R - REGISTRANT ONLY\",\"JOHN ROE\",\"epsilon@example.com\",\"ServiceProvider - SERVICE PROVIDER\"", site.grid("SelfRegistrationQueue/getSelfRegistrationQueue", search));
+            search[4] = ("AppliedBy", "S");
+            Assert.Contains("EPSILON FREIGHT\",\"R - REGISTRANT ONLY\",\"JOHN ROE\",\"epsilon@example.com\",\"S - SERVICE PROVIDER\"", site.grid("SelfRegistrationQueue/getSelfRegistrationQueue", search));
         }
 
         [Fact]
