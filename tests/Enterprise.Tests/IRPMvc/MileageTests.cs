@@ -29,7 +29,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void A_new_fleets_distance_in_two_jurisdictions_is_saved_with_their_shares()
+        public void A_new_fleets_distance_in_two_jurisdictions_is_saved_and_the_inquiry_shows_it()
         {
             IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, 500001);
@@ -42,6 +42,18 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Equal(60000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500001 AND JUR = 'OH'")));
             Assert.Equal(40000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500001 AND JUR = 'IN'")));
+
+            // The mileage inquiry finds the fleet by its account; its line opens the distance as saved.
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageInquiry");
+            user.Press("ProceedWithInquiry", ("AccountNo", "500001"));
+            Assert.Empty(user.Messages());
+            user.Post("/IRP/MILEAGE/getMileageInquiryListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "ACCOUNT_NBR,FL_NBR,Fl_EXP_CCYY"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", "500001"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("BN", ""), ("ParentRin", ""), ("CustomerName", ""), ("DbaName", ""), ("FirstName", ""), ("LastName", ""));
+            var line = System.Text.RegularExpressions.Regex.Match(user.Page, "\\[\"\",\"500001\",\"001\",\"[0-9/]+\",\"([^\"]+)\"\\]");
+            Assert.True(line.Success, user.Page);
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageInquiryView?id=" + System.Text.Json.JsonDocument.Parse("\"" + line.Groups[1].Value + "\"").RootElement.GetString());
+            Assert.Contains("ACME TRUCKING", user.Text);
+            Assert.Matches("OH 60000 .*IN 40000 |IN 40000 .*OH 60000 ", user.Text);
         }
 
         [Fact]
