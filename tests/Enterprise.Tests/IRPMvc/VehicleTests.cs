@@ -59,6 +59,15 @@ namespace Enterprise.Tests.IRPMvc
             user.Post("/IRP/VEHICLE/GetVehicleList", ("sEcho", "2"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
             Assert.Contains("\"iTotalRecords\":2", user.Page);
             Assert.Contains("[\"\",\"102\",\"3AKJGLDR5HSHX1234\",", user.Page);
+
+            // The supplement's vehicle list page: Find takes one criterion.
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_SELECTION");
+            user.Press("FIND");
+            Assert.Contains("Enter at least one search criterion.", user.Messages());
+            user.Press("FIND", ("CopyVIN", "3AKJGLDR5HSHX1234"), ("CopyUnitNo", "102"));
+            Assert.Contains("Enter only one search criterion.", user.Messages());
+            user.Press("FIND", ("CopyVIN", "3AKJGLDR5HSHX1234"), ("CopyUnitNo", ""));
+            Assert.Empty(user.Messages());
         }
 
         [Fact]

@@ -360,7 +360,8 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(parameters[startIndex++], "SUP_NBR_IN", suppNo);
                 // The paged command is built from the same parameter array and replaces pStmt, so
                 // the paging wrapper, not the command created above, is the one executed.
-                pStmt = _daoImpl.givePaged(conn, parameters, searchSql,pageNbr,pageSize, SortExpression, sortDirectionString);
+                int count = _daoImpl.givePagedCount(conn, parameters, searchSql);
+                pStmt = _daoImpl.givePaged(conn, parameters, searchSql,pageNbr,pageSize, SortExpression, sortDirectionString, count);
                 rs = pStmt.ExecuteReader();
                 while (rs.Read())
                 {
