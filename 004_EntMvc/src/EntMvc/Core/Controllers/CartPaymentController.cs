@@ -139,6 +139,7 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CSHR_CART_PAYMENT:
                 case DisplayPage.CART_PAYMENT:
                 case DisplayPage.CartPayment:
+                case DisplayPage.Cart_payment:  // 019's payment page hands the supplement's invoice on to the cart under this name
                 case DisplayPage.IRPEscrowPrepaidARPayment: // the escrow deposit's invoice (PaymentController.EscrowView_Proceed)
                     {
                         return handleCartPaymentDetail(incommingFormCollection);
