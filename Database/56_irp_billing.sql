@@ -951,3 +951,39 @@ INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARR
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 54000, '200001', 840.00, 770.00, 700.00, 630.00, 560.00, 490.00, 420.00, 350.00, 280.00, 210.00, 140.00, 70.00, '2000-01-01', 'SYSTEM'),
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM');
 GO
+
+-- The denial fees of a supplement (McsDenialFeeDetailDaoSql; the payment's receipt reads them by account, fleet year,
+-- fleet and supplement: generatePaymentDetailWithDenial).
+CREATE TABLE dbo.MCS_DENIAL_FEE_DETAIL (
+    ACCOUNT_NBR int NULL,
+    ADM_FEE_TYPE varchar(255) NULL,
+    CMCS_DENIAL_STATUS varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    CURRENCY_TYPE varchar(255) NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_NBR smallint NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    SRVC_TRANS_ID int NULL,
+    SUP_NBR smallint NULL,
+    UID smallint NULL,
+    XML_ACCOUNT varchar(255) NULL,
+    XML_ADMIN_AMOUNT decimal(18,2) NULL,
+    XML_AMOUNT decimal(18,2) NULL,
+    XML_AUTHORITY varchar(255) NULL,
+    XML_DENIAL_FEE_TYPE_DESC varchar(255) NULL,
+    XML_DENIAL_TYPE varchar(255) NULL,
+    XML_EFFECTIVE_DT varchar(255) NULL,
+    XML_IDENTIFIER_TYPE1 varchar(255) NULL,
+    XML_IDENTIFIER_TYPE2 varchar(255) NULL,
+    XML_IDENTIFIER_TYPE3 varchar(255) NULL,
+    XML_IDENTIFIER_TYPE4 varchar(255) NULL,
+    XML_NSF_NOTIF_DT varchar(255) NULL,
+    XML_PENALTY_AMOUNT decimal(18,2) NULL,
+    XML_REFERENCE varchar(255) NULL,
+    SUPPORT_USERID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO

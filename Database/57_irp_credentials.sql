@@ -195,3 +195,34 @@ CREATE TABLE dbo.MCS_BATCH (
     LAST_UPD_USERID varchar(255) NULL
 );
 GO
+
+-- The vehicles whose registration the licensing system refused when their credentials were assigned (PhxRegFailDaoSql;
+-- the credential assignment lists them: CredencialAssignment.DoDocNPlate).
+CREATE TABLE dbo.MCS_IR_PHX_REG_FAIL (
+    ACCOUNT_NBR int NULL,
+    ENTRY_DT datetime NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    FL_NBR smallint NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    MCS_COMMENT varchar(4000) NULL,
+    OPERATION_TYPE varchar(255) NULL,
+    PAY_REF_NBR int NULL,
+    PHX_RG_CODE varchar(255) NULL,
+    REG_STATUS varchar(255) NULL,
+    REG_STATUS_DT datetime NULL,
+    RG_ERROR_CODE varchar(255) NULL,
+    RG_ERROR_DESC varchar(4000) NULL,
+    SUP_NBR smallint NULL,
+    TIN int NULL,
+    UID1 int NULL,
+    USDOT_NBR int NULL,
+    VEH_ID int NULL,
+    VIN_ID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_IR_PHX_REG_FAIL__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
