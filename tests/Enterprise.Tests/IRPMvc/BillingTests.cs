@@ -13,9 +13,12 @@ namespace Enterprise.Tests.IRPMvc
         public BillingTests(IrpSite program) { this.program = program; }
 
         /// <summary>A new fleet's distance (OH 60,000, IN 40,000) and a weight group of 80,000 lb: on the billing page.</summary>
-        private IrpSite.User onBilling(int can)
+        private IrpSite.User onBilling(int can) => OnBilling(program, can);
+
+        /// <summary>The same, on the site given, by the user given or ADMIN newly signed in (the payment's tests start from the billing page).</summary>
+        internal static IrpSite.User OnBilling(IrpSite program, int can, IrpSite.User user = null)
         {
-            IrpSite.User user = program.SignIn();
+            user ??= program.SignIn();
             program.AccountWithFleet(user, can);
             user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
             var fields = new List<(string, string)> { ("DistanceType", "A") };

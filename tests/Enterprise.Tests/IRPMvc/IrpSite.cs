@@ -26,7 +26,10 @@ namespace Enterprise.Tests.IRPMvc
         public static readonly int[] Customers = { 500001, 500002 };
         public static string Today => DateTime.Today.ToString("MM/dd/yyyy");
 
-        public IrpSite()
+        public IrpSite() : this(false) { }
+
+        /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, as EntSite starts them), 004 pointed at them: the cart's payment asks them each invoice's program area.</param>
+        internal IrpSite(bool permitService)
         {
             string repository = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
@@ -45,7 +48,22 @@ namespace Enterprise.Tests.IRPMvc
             string dms = " --EndpointAddresses:DocumentScanQueueUpdate=" + DmsUrl + "DocumentScanQueueUpdate --EndpointAddresses:DMSScanQueue=" + DmsUrl + "DMSScanQueue --EndpointAddresses:DMSFileDonwloadService=" + DmsUrl + "DMSFileDonwloadService";
             processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + dms + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
                 + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/")) + "\""));
-            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
+            string permit = "";
+            if (permitService)
+            {
+                int permitPort = CashierProgram.FreePort();
+                string source = Path.Combine(repository, "026_PermitUICservice", "src"), site = Path.Combine(root, "permit");
+                Process.Start("cp", "-rs \"" + source + "\" \"" + site + "\"").WaitForExit();
+                File.Delete(Path.Combine(site, "web.config"));
+                File.WriteAllText(Path.Combine(site, "web.config"), File.ReadAllText(Path.Combine(source, "web.config")).Replace("localhost,1433;", "127.0.0.1," + sql.Port + ";"));
+                var wcf = Process.Start(new ProcessStartInfo("mono", Path.Combine(repository, "stubs", "WcfHost", "bin", "Debug", "net48", "WcfHost.exe") + " " + site + " " + permitPort) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                wcf.BeginOutputReadLine();
+                wcf.BeginErrorReadLine();
+                processes.Add(wcf);
+                permit = " --EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitPort + "/WebServices/PostPaymentActivity.svc/ws --EndpointAddresses:PermitService=http://localhost:" + permitPort + "/WCF/OOService.svc/ws";
+                CashierProgram.Wait(permitPort);
+            }
+            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + permit + (permitService ? " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/" : "")
                 + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
             CashierProgram.Wait(VellenoPort);
             CashierProgram.Wait(DmsPort);

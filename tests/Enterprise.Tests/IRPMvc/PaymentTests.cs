@@ -1,0 +1,75 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 35: the billed supplement paid. 019's payment page hands its invoice on to 004's cart, where the clerk takes it in
+    /// cash (as 004 takes a permit's); 004's post payment closes the supplement through 019's service and 019 goes on to the
+    /// credential assignment. The site with 026's services: the cart's payment asks them each invoice's program area.
+    /// </summary>
+    [Collection("IRP site")]
+    public class PaymentTests : IClassFixture<PaymentTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public PaymentTests(Counter counter) { program = counter.Site; }
+
+        /// <summary>ADMIN signed in to 004, the business day opened and his cash drawer initialized, then on to IRP.</summary>
+        private IrpSite.User atTheCounter()
+        {
+            var user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=OPEN_BUSINESS_DAY&tabId=11");
+            user.Press("Update", ("BusDt", IrpSite.Today), ("UsBusFlAmt", "200.00"));
+            user.Press("Proceed");
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CASH_DRAWER_INITIALIZE&tabId=11");
+            user.Press("Btn_Proceed", ("Cash", "150.00"));
+            user.Press("Btn_Proceed");
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            return user;
+        }
+
+        [Fact]
+        public void An_invoiced_supplement_paid_in_cash_at_the_cart_is_paid_and_closed()
+        {
+            IrpSite.User user = BillingTests.OnBilling(program, 500001, atTheCounter());
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            Assert.Contains("INVOICED", user.Page);
+
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in a cart, 004's cart page
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
+            string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            Assert.StartsWith("IRP;AC#:500001;FL#:001;", description);
+
+            // The cart page's grid ticks the invoice (its data call), the clerk pays it in cash.
+            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", "500001"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            Assert.Contains("\"" + description + "\"", user.Page);
+            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
+            string row = "500001^500001%ACME TRUCKING%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
+            user.Press("Pay", ("AccountNo", "500001"), ("payerAccountNo", "500001"), ("payerName", "ACME TRUCKING"), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
+            user.Press("Proceed");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
+
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // closed by the post payment
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment (no vehicles)
+        }
+    }
+}
