@@ -503,7 +503,7 @@ namespace IRPMvc.Core.Controllers
         private ActionResult returnReprintInvoice(ReprintInvoiceVM model)
         {
             setPageLoadForReprintInvoice(model);
-            return View(nameof(DisplayPage.Reprint_Invoice), model);
+            return View(nameof(DisplayPage.ReprintInvoice), model);   // the page's view (ReprintInvoice.cshtml), as its first load names it
         }
 
         [NonAction]
