@@ -71,5 +71,21 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // closed by the post payment
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment (no vehicles)
         }
+
+        [Fact]
+        public void An_invoiced_supplements_fee_notice_is_reprinted()
+        {
+            IrpSite.User user = BillingTests.OnBilling(program, 500002);
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
+            string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
+
+            user.Menu("REPRINT INVOICE");
+            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpMonth", month), ("FltExpYear", year), ("SupNbr", "0"), ("SelectedInvoiceReportType", "1"));
+
+            Assert.Contains("The Fee Notice is shown.", user.Messages().Count > 0 ? string.Join(" ", user.Messages()) : user.Text);
+            byte[] notice = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(notice, 0, 4));
+        }
     }
 }
