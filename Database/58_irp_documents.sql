@@ -116,14 +116,14 @@ INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_US
 (2, 3201, '2000-01-01', 'SYSTEM');
 GO
 
--- The IRP menu's web-processing card: the queue of the carriers' submissions (WebProcessingController, SR_Submitted_WP).
+-- The IRP menu's web-processing card: the queue of the carriers' submissions (PENDING: WebProcessingController's SR_Submitted_WP; the item's name is the function the queue's submit reads).
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-(3831, 'WEB SUBMISSIONS', 'WebProcessing;displayPage=SR_Submitted_WP', 'N', '2000-01-01', 'SYSTEM'),
+(3831, 'PENDING',         'WebProcessing;displayPage=SR_Submitted_WP', 'N', '2000-01-01', 'SYSTEM'),
 (3832, 'WEB SUBMIT',      'WebSubmit;displayPage=WebSubmit',           'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3830, 'WEB PROCESSING',  3, 12,   10, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
-(3831, 'WEB SUBMISSIONS', 4, 3830, 1,  3831, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3831, 'PENDING',         4, 3830, 1,  3831, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3832, 'WEB SUBMIT',      4, 3830, 2,  3832, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
@@ -179,5 +179,24 @@ CREATE TABLE dbo.MCS_IR_WEB_PROCESS_HIST (
     UID1 int NULL,
     WEB_USERID varchar(255) NULL,
     ASSIGNEE_USERID varchar(255) NULL
+);
+GO
+
+-- The renewal notifications a supplement carries (015 McsIrRwcNotificationDaoSql; the web-processing queue counts them per
+-- row): UID given by the database, the columns the DAO inserts and reads.
+CREATE TABLE dbo.MCS_IR_RWC_NOTIFICATION (
+    UID              int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR      int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    FL_EXP_MM        smallint      NOT NULL,
+    SUP_NBR          smallint      NOT NULL,
+    MODULE           varchar(50)   NULL,
+    NOTIFICATION_TXT varchar(4000) NULL,
+    CREATE_TS        datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
 );
 GO

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -42,6 +43,50 @@ namespace Enterprise.Tests.IRPMvc
                 ("fileInfo", "500001#2027#6#1#0#../../../tmp/out#TTL"));
             Assert.Equal(new[] { "IRPWEBP33" }, JArray.Parse(refused).Select(m => (string)m));
             Assert.False(Directory.Exists("/tmp/out\\TTL\\"));
+        }
+
+        [Fact]
+        public void A_web_users_supplement_submitted_as_pending_is_approved_from_the_agencys_queue()
+        {
+            // The carrier's web user opens the customer's IRP account and its first fleet (supplement 000): its web process record starts in process.
+            var user = new IrpSite.User(site);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "WEBUSER"), ("Password", "Web#2000"));
+            user.Press("Agree");
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            user.Menu("NEW ACCOUNT");
+            user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500002"));
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
+            user.Press("BUTTON_PROCEED");
+            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("Email", "fleet@zenith.example"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
+            user.Press("Button_Proceed");
+            string status = "SELECT STATUS_IND FROM dbo.MCS_IR_WEB_PROCESS WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0";
+            Assert.Equal("INP", site.Scalar(status));
+            Assert.Equal("WEBUSER", site.Scalar("SELECT WEB_USERID FROM dbo.MCS_IR_WEB_PROCESS WHERE ACCOUNT_NBR = 500002"));
+
+            // Submitted from WEB SUBMIT: pending.
+            string year = Convert.ToString(site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002"));
+            string month = Convert.ToString(site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002"));
+            user.Get("/IRP/General/ProcessRequest/Default");
+            user.Menu("WEB SUBMIT");
+            user.Press("WebSubmitSubmit", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("Status", "PEN"));
+            Assert.Equal(new[] { "[I] The supplement is submitted." }, user.Messages());
+            Assert.Equal("PEN", site.Scalar(status));
+
+            // The agency's queue lists it; picked, it is approved.
+            IrpSite.User agent = site.SignIn();
+            string grid = agent.Post("/IRP/WebProcessing/BindPendingGrid", ("sEcho", "1"), ("sColumns", "SUBMITTED_DT"), ("iSortCol_0", "0"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"),
+                ("Status", "PEN"), ("FrmDate", DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy")), ("ToDate", IrpSite.Today), ("Id", "true"), ("AssignedTo", "false"));
+            string[] row = JArray.Parse((string)JObject.Parse(grid)["aaData"].ToString()).Select(r => r.ToObject<string[]>()).Single(r => r[2] == "500002");
+            Assert.Equal(new[] { "000", "AAC", "PEN", "WEBUSER" }, new[] { row[9], row[10], row[14], row[18] });
+            agent.Menu("PENDING");
+            agent.Press("PendingProceed", ("Status", "PEN"));
+            agent.Press("GridSelect", ("grid_argument", row[19]));
+            Assert.EndsWith("/_160WebPendingAssignmentList", agent.Address);
+            agent.Press("app_btn_Submit", ("Status", "APR"));
+            Assert.Contains("[I] The submission is updated.", agent.Messages());
+            Assert.Equal("APR", site.Scalar(status));
         }
     }
 }

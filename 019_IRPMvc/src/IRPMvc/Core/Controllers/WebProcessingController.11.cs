@@ -236,7 +236,8 @@ namespace IRPMvc.Core.Controllers
             string IsAssignedToMe = mdlPending.IsAssignedToMe ? "Y" : "N";
             TempData["searchParameters"] = mdlPending.Status + "#" + mdlPending.supplementType + "#" + mdlPending.OfficeLoc + "#" + mdlPending.AccountNo + "#" + mdlPending.LegalName
                                             + "#" + mdlPending.FrmDate + "#" + mdlPending.ToDate + "#"  + cmvFleetType + "#" + mdlPending.SupplementStatus + "#" + IsAssignedToMe;
-            return RedirectToAction(DisplayPage.ProcessRequest.ToString(), DisplayPage.WebProcessing.ToString(), new { id = DisplayPage._160WebPendingAssignmentList.ToString(), param = return_param });
+            // The submission's page under the names ProcessRequest and the page's setDefaultPage read (displayPage, QueryString).
+            return RedirectToAction(DisplayPage.ProcessRequest.ToString(), DisplayPage.WebProcessing.ToString(), new { displayPage = DisplayPage._160WebPendingAssignmentList.ToString(), QueryString = return_param });
         }
 
         /// <summary>

@@ -337,6 +337,12 @@ namespace IRPMvc.Core.Controllers
 
             mdlSubmit.setRequiredProps(lstReqProperties);
             if (queryString =="fromPending") {
+                // The submission the queue's pick (GridSelect) put in the context.
+                mdlSubmit.AccountNo = webContext.AccountNumber;
+                mdlSubmit.FleetNbr = webContext.ExtFleetNumber.ToString();
+                mdlSubmit.FltExpYear = webContext.ExtFleetExpCcYy;
+                mdlSubmit.FltExpMm = webContext.ExtFleetExpMm.ToString("00");
+                mdlSubmit.SupplementNo = webContext.SupplementNbr;
                 Submit_ViewList(mdlSubmit);
                 setCommentsinModel(mdlSubmit);
                 mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo + "#" + entwIrWebProcessDto.SupTypeInd;

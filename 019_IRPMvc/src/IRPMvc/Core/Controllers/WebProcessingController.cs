@@ -153,9 +153,11 @@ namespace IRPMvc.Core.Controllers
             switch (displayPage)
             {
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.ME_Submit:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage._160WebPendingAssignmentList: // the pending queue's pick (GridSelect)
                     action = HandleSubmit(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.SR_Submitted_WP:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.WebProcessingConfirmAgreePen: // Submit_Proceed's hand-on after a submission's update: the queue, its message carried (IrpFunction SUBMIT)
                     action = HandlePending(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.WebProcessingDashboard: // 035 BasePageController's WEB SUBMIT/IFPENDING hand-on (the route binds WEBPROCESSINGDASHBOARD so)
