@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Text;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Enterprise.Legacy.Tests.PermitWebApp
@@ -14,13 +17,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public PermitApplicationTests(PermitSite site) { this.site = site; }
 
         /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk handed on with a permit type.</summary>
-        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd)
+        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null)
         {
             site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
             site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
             site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("CLERK" + can, "NewPermit-" + permitCd), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "CLERK" + can, "NewPermit-" + permitCd), visit);
             Assert.EndsWith("/Permit/PermitSearchPage.aspx", entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", visit));
@@ -81,7 +84,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>The details, then three axles entered and the load proceeded with: the page that answers.</summary>
-        string EnterAxles(PermitSite.Visit visit, string effectiveDate, string powerUnitAxles)
+        string EnterAxles(PermitSite.Visit visit, string effectiveDate, string powerUnitAxles, string loadType = null)
         {
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
             site.PostBack("Permit/PermitDetails.aspx", visit, details,
@@ -90,11 +93,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
             // Three axles asked for: the grid shows three rows to fill.
             const string axle = "ctl00$MainContent$UCAxleDescriptionEdit$";
+            const string load = "ctl00$MainContent$UCSingleLoadDetailsEdit$";
             page = PermitSite.Body(site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, page,
-                axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles"));
+                axle + "txtNoOfAxles", "3", axle + "btnNoOfAxles", "No Of Axles", load + "rbtnListLoadDescription", "T"));
             var rows = Regex.Matches(page, "name=\"(" + Regex.Escape(axle) + "lsvAxleDtlEdit\\$ctl\\d+\\$)ddlEquipmentType\"");
             Assert.Equal(3, rows.Count);
             var form = new List<string> { axle + "txtNoOfAxlesPowerUnit", powerUnitAxles, "ctl00$MainContent$btnProceed", "Proceed" };
+            if (loadType != null) form.AddRange(new[] { load + "rbtnListLoadDescription", "T", load + "ddlSLoadType", loadType });
             string[] types = { "STA", "DRA", "DRA" }, weights = { "5000", "9000", "9000" }, spacings = { "3.5", "1.3" };
             for (int i = 0; i < 3; i++)
             {
@@ -107,9 +112,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>The load entered and confirmed: the answer to the confirmation.</summary>
-        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate)
+        HttpWebResponse ThroughLoadAndDimensions(PermitSite.Visit visit, string effectiveDate, string loadType = null)
         {
-            string confirm = EnterAxles(visit, effectiveDate, "3");
+            string confirm = EnterAxles(visit, effectiveDate, "3", loadType);
             Assert.DoesNotContain("GEN4", confirm);
             return site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, confirm, "ctl00$MainContent$btnConProceed", "Proceed");
         }
@@ -156,6 +161,45 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return PermitSite.Body(site.Get(routingUrl, routing));
         }
 
+        static readonly XNamespace Tempuri = "http://tempuri.org/";
+
+        static XElement P(string name, object value) { return new XElement(Tempuri + name, value); }
+
+        /// <summary>The map client's call to 034's RouteService.asmx over SOAP: the answer's result element.</summary>
+        static XElement MapCall(string routingUrl, string method, params XElement[] parameters)
+        {
+            XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
+            var call = new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(Tempuri + method, parameters)));
+            var request = (HttpWebRequest)WebRequest.Create(routingUrl.Replace("AutomatedRouting/Routing.aspx", "WebServices/RouteService.asmx"));
+            request.Method = "POST";
+            request.ContentType = "text/xml; charset=utf-8";
+            request.Headers["SOAPAction"] = "\"http://tempuri.org/" + method + "\"";
+            byte[] body = Encoding.UTF8.GetBytes(call.ToString());
+            using (var stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+            return XDocument.Parse(PermitSite.Body((HttpWebResponse)request.GetResponse())).Descendants(Tempuri + (method + "Result")).Single();
+        }
+
+        /// <summary>The values the routing page hands the map client (its filePathHid: name=value;...).</summary>
+        static Dictionary<string, string> FlashVars(string page)
+        {
+            var flashvars = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(WebUtility.HtmlDecode(Regex.Match(Regex.Match(page, "<input[^>]*filePathHid[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value), " ?([A-Za-z]+)=([^;]*);"))
+                flashvars[m.Groups[1].Value] = m.Groups[2].Value;
+            return flashvars;
+        }
+
+        /// <summary>The map client's route of the given length, and the single trip's dates it asks 034 for from the start date.</summary>
+        static XElement Route(string totalDist) { return new XElement(Tempuri + "mcsPermitRouteDto", P("Origin", "TORONTO"), P("Destination", "SUDBURY"), P("TotalDist", totalDist)); }
+
+        static XElement TripDates(string routingUrl, Dictionary<string, string> v, string startDate, string totalDist)
+        {
+            return MapCall(routingUrl, "GetSingleTripRestrictionDates", P("startdate", startDate), Route(totalDist), P("ldUid", v["LoadUID"]),
+                P("userid", v["UserId"]), P("userLanguagePrefrance", "E"), P("officeid", v["OfficeId"]), P("PermitCd", v["permitCd"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCcYy", v["permitCcYy"]), P("PermitMm", v["permitMm"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]));
+        }
+
+        static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
+
         [Fact]
         public void TheSingleTripsRouteProceedsToItsConditions()
         {
@@ -163,6 +207,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string routingUrl;
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
+
+            // The map client's route (450 km within the province): the trip's days from it (3 up to 500 km), from Monday 28/12/2026.
+            var v = FlashVars(page);
+            XElement dates = TripDates(routingUrl, v, "28/12/2026", "450");
+            Assert.Equal(new[] { "28/12/2026" }, Dates(dates, "StartDateList"));
+            Assert.Equal(new[] { "30/12/2026" }, Dates(dates, "EndDateList"));
+
+            // The route saved with those dates: the permit dated from them, the route linked to the application's supplement.
+            XElement saved = MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", dates.Element(Tempuri + "StartDateList"), dates.Element(Tempuri + "EndDateList")));
+            Assert.Equal("true", saved.Element(Tempuri + "IsSucceed").Value);
+            Assert.Equal(saved.Element(Tempuri + "RouteUid").Value, Convert.ToString(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7008")));
+            Assert.Equal(new DateTime(2026, 12, 30), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7008")).Date);
 
             // Proceed as the browser posts it: the page's hidden fields and its checked radio buttons.
             var checkedRadios = new List<string>();
@@ -178,6 +238,23 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var back = site.Get(action, visit);
             Assert.EndsWith("/PermitWebApp/Permit/PermitConditions.aspx", back.Headers["Location"]);
             back.Close();
+            string conditions = PermitSite.Body(site.Get("Permit/PermitConditions.aspx", visit));
+            // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
+            Assert.Contains("value=\"RIVERSIDE HAULING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
+            Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
+        }
+
+        [Fact]
+        public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
+        {
+            var visit = ClerkAtPermitDetails(7009, "HIGHLAND HAULING", "SN01");
+            string routingUrl;
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl);
+
+            // 600 km in December: 7 days (the winter's), weekdays only, so two periods around the weekend of 2-3 January.
+            XElement dates = TripDates(routingUrl, FlashVars(page), "28/12/2026", "600");
+            Assert.Equal(new[] { "28/12/2026", "04/01/2027" }, Dates(dates, "StartDateList"));
+            Assert.Equal(new[] { "01/01/2027", "05/01/2027" }, Dates(dates, "EndDateList"));
         }
 
         [Fact]
@@ -207,6 +284,28 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains(">NPF</span>", bill);
             Assert.Contains("<td>NEW PERMIT</td>", bill);
             Assert.Contains("value=\"250.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+        }
+
+        [Fact]
+        public void AnAnnualApplicationsBillGoesToTheApprovalQueueWithItsSummary()
+        {
+            var visit = ClerkAtPermitDetails(7009, "HIGHLAND CARRIERS", "AN01", "ADMIN");
+            // The account's contact and physical address (the account details keep them); the details name the contact.
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (79, 7009, 1, 'P', 'ANNA HILL', 'anna@highland.example')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7009, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')");
+            ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            site.PostBack("Billing/Billing.aspx", visit, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn").Close();
+
+            // The application waits for approval in the annual queue, assigned to the work flow's group, with the
+            // summary the reviewer reads (the contact, the load's type); the supplement is billed under that queue entry.
+            Assert.Equal("ANNUAL", Convert.ToString(site.Scalar("SELECT q.QUEUE_TYPE FROM coo.MCS_WORK_QUEUE q JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009")));
+            Assert.Equal("ISSUERS", Convert.ToString(site.Scalar("SELECT a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009")));
+            string summary = Convert.ToString(site.Scalar("SELECT j.JSON_DATA FROM coo.MCS_PRMT_JSON_DATA j JOIN coo.MCS_WORK_QUEUE q ON q.MCS_PRMT_JSON_UID = j.UID1 JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009"));
+            Assert.Contains("ANNA HILL", summary);
+            Assert.Contains("CRANE AND BOOM DOLLY", summary);
         }
 
         [Fact]
