@@ -137,11 +137,32 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'TOTAL NO. OF RECORDS FOR DEPOSIT :1'")));
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'SUCCESS RECORDS FOR DEPOSIT :1'")));
             Assert.Equal("PROCESSED", program.Scalar("SELECT STATUS FROM dbo.MCS_RMS_BATCH WHERE CMCS_ID = 9001 AND REQUEST_TYPE = 'DEPOSIT'"));
-            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.ACCOUNTING_TRANSACTION")));
-            Assert.Equal("F27", program.Scalar("SELECT TRANSACTION_DESC FROM dbo.ACCOUNTING_TRANSACTION"));
-            Assert.Equal(300.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY WHERE DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0077' AND CURRENCY_UOM_IDENTIFIER = 'USD'"));
-            Assert.Equal(300.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY WHERE DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0017'"));
-            Assert.Equal(300.00m, program.Scalar("SELECT TOTAL_QTY FROM dbo.ACCOUNTING_CONTROL WHERE TOTAL_CODE = 'ACCOUNTING_ENTRY_TOTAL_DEBIT'"));
+            string scan = "(SELECT SCAN_NBR FROM dbo.MCS_RMS_BATCH WHERE CMCS_ID = 9001 AND REQUEST_TYPE = 'DEPOSIT')";
+            string entries = "SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY E JOIN dbo.ACCOUNTING_TRANSACTION T ON T.ID = E.ACCOUNTING_TRANSACTION_ID WHERE T.SCAN_NUMBER = " + scan;
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.ACCOUNTING_TRANSACTION WHERE SCAN_NUMBER = " + scan)));
+            Assert.Equal("F27", program.Scalar("SELECT TRANSACTION_DESC FROM dbo.ACCOUNTING_TRANSACTION WHERE SCAN_NUMBER = " + scan));
+            Assert.Equal(300.00m, program.Scalar(entries + " AND DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0077' AND CURRENCY_UOM_IDENTIFIER = 'USD'"));
+            Assert.Equal(300.00m, program.Scalar(entries + " AND DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0017'"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TOTAL_QTY FROM dbo.ACCOUNTING_CONTROL WHERE TOTAL_CODE = 'ACCOUNTING_ENTRY_TOTAL_DEBIT' AND SCAN_NUMBER = " + scan));
+        }
+
+        [Fact]
+        public void The_RMS_agent_API_books_the_deposit_of_the_date_it_is_given_and_answers_its_scan_number()
+        {
+            // Yesterday's deposit of a 120.00 USD check (as 004's deposit writes it), counted by ADMIN; today's (if another test made one) is not this date's.
+            program.Execute("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
+            program.Execute("INSERT INTO dbo.MV_DEPOSIT (DEP_ID, DEP_STAT_IND, DEPOSIT_DT, BUS_DT, LOC_ID, OFFICE_ID, CREATE_USERID, CREATE_TS) VALUES (9002, 'C', '" + DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "', '" + DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "', 'HQ', 'HQ', 'ADMIN', GETDATE())");
+            program.Execute("INSERT INTO dbo.MV_DEPOSIT_PAY_TYPE (DEP_ID, PAY_TYPE, TOTAL_RECON_AMT_CAD, TOTAL_DEPOSIT_AMT_CAD, TOTAL_RECON_AMT_USD, TOTAL_DEPOSIT_AMT_USD, OFFICE_ID, CREATE_USERID, CREATE_TS) VALUES (9002, 'UICHK', 0, 0, 120.00, 120.00, 'HQ', 'ADMIN', GETDATE())");
+
+            JsonElement answer = Call(program.IrpPort, "/API/RMSAgent/doRMSActivityForDeposit?Mode=DEPOSIT&DepositDt=" + DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy"));
+
+            int scan = answer.GetProperty("ScanNbr").GetInt32();
+            Assert.True(scan > 0, answer.ToString());
+            Assert.Equal(1, answer.GetProperty("RmsBatchResponse").GetProperty("SuccessRecords").GetInt32());
+            Assert.Equal(scan, Convert.ToInt32(program.Scalar("SELECT SCAN_NBR FROM dbo.MCS_RMS_BATCH WHERE CMCS_ID = 9002 AND REQUEST_TYPE = 'DEPOSIT'")));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.ACCOUNTING_TRANSACTION WHERE SCAN_NUMBER = " + scan)));
+            Assert.Equal(120.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY E JOIN dbo.ACCOUNTING_TRANSACTION T ON T.ID = E.ACCOUNTING_TRANSACTION_ID WHERE T.SCAN_NUMBER = " + scan
+                + " AND E.DEBIT_FLAG = 'Y' AND E.ACCOUNT_IDENTIFIER = '0077' AND E.CURRENCY_UOM_IDENTIFIER = 'USD'"));
         }
 
         [Fact]
