@@ -133,7 +133,8 @@ namespace Enterprise.Tests.IRPMvc
             run();
 
             // Both runs completed; the first booked the deposit, the second found it booked.
-            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'C'")));
+            Assert.True(Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'C'")) == 0,
+                "a run not completed: " + program.Scalar("SELECT TOP 1 D.ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'ERROR%'"));
             Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'TOTAL NO. OF RECORDS FOR DEPOSIT :1'")));
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'SUCCESS RECORDS FOR DEPOSIT :1'")));
             Assert.Equal("PROCESSED", program.Scalar("SELECT STATUS FROM dbo.MCS_RMS_BATCH WHERE CMCS_ID = 9001 AND REQUEST_TYPE = 'DEPOSIT'"));

@@ -313,7 +313,10 @@ namespace IRPMvc.Core.Controllers
                             ArrayList parameters = new ArrayList();
                             parameters.Add(processDate);
                             parameters.Add(sessionContext);
-                            ThreadPool.QueueUserWorkItem(iOnlineBatchProcessCommandService.executeRMSAsync, new object[] { parameters });
+                            // Queued without the request's context, as on ASP.NET where the worker sees no current
+                            // request: the run outlives the request, and its messages read the session only when a
+                            // request is current (UtilSettings.ApplicationMessages), which here threw once it ended.
+                            ThreadPool.UnsafeQueueUserWorkItem(iOnlineBatchProcessCommandService.executeRMSAsync, new object[] { parameters });
 
                             appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBATCH20)));
                         }
