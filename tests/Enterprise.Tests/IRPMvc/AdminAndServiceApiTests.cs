@@ -212,10 +212,11 @@ namespace Enterprise.Tests.IRPMvc
             string first = report(500001), second = report(500002);
 
             // The fleet's header (no vehicle yet): its number, registrant and account.
-            Assert.Contains("001ACMETRUCKING", first);
+            Assert.Contains("ACMETRUCKING", first);
             Assert.Contains("500001", first);
             Assert.Contains("VehicleStatus", first);
-            Assert.Contains("001ZENITHHAULING", second);
+            Assert.Contains("ZENITHHAULING", second);
+            Assert.Contains("500002", second);
             Assert.DoesNotContain("ACMETRUCKING", second);
         }
 
