@@ -211,7 +211,7 @@ namespace Enterprise.Tests.IRPMvc
 
             string first = report(500001), second = report(500002);
 
-            // The fleet's header (no vehicle yet): its number, registrant and account.
+            // The fleet's header: its registrant and account.
             Assert.Contains("ACMETRUCKING", first);
             Assert.Contains("500001", first);
             Assert.Contains("VehicleStatus", first);
