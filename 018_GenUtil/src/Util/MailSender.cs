@@ -440,7 +440,7 @@ namespace GenUtil.Util
         {
             String xslTemplateFolderName = UtilSettings.EmailTemplate;
             System.Xml.Xsl.XslCompiledTransform xslCompiledTransform = new System.Xml.Xsl.XslCompiledTransform();
-            String strESignTemplateFolder = xslttemplatename.Split('_')[0] + "\\";
+            String strESignTemplateFolder = xslttemplatename.Split('_')[0] + "/";
             // O/O templates sit directly in the template folder; others sit in a subfolder named
             // by the text before the first underscore, for example "ABC_Notice.xslt" loads from
             // "ABC\ABC_Notice.xslt".
