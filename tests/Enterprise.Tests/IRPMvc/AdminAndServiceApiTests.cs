@@ -99,7 +99,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("STALE_DATED_SUPPLEMENTS", user.Text);
             JsonElement runs = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillInquiryGridView", ("AppType", "I"), ("BatchCode", ""), ("Status", ""), ("FromDate", IrpSite.Today), ("ToDate", tomorrow),
                 ("IPAddress", ""), ("UserID", ""), ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
-            JsonElement run = runs.GetProperty("data")[0];
+            // The runs of the day, of every batch code (another test's RMS run among them).
+            JsonElement run = runs.GetProperty("data").EnumerateArray().First(r => r[2].GetString().StartsWith("STALE_DATED_SUPPLEMENTS"));
             Assert.Equal("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS", run[2].GetString());
 
             user.Get("/IRP/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
@@ -108,6 +109,39 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS Status C - COMPLETED", user.Text);
             Assert.Contains("TOTAL NUMBER OF RECORDS :0", user.Text);
             Assert.True(messages.Length > 0);
+        }
+
+        [Fact]
+        public void The_RMS_batch_books_the_days_deposit_as_a_balanced_accounting_transaction_once()
+        {
+            IrpSite.User user = program.SignIn();
+            // A closed drawer's deposit of today (as 004's deposit writes it): 300.00 USD cash counted by ADMIN, whose
+            // mainframe operator id the booking carries.
+            program.Execute("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
+            program.Execute("INSERT INTO dbo.MV_DEPOSIT (DEP_ID, DEP_STAT_IND, DEPOSIT_DT, BUS_DT, LOC_ID, OFFICE_ID, CREATE_USERID, CREATE_TS) VALUES (9001, 'C', CAST(GETDATE() AS DATE), CAST(GETDATE() AS DATE), 'HQ', 'HQ', 'ADMIN', GETDATE())");
+            program.Execute("INSERT INTO dbo.MV_DEPOSIT_PAY_TYPE (DEP_ID, PAY_TYPE, TOTAL_RECON_AMT_USD, TOTAL_DEPOSIT_AMT_USD, TOTAL_RECON_AMT_CAD, TOTAL_DEPOSIT_AMT_CAD, OFFICE_ID, CREATE_USERID, CREATE_TS) VALUES (9001, 'UICSH', 300.00, 300.00, 0, 0, 'HQ', 'ADMIN', GETDATE())");
+
+            void run()
+            {
+                int before = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS'"));
+                user.Menu("BATCH PROCESS");
+                user.Press("Proceed", ("BatchProcess", "RMS_BATCH_PROCESS"), ("ProcessDate", IrpSite.Today));
+                Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
+                for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'P'")) == before; i++) System.Threading.Thread.Sleep(200);
+            }
+            run();
+            run();
+
+            // Both runs completed; the first booked the deposit, the second found it booked.
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'C'")));
+            Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'TOTAL NO. OF RECORDS FOR DEPOSIT :1'")));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'RMS_BATCH_PROCESS' AND D.ACTIVITY LIKE 'SUCCESS RECORDS FOR DEPOSIT :1'")));
+            Assert.Equal("PROCESSED", program.Scalar("SELECT STATUS FROM dbo.MCS_RMS_BATCH WHERE CMCS_ID = 9001 AND REQUEST_TYPE = 'DEPOSIT'"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.ACCOUNTING_TRANSACTION")));
+            Assert.Equal("F27", program.Scalar("SELECT TRANSACTION_DESC FROM dbo.ACCOUNTING_TRANSACTION"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY WHERE DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0077' AND CURRENCY_UOM_IDENTIFIER = 'USD'"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TRANSACTION_AMT FROM dbo.ACCOUNTING_ENTRY WHERE DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0017'"));
+            Assert.Equal(300.00m, program.Scalar("SELECT TOTAL_QTY FROM dbo.ACCOUNTING_CONTROL WHERE TOTAL_CODE = 'ACCOUNTING_ENTRY_TOTAL_DEBIT'"));
         }
 
         [Fact]
@@ -135,6 +169,32 @@ namespace Enterprise.Tests.IRPMvc
             Assert.True(cells.Contains("500001"), string.Join(",", cells));
             Assert.Contains("ACME TRUCKING", cells);
             Assert.DoesNotContain("500002", cells);
+        }
+
+        [Fact]
+        public void The_vehicle_status_report_of_each_fleet_is_a_PDF_headed_by_its_registrant()
+        {
+            IrpSite.User user = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
+            string report(int can)
+            {
+                user.Menu("VEHICLE STATUS REPORT");
+                user.Press("Search", ("AccountNO", can.ToString()), ("FleetNo", "1"), ("FleetExpYear", program.Scalar("SELECT MAX(FL_EXP_CCYY) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString()),
+                    ("FleetExpMonth", program.Scalar("SELECT MAX(FL_EXP_MM) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString()), ("chkForAllVeh", "true"), ("ElecDevType", "D"));
+                Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
+                using var pdf = new iTextSharp.text.pdf.PdfReader(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+                return string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                    .SelectMany(p => System.Text.RegularExpressions.Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+            }
+
+            string first = report(500001), second = report(500002);
+
+            // The fleet's header (no vehicle yet): its number, registrant and account.
+            Assert.Contains("001ACMETRUCKING", first);
+            Assert.Contains("500001", first);
+            Assert.Contains("VehicleStatus", first);
+            Assert.Contains("001ZENITHHAULING", second);
+            Assert.DoesNotContain("ACMETRUCKING", second);
         }
 
         [Fact]
