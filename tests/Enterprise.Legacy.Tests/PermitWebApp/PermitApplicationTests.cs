@@ -289,10 +289,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void AnAnnualApplicationsBillGoesToTheApprovalQueueWithItsSummary()
         {
-            var visit = ClerkAtPermitDetails(7009, "HIGHLAND CARRIERS", "AN01", "ADMIN");
+            var visit = ClerkAtPermitDetails(7010, "HIGHLAND CARRIERS", "AN01", "ADMIN");
             // The account's contact and physical address (the account details keep them); the details name the contact.
-            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (79, 7009, 1, 'P', 'ANNA HILL', 'anna@highland.example')");
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7009, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (80, 7010, 1, 'P', 'ANNA HILL', 'anna@highland.example')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7010, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')");
             ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
             string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
@@ -306,9 +306,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
             // The application waits for approval in the annual queue, assigned to the work flow's group, with the
             // summary the reviewer reads (the contact, the load's type); the supplement is billed under that queue entry.
-            Assert.Equal("ANNUAL", Convert.ToString(site.Scalar("SELECT q.QUEUE_TYPE FROM coo.MCS_WORK_QUEUE q JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009")));
-            Assert.Equal("ISSUERS", Convert.ToString(site.Scalar("SELECT a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009")));
-            string summary = Convert.ToString(site.Scalar("SELECT j.JSON_DATA FROM coo.MCS_PRMT_JSON_DATA j JOIN coo.MCS_WORK_QUEUE q ON q.MCS_PRMT_JSON_UID = j.UID1 JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7009"));
+            Assert.Equal("ANNUAL", Convert.ToString(site.Scalar("SELECT q.QUEUE_TYPE FROM coo.MCS_WORK_QUEUE q JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010")));
+            Assert.Equal("ISSUERS", Convert.ToString(site.Scalar("SELECT a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010")));
+            string summary = Convert.ToString(site.Scalar("SELECT j.JSON_DATA FROM coo.MCS_PRMT_JSON_DATA j JOIN coo.MCS_WORK_QUEUE q ON q.MCS_PRMT_JSON_UID = j.UID1 JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010"));
             Assert.Contains("ANNA HILL", summary);
             Assert.Contains("CRANE AND BOOM DOLLY", summary);
         }
