@@ -203,5 +203,21 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Equal("I", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));   // the invoice's payment undone
         }
+
+        [Fact]
+        public void An_amendment_without_a_comment_is_refused()
+        {
+            pay(500108, "1FMCU0GX3DUC12345");
+
+            site.menu("IRPUPDATEPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "FormSearchButtonId"), ("AccountNo", "500108"));
+            string found = site.grid("IRPPermit/getPermitListForAmendment", ("AccountNo", "500108"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\\[\\[\"([^\"]*)\"").Groups[1].Value);
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "GridSelectButtonId"), ("grid_target", "IRPUPDATEPERMIT"), ("grid_argument", key));
+            site.post("IRPPermit/ProcessRequest/PERMITDETAILS", ("form_button_Name", "Permit_Proceed"), ("Plate", "XYZ789"));
+
+            Assert.Contains("Enter a comment.", site.Text);   // IRPACC24: an amendment says why
+            Assert.Null(site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500108 AND SUP_NBR = 1"));
+        }
     }
 }
