@@ -1,0 +1,37 @@
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, correspondence's e-mail templates (EmailManagement): a template created from the menu (entered, confirmed
+    /// on its view page, saved as version 1 of type E under the file name the code gives it), found by the template search; the same id again refused.
+    /// </summary>
+    public class EmailTemplateTests
+    {
+        private static void create(EntSite site, string id)
+        {
+            site.menu("EMAILCREATETEMP");
+            site.post("EmailManagement/ProcessRequest/EMAILCREATETEMPLATE", ("form_button_Name", "FORM_BTN_PROCEED"), ("TemplateId", id), ("ApplicationCode", "ENT"),
+                ("FileName", "renewal.xslt"), ("Description", "RENEWAL NOTICE"), ("TemplateContent", "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"/>"));
+        }
+
+        [Fact]
+        public void A_template_created_is_saved_and_found_and_its_id_again_is_refused()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            create(site, "RENEW01");
+            Assert.Contains("RENEWAL NOTICE", site.Text);                     // the view page to confirm
+            site.post("EmailManagement/ProcessRequest/EMAILVIEWTEMP", ("form_button_Name", "FORM_BTN_PROCEED"));
+            Assert.Equal(@"RENEW01\RENEW01_1.XSLT", site.scalar("SELECT FILE_NAME FROM LETTER_TEMPLATE WHERE TEMPLATE_ID = 'RENEW01' AND TEMPLATE_VERSION = 1 AND TEMPLATE_TYPE = 'E'"));
+
+            site.menu("EMAILEDITTEMP");
+            site.post("EmailManagement/ProcessRequest/EMAILSEARCHTEMPLATE", ("form_button_Name", "FORM_BTN_PROCEED"), ("TemplateId", "RENEW01"), ("ApplicationCode", "ENT"));
+            Assert.Contains("RENEW01", site.grid("EmailManagement/FillTemplateSearchGrid", ("TemplateId", "RENEW01"), ("Application", "ENT"), ("sColumns", "LINK")));
+
+            create(site, "RENEW01");
+            Assert.Contains("Template RENEW01 already exists.", site.Text);    // refused on the create page
+            Assert.DoesNotContain("EMAILVIEWTEMP", site.Page);
+        }
+    }
+}
