@@ -94,6 +94,11 @@ CREATE TABLE LETTER_TEMPLATE (
 )
 GO
 
+-- The mail 021's approval work queue sends its group when an application is queued (EmailTemplates/Workflow).
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('WFINTNEWQ', 1, 'E', 'A', 'WorkflowIntUsrNewInQ.xslt', 'Workflow_IntUsrNewInQ.xslt', 'O/O')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,

@@ -297,8 +297,6 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
-            // The queue's mail template as the letter templates register it (85_admin.sql's table, after this part's script).
-            site.Sql("IF NOT EXISTS (SELECT 1 FROM dbo.LETTER_TEMPLATE WHERE TEMPLATE_ID = 'WFINTNEWQ') INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('WFINTNEWQ', 1, 'E', 'A', 'WorkflowIntUsrNewInQ.xslt', 'Workflow_IntUsrNewInQ.xslt', 'O/O')");
             var proceed = site.PostBack("Billing/Billing.aspx", visit, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn");
             // An internal user goes on to the approval of the queued application.
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", proceed.Headers["Location"]);
