@@ -110,7 +110,7 @@ namespace SqlServer
                     case "int": case "bigint": case "smallint": case "tinyint":
                         if (v is long) return v;
                         if (v is double d) return (long)Math.Truncate(d);
-                        if (v is string s) { s = s.Trim(); if (long.TryParse(s, NumberStyles.AllowLeadingSign, inv, out var l)) return l; }
+                        if (v is string s) { s = s.Trim(); if (s.Length == 0) return 0L; if (long.TryParse(s, NumberStyles.AllowLeadingSign, inv, out var l)) return l; }  // SQL Server: CAST('' AS int) is 0
                         throw ConversionFailed(v, t);
                     case "bit":
                         if (v is string bs) return bs.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) || (double.TryParse(bs, NumberStyles.Float, inv, out var bd) && bd != 0) ? 1L : bs.Trim().Equals("false", StringComparison.OrdinalIgnoreCase) || bd == 0 && bs.Trim().Length > 0 ? 0L : throw ConversionFailed(v, t);
