@@ -362,3 +362,35 @@ CREATE SEQUENCE dbo.SEQ_MCS_IR_VEH__VEH_ID AS int START WITH 1 INCREMENT BY 1;
 GO
 CREATE SEQUENCE dbo.SEQ_MCS_IR_REG__REG_ID AS int START WITH 1 INCREMENT BY 1;
 GO
+
+-- The registration's plate sub type (015 RegistrantDaoSql: the registrant's read and update name it); the vehicle's
+-- details opened from the vehicle list read the registration with it.
+ALTER TABLE dbo.MCS_IR_REG ADD PLATE_SUB_TYPE varchar(10) NULL;
+GO
+
+-- A registration's owner address as an error correction keeps it (010 McsIrCorRegOwnerAddrDaoSql; the vehicle's details
+-- read it for the registration shown, with or without a correction).
+CREATE TABLE dbo.MCS_IR_COR_REG_OWNER_ADDR (
+    COR_UID int NOT NULL,
+    REG_ID int NOT NULL,
+    ADDR_TYPE varchar(10) NOT NULL,
+    ADDR_LINE1 varchar(100) NULL,
+    ADDR_LINE2 varchar(100) NULL,
+    CITY varchar(50) NULL,
+    CITY_CD varchar(10) NULL,
+    CNTY varchar(50) NULL,
+    CNTY_CD varchar(10) NULL,
+    COUNTRY varchar(10) NULL,
+    JUR varchar(2) NULL,
+    TOWNSHIP_ID varchar(10) NULL,
+    TOWNSHIP_NAME varchar(50) NULL,
+    ZIP varchar(10) NULL,
+    ZIP_DPBC varchar(10) NULL,
+    CITY_LIMIT_F varchar(1) NULL,
+    VALID_ADDRESS_IND varchar(10) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO

@@ -68,6 +68,16 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Enter only one search criterion.", user.Messages());
             user.Press("FIND", ("CopyVIN", "3AKJGLDR5HSHX1234"), ("CopyUnitNo", ""));
             Assert.Empty(user.Messages());
+
+            // A vehicle picked in the list (its grid's Select) opens on its details.
+            user.Post("/IRP/VEHICLE/GetVehicleList", ("sEcho", "3"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"][0].ToObject<string[]>();
+            Assert.Equal("101", row[1]);
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_SELECTION");
+            user.Press("GRIDVIEW_COMMAND", ("grid_target", "gvVehicleList"), ("grid_argument", row[9]));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
+            Assert.Contains("value=\"1FUJGLDR0CLBP8834\"", user.Page);
+            Assert.Contains("value=\"101\"", user.Page);
         }
 
         [Fact]

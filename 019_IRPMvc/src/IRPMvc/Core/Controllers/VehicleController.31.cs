@@ -535,7 +535,7 @@ namespace IRPMvc.Core.Controllers
                             t.PhoenixVehId.ToString(),
                             _serviceUtil.getCelticEncrypted(
                             t.VehicleId.ToString() + "#"
-                            + t.PhoenixVehId.ToString() + "#"
+                            + t.SeqNo.ToString() + "#"
                             + t.ServiceTypeInd.ToString()),
                             t.ServiceTypeInd.ToString()
                 });
@@ -574,7 +574,7 @@ namespace IRPMvc.Core.Controllers
             {
                 bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                 {
-                    displayPage = ControllerConstants.DisplayPage.VEHICLE_TYPE_GROUP_WGT_DETAILS.ToString()
+                    displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString()
                 });
             }
             return bActionResult;
@@ -627,15 +627,15 @@ namespace IRPMvc.Core.Controllers
             if (this.ModelState.IsValid)
             {
                 int vehicleId = 0;
-                int phoenixVehId = 0;
+                int seqNo = 0;
                 
 
-                // The argument is the encrypted "vehicleId#phoenixVehId#serviceTypeInd" string
+                // The argument is the encrypted "vehicleId#seqNo#serviceTypeInd" string
                 // built in GetVehicleList. The parts are read by position, so both sides must keep
                 // this order and the '#' separator.
                 string[] splitStr = _serviceUtil.getCelticDecrypted(vehicleSelectionVM.grid_argument).Split('#');
                 vehicleId = System.Convert.ToInt32(splitStr[0]);
-                phoenixVehId = System.Convert.ToInt32(splitStr[1]);
+                seqNo = System.Convert.ToInt32(splitStr[1]);
                 string vehSupp = StringUtil.trimToEmpty(splitStr[2]);
 
                 // DEV rows open the cancel panel directly instead of redirecting to the details
@@ -663,7 +663,7 @@ namespace IRPMvc.Core.Controllers
                     // The ids go to the details page as separate encrypted route values. isFromXFF
                     // is encrypted "Y" only for the XFF function and stays null otherwise.
                     string vehicleIdEncrypted = _serviceUtil.getCelticEncrypted(vehicleId.ToString());
-                    string phoenixVehIdEncrypted = _serviceUtil.getCelticEncrypted(phoenixVehId.ToString());
+                    string seqNoEncrypted = _serviceUtil.getCelticEncrypted(seqNo.ToString());
                     string isFromXFF = null;
                     if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "XFF"))
                     {
@@ -672,9 +672,9 @@ namespace IRPMvc.Core.Controllers
 
                     bActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                     {
-                        displayPage = ControllerConstants.DisplayPage.VEHICLE_TYPE_GROUP_WGT_DETAILS.ToString(),
-                        vehicleIdEncrypted = vehicleIdEncrypted,
-                        phoenixVehIdEncrypted = phoenixVehIdEncrypted,
+                        displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString(),
+                        VehicleId = vehicleIdEncrypted,
+                        SeqNo = seqNoEncrypted,
                         isFromXFF = isFromXFF
                     });
                 }
