@@ -57,6 +57,23 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_AVD_chart_shows_the_estimates_of_the_latest_year_up_to_the_one_asked_for()
+        {
+            program.Execute("INSERT INTO dbo.CD_ESTIMATED_JUR (BASE_JUR, JUR, EFF_DATE, COUNTRY_CODE_IND, ESTIMATED_MI, REN_EST_MI, LAST_UPD_TS, LAST_UPD_USERID, MLG_PERCENT) VALUES "
+                + "('OH', 'IN', '2020-01-01', 'U', 10000, 10000, '2020-01-01', 'TEST', 10), ('OH', 'IN', '2025-01-01', 'U', 20000, 20000, '2025-01-01', 'TEST', 20), "
+                + "('OH', 'OH', '2025-01-01', 'U', 50000, 50000, '2025-01-01', 'TEST', 50), ('OH', 'IN', '2027-01-01', 'U', 30000, 30000, '2027-01-01', 'TEST', 30)");
+            IrpSite.User user = program.SignIn();
+            user.Get("/IRP/MILEAGE/ProcessRequest/AVDChartInquiry");
+
+            user.Press("Proceed", ("EffectiveYear", ""));
+            Assert.Contains("Effective Year is required.", user.Messages());
+
+            user.Press("Proceed", ("EffectiveYear", "2026"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("OH - OHIO 50000 IN - INDIANA 20000", user.Text);
+        }
+
+        [Fact]
         public void A_distance_without_the_base_jurisdiction_is_refused()
         {
             IrpSite.User user = program.SignIn();
