@@ -45,7 +45,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("\"SrvFeeType\":\"UWT\"", fees);
             string amount = Regex.Match(fees, "\"FeeAmount\":\"([^\"]+)\"").Groups[1].Value;
             site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"), ("EffDate", Today), ("VIN", vin), ("UnitNbr", "U1"),
-                ("Plate", "ABC123"), ("Make", "FORD"), ("modelYear", "2020"), ("PermittingPerson", person), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
+                ("Plate", "ABC123"), ("Make", "FORD"), ("modelYear", "2020"), ("BodyType", "TK"), ("PermittingPerson", person), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
                 ("+FeeDetailRows[0].FeeDescription", "UNLADEN PERMIT"), ("+FeeDetailRows[0].FeeCode", "4100"), ("+FeeDetailRows[0].SrvFeeType", "UWT"),
                 ("+FeeDetailRows[0].FeeAmount", amount), ("+FeeDetailRows[0].OriginalFeeAmount", amount), ("TotalAmtDue", amount));
         }
