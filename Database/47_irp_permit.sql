@@ -312,13 +312,18 @@ INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, 
  ('FTP',   'FUEL PERMIT',                  '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 35.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('CVT',   'COMBINATION VEHICLE PERMIT',   '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 50.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('W30_1', 'WEIGHT INCREASE TO 80000',     '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 75.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UWT',   'UNLADEN PERMIT',               '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 20.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+ ('UWT',   'UNLADEN PERMIT',               '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 20.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ -- the unladen weight permit's amendment and renewal (getFeeTypeByPermitType names them <type>_U, <type>_R); amounts as the permit's
+ ('UWT_U', 'UNLADEN PERMIT UPDATE',        '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 20.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UWT_R', 'UNLADEN PERMIT RENEWAL',       '2000-01-01', '9999-12-31', 'P', '4100', 'S', 'N', 'N', 20.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_GL_CODE_SRVC_TYPE (SRVC_FEE_TYPE, GL_CD, DIST_PERCENTAGE, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('FTP', '4100', 100, '2000-01-01', 'SYSTEM'),
  ('CVT', '4100', 100, '2000-01-01', 'SYSTEM'),
  ('W30_1', '4100', 100, '2000-01-01', 'SYSTEM'),
- ('UWT', '4100', 100, '2000-01-01', 'SYSTEM');
+ ('UWT', '4100', 100, '2000-01-01', 'SYSTEM'),
+ ('UWT_U', '4100', 100, '2000-01-01', 'SYSTEM'),
+ ('UWT_R', '4100', 100, '2000-01-01', 'SYSTEM');
 GO
 
 -- The permit types the inquiry's type list offers (code table PMTTYPE) and the permit statuses its grid names (PMTSTATUS:

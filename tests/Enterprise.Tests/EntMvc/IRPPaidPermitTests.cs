@@ -53,9 +53,9 @@ namespace Enterprise.Tests.EntMvc
         /// picked on the cart page, the payment collection with the permit's amount due, cash taken and confirmed.
         /// </summary>
         /// <returns>The permit's invoice.</returns>
-        private int pay(int can, string vin)
+        private int pay(int can, string vin, bool registered = false)
         {
-            (int invoice, string due, string row) = cart(can, vin);
+            (int invoice, string due, string row) = cart(can, vin, registered);
             site.get("CartPayment/ProcessRequest/Cart_Payment");
             press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today), ("addToCartInvoiceNbr", row));
             press("Proceed");
@@ -69,10 +69,10 @@ namespace Enterprise.Tests.EntMvc
 
         /// <summary>A permit issued to a new account and put in a cart, the cart page's grid listing it.</summary>
         /// <returns>The permit's invoice, its amount due, and its row as the cart page's grid selects it.</returns>
-        private (int, string, string) cart(int can, string vin)
+        private (int, string, string) cart(int can, string vin, bool registered = false)
         {
             IRPPermitTests.customer(site, can);
-            IRPPermitTests.issue(site, vin, "cmdProceed", can);
+            IRPPermitTests.issue(site, vin, "cmdProceed", can, registered);
             int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = " + can + " AND SUP_NBR = 0"));
             int session = Convert.ToInt32(site.scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
@@ -202,6 +202,29 @@ namespace Enterprise.Tests.EntMvc
             site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "Remove"));
 
             Assert.Equal("I", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));   // the invoice's payment undone
+        }
+
+        [Fact]
+        public void An_amendment_of_a_paid_permit_with_a_comment_is_saved()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900109, '1FDUF5GT0BEA12345', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR) VALUES (900109, 900109, 'ABC123', 'U1');"
+                + "INSERT INTO dbo.MCS_IR_VEH_SUP (VEH_ID, SEQ_NBR, REG_ID) VALUES (900109, 1, 900109)");   // a truck registered in IRP
+            pay(500109, "1FDUF5GT0BEA12345", registered: true);                 // its body type chosen on the details page (TK)
+
+            site.menu("IRPUPDATEPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "FormSearchButtonId"), ("AccountNo", "500109"));
+            string found = site.grid("IRPPermit/getPermitListForAmendment", ("AccountNo", "500109"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\\[\\[\"([^\"]*)\"").Groups[1].Value);
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "GridSelectButtonId"), ("grid_target", "IRPUPDATEPERMIT"), ("grid_argument", key));
+            Assert.Matches("name=\"VIN\"[^>]*value=\"1FDUF5GT0BEA12345\"", site.Page);   // the power unit, the row with its body type
+            site.post("IRPPermit/ProcessRequest/PERMITDETAILS", ("form_button_Name", "Permit_Proceed"), ("Plate", "XYZ789"), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
+                ("CommentsVM1.CommentList[0].CommentTxt", "PLATE REPLACED"), ("CommentsVM1.CommentList[0].AccessLevel", "I"), ("CommentsVM1.CommentList[0].CommentNbr", "-1"));
+            Assert.Contains("XYZ789", site.Text);                                         // the permit view of the amendment
+            site.post("IRPPermit/ProcessRequest/PERMITVIEW", ("form_button_Name", "cmdAddtoEnt"));
+
+            Assert.Equal("UPMT", site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500109 AND SUP_NBR = 1"));      // the amending supplement
+            Assert.Equal("XYZ789", site.scalar("SELECT PLATE_NBR FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500109 AND SUP_NBR = 1"));   // with the new plate
         }
 
         [Fact]

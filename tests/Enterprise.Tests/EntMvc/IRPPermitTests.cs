@@ -50,13 +50,16 @@ namespace Enterprise.Tests.EntMvc
                 ("+FeeDetailRows[0].FeeAmount", amount), ("+FeeDetailRows[0].OriginalFeeAmount", amount), ("TotalAmtDue", amount));
         }
 
-        internal static void issue(EntSite site, string vin, string button, int can = 500001)
+        internal static void issue(EntSite site, string vin, string button, int can = 500001, bool registered = false)
         {
             details(site, can);
             proceed(site, vin, "JOHN DOE");
-            Assert.Contains("is not registered in IRP", site.Text);       // IRPVEH398: no IRP vehicle has the VIN
-            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_VINOverride"));
-            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"));
+            if (!registered)
+            {
+                Assert.Contains("is not registered in IRP", site.Text);       // IRPVEH398: no IRP vehicle has the VIN
+                site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_VINOverride"));
+                site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"));
+            }
             Assert.Contains(vin, site.Text);                               // the permit view
             site.post("IRPPermit/ProcessRequest/PERMITVIEW", ("form_button_Name", button));
         }
