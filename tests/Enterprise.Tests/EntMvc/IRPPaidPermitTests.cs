@@ -189,7 +189,7 @@ namespace Enterprise.Tests.EntMvc
             press("Proceed", ("AccountNo", "500107"), ("PermitYear", year));
             Assert.Contains("SupplementGrid", site.Page);
             string found = site.grid("IRPPermit/getSupplementList", ("AccountNo", "500107"), ("PermitYear", year), ("SupplementNo", ""));
-            string key = Regex.Unescape(Regex.Match(found, "\"([^\"]*)\"\\]\\]").Groups[1].Value);   // the row's last cell: the supplement's key
+            string key = Uri.UnescapeDataString(Regex.Unescape(Regex.Match(found, "\"([^\"]*)\"\\]\\]").Groups[1].Value));   // the row's last cell: the supplement's key (URL-encoded in the grid: a '+' comes as %2b)
             Action select = () => site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "grid_SelectButton"), ("grid_target", "CancelSelect"), ("grid_argument", key),
                 ("AccountNo", "500107"), ("PermitYear", year));
             select();
