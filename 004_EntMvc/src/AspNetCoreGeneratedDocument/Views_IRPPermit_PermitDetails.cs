@@ -720,6 +720,7 @@ namespace AspNetCoreGeneratedDocument
         Write(Utility.Core.Util.WelvidexGenericHtmlHelper.cHiddenFor(Html, m => m.VINOverride));
         WriteLiteral("\r\n            ");
         Write(Utility.Core.Util.WelvidexGenericHtmlHelper.cHiddenFor(Html, m => m.hfVINValidated));
+        Write(Utility.Core.Util.WelvidexGenericHtmlHelper.cHiddenFor(Html, m => m.BodyType));
         WriteLiteral("\r\n            ");
         Write(Utility.Core.Util.WelvidexGenericHtmlHelper.cHiddenFor(Html, m => m.TrlVINOverride));
         WriteLiteral("\r\n            ");
