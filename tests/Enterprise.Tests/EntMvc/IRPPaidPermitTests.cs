@@ -161,6 +161,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Matches("name=\"Can\"[^>]*value=\"500105\"", site.Page);              // the permit's details to amend: its account,
             Assert.Matches("name=\"ExpDate\"[^>]*value=\"" + expires, site.Page);       // its term
             Assert.Matches("<option selected=\"selected\" value=\"UWT\"", site.Page);   // and type
+            Assert.Matches("name=\"VIN\"[^>]*value=\"5YJSA1E26HF123456\"", site.Page);    // and its power unit, its VIN overridden at issue
         }
 
         [Fact]
@@ -225,6 +226,30 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Equal("UPMT", site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500109 AND SUP_NBR = 1"));      // the amending supplement
             Assert.Equal("XYZ789", site.scalar("SELECT PLATE_NBR FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500109 AND SUP_NBR = 1"));   // with the new plate
+        }
+
+        [Fact]
+        public void A_renewal_of_a_paid_permit_is_saved()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900110, '1FDUF5GT0BEA54321', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR) VALUES (900110, 900110, 'ABC123', 'U1');"
+                + "INSERT INTO dbo.MCS_IR_VEH_SUP (VEH_ID, SEQ_NBR, REG_ID) VALUES (900110, 1, 900110)");   // a truck registered in IRP
+            pay(500110, "1FDUF5GT0BEA54321", registered: true);
+            site.scalar("UPDATE dbo.MCS_PMT_PERMIT SET PERMIT_EFF_DT = DATEADD(day, -10, CAST(GETDATE() AS date)), PERMIT_EXP_DT = DATEADD(day, -1, CAST(GETDATE() AS date)) WHERE CAN = 500110");   // its term ended yesterday: renewed from today
+
+            site.menu("IRPRENEWALPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "FormSearchButtonId"), ("AccountNo", "500110"));
+            string found = site.grid("IRPPermit/getPermitListForAmendment", ("AccountNo", "500110"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\\[\\[\"([^\"]*)\"").Groups[1].Value);
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "GridSelectButtonId"), ("grid_target", "IRPRENEWALPERMIT"), ("grid_argument", key));
+            Assert.Matches("name=\"VIN\"[^>]*value=\"1FDUF5GT0BEA54321\"", site.Page);
+            site.post("IRPPermit/ProcessRequest/PERMITDETAILS", ("form_button_Name", "Permit_Proceed"), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
+                ("CommentsVM1.CommentList[0].CommentTxt", "RENEWED"), ("CommentsVM1.CommentList[0].AccessLevel", "I"), ("CommentsVM1.CommentList[0].CommentNbr", "-1"));
+            Assert.Contains("UNLADEN PERMIT RENEWAL 20.00", site.Text);                   // the permit view of the renewal, its fee (UWT_R)
+            site.post("IRPPermit/ProcessRequest/PERMITVIEW", ("form_button_Name", "cmdAddtoEnt"));
+
+            Assert.Equal("RPMT", site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500110 AND SUP_NBR = 1"));      // the renewing supplement
+            Assert.Equal("TK", site.scalar("SELECT BODY_TYPE FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500110 AND SUP_NBR = 1"));      // its power unit kept
         }
 
         [Fact]
