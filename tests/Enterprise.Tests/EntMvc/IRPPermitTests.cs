@@ -113,6 +113,17 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_permit_without_its_make_is_refused_naming_the_field()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            details(site);
+            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"), ("EffDate", Today), ("VIN", "1HGCM82633A004352"), ("PermittingPerson", "JOHN DOE"), ("Make", ""));
+
+            Assert.Contains("Enter a valid Make.", site.Text);   // GEN1226 with lblMake (blank before: "Enter a valid .")
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT")));
+        }
+
+        [Fact]
         public void The_handwritten_permit_report_of_a_day_without_handwritten_permits_says_so()
         {
             site.signIn("ADMIN", "Admin#2000");
