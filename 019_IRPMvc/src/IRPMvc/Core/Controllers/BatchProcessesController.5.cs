@@ -272,7 +272,8 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    reportPath = ReportFolderPath.IRP.ClearingHouseReportPath + "\\";
+                    // The folder ends with '/' already (the backslash added named a folder inside it off Windows: the file grid was empty).
+                    reportPath = ReportFolderPath.IRP.ClearingHouseReportPath;
                 }
             }
             // POLK
