@@ -29,7 +29,7 @@ namespace AspNetCoreGeneratedDocument
             #nullable restore
 #line 6 "IRPMvc.Core/Controllers/Admin/PrismSuspensionSearch.cshtml"
   
-    using (MVCExtensions.BeginForm(Html, "ProcessRequest", AdminController.ControllerName, new { D = ControllerConstants.DisplayPage.AdminPrismSuspensionSearch }, FormMethod.Post, new { enctype = "multipart/form-data" }))
+    using (MVCExtensions.BeginForm(Html, "ProcessRequest", AdminController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.PrismSuspensionSearch }, FormMethod.Post, new { enctype = "multipart/form-data" }))
     {
         
 
@@ -107,11 +107,11 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n                    </div>\r\n                    <div class=\"input-box\">\r\n                        ");
             Write(Html.cTextBoxFor(m => m.USDOTNo));
             WriteLiteral("\r\n                    </div>\r\n                </div>\r\n            </div>\r\n        </div>\r\n    </div>\r\n    <div class=\"bottom-button middleButton\">\r\n        <ul>\r\n\r\n            <li>");
-            Write(Html.cButton(Buttons.Search));
+            Write(Html.cButton(Buttons.btn_Proceed));
             WriteLiteral("</li>\r\n            <li>");
-            Write(Html.cButton(Buttons.Clear));
+            Write(Html.cButton(Buttons.btn_NavigateBack));
             WriteLiteral("</li>\r\n            <li>");
-            Write(Html.cButton(Buttons.Back));
+            Write(Html.cButton(Buttons.btn_Quit));
             WriteLiteral("</li>\r\n            <li>");
             Write(Html.cButton(Buttons.Help, HelpModule.Administrative));
             WriteLiteral("</li>\r\n\r\n        </ul>\r\n    </div>\r\n</div>\r\n");
@@ -312,7 +312,7 @@ namespace AspNetCoreGeneratedDocument
             
             #nullable restore
 #line 138 "IRPMvc.Core/Controllers/Admin/PrismSuspensionSearch.cshtml"
-                            Write(Html.cGridButton(Buttons.CustomerUpdateGrid, "CustomerUpdateGrid", 0, "\"+full[4]+\"", AppResources.btnSelect));
+                            Write(Html.cGridButton(Buttons.btn_Select, "CustomerUpdateGrid", 0, "\"+full[4]+\"", AppResources.btnSelect));
 
 #line default
 #line hidden

@@ -57,7 +57,7 @@ WriteLiteral("\r\n");
 // Everything up to the buttons sits inside this using block, so the form's closing tag comes after
 // them. Fields moved outside the block are no longer posted. nextButton names this page in the
 // route values sent to ProcessRequest.
-using (Html.BeginForm("ProcessRequest", AdminController.ControllerName, new { nextButton = ControllerConstants.DisplayPage.PrismSuspInfoEnclosure }, FormMethod.Post, new { enctype = "multipart/form-data" }))
+using (Html.BeginForm("ProcessRequest", AdminController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.PrismSuspEnclosure }, FormMethod.Post, new { enctype = "multipart/form-data" }))
 {
     
 #line default
@@ -298,7 +298,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line 85 "C:\Section\Prism\IRPMVC.Core\Views\Admin\PrismSuspInfoEnclosure.cshtml"
    // Button order here is the order shown on screen. The shortcut-keys button is also given
    // HelpModule.Prism.
-   Write(Html.cButton(Buttons.Save));
+   Write(Html.cButton(Buttons.btn_Proceed));
 
 #line default
 #line hidden
@@ -306,7 +306,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
             WriteLiteral("</li>\r\n                <li>");
 #nullable restore
 #line 86 "C:\Section\Prism\IRPMVC.Core\Views\Admin\PrismSuspInfoEnclosure.cshtml"
-   Write(Html.cButton(Buttons.Cancel));
+   Write(Html.cButton(Buttons.btn_NavigateBack));
 
 #line default
 #line hidden

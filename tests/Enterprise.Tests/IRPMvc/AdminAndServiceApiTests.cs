@@ -248,5 +248,56 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains(user.Messages(), m => m.Contains("must be between"));
             Assert.DoesNotContain("FileReportDownload", user.Page);
         }
+    
+
+        [Fact]
+        public void The_PRISM_suspension_letter_of_a_suspended_account_is_printed_with_its_enclosure_and_its_vehicles_marked_printed()
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 500002);
+            // A vehicle of the account the PRISM run left suspended and pending (as McsIrPrismSuspVehDaoSql's insert writes it).
+            program.Execute("INSERT INTO dbo.MCS_IR_PRISM_SUSP_VEH (UID1, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, VIN, USDOT_NBR, TIN, PROC_STATUS, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
+                + "VALUES (NEXT VALUE FOR dbo.SEQ_MCS_IR_PRISM_SUSP_VEH__UID1, 500002, 1, 2027, 12, 0, 1, '1FUJA6CK12LJ00001', 1500002, 987654321, 'PND', GETDATE(), 'PRISM', GETDATE(), 'PRISM')");
+
+            user.Menu("PRISM SUSPENSION LETTER");
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/PrismSuspensionSearch", user.Address);
+            user.Press("btn_Proceed", ("prismsuspensiontype", "PrismSuspensionLetter"), ("AccountNo", "500002"));
+            Assert.DoesNotContain("No record found.", user.Text);
+            // The page's grid of the suspended carriers (its script asks it so), its row picked.
+            JsonElement grid = JsonDocument.Parse(user.Post("/IRP/Admin/getCustomerList", ("AccountNo", "500002"), ("TIN", ""), ("USDOT", ""),
+                ("sColumns", ",ACCOUNT_NBR,TIN,USDOT_NBR,"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
+            JsonElement row = grid.GetProperty("aaData").EnumerateArray().Single();
+            Assert.Equal("500002", row[1].GetString());
+            user.Menu("PRISM SUSPENSION LETTER");
+            user.Press("btn_Select", ("grid_argument", row[4].GetString()));
+            Assert.Contains("ZENITH HAULING", user.Page);
+            user.Press("btn_Proceed", ("addressInfo", "ENCLOSED: PRISM OUT OF SERVICE ORDER"));
+            user.Press("btn_Proceed");
+
+            Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
+            Assert.Equal("PRC", program.Scalar("SELECT PROC_STATUS FROM dbo.MCS_IR_PRISM_SUSP_VEH WHERE ACCOUNT_NBR = 500002"));
+            Assert.Equal("ENCLOSED: PRISM OUT OF SERVICE ORDER", program.Scalar("SELECT C.COMMENT_TXT FROM dbo.MCS_COMMENT C JOIN dbo.MCS_IR_PRISM_SUSP_VEH P ON P.COMMENT_NBR = C.COMMENT_NBR WHERE P.ACCOUNT_NBR = 500002"));
+            // The letter: the carrier, its USDOT and the enclosure typed.
+            using var pdf = new iTextSharp.text.pdf.PdfReader(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+            string letter = string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                .SelectMany(p => System.Text.RegularExpressions.Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+            Assert.Contains("ZENITHHAULING", letter);
+            Assert.Contains("001500002", letter);
+            Assert.Contains("ENCLOSED:PRISMOUTOFSERVICEORDER", letter);
+        }
+
+        [Fact]
+        public void The_PRISM_suspension_search_refuses_an_empty_search_and_lists_nothing_for_an_account_not_suspended()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("PRISM SUSPENSION LETTER");
+            user.Press("btn_Proceed", ("prismsuspensiontype", "PrismSuspensionLetter"));
+            // This page lists its messages in its own summary markup (read as the page's text).
+            Assert.Contains("Enter at least one search criterion.", user.Text);
+
+            user.Press("btn_Proceed", ("prismsuspensiontype", "PrismSuspensionLetter"), ("AccountNo", "599999"));
+            Assert.Contains("No record found.", user.Text);
+            Assert.DoesNotContain("FileReportDownload", user.Page);
+        }
     }
 }
