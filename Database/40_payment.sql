@@ -554,7 +554,7 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (2705, 'CART_PAYMENT',              'CartPayment;displayPage=Cart_Payment',                          'N', '2000-01-01', 'SYSTEM'),
 (2706, 'POST_PAYMENT_SEARCH',       'Payment;displayPage=PostPaymentSearch',                         'N', '2000-01-01', 'SYSTEM'),
 (2707, 'ACCOUNT_CREDIT_INQUIRY',    'Payment;displayPage=EscrowInquiry',                             'N', '2000-01-01', 'SYSTEM'),
-(2708, 'IRP_PREPAYMENT',            'Payment;displayPage=Escrow',                                    'N', '2000-01-01', 'SYSTEM'),
+(2708, 'IRP_PREPAYMENT',            'Payment;displayPage=EscrowDeposit',                             'N', '2000-01-01', 'SYSTEM'),
 (2709, 'CANCEL_PAYMENT',            'CancelPayment;displayPage=CancelPaymentDisplay',                'N', '2000-01-01', 'SYSTEM'),
 (2710, 'CANCEL_POS_PAYMENT',        'CancelCreditCardPayment;displayPage=CancelPosPaidPayment',      'N', '2000-01-01', 'SYSTEM'),
 (2711, 'REPRINT_PAYMENT_RECEIPT',   'Reprint;displayPage=ReprintPaymentReceipt',                     'N', '2000-01-01', 'SYSTEM'),

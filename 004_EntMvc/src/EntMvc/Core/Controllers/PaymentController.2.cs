@@ -186,6 +186,7 @@ namespace EntMvc.Core.Controllers
                 case ControllerConstants.DisplayPage.EscrowInquiry:
                     return this.HandleEscrowInquiry(incommingFormCollection);
                 case ControllerConstants.DisplayPage.EscrowInquiryView:
+                case ControllerConstants.DisplayPage.PaymentStatus: // the account credit tree's links (getTreeView) open the inquiry view under this name
                     return this.HandleEscrowInquiryView(incommingFormCollection);
                 case ControllerConstants.DisplayPage.PostPaymentSearch:
                     return this.HandlePostPaymentSearch(incommingFormCollection);
