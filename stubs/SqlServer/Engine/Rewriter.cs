@@ -73,6 +73,13 @@ namespace SqlServer
                 if (sub != null) { sb.Append(Emit(sub)); i = sub.LastTokenIndex; continue; }
                 // T-SQL reads a number run into a word as two tokens ("WHERE 1=1ORDER BY", MvRoleDaoSql); SQLite needs the space.
                 if (sb.Length > 0 && char.IsDigit(sb[sb.Length - 1]) && tokens[i].Text.Length > 0 && char.IsLetter(tokens[i].Text[0])) sb.Append(' ');
+                // T-SQL reads "! =" as "!=" (MvDepoDenominationDaoSql); SQLite needs the two joined.
+                if (tokens[i].Text.Replace(" ", "") is "!=" or "!")
+                {
+                    sb.Append(tokens[i].Text.Replace(" ", ""));
+                    if (tokens[i].Text == "!") while (i < b && string.IsNullOrWhiteSpace(tokens[i + 1].Text)) i++;
+                    continue;
+                }
                 sb.Append(tokens[i].Text);
             }
             return sb.ToString();
@@ -184,6 +191,8 @@ namespace SqlServer
             if (hint != null) Hints[name] = hint;
             var e = se.Expression;
             while (e is ParenthesisExpression pe) e = pe.Expression;
+            if (e is ScalarSubquery sq && sq.QueryExpression is QuerySpecification sqs && sqs.SelectElements.Count == 1 && sqs.SelectElements[0] is SelectScalarExpression one)
+                e = one.Expression;                                          // (SELECT SUM(X) FROM ...) AS N: N typed as X, as the aggregate alone is
             if (hint == null && e is FunctionCall fc && fc.Parameters.Count > 0 && fc.Parameters[0] is ColumnReferenceExpression cr && cr.MultiPartIdentifier != null
                 && fc.FunctionName.Value.ToUpperInvariant() is "MAX" or "MIN" or "SUM" or "ISNULL" or "COALESCE")
                 ColumnOf[name] = cr.MultiPartIdentifier.Identifiers.Last().Value;
