@@ -165,7 +165,7 @@ namespace Enterprise.Tests.EntMvc
 
             public Cashier(CashierProgram program) { this.program = program; }
 
-            public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, program.Url(path)));
+            public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path.StartsWith("http") ? path : program.Url(path)));
 
             public string Post(string path, params (string, string)[] fields) =>
                 Send(new HttpRequestMessage(HttpMethod.Post, path.StartsWith("http") ? path : program.Url(path))
@@ -575,7 +575,8 @@ namespace Enterprise.Tests.EntMvc
     /// <summary>
     /// Issue 26: a drawer's day after the payments, on programs of its own (it holds, reconciles and deposits the drawer the other
     /// tests pay into): a drawer that took a cart in cash held with its count, the held drawer reconciled and closed, the reconciled
-    /// drawer deposited (none ticked refused). Each test brings a drawer to the step it starts from, whichever test ran before.
+    /// drawer deposited (none ticked refused), the deposit's statement reprinted (issue 27). Each test brings a drawer to the step it
+    /// starts from, whichever test ran before.
     /// </summary>
     public class CashDrawerCloseTests : IClassFixture<CashierProgram>
     {
@@ -653,6 +654,34 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("Btn_Proceed");
             Assert.Contains("[I] The deposit is saved.", cashier.Messages());
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON WHERE DEP_ID > 0 AND CASH_DR_ID = " + drawer)));
+        }
+
+        [Fact]
+        public void A_deposits_statement_is_reprinted_from_the_deposit_its_business_day_finds()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            if (!(program.Scalar("SELECT MAX(DEP_ID) FROM dbo.MV_CD_RECON WHERE DEP_ID > 0") is int))
+            {
+                Reconcile(cashier);
+                cashier.Menu("CASH_DR_DEPOSIT");
+                cashier.Press("Btn_Proceed");
+                cashier.Press("Btn_Proceed");
+            }
+            string deposit = program.Scalar("SELECT MAX(DEP_ID) FROM dbo.MV_CD_RECON WHERE DEP_ID > 0").ToString();
+            cashier.Menu("REPRINT_DEPOSIT_STATEMENT");
+            cashier.Press("ReprintDepositStatement_Proceed");
+            Assert.Contains(cashier.Messages(), m => m.StartsWith("Enter ") && m.EndsWith(" or Deposit Date."));  // neither date given
+            cashier.Press("ReprintDepositStatement_Proceed", ("BusinessDate", CashierProgram.Today), ("ElecDelType", "D"));
+            Assert.Empty(cashier.Messages());
+            string grid = cashier.Post("/Reprint/FillReprintDepositStatementGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "LOC_ID,BUS_DT"),
+                ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("BusDt", CashierProgram.Today), ("DepositDate", ""), ("SrvcLocation", ""));
+            Assert.Contains("[" + deposit + ",\"" + CashierProgram.Today + "\",\"" + CashierProgram.Today + "\",\"HQ\"", grid);
+            cashier.Menu("REPRINT_DEPOSIT_STATEMENT");
+            cashier.Press("ReprintDepositStatement_Proceed", ("BusinessDate", CashierProgram.Today), ("ElecDelType", "D"));
+            cashier.Press("grid_select", ("grid_argument", deposit + "#" + CashierProgram.Today + "#" + CashierProgram.Today + "#HQ"));
+            Assert.Contains("General/ProcessRequest/FileReportDownload", cashier.Page);
+            byte[] pdf = cashier.Download("/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf, 0, 4));
         }
     }
 }

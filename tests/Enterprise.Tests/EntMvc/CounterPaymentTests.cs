@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 27 on CashierProgram's processes (004, 019, the card gateway stand-in): a card payment the gateway declines and
+    /// the page it sends the payer back to; the account credit inquiry's tree and its pre-payment balance; an IRP
+    /// pre-payment taken at the counter for an open supplement of account 500001.
+    /// </summary>
+    [Collection("Cashier program")]
+    public class CounterPaymentTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public CounterPaymentTests(CashierProgram program) { this.program = program; }
+
+        /// <summary>
+        /// The cashier's card payment (its web payment row), given the gateway order 004's GetTokenForWebPay makes for a web payer
+        /// (PreparePaymentv2 with the return pages MIProxyImpl names); the payer's browser at the gateway's page, declined and sent
+        /// back to 004's failure page.
+        /// </summary>
+        [Fact]
+        public void A_card_the_gateway_declines_brings_the_payer_back_to_the_failure_page()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            string webPay = program.Scalar("SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY").ToString();
+            string order;
+            using (var http = new System.Net.Http.HttpClient())
+                order = http.PostAsync("http://localhost:" + program.GatewayPort + "/", new System.Net.Http.StringContent("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>"
+                    + "<PreparePaymentv2 xmlns=\"http://localhost/MIWebPayment/\"><paymentInfo><AMOUNT>10.00</AMOUNT><PAYTYPE>CC</PAYTYPE><HREFSUCCESS>" + program.Url("/ElectronicPayment/ProcessRequest/PAYSuccess")
+                    + "</HREFSUCCESS><HREFFAILURE>" + program.Url("/ElectronicPayment/ProcessRequest/PAYFailure") + "</HREFFAILURE></paymentInfo></PreparePaymentv2></s:Body></s:Envelope>",
+                    System.Text.Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+            string token = Regex.Match(order, "<TOKEN>([^<]+)</TOKEN>").Groups[1].Value;
+            program.Execute("UPDATE dbo.MV_WEB_PAY SET TOKEN = '" + token + "' WHERE WEB_PAY_UID = " + webPay);
+
+            cashier.Get("http://localhost:" + program.GatewayPort + "/?token=" + token);
+            Assert.Contains("/ElectronicPayment/ProcessRequest/PAYFailure?token=" + token, cashier.Address);
+            Assert.NotEmpty(cashier.Messages());
+            Assert.Equal("E", program.Scalar("SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + webPay));
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+        }
+
+        [Fact]
+        public void The_account_credit_inquiry_opens_the_accounts_pre_payment_balance_from_its_tree()
+        {
+            using var program = new CashierProgram();                          // its own: the pre-payment below leaves a pending one, which refuses the escrow
+            program.Execute("UPDATE dbo.MCS_CLIENT SET PARENT_RIN = 0, NSC = '' WHERE CAN = 500001");   // as the customer pages write them (the seed leaves them null)
+            CashierProgram.Cashier clerk = EscrowRefundTests.escrow(program);
+            clerk.Menu("ACCOUNT_CREDIT_INQUIRY");
+            clerk.Press("Proceed", ("AccountNo", "500001"));
+            string grid = clerk.Post("/Payment/getEscrowListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", "500001"), ("CVOR", ""), ("BN", ""), ("LegalName", ""), ("ParentRin", ""), ("NscNumber", ""));
+            string row = JsonDocument.Parse(grid).RootElement.GetProperty("aaData")[0][0].GetString();
+            string tree = JsonDocument.Parse(clerk.Get("/Payment/getTreeView?args=" + row)).RootElement.GetString();
+            var links = Regex.Matches(tree, "href=\"[^\"]*/Payment/ProcessRequest/PaymentStatus\\?id=([^\"]+)\"[^>]*>([^<]*)</a>")
+                .Select(m => (id: WebUtility.HtmlDecode(m.Groups[1].Value), text: m.Groups[2].Value)).ToList();
+            clerk.Get("/Payment/ProcessRequest/PaymentStatus?id=" + links.Single(l => l.text == "IRP Prepaid (USD)").id);
+            Assert.Contains("<td>IRP PRE-PAYMENT</td><td></td><td>250.00</td>", clerk.Page);       // the USD pre-payment's balance
+            clerk.Get("/Payment/ProcessRequest/PaymentStatus?id=" + links.Single(l => l.text == "History").id);
+            Assert.Equal("UIIPR", clerk.Field("payType"));                      // its history page
+            Assert.Equal("500001", clerk.Field("AccountNo"));
+            clerk.Menu("ACCOUNT_CREDIT_INQUIRY");
+            clerk.Press("Proceed", ("AccountNo", ""));
+            Assert.NotEmpty(clerk.Messages());
+        }
+
+        [Fact]
+        public void An_IRP_pre_payment_for_an_open_supplement_goes_to_the_cart_as_pending_credit()
+        {
+            program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001;"
+                + "INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_STATUS_IND, REGISTRANT_NAME, FL_DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 7, 2027, 12, 'A', 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_IR_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, FL_EXP_MM, SESSION_NBR, CREATE_USERID, LAST_UPD_USERID, LAST_UPD_TS) VALUES (500001, 7, 2027, 1, 'ADV', 'O', 12, 9107, 'ADMIN', 'ADMIN', '2026-01-01')");
+            CashierProgram.Cashier clerk = program.SignIn();
+            clerk.Menu("IRP_PREPAYMENT");
+            clerk.Press("Proceed", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("FleetNo", "7"), ("FleetExpiryYear", "2027"), ("SupplementNo", ""), ("DepositAmt", "0"));
+            Assert.Contains(clerk.Messages(), m => m.EndsWith("cannot be zero."));
+            clerk.Press("Proceed", ("DepositAmt", "300.00"));
+            Assert.Empty(clerk.Messages());
+            string grid = clerk.Post("/Payment/getAccountDetails", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("FleetNo", "7"), ("FleetExpYear", "2027"), ("SupplementNo", ""));
+            Assert.Contains("[\"\",\"500001\",\"007\",\"2027\",\"12\",\"001\",\"ADV\",\"O - ", grid);
+            clerk.Menu("IRP_PREPAYMENT");
+            clerk.Press("Grid_Select", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("FleetNo", "7"), ("FleetExpiryYear", "2027"), ("DepositAmt", "300.00"), ("grid_argument", "#500001#007#2027#12#001"));
+            Assert.Equal("ACME TRUCKING", clerk.Field("LegalName"));
+            clerk.Press("Proceed");
+            Assert.Contains("/CartPayment/ProcessRequest/IRPEscrowPrepaidARPayment", clerk.Address);
+            Assert.Equal(300.00m, program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500001 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PND' AND PRE_PAY_SESSION_NBR = 9107"));
+        }
+    }
+}
