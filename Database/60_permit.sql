@@ -1060,6 +1060,58 @@ CREATE TABLE coo.MCS_WORK_QUEUE_ASSIGN (
 );
 GO
 
+-- The queue entry as it was before each change (ODWorkQueueHistDaoSql: the approval's update writes it first).
+CREATE TABLE coo.MCS_WORK_QUEUE_HISTORY (
+    HISTORY_UID             INT            NOT NULL,
+    QUEUE_UID               INT            NOT NULL,
+    HISTORY_TS              DATETIME       NULL,
+    ACCOUNT_NBR             INT            NULL,
+    QUEUE_TYPE              VARCHAR(50)    NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    ALT_INDEX_TYPE          VARCHAR(50)    NULL,
+    ALTERNATIVE_INDEX       VARCHAR(50)    NULL,
+    QUEUE_AGENT             VARCHAR(30)    NULL,
+    QUEUE_PRIORITY          INT            NULL,
+    DUE_DATE                DATETIME       NULL,
+    QUEUE_RECEIPT_ACK       VARCHAR(10)    NULL,
+    WORKSTATION_ID          VARCHAR(30)    NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL,
+    APPLICATION_NBR         INT            NULL,
+    PERMIT_NBR              VARCHAR(30)    NULL,
+    VCE_FILE_NBR            VARCHAR(30)    NULL,
+    SRVC_LOC_ID             VARCHAR(10)    NULL,
+    FINAL_DISPOSITION_TS    DATETIME       NULL,
+    FR_INTERNAL_USER_F      VARCHAR(1)     NULL,
+    QUEUE_HOLD_DAYS         INT            NULL,
+    QUEUE_CYCLE             INT            NULL,
+    MCS_PRMT_JSON_UID       INT            NULL,
+    IS_MODIFIED             VARCHAR(1)     NULL
+);
+GO
+
+-- The assignment as it was before each change the approval saves (McsWorkQueueAssignHistDaoSql).
+CREATE TABLE coo.MCS_WORK_QUEUE_ASSIGN_HIST (
+    QUEUE_ID                INT            NOT NULL,
+    ASSIGN_ID               INT            NOT NULL,
+    HIST_UID                INT            NOT NULL,
+    ASSIGN_TO_USER          VARCHAR(30)    NULL,
+    ASSIGN_TO_GROUP         VARCHAR(50)    NULL,
+    SRVC_LOC_ID             VARCHAR(10)    NULL,
+    STATUS                  VARCHAR(10)    NULL,
+    COMMENT_NBR             INT            NULL,
+    APPROVAL_ORDER          INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    CREATE_TS               DATETIME       NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO
+
 -- The notices a queue entry raises (ODQueueNotificationDaoSql).
 CREATE TABLE coo.MCS_QUEUE_NOTIFICATION (
     NOTIFICATION_ID             INT            NOT NULL,
@@ -1155,4 +1207,27 @@ CREATE TABLE coo.MCS_PERMIT_TAG (
     OFFICE_ID               VARCHAR(10)    NULL,
     WORKSTATION_ID          VARCHAR(50)    NULL
 );
+GO
+
+-- The permit approval's work group (WorkFlowEditMatrix.xml's ISSUERS, the queues' default group) as a role of O/O
+-- (MvRoleDaoSql.getRolesinApp: the approval's group list) and its issuer (MvUserRoleDaoSql.getMvActiveUsersInRole: the
+-- group's user list, which the approval requires).
+INSERT INTO dbo.MV_ROLE (ROLE_ID, ROLE_NAME, ROLE_DESC, ROLE_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(60, 'ISSUERS', 'PERMIT ISSUERS', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_APP_ROLE (ROLE_ID, APP_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(60, 'O/O', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ISSUER', 'PERMIT ISSUER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'HQ', 'HQ', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ISSUER', 60, 'HQ', '2000-01-01', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
+
+-- The work queue's priorities (QPRIOR, ODOWConstants.QueuePriorities' keys), the approval's priority list.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('QPRIOR', '1', 'HIGH',   'HAUTE',   '2000-01-01', 'SYSTEM'),
+('QPRIOR', '2', 'MEDIUM', 'MOYENNE', '2000-01-01', 'SYSTEM'),
+('QPRIOR', '3', 'LOW',    'BASSE',   '2000-01-01', 'SYSTEM');
 GO

@@ -334,21 +334,26 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("value=\"250.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
         }
 
-        [Fact]
-        public void AnAnnualApplicationsBillGoesToTheApprovalQueueWithItsSummary()
+        /// <summary>An annual application with the account's contact and address (the details name the contact) billed by
+        /// an internal user: where Proceed sends him.</summary>
+        string BilledAnnualApplication(int can, string name, int contactUid)
         {
-            var visit = ClerkAtPermitDetails(7010, "HIGHLAND CARRIERS", "AN01", "ADMIN");
-            // The account's contact and physical address (the account details keep them); the details name the contact.
-            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (80, 7010, 1, 'P', 'ANNA HILL', 'anna@highland.example')");
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7010, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')");
+            var visit = ClerkAtPermitDetails(can, name, "AN01", "ADMIN");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@u, @c, 1, 'P', 'ANNA HILL', 'anna@highland.example')", "@u", contactUid, "@c", can);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (@c, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')", "@c", can);
             ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
             string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
-            var proceed = site.PostBack("Billing/Billing.aspx", visit, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn");
+            using (var proceed = site.PostBack("Billing/Billing.aspx", visit, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
+                return proceed.Headers["Location"];
+        }
+
+        [Fact]
+        public void AnAnnualApplicationsBillGoesToTheApprovalQueueWithItsSummary()
+        {
             // An internal user goes on to the approval of the queued application.
-            Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", proceed.Headers["Location"]);
-            proceed.Close();
+            Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", BilledAnnualApplication(7010, "HIGHLAND CARRIERS", 80));
 
             // The application waits for approval in the annual queue, assigned to the work flow's group, with the
             // summary the reviewer reads (the contact, the load's type); the supplement is billed under that queue entry.
@@ -357,6 +362,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string summary = Convert.ToString(site.Scalar("SELECT j.JSON_DATA FROM coo.MCS_PRMT_JSON_DATA j JOIN coo.MCS_WORK_QUEUE q ON q.MCS_PRMT_JSON_UID = j.UID1 JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010"));
             Assert.Contains("ANNA HILL", summary);
             Assert.Contains("CRANE AND BOOM DOLLY", summary);
+        }
+
+        [Fact]
+        public void AnIssuerApprovesTheQueuedAnnualApplication()
+        {
+            string approvalUrl = BilledAnnualApplication(7011, "RIVERSIDE CRANES", 81).Substring("/PermitWebApp/".Length);
+            // The account's tax number, application type and USDOT number, as the account job keeps them (the approval's notice reads them).
+            site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = 7011 WHERE ACCOUNT_NBR = 7011");
+
+            // A user of the queue's group opens the approval Proceed named: the queue, its group and the application.
+            var issuer = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS"), issuer).Close();
+            string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
+            const string inquiry = "ctl00$MainContent$InquiryView1$PermitApprovalInquiry1$";
+            Assert.Contains(">ANNUAL</span>", approval);
+            Assert.Contains(">RIVERSIDE CRANES</span>", approval);
+            Assert.Contains("<option selected=\"selected\" value=\"ISSUERS\">ISSUERS</option>", approval);
+
+            // Approved, assigned to himself: the application and its queue entry are approved.
+            var done = site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
+                "ctl00$MainContent$InquiryView1$DoneBtn", "Done");
+            System.IO.File.WriteAllText("/tmp/permit-done.html", approval + "\n=====\n" + (int)done.StatusCode + done.Headers["Location"] + "\n" + PermitSite.Body(done) + site.Scalar("SELECT TOP 1 LOG_DETAIL FROM dbo.MCS_EXCEPTION_LOGS ORDER BY 1 DESC"));
+            Assert.Equal("A", Convert.ToString(site.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7011")).Trim());
+            Assert.Equal("A", Convert.ToString(site.Scalar("SELECT a.STATUS FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7011")).Trim());
         }
 
         [Fact]

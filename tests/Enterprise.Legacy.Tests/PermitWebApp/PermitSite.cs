@@ -101,10 +101,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
         /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
         /// </summary>
-        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0)
+        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0, string role = null)
         {
             var context = new global::GenUtil.Util.SessionContext();
             context.UserId = userId;
+            context.Role = role; // 004 carries the user's role name
             context.IsInternal = true;
             context.OfficeId = "HQ";
             context.UserLanguagePref = "E";

@@ -1,0 +1,35 @@
+<%@ Control Language="C#" Inherits="WebApp.UserControl.InquiryView" %>
+<%@ Register TagPrefix="uc" TagName="PermitApprovalInquiry" Src="~/UserControl/PermitApprovalInquiry.ascx" %>
+<%-- The inquiry's panels and buttons; of its inquiries only the permit approval's control is held here. --%>
+<ajaxToolkit:TabContainer ID="MainPnlContainer" runat="server">
+<ajaxToolkit:TabPanel ID="tabPnlGeneral" runat="server"><asp:Panel ID="pnlApplicationEnquiry" runat="server" /></ajaxToolkit:TabPanel>
+<ajaxToolkit:TabPanel ID="tabPnlSvc" runat="server"><asp:Panel ID="pnlSVC" runat="server" /></ajaxToolkit:TabPanel>
+<ajaxToolkit:TabPanel ID="tabPnlLoadDim" runat="server"><asp:Panel ID="pnlLoadDimension" runat="server" /></ajaxToolkit:TabPanel>
+<ajaxToolkit:TabPanel ID="tabPnlRouting" runat="server"><asp:Panel ID="pnlRouteDetails" runat="server" /></ajaxToolkit:TabPanel>
+<ajaxToolkit:TabPanel ID="tabPnlCond" runat="server"><asp:Panel ID="pnlConditions" runat="server" /></ajaxToolkit:TabPanel>
+<ajaxToolkit:TabPanel ID="tabPnlBilling" runat="server"><asp:Panel ID="pnlTransaction" runat="server" /></ajaxToolkit:TabPanel>
+</ajaxToolkit:TabContainer>
+<asp:Panel ID="pnlAccountInqiryView" runat="server" />
+<asp:Panel ID="pnlAccountHist" runat="server" />
+<asp:Panel ID="pnlPermitApprovalInquiryView" runat="server">
+<asp:ValidationSummary ID="ValidationSummary1" runat="server" ValidationGroup="g1" />
+<asp:CustomValidator ID="CustomValidator1" runat="server" Display="None" />
+<uc:PermitApprovalInquiry ID="PermitApprovalInquiry1" runat="server" />
+</asp:Panel>
+<asp:Panel ID="pnlPermitApprovalHistInq" runat="server" />
+<asp:Panel ID="pnlPermitHistTempInqView" runat="server" />
+<asp:Panel ID="pnlApplicationSummary" runat="server" />
+<asp:Label ID="lblLegenTextForInq" runat="server" />
+<asp:Panel ID="pnlBackClose" runat="server" />
+<asp:HiddenField ID="appHistBackBtn" runat="server" />
+<asp:Button ID="DoneBtn" runat="server" OnClick="DoneBtn_Click" Text="Done" />
+<asp:Button ID="btnWIP" runat="server" OnClick="btnWIP_Click" Text="WIP" />
+<asp:Button ID="BackBtn" runat="server" OnClick="BackBtn_Click" Text="Back" />
+<asp:Button ID="closebtn" runat="server" Text="Close" />
+<asp:Button ID="ViewMapBtn" runat="server" OnClick="ViewMapBtn_Click" Text="ViewMap" />
+<asp:Button ID="viewHisBtn" runat="server" OnClick="viewHisBtn_Click" Text="ViewHistory" />
+<asp:Button ID="btnApplInquiry" runat="server" OnClick="btnApplInquiry_Click" Text="ApplInquiry" />
+<asp:Button ID="btnQuit" runat="server" OnClick="btnQuit_Click" Text="Quit" />
+<asp:Button ID="btnAppSummary" runat="server" OnClick="btnAppSummary_Click" Text="AppSummary" />
+<asp:Button ID="btnHidden" runat="server" Text="Hidden" />
+<asp:HiddenField ID="hdfTabIndex" runat="server" />
