@@ -1231,3 +1231,28 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('QPRIOR', '2', 'MEDIUM', 'MOYENNE', '2000-01-01', 'SYSTEM'),
 ('QPRIOR', '3', 'LOW',    'BASSE',   '2000-01-01', 'SYSTEM');
 GO
+
+-- An application's web submission (PermitWebProcessDaoSql: the approval's notice reads the submission of the approved
+-- supplement; an application entered at the counter has none).
+CREATE TABLE coo.MCS_PERMIT_WEB_PROCESS (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 SMALLINT       NOT NULL,
+    UID1                    INT            NOT NULL,
+    CREATE_TS               DATETIME       NULL,
+    IMAGEFILE               VARCHAR(500)   NULL,
+    STATUS_IND              VARCHAR(10)    NULL,
+    SUBMITTED_DT            DATETIME       NULL,
+    WEB_USERID              VARCHAR(100)   NULL,
+    SUP_TYPE_IND            VARCHAR(10)    NULL,
+    PRIORITY_IND            VARCHAR(10)    NULL,
+    SRVC_LOCATION           VARCHAR(10)    NULL,
+    APPLICATION_NBR         INT            NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO

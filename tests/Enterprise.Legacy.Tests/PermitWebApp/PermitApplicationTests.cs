@@ -380,10 +380,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains(">RIVERSIDE CRANES</span>", approval);
             Assert.Contains("<option selected=\"selected\" value=\"ISSUERS\">ISSUERS</option>", approval);
 
-            // Approved, assigned to himself: the application and its queue entry are approved.
-            var done = site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
-                "ctl00$MainContent$InquiryView1$DoneBtn", "Done");
-            System.IO.File.WriteAllText("/tmp/permit-done.html", approval + "\n=====\n" + (int)done.StatusCode + done.Headers["Location"] + "\n" + PermitSite.Body(done) + site.Scalar("SELECT TOP 1 LOG_DETAIL FROM dbo.MCS_EXCEPTION_LOGS ORDER BY 1 DESC"));
+            // Approved, assigned to himself: the application and its queue entry are approved (the page then goes on to the
+            // application's work in progress, whose search reads another schema version: not followed here).
+            site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
+                "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
             Assert.Equal("A", Convert.ToString(site.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7011")).Trim());
             Assert.Equal("A", Convert.ToString(site.Scalar("SELECT a.STATUS FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7011")).Trim());
         }
