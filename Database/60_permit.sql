@@ -1256,3 +1256,22 @@ CREATE TABLE coo.MCS_PERMIT_WEB_PROCESS (
     OFFICE_ID               VARCHAR(10)    NULL
 );
 GO
+
+-- The fees billed on a supplement (ODSupplementFeeDaoSql: the bill of an approved application writes them).
+CREATE TABLE coo.MCS_PERMIT_ODOW_SUP_FEE (
+    ACCOUNT_NBR             INT            NOT NULL,
+    PERMIT_CD               VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY             SMALLINT       NOT NULL,
+    PERMIT_MM               SMALLINT       NOT NULL,
+    SEQ_NBR                 INT            NOT NULL,
+    SUP_NBR                 SMALLINT       NOT NULL,
+    ADM_FEE_TYPE            VARCHAR(10)    NOT NULL,
+    ADM_FEE_M               DECIMAL(12,2)  NULL,
+    WAIVE_F                 VARCHAR(1)     NULL,
+    ORI_FEE_M               DECIMAL(12,2)  NULL,
+    GL_CD                   VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    OFFICE_ID               VARCHAR(10)    NULL
+);
+GO

@@ -336,9 +336,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         /// <summary>An annual application with the account's contact and address (the details name the contact) billed by
         /// an internal user: where Proceed sends him.</summary>
-        string BilledAnnualApplication(int can, string name, int contactUid)
+        string BilledAnnualApplication(int can, string name, int contactUid, out PermitSite.Visit visit)
         {
-            var visit = ClerkAtPermitDetails(can, name, "AN01", "ADMIN");
+            visit = ClerkAtPermitDetails(can, name, "AN01", "ADMIN");
             site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@u, @c, 1, 'P', 'ANNA HILL', 'anna@highland.example')", "@u", contactUid, "@c", can);
             site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (@c, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')", "@c", can);
             ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
@@ -353,7 +353,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void AnAnnualApplicationsBillGoesToTheApprovalQueueWithItsSummary()
         {
             // An internal user goes on to the approval of the queued application.
-            Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", BilledAnnualApplication(7010, "HIGHLAND CARRIERS", 80));
+            Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", BilledAnnualApplication(7010, "HIGHLAND CARRIERS", 80, out _));
 
             // The application waits for approval in the annual queue, assigned to the work flow's group, with the
             // summary the reviewer reads (the contact, the load's type); the supplement is billed under that queue entry.
@@ -367,7 +367,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void AnIssuerApprovesTheQueuedAnnualApplication()
         {
-            string approvalUrl = BilledAnnualApplication(7011, "RIVERSIDE CRANES", 81).Substring("/PermitWebApp/".Length);
+            string approvalUrl = BilledAnnualApplication(7011, "RIVERSIDE CRANES", 81, out var clerk).Substring("/PermitWebApp/".Length);
             // The account's tax number, application type and USDOT number, as the account job keeps them (the approval's notice reads them).
             site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = 7011 WHERE ACCOUNT_NBR = 7011");
 
@@ -386,6 +386,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
             Assert.Equal("A", Convert.ToString(site.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7011")).Trim());
             Assert.Equal("A", Convert.ToString(site.Scalar("SELECT a.STATUS FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7011")).Trim());
+
+            // The clerk's bill of the approved application: invoiced with its fee, waiting for the payment.
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
+            using (var billed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
+                Assert.EndsWith("/Billing/Billing.aspx", billed.Headers["Location"]);
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7011")).Trim());
+            Assert.Equal(250.00m, Convert.ToDecimal(site.Scalar("SELECT ADM_FEE_M FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = 7011 AND ADM_FEE_TYPE = 'NPF'")));
         }
 
         [Fact]
