@@ -393,6 +393,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.EndsWith("/Billing/Billing.aspx", billed.Headers["Location"]);
             Assert.Equal("I", Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7011")).Trim());
             Assert.Equal(250.00m, Convert.ToDecimal(site.Scalar("SELECT ADM_FEE_M FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = 7011 AND ADM_FEE_TYPE = 'NPF'")));
+            // The approved application's invoice goes on to the cart.
+            Assert.Contains("name=\"ctl00$MainContent$btnAddToCart\" value=\"AddToCart\" id=", PermitSite.Body(site.Get("Billing/Billing.aspx", clerk)));
         }
 
         [Fact]

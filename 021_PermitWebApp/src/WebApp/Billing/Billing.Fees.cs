@@ -85,6 +85,10 @@ namespace WebApp.Billing
         private void InvoicedStatus(int accountNbr)
         {
             enableAll(false);
+            // Proceed and add-to-cart are left to Page_Load, which turns them off unless the application is approved or
+            // not submitted (an approved application's invoice goes on to payment).
+            ProceedBtn.Enabled = true;
+            btnAddToCart.Enabled = true;
             invoiceBtn.Visible = false;
             IssueReportBtn.Visible = true;
         }
