@@ -940,7 +940,7 @@ GO
 -- The staggered rates the fee engine (GetStaggeredInfo) and the fee schedule inquiry read, for the two jurisdictions of the
 -- example fleets (OH, the base jurisdiction, and IN, its neighbour): the apportionable fee (CF) of a tractor (TT) for any axles, carrier
 -- type and commodity class (0, A, A, 0 as the calculators ask), by the upper bound of its weight bracket; FEE_RATE_k_M is
--- the fee for 13 - k months (FEE_RATE_1_M the year's).
+-- the fee for 13 - k months (FEE_RATE_1_M the year's). IN also asks its improvement fee (IF) of every tractor, for 12 months.
 INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT,
     FEE_EFF_CCYYMM, FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M,
     FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M, LAST_UPD_TS, LAST_UPD_USERID) VALUES
@@ -949,7 +949,8 @@ INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARR
 ('OH', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1700.00, 1558.33, 1416.67, 1275.00, 1133.33, 991.67, 850.00, 708.33, 566.67, 425.00, 283.33, 141.67, '2000-01-01', 'SYSTEM'),
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 26000, '200001', 540.00, 495.00, 450.00, 405.00, 360.00, 315.00, 270.00, 225.00, 180.00, 135.00, 90.00, 45.00, '2000-01-01', 'SYSTEM'),
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 54000, '200001', 840.00, 770.00, 700.00, 630.00, 560.00, 490.00, 420.00, 350.00, 280.00, 210.00, 140.00, 70.00, '2000-01-01', 'SYSTEM'),
-('IN', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM');
+('IN', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM'),
+('IN', 'IF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, '2000-01-01', 'SYSTEM');
 GO
 
 -- The denial fees of a supplement (McsDenialFeeDetailDaoSql; the payment's receipt reads them by account, fleet year,
