@@ -782,6 +782,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 							// For RWC, vehicles whose service type is DEV are left out of the
 							// fleet-vehicle update.
 							if (irpSessionContext.getIrpFunction() == "RWC" && vehSrvType == "DEV") continue;
+							// Other base jurisdictions than ON write the fleet vehicle in the per-vehicle loop further down
+							// (the same rows, each vehicle in its own scope); written here too, every added vehicle was found
+							// "already active" there and the billing backed out.
+							if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON")) continue;
 							
 							FleetVehicleDto fleetVehicleDto = new FleetVehicleDto();
                             fleetVehicleDto.setAccountNo(vehicleSupplementDtos[i].getAccountNo());
