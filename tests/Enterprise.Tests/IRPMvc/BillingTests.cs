@@ -51,6 +51,11 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = onBilling(500001);
             Assert.DoesNotContain("Plate Transfer Fee", user.Text);
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // the weight groups done, a tractor added as VehicleTests adds it
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
 
             // An internal user marks the four forms (the page's Form1Status..Form4Status lists, the DOCSTAT codes) and continues.
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
@@ -59,6 +64,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Plate Transfer Fee", user.Text);   // the fee calculation's rows
             Assert.Contains("Denial Fees", user.Text);
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // invoiced
+            // the tractor's fees (OH and IN by distance, IN's improvement fee) on the invoice
+            Assert.True(Convert.ToDecimal(program.Scalar("SELECT I.INVOICE_AMT_DUE_ROUNDED_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_IR_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.ACCOUNT_NBR = 500001 AND S.SUP_NBR = 0")) > 0m);
         }
 
         [Fact]

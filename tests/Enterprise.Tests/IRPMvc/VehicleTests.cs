@@ -26,7 +26,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>A tractor as the vehicle page takes it.</summary>
-        private static (string, string)[] tractor(string vin, string unit) => new[]
+        internal static (string, string)[] tractor(string vin, string unit) => new[]
         {
             ("VehDtlVin", vin), ("VehDtlUnitNo", unit), ("VehDtlYear", "2012"), ("VehDtlMake", "FRHT"), ("VehDtlModel", "CASCADIA"),
             ("VehDtlBodyStyle", "TT"), ("VehDtlFuleType", "D"), ("VehDtlColor", "WH"), ("VehDtlAxles", "3"), ("VehDtlCombinedAxles", "5"), ("VehDtlSeats", "2"),
