@@ -242,12 +242,33 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
             Assert.Contains("value=\"RIVERSIDE HAULING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
             Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
+            // SN01's conditions from the catalogue: the standard one every single trip carries, the escort one to choose.
+            Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
+            Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.</textarea>", conditions);
+
+            // The conditions confirmed, the single trip's bill: its dates from the route (450 km, 3 days) and its fee.
+            // Proceed as the browser posts the grids: the conditions' texts and the checked boxes.
+            var fields = new List<string>();
+            foreach (Match m in Regex.Matches(conditions, "<textarea[^>]* name=\"([^\"]*)\"[^>]*>([^<]*)</textarea>"))
+                fields.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value).Trim() });
+            foreach (Match m in Regex.Matches(conditions, "<input id=\"[^\"]*\" type=\"checkbox\" name=\"([^\"]*)\" checked=\"checked\""))
+                fields.AddRange(new[] { m.Groups[1].Value, "on" });
+            fields.AddRange(new[] { "ctl00$MainContent$btnProceed", "Proceed" });
+            string confirm = PermitSite.Body(site.PostBack("Permit/PermitConditions.aspx", visit, conditions, fields.ToArray()));
+            var confirmed = site.PostBack("Permit/PermitConditions.aspx", visit, confirm, "ctl00$MainContent$btnProceeConfrm", "Proceed");
+            Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
+            confirmed.Close();
+            Assert.Equal("Y", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = 7008 AND COND_ID = 1")));
+            Assert.Equal("N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = 7008 AND COND_ID = 2")));
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            Assert.Contains("value=\"30/12/2026\" name=\"ctl00$MainContent$txtEndDate1\"", bill);
+            Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
         }
 
         [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
-            var visit = ClerkAtPermitDetails(7009, "HIGHLAND HAULING", "SN01");
+            var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
             string routingUrl;
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl);
 
@@ -255,6 +276,33 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             XElement dates = TripDates(routingUrl, FlashVars(page), "28/12/2026", "600");
             Assert.Equal(new[] { "28/12/2026", "04/01/2027" }, Dates(dates, "StartDateList"));
             Assert.Equal(new[] { "01/01/2027", "05/01/2027" }, Dates(dates, "EndDateList"));
+        }
+
+        [Fact]
+        public void TheMapsRestrictionReportOfASingleTripIsAPdfOfItsRouteAndLoad()
+        {
+            var visit = ClerkAtPermitDetails(7020, "BAYVIEW HAULING", "SN01");
+            string routingUrl;
+            var v = FlashVars(OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl));
+
+            // The map client's report of the route it drew: a restriction on it, its directions, the application's load.
+            XElement report = MapCall(routingUrl, "GenerateRestrictionReport",
+                new XElement(Tempuri + "permanantRestrictionDto", new XElement(Tempuri + "PermanantRestrictionDto",
+                    P("Sectdscrpt", "HWY 69 BRIDGE OVER FRENCH RIVER"), P("Hwydistintnm", "12.5"), P("TotalHorizClearance", "7.5"))),
+                new XElement(Tempuri + "routeLoadInofVO", P("AccountNbr", v["permitAccountNbr"]), P("PermitCode", v["permitCd"]), P("PermitYear", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("SupplimentSeqNbr", v["PermitSupSeqNo"]), P("SuppNbr", v["SupplementNbr"]), P("OverallWidth", "3.5"), P("OverallHeight", "4.2")),
+                new XElement(Tempuri + "routeDirectionsVo", new XElement(Tempuri + "RouteDirectionsVo", P("Direction", "NORTH ON HWY 400"), P("Distance", "120"), P("OrderNbr", "1"))),
+                new XElement(Tempuri + "temporaryErrorRestriconsVo"), new XElement(Tempuri + "temporaryWarningRestriconsVo"), P("showVoidVoid", "false"),
+                new XElement(Tempuri + "mcsPermitEscortRestrictions"), new XElement(Tempuri + "mcsPermitSeasonalRestrictionsDto"));
+
+            var pdf = new iTextSharp.text.pdf.PdfReader(report.Value);
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(page => Encoding.UTF8.GetString(pdf.GetPageContent(page))));
+            // The restriction and the direction as given (the report wraps the cell's text), the load type the
+            // application's load chart names (read through 026).
+            Assert.StartsWith("/tmp/RoutingWebApp/OO/Reports/ROUTING_DIRECTION_AND_RESTRICTION", report.Value);
+            Assert.Contains("(HWY 69 BRIDGE)Tj", text);
+            Assert.Contains("(NORTH ON HWY 400)Tj", text);
+            Assert.Contains("(CRANE AND)Tj", text);
         }
 
         [Fact]
