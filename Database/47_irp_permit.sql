@@ -209,7 +209,6 @@ CREATE TABLE dbo.MCS_IR_REG (
     FL_EXP_CCYY int NULL,
     FL_EXP_MM int NULL,
     PLATE_TYPE varchar(255) NULL,
-    PLATE_SUB_TYPE varchar(255) NULL,
     PLATE_CCYY varchar(255) NULL,
     REG_STATUS_CD varchar(255) NULL,
     STKR_TYPE varchar(255) NULL,
