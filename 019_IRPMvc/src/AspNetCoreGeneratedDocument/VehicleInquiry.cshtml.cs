@@ -130,7 +130,7 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("</li>\r\n                <li>");
                 Write(CelticHtmlHelper.cButton(Html, Buttons.btnClear));
                 WriteLiteral("</li>\r\n                <li>");
-                Write(CelticHtmlHelper.cButton(Html, Buttons.btnSearch));
+                Write(CelticHtmlHelper.cButton(Html, Buttons.Proceed));
                 WriteLiteral("</li>\r\n                <li>");
                 Write(CelticHtmlHelper.cButton(Html, Buttons.btnHelp, HelpModule.Inquiry));
                 WriteLiteral("</li>\r\n            </ul>\r\n        </div>\r\n");

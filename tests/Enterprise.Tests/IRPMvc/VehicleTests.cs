@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -78,6 +79,40 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
             Assert.Contains("value=\"1FUJGLDR0CLBP8834\"", user.Page);
             Assert.Contains("value=\"101\"", user.Page);
+        }
+
+        [Fact]
+        public void A_saved_vehicle_is_found_by_its_VIN_and_by_its_unit()
+        {
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500004, 1, 'F', 444555666, 1500004, 5004, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500004, 1, 'ORBIT CARRIERS', 'ORBIT', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500004, 5, 'P', '4 ELM ST', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST'), (500004, 6, 'M', 'PO BOX 40', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST');");
+            IrpSite.User user = onVehicles(500004);
+            user.Press("Proceed", tractor("1XKAD49X0CJ301234", "401"));
+            user.Press("PROCEED");
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
+            user.Press("Proceed", tractor("1XPWD49X1ED215678", "402"));
+            user.Press("PROCEED");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address);
+            // The supplement billed (its vehicles become the fleet's, MCS_IR_FL_VEH, the rows the search reads).
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500004 AND SUP_NBR = 0"));
+
+            // The vehicle search (VEHICLE_INQUIRY): Search by account and VIN, then its grid's rows by VIN and by unit.
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY");
+            user.Press("Proceed", ("AccountNo", "500004"), ("CopyVIN", "1XPWD49X1ED215678"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("VehInquiryGrid", user.Page);
+            (string, string)[] grid(string vin, string unit) => new[] { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,VIN_ID,PLATE_NBR,UNIT_NBR,PHX_VEH_ID,VEH_STATUS_IND,FUEL_TYPE_IND,FL_CARRIER_TYPE_IND"),
+                ("AccountNo", "500004"), ("FleetNo", ""), ("FleetExpYear", ""), ("VIN", vin), ("PlateNo", ""), ("UnitNo", unit), ("FuelType", ""), ("MCSIP", ""), ("VehicleStatus", ""), ("Title", ""), ("CMVFleetType", "") };
+            user.Post("/IRP/VEHICLE/getVehicleListForInq", grid("1XPWD49X1ED215678", ""));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "500004", "1XPWD49X1ED215678", "402" }, new[] { row[1], row[4], row[5] });
+            user.Post("/IRP/VEHICLE/getVehicleListForInq", grid("", "401"));
+            row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "1XKAD49X0CJ301234", "401" }, new[] { row[4], row[5] });
         }
 
         [Fact]

@@ -28,6 +28,9 @@ namespace IRPMvc.Core
         public void ConfigureServices(IServiceCollection services)
         {
             services.ConfigureServicesForMvc(Configuration, Env);
+            // VehicleDetailsVM is compiled in a nullable context: without this, MVC takes each of its non-nullable members as
+            // required and every handler that checks ModelState on it (the vehicle search's Proceed) finds the page invalid.
+            services.Configure<Microsoft.AspNetCore.Mvc.MvcOptions>(options => options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true);
             // The compiled views (AspNetCoreGeneratedDocument) are found through this assembly's RazorCompiledItems.
             services.AddMvc().ConfigureApplicationPartManager(apm => apm.ApplicationParts.Add(new CompiledRazorAssemblyPart(typeof(Startup).Assembly)));
         }

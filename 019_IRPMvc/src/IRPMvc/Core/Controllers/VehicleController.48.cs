@@ -311,7 +311,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         model.isDisplayFlGrid = false;
                         _CoreUtil.setModelErrors(errors, ModelState);
-                        showUIView = View(DisplayPage.SearchVehicle.ToString(), model);
+                        showUIView = View(DisplayPage.VehicleInquiry.ToString(), model);
                         return showUIView;
                     }
                     else
@@ -352,7 +352,7 @@ namespace IRPMvc.Core.Controllers
                     model.ExpirationYear + "#" + model.CopyVIN + "#" + model.CopyPlateNo + "#" +
                     model.CopyUnitNo + "#" + model.VehDtlFuleType + "#" + model.vehStatus;
                 BindGridandTree(model);
-                showUIView = View(DisplayPage.SearchVehicle.ToString(), model);
+                showUIView = View(DisplayPage.VehicleInquiry.ToString(), model);
             }
             else
             {
