@@ -100,7 +100,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500004 AND SUP_NBR = 0"));
 
             // The vehicle search (VEHICLE_INQUIRY): Search by account and VIN, then its grid's rows by VIN and by unit.
-            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY");
+            user.Menu("VEHICLE INQUIRY");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address, StringComparison.OrdinalIgnoreCase);
             user.Press("Proceed", ("AccountNo", "500004"), ("CopyVIN", "1XPWD49X1ED215678"));
             Assert.Empty(user.Messages());
             Assert.Contains("VehInquiryGrid", user.Page);
