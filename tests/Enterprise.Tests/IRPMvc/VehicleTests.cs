@@ -81,23 +81,29 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("value=\"101\"", user.Page);
         }
 
+        /// <summary>A new customer's fleet with tractors 401 and 402 saved and its supplement billed (its vehicles become the fleet's, MCS_IR_FL_VEH).</summary>
+        private IrpSite.User billedFleet(int can, string vin401, string vin402)
+        {
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'F', " + (444555000 + can % 1000) + ", " + (can + 1000000) + ", " + (can - 495000) + ", 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'ORBIT CARRIERS', 'ORBIT', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", " + (2 * (can % 1000) - 3) + ", 'P', '4 ELM ST', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST'), (" + can + ", " + (2 * (can % 1000) - 2) + ", 'M', 'PO BOX 40', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST');");
+            IrpSite.User user = onVehicles(can);
+            user.Press("Proceed", tractor(vin401, "401"));
+            user.Press("PROCEED");
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
+            user.Press("Proceed", tractor(vin402, "402"));
+            user.Press("PROCEED");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address);
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            return user;
+        }
+
         [Fact]
         public void A_saved_vehicle_is_found_by_its_VIN_and_by_its_unit()
         {
-            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500004, 1, 'F', 444555666, 1500004, 5004, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500004, 1, 'ORBIT CARRIERS', 'ORBIT', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500004, 5, 'P', '4 ELM ST', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST'), (500004, 6, 'M', 'PO BOX 40', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST');");
-            IrpSite.User user = onVehicles(500004);
-            user.Press("Proceed", tractor("1XKAD49X0CJ301234", "401"));
-            user.Press("PROCEED");
-            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
-            user.Press("Proceed", tractor("1XPWD49X1ED215678", "402"));
-            user.Press("PROCEED");
-            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address);
-            // The supplement billed (its vehicles become the fleet's, MCS_IR_FL_VEH, the rows the search reads).
-            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
-            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500004 AND SUP_NBR = 0"));
+            IrpSite.User user = billedFleet(500004, "1XKAD49X0CJ301234", "1XPWD49X1ED215678");
 
             // The vehicle search (VEHICLE_INQUIRY): Search by account and VIN, then its grid's rows by VIN and by unit.
             user.Menu("VEHICLE INQUIRY");
@@ -114,6 +120,28 @@ namespace Enterprise.Tests.IRPMvc
             user.Post("/IRP/VEHICLE/getVehicleListForInq", grid("", "401"));
             row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "1XKAD49X0CJ301234", "401" }, new[] { row[4], row[5] });
+        }
+
+        [Fact]
+        public void A_vehicle_with_a_temporary_authority_is_found_by_the_TA_inquiry()
+        {
+            IrpSite.User user = billedFleet(500005, "2HSCNAPR57C401234", "2HSCNAPR57C405678");
+            // The temporary authority as the payment issues it (PaymentCommandService: the vehicle's TMP_AUTH_F, the registration's
+            // TVR number and expiry); a payment of a supplement with vehicles is not reached yet (the bill branch's work).
+            program.Execute("UPDATE VS SET TMP_AUTH_F = 'Y' FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_REG R ON R.REG_ID = VS.REG_ID WHERE VS.ACCOUNT_NBR = 500005 AND R.UNIT_NBR = '402';"
+                + "UPDATE dbo.MCS_IR_REG SET TMP_AUTH_NBR = 'T500005402', TMP_AUTH_EXP_DT = DATEADD(day, 30, GETDATE()) WHERE UNIT_NBR = '402' AND REG_ID IN (SELECT REG_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500005);");
+
+            user.Menu("TA INQUIRY");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/TA_INQUIRY", user.Address, StringComparison.OrdinalIgnoreCase);
+            user.Press("Proceed");
+            Assert.Contains("Enter at least one search value.", user.Messages());   // no criterion (GEN1001)
+            user.Press("Proceed", ("AccountNbr", "500005"));
+            Assert.Empty(user.Messages());
+            user.Post("/IRP/VEHICLE/FillTAInqGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",ACCOUNT_NBR,FL_NBR,Fl_EXP_CCYY,FL_CARRIER_TYPE_IND,SUP_NBR,VIN_ID,UNIT_NBR,PLATE_NBR,TMP_AUTH_NBR"),
+                ("AccountNo", "500005"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", ""), ("VIN", ""), ("UnitNo", ""), ("PlateNo", ""), ("TearNo", ""));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "500005", "2HSCNAPR57C405678", "402", "T500005402" }, new[] { row[1], row[6], row[7], row[9] });
         }
 
         [Fact]
