@@ -42,6 +42,8 @@ namespace Utility.Core.MVC
             try
             {
                 initStringUtil();
+                // The body style names the vehicle's view and the transaction inquiries look up (BDYSTYL: code, English text).
+                foreach (var bodyStyle in _CodeTableDao.getCodeTableDictionary("BDYSTYL")) Constants.BodystyleFullName[bodyStyle.Key] = bodyStyle.Value.Item1;
             }
             catch (Exception e)
             {

@@ -117,6 +117,9 @@ namespace Enterprise.Tests.IRPMvc
             user.Post("/IRP/VEHICLE/getVehicleListForInq", grid("1XPWD49X1ED215678", ""));
             string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "500004", "1XPWD49X1ED215678", "402" }, new[] { row[1], row[4], row[5] });
+            user.Get("/IRP/VEHICLE/ProcessRequest/VehicleView?id=" + row[12]);   // the row's View link
+            Assert.Contains("1XPWD49X1ED215678", user.Text);
+            Assert.Contains("402", user.Text);
             user.Post("/IRP/VEHICLE/getVehicleListForInq", grid("", "401"));
             row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "1XKAD49X0CJ301234", "401" }, new[] { row[4], row[5] });

@@ -46,7 +46,7 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleVehicleDetailsView(incommingFormCollection);
                     break;
 
-                case ControllerConstants.DisplayPage.VEHICLE_VIEW://interstate PC vehicle view screen
+                case ControllerConstants.DisplayPage.VehicleView://interstate PC vehicle view screen
                     actionResult = HandleVehicleView(incommingFormCollection);
                     break;
 

@@ -94,7 +94,7 @@ namespace IRPMvc.Core.Controllers
             string welvidexEncryptedString = string.Empty;
             if (vehilceDetails.Tables[0].Rows.Count == 1)
             {
-                welvidexEncryptedString = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.VEHICLE_SEARCH.ToString() + CmndStrSep
+                welvidexEncryptedString = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.VehicleInquiry.ToString() + CmndStrSep
                 + vehilceDetails.Tables[0].Rows[0]["ACCOUNT_NBR"] + CmndStrSep
                 + vehilceDetails.Tables[0].Rows[0]["FL_NBR"] + CmndStrSep
                 + vehilceDetails.Tables[0].Rows[0]["Fl_EXP_CCYY"] + CmndStrSep
@@ -115,7 +115,7 @@ namespace IRPMvc.Core.Controllers
                                                                getVehilceType(Convert.ToString(t.Field<object>("VEH_STATUS_IND") ?? string.Empty), Convert.ToString(t.Field<object>("REG_STATUS_CD") ?? string.Empty)),
                                                                t.Field<object>("LCS_VEHICLE_STATUS"),StringUtil.isNotBlank(Convert.ToString(t.Field<object>("FUEL_TYPE_IND"))) ? CdTblFuelType.FirstOrDefault(v => v.Value == Convert.ToString(t.Field<object>("FUEL_TYPE_IND"))).Text : string.Empty,
                                                                t.Field<object>("FL_CARRIER_TYPE_IND").ToString().ToUpper(),
-                                                               _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.VEHICLE_SEARCH.ToString() + CmndStrSep
+                                                               _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.VehicleInquiry.ToString() + CmndStrSep
                 + t.Field<object>("ACCOUNT_NBR").ToString() + CmndStrSep
                                + t.Field<object>("FL_NBR").ToString() + CmndStrSep
                                               + t.Field<object>("Fl_EXP_CCYY").ToString() + CmndStrSep
