@@ -589,7 +589,8 @@ namespace Utility.Core.Util
         /// </summary>
         public string GetProxyUrl(string url)
         {
-            Uri proxy = WebRequest.DefaultWebProxy?.GetProxy(new Uri(url));
+            // An empty URL (the main menu's credential report: no relative directory) has no proxy.
+            Uri proxy = string.IsNullOrEmpty(url) ? null : WebRequest.DefaultWebProxy?.GetProxy(new Uri(url));
             return proxy == null ? url : proxy.ToString();
         }
 

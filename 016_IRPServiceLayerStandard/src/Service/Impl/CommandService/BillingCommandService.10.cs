@@ -1378,7 +1378,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             // county and weight amounts worked out above.
                             SetAmountInInvoiceDtoForBilling(irpSessionContext, suppDto, entInvDto, actBal, VehFeeSum,mDueCons,mCredCons,mDueConsWeight,mCredExcess);
 
-                            _entInvoiceDao.insertInv(entInvDto);
+                            // The first scope above inserted this invoice (same number); inserted again, the cart listed it twice.
+                            _entInvoiceDao.updateEntInv(entInvDto);
 
                             transLog.insertTransLog(irpSessionContext,
                                                     irpSessionContext.getTransectionId(),

@@ -1198,6 +1198,9 @@ namespace IRPMvc.Core.Controllers
                         // both computed net figures, whatever the jurisdiction. The formulas above
                         // then only matter when no invoice record exists.
                         netDue = invDto.InvoiceAmtDueCad;
+                        // Outside a Canadian base the billing keeps the vehicles' fees in the USD amount and the supplement fees
+                        // in the CAD one; the home net due, which the payment writes back as the USD due, is both.
+                        if (!Constants.IsCanadianJurisdiction) netDue += invDto.InvoiceAmtDueUsd;
                         netDueForeign = invDto.InvoiceAmtDueUsd;
                         nsuFees = costOfNfApp;
                     }
