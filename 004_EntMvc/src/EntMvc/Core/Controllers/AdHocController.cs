@@ -99,7 +99,7 @@ namespace EntMvc.Core.Controllers
                         {
                             break;
                         }
-                    case Buttons.Button_Proceed:
+                    case Buttons.Proceed:
                         {
                             result = AdHoc_Proceed(model);
                             break;
@@ -109,17 +109,17 @@ namespace EntMvc.Core.Controllers
                             result = AdHoc(model);
                             break;
                         }
-                    case Buttons.Button_CCU_Save:
+                    case Buttons.Save:
                         {
                             result = AdHoc_Save(model);
                             break;
                         }
-                    case Buttons.Button_Ehc_Delete:
+                    case Buttons.Delete:
                         {
                             result = AdHoc_Delete(model);
                             break;
                         }
-                    case Buttons.Button_ExportToExcel:
+                    case Buttons.Execute:
                         {
                             result = AdHoc_ExportToExcel(model);
                             break;

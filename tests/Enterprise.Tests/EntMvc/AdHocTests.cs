@@ -1,0 +1,43 @@
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, the ad hoc query page (AdHoc): a SELECT saved under a nickname (the Save panel's Save), then run
+    /// (Proceed: the grid's columns, its rows through the grid's data request); a query other than a SELECT refused.
+    /// </summary>
+    public class AdHocTests
+    {
+        private const string Query = "SELECT NICK_NAME, USER_ID FROM MCS_AD_HOC";
+
+        [Fact]
+        public void A_query_saved_under_a_nickname_runs_and_shows_its_rows()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADHOC");
+            site.post("AdHoc/ProcessRequest/AdHoc", ("form_button_Name", "Save"), ("QueryTxt", Query), ("lblQueryTxt", Query),
+                ("NickName", "my users"), ("IsNewRecord", "True"), ("NoOfRows", "10"));
+            Assert.Contains("The query is saved.", site.Text);
+            Assert.Equal(Query, site.scalar("SELECT SQL_QUERY FROM MCS_AD_HOC WHERE NICK_NAME = 'MY USERS' AND USER_ID = 'ADMIN'"));
+            Assert.Contains("MY USERS", site.Page);                            // in the saved queries' list
+
+            site.post("AdHoc/ProcessRequest/AdHoc", ("form_button_Name", "Proceed"), ("QueryTxt", Query), ("hiddenSelectedQuery", Query), ("NoOfRows", "10"));
+            Assert.Contains("<th>NICK_NAME</th>", site.Page);
+            string rows = site.grid("AdHoc/FillGrid", ("hiddenQuery", Query), ("blockSize", "10"), ("iDisplayLength", "10"));
+            Assert.Contains("[\"MY USERS\",\"ADMIN\"]", rows);
+        }
+
+        [Fact]
+        public void A_query_that_is_not_a_select_is_refused()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADHOC");
+            site.post("AdHoc/ProcessRequest/AdHoc", ("form_button_Name", "Proceed"), ("QueryTxt", "DELETE FROM MCS_AD_HOC"),
+                ("hiddenSelectedQuery", "DELETE FROM MCS_AD_HOC"), ("NoOfRows", "10"));
+            Assert.Contains("Only a SELECT query can be run.", site.Text);
+            Assert.DoesNotContain("<th>", site.Page);
+        }
+    }
+}
