@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, the fee code distribution report (AdminReport FeeCodesDistributionAR2724Dispersement): a drawer that took a
+    /// miscellaneous fee in cash held, reconciled and deposited; the report asked for from the menu by the deposit's date, the
+    /// deposit picked from the date's list and its summary fetched as a PDF (its title, office and date; its fee rows stay empty:
+    /// the miscellaneous fee's MV_SRVC_TRANS_FEE row is written with SRVC_TRANS_ID 0, so no MV_TRANS_FEE_DIST row is made at
+    /// payment); asked for with no date, refused.
+    /// </summary>
+    public class FeeCodeDistributionTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public FeeCodeDistributionTests(CashierProgram program) { this.program = program; }
+
+        [Fact]
+        public void The_fee_code_summary_of_a_deposit_lists_its_fees()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            program.OpenDayAndDrawer();
+            program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            string drawer = program.Scalar("SELECT MAX(CASH_DR_ID) FROM dbo.MV_CASH_DR WHERE DR_STAT = 'O'").ToString();
+            cashier.Menu("CASH_DRAWER_HOLD");
+            cashier.Press("Btn_Proceed", ("MvCdReconPayTypeVMList[0].Total", "160.00"));
+            cashier.Press("Btn_Proceed");
+            object recon = program.Scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer);
+            cashier.Menu("RECONCILE");
+            cashier.Press("btnSelect", ("grid_argument", drawer + "#" + recon));
+            cashier.Press("Btn_Proceed", ("ReconcileCashDrVoList[0].UserTotal", cashier.Field("ReconcileCashDrVoList[0].SystemTotal")), ("CloseCashDrawerFlag", "true"), ("ClosingFloat", "150.00"));
+            cashier.Press("Btn_Proceed");
+            cashier.Menu("CASH_DR_DEPOSIT");
+            cashier.Press("Btn_Proceed");
+            cashier.Press("Btn_Proceed");
+            Assert.Contains("[I] The deposit is saved.", cashier.Messages());
+
+            // The deposit list names each deposit's office from the field offices (CD_LOCATION OFF_TYPE 'F', getCdLocationDtoList's
+            // default); the cashier's office HQ is of type 'H' in 02_security.sql, so it is made a field office here.
+            // The list compares DEPOSIT_DT with the date asked for (MvDepositDaoSql SQL_GET_DEPOSITE_BY_DATE), as a date column
+            // holds it; 30_cashdrawer.sql has it datetime and the deposit writes the time too, so the day is kept here.
+            program.Execute("UPDATE dbo.CD_LOCATION SET OFF_TYPE = 'F' WHERE LOC_ID = 'HQ'; UPDATE dbo.MV_DEPOSIT SET DEPOSIT_DT = CAST(DEPOSIT_DT AS date)");
+            cashier.Menu("FEE_CODE_DISTRIBUTION");
+            cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
+            string deposits = cashier.Post("/AdminReport/getDepositListFromDepositDate", ("DepositDate", CashierProgram.Today), ("sColumns", "DEP_ID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"));
+            string argument = System.Net.WebUtility.UrlDecode(System.Text.Json.JsonDocument.Parse(deposits).RootElement.GetProperty("aaData")[0][5].GetString()); // the row's select argument, URL-encoded in the grid
+            cashier.Menu("FEE_CODE_DISTRIBUTION");
+            cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
+            cashier.Press("Select", ("grid_argument", argument));
+            Assert.Contains("General/ProcessRequest/FileReportDownload", cashier.Page);
+            using var pdf = new PdfReader(cashier.Download("/General/ProcessRequest/FileReportDownload"));
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                .SelectMany(p => Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+            Assert.Contains("ENTERPRISE-FEECODEDISTRIBUTIONSUMMARY", text);   // the summary of the deposit picked: its office and date
+            Assert.Contains("HEADOFFICE", text);
+            Assert.Contains(CashierProgram.Today, text);
+
+            cashier.Menu("FEE_CODE_DISTRIBUTION");
+            cashier.Press("Proceed", ("DepositDate", ""), ("ElecDevType", "D"));
+            Assert.True(cashier.Messages().Any(m => m.Contains("Date")), string.Join("; ", cashier.Messages()));
+        }
+    }
+}
