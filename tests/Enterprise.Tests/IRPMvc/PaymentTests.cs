@@ -41,6 +41,11 @@ namespace Enterprise.Tests.IRPMvc
         public void An_invoiced_supplement_paid_in_cash_at_the_cart_is_paid_and_closed()
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500001, atTheCounter());
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // a tractor saved on the fleet, as BillingTests adds it
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
             user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
@@ -55,6 +60,8 @@ namespace Enterprise.Tests.IRPMvc
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
             Assert.StartsWith("IRP;AC#:500001;FL#:001;", description);
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // inserted once
+            Assert.Equal("659.00", due);   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
 
             // The cart page's grid ticks the invoice (its data call), the clerk pays it in cash.
             user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
@@ -69,7 +76,9 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // closed by the post payment
-            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment (no vehicles)
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment
+            Assert.Contains("Credentials requested for 1 vehicle(s)", user.Text);
+            Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.REG_ISSUE_DT FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));   // the registration issued
         }
 
         [Fact]
