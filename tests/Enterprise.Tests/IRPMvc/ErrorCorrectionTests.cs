@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -21,6 +22,37 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED", ("AccountNo", "500001"), ("FleetNo", "1"), ("FleetExpirationMonth", "2027"));
             Assert.Empty(user.Messages());
             Assert.Contains("id=\"gvErrCorrList\"", user.Page);
+        }
+
+        /// <summary>
+        /// The grid's data call (the Vehicle controller's getErrCorrListForInq, with the fields the first commit's grid script
+        /// sends) lists the account's correction: its correction supplement and the fleet as the correction holds it. The
+        /// correction's rows are put in here as a vehicle correction leaves them (initialisedAudit's correction row on the
+        /// fleet's supplement, the fleet copied for it): the correction transaction itself does not run yet.
+        /// </summary>
+        [Fact]
+        public void The_inquirys_grid_lists_the_accounts_correction()
+        {
+            IrpSite.User user = site.SignIn();
+            site.AccountWithFleet(user, 500002);
+            string key = "ACCOUNT_NBR = 500002 AND SUP_NBR = 0";
+            int uid = Convert.ToInt32(site.Scalar("SELECT UID1 FROM dbo.MCS_IR_SUP WHERE " + key));
+            string year = site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE " + key).ToString();
+            site.Execute("INSERT INTO dbo.MCS_IR_CORRECTION (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, COR_UID, SUP_NBR, COR_SUP_NBR, COR_TYPE_IND, COR_DT, OPERATION_TYPE, CASE_NBR) "
+                + "SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, UID1, 0, 0, 'E', '2026-12-01', 'VEHICLE', 'IRP Fix' FROM dbo.MCS_IR_SUP WHERE " + key + ";"
+                + "INSERT INTO dbo.MCS_IR_COR_FL (COR_UID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_CARRIER_TYPE_IND, CMV_FL_TYPE) "
+                + "SELECT " + uid + ", ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_CARRIER_TYPE_IND, 'IRP' FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002;");
+
+            user.Menu("ERROR CORRECTION INQUIRY");
+            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNo", "1"), ("FleetExpirationMonth", year));
+            string source = System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"gvErrCorrList\" data-source=\"([^\"]*)\"").Groups[1].Value;
+            user.Post(source, ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,COR_SUP_NBR,OPERATION_TYPE,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND,PAYMENT_DT,PAYMENT_DT"),
+                ("AccountNo", "500002"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", ""), ("paymentDtFrom", ""), ("paymentDtTo", ""), ("CorUID", ""));
+
+            Assert.Contains("\"iTotalRecords\":1", user.Page);
+            Assert.Contains("\"500002\",\"001\"", user.Page);
+            Assert.Contains("\"000\",\"VEHICLE\"", user.Page);
         }
 
         [Fact]
