@@ -297,7 +297,7 @@ namespace IRPMvc.Core.Controllers
                     case Buttons.LIST:
                         returnToView = DocumentTrackingSearchSelectRecord(documentTrackingSearchVM, incommingFormCollection);
                         break;
-                    case Buttons.BTNOK:
+                    case Buttons.SearchButton:
                         returnToView = DocumentTrackingSearchProceedButton(documentTrackingSearchVM, incommingFormCollection);
                         break;
                     case Buttons.BTNCLEAR:

@@ -226,6 +226,7 @@ namespace IRPMvc.Core.Controllers
                     ar = HandleDocumentTrackingSearch(incommingFormCollection);
                     break;
 
+                case DisplayPage.IRPDocTSRCHCollection:
                 case DisplayPage.DocumentTracking:
                     ar = HandleDocumentTracking(incommingFormCollection);
                     break;
