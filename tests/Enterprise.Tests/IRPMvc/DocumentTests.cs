@@ -64,6 +64,41 @@ namespace Enterprise.Tests.IRPMvc
             }
         }
 
+        /// <summary>
+        /// Document tracking (IRP menu, DOCUMENT TRACKING): a fleet's supplement with a vehicle, searched by account, fleet and
+        /// year (all its supplements, not only those with outstanding documents), is the one found and opens on its tracking
+        /// page; the page's grid (its data call as the page's script posts it) lists the vehicle with its documents.
+        /// </summary>
+        [Fact]
+        public void A_supplements_vehicle_documents_are_tracked()
+        {
+            IrpSite.User user = WeightGroupTests.OnWeightGroups(site, 500001);
+            var weights = new List<(string, string)>(WeightGroupTests.comment) { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
+            user.Press("APPLY_BUTTON", weights.ToArray());
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", ("VehDtlVin", "1FUJGLDR0CLBP8834"), ("VehDtlUnitNo", "101"), ("VehDtlYear", "2012"), ("VehDtlMake", "FRHT"), ("VehDtlModel", "CASCADIA"),
+                ("VehDtlBodyStyle", "TT"), ("VehDtlFuleType", "D"), ("VehDtlColor", "WH"), ("VehDtlAxles", "3"), ("VehDtlCombinedAxles", "5"), ("VehDtlSeats", "2"),
+                ("VehDtlUnladenWeight", "18000"), ("VehDtlWeightGroupNo", "1"), ("VehDtlMaxDesiredWeight", "80000"), ("VehDtlTitleJurisdiction", "OH"), ("VehDtlTitleNo", "T101"),
+                ("PurchasePrice", "95000"), ("PurchaseDate", DateTime.Today.AddYears(-1).ToString("MM/dd/yyyy")), ("FactoryPrice", "120000"), ("OwnerDtlName", "ACME TRUCKING"));
+            user.Press("PROCEED");
+            string year = site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+            string month = site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+
+            user.Menu("DOCUMENT TRACKING");
+            user.Press("SearchButton", ("AccountNo", "500001"), ("FleetNo", "1"), ("FltExpYear", year), ("OutstandingF", "false"));
+            Assert.EndsWith("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection", user.Address);
+            Assert.Contains("value=\"500001\"", user.Page);
+
+            user.Post("/IRP/Document/DocumentTrackingFetchRecords", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",PLATE_NBR,VIN_ID"), ("iSortCol_0", "2"), ("sSortDir_0", "asc"),
+                ("AccountNo", "500001"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", month), ("SupplementNo", "0"), ("VehicleId", "0"), ("StartRecordNo", "0"));
+            string[] row = JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal("1FUJGLDR0CLBP8834#0", row[2]);
+            Assert.Equal("101#0", row.Last());
+            Assert.Contains("\"DocType\":\"LAPV\"", row[3]);
+        }
+
         /// <summary>The account's supplement searched on the menu's page: its one supplement (the new fleet's) is opened at once.</summary>
         private static void OpenDocuments(IrpSite.User user)
         {
