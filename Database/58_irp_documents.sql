@@ -333,3 +333,60 @@ CREATE TABLE dbo.MCS_IR_COR_FL (
     FL_RIN int NULL
 );
 GO
+
+-- The document tracking page's working rows (015 DocuTempDaoSql; 016 DocumentTrackingService): a row per vehicle of the
+-- session's supplement with each vehicle document's status under its code.
+CREATE TABLE dbo.MCS_IR_DOC_TEMP (
+    SESSION_NBR       int           NULL,
+    PAGE_NBR          int           NULL,
+    SR_NBR            int           NULL,
+    ACCOUNT_NBR       int           NULL,
+    FL_NBR            smallint      NULL,
+    FL_EXP_CCYY       smallint      NULL,
+    FL_EXP_MM         smallint      NULL,
+    SUP_NBR           smallint      NULL,
+    VEH_ID            int           NULL,
+    VIN_ID            varchar(30)   NULL,
+    UNIT_NBR          varchar(20)   NULL,
+    PLATE_NBR         varchar(20)   NULL,
+    TITLE_NBR         varchar(30)   NULL,
+    TITLE_JUR         varchar(10)   NULL,
+    ADVALOREM_F       varchar(10)   NULL,
+    CAB_CARD_RETURN_F varchar(10)   NULL,
+    FED_VEH_USE_TAX_F varchar(10)   NULL,
+    MCS150_F          varchar(10)   NULL,
+    MCS_COMMENT       varchar(4000) NULL,
+    MORE_DOC_F        varchar(10)   NULL,
+    NON_USE_F         varchar(10)   NULL,
+    OVERRIDE_F        varchar(10)   NULL,
+    PLATE_RETURN_F    varchar(10)   NULL,
+    SALES_TAX_F       varchar(10)   NULL,
+    TITLE_F           varchar(10)   NULL,
+    UPDATE_F          varchar(10)   NULL,
+    DELETE_DT         datetime      NULL,
+    DEL_REASON_IND    varchar(10)   NULL,
+    OFFICE_ID         varchar(10)   NULL,
+    LAPV varchar(20) NULL, BOSL varchar(20) NULL, LSAGR varchar(20) NULL, LRELS varchar(20) NULL, OPOAT varchar(20) NULL,
+    OVPOS varchar(20) NULL, OPPOS varchar(20) NULL, OOSP varchar(20) NULL, OSSCF varchar(20) NULL, EMTST varchar(20) NULL,
+    ONVIS varchar(20) NULL, OOPRV varchar(20) NULL, OTLE varchar(20) NULL, OCFO varchar(20) NULL, OPCNL varchar(20) NULL,
+    OSTIN varchar(20) NULL, SRLV6 varchar(20) NULL, OCSTF varchar(20) NULL, IRPPL varchar(20) NULL, PLCRP varchar(20) NULL,
+    PRSZP varchar(20) NULL, STFMG varchar(20) NULL, STRNU varchar(20) NULL, ADENS varchar(20) NULL, B3CSF varchar(20) NULL,
+    OWGTS varchar(20) NULL
+);
+GO
+
+-- A vehicle's documents the tracking page keeps (code table VDOCTYP: the codes 016 VehicleCommandService.updateDocuTrackingDetails
+-- and 019 DocumentController's grid name; no texts in the first commit, each stands as its code).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('VDOCTYP', 'LAPV', 'LAPV', 'LAPV', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'BOSL', 'BOSL', 'BOSL', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'OPOAT', 'OPOAT', 'OPOAT', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OOSP', 'OOSP', 'OOSP', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'OSSCF', 'OSSCF', 'OSSCF', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'EMTST', 'EMTST', 'EMTST', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'ONVIS', 'ONVIS', 'ONVIS', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OOPRV', 'OOPRV', 'OOPRV', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'OTLE', 'OTLE', 'OTLE', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OCFO', 'OCFO', 'OCFO', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'OPCNL', 'OPCNL', 'OPCNL', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'LRELS', 'LRELS', 'LRELS', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'SRLV6', 'SRLV6', 'SRLV6', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OCSTF', 'OCSTF', 'OCSTF', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'IRPPL', 'IRPPL', 'IRPPL', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'PLCRP', 'PLCRP', 'PLCRP', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'PRSZP', 'PRSZP', 'PRSZP', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'STFMG', 'STFMG', 'STFMG', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'STRNU', 'STRNU', 'STRNU', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'ADENS', 'ADENS', 'ADENS', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'B3CSF', 'B3CSF', 'B3CSF', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OWGTS', 'OWGTS', 'OWGTS', '2000-01-01', 'SYSTEM');
+GO
