@@ -67,7 +67,8 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>
         /// Document tracking (IRP menu, DOCUMENT TRACKING): a fleet's supplement with a vehicle, searched by account, fleet and
         /// year (all its supplements, not only those with outstanding documents), is the one found and opens on its tracking
-        /// page; the page's grid (its data call as the page's script posts it) lists the vehicle with its documents.
+        /// page; the page's grid (its data call as the page's script posts it) lists the vehicle with its documents; the clerk
+        /// marks one satisfied and proceeds: it is kept as the vehicle's document, the others left unset are not.
         /// </summary>
         [Fact]
         public void A_supplements_vehicle_documents_are_tracked()
@@ -97,6 +98,14 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("1FUJGLDR0CLBP8834#0", row[2]);
             Assert.Equal("101#0", row.Last());
             Assert.Contains("\"DocType\":\"LAPV\"", row[3]);
+
+            // The clerk marks the vehicle's first document satisfied and proceeds (the rows as the page's grid posts them).
+            user.Get("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection");
+            var fields = new List<(string, string)> { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") };
+            for (int d = 0; d < 22; d++) fields.Add(("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", d == 0 ? "SATISFIED" : ""));
+            user.Press("BtnProceed", fields.ToArray());
+            Assert.Contains("[I] The documents are updated.", user.Messages());
+            Assert.Equal(new[] { "LAPV:SATISFIED" }, Rows("SELECT R.DOC_TYPE + ':' + D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.MODULE_NAME = 'VEH' AND R.VEH_ID = 1"));
         }
 
         /// <summary>The account's supplement searched on the menu's page: its one supplement (the new fleet's) is opened at once.</summary>
