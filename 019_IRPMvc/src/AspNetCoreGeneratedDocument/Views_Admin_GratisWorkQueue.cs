@@ -36,7 +36,7 @@ namespace AspNetCoreGeneratedDocument
             
 // The DisplayPage route value tells Admin/ProcessRequest which page posted, since the search,
 // reset, Excel and help buttons all submit this one form.
-using (Html.BeginForm("ProcessRequest", "Admin", new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.GRATISWORKQUEUE }))
+using (Html.BeginForm("ProcessRequest", "Admin", new { DisplayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.GratisWorkQueue }))
 {
 
                                                                                                                                         Write(Utility.Core.Util.CelticGenericHtmlHelper.cValidationSummary(Html));
@@ -85,11 +85,11 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 
             WriteLiteral("\r\n                    </div>\r\n                </div>\r\n            </div>\r\n            <br />\r\n            <div class=\"myTableButton\">\r\n                <div class=\"myTablecontent\">\r\n                    <div>\r\n                        <div>\r\n                            ");
             
-                       Write(Utility.Core.Util.CelticHtmlHelper.cButton(Html, Utility.Core.Util.Buttons.BTN_SEARCH));
+                       Write(Utility.Core.Util.CelticHtmlHelper.cButton(Html, Utility.Core.Util.Buttons.Submit));
 
             WriteLiteral("\r\n                        </div>\r\n                        <div>\r\n                            ");
             
-                       Write(Utility.Core.Util.CelticHtmlHelper.cButton(Html, Utility.Core.Util.Buttons.BTN_RESET));
+                       Write(Utility.Core.Util.CelticHtmlHelper.cButton(Html, Utility.Core.Util.Buttons.Refresh));
 
             WriteLiteral("\r\n                        </div>\r\n                        <div>\r\n                            ");
             
@@ -258,7 +258,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
                                // string. The quote-plus-full[0]-plus-quote fragment closes that
                                // literal, appends the row's first data cell, and reopens it, so
                                // each button carries that row's own value.
-                               Write(Utility.Core.Util.CelticHtmlHelper.cGridButton(Html, Utility.Core.Util.Buttons.BTN_GRID_SELECT, "getGvgWorkQueuList",0 ,  "\"+ full[0]+\"",Utility.Standard.Resources.AppResources.btnSelect, Utility.Core.Util.ButtonType.SUB));
+                               Write(Utility.Core.Util.CelticHtmlHelper.cGridButton(Html, Utility.Core.Util.Buttons.Select, "getGvgWorkQueuList",0 ,  "\"+ full[0]+\"",Utility.Standard.Resources.AppResources.btnSelect, Utility.Core.Util.ButtonType.SUB));
 
             // The column list must follow the nine header cells in order, and also the order of
             // the values the server returns for each row. Widths add up to 100%:
