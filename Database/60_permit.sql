@@ -997,7 +997,9 @@ CREATE TABLE coo.MCS_WORK_QUEUE (
     FR_INTERNAL_USER_F      VARCHAR(1)     NULL,
     QUEUE_HOLD_DAYS         INT            NULL,
     MCS_PRMT_JSON_UID       INT            NULL,
-    IS_MODIFIED             VARCHAR(1)     NULL
+    IS_MODIFIED             VARCHAR(1)     NULL,
+    RUN_NBR                 INT            NULL,
+    UID1                    INT            NULL
 );
 GO
 CREATE SEQUENCE coo.PERMIT_QUEUE_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
