@@ -397,7 +397,6 @@ namespace IRPDataLayer.Standard.Dao {
                 }
 
                 dataAdapter.SelectCommand = _daoImpl.givePaged(dbConnection, parameterArray, sql, PageNbr, PageSize, safeSortExpression, orderBy, TotalCount);
-                dataAdapter.SelectCommand = command;
                 dataAdapter.Fill(dataSet);
 
                 // The reasons step runs only when the fill produced a first table with at least
