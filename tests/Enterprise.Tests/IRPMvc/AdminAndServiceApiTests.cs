@@ -299,5 +299,33 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("No record found.", user.Text);
             Assert.DoesNotContain("FileReportDownload", user.Page);
         }
+
+        [Fact]
+        public void A_gratis_request_is_listed_in_the_gratis_work_queue_and_opened_on_its_details()
+        {
+            IrpSite.User user = program.SignIn();
+            // A gratis run's vehicle and its queue entry (as McsWorkQueueDaoSql's insert writes it; a new entry's status blank).
+            program.Execute("INSERT INTO dbo.MCS_GRATIS_WORKQUEUE_HEADER (RUN_NBR, HEADER_DT, RECORD_COUNT) VALUES (70001, GETDATE(), 1); "
+                + "INSERT INTO dbo.MCS_GRATIS_WORKQUEUE_DETAIL (UID1, RUN_NBR, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, FUEL_TYPE_IND, BODY_STYLE_IND, OWNER_NAME) "
+                + "VALUES (1, 70001, '1GRAT00000000001', '2024', 'FORD', 'D', 'TK', 'GRATIS MUNICIPAL FLEET'); "
+                + "INSERT INTO coo.MCS_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, STATUS, RUN_NBR, UID1, CREATE_TS, CREATE_USERID) VALUES (70001, 570001, '', 70001, 1, GETDATE(), 'GRATIS')");
+
+            user.Menu("GRATIS WORK QUEUE");
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/GratisWorkQueue", user.Address);
+            user.Press("Submit", ("AccountNo", "570001"));
+            Assert.Contains("gvWorkQueue", user.Page);
+            // The page's grid (its script asks it so) lists the request; its row picked.
+            JsonElement grid = JsonDocument.Parse(user.Post("/IRP/Admin/getGvgWorkQueuList", ("ReportDate", ""), ("VIN", ""), ("AccountNo", "570001"), ("Status", ""),
+                ("sColumns", ",VIN_ID,MODEL_CCYY,MODEL_MAKE_IND,FUEL_TYPE_IND,BODY_STYLE_IND,OWNER_NAME,STATUS,REASONS"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
+            JsonElement row = grid.GetProperty("aaData").EnumerateArray().Single();
+            Assert.Equal(70001, row[0].GetInt32());
+            Assert.Equal("1GRAT00000000001", row[1].GetString());
+            Assert.Equal("GRATIS MUNICIPAL FLEET", row[6].GetString());
+            user.Menu("GRATIS WORK QUEUE");
+            user.Press("Select", ("grid_argument", "70001"));
+
+            Assert.Contains("/IRP/Admin/ProcessRequest/GratisWorkQueueDetails", user.Page);
+            Assert.Matches("id=\"QueueId\"[^>]*value=\"70001\"", user.Page);
+        }
     }
 }
