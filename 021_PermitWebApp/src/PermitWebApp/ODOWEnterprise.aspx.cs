@@ -18,9 +18,9 @@ namespace PermitWebApp
             {
                 ServiceUtil.ValidateCommunicationString();
                 // 004's session carries the user's id, not his name, which the permit services record (the work
-                // queue's notification): taken from his user record.
+                // queue's notification), nor his type, which 004's cart reads (add to cart): taken from his user record.
                 GenUtil.Dto.Enterprise.MvUserDto user = GenServiceLayer.service.GenServiceFactory.getMvUserService().getMvUserDto(UtilSettings.SessionContext.UserId);
-                if (user != null) UtilSettings.SessionContext.UserName = user.UserName;
+                if (user != null) { UtilSettings.SessionContext.UserName = user.UserName; UtilSettings.SessionContext.UserType = user.UserType; }
             }
             UtilSettings.SessionContext.ApplicationType = "O/O";
             if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))

@@ -394,7 +394,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("I", Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7011")).Trim());
             Assert.Equal(250.00m, Convert.ToDecimal(site.Scalar("SELECT ADM_FEE_M FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = 7011 AND ADM_FEE_TYPE = 'NPF'")));
             // The approved application's invoice goes on to the cart.
-            Assert.Contains("name=\"ctl00$MainContent$btnAddToCart\" value=\"AddToCart\" id=", PermitSite.Body(site.Get("Billing/Billing.aspx", clerk)));
+            bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
+            Assert.Contains("name=\"ctl00$MainContent$btnAddToCart\" value=\"AddToCart\" id=", bill);
+
+            // Add to cart: the invoice lands in a cart of 004's (its API pushInvoiceTocart).
+            string added = PermitSite.Body(site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$btnAddToCart", "AddToCart"));
+            int invoice = Convert.ToInt32(site.Scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7011"));
+            Assert.True(Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice)) == 1, added);
         }
 
         [Fact]

@@ -59,9 +59,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", sqlPort); });
             // 004, whose customer API the permit services call (EntApplicationUrl), on this run's stand-in.
             string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
+            // Without Encrypt=false 004's session store (Microsoft.Data.SqlClient encrypts by default) reads nothing: its session's user was lost.
+            string entConnection = ConnectionString + ";Encrypt=false";
             Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort, ent,
-                "ConnectionStrings__MainDatabase", ConnectionString, "ConnectionStrings__CviewDatabase1", ConnectionString,
-                "ConnectionStrings__CviewDatabase2", ConnectionString);
+                "ConnectionStrings__MainDatabase", entConnection, "ConnectionStrings__CviewDatabase1", entConnection,
+                "ConnectionStrings__CviewDatabase2", entConnection);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + site + "\" /PermitWebApp " + webPort);
             Start("mono", "\"" + Path.Combine(root, "stubs/WcfHost/bin/Debug/net48/WcfHost.exe") + "\" \"" + permitUic + "\" " + permitUicPort);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + routing + "\" /RoutingWebApp " + routingPort);
