@@ -3518,7 +3518,7 @@ namespace Utility.Standard.Util
         }
         public static class YesNoFlag
         {
-            public const string CHAR_Y = "CHAR_Y";
+            public const string CHAR_Y = "Y";
         }
         public static class YesNoFlags
         {
