@@ -79,6 +79,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment
             Assert.Contains("Credentials requested for 1 vehicle(s)", user.Text);
             Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.REG_ISSUE_DT FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));   // the registration issued
+            Assert.Equal("U", program.Scalar("SELECT LOCK_FLAG FROM dbo.MCS_IR_INVENTORY_LOCK WHERE ACCOUNT_NBR = 500001"));   // through the office's inventory lock (a new plate and sticker), taken and released
         }
 
         [Fact]
