@@ -27,7 +27,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Post("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", ("Jurisdiction", "IN"), ("form_button_Name", "BTN_PROCEED"));
             JObject grid = JObject.Parse(user.Grid("/IRP/FeesSchedule/getFeesScheduleInquirySearchList",
                 ("sColumns", ",JUR,IRP_FEE_TYPE,VEH_TYPE,FEE_EFF_CCYYMM,COMMODITY_CLASS,VEH_WGT,AXLES_SEATS,YEARS_IN_SRVC,CARRIER_TYPE"),
-                ("Jurisdiction", "IN"), ("IRPFeeType", ""), ("VehicleType", ""), ("AxlesSeats", ""), ("CarrierType", ""), ("CommodityClass", ""),
+                ("Jurisdiction", "IN"), ("IRPFeeType", "CF"), ("VehicleType", ""), ("AxlesSeats", ""), ("CarrierType", ""), ("CommodityClass", ""),
                 ("YearInService", ""), ("VehicleWeight", ""), ("FeesEffMM", ""), ("FeesEffYear", "")));
             var rows = grid["aaData"].Select(r => r.ToObject<string[]>()).ToList();
             Assert.Equal(new[] { "26000", "54000", "80000" }, rows.Select(r => r[6]));
