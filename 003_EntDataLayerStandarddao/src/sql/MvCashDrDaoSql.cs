@@ -166,7 +166,7 @@ namespace EntDataLayer.Standard.Dao.Sql
         private static string SQL_GET_VEH_SUPP_FEE_GL_CODES = "Select G.FEE_GL_CD, G.CD_DESC, sum(VF.ADM_FEE_M) as FEE_AMT, count(distinct VF.VEH_ID) as VEH_COUNT\r\n"
                 + "  from " + SCHEMA_TRANS + ".MV_FIN_PAY F\r\n"
                 + "       inner join " + SCHEMA_TRANS + ".MV_INVOICE_PAY P on P.PAY_REF_ID = F.PAY_REF_ID\r\n"
-                + "       inner join " + SCHEMA_TRANS + ".MCS_IR_SUP S on S.INV_NBR_IND = P.INV_ID\r\n"
+                + "       inner join " + SCHEMA_TRANS + ".MCS_IR_SUP S on S.INVOICE_NBR = P.INV_ID\r\n"
                 + "       inner join " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP_FEE VF on VF.ACCOUNT_NBR = S.ACCOUNT_NBR and VF.FL_NBR = S.FL_NBR\r\n"
                 + "            and VF.FL_EXP_CCYY = S.FL_EXP_CCYY and VF.FL_EXP_MM = S.FL_EXP_MM and VF.SUP_NBR = S.SUP_NBR\r\n"
                 + "       inner join " + SCHEMA_CD + ".CD_SRVC_FEE_TYPE G on G.SRVC_FEE_TYPE = VF.ADM_FEE_TYPE\r\n"
