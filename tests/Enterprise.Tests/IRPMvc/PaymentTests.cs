@@ -22,7 +22,7 @@ namespace Enterprise.Tests.IRPMvc
         public PaymentTests(Counter counter) { program = counter.Site; }
 
         /// <summary>ADMIN signed in to 004, the business day opened and his cash drawer initialized, then on to IRP.</summary>
-        private IrpSite.User atTheCounter()
+        internal static IrpSite.User atTheCounter(IrpSite program)
         {
             var user = new IrpSite.User(program);
             user.Get("/Enterprise/");
@@ -40,7 +40,20 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void An_invoiced_supplement_paid_in_cash_at_the_cart_is_paid_and_closed()
         {
-            IrpSite.User user = BillingTests.OnBilling(program, 500001, atTheCounter());
+            IrpSite.User user = PaidInCash(program, out int invoice);
+
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // closed by the post payment
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment
+            Assert.Contains("Credentials requested for 1 vehicle(s)", user.Text);
+            Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.REG_ISSUE_DT FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));   // the registration issued
+            Assert.Equal("U", program.Scalar("SELECT LOCK_FLAG FROM dbo.MCS_IR_INVENTORY_LOCK WHERE ACCOUNT_NBR = 500001"));   // through the office's inventory lock (a new plate and sticker), taken and released
+        }
+
+        /// <summary>ADMIN at the counter bills 500001 with a tractor and pays its invoice in cash at 004's cart.</summary>
+        internal static IrpSite.User PaidInCash(IrpSite program, out int invoice)
+        {
+            IrpSite.User user = BillingTests.OnBilling(program, 500001, atTheCounter(program));
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // a tractor saved on the fleet, as BillingTests adds it
             user.Press("BTN_DONE");
             user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101"));
@@ -55,7 +68,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in a cart, 004's cart page
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
-            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
+            invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
@@ -73,13 +86,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");
-
-            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));   // closed by the post payment
-            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);   // back in IRP after the credential assignment
-            Assert.Contains("Credentials requested for 1 vehicle(s)", user.Text);
-            Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.REG_ISSUE_DT FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));   // the registration issued
-            Assert.Equal("U", program.Scalar("SELECT LOCK_FLAG FROM dbo.MCS_IR_INVENTORY_LOCK WHERE ACCOUNT_NBR = 500001"));   // through the office's inventory lock (a new plate and sticker), taken and released
+            return user;
         }
 
         [Fact]
