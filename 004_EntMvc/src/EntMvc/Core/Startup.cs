@@ -35,6 +35,8 @@ namespace EntMvc.Core
         {
             // Constants publishes the settings services to its static members once, at start.
             container.Resolve<Utility.Standard.Util.Constants>();
+            // 005's ConfigurationStore (the escrow availability the account credit pages read) reads through the container's IConfigManager.
+            Utility.Standard.Util.ConfigurationStore.ConfigManager = container.Resolve<Utility.Standard.Interface.IConfigManager>();
             Utility.Standard.Util.Constants.IsRedisCacheAvailable = !string.IsNullOrEmpty(Configuration["AppSettings:RedisConnectionString"]);
             // MvcApplicationInitUtil's DAOs read the published settings when first built, so it is resolved after them.
             app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "ENT");
