@@ -65,6 +65,8 @@ namespace Enterprise.Tests.EntMvc
                 .Select(m => (id: WebUtility.HtmlDecode(m.Groups[1].Value), text: m.Groups[2].Value)).ToList();
             clerk.Get("/Payment/ProcessRequest/PaymentStatus?id=" + links.Single(l => l.text == "IRP Prepaid (USD)").id);
             Assert.Contains("<td>IRP PRE-PAYMENT</td><td></td><td>250.00</td>", clerk.Page);       // the USD pre-payment's balance
+            clerk.Get("/Payment/ProcessRequest/PaymentStatus?id=" + links.Single(l => l.text == "Account Credit").id);
+            Assert.Contains("<td>IRP PRE-PAYMENT</td><td></td><td>250.00</td>", clerk.Page);       // every credit of the account, the pre-payments summed
             clerk.Get("/Payment/ProcessRequest/PaymentStatus?id=" + links.Single(l => l.text == "History").id);
             Assert.Equal("UIIPR", clerk.Field("payType"));                      // its history page
             Assert.Equal("500001", clerk.Field("AccountNo"));
