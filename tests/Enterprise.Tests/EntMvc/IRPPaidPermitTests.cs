@@ -253,6 +253,28 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_renewal_before_the_permits_expiry_is_saved_from_the_day_after_it()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900111, '1FDUF5GT0BEA54322', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR) VALUES (900111, 900111, 'ABC124', 'U1');"
+                + "INSERT INTO dbo.MCS_IR_VEH_SUP (VEH_ID, SEQ_NBR, REG_ID) VALUES (900111, 1, 900111)");
+            pay(500111, "1FDUF5GT0BEA54322", registered: true);
+            site.scalar("UPDATE dbo.MCS_PMT_PERMIT SET PERMIT_EFF_DT = DATEADD(day, -4, CAST(GETDATE() AS date)), PERMIT_EXP_DT = DATEADD(day, 5, CAST(GETDATE() AS date)) WHERE CAN = 500111");   // five days still to run
+
+            site.menu("IRPRENEWALPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "FormSearchButtonId"), ("AccountNo", "500111"));
+            string found = site.grid("IRPPermit/getPermitListForAmendment", ("AccountNo", "500111"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\\[\\[\"([^\"]*)\"").Groups[1].Value);
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "GridSelectButtonId"), ("grid_target", "IRPRENEWALPERMIT"), ("grid_argument", key));
+            site.post("IRPPermit/ProcessRequest/PERMITDETAILS", ("form_button_Name", "Permit_Proceed"), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
+                ("CommentsVM1.CommentList[0].CommentTxt", "RENEWED"), ("CommentsVM1.CommentList[0].AccessLevel", "I"), ("CommentsVM1.CommentList[0].CommentNbr", "-1"));
+            Assert.Contains("UNLADEN PERMIT RENEWAL 20.00", site.Text);                   // not refused (PERMIT18): 6 days ahead, within the configured 30
+            site.post("IRPPermit/ProcessRequest/PERMITVIEW", ("form_button_Name", "cmdAddtoEnt"));
+
+            Assert.Equal("RPMT", site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500111 AND SUP_NBR = 1"));
+        }
+
+        [Fact]
         public void An_amendment_without_a_comment_is_refused()
         {
             pay(500108, "1FMCU0GX3DUC12345");
