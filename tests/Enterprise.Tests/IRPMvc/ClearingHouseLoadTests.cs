@@ -38,6 +38,7 @@ namespace Enterprise.Tests.IRPMvc
             Directory.CreateDirectory("/IRP/ClearingHouseReportPath");
             File.WriteAllText(Path.Combine("/IRP/ClearingHouseReportPath", name), header + "\r\n" + carrier + "\r\n");
 
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'"));
             IrpSite.User user = program.SignIn();
             user.Menu("BATCH PROCESS");
             // The page's file grid of the clearing-house files (its script asks it so).
@@ -47,7 +48,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("BATCH PROCESS");
             user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today), ("BatchFileList[0].isSelect", "true"), ("BatchFileList[0].FullName", file[2].GetString()));
             Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
-            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == 0; i++) System.Threading.Thread.Sleep(200);
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
 
             Assert.True("C".Equals(program.Scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR'")),
                 "the run failed: " + program.Scalar("SELECT TOP 1 D.ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'CLR' AND D.ACTIVITY LIKE '%EXCEPTION%'"));
@@ -56,6 +57,46 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("N", program.Scalar("SELECT RECORD_STATUS FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210"));
             Assert.Equal("46206", program.Scalar("SELECT MA_ZIP FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210"));
             File.Delete(Path.Combine("/IRP/ClearingHouseReportPath", name));
+        }
+
+        [Fact]
+        public void A_clearing_house_vehicle_gets_its_fee_row_with_the_apportioned_fee_of_the_rate_table()
+        {
+            // The fee table the load calculates by (GA's combined fee, tractors for hire): 1,200.00 for a year up to 80,000 lb.
+            program.Execute("INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT, FEE_EFF_CCYYMM, "
+                + "FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M, FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M) "
+                + "VALUES ('GA', 'CF', 'TT', 0, 'H', 'A', 0, 80000, '200001', 1200.00, 1100.00, 1000.00, 900.00, 800.00, 700.00, 600.00, 500.00, 400.00, 300.00, 200.00, 100.00)");
+            string year = DateTime.Today.Year.ToString(), paid = DateTime.Today.ToString("yyyyMMdd");
+            DateTime effective = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            string key = year + "IN0054321" + "0001" + "0001" + paid;
+            // An IN account's supplement: the carrier (05), its fleet's distance (10: 25% of it here), a tractor (15) and its
+            // weight and fee (20), under the header of OH counting the four.
+            string header = Record(110, (0, year), (4, "OH"), (73, "01"), (91, "000000004"));
+            string carrier = Record(556, (0, key), (73, "05"), (75, "WABASH HAULERS INC"), (161, "FH"), (163, "2054321"), (249, "7 MILL ST"), (319, "TERRE HAUTE"), (339, "IN"),
+                (341, "47801"), (401, "PO BOX 9"), (471, "TERRE HAUTE"), (491, "IN"), (493, "47808"), (505, "US"), (508, "001000000"), (535, "OR"), (545, "00000030000"));
+            string distance = Record(115, (0, key), (73, "10"), (75, "000025000"), (84, "A"), (86, "0250000"));
+            string tractor = Record(303, (0, key), (29, "1XKAD49X0CJ123456"), (73, "15"), (75, effective.AddYears(1).AddDays(-1).ToString("yyyyMMdd")), (83, effective.ToString("yyyyMMdd")), (91, "12"),
+                (93, "2022"), (97, "KW"), (108, "000017000"), (139, "TT"), (141, "03"), (299, "P"));
+            string fee = Record(102, (0, key), (29, "1XKAD49X0CJ123456"), (73, "20"), (75, "000080000"), (84, "000080000"), (93, "00030000"), (101, "P"));
+            string name = "CH_" + Guid.NewGuid().ToString("N") + ".txt";
+            Directory.CreateDirectory("/IRP/ClearingHouseReportPath");
+            File.WriteAllText(Path.Combine("/IRP/ClearingHouseReportPath", name), string.Join("\r\n", header, carrier, distance, tractor, fee) + "\r\n");
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'"));
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("BATCH PROCESS");
+            JsonElement grid = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillGridViewJquery", ("pageFrom", "BATCH PROCESS"), ("BatchProcess", "CLR"), ("btnClick", "FTP_UPLOAD_FILES"),
+                ("OperationCode", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
+            JsonElement file = grid.GetProperty("aaData").EnumerateArray().Single(r => r[1].GetString() == name);
+            user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today), ("BatchFileList[0].isSelect", "true"), ("BatchFileList[0].FullName", file[2].GetString()));
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+            File.Delete(Path.Combine("/IRP/ClearingHouseReportPath", name));
+
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'")));
+            Assert.Equal("F", program.Scalar("SELECT CMV_FL_TYPE FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'"));   // for hire
+            Assert.Equal(80000, Convert.ToInt32(program.Scalar("SELECT MAX_GROSS_WGT_LBS FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'")));
+            Assert.Equal(300.00m, program.Scalar("SELECT CALC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'"));   // 1,200.00 for 12 months at 25%
         }
     }
 }
