@@ -327,5 +327,24 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("/IRP/Admin/ProcessRequest/GratisWorkQueueDetails", user.Page);
             Assert.Matches("id=\"QueueId\"[^>]*value=\"70001\"", user.Page);
         }
+
+        [Fact]
+        public void A_gratis_request_opened_from_the_work_queue_is_saved_with_its_status_and_comment()
+        {
+            IrpSite.User user = program.SignIn();
+            program.Execute("INSERT INTO dbo.MCS_GRATIS_WORKQUEUE_HEADER (RUN_NBR, HEADER_DT, RECORD_COUNT) VALUES (70002, GETDATE(), 1); "
+                + "INSERT INTO dbo.MCS_GRATIS_WORKQUEUE_DETAIL (UID1, RUN_NBR, VIN_ID, MODEL_CCYY, OWNER_NAME) VALUES (1, 70002, '1GRAT00000000002', '2024', 'GRATIS COUNTY FLEET'); "
+                + "INSERT INTO coo.MCS_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, STATUS, RUN_NBR, UID1, CREATE_TS, CREATE_USERID) VALUES (70002, 570002, '', 70002, 1, GETDATE(), 'GRATIS')");
+            user.Menu("GRATIS WORK QUEUE");
+            user.Press("Submit", ("AccountNo", "570002"));
+            user.Press("Select", ("grid_argument", "70002"));
+
+            user.Press("Save", ("Status", "Notify"), ("Email", "fleet@county.example"), ("CommentsVM1.CommentList[0].CommentTxt", "TITLE COPY RECEIVED"));
+
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/GratisWorkQueueDetails", user.Address);
+            Assert.Equal("NOTIFY", program.Scalar("SELECT STATUS FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 70002"));   // the data layer stores text upper-cased
+            Assert.Equal("ADMIN", program.Scalar("SELECT LAST_UPD_USERID FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 70002"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT WHERE COMMENT_TXT = 'TITLE COPY RECEIVED'")));
+        }
     }
 }
