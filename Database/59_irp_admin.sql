@@ -498,3 +498,11 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
  ('LEDREP', 'A', 'COMBINED LEDGER', 'COMBINED LEDGER', '2000-01-01', 'SYSTEM'),
  ('LEDREP', 'W', 'WEB SUMMARY', 'WEB SUMMARY', '2000-01-01', 'SYSTEM')
 GO
+
+-- The CJIN inquiry service (CJINRequestController.SubmitCJINQuery): the function the service's user must hold
+-- (WebMethodUserNamevalidation checks the caller's role for the function named as the called method), the administrator's.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3915, 'SubmitCJINQuery', NULL, 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3915, '2000-01-01', 'SYSTEM');
+GO

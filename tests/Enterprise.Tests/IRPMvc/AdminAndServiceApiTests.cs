@@ -346,5 +346,23 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("ADMIN", program.Scalar("SELECT LAST_UPD_USERID FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 70002"));
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT WHERE COMMENT_TXT = 'TITLE COPY RECEIVED'")));
         }
+
+        [Fact]
+        public void A_CJIN_inquiry_with_the_callers_user_name_token_is_taken_and_one_without_or_with_a_bad_password_is_refused()
+        {
+            string inquiry = "<CJINRequest xmlns=\"http://ct.gov/DOJ/IJIS/ARTS\"><CJINRequestHeader><CJINRequestKey>INQUIRY_VEH_VIN</CJINRequestKey><CJINTranID>T0001</CJINTranID></CJINRequestHeader>"
+                + "<CJINRequestInquiry /></CJINRequest>";
+            HttpResponseMessage ask(string credentials)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost:" + program.IrpPort + "/IRP/api/CJINRequest/SubmitCJINQuery?Value=" + Uri.EscapeDataString(inquiry) + credentials);
+                request.Headers.Referrer = new Uri("http://localhost:" + program.IrpPort + "/");
+                return client.SendAsync(request).Result;
+            }
+
+            HttpResponseMessage taken = ask("&Username=ADMIN&Password.Value=" + Uri.EscapeDataString("Admin#2000"));
+            Assert.Equal("{\"root\":\"SUCCESS\"}", taken.Content.ReadAsStringAsync().Result);
+            Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
+            Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);
+        }
     }
 }

@@ -41,6 +41,7 @@ namespace IRPMvc.Core.Controllers.API
         private Utility.Standard.Dto.UIC.UICMasterDto uicMaster = new Utility.Standard.Dto.UIC.UICMasterDto();
         protected readonly Microsoft.AspNetCore.Http.ISession session;
         protected readonly Utility.Core.Util.WebSessionContext webContext;
+        private readonly IHttpContextAccessor httpContextAccessor;
 
         public CJINRequestController(FleetVehicleDao fleetVehicleDao,
             IWeightGroupQueryService iWeightGroupQueryService,
@@ -58,14 +59,20 @@ namespace IRPMvc.Core.Controllers.API
             _iVehicleSupplementCommandSevice = iVehicleSupplementCommandSevice;
             // Requires a live HttpContext with session middleware; the webContext taken here is
             // still read later by the background thread, for UserLanguagePref and WorkstationId.
+            this.httpContextAccessor = httpContextAccessor;
             this.session = httpContextAccessor.HttpContext.Session;
             this.webContext = this.session.GetSessionContext();
         }
 
         [Microsoft.AspNetCore.Mvc.HttpGet]
         [Microsoft.AspNetCore.Mvc.Route("SubmitCJINQuery")]
-        public XmlDocument SubmitCJINQuery(RequestXML requestXml)
+        public XmlDocument SubmitCJINQuery(RequestXML requestXml, UsernameToken usernameToken)
         {
+            // The caller's user name token (the web service's Security header, userName) comes with the request.
+            if (usernameToken != null && usernameToken.Username != null)
+            {
+                userName = new Security(_webMethodUserNamevalidation, httpContextAccessor) { UsernameToken = usernameToken };
+            }
             string requestXmlString = requestXml.Value;
             XmlDocument responseXmlDoc = new XmlDocument();
             string failureReason = "";
