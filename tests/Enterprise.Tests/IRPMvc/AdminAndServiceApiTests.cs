@@ -361,6 +361,7 @@ namespace Enterprise.Tests.IRPMvc
 
             HttpResponseMessage taken = ask("&Username=ADMIN&Password.Value=" + Uri.EscapeDataString("Admin#2000"));
             Assert.Equal("{\"root\":\"SUCCESS\"}", taken.Content.ReadAsStringAsync().Result);
+            Assert.Contains("T0001", Convert.ToString(program.Scalar("SELECT XML_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // the request logged
             Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
             Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);
         }
