@@ -169,3 +169,30 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 4509, '2000-01-01', 'SYSTEM');
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 4509, '2000-01-01', 'SYSTEM');
 GO
+
+-- The IFTA accounts (one row per account sequence; the newest AC_SEQ_NBR is the account as it stands). Nothing else creates
+-- it: the IFTA credit removal batch (MvCustCrEscrowDaoSql FETCH_DATA_FOR_IFTA_ESC_REMOVE) takes the accounts holding IFTA
+-- escrow (UIESCIFT) from it; columns as CustomerMergeDaoSql, McsBondDaoSql, EntClientDaoSql and CviewDailyDaoSql read them.
+CREATE TABLE dbo.MCS_IF_CLIENT (
+    CAN               int           NOT NULL,
+    AC_SEQ_NBR        int           NOT NULL,
+    AC_STAT_IND       varchar(1)    NULL,
+    AC_STAT_EFF_DT    datetime      NULL,
+    PRV_IF_LIC_F      varchar(1)    NULL,
+    PRV_IF_JUR        varchar(2)    NULL,
+    PRV_IF_JUR_CCYY   smallint      NULL,
+    PRV_IF_SUSP_F     varchar(1)    NULL,
+    PRV_IF_JUR_SUSP   varchar(2)    NULL,
+    PRV_JUR_SUSP_CCYY smallint      NULL,
+    MCS_COMMENT       varchar(1000) NULL,
+    OLD_ACCOUNT_NBR   int           NULL,
+    NO_PURGE_F        varchar(1)    NULL,
+    CREATE_TS         datetime      NULL,
+    CREATE_USERID     varchar(50)   NULL,
+    LAST_UPD_TS       datetime      NULL,
+    LAST_UPD_USERID   varchar(50)   NULL,
+    OFFICE_ID         varchar(10)   NULL,
+    WORKSTATION_ID    varchar(50)   NULL,
+    PRIMARY KEY (CAN, AC_SEQ_NBR)
+);
+GO
