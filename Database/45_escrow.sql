@@ -196,3 +196,10 @@ CREATE TABLE dbo.MCS_IF_CLIENT (
     PRIMARY KEY (CAN, AC_SEQ_NBR)
 );
 GO
+
+-- The operation modes of the escrow batches (the approved refunds and IFTA credit removal batches; the batch page lists the
+-- latter's by OPRMODE): R a report only, U the update the services switch on.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OPRMODE', 'R', 'REPORT', 'RAPPORT', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('OPRMODE', 'U', 'UPDATE', 'MISE A JOUR', '2000-01-01', '2000-01-01', 'SYSTEM');
+GO
