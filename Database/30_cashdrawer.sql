@@ -287,6 +287,17 @@ CREATE TABLE dbo.MCS_INVENTORY_BATCH (
 );
 GO
 
+-- An inventory batch line's number (INV_UID): the inventory batch runs the procedure for each line of its file and reads
+-- its "seq" (OnlineBatchProcessDaoSql.getInventoryBatchUIdNo).
+CREATE SEQUENCE dbo.SEQ_MCS_INVENTORY_BATCH__INV_UID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE dbo.SEQUENCE_INVENTORY_BATCH_UID
+AS
+BEGIN
+    SELECT NEXT VALUE FOR dbo.SEQ_MCS_INVENTORY_BATCH__INV_UID AS seq;
+END
+GO
+
 CREATE TABLE dbo.CD_INVENTORY (
     APP_TYPE varchar(255) NULL,
     INVENTORY_TYPE varchar(255) NULL,

@@ -73,7 +73,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
 						{
 							// The same DTO instance is reused for every insert, so its control
 							// number is overwritten on each pass.
-							mcsInventoryDto.ProdCntlNbr = prefix + Sufix;
+							mcsInventoryDto.ProdCntlNbr = startInd.ToString() + prefix + Sufix;
 
 							_McsInventoryDao.insertMcsInventory(mcsInventoryDto);
 

@@ -401,7 +401,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     // The upload audit row is written only after the file has been copied into the
                     // batch table.
                     getMcsFileUploadDto(McsFileUploadDto, path, sessionContext);
-                    _AuditCommandService.insertMcsFileUploadDto(McsFileUploadDto, null);
+                    _AuditCommandService.insertMcsFileUploadDto(McsFileUploadDto, sessionContext);
                 }
 
                 batchLogger.CommonProcess("Entering InventoryBatchProcess().");
@@ -565,6 +565,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 batchLogger.CommonProcess("Exiting insertMcsInventoryDto().insert():");
 
+                batchResponse.SuccessFlag = true;
                 insertBatchProcessDetail(processDto, "Successfully Completed.");
             }
             catch (Exception ex)
