@@ -461,3 +461,32 @@ GO
 INSERT INTO dbo.CD_INVENTORY (APP_TYPE, INVENTORY_TYPE, VEH_YEAR_INTERVAL, BASE_YEAR, YEAR_INTERVAL, PREFIX_REGEX, SUFFIX_REGEX, START_RANGE, END_RANGE, PREFIX_DISABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('IRP', 'PLT', 0, 0, 0, '@@', '', '1', '99999', 'N', '2000-01-01', 'SYSTEM');
 GO
+
+-- The e-mail notices queued for the notification batch (CorrespondenceCommandService.insertForEmailNotification: an open
+-- business period's mail among them, PEND when not sent at once); the batch sends every one not SENT, ERROR or FAIL and
+-- writes back its status (LetterNotificationDaoSql). Created nowhere else. NOTIFICATION_ID is left to the database on insert.
+CREATE SEQUENCE dbo.SEQ_LETTER_NOTIFICATION__NOTIFICATION_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.LETTER_NOTIFICATION (
+    LETTER_ID           int            NOT NULL,
+    NOTIFICATION_TYPE   varchar(10)    NOT NULL,
+    NOTIFICATION_ID     int            NOT NULL DEFAULT (NEXT VALUE FOR dbo.SEQ_LETTER_NOTIFICATION__NOTIFICATION_ID),
+    NOTIFICATION_TARGET varchar(255)   NULL,
+    ACCOUNT_NBR         int            NULL,
+    FL_NBR              smallint       NULL,
+    FL_EXP_CCYY         smallint       NULL,
+    FL_EXP_MM           smallint       NULL,
+    SUP_NBR             smallint       NULL,
+    EMAIL_TEMPLATE_ID   varchar(50)    NULL,
+    NOTIFY_PARAMETERS   varchar(max)   NULL,
+    NOTIFY_STATUS       varchar(10)    NULL,
+    NOTIFY_DT           datetime       NULL,
+    ATTACH_PATH         varchar(1000)  NULL,
+    LOCATION_OF_RECORD  varchar(255)   NULL,
+    WORKSTATION_ID      varchar(50)    NULL,
+    LAST_UPD_TS         datetime       NULL,
+    LAST_UPD_USERID     varchar(50)    NULL,
+    OFFICE_ID           varchar(10)    NULL,
+    CAN                 int            NULL     -- the DAO's row reader takes CAN from every query of the table, its own SELECT * too
+);
+GO
