@@ -7,7 +7,7 @@ namespace Enterprise.Tests.EntMvc
     /// <summary>
     /// Issue 31, the IFTA credit removal batch (API/ENTBatchProcess/executeIftaCrdtRemoveBatch, update mode): an IFTA account's
     /// escrow credit older than the last eight quarters and not spent is taken off its balance (the available row consumed, a
-    /// new one with the rest, reason IFTCRDRMV); an account whose credit is all recent is left.
+    /// new one with the rest, reason IFTCRDRMV); an account whose credit is all recent is left. Run first to report only, it changes nothing.
     /// </summary>
     public class IftaCreditRemoveBatchTests
     {
@@ -28,6 +28,12 @@ namespace Enterprise.Tests.EntMvc
                 + "(9003, 600101, 'UIESCIFT', 'AVL', 700.00, 900.00, 'IFT', " + at(12) + ", " + at(12) + ", 'TEST'),"
                 // 600102: 500.00 credited six months ago
                 + "(9004, 600102, 'UIESCIFT', 'AVL', 0, 500.00, 'IFT', " + at(6) + ", " + at(6) + ", 'TEST')");
+
+            site.get("API/ENTBatchProcess/executeIftaCrdtRemoveBatch?operationMode=R&runDate=" + today.ToString("yyyy-MM-dd"));    // the report only
+            JsonElement report = JsonDocument.Parse(site.Page).RootElement;
+            Assert.True(report.GetProperty("SuccessFlag").GetBoolean(), site.Page);
+            Assert.Equal(1, report.GetProperty("TotalRecords").GetInt32());
+            Assert.Equal("AVL", site.scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW WHERE ESCROW_NBR = 9003"));
 
             site.get("API/ENTBatchProcess/executeIftaCrdtRemoveBatch?operationMode=U&runDate=" + today.ToString("yyyy-MM-dd"));
             JsonElement run = JsonDocument.Parse(site.Page).RootElement;
