@@ -35,6 +35,7 @@ namespace Enterprise.Tests.EntMvc
                 Assert.Equal(5, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_INVENTORY")));
                 Assert.Equal("S", site.scalar("SELECT INV_STATUS FROM dbo.MCS_INVENTORY_BATCH WHERE ORDER_NUMBER = '000123'"));
                 Assert.Equal("V", site.scalar("SELECT INV_STATUS FROM dbo.MCS_INVENTORY_BATCH WHERE ORDER_NUMBER = '000124'"));
+                Assert.Equal("C", site.scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'INVENTORY_BATCH_PROCESS'"));   // the run recorded completed
             }
             finally
             {
