@@ -40,7 +40,7 @@ namespace AspNetCoreGeneratedDocument
             #line 8 "D:\IRP_SourceCode\IRPUIC_90\Standard\IRPMvc.Core\Views\Vehicle\ErrorCorrVehSearch.cshtml"
      // The displaypage route value is how ProcessRequest on the VEHICLE controller knows this page
      // made the post. Every control below sits inside this form and is submitted with it.
-     using (Html.BeginForm("ProcessRequest", "VEHICLE", new { displaypage = Utility.Standard.Util.ControllerConstants.DisplayPage.ERROR_CORR_VEH_SEARCH }))
+     using (Html.BeginForm("ProcessRequest", "VEHICLE", new { displaypage = Utility.Standard.Util.ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE_SEARCH }))
     {
 
             
@@ -67,7 +67,7 @@ namespace AspNetCoreGeneratedDocument
 
             
             #line 12 "D:\IRP_SourceCode\IRPUIC_90\Standard\IRPMvc.Core\Views\Vehicle\ErrorCorrVehSearch.cshtml"
-Write(await Component.InvokeAsync(IRPMvc.Core.Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.ERROR_CORR_VEH_SEARCH }));
+Write(await Component.InvokeAsync(IRPMvc.Core.Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.ErrorCorrVehSearch }));
 
             
             #line default

@@ -189,9 +189,11 @@ namespace IRPMvc.Core.Controllers
                 switch (model.form_button_Name)
                 {
                     case Utility.Core.Util.Buttons.PROCEED:
+                    case Utility.Core.Util.Buttons.Search:   // the search page's button (ErrorCorrectionSearch.cshtml)
                         result = ErrorCorrectionSearch_Proceed(model);
                         break;
                     case Utility.Core.Util.Buttons.GRIDSELECT:
+                    case Utility.Core.Util.Buttons.Select:   // the grid's pick (its rows' Select)
                         result = ErrorCorrectionSearch_GridSelect(model);
                         break;
                     case Utility.Core.Util.Buttons.QUIT:
@@ -302,6 +304,10 @@ namespace IRPMvc.Core.Controllers
                         {
                             appErrors.addAppErrors(_iSupplementQueryService.CheckCustomerforCurrentNSFCheck(entClientDto));
                         }
+                        // The account's supplements listed in the page's grid, for the user to pick one (the grid's Select).
+                        _CoreUtil.setModelErrors(appErrors, this.ModelState);
+                        model.isDisplayGrid = true;
+                        result = View(ControllerConstants.DisplayPage.ERRORCORRECTIONSEARCH.ToString(), model);
                     }
                     else
                     {
@@ -633,7 +639,7 @@ namespace IRPMvc.Core.Controllers
                                     else if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Vehicle)
                                     {
                                         result = RedirectToAction("ProcessRequest", "VEHICLE",
-                                            new { displayPage = ControllerConstants.DisplayPage.JURISDICTTIONSEARCH });
+                                            new { displayPage = ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE_SEARCH });
 
                                     }
                                     else if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Weight)

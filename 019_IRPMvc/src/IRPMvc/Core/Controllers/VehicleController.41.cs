@@ -282,6 +282,7 @@ namespace IRPMvc.Core.Controllers
 				switch (errorCorrectionVehicleSearchVM.form_button_Name)
 				{
 					case Buttons.EventName_Proceed:
+					case Buttons.SEARCH:   // the page's search button (ERROR_CORR_VEHICLE_SEARCH.cshtml)
 						actionResult = ErrorCorrVehSearch_Proceed(errorCorrectionVehicleSearchVM);
 						break;
 

@@ -56,7 +56,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                 correctionDto.setSimpleAuditF("N");
                 // An empty full-fee flag defaults to "N". A null flag is not covered by this
                 // check.
-                if (correctionDto.getFullFeeF().Equals("")) correctionDto.setFullFeeF("N");
+                if (string.IsNullOrEmpty(correctionDto.getFullFeeF())) correctionDto.setFullFeeF("N");   // a correction of a supplement leaves it unset (ErrorCorrectionController.convertToDto)
                 correctionDto.WorkStationId = irpSessionContext.WorkstationId;
                 //insert into MCS_IR_CORRECTION table
                 _correctionDao.insert(correctionDto);
