@@ -1,0 +1,48 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// A vehicle correction (IRP menu, ERROR CORRECTION, DO VEHICLE) of a paid fleet: the account's search lists its completed
+    /// supplement in the grid, the grid's pick opens the correction (the correction row and its supplement written, the fleet's
+    /// rows copied under it) and goes on to the correction's vehicle search. The site with 026's services, as the payment needs.
+    /// </summary>
+    [Collection("IRP site")]
+    public class ErrorCorrectionVehicleTests : IClassFixture<PaymentTests.Counter>
+    {
+        private readonly IrpSite program;
+
+        public ErrorCorrectionVehicleTests(PaymentTests.Counter counter) { program = counter.Site; }
+
+        [Fact]
+        public void The_grids_pick_of_a_paid_supplement_opens_its_vehicle_correction()
+        {
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _);
+            string key = "ACCOUNT_NBR = 500001 AND SUP_NBR = 0";
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE " + key).ToString();
+
+            user.Menu("DO VEHICLE");
+            user.Press("Search", ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            Assert.Empty(user.Messages());
+            Assert.Contains("id=\"ErrorCorrSearchGrid\"", user.Page);
+
+            // The grid's data call, with the fields its script sends.
+            user.Post("/IRP/ErrorCorrection/getErrorCorrList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND"),
+                ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
+            Match row = Regex.Match(user.Page, "\\[\"\",\"(500001)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\",\"C - COMPLETED\"");
+            Assert.True(row.Success, user.Page);
+
+            user.Get("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH");
+            user.Press("Select", ("grid_argument", string.Join("#", row.Groups[1].Value, row.Groups[2].Value, row.Groups[3].Value, row.Groups[4].Value, row.Groups[5].Value)));
+
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/ERROR_CORRECTION_VEHICLE_SEARCH", user.Address);
+            Assert.Contains("value=\"CVF\"", user.Page);   // the correction supplements the rules offer for the completed AAC
+            Assert.Equal("VEHICLE", program.Scalar("SELECT OPERATION_TYPE FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COR_SUP_NBR FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
+            Assert.Equal("EOD", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1").ToString().Trim());
+        }
+    }
+}
