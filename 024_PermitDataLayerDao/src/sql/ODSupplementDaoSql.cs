@@ -35,7 +35,7 @@ namespace PermitDataLayer.Dao.sql
 		/// Looks up by application number only. If several supplements share one number, the caller
 		/// gets the first row the database returns.
 		/// </summary>
-		private static string SQL_GET_SUPPLEMENT_DTO_BY_APPLNBR = "SELECT * FROM " + Util.App_oa() + ".MCS_PERMIT_ODOW_SUP WHERE APPLICATION_NBR=:applNbr";
+		private static string SQL_GET_SUPPLEMENT_DTO_BY_APPLNBR = "SELECT * FROM " + Util.App_oa() + ".MCS_PERMIT_ODOW_SUP WHERE APPLICATION_NBR=@APPLICATION_NBR";
 
 		/// <summary>
 		/// The subquery finds the highest SUP_NBR for the account, permit code, year, sequence and
