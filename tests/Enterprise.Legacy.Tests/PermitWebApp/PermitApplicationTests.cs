@@ -403,6 +403,61 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.True(Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice)) == 1, added);
         }
 
+        /// <summary>An annual application billed, approved by an issuer and its invoice added to a cart (as the test above); the invoice.</summary>
+        int ApprovedApplicationInCart(int can, string name, int contactUid)
+        {
+            string approvalUrl = BilledAnnualApplication(can, name, contactUid, out var clerk).Substring("/PermitWebApp/".Length);
+            site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
+            var issuer = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS"), issuer).Close();
+            string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
+            const string inquiry = "ctl00$MainContent$InquiryView1$PermitApprovalInquiry1$";
+            site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
+                "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
+            site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn").Close();
+            bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
+            site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$btnAddToCart", "AddToCart").Close();
+            return Convert.ToInt32(site.Scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can));
+        }
+
+        [Fact]
+        public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
+        {
+            int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
+            string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
+            string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
+            string today = DateTime.Today.ToString("MM/dd/yyyy");
+
+            // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
+            var cashier = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            cashier.Menu("OPEN_BUSINESS_DAY");
+            cashier.Press("Update", ("BusDt", today), ("UsBusFlAmt", "200.00"));
+            cashier.Press("Proceed");
+            cashier.Menu("CASH_DRAWER_INITIALIZE");
+            cashier.Press("Btn_Proceed", ("Cash", "150.00"));
+            cashier.Press("Btn_Proceed");
+            cashier.Menu("CART_PAYMENT");
+            cashier.Press("Search", ("AccountNo", "7012"));
+            string listed = cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "7012"), ("AllTransaction", "false"),
+                ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            Assert.True(listed.Contains(invoice.ToString()), listed);
+            cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
+            cashier.Press("Pay", ("AccountNo", "7012"), ("payerAccountNo", "7012"), ("payerName", "LAKEVIEW CRANES"), ("recieptDate", today),
+                ("addToCartInvoiceNbr", "7012^7012%LAKEVIEW CRANES%" + invoice + "%" + today + "%AC#:7012;NEW PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+            cashier.Press("Proceed");
+            Assert.True(due == cashier.Field("hftxtTotalAmountDueFooter"), cashier.Page);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            Assert.True(cashier.Messages().Count == 0, string.Join("; ", cashier.Messages()));
+            cashier.Press("PAYMENT_CONFIRM");
+
+            // 005's O/O post payment through 026: the invoice paid, the supplement closed and the permit issued under its number.
+            Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
+            Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim(), cashier.Page);
+            Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim());
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7012")).Trim());
+        }
+
         [Fact]
         public void TheRouteDrawnForASingleTripIsSavedThroughRoutingsClientAndDatesThePermit()
         {

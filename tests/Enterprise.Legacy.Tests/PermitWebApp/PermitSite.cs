@@ -23,12 +23,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public readonly string BaseUrl;
         public readonly string ConnectionString;
         public readonly string PermitUicUrl;
+        public readonly string EntUrl;
 
         public PermitSite()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
-            int sqlPort = FreePort(), webPort = FreePort(), entPort = FreePort(), permitUicPort = FreePort(), routingPort = FreePort();
+            int sqlPort = FreePort(), webPort = FreePort(), entPort = FreePort(), irpPort = FreePort(), permitUicPort = FreePort(), routingPort = FreePort();
             Directory.CreateDirectory(temp);
             ConnectionString = "Server=localhost," + sqlPort + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1";
             Start("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll") + "\" --port " + sqlPort
@@ -47,6 +48,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string permitUic = Path.Combine(temp, "permituic"), routing = Path.Combine(temp, "routing");
             Copy(Path.Combine(root, "026_PermitUICservice/src"), permitUic);
             Replace(Path.Combine(permitUic, "web.config"), "localhost,1433;", "localhost," + sqlPort + ";");
+            foreach (string folder in new[] { "XML", "Xml", "xml" })
+                Replace(Path.Combine(permitUic, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
             Copy(Path.Combine(root, "034_RoutingWebApp/src"), routing);
             Replace(Path.Combine(routing, "web.config"), "localhost,1433;", "localhost," + sqlPort + ";");
             Replace(Path.Combine(routing, "web.config"), "http://localhost:5302/", "http://localhost:" + permitUicPort + "/");
@@ -61,16 +64,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string ent = Path.Combine(root, "004_EntMvc/bin/Debug/net10.0");
             // Without Encrypt=false 004's session store (Microsoft.Data.SqlClient encrypts by default) reads nothing: its session's user was lost.
             string entConnection = ConnectionString + ";Encrypt=false";
-            Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort, ent,
+            // 019, whose service API the cart's payment asks for the account (InternalUrlForRestApi + IRPPath), on this run's port.
+            string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0");
+            Start("dotnet", "IRPMvc.Core.dll --urls http://localhost:" + irpPort, irp,
+                "ConnectionStrings__MainDatabase", entConnection, "ConnectionStrings__CviewDatabase1", entConnection,
+                "ConnectionStrings__CviewDatabase2", entConnection);
+            // 004's settings with EntPath after the host it is reached at (its pages' links and redirects name it, after the port); the
+            // permit's post payment after the cart is paid, and the cart's program areas, through 026 on WcfHost.
+            string entConfig = Path.Combine(temp, "EntConfig.xml");
+            File.WriteAllText(entConfig, File.ReadAllText(Path.Combine(ent, "Config", "Config.xml")).Replace("\":5000/Enterprise\"", "\"/Enterprise\"")
+                .Replace("\":5001/IRP\"", "\":" + irpPort + "/IRP\""));
+            Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort + " --AppSettings:mcs:commonKeys:ConfigFileForEnv=/" + RelativePath(ent, entConfig)
+                + " --EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitUicPort + "/WebServices/PostPaymentActivity.svc/ws"
+                + " --EndpointAddresses:PermitService=http://localhost:" + permitUicPort + "/WCF/OOService.svc/ws", ent,
                 "ConnectionStrings__MainDatabase", entConnection, "ConnectionStrings__CviewDatabase1", entConnection,
                 "ConnectionStrings__CviewDatabase2", entConnection);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + site + "\" /PermitWebApp " + webPort);
             Start("mono", "\"" + Path.Combine(root, "stubs/WcfHost/bin/Debug/net48/WcfHost.exe") + "\" \"" + permitUic + "\" " + permitUicPort);
             Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebHost.exe") + "\" \"" + routing + "\" /RoutingWebApp " + routingPort);
             BaseUrl = "http://localhost:" + webPort + "/PermitWebApp/";
+            EntUrl = "http://localhost:" + entPort + "/Enterprise";
             PermitUicUrl = "http://localhost:" + permitUicPort + "/";
             WaitFor(() => Get("ErrorPage.aspx"));
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", entPort); });
+            WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", irpPort); });
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", permitUicPort); });
             WaitFor(() => { using (var c = new TcpClient()) c.Connect("localhost", routingPort); });
         }
@@ -201,6 +218,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Directory.CreateDirectory(to);
             foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
             foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+        }
+
+        static string RelativePath(string from, string to)
+        {
+            return Uri.UnescapeDataString(new Uri(from.TrimEnd('/') + "/").MakeRelativeUri(new Uri(to)).ToString());
         }
 
         static void Replace(string file, string from, string to)
