@@ -450,13 +450,13 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
 #line 193 "/Views/Audit/AuditFeeAdjustment.cshtml"
            // The add-row button only runs script; rows added this way exist on the client until
            // Save posts them.
-           Write(Html.cButton(Buttons.btnAdd, onClick: "addRow();", submitButton: false));
+           Write(Html.cButton(Buttons.btnAdd, onClick: "addRow();", isButton: true));
 
 #line default
 #line hidden
             WriteLiteral("\r\n            </li>\r\n            <li>\r\n                ");
 #line 196 "/Views/Audit/AuditFeeAdjustment.cshtml"
-           Write(Html.cButton(Buttons.btnRemoveRow, onClick: "removeRow();", submitButton: false));
+           Write(Html.cButton(Buttons.btnRemoveRow, onClick: "removeRow();", isButton: true));
 
 #line default
 #line hidden

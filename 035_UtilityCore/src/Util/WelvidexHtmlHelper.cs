@@ -22,7 +22,7 @@ namespace Utility.Core.Util
 
         public static IHtmlContent cButton(this IHtmlHelper helper, Buttons button, HelpModule helpModule)
         {
-            return helper.cButton(button, null, false, null, helpModule);
+            return helper.cButton(button, null, true, null, helpModule);
         }
 
         public static IHtmlContent cButton(this IHtmlHelper helper, Buttons button, object htmlAttributes)
@@ -31,17 +31,17 @@ namespace Utility.Core.Util
         }
 
         /// <summary>
-        /// A button named after <paramref name="button"/>. A submit button posts the form after
-        /// setting form_button_Name; any other runs onClick only. The Help button opens the help
+        /// A button named after <paramref name="button"/>. It posts the form after setting
+        /// form_button_Name; an isButton one runs onClick only. The Help button opens the help
         /// of <paramref name="helpModule"/>.
         /// </summary>
-        public static IHtmlContent cButton(this IHtmlHelper helper, Buttons button, string onClick = null, bool submitButton = true, object htmlAttributes = null, HelpModule helpModule = HelpModule.None, bool display = true)
+        public static IHtmlContent cButton(this IHtmlHelper helper, Buttons button, string onClick = null, bool isButton = false, object htmlAttributes = null, HelpModule helpModule = HelpModule.None, bool display = true)
         {
             string name = button.ToString();
             TagBuilder input = new TagBuilder("input");
             input.TagRenderMode = TagRenderMode.SelfClosing;
             input.MergeAttributes(HtmlHelper.AnonymousObjectToHtmlAttributes(htmlAttributes), true);
-            input.MergeAttribute("type", submitButton ? "submit" : "button");
+            input.MergeAttribute("type", isButton ? "button" : "submit");
             input.MergeAttribute("id", name);
             input.MergeAttribute("name", name);
             input.MergeAttribute("value", getButtonText(name));
@@ -252,7 +252,7 @@ namespace Utility.Core.Util
             return WelvidexHtmlHelper.cButton(helper, button, htmlAttributes);
         }
 
-        public static IHtmlContent cButton(IHtmlHelper helper, Buttons button, string onClick = null, bool submitButton = true, object htmlAttributes = null, HelpModule helpModule = HelpModule.None, bool display = true)
+        public static IHtmlContent cButton(IHtmlHelper helper, Buttons button, string onClick = null, bool submitButton = false, object htmlAttributes = null, HelpModule helpModule = HelpModule.None, bool display = true)
         {
             return WelvidexHtmlHelper.cButton(helper, button, onClick, submitButton, htmlAttributes, helpModule, display);
         }
