@@ -782,7 +782,7 @@ namespace EntMvc.Core.Controllers
             {
                 McsMiscellaneousDto = _MiscellaneousFeeQueryService.getMcsMiscellaneousDto(webContext.AccountNumber.ToString(), webContext.Invoicenumber.ToString(),webContext.SessionNbr.ToString());
             }
-            appErrors = _paymentCommandService.initPayment(PayButton.None, ref actVerify, McsMiscellaneousDto.InvoiceNbr, mvSrvcTransFeeDto, ref invnbr, model.ToMiscellaneousFeeVo(), webContext.ToSessionContext());
+            appErrors = _paymentCommandService.initPayment(PayButton.None, ref actVerify, McsMiscellaneousDto.InvoiceNbr, mvSrvcTransFeeDto, ref invnbr, model.ToMiscellaneousFeeVo(), sessionContext);
             if (model.SelectedElectronicDelieveryType == "P")
             {
                 _EntGenerateReport.ElectronicDeliveryType = model.SelectedElectronicDelieveryType;
