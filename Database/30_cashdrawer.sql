@@ -147,7 +147,7 @@ CREATE TABLE dbo.MV_DEPOSIT (
     CREATE_TS datetime NULL,
     CREATE_USERID varchar(255) NULL,
     DEP_STAT_IND varchar(255) NULL,
-    DEPOSIT_DT datetime NULL,
+    DEPOSIT_DT date NULL,
     END_FL_AMT_CAD decimal(18,2) NULL,
     END_FL_AMT_USD decimal(18,2) NULL,
     LAST_UPD_TS datetime NULL,
