@@ -10,9 +10,8 @@ namespace Enterprise.Tests.EntMvc
     /// <summary>
     /// Issue 30, the fee code distribution report (AdminReport FeeCodesDistributionAR2724Dispersement): a drawer that took a
     /// miscellaneous fee in cash held, reconciled and deposited; the report asked for from the menu by the deposit's date, the
-    /// deposit picked from the date's list and its summary fetched as a PDF (its title, office and date; its fee rows stay empty:
-    /// the miscellaneous fee's MV_SRVC_TRANS_FEE row is written with SRVC_TRANS_ID 0, so no MV_TRANS_FEE_DIST row is made at
-    /// payment); asked for with no date, refused.
+    /// deposit picked from the date's list and its summary fetched as a PDF (its title, office and date, the fee's row); asked
+    /// for with no date, refused.
     /// </summary>
     public class FeeCodeDistributionTests : IClassFixture<CashierProgram>
     {
@@ -42,11 +41,6 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("Btn_Proceed");
             Assert.Contains("[I] The deposit is saved.", cashier.Messages());
 
-            // The deposit list names each deposit's office from the field offices (CD_LOCATION OFF_TYPE 'F', getCdLocationDtoList's
-            // default); the cashier's office HQ is of type 'H' in 02_security.sql, so it is made a field office here.
-            // The list compares DEPOSIT_DT with the date asked for (MvDepositDaoSql SQL_GET_DEPOSITE_BY_DATE), as a date column
-            // holds it; 30_cashdrawer.sql has it datetime and the deposit writes the time too, so the day is kept here.
-            program.Execute("UPDATE dbo.CD_LOCATION SET OFF_TYPE = 'F' WHERE LOC_ID = 'HQ'; UPDATE dbo.MV_DEPOSIT SET DEPOSIT_DT = CAST(DEPOSIT_DT AS date)");
             cashier.Menu("FEE_CODE_DISTRIBUTION");
             cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
             string deposits = cashier.Post("/AdminReport/getDepositListFromDepositDate", ("DepositDate", CashierProgram.Today), ("sColumns", "DEP_ID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"));
@@ -61,6 +55,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("ENTERPRISE-FEECODEDISTRIBUTIONSUMMARY", text);   // the summary of the deposit picked: its office and date
             Assert.Contains("HEADOFFICE", text);
             Assert.Contains(CashierProgram.Today, text);
+            Assert.Contains("4100-DUPLICATERECEIPT10.00", text);                // the fee's row: its GL code, fee type and amount
 
             cashier.Menu("FEE_CODE_DISTRIBUTION");
             cashier.Press("Proceed", ("DepositDate", ""), ("ElecDevType", "D"));
