@@ -351,3 +351,12 @@ INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (
 GO
 INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 864, '2000-01-01', 'SYSTEM')
 GO
+
+-- Open business period batch (004 API/ENTBatchProcess/executeOpenBusinessPeriodBatch, the batch page's OPEN BUSINESS
+-- PERIOD): its execution modes (OBPCD), numbered as the batch reads them (Constants OpenBusinessPeriodModes): hold the
+-- location's open drawers, close the business day and open the next, both.
+INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('OBPCD', '1', 'HOLD CASH DRAWERS', 'HOLD CASH DRAWERS', GETDATE(), 'SYSTEM'),
+ ('OBPCD', '2', 'MANAGE BUSINESS DAY', 'MANAGE BUSINESS DAY', GETDATE(), 'SYSTEM'),
+ ('OBPCD', '3', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
+GO

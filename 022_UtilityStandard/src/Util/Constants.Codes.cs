@@ -2650,9 +2650,11 @@ namespace Utility.Standard.Util
         public static bool OnlyAllowBaseJurForPhysicalJur { get; set; }
         public static class OpenBusinessPeriodModes
         {
-            public const string ALL = "ALL";
-            public const string HOLD = "HOLD";
-            public const string MANAGE_BUSINESSDAY = "MANAGE_BUSINESSDAY";
+            // The codes of code table OBPCD (Database/85_admin.sql): the batch reads each picked code as a number and
+            // compares it with these, so they are numbers (the order is the order the batch runs them in; a guess).
+            public const string ALL = "3";
+            public const string HOLD = "1";
+            public const string MANAGE_BUSINESSDAY = "2";
         }
         public static class OperationType
         {
