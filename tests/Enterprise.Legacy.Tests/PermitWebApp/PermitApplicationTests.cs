@@ -266,6 +266,44 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheSavedRouteOpensAgainOnTheRoutingPageAndTheMapLoadsIt()
+        {
+            var visit = ClerkAtPermitDetails(7023, "NORTHGATE HAULING", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+            var v = FlashVars(page);
+            Assert.False(v.ContainsKey("routeUID"));
+
+            // The map's route saved (Toronto to Sudbury, 450 km) with its dates.
+            XElement saved = MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", TripDates(routingUrl, v, "28/12/2026", "450").Elements()));
+            string routeUid = saved.Element(Tempuri + "RouteUid").Value;
+
+            // Refresh: the page opens on the route the supplement now holds, and hands the map its number to load.
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnRefresh", "Refresh" });
+            var refresh = site.PostBack(routingUrl, routing, page, checkedRadios.ToArray());
+            Assert.EndsWith("/AutomatedRouting/Routing.aspx", refresh.Headers["Location"]);
+            refresh.Close();
+            string again = PermitSite.Body(site.Get(routingUrl, routing));
+            var shown = FlashVars(again);
+            Assert.Equal(routeUid, shown["routeUID"]);
+            Assert.Equal("1", shown["routeSeqNbr"]);
+            Assert.Contains("value=\"450\"", Regex.Match(again, "<input[^>]*txtTotalDistance[^>]*>").Value);
+
+            // The map loads the route by that number.
+            XElement route = MapCall(routingUrl, "GetMaxMcsPermitRouteDto", P("routeUid", routeUid));
+            Assert.Equal("SUDBURY", route.Element(Tempuri + "Destination").Value);
+            Assert.Equal("450", route.Element(Tempuri + "TotalDist").Value);
+        }
+
+        [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
             var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
