@@ -304,6 +304,35 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void CancelOnTheRoutingPageBacksOutTheApplication()
+        {
+            var visit = ClerkAtPermitDetails(7024, "SOUTHPORT CARRIERS", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+            var v = FlashVars(page);
+            MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", TripDates(routingUrl, v, "28/12/2026", "450").Elements()));
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7024")));
+
+            // Cancel: the session's changes backed out through 026 (RouteTransBackOut), the clerk handed back to the permit site's home.
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnCancel", "Cancel" });
+            string cancelled = PermitSite.Body(site.PostBack(routingUrl, routing, page, checkedRadios.ToArray()));
+            string action = WebUtility.HtmlDecode(Regex.Match(cancelled, "action=\"([^\"]*/PermitWebApp/ODOWEnterprise.aspx\\?MCSToken=[^\"]*)\"").Groups[1].Value);
+            var back = site.Get(action, visit);
+            Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", back.Headers["Location"]);
+            back.Close();
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7024")));
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7024")));
+        }
+
+        [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
             var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
