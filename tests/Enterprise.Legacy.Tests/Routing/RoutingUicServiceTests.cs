@@ -51,6 +51,30 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void DirectionAndRestrictionReportOfASavedRouteSequence()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT) VALUES (4300001, 'SN01', 2031, 3, 1, 0, '2031-03-10'); " +
+                      "INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) VALUES (4300001, 'SN01', 2031, 3, 1, 0, 'SN310001', 'HQ', 'ISSUER'); " +
+                      "INSERT INTO dbo.MCS_PERMIT_PERMANENT_RESTRICTIONS (OBJECTID, ROUTE_UID, SEQ_NBR, RESTRICTION_TYPE, SECTDSCRPT, TOTAL_HORIZ_CLEARANCE) " +
+                      "VALUES (11, 301, 1, 'VERT CLEARANCE', 'Overpass at HWY 17', 42), (12, 301, 2, 'VERT CLEARANCE', 'Tunnel at HWY 69', 38); " +
+                      "INSERT INTO dbo.MCS_PERMIT_SEASONAL_RESTRICTIONS (ROUTE_UID, SEQ_NBR, SEAS_HWY_LOAD_RESTR_TYPE, OFFICIAL_STREET_NAME) VALUES (301, 1, 'RLR', 'HWY 144')");
+            var load = new RouteLoadInofVO { AccountNbr = 4300001, PermitCode = "SN01", PermitYear = 2031, PermitMm = 3, SupplimentSeqNbr = 1, SuppNbr = 0, LoadType = "STEEL BEAMS", OverallWidth = 3.5m, OverallHeight = 4.2m };
+            var directions = new List<RouteDirectionsVo> { new RouteDirectionsVo { Direction = "NORTH ON HWY 17", Distance = 80, OrderNbr = 1 } };
+            int pages = 0;
+
+            string path = client.GenerateRoutingDirectionandRestrictionReport(301, load, directions, false, ref pages, 1);
+
+            var pdf = new iTextSharp.text.pdf.PdfReader(path);
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(page => System.Text.Encoding.UTF8.GetString(pdf.GetPageContent(page))));
+            Assert.Equal(pdf.NumberOfPages, pages);
+            Assert.Contains("SN310001", text);
+            Assert.Contains("Overpass", text);
+            Assert.Contains("NORTH ON HWY 17", text);
+            Assert.Contains("HWY 144", text);
+            Assert.DoesNotContain("Tunnel", text);
+        }
+
+        [Fact]
         public void TemporaryRestrictionsEndingFiveDaysAfterTheDate()
         {
             hosts.Sql("INSERT INTO dbo.ON_LINE_RESTRICTION (OBJECTID, HighwayName, Description, Restriction_Exp_Dt) VALUES (1, 'HWY 11', 'Bridge work', '2031-03-06'), (2, 'HWY 12', 'Paving', '2031-03-09'); " +
