@@ -333,6 +333,28 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void BackOnTheRoutingPageReturnsToTheApplicationsLoad()
+        {
+            // Routing's Back hands the clerk to the permit site's load and dimensions step (FORWARD_TO_LOAD_AND_DIMENSION).
+            var visit = ClerkAtPermitDetails(7022, "EASTLAKE MOVERS", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnBack", "Back" });
+            string backPage = PermitSite.Body(site.PostBack(routingUrl, routing, page, checkedRadios.ToArray()));
+            string action = WebUtility.HtmlDecode(Regex.Match(backPage, "action=\"([^\"]*/PermitWebApp/ODOWEnterprise.aspx\\?MCSToken=[^\"]*)\"").Groups[1].Value);
+            var back = site.Get(action, visit);
+            string location = back.Headers["Location"];
+            back.Close();
+            Assert.EndsWith("/PermitWebApp/LoadDimension/LoadDimensionDetails.aspx", location);
+            Assert.Contains("UCAxleDescriptionEdit$txtNoOfAxles", PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit)));
+        }
+
+        [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
             var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
