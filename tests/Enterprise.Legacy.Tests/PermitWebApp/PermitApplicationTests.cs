@@ -355,6 +355,47 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void AReplacementPermitsRoutingOpensOnTheReplacedPermitsRouteReadOnly()
+        {
+            var visit = ClerkAtPermitDetails(7021, "NORTHERN FREIGHT", "SN01");
+            string routingUrl;
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl);
+            var v = FlashVars(page);
+            string routeUid = MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", TripDates(routingUrl, v, "28/12/2026", "450").Elements())).Element(Tempuri + "RouteUid").Value;
+
+            // The permit issued (its number), then its replacement (RPT): the next supplement, with no route of its own yet.
+            site.Sql("UPDATE coo.MCS_PERMIT_ODOW_SUP SET PERMIT_NBR = 'SN26120021' WHERE ACCOUNT_NBR = 7021");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, LD_UID, ROUTE_UID, APPLICATION_NBR, PERMIT_SEQ_NBR, SESSION_NBR, OFFICE_ID, LAST_UPD_USERID) " +
+                     "SELECT ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, 1, 'RPT', LD_UID, 0, APPLICATION_NBR, PERMIT_SEQ_NBR, SESSION_NBR, OFFICE_ID, LAST_UPD_USERID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7021 AND SUP_NBR = 0");
+
+            // The permit site hands the replacement on to routing (FORWARD_TO_ROUTING_AUTOMATED: ROUTING_AUTOMATED, the current action RPT).
+            var context = new global::GenUtil.Util.SessionContext { UserId = v["UserId"], OfficeId = "HQ", UserLanguagePref = "E", IsInternal = true, ApplicationType = "ROUTING",
+                IrpFunction = "ROUTING_AUTOMATED", CurrentAction = "RPT", PermitAccountNo = 7021, PermitCd = "SN01", PermitCcYy = Convert.ToInt16(v["permitCcYy"]),
+                PermitMm = Convert.ToInt16(v["permitMm"]), PermitSupSeqNo = Convert.ToInt32(v["PermitSupSeqNo"]), SupplementNbr = 1, PermitSeqNbr = Convert.ToInt32(v["PermitSeqNbr"]),
+                PermitCategory = v["permitCategory"], SupplementDesc = "RPT - REPLACE PERMIT" };
+            context.tokenValidfromTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
+            context.tokenValidToTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
+            string token = "RPT" + DateTime.Now.ToString("MMddyyHHmmssff");
+            site.Sql("INSERT INTO dbo.MCS_SESSION_SERIALIZE (SESSION, USER_TOKEN) VALUES (@s, @t)", "@s", global::GenUtil.Util.SerializationUtil.JsonSerializeObject(context), "@t", token);
+            string encoded = Uri.EscapeDataString(new global::GenUtil.Util.Base64Encoder().getEncoded(ZenleVik.ZenleVik.EncryptData(token, "CELTICENC", global::GenUtil.Util.AppUtil.getCanadianTime())));
+            var routing = new PermitSite.Visit();
+            string main = PermitSite.Body(site.Get(routingUrl.Replace("AutomatedRouting/Routing.aspx", "RoutingMain.aspx?MCSToken=" + encoded), routing, "communicationString=" + encoded));
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            string replacement = PermitSite.Body(site.Get(routingUrl, routing));
+
+            // The replaced permit's route handed to the map to copy, read only; its number and distance shown.
+            var shown = FlashVars(replacement);
+            Assert.Equal(routeUid, shown["copyFromRouteUID"]);
+            Assert.Equal("Y", shown["MakeReadOnly"]);
+            Assert.Equal("SN26120021", shown["permitNbr"]);
+            Assert.Contains("value=\"450\"", Regex.Match(replacement, "<input[^>]*txtTotalDistance[^>]*>").Value);
+        }
+
+        [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
             var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
