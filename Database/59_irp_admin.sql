@@ -479,3 +479,30 @@ CREATE TABLE dbo.MCS_GRATIS_WORKQUEUE_DETAIL (
     PRIMARY KEY (RUN_NBR, UID1)
 );
 GO
+
+-- The ledger report (AdminController, displayPage ArchiveTransData; it runs under the function texts "Ledger Report" and
+-- "CSR Ledger Report"): the menu's way to it (REPORTS card) and its report types (LEDREP: the types its Proceed switch
+-- names, S summary, D daily, A combined, W web summary; the daily permit type P is added by the code).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3914, 'LEDGER REPORT', 'Admin;displayPage=ArchiveTransData', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3914, 'LEDGER REPORT', 4, 3910, 4, 3914, 'IRP', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3914, '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3914, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('LEDREP', 'S', 'SUMMARY LEDGER', 'SUMMARY LEDGER', '2000-01-01', 'SYSTEM'),
+ ('LEDREP', 'D', 'DAILY LEDGER', 'DAILY LEDGER', '2000-01-01', 'SYSTEM'),
+ ('LEDREP', 'A', 'COMBINED LEDGER', 'COMBINED LEDGER', '2000-01-01', 'SYSTEM'),
+ ('LEDREP', 'W', 'WEB SUMMARY', 'WEB SUMMARY', '2000-01-01', 'SYSTEM')
+GO
+
+-- The CJIN inquiry service (CJINRequestController.SubmitCJINQuery): the function the service's user must hold
+-- (WebMethodUserNamevalidation checks the caller's role for the function named as the called method), the administrator's.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3915, 'SubmitCJINQuery', NULL, 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3915, '2000-01-01', 'SYSTEM');
+GO

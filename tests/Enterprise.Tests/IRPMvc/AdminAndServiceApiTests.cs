@@ -327,5 +327,43 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("/IRP/Admin/ProcessRequest/GratisWorkQueueDetails", user.Page);
             Assert.Matches("id=\"QueueId\"[^>]*value=\"70001\"", user.Page);
         }
+
+        [Fact]
+        public void A_gratis_request_opened_from_the_work_queue_is_saved_with_its_status_and_comment()
+        {
+            IrpSite.User user = program.SignIn();
+            program.Execute("INSERT INTO dbo.MCS_GRATIS_WORKQUEUE_HEADER (RUN_NBR, HEADER_DT, RECORD_COUNT) VALUES (70002, GETDATE(), 1); "
+                + "INSERT INTO dbo.MCS_GRATIS_WORKQUEUE_DETAIL (UID1, RUN_NBR, VIN_ID, MODEL_CCYY, OWNER_NAME) VALUES (1, 70002, '1GRAT00000000002', '2024', 'GRATIS COUNTY FLEET'); "
+                + "INSERT INTO coo.MCS_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, STATUS, RUN_NBR, UID1, CREATE_TS, CREATE_USERID) VALUES (70002, 570002, '', 70002, 1, GETDATE(), 'GRATIS')");
+            user.Menu("GRATIS WORK QUEUE");
+            user.Press("Submit", ("AccountNo", "570002"));
+            user.Press("Select", ("grid_argument", "70002"));
+
+            user.Press("Save", ("Status", "Notify"), ("Email", "fleet@county.example"), ("CommentsVM1.CommentList[0].CommentTxt", "TITLE COPY RECEIVED"));
+
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/GratisWorkQueueDetails", user.Address);
+            Assert.Equal("NOTIFY", program.Scalar("SELECT STATUS FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 70002"));   // the data layer stores text upper-cased
+            Assert.Equal("ADMIN", program.Scalar("SELECT LAST_UPD_USERID FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 70002"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT WHERE COMMENT_TXT = 'TITLE COPY RECEIVED'")));
+        }
+
+        [Fact]
+        public void A_CJIN_inquiry_with_the_callers_user_name_token_is_taken_and_one_without_or_with_a_bad_password_is_refused()
+        {
+            string inquiry = "<CJINRequest xmlns=\"http://ct.gov/DOJ/IJIS/ARTS\"><CJINRequestHeader><CJINRequestKey>INQUIRY_VEH_VIN</CJINRequestKey><CJINTranID>T0001</CJINTranID></CJINRequestHeader>"
+                + "<CJINRequestInquiry /></CJINRequest>";
+            HttpResponseMessage ask(string credentials)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost:" + program.IrpPort + "/IRP/api/CJINRequest/SubmitCJINQuery?Value=" + Uri.EscapeDataString(inquiry) + credentials);
+                request.Headers.Referrer = new Uri("http://localhost:" + program.IrpPort + "/");
+                return client.SendAsync(request).Result;
+            }
+
+            HttpResponseMessage taken = ask("&Username=ADMIN&Password.Value=" + Uri.EscapeDataString("Admin#2000"));
+            Assert.Equal("{\"root\":\"SUCCESS\"}", taken.Content.ReadAsStringAsync().Result);
+            Assert.Contains("T0001", Convert.ToString(program.Scalar("SELECT XML_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // the request logged
+            Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
+            Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);
+        }
     }
 }
