@@ -3,7 +3,10 @@
 // Called members only: the registrant enquiry (VRSX50-REG-ENQUIRY) that 019's IRP account search sends for the
 // customer's parent RIN, the plate denial enquiry (VRSX17-PLATE-DENIAL-ENQUIRY, billing's; no denials), the fleet
 // registration (VRSR56-CREATE-FLEET-UPDATE) a new fleet sends, answered with a new fleet RIN, and the plate attach enquiry
-// (VRSX01-PLATE-ATTACH-ENQUIRY, E12) of a vehicle added to a fleet. The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
+// (VRSX01-PLATE-ATTACH-ENQUIRY, E12) of a vehicle added to a fleet, and the vehicle/plate/registrant enquiry by plate
+// (VEHREGPLTREGENQUIRY, E10 under VRSX59) that 016's vehicle check sends for a plate the vehicle keeps: the plate is
+// held under the RIN of the fleet (account and fleet number) on whose registration it stands (MCS_IR_REG.PLATE_NBR, MCS_IR_FL.FL_RIN); a plate no
+// registration carries is not held (016 then refuses it, IRPVEH292; another fleet's RIN, IRPVEH293). The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. Any other transaction is answered with an error status naming it.
 // Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
@@ -99,6 +102,13 @@ namespace VELLENO
                     new XElement("VEH", new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)),
                     new XElement("PLT", new XElement("PLATE", (string)plt?.Element("PLATE")), new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)));
             }
+            else if (message.Name.LocalName == "VEHREGPLTREGENQUIRY")
+            {
+                string plate = (string)message.Element("VEH")?.Element("PLATE");
+                reply = new XElement("VEH-REG-PLT-REG-ENQUIRY", new XElement("HEADER", new XElement("TRAN", transaction)));
+                XElement held = plate == null ? null : PlateHolder(plate);
+                reply.Add(held == null ? new object[] { Status("1", "PLT0001", "PLATE " + plate + " NOT FOUND") } : held.Elements());
+            }
             else
             {
                 reply.Add(Status("1", "GEN0001", "THE VELLENO STAND-IN DOES NOT HANDLE " + message.Name.LocalName));
@@ -119,6 +129,24 @@ namespace VELLENO
             object max = new SqlCommand("SELECT MAX(FL_RIN) FROM dbo.MCS_IR_FL", db).ExecuteScalar();
             int last = max == null || max == DBNull.Value ? 0 : Convert.ToInt32(max);
             return Math.Max(last, 800000000) + 1;
+        }
+
+        /// <summary>The plate's holder: the fleet (its RIN, registrant name) and vehicle of the newest registration carrying it (any fleet year).</summary>
+        static XElement PlateHolder(string plate)
+        {
+            using var db = new SqlConnection(connection);
+            db.Open();
+            var cmd = new SqlCommand("SELECT TOP 1 F.FL_RIN, F.REGISTRANT_NAME, R.VEH_ID FROM dbo.MCS_IR_REG R, dbo.MCS_IR_FL F "
+                + "WHERE R.PLATE_NBR = @PLATE AND F.ACCOUNT_NBR = R.ACCOUNT_NBR AND F.FL_NBR = R.FL_NBR AND F.FL_RIN IS NOT NULL "
+                + "ORDER BY R.FL_EXP_CCYY DESC, R.REG_ID DESC, F.FL_EXP_CCYY DESC", db);
+            cmd.Parameters.AddWithValue("@PLATE", plate);
+            using var r = cmd.ExecuteReader();
+            if (!r.Read() || r["FL_RIN"] == DBNull.Value) return null;
+            string rin = Convert.ToString(r["FL_RIN"]);
+            return new XElement("HELD",
+                new XElement("REG", new XElement("TYPE", "F"), new XElement("RIN", rin), new XElement("NAME", r["REGISTRANT_NAME"] as string)),
+                new XElement("PLT", new XElement("PLATE", plate), new XElement("RIN", rin), new XElement("SYSVIN", Convert.ToString(r["VEH_ID"] == DBNull.Value ? 0 : r["VEH_ID"]))),
+                Status("0", null, null));
         }
 
         /// <summary>The registrant of a RIN: the newest customer rows whose parent RIN it is, the physical and mailing addresses.</summary>
