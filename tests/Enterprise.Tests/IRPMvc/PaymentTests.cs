@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -51,12 +52,12 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>ADMIN at the counter bills 500001 with a tractor and pays its invoice in cash at 004's cart.</summary>
-        internal static IrpSite.User PaidInCash(IrpSite program, out int invoice)
+        internal static IrpSite.User PaidInCash(IrpSite program, out int invoice, params (string, string)[] vehicle)
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500001, atTheCounter(program));
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // a tractor saved on the fleet, as BillingTests adds it
             user.Press("BTN_DONE");
-            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101"));
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101").Concat(vehicle).ToArray());
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
