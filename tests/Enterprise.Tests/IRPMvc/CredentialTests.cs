@@ -16,29 +16,65 @@ namespace Enterprise.Tests.IRPMvc
         public sealed class Counter : IDisposable
         {
             public readonly IrpSite Site = new IrpSite(permitService: true);
+            internal IrpSite.User Paid;
+            internal int Invoice;
             public void Dispose() => Site.Dispose();
         }
 
         private readonly IrpSite program;
+        private readonly Counter counter;
 
-        public CredentialTests(Counter counter) { program = counter.Site; }
+        public CredentialTests(Counter counter) { program = counter.Site; this.counter = counter; }
+
+        /// <summary>Once per site: 500001's tractor keeping plate 1234PA (last year's registration of the fleet carried it, so the
+        /// licensing system holds it under the fleet's RIN), billed and paid in cash at the cart.</summary>
+        private IrpSite.User keptPlatePaid(out bool first)
+        {
+            lock (counter)
+            {
+                first = counter.Paid == null;
+                if (first)
+                {
+                    program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990001, 990001, 500001, 1, "
+                        + (DateTime.Today.Year - 1) + ", 12, '1234PA')");
+                    counter.Paid = PaymentTests.PaidInCash(program, out counter.Invoice, ("IsUseExistingPlate", "true"), ("ExistingPlate", "1234PA"));
+                }
+                return counter.Paid;
+            }
+        }
 
         [Fact]
         public void A_tractor_keeping_the_fleets_plate_is_paid_and_given_that_plate()
         {
-            // Last year's registration of the fleet carried plate 1234PA (the licensing system holds it under the fleet's RIN).
-            program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990001, 990001, 500001, 1, "
-                + (DateTime.Today.Year - 1) + ", 12, '1234PA')");
+            IrpSite.User user = keptPlatePaid(out bool first);
 
-            IrpSite.User user = PaymentTests.PaidInCash(program, out int invoice, ("IsUseExistingPlate", "true"), ("ExistingPlate", "1234PA"));
-
-            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Contains("Credentials requested for 1 vehicle(s): 1 assigned, 0 not assigned.", user.Text);
-            Assert.Contains("The payment receipt and the credentials are shown.", user.Text);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + counter.Invoice));
+            if (first)
+            {
+                Assert.Contains("Credentials requested for 1 vehicle(s): 1 assigned, 0 not assigned.", user.Text);
+                Assert.Contains("The payment receipt and the credentials are shown.", user.Text);
+            }
             const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001";
             Assert.Equal("1234PA", program.Scalar("SELECT R.PLATE_NBR" + registration));   // the plate it kept
             Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT R.CAB_CARD_ISSUE_DT" + registration)));   // its cab card printed today
             Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.CAB_CARD_NBR" + registration));
+        }
+
+        [Fact]
+        public void The_paid_vehicles_cab_card_is_reprinted()
+        {
+            keptPlatePaid(out _);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+            string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT CAB CARD");
+            user.Press("ReprintCabCard_Generate", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMM", month), ("SupNbr", "0"),
+                ("PlateNbr", "1234PA"), ("ReprintAllVehicle", "true"));
+
+            Assert.Contains("The Cab Card is shown.", user.Text);
+            byte[] card = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(card, 0, 4));
         }
 
         [Fact]
