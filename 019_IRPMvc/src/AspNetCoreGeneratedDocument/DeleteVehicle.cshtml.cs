@@ -88,7 +88,7 @@ ViewBag.Title = AppResources.btnDeleteVehicle + " - " + AppResources.lblDefaultT
 #nullable disable
 #nullable restore
 #line 15 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
-Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.TrxDeleteVehicle }));
+Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.DeleteVehicle }));
 
 #line default
 #line hidden
@@ -96,7 +96,7 @@ Write(await Component.InvokeAsync(IrpMainTransTabViewComponent.ComponentName, ne
             WriteLiteral("\r\n");
 #nullable restore
 #line 16 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
- using (Html.BeginForm("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.TrxDeleteVehicle}, FormMethod.Post, new { name = "btn" + Buttons.btnProceed }))
+ using (Html.BeginForm("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.DELETE_VEHICLE}, FormMethod.Post, new { name = "btn" + Buttons.btnProceed }))
 {
 
 #line default
@@ -574,7 +574,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName,
             WriteLiteral("</div>\r\n                        </div>\r\n                        <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                            <div class=\"input-label labelCheckBox\">");
 #nullable restore
 #line 124 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
-                                                              Write(Html.cButton(Buttons.btnFind, "createHiddenFieldForCurrentPage()", false, new { @title = AppResources.btnFind }));
+                                                              Write(Html.cButton(Buttons.Find, "createHiddenFieldForCurrentPage()", false, new { @title = AppResources.btnFind }));
 
 #line default
 #line hidden
@@ -1083,7 +1083,7 @@ WriteAttributeValue("", 19560, docNumber, 19560, 10, false);
             WriteLiteral("\r\n        </div>\r\n\r\n        <div class=\"bottom-button middleButton\">\r\n            <ul>\r\n                <li>");
 #nullable restore
 #line 246 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
-               Write(Html.cButton(Buttons.btnProceed, "createHiddenFieldForCurrentPage()"));
+               Write(Html.cButton(Buttons.Proceed, "createHiddenFieldForCurrentPage()"));
 
 #line default
 #line hidden

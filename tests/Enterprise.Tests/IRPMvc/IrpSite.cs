@@ -111,7 +111,8 @@ namespace Enterprise.Tests.IRPMvc
         /// The customer made an IRP account (New Account: searched by its CAN, the account page proceeded with today's status
         /// date, the confirmation proceeded) and given its first fleet (the fleet page filled, checked and saved), once.
         /// </summary>
-        public void AccountWithFleet(User user, int can)
+        /// <param name="status">The fleet's status as the clerk types it on the fleet page (left blank unless given).</param>
+        public void AccountWithFleet(User user, int can, string status = null)
         {
             lock (accounts)
             {
@@ -122,7 +123,7 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("BUTTON_PROCEED");
                 Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
                 user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
-                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
+                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", status ?? ""));
                 Assert.Empty(user.Messages());
                 user.Press("Button_Proceed");
             }

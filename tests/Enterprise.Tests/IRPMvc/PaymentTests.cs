@@ -50,13 +50,13 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("U", program.Scalar("SELECT LOCK_FLAG FROM dbo.MCS_IR_INVENTORY_LOCK WHERE ACCOUNT_NBR = 500001"));   // through the office's inventory lock (a new plate and sticker), taken and released
         }
 
-        /// <summary>ADMIN at the counter bills 500001 with a tractor and pays its invoice in cash at 004's cart.</summary>
-        internal static IrpSite.User PaidInCash(IrpSite program, out int invoice)
+        /// <summary>ADMIN at the counter bills 500001 (or the customer given) with a tractor and pays (ADMIN at the counter, or the user given there) its invoice in cash at 004's cart.</summary>
+        internal static IrpSite.User PaidInCash(IrpSite program, out int invoice, int can = 500001, string name = "ACME TRUCKING", string vin = "1FUJGLDR0CLBP8834", IrpSite.User counter = null)
         {
-            IrpSite.User user = BillingTests.OnBilling(program, 500001, atTheCounter(program));
+            IrpSite.User user = BillingTests.OnBilling(program, can, counter ?? atTheCounter(program));
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // a tractor saved on the fleet, as BillingTests adds it
             user.Press("BTN_DONE");
-            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101"));
+            user.Press("Proceed", VehicleTests.tractor(vin, "101"));
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
@@ -68,21 +68,21 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in a cart, 004's cart page
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
-            invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
+            invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            Assert.StartsWith("IRP;AC#:500001;FL#:001;", description);
+            Assert.StartsWith("IRP;AC#:" + can + ";FL#:001;", description);
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // inserted once
             Assert.Equal("659.00", due);   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
 
             // The cart page's grid ticks the invoice (its data call), the clerk pays it in cash.
             user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
-                ("AccountNo", "500001"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
             Assert.Contains("\"" + description + "\"", user.Page);
             user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
-            string row = "500001^500001%ACME TRUCKING%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
-            user.Press("Pay", ("AccountNo", "500001"), ("payerAccountNo", "500001"), ("payerName", "ACME TRUCKING"), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
+            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
+            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
             user.Press("Proceed");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");

@@ -81,12 +81,18 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("value=\"101\"", user.Page);
         }
 
+        /// <summary>A customer of the agency as 004's customer pages leave it (as IrpSite seeds its two).</summary>
+        internal static void Customer(IrpSite program, int can, string name)
+        {
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'F', " + (444555000 + can % 1000) + ", " + (can + 1000000) + ", " + (can - 495000) + ", 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, '" + name + "', 'ORBIT', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", " + (2 * (can % 1000) - 3) + ", 'P', '4 ELM ST', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST'), (" + can + ", " + (2 * (can % 1000) - 2) + ", 'M', 'PO BOX 40', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST');");
+        }
+
         /// <summary>A new customer's fleet with tractors 401 and 402 saved and its supplement billed (its vehicles become the fleet's, MCS_IR_FL_VEH).</summary>
         private IrpSite.User billedFleet(int can, string vin401, string vin402)
         {
-            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'F', " + (444555000 + can % 1000) + ", " + (can + 1000000) + ", " + (can - 495000) + ", 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", 1, 'ORBIT CARRIERS', 'ORBIT', '2026-01-01', 'TEST');"
-                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (" + can + ", " + (2 * (can % 1000) - 3) + ", 'P', '4 ELM ST', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST'), (" + can + ", " + (2 * (can % 1000) - 2) + ", 'M', 'PO BOX 40', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST');");
+            Customer(program, can, "ORBIT CARRIERS");
             IrpSite.User user = onVehicles(can);
             user.Press("Proceed", tractor(vin401, "401"));
             user.Press("PROCEED");

@@ -149,7 +149,7 @@ namespace IRPMvc.Core.Controllers
             {
                 case "DEV":
                     {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.DEL_VEH_EXEMPT });
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.DELETE_VEHICLE });
                         break;
                     }
                 // AVE, AXV, CVF and CVN all open the same vehicle add page.

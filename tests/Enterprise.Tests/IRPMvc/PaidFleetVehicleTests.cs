@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 33: the supplements on a paid fleet's vehicles (DELETE VEHICLE, REPLACE TAG). The fleet is paid as PaymentTests
+    /// pays it (a tractor billed, its invoice paid in cash at 004's cart), for a customer of its own.
+    /// </summary>
+    [Collection("IRP site")]
+    public class PaidFleetVehicleTests : IClassFixture<PaidFleetVehicleTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public PaidFleetVehicleTests(Counter counter) { program = counter.Site; }
+
+        /// <summary>The customer's fleet paid in cash, then the supplement menu item picked and the fleet picked in its grid.</summary>
+        private IrpSite.User onPaidFleet(int can, string vin, string item)
+        {
+            VehicleTests.Customer(program, can, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");   // an active fleet (the fleet page's status, which nothing else writes)
+            PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin, user);
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            user.Menu(item);
+            user.Press("Proceed", ("AccountNo", can.ToString()), ("suppEffectiveDate", IrpSite.Today));
+            Assert.Empty(user.Messages());
+            string fleets = user.Post("/IRP/Supplement/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,CMV_FL_TYPE,"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("AccountNo", can.ToString()), ("FleetNbr", "0"), ("FltExpYear", "0"), ("FltExpMonth", "0"));
+            string[] fleet = JObject.Parse(fleets)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementSearch");
+            user.Press("Search", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[4] + "#" + fleet[3]), ("suppEffectiveDate", IrpSite.Today));
+            return user;
+        }
+
+        [Fact]
+        public void A_paid_fleets_vehicle_is_deleted_by_a_supplement()
+        {
+            IrpSite.User user = onPaidFleet(500021, "1XKAD49X0CJ302101", "DELETE VEHICLE");
+            Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE", user.Address);
+            user.Press("Find", ("VIN", "1XKAD49X0CJ302101"));
+            Assert.Empty(user.Messages());
+        }
+    }
+}
