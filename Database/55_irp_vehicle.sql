@@ -412,3 +412,9 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3300 AND 3319;
 GO
+
+-- Delete vehicle's plate status of a deleted vehicle (VehicleController bindAllDropdowns, PLATSTAT; the status OTH the
+-- validation names asks for a comment).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('PLATSTAT', 'OTH', 'OTHER', 'AUTRE', '2000-01-01', 'SYSTEM');
+GO

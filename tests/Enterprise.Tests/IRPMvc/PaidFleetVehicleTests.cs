@@ -43,13 +43,26 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void A_paid_fleets_vehicle_is_deleted_by_a_supplement()
+        public void A_paid_fleets_vehicle_is_found_on_its_delete_vehicle_supplement()
         {
             IrpSite.User user = onPaidFleet(500021, "1XKAD49X0CJ302101", "DELETE VEHICLE");
             Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));   // the supplement opened
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE", user.Address);
             user.Press("Find", ("VIN", "1XKAD49X0CJ302101"));
             Assert.Empty(user.Messages());
+            string grid = user.Post("/IRP/VEHICLE/LoadVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", "1XKAD49X0CJ302101"), ("PlateNo", ""));
+            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", "1XKAD49X0CJ302101" }, row.Skip(1).Take(2));
+
+            // The row ticked (the grid's hidden fields) with its deletion date, Proceed: its plate return and status are asked for.
+            // (Given, the validation of the deletion, validateForDEV, stops on 56_irp_billing.sql's MCS_IR_SUP.VEH_ID: the
+            // given SQL's unqualified VEH_ID in a subquery over MCS_IR_VEH_SUP and MCS_IR_SUP becomes ambiguous.)
+            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
+            user.Press("Proceed", ("DeletedVehicleVMList[0].SelectFlag", "true"), ("DeletedVehicleVMList[0].UnitNbr", row[1]), ("DeletedVehicleVMList[0].VIN", row[2]),
+                ("DeletedVehicleVMList[0].PlateNbr", row[3]), ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today));
+            Assert.Contains("Plate return is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
+            Assert.Contains("Plate Status is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
         }
     }
 }
