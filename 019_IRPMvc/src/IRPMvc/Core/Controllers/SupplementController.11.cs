@@ -198,7 +198,7 @@ namespace IRPMvc.Core.Controllers
                 case "RCC":
                 case "RST":
                     {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.DISPLAY_VEHICLE_MASS_UPDATE });
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.REPLACE_TAG_VIEW });
                         break;
                     }
                 case "CMB":
