@@ -37,7 +37,7 @@ namespace Enterprise.Tests.IRPMvc
                 {
                     program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990001, 990001, 500001, 1, "
                         + (DateTime.Today.Year - 1) + ", 12, '1234PA')");
-                    counter.Paid = PaymentTests.PaidInCash(program, out counter.Invoice, ("IsUseExistingPlate", "true"), ("ExistingPlate", "1234PA"));
+                    counter.Paid = PaymentTests.PaidInCash(program, out counter.Invoice, vehicle: new[] { ("IsUseExistingPlate", "true"), ("ExistingPlate", "1234PA") });
                 }
                 return counter.Paid;
             }
