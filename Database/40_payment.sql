@@ -207,6 +207,22 @@ CREATE TABLE dbo.MV_TRANS_FEE_DIST (
 );
 GO
 
+CREATE TABLE dbo.MV_EVREVAN_GL_DIST (
+    FINANCIAL_TRANS int NULL,
+    GL_AMT decimal(18,2) NULL,
+    GL_CD varchar(255) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    OPEN_ITEM_KEY varchar(255) NULL,
+    SENT_REFERENCE_ID int NULL,
+    SESSION_NBR int NULL,
+    SRVC_FEE_TYPE varchar(255) NULL,
+    SRVC_TRANS_ID int NULL,
+    WORKSTATION_ID varchar(255) NULL
+);
+GO
+
 CREATE TABLE dbo.MV_WEB_PAY (
     RECEIVE_TS datetime NULL,
     AUTH_CD varchar(255) NULL,
