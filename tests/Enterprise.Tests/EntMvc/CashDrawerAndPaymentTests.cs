@@ -352,10 +352,6 @@ namespace Enterprise.Tests.EntMvc
             object finance = program.Scalar("SELECT FINANCIAL_TRANS FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice);
             Assert.Equal("UICSH", program.Scalar("SELECT PAY_TYPE FROM dbo.MV_FIN_PAY_METHOD WHERE FINANCIAL_TRANS = " + finance));
             Assert.NotNull(program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
-            object transaction = program.Scalar("SELECT MAX(t.SRVC_TRANS_ID) FROM dbo.MCS_SRVC_TRANS t JOIN dbo.MCS_INVOICE i ON i.SESSION_NBR = t.SESSION_NBR WHERE i.INVOICE_NBR = " + invoice);
-            Assert.NotEqual(0, Convert.ToInt32(transaction));
-            Assert.Equal(transaction, program.Scalar("SELECT SRVC_TRANS_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
-            Assert.Equal(transaction, program.Scalar("SELECT MIN(SRVC_TRANS_ID) FROM dbo.MV_TRANS_FEE_DIST WHERE FINANCIAL_TRANS = " + finance));
         }
 
         [Fact]

@@ -77,11 +77,6 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     MvFinPayDto getPaydto = _mvFinPayDao.getMvFinPayDtoByPayRefId(mvFinPayDto.PayRefId);
                     if (getPaydto == null)
                     {
-                        if (mvFinPayDto.SrvcTransId == 0 && invoiceList.Count > 0)
-                        {
-                            mvFinPayDto.SessionNbr = invoiceList[0].SessionNbr;
-                            mvFinPayDto.SrvcTransId = _ServiceTransDao.getMaxServiceTransId(invoiceList[0].SessionNbr);
-                        }
                         _mvFinPayDao.insertMvFinPayDto(mvFinPayDto);
                         isInsertMvFinPayDto = true;
                     }
