@@ -43,6 +43,12 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("VEHICLE", program.Scalar("SELECT OPERATION_TYPE FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COR_SUP_NBR FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
             Assert.Equal("EOD", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1").ToString().Trim());
+
+            // The correction's vehicle search: CVF with the fleet's vehicle's VIN opens the vehicle's correction page.
+            string vin = program.Scalar("SELECT TOP 1 b.VIN_ID FROM dbo.MCS_IR_FL_VEH a JOIN dbo.MCS_IR_VEH b ON a.VEH_ID = b.VEH_ID AND a.SEQ_NBR = b.SEQ_NBR WHERE a.ACCOUNT_NBR = 500001").ToString().Trim();
+            user.Press("SEARCH", ("VehVIN", vin), ("ErrorCorrectionSuppliment", "CVF"));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
+            Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);
         }
     }
 }

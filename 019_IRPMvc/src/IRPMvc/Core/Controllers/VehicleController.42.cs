@@ -79,7 +79,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     webContext.VehSupp = errorCorrectionSuppliment;
 
-                    actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { ID = ControllerConstants.DisplayPage.Error_Correction_Vehicle_Add });
+                    actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE });
                 }
             }
             else
@@ -245,9 +245,9 @@ namespace IRPMvc.Core.Controllers
                                         // EOD path sends only Id2.
                                         actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                                         {
-                                            ID = ControllerConstants.DisplayPage.Error_Correction_Vehicle_Add,
-                                            Id2 = _serviceUtil.getCelticEncrypted(correctionVehicleSupplementDto.VehID.ToString()),
-                                            Id3 = _serviceUtil.getCelticEncrypted(StringUtil.trimToEmpty(errorCorrectionVehicleSearchVM.DelReasonIndForUndoHField))
+                                            displayPage = ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE,
+                                            VehicleId = _serviceUtil.getCelticEncrypted(correctionVehicleSupplementDto.VehID.ToString()),
+                                            PlateStatus = _serviceUtil.getCelticEncrypted(StringUtil.trimToEmpty(errorCorrectionVehicleSearchVM.DelReasonIndForUndoHField))
                                         });
                                     }
                                     else
@@ -267,9 +267,9 @@ namespace IRPMvc.Core.Controllers
                                         }
                                         actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                                         {
-                                            ID = ControllerConstants.DisplayPage.Error_Correction_Vehicle_Add,
-                                            Id2 = _serviceUtil.getCelticEncrypted(searchVehicleDtoList[0].VehId.ToString()),
-                                            Id3 = _serviceUtil.getCelticEncrypted(StringUtil.trimToEmpty(errorCorrectionVehicleSearchVM.DelReasonIndForUndoHField))
+                                            displayPage = ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE,
+                                            VehicleId = _serviceUtil.getCelticEncrypted(searchVehicleDtoList[0].VehId.ToString()),
+                                            PlateStatus = _serviceUtil.getCelticEncrypted(StringUtil.trimToEmpty(errorCorrectionVehicleSearchVM.DelReasonIndForUndoHField))
                                         });
                                     }
                                 }
@@ -286,9 +286,9 @@ namespace IRPMvc.Core.Controllers
                                         webContext.OldVehId = searchVehicleDtoList[0].VehId.ToString();
                                         actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                                         {
-                                            ID = ControllerConstants.DisplayPage.Error_Correction_Vehicle_Add,
-                                            Id2 = _serviceUtil.getCelticEncrypted(searchVehicleDtoList[0].VehId.ToString()),
-                                            Id3 = _serviceUtil.getCelticEncrypted(StringUtil.trimToEmpty(errorCorrectionVehicleSearchVM.DelReasonIndForUndoHField))
+                                            displayPage = ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE,
+                                            VehicleId = _serviceUtil.getCelticEncrypted(searchVehicleDtoList[0].VehId.ToString()),
+                                            PlateStatus = _serviceUtil.getCelticEncrypted(StringUtil.trimToEmpty(errorCorrectionVehicleSearchVM.DelReasonIndForUndoHField))
                                         });
                                     }
 
@@ -296,8 +296,8 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         actionResult = RedirectToAction("ProcessRequest", "VEHICLE", new
                                         {
-                                            ID = ControllerConstants.DisplayPage.Error_Correction_Vehicle_Add,
-                                            Id2 = _serviceUtil.getCelticEncrypted(searchVehicleDtoList[0].VehId.ToString())
+                                            displayPage = ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE,
+                                            VehicleId = _serviceUtil.getCelticEncrypted(searchVehicleDtoList[0].VehId.ToString())
                                         });
                                     }
                                 }
