@@ -49,6 +49,18 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("SEARCH", ("VehVIN", vin), ("ErrorCorrectionSuppliment", "CVF"));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);
+            Assert.Contains("value=\"" + vin + "\"", user.Page);
+
+            // The vehicle's weight changed (the lists' values as the vehicle has them), Proceed: the correction's confirmation.
+            string color = program.Scalar("SELECT TOP 1 b.COLOR FROM dbo.MCS_IR_VEH b WHERE b.VIN_ID = '" + vin + "'").ToString().Trim();
+            string fuel = program.Scalar("SELECT TOP 1 b.FUEL_TYPE_IND FROM dbo.MCS_IR_VEH b WHERE b.VIN_ID = '" + vin + "'").ToString().Trim();
+            string make = program.Scalar("SELECT TOP 1 b.MODEL_MAKE_IND FROM dbo.MCS_IR_VEH b WHERE b.VIN_ID = '" + vin + "'").ToString().Trim();
+            string body = program.Scalar("SELECT TOP 1 b.BODY_STYLE_IND FROM dbo.MCS_IR_VEH b WHERE b.VIN_ID = '" + vin + "'").ToString().Trim();
+            string titleJur = program.Scalar("SELECT TOP 1 c.TITLE_JUR FROM dbo.MCS_IR_FL_VEH a JOIN dbo.MCS_IR_VEH b ON a.VEH_ID = b.VEH_ID JOIN dbo.MCS_IR_REG c ON a.REG_ID = c.REG_ID WHERE b.VIN_ID = '" + vin + "'").ToString().Trim();
+            user.Press("Proceed", ("VehDtlUnladenWeight", "15000"), ("VehDtlColor", color), ("VehDtlFuleType", fuel), ("VehDtlMake", make), ("VehDtlBodyStyle", body), ("VehDtlTitleJurisdiction", titleJur));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()) + "\n" + user.Address);
+            Assert.Contains("name=\"VehDtlUnladenWeight\"", user.Page);
+            Assert.Contains("ERROR_CORRECTION_VEHICLE_VIEW", user.Page);   // the confirmation, whose Proceed goes to the correction's save
         }
     }
 }

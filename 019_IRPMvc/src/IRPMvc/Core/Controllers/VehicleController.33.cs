@@ -653,6 +653,7 @@ namespace IRPMvc.Core.Controllers
                     case Buttons.Additional_Info:
                         result = DoVehicle_Custom(viewModel);
                         break;
+                    case Buttons.Proceed:   // the page's Proceed (Views/Vehicle/VehicleDetails.cshtml)
                     case Buttons.FillAll:
                         result = DoVehicle_Proceed(viewModel);
 
