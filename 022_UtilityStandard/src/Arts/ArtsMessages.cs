@@ -12,7 +12,7 @@ namespace Utility.Standard.Arts
         [XmlText]
         public string Value { get; set; }
 
-        [XmlAnyAttribute]
+        [XmlAnyAttribute, SoapIgnore]
         public XmlAttribute[] AnyAttr { get; set; }
     }
 
@@ -21,10 +21,10 @@ namespace Utility.Standard.Arts
     [XmlType(Namespace = "http://www.it.ojp.gov/jxdm/3.0")]
     public class OrganizationType
     {
-        [XmlAnyElement]
+        [XmlAnyElement, SoapIgnore]
         public XmlElement[] Any { get; set; }
 
-        [XmlAnyAttribute]
+        [XmlAnyAttribute, SoapIgnore]
         public XmlAttribute[] AnyAttr { get; set; }
     }
 
