@@ -348,10 +348,22 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void A_CJIN_inquiry_with_the_callers_user_name_token_is_taken_and_one_without_or_with_a_bad_password_is_refused()
+        public void A_CJIN_inquiry_by_VIN_with_the_callers_user_name_token_is_answered_with_the_vehicle_and_one_without_or_with_a_bad_password_is_refused()
         {
+            // A new customer's fleet with a tractor, billed (BillingTests' distance and weight group, the tractor saved, the documents satisfied).
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500006, 1, 'F', 444555006, 1500006, 5006, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500006, 1, 'ORBIT CARRIERS', 'ORBIT', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500006, 9, 'P', '4 ELM ST', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST'), (500006, 10, 'M', 'PO BOX 40', 'DAYTON', 'OH', '45402', 'US', '2026-01-01', 'TEST');");
+            IrpSite.User user = BillingTests.OnBilling(program, 500006);
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "601"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+
             string inquiry = "<CJINRequest xmlns=\"http://ct.gov/DOJ/IJIS/ARTS\"><CJINRequestHeader><CJINRequestKey>INQUIRY_VEH_VIN</CJINRequestKey><CJINTranID>T0001</CJINTranID></CJINRequestHeader>"
-                + "<CJINRequestInquiry /></CJINRequest>";
+                + "<CJINRequestInquiry><Vehicle><j:VehicleID><j:ID>1FUJGLDR0CLBP8834</j:ID></j:VehicleID></Vehicle></CJINRequestInquiry></CJINRequest>";
             HttpResponseMessage ask(string credentials)
             {
                 var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost:" + program.IrpPort + "/IRP/api/CJINRequest/SubmitCJINQuery?Value=" + Uri.EscapeDataString(inquiry) + credentials);
@@ -362,6 +374,18 @@ namespace Enterprise.Tests.IRPMvc
             HttpResponseMessage taken = ask("&Username=ADMIN&Password.Value=" + Uri.EscapeDataString("Admin#2000"));
             Assert.Equal("{\"root\":\"SUCCESS\"}", taken.Content.ReadAsStringAsync().Result);
             Assert.Contains("T0001", Convert.ToString(program.Scalar("SELECT XML_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // the request logged
+            // The answer, written to the log row by the lookup's own thread (the data layer upper-cases text): the vehicle of that VIN, its make, weight and owner.
+            string answer = "";
+            for (int i = 0; i < 60 && answer == ""; i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                answer = Convert.ToString(program.Scalar("SELECT RESPONSE_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'"));
+            }
+            Assert.True(answer.Contains("<J:ID>1FUJGLDR0CLBP8834</J:ID>"), answer + Convert.ToString(program.Scalar("SELECT FAILURE_REASON FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));
+            Assert.Contains("<J:VEHICLEMAKECODE>FRHT</J:VEHICLEMAKECODE>", answer);
+            Assert.Contains("<J:VEHICLEREGISTRATIONGROSSWEIGHTMEASURE>80000</J:VEHICLEREGISTRATIONGROSSWEIGHTMEASURE>", answer);
+            Assert.Contains("<J:PERSONFULLNAME>ACME TRUCKING</J:PERSONFULLNAME>", answer);
+            Assert.DoesNotContain("<RETURNCODE>", answer);   // neither No Hit nor Too Many records
             Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
             Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);
         }
