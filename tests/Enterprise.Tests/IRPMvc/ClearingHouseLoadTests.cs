@@ -98,5 +98,21 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(80000, Convert.ToInt32(program.Scalar("SELECT MAX_GROSS_WGT_LBS FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'")));
             Assert.Equal(300.00m, program.Scalar("SELECT CALC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'"));   // 1,200.00 for 12 months at 25%
         }
+
+        [Fact]
+        public void The_clearing_house_API_load_runs_the_batch_without_a_file_as_its_caller_hands_none()
+        {
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR'"));
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "http://localhost:" + program.IrpPort
+                + "/IRP/api/BatchProcesses/getClearingHouseReadFileBatch?processMode=2&operationMode=L&jur=OH&month=" + DateTime.Today.Month + "&year=" + DateTime.Today.Year);
+            request.Headers.Referrer = new Uri("http://localhost:" + program.IrpPort + "/");
+            var answer = new System.Net.Http.HttpClient().SendAsync(request).Result;
+            string body = answer.Content.ReadAsStringAsync().Result;
+
+            Assert.True(answer.IsSuccessStatusCode, body);
+            Assert.True(JsonDocument.Parse(body).RootElement.GetProperty("SuccessFlag").GetBoolean(), body);
+            Assert.Equal(runs + 1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR'")));
+            Assert.Equal("C", program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND BATCH_ID = (SELECT MAX(BATCH_ID) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR')"));
+        }
     }
 }
