@@ -519,7 +519,6 @@ namespace IRPMvc.Core.Controllers
                 {
 
                     case Buttons.ReprintCabCard_Search:
-                        break;
                     case Buttons.ReprintCabCard_Search_Button_Click:
                         actionResult = RerintCabcard_Search(model);
                         break;
