@@ -69,6 +69,14 @@ namespace Enterprise.Tests.IRPMvc
 
             IrpSite.User user = program.SignIn();
             user.Menu("REPRINT CAB CARD");
+            user.Press("ReprintCabCard_Search", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMM", month));
+            Assert.Empty(user.Messages());
+            user.Post("/IRP/Reprint/FillCabcardGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR"), ("AccountNo", "500001"), ("FleetNo", "1"),
+                ("FleetExpYear", year), ("FleetExpMonth", month), ("SupNbr", ""), ("VinNbr", ""), ("plateNbr", ""), ("unitNbr", ""));   // the fleet's vehicles, as the page's grid asks
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", "1FUJGLDR0CLBP8834", "1234PA", "0" }, new[] { row[1], row[2], row[3], row[5] });
+            user.Menu("REPRINT CAB CARD");
             user.Press("ReprintCabCard_Generate", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMM", month), ("SupNbr", "0"),
                 ("PlateNbr", "1234PA"), ("ReprintAllVehicle", "true"));
 
