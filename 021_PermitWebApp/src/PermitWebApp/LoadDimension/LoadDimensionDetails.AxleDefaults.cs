@@ -46,7 +46,14 @@ namespace PermitWebApp.LoadDimension
             txtAccNo.Text = context.PermitAccountNo.ToString();
             if (supplement != null) txtApplicationNo.Text = supplement.ApplicationNbr.ToString();
             FillRbtnListLoadDescription();
-            bindAxleDefaultAxleDetails();
+            // Back from routing: the application's saved axles (its load's AXLE_UID), else the default axles.
+            var loadDim = supplement != null && supplement.LdUid > 0 ? PermitServiceLayer.Service.odowServiceLocator.getODLoadDimensionService().fetchLoadDimensionRecord(supplement.LdUid) : null;
+            if (loadDim == null || loadDim.AxleUid <= 0) { bindAxleDefaultAxleDetails(); return; }
+            var axles = PermitServiceLayer.Service.odowServiceLocator.getMcsPermitAxleWgtService().getMcsPermitAxleWgtDtos(loadDim.AxleUid);
+            UCAxleDescriptionEdit.NoOfRows = axles.Count;
+            UCAxleDescriptionEdit.NoOfAxlesPowerUnit = loadDim.NbrOfAxlePwrUnit;
+            UCAxleDescriptionEdit.Data = axles;
+            UCAxleDescriptionEdit.DataBind();
         }
 
         /// <summary>
