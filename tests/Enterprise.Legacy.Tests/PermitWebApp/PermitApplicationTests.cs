@@ -351,7 +351,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string location = back.Headers["Location"];
             back.Close();
             Assert.EndsWith("/PermitWebApp/LoadDimension/LoadDimensionDetails.aspx", location);
-            Assert.Contains("UCAxleDescriptionEdit$txtNoOfAxles", PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit)));
+            // The step opens on the application's saved axles (three: 5000, 9000, 9000), not the default ones.
+            string load = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
+            var weights = Regex.Matches(load, "<input[^>]*name=\"[^\"]*lsvAxleDtlEdit\\$ctl\\d+\\$txtRequestedWeight\"[^>]*>").Cast<Match>()
+                .Select(m => Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value).ToArray();
+            Assert.Equal(new[] { "5000", "9000", "9000" }, weights);
         }
 
         [Fact]
