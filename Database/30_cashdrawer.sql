@@ -510,3 +510,67 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 2630, '2000-01-01', 'SYSTEM');
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 2630, '2000-01-01', 'SYSTEM');
 GO
+
+-- Letters (004 CorrespondenceManagement; 010's LetterDaoSql, LetterFieldValueDaoSql, TemplateFieldsDaoSql,
+-- LetterCdFieldDaoSql; created nowhere else): the fields a letter template may name (LETTER_CD_FIELD, the catalogue
+-- CorrespondenceQueryService reads labels and ids from), the fields of each template version (TEMPLATE_FIELDS; FREE_ENTRY_F Y
+-- those the free-form letter page asks for), a letter generated (LETTER: its key is the identity the insert reads back
+-- with SCOPE_IDENTITY; CAN from its CU_CUSTOMER_NO field) and its values (LETTER_FIELD_VALUE, TABLE_ID/ROW_ID 0 for a single
+-- value).
+CREATE TABLE dbo.LETTER_CD_FIELD (
+    FIELD_ID        varchar(30)   NOT NULL PRIMARY KEY,
+    FIELD_LABEL     varchar(100)  NOT NULL,
+    FIELD_DESC      varchar(200)  NULL,
+    FIELD_CATEGORY  varchar(50)   NULL,
+    FIELD_TYPE      varchar(10)   NULL,
+    FREE_ENTRY_F    char(1)       NULL,
+    CREATE_TS       datetime      NULL,
+    CREATE_USERID   varchar(30)   NULL,
+    LAST_UPD_TS     datetime      NULL,
+    LAST_UPD_USERID varchar(30)   NULL
+);
+GO
+CREATE TABLE dbo.TEMPLATE_FIELDS (
+    TEMPLATE_ID      varchar(50)  NOT NULL,
+    TEMPLATE_VERSION int          NOT NULL,
+    TEMPLATE_TYPE    varchar(10)  NULL,
+    FIELD_ID         varchar(30)  NOT NULL,
+    TABLE_ID         int          NOT NULL DEFAULT 0,
+    FREE_ENTRY_F     char(1)      NULL,
+    OFFICE_ID        varchar(10)  NULL,
+    WORKSTATION_ID   varchar(50)  NULL,
+    LAST_UPD_TS      datetime     NULL,
+    LAST_UPD_USERID  varchar(30)  NULL
+);
+GO
+CREATE TABLE dbo.LETTER (
+    LETTER_ID        int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TEMPLATE_ID      varchar(50)  NULL,
+    TEMPLATE_VERSION int          NULL,
+    TEMPLATE_TYPE    varchar(10)  NULL,
+    CAN              int          NULL,
+    RECORD_ID        int          NULL,
+    BATCH_IND        char(1)      NULL,
+    LETTER_STAT      varchar(2)   NULL,
+    OFFICE_ID        varchar(10)  NULL,
+    CREATE_TS        datetime     NULL,
+    LAST_UPD_TS      datetime     NULL,
+    LAST_UPD_USERID  varchar(30)  NULL
+);
+GO
+CREATE TABLE dbo.LETTER_FIELD_VALUE (
+    LETTER_ID       int           NOT NULL,
+    FIELD_ID        varchar(30)   NOT NULL,
+    TABLE_ID        int           NOT NULL DEFAULT 0,
+    ROW_ID          int           NOT NULL DEFAULT 0,
+    VALUE           varchar(4000) NULL,
+    OFFICE_ID       varchar(10)   NULL,
+    CREATE_TS       datetime      NULL,
+    LAST_UPD_TS     datetime      NULL,
+    LAST_UPD_USERID varchar(30)   NULL
+);
+GO
+-- The field the letter service names (CU_CUSTOMER_NO: the account a letter is for).
+INSERT INTO dbo.LETTER_CD_FIELD (FIELD_ID, FIELD_LABEL, FIELD_DESC, FIELD_CATEGORY, FIELD_TYPE, FREE_ENTRY_F, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('1', 'CU_CUSTOMER_NO', 'CUSTOMER NUMBER', 'CUSTOMER', 'N', 'Y', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
