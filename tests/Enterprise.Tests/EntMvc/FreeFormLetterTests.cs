@@ -8,7 +8,7 @@ namespace Enterprise.Tests.EntMvc
     /// <summary>
     /// Issue 30, correspondence's free-form letter (CorrespondenceManagement, from the menu: the template search, its grid's row, FreeFormEntryLetterPage): a letter template's
     /// free-entry fields asked for, filled for account 500001 and the letter generated (LETTER with its CAN, its values in
-    /// LETTER_FIELD_VALUE); a template id that is none refused. The template and its fields are the test's own rows: the page that uploads a template reads a
+    /// LETTER_FIELD_VALUE); a template id that is none refused; the account's letters then listed (no letter id or account refused). The template and its fields are the test's own rows: the page that uploads a template reads a
     /// Crystal .rpt's fields through the outside report application.
     /// </summary>
     public class FreeFormLetterTests
@@ -37,6 +37,13 @@ namespace Enterprise.Tests.EntMvc
             Assert.NotNull(letter);
             Assert.Contains("Letter " + letter + " is generated.", site.Text);
             Assert.Equal("WELCOME TO THE PROGRAM", site.scalar("SELECT VALUE FROM dbo.LETTER_FIELD_VALUE WHERE LETTER_ID = " + letter + " AND FIELD_ID = '2'"));
+
+            site.menu("VIEW LETTER");                                                                // the letters of the customer
+            site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "Proceed"));
+            Assert.Contains("Enter a letter id or an account number.", site.Text);
+            site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "Proceed"), ("Can", "500001"));
+            Assert.DoesNotContain("No letter is found.", site.Text);
+            Assert.Contains("[\"500001\",\"" + letter + "\",\"WELCOME\",\"1\"", site.grid("CorrespondenceManagement/FillViewLettersGrid", ("AccountNo", "500001"), ("LetterID", ""), ("RecordID", ""), ("TemplateId", ""), ("LetterCreatedDate", "")));
         }
     }
 }
