@@ -266,6 +266,136 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheSavedRouteOpensAgainOnTheRoutingPageAndTheMapLoadsIt()
+        {
+            var visit = ClerkAtPermitDetails(7023, "NORTHGATE HAULING", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+            var v = FlashVars(page);
+            Assert.False(v.ContainsKey("routeUID"));
+
+            // The map's route saved (Toronto to Sudbury, 450 km) with its dates.
+            XElement saved = MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", TripDates(routingUrl, v, "28/12/2026", "450").Elements()));
+            string routeUid = saved.Element(Tempuri + "RouteUid").Value;
+
+            // Refresh: the page opens on the route the supplement now holds, and hands the map its number to load.
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnRefresh", "Refresh" });
+            var refresh = site.PostBack(routingUrl, routing, page, checkedRadios.ToArray());
+            Assert.EndsWith("/AutomatedRouting/Routing.aspx", refresh.Headers["Location"]);
+            refresh.Close();
+            string again = PermitSite.Body(site.Get(routingUrl, routing));
+            var shown = FlashVars(again);
+            Assert.Equal(routeUid, shown["routeUID"]);
+            Assert.Equal("1", shown["routeSeqNbr"]);
+            Assert.Contains("value=\"450\"", Regex.Match(again, "<input[^>]*txtTotalDistance[^>]*>").Value);
+
+            // The map loads the route by that number.
+            XElement route = MapCall(routingUrl, "GetMaxMcsPermitRouteDto", P("routeUid", routeUid));
+            Assert.Equal("SUDBURY", route.Element(Tempuri + "Destination").Value);
+            Assert.Equal("450", route.Element(Tempuri + "TotalDist").Value);
+        }
+
+        [Fact]
+        public void CancelOnTheRoutingPageBacksOutTheApplication()
+        {
+            var visit = ClerkAtPermitDetails(7024, "SOUTHPORT CARRIERS", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+            var v = FlashVars(page);
+            MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", TripDates(routingUrl, v, "28/12/2026", "450").Elements()));
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7024")));
+
+            // Cancel: the session's changes backed out through 026 (RouteTransBackOut), the clerk handed back to the permit site's home.
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnCancel", "Cancel" });
+            string cancelled = PermitSite.Body(site.PostBack(routingUrl, routing, page, checkedRadios.ToArray()));
+            string action = WebUtility.HtmlDecode(Regex.Match(cancelled, "action=\"([^\"]*/PermitWebApp/ODOWEnterprise.aspx\\?MCSToken=[^\"]*)\"").Groups[1].Value);
+            var back = site.Get(action, visit);
+            Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", back.Headers["Location"]);
+            back.Close();
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7024")));
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7024")));
+        }
+
+        [Fact]
+        public void BackOnTheRoutingPageReturnsToTheApplicationsLoad()
+        {
+            // Routing's Back hands the clerk to the permit site's load and dimensions step (FORWARD_TO_LOAD_AND_DIMENSION).
+            var visit = ClerkAtPermitDetails(7022, "EASTLAKE MOVERS", "SN01");
+            string routingUrl;
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+
+            var checkedRadios = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                checkedRadios.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            checkedRadios.AddRange(new[] { "ctl00$MainContent$btnBack", "Back" });
+            string backPage = PermitSite.Body(site.PostBack(routingUrl, routing, page, checkedRadios.ToArray()));
+            string action = WebUtility.HtmlDecode(Regex.Match(backPage, "action=\"([^\"]*/PermitWebApp/ODOWEnterprise.aspx\\?MCSToken=[^\"]*)\"").Groups[1].Value);
+            var back = site.Get(action, visit);
+            string location = back.Headers["Location"];
+            back.Close();
+            Assert.EndsWith("/PermitWebApp/LoadDimension/LoadDimensionDetails.aspx", location);
+            Assert.Contains("UCAxleDescriptionEdit$txtNoOfAxles", PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit)));
+        }
+
+        [Fact]
+        public void AReplacementPermitsRoutingOpensOnTheReplacedPermitsRouteReadOnly()
+        {
+            var visit = ClerkAtPermitDetails(7021, "NORTHERN FREIGHT", "SN01");
+            string routingUrl;
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl);
+            var v = FlashVars(page);
+            string routeUid = MapCall(routingUrl, "InsertRoute", Route("450"),
+                new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
+                    P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
+                    P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
+                new XElement(Tempuri + "restrictionRangeDatesVo", TripDates(routingUrl, v, "28/12/2026", "450").Elements())).Element(Tempuri + "RouteUid").Value;
+
+            // The permit issued (its number), then its replacement (RPT): the next supplement, with no route of its own yet.
+            site.Sql("UPDATE coo.MCS_PERMIT_ODOW_SUP SET PERMIT_NBR = 'SN26120021' WHERE ACCOUNT_NBR = 7021");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, LD_UID, ROUTE_UID, APPLICATION_NBR, PERMIT_SEQ_NBR, SESSION_NBR, OFFICE_ID, LAST_UPD_USERID) " +
+                     "SELECT ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, 1, 'RPT', LD_UID, 0, APPLICATION_NBR, PERMIT_SEQ_NBR, SESSION_NBR, OFFICE_ID, LAST_UPD_USERID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7021 AND SUP_NBR = 0");
+
+            // The permit site hands the replacement on to routing (FORWARD_TO_ROUTING_AUTOMATED: ROUTING_AUTOMATED, the current action RPT).
+            var context = new global::GenUtil.Util.SessionContext { UserId = v["UserId"], OfficeId = "HQ", UserLanguagePref = "E", IsInternal = true, ApplicationType = "ROUTING",
+                IrpFunction = "ROUTING_AUTOMATED", CurrentAction = "RPT", PermitAccountNo = 7021, PermitCd = "SN01", PermitCcYy = Convert.ToInt16(v["permitCcYy"]),
+                PermitMm = Convert.ToInt16(v["permitMm"]), PermitSupSeqNo = Convert.ToInt32(v["PermitSupSeqNo"]), SupplementNbr = 1, PermitSeqNbr = Convert.ToInt32(v["PermitSeqNbr"]),
+                PermitCategory = v["permitCategory"], SupplementDesc = "RPT - REPLACE PERMIT" };
+            context.tokenValidfromTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
+            context.tokenValidToTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
+            string token = "RPT" + DateTime.Now.ToString("MMddyyHHmmssff");
+            site.Sql("INSERT INTO dbo.MCS_SESSION_SERIALIZE (SESSION, USER_TOKEN) VALUES (@s, @t)", "@s", global::GenUtil.Util.SerializationUtil.JsonSerializeObject(context), "@t", token);
+            string encoded = Uri.EscapeDataString(new global::GenUtil.Util.Base64Encoder().getEncoded(ZenleVik.ZenleVik.EncryptData(token, "CELTICENC", global::GenUtil.Util.AppUtil.getCanadianTime())));
+            var routing = new PermitSite.Visit();
+            string main = PermitSite.Body(site.Get(routingUrl.Replace("AutomatedRouting/Routing.aspx", "RoutingMain.aspx?MCSToken=" + encoded), routing, "communicationString=" + encoded));
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            string replacement = PermitSite.Body(site.Get(routingUrl, routing));
+
+            // The replaced permit's route handed to the map to copy, read only; its number and distance shown.
+            var shown = FlashVars(replacement);
+            Assert.Equal(routeUid, shown["copyFromRouteUID"]);
+            Assert.Equal("Y", shown["MakeReadOnly"]);
+            Assert.Equal("SN26120021", shown["permitNbr"]);
+            Assert.Contains("value=\"450\"", Regex.Match(replacement, "<input[^>]*txtTotalDistance[^>]*>").Value);
+        }
+
+        [Fact]
         public void ALongerRouteInWinterGivesTheTripItsWinterDaysWithoutTheWeekend()
         {
             var visit = ClerkAtPermitDetails(7019, "HIGHLAND HAULING", "SN01");
@@ -401,6 +531,61 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string added = PermitSite.Body(site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$btnAddToCart", "AddToCart"));
             int invoice = Convert.ToInt32(site.Scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7011"));
             Assert.True(Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice)) == 1, added);
+        }
+
+        /// <summary>An annual application billed, approved by an issuer and its invoice added to a cart (as the test above); the invoice.</summary>
+        int ApprovedApplicationInCart(int can, string name, int contactUid)
+        {
+            string approvalUrl = BilledAnnualApplication(can, name, contactUid, out var clerk).Substring("/PermitWebApp/".Length);
+            site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
+            var issuer = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS"), issuer).Close();
+            string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
+            const string inquiry = "ctl00$MainContent$InquiryView1$PermitApprovalInquiry1$";
+            site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
+                "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
+            site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn").Close();
+            bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
+            site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$btnAddToCart", "AddToCart").Close();
+            return Convert.ToInt32(site.Scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can));
+        }
+
+        [Fact]
+        public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
+        {
+            int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
+            string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
+            string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
+            string today = DateTime.Today.ToString("MM/dd/yyyy");
+
+            // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
+            var cashier = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            cashier.Menu("OPEN_BUSINESS_DAY");
+            cashier.Press("Update", ("BusDt", today), ("UsBusFlAmt", "200.00"));
+            cashier.Press("Proceed");
+            cashier.Menu("CASH_DRAWER_INITIALIZE");
+            cashier.Press("Btn_Proceed", ("Cash", "150.00"));
+            cashier.Press("Btn_Proceed");
+            cashier.Menu("CART_PAYMENT");
+            cashier.Press("Search", ("AccountNo", "7012"));
+            string listed = cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "7012"), ("AllTransaction", "false"),
+                ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            Assert.True(listed.Contains(invoice.ToString()), listed);
+            cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
+            cashier.Press("Pay", ("AccountNo", "7012"), ("payerAccountNo", "7012"), ("payerName", "LAKEVIEW CRANES"), ("recieptDate", today),
+                ("addToCartInvoiceNbr", "7012^7012%LAKEVIEW CRANES%" + invoice + "%" + today + "%AC#:7012;NEW PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+            cashier.Press("Proceed");
+            Assert.True(due == cashier.Field("hftxtTotalAmountDueFooter"), cashier.Page);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            Assert.True(cashier.Messages().Count == 0, string.Join("; ", cashier.Messages()));
+            cashier.Press("PAYMENT_CONFIRM");
+
+            // 005's O/O post payment through 026: the invoice paid, the supplement closed and the permit issued under its number.
+            Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
+            Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim(), cashier.Page);
+            Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim());
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7012")).Trim());
         }
 
         [Fact]
