@@ -340,7 +340,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             visit = ClerkAtPermitDetails(can, name, "AN01", "ADMIN");
             site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@u, @c, 1, 'P', 'ANNA HILL', 'anna@highland.example')", "@u", contactUid, "@c", can);
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (@c, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CAN', 'P7B1A1')", "@c", can);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (@c, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CA', 'P7B1A1')", "@c", can);
             ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
             string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
