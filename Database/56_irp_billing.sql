@@ -19,7 +19,6 @@ CREATE TABLE dbo.MCS_IR_SUP (
     EXTRACT_SMART_DT datetime NULL,
     REG_SMART_DT datetime NULL,
     BILL_RECEIPT_DT datetime NULL,
-    VEH_ID int NULL,
     SRVC_TYPE_IND varchar(255) NULL,
     PAY_OPTION varchar(255) NULL,
     RPRNT_COMMENT varchar(4000) NULL,
