@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_DeleteVehicleView), @"mvc.1.0.view", @"/Views/Supplement/DeleteVehicleView.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Supplement_DeleteVehicleView), @"mvc.1.0.view", @"/Views/Vehicle/DeleteVehicleView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -18,7 +18,7 @@ namespace AspNetCoreGeneratedDocument
 	using global::Utility.Standard.Resources;
 	using global::IRPMvc.Core.Components.IRPPVPageHeader;
 	
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Supplement/DeleteVehicleView.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/DeleteVehicleView.cshtml")]
     #nullable restore
     internal sealed class Views_Supplement_DeleteVehicleView : Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Supplement.DeleteVehicleVM>
     #nullable disable
@@ -45,7 +45,7 @@ namespace AspNetCoreGeneratedDocument
             // ProcessRequest on VEHICLE. That includes the hidden fields, the row identifiers and
             // both buttons. The route values tell the action which button and which page the post
             // came from. The script after the block sits outside the form.
-            using (Html.BeginForm("ProcessRequest", "VEHICLE", new { btnSubmit = "btn" + Utility.Core.Util.Buttons.btnSubmitEditOrDelete.ToString(), displayPage = ControllerConstants.DisplayPage.DeleteVehicleView }))
+            using (Html.BeginForm("ProcessRequest", "VEHICLE", new { btnSubmit = "btn" + Utility.Core.Util.Buttons.btnSubmitEditOrDelete.ToString(), displayPage = ControllerConstants.DisplayPage.DELETE_VEHICLE_VIEW }))
             {
 #line 21 "/Views/Supplement/DeleteVehicleView.cshtml"
 // The partial is rendered inside the form so its hidden fields are submitted along with this
@@ -253,19 +253,19 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
 #line hidden
             WriteLiteral("                        <tr>\r\n                            <td>\r\n                                ");
 #line 121 "/Views/Supplement/DeleteVehicleView.cshtml"
-                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].UnitNbr, null, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].UnitNbr, null, true));
 
 #line default
 #line hidden
             WriteLiteral("\r\n                            </td>\r\n                            <td>\r\n                                ");
 #line 124 "/Views/Supplement/DeleteVehicleView.cshtml"
-                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].VIN, null, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].VIN, null, true));
 
 #line default
 #line hidden
             WriteLiteral("\r\n                            </td>\r\n                            <td>\r\n                                ");
 #line 127 "/Views/Supplement/DeleteVehicleView.cshtml"
-                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].PlateNbr, null, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].PlateNbr, null, true));
 
 #line default
 #line hidden
@@ -273,13 +273,13 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
 #line 130 "/Views/Supplement/DeleteVehicleView.cshtml"
                            // The two flag columns pass the model's option lists alongside the
                            // flag. Every other column passes null.
-                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].PlateReturnFlag, Model.PlateReturnList, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].PlateReturnFlag, Model.PlateReturnList, true));
 
 #line default
 #line hidden
             WriteLiteral("\r\n                            </td>\r\n                            <td>\r\n                                ");
 #line 133 "/Views/Supplement/DeleteVehicleView.cshtml"
-                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].PlateStatusFlag, Model.PlateStatusList, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].PlateStatusFlag, Model.PlateStatusList, true));
 
 #line default
 #line hidden
@@ -287,13 +287,13 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
 #line 136 "/Views/Supplement/DeleteVehicleView.cshtml"
                            // The type argument is DateTime? to match the nullable property, so a
                            // row without a delete date is still handled by this call.
-                           Write(Html.cDisplayForView<DeleteVehicleVM, System.DateTime?>(m => m.DeletedVehicleVMList[i].DeleteDate, null, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, System.DateTime?>(m => m.DeletedVehicleVMList[i].DeleteDate, null, true));
 
 #line default
 #line hidden
             WriteLiteral("\r\n                            </td>\r\n                            <td>\r\n                                ");
 #line 139 "/Views/Supplement/DeleteVehicleView.cshtml"
-                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].Comment, null, false));
+                           Write(Html.cDisplayForView<DeleteVehicleVM, string>(m => m.DeletedVehicleVMList[i].Comment, null, true));
 
 #line default
 #line hidden
@@ -321,13 +321,13 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
 #line hidden
             WriteLiteral("                </tbody>\r\n            </table>\r\n        </div>\r\n        <div class=\"myTableButton\">\r\n            <div class=\"myTablecontent\">\r\n                <div>\r\n                    <div>\r\n                        ");
 #line 149 "/Views/Supplement/DeleteVehicleView.cshtml"
-                   Write(Html.cButton(Utility.Core.Util.Buttons.btnSubmitEditOrDelete));
+                   Write(Html.cButton(Utility.Core.Util.Buttons.Proceed));
 
 #line default
 #line hidden
             WriteLiteral("\r\n                    </div>\r\n                    <div>\r\n                        ");
 #line 152 "/Views/Supplement/DeleteVehicleView.cshtml"
-                   Write(Html.cButton(Utility.Core.Util.Buttons.btnBack));
+                   Write(Html.cButton(Utility.Core.Util.Buttons.Back));
 
 #line default
 #line hidden

@@ -56,13 +56,20 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "101", "1XKAD49X0CJ302101" }, row.Skip(1).Take(2));
 
             // The row ticked (the grid's hidden fields) with its deletion date, Proceed: its plate return and status are asked for.
-            // (Given, the validation of the deletion, validateForDEV, stops on 56_irp_billing.sql's MCS_IR_SUP.VEH_ID: the
-            // given SQL's unqualified VEH_ID in a subquery over MCS_IR_VEH_SUP and MCS_IR_SUP becomes ambiguous.)
+            (string, string)[] ticked = { ("DeletedVehicleVMList[0].SelectFlag", "true"), ("DeletedVehicleVMList[0].UnitNbr", row[1]), ("DeletedVehicleVMList[0].VIN", row[2]),
+                ("DeletedVehicleVMList[0].PlateNbr", row[3]), ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today) };
             user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
-            user.Press("Proceed", ("DeletedVehicleVMList[0].SelectFlag", "true"), ("DeletedVehicleVMList[0].UnitNbr", row[1]), ("DeletedVehicleVMList[0].VIN", row[2]),
-                ("DeletedVehicleVMList[0].PlateNbr", row[3]), ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today));
+            user.Press("Proceed", ticked);
             Assert.Contains("Plate return is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
             Assert.Contains("Plate Status is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
+
+            // Given (plate returned, status OTH with its comment): the deletion's review page; its Proceed saves the vehicle's DEV row on the supplement.
+            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
+            user.Press("Proceed", ticked.Concat(new[] { ("DeletedVehicleVMList[0].PlateReturnFlag", "Y"), ("DeletedVehicleVMList[0].PlateStatusFlag", "OTH"), ("DeletedVehicleVMList[0].Comment", "SCRAPPED") }).ToArray());
+            Assert.Empty(user.Messages());
+            Assert.Contains("1XKAD49X0CJ302101", user.Text);
+            user.Press("Proceed");
+            Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
         }
     }
 }
