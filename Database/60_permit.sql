@@ -51,7 +51,7 @@ INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME
 ('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
--- 101 the permit category, 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details), 118 the
+-- 101 the permit category, 103 the permit document's report file (in the report folder's PermitReport/), 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details), 118 the
 -- route drawn by automated routing after the load (a single trip's dates come from its route).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
@@ -60,6 +60,7 @@ INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF
 ('', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'AN01', 1, 103, 1, 'AnnualPermit.rpt', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
 

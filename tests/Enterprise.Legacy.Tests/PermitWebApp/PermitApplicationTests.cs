@@ -584,6 +584,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             Assert.True(cashier.Messages().Count == 0, string.Join("; ", cashier.Messages()));
             cashier.Press("PAYMENT_CONFIRM");
+            Assert.DoesNotContain("generatePermitReport", cashier.Page);
 
             // 005's O/O post payment through 026: the invoice paid, the supplement closed and the permit issued under its number.
             Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
