@@ -71,5 +71,19 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed");
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
         }
+            [Fact]
+        public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement()
+        {
+            IrpSite.User user = onPaidFleet(500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
+            Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
+            Assert.Empty(user.Messages());
+            string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 0").ToString();
+
+            // The tractor's row ticked in the fleet's grid (as its script posts it) with its reason, Proceed: it is taken onto the supplement for a new plate.
+            user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
+                ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
+                ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
+            Assert.Equal("RTG", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));
+        }
     }
 }
