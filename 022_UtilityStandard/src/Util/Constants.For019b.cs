@@ -310,8 +310,8 @@ namespace Utility.Standard.Util
         }
         public static partial class OperationCode
         {
-            public const string REPLACE_STICKER = "REPLACE_STICKER";
-            public const string REPLACE_TAG = "REPLACE_TAG";
+            public const string REPLACE_STICKER = "RST";
+            public const string REPLACE_TAG = "RTG";
         }
         public static partial class OwnerTypes
         {

@@ -312,7 +312,7 @@ namespace IRPDataLayer.Standard.Dao
 			string[] parts = vehIds.Split(',');
 			string[] ids = new string[parts.Length];
 			for(int i = 0; i < parts.Length; i++)
-				ids[i] = int.Parse(parts[i].Trim(), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+				ids[i] = int.Parse(parts[i].Trim().Trim('\''), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 
 			return string.Join(",", ids);
 		}
