@@ -421,3 +421,11 @@ GO
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('PLATSTAT', 'OTH', 'OTHER', 'AUTRE', '2000-01-01', 'SYSTEM');
 GO
+
+-- Replace plate's reasons (VehicleController ReplacePlateReasonList, PLATDISP): the codes the code names (LILW, its
+-- ReasonCodes constant; OTHR, which asks for a comment; RTND, an outside user's reason). The page's list was empty.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('PLATDISP', 'LILW', 'LOST, ILLEGIBLE OR WORN', 'PERDUE, ILLISIBLE OU USEE', '2000-01-01', 'SYSTEM'),
+('PLATDISP', 'OTHR', 'OTHER', 'AUTRE', '2000-01-01', 'SYSTEM'),
+('PLATDISP', 'RTND', 'RETURNED', 'RETOURNEE', '2000-01-01', 'SYSTEM');
+GO

@@ -83,7 +83,8 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
                 ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
                 ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
-            Assert.Equal("RTG", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));
+            Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
+            Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
         }
     }
 }
