@@ -57,5 +57,27 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Equal("EX1", permit.ExemptionCode);
             Assert.Equal("EX2", client.getPermitDto(4200001, "SN01", 2031, 2, 3).ExemptionCode);
         }
+
+        [Fact]
+        public void TheCartsInvoicesAreReadBackAsPermitSupplementsOfTheirServiceProvider()
+        {
+            // Two invoiced supplements (4400001 by provider 7700, 4400002 by another), as the cart payment asks 026 about them.
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, NBR_OF_IDENTICAL_PERMIT) " +
+                      "VALUES (4400001, 'AN01', 2031, 3, 1, 0, '2031-03-10', 3), (4400002, 'SN01', 2031, 3, 1, 0, '2031-03-12', 1); " +
+                      "INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, INVOICE_NBR, SRVC_PROVIDER_CAN, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) " +
+                      "VALUES (4400001, 'AN01', 2031, 3, 1, 0, 880001, 7700, 'AN31000001', 'HQ', 'CLERK'), (4400002, 'SN01', 2031, 3, 1, 0, 880002, 7701, 'SN31000002', 'HQ', 'CLERK')");
+            var client = new OOServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/OOService.svc")));
+
+            ODSupplementDto first = client.getSupplementByInvoiceNo(880001);
+            var byProvider = client.getInvoiceNosByServiceProvider(new System.Collections.Generic.List<int> { 880001, 880002 }, 7700);
+
+            Assert.Equal(4400001, first.AccountNbr);
+            Assert.Equal("AN01", first.PermitCode);
+            Assert.Equal("SN01", client.getSupplementByInvoiceNo(880002).PermitCode);
+            Assert.True(byProvider[880001]);
+            Assert.False(byProvider[880002]);
+            Assert.Equal(3, client.getNoOfIdenticalPermit(new System.Collections.Generic.List<int> { 880001 })[880001]);
+            Assert.Null(client.getSupplementByInvoiceNo(880009));
+        }
     }
 }
