@@ -20,6 +20,14 @@ namespace Enterprise.Legacy.Tests.Routing
             GetPDFResponse getPDFForPrinting(GetPDFRequest request);
         }
 
+        /// <summary>The post-payment client's view of the service (006's OOPostPaymentQueryService calls it for 004's payments).</summary>
+        [ServiceContract(Name = "IPostPaymentActivity", Namespace = "http://tempuri.org/")]
+        public interface IPostPaymentActivity
+        {
+            [OperationContract]
+            DateTime getBadCheckDateByAccountNo(int accountNo);
+        }
+
         private readonly RoutingHosts hosts;
 
         public PermitUicServiceTests(RoutingHosts hosts) { this.hosts = hosts; }
@@ -78,6 +86,29 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.False(byProvider[880002]);
             Assert.Equal(3, client.getNoOfIdenticalPermit(new System.Collections.Generic.List<int> { 880001 })[880001]);
             Assert.Null(client.getSupplementByInvoiceNo(880009));
+        }
+
+        [Fact]
+        public void ThePaymentReadsTheAccountsLastBadCheckDate()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, BAD_CHECK_LAST_DT) VALUES (4500001, 1, 4500001, '2030-01-05'), (4500001, 2, 4500001, '2031-02-14'), (4500002, 1, 4500002, NULL)");
+            IPostPaymentActivity client = new ChannelFactory<IPostPaymentActivity>(new BasicHttpBinding(), new EndpointAddress(hosts.PermitUicUrl("/WebServices/PostPaymentActivity.svc"))).CreateChannel();
+
+            Assert.Equal(new DateTime(2031, 2, 14), client.getBadCheckDateByAccountNo(4500001));
+            Assert.Equal(DateTime.MinValue, client.getBadCheckDateByAccountNo(4500002));
+        }
+
+        [Fact]
+        public void TheAccountsCurrentServiceProviders()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_SRVC_PROVIDER (ACCOUNT_NBR, UID, SRVC_PRVDR_ID, PWR_OF_ATTORNEY_F, SPROVIDER_EFF_DT, SPROVIDER_EXP_DT) " +
+                      "VALUES (4600001, 1, 7700, 'N', '2030-01-01', NULL), (4600001, 2, 7700, 'Y', '2031-01-01', NULL), (4600001, 1, 7701, 'N', '2030-01-01', '2030-12-31')");
+            var client = new OOServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/OOService.svc")));
+
+            McsPermitSrvcProviderDto provider = Assert.Single(client.getMcsPermitSrvcProviderDtosByAccountNbr(4600001));
+            Assert.Equal(7700, provider.SrvcPrvdrId);
+            Assert.Equal("Y", provider.PwrOfAttorneyF);
+            Assert.Empty(client.getMcsPermitSrvcProviderDtosByAccountNbr(4600002));
         }
     }
 }
