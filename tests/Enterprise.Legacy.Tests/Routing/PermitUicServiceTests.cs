@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.ServiceModel;
 using GenUtil.Dto.OO;
 using GenUtil.Dto.vo;
@@ -109,6 +110,23 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Equal(7700, provider.SrvcPrvdrId);
             Assert.Equal("Y", provider.PwrOfAttorneyF);
             Assert.Empty(client.getMcsPermitSrvcProviderDtosByAccountNbr(4600002));
+        }
+
+        [Fact]
+        public void TheAccountsPermitsAPageAtATimeAsTheCustomerMergeReadsThem()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, EXEMPTION_CODE, LAST_UPD_TS) " +
+                      "VALUES (4700001, 'SN01', 2031, 3, 1, 0, '2031-03-10', 'EX1', '2031-03-01'), (4700001, 'AN01', 2031, 4, 1, 0, '2031-04-01', 'EX2', '2031-03-03'), " +
+                      "(4700001, 'SN01', 2031, 5, 2, 0, '2031-05-01', 'EX3', '2031-03-02')");
+            var client = new OOServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/OOService.svc")));
+            int total = 0, all = 0;
+
+            var firstTwo = client.getPermitDtoListByPermitAccountNbr(4700001, 0, 2, ref total);
+            var upTo500 = client.getPermitDtoListByPermitAccountNbr(4700001, 0, 500, ref all);
+
+            Assert.Equal(3, total);
+            Assert.Equal(new[] { "EX1", "EX3" }, firstTwo.Select(p => p.ExemptionCode).ToArray());
+            Assert.Equal(new[] { "EX1", "EX3", "EX2" }, upTo500.Select(p => p.ExemptionCode).ToArray());
         }
     }
 }
