@@ -29,6 +29,16 @@ namespace Enterprise.Legacy.Tests.Routing
             DateTime getBadCheckDateByAccountNo(int accountNo);
         }
 
+        /// <summary>The RMS agent's view of the service (028's OORMSActivity client, net10, calls it so).</summary>
+        [ServiceContract(Name = "RMSService", Namespace = "http://tempuri.org/")]
+        public interface IRmsService
+        {
+            [OperationContract]
+            ODSupplementDto getSupplemetDetailsByInvoiceNbr(int InvoiceNbr);
+            [OperationContract]
+            System.Collections.Generic.List<ODSuppFeeDto> getSupplementFeeList(int accountNumber, string permitCd, short permitCcyy, int seqNbr, short supNbr, short permitMm);
+        }
+
         private readonly RoutingHosts hosts;
 
         public PermitUicServiceTests(RoutingHosts hosts) { this.hosts = hosts; }
@@ -127,6 +137,23 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Equal(3, total);
             Assert.Equal(new[] { "EX1", "EX3" }, firstTwo.Select(p => p.ExemptionCode).ToArray());
             Assert.Equal(new[] { "EX1", "EX3", "EX2" }, upTo500.Select(p => p.ExemptionCode).ToArray());
+        }
+
+        [Fact]
+        public void TheRmsAgentReadsTheInvoicesSupplementAndItsFees()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, INVOICE_NBR, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) " +
+                      "VALUES (4800001, 'SN01', 2031, 3, 1, 0, 890001, 'SN31000003', 'HQ', 'CLERK'); " +
+                      "INSERT INTO coo.MCS_PERMIT_ODOW_SUP_FEE (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, ADM_FEE_TYPE, ADM_FEE_M, GL_CD) " +
+                      "VALUES (4800001, 'SN01', 2031, 3, 1, 0, 'NPF', 45.00, 'GL1'), (4800001, 'SN01', 2031, 3, 1, 0, 'ESC', 10.00, 'GL2'), (4800001, 'SN01', 2031, 3, 1, 1, 'NPF', 99.00, 'GL1')");
+            IRmsService client = new ChannelFactory<IRmsService>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/RMSService.svc"))).CreateChannel();
+
+            ODSupplementDto supplement = client.getSupplemetDetailsByInvoiceNbr(890001);
+            var fees = client.getSupplementFeeList(4800001, "SN01", 2031, 1, 0, 3);
+
+            Assert.Equal("SN31000003", supplement.PermitNbr);
+            Assert.Equal(new[] { "ESC 10.00", "NPF 45.00" }, fees.Select(f => f.Adm_FeeType + " " + f.Adm_FeeAmount.ToString("0.00")).OrderBy(f => f).ToArray());
+            Assert.Empty(client.getSupplementFeeList(4800001, "SN01", 2031, 1, 2, 3));
         }
     }
 }
