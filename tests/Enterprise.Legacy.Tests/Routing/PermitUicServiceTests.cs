@@ -155,5 +155,20 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Equal(new[] { "ESC 10.00", "NPF 45.00" }, fees.Select(f => f.Adm_FeeType + " " + f.Adm_FeeAmount.ToString("0.00")).OrderBy(f => f).ToArray());
             Assert.Empty(client.getSupplementFeeList(4800001, "SN01", 2031, 1, 2, 3));
         }
+
+        [Fact]
+        public void ThePaymentReportReadsTheSupplementsOfAFinancialTransaction()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, FINANCIAL_TRANS, INVOICE_NBR, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) " +
+                      "VALUES (4900001, 'SN01', 2031, 3, 1, 0, 990001, 891001, 'SN31000004', 'HQ', 'CLERK'), (4900002, 'AN01', 2031, 4, 1, 0, 990001, 891002, 'AN31000005', 'HQ', 'CLERK'), " +
+                      "(4900003, 'SN01', 2031, 4, 1, 0, 990002, 891003, 'SN31000006', 'HQ', 'CLERK')");
+            var client = new OOServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/OOService.svc")));
+
+            var supplements = client.getSupplementDtosByFinancialTrans(990001);
+
+            Assert.Equal(new[] { "AN31000005", "SN31000004" }, supplements.Select(d => d.PermitNbr).OrderBy(n => n).ToArray());
+            Assert.Equal(891003, Assert.Single(client.getSupplementDtosByFinancialTrans(990002)).InvoiceNbr);
+            Assert.Empty(client.getSupplementDtosByFinancialTrans(990003));
+        }
     }
 }
