@@ -46,5 +46,31 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 new XElement(Tempuri + "ToAdd", "D"), new XElement(Tempuri + "No", 1));
             Assert.Equal(Soap + "Fault", refused.Name);
         }
+
+        [Fact]
+        public void TheExpiredPermitBatchExpiresTheIssuedPermitsEndedBeforeItsDate()
+        {
+            // Two issued permits: one ended yesterday, one ends next month.
+            foreach (var permit in new[] { new { Can = 7401, Nbr = "AN26000401", Exp = System.DateTime.Today.AddDays(-1) },
+                                           new { Can = 7402, Nbr = "AN26000402", Exp = System.DateTime.Today.AddMonths(1) } })
+            {
+                site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'BATCH HAULING', GETDATE(), 'TEST')", "@c", permit.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, '2026-01-01', @e, 'I')", "@c", permit.Can, "@e", permit.Exp);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR, APPLICATION_NBR) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'NPF', @n, @c)", "@c", permit.Can, "@n", permit.Nbr);
+            }
+            var response = Call("WebServices/BatchProcesses.asmx", "executeExpiredPermitBatch",
+                new XElement(Tempuri + "processDate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"), new XElement(Tempuri + "operationCode", "U"));
+            var result = response.Element(Tempuri + "executeExpiredPermitBatchResult");
+            Assert.Equal("true", result.Element(Tempuri + "SuccessFlag").Value);
+            Assert.True(int.Parse(result.Element(Tempuri + "SuccessRecords").Value) >= 1);
+            Assert.Equal("E", site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7401"));
+            Assert.Equal("I", site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7402"));
+            // The run is logged (code EXP: EXPIRY_PERMIT; its run completed) with the expired permit named in its details.
+            Assert.Equal("", Call("WebServices/BatchProcesses.asmx", "getSelectedBatchProcessStatus",
+                new XElement(Tempuri + "batchCd", "EXP"), new XElement(Tempuri + "processStat", "P")).Value);
+            Assert.True(System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = 'Expired permit AN26000401 of account 7401'")) > 0);
+        }
     }
 }
