@@ -120,7 +120,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
         /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
         /// </summary>
-        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0, string role = null)
+        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0, string role = null, string permitMenu = null)
         {
             var context = new global::GenUtil.Util.SessionContext();
             context.UserId = userId;
@@ -129,6 +129,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             context.OfficeId = "HQ";
             context.UserLanguagePref = "E";
             if (irpFunction != null) context.IrpFunction = irpFunction;
+            context.PermitMenu = permitMenu; // the permit menu 004's sign-in builds from the role's O/O menus (loadMenu): the pop-up pages it lists open
             context.tokenValidfromTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
             context.tokenValidToTime = global::GenUtil.Util.AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
             if (timeFormat != null) // the times as another application writes them
@@ -147,8 +148,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public HttpWebResponse PostBack(string path, Visit visit, string page, params string[] nameValues)
         {
             var form = new StringBuilder();
+            var given = new HashSet<string>();
+            for (int i = 0; i < nameValues.Length; i += 2) given.Add(nameValues[i]);
             foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page,
                 "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                if (!given.Contains(m.Groups[1].Value)) // a hidden field given (__EVENTTARGET of a link or a list) is sent once
                 form.Append(Uri.EscapeDataString(m.Groups[1].Value) + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
             for (int i = 0; i < nameValues.Length; i += 2)
                 form.Append(Uri.EscapeDataString(nameValues[i]) + "=" + Uri.EscapeDataString(nameValues[i + 1]) + "&");
