@@ -324,10 +324,11 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_USER_ACTIVITY__USER_ACTIVITY_UID AS BIGINT START WITH 1 INCREMENT BY 1;
 GO
 
--- Rows: the head office (OFF_TYPE F, the offices the reports' location lists take: getCdLocationDtoList("F")), the office of external users (Config.xml WebUserLocation) and an office that issues permits
+-- Rows: the head office (OFF_TYPE I, an internal office: 019's office lists and reports keep types I/B(/W/O); getCdLocationDtoList's type plays no part,
+-- every office comes back), the office of external users (Config.xml WebUserLocation) and an office that issues permits
 -- (OFF_TYPE P, the permit issue locations a user is given).
 INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('HQ',  'HEAD OFFICE', 'F', NULL, 'Y', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('HQ',  'HEAD OFFICE', 'I', NULL, 'Y', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('WEB', 'WEB',         'W', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('PIO', 'PERMIT ISSUE OFFICE', 'P', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO

@@ -33,10 +33,6 @@ namespace Enterprise.Tests.IRPMvc
         public void The_daily_ledger_of_todays_payments_lists_the_paid_supplement_with_its_fees()
         {
             IrpSite.User user = PaymentTests.PaidInCash(program, out int invoice);
-            // The ledger keeps the payments of internal, branch and web offices (OFF_TYPE I, B, W); the scripts make the head
-            // office H, a type no code names.
-            program.Execute("UPDATE dbo.CD_LOCATION SET OFF_TYPE = 'I' WHERE LOC_ID = 'HQ'");
-
             user.Menu("LEDGER REPORT");
             user.Press("PrintReport", ("ReportType", "D"), ("ServiceLocation", "HQ"), ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("ElecDelType", "D"));
             Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
