@@ -374,6 +374,7 @@ namespace Enterprise.Tests.IRPMvc
             HttpResponseMessage taken = ask("&Username=ADMIN&Password.Value=" + Uri.EscapeDataString("Admin#2000"));
             Assert.Equal("{\"root\":\"SUCCESS\"}", taken.Content.ReadAsStringAsync().Result);
             Assert.Contains("T0001", Convert.ToString(program.Scalar("SELECT XML_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // the request logged
+            Assert.Equal("DOJ/HQ", Convert.ToString(program.Scalar("SELECT LAST_UPD_USERID + '/' + OFFICE_ID FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // under the settings' user and office
             // The answer, written to the log row by the lookup's own thread (the data layer upper-cases text): the vehicle of that VIN, its make, weight and owner.
             string answer = "";
             for (int i = 0; i < 60 && answer == ""; i++)
@@ -385,6 +386,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("<J:VEHICLEMAKECODE>FRHT</J:VEHICLEMAKECODE>", answer);
             Assert.Contains("<J:VEHICLEREGISTRATIONGROSSWEIGHTMEASURE>80000</J:VEHICLEREGISTRATIONGROSSWEIGHTMEASURE>", answer);
             Assert.Contains("<J:PERSONFULLNAME>ACME TRUCKING</J:PERSONFULLNAME>", answer);
+            Assert.Contains("T601", answer);   // the title number given on the vehicle page (VehicleTests.tractor)
             Assert.DoesNotContain("<RETURNCODE>", answer);   // neither No Hit nor Too Many records
             Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
             Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);

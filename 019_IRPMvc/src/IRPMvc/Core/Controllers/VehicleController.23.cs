@@ -378,7 +378,7 @@ namespace IRPMvc.Core.Controllers
             // Only the text before the first hyphen is kept, so "AB-Text" stores "AB". Text
             // without a hyphen is stored whole.
             registrantDto.TitleJur = vehicleDetailsVM.VehDtlTitleJurisdiction.Split("-")[0];
-            registrantDto.TitleNo = StringUtil.isBlank(vehicleDetailsVM.PermitNo1) ? string.Empty : StringUtil.trimToEmpty(vehicleDetailsVM.PermitNo1).ToUpper();
+            registrantDto.TitleNo = StringUtil.isBlank(vehicleDetailsVM.VehDtlTitleNo) ? string.Empty : StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlTitleNo).ToUpper();
             registrantDto.setTmpAuthEffDt(DateTime.MinValue);
             registrantDto.setTmpAuthExpDt(DateTime.MinValue);
             registrantDto.UnitNo = StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlUnitNo).ToUpper();
