@@ -348,6 +348,24 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_reporting_service_panel_lists_the_service_providers_and_fills_in_the_one_chosen()
+        {
+            // A service provider (client type S) with its business name and physical address.
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500007, 1, 'F', 444555007, 1500007, 5007, 'A', 'S', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500007, 1, 'SUMMIT PERMIT SERVICES', 'SUMMIT', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500007, 11, 'P', '9 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');");
+            IrpSite.User user = program.SignIn();
+
+            Assert.Contains("500007-SUMMIT PERMIT SERVICES", user.Get("/IRP/PVReportingService/ProcessRequest/PVReportingService"));
+            string chosen = user.Get("/IRP/PVReportingService/fillPanelWithDetails?customerId=500007");
+            Assert.Contains("SUMMIT PERMIT SERVICES", chosen);
+            Assert.Contains("9 MAIN ST", chosen);
+            Assert.Contains("COLUMBUS", chosen);
+            // A carrier is no service provider: nothing to fill in.
+            Assert.Equal("null", user.Get("/IRP/PVReportingService/fillPanelWithDetails?customerId=500001"));
+        }
+
+        [Fact]
         public void A_CJIN_inquiry_by_VIN_with_the_callers_user_name_token_is_answered_with_the_vehicle_and_one_without_or_with_a_bad_password_is_refused()
         {
             // A new customer's fleet with a tractor, billed (BillingTests' distance and weight group, the tractor saved, the documents satisfied).
