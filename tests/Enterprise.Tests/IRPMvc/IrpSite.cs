@@ -82,6 +82,9 @@ namespace Enterprise.Tests.IRPMvc
             return file;
         }
 
+        /// <summary>019's settings file as started here (read over its Config.xml, key by key, and read again when written).</summary>
+        internal string IrpConfig => Path.Combine(root, "019_IRPMvc.xml");
+
         public string ConnectionString => "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
 
         public object Scalar(string query)

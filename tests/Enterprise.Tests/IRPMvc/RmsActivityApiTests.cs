@@ -1,6 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -31,7 +32,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void The_agent_gets_the_supplement_of_a_paid_invoice_and_its_fleet_and_nothing_for_an_unknown_invoice()
+        public void The_agent_gets_the_supplement_of_a_paid_invoice_and_books_the_days_payment_with_its_IRP_fees()
         {
             PaymentTests.PaidInCash(program, out int invoice);
 
@@ -47,6 +48,26 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(500001, fleet.GetProperty("AccountNbr").GetInt32());
 
             Assert.Equal(System.Net.HttpStatusCode.NoContent, Ask("/API/IRPRMSActivity/getSupplementFromInvoiceNbr?invoiceNbr=999999").StatusCode);
+
+            // The agent's run of the day's payments (RMSAgent's API): 028 asks 019's RMS activity API at InternalUrlForRestApi +
+            // IRPPath, 019's own address in README's settings; the site here points InternalUrlForRestApi at 004, so these three
+            // keys are put back in README's form with this site's ports.
+            string xml = System.IO.File.ReadAllText(program.IrpConfig);
+            xml = Regex.Replace(xml, "key=\"InternalUrlForRestApi\" value=\"[^\"]*\"", "key=\"InternalUrlForRestApi\" value=\"http://localhost\"");
+            xml = Regex.Replace(xml, "key=\"EntPath\" value=\"[^\"]*\"", "key=\"EntPath\" value=\":" + program.WebPort + "/Enterprise\"");
+            xml = Regex.Replace(xml, "key=\"IRPPath\" value=\"[^\"]*\"", "key=\"IRPPath\" value=\":" + program.IrpPort + "/IRP\"");
+            System.IO.File.WriteAllText(program.IrpConfig, xml);
+            program.Execute("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
+            JsonElement booked = JsonDocument.Parse(Ask("/API/RMSAgent/doRMSActivityForSupplementPayments?PaymentDate=" + IrpSite.Today + "&Mode=SUPPLEMENT&SacnNo=0&CartId=0").Content.ReadAsStringAsync().Result).RootElement;
+
+            // The day's one paid cart booked: its cash (659.00) debited, the IRP fees the agent took from 019 credited (the
+            // jurisdictions' 420.00 and 228.00, the administration fee 11.00).
+            Assert.Equal(1, booked.GetProperty("RmsBatchResponse").GetProperty("SuccessRecords").GetInt32());
+            Assert.Equal("PROCESSED", program.Scalar("SELECT STATUS FROM dbo.MCS_RMS_BATCH WHERE REQUEST_TYPE = 'SUPPLEMENT'"));
+            string entries = "SELECT SUM(TRANSACTION_AMT) FROM dbo.ACCOUNTING_ENTRY WHERE ";
+            Assert.Equal(659.00m, program.Scalar(entries + "DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0017'"));
+            Assert.Equal(648.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0029'"));
+            Assert.Equal(11.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND TRANSACTION_AMT = 11.00"));
         }
     }
 }
