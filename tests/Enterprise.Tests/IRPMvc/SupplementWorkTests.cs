@@ -76,6 +76,28 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);  // the new registrant's supplement stands at its distance step
             Assert.Contains("value=\"500012\"", user.Page);
         }
+
+        [Fact]
+        public void The_work_in_progress_lists_the_open_supplements_found_and_resumes_the_one_picked()
+        {
+            accountWithFleet(500015);
+            IrpProgram.User user = accountWithFleet(500016);
+            user.Get("/IRP/General/ProcessRequest/Default");
+            user.Menu("WIP");
+            user.Press("PROCEED", ("AccountNo", ""), ("FleetNo", "1"));           // every account's fleet 001: more than one open supplement
+            Assert.EndsWith("/IRP/WIP/ProcessRequest/WIP", user.Address);
+
+            JObject grid = JObject.Parse(user.Grid("/IRP/WIP/getGvWIPList", ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,CMV_FL_TYPE,SUP_TYPE_IND,SUP_STAT_IND"),
+                ("AccountNo", ""), ("FleetNo", "1"), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", ""), ("CMVFleetType", ""), ("SupplementType", ""), ("SupplementStatus", "")));
+            var rows = grid["aaData"].Select(r => r.ToObject<string[]>()).ToList();
+            Assert.Contains(rows, r => r[1] == "500015");
+            string[] row = rows.Single(r => r[1] == "500016");
+            Assert.Equal(new[] { "001", "0", "AAC", "O - OPEN" }, new[] { row[2], row[5], row[7], row[8] });
+
+            user.Press("GRID_SELECT", ("grid_argument", row[9]));
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
+            Assert.Contains("value=\"500016\"", user.Page);
+        }
     
         /// <summary>The account's open supplement picked in the update effective date search (its grid's Select) and given the date.</summary>
         private static void newEffectiveDate(IrpProgram.User user, int can, DateTime date)

@@ -822,7 +822,7 @@ namespace IRPMvc.Core.Controllers
             string suppStatus = string.Empty;
             if (mdlWip.grid_argument != null)
             {
-                string decryptedString = _serviceUtil.getCelticDecryptionForUrl(mdlWip.grid_argument);
+                string decryptedString = _serviceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(mdlWip.grid_argument));
                 string[] values = decryptedString.Split(GridUtil.SEPERATOR_HASH);
                 if (values.Count() != 0)
                 {
