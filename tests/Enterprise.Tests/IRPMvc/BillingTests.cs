@@ -77,5 +77,43 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("is outstanding.", user.Text);   // IRPFLT90, the form's label (lblForm1) is not among the texts
             Assert.DoesNotContain("Plate Transfer Fee", user.Text);
         }
+        private static readonly object billed = new object();
+
+        /// <summary>Customer 500031's new fleet (OH 60,000, IN 40,000) with a tractor, billed (the invoiced supplement), once.</summary>
+        private IrpSite.User billedTractor()
+        {
+            lock (billed)
+            {
+                if (Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT WHERE CAN = 500031")) > 0) return program.SignIn();
+                program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, USDOT_NBR, PARENT_RIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, REG_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) "
+                    + "VALUES (500031, 1, 'F', 123500031, 1500031, 5031, 'A', 'B', 'ENT', 'B', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                    + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500031, 1, 'CARRIER 500031', 'C500031', '2026-01-01', 'TEST');"
+                    + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                    + "(500031, 311, 'P', '1 MAIN ST', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST'), (500031, 312, 'M', 'PO BOX 10', 'COLUMBUS', 'OH', '43215', 'US', '2026-01-01', 'TEST');");
+                IrpSite.User user = onBilling(500031);
+                user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+                user.Press("BTN_DONE");
+                user.Press("Proceed", VehicleTests.tractor("2HSCNAPR57C405678", "101"));
+                user.Press("PROCEED");
+                user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+                user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+                return user;
+            }
+        }
+
+        [Fact]
+        public void The_jurisdiction_fee_inquiry_shows_the_billed_tractors_fees_by_jurisdiction()
+        {
+            IrpSite.User user = billedTractor();
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500031 AND SUP_NBR = 0").ToString();
+
+            user.Menu("JURISDICTION FEE INQUIRY");
+            user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "1"), ("FleetExpYear", year), ("SupplementNo", "0"));
+            Assert.Contains("OH $420.00 $0.00 $420.00 $0.00 IN $228.00 $0.00 $228.00 $0.00 $648.00", user.Text);   // by distance (60/40) of the tractor's rates
+            Assert.Contains("$11.00", user.Text);                                                                  // the supplement's administration fee
+
+            user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "2"), ("FleetExpYear", year), ("SupplementNo", "0"));   // a fleet it has not
+            Assert.Contains("No vehicle fees are found for the search values given.", user.Text);
+        }
     }
 }
