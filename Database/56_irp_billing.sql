@@ -987,3 +987,105 @@ CREATE TABLE dbo.MCS_DENIAL_FEE_DETAIL (
     WORKSTATION_ID varchar(255) NULL
 );
 GO
+
+-- The fee engine's hand log (008 Processor logs each vehicle's calculation step when feecalc-config's hand-calc-enabled
+-- is set; 019's HAND CALCULATION reads it back): one row per vehicle of the step's list and entry of the step (the key,
+-- its value, the entry's sequence and record type, '|'-joined in the same order by logHandcalc).
+CREATE TABLE dbo.MCS_IR_HAND_CALC_LOG (
+    QUERY_ID varchar(30) NULL,
+    ACCOUNT_NBR int NULL,
+    FL_NBR smallint NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    SUP_NBR smallint NULL,
+    STEP_NBR smallint NULL,
+    JUR varchar(10) NULL,
+    VEH_ID varchar(30) NULL,
+    SEQ_NBR int NULL,
+    TYPE_NAME varchar(255) NULL,
+    TYPE_VALUE varchar(4000) NULL,
+    RECORD_TYPE varchar(255) NULL,
+    LAST_UPD_TS datetime NULL
+);
+GO
+
+-- logHandcalc: the step's entries for each vehicle of the list; a new calculation of the supplement's vehicle and
+-- jurisdiction replaces the rows of the same step.
+CREATE PROCEDURE dbo.INSERTHANDCALC
+    @queryId varchar(30), @carrAcctNum int, @fltNbr smallint, @fleetExpCCYY smallint, @fleetExpMM smallint, @supNbr smallint,
+    @step smallint, @juris varchar(10), @in_vinlist varchar(4000), @in_typenamelist varchar(max), @in_tylevaluelist varchar(max),
+    @in_sequencelist varchar(max), @in_descriptionlist varchar(max), @OUT_SQLCODE smallint OUTPUT
+AS
+BEGIN
+    DECLARE @vehicles varchar(4000) = @in_vinlist + '|';
+    DECLARE @at int = CHARINDEX('|', @vehicles);
+    DECLARE @vehicle varchar(30), @names varchar(max), @values varchar(max), @sequences varchar(max), @types varchar(max),
+            @n int, @v int, @s int, @t int;
+    WHILE @at > 0
+    BEGIN
+        IF @at > 1
+        BEGIN
+            SET @vehicle = SUBSTRING(@vehicles, 1, @at - 1);
+            DELETE FROM dbo.MCS_IR_HAND_CALC_LOG
+            WHERE ACCOUNT_NBR = @carrAcctNum AND FL_NBR = @fltNbr AND FL_EXP_CCYY = @fleetExpCCYY AND FL_EXP_MM = @fleetExpMM
+              AND SUP_NBR = @supNbr AND JUR = @juris AND VEH_ID = @vehicle AND STEP_NBR = @step;
+            SET @names = @in_typenamelist;
+            SET @values = @in_tylevaluelist;
+            SET @sequences = @in_sequencelist;
+            SET @types = @in_descriptionlist;
+            SET @n = CHARINDEX('|', @names);
+            SET @v = CHARINDEX('|', @values);
+            SET @s = CHARINDEX('|', @sequences);
+            SET @t = CHARINDEX('|', @types);
+            WHILE @n > 0
+            BEGIN
+                INSERT INTO dbo.MCS_IR_HAND_CALC_LOG (QUERY_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, STEP_NBR, JUR, VEH_ID,
+                                                      SEQ_NBR, TYPE_NAME, TYPE_VALUE, RECORD_TYPE, LAST_UPD_TS)
+                VALUES (@queryId, @carrAcctNum, @fltNbr, @fleetExpCCYY, @fleetExpMM, @supNbr, @step, @juris, @vehicle,
+                        CAST(SUBSTRING(@sequences, 1, @s - 1) AS int), SUBSTRING(@names, 1, @n - 1), SUBSTRING(@values, 1, @v - 1),
+                        SUBSTRING(@types, 1, @t - 1), GETDATE());
+                SET @names = SUBSTRING(@names, @n + 1, LEN(@names));
+                SET @values = SUBSTRING(@values, @v + 1, LEN(@values) + 1);
+                SET @sequences = SUBSTRING(@sequences, @s + 1, LEN(@sequences));
+                SET @types = SUBSTRING(@types, @t + 1, LEN(@types));
+                SET @n = CHARINDEX('|', @names);
+                SET @v = CHARINDEX('|', @values);
+                SET @s = CHARINDEX('|', @sequences);
+                SET @t = CHARINDEX('|', @types);
+            END
+        END
+        SET @vehicles = SUBSTRING(@vehicles, @at + 1, 4000);
+        SET @at = CHARINDEX('|', @vehicles);
+    END
+    SET @OUT_SQLCODE = 0;
+END
+GO
+
+-- getHandCalcJurisVinInfo: the jurisdictions and vehicles the supplement's hand log holds (VIN_I: the vehicle's id, which
+-- getVinMapping turns into its VIN).
+CREATE PROCEDURE dbo.GETHNDCLCJVINFO
+    @carrierAcctNbr int, @fltNbr int, @fltExpCCYY int, @fltExpMM int, @supNbr int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT DISTINCT JUR AS JURIS, VEH_ID AS VIN_I
+    FROM dbo.MCS_IR_HAND_CALC_LOG
+    WHERE ACCOUNT_NBR = @carrierAcctNbr AND FL_NBR = @fltNbr AND FL_EXP_CCYY = @fltExpCCYY AND FL_EXP_MM = @fltExpMM AND SUP_NBR = @supNbr
+    ORDER BY JUR, VEH_ID;
+END
+GO
+
+-- getHandCalcLogRecords: one jurisdiction's and vehicle's entries (sequence, key, value, record type), in step order.
+CREATE PROCEDURE dbo.GETHANDCALC_INFO
+    @carrierAcctNbr int, @fltNbr int, @fltExpCCYY int, @fltExpMM int, @supNbr int, @in_juris varchar(10), @in_vin_i varchar(30),
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT SEQ_NBR, TYPE_NAME, TYPE_VALUE, RECORD_TYPE
+    FROM dbo.MCS_IR_HAND_CALC_LOG
+    WHERE ACCOUNT_NBR = @carrierAcctNbr AND FL_NBR = @fltNbr AND FL_EXP_CCYY = @fltExpCCYY AND FL_EXP_MM = @fltExpMM AND SUP_NBR = @supNbr
+      AND JUR = @in_juris AND VEH_ID = @in_vin_i
+    ORDER BY STEP_NBR, SEQ_NBR;
+END
+GO

@@ -115,5 +115,27 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "2"), ("FleetExpYear", year), ("SupplementNo", "0"));   // a fleet it has not
             Assert.Contains("No vehicle fees are found for the search values given.", user.Text);
         }
+
+        [Fact]
+        public void The_hand_calculation_shows_the_fee_engines_log_of_the_billed_tractor()
+        {
+            IrpSite.User user = billedTractor();
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500031 AND SUP_NBR = 0").ToString();
+            string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500031 AND SUP_NBR = 0").ToString();
+
+            user.Menu("HAND CALCULATION");
+            user.Press("OnClickBtnProceed", ("AccountNo", "500031"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month), ("SupplementNo", "0"));
+            Assert.Contains(">2HSCNAPR57C405678</option>", user.Page);                   // the billed vehicle to pick
+
+            user.Press("OnClickBtnProceed");                                                  // the vehicle picked: its calculation by jurisdiction
+            Assert.EndsWith("/IRP/HandCalc/ProcessRequest/HandCalcNew", user.Address);
+            Assert.Contains("Vin # 2HSCNAPR57C405678", user.Text);
+            Assert.Contains("NEW_FEE_COMPUTE 216+12=228", user.Text);                            // IN: 540 x 40% and the improvement fee 30 x 40%
+            Assert.Contains("NEW_FEE_COMPUTE 700*(60/100) NEW_FEE_BEFORE_ROUND 420", user.Text);  // OH: 700 x 60%
+
+            user.Post("/IRP/HandCalc/ProcessRequest/HandCalcNew", ("AccountNo", "500031"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month),
+                ("SupplementNo", "0"), ("SelectedVehicle", ""), ("form_button_Name", "OnClickBtnProceed"));   // no vehicle picked
+            Assert.Contains("Vehicle is required.", user.Text);
+        }
     }
 }
