@@ -42,8 +42,34 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
+        /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number.</summary>
+        private int billedAndPaidInCash(IrpSite.User user, int can, string name, int sup)
+        {
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
+            string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
+            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
+            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
+            user.Press("Proceed");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
+            return invoice;
+        }
+
         [Fact]
-        public void A_paid_fleets_vehicle_is_found_on_its_delete_vehicle_supplement()
+        public void A_paid_fleets_vehicle_is_deleted_on_its_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500021, "1XKAD49X0CJ302101", "DELETE VEHICLE");
             Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));   // the supplement opened
@@ -70,6 +96,16 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("1XKAD49X0CJ302101", user.Text);
             user.Press("Proceed");
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
+            Assert.Contains("The vehicles are deleted on the supplement.", user.Text);
+
+            // The deletion billed (no fee: 0.00) and its invoice paid in cash at the cart: the supplement is completed (no credentials for a deletion).
+            int invoice = billedAndPaidInCash(user, 500021, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(0m, program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Equal(new[] { "[I] The supplement is completed." }, user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));
+            Assert.Equal(DateTime.Today, program.Scalar("SELECT DELETE_DT FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));   // the vehicle's row: deleted today
         }
             [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement()
