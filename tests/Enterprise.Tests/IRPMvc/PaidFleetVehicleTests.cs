@@ -108,7 +108,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(DateTime.Today, program.Scalar("SELECT DELETE_DT FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));   // the vehicle's row: deleted today
         }
             [Fact]
-        public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement()
+        public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
@@ -121,6 +121,18 @@ namespace Enterprise.Tests.IRPMvc
                 ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
             Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
             Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
+
+            // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
+            // registration on it issued today; its credential is not assigned (a new plate: nothing hands out plates in this version).
+            int invoice = billedAndPaidInCash(user, 500022, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(11m, program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));
+            const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500022 AND VS.SUP_NBR = 1";
+            Assert.Equal("ACT", program.Scalar("SELECT R.REG_STATUS_CD" + registration));
+            Assert.Equal(DateTime.Today, program.Scalar("SELECT R.REG_ISSUE_DT" + registration));
         }
     }
 }
