@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 33: the supplements on a paid fleet's vehicles (DELETE VEHICLE, REPLACE TAG). The fleet is paid as PaymentTests
+    /// Issue 33: the supplements on a paid fleet's vehicles (DELETE VEHICLE, REPLACE TAG) and its renewal (RENEWAL). The fleet is paid as PaymentTests
     /// pays it (a tractor billed, its invoice paid in cash at 004's cart), for a customer of its own.
     /// </summary>
     [Collection("IRP site")]
@@ -133,6 +133,14 @@ namespace Enterprise.Tests.IRPMvc
             const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500022 AND VS.SUP_NBR = 1";
             Assert.Equal("ACT", program.Scalar("SELECT R.REG_STATUS_CD" + registration));
             Assert.Equal(DateTime.Today, program.Scalar("SELECT R.REG_ISSUE_DT" + registration));
+        }
+
+        [Fact]
+        public void A_fleet_not_near_its_expiry_is_refused_its_renewal()
+        {
+            IrpSite.User user = onPaidFleet(500023, "1XKAD49X0CJ302133", "RENEWAL");   // the fleet paid today, expiring in about a year
+            Assert.Contains("A fleet may be renewed only within 60 days of its expiry.", user.Text);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500023 AND SUP_NBR > 0")));   // no renewal supplement opened
         }
     }
 }
