@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 33: the supplements on a paid fleet's vehicles (DELETE VEHICLE, REPLACE TAG). The fleet is paid as PaymentTests
+    /// Issue 33: the supplements on a paid fleet's vehicles (DELETE VEHICLE, REPLACE TAG) and its renewal (RENEWAL). The fleet is paid as PaymentTests
     /// pays it (a tractor billed, its invoice paid in cash at 004's cart), for a customer of its own.
     /// </summary>
     [Collection("IRP site")]
@@ -42,8 +42,34 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
+        /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number.</summary>
+        private int billedAndPaidInCash(IrpSite.User user, int can, string name, int sup)
+        {
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
+            string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
+            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
+            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
+            user.Press("Proceed");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
+            return invoice;
+        }
+
         [Fact]
-        public void A_paid_fleets_vehicle_is_found_on_its_delete_vehicle_supplement()
+        public void A_paid_fleets_vehicle_is_deleted_on_its_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500021, "1XKAD49X0CJ302101", "DELETE VEHICLE");
             Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));   // the supplement opened
@@ -70,9 +96,19 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("1XKAD49X0CJ302101", user.Text);
             user.Press("Proceed");
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
+            Assert.Contains("The vehicles are deleted on the supplement.", user.Text);
+
+            // The deletion billed (no fee: 0.00) and its invoice paid in cash at the cart: the supplement is completed (no credentials for a deletion).
+            int invoice = billedAndPaidInCash(user, 500021, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(0m, program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Equal(new[] { "[I] The supplement is completed." }, user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));
+            Assert.Equal(DateTime.Today, program.Scalar("SELECT DELETE_DT FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));   // the vehicle's row: deleted today
         }
             [Fact]
-        public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement()
+        public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
@@ -85,6 +121,26 @@ namespace Enterprise.Tests.IRPMvc
                 ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
             Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
             Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
+
+            // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
+            // registration on it issued today; its credential is not assigned (a new plate: nothing hands out plates in this version).
+            int invoice = billedAndPaidInCash(user, 500022, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(11m, program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));
+            const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500022 AND VS.SUP_NBR = 1";
+            Assert.Equal("ACT", program.Scalar("SELECT R.REG_STATUS_CD" + registration));
+            Assert.Equal(DateTime.Today, program.Scalar("SELECT R.REG_ISSUE_DT" + registration));
+        }
+
+        [Fact]
+        public void A_fleet_not_near_its_expiry_is_refused_its_renewal()
+        {
+            IrpSite.User user = onPaidFleet(500023, "1XKAD49X0CJ302133", "RENEWAL");   // the fleet paid today, expiring in about a year
+            Assert.Contains("A fleet may be renewed only within 60 days of its expiry.", user.Text);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500023 AND SUP_NBR > 0")));   // no renewal supplement opened
         }
     }
 }
