@@ -213,8 +213,8 @@ namespace Utility.Standard.Util
         {
             public const string CONVERT_VEHICLE_FLEETTOFLEET = "CONVERT_VEHICLE_FLEETTOFLEET";
             public const string CONVERT_VEHICLE_NONPOOL_TO_FLEET = "CONVERT_VEHICLE_NONPOOL_TO_FLEET";
-            public const string ERR_VEH_ADD = "ERR_VEH_ADD";
-            public const string UNDO_ERROR_CORRECTION = "UNDO_ERROR_CORRECTION";
+            public const string ERR_VEH_ADD = "EOD";
+            public const string UNDO_ERROR_CORRECTION = "EOU";
         }
         public static partial class IrpCoderef
         {
