@@ -301,6 +301,8 @@ CREATE TABLE dbo.MCS_IR_COR_FL (
     INS_POLCY_NBR varchar(255) NULL,
     OLD_ACCOUNT_NBR bigint NULL,
     OLD_FLT_NBR smallint NULL,
+    OLD_FL_NBR smallint NULL,          -- CorrectionFleetDaoSql inserts OLD_FLT_NBR, reads and updates OLD_FL_NBR
+    ACTUAL_MLG_VERIFIED_F varchar(10) NULL,   -- as MCS_IR_FL's; CorrectionFleetDaoSql reads it
     LAST_UPD_TS datetime NULL,
     LAST_UPD_USERID varchar(255) NULL,
     FIRST_OPERATION_DT datetime NULL,
@@ -1627,5 +1629,30 @@ CREATE TABLE dbo.MCS_NOTIFICATION_DETAILS (
     WORKSTATION_ID    varchar(50)  NULL,
     SUPPORT_USERID    varchar(30)  NULL,
     OFFICE_ID         varchar(10)  NULL
+);
+GO
+-- MCS_IR_USDOT_ADDR_CHANGE: a vehicle's changed safety (USDOT) address on a supplement, keyed by account, fleet,
+-- expiry, supplement and USDOT number; columns as UsdotAddrChangeDaoSql reads and writes them, types from
+-- UsdotAddrChangeDto (created by no script; the correction's save reads it for the corrected vehicle).
+CREATE TABLE dbo.MCS_IR_USDOT_ADDR_CHANGE (
+    ACCOUNT_NBR                int NOT NULL,
+    FL_NBR                     smallint NOT NULL,
+    FL_EXP_CCYY                smallint NOT NULL,
+    FL_EXP_MM                  smallint NOT NULL,
+    SUP_NBR                    smallint NOT NULL,
+    USDOT_NBR                  int NOT NULL,
+    ADDR_LINE_1                varchar(255) NULL,
+    ADDR_LINE_2                varchar(255) NULL,
+    CITY                       varchar(255) NULL,
+    CITY_CD                    varchar(255) NULL,
+    CNTY                       varchar(255) NULL,
+    CNTY_CD                    varchar(255) NULL,
+    JUR                        varchar(255) NULL,
+    ZIP                        varchar(255) NULL,
+    COUNTRY                    varchar(255) NULL,
+    OFFICE_ID                  varchar(255) NULL,
+    WORKSTATION_ID             varchar(255) NULL,
+    LAST_UPD_TS                datetime NULL,
+    LAST_UPD_USERID            varchar(255) NULL
 );
 GO
