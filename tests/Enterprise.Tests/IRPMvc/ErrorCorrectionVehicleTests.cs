@@ -7,7 +7,8 @@ namespace Enterprise.Tests.IRPMvc
     /// <summary>
     /// A vehicle correction (IRP menu, ERROR CORRECTION, DO VEHICLE) of a paid fleet: the account's search lists its completed
     /// supplement in the grid, the grid's pick opens the correction (the correction row and its supplement written, the fleet's
-    /// rows copied under it) and goes on to the correction's vehicle search. The site with 026's services, as the payment needs.
+    /// rows copied under it) and goes on to the correction's vehicle search; a vehicle changed there and confirmed is saved
+    /// under the correction (MCS_IR_COR_VEH) and the search shows again. The site with 026's services, as the payment needs.
     /// </summary>
     [Collection("IRP site")]
     public class ErrorCorrectionVehicleTests : IClassFixture<PaymentTests.Counter>
@@ -61,6 +62,13 @@ namespace Enterprise.Tests.IRPMvc
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()) + "\n" + user.Address);
             Assert.Contains("name=\"VehDtlUnladenWeight\"", user.Page);
             Assert.Contains("ERROR_CORRECTION_VEHICLE_VIEW", user.Page);   // the confirmation, whose Proceed goes to the correction's save
+
+            // The confirmation's Proceed: the corrected vehicle saved under the correction (its MCS_IR_COR_* after image).
+            user.Press("PROCEED");
+            Assert.True(user.Address.EndsWith("VEHICLE_CORR_CLICK_OK"), user.Address + "\n" + user.Text);
+            Assert.Equal(15000, Convert.ToInt32(program.Scalar("SELECT TOP 1 b.UNLADEN_WGT FROM dbo.MCS_IR_COR_VEH b WHERE b.VIN_ID = '" + vin + "' ORDER BY b.SEQ_NBR DESC")));
+            Assert.Contains("value=\"CVF\"", user.Page);   // back on the correction's vehicle search, for the next vehicle
+            Assert.Contains("The vehicle is added.", user.Text);
         }
     }
 }

@@ -66,6 +66,7 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleErrorCorrectionVehicleView(incommingFormCollection);
                     break;
 
+                case ControllerConstants.DisplayPage.VEHICLE_CORR_CLICK_OK:   // after a correction's save or undo (DoVehicleView_Proceed): the search again, its count and the queued message
                 case ControllerConstants.DisplayPage.ERROR_CORRECTION_VEHICLE_SEARCH:
                     actionResult = HandleErrorCorrectionVehicleSearch(incommingFormCollection);
                     break;
