@@ -634,7 +634,7 @@ namespace IRPMvc.Core.Controllers
                                     if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Mileage)
                                     {
                                         result = RedirectToAction("ProcessRequest", "MILEAGE",
-                                            new { displayPage = ControllerConstants.DisplayPage.MILEAGEDATA });
+                                            new { displayPage = ControllerConstants.DisplayPage.ErrorCorrMileageDetail });   // the correction's distance page MileageController answers (MILEAGEDATA: none)
                                     }
                                     else if (webContext.OperationLevel == Constants.ErrorCorrectionModule.Vehicle)
                                     {

@@ -1,0 +1,41 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// A distance correction (IRP menu, ERROR CORRECTION, DO DISTANCE) of a paid fleet: the grid lists its completed supplement;
+    /// the pick of a full-fee fleet's supplement is refused (IRPSUPP61) and opens no correction. The site with 026's services,
+    /// as the payment needs.
+    /// </summary>
+    [Collection("IRP site")]
+    public class ErrorCorrectionDistanceTests : IClassFixture<PaymentTests.Counter>
+    {
+        private readonly IrpSite program;
+
+        public ErrorCorrectionDistanceTests(PaymentTests.Counter counter) { program = counter.Site; }
+
+        [Fact]
+        public void A_full_fee_fleets_distance_correction_is_refused()
+        {
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+
+            user.Menu("DO DISTANCE");
+            user.Press("Search", ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            user.Post("/IRP/ErrorCorrection/getErrorCorrList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND"),
+                ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
+            Match row = Regex.Match(user.Page, "\\[\"\",\"(500001)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\"");
+            Assert.True(row.Success, user.Page);
+            user.Get("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH");
+            user.Press("Select", ("grid_argument", string.Join("#", row.Groups[1].Value, row.Groups[2].Value, row.Groups[3].Value, row.Groups[4].Value, row.Groups[5].Value)));
+
+            // A full-fee fleet (the fleet types the code names are all full-fee, trailer, foreign power or logo fleets) is refused.
+            Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
+            Assert.Contains("Do Distance is not allowed for fleet type FULL_FEE_FLEET.", user.Text);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
+        }
+    }
+}
