@@ -360,3 +360,15 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LA
  ('OBPCD', '2', 'MANAGE BUSINESS DAY', 'MANAGE BUSINESS DAY', GETDATE(), 'SYSTEM'),
  ('OBPCD', '3', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
 GO
+
+-- Internet cash drawer batch (004 API/ENTBatchProcess/executeInternetCashDrawerBatchProcess, the batch page's INTERNET
+-- CASH DRAWER): its execution modes (INETCD), numbered as the batch reads them (Constants InternetCashDrawerExecutionModes,
+-- the steps as its service's summary numbers them); the controller reads each code's text.
+INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('INETCD', '1', 'HOLD', 'HOLD', GETDATE(), 'SYSTEM'),
+ ('INETCD', '2', 'RECONCILE', 'RECONCILE', GETDATE(), 'SYSTEM'),
+ ('INETCD', '3', 'DEPOSIT', 'DEPOSIT', GETDATE(), 'SYSTEM'),
+ ('INETCD', '4', 'MANAGE BUSINESS DAY', 'MANAGE BUSINESS DAY', GETDATE(), 'SYSTEM'),
+ ('INETCD', '5', 'INITIALIZE', 'INITIALIZE', GETDATE(), 'SYSTEM'),
+ ('INETCD', '6', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
+GO

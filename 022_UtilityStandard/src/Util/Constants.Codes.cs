@@ -2220,12 +2220,14 @@ namespace Utility.Standard.Util
         }
         public static class InternetCashDrawerExecutionModes
         {
-            public const string ALL = "ALL";
-            public const string DEPOSIT = "DEPOSIT";
-            public const string HOLD = "HOLD";
-            public const string INITIALIZE = "INITIALIZE";
-            public const string MANAGE_BUSINESSDAY = "MANAGE_BUSINESSDAY";
-            public const string RECONCILE = "RECONCILE";
+            // The codes of code table INETCD (Database/85_admin.sql): the batch reads each picked code as a number and
+            // compares it with these, so they are numbers (as its service's summary numbers the steps, 1 to 6).
+            public const string ALL = "6";
+            public const string DEPOSIT = "3";
+            public const string HOLD = "1";
+            public const string INITIALIZE = "5";
+            public const string MANAGE_BUSINESSDAY = "4";
+            public const string RECONCILE = "2";
         }
         public static readonly Dictionary<string, string[]> IntrastateFleetBodyStyles = new Dictionary<string, string[]>();
         public static class InventoryStatus
