@@ -39,6 +39,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         public string Json(string path, string body) { return Send(Url(path), body, "application/json"); }
 
+        /// <summary>A file the page opens (its pop-up's address), as the browser receives it.</summary>
+        public byte[] Download(string url)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.CookieContainer = cookies;
+            request.Referer = referrer;
+            request.Timeout = 300000;
+            using (var response = (HttpWebResponse)request.GetResponse())
+            using (var body = new MemoryStream())
+            {
+                response.GetResponseStream().CopyTo(body);
+                return body.ToArray();
+            }
+        }
+
         public string Menu(string item) { return Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString(item) + "&tabId=11"); }
 
         /// <summary>The page's form posted as its button would post it: its fields, these changed, and the button's name.</summary>

@@ -558,6 +558,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
         {
+            // The e-mail template the post payment names for the permit's delivery (PERMITVCETEMPLATE), as the letter jobs keep it.
+            site.Sql("INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')");
             int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
             string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
@@ -585,12 +587,36 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.True(cashier.Messages().Count == 0, string.Join("; ", cashier.Messages()));
             cashier.Press("PAYMENT_CONFIRM");
             Assert.DoesNotContain("generatePermitReport", cashier.Page);
+            // The cashier's pop-up opens the payment's documents: the receipt merged with the permit's document (the stand-in
+            // report prints its data set's table, AnnualPermit).
+            Assert.Contains("/General/ProcessRequest/FileReportDownload','Credentials'", cashier.Page);
+            byte[] documents = cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"));
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(documents, 0, 4));
+            Assert.Contains("AnnualPermit", PdfText(documents));
 
             // 005's O/O post payment through 026: the invoice paid, the supplement closed and the permit issued under its number.
             Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
             Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim(), cashier.Page);
             Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim());
             Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7012")).Trim());
+        }
+
+        /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
+        static string PdfText(byte[] pdf)
+        {
+            var text = new StringBuilder();
+            string raw = Encoding.GetEncoding("ISO-8859-1").GetString(pdf);
+            foreach (Match m in Regex.Matches(raw, "stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+            {
+                byte[] packed = Encoding.GetEncoding("ISO-8859-1").GetBytes(m.Groups[1].Value);
+                try
+                {
+                    using (var inflate = new System.IO.Compression.DeflateStream(new System.IO.MemoryStream(packed, 2, packed.Length - 2), System.IO.Compression.CompressionMode.Decompress))
+                    using (var r = new System.IO.StreamReader(inflate, Encoding.GetEncoding("ISO-8859-1"))) text.Append(r.ReadToEnd());
+                }
+                catch (Exception) { } // a stream that is no deflate (an image)
+            }
+            return text.ToString();
         }
 
         [Fact]
