@@ -589,6 +589,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.DoesNotContain("generatePermitReport", cashier.Page);
             // The cashier's pop-up opens the payment's documents: the receipt merged with the permit's document (the stand-in
             // report prints its data set's table, AnnualPermit).
+            Assert.Contains("The permit is issued.", cashier.Page);
             Assert.Contains("/General/ProcessRequest/FileReportDownload','Credentials'", cashier.Page);
             byte[] documents = cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(documents, 0, 4));
