@@ -61,6 +61,7 @@ INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF
 ('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 103, 1, 'AnnualPermit.rpt', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 103, 1, 'SingleTripPermit.rpt', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
 

@@ -200,10 +200,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
-        [Fact]
-        public void TheSingleTripsRouteProceedsToItsConditions()
+        /// <summary>A single trip through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
+        string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null)
         {
-            var visit = ClerkAtPermitDetails(7008, "RIVERSIDE HAULING", "SN01");
+            visit = ClerkAtPermitDetails(can, name, "SN01", userId);
             string routingUrl;
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
@@ -221,8 +221,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                     P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
                 new XElement(Tempuri + "restrictionRangeDatesVo", dates.Element(Tempuri + "StartDateList"), dates.Element(Tempuri + "EndDateList")));
             Assert.Equal("true", saved.Element(Tempuri + "IsSucceed").Value);
-            Assert.Equal(saved.Element(Tempuri + "RouteUid").Value, Convert.ToString(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7008")));
-            Assert.Equal(new DateTime(2026, 12, 30), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7008")).Date);
+            Assert.Equal(saved.Element(Tempuri + "RouteUid").Value, Convert.ToString(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)));
+            Assert.Equal(new DateTime(2026, 12, 30), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c", "@c", can)).Date);
 
             // Proceed as the browser posts it: the page's hidden fields and its checked radio buttons.
             var checkedRadios = new List<string>();
@@ -240,7 +240,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             back.Close();
             string conditions = PermitSite.Body(site.Get("Permit/PermitConditions.aspx", visit));
             // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
-            Assert.Contains("value=\"RIVERSIDE HAULING\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
+            Assert.Contains("value=\"" + name + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
             Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
             // SN01's conditions from the catalogue: the standard one every single trip carries, the escort one to choose.
             Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
@@ -258,11 +258,40 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var confirmed = site.PostBack("Permit/PermitConditions.aspx", visit, confirm, "ctl00$MainContent$btnProceeConfrm", "Proceed");
             Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
             confirmed.Close();
-            Assert.Equal("Y", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = 7008 AND COND_ID = 1")));
-            Assert.Equal("N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = 7008 AND COND_ID = 2")));
-            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            Assert.Equal("Y", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 1", "@c", can)));
+            Assert.Equal("N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 2", "@c", can)));
+            return PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+        }
+
+        [Fact]
+        public void TheSingleTripsRouteProceedsToItsConditions()
+        {
+            string bill = SingleTripAtItsBill(7008, "RIVERSIDE HAULING", out _);
             Assert.Contains("value=\"30/12/2026\" name=\"ctl00$MainContent$txtEndDate1\"", bill);
             Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+        }
+
+        [Fact]
+        public void TheSingleTripsBillApprovedAndPaidInCashIssuesItsPermit()
+        {
+            // The account's contact and address, as the account job keeps them (the trip's queue summary names the contact).
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (83, 7013, 1, 'P', 'OWEN PARK', 'owen@northshore.example')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7013, 1, 'P', '4 SHORE ROAD', 'SUDBURY', 'ON', 'CA', 'P3A1A1')");
+            string bill = SingleTripAtItsBill(7013, "NORTHSHORE MOVERS", out var clerk, "ADMIN");
+            string approval;
+            using (var proceed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
+                approval = proceed.Headers["Location"];
+            Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
+            int invoice = ApprovedInCart(7013, approval, clerk);
+            var cashier = PaidInCash(7013, "NORTHSHORE MOVERS", invoice);
+
+            // Paid at the counter: the permit issued, and its document (the single trip's report on the permits' data set) opens.
+            Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7013")).Trim());
+            Assert.Contains("The permit is issued.", cashier.Page);
+            byte[] documents = cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"));
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(documents, 0, 4));
+            Assert.Contains("AnnualPermit", PdfText(documents));
         }
 
         [Fact]
@@ -540,7 +569,14 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// <summary>An annual application billed, approved by an issuer and its invoice added to a cart (as the test above); the invoice.</summary>
         int ApprovedApplicationInCart(int can, string name, int contactUid)
         {
-            string approvalUrl = BilledAnnualApplication(can, name, contactUid, out var clerk).Substring("/PermitWebApp/".Length);
+            return ApprovedInCart(can, BilledAnnualApplication(can, name, contactUid, out var clerk), clerk);
+        }
+
+        /// <summary>The billed application's approval (where its bill's Proceed sent the clerk) by an issuer, then the clerk's bill
+        /// invoiced and added to a cart (as the approval test above); the invoice.</summary>
+        int ApprovedInCart(int can, string approvalAddress, PermitSite.Visit clerk)
+        {
+            string approvalUrl = approvalAddress.Substring("/PermitWebApp/".Length);
             site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
             var issuer = new PermitSite.Visit();
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS"), issuer).Close();
@@ -555,16 +591,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return Convert.ToInt32(site.Scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can));
         }
 
-        [Fact]
-        public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
+        /// <summary>The cashier at 004's counter: the business day and his drawer opened, the account's cart picked and paid in cash, the payment confirmed.</summary>
+        EntCounter PaidInCash(int can, string name, int invoice)
         {
-            // The e-mail template the post payment names for the permit's delivery (PERMITVCETEMPLATE), as the letter jobs keep it.
-            site.Sql("INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')");
-            int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
             string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
             string today = DateTime.Today.ToString("MM/dd/yyyy");
 
+            // The e-mail template the post payment names for the permit's delivery (PERMITVCETEMPLATE), as the letter jobs keep it.
+            site.Sql("IF NOT EXISTS (SELECT 1 FROM dbo.LETTER_TEMPLATE WHERE TEMPLATE_ID = 'PERMITVCETEMPLATE') INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')");
             // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
             var cashier = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
             cashier.Menu("OPEN_BUSINESS_DAY");
@@ -574,18 +609,26 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             cashier.Press("Btn_Proceed", ("Cash", "150.00"));
             cashier.Press("Btn_Proceed");
             cashier.Menu("CART_PAYMENT");
-            cashier.Press("Search", ("AccountNo", "7012"));
-            string listed = cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "7012"), ("AllTransaction", "false"),
+            cashier.Press("Search", ("AccountNo", can.ToString()));
+            string listed = cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"),
                 ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
             Assert.True(listed.Contains(invoice.ToString()), listed);
             cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
-            cashier.Press("Pay", ("AccountNo", "7012"), ("payerAccountNo", "7012"), ("payerName", "LAKEVIEW CRANES"), ("recieptDate", today),
-                ("addToCartInvoiceNbr", "7012^7012%LAKEVIEW CRANES%" + invoice + "%" + today + "%AC#:7012;NEW PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+            cashier.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", today),
+                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
             cashier.Press("Proceed");
             Assert.True(due == cashier.Field("hftxtTotalAmountDueFooter"), cashier.Page);
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             Assert.True(cashier.Messages().Count == 0, string.Join("; ", cashier.Messages()));
             cashier.Press("PAYMENT_CONFIRM");
+            return cashier;
+        }
+
+        [Fact]
+        public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
+        {
+            int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
+            var cashier = PaidInCash(7012, "LAKEVIEW CRANES", invoice);
             Assert.DoesNotContain("generatePermitReport", cashier.Page);
             // The cashier's pop-up opens the payment's documents: the receipt merged with the permit's document (the stand-in
             // report prints its data set's table, AnnualPermit).
