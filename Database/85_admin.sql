@@ -99,6 +99,12 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('WFINTNEWQ', 1, 'E', 'A', 'WorkflowIntUsrNewInQ.xslt', 'Workflow_IntUsrNewInQ.xslt', 'O/O')
 GO
 
+-- The mail 026's post payment sends a paid permit's documents with (PaymentServiceImpl, doCredAssignEntries: PERMITVCETEMPLATE,
+-- read whatever the delivery; with no row the permit's documents stopped there).
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,

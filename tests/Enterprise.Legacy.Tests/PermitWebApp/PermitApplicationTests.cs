@@ -598,8 +598,6 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
             string today = DateTime.Today.ToString("MM/dd/yyyy");
 
-            // The e-mail template the post payment names for the permit's delivery (PERMITVCETEMPLATE), as the letter jobs keep it.
-            site.Sql("IF NOT EXISTS (SELECT 1 FROM dbo.LETTER_TEMPLATE WHERE TEMPLATE_ID = 'PERMITVCETEMPLATE') INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')");
             // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
             var cashier = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
             cashier.Menu("OPEN_BUSINESS_DAY");
