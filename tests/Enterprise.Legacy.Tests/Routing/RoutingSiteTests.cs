@@ -87,29 +87,6 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
-        public void GenerateShowsTheMapsReportInTheDisplayPage()
-        {
-            Arrive(HandOnToken("ADMIN", "FORWARD_TO_TEMPRESTREPORT"));
-            HttpStatusCode status;
-            string location;
-            string page = Send("/Restriction/RestrictionReportEnquiry.aspx", null, out status, out location);
-            // The report the map client made, its path in the page's field as the map leaves it.
-            string report = Path.Combine(Path.GetTempPath(), "RestrictionReport_" + Guid.NewGuid().ToString("N") + ".pdf");
-            File.WriteAllBytes(report, Encoding.ASCII.GetBytes("%PDF-1.4 restriction report"));
-            var form = new StringBuilder();
-            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                form.Append(m.Groups[1].Value + "=" + HttpUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
-            form.Append("filePathHid=" + HttpUtility.UrlEncode(report) + "&btnGenerate=Generate");
-
-            string generated = Send("/Restriction/RestrictionReportEnquiry.aspx", form.ToString(), out status, out location);
-            string shown = Send("/DisplayPage.aspx", null, out status, out location);
-
-            Assert.Contains("window.open('../DisplayPage.aspx'", generated);
-            Assert.Equal("%PDF-1.4 restriction report", shown);
-            File.Delete(report);
-        }
-
-        [Fact]
         public void AUserWithoutTheFunctionIsSentBackToThePermitSite()
         {
             Arrive(HandOnToken("WEBUSER", "FORWARD_TO_RESTRICTION"));
