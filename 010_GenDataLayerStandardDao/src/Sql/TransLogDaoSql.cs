@@ -719,7 +719,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter( arParms[3], "CONTROL_RECORD_F", " ");
                     // A null row image is stored as an empty string. Any other value is
                     // upper-cased, as are the table name, action, program group and user.
-                    _daoImpl.PopulateIDbDataParameter( arParms[4], "ROW_IMAGE_TXT",(transLog.getRowImageText() != null) ? transLog.getRowImageText().ToUpper() : string.Empty);
+                    _daoImpl.PopulateIDbDataParameterToUpper(arParms[4], "ROW_IMAGE_TXT", (transLog.getRowImageText() != null) ? transLog.getRowImageText() : string.Empty);
                     _daoImpl.PopulateIDbDataParameter( arParms[5], "TABLE_ACTION_IND", transLog.getTableActionInd().ToUpper());
                     _daoImpl.PopulateIDbDataParameter( arParms[6], "ROW_IMAGE_TYPE_IND", transLog.getRowImageTyeInd());
                     _daoImpl.PopulateIDbDataParameter( arParms[7], "PROGRAM_GROUP_IND", transLog.getProgramGroupInd().ToUpper());							

@@ -66,6 +66,11 @@ namespace Utility.Standard.Util
             this.fieldName = fieldName;
             this.message = message;
             this.errorCode = errorCode;
+            // As the message-only form: a message file's "[I] ..." or "[W] ..." text is no error.
+            if (message != null && (message.StartsWith("[I]") || message.StartsWith("[W]")))
+            {
+                this._isError = false;
+            }
         }
 
         public AppError(string fieldName, string message, string errorCode, bool isError)

@@ -98,6 +98,20 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
             Assert.Contains("value=\"500016\"", user.Page);
         }
+
+        [Fact]
+        public void A_resumed_supplement_cancelled_is_backed_out()
+        {
+            IrpProgram.User user = accountWithFleet(500017);
+            user.Get("/IRP/General/ProcessRequest/Default");
+            user.Menu("WIP");
+            user.Press("PROCEED", ("AccountNo", "500017"));
+            user.Press("CXL");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
+            Assert.Equal(new[] { "[I] The payment is cancelled." }, user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500017")));   // the new account's supplement and fleet are gone
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500017")));
+        }
     
         /// <summary>The account's open supplement picked in the update effective date search (its grid's Select) and given the date.</summary>
         private static void newEffectiveDate(IrpProgram.User user, int can, DateTime date)

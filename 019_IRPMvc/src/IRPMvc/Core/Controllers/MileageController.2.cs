@@ -623,7 +623,7 @@ namespace IRPMvc.Core.Controllers
                         return View(DisplayPage.ReinstateMileageDetail.ToString(), model);
                     }
 
-                    return View(DisplayPage.MileageDetail.ToString(), model);
+                    return View(DisplayPage.MileageDetails.ToString(), model);
                 }
 
             }
@@ -639,7 +639,7 @@ namespace IRPMvc.Core.Controllers
                     }
 
 
-                    return View(DisplayPage.MileageDetail.ToString(), model);
+                    return View(DisplayPage.MileageDetails.ToString(), model);
                 }
                 else if (Constants.AppUtil.extractMessagesNonOverridable(appErrors) != null)
                 {
@@ -654,7 +654,7 @@ namespace IRPMvc.Core.Controllers
                     if (webContext.IrpFunction == "REI") {
                         return View(DisplayPage.ReinstateMileageDetail.ToString(), model);
                     }
-                    return View(DisplayPage.MileageDetail.ToString(), model);
+                    return View(DisplayPage.MileageDetails.ToString(), model);
 
                 }
                 else
@@ -685,7 +685,7 @@ namespace IRPMvc.Core.Controllers
                             if (webContext.IrpFunction == "REI") {
                                 return View(DisplayPage.ReinstateMileageDetail.ToString(), model);
                             }
-                            return View(DisplayPage.MileageDetail.ToString(), model);
+                            return View(DisplayPage.MileageDetails.ToString(), model);
                         }
                     }
                     else
@@ -722,7 +722,7 @@ namespace IRPMvc.Core.Controllers
             if (webContext.IrpFunction == "REI") {
                 return RedirectToAction("ProcessRequest", GeneralController.ControllerName, new { displayPage = "Default" });
             }
-            return View(DisplayPage.MileageDetail.ToString(), model);
+            return View(DisplayPage.MileageDetails.ToString(), model);
           
         }
 
