@@ -55,6 +55,9 @@ namespace Enterprise.Tests.IRPMvc
             string[] row = grid["ReturnedRecords"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "500011", "001", "000", DateTime.Today.ToString("MM/dd/yyyy"), "NEW Registrant" }, new[] { row[1], row[2], row[4], row[5], row[6] });
             Assert.Equal("O - OPEN", row[8]);
+
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementInquiryView?id=" + Uri.EscapeDataString((string)grid["autoOpenSuppDetailsUrl"]));   // the one found opens by itself
+            Assert.Contains("value=\"500011\"", user.Page);
         }
 
         [Fact]

@@ -265,7 +265,7 @@ namespace IRPMvc.Core.Controllers {
             String autoOpenSuppDetailsUrl = String.Empty;
             //if single record is returned then automatically populate associated supplement details page
             if(dt.Tables[0].Rows.Count == 1) {
-                autoOpenSuppDetailsUrl = (ControllerConstants.DisplayPage.SUPPLEMENT_DETAILS.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[0]["FL_NBR"]?.ToString() + Constants.CmndStrSep
+                autoOpenSuppDetailsUrl = (ControllerConstants.DisplayPage.SupplementInquiryView.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[0]["FL_NBR"]?.ToString() + Constants.CmndStrSep
                  + dt.Tables[0].Rows[0]["Fl_EXP_CCYY"]?.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[0]["SUP_NBR"]?.ToString() + Constants.CmndStrSep + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[0]["FL_EXP_MM"]?.ToString()
                  + "" + Constants.CmndStrSep);
                 autoOpenSuppDetailsUrl = _serviceUtil.getZenleVikForUrl(autoOpenSuppDetailsUrl).ToString();
@@ -328,7 +328,7 @@ namespace IRPMvc.Core.Controllers {
                 tmp.Add(dt.Tables[0].Rows[counter]["SUP_TYPE_IND"]?.ToString() + string.Empty);
                 tmp.Add(fleetType.ToUpper());
                 tmp.Add(_iCodeTableQueryService.getCodeTableDescWithHyphen("SUPPSTS", dt.Tables[0].Rows[counter]["SUP_STAT_IND"].ToString(), webContext.UserLanguagePref) + string.Empty);
-                tmp.Add(_serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.SUPPLEMENT_DETAILS.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["ACCOUNT_NBR"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["FL_NBR"]?.ToString() 
+                tmp.Add(_serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.SupplementInquiryView.ToString() + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["ACCOUNT_NBR"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["FL_NBR"]?.ToString() 
                     + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["Fl_EXP_CCYY"]?.ToString() + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["SUP_NBR"]?.ToString() 
                     + string.Empty + Constants.CmndStrSep + string.Empty + Constants.CmndStrSep + dt.Tables[0].Rows[counter]["FL_EXP_MM"]?.ToString()
                     + string.Empty + Constants.CmndStrSep));
