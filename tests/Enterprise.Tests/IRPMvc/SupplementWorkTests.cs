@@ -55,6 +55,9 @@ namespace Enterprise.Tests.IRPMvc
             string[] row = grid["ReturnedRecords"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "500011", "001", "000", DateTime.Today.ToString("MM/dd/yyyy"), "NEW Registrant" }, new[] { row[1], row[2], row[4], row[5], row[6] });
             Assert.Equal("O - OPEN", row[8]);
+
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementInquiryView?id=" + Uri.EscapeDataString((string)grid["autoOpenSuppDetailsUrl"]));   // the one found opens by itself
+            Assert.Contains("value=\"500011\"", user.Page);
         }
 
         [Fact]
@@ -97,6 +100,20 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("GRID_SELECT", ("grid_argument", row[9]));
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
             Assert.Contains("value=\"500016\"", user.Page);
+        }
+
+        [Fact]
+        public void A_resumed_supplement_cancelled_is_backed_out()
+        {
+            IrpProgram.User user = accountWithFleet(500017);
+            user.Get("/IRP/General/ProcessRequest/Default");
+            user.Menu("WIP");
+            user.Press("PROCEED", ("AccountNo", "500017"));
+            user.Press("CXL");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
+            Assert.Equal(new[] { "[I] The payment is cancelled." }, user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500017")));   // the new account's supplement and fleet are gone
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500017")));
         }
     
         /// <summary>The account's open supplement picked in the update effective date search (its grid's Select) and given the date.</summary>
