@@ -358,6 +358,19 @@ GO
 INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 864, '2000-01-01', 'SYSTEM')
 GO
 
+-- Cancelled payment fee code report (004 AdminReport CancelPaymentFeecodeDistributionReport, the daily receipts report's
+-- view AdminDailyRecieptReportView: the payments cancelled between two dates, their fees by fee code as a PDF): its menu item.
+INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(865, 'CANCEL_PAYMENT_FEE_CODE_DISTRIBUTION', 'AdminReport;displayPage=CancelPaymentFeecodeDistributionReport', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(865, 'CANCELLED PAYMENT FEE CODES', 4, 100, 100, 865, 'ENT', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 865, '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 865, '2000-01-01', 'SYSTEM')
+GO
+
 -- Open business period batch (004 API/ENTBatchProcess/executeOpenBusinessPeriodBatch, the batch page's OPEN BUSINESS
 -- PERIOD): its execution modes (OBPCD), numbered as the batch reads them (Constants OpenBusinessPeriodModes): hold the
 -- location's open drawers, close the business day and open the next, both.
