@@ -10,3 +10,33 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('OOPMTCAT', 'VC', 'VCE',         '2000-01-01', 'SYSTEM'),
 ('OOPMTCAT', 'CF', 'CERTIFICATE', '2000-01-01', 'SYSTEM');
 GO
+-- The permit documents made for an account (McsOoCredAssignDaoSql): a reprint's Generate writes one row per permit
+-- printed (DOC_TYPE RPT), its UID from the procedure getNextUid calls. Columns as the DAO writes them, types from McsOoCredAssignDto.
+CREATE TABLE coo.MCS_OO_CRED_ASSIGN (
+    UID                 INT            NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR         INT            NULL,
+    PERMIT_CD           VARCHAR(10)    NULL,
+    PERMIT_CCYY         SMALLINT       NULL,
+    PERMIT_MM           SMALLINT       NULL,
+    SEQ_NBR             INT            NULL,
+    SUP_NBR             SMALLINT       NULL,
+    PERMIT_NBR          VARCHAR(20)    NULL,
+    DOC_TYPE            VARCHAR(10)    NULL,
+    DOC_REF_NBR_1       VARCHAR(100)   NULL,
+    DOC_REF_NBR_2       VARCHAR(100)   NULL,
+    STATUS              VARCHAR(10)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    CREATE_TS           DATETIME       NULL,
+    CREATE_USERID       VARCHAR(30)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+CREATE SEQUENCE coo.MCS_OO_CRED_ASSIGN_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.MCS_OO_CRED_ASSIGN_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_OO_CRED_ASSIGN_UID_SEQ AS UID;
+END
+GO
