@@ -978,6 +978,9 @@ namespace GenUtil.Util
             {
                 Document document = null;
                 PdfCopy pdfCopy = null;
+                // The merged file's stream: iTextSharp.LGPLv2.Core's PdfCopy/Document close leave it open (the next open of the file,
+                // protectPdfFile's, met a sharing violation), so it is closed here after the document.
+                FileStream margeFile = null;
 
                 //if directory not created then create it
                 if (!Directory.Exists(margeFilePath))
@@ -996,7 +999,8 @@ namespace GenUtil.Util
                         if (fileCount == 0)
                         {
                             document = new Document(pdfreader.GetPageSizeWithRotation(1));
-                            pdfCopy = new PdfCopy(document, File.Open(margeFilePath + margeFileName, FileMode.Create, FileAccess.Write));
+                            margeFile = File.Open(margeFilePath + margeFileName, FileMode.Create, FileAccess.Write);
+                            pdfCopy = new PdfCopy(document, margeFile);
                             document.Open();
                         }
 
@@ -1012,6 +1016,8 @@ namespace GenUtil.Util
                     pdfCopy.Close();
                 if (document != null)
                     document.Close();
+                if (margeFile != null)
+                    margeFile.Close();
             }
             catch (Exception ex)
             {

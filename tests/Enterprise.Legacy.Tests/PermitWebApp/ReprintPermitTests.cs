@@ -40,8 +40,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.DoesNotContain("AN26000411", page);
         }
 
-        [Fact(Skip = "Generate makes the permit's PDF (generatePermitReport passes) and merges it into the reprint folder, then AppUtil.protectPdfFile " +
-            "stops on Mono: 'Sharing violation' on the merged file (its folders are Windows paths under ODOWSettings.CurrentDirectory, unset in 021's Config.xml)")]
+        [Fact]
         public void TheCheckedPermitIsGeneratedAsItsDocument()
         {
             // The carrier's annual application as the clerk enters it (its load: three axles), then issued as AN26000413.
