@@ -207,12 +207,15 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (3841, 'ERROR CORRECTION INQUIRY', 'ErrorCorrection;displayPage=ERRORCORRVEHICLEINQUIRY', 'N', '2000-01-01', 'SYSTEM'),
 -- The correction of a vehicle (PageControllerForIRP's DO VEHICLE: function EOD at the vehicle level) starts on the
 -- correction search (ERRORCORRECTIONSEARCH).
-(3842, 'DO VEHICLE',               'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM');
+(3842, 'DO VEHICLE',               'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM'),
+-- The correction of a fleet's distance (DO DISTANCE: EOD at the mileage level) starts on the same search.
+(3843, 'DO DISTANCE',              'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3840, 'ERROR CORRECTION',         3, 12,   11, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3841, 'ERROR CORRECTION INQUIRY', 4, 3840, 1,  3841, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
-(3842, 'DO VEHICLE',               4, 3840, 2,  3842, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+(3842, 'DO VEHICLE',               4, 3840, 2,  3842, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3843, 'DO DISTANCE',              4, 3840, 3,  3843, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3840 AND 3849;
@@ -301,6 +304,8 @@ CREATE TABLE dbo.MCS_IR_COR_FL (
     INS_POLCY_NBR varchar(255) NULL,
     OLD_ACCOUNT_NBR bigint NULL,
     OLD_FLT_NBR smallint NULL,
+    OLD_FL_NBR smallint NULL,          -- CorrectionFleetDaoSql inserts OLD_FLT_NBR, reads and updates OLD_FL_NBR
+    ACTUAL_MLG_VERIFIED_F varchar(10) NULL,   -- as MCS_IR_FL's; CorrectionFleetDaoSql reads it
     LAST_UPD_TS datetime NULL,
     LAST_UPD_USERID varchar(255) NULL,
     FIRST_OPERATION_DT datetime NULL,
@@ -1627,5 +1632,30 @@ CREATE TABLE dbo.MCS_NOTIFICATION_DETAILS (
     WORKSTATION_ID    varchar(50)  NULL,
     SUPPORT_USERID    varchar(30)  NULL,
     OFFICE_ID         varchar(10)  NULL
+);
+GO
+-- MCS_IR_USDOT_ADDR_CHANGE: a vehicle's changed safety (USDOT) address on a supplement, keyed by account, fleet,
+-- expiry, supplement and USDOT number; columns as UsdotAddrChangeDaoSql reads and writes them, types from
+-- UsdotAddrChangeDto (created by no script; the correction's save reads it for the corrected vehicle).
+CREATE TABLE dbo.MCS_IR_USDOT_ADDR_CHANGE (
+    ACCOUNT_NBR                int NOT NULL,
+    FL_NBR                     smallint NOT NULL,
+    FL_EXP_CCYY                smallint NOT NULL,
+    FL_EXP_MM                  smallint NOT NULL,
+    SUP_NBR                    smallint NOT NULL,
+    USDOT_NBR                  int NOT NULL,
+    ADDR_LINE_1                varchar(255) NULL,
+    ADDR_LINE_2                varchar(255) NULL,
+    CITY                       varchar(255) NULL,
+    CITY_CD                    varchar(255) NULL,
+    CNTY                       varchar(255) NULL,
+    CNTY_CD                    varchar(255) NULL,
+    JUR                        varchar(255) NULL,
+    ZIP                        varchar(255) NULL,
+    COUNTRY                    varchar(255) NULL,
+    OFFICE_ID                  varchar(255) NULL,
+    WORKSTATION_ID             varchar(255) NULL,
+    LAST_UPD_TS                datetime NULL,
+    LAST_UPD_USERID            varchar(255) NULL
 );
 GO

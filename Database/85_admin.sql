@@ -99,6 +99,12 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('WFINTNEWQ', 1, 'E', 'A', 'WorkflowIntUsrNewInQ.xslt', 'Workflow_IntUsrNewInQ.xslt', 'O/O')
 GO
 
+-- The mail 026's post payment sends a paid permit's documents with (PaymentServiceImpl, doCredAssignEntries: PERMITVCETEMPLATE,
+-- read whatever the delivery; with no row the permit's documents stopped there).
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,
@@ -359,4 +365,16 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LA
  ('OBPCD', '1', 'HOLD CASH DRAWERS', 'HOLD CASH DRAWERS', GETDATE(), 'SYSTEM'),
  ('OBPCD', '2', 'MANAGE BUSINESS DAY', 'MANAGE BUSINESS DAY', GETDATE(), 'SYSTEM'),
  ('OBPCD', '3', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
+GO
+
+-- Internet cash drawer batch (004 API/ENTBatchProcess/executeInternetCashDrawerBatchProcess, the batch page's INTERNET
+-- CASH DRAWER): its execution modes (INETCD), numbered as the batch reads them (Constants InternetCashDrawerExecutionModes,
+-- the steps as its service's summary numbers them); the controller reads each code's text.
+INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('INETCD', '1', 'HOLD', 'HOLD', GETDATE(), 'SYSTEM'),
+ ('INETCD', '2', 'RECONCILE', 'RECONCILE', GETDATE(), 'SYSTEM'),
+ ('INETCD', '3', 'DEPOSIT', 'DEPOSIT', GETDATE(), 'SYSTEM'),
+ ('INETCD', '4', 'MANAGE BUSINESS DAY', 'MANAGE BUSINESS DAY', GETDATE(), 'SYSTEM'),
+ ('INETCD', '5', 'INITIALIZE', 'INITIALIZE', GETDATE(), 'SYSTEM'),
+ ('INETCD', '6', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
 GO
