@@ -23,13 +23,14 @@ namespace Enterprise.Tests.IRPMvc
         public PaidFleetVehicleTests(Counter counter) { program = counter.Site; }
 
         /// <summary>The customer's fleet paid in cash, then the supplement menu item picked and the fleet picked in its grid.</summary>
-        private IrpSite.User onPaidFleet(int can, string vin, string item)
+        private IrpSite.User onPaidFleet(int can, string vin, string item, Action paid = null)
         {
             VehicleTests.Customer(program, can, "ORBIT CARRIERS");
             IrpSite.User user = PaymentTests.atTheCounter(program);
             program.AccountWithFleet(user, can, "A");   // an active fleet (the fleet page's status, which nothing else writes)
             PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin, user);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            paid?.Invoke();
             user.Menu(item);
             user.Press("Proceed", ("AccountNo", can.ToString()), ("suppEffectiveDate", IrpSite.Today));
             Assert.Empty(user.Messages());
@@ -141,6 +142,30 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = onPaidFleet(500023, "1XKAD49X0CJ302133", "RENEWAL");   // the fleet paid today, expiring in about a year
             Assert.Contains("A fleet may be renewed only within 60 days of its expiry.", user.Text);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500023 AND SUP_NBR > 0")));   // no renewal supplement opened
+        }
+
+        /// <summary>The account's fleet moved to expire at the end of this month (its expiry year, month and day in every row keyed by them), inside the renewal window.</summary>
+        private void expiringThisMonth(int can)
+        {
+            DateTime expiry = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month));
+            foreach (string table in new[] { "MCS_IR_FL", "MCS_FL_ADDR", "MCS_IR_SUP", "MCS_IR_VEH_SUP", "MCS_IR_REG", "MCS_IR_MLG", "MCS_IR_WGT", "MCS_IR_WGT_GROUP", "MCS_IR_SUP_FEE",
+                "MCS_IR_SUP_FEE_USD", "MCS_IR_VEH_FEES", "MCS_IR_VEH_SUP_FEE", "MCS_IR_BASE_VEH_FEES", "MCS_IR_FL_VEH", "MCS_DOCUMENT_REL_IRP", "MCS_COMMENT_REL_IRP", "MCS_IR_CRED_ASSIGN",
+                "MCS_IR_VEH_SPECIAL_FEES", "MCS_IR_VEH_CREDIT" })
+                program.Execute("UPDATE dbo." + table + " SET FL_EXP_CCYY = " + expiry.Year + ", FL_EXP_MM = " + expiry.Month + (table == "MCS_IR_FL" ? ", FL_EXP_DAY = " + expiry.Day : "") + " WHERE ACCOUNT_NBR = " + can);
+        }
+
+        [Fact]
+        public void A_fleet_expiring_this_month_goes_on_to_its_renewals_account_and_fleet_pages()
+        {
+            IrpSite.User user = onPaidFleet(500024, "1XKAD49X0CJ302144", "RENEWAL", () => expiringThisMonth(500024));
+            Assert.Empty(user.Messages());
+            Assert.EndsWith("/IRP/IRPAccount/ProcessRequest/AccountDetail", user.Address);   // the renewal (RWC) goes on to the account page
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED");
+            Assert.Empty(user.Messages());
+            user.Press("BUTTON_PROCEED");
+            Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);   // then the fleet page, its fields as loaded
+            user.Press("Proceed");
+            Assert.Empty(user.Messages());
         }
     }
 }

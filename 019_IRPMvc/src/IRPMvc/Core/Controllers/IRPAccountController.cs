@@ -175,6 +175,7 @@ namespace IRPMvc.Core.Controllers
                     break;
                 case DisplayPage.IRPAccountDetail:
                 case DisplayPage.MainMenu: // the update-account search's onward step: the account page of the account it chose
+                case DisplayPage.AccountDetail: // where the renewal (RWC) sends the fleet it picked: the account page its function fills
                     response = HandleIRPAccountDetail(incommingFormCollection);
                     break;
                 case DisplayPage.IRPAccountView:
