@@ -209,13 +209,16 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 -- correction search (ERRORCORRECTIONSEARCH).
 (3842, 'DO VEHICLE',               'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM'),
 -- The correction of a fleet's distance (DO DISTANCE: EOD at the mileage level) starts on the same search.
-(3843, 'DO DISTANCE',              'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM');
+(3843, 'DO DISTANCE',              'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM'),
+-- The undo of a vehicle's change (UNDO VEHICLE: EOU at the vehicle level) starts on the same search.
+(3844, 'UNDO VEHICLE',             'ErrorCorrection;displayPage=ERRORCORRECTIONSEARCH', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3840, 'ERROR CORRECTION',         3, 12,   11, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3841, 'ERROR CORRECTION INQUIRY', 4, 3840, 1,  3841, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3842, 'DO VEHICLE',               4, 3840, 2,  3842, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
-(3843, 'DO DISTANCE',              4, 3840, 3,  3843, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+(3843, 'DO DISTANCE',              4, 3840, 3,  3843, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3844, 'UNDO VEHICLE',             4, 3840, 4,  3844, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3840 AND 3849;
