@@ -20,20 +20,55 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_grids_pick_of_a_paid_supplement_opens_its_vehicle_correction()
         {
-            IrpSite.User user = PaymentTests.PaidInCash(program, out _);
-            string key = "ACCOUNT_NBR = 500001 AND SUP_NBR = 0";
+            corrected(500001, "ACME TRUCKING", "1FUJGLDR0CLBP8834");
+        }
+
+        /// <summary>
+        /// UNDO VEHICLE after the correction saved: the same search and the grid's pick of the completed AAC, the correction's
+        /// vehicle search offering the undo of the vehicle it added (AVE), the vehicle's VIN with a plate status: its undo page.
+        /// </summary>
+        [Fact]
+        public void The_saved_vehicle_correction_is_undone()
+        {
+            IrpSite.User user = corrected(500002, "ZENITH HAULING", "1FUJGLDR0CLBP8835");
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
+
+            user.Menu("UNDO VEHICLE");
+            user.Press("Search", ("AccountNO", "500002"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            Assert.Empty(user.Messages());
+            Assert.Contains("id=\"ErrorCorrSearchGrid\"", user.Page);
+            user.Post("/IRP/ErrorCorrection/getErrorCorrList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND"),
+                ("AccountNO", "500002"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
+            Match row = Regex.Match(user.Page, "\\[\"\",\"(500002)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\",\"C - COMPLETED\"");
+            Assert.True(row.Success, user.Page);
+            user.Get("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH");
+            user.Press("Select", ("grid_argument", string.Join("#", row.Groups[1].Value, row.Groups[2].Value, row.Groups[3].Value, row.Groups[4].Value, row.Groups[5].Value)));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/ERROR_CORRECTION_VEHICLE_SEARCH", user.Address);
+            Assert.Contains("value=\"AVE\"", user.Page);   // the undo of the vehicle the completed AAC added
+            string vin = "1FUJGLDR0CLBP8835";
+            user.Press("SEARCH", ("VehVIN", vin), ("ErrorCorrectionSuppliment", "AVE"), ("DelReasonIndForUndoHField", "OTH"));
+            Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);   // the vehicle's undo page
+            Assert.Contains(vin, user.Text);
+        }
+
+        /// <summary>The paid fleet of the customer given corrected (DO VEHICLE, its tractor's unladen weight 15000) and saved.</summary>
+        private IrpSite.User corrected(int can, string name, string vehicleVin)
+        {
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _, can, name, vehicleVin);
+            string key = "ACCOUNT_NBR = " + can + " AND SUP_NBR = 0";
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE " + key).ToString();
 
             user.Menu("DO VEHICLE");
-            user.Press("Search", ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            user.Press("Search", ("AccountNO", can.ToString()), ("FleetNo", "1"), ("FleetExpiryYear", year));
             Assert.Empty(user.Messages());
             Assert.Contains("id=\"ErrorCorrSearchGrid\"", user.Page);
 
             // The grid's data call, with the fields its script sends.
             user.Post("/IRP/ErrorCorrection/getErrorCorrList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND"),
-                ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
-            Match row = Regex.Match(user.Page, "\\[\"\",\"(500001)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\",\"C - COMPLETED\"");
+                ("AccountNO", can.ToString()), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
+            Match row = Regex.Match(user.Page, "\\[\"\",\"(" + can + ")\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\",\"C - COMPLETED\"");
             Assert.True(row.Success, user.Page);
 
             user.Get("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH");
@@ -41,12 +76,12 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/ERROR_CORRECTION_VEHICLE_SEARCH", user.Address);
             Assert.Contains("value=\"CVF\"", user.Page);   // the correction supplements the rules offer for the completed AAC
-            Assert.Equal("VEHICLE", program.Scalar("SELECT OPERATION_TYPE FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0"));
-            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COR_SUP_NBR FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
-            Assert.Equal("EOD", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1").ToString().Trim());
+            Assert.Equal("VEHICLE", program.Scalar("SELECT OPERATION_TYPE FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COR_SUP_NBR FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = " + can)));
+            Assert.Equal("EOD", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1").ToString().Trim());
 
             // The correction's vehicle search: CVF with the fleet's vehicle's VIN opens the vehicle's correction page.
-            string vin = program.Scalar("SELECT TOP 1 b.VIN_ID FROM dbo.MCS_IR_FL_VEH a JOIN dbo.MCS_IR_VEH b ON a.VEH_ID = b.VEH_ID AND a.SEQ_NBR = b.SEQ_NBR WHERE a.ACCOUNT_NBR = 500001").ToString().Trim();
+            string vin = program.Scalar("SELECT TOP 1 b.VIN_ID FROM dbo.MCS_IR_FL_VEH a JOIN dbo.MCS_IR_VEH b ON a.VEH_ID = b.VEH_ID AND a.SEQ_NBR = b.SEQ_NBR WHERE a.ACCOUNT_NBR = " + can).ToString().Trim();
             user.Press("SEARCH", ("VehVIN", vin), ("ErrorCorrectionSuppliment", "CVF"));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);
@@ -69,6 +104,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(15000, Convert.ToInt32(program.Scalar("SELECT TOP 1 b.UNLADEN_WGT FROM dbo.MCS_IR_COR_VEH b WHERE b.VIN_ID = '" + vin + "' ORDER BY b.SEQ_NBR DESC")));
             Assert.Contains("value=\"CVF\"", user.Page);   // back on the correction's vehicle search, for the next vehicle
             Assert.Contains("The vehicle is added.", user.Text);
+            return user;
         }
     }
 }
