@@ -19,6 +19,8 @@ namespace SqlServer
                 catch (TSqlError e) { s.FunctionError = e; throw; }
             }, false);
             c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
+            // COLLATE DATABASE_DEFAULT (a column taken in the database's own collation) compares as TSQL does.
+            c.CreateCollation("DATABASE_DEFAULT", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
 
             F("tsql_add", a => Add(a[0], a[1]));
             F("tsql_xml_nodes", a => a[0] == null ? "[]" : XmlNodes(Str(a[0]), Str(a[1])));
