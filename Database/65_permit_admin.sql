@@ -10,3 +10,12 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('OOPMTCAT', 'VC', 'VCE',         '2000-01-01', 'SYSTEM'),
 ('OOPMTCAT', 'CF', 'CERTIFICATE', '2000-01-01', 'SYSTEM');
 GO
+
+-- The permit inquiry (the menu's function "~PERMITENQUIRY": PageControllerForPermit looks up the page by the "~"-prefixed
+-- key and hands the pop-up's session that function; 021 Supplement/TransactionEnquiry.aspx reads it), granted to the
+-- administrator role as the other areas' functions are.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6510, '~PERMITENQUIRY', '~/Supplement/TransactionEnquiry.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6510, '2000-01-01', 'SYSTEM');
+GO

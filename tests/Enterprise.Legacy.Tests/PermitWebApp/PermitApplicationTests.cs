@@ -643,6 +643,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7012")).Trim());
         }
 
+        [Fact]
+        public void TheIssuedPermitIsFoundByItsAccountInThePermitInquiry()
+        {
+            PaidInCash(7013, "NORTHSHORE HAULING", ApprovedApplicationInCart(7013, "NORTHSHORE HAULING", 83));
+            string permitNbr = Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7013")).Trim();
+
+            // The menu's permit inquiry (the pop-up its menu lists) hands on its function; the search by account lists the issued permit.
+            const string Page = "Supplement/TransactionEnquiry.aspx";
+            var visit = new PermitSite.Visit();
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "~PERMITENQUIRY",
+                permitMenu: "<Menu><SubMenu Url=\"~/Supplement/TransactionEnquiry.aspx\" /></Menu>"), visit);
+            Assert.EndsWith("/" + Page, entry.Headers["Location"]);
+            entry.Close();
+            string search = PermitSite.Body(site.Get(Page, visit));
+            string found = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAccountNbr", "7013", "ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains(">" + permitNbr + "<", found);
+            Assert.Contains("NORTHSHORE HAULING", found);
+
+            // An account with no permit is refused as the code says.
+            string none = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAccountNbr", "7999", "ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("No account matches the search.", none);
+            Assert.DoesNotContain(permitNbr, none);
+        }
+
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
         static string PdfText(byte[] pdf)
         {
