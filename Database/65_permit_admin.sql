@@ -40,3 +40,12 @@ BEGIN
     SELECT NEXT VALUE FOR coo.MCS_OO_CRED_ASSIGN_UID_SEQ AS UID;
 END
 GO
+
+-- The permit inquiry (the menu's function "~PERMITENQUIRY": PageControllerForPermit looks up the page by the "~"-prefixed
+-- key and hands the pop-up's session that function; 021 Supplement/TransactionEnquiry.aspx reads it), granted to the
+-- administrator role as the other areas' functions are.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6510, '~PERMITENQUIRY', '~/Supplement/TransactionEnquiry.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6510, '2000-01-01', 'SYSTEM');
+GO
