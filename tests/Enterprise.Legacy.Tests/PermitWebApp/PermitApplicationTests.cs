@@ -646,8 +646,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheIssuedPermitIsFoundByItsAccountInThePermitInquiry()
         {
-            PaidInCash(7013, "NORTHSHORE HAULING", ApprovedApplicationInCart(7013, "NORTHSHORE HAULING", 83));
-            string permitNbr = Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7013")).Trim();
+            PaidInCash(7014, "NORTHSHORE HAULING", ApprovedApplicationInCart(7014, "NORTHSHORE HAULING", 84));
+            string permitNbr = Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7014")).Trim();
 
             // The menu's permit inquiry (the pop-up its menu lists) hands on its function; the search by account lists the issued permit.
             const string Page = "Supplement/TransactionEnquiry.aspx";
@@ -657,7 +657,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get(Page, visit));
-            string found = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAccountNbr", "7013", "ctl00$MainContent$btnProceed", "Proceed"));
+            string found = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAccountNbr", "7014", "ctl00$MainContent$btnProceed", "Proceed"));
             Assert.Contains(">" + permitNbr + "<", found);
             Assert.Contains("NORTHSHORE HAULING", found);
 
