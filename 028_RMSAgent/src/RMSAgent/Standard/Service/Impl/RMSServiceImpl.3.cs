@@ -1029,7 +1029,9 @@ namespace RMSAgent.Standard.Service.Impl
                     // here. Every other country posts in USD to 0029.
                     if (AppUtil.getCountryCode(KeyValPair.Key) == "CA")
                     {
-                        if (!KeyValPair.Key.Equals("ON"))
+                        // The base jurisdiction's own fee is the base fee, booked on 0187 below (019's getVehiclesFees
+                        // BASEFEE, by UtilSettings.BaseJuris); it was read here as "ON", so another base's fee was booked twice.
+                        if (!KeyValPair.Key.Equals(UtilSettings.BaseJuris))
                         {
                             // Index 0 minus index 1 decides the side. For example, 120 - 20 gives
                             // an N entry of 100, and 20 - 120 gives a Y entry of 100. A net of
@@ -1075,7 +1077,7 @@ namespace RMSAgent.Standard.Service.Impl
                             }
                         }
                     }
-                    else
+                    else if (!KeyValPair.Key.Equals(UtilSettings.BaseJuris))
                     {
                         var finalJurisFees = KeyValPair.Value[0] - KeyValPair.Value[1];
                         if (finalJurisFees > 0)

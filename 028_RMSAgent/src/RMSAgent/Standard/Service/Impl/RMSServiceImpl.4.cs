@@ -561,6 +561,7 @@ namespace RMSAgent.Standard.Service.Impl
             String accountIdentifier = "";
             switch (feeType) {
                 case "ADM":
+                case "BMV": // the administration fee as the OH fee calculator names it (AdminFeeTypesInFees.BMV)
                     accountIdentifier = "0187"; //technical admin fee 
                     break;
                 case "DFC":
