@@ -644,6 +644,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void ThePaidPermitsCartIsBookedByTheRmsAgentWithThePermitsFees()
+        {
+            int invoice = ApprovedApplicationInCart(7015, "EASTPORT CRANES", 85);
+            PaidInCash(7015, "EASTPORT CRANES", invoice);
+
+            // The agent's run of the day's payments (019's RMSAgent API; the O/O permit's supplement and fees through 026's RMSService).
+            site.Sql("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
+            var request = (HttpWebRequest)WebRequest.Create(site.IrpUrl + "/API/RMSAgent/doRMSActivityForSupplementPayments?PaymentDate=" + DateTime.Today.ToString("MM/dd/yyyy") + "&Mode=SUPPLEMENT&SacnNo=0&CartId=0");
+            request.Referer = site.IrpUrl + "/";
+            string booked;
+            try { using (var response = (HttpWebResponse)request.GetResponse()) booked = PermitSite.Body(response); }
+            catch (WebException e) { booked = e.Response == null ? e.Message : PermitSite.Body((HttpWebResponse)e.Response); }
+            Assert.Contains("\"SuccessFlag\":true", booked);
+
+            // The permit's new-permit fee (NPF, 250.00, from 026's getSupplementFeeList) credited in CAD on 0188, the O/O permits'
+            // account, its alias the paying account.
+            Assert.Equal(250.00m, site.Scalar("SELECT SUM(E.TRANSACTION_AMT) FROM dbo.ACCOUNTING_ENTRY E JOIN dbo.ACCOUNTING_ENTRY_ALIAS A ON A.ACCOUNTING_ENTRY_ID = E.ID "
+                + "WHERE A.ALTERNATE_IDENTIFIER = '7015' AND E.DEBIT_FLAG = 'N' AND E.ACCOUNT_IDENTIFIER = '0188' AND E.CURRENCY_UOM_IDENTIFIER = 'CAD'"));
+        }
+
+        [Fact]
         public void TheIssuedPermitIsFoundByItsAccountInThePermitInquiry()
         {
             PaidInCash(7014, "NORTHSHORE HAULING", ApprovedApplicationInCart(7014, "NORTHSHORE HAULING", 84));

@@ -24,6 +24,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public readonly string ConnectionString;
         public readonly string PermitUicUrl;
         public readonly string EntUrl;
+        public readonly string IrpUrl;
 
         public PermitSite()
         {
@@ -66,7 +67,14 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string entConnection = ConnectionString + ";Encrypt=false";
             // 019, whose service API the cart's payment asks for the account (InternalUrlForRestApi + IRPPath), on this run's port.
             string irp = Path.Combine(root, "019_IRPMvc/bin/Debug/net10.0");
-            Start("dotnet", "IRPMvc.Core.dll --urls http://localhost:" + irpPort, irp,
+            // Its settings with 004's and its own address at this run's ports (the RMS agent asks 004's and 019's APIs), and the agent's
+            // permit fees through 026's RMSService on WcfHost.
+            string irpConfig = Path.Combine(temp, "IrpConfig.xml");
+            File.WriteAllText(irpConfig, File.ReadAllText(Path.Combine(irp, "Config", "Config.xml")).Replace("\":5000/Enterprise\"", "\":" + entPort + "/Enterprise\"")
+                .Replace("\":5001/IRP\"", "\":" + irpPort + "/IRP\""));
+            IrpUrl = "http://localhost:" + irpPort;
+            Start("dotnet", "IRPMvc.Core.dll --urls http://localhost:" + irpPort + " --AppSettings:mcs:commonKeys:ConfigFileForEnv=/" + RelativePath(irp, irpConfig)
+                + " --EndpointAddresses:RmsService=http://localhost:" + permitUicPort + "/WCF/RMSService.svc", irp,
                 "ConnectionStrings__MainDatabase", entConnection, "ConnectionStrings__CviewDatabase1", entConnection,
                 "ConnectionStrings__CviewDatabase2", entConnection);
             // 004's settings with EntPath after the host it is reached at (its pages' links and redirects name it, after the port); the
