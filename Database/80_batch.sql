@@ -115,6 +115,64 @@ CREATE TABLE CD_WEIGHT_LOCATION (
 )
 GO
 
+-- The accounts payable batch (API/ENTBatchProcess/executeAPBatchProcess; 005 MvRefundApCommandService through 003's
+-- MvRefundApDaoSql): a line per paid refund (REFUND_TYPE 'R') or transmittal fee ('T') loaded for accounts payable,
+-- AP_STATUS null until sent, 'N' with no vendor (never sent), 'S'/'E' as the AP service answered.
+CREATE TABLE MV_REFUND_AP (
+    UID1               INT           NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR        INT           NULL,
+    AMOUNT             DECIMAL(12,2) NULL,
+    AP_BATCH_ID        INT           NULL,
+    AP_STATUS          VARCHAR(2)    NULL,
+    AP_VENDOR_ADDR_SEQ INT           NULL,
+    AP_VENDOR_ID       VARCHAR(20)   NULL,
+    BATCH_ID           INT           NULL,
+    CREATE_TS          DATETIME      NULL,
+    CREATE_USERID      VARCHAR(30)   NULL,
+    FINANCIAL_TRANS    INT           NULL,
+    FISCAL_CCYY        SMALLINT      NULL,
+    INTERFACE_TYPE     VARCHAR(10)   NULL,
+    INVOICE_DESC       VARCHAR(100)  NULL,
+    INVOICE_DT         DATETIME      NULL,
+    JUR_CD             VARCHAR(2)    NULL,
+    LAST_UPD_TS        DATETIME      NULL,
+    LAST_UPD_USERID    VARCHAR(30)   NULL,
+    LINE_NUMBER        INT           NULL,
+    OFFICE_ID          VARCHAR(10)   NULL,
+    OPEN_ITEM_KEY      VARCHAR(30)   NULL,
+    REFUND_TYPE        VARCHAR(1)    NULL,
+    EVREVAN_ACCOUNT    VARCHAR(10)   NULL,
+    EVREVAN_ORG        VARCHAR(10)   NULL,
+    TRANSACTION_TYPE   VARCHAR(100)  NULL,
+    WORKSTATION_ID     VARCHAR(50)   NULL
+)
+GO
+CREATE SEQUENCE SEQ_MV_REFUND_AP__UID1 AS INT START WITH 1 INCREMENT BY 1
+GO
+
+-- The fees due to other jurisdictions per transmittal (010 MvTransmittalFeesDaoSql); the AP batch loads those with no
+-- AP_DISTRIBUTION_DT and stamps them.
+CREATE TABLE MV_TRANSMITTAL_FEES (
+    UID1                   INT           NOT NULL PRIMARY KEY,
+    TRANSMITTAL_BATCH_ID   INT           NULL,
+    AMOUNT_DUE             DECIMAL(12,2) NULL,
+    AP_DISTRIBUTION_DT     DATETIME      NULL,
+    APP_TYPE               VARCHAR(2)    NULL,
+    CREATE_TS              DATETIME      NULL,
+    CREATE_USERID          VARCHAR(30)   NULL,
+    JUR                    VARCHAR(2)    NULL,
+    LAST_UPD_TS            DATETIME      NULL,
+    LAST_UPD_USERID        VARCHAR(30)   NULL,
+    OFFICE_ID              VARCHAR(10)   NULL,
+    REMITTAL_DATE          DATETIME      NULL,
+    TRANSMITTAL_END_DATE   DATETIME      NULL,
+    TRANSMITTAL_START_DATE DATETIME      NULL,
+    WORKSTATION_ID         VARCHAR(50)   NULL
+)
+GO
+CREATE SEQUENCE SEQ_MV_TRANSMITTAL_FEES__UID1 AS INT START WITH 1 INCREMENT BY 1
+GO
+
 -- Code-table rows: the batch codes of the Enterprise batch page and inquiry (EntBatchProcessCode) and the run states.
 INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('ENTBATCH', 'ALERT_NOTIFICATION', 'ALERT NOTIFICATION', 'ALERT NOTIFICATION', GETDATE(), 'BATCHPROC'),
@@ -144,7 +202,10 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LA
  ('ENTBATCH', 'UPLOAD_CENSUS_FILE', 'UPLOAD CENSUS FILE', 'UPLOAD CENSUS FILE', GETDATE(), 'BATCHPROC'),
  ('BATCSTAT', 'C', 'COMPLETED', 'COMPLETED', GETDATE(), 'BATCHPROC'),
  ('BATCSTAT', 'E', 'ERROR', 'ERROR', GETDATE(), 'BATCHPROC'),
- ('BATCSTAT', 'P', 'PROCESSING', 'PROCESSING', GETDATE(), 'BATCHPROC')
+ ('BATCSTAT', 'P', 'PROCESSING', 'PROCESSING', GETDATE(), 'BATCHPROC'),
+ ('APMODE', 'A', 'LOAD AND PROCESS', 'LOAD AND PROCESS', GETDATE(), 'BATCHPROC'),
+ ('APMODE', 'L', 'LOAD', 'LOAD', GETDATE(), 'BATCHPROC'),
+ ('APMODE', 'P', 'PROCESS', 'PROCESS', GETDATE(), 'BATCHPROC')
 GO
 
 -- The menu's way to the batch process inquiry (the administrator's role, under the Enterprise home page's card).
