@@ -173,6 +173,68 @@ GO
 CREATE SEQUENCE SEQ_MV_TRANSMITTAL_FEES__UID1 AS INT START WITH 1 INCREMENT BY 1
 GO
 
+-- The IFTA and the permit jurisdictions, one row per version (JUR, JUR_SRVC_TS), as 010 CdJurDaoSql reads them
+-- (getIftaJurisdiction, getPermitJurisdiction: the AP batch's load looks a transmittal fee's vendor up there); no rows:
+-- no fee is loaded without its jurisdiction.
+CREATE TABLE dbo.CD_IF_JUR (
+    JUR                 CHAR(2)       NOT NULL,
+    JUR_SRVC_TS         DATETIME      NOT NULL,
+    JUR_NAME            VARCHAR(50)   NULL,
+    COUNTRY_CODE_IND    CHAR(1)       NULL,
+    BASE_JUR_F          CHAR(1)       NULL,
+    CLEARINGHOUSE_F     CHAR(1)       NULL,
+    IFTA_JUR_F          CHAR(1)       NULL,
+    IRP_JUR_F           CHAR(1)       NULL,
+    RPC_F               CHAR(1)       NULL,
+    NON_IFTA_MLG_IND    CHAR(1)       NULL,
+    EMAIL_ADDR          VARCHAR(100)  NULL,
+    INTERNET_ADDR       VARCHAR(100)  NULL,
+    JUR_ADDR_LINE1      VARCHAR(50)   NULL,
+    JUR_ADDR_LINE2      VARCHAR(50)   NULL,
+    JUR_CITY            VARCHAR(30)   NULL,
+    JUR_ZIP             VARCHAR(10)   NULL,
+    JUR_CONTACT_NAME    VARCHAR(50)   NULL,
+    JUR_DEPARTMENT_NAME VARCHAR(100)  NULL,
+    JUR_FAX             VARCHAR(20)   NULL,
+    JUR_PHONE           VARCHAR(20)   NULL,
+    HEADING_1_TXT       VARCHAR(100)  NULL,
+    HEADING_2_TXT       VARCHAR(100)  NULL,
+    TIN                 VARCHAR(20)   NULL,
+    VENDOR_ID           VARCHAR(20)   NULL,
+    ADDRESS_ID          INT           NULL,
+    LAST_UPD_TS         DATETIME      NULL,
+    LAST_UPD_USERID     VARCHAR(30)   NULL,
+    CONSTRAINT PK_CD_IF_JUR PRIMARY KEY (JUR, JUR_SRVC_TS)
+)
+GO
+CREATE TABLE coo.CD_PERMIT_JUR (
+    JUR                 CHAR(2)       NOT NULL,
+    JUR_SRVC_TS         DATETIME      NOT NULL,
+    JUR_NAME            VARCHAR(50)   NULL,
+    COUNTRY_CODE_IND    CHAR(1)       NULL,
+    BASE_JUR_F          CHAR(1)       NULL,
+    CLEARINGHOUSE_F     CHAR(1)       NULL,
+    IFTA_JUR_F          CHAR(1)       NULL,
+    IRP_JUR_F           CHAR(1)       NULL,
+    INTERNET_ADDR       VARCHAR(100)  NULL,
+    JUR_ADDR_LINE1      VARCHAR(50)   NULL,
+    JUR_ADDR_LINE2      VARCHAR(50)   NULL,
+    JUR_CITY            VARCHAR(30)   NULL,
+    JUR_ZIP             VARCHAR(10)   NULL,
+    JUR_CONTACT_NAME    VARCHAR(50)   NULL,
+    JUR_FAX             VARCHAR(20)   NULL,
+    JUR_PHONE           VARCHAR(20)   NULL,
+    HEADING_1_TXT       VARCHAR(100)  NULL,
+    HEADING_2_TXT       VARCHAR(100)  NULL,
+    TIN                 VARCHAR(20)   NULL,
+    VENDOR_ID           VARCHAR(20)   NULL,
+    ADDRESS_ID          INT           NULL,
+    LAST_UPD_TS         DATETIME      NULL,
+    LAST_UPD_USERID     VARCHAR(30)   NULL,
+    CONSTRAINT PK_CD_PERMIT_JUR PRIMARY KEY (JUR, JUR_SRVC_TS)
+)
+GO
+
 -- Code-table rows: the batch codes of the Enterprise batch page and inquiry (EntBatchProcessCode) and the run states.
 INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('ENTBATCH', 'ALERT_NOTIFICATION', 'ALERT NOTIFICATION', 'ALERT NOTIFICATION', GETDATE(), 'BATCHPROC'),
