@@ -301,6 +301,14 @@ namespace Enterprise.Tests.EntMvc
             return port;
         }
 
+        /// <summary>A key of 004's configuration set while it runs (the scope's &lt;add&gt; replaced or added; 004 reads the file again when it changes).</summary>
+        public void Configure(string scope, string key, string value)
+        {
+            string xml = Regex.Replace(File.ReadAllText(config), "\\s*<add key=\"" + Regex.Escape(key) + "\"[^>]*/>", "");
+            int at = xml.IndexOf(">", xml.IndexOf("<" + scope + ">", StringComparison.Ordinal), StringComparison.Ordinal) + 1;
+            File.WriteAllText(config, xml.Substring(0, at) + "\n    <add key=\"" + key + "\" value=\"" + value + "\" />" + xml.Substring(at));
+        }
+
         public void Dispose()
         {
             foreach (Process process in Enumerable.Reverse(processes))
