@@ -275,6 +275,27 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_renewal_further_ahead_than_the_configured_days_is_refused()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900112, '1FDUF5GT0BEA54323', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR) VALUES (900112, 900112, 'ABC125', 'U1');"
+                + "INSERT INTO dbo.MCS_IR_VEH_SUP (VEH_ID, SEQ_NBR, REG_ID) VALUES (900112, 1, 900112)");
+            pay(500112, "1FDUF5GT0BEA54323", registered: true);
+            site.scalar("UPDATE dbo.MCS_PMT_PERMIT SET PERMIT_EFF_DT = DATEADD(day, -4, CAST(GETDATE() AS date)), PERMIT_EXP_DT = DATEADD(day, 60, CAST(GETDATE() AS date)) WHERE CAN = 500112");   // sixty days still to run
+
+            site.menu("IRPRENEWALPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "FormSearchButtonId"), ("AccountNo", "500112"));
+            string found = site.grid("IRPPermit/getPermitListForAmendment", ("AccountNo", "500112"), ("PermitNo", ""), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PreviousPermitNo", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\\[\\[\"([^\"]*)\"").Groups[1].Value);
+            site.post("IRPPermit/ProcessRequest/PERMITAMENDMENTSEARCH", ("form_button_Name", "GridSelectButtonId"), ("grid_target", "IRPRENEWALPERMIT"), ("grid_argument", key));
+            site.post("IRPPermit/ProcessRequest/PERMITDETAILS", ("form_button_Name", "Permit_Proceed"), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"),
+                ("CommentsVM1.CommentList[0].CommentTxt", "RENEWED"), ("CommentsVM1.CommentList[0].AccessLevel", "I"), ("CommentsVM1.CommentList[0].CommentNbr", "-1"));
+
+            Assert.Contains("The effective date can be at most 30 day(s) after today.", site.Text);   // PERMIT18: 61 days ahead, beyond the configured 30
+            Assert.Null(site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500112 AND SUP_NBR = 1"));
+        }
+
+        [Fact]
         public void An_amendment_without_a_comment_is_refused()
         {
             pay(500108, "1FMCU0GX3DUC12345");
