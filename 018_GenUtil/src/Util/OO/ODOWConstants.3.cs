@@ -148,8 +148,8 @@ namespace GenUtil.Util.OO
                 public static string BridgeAnalysisHandlogPath = currentDirectory + @"OO\BridgeAnalysisHandlog\";
                 public static string PaymentReceiptOOPdfPath = currentDirectory + @"OO\PaymentReceiptOOReport\";
                 public static string LedgerWebSummaryForOO = currentDirectory + @"OO\Legder\LedgerWebSummary\";
-                public static string ReprintMerge = currentDirectory + @"OO\PrintPermit\Reprint\";
-                public static string PrintPermitPdfPath = currentDirectory + @"OO\PrintPermit\Pdf\";
+                public static string ReprintMerge = currentDirectory + @"OO/PrintPermit/Reprint/";
+                public static string PrintPermitPdfPath = currentDirectory + @"OO/PrintPermit/Pdf/";
                 public static string InvoicePdfPath = currentDirectory + @"OO\InvoiceReportFilePath\Pdf\";
                 public static string TruckImages = currentDirectory + @"OO\TruckImages\";
                 public static string AnnualPermitBarcodePath = currentDirectory + @"OO\PrintPermit\Barcode\";
