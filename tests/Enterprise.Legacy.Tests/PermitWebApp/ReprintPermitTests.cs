@@ -79,6 +79,14 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             page = PermitSite.Body(generated);
             // Shown (D): the permit's PDF made (generatePermitReport), merged into the reprint folder and opened through DisplayPage.
             Assert.Contains("../DisplayPage.aspx", page);
+            // The page it opens sends the merged permit.
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Equal("application/pdf", shown.ContentType);
+                Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(body.ToArray(), 0, 4));
+            }
         }
     }
 }
