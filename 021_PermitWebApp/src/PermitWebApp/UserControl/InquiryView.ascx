@@ -1,13 +1,14 @@
 <%@ Control Language="C#" Inherits="WebApp.UserControl.InquiryView" %>
 <%@ Register TagPrefix="uc" TagName="PermitApprovalInquiry" Src="~/UserControl/PermitApprovalInquiry.ascx" %>
-<%-- The inquiry's panels and buttons; of its inquiries only the permit approval's control is held here. --%>
+<%@ Register TagPrefix="uc" TagName="Transaction" Src="~/UserControl/Transaction.ascx" %>
+<%-- The inquiry's panels and buttons; of its inquiries the permit approval's control and the permit's billing tab (the View's) are held here. --%>
 <ajaxToolkit:TabContainer ID="MainPnlContainer" runat="server">
 <ajaxToolkit:TabPanel ID="tabPnlGeneral" runat="server"><asp:Panel ID="pnlApplicationEnquiry" runat="server" /></ajaxToolkit:TabPanel>
 <ajaxToolkit:TabPanel ID="tabPnlSvc" runat="server"><asp:Panel ID="pnlSVC" runat="server" /></ajaxToolkit:TabPanel>
 <ajaxToolkit:TabPanel ID="tabPnlLoadDim" runat="server"><asp:Panel ID="pnlLoadDimension" runat="server" /></ajaxToolkit:TabPanel>
 <ajaxToolkit:TabPanel ID="tabPnlRouting" runat="server"><asp:Panel ID="pnlRouteDetails" runat="server" /></ajaxToolkit:TabPanel>
 <ajaxToolkit:TabPanel ID="tabPnlCond" runat="server"><asp:Panel ID="pnlConditions" runat="server" /></ajaxToolkit:TabPanel>
-<ajaxToolkit:TabPanel ID="tabPnlBilling" runat="server"><asp:Panel ID="pnlTransaction" runat="server" /></ajaxToolkit:TabPanel>
+<ajaxToolkit:TabPanel ID="tabPnlBilling" runat="server"><asp:Panel ID="pnlTransaction" runat="server"><uc:Transaction ID="Transaction1" runat="server" /></asp:Panel></ajaxToolkit:TabPanel>
 </ajaxToolkit:TabContainer>
 <asp:Panel ID="pnlAccountInqiryView" runat="server" />
 <asp:Panel ID="pnlAccountHist" runat="server" />
