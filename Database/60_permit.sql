@@ -795,6 +795,22 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('OOAPPSTS', 'PD', 'PAID',          'PAYEE',         '2000-01-01', 'SYSTEM');
 GO
 
+-- The permit statuses (OOPMTSTS, ODOWConstants.PermitStatus's codes) the permit inquiry lists and its rows show; "A" stands
+-- there twice (APPROVAL, AMENDED): one row, as a permit's.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OOPMTSTS', 'R',  'REVISED',               'REVISE',                   '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'H',  'HOLD',                  'SUSPENDU',                 '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'I',  'ISSUED',                'DELIVRE',                  '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'O',  'OPEN',                  'OUVERT',                   '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'P',  'PENDING',               'EN ATTENTE',               '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'A',  'AMENDED',               'MODIFIE',                  '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'C',  'CANCELLED',             'ANNULE',                   '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'D',  'DEACTIVATED',           'DESACTIVE',                '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'E',  'EXPIRED',               'EXPIRE',                   '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'T',  'TERMINATED',            'RESILIE',                  '2000-01-01', 'SYSTEM'),
+('OOPMTSTS', 'DR', 'REQUEST TO DEACTIVATE', 'DEMANDE DE DESACTIVATION', '2000-01-01', 'SYSTEM');
+GO
+
 -- The documents kept for an application (McsDocumentRelCparsDaoSql): each links a document (DOC_NBR) to the
 -- application's account, permit, year, month, sequence and supplement, by module.
 CREATE TABLE coo.MCS_DOCUMENT_REL_CPARS (
