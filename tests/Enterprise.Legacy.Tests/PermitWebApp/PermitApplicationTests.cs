@@ -660,6 +660,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string found = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAccountNbr", "7014", "ctl00$MainContent$btnProceed", "Proceed"));
             Assert.Contains(">" + permitNbr + "<", found);
             Assert.Contains("NORTHSHORE HAULING", found);
+            Assert.Matches("lblPermitStatus[^\"]*\">ISSUED<", found); // the permit status's text (OOPMTSTS)
+
+            // The row's View opens the permit's billing tab: its permit number and legal name.
+            string view = PermitSite.Body(site.PostBack(Page, visit, found, "__EVENTTARGET", "ctl00$MainContent$gvAccountEnquiry$ctl02$lnkView"));
+            Assert.Contains("Transaction1_lblPermitNbr\">" + permitNbr + "<", view);
+            Assert.Contains("Transaction1_lblLegalName\">NORTHSHORE HAULING<", view);
+            Assert.DoesNotContain("name=\"ctl00$MainContent$txtAccountNbr\"", view);
 
             // An account with no permit is refused as the code says.
             string none = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAccountNbr", "7999", "ctl00$MainContent$btnProceed", "Proceed"));
