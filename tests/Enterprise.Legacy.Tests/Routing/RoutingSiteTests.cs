@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Web;
+using System.Xml.Linq;
 using GenUtil.Util;
 using Xunit;
 
@@ -84,6 +86,42 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Contains("var url = 'Restriction/RestrictionReportEnquiry.aspx'", main);
             Assert.Contains("flashvars.OfficeId='HQ'", page);
             Assert.Contains("id=\"btnGenerate\"", page);
+        }
+
+        [Fact]
+        public void GenerateShowsTheMapsRestrictionReportInTheDisplayPage()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_TEMPRESTREPORT"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/Restriction/RestrictionReportEnquiry.aspx", null, out status, out location);
+            // The map client's report call (AutoCompleteService.asmx GenerateRestrictionReport); it leaves the path in filePathHid.
+            XNamespace t = "http://tempuri.org/", soap = "http://schemas.xmlsoap.org/soap/envelope/";
+            var call = new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(t + "GenerateRestrictionReport",
+                new XElement(t + "list", new XElement(t + "ODRestrictionDto", new XElement(t + "HighwayName", "HWY 69"), new XElement(t + "Closure", 1),
+                    new XElement(t + "ReducedWidth", "3.0"), new XElement(t + "ReducedHeight", "4.2"), new XElement(t + "ReducedWeight", "40000"), new XElement(t + "ReducedLength", "25"),
+                    new XElement(t + "Restriction_Reason", "Culvert"), new XElement(t + "RESTRICTION_EFFDT", "01/04/2031"), new XElement(t + "RESTRICTION_EXPDT", "30/04/2031"))),
+                new XElement(t + "FromDate", "01/04/2031"), new XElement(t + "ToDate", "30/04/2031"), new XElement(t + "Routename", "HWY 69"),
+                new XElement(t + "Status", "A"), new XElement(t + "Region", "North"))));
+            string report;
+            using (var client = new WebClient())
+            {
+                client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                client.Headers["SOAPAction"] = "\"http://tempuri.org/GenerateRestrictionReport\"";
+                report = XDocument.Parse(client.UploadString(hosts.RoutingWebUrl("/WebServices/AutoCompleteService.asmx"), call.ToString()))
+                    .Descendants(t + "GenerateRestrictionReportResult").Single().Value;
+            }
+            var form = new StringBuilder();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Append(m.Groups[1].Value + "=" + HttpUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            form.Append("filePathHid=" + HttpUtility.UrlEncode(report) + "&btnGenerate=Generate");
+
+            string generated = Send("/Restriction/RestrictionReportEnquiry.aspx", form.ToString(), out status, out location);
+            string shown = Send("/DisplayPage.aspx", null, out status, out location);
+
+            Assert.Contains("'../DisplayPage.aspx'", generated);
+            Assert.StartsWith("%PDF", shown);
+            Assert.Contains("Culvert", Encoding.UTF8.GetString(new iTextSharp.text.pdf.PdfReader(report).GetPageContent(1)));
         }
 
         [Fact]

@@ -1,0 +1,7 @@
+<%@ Page Language="C#" Inherits="WebApp.DisplayPage" %>
+<html>
+<body>
+<form id="form1" runat="server">
+</form>
+</body>
+</html>
