@@ -414,8 +414,8 @@ namespace RoutingWebApp.AutomatedRouting
                     addParm += "}";
                     this.Page.ClientScript.RegisterClientScriptBlock(Page.GetType(), "passPermitInfo", addParm, true);
                 }
+                filePathHid.Value = newParam;
             }
-            filePathHid.Value = newParam;
         }
 
         public void GetNextLocation(SessionContext Context, string CurrentAction)

@@ -446,7 +446,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             var visit = ClerkAtPermitDetails(7020, "BAYVIEW HAULING", "SN01");
             string routingUrl;
-            var v = FlashVars(OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl));
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+            var v = FlashVars(page);
 
             // The map client's report of the route it drew: a restriction on it, its directions, the application's load.
             XElement report = MapCall(routingUrl, "GenerateRestrictionReport",
@@ -466,6 +468,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("(HWY 69 BRIDGE)Tj", text);
             Assert.Contains("(NORTH ON HWY 400)Tj", text);
             Assert.Contains("(CRANE AND)Tj", text);
+
+            // Generate: the map leaves the report's path in the page's field and presses Generate; 034's DisplayPage sends it.
+            var fields = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                fields.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            fields.AddRange(new[] { "ctl00$MainContent$filePathHid", report.Value, "ctl00$MainContent$btnProceed1", "Generate" });
+            string generated = PermitSite.Body(site.PostBack(routingUrl, routing, page, fields.ToArray()));
+            Assert.Contains("'../DisplayPage.aspx'", generated);
+            Assert.StartsWith("%PDF", PermitSite.Body(site.Get(routingUrl.Replace("AutomatedRouting/Routing.aspx", "DisplayPage.aspx"), routing)));
         }
 
         [Fact]
