@@ -340,7 +340,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
             var v = FlashVars(page);
-            MapCall(routingUrl, "InsertRoute", Route("450"),
+            XElement saved = MapCall(routingUrl, "InsertRoute", Route("450"),
                 new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
                     P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
                     P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
@@ -359,6 +359,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             back.Close();
             Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7024")));
             Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7024")));
+            // The route the map saved for it goes too (its insert logged for the back-out).
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ROUTE WHERE ROUTE_UID = @r", "@r", Convert.ToInt32(saved.Element(Tempuri + "RouteUid").Value))));
         }
 
         [Fact]

@@ -54,6 +54,10 @@ namespace PermitServiceLayer.Service.Impl
                 mcsPermitRouteDto.LastUpdUserid = context.UserId;
                 mcsPermitRouteDto.OfficeId = context.OfficeId;
                 routeDao.insertMcsPermitRouteDto(mcsPermitRouteDto);
+                // The new step is logged (insert, after image) as the session's back-out reads it
+                // (PermitTransLog.backOutMcsPermitRouteDto deletes it by its uid and step).
+                GenServiceLayer.Util.TransLog transLog = new GenServiceLayer.Util.TransLog();
+                transLog.insertTransLog(context, context.TransectionId, DBTablesNames.MCS_PERMIT_ROUTE, "I", "A", GenServiceLayer.Util.TransLog.BLANK, mcsPermitRouteDto.getString());
 
                 // The supplement the context names is linked to its route (ROUTE_UID), which the
                 // permit pages (conditions, verification, billing) read the route by.
@@ -62,7 +66,6 @@ namespace PermitServiceLayer.Service.Impl
                     context.PermitSupSeqNo, context.SupplementNbr, context.PermitMm);
                 if (supplementDto != null && supplementDto.RouteUid != mcsPermitRouteDto.RouteUid)
                 {
-                    GenServiceLayer.Util.TransLog transLog = new GenServiceLayer.Util.TransLog();
                     transLog.insertTransLog(context, context.TransectionId, DBTablesNames.MCS_PERMIT_ODOW_SUP, "U", "B", GenServiceLayer.Util.TransLog.BLANK, supplementDto.getString());
                     supplementDto.RouteUid = mcsPermitRouteDto.RouteUid;
                     supplementDto.LastUpdTs = now;
