@@ -115,6 +115,126 @@ CREATE TABLE CD_WEIGHT_LOCATION (
 )
 GO
 
+-- The accounts payable batch (API/ENTBatchProcess/executeAPBatchProcess; 005 MvRefundApCommandService through 003's
+-- MvRefundApDaoSql): a line per paid refund (REFUND_TYPE 'R') or transmittal fee ('T') loaded for accounts payable,
+-- AP_STATUS null until sent, 'N' with no vendor (never sent), 'S'/'E' as the AP service answered.
+CREATE TABLE MV_REFUND_AP (
+    UID1               INT           NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR        INT           NULL,
+    AMOUNT             DECIMAL(12,2) NULL,
+    AP_BATCH_ID        INT           NULL,
+    AP_STATUS          VARCHAR(2)    NULL,
+    AP_VENDOR_ADDR_SEQ INT           NULL,
+    AP_VENDOR_ID       VARCHAR(20)   NULL,
+    BATCH_ID           INT           NULL,
+    CREATE_TS          DATETIME      NULL,
+    CREATE_USERID      VARCHAR(30)   NULL,
+    FINANCIAL_TRANS    INT           NULL,
+    FISCAL_CCYY        SMALLINT      NULL,
+    INTERFACE_TYPE     VARCHAR(10)   NULL,
+    INVOICE_DESC       VARCHAR(100)  NULL,
+    INVOICE_DT         DATETIME      NULL,
+    JUR_CD             VARCHAR(2)    NULL,
+    LAST_UPD_TS        DATETIME      NULL,
+    LAST_UPD_USERID    VARCHAR(30)   NULL,
+    LINE_NUMBER        INT           NULL,
+    OFFICE_ID          VARCHAR(10)   NULL,
+    OPEN_ITEM_KEY      VARCHAR(30)   NULL,
+    REFUND_TYPE        VARCHAR(1)    NULL,
+    EVREVAN_ACCOUNT    VARCHAR(10)   NULL,
+    EVREVAN_ORG        VARCHAR(10)   NULL,
+    TRANSACTION_TYPE   VARCHAR(100)  NULL,
+    WORKSTATION_ID     VARCHAR(50)   NULL
+)
+GO
+CREATE SEQUENCE SEQ_MV_REFUND_AP__UID1 AS INT START WITH 1 INCREMENT BY 1
+GO
+
+-- The fees due to other jurisdictions per transmittal (010 MvTransmittalFeesDaoSql); the AP batch loads those with no
+-- AP_DISTRIBUTION_DT and stamps them.
+CREATE TABLE MV_TRANSMITTAL_FEES (
+    UID1                   INT           NOT NULL PRIMARY KEY,
+    TRANSMITTAL_BATCH_ID   INT           NULL,
+    AMOUNT_DUE             DECIMAL(12,2) NULL,
+    AP_DISTRIBUTION_DT     DATETIME      NULL,
+    APP_TYPE               VARCHAR(2)    NULL,
+    CREATE_TS              DATETIME      NULL,
+    CREATE_USERID          VARCHAR(30)   NULL,
+    JUR                    VARCHAR(2)    NULL,
+    LAST_UPD_TS            DATETIME      NULL,
+    LAST_UPD_USERID        VARCHAR(30)   NULL,
+    OFFICE_ID              VARCHAR(10)   NULL,
+    REMITTAL_DATE          DATETIME      NULL,
+    TRANSMITTAL_END_DATE   DATETIME      NULL,
+    TRANSMITTAL_START_DATE DATETIME      NULL,
+    WORKSTATION_ID         VARCHAR(50)   NULL
+)
+GO
+CREATE SEQUENCE SEQ_MV_TRANSMITTAL_FEES__UID1 AS INT START WITH 1 INCREMENT BY 1
+GO
+
+-- The IFTA and the permit jurisdictions, one row per version (JUR, JUR_SRVC_TS), as 010 CdJurDaoSql reads them
+-- (getIftaJurisdiction, getPermitJurisdiction: the AP batch's load looks a transmittal fee's vendor up there); no rows:
+-- no fee is loaded without its jurisdiction.
+CREATE TABLE dbo.CD_IF_JUR (
+    JUR                 CHAR(2)       NOT NULL,
+    JUR_SRVC_TS         DATETIME      NOT NULL,
+    JUR_NAME            VARCHAR(50)   NULL,
+    COUNTRY_CODE_IND    CHAR(1)       NULL,
+    BASE_JUR_F          CHAR(1)       NULL,
+    CLEARINGHOUSE_F     CHAR(1)       NULL,
+    IFTA_JUR_F          CHAR(1)       NULL,
+    IRP_JUR_F           CHAR(1)       NULL,
+    RPC_F               CHAR(1)       NULL,
+    NON_IFTA_MLG_IND    CHAR(1)       NULL,
+    EMAIL_ADDR          VARCHAR(100)  NULL,
+    INTERNET_ADDR       VARCHAR(100)  NULL,
+    JUR_ADDR_LINE1      VARCHAR(50)   NULL,
+    JUR_ADDR_LINE2      VARCHAR(50)   NULL,
+    JUR_CITY            VARCHAR(30)   NULL,
+    JUR_ZIP             VARCHAR(10)   NULL,
+    JUR_CONTACT_NAME    VARCHAR(50)   NULL,
+    JUR_DEPARTMENT_NAME VARCHAR(100)  NULL,
+    JUR_FAX             VARCHAR(20)   NULL,
+    JUR_PHONE           VARCHAR(20)   NULL,
+    HEADING_1_TXT       VARCHAR(100)  NULL,
+    HEADING_2_TXT       VARCHAR(100)  NULL,
+    TIN                 VARCHAR(20)   NULL,
+    VENDOR_ID           VARCHAR(20)   NULL,
+    ADDRESS_ID          INT           NULL,
+    LAST_UPD_TS         DATETIME      NULL,
+    LAST_UPD_USERID     VARCHAR(30)   NULL,
+    CONSTRAINT PK_CD_IF_JUR PRIMARY KEY (JUR, JUR_SRVC_TS)
+)
+GO
+CREATE TABLE coo.CD_PERMIT_JUR (
+    JUR                 CHAR(2)       NOT NULL,
+    JUR_SRVC_TS         DATETIME      NOT NULL,
+    JUR_NAME            VARCHAR(50)   NULL,
+    COUNTRY_CODE_IND    CHAR(1)       NULL,
+    BASE_JUR_F          CHAR(1)       NULL,
+    CLEARINGHOUSE_F     CHAR(1)       NULL,
+    IFTA_JUR_F          CHAR(1)       NULL,
+    IRP_JUR_F           CHAR(1)       NULL,
+    INTERNET_ADDR       VARCHAR(100)  NULL,
+    JUR_ADDR_LINE1      VARCHAR(50)   NULL,
+    JUR_ADDR_LINE2      VARCHAR(50)   NULL,
+    JUR_CITY            VARCHAR(30)   NULL,
+    JUR_ZIP             VARCHAR(10)   NULL,
+    JUR_CONTACT_NAME    VARCHAR(50)   NULL,
+    JUR_FAX             VARCHAR(20)   NULL,
+    JUR_PHONE           VARCHAR(20)   NULL,
+    HEADING_1_TXT       VARCHAR(100)  NULL,
+    HEADING_2_TXT       VARCHAR(100)  NULL,
+    TIN                 VARCHAR(20)   NULL,
+    VENDOR_ID           VARCHAR(20)   NULL,
+    ADDRESS_ID          INT           NULL,
+    LAST_UPD_TS         DATETIME      NULL,
+    LAST_UPD_USERID     VARCHAR(30)   NULL,
+    CONSTRAINT PK_CD_PERMIT_JUR PRIMARY KEY (JUR, JUR_SRVC_TS)
+)
+GO
+
 -- Code-table rows: the batch codes of the Enterprise batch page and inquiry (EntBatchProcessCode) and the run states.
 INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('ENTBATCH', 'ALERT_NOTIFICATION', 'ALERT NOTIFICATION', 'ALERT NOTIFICATION', GETDATE(), 'BATCHPROC'),
@@ -144,7 +264,10 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LA
  ('ENTBATCH', 'UPLOAD_CENSUS_FILE', 'UPLOAD CENSUS FILE', 'UPLOAD CENSUS FILE', GETDATE(), 'BATCHPROC'),
  ('BATCSTAT', 'C', 'COMPLETED', 'COMPLETED', GETDATE(), 'BATCHPROC'),
  ('BATCSTAT', 'E', 'ERROR', 'ERROR', GETDATE(), 'BATCHPROC'),
- ('BATCSTAT', 'P', 'PROCESSING', 'PROCESSING', GETDATE(), 'BATCHPROC')
+ ('BATCSTAT', 'P', 'PROCESSING', 'PROCESSING', GETDATE(), 'BATCHPROC'),
+ ('APMODE', 'A', 'LOAD AND PROCESS', 'LOAD AND PROCESS', GETDATE(), 'BATCHPROC'),
+ ('APMODE', 'L', 'LOAD', 'LOAD', GETDATE(), 'BATCHPROC'),
+ ('APMODE', 'P', 'PROCESS', 'PROCESS', GETDATE(), 'BATCHPROC')
 GO
 
 -- The menu's way to the batch process inquiry (the administrator's role, under the Enterprise home page's card).
