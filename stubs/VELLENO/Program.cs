@@ -8,7 +8,8 @@
 // held under the RIN of the fleet (account and fleet number) on whose registration it stands (MCS_IR_REG.PLATE_NBR, MCS_IR_FL.FL_RIN); a plate no
 // registration carries is not held (016 then refuses it, IRPVEH292; another fleet's RIN, IRPVEH293). The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
-// licensing system's not-found status. Any other transaction is answered with an error status naming it.
+// licensing system's not-found status. The data licensing update (VRSX01-DATA-LICENSING-UPDATE, E18) a fleet's save
+// sends is taken as sent. Any other transaction is answered with an error status naming it.
 // Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
 using System;
 using System.Data.SqlClient;
@@ -101,6 +102,11 @@ namespace VELLENO
                 reply.Add(Status("0", null, null),
                     new XElement("VEH", new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)),
                     new XElement("PLT", new XElement("PLATE", (string)plt?.Element("PLATE")), new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)));
+            }
+            else if (message.Name.LocalName == "VRSX01-DATA-LICENSING-UPDATE")
+            {
+                // The data licensing update (E18) a fleet's save sends (the renewal's fleet page): taken as sent.
+                reply.Add(Status("0", null, null));
             }
             else if (message.Name.LocalName == "VEHREGPLTREGENQUIRY")
             {
