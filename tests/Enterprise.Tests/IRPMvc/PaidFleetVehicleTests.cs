@@ -44,7 +44,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number.</summary>
-        private int billedAndPaidInCash(IrpSite.User user, int can, string name, int sup)
+        private int billedAndPaidInCash(IrpSite.User user, int can, string name, int sup, string year = null)
         {
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
@@ -54,7 +54,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("InitpaymentConfirmProceed");
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
-            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup + (year == null ? "" : " AND FL_EXP_CCYY = " + year)));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
@@ -155,7 +155,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void A_fleet_expiring_this_month_goes_on_to_its_renewals_account_and_fleet_pages()
+        public void A_fleet_expiring_this_month_is_renewed_on_its_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500024, "1XKAD49X0CJ302144", "RENEWAL", () => expiringThisMonth(500024));
             Assert.Empty(user.Messages());
@@ -166,6 +166,28 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);   // then the fleet page, its fields as loaded
             user.Press("Proceed");
             Assert.Empty(user.Messages());
+            user.Press("Button_Proceed");   // the fleet saved for the next registration year (its licensing data sent, E18): on to the renewal's distance page
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
+            Assert.Equal(new[] { "[I] The fleet is saved for its new registration year." }, user.Messages());
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_TYPE_IND = 'RWC'").ToString();
+            Assert.Equal((DateTime.Today.Year + 1).ToString(), year);   // the renewal's supplement (RWC, 0 of the next registration year), open, the tractor on it
+            Assert.Equal("O", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));
+            Assert.Equal("RWC", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));
+
+            // Its distance given (as billing's first supplement gives it), on to its weight groups (the last year's group 1 stands), billed and paid in
+            // cash at 004's cart: the renewal is completed, the tractor's credential requested.
+            var distance = new System.Collections.Generic.List<(string, string)> { ("DistanceType", "A") };
+            string[][] rows = { new[] { "OH", "60000" }, new[] { "IN", "40000" } };
+            for (int i = 0; i < rows.Length; i++)
+                distance.AddRange(new[] { ("MileageDataVMList[" + i + "].JurCode", rows[i][0]), ("MileageDataVMList[" + i + "].Mileage", rows[i][1]), ("MileageDataVMList[" + i + "].MileageTypeString", "A"), ("MileageDataVMList[" + i + "].Percent", "0") });
+            user.Press("AGR", distance.ToArray());
+            user.Press("btnNext");
+            Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails", user.Address);
+            int invoice = billedAndPaidInCash(user, 500024, "ORBIT CARRIERS", 0, year);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));
         }
     }
 }
