@@ -3072,7 +3072,7 @@ namespace Utility.Standard.Util
         }
         public static class ServiceTypes
         {
-            public const string ADD_VEHICLE = "ADD_VEHICLE";
+            public const string ADD_VEHICLE = "AVE";
             public const string AUDIT = "AUDIT";
             public const string EXPIRED_OUT_OF_STATE = "EXPIRED_OUT_OF_STATE";
             public const string EXPIRED_UNREGISTERED = "EXPIRED_UNREGISTERED";
