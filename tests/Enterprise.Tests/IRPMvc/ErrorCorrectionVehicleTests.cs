@@ -50,6 +50,13 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("SEARCH", ("VehVIN", vin), ("ErrorCorrectionSuppliment", "AVE"), ("DelReasonIndForUndoHField", "OTH"));
             Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);   // the vehicle's undo page
             Assert.Contains(vin, user.Text);
+
+            // The undo page's Proceed: the added vehicle's undo stored (a correction vehicle supplement AVE with the plate status), back on the search.
+            user.Press("PROCEED");
+            Assert.True(user.Address.EndsWith("VEHICLE_CORR_CLICK_OK"), user.Address + "\n" + user.Text);
+            Assert.Contains("value=\"AVE\"", user.Page);
+            Assert.Contains("The vehicle's change is undone.", user.Text);
+            Assert.Equal("OTH", program.Scalar("SELECT DEL_REASON_IND FROM dbo.MCS_IR_COR_VEH_SUP WHERE ACCOUNT_NBR = 500002 AND SRVC_TYPE_IND = 'AVE'").ToString().Trim());   // the added vehicle's undo, with its plate status
         }
 
         /// <summary>The paid fleet of the customer given corrected (DO VEHICLE, its tractor's unladen weight 15000) and saved.</summary>

@@ -338,8 +338,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                             {
                                 // The archive path is joined to the file name by plain
                                 // concatenation, so AuditMOFRequestArchive must end with a path
-                                // separator. The name is taken after the last backslash.
-                                string destFileName = archiverFilePath + fileList[i].Split('\\').Last();
+                                // separator. The name is the part after the last separator.
+                                string destFileName = archiverFilePath + Path.GetFileName(fileList[i]);
                                 // File.Move throws when the destination exists, so an earlier
                                 // archived copy with the same name is deleted first and then
                                 // replaced.
