@@ -62,7 +62,7 @@ namespace AspNetCoreGeneratedDocument
             bool isAudit = StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AUD");
             // Audit shares the error-correction display page, so the main tab component and the
             // form's route value treat "AUD" like "EOD"/"EOU".
-            DisplayPage displayPage = isErrorCorr || isAudit ? DisplayPage.BillingErrorCorrection : DisplayPage.Billing;
+            DisplayPage displayPage = isErrorCorr || isAudit ? DisplayPage.ErrorCorrBilling : DisplayPage.Billing;
             // The fee-notice link is offered to any role listed in either the audit or the admin
             // comma-separated setting. A role appearing in both lists makes no difference.
             bool showInvoiceLink = StringUtil.equalsIgnoreCaseOr(webContext.Role, Constants.UtilSettings.AuditRoles.Split(','))

@@ -289,6 +289,7 @@ namespace IRPMvc.Core.Controllers
                 // The ERRORCORRECTION page always uses the error-correction flow, whatever the
                 // function.
                 case ControllerConstants.DisplayPage.ERRORCORRECTION:
+                case ControllerConstants.DisplayPage.ErrorCorrBilling:   // the error-correction billing page's own posts (Billing.cshtml)
                     _GeneratedView = HandleErrorCorrBilling(incommingFormCollection);
                     break;
                 // Any other page yields a null result.

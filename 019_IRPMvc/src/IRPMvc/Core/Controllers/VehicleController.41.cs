@@ -287,6 +287,7 @@ namespace IRPMvc.Core.Controllers
 						break;
 
 					case Buttons.EventName_Done:
+					case Buttons.OK:   // the page's OK (ErrorCorrVehSearch.cshtml): the correction's vehicles done, on to its billing
 						actionResult = ErrorCorrVehSearch_Done(errorCorrectionVehicleSearchVM);
 						break;
 
