@@ -20,12 +20,18 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_grids_pick_of_a_paid_supplement_opens_its_vehicle_correction()
         {
-            corrected(500001, "ACME TRUCKING", "1FUJGLDR0CLBP8834");
+            IrpSite.User user = corrected(500001, "ACME TRUCKING", "1FUJGLDR0CLBP8834");
+
+            // The correction's vehicles done (the search's OK): on to the correction's billing.
+            user.Press("OK");
+            Assert.True(user.Address.EndsWith("/IRP/BILLING/ProcessRequest/ERRORCORRECTION"), user.Address + "\n" + user.Text);
+            Assert.Contains("Do-Vehicle", user.Text);
         }
 
         /// <summary>
         /// UNDO VEHICLE after the correction saved: the same search and the grid's pick of the completed AAC, the correction's
-        /// vehicle search offering the undo of the vehicle it added (AVE), the vehicle's VIN with a plate status: its undo page.
+        /// vehicle search offering the undo of the vehicle it added (AVE), the vehicle's VIN with a plate status: its undo page, whose
+        /// Proceed stores the undo (the vehicle's AVE correction supplement with the plate status) and says so on the search.
         /// </summary>
         [Fact]
         public void The_saved_vehicle_correction_is_undone()
