@@ -20,12 +20,18 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_grids_pick_of_a_paid_supplement_opens_its_vehicle_correction()
         {
-            corrected(500001, "ACME TRUCKING", "1FUJGLDR0CLBP8834");
+            IrpSite.User user = corrected(500001, "ACME TRUCKING", "1FUJGLDR0CLBP8834");
+
+            // The correction's vehicles done (the search's OK): on to the correction's billing.
+            user.Press("OK");
+            Assert.True(user.Address.EndsWith("/IRP/BILLING/ProcessRequest/ERRORCORRECTION"), user.Address + "\n" + user.Text);
+            Assert.Contains("Do-Vehicle", user.Text);
         }
 
         /// <summary>
         /// UNDO VEHICLE after the correction saved: the same search and the grid's pick of the completed AAC, the correction's
-        /// vehicle search offering the undo of the vehicle it added (AVE), the vehicle's VIN with a plate status: its undo page.
+        /// vehicle search offering the undo of the vehicle it added (AVE), the vehicle's VIN with a plate status: its undo page, whose
+        /// Proceed stores the undo (the vehicle's AVE correction supplement with the plate status) and says so on the search.
         /// </summary>
         [Fact]
         public void The_saved_vehicle_correction_is_undone()
@@ -50,6 +56,13 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("SEARCH", ("VehVIN", vin), ("ErrorCorrectionSuppliment", "AVE"), ("DelReasonIndForUndoHField", "OTH"));
             Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);   // the vehicle's undo page
             Assert.Contains(vin, user.Text);
+
+            // The undo page's Proceed: the added vehicle's undo stored (a correction vehicle supplement AVE with the plate status), back on the search.
+            user.Press("PROCEED");
+            Assert.True(user.Address.EndsWith("VEHICLE_CORR_CLICK_OK"), user.Address + "\n" + user.Text);
+            Assert.Contains("value=\"AVE\"", user.Page);
+            Assert.Contains("The vehicle's change is undone.", user.Text);
+            Assert.Equal("OTH", program.Scalar("SELECT DEL_REASON_IND FROM dbo.MCS_IR_COR_VEH_SUP WHERE ACCOUNT_NBR = 500002 AND SRVC_TYPE_IND = 'AVE'").ToString().Trim());   // the added vehicle's undo, with its plate status
         }
 
         /// <summary>The paid fleet of the customer given corrected (DO VEHICLE, its tractor's unladen weight 15000) and saved.</summary>
