@@ -283,6 +283,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 approval = proceed.Headers["Location"];
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
             int invoice = ApprovedInCart(7013, approval, clerk);
+            // The invoice carries the trip's fee (CAD).
+            Assert.Equal(45.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
             var cashier = PaidInCash(7013, "NORTHSHORE MOVERS", invoice);
 
             // Paid at the counter: the permit issued, and its document (the single trip's report on the permits' data set) opens.
@@ -609,6 +611,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
             string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
+            string dueCad = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
             string today = DateTime.Today.ToString("MM/dd/yyyy");
 
             // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
@@ -624,9 +627,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string listed = cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"),
                 ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
             Assert.True(listed.Contains(invoice.ToString()), listed);
+            // The cart offers the invoice at its CAD and USD amounts, which the selection carries.
+            Assert.True(listed.Contains("\"" + dueCad + "\",\"" + due + "\""), listed);
             cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
             cashier.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", today),
-                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%" + dueCad + "%" + due + "%" + cart + "%%D"));
             cashier.Press("Proceed");
             Assert.True(due == cashier.Field("hftxtTotalAmountDueFooter"), cashier.Page);
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
@@ -639,6 +644,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
         {
             int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
+            // The invoice carries the permit's new-permit fee (CAD), as its bill showed it.
+            Assert.Equal(250.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
             var cashier = PaidInCash(7012, "LAKEVIEW CRANES", invoice);
             Assert.DoesNotContain("generatePermitReport", cashier.Page);
             // The cashier's pop-up opens the payment's documents: the receipt merged with the permit's document (the stand-in

@@ -108,7 +108,7 @@ namespace WebApp.Billing
                 }
                 else
                 {
-                    supplementDto.AdminFeeAmount = Convert.ToDouble(suppFees.Where(a => a.getAdm_FeeType().Equals("APF") || (a.getAdm_FeeType().StartsWith("STX"))).Select(b => b.getAdm_FeeAmount()).Sum());
+                    supplementDto.AdminFeeAmount = Convert.ToDouble(suppFees.Where(a => !a.getAdm_FeeType().Equals(ODOWConstants.FeeTypePD.ADJUSTMENT)).Select(b => b.getAdm_FeeAmount()).Sum());
                     //R116860-01e - Manual Adj Amt Fix
                     decimal manualAdjAmt = (txtManualAdjAmt.Text.Trim() == "" ? decimal.Zero : Convert.ToDecimal(txtManualAdjAmt.Text.Trim())) * odPermitDto.IdenticalPermits;
                     invoiceDto.InvoiceAdjAmtCad = manualAdjAmt;
