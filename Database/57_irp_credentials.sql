@@ -227,6 +227,11 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_IR_PHX_REG_FAIL__UID1 AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- getTEARNbrSeq (015 RegistrantDaoSql): the next temporary authority number (PaymentQueryService.getTvrNo puts the expiry
+-- year's last two digits before it, padded to six digits), one drawn per call, read by position.
+CREATE SEQUENCE dbo.SEQ_MCS_IR_REG__TMP_AUTH_NBR AS int START WITH 1 INCREMENT BY 1;
+GO
+
 -- getCabCardSequence (015 McsIrCredAssignDaoSql): the next cab card number, one drawn per call, read as column seq.
 CREATE SEQUENCE dbo.SEQ_MCS_IR_CABCARD AS int START WITH 1 INCREMENT BY 1;
 GO

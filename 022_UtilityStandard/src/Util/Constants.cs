@@ -146,6 +146,9 @@ namespace Utility.Standard.Util
             IsAuditAppPresent = StringUtil.isNotBlank(UtilSettings._AuditTrackingPath);
             IsPermitAppPresent = StringUtil.equalsIgnoreCaseOr(UtilSettings.IsOOAvailable, "Y", "TRUE");
             IsEnterprisePermitPresent = IsPermitAppPresent;
+            // The temporary authority (TA: the billing page's check box and day count, the TA reprints) is offered where its
+            // day limits are configured (TANoOfDays, which the billing's and the reprint's checks split); nothing else set it.
+            IsTear = StringUtil.isNotBlank(UtilSettings.TANoOfDays);
             // The physical jurisdiction a customer's address may have (the customer details' check, the physical
             // jurisdiction lists): the agency's own.
             if (!AllowedPhyscialJur.Contains(baseJuris))
