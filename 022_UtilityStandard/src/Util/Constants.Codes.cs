@@ -2093,8 +2093,8 @@ namespace Utility.Standard.Util
         }
         public static class FleetVehicleStatus
         {
-            public const string ACTIVE = "ACTIVE";
-            public const string DELETED = "DELETED";
+            public const string ACTIVE = "A";
+            public const string DELETED = "D";
         }
         public static class Function
         {
