@@ -20,9 +20,10 @@ namespace Enterprise.Legacy.Tests.Routing
         public RoutingSiteTests(RoutingHosts hosts) { this.hosts = hosts; }
 
         /// <summary>What RedirectBydb does: the session saved under a token, the token encrypted for the query string.</summary>
-        private string HandOnToken(string userId, string function)
+        private string HandOnToken(string userId, string function, string permitMenu = null)
         {
-            var context = new SessionContext { UserId = userId, IrpFunction = function, OfficeId = "HQ", UserLanguagePref = "E", IsInternal = true };
+            // permitMenu: the menu 004's sign-in builds from the role's O/O menus (the pages a pop-up page lets open)
+            var context = new SessionContext { UserId = userId, IrpFunction = function, OfficeId = "HQ", UserLanguagePref = "E", IsInternal = true, PermitMenu = permitMenu };
             context.tokenValidfromTime = AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
             context.tokenValidToTime = AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
             string userToken = userId + Guid.NewGuid().ToString("N");
@@ -122,6 +123,43 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Contains("'../DisplayPage.aspx'", generated);
             Assert.StartsWith("%PDF", shown);
             Assert.Contains("Culvert", Encoding.UTF8.GetString(new iTextSharp.text.pdf.PdfReader(report).GetPageContent(1)));
+        }
+
+        [Fact]
+        public void TheEnvelopeDeleteFunctionOpensDeleteEnvelopeForTheMap()
+        {
+            string main = Arrive(HandOnToken("ADMIN", "~ENVELOPE_DELETE", "<Menu><SubMenu Url=\"~/AutomatedRouting/DeleteEnvelope.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/DeleteEnvelope.aspx", null, out status, out location);
+
+            Assert.Contains("/AutomatedRouting/DeleteEnvelope.aspx", main); // CD_FUNCTION's page for ~ENVELOPE_DELETE
+            Assert.True(status == HttpStatusCode.OK, location);
+            Assert.Contains("flashvars.permitFunction='DELETEENVELOPE';flashvars.currentAction='~ENVELOPE_DELETE';", page);
+            Assert.Contains("flashvars.UserId='ADMIN'", page);
+        }
+
+        [Fact]
+        public void TheEnvelopeInquiryFunctionOpensTheSamePageForInquiry()
+        {
+            Arrive(HandOnToken("ADMIN", "~ENVELOPE_INQUIRY", "<Menu><SubMenu Url=\"~/AutomatedRouting/DeleteEnvelope.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/DeleteEnvelope.aspx", null, out status, out location);
+
+            Assert.Contains("flashvars.permitFunction='ENVELOPEINQUIRY';flashvars.currentAction='~ENVELOPE_INQUIRY';", page);
+        }
+
+        [Fact]
+        public void TheRestrictionEnquiryFunctionOpensRestrictionManagement()
+        {
+            Arrive(HandOnToken("ADMIN", "~RESTRICTION_ENQUIRY"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/RestrictionManagement.aspx", null, out status, out location);
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Contains("flashvars.UserId='ADMIN'", page);
         }
 
         [Fact]

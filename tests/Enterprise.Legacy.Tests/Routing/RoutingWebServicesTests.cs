@@ -55,6 +55,18 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void CountyAndRouteNamesStartingWithTheTypedText()
+        {
+            hosts.Sql("INSERT INTO dbo.Pellavel_CountyFC (OBJECTID, Name) VALUES (1, 'HASTINGS'), (2, 'HALTON'), (3, 'GREY')");
+            hosts.Sql("INSERT INTO dbo.StreetsLayer_CreateRoutes2 (OBJECTID, Name) VALUES (1, 'HWY 401'), (2, 'HWY 400'), (3, 'QEW')");
+
+            Assert.Equal(new[] { "HALTON", "HASTINGS" }, Call("AutoCompleteService.asmx", "GetCountyList", P("prefixText", "ha"), P("count", 5)));
+            Assert.Equal(new[] { "HALTON" }, Call("AutoCompleteService.asmx", "GetContextCountyList", P("prefixText", "hal"), P("count", 5), P("contextKey", "")));
+            Assert.Equal(new[] { "HWY 400", "HWY 401" }, Call("AutoCompleteService.asmx", "GetRouteList", P("prefixText", "hwy"), P("count", 5)));
+            Assert.Equal(new[] { "HWY 400" }, Call("AutoCompleteService.asmx", "GetContextRouteList", P("prefixText", "hwy"), P("count", 1), P("contextKey", "")));
+        }
+
+        [Fact]
         public void JunctionsWhereTwoStreetsMeet()
         {
             hosts.Sql("INSERT INTO dbo.ONINTERSECTIONS (JUNCTION_ID, STREET_NAME, ROUTE_NUMBER) VALUES (501, 'KING ST', NULL), (501, 'QUEEN ST', NULL), (502, 'KING ST', NULL), (502, 'MAIN ST', '35')");
