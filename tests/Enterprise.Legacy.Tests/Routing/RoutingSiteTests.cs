@@ -163,6 +163,27 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void TheEnvelopeCreateFunctionOpensTheRoutingMapForAnEnvelope()
+        {
+            string main = Arrive(HandOnToken("ADMIN", "ENVELOPE_CREATE", "<Menu><SubMenu Url=\"~/AutomatedRouting/Routing.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/Routing.aspx", null, out status, out location);
+
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            Assert.True(status == HttpStatusCode.OK, location);
+            Assert.Contains("flashvars.permitFunction='Envelope';flashvars.currentAction='ENVELOPE_CREATE';", page);
+        }
+
+        [Fact]
+        public void TheTempRestrictionReportFunctionOpensTheRestrictionReportEnquiry()
+        {
+            string main = Arrive(HandOnToken("ADMIN", "TempRestrictionReport"));
+
+            Assert.Contains("var url = 'Restriction/RestrictionReportEnquiry.aspx'", main);
+        }
+
+        [Fact]
         public void AUserWithoutTheFunctionIsSentBackToThePermitSite()
         {
             Arrive(HandOnToken("WEBUSER", "FORWARD_TO_RESTRICTION"));
