@@ -98,6 +98,27 @@ namespace Enterprise.Legacy.Tests.Routing
         }
     
         [Fact]
+        public void RouteRestrictionReportOfThePermitsLoadAndDirections()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT) VALUES (4300002, 'SN01', 2031, 5, 1, 0, '2031-05-10'); " +
+                      "INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) VALUES (4300002, 'SN01', 2031, 5, 1, 0, 'SN310502', 'HQ', 'ISSUER')");
+
+            string path = Call("RouteService.asmx", "GenerateRestrictionReport",
+                new XElement(Tempuri + "permanantRestrictionDto", new XElement(Tempuri + "PermanantRestrictionDto",
+                    P("RestrictionType", "VERT CLEARANCE"), P("Sectdscrpt", "Overpass at HWY 400"), P("TotalHorizClearance", 41))),
+                new XElement(Tempuri + "routeLoadInofVO", P("OverallHeight", "4.2"), P("OverallWidth", "3.5"), P("LoadType", "STEEL BEAMS"), P("AccountNbr", 4300002),
+                    P("PermitCode", "SN01"), P("PermitYear", 2031), P("SupplimentSeqNbr", 1), P("SuppNbr", 0), P("PermitMm", 5)),
+                new XElement(Tempuri + "routeDirectionsVo", new XElement(Tempuri + "RouteDirectionsVo", P("OrderNbr", 1), P("Direction", "SOUTH ON HWY 400"), P("Distance", 60))),
+                P("temporaryErrorRestriconsVo", ""), P("temporaryWarningRestriconsVo", ""), P("showVoidVoid", false), P("mcsPermitEscortRestrictions", ""), P("mcsPermitSeasonalRestrictionsDto", "")).Single();
+
+            var pdf = new PdfReader(path);
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(page => Encoding.UTF8.GetString(pdf.GetPageContent(page))));
+            Assert.Contains("SN310502", text);
+            Assert.Contains("Overpass", text);
+            Assert.Contains("SOUTH ON HWY 400", text);
+        }
+
+        [Fact]
         public void VehicleImageIsSavedAsJpegInTheMapImagesFolderAndNowhereElse()
         {
             byte[] png;
