@@ -54,6 +54,16 @@ namespace Enterprise.Legacy.Tests.Routing
             }
         }
 
+        /// <summary>The page's form posted back with one of its buttons (its hidden fields as the page gave them).</summary>
+        private string PostBack(string path, string page, string button, out HttpStatusCode status, out string location)
+        {
+            var form = new StringBuilder();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Append(m.Groups[1].Value + "=" + HttpUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            form.Append(button);
+            return Send(path, form.ToString(), out status, out location);
+        }
+
         private string Arrive(string token)
         {
             HttpStatusCode status;
@@ -181,6 +191,56 @@ namespace Enterprise.Legacy.Tests.Routing
             string main = Arrive(HandOnToken("ADMIN", "TempRestrictionReport"));
 
             Assert.Contains("var url = 'Restriction/RestrictionReportEnquiry.aspx'", main);
+        }
+
+        [Fact]
+        public void QuitOnRestrictionManagementGoesBackToThePermitSite()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_RESTRICTION"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/RestrictionManagement.aspx", null, out status, out location);
+            string quit = PostBack("/AutomatedRouting/RestrictionManagement.aspx", page, "btnQuit=Quit", out status, out location);
+
+            Assert.Contains("http://localhost:5200/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", quit);
+        }
+
+        [Fact]
+        public void QuitOnTheRestrictionEnquiryClosesItsWindow()
+        {
+            Arrive(HandOnToken("ADMIN", "~RESTRICTION_ENQUIRY"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/RestrictionManagement.aspx", null, out status, out location);
+            string quit = PostBack("/AutomatedRouting/RestrictionManagement.aspx", page, "btnQuit=Quit", out status, out location);
+
+            Assert.Contains("parent.window.close();", quit);
+            Assert.DoesNotContain("ODOWEnterprise.aspx", quit);
+        }
+
+        [Fact]
+        public void RefreshOnTheRestrictionReportEnquiryShowsThePageAfresh()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_TEMPRESTREPORT"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/Restriction/RestrictionReportEnquiry.aspx", null, out status, out location);
+            PostBack("/Restriction/RestrictionReportEnquiry.aspx", page, "btnRefresh=Refresh", out status, out location);
+
+            Assert.Equal(HttpStatusCode.Found, status);
+            Assert.EndsWith("/Restriction/RestrictionReportEnquiry.aspx", location);
+        }
+
+        [Fact]
+        public void QuitOnTheRestrictionReportEnquiryGoesBackToThePermitSite()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_TEMPRESTREPORT"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/Restriction/RestrictionReportEnquiry.aspx", null, out status, out location);
+            string quit = PostBack("/Restriction/RestrictionReportEnquiry.aspx", page, "btnQuit=Quit", out status, out location);
+
+            Assert.Contains("http://localhost:5200/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", quit);
         }
 
         [Fact]
