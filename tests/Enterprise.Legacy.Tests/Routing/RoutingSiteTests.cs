@@ -20,9 +20,10 @@ namespace Enterprise.Legacy.Tests.Routing
         public RoutingSiteTests(RoutingHosts hosts) { this.hosts = hosts; }
 
         /// <summary>What RedirectBydb does: the session saved under a token, the token encrypted for the query string.</summary>
-        private string HandOnToken(string userId, string function)
+        private string HandOnToken(string userId, string function, string permitMenu = null)
         {
-            var context = new SessionContext { UserId = userId, IrpFunction = function, OfficeId = "HQ", UserLanguagePref = "E", IsInternal = true };
+            // permitMenu: the menu 004's sign-in builds from the role's O/O menus (the pages a pop-up page lets open)
+            var context = new SessionContext { UserId = userId, IrpFunction = function, OfficeId = "HQ", UserLanguagePref = "E", IsInternal = true, PermitMenu = permitMenu };
             context.tokenValidfromTime = AppUtil.DateTimeToString(DateTime.Now.AddMinutes(-1));
             context.tokenValidToTime = AppUtil.DateTimeToString(DateTime.Now.AddMinutes(5));
             string userToken = userId + Guid.NewGuid().ToString("N");
@@ -51,6 +52,16 @@ namespace Enterprise.Legacy.Tests.Routing
                 location = response.Headers["Location"];
                 return reader.ReadToEnd();
             }
+        }
+
+        /// <summary>The page's form posted back with one of its buttons (its hidden fields as the page gave them).</summary>
+        private string PostBack(string path, string page, string button, out HttpStatusCode status, out string location)
+        {
+            var form = new StringBuilder();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Append(m.Groups[1].Value + "=" + HttpUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            form.Append(button);
+            return Send(path, form.ToString(), out status, out location);
         }
 
         private string Arrive(string token)
@@ -122,6 +133,114 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Contains("'../DisplayPage.aspx'", generated);
             Assert.StartsWith("%PDF", shown);
             Assert.Contains("Culvert", Encoding.UTF8.GetString(new iTextSharp.text.pdf.PdfReader(report).GetPageContent(1)));
+        }
+
+        [Fact]
+        public void TheEnvelopeDeleteFunctionOpensDeleteEnvelopeForTheMap()
+        {
+            string main = Arrive(HandOnToken("ADMIN", "~ENVELOPE_DELETE", "<Menu><SubMenu Url=\"~/AutomatedRouting/DeleteEnvelope.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/DeleteEnvelope.aspx", null, out status, out location);
+
+            Assert.Contains("/AutomatedRouting/DeleteEnvelope.aspx", main); // CD_FUNCTION's page for ~ENVELOPE_DELETE
+            Assert.True(status == HttpStatusCode.OK, location);
+            Assert.Contains("flashvars.permitFunction='DELETEENVELOPE';flashvars.currentAction='~ENVELOPE_DELETE';", page);
+            Assert.Contains("flashvars.UserId='ADMIN'", page);
+        }
+
+        [Fact]
+        public void TheEnvelopeInquiryFunctionOpensTheSamePageForInquiry()
+        {
+            Arrive(HandOnToken("ADMIN", "~ENVELOPE_INQUIRY", "<Menu><SubMenu Url=\"~/AutomatedRouting/DeleteEnvelope.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/DeleteEnvelope.aspx", null, out status, out location);
+
+            Assert.Contains("flashvars.permitFunction='ENVELOPEINQUIRY';flashvars.currentAction='~ENVELOPE_INQUIRY';", page);
+        }
+
+        [Fact]
+        public void TheRestrictionEnquiryFunctionOpensRestrictionManagement()
+        {
+            Arrive(HandOnToken("ADMIN", "~RESTRICTION_ENQUIRY"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/RestrictionManagement.aspx", null, out status, out location);
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Contains("flashvars.UserId='ADMIN'", page);
+        }
+
+        [Fact]
+        public void TheEnvelopeCreateFunctionOpensTheRoutingMapForAnEnvelope()
+        {
+            string main = Arrive(HandOnToken("ADMIN", "ENVELOPE_CREATE", "<Menu><SubMenu Url=\"~/AutomatedRouting/Routing.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/Routing.aspx", null, out status, out location);
+
+            Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
+            Assert.True(status == HttpStatusCode.OK, location);
+            Assert.Contains("flashvars.permitFunction='Envelope';flashvars.currentAction='ENVELOPE_CREATE';", page);
+        }
+
+        [Fact]
+        public void TheTempRestrictionReportFunctionOpensTheRestrictionReportEnquiry()
+        {
+            string main = Arrive(HandOnToken("ADMIN", "TempRestrictionReport"));
+
+            Assert.Contains("var url = 'Restriction/RestrictionReportEnquiry.aspx'", main);
+        }
+
+        [Fact]
+        public void QuitOnRestrictionManagementGoesBackToThePermitSite()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_RESTRICTION"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/RestrictionManagement.aspx", null, out status, out location);
+            string quit = PostBack("/AutomatedRouting/RestrictionManagement.aspx", page, "btnQuit=Quit", out status, out location);
+
+            Assert.Contains("http://localhost:5200/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", quit);
+        }
+
+        [Fact]
+        public void QuitOnTheRestrictionEnquiryClosesItsWindow()
+        {
+            Arrive(HandOnToken("ADMIN", "~RESTRICTION_ENQUIRY"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/RestrictionManagement.aspx", null, out status, out location);
+            string quit = PostBack("/AutomatedRouting/RestrictionManagement.aspx", page, "btnQuit=Quit", out status, out location);
+
+            Assert.Contains("parent.window.close();", quit);
+            Assert.DoesNotContain("ODOWEnterprise.aspx", quit);
+        }
+
+        [Fact]
+        public void RefreshOnTheRestrictionReportEnquiryShowsThePageAfresh()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_TEMPRESTREPORT"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/Restriction/RestrictionReportEnquiry.aspx", null, out status, out location);
+            PostBack("/Restriction/RestrictionReportEnquiry.aspx", page, "btnRefresh=Refresh", out status, out location);
+
+            Assert.Equal(HttpStatusCode.Found, status);
+            Assert.EndsWith("/Restriction/RestrictionReportEnquiry.aspx", location);
+        }
+
+        [Fact]
+        public void QuitOnTheRestrictionReportEnquiryGoesBackToThePermitSite()
+        {
+            Arrive(HandOnToken("ADMIN", "FORWARD_TO_TEMPRESTREPORT"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/Restriction/RestrictionReportEnquiry.aspx", null, out status, out location);
+            string quit = PostBack("/Restriction/RestrictionReportEnquiry.aspx", page, "btnQuit=Quit", out status, out location);
+
+            Assert.Contains("http://localhost:5200/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", quit);
         }
 
         [Fact]
