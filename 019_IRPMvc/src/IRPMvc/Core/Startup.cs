@@ -39,6 +39,9 @@ namespace IRPMvc.Core
         {
             // Constants publishes the settings services to its static members once, at start.
             container.Resolve<Constants>();
+            // Whether a supplement may be paid in installments (the billing page's quarterly payment and the payment's quarterly
+            // branches), Constants' for the host to set (as 004's start sets its permit days), from Config.xml's config key of its name.
+            Constants.IsInstallmentPlanAllowed = container.Resolve<Utility.Standard.Interface.IConfigManager>().getProperty("config", "IsInstallmentPlanAllowed") == "Y";
             // MvcApplicationInitUtil's DAOs read the published settings when first built, so it is resolved after them.
             app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "IRP");
         }
