@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 35: a supplement paid in installments (quarterly). 019's start turns the installment plan on (Config.xml
+    /// IsInstallmentPlanAllowed); the billing page offers the quarterly payment once the fleet's installment agreement (ITA)
+    /// is received. The invoice is paid at 004's cart as PaymentTests pays it. A customer of its own.
+    /// </summary>
+    [Collection("IRP site")]
+    public class InstallmentPaymentTests : IClassFixture<PaymentTests.Counter>
+    {
+        private readonly IrpSite program;
+
+        public InstallmentPaymentTests(PaymentTests.Counter counter) { program = counter.Site; }
+
+        [Fact]
+        public void A_supplement_billed_for_quarterly_payment_is_paid_at_the_cart_as_its_first_installment()
+        {
+            const int can = 500351;
+            const string name = "QUARTER LINES";
+            VehicleTests.Customer(program, can, name);
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");
+
+            // Another clerk (a session of his own) records the fleet's installment agreement received on its supplement documents.
+            IrpSite.User clerk = program.SignIn();
+            clerk.Menu("SUPPLEMENT DOCUMENTS");
+            clerk.Press("SupplementDocumentsSearch_SUBMIT", ("AccountNo", can.ToString()), ("chkOutstanding", "false"));
+            clerk.Press("P", ("InstallmentAgreement.DocStatInd", "SATISFIED"), ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "SATISFIED"),
+                ("scanDocumentNowOrLaterForSupportingDocs", "N"), ("scanDocumentNowOrLaterForFleetDocs", "N"));
+            Assert.Contains("[I] The documents are updated.", clerk.Messages());
+
+            // The distance, weight group and a tractor of 80,000 lb (62,000 or more): the billing page offers the quarterly payment.
+            BillingTests.OnBilling(program, can, user);
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8351", "101"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            Assert.DoesNotContain("QuaterPayment", System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"DisableProp\"[^>]*").Value);
+
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"), ("QuaterPayment", "true"));
+            user.Press("Continue");   // the fee notice (with the quarterly voucher), on to the payment page
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            Assert.Equal("Y INSTALLMENT_PAYMENT_TYPE", program.Scalar("SELECT QUAT_PAY_F + ' ' + PAY_OPTION FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            Assert.Equal("1:I", program.Scalar("SELECT STRING_AGG(CAST(PLAN_NBR AS varchar(5)) + ':' + PAY_PLAN_STATUS, ',') FROM dbo.MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = " + invoice));   // its first installment invoiced
+
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            Assert.EndsWith(";QR#:1", description);   // the cart's row names the installment
+            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
+            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
+            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
+            user.Press("Proceed");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
+
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            Assert.Equal("1:P", program.Scalar("SELECT STRING_AGG(CAST(PLAN_NBR AS varchar(5)) + ':' + PAY_PLAN_STATUS, ',') FROM dbo.MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = " + invoice));   // the installment paid
+        }
+    }
+}
