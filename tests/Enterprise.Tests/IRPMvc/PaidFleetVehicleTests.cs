@@ -182,9 +182,11 @@ namespace Enterprise.Tests.IRPMvc
                 distance.AddRange(new[] { ("MileageDataVMList[" + i + "].JurCode", rows[i][0]), ("MileageDataVMList[" + i + "].Mileage", rows[i][1]), ("MileageDataVMList[" + i + "].MileageTypeString", "A"), ("MileageDataVMList[" + i + "].Percent", "0") });
             user.Press("AGR", distance.ToArray());
             user.Press("btnNext");
+            Assert.Equal(60000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500024 AND JUR = 'OH' AND FL_EXP_CCYY = " + year)));   // stored for the new year
             Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails", user.Address);
             int invoice = billedAndPaidInCash(user, 500024, "ORBIT CARRIERS", 0, year);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // billed by the distance given: OH 420.00 + IN 228.00 + the administration fee 11.00
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));
