@@ -184,6 +184,10 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("btnNext");
             Assert.Equal(60000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500024 AND JUR = 'OH' AND FL_EXP_CCYY = " + year)));   // stored for the new year
             Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails", user.Address);
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // the weight groups done: on to the renewal's vehicles
+            user.Press("BTN_DONE");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s", user.Address);
+            Assert.Contains("BillNoButton", user.Page);
             int invoice = billedAndPaidInCash(user, 500024, "ORBIT CARRIERS", 0, year);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // billed by the distance given: OH 420.00 + IN 228.00 + the administration fee 11.00

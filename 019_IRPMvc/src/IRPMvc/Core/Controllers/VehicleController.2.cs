@@ -115,6 +115,7 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleReplaceTagCancelVehicle(incommingFormCollection);
                     break;
 
+                case ControllerConstants.DisplayPage.vehfleetedit_s:   // the renewal's (RWC) weight groups done: its vehicles (WeightGroupController)
                 case ControllerConstants.DisplayPage.REPLACE_VEHICLE_RENEW: //Replacement vehicle Renewal Entryapp
                     actionResult = HandleVehicleRenewalEntry(incommingFormCollection);
                     break;
