@@ -105,6 +105,13 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')
 GO
 
+-- The minimum escrow notice (API/ENTBatchProcess/executeMinimumEscrowNotificationBatchProcess: 005 EntClientQueryService.
+-- sendNotificationForMinimumEscrow takes the file of the template MinimumEscrowNotification, under EmailTemplate's folder of
+-- that name; with no row the batch stopped on an index error before reading any account).
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('MinimumEscrowNotification', 1, 'E', 'A', 'Minimum escrow notification', 'MinimumEscrowNotification.xslt', 'ENT')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,
