@@ -1,0 +1,41 @@
+using System.IO;
+using System.Text.Json;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 31, the carrier and vehicle file load (API/ENTBatchProcess/executeUploadCarrierNVehicleFile): the newest file of
+    /// its folder (ReportFolderPath.Enterprise.UploadCarrierNVehiclePath), a fixed-width line per carrier (record type C) or
+    /// vehicle (V), loaded into MCS_IR_PRISM_CARRIER and MCS_IR_PRISM_VEH and archived; with no file the run fails.
+    /// </summary>
+    public class CarrierVehicleFileBatchTests
+    {
+        [Fact]
+        public void A_refresh_loads_the_carrier_and_his_vehicle_and_with_no_file_the_run_fails()
+        {
+            using var site = new EntSite();
+            string folder = Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.UploadCarrierNVehiclePath;
+            Directory.CreateDirectory(folder);
+            // The columns PrismCensusQueryService.ReadFromPrismCarrierVehicle reads: carrier USDOT, names, address, MCSIP and
+            // SafeStat (blank), TIN, dates and user; vehicle USDOT, VIN, plate, jurisdiction, registration dates, make, year, dates.
+            File.WriteAllLines(Path.Combine(folder, "carrier.txt"), new[]
+            {
+                "CC0654321" + "CENSUS HAULING LLC".PadRight(55) + "".PadRight(55) + "100 MAIN ST".PadRight(30) + "COLUMBUS".PadRight(25) + "   OH" + "43215".PadRight(10)
+                    + "".PadRight(21) + "E612345678" + "20261201" + "20261201" + "FMCSA".PadRight(8),
+                "CV0654321" + "1FUJGLDR0CLBP8834" + "PRP1234".PadRight(10) + "OH" + "20260101" + "20261231" + "FRHT" + "2020" + "20261201" + "20261201",
+            });
+
+            site.get("API/ENTBatchProcess/executeUploadCarrierNVehicleFile?operationMode=R");
+            JsonElement run = JsonDocument.Parse(site.Page).RootElement;
+            Assert.True(run.GetProperty("SuccessFlag").GetBoolean(), site.Page);
+            Assert.Equal(2, run.GetProperty("SuccessRecords").GetInt32());
+            Assert.Equal("CENSUS HAULING LLC", ((string)site.scalar("SELECT LEGAL_NAME FROM dbo.MCS_IR_PRISM_CARRIER WHERE US_DOT_NBR = 654321")).Trim());
+            Assert.Equal("PRP1234", ((string)site.scalar("SELECT PLATE_NBR FROM dbo.MCS_IR_PRISM_VEH WHERE US_DOT_NBR = 654321 AND VIN = '1FUJGLDR0CLBP8834'")).Trim());
+            Assert.Empty(Directory.GetFiles(folder));   // archived
+
+            site.get("API/ENTBatchProcess/executeUploadCarrierNVehicleFile?operationMode=R");
+            Assert.False(JsonDocument.Parse(site.Page).RootElement.GetProperty("SuccessFlag").GetBoolean(), site.Page);
+        }
+    }
+}
