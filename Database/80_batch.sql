@@ -282,6 +282,18 @@ GO
 INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 800, '2000-01-01', 'SYSTEM')
 GO
 
+-- The menu's way to the batch page (pick a batch, its dates, Save: BatchProcessesController's BatchProcessInquiry display page).
+INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(801, 'ENT BATCH PROCESS', 'BatchProcesses;displayPage=BatchProcessInquiry', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(801, 'BATCH PROCESS', 4, 100, 81, 801, 'ENT', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 801, '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 801, '2000-01-01', 'SYSTEM')
+GO
+
 -- The user the resubmit-paid-transaction batch runs as (API/ENTBatchProcess/resubmitPaidTransactionBatchProcess: 005
 -- EntOnlineBatchProcesssCommandService.7 reads BATCHRESUB's user, role and role name before anything; with no row it
 -- stopped there). Internal, at the head office, the administrator's role; no password: it never signs in.
