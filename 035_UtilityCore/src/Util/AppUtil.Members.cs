@@ -195,6 +195,7 @@ namespace Utility.Core.Util
         public string generateAddressBarcode(string jurisdiction, string zipCode, string barcodePath, string barcodeName)
         {
             string data = convertZipCodeForDatabase(zipCode) ?? string.Empty;
+            Directory.CreateDirectory(barcodePath ?? string.Empty);   // the renewal notices name a folder of their own (AddressBarcode), made by no one
             return generateBarcode(data, Path.Combine(barcodePath ?? string.Empty, barcodeName ?? string.Empty), 1, 0, 2, 0);
         }
 
