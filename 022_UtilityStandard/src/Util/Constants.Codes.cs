@@ -2093,8 +2093,8 @@ namespace Utility.Standard.Util
         }
         public static class FleetVehicleStatus
         {
-            public const string ACTIVE = "ACTIVE";
-            public const string DELETED = "DELETED";
+            public const string ACTIVE = "A";
+            public const string DELETED = "D";
         }
         public static class Function
         {
@@ -3072,7 +3072,7 @@ namespace Utility.Standard.Util
         }
         public static class ServiceTypes
         {
-            public const string ADD_VEHICLE = "ADD_VEHICLE";
+            public const string ADD_VEHICLE = "AVE";
             public const string AUDIT = "AUDIT";
             public const string EXPIRED_OUT_OF_STATE = "EXPIRED_OUT_OF_STATE";
             public const string EXPIRED_UNREGISTERED = "EXPIRED_UNREGISTERED";
