@@ -26,6 +26,11 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("OK");
             Assert.True(user.Address.EndsWith("/IRP/BILLING/ProcessRequest/ERRORCORRECTION"), user.Address + "\n" + user.Text);
             Assert.Contains("Do-Vehicle", user.Text);
+
+            // The billing's Continue with the delivery and invoice dates and the pre-paid given: the pre-paid amount is checked as an amount (no longer the hidden NSF flag).
+            user.Press("Continue", ("DeliVeryDate", IrpSite.Today), ("InvoiceDate", IrpSite.Today), ("PrePaidCA", "0.00"),
+                ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            Assert.DoesNotContain("Pre-Paid must be a number.", user.Text);
         }
 
         /// <summary>

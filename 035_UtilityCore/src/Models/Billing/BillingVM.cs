@@ -190,15 +190,15 @@ namespace Utility.Core.Models.Billing
         /// The attributes for length, signed-decimal filtering and amount sit on a bool, and the
         /// label is the one used for prepaid amounts.
         /// </summary>
-        [cTextBoxMaxlength(11)]
-        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.SignedDecimalNumbers)]
-        [cIsAmount(false)]
-        [Display(Name = "lblPrePaid", ResourceType = typeof(AppResources))]
         public bool NsfUsFlag { get; set; }
 
         /// <summary>
         /// PrePaidCA has no attributes, unlike its US counterpart PrePaidUS.
         /// </summary>
+        [cTextBoxMaxlength(11)]
+        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.SignedDecimalNumbers)]
+        [cIsAmount(false)]
+        [Display(Name = "lblPrePaid", ResourceType = typeof(AppResources))]
         public string PrePaidCA { get; set; }
 
         [cTextBoxMaxlength(11)]
