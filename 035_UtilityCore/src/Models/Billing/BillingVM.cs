@@ -186,15 +186,8 @@ namespace Utility.Core.Models.Billing
         [Display(Name = "lblNSFFees", ResourceType = typeof(AppResources))]
         public string NSFUSFees { get; set; }
 
-        /// <summary>
-        /// The attributes for length, signed-decimal filtering and amount sit on a bool, and the
-        /// label is the one used for prepaid amounts.
-        /// </summary>
         public bool NsfUsFlag { get; set; }
 
-        /// <summary>
-        /// PrePaidCA has no attributes, unlike its US counterpart PrePaidUS.
-        /// </summary>
         [cTextBoxMaxlength(11)]
         [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.SignedDecimalNumbers)]
         [cIsAmount(false)]
