@@ -174,9 +174,9 @@ namespace GenUtil.Util.OO
                 public static string RenewalNoticeBatchProcess = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\";
                 public static string ExpirationReminderNoticeReportPath = currentDirectory + @"OOBatchProcessFiles\ExpirationReminderNotice\";
                 public static string StaleDatedPermitReportPath = currentDirectory + @"OOBatchProcessFiles\StaleDatedPermits\";
-                public static string DailyDetailOOReport = currentDirectory + @"OO\DailyDetail\";
-                public static string SummaryLedgerOOReport = currentDirectory + @"OO\SummaryLedger\";
-                public static string DailyLedgerOOReport = currentDirectory + @"OO\DailyLedger\";                
+                public static string DailyDetailOOReport = currentDirectory + @"OO/DailyDetail/";
+                public static string SummaryLedgerOOReport = currentDirectory + @"OO/SummaryLedger/";
+                public static string DailyLedgerOOReport = currentDirectory + @"OO/DailyLedger/";                
                 public static string ProductionPermitReport = currentDirectory + @"OO\ProductionPermitReport\";
                 public static string RevenuePermitReport = currentDirectory + @"OO\RevenuePermitReport\";
                 public static string DailyProductionRevenue = currentDirectory + @"OO\DailyProductionRevenue\";
