@@ -192,9 +192,9 @@ namespace GenUtil.Util.OO
                 /// than OO.
                 /// </summary>
                 public static string HandLogTempFilePath = currentDirectory + @"IRP\Handlog\HandlogExcel.xls";
-                public static string PermitProductionRevenueReportPath = currentDirectory + @"OO\PermitProductionRevenue\";
-                public static string PermitProductionDetailReportPath = currentDirectory + @"OO\PermitProductionDetail\";
-                public static string PermitProductionSummaryReportPath = currentDirectory + @"OO\PermitProductionSummary\";
+                public static string PermitProductionRevenueReportPath = currentDirectory + @"OO/PermitProductionRevenue/";
+                public static string PermitProductionDetailReportPath = currentDirectory + @"OO/PermitProductionDetail/";
+                public static string PermitProductionSummaryReportPath = currentDirectory + @"OO/PermitProductionSummary/";
             }
         }
         /**
