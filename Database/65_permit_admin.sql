@@ -49,3 +49,24 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6510, '2000-01-01', 'SYSTEM');
 GO
+
+-- The ledger report (the menu's function "LedgerReport", ParmitPageActions.LedgerReport: PageControllerForPermit looks up
+-- its page by the key; 021 Ledger_Report/LedgerReport.aspx, its report types the LEDREP rows), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6511, 'LedgerReport', '~/Ledger_Report/LedgerReport.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6511, '2000-01-01', 'SYSTEM');
+GO
+
+-- The production reports (the menu's function "ProductionRevenueSearch": 021 Reports/ProductionRevenueSearch.aspx) and their
+-- types (PRDRPT, ODOWConstants.ReportType's codes the page's Proceed switches on), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6512, 'ProductionRevenueSearch', '~/Reports/ProductionRevenueSearch.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6512, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('PRDRPT', 'PPD', 'PERMIT PRODUCTION DETAIL',          '2000-01-01', 'SYSTEM'),
+('PRDRPT', 'PPS', 'PERMIT PRODUCTION SUMMARY',         '2000-01-01', 'SYSTEM'),
+('PRDRPT', 'PRS', 'PERMIT PRODUCTION REVENUE SUMMARY', '2000-01-01', 'SYSTEM');
+GO
