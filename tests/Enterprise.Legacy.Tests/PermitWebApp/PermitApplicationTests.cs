@@ -674,6 +674,61 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.DoesNotContain(permitNbr, none);
         }
 
+        [Fact]
+        public void TheSummaryLedgerOfTheDayAPermitWasPaidIsShownAsItsDocument()
+        {
+            PaidInCash(7015, "EASTGATE HAULING", ApprovedApplicationInCart(7015, "EASTGATE HAULING", 85));
+
+            // The menu's ledger report (function LedgerReport): summary (S) of today, all offices, shown (D) through DisplayPage.
+            const string Page = "Ledger_Report/LedgerReport.aspx";
+            var visit = new PermitSite.Visit();
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "LedgerReport", role: "ADMIN"), visit);
+            Assert.EndsWith("/" + Page, entry.Headers["Location"]);
+            entry.Close();
+            string today = DateTime.Today.ToString("dd/MM/yyyy");
+            string page = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)), "ctl00$MainContent$ddlReportType", "S",
+                "ctl00$MainContent$ddlOfficeID", "O", "ctl00$MainContent$txtFromDT", today, "ctl00$MainContent$txtToDate", today,
+                "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Equal("application/pdf", shown.ContentType);
+                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(body.ToArray(), 0, 4));
+                // The stand-in report prints the data set: the ledger's table with the day asked for.
+                string text = PdfText(body.ToArray());
+                Assert.Contains("LedgerReports", text);
+                Assert.Contains("(" + today.Substring(0, 9) + ")Tj", text);
+            }
+        }
+
+        [Fact]
+        public void TheProductionRevenueSummaryOfTheDayAPermitWasPaidIsShownAsItsWorkbook()
+        {
+            PaidInCash(7016, "WESTGATE HAULING", ApprovedApplicationInCart(7016, "WESTGATE HAULING", 86));
+
+            // The menu's production reports (function ProductionRevenueSearch): revenue summary (PRS) of today, every category, Excel.
+            const string Page = "Reports/ProductionRevenueSearch.aspx";
+            var visit = new PermitSite.Visit();
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "ProductionRevenueSearch", role: "ADMIN"), visit);
+            Assert.EndsWith("/" + Page, entry.Headers["Location"]);
+            entry.Close();
+            string today = DateTime.Today.ToString("dd/MM/yyyy");
+            string page = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)), "ctl00$MainContent$ddlReportType", "PRS",
+                "ctl00$MainContent$ddlPermitCategory", "ALL", "ctl00$MainContent$txtFromDT", today, "ctl00$MainContent$txtToDate", today,
+                "ctl00$MainContent$ddlElecDelType", "X", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", shown.ContentType);
+                // The workbook the code's Excel writer saves (.xls, an OLE2 compound file).
+                Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, body.ToArray().Take(4).ToArray());
+            }
+        }
+
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
         static string PdfText(byte[] pdf)
         {
