@@ -283,6 +283,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 approval = proceed.Headers["Location"];
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
             int invoice = ApprovedInCart(7013, approval, clerk);
+            // The invoice carries the trip's fee (CAD).
+            Assert.Equal(45.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
             var cashier = PaidInCash(7013, "NORTHSHORE MOVERS", invoice);
 
             // Paid at the counter: the permit issued, and its document (the single trip's report on the permits' data set) opens.
@@ -340,7 +342,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
             var v = FlashVars(page);
-            MapCall(routingUrl, "InsertRoute", Route("450"),
+            XElement saved = MapCall(routingUrl, "InsertRoute", Route("450"),
                 new XElement(Tempuri + "routeRequestResponseVO", P("PermitAccountNo", v["permitAccountNbr"]), P("PermitCd", v["permitCd"]), P("PermitCcYy", v["permitCcYy"]),
                     P("PermitMm", v["permitMm"]), P("PermitSupSeqNo", v["PermitSupSeqNo"]), P("SupplementNbr", v["SupplementNbr"]), P("PermitSeqNbr", v["PermitSeqNbr"]),
                     P("SessionNo", v["SessionNbr"]), P("TransectionId", v["transId"]), P("UserId", v["UserId"]), P("OfficeId", v["OfficeId"])),
@@ -359,6 +361,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             back.Close();
             Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7024")));
             Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7024")));
+            // The route the map saved for it goes too (its insert logged for the back-out).
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ROUTE WHERE ROUTE_UID = @r", "@r", Convert.ToInt32(saved.Element(Tempuri + "RouteUid").Value))));
         }
 
         [Fact]
@@ -446,7 +450,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             var visit = ClerkAtPermitDetails(7020, "BAYVIEW HAULING", "SN01");
             string routingUrl;
-            var v = FlashVars(OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), new PermitSite.Visit(), out routingUrl));
+            var routing = new PermitSite.Visit();
+            string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "28/12/2026")), routing, out routingUrl);
+            var v = FlashVars(page);
 
             // The map client's report of the route it drew: a restriction on it, its directions, the application's load.
             XElement report = MapCall(routingUrl, "GenerateRestrictionReport",
@@ -466,6 +472,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("(HWY 69 BRIDGE)Tj", text);
             Assert.Contains("(NORTH ON HWY 400)Tj", text);
             Assert.Contains("(CRANE AND)Tj", text);
+
+            // Generate: the map leaves the report's path in the page's field and presses Generate; 034's DisplayPage sends it.
+            var fields = new List<string>();
+            foreach (Match m in Regex.Matches(page, "<input id=\"[^\"]*\" type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                fields.AddRange(new[] { m.Groups[1].Value, m.Groups[2].Value });
+            fields.AddRange(new[] { "ctl00$MainContent$filePathHid", report.Value, "ctl00$MainContent$btnProceed1", "Generate" });
+            string generated = PermitSite.Body(site.PostBack(routingUrl, routing, page, fields.ToArray()));
+            Assert.Contains("'../DisplayPage.aspx'", generated);
+            Assert.StartsWith("%PDF", PermitSite.Body(site.Get(routingUrl.Replace("AutomatedRouting/Routing.aspx", "DisplayPage.aspx"), routing)));
         }
 
         [Fact]
@@ -596,6 +611,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
             string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
+            string dueCad = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
             string today = DateTime.Today.ToString("MM/dd/yyyy");
 
             // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
@@ -611,9 +627,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string listed = cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"),
                 ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
             Assert.True(listed.Contains(invoice.ToString()), listed);
+            // The cart offers the invoice at its CAD and USD amounts, which the selection carries.
+            Assert.True(listed.Contains("\"" + dueCad + "\",\"" + due + "\""), listed);
             cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
             cashier.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", today),
-                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%0.00%" + due + "%" + cart + "%%D"));
+                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%" + dueCad + "%" + due + "%" + cart + "%%D"));
             cashier.Press("Proceed");
             Assert.True(due == cashier.Field("hftxtTotalAmountDueFooter"), cashier.Page);
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
@@ -626,6 +644,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
         {
             int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
+            // The invoice carries the permit's new-permit fee (CAD), as its bill showed it.
+            Assert.Equal(250.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
             var cashier = PaidInCash(7012, "LAKEVIEW CRANES", invoice);
             Assert.DoesNotContain("generatePermitReport", cashier.Page);
             // The cashier's pop-up opens the payment's documents: the receipt merged with the permit's document (the stand-in
@@ -641,6 +661,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim(), cashier.Page);
             Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim());
             Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7012")).Trim());
+        }
+
+        [Fact]
+        public void ThePaidPermitsCartIsBookedByTheRmsAgentWithThePermitsFees()
+        {
+            int invoice = ApprovedApplicationInCart(7015, "EASTPORT CRANES", 85);
+            PaidInCash(7015, "EASTPORT CRANES", invoice);
+
+            // The agent's run of the day's payments (019's RMSAgent API; the O/O permit's supplement and fees through 026's RMSService).
+            site.Sql("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
+            var request = (HttpWebRequest)WebRequest.Create(site.IrpUrl + "/API/RMSAgent/doRMSActivityForSupplementPayments?PaymentDate=" + DateTime.Today.ToString("MM/dd/yyyy") + "&Mode=SUPPLEMENT&SacnNo=0&CartId=0");
+            request.Referer = site.IrpUrl + "/";
+            string booked;
+            try { using (var response = (HttpWebResponse)request.GetResponse()) booked = PermitSite.Body(response); }
+            catch (WebException e) { booked = e.Response == null ? e.Message : PermitSite.Body((HttpWebResponse)e.Response); }
+            Assert.Contains("\"SuccessFlag\":true", booked);
+
+            // The permit's new-permit fee (NPF, 250.00, from 026's getSupplementFeeList) credited in CAD on 0188, the O/O permits'
+            // account, its alias the paying account.
+            Assert.Equal(250.00m, site.Scalar("SELECT SUM(E.TRANSACTION_AMT) FROM dbo.ACCOUNTING_ENTRY E JOIN dbo.ACCOUNTING_ENTRY_ALIAS A ON A.ACCOUNTING_ENTRY_ID = E.ID "
+                + "WHERE A.ALTERNATE_IDENTIFIER = '7015' AND E.DEBIT_FLAG = 'N' AND E.ACCOUNT_IDENTIFIER = '0188' AND E.CURRENCY_UOM_IDENTIFIER = 'CAD'"));
         }
 
         [Fact]

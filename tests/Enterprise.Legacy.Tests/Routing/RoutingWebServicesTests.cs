@@ -55,6 +55,18 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void CountyAndRouteNamesStartingWithTheTypedText()
+        {
+            hosts.Sql("INSERT INTO dbo.Pellavel_CountyFC (OBJECTID, Name) VALUES (1, 'HASTINGS'), (2, 'HALTON'), (3, 'GREY')");
+            hosts.Sql("INSERT INTO dbo.StreetsLayer_CreateRoutes2 (OBJECTID, Name) VALUES (1, 'HWY 401'), (2, 'HWY 400'), (3, 'QEW')");
+
+            Assert.Equal(new[] { "HALTON", "HASTINGS" }, Call("AutoCompleteService.asmx", "GetCountyList", P("prefixText", "ha"), P("count", 5)));
+            Assert.Equal(new[] { "HALTON" }, Call("AutoCompleteService.asmx", "GetContextCountyList", P("prefixText", "hal"), P("count", 5), P("contextKey", "")));
+            Assert.Equal(new[] { "HWY 400", "HWY 401" }, Call("AutoCompleteService.asmx", "GetRouteList", P("prefixText", "hwy"), P("count", 5)));
+            Assert.Equal(new[] { "HWY 400" }, Call("AutoCompleteService.asmx", "GetContextRouteList", P("prefixText", "hwy"), P("count", 1), P("contextKey", "")));
+        }
+
+        [Fact]
         public void JunctionsWhereTwoStreetsMeet()
         {
             hosts.Sql("INSERT INTO dbo.ONINTERSECTIONS (JUNCTION_ID, STREET_NAME, ROUTE_NUMBER) VALUES (501, 'KING ST', NULL), (501, 'QUEEN ST', NULL), (502, 'KING ST', NULL), (502, 'MAIN ST', '35')");
@@ -85,6 +97,27 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Contains("Yes", text);
         }
     
+        [Fact]
+        public void RouteRestrictionReportOfThePermitsLoadAndDirections()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT) VALUES (4300002, 'SN01', 2031, 5, 1, 0, '2031-05-10'); " +
+                      "INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) VALUES (4300002, 'SN01', 2031, 5, 1, 0, 'SN310502', 'HQ', 'ISSUER')");
+
+            string path = Call("RouteService.asmx", "GenerateRestrictionReport",
+                new XElement(Tempuri + "permanantRestrictionDto", new XElement(Tempuri + "PermanantRestrictionDto",
+                    P("RestrictionType", "VERT CLEARANCE"), P("Sectdscrpt", "Overpass at HWY 400"), P("TotalHorizClearance", 41))),
+                new XElement(Tempuri + "routeLoadInofVO", P("OverallHeight", "4.2"), P("OverallWidth", "3.5"), P("LoadType", "STEEL BEAMS"), P("AccountNbr", 4300002),
+                    P("PermitCode", "SN01"), P("PermitYear", 2031), P("SupplimentSeqNbr", 1), P("SuppNbr", 0), P("PermitMm", 5)),
+                new XElement(Tempuri + "routeDirectionsVo", new XElement(Tempuri + "RouteDirectionsVo", P("OrderNbr", 1), P("Direction", "SOUTH ON HWY 400"), P("Distance", 60))),
+                P("temporaryErrorRestriconsVo", ""), P("temporaryWarningRestriconsVo", ""), P("showVoidVoid", false), P("mcsPermitEscortRestrictions", ""), P("mcsPermitSeasonalRestrictionsDto", "")).Single();
+
+            var pdf = new PdfReader(path);
+            string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(page => Encoding.UTF8.GetString(pdf.GetPageContent(page))));
+            Assert.Contains("SN310502", text);
+            Assert.Contains("Overpass", text);
+            Assert.Contains("SOUTH ON HWY 400", text);
+        }
+
         [Fact]
         public void VehicleImageIsSavedAsJpegInTheMapImagesFolderAndNowhereElse()
         {
