@@ -174,9 +174,9 @@ namespace GenUtil.Util.OO
                 public static string RenewalNoticeBatchProcess = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\";
                 public static string ExpirationReminderNoticeReportPath = currentDirectory + @"OOBatchProcessFiles\ExpirationReminderNotice\";
                 public static string StaleDatedPermitReportPath = currentDirectory + @"OOBatchProcessFiles\StaleDatedPermits\";
-                public static string DailyDetailOOReport = currentDirectory + @"OO\DailyDetail\";
-                public static string SummaryLedgerOOReport = currentDirectory + @"OO\SummaryLedger\";
-                public static string DailyLedgerOOReport = currentDirectory + @"OO\DailyLedger\";                
+                public static string DailyDetailOOReport = currentDirectory + @"OO/DailyDetail/";
+                public static string SummaryLedgerOOReport = currentDirectory + @"OO/SummaryLedger/";
+                public static string DailyLedgerOOReport = currentDirectory + @"OO/DailyLedger/";                
                 public static string ProductionPermitReport = currentDirectory + @"OO\ProductionPermitReport\";
                 public static string RevenuePermitReport = currentDirectory + @"OO\RevenuePermitReport\";
                 public static string DailyProductionRevenue = currentDirectory + @"OO\DailyProductionRevenue\";
@@ -192,9 +192,9 @@ namespace GenUtil.Util.OO
                 /// than OO.
                 /// </summary>
                 public static string HandLogTempFilePath = currentDirectory + @"IRP\Handlog\HandlogExcel.xls";
-                public static string PermitProductionRevenueReportPath = currentDirectory + @"OO\PermitProductionRevenue\";
-                public static string PermitProductionDetailReportPath = currentDirectory + @"OO\PermitProductionDetail\";
-                public static string PermitProductionSummaryReportPath = currentDirectory + @"OO\PermitProductionSummary\";
+                public static string PermitProductionRevenueReportPath = currentDirectory + @"OO/PermitProductionRevenue/";
+                public static string PermitProductionDetailReportPath = currentDirectory + @"OO/PermitProductionDetail/";
+                public static string PermitProductionSummaryReportPath = currentDirectory + @"OO/PermitProductionSummary/";
             }
         }
         /**
