@@ -718,7 +718,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheSummaryLedgerOfTheDayAPermitWasPaidIsShownAsItsDocument()
         {
-            PaidInCash(7015, "EASTGATE HAULING", ApprovedApplicationInCart(7015, "EASTGATE HAULING", 85));
+            PaidInCash(7017, "EASTGATE HAULING", ApprovedApplicationInCart(7017, "EASTGATE HAULING", 87));
 
             // The menu's ledger report (function LedgerReport): summary (S) of today, all offices, shown (D) through DisplayPage.
             const string Page = "Ledger_Report/LedgerReport.aspx";
