@@ -31,7 +31,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
             // The upload folder's name and the file's stem (the path's '\\' separators are part of a name on Linux).
             string root = Constants.ReportFolderPath.IRP.WebUserDocumentUploadPath, stem = "500001-2027-6-1-0-VIN500001";
-            foreach (string old in Directory.GetFiles(root, stem + "*")) File.Delete(old);
+            if (Directory.Exists(root)) foreach (string old in Directory.GetFiles(root, stem + "*")) File.Delete(old);
 
             string reply = user.Upload("/IRP/WebSubmit/UploadFiles?fileCount=0", "FileUpload", "title.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 title"),
                 ("fileInfo", "500001#2027#6#1#0#VIN500001#TTL"));
