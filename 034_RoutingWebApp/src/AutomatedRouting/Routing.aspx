@@ -19,9 +19,9 @@
 <asp:TextBox ID="txtTotalDistance" runat="server" />
 <asp:TextBox ID="txtRoutingDetails" runat="server" />
 <asp:RadioButton ID="rdBroderCrossingYes" runat="server" GroupName="border" />
-<asp:RadioButton ID="rdBroderCrossingNo" runat="server" GroupName="border" />
+<asp:RadioButton ID="rdBroderCrossingNo" runat="server" GroupName="border" Checked="true" />
 <asp:RadioButton ID="rdETRYes" runat="server" GroupName="etr" />
-<asp:RadioButton ID="rdETRNo" runat="server" GroupName="etr" />
+<asp:RadioButton ID="rdETRNo" runat="server" GroupName="etr" Checked="true" />
 <asp:TextBox ID="txtTransponderNo" runat="server" />
 <asp:TextBox ID="txtTractorPlateNo" runat="server" />
 <asp:TextBox ID="txtTraillerPlateNo1" runat="server" />

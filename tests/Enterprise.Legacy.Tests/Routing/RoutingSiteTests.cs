@@ -60,6 +60,9 @@ namespace Enterprise.Legacy.Tests.Routing
             var form = new StringBuilder();
             foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
                 form.Append(m.Groups[1].Value + "=" + HttpUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            // and, as a browser posts them, its checked radio buttons
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(page, "type=\"radio\" name=\"([^\"]*)\" value=\"([^\"]*)\" checked=\"checked\""))
+                form.Append(HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(m.Groups[2].Value) + "&");
             form.Append(button);
             return Send(path, form.ToString(), out status, out location);
         }
@@ -183,6 +186,19 @@ namespace Enterprise.Legacy.Tests.Routing
             Assert.Contains("var url = 'AutomatedRouting/Routing.aspx'", main);
             Assert.True(status == HttpStatusCode.OK, location);
             Assert.Contains("flashvars.permitFunction='Envelope';flashvars.currentAction='ENVELOPE_CREATE';", page);
+        }
+
+        [Fact]
+        public void QuitOnTheEnvelopeMapGoesBackToThePermitSite()
+        {
+            Arrive(HandOnToken("ADMIN", "ENVELOPE_CREATE", "<Menu><SubMenu Url=\"~/AutomatedRouting/Routing.aspx\" /></Menu>"));
+            HttpStatusCode status;
+            string location;
+            string page = Send("/AutomatedRouting/Routing.aspx", null, out status, out location);
+            string quit = PostBack("/AutomatedRouting/Routing.aspx", page, "ctl00%24MainContent%24btnQuit=Quit", out status, out location);
+
+            Assert.True(status == HttpStatusCode.OK, location);
+            Assert.Contains("http://localhost:5200/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", quit);
         }
 
         [Fact]
