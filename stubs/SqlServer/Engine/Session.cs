@@ -400,6 +400,9 @@ namespace SqlServer
                 return ("INSERT INTO " + target + " (" + string.Join(", ", spec.Columns.Select(c => "[" + c.MultiPartIdentifier.Identifiers[c.MultiPartIdentifier.Count - 1].Value + "]"))
                     + ")" + r.Emit(close + 1, s.LastTokenIndex, s), r);
             }
+            // (SELECT ...) as INSERT's source (PermitCVIEWDriverHistDaoSql's copy to history): SQLite reads a parenthesised query only as a table
+            if (spec.InsertSource is SelectInsertSource { Select: QueryParenthesisExpression q })
+                return ("INSERT INTO " + target + " " + r.Emit(spec.Target.LastTokenIndex + 1, q.FirstTokenIndex - 1, s) + "SELECT * FROM " + r.Emit(q.FirstTokenIndex, s.LastTokenIndex, s), r);
             return ("INSERT INTO " + target + " " + r.Emit(spec.Target.LastTokenIndex + 1, s.LastTokenIndex, s), r);
         }
 
