@@ -173,6 +173,77 @@ GO
 CREATE SEQUENCE SEQ_MV_TRANSMITTAL_FEES__UID1 AS INT START WITH 1 INCREMENT BY 1
 GO
 
+-- The permit CVIEW batches (API/ENTBatchProcess/executePermitCviewDaily and executePermitCviewBaseline; 005
+-- PermitDriverDailyCommandService, PermitDriverBaselineCommandService through 003's PermitDriverDaliyDaoSql): a row per
+-- permit vehicle taken from the completed permit supplements, XML_GEN_TS set once written to the CVIEW XML file.
+CREATE TABLE MCS_PMT_DRIVER (
+    UID1              INT           NOT NULL,
+    APP_TYPE          VARCHAR(5)    NULL,
+    ACCOUNT_NUMBER    INT           NULL,
+    PERMIT_NUMBER     VARCHAR(30)   NULL,
+    PERMIT_TYPE       VARCHAR(10)   NULL,
+    PERMIT_START_DATE DATETIME      NULL,
+    PERMIT_END_DATE   DATETIME      NULL,
+    PERMIT_STATUS     VARCHAR(10)   NULL,
+    ORIGIN            VARCHAR(100)  NULL,
+    DESTINATION       VARCHAR(100)  NULL,
+    USDOT             INT           NULL,
+    TIN               INT           NULL,
+    DBA_NAME          VARCHAR(100)  NULL,
+    REGISTRANT_NAME   VARCHAR(100)  NULL,
+    VIN               VARCHAR(30)   NULL,
+    PLATE_NBR         VARCHAR(30)   NULL,
+    PLATE_STATE       VARCHAR(5)    NULL,
+    VEH_TYPE          VARCHAR(10)   NULL,
+    VEH_MAKE          VARCHAR(30)   NULL,
+    VEH_CCYY          INT           NULL,
+    VEH_UNIT_NBR      VARCHAR(30)   NULL,
+    STREET_ADDR       VARCHAR(100)  NULL,
+    CITY              VARCHAR(50)   NULL,
+    ZIP_CODE          VARCHAR(15)   NULL,
+    COUNTY            VARCHAR(50)   NULL,
+    STATE             VARCHAR(5)    NULL,
+    COMMENT           VARCHAR(255)  NULL,
+    CREATE_TS         DATETIME      NULL,
+    XML_GEN_TS        DATETIME      NULL
+)
+GO
+
+-- The baseline's copy of the driver rows before it empties the table (PermitCVIEWDriverHistDaoSql), stamped HIST_TS.
+CREATE TABLE MCS_PMT_DRIVER_HIST (
+    UID1              INT           NOT NULL,
+    APP_TYPE          VARCHAR(5)    NULL,
+    ACCOUNT_NUMBER    INT           NULL,
+    PERMIT_NUMBER     VARCHAR(30)   NULL,
+    PERMIT_TYPE       VARCHAR(10)   NULL,
+    PERMIT_START_DATE DATETIME      NULL,
+    PERMIT_END_DATE   DATETIME      NULL,
+    PERMIT_STATUS     VARCHAR(10)   NULL,
+    ORIGIN            VARCHAR(100)  NULL,
+    DESTINATION       VARCHAR(100)  NULL,
+    USDOT             INT           NULL,
+    TIN               INT           NULL,
+    DBA_NAME          VARCHAR(100)  NULL,
+    REGISTRANT_NAME   VARCHAR(100)  NULL,
+    VIN               VARCHAR(30)   NULL,
+    PLATE_NBR         VARCHAR(30)   NULL,
+    PLATE_STATE       VARCHAR(5)    NULL,
+    VEH_TYPE          VARCHAR(10)   NULL,
+    VEH_MAKE          VARCHAR(30)   NULL,
+    VEH_CCYY          INT           NULL,
+    VEH_UNIT_NBR      VARCHAR(30)   NULL,
+    STREET_ADDR       VARCHAR(100)  NULL,
+    CITY              VARCHAR(50)   NULL,
+    ZIP_CODE          VARCHAR(15)   NULL,
+    COUNTY            VARCHAR(50)   NULL,
+    STATE             VARCHAR(5)    NULL,
+    COMMENT           VARCHAR(255)  NULL,
+    CREATE_TS         DATETIME      NULL,
+    XML_GEN_TS        DATETIME      NULL,
+    HIST_TS           DATETIME      NULL
+)
+GO
+
 -- The IFTA and the permit jurisdictions, one row per version (JUR, JUR_SRVC_TS), as 010 CdJurDaoSql reads them
 -- (getIftaJurisdiction, getPermitJurisdiction: the AP batch's load looks a transmittal fee's vendor up there); no rows:
 -- no fee is loaded without its jurisdiction.
