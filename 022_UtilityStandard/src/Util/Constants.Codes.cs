@@ -2689,7 +2689,8 @@ namespace Utility.Standard.Util
         {
             public const string INSTALLMENT_PAYMENT_TYPE = "INSTALLMENT_PAYMENT_TYPE";
         }
-        public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string>();
+        /// <summary>The permit CVIEW daily run's operation codes (PermitDailyCommandService: 1 loads, 2 writes the XML, 3 both), named in its log and batch row.</summary>
+        public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string> { { "1", "Initialize Data" }, { "2", "Generate XML" }, { "3", "All" } };
         public static class PlanNos
         {
             public const string AllQuarter = "AllQuarter";
