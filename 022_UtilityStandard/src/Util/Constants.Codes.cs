@@ -2060,14 +2060,15 @@ namespace Utility.Standard.Util
             public const string TA = "TA";
         }
         public static readonly Dictionary<string, string> FeeCompIndValue = new Dictionary<string, string>();
+        /// <summary>File name extensions, appended to a name or compared with Path.GetExtension ("X_1.xml").</summary>
         public static class FileFormats
         {
-            public const string PDF = "PDF";
-            public const string RPT = "RPT";
-            public const string TXT = "TXT";
+            public const string PDF = ".pdf";
+            public const string RPT = ".rpt";
+            public const string TXT = ".txt";
             public const string UD = "UD";
-            public const string XML = "XML";
-            public const string ZIP = "ZIP";
+            public const string XML = ".xml";
+            public const string ZIP = ".zip";
         }
         public static class FleetNameType
         {
