@@ -10,7 +10,8 @@ namespace Enterprise.Tests.EntMvc
     /// Issue 31, the permit CVIEW batches (API/ENTBatchProcess/executePermitCviewDaily and executePermitCviewBaseline, mode 3:
     /// load and write): each vehicle of a permit of a completed supplement is loaded into MCS_PMT_DRIVER and written to the
     /// CVIEW XML file (its row stamped XML_GEN_TS); the daily run takes the supplements updated today, the baseline first
-    /// copies the driver rows to MCS_PMT_DRIVER_HIST and empties the table.
+    /// copies the driver rows to MCS_PMT_DRIVER_HIST and empties the table. A vehicle without its make is not loaded, and the
+    /// daily run that met it answers it failed.
     /// </summary>
     public class PermitCviewBatchTests
     {
@@ -38,6 +39,12 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("1FUJGLDR0CLBP9901", site.scalar("SELECT VIN FROM dbo.MCS_PMT_DRIVER WHERE PERMIT_NUMBER = 'HAP2690001' AND XML_GEN_TS IS NOT NULL"));
             Assert.Contains("<PERMIT_NUMBER>HAP2690001</PERMIT_NUMBER>", File.ReadAllText(xml("PERMIT_CVIEW_DAILY_")));
             Assert.Equal("C", site.scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'PERMIT_CVIEW_DAILY'"));
+
+            permit(site, 600503, "HAP2690003", "1FUJGLDR0CLBP9903", null);
+            site.get("API/ENTBatchProcess/executePermitCviewDaily");
+            Assert.False(JsonDocument.Parse(site.Page).RootElement.GetProperty("SuccessFlag").GetBoolean(), site.Page);
+            Assert.Null(site.scalar("SELECT VIN FROM dbo.MCS_PMT_DRIVER WHERE PERMIT_NUMBER = 'HAP2690003'"));
+            Assert.Equal("E", site.scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'PERMIT_CVIEW_DAILY' ORDER BY BATCH_ID DESC"));
         }
 
         [Fact]
