@@ -2060,14 +2060,15 @@ namespace Utility.Standard.Util
             public const string TA = "TA";
         }
         public static readonly Dictionary<string, string> FeeCompIndValue = new Dictionary<string, string>();
+        /// <summary>File name extensions, appended to a name or compared with Path.GetExtension ("X_1.xml").</summary>
         public static class FileFormats
         {
-            public const string PDF = "PDF";
-            public const string RPT = "RPT";
-            public const string TXT = "TXT";
+            public const string PDF = ".pdf";
+            public const string RPT = ".rpt";
+            public const string TXT = ".txt";
             public const string UD = "UD";
-            public const string XML = "XML";
-            public const string ZIP = "ZIP";
+            public const string XML = ".xml";
+            public const string ZIP = ".zip";
         }
         public static class FleetNameType
         {
@@ -2689,7 +2690,8 @@ namespace Utility.Standard.Util
         {
             public const string INSTALLMENT_PAYMENT_TYPE = "INSTALLMENT_PAYMENT_TYPE";
         }
-        public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string>();
+        /// <summary>The permit CVIEW daily run's operation codes (PermitDailyCommandService: 1 loads, 2 writes the XML, 3 both), named in its log and batch row.</summary>
+        public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string> { { "1", "Initialize Data" }, { "2", "Generate XML" }, { "3", "All" } };
         public static class PlanNos
         {
             public const string AllQuarter = "AllQuarter";
