@@ -48,6 +48,7 @@ namespace EntMvc.Core.Controllers.API
             _SessionQueryService = sessionQueryService;
         }
 
+        [HttpPost]
         public bool creditCardPaymentPostback(int UniqueID, string PayRefID, long LNPSOrderID, string PaymentStatus, string CarrierName, decimal AmountPaid, long OrderDateTime)
         {
             bool isValid = false;
