@@ -124,7 +124,8 @@ namespace EntMvc.Core.Controllers.API
                             mvWebPayDto.LastUpdTs = DateTime.Now;
                             mvWebPayDto.LastUpdUserid = "OPC";
                             mvWebPayDto.Auth = LNPSOrderID.ToString();
-                            mvWebPayDto.ReceiveTs = GratisUtil.ConvertToDateTime(OrderDateTime.ToString());
+                            // the gateway's order time is a number yyyyMMddHHmmss (as EPaymentConfirmation reads the same field)
+                            mvWebPayDto.ReceiveTs = DateTime.ParseExact(OrderDateTime.ToString(), "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
 
                             _paymentCommandService.updateMvWebPay(mvWebPayDto, webContext.ToSessionContext());
                         }
