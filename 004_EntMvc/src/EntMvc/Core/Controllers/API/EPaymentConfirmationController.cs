@@ -132,7 +132,7 @@ namespace EntMvc.Core.Controllers.API
                     String IpAddress = null;
                     if (this.HttpContext.Request != null)
                     {
-                        IpAddress = webContext.IPAddress;
+                        IpAddress = this.HttpContext.Connection.RemoteIpAddress.ToString(); // the caller's address (the processor's call has no signed-in session)
                         webContext.IPAddress = (IpAddress.Length > 20 ? IpAddress.Substring(0, 19) : IpAddress);
                         webContext.WorkstationId = webContext.IPAddress;
 
