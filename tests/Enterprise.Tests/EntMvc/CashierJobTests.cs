@@ -88,6 +88,23 @@ namespace Enterprise.Tests.EntMvc
             Assert.Matches("<td>CASH</td><td>[^<]*</td><td>10[.,]00</td>", cashier.Page);
         }
 
+        /// <summary>The cancel payment's cart detail (its transaction report's cart link): the paid cart's fee and the cash that paid it.</summary>
+        [Fact]
+        public void The_cancel_payments_cart_detail_shows_the_carts_fee_and_cash()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice).ToString();
+            cashier.Menu("CANCEL_PAYMENT");
+            cashier.Get("/CancelPayment/ProcessRequest/CashDrawerTransReportDisplay?cartId=" + cart);
+            Assert.Contains("<td>" + invoice + "</td><td>4100</td><td>DUPRC</td><td>DUPLICATE RECEIPT</td><td>10.00</td>", cashier.Page);
+            Assert.Matches("<td>CASH</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
+        }
+
         /// <summary>
         /// The finance service's check before a business day closes (API/Finance): refused while the user's drawer is open at
         /// the location, passed for a user without one.
@@ -131,6 +148,30 @@ namespace Enterprise.Tests.EntMvc
                 ("CarrierName", "ACME TRUCKING"), ("AmountPaid", "10.00"), ("OrderDateTime", DateTime.Today.ToString("yyyyMMdd") + "120000"));
             Assert.Equal("false", answer);
             Assert.Equal(("D", "4711"), (program.Scalar("SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + card), program.Scalar("SELECT AUTH_CD FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + card)));
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+        }
+
+        /// <summary>
+        /// The card processor's confirmation of a card payment (API/EPaymentConfirmation/Execute, a call of its own without a
+        /// signed-in session): a declined one answers response code 1 and leaves the web payment declined under the order number.
+        /// </summary>
+        [Fact]
+        public void The_processors_confirmation_of_a_declined_card_leaves_it_declined()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            string cart = cashier.Field("CartId");
+            cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            string card = program.Scalar("SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY").ToString();
+            string payRef = program.Scalar("SELECT PAY_REF_ID FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + card).ToString();
+            var processor = new CashierProgram.Cashier(program);
+            processor.Get("/");                                                   // not signed in (its requests carry a Referer, as the APIs ask)
+            string answer = processor.Post("/API/EPaymentConfirmation/Execute", ("UniqueID", card), ("PayRefId", payRef), ("CartId", cart), ("LNPSOrderID", "4712"), ("PaymentStatus", "D"),
+                ("CarrierName", "ACME TRUCKING"), ("AmountPaid", "10.00"), ("OrderDateTime", DateTime.Today.ToString("yyyyMMdd") + "120000"));
+            Assert.Equal("1", JsonDocument.Parse(answer).RootElement.GetProperty("ResponseCode").GetString());
+            Assert.Equal(("D", "4712"), (program.Scalar("SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + card), program.Scalar("SELECT TRANSACTION_ID FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + card)));
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }
     }
