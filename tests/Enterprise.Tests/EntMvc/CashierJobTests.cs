@@ -6,7 +6,8 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 27 on CashierProgram's processes: the miscellaneous fee inquiry, the cart detail inquiries, the finance service.
+    /// Issues 27/28 on CashierProgram's processes: the miscellaneous fee's inquiry, WIP and reprint; the refund and cancel payment cart
+    /// details; the finance service's drawer check; the card gateway's post-back and the processor's confirmation.
     /// </summary>
     [Collection("Cashier program")]
     public class CashierJobTests : IClassFixture<CashierProgram>
