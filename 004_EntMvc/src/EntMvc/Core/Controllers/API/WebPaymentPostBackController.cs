@@ -48,6 +48,7 @@ namespace EntMvc.Core.Controllers.API
             _SessionQueryService = sessionQueryService;
         }
 
+        [HttpPost]
         public bool creditCardPaymentPostback(int UniqueID, string PayRefID, long LNPSOrderID, string PaymentStatus, string CarrierName, decimal AmountPaid, long OrderDateTime)
         {
             bool isValid = false;
@@ -123,7 +124,8 @@ namespace EntMvc.Core.Controllers.API
                             mvWebPayDto.LastUpdTs = DateTime.Now;
                             mvWebPayDto.LastUpdUserid = "OPC";
                             mvWebPayDto.Auth = LNPSOrderID.ToString();
-                            mvWebPayDto.ReceiveTs = GratisUtil.ConvertToDateTime(OrderDateTime.ToString());
+                            // the gateway's order time is a number yyyyMMddHHmmss (as EPaymentConfirmation reads the same field)
+                            mvWebPayDto.ReceiveTs = DateTime.ParseExact(OrderDateTime.ToString(), "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
 
                             _paymentCommandService.updateMvWebPay(mvWebPayDto, webContext.ToSessionContext());
                         }
