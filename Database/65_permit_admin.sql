@@ -70,3 +70,11 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('PRDRPT', 'PPS', 'PERMIT PRODUCTION SUMMARY',         '2000-01-01', 'SYSTEM'),
 ('PRDRPT', 'PRS', 'PERMIT PRODUCTION REVENUE SUMMARY', '2000-01-01', 'SYSTEM');
 GO
+
+-- The transactions revenue report (the menu's function "TransactionsRevenue", its help key: 021 Reports/TransactionsRevenue.aspx),
+-- granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6513, 'TransactionsRevenue', '~/Reports/TransactionsRevenue.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6513, '2000-01-01', 'SYSTEM');
+GO

@@ -322,14 +322,15 @@ namespace PermitDataLayer.Dao.sql
         #region ODSupplementDaoSql.7
 
         /// <summary>
-        /// Carts paid in [@FROM_DATE, @TO_DATE) that hold supplements; account, provider, permit
-        /// code and office filters are appended.
+        /// Carts paid from the day @FROM_DATE through the day @TO_DATE (both whole days, as the page's
+        /// payment start and end dates) that hold supplements; account, provider, permit code and
+        /// office filters are appended.
         /// </summary>
         private static string SQL_GET_LIST_OF_CART_ID = @"SELECT DISTINCT inv.CART_ID
             FROM (SELECT CART_ID, INV_ID, FINANCIAL_TRANS FROM dbo.MV_INVOICE_PAY) inv
             INNER JOIN (SELECT FINANCIAL_TRANS, FIN_PAY_DT, OFFICE_ID FROM dbo.MV_FIN_PAY) finpay ON finpay.FINANCIAL_TRANS = inv.FINANCIAL_TRANS
             INNER JOIN coo.MCS_PERMIT_ODOW_SUP Sup ON Sup.INVOICE_NBR = inv.INV_ID
-            WHERE finpay.FIN_PAY_DT >= @FROM_DATE AND finpay.FIN_PAY_DT < @TO_DATE";
+            WHERE finpay.FIN_PAY_DT >= @FROM_DATE AND finpay.FIN_PAY_DT < DATEADD(DAY, 1, @TO_DATE)";
 
         /// <summary>
         /// Permit codes of the jurisdiction in effect on @CURRENT_DT with their permit category

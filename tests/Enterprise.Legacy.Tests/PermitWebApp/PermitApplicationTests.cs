@@ -770,6 +770,43 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
         }
 
+        [Fact]
+        public void TheTransactionsRevenueOfAPaidPermitsAccountIsShownWithItsCart()
+        {
+            int invoice = ApprovedApplicationInCart(7018, "RIVERSIDE CRANES", 88);
+            PaidInCash(7018, "RIVERSIDE CRANES", invoice);
+            string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
+
+            // The menu's transactions revenue (function TransactionsRevenue): the account's payments of today, shown (D).
+            const string Page = "Reports/TransactionsRevenue.aspx";
+            var visit = new PermitSite.Visit();
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "TransactionsRevenue", role: "ADMIN"), visit);
+            Assert.EndsWith("/" + Page, entry.Headers["Location"]);
+            entry.Close();
+            string today = DateTime.Today.ToString("dd/MM/yyyy"), search = PermitSite.Body(site.Get(Page, visit));
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAcctNo", "7018",
+                "ctl00$MainContent$txtPaymentStartDt", today, "ctl00$MainContent$txtPaymentEndDt", today,
+                "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Equal("application/pdf", shown.ContentType);
+                // The stand-in report prints the data set: the account's legal name, its paid cart and the cart's invoice.
+                string text = PdfText(body.ToArray());
+                Assert.Contains("(RIVERSIDE CRANES)Tj", text);
+                Assert.Contains("(" + cart + ")Tj", text);
+                Assert.Contains("(ACCOUNT#:7018;)Tj", text);
+            }
+
+            // An account that does not exist is refused as the page checks it.
+            string refused = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAcctNo", "7999",
+                "ctl00$MainContent$txtPaymentStartDt", today, "ctl00$MainContent$txtPaymentEndDt", today,
+                "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("GEN4251", refused);
+        }
+
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
         static string PdfText(byte[] pdf)
         {
