@@ -78,3 +78,11 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6513, '2000-01-01', 'SYSTEM');
 GO
+
+-- The daily production revenue report (the menu's function "DailyProductionRevenueSearch", its help key: 021
+-- Reports/DailyProductionRevenueSearch.aspx), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6514, 'DailyProductionRevenueSearch', '~/Reports/DailyProductionRevenueSearch.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6514, '2000-01-01', 'SYSTEM');
+GO

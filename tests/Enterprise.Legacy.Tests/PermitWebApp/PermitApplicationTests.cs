@@ -607,7 +607,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>The cashier at 004's counter: the business day and his drawer opened, the account's cart picked and paid in cash, the payment confirmed.</summary>
-        EntCounter PaidInCash(int can, string name, int invoice)
+        EntCounter PaidInCash(int can, string name, int invoice, string cashierId = "ADMIN", string password = "Admin#2000")
         {
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
             string due = Convert.ToDecimal(site.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice)).ToString("0.00");
@@ -615,7 +615,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string today = DateTime.Today.ToString("MM/dd/yyyy");
 
             // The cashier at 004's counter: the business day and his drawer opened, the cart picked and paid in cash.
-            var cashier = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            var cashier = new EntCounter(site.EntUrl, cashierId, password);
             cashier.Menu("OPEN_BUSINESS_DAY");
             cashier.Press("Update", ("BusDt", today), ("UsBusFlAmt", "200.00"));
             cashier.Press("Proceed");
@@ -805,6 +805,42 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ctl00$MainContent$txtPaymentStartDt", today, "ctl00$MainContent$txtPaymentEndDt", today,
                 "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("GEN4251", refused);
+        }
+
+        [Fact]
+        public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
+        {
+            // A permit office (type O) of a region of its own, and its cashier.
+            site.Sql("INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, REGION, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('PO25', 'LAKESHORE OFFICE', 'O', 'R25', 'Y', '2000-01-01', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('REGNOO', 'R25', 'LAKESHORE', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
+                + "VALUES ('CASH7025', 'LAKESHORE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'PO25', 'PO25', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', '2000-01-01', 'Cash#2000', 'N', 'OFFICE', 'PO25', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', 1, 'PO25', '2000-01-01', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+            PaidInCash(7025, "LAKESHORE CRANES", ApprovedApplicationInCart(7025, "LAKESHORE CRANES", 89), "CASH7025", "Cash#2000");
+
+            // The menu's daily production revenue (function DailyProductionRevenueSearch): the region's payments of today, shown (D).
+            const string Page = "Reports/DailyProductionRevenueSearch.aspx";
+            var visit = new PermitSite.Visit();
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "DailyProductionRevenueSearch", role: "ADMIN"), visit);
+            Assert.EndsWith("/" + Page, entry.Headers["Location"]);
+            entry.Close();
+            string search = PermitSite.Body(site.Get(Page, visit));
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "R25", "ctl00$MainContent$ddlOfficeID", "",
+                "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Equal("application/pdf", shown.ContentType);
+                // The stand-in report prints the data set: the region's row of the office, the new permit counted with its fee.
+                string text = PdfText(body.ToArray());
+                Assert.Contains("(LAKESHORE)Tj", text);
+                Assert.Contains("(PO25)Tj", text);
+                Assert.Contains("(NEW PERMIT)Tj", text);
+                Assert.Contains("(250.00)Tj", text);
+            }
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>

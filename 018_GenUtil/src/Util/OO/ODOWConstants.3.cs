@@ -179,7 +179,7 @@ namespace GenUtil.Util.OO
                 public static string DailyLedgerOOReport = currentDirectory + @"OO/DailyLedger/";                
                 public static string ProductionPermitReport = currentDirectory + @"OO\ProductionPermitReport\";
                 public static string RevenuePermitReport = currentDirectory + @"OO\RevenuePermitReport\";
-                public static string DailyProductionRevenue = currentDirectory + @"OO\DailyProductionRevenue\";
+                public static string DailyProductionRevenue = currentDirectory + @"OO/DailyProductionRevenue/";
                 public static string WebProUserImagePathOO = currentDirectory + @"OO\WebProcessingfiles\";
                 public static string RestrictionNotificationReportPath = currentDirectory + @"OOBatchProcessFiles\Restriction Notification\";
                 public static string RestrictionReportPdfPath = currentDirectory + @"OO/TemporaryRestrictionReport/";
