@@ -823,6 +823,7 @@ namespace PermitDataLayer.Dao.sql
 									  AND A.SEQ_NBR = B.SEQ_NBR
 									  AND DATEPART(month,A.PERMIT_EXP_DT) = @MONTH
 									  AND DATEPART(year,A.PERMIT_EXP_DT) = @YEAR
+									  AND BC.CAN = B.ACCOUNT_NBR
 									  AND BC.UID1 = (SELECT Max(UID1)
 													FROM   MCS_BUS_CLIENT
 													WHERE  CAN = B.ACCOUNT_NBR) 

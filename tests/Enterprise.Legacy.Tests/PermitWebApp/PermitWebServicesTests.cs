@@ -72,5 +72,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 new XElement(Tempuri + "batchCd", "EXP"), new XElement(Tempuri + "processStat", "P")).Value);
             Assert.True(System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = 'Expired permit AN26000401 of account 7401'")) > 0);
         }
+
+        [Fact]
+        public void TheRenewalNoticeBatchNamesThePermitsEndingThisMonthButNotTheConvertedOnes()
+        {
+            // Two issued permits ending this month, their contact without an e-mail address: one last updated by a clerk,
+            // one by the data conversion.
+            var end = new System.DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1).AddMonths(1).AddDays(-1);
+            foreach (var permit in new[] { new { Can = 7405, Nbr = "AN26000405", User = "ADMIN" }, new { Can = 7406, Nbr = "AN26000406", User = "CONVERSION" } })
+            {
+                site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'NOTICE HAULING', GETDATE(), 'TEST')", "@c", permit.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME) VALUES (@c, @c, 1, 'P', 'NO MAIL')", "@c", permit.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS, CONTACT_UID) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, '2026-01-01', @e, 'I', @c)", "@c", permit.Can, "@e", end);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR, APPLICATION_NBR, LAST_UPD_USERID) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'APR', @n, @c, @u)", "@c", permit.Can, "@n", permit.Nbr, "@u", permit.User);
+            }
+            var response = Call("WebServices/BatchProcesses.asmx", "executeRenewalNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
+                new XElement(Tempuri + "month", end.Month), new XElement(Tempuri + "year", end.Year), new XElement(Tempuri + "accountNo", 0));
+            var result = response.Element(Tempuri + "executeRenewalNoticeBatchResult");
+            Assert.Equal("true", result.Element(Tempuri + "SuccessFlag").Value);
+            // The run's details name the clerk's permit (no notice could be mailed) and leave out the converted one.
+            System.Func<string, int> logged = text => System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = @a", "@a", text));
+            Assert.Equal(1, logged("Renewal notice not sent (no e-mail address) for permit AN26000405 of account 7405"));
+            Assert.Equal(0, logged("Renewal notice not sent (no e-mail address) for permit AN26000406 of account 7406"));
+        }
     }
 }

@@ -403,7 +403,7 @@ namespace PermitServiceLayer.Service.Impl
         {
             return runJob(context, appErrors, batchCode, method, (batchDto, response) =>
             {
-                DataSet ds = odowDaoFactory.getPermitDao().getRenewalNoticeDataSet(context, month, year, string.Empty, accountNo);
+                DataSet ds = odowServiceLocator.getPermitService().getRenewalNoticeDataSet(context, month, year, accountNo);
                 foreach (DataRow row in rows(ds))
                 {
                     response.TotalRecords++;
