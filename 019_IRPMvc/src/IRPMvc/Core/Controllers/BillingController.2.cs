@@ -548,6 +548,8 @@ namespace IRPMvc.Core.Controllers
                         trError = createInvoiceTaReport(ref trError, model);
                         webContext.AppErrors.AddAppErrors(trError);
 
+                        // An error correction's (or audit's) invoiced billing goes on through its own predictor, from its billing page, as ErrorCorrBilling_Proceed does.
+                        if (IsErrorCorr || IsAudit) { _tabAction.GetNextLocation(webContext, "ERROR_BILLING"); return _errorProgramPredictor.getEditForwardErrorCorr(webContext); }
                         return _programPredictor.getEditForward(webContext);
                     }
                 }
