@@ -1798,3 +1798,28 @@ CREATE TABLE dbo.MCS_IR_USDOT_ADDR_CHANGE (
     LAST_UPD_USERID            varchar(255) NULL
 );
 GO
+
+-- MCS_IR_AUDIT_FEE_ADJUSTMENT: an audit's fee adjustments of a supplement, one a reason and jurisdiction (McsIrAuditFeeAdjustmentDaoSql; the
+-- correction's payment confirm reads them)
+CREATE TABLE dbo.MCS_IR_AUDIT_FEE_ADJUSTMENT (
+    ACCOUNT_NBR       int NOT NULL,
+    FL_NBR            smallint NOT NULL,
+    FL_EXP_CCYY       smallint NOT NULL,
+    FL_EXP_MM         smallint NOT NULL,
+    SUP_NBR           smallint NOT NULL,
+    ADJUSTMENT_REASON varchar(10) NOT NULL,
+    JUR               varchar(10) NOT NULL,
+    COMMENT1          varchar(4000) NULL,
+    FEE_DUE_M         decimal(18,2) NULL,
+    INVOICE_DT        datetime NULL,
+    INVOICE_NBR       int NULL,
+    MLG               int NULL,
+    MLG_PERCENT       decimal(18,4) NULL,
+    CREATE_TS         datetime NULL,
+    CREATE_USERID     varchar(30) NULL,
+    LAST_UPD_TS       datetime NULL,
+    LAST_UPD_USERID   varchar(30) NULL,
+    OFFICE_ID         varchar(10) NULL,
+    WORKSTATION_ID    varchar(50) NULL
+);
+GO
