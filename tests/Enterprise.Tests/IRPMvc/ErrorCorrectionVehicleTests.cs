@@ -17,8 +17,9 @@ namespace Enterprise.Tests.IRPMvc
 
         public ErrorCorrectionVehicleTests(PaymentTests.Counter counter) { program = counter.Site; }
 
+        /// <summary>The correction's billing (its clearing-house comment), payment at 004's cart and completion follow.</summary>
         [Fact]
-        public void The_grids_pick_of_a_paid_supplement_opens_its_vehicle_correction()
+        public void The_grids_pick_of_a_paid_supplement_opens_its_vehicle_correction_billed_paid_and_completed()
         {
             IrpSite.User user = corrected(500001, "ACME TRUCKING", "1FUJGLDR0CLBP8834");
 
@@ -27,10 +28,39 @@ namespace Enterprise.Tests.IRPMvc
             Assert.True(user.Address.EndsWith("/IRP/BILLING/ProcessRequest/ERRORCORRECTION"), user.Address + "\n" + user.Text);
             Assert.Contains("Do-Vehicle", user.Text);
 
-            // The billing's Continue with the delivery and invoice dates and the pre-paid given: the pre-paid amount is checked as an amount (no longer the hidden NSF flag).
+            // The billing's Continue with the delivery and invoice dates, the pre-paid (checked as an amount, no longer the hidden NSF flag) and the
+            // clearing-house comment it asks for, as the comments panel's script adds it (a new row, CommentNbr -1): the correction's supplement invoiced.
             user.Press("Continue", ("DeliVeryDate", IrpSite.Today), ("InvoiceDate", IrpSite.Today), ("PrePaidCA", "0.00"),
-                ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
-            Assert.DoesNotContain("Pre-Paid must be a number.", user.Text);
+                ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+                ("commentsVM4.CommentList[0].CommentTxt", "WEIGHT CORRECTED"), ("commentsVM4.CommentList[0].AccessLevel", "I"),
+                ("commentsVM4.CommentList[0].commentType", "INVCH"), ("commentsVM4.CommentList[0].CommentNbr", "-1"));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1"));
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT WHERE COMMENT_TXT = 'WEIGHT CORRECTED'")));
+
+            // The invoiced correction's Continue: its fee notice, on to the correction's payment page.
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPayment", user.Address);
+            Assert.Contains("value=\"DO-VEHICLE\"", user.Page);
+            Assert.Contains("value=\"" + invoice + "\"", user.Page);
+            Assert.Contains("The Fee Notice is shown.", user.Text);
+
+            // The payment page's Proceed (the correction's, its receipt date), then its confirm as the page's script posts it: the invoice put in a cart, 004's cart page.
+            user.Press("Proceed", ("ReceiptDate", IrpSite.Today));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
+            user.Post("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPaymentConfirm", ("form_button_Name", "Confirm"), ("ReceiptDate", IrpSite.Today), ("invoiceNbr", invoice.ToString()),
+                ("AccountNo", "500001"), ("FleetNbr", "001"), ("SupplementNo", "001"));
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+
+            // Paid in cash at the cart (the unladen weight changes no fee: 0.00 due): the invoice paid, the correction's supplement completed by 004's post payment, back in IRP after its credentials.
+            Assert.Equal("0.00", PaymentTests.InCashAtTheCart(program, user, invoice, 500001, "ACME TRUCKING"));
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 1"));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("Credentials requested for 1 vehicle(s)", user.Text);
+            Assert.Equal(15000, Convert.ToInt32(program.Scalar("SELECT TOP 1 b.UNLADEN_WGT FROM dbo.MCS_IR_FL_VEH a JOIN dbo.MCS_IR_VEH b ON a.VEH_ID = b.VEH_ID AND a.SEQ_NBR = b.SEQ_NBR WHERE a.ACCOUNT_NBR = 500001 ORDER BY a.SEQ_NBR DESC")));   // the fleet's vehicle now the corrected one
         }
 
         /// <summary>

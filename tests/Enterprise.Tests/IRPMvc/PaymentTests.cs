@@ -70,12 +70,18 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
             invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            Assert.Equal("659.00", InCashAtTheCart(program, user, invoice, can, name));   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
+            return user;
+        }
+
+        /// <summary>On 004's cart page with the invoice given (of the customer given) in its cart: the clerk pays it in cash; the amount paid.</summary>
+        internal static string InCashAtTheCart(IrpSite program, IrpSite.User user, int invoice, int can, string name)
+        {
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
             Assert.StartsWith("IRP;AC#:" + can + ";FL#:001;", description);
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // inserted once
-            Assert.Equal("659.00", due);   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
 
             // The cart page's grid ticks the invoice (its data call), the clerk pays it in cash.
             user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
@@ -87,7 +93,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");
-            return user;
+            return due;
         }
 
         [Fact]
