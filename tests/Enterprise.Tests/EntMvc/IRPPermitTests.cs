@@ -137,6 +137,30 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_renewal_notice_is_reprinted_for_the_accounts_annual_permit()
+        {
+            customer(site, 500201);
+            int year = DateTime.Today.Year;
+            site.scalar("INSERT INTO dbo.MCS_PMT_SUP (PERMIT_TYPE, CAN, FL_NBR, FL_EXP_CCYY, SUP_NBR, SUP_STAT_IND) VALUES ('HAP', 500201, 1, " + year + ", 1, 'C');"
+                + "INSERT INTO dbo.MCS_PMT_VEH_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, VIN_ID, UNIT_NBR, PLATE_NBR, REG_JUR) VALUES (500201, 1, " + year + ", 1, 1, '1FUJGLDR0CLBP8835', 'T1', 'HAP1234', 'OH');"
+                + "INSERT INTO dbo.MCS_PMT_PERMIT (PERMIT_NBR, PERMIT_TYPE, PERMIT_CCYY, CAN, FL_NBR, FL_EXP_CCYY, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS) VALUES "
+                + "('HAP0500201', 'HAP', " + year + ", 500201, 1, " + year + ", 1, '" + year + "-01-01', '" + year + "-12-31', 'A')");   // an annual permit paid this year
+            Func<int> printed = () => System.IO.Directory.GetFiles(Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.PermitRenewalNoticePath, "*Permit_Renewal_Notice_HAP_500201_*.pdf").Length;
+            int before = System.IO.Directory.Exists(Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.PermitRenewalNoticePath) ? printed() : 0;
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.menu("PermitReprintRenewalNotice");
+            site.post("IRPPermit/ProcessRequest/PERMANENTRENEWALNOTICE", ("form_button_Name", "PERMIT_RPN_PROCEED"), ("AccountNo", "500201"), ("SelectedElectronicDelieveryType", "D"));
+            Assert.Contains("RenewalNoticeGrid", site.Page);
+            string found = site.grid("IRPPermit/getDataForReprintRenewalNoticePermit", ("AccountNo", "500201"), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PermitExpDt", ""));
+            Assert.Contains("\"HAP\"", found);
+            string row = Regex.Match(found, "\"([^\"]+)\"\\]\\]").Groups[1].Value;   // the row's last cell: its key
+            site.post("IRPPermit/ProcessRequest/PERMANENTRENEWALNOTICE", ("form_button_Name", "PERMIT_RPN_GRID_SELECT"), ("grid_argument", row), ("AccountNo", "500201"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.Equal(before + 1, printed());
+        }
+
+        [Fact]
         public void The_permit_inquiry_without_criteria_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
