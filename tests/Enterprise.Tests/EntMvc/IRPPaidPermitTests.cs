@@ -296,6 +296,36 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void An_accounts_permits_are_renewed_together_by_the_bulk_renewal()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900113, '1FDUF5GT0BEA54324', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR) VALUES (900113, 900113, 'ABC126', 'U1');"
+                + "INSERT INTO dbo.MCS_IR_VEH_SUP (VEH_ID, SEQ_NBR, REG_ID) VALUES (900113, 1, 900113)");
+            pay(500113, "1FDUF5GT0BEA54324", registered: true);
+            site.scalar("UPDATE dbo.MCS_PMT_PERMIT SET PERMIT_EFF_DT = DATEADD(day, -10, CAST(GETDATE() AS date)), PERMIT_EXP_DT = DATEADD(day, -1, CAST(GETDATE() AS date)) WHERE CAN = 500113");
+            string permit = Convert.ToString(site.scalar("SELECT PERMIT_NBR FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500113"));
+            string expires = Convert.ToDateTime(site.scalar("SELECT PERMIT_EXP_DT FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500113")).Year.ToString();
+
+            site.menu("IRPBULKRENEWALPERMIT");
+            site.post("IRPPermit/ProcessRequest/PERMITBULKRENEWALSEARCH", ("form_button_Name", "PROCEED"), ("AccountNo", "500113"));
+            Assert.Contains("BulkRenewalGrid", site.Page);
+            string found = site.grid("IRPPermit/getDataForBulkRenewalPermit", ("AccountNo", "500113"), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PermitExpYear", ""));
+            string key = Regex.Unescape(Regex.Match(found, "\"([^\"]*)\"\\]\\]").Groups[1].Value);   // the row's last cell: the account's key
+            site.post("IRPPermit/ProcessRequest/PERMITBULKRENEWALSEARCH", ("form_button_Name", "GRID_SELECT"), ("grid_argument", key));
+            Assert.Contains("BulkRenewalPermitGrid", site.Page);                        // the account's permits to renew
+            string listed = site.grid("IRPPermit/getDataForBulkRenewalPermitDetails", ("AccountNo", "500113"), ("LegalName", ""), ("PermitYear", ""), ("PermitType", "UWT"), ("PermitExpYear", expires));
+            Assert.Contains("1FDUF5GT0BEA54324", listed);
+
+            site.post("IRPPermit/ProcessRequest/BULKRENEWALPERMITDETAILS", ("form_button_Name", "cmdProceed"), ("AccountNo", "500113"), ("PermitType", "UWT"), ("PermitExpYr", expires),
+                ("RenewalListVMList[0].SelectFlag", "true"), ("RenewalListVMList[0].PermitNo", permit), ("RenewalListVMList[0].VIN", "1FDUF5GT0BEA54324"));
+            Assert.Contains("BULKRENEWALPERMITVIEW", Regex.Match(site.Page, "<form[^>]*>").Value);   // the renewals to confirm
+            press("cmdAddtoEnt");
+
+            Assert.Equal("RPMT", site.scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_PMT_SUP WHERE CAN = 500113 AND SUP_NBR = 1"));      // the renewing supplement
+            Assert.Equal("1FDUF5GT0BEA54324", site.scalar("SELECT VIN_ID FROM dbo.MCS_PMT_VEH_SUP WHERE ACCOUNT_NBR = 500113 AND SUP_NBR = 1"));   // of the permit chosen
+        }
+
+        [Fact]
         public void An_amendment_without_a_comment_is_refused()
         {
             pay(500108, "1FMCU0GX3DUC12345");

@@ -282,9 +282,9 @@ namespace EntMvc.Core.Controllers
          if (this.ModelState.IsValid)
          {
             // Expects the key built in getDataForBulkRenewalPermit:
-            // CAN#PERMIT_CCYY#PERMIT_TYPE#BUS_NAME#PERMIT_EXP_DT. A key with fewer than five
-            // fields throws IndexOutOfRange below.
-            string[] decryptedStrings = _ServiceUtil.getCelticDecrypted(model.grid_argument).ToString().Split('#');
+            // CAN#PERMIT_CCYY#PERMIT_TYPE#BUS_NAME#PERMIT_EXP_DT, encrypted for a URL (so URL-decoded
+            // first). A key with fewer than five fields throws IndexOutOfRange below.
+            string[] decryptedStrings = _ServiceUtil.getCelticDecrypted(System.Web.HttpUtility.UrlDecode(model.grid_argument)).ToString().Split('#');
 
             this.webContext.AccountNumber = Convert.ToInt32(Convert.ToString(decryptedStrings[0]));
             this.webContext.AccountNumber = Convert.ToInt32(Convert.ToString(decryptedStrings[0]));

@@ -201,6 +201,7 @@ namespace EntMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PERMITAMENDSEARCHSINGLE: // the amendment search's choice
                     return HandlePermitDetails(incommingFormCollection);
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.BULKRENEWALPERMITDETAILS:
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.PermitRenewal_df_IRPMULTIPLERENEWALDET: // the bulk renewal search's choice
                     return HandleBulkRenewalPermitDetails(incommingFormCollection);
 
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PERMITVIEW:
