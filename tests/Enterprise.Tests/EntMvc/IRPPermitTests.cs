@@ -137,6 +137,25 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_handwritten_permit_report_lists_a_day_with_a_hand_issued_permit()
+        {
+            customer(site, 500202);
+            site.signIn("ADMIN", "Admin#2000");
+            issue(site, "1HGCM82633A004353", "cmdAddtoEnt", 500202);
+            site.scalar("UPDATE dbo.MCS_PMT_PERMIT SET HAND_ISSUED_F = 'Y', HAND_ISSUED_NBR = 'H1001' WHERE CAN = 500202;"
+                + "UPDATE dbo.MCS_PMT_SUP SET SUP_STAT_IND = 'C' WHERE CAN = 500202");   // written by hand at the counter and paid
+            string folder = Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.HandwrittenPermitReport;
+            int before = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder).Length : 0;
+
+            site.menu("HandWrittenPermitReport");
+            site.post("IRPPermit/ProcessRequest/HANDWRITTENPERMITREPORT", ("form_button_Name", "ButtonProceed"), ("IssuedFromDate", Today), ("IssuedToDate", Today),
+                ("ServiceLocation", "HQ"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.DoesNotContain("No data found for the given criteria.", site.Text);
+            Assert.Equal(before + 1, System.IO.Directory.GetFiles(folder).Length);   // the report of the day's hand-issued permit
+        }
+
+        [Fact]
         public void A_renewal_notice_is_reprinted_for_the_accounts_annual_permit()
         {
             customer(site, 500201);
