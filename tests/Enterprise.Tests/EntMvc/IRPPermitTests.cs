@@ -137,6 +137,49 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_handwritten_permit_report_lists_a_day_with_a_hand_issued_permit()
+        {
+            customer(site, 500202);
+            site.signIn("ADMIN", "Admin#2000");
+            issue(site, "1HGCM82633A004353", "cmdAddtoEnt", 500202);
+            site.scalar("UPDATE dbo.MCS_PMT_PERMIT SET HAND_ISSUED_F = 'Y', HAND_ISSUED_NBR = 'H1001' WHERE CAN = 500202;"
+                + "UPDATE dbo.MCS_PMT_SUP SET SUP_STAT_IND = 'C' WHERE CAN = 500202");   // written by hand at the counter and paid
+            string folder = Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.HandwrittenPermitReport;
+            int before = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder).Length : 0;
+
+            site.menu("HandWrittenPermitReport");
+            site.post("IRPPermit/ProcessRequest/HANDWRITTENPERMITREPORT", ("form_button_Name", "ButtonProceed"), ("IssuedFromDate", Today), ("IssuedToDate", Today),
+                ("ServiceLocation", "HQ"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.DoesNotContain("No data found for the given criteria.", site.Text);
+            Assert.Equal(before + 1, System.IO.Directory.GetFiles(folder).Length);   // the report of the day's hand-issued permit
+        }
+
+        [Fact]
+        public void A_renewal_notice_is_reprinted_for_the_accounts_annual_permit()
+        {
+            customer(site, 500201);
+            int year = DateTime.Today.Year;
+            site.scalar("INSERT INTO dbo.MCS_PMT_SUP (PERMIT_TYPE, CAN, FL_NBR, FL_EXP_CCYY, SUP_NBR, SUP_STAT_IND) VALUES ('HAP', 500201, 1, " + year + ", 1, 'C');"
+                + "INSERT INTO dbo.MCS_PMT_VEH_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, VIN_ID, UNIT_NBR, PLATE_NBR, REG_JUR) VALUES (500201, 1, " + year + ", 1, 1, '1FUJGLDR0CLBP8835', 'T1', 'HAP1234', 'OH');"
+                + "INSERT INTO dbo.MCS_PMT_PERMIT (PERMIT_NBR, PERMIT_TYPE, PERMIT_CCYY, CAN, FL_NBR, FL_EXP_CCYY, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS) VALUES "
+                + "('HAP0500201', 'HAP', " + year + ", 500201, 1, " + year + ", 1, '" + year + "-01-01', '" + year + "-12-31', 'A')");   // an annual permit paid this year
+            Func<int> printed = () => System.IO.Directory.GetFiles(Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.PermitRenewalNoticePath, "*Permit_Renewal_Notice_HAP_500201_*.pdf").Length;
+            int before = System.IO.Directory.Exists(Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.PermitRenewalNoticePath) ? printed() : 0;
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.menu("PermitReprintRenewalNotice");
+            site.post("IRPPermit/ProcessRequest/PERMANENTRENEWALNOTICE", ("form_button_Name", "PERMIT_RPN_PROCEED"), ("AccountNo", "500201"), ("SelectedElectronicDelieveryType", "D"));
+            Assert.Contains("RenewalNoticeGrid", site.Page);
+            string found = site.grid("IRPPermit/getDataForReprintRenewalNoticePermit", ("AccountNo", "500201"), ("LegalName", ""), ("PermitYear", ""), ("PermitType", ""), ("PermitExpDt", ""));
+            Assert.Contains("\"HAP\"", found);
+            string row = Regex.Match(found, "\"([^\"]+)\"\\]\\]").Groups[1].Value;   // the row's last cell: its key
+            site.post("IRPPermit/ProcessRequest/PERMANENTRENEWALNOTICE", ("form_button_Name", "PERMIT_RPN_GRID_SELECT"), ("grid_argument", row), ("AccountNo", "500201"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.Equal(before + 1, printed());
+        }
+
+        [Fact]
         public void The_permit_inquiry_without_criteria_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
