@@ -22,7 +22,7 @@ namespace SqlServer
             // COLLATE DATABASE_DEFAULT (a column taken in the database's own collation) compares as TSQL does.
             c.CreateCollation("DATABASE_DEFAULT", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
 
-            F("tsql_add", a => Add(a[0], a[1]));
+            F("tsql_add", a => Add(a[0], a[1], a.Length > 2 ? -1 : 1));
             F("tsql_xml_nodes", a => a[0] == null ? "[]" : XmlNodes(Str(a[0]), Str(a[1])));
             F("tsql_convert", a => Types.Convert(Types.FromDeclared((string)a[0]), a[1], a[2] == null ? null : (int?)Convert.ToInt32(a[2]), Convert.ToInt64(a[3]) != 0));
             F("tsql_date", a => Types.TryDate(a[0], out var dd) && a[0] is string ? (Convert.ToInt64(a[1]) != 0 ? dd.Date : dd).ToString(Types.DateFormat, inv) : a[0]);
@@ -103,16 +103,17 @@ namespace SqlServer
         }
 
         /// <summary>T-SQL's '+': strings concatenate, a number with a number-looking string adds, a date plus a number adds days.</summary>
-        static object Add(object a, object b)
+        /// <summary>a + b, or a - b with sign -1 (datetime - int takes whole days, as GETDATE()-1).</summary>
+        static object Add(object a, object b, int sign = 1)
         {
             if (a == null || b == null) return null;
-            if (a is string x && b is string y) return x + y;
-            if (a is byte[] || b is byte[]) return Str(a) + Str(b);
-            if (Types.LooksLikeDate(a) && Types.TryDate(a, out var d)) return d.AddDays(Dbl(b)).ToString(Types.DateFormat, inv);
-            if (Types.LooksLikeDate(b) && Types.TryDate(b, out var d2)) return d2.AddDays(Dbl(a)).ToString(Types.DateFormat, inv);
+            if (sign > 0 && a is string x && b is string y) return x + y;
+            if (sign > 0 && (a is byte[] || b is byte[])) return Str(a) + Str(b);
+            if (Types.LooksLikeDate(a) && Types.TryDate(a, out var d)) return d.AddDays(sign * Dbl(b)).ToString(Types.DateFormat, inv);
+            if (sign > 0 && Types.LooksLikeDate(b) && Types.TryDate(b, out var d2)) return d2.AddDays(Dbl(a)).ToString(Types.DateFormat, inv);
             object na = Number(a), nb = Number(b);
-            if (na is long l1 && nb is long l2) return l1 + l2;
-            return Convert.ToDouble(na, inv) + Convert.ToDouble(nb, inv);
+            if (na is long l1 && nb is long l2) return l1 + sign * l2;
+            return Convert.ToDouble(na, inv) + sign * Convert.ToDouble(nb, inv);
         }
 
         static object Number(object v)

@@ -52,7 +52,7 @@ namespace SqlServer
             UnqualifiedJoin u => u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply,
             QuerySpecification q => q.TopRowFilter != null || q.ForClause != null,
             StringLiteral s => s.IsNational,
-            BinaryExpression b => b.BinaryExpressionType == BinaryExpressionType.Add,
+            BinaryExpression b => b.BinaryExpressionType == BinaryExpressionType.Add || b.BinaryExpressionType == BinaryExpressionType.Subtract,
             Identifier i => i.QuoteType == QuoteType.DoubleQuote,
             ColumnReferenceExpression c => c.MultiPartIdentifier != null && c.MultiPartIdentifier.Count > 2,
             _ => false
@@ -106,7 +106,7 @@ namespace SqlServer
                 case ColumnReferenceExpression c:
                     var ids = c.MultiPartIdentifier.Identifiers;
                     return "[" + ids[ids.Count - 2].Value + "].[" + ids[ids.Count - 1].Value + "]";
-                case BinaryExpression b: return "tsql_add(" + Emit(b.FirstExpression) + ", " + Emit(b.SecondExpression) + ")";
+                case BinaryExpression b: return "tsql_add(" + Emit(b.FirstExpression) + ", " + Emit(b.SecondExpression) + (b.BinaryExpressionType == BinaryExpressionType.Subtract ? ", -1" : "") + ")";
                 case IIfCall iif: return "(CASE WHEN " + Emit(iif.Predicate) + " THEN " + Emit(iif.ThenExpression) + " ELSE " + Emit(iif.ElseExpression) + " END)";
                 case NextValueForExpression nv: return "tsql_nextval(" + Quote(nv.SequenceName.BaseIdentifier.Value) + ")";
                 case ParameterlessCall p: return p.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp ? " tsql_getdate() " : Quote("dbo");
