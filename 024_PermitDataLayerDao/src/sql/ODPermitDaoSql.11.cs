@@ -791,6 +791,7 @@ namespace PermitDataLayer.Dao.sql
 									  AND A.PERMIT_MM = B.PERMIT_MM
 									  AND A.SUP_NBR = B.SUP_NBR
 									  AND A.SEQ_NBR = B.SEQ_NBR                                                  
+									  AND BC.CAN = B.ACCOUNT_NBR
 									  AND BC.UID1 = (SELECT Max(UID1)
 													FROM   MCS_BUS_CLIENT
 													WHERE  CAN = B.ACCOUNT_NBR)

@@ -97,5 +97,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(1, logged("Renewal notice not sent (no e-mail address) for permit AN26000405 of account 7405"));
             Assert.Equal(0, logged("Renewal notice not sent (no e-mail address) for permit AN26000406 of account 7406"));
         }
+
+        [Fact]
+        public void TheStaleDatedBatchNamesTheApplicationsLeftOpenPastTheirDays()
+        {
+            // Two open applications: one unchanged since January, one changed today.
+            foreach (var application in new[] { new { Can = 7403, Changed = new System.DateTime(2026, 1, 5) }, new { Can = 7404, Changed = System.DateTime.Today } })
+            {
+                site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'STALE HAULING', GETDATE(), 'TEST')", "@c", application.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_APP_STATUS, LAST_UPD_TS) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, '2026-01-05', 'S', @t)", "@c", application.Can, "@t", application.Changed);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'APR', 'O', @c)", "@c", application.Can);
+            }
+            var response = Call("WebServices/BatchProcesses.asmx", "executeStaleDatedPermitBatch",
+                new XElement(Tempuri + "processDate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"), new XElement(Tempuri + "operationCode", "U"));
+            var result = response.Element(Tempuri + "executeStaleDatedPermitBatchResult");
+            Assert.Equal("true", result.Element(Tempuri + "SuccessFlag").Value);
+            // The run names the application left unchanged since January (older than StaleDateForOO's 90 days), not today's.
+            System.Func<string, int> logged = text => System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = @a", "@a", text));
+            Assert.Equal(1, logged("Stale-dated application 7403"));
+            Assert.Equal(0, logged("Stale-dated application 7404"));
+        }
     }
 }
