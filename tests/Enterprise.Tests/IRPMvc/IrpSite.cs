@@ -29,7 +29,8 @@ namespace Enterprise.Tests.IRPMvc
         public IrpSite() : this(false) { }
 
         /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, as EntSite starts them), 004 pointed at them: the cart's payment asks them each invoice's program area.</param>
-        internal IrpSite(bool permitService)
+        /// <param name="irpSettings">019's settings added for this site only (its &lt;add&gt; lines, read at its start).</param>
+        internal IrpSite(bool permitService, string irpSettings = "")
         {
             string repository = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
@@ -47,7 +48,7 @@ namespace Enterprise.Tests.IRPMvc
             processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/Dms/bin/Debug/net10.0"), "Dms.dll --port " + DmsPort + " --store \"" + Path.Combine(root, "dms") + "\" --app-url http://localhost:" + WebPort + "/Enterprise/"));
             string dms = " --EndpointAddresses:DocumentScanQueueUpdate=" + DmsUrl + "DocumentScanQueueUpdate --EndpointAddresses:DMSScanQueue=" + DmsUrl + "DMSScanQueue --EndpointAddresses:DMSFileDonwloadService=" + DmsUrl + "DMSFileDonwloadService";
             processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + dms + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
-                + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/")) + "\""));
+                + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/", irpSettings)) + "\""));
             string permit = "";
             if (permitService)
             {
@@ -75,10 +76,10 @@ namespace Enterprise.Tests.IRPMvc
         public string DmsUrl => "http://localhost:" + DmsPort + "/";
 
         /// <summary>The app's Config.xml with the other app's address (and the DMS's) where README starts it replaced by the one started here.</summary>
-        private string Config(string app, string shipped, string here)
+        private string Config(string app, string shipped, string here, string settings = "")
         {
             string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app)))) + ".xml");
-            File.WriteAllText(file, CashierProgram.SingleHostConfig(app).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl));
+            File.WriteAllText(file, CashierProgram.SingleHostConfig(app).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl).Replace("</config>", settings + "</config>"));
             return file;
         }
 

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 35: the temporary authority (TA). A site of its own whose 019 has the TA's day limits (TANoOfDays, which the shipped
+    /// Config.xml leaves out): the billing page offers the TA, the paid supplement's credential assignment draws the TA number and
+    /// prints the TA, and REPRINT TA prints it again.
+    /// </summary>
+    [Collection("IRP site")]
+    public class TemporaryAuthorityTests : IClassFixture<TemporaryAuthorityTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(true, "<add key=\"TANoOfDays\" value=\"30,30\" />");
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public TemporaryAuthorityTests(Counter counter) { program = counter.Site; }
+
+        [Fact]
+        public void A_supplement_billed_with_its_TA_is_paid_given_its_TA_number_and_the_TA_is_reprinted()
+        {
+            VehicleTests.Customer(program, 500041, "TERRA FREIGHT");
+            IrpSite.User user = BillingTests.OnBilling(program, 500041, PaymentTests.atTheCounter(program));
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ302411", "101"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            Assert.Contains("name=\"Chk30daysTear\"", user.Page);   // the TA offered
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+                ("Chk30daysTear", "true"), ("NoOfdaysTear", "30"));   // the TA ticked, its day count as the page's script fills it (TANoOfDays' first)
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the invoice's page: the box disabled (DisableProp), so only its hidden false is posted
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            Assert.Equal("Y 30", program.Scalar("SELECT TMP_AUTH_F + ' ' + CAST(TMP_AUTH_DAYS_NBR AS varchar(5)) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0"));
+
+            // Paid in cash at 004's cart (as PaymentTests pays): the credential assignment draws the vehicle's TA number and prints its TA.
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0"));
+            string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", "500041"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
+            string row = "500041^500041%TERRA FREIGHT%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
+            user.Press("Pay", ("AccountNo", "500041"), ("payerAccountNo", "500041"), ("payerName", "TERRA FREIGHT"), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
+            user.Press("Proceed");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500041 AND VS.SUP_NBR = 0";
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0").ToString();
+            Assert.Equal(year.Substring(2) + "000001", program.Scalar("SELECT R.TMP_AUTH_NBR" + registration));   // the TA number: the expiry year's last two digits, the sequence's first
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT R.TMP_AUTH_EFF_DT" + registration)).Date);
+            Assert.Equal(DateTime.Today.AddDays(29), Convert.ToDateTime(program.Scalar("SELECT R.TMP_AUTH_EXP_DT" + registration)).Date);   // 30 days, today counted
+
+            // REPRINT TA: the paid supplement's TA (type REP, all its vehicles) generated again, displayed.
+            string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0").ToString();
+            user.Menu("REPRINT TEAR");
+            user.Press("btn_Search", ("AccountNo", "500041"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month), ("SupNbr", "0"));
+            Assert.Empty(user.Messages());
+            user.Press("btn_Generate", ("AccountNo", "500041"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month), ("SupNbr", "0"),
+                ("SelectedTAType", "REP"), ("ReprintAllVehicle", "true"), ("SelectedElectronicDelieveryType", "D"));
+            Assert.Equal(new[] { "[I] The Temporary Authority is shown." }, user.Messages());
+            byte[] ta = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(ta, 0, 4));
+        }
+    }
+}
