@@ -74,5 +74,16 @@ namespace Enterprise.Tests.IRPMvc
             byte[] ta = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(ta, 0, 4));
         }
+
+        [Fact]
+        public void The_TA_ticked_without_its_day_count_is_refused()
+        {
+            VehicleTests.Customer(program, 500042, "TERRA FREIGHT");
+            IrpSite.User user = BillingTests.OnBilling(program, 500042);
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+                ("Chk30daysTear", "true"), ("NoOfdaysTear", ""));
+            Assert.Contains("No. of Days is required for the temporary authority.", user.Text);
+            Assert.NotEqual("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500042 AND SUP_NBR = 0"));   // not invoiced
+        }
     }
 }
