@@ -163,6 +163,10 @@ namespace Enterprise.Tests.IRPMvc
             public string Post(string path, params (string, string)[] fields) =>
                 Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
 
+            /// <summary>A JSON body posted as the page's script posts it.</summary>
+            public string PostJson(string path, string json) =>
+                Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json") });
+
             /// <summary>A file sent as the page's upload control sends it (multipart: the file and the page's fields).</summary>
             public string Upload(string path, string fileField, string fileName, byte[] content, params (string, string)[] fields)
             {

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Enterprise.Tests.IRPMvc;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, client support's screenshot report (ClientSupport ScreenShotReport, from 004's menu): a screenshot the user
+    /// sent from 019's page (General/saveScreenShot: its image kept, its row in MCS_CLIENT_SUPPORT) found by its user, none
+    /// by another user.
+    /// </summary>
+    public class ScreenShotReportTests : IClassFixture<IrpSite>
+    {
+        private readonly IrpSite site;
+
+        public ScreenShotReportTests(IrpSite site) { this.site = site; }
+
+        private const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
+
+        [Fact]
+        public void A_screenshot_sent_from_a_page_is_found_by_its_user()
+        {
+            IrpSite.User user = site.SignIn();
+            user.PostJson("/IRP/General/saveScreenShot", "{\"ImageBase64\":\"data:image/png;base64," + Png + "\",\"BrowserInfo\":\"Chromium 120\",\"PdfReaderInfo\":\"\",\"PopUpInfo\":\"\"}");
+            string image = JsonDocument.Parse(user.Page).RootElement.GetProperty("response").GetString();
+            Assert.True(File.Exists(image), user.Page);
+
+            user.Get("/Enterprise/");                                            // the support clerk signs in to 004
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=SCREENSHOTS&tabId=11");
+            user.Press("CMD_PROCEED", ("UserId", "ADMIN"));
+            Assert.True(user.Page.Contains("BindClientSupportGrid"), user.Address + " " + user.Text);
+            user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "ADMIN"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""), ("LocationId", ""),
+                ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            string[] row = JsonDocument.Parse(user.Page).RootElement.GetProperty("aaData").EnumerateArray()
+                .Select(r => r.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(r => r[4] == "CHROMIUM 120");        // kept upper-cased
+            Assert.StartsWith("SCRN;", row[3]);                                   // sent from an IRP page
+            Assert.Equal("HQ - HEAD OFFICE", row[2]);
+            Assert.StartsWith(IrpSite.Today, row[7]);
+            Assert.Contains("\"iTotalRecords\":0", user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "WEBUSER"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""),
+                ("LocationId", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")));
+        }
+    }
+}
