@@ -40,6 +40,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("payment service started on ENT01", site.Page);
 
             Assert.Contains("\"iTotalRecords\":0", site.grid("ClientSupport/fillGridViewJquery", ("Server", "/etc/")));
+            File.Delete(folder + name);
         }
     }
 }
