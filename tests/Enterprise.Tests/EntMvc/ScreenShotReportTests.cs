@@ -42,6 +42,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.StartsWith(IrpSite.Today, row[7]);
             Assert.Contains("\"iTotalRecords\":0", user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "WEBUSER"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""),
                 ("LocationId", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")));
+            File.Delete(image);
         }
     }
 }
