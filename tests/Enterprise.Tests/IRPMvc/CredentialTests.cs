@@ -86,6 +86,25 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_paid_supplements_shipping_document_is_reprinted()
+        {
+            VehicleTests.Customer(program, 500051, "ORBIT CARRIERS");   // its tractor keeps the fleet's plate 5051PA (as keptPlatePaid)
+            program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990051, 990051, 500051, 1, "
+                + (DateTime.Today.Year - 1) + ", 12, '5051PA')");
+            PaymentTests.PaidInCash(program, out _, 500051, "ORBIT CARRIERS", "1XKAD49X0CJ302511", vehicle: new[] { ("IsUseExistingPlate", "true"), ("ExistingPlate", "5051PA") });
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500051 AND SUP_NBR = 0").ToString();
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT SHIPPING");
+            user.Press("FormProceed", ("AccountNo", "500051"), ("FleetNbr", "1"), ("FltExpYear", year), ("SupNbr", "0"), ("SelectedElectronicDelieveryType", "D"));
+
+            Assert.Contains("The Shipping Document is shown.", user.Text);
+            byte[] document = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(document, 0, 4));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_EVENT_LOG WHERE EVENT_TYPE = 'REPRINT_SHIPPING_DOCUMENT' AND ACCOUNT_NBR = 500051")));
+        }
+
+        [Fact]
         public void A_plate_the_licensing_system_does_not_hold_is_refused_on_the_vehicle_page()
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500002, PaymentTests.atTheCounter(program));
