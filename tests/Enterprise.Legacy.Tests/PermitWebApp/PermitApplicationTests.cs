@@ -773,8 +773,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheTransactionsRevenueOfAPaidPermitsAccountIsShownWithItsCart()
         {
-            int invoice = ApprovedApplicationInCart(7018, "RIVERSIDE CRANES", 88);
-            PaidInCash(7018, "RIVERSIDE CRANES", invoice);
+            int invoice = ApprovedApplicationInCart(7018, "RIVERBEND CRANES", 88);
+            PaidInCash(7018, "RIVERBEND CRANES", invoice);
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
 
             // The menu's transactions revenue (function TransactionsRevenue): the account's payments of today, shown (D).
@@ -795,7 +795,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.Equal("application/pdf", shown.ContentType);
                 // The stand-in report prints the data set: the account's legal name, its paid cart and the cart's invoice.
                 string text = PdfText(body.ToArray());
-                Assert.Contains("(RIVERSIDE CRANES)Tj", text);
+                Assert.Contains("(RIVERBEND CRANES)Tj", text);
                 Assert.Contains("(" + cart + ")Tj", text);
                 Assert.Contains("(ACCOUNT#:7018;)Tj", text);
             }
