@@ -88,10 +88,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR, APPLICATION_NBR, LAST_UPD_USERID) " +
                     "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'APR', @n, @c, @u)", "@c", permit.Can, "@n", permit.Nbr, "@u", permit.User);
             }
-            var response = Call("WebServices/BatchProcesses.asmx", "executeRenewalNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
-                new XElement(Tempuri + "month", end.Month), new XElement(Tempuri + "year", end.Year), new XElement(Tempuri + "accountNo", 0));
-            var result = response.Element(Tempuri + "executeRenewalNoticeBatchResult");
-            Assert.Equal("true", result.Element(Tempuri + "SuccessFlag").Value);
+            // Each account's run (the site is shared: other tests' permits of this month have mail addresses, refused outside production).
+            foreach (int can in new[] { 7405, 7406 })
+            {
+                var response = Call("WebServices/BatchProcesses.asmx", "executeRenewalNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
+                    new XElement(Tempuri + "month", end.Month), new XElement(Tempuri + "year", end.Year), new XElement(Tempuri + "accountNo", can));
+                Assert.Equal("true", response.Element(Tempuri + "executeRenewalNoticeBatchResult").Element(Tempuri + "SuccessFlag").Value);
+            }
             // The run's details name the clerk's permit (no notice could be mailed) and leave out the converted one.
             System.Func<string, int> logged = text => System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = @a", "@a", text));
             Assert.Equal(1, logged("Renewal notice not sent (no e-mail address) for permit AN26000405 of account 7405"));
