@@ -205,6 +205,37 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("I", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));   // the invoice's payment undone
         }
 
+        /// <summary>
+        /// Issue 29: a permit payment cancellation 019 refuses (the payment's transaction log rows all marked backed out, 'B':
+        /// nothing to back out, GEN1112) leads to the motor carrier record update, the invoice not cancelled; its Remove,
+        /// the log as the payment left it, cancels.
+        /// </summary>
+        [Fact]
+        public void A_refused_permit_payment_cancellation_leads_to_the_motor_carrier_record_update()
+        {
+            int invoice = pay(500114, "1GCHK23U36F100001");
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice));
+            string year = Convert.ToString(site.scalar("SELECT PERMIT_CCYY FROM dbo.MCS_PMT_PERMIT WHERE CAN = 500114"));
+            string log = "UPDATE dbo.MCS_TRANS_LOG SET CONTROL_RECORD_F = '{0}' WHERE SRVC_TRANS_ID IN (SELECT SRVC_TRANS_ID FROM dbo.MCS_SRVC_TRANS WHERE SESSION_NBR = "
+                + site.scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice) + ")";
+            site.scalar("INSERT INTO dbo.MCS_RMS_BATCH (CMCS_ID, FIN_PAY_DT, REQUEST_TYPE, RECORD_COUNT, SCAN_NBR, STATUS) VALUES (" + cart + ", GETDATE(), 'SUPPLEMENT', 1, 1, 'S')");
+            site.menu("CANCEL_PERMIT_PAYMENT");
+            press("Proceed", ("AccountNo", "500114"), ("PermitYear", year));
+            string found = site.grid("IRPPermit/getSupplementList", ("AccountNo", "500114"), ("PermitYear", year), ("SupplementNo", ""));
+            string key = Uri.UnescapeDataString(Regex.Unescape(Regex.Match(found, "\"([^\"]*)\"\\]\\]").Groups[1].Value));
+            site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "grid_SelectButton"), ("grid_target", "CancelSelect"), ("grid_argument", key), ("AccountNo", "500114"), ("PermitYear", year));
+            site.scalar(string.Format(log, "B"));
+            site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "Remove"));
+
+            Assert.Contains("CANCELPAYMENT", Regex.Match(site.Page, "<form[^>]*>").Value);   // the motor carrier record update, not "cancelled"
+            Assert.Contains("name=\"Remove\"", site.Page);
+            Assert.Equal("E", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));   // 019 marked it E to cancel it and, refused, left it so (not I)
+
+            site.scalar(string.Format(log, " "));
+            site.post("IRPPermit/ProcessRequest/CANCELPAYMENT", ("form_button_Name", "Remove"));
+            Assert.Equal("I", site.scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+        }
+
         [Fact]
         public void An_amendment_of_a_paid_permit_with_a_comment_is_saved()
         {

@@ -732,9 +732,10 @@ namespace EntMvc.Core.Controllers
 
 
             cancelPaymentResponse = _irpCancelPaymentCommandService.CancelPaymentIRP(cancelPaymentDTo);
-            // A null ErrorMsg counts as success. GEN1062 is stored in IrpMessage for the next
-            // page, and the user leaves the flow. Otherwise the record update view is shown.
-            if (cancelPaymentResponse.ErrorMsg == null)
+            // An ErrorCode of 0 counts as success (019's answer sets ErrorCode and Error, never
+            // ErrorMsg). GEN1062 is stored in IrpMessage for the next page, and the user leaves
+            // the flow. Otherwise the record update view is shown.
+            if (cancelPaymentResponse.ErrorCode == 0)
             {
                 cancelErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1062)));
                 webContext.IrpMessage = Utility.Standard.Util.Constants.AppUtil.extractString(Utility.Standard.Util.Constants.AppUtil.extractErrors(cancelErrors));
