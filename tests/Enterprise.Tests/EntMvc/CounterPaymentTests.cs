@@ -49,6 +49,18 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }
 
+        /// <summary>
+        /// The card gateway's return to 004 (the return page 006 gives it, WebUserPayment, with its trnId) when the payer's
+        /// session holds no card payment pending: the web confirmation, the payment not completed (ENTPAY201).
+        /// </summary>
+        [Fact]
+        public void A_gateway_return_without_a_pending_card_payment_shows_it_not_completed()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Get("/PaymentCollection/ProcessRequest/WebUserPayment?trnId=4711");
+            Assert.Contains("The card payment was not completed: the card was declined or the payment failed.", cashier.Messages());
+        }
+
         [Fact]
         public void The_account_credit_inquiry_opens_the_accounts_pre_payment_balance_from_its_tree()
         {

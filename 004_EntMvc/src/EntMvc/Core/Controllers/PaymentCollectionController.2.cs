@@ -135,6 +135,7 @@ namespace EntMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.PAYMENT_COLLECTION_WELLS_FARGO:
                     retActionResult = View(Utility.Standard.Util.ControllerConstants.DisplayPage.PAYMENT_COLLECTION_WELLS_FARGO.ToString(), paymentCollectionModel);
                     break;
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.WebUserPayment: // the return and cancel page 006 gives the card gateway
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.WEB_USER_PAYMENT_INTERMEDIATE:
                     retActionResult = handleWebUserPaymentIntermediateView(incommingFormCollection);
                     break;
