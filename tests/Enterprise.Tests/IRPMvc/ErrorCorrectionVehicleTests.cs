@@ -47,11 +47,10 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("value=\"" + invoice + "\"", user.Page);
             Assert.Contains("The Fee Notice is shown.", user.Text);
 
-            // The payment page's Proceed (the correction's, its receipt date), then its confirm as the page's script posts it: the invoice put in a cart, 004's cart page.
+            // The payment page's Proceed (the correction's, its receipt date), then its Confirm (to ErrorCorrInitPaymentConfirm): the invoice put in a cart, 004's cart page.
             user.Press("Proceed", ("ReceiptDate", IrpSite.Today));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
-            user.Post("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPaymentConfirm", ("form_button_Name", "Confirm"), ("ReceiptDate", IrpSite.Today), ("invoiceNbr", invoice.ToString()),
-                ("AccountNo", "500001"), ("FleetNbr", "001"), ("SupplementNo", "001"));
+            user.Press("Confirm");
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
             // Paid in cash at the cart (the unladen weight changes no fee: 0.00 due): the invoice paid, the correction's supplement completed by 004's post payment, back in IRP after its credentials.
