@@ -399,6 +399,17 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LA
  ('INETCD', '6', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
 GO
 
+-- Permit CVIEW daily and baseline batches (the batch page's PERMIT CVIEW DAILY / BASELINE): their operation modes (PRMTDAILY,
+-- PRMTBSLN), the codes their services switch on (Constants PermitwOperationCodeDic, PermitCviewDailyModes).
+INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('PRMTDAILY', '1', 'INITIALIZE DATA', 'INITIALIZE DATA', GETDATE(), 'SYSTEM'),
+ ('PRMTDAILY', '2', 'GENERATE XML', 'GENERATE XML', GETDATE(), 'SYSTEM'),
+ ('PRMTDAILY', '3', 'ALL', 'ALL', GETDATE(), 'SYSTEM'),
+ ('PRMTBSLN', '1', 'INITIALIZE DATA', 'INITIALIZE DATA', GETDATE(), 'SYSTEM'),
+ ('PRMTBSLN', '2', 'GENERATE XML', 'GENERATE XML', GETDATE(), 'SYSTEM'),
+ ('PRMTBSLN', '3', 'ALL', 'ALL', GETDATE(), 'SYSTEM')
+GO
+
 -- Client support: the application log (the log files of a server the settings name, Applogpath; a file picked is shown).
 INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (866, 'APPLICATION_LOG', 'ClientSupport;displayPage=ApplicationLog', 'N', '2000-01-01', 'SYSTEM')

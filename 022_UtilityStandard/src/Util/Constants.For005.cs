@@ -96,8 +96,9 @@ namespace Utility.Standard.Util
 
         public static class PermitCviewDailyModes
         {
-            public const string ALL = "ALL";
-            public const string INITIALIZE = "INITIALIZE";
+            // The operation codes the permit CVIEW services switch on (1 initialize, 2 generate XML, 3 all; PermitwOperationCodeDic).
+            public const string ALL = "3";
+            public const string INITIALIZE = "1";
         }
 
         public static partial class CodeTables
