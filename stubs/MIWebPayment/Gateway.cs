@@ -107,7 +107,7 @@ namespace MIWebPayment
                             result = "<FAILCODE>N</FAILCODE><AUTHCODE>" + order.AuthCode + "</AUTHCODE><ORDERID>" + System.Threading.Interlocked.Increment(ref nextOrderId)
                                 + "</ORDERID><TOTALAMOUNT>" + order.Amount + "</TOTALAMOUNT><RECEIPTDATE>" + order.Paid.ToString("MM/dd/yyyy")
                                 + "</RECEIPTDATE><RECEIPTTIME>" + order.Paid.ToString("hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture)
-                                + "</RECEIPTTIME><PAYTYPE>" + (order.PayType ?? "CC") + "</PAYTYPE>";
+                                + "</RECEIPTTIME><PAYTYPE>" + (string.IsNullOrEmpty(order.PayType) ? "CC" : order.PayType) + "</PAYTYPE>";   // 004 orders with PAYTYPE empty
                         break;
                     }
                 default:
