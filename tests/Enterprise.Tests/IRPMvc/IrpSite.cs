@@ -30,7 +30,8 @@ namespace Enterprise.Tests.IRPMvc
 
         /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, as EntSite starts them), 004 pointed at them: the cart's payment asks them each invoice's program area.</param>
         /// <param name="irpSettings">019's settings added for this site only (its &lt;add&gt; lines, read at its start).</param>
-        internal IrpSite(bool permitService, string irpSettings = "")
+        /// <param name="gatewayPort">The card gateway's stand-in (stubs/MIWebPayment) the test hosts, 004 pointed at it.</param>
+        internal IrpSite(bool permitService, string irpSettings = "", int gatewayPort = 0)
         {
             string repository = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
@@ -65,6 +66,7 @@ namespace Enterprise.Tests.IRPMvc
                 CashierProgram.Wait(permitPort);
             }
             processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + permit + (permitService ? " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/" : "")
+                + (gatewayPort != 0 ? " --EndpointAddresses:MIWebPayment=http://localhost:" + gatewayPort + "/" : "")
                 + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
             CashierProgram.Wait(VellenoPort);
             CashierProgram.Wait(DmsPort);

@@ -54,6 +54,14 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>ADMIN at the counter bills 500001 (or the customer given) with a tractor and pays (ADMIN at the counter, or the user given there) its invoice in cash at 004's cart; the vehicle's fields given are added.</summary>
         internal static IrpSite.User PaidInCash(IrpSite program, out int invoice, int can = 500001, string name = "ACME TRUCKING", string vin = "1FUJGLDR0CLBP8834", IrpSite.User counter = null, params (string, string)[] vehicle)
         {
+            IrpSite.User user = InTheCart(program, out invoice, can, vin, counter, vehicle);
+            Assert.Equal("659.00", InCashAtTheCart(program, user, invoice, can, name));   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
+            return user;
+        }
+
+        /// <summary>ADMIN at the counter bills the customer with a tractor and takes its invoice to 004's cart page (PaidInCash's steps before the payment).</summary>
+        internal static IrpSite.User InTheCart(IrpSite program, out int invoice, int can, string vin, IrpSite.User counter = null, params (string, string)[] vehicle)
+        {
             IrpSite.User user = BillingTests.OnBilling(program, can, counter ?? atTheCounter(program));
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // a tractor saved on the fleet, as BillingTests adds it
             user.Press("BTN_DONE");
@@ -70,12 +78,20 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
             invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
-            Assert.Equal("659.00", InCashAtTheCart(program, user, invoice, can, name));   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
             return user;
         }
 
         /// <summary>On 004's cart page with the invoice given (of the customer given) in its cart: the clerk pays it in cash; the amount paid.</summary>
         internal static string InCashAtTheCart(IrpSite program, IrpSite.User user, int invoice, int can, string name)
+        {
+            string due = ToPaymentCollection(program, user, invoice, can, name);
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
+            return due;
+        }
+
+        /// <summary>On 004's cart page with the invoice given in its cart: the clerk picks it and goes on to the payment collection page; the amount due.</summary>
+        internal static string ToPaymentCollection(IrpSite program, IrpSite.User user, int invoice, int can, string name)
         {
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
@@ -91,8 +107,6 @@ namespace Enterprise.Tests.IRPMvc
             string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
             user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
             user.Press("Proceed");
-            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
-            user.Press("PAYMENT_CONFIRM");
             return due;
         }
 
