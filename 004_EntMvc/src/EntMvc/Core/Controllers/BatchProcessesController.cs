@@ -1807,7 +1807,7 @@ namespace EntMvc.Core.Controllers
                 model.OperationMode = CviewOperationCodes.InitializeData;
             }
             setRequiredProp(model);
-            return View(DisplayPage.BatchProcessInquiry.ToString(), model);
+            return View("EntBatchProcesses", model);   // the batch page (BatchProcessVM), as the other handlers of this page return it
         }
 
 
