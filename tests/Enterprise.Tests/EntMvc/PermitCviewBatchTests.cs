@@ -48,6 +48,25 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_daily_run_picked_on_the_batch_page_in_its_initialize_mode_loads_the_permits_without_writing_the_file()
+        {
+            using var site = new EntSite();
+            permit(site, 600504, "HAP2690004", "1FUJGLDR0CLBP9904", "PETERBILT");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ENT BATCH PROCESS");
+            site.post("BatchProcesses/ProcessRequest/BatchProcessInquiry", ("BatchProcess", "PERMIT_CVIEW_DAILY"), ("form_button_Name", "SuspendCheck"));
+            Assert.Contains("1 - INITIALIZE DATA", site.Text);   // the batch's modes, as its services number them
+            string today = DateTime.Today.ToString("MM/dd/yyyy");
+            site.post("BatchProcesses/ProcessRequest/BatchProcessInquiry", ("OperationMode", "1"), ("FromDate", today), ("ToDate", DateTime.Today.AddDays(1).ToString("MM/dd/yyyy")),
+                ("RunDate", today), ("DepositDate", today), ("form_button_Name", "Save"));
+            Assert.Contains("The batch process has been started.", site.Text);
+            object state = null;
+            for (int i = 0; i < 40 && (state = site.scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'PERMIT_CVIEW_DAILY' AND EMAIL_ADDR = '1'")) is not "C" and not "E"; i++) System.Threading.Thread.Sleep(500);
+            Assert.Equal("C", state);
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_DRIVER WHERE PERMIT_NUMBER = 'HAP2690004' AND XML_GEN_TS IS NULL")));
+        }
+
+        [Fact]
         public void The_baseline_moves_the_driver_rows_to_history_and_reloads_the_permits()
         {
             using var site = new EntSite();
