@@ -213,26 +213,25 @@ namespace PermitServiceLayer.Service.Impl
 
         /// <summary>
         /// Applications found stale-dated on processDate get the application status ST, dated
-        /// processDate, on each supplement of the application.
+        /// processDate, on their permit row (the status's table; the supplement has no such column).
         /// </summary>
         public BatchResponse UpdateStaleDatedPermitApplicationStatus(SessionContext context, AppErrors appErrors, String operationCode, DateTime processDate)
         {
             return runJob(context, appErrors, ODOWConstants.ODOWBatchProcessCode.STALE_DATED_PERMIT_APPLICATIONS, "UpdateStaleDatedPermitApplicationStatus", (batchDto, response) =>
             {
-                DataSet ds = odowDaoFactory.getPermitDao().getStaleDatedPermitDataSet(context, processDate);
-                ODSupplementDao supplementDao = odowDaoFactory.getODSupplementDao();
+                ODPermitDao permitDao = odowDaoFactory.getPermitDao();
+                DataSet ds = permitDao.getStaleDatedPermitDataSet(context, processDate);
                 foreach (DataRow row in rows(ds))
                 {
                     response.TotalRecords++;
                     int applicationNbr = Convert.ToInt32(row["APPLICATION_NBR"]);
-                    foreach (ODSupplementDto supplementDto in odowServiceLocator.getODSupplementService().getSupplementDtosByApplicationNbr(applicationNbr))
-                    {
-                        supplementDto.PermitAppStatus = ODOWConstants.ApplicationStatus.STALED_DATED;
-                        supplementDto.AppStatusDate = processDate;
-                        supplementDto.LastUpdTs = DateTime.Now;
-                        supplementDto.LastUpdUserId = batchDto.getLastUpdUserId();
-                        supplementDao.updateSupplementDto(supplementDto);
-                    }
+                    ODPermitDto permitDto = new ODPermitDto();
+                    permitDto.PermitAppStatus = ODOWConstants.ApplicationStatus.STALED_DATED;
+                    permitDto.AppStatusDate = processDate;
+                    permitDto.setLastUpdTs(DateTime.Now);
+                    permitDto.setLastUpdUserId(batchDto.getLastUpdUserId());
+                    permitDao.UpdateForWorkflow(Convert.ToInt32(row["ACCOUNT_NBR"]), Convert.ToString(row["PERMIT_CD"]), Convert.ToInt16(row["PERMIT_CCYY"]),
+                        Convert.ToInt32(row["SEQ_NBR"]), permitDto, Convert.ToInt16(row["PERMIT_MM"]));
                     insertBatchProcessDetail(batchDto, "Stale-dated application " + applicationNbr);
                     response.SuccessRecords++;
                 }
