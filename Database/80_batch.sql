@@ -36,6 +36,38 @@ GO
 CREATE SEQUENCE SEQ_MCS_BATCH_PROCESS_DETAIL__UID1 AS INT START WITH 1 INCREMENT BY 1
 GO
 
+-- The permit restriction notifications (021 BatchProcesses.asmx executeRestrictionNotificationBatch and
+-- ExecuteGPRestrictionNotificationTool; 024 McsPermitRestrictionNotificationDaoSql): one row per permit notified, numbered
+-- within its job; the job number drawn from RESTRICTION_NOTIFICATION_JOB_ID_SEQUENCE (the first column of its row).
+CREATE TABLE coo.MCS_PERMIT_RESTRICTION_NOTIFICATION (
+    JOB_ID          INT          NOT NULL,
+    NOTIFICATION_ID INT          NOT NULL,
+    ACCOUNT_NBR     INT          NULL,
+    APPLICATION_NBR INT          NULL,
+    PERMIT_CD       VARCHAR(10)  NULL,
+    PERMIT_CCYY     SMALLINT     NULL,
+    PERMIT_MM       SMALLINT     NULL,
+    SEQ_NBR         INT          NULL,
+    SUP_NBR         SMALLINT     NULL,
+    PERMIT_NBR      VARCHAR(20)  NULL,
+    RESTRICTIONS    VARCHAR(MAX) NULL,
+    WARNINGS        VARCHAR(MAX) NULL,
+    RUN_DATE        DATETIME     NULL,
+    OFFICE_ID       VARCHAR(10)  NULL,
+    LAST_UPD_TS     DATETIME     NULL,
+    LAST_UPD_USERID VARCHAR(30)  NULL,
+    PRIMARY KEY (JOB_ID, NOTIFICATION_ID)
+)
+GO
+CREATE SEQUENCE coo.RESTRICTION_NOTIFICATION_JOB_ID_SEQ AS INT START WITH 1 INCREMENT BY 1
+GO
+CREATE PROCEDURE coo.RESTRICTION_NOTIFICATION_JOB_ID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.RESTRICTION_NOTIFICATION_JOB_ID_SEQ AS JOB_ID;
+END
+GO
+
 -- The interface log of the service calls (written when IsUICMasterLogging is Y).
 CREATE TABLE UICMASTER (
     UID1            BIGINT        NOT NULL PRIMARY KEY,
