@@ -121,6 +121,104 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             System.Func<string, int> logged = text => System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = @a", "@a", text));
             Assert.Equal(1, logged("Stale-dated application 7403"));
             Assert.Equal(0, logged("Stale-dated application 7404"));
+            // The status is set on the application's permit row (ST, stale-dated); today's stays submitted.
+            Assert.Equal("ST", site.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7403"));
+            Assert.Equal("S", site.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7404"));
+        }
+        [Fact]
+        public void TheHoldQueueBatchReleasesTheHeldEntriesWhoseHoldDaysHaveRunOut()
+        {
+            // Three held queue entries (2 hold days): 7030 held for one reason, 7031 for two, both starting today; 7032 starting next year.
+            foreach (var held in new[] { new { Can = 7030, Reasons = 1, Eff = System.DateTime.Today }, new { Can = 7031, Reasons = 2, Eff = System.DateTime.Today },
+                                         new { Can = 7032, Reasons = 1, Eff = System.DateTime.Today.AddYears(1) } })
+            {
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_APP_STATUS) VALUES (@c, 'SN01', 2026, 1, 1, 0, @e, 'HL')", "@c", held.Can, "@e", held.Eff);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, QUEUE_ID) " +
+                    "VALUES (@c, 'SN01', 2026, 1, 1, 0, 'NPF', 'O', @c, @c)", "@c", held.Can);
+                site.Sql("INSERT INTO coo.MCS_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, QUEUE_TYPE, STATUS, QUEUE_HOLD_DAYS, APPLICATION_NBR, DUE_DATE, DUE_TIME, CREATE_USERID, CREATE_TS, QUEUE_CYCLE) " +
+                    "VALUES (@c, @c, 'OO', 'HL', 2, @c, GETDATE(), '08:00:00', 'ADMIN', GETDATE(), 1)", "@c", held.Can);
+                for (int reason = 1; reason <= held.Reasons; reason++)
+                    site.Sql("INSERT INTO coo.MCS_WORK_QUEUE_REASONS (QUEUE_ID, REASON_UID, REASON_VALUE) VALUES (@c, @r, 'Y')", "@c", held.Can, "@r", reason);
+            }
+            string today = System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
+            var response = Call("WebServices/BatchProcesses.asmx", "executeHoldQueueBatchProcess", new XElement(Tempuri + "validateDate", today),
+                new XElement(Tempuri + "processDate", today), new XElement(Tempuri + "operationCode", "U"));
+            Assert.Equal("true", response.Element(Tempuri + "executeHoldQueueBatchProcessResult").Element(Tempuri + "SuccessFlag").Value);
+            // Held for the hold alone: approved; held for another reason too: back to submitted; not yet due: still held.
+            System.Func<int, object> status = queue => site.Scalar("SELECT STATUS FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = @q", "@q", queue);
+            Assert.Equal("A", status(7030));
+            Assert.Equal("S", status(7031));
+            Assert.Equal("HL", status(7032));
+        }
+
+        /// <summary>An issued single trip of the account in force from last week to next month (its latest supplement closed).</summary>
+        void IssuedSingleTrip(int can, string permitNbr)
+        {
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS) " +
+                "VALUES (@c, 'SN01', 2026, 1, 1, 0, @f, @t, 'I')", "@c", can, "@f", System.DateTime.Today.AddDays(-7), "@t", System.DateTime.Today.AddMonths(1));
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_LOAD_DIM (LD_UID, OVER_ALL_HEIGHT, OVER_ALL_LENGTH, OVER_ALL_WIDTH, GROUP_WGT) VALUES (@c, 4.5, 25, 3.5, 40000)", "@c", can);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, PERMIT_NBR, PERMIT_SEQ_NBR, LD_UID) " +
+                "VALUES (@c, 'SN01', 2026, 1, 1, 0, 'NPF', 'C', @c, @n, 1, @c)", "@c", can, "@n", permitNbr);
+        }
+
+        static int Logged(PermitSite site, string text) =>
+            System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = @a", "@a", text));
+
+        [Fact]
+        public void TheRestrictionNotificationBatchStoresANoticeForEachPermitGivenUnderItsJob()
+        {
+            int job = int.Parse(Call("WebServices/BatchProcesses.asmx", "getRestrictionNotificationJobId").Value);
+            var response = Call("WebServices/BatchProcesses.asmx", "executeRestrictionNotificationBatch",
+                new XElement(Tempuri + "ProcessDate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"),
+                new XElement(Tempuri + "restrictionupdatedate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"), new XElement(Tempuri + "operationCode", "U"),
+                new XElement(Tempuri + "restrictionNotificationVos", new XElement(Tempuri + "RestrictionNotificationVo",
+                    new XElement(Tempuri + "AccountNbr", 7033), new XElement(Tempuri + "PermitNumber", "SN26007033"), new XElement(Tempuri + "PermitCode", "SN01"),
+                    new XElement(Tempuri + "RestrictionLocations", new XElement(Tempuri + "RestrictionLocation",
+                        new XElement(Tempuri + "Location", "HWY 7 BRIDGE"), new XElement(Tempuri + "Reason", "DECK REPAIR"))))),
+                new XElement(Tempuri + "jobid", job));
+            Assert.Equal("true", response.Element(Tempuri + "executeRestrictionNotificationBatchResult").Element(Tempuri + "SuccessFlag").Value);
+            Assert.Equal("HWY 7 BRIDGE DECK REPAIR", site.Scalar("SELECT RESTRICTIONS FROM coo.MCS_PERMIT_RESTRICTION_NOTIFICATION WHERE JOB_ID = @j AND ACCOUNT_NBR = 7033", "@j", job));
+            Assert.Equal(1, Logged(site, "Restriction notification stored, not sent (no e-mail address) for permit SN26007033"));
+        }
+
+        [Fact]
+        public void TheGpRestrictionToolNotifiesThePermitsInForceOnTheRestrictionDate()
+        {
+            IssuedSingleTrip(7034, "SN26007034");
+            // A restriction of today meets the permit; one of next year none.
+            foreach (var date in new[] { System.DateTime.Today, System.DateTime.Today.AddYears(1) })
+            {
+                var response = Call("WebServices/BatchProcesses.asmx", "ExecuteGPRestrictionNotificationTool", new XElement(Tempuri + "operationCode", "U"),
+                    new XElement(Tempuri + "restrictionupdatedate", date.ToString("yyyy-MM-dd") + "T00:00:00"));
+                Assert.Equal("true", response.Element(Tempuri + "ExecuteGPRestrictionNotificationToolResult").Element(Tempuri + "SuccessFlag").Value);
+            }
+            Assert.Equal(1, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_RESTRICTION_NOTIFICATION WHERE ACCOUNT_NBR = 7034")));
+            Assert.Equal(1, Logged(site, "Restriction notification stored, not sent (no e-mail address) for permit SN26007034"));
+        }
+
+        [Fact]
+        public void TheUpcomingRestrictionBatchNamesThePermitsMeetingARestrictionWithinItsDays()
+        {
+            IssuedSingleTrip(7035, "SN26007035");
+            // Run from next month's end (the permit ended before it) and from today (within the permit).
+            foreach (var date in new[] { System.DateTime.Today.AddMonths(1).AddDays(1), System.DateTime.Today })
+            {
+                var response = Call("WebServices/BatchProcesses.asmx", "executeURENotificationBatch",
+                    new XElement(Tempuri + "ProcessDate", date.ToString("yyyy-MM-dd") + "T00:00:00"), new XElement(Tempuri + "operationCode", "U"));
+                Assert.Equal("true", response.Element(Tempuri + "executeURENotificationBatchResult").Element(Tempuri + "SuccessFlag").Value);
+            }
+            Assert.Equal(1, Logged(site, "Upcoming restriction notice not sent (no e-mail address) for permit SN26007035 of account 7035"));
+        }
+
+        [Fact]
+        public void TheJobStatusNamesARunStillProcessing()
+        {
+            // A run of a batch left processing (P): the console is told it is running; of another batch, nothing.
+            site.Sql("INSERT INTO MCS_BATCH_PROCESS (BATCH_ID, BATCH_CD, STATUS, START_TS) VALUES (7036, 'TEST7036', 'P', GETDATE())");
+            System.Func<string, string> status = code => Call("WebServices/BatchProcesses.asmx", "getSelectedBatchProcessStatus",
+                new XElement(Tempuri + "batchCd", code), new XElement(Tempuri + "processStat", "P")).Value;
+            Assert.Contains("This batch process is already running.", status("TEST7036"));
+            Assert.Equal("", status("TEST7037"));
         }
     }
 }
