@@ -112,6 +112,16 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('MinimumEscrowNotification', 1, 'E', 'A', 'Minimum escrow notification', 'MinimumEscrowNotification.xslt', 'ENT')
 GO
 
+-- The notices 021's permit batches mail a permit's contact (020 BatchProcessServiceImpl.sendNotice: the template whose
+-- DESCRIPTION is the batch's template text, its file under EmailTemplate's folder Permit/; with no row the first permit whose
+-- contact has an e-mail address stopped the run): restriction, upcoming restriction, renewal, expiration reminder.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES
+('RESTRICTION', 1, 'E', 'A', 'RESTRICTION', 'Permit_RestrictionNotification.xslt', 'O/O'),
+('UPCRESTRICTIONEXP', 1, 'E', 'A', 'UpcRestrictionExp.xslt', 'Permit_UpcomingRestriction.xslt', 'O/O'),
+('RENEWAL', 1, 'E', 'A', 'RENEWAL', 'Permit_RenewalNotice.xslt', 'O/O'),
+('EXP_REMINDER_NOTICE', 1, 'E', 'A', 'EXP_REMINDER_NOTICE', 'Permit_ExpirationReminder.xslt', 'O/O')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,

@@ -151,11 +151,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("HL", status(7032));
         }
 
-        /// <summary>An issued single trip of the account in force from last week to next month (its latest supplement closed).</summary>
-        void IssuedSingleTrip(int can, string permitNbr)
+        /// <summary>An issued single trip of the account in force from last week to next month (its latest supplement closed), its contact's mail address given.</summary>
+        void IssuedSingleTrip(int can, string permitNbr, string mail)
         {
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS) " +
-                "VALUES (@c, 'SN01', 2026, 1, 1, 0, @f, @t, 'I')", "@c", can, "@f", System.DateTime.Today.AddDays(-7), "@t", System.DateTime.Today.AddMonths(1));
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@c, @c, 1, 'P', 'TRIP CONTACT', @m)", "@c", can, "@m", mail);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS, CONTACT_UID) " +
+                "VALUES (@c, 'SN01', 2026, 1, 1, 0, @f, @t, 'I', @c)", "@c", can, "@f", System.DateTime.Today.AddDays(-7), "@t", System.DateTime.Today.AddMonths(1));
             site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_LOAD_DIM (LD_UID, OVER_ALL_HEIGHT, OVER_ALL_LENGTH, OVER_ALL_WIDTH, GROUP_WGT) VALUES (@c, 4.5, 25, 3.5, 40000)", "@c", can);
             site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, PERMIT_NBR, PERMIT_SEQ_NBR, LD_UID) " +
                 "VALUES (@c, 'SN01', 2026, 1, 1, 0, 'NPF', 'C', @c, @n, 1, @c)", "@c", can, "@n", permitNbr);
@@ -184,7 +185,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheGpRestrictionToolNotifiesThePermitsInForceOnTheRestrictionDate()
         {
-            IssuedSingleTrip(7034, "SN26007034");
+            // Its contact has a mail address (the notice's template is read; outside production the mail is not sent).
+            IssuedSingleTrip(7034, "SN26007034", "dispatch@trip7034.example");
             // A restriction of today meets the permit; one of next year none.
             foreach (var date in new[] { System.DateTime.Today, System.DateTime.Today.AddYears(1) })
             {
@@ -199,7 +201,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheUpcomingRestrictionBatchNamesThePermitsMeetingARestrictionWithinItsDays()
         {
-            IssuedSingleTrip(7035, "SN26007035");
+            IssuedSingleTrip(7035, "SN26007035", "");
             // Run from next month's end (the permit ended before it) and from today (within the permit).
             foreach (var date in new[] { System.DateTime.Today.AddMonths(1).AddDays(1), System.DateTime.Today })
             {
