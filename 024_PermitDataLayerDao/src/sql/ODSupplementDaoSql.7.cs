@@ -77,11 +77,11 @@ Environment.NewLine +
 "			INNER JOIN dbo.MV_USER MVUSER ON QUE.CREATE_USERID collate SQL_Latin1_General_CP1_CI_AS =  MVUSER.USER_ID collate SQL_Latin1_General_CP1_CI_AS"+Environment.NewLine+
 "			 INNER JOIN coo.CD_PERMIT_TYPE PERMITTYPE"+Environment.NewLine+
 "			   ON PERMITTYPE.PERMIT_CD = permit.PERMIT_CD"+Environment.NewLine+
-"				  AND PERMITTYPE.BASE_JUR = 'ON'"+Environment.NewLine+
+"				  AND PERMITTYPE.BASE_JUR = @BASE_JUR"+Environment.NewLine+
 "				  AND PERMITTYPE.PERMIT_SEQ_NBR = (SELECT Max(PERMIT_SEQ_NBR)"+Environment.NewLine+
 "												   FROM   coo.CD_PERMIT_TYPE"+Environment.NewLine+
 "												   WHERE  PERMIT_CD = permit.PERMIT_CD"+Environment.NewLine+
-"												   AND BASE_JUR = 'ON')";
+"												   AND BASE_JUR = @BASE_JUR)";
 
                 String sql_get_data_supp_forMonitoringReports = " " +
 "SELECT SUP.ACCOUNT_NBR, SUP.PERMIT_CD, SUP.PERMIT_MM, SUP.PERMIT_CCYY, SUP.SEQ_NBR, SUP.SUP_NBR, SUP.SUP_STAT_IND, "+Environment.NewLine+
@@ -145,15 +145,15 @@ wfconditioncolumns+
 "			ON QUE.CREATE_USERID collate SQL_Latin1_General_CP1_CI_AS =  MVUSER.USER_ID collate SQL_Latin1_General_CP1_CI_AS"+Environment.NewLine+
 "	INNER JOIN coo.CD_PERMIT_TYPE PERMITTYPE "+Environment.NewLine+
 "			   ON PERMITTYPE.PERMIT_CD = permit.PERMIT_CD "+Environment.NewLine+
-"					AND PERMITTYPE.BASE_JUR = 'ON' "+Environment.NewLine+
-"					AND PERMITTYPE.PERMIT_SEQ_NBR = (SELECT Max(PERMIT_SEQ_NBR) FROM   coo.CD_PERMIT_TYPE WHERE  PERMIT_CD = permit.PERMIT_CD AND BASE_JUR = 'ON')"+Environment.NewLine;
+"					AND PERMITTYPE.BASE_JUR = @BASE_JUR "+Environment.NewLine+
+"					AND PERMITTYPE.PERMIT_SEQ_NBR = (SELECT Max(PERMIT_SEQ_NBR) FROM   coo.CD_PERMIT_TYPE WHERE  PERMIT_CD = permit.PERMIT_CD AND BASE_JUR = @BASE_JUR)"+Environment.NewLine;
 
                 dbConn = getDatabaseConnection();
                 dbConn.CreateCommand();
 
-                // The base count of 2 is for @FROM_DATE and @TO_DATE, which both query texts
-                // always reference.
-                int totalParameters = 2;
+                // The base count of 3 is for @FROM_DATE, @TO_DATE and @BASE_JUR (the site's BaseJuris, as the other
+                // permit type joins take it), which both query texts always reference.
+                int totalParameters = 3;
                 int parameterIndex = 0;
 
                 DbDataAdapter adapter = DbProviderFactories.GetFactory(getProviderName()).CreateDataAdapter();
@@ -240,6 +240,7 @@ wfconditioncolumns+
                 {
                     PopulateDBParameter(parameters[parameterIndex++], "TO_DATE", issueToDate);
                 }
+                PopulateDBParameter(parameters[parameterIndex++], "BASE_JUR", UtilSettings.BaseJuris);
                 if (lastUpdDate != DateTime.MinValue)
                 {
                     PopulateDBParameter(parameters[parameterIndex++], "LAST_UPD_TS", lastUpdDate);
