@@ -21,6 +21,8 @@ namespace SqlServer
             c.CreateCollation("TSQL", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
             // COLLATE DATABASE_DEFAULT (a column taken in the database's own collation) compares as TSQL does.
             c.CreateCollation("DATABASE_DEFAULT", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
+            // COLLATE SQL_Latin1_General_CP1_CI_AS (the server's default, case-insensitive, named in a join) compares as TSQL does.
+            c.CreateCollation("SQL_Latin1_General_CP1_CI_AS", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
 
             F("tsql_add", a => Add(a[0], a[1], a.Length > 2 ? -1 : 1));
             F("tsql_xml_nodes", a => a[0] == null ? "[]" : XmlNodes(Str(a[0]), Str(a[1])));
