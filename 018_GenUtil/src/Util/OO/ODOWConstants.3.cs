@@ -155,8 +155,8 @@ namespace GenUtil.Util.OO
                 public static string AnnualPermitBarcodePath = currentDirectory + @"OO\PrintPermit\Barcode\";
                 public static string VceReportPath = currentDirectory + @"OO\PrintPermit\VCE\";
                 public static string EscortTypeReportPath = currentDirectory + @"OO\Escorted Loads by Type\";
-                public static string PermitIssuanceSummaryReportPath = currentDirectory + @"OO\Permit Issuance Summary\";
-                public static string PermitApplicationWorkflowQueueReportPath = currentDirectory + @"OO\Permit Application Workflow Queue Details\";
+                public static string PermitIssuanceSummaryReportPath = currentDirectory + @"OO/Permit Issuance Summary/";
+                public static string PermitApplicationWorkflowQueueReportPath = currentDirectory + @"OO/Permit Application Workflow Queue Details/";
                 public static string TransactionrevenueReportPath = currentDirectory + @"OO\Transaction Revenue\";                
                 public static string PaymentReceiptPdfPath = currentDirectory + @"OO\PaymentReceipt\Pdf\";                
                 public static string MapImages = currentDirectory + @"OO/MapImages/";
