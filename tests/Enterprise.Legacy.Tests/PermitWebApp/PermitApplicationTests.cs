@@ -808,6 +808,43 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheMonitoringWorkflowIssuanceSummaryListsThePermitPaidInItsDays()
+        {
+            // An issued single trip of account 7038, paid today.
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7038, 1, 'MWF', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_ISSUE_TS, PERMIT_STATUS, PERMIT_APP_STATUS, LAST_UPD_USERID) " +
+                "VALUES (7038, 'SN01', 2026, 1, 1, 0, GETDATE(), 'I', 'A', 'ADMIN')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, PERMIT_NBR, PAYMENT_DT, INDVIDUAL_FEE) " +
+                "VALUES (7038, 'SN01', 2026, 1, 1, 0, 'APR', 'C', 7038, 'SN26007038', GETDATE(), 75)");
+
+            // The menu's monitoring workflow (function MonitoringWorkflow): the permit issuance summary (PIS) of payments of today, shown (D).
+            const string Page = "Reports/MonitoringWorkflowSearch.aspx";
+            var visit = new PermitSite.Visit();
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "MonitoringWorkflow", role: "ADMIN"), visit);
+            Assert.EndsWith("/" + Page, entry.Headers["Location"]);
+            entry.Close();
+            string today = DateTime.Today.ToString("dd/MM/yyyy"), search = PermitSite.Body(site.Get(Page, visit));
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlReportType", "PIS",
+                "ctl00$MainContent$txtPaymentStartDate", today, "ctl00$MainContent$txtPaymentEndDate", today,
+                "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                string text = PdfText(body.ToArray());
+                // The stand-in report prints the rows (its narrow cells wrap longer texts): the account, its legal name.
+                Assert.Contains("(7038)Tj", text);
+                Assert.Contains("(MWF)Tj", text);
+            }
+
+            // Without its payment start date the search is refused as the page checks it.
+            string refused = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlReportType", "PIS",
+                "ctl00$MainContent$txtPaymentEndDate", today, "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("is required.", refused);
+        }
+
+        [Fact]
         public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
         {
             // A permit office (type O) of a region of its own, and its cashier.
