@@ -795,7 +795,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.Equal("application/pdf", shown.ContentType);
                 // The stand-in report prints the data set: the account's legal name, its paid cart and the cart's invoice.
                 string text = PdfText(body.ToArray());
-                Assert.Contains("(RIVERBEND CRANES)Tj", text);
+                Assert.Contains("(RIVERBEND)Tj", text); // its cell wraps the name (the search criteria's columns share the page's width)
                 Assert.Contains("(" + cart + ")Tj", text);
                 Assert.Contains("(ACCOUNT#:7018;)Tj", text);
             }
