@@ -745,7 +745,7 @@ namespace Utility.Standard.Util
             public const string ADMREP11 = "ADMREP11";
             public const string ADMREP14 = "ADMREP14";
             public const string ADMREP15 = "ADMREP15";
-            public const string ELECTRONIC_DELIVERY_XLS = "ELECTRONIC_DELIVERY_XLS";
+            public const string ELECTRONIC_DELIVERY_XLS = "X";
             public const string ENTBATCH10 = "ENTBATCH10";
             public const string ENTBATCH14 = "ENTBATCH14";
             public const string ENTBATCH15 = "ENTBATCH15";
