@@ -273,6 +273,41 @@ CREATE TABLE dbo.MV_WEB_PAY_CHILD (
 );
 GO
 
+-- The card gateway's answers (McsOnMpgResponseDaoSql; types from McsOnMpgResponseDto): the card payment report
+-- (MvCustCrEscrowDaoSql GET_DATASET_FOR_CC_PAYMENT_DATA) reads a declined payment's result and message by its transaction.
+CREATE TABLE dbo.MCS_ON_MPG_RESPONSE (
+    UID int NOT NULL PRIMARY KEY,
+    ACCESSID varchar(255) NULL,
+    ACCESSPASSWORD varchar(255) NULL,
+    AMOUNT decimal(18,2) NULL,
+    AUTH_CD varchar(255) NULL,
+    CARD_HOLDERNAME varchar(255) NULL,
+    CARD_NBR varchar(255) NULL,
+    CARD_TYPE varchar(255) NULL,
+    CODE1 varchar(255) NULL,
+    CODE2 varchar(255) NULL,
+    CODE3 varchar(255) NULL,
+    CONFIRMATION_NBR varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    EFF_DT datetime NULL,
+    ENCODED_MESSAGE varchar(max) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    MESSAGE2 varchar(255) NULL,
+    OPERTATION_NAMETYPE varchar(255) NULL,
+    PROVIDER varchar(255) NULL,
+    PROVIDER_URL varchar(255) NULL,
+    REF_NBR varchar(255) NULL,
+    RESULT1 varchar(255) NULL,
+    RESULT2 varchar(255) NULL,
+    RESULT3 varchar(255) NULL,
+    TERMINAL_ID varchar(255) NULL,
+    TRANSACTION_ID varchar(255) NULL,
+    TXNDATETIME datetime NULL
+);
+GO
+
 CREATE TABLE dbo.MCS_INVOICE (
     PROGRAM_AREA varchar(255) NULL,
     PROGRAM_TXN_DATA varchar(4000) NULL,

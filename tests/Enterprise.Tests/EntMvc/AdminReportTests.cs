@@ -73,5 +73,27 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Enter a valid Payment From Date.", cashier.Messages());
             Assert.DoesNotContain("FileReportDownload", cashier.Page);
         }
+
+        [Fact]
+        public void The_card_payment_report_lists_a_card_payment_of_the_day_in_an_excel_file_that_opens()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            string cart = cashier.Field("CartId");
+            cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            cashier.Post("/PaymentCollection/ProcessRequest/PAYMENT_COLLECTION_DETAIL", ("form_button_Name", "REFRESH"), ("CartId", cart));   // the gateway declines
+
+            cashier.Menu("CC_PAYMENT_REPORT");
+            cashier.Press("CCPaymentReportSearchProceedBtn", ("ElecDevType", "X"));
+            Assert.Contains("Enter at least one of Invoice No, Cart Id, Authorization No, Payment Start Date or Payment End Date.", cashier.Messages());
+            cashier.Press("CCPaymentReportSearchProceedBtn", ("InvoiceNo", invoice.ToString()), ("StartDate", CashierProgram.Today), ("EndDate", CashierProgram.Today), ("ElecDevType", "X"));
+            Assert.Contains("[I] The Card Payment Report is shown.", cashier.Messages());
+            cashier.Get("/General/ProcessRequest/FileReportDownload");
+            ISheet sheet = new HSSFWorkbook(new MemoryStream(cashier.Download("/General/ProcessRequest/FileReportDownload?getFile=Y"))).GetSheetAt(0);
+            var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
+            Assert.True(cells.Contains(cart) && cells.Contains(invoice.ToString()) && cells.Contains("ADMIN"), string.Join("|", cells));
+        }
     }
 }
