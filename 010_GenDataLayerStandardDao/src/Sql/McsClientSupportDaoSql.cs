@@ -125,7 +125,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "CREATE_TS", mcsClientSupportDto.getCreateTs() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "CREATE_USERID", mcsClientSupportDto.getCreateUserid() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "DELETE_STAT_IND", mcsClientSupportDto.getDeleteStatInd() );
-        		_daoImpl.PopulateIDbDataParameter( param[ctr++], "IMAGE_PATH", mcsClientSupportDto.getImagePath() );
+        		_daoImpl.PopulateDBParameterNoCase( param[ctr++], "IMAGE_PATH", mcsClientSupportDto.getImagePath() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "LAST_UPD_TS", mcsClientSupportDto.getLastUpdTs() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "LAST_UPD_USERID", mcsClientSupportDto.getLastUpdUserid() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "OFFICE_ID", mcsClientSupportDto.getOfficeId() );
@@ -269,7 +269,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "CREATE_TS", mcsClientSupportDto.getCreateTs() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "CREATE_USERID", mcsClientSupportDto.getCreateUserid() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "DELETE_STAT_IND", mcsClientSupportDto.getDeleteStatInd() );
-        		_daoImpl.PopulateIDbDataParameter( param[ctr++], "IMAGE_PATH", mcsClientSupportDto.getImagePath() );
+        		_daoImpl.PopulateDBParameterNoCase( param[ctr++], "IMAGE_PATH", mcsClientSupportDto.getImagePath() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "LAST_UPD_TS", mcsClientSupportDto.getLastUpdTs() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "LAST_UPD_USERID", mcsClientSupportDto.getLastUpdUserid() );
         		_daoImpl.PopulateIDbDataParameter( param[ctr++], "OFFICE_ID", mcsClientSupportDto.getOfficeId() );

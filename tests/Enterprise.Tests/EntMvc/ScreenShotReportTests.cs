@@ -44,5 +44,31 @@ namespace Enterprise.Tests.EntMvc
                 ("LocationId", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")));
             File.Delete(image);
         }
+
+        [Fact]
+        public void A_screenshot_found_is_viewed_downloaded_and_deleted()
+        {
+            IrpSite.User user = site.SignIn();
+            user.PostJson("/IRP/General/saveScreenShot", "{\"ImageBase64\":\"data:image/png;base64," + Png + "\",\"BrowserInfo\":\"Chromium 121\",\"PdfReaderInfo\":\"\",\"PopUpInfo\":\"\"}");
+            string image = JsonDocument.Parse(user.Page).RootElement.GetProperty("response").GetString();
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=SCREENSHOTS&tabId=11");
+            user.Press("CMD_PROCEED", ("UserId", "ADMIN"));
+            string[] row = JsonDocument.Parse(user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "ADMIN"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""), ("LocationId", ""),
+                ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"))).RootElement.GetProperty("aaData")
+                .EnumerateArray().Select(r => r.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(r => r[4] == "CHROMIUM 121");
+            string argument = Uri.UnescapeDataString(row[8]) + "#" + Uri.UnescapeDataString(row[9]);   // the row's keys as the page's script posts them
+
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=SCREENSHOTS&tabId=11");
+            user.Press("CMD_QUICK_USERID_VIEW", ("grid_argument", argument));
+            Assert.Equal(File.ReadAllBytes(image), user.Download("/Enterprise/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("IHDR", user.Press("CMD_SCREENSHOT_DOWNLOAD", ("grid_argument", argument)));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=SCREENSHOTS&tabId=11");
+            user.Press("CMD_QUICK_USERID_DELETE", ("grid_argument", argument));
+            Assert.Contains("Record deleted successfully.", user.Text);
+            Assert.False(File.Exists(image));
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT_SUPPORT WHERE BROWSER_INFO = 'CHROMIUM 121'")));
+        }
     }
 }

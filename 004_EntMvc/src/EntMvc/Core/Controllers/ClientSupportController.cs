@@ -891,7 +891,9 @@ namespace EntMvc.Core.Controllers
                 userss.Add((v["ADOBE_READER_INFO"] + string.Empty));
                 userss.Add((StringUtil.DateTimeToString(v.Field<DateTime>("CREATE_TS"))));
                 userss.Add(HttpUtility.UrlEncode(_ServiceUtil.getZenleVikForUrl(v["UID1"].ToString() + Constants.CmndStrSep + v["IMAGE_PATH"].ToString())));
-                userss.Add(_ServiceUtil.getZenleVikForUrl(userId + Constants.CmndStrSep + AccountNo + Constants.CmndStrSep + Fromdate + Constants.CmndStrSep + Todate + Constants.CmndStrSep + ServiceLocation));
+                // The dates in the invariant form: the request's en-US form puts U+202F before AM/PM (ICU), which the cipher's
+                // Latin-1 turns into '?', and the row's View/Delete could not read the date back.
+                userss.Add(_ServiceUtil.getZenleVikForUrl(userId + Constants.CmndStrSep + AccountNo + Constants.CmndStrSep + Fromdate.ToString(System.Globalization.CultureInfo.InvariantCulture) + Constants.CmndStrSep + Todate.ToString(System.Globalization.CultureInfo.InvariantCulture) + Constants.CmndStrSep + ServiceLocation));
                 result.Add(userss.ToArray());
 
             }
