@@ -95,5 +95,25 @@ namespace Enterprise.Tests.EntMvc
             var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
             Assert.True(cells.Contains(cart) && cells.Contains(invoice.ToString()) && cells.Contains("ADMIN"), string.Join("|", cells));
         }
+
+        [Fact]
+        public void The_audit_manual_permit_report_lists_a_users_ready_permits_by_type()
+        {
+            program.Execute("INSERT INTO dbo.MCS_INVENTORY (PROD_TYPE, PROD_STATUS_IND, PROD_ISSUE_DT, PROD_CNTL_NBR, USER_ID_INV, APP_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                + "('TM', 'RDY', GETDATE(), '7101', 'PRMTCLERK', 'PRMT', GETDATE(), 'ADMIN'), ('TM', 'RDY', GETDATE(), '7102', 'PRMTCLERK', 'PRMT', GETDATE(), 'ADMIN'), ('TM', 'RDY', GETDATE(), '7103', 'PRMTCLERK', 'PRMT', GETDATE(), 'ADMIN')");
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("MANUAL_PERMIT_REPORT");
+            cashier.Press("PROCEED_BUTTON", ("UserId", ""), ("SelectedInventoryType", ""), ("FromDate", ""), ("ToDate", ""));
+            Assert.Contains("Enter a user, an inventory type or a date range.", cashier.Messages());
+            cashier.Press("PROCEED_BUTTON", ("UserId", "PRMTCLERK"), ("SelectedInventoryType", "ALL"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ElecDevType", "D"));
+            Assert.Contains("[I] The Audit Manual Permit Report is shown.", cashier.Messages());
+            using (var pdf = new PdfReader(cashier.Download("/General/ProcessRequest/FileReportDownload")))
+            {
+                string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                    .SelectMany(p => Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+                Assert.Contains("PRMTCLERKTM7101-7103", text);                  // the user's ready range of a type, and none of another
+                Assert.Contains("PRMTCLERKGVNone", text);
+            }
+        }
     }
 }
