@@ -2429,7 +2429,9 @@ namespace Utility.Standard.Util
         {
             public const string TMP = "TMP";
         }
-        public static readonly Dictionary<string, string> LetterTemplatestatus = new Dictionary<string, string>();
+        // The letter template statuses as 018's ODOWConstants.LetterTemplatestatus names them (empty, the template review's grid
+        // and its status change threw on every template).
+        public static readonly Dictionary<string, string> LetterTemplatestatus = new Dictionary<string, string> { { "A", "APPROVED" }, { "R", "REJECTED" }, { "P", "PENDING" } };
         public static class LogLevel
         {
             public const string Apps = "Apps";
