@@ -477,3 +477,24 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LA
  ('INVTYPE', 'TM', 'TM', 'TM', GETDATE(), 'SYSTEM'),
  ('INVTYPE', 'TMQ', 'TMQ', 'TMQ', GETDATE(), 'SYSTEM')
 GO
+
+-- Letter template review (004 CorrespondenceManagement ReviewReportTemplatePage, the templates found, and its detail page
+-- ReportReviewTemplatePage, a template's status or file changed): its menu item, the function the detail page tests
+-- (REPORTEDITTEMP).
+INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(882, 'REPORTEDITTEMP', 'CorrespondenceManagement;displayPage=ReviewReportTemplatePage', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(882, 'REVIEW LETTER TEMPLATE', 4, 100, 112, 882, 'ENT', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 882, '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 882, '2000-01-01', 'SYSTEM')
+GO
+-- The letter template categories the template pages read (LTCAT): ADM, the category of the letters the free-form letter's
+-- search lists (its text, which no part holds, is the code), and ADB, whose templates are Adobe forms (template type P; the
+-- review page compares its text with 'ADOBE FORMS').
+INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('LTCAT', 'ADM', 'ADM', 'ADM', GETDATE(), 'SYSTEM'),
+ ('LTCAT', 'ADB', 'ADOBE FORMS', 'ADOBE FORMS', GETDATE(), 'SYSTEM')
+GO
