@@ -745,7 +745,7 @@ namespace Utility.Standard.Util
             public const string ADMREP11 = "ADMREP11";
             public const string ADMREP14 = "ADMREP14";
             public const string ADMREP15 = "ADMREP15";
-            public const string ELECTRONIC_DELIVERY_XLS = "ELECTRONIC_DELIVERY_XLS";
+            public const string ELECTRONIC_DELIVERY_XLS = "X";
             public const string ENTBATCH10 = "ENTBATCH10";
             public const string ENTBATCH14 = "ENTBATCH14";
             public const string ENTBATCH15 = "ENTBATCH15";
@@ -2429,7 +2429,9 @@ namespace Utility.Standard.Util
         {
             public const string TMP = "TMP";
         }
-        public static readonly Dictionary<string, string> LetterTemplatestatus = new Dictionary<string, string>();
+        // The letter template statuses as 018's ODOWConstants.LetterTemplatestatus names them (empty, the template review's grid
+        // and its status change threw on every template).
+        public static readonly Dictionary<string, string> LetterTemplatestatus = new Dictionary<string, string> { { "A", "APPROVED" }, { "R", "REJECTED" }, { "P", "PENDING" } };
         public static class LogLevel
         {
             public const string Apps = "Apps";
