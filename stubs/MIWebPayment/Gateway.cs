@@ -2,7 +2,7 @@
 // EndpointAddresses:MIWebPayment, and its hosted payment page at CCIURL). A billing service: it takes the order
 // (PreparePaymentv2 gives the order a token), its payment page declines every card and sends the payer back to the
 // order's failure page, and GetPaymentInfo reports the order declined. Only a test's own call (Approve) makes an
-// order answer paid.
+// order answer paid. The same host serves the web user's card payment gateway under /PaymentService (PaymentService.cs).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -63,6 +63,7 @@ namespace MIWebPayment
         private void Answer(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
+            if (request.Url.AbsolutePath.StartsWith("/PaymentService", StringComparison.OrdinalIgnoreCase)) { PaymentService.Answer(context, Reply); return; }
             if (request.HttpMethod == "GET")
             {
                 // The hosted payment page: the card is declined and the payer goes back to the order's failure page.
