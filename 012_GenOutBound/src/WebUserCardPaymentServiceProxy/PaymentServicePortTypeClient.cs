@@ -281,7 +281,10 @@ namespace WebUserCardPaymentServiceProxy {
         }
 
         private static System.ServiceModel.Channels.Binding GetDefaultBinding() {
-            System.ServiceModel.BasicHttpBinding result = new System.ServiceModel.BasicHttpBinding(System.ServiceModel.BasicHttpSecurityMode.Transport);
+            // Transport security for the https address the setting gives (the gateway's); none for an http one, which the
+            // binding refused ("expected 'https'"), so 006's call never reached the stand-in on this machine.
+            System.ServiceModel.BasicHttpBinding result = new System.ServiceModel.BasicHttpBinding(Utility.Standard.Util.Constants.AppSettings.EndPointAEndpointAddress_WebUserCardPaymentServiceProxy?.StartsWith("http:", System.StringComparison.OrdinalIgnoreCase) == true
+                ? System.ServiceModel.BasicHttpSecurityMode.None : System.ServiceModel.BasicHttpSecurityMode.Transport);
             result.MaxBufferSize = int.MaxValue;
             result.ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max;
             result.MaxReceivedMessageSize = int.MaxValue;
