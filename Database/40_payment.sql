@@ -258,6 +258,10 @@ GO
 CREATE SEQUENCE dbo.SEQ_MV_WEB_PAY__WEB_PAY_UID AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- The gateway answers' row numbers (McsOnMpgResponseDaoSql: NEXT VALUE FOR it, as MCS_ON_MPG_RESPONSE.UID).
+CREATE SEQUENCE dbo.SEQ_MCS_ON_MPG_RESPONSE__UID AS int START WITH 1 INCREMENT BY 1;
+GO
+
 CREATE TABLE dbo.MV_WEB_PAY_CHILD (
     WEB_PAY_UID int NULL,
     PAY_TYPE varchar(255) NULL,
@@ -270,6 +274,41 @@ CREATE TABLE dbo.MV_WEB_PAY_CHILD (
     LAST_UPD_TS datetime NULL,
     LAST_UPD_USERID varchar(255) NULL,
     OFFICE_ID varchar(255) NULL
+);
+GO
+
+-- The card gateway's answers (McsOnMpgResponseDaoSql; types from McsOnMpgResponseDto): the card payment report
+-- (MvCustCrEscrowDaoSql GET_DATASET_FOR_CC_PAYMENT_DATA) reads a declined payment's result and message by its transaction.
+CREATE TABLE dbo.MCS_ON_MPG_RESPONSE (
+    UID int NOT NULL PRIMARY KEY,
+    ACCESSID varchar(255) NULL,
+    ACCESSPASSWORD varchar(255) NULL,
+    AMOUNT decimal(18,2) NULL,
+    AUTH_CD varchar(255) NULL,
+    CARD_HOLDERNAME varchar(255) NULL,
+    CARD_NBR varchar(255) NULL,
+    CARD_TYPE varchar(255) NULL,
+    CODE1 varchar(255) NULL,
+    CODE2 varchar(255) NULL,
+    CODE3 varchar(255) NULL,
+    CONFIRMATION_NBR varchar(255) NULL,
+    CREATE_TS datetime NULL,
+    CREATE_USERID varchar(255) NULL,
+    EFF_DT datetime NULL,
+    ENCODED_MESSAGE varchar(max) NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(255) NULL,
+    MESSAGE2 varchar(255) NULL,
+    OPERTATION_NAMETYPE varchar(255) NULL,
+    PROVIDER varchar(255) NULL,
+    PROVIDER_URL varchar(255) NULL,
+    REF_NBR varchar(255) NULL,
+    RESULT1 varchar(255) NULL,
+    RESULT2 varchar(255) NULL,
+    RESULT3 varchar(255) NULL,
+    TERMINAL_ID varchar(255) NULL,
+    TRANSACTION_ID varchar(255) NULL,
+    TXNDATETIME datetime NULL
 );
 GO
 
@@ -598,6 +637,12 @@ SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 27
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2700 AND 2712;
+GO
+-- The web user (role 2) pays his invoices from the cart: the PAYMENTS card's CART PAYMENT (the card payment of
+-- PaymentCollection's web path, the gateway's return page).
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (2, 2700, '2000-01-01', 'SYSTEM'), (2, 2705, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (2, 2705, '2000-01-01', 'SYSTEM');
 GO
 -- Where a receipt or invoice goes (DELTYPE): shown (D), e-mailed (E), printed (P), faxed (F); the payment collection adds
 -- its own "M" (e-mail with the PDF).
