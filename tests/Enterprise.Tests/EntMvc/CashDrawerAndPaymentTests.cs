@@ -58,7 +58,7 @@ namespace Enterprise.Tests.EntMvc
             processes.Add(Start(Path.Combine(root, "stubs/MIWebPayment/bin/Debug/net10.0"), "MIWebPayment.dll --port " + GatewayPort));
             processes.Add(Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
                 + " \"" + EnvConfig(ent, config) + "\" --AppSettings:mcs:commonKeys:StatusCheck=~/Xml/StatusCheck.xml"
-                + " --EndpointAddresses:MIWebPayment=http://localhost:" + GatewayPort + "/"));
+                + " --EndpointAddresses:MIWebPayment=http://localhost:" + GatewayPort + "/ --EndpointAddresses:WebUserCardPaymentServiceProxy=http://localhost:" + GatewayPort + "/PaymentService"));
             Wait(IrpPort);
             Wait(GatewayPort);
             Wait(WebPort);
@@ -120,11 +120,11 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
-        /// <summary>A miscellaneous fee (two duplicate receipts at 10.00) invoiced to account 500001; its invoice number.</summary>
-        public int InvoiceFee(Cashier cashier)
+        /// <summary>A miscellaneous fee (two duplicate receipts at 10.00) invoiced to the account (500001); its invoice number.</summary>
+        public int InvoiceFee(Cashier cashier, int account = Account)
         {
             cashier.Menu("MISCELLANEOUS_FEE");
-            cashier.Press("proceed", ("CustomerNbr", Account.ToString()));
+            cashier.Press("proceed", ("CustomerNbr", account.ToString()));
             cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", Today), ("receiptdate", Today),
                 ("FeeDetailRows[0].Quntity", "2"), ("FeeDetailRows[0].Adjustment", "0.00"), ("FeeDetailRows[0].FeeAmount", "10.00"));
             cashier.Press("proceed");

@@ -61,6 +61,49 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The card payment was not completed: the card was declined or the payment failed.", cashier.Messages());
         }
 
+        /// <summary>
+        /// The web user's card payment of a fee of customer 500127 from the cart (the web office's day and drawers opened by the
+        /// internet cash drawer batch): 006 asks the gateway (stand-in, /PaymentService) for its page, the payer follows the link,
+        /// the card is declined and the gateway returns him to WebUserPayment: the web confirmation, the payment left declined.
+        /// </summary>
+        [Fact]
+        public void A_web_users_card_payment_the_gateway_declines_ends_on_the_web_confirmation_unpaid()
+        {
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500127, 1, 'F', 123456127, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500127, 1, 'WEBPAY HAULING', 'WEBPAY', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500127, 5001271, 'P', '9 MAIN ST', 'SPRINGFIELD', 'IL', '62701', 'US', '2026-01-01', 'TEST')");
+            int invoice = program.InvoiceFee(program.SignIn(), 500127);
+            string session = program.Scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice).ToString(), cart;
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                http.DefaultRequestHeaders.Referrer = new Uri(program.Url("/"));
+                http.PostAsync(program.Url("/API/ENTBatchProcess/executeInternetCashDrawerBatchProcess?busDt=" + DateTime.Today.ToString("dd/MM/yyyy")), new System.Net.Http.StringContent("[\"6\"]", System.Text.Encoding.UTF8, "application/json")).Wait();
+                cart = Regex.Match(http.PostAsync(program.Url("/API/MaintainCart/pushInvoiceTocart"), new System.Net.Http.StringContent("{\"appCan\":500127,\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice
+                    + ",\"locId\":\"WEB\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\",\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"W\",\"UserId\":\"WEBUSER\",\"officeId\":\"WEB\",\"payAmt\":\"\"}",
+                    System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result, "\"cartId\":(\\d+)").Groups[1].Value;
+            }
+            var payer = new CashierProgram.Cashier(program);
+            payer.Get("/");
+            payer.Press("Login", ("UserName", "WEBUSER"), ("Password", "Web#2000"));
+            payer.Menu("CART_PAYMENT");
+            payer.Press("Search", ("AccountNo", "500127"));
+            payer.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500127"), ("AllTransaction", "false"),
+                ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
+            payer.Get("/CartPayment/ProcessRequest/Cart_Payment");
+            payer.Press("Pay", ("AccountNo", "500127"), ("payerAccountNo", "500127"), ("payerName", "WEBPAY HAULING"), ("recieptDate", CashierProgram.Today),
+                ("addToCartInvoiceNbr", "500127^500127%WEBPAY HAULING%" + invoice + "%" + CashierProgram.Today + "%AC#:500127;MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D"));
+            payer.Press("Proceed");
+            payer.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            string transaction = program.Scalar("SELECT TRANSACTION_ID FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = (SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY)").ToString();
+
+            payer.Get(WebUtility.HtmlDecode(Regex.Match(payer.Page, "<a id=\"MPGPayment\" href=\"([^\"]+)\"").Groups[1].Value));
+            Assert.Contains("/PaymentCollection/ProcessRequest/WebUserPayment?trnApproved=0&trnId=" + transaction, payer.Address);
+            Assert.Contains("The card payment was not completed: the card was declined or the payment failed.", payer.Messages());
+            Assert.Equal("D", program.Scalar("SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE TRANSACTION_ID = '" + transaction + "'"));
+            Assert.Equal("DECLINE", program.Scalar("SELECT RESULT2 FROM dbo.MCS_ON_MPG_RESPONSE WHERE TRANSACTION_ID = '" + transaction + "'"));
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+        }
+
         [Fact]
         public void The_account_credit_inquiry_opens_the_accounts_pre_payment_balance_from_its_tree()
         {
