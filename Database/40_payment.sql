@@ -258,6 +258,10 @@ GO
 CREATE SEQUENCE dbo.SEQ_MV_WEB_PAY__WEB_PAY_UID AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- The gateway answers' row numbers (McsOnMpgResponseDaoSql: NEXT VALUE FOR it, as MCS_ON_MPG_RESPONSE.UID).
+CREATE SEQUENCE dbo.SEQ_MCS_ON_MPG_RESPONSE__UID AS int START WITH 1 INCREMENT BY 1;
+GO
+
 CREATE TABLE dbo.MV_WEB_PAY_CHILD (
     WEB_PAY_UID int NULL,
     PAY_TYPE varchar(255) NULL,
@@ -633,6 +637,12 @@ SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 27
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 2700 AND 2712;
+GO
+-- The web user (role 2) pays his invoices from the cart: the PAYMENTS card's CART PAYMENT (the card payment of
+-- PaymentCollection's web path, the gateway's return page).
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (2, 2700, '2000-01-01', 'SYSTEM'), (2, 2705, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (2, 2705, '2000-01-01', 'SYSTEM');
 GO
 -- Where a receipt or invoice goes (DELTYPE): shown (D), e-mailed (E), printed (P), faxed (F); the payment collection adds
 -- its own "M" (e-mail with the PDF).
