@@ -20,6 +20,27 @@ namespace Enterprise.Tests.EntMvc
 
         private const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==";
 
+        /// <summary>Client support's data defect management (DATA_DEFECT_MANAGEMENT): a fleet's open supplement moved to web processing.</summary>
+        [Fact]
+        public void A_supplement_is_moved_to_web_processing_for_a_web_user_once()
+        {
+            IrpSite.User user = site.SignIn();
+            site.AccountWithFleet(user, 500001);
+            string year = Convert.ToString(site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"));
+            string month = Convert.ToString(site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"));
+            user.Get("/Enterprise/");                                            // the support clerk signs in to 004
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=DATA_DEFECT_MANAGEMENT&tabId=11");
+            (string, string)[] fields = { ("Operationname", "CONV_WEB_PRO"), ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month),
+                ("SupplementNo", "0"), ("web_userid", "WEBUSER"), ("CitsIssueID_inv", "4711") };
+            user.Press("CMD_PROCEED", fields);
+            Assert.DoesNotContain("web processing.", user.Text);
+            Assert.Equal("INP", site.Scalar("SELECT STATUS_IND FROM dbo.MCS_IR_WEB_PROCESS WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0 AND WEB_USERID = 'WEBUSER'"));
+            user.Press("CMD_PROCEED", fields);
+            Assert.Contains("The supplement is already in web processing.", user.Text);
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_WEB_PROCESS WHERE ACCOUNT_NBR = 500001")));
+        }
+
         [Fact]
         public void A_screenshot_sent_from_a_page_is_found_by_its_user()
         {
