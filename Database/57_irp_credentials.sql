@@ -241,3 +241,70 @@ BEGIN
     SELECT NEXT VALUE FOR dbo.SEQ_MCS_IR_CABCARD AS seq;
 END
 GO
+
+-- 015 McsIrSalesTaxDaoSql: a vehicle's MV1/MV2 sales tax record, written at the credential assignment (InsertSalesTaxDetails)
+-- and read by REPRINT MV1 MV2's search (VehicleSupplementDaoSql fetchvehiclesupplementforreprintMV1MV2); columns as the
+-- insert and update name them, types from McsIrSalesTaxDto. The next UID: procedure MCS_IR_SALES_TAX_DETAIL_SEQUENCE, read as SEQ.
+CREATE TABLE dbo.MCS_IR_SALES_TAX_DETAIL (
+    UID int NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR int NULL,
+    FL_NBR smallint NULL,
+    FL_EXP_CCYY smallint NULL,
+    FL_EXP_MM smallint NULL,
+    SUP_NBR smallint NULL,
+    VEH_ID int NULL,
+    SEQ_NBR int NULL,
+    VIN varchar(255) NULL,
+    PLATE_NBR varchar(255) NULL,
+    BUYER_ADDR varchar(255) NULL,
+    BUYER_CITY varchar(255) NULL,
+    BUYER_JUR varchar(255) NULL,
+    BUYER_NAME varchar(255) NULL,
+    BUYER_POSTCODE varchar(255) NULL,
+    BUYER_REG_TYPE_IND varchar(255) NULL,
+    BUYER_RIN int NULL,
+    FUEL_TYPE_IND varchar(255) NULL,
+    GL_CODE varchar(255) NULL,
+    HST_BUYER_DEALER_NBR int NULL,
+    HST_BUYER_DEALER_OVR_NBR int NULL,
+    HST_EXEMPTION_CD varchar(255) NULL,
+    HST_SALES_TYPE_IND varchar(255) NULL,
+    HST_SELL_DEALER_NBR int NULL,
+    HST_SELL_DEALER_OVR_NBR int NULL,
+    LCS_BODY_TYPE varchar(255) NULL,
+    LCS_VEHICLE_STATUS varchar(255) NULL,
+    MAKE_IND varchar(255) NULL,
+    MODEL_IND varchar(255) NULL,
+    MV_NBR varchar(255) NULL,
+    MV_TYPE varchar(255) NULL,
+    OFFICE_ID varchar(255) NULL,
+    OPERATOR_ID varchar(255) NULL,
+    PAY_RECEIPT_DT datetime NULL,
+    PURCH_LOC varchar(255) NULL,
+    REC_STAT_IND varchar(255) NULL,
+    RECORD_ID int NULL,
+    SALES_TAX_RSN varchar(255) NULL,
+    SELL_PRICE decimal(18,2) NULL,
+    SELLER_ADDR varchar(255) NULL,
+    SELLER_CITY varchar(255) NULL,
+    SELLER_JUR varchar(255) NULL,
+    SELLER_NAME varchar(255) NULL,
+    SELLER_POSTCODE varchar(255) NULL,
+    SELLER_REG_TYPE_IND varchar(255) NULL,
+    SELLER_RIN int NULL,
+    SUP_EFF_DT datetime NULL,
+    TAX_AMT decimal(18,2) NULL,
+    TAX_RATE_IND varchar(255) NULL,
+    VEH_CCYY varchar(255) NULL,
+    VEH_CLASS_IND varchar(255) NULL,
+    LEASE_IND varchar(255) NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_IR_SALES_TAX_DETAIL__UID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE dbo.MCS_IR_SALES_TAX_DETAIL_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR dbo.SEQ_MCS_IR_SALES_TAX_DETAIL__UID AS SEQ;
+END
+GO
