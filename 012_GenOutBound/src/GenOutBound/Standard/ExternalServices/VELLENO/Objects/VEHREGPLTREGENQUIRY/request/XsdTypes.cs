@@ -41,7 +41,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VEHREGPLTREGENQU
         public ItemChoiceType ItemElementName { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("VIN", typeof(string))]
         [System.Xml.Serialization.XmlElementAttribute("PLATE", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("SYSVIN", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("SYSVIN", typeof(int))]
         [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
         public object Item { get; set; }
     }
