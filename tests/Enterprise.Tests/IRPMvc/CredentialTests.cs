@@ -105,6 +105,20 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_vehicle_permit_reprint_with_no_vehicle_ticked_is_refused()
+        {
+            keptPlatePaid(out _);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT VEHICLE PERMIT");
+            user.Press("REPRINT_VPERMIT_GENERATE", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("PermitNo", "V0000001"), ("SelectedPrintSide", "B"));
+
+            Assert.Contains("Select at least one vehicle.", user.Messages());
+            Assert.EndsWith("/IRP/Reprint/ProcessRequest/REPRINT_VEHICLE_PERMIT", user.Address);
+        }
+
+        [Fact]
         public void A_plate_the_licensing_system_does_not_hold_is_refused_on_the_vehicle_page()
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500002, PaymentTests.atTheCounter(program));
