@@ -105,6 +105,29 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_paid_vehicles_MV1_is_found_for_its_reprint()
+        {
+            VehicleTests.Customer(program, 500061, "KESTREL HAULING");   // its tractor keeps the fleet's plate 5061PA (as keptPlatePaid)
+            program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990061, 990061, 500061, 1, "
+                + (DateTime.Today.Year - 1) + ", 12, '5061PA')");
+            PaymentTests.PaidInCash(program, out _, 500061, "KESTREL HAULING", "1XKAD49X0CJ306101", vehicle: new[] { ("IsUseExistingPlate", "true"), ("ExistingPlate", "5061PA") });
+            // Its sales tax exemption and MV1 number, as the credential assignment writes them when the clerk gives an MV1 (InsertSalesTaxDetails).
+            program.Execute("UPDATE dbo.MCS_IR_VEH_SUP SET HST_EXEMPTION_CD = '20' WHERE ACCOUNT_NBR = 500061; UPDATE dbo.MCS_IR_REG SET MV1 = 'A1000061' WHERE ACCOUNT_NBR = 500061 AND REG_ID <> 990061;"
+                + "INSERT INTO dbo.MCS_IR_SALES_TAX_DETAIL (UID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, MV_NBR, MV_TYPE, REC_STAT_IND) SELECT 990061, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, VEH_ID, 'A1000061', 'MV1', 'O' FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500061");
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500061 AND SUP_NBR = 0").ToString();
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT MV1 MV2");
+            user.Press("SEARCH", ("AccountNo", "500061"), ("FleetNbr", "1"), ("FltExpYear", year));
+            Assert.Empty(user.Messages());
+            user.Post("/IRP/Reprint/FillMv1Mv2Grid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR"), ("AccountNo", "500061"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", ""),
+                ("SupNbr", ""), ("VinNbr", ""), ("plateNbr", ""), ("unitNbr", ""));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", "1XKAD49X0CJ306101", "5061PA", "0", "A1000061" }, row.Skip(1).Take(5));   // the vehicle with its MV1 number
+        }
+
+        [Fact]
         public void A_vehicle_permit_reprint_with_no_vehicle_ticked_is_refused()
         {
             keptPlatePaid(out _);
