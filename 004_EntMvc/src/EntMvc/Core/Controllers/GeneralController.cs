@@ -162,6 +162,7 @@ namespace EntMvc.Core.Controllers
 					break;
 				case ControllerConstants.DisplayPage.DisplayPage:
 				case ControllerConstants.DisplayPage.FileReportDownload: // 014 ServiceUtil.ShowOrPrintReport's pop-up: the report file the session holds
+				case ControllerConstants.DisplayPage.FreeEntryTemplate: // CorrespondenceManagement's View Report pop-up: the letter's PDF the session holds
 					actionResult = handleDisplayPage(incommingFormCollection);
 					break;
 				case ControllerConstants.DisplayPage.DASHBOARD: // 035 BasePageController's hand-on into 004 (RedirectToEnterpriseBydb/ByFormPost; the sign-off)
