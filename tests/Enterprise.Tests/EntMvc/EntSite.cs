@@ -28,7 +28,7 @@ namespace Enterprise.Tests.EntMvc
         private readonly IDisposable app;
         private readonly int port;
         private readonly HttpClient browser;
-        private readonly System.Diagnostics.Process irp, permit;
+        private readonly System.Diagnostics.Process irp, permit, reports;
 
         /// <summary>The page the browser shows now.</summary>
         public string Page { get; private set; } = string.Empty;
@@ -38,7 +38,8 @@ namespace Enterprise.Tests.EntMvc
 
         /// <param name="irp">019 too, started as README says, and 004 pointed at it (its service API: the customer 360's IRP tab).</param>
         /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, a linked copy of its folder with its web.config on this stand-in), 004 pointed at them.</param>
-        public EntSite(bool irp = false, bool permitService = false)
+        /// <param name="reports">the outside report application's stand-in too (stubs/ReportApplication), 004 pointed at it (not with <paramref name="irp"/>: both hang on InternalUrlForRestApi).</param>
+        public EntSite(bool irp = false, bool permitService = false, bool reports = false)
         {
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
@@ -70,6 +71,13 @@ namespace Enterprise.Tests.EntMvc
                 File.WriteAllText(config, File.ReadAllText(config).Replace("http://localhost:5001/", "http://localhost:" + irpPort + "/"));
                 CashierProgram.Wait(irpPort);
             }
+            if (reports)
+            {
+                int reportPort = CashierProgram.FreePort();
+                this.reports = CashierProgram.Start(Path.Combine(Repository, "stubs", "ReportApplication", "bin", "Debug", "net10.0"), "ReportApplication.dll --port " + reportPort);
+                File.WriteAllText(config, File.ReadAllText(config).Replace("value=\"http://localhost:5001/\"", "value=\"http://localhost\"").Replace("key=\"ReportPath\" value=\":5593\"", "key=\"ReportPath\" value=\":" + reportPort + "\""));
+                CashierProgram.Wait(reportPort);
+            }
             if (permitService)
             {
                 int permitPort = CashierProgram.FreePort();
@@ -98,6 +106,7 @@ namespace Enterprise.Tests.EntMvc
             sql.Dispose();
             irp?.Kill(true);
             permit?.Kill(true);
+            reports?.Kill(true);
             (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = published;
         }
 
@@ -131,6 +140,14 @@ namespace Enterprise.Tests.EntMvc
 
         /// <summary>Opens a page (redirects followed).</summary>
         public void get(string path) => send(new HttpRequestMessage(HttpMethod.Get, url(path)));
+
+        /// <summary>A file the browser opens (a PDF), its bytes.</summary>
+        public byte[] download(string path)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, url(path));
+            request.Headers.Referrer = new Uri(url("/Enterprise/"));
+            return browser.SendAsync(request).Result.Content.ReadAsByteArrayAsync().Result;
+        }
 
         /// <summary>Signs in through the sign-in form.</summary>
         public void signIn(string user, string password)

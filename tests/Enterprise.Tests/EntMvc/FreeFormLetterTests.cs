@@ -1,6 +1,8 @@
+using System.IO;
 using System.Net;
 using System.Text.Json;
 using System.Text.RegularExpressions;
+using Utility.Standard.Util;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -44,6 +46,43 @@ namespace Enterprise.Tests.EntMvc
             site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "Proceed"), ("Can", "500001"));
             Assert.DoesNotContain("No letter is found.", site.Text);
             Assert.Contains("[\"500001\",\"" + letter + "\",\"WELCOME\",\"1\"", site.grid("CorrespondenceManagement/FillViewLettersGrid", ("AccountNo", "500001"), ("LetterID", ""), ("RecordID", ""), ("TemplateId", ""), ("LetterCreatedDate", "")));
+        }
+
+        /// <summary>
+        /// A letter generated for customer 500171 and shown from the customer's letters (View Report, display): 004 hands the
+        /// letter's data to the outside report application (its stand-in), which renders it into a PDF; the delivery is then
+        /// written and listed on the notification recipients screen. The template is the test's own row and file.
+        /// </summary>
+        [Fact]
+        public void A_letter_of_a_customer_is_rendered_into_a_pdf_and_its_delivery_listed()
+        {
+            using var site = new EntSite(reports: true);
+            site.scalar("INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_CATEGORY, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('LTR500171', 1, 'C', 'ADM', 'A', 'ltr.rpt', 'LTR500171_1.rpt', 'ENT');"
+                + "INSERT INTO dbo.TEMPLATE_FIELDS (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, FIELD_ID, TABLE_ID, FREE_ENTRY_F) VALUES ('LTR500171', 1, 'C', '1', 0, 'Y')");
+            string template = Path.Combine(Constants.IrpSettings.LetterTemplatePath, "LTR500171");
+            Directory.CreateDirectory(template);
+            File.WriteAllText(Path.Combine(template, "LTR500171_1.rpt"), "template");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("FREE_FORM_LETTER");
+            site.post("CorrespondenceManagement/ProcessRequest/TemplateSearchPage", ("form_button_Name", "Proceed"), ("TemplateId", "LTR500171"));
+            JsonElement row = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillFreeTemplateSearchGrid", ("TemplateId", "LTR500171"))).RootElement.GetProperty("aaData")[0];
+            site.get("CorrespondenceManagement/ProcessRequest/FreeFormEntryLetterPage?encTemplateId=" + WebUtility.UrlDecode(row[9].GetString()) + "&encVersion=" + WebUtility.UrlDecode(row[10].GetString()));
+            site.post("CorrespondenceManagement/ProcessRequest/FreeFormEntryLetterPage", ("form_button_Name", "Proceed"), ("LabelList[0].DataValue", "500171"));
+            object letter = site.scalar("SELECT LETTER_ID FROM dbo.LETTER WHERE TEMPLATE_ID = 'LTR500171' AND CAN = 500171");
+
+            site.menu("VIEW LETTER");
+            site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "Proceed"), ("Can", "500171"));
+            site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "ViewReport"), ("grid_argument", letter + "#LTR500171#1"), ("ElecDevType", "D"));
+            Assert.Contains("General/ProcessRequest/FreeEntryTemplate", site.Page);                  // the pop-up of the letter
+            using (var pdf = new iTextSharp.text.pdf.PdfReader(site.download("General/ProcessRequest/FreeEntryTemplate?id=1&getFile=Y")))
+                Assert.Contains("(500171)", System.Text.Encoding.ASCII.GetString(pdf.GetPageContent(1)));
+
+            site.menu("NOTIFICATION RECIPIENTS");
+            site.post("CorrespondenceManagement/ProcessRequest/NotificationReceipents", ("form_button_Name", "Proceed"), ("LetterID", letter.ToString()));
+            // its delivery as written after the rendering: letter, type PDF (display), by the user (the account column reads
+            // LETTER_NOTIFICATION's own CAN, which no insert writes, so it shows 0)
+            Assert.Matches("\\[\"\",\"" + letter + "\",\"\\d+\",\"PDF\",\"[^\"]*\",\"[^\"]*\",\"ADMIN\"\\]",
+                site.grid("CorrespondenceManagement/FillNotificationGrid", ("LetterID", letter.ToString()), ("AccountNo", ""), ("EDCSelect", ""), ("LetterCreatedDate", "")));
         }
     }
 }
