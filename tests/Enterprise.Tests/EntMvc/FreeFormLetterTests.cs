@@ -51,7 +51,7 @@ namespace Enterprise.Tests.EntMvc
         /// <summary>
         /// A letter generated for customer 500171 and shown from the customer's letters (View Report, display): 004 hands the
         /// letter's data to the outside report application (its stand-in), which renders it into a PDF; the delivery is then
-        /// written and listed on the notification recipients screen. The template is the test's own row and file.
+        /// written and listed on the notification recipients screen; with its template file gone, GEN1300. The template is the test's own row and file.
         /// </summary>
         [Fact]
         public void A_letter_of_a_customer_is_rendered_into_a_pdf_and_its_delivery_listed()
@@ -83,6 +83,10 @@ namespace Enterprise.Tests.EntMvc
             // LETTER_NOTIFICATION's own CAN, which no insert writes, so it shows 0)
             Assert.Matches("\\[\"\",\"" + letter + "\",\"\\d+\",\"PDF\",\"[^\"]*\",\"[^\"]*\",\"ADMIN\"\\]",
                 site.grid("CorrespondenceManagement/FillNotificationGrid", ("LetterID", letter.ToString()), ("AccountNo", ""), ("EDCSelect", ""), ("LetterCreatedDate", "")));
+
+            File.Delete(Path.Combine(template, "LTR500171_1.rpt"));                                // no template file: nothing to render
+            site.post("CorrespondenceManagement/ProcessRequest/NotificationReceipents", ("form_button_Name", "ViewReport"), ("grid_argument", letter + "#"), ("ElecDevType", "D"));
+            Assert.Contains("The letter template file is not found.", site.Text);
         }
     }
 }
