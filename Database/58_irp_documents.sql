@@ -1823,3 +1823,108 @@ CREATE TABLE dbo.MCS_IR_AUDIT_FEE_ADJUSTMENT (
     WORKSTATION_ID    varchar(50) NULL
 );
 GO
+
+-- Audit selection (004/019 AuditSelectionController, 003 AuditSamplingDaoSql, AuditSelectionIrpDtlsDaoSql,
+-- AuditSelectionIrpMlgDaoSql): a sample (its criteria, thresholds and status S/M/C/R/T), the IRP fleets its sampling run
+-- selected from MCS_IR_MLG/MCS_IR_FL (one detail row each, sized L/M/S), and the fleets' mileage copied into the sample.
+CREATE TABLE dbo.MCS_AUDIT_SAMPLING (
+    SAMPLE_ID           int           NOT NULL PRIMARY KEY,
+    SAMPLE_NAME         varchar(50)   NULL,
+    APPLICATION         varchar(10)   NULL,
+    AUDIT_CCYY          smallint      NULL,
+    AUDITOR_NAME        varchar(50)   NULL,
+    CNTY_CD             varchar(10)   NULL,
+    FROM_CCYY           smallint      NULL,
+    TO_CCYY             smallint      NULL,
+    FROM_RETURN_QTR     smallint      NULL,
+    TO_RETURN_QTR       smallint      NULL,
+    FUEL_TYPE           varchar(10)   NULL,
+    HIGH_THRES          int           NULL,
+    LOW_THRES           int           NULL,
+    HIGH_MPG            decimal(18,2) NULL,
+    LOW_MPG             decimal(18,2) NULL,
+    SAMPLE_STAT_DT      datetime      NULL,
+    SAMPLE_STAT_IND     varchar(1)    NULL,
+    SAMPLE_TYPE         varchar(1)    NULL,
+    STRATIFICATION_PERC smallint      NULL,
+    AVG_MIL_VEH         decimal(18,2) NULL,
+    MAX_MLG_VEH         decimal(18,2) NULL,
+    CREATE_TS           datetime      NULL,
+    CREATE_USERID       varchar(30)   NULL,
+    LAST_UPD_TS         datetime      NULL,
+    LAST_UPD_USERID     varchar(30)   NULL,
+    WORKSTATION_ID      varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_AUDIT_SAMPLING__SAMPLE_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.MCS_AUDIT_SELECTION_IRP_DTLS (
+    DETAIL_ID                int           NOT NULL PRIMARY KEY,
+    SAMPLE_ID                int           NOT NULL,
+    ACCOUNT_NBR              int           NULL,
+    FL_NBR                   smallint      NULL,
+    FL_EXP_CCYY              smallint      NULL,
+    FL_EXP_MM                smallint      NULL,
+    CNTY_CD                  varchar(10)   NULL,
+    SIZE_F                   varchar(1)    NULL,
+    SELECTION_F              varchar(1)    NULL,
+    MLG_Q                    bigint        NULL,
+    TOTAL_MLG_Q              int           NULL,
+    TOTAL_UNITS              int           NULL,
+    BASE_FEES_AMT            decimal(18,2) NULL,
+    BASE_MLG_PERCENT         decimal(9,5)  NULL,
+    BASE_MLG_Q               int           NULL,
+    BASE_PERCENT_LOWER_F     varchar(1)    NULL,
+    LAST_AUDITED_CCYY        smallint      NULL,
+    YEARS_AUDITED_CNT        int           NULL,
+    PREV_YR_A_JUR_MTCH_CNT   int           NULL,
+    PREV_YR_ADD_JUR_MTCH_CNT smallint      NULL,
+    PREV_YR_E1_JUR_MTCH_CNT  int           NULL,
+    PREV_YR_E2_JUR_MTCH_CNT  int           NULL,
+    TOTAL_JUR_CNT            smallint      NULL,
+    TOTAL_MD10_JUR_CNT       smallint      NULL,
+    TOTAL_MD100_JUR_CNT      smallint      NULL,
+    TOTAL_MD5_JUR_CNT        smallint      NULL,
+    TOTAL_PD100_JUR_CNT      smallint      NULL,
+    TOTAL_PWR_VEH_CNT        smallint      NULL,
+    TOTAL_SAME_EST_JUR_CNT   int           NULL,
+    TOTAL_YR_A_JUR_CNT       smallint      NULL,
+    TOTAL_YR_ADD_JUR_CNT     smallint      NULL,
+    TOTAL_YR_E1_JUR_CNT      smallint      NULL,
+    TOTAL_YR_E2_JUR_CNT      smallint      NULL,
+    TOTAL_YR_V10_ADD_JUR_CNT smallint      NULL,
+    TOTAL_HIGH_MPG_CNT       int           NULL,
+    TOTAL_LOW_MPG_CNT        int           NULL,
+    TOTAL_STATIC_MPG_CNT     int           NULL,
+    TOTAL_ZERO_FUEL_CNT      decimal(18,2) NULL,
+    TOTAL_SAME_MLG_CNT       int           NULL,
+    TOTAL_QTR_CNT            int           NULL,
+    TOTAL_DISTINCT_JUR_CNT   int           NULL,
+    TOTAL_REP_MLG_CNT        int           NULL,
+    LAST_UPD_TS              datetime      NULL,
+    LAST_UPD_USERID          varchar(30)   NULL,
+    WORKSTATION_ID           varchar(50)   NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_AUDIT_SELECTION_IRP_DTLS__DETAIL_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.MCS_AUDIT_SELECTION_IRP_MLG (
+    SAMPLE_ID        int           NOT NULL,
+    ACCOUNT_NBR      int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    FL_EXP_MM        smallint      NULL,
+    JUR              varchar(2)    NULL,
+    ADD_JUR_F        varchar(1)    NULL,
+    MLG              bigint        NULL,
+    MLG_TYPE_IND     varchar(2)    NULL,
+    PERCENTAGE1      decimal(9,5)  NULL,
+    FUEL_TYPE        varchar(10)   NULL,
+    RETURN_QTR       smallint      NULL,
+    TAX_PAID_GALLONS decimal(18,2) NULL,
+    TAXABLE_GALLONS  decimal(18,2) NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(30)   NULL,
+    WORKSTATION_ID   varchar(50)   NULL
+);
+GO

@@ -15,8 +15,10 @@ namespace Utility.Standard.Util
         public const string AFTER = "A";
         public const string APPLICATION_TYPE = "APPLICATION_TYPE";
         public const string AUDIT = "AUD";
-        public static readonly Dictionary<string, string> AUD_APPL_TYPE = new Dictionary<string, string>();
-        public static readonly Dictionary<string, string> AUD_SAMPLING_TYPE = new Dictionary<string, string>();
+        // The audit samples' applications and sampling types, by the codes the audit selection stores and tests
+        // (IRP/IFTA; S stratification, R random, N nth record: AuditSchedulingProcessCommandService); the pages show the value.
+        public static readonly Dictionary<string, string> AUD_APPL_TYPE = new Dictionary<string, string> { { "IRP", "IRP" }, { "IFTA", "IFTA" } };
+        public static readonly Dictionary<string, string> AUD_SAMPLING_TYPE = new Dictionary<string, string> { { "S", "STRATIFICATION" }, { "R", "RANDOM" }, { "N", "NTH RECORD" } };
         public const string AccStatusDescription = "AccStatusDescription";
         public static class AccountStatus
         {
