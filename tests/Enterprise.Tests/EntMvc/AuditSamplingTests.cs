@@ -1,0 +1,57 @@
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, audit selection (AuditSelection AUDIT_SAMPLING, AUDIT_WIP): a sample's criteria entered from the menu, its
+    /// run selecting IRP fleets of the year by their mileage (largest quarter L, smallest 15% S, the sample's percentage of
+    /// each band), its fleets listed; the sample found among those in progress and reopened at its thresholds.
+    /// </summary>
+    public class AuditSamplingTests
+    {
+        private const string Fleets =
+            "INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_STATUS_IND, FL_CARRIER_TYPE_IND, LAST_UPD_TS, LAST_UPD_USERID) "
+            + "VALUES (500071, 1, 2031, 12, 'A', 'PC', '2026-01-01', 'TEST'), (500072, 1, 2031, 12, 'A', 'PC', '2026-01-01', 'TEST'), (500073, 1, 2031, 12, 'A', 'PC', '2026-01-01', 'TEST'), "
+            + "(500074, 1, 2031, 12, 'A', 'PC', '2026-01-01', 'TEST'), (500075, 1, 2031, 12, 'A', 'PC', '2026-01-01', 'TEST');"
+            + "INSERT INTO dbo.MCS_IR_MLG (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, JUR, MLG, MLG_PERCENT, SUP_NBR, MLG_TYPE_IND) VALUES "
+            + "(500071, 1, 2031, 12, 'OH', 90000, 90, 0, 'A'), (500071, 1, 2031, 12, 'IN', 10000, 10, 0, 'A'), (500072, 1, 2031, 12, 'OH', 50000, 100, 0, 'A'), "
+            + "(500073, 1, 2031, 12, 'OH', 40000, 100, 0, 'A'), (500074, 1, 2031, 12, 'OH', 30000, 100, 0, 'A'), (500075, 1, 2031, 12, 'OH', 5000, 100, 0, 'A');"
+            + "INSERT INTO dbo.MCS_FL_ADDR (CAN, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, ADDR_TYPE_IND, APP_TYPE_IND) "
+            + "SELECT ACCOUNT_NBR, 1, 2031, 12, 'P', 'I' FROM dbo.MCS_IR_FL WHERE FL_EXP_CCYY = 2031;"
+            + "INSERT INTO dbo.MCS_IR_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND) "
+            + "SELECT ACCOUNT_NBR, 1, 2031, 12, 0, 'RWC', 'C' FROM dbo.MCS_IR_FL WHERE FL_EXP_CCYY = 2031";
+
+        [Fact]
+        public void A_samples_run_selects_the_years_fleets_by_mileage_band_and_is_found_in_progress()
+        {
+            using var site = new EntSite();
+            site.scalar(Fleets);
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AUDIT_SAMPLING");
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "fleet audit 2031"),
+                ("AuditorName", "SMITH"), ("SamplingType", "S"), ("SamplePercentage", "10"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
+
+            Assert.Contains("1, fleet audit 2031, IRP, STRATIFICATION, 10 %, SMITH, ALL, 2031 (1)", site.Text);
+            Assert.Equal("50000#30000", site.scalar("SELECT CONCAT(HIGH_THRES, '#', LOW_THRES) FROM MCS_AUDIT_SAMPLING WHERE SAMPLE_NAME = 'FLEET AUDIT 2031'"));
+            string fleets = site.grid("AuditSelection/getselectionDetails", ("sColumns", "ACCOUNT_NBR"), ("LargeThreshold", ""), ("SmallThreshold", ""));
+            Assert.Contains("\"500071\",\"001\",\"2031\",\"L\",\"100000\"", fleets);
+            Assert.Contains("\"500072\",\"001\",\"2031\",\"M\",\"50000\"", fleets);
+            Assert.Contains("\"500075\",\"001\",\"2031\",\"S\",\"5000\"", fleets);
+            Assert.DoesNotContain("500073", fleets);                          // one of the three medium fleets at 10%
+            Assert.Equal(4, System.Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM MCS_AUDIT_SELECTION_IRP_MLG")));
+
+            site.menu("AUDIT_SAMPLING");
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "Fleet Audit 2031"),
+                ("AuditorName", ""), ("SamplingType", "S"), ("SamplePercentage", "10"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
+            Assert.Contains("A sample of this name already exists.", site.Text);
+            Assert.Contains("Auditor Name is required.", site.Text);
+
+            site.menu("AUDIT_WIP");
+            site.post("AuditSelection/ProcessRequest/AUDIT_WIP", ("form_button_Name", "PROCEED"), ("SampleName", "fleet audit 2031"));
+            string id = site.scalar("SELECT SAMPLE_ID FROM MCS_AUDIT_SAMPLING").ToString();
+            Assert.Contains("[\"FLEET AUDIT 2031\",\"2031\",\"10\",\"IRP\",\"SMITH\",", site.grid("AuditSelection/getWIPDetails", ("sColumns", "AUDIT_CCYY"), ("Id", ""), ("AuditYear", ""), ("AuditorName", ""), ("SampleName", "fleet audit 2031"), ("Application", "")));
+            site.post("AuditSelection/ProcessRequest/AUDIT_WIP", ("form_button_Name", "SELECT"), ("grid_argument", id));
+            Assert.Contains("value=\"50000\"", site.Page);                    // reopened at its thresholds
+        }
+    }
+}
