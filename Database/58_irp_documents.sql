@@ -1928,3 +1928,68 @@ CREATE TABLE dbo.MCS_AUDIT_SELECTION_IRP_MLG (
     WORKSTATION_ID   varchar(50)   NULL
 );
 GO
+
+-- Audit selection's weighting (004 AuditSelection CRITERIA_SELECTION; 003 AuditSelectionCriteriaDaoSql, ...CriteriaDtlsDaoSql,
+-- ...AnalysisDaoSql, ...CalcDtlsDaoSql): the criteria of an application, each analysis of a sample (the weights given to
+-- the criteria) and each fleet's points per criterion. The IRP criteria are those the scoring names
+-- (AuditSchedulingProcessCommandService.processCriteriaWeightage); their descriptions, which no part holds, are the names.
+CREATE TABLE dbo.CD_AUDIT_SELECTION_CRITERIA (
+    CRITERIA_ID     int           NOT NULL PRIMARY KEY,
+    NAME1           varchar(50)   NULL,
+    DESCRIPTION     varchar(100)  NULL,
+    APPLICATION     varchar(10)   NULL,
+    HIGH_WEIGHT     decimal(9,2)  NULL,
+    LOW_WEIGHT      decimal(9,2)  NULL,
+    LAST_UPD_TS     datetime      NULL,
+    LAST_UPD_USERID varchar(30)   NULL
+);
+GO
+INSERT INTO dbo.CD_AUDIT_SELECTION_CRITERIA (CRITERIA_ID, NAME1, DESCRIPTION, APPLICATION, HIGH_WEIGHT, LOW_WEIGHT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1,  'Identical Actual Dist',    'IDENTICAL ACTUAL DISTANCE',            'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(2,  'Identical Estimated Dist', 'IDENTICAL ESTIMATED DISTANCE',         'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(3,  'Mil div by 5',             'DISTANCE DIVISIBLE BY 5',              'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(4,  'Mil div by 10',            'DISTANCE DIVISIBLE BY 10',             'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(5,  'Mil div by 100',           'DISTANCE DIVISIBLE BY 100',            'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(6,  'Per div by 100',           'PERCENTAGE DIVISIBLE BY 100',          'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(7,  'Same Juris',               'SAME ADDED JURISDICTIONS',             'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(8,  'Add Jur 10 percent',       'ADDED JURISDICTIONS OVER 10 PERCENT',  'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(9,  'Act Mil equals Est Mil',   'ACTUAL DISTANCE EQUALS ESTIMATED',     'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(10, 'Audited Recently',         'AUDITED RECENTLY',                     'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(11, 'base jur % less',          'BASE JURISDICTION PERCENTAGE LOWER',   'IRP', 100, 0, '2000-01-01', 'SYSTEM'),
+(12, 'mileage per veh ratio',    'DISTANCE PER VEHICLE RATIO',           'IRP', 100, 0, '2000-01-01', 'SYSTEM');
+GO
+CREATE TABLE dbo.MCS_AUDIT_SELECTION_ANALYSIS (
+    ANALYSIS_ID     int          NOT NULL PRIMARY KEY,
+    ANALYSIS_NAME   varchar(50)  NULL,
+    SAMPLE_ID       int          NOT NULL,
+    LAST_UPD_TS     datetime     NULL,
+    LAST_UPD_USERID varchar(30)  NULL,
+    WORKSTATION_ID  varchar(50)  NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MCS_AUDIT_SELECTION_ANALYSIS__SAMPLE_ID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.MCS_AUDIT_SELECTION_CRITERIA_DTLS (
+    ANALYSIS_ID     int           NOT NULL,
+    CRITERIA_ID     int           NOT NULL,
+    SAMPLE_ID       int           NOT NULL,
+    APPLICATION     varchar(10)   NULL,
+    WGT             decimal(9,2)  NULL,
+    LAST_UPD_TS     datetime      NULL,
+    LAST_UPD_USERID varchar(30)   NULL,
+    WORKSTATION_ID  varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_AUDIT_SELECTION_CALC_DTLS (
+    ANALYSIS_ID     int            NOT NULL,
+    APPLICATION     varchar(10)    NULL,
+    CRITERIA_ID     int            NOT NULL,
+    DETAIL_ID       int            NOT NULL,
+    SAMPLE_ID       int            NOT NULL,
+    UN_WGT_POINT    decimal(18,6)  NULL,
+    WGT_POINT       decimal(18,6)  NULL,
+    LAST_UPD_TS     datetime       NULL,
+    LAST_UPD_USERID varchar(30)    NULL,
+    WORKSTATION_ID  varchar(50)    NULL
+);
+GO

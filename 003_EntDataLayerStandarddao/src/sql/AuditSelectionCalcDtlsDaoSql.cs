@@ -46,11 +46,11 @@ namespace EntDataLayer.Standard.Dao.Sql
         /// </summary>
         private static string SQL_INSERT_CALC_DTLS_FOR_CRITERIA = "Insert into " + SCHEMA_TRANS + ".MCS_AUDIT_SELECTION_CALC_DTLS\r\n"
             + " (ANALYSIS_ID, APPLICATION, CRITERIA_ID, DETAIL_ID, SAMPLE_ID, UN_WGT_POINT, WGT_POINT, LAST_UPD_TS, LAST_UPD_USERID, WORKSTATION_ID)\r\n"
-            + " Select CD.ANALYSIS_ID, @APPLICATION, CD.CRITERIA_ID, I.DETAIL_ID, I.SAMPLE_ID, X.PT, X.PT * CD.WGT, @LAST_UPD_TS, @LAST_UPD_USERID, @WORKSTATION_ID\r\n"
+            + " Select CD.ANALYSIS_ID, @APPLICATION, CD.CRITERIA_ID, I.DETAIL_ID, I.SAMPLE_ID, (case when CD.WGT > 0 then {0} else 0 end),\r\n"
+            + "        (case when CD.WGT > 0 then {0} else 0 end) * CD.WGT, @LAST_UPD_TS, @LAST_UPD_USERID, @WORKSTATION_ID\r\n"
             + "   from " + SCHEMA_TRANS + ".MCS_AUDIT_SELECTION_IRP_DTLS I\r\n"
             + "        inner join " + SCHEMA_TRANS + ".MCS_AUDIT_SELECTION_CRITERIA_DTLS CD on CD.SAMPLE_ID = I.SAMPLE_ID and CD.CRITERIA_ID = @CRITERIA_ID\r\n"
             + "             and CD.ANALYSIS_ID = (select max(A.ANALYSIS_ID) from " + SCHEMA_TRANS + ".MCS_AUDIT_SELECTION_ANALYSIS A where A.SAMPLE_ID = @SAMPLE_ID)\r\n"
-            + "        cross apply (select case when CD.WGT > 0 then {0} else 0 end as PT) X\r\n"
             + "  where I.SAMPLE_ID = @SAMPLE_ID";
 
         /// <summary>
