@@ -53,5 +53,38 @@ namespace Enterprise.Tests.EntMvc
             site.post("AuditSelection/ProcessRequest/AUDIT_WIP", ("form_button_Name", "SELECT"), ("grid_argument", id));
             Assert.Contains("value=\"50000\"", site.Page);                    // reopened at its thresholds
         }
+    
+
+        [Fact]
+        public void A_samples_criteria_weights_score_its_fleets_and_the_ones_ticked_are_kept_for_auditing()
+        {
+            using var site = new EntSite();
+            site.scalar(Fleets + ";UPDATE dbo.MCS_IR_MLG SET MLG = 50001 WHERE ACCOUNT_NBR = 500072");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AUDIT_SAMPLING");
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "weighted 2031"),
+                ("AuditorName", "JONES"), ("SamplingType", "S"), ("SamplePercentage", "100"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"));      // the thresholds kept
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"));      // on to the criteria
+            Assert.Contains("DISTANCE DIVISIBLE BY 5", site.Text);
+
+            site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "PROCEED"), ("criteriaSelectionDto[0].Weightage", "101"));
+            Assert.Contains("Weighted Points cannot be more than 100.", site.Text);
+            site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "PROCEED"), ("criteriaSelectionDto[0].Weightage", "0"),
+                ("criteriaSelectionDto[2].Weightage", "50"), ("criteriaSelectionDto[4].Weightage", "30"));
+            Assert.Equal("C", site.scalar("SELECT SAMPLE_STAT_IND FROM MCS_AUDIT_SAMPLING"));
+
+            site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "SAVE_SELECTION"));
+            Assert.Contains("L 1, M 3, S 1", site.Text);
+            string id = site.scalar("SELECT SAMPLE_ID FROM MCS_AUDIT_SAMPLING").ToString();
+            string scored = site.grid("AuditSelection/gettrackingDetails", ("sColumns", "ACCOUNT_NBR"), ("Id", id));
+            Assert.Contains("\"500071\",\"001\",\"12/2031\",\"L\",\"100000\",\"80", scored);   // 5 and 100 divide all its distances
+            Assert.Contains("\"500072\",\"001\",\"12/2031\",\"M\",\"50001\",\"0", scored);      // neither divides 50001
+
+            string first = site.scalar("SELECT MIN(DETAIL_ID) FROM MCS_AUDIT_SELECTION_IRP_DTLS").ToString();
+            site.post("AuditSelection/ProcessRequest/AUDIT_TRACKING", ("form_button_Name", "SAVE_SELECTION"), ("grid_argument", "#" + first));
+            Assert.Contains("The selected accounts are saved for auditing.", site.Text);
+            Assert.Equal("T", site.scalar("SELECT SAMPLE_STAT_IND FROM MCS_AUDIT_SAMPLING"));
+        }
     }
 }
