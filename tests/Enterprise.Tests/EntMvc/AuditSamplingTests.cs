@@ -40,6 +40,13 @@ namespace Enterprise.Tests.EntMvc
             Assert.DoesNotContain("500073", fleets);                          // one of the three medium fleets at 10%
             Assert.Equal(4, System.Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM MCS_AUDIT_SELECTION_IRP_MLG")));
 
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "ADD"), ("AccountNo", "500073"));
+            Assert.Contains("The account's fleets are added to the sample.", site.Text);
+            string added = site.scalar("SELECT DETAIL_ID FROM MCS_AUDIT_SELECTION_IRP_DTLS WHERE ACCOUNT_NBR = 500073").ToString();
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "DELETE"), ("grid_argument", "#" + added));
+            Assert.Contains("The selected accounts are deleted from the sample.", site.Text);
+            Assert.Equal(3, System.Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM MCS_AUDIT_SELECTION_IRP_DTLS")));
+
             site.menu("AUDIT_SAMPLING");
             site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "Fleet Audit 2031"),
                 ("AuditorName", ""), ("SamplingType", "S"), ("SamplePercentage", "10"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
