@@ -80,6 +80,10 @@ namespace Enterprise.Tests.EntMvc
             site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "PROCEED"), ("criteriaSelectionDto[0].Weightage", "0"),
                 ("criteriaSelectionDto[2].Weightage", "50"), ("criteriaSelectionDto[4].Weightage", "30"));
             Assert.Equal("C", site.scalar("SELECT SAMPLE_STAT_IND FROM MCS_AUDIT_SAMPLING"));
+            site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "PROCEED"), ("selectEDC", "D"), ("grid_argument", "#accBywgt"));
+            Assert.Contains("The Audit Selection Report is shown.", site.Text);
+            site.get("/Enterprise/General/ProcessRequest/FileReportDownload");
+            Assert.StartsWith("%PDF", site.Page);
 
             site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "SAVE_SELECTION"));
             Assert.Contains("L 1, M 3, S 1", site.Text);
