@@ -5,12 +5,11 @@ namespace Utility.Standard.Util
     public class SecureRandom
     {
         /// <summary>
-        /// The upper bound is inclusive here. For example, Next(1, 6) can return 6, because
-        /// GetInt32 excludes its upper bound and maxValue + 1 is passed. When maxValue is
-        /// int.MaxValue, that + 1 overflows.
+        /// The upper bound is exclusive, as System.Random's: Next(1, 6) returns 1 to 5 (the random audit
+        /// samples draw positions with Next(1, count + 1)).
         /// </summary>
         public int Next(int minValue, int maxValue)
-            => RandomNumberGenerator.GetInt32(minValue, maxValue + 1);
+            => RandomNumberGenerator.GetInt32(minValue, maxValue);
         public int Next()
             => RandomNumberGenerator.GetInt32(0, int.MaxValue);
     }
