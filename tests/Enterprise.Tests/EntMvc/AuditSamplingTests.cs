@@ -97,5 +97,19 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The selected accounts are saved for auditing.", site.Text);
             Assert.Equal("T", site.scalar("SELECT SAMPLE_STAT_IND FROM MCS_AUDIT_SAMPLING"));
         }
+    
+
+        [Fact]
+        public void A_random_sample_draws_its_percentage_of_the_years_fleets_once_each()
+        {
+            using var site = new EntSite();
+            site.scalar(Fleets);
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AUDIT_SAMPLING");
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "random 2031"),
+                ("AuditorName", "SMITH"), ("SamplingType", "R"), ("SamplePercentage", "100"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
+            Assert.Contains("random 2031, IRP, RANDOM, 100 %", site.Text);
+            Assert.Equal(5, System.Convert.ToInt32(site.scalar("SELECT COUNT(DISTINCT ACCOUNT_NBR) FROM MCS_AUDIT_SELECTION_IRP_DTLS")));
+        }
     }
 }
