@@ -313,6 +313,7 @@ namespace IRPMvc.Core.Controllers
                 // either flag is set, the request goes to the error-correction handler instead of
                 // the regular one.
                 case ControllerConstants.DisplayPage.InitPayment:
+                case ControllerConstants.DisplayPage.Supplement_CancelPaymentSearchSelect:   // the supplement's cancel-payment pick (SupplementController) hands on here: its payment page, whose cancel backs the payment out
                     if (IsErrorCorr || IsAudit)
                         result = HandleErrorCorrInitPayment(incommingFormCollection);
                     else
