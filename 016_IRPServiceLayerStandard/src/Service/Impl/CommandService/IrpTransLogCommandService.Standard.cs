@@ -356,6 +356,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             else
                             {
                                 escrowPayTypeListDebit.Add("UIESCENT");
+                                escrowPayTypeListCredit.Add("CIESCENT");   // the cancelled payment credited to the enterprise escrow (the credit list is read at [0] below; empty, the cancel threw)
                             }
                             aPPTypeList.Add("ENT");
                             aPPTypeString = StringUtil.equalsIgnoreCase("ON", Constants.UtilSettings.BaseJuris) ? "IRP" : "ENT";
