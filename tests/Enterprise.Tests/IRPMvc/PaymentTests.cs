@@ -125,5 +125,46 @@ namespace Enterprise.Tests.IRPMvc
             byte[] notice = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(notice, 0, 4));
         }
+
+        /// <summary>
+        /// CANCEL PAYMENT (IRP menu): the paid fleet's supplement found and picked in its grid; refused while its cart is not sent
+        /// to RMS and while the drawer that took it is open, then its payment page's cancel backs the payment out.
+        /// </summary>
+        [Fact]
+        public void A_paid_supplements_payment_is_cancelled_from_the_cancel_payment_search()
+        {
+            VehicleTests.Customer(program, 500081, "BEACON FREIGHT");
+            IrpSite.User user = atTheCounter(program);
+            PaidInCash(program, out int invoice, 500081, "BEACON FREIGHT", "1FUJGLDR0CLBP8881", user);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500081 AND SUP_NBR = 0").ToString();
+            string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice).ToString();
+
+            user.Menu("CANCEL PAYMENT");
+            string found = user.Post("/IRP/Supplement/getCancelPaymentSearchList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"),
+                ("sSortDir_0", "asc"), ("sColumns", "SUP_NBR"), ("AccountNo", "500081"), ("FleetNo", "1"), ("FleetExpYear", year), ("CMVFleetType", ""));
+            Assert.True(found.Contains("[\"\",\"000\",\"AAC\",\"C - COMPLETED\""), found);   // the grid's row: the new registrant's supplement 000, completed
+            user.Menu("CANCEL PAYMENT");
+            user.Press("PROCEED", ("AccountNo", "500081"), ("FleetNbr", "1"), ("FltExpYear", year));
+            Assert.Empty(user.Messages());
+            Func<string> select = () => user.Press("SELECT", ("grid_argument", "0#500081#1#" + year));
+            select();
+            Assert.Contains("This payment was made today and is not yet sent to RMS", user.Text);   // IRPPAY55
+            program.Execute("INSERT INTO dbo.MCS_RMS_BATCH (CMCS_ID, FIN_PAY_DT, REQUEST_TYPE, RECORD_COUNT, SCAN_NBR, STATUS) VALUES (" + cart + ", GETDATE(), 'SUPPLEMENT', 1, 1, 'S')");   // as RMS's batch sends it
+            select();
+            Assert.Contains("Only a supervisor can cancel this payment.", user.Messages());   // IRPPAY58: ADMINISTRATOR not among the SuperRoles (none shipped)
+            System.IO.File.WriteAllText(program.IrpConfig, System.IO.File.ReadAllText(program.IrpConfig).Replace("</config>", "<add key=\"SuperRoles\" value=\"ADMINISTRATOR\" /></config>"));
+            select();
+            Assert.Contains("The cash drawer that took this payment is still open: close it before the payment is cancelled.", user.Messages());   // IRPPAY68
+            program.Execute("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'C'");   // as the drawer's close leaves it
+            select();
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/Supplement_CancelPaymentSearchSelect", user.Address);
+            user.Press("InitPaymentCancel");
+
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500081 AND SUP_NBR = 0"));
+            Assert.Equal(program.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice),
+                program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500081 AND ESCROW_PAY_TYPE = 'CIESCENT'"));   // the invoice's amount (as backOut takes it) credited to the customer's escrow
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT CANCEL_DT FROM dbo.MV_INVOICE_PAY_CANCEL WHERE INV_ID = " + invoice)).Date);
+        }
     }
 }
