@@ -386,16 +386,20 @@ namespace IRPMvc.Core.Controllers
                 switch (reinstatementmodel.form_button_Name)
                 {
                     case Utility.Core.Util.Buttons.Cancel_Reinstatement_Proceed:
+                    case Utility.Core.Util.Buttons.Submit:   // the search page's buttons (Submit, Reset, Cancel, the grid's Select) by the names its view gives them
                         retPage = CancelFleetReinstatement_Proceed(reinstatementmodel, incommingFormCollection);
                         break;
                     case Utility.Core.Util.Buttons.Cancel_Reinstatement_RESET:
+                    case Utility.Core.Util.Buttons.Reset:
                         retPage = CancelFleetReinstatement_Load(reinstatementmodel);
                         break;
                     case Utility.Core.Util.Buttons.QUIT:
+                    case Utility.Core.Util.Buttons.Cancel:
                         return Quit();
                     case Utility.Core.Util.Buttons.Back:
                         break;
                     case Utility.Core.Util.Buttons.GridSelect:
+                    case Utility.Core.Util.Buttons.Select:
                         retPage = CancelFleetReinstatement_GridSelect(reinstatementmodel);
                         break;
                 }
