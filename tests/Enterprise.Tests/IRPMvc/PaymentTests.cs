@@ -128,7 +128,7 @@ namespace Enterprise.Tests.IRPMvc
 
         /// <summary>
         /// CANCEL PAYMENT (IRP menu): the paid fleet's supplement found and picked in its grid; refused while its cart is not sent
-        /// to RMS and while the drawer that took it is open, then its payment page's cancel backs the payment out.
+        /// to RMS, for a role outside SuperRoles and while the drawer that took it is open, then its payment page's cancel backs the payment out.
         /// </summary>
         [Fact]
         public void A_paid_supplements_payment_is_cancelled_from_the_cancel_payment_search()
