@@ -28,7 +28,7 @@ namespace Enterprise.Tests.EntMvc
         private readonly IDisposable app;
         private readonly int port;
         private readonly HttpClient browser;
-        private readonly System.Diagnostics.Process irp, permit;
+        private readonly System.Diagnostics.Process irp, permit, ifta;
 
         /// <summary>The page the browser shows now.</summary>
         public string Page { get; private set; } = string.Empty;
@@ -38,7 +38,9 @@ namespace Enterprise.Tests.EntMvc
 
         /// <param name="irp">019 too, started as README says, and 004 pointed at it (its service API: the customer 360's IRP tab).</param>
         /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, a linked copy of its folder with its web.config on this stand-in), 004 pointed at them.</param>
-        public EntSite(bool irp = false, bool permitService = false)
+        /// <param name="ifta">the IFTA application's stand-in (stubs/Ifta) on this stand-in's database too, 004's IFTAPath pointed at it
+        /// (the apps then on the ports of their paths, after InternalUrlForRestApi http://localhost).</param>
+        public EntSite(bool irp = false, bool permitService = false, bool ifta = false)
         {
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
@@ -84,6 +86,16 @@ namespace Enterprise.Tests.EntMvc
                 args.Add("--EndpointAddresses:PermitService=http://localhost:" + permitPort + "/WCF/OOService.svc/ws");
                 CashierProgram.Wait(permitPort);
             }
+            if (ifta)
+            {
+                int iftaPort = CashierProgram.FreePort();
+                this.ifta = CashierProgram.Start(Path.Combine(Repository, "stubs", "Ifta", "bin", "Debug", "net10.0"), "Ifta.dll --port " + iftaPort + " --connection \"" + connection + "\"");
+                string xml = File.ReadAllText(config);
+                Match rest = Regex.Match(xml, "key=\"InternalUrlForRestApi\" value=\"http://localhost(:\\d+)/\"");
+                File.WriteAllText(config, xml.Replace(rest.Value, "key=\"InternalUrlForRestApi\" value=\"http://localhost\"")
+                    .Replace("key=\"IRPPath\" value=\"", "key=\"IRPPath\" value=\"" + rest.Groups[1].Value + "/").Replace(":5594/IFTA", ":" + iftaPort + "/IFTA"));
+                CashierProgram.Wait(iftaPort);
+            }
             var container = new UnityContainer();
             container.AddNewExtension<Unity.Interception.Interception>();
             var host = global::EntMvc.Core.Program.CreateWebHostBuilder(args.ToArray(), container).Build();
@@ -98,6 +110,7 @@ namespace Enterprise.Tests.EntMvc
             sql.Dispose();
             irp?.Kill(true);
             permit?.Kill(true);
+            ifta?.Kill(true);
             (Constants.UtilSettings, Constants.IrpSettings, Constants.AppUtil, Constants.AppSettings) = published;
         }
 

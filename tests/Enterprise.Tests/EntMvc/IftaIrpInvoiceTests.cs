@@ -1,0 +1,31 @@
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>Issue 30, administrative functions: the IFTA/IRP invoice, an account's IRP audit invoices (019's service API)
+    /// and IFTA invoices (the IFTA application, stubs/Ifta) listed from the menu, and an unknown account refused.</summary>
+    public class IftaIrpInvoiceTests
+    {
+        [Fact]
+        public void An_accounts_irp_audit_invoice_and_ifta_invoice_are_listed_and_an_unknown_account_is_refused()
+        {
+            using var site = new EntSite(irp: true, ifta: true);
+            IRPPermitTests.customer(site, 530961);
+            // An approved IRP audit billed (019's audit billing writes these rows) and an IFTA invoice of the IFTA application.
+            site.scalar("INSERT INTO dbo.MCS_IR_CORRECTION (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, COR_UID, AUDIT_APPROVAL_F) VALUES (530961, 1, 2027, 3, 73101, 'Y');"
+                + "INSERT INTO dbo.MCS_IR_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, INVOICE_NBR, UID1) VALUES (530961, 1, 2027, 3, 1, 'AUD', 'I', 73101, 73101);"
+                + "INSERT INTO dbo.MCS_INVOICE (PROGRAM_AREA, PROGRAM_TXN_DATA, INVOICE_NBR, CAN, INVOICE_DT, INVOICE_AMT_DUE_USD, INVOICE_STATUS) VALUES "
+                + "('IRP', 'IRP AUDIT FLEET 1', 73101, 530961, '2026-12-01', 125.50, 'O'), ('IFTA', 'IFTA AUDIT 2026 Q2', 73102, 530961, '2026-12-02', 310.25, 'O')");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("IFTA_IRP_INVOICE");
+            site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", ("form_button_Name", "BTN"), ("AccountNo", "530961"));
+
+            Assert.Contains("FillInvoiceGrid", site.Page);
+            string grid = site.grid("AdministrativeFunction/FillInvoiceGrid", ("AccountNo", "530961"), ("TIN", ""));
+            Assert.Contains("[[\"\",\"IRP\",\"530961\",\"73101\",\"IRP AUDIT FLEET 1\",\"125.50\"],[\"\",\"IFTA\",\"530961\",\"73102\",\"IFTA AUDIT 2026 Q2\",\"310.25\"]]", grid);
+
+            site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", ("form_button_Name", "BTN"), ("AccountNo", "530969"));
+            Assert.Contains("No customer is found for this Account No or TIN.", site.Text);
+        }
+    }
+}
