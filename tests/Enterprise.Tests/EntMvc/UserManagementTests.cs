@@ -111,6 +111,29 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_mobile_user_is_created_pending_with_the_driver_role_updated_and_a_taken_id_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("MBL_CREATEUSER");
+            site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBDRV71"), ("UserName", "MOBILE DRIVER 71"), ("EmailAddress", "mobdrv71@example.com"));
+            site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));   // the preference page
+            Assert.Contains("User MOBDRV71 is created.", site.Text);
+            Assert.Equal("PD", site.scalar("SELECT CONCAT(USER_STATUS_IND, USER_TYPE) FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV71'"));
+            Assert.Equal("DRIVER", site.scalar("SELECT R.ROLE_NAME FROM dbo.MV_USER_ROLE U JOIN dbo.MV_ROLE R ON R.ROLE_ID = U.ROLE_ID WHERE U.USER_ID = 'MOBDRV71'"));
+
+            site.menu("MBL_UPDATEUSER");
+            site.post("UserManagement/ProcessRequest/DisplayPage165", ("form_button_Name", "SELECT"), ("grid_argument", "MOBDRV71"));
+            site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserName", "MOBILE DRIVER 71 RENAMED"), ("Status", "A"));
+            site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));
+            Assert.Contains("User MOBDRV71 is updated.", site.Text);
+            Assert.Equal("MOBILE DRIVER 71 RENAMED", site.scalar("SELECT USER_NAME FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV71'"));
+
+            site.menu("MBL_CREATEUSER");
+            site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBDRV71"), ("UserName", "ANOTHER"), ("EmailAddress", "other@example.com"));
+            Assert.Contains("This User Id is already taken.", site.Text);
+        }
+
+        [Fact]
         public void A_forgotten_password_is_reset_with_the_secret_answer_given_at_the_first_sign_in()
         {
             site.signIn("ADMIN", "Admin#2000");
