@@ -174,6 +174,18 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_CRS_user_service_answers_an_account_s_customer_and_refuses_an_unknown_one()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            crsCreate("USERS CRS HAULERS", "731406113", "43215");
+
+            string known = site.json("API/CRSUser/GetIRPStatusInformation", "{\"ACCOUNT_NBR\":1}");
+            Assert.Contains("\"Customer_Id\":1,\"USDOT\":0,\"TIN\":731406113,\"Legal_Name\":\"USERS CRS HAULERS\"", known);
+            Assert.Contains("\"Street1\":\"100 MAIN ST\",\"City\":\"COLUMBUS\"", known);
+            Assert.Contains("CRS Account - No customer has this account number.", site.json("API/CRSUser/GetIRPStatusInformation", "{\"ACCOUNT_NBR\":999999}"));
+        }
+
+        [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {
             site.signIn("ADMIN", "Admin#2000");
