@@ -110,6 +110,20 @@ CREATE TABLE dbo.MV_APP_ROLE_HIST (
 );
 GO
 
+-- The registration form's verification codes of a pending mobile user (003 MvMBLVerificationDaoSql: the code from
+-- its sequence, ended by END_TS when a new one is asked for).
+CREATE TABLE dbo.MV_MBL_VERIFICATION (
+    AUTH_CD        varchar(20)  NOT NULL,
+    USER_ID        varchar(100) NOT NULL,
+    START_TS       datetime     NULL,
+    END_TS         datetime     NULL,
+    CREATE_TS      datetime     NULL,
+    CREATE_USERID  varchar(50)  NULL
+);
+GO
+CREATE SEQUENCE dbo.SEQ_MV_MBL_VERIFICATION__AUTH_CD AS int START WITH 100000 INCREMENT BY 1;
+GO
+
 -- New roles take their ROLE_ID here (MvRoleDaoSql.GET_ROLE_ID_SEQ); the roles of 02_security.sql keep their own
 -- numbers below 1000.
 CREATE SEQUENCE dbo.SEQ_MV_ROLE__ROLE_ID AS int START WITH 1000 INCREMENT BY 1;
