@@ -449,8 +449,8 @@ namespace Utility.Standard.Util
                 XslCompiledTransform style = new XslCompiledTransform();
 
                 // The folder is every underscore-separated part except the last, joined with
-                // underscores. "A_B_C.xslt" gives "A_B\\" and a name with no underscore gives
-                // "A.xslt\\".
+                // underscores. "A_B_C.xslt" gives "A_B/" and a name with no underscore gives
+                // "A.xslt/".
                 string channel = string.Empty;
                 string[] channelList = xslttemplatename.Split('_');
                 for (int i = 0; i < channelList.Length; i++)
@@ -464,7 +464,7 @@ namespace Utility.Standard.Util
                         }
                     }
                 }
-                channel = channel + "\\";
+                channel = channel + "/";
                 style.Load(xmlBaseDirectory + channel + xslttemplatename);
                 //create object of type XSLarguments, pass hash table to it
                 XsltArgumentList argsList = new XsltArgumentList();

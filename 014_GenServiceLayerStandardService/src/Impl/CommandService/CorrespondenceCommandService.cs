@@ -611,9 +611,8 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     LetterTemplateDto letterTemplateDto = letterTemplageDtoList.OrderByDescending(item => item.TemplateVersion).FirstOrDefault();
                     if (letterTemplateDto != null)
                     {
-                        // The file path is built the same way as when saving: root + id + "\\" +
-                        // stored FileName.
-                        emailString = utilSettings.EmailTemplate + letterTemplateDto.TemplateId + "\\" + letterTemplateDto.FileName;
+                        // The file path: root + id + "/" + stored FileName (the folder MailSender loads it from).
+                        emailString = utilSettings.EmailTemplate + letterTemplateDto.TemplateId + "/" + letterTemplateDto.FileName;
                         templateFileName = letterTemplateDto.FileName;
 
                         // A template with both status "N" and type "N" is not sent; ENTBATCH11 is
