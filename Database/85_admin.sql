@@ -122,6 +122,13 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 ('EXP_REMINDER_NOTICE', 1, 'E', 'A', 'EXP_REMINDER_NOTICE', 'Permit_ExpirationReminder.xslt', 'O/O')
 GO
 
+-- The mail 019's web processing sends the carrier when his web submission is approved (WebProcessingController.
+-- sendWebProcessingEmail: 014 sendEmailForAllApp takes the newest version of WEB_PROC_APR, its file under EmailTemplate's folder
+-- of that id; with no row the approval said 'The e-mail template WEB_PROC_APR is not found').
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('WEB_PROC_APR', 1, 'E', 'A', 'Web processing approved', 'WEB_PROC_APR_1.xslt', 'IRP')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,
