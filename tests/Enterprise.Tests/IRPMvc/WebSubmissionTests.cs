@@ -87,6 +87,8 @@ namespace Enterprise.Tests.IRPMvc
             agent.Press("app_btn_Submit", ("Status", "APR"));
             Assert.Contains("[I] The submission is updated.", agent.Messages());
             Assert.Equal("APR", site.Scalar(status));
+            // The carrier's approval mail rendered from WEB_PROC_APR; outside production no mail domain is allowed, so it is not sent.
+            Assert.Contains("No e-mail could be sent to fleet@zenith.example.", agent.Messages());
         }
     }
 }
