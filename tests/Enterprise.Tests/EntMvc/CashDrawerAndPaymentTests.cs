@@ -598,7 +598,7 @@ namespace Enterprise.Tests.EntMvc
         /// ADMIN's open drawer paid into in cash (a 10.00 fee) and held, its cash counted as the system has it (float 150.00 and the
         /// fee); the messages of a count of the fee alone, first, when asked.
         /// </summary>
-        private string Hold(CashierProgram.Cashier cashier, List<string> refused = null)
+        internal string Hold(CashierProgram.Cashier cashier, List<string> refused = null)
         {
             program.OpenDayAndDrawer();
             program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
@@ -618,7 +618,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>A held drawer picked on the reconcile search, its cash counted at the system total and the drawer closed.</summary>
-        private string Reconcile(CashierProgram.Cashier cashier)
+        internal string Reconcile(CashierProgram.Cashier cashier)
         {
             string drawer = Drawer("H") ?? Hold(cashier);
             object recon = program.Scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer);
