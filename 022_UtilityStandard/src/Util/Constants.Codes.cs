@@ -406,16 +406,18 @@ namespace Utility.Standard.Util
         }
         public static class CviewOperationCodes
         {
-            public const string ALL = "ALL";
-            public const string ALL_IDRXMLs = "ALL_IDRXMLs";
-            public const string ALL_XMLs = "ALL_XMLs";
-            public const string BaseLineALL = "BaseLineALL";
-            public const string IDR1_XML = "IDR1_XML";
-            public const string InitializeData = "InitializeData";
-            public const string T0019_XML = "T0019_XML";
-            public const string T0020_XML = "T0020_XML";
-            public const string T0021_XML = "T0021_XML";
-            public const string T0022_XML = "T0022_XML";
+            // The operation codes the CVIEW daily/baseline services switch on (016 CviewDailyCommandService,
+            // CviewBaselineCommandService; the batch page's lists CVWSFRCD/CVWSFRCDBS hold them).
+            public const string ALL = "12";
+            public const string ALL_IDRXMLs = "10";
+            public const string ALL_XMLs = "11";
+            public const string BaseLineALL = "13";
+            public const string IDR1_XML = "7";
+            public const string InitializeData = "1";
+            public const string T0019_XML = "2";
+            public const string T0020_XML = "3";
+            public const string T0021_XML = "4";
+            public const string T0022_XML = "5";
         }
         public const string DC = "DC";
         public const string DELETE = "D";
