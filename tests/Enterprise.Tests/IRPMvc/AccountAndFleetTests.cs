@@ -87,6 +87,22 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_menu_item_given_to_the_role_shows_on_the_landing_page_once_the_app_caches_are_refreshed()
+        {
+            program.SignIn();   // the role's menus cached (under its role name)
+            program.Execute("INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (950, 'IRPADM CACHED ITEM', 'BatchProcesses;displayPage=BatchProcessInquiry', 'N', '2000-01-01', 'TEST');"
+                + "INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (950, 'IRPADM CACHED ITEM', 4, 3900, 9, 950, 'IRP', 'N', '2000-01-01', 'TEST');"
+                + "INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 950, '2000-01-01', 'TEST');"
+                + "INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 950, '2000-01-01', 'TEST');");
+            Assert.DoesNotContain("IRPADM CACHED ITEM", program.SignIn().Page);
+
+            var refresh = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Delete, "http://localhost:" + program.IrpPort + "/IRP/api/refreshAppCaches/delete?referenceName=MenuPattern&key1Desc=ADMINISTRATOR");
+            refresh.Headers.Referrer = new Uri("http://localhost:" + program.IrpPort + "/");
+            Assert.True(new System.Net.Http.HttpClient().SendAsync(refresh).Result.IsSuccessStatusCode);
+            Assert.Contains("IRPADM CACHED ITEM", program.SignIn().Page);
+        }
+
+        [Fact]
         public void The_health_page_reports_the_database_reachable()
         {
             var user = new IrpSite.User(program);
