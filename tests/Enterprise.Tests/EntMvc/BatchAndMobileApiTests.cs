@@ -210,6 +210,26 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_mobile_user_gets_an_accounts_web_paid_supplements_and_another_account_none()
+        {
+            // Account 500210's new-fleet supplement, invoiced 150.00 and paid on the web (fleet, supplement, invoice, payment).
+            program.Scalar("INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, CMV_FL_TYPE) VALUES (500210, 1, 2027, 6, 'IRP');"
+                + "INSERT INTO dbo.MCS_IR_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, INVOICE_NBR) VALUES (500210, 1, 2027, 6, 0, 'AFL', 'I', 95010);"
+                + "INSERT INTO dbo.MCS_INVOICE (INVOICE_NBR, INVOICE_AMT_DUE_USD) VALUES (95010, 150.00);"
+                + "INSERT INTO dbo.MV_FIN_PAY (FINANCIAL_TRANS, PAY_REF_ID) VALUES (95010, 95011);"
+                + "INSERT INTO dbo.MV_INVOICE_PAY (FINANCIAL_TRANS, PAY_REF_ID, INV_ID, INV_PAY_STAT) VALUES (95010, 95011, 95010, 'P');"
+                + "INSERT INTO dbo.MV_WEB_PAY (PAY_REF_ID, PAY_STAT_IND, BU_CODE, AUTH_CD, RECEIVE_TS) VALUES (95011, 'P', 'Y', 'A95011', '2026-06-01')");
+            string token = program.Post("/v2/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+            JsonElement history(int can) => program.Post("/v2/GetPaymentHistory", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"ADMIN\",\"TOKEN_ID\":\"" + token + "\",\"can\":\"" + can + "\"}").GetProperty("PaymentHistoryDtos");
+
+            JsonElement paid = history(500210)[0];
+            Assert.Equal("001", paid.GetProperty("FleetNbr").GetString());
+            Assert.Equal(150.00m, paid.GetProperty("PaymentAmt").GetDecimal());
+            Assert.Equal("A95011", paid.GetProperty("AuthCd").GetString());
+            Assert.Equal(0, history(500211).GetArrayLength());
+        }
+
+        [Fact]
         public void Weigh_locations_are_found_with_a_token_and_refused_without()
         {
             program.Scalar("INSERT INTO CD_WEIGHT_LOCATION (WLOC_ID, OFFICE_NAME, PHYSICAL_ADD, LATITUDE, LONGITUDE) VALUES ('W1', 'NORTH SCALE', '12 HWY 7', 43.5, -80.25)");
