@@ -69,35 +69,50 @@ namespace Enterprise.Tests.IRPMvc
             return invoice;
         }
 
+        /// <summary>DELETE VEHICLE on the customer's paid fleet: its tractor found by VIN; the vehicle's grid row (unit, VIN, plate, vehicle id, sequence).</summary>
+        private string[] toBeDeleted(int can, string vin, out IrpSite.User user)
+        {
+            user = onPaidFleet(can, vin, "DELETE VEHICLE");
+            Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE", user.Address);
+            user.Press("Find", ("VIN", vin));
+            Assert.Empty(user.Messages());
+            string grid = user.Post("/IRP/VEHICLE/LoadVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", vin), ("PlateNo", ""));
+            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", vin }, row.Skip(1).Take(2));
+            return row;
+        }
+
+        /// <summary>The grid row ticked with today's deletion date (the grid's hidden fields).</summary>
+        private static (string, string)[] ticked(string[] row) => new[] { ("DeletedVehicleVMList[0].SelectFlag", "true"), ("DeletedVehicleVMList[0].UnitNbr", row[1]), ("DeletedVehicleVMList[0].VIN", row[2]),
+            ("DeletedVehicleVMList[0].PlateNbr", row[3]), ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today) };
+
+        /// <summary>The ticked vehicle deleted (plate returned, status OTH with its comment) and saved on the supplement.</summary>
+        private static void deleted(IrpSite.User user, string[] row)
+        {
+            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
+            user.Press("Proceed", ticked(row).Concat(new[] { ("DeletedVehicleVMList[0].PlateReturnFlag", "Y"), ("DeletedVehicleVMList[0].PlateStatusFlag", "OTH"), ("DeletedVehicleVMList[0].Comment", "SCRAPPED") }).ToArray());
+            Assert.Empty(user.Messages());
+            Assert.Contains(row[2], user.Text);
+            user.Press("Proceed");
+            Assert.Contains("The vehicles are deleted on the supplement.", user.Text);
+        }
+
         [Fact]
         public void A_paid_fleets_vehicle_is_deleted_on_its_supplement_billed_and_paid()
         {
-            IrpSite.User user = onPaidFleet(500021, "1XKAD49X0CJ302101", "DELETE VEHICLE");
-            Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));   // the supplement opened
-            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE", user.Address);
-            user.Press("Find", ("VIN", "1XKAD49X0CJ302101"));
-            Assert.Empty(user.Messages());
-            string grid = user.Post("/IRP/VEHICLE/LoadVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
-                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", "1XKAD49X0CJ302101"), ("PlateNo", ""));
-            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
-            Assert.Equal(new[] { "101", "1XKAD49X0CJ302101" }, row.Skip(1).Take(2));
+            string[] row = toBeDeleted(500021, "1XKAD49X0CJ302101", out IrpSite.User user);
 
-            // The row ticked (the grid's hidden fields) with its deletion date, Proceed: its plate return and status are asked for.
-            (string, string)[] ticked = { ("DeletedVehicleVMList[0].SelectFlag", "true"), ("DeletedVehicleVMList[0].UnitNbr", row[1]), ("DeletedVehicleVMList[0].VIN", row[2]),
-                ("DeletedVehicleVMList[0].PlateNbr", row[3]), ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today) };
+            // The row ticked with its deletion date, Proceed: its plate return and status are asked for.
             user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
-            user.Press("Proceed", ticked);
+            user.Press("Proceed", ticked(row));
             Assert.Contains("Plate return is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
             Assert.Contains("Plate Status is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
 
             // Given (plate returned, status OTH with its comment): the deletion's review page; its Proceed saves the vehicle's DEV row on the supplement.
-            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
-            user.Press("Proceed", ticked.Concat(new[] { ("DeletedVehicleVMList[0].PlateReturnFlag", "Y"), ("DeletedVehicleVMList[0].PlateStatusFlag", "OTH"), ("DeletedVehicleVMList[0].Comment", "SCRAPPED") }).ToArray());
-            Assert.Empty(user.Messages());
-            Assert.Contains("1XKAD49X0CJ302101", user.Text);
-            user.Press("Proceed");
+            deleted(user, row);
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
-            Assert.Contains("The vehicles are deleted on the supplement.", user.Text);
 
             // The deletion billed (no fee: 0.00) and its invoice paid in cash at the cart: the supplement is completed (no credentials for a deletion).
             int invoice = billedAndPaidInCash(user, 500021, "ORBIT CARRIERS", 1);
@@ -108,7 +123,27 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));
             Assert.Equal(DateTime.Today, program.Scalar("SELECT DELETE_DT FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));   // the vehicle's row: deleted today
         }
-            [Fact]
+
+        [Fact]
+        public void The_completed_deletions_letter_is_reprinted()
+        {
+            string[] row = toBeDeleted(500203, "1XKAD49X0CJ302203", out IrpSite.User user);
+            deleted(user, row);
+            billedAndPaidInCash(user, 500203, "ORBIT CARRIERS", 1);
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500203 AND SUP_NBR = 1"));
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500203 AND SUP_NBR = 1").ToString();
+            Assert.Equal("D", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 500203 AND VEH_ID = " + row[4]));   // the tractor deleted from the fleet
+
+            // REPRINT DELETED VEHICLE: all vehicles of the completed deletion (supplement 1) shown as the delete vehicle letter.
+            user.Menu("REPRINT DELETED VEHICLE");
+            user.Press("GENERATE", ("AccountNo", "500203"), ("FleetNbr", "1"), ("FltExpYear", year), ("SupNo", "1"), ("ReprintAllVehicle", "true"), ("SelectedElectronicDelieveryType", "D"));
+            Assert.Contains("The Delete Vehicle Letter is shown.", user.Text);
+            byte[] letter = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(letter, 0, 4));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_EVENT_LOG WHERE EVENT_TYPE = 'REPRINT_DELETE_VEHICLE_LETTER' AND ACCOUNT_NBR = 500203")));
+        }
+
+        [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
