@@ -144,6 +144,15 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_deleted_vehicle_reprint_of_all_vehicles_without_its_month_and_supplement_is_refused()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT DELETED VEHICLE");
+            user.Press("SEARCH", ("AccountNo", "500204"), ("FleetNbr", "1"), ("FltExpYear", DateTime.Today.Year.ToString()), ("ReprintAllVehicle", "true"));
+            Assert.Equal(new[] { "Enter a valid Fleet Expiration Month.", "Enter a valid Supplement No." }, user.Messages());
+        }
+
+        [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
