@@ -487,7 +487,7 @@ CREATE TABLE dbo.LETTER_NOTIFICATION (
     LAST_UPD_TS         datetime       NULL,
     LAST_UPD_USERID     varchar(50)    NULL,
     OFFICE_ID           varchar(10)    NULL,
-    CAN                 int            NULL     -- the DAO's row reader takes CAN from every query of the table, its own SELECT * too
+    CAN                 int            NULL     -- the DAO's row reader takes CAN from every query of the table; a letter's notice is saved with its letter's CAN
 );
 GO
 

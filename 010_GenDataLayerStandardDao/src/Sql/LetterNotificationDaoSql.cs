@@ -39,9 +39,10 @@ namespace GenDataLayer.Standard.Dao.Sql
              WORKSTATION_ID	,
              LAST_UPD_TS	,
              LAST_UPD_USERID,
-             OFFICE_ID)
+             OFFICE_ID,
+             CAN)
             values
-            (@LETTER_ID	,@NOTIFICATION_TYPE	,@NOTIFICATION_TARGET	,@ACCOUNT_NBR	,@FL_NBR	,@FL_EXP_CCYY	,@FL_EXP_MM	,@SUP_NBR	,@EMAIL_TEMPLATE_ID	,@NOTIFY_PARAMETERS	,@NOTIFY_STATUS	,@NOTIFY_DT	,@ATTACH_PATH	,@LOCATION_OF_RECORD	,@WORKSTATION_ID	,@LAST_UPD_TS	,@LAST_UPD_USERID	,@OFFICE_ID)";
+            (@LETTER_ID	,@NOTIFICATION_TYPE	,@NOTIFICATION_TARGET	,@ACCOUNT_NBR	,@FL_NBR	,@FL_EXP_CCYY	,@FL_EXP_MM	,@SUP_NBR	,@EMAIL_TEMPLATE_ID	,@NOTIFY_PARAMETERS	,@NOTIFY_STATUS	,@NOTIFY_DT	,@ATTACH_PATH	,@LOCATION_OF_RECORD	,@WORKSTATION_ID	,@LAST_UPD_TS	,@LAST_UPD_USERID	,@OFFICE_ID	,@CAN)";
 
 	    private static string SQL_UPDATE_LETTER_NOTIFICATION = @"Update " + SCHEMA_CD + @".LETTER_NOTIFICATION
             set NOTIFICATION_TARGET	=@NOTIFICATION_TARGET,
@@ -85,8 +86,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
 	    /// <summary>
 	    /// Unlike the other statements this one is built per instance from SCHEMA rather than
-	    /// SCHEMA_CD, and it joins LETTER so results can be filtered by LT.CAN; rsToDto reads a CAN
-	    /// column, which only a query like this one returns.
+	    /// SCHEMA_CD, and it joins LETTER so results can be filtered by LT.CAN.
 	    /// </summary>
 	    private string SQL_GET_LETTER_NOTIFICATION = @"Select * from "+SCHEMA+@".LETTER_NOTIFICATION LN,"+SCHEMA+@".LETTER LT Where LN.LETTER_ID=LT.LETTER_ID";
 
@@ -123,9 +123,9 @@ namespace GenDataLayer.Standard.Dao.Sql
 		    try {
 			    conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, SQL_INSERT_LETTER_NOTIFICATION);
-                // Exactly 18 parameters are created, one per column placeholder in the insert;
+                // Exactly 19 parameters are created, one per column placeholder in the insert;
                 // adding a column means raising this count and adding a populate call.
-                dbParams = _daoImpl.CreateIDbDataParameter(cmd, 18);
+                dbParams = _daoImpl.CreateIDbDataParameter(cmd, 19);
 
 			    int paramCount = 0;
 			    _daoImpl.PopulateIDbDataParameter(dbParams[paramCount++], "LETTER_ID", letterNotificationDto.getLetterId());
@@ -148,6 +148,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 			    _daoImpl.PopulateIDbDataParameter(dbParams[paramCount++], "LAST_UPD_TS", letterNotificationDto.getLastUpdTs());
 			    _daoImpl.PopulateIDbDataParameter(dbParams[paramCount++], "LAST_UPD_USERID", letterNotificationDto.getLastUpdUserid());
 			    _daoImpl.PopulateIDbDataParameter(dbParams[paramCount++], "OFFICE_ID", letterNotificationDto.OfficeId);
+			    _daoImpl.PopulateIDbDataParameter(dbParams[paramCount++], "CAN", letterNotificationDto.getCAN());
 			
 			    _daoImpl.AddRange(cmd, dbParams);
 			    cmd.ExecuteNonQuery();
@@ -335,9 +336,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 dto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
                 dto.setLastUpdTs(_daoImpl.getDateTimeValue(dr, "LAST_UPD_TS"));
                 dto.setLastUpdUserid(_daoImpl.getStringValue(dr, "LAST_UPD_USERID"));
-                // Reads CAN, which the LETTER_NOTIFICATION-only queries do not select; this mapper
-                // is shared by those queries and the LETTER join query, so how a missing column is
-                // handled depends on getIntValue.
+                // Reads CAN, the notification's own column (its letter's account, written on insert);
+                // in the LETTER join query it comes first, ahead of LT.CAN.
                 dto.setCAN(_daoImpl.getIntValue(dr, "CAN"));
                 dto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
             }

@@ -79,9 +79,8 @@ namespace Enterprise.Tests.EntMvc
 
             site.menu("NOTIFICATION RECIPIENTS");
             site.post("CorrespondenceManagement/ProcessRequest/NotificationReceipents", ("form_button_Name", "Proceed"), ("LetterID", letter.ToString()));
-            // its delivery as written after the rendering: letter, type PDF (display), by the user (the account column reads
-            // LETTER_NOTIFICATION's own CAN, which no insert writes, so it shows 0)
-            Assert.Matches("\\[\"\",\"" + letter + "\",\"\\d+\",\"PDF\",\"[^\"]*\",\"[^\"]*\",\"ADMIN\"\\]",
+            // its delivery as written after the rendering: letter, the letter's account, type PDF (display), by the user
+            Assert.Matches("\\[\"\",\"" + letter + "\",\"500171\",\"PDF\",\"[^\"]*\",\"[^\"]*\",\"ADMIN\"\\]",
                 site.grid("CorrespondenceManagement/FillNotificationGrid", ("LetterID", letter.ToString()), ("AccountNo", ""), ("EDCSelect", ""), ("LetterCreatedDate", "")));
 
             File.Delete(Path.Combine(template, "LTR500171_1.rpt"));                                // no template file: nothing to render

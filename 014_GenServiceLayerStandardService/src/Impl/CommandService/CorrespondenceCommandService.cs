@@ -1207,6 +1207,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 // fields are taken from the caller's DTO as they are.
                 notificationDto.setLocationOfRecord("CORESYS");
                 notificationDto.setLastUpdTs(System.DateTime.Now);
+                notificationDto.setCAN(_LetterDao.getLetterDto(notificationDto.getLetterId()).Can);   // the letter's account, which the recipients grid shows
                 _LetterNotificationDao.insertLetterNotificationDto(notificationDto);
             }
             catch (Exception e)
