@@ -1,0 +1,52 @@
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 30, the user activity reports (AdminReport ReportsFTAFuelTaxReports, menu USER ACTIVITY, page _AdminFleetReport)
+    /// on today's MCS_USER_ACTIVITY, which signing in and opening the business day wrote: the daily summary and the details
+    /// of a user, each as a PDF; an unknown user refused.
+    /// </summary>
+    [Collection("Cashier program")]
+    public class UserActivityReportTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public UserActivityReportTests(CashierProgram program) { this.program = program; }
+
+        private static string Text(byte[] file)
+        {
+            using var pdf = new PdfReader(file);
+            return string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                .SelectMany(p => Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+        }
+
+        [Fact]
+        public void The_daily_summary_lists_todays_activity_of_the_user_who_opened_the_day()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("USER ACTIVITY");
+            cashier.Press("PROCEED", ("ReportType", "DLS"), ("Date", CashierProgram.Today), ("ServiceLocation", "ALL"), ("SupplementType", "ALL"), ("ElecDevType", "D"));
+            Assert.Contains("General/ProcessRequest/FileReportDownload", cashier.Page);
+            Assert.Contains(CashierProgram.Today + "ADMINHQ-HEADOFFICE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
+        }
+
+        [Fact]
+        public void The_details_of_a_user_list_the_business_day_opening_and_an_unknown_user_is_refused()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("USER ACTIVITY");
+            cashier.Press("PROCEED", ("ReportType", "DTL"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("UserId", "NOSUCH930"), ("ElecDevType", "D"));
+            Assert.Contains("No such user.", cashier.Messages());
+            cashier.Press("PROCEED", ("ReportType", "DTL"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("UserId", "ADMIN"), ("ElecDevType", "D"));
+            Assert.Contains("[I] The Detail User Activity Report is shown.", cashier.Messages());
+            Assert.Contains("BUSINESSDAY", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
+        }
+    }
+}
