@@ -37,7 +37,9 @@ namespace GenDataLayer.Standard.Dao.Sql
         @"AND USER_ID= @USER_ID AND SUP_NBR<>0 " +
         @"AND  ACTIVITY_CODE IN ('501','502','503','504','505','506') ";
 
-        private string SQL_GET_USER_DETAIL = "";
+        // A user's activities in a period (getDetailsOfUser, getSummaryDetailsForPaging: they append the user, application and
+        // office conditions; the upper bound is the day after the period). Written here: the text was empty.
+        private string SQL_GET_USER_DETAIL = "SELECT * FROM " + SCHEMA_TRANS + ".MCS_USER_ACTIVITY WHERE USER_TS >= @FROM_USER_TS AND USER_TS < @TO_USER_TS ";
 
         private string SQL_GET_USER_PAYMENT_CANCEL_DETAIL = @"SELECT A.USER_TS, A.ACTIVITY_CODE, A.ACCOUNT_NBR, A.FL_NBR, A.FL_EXP_CCYY, A.SUP_NBR, A.VEH_ID, A.FUEL_TYPE, A.FL_EXP_MM,
          A.IP_ADDR,  A.OFFICE_ID, A.WORKSTATION_ID , B.APPLICATION_TYPE, A.WEB_USER, B.LAST_UPD_TS,
