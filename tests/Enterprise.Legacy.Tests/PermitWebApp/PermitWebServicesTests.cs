@@ -195,7 +195,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.Equal("true", response.Element(Tempuri + "ExecuteGPRestrictionNotificationToolResult").Element(Tempuri + "SuccessFlag").Value);
             }
             Assert.Equal(1, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_RESTRICTION_NOTIFICATION WHERE ACCOUNT_NBR = 7034")));
-            Assert.Equal(1, Logged(site, "Restriction notification stored, not sent (no e-mail address) for permit SN26007034"));
+            // Its address refused outside production: logged as the mail not sent, not as no address.
+            Assert.Equal(1, Logged(site, "Restriction notification stored, not sent (the mail not sent) for permit SN26007034"));
         }
 
         [Fact]

@@ -305,8 +305,8 @@ namespace PermitServiceLayer.Service.Impl
                     dto.LastUpdTs = DateTime.Now;
                     dto.LastUpdUserid = batchDto.getLastUpdUserId();
                     notificationService.insertMcsPermitRestrictionNotificationDto(dto);
-                    bool sent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.RESTRICTION_NOTIFICATION);
-                    insertBatchProcessDetail(batchDto, "Restriction notification " + (sent ? "sent" : "stored, not sent (no e-mail address)") + " for permit " + vo.PermitNumber);
+                    string unsent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.RESTRICTION_NOTIFICATION);
+                    insertBatchProcessDetail(batchDto, "Restriction notification " + (unsent == null ? "sent" : "stored, not sent (" + unsent + ")") + " for permit " + vo.PermitNumber);
                     response.SuccessRecords++;
                 }
             });
@@ -335,9 +335,9 @@ namespace PermitServiceLayer.Service.Impl
                 foreach (RestrictionNotificationVo vo in odowDaoFactory.getPermitDao().GetRestrictionNotificationVo(processDate, processDate.AddDays(days)))
                 {
                     response.TotalRecords++;
-                    bool sent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.UpcRestrictionExp);
-                    insertBatchProcessDetail(batchDto, "Upcoming restriction notice " + (sent ? "sent" : "not sent (no e-mail address)") + " for permit " + vo.PermitNumber + " of account " + vo.AccountNbr);
-                    if (sent)
+                    string unsent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.UpcRestrictionExp);
+                    insertBatchProcessDetail(batchDto, "Upcoming restriction notice " + (unsent == null ? "sent" : "not sent (" + unsent + ")") + " for permit " + vo.PermitNumber + " of account " + vo.AccountNbr);
+                    if (unsent == null)
                     {
                         response.SuccessRecords++;
                     }
@@ -414,9 +414,9 @@ namespace PermitServiceLayer.Service.Impl
                     emailVo.PermitCd = Convert.ToString(row["PERMIT_CD"]);
                     emailVo.ExpiryDt = Convert.ToDateTime(row["PERMIT_EXP_DT"]).ToString("MMMM dd, yyyy");
                     emailVo.ApplUrl = appUrl;
-                    bool sent = sendNotice(Convert.ToInt32(row["CONTACT_UID"]), emailVo, template);
-                    insertBatchProcessDetail(batchDto, notice + (sent ? " sent" : " not sent (no e-mail address)") + " for permit " + emailVo.PermitNumber + " of account " + emailVo.AccountNbr);
-                    if (sent)
+                    string unsent = sendNotice(Convert.ToInt32(row["CONTACT_UID"]), emailVo, template);
+                    insertBatchProcessDetail(batchDto, notice + (unsent == null ? " sent" : " not sent (" + unsent + ")") + " for permit " + emailVo.PermitNumber + " of account " + emailVo.AccountNbr);
+                    if (unsent == null)
                     {
                         response.SuccessRecords++;
                     }
@@ -425,19 +425,19 @@ namespace PermitServiceLayer.Service.Impl
         }
 
         /// <summary>
-        /// Mails the letter of the template to the permit contact; false when the contact has no
-        /// e-mail address or the mail could not be sent.
+        /// Mails the letter of the template to the permit contact; null when sent, else why not: the
+        /// contact has no e-mail address, or the mail was not sent (refused or failed).
         /// </summary>
-        private bool sendNotice(int contactUid, EmailVo emailVo, string template)
+        private string sendNotice(int contactUid, EmailVo emailVo, string template)
         {
             McsPermitContactsDto contact = odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByContactUid(contactUid);
             if (contact == null || StringUtil.isBlank(contact.EmailId))
             {
-                return false;
+                return "no e-mail address";
             }
             GenDataLayer.Dao.LetterTemplateDao letterTemplateDao = GenDaoFactory.getLetterTemplateDao();
             string letterName = letterTemplateDao.getLetterTemplateFileName(letterTemplateDao.getLetterTemplateId(template));
-            return new MailSender(contact.EmailId.Trim(), string.Empty, string.Empty).SendEmailFromTemplate(letterName, emailVo, "ENT", null);
+            return new MailSender(contact.EmailId.Trim(), string.Empty, string.Empty).SendEmailFromTemplate(letterName, emailVo, "ENT", null) ? null : "the mail not sent";
         }
 
         private EmailVo restrictionEmailVo(RestrictionNotificationVo vo)
