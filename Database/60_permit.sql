@@ -1314,3 +1314,19 @@ BEGIN
     SELECT NEXT VALUE FOR coo.SINGLE_PERMIT_NBR_SEQ AS PERMIT_SEQ_NBR;
 END
 GO
+
+-- The permit carts handed to the common payment (024 McsCommonPayDaoSql, columns as it writes them, types from its DTO
+-- McsCommonPayDto): the common payment's RemoveFromCartWebService.removeCart deletes a session's rows (REF_NBR); no
+-- script created it, so every removal answered ExecStatusCode -1.
+CREATE TABLE coo.MCS_COMMON_PAY (
+    CAN                     INT            NULL,
+    CART_ID                 INT            NULL,
+    ELEC_DEL_DETAIL         VARCHAR(200)   NULL,
+    ELEC_DEL_TYPE           VARCHAR(10)    NULL,
+    INVOICE_NBR             INT            NOT NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL,
+    REF_NBR                 VARCHAR(50)    NULL,
+    STATUS                  VARCHAR(10)    NULL
+);
+GO

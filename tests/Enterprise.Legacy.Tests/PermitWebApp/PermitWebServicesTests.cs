@@ -151,6 +151,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("HL", status(7032));
         }
 
+        [Fact]
+        public void RemoveFromCartDeletesTheSessionsCartRowsOnly()
+        {
+            // Two sessions' permit carts handed to the common payment (REF_NBR the session).
+            foreach (int session in new[] { 7050, 7051 })
+                site.Sql("INSERT INTO coo.MCS_COMMON_PAY (CAN, CART_ID, INVOICE_NBR, REF_NBR, STATUS, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@s, @s, @s, @r, 'P', GETDATE(), 'TEST')",
+                    "@s", session, "@r", session.ToString());
+            var result = Call("WebServices/RemoveFromCartWebService.asmx", "removeCart",
+                new XElement(Tempuri + "request", new XElement(Tempuri + "SessionId", 7050))).Element(Tempuri + "removeCartResult");
+            Assert.Equal("Y", result.Element(Tempuri + "Success").Value);
+            Assert.Equal("0", result.Element(Tempuri + "ExecStatusCode").Value);
+            System.Func<int, int> rows = s => System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_COMMON_PAY WHERE REF_NBR = @r", "@r", s.ToString()));
+            Assert.Equal(0, rows(7050));
+            Assert.Equal(1, rows(7051));
+        }
+
         /// <summary>An issued single trip of the account in force from last week to next month (its latest supplement closed), its contact's mail address given.</summary>
         void IssuedSingleTrip(int can, string permitNbr, string mail)
         {
