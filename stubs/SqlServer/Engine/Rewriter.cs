@@ -245,8 +245,8 @@ namespace SqlServer
                     switch (f.FunctionName.Value.ToUpperInvariant())
                     {
                         case "GETDATE": case "SYSDATETIME": case "GETUTCDATE": case "DATEADD": case "EOMONTH": case "DATEFROMPARTS": return new SqlType("datetime");
-                        case "COUNT": case "LEN": case "DATALENGTH": case "CHARINDEX": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY": case "ROW_NUMBER": case "RANK": case "DENSE_RANK": case "ISNUMERIC": case "OBJECT_ID": case "ERROR_NUMBER": return new SqlType("int");
-                        case "COUNT_BIG": return new SqlType("bigint");
+                        case "COUNT": case "LEN": case "DATALENGTH": case "CHARINDEX": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY": case "ISNUMERIC": case "OBJECT_ID": case "ERROR_NUMBER": return new SqlType("int");
+                        case "COUNT_BIG": case "ROW_NUMBER": case "RANK": case "DENSE_RANK": return new SqlType("bigint"); // the ranking functions are bigint in T-SQL
                         case "SCOPE_IDENTITY": return new SqlType("numeric", 0, 38, 0);
                         case "NEWID": return new SqlType("uniqueidentifier");
                         case "ISNULL": case "COALESCE": return f.Parameters.Count > 0 ? TypeOf(f.Parameters[0]) : null;
