@@ -473,12 +473,57 @@ SELECT ROLE_ID, 2510, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE WHERE ROLE_ID IN (
 GO
 
 -- The service providers of the client select's union beside the IRP fleets' (MCS_IR_FL.SRVC_PRVDR_ID): an IFTA fleet's
--- (its CAN) and a permit account's (024 McsPermitSrvcProviderDaoSql, versioned by UID, under the permit schema).
+-- (its CAN) and a permit account's (024 McsPermitSrvcProviderDaoSql, versioned by UID, under the permit schema). The IFTA
+-- fleet's status (FL_STATUS_IND) is what 003 SQL_GET_CAN_ACCOUNT reads for the customer details' IFTA tab.
 CREATE TABLE dbo.MCS_IF_FL (
     CAN              int           NOT NULL,
     FL_NBR           smallint      NOT NULL,
     FL_EXP_CCYY      smallint      NOT NULL,
+    FL_STATUS_IND    varchar(1)    NULL,
     SRVC_PRVDR_ID    int           NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+-- The IFTA application's tax returns and audits (its own schema, kept by it; none here is written by this back office): what
+-- the customer details' IFTA tab and the customer 360 read of an account (010 DashboardDaoSql GET_TOTAL_OUTSTANDING_DUE_FOR_IFTA,
+-- GET_IFTA_OUTSTANDING_BALANCE_INFO(_AUDIT), GET_IFTA_DELINQUENT_INFO; 004 CustomerController's widget grids), their columns.
+CREATE TABLE dbo.MCS_IF_TAX_RETURN (
+    CAN              int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    RETURN_YEAR      smallint      NOT NULL,
+    RETURN_QTR       smallint      NOT NULL,
+    FUEL_TYPE        varchar(2)    NOT NULL,
+    AMENDMENT_NBR    smallint      NULL,
+    RETURN_TYPE_IND  varchar(4)    NULL,
+    RETURN_STATUS    varchar(4)    NULL,
+    INVOICE_NBR      int           NULL,
+    LAST_CALC_DT     datetime      NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_IF_TAX_RETURN_STATUS (
+    CAN              int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    RETURN_YEAR      smallint      NOT NULL,
+    RETURN_QTR       smallint      NOT NULL,
+    FUEL_TYPE        varchar(2)    NOT NULL,
+    QTR_STATUS       varchar(4)    NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_IF_TAX_RETURN_AUDIT (
+    CAN              int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FROM_RETURN_YEAR smallint      NULL,
+    FROM_RETURN_QTR  smallint      NULL,
+    TO_RETURN_YEAR   smallint      NULL,
+    TO_RETURN_QTR    smallint      NULL,
+    FUEL_TYPE        varchar(2)    NULL,
+    AUDIT_STATUS     varchar(4)    NULL,
+    INVOICE_NBR      int           NULL,
     LAST_UPD_TS      datetime      NULL,
     LAST_UPD_USERID  varchar(50)   NULL
 );
