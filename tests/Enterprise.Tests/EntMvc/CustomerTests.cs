@@ -15,7 +15,9 @@ namespace Enterprise.Tests.EntMvc
         public void Dispose() => site.Dispose();
 
         /// <summary>New Client: the search by TIN and name (exempt), the details with both addresses, the confirmation.</summary>
-        private void enter(string name, string tin, string email)
+        private void enter(string name, string tin, string email) => enter(site, name, tin, email);
+
+        internal static void enter(EntSite site, string name, string tin, string email)
         {
             site.menu("New Client");
             site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", tin), ("LegalName", name), ("ChkExempCode", "true"));

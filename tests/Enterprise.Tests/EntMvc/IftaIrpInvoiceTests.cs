@@ -27,5 +27,19 @@ namespace Enterprise.Tests.EntMvc
             site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", ("form_button_Name", "BTN"), ("AccountNo", "530969"));
             Assert.Contains("No customer is found for this Account No or TIN.", site.Text);
         }
+
+        /// <summary>With IFTA on (IFTAPath), the details a new customer opens on also read the IFTA accounts and returns (none yet).</summary>
+        [Fact]
+        public void A_new_customer_s_details_open_with_IFTA_on()
+        {
+            using var site = new EntSite(irp: true, ifta: true);
+            site.signIn("ADMIN", "Admin#2000");
+
+            CustomerTests.enter(site, "OSPREY IFTA LINES", "912345680", "osprey@example.com");
+
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("OSPREY IFTA LINES", site.Page);
+            Assert.Contains("100 MAIN ST", site.Page);
+        }
     }
 }
