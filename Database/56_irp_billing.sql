@@ -500,7 +500,7 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (3405, 'WIP',                      'WIP;displayPage=WIP',                                        'N', '2000-01-01', 'SYSTEM'),
 (3406, 'UPDATE EFFECTIVE DATE',    'UpdateSuppEffctDate;displayPage=UpdateSuppEffctDate',        'N', '2000-01-01', 'SYSTEM'),
 (3407, 'CANCEL PAYMENT',           'Supplement;displayPage=CancelPaymentSearch',                 'N', '2000-01-01', 'SYSTEM'),
-(3408, 'REINSTATEMENT',            'Supplement;displayPage=CancelFleetReinstatement',            'N', '2000-01-01', 'SYSTEM'),
+(3408, 'REINSTATEMENT',            'Supplement;displayPage=SupplementSearch',                    'N', '2000-01-01', 'SYSTEM'),
 (3411, 'HAND CALCULATION',         'HandCalc;displayPage=HandCalCInput',                         'N', '2000-01-01', 'SYSTEM'),
 (3412, 'FEES SCHEDULE',            'FeesSchedule;displayPage=FEES_SCHEDULE_INQUIRY',             'N', '2000-01-01', 'SYSTEM'),
 (3413, 'JURISDICTION FEE INQUIRY', 'JurisdictionFeeInquiry;displayPage=JURISDICTION_FEE_INQUIRY', 'N', '2000-01-01', 'SYSTEM');
@@ -525,6 +525,17 @@ SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 34
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3400 AND 3419;
+GO
+-- REINSTATEMENT (REI) opens its supplement from the supplement search as RENEWAL does; the search of completed
+-- reinstatements whose details page backs one out is CANCEL_REINSTATEMENT (the IrpFunction 016's back-out checks).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(900, 'CANCEL_REINSTATEMENT', 'Supplement;displayPage=CancelFleetReinstatement', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(900, 'CANCEL REINSTATEMENT', 4, 3400, 9, 900, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 900, '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 900, '2000-01-01', 'SYSTEM');
 GO
 
 -- 008's fee engine (MCSFeeDriverDAOSql): the procedures of a supplement's fee calculation, written from their callers
