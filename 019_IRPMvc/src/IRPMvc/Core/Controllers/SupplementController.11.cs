@@ -213,8 +213,8 @@ namespace IRPMvc.Core.Controllers
                         // other cases go to mileage.
                         if (webContext.IsIntrastateFleet && StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
                             actionResult = RedirectToAction(nameof(BillingController.ProcessRequest), BillingController.ControllerName, new { pageToLoad = DisplayPage.FORWARD_PAYMENT });
-                        else
-                            actionResult = RedirectToAction(nameof(MileageController.ProcessRequest), MileageController.ControllerName, new { pageToLoad = DisplayPage.FORWARD_MILEAGE });
+                        else   // the distance page by the name its controller switches on (as displayPage: pageToLoad FORWARD_MILEAGE reached no case)
+                            actionResult = RedirectToAction(nameof(MileageController.ProcessRequest), MileageController.ControllerName, new { displayPage = DisplayPage.MileageDetail });
                         break;
                     }
             }
