@@ -211,10 +211,12 @@ namespace IRPMvc.Core.Controllers
                 {
 
                     case Buttons.id_CancelReinstatementDetailsBackButtonAction:
+                    case Buttons.cmdBack:   // the details page's buttons by the names its view gives them
                         _ActionResult = CancelReinstatementDetails_Back(mdlCancelReinstatementDetails);
                         break;
 
                     case Buttons.id_CancelReinstatementDetailsCancelButtonAction:
+                    case Buttons.cmdCancel:
                         _ActionResult = CancelReinstatementDetails_Cancel(mdlCancelReinstatementDetails);
                         break;
 
