@@ -57,9 +57,9 @@ namespace AspNetCoreGeneratedDocument
 #line 28 "D:\IRP-master\IRpNewClone\IRPMvc.Core\Views\Supplement\CancelReinstatementDetails.cshtml"
  // The using block disposes the form at the closing brace near the end, which writes the closing
  // form tag. The hidden fields, the validation summary and both buttons must stay inside this
- // block to sit within the form. The Page route value goes into the action URL, so the post
- // carries which page it came from.
- using (Html.BeginForm("ProcessRequest", SupplementController.ControllerName, new { Page = ControllerConstants.DisplayPage.CancelReinstatementDetails }, FormMethod.Post, new { id = "btn" + Buttons.cmdInquire }))
+ // block to sit within the form. The displayPage route value goes into the action URL, so the post
+ // reaches the details page's handler (as Page it was a query value the action never reads).
+ using (Html.BeginForm("ProcessRequest", SupplementController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.CancelReinstatementDetails }, FormMethod.Post, new { id = "btn" + Buttons.cmdInquire }))
 {
     // The shared hidden fields are rendered inside the form so they are posted along with it.
     await Html.RenderPartialAsync("~/Views/Shared/PartialView/_ComHiddenFieldProps.cshtml");
