@@ -98,3 +98,11 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('WRKFLREP', 'PIS', 'PERMIT ISSUANCE SUMMARY',                   '2000-01-01', 'SYSTEM'),
 ('WRKFLREP', 'PWD', 'PERMIT APPLICATION WORKFLOW QUEUE DETAILS', '2000-01-01', 'SYSTEM');
 GO
+
+-- The application-status API (021 ApplicationStatusController: ValidateUserCredentials asks whether one of the caller's
+-- roles is granted the function whose URL is "application-status"), granted to the administrator role (a guess).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6530, 'ApplicationStatusApi', 'application-status', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6530, '2000-01-01', 'SYSTEM');
+GO

@@ -24,7 +24,7 @@ namespace PermitWebApp
             var jsonFormatter = new JsonMediaTypeFormatter();
             // Explicit JsonProperty names on the models still win over camel-casing, so "PSUID"
             // and "TimeStamp" keep their casing.
-            jsonFormatter.SerializerSettings.ContractResolver = new CamelCasePropertyNamesContractResolver();
+            jsonFormatter.SerializerSettings.ContractResolver = new DefaultContractResolver { NamingStrategy = new CamelCaseNamingStrategy() };
             // Omit null API properties instead of sending null values.
             jsonFormatter.SerializerSettings.NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore;
             // Being the only formatter, every response is JSON whatever the Accept header asks
