@@ -106,3 +106,11 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6530, '2000-01-01', 'SYSTEM');
 GO
+
+-- The document search (the menu's function "UpdateDocumentOO", its help key: 021 Documents/DocumentSearch.aspx: the permits
+-- with documents outstanding), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6531, 'UpdateDocumentOO', '~/Documents/DocumentSearch.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6531, '2000-01-01', 'SYSTEM');
+GO
