@@ -154,8 +154,8 @@ namespace IRPMvc.Core.Controllers
                     }
                 // AVE, AXV, CVF and CVN all open the same vehicle add page.
                 case "AVE":
-                    {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.FORWARD_VEHICLE_ADD });
+                    {   // the vehicle page by the name its controller switches on (as displayPage: pageToLoad FORWARD_VEHICLE_ADD reached no case)
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.VEHICLE_DETAILS });
                         break;
                     }
                 case "AJU":
