@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 33: the supplements on a paid fleet's vehicles (DELETE VEHICLE, REPLACE TAG) and its renewal (RENEWAL). The fleet is paid as PaymentTests
+    /// Issue 33: the supplements on a paid fleet's vehicles (ADD VEHICLE, DELETE VEHICLE, REPLACE TAG) and its renewal (RENEWAL). The fleet is paid as PaymentTests
     /// pays it (a tractor billed, its invoice paid in cash at 004's cart), for a customer of its own.
     /// </summary>
     [Collection("IRP site")]
@@ -178,6 +178,24 @@ namespace Enterprise.Tests.IRPMvc
             const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500022 AND VS.SUP_NBR = 1";
             Assert.Equal("ACT", program.Scalar("SELECT R.REG_STATUS_CD" + registration));
             Assert.Equal(DateTime.Today, program.Scalar("SELECT R.REG_ISSUE_DT" + registration));
+        }
+
+        [Fact]
+        public void A_tractor_is_added_to_a_paid_fleet_on_its_add_vehicle_supplement_billed_and_paid()
+        {
+            IrpSite.User user = onPaidFleet(500250, "1XKAD49X0CJ302250", "ADD VEHICLE");
+            Assert.Equal("AVE", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);   // the vehicle page, as the fleet's first supplement adds its tractor
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ302251", "102"));
+            Assert.Empty(user.Messages());
+            user.Press("PROCEED");
+            Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500250 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ302251'"));
+
+            int invoice = billedAndPaidInCash(user, 500250, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new tractor's full year: OH and IN by distance (648.00) and the administration fee (11.00)
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));
         }
 
         [Fact]

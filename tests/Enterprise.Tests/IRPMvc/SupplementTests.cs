@@ -29,7 +29,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             // The pick of a fleet, which opens the supplement, reads the fleet's vehicles (MCS_IR_FL_VEH), a table of the
             // vehicle step that no script creates yet: tried with it made by hand, the pick opens supplement AVE (open)
-            // and hands on to Vehicle?pageToLoad=FORWARD_VEHICLE_ADD.
+            // and hands on to the vehicle page (VEHICLE_DETAILS; PaidFleetVehicleTests adds a tractor there).
             IrpProgram.User user = program.SignIn();
             user.Menu("ADD VEHICLE");
             Assert.EndsWith("/IRP/Supplement/ProcessRequest/SupplementSearch", user.Address);
