@@ -10,10 +10,13 @@
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. The data licensing update (VRSX01-DATA-LICENSING-UPDATE, E18) a fleet's save
 // sends is taken as sent. Any other transaction is answered with an error status naming it.
+// It also answers, at /PCLookup, the postal-code look-up (EndpointAddresses:PCLookupProxyURL) that 012's VELLENOInterfaceImpl
+// calls for the address suggestion dialog and the address check, from the agency's postal codes (see PcLookup below).
 // Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Security;
 using System.Text;
@@ -43,6 +46,12 @@ namespace VELLENO
                 try
                 {
                     string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    if (context.Request.Url.AbsolutePath.StartsWith("/PCLookup", StringComparison.OrdinalIgnoreCase))
+                    {
+                        Write(context, PcLookup(XDocument.Parse(body)));
+                        context.Response.Close();
+                        continue;
+                    }
                     XElement call = XDocument.Parse(body).Root.Element(XName.Get("Body", "http://schemas.xmlsoap.org/soap/envelope/")).Element(XName.Get("callMFConnectMgr", "http://connector.webservice/"));
                     string message = (string)call.Element("arg0");
                     string transaction = (string)call.Element("arg1");
@@ -62,6 +71,96 @@ namespace VELLENO
                 }
                 context.Response.Close();
             }
+        }
+
+        static void Write(HttpListenerContext context, string envelope)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(envelope);
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+        }
+
+        const string Soap = "http://schemas.xmlsoap.org/soap/envelope/", Enc = "http://schemas.xmlsoap.org/soap/encoding/";
+        static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance", Models = "http://models.web_services", Urn = "urn:PCLookup";
+
+        /// <summary>
+        /// The postal-code look-up (PCLookupProxy.PCLookup, rpc/encoded, urn:PCLookup) at /PCLookup: getMailAddressChoices(in0)
+        /// answers one choice per city the postal code stands under (CD_POSTAL_CITY, CD_CITY), an unknown code status ERROR,
+        /// 40007 and no choices; validateMailAddresses(in0[]) answers each "line1[, line2], city, jur, zip" OK when the code
+        /// stands under that city and jurisdiction, 40007 when the code is unknown, 40008 when it stands under another city.
+        /// </summary>
+        static string PcLookup(XDocument request)
+        {
+            XElement body = request.Root.Element(XName.Get("Body", Soap));
+            var ids = new System.Collections.Generic.Dictionary<string, XElement>();
+            foreach (XElement e in body.Descendants()) if (e.Attribute("id") != null) ids[(string)e.Attribute("id")] = e;
+            Func<XElement, XElement> deref = e => e?.Attribute("href") != null ? ids[((string)e.Attribute("href")).TrimStart('#')] : e;
+            XElement call = body.Elements().First(e => e.Attribute("id") == null);
+            XElement in0 = deref(call.Elements().First());
+            XElement answer;
+            if (call.Name.LocalName == "getMailAddressChoices")
+            {
+                answer = new XElement(Urn + "getMailAddressChoicesResponse", Choices(((string)in0 ?? "").Replace(" ", "").ToUpperInvariant()));
+            }
+            else if (call.Name.LocalName == "validateMailAddresses")
+            {
+                var addresses = (in0.HasElements ? in0.Elements() : call.Elements()).Select(e => (string)deref(e)).ToArray();
+                answer = new XElement(Urn + "validateMailAddressesResponse", new XElement("validateMailAddressesReturn",
+                    new XAttribute(Xsi + "type", "soapenc:Array"), new XAttribute(XName.Get("arrayType", Enc), "ns2:PcGenericResponse[" + addresses.Length + "]"),
+                    addresses.Select(a => Validate(a))));
+            }
+            else
+            {
+                throw new InvalidOperationException("The PCLookup stand-in does not answer " + call.Name.LocalName);
+            }
+            return "<s:Envelope xmlns:s=\"" + Soap + "\" xmlns:soapenc=\"" + Enc + "\" xmlns:xsi=\"" + Xsi.NamespaceName + "\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:ns2=\"" + Models.NamespaceName
+                + "\"><s:Body s:encodingStyle=\"" + Enc + "\">" + answer.ToString(SaveOptions.DisableFormatting) + "</s:Body></s:Envelope>";
+        }
+
+        /// <summary>The cities (and their jurisdictions) a postal code stands under.</summary>
+        static System.Collections.Generic.List<(string City, string Jur, string Zip)> Cities(string zip)
+        {
+            var cities = new System.Collections.Generic.List<(string, string, string)>();
+            using var db = new SqlConnection(connection);
+            db.Open();
+            var cmd = new SqlCommand("SELECT C.CITY, P.JUR, P.POSTAL_CD FROM dbo.CD_POSTAL_CITY P, dbo.CD_CITY C WHERE C.CITY_CD_UID = P.CITY_CD_UID "
+                + "AND C.JUR = P.JUR AND UPPER(REPLACE(P.POSTAL_CD, ' ', '')) = @ZIP ORDER BY C.CITY", db);
+            cmd.Parameters.AddWithValue("@ZIP", zip);
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) cities.Add(((string)r["CITY"], (r["JUR"] as string)?.Trim(), (string)r["POSTAL_CD"]));
+            return cities;
+        }
+
+        static XElement[] Fields(string status, string code, string text) => new[] {
+            new XElement("status", new XAttribute(Xsi + "type", "xsd:string"), status), new XElement("errCode", new XAttribute(Xsi + "type", "xsd:string"), code),
+            new XElement("errMsg", new XAttribute(Xsi + "type", "xsd:string"), text) };
+
+        static XElement Choices(string zip)
+        {
+            var cities = Cities(zip);
+            var reply = new XElement("getMailAddressChoicesReturn", new XAttribute(Xsi + "type", "ns2:PcFindAddressResponse"),
+                cities.Count > 0 ? Fields("OK", "0", null) : Fields("ERROR", "40007", "Unknown Postal Code"));
+            if (cities.Count > 0)
+            {
+                reply.Add(new XElement("mailAddressChoice", new XAttribute(Xsi + "type", "soapenc:Array"), new XAttribute(XName.Get("arrayType", Enc), "ns2:MailAddressChoice[" + cities.Count + "]"),
+                    cities.Select(c => new XElement("item", new XAttribute(Xsi + "type", "ns2:MailAddressChoice"),
+                        new XElement("municipality", c.City), new XElement("province", c.Jur), new XElement("postalCode", c.Zip),
+                        new XElement("type", "M"), new XElement("description", c.City + ", " + c.Jur + " " + c.Zip)))));
+            }
+            return reply;
+        }
+
+        static XElement Validate(string address)
+        {
+            string[] parts = (address ?? "").Split(',').Select(p => p.Trim()).ToArray();
+            string zip = parts[parts.Length - 1].Replace(" ", "").ToUpperInvariant();
+            string jur = parts.Length > 1 ? parts[parts.Length - 2] : "", city = parts.Length > 2 ? parts[parts.Length - 3] : "";
+            var cities = Cities(zip);
+            XElement[] fields = cities.Count == 0 ? Fields("ERROR", "40007", "Unknown Postal Code")
+                : cities.Any(c => string.Equals(c.City, city, StringComparison.OrdinalIgnoreCase) && string.Equals(c.Jur, jur, StringComparison.OrdinalIgnoreCase))
+                    ? Fields("OK", "0", null) : Fields("ERROR", "40008", "Invalid Address");
+            return new XElement("item", new XAttribute(Xsi + "type", "ns2:PcGenericResponse"), fields);
         }
 
         /// <summary>The reply of one transaction: the same root element, the registrant and the message status.</summary>
