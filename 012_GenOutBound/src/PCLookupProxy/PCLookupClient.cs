@@ -54,14 +54,14 @@ namespace PCLookupProxy {
         }
     }
 
-    [System.ServiceModel.MessageContractAttribute(WrapperName="getChoicesFromPartialAddress", WrapperNamespace="urn:PCLookup", IsWrapped=true)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="getChoicesFromPartialAddress1", WrapperNamespace="urn:PCLookup", IsWrapped=true)]
     public partial class getChoicesFromPartialAddressRequest1 {
 
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
         public string mailAddr;
     }
 
-    [System.ServiceModel.MessageContractAttribute(WrapperName="getChoicesFromPartialAddressResponse", WrapperNamespace="urn:PCLookup", IsWrapped=true)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="getChoicesFromPartialAddress1Response", WrapperNamespace="urn:PCLookup", IsWrapped=true)]
     public partial class getChoicesFromPartialAddressResponse1 {
 
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
