@@ -105,7 +105,7 @@ namespace VELLENO
             }
             else if (call.Name.LocalName == "validateMailAddresses")
             {
-                var addresses = (in0.HasElements ? in0.Elements() : call.Elements()).Select(e => (string)deref(e)).ToArray();
+                var addresses = in0.Elements().Select(e => (string)deref(e)).ToArray();
                 answer = new XElement(Urn + "validateMailAddressesResponse", new XElement("validateMailAddressesReturn",
                     new XAttribute(Xsi + "type", "soapenc:Array"), new XAttribute(XName.Get("arrayType", Enc), "ns2:PcGenericResponse[" + addresses.Length + "]"),
                     addresses.Select(a => Validate(a))));
