@@ -48,7 +48,7 @@ namespace Enterprise.Tests.IRPMvc
             processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/VELLENO/bin/Debug/net10.0"), "VELLENO.dll --port " + VellenoPort + " --connection \"" + ConnectionString + "\""));
             processes.Add(CashierProgram.Start(Path.Combine(repository, "stubs/Dms/bin/Debug/net10.0"), "Dms.dll --port " + DmsPort + " --store \"" + Path.Combine(root, "dms") + "\" --app-url http://localhost:" + WebPort + "/Enterprise/"));
             string dms = " --EndpointAddresses:DocumentScanQueueUpdate=" + DmsUrl + "DocumentScanQueueUpdate --EndpointAddresses:DMSScanQueue=" + DmsUrl + "DMSScanQueue --EndpointAddresses:DMSFileDonwloadService=" + DmsUrl + "DMSFileDonwloadService";
-            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + dms + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/"
+            processes.Add(CashierProgram.Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + dms + " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/" + PcLookup
                 + " \"" + CashierProgram.EnvConfig(irp, Config(irp, "http://localhost:5000/", "http://localhost:" + WebPort + "/", irpSettings)) + "\""));
             string permit = "";
             if (permitService)
@@ -65,7 +65,7 @@ namespace Enterprise.Tests.IRPMvc
                 permit = " --EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitPort + "/WebServices/PostPaymentActivity.svc/ws --EndpointAddresses:PermitService=http://localhost:" + permitPort + "/WCF/OOService.svc/ws";
                 CashierProgram.Wait(permitPort);
             }
-            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + permit + (permitService ? " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/" : "")
+            processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + permit + PcLookup + (permitService ? " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/" : "")
                 + (gatewayPort != 0 ? " --EndpointAddresses:MIWebPayment=http://localhost:" + gatewayPort + "/" : "")
                 + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
             CashierProgram.Wait(VellenoPort);
@@ -73,6 +73,9 @@ namespace Enterprise.Tests.IRPMvc
             CashierProgram.Wait(IrpPort);
             CashierProgram.Wait(WebPort);
         }
+
+        /// <summary>The postal-code look-up the address suggestion dialog and the address check call: the VELLENO stand-in's.</summary>
+        private string PcLookup => " --EndpointAddresses:PCLookupProxyURL=http://localhost:" + VellenoPort + "/PCLookup";
 
         /// <summary>The document management system's stand-in (stubs/Dms) started here: its services and pages.</summary>
         public string DmsUrl => "http://localhost:" + DmsPort + "/";
