@@ -31,7 +31,9 @@ namespace Enterprise.Tests.IRPMvc
         public void CustomerDialogListsTheCityOfThePostalCode()
         {
             postalCode(500241, "BARRIE", "L4M 1A1");
-            IrpSite.User user = program.SignIn();
+            var user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
             user.Post("/Enterprise/AddressSuggestion/ProcessRequest/AddressSuggestion", ("zip", "L4M 1A1"));
             Assert.Contains("BARRIE ON L4M 1A1 CA", user.Text);
         }
