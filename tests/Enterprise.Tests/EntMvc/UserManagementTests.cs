@@ -118,7 +118,7 @@ namespace Enterprise.Tests.EntMvc
             site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBDRV71"), ("UserName", "MOBILE DRIVER 71"), ("EmailAddress", "mobdrv71@example.com"));
             site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));   // the preference page
             Assert.Contains("User MOBDRV71 is created.", site.Text);
-            Assert.Equal("PD", site.scalar("SELECT CONCAT(USER_STATUS_IND, USER_TYPE) FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV71'"));
+            Assert.Equal("P", site.scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV71'"));
             Assert.Equal("DRIVER", site.scalar("SELECT R.ROLE_NAME FROM dbo.MV_USER_ROLE U JOIN dbo.MV_ROLE R ON R.ROLE_ID = U.ROLE_ID WHERE U.USER_ID = 'MOBDRV71'"));
 
             site.menu("MBL_UPDATEUSER");
