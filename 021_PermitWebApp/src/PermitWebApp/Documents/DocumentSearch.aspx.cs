@@ -274,7 +274,7 @@ namespace PermitWebApp.Documents
             sc.PermitNo = hdfPermitNbr.Value.Trim();
             // Redirect ends this request once all keys are in the session; a conversion failure
             // above stops it before any redirect.
-            Response.Redirect("~/Document/DocumentDetails.aspx");
+            Response.Redirect("~/Documents/DocumentDetails.aspx");
         }
         protected void gvDocumentUpdate_Sorting(object sender, GridViewSortEventArgs e)
         {
