@@ -830,11 +830,10 @@ CREATE TABLE coo.MCS_DOCUMENT_REL_CPARS (
     OFFICE_ID               VARCHAR(10)    NULL
 );
 GO
--- The statuses an application's document is kept in (021's document grid lists DOCSTAT; its rows start O, the document
--- search lists O, a scanned document is saved C).
+-- The status an application's document is kept outstanding in (021's document grid lists DOCSTAT with its row's status
+-- selected; its rows start O, the document search lists O).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('DOCSTAT', 'O', 'OUTSTANDING', 'EN ATTENTE', '2000-01-01', 'SYSTEM'),
-('DOCSTAT', 'C', 'COLLECTED',   'RECUEILLI',  '2000-01-01', 'SYSTEM');
+('DOCSTAT', 'O', 'OUTSTANDING', 'EN ATTENTE', '2000-01-01', 'SYSTEM');
 GO
 
 -- The documents a permit type's definition asks for (McsPermitDefDocDaoSql); MANDATORY_F holds the per-transaction
