@@ -1282,6 +1282,39 @@ CREATE TABLE coo.MCS_PERMIT_WEB_PROCESS (
 );
 GO
 
+-- The web submission's UID1 (PermitWebProcessDaoSql.getUid reads the column seq; the record's insert).
+CREATE SEQUENCE coo.MCS_PERMIT_WEB_PROC_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.MCS_PERMIT_WEB_PROC_UID_SEQUENCES
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_WEB_PROC_UID_SEQ AS seq;
+END
+GO
+
+-- A service location's notice of web submissions waiting (McsWebNotificationDaoSql: 021's web processing submit sets NOTIFY_F Y
+-- for the location a submission is made pending at, the pending list sets it N for the clerk's office).
+CREATE TABLE dbo.MCS_WEB_NOTIFICATION (
+    OFFICE_ID               VARCHAR(10)    NOT NULL,
+    NOTIFY_F                VARCHAR(1)     NULL,
+    CREATE_TS               DATETIME       NULL,
+    CREATE_USERID           VARCHAR(30)    NULL,
+    LAST_UPD_TS             DATETIME       NULL,
+    LAST_UPD_USERID         VARCHAR(30)    NULL
+);
+GO
+
+-- The web processing pending list (the menu's function "Web Pending", ODOWFunctions; "PENDING_OO", the web processing submit
+-- page's Back and Quit): 021 WebProcess/WebProcessingPending.aspx, granted to the administrator role. The submit page is reached
+-- from the list's account (and from an internet user's billing); "Web Submit" is IRP's WEB SUBMIT (3832).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6540, 'Web Pending', '~/WebProcess/WebProcessingPending.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(6541, 'PENDING_OO',  '~/WebProcess/WebProcessingPending.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1, 6540, '2000-01-01', 'SYSTEM'), (1, 6541, '2000-01-01', 'SYSTEM');
+GO
+
 -- The fees billed on a supplement (ODSupplementFeeDaoSql: the bill of an approved application writes them).
 CREATE TABLE coo.MCS_PERMIT_ODOW_SUP_FEE (
     ACCOUNT_NBR             INT            NOT NULL,
