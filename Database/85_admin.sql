@@ -129,6 +129,14 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('WEB_PROC_APR', 1, 'E', 'A', 'Web processing approved', 'WEB_PROC_APR_1.xslt', 'IRP')
 GO
 
+-- The mails to a mobile user (004 UserManagementController.SendInvitationMail, the invitation; 005 MRegistrationCommandService,
+-- the registration form's verification code): version 1 of each, its file under EmailTemplate's folder of that id (shipped in
+-- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the registration form stopped after storing the code.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES
+('MobileInvitation', 1, 'E', 'A', 'Mobile user invitation', 'MobileInvitation.xslt', 'ENT'),
+('MobileSendVerificationCode', 1, 'E', 'A', 'Mobile registration verification code', 'MobileSendVerificationCode.xslt', 'ENT')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,

@@ -134,6 +134,31 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_pending_mobile_user_signed_out_gets_a_verification_code_on_the_registration_form_and_goes_on_with_it()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("MBL_CREATEUSER");
+            site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBREG66"), ("UserName", "MOBILE REGISTRANT 66"), ("EmailAddress", "mobreg66@example.com"));
+            site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));
+            string template = Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "MobileSendVerificationCode/MobileSendVerificationCode.xslt";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
+            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/MobileSendVerificationCode/MobileSendVerificationCode.xslt"), template, true);
+
+            site.get("/Enterprise/");
+            site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"));
+            Assert.Contains("A verification code is sent to the e-mail address.", site.Text);   // (outside production the mail itself is refused)
+            Assert.Contains("value=\"VERC\"", site.Page);                           // on to the code's page
+            string code = (string)site.scalar("SELECT AUTH_CD FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG66'");
+
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", "1"));
+            Assert.Contains("value=\"VERC\"", site.Page);                           // a wrong code keeps the code's page
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", code));
+            Assert.Contains("value=\"PASSCPASS\"", site.Page);                      // the password page
+        }
+
+        [Fact]
         public void A_forgotten_password_is_reset_with_the_secret_answer_given_at_the_first_sign_in()
         {
             site.signIn("ADMIN", "Admin#2000");

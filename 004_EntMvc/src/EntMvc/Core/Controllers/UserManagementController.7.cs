@@ -477,7 +477,7 @@ namespace EntMvc.Core.Controllers
                 string subject = Constants.NotificationType.MobileInvitation;
 
                 string filepath = letterTemplateDto1.FileName;
-                string tempPath = Constants.UtilSettings.EmailTemplate + Constants.NotificationType.MobileInvitation + "\\" + filepath;
+                string tempPath = Constants.UtilSettings.EmailTemplate + Constants.NotificationType.MobileInvitation + "/" + filepath;
                 MailSender mailSender = new MailSender("", mvUserDto.UserEmail, "", subject, tempPath, true, (IEmailVo)emailVoForRqstPw, "");
                 bool blnIsTrue = mailSender.send();
                 if (!blnIsTrue)

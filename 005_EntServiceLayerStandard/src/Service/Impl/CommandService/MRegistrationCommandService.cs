@@ -91,7 +91,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                         emailVo.Status = authCode;
                                         string type = NotificationType.MobileSendVerificationCode;
                                         string letterTemplateFileName = letterTemplateDto.FileName;
-                                        string path = Constants.UtilSettings.EmailTemplate + NotificationType.MobileSendVerificationCode + "\\" + letterTemplateFileName;
+                                        string path = Constants.UtilSettings.EmailTemplate + NotificationType.MobileSendVerificationCode + "/" + letterTemplateFileName;
                                         MailSender mailSender = new MailSender(string.Empty, mvUserDto.UserEmail, "", type, path, true, emailVo, "");
                                         bool emailStatus = mailSender.send();
                                         if (!emailStatus)
