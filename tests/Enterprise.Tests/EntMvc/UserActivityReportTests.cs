@@ -37,6 +37,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_details_by_customer_list_the_accounts_fee_and_an_unknown_account_is_refused()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            program.InvoiceFee(cashier);                                          // logged under account 500001
+            cashier.Menu("USER ACTIVITY");
+            cashier.Press("PROCEED", ("ReportType", "DBC"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("AccountNO", "560009"), ("ElecDevType", "D"));
+            Assert.Contains("No customer has this account number.", cashier.Messages());
+            cashier.Press("PROCEED", ("ReportType", "DBC"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("AccountNO", CashierProgram.Account.ToString()), ("ElecDevType", "D"));
+            Assert.Contains("[I] The Detail By Customer Report is shown.", cashier.Messages());
+            Assert.Contains("MISCELLANEOUSFEE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
+        }
+
+        [Fact]
         public void The_details_of_a_user_list_the_business_day_opening_and_an_unknown_user_is_refused()
         {
             program.OpenDayAndDrawer();

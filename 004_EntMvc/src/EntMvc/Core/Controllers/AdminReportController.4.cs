@@ -689,8 +689,8 @@ public partial class AdminReportController : BaseController
                 {
                     string ServiceLocation = "";
                     // Service location "O" and null are both sent to the generator as an empty
-                    // location.
-                    if (model.ServiceLocation == null || model.ServiceLocation == "O")
+                    // location, and so is the office list's all-office entry "ALL".
+                    if (model.ServiceLocation == null || model.ServiceLocation == "O" || model.ServiceLocation == "ALL")
                     {
                         ServiceLocation = "";
                     }
@@ -856,14 +856,14 @@ public partial class AdminReportController : BaseController
                 {
                     int month = StringUtil.ConvertToInt(model.Month);
                     int Year = StringUtil.ConvertToInt(model.Year);
-                    // The from date is built as text in the form day/month/year with day 1. For
-                    // month 3 this gives "1/3 /" followed by the year, so parsing depends on how
-                    // ConvertToDateTime reads that order.
-                    DateTime fromDate = StringUtil.ConvertToDateTime(1 + "/" + month + " /" + Year);
+                    // The from date is day 1 of the month (built as day-first text it was read month first here: December
+                    // gave January 12).
+                    DateTime fromDate = new DateTime(Year, month, 1);
                     DateTime toDate;
 
                     string electronicDeliveryType = model.ElecDevType;
-                    string serviceLocation = model.ServiceLocation;
+                    // The office list's all-office entry is "ALL"; the generator takes all offices as "O" (this page's default).
+                    string serviceLocation = model.ServiceLocation == "ALL" ? "O" : model.ServiceLocation;
                     //get todays date if it is current month
                     if (DateTime.Now.Month == month && DateTime.Now.Year == Year)
                     {
@@ -876,7 +876,7 @@ public partial class AdminReportController : BaseController
                         // a leap year, 29 gives the first of March, which covers the whole last
                         // day.
                         int totalDaysInMonth = DateTime.DaysInMonth(Year, month);
-                        toDate = StringUtil.ConvertToDateTime(totalDaysInMonth + "/" + month + " /" + Year).AddDays(1);
+                        toDate = new DateTime(Year, month, totalDaysInMonth).AddDays(1);
                     }
 
                     bool messageDisplay = false;
