@@ -134,6 +134,17 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_user_report_still_offers_every_user_type_after_the_mobile_user_page()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("MBL_CREATEUSER");                                            // offers the mobile types only
+            site.menu("CREATE_USER");                                               // offers all but the mobile type
+            site.menu("USER_REPORT");
+            Assert.Equal(HttpStatusCode.OK, site.Status);
+            Assert.Matches("(?s)name=\"UserType\"[^>]*>(?:(?!</select>).)*value=\"I\"", site.Page);   // the internal users still offered
+        }
+
+        [Fact]
         public void A_pending_mobile_user_signed_out_gets_a_verification_code_on_the_registration_form_and_goes_on_with_it()
         {
             site.signIn("ADMIN", "Admin#2000");

@@ -345,7 +345,9 @@ namespace EntMvc.Core.Controllers
                 {
                     model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(statuses, false, "P").ToSelectListItems();
                 }
-                Dictionary<string, string> usertypes = Constants.UserType;
+                // A copy: removing from the shared Constants.UserType itself took the types off every later page of the process
+                // (the user report's list then threw, the create page offered E where D was meant).
+                Dictionary<string, string> usertypes = new Dictionary<string, string>(Constants.UserType);
                 usertypes.Remove("I");
                 usertypes.Remove("W");
                 usertypes.Remove(" ");
@@ -363,7 +365,7 @@ namespace EntMvc.Core.Controllers
                 {
                     model.StatusList = Constants.AppUtil.getSelectListItemsWithOutCode(statuses, true, "").ToSelectListItems();
                 }
-                Dictionary<string, string> usertypes = Constants.UserType;
+                Dictionary<string, string> usertypes = new Dictionary<string, string>(Constants.UserType);
                 // Enterprise screens never offer type D.
                 usertypes.Remove("D");
 
