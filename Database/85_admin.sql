@@ -129,6 +129,14 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('WEB_PROC_APR', 1, 'E', 'A', 'Web processing approved', 'WEB_PROC_APR_1.xslt', 'IRP')
 GO
 
+-- The mails to a mobile user (004 UserManagementController.SendInvitationMail, the invitation; 005 MRegistrationCommandService,
+-- the registration form's verification code): version 1 of each, its file under EmailTemplate's folder of that id (shipped in
+-- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the registration form stopped after storing the code.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES
+('MobileInvitation', 1, 'E', 'A', 'Mobile user invitation', 'MobileInvitation.xslt', 'ENT'),
+('MobileSendVerificationCode', 1, 'E', 'A', 'Mobile registration verification code', 'MobileSendVerificationCode.xslt', 'ENT')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,
@@ -600,4 +608,18 @@ INSERT INTO CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST
 ('USERACTV', 'SEU', 'SUMMARY FOR EXTERNAL USERS', 'SOMMAIRE DES UTILISATEURS EXTERNES', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('USERACTV', 'SIU', 'SUMMARY FOR INTERNAL USERS', 'SOMMAIRE DES UTILISATEURS INTERNES', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('USERACTV', 'CVI', 'CVISN ACTIVITY', 'ACTIVITE CVISN', '2000-01-01', '2000-01-01', 'SYSTEM');
+GO
+-- The deposit financial summary and the bank deposit control (the same page as USER ACTIVITY: UserActivityReport and
+-- btnProceedClick choose them by the function texts, the second compared in mixed case as written): their menu items.
+INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(960, 'DEPOSIT FINANCIAL SUMMARY', 'AdminReport;displayPage=ReportsFTAFuelTaxReports', 'N', '2000-01-01', 'SYSTEM'),
+(961, 'Bank Deposit Control', 'AdminReport;displayPage=ReportsFTAFuelTaxReports', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(960, 'DEPOSIT FINANCIAL SUMMARY', 4, 100, 131, 960, 'ENT', 'N', '2000-01-01', 'SYSTEM'),
+(961, 'BANK DEPOSIT CONTROL', 4, 100, 132, 961, 'ENT', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 960, '2000-01-01', 'SYSTEM'), (1, 961, '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 960, '2000-01-01', 'SYSTEM'), (1, 961, '2000-01-01', 'SYSTEM')
 GO
