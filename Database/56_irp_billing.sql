@@ -520,6 +520,25 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FU
 (3412, 'FEES SCHEDULE',            4, 3410, 2, 3412, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3413, 'JURISDICTION FEE INQUIRY', 4, 3410, 3, 3413, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
+-- The supplement card's functions that open their supplement on a paid fleet from the supplement search as ADD VEHICLE does,
+-- named as PageControllerForIRP maps them (ADD JURISDICTION -> AJU, UPDATE WEIGHT GROUP -> CWT, COMBINED -> CMB).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3420, 'ADD JURISDICTION',    'Supplement;displayPage=SupplementSearch', 'N', '2000-01-01', 'SYSTEM'),
+(3421, 'UPDATE WEIGHT GROUP', 'Supplement;displayPage=SupplementSearch', 'N', '2000-01-01', 'SYSTEM'),
+(3422, 'COMBINED',            'Supplement;displayPage=SupplementSearch', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3420, 'ADD JURISDICTION',    4, 3400, 10, 3420, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3421, 'UPDATE WEIGHT GROUP', 4, 3400, 11, 3421, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3422, 'COMBINED',            4, 3400, 12, 3422, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3420 AND 3424;
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3420 AND 3424;
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('SUPPTYPE', 'CMB', 'COMBINED', '2000-01-01', 'SYSTEM');
+GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3400 AND 3419;
 GO
@@ -736,6 +755,27 @@ BEGIN
       AND S.SUP_NBR = (SELECT MAX(S2.SUP_NBR) FROM dbo.MCS_IR_VEH_SUP S2
                        WHERE S2.ACCOUNT_NBR = @carrAcctNum AND S2.FL_NBR = @fleetNum AND S2.FL_EXP_MM = @fleetMonth
                          AND S2.FL_EXP_CCYY = @fleetCCYY AND S2.VEH_ID = @vehId AND S2.SUP_NBR < @suppNum);
+END
+GO
+
+-- getOldJurisWeightMapForWgtChange (a weight change, CWT): the weight groups changed on this supplement, with each
+-- jurisdiction's weight as it stood before it (its latest row of an earlier supplement).
+CREATE PROCEDURE dbo.GETOLDWEIGHT
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT CAST(G.WGT_GROUP_NBR AS smallint) AS WEIGHT_GROUP_NBR, G.JUR AS JURIS, CAST(ISNULL(G.WGT_LBS, 0) AS int) AS OLD_WEIGHT_Q
+    FROM dbo.MCS_IR_WGT G
+    WHERE G.ACCOUNT_NBR = @carrAcctNum AND G.FL_NBR = @fleetNum AND G.FL_EXP_MM = @fleetMonth AND G.FL_EXP_CCYY = @fleetCCYY
+      AND G.WGT_GROUP_NBR IN (SELECT C.WGT_GROUP_NBR FROM dbo.MCS_IR_WGT C
+                              WHERE C.ACCOUNT_NBR = @carrAcctNum AND C.FL_NBR = @fleetNum AND C.FL_EXP_MM = @fleetMonth
+                                AND C.FL_EXP_CCYY = @fleetCCYY AND C.SUP_NBR = @suppNum)
+      AND G.SUP_NBR = (SELECT MAX(G2.SUP_NBR) FROM dbo.MCS_IR_WGT G2
+                       WHERE G2.ACCOUNT_NBR = @carrAcctNum AND G2.FL_NBR = @fleetNum AND G2.FL_EXP_MM = @fleetMonth
+                         AND G2.FL_EXP_CCYY = @fleetCCYY AND G2.WGT_GROUP_NBR = G.WGT_GROUP_NBR AND G2.JUR = G.JUR
+                         AND G2.SUP_NBR < @suppNum)
+    ORDER BY G.WGT_GROUP_NBR, G.JUR;
 END
 GO
 

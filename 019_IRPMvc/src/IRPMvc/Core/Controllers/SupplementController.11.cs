@@ -159,13 +159,13 @@ namespace IRPMvc.Core.Controllers
                         break;
                     }
                 case "AJU":
-                    {
-                        actionResult = RedirectToAction(nameof(MileageController.ProcessRequest), "MILEAGE", new { pageToLoad = DisplayPage.FORWARD_MILEAGE });
+                    {   // the distance page by the name its controller switches on (as displayPage: pageToLoad FORWARD_MILEAGE reached no case)
+                        actionResult = RedirectToAction(nameof(MileageController.ProcessRequest), "MILEAGE", new { displayPage = DisplayPage.MileageDetail });
                         break;
                     }
                 case "CWT":
-                    {
-                        actionResult = RedirectToAction(nameof(WeightGroupController.ProcessRequest), "WeightGroup", new { pageToLoad = DisplayPage.FORWARD_WEIGHTGROUP });
+                    {   // the weight group selection, which lists CWT's groups (as displayPage: pageToLoad FORWARD_WEIGHTGROUP reached no case)
+                        actionResult = RedirectToAction(nameof(WeightGroupController.ProcessRequest), "WeightGroup", new { displayPage = DisplayPage.WgtGrpSelection });
                         break;
                     }
                 case "AXV":
@@ -202,8 +202,8 @@ namespace IRPMvc.Core.Controllers
                         break;
                     }
                 case "CMB":
-                    {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.VEHICLE_COMBINED_ADD });
+                    {   // the vehicle processing page CMB shares with the renewal (as displayPage: pageToLoad VEHICLE_COMBINED_ADD reached no case)
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.vehfleetedit_s });
                         break;
                     }
                 case "REI":
