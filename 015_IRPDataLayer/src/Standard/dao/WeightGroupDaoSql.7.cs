@@ -103,7 +103,7 @@ namespace  IRPDataLayer.Standard.Dao{
                                                                  "\r\n                   AND A.FL_EXP_CCYY<= @FL_EXP_CCYY_IN " +
                                                                  "\r\n                   AND A.WGT_GROUP_TYPE_IND!='T' " +
                                                                  "\r\n                   AND A.WGT_GROUP_NBR in " +
-                                                                 "\r\n                                  ( SELECT distinct(WGT_GROUP_NBR)" +
+                                                                 "\r\n                                  ( SELECT distinct(D.WGT_GROUP_NBR)" +
                                                                  $"\r\n                                    FROM {SCHEMA_TRANS}.MCS_IR_VEH_SUP B, {SCHEMA_TRANS}.MCS_IR_FL_VEH C ,{SCHEMA_TRANS}.MCS_IR_REG D " +
                                                                  "\r\n                                    WHERE  B.VEH_ID =C.VEH_ID  AND B.VEH_ID =D.VEH_ID AND C.REG_ID=D.REG_ID " +
                                                                  "\r\n                                        AND  C.VEH_STATUS_IND = 'A' " +
