@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issues 33/34: the supplement card's ADD JURISDICTION (AJU) and UPDATE WEIGHT GROUP (CWT) on a paid fleet: the menu item, the
+    /// fleet picked in the supplement search, the function's pages, billed and paid in cash at 004's cart.
+    /// </summary>
+    [Collection("IRP site")]
+    public class SupplementFunctionTests : IClassFixture<SupplementFunctionTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public SupplementFunctionTests(Counter counter) { program = counter.Site; }
+
+        /// <summary>The supplement menu item picked, the account searched and its fleet picked in the grid.</summary>
+        private void picked(IrpSite.User user, int can, string item)
+        {
+            user.Menu(item);
+            user.Press("Proceed", ("AccountNo", can.ToString()), ("suppEffectiveDate", IrpSite.Today));
+            Assert.Empty(user.Messages());
+            string fleets = user.Post("/IRP/Supplement/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,CMV_FL_TYPE,"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("AccountNo", can.ToString()), ("FleetNbr", "0"), ("FltExpYear", "0"), ("FltExpMonth", "0"));
+            string[] fleet = JObject.Parse(fleets)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementSearch");
+            user.Press("Search", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[4] + "#" + fleet[3]), ("suppEffectiveDate", IrpSite.Today));
+        }
+
+        /// <summary>Weight group 1 opened from the selection's grid (its row's key, as the grid's link passes it) and its weights applied with a comment.</summary>
+        private static void groupOneApplied(IrpSite.User user, params (string, string)[] weights)
+        {
+            string groups = user.Post("/IRP/WeightGroup/getWgtGrpList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"));
+            user.Get("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails?WeightGroupNo=" + JObject.Parse(groups)["aaData"][0][6]);
+            user.Press("APPLY_BUTTON", weights.Concat(new[] { ("commentsVM1.CommentList[0].CommentTxt", "WEIGHTS CHANGED"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
+                ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"), ("commentsVM1.CommentList[0].DelAllowed", "false"),
+                ("commentsVM1.CommentList[0].CmntDeleted", "false"), ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN") }).ToArray());
+            user.Press("BTNPROCEED");
+            Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetailsSuccess", user.Address);
+        }
+
+        /// <summary>The supplement billed (its documents satisfied, its fee notice), its invoice paid in cash at 004's cart; the invoice's number.</summary>
+        private int billedAndPaid(IrpSite.User user, int can, int sup)
+        {
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
+            PaymentTests.InCashAtTheCart(program, user, invoice, can, "ORBIT CARRIERS");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
+            return invoice;
+        }
+
+        [Fact]
+        public void A_paid_fleets_weight_group_is_changed_on_its_weight_change_supplement_billed_and_paid()
+        {
+            VehicleTests.Customer(program, 510302, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, 510302, "A");
+            PaymentTests.PaidInCash(program, out _, 510302, "ORBIT CARRIERS", "1XKAD49X0CJ310302", user);   // OH and IN at 80000
+            picked(user, 510302, "UPDATE WEIGHT GROUP");
+            Assert.Equal("CWT", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 510302 AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection", user.Address);   // on the fleet's weight groups
+
+            groupOneApplied(user, ("WeightList[1].WeightQ", "54000"));   // IN lowered
+            Assert.Equal(54000, program.Scalar("SELECT WGT_LBS FROM dbo.MCS_IR_WGT WHERE ACCOUNT_NBR = 510302 AND SUP_NBR = 1 AND WGT_GROUP_NBR = 1 AND JUR = 'IN'"));
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
+
+            int invoice = billedAndPaid(user, 510302, 1);
+            Assert.Equal(11.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // a lower weight: no fee but the administration fee
+        }
+    }
+}
