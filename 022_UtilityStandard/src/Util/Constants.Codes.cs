@@ -2194,7 +2194,7 @@ namespace Utility.Standard.Util
             public const string Weight_Group_Selection = "WEIGHT_GROUP_SELECTION";
         }
         public const string IRP_AUDIT_ENTRY = "IRP_AUDIT_ENTRY";
-        public const string IRP_FUNCTION_AJU = "IRP_FUNCTION_AJU";
+        public const string IRP_FUNCTION_AJU = "AJU";   // the function code the weight group selection compares IrpFunction with
         public const string IRP_FUNCTION_RWC = "IRP_FUNCTION_RWC";
         public static class IRP_JURIS
         {
