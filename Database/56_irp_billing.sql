@@ -1002,6 +1002,14 @@ INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARR
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM'),
 ('IN', 'IF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, '2000-01-01', 'SYSTEM');
 GO
+-- KY, the jurisdiction ADD JURISDICTION adds to the example fleet: its apportionable fee of any vehicle (AA, as its calculator
+-- asks) up to 80000 lb, and its ad valorem tax rate (TR, per thousand of the purchase price) for vehicles up to 99 years in service.
+INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT,
+    FEE_EFF_CCYYMM, FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M,
+    FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('KY', 'CF', 'AA', 0, 'A', 'A', 0, 80000, '200001', 1200.00, 1100.00, 1000.00, 900.00, 800.00, 700.00, 600.00, 500.00, 400.00, 300.00, 200.00, 100.00, '2000-01-01', 'SYSTEM'),
+('KY', 'TR', 'AA', 0, 'A', 'A', 0, 99, '200001', 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, '2000-01-01', 'SYSTEM');
+GO
 
 -- The denial fees of a supplement (McsDenialFeeDetailDaoSql; the payment's receipt reads them by account, fleet year,
 -- fleet and supplement: generatePaymentDetailWithDenial).
