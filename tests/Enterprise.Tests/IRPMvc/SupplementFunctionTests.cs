@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -49,7 +48,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetailsSuccess", user.Address);
         }
 
-        /// <summary>The supplement billed (its documents satisfied, its fee notice), its invoice paid in cash at 004's cart; the invoice's number.</summary>
+        /// <summary>The supplement billed (its documents satisfied, its fee notice), its invoice paid in cash (whole dollars, as the cart rounds cash) at 004's cart; the invoice's number.</summary>
         private int billedAndPaid(IrpSite.User user, int can, int sup)
         {
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
@@ -60,10 +59,43 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("InitpaymentConfirmProceed");
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
-            PaymentTests.InCashAtTheCart(program, user, invoice, can, "ORBIT CARRIERS");
+            string due = Math.Floor(Convert.ToDecimal(PaymentTests.ToPaymentCollection(program, user, invoice, can, "ORBIT CARRIERS"))).ToString("0.00");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
             return invoice;
+        }
+
+        [Fact]
+        public void A_jurisdiction_is_added_to_a_paid_fleet_on_its_supplement_billed_and_paid()
+        {
+            VehicleTests.Customer(program, 510301, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, 510301, "A");
+            PaymentTests.PaidInCash(program, out _, 510301, "ORBIT CARRIERS", "1XKAD49X0CJ310301", user);   // OH and IN
+            picked(user, 510301, "ADD JURISDICTION");
+            Assert.Equal("AJU", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 510301 AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);   // on the fleet's distance
+
+            // KY added with its distance (the fleet's OH and IN as they were), then KY's weight on weight group 1.
+            user.Press("AGR", ("DistanceType", "A"), ("MileageDataVMList[0].Mileage", "60000"), ("MileageDataVMList[0].MileageTypeString", "A"), ("MileageDataVMList[1].Mileage", "40000"),
+                ("MileageDataVMList[1].MileageTypeString", "A"), ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"),
+                ("MileageDataVMList[2].Percent", "0"));
+            Assert.Empty(user.Messages());
+            user.Press("btnNext");
+            Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails", user.Address);
+            Assert.Equal(20000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 510301 AND SUP_NBR = 1 AND JUR = 'KY'")));
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            groupOneApplied(user, ("WeightList[2].WeightQ", "80000"));
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);   // the weight groups done: billing
+
+            // KY's fee for the tractor's year: its apportionable fee (1200.00) and ad valorem tax (5 per thousand of 95000) at KY's 20000 of 120000 (200.00 + 79.17).
+            billedAndPaid(user, 510301, 1);
+            Assert.Equal(279.17m, Convert.ToDecimal(program.Scalar("SELECT IRP_FEE_M FROM dbo.MCS_IR_VEH_FEES WHERE ACCOUNT_NBR = 510301 AND SUP_NBR = 1 AND JUR = 'KY'")));
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
         }
 
         [Fact]
