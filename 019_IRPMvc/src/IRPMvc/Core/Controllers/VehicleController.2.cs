@@ -39,6 +39,7 @@ namespace IRPMvc.Core.Controllers
             switch (displayPage)
             {
                 case ControllerConstants.DisplayPage.VEHICLE_DETAILS://intra vehicle screen
+                case ControllerConstants.DisplayPage.VehicleListForAdd:   // a vehicle added on the combined (CMB) or renewal vehicle page (its Proceed, action AVE)
                     actionResult = HandleVehicleDetails(incommingFormCollection);
                     break;
 
