@@ -6,8 +6,8 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 33/34: the supplement card's ADD JURISDICTION (AJU) and UPDATE WEIGHT GROUP (CWT) on a paid fleet: the menu item, the
-    /// fleet picked in the supplement search, the function's pages, billed and paid in cash at 004's cart.
+    /// Issues 33/34: the supplement card's ADD JURISDICTION (AJU), UPDATE WEIGHT GROUP (CWT) and COMBINED (CMB) on a paid fleet: the menu
+    /// item, the fleet picked in the supplement search, the function's pages, billed and paid in cash at 004's cart.
     /// </summary>
     [Collection("IRP site")]
     public class SupplementFunctionTests : IClassFixture<SupplementFunctionTests.Counter>
@@ -117,6 +117,33 @@ namespace Enterprise.Tests.IRPMvc
 
             int invoice = billedAndPaid(user, 510302, 1);
             Assert.Equal(11.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // a lower weight: no fee but the administration fee
+        }
+
+        [Fact]
+        public void A_tractor_is_added_to_a_paid_fleet_on_its_combined_supplement_billed_and_paid()
+        {
+            VehicleTests.Customer(program, 510303, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, 510303, "A");
+            PaymentTests.PaidInCash(program, out _, 510303, "ORBIT CARRIERS", "1XKAD49X0CJ310303", user);
+            picked(user, 510303, "COMBINED");
+            Assert.Equal("CMB", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 510303 AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s", user.Address);   // on its vehicle processing page
+
+            // Its action AVE: the vehicle page, a second tractor added on the supplement; back on the vehicle processing page, one added.
+            user.Press("BillNoButton", ("VehicleAction", "AVE"));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VehicleListForAdd", user.Address);
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ310304", "102"));
+            Assert.Empty(user.Messages());
+            user.Press("PROCEED");
+            Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 510303 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ310304'"));
+            user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
+            Assert.Equal(new[] { "[I] The vehicle is added." }, user.Messages());
+            Assert.Contains("NoOfAddVeh 1", user.Text);
+
+            int invoice = billedAndPaid(user, 510303, 1);
+            Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new tractor's year: OH and IN by distance (648.00), the administration fee (11.00)
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
         }
     }
 }
