@@ -120,6 +120,20 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_weight_change_with_no_group_changed_is_refused_on_its_weight_groups()
+        {
+            VehicleTests.Customer(program, 510304, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, 510304, "A");
+            PaymentTests.PaidInCash(program, out _, 510304, "ORBIT CARRIERS", "1XKAD49X0CJ310314", user);
+            picked(user, 510304, "UPDATE WEIGHT GROUP");
+            user.Press("BTN_DONE");   // Done at once: no vehicle on the supplement (IRPWGTGRP34)
+            Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection", user.Address);
+            Assert.Equal(new[] { "No weight group of the fleet's vehicles is changed on the supplement." }, user.Messages());
+            Assert.Equal("O", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 510304 AND SUP_NBR = 1"));   // still open, not billed
+        }
+
+        [Fact]
         public void A_tractor_is_added_to_a_paid_fleet_on_its_combined_supplement_billed_and_paid()
         {
             VehicleTests.Customer(program, 510303, "ORBIT CARRIERS");
