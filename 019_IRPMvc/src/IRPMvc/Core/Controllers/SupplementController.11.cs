@@ -170,22 +170,22 @@ namespace IRPMvc.Core.Controllers
                     }
                 case "AXV":
                     {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.FORWARD_VEHICLE_ADD });
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.VEHICLE_DETAILS });
                         break;
                     }
                 case "CVF":
                     {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.FORWARD_VEHICLE_ADD });
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.VEHICLE_DETAILS });
                         break;
                     }
                 case "XFF":
                     {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.ADD_VEH_EXEMPT });
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.FLEET_TO_FLEET_VEHICLE_SELECTION });   // the fleet-to-fleet vehicle selection (pageToLoad ADD_VEH_EXEMPT reached no case)
                         break;
                     }
                 case "CVN":
                     {
-                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { pageToLoad = DisplayPage.FORWARD_VEHICLE_ADD });
+                        actionResult = RedirectToAction(nameof(VehicleController.ProcessRequest), "VEHICLE", new { displayPage = DisplayPage.VEHICLE_DETAILS });
                         break;
                     }
                 case "CFN":
