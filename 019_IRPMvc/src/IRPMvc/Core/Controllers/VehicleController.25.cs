@@ -99,11 +99,11 @@ namespace IRPMvc.Core.Controllers
                 // values take precedence.
                 vehicleDetailsVM.InsuranceComName = StringUtil.isNull(vehicleDetailsVM.InsuranceComName) ? vehicleDetailsVM.fleetSelected.InsuranceComName : vehicleDetailsVM.InsuranceComName; 
                 // For CVF and CVN the entered expiry date is kept and the fleet date only fills a
-                // blank. Every other function always overwrites it with the fleet date in
-                // the application's date form.
+                // blank (in the date form its check takes: with the time it was refused IRPVEH108). Every other
+                // function always overwrites it with the fleet date in the application's date form.
                 if ((webContext.IrpFunction == "CVF") ||(webContext.IrpFunction == "CVN"))
                 {
-                    vehicleDetailsVM.InsuranceExpiryDate = StringUtil.isNull(vehicleDetailsVM.InsuranceExpiryDate) ? StringUtil.DateTimeToString(vehicleDetailsVM.fleetSelected.InsExpDt) : vehicleDetailsVM.InsuranceExpiryDate;
+                    vehicleDetailsVM.InsuranceExpiryDate = StringUtil.isNull(vehicleDetailsVM.InsuranceExpiryDate) ? StringUtil.DateToString(vehicleDetailsVM.fleetSelected.InsExpDt) : vehicleDetailsVM.InsuranceExpiryDate;
                 }
                 else
                 {
