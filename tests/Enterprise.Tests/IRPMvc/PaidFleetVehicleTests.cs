@@ -23,7 +23,7 @@ namespace Enterprise.Tests.IRPMvc
         public PaidFleetVehicleTests(Counter counter) { program = counter.Site; }
 
         /// <summary>The customer's fleet paid in cash, then the supplement menu item picked and the fleet picked in its grid.</summary>
-        private IrpSite.User onPaidFleet(int can, string vin, string item, Action paid = null)
+        internal static IrpSite.User onPaidFleet(IrpSite program, int can, string vin, string item, Action paid = null)
         {
             VehicleTests.Customer(program, can, "ORBIT CARRIERS");
             IrpSite.User user = PaymentTests.atTheCounter(program);
@@ -44,7 +44,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number.</summary>
-        private int billedAndPaidInCash(IrpSite.User user, int can, string name, int sup, string year = null)
+        internal static int billedAndPaidInCash(IrpSite program, IrpSite.User user, int can, string name, int sup, string year = null)
         {
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
@@ -72,7 +72,7 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>DELETE VEHICLE on the customer's paid fleet: its tractor found by VIN; the vehicle's grid row (unit, VIN, plate, vehicle id, sequence).</summary>
         private string[] toBeDeleted(int can, string vin, out IrpSite.User user)
         {
-            user = onPaidFleet(can, vin, "DELETE VEHICLE");
+            user = onPaidFleet(program, can, vin, "DELETE VEHICLE");
             Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));   // the supplement opened
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE", user.Address);
             user.Press("Find", ("VIN", vin));
@@ -115,7 +115,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
 
             // The deletion billed (no fee: 0.00) and its invoice paid in cash at the cart: the supplement is completed (no credentials for a deletion).
-            int invoice = billedAndPaidInCash(user, 500021, "ORBIT CARRIERS", 1);
+            int invoice = billedAndPaidInCash(program, user, 500021, "ORBIT CARRIERS", 1);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(0m, program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
@@ -129,7 +129,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             string[] row = toBeDeleted(500203, "1XKAD49X0CJ302203", out IrpSite.User user);
             deleted(user, row);
-            billedAndPaidInCash(user, 500203, "ORBIT CARRIERS", 1);
+            billedAndPaidInCash(program, user, 500203, "ORBIT CARRIERS", 1);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500203 AND SUP_NBR = 1"));
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500203 AND SUP_NBR = 1").ToString();
             Assert.Equal("D", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 500203 AND VEH_ID = " + row[4]));   // the tractor deleted from the fleet
@@ -155,7 +155,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
-            IrpSite.User user = onPaidFleet(500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
+            IrpSite.User user = onPaidFleet(program, 500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
             Assert.Empty(user.Messages());
             string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 0").ToString();
@@ -169,7 +169,7 @@ namespace Enterprise.Tests.IRPMvc
 
             // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
             // registration on it issued today; its credential is not assigned (a new plate: nothing hands out plates in this version).
-            int invoice = billedAndPaidInCash(user, 500022, "ORBIT CARRIERS", 1);
+            int invoice = billedAndPaidInCash(program, user, 500022, "ORBIT CARRIERS", 1);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(11m, program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
@@ -183,7 +183,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_tractor_is_added_to_a_paid_fleet_on_its_add_vehicle_supplement_billed_and_paid()
         {
-            IrpSite.User user = onPaidFleet(500250, "1XKAD49X0CJ302250", "ADD VEHICLE");
+            IrpSite.User user = onPaidFleet(program, 500250, "1XKAD49X0CJ302250", "ADD VEHICLE");
             Assert.Equal("AVE", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));   // the supplement opened
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);   // the vehicle page, as the fleet's first supplement adds its tractor
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ302251", "102"));
@@ -191,7 +191,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED");
             Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500250 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ302251'"));
 
-            int invoice = billedAndPaidInCash(user, 500250, "ORBIT CARRIERS", 1);
+            int invoice = billedAndPaidInCash(program, user, 500250, "ORBIT CARRIERS", 1);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new tractor's full year: OH and IN by distance (648.00) and the administration fee (11.00)
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
@@ -201,7 +201,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_fleet_not_near_its_expiry_is_refused_its_renewal()
         {
-            IrpSite.User user = onPaidFleet(500023, "1XKAD49X0CJ302133", "RENEWAL");   // the fleet paid today, expiring in about a year
+            IrpSite.User user = onPaidFleet(program, 500023, "1XKAD49X0CJ302133", "RENEWAL");   // the fleet paid today, expiring in about a year
             Assert.Contains("A fleet may be renewed only within 60 days of its expiry.", user.Text);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500023 AND SUP_NBR > 0")));   // no renewal supplement opened
         }
@@ -219,7 +219,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_fleet_expiring_this_month_is_renewed_on_its_supplement_billed_and_paid()
         {
-            IrpSite.User user = onPaidFleet(500024, "1XKAD49X0CJ302144", "RENEWAL", () => expiringThisMonth(500024));
+            IrpSite.User user = onPaidFleet(program, 500024, "1XKAD49X0CJ302144", "RENEWAL", () => expiringThisMonth(500024));
             Assert.Empty(user.Messages());
             Assert.EndsWith("/IRP/IRPAccount/ProcessRequest/AccountDetail", user.Address);   // the renewal (RWC) goes on to the account page
             user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED");
@@ -250,7 +250,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("BTN_DONE");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s", user.Address);
             Assert.Contains("BillNoButton", user.Page);
-            int invoice = billedAndPaidInCash(user, 500024, "ORBIT CARRIERS", 0, year);
+            int invoice = billedAndPaidInCash(program, user, 500024, "ORBIT CARRIERS", 0, year);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // billed by the distance given: OH 420.00 + IN 228.00 + the administration fee 11.00
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);

@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issues 33/34: the supplement card's vehicle amendments (AMEND VEHICLE WITH FEE, CVF; WITHOUT FEE, CVN) on a paid fleet's tractor,
+    /// billed and paid at 004's cart as PaidFleetVehicleTests pays its supplements.
+    /// </summary>
+    [Collection("IRP site")]
+    public class AmendVehicleTests : IClassFixture<AmendVehicleTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public AmendVehicleTests(Counter counter) { program = counter.Site; }
+
+        /// <summary>The amendment picked on the customer's paid fleet, its tractor found by VIN on the vehicle page, the change given (the colour,
+        /// fuel, title jurisdiction and make picked again: the page shows them as "code - description"), Proceed.</summary>
+        private IrpSite.User amending(int can, string vin, string item, string code, params (string, string)[] change)
+        {
+            IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, can, vin, item);
+            Assert.Equal(code, program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));   // the supplement opened
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
+            user.Press("VehicleAmend", ("ChangeVehVIN", vin));
+            Assert.Contains(vin, user.Page);
+            string usdot = program.Scalar("SELECT USDOT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString();
+            user.Press("Proceed", new[] { ("VehDtlColor", "WH"), ("VehDtlFuleType", "D"), ("VehDtlTitleJurisdiction", "OH"), ("VehDtlMake", "FRHT"), ("VehDtlSafetyUsdot", usdot) }.Concat(change).ToArray());
+            return user;
+        }
+
+        /// <summary>The amendment given, confirmed and saved on the supplement.</summary>
+        private IrpSite.User amended(int can, string vin, string item, string code, params (string, string)[] change)
+        {
+            IrpSite.User user = amending(can, vin, item, code, change);
+            Assert.Empty(user.Messages());
+            user.Press("PROCEED");
+            Assert.Equal(code, program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));
+            return user;
+        }
+
+        [Fact]
+        public void A_paid_fleets_tractor_is_amended_with_fee_billed_and_paid()
+        {
+            IrpSite.User user = amended(520761, "1XKAD49X0CJ520761", "AMEND VEHICLE WITH FEE", "CVF", ("VehDtlUnladenWeight", "19000"));
+            Assert.Equal(19000, Convert.ToInt32(program.Scalar("SELECT V.UNLADEN_WGT FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR WHERE S.ACCOUNT_NBR = 520761 AND S.SUP_NBR = 1")));
+            int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 520761, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(11.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the administration fee
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 520761 AND SUP_NBR = 1"));
+        }
+
+        [Fact]
+        public void A_paid_fleets_tractor_is_amended_without_fee_billed_and_paid()
+        {
+            IrpSite.User user = amended(520762, "1XKAD49X0CJ520762", "AMEND VEHICLE WITHOUT FEE", "CVN", ("VehDtlColor", "BK"));
+            Assert.Equal("BK", program.Scalar("SELECT V.COLOR FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR WHERE S.ACCOUNT_NBR = 520762 AND S.SUP_NBR = 1"));
+            int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 520762, "ORBIT CARRIERS", 1);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(11.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the administration fee
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 520762 AND SUP_NBR = 1"));
+        }
+    
+
+        [Fact]
+        public void An_amendment_without_fee_is_refused_a_change_of_unladen_weight()
+        {
+            IrpSite.User user = amending(520763, "1XKAD49X0CJ520763", "AMEND VEHICLE WITHOUT FEE", "CVN", ("VehDtlUnladenWeight", "19000"));
+            Assert.Contains(user.Messages(), m => m.StartsWith("An amendment without fee may not change:"));   // the field's label is a text resource (none ship)
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 520763 AND SUP_NBR = 1")));   // nothing saved on the supplement
+        }
+    }
+}
