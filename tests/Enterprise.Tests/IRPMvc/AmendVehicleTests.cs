@@ -5,8 +5,8 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 33/34: the supplement card's vehicle amendments (AMEND VEHICLE WITH FEE, CVF; WITHOUT FEE, CVN) on a paid fleet's tractor,
-    /// billed and paid at 004's cart as PaidFleetVehicleTests pays its supplements.
+    /// Issues 33/34: the supplement card's vehicle amendments (AMEND VEHICLE WITH FEE, CVF; WITHOUT FEE, CVN) on a paid fleet's tractor, billed and
+    /// paid at 004's cart as PaidFleetVehicleTests pays its supplements; its FLEET TO FLEET TRANSFER (XFF) up to the from-fleet's check.
     /// </summary>
     [Collection("IRP site")]
     public class AmendVehicleTests : IClassFixture<AmendVehicleTests.Counter>
@@ -75,6 +75,16 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = amending(520763, "1XKAD49X0CJ520763", "AMEND VEHICLE WITHOUT FEE", "CVN", ("VehDtlUnladenWeight", "19000"));
             Assert.Contains(user.Messages(), m => m.StartsWith("An amendment without fee may not change:"));   // the field's label is a text resource (none ship)
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 520763 AND SUP_NBR = 1")));   // nothing saved on the supplement
+        }
+
+        [Fact]
+        public void A_fleet_to_fleet_transfer_from_the_fleet_itself_is_refused()
+        {
+            IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, 520771, "1XKAD49X0CJ520771", "FLEET TO FLEET TRANSFER");
+            Assert.Equal("XFF", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 520771 AND SUP_NBR = 1"));   // the supplement opened on the fleet picked
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/FLEET_TO_FLEET_VEHICLE_SELECTION", user.Address);   // the transfer's vehicle selection, asking the from-fleet
+            user.Press("SUBMIT", ("FleetNo", "1"));
+            Assert.Contains("The vehicles cannot be transferred from the fleet they are transferred to.", user.Text);
         }
     }
 }
