@@ -114,3 +114,44 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6531, '2000-01-01', 'SYSTEM');
 GO
+
+-- Permit definition administration: the general page (the menu's function "PermitDefGeneral", its help key and the
+-- definition tabs' first step: 021 Permit/PermitDefinitionGeneral.aspx), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6550, 'PermitDefGeneral', '~/Permit/PermitDefinitionGeneral.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6550, '2000-01-01', 'SYSTEM');
+GO
+-- Its lists: a definition's status (OPMTSTS, ODOWConstants.Status; a new one is A) and its duration units (OPDDUR: D days,
+-- M months, the first letter of the unit a saved duration "<number> <unit>" is read back by).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OPMTSTS', 'A', 'ACTIVE',   '2000-01-01', 'SYSTEM'),
+('OPMTSTS', 'I', 'INACTIVE', '2000-01-01', 'SYSTEM'),
+('OPDDUR',  'D', 'DAYS',     '2000-01-01', 'SYSTEM'),
+('OPDDUR',  'M', 'MONTHS',   '2000-01-01', 'SYSTEM');
+GO
+-- A permit type's rule parameters (McsPermitRuleparamDaoSql): the first version of a new permit code gets its static
+-- ones (BILINGUAL_F), each PARAM_ID from PERMIT_RULEPARAM_ID_SEQUENCE.
+CREATE TABLE coo.MCS_PERMIT_RULEPARAM (
+    PARAM_ID            INT            NOT NULL PRIMARY KEY,
+    PARAM_NAME          VARCHAR(100)   NULL,
+    PARAM_DESC          VARCHAR(200)   NULL,
+    PARAM_TYPE          VARCHAR(10)    NULL,
+    DATA_TYPE           VARCHAR(20)    NULL,
+    PARAM_CATEGORY      VARCHAR(10)    NULL,
+    PERMIT_CD           VARCHAR(10)    NULL,
+    PERMIT_SEQ_NBR      INT            NULL,
+    STATUS              VARCHAR(10)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+CREATE SEQUENCE coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_RULEPARAM_ID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS PARAM_ID;
+END
+GO

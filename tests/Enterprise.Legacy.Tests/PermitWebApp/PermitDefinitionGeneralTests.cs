@@ -1,0 +1,60 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Legacy.Tests.PermitWebApp
+{
+    /// <summary>The permit definition's general page as an administrator runs it: a new permit type, a new version of it.</summary>
+    [Collection("PermitSite")]
+    public class PermitDefinitionGeneralTests
+    {
+        const string Page = "Permit/PermitDefinitionGeneral.aspx";
+        readonly PermitSite site;
+        public PermitDefinitionGeneralTests(PermitSite site) { this.site = site; }
+
+        /// <summary>ADMIN handed on from 004's menu function PermitDefGeneral; the page with the single-trip category picked.</summary>
+        string SingleTripCategory(PermitSite.Visit visit)
+        {
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", irpFunction: "PermitDefGeneral"), visit).Close();
+            string page = PermitSite.Body(site.Get(Page, visit));
+            Assert.Contains("<option value=\"SN\">SINGLE</option>", page);
+            return PermitSite.Body(site.PostBack(Page, visit, page, "__EVENTTARGET", "ctl00$MainContent$ddlPermitCategory",
+                "ctl00$MainContent$ddlPermitCategory", "SN", "ctl00$MainContent$LoadPanel", "rdoLoadPanelOpt2"));
+        }
+
+        // The load panel's radio a browser posts: the page checks option 2 (annual load details) for the annual category, option 1
+        // (one load) for the single-trip one.
+        static string Proceed(string name, string duration) => "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt1"
+            + "|ctl00$MainContent$txtPermitCode|SN73|ctl00$MainContent$txtPermitNameEn|" + name + "|ctl00$MainContent$txtPermitNameFr|PERMIS 73"
+            + "|ctl00$MainContent$txtDuration|" + duration + "|ctl00$MainContent$ddlDuration|D|ctl00$MainContent$btnProceed|Proceed";
+
+        [Fact]
+        public void ANewPermitTypeIsSavedAndItsNextVersionReadsItBack()
+        {
+            var visit = new PermitSite.Visit();
+            string page = SingleTripCategory(visit);
+
+            // A blank English name is refused, nothing is saved.
+            page = PermitSite.Body(site.PostBack(Page, visit, page, Proceed("", "").Split('|')));
+            Assert.Contains("GEN4223 : Permit Name EN is required.", page);
+            Assert.Equal(0, site.Scalar("SELECT COUNT(*) FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN73'"));
+
+            // Proceed saves version 1 (pending until its fees and conditions) and goes on to the fee logic tab.
+            using (var response = site.PostBack(Page, visit, page, Proceed("SINGLE 73", "").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("SINGLE 73/A/P", site.Scalar("SELECT PERMIT_NAME + '/' + PERMIT_STAT_IND + '/' + TRANS_STAT_IND FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 1"));
+            Assert.Equal("SINGLE", site.Scalar("SELECT PROP_VAL FROM coo.CD_PERMIT_DEF WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 1 AND PROP_ID = 101"));
+
+            // The type is listed now; picking it shows what was saved, and a changed duration is saved as version 2.
+            page = SingleTripCategory(visit);
+            Assert.Contains("<option value=\"SN73\">SINGLE 73</option>", page);
+            page = PermitSite.Body(site.PostBack(Page, visit, page, "__EVENTTARGET", "ctl00$MainContent$ddlPermitType",
+                "ctl00$MainContent$ddlPermitCategory", "SN", "ctl00$MainContent$ddlPermitType", "SN73", "ctl00$MainContent$LoadPanel", "rdoLoadPanelOpt1"));
+            Assert.Matches(new Regex("value=\"SINGLE 73\"[^>]*txtPermitNameEn|txtPermitNameEn\"[^>]*value=\"SINGLE 73\""), page);
+            using (var response = site.PostBack(Page, visit, page, (Proceed("SINGLE 73 LONG", "30") + "|ctl00$MainContent$ddlPermitType|SN73").Split('|')))
+                Assert.Equal(302, (int)response.StatusCode);
+            Assert.Equal("30 DAYS", site.Scalar("SELECT PROP_VAL FROM coo.CD_PERMIT_DEF WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2 AND PROP_ID = 102"));
+            Assert.Equal("SINGLE 73 LONG", site.Scalar("SELECT PERMIT_NAME FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2"));
+        }
+    }
+}
