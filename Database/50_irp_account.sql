@@ -180,11 +180,7 @@ CREATE TABLE dbo.MCS_IR_FL (
     SALES_TAX_EXEMPT_F varchar(10) NULL,
     CAN int NULL,
     ADDR_TYPE_IND varchar(10) NULL,
-    APP_TYPE_IND varchar(10) NULL,
-    SUP_NBR int NULL,
-    SUP_TYPE_IND varchar(10) NULL,
-    SUP_STAT_IND varchar(10) NULL,
-    VEH_STATUS_IND varchar(10) NULL
+    APP_TYPE_IND varchar(10) NULL
 );
 GO
 
