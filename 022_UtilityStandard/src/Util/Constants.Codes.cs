@@ -94,7 +94,8 @@ namespace Utility.Standard.Util
         public const string BO_ENVIRONMENT_VARIABLE = "BO_ENVIRONMENT_VARIABLE";
         public static class BaseConstants
         {
-            public const string BaseCountry = "BaseCountry";
+            // The base jurisdiction's country, as the CVIEW/IDR files carry it (IRP_BASE_COUNTRY).
+            public const string BaseCountry = "US";
         }
         public static class BaseJuris
         {
@@ -112,7 +113,8 @@ namespace Utility.Standard.Util
         }
         public static class BasicFormats
         {
-            public const string DateFormat1 = "DateFormat1";
+            // A date as the CVIEW/IDR files and the SQL date literals take it.
+            public const string DateFormat1 = "yyyy-MM-dd";
         }
         public static readonly Dictionary<string, string> BatchBillCredStatus = new Dictionary<string, string>();
         public static class BatchCredentialStatus
@@ -180,7 +182,8 @@ namespace Utility.Standard.Util
         {
             public const string CMV = "CMV";
             public const string INTRASTATE = "INTRASTATE";
-            public const string IRP = "IRP";
+            // The fleet's CMV_FL_TYPE code (AppType.IRP): the DAOs' SQL selects IRP fleets by 'I' and shows them as 'IRP'.
+            public const string IRP = "I";
             public const string OO = "OO";
             public const string RESTRICTED = "RESTRICTED";
         }

@@ -41,7 +41,7 @@ namespace Enterprise.Tests.IRPMvc
             site.Execute("INSERT INTO dbo.MCS_IR_CORRECTION (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, COR_UID, SUP_NBR, COR_SUP_NBR, COR_TYPE_IND, COR_DT, OPERATION_TYPE, CASE_NBR) "
                 + "SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, UID1, 0, 0, 'E', '2026-12-01', 'VEHICLE', 'IRP Fix' FROM dbo.MCS_IR_SUP WHERE " + key + ";"
                 + "INSERT INTO dbo.MCS_IR_COR_FL (COR_UID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_CARRIER_TYPE_IND, CMV_FL_TYPE) "
-                + "SELECT " + uid + ", ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_CARRIER_TYPE_IND, 'IRP' FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002;");
+                + "SELECT " + uid + ", ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_CARRIER_TYPE_IND, CMV_FL_TYPE FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002;");
 
             user.Menu("ERROR CORRECTION INQUIRY");
             user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNo", "1"), ("FleetExpirationMonth", year));
