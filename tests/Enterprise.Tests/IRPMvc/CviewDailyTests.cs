@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 37: 019's CVIEW daily batch (CDL) from the batch page, its modes in the order a user runs them: the initialize
+    /// fills the CVIEW driver tables (T0020 account, T0021 fleet, T0022 vehicle) from the day's IRP changes, then the IDR run
+    /// writes the IDR files from them (the site's GenerateIDRFiles on). The fleet is paid as CredentialTests pays it (a
+    /// tractor keeping the fleet's plate, its invoice paid in cash at 004's cart), for a customer of its own.
+    /// </summary>
+    [Collection("IRP site")]
+    public class CviewDailyTests : IClassFixture<CviewDailyTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true, irpSettings: "<add key=\"GenerateIDRFiles\" value=\"Y\" /><add key=\"XmlFileSize\" value=\"500\" />");
+            internal IrpSite.User Initialized;
+            internal string Status;
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+        private readonly Counter counter;
+
+        public CviewDailyTests(Counter counter) { program = counter.Site; this.counter = counter; }
+
+        /// <summary>CVIEW DAILY with the operation given, from the batch page, waited for; the run's status.</summary>
+        private string daily(IrpSite.User user, string operation)
+        {
+            int before = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL'"));
+            user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "CDL"), ("OperationCode", operation), ("FrmDate", IrpSite.Today), ("ToDate", IrpSite.Today));
+            for (int i = 0; i < 600 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL' AND STATUS <> 'P'")) == before; i++) System.Threading.Thread.Sleep(200);
+            return Convert.ToString(program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_ID = (SELECT MAX(BATCH_ID) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL')"));
+        }
+
+        /// <summary>Once per site: 540001's fleet paid today, then the daily initialize (operation 1) run on it.</summary>
+        private IrpSite.User initialized()
+        {
+            lock (counter)
+            {
+                if (counter.Initialized == null)
+                {
+                    VehicleTests.Customer(program, 540001, "CVIEW CARRIERS");
+                    program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990401, 990401, 540001, 1, " + (DateTime.Today.Year - 1) + ", 12, '5401PA')");
+                    counter.Initialized = PaymentTests.PaidInCash(program, out _, 540001, "CVIEW CARRIERS", "1FUJGLDR0CLBP5401", null, ("IsUseExistingPlate", "true"), ("ExistingPlate", "5401PA"));
+                    counter.Status = daily(counter.Initialized, "1");
+                }
+                return counter.Initialized;
+            }
+        }
+
+        [Fact]
+        public void The_daily_initialize_puts_the_days_paid_account_fleet_and_vehicle_in_the_driver_tables()
+        {
+            initialized();
+
+            Assert.Equal("C", counter.Status);
+            Assert.Equal(1540001, Convert.ToInt32(program.Scalar("SELECT IRP_CARRIER_ID_NUMBER FROM dbo.MCS_CVIEW_DRIVER_20 WHERE IRP_ACCOUNT_NUMBER = 540001")));   // the customer's USDOT number
+            Assert.Equal("4 ELM ST", program.Scalar("SELECT PHY_STREET_LINE_1 FROM dbo.MCS_CVIEW_DRIVER_20 WHERE IRP_ACCOUNT_NUMBER = 540001"));
+            DateTime expires = Convert.ToDateTime(program.Scalar("SELECT FLEET_EXPIRE_DATE FROM dbo.MCS_CVIEW_DRIVER_21 WHERE IRP_ACCOUNT_NUMBER = 540001 AND FLEET_NUMBER = 1"));
+            Assert.Equal(program.Scalar("SELECT FL_EXP_CCYY * 100 + FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 540001").ToString(), (expires.Year * 100 + expires.Month).ToString());
+            Assert.Equal(1, expires.AddDays(1).Day);   // the fleet's last day
+            Assert.Equal("5401PA", program.Scalar("SELECT LICENSE_PLATE_NUMBER FROM dbo.MCS_CVIEW_DRIVER_22 WHERE IRP_ACCOUNT_NUMBER = 540001 AND VIN = '1FUJGLDR0CLBP5401'"));
+            Assert.Equal("100", program.Scalar("SELECT IRP_STATUS_CODE FROM dbo.MCS_CVIEW_DRIVER_22 WHERE IRP_ACCOUNT_NUMBER = 540001"));   // active
+        }
+    
+        [Fact]
+        public void The_IDR_run_after_the_initialize_writes_the_account_and_fleet_files()
+        {
+            IrpSite.User user = initialized();
+            DateTime started = DateTime.Now.AddSeconds(-1);
+
+            Assert.Equal("C", daily(user, "10"));
+
+            // The files of the run, in 019's output folder (the code's '\\' separators are part of their names here).
+            string file(string type) => Directory.GetFiles("/tmp/enterprise-output/", "*" + type + "_OH_*.xml").Where(f => File.GetLastWriteTime(f) >= started)
+                .Single(f => File.ReadAllText(f).Contains("<IRP_ACCOUNT_NUMBER>540001</IRP_ACCOUNT_NUMBER>"));
+            string account = File.ReadAllText(file("IDR1")), fleet = File.ReadAllText(file("IDR2"));
+            Assert.Contains("<IRP_CARRIER_ID_NUMBER>1540001</IRP_CARRIER_ID_NUMBER>", account);
+            Assert.Contains("<IRP_BASE_COUNTRY>US</IRP_BASE_COUNTRY>", account);
+            Assert.Contains("<NAME>CVIEW CARRIERS</NAME>", account);
+            DateTime expires = Convert.ToDateTime(program.Scalar("SELECT FLEET_EXPIRE_DATE FROM dbo.MCS_CVIEW_DRIVER_21 WHERE IRP_ACCOUNT_NUMBER = 540001"));
+            Assert.Contains("<FLEET_EXPIRE_DATE>" + expires.ToString("yyyy-MM-dd") + "</FLEET_EXPIRE_DATE>", fleet);
+            // The driver rows written are marked sent to the IDR files.
+            Assert.NotEqual(DBNull.Value, program.Scalar("SELECT IDR_XML_GEN_TS FROM dbo.MCS_CVIEW_DRIVER_20 WHERE IRP_ACCOUNT_NUMBER = 540001"));
+            Assert.NotEqual(DBNull.Value, program.Scalar("SELECT IDR_XML_GEN_TS FROM dbo.MCS_CVIEW_DRIVER_21 WHERE IRP_ACCOUNT_NUMBER = 540001"));
+        }
+    }
+}
