@@ -8,15 +8,16 @@ namespace Enterprise.Tests.IRPMvc
     /// <summary>
     /// Issue 37: 019's CVIEW daily batch (CDL) from the batch page, its modes in the order a user runs them: the initialize
     /// fills the CVIEW driver tables (T0020 account, T0021 fleet, T0022 vehicle) from the day's IRP changes, then the IDR run
-    /// writes the IDR files from them (the site's GenerateIDRFiles on). The fleet is paid as CredentialTests pays it (a
-    /// tractor keeping the fleet's plate, its invoice paid in cash at 004's cart), for a customer of its own.
+    /// writes the IDR files from them (the site's GenerateIDRFiles on); the baseline's initialize (CBL) moves the driver
+    /// rows to history and reloads them. The fleet is paid as CredentialTests pays it (a tractor keeping the fleet's plate,
+    /// its invoice paid in cash at 004's cart), for a customer of its own.
     /// </summary>
     [Collection("IRP site")]
     public class CviewDailyTests : IClassFixture<CviewDailyTests.Counter>
     {
         public sealed class Counter : IDisposable
         {
-            public readonly IrpSite Site = new IrpSite(permitService: true, irpSettings: "<add key=\"GenerateIDRFiles\" value=\"Y\" /><add key=\"XmlFileSize\" value=\"500\" />");
+            public readonly IrpSite Site = new IrpSite(permitService: true, irpSettings: "<add key=\"GenerateIDRFiles\" value=\"Y\" />");
             internal IrpSite.User Initialized;
             internal string Status;
             public void Dispose() => Site.Dispose();
@@ -88,6 +89,23 @@ namespace Enterprise.Tests.IRPMvc
             // The driver rows written are marked sent to the IDR files.
             Assert.NotEqual(DBNull.Value, program.Scalar("SELECT IDR_XML_GEN_TS FROM dbo.MCS_CVIEW_DRIVER_20 WHERE IRP_ACCOUNT_NUMBER = 540001"));
             Assert.NotEqual(DBNull.Value, program.Scalar("SELECT IDR_XML_GEN_TS FROM dbo.MCS_CVIEW_DRIVER_21 WHERE IRP_ACCOUNT_NUMBER = 540001"));
+        }
+    
+        [Fact]
+        public void The_baseline_initialize_moves_the_driver_rows_to_history_and_reloads_the_fleets_in_force()
+        {
+            IrpSite.User user = initialized();
+            user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "CBL"), ("OperationCode", "2"));   // INITIALIZE DATA of the baseline's list
+            for (int i = 0; i < 600 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CBL' AND STATUS <> 'P'")) == 0; i++) System.Threading.Thread.Sleep(200);
+
+            Assert.Equal("C", program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CBL'"));
+            foreach (string table in new[] { "20", "21", "22" })
+            {
+                Assert.True(Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_CVIEW_DRIVER_" + table + "_HIST WHERE IRP_ACCOUNT_NUMBER = 540001 AND HIST_TS IS NOT NULL")) > 0, "T00" + table + " not in history");
+                Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_CVIEW_DRIVER_" + table + " WHERE IRP_ACCOUNT_NUMBER = 540001")));
+            }
+            Assert.Equal("5401PA", program.Scalar("SELECT LICENSE_PLATE_NUMBER FROM dbo.MCS_CVIEW_DRIVER_22 WHERE IRP_ACCOUNT_NUMBER = 540001"));
         }
     }
 }
