@@ -107,5 +107,18 @@ namespace Enterprise.Tests.IRPMvc
             }
             Assert.Equal("5401PA", program.Scalar("SELECT LICENSE_PLATE_NUMBER FROM dbo.MCS_CVIEW_DRIVER_22 WHERE IRP_ACCOUNT_NUMBER = 540001"));
         }
+    
+        [Fact]
+        public void A_daily_run_from_a_date_after_its_to_date_is_refused_on_the_page()
+        {
+            IrpSite.User user = program.SignIn();
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL'"));
+            user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "CDL"), ("OperationCode", "1"), ("FrmDate", DateTime.Today.AddDays(3).ToString("MM/dd/yyyy")), ("ToDate", IrpSite.Today));
+
+            Assert.Contains(user.Messages(), m => m.Contains("From Date cannot be later than today."));
+            Assert.Contains(user.Messages(), m => m.Contains("From Date cannot be later than To Date."));
+            Assert.Equal(runs, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL'")));   // no run started
+        }
     }
 }
