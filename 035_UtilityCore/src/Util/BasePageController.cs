@@ -848,6 +848,10 @@ namespace Utility.Core.Util
       // This is the same cut as the sign-off case in redirectToCommonFunctions: the last 30
       // characters of EntPath come off. Keep the two in step if the path layout changes.
       string urlAfterLogin = utilSettings.EntPath.Substring(0, utilSettings.EntPath.Length - 30);
+      // The hand-on to the sign-in page carries the same validity window as the sign-off case in
+      // redirectToCommonFunctions; without it the receiving side refuses the token.
+      context.tokenValidfromTime = StringUtil.DateTimeToString(System.DateTime.Now);
+      context.tokenValidToTime = StringUtil.DateTimeToString(System.DateTime.Now.AddSeconds(utilSettings.RequestTimeOut));
       if (utilSettings.IsSessionUsingDB == "Y")
       {
         // When CMVS is present, a fixed sign-off user replaces the real identity before the post,

@@ -269,6 +269,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void Sign_off_ends_on_the_sign_in_page_and_the_menu_is_then_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            site.get("PVMenu/ProcessRequest/PROCESS_REQUEST?item=SIGN%20OFF&tabId=32");
+            Assert.StartsWith("/Enterprise/General/ProcessRequest/DASHBOARD?MCSToken=", site.Location);   // the hand-on's one-time token
+            Assert.Equal(HttpStatusCode.OK, site.Status);
+            Assert.Contains("name=\"UserName\"", site.Page);              // the sign-in page
+
+            site.menu("CHANGE_LOCATION");
+            Assert.Equal("/Enterprise/GeneralPublic/ProcessRequest/HOME?IsPopUpPage=false", site.Location);   // signed out
+        }
+
+        [Fact]
         public void An_office_is_added_and_an_office_id_taken_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
