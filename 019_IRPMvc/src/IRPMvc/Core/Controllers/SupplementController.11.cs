@@ -190,8 +190,8 @@ namespace IRPMvc.Core.Controllers
                     }
                 case "CFN":
                 case "CFF":
-                    {
-                        actionResult = RedirectToAction(nameof(FleetController.ProcessRequest), "Fleet", new { pageToLoad = DisplayPage.FLEET_CHANGE });
+                    {   // the fleet page by the name its controller switches on (as displayPage: pageToLoad FLEET_CHANGE reached no case)
+                        actionResult = RedirectToAction(nameof(FleetController.ProcessRequest), "Fleet", new { displayPage = DisplayPage.IRP112_FLEET });
                         break;
                     }
                 case "RTG":
