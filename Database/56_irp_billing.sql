@@ -592,6 +592,29 @@ BEGIN
 END
 GO
 
+-- getOldFleetForCHC (a carrier type change, CFF): the fleet's carrier type and commodity class before the change (the fleet's
+-- latest history row, the before image its save writes), the supplement's effective date.
+CREATE PROCEDURE dbo.GETOLDFLEETFEE_CHC
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT TOP 1 ISNULL(H.FL_CARRIER_TYPE_IND, ISNULL(F.FL_CARRIER_TYPE_IND, '')) AS OLD_CARRIER_TYPE_I,
+           ISNULL(H.COMMODITY_CLASS_IND, ISNULL(F.COMMODITY_CLASS_IND, '')) AS OLD_COMMDT_CLASS_I,
+           ISNULL(S.SUP_EFF_DT, F.FL_EFF_DT) AS SUPP_EFF_D,
+           ISNULL(F.FL_EFF_DT, S.SUP_EFF_DT) AS FL_EFF_DT,
+           ISNULL(F.WY_INTRA_ST_F, 'N') AS WY_INTRA_ST_F
+    FROM dbo.MCS_IR_SUP S
+    JOIN dbo.MCS_IR_FL F ON F.ACCOUNT_NBR = S.ACCOUNT_NBR AND F.FL_NBR = S.FL_NBR AND F.FL_EXP_CCYY = S.FL_EXP_CCYY
+                        AND F.FL_EXP_MM = S.FL_EXP_MM
+    LEFT JOIN dbo.MCS_IR_FL_HIST H ON H.ACCOUNT_NBR = F.ACCOUNT_NBR AND H.FL_NBR = F.FL_NBR AND H.FL_EXP_CCYY = F.FL_EXP_CCYY
+                        AND H.FL_EXP_MM = F.FL_EXP_MM
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum
+    ORDER BY H.FL_SRVC_TS DESC, H.LAST_UPD_TS DESC;
+END
+GO
+
 -- getJursidictionFee (JURIS, PERCENT_Q) and getJurisMileageMap (JURIS, MILEAGE_Q): the fleet's distance by jurisdiction,
 -- the rows of the latest mileage entered up to this supplement.
 CREATE PROCEDURE dbo.GETJURISFEE
@@ -695,6 +718,16 @@ BEGIN
 END
 GO
 
+-- The same for a carrier type change (CFF): the vehicles on its supplement, read as GETVEHICLES's rows.
+CREATE PROCEDURE dbo.GETVEHICLES_CHC
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    EXEC dbo.GETVEHICLES @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @startIndex, @endIndex, @OUT_SQLCODE OUTPUT;
+END
+GO
+
 -- getJurisWeightMap: three result sets in this order: the weight group's maximum gross weight, the jurisdictions that
 -- take it (the fleet's mileage jurisdictions), the weights registered per jurisdiction (MCS_IR_WGT).
 CREATE PROCEDURE dbo.GETALLWGTGROUP
@@ -720,6 +753,16 @@ BEGIN
       AND G.SUP_NBR = (SELECT MAX(G2.SUP_NBR) FROM dbo.MCS_IR_WGT G2
                        WHERE G2.ACCOUNT_NBR = @carrAcctNum AND G2.FL_NBR = @fleetNum AND G2.FL_EXP_MM = @fleetMonth
                          AND G2.FL_EXP_CCYY = @fleetCCYY AND G2.WGT_GROUP_NBR = @wgtGrpNbr AND G2.SUP_NBR <= @suppNum);
+END
+GO
+
+-- The same for the vehicles' old weight groups (getWeightGroupBase "OLD"): the group as it stood before this supplement.
+CREATE PROCEDURE dbo.GET_OLD_ALLWGTGROUP_AUDIT
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @wgtGrpNbr int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    DECLARE @before int = @suppNum - 1;
+    EXEC dbo.GETALLWGTGROUP @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @before, @wgtGrpNbr, @OUT_SQLCODE OUTPUT;
 END
 GO
 
