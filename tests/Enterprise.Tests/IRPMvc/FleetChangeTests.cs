@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issues 32/33: the fleet changes of the supplement card, CHANGE DBA NAME (CFN) and CHANGE CARRIER TYPE (CFF), on a paid fleet:
+    /// the supplement search opens the supplement on the fleet page, the change saved, billed and paid in cash at 004's cart.
+    /// </summary>
+    [Collection("IRP site")]
+    public class FleetChangeTests : IClassFixture<FleetChangeTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public FleetChangeTests(Counter counter) { program = counter.Site; }
+
+        /// <summary>The customer's fleet paid in cash, then the menu item picked, the account's fleet picked in the search's grid: on the fleet page.</summary>
+        private IrpSite.User onPaidFleet(int can, string vin, string item)
+        {
+            VehicleTests.Customer(program, can, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");
+            PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin, user);
+            user.Menu(item);
+            user.Press("Proceed", ("AccountNo", can.ToString()), ("suppEffectiveDate", IrpSite.Today));
+            Assert.Empty(user.Messages());
+            string fleets = user.Post("/IRP/Supplement/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,CMV_FL_TYPE,"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("AccountNo", can.ToString()), ("FleetNbr", "0"), ("FltExpYear", "0"), ("FltExpMonth", "0"));
+            string[] fleet = JObject.Parse(fleets)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementSearch");
+            user.Press("Search", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[4] + "#" + fleet[3]), ("suppEffectiveDate", IrpSite.Today));
+            Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
+            return user;
+        }
+
+        /// <summary>The fleet's physical and mailing addresses (the fleet saved by AccountWithFleet has none).</summary>
+        private static readonly (string, string)[] addresses = { ("Addressess[0].AddrLine1", "4 ELM ST"), ("Addressess[0].City", "DAYTON"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "45402"),
+            ("Addressess[1].AddrLine1", "PO BOX 40"), ("Addressess[1].City", "DAYTON"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "45402"), ("Addressess[1].Country", "US") };
+
+        /// <summary>The fleet page checked and saved, the supplement billed (its documents satisfied) and its invoice paid in cash at 004's cart; the amount paid.</summary>
+        private string savedBilledAndPaid(IrpSite.User user, int can, params (string, string)[] changed)
+        {
+            user.Press("Proceed", addresses.Concat(changed).ToArray());
+            Assert.Empty(user.Messages());
+            user.Press("Button_Proceed");
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            Assert.Contains("[I] The invoice is generated.", user.Messages());
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));
+            string paid = PaymentTests.InCashAtTheCart(program, user, invoice, can, "ORBIT CARRIERS");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            return paid;
+        }
+
+        [Fact]
+        public void A_paid_fleets_dba_name_is_changed_on_its_supplement_billed_and_paid()
+        {
+            IrpSite.User user = onPaidFleet(530011, "1XKAD49X0CJ353011", "CHANGE DBA NAME");
+            Assert.Contains("value=\"ORBIT\"", user.Page);   // the fleet's DBA name as it stands
+            string paid = savedBilledAndPaid(user, 530011, ("DBA", "ORBIT EXPRESS"));
+            Assert.Equal("ORBIT EXPRESS", program.Scalar("SELECT FL_DBA_NAME FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530011"));
+            Assert.Equal("CFN C", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530011 AND SUP_NBR = 1"));
+            Assert.Equal("11.00", paid);   // the administration fee: a name change bills no vehicle
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+        }
+
+        [Fact]
+        public void A_paid_fleets_carrier_type_is_changed_on_its_supplement_billed_and_paid()
+        {
+            IrpSite.User user = onPaidFleet(530012, "1XKAD49X0CJ353012", "CHANGE CARRIER TYPE");
+            Assert.Equal("FULL_FEE_FLEET", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530012"));   // as the new fleet was saved
+            Assert.DoesNotContain("Annual_Trailer_Fleet", user.Page);   // no trailer fleet type offered on a carrier type change
+            string paid = savedBilledAndPaid(user, 530012, ("FltType", "Full_Fee_Power"));
+            Assert.Equal("23.00", paid);   // as the fee calculator bills the change of the fleet's tractor (old carrier type from the fleet's history)
+            Assert.Equal("FULL_FEE_POWER", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530012"));
+            Assert.Equal("CFF C", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530012 AND SUP_NBR = 1"));
+        }
+
+        [Fact]
+        public void A_dba_name_change_with_part_of_a_mailing_address_is_refused_its_missing_fields()
+        {
+            IrpSite.User user = onPaidFleet(530013, "1XKAD49X0CJ353013", "CHANGE DBA NAME");
+            user.Press("Proceed", ("DBA", "ORBIT EXPRESS"), ("Addressess[0].AddrLine1", "4 ELM ST"), ("Addressess[0].City", "DAYTON"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "45402"));
+            Assert.Equal(new[] { "Mailing address city is required.", "Mailing address zip code is required.", "Mailing address line 1 is required.", "Mailing address jurisdiction is required." }, user.Messages());
+            Assert.EndsWith("/IRP/Fleet/ProcessRequest/FleetEdit", user.Address);
+            Assert.Equal("ORBIT", program.Scalar("SELECT FL_DBA_NAME FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530013"));   // nothing saved
+        }
+    }
+}
