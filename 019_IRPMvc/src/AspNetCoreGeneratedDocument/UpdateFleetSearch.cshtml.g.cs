@@ -131,7 +131,7 @@ using static Utility.Standard.Resources.AppResources;
             WriteLiteral("<div>\r\n");
 #nullable restore
 #line 9 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-     using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", FleetController.ControllerName, new { pageName = ControllerConstants.DisplayPage.NEW_FLEET }, FormMethod.Post, new { id = "btn" + Buttons.SELECT.ToString() }))
+     using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", FleetController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.UpdateFleetSearch }, FormMethod.Post, new { id = "btn" + Buttons.SELECT.ToString() }))
     {
         
 
@@ -377,7 +377,7 @@ using static Utility.Standard.Resources.AppResources;
                     <li>");
 #nullable restore
 #line 91 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                   Write(Html.cButton(Buttons.SELECT));
+                   Write(Html.cButton(Buttons.Proceed));
 
 #line default
 #line hidden
@@ -385,7 +385,7 @@ using static Utility.Standard.Resources.AppResources;
             WriteLiteral("</li>\r\n                    <li>");
 #nullable restore
 #line 92 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                   Write(Html.cButton(Buttons.UPDATE_FLEET));
+                   Write(Html.cButton(Buttons.RefreshUpdFlt));
 
 #line default
 #line hidden
@@ -393,7 +393,7 @@ using static Utility.Standard.Resources.AppResources;
             WriteLiteral("</li>\r\n                    <li>");
 #nullable restore
 #line 93 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                   Write(Html.cButton(Buttons.UPDATE_ASSOCS));
+                   Write(Html.cButton(Buttons.Quit));
 
 #line default
 #line hidden
@@ -569,7 +569,7 @@ using static Utility.Standard.Resources.AppResources;
             ""bDestroy"": true,
             ""aaSorting"": [[1, 'DESC']],
             ""sServerMethod"": ""POST"",
-            ""sAjaxSource"": '../SelectRecord',
+            ""sAjaxSource"": '../getFleetListForEnq',
             ""fnServerData"": function (sSource, aoData, fnCallback, oSettings) {
                 oSettings.jqXHR = $.ajax({
                     ""type"": ""POST"",
@@ -682,7 +682,7 @@ using static Utility.Standard.Resources.AppResources;
                     { ""name"": """);
 #nullable restore
 #line 186 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                       Write("FleetNo");
+                                       Write("FleetNbr");
 
 #line default
 #line hidden
@@ -691,7 +691,7 @@ using static Utility.Standard.Resources.AppResources;
                     { ""name"": """);
 #nullable restore
 #line 187 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                       Write("FleetExpYear");
+                                       Write("FltExpYear");
 
 #line default
 #line hidden
@@ -700,7 +700,7 @@ using static Utility.Standard.Resources.AppResources;
                     { ""name"": """);
 #nullable restore
 #line 188 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                       Write("TIN");
+                                       Write("TinNbr");
 
 #line default
 #line hidden
@@ -709,7 +709,7 @@ using static Utility.Standard.Resources.AppResources;
                     { ""name"": """);
 #nullable restore
 #line 189 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                       Write("CustomerName");
+                                       Write("RegistrantName");
 
 #line default
 #line hidden
@@ -727,7 +727,7 @@ using static Utility.Standard.Resources.AppResources;
                     { ""name"": """);
 #nullable restore
 #line 191 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                       Write("DbaName");
+                                       Write("DBA");
 
 #line default
 #line hidden
@@ -755,7 +755,7 @@ using static Utility.Standard.Resources.AppResources;
                         return """);
 #nullable restore
 #line 202 "C:\Sources\IRP\Sources\UI\CoreUIStandard\IRPMvc.Core\Views\Fleet\UpdateFleetSearch.cshtml"
-                                  Write(Html.cGridButton(Buttons.GRID_SELECT, "FleetUpdateSearchGrid", 0, "\"+full[1]+'#'+full[2]+'#'+full[3]+'#'+full[9]+\"", btnSelect, ButtonType.Submit));
+                                  Write(Html.cGridButton(Buttons.FleetSelect, "FleetUpdateSearchGrid", 0, "\"+full[1]+'#'+full[2]+'#'+full[3]+'#'+full[9]+\"", btnSelect, ButtonType.Submit));
 
 #line default
 #line hidden

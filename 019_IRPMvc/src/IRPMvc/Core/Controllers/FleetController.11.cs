@@ -338,9 +338,10 @@ namespace IRPMvc.Core.Controllers
                 // Whatever errors holds is copied into webContext so it survives the redirect to
                 // the details page.
                 webContext.AppErrors.AddAppErrors(errors);
+                // the fleet page by the name ProcessRequest switches on (as displayPage: nextPage FleetDetails reached no case)
                 return RedirectToAction(nameof(ControllerConstants.DisplayPage.ProcessRequest), ControllerName, new
                 {
-                    nextPage = DisplayPage.FleetDetails
+                    displayPage = DisplayPage.FleetEdit
                 });
             }
         }

@@ -125,6 +125,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRP110A_Main_Menu: // the transaction tabs' main menu
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRPDEFAULT: // CredentialAssignment's return to the IRP default page
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.Confirmation: // the supplement documents' return, with their message (IRPDOCT22)
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.EXECLIB_FORWARD: // UPDATE FLEET's return once the fleet is saved, with its message (IRPFLT38)
                     result = HandleDefault(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.UnderConstructionPage:
