@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 32/33: the fleet changes of the supplement card, CHANGE DBA NAME (CFN) and CHANGE CARRIER TYPE (CFF), on a paid fleet:
+    /// Issues 32/33: UPDATE FLEET (the fleet searched, picked in the grid, its page saved), and the fleet changes of the supplement card, CHANGE DBA NAME (CFN) and CHANGE CARRIER TYPE (CFF), on a paid fleet:
     /// the supplement search opens the supplement on the fleet page, the change saved, billed and paid in cash at 004's cart.
     /// </summary>
     [Collection("IRP site")]
@@ -98,6 +98,48 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "Mailing address city is required.", "Mailing address zip code is required.", "Mailing address line 1 is required.", "Mailing address jurisdiction is required." }, user.Messages());
             Assert.EndsWith("/IRP/Fleet/ProcessRequest/FleetEdit", user.Address);
             Assert.Equal("ORBIT", program.Scalar("SELECT FL_DBA_NAME FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530013"));   // nothing saved
+        }
+
+        /// <summary>UPDATE FLEET: the account's fleets searched (the grid's data call, as its script makes it after Proceed), one picked: its fleet page.</summary>
+        private IrpSite.User toUpdate(int can)
+        {
+            VehicleTests.Customer(program, can, "ORBIT CARRIERS");
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, can, "A");
+            user.Menu("UPDATE FLEET");
+            user.Press("Proceed", ("AccountNO", can.ToString()));
+            Assert.Empty(user.Messages());
+            Assert.Contains("id=\"FleetUpdateSearchGrid\"", user.Page);   // the fleets' grid shown
+            string rows = user.Post("/IRP/Fleet/getFleetListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,REGISTRANT_NAME,USDOT_NBR,FL_CVOR,FL_DBA_NAME,FL_CARRIER_TYPE_IND"),
+                ("AccountNo", can.ToString()), ("FleetNbr", ""), ("FltExpYear", ""), ("TinNbr", ""), ("RegistrantName", ""), ("USDOT", ""), ("DBA", ""));
+            string[] fleet = JObject.Parse(rows)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/Fleet/ProcessRequest/UpdateFleetSearch");
+            user.Press("FleetSelect", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[3] + "#" + fleet[9]));   // the row's Select
+            Assert.EndsWith("/IRP/Fleet/ProcessRequest/FleetEdit", user.Address);
+            return user;
+        }
+
+        [Fact]
+        public void A_fleets_contact_details_are_updated_from_update_fleet()
+        {
+            IrpSite.User user = toUpdate(530014);
+            user.Press("Proceed", addresses.Concat(new[] { ("PhoneNumber", "6145550199"), ("DBA", "ORBIT LINES") }).ToArray());
+            Assert.Empty(user.Messages());
+            user.Press("Button_Proceed");
+            Assert.Equal(new[] { "[I] The fleet is updated." }, user.Messages());
+            Assert.Equal("ORBIT LINES 6145550199", program.Scalar("SELECT FL_DBA_NAME + ' ' + FL_PHONE FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530014"));
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530014 AND SUP_NBR > 0")));   // no supplement: an update bills nothing
+        }
+
+        [Fact]
+        public void An_update_fleet_search_with_no_criterion_is_refused()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("UPDATE FLEET");
+            user.Press("Proceed");
+            Assert.Contains("Enter at least one search criterion.", user.Text);
+            Assert.DoesNotContain("id=\"FleetUpdateSearchGrid\"", user.Page);   // no fleets' grid
         }
     }
 }
