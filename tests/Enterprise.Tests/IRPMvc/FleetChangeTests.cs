@@ -42,14 +42,10 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
-        /// <summary>The fleet's physical and mailing addresses (the fleet saved by AccountWithFleet has none).</summary>
-        private static readonly (string, string)[] addresses = { ("Addressess[0].AddrLine1", "4 ELM ST"), ("Addressess[0].City", "DAYTON"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "45402"),
-            ("Addressess[1].AddrLine1", "PO BOX 40"), ("Addressess[1].City", "DAYTON"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "45402"), ("Addressess[1].Country", "US") };
-
         /// <summary>The fleet page checked and saved, the supplement billed (its documents satisfied) and its invoice paid in cash at 004's cart; the amount paid.</summary>
         private string savedBilledAndPaid(IrpSite.User user, int can, params (string, string)[] changed)
         {
-            user.Press("Proceed", addresses.Concat(changed).ToArray());
+            user.Press("Proceed", changed);
             Assert.Empty(user.Messages());
             user.Press("Button_Proceed");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
@@ -70,7 +66,8 @@ namespace Enterprise.Tests.IRPMvc
         public void A_paid_fleets_dba_name_is_changed_on_its_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(530011, "1XKAD49X0CJ353011", "CHANGE DBA NAME");
-            Assert.Contains("value=\"ORBIT\"", user.Page);   // the fleet's DBA name as it stands
+            Assert.Contains("value=\"ORBIT\"", user.Page);   // the fleet's DBA name and addresses as they stand
+            Assert.Contains("value=\"PO BOX 40\"", user.Page);
             string paid = savedBilledAndPaid(user, 530011, ("DBA", "ORBIT EXPRESS"));
             Assert.Equal("ORBIT EXPRESS", program.Scalar("SELECT FL_DBA_NAME FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530011"));
             Assert.Equal("CFN C", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530011 AND SUP_NBR = 1"));
@@ -91,11 +88,11 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void A_dba_name_change_with_part_of_a_mailing_address_is_refused_its_missing_fields()
+        public void A_dba_name_change_with_part_of_the_mailing_address_cleared_is_refused_its_missing_fields()
         {
             IrpSite.User user = onPaidFleet(530013, "1XKAD49X0CJ353013", "CHANGE DBA NAME");
-            user.Press("Proceed", ("DBA", "ORBIT EXPRESS"), ("Addressess[0].AddrLine1", "4 ELM ST"), ("Addressess[0].City", "DAYTON"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "45402"));
-            Assert.Equal(new[] { "Mailing address city is required.", "Mailing address zip code is required.", "Mailing address line 1 is required.", "Mailing address jurisdiction is required." }, user.Messages());
+            user.Press("Proceed", ("DBA", "ORBIT EXPRESS"), ("Addressess[1].AddrLine1", ""), ("Addressess[1].City", ""));   // the mailing address's street and city cleared
+            Assert.Equal(new[] { "Mailing address city is required.", "Mailing address line 1 is required." }, user.Messages());
             Assert.EndsWith("/IRP/Fleet/ProcessRequest/FleetEdit", user.Address);
             Assert.Equal("ORBIT", program.Scalar("SELECT FL_DBA_NAME FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530013"));   // nothing saved
         }
@@ -124,7 +121,7 @@ namespace Enterprise.Tests.IRPMvc
         public void A_fleets_contact_details_are_updated_from_update_fleet()
         {
             IrpSite.User user = toUpdate(530014);
-            user.Press("Proceed", addresses.Concat(new[] { ("PhoneNumber", "6145550199"), ("DBA", "ORBIT LINES") }).ToArray());
+            user.Press("Proceed", ("PhoneNumber", "6145550199"), ("DBA", "ORBIT LINES"));
             Assert.Empty(user.Messages());
             user.Press("Button_Proceed");
             Assert.Equal(new[] { "[I] The fleet is updated." }, user.Messages());

@@ -283,11 +283,11 @@ namespace IRPMvc.Core.Controllers
                     isChangeVehicleUsdotTin = false;
                 }
                 fleetModel.ChangeVehUsdotTin = isChangeVehicleUsdotTin;
-                // Address keys are a type letter plus the fleet number padded to 4 digits, for
-                // example fleet 12 gives "P0012", "M0012" and "S0012".
-                string phyAddrType = "P" + fleet.getFleetNbr().ToString("0000");
-                string mailAddrType = "M" + fleet.getFleetNbr().ToString("0000");
-                string shipAddrType = "S" + fleet.getFleetNbr().ToString("0000");
+                // The fleet's addresses by their type letter, as the fleet's save writes them (the fleet number is a key of its
+                // own: "P0012" with the number found no address, and the page lost the fleet's addresses).
+                string phyAddrType = "P";
+                string mailAddrType = "M";
+                string shipAddrType = "S";
                 DateTime eff = new DateTime(fleet.getFltEffDate().Year, fleet.getFltEffDate().Month, 1);
                 AddressDto physicalAddressDto = _iAddressQueryService.getAddress(fleet.getAccountNbr(), phyAddrType, IRPSettings.INDIVIDUAL, fleet.getFleetNbr(), fleet.getFltExpYear());
                 AddressDto mailingAddressDto = _iAddressQueryService.getAddress(fleet.getAccountNbr(), mailAddrType, IRPSettings.INDIVIDUAL, fleet.getFleetNbr(), fleet.getFltExpYear());
