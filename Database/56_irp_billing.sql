@@ -756,16 +756,6 @@ BEGIN
 END
 GO
 
--- The same for the vehicles' old weight groups (getWeightGroupBase "OLD"): the group as it stood before this supplement.
-CREATE PROCEDURE dbo.GET_OLD_ALLWGTGROUP_AUDIT
-    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @wgtGrpNbr int, @OUT_SQLCODE int OUTPUT
-AS
-BEGIN
-    DECLARE @before int = @suppNum - 1;
-    EXEC dbo.GETALLWGTGROUP @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @before, @wgtGrpNbr, @OUT_SQLCODE OUTPUT;
-END
-GO
-
 -- getOldWgtGrpNbr: the vehicle's weight group in the supplement before this one.
 CREATE PROCEDURE dbo.GETWGTGRPNBR
     @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @vehId int, @OUT_SQLCODE int OUTPUT
