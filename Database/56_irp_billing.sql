@@ -611,6 +611,29 @@ BEGIN
 END
 GO
 
+-- getOldFleetForCHC (a carrier type change, CFF): the fleet's carrier type and commodity class before the change (the fleet's
+-- latest history row, the before image its save writes), the supplement's effective date.
+CREATE PROCEDURE dbo.GETOLDFLEETFEE_CHC
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT TOP 1 ISNULL(H.FL_CARRIER_TYPE_IND, ISNULL(F.FL_CARRIER_TYPE_IND, '')) AS OLD_CARRIER_TYPE_I,
+           ISNULL(H.COMMODITY_CLASS_IND, ISNULL(F.COMMODITY_CLASS_IND, '')) AS OLD_COMMDT_CLASS_I,
+           ISNULL(S.SUP_EFF_DT, F.FL_EFF_DT) AS SUPP_EFF_D,
+           ISNULL(F.FL_EFF_DT, S.SUP_EFF_DT) AS FL_EFF_DT,
+           ISNULL(F.WY_INTRA_ST_F, 'N') AS WY_INTRA_ST_F
+    FROM dbo.MCS_IR_SUP S
+    JOIN dbo.MCS_IR_FL F ON F.ACCOUNT_NBR = S.ACCOUNT_NBR AND F.FL_NBR = S.FL_NBR AND F.FL_EXP_CCYY = S.FL_EXP_CCYY
+                        AND F.FL_EXP_MM = S.FL_EXP_MM
+    LEFT JOIN dbo.MCS_IR_FL_HIST H ON H.ACCOUNT_NBR = F.ACCOUNT_NBR AND H.FL_NBR = F.FL_NBR AND H.FL_EXP_CCYY = F.FL_EXP_CCYY
+                        AND H.FL_EXP_MM = F.FL_EXP_MM
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum
+    ORDER BY H.FL_SRVC_TS DESC, H.LAST_UPD_TS DESC;
+END
+GO
+
 -- getJursidictionFee (JURIS, PERCENT_Q) and getJurisMileageMap (JURIS, MILEAGE_Q): the fleet's distance by jurisdiction,
 -- the rows of the latest mileage entered up to this supplement.
 CREATE PROCEDURE dbo.GETJURISFEE
@@ -706,6 +729,16 @@ END
 GO
 
 CREATE PROCEDURE dbo.GETVEHICLES_ADJ
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
+    @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    EXEC dbo.GETVEHICLES @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @startIndex, @endIndex, @OUT_SQLCODE OUTPUT;
+END
+GO
+
+-- The same for a carrier type change (CFF): the vehicles on its supplement, read as GETVEHICLES's rows.
+CREATE PROCEDURE dbo.GETVEHICLES_CHC
     @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
     @OUT_SQLCODE int OUTPUT
 AS
