@@ -30,9 +30,9 @@ namespace AspNetCoreGeneratedDocument
             ViewBag.ViewPath = "~/views/fleet/fleetsearch.cshtml";
             // The buttons and hidden fields must stay inside this using block, because the form's
             // closing tag is written when it is disposed; anything moved after it will not post.
-            // The route value CurrentPage = Search goes to ProcessRequest, and the form id is
+            // The route value displayPage = FleetSearch goes to ProcessRequest, and the form id is
             // built as "btn" plus the search button name.
-            using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", FleetController.ControllerName, new { CurrentPage = ControllerConstants.DisplayPage.Search }, FormMethod.Post, new { id = "btn" + Buttons.btnSearch }))
+            using (Utility.Core.Extensions.MVCExtensions.BeginForm(Html, "ProcessRequest", FleetController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.FleetSearch }, FormMethod.Post, new { id = "btn" + Buttons.btnSearch }))
             {
                 // The validation summary is written first, so messages from a failed post show
                 // above the header.
@@ -43,7 +43,7 @@ namespace AspNetCoreGeneratedDocument
         PageDetail = Utility.Standard.Resources.AppResources.lblFleet
     };
 
-   // The header is given CurrentPage = Fleet, not the Search value the form posts, with the Fleet
+   // The header is given CurrentPage = Fleet, not the FleetSearch value the form posts, with the Fleet
    // label as its detail text.
    Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.Fleet, model = _pageHeaderModel }));
 
@@ -87,7 +87,7 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral(@"        <div class=""bottom-button"">
             <ul>
                 <li>");
-               Write(CelticHtmlHelper.cButton(Html, Buttons.btnSearch));
+               Write(CelticHtmlHelper.cButton(Html, Buttons.Proceed));
 
                 WriteLiteral("</li>\r\n                <li>");
                Write(CelticHtmlHelper.cButton(Html, Buttons.btnReset));

@@ -194,6 +194,7 @@ namespace IRPMvc.Core.Controllers
 
                 case ControllerConstants.DisplayPage.FleetEdit:
                 case ControllerConstants.DisplayPage.IRP112_FLEET: // the fleet step of a transaction (IrpMainTransTab's Fleet tab, ProgramPredictor after the account)
+                case ControllerConstants.DisplayPage.ProcessWebRequest: // NEW FLEET's search, the account checked: on to the new fleet's page (btnProceedFleetSearch)
                     {
                         ar = HandleFleetDetails(incommingFormCollection);
                     }
