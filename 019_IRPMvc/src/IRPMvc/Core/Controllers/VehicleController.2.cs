@@ -134,6 +134,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.FLEET_TO_FLEET_VEHICLE_SELECTION:
+                case ControllerConstants.DisplayPage.VEHICLE_SEARCH_RES:   // a fleet-to-fleet transfer's vehicle saved (VehicleDetailsView_Proceed, XFF): back to its selection
                     actionResult = HandleFleetToFleetVehicleSelection(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DELETE_VEHICLE:

@@ -398,7 +398,8 @@ namespace IRPMvc.Core.Controllers
 					webContext.VinNo = vehicleDto.VIN;
 				}
 
-				// Id, sequence and the rewrite flag "N" travel encrypted in the redirect query.
+				// Id, sequence and the rewrite flag "N" travel encrypted in the redirect query, under the names the vehicle
+				// page reads (VehicleId, SeqNo, Update: "N" loads the from-fleet's vehicle).
 				string vehIdEncrypted = _serviceUtil.getCelticEncrypted(vehicleId.ToString());
 				string seqNoEncrypted = _serviceUtil.getCelticEncrypted(seqNo.ToString());
 				string rewriteEncrypted = _serviceUtil.getCelticEncrypted("N");
@@ -406,9 +407,9 @@ namespace IRPMvc.Core.Controllers
 				retValue = this.RedirectToAction("ProcessRequest", "VEHICLE", new
 				{
 					displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString(),
-					Id = vehIdEncrypted,
+					VehicleId = vehIdEncrypted,
 					SeqNo = seqNoEncrypted,
-					isRewrite = rewriteEncrypted
+					Update = rewriteEncrypted
 				});
 			}
 
