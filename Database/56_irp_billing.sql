@@ -705,6 +705,17 @@ BEGIN
 END
 GO
 
+-- getVehicles_FTF (a fleet-to-fleet transfer, XFF): the vehicles transferred onto this supplement, as getVehicles gives
+-- them (the from-fleet's keys passed are not read: the vehicle's rows on this supplement carry its transfer-from fleet).
+CREATE PROCEDURE dbo.GETVEHICLES_FTF
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
+    @xfrFromfleetNum int, @xfrFromsupNum int, @xfrFromfleetMonth int, @xfrFromfleetCCYY int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    EXEC dbo.GETVEHICLES @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @suppNum, @startIndex, @endIndex, @OUT_SQLCODE OUTPUT;
+END
+GO
+
 CREATE PROCEDURE dbo.GETVEHICLES_ADJ
     @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @startIndex int, @endIndex int,
     @OUT_SQLCODE int OUTPUT
@@ -742,14 +753,16 @@ BEGIN
 END
 GO
 
--- getOldWgtGrpNbr: the vehicle's weight group in the supplement before this one.
+-- getOldWgtGrpNbr: the vehicle's weight group in the supplement before this one (its registration's, where the
+-- supplement row holds none: the vehicle page saves it on the registration).
 CREATE PROCEDURE dbo.GETWGTGRPNBR
     @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @vehId int, @OUT_SQLCODE int OUTPUT
 AS
 BEGIN
     SET @OUT_SQLCODE = 0;
-    SELECT CAST(S.WGT_GROUP_NBR AS smallint) AS WEIGHT_GROUP_NBR
+    SELECT CAST(ISNULL(S.WGT_GROUP_NBR, R.WGT_GROUP_NBR) AS smallint) AS WEIGHT_GROUP_NBR
     FROM dbo.MCS_IR_VEH_SUP S
+    LEFT JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
     WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
       AND S.VEH_ID = @vehId
       AND S.SUP_NBR = (SELECT MAX(S2.SUP_NBR) FROM dbo.MCS_IR_VEH_SUP S2
