@@ -43,8 +43,8 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
-        /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number.</summary>
-        internal static int billedAndPaidInCash(IrpSite program, IrpSite.User user, int can, string name, int sup, string year = null)
+        /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number (of the fleet given, or the account's only one).</summary>
+        internal static int billedAndPaidInCash(IrpSite program, IrpSite.User user, int can, string name, int sup, string year = null, int fleet = 0)
         {
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
@@ -54,7 +54,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("InitpaymentConfirmProceed");
             Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
 
-            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup + (year == null ? "" : " AND FL_EXP_CCYY = " + year)));
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup + (year == null ? "" : " AND FL_EXP_CCYY = " + year) + (fleet == 0 ? "" : " AND FL_NBR = " + fleet)));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));

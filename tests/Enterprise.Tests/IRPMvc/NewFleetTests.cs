@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 32: NEW FLEET, a second fleet for an account whose first fleet is paid (as PaidFleetVehicleTests pays it): the account searched
+    /// from the menu, the new fleet's page filled and saved, its distance, weight group and tractor given, billed and paid at 004's cart.
+    /// </summary>
+    [Collection("IRP site")]
+    public class NewFleetTests : IClassFixture<NewFleetTests.Counter>
+    {
+        public sealed class Counter : IDisposable
+        {
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly IrpSite program;
+
+        public NewFleetTests(Counter counter) { program = counter.Site; }
+
+        /// <summary>The customer's first fleet paid in cash (its tractor <paramref name="vin1"/>), then NEW FLEET: its second fleet with tractor
+        /// <paramref name="vin2"/>, billed and paid in cash at 004's cart; the second fleet's invoice.</summary>
+        private IrpSite.User paidSecondFleet(int can, string vin1, string vin2, out int invoice)
+        {
+            VehicleTests.Customer(program, can, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");
+            PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin1, user);
+
+            // NEW FLEET: the account searched (the page's Proceed), on to the new fleet's page, its number the next one.
+            user.Menu("NEW FLEET");
+            Assert.Contains("id=\"Proceed\"", user.Page);
+            user.Press("Proceed", ("AccountNo", can.ToString()));
+            Assert.EndsWith("/IRP/Fleet/ProcessRequest/ProcessWebRequest", user.Address);
+            Assert.Contains("value=\"002\"", user.Page);
+            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A"));
+            Assert.Empty(user.Messages());
+            user.Press("Button_Proceed");
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
+            Assert.Equal("AFL O", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 2 AND SUP_NBR = 0"));
+
+            var distance = new List<(string, string)> { ("DistanceType", "A") };
+            string[][] rows = { new[] { "OH", "30000" }, new[] { "IN", "70000" } };
+            for (int i = 0; i < rows.Length; i++)
+                distance.AddRange(new[] { ("MileageDataVMList[" + i + "].JurCode", rows[i][0]), ("MileageDataVMList[" + i + "].Mileage", rows[i][1]), ("MileageDataVMList[" + i + "].MileageTypeString", "A"), ("MileageDataVMList[" + i + "].Percent", "0") });
+            user.Press("AGR", distance.ToArray());
+            user.Press("btnNext");
+            Assert.Equal(70000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 2 AND JUR = 'IN'")));
+            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"),
+                ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
+                ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
+                ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),
+                ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"));
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor(vin2, "201"));
+            user.Press("PROCEED");
+
+            invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, can, "ORBIT CARRIERS", 0, null, 2);
+            return user;
+        }
+
+        [Fact]
+        public void A_second_fleet_is_added_to_an_account_with_a_paid_fleet_billed_and_paid()
+        {
+            IrpSite.User user = paidSecondFleet(525001, "1XKAD49X0CJ525001", "1XKAD49X0CJ525002", out int invoice);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(620.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the tractor by this fleet's distance (OH 30,000, IN 70,000: 609.00; the first fleet's 60,000/40,000 billed 648.00) and the administration fee (11.00)
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525001 AND FL_NBR = 2 AND SUP_NBR = 0"));
+        }
+
+        [Fact]
+        public void A_tractor_is_transferred_from_one_paid_fleet_to_the_other()
+        {
+            IrpSite.User user = paidSecondFleet(525011, "1XKAD49X0CJ525011", "1XKAD49X0CJ525012", out _);
+
+            // FLEET TO FLEET TRANSFER opened on the second fleet (picked in the supplement's fleet grid): its vehicle selection.
+            user.Menu("FLEET TO FLEET TRANSFER");
+            user.Press("Proceed", ("AccountNo", "525011"), ("suppEffectiveDate", IrpSite.Today));
+            Assert.Empty(user.Messages());
+            string fleets = user.Post("/IRP/Supplement/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,CMV_FL_TYPE,"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("AccountNo", "525011"), ("FleetNbr", "0"), ("FltExpYear", "0"), ("FltExpMonth", "0"));
+            string[] fleet = JObject.Parse(fleets)["aaData"].Select(r => r.ToObject<string[]>()).Single(r => int.Parse(r[2]) == 2);
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementSearch");
+            user.Press("Search", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[4] + "#" + fleet[3]), ("suppEffectiveDate", IrpSite.Today));
+            Assert.Equal("XFF", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/FLEET_TO_FLEET_VEHICLE_SELECTION", user.Address);
+
+            // From fleet 1: its tractor in the grid, its Select: the vehicle page with the tractor loaded.
+            user.Press("SUBMIT", ("FleetNo", "1"));
+            Assert.Empty(user.Messages());
+            string grid = user.Post("/IRP/VEHICLE/loadVehiclesGrd2", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""), ("StartRecordNo", "0"));
+            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal("1XKAD49X0CJ525011", row[2]);
+            user.Get("/IRP/VEHICLE/ProcessRequest/FLEET_TO_FLEET_VEHICLE_SELECTION");
+            user.Press("GRIDSELECT", ("grid_target", "gvVehicleList"), ("grid_argument", row[5]));
+            Assert.Contains("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
+            Assert.Contains("1XKAD49X0CJ525011", user.Page);
+            Assert.Contains("id=\"Proceed\"", user.Page);
+            string usdot = program.Scalar("SELECT USDOT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2").ToString();
+            user.Press("Proceed", ("VehDtlColor", "WH"), ("VehDtlFuleType", "D"), ("VehDtlTitleJurisdiction", "OH"), ("VehDtlMake", "FRHT"), ("VehDtlSafetyUsdot", usdot));
+            Assert.Empty(user.Messages());
+            user.Press("PROCEED");
+            // Its confirmation's Proceed: the tractor transferred on the supplement (taken off fleet 1, AFF; onto fleet 2 from fleet 1, AFT), back to the selection.
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_SEARCH_RES", user.Address);
+            Assert.Equal("AFF", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 1 AND SUP_NBR = 1"));
+            Assert.Equal("AFT 1", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + CAST(TFR_FROM_FL_NBR AS varchar(5)) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
+
+            // Billed (its Next's fee edit page, FTOF_EDITFEE, is nowhere: billing as the other supplements reach it) and paid in cash at 004's cart.
+            int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 525011, "ORBIT CARRIERS", 1, null, 2);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(410.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // fleet 2's fees for the tractor (IN 399.00, OH 210.00 credited in full) and the administration fee (11.00)
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
+        }
+    }
+}
