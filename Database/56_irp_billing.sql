@@ -674,7 +674,7 @@ BEGIN
            V.MODEL_CCYY,
            CAST(ISNULL(V.AXLES, 0) AS smallint) AS AXLES_Q,
            CAST(ISNULL(V.COMBINED_AXLES, 0) AS smallint) AS COMBINED_AXLES,
-           CAST(ISNULL(S.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
+           CAST(ISNULL(R.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
            S.VEH_SUP_EFF_DT AS VEH_SUPP_EFF_D,
            ISNULL(S.CALRARIO_F, 'N') AS CALRARIO_F,
            ISNULL(S.CALRARIO_TRL_F, 'N') AS CALRARIO_TRL_F,
@@ -714,20 +714,19 @@ BEGIN
 END
 GO
 
--- getJurisWeightMap: three result sets in this order: the weight group's maximum gross weight, the jurisdictions that
+-- getJurisWeightMap: three result sets in this order: the weight group's maximum gross weight (its latest row: a group of
+-- an earlier registration year stands, as WeightGroupDaoSql reads it), the jurisdictions that
 -- take it (the fleet's mileage jurisdictions), the weights registered per jurisdiction (MCS_IR_WGT).
 CREATE PROCEDURE dbo.GETALLWGTGROUP
     @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @wgtGrpNbr int, @OUT_SQLCODE int OUTPUT
 AS
 BEGIN
     SET @OUT_SQLCODE = 0;
-    SELECT CAST(W.MAX_GROSS_WGT_LBS AS int) AS MAX_GROSS_WEIGHT_Q
+    SELECT TOP 1 CAST(W.MAX_GROSS_WGT_LBS AS int) AS MAX_GROSS_WEIGHT_Q
     FROM dbo.MCS_IR_WGT_GROUP W
-    WHERE W.ACCOUNT_NBR = @carrAcctNum AND W.FL_NBR = @fleetNum AND W.FL_EXP_MM = @fleetMonth AND W.FL_EXP_CCYY = @fleetCCYY
-      AND W.WGT_GROUP_NBR = @wgtGrpNbr
-      AND W.SUP_NBR = (SELECT MAX(W2.SUP_NBR) FROM dbo.MCS_IR_WGT_GROUP W2
-                       WHERE W2.ACCOUNT_NBR = @carrAcctNum AND W2.FL_NBR = @fleetNum AND W2.FL_EXP_MM = @fleetMonth
-                         AND W2.FL_EXP_CCYY = @fleetCCYY AND W2.WGT_GROUP_NBR = @wgtGrpNbr AND W2.SUP_NBR <= @suppNum);
+    WHERE W.ACCOUNT_NBR = @carrAcctNum AND W.FL_NBR = @fleetNum AND W.WGT_GROUP_NBR = @wgtGrpNbr
+      AND (W.FL_EXP_CCYY < @fleetCCYY OR (W.FL_EXP_CCYY = @fleetCCYY AND W.SUP_NBR <= @suppNum))
+    ORDER BY W.FL_EXP_CCYY DESC, W.SUP_NBR DESC;
     SELECT DISTINCT M.JUR AS JURIS
     FROM dbo.MCS_IR_MLG M
     WHERE M.ACCOUNT_NBR = @carrAcctNum AND M.FL_NBR = @fleetNum AND M.FL_EXP_MM = @fleetMonth AND M.FL_EXP_CCYY = @fleetCCYY
@@ -748,8 +747,8 @@ CREATE PROCEDURE dbo.GETWGTGRPNBR
 AS
 BEGIN
     SET @OUT_SQLCODE = 0;
-    SELECT CAST(S.WGT_GROUP_NBR AS smallint) AS WEIGHT_GROUP_NBR
-    FROM dbo.MCS_IR_VEH_SUP S
+    SELECT CAST(R.WGT_GROUP_NBR AS smallint) AS WEIGHT_GROUP_NBR
+    FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
     WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
       AND S.VEH_ID = @vehId
       AND S.SUP_NBR = (SELECT MAX(S2.SUP_NBR) FROM dbo.MCS_IR_VEH_SUP S2
@@ -990,7 +989,8 @@ GO
 -- The staggered rates the fee engine (GetStaggeredInfo) and the fee schedule inquiry read, for the two jurisdictions of the
 -- example fleets (OH, the base jurisdiction, and IN, its neighbour): the apportionable fee (CF) of a tractor (TT) for any axles, carrier
 -- type and commodity class (0, A, A, 0 as the calculators ask), by the upper bound of its weight bracket; FEE_RATE_k_M is
--- the fee for 13 - k months (FEE_RATE_1_M the year's). IN also asks its improvement fee (IF) of every tractor, for 12 months.
+-- the fee for 13 - k months (FEE_RATE_1_M the year's). IN also asks its improvement fee (IF) of a tractor up to 26000 lb, for 12
+-- months, and its ownership tax (TF) of one above 11000 lb.
 INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT,
     FEE_EFF_CCYYMM, FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M,
     FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M, LAST_UPD_TS, LAST_UPD_USERID) VALUES
@@ -1000,7 +1000,8 @@ INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARR
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 26000, '200001', 540.00, 495.00, 450.00, 405.00, 360.00, 315.00, 270.00, 225.00, 180.00, 135.00, 90.00, 45.00, '2000-01-01', 'SYSTEM'),
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 54000, '200001', 840.00, 770.00, 700.00, 630.00, 560.00, 490.00, 420.00, 350.00, 280.00, 210.00, 140.00, 70.00, '2000-01-01', 'SYSTEM'),
 ('IN', 'CF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 1100.00, 1008.33, 916.67, 825.00, 733.33, 641.67, 550.00, 458.33, 366.67, 275.00, 183.33, 91.67, '2000-01-01', 'SYSTEM'),
-('IN', 'IF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, '2000-01-01', 'SYSTEM');
+('IN', 'IF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, 30.00, '2000-01-01', 'SYSTEM'),
+('IN', 'TF', 'TT', 0, 'A', 'A', 0, 80000, '200001', 120.00, 110.00, 100.00, 90.00, 80.00, 70.00, 60.00, 50.00, 40.00, 30.00, 20.00, 10.00, '2000-01-01', 'SYSTEM');
 GO
 -- KY, the jurisdiction ADD JURISDICTION adds to the example fleet: its apportionable fee of any vehicle (AA, as its calculator
 -- asks) up to 80000 lb, and its ad valorem tax rate (TR, per thousand of the purchase price) for vehicles up to 99 years in service.
@@ -1182,7 +1183,7 @@ BEGIN
       AND S.SUP_NBR = @oldSup AND S.VEH_ID = @vehId;
     SELECT R.STKR_TYPE, R.STKR_CCYY, S.VEH_SUP_EFF_DT AS VEH_SUPP_EFF_D, R.FACTORY_M,
            CAST(ISNULL(R.PURCH_M_USD, 0) AS decimal(15,2)) AS PURCHASE_M, ISNULL(R.PURCH_DT, S.VEH_SUP_EFF_DT) AS PURCHASE_D,
-           CAST(ISNULL(R.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q, CAST(ISNULL(S.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
+           CAST(ISNULL(R.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q, CAST(ISNULL(R.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR,
            ISNULL(V.BODY_STYLE_IND, '') AS BODY_STYLE_IND, R.TRL_LST_FEE_CCYY
     FROM dbo.MCS_IR_VEH_SUP S
     JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR

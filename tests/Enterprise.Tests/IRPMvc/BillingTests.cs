@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -15,8 +16,8 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>A new fleet's distance (OH 60,000, IN 40,000) and a weight group of 80,000 lb: on the billing page.</summary>
         private IrpSite.User onBilling(int can) => OnBilling(program, can);
 
-        /// <summary>The same, on the site given, by the user given or ADMIN newly signed in (the payment's tests start from the billing page).</summary>
-        internal static IrpSite.User OnBilling(IrpSite program, int can, IrpSite.User user = null)
+        /// <summary>The same, on the site given, by the user given or ADMIN newly signed in (the payment's tests start from the billing page), the group at the weight given.</summary>
+        internal static IrpSite.User OnBilling(IrpSite program, int can, IrpSite.User user = null, string weight = "80000")
         {
             user ??= program.SignIn();
             program.AccountWithFleet(user, can);
@@ -35,8 +36,8 @@ namespace Enterprise.Tests.IRPMvc
             }
             user.Press("AGR", fields.ToArray());
             user.Press("btnNext");
-            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"),
-                ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
+            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", weight), ("WeightList[0].WeightQ", weight), ("WeightList[1].WeightQ", weight),
+                ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT " + weight), ("commentsVM1.CommentList[0].AccessLevel", "I"),
                 ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
                 ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),
                 ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"));
@@ -77,6 +78,23 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("is outstanding.", user.Text);   // IRPFLT90, the form's label (lblForm1) is not among the texts
             Assert.DoesNotContain("Plate Transfer Fee", user.Text);
         }
+        [Fact]
+        public void A_tractor_in_a_54000_lb_weight_group_is_billed_at_its_groups_bracket()
+        {
+            VehicleTests.Customer(program, 510451, "ORBIT CARRIERS");
+            IrpSite.User user = OnBilling(program, 510451, weight: "54000");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ310451", "101").Select(f => f.Item1 == "VehDtlMaxDesiredWeight" ? (f.Item1, "54000") : f).ToArray());
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+
+            // The 54,000 lb bracket on the invoice as billed: OH 1340 x 60% (804.00), IN 840 x 40% and its ownership tax 120 x 40% (384.00).
+            Assert.Equal(804.00m, Convert.ToDecimal(program.Scalar("SELECT IRP_FEE_M FROM dbo.MCS_IR_VEH_FEES WHERE ACCOUNT_NBR = 510451 AND SUP_NBR = 0 AND JUR = 'OH'")));
+            Assert.Equal(1188.00m, Convert.ToDecimal(program.Scalar("SELECT I.INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_IR_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.ACCOUNT_NBR = 510451 AND S.SUP_NBR = 0")));
+        }
+
         private static readonly object billed = new object();
 
         /// <summary>Customer 500031's new fleet (OH 60,000, IN 40,000) with a tractor, billed (the invoiced supplement), once.</summary>
@@ -109,7 +127,7 @@ namespace Enterprise.Tests.IRPMvc
 
             user.Menu("JURISDICTION FEE INQUIRY");
             user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "1"), ("FleetExpYear", year), ("SupplementNo", "0"));
-            Assert.Contains("OH $420.00 $0.00 $420.00 $0.00 IN $228.00 $0.00 $228.00 $0.00 $648.00", user.Text);   // by distance (60/40) of the tractor's rates
+            Assert.Contains("OH $1,020.00 $0.00 $1,020.00 $0.00 IN $488.00 $0.00 $488.00 $0.00 $1,508.00", user.Text);   // by distance (60/40) of the 80,000 lb tractor's rates
             Assert.Contains("$11.00", user.Text);                                                                  // the supplement's administration fee
 
             user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "2"), ("FleetExpYear", year), ("SupplementNo", "0"));   // a fleet it has not
@@ -130,8 +148,8 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("OnClickBtnProceed");                                                  // the vehicle picked: its calculation by jurisdiction
             Assert.EndsWith("/IRP/HandCalc/ProcessRequest/HandCalcNew", user.Address);
             Assert.Contains("Vin # 2HSCNAPR57C405678", user.Text);
-            Assert.Contains("NEW_FEE_COMPUTE 216+12=228", user.Text);                            // IN: 540 x 40% and the improvement fee 30 x 40%
-            Assert.Contains("NEW_FEE_COMPUTE 700*(60/100) NEW_FEE_BEFORE_ROUND 420", user.Text);  // OH: 700 x 60%
+            Assert.Contains("NEW_FEE_COMPUTE 440+48=488", user.Text);                            // IN at 80,000 lb: 1100 x 40% and the ownership tax 120 x 40%
+            Assert.Contains("NEW_FEE_COMPUTE 1700*(60/100) NEW_FEE_BEFORE_ROUND 1020", user.Text);  // OH at 80,000 lb: 1700 x 60%
 
             user.Post("/IRP/HandCalc/ProcessRequest/HandCalcNew", ("AccountNo", "500031"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month),
                 ("SupplementNo", "0"), ("SelectedVehicle", ""), ("form_button_Name", "OnClickBtnProceed"));   // no vehicle picked

@@ -38,12 +38,12 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
             string report = PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
 
-            // The supplement's row: account 500001, fleet 001, paid by ADMIN at HQ; its fees as paid (the tractor's 648.00 of US
-            // jurisdictions, 420.00 of them the base jurisdiction's, and the administration fee 11.00).
+            // The supplement's row: account 500001, fleet 001, paid by ADMIN at HQ; its fees as paid (the tractor's 1508.00 of US
+            // jurisdictions, 1020.00 of them the base jurisdiction's, and the administration fee 11.00).
             Assert.True(report.Contains("HQ") && report.Contains("ADMIN500001001"), report);
-            Assert.Contains("420.00", report);
+            Assert.Contains("1020.00", report);
             Assert.Contains("11.00", report);
-            Assert.Contains("648.00", report);
+            Assert.Contains("1508.00", report);
         }
     }
 }

@@ -193,7 +193,7 @@ namespace Enterprise.Tests.IRPMvc
 
             int invoice = billedAndPaidInCash(program, user, 500250, "ORBIT CARRIERS", 1);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new tractor's full year: OH and IN by distance (648.00) and the administration fee (11.00)
+            Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new 80,000 lb tractor's full year: OH and IN by distance (1508.00) and the administration fee (11.00)
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));
         }
@@ -252,7 +252,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("BillNoButton", user.Page);
             int invoice = billedAndPaidInCash(program, user, 500024, "ORBIT CARRIERS", 0, year);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // billed by the distance given: OH 420.00 + IN 228.00 + the administration fee 11.00
+            Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // billed by the distance given at 80,000 lb: OH 1020.00 + IN 488.00 + the administration fee 11.00
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));

@@ -55,7 +55,7 @@ namespace Enterprise.Tests.IRPMvc
         internal static IrpSite.User PaidInCash(IrpSite program, out int invoice, int can = 500001, string name = "ACME TRUCKING", string vin = "1FUJGLDR0CLBP8834", IrpSite.User counter = null, params (string, string)[] vehicle)
         {
             IrpSite.User user = InTheCart(program, out invoice, can, vin, counter, vehicle);
-            Assert.Equal("659.00", InCashAtTheCart(program, user, invoice, can, name));   // the tractor's fees (OH and IN by distance, IN's improvement fee: 648.00) and the administration fee (11.00)
+            Assert.Equal("1519.00", InCashAtTheCart(program, user, invoice, can, name));   // the 80,000 lb tractor's fees (OH and IN by distance, IN's ownership tax: 1508.00) and the administration fee (11.00)
             return user;
         }
 

@@ -60,18 +60,18 @@ namespace Enterprise.Tests.IRPMvc
             program.Execute("UPDATE dbo.MV_USER SET MAINFRAME_USERID = '0007' WHERE USER_ID = 'ADMIN'");
             JsonElement booked = JsonDocument.Parse(Ask("/API/RMSAgent/doRMSActivityForSupplementPayments?PaymentDate=" + IrpSite.Today + "&Mode=SUPPLEMENT&SacnNo=0&CartId=0").Content.ReadAsStringAsync().Result).RootElement;
 
-            // The day's one paid cart booked: its cash (659.00) debited, the IRP fees the agent took from 019 credited: the other
-            // jurisdiction's (IN, 228.00) on 0029, the base jurisdiction's own fee (OH, 420.00, the base fee) and the
+            // The day's one paid cart booked: its cash (1519.00) debited, the IRP fees the agent took from 019 credited: the other
+            // jurisdiction's (IN, 488.00) on 0029, the base jurisdiction's own fee (OH, 1020.00, the base fee) and the
             // administration fee (BMV, 11.00) on 0187; nothing on an unmapped account (0000); the credits balance the cash.
             Assert.Equal(1, booked.GetProperty("RmsBatchResponse").GetProperty("SuccessRecords").GetInt32());
             Assert.Equal("PROCESSED", program.Scalar("SELECT STATUS FROM dbo.MCS_RMS_BATCH WHERE REQUEST_TYPE = 'SUPPLEMENT'"));
             string entries = "SELECT SUM(TRANSACTION_AMT) FROM dbo.ACCOUNTING_ENTRY WHERE ";
-            Assert.Equal(659.00m, program.Scalar(entries + "DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0017'"));
-            Assert.Equal(228.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0029'"));
-            Assert.Equal(431.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0187'"));
+            Assert.Equal(1519.00m, program.Scalar(entries + "DEBIT_FLAG = 'Y' AND ACCOUNT_IDENTIFIER = '0017'"));
+            Assert.Equal(488.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0029'"));
+            Assert.Equal(1031.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0187'"));
             Assert.Equal(11.00m, program.Scalar(entries + "DEBIT_FLAG = 'N' AND ACCOUNT_IDENTIFIER = '0187' AND TRANSACTION_AMT = 11.00"));
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.ACCOUNTING_ENTRY WHERE ACCOUNT_IDENTIFIER = '0000'")));
-            Assert.Equal(659.00m, program.Scalar(entries + "DEBIT_FLAG = 'N'"));
+            Assert.Equal(1519.00m, program.Scalar(entries + "DEBIT_FLAG = 'N'"));
         }
     }
 }

@@ -156,7 +156,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("NoOfAddVeh 1", user.Text);
 
             int invoice = billedAndPaid(user, 510303, 1);
-            Assert.Equal(659.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new tractor's year: OH and IN by distance (648.00), the administration fee (11.00)
+            Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new 80,000 lb tractor's year: OH and IN by distance (1508.00), the administration fee (11.00)
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
         }
     }
