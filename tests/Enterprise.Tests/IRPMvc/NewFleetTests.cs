@@ -72,7 +72,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = paidSecondFleet(525001, "1XKAD49X0CJ525001", "1XKAD49X0CJ525002", out int invoice);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Equal(620.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the tractor by this fleet's distance (OH 30,000, IN 70,000: 609.00; the first fleet's 60,000/40,000 billed 648.00) and the administration fee (11.00)
+            Assert.Equal(1375.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the 80,000 lb tractor by this fleet's distance (OH 1700 x 30% + IN 1220 x 70%: 1364.00; the first fleet's 60,000/40,000 billed 1508.00) and the administration fee (11.00)
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525001 AND FL_NBR = 2 AND SUP_NBR = 0"));
         }
@@ -119,7 +119,7 @@ namespace Enterprise.Tests.IRPMvc
             // Billed (its Next's fee edit page, FTOF_EDITFEE, is nowhere: billing as the other supplements reach it) and paid in cash at 004's cart.
             int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 525011, "ORBIT CARRIERS", 1, null, 2);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Equal(410.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // fleet 2's fees for the tractor (IN 399.00, OH 210.00 credited in full) and the administration fee (11.00)
+            Assert.Equal(865.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // fleet 2's fees for the tractor (IN 854.00, OH 510.00 credited in full) and the administration fee (11.00)
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
         }
     }
