@@ -7,7 +7,7 @@ namespace PermitWebApp
     /// <summary>
     /// The permit site's entry from the other applications (UtilSettings.PermitPath, ODOWSettings.PermitUrl +
     /// "/ODOWEnterprise.aspx"): takes the session they saved under MCSToken, as RoutingMain does for routing,
-    /// and goes on to the function it carries, or to the permit home.
+    /// and goes on to the function it carries (a menu pick's item), or to the permit home.
     /// </summary>
     public partial class ODOWEnterprise : System.Web.UI.Page
     {
@@ -21,6 +21,16 @@ namespace PermitWebApp
                 // queue's notification), nor his type, which 004's cart reads (add to cart): taken from his user record.
                 GenUtil.Dto.Enterprise.MvUserDto user = GenServiceLayer.service.GenServiceFactory.getMvUserService().getMvUserDto(UtilSettings.SessionContext.UserId);
                 if (user != null) { UtilSettings.SessionContext.UserName = user.UserName; UtilSettings.SessionContext.UserType = user.UserType; }
+                // A menu pick (035 redirectToOtherApplicationFunction) names its item in the url handed on with the token
+                // (.../PVMenu/ProcessRequest/PROCESS_REQUEST?item=...), as 019's arrival reads it; the saved session's
+                // IrpFunction is set by 004 only after the token is written (the pick before). The url is not URL-encoded.
+                string url = Request.QueryString["url"];
+                if (url != null)
+                {
+                    string target = ServiceUtil.getCelticDecrypted(new Base64Decoder().GetDecoded(url.Replace(" ", "+")));
+                    string item = target.Contains("?") ? System.Web.HttpUtility.ParseQueryString(target.Substring(target.IndexOf('?') + 1))["item"] : null;
+                    if (item != null) UtilSettings.SessionContext.IrpFunction = item;
+                }
             }
             UtilSettings.SessionContext.ApplicationType = "O/O";
             if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))

@@ -44,6 +44,29 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void AMenuPickOn004OpensItsPermitPage()
+        {
+            // ADMIN signed in on 004 picks permit items (appType O/O): 004 hands on to the permit site, which opens the item's page.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=LedgerReport&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/Ledger_Report/LedgerReport.aspx", admin.Address);
+            Assert.Contains("id=\"ctl00_MainContent_ddlReportType\"", admin.Page);
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=UpdateDocumentOO&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/Documents/DocumentSearch.aspx", admin.Address);
+            Assert.Contains("id=\"ctl00_MainContent_pnlDocumentSearch\"", admin.Page);
+        }
+
+        [Fact]
+        public void APermitMenuItemTheRoleLacksIsRefusedOn004()
+        {
+            // An item the user's role (WEB USER) lacks is refused on 004, which stays on its home page.
+            var web = new EntCounter(site.EntUrl, "WEBUSER", "Web#2000");
+            web.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=LedgerReport&appType=O%2FO");
+            Assert.DoesNotContain("/PermitWebApp/", web.Address);
+            Assert.Contains("You are not authorized for this function.", web.Page);
+        }
+
+        [Fact]
         public void AVisitWithoutSignInIsSentToTheTimeOutPage()
         {
             string body = PermitSite.Body(site.Get("ODOW_Default.aspx", new PermitSite.Visit()));

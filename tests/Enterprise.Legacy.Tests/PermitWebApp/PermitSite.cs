@@ -77,11 +77,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 + " --EndpointAddresses:RmsService=http://localhost:" + permitUicPort + "/WCF/RMSService.svc", irp,
                 "ConnectionStrings__MainDatabase", entConnection, "ConnectionStrings__CviewDatabase1", entConnection,
                 "ConnectionStrings__CviewDatabase2", entConnection);
-            // 004's settings with EntPath after the host it is reached at (its pages' links and redirects name it, after the port); the
-            // permit's post payment after the cart is paid, and the cart's program areas, through 026 on WcfHost.
+            // 004's settings with its own port taken off the request's host (ReplaceToProxyURl) and each app's path after its port, as
+            // README's start has them at this run's ports (its menu hands on to the permit site at PermitPath); the permit's post payment
+            // after the cart is paid, and the cart's program areas, through 026 on WcfHost.
             string entConfig = Path.Combine(temp, "EntConfig.xml");
-            File.WriteAllText(entConfig, File.ReadAllText(Path.Combine(ent, "Config", "Config.xml")).Replace("\":5000/Enterprise\"", "\"/Enterprise\"")
-                .Replace("\":5001/IRP\"", "\":" + irpPort + "/IRP\""));
+            File.WriteAllText(entConfig, File.ReadAllText(Path.Combine(ent, "Config", "Config.xml")).Replace("\":5000/Enterprise\"", "\":" + entPort + "/Enterprise\"")
+                .Replace("localhost:5000,localhost", "localhost:" + entPort + ",localhost")
+                .Replace("\":5001/IRP\"", "\":" + irpPort + "/IRP\"").Replace("\":5200/PermitWebApp\"", "\":" + webPort + "/PermitWebApp\""));
             Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort + " --AppSettings:mcs:commonKeys:ConfigFileForEnv=/" + RelativePath(ent, entConfig)
                 + " --EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitUicPort + "/WebServices/PostPaymentActivity.svc/ws"
                 + " --EndpointAddresses:PermitService=http://localhost:" + permitUicPort + "/WCF/OOService.svc/ws", ent,
