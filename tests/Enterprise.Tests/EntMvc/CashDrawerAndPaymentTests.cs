@@ -292,13 +292,19 @@ namespace Enterprise.Tests.EntMvc
             throw new TimeoutException("port " + port);
         }
 
+        private static readonly HashSet<int> portsGiven = new HashSet<int>();
+
+        /// <summary>A free port, never one this run has handed out before (a host started on it may not listen yet).</summary>
         internal static int FreePort()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                lock (portsGiven) if (portsGiven.Add(port)) return port;
+            }
         }
 
         /// <summary>A key of 004's configuration set while it runs (the scope's &lt;add&gt; replaced or added; 004 reads the file again when it changes).</summary>

@@ -46,10 +46,7 @@ namespace Enterprise.Tests.EntMvc
             sql = new SqlServer.Tds.TdsServer(SqlServer.Database.Open(Path.Combine(root, "data.db"), SqlServer.Program.Scripts(Path.Combine(Repository, "Database"))), 0, "enterprise", "Enterprise1");
             connection = "Server=127.0.0.1," + sql.Port + ";Database=Enterprise;User ID=enterprise;Password=Enterprise1;Encrypt=false;TrustServerCertificate=true";
             browser = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(5) };   // a payment confirmation waits on 026 and 019
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            port = CashierProgram.FreePort();   // not one of the ports the other hosts below are given
             var args = new List<string>
             {
                 "--contentRoot=" + Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"),
