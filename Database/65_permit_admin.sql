@@ -155,3 +155,27 @@ BEGIN
     SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS PARAM_ID;
 END
 GO
+
+-- The permit site's own menu (application type O/O): 004's sign-in builds the user's PermitMenu from the role's O/O tabs
+-- (UserQueryService.loadMenu: populateMenuInformation "O/O", generateMenuByRole) and hands it on with the session; 021's
+-- pop-up pages (McsPageForPopUps, e.g. the permit inquiry) open only when their page is in it. Level 1 the menu, 2 the
+-- application, 3 its groups, 4 the items with their functions (the menu finder's depth), granted to the administrator role.
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6580, 'PERMITS',                  'PERMITS',                  1, 0,    1, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6581, 'OVERSIZE/OVERWEIGHT',      'OVERSIZE/OVERWEIGHT',      2, 6580, 1, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6582, 'INQUIRY',                  'INQUIRY',                  3, 6581, 1, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6583, 'REPORTS',                  'REPORTS',                  3, 6581, 2, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6584, 'ADMINISTRATION',           'ADMINISTRATION',           3, 6581, 3, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6585, 'PERMIT INQUIRY',           'PERMIT INQUIRY',           4, 6582, 1, 6510, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6586, 'DOCUMENT SEARCH',          'DOCUMENT SEARCH',          4, 6582, 2, 6531, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6587, 'LEDGER REPORT',            'LEDGER REPORT',            4, 6583, 1, 6511, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6588, 'PRODUCTION REVENUE',       'PRODUCTION REVENUE',       4, 6583, 2, 6512, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6589, 'TRANSACTIONS REVENUE',     'TRANSACTIONS REVENUE',     4, 6583, 3, 6513, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6590, 'DAILY PRODUCTION REVENUE', 'DAILY PRODUCTION REVENUE', 4, 6583, 4, 6514, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6591, 'MONITORING WORKFLOW',      'MONITORING WORKFLOW',      4, 6583, 5, 6515, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6592, 'WEB PENDING',              'WEB PENDING',              4, 6584, 1, 6540, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6593, 'PERMIT DEFINITION',        'PERMIT DEFINITION',        4, 6584, 2, 6550, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 6580 AND 6593;
+GO

@@ -57,6 +57,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void ThePermitInquiryPopUpOpensFromThePermitMenuTheSignInBuilt()
+        {
+            // The pop-up pages open only when the permit menu 004's sign-in builds from the role's O/O tabs lists them.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString("~PERMITENQUIRY") + "&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/Supplement/TransactionEnquiry.aspx", admin.Address);
+            var form = admin.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$txtAccountNbr");
+            form.Item2.Add(("ctl00$MainContent$txtAccountNbr", "530399"));
+            form.Item2.Add(("ctl00$MainContent$btnProceed", "Proceed"));
+            admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
+            Assert.Contains("No account matches the search.", admin.Page);
+        }
+
+        [Fact]
         public void APermitMenuItemTheRoleLacksIsRefusedOn004()
         {
             // An item the user's role (WEB USER) lacks is refused on 004, which stays on its home page.
