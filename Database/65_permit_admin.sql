@@ -156,6 +156,15 @@ BEGIN
 END
 GO
 
+-- The permit cancellation's search (the function "CANCELLATION_OO", ODOWConstants.PermitSupplementType.PERMIT_CANCEL, which
+-- 021 Supplement/TransactionSearch.aspx switches on: the permits found by account, legal name, permit number, type, year or
+-- expiry), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6580, 'CANCELLATION_OO', '~/Supplement/TransactionSearch.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6580, '2000-01-01', 'SYSTEM');
+GO
+
 -- The permit site's own menu (application type O/O): 004's sign-in builds the user's PermitMenu from the role's O/O tabs
 -- (UserQueryService.loadMenu: populateMenuInformation "O/O", generateMenuByRole) and hands it on with the session; 021's
 -- pop-up pages (McsPageForPopUps, e.g. the permit inquiry) open only when their page is in it. Level 1 the menu, 2 the
@@ -174,8 +183,10 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_S
 (6590, 'DAILY PRODUCTION REVENUE', 'DAILY PRODUCTION REVENUE', 4, 6583, 4, 6514, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
 (6591, 'MONITORING WORKFLOW',      'MONITORING WORKFLOW',      4, 6583, 5, 6515, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
 (6592, 'WEB PENDING',              'WEB PENDING',              4, 6584, 1, 6540, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
-(6593, 'PERMIT DEFINITION',        'PERMIT DEFINITION',        4, 6584, 2, 6550, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+(6593, 'PERMIT DEFINITION',        'PERMIT DEFINITION',        4, 6584, 2, 6550, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6594, 'MAINTENANCE',              'MAINTENANCE',              3, 6581, 4, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6595, 'CANCEL PERMIT',            'CANCEL PERMIT',            4, 6594, 1, 6580, 'O/O', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
-SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 6580 AND 6593;
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 6580 AND 6595;
 GO

@@ -716,6 +716,38 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheCancellationsSearchFindsTheIssuedPermitByItsAccount()
+        {
+            PaidInCash(7301, "SILVERLAKE HAULING", ApprovedApplicationInCart(7301, "SILVERLAKE HAULING", 301));
+            string permitNbr = Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7301")).Trim();
+
+            // The permit menu's CANCEL PERMIT picked on 004: its search page; the account's issued permit is listed.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CANCELLATION_OO&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/Supplement/TransactionSearch.aspx", admin.Address);
+            string page = admin.Address;
+            Search(admin, "7301");
+            Assert.Matches("PermitNoLbl[^\"]*\">" + permitNbr + "\\s*<", admin.Page);
+            Assert.Contains("SILVERLAKE HAULING", admin.Page);
+            Assert.Matches("lblPermitStaus[^\"]*\">I\\s*<", admin.Page); // issued (OOPMTSTS I)
+
+            // An account with no permit: the code's message, no row.
+            admin.Get(page);
+            Search(admin, "7399");
+            Assert.Contains("No account matches the search.", admin.Page);
+            Assert.DoesNotContain("PermitNoLbl", admin.Page);
+        }
+
+        static void Search(EntCounter user, string account)
+        {
+            var form = user.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$AccountnoTxt");
+            form.Item2.Add(("ctl00$MainContent$AccountnoTxt", account));
+            form.Item2.Add(("ctl00$MainContent$ProceedBtn", "Proceed"));
+            user.Post(new Uri(new Uri(user.Address), form.Item1).ToString(), form.Item2.ToArray());
+        }
+
+        [Fact]
         public void TheSummaryLedgerOfTheDayAPermitWasPaidIsShownAsItsDocument()
         {
             PaidInCash(7017, "EASTGATE HAULING", ApprovedApplicationInCart(7017, "EASTGATE HAULING", 87));
