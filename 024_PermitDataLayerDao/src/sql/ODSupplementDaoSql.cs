@@ -42,9 +42,9 @@ namespace PermitDataLayer.Dao.sql
 		/// month. The outer query returns every row whose SUP_NBR equals that value.
 		/// </summary>
 		private static string SQL_GET_MAX_SUPPLEMENT_DTO = "SELECT * FROM " + Util.App_oa() + ".MCS_PERMIT_ODOW_SUP WHERE SUP_NBR IN (SELECT MAX(SUP_NBR) FROM " +
-		Util.App_oa() + ".MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = :accountNumber " +
-		"  AND PERMIT_CD = :permitCd AND PERMIT_CCYY = :permitCcyy  AND SEQ_NBR = :seqNbr " +
-		"  AND PERMIT_MM =:permitMm)";
+		Util.App_oa() + ".MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN " +
+		"  AND PERMIT_CD = @PERMIT_CD_IN AND PERMIT_CCYY = @PERMIT_CCYY_IN  AND SEQ_NBR = @SEQ_NBR_IN " +
+		"  AND PERMIT_MM =@PERMIT_MM)";
 
 		/// <summary>
 		/// All six key columns are required, so one call removes at most the single supplement that

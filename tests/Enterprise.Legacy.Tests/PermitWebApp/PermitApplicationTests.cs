@@ -731,6 +731,16 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("SILVERLAKE HAULING", admin.Page);
             Assert.Matches("lblPermitStaus[^\"]*\">I\\s*<", admin.Page); // issued (OOPMTSTS I)
 
+            // Its Select: the annual type's definition allows no cancellation (property 110), refused as the code says.
+            var selected = admin.Form();
+            selected.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET" || f.Item1 == "__EVENTARGUMENT");
+            selected.Item2.Add(("__EVENTTARGET", "ctl00$MainContent$SupplementGV"));
+            selected.Item2.Add(("__EVENTARGUMENT", "Select$0"));
+            admin.Post(new Uri(new Uri(admin.Address), selected.Item1).ToString(), selected.Item2.ToArray());
+            Assert.EndsWith("/Supplement/TransactionSearch.aspx", admin.Address);
+            Assert.Contains("Cancellation is not allowed for this permit type.", admin.Page);
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7301")));
+
             // An account with no permit: the code's message, no row.
             admin.Get(page);
             Search(admin, "7399");
