@@ -1,7 +1,20 @@
 <%@ Page Language="C#" Inherits="WebApp._Default" %>
+<%@ Register TagPrefix="uc" TagName="UcAodaMenu" Src="~/UserControl/UcAodaMenu.ascx" %>
+<script runat="server">
+    // The permit menu (UcAodaMenu) from the session's PermitMenu, the menu 004's sign-in built from the role's O/O tabs; its
+    // items go to their functions' pages (PageControllerForPermit). Built on each request: its buttons are made at run time.
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        if (GenUtil.Util.UtilSettings.SessionContext.PermitMenu != null)
+            UcAodaMenu1.LoadAodaMenu(new System.Web.UI.WebControls.XmlDataSource { Data = GenUtil.Util.UtilSettings.SessionContext.PermitMenu });
+    }
+</script>
 <html>
 <body>
 <form id="form1" runat="server">
+<ajaxToolkit:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" EnablePartialRendering="false" />
+<uc:UcAodaMenu ID="UcAodaMenu1" runat="server" />
 </form>
 </body>
 </html>

@@ -72,6 +72,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void ThePermitHomeShowsTheRolesPermitMenuWhoseItemsOpenTheirPages()
+        {
+            // PERMITS on 004's side bar: the permit home with the menu of the role's O/O tabs; CANCEL PERMIT opens its search.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", admin.Address);
+            Assert.Contains(">LEDGER&nbsp;REPORT</a>", admin.Page);
+            var form = admin.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
+            form.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnCANCEL_PERMIT"));
+            admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
+            Assert.EndsWith("/PermitWebApp/Supplement/TransactionSearch.aspx", admin.Address);
+            Assert.Contains("lblHeaderTitle\">Cancellation<", admin.Page);
+        }
+
+        [Fact]
         public void APermitMenuItemTheRoleLacksIsRefusedOn004()
         {
             // An item the user's role (WEB USER) lacks is refused on 004, which stays on its home page.
