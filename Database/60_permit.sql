@@ -794,6 +794,14 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('OOAPPSTS', 'CM', 'COMPLETED',     'TERMINEE',      '2000-01-01', 'SYSTEM'),
 ('OOAPPSTS', 'PD', 'PAID',          'PAYEE',         '2000-01-01', 'SYSTEM');
 GO
+-- The web processing queue's statuses (ODOWConstants.WebprocessingStatus), which its pages list from OOAPPSTS.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OOAPPSTS', 'PEN', 'PENDING',    'EN ATTENTE', '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'INP', 'IN PROCESS', 'EN COURS',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'APR', 'APPROVED',   'APPROUVEE',  '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'CLS', 'CLOSED',     'FERMEE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'DEN', 'DENIED',     'REFUSEE',    '2000-01-01', 'SYSTEM');
+GO
 
 -- The permit statuses (OOPMTSTS, ODOWConstants.PermitStatus's codes) the permit inquiry lists and its rows show; "A" stands
 -- there twice (APPROVAL, AMENDED): one row, as a permit's.
@@ -1255,6 +1263,12 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('QPRIOR', '1', 'HIGH',   'HAUTE',   '2000-01-01', 'SYSTEM'),
 ('QPRIOR', '2', 'MEDIUM', 'MOYENNE', '2000-01-01', 'SYSTEM'),
 ('QPRIOR', '3', 'LOW',    'BASSE',   '2000-01-01', 'SYSTEM');
+GO
+-- The web processing queue's priorities (ODOWConstants.WebprocessingPriority), which its pages list from QPRIOR.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('QPRIOR', 'H', 'HIGH',      'HAUTE',     '2000-01-01', 'SYSTEM'),
+('QPRIOR', 'L', 'LOW',       'BASSE',     '2000-01-01', 'SYSTEM'),
+('QPRIOR', 'I', 'IMMEDIATE', 'IMMEDIATE', '2000-01-01', 'SYSTEM');
 GO
 
 -- An application's web submission (PermitWebProcessDaoSql: the approval's notice reads the submission of the approved

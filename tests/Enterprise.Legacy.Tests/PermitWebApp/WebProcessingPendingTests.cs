@@ -25,7 +25,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var visit = new PermitSite.Visit();
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMIN"), visit).Close();
             string page = PermitSite.Body(site.Get(Pending, visit));
-            Assert.Contains("No records found.", page); // ENTCLT104: nothing queued in the preselected status
+            Assert.Contains("ddlWebProcessStatus", page);
             return PermitSite.Body(site.PostBack(Pending, visit, page, "ctl00$MainContent$txtAppNo", application.ToString(),
                 "ctl00$MainContent$chkInsert", "on", "ctl00$MainContent$btnProceed", "Proceed"));
         }
@@ -38,6 +38,73 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("INP/L/ADMIN", site.Scalar("SELECT STATUS_IND + '/' + PRIORITY_IND + '/' + WEB_USERID FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 7201"));
             Assert.Contains("No records found.", Insert(7201)); // already queued
             Assert.Equal(1, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 7201")));
+        }
+
+        /// <summary>A web user's submission (PEN) of the application (account + month), as the web submit leaves it.</summary>
+        void Submission(int account, int month)
+        {
+            Application(account, month, "O", "S");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_WEB_PROCESS (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, UID1, CREATE_TS, STATUS_IND, SUBMITTED_DT, WEB_USERID, " +
+                "SUP_TYPE_IND, PRIORITY_IND, SRVC_LOCATION, APPLICATION_NBR) VALUES (@a, 'SN01', 2026, @m, @m, 0, @n, '2026-12-01 08:00:00', 'PEN', GETDATE(), 'WEBUSER', 'NPF', 'L', '', @n)",
+                "@a", account, "@m", month, "@n", account + month);
+        }
+
+        /// <summary>The pending list (PEN preselected) from the menu's hand-on, searched by the account; its row's account opens the submit page.</summary>
+        string Open(PermitSite.Visit visit, int account)
+        {
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMIN"), visit).Close();
+            string list = PermitSite.Body(site.PostBack(Pending, visit, PermitSite.Body(site.Get(Pending, visit)),
+                "ctl00$MainContent$txtAccountNbr", account.ToString(), "ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("PENDING", list);
+            Assert.Contains("WEBUSER", list);
+            string link = System.Text.RegularExpressions.Regex.Match(list, @"ctl00\$MainContent\$gvWebProPen\$ctl\d+\$lnkBtnACCOUNT").Value;
+            var open = site.PostBack(Pending, visit, list, "__EVENTTARGET", link, "__EVENTARGUMENT", "");
+            Assert.EndsWith("/WebProcess/WebProcessingSubmit.aspx", open.Headers["Location"]);
+            open.Close();
+            return PermitSite.Body(site.Get("WebProcess/WebProcessingSubmit.aspx", visit));
+        }
+
+        string Update(PermitSite.Visit visit, string page, string status)
+        {
+            return PermitSite.Body(site.PostBack("WebProcess/WebProcessingSubmit.aspx", visit, page,
+                "ctl00$MainContent$ddlWPStatus", status, "ctl00$MainContent$ddlPriority", "H", "ctl00$MainContent$ProceedBtn", "Update"));
+        }
+
+        string Status(int application)
+        {
+            return (string)site.Scalar("SELECT STATUS_IND + '/' + PRIORITY_IND FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = @n", "@n", application);
+        }
+
+        [Fact]
+        public void AWebSubmissionIsListedOpenedAndApprovedThenNotChangedAgain()
+        {
+            Submission(510700, 1);
+            var visit = new PermitSite.Visit();
+            string page = Open(visit, 510700);
+            Assert.Contains("510701", page);
+            string updated = Update(visit, page, "APR");
+            Assert.Contains("The web processing status is updated.", updated); // PERMITWEB02
+            Assert.Equal("APR/H", Status(510701));
+            Assert.Contains("The web submission is Approved: it cannot be changed.", Update(visit, updated, "CLS")); // PERMITWEB03
+            Assert.Equal("APR/H", Status(510701));
+        }
+
+        [Fact]
+        public void ADenialNeedsAComment()
+        {
+            Submission(510710, 2);
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (510710, 1, 'A', 'B', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (510710, 1, 'WEBSTONE HAULING', GETDATE(), 'TEST')"); // the denial's notice reads the carrier
+            var visit = new PermitSite.Visit();
+            string page = Open(visit, 510710);
+            page = Update(visit, page, "DEN");
+            Assert.Contains("Comment is required.", page); // GEN4223
+            Assert.Equal("PEN/L", Status(510712));
+            page = PermitSite.Body(site.PostBack("WebProcess/WebProcessingSubmit.aspx", visit, page,
+                "ctl00$MainContent$CommentView1$commentTxt", "No route plan attached", "ctl00$MainContent$CommentView1$addUpdateCommentBtn", "add Update Comment"));
+            Assert.Contains("The web processing status is updated.", Update(visit, page, "DEN"));
+            Assert.Equal("DEN/H", Status(510712));
+            Assert.Equal("NO ROUTE PLAN ATTACHED", site.Scalar("SELECT C.COMMENT_TXT FROM dbo.MCS_COMMENT C JOIN coo.MCS_COMMENT_REL_CPARS R ON R.COMMENT_NBR = C.COMMENT_NBR WHERE R.ACCOUNT_NBR = 510710 AND R.COMMENT_TYPE = 'WEB_PROCESS'"));
         }
 
         [Fact]

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" Inherits="WebApp.UserControl.CommentView" %>
-<asp:UpdatePanel ID="updatePnlCommentView" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:UpdatePanel ID="updatePnlCommentView" runat="server" UpdateMode="Conditional"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Panel ID="pnlMainCommentView" runat="server" />
 <asp:GridView ID="grdComment" runat="server" OnRowCommand="grdComment_RowCommand" OnSelectedIndexChanged="grdComment_SelectedIndexChanged" AutoPostBack="true" OnRowDeleting="grdComment_RowDeleting" OnRowDataBound="grdComment_RowDataBound" AutoGenerateColumns="false">
 <Columns>
@@ -7,7 +7,7 @@
 <asp:TemplateField><ItemTemplate><asp:Label ID="commentLbl" runat="server" Text='<%# Eval("CommentTxt") %>' /></ItemTemplate></asp:TemplateField>
 <asp:TemplateField><ItemTemplate><asp:Label ID="commentType" runat="server" Text='<%# Eval("CommentType") %>' /></ItemTemplate></asp:TemplateField>
 <asp:TemplateField><ItemTemplate><asp:Label ID="lblAccessLevel" runat="server" Text='<%# Eval("AccessLevel") %>' /></ItemTemplate></asp:TemplateField>
-<asp:TemplateField><ItemTemplate><asp:Label ID="timeStampLbl" runat="server" Text='<%# Eval("LastUpdTs") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="timeStampLbl" runat="server" Text='<%# Eval("LastUpdTs", "{0:dd/MM/yyyy HH:mm:ss}") %>' /></ItemTemplate></asp:TemplateField>
 <asp:TemplateField><ItemTemplate><asp:Label ID="userIdLbl" runat="server" Text='<%# Eval("LastUpdUserid") %>' /></ItemTemplate></asp:TemplateField>
 <asp:TemplateField><ItemTemplate><asp:LinkButton ID="LinkButton2" runat="server" CommandName="Delete" CausesValidation="false" Text="Delete" /><asp:Label ID="deleteChkLbl" runat="server" Text='<%# Eval("DelAllowed") %>' /></ItemTemplate></asp:TemplateField>
 <asp:TemplateField><ItemTemplate><asp:LinkButton ID="HistoryLbtn" runat="server" OnClick="HistoryLbtn_Click" CausesValidation="false" Text="History" /></ItemTemplate></asp:TemplateField>
