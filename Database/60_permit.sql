@@ -1329,6 +1329,19 @@ INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_US
 (1, 6540, '2000-01-01', 'SYSTEM'), (1, 6541, '2000-01-01', 'SYSTEM');
 GO
 
+-- The escorted loads by type report (the menu's function "EscortedLoadsByType", its help key: 021 Report/WebForm1.aspx),
+-- granted to the administrator role; its escort categories (ESCRTTYP, EscortType's codes).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6560, 'EscortedLoadsByType', '~/Report/WebForm1.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6560, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ESCRTTYP', 'OP', 'ELRERIA PROVINCIAL PUBLIC ESCORT', 'ESCORTE PUBLIQUE PROVINCIALE', '2000-01-01', 'SYSTEM'),
+('ESCRTTYP', 'PR', 'PRIVATE ESCORT',                   'ESCORTE PRIVEE',               '2000-01-01', 'SYSTEM'),
+('ESCRTTYP', 'PC', 'POLE CARS',                        'VOITURES A PERCHE',            '2000-01-01', 'SYSTEM');
+GO
+
 -- The fees billed on a supplement (ODSupplementFeeDaoSql: the bill of an approved application writes them).
 CREATE TABLE coo.MCS_PERMIT_ODOW_SUP_FEE (
     ACCOUNT_NBR             INT            NOT NULL,

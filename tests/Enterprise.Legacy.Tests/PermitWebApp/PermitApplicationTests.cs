@@ -881,7 +881,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
-        static string PdfText(byte[] pdf)
+        internal static string PdfText(byte[] pdf)
         {
             var text = new StringBuilder();
             string raw = Encoding.GetEncoding("ISO-8859-1").GetString(pdf);

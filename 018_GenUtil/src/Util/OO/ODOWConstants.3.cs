@@ -154,7 +154,7 @@ namespace GenUtil.Util.OO
                 public static string TruckImages = currentDirectory + @"OO\TruckImages\";
                 public static string AnnualPermitBarcodePath = currentDirectory + @"OO\PrintPermit\Barcode\";
                 public static string VceReportPath = currentDirectory + @"OO\PrintPermit\VCE\";
-                public static string EscortTypeReportPath = currentDirectory + @"OO\Escorted Loads by Type\";
+                public static string EscortTypeReportPath = currentDirectory + @"OO/Escorted Loads by Type/";
                 public static string PermitIssuanceSummaryReportPath = currentDirectory + @"OO/Permit Issuance Summary/";
                 public static string PermitApplicationWorkflowQueueReportPath = currentDirectory + @"OO/Permit Application Workflow Queue Details/";
                 public static string TransactionrevenueReportPath = currentDirectory + @"OO\Transaction Revenue\";                
