@@ -794,6 +794,14 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('OOAPPSTS', 'CM', 'COMPLETED',     'TERMINEE',      '2000-01-01', 'SYSTEM'),
 ('OOAPPSTS', 'PD', 'PAID',          'PAYEE',         '2000-01-01', 'SYSTEM');
 GO
+-- The web processing queue's statuses (ODOWConstants.WebprocessingStatus), which its pages list from OOAPPSTS.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OOAPPSTS', 'PEN', 'PENDING',    'EN ATTENTE', '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'INP', 'IN PROCESS', 'EN COURS',   '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'APR', 'APPROVED',   'APPROUVEE',  '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'CLS', 'CLOSED',     'FERMEE',     '2000-01-01', 'SYSTEM'),
+('OOAPPSTS', 'DEN', 'DENIED',     'REFUSEE',    '2000-01-01', 'SYSTEM');
+GO
 
 -- The permit statuses (OOPMTSTS, ODOWConstants.PermitStatus's codes) the permit inquiry lists and its rows show; "A" stands
 -- there twice (APPROVAL, AMENDED): one row, as a permit's.
@@ -1256,6 +1264,12 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('QPRIOR', '2', 'MEDIUM', 'MOYENNE', '2000-01-01', 'SYSTEM'),
 ('QPRIOR', '3', 'LOW',    'BASSE',   '2000-01-01', 'SYSTEM');
 GO
+-- The web processing queue's priorities (ODOWConstants.WebprocessingPriority), which its pages list from QPRIOR.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('QPRIOR', 'H', 'HIGH',      'HAUTE',     '2000-01-01', 'SYSTEM'),
+('QPRIOR', 'L', 'LOW',       'BASSE',     '2000-01-01', 'SYSTEM'),
+('QPRIOR', 'I', 'IMMEDIATE', 'IMMEDIATE', '2000-01-01', 'SYSTEM');
+GO
 
 -- An application's web submission (PermitWebProcessDaoSql: the approval's notice reads the submission of the approved
 -- supplement; an application entered at the counter has none).
@@ -1313,6 +1327,19 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (1, 6540, '2000-01-01', 'SYSTEM'), (1, 6541, '2000-01-01', 'SYSTEM');
+GO
+
+-- The escorted loads by type report (the menu's function "EscortedLoadsByType", its help key: 021 Report/WebForm1.aspx),
+-- granted to the administrator role; its escort categories (ESCRTTYP, EscortType's codes).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6560, 'EscortedLoadsByType', '~/Report/WebForm1.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6560, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ESCRTTYP', 'OP', 'ELRERIA PROVINCIAL PUBLIC ESCORT', 'ESCORTE PUBLIQUE PROVINCIALE', '2000-01-01', 'SYSTEM'),
+('ESCRTTYP', 'PR', 'PRIVATE ESCORT',                   'ESCORTE PRIVEE',               '2000-01-01', 'SYSTEM'),
+('ESCRTTYP', 'PC', 'POLE CARS',                        'VOITURES A PERCHE',            '2000-01-01', 'SYSTEM');
 GO
 
 -- The fees billed on a supplement (ODSupplementFeeDaoSql: the bill of an approved application writes them).
