@@ -316,7 +316,7 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('DOCSTAT', 'SYSTEMCOLLECTED', 'SYSTEM COLLECTED', 'RECUEILLI',        '2000-01-01', 'SYSTEM');
 GO
 
--- The fleet page's lists: the fleet types the code tests (Constants.CMVFleetTypes) and the commodity class it names.
+-- The fleet page's lists: the fleet types the code tests (Constants.CMVFleetTypes and FleetTypes) and the commodity class it names.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('FLTTYPE', 'Full_Fee_Fleet',          'FULL FEE FLEET',          'PARC A PLEIN TARIF',      '2000-01-01', 'SYSTEM'),
 ('FLTTYPE', 'Full_Fee_Power',          'FULL FEE POWER',          'TRACTEURS A PLEIN TARIF', '2000-01-01', 'SYSTEM'),
@@ -325,6 +325,10 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('FLTTYPE', 'Permanent_Trailer_Fleet', 'PERMANENT TRAILER FLEET', 'PARC DE REMORQUES PERMANENT', '2000-01-01', 'SYSTEM'),
 ('FLTTYPE', 'Rental_Trailer_Fleet',    'RENTAL TRAILER FLEET',    'PARC DE REMORQUES DE LOCATION', '2000-01-01', 'SYSTEM'),
 ('FLTTYPE', 'Logo_Fleet_Type',         'LOGO FLEET',              'PARC LOGO',               '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'For_Hire',                'FOR HIRE',                'POUR COMPTE D''AUTRUI',   '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'For_Hire_rental',         'FOR HIRE RENTAL',         'LOCATION POUR COMPTE D''AUTRUI', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Private',                 'PRIVATE',                 'PRIVE',                   '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'Trailer',                 'TRAILER',                 'REMORQUE',                '2000-01-01', 'SYSTEM'),
 ('COMMCLS', 'A', 'ALL COMMODITIES', 'TOUTES MARCHANDISES', '2000-01-01', 'SYSTEM');
 GO
 

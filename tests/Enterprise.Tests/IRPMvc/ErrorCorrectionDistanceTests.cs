@@ -6,8 +6,8 @@ namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
     /// A distance correction (IRP menu, ERROR CORRECTION, DO DISTANCE) of a paid fleet: the grid lists its completed supplement;
-    /// the pick of a full-fee fleet's supplement is refused (IRPSUPP61) and opens no correction. The site with 026's services,
-    /// as the payment needs.
+    /// the pick of a full-fee fleet's supplement is refused (IRPSUPP61) and opens no correction, a for-hire fleet's opens its
+    /// distance page. The site with 026's services, as the payment needs.
     /// </summary>
     [Collection("IRP site")]
     public class ErrorCorrectionDistanceTests : IClassFixture<PaymentTests.Counter>
@@ -36,6 +36,41 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
             Assert.Contains("Do Distance is not allowed for fleet type FULL_FEE_FLEET.", user.Text);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
+        }
+
+        /// <summary>
+        /// A for-hire fleet (a fleet type the refusal does not name) paid, its supplement picked for DO DISTANCE: the correction
+        /// opened and its distance page showing the fleet's distances, posting back to the correction; a jurisdiction added there
+        /// under the correction's own supplement is refused (IRPERRCORR47) and no distance is stored under the correction.
+        /// </summary>
+        [Fact]
+        public void A_for_hire_fleets_distance_correction_opens_on_its_distances()
+        {
+            VehicleTests.Customer(program, 560001, "MERIDIAN FREIGHT");
+            IrpSite.User counter = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(counter, 560001, fleetType: "For_Hire");
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _, 560001, "MERIDIAN FREIGHT", "1XKAD49X0CJ560001", counter);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 0").ToString();
+
+            user.Menu("DO DISTANCE");
+            user.Press("Search", ("AccountNO", "560001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            user.Post("/IRP/ErrorCorrection/getErrorCorrList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND"),
+                ("AccountNO", "560001"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
+            Match row = Regex.Match(user.Page, "\\[\"\",\"(560001)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\"");
+            Assert.True(row.Success, user.Page);
+            user.Get("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH");
+            user.Press("Select", ("grid_argument", string.Join("#", row.Groups[1].Value, row.Groups[2].Value, row.Groups[3].Value, row.Groups[4].Value, row.Groups[5].Value)));
+
+            Assert.True(user.Address.EndsWith("/IRP/MILEAGE/ProcessRequest/ErrorCorrMileageDetail"), user.Address + "\n" + user.Text);
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 560001")));
+            Assert.Contains("action=\"/IRP/Mileage/ProcessRequest/ErrorCorrMileageDetail\"", user.Page);
+            Assert.Matches("MileageDataVMList\\[0\\]\\.JurCode\"[^>]*value=\"OH\"", user.Page);
+            Assert.Matches("MileageDataVMList\\[0\\]\\.Mileage\"[^>]*value=\"60000\"", user.Page);
+
+            user.Press("Proceed", ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"));
+            Assert.Contains("A distance correction may only change the distances of supplement 0.", user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_COR_MLG WHERE ACCOUNT_NBR = 560001")));
         }
     }
 }

@@ -121,7 +121,8 @@ namespace Enterprise.Tests.IRPMvc
         /// date, the confirmation proceeded) and given its first fleet (the fleet page filled, checked and saved), once.
         /// </summary>
         /// <param name="status">The fleet's status as the clerk types it on the fleet page (left blank unless given).</param>
-        public void AccountWithFleet(User user, int can, string status = null)
+        /// <param name="fleetType">The fleet type picked on the fleet page.</param>
+        public void AccountWithFleet(User user, int can, string status = null, string fleetType = "Full_Fee_Fleet")
         {
             lock (accounts)
             {
@@ -131,7 +132,7 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", Today));
                 user.Press("BUTTON_PROCEED");
                 Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
-                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", fleetType), ("CommodityClass", "A"),
                     ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", status ?? ""));
                 Assert.Empty(user.Messages());
                 user.Press("Button_Proceed");
