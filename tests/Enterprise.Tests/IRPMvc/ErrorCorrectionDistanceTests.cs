@@ -40,8 +40,8 @@ namespace Enterprise.Tests.IRPMvc
 
         /// <summary>
         /// A for-hire fleet (a fleet type the refusal does not name) paid, its supplement picked for DO DISTANCE: the correction
-        /// opened and its distance page showing the fleet's distances, posting back to the correction; a jurisdiction added there
-        /// under the correction's own supplement is refused (IRPERRCORR47) and no distance is stored under the correction.
+        /// opened and its distance page showing the fleet's distances, posting back to the correction; OH changed and proceeded: the
+        /// distance view with the shares recomputed.
         /// </summary>
         [Fact]
         public void A_for_hire_fleets_distance_correction_opens_on_its_distances()
@@ -68,9 +68,12 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Matches("MileageDataVMList\\[0\\]\\.JurCode\"[^>]*value=\"OH\"", user.Page);
             Assert.Matches("MileageDataVMList\\[0\\]\\.Mileage\"[^>]*value=\"60000\"", user.Page);
 
-            user.Press("Proceed", ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"));
-            Assert.Contains("A distance correction may only change the distances of supplement 0.", user.Messages());
-            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_COR_MLG WHERE ACCOUNT_NBR = 560001")));
+            // OH corrected to 70,000: the distance view with the shares the code computes (70,000 of 110,000), posting to the correction's view.
+            user.Press("Proceed", ("MileageDataVMList[0].Mileage", "70000"));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
+            Assert.Contains("action=\"/IRP/Mileage/ProcessRequest/ErrorCorrMileageView\"", user.Page);
+            Assert.Matches("MileageDataVMList\\[0\\]\\.Percent\"[^>]*value=\"63.63600\"", user.Page);
+            Assert.Matches("MileageDataVMList\\[1\\]\\.Percent\"[^>]*value=\"36.36400\"", user.Page);
         }
     }
 }
