@@ -130,6 +130,12 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('OPDDUR',  'D', 'DAYS',     '2000-01-01', 'SYSTEM'),
 ('OPDDUR',  'M', 'MONTHS',   '2000-01-01', 'SYSTEM');
 GO
+-- The document types its document collection offers (OODOCTYP): the two the code names (ODOWConstants SVC_DOCUMENTS,
+-- OTHER), whose numbered documents (SVDOC1, OTHR1) share their entry.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OODOCTYP', 'SVDOC', 'SVC DOCUMENTS', '2000-01-01', 'SYSTEM'),
+('OODOCTYP', 'OTHR',  'OTHER',         '2000-01-01', 'SYSTEM');
+GO
 -- A permit type's rule parameters (McsPermitRuleparamDaoSql): the first version of a new permit code gets its static
 -- ones (BILINGUAL_F), each PARAM_ID from PERMIT_RULEPARAM_ID_SEQUENCE.
 CREATE TABLE coo.MCS_PERMIT_RULEPARAM (

@@ -56,5 +56,33 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("30 DAYS", site.Scalar("SELECT PROP_VAL FROM coo.CD_PERMIT_DEF WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2 AND PROP_ID = 102"));
             Assert.Equal("SINGLE 73 LONG", site.Scalar("SELECT PERMIT_NAME FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2"));
         }
+
+        /// <summary>A document the definition asks for: picked into the document grid (once only), marked for new applications,
+        /// saved with the definition and shown again when the type is picked.</summary>
+        [Fact]
+        public void ADocumentAddedToTheGridIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt1";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit),
+                (Keep + "|ctl00$MainContent$ddlDocType|OTHR|ctl00$MainContent$btnAddDoc|Add Doc").Split('|')));
+            string newBox = Regex.Match(page, "name=\"([^\"]*grvDocCollection[^\"]*chkNew)\"").Groups[1].Value;
+            Assert.NotEqual("", newBox);
+            Assert.Contains(">OTHER<", page);
+
+            // The same type again is refused.
+            Assert.Contains("This document is already in the list.", PermitSite.Body(site.PostBack(Page, visit, page,
+                (Keep + "|ctl00$MainContent$ddlDocType|OTHR|ctl00$MainContent$btnAddDoc|Add Doc").Split('|'))));
+
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN62|ctl00$MainContent$txtPermitNameEn|SINGLE 62"
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 62|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|" + newBox + "|on|ctl00$MainContent$btnProceed|Proceed").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("OTHR/OTHER/YNNNNN", site.Scalar("SELECT DOC_NAME + '/' + DOC_DESC + '/' + MANDATORY_F FROM coo.MCS_PERMIT_DEF_DOC WHERE PERMIT_CD = 'SN62' AND PERMIT_SEQ_NBR = 1"));
+
+            page = SingleTripCategory(visit);
+            page = PermitSite.Body(site.PostBack(Page, visit, page, "__EVENTTARGET", "ctl00$MainContent$ddlPermitType",
+                "ctl00$MainContent$ddlPermitCategory", "SN", "ctl00$MainContent$ddlPermitType", "SN62", "ctl00$MainContent$LoadPanel", "rdoLoadPanelOpt1"));
+            Assert.Matches(new Regex("chkNew\"[^>]*checked"), page);
+        }
     }
 }

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/Site.Master" Inherits="PermitWebApp.Permit.PermitDefinitionGeneral" %>
 <%@ Register TagPrefix="uc" TagName="ODOWPermitDefTab" Src="~/Permit/ODOWPermitDefTab.ascx" %>
 <%-- The permit definition's general page (the menu's PermitDefGeneral, the definition tabs' first step): each control its code-behind
-     names, its buttons; grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
+     names, its buttons; the document and role grids' rows; the other grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
 <uc:ODOWPermitDefTab ID="ODOWPermitDefTab" runat="server" />
 <asp:ValidationSummary ID="ValidationSummary1" runat="server" />
@@ -126,20 +126,32 @@
 <asp:Button ID="btnRoleDelete" runat="server" Text="Role Delete" OnClick="btnRoleDelete_Click" CausesValidation="false" />
 <asp:Button ID="btnRoleClear" runat="server" Text="Role Clear" OnClick="btnRoleClear_Click" CausesValidation="false" />
 <asp:Panel ID="pnlRolesMvtOfGrid" runat="server" />
-<asp:GridView ID="gvUserRoles" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="gvUserRoles_SelectedIndexChanged"></asp:GridView>
+<asp:GridView ID="gvUserRoles" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="gvUserRoles_SelectedIndexChanged"><Columns><asp:TemplateField><ItemTemplate>
+<asp:CheckBox ID="chkDelete" runat="server" /><asp:HiddenField ID="hdfRoleName" runat="server" Value='<%# Eval("RoleName") %>' />
+<asp:LinkButton ID="lbtnRoleName" runat="server" CommandName="Select" CausesValidation="false" Text='<%# Eval("RoleName") %>' />
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Panel ID="pntDocument" runat="server" />
 <asp:Label ID="lblDocHeading" runat="server" Text="Doc Heading" />
 <asp:Image ID="imgDocumentArrow" runat="server" />
 <asp:Panel ID="pnlDocumentDesc" runat="server" />
 <asp:Label ID="lblDocumentName" runat="server" Text="Document Name" />
 <asp:DropDownList ID="ddlDocType" runat="server" />
-<asp:Button ID="btnAddDoc" runat="server" Text="Add Doc" OnClick="btnAddDoc_Click" CausesValidation="false" />
+<asp:Button ID="btnAddDoc" runat="server" Text="Add Doc" OnClick="btnAddDoc_Click" />
 <asp:Label ID="lblDocName" runat="server" Text="Doc Name" />
 <asp:TextBox ID="txtDocName" runat="server" />
 <asp:Label ID="lblDocDesc" runat="server" Text="Doc Desc" />
 <asp:TextBox ID="txtDocDesc" runat="server" />
 <asp:Panel ID="pnlDocCollectionGridContainer" runat="server" />
-<asp:GridView ID="grvDocCollection" runat="server" AutoGenerateColumns="false" OnRowDataBound="grvDocCollection_RowDataBound"></asp:GridView>
+<asp:GridView ID="grvDocCollection" runat="server" AutoGenerateColumns="false" OnRowDataBound="grvDocCollection_RowDataBound"><Columns><asp:TemplateField><ItemTemplate>
+<asp:CheckBox ID="chkDelDocCollection" runat="server" /><asp:LinkButton ID="lbtnDocName" runat="server" CausesValidation="false" Text='<%# Eval("DocName") %>' />
+<asp:Label ID="lblDocDesc" runat="server" Text='<%# Eval("DocDesc") %>' />
+<asp:CheckBox ID="chkNew" runat="server" Text="New" Checked='<%# Eval("IsMandatoryForNew") %>' />
+<asp:CheckBox ID="chkRenewal" runat="server" Text="Renewal" Checked='<%# Eval("IsMandatoryForRenewal") %>' />
+<asp:CheckBox ID="chkReplacement" runat="server" Text="Replacement" Checked='<%# Eval("IsMandatoryForReplacement") %>' />
+<asp:CheckBox ID="chkAmendment" runat="server" Text="Amendment" Checked='<%# Eval("IsMandatoryForAmendment") %>' />
+<asp:CheckBox ID="chkHold" runat="server" Text="Hold" Checked='<%# Eval("IsMandatoryForHold") %>' />
+<asp:CheckBox ID="chkCancellation" runat="server" Text="Cancellation" Checked='<%# Eval("IsMandatoryForCancellation") %>' />
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Button ID="btnDeleteDoc" runat="server" Text="Delete Doc" OnClick="btnDeleteDoc_Click" CausesValidation="false" />
 <ajaxToolkit:CollapsiblePanelExtender ID="pnlDocCollectionCollapsible" runat="server" TargetControlID="pnlDocCollectionGridContainer" />
 <asp:Panel ID="pnlAttachmentGroup" runat="server" />
@@ -256,8 +268,8 @@
 <asp:Label ID="Label25" runat="server" />
 <asp:Label ID="lblEnhanceWts" runat="server" Text="Enhance Wts" />
 <asp:CheckBox ID="chkEnhancedWgt" runat="server" />
-<asp:Button ID="btnAddLoadDetails" runat="server" Text="Add Load Details" OnClick="btnAddLoadDetails_Click" CausesValidation="false" />
-<asp:Button ID="btnUpdateLoadDetails" runat="server" Text="Update Load Details" OnClick="btnUpdateLoadDetails_Click" CausesValidation="false" />
+<asp:Button ID="btnAddLoadDetails" runat="server" Text="Add Load Details" OnClick="btnAddLoadDetails_Click" />
+<asp:Button ID="btnUpdateLoadDetails" runat="server" Text="Update Load Details" OnClick="btnUpdateLoadDetails_Click" />
 <asp:Button ID="btnClearLoadDetails" runat="server" Text="Clear Load Details" OnClick="btnClearLoadDetails_Click" CausesValidation="false" />
 <asp:Panel ID="pnLoadDetailsGridContainer" runat="server" />
 <asp:GridView ID="grvLoadDetails" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="grvLoadDetails_SelectedIndexChanged" OnRowCreated="grvLoadDetails_RowCreated"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /></Columns></asp:GridView>
@@ -328,8 +340,8 @@
 <asp:HiddenField ID="hdfDSFW" runat="server" />
 <asp:HiddenField ID="hdfUSFW" runat="server" />
 <asp:TextBox ID="txttemp" runat="server" />
-<asp:Button ID="btnAddField" runat="server" Text="Add Field" OnClick="btnAddField_Click" CausesValidation="false" />
-<asp:Button ID="btnUpdateField" runat="server" Text="Update Field" OnClick="btnUpdateField_Click" CausesValidation="false" />
+<asp:Button ID="btnAddField" runat="server" Text="Add Field" OnClick="btnAddField_Click" />
+<asp:Button ID="btnUpdateField" runat="server" Text="Update Field" OnClick="btnUpdateField_Click" />
 <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
 <asp:Panel ID="pnlSFGridContainer" runat="server" />
 <asp:GridView ID="SpecialFieldsGrid" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="SpecialFieldsGrid_SelectedIndexChanged"></asp:GridView>
@@ -338,7 +350,7 @@
 <asp:Button ID="btnProceed" runat="server" Text="Proceed" OnClick="btnProceed_Click" />
 <asp:Button ID="btnDone" runat="server" Text="Done" OnClick="btnDone_Click" />
 <asp:Button ID="btnRefresh" runat="server" Text="Refresh" CausesValidation="false" />
-<asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" CausesValidation="false" />
+<asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" />
 <asp:Button ID="btnQuitBtn" runat="server" Text="Quit Btn" CausesValidation="false" />
 <asp:Button ID="btnHelp" runat="server" Text="Help" CausesValidation="false" />
 <asp:CustomValidator ID="CustomValidator" runat="server" Display="None" OnServerValidate="CustomValidator_ServerValidate" />
