@@ -84,5 +84,29 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ctl00$MainContent$ddlPermitCategory", "SN", "ctl00$MainContent$ddlPermitType", "SN62", "ctl00$MainContent$LoadPanel", "rdoLoadPanelOpt1"));
             Assert.Matches(new Regex("chkNew\"[^>]*checked"), page);
         }
+
+        /// <summary>A load the definition allows (project loads, option 3): added to the load detail grid (once only), saved with
+        /// the definition, an absent limit (the multi-lane width) shown as N/A.</summary>
+        [Fact]
+        public void ALoadDetailAddedToTheGridIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt3";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit), ("__EVENTTARGET|ctl00$MainContent$rdoLoadPanelOpt3|" + Keep).Split('|')));
+            Assert.Contains("<option value=\"C\">CARRYING</option>", page);
+            string load = Keep + "|ctl00$MainContent$ddlLoadCategory|C|ctl00$MainContent$txtTwoLane|3.7|ctl00$MainContent$txtMaxHeight|4.5"
+                + "|ctl00$MainContent$txtMaxLoadLength|23|ctl00$MainContent$chkStdAnnual|on|ctl00$MainContent$txtAuthMvtOfE|STEEL BEAMS"
+                + "|ctl00$MainContent$txtAuthMvtOfF|POUTRES|ctl00$MainContent$btnAddLoadDetails|Add Load Details";
+            page = PermitSite.Body(site.PostBack(Page, visit, page, load.Split('|')));
+            Assert.Contains(">CARRYING</a>", page);
+            Assert.Contains(">N/A<", page);
+            Assert.Contains("A load with the same", PermitSite.Body(site.PostBack(Page, visit, page, load.Split('|'))));
+
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN61|ctl00$MainContent$txtPermitNameEn|SINGLE 61"
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 61|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|ctl00$MainContent$btnProceed|Proceed").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("CARRYING/3.7/0/4.5/23/Y/STEEL BEAMS", site.Scalar("SELECT LOAD_CATEGORY_E + '/' + CAST(ALLWD_WIDTH_TWO_LANE AS VARCHAR) + '/' + CAST(ALLWD_WIDTH_MULTI_LANE AS VARCHAR)"
+                + " + '/' + CAST(ALLWD_HEIGHT AS VARCHAR) + '/' + CAST(ALLWD_LENGTH AS VARCHAR) + '/' + WEIGHT_STD_ONLY + '/' + AUTHORIZING_LOAD_DESC_E FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'SN61' AND PERMIT_SEQ_NBR = 1"));
+        }
     }
 }

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/Site.Master" Inherits="PermitWebApp.Permit.PermitDefinitionGeneral" %>
 <%@ Register TagPrefix="uc" TagName="ODOWPermitDefTab" Src="~/Permit/ODOWPermitDefTab.ascx" %>
 <%-- The permit definition's general page (the menu's PermitDefGeneral, the definition tabs' first step): each control its code-behind
-     names, its buttons; the document and role grids' rows; the other grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
+     names, its buttons; the document, role and load detail grids' rows (an absent limit shows N/A, as the code reads it back); the other grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
 <uc:ODOWPermitDefTab ID="ODOWPermitDefTab" runat="server" />
 <asp:ValidationSummary ID="ValidationSummary1" runat="server" />
@@ -272,7 +272,27 @@
 <asp:Button ID="btnUpdateLoadDetails" runat="server" Text="Update Load Details" OnClick="btnUpdateLoadDetails_Click" />
 <asp:Button ID="btnClearLoadDetails" runat="server" Text="Clear Load Details" OnClick="btnClearLoadDetails_Click" CausesValidation="false" />
 <asp:Panel ID="pnLoadDetailsGridContainer" runat="server" />
-<asp:GridView ID="grvLoadDetails" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="grvLoadDetails_SelectedIndexChanged" OnRowCreated="grvLoadDetails_RowCreated"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /></Columns></asp:GridView>
+<asp:GridView ID="grvLoadDetails" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="grvLoadDetails_SelectedIndexChanged" OnRowCreated="grvLoadDetails_RowCreated"><Columns>
+<asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkDelLoadDetails" runat="server" /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hfLoadCategoryCd" runat="server" Value='<%# Eval("LoadCategoryCd") %>' /><asp:LinkButton ID="lnkbtnLoadCategoryString" runat="server" CommandName="Select" CausesValidation="false" Text='<%# Eval("LoadCategoryString") %>' /><asp:HiddenField ID="hfAuthMvtOfE" runat="server" Value='<%# Eval("AuthorizingLoadDescE") %>' /><asp:HiddenField ID="hfAuthMvtOfF" runat="server" Value='<%# Eval("AuthorizingLoadDescF") %>' /><asp:Label ID="lblAllwAutoIssuance" runat="server" Text='<%# Eval("AllwAutoIssuance") %>' /><asp:Label ID="lblAutoSelecte" runat="server" Text='<%# Eval("AllwAutoSelected") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hdfLoadSubCategoryCd" runat="server" Value='<%# Eval("LoadSubCategoryCd") %>' /><asp:HiddenField ID="hdfLoadSubCategoryE" runat="server" Value='<%# Eval("LoadSubCategoryE") %>' /><asp:HiddenField ID="hdfLoadSubCategoryF" runat="server" Value='<%# Eval("LoadSubCategoryF") %>' /><asp:Label ID="lblLoadSubCategoryString" runat="server" Text='<%# Eval("LoadSubCategoryString") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hfLoadTypeCd" runat="server" Value='<%# Eval("LoadTypeCd") %>' /><asp:HiddenField ID="hfLoadTypeE" runat="server" Value='<%# Eval("LoadTypeE") %>' /><asp:HiddenField ID="hfLoadTypeF" runat="server" Value='<%# Eval("LoadTypeF") %>' /><asp:Label ID="lblLoadTypeString" runat="server" Text='<%# Eval("LoadTypeString") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hfEquipTypeCd" runat="server" Value='<%# Eval("EquipTypeCd") %>' /><asp:HiddenField ID="hfEquipTypeE" runat="server" Value='<%# Eval("EquipTypeE") %>' /><asp:HiddenField ID="hfEquipTypeF" runat="server" Value='<%# Eval("EquipTypeF") %>' /><asp:Label ID="lblEquipTypeString" runat="server" Text='<%# Eval("EquipTypeString") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWidthFillableF" runat="server" Text='<%# Eval("WidthFillableF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWidthHtaOnly" runat="server" Text='<%# Eval("WidthHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdWidthTwoLane" runat="server" Text='<%# (decimal)Eval("AllwdWidthTwoLane") == 0 ? "N/A" : Eval("AllwdWidthTwoLane") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdWidthMultiLane" runat="server" Text='<%# (decimal)Eval("AllwdWidthMultiLane") == 0 ? "N/A" : Eval("AllwdWidthMultiLane") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblHeightFillableF" runat="server" Text='<%# Eval("HeightFillableF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblHeightHtaOnly" runat="server" Text='<%# Eval("HeightHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdHeight" runat="server" Text='<%# (decimal)Eval("AllwdHeight") == 0 ? "N/A" : Eval("AllwdHeight") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblLengthFillableF" runat="server" Text='<%# Eval("LengthFillableF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblLengthHtaOnly" runat="server" Text='<%# Eval("LengthHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdLength" runat="server" Text='<%# (decimal)Eval("AllwdLength") == 0 ? "N/A" : Eval("AllwdLength") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightHtaOnly" runat="server" Text='<%# Eval("WeightHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightStdOnly" runat="server" Text='<%# Eval("WeightStdOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightSpcOnly" runat="server" Text='<%# Eval("WeightSpcOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightEnhOnly" runat="server" Text='<%# Eval("WeightEnhOnly") %>' /></ItemTemplate></asp:TemplateField>
+</Columns></asp:GridView>
 <asp:Button ID="ibtnDeleteLoadDetails" runat="server" Text="Delete Load Details" OnClick="ibtnDeleteLoadDetails_Click" CausesValidation="false" />
 <asp:Panel ID="pnlSingleLoadDtl" runat="server" />
 <ajaxToolkit:TabContainer ID="TabContainer1" runat="server">
