@@ -85,8 +85,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Matches(new Regex("chkNew\"[^>]*checked"), page);
         }
 
-        /// <summary>A load the definition allows (project loads, option 3): added to the load detail grid (once only), saved with
-        /// the definition, an absent limit (the multi-lane width) shown as N/A.</summary>
+        /// <summary>A load the definition allows (project loads, option 3): added to the load detail grid (once only), picked and
+        /// updated, saved with the definition, an absent limit (the multi-lane width) shown as N/A.</summary>
         [Fact]
         public void ALoadDetailAddedToTheGridIsSavedWithTheDefinition()
         {
@@ -102,10 +102,17 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains(">N/A<", page);
             Assert.Contains("A load with the same", PermitSite.Body(site.PostBack(Page, visit, page, load.Split('|'))));
 
+            // The row picked (its category's link) comes back into the form, and its update replaces it.
+            string select = Regex.Match(page, "__doPostBack\\(&#39;([^&]*lnkbtnLoadCategoryString)").Groups[1].Value;
+            page = PermitSite.Body(site.PostBack(Page, visit, page, ("__EVENTTARGET|" + select + "|" + Keep).Split('|')));
+            Assert.Contains("value=\"STEEL BEAMS\" name=\"ctl00$MainContent$txtAuthMvtOfE\"", page);
+            page = PermitSite.Body(site.PostBack(Page, visit, page, load.Replace("|4.5|", "|5.2|").Replace("btnAddLoadDetails|Add Load Details", "btnUpdateLoadDetails|Update Load Details").Split('|')));
+            Assert.Contains(">5.2<", page);
+
             using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN61|ctl00$MainContent$txtPermitNameEn|SINGLE 61"
                 + "|ctl00$MainContent$txtPermitNameFr|PERMIS 61|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|ctl00$MainContent$btnProceed|Proceed").Split('|')))
                 Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
-            Assert.Equal("CARRYING/3.7/0/4.5/23/Y/STEEL BEAMS", site.Scalar("SELECT LOAD_CATEGORY_E + '/' + CAST(ALLWD_WIDTH_TWO_LANE AS VARCHAR) + '/' + CAST(ALLWD_WIDTH_MULTI_LANE AS VARCHAR)"
+            Assert.Equal("CARRYING/3.7/0/5.2/23/Y/STEEL BEAMS", site.Scalar("SELECT LOAD_CATEGORY_E + '/' + CAST(ALLWD_WIDTH_TWO_LANE AS VARCHAR) + '/' + CAST(ALLWD_WIDTH_MULTI_LANE AS VARCHAR)"
                 + " + '/' + CAST(ALLWD_HEIGHT AS VARCHAR) + '/' + CAST(ALLWD_LENGTH AS VARCHAR) + '/' + WEIGHT_STD_ONLY + '/' + AUTHORIZING_LOAD_DESC_E FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'SN61' AND PERMIT_SEQ_NBR = 1"));
         }
     }
