@@ -161,3 +161,29 @@ BEGIN
     SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS PARAM_ID;
 END
 GO
+-- A permit type's rule lines (McsPermitRuleDaoSql): each line of a ruleset version (a special field's, an edit's or a
+-- condition's rule), its parameter, operator and value; the complete definition (the general page's Done) looks up the
+-- lines it carries forward. Each RULE_ID from PERMIT_RULE_ID_SEQUENCE.
+CREATE TABLE coo.MCS_PERMIT_RULE (
+    RULE_ID             INT            NOT NULL PRIMARY KEY,
+    RULESET_ID          INT            NULL,
+    RULESET_VERSION     INT            NULL,
+    GROUP_ID            INT            NULL,
+    RULE_SEQ            INT            NULL,
+    PARAM_ID            INT            NULL,
+    PARAM_JOIN          VARCHAR(10)    NULL,
+    PARAM_OPER          INT            NULL,
+    PARAM_VALUE         VARCHAR(500)   NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+CREATE SEQUENCE coo.MCS_PERMIT_RULE_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_RULE_ID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULE_ID_SEQ AS RULE_ID;
+END
+GO

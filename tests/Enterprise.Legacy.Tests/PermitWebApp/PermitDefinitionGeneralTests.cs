@@ -58,7 +58,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         /// <summary>A document the definition asks for: picked into the document grid (once only), marked for new applications,
-        /// saved with the definition and shown again when the type is picked.</summary>
+        /// saved with the definition (Done: complete, back to the main menu) and shown again when the type is picked.</summary>
         [Fact]
         public void ADocumentAddedToTheGridIsSavedWithTheDefinition()
         {
@@ -75,8 +75,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 (Keep + "|ctl00$MainContent$ddlDocType|OTHR|ctl00$MainContent$btnAddDoc|Add Doc").Split('|'))));
 
             using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN62|ctl00$MainContent$txtPermitNameEn|SINGLE 62"
-                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 62|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|" + newBox + "|on|ctl00$MainContent$btnProceed|Proceed").Split('|')))
-                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 62|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|" + newBox + "|on|ctl00$MainContent$btnDone|Done").Split('|')))
+                Assert.EndsWith("/ODOW_Default.aspx", response.Headers["Location"]);
+            Assert.Equal("C", site.Scalar("SELECT TRANS_STAT_IND FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN62' AND PERMIT_SEQ_NBR = 1"));
             Assert.Equal("OTHR/OTHER/YNNNNN", site.Scalar("SELECT DOC_NAME + '/' + DOC_DESC + '/' + MANDATORY_F FROM coo.MCS_PERMIT_DEF_DOC WHERE PERMIT_CD = 'SN62' AND PERMIT_SEQ_NBR = 1"));
 
             page = SingleTripCategory(visit);
