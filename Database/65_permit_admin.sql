@@ -136,31 +136,6 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('OODOCTYP', 'SVDOC', 'SVC DOCUMENTS', '2000-01-01', 'SYSTEM'),
 ('OODOCTYP', 'OTHR',  'OTHER',         '2000-01-01', 'SYSTEM');
 GO
--- A permit type's rule parameters (McsPermitRuleparamDaoSql): the first version of a new permit code gets its static
--- ones (BILINGUAL_F), each PARAM_ID from PERMIT_RULEPARAM_ID_SEQUENCE.
-CREATE TABLE coo.MCS_PERMIT_RULEPARAM (
-    PARAM_ID            INT            NOT NULL PRIMARY KEY,
-    PARAM_NAME          VARCHAR(100)   NULL,
-    PARAM_DESC          VARCHAR(200)   NULL,
-    PARAM_TYPE          VARCHAR(10)    NULL,
-    DATA_TYPE           VARCHAR(20)    NULL,
-    PARAM_CATEGORY      VARCHAR(10)    NULL,
-    PERMIT_CD           VARCHAR(10)    NULL,
-    PERMIT_SEQ_NBR      INT            NULL,
-    STATUS              VARCHAR(10)    NULL,
-    OFFICE_ID           VARCHAR(10)    NULL,
-    LAST_UPD_TS         DATETIME       NULL,
-    LAST_UPD_USERID     VARCHAR(30)    NULL
-);
-GO
-CREATE SEQUENCE coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
-GO
-CREATE PROCEDURE coo.PERMIT_RULEPARAM_ID_SEQUENCE
-AS
-BEGIN
-    SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS PARAM_ID;
-END
-GO
 -- A permit type's rule lines (McsPermitRuleDaoSql): each line of a ruleset version (a special field's, an edit's or a
 -- condition's rule), its parameter, operator and value; the complete definition (the general page's Done) looks up the
 -- lines it carries forward. Each RULE_ID from PERMIT_RULE_ID_SEQUENCE.
@@ -185,5 +160,30 @@ CREATE PROCEDURE coo.PERMIT_RULE_ID_SEQUENCE
 AS
 BEGIN
     SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULE_ID_SEQ AS RULE_ID;
+END
+GO
+-- A permit type's rule parameters (McsPermitRuleparamDaoSql): the first version of a new permit code gets its static
+-- ones (BILINGUAL_F), each PARAM_ID from PERMIT_RULEPARAM_ID_SEQUENCE.
+CREATE TABLE coo.MCS_PERMIT_RULEPARAM (
+    PARAM_ID            INT            NOT NULL PRIMARY KEY,
+    PARAM_NAME          VARCHAR(100)   NULL,
+    PARAM_DESC          VARCHAR(200)   NULL,
+    PARAM_TYPE          VARCHAR(10)    NULL,
+    DATA_TYPE           VARCHAR(20)    NULL,
+    PARAM_CATEGORY      VARCHAR(10)    NULL,
+    PERMIT_CD           VARCHAR(10)    NULL,
+    PERMIT_SEQ_NBR      INT            NULL,
+    STATUS              VARCHAR(10)    NULL,
+    OFFICE_ID           VARCHAR(10)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+CREATE SEQUENCE coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_RULEPARAM_ID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_RULEPARAM_ID_SEQ AS PARAM_ID;
 END
 GO
