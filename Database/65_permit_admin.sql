@@ -136,6 +136,36 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('OODOCTYP', 'SVDOC', 'SVC DOCUMENTS', '2000-01-01', 'SYSTEM'),
 ('OODOCTYP', 'OTHR',  'OTHER',         '2000-01-01', 'SYSTEM');
 GO
+-- Its special fields (the fields a permit type adds to the application's screens): the screens (OOSCR, ODOWConstants
+-- PermitScreens; billing is not offered), each screen's sections in a code table named after the screen (PermitSections;
+-- which screen holds which section is read from their names), the field types the page compares (OSPFTYPE: D drop-down
+-- values, T text, L label, C check box, R table, G group), statuses (OSPFSTS: the application reads A) and data types
+-- (OSPFDTYP: D date, MTR decimals, E whole numbers, T text).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OOSCR',    'PMTSCR',  'PERMIT',             '2000-01-01', 'SYSTEM'),
+('OOSCR',    'LDMSCR',  'LOAD AND DIMENSION', '2000-01-01', 'SYSTEM'),
+('OOSCR',    'ROTSCR',  'ROUTING',            '2000-01-01', 'SYSTEM'),
+('OOSCR',    'BILSCR',  'BILLING',            '2000-01-01', 'SYSTEM'),
+('OOSCR',    'SVCSCR',  'SVC',                '2000-01-01', 'SYSTEM'),
+('OOSCR',    'AXLESCR', 'AXLE',               '2000-01-01', 'SYSTEM'),
+('PMTSCR',   'PMTDET',  'PERMIT DETAILS',     '2000-01-01', 'SYSTEM'),
+('LDMSCR',   'LDDET',   'LOAD DETAILS',       '2000-01-01', 'SYSTEM'),
+('LDMSCR',   'DIMDET',  'DIMENSION DETAILS',  '2000-01-01', 'SYSTEM'),
+('AXLESCR',  'AXLDET',  'AXLE DETAILS',       '2000-01-01', 'SYSTEM'),
+('SVCSCR',   'SVCDET',  'SVC DETAILS',        '2000-01-01', 'SYSTEM'),
+('OSPFTYPE', 'D',       'DROP DOWN',          '2000-01-01', 'SYSTEM'),
+('OSPFTYPE', 'T',       'TEXT',               '2000-01-01', 'SYSTEM'),
+('OSPFTYPE', 'L',       'LABEL',              '2000-01-01', 'SYSTEM'),
+('OSPFTYPE', 'C',       'CHECK BOX',          '2000-01-01', 'SYSTEM'),
+('OSPFTYPE', 'R',       'TABLE',              '2000-01-01', 'SYSTEM'),
+('OSPFTYPE', 'G',       'GROUP',              '2000-01-01', 'SYSTEM'),
+('OSPFSTS',  'A',       'ACTIVE',             '2000-01-01', 'SYSTEM'),
+('OSPFSTS',  'I',       'INACTIVE',           '2000-01-01', 'SYSTEM'),
+('OSPFDTYP', 'T',       'TEXT',               '2000-01-01', 'SYSTEM'),
+('OSPFDTYP', 'D',       'DATE',               '2000-01-01', 'SYSTEM'),
+('OSPFDTYP', 'MTR',     'DECIMAL',            '2000-01-01', 'SYSTEM'),
+('OSPFDTYP', 'E',       'NUMBER',             '2000-01-01', 'SYSTEM');
+GO
 -- A permit type's rule lines (McsPermitRuleDaoSql): each line of a ruleset version (a special field's, an edit's or a
 -- condition's rule), its parameter, operator and value; the complete definition (the general page's Done) looks up the
 -- lines it carries forward. Each RULE_ID from PERMIT_RULE_ID_SEQUENCE.

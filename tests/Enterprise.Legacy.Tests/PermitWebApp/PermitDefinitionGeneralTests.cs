@@ -116,5 +116,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("CARRYING/3.7/0/5.2/23/Y/STEEL BEAMS", site.Scalar("SELECT LOAD_CATEGORY_E + '/' + CAST(ALLWD_WIDTH_TWO_LANE AS VARCHAR) + '/' + CAST(ALLWD_WIDTH_MULTI_LANE AS VARCHAR)"
                 + " + '/' + CAST(ALLWD_HEIGHT AS VARCHAR) + '/' + CAST(ALLWD_LENGTH AS VARCHAR) + '/' + WEIGHT_STD_ONLY + '/' + AUTHORIZING_LOAD_DESC_E FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'SN61' AND PERMIT_SEQ_NBR = 1"));
         }
+
+        /// <summary>A special field the permit type adds to the application (a text box on the permit screen's details): added to
+        /// its grid (its name once only), saved with the definition.</summary>
+        [Fact]
+        public void ASpecialFieldAddedToTheGridIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt1";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit),
+                (Keep + "|__EVENTTARGET|ctl00$MainContent$ddlScreen|ctl00$MainContent$ddlScreen|PMTSCR").Split('|')));
+            Assert.Contains("<option value=\"PMTDET\">PERMIT DETAILS</option>", page);
+            string field = Keep + "|ctl00$MainContent$ddlScreen|PMTSCR|ctl00$MainContent$ddlSection|PMTDET"
+                + "|ctl00$MainContent$txtFieldName|CARGO DESC|ctl00$MainContent$txtFieldNameFr|DESC CARGAISON|ctl00$MainContent$ddlFieldType|T"
+                + "|ctl00$MainContent$ddlFieldStatus|A|ctl00$MainContent$ddlFieldDataType|T|ctl00$MainContent$txtMaxLength|30"
+                + "|ctl00$MainContent$ddlFieldRow|1|ctl00$MainContent$ddlColumn|1|ctl00$MainContent$btnAddField|Add Field";
+            page = PermitSite.Body(site.PostBack(Page, visit, page, field.Split('|')));
+            Assert.Contains(">CARGO DESC</a>", page);
+            Assert.Contains("CARGO DESC is already in the list.", PermitSite.Body(site.PostBack(Page, visit, page, field.Split('|'))));
+
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN64|ctl00$MainContent$txtPermitNameEn|SINGLE 64"
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 64|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|ctl00$MainContent$btnProceed|Proceed").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("CARGO DESC/DESC CARGAISON/T/A/301/401", site.Scalar("SELECT FIELD_NAME + '/' + FIELD_NAME_F + '/' + FIELD_TYPE + '/' + FIELD_STAT_IND + '/' + CAST(SCREEN_ID AS VARCHAR)"
+                + " + '/' + CAST(USERCONTROL_ID AS VARCHAR) FROM coo.MCS_PERMIT_SPL_FIELD WHERE PERMIT_CD = 'SN64' AND PERMIT_SEQ_NBR = 1"));
+        }
     }
 }

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/Site.Master" Inherits="PermitWebApp.Permit.PermitDefinitionGeneral" %>
 <%@ Register TagPrefix="uc" TagName="ODOWPermitDefTab" Src="~/Permit/ODOWPermitDefTab.ascx" %>
 <%-- The permit definition's general page (the menu's PermitDefGeneral, the definition tabs' first step): each control its code-behind
-     names, its buttons; the document, role and load detail grids' rows (an absent limit shows N/A, as the code reads it back); the other grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
+     names, its buttons; the document, role, load detail and special field grids' rows (an absent limit shows N/A, as the code reads it back); the other grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
 <uc:ODOWPermitDefTab ID="ODOWPermitDefTab" runat="server" />
 <asp:ValidationSummary ID="ValidationSummary1" runat="server" />
@@ -364,7 +364,13 @@
 <asp:Button ID="btnUpdateField" runat="server" Text="Update Field" OnClick="btnUpdateField_Click" />
 <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
 <asp:Panel ID="pnlSFGridContainer" runat="server" />
-<asp:GridView ID="SpecialFieldsGrid" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="SpecialFieldsGrid_SelectedIndexChanged"></asp:GridView>
+<asp:GridView ID="SpecialFieldsGrid" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="SpecialFieldsGrid_SelectedIndexChanged"><Columns><asp:TemplateField><ItemTemplate>
+<asp:CheckBox ID="SPFieldDelChk" runat="server" /><asp:LinkButton ID="lnkSPFieldName" runat="server" CommandName="Select" CausesValidation="false" Text='<%# Eval("FieldName") %>' /><asp:HiddenField ID="hdfFieldNameFr" runat="server" Value='<%# Eval("FieldNameF") %>' />
+<asp:HiddenField ID="hdfScreenid" runat="server" Value='<%# Eval("ScreenIdString") %>' /><asp:Label ID="lblScreenName" runat="server" Text='<%# Eval("ScreenName") %>' /><asp:HiddenField ID="hdfSectionid" runat="server" Value='<%# Eval("UserControlIdString") %>' /><asp:Label ID="lblSectionName" runat="server" Text='<%# Eval("UserControlName") %>' />
+<asp:Label ID="txtSPFieldDesc" runat="server" Text='<%# Eval("FieldDesc") %>' /><asp:HiddenField ID="hdfFieldDescFr" runat="server" Value='<%# Eval("FieldDescF") %>' /><asp:HiddenField ID="hdfFieldtype" runat="server" Value='<%# Eval("FieldType") %>' /><asp:Label ID="lblFieldTypeName" runat="server" Text='<%# Eval("FieldTypeName") %>' /><asp:Label ID="lblFieldTableName" runat="server" Text='<%# Eval("TableName") %>' />
+<asp:Label ID="txtSPFieldValidations" runat="server" Text='<%# Eval("FieldValidations") %>' /><asp:Label ID="txtSPFieldOptions" runat="server" Text='<%# Eval("FieldOptions") %>' /><asp:HiddenField ID="hdfDefaultValue" runat="server" Value='<%# Eval("DefaultValue") %>' /><asp:HiddenField ID="hdfStatusInd" runat="server" Value='<%# Eval("FieldStatInd") %>' />
+<asp:HiddenField ID="hdfrow" runat="server" Value='<%# Eval("RowID") %>' /><asp:HiddenField ID="hdfColumn" runat="server" Value='<%# Eval("ColumnID") %>' /><asp:HiddenField ID="hdfIsStoredInDB" runat="server" Value='<%# Eval("IsStoredInDB") %>' />
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Button ID="ibtnDeleteSF" runat="server" Text="Delete SF" OnClick="btnDelete_Click" CausesValidation="false" />
 <ajaxToolkit:CollapsiblePanelExtender ID="SpFieldsPnlCollapsiblePnl" runat="server" TargetControlID="SpecialFieldsGridPnl" />
 <asp:Button ID="btnProceed" runat="server" Text="Proceed" OnClick="btnProceed_Click" />
