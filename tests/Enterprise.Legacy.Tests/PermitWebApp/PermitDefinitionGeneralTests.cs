@@ -56,5 +56,90 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("30 DAYS", site.Scalar("SELECT PROP_VAL FROM coo.CD_PERMIT_DEF WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2 AND PROP_ID = 102"));
             Assert.Equal("SINGLE 73 LONG", site.Scalar("SELECT PERMIT_NAME FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2"));
         }
+
+        /// <summary>A document the definition asks for: picked into the document grid (once only), marked for new applications,
+        /// saved with the definition (Done: complete, back to the main menu) and shown again when the type is picked.</summary>
+        [Fact]
+        public void ADocumentAddedToTheGridIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt1";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit),
+                (Keep + "|ctl00$MainContent$ddlDocType|OTHR|ctl00$MainContent$btnAddDoc|Add Doc").Split('|')));
+            string newBox = Regex.Match(page, "name=\"([^\"]*grvDocCollection[^\"]*chkNew)\"").Groups[1].Value;
+            Assert.NotEqual("", newBox);
+            Assert.Contains(">OTHER<", page);
+
+            // The same type again is refused.
+            Assert.Contains("This document is already in the list.", PermitSite.Body(site.PostBack(Page, visit, page,
+                (Keep + "|ctl00$MainContent$ddlDocType|OTHR|ctl00$MainContent$btnAddDoc|Add Doc").Split('|'))));
+
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN62|ctl00$MainContent$txtPermitNameEn|SINGLE 62"
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 62|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|" + newBox + "|on|ctl00$MainContent$btnDone|Done").Split('|')))
+                Assert.EndsWith("/ODOW_Default.aspx", response.Headers["Location"]);
+            Assert.Equal("C", site.Scalar("SELECT TRANS_STAT_IND FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN62' AND PERMIT_SEQ_NBR = 1"));
+            Assert.Equal("OTHR/OTHER/YNNNNN", site.Scalar("SELECT DOC_NAME + '/' + DOC_DESC + '/' + MANDATORY_F FROM coo.MCS_PERMIT_DEF_DOC WHERE PERMIT_CD = 'SN62' AND PERMIT_SEQ_NBR = 1"));
+
+            page = SingleTripCategory(visit);
+            page = PermitSite.Body(site.PostBack(Page, visit, page, "__EVENTTARGET", "ctl00$MainContent$ddlPermitType",
+                "ctl00$MainContent$ddlPermitCategory", "SN", "ctl00$MainContent$ddlPermitType", "SN62", "ctl00$MainContent$LoadPanel", "rdoLoadPanelOpt1"));
+            Assert.Matches(new Regex("chkNew\"[^>]*checked"), page);
+        }
+
+        /// <summary>A load the definition allows (project loads, option 3): added to the load detail grid (once only), picked and
+        /// updated, saved with the definition, an absent limit (the multi-lane width) shown as N/A.</summary>
+        [Fact]
+        public void ALoadDetailAddedToTheGridIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt3";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit), ("__EVENTTARGET|ctl00$MainContent$rdoLoadPanelOpt3|" + Keep).Split('|')));
+            Assert.Contains("<option value=\"C\">CARRYING</option>", page);
+            string load = Keep + "|ctl00$MainContent$ddlLoadCategory|C|ctl00$MainContent$txtTwoLane|3.7|ctl00$MainContent$txtMaxHeight|4.5"
+                + "|ctl00$MainContent$txtMaxLoadLength|23|ctl00$MainContent$chkStdAnnual|on|ctl00$MainContent$txtAuthMvtOfE|STEEL BEAMS"
+                + "|ctl00$MainContent$txtAuthMvtOfF|POUTRES|ctl00$MainContent$btnAddLoadDetails|Add Load Details";
+            page = PermitSite.Body(site.PostBack(Page, visit, page, load.Split('|')));
+            Assert.Contains(">CARRYING</a>", page);
+            Assert.Contains(">N/A<", page);
+            Assert.Contains("A load with the same", PermitSite.Body(site.PostBack(Page, visit, page, load.Split('|'))));
+
+            // The row picked (its category's link) comes back into the form, and its update replaces it.
+            string select = Regex.Match(page, "__doPostBack\\(&#39;([^&]*lnkbtnLoadCategoryString)").Groups[1].Value;
+            page = PermitSite.Body(site.PostBack(Page, visit, page, ("__EVENTTARGET|" + select + "|" + Keep).Split('|')));
+            Assert.Contains("value=\"STEEL BEAMS\" name=\"ctl00$MainContent$txtAuthMvtOfE\"", page);
+            page = PermitSite.Body(site.PostBack(Page, visit, page, load.Replace("|4.5|", "|5.2|").Replace("btnAddLoadDetails|Add Load Details", "btnUpdateLoadDetails|Update Load Details").Split('|')));
+            Assert.Contains(">5.2<", page);
+
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN61|ctl00$MainContent$txtPermitNameEn|SINGLE 61"
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 61|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|ctl00$MainContent$btnProceed|Proceed").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("CARRYING/3.7/0/5.2/23/Y/STEEL BEAMS", site.Scalar("SELECT LOAD_CATEGORY_E + '/' + CAST(ALLWD_WIDTH_TWO_LANE AS VARCHAR) + '/' + CAST(ALLWD_WIDTH_MULTI_LANE AS VARCHAR)"
+                + " + '/' + CAST(ALLWD_HEIGHT AS VARCHAR) + '/' + CAST(ALLWD_LENGTH AS VARCHAR) + '/' + WEIGHT_STD_ONLY + '/' + AUTHORIZING_LOAD_DESC_E FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'SN61' AND PERMIT_SEQ_NBR = 1"));
+        }
+
+        /// <summary>A special field the permit type adds to the application (a text box on the permit screen's details): added to
+        /// its grid (its name once only), saved with the definition.</summary>
+        [Fact]
+        public void ASpecialFieldAddedToTheGridIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt1";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit),
+                (Keep + "|__EVENTTARGET|ctl00$MainContent$ddlScreen|ctl00$MainContent$ddlScreen|PMTSCR").Split('|')));
+            Assert.Contains("<option value=\"PMTDET\">PERMIT DETAILS</option>", page);
+            string field = Keep + "|ctl00$MainContent$ddlScreen|PMTSCR|ctl00$MainContent$ddlSection|PMTDET"
+                + "|ctl00$MainContent$txtFieldName|CARGO DESC|ctl00$MainContent$txtFieldNameFr|DESC CARGAISON|ctl00$MainContent$ddlFieldType|T"
+                + "|ctl00$MainContent$ddlFieldStatus|A|ctl00$MainContent$ddlFieldDataType|T|ctl00$MainContent$txtMaxLength|30"
+                + "|ctl00$MainContent$ddlFieldRow|1|ctl00$MainContent$ddlColumn|1|ctl00$MainContent$btnAddField|Add Field";
+            page = PermitSite.Body(site.PostBack(Page, visit, page, field.Split('|')));
+            Assert.Contains(">CARGO DESC</a>", page);
+            Assert.Contains("CARGO DESC is already in the list.", PermitSite.Body(site.PostBack(Page, visit, page, field.Split('|'))));
+
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|SN64|ctl00$MainContent$txtPermitNameEn|SINGLE 64"
+                + "|ctl00$MainContent$txtPermitNameFr|PERMIS 64|ctl00$MainContent$txtDuration||ctl00$MainContent$ddlDuration|D|ctl00$MainContent$btnProceed|Proceed").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("CARGO DESC/DESC CARGAISON/T/A/301/401", site.Scalar("SELECT FIELD_NAME + '/' + FIELD_NAME_F + '/' + FIELD_TYPE + '/' + FIELD_STAT_IND + '/' + CAST(SCREEN_ID AS VARCHAR)"
+                + " + '/' + CAST(USERCONTROL_ID AS VARCHAR) FROM coo.MCS_PERMIT_SPL_FIELD WHERE PERMIT_CD = 'SN64' AND PERMIT_SEQ_NBR = 1"));
+        }
     }
 }

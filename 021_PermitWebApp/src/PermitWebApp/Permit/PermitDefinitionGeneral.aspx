@@ -1,7 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/Site.Master" Inherits="PermitWebApp.Permit.PermitDefinitionGeneral" %>
 <%@ Register TagPrefix="uc" TagName="ODOWPermitDefTab" Src="~/Permit/ODOWPermitDefTab.ascx" %>
 <%-- The permit definition's general page (the menu's PermitDefGeneral, the definition tabs' first step): each control its code-behind
-     names, its buttons; grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
+     names, its buttons; the document, role, load detail and special field grids' rows (an absent limit shows N/A, as the code reads it back); the other grids without rows but the columns the code hides. Proceed saves the definition and goes on to the fees. --%>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
 <uc:ODOWPermitDefTab ID="ODOWPermitDefTab" runat="server" />
 <asp:ValidationSummary ID="ValidationSummary1" runat="server" />
@@ -126,20 +126,32 @@
 <asp:Button ID="btnRoleDelete" runat="server" Text="Role Delete" OnClick="btnRoleDelete_Click" CausesValidation="false" />
 <asp:Button ID="btnRoleClear" runat="server" Text="Role Clear" OnClick="btnRoleClear_Click" CausesValidation="false" />
 <asp:Panel ID="pnlRolesMvtOfGrid" runat="server" />
-<asp:GridView ID="gvUserRoles" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="gvUserRoles_SelectedIndexChanged"></asp:GridView>
+<asp:GridView ID="gvUserRoles" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="gvUserRoles_SelectedIndexChanged"><Columns><asp:TemplateField><ItemTemplate>
+<asp:CheckBox ID="chkDelete" runat="server" /><asp:HiddenField ID="hdfRoleName" runat="server" Value='<%# Eval("RoleName") %>' />
+<asp:LinkButton ID="lbtnRoleName" runat="server" CommandName="Select" CausesValidation="false" Text='<%# Eval("RoleName") %>' />
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Panel ID="pntDocument" runat="server" />
 <asp:Label ID="lblDocHeading" runat="server" Text="Doc Heading" />
 <asp:Image ID="imgDocumentArrow" runat="server" />
 <asp:Panel ID="pnlDocumentDesc" runat="server" />
 <asp:Label ID="lblDocumentName" runat="server" Text="Document Name" />
 <asp:DropDownList ID="ddlDocType" runat="server" />
-<asp:Button ID="btnAddDoc" runat="server" Text="Add Doc" OnClick="btnAddDoc_Click" CausesValidation="false" />
+<asp:Button ID="btnAddDoc" runat="server" Text="Add Doc" OnClick="btnAddDoc_Click" />
 <asp:Label ID="lblDocName" runat="server" Text="Doc Name" />
 <asp:TextBox ID="txtDocName" runat="server" />
 <asp:Label ID="lblDocDesc" runat="server" Text="Doc Desc" />
 <asp:TextBox ID="txtDocDesc" runat="server" />
 <asp:Panel ID="pnlDocCollectionGridContainer" runat="server" />
-<asp:GridView ID="grvDocCollection" runat="server" AutoGenerateColumns="false" OnRowDataBound="grvDocCollection_RowDataBound"></asp:GridView>
+<asp:GridView ID="grvDocCollection" runat="server" AutoGenerateColumns="false" OnRowDataBound="grvDocCollection_RowDataBound"><Columns><asp:TemplateField><ItemTemplate>
+<asp:CheckBox ID="chkDelDocCollection" runat="server" /><asp:LinkButton ID="lbtnDocName" runat="server" CausesValidation="false" Text='<%# Eval("DocName") %>' />
+<asp:Label ID="lblDocDesc" runat="server" Text='<%# Eval("DocDesc") %>' />
+<asp:CheckBox ID="chkNew" runat="server" Text="New" Checked='<%# Eval("IsMandatoryForNew") %>' />
+<asp:CheckBox ID="chkRenewal" runat="server" Text="Renewal" Checked='<%# Eval("IsMandatoryForRenewal") %>' />
+<asp:CheckBox ID="chkReplacement" runat="server" Text="Replacement" Checked='<%# Eval("IsMandatoryForReplacement") %>' />
+<asp:CheckBox ID="chkAmendment" runat="server" Text="Amendment" Checked='<%# Eval("IsMandatoryForAmendment") %>' />
+<asp:CheckBox ID="chkHold" runat="server" Text="Hold" Checked='<%# Eval("IsMandatoryForHold") %>' />
+<asp:CheckBox ID="chkCancellation" runat="server" Text="Cancellation" Checked='<%# Eval("IsMandatoryForCancellation") %>' />
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Button ID="btnDeleteDoc" runat="server" Text="Delete Doc" OnClick="btnDeleteDoc_Click" CausesValidation="false" />
 <ajaxToolkit:CollapsiblePanelExtender ID="pnlDocCollectionCollapsible" runat="server" TargetControlID="pnlDocCollectionGridContainer" />
 <asp:Panel ID="pnlAttachmentGroup" runat="server" />
@@ -256,11 +268,31 @@
 <asp:Label ID="Label25" runat="server" />
 <asp:Label ID="lblEnhanceWts" runat="server" Text="Enhance Wts" />
 <asp:CheckBox ID="chkEnhancedWgt" runat="server" />
-<asp:Button ID="btnAddLoadDetails" runat="server" Text="Add Load Details" OnClick="btnAddLoadDetails_Click" CausesValidation="false" />
-<asp:Button ID="btnUpdateLoadDetails" runat="server" Text="Update Load Details" OnClick="btnUpdateLoadDetails_Click" CausesValidation="false" />
+<asp:Button ID="btnAddLoadDetails" runat="server" Text="Add Load Details" OnClick="btnAddLoadDetails_Click" />
+<asp:Button ID="btnUpdateLoadDetails" runat="server" Text="Update Load Details" OnClick="btnUpdateLoadDetails_Click" />
 <asp:Button ID="btnClearLoadDetails" runat="server" Text="Clear Load Details" OnClick="btnClearLoadDetails_Click" CausesValidation="false" />
 <asp:Panel ID="pnLoadDetailsGridContainer" runat="server" />
-<asp:GridView ID="grvLoadDetails" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="grvLoadDetails_SelectedIndexChanged" OnRowCreated="grvLoadDetails_RowCreated"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /></Columns></asp:GridView>
+<asp:GridView ID="grvLoadDetails" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="grvLoadDetails_SelectedIndexChanged" OnRowCreated="grvLoadDetails_RowCreated"><Columns>
+<asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkDelLoadDetails" runat="server" /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hfLoadCategoryCd" runat="server" Value='<%# Eval("LoadCategoryCd") %>' /><asp:LinkButton ID="lnkbtnLoadCategoryString" runat="server" CommandName="Select" CausesValidation="false" Text='<%# Eval("LoadCategoryString") %>' /><asp:HiddenField ID="hfAuthMvtOfE" runat="server" Value='<%# Eval("AuthorizingLoadDescE") %>' /><asp:HiddenField ID="hfAuthMvtOfF" runat="server" Value='<%# Eval("AuthorizingLoadDescF") %>' /><asp:Label ID="lblAllwAutoIssuance" runat="server" Text='<%# Eval("AllwAutoIssuance") %>' /><asp:Label ID="lblAutoSelecte" runat="server" Text='<%# Eval("AllwAutoSelected") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hdfLoadSubCategoryCd" runat="server" Value='<%# Eval("LoadSubCategoryCd") %>' /><asp:HiddenField ID="hdfLoadSubCategoryE" runat="server" Value='<%# Eval("LoadSubCategoryE") %>' /><asp:HiddenField ID="hdfLoadSubCategoryF" runat="server" Value='<%# Eval("LoadSubCategoryF") %>' /><asp:Label ID="lblLoadSubCategoryString" runat="server" Text='<%# Eval("LoadSubCategoryString") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hfLoadTypeCd" runat="server" Value='<%# Eval("LoadTypeCd") %>' /><asp:HiddenField ID="hfLoadTypeE" runat="server" Value='<%# Eval("LoadTypeE") %>' /><asp:HiddenField ID="hfLoadTypeF" runat="server" Value='<%# Eval("LoadTypeF") %>' /><asp:Label ID="lblLoadTypeString" runat="server" Text='<%# Eval("LoadTypeString") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hfEquipTypeCd" runat="server" Value='<%# Eval("EquipTypeCd") %>' /><asp:HiddenField ID="hfEquipTypeE" runat="server" Value='<%# Eval("EquipTypeE") %>' /><asp:HiddenField ID="hfEquipTypeF" runat="server" Value='<%# Eval("EquipTypeF") %>' /><asp:Label ID="lblEquipTypeString" runat="server" Text='<%# Eval("EquipTypeString") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWidthFillableF" runat="server" Text='<%# Eval("WidthFillableF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWidthHtaOnly" runat="server" Text='<%# Eval("WidthHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdWidthTwoLane" runat="server" Text='<%# (decimal)Eval("AllwdWidthTwoLane") == 0 ? "N/A" : Eval("AllwdWidthTwoLane") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdWidthMultiLane" runat="server" Text='<%# (decimal)Eval("AllwdWidthMultiLane") == 0 ? "N/A" : Eval("AllwdWidthMultiLane") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblHeightFillableF" runat="server" Text='<%# Eval("HeightFillableF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblHeightHtaOnly" runat="server" Text='<%# Eval("HeightHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdHeight" runat="server" Text='<%# (decimal)Eval("AllwdHeight") == 0 ? "N/A" : Eval("AllwdHeight") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblLengthFillableF" runat="server" Text='<%# Eval("LengthFillableF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblLengthHtaOnly" runat="server" Text='<%# Eval("LengthHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblAllwdLength" runat="server" Text='<%# (decimal)Eval("AllwdLength") == 0 ? "N/A" : Eval("AllwdLength") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightHtaOnly" runat="server" Text='<%# Eval("WeightHtaOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightStdOnly" runat="server" Text='<%# Eval("WeightStdOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightSpcOnly" runat="server" Text='<%# Eval("WeightSpcOnly") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblWeightEnhOnly" runat="server" Text='<%# Eval("WeightEnhOnly") %>' /></ItemTemplate></asp:TemplateField>
+</Columns></asp:GridView>
 <asp:Button ID="ibtnDeleteLoadDetails" runat="server" Text="Delete Load Details" OnClick="ibtnDeleteLoadDetails_Click" CausesValidation="false" />
 <asp:Panel ID="pnlSingleLoadDtl" runat="server" />
 <ajaxToolkit:TabContainer ID="TabContainer1" runat="server">
@@ -328,17 +360,23 @@
 <asp:HiddenField ID="hdfDSFW" runat="server" />
 <asp:HiddenField ID="hdfUSFW" runat="server" />
 <asp:TextBox ID="txttemp" runat="server" />
-<asp:Button ID="btnAddField" runat="server" Text="Add Field" OnClick="btnAddField_Click" CausesValidation="false" />
-<asp:Button ID="btnUpdateField" runat="server" Text="Update Field" OnClick="btnUpdateField_Click" CausesValidation="false" />
+<asp:Button ID="btnAddField" runat="server" Text="Add Field" OnClick="btnAddField_Click" />
+<asp:Button ID="btnUpdateField" runat="server" Text="Update Field" OnClick="btnUpdateField_Click" />
 <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
 <asp:Panel ID="pnlSFGridContainer" runat="server" />
-<asp:GridView ID="SpecialFieldsGrid" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="SpecialFieldsGrid_SelectedIndexChanged"></asp:GridView>
+<asp:GridView ID="SpecialFieldsGrid" runat="server" AutoGenerateColumns="false" OnSelectedIndexChanged="SpecialFieldsGrid_SelectedIndexChanged"><Columns><asp:TemplateField><ItemTemplate>
+<asp:CheckBox ID="SPFieldDelChk" runat="server" /><asp:LinkButton ID="lnkSPFieldName" runat="server" CommandName="Select" CausesValidation="false" Text='<%# Eval("FieldName") %>' /><asp:HiddenField ID="hdfFieldNameFr" runat="server" Value='<%# Eval("FieldNameF") %>' />
+<asp:HiddenField ID="hdfScreenid" runat="server" Value='<%# Eval("ScreenIdString") %>' /><asp:Label ID="lblScreenName" runat="server" Text='<%# Eval("ScreenName") %>' /><asp:HiddenField ID="hdfSectionid" runat="server" Value='<%# Eval("UserControlIdString") %>' /><asp:Label ID="lblSectionName" runat="server" Text='<%# Eval("UserControlName") %>' />
+<asp:Label ID="txtSPFieldDesc" runat="server" Text='<%# Eval("FieldDesc") %>' /><asp:HiddenField ID="hdfFieldDescFr" runat="server" Value='<%# Eval("FieldDescF") %>' /><asp:HiddenField ID="hdfFieldtype" runat="server" Value='<%# Eval("FieldType") %>' /><asp:Label ID="lblFieldTypeName" runat="server" Text='<%# Eval("FieldTypeName") %>' /><asp:Label ID="lblFieldTableName" runat="server" Text='<%# Eval("TableName") %>' />
+<asp:Label ID="txtSPFieldValidations" runat="server" Text='<%# Eval("FieldValidations") %>' /><asp:Label ID="txtSPFieldOptions" runat="server" Text='<%# Eval("FieldOptions") %>' /><asp:HiddenField ID="hdfDefaultValue" runat="server" Value='<%# Eval("DefaultValue") %>' /><asp:HiddenField ID="hdfStatusInd" runat="server" Value='<%# Eval("FieldStatInd") %>' />
+<asp:HiddenField ID="hdfrow" runat="server" Value='<%# Eval("RowID") %>' /><asp:HiddenField ID="hdfColumn" runat="server" Value='<%# Eval("ColumnID") %>' /><asp:HiddenField ID="hdfIsStoredInDB" runat="server" Value='<%# Eval("IsStoredInDB") %>' />
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Button ID="ibtnDeleteSF" runat="server" Text="Delete SF" OnClick="btnDelete_Click" CausesValidation="false" />
 <ajaxToolkit:CollapsiblePanelExtender ID="SpFieldsPnlCollapsiblePnl" runat="server" TargetControlID="SpecialFieldsGridPnl" />
 <asp:Button ID="btnProceed" runat="server" Text="Proceed" OnClick="btnProceed_Click" />
 <asp:Button ID="btnDone" runat="server" Text="Done" OnClick="btnDone_Click" />
 <asp:Button ID="btnRefresh" runat="server" Text="Refresh" CausesValidation="false" />
-<asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" CausesValidation="false" />
+<asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" />
 <asp:Button ID="btnQuitBtn" runat="server" Text="Quit Btn" CausesValidation="false" />
 <asp:Button ID="btnHelp" runat="server" Text="Help" CausesValidation="false" />
 <asp:CustomValidator ID="CustomValidator" runat="server" Display="None" OnServerValidate="CustomValidator_ServerValidate" />
