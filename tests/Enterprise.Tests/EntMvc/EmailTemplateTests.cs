@@ -23,7 +23,8 @@ namespace Enterprise.Tests.EntMvc
             create(site, "RENEW01");
             Assert.Contains("RENEWAL NOTICE", site.Text);                     // the view page to confirm
             site.post("EmailManagement/ProcessRequest/EMAILVIEWTEMP", ("form_button_Name", "FORM_BTN_PROCEED"));
-            Assert.Equal(@"RENEW01\RENEW01_1.XSLT", site.scalar("SELECT FILE_NAME FROM LETTER_TEMPLATE WHERE TEMPLATE_ID = 'RENEW01' AND TEMPLATE_VERSION = 1 AND TEMPLATE_TYPE = 'E'"));
+            Assert.Equal("RENEW01_1.XSLT", site.scalar("SELECT FILE_NAME FROM LETTER_TEMPLATE WHERE TEMPLATE_ID = 'RENEW01' AND TEMPLATE_VERSION = 1 AND TEMPLATE_TYPE = 'E'"));
+            Assert.True(System.IO.File.Exists(Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "RENEW01/RENEW01_1.xslt"));   // in the id's folder, where the readers join it
 
             site.menu("EMAILEDITTEMP");
             site.post("EmailManagement/ProcessRequest/EMAILSEARCHTEMPLATE", ("form_button_Name", "FORM_BTN_PROCEED"), ("TemplateId", "RENEW01"), ("ApplicationCode", "ENT"));

@@ -36,7 +36,7 @@ namespace Enterprise.Tests.EntMvc
             site.post("EmailManagement/ProcessRequest/SENDERRECIPIENT", fields);
             Assert.Contains("SENDERRECIPIENTVIEW", site.Page);                                  // the view page to confirm
             Assert.Contains("CLIENT SERVICES", site.Text);
-            string file = Constants.UtilSettings.EmailTemplate + "MERGE01" + "\\" + "MERGE01_1.xslt";
+            string file = Constants.UtilSettings.EmailTemplate + "MERGE01/MERGE01_1.xslt";
             try
             {
                 site.post("EmailManagement/ProcessRequest/SENDERRECIPIENTVIEW", ("form_button_Name", "FORM_BTN_PROCEED"));

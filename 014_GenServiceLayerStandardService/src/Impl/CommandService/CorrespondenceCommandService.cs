@@ -227,9 +227,9 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 string templateFolder = templateFolderName(letterTemplateDto.TemplateId);
                 // The file path is the EmailTemplate root, then the template id as a folder, then
                 // "<id>_<version>.xslt". For template "REN", version 4, that is
-                // <root>REN\REN_4.xslt. The root is concatenated directly, so the setting must
+                // <root>REN/REN_4.xslt. The root is concatenated directly, so the setting must
                 // already end with a path separator.
-                TemplatePath = utilSettings.EmailTemplate + templateFolder + "\\" + templateFolder + "_" + version.ToString() + ".xslt";
+                TemplatePath = utilSettings.EmailTemplate + templateFolder + "/" + templateFolder + "_" + version.ToString() + ".xslt";
 
                 string FilePath = TemplatePath;
                 // The folder has to exist before StreamWriter opens the file, because StreamWriter
@@ -397,7 +397,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                         // name.
                         int version = _LetterTemplateDao.getMaxLetterVersionId(letterTemplateDto.TemplateId, "N") + 1;
                         string templateFolder = templateFolderName(letterTemplateDto.TemplateId);
-                        TemplatePath = utilSettings.EmailTemplate + templateFolder + "\\" + templateFolder + "_" + version.ToString() + ".xslt";
+                        TemplatePath = utilSettings.EmailTemplate + templateFolder + "/" + templateFolder + "_" + version.ToString() + ".xslt";
                         dirname = TemplatePath;
                         if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(dirname)))
                         {
