@@ -60,6 +60,7 @@ namespace EntMvc.Core.Controllers
             ActionResult result;
             switch (displayPage)
             {
+                case ControllerConstants.DisplayPage.REGISTRATIONCODEINPUT:   // the name IdentityController's sign-ins send the user to
                 case ControllerConstants.DisplayPage.RegistrationCode:
                     result = RegistrationCode(incommingFormCollection);
                     break;
