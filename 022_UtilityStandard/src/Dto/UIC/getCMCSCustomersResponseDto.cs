@@ -13,6 +13,11 @@ namespace Utility.Standard.Dto.UIC
 
         }
 
+        /// <summary>For the XML serializer the service logs and audits the response with (GratisUtil.getSerializedXml).</summary>
+        public getCMCSCustomersResponseDto()
+        {
+        }
+
         private List<EntClientDto> entClientDtos;
 
         /// <summary>
