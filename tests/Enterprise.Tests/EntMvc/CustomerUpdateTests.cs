@@ -1,0 +1,37 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 25, Update Customer (004 CustomerController with 019's account service and 026's permit contacts, as the page
+    /// reads them): a customer entered through New Client is found by his account number, changed on his details page and
+    /// confirmed; the change is stored as his next version. A required field left empty keeps the details page.
+    /// </summary>
+    public class CustomerUpdateTests
+    {
+        [Fact]
+        public void A_customer_s_contact_changed_on_his_details_is_saved_as_his_next_version_and_an_empty_country_refused()
+        {
+            using var site = new EntSite(irp: true, permitService: true);
+            site.signIn("ADMIN", "Admin#2000");
+            CustomerTests.enter(site, "KAPPA TRUCKING", "572000001", "kappa@example.com");
+            string can = Convert.ToString(site.scalar("SELECT CAN FROM dbo.MCS_CLIENT WHERE TIN = 572000001"));
+
+            site.menu("Update Customer");
+            site.post("Customer/ProcessRequest/CustomerUpdateSearch", ("form_button_Name", "PROCEED"), ("Can", can));
+            Assert.EndsWith("/Customer/ProcessRequest/CustomerProfileDetails", site.Location);
+            Assert.Contains("KAPPA TRUCKING", site.Page);
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("EmailID", "kappa2@example.com"), ("PrimaryContactName", "JANE ROE"));
+            Assert.Contains("Mailing address country is required.", site.Text);      // entered without one, the details page again
+
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("EmailID", "kappa2@example.com"), ("PrimaryContactName", "JANE ROE"),
+                ("Addressess[0].Country", "US"), ("Addressess[1].Country", "US"));
+            Assert.Contains("JANE ROE", site.Text);                                    // the confirmation
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+            Assert.Equal("JANE ROE", site.scalar("SELECT TOP 1 CONTACT_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = " + can + " ORDER BY UID1 DESC"));
+            Assert.Equal("KAPPA2@EXAMPLE.COM", site.scalar("SELECT TOP 1 EMAIL_ADDR FROM dbo.MCS_BUS_CLIENT WHERE CAN = " + can + " ORDER BY UID1 DESC"));
+            Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT MAX(UID1) FROM dbo.MCS_CLIENT WHERE CAN = " + can)));
+        }
+    }
+}
