@@ -99,6 +99,33 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_role_found_by_the_edit_role_search_gets_a_function_more()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADD_ROLE");
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnIn"), ("RoleName", "K7CLERK"), ("RoleDesc", "K7 CLERK"),
+                ("DefaultTab", "11"), ("RoleDisabledF", "N"), (site.tab("UnAssign", 2504), "true"));
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"));
+            site.post("Role/ProcessRequest/CreateRoleView", ("form_button_Name", "btnProceed"));
+
+            site.menu("EDIT_ROLE");
+            site.post("Role/ProcessRequest/EditRoleSearch", ("form_button_Name", "btnSearch"), ("RoleName", "K7"));
+            string rows = site.grid("Role/getRoletListForSearch", ("RoleName", "K7"), ("RoleDesc", ""));
+            Assert.Contains("[\"K7CLERK\",\"K7 CLERK\",", rows);
+            Assert.DoesNotContain("ADMINISTRATOR", rows);
+            string select = System.Text.RegularExpressions.Regex.Match(rows, "\"K7 CLERK\",\"([^\"]*)\"").Groups[1].Value;   // the row's Select
+            site.post("Role/ProcessRequest/EditRoleSearch", ("form_button_Name", "btnGridSelect"), ("grid_argument", select));
+            Assert.Contains("value=\"K7CLERK\"", site.Page);                        // the role's page, his functions assigned
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnIn"), (site.tab("UnAssign", 2506), "true"));
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"));
+            site.post("Role/ProcessRequest/CreateRoleView", ("form_button_Name", "btnProceed"));
+
+            Assert.Contains("Role K7CLERK is updated.", site.Text);
+            int role = Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_ROLE WHERE ROLE_NAME = 'K7CLERK'"));
+            Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_ROLE_TAB WHERE ROLE_ID = " + role + " AND TAB_ID IN (2504, 2506)")));
+        }
+
+        [Fact]
         public void A_role_without_name_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
