@@ -182,13 +182,27 @@ namespace Enterprise.Tests.EntMvc
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
             System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/MobileSendVerificationCode/MobileSendVerificationCode.xslt"), template, true);
 
-            site.get("/Enterprise/");
-            site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
-            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
-            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"));
-            Assert.Contains("A verification code is sent to the e-mail address.", site.Text);   // (outside production the mail itself is refused)
-            Assert.Contains("value=\"VERC\"", site.Page);                           // on to the code's page
-            string code = (string)site.scalar("SELECT AUTH_CD FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG66'");
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            string code;
+            try
+            {
+                site.get("/Enterprise/");
+                site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
+                site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
+                site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"));
+                Assert.Contains("A verification code is sent to the e-mail address.", site.Text);
+                Assert.Contains("value=\"VERC\"", site.Page);                           // on to the code's page
+                code = (string)site.scalar("SELECT AUTH_CD FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG66'");
+                string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+                Assert.Contains("mobreg66@example.com", mail);                          // the code in the mail the user got
+                Assert.Contains(code, mail);
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
 
             site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", "1"));
             Assert.Contains("value=\"VERC\"", site.Page);                           // a wrong code keeps the code's page
