@@ -137,6 +137,15 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 ('MobileSendVerificationCode', 1, 'E', 'A', 'Mobile registration verification code', 'MobileSendVerificationCode.xslt', 'ENT')
 GO
 
+-- The mail of a forgotten password given with the user's e-mail (004 UserManagementController.ForgotPassword_Proceed: the new
+-- password through 014 sendEmailForAllApp, template Customer, its file <id>_<version> under EmailTemplate's folder of that id
+-- (the folder MailSender takes from the name), shipped in
+-- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the password was changed and the page said 'The e-mail
+-- template Customer is not found: no e-mail is sent.'.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('Customer', 1, 'E', 'A', 'Forgotten password', 'Customer_1.xslt', 'ENT')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,

@@ -230,6 +230,38 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_forgotten_password_given_with_the_user_s_e_mail_is_replaced_and_mailed_to_him()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK5", "FIFTH CLERK", "1", "ADMINISTRATOR");
+            string template = Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "Customer/Customer_1.xslt";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
+            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/Customer/Customer_1.xslt"), template, true);
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            string mail;
+            try
+            {
+                site.get("/Enterprise/");                                  // signed out
+                site.get("Login/ProcessRequest/FORGET_PASSWORD");
+                site.post("UserManagement/ProcessRequest/MODIFY_PASS_CINIC_FORGET_PWD_PAGE", ("form_button_Name", "PROCEED"), ("UserId", "CLERK5"),
+                    ("SecretAnwer", ""), ("ConfirmEmail", "CLERK5@example.com"));
+                Assert.Contains("The Email is sent to clerk5@example.com.", site.Text);
+                mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
+            string password = System.Text.RegularExpressions.Regex.Match(mail, "<p>CLERK5</p><p>([^<]+)</p>").Groups[1].Value;
+            Assert.Equal(password, site.scalar("SELECT TOP 1 USER_PASSWORD FROM dbo.MV_USER_SECURITY WHERE USER_ID = 'CLERK5' ORDER BY LAST_UPD_TS DESC"));
+
+            site.signIn("CLERK5", password);                                // the mailed password asks for a new one
+            Assert.Contains("/UserManagement/ProcessRequest/RenderResetPasswordPage", site.Location);
+        }
+
+        [Fact]
         public void A_new_password_that_differs_from_its_confirmation_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
