@@ -146,6 +146,13 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('Customer', 1, 'E', 'A', 'Forgotten password', 'Customer_1.xslt', 'ENT')
 GO
 
+-- The mail a report goes out with when e-mail is its delivery (the user report's E - EMAIL: 004 UserManagementController, 014
+-- sendEmailForAllApp, template TemplateVersion, the report attached), its file shipped beside Customer's; with no row the
+-- page said 'The e-mail template TemplateVersion is not found: no e-mail is sent.'.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('TemplateVersion', 1, 'E', 'A', 'Report by e-mail', 'TemplateVersion_1.xslt', 'ENT')
+GO
+
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (
     UID1                   INT          NOT NULL,

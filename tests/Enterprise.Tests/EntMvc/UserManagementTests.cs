@@ -63,6 +63,32 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_user_report_with_e_mail_delivery_is_mailed_as_a_PDF()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            string template = Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "TemplateVersion/TemplateVersion_1.xslt";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
+            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/TemplateVersion/TemplateVersion_1.xslt"), template, true);
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            try
+            {
+                site.menu("USER_REPORT");
+                site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("UserType", "I"), ("UserId", "ALL"),
+                    ("Status", "ALL"), ("RoleId", "ALL"), ("ElecDevType", "E"), ("EmailId", "reports@example.com"));
+                Assert.Contains("The Email is sent to reports@example.com.", site.Text);
+                string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+                Assert.Contains("To: reports@example.com", mail);
+                Assert.Contains("Content-Type: application/pdf", mail);                   // the report attached
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
+        }
+
+        [Fact]
         public void A_user_id_already_taken_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
