@@ -63,6 +63,32 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_user_report_with_e_mail_delivery_is_mailed_as_a_PDF()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            string template = Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "TemplateVersion/TemplateVersion_1.xslt";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
+            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/TemplateVersion/TemplateVersion_1.xslt"), template, true);
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            try
+            {
+                site.menu("USER_REPORT");
+                site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("UserType", "I"), ("UserId", "ALL"),
+                    ("Status", "ALL"), ("RoleId", "ALL"), ("ElecDevType", "E"), ("EmailId", "reports@example.com"));
+                Assert.Contains("The Email is sent to reports@example.com.", site.Text);
+                string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+                Assert.Contains("To: reports@example.com", mail);
+                Assert.Contains("Content-Type: application/pdf", mail);                   // the report attached
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
+        }
+
+        [Fact]
         public void A_user_id_already_taken_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
@@ -96,6 +122,33 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("CUSTOMER INQUIRY", site.Text);
             Assert.DoesNotContain("CUSTOMER 360", site.Text);
             Assert.DoesNotContain("CREATE USER", site.Text);
+        }
+
+        [Fact]
+        public void A_role_found_by_the_edit_role_search_gets_a_function_more()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADD_ROLE");
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnIn"), ("RoleName", "K7CLERK"), ("RoleDesc", "K7 CLERK"),
+                ("DefaultTab", "11"), ("RoleDisabledF", "N"), (site.tab("UnAssign", 2504), "true"));
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"));
+            site.post("Role/ProcessRequest/CreateRoleView", ("form_button_Name", "btnProceed"));
+
+            site.menu("EDIT_ROLE");
+            site.post("Role/ProcessRequest/EditRoleSearch", ("form_button_Name", "btnSearch"), ("RoleName", "K7"));
+            string rows = site.grid("Role/getRoletListForSearch", ("RoleName", "K7"), ("RoleDesc", ""));
+            Assert.Contains("[\"K7CLERK\",\"K7 CLERK\",", rows);
+            Assert.DoesNotContain("ADMINISTRATOR", rows);
+            string select = System.Text.RegularExpressions.Regex.Match(rows, "\"K7 CLERK\",\"([^\"]*)\"").Groups[1].Value;   // the row's Select
+            site.post("Role/ProcessRequest/EditRoleSearch", ("form_button_Name", "btnGridSelect"), ("grid_argument", select));
+            Assert.Contains("value=\"K7CLERK\"", site.Page);                        // the role's page, his functions assigned
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnIn"), (site.tab("UnAssign", 2506), "true"));
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"));
+            site.post("Role/ProcessRequest/CreateRoleView", ("form_button_Name", "btnProceed"));
+
+            Assert.Contains("Role K7CLERK is updated.", site.Text);
+            int role = Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_ROLE WHERE ROLE_NAME = 'K7CLERK'"));
+            Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_ROLE_TAB WHERE ROLE_ID = " + role + " AND TAB_ID IN (2504, 2506)")));
         }
 
         [Fact]
@@ -155,13 +208,27 @@ namespace Enterprise.Tests.EntMvc
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
             System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/MobileSendVerificationCode/MobileSendVerificationCode.xslt"), template, true);
 
-            site.get("/Enterprise/");
-            site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
-            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
-            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"));
-            Assert.Contains("A verification code is sent to the e-mail address.", site.Text);   // (outside production the mail itself is refused)
-            Assert.Contains("value=\"VERC\"", site.Page);                           // on to the code's page
-            string code = (string)site.scalar("SELECT AUTH_CD FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG66'");
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            string code;
+            try
+            {
+                site.get("/Enterprise/");
+                site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
+                site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
+                site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"));
+                Assert.Contains("A verification code is sent to the e-mail address.", site.Text);
+                Assert.Contains("value=\"VERC\"", site.Page);                           // on to the code's page
+                code = (string)site.scalar("SELECT AUTH_CD FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG66'");
+                string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+                Assert.Contains("mobreg66@example.com", mail);                          // the code in the mail the user got
+                Assert.Contains(code, mail);
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
 
             site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", "1"));
             Assert.Contains("value=\"VERC\"", site.Page);                           // a wrong code keeps the code's page
@@ -186,6 +253,38 @@ namespace Enterprise.Tests.EntMvc
 
             site.signIn("CLERK3", "Xyz#7654a");
             Assert.Contains("/PVMenu/ProcessRequest/Enterprise", site.Location);
+        }
+
+        [Fact]
+        public void A_forgotten_password_given_with_the_user_s_e_mail_is_replaced_and_mailed_to_him()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK5", "FIFTH CLERK", "1", "ADMINISTRATOR");
+            string template = Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "Customer/Customer_1.xslt";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
+            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/Customer/Customer_1.xslt"), template, true);
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            string mail;
+            try
+            {
+                site.get("/Enterprise/");                                  // signed out
+                site.get("Login/ProcessRequest/FORGET_PASSWORD");
+                site.post("UserManagement/ProcessRequest/MODIFY_PASS_CINIC_FORGET_PWD_PAGE", ("form_button_Name", "PROCEED"), ("UserId", "CLERK5"),
+                    ("SecretAnwer", ""), ("ConfirmEmail", "CLERK5@example.com"));
+                Assert.Contains("The Email is sent to clerk5@example.com.", site.Text);
+                mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
+            string password = System.Text.RegularExpressions.Regex.Match(mail, "<p>CLERK5</p><p>([^<]+)</p>").Groups[1].Value;
+            Assert.Equal(password, site.scalar("SELECT TOP 1 USER_PASSWORD FROM dbo.MV_USER_SECURITY WHERE USER_ID = 'CLERK5' ORDER BY LAST_UPD_TS DESC"));
+
+            site.signIn("CLERK5", password);                                // the mailed password asks for a new one
+            Assert.Contains("/UserManagement/ProcessRequest/RenderResetPasswordPage", site.Location);
         }
 
         [Fact]
