@@ -628,7 +628,7 @@ AP_VENDOR_ID,AP_VENDOR_ADDR_SEQ,IRP_JUR,IFTA_JUR,MOBILE_IND)
                                                            ";
 
         private static String SQL_GET_CMCS_CUSTOMERS =
-           @" SELECT TOP 100 A.*,
+           @" SELECT * FROM(SELECT A.*,
                                                                B.*,
                                                                I.*
                                                         FROM   " + BasicDao.SCHEMA_TRANS + @".MCS_CLIENT A
@@ -648,7 +648,7 @@ AP_VENDOR_ID,AP_VENDOR_ADDR_SEQ,IRP_JUR,IFTA_JUR,MOBILE_IND)
                                                                                       AND D.ADDR_TYPE = 'P'), (SELECT Max(UID1)
                                                                                                              FROM " + BasicDao.SCHEMA_TRANS + @".MCS_CLIENT_ADDR D
                                                                                                              WHERE  D.CAN = A.CAN
-                                                                                                                    AND D.ADDR_TYPE = 'M') )";
+                                                                                                                    AND D.ADDR_TYPE = 'M') )) WHERE ROWNUM <= 100";
 
         /// <summary>
         /// Updates every version row of the account at once.
