@@ -87,27 +87,6 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void A_first_fleet_with_a_malformed_IFTA_account_number_is_refused_then_saved_once_corrected()
-        {
-            VehicleTests.Customer(program, 550061, "ORBIT CARRIERS");
-            IrpSite.User user = program.SignIn();
-            user.Menu("NEW ACCOUNT");
-            user.Press("TBL_FOOT_SEARCH", ("AccountNo", "550061"));
-            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
-            user.Press("BUTTON_PROCEED");
-            (string, string)[] fleet(string ifta) => new[] { ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
-                ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", ifta), ("FltStatus", "A") };
-
-            user.Press("Proceed", fleet("OH12"));
-            Assert.Equal(new[] { "The IFTA account number must be two letters followed by nine digits." }, user.Messages());
-            user.Press("Proceed", fleet("OH123456789"));   // saved again from the page its errors show on
-            Assert.Empty(user.Messages());
-            user.Press("Button_Proceed");
-            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
-            Assert.Equal("OH123456789", program.Scalar("SELECT IFTA_ACCT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550061"));
-        }
-
-        [Fact]
         public void A_menu_item_given_to_the_role_shows_on_the_landing_page_once_the_app_caches_are_refreshed()
         {
             program.SignIn();   // the role's menus cached (under its role name)

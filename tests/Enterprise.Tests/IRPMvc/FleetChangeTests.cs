@@ -126,6 +126,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Button_Proceed");
             Assert.Equal(new[] { "[I] The fleet is updated." }, user.Messages());
             Assert.Equal("ORBIT LINES 6145550199", program.Scalar("SELECT FL_DBA_NAME + ' ' + FL_PHONE FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530014"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530014 AND FL_RIN > 0")));   // the fleet keeps its licensing RIN (the page posts it back)
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530014 AND SUP_NBR > 0")));   // no supplement: an update bills nothing
         }
 

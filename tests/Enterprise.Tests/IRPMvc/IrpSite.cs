@@ -138,6 +138,9 @@ namespace Enterprise.Tests.IRPMvc
             }
         }
 
+        /// <summary>The licensing system goes down (its stand-in, started first, stopped): its calls then fail.</summary>
+        internal void StopLicensing() { processes[0].Kill(true); processes[0].WaitForExit(); }
+
         public void Dispose()
         {
             foreach (Process process in Enumerable.Reverse(processes))
