@@ -33,6 +33,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
             Assert.Equal("OH123456789", program.Scalar("SELECT IFTA_ACCT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550061"));
         }
+
+        [Fact]
+        public void A_first_fleet_with_no_contact_name_is_refused_its_message()
+        {
+            VehicleTests.Customer(program, 550062, "ORBIT CARRIERS");
+            IrpSite.User user = program.SignIn();
+            user.Menu("NEW ACCOUNT");
+            user.Press("TBL_FOOT_SEARCH", ("AccountNo", "550062"));
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
+            user.Press("BUTTON_PROCEED");
+
+            user.Press("Proceed", ("ContactName", ""), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
+                ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A"));
+            Assert.Contains("Enter a valid Contact Name.", user.Messages());   // GEN1226 (was a 500: the check read the empty name's ToString())
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550062")));
+        }
     }
 
     /// <summary>Issue 32: UPDATE FLEET while the licensing system is down: the fleet's change is sent to it, the failure shown on FLEETVIEWMASTER, nothing saved.</summary>

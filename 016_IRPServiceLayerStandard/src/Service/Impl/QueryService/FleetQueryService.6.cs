@@ -21,8 +21,7 @@ public partial class FleetQueryService : IFleetQueryService
     public AppErrors ValidateFleetDetailPage(FleetModelVo fleetModel, SessionContext context)
     {
         var appErrorsVar = new AppErrors();
-        // ContactName.ToString() throws when ContactName is null.
-        if (StringUtil.isBlank(fleetModel.ContactName.ToString()))
+        if (StringUtil.isBlank(fleetModel.ContactName))
         {
             appErrorsVar.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1226),
                 Resources.AppResources.lblContactName));
