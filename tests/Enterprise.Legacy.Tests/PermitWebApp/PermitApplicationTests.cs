@@ -581,6 +581,29 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.True(Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice)) == 1, added);
         }
 
+        [Fact]
+        public void TheQueuedApplicationsSummaryOpensFromItsApproval()
+        {
+            string approvalUrl = BilledAnnualApplication(520701, "BAYSIDE RIGGING", 520701, out _).Substring("/PermitWebApp/".Length);
+            // The issuer as 004's sign-in hands him on, with his role's permit menu (a pop-up opens only for a session that has one).
+            var issuer = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS", permitMenu: "<Menu />"), issuer).Close();
+            string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
+
+            // AppSummary opens the summary's window on the application (its number encrypted in the query).
+            string opened = PermitSite.Body(site.PostBack(approvalUrl, issuer, approval, "ctl00$MainContent$InquiryView1$btnAppSummary", "AppSummary"));
+            var url = Regex.Match(opened, "window\\.open\\('[^']*/PermitWebApp/(WIP/AppSummary\\.aspx\\?para=[^']+)'");
+            Assert.True(url.Success, opened);
+
+            // The summary of the application as its queue entry saved it: the account, the carrier and the contact.
+            string summary = PermitSite.Body(site.Get(url.Groups[1].Value, issuer));
+            string application = Convert.ToString(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 520701"));
+            Assert.Contains(">520701</span>", summary);
+            Assert.Contains(">" + application + "</span>", summary);
+            Assert.Contains(">BAYSIDE RIGGING</span>", summary);
+            Assert.Contains(">ANNA HILL</span>", summary);
+        }
+
         /// <summary>An annual application billed, approved by an issuer and its invoice added to a cart (as the test above); the invoice.</summary>
         int ApprovedApplicationInCart(int can, string name, int contactUid)
         {
