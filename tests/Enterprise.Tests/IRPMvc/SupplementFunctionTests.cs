@@ -49,9 +49,9 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>The supplement billed (its documents satisfied, its fee notice), its invoice paid in cash (whole dollars, as the cart rounds cash) at 004's cart; the invoice's number.</summary>
-        private int billedAndPaid(IrpSite.User user, int can, int sup)
+        private int billedAndPaid(IrpSite.User user, int can, int sup, bool onBilling = false)
         {
-            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            if (!onBilling) user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
             user.Press("Continue");
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
@@ -154,10 +154,48 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
             Assert.Equal(new[] { "[I] The vehicle is added." }, user.Messages());
             Assert.Contains("NoOfAddVeh 1", user.Text);
+            user.Press("SummaryButton");   // Done: on to its billing
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
 
-            int invoice = billedAndPaid(user, 510303, 1);
+            int invoice = billedAndPaid(user, 510303, 1, true);
             Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new 80,000 lb tractor's year: OH and IN by distance (1508.00), the administration fee (11.00)
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+        }
+    
+        [Fact]
+        public void A_paid_fleets_tractor_is_deleted_on_its_combined_supplement_billed_and_paid()
+        {
+            VehicleTests.Customer(program, 540401, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, 540401, "A");
+            PaymentTests.PaidInCash(program, out _, 540401, "ORBIT CARRIERS", "1XKAD49X0CJ540401", user);
+            picked(user, 540401, "COMBINED");
+
+            // Its action DEV: the delete vehicle page, the tractor found by VIN, ticked, its plate returned; the deletion reviewed and saved.
+            user.Press("BillNoButton", ("VehicleAction", "DEV"));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VehicleListForDelete", user.Address);
+            user.Press("Find", ("VIN", "1XKAD49X0CJ540401"));
+            Assert.Empty(user.Messages());
+            string grid = user.Post("/IRP/VEHICLE/LoadVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", "1XKAD49X0CJ540401"), ("PlateNo", ""));
+            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/VEHICLE/ProcessRequest/VehicleListForDelete");
+            user.Press("Proceed", ("DeletedVehicleVMList[0].SelectFlag", "true"), ("DeletedVehicleVMList[0].UnitNbr", row[1]), ("DeletedVehicleVMList[0].VIN", row[2]), ("DeletedVehicleVMList[0].PlateNbr", row[3]),
+                ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today),
+                ("DeletedVehicleVMList[0].PlateReturnFlag", "Y"), ("DeletedVehicleVMList[0].PlateStatusFlag", "OTH"), ("DeletedVehicleVMList[0].Comment", "SCRAPPED"));
+            Assert.Empty(user.Messages());
+            user.Press("Proceed");
+            Assert.Equal("DEV", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 540401 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
+
+            // Back on the vehicle processing page, Done: billed (a deletion: no fee), its invoice generated for payment (the payment's credential step fails on the deleted tractor: left).
+            user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
+            Assert.Contains("NoOfDelVeh 1", user.Text);
+            user.Press("SummaryButton");
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+            Assert.Equal(0m, Convert.ToDecimal(program.Scalar("SELECT I.INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_IR_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.ACCOUNT_NBR = 540401 AND S.SUP_NBR = 1")));
         }
     }
 }

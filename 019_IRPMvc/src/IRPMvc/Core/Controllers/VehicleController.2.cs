@@ -138,7 +138,11 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleFleetToFleetVehicleSelection(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DELETE_VEHICLE:
+                case ControllerConstants.DisplayPage.VehicleListForDelete:   // a vehicle deleted on the combined (CMB) or renewal vehicle page (its Proceed, action DEV)
                     actionResult = HandleDeleteVehicle(incommingFormCollection);
+                    break;
+                case ControllerConstants.DisplayPage.VehicleRenewalandRecordAuth:   // the combined (CMB) or renewal vehicle page's Done (VehicleRenewalEntry_Done): on to its billing
+                    actionResult = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = ControllerConstants.DisplayPage.BILLING });
                     break;
                 case ControllerConstants.DisplayPage.DELETE_VEHICLE_VIEW:
                     actionResult = HandleDeleteVehicleView(incommingFormCollection);
