@@ -98,8 +98,10 @@ namespace Enterprise.Tests.IRPMvc
             // From fleet 1: its tractor in the grid, its Select: the vehicle page with the tractor loaded.
             user.Press("SUBMIT", ("FleetNo", "1"));
             Assert.Empty(user.Messages());
-            string grid = user.Post("/IRP/VEHICLE/loadVehiclesGrd2", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
-                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""), ("StartRecordNo", "0"));
+            string found(string unit, string vin) => user.Post("/IRP/VEHICLE/loadVehiclesGrd2", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID"), ("UnitNo", unit), ("VIN", vin), ("PlateNo", ""), ("StartRecordNo", "0"), ("Button", "Find"));
+            string grid = found("101", "");   // its Find row: unit 101
+            Assert.Equal("", (string)JObject.Parse(grid)["errMsg"]);
             string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
             Assert.Equal("1XKAD49X0CJ525011", row[2]);
             user.Get("/IRP/VEHICLE/ProcessRequest/FLEET_TO_FLEET_VEHICLE_SELECTION");
@@ -116,7 +118,11 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("AFF", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 1 AND SUP_NBR = 1"));
             Assert.Equal("AFT 1", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + CAST(TFR_FROM_FL_NBR AS varchar(5)) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
 
-            // Billed (its Next's fee edit page, FTOF_EDITFEE, is nowhere: billing as the other supplements reach it) and paid in cash at 004's cart.
+            // Found again by its VIN: already on the supplement. Next: its fees on billing (FTOF_EDITFEE), billed and paid in cash at 004's cart.
+            Assert.Equal("This vehicle is already on the supplement. - VIN: 1XKAD49X0CJ525011", (string)JObject.Parse(found("", "1XKAD49X0CJ525011"))["errMsg"]);
+            user.Get("/IRP/VEHICLE/ProcessRequest/FLEET_TO_FLEET_VEHICLE_SELECTION");
+            user.Press("NEXT");
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
             int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 525011, "ORBIT CARRIERS", 1, null, 2);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(865.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // fleet 2's fees for the tractor (IN 854.00, OH 510.00 credited in full) and the administration fee (11.00)

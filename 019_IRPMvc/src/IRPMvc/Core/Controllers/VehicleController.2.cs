@@ -142,6 +142,7 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleDeleteVehicle(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.VehicleRenewalandRecordAuth:   // the combined (CMB) or renewal vehicle page's Done (VehicleRenewalEntry_Done): on to its billing
+                case ControllerConstants.DisplayPage.FTOF_EDITFEE:   // the fleet-to-fleet transfer's Next (FleetToFleetVehicleSelection_Done, XFF): its fees on billing
                     actionResult = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = ControllerConstants.DisplayPage.BILLING });
                     break;
                 case ControllerConstants.DisplayPage.DELETE_VEHICLE_VIEW:
