@@ -422,6 +422,12 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('PLATSTAT', 'OTH', 'OTHER', 'AUTRE', '2000-01-01', 'SYSTEM');
 GO
 
+-- ADD WITH TRANSFER VEHICLE's deletion reason of the vehicle it replaces (VehicleController bindAllDropdowns, PLDLTRSN; the
+-- reason OTH the vehicle page's check names).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('PLDLTRSN', 'OTH', 'OTHER', 'AUTRE', '2000-01-01', 'SYSTEM');
+GO
+
 -- Replace plate's reasons (VehicleController ReplacePlateReasonList, PLATDISP): the codes the code names (LILW, its
 -- ReasonCodes constant; OTHR, which asks for a comment; RTND, an outside user's reason). The page's list was empty.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES

@@ -720,6 +720,7 @@ BEGIN
     LEFT JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
     WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
       AND S.SUP_NBR = @suppNum
+      AND ISNULL(S.SRVC_TYPE_IND, '') <> 'AXF'   -- the vehicle an add with transfer replaces: its new vehicle's old one (GETOLDVEHICLE_ADX)
       AND V.SEQ_NBR = (SELECT MAX(V2.SEQ_NBR) FROM dbo.MCS_IR_VEH V2
                        WHERE V2.VEH_ID = S.VEH_ID)
     ) R
@@ -1246,5 +1247,43 @@ AS
 BEGIN
     DECLARE @oldSup int = @suppNum - 1;
     EXEC dbo.GETALLWGTGROUP @carrAcctNum, @fleetNum, @fleetMonth, @fleetCCYY, @oldSup, @wgtGrpNbr, @OUT_SQLCODE OUTPUT;
+END
+GO
+
+-- getOldVehicles_ADX (an add with transfer vehicle's credit, AXV): the vehicle it replaces, its AXF row on the supplement,
+-- saved in the same service transaction as the new vehicle's AXT row; three result sets as GETOLDVEHICLE_AMF's, each with
+-- the vehicle's id.
+CREATE PROCEDURE dbo.GETOLDVEHICLE_ADX
+    @carrAcctNum int, @fleetNum int, @fleetMonth int, @fleetCCYY int, @suppNum int, @srvcTransId int, @OUT_SQLCODE int OUTPUT
+AS
+BEGIN
+    SET @OUT_SQLCODE = 0;
+    SELECT S.VEH_ID, ISNULL(S.SRVC_TYPE_IND, '') AS SERVICE_TYPE_I, S.TRL_FEE_INV_DT, S.VEH_SUP_EFF_DT AS VEH_SUPP_EFF_D,
+           ISNULL(S.CALRARIO_F, 'N') AS CALRARIO_F, ISNULL(S.CALRARIO_TRL_F, 'N') AS CALRARIO_TRL_F, ISNULL(S.ADM_F, 'N') AS ADM_F,
+           ISNULL(S.RALROREL_SPECIAL_TRK_IND, 'N') AS RALROREL_SPECIAL_TRK_I, ISNULL(S.CALRARIO_SPTRUCK_F, 'N') AS CO_SPECIAL_TRUCK,
+           ISNULL(S.MCO_F, 'N') AS MCO_F, ISNULL(S.PLATE_RETURN_F, 'N') AS PLATE_RETURNED_F,
+           ISNULL(S.VEH_SRVC_TS, S.VEH_SUP_EFF_DT) AS VEH_SERVICE_TS,
+           ISNULL(S.PERSONALIZED_F, 'N') AS PERSONALIZED_F, ISNULL(S.DISTINCTIVE_TAG_F, 'N') AS DISTINCTIVE_TAG_F,
+           ISNULL(S.CITATION_F, 'N') AS CITATION_F, ISNULL(S.CHNG_OWNER_F, 'N') AS CHNG_OWNER_F,
+           ISNULL(S.NEW_PLATE_F, 'N') AS NEW_PLATE_F, ISNULL(S.TFR_PLATE_TYPE, '') AS XFR_PLATE_TYPE,
+           ISNULL(CAST(S.TFR_PLATE_NBR AS varchar(20)), '') AS XFR_PLATE_NBR
+    FROM dbo.MCS_IR_VEH_SUP S
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum AND S.SRVC_TRANS_ID = @srvcTransId AND S.SRVC_TYPE_IND = 'AXF';
+    SELECT S.VEH_ID, ISNULL(V.VIN_ID, '') AS VIN_I, CAST(ISNULL(V.UNLADEN_WGT, 0) AS int) AS UNLADEN_WEIGHT_Q,
+           ISNULL(V.FUEL_TYPE_IND, '') AS FUEL_TYPE_I, V.MODEL_CCYY, CAST(ISNULL(V.AXLES, 0) AS smallint) AS AXLES_Q,
+           ISNULL(V.BODY_STYLE_IND, '') AS BODY_STYLE_I, CAST(ISNULL(V.SEATS, 0) AS smallint) AS SEATS_Q,
+           CAST(ISNULL(V.COMBINED_AXLES, 0) AS smallint) AS COMBINED_AXLES_Q
+    FROM dbo.MCS_IR_VEH_SUP S
+    JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum AND S.SRVC_TRANS_ID = @srvcTransId AND S.SRVC_TYPE_IND = 'AXF';
+    SELECT S.VEH_ID, R.STKR_TYPE, R.STKR_CCYY, R.FACTORY_M,
+           CAST(ISNULL(R.PURCH_M_USD, 0) AS decimal(15,2)) AS PURCHASE_M, ISNULL(R.PURCH_DT, S.VEH_SUP_EFF_DT) AS PURCHASE_D,
+           CAST(ISNULL(R.GROSS_WGT_LBS, 0) AS int) AS GROSS_WEIGHT_Q, CAST(ISNULL(R.WGT_GROUP_NBR, 0) AS smallint) AS WEIGHT_GROUP_NBR
+    FROM dbo.MCS_IR_VEH_SUP S
+    LEFT JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
+    WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
+      AND S.SUP_NBR = @suppNum AND S.SRVC_TRANS_ID = @srvcTransId AND S.SRVC_TYPE_IND = 'AXF';
 END
 GO
