@@ -54,9 +54,11 @@ namespace Enterprise.Tests.IRPMvc
         }
     
         [Fact]
-        public void A_transfer_vehicle_without_the_old_ones_deletion_reason_is_refused()
+        public void A_transfer_vehicle_is_refused_an_old_unit_the_fleet_lacks_and_a_missing_deletion_reason()
         {
             IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, 540403, "1XKAD49X0CJ540403", "ADD WITH TRANSFER VEHICLE");
+            user.Press("VehicleCopyFrom", ("OldVehUnitNo", "999"));   // a unit the fleet does not have
+            Assert.Equal(new[] { "No vehicle of the fleet matches the search." }, user.Messages());
             copiedAndGiven(user, "1XKAD49X0CJ540403", "1XKAD49X0CJ540413");
             Assert.Equal(new[] { "Enter a valid Deletion Reason." }, user.Messages());
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 540403 AND SUP_NBR = 1")));   // nothing saved
