@@ -95,12 +95,15 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("XFF", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/FLEET_TO_FLEET_VEHICLE_SELECTION", user.Address);
 
-            // From fleet 1: its tractor in the grid, its Select: the vehicle page with the tractor loaded.
+            // From fleet 1: its tractor in the grid, its Select: the vehicle page with the tractor loaded. Next before any is transferred: refused.
             user.Press("SUBMIT", ("FleetNo", "1"));
             Assert.Empty(user.Messages());
+            user.Press("NEXT");
+            Assert.Equal(new[] { "No vehicle is transferred on the supplement." }, user.Messages());
             string found(string unit, string vin) => user.Post("/IRP/VEHICLE/loadVehiclesGrd2", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID"), ("UnitNo", unit), ("VIN", vin), ("PlateNo", ""), ("StartRecordNo", "0"), ("Button", "Find"));
-            string grid = found("101", "");   // its Find row: unit 101
+            Assert.Equal("No vehicle of the fleet matches - Unit No.: 999", (string)JObject.Parse(found("999", ""))["errMsg"]);   // its Find row: a unit the fleet lacks, then unit 101
+            string grid = found("101", "");
             Assert.Equal("", (string)JObject.Parse(grid)["errMsg"]);
             string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
             Assert.Equal("1XKAD49X0CJ525011", row[2]);
