@@ -118,6 +118,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED");
             // Its confirmation's Proceed: the tractor transferred on the supplement (taken off fleet 1, AFF; onto fleet 2 from fleet 1, AFT), back to the selection.
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_SEARCH_RES", user.Address);
+            Assert.Contains("[I] The vehicle is transferred.", user.Messages());
             Assert.Equal("AFF", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 1 AND SUP_NBR = 1"));
             Assert.Equal("AFT 1", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + CAST(TFR_FROM_FL_NBR AS varchar(5)) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
 
