@@ -108,9 +108,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                 + " where F.PAY_REF_ID = P.PAY_REF_ID and F.CASH_DR_ID = @CASH_DR_ID";
 
         /// <summary>
-        /// The payment lines (check number, amount, pay type) of the drawers of one location and
-        /// business day, with the payer's name (latest MCS_BUS_CLIENT row) and the pay type's
-        /// description. The caller appends its filters with AND.
+        /// The payment lines (check number, amount, pay type) of the drawers, with the payer's name
+        /// (latest MCS_BUS_CLIENT row) and the pay type's description. The caller appends its
+        /// filters with AND.
         /// </summary>
         private static string SQL_GET_PAY_TYPE_DETAILS = "Select F.PAY_CAN, CL.BUS_NAME, M.PAY_REF_NBR, M.PAY_AMT, F.FIN_PAY_DT, C.USER_ID, M.PAY_TYPE,\r\n"
                 + "       M.WORKSTATION_ID, M.CREATE_TS, M.CREATE_USERID, M.LAST_UPD_TS, M.LAST_UPD_USERID, PT.PAY_TYPE_DESC\r\n"
@@ -122,7 +122,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 + "            and CL.UID1 = (select max(T1.UID1) from " + SCHEMA_TRANS + ".MCS_BUS_CLIENT T1 where T1.CAN = CL.CAN)\r\n"
                 + "       left outer join " + SCHEMA_CD + ".CD_PAY_TYPE PT on PT.PAY_TYPE = M.PAY_TYPE\r\n"
                 + "            and PT.CD_EFF_DT = (select max(T2.CD_EFF_DT) from " + SCHEMA_CD + ".CD_PAY_TYPE T2 where T2.PAY_TYPE = PT.PAY_TYPE)\r\n"
-                + " where C.LOC_ID = @LOC_ID and C.BUS_DT = @BUS_DT";
+                + " where 1 = 1";
 
         /// <summary>
         /// The number of payment lines of one pay type in the drawers of one location and business
@@ -664,15 +664,25 @@ namespace EntDataLayer.Standard.Dao.Sql
         }
 
         /// <summary>
-        /// The payment lines of one pay type in the drawers of a location and business day. A
-        /// cashDrId above zero, a drawer status, recon ids (joined by ',' or "','") and a deposit
-        /// id above zero narrow the list; blank values leave those filters off.
+        /// The payment lines of the pay types (joined by ',' or "','") in the drawers. A location, a
+        /// business day, a cashDrId above zero, a drawer status, recon ids and a deposit id above
+        /// zero narrow the list; blank values leave those filters off.
         /// </summary>
         public List<CheckDetailVO> getPayTypeDetails(int cashDrId, string locId, DateTime busDt, string drStat, string payType, string reconIdArr, int depId = -1)
         {
             logger.debug("Entering MvCashDrDaoSql.getPayTypeDetails()");
-            List<object> parms = new List<object> { "LOC_ID", locId, "BUS_DT", busDt.Date };
+            List<object> parms = new List<object>();
             string sql = SQL_GET_PAY_TYPE_DETAILS;
+            if (isFilter(locId))
+            {
+                sql += " and C.LOC_ID = @LOC_ID";
+                parms.Add("LOC_ID"); parms.Add(locId);
+            }
+            if (busDt != DateTime.MinValue)
+            {
+                sql += " and C.BUS_DT = @BUS_DT";
+                parms.Add("BUS_DT"); parms.Add(busDt.Date);
+            }
             if (cashDrId > 0)
             {
                 sql += " and C.CASH_DR_ID = @CASH_DR_ID";
@@ -683,11 +693,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 sql += " and C.DR_STAT = @DR_STAT";
                 parms.Add("DR_STAT"); parms.Add(drStat);
             }
-            if (StringUtil.isNotBlank(payType))
-            {
-                sql += " and M.PAY_TYPE = @PAY_TYPE";
-                parms.Add("PAY_TYPE"); parms.Add(payType);
-            }
+            sql += inList("M.PAY_TYPE", "PAY_TYPE", splitIds(payType), parms);
             sql += inList("F.RECON_ID", "RECON_ID", splitIds(reconIdArr), parms);
             if (depId > 0)
             {

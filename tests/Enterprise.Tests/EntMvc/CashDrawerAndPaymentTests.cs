@@ -447,7 +447,7 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("btn_ViewReport");
             Assert.Contains("cartId=" + cart + "\"", cashier.Page);
             cashier.Get("/CashDrawer/ProcessRequest/CashDrawerTransReport?cartId=" + cart);
-            Assert.Matches("CASH</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
+            Assert.Matches("Cash</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
         }
 
         [Fact]
@@ -641,7 +641,7 @@ namespace Enterprise.Tests.EntMvc
             CashierProgram.Cashier cashier = program.SignIn();
             var refused = new List<string>();
             string drawer = Hold(cashier, refused);
-            Assert.Contains(refused, m => m.EndsWith("CASH amount is outside the 5% variance of the drawer's system total."));
+            Assert.Contains(refused, m => m.EndsWith("Cash amount is outside the 5% variance of the drawer's system total."));
             Assert.Contains("[I] Cash drawer (" + drawer + ") held.", cashier.Messages());
             Assert.Equal("H", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
         }

@@ -48,7 +48,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("<td>" + drawer + "</td><td>" + recon + "</td>", cashier.Page);
             cashier.Press("btnSelect", ("grid_argument", drawer + "#" + recon));
             cashier.Press("Btn_Proceed", ("ReconcileCashDrVoList[0].CorrectTotal", "155.00"), ("ReconcileCashDrVoList[0].ReasonCode", "SHORT"));
-            Assert.Contains("The Correct Total (USD) differs from the System Total (USD) for CASH.", cashier.Messages());
+            Assert.Contains("The Correct Total (USD) differs from the System Total (USD) for Cash.", cashier.Messages());
             cashier.Press("Btn_Proceed");
             Assert.Contains("[I] The cash drawer reconciliation is adjusted.", cashier.Messages());
             Assert.Equal(5.00m, program.Scalar("SELECT ADJ_AMT FROM dbo.MV_CD_RECON_PAY_TYPE WHERE RECON_ID = " + recon + " AND PAY_TYPE = 'UICSH' AND TXN_TYPE = 'R' AND AMT = 155"));

@@ -86,7 +86,7 @@ namespace Enterprise.Tests.EntMvc
             cashier.Get("/Refund/ProcessRequest/CartDetailInquiry?cartId=" + cart);
             Assert.Contains("ACME TRUCKING", cashier.Page);
             Assert.Contains("<td>" + invoice + "</td>", cashier.Page);
-            Assert.Matches("<td>CASH</td><td>[^<]*</td><td>10[.,]00</td>", cashier.Page);
+            Assert.Matches("<td>Cash</td><td>[^<]*</td><td>10[.,]00</td>", cashier.Page);
         }
 
         /// <summary>The cancel payment's cart detail (its transaction report's cart link): the paid cart's fee and the cash that paid it.</summary>
@@ -103,7 +103,7 @@ namespace Enterprise.Tests.EntMvc
             cashier.Menu("CANCEL_PAYMENT");
             cashier.Get("/CancelPayment/ProcessRequest/CashDrawerTransReportDisplay?cartId=" + cart);
             Assert.Contains("<td>" + invoice + "</td><td>4100</td><td>DUPRC</td><td>DUPLICATE RECEIPT</td><td>10.00</td>", cashier.Page);
-            Assert.Matches("<td>CASH</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
+            Assert.Matches("<td>Cash</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
         }
 
         /// <summary>

@@ -546,7 +546,8 @@ namespace EntMvc.Core.Controllers
             bool recordFound = false;
             string path = _EntGenerateReport.generateChequeDetailsReport(chequesCad, chequesUsd, eftCad, eftUsd, 0, cashDrId, ref recordFound,
                 AppResources.CashDrawerTransationDetail, webContext.ToSessionContext());
-            if (recordFound && StringUtil.isNotBlank(path))
+            // The report sets recordFound for CAD cheques only; like the deposit statement's reprint, any section's rows count.
+            if (chequesCad.Count + chequesUsd.Count + eftCad.Count + eftUsd.Count > 0 && StringUtil.isNotBlank(path))
             {
                 keepPath(path);
                 string url;
