@@ -19,7 +19,7 @@ namespace Enterprise.Tests.EntMvc
 
         public DepositReportTests(CashierProgram program) { this.program = program; }
 
-        private static string Text(byte[] file)
+        internal static string Text(byte[] file)
         {
             using var pdf = new PdfReader(file);
             return string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
@@ -62,7 +62,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The year cannot be later than the current year.", cashier.Messages());
             cashier.Press("PROCEED", ("Month", DateTime.Today.Month.ToString()), ("Year", DateTime.Today.Year.ToString()), ("ServiceLocation", "ALL"), ("ElecDevType", "D"));
             Assert.Contains("[I] The Bank Deposit Control is shown.", cashier.Messages());
-            Assert.Contains("HQ,HEADOFFICE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));   // its amounts: see the pay type descriptions
+            Assert.Contains("HQ,HEADOFFICE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
         }
     }
 }
