@@ -665,8 +665,8 @@ namespace EntDataLayer.Standard.Dao.Sql
 
         /// <summary>
         /// The payment lines of the pay types (joined by ',' or "','") in the drawers. A location, a
-        /// business day, a cashDrId above zero, a drawer status, recon ids and a deposit id above
-        /// zero narrow the list; blank values leave those filters off.
+        /// business day, a cashDrId above zero, drawer statuses and recon ids (joined so too) and a
+        /// deposit id above zero narrow the list; blank values leave those filters off.
         /// </summary>
         public List<CheckDetailVO> getPayTypeDetails(int cashDrId, string locId, DateTime busDt, string drStat, string payType, string reconIdArr, int depId = -1)
         {
@@ -688,11 +688,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 sql += " and C.CASH_DR_ID = @CASH_DR_ID";
                 parms.Add("CASH_DR_ID"); parms.Add(cashDrId);
             }
-            if (StringUtil.isNotBlank(drStat))
-            {
-                sql += " and C.DR_STAT = @DR_STAT";
-                parms.Add("DR_STAT"); parms.Add(drStat);
-            }
+            sql += inList("C.DR_STAT", "DR_STAT", splitIds(drStat), parms);
             sql += inList("M.PAY_TYPE", "PAY_TYPE", splitIds(payType), parms);
             sql += inList("F.RECON_ID", "RECON_ID", splitIds(reconIdArr), parms);
             if (depId > 0)

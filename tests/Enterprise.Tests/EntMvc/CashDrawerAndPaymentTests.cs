@@ -699,7 +699,7 @@ namespace Enterprise.Tests.EntMvc
             using var reader = new iTextSharp.text.pdf.PdfReader(pdf);
             string text = string.Concat(Enumerable.Range(1, reader.NumberOfPages)
                 .SelectMany(p => Regex.Matches(Encoding.ASCII.GetString(reader.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value)));
-            Assert.Contains("CASH160.00" + CashierProgram.Today, text);                     // the drawer's cash: float 150.00 and the 10.00 fee
+            Assert.Contains("Cash160.00" + CashierProgram.Today, text);                     // the drawer's cash: float 150.00 and the 10.00 fee
             Assert.Contains("TotalDeposit160.00", text);
         }
     }
