@@ -270,6 +270,19 @@ CREATE TABLE dbo.MCS_INVENTORY (
 );
 GO
 
+-- The IFTA application's supplements (its schema; this back office writes none), as the inventory reports join them to
+-- the inventory issued on them (010 McsInventoryDaoSql generateUserDetailReport, the decal report).
+CREATE TABLE dbo.MCS_IF_SUP (
+    CAN              int           NOT NULL,
+    FL_NBR           smallint      NOT NULL,
+    FL_EXP_CCYY      smallint      NOT NULL,
+    SUP_NBR          smallint      NOT NULL,
+    IFTA_DECAL_NBR   varchar(20)   NULL,
+    START_DECAL_NBR  varchar(20)   NULL,
+    END_DECAL_NBR    varchar(20)   NULL
+);
+GO
+
 CREATE TABLE dbo.MCS_INVENTORY_BATCH (
     INV_UID varchar(255) NULL,
     ORDER_DATE datetime NULL,

@@ -1,0 +1,44 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests.EntMvc
+{
+    /// <summary>
+    /// Issue 26 on a program of its own: plates received at HQ, assigned to ADMIN and two of them marked damaged on UPDATE
+    /// INVENTORY; the daily usage report of the day lists those two (issued or written off: not ready, not in stock), of the
+    /// day before none.
+    /// </summary>
+    public class InventoryReportTests : IClassFixture<CashierProgram>
+    {
+        private readonly CashierProgram program;
+
+        public InventoryReportTests(CashierProgram program) { this.program = program; }
+
+        [Fact]
+        public void The_daily_usage_report_lists_the_days_damaged_plates()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("NEW INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "DU"), ("FromNbr", "580"), ("ToNbr", "589"));
+            cashier.Press("Proceed_OnClick");
+            cashier.Menu("ASSIGN INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedInventoryType", "PLT"), ("PreFix", "DU"), ("FromNbr", "580"), ("ToNbr", "584"), ("UserId", "ADMIN"));
+            cashier.Press("Proceed_OnClick");
+            cashier.Menu("UPDATE INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedInventoryType", "PLT"), ("SelectedInventoryStatus", "DAM"), ("PreFix", "DU"), ("FromNbr", "580"), ("ToNbr", "581"));
+            cashier.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory updated.", cashier.Messages());
+
+            cashier.Menu("DAILY_USAGE_REPORT");
+            cashier.Press("Proceed_OnClick", ("InventoryDate", DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy")), ("ElecDevType", "D"));
+            Assert.Contains("[I] No data found for the given criteria.", cashier.Messages());
+            cashier.Menu("DAILY_USAGE_REPORT");
+            cashier.Press("Proceed_OnClick", ("ElecDevType", "D"));                     // today, at the user's office
+            Assert.Contains("[I] The Home - Reports - DailyUsage is shown.", cashier.Messages());
+            string text = DepositReportTests.Text(cashier.Download("/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("DU580", text);
+            Assert.Contains("DU581", text);
+            Assert.DoesNotContain("DU582", text);
+        }
+    }
+}
