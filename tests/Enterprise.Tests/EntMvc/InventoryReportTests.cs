@@ -4,9 +4,9 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 26 on a program of its own: plates received at HQ, assigned to ADMIN and two of them marked damaged on UPDATE
-    /// INVENTORY; the daily usage report of the day lists those two (issued or written off: not ready, not in stock), of the
-    /// day before none.
+    /// Issue 26 on a program of its own: plates received at HQ, assigned to ADMIN and two of them marked damaged or allocated on
+    /// UPDATE INVENTORY; the daily usage report of the day lists the damaged ones (issued or written off: not ready, not in
+    /// stock), of the day before none; the issued inventory report lists the allocated ones.
     /// </summary>
     public class InventoryReportTests : IClassFixture<CashierProgram>
     {
@@ -39,6 +39,27 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("DU580", text);
             Assert.Contains("DU581", text);
             Assert.DoesNotContain("DU582", text);
+        }
+
+        [Fact]
+        public void The_issued_inventory_report_lists_the_days_allocated_plates_and_asks_for_dates_or_a_type()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("NEW INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "IS"), ("FromNbr", "580"), ("ToNbr", "584"));
+            cashier.Press("Proceed_OnClick");
+            cashier.Menu("UPDATE INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedInventoryType", "PLT"), ("SelectedInventoryStatus", "ALO"), ("PreFix", "IS"), ("FromNbr", "582"), ("ToNbr", "583"));
+            cashier.Press("Proceed_OnClick");
+
+            cashier.Menu("ISSUED_INVENTORY_REPORT");
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", ""), ("FromDate", CashierProgram.Today), ("ToDate", ""), ("ElecDevType", "D"));
+            Assert.Contains("Enter the From Date and the To Date, or an Inventory Type.", cashier.Messages());
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ElecDevType", "D"));
+            Assert.Contains("[I] The Inventory Issued Inquiry is shown.", cashier.Messages());
+            string text = DepositReportTests.Text(cashier.Download("/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("ALLOCATEDIS583", text);
+            Assert.DoesNotContain("IS580", text);
         }
     }
 }
