@@ -41,10 +41,10 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>
         /// A for-hire fleet (a fleet type the refusal does not name) paid, its supplement picked for DO DISTANCE: the correction
         /// opened and its distance page showing the fleet's distances, posting back to the correction; OH changed and proceeded: the
-        /// distance view with the shares recomputed.
+        /// distance view with the shares recomputed, whose Proceed saves the corrected distances; billed, paid and completed.
         /// </summary>
         [Fact]
-        public void A_for_hire_fleets_distance_correction_opens_on_its_distances()
+        public void A_for_hire_fleets_distance_correction_is_saved_billed_and_paid()
         {
             VehicleTests.Customer(program, 560001, "MERIDIAN FREIGHT");
             IrpSite.User counter = PaymentTests.atTheCounter(program);
@@ -74,6 +74,33 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("action=\"/IRP/Mileage/ProcessRequest/ErrorCorrMileageView\"", user.Page);
             Assert.Matches("MileageDataVMList\\[0\\]\\.Percent\"[^>]*value=\"63.63600\"", user.Page);
             Assert.Matches("MileageDataVMList\\[1\\]\\.Percent\"[^>]*value=\"36.36400\"", user.Page);
+
+            // The view's Proceed (its button): the corrected distances saved to the correction's copy (the rows' flags the save keeps), on to its billing.
+            user.Press("btnProceed");
+            Assert.Equal(70000, Convert.ToInt32(program.Scalar("SELECT MLG FROM dbo.MCS_IR_COR_MLG WHERE ACCOUNT_NBR = 560001 AND JUR = 'OH'")));
+            Assert.Equal(40000, Convert.ToInt32(program.Scalar("SELECT MLG FROM dbo.MCS_IR_COR_MLG WHERE ACCOUNT_NBR = 560001 AND JUR = 'IN'")));
+            Assert.True(user.Address.EndsWith("/IRP/BILLING/ProcessRequest/ERRORCORRECTION"), user.Address + "\n" + user.Text);
+            Assert.Contains("Do-Distance", user.Text);
+
+            // Billed, invoiced, paid in cash at 004's cart: the correction's supplement completed.
+            user.Press("Continue", ("DeliVeryDate", IrpSite.Today), ("InvoiceDate", IrpSite.Today), ("PrePaidCA", "0.00"),
+                ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+                ("commentsVM4.CommentList[0].CommentTxt", "OH DISTANCE CORRECTED"), ("commentsVM4.CommentList[0].AccessLevel", "I"),
+                ("commentsVM4.CommentList[0].commentType", "INVCH"), ("commentsVM4.CommentList[0].CommentNbr", "-1"));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 1"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPayment", user.Address);
+            user.Press("Proceed", ("ReceiptDate", IrpSite.Today));
+            Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
+            user.Press("Confirm");
+            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            // Paid at the cart (the correction's Continue runs no fee calculation of its own: nothing is due), the correction's supplement
+            // completed: the fleet's OH distance is the corrected one.
+            PaymentTests.InCashAtTheCart(program, user, invoice, 560001, "MERIDIAN FREIGHT");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 1"));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 560001 AND JUR = 'OH' AND MLG = 70000")));
         }
     }
 }

@@ -241,9 +241,8 @@ namespace IRPMvc.Core.Controllers
                 string mileageType = model.MileageDataVMList[i].MileageType;
                 string mileageTypeStr = model.MileageDataVMList[i].MileageTypeString;
                 bool isPresent = false;
-                // Outside error correction and audit, a row is saved for flags 0, 2, 4, 5, 6, 7
-                // and 13 (a renewal's row checked, as SetVisibilityForRenewal marks the last
-                // year's jurisdictions), never for flag 1, and for flag 3 only when its mileage type is not "N"
+                // Outside error correction and audit, a row is saved for flags 0, 2, 4, 5, 6 and
+                // 7, never for flag 1, and for flag 3 only when its mileage type is not "N"
                 // (compared case-insensitively). Error correction and audit keep a different set:
                 // 0, 1, 3 and 4 only.
                 if (!IsErrorCorr && !IsAudit)
@@ -254,7 +253,6 @@ namespace IRPMvc.Core.Controllers
                         || flag == 4
                         || flag == 0
                         || flag == 2
-                        || flag == Convert.ToInt32(Constants.JurMileageTypeEnability.EnableEmptyMileageChecked)
                         || (flag == 3 && !StringUtil.equalsIgnoreCase(mileageType, "N"));
                 }
                 else
