@@ -156,7 +156,7 @@ WHERE (SUP_STAT_IND IN ('I','P', 'C', 'R'))
                                                                           AND CL.CLIENT_STATUS = 'A'
                                                                           AND CL.UID1 = (SELECT Max(UID1)
                                                                                          FROM   " + SCHEMA_TRANS + @".MCS_CLIENT MCNT
-                                                                                         WHERE  MCNT.ACCOUNT_NBR = C.ACCOUNT_NBR)
+                                                                                         WHERE  MCNT.CAN = C.CAN)
                                                                INNER JOIN " + SCHEMA_TRANS + @".MCS_IR_FL F
                                                                        ON S.ACCOUNT_NBR = F.ACCOUNT_NBR
                                                                           AND S.FL_NBR = F.FL_NBR
