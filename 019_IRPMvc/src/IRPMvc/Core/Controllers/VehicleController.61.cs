@@ -265,7 +265,7 @@
             /// <summary>
             /// This saves distances and estimated-distance document statuses from the renewal grid.
             /// It validates every row, then saves only the rows that differ from stored data, and
-            /// always redisplays the Vehicle Maintenance page.
+            /// always redisplays the renewal vehicle page (Vehicle_Renewal_Entry).
             /// </summary>
             private ActionResult VehicleRenewalEntry_SaveMileage(VehicleRenewalEntryVM model)
             {
@@ -479,7 +479,7 @@
                 // When the posted model was invalid, the summary is empty and the binding errors
                 // already in ModelState are what the page shows.
                 _CoreUtil.setModelErrors(appErrorsSummary, ModelState);
-                return View(ControllerConstants.DisplayPage.VehicleMaintenance.ToString(), model);
+                return View(ControllerConstants.DisplayPage.Vehicle_Renewal_Entry.ToString(), model);   // the renewal page's grid (VehicleMaintenance's model is VehicleDetailsVM: a 500)
             }
         #endregion
         }

@@ -201,9 +201,11 @@ namespace IRPMvc.Core.Controllers
             AppErrors vehicleAppErrorsI = new AppErrors();
             string zeroMileageVins = "";
             FleetDto fleetDto = _iFleetQueryService.fetchFleetDto(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
+            model.VehicleTrackingGridRows = new List<VehicleRenewalEntryVM.VehicleTrackingGridRowVM>();   // the page a refusal returns (Vehicle_Renewal_Entry) lists them, each with its distance (RenewButton)
             for (int ctr = 0; ctr < vehicleSupplementDtos.Length; ctr++)
             {
                 var vehicle = _iVehicleQueryService.fetchVehicleDetails(vehicleSupplementDtos[ctr].VehID);
+                model.VehicleTrackingGridRows.Add(new VehicleRenewalEntryVM.VehicleTrackingGridRowVM { VehId = vehicleSupplementDtos[ctr].VehID.ToString(), Vin = vehicle?.VIN, Weight = _iVehicleQueryService.fetchRegistrantDetails(vehicleSupplementDtos[ctr].RegId)?.GrossWgtQ.ToString(), Distance = vehicleSupplementDtos[ctr].Mileage.ToString(), DistanceType = vehicleSupplementDtos[ctr].MileageType });
                 var model1 = new VehicleDetailsVM();
                 var vehicleSupplement = new VehicleSupplementDto();
                 var vehicleSupplementOrg = _iVehicleQueryService.fetchVehicleSupplementDetails(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, vehicleSupplementDtos[ctr].VehID);
