@@ -266,3 +266,13 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_S
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6596, '2000-01-01', 'SYSTEM');
 GO
+
+-- The account details' address types (ODOWConstants.AddressType: the physical address and the page's three mailing types)
+-- and permit account status (the status the new account takes, "A").
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OADDRTYP', 'P',  'PHYSICAL',  '2000-01-01', 'SYSTEM'),
+('OADDRTYP', 'M1', 'MAILING 1', '2000-01-01', 'SYSTEM'),
+('OADDRTYP', 'M2', 'MAILING 2', '2000-01-01', 'SYSTEM'),
+('OADDRTYP', 'M3', 'MAILING 3', '2000-01-01', 'SYSTEM'),
+('OACCSTS',  'A',  'ACTIVE',    '2000-01-01', 'SYSTEM');
+GO
