@@ -384,7 +384,8 @@ GO
 -- individual, B a business), the parent number's kind (PARENT_RIN_IND C a CVOR, R a RIN), carrier type (C needs a USDOT
 -- number, R may not have one), the TIN's kind (EntityType), the credential language (E/F), documents' status, override
 -- reasons, the self-registration queue's status, applicant (ClientType's Customer, and S the service provider as MCS_CLIENT holds it, as the queue's grid and
--- filter name them) and request (C, A, S: the queue's filter), yes and no.
+-- filter name them) and request (C, A, S: the queue's filter), yes and no, the census carrier's target or history (the
+-- carrier and vehicle grids' T-TARGET, H_HISTORY).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT v.TABLE_NAME, v.TABLE_CD, v.TABLE_E, v.TABLE_E, '2000-01-01', '2000-01-01', 'SYSTEM'
 FROM (
@@ -418,6 +419,8 @@ FROM (
     UNION ALL SELECT 'REQFOR', 'S', 'SERVICE PROVIDER'
     UNION ALL SELECT 'YES&NO', 'Y', 'YES'
     UNION ALL SELECT 'YES&NO', 'N', 'NO'
+    UNION ALL SELECT 'TARGETHIST', 'T', 'TARGET'
+    UNION ALL SELECT 'TARGETHIST', 'H', 'HISTORY'
 ) AS v
 WHERE NOT EXISTS (SELECT 1 FROM dbo.CD_TABLE_OF c WHERE c.TABLE_NAME = v.TABLE_NAME AND c.TABLE_CD = v.TABLE_CD);
 GO
@@ -576,7 +579,8 @@ CREATE SEQUENCE dbo.SEQ_MCS_DOCUMENT__DOC_NBR AS int START WITH 1 INCREMENT BY 1
 GO
 
 -- The safety (PRISM) census the census pages search, show and add to (PrismCensusDaoSql): the census of carriers by
--- USDOT number, the carriers' target history and their vehicles.
+-- USDOT number, the carriers' target history and their vehicles. A carrier's TARGET_HIST_DT is its day (the file load
+-- stamps its run; the grid's link and the carrier view find him by the day alone).
 CREATE TABLE dbo.MCS_IR_PRISM_CENSUS (
     US_DOT_NBR        int           NOT NULL PRIMARY KEY,
     FILE_TYPE         varchar(5)    NULL,
@@ -622,7 +626,7 @@ CREATE TABLE dbo.MCS_IR_PRISM_CENSUS (
 GO
 CREATE TABLE dbo.MCS_IR_PRISM_CARRIER (
     US_DOT_NBR            int           NOT NULL,
-    TARGET_HIST_DT        datetime      NOT NULL,
+    TARGET_HIST_DT        date          NOT NULL,
     TARGET_HIST_IND       varchar(2)    NULL,
     FILE_TYPE             varchar(5)    NULL,
     RECORD_TYP            varchar(5)    NULL,

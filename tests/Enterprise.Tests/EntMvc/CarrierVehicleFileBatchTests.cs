@@ -37,5 +37,32 @@ namespace Enterprise.Tests.EntMvc
             site.get("API/ENTBatchProcess/executeUploadCarrierNVehicleFile?operationMode=R");
             Assert.False(JsonDocument.Parse(site.Page).RootElement.GetProperty("SuccessFlag").GetBoolean(), site.Page);
         }
+
+        [Fact]
+        public void A_loaded_carrier_is_found_by_the_carrier_search_and_its_link_opens_his_view()
+        {
+            using var site = new EntSite();
+            string folder = Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.UploadCarrierNVehiclePath;
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, "carrier.txt"), new[]
+            {
+                "CC0570701" + "RIDGELINE CARRIERS LLC".PadRight(55) + "".PadRight(55) + "7 HILL RD".PadRight(30) + "DAYTON".PadRight(25) + "   OH" + "45402".PadRight(10)
+                    + "".PadRight(21) + "E570700701" + "20261201" + "20261201" + "FMCSA".PadRight(8),
+            });
+            site.get("API/ENTBatchProcess/executeUploadCarrierNVehicleFile?operationMode=R");
+
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CARRIER_SEARCH");
+            site.post("Census/ProcessRequest/CARRIER_SEARCH", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", "570701"));
+            string grid = site.grid("Census/getCarrierList", ("sColumns", "US_DOT_NBR"), ("USDOT", "570701"), ("TIN", ""), ("DbaName", ""), ("Id", ""), ("Zip", ""));
+            JsonElement row = JsonDocument.Parse(grid).RootElement.GetProperty("aaData")[0];
+            Assert.Equal("000570701", row[1].GetString());
+            // The row's link: the carrier on his target day (the load stamps its run, the table keeps the day).
+            site.get("Census/ProcessRequest/CARRIERSEARCH_VIEW?id=" + row[0].GetString());
+
+            Assert.Contains("RIDGELINE CARRIERS LLC", site.Text);
+            Assert.Contains("570700701", site.Text);
+            Assert.Contains(" TARGET ", site.Text);
+        }
     }
 }
