@@ -543,6 +543,24 @@ CREATE TABLE coo.MCS_PERMIT_SRVC_PROVIDER (
     OFFICE_ID         varchar(10)  NULL
 );
 GO
+-- The numbers a permit account's update gives its contacts and its service providers (McsPermitContactsDaoSql
+-- getContactUidSeqId, McsPermitSrvcProviderDaoSql getSrvcPrvcUIDSeqId).
+CREATE SEQUENCE coo.MCS_PERMIT_CONTACTS_CONTACT_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.MCS_PERMIT_CONTACTS_CONTACT_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.MCS_PERMIT_CONTACTS_CONTACT_UID_SEQ AS CONTACT_UID;
+END
+GO
+CREATE SEQUENCE coo.PERMIT_SRVC_PRVDR_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_SRVC_PRVDR_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_SRVC_PRVDR_UID_SEQ AS UID;
+END
+GO
 
 -- Documents (010 McsDocumentDaoSql, McsDocumentRelIrpDaoSql): a document kept in the document system (DOC_REF_NBR),
 -- and what it belongs to: the customer's own (MODULE_NAME 'CST', no fleet) or a fleet, supplement or vehicle of it.

@@ -109,6 +109,40 @@ CREATE TABLE coo.MCS_PERMIT_CLIENT (
 );
 GO
 
+-- An account's update (ODAccountServiceImpl.updateAccountDetail): the version it replaces is kept in the history
+-- (ODAccountHistDaoSql), and the new version takes the next ACCOUNT_UID (the newest is the one in force; an account's
+-- first version is 1, so the numbers start at 2). The history's HIST_UID comes from PERMIT_BUS_UID_SEQUENCE, as
+-- getNewAccountHistUIDSeqId names it.
+CREATE TABLE coo.MCS_PERMIT_CLIENT_HISTORY (
+    ACCOUNT_NBR                 INT            NOT NULL,
+    HIST_UID                    INT            NOT NULL,
+    HISTORY_TS                  DATETIME       NULL,
+    MCS_PERMIT_CLIENT_UID       INT            NULL,
+    MCS_PERMIT_BUS_CLIENT_UID   INT            NULL,
+    MCS_PERMIT_CLIENT_ADDR_UID  INT            NULL,
+    MCS_PERMIT_REPORT_UID       INT            NULL,
+    LAST_UPD_TS                 DATETIME       NULL,
+    LAST_UPD_USERID             VARCHAR(30)    NULL,
+    OFFICE_ID                   VARCHAR(10)    NULL
+);
+GO
+CREATE SEQUENCE coo.PERMIT_AC_UID_SEQ AS INT START WITH 2 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_AC_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_AC_UID_SEQ AS ACCOUNT_UID;
+END
+GO
+CREATE SEQUENCE coo.PERMIT_BUS_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_BUS_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_BUS_UID_SEQ AS UID;
+END
+GO
+
 -- The permit account search (ODAccountDaoSql.getClientDetails) reads the customer's bond flag beside the bond
 -- number, amount and expiry 25_customer.sql gives MCS_CLIENT.
 ALTER TABLE dbo.MCS_CLIENT ADD BOND_F VARCHAR(1) NULL;
@@ -754,6 +788,15 @@ CREATE TABLE coo.MCS_PERMIT_ADDR (
     OFFICE_ID               VARCHAR(10)    NULL,
     CONSTRAINT PK_MCS_PERMIT_ADDR PRIMARY KEY (ACCOUNT_NBR, ADDR_UID)
 );
+GO
+-- The ADDR_UID of an address the account's update adds (McsPermitAddrDaoSql.getAddressUIDSeqId).
+CREATE SEQUENCE coo.PERMIT_ADDR_UID_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_ADDR_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_ADDR_UID_SEQ AS ADDR_UID;
+END
 GO
 
 -- The transaction types an application shows (PMTTRNS, by ODOWConstants.PermitSupplementType's codes).

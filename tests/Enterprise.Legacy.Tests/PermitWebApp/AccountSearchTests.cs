@@ -28,6 +28,60 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return admin;
         }
 
+        void Account(int can, string name, string nsc)
+        {
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, NSC, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', @n, GETDATE(), 'TEST')", "@c", can, "@n", (object)nsc ?? DBNull.Value);
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
+            site.Sql("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, @c, 'P', '3 ASPEN WAY', 'OTTAWA', 'ON', 'K1A0B1', 'CA', GETDATE(), 'TEST')", "@c", can);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_NAME, BUS_PHONE, EMAIL_ID) VALUES (@c, @c, 1, 'ALDER ASPEN', '6135550121', 'alder@aspen.test')", "@c", can);
+        }
+
+        static EntCounter OpenDetails(PermitSite site, int can)
+        {
+            var admin = OpenSearch(site);
+            Press(admin, ("ctl00$MainContent$txtUOOAccountNo", can.ToString()), ("ctl00$MainContent$btnProceed", "Proceed"));
+            return admin;
+        }
+
+        [Fact]
+        public void TheDetailsProceedSavesTheServiceLocationPicked()
+        {
+            Account(520521, "ASPEN CARTAGE", "NSC520521");
+            var admin = OpenDetails(site, 520521);
+            Assert.Contains("<option value=\"PO\">PO-PERMIT OFFICE</option>", admin.Page); // the shipped office of type O
+            Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("PO-PERMIT OFFICE", admin.Page); // the confirmation
+            Press(admin, ("ctl00$MainContent$btnCProceed", "Proceed"));
+            Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", admin.Address);
+            Assert.Contains("Account 520521 is updated.", admin.Page); // PERMITACC16
+            // A new version of the account with the location, the one it replaces in the history, its contact under the new version.
+            Assert.Equal("PO", site.Scalar("SELECT SRVC_LOCATION FROM coo.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = 520521 AND ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = 520521)"));
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT MCS_PERMIT_CLIENT_UID FROM coo.MCS_PERMIT_CLIENT_HISTORY WHERE ACCOUNT_NBR = 520521")));
+            Assert.Equal("C1", site.Scalar("SELECT CONTACT_TYPE_IND FROM coo.MCS_PERMIT_CONTACTS WHERE ACCOUNT_NBR = 520521 AND ACCOUNT_UID > 1"));
+            Assert.Contains("selected=\"selected\" value=\"PO\"", OpenDetails(site, 520521).Page); // read back
+        }
+
+        [Fact]
+        public void ACourierNameWithoutItsAccountNumberIsRefused()
+        {
+            Account(520522, "BEECH LINES", "NSC520522");
+            var admin = OpenDetails(site, 520522);
+            Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$txtCourCourierName", "SWIFT COURIER"), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("Enter both the courier name and the courier account number, or neither.", admin.Page); // GEN4076
+            Assert.DoesNotContain("btnCProceed", admin.Page);
+            Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = 520522")));
+        }
+
+        [Fact]
+        public void AnAccountWithNeitherNscNorExemptionIsNotOpened()
+        {
+            Account(520523, "CEDAR LINES", null);
+            var admin = OpenDetails(site, 520523);
+            Assert.EndsWith("/PermitWebApp/Account/AccountSearch.aspx", admin.Address);
+            Assert.Contains("An account without a CVOR needs an NSC Number or the Exemption Code Y.", admin.Page); // PERMITACC30
+        }
+
         [Fact]
         public void AnAccountFoundByItsNumberOpensItsDetails()
         {
