@@ -1242,11 +1242,12 @@ CREATE TABLE coo.MCS_PERMIT_TAG (
 );
 GO
 
--- The permit approval's work group (WorkFlowEditMatrix.xml's ISSUERS, the queues' default group) as a role of O/O
--- (MvRoleDaoSql.getRolesinApp: the approval's group list) and its issuer (MvUserRoleDaoSql.getMvActiveUsersInRole: the
--- group's user list, which the approval requires).
+-- The permit approval's work group (WorkFlowEditMatrix.xml's ISSUER, the queues' default group, named as its
+-- ODOWConstants.UserGroups key) as a role of O/O (MvRoleDaoSql.getRolesinApp: the approval's group list) and its issuer
+-- (MvUserRoleDaoSql.getMvActiveUsersInRole: the group's user list, which the approval requires), who signs in on 004 as
+-- ADMIN does (password checked against MV_USER_SECURITY) and is given the side bar's PERMITS and SIGN OFF.
 INSERT INTO dbo.MV_ROLE (ROLE_ID, ROLE_NAME, ROLE_DESC, ROLE_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-(60, 'ISSUERS', 'PERMIT ISSUERS', 'N', '2000-01-01', 'SYSTEM');
+(60, 'ISSUER', 'PERMIT ISSUERS', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_APP_ROLE (ROLE_ID, APP_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (60, 'O/O', '2000-01-01', 'SYSTEM');
@@ -1256,6 +1257,15 @@ INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BE
 GO
 INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('ISSUER', 60, 'HQ', '2000-01-01', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ISSUER', '2000-01-01', 'Issuer#2000', 'N', 'OFFICE', 'HQ', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 60, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID IN (10, 13, 30, 32);
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 60, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID IN (3, 10);
 GO
 
 -- The work queue's priorities (QPRIOR, ODOWConstants.QueuePriorities' keys), the approval's priority list.

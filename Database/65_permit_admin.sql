@@ -267,6 +267,23 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6596, '2000-01-01', 'SYSTEM');
 GO
 
+-- The workflow dimension configuration (the function "WorkFlowDimensionConfiguration", its display page; 021
+-- Permit/WorkFlowDimensionConfiguration.aspx, ODOWConstants.WORKFLOW_DIMENSION_CONFIGURATION: the queues' hold days and
+-- work groups, and each work group's rights, kept in WorkFlowEditMatrix.xml), on the permit menu's ADMINISTRATION group,
+-- granted to the issuer's role: the page lists the groups of the signed-in role's work group (WorkFlowEditMatrix.xml's
+-- ISSUER), with the menu's PERMITS, OVERSIZE/OVERWEIGHT and ADMINISTRATION above it.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6570, 'WorkFlowDimensionConfiguration', '~/Permit/WorkFlowDimensionConfiguration.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (60, 6570, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6570, 'WORKFLOW DIMENSION', 'WORKFLOW DIMENSION', 4, 6584, 3, 6570, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 60, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID IN (6580, 6581, 6584, 6570);
+GO
+
 -- The account details' address types (ODOWConstants.AddressType: the physical address and the page's three mailing types)
 -- and permit account status (the status the new account takes, "A").
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES

@@ -536,7 +536,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The application waits for approval in the annual queue, assigned to the work flow's group, with the
             // summary the reviewer reads (the contact, the load's type); the supplement is billed under that queue entry.
             Assert.Equal("ANNUAL", Convert.ToString(site.Scalar("SELECT q.QUEUE_TYPE FROM coo.MCS_WORK_QUEUE q JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010")));
-            Assert.Equal("ISSUERS", Convert.ToString(site.Scalar("SELECT a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010")));
+            Assert.Equal("ISSUER", Convert.ToString(site.Scalar("SELECT a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010")));
             string summary = Convert.ToString(site.Scalar("SELECT j.JSON_DATA FROM coo.MCS_PRMT_JSON_DATA j JOIN coo.MCS_WORK_QUEUE q ON q.MCS_PRMT_JSON_UID = j.UID1 JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7010"));
             Assert.Contains("ANNA HILL", summary);
             Assert.Contains("CRANE AND BOOM DOLLY", summary);
@@ -551,12 +551,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
             // A user of the queue's group opens the approval Proceed named: the queue, its group and the application.
             var issuer = new PermitSite.Visit();
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS"), issuer).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUER"), issuer).Close();
             string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
             const string inquiry = "ctl00$MainContent$InquiryView1$PermitApprovalInquiry1$";
             Assert.Contains(">ANNUAL</span>", approval);
             Assert.Contains(">RIVERSIDE CRANES</span>", approval);
-            Assert.Contains("<option selected=\"selected\" value=\"ISSUERS\">ISSUERS</option>", approval);
+            Assert.Contains("<option selected=\"selected\" value=\"ISSUER\">ISSUER</option>", approval);
 
             // Approved, assigned to himself: the application and its queue entry are approved (the page then goes on to the
             // application's work in progress, whose search reads another schema version: not followed here).
@@ -587,7 +587,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string approvalUrl = BilledAnnualApplication(520701, "BAYSIDE RIGGING", 520701, out _).Substring("/PermitWebApp/".Length);
             // The issuer as 004's sign-in hands him on, with his role's permit menu (a pop-up opens only for a session that has one).
             var issuer = new PermitSite.Visit();
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS", permitMenu: "<Menu />"), issuer).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUER", permitMenu: "<Menu />"), issuer).Close();
             string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
 
             // AppSummary opens the summary's window on the application (its number encrypted in the query).
@@ -617,7 +617,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string approvalUrl = approvalAddress.Substring("/PermitWebApp/".Length);
             site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
             var issuer = new PermitSite.Visit();
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUERS"), issuer).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUER"), issuer).Close();
             string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
             const string inquiry = "ctl00$MainContent$InquiryView1$PermitApprovalInquiry1$";
             site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
