@@ -33,7 +33,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// <summary>The document search from the menu's hand-on, the account found and its row selected: the details page.</summary>
         string OpenDetails(PermitSite.Visit visit, int account)
         {
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "UpdateDocumentOO", role: "ADMIN"), visit).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "UpdateDocumentOO", role: "ADMINISTRATOR"), visit).Close();
             string found = SearchAccount(visit, account);
             Assert.Contains("DOC" + account, found);
             var select = site.PostBack(Search, visit, found, "__EVENTTARGET", "ctl00$MainContent$gvDocumentUpdate", "__EVENTARGUMENT", "Select$0");

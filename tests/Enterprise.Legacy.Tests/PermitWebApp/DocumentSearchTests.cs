@@ -20,7 +20,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             site.Sql("INSERT INTO coo.MCS_DOCUMENT_REL_CPARS (DOC_NBR, ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR) VALUES (7080, 7080, 'SN01', 2026, 1, 1, 0)");
             const string Page = "Documents/DocumentSearch.aspx";
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "UpdateDocumentOO", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "UpdateDocumentOO", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             System.Func<string, string> search = account => PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)),

@@ -27,7 +27,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         string Search(PermitSite.Visit visit, string escortType, string legalName)
         {
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "EscortedLoadsByType", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "EscortedLoadsByType", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             return PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)), "ctl00$MainContent$txtFromTravelDate", "01/12/2026",

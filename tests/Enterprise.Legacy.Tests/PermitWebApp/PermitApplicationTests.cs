@@ -788,7 +788,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The menu's ledger report (function LedgerReport): summary (S) of today, all offices, shown (D) through DisplayPage.
             const string Page = "Ledger_Report/LedgerReport.aspx";
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "LedgerReport", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "LedgerReport", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string today = DateTime.Today.ToString("dd/MM/yyyy");
@@ -817,7 +817,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The menu's production reports (function ProductionRevenueSearch): revenue summary (PRS) of today, every category, Excel.
             const string Page = "Reports/ProductionRevenueSearch.aspx";
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "ProductionRevenueSearch", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "ProductionRevenueSearch", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string today = DateTime.Today.ToString("dd/MM/yyyy");
@@ -845,7 +845,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The menu's transactions revenue (function TransactionsRevenue): the account's payments of today, shown (D).
             const string Page = "Reports/TransactionsRevenue.aspx";
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "TransactionsRevenue", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "TransactionsRevenue", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string today = DateTime.Today.ToString("dd/MM/yyyy"), search = PermitSite.Body(site.Get(Page, visit));
@@ -885,7 +885,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The menu's monitoring workflow (function MonitoringWorkflow): the permit issuance summary (PIS) of payments of today, shown (D).
             const string Page = "Reports/MonitoringWorkflowSearch.aspx";
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "MonitoringWorkflow", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "MonitoringWorkflow", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string today = DateTime.Today.ToString("dd/MM/yyyy"), search = PermitSite.Body(site.Get(Page, visit));
@@ -924,7 +924,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The menu's daily production revenue (function DailyProductionRevenueSearch): the region's payments of today, shown (D).
             const string Page = "Reports/DailyProductionRevenueSearch.aspx";
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "DailyProductionRevenueSearch", role: "ADMIN"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "DailyProductionRevenueSearch", role: "ADMINISTRATOR"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get(Page, visit));

@@ -23,7 +23,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         string Insert(int application)
         {
             var visit = new PermitSite.Visit();
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMIN"), visit).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMINISTRATOR"), visit).Close();
             string page = PermitSite.Body(site.Get(Pending, visit));
             Assert.Contains("ddlWebProcessStatus", page);
             return PermitSite.Body(site.PostBack(Pending, visit, page, "ctl00$MainContent$txtAppNo", application.ToString(),
@@ -52,7 +52,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// <summary>The pending list (PEN preselected) from the menu's hand-on, searched by the account; its row's account opens the submit page.</summary>
         string Open(PermitSite.Visit visit, int account)
         {
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMIN"), visit).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMINISTRATOR"), visit).Close();
             string list = PermitSite.Body(site.PostBack(Pending, visit, PermitSite.Body(site.Get(Pending, visit)),
                 "ctl00$MainContent$txtAccountNbr", account.ToString(), "ctl00$MainContent$btnProceed", "Proceed"));
             Assert.Contains("PENDING", list);
