@@ -129,6 +129,13 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 VALUES ('WEB_PROC_APR', 1, 'E', 'A', 'Web processing approved', 'WEB_PROC_APR_1.xslt', 'IRP')
 GO
 
+-- The mail 021's web processing sends the carrier when his web submission is denied (WebProcessingSubmit.email: the newest
+-- WEBPROC, ODOWConstants.WEBP_ROCESS_DENIAL, its file under EmailTemplate's folder of that id; with no row the denial of a
+-- carrier with an e-mail address ended on the error page after DEN was saved).
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('WEBPROC', 1, 'E', 'A', 'Web processing denied', 'WEBPROC_1.xslt', 'O/O')
+GO
+
 -- The mails to a mobile user (004 UserManagementController.SendInvitationMail, the invitation; 005 MRegistrationCommandService,
 -- the registration form's verification code): version 1 of each, its file under EmailTemplate's folder of that id (shipped in
 -- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the registration form stopped after storing the code.

@@ -108,6 +108,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void ADenialMailsTheCarrierWhoHasAnAddress()
+        {
+            // The denial's letter (WEBPROC) goes to the carrier's address; outside production only to the allowed domains (none shipped).
+            Submission(510760, 3);
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (510760, 1, 'A', 'B', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, EMAIL_ADDR, LAST_UPD_TS, LAST_UPD_USERID) VALUES (510760, 1, 'MILLRACE HAULING', 'dispatch@millrace.example', GETDATE(), 'TEST')");
+            var visit = new PermitSite.Visit();
+            string page = PermitSite.Body(site.PostBack("WebProcess/WebProcessingSubmit.aspx", visit, Open(visit, 510760),
+                "ctl00$MainContent$CommentView1$commentTxt", "No escort plan attached", "ctl00$MainContent$CommentView1$addUpdateCommentBtn", "add Update Comment"));
+            page = Update(visit, page, "DEN");
+            Assert.Contains("No e-mail could be sent to dispatch@millrace.example.", page); // GEN4138
+            Assert.Contains("The web processing status is updated.", page);
+            Assert.Equal("DEN/H", Status(510763));
+        }
+
+        [Fact]
         public void APaidApplicationIsRefused()
         {
             Application(7210, 2, "P", "A");
