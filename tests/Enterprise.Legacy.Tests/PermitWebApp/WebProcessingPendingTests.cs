@@ -23,7 +23,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         string Insert(int application)
         {
             var visit = new PermitSite.Visit();
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMIN"), visit).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMINISTRATOR"), visit).Close();
             string page = PermitSite.Body(site.Get(Pending, visit));
             Assert.Contains("ddlWebProcessStatus", page);
             return PermitSite.Body(site.PostBack(Pending, visit, page, "ctl00$MainContent$txtAppNo", application.ToString(),
@@ -52,7 +52,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// <summary>The pending list (PEN preselected) from the menu's hand-on, searched by the account; its row's account opens the submit page.</summary>
         string Open(PermitSite.Visit visit, int account)
         {
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMIN"), visit).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "Web Pending", role: "ADMINISTRATOR"), visit).Close();
             string list = PermitSite.Body(site.PostBack(Pending, visit, PermitSite.Body(site.Get(Pending, visit)),
                 "ctl00$MainContent$txtAccountNbr", account.ToString(), "ctl00$MainContent$btnProceed", "Proceed"));
             Assert.Contains("PENDING", list);
@@ -105,6 +105,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("The web processing status is updated.", Update(visit, page, "DEN"));
             Assert.Equal("DEN/H", Status(510712));
             Assert.Equal("NO ROUTE PLAN ATTACHED", site.Scalar("SELECT C.COMMENT_TXT FROM dbo.MCS_COMMENT C JOIN coo.MCS_COMMENT_REL_CPARS R ON R.COMMENT_NBR = C.COMMENT_NBR WHERE R.ACCOUNT_NBR = 510710 AND R.COMMENT_TYPE = 'WEB_PROCESS'"));
+        }
+
+        [Fact]
+        public void ADenialMailsTheCarrierWhoHasAnAddress()
+        {
+            // The denial's letter (WEBPROC) goes to the carrier's address; outside production only to the allowed domains (none shipped).
+            Submission(510760, 3);
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (510760, 1, 'A', 'B', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, EMAIL_ADDR, LAST_UPD_TS, LAST_UPD_USERID) VALUES (510760, 1, 'MILLRACE HAULING', 'dispatch@millrace.example', GETDATE(), 'TEST')");
+            var visit = new PermitSite.Visit();
+            string page = PermitSite.Body(site.PostBack("WebProcess/WebProcessingSubmit.aspx", visit, Open(visit, 510760),
+                "ctl00$MainContent$CommentView1$commentTxt", "No escort plan attached", "ctl00$MainContent$CommentView1$addUpdateCommentBtn", "add Update Comment"));
+            page = Update(visit, page, "DEN");
+            Assert.Contains("No e-mail could be sent to dispatch@millrace.example.", page); // GEN4138
+            Assert.Contains("The web processing status is updated.", page);
+            Assert.Equal("DEN/H", Status(510763));
         }
 
         [Fact]
