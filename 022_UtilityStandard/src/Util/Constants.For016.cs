@@ -14,10 +14,11 @@ namespace Utility.Standard.Util
             public const string Y = "Y";
         }
 
+        /// <summary>The suspension batch's modes: the batch page hands on its OPRMODE code (R a report, U the update).</summary>
         public static class SuspensionProcessMode
         {
-            public const string REPORT = "REPORT";
-            public const string UPDATE = "UPDATE";
+            public const string REPORT = "R";
+            public const string UPDATE = "U";
         }
 
         /// <summary>ADDR_TYPE as the address tables store it (the DAO SQL reads 'M' and 'P').</summary>

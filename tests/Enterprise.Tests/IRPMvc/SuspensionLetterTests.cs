@@ -48,7 +48,7 @@ namespace Enterprise.Tests.IRPMvc
             string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563031 AND SUP_NBR = 0").ToString();
 
             // The batch runner's call the day after the invoice, in update mode: the warning letter of the unpaid invoice.
-            string body = runBatch("UPDATE");
+            string body = runBatch("U");
             Assert.True(System.Text.Json.JsonDocument.Parse(body).RootElement.GetProperty("SuccessFlag").GetBoolean(), body);
             Assert.Equal("WRNG", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563031 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO1' AND INVOICE_NBR = " + invoice));
             Assert.Equal(1508m, program.Scalar("SELECT TOTAL_AMT_DUE FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563031 AND SUP_NBR = 0"));   // the invoice's amount due
@@ -68,7 +68,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             unpaid(563032);
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563032 AND SUP_NBR = 0"));
-            string body = runBatch("REPORT");
+            string body = runBatch("R");
             Assert.True(System.Text.Json.JsonDocument.Parse(body).RootElement.GetProperty("TotalRecords").GetInt32() >= 1, body);   // the warning reported
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563032")));
         }
