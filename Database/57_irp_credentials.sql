@@ -348,3 +348,14 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('LETTERTYP', 'WRNG', 'WARNING', '2000-01-01', 'SYSTEM'),
 ('LETTERTYP', 'LOCK', 'LOCK', '2000-01-01', 'SYSTEM');
 GO
+-- The suspension batch's letter types (the batch page's SUSLIST list; SuspensionCommandService.generateTearSuspension
+-- switches on these codes): warning and lock letters of unpaid, audit and 2290 supplements. The installment letters
+-- (INSTPRO1/2) stay out: REPRINT SUSPENSION adds INSTPRO1 to this list itself for an ID base jurisdiction.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('SUSLIST', 'SUSPRO1', 'LOCKING WARNING NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'SUSPRO2', 'ACCOUNT LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'AUDPRO1', 'AUDIT WARNING NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'AUDPRO2', 'AUDIT LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', '2290PRO1', '2290 WARNING NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', '2290PRO2', '2290 LOCKED NOTICE', '2000-01-01', 'SYSTEM');
+GO

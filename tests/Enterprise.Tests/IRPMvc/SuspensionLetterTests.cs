@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 35: the suspension batch's warning letter (016 SUSPRO1, run as its batch runner calls 019's API) and its reprint.</summary>
+    /// <summary>Issue 35: the suspension batch's warning letter (016 SUSPRO1, run as its batch runner calls 019's API and from the BATCH PROCESS page), its lock letter (SUSPRO2) and its reprint.</summary>
     [Collection("IRP site")]
     public class SuspensionLetterTests : IClassFixture<PaidFleetVehicleTests.Counter>
     {
@@ -71,6 +71,28 @@ namespace Enterprise.Tests.IRPMvc
             string body = runBatch("R");
             Assert.True(System.Text.Json.JsonDocument.Parse(body).RootElement.GetProperty("TotalRecords").GetInt32() >= 1, body);   // the warning reported
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563032")));
+        }
+
+        /// <summary>BATCH PROCESS's SUSPENSION entry run for the day given as a user runs it: the entry chosen, then the letter type and mode (OPRMODE U); until the run ends.</summary>
+        private void fromThePage(string letterType, DateTime runDate)
+        {
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'SUSPENSION' AND STATUS <> 'P'"));
+            IrpSite.User user = program.SignIn();
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "SUSPENSION"));
+            Assert.Contains("SUSPRO2 - ACCOUNT LOCKED NOTICE", user.Text);
+            Assert.Contains("U - UPDATE", user.Text);
+            user.Press("Proceed", ("RunDate", runDate.ToString("MM/dd/yyyy")), ("SuspensionBatchProcess", letterType), ("ProcessMmode", "U"), ("ElecDevType", "D"));
+            Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'SUSPENSION' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+        }
+
+        [Fact]
+        public void The_batch_pages_suspension_entry_writes_the_warning_letter()
+        {
+            unpaid(563033);
+            fromThePage("SUSPRO1", DateTime.Today.AddDays(1));
+            Assert.Equal("WRNG", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563033 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO1'"));
         }
     }
 }
