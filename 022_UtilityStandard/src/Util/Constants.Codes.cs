@@ -3518,7 +3518,8 @@ namespace Utility.Standard.Util
             public const string Approved = "Approved";
             public const string Pending = "Pending";
         }
-        public const string WeekDaysForInstallmentPenalty = "WeekDaysForInstallmentPenalty";
+        /// <summary>The counting days by DayOfWeek (Sunday first), as 016's suspension batch's worked example has it: Monday to Friday.</summary>
+        public const string WeekDaysForInstallmentPenalty = "NYYYYYN";
         public static class WelvidexMapName
         {
             public const string ENTINVOICEDTOS = "ENTINVOICEDTOS";

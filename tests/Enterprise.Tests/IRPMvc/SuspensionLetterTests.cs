@@ -94,5 +94,18 @@ namespace Enterprise.Tests.IRPMvc
             fromThePage("SUSPRO1", DateTime.Today.AddDays(1));
             Assert.Equal("WRNG", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563033 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO1'"));
         }
+
+        [Fact]
+        public void The_lock_letter_follows_the_warning_letter_of_an_invoice_still_unpaid()
+        {
+            unpaid(563034);
+            fromThePage("SUSPRO2", DateTime.Today.AddDays(2));   // no warning yet: no lock letter
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563034")));
+            fromThePage("SUSPRO1", DateTime.Today.AddDays(1));
+            Assert.NotEqual("Y", program.Scalar("SELECT MAX(AC_LOCK_F) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 563034"));
+            fromThePage("SUSPRO2", DateTime.Today.AddDays(2));
+            Assert.Equal("LOCK", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563034 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO2'"));
+            Assert.Equal("Y", program.Scalar("SELECT MAX(AC_LOCK_F) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 563034"));   // the account locked
+        }
     }
 }
