@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 35: the suspension batch's warning letter (016 SUSPRO1, run as its batch runner calls 019's API) and its reprint.</summary>
+    /// <summary>Issue 35: the suspension batch's warning letter (016 SUSPRO1, run as its batch runner calls 019's API and from the BATCH PROCESS page), its lock letter (SUSPRO2) and its reprint.</summary>
     [Collection("IRP site")]
     public class SuspensionLetterTests : IClassFixture<PaidFleetVehicleTests.Counter>
     {
@@ -48,7 +48,7 @@ namespace Enterprise.Tests.IRPMvc
             string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563031 AND SUP_NBR = 0").ToString();
 
             // The batch runner's call the day after the invoice, in update mode: the warning letter of the unpaid invoice.
-            string body = runBatch("UPDATE");
+            string body = runBatch("U");
             Assert.True(System.Text.Json.JsonDocument.Parse(body).RootElement.GetProperty("SuccessFlag").GetBoolean(), body);
             Assert.Equal("WRNG", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563031 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO1' AND INVOICE_NBR = " + invoice));
             Assert.Equal(1508m, program.Scalar("SELECT TOTAL_AMT_DUE FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563031 AND SUP_NBR = 0"));   // the invoice's amount due
@@ -68,9 +68,44 @@ namespace Enterprise.Tests.IRPMvc
         {
             unpaid(563032);
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563032 AND SUP_NBR = 0"));
-            string body = runBatch("REPORT");
+            string body = runBatch("R");
             Assert.True(System.Text.Json.JsonDocument.Parse(body).RootElement.GetProperty("TotalRecords").GetInt32() >= 1, body);   // the warning reported
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563032")));
+        }
+
+        /// <summary>BATCH PROCESS's SUSPENSION entry run for the day given as a user runs it: the entry chosen, then the letter type and mode (OPRMODE U); until the run ends.</summary>
+        private void fromThePage(string letterType, DateTime runDate)
+        {
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'SUSPENSION' AND STATUS <> 'P'"));
+            IrpSite.User user = program.SignIn();
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "SUSPENSION"));
+            Assert.Contains("SUSPRO2 - ACCOUNT LOCKED NOTICE", user.Text);
+            Assert.Contains("U - UPDATE", user.Text);
+            user.Press("Proceed", ("RunDate", runDate.ToString("MM/dd/yyyy")), ("SuspensionBatchProcess", letterType), ("ProcessMmode", "U"), ("ElecDevType", "D"));
+            Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'SUSPENSION' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+        }
+
+        [Fact]
+        public void The_batch_pages_suspension_entry_writes_the_warning_letter()
+        {
+            unpaid(563033);
+            fromThePage("SUSPRO1", DateTime.Today.AddDays(1));
+            Assert.Equal("WRNG", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563033 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO1'"));
+        }
+
+        [Fact]
+        public void The_lock_letter_follows_the_warning_letter_of_an_invoice_still_unpaid()
+        {
+            unpaid(563034);
+            fromThePage("SUSPRO2", DateTime.Today.AddDays(2));   // no warning yet: no lock letter
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563034")));
+            fromThePage("SUSPRO1", DateTime.Today.AddDays(1));
+            Assert.NotEqual("Y", program.Scalar("SELECT MAX(AC_LOCK_F) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 563034"));
+            fromThePage("SUSPRO2", DateTime.Today.AddDays(2));
+            Assert.Equal("LOCK", program.Scalar("SELECT LETTER_VARIABLE1 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563034 AND SUP_NBR = 0 AND LETTER_TYPE = 'SUSPRO2'"));
+            Assert.Equal("Y", program.Scalar("SELECT MAX(AC_LOCK_F) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 563034"));   // the account locked
         }
     }
 }
