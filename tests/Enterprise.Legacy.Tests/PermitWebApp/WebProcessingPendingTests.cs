@@ -40,12 +40,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(1, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 7201")));
         }
 
-        /// <summary>A web user's submission (PEN) of the application (account + month), as the web submit leaves it.</summary>
+        /// <summary>A web user's submission (PEN) of the application (account + month), as the web submit leaves it (at office 61).</summary>
         void Submission(int account, int month)
         {
             Application(account, month, "O", "S");
             site.Sql("INSERT INTO coo.MCS_PERMIT_WEB_PROCESS (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, UID1, CREATE_TS, STATUS_IND, SUBMITTED_DT, WEB_USERID, " +
-                "SUP_TYPE_IND, PRIORITY_IND, SRVC_LOCATION, APPLICATION_NBR) VALUES (@a, 'SN01', 2026, @m, @m, 0, @n, '2026-12-01 08:00:00', 'PEN', GETDATE(), 'WEBUSER', 'NPF', 'L', '', @n)",
+                "SUP_TYPE_IND, PRIORITY_IND, SRVC_LOCATION, APPLICATION_NBR) VALUES (@a, 'SN01', 2026, @m, @m, 0, @n, '2026-12-01 08:00:00', 'PEN', GETDATE(), 'WEBUSER', 'NPF', 'L', '61', @n)",
                 "@a", account, "@m", month, "@n", account + month);
         }
 
@@ -87,6 +87,18 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("APR/H", Status(510701));
             Assert.Contains("The web submission is Approved: it cannot be changed.", Update(visit, updated, "CLS")); // PERMITWEB03
             Assert.Equal("APR/H", Status(510701));
+        }
+
+        /// <summary>The clerk sees the submission's office (61, the web submit's) chosen, and his update keeps it.</summary>
+        [Fact]
+        public void AWebSubmissionShowsItsOfficeWhichItsUpdateKeeps()
+        {
+            Submission(560700, 1);
+            var visit = new PermitSite.Visit();
+            string page = Open(visit, 560700);
+            Assert.Contains("<option selected=\"selected\" value=\"61\">61-ST CATHARINES</option>", page);
+            Assert.Contains("The web processing status is updated.", Update(visit, page, "INP"));
+            Assert.Equal("61", site.Scalar("SELECT SRVC_LOCATION FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 560701"));
         }
 
         [Fact]
