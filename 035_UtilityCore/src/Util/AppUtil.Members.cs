@@ -350,7 +350,10 @@ namespace Utility.Core.Util
         {
             activeSideMenu = menu.TabParent.ToString(CultureInfo.InvariantCulture);
             defaultTabId = menu.TabId.ToString(CultureInfo.InvariantCulture);
-            functionText = context != null && context.UserLanguagePref == "F" && StringUtil.isNotBlank(menu.TabNamef) ? menu.TabNamef : menu.TabName;
+            // The item handed on is the entry's function, found by its text as the menu's own items hand it on (PVMenu).
+            CdFunctionDto function = menu.FunctionId > 0 ? ((GenDataLayer.Standard.Dao.CdFunctionDao)httpContextAccessor.HttpContext.RequestServices
+                .GetService(typeof(GenDataLayer.Standard.Dao.CdFunctionDao))).getCdFunctionDto(menu.FunctionId.Value) : null;
+            functionText = function != null ? function.FunctionTxt : context != null && context.UserLanguagePref == "F" && StringUtil.isNotBlank(menu.TabNamef) ? menu.TabNamef : menu.TabName;
         }
 
         public char getFleetAppType(bool flag)
