@@ -147,6 +147,24 @@ CREATE TABLE CD_WEIGHT_LOCATION (
 )
 GO
 
+-- The offices the open business period batch offers on the batch page (CdLocationDaoSql.getCdOBPServiceLocationDtoList,
+-- the latest row of each LOC_ID; with none the page offers the field offices): picking the batch threw without it.
+CREATE TABLE CD_OBP_SRVC_LOCATION (
+    LOC_ID          VARCHAR(255)  NOT NULL,
+    CD_EFF_DT       DATETIME      NOT NULL,
+    LOC_NAME        VARCHAR(255)  NULL,
+    OFF_TYPE        VARCHAR(255)  NULL,
+    WEEK_DAY        VARCHAR(255)  NULL,
+    BUS_START_TIME  TIME          NULL,
+    BUS_CLOSE_TIME  TIME          NULL,
+    CREATE_TS       DATETIME      NULL,
+    CREATE_USERID   VARCHAR(255)  NULL,
+    LAST_UPD_TS     DATETIME      NULL,
+    LAST_UPD_USERID VARCHAR(255)  NULL,
+    CONSTRAINT PK_CD_OBP_SRVC_LOCATION PRIMARY KEY (LOC_ID, CD_EFF_DT)
+)
+GO
+
 -- The accounts payable batch (API/ENTBatchProcess/executeAPBatchProcess; 005 MvRefundApCommandService through 003's
 -- MvRefundApDaoSql): a line per paid refund (REFUND_TYPE 'R') or transmittal fee ('T') loaded for accounts payable,
 -- AP_STATUS null until sent, 'N' with no vendor (never sent), 'S'/'E' as the AP service answered.
