@@ -98,6 +98,11 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('WRKFLREP', 'PIS', 'PERMIT ISSUANCE SUMMARY',                   '2000-01-01', 'SYSTEM'),
 ('WRKFLREP', 'PWD', 'PERMIT APPLICATION WORKFLOW QUEUE DETAILS', '2000-01-01', 'SYSTEM');
 GO
+-- The user types the reports' "Submitted By [Internal/Web]" reads (USERTYPE: MV_USER.USER_TYPE of the application's creator).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('USERTYPE', 'I', 'INTERNAL', '2000-01-01', 'SYSTEM'),
+('USERTYPE', 'W', 'WEB',      '2000-01-01', 'SYSTEM');
+GO
 
 -- The application-status API (021 ApplicationStatusController: ValidateUserCredentials asks whether one of the caller's
 -- roles is granted the function whose URL is "application-status"), granted to the administrator role (a guess).
