@@ -909,6 +909,67 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("is required.", refused);
         }
 
+        /// <summary>The monitoring workflow (menu function MonitoringWorkflow) handed on to ADMIN, its workflow queue details (PWD) chosen
+        /// and the issuers' group with its users loaded (both lists post back); the page.</summary>
+        string QueueDetailsSearch(PermitSite.Visit visit)
+        {
+            const string Page = "Reports/MonitoringWorkflowSearch.aspx";
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "MonitoringWorkflow", role: "ADMINISTRATOR"), visit).Close();
+            string search = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)),
+                "__EVENTTARGET", "ctl00$MainContent$ddlReportType", "ctl00$MainContent$ddlReportType", "PWD"));
+            return PermitSite.Body(site.PostBack(Page, visit, search, "__EVENTTARGET", "ctl00$MainContent$ddlAssignWorkGroup",
+                "ctl00$MainContent$ddlReportType", "PWD", "ctl00$MainContent$ddlAssignWorkGroup", "ISSUER"));
+        }
+
+        /// <summary>Proceed on the queue details of a location, the issuers' group and user, issued between the dates, shown (D).</summary>
+        string QueueDetails(PermitSite.Visit visit, string search, string location, string from, string to)
+        {
+            return PermitSite.Body(site.PostBack("Reports/MonitoringWorkflowSearch.aspx", visit, search, "ctl00$MainContent$ddlReportType", "PWD",
+                "ctl00$MainContent$ddlIssuedLocation", location, "ctl00$MainContent$ddlAssignWorkGroup", "ISSUER", "ctl00$MainContent$ddlAssignedUser", "ISSUER",
+                "ctl00$MainContent$txtIssuedFromDT", from, "ctl00$MainContent$txtIssuedToDate", to, "ctl00$MainContent$ddlElecDelType", "D",
+                "ctl00$MainContent$ProceedBtn", "Proceed"));
+        }
+
+        [Fact]
+        public void TheMonitoringWorkflowQueueDetailsListTheIssuedApplicationOfItsLocationsQueue()
+        {
+            // An annual application queued to the issuers' group at head office (HeadOfficeLocation: 61), approved by an issuer and
+            // paid in cash: issued today.
+            PaidInCash(590001, "MONITOR HAULAGE", ApprovedApplicationInCart(590001, "MONITOR HAULAGE", 590001));
+            var visit = new PermitSite.Visit();
+            string search = QueueDetailsSearch(visit), today = DateTime.Today.ToString("dd/MM/yyyy");
+            string page = QueueDetails(visit, search, "61", today, today);
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                // The stand-in report prints the row (its narrow cells wrap longer texts): the account, its creator's user type (INTERNA-L), the group.
+                string text = PdfText(body.ToArray());
+                Assert.Contains("(590001)Tj", text);
+                Assert.Contains("(INTERNA)Tj", text);
+                Assert.Contains("(ISSUER)Tj", text);
+            }
+        }
+
+        [Fact]
+        public void TheMonitoringWorkflowQueueDetailsOfferOnlyPermitOfficesAndCheckTheirIssuedDates()
+        {
+            var visit = new PermitSite.Visit();
+            string search = QueueDetailsSearch(visit);
+            // The service locations are the offices of type O, with no blank entry (HQ is I, WEB W, PIO P).
+            string locations = Regex.Match(search, "name=\"ctl00\\$MainContent\\$ddlIssuedLocation\"[\\s\\S]*?</select>").Value;
+            Assert.Contains("<option value=\"61\">61-ST CATHARINES</option>", locations);
+            Assert.Contains("<option value=\"PO\">PO-PERMIT OFFICE</option>", locations);
+            Assert.Equal(2, Regex.Matches(locations, "<option").Count);
+
+            // The issued dates: required, not in the future, the from date not after the to date.
+            string today = DateTime.Today.ToString("dd/MM/yyyy"), yesterday = DateTime.Today.AddDays(-1).ToString("dd/MM/yyyy");
+            Assert.Contains("Issued To Date is required.", QueueDetails(visit, search, "PO", today, ""));
+            Assert.Contains(" must not be a future date.", QueueDetails(visit, search, "PO", DateTime.Today.AddDays(1).ToString("dd/MM/yyyy"), today));
+            Assert.Contains(" must not be after ", QueueDetails(visit, search, "PO", today, yesterday));
+        }
+
         [Fact]
         public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
         {
