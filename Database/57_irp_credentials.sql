@@ -318,6 +318,11 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('SUPPTYPE', 'CVN', 'AMEND VEHICLE WITHOUT FEE', '2000-01-01', 'SYSTEM'),
 ('SUPPTYPE', 'XFF', 'FLEET TO FLEET TRANSFER', '2000-01-01', 'SYSTEM');
 GO
+-- An audit's supplement (AUD, SupplementDaoSql's audit suspension branch): the audit warning and lock letters (016
+-- GenerateReport) print its type's text; missing, the letter ended on a null code-table row.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('SUPPTYPE', 'AUD', 'AUDIT', '2000-01-01', 'SYSTEM');
+GO
 -- The makes an amended vehicle's page lists (VehicleController.VehicleDtoToMainPnl reads MAKEP; as VEHMAKE's).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('MAKEP', 'FRHT', 'FREIGHTLINER', 'FREIGHTLINER', '2000-01-01', 'SYSTEM'),

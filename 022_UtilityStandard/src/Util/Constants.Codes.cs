@@ -702,11 +702,11 @@ namespace Utility.Standard.Util
         }
         public static class EntClientStatusCodes
         {
-            public const string ACTIVE = "ACTIVE";
-            public const string CLOSED = "CLOSED";
-            public const string INACTIVE = "INACTIVE";
-            public const string SUSPENDEDOTHERS = "SUSPENDEDOTHERS";
-            public const string SUSPENDEDPAYMENT = "SUSPENDEDPAYMENT";
+            public const string ACTIVE = "A";
+            public const string CLOSED = "C";
+            public const string INACTIVE = "I";
+            public const string SUSPENDEDOTHERS = "S";
+            public const string SUSPENDEDPAYMENT = "P";
         }
         public static partial class Entity
         {

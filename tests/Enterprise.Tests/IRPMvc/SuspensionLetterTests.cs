@@ -12,7 +12,9 @@ namespace Enterprise.Tests.IRPMvc
         public SuspensionLetterTests(PaidFleetVehicleTests.Counter counter) { program = counter.Site; }
 
         /// <summary>An active fleet (the fleet page's status) of the customer given, billed with a tractor and left unpaid: supplement 0 invoiced.</summary>
-        private void unpaid(int can)
+        private void unpaid(int can) => unpaid(program, can);
+
+        internal static void unpaid(IrpSite program, int can)
         {
             VehicleTests.Customer(program, can, "SUMMIT FREIGHT");
             IrpSite.User user = PaymentTests.atTheCounter(program);
@@ -73,8 +75,10 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 563032")));
         }
 
-        /// <summary>BATCH PROCESS's SUSPENSION entry run for the day given as a user runs it: the entry chosen, then the letter type and mode (OPRMODE U); until the run ends.</summary>
-        private void fromThePage(string letterType, DateTime runDate)
+        /// <summary>BATCH PROCESS's SUSPENSION entry run for the day given as a user runs it: the entry chosen, then the letter type and mode (OPRMODE U, or the one given); until the run ends.</summary>
+        private void fromThePage(string letterType, DateTime runDate) => fromThePage(program, letterType, runDate);
+
+        internal static void fromThePage(IrpSite program, string letterType, DateTime runDate, string mode = "U")
         {
             int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'SUSPENSION' AND STATUS <> 'P'"));
             IrpSite.User user = program.SignIn();
@@ -82,7 +86,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("SelectChanged", ("BatchProcess", "SUSPENSION"));
             Assert.Contains("SUSPRO2 - ACCOUNT LOCKED NOTICE", user.Text);
             Assert.Contains("U - UPDATE", user.Text);
-            user.Press("Proceed", ("RunDate", runDate.ToString("MM/dd/yyyy")), ("SuspensionBatchProcess", letterType), ("ProcessMmode", "U"), ("ElecDevType", "D"));
+            user.Press("Proceed", ("RunDate", runDate.ToString("MM/dd/yyyy")), ("SuspensionBatchProcess", letterType), ("ProcessMmode", mode), ("ElecDevType", "D"));
             Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
             for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'SUSPENSION' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
         }
