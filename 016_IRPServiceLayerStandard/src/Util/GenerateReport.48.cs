@@ -53,10 +53,11 @@ namespace IRPServiceLayer.Standard.Util
                    , supDto.FltExpCcYy, supDto.FltExpMm);
                 List<RegistrantDto> regansList = new List<RegistrantDto>();
 
-                // Empty entries are dropped, so "12,,15," yields ids 12 and 15. A non-numeric
-                // entry makes int.Parse throw, and the catch below wraps that error.
+                // Empty entries are dropped, so "'12',,'15'," yields ids 12 and 15 (the batch writes
+                // StringUtil.getCommaSeparatedStringFromArray's quoted list). A non-numeric entry
+                // makes int.Parse throw, and the catch below wraps that error.
                 string[] regIdss = regIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                regansList = _registrantDao.fetchRegistrantDetailsArray(regIdss.Select(int.Parse).ToArray()).ToList();
+                regansList = _registrantDao.fetchRegistrantDetailsArray(regIdss.Select(a => int.Parse(a.Trim('\''))).ToArray()).ToList();
                 // With no registrants, ToDate is left unset and the VehicleInfo table stays empty,
                 // but the letter is still produced.
                 if (regansList.Count > 0)

@@ -34,11 +34,13 @@ namespace Utility.Standard.Util
             public const string PhysicalAdd = "PhysicalAdd";
         }
 
+        /// <summary>The address type (P physical, M mailing) and application (I IRP) GenerateReport's 2290 and installment
+        /// letters look an account's address up by, as its other letters pass them ("P", "M", "I").</summary>
         public static class StringRes
         {
-            public const string Ind_I = "Ind_I";
-            public const string Ind_M = "Ind_M";
-            public const string Ind_P = "Ind_P";
+            public const string Ind_I = "I";
+            public const string Ind_M = "M";
+            public const string Ind_P = "P";
         }
 
         public static class PermanentVehicleNotificationOperations
@@ -75,9 +77,10 @@ namespace Utility.Standard.Util
             };
         }
 
+        /// <summary>The 2290 warning's letter type (SUSLIST 2290PRO1), on which GenerateReport picks the warning's template.</summary>
         public static class RegSuspTyp
         {
-            public const string S2290PRO1 = "S2290PRO1";
+            public const string S2290PRO1 = "2290PRO1";
         }
     }
 }

@@ -100,6 +100,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("WRNG", letter(577891, "2290PRO1"));
             Assert.Equal("'" + program.Scalar("SELECT REG_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 577891 AND SUP_NBR = 1") + "'",
                 program.Scalar("SELECT LETTER_VARIABLE2 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 577891 AND LETTER_TYPE = '2290PRO1'"));   // the registration without its 2290
+            reprinted(577891, 1, "WRNG", "2290PRO1");
         }
 
         [Fact]
@@ -110,6 +111,7 @@ namespace Enterprise.Tests.IRPMvc
             SuspensionLetterTests.fromThePage(program, "2290PRO2", DateTime.Today.AddDays(1));   // not before the supplement's invoice; only this class writes 2290 warnings
             Assert.Equal("LOCK", letter(577892, "2290PRO2"));
             Assert.Equal("Y", program.Scalar("SELECT MAX(AC_LOCK_F) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 577892"));
+            reprinted(577892, 1, "LOCK", "2290PRO2");
         }
 
         [Fact]
