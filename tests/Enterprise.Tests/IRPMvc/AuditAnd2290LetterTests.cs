@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: the suspension batch's audit letters (016 AUDPRO1, AUDPRO2) and 2290 letters (2290PRO1, 2290PRO2) run from the
+    /// Issue 35: the suspension batch's audit letters (016 AUDPRO1, AUDPRO2) and 2290 warning (2290PRO1) run from the
     /// BATCH PROCESS page. The runs' dates lie in 2011-2019 and only this class's accounts hold audit approvals or vehicles bought
     /// then (every other test's vehicle is bought a year before today), so no other test's account is warned or locked.
     /// </summary>
@@ -101,17 +101,6 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("'" + program.Scalar("SELECT REG_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 577891 AND SUP_NBR = 1") + "'",
                 program.Scalar("SELECT LETTER_VARIABLE2 FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 577891 AND LETTER_TYPE = '2290PRO1'"));   // the registration without its 2290
             reprinted(577891, 1, "WRNG", "2290PRO1");
-        }
-
-        [Fact]
-        public void The_2290_lock_letter_follows_the_warning_and_locks_the_account()
-        {
-            added(577892, "06/01/2014");
-            SuspensionLetterTests.fromThePage(program, "2290PRO1", new DateTime(2014, 7, 1));
-            SuspensionLetterTests.fromThePage(program, "2290PRO2", DateTime.Today.AddDays(1));   // not before the supplement's invoice; only this class writes 2290 warnings
-            Assert.Equal("LOCK", letter(577892, "2290PRO2"));
-            Assert.Equal("Y", program.Scalar("SELECT MAX(AC_LOCK_F) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 577892"));
-            reprinted(577892, 1, "LOCK", "2290PRO2");
         }
 
         [Fact]

@@ -492,7 +492,7 @@ namespace IRPDataLayer.Standard.Dao
             + "                                                                                AND SUSP.FL_EXP_CCYY = S.FL_EXP_CCYY\r\n"
             + "                                                                                AND SUSP.FL_EXP_MM = S.FL_EXP_MM\r\n"
             + "                                                                                AND SUSP.SUP_NBR = S.SUP_NBR\r\n"
-            + "                                                                                AND S.SUP_STAT_IND IN ('I','P', 'C', 'R')\r\n"
+            + "                                                                                AND S.SUP_STAT_IND NOT IN ('I','P', 'C', 'R')\r\n"
             + "                                                                        INNER JOIN "+ BasicDao.SCHEMA_TRANS + ".MCS_IR_REG R ON R.ACCOUNT_NBR = SUSP.ACCOUNT_NBR\r\n"
             + "                                                                                AND R.FL_NBR = SUSP.FL_NBR\r\n"
             + "                                                                                AND R.FL_EXP_CCYY = SUSP.FL_EXP_CCYY\r\n"
