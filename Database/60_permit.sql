@@ -52,7 +52,8 @@ INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME
 ('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
 -- 101 the permit category, 103 the permit document's report file (in the report folder's PermitReport/), 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details), 118 the
--- route drawn by automated routing after the load (a single trip's dates come from its route).
+-- route drawn by automated routing after the load (a single trip's dates come from its route), 119 self-issuance: the type a carrier
+-- applies for online (an external user's permit search refuses a type without it, GEN4282).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
@@ -62,7 +63,8 @@ INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF
 ('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 103, 1, 'AnnualPermit.rpt', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 103, 1, 'SingleTripPermit.rpt', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM');
+('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'SN01', 1, 119, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit

@@ -17,13 +17,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public PermitApplicationTests(PermitSite site) { this.site = site; }
 
         /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk handed on with a permit type.</summary>
-        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null)
+        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null, string webOffice = null)
         {
             site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
             site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
             site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "CLERK" + can, "NewPermit-" + permitCd), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "CLERK" + can, "NewPermit-" + permitCd, webOffice: webOffice), visit);
             Assert.EndsWith("/Permit/PermitSearchPage.aspx", entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", visit));
@@ -201,9 +201,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
         /// <summary>A single trip through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
-        string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null)
+        string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null)
         {
-            visit = ClerkAtPermitDetails(can, name, "SN01", userId);
+            visit = ClerkAtPermitDetails(can, name, "SN01", userId, webOffice);
             string routingUrl;
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
@@ -239,22 +239,29 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/PermitWebApp/Permit/PermitConditions.aspx", back.Headers["Location"]);
             back.Close();
             string conditions = PermitSite.Body(site.Get("Permit/PermitConditions.aspx", visit));
-            // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
-            Assert.Contains("value=\"" + name + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
-            Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
-            // SN01's conditions from the catalogue: the standard one every single trip carries, the escort one to choose.
-            Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
-            Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.</textarea>", conditions);
+            // A carrier (web user) is shown his conditions to confirm at once: the standard one every single trip carries.
+            string confirm = conditions;
+            if (webOffice != null)
+                Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</span>", conditions);
+            else
+            {
+                // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
+                Assert.Contains("value=\"" + name + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
+                Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
+                // SN01's conditions from the catalogue: the standard one every single trip carries, the escort one to choose.
+                Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
+                Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.</textarea>", conditions);
 
-            // The conditions confirmed, the single trip's bill: its dates from the route (450 km, 3 days) and its fee.
-            // Proceed as the browser posts the grids: the conditions' texts and the checked boxes.
-            var fields = new List<string>();
-            foreach (Match m in Regex.Matches(conditions, "<textarea[^>]* name=\"([^\"]*)\"[^>]*>([^<]*)</textarea>"))
-                fields.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value).Trim() });
-            foreach (Match m in Regex.Matches(conditions, "<input id=\"[^\"]*\" type=\"checkbox\" name=\"([^\"]*)\" checked=\"checked\""))
-                fields.AddRange(new[] { m.Groups[1].Value, "on" });
-            fields.AddRange(new[] { "ctl00$MainContent$btnProceed", "Proceed" });
-            string confirm = PermitSite.Body(site.PostBack("Permit/PermitConditions.aspx", visit, conditions, fields.ToArray()));
+                // The conditions confirmed, the single trip's bill: its dates from the route (450 km, 3 days) and its fee.
+                // Proceed as the browser posts the grids: the conditions' texts and the checked boxes.
+                var fields = new List<string>();
+                foreach (Match m in Regex.Matches(conditions, "<textarea[^>]* name=\"([^\"]*)\"[^>]*>([^<]*)</textarea>"))
+                    fields.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value).Trim() });
+                foreach (Match m in Regex.Matches(conditions, "<input id=\"[^\"]*\" type=\"checkbox\" name=\"([^\"]*)\" checked=\"checked\""))
+                    fields.AddRange(new[] { m.Groups[1].Value, "on" });
+                fields.AddRange(new[] { "ctl00$MainContent$btnProceed", "Proceed" });
+                confirm = PermitSite.Body(site.PostBack("Permit/PermitConditions.aspx", visit, conditions, fields.ToArray()));
+            }
             var confirmed = site.PostBack("Permit/PermitConditions.aspx", visit, confirm, "ctl00$MainContent$btnProceeConfrm", "Proceed");
             Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
             confirmed.Close();
@@ -294,6 +301,31 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             byte[] documents = cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(documents, 0, 4));
             Assert.Contains("AnnualPermit", PdfText(documents));
+        }
+
+        [Fact]
+        public void ACarriersOwnSingleTripAppliedForOnlineReachesItsBill()
+        {
+            // The carrier's own account (a web user of the office WEB), the single trip a carrier applies for himself (SN01's
+            // definition 119): through its route and its conditions, confirmed at once, to the trip's bill and its fee.
+            string bill = SingleTripAtItsBill(7801, "K8 WEB HAULERS", out _, "WEBUSER", "WEB");
+            Assert.Contains("value=\"30/12/2026\" name=\"ctl00$MainContent$txtEndDate1\"", bill);
+            Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+        }
+
+        [Fact]
+        public void ACarriersSearchForATypeNotAppliedForOnlineIsRefused()
+        {
+            // The annual type has no definition 119: a web user's search stops before any account is looked for.
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7803, 1, 'A', 'B', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7803, 1, 'K8 ANNUAL WEB', GETDATE(), 'TEST')");
+            var visit = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("WEBUSER", "NewPermit-AN01", webOffice: "WEB"), visit).Close();
+            string search = PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", visit));
+            var refused = site.PostBack("Permit/PermitSearchPage.aspx", visit, search,
+                "ctl00$MainContent$txtLegalName", "K8 ANNUAL WEB", "ctl00$MainContent$btnProceed", "Proceed");
+            Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
+            Assert.Contains("GEN4282 : This permit type cannot be applied for online.", PermitSite.Body(refused));
         }
 
         [Fact]

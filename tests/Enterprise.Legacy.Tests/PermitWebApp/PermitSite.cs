@@ -130,13 +130,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// The hand-on as RedirectBydb makes it: the session saved under a token, the token encrypted with the
         /// query-string key ("" + "CELTICENC", today's date) and Base64-encoded into MCSToken.
         /// </summary>
-        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0, string role = null, string permitMenu = null)
+        public string HandOn(string userId, string irpFunction = null, string timeFormat = null, int shiftMinutes = 0, string role = null, string permitMenu = null, string webOffice = null)
         {
             var context = new global::GenUtil.Util.SessionContext();
             context.UserId = userId;
             context.Role = role; // 004 carries the user's role name
-            context.IsInternal = true;
-            context.OfficeId = "HQ";
+            context.IsInternal = webOffice == null; // a web (external) user comes from his own office
+            context.OfficeId = webOffice ?? "HQ";
             context.UserLanguagePref = "E";
             if (irpFunction != null) context.IrpFunction = irpFunction;
             context.PermitMenu = permitMenu; // the permit menu 004's sign-in builds from the role's O/O menus (loadMenu): the pop-up pages it lists open

@@ -34,11 +34,31 @@
 <asp:Panel ID="Panel8" runat="server" />
 <asp:Label ID="Label12" runat="server" />
 <asp:Panel ID="pnlStandardDetails" runat="server" />
-<asp:GridView ID="gvStandardConfm" runat="server" AutoGenerateColumns="false" />
+<asp:GridView ID="gvStandardConfm" runat="server" AutoGenerateColumns="false">
+<Columns>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblSequenceNO" runat="server" Text='<%# Eval("RowSeqNbr") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblCondCategory" runat="server" Text='<%# Eval("CondCategory") %>' /><asp:HiddenField ID="hdfPrismCondId" runat="server" Value='<%# Eval("PrismCondId") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblSelectCondition" runat="server" Text='<%# Eval("CondApplyF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hdfSelectConditionN" runat="server" Value='<%# Eval("WeightType") %>' /><asp:Label ID="lblWeightTypeN" runat="server" /><asp:HiddenField ID="hdfSelectConditionR" runat="server" Value='<%# Eval("WeightTypeR") %>' /><asp:Label ID="lblWeightTypeR" runat="server" /><asp:HiddenField ID="hdfSelectConditionE" runat="server" Value='<%# Eval("WeightTypeE") %>' /><asp:Label ID="lblWeightTypeE" runat="server" /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblEn" runat="server" Text='<%# Eval("EnText") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblFr" runat="server" Text='<%# Eval("FrText") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblNotes" runat="server" Text='<%# Eval("Notes") %>' /></ItemTemplate></asp:TemplateField>
+</Columns>
+</asp:GridView>
 <asp:Panel ID="Panel3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Panel ID="pnlNonStandard" runat="server" />
-<asp:GridView ID="gvNonStandardConfm" runat="server" AutoGenerateColumns="false" />
+<asp:GridView ID="gvNonStandardConfm" runat="server" AutoGenerateColumns="false">
+<Columns>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblSequenceNO" runat="server" Text='<%# Eval("RowSeqNbr") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblCondCategory" runat="server" Text='<%# Eval("CondCategory") %>' /><asp:HiddenField ID="hdfPrismCondId" runat="server" Value='<%# Eval("PrismCondId") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblSelectCondition" runat="server" Text='<%# Eval("CondApplyF") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:HiddenField ID="hdfSelectConditionN" runat="server" Value='<%# Eval("WeightType") %>' /><asp:Label ID="lblWeightTypeN" runat="server" /><asp:HiddenField ID="hdfSelectConditionR" runat="server" Value='<%# Eval("WeightTypeR") %>' /><asp:Label ID="lblWeightTypeR" runat="server" /><asp:HiddenField ID="hdfSelectConditionE" runat="server" Value='<%# Eval("WeightTypeE") %>' /><asp:Label ID="lblWeightTypeE" runat="server" /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblEn" runat="server" Text='<%# Eval("EnText") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblFr" runat="server" Text='<%# Eval("FrText") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblNotes" runat="server" Text='<%# Eval("Notes") %>' /></ItemTemplate></asp:TemplateField>
+</Columns>
+</asp:GridView>
 <asp:Panel ID="pnlAdHocCondConf" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Panel ID="pnlAdHocDetails" runat="server" />
