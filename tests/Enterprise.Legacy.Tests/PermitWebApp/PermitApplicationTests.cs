@@ -242,7 +242,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // A carrier (web user) is shown his conditions to confirm at once: the standard one every single trip carries.
             string confirm = conditions;
             if (webOffice != null)
+            {
                 Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</span>", conditions);
+                Assert.Contains("<li>GEN4158 : Review the permit conditions before you proceed.</li>", conditions); // every external user's
+            }
             else
             {
                 // The conditions drawn up from the application and its route (its lane, plates, bridges): the page opens on it.
