@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -71,6 +72,33 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("BTN_DONE");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
             Assert.Contains("name=\"VehDtlVin\"", user.Page);
+        }
+
+        [Fact]
+        public void The_weight_group_inquiry_lists_the_fleets_two_weight_groups()
+        {
+            VehicleTests.Customer(program, 530011, "KAPPA FREIGHT");
+            IrpSite.User user = onWeightGroups(530011);
+            foreach ((string group, string weight) in new[] { ("1", "80000"), ("2", "60000") })
+            {
+                if (group == "2") { user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection"); user.Press("BTN_ADDWEIGHTGROUP"); }
+                var fields = new System.Collections.Generic.List<(string, string)>(comment)
+                    { ("WgtGroupNo", group), ("MaxGrossWeight", weight), ("WeightList[0].WeightQ", weight), ("WeightList[1].WeightQ", weight) };
+                user.Press("APPLY_BUTTON", fields.ToArray());
+                user.Press("BTNPROCEED");
+            }
+
+            user.Menu("WEIGHT GROUP INQUIRY");
+            user.Press("Continue");
+            Assert.Contains("Enter at least one search value.", user.Messages());   // no criterion (GEN1001)
+            user.Press("Continue", ("AccountNo", "530011"));
+            Assert.Contains("WgtGroupInquiryGrid", user.Page);
+            user.Post("/IRP/WeightGroup/getWeightGroupList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "5"), ("sSortDir_0", "asc"),
+                ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,WGT_GROUP_NBR,MAX_GROSS_WGT_LBS,OLD_MAX_GROSS_WGT_KGS,OLD_MAX_GROSS_WGT_LBS,NO_OF_VEH"),
+                ("AccountNo", "530011"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("WgtGroupNo", ""), ("NoOfActiveVehiclesw", ""), ("CVOR", ""), ("TIN", ""), ("BN", ""));
+            string[][] rows = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].ToObject<string[][]>();
+            Assert.Equal(new[] { "1 80000", "2 60000" }, rows.Select(r => r[5] + " " + r[7]).OrderBy(r => r));   // each group with its maximum gross weight
+            Assert.All(rows, r => Assert.Equal("530011", r[1]));
         }
 
         [Fact]
