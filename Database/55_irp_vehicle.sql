@@ -436,14 +436,17 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('PLATDISP', 'RTND', 'RETURNED', 'RETOURNEE', '2000-01-01', 'SYSTEM');
 GO
 
--- The weight group inquiry on the IRP menu's vehicle card (WeightGroupController, displayPage WeightGroupInquiry: the
--- fleets' weight groups by account, fleet, expiry year or group; nothing else leads to it).
+-- The weight group inquiries on the IRP menu's vehicle card (WeightGroupController, displayPages WeightGroupInquiry: the
+-- fleets' weight groups by account, fleet, expiry year or group; WeightGroupSupplementBaseInquiry: by supplement; nothing
+-- else leads to them).
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-(978, 'WEIGHT GROUP INQUIRY', 'WeightGroup;displayPage=WeightGroupInquiry', 'N', '2000-01-01', 'SYSTEM');
+(978, 'WEIGHT GROUP INQUIRY', 'WeightGroup;displayPage=WeightGroupInquiry', 'N', '2000-01-01', 'SYSTEM'),
+(979, 'WEIGHT GROUP SUPPLEMENT INQUIRY', 'WeightGroup;displayPage=WeightGroupSupplementBaseInquiry', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-(978, 'WEIGHT GROUP INQUIRY', 4, 3300, 4, 978, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+(978, 'WEIGHT GROUP INQUIRY', 4, 3300, 4, 978, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(979, 'WEIGHT GROUP SUPPLEMENT INQUIRY', 4, 3300, 5, 979, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
-INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 978, '2000-01-01', 'SYSTEM');
-INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 978, '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 978, '2000-01-01', 'SYSTEM'), (1, 979, '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 978, '2000-01-01', 'SYSTEM'), (1, 979, '2000-01-01', 'SYSTEM');
 GO
