@@ -102,6 +102,34 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_weight_group_supplement_inquiry_lists_the_groups_of_the_supplements_vehicles()
+        {
+            VehicleTests.Customer(program, 530012, "KAPPA FREIGHT");
+            IrpSite.User user = onWeightGroups(530012);
+            user.Press("APPLY_BUTTON", new System.Collections.Generic.List<(string, string)>(comment)
+                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") }.ToArray());
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ530121", "501"));   // a tractor of group 1 on the new fleet's supplement 0
+            user.Press("PROCEED");
+
+            user.Menu("WEIGHT GROUP SUPPLEMENT INQUIRY");
+            user.Press("Proceed", ("AccountNo", "530012"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("WgtGroupSupBaseInquiryGrid", user.Page);
+            string[][] rows(string group)
+            {
+                user.Post("/IRP/WeightGroup/getWeightGroupSupplementBaseListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                    ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,SUP_NBR,WGT_GROUP_NBR"), ("AccountNo", "530012"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("SupplementNo", ""), ("WgtGroupNo", group));
+                return Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].ToObject<string[][]>();
+            }
+            string[] row = rows("").Single();
+            Assert.Equal(new[] { "530012", "001", "000", "1" }, new[] { row[1], row[2], row[4], row[5] });   // the supplement and the group its vehicle is registered in
+            Assert.Empty(rows("2"));                                                                        // no vehicle of group 2
+        }
+
+        [Fact]
         public void Weights_far_from_the_base_jurisdictions_without_a_comment_are_refused()
         {
             IrpSite.User user = onWeightGroups(500002);
