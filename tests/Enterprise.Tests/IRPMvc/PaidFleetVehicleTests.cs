@@ -198,6 +198,30 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));
         }
 
+        /// <summary>
+        /// Issue 33, the vehicle search by plate (api/VehicleSearchByPlate, the outside callers' service): a paid fleet's tractor
+        /// found by its plate with its fleet and mailing address; a plate no active vehicle carries refused (EXTSRVC002).
+        /// </summary>
+        [Fact]
+        public void A_paid_fleets_tractor_is_found_by_its_plate()
+        {
+            VehicleTests.Customer(program, 530091, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, 530091, "A");
+            program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (993091, 993091, 530091, 1, "
+                + (DateTime.Today.Year - 1) + ", 12, '5309PA')");   // last year's registration of the fleet carried the plate (as CredentialTests keeps one)
+            PaymentTests.PaidInCash(program, out _, 530091, "ORBIT CARRIERS", "1XKAD49X0CJ530911", user, ("IsUseExistingPlate", "true"), ("ExistingPlate", "5309PA"));
+
+            using var client = new System.Net.Http.HttpClient();
+            JObject ask(string number) => JObject.Parse(client.SendAsync(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "http://localhost:" + program.IrpPort + "/IRP/api/VehicleSearchByPlate/GetVehicleDetailsByPlate")
+                { Content = new System.Net.Http.StringContent("{\"PLATE_NBR\":\"" + number + "\"}", System.Text.Encoding.UTF8, "application/json") }).Result.Content.ReadAsStringAsync().Result);
+            JObject found = ask("5309PA");
+            Assert.Equal(new[] { "0", "1XKAD49X0CJ530911", "ORBIT CARRIERS", "PO BOX 40" },
+                new[] { (string)found["STATUS"], (string)found["VIN"], (string)found["LEGAL_NAME"], (string)found["MAILING_ADDRESS"]["STREET"] });
+            JObject refused = ask("ZZ9999");
+            Assert.Equal(new[] { "1", "No active vehicle is found for the plate." }, new[] { (string)refused["STATUS"], (string)refused["ERRORS"]["ERR_MESSAGE"] });
+        }
+
         [Fact]
         public void A_fleet_not_near_its_expiry_is_refused_its_renewal()
         {
