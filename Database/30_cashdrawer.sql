@@ -386,11 +386,14 @@ GO
 -- the cash types (UICSH, CICSH: the drawer's float, change given up to MAX_AMT_RETURN), cheques, card and web types
 -- (not counted into the bank deposit), the escrow and pre-payment types the payment collection names.
 -- Cash, cheque and certified funds are described as the bank deposit control's sums compare them ('Cash', 'Cheque',
--- 'Certified Funds').
+-- 'Certified Funds'). Two cheque types: UICHQ the cheque the deposit side reads (the drawer's and the deposit statement's
+-- cheque details, the RMS posting's CH), UICHK the check the ledger, the closed payment batch and the payment page's
+-- bad-check and cash-only rules read.
 INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, PAY_TYPE_DESC_F, CD_EFF_DT, CD_EXP_DT, CURRENCY_TYPE, ALLOW_AMT_RETURN_F, MAX_AMT_RETURN, SKIP_BANK_DEPOSIT_F, WEB_USE_F, PRIORITY_ORDER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
  ('UICSH', 'Cash', 'ESPECES', '2000-01-01', '9999-12-31', 'USD', 'Y', 100.00, 'N', 'N', 1, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UICHK', 'Cheque', 'CHEQUE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 2, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UICHK', 'Check', 'CHEQUE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 2, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UICEF', 'Certified Funds', 'FONDS CERTIFIES', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 10, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UICHQ', 'Cheque', 'CHEQUE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 11, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UIMOR', 'MONEY ORDER', 'MANDAT', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'N', 'N', 3, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UICRD', 'CREDIT CARD', 'CARTE DE CREDIT', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'Y', 4, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UIDEC', 'DEBIT CARD', 'CARTE DE DEBIT', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'Y', 5, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),

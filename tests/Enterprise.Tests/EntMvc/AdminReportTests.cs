@@ -22,12 +22,12 @@ namespace Enterprise.Tests.EntMvc
 
         public AdminReportTests(CashierProgram program) { this.program = program; }
 
-        private int PaidFee(CashierProgram.Cashier cashier)
+        private int PaidFee(CashierProgram.Cashier cashier, string payType = "UICSH", string number = "")
         {
             program.OpenDayAndDrawer();
             int invoice = program.InvoiceFee(cashier);
             program.ToPaymentCollection(cashier, invoice);
-            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", payType), ("paymentVos[0].PaymentNo", number), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
             cashier.Press("PAYMENT_CONFIRM");
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             return invoice;
@@ -62,6 +62,18 @@ namespace Enterprise.Tests.EntMvc
             var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
             Assert.Contains(invoice.ToString(), cells);
             Assert.Contains("ACME TRUCKING", cells);
+        }
+
+        /// <summary>The ledger sums a check (UICHK) into its check column: the row shows the payment's amount again there.</summary>
+        [Fact]
+        public void The_ledger_lists_a_check_payment_in_its_check_column()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            PaidFee(cashier, "UICHK", "CK54003");
+            cashier.Menu("ENT_LEDGER");
+            cashier.Press("PROCEED_BUTTON", ("ReportType", "D"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "O"));
+            Assert.Contains("[I] The Ledger Details is shown.", cashier.Messages());
+            Assert.Matches("ADMIN\\d+" + CashierProgram.Account + "10\\.000+10\\.00", DepositReportTests.Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
         }
 
         [Fact]
