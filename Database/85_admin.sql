@@ -412,6 +412,17 @@ INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (
 GO
 INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 864, '2000-01-01', 'SYSTEM')
 GO
+-- The same screen's second function, the closed payment batch report of a deposit (AdminReportController's CLOSED_PAYMENT_BATCH).
+INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(982, 'CLOSED_PAYMENT_BATCH', 'AdminReport;displayPage=FeeCodesDistributionAR2724Dispersement', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(982, 'CLOSED PAYMENT BATCH', 4, 100, 99, 982, 'ENT', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 982, '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 982, '2000-01-01', 'SYSTEM')
+GO
 
 -- Cancelled payment fee code report (004 AdminReport CancelPaymentFeecodeDistributionReport, the daily receipts report's
 -- view AdminDailyRecieptReportView: the payments cancelled between two dates, their fees by fee code as a PDF): its menu item.

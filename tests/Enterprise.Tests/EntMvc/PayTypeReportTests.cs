@@ -88,6 +88,23 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_closed_payment_batch_of_the_deposit_lists_its_drawer_with_the_cash_and_cheques()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            Deposited(cashier);
+            cashier.Menu("CLOSED_PAYMENT_BATCH");
+            cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
+            string deposits = cashier.Post("/AdminReport/getDepositListFromDepositDate", ("DepositDate", CashierProgram.Today), ("sColumns", "DEP_ID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"));
+            string argument = System.Net.WebUtility.UrlDecode(System.Text.Json.JsonDocument.Parse(deposits).RootElement.GetProperty("aaData")[0][5].GetString());
+            cashier.Menu("CLOSED_PAYMENT_BATCH");
+            cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
+            cashier.Press("Select", ("grid_argument", argument));
+            Assert.Contains("[I] The Payment Batch Report is shown.", cashier.Messages());
+            string text = DepositReportTests.Text(cashier.Download("/General/ProcessRequest/FileReportDownload"));
+            Assert.Matches("ADMIN[^A-Z]*170\\.00", text);   // the drawer's row: its total of the cash (150.00), certified funds and cheque (10.00 each)
+        }
+
+        [Fact]
         public void A_check_of_a_customer_with_a_bad_check_to_come_is_refused_and_the_cheque_offered()
         {
             program.OpenDayAndDrawer();
