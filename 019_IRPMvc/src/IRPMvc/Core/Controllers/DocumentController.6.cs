@@ -295,6 +295,7 @@ namespace IRPMvc.Core.Controllers
                 switch (documentTrackingSearchVM.form_button_Name)
                 {
                     case Buttons.LIST:
+                    case Buttons.ViewURLButton:
                         returnToView = DocumentTrackingSearchSelectRecord(documentTrackingSearchVM, incommingFormCollection);
                         break;
                     case Buttons.SearchButton:
@@ -339,10 +340,11 @@ namespace IRPMvc.Core.Controllers
             {
                 if (Constants.AppUtil.extractErrors(errors) == null)
                 {
-                    // The decrypted text is "account#fleet#year#month#supplement#Y|N", as built in
+                    // The grid's key comes URL-encoded (getZenleVikForUrl). The decrypted text is
+                    // "account#fleet#year#month#supplement#Y|N", as built in
                     // DocumentTrackingSearchFetchRecords. The indexes below depend on that order,
                     // e.g. "1234#1#2024#6#3#Y".
-                    string args = _serviceUtil.getCelticDecryptionForUrl(documentTrackingSearchVM.grid_argument);
+                    string args = _serviceUtil.getCelticDecryptionForUrl(System.Web.HttpUtility.UrlDecode(documentTrackingSearchVM.grid_argument));
                     var selectedVehicleRecord = args.Split('#');
                     int accountNo = StringUtil.ConvertToInt(selectedVehicleRecord[0]);
                     short fleetNo = StringUtil.ConvertToShort(selectedVehicleRecord[1]);
