@@ -198,6 +198,41 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));
         }
 
+        /// <summary>
+        /// Document tracking (IRP menu, DOCUMENT TRACKING) of a paid fleet whose ADD VEHICLE supplement is open: searched by account, fleet
+        /// and year, both supplements are listed; the grid's Select of the new one (no vehicle on it yet) is refused, of the paid one opens
+        /// its tracking page with the tractor's documents; a fleet the account does not have finds none.
+        /// </summary>
+        [Fact]
+        public void A_paid_fleets_two_supplements_are_found_by_document_tracking_and_one_picked()
+        {
+            IrpSite.User user = onPaidFleet(program, 550501, "1XKAD49X0CJ550501", "ADD VEHICLE");
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550501").ToString();
+            (string, string)[] search = { ("AccountNo", "550501"), ("FleetNo", "1"), ("FltExpYear", year), ("OutstandingF", "false") };
+            user.Menu("DOCUMENT TRACKING");
+            user.Press("SearchButton", search);
+            string grid = user.Post("/IRP/Document/DocumentTrackingSearchFetchRecords", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND"),
+                ("iSortCol_0", "1"), ("sSortDir_0", "desc"), ("AccountNo", "550501"), ("FleetNo", "1"), ("FleetExpYear", year), ("OutstandingF", "N"), ("StartRecordNo", "0"));
+            string[][] rows = JObject.Parse(grid)["aaData"].Select(r => r.ToObject<string[]>()).ToArray();
+            Assert.Equal(new[] { "0 AAC C - COMPLETED", "1 AVE O - OPEN" }, rows.Select(r => r[5] + " " + r[6] + " " + r[7]));
+
+            // The grid's Select (its link posts the row's key as the page's script does).
+            user.Get("/IRP/Document/ProcessRequest/DocumentTrackingSearch");
+            user.Press("SearchButton", search);
+            user.Press("ViewURLButton", ("grid_target", "gvDocTrackSearch"), ("grid_index", "0"), ("grid_argument", rows[1][0]));
+            Assert.Contains("The supplement has no vehicle whose documents can be tracked.", user.Text);
+            user.Press("ViewURLButton", ("grid_target", "gvDocTrackSearch"), ("grid_index", "0"), ("grid_argument", rows[0][0]));
+            Assert.EndsWith("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection", user.Address);
+            Assert.Contains("name=\"SupplementNo\" type=\"text\" value=\"000\"", user.Page);
+            string documents = user.Post("/IRP/Document/DocumentTrackingFetchRecords", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",PLATE_NBR,VIN_ID"), ("iSortCol_0", "2"), ("sSortDir_0", "asc"),
+                ("AccountNo", "550501"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", rows[0][4]), ("SupplementNo", "0"), ("VehicleId", "0"), ("StartRecordNo", "0"));
+            Assert.Equal("1XKAD49X0CJ550501#0", JObject.Parse(documents)["aaData"].Single()[2]);
+
+            user.Menu("DOCUMENT TRACKING");
+            user.Press("SearchButton", ("AccountNo", "550501"), ("FleetNo", "2"), ("FltExpYear", year), ("OutstandingF", "false"));
+            Assert.Contains("No record was found.", user.Text);
+        }
+
         [Fact]
         public void A_fleet_not_near_its_expiry_is_refused_its_renewal()
         {
