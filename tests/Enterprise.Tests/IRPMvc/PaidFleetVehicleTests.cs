@@ -201,7 +201,8 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>
         /// Document tracking (IRP menu, DOCUMENT TRACKING) of a paid fleet whose ADD VEHICLE supplement is open: searched by account, fleet
         /// and year, both supplements are listed; the grid's Select of the new one (no vehicle on it yet) is refused, of the paid one opens
-        /// its tracking page with the tractor's documents; a fleet the account does not have finds none.
+        /// its tracking page with the tractor's documents; a fleet the account does not have finds none; a search by VIN needs the
+        /// supplement's number.
         /// </summary>
         [Fact]
         public void A_paid_fleets_two_supplements_are_found_by_document_tracking_and_one_picked()
@@ -231,6 +232,13 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("DOCUMENT TRACKING");
             user.Press("SearchButton", ("AccountNo", "550501"), ("FleetNo", "2"), ("FltExpYear", year), ("OutstandingF", "false"));
             Assert.Contains("No record was found.", user.Text);
+
+            // By the tractor's VIN: only with the supplement's number, then straight to its tracking page.
+            user.Menu("DOCUMENT TRACKING");
+            user.Press("SearchButton", search.Append(("Vin", "1XKAD49X0CJ550501")).ToArray());
+            Assert.Contains("Enter the supplement number to search by unit number, VIN or plate.", user.Text);
+            user.Press("SearchButton", search.Append(("Vin", "1XKAD49X0CJ550501")).Append(("SupplementNo", "0")).ToArray());
+            Assert.EndsWith("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection", user.Address);
         }
 
         [Fact]
