@@ -74,6 +74,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void AReportingServiceProviderAddedOnTheDetailsIsSavedWithTheAccount()
+        {
+            // The account's details offer the enterprise's service providers (customers of type S) in their reporting service control.
+            Account(560601, "DOGWOOD LINES", "NSC560601");
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (560611, 1, 'A', 'S', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (560611, 1, 'SWIFT PERMIT AGENTS', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (560611, 560611, 'P', '8 FIR ST', 'OTTAWA', 'ON', 'K1A0B2', 'CA', GETDATE(), 'TEST')");
+            const string Control = "ctl00$MainContent$ReportingService1$";
+            var admin = OpenDetails(site, 560601);
+            Assert.Contains(">SWIFT PERMIT AGENTS-560611</option>", admin.Page);
+            Press(admin, (Control + "btnSerAdd", "Add"));
+            Assert.Contains("Provider is required.", admin.Page); // GEN4223 with no provider picked
+            Press(admin, (Control + "ddlReportingSrvsProvider", "560611"), (Control + "btnSerAdd", "Add"));
+            Assert.Matches("ProviderLbl[^\"]*\">SWIFT PERMIT AGENTS<", admin.Page);
+            Press(admin, (Control + "ddlReportingSrvsProvider", "560611"), (Control + "btnSerAdd", "Add"));
+            Assert.Contains("Provider is already in the list.", admin.Page); // GEN4016: once only
+            Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Press(admin, ("ctl00$MainContent$btnCProceed", "Proceed"));
+            Assert.Contains("Account 560601 is updated.", admin.Page);
+            Assert.Equal(560611, Convert.ToInt32(site.Scalar("SELECT SRVC_PRVDR_ID FROM coo.MCS_PERMIT_SRVC_PROVIDER WHERE ACCOUNT_NBR = 560601")));
+            Assert.Matches("ProviderLbl[^\"]*\">SWIFT PERMIT AGENTS<", OpenDetails(site, 560601).Page); // read back
+        }
+
+        [Fact]
         public void AnAccountWithNeitherNscNorExemptionIsNotOpened()
         {
             Account(520523, "CEDAR LINES", null);
