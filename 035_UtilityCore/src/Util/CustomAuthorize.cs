@@ -67,7 +67,10 @@ namespace Utility.Core.Util
                 context.HttpContext.Request.Query["MCSToken"].Count > 0)
             {
                 //have to validate Communication string here, cannot be validated in the model
-                wsContext.FromSessionContextVO(this.serviceUtil.ValidateCommunicationString(wsContext.ToSessionContext()));
+                // A token refused (used already, out of its window, or none on a page's script call) comes back null, which
+                // FromSessionContextVO cannot load (it threw): the session stays as it is, and one with no user is sent home below.
+                SessionContext validated = this.serviceUtil.ValidateCommunicationString(wsContext.ToSessionContext());
+                if (validated != null) wsContext.FromSessionContextVO(validated);
             }
 
             // to restrict session based user from accessing API methods

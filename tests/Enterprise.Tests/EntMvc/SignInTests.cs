@@ -226,6 +226,61 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("SERVICES##IRP", body);                     // on the IRP tab of his side bar
             Assert.Equal(0, Convert.ToInt32(scalar("SELECT COUNT(*) FROM dbo.MCS_SESSION_SERIALIZE"))); // used once
         }
+
+        /// <summary>The IRP pick of 004's menu: 019's address with the one-time token.</summary>
+        private string pickIrp()
+        {
+            var pick = new HttpRequestMessage(HttpMethod.Get, url("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12"));
+            pick.Headers.Referrer = new Uri(url("/Enterprise/General/ProcessRequest/Default"));
+            return browser.SendAsync(pick).Result.Headers.Location.PathAndQuery;
+        }
+
+        [Fact]
+        public void A_one_time_token_used_again_or_past_its_window_is_refused()
+        {
+            start(irp: false);
+            get(signIn("ADMIN", "Admin#2000").Headers.Location.ToString());
+            string stale = pickIrp();
+            string session = (string)scalar("SELECT SESSION FROM dbo.MCS_SESSION_SERIALIZE");   // its window closed: valid to = valid from
+            string from = System.Text.RegularExpressions.Regex.Match(session, "\"tokenValidfromTime\":(\"[^\"]*\")").Groups[1].Value;
+            using (var db = new SqlConnection(connection))
+            {
+                db.Open();
+                using var command = new SqlCommand("UPDATE dbo.MCS_SESSION_SERIALIZE SET SESSION = @session", db);
+                command.Parameters.AddWithValue("@session", System.Text.RegularExpressions.Regex.Replace(session, "(\"tokenValidToTime\":)\"[^\"]*\"", "${1}" + from));
+                command.ExecuteNonQuery();
+            }
+            string used = pickIrp();
+
+            start(irp: true);
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", get(used).response.RequestMessage.RequestUri.AbsolutePath);
+            using var other = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });   // the address again, from another browser
+            foreach (string token in new[] { used, stale })
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, url(token));
+                request.Headers.Referrer = new Uri(url("/Enterprise/"));
+                HttpResponseMessage refused = other.SendAsync(request).Result;
+                Assert.Equal(HttpStatusCode.Redirect, refused.StatusCode);       // was a 500: the refused token's null session loaded
+                Assert.EndsWith("/Enterprise/GeneralPublic/ProcessRequest/HOME?IsPopUpPage=false", refused.Headers.Location.ToString());
+            }
+        }
+
+        [Fact]
+        public void A_page_script_call_of_the_signed_in_user_is_answered()
+        {
+            start(irp: false);
+            get(signIn("ADMIN", "Admin#2000").Headers.Location.ToString());
+            string handOn = pickIrp();
+            start(irp: true);
+            get(handOn);
+
+            var call = new HttpRequestMessage(HttpMethod.Get, url("/IRP/General/ProcessRequest/Default"));   // as jQuery sends it
+            call.Headers.Referrer = new Uri(url("/IRP/General/ProcessRequest/Default"));
+            call.Headers.Add("X-Requested-With", "XMLHttpRequest");
+            HttpResponseMessage answer = browser.SendAsync(call).Result;
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);                   // was a 500: a call carries no token to validate
+            Assert.Contains("<span>ADMIN</span>", answer.Content.ReadAsStringAsync().Result);
+        }
     }
 }
 
