@@ -3,6 +3,8 @@
 -- Reprint, BatchBillingCredential screens; 016's payment and credential services and 015's DAOs). Columns as the
 -- DAOs read and write them.
 
+-- No DAO reads or writes SUP_STAT_IND or QUAT_PAY_F here (the supplement's, MCS_IR_SUP): with them the given quarterly
+-- supplement inquiry's unqualified names were ambiguous (the comment inquiry of a billed fleet ended 500).
 CREATE TABLE dbo.MCS_IR_PAYMENT_PLAN (
     PAY_PLAN_STATUS varchar(255) NULL,
     INVOICE_NBR int NULL,
@@ -38,9 +40,7 @@ CREATE TABLE dbo.MCS_IR_PAYMENT_PLAN (
     ORI_PENALTY_TWO_FEE decimal(18,2) NULL,
     REINSTATEMENT_FEE_WAIVE_F varchar(255) NULL,
     PENALTY_ONE_FEE_WAIVE_F varchar(255) NULL,
-    PENALTY_TWO_FEE_WAIVE_F varchar(255) NULL,
-    SUP_STAT_IND varchar(255) NULL,
-    QUAT_PAY_F varchar(255) NULL
+    PENALTY_TWO_FEE_WAIVE_F varchar(255) NULL
 );
 GO
 

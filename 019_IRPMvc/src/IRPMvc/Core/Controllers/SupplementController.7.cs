@@ -442,8 +442,9 @@ namespace IRPMvc.Core.Controllers {
                 dataList.Add(dt.Tables[0].Rows[i]["FL_CVOR"]?.ToString() + string.Empty);
                 // The fleet summary link uses a different field order from the account summary
                 // link above: account, fleet, year, TIN, CVOR, registrant, month. Each field is
-                // followed by a separator, including the last.
-                dataList.Add(_serviceUtil.getZenleVikForUrl(DisplayPage.displaySupplementFleetSummary + Constants.CmndStrSep +
+                // followed by a separator, including the last. The row's view (CommentInquiryView) reads it under
+                // SupplementInquiryPopUp, as text (the page's name plus the separator char added as numbers gave another page's name).
+                dataList.Add(_serviceUtil.getZenleVikForUrl(DisplayPage.SupplementInquiryPopUp.ToString() + Constants.CmndStrSep +
                               dt.Tables[0].Rows[i]["ACCOUNT_NBR"]?.ToString() + string.Empty + Constants.CmndStrSep +
                               dt.Tables[0].Rows[i]["FL_NBR"]?.ToString() + string.Empty + Constants.CmndStrSep +
                               dt.Tables[0].Rows[i]["Fl_EXP_CCYY"]?.ToString() + string.Empty + Constants.CmndStrSep +
