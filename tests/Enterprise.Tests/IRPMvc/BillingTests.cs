@@ -155,5 +155,37 @@ namespace Enterprise.Tests.IRPMvc
                 ("SupplementNo", "0"), ("SelectedVehicle", ""), ("form_button_Name", "OnClickBtnProceed"));   // no vehicle picked
             Assert.Contains("Vehicle is required.", user.Text);
         }
+
+        /// <summary>
+        /// COMMENT INQUIRY (supplement card): the account's fleet found, its row's view (the page's script opens its link) with the
+        /// fleet's comments; a billed fleet's view (was a 500: the quarterly-payment query's names were ambiguous) and one without comments.
+        /// </summary>
+        [Fact]
+        public void The_comment_inquiry_shows_a_fleet_with_its_comments()
+        {
+            VehicleTests.Customer(program, 511021, "KESTREL LINES");
+            VehicleTests.Customer(program, 511022, "ORIOLE FREIGHT");
+            IrpSite.User user = onBilling(511021);
+            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 511021"));
+            program.AccountWithFleet(user, 511022);
+            program.Execute("INSERT INTO dbo.MCS_COMMENT (COMMENT_NBR, APPLICATION_TYPE, ACCESS_LEVEL, COMMENT_TXT, DEL_ALLOWED, LOG_DEL, LAST_UPD_TS, LAST_UPD_USERID, OFFICE_ID) VALUES (511021, 'IRP', 'I', 'CARRIER CALLED ABOUT ITS CAB CARDS', 'N', 'N', '2026-12-01', 'ADMIN', 'HQ');"
+                + "INSERT INTO dbo.MCS_COMMENT_REL_IRP (ACCOUNT_NBR, COMMENT_NBR, COMMENT_TYPE, APPLICATION_TYPE, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, LAST_UPD_TS, LAST_UPD_USERID) "
+                + "SELECT ACCOUNT_NBR, 511021, 'FLT', 'IRP', FL_NBR, FL_EXP_CCYY, FL_EXP_MM, 0, '2026-12-01', 'ADMIN' FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 511021;");
+
+            foreach ((string can, string name) in new[] { ("511021", "KESTREL LINES"), ("511022", "ORIOLE FREIGHT") })
+            {
+                user.Menu("COMMENT INQUIRY");
+                user.Press("Proceed", ("AccountNO", can));
+                string rows = user.Post("/IRP/Supplement/getCommentInqDS", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                    ("sColumns", ",ACCOUNT_NBR"), ("AccountNo", can), ("FleetNo", ""), ("FleetExpYear", ""), ("CVOR", ""), ("TIN", ""), ("LegalName", ""));
+                string[] row = Newtonsoft.Json.Linq.JObject.Parse(rows)["data"].Single().ToObject<string[]>();
+                Assert.Equal(new[] { can, "001", name }, new[] { row[1], row[2], row[5] });
+
+                user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + row[9]);
+                Assert.Contains("name=\"LegalName\" type=\"text\" value=\"" + name + "\"", user.Page);   // was empty: the link carried another page's name
+                Assert.Equal(can == "511021", user.Text.Contains("FLT CARRIER CALLED ABOUT ITS CAB CARDS ADMIN"));
+            }
+        }
     }
 }
