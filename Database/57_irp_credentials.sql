@@ -354,13 +354,23 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('LETTERTYP', 'LOCK', 'LOCK', '2000-01-01', 'SYSTEM');
 GO
 -- The suspension batch's letter types (the batch page's SUSLIST list; SuspensionCommandService.generateTearSuspension
--- switches on these codes): warning and lock letters of unpaid, audit and 2290 supplements. The installment letters
--- (INSTPRO1/2) stay out: REPRINT SUSPENSION adds INSTPRO1 to this list itself for an ID base jurisdiction.
+-- switches on these codes): warning and lock letters of unpaid, audit, 2290 and installment supplements. (REPRINT
+-- SUSPENSION adds INSTPRO1 to its own copy of this list only for an ID base jurisdiction, which would clash with this row.)
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('SUSLIST', 'SUSPRO1', 'LOCKING WARNING NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', 'SUSPRO2', 'ACCOUNT LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', 'AUDPRO1', 'AUDIT WARNING NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', 'AUDPRO2', 'AUDIT LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', '2290PRO1', '2290 WARNING NOTICE', '2000-01-01', 'SYSTEM'),
-('SUSLIST', '2290PRO2', '2290 LOCKED NOTICE', '2000-01-01', 'SYSTEM');
+('SUSLIST', '2290PRO2', '2290 LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTPRO1', 'INSTALLMENT WARNING NOTICE', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTPRO2', 'INSTALLMENT LOCKED NOTICE', '2000-01-01', 'SYSTEM');
+GO
+-- An installment's late charges (016 GenerateReport's installment letters and EntPaymentCommandService's late installment
+-- payment read them): the reinstatement fee (RINST, a miscellaneous fee: APP_TYPE M) and the two penalties, percentages of
+-- the installment due, for an IRP fleet (CMV fleet type I). The amounts are guesses.
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, CD_EXP_DT, APP_TYPE, FEE_GL_CD, FEE_DISBURSE_CD, OVERRIDE_F, OR_SUPERVISOR_F, SRVC_FEE_AMT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('RINST',     'REINSTATEMENT FEE',          '2000-01-01', '9999-12-31', 'M', '4100', 'S', 'N', 'N', 25.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('INSPNLTY1', 'INSTALLMENT LATE PENALTY 1', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('INSPNLTY2', 'INSTALLMENT LATE PENALTY 2', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
 GO

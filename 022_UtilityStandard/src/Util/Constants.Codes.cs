@@ -2220,7 +2220,8 @@ namespace Utility.Standard.Util
         }
         public const int InstallPlanPaymentNoticeDayRange = 0;
         public const string Installment = " Installment";
-        public const int InstallmentplanNoforLockingbatchprocess = 0;
+        /// <summary>The installment plan (of 1 to 4, paid lowest first) still invoiced while any installment is open: the last.</summary>
+        public const int InstallmentplanNoforLockingbatchprocess = 4;
         public static class InterfacesAvailable
         {
             public static bool IsCIVLSVinDecoderAvailable { get; set; }
@@ -2450,7 +2451,7 @@ namespace Utility.Standard.Util
         public const string MAP_MENU = "MAP_MENU";
         public static class MISCELLANEOUSFEE
         {
-            public const string Reinstatement_Fee = "Reinstatement_Fee";
+            public const string Reinstatement_Fee = AdminFeesTypes.Reinstatement_Fee;
         }
         public const string MO = "MO";
         public const string MODULE_CODE_IRP = "MODULE_CODE_IRP";

@@ -17,10 +17,11 @@ namespace Enterprise.Tests.IRPMvc
         public InstallmentPaymentTests(PaymentTests.Counter counter) { program = counter.Site; }
 
         [Fact]
-        public void A_supplement_billed_for_quarterly_payment_is_paid_at_the_cart_as_its_first_installment()
+        public void A_supplement_billed_for_quarterly_payment_is_paid_at_the_cart_as_its_first_installment() => paidFirstInstallment(program, 500351, "QUARTER LINES");
+
+        /// <summary>The customer's fleet billed for quarterly payment and its first installment paid at the cart; the invoice.</summary>
+        internal static int paidFirstInstallment(IrpSite program, int can, string name)
         {
-            const int can = 500351;
-            const string name = "QUARTER LINES";
             VehicleTests.Customer(program, can, name);
             IrpSite.User user = PaymentTests.atTheCounter(program);
             program.AccountWithFleet(user, can, "A");
@@ -37,7 +38,7 @@ namespace Enterprise.Tests.IRPMvc
             BillingTests.OnBilling(program, can, user);
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
             user.Press("BTN_DONE");
-            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8351", "101"));
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CL" + can, "101"));
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             Assert.DoesNotContain("QuaterPayment", System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"DisableProp\"[^>]*").Value);
@@ -70,6 +71,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             Assert.Equal("1:P", program.Scalar("SELECT STRING_AGG(CAST(PLAN_NBR AS varchar(5)) + ':' + PAY_PLAN_STATUS, ',') FROM dbo.MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = " + invoice));   // the installment paid
+            return invoice;
         }
     }
 }

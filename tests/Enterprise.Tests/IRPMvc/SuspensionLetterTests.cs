@@ -85,6 +85,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("BATCH PROCESS");
             user.Press("SelectChanged", ("BatchProcess", "SUSPENSION"));
             Assert.Contains("SUSPRO2 - ACCOUNT LOCKED NOTICE", user.Text);
+            Assert.Contains(letterType + " - ", user.Text);   // the letter type run is one the page offers
             Assert.Contains("U - UPDATE", user.Text);
             user.Press("Proceed", ("RunDate", runDate.ToString("MM/dd/yyyy")), ("SuspensionBatchProcess", letterType), ("ProcessMmode", mode), ("ElecDevType", "D"));
             Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
