@@ -51,6 +51,20 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("U", program.Scalar("SELECT LOCK_FLAG FROM dbo.MCS_IR_INVENTORY_LOCK WHERE ACCOUNT_NBR = 500001"));   // through the office's inventory lock (a new plate and sticker), taken and released
         }
 
+        [Fact]
+        public void A_check_below_the_supplements_amount_due_is_refused_at_the_cart()
+        {
+            const int can = 523511;
+            VehicleTests.Customer(program, can, "SHORT CHECK LINES");
+            IrpSite.User user = atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");
+            InTheCart(program, out int invoice, can, "1XKAD49X0CJ" + can, user);
+            string paid = (decimal.Parse(ToPaymentCollection(program, user, invoice, can, "SHORT CHECK LINES")) - 100).ToString("0.00");
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICHK"), ("paymentVos[0].PaymentNo", "5235"), ("paymentVos[0].PaymentAmount", paid), ("netAmountPaid", paid), ("totalAmount", paid), ("outPutModelSelect", "D"));
+            Assert.Contains("The USD amount paid is less than the amount due.", user.Text);   // a check must match the amount due (cash is rounded first)
+            Assert.Equal("I I", program.Scalar("SELECT I.INVOICE_STATUS + ' ' + S.SUP_STAT_IND FROM dbo.MCS_INVOICE I JOIN dbo.MCS_IR_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE I.INVOICE_NBR = " + invoice));
+        }
+
         /// <summary>ADMIN at the counter bills 500001 (or the customer given) with a tractor and pays (ADMIN at the counter, or the user given there) its invoice in cash at 004's cart; the vehicle's fields given are added.</summary>
         internal static IrpSite.User PaidInCash(IrpSite program, out int invoice, int can = 500001, string name = "ACME TRUCKING", string vin = "1FUJGLDR0CLBP8834", IrpSite.User counter = null, params (string, string)[] vehicle)
         {
