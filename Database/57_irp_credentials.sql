@@ -38,9 +38,7 @@ CREATE TABLE dbo.MCS_IR_PAYMENT_PLAN (
     ORI_PENALTY_TWO_FEE decimal(18,2) NULL,
     REINSTATEMENT_FEE_WAIVE_F varchar(255) NULL,
     PENALTY_ONE_FEE_WAIVE_F varchar(255) NULL,
-    PENALTY_TWO_FEE_WAIVE_F varchar(255) NULL,
-    SUP_STAT_IND varchar(255) NULL,
-    QUAT_PAY_F varchar(255) NULL
+    PENALTY_TWO_FEE_WAIVE_F varchar(255) NULL
 );
 GO
 
@@ -367,10 +365,11 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('SUSLIST', 'INSTPRO2', 'INSTALLMENT LOCKED NOTICE', '2000-01-01', 'SYSTEM');
 GO
 -- An installment's late charges (016 GenerateReport's installment letters and EntPaymentCommandService's late installment
--- payment read them): the reinstatement fee (RINST, a miscellaneous fee: APP_TYPE M) and the two penalties, percentages of
--- the installment due, for an IRP fleet (CMV fleet type I). The amounts are guesses.
+-- payment read them): the reinstatement fee (RINST; the letter takes it as a miscellaneous fee, APP_TYPE containing M, the
+-- payment page by the fleet's CMV type, I for IRP) and the two penalties, percentages of the installment due, for an IRP
+-- fleet. The amounts are guesses.
 INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, CD_EXP_DT, APP_TYPE, FEE_GL_CD, FEE_DISBURSE_CD, OVERRIDE_F, OR_SUPERVISOR_F, SRVC_FEE_AMT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
- ('RINST',     'REINSTATEMENT FEE',          '2000-01-01', '9999-12-31', 'M', '4100', 'S', 'N', 'N', 25.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('RINST',     'REINSTATEMENT FEE',          '2000-01-01', '9999-12-31', 'MI', '4100', 'S', 'N', 'N', 25.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('INSPNLTY1', 'INSTALLMENT LATE PENALTY 1', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('INSPNLTY2', 'INSTALLMENT LATE PENALTY 2', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
 GO

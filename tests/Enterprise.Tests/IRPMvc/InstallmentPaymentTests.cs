@@ -19,6 +19,27 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_supplement_billed_for_quarterly_payment_is_paid_at_the_cart_as_its_first_installment() => paidFirstInstallment(program, 500351, "QUARTER LINES");
 
+        [Fact]
+        public void A_late_second_installment_is_charged_its_late_fees_on_its_payment_page()
+        {
+            const int can = 523504;
+            paidFirstInstallment(program, can, "LATE QUARTER LINES");
+            program.Execute("UPDATE dbo.MCS_IR_PAYMENT_PLAN SET PAY_DUE_DT = '2016-03-31' WHERE ACCOUNT_NBR = " + can + " AND PLAN_NBR = 2");   // fallen due long ago
+            string key = " FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0", year = program.Scalar("SELECT FL_EXP_CCYY" + key).ToString();
+
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            user.Menu("INSTALLMENT");
+            user.Press("proceed", ("AccountNo", can.ToString()), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
+            user.Press("grid_select", ("grid_argument", can + "#1#" + program.Scalar("SELECT FL_EXP_MM" + key) + "#" + year + "#0"), ("PaymentReceiptDate", IrpSite.Today));
+            Assert.Contains("[I] The Second installment is paid after its due date.", user.Messages());
+            Assert.Contains("REINSTATEMENT FEE RINST 0.00 25.00", user.Text);   // the late installment's charges (RINST and the two penalties, 57_irp_credentials.sql)
+            Assert.Contains("INSTALLMENT LATE PENALTY 1 INSPNLTY1 0.00 12.75", user.Text);   // 5% of the 255.00 installment
+
+            user.Press("InstallmentPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            Assert.Contains("[I] The Second installment is paid after its due date.", user.Messages());   // on to the payment's confirmation
+            Assert.Contains("id=\"InstallmentPaymentConfirmProceed\"", user.Page);
+        }
+
         /// <summary>The customer's fleet billed for quarterly payment and its first installment paid at the cart; the invoice.</summary>
         internal static int paidFirstInstallment(IrpSite program, int can, string name)
         {

@@ -288,6 +288,7 @@ namespace IRPMvc.Core.Controllers
                     webContext.AppErrors.Clear();
                     if (Constants.AppUtil.extractErrors(appErrors) != null)
                         ar = View(Utility.Standard.Util.ControllerConstants.DisplayPage.NewPayment.ToString(), model);
+                    else ar = View(Utility.Standard.Util.ControllerConstants.DisplayPage.InitPayment.ToString(), model);   // messages only (a late installment's GEN1374): the next page with them
                 }
                 else ar = View(Utility.Standard.Util.ControllerConstants.DisplayPage.InitPayment.ToString(), model);
             }

@@ -329,6 +329,7 @@ namespace IRPMvc.Core.Controllers
                     result = HandleErrorCorrInitPaymentConfirm(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.InstallmentPayment:
+                case ControllerConstants.DisplayPage.Payment_Entry_5000:   // the installment pick (InstallmentController GridSelect) hands on here: the installment's payment page
                     result = HandleInstallmentPayment(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.InstallmentPaymentConfirm:
