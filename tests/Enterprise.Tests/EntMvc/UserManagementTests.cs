@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -342,6 +343,67 @@ namespace Enterprise.Tests.EntMvc
             site.post("SelfRegistrationQueue/ProcessRequest/SelfRegistrationQueue", ("form_button_Name", "Buttons_Proceed"), ("FromDate", to), ("ToDate", from));
 
             Assert.Contains("must be after", site.Text);                             // GEN4350
+        }
+
+        /// <summary>ROLES AND FUNCTIONS REPORT for one role, shown (D).</summary>
+        private void rolesReport(string roleId)
+        {
+            site.menu("ROLES_FUNCTION_REPORT");
+            site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("RoleId", roleId), ("ElecDevType", "D"));
+        }
+
+        /// <summary>The report the page opens (its download), a PDF: its text without spaces.</summary>
+        private string shownReport()
+        {
+            Assert.Contains("The Roles and Functions Report is shown.", site.Text);
+            Assert.Contains("General/ProcessRequest/FileReportDownload", site.Page);
+            using var pdf = new iTextSharp.text.pdf.PdfReader(site.download("General/ProcessRequest/FileReportDownload"));
+            return string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(p =>
+                string.Concat(System.Text.RegularExpressions.Regex.Matches(System.Text.Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value)))).Replace(" ", "");
+        }
+
+        [Fact]
+        public void The_roles_and_functions_report_lists_the_functions_of_the_role_asked()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            rolesReport("1");
+            string administrator = shownReport();
+            Assert.Contains("ADMINISTRATORADDROLE", administrator);
+            Assert.Contains("ADMINISTRATOREDITROLE", administrator);
+            rolesReport("60");                                                     // the permit issuers
+            string issuer = shownReport();
+            Assert.Contains("ISSUERWORKFLOWDIMENSION", issuer);
+            Assert.DoesNotContain("ADDROLE", issuer);
+        }
+
+        [Fact]
+        public void The_roles_and_functions_report_of_a_role_without_functions_finds_no_data()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            rolesReport("3");                                                      // DRIVER, the mobile users' role: no menu function
+
+            Assert.Contains("No data found for the given criteria.", site.Text);
+        }
+
+        [Fact]
+        public void A_signed_in_user_changes_his_password_from_the_menu_with_his_current_one()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CHANGE PASSWORD");
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("OldPassword", "Wrong#2000"),
+                ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "TOLEDO"), ("Password", "Neu#53000a"), ("ConfirmPassword", "Neu#53000a"));
+            Assert.Contains("The current password is wrong.", site.Text);
+
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("OldPassword", "Admin#2000"),
+                ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "TOLEDO"), ("Password", "Neu#53000a"), ("ConfirmPassword", "Neu#53000a"));
+            Assert.Contains("The password of ADMIN is changed.", site.Text);
+
+            site.signIn("ADMIN", "Admin#2000");
+            Assert.Contains("Invalid User Id or Password.", site.Text);
+            site.signIn("ADMIN", "Neu#53000a");
+            Assert.Contains("SIGN OFF", site.Text);
         }
     }
 }
