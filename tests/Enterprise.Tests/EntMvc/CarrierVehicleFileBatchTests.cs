@@ -64,5 +64,50 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("570700701", site.Text);
             Assert.Contains(" TARGET ", site.Text);
         }
+
+        /// <summary>A carrier and his two vehicles loaded by the file load (R), then the vehicle search from the menu.</summary>
+        private static EntSite vehicles()
+        {
+            var site = new EntSite();
+            string folder = Utility.Standard.Util.Constants.ReportFolderPath.Enterprise.UploadCarrierNVehiclePath;
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, "carrier.txt"), new[]
+            {
+                "CC0530301" + "CANAL CARRIERS LLC".PadRight(55) + "".PadRight(55) + "5 RIVER RD".PadRight(30) + "TOLEDO".PadRight(25) + "   OH" + "43604".PadRight(10)
+                    + "".PadRight(21) + "E530300301" + "20261201" + "20261201" + "FMCSA".PadRight(8),
+                "CV0530301" + "1FUJGLDR0CLBP5303" + "PRK5303".PadRight(10) + "OH" + "20260101" + "20261231" + "FRHT" + "2020" + "20261201" + "20261201",
+                "CV0530301" + "1XKAD49X0CJ530302" + "PRK5304".PadRight(10) + "OH" + "20260101" + "20261231" + "KW  " + "2019" + "20261201" + "20261201",
+            });
+            site.get("API/ENTBatchProcess/executeUploadCarrierNVehicleFile?operationMode=R");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("VEHICLE_SEARCH");
+            return site;
+        }
+
+        [Fact]
+        public void A_loaded_vehicle_is_found_by_the_vehicle_search_and_its_link_opens_its_view()
+        {
+            using var site = vehicles();
+            site.post("Census/ProcessRequest/VEHICLE_SEARCH", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", "530301"));
+            JsonElement rows = JsonDocument.Parse(site.grid("Census/getVehicleList", ("sColumns", "VIN"), ("USDOTNo", "530301"), ("VIN", ""), ("PlateNo", ""), ("Id", ""), ("Jurisdiction", ""))).RootElement.GetProperty("aaData");
+            Assert.Equal(2, rows.GetArrayLength());
+            Assert.Equal("1XKAD49X0CJ530302", rows[1][1].GetString());
+            site.get("Census/ProcessRequest/VEHICLE_VIEW?id=" + rows[1][0].GetString());
+
+            Assert.Contains("value=\"PRK5304\"", site.Page);
+            Assert.Contains("value=\"KW-KENWORTH\"", site.Page);       // the make with its VEHMAKE text
+            Assert.Contains("value=\"OH-OHIO\"", site.Page);
+            Assert.Contains("value=\"12/31/2026\"", site.Page);         // the registration's expiry
+        }
+
+        [Fact]
+        public void The_vehicle_search_refuses_no_criteria_and_US_DOT_zero()
+        {
+            using var site = vehicles();
+            site.post("Census/ProcessRequest/VEHICLE_SEARCH", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", ""), ("RegJur", ""), ("TargetHistIndId", ""));
+            Assert.Contains("Enter at least one search criterion.", site.Text);
+            site.post("Census/ProcessRequest/VEHICLE_SEARCH", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", "0"));
+            Assert.Contains("US DOT # must be between 1 and 999999999.", site.Text);
+        }
     }
 }
