@@ -244,5 +244,29 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("\"123456789\",\"001234567\"", site.grid("Census/getCensusList", search));
             Assert.Contains("\"aaData\":[]", site.grid("Census/getCensusList", ("sColumns", "US_DOT_NBR"), ("USDOT", "999"), ("LegalName", ""), ("DbaName", ""), ("Zip", "")));
         }
+
+        [Fact]
+        public void A_census_record_opened_from_its_search_row_is_updated()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+            site.post("Census/ProcessRequest/CENSUS_SEARCH", ("form_button_Name", "CLK_ADD"));
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", "530401"), ("TinType", "E"), ("TIN", "530400401"),
+                ("LegalName", "HARBOR HAULING"), ("PhysicalStreet", "9 DOCK ST"), ("PhysicalCity", "TOLEDO"), ("PhysicalStateCode", "OH"), ("ZIP", "43604"),
+                ("CarrierStatusCode", "A"), ("CarrierType", "A"), ("Interstate", "Y"));
+            site.post("Census/ProcessRequest/CENSUS_VIEW", ("form_button_Name", "CLK_PROCEED"));
+            var search = new (string, string)[] { ("sColumns", "US_DOT_NBR"), ("USDOT", "530401"), ("LegalName", ""), ("DbaName", ""), ("Zip", "") };
+            string link = System.Text.Json.JsonDocument.Parse(site.grid("Census/getCensusList", search)).RootElement.GetProperty("aaData")[0][0].GetString();
+
+            site.get("Census/ProcessRequest/CENSUS_ADD?id=" + link);                  // the row's edit: the record, its US DOT kept
+            Assert.Matches("id=\"LegalName\"[^>]*value=\"HARBOR HAULING\"", site.Page);
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_PROCEED"), ("LegalName", "HARBOR HAULING INC"));
+            Assert.Contains("HARBOR HAULING INC", site.Text);                         // the confirmation
+            site.post("Census/ProcessRequest/CENSUS_VIEW", ("form_button_Name", "CLK_PROCEED"));
+
+            Assert.Contains("The census record is updated.", site.Text);
+            Assert.Contains("HARBOR HAULING INC", site.grid("Census/getCensusList", search));
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_IR_PRISM_CENSUS WHERE US_DOT_NBR = 530401")));
+        }
     }
 }
