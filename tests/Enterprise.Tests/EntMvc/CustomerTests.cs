@@ -268,5 +268,23 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("HARBOR HAULING INC", site.grid("Census/getCensusList", search));
             Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_IR_PRISM_CENSUS WHERE US_DOT_NBR = 530401")));
         }
+
+        [Fact]
+        public void A_customer_found_by_the_inquiry_opens_with_his_details_addresses_and_comments()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "530500501", "beta@example.com");
+            site.menu("CLIENTINQUIRY");
+            var row = System.Text.Json.JsonDocument.Parse(inquiry(("BN", "530500501"))).RootElement.GetProperty("aaData")[0];
+
+            site.get("Customer/ProcessRequest/CustomerNewUpdate?id=" + row[row.GetArrayLength() - 1].GetString());   // the row's link
+
+            Assert.Contains("BETA FREIGHT", site.Text);
+            Assert.Contains("BETA@EXAMPLE.COM", site.Text);
+            Assert.Contains("PO BOX 9 COLUMBUS OH 43216", site.Text);
+            Assert.Contains("NEW CUSTOMER BETA FREIGHT", site.Text);                      // his comment, its writer
+            Assert.DoesNotContain("ACME", site.Text);
+        }
     }
 }
