@@ -235,6 +235,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("value=\"VERC\"", site.Page);                           // a wrong code keeps the code's page
             site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", code));
             Assert.Contains("value=\"PASSCPASS\"", site.Page);                      // the password page
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", code),
+                ("Password", "Mob#66000a"), ("ConfirmPassword", "Mob#66000a"));
+            Assert.Contains("value=\"SECQUEANS\"", site.Page);                      // the secret question's page
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnswer", "TOLEDO"));
+
+            Assert.Contains("The registration is complete: sign in with the user id and the password.", site.Text);
+            Assert.Equal("A", site.scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'MOBREG66'"));   // pending no more
+        }
+
+        [Fact]
+        public void The_registration_form_cancelled_says_so()
+        {
+            site.get("/Enterprise/");
+            site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
+
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "CANCEL"));
+
+            Assert.Contains("The registration is cancelled.", site.Text);
         }
 
         [Fact]
