@@ -286,5 +286,36 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("NEW CUSTOMER BETA FREIGHT", site.Text);                      // his comment, its writer
             Assert.DoesNotContain("ACME", site.Text);
         }
+
+        [Fact]
+        public void The_customer_360_searched_by_name_lists_the_customers_found_and_opens_the_one_picked()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "530500501", "beta@example.com");
+            site.menu("CUST_DASHBOARD");
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SEARCH"), ("SearchCustomerName", "BETA"));
+            Assert.Contains("name=\"CustomerName\" value=\"BETA\"", site.Page);            // the grid's criteria
+            var rows = System.Text.Json.JsonDocument.Parse(site.grid("Dashboard/GetCustListForEnq", ("AccountNo", ""), ("BN", ""), ("USDOT", ""), ("ParentRin", ""), ("CustomerName", "BETA"))).RootElement.GetProperty("aaData");
+            Assert.Equal(1, rows.GetArrayLength());
+            Assert.Equal("BETA FREIGHT", rows[0][3].GetString());
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_PROOFOFCHARGE"), ("grid_target", "CustomerGrid"), ("grid_argument", rows[0][0].GetString()));
+
+            Assert.Contains("BETA@EXAMPLE.COM", site.Text);
+            Assert.DoesNotContain("ACME", site.Text);
+        }
+
+        [Fact]
+        public void The_customer_360_search_refuses_a_TIN_short_of_nine_digits()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CUST_DASHBOARD");
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SEARCH"), ("SearchBN", "12345"));
+
+            Assert.Contains("TIN must be 9 digits.", site.Text);
+            Assert.DoesNotContain("GetCustListForEnq", site.Page);                          // no grid
+        }
     }
 }
