@@ -423,7 +423,7 @@ namespace EntServiceLayer.Standard.Util
 
                             eUtils.getCell(currrow, 8);
                             eUtils.setCellStyle(fontWithSizeH3, leftAlignmentCellFormatH1, rowHighlight);
-                            eUtils.setCellValue(row["LastUpdTimeStamp"]);
+                            eUtils.setCellValue(row["UnitNo"]);
                             currrow += 1;
                         }
                     }
