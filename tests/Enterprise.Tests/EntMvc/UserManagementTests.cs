@@ -397,6 +397,23 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_user_report_in_Excel_is_downloaded_with_each_user_s_last_update()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("USER_REPORT");
+            site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("UserType", "I"), ("UserId", "ALL"),
+                ("Status", "ALL"), ("RoleId", "ALL"), ("ElecDevType", "X"));
+            Assert.Contains("The User's Report is shown", site.Text);
+            site.get("General/ProcessRequest/FileReportDownload");                   // the page the report's script opens: its file's link
+
+            string sheet = System.Text.Encoding.ASCII.GetString(site.download("General/ProcessRequest/DisplayPage?getFile=Y"));
+            Assert.Contains("Last Update Time", sheet);
+            Assert.Contains("ADMINISTRATOR", sheet);
+            Assert.Contains("SYSTEM", sheet);
+            Assert.Contains("01/01/2000 12:00:00 AM", sheet);                       // ADMIN's last update, in its column
+        }
+
+        [Fact]
         public void The_roles_and_functions_report_of_a_role_without_functions_finds_no_data()
         {
             site.signIn("ADMIN", "Admin#2000");
