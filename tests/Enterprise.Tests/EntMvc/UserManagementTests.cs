@@ -90,6 +90,22 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_user_set_inactive_by_the_update_can_no_longer_sign_in()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK53", "CLERK K3", "1", "ADMINISTRATOR");
+            site.menu("UPDATE_USER");
+            site.post("UserManagement/ProcessRequest/DisplayPage164", ("form_button_Name", "SELECT"), ("grid_argument", "CLERK53"));
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("Status", "I"));
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Contains("User CLERK53 is updated and inactive.", site.Text);
+
+            site.signIn("CLERK53", "Temp#1234");
+
+            Assert.Contains("The user is inactive.", site.Text);
+        }
+
+        [Fact]
         public void A_user_id_already_taken_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
