@@ -193,6 +193,7 @@ namespace EntMvc.Core.Controllers
                     }
                 case DisplayPage.CustomerView:
                 case DisplayPage.CustomerNewUpdate: // the customer grids' row link (getCustListForEnq: CustomerNewUpdate and the CAN)
+                case DisplayPage.CustomerHistoryDetails: // the history tree's links (ShowTreeView: the account, or a version by its time stamp)
                     {
                         return this.HandleCustomerView(incommingFormCollection);
                     }
