@@ -6,12 +6,13 @@ namespace Enterprise.Tests.EntMvc
     /// <summary>
     /// Issue 25, Update Customer (004 CustomerController with 019's account service and 026's permit contacts, as the page
     /// reads them): a customer entered through New Client is found by his account number, changed on his details page and
-    /// confirmed; the change is stored as his next version. A required field left empty keeps the details page.
+    /// confirmed; the change is stored as his next version, and his history tree opens the one before. A required field left empty keeps
+    /// the details page.
     /// </summary>
     public class CustomerUpdateTests
     {
         [Fact]
-        public void A_customer_s_contact_changed_on_his_details_is_saved_as_his_next_version_and_an_empty_country_refused()
+        public void A_customer_s_contact_changed_on_his_details_is_saved_as_his_next_version_kept_in_his_history_and_an_empty_country_refused()
         {
             using var site = new EntSite(irp: true, permitService: true);
             site.signIn("ADMIN", "Admin#2000");
@@ -32,6 +33,16 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("JANE ROE", site.scalar("SELECT TOP 1 CONTACT_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = " + can + " ORDER BY UID1 DESC"));
             Assert.Equal("KAPPA2@EXAMPLE.COM", site.scalar("SELECT TOP 1 EMAIL_ADDR FROM dbo.MCS_BUS_CLIENT WHERE CAN = " + can + " ORDER BY UID1 DESC"));
             Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT MAX(UID1) FROM dbo.MCS_CLIENT WHERE CAN = " + can)));
+
+            // His history: the inquiry's tree (getTreeView, the found customer's key), its dated link opens the version before the change.
+            site.menu("CLIENTINQUIRY");
+            string key = System.Text.Json.JsonDocument.Parse(site.grid("Customer/getCustListForEnq", ("AccountNo", can), ("USDOT", ""), ("BN", ""), ("ParentRin", ""), ("NscNumber", ""),
+                ("LegalName", ""), ("ClientType", ""), ("DbaName", ""), ("HistCheck", "False"))).RootElement.GetProperty("DriverCAN").GetString();
+            site.get("Customer/getTreeView?args=" + Uri.EscapeDataString(key));
+            string version = System.Text.RegularExpressions.Regex.Match(System.Text.Json.JsonDocument.Parse(site.Page).RootElement.GetString(), "href=\"(CustomerHistoryDetails\\?id=[^\"]*)\"").Groups[1].Value;
+            site.get("Customer/ProcessRequest/" + version);
+            Assert.Contains("JOHN DOE", site.Text);
+            Assert.Contains("KAPPA@EXAMPLE.COM", site.Text);
         }
     }
 }
