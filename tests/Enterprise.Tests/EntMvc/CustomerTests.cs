@@ -317,5 +317,26 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("TIN must be 9 digits.", site.Text);
             Assert.DoesNotContain("GetCustListForEnq", site.Page);                          // no grid
         }
+
+        [Fact]
+        public void A_customer_entered_with_US_DOT_and_DBA_is_found_by_each()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "530600601"), ("USDOTNo", "5306006"), ("LegalName", "OMEGA LINES"), ("ChkExempCode", "true"), ("cviewCheck", "false"));
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "530600601"), ("BN", "530600601"), ("USDOTNo", "5306006"), ("LegalName", "OMEGA LINES"),
+                ("DBA", "OMEGA EXPRESS"), ("EmailID", "omega@example.com"), ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"));
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+
+            site.menu("CLIENTINQUIRY");
+            string byUsdot = inquiry(("USDOT", "5306006"));
+            Assert.Contains("OMEGA LINES", byUsdot);
+            Assert.DoesNotContain("ACME", byUsdot);
+            Assert.Contains("OMEGA LINES", inquiry(("DbaName", "OMEGA EXP")));
+            Assert.Contains("\"aaData\":[]", inquiry(("USDOT", "5306007")));
+        }
     }
 }
