@@ -244,5 +244,99 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("\"123456789\",\"001234567\"", site.grid("Census/getCensusList", search));
             Assert.Contains("\"aaData\":[]", site.grid("Census/getCensusList", ("sColumns", "US_DOT_NBR"), ("USDOT", "999"), ("LegalName", ""), ("DbaName", ""), ("Zip", "")));
         }
+
+        [Fact]
+        public void A_census_record_opened_from_its_search_row_is_updated()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+            site.post("Census/ProcessRequest/CENSUS_SEARCH", ("form_button_Name", "CLK_ADD"));
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_PROCEED"), ("USDOTNo", "530401"), ("TinType", "E"), ("TIN", "530400401"),
+                ("LegalName", "HARBOR HAULING"), ("PhysicalStreet", "9 DOCK ST"), ("PhysicalCity", "TOLEDO"), ("PhysicalStateCode", "OH"), ("ZIP", "43604"),
+                ("CarrierStatusCode", "A"), ("CarrierType", "A"), ("Interstate", "Y"));
+            site.post("Census/ProcessRequest/CENSUS_VIEW", ("form_button_Name", "CLK_PROCEED"));
+            var search = new (string, string)[] { ("sColumns", "US_DOT_NBR"), ("USDOT", "530401"), ("LegalName", ""), ("DbaName", ""), ("Zip", "") };
+            string link = System.Text.Json.JsonDocument.Parse(site.grid("Census/getCensusList", search)).RootElement.GetProperty("aaData")[0][0].GetString();
+
+            site.get("Census/ProcessRequest/CENSUS_ADD?id=" + link);                  // the row's edit: the record, its US DOT kept
+            Assert.Matches("id=\"LegalName\"[^>]*value=\"HARBOR HAULING\"", site.Page);
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_PROCEED"), ("LegalName", "HARBOR HAULING INC"));
+            Assert.Contains("HARBOR HAULING INC", site.Text);                         // the confirmation
+            site.post("Census/ProcessRequest/CENSUS_VIEW", ("form_button_Name", "CLK_PROCEED"));
+
+            Assert.Contains("The census record is updated.", site.Text);
+            Assert.Contains("HARBOR HAULING INC", site.grid("Census/getCensusList", search));
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_IR_PRISM_CENSUS WHERE US_DOT_NBR = 530401")));
+        }
+
+        [Fact]
+        public void A_customer_found_by_the_inquiry_opens_with_his_details_addresses_and_comments()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "530500501", "beta@example.com");
+            site.menu("CLIENTINQUIRY");
+            var row = System.Text.Json.JsonDocument.Parse(inquiry(("BN", "530500501"))).RootElement.GetProperty("aaData")[0];
+
+            site.get("Customer/ProcessRequest/CustomerNewUpdate?id=" + row[row.GetArrayLength() - 1].GetString());   // the row's link
+
+            Assert.Contains("BETA FREIGHT", site.Text);
+            Assert.Contains("BETA@EXAMPLE.COM", site.Text);
+            Assert.Contains("PO BOX 9 COLUMBUS OH 43216", site.Text);
+            Assert.Contains("NEW CUSTOMER BETA FREIGHT", site.Text);                      // his comment, its writer
+            Assert.DoesNotContain("ACME", site.Text);
+        }
+
+        [Fact]
+        public void The_customer_360_searched_by_name_lists_the_customers_found_and_opens_the_one_picked()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("BETA FREIGHT", "530500501", "beta@example.com");
+            site.menu("CUST_DASHBOARD");
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SEARCH"), ("SearchCustomerName", "BETA"));
+            Assert.Contains("name=\"CustomerName\" value=\"BETA\"", site.Page);            // the grid's criteria
+            var rows = System.Text.Json.JsonDocument.Parse(site.grid("Dashboard/GetCustListForEnq", ("AccountNo", ""), ("BN", ""), ("USDOT", ""), ("ParentRin", ""), ("CustomerName", "BETA"))).RootElement.GetProperty("aaData");
+            Assert.Equal(1, rows.GetArrayLength());
+            Assert.Equal("BETA FREIGHT", rows[0][3].GetString());
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_PROOFOFCHARGE"), ("grid_target", "CustomerGrid"), ("grid_argument", rows[0][0].GetString()));
+
+            Assert.Contains("BETA@EXAMPLE.COM", site.Text);
+            Assert.DoesNotContain("ACME", site.Text);
+        }
+
+        [Fact]
+        public void The_customer_360_search_refuses_a_TIN_short_of_nine_digits()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CUST_DASHBOARD");
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SEARCH"), ("SearchBN", "12345"));
+
+            Assert.Contains("TIN must be 9 digits.", site.Text);
+            Assert.DoesNotContain("GetCustListForEnq", site.Page);                          // no grid
+        }
+
+        [Fact]
+        public void A_customer_entered_with_US_DOT_and_DBA_is_found_by_each()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "530600601"), ("USDOTNo", "5306006"), ("LegalName", "OMEGA LINES"), ("ChkExempCode", "true"), ("cviewCheck", "false"));
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "530600601"), ("BN", "530600601"), ("USDOTNo", "5306006"), ("LegalName", "OMEGA LINES"),
+                ("DBA", "OMEGA EXPRESS"), ("EmailID", "omega@example.com"), ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"));
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+
+            site.menu("CLIENTINQUIRY");
+            string byUsdot = inquiry(("USDOT", "5306006"));
+            Assert.Contains("OMEGA LINES", byUsdot);
+            Assert.DoesNotContain("ACME", byUsdot);
+            Assert.Contains("OMEGA LINES", inquiry(("DbaName", "OMEGA EXP")));
+            Assert.Contains("\"aaData\":[]", inquiry(("USDOT", "5306007")));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -86,6 +87,22 @@ namespace Enterprise.Tests.EntMvc
             {
                 mailServer.Kill(true);
             }
+        }
+
+        [Fact]
+        public void A_user_set_inactive_by_the_update_can_no_longer_sign_in()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK53", "CLERK K3", "1", "ADMINISTRATOR");
+            site.menu("UPDATE_USER");
+            site.post("UserManagement/ProcessRequest/DisplayPage164", ("form_button_Name", "SELECT"), ("grid_argument", "CLERK53"));
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("Status", "I"));
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Contains("User CLERK53 is updated and inactive.", site.Text);
+
+            site.signIn("CLERK53", "Temp#1234");
+
+            Assert.Contains("The user is inactive.", site.Text);
         }
 
         [Fact]
@@ -234,6 +251,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("value=\"VERC\"", site.Page);                           // a wrong code keeps the code's page
             site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", code));
             Assert.Contains("value=\"PASSCPASS\"", site.Page);                      // the password page
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG66"), ("EmailID", "mobreg66@example.com"), ("VeficationCode", code),
+                ("Password", "Mob#66000a"), ("ConfirmPassword", "Mob#66000a"));
+            Assert.Contains("value=\"SECQUEANS\"", site.Page);                      // the secret question's page
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnswer", "TOLEDO"));
+
+            Assert.Contains("The registration is complete: sign in with the user id and the password.", site.Text);
+            Assert.Equal("A", site.scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'MOBREG66'"));   // pending no more
+        }
+
+        [Fact]
+        public void The_registration_form_cancelled_says_so()
+        {
+            site.get("/Enterprise/");
+            site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
+
+            site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "CANCEL"));
+
+            Assert.Contains("The registration is cancelled.", site.Text);
         }
 
         [Fact]
@@ -342,6 +378,84 @@ namespace Enterprise.Tests.EntMvc
             site.post("SelfRegistrationQueue/ProcessRequest/SelfRegistrationQueue", ("form_button_Name", "Buttons_Proceed"), ("FromDate", to), ("ToDate", from));
 
             Assert.Contains("must be after", site.Text);                             // GEN4350
+        }
+
+        /// <summary>ROLES AND FUNCTIONS REPORT for one role, shown (D).</summary>
+        private void rolesReport(string roleId)
+        {
+            site.menu("ROLES_FUNCTION_REPORT");
+            site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("RoleId", roleId), ("ElecDevType", "D"));
+        }
+
+        /// <summary>The report the page opens (its download), a PDF: its text without spaces.</summary>
+        private string shownReport()
+        {
+            Assert.Contains("The Roles and Functions Report is shown.", site.Text);
+            Assert.Contains("General/ProcessRequest/FileReportDownload", site.Page);
+            using var pdf = new iTextSharp.text.pdf.PdfReader(site.download("General/ProcessRequest/FileReportDownload"));
+            return string.Concat(Enumerable.Range(1, pdf.NumberOfPages).Select(p =>
+                string.Concat(System.Text.RegularExpressions.Regex.Matches(System.Text.Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value)))).Replace(" ", "");
+        }
+
+        [Fact]
+        public void The_roles_and_functions_report_lists_the_functions_of_the_role_asked()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            rolesReport("1");
+            string administrator = shownReport();
+            Assert.Contains("ADMINISTRATORADDROLE", administrator);
+            Assert.Contains("ADMINISTRATOREDITROLE", administrator);
+            rolesReport("60");                                                     // the permit issuers
+            string issuer = shownReport();
+            Assert.Contains("ISSUERWORKFLOWDIMENSION", issuer);
+            Assert.DoesNotContain("ADDROLE", issuer);
+        }
+
+        [Fact]
+        public void The_user_report_in_Excel_is_downloaded_with_each_user_s_last_update()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("USER_REPORT");
+            site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("UserType", "I"), ("UserId", "ALL"),
+                ("Status", "ALL"), ("RoleId", "ALL"), ("ElecDevType", "X"));
+            Assert.Contains("The User's Report is shown", site.Text);
+            site.get("General/ProcessRequest/FileReportDownload");                   // the page the report's script opens: its file's link
+
+            string sheet = System.Text.Encoding.ASCII.GetString(site.download("General/ProcessRequest/DisplayPage?getFile=Y"));
+            Assert.Contains("Last Update Time", sheet);
+            Assert.Contains("ADMINISTRATOR", sheet);
+            Assert.Contains("SYSTEM", sheet);
+            Assert.Contains("01/01/2000 12:00:00 AM", sheet);                       // ADMIN's last update, in its column
+        }
+
+        [Fact]
+        public void The_roles_and_functions_report_of_a_role_without_functions_finds_no_data()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+
+            rolesReport("3");                                                      // DRIVER, the mobile users' role: no menu function
+
+            Assert.Contains("No data found for the given criteria.", site.Text);
+        }
+
+        [Fact]
+        public void A_signed_in_user_changes_his_password_from_the_menu_with_his_current_one()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CHANGE PASSWORD");
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("OldPassword", "Wrong#2000"),
+                ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "TOLEDO"), ("Password", "Neu#53000a"), ("ConfirmPassword", "Neu#53000a"));
+            Assert.Contains("The current password is wrong.", site.Text);
+
+            site.post("UserManagement/ProcessRequest/DisplayPage168", ("form_button_Name", "PROCEED"), ("OldPassword", "Admin#2000"),
+                ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "TOLEDO"), ("Password", "Neu#53000a"), ("ConfirmPassword", "Neu#53000a"));
+            Assert.Contains("The password of ADMIN is changed.", site.Text);
+
+            site.signIn("ADMIN", "Admin#2000");
+            Assert.Contains("Invalid User Id or Password.", site.Text);
+            site.signIn("ADMIN", "Neu#53000a");
+            Assert.Contains("SIGN OFF", site.Text);
         }
     }
 }
