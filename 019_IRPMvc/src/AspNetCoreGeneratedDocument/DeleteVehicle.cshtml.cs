@@ -1084,6 +1084,8 @@ WriteAttributeValue("", 19560, docNumber, 19560, 10, false);
 #nullable restore
 #line 246 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
                Write(Html.cButton(Buttons.Proceed, "createHiddenFieldForCurrentPage()"));
+            WriteLiteral("</li>\r\n                <li>");
+            Write(Html.cButton(Buttons.VehicleList, "createHiddenFieldForCurrentPage()"));   // the supplement's deleted vehicles (DeleteVehicle_VehicleList: their list, a deletion cancelled)
 
 #line default
 #line hidden

@@ -80,7 +80,7 @@ using static Utility.Core.Util.PageExtensionValue;
 
 #nullable restore
 #line 14 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
-Write(await Component.InvokeAsync(Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = DisplayPage.DeletedVehiclesScreen
+Write(await Component.InvokeAsync(Components.IrpMainTransTab.IrpMainTransTabViewComponent.ComponentName, new { displayPage = DisplayPage.DeletedVehicleList   // the name the tab component answers (DeletedVehiclesScreen: none, the page failed)
 }));
 
 #line default

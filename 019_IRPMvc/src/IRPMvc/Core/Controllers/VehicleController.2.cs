@@ -149,6 +149,8 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleDeleteVehicleView(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DELETED_VEHICLE_LIST:
+                case ControllerConstants.DisplayPage.DeletedVehicleList:   // the list's own hand-on (InitialiZeDeletedVehicleList)
+                case ControllerConstants.DisplayPage.DeletedVehiclesScreen:   // the list page's form (its Update, Quit)
                     actionResult = HandleDeletedVehicleList(incommingFormCollection);
                     break;
 

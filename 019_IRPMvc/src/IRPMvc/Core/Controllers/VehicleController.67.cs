@@ -168,7 +168,7 @@ namespace IRPMvc.Core.Controllers
                 new
                 {
                     displayPage =
-                            ControllerConstants.DisplayPage.DISPLAY_DELETED_VEHICLE_LIST,
+                            ControllerConstants.DisplayPage.DELETED_VEHICLE_LIST,
                     isPrevious = true
                 });
         }
