@@ -125,6 +125,46 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_vehicles_deletion_is_cancelled_from_the_supplements_deleted_vehicle_list()
+        {
+            string[] row = toBeDeleted(560781, "1XKAD49X0CJ360781", out IrpSite.User user);
+            deleted(user, row);
+
+            // DELETE VEHICLE's Vehicle List: the supplement's deleted vehicles, the tractor among them; its Select opens its cancel page.
+            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
+            user.Press("VehicleList");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DeletedVehicleList", user.Address);
+            string grid = user.Post("/IRP/VEHICLE/LoadDeletedVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""));
+            Assert.Equal(row.Skip(1).Take(4), JObject.Parse(grid)["aaData"].Single().ToObject<string[]>().Skip(1).Take(4));
+            user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
+            Assert.Contains("1XKAD49X0CJ360781", user.Text);
+
+            // Cancel: the deletion is backed out, the list shown again without it; the tractor stays on the fleet, active.
+            user.Press("Cancel");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETED_VEHICLE_CANCEL", user.Address);
+            grid = user.Post("/IRP/VEHICLE/LoadDeletedVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""));
+            Assert.Empty(JObject.Parse(grid)["aaData"]);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560781 AND SUP_NBR = 1 AND SRVC_TYPE_IND = 'DEV'")));
+            Assert.Equal("A", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 560781 AND VEH_ID = " + row[4]));
+        }
+
+        [Fact]
+        public void A_deletion_entered_before_the_production_live_date_is_not_cancelled()
+        {
+            string[] row = toBeDeleted(560782, "1XKAD49X0CJ360782", out IrpSite.User user);
+            deleted(user, row);
+            program.Execute("UPDATE dbo.MCS_IR_VEH_SUP SET CREATE_TS = '2000-01-01' WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1");   // the deletion dated on the live date (ProductionLiveDate 01/01/2000)
+
+            user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
+            user.Press("Cancel");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETED_VEHICLE_CANCEL", user.Address);   // back on the deleted vehicle list, with the refusal (GEN6040)
+            Assert.Contains("The vehicle was entered before the production live date and cannot be cancelled.", user.Text);
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1 AND SRVC_TYPE_IND = 'DEV'")));   // the deletion kept
+        }
+
+        [Fact]
         public void The_completed_deletions_letter_is_reprinted()
         {
             string[] row = toBeDeleted(500203, "1XKAD49X0CJ302203", out IrpSite.User user);
