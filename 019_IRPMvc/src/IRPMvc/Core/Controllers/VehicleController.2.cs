@@ -109,6 +109,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.REPLACE_TAG_VIEW: //Replace Tag
+                case ControllerConstants.DisplayPage.BasicRegistrationPage:   // a replaced vehicle cancelled (ReplaceTagCancelVehicle): back to the replace plate page, its message
                     actionResult = HandleReplaceTag(incommingFormCollection);
                     break;
 

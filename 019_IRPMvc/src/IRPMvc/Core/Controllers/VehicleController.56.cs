@@ -431,8 +431,8 @@ namespace IRPMvc.Core.Controllers
                 rslt = RedirectToAction("ProcessRequest", "VEHICLE",
                                             new
                                             {
-                                                displayPage = ControllerConstants.DisplayPage.REPLACE_TAG_CANCEL_VEHICLE,
-                                                my_auto_submit_grid = s
+                                                displayPage = ControllerConstants.DisplayPage.REPLACE_TAG_CANCEL,
+                                                grid_argument = s   // the name ReplaceTagCancelVehicleDetails reads (my_auto_submit_grid: nothing read it)
                                             });
             }
             return rslt;
