@@ -220,6 +220,51 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(DateTime.Today, program.Scalar("SELECT R.REG_ISSUE_DT" + registration));
         }
 
+        /// <summary>REPLACE PLATE on the customer's paid fleet: its tractor taken onto the supplement for a new plate, then the entry's View Vehicles (the supplement's vehicles); the tractor's vehicle id.</summary>
+        private string replacedOnTheSupplement(int can, string vin, out IrpSite.User user)
+        {
+            user = onPaidFleet(program, can, vin, "REPLACE PLATE");
+            string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0").ToString();
+            user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
+                ("ReplaceTagVMList[0].Vin", vin), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
+                ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
+            Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
+            user.Press("ViewVehicles");
+            Assert.Contains(vin, user.Text);
+            return vehId;
+        }
+
+        [Fact]
+        public void A_replaced_plates_vehicle_is_cancelled_off_its_supplement()
+        {
+            string vehId = replacedOnTheSupplement(560783, "1XKAD49X0CJ360783", out IrpSite.User user);
+
+            // The tractor's row picked, Cancel: its cancel page; Cancel Vehicle backs its replacement out, back on the replace plate page.
+            string row = System.Text.RegularExpressions.Regex.Match(user.Page, "name=\"grid_argument\" value=\"([^\"]*)\"").Groups[1].Value;
+            user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(row)));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/REPLACE_TAG_CANCEL", user.Address);
+            Assert.Contains("1XKAD49X0CJ360783", user.Text);
+            user.Press("CancelReplcedVehicle");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/BasicRegistrationPage", user.Address);   // back on the replace plate page
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560783 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));
+        }
+
+        [Fact]
+        public void A_replaced_vehicle_with_a_temporary_authority_is_cancelled_only_once_confirmed()
+        {
+            string vehId = replacedOnTheSupplement(560784, "1XKAD49X0CJ360784", out IrpSite.User user);
+            user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(user.Page, "name=\"grid_argument\" value=\"([^\"]*)\"").Groups[1].Value)));
+            program.Execute("UPDATE dbo.MCS_IR_REG SET TMP_AUTH_NBR = 'TA560784' WHERE REG_ID = (SELECT REG_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560784 AND SUP_NBR = 1)");   // its registration under a temporary authority
+
+            // The first Cancel Vehicle only tells of the temporary authority (the vehicle stays); the second, confirming, cancels it.
+            user.Press("CancelReplcedVehicle");
+            Assert.Equal(new[] { "Vehicle cannot be canceled because there is/are an incomplete Temporary Authority transaction(s) by the same customer." }, user.Messages());
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560784 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));
+            user.Press("CancelReplcedVehicle");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/BasicRegistrationPage", user.Address);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560784 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));
+        }
+
         [Fact]
         public void A_tractor_is_added_to_a_paid_fleet_on_its_add_vehicle_supplement_billed_and_paid()
         {
