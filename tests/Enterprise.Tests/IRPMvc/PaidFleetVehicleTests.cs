@@ -125,6 +125,46 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_vehicles_deletion_is_cancelled_from_the_supplements_deleted_vehicle_list()
+        {
+            string[] row = toBeDeleted(560781, "1XKAD49X0CJ360781", out IrpSite.User user);
+            deleted(user, row);
+
+            // DELETE VEHICLE's Vehicle List: the supplement's deleted vehicles, the tractor among them; its Select opens its cancel page.
+            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
+            user.Press("VehicleList");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DeletedVehicleList", user.Address);
+            string grid = user.Post("/IRP/VEHICLE/LoadDeletedVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""));
+            Assert.Equal(row.Skip(1).Take(4), JObject.Parse(grid)["aaData"].Single().ToObject<string[]>().Skip(1).Take(4));
+            user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
+            Assert.Contains("1XKAD49X0CJ360781", user.Text);
+
+            // Cancel: the deletion is backed out, the list shown again without it; the tractor stays on the fleet, active.
+            user.Press("Cancel");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETED_VEHICLE_CANCEL", user.Address);
+            grid = user.Post("/IRP/VEHICLE/LoadDeletedVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""));
+            Assert.Empty(JObject.Parse(grid)["aaData"]);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560781 AND SUP_NBR = 1 AND SRVC_TYPE_IND = 'DEV'")));
+            Assert.Equal("A", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 560781 AND VEH_ID = " + row[4]));
+        }
+
+        [Fact]
+        public void A_deletion_entered_before_the_production_live_date_is_not_cancelled()
+        {
+            string[] row = toBeDeleted(560782, "1XKAD49X0CJ360782", out IrpSite.User user);
+            deleted(user, row);
+            program.Execute("UPDATE dbo.MCS_IR_VEH_SUP SET CREATE_TS = '2000-01-01' WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1");   // the deletion dated on the live date (ProductionLiveDate 01/01/2000)
+
+            user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
+            user.Press("Cancel");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETED_VEHICLE_CANCEL", user.Address);   // back on the deleted vehicle list, with the refusal (GEN6040)
+            Assert.Contains("The vehicle was entered before the production live date and cannot be cancelled.", user.Text);
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1 AND SRVC_TYPE_IND = 'DEV'")));   // the deletion kept
+        }
+
+        [Fact]
         public void The_completed_deletions_letter_is_reprinted()
         {
             string[] row = toBeDeleted(500203, "1XKAD49X0CJ302203", out IrpSite.User user);
@@ -178,6 +218,51 @@ namespace Enterprise.Tests.IRPMvc
             const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500022 AND VS.SUP_NBR = 1";
             Assert.Equal("ACT", program.Scalar("SELECT R.REG_STATUS_CD" + registration));
             Assert.Equal(DateTime.Today, program.Scalar("SELECT R.REG_ISSUE_DT" + registration));
+        }
+
+        /// <summary>REPLACE PLATE on the customer's paid fleet: its tractor taken onto the supplement for a new plate, then the entry's View Vehicles (the supplement's vehicles); the tractor's vehicle id.</summary>
+        private string replacedOnTheSupplement(int can, string vin, out IrpSite.User user)
+        {
+            user = onPaidFleet(program, can, vin, "REPLACE PLATE");
+            string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0").ToString();
+            user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
+                ("ReplaceTagVMList[0].Vin", vin), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
+                ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
+            Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
+            user.Press("ViewVehicles");
+            Assert.Contains(vin, user.Text);
+            return vehId;
+        }
+
+        [Fact]
+        public void A_replaced_plates_vehicle_is_cancelled_off_its_supplement()
+        {
+            string vehId = replacedOnTheSupplement(560783, "1XKAD49X0CJ360783", out IrpSite.User user);
+
+            // The tractor's row picked, Cancel: its cancel page; Cancel Vehicle backs its replacement out, back on the replace plate page.
+            string row = System.Text.RegularExpressions.Regex.Match(user.Page, "name=\"grid_argument\" value=\"([^\"]*)\"").Groups[1].Value;
+            user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(row)));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/REPLACE_TAG_CANCEL", user.Address);
+            Assert.Contains("1XKAD49X0CJ360783", user.Text);
+            user.Press("CancelReplcedVehicle");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/BasicRegistrationPage", user.Address);   // back on the replace plate page
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560783 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));
+        }
+
+        [Fact]
+        public void A_replaced_vehicle_with_a_temporary_authority_is_cancelled_only_once_confirmed()
+        {
+            string vehId = replacedOnTheSupplement(560784, "1XKAD49X0CJ360784", out IrpSite.User user);
+            user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(user.Page, "name=\"grid_argument\" value=\"([^\"]*)\"").Groups[1].Value)));
+            program.Execute("UPDATE dbo.MCS_IR_REG SET TMP_AUTH_NBR = 'TA560784' WHERE REG_ID = (SELECT REG_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560784 AND SUP_NBR = 1)");   // its registration under a temporary authority
+
+            // The first Cancel Vehicle only tells of the temporary authority (the vehicle stays); the second, confirming, cancels it.
+            user.Press("CancelReplcedVehicle");
+            Assert.Equal(new[] { "Vehicle cannot be canceled because there is/are an incomplete Temporary Authority transaction(s) by the same customer." }, user.Messages());
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560784 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));
+            user.Press("CancelReplcedVehicle");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/BasicRegistrationPage", user.Address);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560784 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));
         }
 
         [Fact]

@@ -109,6 +109,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.REPLACE_TAG_VIEW: //Replace Tag
+                case ControllerConstants.DisplayPage.BasicRegistrationPage:   // a replaced vehicle cancelled (ReplaceTagCancelVehicle): back to the replace plate page, its message
                     actionResult = HandleReplaceTag(incommingFormCollection);
                     break;
 
@@ -149,6 +150,8 @@ namespace IRPMvc.Core.Controllers
                     actionResult = HandleDeleteVehicleView(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.DELETED_VEHICLE_LIST:
+                case ControllerConstants.DisplayPage.DeletedVehicleList:   // the list's own hand-on (InitialiZeDeletedVehicleList)
+                case ControllerConstants.DisplayPage.DeletedVehiclesScreen:   // the list page's form (its Update, Quit)
                     actionResult = HandleDeletedVehicleList(incommingFormCollection);
                     break;
 
