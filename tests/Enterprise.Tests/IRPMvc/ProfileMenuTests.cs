@@ -31,5 +31,15 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("UPDATE FLEET");
             Assert.Contains("Your session has timeout", user.Text);   // signed out of 019 too
         }
+
+        [Fact]
+        public void A_user_in_019_opens_the_side_bars_support_items_on_004()
+        {
+            IrpSite.User user = program.SignIn();
+            string contactInfo = "/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=CONTACT_INFO&tabId=21&appType=ENT";
+            Assert.Contains("href=\"" + contactInfo.Replace("&", "&amp;") + "\"", user.Page);   // the side bar's link: an ENT function
+            user.Get(contactInfo);
+            Assert.EndsWith("/Enterprise/Support/ProcessRequest/ContactInfo", user.Address);
+        }
     }
 }
