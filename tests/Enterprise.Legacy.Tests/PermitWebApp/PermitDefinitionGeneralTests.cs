@@ -57,6 +57,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal("SINGLE 73 LONG", site.Scalar("SELECT PERMIT_NAME FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN73' AND PERMIT_SEQ_NBR = 2"));
         }
 
+        /// <summary>Replace, hold and amendment allowed with their counts left blank: each blank box is refused by its label, nothing saved.</summary>
+        [Fact]
+        public void AllowedReplaceHoldAndAmendmentWithoutTheirCountsAreRefused()
+        {
+            var visit = new PermitSite.Visit();
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit), (Proceed("SINGLE 74", "").Replace("SN73", "SN74")
+                + "|ctl00$MainContent$chkAllowReplace|on|ctl00$MainContent$chkAllowHold|on|ctl00$MainContent$chkAllowAmendment|on").Split('|')));
+
+            Assert.Contains("GEN4223 : No Of Amendments is required.", page);
+            Assert.Contains("GEN4223 : No Of Replace is required.", page);
+            Assert.Contains("GEN4223 : Hold Duration is required.", page);
+            Assert.Contains("GEN4223 : No Of Times Hold is required.", page);
+            Assert.Equal(0, site.Scalar("SELECT COUNT(*) FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN74'"));
+        }
+
         /// <summary>A document the definition asks for: picked into the document grid (once only), marked for new applications,
         /// saved with the definition (Done: complete, back to the main menu) and shown again when the type is picked.</summary>
         [Fact]
