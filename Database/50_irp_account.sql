@@ -303,17 +303,17 @@ CREATE SEQUENCE dbo.SEQ_MCS_FL_ADDR__UID1 AS int START WITH 1 INCREMENT BY 1;
 GO
 
 -- The code tables of the account page (CD_TABLE_OF of 01_start.sql): the account statuses the code tests (A, I, S, L, P)
--- and the document statuses of its proof-of-residency box (Constants.DocumentStatus).
+-- and the document statuses of its proof-of-residency box (Constants.DocumentStatus, the letters the given SQL compares
+-- DOC_STAT_IND with and 018's ODOWConstants.DocStatus names; O OUTSTANDING is 60_permit.sql's row).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('IACCSTS', 'A', 'ACTIVE',               'ACTIF',              '2000-01-01', 'SYSTEM'),
 ('IACCSTS', 'I', 'INACTIVE',             'INACTIF',            '2000-01-01', 'SYSTEM'),
 ('IACCSTS', 'L', 'LOCKED',               'VERROUILLE',         '2000-01-01', 'SYSTEM'),
 ('IACCSTS', 'P', 'SUSPENDED - PAYMENT',  'SUSPENDU - PAIEMENT','2000-01-01', 'SYSTEM'),
 ('IACCSTS', 'S', 'SUSPENDED',            'SUSPENDU',           '2000-01-01', 'SYSTEM'),
-('DOCSTAT', 'NOTREQUIRED',     'NOT REQUIRED',     'NON REQUIS',       '2000-01-01', 'SYSTEM'),
-('DOCSTAT', 'OUTSTANDING',     'OUTSTANDING',      'EN ATTENTE',       '2000-01-01', 'SYSTEM'),
-('DOCSTAT', 'SATISFIED',       'SATISFIED',        'SATISFAIT',        '2000-01-01', 'SYSTEM'),
-('DOCSTAT', 'SYSTEMCOLLECTED', 'SYSTEM COLLECTED', 'RECUEILLI',        '2000-01-01', 'SYSTEM');
+('DOCSTAT', 'N', 'NOT REQUIRED',     'NON REQUIS',       '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'C', 'COLLECTED',        'RECUEILLI',        '2000-01-01', 'SYSTEM'),
+('DOCSTAT', 'S', 'SYSTEM COLLECTED', 'RECUEILLI PAR LE SYSTEME', '2000-01-01', 'SYSTEM');
 GO
 
 -- The fleet page's lists: the fleet types the code tests (Constants.CMVFleetTypes and FleetTypes) and the commodity class it names.

@@ -480,10 +480,10 @@ namespace Utility.Standard.Util
         }
         public static class DocumentStatus
         {
-            public const string NOTREQUIRED = "NOTREQUIRED";
-            public const string OUTSTANDING = "OUTSTANDING";
-            public const string SATISFIED = "SATISFIED";
-            public const string SYSTEMCOLLECTED = "SYSTEMCOLLECTED";
+            public const string NOTREQUIRED = "N";
+            public const string OUTSTANDING = "O";
+            public const string SATISFIED = "C";
+            public const string SYSTEMCOLLECTED = "S";
         }
         public static class DocumentType
         {

@@ -378,7 +378,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "601"));
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
 
             string inquiry = "<CJINRequest xmlns=\"http://ct.gov/DOJ/IJIS/ARTS\"><CJINRequestHeader><CJINRequestKey>INQUIRY_VEH_VIN</CJINRequestKey><CJINTranID>T0001</CJINTranID></CJINRequestHeader>"
                 + "<CJINRequestInquiry><Vehicle><j:VehicleID><j:ID>1FUJGLDR0CLBP8834</j:ID></j:VehicleID></Vehicle></CJINRequestInquiry></CJINRequest>";

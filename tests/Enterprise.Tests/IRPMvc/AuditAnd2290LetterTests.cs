@@ -106,7 +106,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_vehicle_whose_2290_is_satisfied_gets_no_2290_letter()
         {
-            added(577893, "06/01/2015", "SATISFIED");
+            added(577893, "06/01/2015", "C");
             SuspensionLetterTests.fromThePage(program, "2290PRO1", new DateTime(2015, 7, 1));
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUSP_LETTERS WHERE ACCOUNT_NBR = 577893")));
         }

@@ -59,7 +59,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
 
             // An internal user marks the four forms (the page's Form1Status..Form4Status lists, the DOCSTAT codes) and continues.
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
 
             Assert.DoesNotContain("is outstanding", user.Text);
             Assert.Contains("Plate Transfer Fee", user.Text);   // the fee calculation's rows
@@ -73,7 +73,7 @@ namespace Enterprise.Tests.IRPMvc
         public void Continue_with_a_form_outstanding_is_refused()
         {
             IrpSite.User user = onBilling(500002);
-            user.Press("Continue", ("Form1Status", "OUTSTANDING"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "O"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
 
             Assert.Contains("is outstanding.", user.Text);   // IRPFLT90, the form's label (lblForm1) is not among the texts
             Assert.DoesNotContain("Plate Transfer Fee", user.Text);
@@ -88,7 +88,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ310451", "101").Select(f => f.Item1 == "VehDtlMaxDesiredWeight" ? (f.Item1, "54000") : f).ToArray());
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
 
             // The 54,000 lb bracket on the invoice as billed: OH 1340 x 60% (804.00), IN 840 x 40% and its ownership tax 120 x 40% (384.00).
             Assert.Equal(804.00m, Convert.ToDecimal(program.Scalar("SELECT IRP_FEE_M FROM dbo.MCS_IR_VEH_FEES WHERE ACCOUNT_NBR = 510451 AND SUP_NBR = 0 AND JUR = 'OH'")));
@@ -114,7 +114,7 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("Proceed", VehicleTests.tractor("2HSCNAPR57C405678", "101"));
                 user.Press("PROCEED");
                 user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-                user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+                user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
                 return user;
             }
         }

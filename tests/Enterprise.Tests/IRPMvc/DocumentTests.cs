@@ -29,8 +29,8 @@ namespace Enterprise.Tests.IRPMvc
             OpenDocuments(user);
             Assert.Contains("SupportingDocumentList[0].DocumentDesc", user.Page);
 
-            user.Press("P", ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "OUTSTANDING"),
-                ("SupportingDocumentList[1].DocumentDesc", "SP2"), ("SupportingDocumentList[1].DocStatInd", "OUTSTANDING"),
+            user.Press("P", ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "O"),
+                ("SupportingDocumentList[1].DocumentDesc", "SP2"), ("SupportingDocumentList[1].DocStatInd", "O"),
                 ("scanDocumentNowOrLaterForSupportingDocs", "Y"));
             Assert.Contains("[I] The documents are updated.", user.Messages());
             string[] queue = Rows("SELECT D.QUEUE_ID FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500002 AND R.DOC_TYPE IN ('SP1', 'SP2') ORDER BY R.DOC_TYPE");
@@ -102,10 +102,10 @@ namespace Enterprise.Tests.IRPMvc
             // The clerk marks the vehicle's first document satisfied and proceeds (the rows as the page's grid posts them).
             user.Get("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection");
             var fields = new List<(string, string)> { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") };
-            for (int d = 0; d < 22; d++) fields.Add(("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", d == 0 ? "SATISFIED" : ""));
+            for (int d = 0; d < 22; d++) fields.Add(("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", d == 0 ? "C" : ""));
             user.Press("BtnProceed", fields.ToArray());
             Assert.Contains("[I] The documents are updated.", user.Messages());
-            Assert.Equal(new[] { "LAPV:SATISFIED" }, Rows("SELECT R.DOC_TYPE + ':' + D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.MODULE_NAME = 'VEH' AND R.VEH_ID = 1"));
+            Assert.Equal(new[] { "LAPV:C" }, Rows("SELECT R.DOC_TYPE + ':' + D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.MODULE_NAME = 'VEH' AND R.VEH_ID = 1"));
         }
 
         /// <summary>The account's supplement searched on the menu's page: its one supplement (the new fleet's) is opened at once.</summary>

@@ -84,7 +84,7 @@ namespace Enterprise.Tests.IRPMvc
 
             // Billed, invoiced, paid in cash at 004's cart: the correction's supplement completed.
             user.Press("Continue", ("DeliVeryDate", IrpSite.Today), ("InvoiceDate", IrpSite.Today), ("PrePaidCA", "0.00"),
-                ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+                ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"),
                 ("commentsVM4.CommentList[0].CommentTxt", "OH DISTANCE CORRECTED"), ("commentsVM4.CommentList[0].AccessLevel", "I"),
                 ("commentsVM4.CommentList[0].commentType", "INVCH"), ("commentsVM4.CommentList[0].CommentNbr", "-1"));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));

@@ -31,7 +31,7 @@ namespace Enterprise.Tests.IRPMvc
             // The billing's Continue with the delivery and invoice dates, the pre-paid (checked as an amount, no longer the hidden NSF flag) and the
             // clearing-house comment it asks for, as the comments panel's script adds it (a new row, CommentNbr -1): the correction's supplement invoiced.
             user.Press("Continue", ("DeliVeryDate", IrpSite.Today), ("InvoiceDate", IrpSite.Today), ("PrePaidCA", "0.00"),
-                ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+                ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"),
                 ("commentsVM4.CommentList[0].CommentTxt", "WEIGHT CORRECTED"), ("commentsVM4.CommentList[0].AccessLevel", "I"),
                 ("commentsVM4.CommentList[0].commentType", "INVCH"), ("commentsVM4.CommentList[0].CommentNbr", "-1"));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));

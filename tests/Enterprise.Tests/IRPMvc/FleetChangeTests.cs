@@ -49,7 +49,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Empty(user.Messages());
             user.Press("Button_Proceed");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             user.Press("Continue");
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("[I] The invoice is generated.", user.Messages());

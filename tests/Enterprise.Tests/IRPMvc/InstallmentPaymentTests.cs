@@ -29,7 +29,7 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User clerk = program.SignIn();
             clerk.Menu("SUPPLEMENT DOCUMENTS");
             clerk.Press("SupplementDocumentsSearch_SUBMIT", ("AccountNo", can.ToString()), ("chkOutstanding", "false"));
-            clerk.Press("P", ("InstallmentAgreement.DocStatInd", "SATISFIED"), ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "SATISFIED"),
+            clerk.Press("P", ("InstallmentAgreement.DocStatInd", "C"), ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "C"),
                 ("scanDocumentNowOrLaterForSupportingDocs", "N"), ("scanDocumentNowOrLaterForFleetDocs", "N"));
             Assert.Contains("[I] The documents are updated.", clerk.Messages());
 
@@ -42,7 +42,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             Assert.DoesNotContain("QuaterPayment", System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"DisableProp\"[^>]*").Value);
 
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"), ("QuaterPayment", "true"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"), ("QuaterPayment", "true"));
             user.Press("Continue");   // the fee notice (with the quarterly voucher), on to the payment page
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));

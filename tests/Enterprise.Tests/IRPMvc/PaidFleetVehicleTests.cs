@@ -47,7 +47,7 @@ namespace Enterprise.Tests.IRPMvc
         internal static int billedAndPaidInCash(IrpSite program, IrpSite.User user, int can, string name, int sup, string year = null, int fleet = 0)
         {
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             user.Press("Continue");
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));

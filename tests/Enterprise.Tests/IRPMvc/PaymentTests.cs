@@ -68,7 +68,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", VehicleTests.tractor(vin, "101").Concat(vehicle).ToArray());
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("INVOICED", user.Page);
@@ -114,7 +114,7 @@ namespace Enterprise.Tests.IRPMvc
         public void An_invoiced_supplements_fee_notice_is_reprinted()
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500002);
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
             string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
 

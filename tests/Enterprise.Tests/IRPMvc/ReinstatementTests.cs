@@ -57,7 +57,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("AGR", ("MileageDataVMList[0].Mileage", "60000"), ("MileageDataVMList[1].Mileage", "40000"));
             user.Press("btnNext");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
         }
 
         [Fact]

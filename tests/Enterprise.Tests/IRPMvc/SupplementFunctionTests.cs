@@ -52,7 +52,7 @@ namespace Enterprise.Tests.IRPMvc
         private int billedAndPaid(IrpSite.User user, int can, int sup, bool onBilling = false)
         {
             if (!onBilling) user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             user.Press("Continue");
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
@@ -192,7 +192,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("NoOfDelVeh 1", user.Text);
             user.Press("SummaryButton");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             user.Press("Continue");
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Equal(0m, Convert.ToDecimal(program.Scalar("SELECT I.INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_IR_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.ACCOUNT_NBR = 540401 AND S.SUP_NBR = 1")));

@@ -25,7 +25,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ" + can, "101"));
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
         }
 
         /// <summary>The suspension batch's warnings (SUSPRO1) run for tomorrow as its batch runner calls 019's API, in the mode given; its answer.</summary>

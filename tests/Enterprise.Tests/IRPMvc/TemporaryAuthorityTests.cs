@@ -33,7 +33,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             Assert.Contains("name=\"Chk30daysTear\"", user.Page);   // the TA offered
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"),
                 ("Chk30daysTear", "true"), ("NoOfdaysTear", "30"));   // the TA ticked, its day count as the page's script fills it (TANoOfDays' first)
             user.Press("Continue", ("Chk30daysTear", "false"));   // the invoice's page: the box disabled (DisableProp), so only its hidden false is posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
@@ -80,7 +80,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             VehicleTests.Customer(program, 500042, "TERRA FREIGHT");
             IrpSite.User user = BillingTests.OnBilling(program, 500042);
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"),
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"),
                 ("Chk30daysTear", "true"), ("NoOfdaysTear", ""));
             Assert.Contains("No. of Days is required for the temporary authority.", user.Text);
             Assert.NotEqual("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500042 AND SUP_NBR = 0"));   // not invoiced
