@@ -68,7 +68,8 @@ namespace Enterprise.Tests.IRPMvc
         /// Document tracking (IRP menu, DOCUMENT TRACKING): a fleet's supplement with a vehicle, searched by account, fleet and
         /// year (all its supplements, not only those with outstanding documents), is the one found and opens on its tracking
         /// page; the page's grid (its data call as the page's script posts it) lists the vehicle with its documents; the clerk
-        /// marks one satisfied and proceeds: it is kept as the vehicle's document, the others left unset are not.
+        /// marks one outstanding, then satisfied: it is kept as the vehicle's document, the others left unset are not. Outstanding only
+        /// (the page's default) finds the supplement while its document is outstanding (O), and none once it is collected (C).
         /// </summary>
         [Fact]
         public void A_supplements_vehicle_documents_are_tracked()
@@ -99,12 +100,20 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("101#0", row.Last());
             Assert.Contains("\"DocType\":\"LAPV\"", row[3]);
 
-            // The clerk marks the vehicle's first document satisfied and proceeds (the rows as the page's grid posts them).
-            user.Get("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection");
-            var fields = new List<(string, string)> { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") };
-            for (int d = 0; d < 22; d++) fields.Add(("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", d == 0 ? "C" : ""));
-            user.Press("BtnProceed", fields.ToArray());
-            Assert.Contains("[I] The documents are updated.", user.Messages());
+            // The clerk marks the vehicle's first document outstanding, then satisfied, and proceeds (the rows as the page's grid posts them);
+            // outstanding only (ticked as the page opens) finds the supplement while it is outstanding (O), none once it is collected (C).
+            foreach (string status in new[] { "O", "C" })
+            {
+                user.Get("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection");
+                var fields = new List<(string, string)> { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") };
+                for (int d = 0; d < 22; d++) fields.Add(("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", d == 0 ? status : ""));
+                user.Press("BtnProceed", fields.ToArray());
+                Assert.Contains("[I] The documents are updated.", user.Messages());
+                user.Menu("DOCUMENT TRACKING");
+                user.Press("SearchButton", ("AccountNo", "500001"), ("FleetNo", "1"), ("FltExpYear", year));
+                Assert.Equal(status == "O", user.Address.Contains("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection"));
+            }
+            Assert.Contains("No record was found.", user.Text);
             Assert.Equal(new[] { "LAPV:C" }, Rows("SELECT R.DOC_TYPE + ':' + D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.MODULE_NAME = 'VEH' AND R.VEH_ID = 1"));
         }
 
