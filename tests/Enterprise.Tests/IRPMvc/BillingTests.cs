@@ -166,7 +166,7 @@ namespace Enterprise.Tests.IRPMvc
             VehicleTests.Customer(program, 511021, "KESTREL LINES");
             VehicleTests.Customer(program, 511022, "ORIOLE FREIGHT");
             IrpSite.User user = onBilling(511021);
-            user.Press("Continue", ("Form1Status", "SATISFIED"), ("Form2Status", "SATISFIED"), ("Form3Status", "SATISFIED"), ("Form4Status", "SATISFIED"));
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 511021"));
             program.AccountWithFleet(user, 511022);
             program.Execute("INSERT INTO dbo.MCS_COMMENT (COMMENT_NBR, APPLICATION_TYPE, ACCESS_LEVEL, COMMENT_TXT, DEL_ALLOWED, LOG_DEL, LAST_UPD_TS, LAST_UPD_USERID, OFFICE_ID) VALUES (511021, 'IRP', 'I', 'CARRIER CALLED ABOUT ITS CAB CARDS', 'N', 'N', '2026-12-01', 'ADMIN', 'HQ');"
