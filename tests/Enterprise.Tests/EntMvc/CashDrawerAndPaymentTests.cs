@@ -368,6 +368,22 @@ namespace Enterprise.Tests.EntMvc
             Assert.NotNull(program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
         }
 
+        /// <summary>The cart payment page opened from the menu by an internal user at HQ with no cash drawer open: ENTPAY64's text.</summary>
+        [Fact]
+        public void The_cart_payment_page_asks_a_cashier_without_an_open_drawer_to_initialize_one()
+        {
+            program.Execute("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID)"
+                + " VALUES ('CASHIER510001', 'SECOND CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'HQ', 'HQ', '2026-01-01', 'TEST', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID)"
+                + " VALUES ('CASHIER510001', '2000-01-01', 'Cash#5100', 'N', 'OFFICE', 'HQ', '2026-01-01', 'TEST', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASHIER510001', 1, 'HQ', '2000-01-01', '2026-01-01', 'TEST', '2026-01-01', 'TEST');");
+            var cashier = new CashierProgram.Cashier(program);
+            cashier.Get("/");
+            cashier.Press("Login", ("UserName", "CASHIER510001"), ("Password", "Cash#5100"));
+            cashier.Menu("CART_PAYMENT");
+            Assert.Equal(new[] { "You have no open cash drawer: initialize your cash drawer before taking a payment." }, cashier.Messages());
+        }
+
         [Fact]
         public void A_cash_payment_short_of_the_amount_due_is_refused()
         {
