@@ -342,6 +342,16 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON")));
         }
 
+        /// <summary>OPEN BUSINESS DAY picked again while the day is open with ADMIN's drawer: FM_608's prompt to set the day to PROCESS.</summary>
+        [Fact]
+        public void The_open_business_day_picked_again_with_a_drawer_open_is_to_be_set_to_process()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("OPEN_BUSINESS_DAY");
+            Assert.Equal(new[] { "[I] The business day is open: set its status to PROCESS to end it." }, cashier.Messages());
+        }
+
         [Fact]
         public void A_miscellaneous_fee_is_invoiced_to_the_account()
         {
