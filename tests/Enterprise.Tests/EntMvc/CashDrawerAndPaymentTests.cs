@@ -352,6 +352,31 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(new[] { "[I] The business day is open: set its status to PROCESS to end it." }, cashier.Messages());
         }
 
+        /// <summary>CASH DRAWER INITIALIZE proceeded for ADMIN, whose drawer is open: ENTCASH07 names his drawer's office and day.</summary>
+        [Fact]
+        public void A_second_drawer_for_a_cashier_with_one_open_is_refused()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("CASH_DRAWER_INITIALIZE");
+            cashier.Press("Btn_Proceed", ("Cash", "150.00"));
+            Assert.Equal(new[] { "User ADMIN already has a cash drawer open at HEAD OFFICE for business day " + CashierProgram.Today + "." }, cashier.Messages());
+        }
+
+        /// <summary>The searches of the cart payment (ENTPAY67), the cash drawer inquiry (GEN6028), the transaction inquiry and the post payment (ENTCUST0) with no criterion.</summary>
+        [Fact]
+        public void The_cart_drawer_transaction_and_post_payment_searches_without_a_criterion_are_refused()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            foreach ((string item, string button) in new[] { ("CART_PAYMENT", "Search"), ("CASH_DR_INQUIRY", "Btn_Search"), ("TRANSACTION_INQUIRY", "Search"), ("POST_PAYMENT_SEARCH", "Search") })
+            {
+                cashier.Menu(item);
+                cashier.Press(button);
+                Assert.Equal(new[] { "Enter at least one search criterion." }, cashier.Messages());
+            }
+        }
+
         [Fact]
         public void A_miscellaneous_fee_is_invoiced_to_the_account()
         {
