@@ -342,14 +342,17 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON")));
         }
 
-        /// <summary>OPEN BUSINESS DAY picked again while the day is open with ADMIN's drawer: FM_608's prompt to set the day to PROCESS.</summary>
+        /// <summary>OPEN BUSINESS DAY picked again while the day is open with ADMIN's drawer: FM_608's prompt to set the day to PROCESS;
+        /// updated as it is, FM_573: the open day stands in the way of a new one.</summary>
         [Fact]
-        public void The_open_business_day_picked_again_with_a_drawer_open_is_to_be_set_to_process()
+        public void The_open_business_day_picked_again_with_a_drawer_open_is_to_be_set_to_process_not_opened_anew()
         {
             program.OpenDayAndDrawer();
             CashierProgram.Cashier cashier = program.SignIn();
             cashier.Menu("OPEN_BUSINESS_DAY");
             Assert.Equal(new[] { "[I] The business day is open: set its status to PROCESS to end it." }, cashier.Messages());
+            cashier.Press("Update");
+            Assert.Equal(new[] { "Business day " + CashierProgram.Today + " is still open at HEAD OFFICE: no new business day can be opened." }, cashier.Messages());
         }
 
         /// <summary>CASH DRAWER INITIALIZE proceeded for ADMIN, whose drawer is open: ENTCASH07 names his drawer's office and day.</summary>
