@@ -342,6 +342,44 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON")));
         }
 
+        /// <summary>OPEN BUSINESS DAY picked again while the day is open with ADMIN's drawer: FM_608's prompt to set the day to PROCESS;
+        /// updated as it is, FM_573: the open day stands in the way of a new one.</summary>
+        [Fact]
+        public void The_open_business_day_picked_again_with_a_drawer_open_is_to_be_set_to_process_not_opened_anew()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("OPEN_BUSINESS_DAY");
+            Assert.Equal(new[] { "[I] The business day is open: set its status to PROCESS to end it." }, cashier.Messages());
+            cashier.Press("Update");
+            Assert.Equal(new[] { "Business day " + CashierProgram.Today + " is still open at HEAD OFFICE: no new business day can be opened." }, cashier.Messages());
+        }
+
+        /// <summary>CASH DRAWER INITIALIZE proceeded for ADMIN, whose drawer is open: ENTCASH07 names his drawer's office and day.</summary>
+        [Fact]
+        public void A_second_drawer_for_a_cashier_with_one_open_is_refused()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("CASH_DRAWER_INITIALIZE");
+            cashier.Press("Btn_Proceed", ("Cash", "150.00"));
+            Assert.Equal(new[] { "User ADMIN already has a cash drawer open at HEAD OFFICE for business day " + CashierProgram.Today + "." }, cashier.Messages());
+        }
+
+        /// <summary>The searches of the cart payment (ENTPAY67), the cash drawer inquiry (GEN6028), the transaction inquiry and the post payment (ENTCUST0) with no criterion.</summary>
+        [Fact]
+        public void The_cart_drawer_transaction_and_post_payment_searches_without_a_criterion_are_refused()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            foreach ((string item, string button) in new[] { ("CART_PAYMENT", "Search"), ("CASH_DR_INQUIRY", "Btn_Search"), ("TRANSACTION_INQUIRY", "Search"), ("POST_PAYMENT_SEARCH", "Search") })
+            {
+                cashier.Menu(item);
+                cashier.Press(button);
+                Assert.Equal(new[] { "Enter at least one search criterion." }, cashier.Messages());
+            }
+        }
+
         [Fact]
         public void A_miscellaneous_fee_is_invoiced_to_the_account()
         {
@@ -366,6 +404,22 @@ namespace Enterprise.Tests.EntMvc
             object finance = program.Scalar("SELECT FINANCIAL_TRANS FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice);
             Assert.Equal("UICSH", program.Scalar("SELECT PAY_TYPE FROM dbo.MV_FIN_PAY_METHOD WHERE FINANCIAL_TRANS = " + finance));
             Assert.NotNull(program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
+        }
+
+        /// <summary>The cart payment page opened from the menu by an internal user at HQ with no cash drawer open: ENTPAY64's text.</summary>
+        [Fact]
+        public void The_cart_payment_page_asks_a_cashier_without_an_open_drawer_to_initialize_one()
+        {
+            program.Execute("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID)"
+                + " VALUES ('CASHIER510001', 'SECOND CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'HQ', 'HQ', '2026-01-01', 'TEST', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID)"
+                + " VALUES ('CASHIER510001', '2000-01-01', 'Cash#5100', 'N', 'OFFICE', 'HQ', '2026-01-01', 'TEST', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASHIER510001', 1, 'HQ', '2000-01-01', '2026-01-01', 'TEST', '2026-01-01', 'TEST');");
+            var cashier = new CashierProgram.Cashier(program);
+            cashier.Get("/");
+            cashier.Press("Login", ("UserName", "CASHIER510001"), ("Password", "Cash#5100"));
+            cashier.Menu("CART_PAYMENT");
+            Assert.Equal(new[] { "You have no open cash drawer: initialize your cash drawer before taking a payment." }, cashier.Messages());
         }
 
         [Fact]
