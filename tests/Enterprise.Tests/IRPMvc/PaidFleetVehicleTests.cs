@@ -134,6 +134,10 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
             user.Press("VehicleList");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DeletedVehicleList", user.Address);
+            // The list's Update (its rows as its script copies them): the deletions checked again, their review page.
+            user.Press("Update", ticked(row).Concat(new[] { ("DeletedVehicleVMList[0].PlateReturnFlag", "Y"), ("DeletedVehicleVMList[0].PlateStatusFlag", "OTH"), ("DeletedVehicleVMList[0].Comment", "SCRAPPED") }).ToArray());
+            Assert.Empty(user.Messages());
+            Assert.Contains("101 1XKAD49X0CJ360781 YES OTH - OTHER", user.Text);
             string grid = user.Post("/IRP/VEHICLE/LoadDeletedVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""));
             Assert.Equal(row.Skip(1).Take(4), JObject.Parse(grid)["aaData"].Single().ToObject<string[]>().Skip(1).Take(4));

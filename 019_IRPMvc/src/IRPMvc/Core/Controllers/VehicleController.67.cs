@@ -687,7 +687,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Core.Util.Buttons.DeleteVehicle_SearchButton:
                     break;
 
-                case Utility.Core.Util.Buttons.DeleteVehicle_Update:
+                case Utility.Core.Util.Buttons.Update:   // the list page's Update button (DeleteVehicle_Update: nothing posted it)
                     retfrmPost = this.DeletedVehicleList_Update(model, incommingFormCollection);
                     break;
 
