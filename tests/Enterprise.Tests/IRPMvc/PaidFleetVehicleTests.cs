@@ -248,6 +248,12 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(row)));
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/REPLACE_TAG_CANCEL", user.Address);
             Assert.Contains("1XKAD49X0CJ360783", user.Text);
+            user.Press("Back");
+            Assert.EndsWith("/ProcessRequest/REPLACE_TAG_VIEW", user.Address);   // Back: the replace plate page, the tractor still on it; its Back and View Vehicles open the cancel again
+            Assert.Contains("1XKAD49X0CJ360783", user.Text);
+            user.Press("Back");
+            user.Press("ViewVehicles");
+            user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(row)));
             user.Press("CancelReplcedVehicle");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/BasicRegistrationPage", user.Address);   // back on the replace plate page
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560783 AND SUP_NBR = 1 AND VEH_ID = " + vehId)));

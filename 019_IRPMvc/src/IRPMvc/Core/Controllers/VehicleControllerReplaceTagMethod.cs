@@ -516,7 +516,7 @@ namespace IRPMvc.Core.Controllers
                 // it up in its TempData branch. If the model is invalid, the cancel view is
                 // returned instead.
                 TempData["ReplaceTagVMList"] = Utility.Standard.Util.SerializationUtil.SerializeObject(model.ReplaceTagVM.ReplaceTagVMList);
-                action = this.RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.REPLACETAG_VEHICLE_TAB });
+                action = this.RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.REPLACE_TAG_VIEW });   // the replace plate page (REPLACETAG_VEHICLE_TAB: no case answered it)
             }
             return action;
         }
