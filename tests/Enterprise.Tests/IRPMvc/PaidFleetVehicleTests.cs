@@ -152,6 +152,10 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Empty(JObject.Parse(grid)["aaData"]);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560781 AND SUP_NBR = 1 AND SRVC_TYPE_IND = 'DEV'")));
             Assert.Equal("A", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 560781 AND VEH_ID = " + row[4]));
+            user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
+            user.Press("VehicleList");
+            user.Press("Quit");   // the list's Quit: the IRP main menu
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
         }
 
         [Fact]

@@ -681,7 +681,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Core.Util.Buttons.DeleteVehicle_Find:
                     break;
 
-                case Utility.Core.Util.Buttons.PAGE_QUIT:
+                case Utility.Core.Util.Buttons.Quit:   // the list page's Quit button (PAGE_QUIT: nothing posted it)
                     return this.Quit();
 
                 case Utility.Core.Util.Buttons.DeleteVehicle_SearchButton:
