@@ -45,9 +45,9 @@ WriteLiteral("\r\n");
 
             
             #line 12 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
- // Every stage posts through this single form to AuditSelection.ProcessRequest, with Page fixed to
+ // Every stage posts through this single form to AuditSelection.ProcessRequest, with displayPage fixed to
  // AuditSampling. The form id is "btn" plus the Save button's key.
- using (Html.BeginForm("ProcessRequest", "AuditSelection", new{ Page = DisplayPage.AuditSampling }, FormMethod.Post, new { id = "btn"+Buttons.AuditSelection_Select_SAVE }))
+ using (Html.BeginForm("ProcessRequest", "AuditSelection", new{ displayPage = DisplayPage.AuditSampling }, FormMethod.Post, new { id = "btn"+Buttons.AuditSelection_Select_SAVE }))
 {
 
             
