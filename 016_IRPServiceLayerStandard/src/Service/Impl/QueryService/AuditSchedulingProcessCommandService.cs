@@ -900,7 +900,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // for the whole criteria list. The sample is moved to status C only after all
                 // three return.
                 insertIntoAuditSelectionCriteria(auditSelectionCriteriaDtlsDtos, mcsAuditSamplingDto, analysisDto, workstationId);
-                _auditSelectionCalcDtlsDao.insertMcsAuditSelectionCalcDtlsDtos(auditSelectionCriteriasList, mcsAuditSamplingDto, workstationId, userID);
+                _auditSelectionCalcDtlsDao.insertMcsAuditSelectionCalcDtlsDtos(auditSelectionCriteriasList, mcsAuditSamplingDto, userID, workstationId);
                 mcsAuditSamplingDto.setSampleStatInd("C");
                 mcsAuditSamplingDto.setSampleStatDt(DateTime.Now);
                 mcsAuditSamplingDto.setLastUpdTs(DateTime.Now);
