@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Audit_AuditLetterSearch), @"mvc.1.0.view", @"/Views/Audit/AuditLetterSearch.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Audit_AuditLetterSearch), @"mvc.1.0.view", @"/Views/Audit/PAGE258.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -38,7 +38,7 @@ namespace AspNetCoreGeneratedDocument
     // Renders the audit letter search form for the AuditLetterSearch model. It posts back to the
     // AUDIT controller, and the page's own script re-posts the form when the delivery type
     // changes.
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Audit/AuditLetterSearch.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Audit/PAGE258.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     #nullable restore
     internal sealed class Views_Audit_AuditLetterSearch : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<AuditLetterSearch>
@@ -63,9 +63,9 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n\r\n\r\n");
 #nullable restore
 #line 8 "views\Audit\AuditLetterSearch.cshtml"
- // The form posts to ProcessRequest with eventId e_AuditLetterSearch, which tells the controller
- // which page submitted. The form id is "btn" joined to the string form of Buttons.e_Submit.
- using (Html.BeginForm("ProcessRequest", "AUDIT", new { eventId = Utility.Standard.Util.ControllerConstants.DisplayPage.e_AuditLetterSearch }, FormMethod.Post, new { id = "btn" + Utility.Core.Util.Buttons.e_Submit.ToString() }))
+ // The form posts to ProcessRequest under displayPage PAGE258, the page the controller answers
+ // (it posted eventId e_AuditLetterSearch, which nothing reads). The form id is "btn" joined to the string form of Buttons.e_Submit.
+ using (Html.BeginForm("ProcessRequest", "AUDIT", new { displayPage = Utility.Standard.Util.ControllerConstants.DisplayPage.PAGE258 }, FormMethod.Post, new { id = "btn" + Utility.Core.Util.Buttons.e_Submit.ToString() }))
 {
     
 
@@ -357,9 +357,9 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
             WriteLiteral("    <div class=\"bottom-button\">\r\n        <ul>\r\n            <li>");
 #nullable restore
 #line 90 "views\Audit\AuditLetterSearch.cshtml"
-           // Submit, Cancel, Exit and Help are rendered in this fixed order in the bottom button
-           // bar.
-           Write(Html.cButton(Utility.Core.Util.Buttons.e_Submit));
+           // Proceed, New, Quit and Help (the buttons the page's handler switches on) are rendered in
+           // this fixed order in the bottom button bar.
+           Write(Html.cButton(Utility.Core.Util.Buttons.PROCEED));
 
 #line default
 #line hidden
@@ -368,7 +368,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
             WriteLiteral("</li>\r\n            <li>");
 #nullable restore
 #line 91 "views\Audit\AuditLetterSearch.cshtml"
-           Write(Html.cButton(Utility.Core.Util.Buttons.e_Cancel));
+           Write(Html.cButton(Utility.Core.Util.Buttons.NEW));
 
 #line default
 #line hidden
@@ -377,7 +377,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
             WriteLiteral("</li>\r\n            <li>");
 #nullable restore
 #line 92 "views\Audit\AuditLetterSearch.cshtml"
-           Write(Html.cButton(Utility.Core.Util.Buttons.e_Exit));
+           Write(Html.cButton(Utility.Core.Util.Buttons.QUIT));
 
 #line default
 #line hidden
@@ -396,14 +396,14 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 
             WriteLiteral("</li>\r\n        </ul>\r\n    </div>\r\n");
             // The delivery type drop-down's onChange calls this function. Its body is whatever
-            // CCustomSubmit emits for the e_CountrySelect button against the ElecDevType element
-            // id. Because it is a global function declaration, it can sit below the drop-down that
+            // CCustomSubmit emits for the ELECTRONIC_DELIVERY button (the handler's case) against the
+            // ElecDevType element id. Because it is a global function declaration, it can sit below the drop-down that
             // refers to it.
             WriteLiteral("    <script type=\"text/javascript\">\r\n\r\n        function reportTypChanged(event, elem" +
             "ent) {\r\n            ");
 #nullable restore
 #line 108 "views\Audit\AuditLetterSearch.cshtml"
-       Write(Html.CCustomSubmit(Utility.Core.Util.Buttons.e_CountrySelect, Html.IdFor(m => m.ElecDevType).ToString(), ""));
+       Write(Html.CCustomSubmit(Utility.Core.Util.Buttons.ELECTRONIC_DELIVERY, Html.IdFor(m => m.ElecDevType).ToString(), ""));
 
 #line default
 #line hidden
