@@ -355,7 +355,8 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 GO
 -- The suspension batch's letter types (the batch page's SUSLIST list; SuspensionCommandService.generateTearSuspension
 -- switches on these codes): warning and lock letters of unpaid, audit, 2290 and installment supplements. (REPRINT
--- SUSPENSION adds INSTPRO1 to its own copy of this list only for an ID base jurisdiction, which would clash with this row.)
+-- SUSPENSION adds INSTPRO1 and INSTP1Qn to its own copy of this list only for an ID base jurisdiction, which would
+-- clash with these rows.)
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('SUSLIST', 'SUSPRO1', 'LOCKING WARNING NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', 'SUSPRO2', 'ACCOUNT LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
@@ -364,7 +365,17 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('SUSLIST', '2290PRO1', '2290 WARNING NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', '2290PRO2', '2290 LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
 ('SUSLIST', 'INSTPRO1', 'INSTALLMENT WARNING NOTICE', '2000-01-01', 'SYSTEM'),
-('SUSLIST', 'INSTPRO2', 'INSTALLMENT LOCKED NOTICE', '2000-01-01', 'SYSTEM');
+('SUSLIST', 'INSTPRO2', 'INSTALLMENT LOCKED NOTICE', '2000-01-01', 'SYSTEM'),
+-- the installment letters' own types, INSTP1Qn (warning) and INSTP2Qn (lock) of plan n, which the batch writes and
+-- REPRINT SUSPENSION's grid names from this list
+('SUSLIST', 'INSTP1Q1', 'INSTALLMENT WARNING NOTICE - QUARTER 1', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP1Q2', 'INSTALLMENT WARNING NOTICE - QUARTER 2', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP1Q3', 'INSTALLMENT WARNING NOTICE - QUARTER 3', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP1Q4', 'INSTALLMENT WARNING NOTICE - QUARTER 4', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP2Q1', 'INSTALLMENT LOCKED NOTICE - QUARTER 1', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP2Q2', 'INSTALLMENT LOCKED NOTICE - QUARTER 2', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP2Q3', 'INSTALLMENT LOCKED NOTICE - QUARTER 3', '2000-01-01', 'SYSTEM'),
+('SUSLIST', 'INSTP2Q4', 'INSTALLMENT LOCKED NOTICE - QUARTER 4', '2000-01-01', 'SYSTEM');
 GO
 -- An installment's late charges (016 GenerateReport's installment letters and EntPaymentCommandService's late installment
 -- payment read them): the reinstatement fee (RINST; the letter takes it as a miscellaneous fee, APP_TYPE containing M, the

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -47,6 +48,22 @@ namespace Enterprise.Tests.IRPMvc
             secondInstallmentDue(523502, "REPORTED QUARTER LINES", 6);
             SuspensionLetterTests.fromThePage(program, "INSTPRO1", new DateTime(2016, 7, 4), "R");
             Assert.Equal(0, Convert.ToInt32(letter(523502, "COUNT(*)")));
+        }
+
+        [Fact]
+        public void REPRINT_SUSPENSION_lists_an_installment_letter_by_its_type_and_reprints_it_from_its_row()
+        {
+            secondInstallmentDue(563301, "LISTED QUARTER LINES", 3);
+            SuspensionLetterTests.fromThePage(program, "INSTPRO1", new DateTime(2016, 4, 4));
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT SUSPENSION");
+            var rows = System.Text.Json.JsonDocument.Parse(user.Post("/IRP/Reprint/FillSuspensionGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sColumns", "ACCOUNT_NBR"), ("AccountNo", "563301"))).RootElement.GetProperty("aaData").EnumerateArray();
+            var warning = rows.Single(r => r[8].GetString() == "INSTALLMENT WARNING NOTICE - QUARTER 2");   // INSTP1Q2, the second installment's warning
+            Assert.Equal("WRNG", warning[7].GetString());
+            user.Menu("REPRINT SUSPENSION");   // the page the grid is on
+            user.Press("ACTION_JQDT_ReprintSuspensionSelect", ("grid_argument", Uri.UnescapeDataString(warning[0].GetString())));   // the row's key, URL-encoded for a link
+            Assert.Contains("The Suspension is shown.", user.Text);
         }
 
         /// <summary>REPRINT SUSPENSION for the customer's supplement 0: the letter shown again, a PDF.</summary>
