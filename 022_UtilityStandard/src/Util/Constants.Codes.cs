@@ -2702,12 +2702,13 @@ namespace Utility.Standard.Util
         }
         /// <summary>The permit CVIEW daily run's operation codes (PermitDailyCommandService: 1 loads, 2 writes the XML, 3 both), named in its log and batch row.</summary>
         public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string> { { "1", "Initialize Data" }, { "2", "Generate XML" }, { "3", "All" } };
+        /// <summary>An installment's plan number as text (McsPaymentPlanQueryService compares the plan rows' PLAN_NBR.ToString() with these).</summary>
         public static class PlanNos
         {
             public const string AllQuarter = "AllQuarter";
-            public const string Four = "Four";
-            public const string Three = "Three";
-            public const string Two = "Two";
+            public const string Four = "4";
+            public const string Three = "3";
+            public const string Two = "2";
         }
         public static class PlateSubType
         {
