@@ -40,6 +40,29 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("id=\"InstallmentPaymentConfirmProceed\"", user.Page);
         }
 
+        [Fact]
+        public void A_late_second_installment_added_to_the_cart_is_invoiced_as_the_second_quarter()
+        {
+            const int can = 563302;
+            paidFirstInstallment(program, can, "CART QUARTER LINES");
+            program.Execute("UPDATE dbo.MCS_IR_PAYMENT_PLAN SET PAY_DUE_DT = '2016-03-31' WHERE ACCOUNT_NBR = " + can + " AND PLAN_NBR = 2");
+            string key = " FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0", year = program.Scalar("SELECT FL_EXP_CCYY" + key).ToString();
+            string plan = " FROM dbo.MCS_IR_PAYMENT_PLAN WHERE ACCOUNT_NBR = " + can + " AND PLAN_NBR = 2";
+
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            user.Menu("INSTALLMENT");
+            user.Press("proceed", ("AccountNo", can.ToString()), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
+            user.Press("grid_select", ("grid_argument", can + "#1#" + program.Scalar("SELECT FL_EXP_MM" + key) + "#" + year + "#0"), ("PaymentReceiptDate", IrpSite.Today));
+            user.Press("InstallmentPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            Assert.Contains("JRB 0.00 " + Convert.ToDecimal(program.Scalar("SELECT AMOUNT_DUE" + plan)).ToString("0.00"), user.Text);   // the installment's row posted back by its code
+
+            user.Press("InstallmentPaymentConfirmAddToCart");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR" + plan));
+            Assert.EndsWith(";QR#:2", Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the cart's row names the second quarter
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice)));
+        }
+
         /// <summary>The customer's fleet billed for quarterly payment and its first installment paid at the cart; the invoice.</summary>
         internal static int paidFirstInstallment(IrpSite program, int can, string name)
         {
