@@ -423,7 +423,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
-        public void A_cash_payment_short_of_the_amount_due_is_refused()
+        public void A_cash_payment_short_of_the_amount_due_is_refused_and_taken_when_given_in_full()
         {
             program.OpenDayAndDrawer();
             CashierProgram.Cashier cashier = program.SignIn();
@@ -432,6 +432,11 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "5.00"), ("netAmountPaid", "5.00"), ("totalAmount", "5.00"), ("outPutModelSelect", "D"));
             Assert.Contains(cashier.Messages(), m => m.Contains("amount paid is less than the amount due"));
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+
+            // the refusal's page (the payment page again, its invoice listed) takes the full amount
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }
 
         [Fact]

@@ -159,7 +159,7 @@ namespace EntMvc.Core.Controllers
             if (Constants.AppUtil.extractErrors(errors) != null)
             {
                 this._CoreUtil.setModelErrors(errors, this.ModelState);
-                ret = View(ControllerConstants.DisplayPage.PaymentCollection.ToString(), payCollModel);
+                ret = View(ControllerConstants.DisplayPage.PAYMENT_COLLECTION_DETAIL.ToString(), payCollModel);
             }
             else
             {
@@ -329,7 +329,7 @@ namespace EntMvc.Core.Controllers
                     {
                         setFleetEmailAndFaxNo(payCollModel, null);
                         this._CoreUtil.setModelErrors(errors, this.ModelState);
-                        ret = View(ControllerConstants.DisplayPage.PaymentCollection.ToString(), payCollModel);
+                        ret = View(ControllerConstants.DisplayPage.PAYMENT_COLLECTION_DETAIL.ToString(), payCollModel);
                     }
                     else
                     {
