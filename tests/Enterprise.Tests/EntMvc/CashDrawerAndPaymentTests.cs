@@ -597,6 +597,16 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_card_cancel_pages_notice_is_not_shown_again_by_the_next_page()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("CANCEL_POS_PAYMENT");
+            Assert.Contains("[I] Enter the transaction number, payment gateway reference and amount of the card payment to cancel.", cashier.Messages());
+            cashier.Menu("CUST_DASHBOARD");   // the dashboard shows the messages a page left for the next one
+            Assert.Empty(cashier.Messages());
+        }
+
+        [Fact]
         public void The_stand_in_pivots_a_derived_table_into_one_column_a_value()
         {
             object usd = program.Scalar("CREATE TABLE #pay (K varchar(5), C varchar(5), V decimal(9,2)); INSERT INTO #pay VALUES ('A', 'USD', 2.5), ('A', 'USD', 1.5), ('A', 'CAD', 7);"

@@ -203,7 +203,6 @@ namespace EntMvc.Core.Controllers
             this.ModelState.Clear();
             if (Constants.AppUtil.extractMessages(errors) != null)
             {
-                webContext.AppErrors.AddAppErrors(errors);
                 this._CoreUtil.setModelErrors(errors, this.ModelState);
             }
             actionResult = View(ControllerConstants.DisplayPage.CancelPosPaidPayment.ToString(), cancelCreditCardPayment);
