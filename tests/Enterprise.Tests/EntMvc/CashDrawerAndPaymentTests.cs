@@ -423,7 +423,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
-        public void A_cash_payment_short_of_the_amount_due_is_refused()
+        public void A_cash_payment_short_of_the_amount_due_is_refused_and_taken_when_given_in_full()
         {
             program.OpenDayAndDrawer();
             CashierProgram.Cashier cashier = program.SignIn();
@@ -432,6 +432,11 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "5.00"), ("netAmountPaid", "5.00"), ("totalAmount", "5.00"), ("outPutModelSelect", "D"));
             Assert.Contains(cashier.Messages(), m => m.Contains("amount paid is less than the amount due"));
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+
+            // the refusal's page (the payment page again, its invoice listed) takes the full amount
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }
 
         [Fact]
@@ -589,6 +594,16 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Amount is required.", cashier.Messages());
             cashier.Press("Search", ("webPayId", card), ("PayRefNo", "A1"), ("Amount", "10.00"));
             Assert.Contains("No card payment matches the transaction number, payment gateway reference and amount entered.", cashier.Messages());
+        }
+
+        [Fact]
+        public void The_card_cancel_pages_notice_is_not_shown_again_by_the_next_page()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("CANCEL_POS_PAYMENT");
+            Assert.Contains("[I] Enter the transaction number, payment gateway reference and amount of the card payment to cancel.", cashier.Messages());
+            cashier.Menu("CUST_DASHBOARD");   // the dashboard shows the messages a page left for the next one
+            Assert.Empty(cashier.Messages());
         }
 
         [Fact]
