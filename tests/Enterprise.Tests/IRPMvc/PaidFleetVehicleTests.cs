@@ -255,6 +255,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Back");
             Assert.EndsWith("/ProcessRequest/REPLACE_TAG_VIEW", user.Address);   // Back: the replace plate page, the tractor still on it; its Back and View Vehicles open the cancel again
             Assert.Contains("1XKAD49X0CJ360783", user.Text);
+            Assert.DoesNotContain("id=\"ViewVehicles\"", user.Page);   // its rows' state answers Proceed, Details, Back and Quit only
             user.Press("Back");
             user.Press("ViewVehicles");
             user.Press("Cancel", ("grid_argument", System.Net.WebUtility.HtmlDecode(row)));
