@@ -728,7 +728,7 @@ BEGIN
     LEFT JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID
     WHERE S.ACCOUNT_NBR = @carrAcctNum AND S.FL_NBR = @fleetNum AND S.FL_EXP_MM = @fleetMonth AND S.FL_EXP_CCYY = @fleetCCYY
       AND S.SUP_NBR = @suppNum
-      AND ISNULL(S.SRVC_TYPE_IND, '') <> 'AXF'   -- the vehicle an add with transfer replaces: its new vehicle's old one (GETOLDVEHICLE_ADX)
+      AND ISNULL(S.SRVC_TYPE_IND, '') NOT IN ('AXF', 'VCF')   -- the vehicle an add with transfer replaces: its new vehicle's old one (GETOLDVEHICLE_ADX); a VIN correction's old VIN (its VCT the new), which has no fee operation either
       AND V.SEQ_NBR = (SELECT MAX(V2.SEQ_NBR) FROM dbo.MCS_IR_VEH V2
                        WHERE V2.VEH_ID = S.VEH_ID)
     ) R

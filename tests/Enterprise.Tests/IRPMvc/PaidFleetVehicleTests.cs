@@ -424,5 +424,68 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500024 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));
         }
+
+        /// <summary>VIN CORRECTION on the customer's paid fleet: the account searched, its paid supplement 000 picked (the grid's row as its select posts it), its vehicles listed and the tractor picked: on its new VIN's page.</summary>
+        private IrpSite.User onTheTractorsVinCorrection(int can, string vin)
+        {
+            VehicleTests.Customer(program, can, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");
+            PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin, user);
+            user.Menu("VIN CORRECTION");
+            user.Press("search", ("AccountNo", can.ToString()));
+            Assert.Empty(user.Messages());
+            string grid = user.Post("/IRP/VEHICLE/getSuppListForVinCorrection", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,CMV_FL_TYPE"), ("AccountNbr", can.ToString()), ("FleetNo", ""), ("FleetExpYear", ""), ("SuppNo", ""));
+            string[] sup = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { can.ToString(), "001", "000" }, new[] { sup[1], sup[2], sup[5] });   // the paid supplement 000 of fleet 1
+            user.Get("/IRP/VEHICLE/ProcessRequest/VIN_CORRECTION_SUPP_SEARCH");
+            user.Press("vicselected", ("grid_argument", sup[1] + "#" + sup[2] + "#" + sup[3] + "#" + sup[5] + "#" + sup[8] + "#" + sup[4]));
+            Assert.Empty(user.Messages());
+            Assert.Equal("VCV O", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));   // the correction's supplement opened
+            user.Press("btnProceed");
+            string vehicles = user.Post("/IRP/VEHICLE/bindVinCorrectionVehSelectionGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NO,VIN,PLATE_NO,,"), ("UnitNbr", ""), ("Vin", ""), ("PlateNbr", ""));
+            string[] row = JObject.Parse(vehicles)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", vin }, row.Skip(1).Take(2));
+            user.Get("/IRP/VEHICLE/ProcessRequest/VIN_CORRECTION_VEH_SELECTION");
+            user.Press("BtnGrididclicked", ("grid_target", "VinCorrectionVehGrid"), ("grid_argument", row[4] + "#" + row[5] + "#" + vin));
+            Assert.Contains(vin, user.Text);
+            return user;
+        }
+
+        [Fact]
+        public void A_paid_tractors_vin_is_corrected_on_its_vin_correction_supplement()
+        {
+            IrpSite.User user = onTheTractorsVinCorrection(562061, "1XKAD49X0CJ562061");
+
+            // The new VIN typed, Update (the licensing system's record of it: model year 2012), Proceed (its review), Proceed: saved.
+            user.Press("VinCorrectionVehDetails_Update", ("NewVIN", "1XKAD49X0CJ562071"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("2012", user.Text);
+            user.Press("VINCorrVehDetails_PROCEED");
+            Assert.Contains("1XKAD49X0CJ562071", user.Text);
+            user.Press("VINCorrVehDetails_PROCEED");
+            Assert.Equal(new[] { "[I] The vehicle's VIN is corrected on the supplement." }, user.Messages());   // back on the supplement's vehicles
+            const string onSupplement = " FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR WHERE S.ACCOUNT_NBR = 562061 AND S.SUP_NBR = 1 AND S.SRVC_TYPE_IND = ";
+            Assert.Equal("1XKAD49X0CJ562061", program.Scalar("SELECT V.VIN_ID" + onSupplement + "'VCF'"));   // the old VIN out, the new one in
+            Assert.Equal("1XKAD49X0CJ562071", program.Scalar("SELECT V.VIN_ID" + onSupplement + "'VCT'"));
+
+            user.Press("btnDone");
+            billedAndPaidInCash(program, user, 562061, "ORBIT CARRIERS", 1);
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562061 AND SUP_NBR = 1"));
+            const string onFleet = "SELECT FV.VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH FV JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = FV.VEH_ID WHERE FV.ACCOUNT_NBR = 562061 AND V.VIN_ID = ";
+            Assert.Equal("A", program.Scalar(onFleet + "'1XKAD49X0CJ562071'"));   // the fleet's tractor under its new VIN, the old VIN's no longer active
+            Assert.NotEqual("A", program.Scalar(onFleet + "'1XKAD49X0CJ562061'"));
+        }
+
+        [Fact]
+        public void A_new_vin_of_other_than_letters_and_digits_is_refused()
+        {
+            IrpSite.User user = onTheTractorsVinCorrection(562062, "1XKAD49X0CJ562062");
+            user.Press("VinCorrectionVehDetails_Update", ("NewVIN", "1XKAD49X0CJ56207-"));
+            Assert.Equal(new[] { "The VIN may contain only letters and digits." }, user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 562062 AND SUP_NBR = 1")));   // nothing put on the supplement
+        }
     }
 }

@@ -584,7 +584,7 @@ namespace IRPMvc.Core.Controllers
                     this._CoreUtil.setModelErrors(appErrors, ModelState);
                 // The vehicle id and sequence go into the query string encrypted, so the receiving
                 // page must decrypt them.
-                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionVehCorrection, vehId = _serviceUtil.getCelticEncrypted(vehId.ToString()), vehNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()) });
+                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionVehCorrection, VehicleId = _serviceUtil.getCelticEncrypted(vehId.ToString()), SeqNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()) });   // the names VinCorrectionVehDetails reads
             }
 
             return objActionResult;

@@ -85,6 +85,8 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.VIN_CORRECTION_VEH_SELECTION:
+                case ControllerConstants.DisplayPage.VinCorrectionVehSelection:   // the supplement picked (VinCorrectionSuppSearch_GridSelect)
+                case ControllerConstants.DisplayPage.VehicleMaintenance:   // a vehicle's new VIN saved, or back from its cancel (VinCorrectionVehDetailsView_Proceed, VinCorrectionVehSelectionView_Back)
                     actionResult = HandleVinCorrectionVehSelection(incommingFormCollection);
                     break;
 
@@ -93,6 +95,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.VIN_CORRECTION_VEH_DETAILS:
+                case ControllerConstants.DisplayPage.VinCorrectionVehCorrection:   // a vehicle picked for its new VIN (VinCorrectionVehSelection_GridSelect)
                     actionResult = HandleVinCorrectionVehDetails(incommingFormCollection);
                     break;
 

@@ -172,20 +172,20 @@ namespace IRPMvc.Core.Controllers
                 {
                     case Buttons.HtmlButtonBTN_CONFIRM_ADDRESS_CHANGES:
                         break;
-                    case Buttons.HtmlButtonBTN_PROCEED:
+                    case Buttons.search:   // the page's buttons (search, reset, cancel, the grid's vicselected); the handler named others no page posts
                         actionResult = VinCorrectionSuppSearch_Proceed(viewModel);
                         break;
 
-                    case Buttons.HtmlButtonBTN_QUIT:
+                    case Buttons.cancel:
                         actionResult =  Quit();
                         break;
 
-                    case Buttons.HtmlButtonBTN_SEARCH:
+                    case Buttons.reset:
                         actionResult = VinCorrectionSuppSearch();
                         break;
 
 
-                    case Buttons.HtmlButtonBTN_GRID_SELECT:
+                    case Buttons.vicselected:
                         actionResult = VinCorrectionSuppSearch_GridSelect(viewModel);
                         break;
 
