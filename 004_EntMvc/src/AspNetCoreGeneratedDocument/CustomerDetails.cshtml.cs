@@ -1063,6 +1063,13 @@ WriteAttributeValue("", 59396, docNumber, 59396, 10, false);
             WriteLiteral("    <div class=\"bottom-button\">\r\n\r\n        <ul>\r\n            <li>");
            Write(Html.cButton(Buttons.cmdSubmit));
             WriteLiteral("</li>\r\n");
+                // The address override, once the address check has run (the handler's isOverridenFlagDisplay).
+                if (Model.isOverridenFlagDisplay)
+                {
+            WriteLiteral("            <li>");
+           Write(Html.cButton(Buttons.AddressOverride));
+            WriteLiteral("</li>\r\n");
+                }
                 // The assign button needs a non-empty DisableProp that does not name ParentRin. It
                 // also never appears for service providers or under the New Service Provider
                 // function.

@@ -31,7 +31,8 @@ namespace Enterprise.Tests.IRPMvc
         /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, as EntSite starts them), 004 pointed at them: the cart's payment asks them each invoice's program area.</param>
         /// <param name="irpSettings">019's settings added for this site only (its &lt;add&gt; lines, read at its start).</param>
         /// <param name="gatewayPort">The card gateway's stand-in (stubs/MIWebPayment) the test hosts, 004 pointed at it.</param>
-        internal IrpSite(bool permitService, string irpSettings = "", int gatewayPort = 0)
+        /// <param name="entSettings">004's settings added for this site only (its &lt;add&gt; lines).</param>
+        internal IrpSite(bool permitService, string irpSettings = "", int gatewayPort = 0, string entSettings = "")
         {
             string repository = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(repository, "Enterprise.sln"))) repository = Path.GetDirectoryName(repository);
@@ -67,7 +68,7 @@ namespace Enterprise.Tests.IRPMvc
             }
             processes.Add(CashierProgram.Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + permit + PcLookup + (permitService ? " --EndpointAddresses:VELLENOProxyURL=http://localhost:" + VellenoPort + "/" : "")
                 + (gatewayPort != 0 ? " --EndpointAddresses:MIWebPayment=http://localhost:" + gatewayPort + "/" : "")
-                + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/")) + "\""));
+                + " \"" + CashierProgram.EnvConfig(ent, Config(ent, "http://localhost:5001/", "http://localhost:" + IrpPort + "/", entSettings)) + "\""));
             CashierProgram.Wait(VellenoPort);
             CashierProgram.Wait(DmsPort);
             CashierProgram.Wait(IrpPort);

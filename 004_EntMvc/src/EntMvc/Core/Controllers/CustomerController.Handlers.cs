@@ -91,6 +91,9 @@ namespace EntMvc.Core.Controllers
             string newAddressString = "";
             foreach (EntClientAddressDto addr in list)
             {
+                // The snapshot holds the zip as the address check sends it (spaces out, as validateAddresses
+                // writes it); with the typed "K7L 9Z9" the next submit saw a change and checked it again.
+                addr.zip = (addr.zip ?? "").Replace(" ", "");
                 string type = addr.getAddrType();
                 string validate = type == "P" ? model.HdnPhyAddValidate : type == "M" ? model.HdnMailAddValidate : model.HdnShpAddValidate;
                 if (StringUtil.isBlank(validate))
