@@ -338,5 +338,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("OMEGA LINES", inquiry(("DbaName", "OMEGA EXP")));
             Assert.Contains("\"aaData\":[]", inquiry(("USDOT", "5306007")));
         }
+
+        [Fact]
+        public void A_customer_entered_with_an_NSC_number_is_found_by_it()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "550600601"), ("LegalName", "SIGMA CARRIERS"), ("ChkExempCode", "true"));
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "550600601"), ("BN", "550600601"), ("NscNumber", "AB550601"), ("LegalName", "SIGMA CARRIERS"),
+                ("EmailID", "sigma@example.com"), ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"));
+            site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
+
+            site.menu("CLIENTINQUIRY");
+            string byNsc = inquiry(("NscNumber", "AB550601"));
+            Assert.Contains("SIGMA CARRIERS", byNsc);
+            Assert.DoesNotContain("ACME", byNsc);
+            Assert.Contains("\"aaData\":[]", inquiry(("NscNumber", "AB550602")));
+        }
     }
 }
