@@ -23,8 +23,8 @@ namespace Enterprise.Tests.EntMvc
             site.post("Customer/ProcessRequest/CustomerUpdateSearch", ("form_button_Name", "PROCEED"), ("Can", can));
             Assert.EndsWith("/Customer/ProcessRequest/CustomerProfileDetails", site.Location);
             Assert.Contains("KAPPA TRUCKING", site.Page);
-            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("EmailID", "kappa2@example.com"), ("PrimaryContactName", "JANE ROE"));
-            Assert.Contains("Mailing address country is required.", site.Text);      // entered without one, the details page again
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("EmailID", "kappa2@example.com"), ("PrimaryContactName", "JANE ROE"), ("Addressess[1].Country", ""));
+            Assert.Contains("Mailing address country is required.", site.Text);      // the mailing country emptied, the details page again
 
             site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("EmailID", "kappa2@example.com"), ("PrimaryContactName", "JANE ROE"),
                 ("Addressess[0].Country", "US"), ("Addressess[1].Country", "US"));
