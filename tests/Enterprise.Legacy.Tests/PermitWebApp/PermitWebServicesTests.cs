@@ -102,6 +102,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheExpirationReminderBatchTellsWhichPermitsReminderCouldNotBeMailed()
+        {
+            // Two permits ending this month: 566101's contact has a mail address (refused outside production), 566102's none.
+            var end = new System.DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1).AddMonths(1).AddDays(-1);
+            foreach (var permit in new[] { new { Can = 566101, Nbr = "AN26566101", Mail = "fleet@reminder566101.example" }, new { Can = 566102, Nbr = "AN26566102", Mail = "" } })
+            {
+                site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'REMINDER HAULING', GETDATE(), 'TEST')", "@c", permit.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@c, @c, 1, 'P', 'REMINDER DESK', @m)", "@c", permit.Can, "@m", permit.Mail);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS, CONTACT_UID) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, '2026-01-01', @e, 'I', @c)", "@c", permit.Can, "@e", end);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR, APPLICATION_NBR, LAST_UPD_USERID) " +
+                    "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'APR', @n, @c, 'ADMIN')", "@c", permit.Can, "@n", permit.Nbr);
+                var response = Call("WebServices/BatchProcesses.asmx", "executeExpirationReminderNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
+                    new XElement(Tempuri + "month", end.Month), new XElement(Tempuri + "year", end.Year), new XElement(Tempuri + "accountNo", permit.Can));
+                Assert.Equal("true", response.Element(Tempuri + "executeExpirationReminderNoticeBatchResult").Element(Tempuri + "SuccessFlag").Value);
+            }
+            Assert.Equal(1, Logged(site, "Expiration reminder not sent (the mail not sent) for permit AN26566101 of account 566101"));
+            Assert.Equal(1, Logged(site, "Expiration reminder not sent (no e-mail address) for permit AN26566102 of account 566102"));
+        }
+
+        [Fact]
         public void TheStaleDatedBatchNamesTheApplicationsLeftOpenPastTheirDays()
         {
             // Two open applications: one unchanged since January, one changed today.
