@@ -169,7 +169,7 @@ namespace GenUtil.Util.OO
                 public static string ApplicationFromPdfTempPath = currentDirectory + @"OO\PermitAttachmentPdfTempPath\";
                 public static string ApplicationCertificatePath = currentDirectory + @"OO\ApplicationCertificatePath\";
                 public static string ShippingReportPdfPath = currentDirectory + @"OO\ShippingReport\";
-                public static string RenewalNoticePdfPath = currentDirectory + @"OO\RenewalNotice\";
+                public static string RenewalNoticePdfPath = currentDirectory + @"OO/RenewalNotice/";
                 public static string ExpiredPermitReportPath = currentDirectory + @"OOBatchProcessFiles\ExpiredPermits\";
                 public static string RenewalNoticeBatchProcess = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\";
                 public static string ExpirationReminderNoticeReportPath = currentDirectory + @"OOBatchProcessFiles\ExpirationReminderNotice\";
