@@ -272,6 +272,21 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6596, '2000-01-01', 'SYSTEM');
 GO
 
+-- The reprints (the functions "ReprintPermitSearch" and "ReprintRenewalNoticeSearch", which 021 Reprint/ReprintPermit.aspx
+-- switches on, ODOWConstants' REPRINT_RENEWAL page), on the permit menu's MAINTENANCE group, granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(986, 'ReprintPermitSearch',        '~/Reprint/ReprintPermit.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(987, 'ReprintRenewalNoticeSearch', '~/Reprint/ReprintPermit.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 986, '2000-01-01', 'SYSTEM'), (1, 987, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(986, 'REPRINT PERMIT',         'REPRINT PERMIT',         4, 6594, 2, 986, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(987, 'REPRINT RENEWAL NOTICE', 'REPRINT RENEWAL NOTICE', 4, 6594, 3, 987, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 986, '2000-01-01', 'SYSTEM'), (1, 987, '2000-01-01', 'SYSTEM');
+GO
+
 -- The workflow dimension configuration (the function "WorkFlowDimensionConfiguration", its display page; 021
 -- Permit/WorkFlowDimensionConfiguration.aspx, ODOWConstants.WORKFLOW_DIMENSION_CONFIGURATION: the queues' hold days and
 -- work groups, and each work group's rights, kept in WorkFlowEditMatrix.xml), on the permit menu's ADMINISTRATION group,

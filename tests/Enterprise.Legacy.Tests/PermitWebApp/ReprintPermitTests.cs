@@ -13,7 +13,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         PermitSite.Visit ClerkAtReprint(out string page)
         {
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("REPRINTCLERK", "ReprintPermitSearch"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "ReprintPermitSearch"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             page = PermitSite.Body(site.Get(Page, visit));

@@ -27,7 +27,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         string Generate(PermitSite.Visit visit, int can, string type, string permitNbr)
         {
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("RENEWALCLERK", "ReprintRenewalNoticeSearch"), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "ReprintRenewalNoticeSearch"), visit);
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string page = PermitSite.Body(site.Get(Page, visit));
@@ -61,6 +61,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             using (var response = site.PostBack(Def, admin, page, done.Replace("txtDuration|30|", "txtDuration|60|").Split('|')))
                 Assert.EndsWith("/ODOW_Default.aspx", response.Headers["Location"]);
             Assert.Equal("Y", site.Scalar("SELECT PROP_VAL FROM coo.CD_PERMIT_DEF WHERE PERMIT_CD = 'SN66' AND PERMIT_SEQ_NBR = 1 AND PROP_ID = 105"));
+
+            // The menu's REPRINT RENEWAL NOTICE on 004 opens the reprint page headed for the renewal notice.
+            var menu = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            menu.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ReprintRenewalNoticeSearch&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/Reprint/ReprintPermit.aspx", menu.Address);
+            Assert.Contains("Renewal Notice", menu.Page);
 
             // Its issued permit's notice is generated and shown (D) through DisplayPage.
             IssuedAnnual(566201, "SN66", "SN26566201");
