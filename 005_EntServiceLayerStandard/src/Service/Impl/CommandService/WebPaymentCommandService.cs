@@ -491,7 +491,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         respDto.ProblemDtos = new MProblemDtos();
                         SupplementDto irp = irps[0];
                         int cartId = 0;
-                        AppErrors errors = _irpCommandService.InitPayment_ProceedAndAddToCartByInvoice(invoiceNbr, userId, ref cartId);
+                        AppErrors errors = _irpCommandService.InitPayment_ProceedAndAddToCartByInvoice(invoiceNbr, userId, ref cartId, context.UserType, context.LocId, context.OfficeId, context.WorkstationId);
                         if (AppUtil.extractErrors(errors) == null)
                         {
                             context.CartId = cartId;

@@ -22,7 +22,7 @@ namespace EntUICOutbound.Standard.Service.ICommand
         /// cartId is passed by ref, so the caller supplies a cart id and reads back whatever value
         /// the implementation leaves in it.
         /// </summary>
-        AppErrors InitPayment_ProceedAndAddToCartByInvoice(int invoiceNbr, string userId, ref int cartId);
+        AppErrors InitPayment_ProceedAndAddToCartByInvoice(int invoiceNbr, string userId, ref int cartId, string userType, string locId, string officeId, string workstationId);
 
         AppErrors updateFleetFromClient(FleetDto fleetDto, string remoteAddr, List<PwrOfAttorneyDto> pwrOfAttorneyDtos, AddressDto physicalAddr
             , AddressDto mailingAddr, AddressDto shippingAddr, List<CommentDtoVO> commentList, List<McsDocumentDto> mcsDocumentDtoList

@@ -329,12 +329,17 @@ namespace IRPMvc.Core.Controllers.API
         /// <param name="userId"></param>
         /// <param name="cartId"></param>
         [HttpGet("InitPayment_ProceedAndAddToCartByInvoice")]
-        public Tuple<AppErrors,int> InitPayment_ProceedAndAddToCartByInvoice(int invoiceNbr, string userId, int cartId)
+        public Tuple<AppErrors,int> InitPayment_ProceedAndAddToCartByInvoice(int invoiceNbr, string userId, int cartId, string userType, string locId, string officeId, string workstationId)
         {
             AppErrors appErrors = new();
             Tuple<AppErrors, int>? returnTuple = null;
             try
             {
+                webContext.UserId = userId;
+                webContext.UserType = userType;
+                webContext.LocId = locId;
+                webContext.OfficeId = officeId;
+                webContext.WorkstationId = workstationId;
                 SupplementDto supplementDto = _supplementDao.getSupplement(invoiceNbr);
                 if (supplementDto == null)
                 {

@@ -35,7 +35,7 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
         /// The service answers with an error list and a cart id. The cart id is written back
         /// through the ref parameter, and the error list is returned.
         /// </summary>
-        public AppErrors InitPayment_ProceedAndAddToCartByInvoice(int invoiceNbr, string userId, ref int cartId)
+        public AppErrors InitPayment_ProceedAndAddToCartByInvoice(int invoiceNbr, string userId, ref int cartId, string userType, string locId, string officeId, string workstationId)
         {
             Tuple<AppErrors, int> tuple = null;
             try
@@ -49,6 +49,10 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                 restManager.addParameter("invoiceNbr", invoiceNbr);
                 restManager.addParameter("userId", userId);
                 restManager.addParameter("cartId", cartId);
+                restManager.addParameter("userType", StringUtil.trimToEmpty(userType));
+                restManager.addParameter("locId", StringUtil.trimToEmpty(locId));
+                restManager.addParameter("officeId", StringUtil.trimToEmpty(officeId));
+                restManager.addParameter("workstationId", StringUtil.trimToEmpty(workstationId));
                 tuple = restManager.getForObject<Tuple<AppErrors, int>>();
                 // If the call throws, cartId is left unchanged because the exception leaves the
                 // method before this line.
