@@ -63,6 +63,7 @@ namespace EntMvc.Core.Controllers.V1
             uicInput.InterfaceName = "MOBILE";
             uicInput.OperationName = "IPA";
             uicInput.ParameterDto = mInitPaymentReqDto;
+            uicInput.SessionContext.IPAddress = HttpContext.Connection.RemoteIpAddress.ToString(); // the caller's address, which the payment's activity log records
 
             UICOutput output = UnityConfig.InterfaceGetInstance<UICConnector>(_container, mInitPaymentReqDto.CORE_APP_VRSN).ExecuteMobileRequest(uicInput);
             return (MPaymentRespDto)output.ResponseDto;
