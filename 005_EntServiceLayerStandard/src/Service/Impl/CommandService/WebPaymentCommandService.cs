@@ -481,6 +481,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 context.setUserId(userId);
                 context.LocId = UtilSettings.WebUserLocation;
                 context.OfficeId = UtilSettings.WebUserLocation;
+                context.UserType = "W";   // the mobile payer is a web user here, as its location and office say
                 AppErrors IRPinvfeeError = new AppErrors();
                 for (int i = 0; i < invoiceNbrs.Count; i++)
                 {
