@@ -481,6 +481,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 context.setUserId(userId);
                 context.LocId = UtilSettings.WebUserLocation;
                 context.OfficeId = UtilSettings.WebUserLocation;
+                context.UserType = "W";   // the mobile payer is a web user here, as its location and office say
                 AppErrors IRPinvfeeError = new AppErrors();
                 for (int i = 0; i < invoiceNbrs.Count; i++)
                 {
@@ -491,7 +492,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         respDto.ProblemDtos = new MProblemDtos();
                         SupplementDto irp = irps[0];
                         int cartId = 0;
-                        AppErrors errors = _irpCommandService.InitPayment_ProceedAndAddToCartByInvoice(invoiceNbr, userId, ref cartId);
+                        AppErrors errors = _irpCommandService.InitPayment_ProceedAndAddToCartByInvoice(invoiceNbr, userId, ref cartId, context.UserType, context.LocId, context.OfficeId, context.WorkstationId);
                         if (AppUtil.extractErrors(errors) == null)
                         {
                             context.CartId = cartId;
