@@ -111,7 +111,7 @@ namespace IRPMvc.Core.Controllers
             TryUpdateModelAsync(mdlJurisdictionFeeInquiry).Wait();
             if (IsPostBack)
             {
-                // TAB, SUBMIT, SWITCH and unknown buttons leave actionResult null. Only OK and
+                // TAB, SUBMIT, SWITCH and unknown buttons leave actionResult null. Only Search/OK and
                 // START_OVER produce a view.
                 switch (mdlJurisdictionFeeInquiry.form_button_Name)
                 {
@@ -119,6 +119,7 @@ namespace IRPMvc.Core.Controllers
                         break;
                     case Buttons.SUBMIT:
                         break;
+                    case Buttons.Search:   // the page's own button (the compiled JurisdictionFeeInquiry view) is Search
                     case Buttons.OK:
                         actionResult = JurisdictionFeeInquiryProceed(mdlJurisdictionFeeInquiry);
                         break;
