@@ -60,5 +60,15 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/WebProcessing/ProcessRequest/SR_Submitted_WP", user.Address);
             Assert.Contains("id=\"PendingProceed\"", user.Page);
         }
+
+        [Fact]
+        public void The_jurisdiction_fee_inquirys_own_Search_button_runs_the_inquiry()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("JURISDICTION FEE INQUIRY");
+            Assert.Contains("id=\"Search\"", user.Page);
+            user.Press("Search", ("AccountNo", "571001"), ("FleetNo", "1"), ("FleetExpYear", "2026"), ("SupplementNo", "0"));
+            Assert.Contains("No vehicle fees are found for the search values given.", user.Text);
+        }
     }
 }
