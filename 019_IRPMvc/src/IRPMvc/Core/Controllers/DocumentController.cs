@@ -249,12 +249,15 @@ namespace IRPMvc.Core.Controllers
                 // buttons produce no result here.
                 switch (mdlSupplementDocumentsSearch.form_button_Name)
                 {
+                    case Buttons.btnProceed:   // the page's own buttons (the compiled SupplementDocumentsSearch view): Proceed, Clear, Return
                     case Buttons.SupplementDocumentsSearch_SUBMIT:
                         ar = SupplementDocumentsSearch_Proceed(mdlSupplementDocumentsSearch, incommingFormCollection);
                         break;
+                    case Buttons.Clear:
                     case Buttons.SupplementDocumentsSearch_REFRESH:
                         ar = SupplementDocumentsSearch_Refresh();
                         break;
+                    case Buttons.btnReturn:
                     case Buttons.SupplementDocumentsSearch_QUIT:
                         ar = SupplementDocumentsSearch_Quit();
                         break;
