@@ -70,5 +70,19 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Search", ("AccountNo", "571001"), ("FleetNo", "1"), ("FleetExpYear", "2026"), ("SupplementNo", "0"));
             Assert.Contains("No vehicle fees are found for the search values given.", user.Text);
         }
+
+        [Fact]
+        public void Supplement_documents_own_Proceed_button_opens_the_accounts_supplement()
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 500001);                  // this site's own customer: its new fleet's supplement
+            user.Menu("SUPPLEMENT DOCUMENTS");
+            Assert.Contains("id=\"btnProceed\"", user.Page);
+            user.Press("btnProceed", ("AccountNo", "500001"), ("chkOutstanding", "false"));
+            Assert.EndsWith("/IRP/Document/ProcessRequest/SupplementDocumentsDetails", user.Address);
+            user.Menu("SUPPLEMENT DOCUMENTS");
+            user.Press("btnReturn");
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+        }
     }
 }
