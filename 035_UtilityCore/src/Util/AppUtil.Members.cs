@@ -934,7 +934,8 @@ namespace Utility.Core.Util
             AppErrors errors = new AppErrors();
             if (fields.All(StringUtil.isBlank))
             {
-                errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", new[] { string.Empty }));
+                // No field names to put in GEN01's "{0} is required." (it read " is required."): the search's own message.
+                errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN6028"));
             }
             return errors;
         }
