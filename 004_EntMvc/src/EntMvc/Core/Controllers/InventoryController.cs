@@ -2107,12 +2107,15 @@ namespace EntMvc.Core.Controllers
                 switch (model.form_button_Name)
                 {
                     case Buttons.Proceed_OnClick:
+                    case Buttons.btnSubmit:                 // the page's (InventoryInquiry) names for its buttons
                         actionResult = InventoryInquiry_Proceed(model);
                         break;
                     case Buttons.InventoryType_Index_Changed:
+                    case Buttons.btnRefresh:
                         actionResult = InventoryInquiry(model);
                         break;
                     case Buttons.Clear_OnClick:
+                    case Buttons.btnClear:
                         actionResult = InventoryInquiry(model);
                         break;
                     case Buttons.Back_Onclick:
