@@ -4,8 +4,8 @@ namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
     /// 004's menu swept as ADMIN: each page's main button pressed with empty or plain input shows the code's message as text
-    /// (texts written from the callers' names: GEN1228, GEN02, GEN4223, ENTPERMIT00 and the field labels they name; a search with
-    /// no criterion and no field names to give GEN01 shows GEN6028).
+    /// (texts written from the callers' names: GEN1228, GEN02, GEN4223, GEN6009, ENTPERMIT00 and the field labels they name; a search
+    /// with no criterion and no field names to give GEN01 shows GEN6028); a button the page names otherwise than its handler.
     /// </summary>
     [Collection("EntMvc host")]
     public class MenuSweepTests
@@ -35,6 +35,47 @@ namespace Enterprise.Tests.EntMvc
             site.post("Location/ProcessRequest/LOCATION", ("form_button_Name", "NEXT"));
             Assert.Contains("Location Id is required.", site.Text);
             Assert.Contains("Location Name is required.", site.Text);
+        }
+
+        /// <summary>INVENTORY INQUIRY's Submit (the page posts btnSubmit, its handler answered only Proceed_OnClick: every press ended 500).</summary>
+        [Fact]
+        public void The_inventory_inquiry_lists_a_plate_issued_to_a_vehicle()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("NEW INVENTORY");
+            site.post("Inventory/ProcessRequest/Inventory", ("form_button_Name", "Proceed_OnClick"), ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "SW"), ("FromNbr", "572001"), ("ToNbr", "572002"));
+            Assert.Contains("From No must be between 1 and 99999.", site.Text);   // GEN6009: the plate type's range
+            site.menu("NEW INVENTORY");
+            site.post("Inventory/ProcessRequest/Inventory", ("form_button_Name", "Proceed_OnClick"), ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "SW"), ("FromNbr", "572"), ("ToNbr", "573"));
+            site.post("Inventory/ProcessRequest/InventoryView", ("form_button_Name", "Proceed_OnClick"));   // the confirmation
+            Assert.Contains("[I] Inventory received.", site.Text);
+            site.scalar("UPDATE dbo.MCS_INVENTORY SET PROD_STATUS_IND = 'ISS', ACCOUNT_NBR = 572901, FL_NBR = 1, FL_EXP_CCYY = 2027, FL_EXP_MM = 6, SUP_NBR = 1, VEH_ID = 572902 WHERE PROD_CNTL_NBR = 'SW572';"
+                + "INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (572902, '1XKAD49X0CJ572902', '2020', 'KW', 'TR', 1);"
+                + "INSERT INTO dbo.MCS_IR_VEH_SUP (VEH_ID, SEQ_NBR, REG_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR) VALUES (572902, 1, 572902, 572901, 1, 2027, 6, 1)");   // as IRP issues a plate
+
+            site.menu("INVENTORY INQUIRY");
+            site.post("Inventory/ProcessRequest/InventoryInquiry?page=INVENTORY_INQUIRY", ("form_button_Name", "btnSubmit"), ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("AccountNbr", "572901"));
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("id=\"InventoryInquiryGrid\"", site.Page);
+            string rows = site.grid("Inventory/FillInventoryInquiryGrid", ("AccountNbr", "572901"), ("FleetNbr", ""), ("FleetExpYear", ""), ("SupNbr", ""), ("Vin", ""),
+                ("SelectedInvetoryType", "PLT"), ("ProdCntrlNbr", ""), ("FleetExpMonth", ""), ("AppType", "IRP"), ("UserId", ""));
+            Assert.Contains("SW572", rows);
+            Assert.Contains("1XKAD49X0CJ572902", rows);
+            Assert.DoesNotContain("SW573", rows);                          // in stock: on no vehicle
+        }
+
+        /// <summary>The deposit and user activity reports' page quits on EXIT (its handler's name; it offered QUIT, which ended 500).</summary>
+        [Fact]
+        public void The_deposit_report_page_quits_to_the_menu()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("Bank Deposit Control");
+            Assert.Contains("f.value=&#x27;EXIT&#x27;", site.Page);
+            site.post("AdminReport/ProcessRequest/ReportsFTAFuelTaxReports", ("form_button_Name", "EXIT"));
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.EndsWith("/General/ProcessRequest/DashBoardTab", site.Location);
         }
 
         [Fact]
