@@ -78,6 +78,19 @@ namespace Enterprise.Tests.EntMvc
             Assert.EndsWith("/General/ProcessRequest/DashBoardTab", site.Location);
         }
 
+        /// <summary>ENT_LEDGER's combined report (type A, the list's first): its title had no text, and every Proceed ended 500.</summary>
+        [Fact]
+        public void The_combined_ledger_report_of_a_day_without_payments_answers()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ENT_LEDGER");
+            string today = System.DateTime.Today.ToString("MM/dd/yyyy");
+            site.post("AdminReport/ProcessRequest/GeneralLedgerSummaryUpdate", ("form_button_Name", "PROCEED_BUTTON"), ("ReportType", "A"), ("FromDate", today), ("ToDate", today));
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("No data found for the given criteria.", site.Text);
+        }
+
         [Fact]
         public void A_date_out_of_format_or_range_is_refused_in_words()
         {
