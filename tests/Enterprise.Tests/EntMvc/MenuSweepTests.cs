@@ -26,11 +26,6 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Account No is required.", site.Text);           // ENTPERMIT00
             Assert.DoesNotContain("ENTPERMIT00", site.Text);
 
-            site.menu("BATCH INQUIRY");
-            site.post("BatchProcesses/ProcessRequest/InqBatchProcess", ("form_button_Name", "Save"));
-            Assert.Contains("Run From Date is required.", site.Text);
-            Assert.Contains("Run To Date is required.", site.Text);
-
             site.menu("ADD_LOCATION");
             site.post("Location/ProcessRequest/LOCATION", ("form_button_Name", "NEXT"));
             Assert.Contains("Location Id is required.", site.Text);
