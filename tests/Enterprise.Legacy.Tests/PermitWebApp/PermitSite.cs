@@ -44,13 +44,19 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Replace(Path.Combine(site, folder, "Config.xml"), ":5200/PermitWebApp", ":" + webPort + "/PermitWebApp");
                 Replace(Path.Combine(site, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
                 Replace(Path.Combine(site, folder, "Config.xml"), ":5300/RoutingWebApp", ":" + routingPort + "/RoutingWebApp");
+                Replace(Path.Combine(site, folder, "Config.xml"), "\"/tmp/PermitWebApp/\"", "\"" + temp + "/PermitWebApp/\""); // its reports (as 026's below)
             }
             // Automated routing, where a single trip goes after its load (034 on WebHost, reading the permit through 026).
             string permitUic = Path.Combine(temp, "permituic"), routing = Path.Combine(temp, "routing");
             Copy(Path.Combine(root, "026_PermitUICservice/src"), permitUic);
             Replace(Path.Combine(permitUic, "web.config"), "localhost,1433;", "localhost," + sqlPort + ";");
             foreach (string folder in new[] { "XML", "Xml", "xml" })
+            {
                 Replace(Path.Combine(permitUic, folder, "Config.xml"), ":5000/Enterprise", ":" + entPort + "/Enterprise");
+                // Its documents in this run's folder: their names are stamped to the second (the permit's, AN..000001 first in every
+                // run, its barcode's), and in the shared /tmp/PermitUICservice/ a run beside this one rewrote them as they were read.
+                Replace(Path.Combine(permitUic, folder, "Config.xml"), "/tmp/PermitUICservice/", temp + "/PermitUICservice/");
+            }
             Copy(Path.Combine(root, "034_RoutingWebApp/src"), routing);
             Replace(Path.Combine(routing, "web.config"), "localhost,1433;", "localhost," + sqlPort + ";");
             Replace(Path.Combine(routing, "web.config"), "http://localhost:5302/", "http://localhost:" + permitUicPort + "/");
@@ -83,7 +89,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string entConfig = Path.Combine(temp, "EntConfig.xml");
             File.WriteAllText(entConfig, File.ReadAllText(Path.Combine(ent, "Config", "Config.xml")).Replace("\":5000/Enterprise\"", "\":" + entPort + "/Enterprise\"")
                 .Replace("localhost:5000,localhost", "localhost:" + entPort + ",localhost")
-                .Replace("\":5001/IRP\"", "\":" + irpPort + "/IRP\"").Replace("\":5200/PermitWebApp\"", "\":" + webPort + "/PermitWebApp\""));
+                .Replace("\":5001/IRP\"", "\":" + irpPort + "/IRP\"").Replace("\":5200/PermitWebApp\"", "\":" + webPort + "/PermitWebApp\"")
+                .Replace("\"/tmp/enterprise-output/\"", "\"" + temp + "/enterprise-output/\"")); // its receipts too (Payment_Receipt_<second>_<user>.pdf)
             Start("dotnet", "EntMvc.Core.dll --urls http://localhost:" + entPort + " --AppSettings:mcs:commonKeys:ConfigFileForEnv=/" + RelativePath(ent, entConfig)
                 + " --EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitUicPort + "/WebServices/PostPaymentActivity.svc/ws"
                 + " --EndpointAddresses:PermitService=http://localhost:" + permitUicPort + "/WCF/OOService.svc/ws", ent,
