@@ -144,6 +144,13 @@ INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPL
 ('MobileSendVerificationCode', 1, 'E', 'A', 'Mobile registration verification code', 'MobileSendVerificationCode.xslt', 'ENT')
 GO
 
+-- A user's registration code mail (004 UserManagementController.GenerateAndSendRegistrationCode, CREATE/UPDATE USER's register
+-- button, and RegistrationCodeController): version 1, its file under EmailTemplate's folder of that id (shipped in
+-- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the page said the template was not found after the code was saved.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
+VALUES ('SSORegistrationCode', 1, 'E', 'A', 'User registration code', 'SSORegistrationCode_1.xslt', 'ENT')
+GO
+
 -- The mail of a forgotten password given with the user's e-mail (004 UserManagementController.ForgotPassword_Proceed: the new
 -- password through 014 sendEmailForAllApp, template Customer, its file <id>_<version> under EmailTemplate's folder of that id
 -- (the folder MailSender takes from the name), shipped in

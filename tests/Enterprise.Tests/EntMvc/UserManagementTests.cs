@@ -261,6 +261,34 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_user_s_registration_code_is_saved_with_its_end_date_and_mailed()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("REG55001", "REGISTERED USER", "1", "ADMINISTRATOR");
+            string template = Utility.Standard.Util.Constants.UtilSettings.EmailTemplate + "SSORegistrationCode/SSORegistrationCode_1.xslt";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
+            System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/SSORegistrationCode/SSORegistrationCode_1.xslt"), template, true);
+            string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
+            CashierProgram.Wait(2525);
+            try
+            {
+                site.menu("CREATE_USER");
+                site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "REGISTER_USER"), ("UserId", "REG55001"), ("EmailAddress", "reg55001@example.com"));
+                Assert.Contains("The Email is sent to reg55001@example.com.", site.Text);
+                var end = Convert.ToDateTime(site.scalar("SELECT SSO_REG_CODE_EXP_DT FROM dbo.MV_USER_SECURITY WHERE USER_ID = 'REG55001'"));
+                Assert.InRange(end, DateTime.Now.AddMinutes(28), DateTime.Now.AddMinutes(31));   // RegistrationCodeTimeout's 30 minutes
+                string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
+                Assert.Contains("To: reg55001@example.com", mail);
+                Assert.Matches("<p>[0-9A-Z]+</p><p>30</p>", mail);                         // the code and its minutes
+            }
+            finally
+            {
+                mailServer.Kill(true);
+            }
+        }
+
+        [Fact]
         public void The_registration_form_cancelled_says_so()
         {
             site.get("/Enterprise/");
