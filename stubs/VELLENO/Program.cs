@@ -6,8 +6,8 @@
 // (VRSX01-PLATE-ATTACH-ENQUIRY, E12) of a vehicle added to a fleet, and the vehicle/plate/registrant enquiry by plate
 // (VEHREGPLTREGENQUIRY, E10 under VRSX59) that 016's vehicle check sends for a plate the vehicle keeps: the plate is
 // held under the RIN of the fleet (account and fleet number) on whose registration it stands (MCS_IR_REG.PLATE_NBR, MCS_IR_FL.FL_RIN); a plate no
-// registration carries is not held (016 then refuses it, IRPVEH292; another fleet's RIN, IRPVEH293); by VIN, the vehicle of the
-// agency's vehicles (MCS_IR_VEH) under it or a VIN's vehicle from the VIN alone (see Vehicle below). The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
+// registration carries is not held (016 then refuses it, IRPVEH292; another fleet's RIN, IRPVEH293); by VIN alone, a VIN no
+// agency vehicle carries, from the VIN (see Vehicle below). The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. The data licensing update (VRSX01-DATA-LICENSING-UPDATE, E18) a fleet's save
 // sends is taken as sent. Any other transaction is answered with an error status naming it.
@@ -263,20 +263,20 @@ namespace VELLENO
         }
 
         /// <summary>
-        /// The vehicle of a VIN: one of the agency's vehicles (MCS_IR_VEH, its newest version: axles, make, system VIN as its
-        /// vehicle id, year); any other 17-character VIN as the registry holds it from the VIN alone (system VIN 0, the model
-        /// year its 10th character codes, the latest such year not past next year); a VIN of another length is not found.
+        /// The vehicle of a VIN no registration here carries (the new VIN of a correction), as the registry holds it from the VIN
+        /// alone (system VIN 0, the model year its 10th character codes, the latest such year not past next year); a VIN on one of
+        /// the agency's vehicles (MCS_IR_VEH), whose registration record this stand-in does not keep, and a VIN of another length
+        /// are not found (the fleet-to-fleet transfer's vehicle page reads a found vehicle's registration).
         /// </summary>
         static XElement Vehicle(string vin)
         {
             using var db = new SqlConnection(connection);
             db.Open();
-            var cmd = new SqlCommand("SELECT TOP 1 VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, AXLES FROM dbo.MCS_IR_VEH WHERE VIN_ID = @VIN ORDER BY SEQ_NBR DESC", db);
+            var cmd = new SqlCommand("SELECT TOP 1 VEH_ID FROM dbo.MCS_IR_VEH WHERE VIN_ID = @VIN", db);
             cmd.Parameters.AddWithValue("@VIN", vin);
             using var r = cmd.ExecuteReader();
             if (r.Read())
-                return new XElement("VEH", new XElement("AXLES-NUM", Convert.ToString(r["AXLES"])), new XElement("MAKE", r["MODEL_MAKE_IND"] as string), new XElement("SYSVIN", Convert.ToString(r["VEH_ID"])),
-                    new XElement("VIN", vin), new XElement("MODEL-CCYY", r["MODEL_CCYY"] as string), new XElement("RIN", "0"));
+                return null;
             int code = vin.Length == 17 ? "ABCDEFGHJKLMNPRSTVWXY123456789".IndexOf(char.ToUpperInvariant(vin[9])) : -1;
             if (code < 0) return null;
             int year = 2010 + code > DateTime.Today.Year + 1 ? 1980 + code : 2010 + code;
