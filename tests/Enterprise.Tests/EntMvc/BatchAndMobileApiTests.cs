@@ -336,7 +336,8 @@ namespace Enterprise.Tests.EntMvc
             site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "123456789"), ("BN", "123456789"), ("LegalName", "ACME TRUCKING"),
                 ("EmailID", "acme@example.com"), ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
                 ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
-                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"));
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"), ("Addressess[1].Country", "US"));
+            Assert.Contains("id=\"Proceed\"", site.Page);                // the confirmation (the details page refuses a mailing address without country)
             site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
 
             site.get("API/CustomerRest/CreateCustomer?can=1");

@@ -26,8 +26,9 @@ namespace Enterprise.Tests.EntMvc
             site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", "123456789"), ("BN", "123456789"), ("LegalName", "ACME TRUCKING"), ("EmailID", "acme@example.com"),
                 ("CredLangPref", "E"), ("McsStatusID", "A"), ("EscrowAllowed", "true"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
                 ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
-                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"),
+                ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"), ("Addressess[1].Country", "US"),
                 ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+            Assert.Contains("id=\"Proceed\"", site.Page);                // the confirmation (the details page refuses a mailing address without country)
             site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
             site.scalar("INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (1)");
         }
