@@ -126,11 +126,11 @@ namespace Enterprise.Tests.IRPMvc
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500031 AND SUP_NBR = 0").ToString();
 
             user.Menu("JURISDICTION FEE INQUIRY");
-            user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "1"), ("FleetExpYear", year), ("SupplementNo", "0"));
+            user.Press("Search", ("AccountNo", "500031"), ("FleetNo", "1"), ("FleetExpYear", year), ("SupplementNo", "0"));
             Assert.Contains("OH $1,020.00 $0.00 $1,020.00 $0.00 IN $488.00 $0.00 $488.00 $0.00 $1,508.00", user.Text);   // by distance (60/40) of the 80,000 lb tractor's rates
             Assert.Contains("$11.00", user.Text);                                                                  // the supplement's administration fee
 
-            user.Press("OK", ("AccountNo", "500031"), ("FleetNo", "2"), ("FleetExpYear", year), ("SupplementNo", "0"));   // a fleet it has not
+            user.Press("Search", ("AccountNo", "500031"), ("FleetNo", "2"), ("FleetExpYear", year), ("SupplementNo", "0"));   // a fleet it has not
             Assert.Contains("No vehicle fees are found for the search values given.", user.Text);
         }
 

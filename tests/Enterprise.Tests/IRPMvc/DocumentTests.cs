@@ -122,7 +122,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             user.Menu("SUPPLEMENT DOCUMENTS");
             Assert.EndsWith("/IRP/Document/ProcessRequest/SupplementDocumentsSearch", user.Address);
-            user.Press("SupplementDocumentsSearch_SUBMIT", ("AccountNo", "500002"), ("chkOutstanding", "false"));
+            user.Press("btnProceed", ("AccountNo", "500002"), ("chkOutstanding", "false"));
             Assert.EndsWith("/IRP/Document/ProcessRequest/SupplementDocumentsDetails", user.Address);
         }
 

@@ -73,7 +73,7 @@ namespace Enterprise.Tests.IRPMvc
             // Another clerk (a session of his own) records the fleet's installment agreement received on its supplement documents.
             IrpSite.User clerk = program.SignIn();
             clerk.Menu("SUPPLEMENT DOCUMENTS");
-            clerk.Press("SupplementDocumentsSearch_SUBMIT", ("AccountNo", can.ToString()), ("chkOutstanding", "false"));
+            clerk.Press("btnProceed", ("AccountNo", can.ToString()), ("chkOutstanding", "false"));
             clerk.Press("P", ("InstallmentAgreement.DocStatInd", "C"), ("SupportingDocumentList[0].DocumentDesc", "SP1"), ("SupportingDocumentList[0].DocStatInd", "C"),
                 ("scanDocumentNowOrLaterForSupportingDocs", "N"), ("scanDocumentNowOrLaterForFleetDocs", "N"));
             Assert.Contains("[I] The documents are updated.", clerk.Messages());
