@@ -144,8 +144,8 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
             Assert.Contains("1XKAD49X0CJ360781", user.Text);
 
-            // Cancel: the deletion is backed out, the list shown again without it; the tractor stays on the fleet, active.
-            user.Press("Cancel");
+            // Yes (the page's confirm of the cancel): the deletion is backed out, the list shown again without it; the tractor stays on the fleet, active.
+            user.Press("Yes");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETED_VEHICLE_CANCEL", user.Address);
             grid = user.Post("/IRP/VEHICLE/LoadDeletedVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""));
@@ -166,7 +166,7 @@ namespace Enterprise.Tests.IRPMvc
             program.Execute("UPDATE dbo.MCS_IR_VEH_SUP SET CREATE_TS = '2000-01-01' WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1");   // the deletion dated on the live date (ProductionLiveDate 01/01/2000)
 
             user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
-            user.Press("Cancel");
+            user.Press("Yes");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/DELETED_VEHICLE_CANCEL", user.Address);   // back on the deleted vehicle list, with the refusal (GEN6040)
             Assert.Contains("The vehicle was entered before the production live date and cannot be cancelled.", user.Text);
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1 AND SRVC_TYPE_IND = 'DEV'")));   // the deletion kept

@@ -30,7 +30,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
             user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=OPEN_BUSINESS_DAY&tabId=11");
             user.Press("Update", ("BusDt", IrpSite.Today), ("UsBusFlAmt", "200.00"));
-            user.Press("Proceed");
+            if (user.Page.Contains("id=\"Proceed\"")) user.Press("Proceed");   // the day's page; a day opened already (an earlier test on this site) answers its refusal
             user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CASH_DRAWER_INITIALIZE&tabId=11");
             user.Press("Btn_Proceed", ("Cash", "150.00"));
             user.Press("Btn_Proceed");
