@@ -109,7 +109,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/General/ProcessRequest/Default");
             user.Menu("WIP");
             user.Press("PROCEED", ("AccountNo", "500017"));
-            user.Press("CXL");
+            user.Press("BAN");
             Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
             Assert.Equal(new[] { "[I] The payment is cancelled." }, user.Messages());
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500017")));   // the new account's supplement and fleet are gone
