@@ -214,7 +214,7 @@ GO
 CREATE TABLE dbo.MCS_COMMENT_HIST (
     COMMENT_NBR      int            NOT NULL,
     HIST_TS          datetime       NOT NULL,
-    UID1             int            NOT NULL,
+    UID1             int            NOT NULL DEFAULT 0, -- 009 CommentHistDaoSql (021's comments) writes UID alone
     UID              int            NULL,
     APPLICATION_TYPE varchar(10)    NULL,
     ACCESS_LEVEL     varchar(10)    NULL,

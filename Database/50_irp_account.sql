@@ -316,6 +316,15 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('DOCSTAT', 'S', 'SYSTEM COLLECTED', 'RECUEILLI PAR LE SYSTEME', '2000-01-01', 'SYSTEM');
 GO
 
+-- The fleet statuses (FLTSTS) the supplement pages' fleet grid and the fleet reports describe MCS_IR_FL.FL_STATUS_IND by:
+-- A (a new fleet, the queries' active fleets), C (SQL_CLOSE_FLEET), I (left out of the vehicle queries), P (the suspension).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('FLTSTS', 'A', 'ACTIVE',              'ACTIF',              '2000-01-01', 'SYSTEM'),
+('FLTSTS', 'C', 'CLOSED',              'FERME',              '2000-01-01', 'SYSTEM'),
+('FLTSTS', 'I', 'INACTIVE',            'INACTIF',            '2000-01-01', 'SYSTEM'),
+('FLTSTS', 'P', 'SUSPENDED - PAYMENT', 'SUSPENDU - PAIEMENT','2000-01-01', 'SYSTEM');
+GO
+
 -- The fleet page's lists: the fleet types the code tests (Constants.CMVFleetTypes and FleetTypes) and the commodity class it names.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('FLTTYPE', 'Full_Fee_Fleet',          'FULL FEE FLEET',          'PARC A PLEIN TARIF',      '2000-01-01', 'SYSTEM'),

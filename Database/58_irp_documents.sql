@@ -254,6 +254,19 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 972, '2000-01-01', 'SYSTEM');
 GO
 
+-- The audit card's audit of a fleet (019 Audit PAGE217, its review PAGE218: the audit opened, on to its distance; the function
+-- PageControllerForIRP names AUDIT, as IRP function AUD).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(973, 'AUDIT', 'Audit;displayPage=PAGE217', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(973, 'AUDIT FLEET', 4, 3820, 6, 973, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 973, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 973, '2000-01-01', 'SYSTEM');
+GO
+
 -- A carrier's web-submission uploads (019 WebSubmitController.UploadFiles, WebProcessingController; 015
 -- McsIrWebProcessDocDaoSql): a row per file a web user uploads for a supplement, the file kept under the upload folder.
 CREATE TABLE dbo.MCS_IR_WEB_PROCESS_DOC (
@@ -2030,4 +2043,11 @@ CREATE TABLE dbo.MCS_AUDIT_SELECTION_CALC_DTLS (
     LAST_UPD_USERID varchar(30)    NULL,
     WORKSTATION_ID  varchar(50)    NULL
 );
+GO
+
+-- The office of external users' web submissions and payments: the submit page lists only office 986 for its service
+-- location (WebSubmitController.bindAllDropDowns, as PaymentController gives external users 986 only); the agency's
+-- WEB PROCESSING PENDING finds the submission under the office picked there. Its name a guess.
+INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('986', 'EXTERNAL USERS', 'W', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO

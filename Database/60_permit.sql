@@ -745,14 +745,14 @@ CREATE TABLE coo.MCS_PERMIT_SPL_FIELD_VAL (
 GO
 
 -- The conditions linked to a permit type's definition (McsPermitCondLnkDefDaoSql); a type with none goes from load
--- and dimensions straight to verification.
+-- and dimensions straight to verification. A condition without a rule group has no ruleset (the DTO's nullable RulesetId).
 CREATE TABLE coo.MCS_PERMIT_COND_LNK_DEF (
     COND_ID                 INT            NOT NULL,
     COND_VERSION            INT            NOT NULL,
     PERMIT_CD               VARCHAR(10)    NOT NULL,
     PERMIT_SEQ_NBR          INT            NOT NULL,
-    RULESET_ID              INT            NOT NULL,
-    RULESET_VERSION         INT            NOT NULL,
+    RULESET_ID              INT            NULL,
+    RULESET_VERSION         INT            NULL,
     ORDER_NBR               INT            NULL,
     STATUS                  VARCHAR(1)     NULL,
     ALWAYS_INC              VARCHAR(1)     NULL,
@@ -761,7 +761,7 @@ CREATE TABLE coo.MCS_PERMIT_COND_LNK_DEF (
     LAST_UPD_TS             DATETIME       NULL,
     LAST_UPD_USERID         VARCHAR(30)    NULL,
     OFFICE_ID               VARCHAR(10)    NULL,
-    CONSTRAINT PK_MCS_PERMIT_COND_LNK_DEF PRIMARY KEY (COND_ID, COND_VERSION, PERMIT_CD, PERMIT_SEQ_NBR, RULESET_ID, RULESET_VERSION)
+    CONSTRAINT PK_MCS_PERMIT_COND_LNK_DEF PRIMARY KEY (COND_ID, COND_VERSION, PERMIT_CD, PERMIT_SEQ_NBR)
 );
 GO
 
@@ -994,23 +994,23 @@ CREATE TABLE coo.CD_PERMIT_FEE_TYPE (
 );
 GO
 
--- The fee types ODOWConstants.FeeTypePD names (fixed fees, FEE_OPR 'F'); billing shows each fee under its description.
-INSERT INTO coo.CD_PERMIT_FEE_TYPE (BASE_JUR, FEE_TYPE, FEE_OPR, FEE_DESC_E, FEE_DESC_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'AFE', 'F', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
-('', 'AFF', 'F', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
-('', 'AMF', 'F', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
-('', 'HPT', 'F', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
-('', 'NPF', 'F', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
-('', 'NFP', 'F', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
-('', 'ODF', 'F', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
-('', 'RFF', 'F', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
-('', 'RNF', 'F', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
-('', 'RLF', 'F', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
-('', 'RPF', 'F', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
-('', 'RFP', 'F', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
-('', 'VCF', 'F', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
-('', 'ADJ', 'F', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
-('', 'TXF', 'F', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
+-- The fee types ODOWConstants.FeeTypePD names (fixed fees, FEE_OPR 'F'; FEE_CAT ODOWConstants.FeeCategory, F fee, T taxes); billing shows each fee under its description.
+INSERT INTO coo.CD_PERMIT_FEE_TYPE (BASE_JUR, FEE_TYPE, FEE_CAT, FEE_OPR, FEE_DESC_E, FEE_DESC_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'AFE', 'F', 'F', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
+('', 'AFF', 'F', 'F', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
+('', 'AMF', 'F', 'F', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
+('', 'HPT', 'F', 'F', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
+('', 'NPF', 'F', 'F', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
+('', 'NFP', 'F', 'F', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'ODF', 'F', 'F', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
+('', 'RFF', 'F', 'F', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RNF', 'F', 'F', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RLF', 'F', 'F', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'RPF', 'F', 'F', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
+('', 'RFP', 'F', 'F', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('', 'VCF', 'F', 'F', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
+('', 'ADJ', 'F', 'F', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
+('', 'TXF', 'T', 'F', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
 GO
 
 -- A permit definition's fee logic (PermitDefFeeDaoSql): per fee type, a fixed admin fee or a calculation.

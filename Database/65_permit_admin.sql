@@ -258,6 +258,46 @@ INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 6580 AND 6595;
 GO
 
+-- A new OS/OW application (the functions "NewPermit-<permit type>", which 013's PageControllerForPermit hands to the permit
+-- search with that type: ParmitPageActions.NewPermit; 004's pick reads the row's page) on the permit menu's NEW PERMIT group,
+-- one item for each shipped type, granted to the administrator role. The search page being their page, McsPage now lets
+-- only a role holding one of them use it (GEN41 otherwise).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6571, 'NewPermit-SN01', '~/Permit/PermitSearchPage.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(6572, 'NewPermit-AN01', '~/Permit/PermitSearchPage.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1, 6571, '2000-01-01', 'SYSTEM'), (1, 6572, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6571, 'NEW PERMIT',           'NEW PERMIT',           3, 6581, 0, NULL, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6572, 'SINGLE TRIP OVERSIZE', 'SINGLE TRIP OVERSIZE', 4, 6571, 1, 6571, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6573, 'ANNUAL OVERSIZE',      'ANNUAL OVERSIZE',      4, 6571, 2, 6572, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1, 6571, '2000-01-01', 'SYSTEM'), (1, 6572, '2000-01-01', 'SYSTEM'), (1, 6573, '2000-01-01', 'SYSTEM');
+GO
+-- The carrier's own online application (web user role, 2): the single trip, whose definition lets a carrier apply (119).
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (2, 6571, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(2, 6580, '2000-01-01', 'SYSTEM'), (2, 6581, '2000-01-01', 'SYSTEM'), (2, 6571, '2000-01-01', 'SYSTEM'), (2, 6572, '2000-01-01', 'SYSTEM');
+GO
+
+-- The permit definition inquiry (a pop-up, McsPageForPopUps: it opens only when the session's permit menu lists its page),
+-- on the permit menu's INQUIRY group under the "~"-prefixed function of the pop-ups ("~PERMITDEFINQUIRY", a name given
+-- here as "~PERMITENQUIRY"'s), granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6574, '~PERMITDEFINQUIRY', '~/Permit/PermitDefinitionInquirySearch.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6574, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6574, 'PERMIT DEFINITION INQUIRY', 'PERMIT DEFINITION INQUIRY', 4, 6582, 4, 6574, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6574, '2000-01-01', 'SYSTEM');
+GO
+
 -- The account search (the function "UpdateAccSearch", ParmitPageActions.UpdateAccSearch, which 021 Account/AccountSearch.aspx
 -- switches on: an existing account found by account number, NSC number, CVOR or legal name, opened in its details), on the
 -- permit menu's INQUIRY group, granted to the administrator role.
@@ -326,4 +366,31 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_S
 (3440, 'BATCH PROCESS', 'BATCH PROCESS', 4, 6584, 4, 3440, 'O/O', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3440, '2000-01-01', 'SYSTEM');
+GO
+-- The definition inquiry's fees and logic (FeesVo): the fee operations (ODOWConstants.FeeOperation), the fee categories
+-- (ODOWConstants.FeeCategory) and the fee type of the shipped definitions' fee (NPF, as CD_PERMIT_FEE_TYPE names it).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('FEEOPR', 'F', 'FIXED', 'FIXE', '2000-01-01', 'SYSTEM'),
+('FEEOPR', 'D', 'DYNAMIC', 'DYNAMIQUE', '2000-01-01', 'SYSTEM'),
+('FEEOPR', 'A', 'ADMIN', 'ADMINISTRATIF', '2000-01-01', 'SYSTEM'),
+('FEECAT', 'F', 'FEE', 'FRAIS', '2000-01-01', 'SYSTEM'),
+('FEECAT', 'T', 'TAXES', 'TAXES', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'NPF', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM');
+GO
+-- The condition categories (OCONDCAT): a definition's conditions are standard (S), non-standard (N) or ad hoc (A), as the
+-- conditions page's load tabs split them (UCConditionLoad).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('OCONDCAT', 'S', 'STANDARD', 'STANDARD', '2000-01-01', 'SYSTEM'),
+('OCONDCAT', 'N', 'NON-STANDARD', 'NON STANDARD', '2000-01-01', 'SYSTEM'),
+('OCONDCAT', 'A', 'AD HOC', 'AD HOC', '2000-01-01', 'SYSTEM');
+GO
+-- A new condition's number (McsPermitConditionsDaoSql.getPERMIT_CONDITIONS_ID_SEQUENCE reads the first column), after the
+-- shipped conditions 1 and 2 (60_permit.sql).
+CREATE SEQUENCE coo.PERMIT_CONDITIONS_ID_SEQ AS INT START WITH 3 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PERMIT_CONDITIONS_ID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PERMIT_CONDITIONS_ID_SEQ AS seq;
+END
 GO

@@ -1119,7 +1119,7 @@ WHERE E.CAN=@CAN AND E.ESCROW_PAY_TYPE='UIESCIFT' AND E.ESCROW_STAT_IND='AVL'";
 						_daoImpl.PopulateIDbDataParameter(parms[ind], "CAN", accNo);
 						ind++;
 					}
-					if (appType != "ALL")
+					if (appType != "" && appType != "ALL")   // as counted above: a blank type, like ALL, filters nothing
 					{
 						_daoImpl.PopulateIDbDataParameter(parms[ind], "APP_TYPE", appType);
 						ind++;

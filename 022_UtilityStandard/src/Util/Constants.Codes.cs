@@ -2458,7 +2458,7 @@ namespace Utility.Standard.Util
         public static bool MOVINDecoderInterfaceService { get; set; }
         public static class MT_Status_CHECK_CODE
         {
-            public const string IRP_AUDIT_FUN_CODE = "IRP_AUDIT_FUN_CODE";
+            public const string IRP_AUDIT_FUN_CODE = "IAUD";
         }
         public static class MVType
         {
@@ -3566,7 +3566,8 @@ namespace Utility.Standard.Util
         public static bool checkWgtInKgs { get; set; }
         public static readonly Dictionary<short, string> fltMMDescription = new Dictionary<short, string> { { 1, "January" }, { 2, "February" }, { 3, "March" }, { 4, "April" }, { 5, "May" }, { 6, "June" }, { 7, "July" }, { 8, "August" }, { 9, "September" }, { 10, "October" }, { 11, "November" }, { 12, "December" } };
         public static readonly Dictionary<string, string> getFleetType = new Dictionary<string, string>();
-        public static readonly Dictionary<string, string> getQuarterName = new Dictionary<string, string> { { "1", "FIRST" }, { "2", "SECOND" }, { "3", "THIRD" }, { "4", "FOURTH" } };
+        /// <summary>An installment's name by its plan number; the installment payment page also looks up the all-quarters pick (PlanNos.AllQuarter), whose label it then replaces by the remaining quarters'.</summary>
+        public static readonly Dictionary<string, string> getQuarterName = new Dictionary<string, string> { { "1", "FIRST" }, { "2", "SECOND" }, { "3", "THIRD" }, { "4", "FOURTH" }, { PlanNos.AllQuarter, "ALL" } };
         public static bool is0WgtGroupTrailerAvailable { get; set; }
         public static bool isBaseVehFeeExists { get; set; }
         public static bool isBatchMailingAvailable { get; set; }

@@ -457,15 +457,15 @@ namespace Utility.Core.Util
             // any other check.
             if (text.Trim() == "")
             {
-                appErrors.addAppError(string.Format(Constants.IrpSettings.ErrorMessages("GEN1226"), field));
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN1226"), field));
             }
             else if (!StringUtil.IsNumber(text))
             {
-                appErrors.addAppError(string.Format(Constants.IrpSettings.ErrorMessages("GEN1224"), field));
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN1224"), field));
             }
             else if (Convert.ToInt32(text) < 1 || Convert.ToInt32(text) > 999999999)
             {
-                appErrors.addAppError(string.Format(Constants.IrpSettings.ErrorMessages("GEN1225"), field, 1, 999999999));
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN1225"), field, 1, 999999999));
             }
             return appErrors;
         }

@@ -73,7 +73,9 @@ namespace Utility.Core.Util
         /// A button for a cell of a client-side grid: a link or button that puts
         /// <paramref name="argument"/> (script text, e.g. a row's column) and the row index into
         /// grid_argument/grid_index, <paramref name="gridId"/> into grid_target, and posts the
-        /// form under the button's name.
+        /// form under the button's name. Its pages write it into a script's "..." text, the argument and
+        /// text breaking out of it ("\"+full[1]+\""): its attributes are in single quotes and the argument
+        /// and text are written as given.
         /// </summary>
         public static IHtmlContent cGridButton(this IHtmlHelper helper, Buttons button, string gridId, int index, string argument, string text, ButtonType buttonType = ButtonType.button, object htmlAttributes = null)
         {
@@ -84,25 +86,27 @@ namespace Utility.Core.Util
             string script = "var f=this.form||document.forms[0];"
                 + "f.elements['grid_target']&&(f.elements['grid_target'].value='" + gridId + "');"
                 + "f.elements['grid_index']&&(f.elements['grid_index'].value='" + index.ToString(CultureInfo.InvariantCulture) + "');"
-                + "f.elements['grid_argument']&&(f.elements['grid_argument'].value='" + argument + "');"
+                + "f.elements['grid_argument']&&(f.elements['grid_argument'].value='cGridButtonArgument');"
                 + "f.elements['" + FormButtonField + "']&&(f.elements['" + FormButtonField + "'].value='" + name + "');"
                 + "f.submit();return false;";
             if (link)
             {
                 tag.MergeAttribute("href", "#");
-                tag.InnerHtml.SetHtmlContent(text ?? getButtonText(name));
+                tag.InnerHtml.SetHtmlContent("cGridButtonText");
             }
             else
             {
                 tag.TagRenderMode = TagRenderMode.SelfClosing;
                 tag.MergeAttribute("type", "button");
-                tag.MergeAttribute("value", text ?? getButtonText(name));
+                tag.MergeAttribute("value", "cGridButtonText");
                 tag.AddCssClass("btn");
             }
             tag.MergeAttribute("name", name);
             tag.MergeAttribute("onclick", script, true);
 
-            return tag;
+            var markup = new System.IO.StringWriter();
+            tag.WriteTo(markup, System.Text.Encodings.Web.HtmlEncoder.Default);
+            return new HtmlString(markup.ToString().Replace('"', '\'').Replace("cGridButtonArgument", argument).Replace("cGridButtonText", text ?? getButtonText(name)));
         }
 
         /// <summary>

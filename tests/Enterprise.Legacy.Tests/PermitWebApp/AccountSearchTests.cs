@@ -97,6 +97,30 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Matches("ProviderLbl[^\"]*\">SWIFT PERMIT AGENTS<", OpenDetails(site, 560601).Page); // read back
         }
 
+        /// <summary>An account's comment saved, then changed and saved: its History link opens the comment history with the earlier text.</summary>
+        [Fact]
+        public void ACommentsHistoryShowsItsEarlierText()
+        {
+            Account(520531, "CEDAR FREIGHT", "NSC520531");
+            const string Comment = "ctl00$MainContent$CommentView1$";
+            foreach (var text in new[] { "Escort booked", "Escort cancelled" })
+            {
+                var admin = OpenDetails(site, 520531);
+                if (text == "Escort cancelled") Press(admin, ("__EVENTTARGET", Comment + "grdComment$ctl02$ctl00"));
+                Press(admin, (Comment + "commentTxt", text), (Comment + "addUpdateCommentBtn", "add Update Comment"));
+                Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
+                Press(admin, ("ctl00$MainContent$btnCProceed", "Proceed"));
+                Assert.Contains("Account 520531 is updated.", admin.Page);
+            }
+            var user = OpenDetails(site, 520531);
+            Assert.Contains("ESCORT CANCELLED", user.Page);
+            Press(user, ("__EVENTTARGET", Comment + "grdComment$ctl02$HistoryLbtn"));
+            string link = System.Text.RegularExpressions.Regex.Match(user.Page, @"[^']*/Comment/CommentHistoryInquiry\.aspx\?[^']+").Value; // the window it opens
+            string history = user.Get(new Uri(new Uri(user.Address), link).ToString());
+            Assert.Contains("ESCORT BOOKED", history);
+            Assert.DoesNotContain("ESCORT CANCELLED", history);
+        }
+
         [Fact]
         public void AnAccountWithNeitherNscNorExemptionIsNotOpened()
         {

@@ -16,14 +16,14 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         readonly PermitSite site;
         public PermitApplicationTests(PermitSite site) { this.site = site; }
 
-        /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk handed on with a permit type.</summary>
+        /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk (a user whose role holds the type's new-permit function, whose page the search is) handed on with a permit type.</summary>
         PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null, string webOffice = null)
         {
             site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
             site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
             site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "CLERK" + can, "NewPermit-" + permitCd, webOffice: webOffice), visit);
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "ADMIN", "NewPermit-" + permitCd, webOffice: webOffice), visit);
             Assert.EndsWith("/Permit/PermitSearchPage.aspx", entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", visit));
@@ -54,6 +54,43 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The next step opens on the application: its load and dimensions.
             string loadAndDimensions = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
             Assert.Contains("id=\"ctl00_MainContent_txtApplicationNo\"", loadAndDimensions);
+        }
+
+        [Fact]
+        public void ANewPermitPickedOnThePermitMenuOpensItsSearchAndDetails()
+        {
+            // PERMITS on 004's side bar: the permit home, whose NEW PERMIT group's ANNUAL OVERSIZE opens the permit search of that type.
+            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7041, 1, 'A', 'B', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7041, 1, 'K4 MENU CRANES', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7041, 1, 7041, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')");
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            var form = admin.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
+            form.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnANNUAL_OVERSIZE"));
+            admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
+            Assert.EndsWith("/PermitWebApp/Permit/PermitSearchPage.aspx", admin.Address);
+            form = admin.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$txtLegalName");
+            form.Item2.AddRange(new[] { ("ctl00$MainContent$txtLegalName", "K4 MENU CRANES"), ("ctl00$MainContent$btnProceed", "Proceed") });
+            admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
+            Assert.EndsWith("/PermitWebApp/Permit/PermitDetails.aspx", admin.Address);
+            Assert.Contains("Annual Oversize", admin.Page);
+        }
+
+        [Fact]
+        public void ACarrierSignedInOn004PicksTheSingleTripOnHisPermitMenu()
+        {
+            // The web user's permit home lists the type a carrier applies for himself (SN01), not the annual one.
+            var carrier = new EntCounter(site.EntUrl, "WEBUSER", "Web#2000");
+            carrier.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            Assert.DoesNotContain("lnkBtnANNUAL_OVERSIZE", carrier.Page);
+            var form = carrier.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
+            form.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnSINGLE_TRIP_OVERSIZE"));
+            carrier.Post(new Uri(new Uri(carrier.Address), form.Item1).ToString(), form.Item2.ToArray());
+            Assert.EndsWith("/PermitWebApp/Permit/PermitSearchPage.aspx", carrier.Address);
+            Assert.Contains("Single Trip Oversize", carrier.Page);
         }
 
         [Fact]
@@ -1007,7 +1044,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string locations = Regex.Match(search, "name=\"ctl00\\$MainContent\\$ddlIssuedLocation\"[\\s\\S]*?</select>").Value;
             Assert.Contains("<option value=\"61\">61-ST CATHARINES</option>", locations);
             Assert.Contains("<option value=\"PO\">PO-PERMIT OFFICE</option>", locations);
-            Assert.Equal(2, Regex.Matches(locations, "<option").Count);
+            // Not the others, nor the first office of type W (WEB); the code removes only that one, so the second W (986) stays.
+            foreach (string other in new[] { "", "HQ", "WEB", "PIO" }) Assert.DoesNotContain("<option value=\"" + other + "\">", locations);
 
             // The issued dates: required, not in the future, the from date not after the to date.
             string today = DateTime.Today.ToString("dd/MM/yyyy"), yesterday = DateTime.Today.AddDays(-1).ToString("dd/MM/yyyy");

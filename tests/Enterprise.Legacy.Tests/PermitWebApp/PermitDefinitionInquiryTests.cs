@@ -18,6 +18,16 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void ThePermitMenusDefinitionInquiryOpensFor004sAdministrator()
+        {
+            // ADMIN signed in on 004 picks PERMIT DEFINITION INQUIRY (the pop-up his sign-in's permit menu lists): the inquiry opens.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + System.Uri.EscapeDataString("~PERMITDEFINQUIRY") + "&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/" + Page, admin.Address);
+            Assert.Contains("<option value=\"SN\">", admin.Page);
+        }
+
+        [Fact]
         public void TheAnnualCategoryListsItsDefinition()
         {
             var visit = Administrator();
@@ -34,6 +44,25 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains(">AN01<", page);
             Assert.Contains("ANNUAL OVERSIZE", page);
             Assert.DoesNotContain(">SN01<", page);
+        }
+
+        [Fact]
+        public void ViewShowsTheDefinitionsGeneralFeesAndConditionsTabs()
+        {
+            var visit = Administrator();
+            string page = PermitSite.Body(site.Get(Page, visit));
+            page = PermitSite.Body(site.PostBack(Page, visit, page, "__EVENTTARGET", "ctl00$MainContent$ddlPermitCategory",
+                "ctl00$MainContent$ddlPermitCategory", "SN"));
+            page = PermitSite.Body(site.PostBack(Page, visit, page, "ctl00$MainContent$ddlPermitCategory", "SN",
+                "ctl00$MainContent$ddlPermitType", "SN01", "ctl00$MainContent$btnProceed", "Proceed"));
+            page = PermitSite.Body(site.PostBack(Page, visit, page, "ctl00$MainContent$ddlPermitCategory", "SN",
+                "ctl00$MainContent$ddlPermitType", "SN01", "__EVENTTARGET", "ctl00$MainContent$gvDefinitionEnquiry$ctl02$lnkView"));
+            // General: SN01's French name; fees: its new-permit fee of 45.00; conditions: its two, by category.
+            Assert.Contains("DEPLACEMENT UNIQUE HORS NORMES", page);
+            Assert.Contains("NPF - NEW PERMIT", page);
+            Assert.Contains("45.00", page);
+            Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.", page);
+            Assert.Contains("NON-STANDARD", page);
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7413, 1, 7413, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')");
             site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7413, 1, 'P', '9 DOCK ROAD', 'SUDBURY', 'ON', 'CA', 'P3A1A1')");
             var clerk = new PermitSite.Visit();
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("CLERK7413", "NewPermit-AN01"), clerk).Close();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "NewPermit-AN01"), clerk).Close();
             site.PostBack("Permit/PermitSearchPage.aspx", clerk, PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", clerk)),
                 "ctl00$MainContent$txtLegalName", "REPRINT CRANES", "ctl00$MainContent$btnProceed", "Proceed").Close();
             site.PostBack("Permit/PermitDetails.aspx", clerk, PermitSite.Body(site.Get("Permit/PermitDetails.aspx", clerk)),

@@ -17,6 +17,7 @@ namespace Enterprise.Tests.EntMvc
         {
             using var program = new CashierProgram();
             program.Configure("config", "StartMonthForFiscal", "7");
+            program.Configure("config", "CartExpDays", "0");   // carts expire as made: the fee's payment below leaves out the deposit left unpaid in the clerk's cart (an IRP invoice, whose area the cart would ask 026, not hosted here)
             program.Execute("UPDATE dbo.CD_GL_CODE SET EVREVAN_ACCOUNT = '400100', EVREVAN_ORG = '1234' WHERE GL_CD = '4100'");   // the agency's ledger account of the fee's GL code
             program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
             CashierProgram.Cashier clerk = program.SignIn();                                        // an IRP escrow deposit of 250.00 (EscrowRefundTests.escrow)

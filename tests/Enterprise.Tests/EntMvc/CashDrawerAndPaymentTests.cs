@@ -120,39 +120,26 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
-        /// <summary>A miscellaneous fee (two duplicate receipts at 10.00) invoiced to the account (500001); its invoice number.</summary>
-        public int InvoiceFee(Cashier cashier, int account = Account)
+        /// <summary>A miscellaneous fee (two duplicate receipts at 10.00) invoiced to the account (500001), its view's <paramref name="button"/> pressed; its invoice number.</summary>
+        public int InvoiceFee(Cashier cashier, int account = Account, string button = "proceed")
         {
             cashier.Menu("MISCELLANEOUS_FEE");
             cashier.Press("proceed", ("CustomerNbr", account.ToString()));
             cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", Today), ("receiptdate", Today),
                 ("FeeDetailRows[0].Quntity", "2"), ("FeeDetailRows[0].Adjustment", "0.00"), ("FeeDetailRows[0].FeeAmount", "10.00"));
-            cashier.Press("proceed");
+            cashier.Press(button);
             return Convert.ToInt32(Scalar("SELECT MAX(INVOICE_NBR) FROM dbo.MCS_INVOICE"));
         }
 
         /// <summary>
-        /// The invoice put in a cart (the cart service 019 and the application pages call), picked on the cart page (the selection
-        /// names the invoice's cart) and taken to the payment collection page; that page.
+        /// The fee's Proceed (InvoiceFee) put its invoice in a cart, and the cart page, paying it directly, opened the payment
+        /// collection page; that page, which lists the invoice.
         /// </summary>
         public string ToPaymentCollection(Cashier cashier, int invoice)
         {
-            int session = Convert.ToInt32(Scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string push = "{\"appCan\":" + Account + ",\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice + ",\"locId\":\"HQ\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\","
-                + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}";
-            string pushed;
-            using (var http = new HttpClient())
-                pushed = http.PostAsync(Url("/API/MaintainCart/pushInvoiceTocart"), new StringContent(push, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-            Assert.Contains("\"successFlag\":\"Y\"", pushed);
-            string cart = Regex.Match(pushed, "\"cartId\":(\\d+)").Groups[1].Value;
-            cashier.Menu("CART_PAYMENT");
-            cashier.Press("Search", ("AccountNo", Account.ToString()));
-            cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", Account.ToString()), ("AllTransaction", "false"),
-                ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
-            string selected = Account + "^" + Account + "%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:" + Account + ";MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D"; // the cart the invoice is in follows its amount
-            cashier.Press("Pay", ("AccountNo", Account.ToString()), ("payerAccountNo", Account.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today), ("addToCartInvoiceNbr", selected));
-            return cashier.Press("Proceed");
+            Assert.EndsWith("/PaymentCollection/ProcessRequest/Payment_Collection", cashier.Address);
+            Assert.Equal(invoice.ToString(), cashier.Field("invoiceVOs[0].InvId"));
+            return cashier.Page;
         }
 
         public sealed class Cashier
@@ -406,6 +393,28 @@ namespace Enterprise.Tests.EntMvc
             Assert.NotNull(program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
         }
 
+        /// <summary>
+        /// The fee's Pay Order Hold: its invoice saved in the cashier's open cart to be paid later, the cart IRPPAY53 names; the cart
+        /// page lists it there and its Remove takes it out of the cart.
+        /// </summary>
+        [Fact]
+        public void A_fee_held_for_later_is_saved_in_the_cart_its_message_names()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier, button: "payorderhold");
+            object cart = program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice);
+            Assert.Contains("[I] The invoice is saved in cart " + cart + " to be paid later.", cashier.Messages());
+
+            cashier.Menu("CART_PAYMENT");
+            Func<string, string, string, string> grid = (load, removed, selected) => cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", load), ("RemovedInvoiceNbrs", removed), ("PrvslySelectedRecords", selected));
+            string row = CashierProgram.Account + "^" + CashierProgram.Account + "%ACME TRUCKING%" + invoice + "%" + CashierProgram.Today + "%AC#:" + CashierProgram.Account + ";MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D";
+            Assert.Contains("[\"true\",\"" + CashierProgram.Account + "\",\"ACME TRUCKING\",\"" + invoice + "\"", grid("P", "", ""));   // the page's grid: the open cart's item
+            Assert.Contains("\"errors\":\"The selected invoices are removed from the cart.\"", grid("R", row, ""));   // its Remove
+            Assert.Null(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+        }
+
         /// <summary>The cart payment page opened from the menu by an internal user at HQ with no cash drawer open: ENTPAY64's text.</summary>
         [Fact]
         public void The_cart_payment_page_asks_a_cashier_without_an_open_drawer_to_initialize_one()
@@ -465,6 +474,22 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("D", program.Scalar("SELECT CART_STAT_IND FROM dbo.MV_CART WHERE CART_ID = " + cart));
         }
 
+        /// <summary>MISCELLANEOUS FEE WIP: a fee whose invoice is in a cart of today (the payment collection reached) is not resumed (GENPAY01).</summary>
+        [Fact]
+        public void A_fee_whose_invoice_is_in_a_cart_of_today_is_not_resumed_from_the_work_in_progress()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            string grid = cashier.Post("/MiscellaneousFee/FillWIPMiscellaneousGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "CAN"), ("iSortCol_0", "0"),
+                ("sSortDir_0", "asc"), ("AccountNo", CashierProgram.Account.ToString()), ("InvoiceNo", invoice.ToString()));
+            cashier.Menu("MISC_WIP");
+            cashier.Press("proceed", ("CustomerNbr", CashierProgram.Account.ToString()));
+            cashier.Press("gridSelect", ("grid_argument", WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value)));   // the row's select
+            Assert.Contains("The invoice is already in a cart of today: pay it from the cart or cancel that payment first.", cashier.Messages());
+        }
+
         [Fact]
         public void A_card_payment_the_gateway_declines_leaves_the_invoice_unpaid()
         {
@@ -476,7 +501,10 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
             const string lastCard = "SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = (SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY)";
             Assert.Equal("W", program.Scalar(lastCard));
-            cashier.Post("/PaymentCollection/ProcessRequest/PAYMENT_COLLECTION_DETAIL", ("form_button_Name", "REFRESH"), ("CartId", cart));
+            cashier.Press("PAYMENT_CONFIRM");                       // the card not paid yet: refused on the detail page, whose Refresh asks the gateway
+            Assert.Contains("Select a USD payment type and enter its amount.", cashier.Messages());
+            Assert.Contains("PAYMENT_COLLECTION_DETAIL", cashier.Form().Item1);
+            cashier.Press("REFRESH", ("CartId", cart));
             Assert.Equal("D", program.Scalar(lastCard));
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }

@@ -40,7 +40,7 @@ namespace Enterprise.Tests.EntMvc
         {
             program.OpenDayAndDrawer();
             CashierProgram.Cashier cashier = program.SignIn();
-            int invoice = program.InvoiceFee(cashier);
+            int invoice = program.InvoiceFee(cashier, button: "payLater");   // saved, in no cart
             cashier.Menu("MISC_WIP");
             cashier.Press("proceed");
             Assert.Contains("Enter at least one search value.", cashier.Messages());

@@ -93,6 +93,7 @@ namespace Enterprise.Tests.EntMvc
             payer.Press("Pay", ("AccountNo", "500127"), ("payerAccountNo", "500127"), ("payerName", "WEBPAY HAULING"), ("recieptDate", CashierProgram.Today),
                 ("addToCartInvoiceNbr", "500127^500127%WEBPAY HAULING%" + invoice + "%" + CashierProgram.Today + "%AC#:500127;MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D"));
             payer.Press("Proceed");
+            Assert.Contains("[I] Pay the amount due by card: press Credit Card and complete the payment on the card payment page.", payer.Messages());
             payer.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
             string transaction = program.Scalar("SELECT TRANSACTION_ID FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = (SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY)").ToString();
 
@@ -133,6 +134,7 @@ namespace Enterprise.Tests.EntMvc
         [Fact]
         public void An_IRP_pre_payment_for_an_open_supplement_goes_to_the_cart_as_pending_credit()
         {
+            using var program = new CashierProgram();   // its own: the pre-payment left in the clerk's open cart of 500001 would join the other tests' payments there, and the cart asks 026 (not hosted here) about an IRP invoice
             program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001;"
                 + "INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_STATUS_IND, REGISTRANT_NAME, FL_DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500001, 7, 2027, 12, 'A', 'ACME TRUCKING', 'ACME', '2026-01-01', 'TEST');"
                 + "INSERT INTO dbo.MCS_IR_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, FL_EXP_MM, SESSION_NBR, CREATE_USERID, LAST_UPD_USERID, LAST_UPD_TS) VALUES (500001, 7, 2027, 1, 'ADV', 'O', 12, 9107, 'ADMIN', 'ADMIN', '2026-01-01')");
@@ -150,6 +152,10 @@ namespace Enterprise.Tests.EntMvc
             clerk.Press("Proceed");
             Assert.Contains("/CartPayment/ProcessRequest/IRPEscrowPrepaidARPayment", clerk.Address);
             Assert.Equal(300.00m, program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500001 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PND' AND PRE_PAY_SESSION_NBR = 9107"));
+
+            clerk.Menu("IRP_PREPAYMENT");                                         // the same supplement again: its pending pre-payment refuses it
+            clerk.Press("Grid_Select", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("FleetNo", "7"), ("FleetExpiryYear", "2027"), ("DepositAmt", "300.00"), ("grid_argument", "#500001#007#2027#12#001"));
+            Assert.Contains("An IRP PRE-PAYMENT deposit is pending for this account.", clerk.Messages());
         }
     }
 }

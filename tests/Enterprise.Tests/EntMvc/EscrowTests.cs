@@ -202,8 +202,8 @@ namespace Enterprise.Tests.EntMvc
         internal static void refund(CashierProgram.Cashier clerk, string amount)
         {
             clerk.Menu("ESCROW_REFUND");
-            string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", "ALL"),
-                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", clerk.Field("escrowTypeCode")),
+                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));     // the page's type as it opens: blank, every type
             Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\"", grid);
             string row = Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value;
             clerk.Menu("ESCROW_REFUND");

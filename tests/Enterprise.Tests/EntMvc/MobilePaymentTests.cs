@@ -42,7 +42,9 @@ namespace Enterprise.Tests.EntMvc
             string token = JsonDocument.Parse(user.PostJson("/Enterprise/v1/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}")).RootElement.GetProperty("TokenID").GetString();
             JsonElement pay(string tokenId) => JsonDocument.Parse(user.PostJson("/Enterprise/v1/InitPaymentAddToCart", "{\"CORE_APP_VRSN\":\"1.0.0\",\"UserId\":\"ADMIN\",\"TOKEN_ID\":\"" + tokenId + "\",\"InvoiceNo\":\"" + invoice + "\"}")).RootElement;
 
-            Assert.Equal(4, pay("NOT" + token).GetProperty("ProblemDtos").GetProperty("PassFailFlag").GetInt32());
+            JsonElement refused = pay("NOT" + token).GetProperty("ProblemDtos");
+            Assert.Equal(4, refused.GetProperty("PassFailFlag").GetInt32());
+            Assert.Equal("The session token is not valid or has expired.", refused.GetProperty("Messages").GetString());
             JsonElement answer = pay(token);
             Assert.Equal(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice).ToString(), answer.GetProperty("CartId").GetString());
             Assert.Equal(Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)), decimal.Parse(answer.GetProperty("TotalAmount").GetString()));

@@ -26,20 +26,23 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("APP", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + refund));
 
             string today = DateTime.Today.ToString("yyyy-MM-dd");
-            JsonElement run = JsonDocument.Parse(clerk.Get("/API/ENTBatchProcess/executeApprovedRefundsBatchProcess?runDate=" + today + "&operationMode=U&officeId=HQ")).RootElement;
+            var scheduler = new CashierProgram.Cashier(program);            // the batch is started as its scheduler starts it, in no user's session (it takes its session over as BATCHPROC)
+            JsonElement run = JsonDocument.Parse(scheduler.Get("/API/ENTBatchProcess/executeApprovedRefundsBatchProcess?runDate=" + today + "&operationMode=U&officeId=HQ")).RootElement;
             Assert.True(run.GetProperty("SuccessFlag").GetBoolean(), run.ToString());
             Assert.Equal(1, run.GetProperty("TotalRecords").GetInt32());
             Assert.Equal("PYD", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + refund));
 
             clerk.Menu("REFUND_INQUIRY");                                   // the refund inquiry (issue 28) finds it paid
-            clerk.Press("PROCEED", ("AccountNo", "500001"));
+            clerk.Press("cbConfirmReturn", ("ApplicationType", "I"), ("AccountNo", "500001"));
+            Assert.Contains("id=\"gvRefundInquiry\"", clerk.Page);          // its grid, whose rows the page's script asks for with the search it shows
             string rows = clerk.Post("/Refund/RefundInquiryFetchRecordsForInquiry", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("StartRecordNo", "0"),
-                ("AppType", "I"), ("RefStuts", ""), ("AccountNo", "500001"), ("InvoiceNbrs", ""), ("RefundAmt", ""), ("RefundAmtCad", ""), ("FromDate", ""), ("ToDate", ""), ("CaseNbr", ""),
-                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+                ("AppType", clerk.Field("ApplicationType")), ("RefStuts", clerk.Field("RefundStatus")), ("AccountNo", clerk.Field("AccountNo")), ("InvoiceNbrs", clerk.Field("InvoiceNbr")),
+                ("RefundAmt", clerk.Field("RefundAmount")), ("RefundAmtCad", clerk.Field("RefundAmountCad")), ("FromDate", clerk.Field("StatusFromDate")), ("ToDate", clerk.Field("StatusToDate")),
+                ("CaseNbr", clerk.Field("CaseNbr")), ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
             string[] row = JsonDocument.Parse(rows).RootElement.GetProperty("aaData").EnumerateArray().Single().EnumerateArray().Select(c => c.GetString()).ToArray();
             Assert.Equal(("500001", "$100.00", "PYD - PAID"), (row[0], row[6], row[7]));
 
-            JsonElement refused = JsonDocument.Parse(clerk.Get("/API/ENTBatchProcess/executeApprovedRefundsBatchProcess?runDate=" + today + "&operationMode=U&officeId=ZZ")).RootElement;
+            JsonElement refused = JsonDocument.Parse(scheduler.Get("/API/ENTBatchProcess/executeApprovedRefundsBatchProcess?runDate=" + today + "&operationMode=U&officeId=ZZ")).RootElement;
             Assert.False(refused.GetProperty("SuccessFlag").GetBoolean());
             Assert.Contains("Office Id", refused.GetProperty("MessageToUser").GetString());
         }

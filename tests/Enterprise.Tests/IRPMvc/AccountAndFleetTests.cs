@@ -22,6 +22,7 @@ namespace Enterprise.Tests.IRPMvc
             {
                 Assert.Equal("A", program.Scalar("SELECT AC_STAT_IND FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = " + can));
                 Assert.Equal("FULL_FEE_FLEET", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));
+                Assert.Equal("A", program.Scalar("SELECT FL_STATUS_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));   // the new fleet page's status
             }
             Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(DISTINCT FL_RIN) FROM dbo.MCS_IR_FL WHERE FL_RIN > 0")));
         }
@@ -67,6 +68,23 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Contains("Account 500001 has been updated.", user.Text);
             Assert.Equal("Y", program.Scalar("SELECT NO_SUSP_F FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 500001"));
+        }
+
+        [Fact]
+        public void Update_account_keeps_the_certified_cheque_date_the_first_fleet_set()
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 500002);
+            DateTime date = Convert.ToDateTime(program.Scalar("SELECT BAD_CHECK_LAST_DT FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 500002"));   // the fleet's expiry
+            user.Menu("UPDATE ACCOUNT");
+            user.Press("BTN_NX_NEXT", ("AccountNo", "500002"));
+            Assert.Contains("value=\"" + date.ToString("MM/dd/yyyy") + "\"", user.Page);   // the application's date format
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED");
+            Assert.Empty(user.Messages());
+            user.Press("BUTTON_PROCEED");
+
+            Assert.Contains("Account 500002 has been updated.", user.Text);
+            Assert.Equal(date, Convert.ToDateTime(program.Scalar("SELECT BAD_CHECK_LAST_DT FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 500002")));
         }
 
         [Fact]

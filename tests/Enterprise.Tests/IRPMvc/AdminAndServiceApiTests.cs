@@ -171,8 +171,8 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = program.SignIn();
             foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
-            // 500001's fleet issued (active), 500002's still in its application: the account list is of active fleets.
-            program.Execute("UPDATE dbo.MCS_IR_FL SET FL_STATUS_IND = 'A' WHERE ACCOUNT_NBR = 500001");
+            // 500001's fleet active (as the fleet page makes it), 500002's inactive: the account list is of active fleets.
+            program.Execute("UPDATE dbo.MCS_IR_FL SET FL_STATUS_IND = 'I' WHERE ACCOUNT_NBR = 500002");
             string year = program.Scalar("SELECT MAX(FL_EXP_CCYY) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001").ToString();
             string month = program.Scalar("SELECT MAX(FL_EXP_MM) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001").ToString();
 

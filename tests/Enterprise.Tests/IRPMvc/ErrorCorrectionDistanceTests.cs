@@ -94,7 +94,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", ("ReceiptDate", IrpSite.Today));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             user.Press("Confirm");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
             // Paid at the cart (the correction's Continue runs no fee calculation of its own: nothing is due), the correction's supplement
             // completed: the fleet's OH distance is the corrected one.
             PaymentTests.InCashAtTheCart(program, user, invoice, 560001, "MERIDIAN FREIGHT");

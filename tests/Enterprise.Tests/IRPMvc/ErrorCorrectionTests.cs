@@ -55,13 +55,28 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("\"000\",\"VEHICLE\"", user.Page);
         }
 
+        /// <summary>An empty Proceed asks for the account (it ended 500); an account and its fleet alone, no year, open the list.</summary>
+        [Fact]
+        public void An_empty_inquiry_asks_for_the_account_and_an_account_with_its_fleet_opens_the_list()
+        {
+            IrpSite.User user = site.SignIn();
+            site.AccountWithFleet(user, 500002);
+            user.Menu("ERROR CORRECTION INQUIRY");
+            user.Press("PROCEED");
+            Assert.Equal(new[] { "Enter a valid Account No." }, user.Messages());
+            Assert.DoesNotContain("id=\"gvErrCorrList\"", user.Page);
+            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNo", "1"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("id=\"gvErrCorrList\"", user.Page);
+        }
+
         [Fact]
         public void An_inquiry_of_an_account_number_of_ten_digits_is_refused()
         {
             IrpSite.User user = site.SignIn();
             user.Menu("ERROR CORRECTION INQUIRY");
             user.Press("PROCEED", ("AccountNo", "1234567890"), ("FleetNo", "1"), ("FleetExpirationMonth", "2027"));
-            Assert.Single(user.Messages());
+            Assert.Equal(new[] { "Account No must be between 1 and 999999999." }, user.Messages());
             Assert.DoesNotContain("id=\"gvErrCorrList\"", user.Page);
         }
     }

@@ -47,11 +47,11 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("value=\"" + invoice + "\"", user.Page);
             Assert.Contains("The Fee Notice is shown.", user.Text);
 
-            // The payment page's Proceed (the correction's, its receipt date), then its Confirm (to ErrorCorrInitPaymentConfirm): the invoice put in a cart, 004's cart page.
+            // The payment page's Proceed (the correction's, its receipt date), then its Confirm (to ErrorCorrInitPaymentConfirm): the invoice put in the open cart, 004's cart page takes it on to the payment collection.
             user.Press("Proceed", ("ReceiptDate", IrpSite.Today));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             user.Press("Confirm");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
 
             // Paid in cash at the cart (the unladen weight changes no fee: 0.00 due): the invoice paid, the correction's supplement completed by 004's post payment, back in IRP after its credentials.
             Assert.Equal("0.00", PaymentTests.InCashAtTheCart(program, user, invoice, 500001, "ACME TRUCKING"));

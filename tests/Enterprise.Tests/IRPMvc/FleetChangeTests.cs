@@ -55,7 +55,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("[I] The invoice is generated.", user.Messages());
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));
             string paid = PaymentTests.InCashAtTheCart(program, user, invoice, can, "ORBIT CARRIERS");
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));

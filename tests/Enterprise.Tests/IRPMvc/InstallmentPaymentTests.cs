@@ -17,7 +17,25 @@ namespace Enterprise.Tests.IRPMvc
         public InstallmentPaymentTests(PaymentTests.Counter counter) { program = counter.Site; }
 
         [Fact]
-        public void A_supplement_billed_for_quarterly_payment_is_paid_at_the_cart_as_its_first_installment() => paidFirstInstallment(program, 500351, "QUARTER LINES");
+        public void A_supplement_billed_for_quarterly_payment_is_paid_at_the_cart_as_its_first_installment()
+        {
+            paidFirstInstallment(program, 500351, "QUARTER LINES");
+
+            // Its remaining installments put in a cart at once; the fleet picked again is refused while that invoice waits there (GENPAY01, was a 500: no text).
+            string key = " FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500351 AND SUP_NBR = 0", year = program.Scalar("SELECT FL_EXP_CCYY" + key).ToString();
+            (string, string) fleet = ("grid_argument", "500351#1#" + program.Scalar("SELECT FL_EXP_MM" + key) + "#" + year + "#0");
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            user.Menu("INSTALLMENT");
+            user.Press("proceed", ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
+            user.Press("grid_select", fleet, ("PaymentReceiptDate", IrpSite.Today), ("AllInstallment", "true"));
+            user.Press("InstallmentPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InstallmentPaymentConfirmAddToCart");
+            user = program.SignIn();
+            user.Menu("INSTALLMENT");
+            user.Press("proceed", ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
+            user.Press("grid_select", fleet, ("PaymentReceiptDate", IrpSite.Today));
+            Assert.Contains("The invoice is already in a cart of today: pay it from the cart or cancel that payment first.", user.Messages());
+        }
 
         [Fact]
         public void A_late_second_installment_is_charged_its_late_fees_on_its_payment_page()
@@ -61,6 +79,7 @@ namespace Enterprise.Tests.IRPMvc
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR" + plan));
             Assert.EndsWith(";QR#:2", Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the cart's row names the second quarter
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice)));
+            Assert.Contains("[I] The invoice is saved in cart " + program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice) + " to be paid later.", user.Messages());   // IRPPAY53 names the cart
         }
 
         /// <summary>The customer's fleet billed for quarterly payment and its first installment paid at the cart; the invoice.</summary>
@@ -95,18 +114,9 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("1:I", program.Scalar("SELECT STRING_AGG(CAST(PLAN_NBR AS varchar(5)) + ':' + PAY_PLAN_STATUS, ',') FROM dbo.MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = " + invoice));   // its first installment invoiced
 
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
-            user.Press("InitpaymentConfirmProceed");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
-            string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            Assert.EndsWith(";QR#:1", description);   // the cart's row names the installment
-            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
-                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
-            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
-            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
-            user.Press("Proceed");
+            user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in the user's open cart, the cart page takes it on to the payment collection
+            string due = PaymentTests.ToPaymentCollection(program, user, invoice, can, name);
+            Assert.EndsWith(";QR#:1", Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the cart's row names the installment
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");
 

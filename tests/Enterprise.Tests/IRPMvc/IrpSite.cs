@@ -121,7 +121,7 @@ namespace Enterprise.Tests.IRPMvc
         /// The customer made an IRP account (New Account: searched by its CAN, the account page proceeded with today's status
         /// date, the confirmation proceeded) and given its first fleet (the fleet page filled, checked and saved), once.
         /// </summary>
-        /// <param name="status">The fleet's status as the clerk types it on the fleet page (left blank unless given).</param>
+        /// <param name="status">The fleet's status as the clerk types it on the fleet page (the page's own, A for a new fleet, unless given).</param>
         /// <param name="fleetType">The fleet type picked on the fleet page.</param>
         public void AccountWithFleet(User user, int can, string status = null, string fleetType = "Full_Fee_Fleet")
         {
@@ -134,7 +134,7 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("BUTTON_PROCEED");
                 Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
                 user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", fleetType), ("CommodityClass", "A"),
-                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", status ?? ""));
+                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", status ?? Regex.Match(user.Page, "name=\"FltStatus\"[^>]*value=\"([^\"]*)\"").Groups[1].Value));
                 Assert.Empty(user.Messages());
                 user.Press("Button_Proceed");
             }

@@ -27,7 +27,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             VehicleTests.Customer(program, can, "ORBIT CARRIERS");
             IrpSite.User user = PaymentTests.atTheCounter(program);
-            program.AccountWithFleet(user, can, "A");   // an active fleet (the fleet page's status, which nothing else writes)
+            program.AccountWithFleet(user, can);   // an active fleet (the new fleet page's own status)
             PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin, user);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             paid?.Invoke();
@@ -38,6 +38,7 @@ namespace Enterprise.Tests.IRPMvc
                 ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,CMV_FL_TYPE,"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
                 ("AccountNo", can.ToString()), ("FleetNbr", "0"), ("FltExpYear", "0"), ("FltExpMonth", "0"));
             string[] fleet = JObject.Parse(fleets)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal("A - ACTIVE", fleet[6]);   // the new fleet's status (FLTSTS)
             user.Get("/IRP/Supplement/ProcessRequest/SupplementSearch");
             user.Press("Search", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[4] + "#" + fleet[3]), ("suppEffectiveDate", IrpSite.Today));
             return user;
@@ -52,18 +53,9 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
-
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);   // pay now: the invoice put in the user's open cart, the cart page takes it on to the payment collection
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup + (year == null ? "" : " AND FL_EXP_CCYY = " + year) + (fleet == 0 ? "" : " AND FL_NBR = " + fleet)));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
-                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
-            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
-            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
-            user.Press("Proceed");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");
             return invoice;
@@ -426,7 +418,9 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>VIN CORRECTION on the customer's paid fleet: the account searched, its paid supplement 000 picked (the grid's row as its select posts it), its vehicles listed and the tractor picked: on its new VIN's page.</summary>
-        private IrpSite.User onTheTractorsVinCorrection(int can, string vin)
+        private IrpSite.User onTheTractorsVinCorrection(int can, string vin) => onTheTractorsVinCorrection(can, vin, out _);
+
+        private IrpSite.User onTheTractorsVinCorrection(int can, string vin, out string pick)
         {
             VehicleTests.Customer(program, can, "ORBIT CARRIERS");
             IrpSite.User user = PaymentTests.atTheCounter(program);
@@ -440,7 +434,8 @@ namespace Enterprise.Tests.IRPMvc
             string[] sup = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { can.ToString(), "001", "000" }, new[] { sup[1], sup[2], sup[5] });   // the paid supplement 000 of fleet 1
             user.Get("/IRP/VEHICLE/ProcessRequest/VIN_CORRECTION_SUPP_SEARCH");
-            user.Press("vicselected", ("grid_argument", sup[1] + "#" + sup[2] + "#" + sup[3] + "#" + sup[5] + "#" + sup[8] + "#" + sup[4]));
+            pick = sup[1] + "#" + sup[2] + "#" + sup[3] + "#" + sup[5] + "#" + sup[8] + "#" + sup[4];
+            user.Press("vicselected", ("grid_argument", pick));
             Assert.Empty(user.Messages());
             Assert.Equal("VCV O", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));   // the correction's supplement opened
             user.Press("btnProceed");
@@ -477,6 +472,20 @@ namespace Enterprise.Tests.IRPMvc
             const string onFleet = "SELECT FV.VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH FV JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = FV.VEH_ID WHERE FV.ACCOUNT_NBR = 562061 AND V.VIN_ID = ";
             Assert.Equal("A", program.Scalar(onFleet + "'1XKAD49X0CJ562071'"));   // the fleet's tractor under its new VIN, the old VIN's no longer active
             Assert.NotEqual("A", program.Scalar(onFleet + "'1XKAD49X0CJ562061'"));
+        }
+
+        /// <summary>The paid supplement picked again while its VIN correction (VCV) is open: GEN1349 told (its text was missing: the vehicle page threw).</summary>
+        [Fact]
+        public void The_supplement_picked_again_while_its_vin_correction_is_open_is_told_so()
+        {
+            onTheTractorsVinCorrection(562063, "1XKAD49X0CJ562063", out string pick);
+            IrpSite.User user = program.SignIn();
+            user.Menu("VIN CORRECTION");
+            user.Press("search", ("AccountNo", "562063"));
+            user.Press("vicselected", ("grid_argument", pick));
+            Assert.Equal(new[] { "The fleet already has a supplement of this type open or in progress." }, user.Messages());
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VinCorrectionVehSelection", user.Address);   // the code's rule: a message, the pick goes on (another VCV opened)
+            Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562063 AND SUP_TYPE_IND = 'VCV'")));
         }
 
         [Fact]

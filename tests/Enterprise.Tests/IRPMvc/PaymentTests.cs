@@ -73,8 +73,17 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
-        /// <summary>ADMIN at the counter bills the customer with a tractor and takes its invoice to 004's cart page (PaidInCash's steps before the payment).</summary>
+        /// <summary>ADMIN at the counter bills the customer with a tractor and pays its invoice now: 004's cart page takes it on to the payment collection (PaidInCash's steps before the payment).</summary>
         internal static IrpSite.User InTheCart(IrpSite program, out int invoice, int can, string vin, IrpSite.User counter = null, params (string, string)[] vehicle)
+        {
+            IrpSite.User user = ToConfirmation(program, out invoice, can, vin, counter, vehicle);
+            user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in the user's open cart, whose items 004's cart page takes on to the payment collection
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
+            return user;
+        }
+
+        /// <summary>ADMIN at the counter bills the customer with a tractor, on to the payment page's confirmation (pay now or add to cart).</summary>
+        internal static IrpSite.User ToConfirmation(IrpSite program, out int invoice, int can, string vin, IrpSite.User counter = null, params (string, string)[] vehicle)
         {
             IrpSite.User user = BillingTests.OnBilling(program, can, counter ?? atTheCounter(program));
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");   // a tractor saved on the fleet, as BillingTests adds it
@@ -86,16 +95,54 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("INVOICED", user.Page);
-
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
-            user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in a cart, 004's cart page
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
-
             invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             return user;
         }
 
-        /// <summary>On 004's cart page with the invoice given (of the customer given) in its cart: the clerk pays it in cash; the amount paid.</summary>
+        /// <summary>
+        /// The cart: the customer's supplement added to the clerk's open cart from 019's payment page, then a miscellaneous fee of
+        /// his proceeded at 004's counter: the cart page takes the open cart's two items together, refuses the IRP invoice and the
+        /// fee in one payment (ENTPAY57), and the clerk pays the fee alone in cash; the supplement is taken out of the paid cart.
+        /// </summary>
+        [Fact]
+        public void A_supplement_and_a_fee_in_one_cart_are_listed_together_and_paid_apart()
+        {
+            const int can = 523527;
+            VehicleTests.Customer(program, can, "ONE CART LINES");
+            IrpSite.User user = atTheCounter(program);
+            program.AccountWithFleet(user, can, "A");
+            ToConfirmation(program, out int supplement, can, "1XKAD49X0CJ" + can, user).Press("InitPaymentConfirmAddToCart");
+            string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + supplement).ToString();
+
+            var clerk = new IrpSite.User(program);   // ADMIN at 004's counter
+            clerk.Get("/Enterprise/");
+            clerk.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            clerk.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=MISCELLANEOUS_FEE&tabId=11");
+            clerk.Press("proceed", ("CustomerNbr", can.ToString()));
+            clerk.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", IrpSite.Today), ("receiptdate", IrpSite.Today),
+                ("FeeDetailRows[0].Quntity", "1"), ("FeeDetailRows[0].Adjustment", "0.00"), ("FeeDetailRows[0].FeeAmount", "10.00"));
+            clerk.Press("proceed");
+            int fee = Convert.ToInt32(program.Scalar("SELECT MAX(INVOICE_NBR) FROM dbo.MCS_INVOICE"));
+            Assert.Equal(cart, program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + fee).ToString());   // the same open cart
+            Assert.Contains("IRP invoices cannot be paid together with invoices of other areas: pay them separately.", clerk.Text);   // ENTPAY57
+            string[][] items = Newtonsoft.Json.Linq.JObject.Parse(clerk.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"),
+                ("sSortDir_0", "asc"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "P")))["aaData"].ToObject<string[][]>();   // the cart page's grid: the open cart
+            Assert.Equal(new[] { supplement, fee }.OrderBy(i => i), items.Select(r => int.Parse(r[3])).OrderBy(i => i));   // both items listed
+            string[] row = items.Single(r => r[3] == fee.ToString());
+            clerk.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
+            clerk.Press("Pay", ("payerAccountNo", can.ToString()), ("payerName", "ONE CART LINES"), ("recieptDate", IrpSite.Today),
+                ("addToCartInvoiceNbr", can + "^" + can + "%" + row[2] + "%" + row[3] + "%" + row[4] + "%" + row[5] + "%0%" + row[7] + "%" + row[8] + "%" + cart + "%%" + row[12]));   // the fee's row picked
+            clerk.Press("Proceed");
+            clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            clerk.Press("PAYMENT_CONFIRM");
+
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + fee));
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + supplement));
+            Assert.Null(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + supplement));   // the item not picked taken out of the paid cart, to be paid on its own
+        }
+
+        /// <summary>On 004's payment collection page with the invoice given (of the customer given): the clerk pays it in cash; the amount paid.</summary>
         internal static string InCashAtTheCart(IrpSite program, IrpSite.User user, int invoice, int can, string name)
         {
             string due = ToPaymentCollection(program, user, invoice, can, name);
@@ -104,23 +151,14 @@ namespace Enterprise.Tests.IRPMvc
             return due;
         }
 
-        /// <summary>On 004's cart page with the invoice given in its cart: the clerk picks it and goes on to the payment collection page; the amount due.</summary>
+        /// <summary>On 004's payment collection page the cart page went on to: it lists the invoice given, the customer's only item in the open cart; the amount due.</summary>
         internal static string ToPaymentCollection(IrpSite program, IrpSite.User user, int invoice, int can, string name)
         {
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            Assert.StartsWith("IRP;AC#:" + can + ";FL#:001;", description);
+            Assert.StartsWith("IRP;AC#:" + can + ";FL#:001;", Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // inserted once
-
-            // The cart page's grid ticks the invoice (its data call), the clerk pays it in cash.
-            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
-                ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            Assert.Contains("\"" + description + "\"", user.Page);
-            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
-            string row = can + "^" + can + "%" + name + "%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
-            user.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
-            user.Press("Proceed");
+            Assert.Matches("name=\"invoiceVOs\\[0\\]\\.InvId\"[^>]*value=\"" + invoice + "\"", user.Page);
+            Assert.DoesNotContain("invoiceVOs[1].InvId", user.Page);
             return due;
         }
 
@@ -157,10 +195,11 @@ namespace Enterprise.Tests.IRPMvc
             string found = user.Post("/IRP/Supplement/getCancelPaymentSearchList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"),
                 ("sSortDir_0", "asc"), ("sColumns", "SUP_NBR"), ("AccountNo", "500081"), ("FleetNo", "1"), ("FleetExpYear", year), ("CMVFleetType", ""));
             Assert.True(found.Contains("[\"\",\"000\",\"AAC\",\"C - COMPLETED\""), found);   // the grid's row: the new registrant's supplement 000, completed
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(found)["aaData"].Single().ToObject<string[]>();
             user.Menu("CANCEL PAYMENT");
             user.Press("PROCEED", ("AccountNo", "500081"), ("FleetNbr", "1"), ("FltExpYear", year));
             Assert.Empty(user.Messages());
-            Func<string> select = () => user.Press("SELECT", ("grid_argument", "0#500081#1#" + year));
+            Func<string> select = () => user.Press("SELECT", ("grid_argument", row[1] + "#" + row[4] + "#" + row[5] + "#" + row[6]));   // its Select: supplement#account#fleet#year
             select();
             Assert.Contains("This payment was made today and is not yet sent to RMS", user.Text);   // IRPPAY55
             program.Execute("INSERT INTO dbo.MCS_RMS_BATCH (CMCS_ID, FIN_PAY_DT, REQUEST_TYPE, RECORD_COUNT, SCAN_NBR, STATUS) VALUES (" + cart + ", GETDATE(), 'SUPPLEMENT', 1, 1, 'S')");   // as RMS's batch sends it

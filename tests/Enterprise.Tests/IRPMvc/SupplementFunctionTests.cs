@@ -57,7 +57,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup));
             string due = Math.Floor(Convert.ToDecimal(PaymentTests.ToPaymentCollection(program, user, invoice, can, "ORBIT CARRIERS"))).ToString("0.00");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));

@@ -42,17 +42,9 @@ namespace Enterprise.Tests.IRPMvc
             // Paid in cash at 004's cart (as PaymentTests pays): the credential assignment draws the vehicle's TA number and prints its TA.
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");
-            Assert.EndsWith("/Enterprise/CartPayment/ProcessRequest/Cart_payment", user.Address);
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);   // pay now: the invoice put in the user's open cart, the cart page takes it on to the payment collection
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0"));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-            string description = Convert.ToString(program.Scalar("SELECT PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string cart = Convert.ToString(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            user.Post("/Enterprise/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
-                ("AccountNo", "500041"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            user.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
-            string row = "500041^500041%TERRA FREIGHT%" + invoice + "%" + IrpSite.Today + "%" + description + "%0%0.00%" + due + "%" + cart + "%%D";
-            user.Press("Pay", ("AccountNo", "500041"), ("payerAccountNo", "500041"), ("payerName", "TERRA FREIGHT"), ("recieptDate", IrpSite.Today), ("addToCartInvoiceNbr", row));
-            user.Press("Proceed");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));

@@ -154,6 +154,44 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_review_pages_Back_returns_to_the_vehicle_page_as_entered()
+        {
+            Customer(program, 530061, "KAPPA FREIGHT");
+            IrpSite.User user = onVehicles(530061);
+            user.Press("Proceed", tractor("1FUJGLDR0CLBP", "611"));   // a short VIN is only warned (IRPVEH073 is no error): on to the review page
+            Assert.Contains("The VIN must have 17 characters.", user.Messages());
+
+            user.Press("BACK");   // was a 500: its page (VEHICLE_TYPE_GROUP_WGT_DETAILS) existed nowhere
+            Assert.Contains("value=\"1FUJGLDR0CLBP\"", user.Page);
+            Assert.Contains("id=\"VehicleList\"", user.Page);
+        }
+
+        [Fact]
+        public void A_supplement_with_a_vehicle_is_cancelled_once_its_vehicle_is_cancelled_from_the_vehicle_list()
+        {
+            Customer(program, 530062, "KAPPA FREIGHT");
+            IrpSite.User user = onVehicles(530062);
+            user.Press("Proceed", tractor("1XKAD49X0CJ530621", "621"));
+            user.Press("PROCEED");
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
+            user.Press("BAN");
+            Assert.Contains("The supplement has vehicles: cancel each of its vehicles before the supplement.", user.Messages());   // GEN1064 (was a 500: no text)
+
+            user.Post("/IRP/VEHICLE/GetVehicleList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"][0].ToObject<string[]>();
+            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_SELECTION");
+            user.Press("GRIDVIEW_COMMAND", ("grid_target", "gvVehicleList"), ("grid_argument", row[9]));
+            user.Press("Cancel");   // the vehicle backed out, on to the vehicle list (was a 500: nothing answered VehicleList)
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VehicleList", user.Address);
+            Assert.Contains("id=\"FIND\"", user.Page);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 530062")));
+
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
+            user.Press("BAN");
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530062")));
+        }
+
+        [Fact]
         public void A_vehicle_whose_VIN_is_short_or_not_letters_and_digits_is_refused()
         {
             IrpSite.User user = onVehicles(500002);

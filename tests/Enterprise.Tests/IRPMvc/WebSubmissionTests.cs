@@ -70,19 +70,19 @@ namespace Enterprise.Tests.IRPMvc
             string month = Convert.ToString(site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002"));
             user.Get("/IRP/General/ProcessRequest/Default");
             user.Menu("WEB SUBMIT");
-            user.Press("WebSubmitSubmit", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("Status", "PEN"));
+            user.Press("WebSubmitSubmit", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("OfficeLoc", "986"), ("Status", "PEN"));
             Assert.Equal(new[] { "[I] The supplement is submitted." }, user.Messages());
             Assert.Equal("PEN", site.Scalar(status));
 
-            // The agency's queue lists it; picked, it is approved.
+            // The agency's queue lists it under the office picked on the submit page; picked, it is approved.
             IrpSite.User agent = site.SignIn();
             string grid = agent.Post("/IRP/WebProcessing/BindPendingGrid", ("sEcho", "1"), ("sColumns", "SUBMITTED_DT"), ("iSortCol_0", "0"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"),
-                ("Status", "PEN"), ("FrmDate", DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy")), ("ToDate", IrpSite.Today), ("Id", "true"), ("AssignedTo", "false"));
+                ("Status", "PEN"), ("OfficeLoc", "986"), ("FrmDate", DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy")), ("ToDate", IrpSite.Today), ("Id", "true"), ("AssignedTo", "false"));
             string[] row = JArray.Parse((string)JObject.Parse(grid)["aaData"].ToString()).Select(r => r.ToObject<string[]>()).Single(r => r[2] == "500002");
             Assert.Equal(new[] { "000", "AAC", "PEN", "WEBUSER" }, new[] { row[9], row[10], row[14], row[18] });
             agent.Menu("PENDING");
-            agent.Press("PendingProceed", ("Status", "PEN"));
-            agent.Press("GridSelect", ("grid_argument", row[19]));
+            agent.Press("PendingProceed", ("Status", "PEN"), ("OfficeLoc", "986"));
+            agent.Press("GridSelect", ("grid_argument", Uri.UnescapeDataString(row[19])));   // the row's key, URL-encoded for a link
             Assert.EndsWith("/_160WebPendingAssignmentList", agent.Address);
             agent.Press("app_btn_Submit", ("Status", "APR"));
             Assert.Contains("[I] The submission is updated.", agent.Messages());

@@ -134,10 +134,23 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = onWeightGroups(500002);
 
+            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "60000"));
+
+            Assert.Contains(user.Messages(), m => m.StartsWith("The weight differs from the base jurisdiction's weight by more than ten percent") && m.Contains("( IN)"));   // OH's 80000 is the base
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 500002")));
+        }
+
+        [Fact]
+        public void Equal_weights_need_no_comment()
+        {
+            VehicleTests.Customer(program, 530014, "KAPPA FREIGHT");
+            IrpSite.User user = onWeightGroups(530014);
+
             user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"));
 
-            Assert.Contains(user.Messages(), m => m.StartsWith("The weight differs from the base jurisdiction's weight by more than ten percent"));
-            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 500002")));
+            Assert.DoesNotContain(user.Messages(), m => m.Contains("ten percent"));
+            user.Press("BTNPROCEED");
+            Assert.EndsWith("/WeightGroupDetailsSuccess", user.Address);
         }
     }
 }

@@ -5,6 +5,7 @@ namespace GenUtil.Dto.OO
 	/// <summary>
 	/// Class <c>McsPermitRuleDto</c> implements Data Transfer Object for PERMIT RULE.
 	/// </summary>	
+	[Serializable]
 	public class McsPermitRuleDto
 	{
 		#region Private Instance Variables

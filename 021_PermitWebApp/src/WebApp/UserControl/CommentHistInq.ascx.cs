@@ -13,6 +13,12 @@ namespace WebApp.UserControl
 		protected GridNavigator GridNavigator1;
 		protected GridView grdCommentHist;
 
+		// The navigator's data call (a delegate, set on each request): the comment's history rows.
+		protected void Page_Load(object sender, EventArgs e)
+		{
+			GridNavigator1.CallBackMethod = GenServiceLayer.service.GenServiceFactory.getCommentService().getDsCommentHistDtosForInquiry;
+		}
+
 		//*****************BUSINESS FUNCTIONS**************//
 		public void FillCommentHistDetail(int commentNbr, DateTime histTS)
 		{

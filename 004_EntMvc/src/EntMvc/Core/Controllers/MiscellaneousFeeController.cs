@@ -782,7 +782,7 @@ namespace EntMvc.Core.Controllers
             {
                 McsMiscellaneousDto = _MiscellaneousFeeQueryService.getMcsMiscellaneousDto(webContext.AccountNumber.ToString(), webContext.Invoicenumber.ToString(),webContext.SessionNbr.ToString());
             }
-            appErrors = _paymentCommandService.initPayment(PayButton.None, ref actVerify, McsMiscellaneousDto.InvoiceNbr, mvSrvcTransFeeDto, ref invnbr, model.ToMiscellaneousFeeVo(), sessionContext);
+            appErrors = _paymentCommandService.initPayment(PayButton.CASH, ref actVerify, McsMiscellaneousDto.InvoiceNbr, mvSrvcTransFeeDto, ref invnbr, model.ToMiscellaneousFeeVo(), sessionContext);   // CASH: the counter's cart (the fee's overload makes one only for cash or check; None made none)
             if (model.SelectedElectronicDelieveryType == "P")
             {
                 _EntGenerateReport.ElectronicDeliveryType = model.SelectedElectronicDelieveryType;
@@ -835,6 +835,7 @@ namespace EntMvc.Core.Controllers
                         session.Set<string>(SessionKeys.DELIVERY_DETAILS, temp);
                     }
                     webContext.IsDirectPayment = "Y";
+                    webContext.CartId = invnbr;   // the cart initPayment put the invoice in: the cart page's direct payment falls back on it
                     webContext.AccountNumber = StringUtil.ConvertToInt(model.CustomerNbr);
                     webContext.IrpMessage = null;
                     if (model.SelectedElectronicDelieveryType == "D")

@@ -21,7 +21,7 @@ namespace EntMvc.Core.Controllers
         /// <summary>
         /// Completes payment collection: validates the USD amounts (and CAD in a Canadian
         /// jurisdiction), saves payment methods and escrow, builds and sends the receipt, then
-        /// redirects. Any validation failure re-renders the PaymentCollection view with the model
+        /// redirects. Any validation failure re-renders the detail page (PAYMENT_COLLECTION_DETAIL) with the model
         /// errors.
         /// </summary>
         private ActionResult paymentCollectonView_Proceed(PaymentCollectionModel payCollModel)
@@ -111,7 +111,7 @@ namespace EntMvc.Core.Controllers
             if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
-                returnActionResult = View(ControllerConstants.DisplayPage.PaymentCollection.ToString(), payCollModel);
+                returnActionResult = View(ControllerConstants.DisplayPage.PAYMENT_COLLECTION_DETAIL.ToString(), payCollModel);
             }
             else
             {
@@ -513,7 +513,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    returnActionResult = View(ControllerConstants.DisplayPage.PaymentCollection.ToString(), payCollModel);
+                    returnActionResult = View(ControllerConstants.DisplayPage.PAYMENT_COLLECTION_DETAIL.ToString(), payCollModel);
                 }
             }
             #endregion #Validations

@@ -368,7 +368,8 @@ namespace EntMvc.Core.Controllers
                         article2String = "An";
                     }
                     Dictionary<string, string> escrowWithdescription = Constants.EscrowWithdescription.EscrowWithdesc;
-                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID07", article2String + " " + escrowWithdescription[model.EscrowType]));
+                    // the pending pre-payment found is of the type searched (codes): the IRP pre-payment page posts no EscrowType
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID07", article2String + " " + escrowWithdescription[codes[0]]));
                 }
 
                 if (Constants.AppUtil.extractErrors(appErrors) != null)

@@ -98,6 +98,7 @@ namespace EntMvc.Core.Controllers
                 case ControllerConstants.DisplayPage.RefundApprovalView:
                     return HandleRefundApprovalView(incommingFormCollection);
                 case ControllerConstants.DisplayPage.RefundInquiry:
+                case ControllerConstants.DisplayPage.EntSelectRefund:   // the refund inquiry page's form posts here (its view)
                     return HandleRefundInquiry(incommingFormCollection);
                 case ControllerConstants.DisplayPage.CartDetailInquiry:
                     return HandleCartDetailInquiry(incommingFormCollection);
@@ -1280,7 +1281,8 @@ namespace EntMvc.Core.Controllers
             {
                 switch (refundMdl.form_button_Name)
                 {
-                    case Buttons.PROCEED: result = RefundInquiryProceedClick(refundMdl, incommingFormCollection); break;
+                    case Buttons.PROCEED:
+                    case Buttons.cbConfirmReturn: result = RefundInquiryProceedClick(refundMdl, incommingFormCollection); break;   // the page's own proceed button
                     case Buttons.HIDDENSEARCH: result = RefundInquiryPageLoad(refundMdl, incommingFormCollection); break;
                     default: result = null; break;
                 }

@@ -160,8 +160,8 @@ namespace GenServiceLayer.Standard.Util
                         if (vAlertType == "E")
                         {
                             // "[E]ERR01[E]Bad input" splits into code "ERR01" and text "Bad
-                            // input". Fewer than two parts throws; the catch logs it and returns
-                            // the entries added so far.
+                            // input". A message of one part (the messages file's "[E] Bad input", or
+                            // a text without a marker) is the text, its code the error's own.
                             details = irpErrors[i].Message.Split(new string[] { "[E]" }, StringSplitOptions.RemoveEmptyEntries);
 
                         }
@@ -176,8 +176,8 @@ namespace GenServiceLayer.Standard.Util
                         }
                         mErrorDto.ErrorList.Add(new Errors
                         {
-                            ErroCode = StringUtil.trimToEmpty(details[0]),
-                            ErrorMessage = StringUtil.trimToEmpty(details[1]),
+                            ErroCode = StringUtil.trimToEmpty(details.Length > 1 ? details[0] : irpErrors[i].ErrorCode),
+                            ErrorMessage = StringUtil.trimToEmpty(details[details.Length - 1]),
 
                         }
                         );

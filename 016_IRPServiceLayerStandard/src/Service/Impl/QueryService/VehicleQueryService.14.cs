@@ -83,6 +83,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // 23 to 27.
                 maxWeight = baseJurVal + Convert.ToInt32(baseJurVal * 0.10);
                 minWeight = baseJurVal - Convert.ToInt32(baseJurVal * 0.10);
+                // The band is in kilograms only for a Canadian base (its WgtKgs above); a US base's band is in pounds already.
+                decimal kgsToLbs = AppUtil.getCountryCode(UtilSettings.BaseJuris) == "CA" ? (decimal)(2.20462262) : 1;
 
                 //MotorCycle & Trl/Semi - Baked solution
                 //The GetJurMaxWeightBasedOnEffDate returns -1/0 instead of actual weight. The Total Max Wt field should populate actual Max Wt from CD_JUR_VEH_MAX_WT table else disable.
@@ -137,17 +139,17 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                     if (AppUtil.getCountryCode(weightDto.Juris) == "US")
                     {
-                        // For US entries the band is multiplied by 2.20462262 (the
+                        // For US entries a kilogram band (Canadian base) is multiplied by 2.20462262 (the
                         // kilogram-to-pound factor) before the comparison, while Canadian entries
                         // below are compared to the band unscaled. The decimal casts keep the
-                        // product exact rather than double-rounded. Example: maxWeight 88000 gives
+                        // product exact rather than double-rounded. Example: a kilogram maxWeight 88000 gives
                         // a US limit of about 194006.79.
-                        if (weightDto.getWgtQ() > (decimal)maxWeight * (decimal)(2.20462262)) //Defect Fix#23048
+                        if (weightDto.getWgtQ() > (decimal)maxWeight * kgsToLbs) //Defect Fix#23048
                         {
                             isExceedMaximum = true;
                             maxWgtJurisdictions.Add(weightDto.getJuris());
                         }
-                        if (weightDto.getWgtQ() < ((decimal)minWeight * (decimal)(2.20462262))) //Defect Fix#23048
+                        if (weightDto.getWgtQ() < ((decimal)minWeight * kgsToLbs)) //Defect Fix#23048
                         {
                             isBelowMinimum = true;
                             minWgtJurisdictions.Add(weightDto.getJuris());

@@ -1306,14 +1306,14 @@ namespace IRPMvc.Core.Controllers
                 // for the next controller.
                 webContext.FromSessionContextVO(sessionContext);
                 // Coming from intrastate audit leads to IntrastateAuditProcessing PAGE359;
-                // everything else goes to mileage entry PAGE184.
+                // everything else goes to the distance entry of the correction (MILEAGE ErrorCorrMileageDetail; PAGE184 was named).
                 if (StringUtil.equalsIgnoreCase(webContext.FromProgram, AppResources.hdrIntastateAudit))
                 {
                     url = this.RedirectToAction("ProcessRequest", "IntrastateAuditProcessing", new { displayPage = ControllerConstants.DisplayPage.PAGE359 });
                 }
                 else
                 {
-                    url = this.RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = ControllerConstants.DisplayPage.PAGE184 });
+                    url = this.RedirectToAction("ProcessRequest", "MILEAGE", new { displayPage = ControllerConstants.DisplayPage.ErrorCorrMileageDetail });
                 }
             }
 

@@ -157,9 +157,13 @@ namespace IRPMvc.Core.Controllers
             {
                 switch (model.form_button_Name)
                 {
+                    // The compiled AuditSampling page's own buttons: Save (on every stage, as Proceed's steps), Quit, Clear.
+                    case Buttons.AuditSelection_Select_SAVE:
                     case Buttons.PROCEED: actionResult = AuditSamplingProceed(incommingFormCollection, model); break;
                     case Buttons.REFRESH: actionResult = AuditSampling(model); break;
+                    case Buttons.CommonButton_QUIT:
                     case Buttons.QUIT: actionResult = Quit(); break;
+                    case Buttons.CommonButton_CLEAR:
                     case Buttons.CLEAR:
                         fillDropdown(model);
                         actionResult = View(DisplayPage.AuditSampling.ToString(), model);
@@ -189,7 +193,8 @@ namespace IRPMvc.Core.Controllers
                     case Buttons.EXPORTTOEXCEL: actionResult = exportToExcel(model); break;
                     case Buttons.OTHERS_95: actionResult = CriteriaSelectionSaveSelection(model); break;
                     case Buttons.QUIT: actionResult = Quit(); break;
-                    case Buttons.CLEAR: actionResult = View(DisplayPage.CriteriaSelection.ToString(), model); break;
+                    // Clear shows the step afresh as Refresh does (the posted model holds no delivery list: the report step's Proceed then read no selectEDC, a 500).
+                    case Buttons.CLEAR: actionResult = CriteriaSelection(model); break;
                 }
             }
             else
@@ -610,19 +615,19 @@ namespace IRPMvc.Core.Controllers
                     {
                         // When any report is chosen, the selection overview always comes first in
                         // the merged file.
-                        saveFiles.Add(generateReport.getAuditSelectionReportFile(Criterias, mcsAuditSamplingDto, webContext.UserId,model.Prinnter,appError, webContext.ToSessionContext()));
+                        saveFiles.Add(generateReport.getAuditSelectionReportFile(Criterias, mcsAuditSamplingDto, webContext.UserId,model.selectEDC,appError, webContext.ToSessionContext()));
                         // The reports built from the filtered accounts are skipped when the filter
                         // kept none.
                         if (arrParam.Contains("0") && filterAuditSchedulingFinalDataVOs.Count > 0)
-                            saveFiles.Add(generateReport.getAuditSelAccByWeightReportFile(filterAuditSchedulingFinalDataVOs, mcsAuditSamplingDto, webContext.UserId,model.Prinnter,appError, webContext.ToSessionContext()));
+                            saveFiles.Add(generateReport.getAuditSelAccByWeightReportFile(filterAuditSchedulingFinalDataVOs, mcsAuditSamplingDto, webContext.UserId,model.selectEDC,appError, webContext.ToSessionContext()));
                         if (arrParam.Contains("1"))
                         {
                             AuditReportVO[] auditReportVOs = _iAuditSchedulingProcessQueryService.getVehicleDetailForAuditReport(mcsAuditSamplingDto.SampleId, LLimit, MLimit, SLimit, noSampleVeh);
-                            saveFiles.Add(generateReport.getAuditSelSampleVehReportFile(auditReportVOs, webContext.UserId,model.Prinnter,appError, webContext.ToSessionContext()));
+                            saveFiles.Add(generateReport.getAuditSelSampleVehReportFile(auditReportVOs, webContext.UserId,model.selectEDC,appError, webContext.ToSessionContext()));
                         }
                         if (arrParam.Contains("2"))
                         {
-                            var fileName = generateReport.getAuditSelStratificationReportFile(mcsAuditSamplingDto, large, medium, small, webContext.UserId,model.Prinnter,appError, webContext.ToSessionContext());
+                            var fileName = generateReport.getAuditSelStratificationReportFile(mcsAuditSamplingDto, large, medium, small, webContext.UserId,model.selectEDC,appError, webContext.ToSessionContext());
                             // The stratification report may return no file, and a null name is
                             // never added to the merge list.
                             if (fileName != null)

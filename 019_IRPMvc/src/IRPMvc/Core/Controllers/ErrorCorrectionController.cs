@@ -1067,11 +1067,11 @@ namespace IRPMvc.Core.Controllers
             AppErrors appError = new AppErrors();
 
             // A null AccountNo reaches Validate9DigitNumber as an empty string.
-            appError.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.AccountNo.ToString(), AppResources.lblAccountNo));
+            appError.addAppErrors(Constants.AppUtil.Validate9DigitNumber(model.AccountNo ?? "", AppResources.lblAccountNo));
 
-            // ToString on an empty nullable gives "", so the year is validated only when one was
-            // entered.
-            if (model.FleetExpirationMonth.ToString() != "")
+            // The model holds the year as text (null when left empty), so the year is validated only
+            // when one was entered.
+            if ((model.FleetExpirationMonth ?? "") != "")
             {
                 appError.addAppErrors(Constants.AppUtil.ValidateYear(model.FleetExpirationMonth.ToString(), AppResources.lblFleetExpirationYear));
             }

@@ -107,6 +107,8 @@ namespace IRPMvc.Core.Controllers
 
 
             var fleetDto = _iFleetQueryService.getFleet(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
+            // A new fleet starts active, as a new account does: its page requires the status and locks it (diasableFields).
+            if (fleetDto == null && StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "AAC", "AFL" })) fleetModel.FltStatus = Constants.ACTIVE_CD;
             var supDto = _iSupplementQueryService.getSupplement(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);
             if (supDto != null)
             {

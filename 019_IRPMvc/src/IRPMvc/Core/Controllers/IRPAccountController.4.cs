@@ -207,9 +207,9 @@ namespace IRPMvc.Core.Controllers
                     if (clientDto != null)
                     {
                         mdlAccountDetail.CertifiedCheque = clientDto.NsfF == Utility.Standard.Util.Constants.CHECKBOX_VALUE_Y ? true : false;
-                        // In a custom format "/" is replaced by the current culture's date
-                        // separator. Day and month are zero-padded and the year has four digits.
-                        mdlAccountDetail.CertifiedChequeDate = clientDto.BadCheckLastDt.ToString("dd/MM/yyyy");
+                        // In the application's date format (the one the page's date check reads);
+                        // no bad cheque date (DateTime.MinValue) gives an empty field.
+                        mdlAccountDetail.CertifiedChequeDate = StringUtil.DateToString(clientDto.BadCheckLastDt);
                         mdlAccountDetail.NsfUS = clientDto.NsfUsFlag == Utility.Standard.Util.Constants.CHECKBOX_VALUE_Y ? true : false;
 
                     }

@@ -135,10 +135,10 @@ namespace IRPMvc.Core.Controllers
             if ((accountDto != null) && (accountDto != null))
             {
                 // The flag compares case-sensitively with "Y". DateTime.MinValue means no bad
-                // cheque is recorded and gives a null date. Otherwise the date is day first as
-                // dd/MM/yyyy.
+                // cheque is recorded and gives a null date. Otherwise the date is in the
+                // application's date format, the one the page's date check reads.
                 mdlAccountDetail.CertifiedCheque = accountDto.NsfF == "Y" ? true : false;
-                mdlAccountDetail.CertifiedChequeDate = accountDto.BadCheckLastDt != DateTime.MinValue ? accountDto.BadCheckLastDt.ToString("dd/MM/yyyy") : null;
+                mdlAccountDetail.CertifiedChequeDate = accountDto.BadCheckLastDt != DateTime.MinValue ? StringUtil.DateToString(accountDto.BadCheckLastDt) : null;
                 mdlAccountDetail.NsfUS = accountDto.NsfUsFlag == "Y" ? true : false;
             }
         }

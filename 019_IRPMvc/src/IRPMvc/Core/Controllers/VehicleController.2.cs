@@ -52,6 +52,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.VEHICLE_SELECTION:
+                case ControllerConstants.DisplayPage.VehicleList:   // the vehicle page's VehicleList, Back and a vehicle's Cancel hand on to the supplement's vehicle list
                     actionResult = HandleVehicleSelection(incommingFormCollection);
                     break;
 
