@@ -474,6 +474,31 @@ namespace Enterprise.Tests.IRPMvc
             Assert.NotEqual("A", program.Scalar(onFleet + "'1XKAD49X0CJ562061'"));
         }
 
+        /// <summary>A corrected vehicle cancelled from the VIN correction's cancel grid: its page (the new VIN), Cancel backs its correction out of the supplement.</summary>
+        [Fact]
+        public void A_corrected_vehicle_is_cancelled_from_the_vin_corrections_cancel_grid()
+        {
+            IrpSite.User user = onTheTractorsVinCorrection(562064, "1XKAD49X0CJ562064");
+            user.Press("VinCorrectionVehDetails_Update", ("NewVIN", "1XKAD49X0CJ562074"));
+            user.Press("VINCorrVehDetails_PROCEED");
+            user.Press("VINCorrVehDetails_PROCEED");
+            Assert.Equal(new[] { "[I] The vehicle's VIN is corrected on the supplement." }, user.Messages());
+
+            user.Press("btnCancelVehicle");
+            string grid = user.Post("/IRP/VEHICLE/bindVinCorrectionCancelVehicleGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NO,VIN,PLATE_NO,VIN,,"), ("UnitNbr", ""), ("Vin", ""), ("PlateNbr", ""));
+            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", "1XKAD49X0CJ562074", "1XKAD49X0CJ562064" }, new[] { row[1], row[2], row[4] });   // unit, new VIN, old VIN
+            user.Get("/IRP/VEHICLE/ProcessRequest/VIN_CORRECTION_VEH_SELECTION");
+            user.Press("BtnGrididclicked", ("grid_target", "CancelVehicleGrid"), ("grid_argument", row[5] + "#" + row[6]));
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VinCorrectionCancelVehicle", user.Address);
+            Assert.Contains("1XKAD49X0CJ562074", user.Text);
+
+            user.Press("Cancel");
+            Assert.Equal(new[] { "[I] The vehicle's VIN correction is cancelled." }, user.Messages());   // back on the supplement's vehicles
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 562064 AND SUP_NBR = 1")));   // its VCF and VCT rows backed out
+        }
+
         /// <summary>The paid supplement picked again while its VIN correction (VCV) is open: GEN1349 told (its text was missing: the vehicle page threw).</summary>
         [Fact]
         public void The_supplement_picked_again_while_its_vin_correction_is_open_is_told_so()

@@ -604,7 +604,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // cancelVehicle="Y", also encrypted, opens the vehicle page in cancel mode instead
                 // of correction mode.
-                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionCancelVehicle, vehId = _serviceUtil.getCelticEncrypted(vehId.ToString()), vehNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()), cancelVehicle = _serviceUtil.getCelticEncrypted("Y") });
+                objActionResult = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VinCorrectionCancelVehicle, VehicleId = _serviceUtil.getCelticEncrypted(vehId.ToString()), SeqNo = _serviceUtil.getCelticEncrypted(vehSeqNo.ToString()), cancelVehicle = _serviceUtil.getCelticEncrypted("Y") });   // the names VinCorrectiondVehSelectionView reads
             }
             else
             {

@@ -109,6 +109,7 @@ namespace IRPMvc.Core.Controllers
                     break;
 
                 case ControllerConstants.DisplayPage.VIN_CORRECTION_VEH_SELECTION_VIEW:
+                case ControllerConstants.DisplayPage.VinCorrectionCancelVehicle:   // a corrected vehicle picked in the cancel grid (VinCorrectionCancelVehicle_GridSelect), and its page's form
                     actionResult = HandleVinCorrectionVehSelectionView(incommingFormCollection);
                     break;
 

@@ -94,10 +94,11 @@ public partial class VehicleController : BaseController
         int getAccountCan = _iAccountQueryService.getCan(ACT);
         EntClientDto entclientDtoByCan = _iCustomerQueryService.getEntClientDtoByCan(getAccountCan);
 
-        // The function decides which vehicle supplement is shown. The inquiry pages use the
+        // The function decides which vehicle supplement is shown. The inquiry pages and VIN correction's cancel page (its
+        // corrected vehicle is only on the open supplement) use the
         // requested SUPPNO, error correction takes the highest supplement number, and every other
         // function takes the highest supplement that is not open.
-        if (StringUtil.equalsIgnoreCaseOr(VehicleDetailsVM.IrpFunction, DisplayPage.Vehicle_Inquiry.ToString(), DisplayPage.Vehicle_Transaction_Inquiry.ToString(),DisplayPage.Vehicle_Delete_Inquiry.ToString(), DisplayPage.USDOT_Vehicle_Inquiry.ToString()))
+        if (StringUtil.equalsIgnoreCaseOr(VehicleDetailsVM.IrpFunction, DisplayPage.Vehicle_Inquiry.ToString(), DisplayPage.Vehicle_Transaction_Inquiry.ToString(),DisplayPage.Vehicle_Delete_Inquiry.ToString(), DisplayPage.USDOT_Vehicle_Inquiry.ToString(), DisplayPage.vehicleMaintenanceFunctionView.ToString()))
         {
             supplement = _iVehicleQueryService.fetchVehicleSupplementDetails(ACT, FLEET, FltExpYr, FltExpM, SUPPNO, vehicleid);
 
