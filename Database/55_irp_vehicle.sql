@@ -126,7 +126,7 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
     VEH_INSP_FEE_AMT_OVERRIDE_F varchar(10) NULL,
     VEH_RINS_FEE_AMT_OVERRIDE_F varchar(10) NULL,
     VEH_LATE_INSP_FEE_AMT_OVERRIDE_F varchar(10) NULL,
-    MLG bigint NULL,
+    MLG int NULL,   -- int: the intrastate audit's vehicle grid reads it as one (Field<int>), the DAOs as long
     MLG_TYPE_IND varchar(10) NULL,
     COUNTY_CD varchar(255) NULL,
     HIGHWAY_DIST_CD varchar(255) NULL,

@@ -267,6 +267,27 @@ GO
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 973, '2000-01-01', 'SYSTEM');
 GO
 
+-- The audit card's audit of an intrastate fleet (the same pages, PAGE217 and PAGE218, on to IntrastateAuditProcessing PAGE359):
+-- the item's text is the session's IRP function until the search opens the audit (AUD), and the audit pages take the intrastate
+-- way when it is the intrastate audit header (hdrIntastateAudit).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(976, 'INTRASTATE AUDIT', 'Audit;displayPage=PAGE217', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(976, 'INTRASTATE AUDIT', 4, 3820, 7, 976, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 976, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 976, '2000-01-01', 'SYSTEM');
+GO
+-- The intrastate fleet's fee kinds its audit's billing lists (BillingController.displayValueErrorCorr: the CMV fee types, APP_TYPE
+-- with C, ELECTRIC, HYBRID and ACHD named; their amounts are the vehicles' computed fees, EntPaymentCommandService).
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, CD_EXP_DT, APP_TYPE, FEE_GL_CD, FEE_DISBURSE_CD, OVERRIDE_F, OR_SUPERVISOR_F, SRVC_FEE_AMT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('ELECTRIC', 'ELECTRIC VEHICLE FEE', '2000-01-01', '9999-12-31', 'C', '4100', 'S', 'N', 'N', 0.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('HYBRID',   'HYBRID VEHICLE FEE',   '2000-01-01', '9999-12-31', 'C', '4100', 'S', 'N', 'N', 0.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('ACHD',     'ACHD FEE',             '2000-01-01', '9999-12-31', 'C', '4100', 'S', 'N', 'N', 0.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');
+GO
+
 -- A carrier's web-submission uploads (019 WebSubmitController.UploadFiles, WebProcessingController; 015
 -- McsIrWebProcessDocDaoSql): a row per file a web user uploads for a supplement, the file kept under the upload folder.
 CREATE TABLE dbo.MCS_IR_WEB_PROCESS_DOC (

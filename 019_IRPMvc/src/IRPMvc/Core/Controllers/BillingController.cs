@@ -279,6 +279,7 @@ namespace IRPMvc.Core.Controllers
             {
                 case ControllerConstants.DisplayPage.Billing: // a redirect to BILLING arrives as Billing (declared first; the route binds names without case)
                 case ControllerConstants.DisplayPage.BILLING:
+                case ControllerConstants.DisplayPage.intrastateAuditBilling:   // the intrastate audit's confirmation hands on by this name (IntrastateAuditProcessingController)
                     // On the BILLING page, error-correction and audit functions share
                     // HandleErrorCorrBilling. Only other functions get normal billing.
                     if (IsErrorCorr || IsAudit)

@@ -94,6 +94,7 @@ namespace IRPMvc.Core.Controllers
             ActionResult returnToView = null;
             switch (displayPage)
             {
+                case DisplayPage.PAGE359:   // the audit's review hands on by this name (AuditController)
                 case DisplayPage.intrastateAuditProcessing:
                     returnToView = HandleIntrastateAuditProcessing(incommingFormCollection);
                     break;
