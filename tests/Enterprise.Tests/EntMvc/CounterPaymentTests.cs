@@ -126,7 +126,7 @@ namespace Enterprise.Tests.EntMvc
             clerk.Get("/Payment/ProcessRequest/PaymentStatus?id=" + links.Single(l => l.text == "History").id);
             Assert.Equal("UIIPR", clerk.Field("payType"));                      // its history page
             Assert.Equal("500001", clerk.Field("AccountNo"));
-            string history = clerk.Post("/Payment/getEscrowHistoryListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+            string history = clerk.Post("/Payment/getEscrowHistoryListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "EscrowNbr"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
                 ("AccountNo", "500001"), ("payType", "UIIPR"), ("InvoiceNo", clerk.Field("prepayNo")));   // its grid: the deposit's row
             Assert.Contains("\"250.00\",\"0.00\",\"250.00\"", history);
             clerk.Menu("ACCOUNT_CREDIT_INQUIRY");
