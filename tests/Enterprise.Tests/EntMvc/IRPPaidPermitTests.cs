@@ -48,17 +48,18 @@ namespace Enterprise.Tests.EntMvc
         private void press(string button, params (string, string)[] fields) => press(site, button, fields);
 
         /// <summary>
-        /// A permit for <paramref name="vin"/> issued to a new account <paramref name="can"/> and paid in cash: its invoice
-        /// put in a cart by the cart service the pages call (the permit view's Proceed starts the payment without a cart),
-        /// picked on the cart page, the payment collection with the permit's amount due, cash taken and confirmed.
+        /// A permit for <paramref name="vin"/> issued to a new account <paramref name="can"/> and paid in cash: the permit
+        /// view's Proceed puts its invoice in a cart and the cart page takes that cart to the payment collection with the
+        /// permit's amount due, cash taken and confirmed.
         /// </summary>
         /// <returns>The permit's invoice.</returns>
         private int pay(int can, string vin, bool registered = false)
         {
-            (int invoice, string due, string row) = cart(can, vin, registered);
-            site.get("CartPayment/ProcessRequest/Cart_Payment");
-            press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", "ACME TRUCKING"), ("recieptDate", Today), ("addToCartInvoiceNbr", row));
-            press("Proceed");
+            IRPPermitTests.customer(site, can);
+            IRPPermitTests.issue(site, vin, "cmdProceed", can, registered);
+            Assert.EndsWith("/CartPayment/ProcessRequest/CART_PAYMENT", site.Location);
+            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = " + can + " AND SUP_NBR = 0"));
+            string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             Assert.Contains("value=\"" + due + "\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);
 
             press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
@@ -67,37 +68,41 @@ namespace Enterprise.Tests.EntMvc
             return invoice;
         }
 
-        /// <summary>A permit issued to a new account and put in a cart, the cart page's grid listing it.</summary>
-        /// <returns>The permit's invoice, its amount due, and its row as the cart page's grid selects it.</returns>
-        private (int, string, string) cart(int can, string vin, bool registered = false)
-        {
-            IRPPermitTests.customer(site, can);
-            IRPPermitTests.issue(site, vin, "cmdProceed", can, registered);
-            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = " + can + " AND SUP_NBR = 0"));
-            int session = Convert.ToInt32(site.scalar("SELECT SESSION_NBR FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-
-            string pushed = site.json("API/MaintainCart/pushInvoiceTocart", "{\"appCan\":" + can + ",\"appSessionNbr\":" + session + ",\"appInvoiceNbr\":" + invoice + ",\"locId\":\"HQ\",\"workstationId\":\"127.0.0.1\",\"appType\":\"ENT\","
-                + "\"cartStatus\":\"CREATE_NEW_AND_USE\",\"userType\":\"I\",\"UserId\":\"ADMIN\",\"officeId\":\"HQ\",\"payAmt\":\"\"}");
-            Assert.Contains("\"successFlag\":\"Y\"", pushed);
-            press("Search", ("AccountNo", can.ToString()));
-            string listed = site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", can.ToString()), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
-                ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
-            Assert.Contains(invoice.ToString(), listed);
-            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
-            Assert.NotEmpty(cart);
-            return (invoice, due, can + "^" + can + "%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:" + can + ";PERMIT%0%0.00%" + due + "%" + cart + "%%D");
-        }
-
         [Fact]
         public void A_permit_put_in_the_cart_is_listed_and_removed()
         {
-            (int invoice, _, string row) = cart(500103, "3GNEK13T12G123456");
+            IRPPermitTests.customer(site, 500103);
+            IRPPermitTests.issue(site, "3GNEK13T12G123456", "cmdAddtoEnt", 500103);   // Add to Ent: paid later, from the cart
+            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = 500103 AND SUP_NBR = 0"));
+            string cart = Convert.ToString(site.scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            Assert.Contains("The invoice is saved in cart " + cart + " to be paid later.", site.Text);   // IRPPAY53
 
+            site.menu("CART_PAYMENT");
+            press("Search", ("AccountNo", "500103"));
+            string listed = site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", "500103"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
+                ("PageLoadAddRemove", "P"), ("InvoiceNbrs", ""), ("PrvslySelectedRecords", ""));   // the cart's items as the page loads them
+            Assert.Contains("\"" + invoice + "\"", listed);
+            string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
+            string row = "500103^500103%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:500103;PERMIT%0%0.00%" + due + "%" + cart + "%%D";
             site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", "500103"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
                 ("PageLoadAddRemove", "R"), ("RemovedInvoiceNbrs", row), ("PrvslySelectedRecords", row));
 
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice)));
+        }
+
+        [Fact]
+        public void A_permit_saved_to_be_paid_later_is_paid_from_its_cart_when_proceeded_from_work_in_progress()
+        {
+            IRPPermitTests.customer(site, 500115);
+            IRPPermitTests.issue(site, "1FTEW1EP5JFA12345", "cmdAddtoEnt", 500115);
+            int invoice = Convert.ToInt32(site.scalar("SELECT INVOICE_NBR FROM dbo.MCS_PMT_SUP WHERE CAN = 500115 AND SUP_NBR = 0"));
+            site.menu("PERMIT_WIP");
+            string wip = site.grid("IRPPermit/getGvWIPList", ("AccountNo", "500115"), ("PermitType", ""), ("PermitNo", ""), ("PreviousPermitNo", ""), ("PermitYear", ""), ("LegalName", ""));
+            site.post("IRPPermit/ProcessRequest/WORKINPROGRESS", ("form_button_Name", "gridSelect"), ("grid_target", "PermitWIPGrid"), ("grid_argument", Regex.Match(wip, "\"([^\"]+)\"\\]\\]").Groups[1].Value));
+            site.post("IRPPermit/ProcessRequest/PERMITVIEW", ("form_button_Name", "cmdProceed"));
+
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice)));   // the cart it was saved in, not a second one
+            Assert.Contains("value=\"20.00\"", Regex.Match(site.Page, "<input[^>]*name=\"hftxtTotalAmountDueFooter\"[^>]*>").Value);   // its amount due once
         }
 
         [Fact]

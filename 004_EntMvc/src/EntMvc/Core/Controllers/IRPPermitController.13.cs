@@ -145,7 +145,7 @@ namespace EntMvc.Core.Controllers
                     mcsDocDtoList, mcsDocRelIrpDtoList, mcsOwners, mvSrvcTransFeeDtoList, mcsPmtVehSupDtoList,
                     mcsPmtSupFeeDtoList, mcsPmtHazClassDtoList, mcsPmtInsuranceDtoList, model.scanDocumentNowOrLater, sessionContext);
 
-                appErrors = _paymentCommandService.initPayment(Utility.Standard.Util.PayButton.RECEIVE, ref isPayCalled,
+                appErrors = _paymentCommandService.initPayment(Utility.Standard.Util.PayButton.ADD, ref isPayCalled,   // ADD: the new invoice into a cart (made only for ADD or PAY; the stored permit's RECEIVE below finds its cart)
                                             entInvoiceDto.getInvoiceNo(), mvSrvcTransFeeDtoList, ref totalTransCost, permitYear, permitNbr,
                                             functionName, driverName, sessionContext);
                 // Copied after initPayment so the page can use the value from the session context.
@@ -212,8 +212,8 @@ namespace EntMvc.Core.Controllers
                 webContext.DbaName = model.DbaName;
 
                 // Proceed stores the invoice and account in session and redirects to cart payment.
-                // Otherwise the amount due is reported through IRPPAY53 with the total set by
-                // initPayment.
+                // Otherwise the cart that initPayment put the invoice in (totalTransCost, its cartId)
+                // is named through IRPPAY53.
                 if (isProceed)
                 {
                     HttpContext.Session.Set<string>("setConfirm", "Y");
