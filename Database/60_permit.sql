@@ -1450,3 +1450,134 @@ CREATE TABLE coo.MCS_COMMON_PAY (
     STATUS                  VARCHAR(10)    NULL
 );
 GO
+
+-- The base jurisdiction's cities, counties and the zips joining them (024 CdsDaoSql: GetCityCntyCd, GetCntyCd,
+-- CheckAddValidity; 021's two AutoCompleteService: the address lookups by zip or city and the city, county and zip
+-- lists an autocomplete extender asks for). Columns as they read them, types from CdCityDetDto/CdCountyDetDto.
+-- The agency's list; none given here.
+CREATE TABLE coo.CD_CITY_DET (
+    JUR                 CHAR(2)        NULL,
+    CNTY_CD             VARCHAR(10)    NULL,
+    CITY_CD             VARCHAR(10)    NOT NULL,
+    EFF_DT              DATETIME       NULL,
+    CITY_DESC           VARCHAR(50)    NULL,
+    CITY_TIN            VARCHAR(20)    NULL,
+    ADDR_LINE1          VARCHAR(50)    NULL,
+    ADDR_LINE2          VARCHAR(50)    NULL,
+    CONTACT_NAME        VARCHAR(50)    NULL,
+    CONTACT_PHONE       VARCHAR(20)    NULL,
+    CONTACT_PHONE_EXT   VARCHAR(10)    NULL,
+    CONTACT_FAX         VARCHAR(20)    NULL,
+    CONTACT_EMAIL       VARCHAR(100)   NULL,
+    BANK_ROUT_NBR       VARCHAR(20)    NULL,
+    BANK_AC_NBR         VARCHAR(30)    NULL,
+    BANK_AC_NAME        VARCHAR(50)    NULL,
+    BANK_AC_TYPE        VARCHAR(10)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+CREATE TABLE coo.CD_CNTY_DET (
+    JUR                 CHAR(2)        NULL,
+    CNTY_CD             VARCHAR(10)    NOT NULL,
+    EFF_DT              DATETIME       NULL,
+    CNTY_DESC           VARCHAR(50)    NULL,
+    CNTY_TIN            VARCHAR(20)    NULL,
+    ADDR_LINE1          VARCHAR(50)    NULL,
+    ADDR_LINE2          VARCHAR(50)    NULL,
+    CONTACT_NAME        VARCHAR(50)    NULL,
+    CONTACT_PHONE       VARCHAR(20)    NULL,
+    CONTACT_PHONE_EXT   VARCHAR(10)    NULL,
+    CONTACT_FAX         VARCHAR(20)    NULL,
+    CONTACT_EMAIL       VARCHAR(100)   NULL,
+    BANK_ROUT_NBR       VARCHAR(20)    NULL,
+    BANK_AC_NBR         VARCHAR(30)    NULL,
+    BANK_AC_NAME        VARCHAR(50)    NULL,
+    BANK_AC_TYPE        VARCHAR(10)    NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+CREATE TABLE coo.CD_CNTY_CITY_ZIP (
+    ZIP                 VARCHAR(10)    NOT NULL,
+    CITY_CD             VARCHAR(10)    NOT NULL,
+    CNTY_CD             VARCHAR(10)    NOT NULL
+);
+GO
+
+-- The return quarters by year (024 CdsDaoSql.GetQuaters/GetYear, 010 DashboardDaoSql; the AutoCompleteService's year
+-- list and a year's quarters). Month-days as MMDD (CdQuaterDto). The agency's calendar; none given here.
+CREATE TABLE dbo.CD_QTR (
+    RETURN_YEAR         INT            NOT NULL,
+    QTR_NBR             VARCHAR(2)     NOT NULL,
+    QTRBEG_MM_DD        VARCHAR(4)     NULL,
+    QTREND_MM_DD        VARCHAR(4)     NULL,
+    QTRDUE_MM_DD        VARCHAR(4)     NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO
+
+-- A permit's vehicles (024 ODVehicleDaoSql: one row per version UID of a vehicle VEH_ID; ODPermitVehDaoSql: the vehicles
+-- of a permit's supplement AMENDMENT_NBR by unit). Columns as they write them, types from ODVehicleDto. The permit
+-- revocation search (GetPermits.asmx GetPermitRevocationData) reads a permit's power unit (UNIT_NBR PU1 or TRP) by VIN
+-- and licence; no script created them.
+CREATE TABLE coo.MCS_PERMIT_VEH (
+    VEH_ID              INT            NOT NULL,
+    UID                 INT            NOT NULL,
+    VIN_ID              VARCHAR(30)    NULL,
+    ACCOUNT_NBR         INT            NULL,
+    BODY_STYLE_IND      VARCHAR(10)    NULL,
+    MODEL_MAKE_IND      VARCHAR(10)    NULL,
+    MODEL_CCYY          VARCHAR(4)     NULL,
+    FUEL_TYPE_IND       VARCHAR(5)     NULL,
+    STATE_REGISTERED    VARCHAR(2)     NULL,
+    VEH_OWNER           VARCHAR(100)   NULL,
+    VEH_OWNER_TYPE_IND  VARCHAR(5)     NULL,
+    PLATE_NBR           VARCHAR(20)    NULL,
+    LICENSE_NBR         VARCHAR(20)    NULL,
+    UNLADEN_WGT         INT            NULL,
+    MAX_GROSS_WGT       INT            NULL,
+    AXLES               SMALLINT       NULL,
+    AXLE_WGT            INT            NULL,
+    TYRE_SIZE           VARCHAR(20)    NULL,
+    TITLE_NBR           VARCHAR(30)    NULL,
+    TITLE_JUR           VARCHAR(2)     NULL,
+    UNIT_NBR            VARCHAR(20)    NULL,
+    DEALER_NAME         VARCHAR(100)   NULL,
+    DEALER_PLATE_STATE  VARCHAR(2)     NULL,
+    PLATE_EXP_DT        DATETIME       NULL,
+    VEH_WIDTH           DECIMAL(12,2)  NULL,
+    VEH_HEIGHT          DECIMAL(12,2)  NULL,
+    VEH_LENGTH          DECIMAL(12,2)  NULL,
+    USDOT_NBR           INT            NULL,
+    TIN                 INT            NULL,
+    IRP_VEH_IND         VARCHAR(1)     NULL,
+    IRP_BASE_JUR        VARCHAR(2)     NULL,
+    VEH_STATUS_IND      VARCHAR(2)     NULL,
+    VEH_STATUS_EFF_DT   DATETIME       NULL,
+    TH_INDICATOR        VARCHAR(1)     NULL,
+    TH_DATE             DATETIME       NULL,
+    MCSIP_STEP          DECIMAL(12,2)  NULL,
+    POWER_UNIT_F        VARCHAR(1)     NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL,
+    CONSTRAINT PK_MCS_PERMIT_VEH PRIMARY KEY (VEH_ID, UID)
+);
+GO
+CREATE TABLE coo.MCS_PERMIT_ODOW_VEH (
+    ACCOUNT_NBR         INT            NOT NULL,
+    PERMIT_CD           VARCHAR(10)    NOT NULL,
+    PERMIT_CCYY         SMALLINT       NOT NULL,
+    SEQ_NBR             INT            NOT NULL,
+    AMENDMENT_NBR       INT            NOT NULL,
+    UNIT_NBR            VARCHAR(20)    NULL,
+    VEH_ID              INT            NOT NULL,
+    VEH_UID             INT            NULL,
+    VEH_STATUS_IND      VARCHAR(2)     NULL,
+    VEH_STATUS_EFF_DT   DATETIME       NULL,
+    VEH_COMMENT         VARCHAR(500)   NULL,
+    LAST_UPD_TS         DATETIME       NULL,
+    LAST_UPD_USERID     VARCHAR(30)    NULL
+);
+GO

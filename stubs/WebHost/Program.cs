@@ -108,9 +108,19 @@ namespace WebHost
         public override string GetServerName() { return ctx.Request.Url.Host; }
         public override string GetAppPath() { return vpath; }
         public override string GetAppPathTranslated() { return site; }
-        public override string GetFilePath() { return GetUriPath(); }
-        public override string GetFilePathTranslated() { return MapPath(GetUriPath()); }
-        public override string GetPathInfo() { return ""; }
+        public override string GetFilePath() { return GetUriPath().Substring(0, FileEnd()); }
+        public override string GetFilePathTranslated() { return MapPath(GetFilePath()); }
+        public override string GetPathInfo() { return GetUriPath().Substring(FileEnd()); }
+
+        // As IIS splits it: a path going on past a file (a script service's AutoCompleteService.asmx/GetCityList) is the
+        // file's path and, after it, the PathInfo.
+        int FileEnd()
+        {
+            string path = GetUriPath();
+            for (int i = path.IndexOf('/', 1); i > 0; i = path.IndexOf('/', i + 1))
+                if (File.Exists(MapPath(path.Substring(0, i)))) return i;
+            return path.Length;
+        }
 
         public override string MapPath(string virtualPath)
         {

@@ -47,6 +47,59 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(Soap + "Fault", refused.Name);
         }
 
+        /// <summary>A script client's call (an autocomplete extender's; ScriptService JSON posted to service/method), its answer.</summary>
+        string Script(string service, string method, string json)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(site.BaseUrl + service + "/" + method);
+            request.Method = "POST";
+            request.ContentType = "application/json; charset=utf-8";
+            byte[] body = Encoding.UTF8.GetBytes(json);
+            using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+            using (var response = (HttpWebResponse)request.GetResponse()) using (var reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+
+        [Fact]
+        public void BothAutoCompleteServicesListTheCitiesAndZipsAnExtenderAsksFor()
+        {
+            // A county of the base jurisdiction, two of its cities and their zips.
+            site.Sql("INSERT INTO coo.CD_CNTY_DET (JUR, CNTY_CD, CNTY_DESC) VALUES ('', 'Q1', 'QUILLWORTH')");
+            site.Sql("INSERT INTO coo.CD_CITY_DET (JUR, CNTY_CD, CITY_CD, CITY_DESC) VALUES ('', 'Q1', 'Q10', 'QUARRY BAY'), ('', 'Q1', 'Q11', 'QUARTZ HILL')");
+            site.Sql("INSERT INTO coo.CD_CNTY_CITY_ZIP (ZIP, CITY_CD, CNTY_CD) VALUES ('Q0A', 'Q10', 'Q1'), ('Q0B', 'Q10', 'Q1'), ('Q0C', 'Q11', 'Q1')");
+            foreach (string service in new[] { "WebServices/AutoCompleteService.asmx", "AutoCompleteService.asmx" })
+            {
+                // The cities typed, then only the zip's; the zips of the city typed; a zip's city and county.
+                Assert.Equal("{\"d\":[\"QUARRY BAY\",\"QUARTZ HILL\"]}", Script(service, "GetContextCityList", "{\"prefixText\":\"qua\",\"count\":10,\"contextKey\":\"\"}"));
+                Assert.Equal("{\"d\":[\"QUARTZ HILL\"]}", Script(service, "GetContextCityList", "{\"prefixText\":\"qua\",\"count\":10,\"contextKey\":\"Q0C\"}"));
+                Assert.Equal("{\"d\":[\"Q0A\",\"Q0B\"]}", Script(service, "GetContextZipList", "{\"prefixText\":\"q\",\"count\":10,\"contextKey\":\"Quarry Bay\"}"));
+                Assert.Equal("{\"d\":[\"QUARTZ HILL\",\"QUILLWORTH\"]}", Script(service, "GetZipRelated", "{\"zip\":\"q0c\"}"));
+            }
+        }
+
+        [Fact]
+        public void GetPermitsFindsThePermitsToRevokeByPowerUnitLicenceOrUsdot()
+        {
+            // Two issued single trips, each with its power unit (PU1).
+            foreach (var permit in new[] { new { Can = 7060, Usdot = "706000", Plate = "RV7060" }, new { Can = 7061, Usdot = "706100", Plate = "XW7061" } })
+            {
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_STATUS, SAFETY_USDOT) VALUES (@c, 'SN01', 2026, 1, 1, 0, 'I', @u)", "@c", permit.Can, "@u", permit.Usdot);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR) VALUES (@c, 'SN01', 2026, 1, 1, 0, 'NPF', @n)",
+                    "@c", permit.Can, "@n", "SN2600" + permit.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_VEH (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, SEQ_NBR, AMENDMENT_NBR, UNIT_NBR, VEH_ID, VEH_UID) VALUES (@c, 'SN01', 2026, 1, 0, 'PU1', @c, 1)", "@c", permit.Can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_VEH (VEH_ID, UID, VIN_ID, ACCOUNT_NBR, LICENSE_NBR, UNIT_NBR) VALUES (@c, 1, @v, @c, @p, 'PU1')", "@c", permit.Can, "@v", "1FUJA6CK17LY0" + permit.Can, "@p", permit.Plate);
+            }
+            System.Func<string, int, XElement> search = (plate, usdot) => Call("WebServices/GetPermits.asmx", "GetPermitRevocationData",
+                new XElement(Tempuri + "permitNo", ""), new XElement(Tempuri + "USDOT", usdot), new XElement(Tempuri + "tagNo", plate), new XElement(Tempuri + "VIN", ""),
+                new XElement(Tempuri + "sortExpression", "PERMIT_CD"), new XElement(Tempuri + "sortDirection", "Ascending"), new XElement(Tempuri + "pageIndex", 1),
+                new XElement(Tempuri + "pageSize", 10), new XElement(Tempuri + "totalNoRecords", 0));
+            var byPlate = search("RV70", -1);
+            Assert.Equal("1", byPlate.Element(Tempuri + "totalNoRecords").Value);
+            Assert.Equal(new[] { "SN26007060" }, byPlate.Descendants("PERMIT_NBR").Select(e => e.Value));
+            Assert.Equal(new[] { "SN26007061" }, search("", 706100).Descendants("PERMIT_NBR").Select(e => e.Value));
+            // A carrier no permit account has: the validation flag N and no hauler.
+            Assert.Contains("<ValidationFlag> N</ValidationFlag>", Call("WebServices/GetPermits.asmx", "GetPermitUsdotSearchData", new XElement(Tempuri + "usdotNumber", 799999)).Value);
+        }
+
         [Fact]
         public void TheExpiredPermitBatchExpiresTheIssuedPermitsEndedBeforeItsDate()
         {
