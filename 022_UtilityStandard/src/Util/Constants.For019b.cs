@@ -194,14 +194,15 @@ namespace Utility.Standard.Util
             public const string DBAFLEETADDITION = "DBAFLEETADDITION";
             public const string EOD = "EOD";
             public const string EOU = "EOU";
-            public const string ERROR_CORRECTION_BILLING = "ERROR_CORRECTION_BILLING";
-            public const string ERROR_CORRECTION_FEE_ADJUSTMENT = "ERROR_CORRECTION_FEE_ADJUSTMENT";
-            public const string ERROR_CORRECTION_FLEET = "ERROR_CORRECTION_FLEET";
-            public const string ERROR_CORRECTION_MILEAGE = "ERROR_CORRECTION_MILEAGE";
-            public const string ERROR_CORRECTION_PAYMENT = "ERROR_CORRECTION_PAYMENT";
-            public const string ERROR_CORRECTION_VEHICLE = "ERROR_CORRECTION_VEHICLE";
-            public const string ERROR_CORRECTION_VEHICLE_CMV = "ERROR_CORRECTION_VEHICLE_CMV";
-            public const string ERROR_CORRECTION_WEIGHT = "ERROR_CORRECTION_WEIGHT";
+            // The next steps of a resumed correction as WorkInProgressQueryService.getNextModuleForErrorCorrection names them.
+            public const string ERROR_CORRECTION_BILLING = "ERROR_BILLING";
+            public const string ERROR_CORRECTION_FEE_ADJUSTMENT = "FEE_ADJUSTMENT";
+            public const string ERROR_CORRECTION_FLEET = "ERROR_FLEET";
+            public const string ERROR_CORRECTION_MILEAGE = "ERROR_MILEAGE";
+            public const string ERROR_CORRECTION_PAYMENT = "ERROR_PAYMENT";
+            public const string ERROR_CORRECTION_VEHICLE = "ERROR_VEHICLE";
+            public const string ERROR_CORRECTION_VEHICLE_CMV = "ERROR_VEHICLE_CMV";
+            public const string ERROR_CORRECTION_WEIGHT = "ERROR_WEIGHT";
             public const string ERROR_CORRECTION_WGT_GROUP_SELECTION = "ERROR_CORRECTION_WGT_GROUP_SELECTION";
             public const string PLATE_NBR = "PLATE_NBR";
             public const string PRODIND_RST = "PRODIND_RST";

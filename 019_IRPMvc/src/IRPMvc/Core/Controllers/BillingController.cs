@@ -291,6 +291,7 @@ namespace IRPMvc.Core.Controllers
                 // function.
                 case ControllerConstants.DisplayPage.ERRORCORRECTION:
                 case ControllerConstants.DisplayPage.ErrorCorrBilling:   // the error-correction billing page's own posts (Billing.cshtml)
+                case ControllerConstants.DisplayPage.BILLING_ERRORCORRECTION:   // WIP resumes an audit or correction at its billing by this name (WIPController)
                     _GeneratedView = HandleErrorCorrBilling(incommingFormCollection);
                     break;
                 // Any other page yields a null result.

@@ -96,6 +96,7 @@ namespace IRPMvc.Core.Controllers
             {
                 case DisplayPage.PAGE359:   // the audit's review hands on by this name (AuditController)
                 case DisplayPage.intrastateAuditProcessing:
+                case DisplayPage.Intrastate_Audit_Processing:   // WIP resumes an open intrastate audit by this name (WIPController)
                     returnToView = HandleIntrastateAuditProcessing(incommingFormCollection);
                     break;
                 case DisplayPage.intrastateAuditProcessingView:
