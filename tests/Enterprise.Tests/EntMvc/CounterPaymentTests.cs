@@ -105,6 +105,42 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
         }
 
+        /// <summary>
+        /// CANCEL POS PAYMENT: a card approved at the counter's terminal (its answer to 004's API/PaymentService/updateWebPay),
+        /// searched by transaction number, terminal reference and amount: the void request for the terminal; the terminal's
+        /// void and its answer to the page (ProcessCancelResponse): cancelled. Searched again: the payment is no longer paid.
+        /// </summary>
+        [Fact]
+        public void A_card_paid_at_the_counters_terminal_is_voided_from_cancel_pos_payment()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
+            cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
+            string card = program.Scalar("SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY").ToString();
+            terminal(card, "B");
+
+            cashier.Menu("CANCEL_POS_PAYMENT");
+            cashier.Press("Search", ("webPayId", card), ("PayRefNo", "654321"), ("Amount", "10.00"));
+            Assert.Empty(cashier.Messages());
+            Assert.Contains("&quot;Operation&quot;: &quot;Cancel&quot;", cashier.Page);                 // the void request for the terminal
+            terminal(card, "U");
+            cashier.Press("ProcessCancelResponse", ("hfCancelResponse", "Success"));
+            Assert.Contains("[I] The card payment is cancelled.", cashier.Messages());
+            Assert.Equal("U", program.Scalar("SELECT PAY_STAT_IND FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + card));
+            cashier.Press("Search", ("webPayId", card), ("PayRefNo", "654321"), ("Amount", "10.00"));
+            Assert.Contains("The card payment is not paid.", cashier.Messages());
+        }
+
+        private void terminal(string card, string status)
+        {
+            using var http = new System.Net.Http.HttpClient();
+            http.DefaultRequestHeaders.Referrer = new Uri(program.Url("/"));
+            http.PostAsync(program.Url("/API/PaymentService/updateWebPay?can=" + CashierProgram.Account + "&posPadResponse=" + status + "&mainFrameUserId=ADMIN"),
+                new System.Net.Http.StringContent("{\"WebPayUid\":" + card + ",\"PayStatInd\":\"" + status + "\",\"Auth\":\"654321\",\"TraceNumber\":\"000777\",\"CcMaskNbr\":\"************4242\",\"PayType\":\"C\",\"CardType\":\"VI\"}",
+                System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+        }
+
         [Fact]
         public void The_account_credit_inquiry_opens_the_accounts_pre_payment_balance_from_its_tree()
         {
