@@ -368,14 +368,28 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3440, '2000-01-01', 'SYSTEM');
 GO
 -- The definition inquiry's fees and logic (FeesVo): the fee operations (ODOWConstants.FeeOperation), the fee categories
--- (ODOWConstants.FeeCategory) and the fee type of the shipped definitions' fee (NPF, as CD_PERMIT_FEE_TYPE names it).
+-- (ODOWConstants.FeeCategory) and the fee types (as CD_PERMIT_FEE_TYPE names them: the fee logic page adds a fee of each).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('FEEOPR', 'F', 'FIXED', 'FIXE', '2000-01-01', 'SYSTEM'),
 ('FEEOPR', 'D', 'DYNAMIC', 'DYNAMIQUE', '2000-01-01', 'SYSTEM'),
 ('FEEOPR', 'A', 'ADMIN', 'ADMINISTRATIF', '2000-01-01', 'SYSTEM'),
 ('FEECAT', 'F', 'FEE', 'FRAIS', '2000-01-01', 'SYSTEM'),
 ('FEECAT', 'T', 'TAXES', 'TAXES', '2000-01-01', 'SYSTEM'),
-('FEETYPE', 'NPF', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM');
+('FEETYPE', 'AFE', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'AFF', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'AMF', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'HPT', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'NPF', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'NFP', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'ODF', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'RFF', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'RNF', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'RLF', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'RPF', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'RFP', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'VCF', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'ADJ', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
+('FEETYPE', 'TXF', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
 GO
 -- The condition categories (OCONDCAT): a definition's conditions are standard (S), non-standard (N) or ad hoc (A), as the
 -- conditions page's load tabs split them (UCConditionLoad).

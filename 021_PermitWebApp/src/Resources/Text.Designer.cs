@@ -2014,6 +2014,12 @@ namespace Resources {
             }
         }
 
+        internal static string ttlPermitDefinitionFeeLogic {
+            get {
+                return ResourceManager.GetString("ttlPermitDefinitionFeeLogic", resourceCulture);
+            }
+        }
+
         internal static string ttlPermitDefinitionGeneral {
             get {
                 return ResourceManager.GetString("ttlPermitDefinitionGeneral", resourceCulture);
