@@ -118,6 +118,7 @@ namespace Enterprise.Tests.EntMvc
             program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
             cashier.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));
             string card = program.Scalar("SELECT MAX(WEB_PAY_UID) FROM dbo.MV_WEB_PAY").ToString();
+            Assert.Contains("&quot;Operation&quot;: &quot;Purchase&quot;", cashier.Page);              // the purchase request for the terminal
             terminal(card, "B");
 
             cashier.Menu("CANCEL_POS_PAYMENT");
