@@ -232,6 +232,16 @@ GO
 CREATE SEQUENCE dbo.SEQ_MCS_IR_REG__TMP_AUTH_NBR AS int START WITH 1 INCREMENT BY 1;
 GO
 
+-- getUidSeq (015 McsIrCredAssignDaoSql): the next credential document row's UID (insertMcsIrCredAssignDto), read as column seq.
+CREATE SEQUENCE dbo.SEQ_MCS_IR_CRED_ASSIGN_UID AS int START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE dbo.MCS_IR_CRED_ASSIGN_UID_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR dbo.SEQ_MCS_IR_CRED_ASSIGN_UID AS seq;
+END
+GO
+
 -- getCabCardSequence (015 McsIrCredAssignDaoSql): the next cab card number, one drawn per call, read as column seq.
 CREATE SEQUENCE dbo.SEQ_MCS_IR_CABCARD AS int START WITH 1 INCREMENT BY 1;
 GO

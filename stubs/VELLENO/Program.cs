@@ -6,11 +6,12 @@
 // (VRSX01-PLATE-ATTACH-ENQUIRY, E12) of a vehicle added to a fleet, and the vehicle/plate/registrant enquiry by plate
 // (VEHREGPLTREGENQUIRY, E10 under VRSX59) that 016's vehicle check sends for a plate the vehicle keeps: the plate is
 // held under the RIN of the fleet (account and fleet number) on whose registration it stands (MCS_IR_REG.PLATE_NBR, MCS_IR_FL.FL_RIN); a plate no
-// registration carries is not held (016 then refuses it, IRPVEH292; another fleet's RIN, IRPVEH293); by VIN alone, a VIN no
+// registration carries is not held (016 then refuses it, IRPVEH292; another fleet's RIN, IRPVEH293), with the fleet customer's
+// addresses and the agency's vehicle carrying the plate (019's vehicle permit reprint prints them); by VIN alone, a VIN no
 // agency vehicle carries, from the VIN (see Vehicle below). The registrant is read, by that RIN, from the customers the agency holds (MCS_CLIENT,
 // MCS_BUS_CLIENT, MCS_CLIENT_ADDR in the database of --connection); an unknown RIN is answered with the
 // licensing system's not-found status. The data licensing update (VRSX01-DATA-LICENSING-UPDATE, E18) a fleet's save
-// sends is taken as sent. Any other transaction is answered with an error status naming it.
+// sends and the permit reissue (VRSX01-PERMIT-REISSUE-UPDATE, E11) of the vehicle permit reprint are taken as sent. Any other transaction is answered with an error status naming it.
 // It also answers, at /PCLookup, the postal-code look-up (EndpointAddresses:PCLookupProxyURL) that 012's VELLENOInterfaceImpl
 // calls for the address suggestion dialog and the address check, from the agency's postal codes (see PcLookup below).
 // Start: dotnet VELLENO.dll --port 5590 --connection "<the apps' MainDatabase connection string>"
@@ -203,9 +204,11 @@ namespace VELLENO
                     new XElement("VEH", new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)),
                     new XElement("PLT", new XElement("PLATE", (string)plt?.Element("PLATE")), new XElement("SYSVIN", (string)plt?.Element("SYSVIN") ?? "0"), new XElement("RIN", rin)));
             }
-            else if (message.Name.LocalName == "VRSX01-DATA-LICENSING-UPDATE")
+            else if (message.Name.LocalName == "VRSX01-DATA-LICENSING-UPDATE" || message.Name.LocalName == "VRSX01-PERMIT-REISSUE-UPDATE")
             {
-                // The data licensing update (E18) a fleet's save sends (the renewal's fleet page): taken as sent.
+                // The data licensing update (E18) a fleet's save sends (the renewal's fleet page) and the permit reissue (E11) of
+                // 019's vehicle permit reprint: taken as sent.
+                reply.Element("HEADER").Add(new XElement("TIMESTAMP", DateTime.Now.ToString("yyyyMMddHHmmssffff")));
                 reply.Add(Status("0", null, null));
             }
             else if (message.Name.LocalName == "VEHREGPLTREGENQUIRY")
@@ -249,17 +252,32 @@ namespace VELLENO
         {
             using var db = new SqlConnection(connection);
             db.Open();
-            var cmd = new SqlCommand("SELECT TOP 1 F.FL_RIN, F.REGISTRANT_NAME, R.VEH_ID FROM dbo.MCS_IR_REG R, dbo.MCS_IR_FL F "
+            var cmd = new SqlCommand("SELECT TOP 1 F.FL_RIN, F.REGISTRANT_NAME, F.ACCOUNT_NBR, R.VEH_ID, R.STKR_NBR, V.VIN_ID, V.MODEL_MAKE_IND, V.MODEL_CCYY, V.AXLES, V.UNLADEN_WGT, "
+                + "V.LCS_BODY_TYPE, V.LCS_VEHICLE_BRAND, V.LCS_VEHICLE_STATUS, V.COLOR, V.CYLINDERS_N, V.FUEL_TYPE_IND, V.PHX_VEH_ID FROM dbo.MCS_IR_REG R LEFT JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = R.VEH_ID, dbo.MCS_IR_FL F "
                 + "WHERE R.PLATE_NBR = @PLATE AND F.ACCOUNT_NBR = R.ACCOUNT_NBR AND F.FL_NBR = R.FL_NBR AND F.FL_RIN IS NOT NULL "
                 + "ORDER BY R.FL_EXP_CCYY DESC, R.REG_ID DESC, F.FL_EXP_CCYY DESC", db);
             cmd.Parameters.AddWithValue("@PLATE", plate);
-            using var r = cmd.ExecuteReader();
-            if (!r.Read() || r["FL_RIN"] == DBNull.Value) return null;
-            string rin = Convert.ToString(r["FL_RIN"]);
-            return new XElement("HELD",
-                new XElement("REG", new XElement("TYPE", "F"), new XElement("RIN", rin), new XElement("NAME", r["REGISTRANT_NAME"] as string)),
-                new XElement("PLT", new XElement("PLATE", plate), new XElement("RIN", rin), new XElement("SYSVIN", Convert.ToString(r["VEH_ID"] == DBNull.Value ? 0 : r["VEH_ID"]))),
-                Status("0", null, null));
+            XElement vehicle, reg, plt;
+            int account;
+            using (var r = cmd.ExecuteReader())
+            {
+                if (!r.Read() || r["FL_RIN"] == DBNull.Value) return null;
+                string rin = Convert.ToString(r["FL_RIN"]);
+                account = Convert.ToInt32(r["ACCOUNT_NBR"]);
+                reg = new XElement("REG", new XElement("TYPE", "F"), new XElement("RIN", rin), new XElement("NAME", r["REGISTRANT_NAME"] as string));
+                // The vehicle the plate is on, as the agency's vehicle record holds it (its licensing body type, brand and status).
+                vehicle = r["VIN_ID"] == DBNull.Value ? null : new XElement("VEH", new XElement("AXLES-NUM", Convert.ToString(r["AXLES"])),
+                    new XElement("BODY-TYPE", r["LCS_BODY_TYPE"] as string), new XElement("BRAND", r["LCS_VEHICLE_BRAND"] as string), new XElement("COLOUR", r["COLOR"] as string),
+                    new XElement("CYLINDERS-NUM", Convert.ToString(r["CYLINDERS_N"])), new XElement("EMPTY-WEIGHT-NUM", Convert.ToString(r["UNLADEN_WGT"])),
+                    new XElement("MAKE", r["MODEL_MAKE_IND"] as string), new XElement("STATUS", r["LCS_VEHICLE_STATUS"] as string),
+                    new XElement("SYSVIN", Convert.ToString(r["PHX_VEH_ID"] == DBNull.Value ? 0 : r["PHX_VEH_ID"])), new XElement("VIN", r["VIN_ID"] as string),
+                    new XElement("MODEL-CCYY", r["MODEL_CCYY"] as string), new XElement("MOTIVE-POWER", r["FUEL_TYPE_IND"] as string), new XElement("RIN", rin));
+                plt = new XElement("PLT", new XElement("PLATE", plate), new XElement("RIN", rin), new XElement("SYSVIN", Convert.ToString(r["VEH_ID"] == DBNull.Value ? 0 : r["VEH_ID"])),
+                    new XElement("VALTAG", r["STKR_NBR"] as string));
+            }
+            // The registrant's addresses: the account's customer (MCS_CLIENT_ADDR, CAN the account number), as Registrant reads them.
+            Addresses(db, account, reg);
+            return new XElement("HELD", vehicle, reg, plt, Status("0", null, null));
         }
 
         /// <summary>
@@ -307,6 +325,13 @@ namespace VELLENO
             {
                 reg.Add(new XElement(flag, "N"));
             }
+            Addresses(db, can, reg);
+            return reg;
+        }
+
+        /// <summary>The customer's physical and mailing addresses (the newest of each) added to a registrant.</summary>
+        static void Addresses(SqlConnection db, int can, XElement reg)
+        {
             foreach (string type in new[] { "P", "M" })
             {
                 var addr = new SqlCommand("SELECT TOP 1 ADDR_LINE1, CITY, JUR, ZIP FROM dbo.MCS_CLIENT_ADDR WHERE CAN = @CAN AND ADDR_TYPE = @TYPE ORDER BY UID1 DESC", db);
@@ -318,7 +343,6 @@ namespace VELLENO
                 reg.Add(new XElement(prefix + "ADDR", r["ADDR_LINE1"] as string), new XElement(prefix + "CITY", r["CITY"] as string),
                     new XElement(prefix + "JUR", r["JUR"] as string), new XElement(prefix + "POSTCODE", r["ZIP"] as string));
             }
-            return reg;
         }
     }
 }

@@ -141,6 +141,31 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/Reprint/ProcessRequest/REPRINT_VEHICLE_PERMIT", user.Address);
         }
 
+        /// <summary>The plate side of the paid vehicle's permit, the vehicle ticked in the search's grid: the licensing system's
+        /// plate enquiry (E10) and permit reissue (E11), the permit number kept, the PDF.</summary>
+        [Fact]
+        public void The_paid_vehicles_plate_permit_is_reprinted()
+        {
+            keptPlatePaid(out _);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT VEHICLE PERMIT");
+            user.Post("/IRP/Reprint/FillReprintVehiclePermitGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,SUP_NBR"), ("AccountNo", "500001"), ("FleetNo", "1"),
+                ("FleetExpYear", year), ("FleetExpMonth", ""), ("SupNbr", ""), ("VinNbr", ""), ("plateNbr", ""), ("unitNbr", ""));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", "1FUJGLDR0CLBP8834", "1234PA", "0" }, row.Skip(1));
+            user.Menu("REPRINT VEHICLE PERMIT");
+            user.Press("REPRINT_VPERMIT_GENERATE", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("PermitNo", "V0000001"), ("SelectedPrintSide", "P"),
+                ("reprintvehiclepermitVM[0].isSelected", "true"), ("reprintvehiclepermitVM[0].VIN", row[2]), ("reprintvehiclepermitVM[0].SupNbr", row[4]));
+
+            Assert.Empty(user.Messages());
+            Assert.Equal("V0000001", program.Scalar("SELECT R.TITLE_NBR FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));
+            byte[] permit = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(permit, 0, 4));
+        }
+
         [Fact]
         public void A_plate_the_licensing_system_does_not_hold_is_refused_on_the_vehicle_page()
         {
