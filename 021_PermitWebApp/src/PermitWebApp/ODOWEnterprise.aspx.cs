@@ -33,7 +33,9 @@ namespace PermitWebApp
                 }
             }
             UtilSettings.SessionContext.ApplicationType = "O/O";
-            if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))
+            // Only a hand-on names a function (as RoutingMain goes to one only with the hand-off): a user already in the permit
+            // site who picks it again on 004 (sent without a token) comes to its home, not to the function handed on before.
+            if (Request.QueryString["MCSToken"] != null && StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))
             {
                 PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted(UtilSettings.SessionContext.IrpFunction), false);
             }
