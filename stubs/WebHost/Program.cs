@@ -68,9 +68,19 @@ namespace WebHost
                     catch (Exception) { return; }
                     new Thread(() =>
                     {
-                        var wr = new ListenerWorkerRequest(ctx, vpath, site);
-                        HttpRuntime.ProcessRequest(wr);
-                        wr.Done.WaitOne();
+                        // A request that throws past ASP.NET (a path outside the site: "Failed to map path") answers 500, as IIS does,
+                        // and the host keeps serving.
+                        try
+                        {
+                            var wr = new ListenerWorkerRequest(ctx, vpath, site);
+                            HttpRuntime.ProcessRequest(wr);
+                            wr.Done.WaitOne();
+                        }
+                        catch (Exception e)
+                        {
+                            Console.Error.WriteLine(e);
+                            try { ctx.Response.StatusCode = 500; ctx.Response.Close(); } catch (Exception) { }
+                        }
                     }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
@@ -100,7 +110,8 @@ namespace WebHost
         public override string GetQueryString() { return ctx.Request.Url.Query.TrimStart('?'); }
         public override string GetRawUrl() { return ctx.Request.RawUrl; }
         public override string GetHttpVerbName() { return ctx.Request.HttpMethod; }
-        public override string GetHttpVersion() { return "HTTP/1.1"; }
+        // HTTP/1.0: Mono frames a response the page flushes in chunks for HTTP/1.1; this host sends the body whole, with its length.
+        public override string GetHttpVersion() { return "HTTP/1.0"; }
         public override string GetRemoteAddress() { return ctx.Request.RemoteEndPoint.Address.ToString(); }
         public override int GetRemotePort() { return ctx.Request.RemoteEndPoint.Port; }
         public override string GetLocalAddress() { return ctx.Request.LocalEndPoint.Address.ToString(); }
