@@ -424,10 +424,10 @@ namespace GenServiceLayer.Util
                 {
                     //Start OOA-1736
                     url2 = ServiceUtil.GiveOOPopupPageController(key, false);
-                    // Drops the leading "~" so the path becomes relative. "../" is then prepended
+                    // Drops the leading "~/" so the path becomes relative. "../" is then prepended
                     // once per folder depth of the current page. Example: "~/a/b.aspx" splits into
                     // 3 parts, which gives one "../".
-                    url2 = url2.Substring(1);
+                    url2 = url2.Substring(2);
                     url2 = StringUtil.repeat("../", HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath.Split
                                    ('/').Length - 2) + url2;
                     //End OOA-1736
