@@ -2,8 +2,9 @@
 // 012 GenOutBound's IFTAQueryServices calls at Config.xml InternalUrlForRestApi + IFTAPath + "/api/IFTA". Called
 // members only: GET fetchInvoicedAuditDetails?accountNbr=N, which 004's IFTA/IRP invoice grid
 // (AdministrativeFunction/FillInvoiceGrid) asks for an account's IFTA invoices, answered as a JSON list of EntInvoiceDto,
-// and GET getIftaTaxReturnAuditFromInvoice?invoice_nbr=N, which the invoice's report (005 EntGenerateReport
-// generateIftaIrpInvoiceReport) asks for the audit period of an IFTA invoice.
+// GET getIftaTaxReturnAuditFromInvoice?invoice_nbr=N, which the invoice's report (005 EntGenerateReport
+// generateIftaIrpInvoiceReport) asks for the audit period of an IFTA invoice, and GET api/HealthInfo/getApplicationHealthInfo,
+// 004's health page's ping (answered once the database opens).
 // The IFTA application keeps its invoices in the agency's invoice table (MCS_INVOICE, PROGRAM_AREA 'IFTA', the rows 004's
 // cart and cash drawer read as IFTA invoices); its audit tables are not held here, so every IFTA invoice of the account
 // (MCS_INVOICE.CAN) in the database of --connection is listed, and no invoice has an audit record here (answered null,
@@ -49,6 +50,12 @@ namespace Ifta
                     else if (member.Equals("getIftaTaxReturnAuditFromInvoice", StringComparison.OrdinalIgnoreCase))
                     {
                         body = "null";
+                    }
+                    else if (member.Equals("getApplicationHealthInfo", StringComparison.OrdinalIgnoreCase))
+                    {
+                        // 004's health page pings api/HealthInfo/getApplicationHealthInfo: the service and its database answer.
+                        using (var sql = new SqlConnection(connection)) sql.Open();
+                        body = JsonSerializer.Serialize(new Dictionary<string, object> { ["applicationName"] = "IFTA Service" });
                     }
                     else
                     {
