@@ -35,6 +35,8 @@ namespace Enterprise.Tests.EntMvc
         public HttpStatusCode Status { get; private set; }
         /// <summary>Where the last post or menu pick sent the browser (a redirect's target), or null.</summary>
         public string Location { get; private set; }
+        /// <summary>The port 004's MailPort names (a free one; a test starts the mail server stand-in on it).</summary>
+        public readonly int MailPort = CashierProgram.FreePort();
 
         /// <param name="irp">019 too, started as README says, and 004 pointed at it (its service API: the customer 360's IRP tab).</param>
         /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono, a linked copy of its folder with its web.config on this stand-in), 004 pointed at them.</param>
@@ -57,7 +59,7 @@ namespace Enterprise.Tests.EntMvc
                 "--AppSettings:mcs:commonKeys:MachineKeyPathEntIRP=" + Path.Combine(root, "keys"),
             };
             string config = Path.Combine(root, "Config.xml");
-            File.WriteAllText(config, CashierProgram.SingleHostConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0")));
+            File.WriteAllText(config, CashierProgram.SingleHostConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0")).Replace("key=\"MailPort\" value=\"2525\"", "key=\"MailPort\" value=\"" + MailPort + "\""));
             args.Add(CashierProgram.EnvConfig(Path.Combine(Repository, "004_EntMvc", "bin", "Debug", "net10.0"), config));
             if (irp)
             {

@@ -71,8 +71,8 @@ namespace Enterprise.Tests.EntMvc
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
             System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/TemplateVersion/TemplateVersion_1.xslt"), template, true);
             string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
-            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
-            CashierProgram.Wait(2525);
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll " + site.MailPort + " " + mails);
+            CashierProgram.Wait(site.MailPort);
             try
             {
                 site.menu("USER_REPORT");
@@ -226,8 +226,8 @@ namespace Enterprise.Tests.EntMvc
             System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/MobileSendVerificationCode/MobileSendVerificationCode.xslt"), template, true);
 
             string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
-            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
-            CashierProgram.Wait(2525);
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll " + site.MailPort + " " + mails);
+            CashierProgram.Wait(site.MailPort);
             string code;
             try
             {
@@ -269,8 +269,8 @@ namespace Enterprise.Tests.EntMvc
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
             System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/SSORegistrationCode/SSORegistrationCode_1.xslt"), template, true);
             string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
-            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
-            CashierProgram.Wait(2525);
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll " + site.MailPort + " " + mails);
+            CashierProgram.Wait(site.MailPort);
             try
             {
                 site.menu("CREATE_USER");
@@ -328,8 +328,8 @@ namespace Enterprise.Tests.EntMvc
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(template));   // the shipped template where TemplateParentFolder names it
             System.IO.File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate/Customer/Customer_1.xslt"), template, true);
             string mails = System.IO.Directory.CreateTempSubdirectory("mails").FullName;      // the mail server stand-in on Config.xml's MailPort
-            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll 2525 " + mails);
-            CashierProgram.Wait(2525);
+            var mailServer = CashierProgram.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Smtp/bin/Debug/net10.0"), "Smtp.dll " + site.MailPort + " " + mails);
+            CashierProgram.Wait(site.MailPort);
             string mail;
             try
             {
