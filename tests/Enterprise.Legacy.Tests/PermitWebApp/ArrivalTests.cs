@@ -85,6 +85,18 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
             Assert.EndsWith("/PermitWebApp/Supplement/TransactionSearch.aspx", admin.Address);
             Assert.Contains("lblHeaderTitle\">Cancellation<", admin.Page);
+            // PERMITS again on 004 (sent without a token, the user being in the permit site): the home, not the last item.
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", admin.Address);
+        }
+
+        [Fact]
+        public void TheEnvelopeDeletePickOn004OpensThePopUpControllerThatHandsOnToRouting()
+        {
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString("~ENVELOPE_DELETE") + "&appType=O%2FO");
+            Assert.Contains("/PermitWebApp/OOPopupPageController.aspx?action=", admin.Address);
+            Assert.Contains("/RoutingMain.aspx?MCSToken=", admin.Page);
         }
 
         [Fact]
