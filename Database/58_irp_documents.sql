@@ -2069,6 +2069,6 @@ GO
 -- The office of external users' web submissions and payments: the submit page lists only office 986 for its service
 -- location (WebSubmitController.bindAllDropDowns, as PaymentController gives external users 986 only); the agency's
 -- WEB PROCESSING PENDING finds the submission under the office picked there. Its name a guess.
-INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('986', 'EXTERNAL USERS', 'W', NULL, 'N', '2000-01-01', '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, BUS_DAY_F, CD_EFF_DT, CD_EXP_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('986', 'EXTERNAL USERS', 'W', NULL, 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM');
 GO
