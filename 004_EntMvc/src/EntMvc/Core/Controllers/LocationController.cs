@@ -936,7 +936,7 @@ namespace EntMvc.Core.Controllers
 			string strView = DisplayPage.PERMIT_LOCATION_CONFIRM.ToString();
 			model.IsDisplayGrid = false;
 			AppErrors appErrors = new AppErrors();
-			if (StringUtil.equalsIgnoreCase("",model.LocationId))
+			if (StringUtil.isBlank(model.LocationId))
 				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT101", new string[] { AppResources.lblpermitissue }));
 			bindDropDownForLocation(model);
 			if (Constants.AppUtil.extractErrors(appErrors) != null)
