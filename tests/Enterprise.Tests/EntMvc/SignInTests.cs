@@ -175,7 +175,8 @@ namespace Enterprise.Tests.EntMvc
             string body = refused.Content.ReadAsStringAsync().Result;
 
             Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
-            Assert.Contains("Invalid User Id or Password. 2 attempt(s) left", body);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(body, "Invalid User Id or Password."));
+            Assert.Contains("2 attempt(s) left before the user is locked.", body);
             Assert.Equal(1, Convert.ToInt32(scalar("SELECT LOGIN_ATTEMPT_COUNT FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'")));
         }
 
@@ -315,12 +316,28 @@ namespace Enterprise.Tests.EntMvc
 
             site.menu("PERMIT_LOCATION");
             Assert.Contains("<option value=\"PIO\">PIO-PERMIT ISSUE OFFICE", site.Page);   // the permit offices an internal user may take
+            site.post("Location/ProcessRequest/PERMIT_LOCATION_MAIN", ("form_button_Name", "NEXT"), ("LocationId", ""));
+            Assert.Contains("Permit Issuance is required.", site.Text);  // none picked: no confirmation
+            site.menu("PERMIT_LOCATION");
             site.post("Location/ProcessRequest/PERMIT_LOCATION_MAIN", ("form_button_Name", "NEXT"), ("LocationId", "PIO"));
             Assert.Contains("PIO-PERMIT ISSUE OFFICE", site.Text);       // the confirmation
             site.post("Location/ProcessRequest/PERMIT_LOCATION_CONFIRM", ("form_button_Name", "NEXT"));
 
             Assert.Contains("PIO-PERMIT ISSUE OFFICE is set for user ADMIN.", site.Text);
             Assert.Equal("PIO", site.scalar("SELECT PERM_ISSUE_LOC_ID FROM dbo.MV_USER WHERE USER_ID = 'ADMIN'"));
+        }
+
+        [Fact]
+        public void The_menu_finder_finds_the_user_s_items_by_their_words()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            Assert.Contains("name=\"searchRequest\"", site.Page);      // the header's box
+
+            site.get("General/GetMenuFinderSearchResult?searchRequest=" + Uri.EscapeDataString("create user"));
+            Assert.Contains("\"SiteMapPath\":\"SERVICES / ENTERPRISE / USER MANAGEMENT / CREATE USER\"", site.Page);
+            Assert.DoesNotContain("UPDATE USER", site.Page);
+            site.get("General/GetMenuFinderSearchResult?searchRequest=customer");
+            Assert.Contains("CARRIER SEARCH", site.Page);                // an item of the CUSTOMER group
         }
 
         [Fact]

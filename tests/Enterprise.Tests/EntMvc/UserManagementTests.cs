@@ -64,6 +64,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_update_ends_a_user_s_role_and_gives_him_another()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK2", "SECOND CLERK", "1", "ADMINISTRATOR");
+            site.menu("UPDATE_USER");
+            site.post("UserManagement/ProcessRequest/DisplayPage164", ("form_button_Name", "SELECT"), ("grid_argument", "CLERK2"));
+            Assert.Contains("<option value=\"Deleted\">Deleted</option>", site.Page);   // the role row can be ended
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("RoleList[0].Status", "Deleted"),
+                ("+RoleList.index", "1"), ("RoleList[1].RoleId", "60"), ("RoleList[1].RoleName", "ISSUER"), ("RoleList[1].LocationId", "HQ"), ("RoleList[1].Location", "HQ"));
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Equal(60, Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_USER_ROLE WHERE USER_ID = 'CLERK2'")));
+        }
+
+        [Fact]
         public void The_user_report_with_e_mail_delivery_is_mailed_as_a_PDF()
         {
             site.signIn("ADMIN", "Admin#2000");
