@@ -202,7 +202,9 @@ namespace EntMvc.Core.Controllers
                 _MvUserCommandService.insertUserDetails(webContext.ToSessionContext(), mvMobileUserDto, mvMobileUserRoleDtoList, mvMobileUserSecurityDto,out bool status, webContext.AppErrors.Get());
                 if(status)
                 {
-                webContext.AppErrors.AddAppErrors(SendInvitationMail(mvMobileUserDto));
+                AppErrors invitationErrors = SendInvitationMail(mvMobileUserDto);
+                webContext.AppErrors.AddAppErrors(invitationErrors);
+                if (Constants.AppUtil.extractErrors(invitationErrors) == null)
                     webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ADMREP11, new string[] { model.EmailAddress }));
 
                 }
@@ -489,6 +491,7 @@ namespace EntMvc.Core.Controllers
             catch (Exception e)
             {
                 logger.fatal("Exception occurred into SendInvitationMail(), Error Message:" + e.Message + "\n Exception Stack:" + e.StackTrace);
+                errors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages("ENTCLT21")));
             }
             logger.info("Exiting from SendInvitationMail");
             return errors;
