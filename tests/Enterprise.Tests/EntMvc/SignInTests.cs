@@ -200,7 +200,7 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Equal(HttpStatusCode.OK, dashboard.StatusCode);
             Assert.EndsWith("/Enterprise/Dashboard/ProcessRequest/DASHBOARD", dashboard.RequestMessage.RequestUri.AbsolutePath);
-            Assert.Contains("value=\"ACTION_SAVE_WIDGET_CONFIGURATION\"", body);
+            Assert.Contains("name=\"ACTION_SAVE_WIDGET_CONFIGURATION\"", body);
         }
 
         [Fact]

@@ -202,6 +202,8 @@ namespace Enterprise.Tests.EntMvc
             site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBDRV71"), ("UserName", "MOBILE DRIVER 71"), ("EmailAddress", "mobdrv71@example.com"));
             site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));   // the preference page
             Assert.Contains("User MOBDRV71 is created.", site.Text);
+            Assert.Contains("The e-mail could not be sent.", site.Text);          // no account: no invitation (it names the account's business)
+            Assert.DoesNotContain("An invitation is sent", site.Text);
             Assert.Equal("P", site.scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV71'"));
             Assert.Equal("DRIVER", site.scalar("SELECT R.ROLE_NAME FROM dbo.MV_USER_ROLE U JOIN dbo.MV_ROLE R ON R.ROLE_ID = U.ROLE_ID WHERE U.USER_ID = 'MOBDRV71'"));
 
@@ -255,6 +257,7 @@ namespace Enterprise.Tests.EntMvc
                 string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
                 Assert.Contains("mobreg66@example.com", mail);                          // the code in the mail the user got
                 Assert.Contains(code, mail);
+                Assert.Contains("Subject: Verification code for the mobile application", mail);
             }
             finally
             {
