@@ -64,6 +64,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_update_ends_a_user_s_role_and_gives_him_another()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            create("CLERK2", "SECOND CLERK", "1", "ADMINISTRATOR");
+            site.menu("UPDATE_USER");
+            site.post("UserManagement/ProcessRequest/DisplayPage164", ("form_button_Name", "SELECT"), ("grid_argument", "CLERK2"));
+            Assert.Contains("<option value=\"Deleted\">Deleted</option>", site.Page);   // the role row can be ended
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("RoleList[0].Status", "Deleted"),
+                ("+RoleList.index", "1"), ("RoleList[1].RoleId", "60"), ("RoleList[1].RoleName", "ISSUER"), ("RoleList[1].LocationId", "HQ"), ("RoleList[1].Location", "HQ"));
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Equal(60, Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_USER_ROLE WHERE USER_ID = 'CLERK2'")));
+        }
+
+        [Fact]
         public void The_user_report_with_e_mail_delivery_is_mailed_as_a_PDF()
         {
             site.signIn("ADMIN", "Admin#2000");
@@ -188,6 +202,8 @@ namespace Enterprise.Tests.EntMvc
             site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBDRV71"), ("UserName", "MOBILE DRIVER 71"), ("EmailAddress", "mobdrv71@example.com"));
             site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));   // the preference page
             Assert.Contains("User MOBDRV71 is created.", site.Text);
+            Assert.Contains("The e-mail could not be sent.", site.Text);          // no account: no invitation (it names the account's business)
+            Assert.DoesNotContain("An invitation is sent", site.Text);
             Assert.Equal("P", site.scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV71'"));
             Assert.Equal("DRIVER", site.scalar("SELECT R.ROLE_NAME FROM dbo.MV_USER_ROLE U JOIN dbo.MV_ROLE R ON R.ROLE_ID = U.ROLE_ID WHERE U.USER_ID = 'MOBDRV71'"));
 
@@ -241,6 +257,7 @@ namespace Enterprise.Tests.EntMvc
                 string mail = System.IO.File.ReadAllText(Assert.Single(System.IO.Directory.GetFiles(mails)));
                 Assert.Contains("mobreg66@example.com", mail);                          // the code in the mail the user got
                 Assert.Contains(code, mail);
+                Assert.Contains("Subject: Verification code for the mobile application", mail);
             }
             finally
             {
