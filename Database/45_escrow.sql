@@ -51,14 +51,15 @@ GO
 
 -- The escrow and bond pay types the escrow and bond deposit pages offer (PaymentController.bindAppType names them: the
 -- escrow of each program UIESCIRP, UIESCIFT, UIESCPMT, UIESCLPG, UIESCCNG, UIESCENT; the bond deposits UIBNDIFT,
--- UIBNDPMT, UIBNDCNG, UIBNDLPG); held in escrow, so not counted into the bank deposit.
+-- UIBNDPMT, UIBNDCNG, UIBNDLPG); held in escrow, so not counted into the bank deposit. An escrow's description is its deposit
+-- invoice's (Constants.EscrowDepositDic); the paid invoice's PRE-PAID makes its pending escrow available (005 PaymentCommandService).
 INSERT INTO dbo.CD_PAY_TYPE (PAY_TYPE, PAY_TYPE_DESC, PAY_TYPE_DESC_F, CD_EFF_DT, CD_EXP_DT, CURRENCY_TYPE, ALLOW_AMT_RETURN_F, MAX_AMT_RETURN, SKIP_BANK_DEPOSIT_F, WEB_USE_F, PRIORITY_ORDER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
- ('UIESCIRP', 'IRP ESCROW', 'DEPOT IRP', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 20, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UIESCIFT', 'IFTA ESCROW', 'DEPOT IFTA', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 21, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UIESCPMT', 'PERMIT ESCROW', 'DEPOT PERMIS', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 22, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UIESCLPG', 'LPG ESCROW', 'DEPOT GPL', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 23, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UIESCCNG', 'CNG ESCROW', 'DEPOT GNC', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 24, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
- ('UIESCENT', 'ENTERPRISE ESCROW', 'DEPOT ENTREPRISE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 25, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCIRP', 'IRP ESCROW PRE-PAID', 'DEPOT IRP', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 20, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCIFT', 'IFTA ESCROW PRE-PAID', 'DEPOT IFTA', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 21, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCPMT', 'PERMIT ESCROW PRE-PAID', 'DEPOT PERMIS', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 22, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCLPG', 'LPG ESCROW PRE-PAID', 'DEPOT GPL', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 23, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCCNG', 'CNG ESCROW PRE-PAID', 'DEPOT GNC', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 24, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('UIESCENT', 'ENTERPRISE ESCROW PRE-PAID', 'DEPOT ENTREPRISE', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 25, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UIBNDIFT', 'IFTA BOND', 'CAUTION IFTA', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 30, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UIBNDPMT', 'PERMIT BOND', 'CAUTION PERMIS', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 31, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
  ('UIBNDCNG', 'CNG BOND', 'CAUTION GNC', '2000-01-01', '9999-12-31', 'USD', 'N', 0, 'Y', 'N', 32, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
