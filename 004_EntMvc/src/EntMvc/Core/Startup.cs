@@ -40,6 +40,7 @@ namespace EntMvc.Core
             // The days a permit's effective date may lie before or after today (IRPPermitController's PERMIT18/ENTCLT229), Constants' for the host to set.
             Utility.Standard.Util.Constants.SinglePermitAllowedExceedDays = Utility.Standard.Util.StringUtil.ConvertToInt(Utility.Standard.Util.ConfigurationStore.ConfigManager.getProperty("config", "SinglePermitAllowedExceedDays"));
             Utility.Standard.Util.Constants.AnnualPermitAllowedExceedDays = Utility.Standard.Util.StringUtil.ConvertToInt(Utility.Standard.Util.ConfigurationStore.ConfigManager.getProperty("config", "AnnualPermitAllowedExceedDays"));
+            Utility.Standard.Util.Constants.isCashAllowed = Utility.Standard.Util.StringUtil.equalsIgnoreCase(Utility.Standard.Util.ConfigurationStore.ConfigManager.getProperty("config", "IsCashAllowed"), "Y");
             Utility.Standard.Util.Constants.IsRedisCacheAvailable = !string.IsNullOrEmpty(Configuration["AppSettings:RedisConnectionString"]);
             // MvcApplicationInitUtil's DAOs read the published settings when first built, so it is resolved after them.
             app.ConfigurePipelineForMvc(env, Configuration, container.Resolve<MvcApplicationInitUtil>(), "ENT");
