@@ -341,7 +341,24 @@ CREATE TABLE dbo.MCS_BOND (
     WORKSTATION_ID   varchar(50)   NULL
 );
 GO
+
 CREATE SEQUENCE dbo.SEQ_MCS_BOND__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
+
+-- The fuel tax accounts (one row per account sequence; the newest AC_SEQ_NBR is the account as it stands). Nothing here
+-- opens one; a CNG/LPG bond's deposit asks whether the customer has a fuel tax account (McsBondDaoSql CHK_ACCOUNT_FOR_FUEL_TAX),
+-- and the customer merge and dashboard read it; columns as those read them.
+CREATE TABLE dbo.MCS_FT_CLIENT (
+    CAN               int           NOT NULL,
+    AC_SEQ_NBR        int           NOT NULL,
+    AC_STAT_IND       varchar(1)    NULL,
+    AC_STAT_EFF_DT    datetime      NULL,
+    MCS_COMMENT       varchar(1000) NULL,
+    LAST_UPD_TS       datetime      NULL,
+    LAST_UPD_USERID   varchar(50)   NULL,
+    OFFICE_ID         varchar(10)   NULL,
+    PRIMARY KEY (CAN, AC_SEQ_NBR)
+);
 GO
 
 -- A bond as it stood before each update (BondMgmtController.BondViewProceed writes it; the bond inquiry's history reads it).
