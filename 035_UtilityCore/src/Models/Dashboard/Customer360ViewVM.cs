@@ -109,6 +109,7 @@ public class Customer360ViewVM : BaseViewModel
         // "000012345".
         this.BN = clientDto.tin > 0 ? Utility.Standard.Util.StringUtil.leftPad(clientDto.tin.ToString(), 9, '0') : "";
         // Follows the same rule as above: ParentRin 0 gives "", and 4567 gives "000004567".
+        this.USDOTNo = clientDto.usdotNo > 0 ? Utility.Standard.Util.StringUtil.leftPad(clientDto.usdotNo.ToString(), 9, '0') : "";
         this.RINCvor = clientDto.ParentRin > 0 ? Utility.Standard.Util.StringUtil.leftPad(clientDto.ParentRin.ToString(), 9, '0') : "";
         this.CustomerName = clientDto.bussClient.BussName;
         this.DbaName = clientDto.bussClient.dbaName;
