@@ -171,6 +171,10 @@ namespace EntMvc.Core.Controllers
             logger.debug("Entering CustomerController.CustomerView_Proceed()");
             ModelState.Clear();
             AppErrors appErrors = new AppErrors();
+            // The details step formatted the phone numbers for display (555-123-4567); they are stored as digits, as it checked them.
+            model.BusinessPhone = model.BusinessPhone != null ? model.BusinessPhone.Trim().Replace("-", "") : model.BusinessPhone;
+            model.CellNo = model.CellNo != null ? model.CellNo.Trim().Replace("-", "") : model.CellNo;
+            model.FaxNo = model.FaxNo != null ? model.FaxNo.Trim().Replace("-", "") : model.FaxNo;
             EntClientDto mainClient = FillFromMainPnl(model, appErrors);
             if (Constants.AppUtil.extractErrors(appErrors) != null)
             {
