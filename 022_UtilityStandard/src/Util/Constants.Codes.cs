@@ -2688,7 +2688,7 @@ namespace Utility.Standard.Util
             public const string BOND = "BOND";
             public const string ESCROW = "ESCROW";
             public const string ESCROW_NAME = "ESCROW_NAME";
-            public const string MISCELLSNEOUDFEE = "MISCELLSNEOUDFEE";
+            public const string MISCELLSNEOUDFEE = "MISCELLANEOUS FEE";  // the miscellaneous fee invoice's text (MiscellaneousFeeController: "AC#:n;MISCELLANEOUS FEE")
             public const string PRE_PAY = "PRE_PAY";
         }
         public static readonly Dictionary<string, string> PaymentStatusFullName = new Dictionary<string, string>();
