@@ -435,6 +435,8 @@ namespace EntMvc.Core.Controllers
                 string missingFee = string.Empty;
                 foreach (MiscellaneousFeeVM.FeeDetailRow li in model.FeeDetailRows)
                 {
+                    // A row's amount is its fee type's amount times the quantity, plus the adjustment.
+                    li.FeeAmount = StringUtil.ConvertToDecimal(li.SrvfeeAmt) * StringUtil.ConvertToDecimal(li.Quntity) + StringUtil.ConvertToDecimal(li.Adjustment);
                     if (li.Adjustment != null)
                     {
                         if (StringUtil.ConvertToDecimal(li.SrvfeeAmt) > 9999999.99M)
