@@ -152,7 +152,7 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.EndsWith("/CartPayment/ProcessRequest/IRPEscrowPrepaidARPayment", site.Location);
             Assert.Equal(250.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIIPR' AND ESCROW_STAT_IND = 'PND' AND APP_TYPE = 'IRP'"));
-            Assert.Equal("AC#:1;IRP ESCROW", site.scalar("SELECT I.PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE I JOIN dbo.MV_CUST_CR_ESCROW E ON E.INV_ID = I.INVOICE_NBR"));
+            Assert.Equal("AC#:1;IRP ESCROW PRE-PAID", site.scalar("SELECT I.PROGRAM_TXN_DATA FROM dbo.MCS_INVOICE I JOIN dbo.MV_CUST_CR_ESCROW E ON E.INV_ID = I.INVOICE_NBR"));
         }
 
         [Fact]
@@ -190,11 +190,15 @@ namespace Enterprise.Tests.EntMvc
         internal static CashierProgram.Cashier escrow(CashierProgram program)
         {
             program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
+            program.OpenDayAndDrawer();
             CashierProgram.Cashier clerk = program.SignIn();
             clerk.Menu("ESCROW_DEPOSIT");
             clerk.Press("CONTINUE", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"), ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
             clerk.Press("Proceed");
-            program.Execute("UPDATE dbo.MV_CUST_CR_ESCROW SET ESCROW_STAT_IND = 'AVL'");          // paid at the cart (the payment jobs)
+            Assert.Equal("PND", program.Scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW"));
+            clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "250.00"), ("netAmountPaid", "250.00"), ("totalAmount", "250.00"), ("outPutModelSelect", "D"));
+            clerk.Press("PAYMENT_CONFIRM");                                                        // the deposit paid at the counter: its escrow available
+            Assert.Equal("AVL", program.Scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW"));
             return clerk;
         }
 
