@@ -126,7 +126,7 @@ namespace Enterprise.Tests.EntMvc
             cashier.Menu("MISCELLANEOUS_FEE");
             cashier.Press("proceed", ("CustomerNbr", account.ToString()));
             cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", Today), ("receiptdate", Today),
-                ("FeeDetailRows[0].Quntity", "2"), ("FeeDetailRows[0].Adjustment", "0.00"), ("FeeDetailRows[0].FeeAmount", "10.00"));
+                ("FeeDetailRows[0].Quntity", "2"), ("FeeDetailRows[0].Adjustment", "0.00"), ("FeeDetailRows[0].FeeAmount", "99.00"));   // the amount is the fee type's (2 x 5.00), not one typed
             cashier.Press(button);
             return Convert.ToInt32(Scalar("SELECT MAX(INVOICE_NBR) FROM dbo.MCS_INVOICE"));
         }
@@ -393,6 +393,38 @@ namespace Enterprise.Tests.EntMvc
             Assert.NotNull(program.Scalar("SELECT CASH_DR_ID FROM dbo.MV_FIN_PAY WHERE FINANCIAL_TRANS = " + finance));
         }
 
+        /// <summary>MAINTAIN CASH DRAWER: another pay type added is refused (ENTCASH12), cash added raises the drawer's float.</summary>
+        [Fact]
+        public void Cash_added_to_an_open_drawer_raises_its_float_and_a_check_added_is_refused()
+        {
+            using var own = new CashierProgram();                          // its own drawer: the others' float stays
+            own.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = own.SignIn();
+            cashier.Menu("CASH_DRAWER_MAINTAIN");
+            Assert.Equal(("UICSH", "UICHK"), (cashier.Field("MvCdReconPayTypeVMList[0].PayType"), cashier.Field("MvCdReconPayTypeVMList[1].PayType")));
+            cashier.Press("Btn_Proceed", ("OperationType", "A"), ("MvCdReconPayTypeVMList[1].Total", "30.00"));
+            Assert.Contains("Only cash may be added to the cash drawer.", cashier.Messages());
+            cashier.Menu("CASH_DRAWER_MAINTAIN");
+            cashier.Press("Btn_Proceed", ("OperationType", "A"), ("MvCdReconPayTypeVMList[0].Total", "50.00"));   // every float was refused (ENTCASH81)
+            cashier.Press("Btn_Proceed");
+            Assert.Contains("[I] Cash drawer (1) maintained.", cashier.Messages());
+            cashier.Menu("CASH_DRAWER_MAINTAIN");
+            Assert.Equal("200.00", cashier.Field("Float"));
+        }
+
+        /// <summary>Cash over the amount due, the overpayment kept as the customer's stored credit: ENTPAY122 names where it goes.</summary>
+        [Fact]
+        public void A_cash_overpayment_kept_as_stored_credit_is_named()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier);
+            program.ToPaymentCollection(cashier, invoice);
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "20.00"), ("netAmountPaid", "10.00"), ("totalAmount", "20.00"),
+                ("overPaymentAmount", "10.00"), ("forOverPayment", "Stored Credit"), ("outPutModelSelect", "D"));
+            Assert.Contains("[I] The USD overpayment goes to Stored Credit.", cashier.Messages());   // its text was missing: a 500
+        }
+
         /// <summary>
         /// The fee's Pay Order Hold: its invoice saved in the cashier's open cart to be paid later, the cart IRPPAY53 names; the cart
         /// page lists it there and its Remove takes it out of the cart.
@@ -535,6 +567,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("cartId=" + cart + "\"", cashier.Page);
             cashier.Get("/CashDrawer/ProcessRequest/CashDrawerTransReport?cartId=" + cart);
             Assert.Matches("Cash</td><td>[^<]*</td><td>10.00</td>", cashier.Page);
+            Assert.DoesNotContain("/0001", cashier.Page);                 // the fee's transaction and payment dates are its own, not MinValue
         }
 
         [Fact]

@@ -15,14 +15,14 @@ namespace Enterprise.Tests.EntMvc
         public void Dispose() => site.Dispose();
 
         /// <summary>New Client: the search by TIN and name (exempt), the details with both addresses, the confirmation.</summary>
-        private void enter(string name, string tin, string email) => enter(site, name, tin, email);
+        private void enter(string name, string tin, string email, string usdot = "") => enter(site, name, tin, email, usdot);
 
-        internal static void enter(EntSite site, string name, string tin, string email)
+        internal static void enter(EntSite site, string name, string tin, string email, string usdot = "")
         {
             site.menu("New Client");
             site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", tin), ("LegalName", name), ("ChkExempCode", "true"));
             Assert.EndsWith("/Customer/ProcessRequest/EnterCustomerPhase1", site.Location);
-            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", tin), ("BN", tin), ("LegalName", name), ("EmailID", email),
+            site.post("Customer/ProcessRequest/PGKSP", ("form_button_Name", "cmdSubmit"), ("TIN", tin), ("BN", tin), ("USDOTNo", usdot), ("LegalName", name), ("EmailID", email),
                 ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
                 ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
                 ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"), ("Addressess[1].Country", "US"),
@@ -47,6 +47,7 @@ namespace Enterprise.Tests.EntMvc
             enter("BETA FREIGHT", "987654321", "beta@example.com");
 
             Assert.Equal("ACME TRUCKING", site.scalar("SELECT BUS_NAME FROM dbo.MCS_BUS_CLIENT WHERE CAN = 1"));
+            Assert.Equal("6145551234", site.scalar("SELECT BUS_PHONE FROM dbo.MCS_BUS_CLIENT WHERE CAN = 1"));   // as digits, though the confirmation shows 614-555-1234
             Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT_ADDR WHERE CAN = 2")));
             Assert.Equal("NEW CUSTOMER BETA FREIGHT", site.scalar("SELECT C.COMMENT_TXT FROM dbo.MCS_COMMENT C JOIN dbo.MCS_COMMENT_REL_COMMON R ON R.COMMENT_NBR = C.COMMENT_NBR WHERE R.COMMENT_IDX = '2' AND R.COMMENT_IDX_TYPE = 'ACCOUNTNO'"));
 
@@ -192,13 +193,14 @@ namespace Enterprise.Tests.EntMvc
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {
             site.signIn("ADMIN", "Admin#2000");
-            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            enter("ACME TRUCKING", "123456789", "acme@example.com", "1234567");
 
             site.menu("CUST_DASHBOARD");
             site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_CONTINUE"), ("Can", "1"));
             Assert.Contains("ACME TRUCKING", site.Text);
             Assert.Contains("ACME@EXAMPLE.COM", site.Text);
             Assert.Contains("100 MAIN ST", site.Text);
+            Assert.Contains("001234567", site.Text);                       // the US DOT number
         }
 
         [Fact]
@@ -297,7 +299,7 @@ namespace Enterprise.Tests.EntMvc
             site.menu("CUST_DASHBOARD");
 
             site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SEARCH"), ("SearchCustomerName", "BETA"));
-            Assert.Contains("name=\"CustomerName\" value=\"BETA\"", site.Page);            // the grid's criteria
+            Assert.Contains("CustomerName=SearchCustomerName", site.Page);            // the grid's criteria: the search's fields
             var rows = System.Text.Json.JsonDocument.Parse(site.grid("Dashboard/GetCustListForEnq", ("AccountNo", ""), ("BN", ""), ("USDOT", ""), ("ParentRin", ""), ("CustomerName", "BETA"))).RootElement.GetProperty("aaData");
             Assert.Equal(1, rows.GetArrayLength());
             Assert.Equal("BETA FREIGHT", rows[0][3].GetString());
