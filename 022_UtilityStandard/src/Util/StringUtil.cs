@@ -351,6 +351,20 @@ namespace Utility.Standard.Util
             return str == null ? null : str.ToLower();
         }
 
+        /// <summary>A file path as Windows finds it ("\\" joins, names in any case): on this machine, "/" joins and an
+        /// existing entry of the same name, case aside, is taken.</summary>
+        public static string resolvePath(string path)
+        {
+            string p = (path ?? string.Empty).Replace('\\', '/');
+            string dir = Path.GetDirectoryName(p);
+            if (File.Exists(p) || Directory.Exists(p) || string.IsNullOrEmpty(dir)) return p;
+            dir = resolvePath(dir);
+            string name = Path.GetFileName(p);
+            string found = Directory.Exists(dir) ? Directory.EnumerateFileSystemEntries(dir)
+                .FirstOrDefault(e => string.Equals(Path.GetFileName(e), name, StringComparison.OrdinalIgnoreCase)) : null;
+            return found ?? Path.Combine(dir, name);
+        }
+
         /// <summary>Characters from start up to end (exclusive), cut to the string's length.</summary>
         public static string substring(string str, int start, int end)
         {

@@ -612,7 +612,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     if (letterTemplateDto != null)
                     {
                         // The file path: root + id + "/" + stored FileName (the folder MailSender loads it from).
-                        emailString = utilSettings.EmailTemplate + letterTemplateDto.TemplateId + "/" + letterTemplateDto.FileName;
+                        emailString = StringUtil.resolvePath(utilSettings.EmailTemplate + letterTemplateDto.TemplateId + "/" + letterTemplateDto.FileName);
                         templateFileName = letterTemplateDto.FileName;
 
                         // A template with both status "N" and type "N" is not sent; ENTBATCH11 is

@@ -279,7 +279,7 @@ public class EmailManagementController : BaseController
             // The path is built the same way as in ReportType_onchange: the root, the template id
             // folder, then the file name. If the file is absent, TemplateContent stays as it was
             // bound from the request.
-            var strFilePath = Constants.UtilSettings.EmailTemplate + model.TemplateId + "\\" + model.FileName;
+            var strFilePath = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + model.TemplateId + "\\" + model.FileName);
 
             if (System.IO.File.Exists(strFilePath))
             {
@@ -710,7 +710,7 @@ public class EmailManagementController : BaseController
             // The file path is the configured EmailTemplate root, then the template id as a
             // folder, then the file name. The root is expected to end with a separator, since only
             // "\\" is inserted between the id and the name.
-            string strTemplatePath = Constants.UtilSettings.EmailTemplate + letterTemplateDto.TemplateId + "\\" + letterTemplateDto.FileName;
+            string strTemplatePath = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + letterTemplateDto.TemplateId + "\\" + letterTemplateDto.FileName);
             if (!System.IO.File.Exists(strTemplatePath))
             {
                 appMsg.addAppError(Constants.UtilSettings.ApplicationMessages("ENTBATCH3"));
@@ -719,7 +719,7 @@ public class EmailManagementController : BaseController
             {
                 senderRecipientVM = new SenderRecipientVM(_AppUtil);
                 TextReader textReader = null;
-                using (textReader = new StreamReader(Constants.UtilSettings.EmailTemplate + letterTemplateDto.TemplateId + "\\" + letterTemplateDto.FileName))
+                using (textReader = new StreamReader(strTemplatePath))
                 {
                     senderRecipientVM.Template = textReader.ReadToEnd();
                 }

@@ -509,8 +509,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 string templateFile = reminderNoticeNotificationDto[reminderNoticeNotificationDto.Count - 1].FileName;
                 // The template path is the configured e-mail template folder, then the
                 // notification type as a subfolder, then the file name, joined with backslashes.
-                string templateFileWithPath = Constants.UtilSettings.EmailTemplate + Constants.NotificationType.SRVC_PROVIDER_REMINDER + "\\" +
-                                      templateFile;
+                string templateFileWithPath = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + Constants.NotificationType.SRVC_PROVIDER_REMINDER + "\\" +
+                                      templateFile);
 
                 for (int i = 0; i < listOfAccount.Count; i++)
                 {

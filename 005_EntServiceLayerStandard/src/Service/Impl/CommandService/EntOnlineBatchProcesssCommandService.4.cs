@@ -401,7 +401,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     String fileName = letterTemplateDtos[letterTemplateDtos.Count - 1].FileName;
                     // The template path is the configured root plus the template id folder plus
                     // the file name, joined with a backslash.
-                    String path = Constants.UtilSettings.EmailTemplate + dto.EmailTemplateId + "\\" + fileName;
+                    String path = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + dto.EmailTemplateId + "\\" + fileName);
 
                     // This check comes after the template lookup above has already used the id.
                     // Records with a blank id are only reported later and are not sent.

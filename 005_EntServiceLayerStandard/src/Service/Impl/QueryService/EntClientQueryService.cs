@@ -942,7 +942,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 // Nothing is inserted between UtilSettings.EmailTemplate and the notification
                 // folder name, so that setting must already end with a separator. A backslash is
                 // placed only between the folder and the file name.
-                string templatePath = UtilSettings.EmailTemplate + MastersStatusCodes.NotificationType.MinimumEscrowNotification + "\\" + templateName;
+                string templatePath = StringUtil.resolvePath(UtilSettings.EmailTemplate + MastersStatusCodes.NotificationType.MinimumEscrowNotification + "\\" + templateName);
 
                 // A null list would throw on the Count below and end the batch through the outer
                 // catch. An empty list only writes "No records found", and the summary table is
