@@ -78,13 +78,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 batchLogger.CommonProcess(batchResponse.toString());
                 batchLogger.CommonProcess("End - sendAllAlertsListOfRunDate.");
+                batchResponse.SuccessFlag = true;
                 insertBatchProcessDetail(newbatchProcess, "Successfully Completed.");
 
             }
             catch (Exception ex)
             {
-                // The success flag is never set to true anywhere in this method, so the end task
-                // always records this run as failed.
                 batchResponse.SuccessFlag = false;
                 // Messages are cut to 190 characters, with the "Error :" prefix added on top, for
                 // the detail record. The full exception still goes to InsertException and the
