@@ -938,6 +938,9 @@ namespace EntMvc.Core.Controllers
                     .Concat(model.ReconcileCashDrawerVOListForCa ?? new List<ReconcileCashDrawerVO>())
                     .Where(a => a.SelectedFlag).Select(a => a.ReconcileId));
                 drawers.ForEach(a => a.SelectedFlag = selected.Contains(a.ReconcileId));
+                // Saved, a pay type's reconciled total is the two parts the service split it into (as the page shows it),
+                // before TotalDepositAmt takes the amount deposited (TotalReconAmt alone left a drawer's cash unreconciled).
+                mvDepositPayTypeDtos.ForEach(a => { a.TotalReconAmtUsd += a.TotalDepositAmtUsd; a.TotalReconAmtCad += a.TotalDepositAmtCad; });
                 applyDeposited(model, mvDepositPayTypeDtos);
                 List<MvBusinessDayDto> businessDays = _businessDayQueryService.fetchBusinessDay(webContext.LocId, model.BusDt, new string[] { "O" });
                 MvBusinessDayDto businessDay = businessDays != null && businessDays.Count > 0 ? businessDays[0] : new MvBusinessDayDto { BusDt = model.BusDt, LocId = webContext.LocId };
