@@ -590,6 +590,18 @@ INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (
 GO
 INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 882, '2000-01-01', 'SYSTEM')
 GO
+-- The letter template upload (004 CorrespondenceManagement CreateReportTemplate: a template's file saved and its fields read
+-- through the report application), the way a letter template comes in.
+INSERT INTO CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(883, 'CREATE LETTER TEMPLATE', 'CorrespondenceManagement;displayPage=CreateReportTemplate', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(883, 'CREATE LETTER TEMPLATE', 4, 100, 113, 883, 'ENT', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 883, '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 883, '2000-01-01', 'SYSTEM')
+GO
 -- The letter template categories the template pages read (LTCAT): ADM, the category of the letters the free-form letter's
 -- search lists (its text, which no part holds, is the code), and ADB, whose templates are Adobe forms (template type P; the
 -- review page compares its text with 'ADOBE FORMS').

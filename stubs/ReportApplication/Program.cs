@@ -6,11 +6,15 @@
 //    stand-in renders report data (stubs/CrystalDecisions ReportDocument: the template's name over the data, table by table;
 //    the .rpt layout is not read), written into the pdfPath folder; answered with the PDF's full path (a JSON string).
 //    A template file that does not exist is answered with an error, as the renderer could not load it.
+//  - POST getTableIdsForCorrespondence?TemplateCategory=<category>&fileName=<template> (004's letter template upload): the
+//    template's database fields, as the report lists them: each "{Table.Field}" the template's text names, once, under the
+//    report section 0 (the main report; the .rpt's subreports are not read).
 // Start: dotnet run --project stubs/ReportApplication -- --port 5593
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using Microsoft.AspNetCore.Builder;
@@ -29,6 +33,15 @@ namespace ReportApplication
             WebApplication app = WebApplication.Create();
             app.Urls.Add("http://localhost:" + port);
             app.MapPost("/API/Report/GenerateViewReports", GenerateViewReports);
+            app.MapPost("/API/Report/getTableIdsForCorrespondence", (HttpRequest request) =>
+            {
+                string template = request.Query["fileName"];
+                if (string.IsNullOrEmpty(template) || !File.Exists(template))
+                    return Results.BadRequest("Load report failed: no template " + template);
+                List<string> fields = System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(template), "\\{\\w+\\.\\w+\\}")
+                    .Select(m => m.Value).Distinct().ToList();
+                return Results.Json(new Dictionary<int, List<string>> { { 0, fields } });
+            });
             Console.WriteLine("Report application stand-in on http://localhost:" + port + "/API/Report/");
             app.Run();
         }

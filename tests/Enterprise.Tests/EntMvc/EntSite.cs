@@ -148,6 +148,17 @@ namespace Enterprise.Tests.EntMvc
             Page = response.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>A file sent as the page's upload control sends it (multipart: the file and the page's fields).</summary>
+        public void upload(string path, string fileField, string fileName, byte[] content, params (string name, string value)[] fields)
+        {
+            var form = new MultipartFormDataContent();
+            Match token = Regex.Match(Page, "name=\"__RequestVerificationToken\"[^>]*value=\"([^\"]*)\"");
+            if (token.Success) form.Add(new StringContent(token.Groups[1].Value), "__RequestVerificationToken");
+            foreach (var (name, value) in fields) form.Add(new StringContent(value), name);
+            form.Add(new ByteArrayContent(content), fileField, fileName);
+            send(new HttpRequestMessage(HttpMethod.Post, url(path)) { Content = form });
+        }
+
         /// <summary>Opens a page (redirects followed).</summary>
         public void get(string path) => send(new HttpRequestMessage(HttpMethod.Get, url(path)));
 

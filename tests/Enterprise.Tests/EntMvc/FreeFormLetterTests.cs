@@ -87,5 +87,55 @@ namespace Enterprise.Tests.EntMvc
             site.post("CorrespondenceManagement/ProcessRequest/NotificationReceipents", ("form_button_Name", "ViewReport"), ("grid_argument", letter + "#"), ("ElecDevType", "D"));
             Assert.Contains("The letter template file is not found.", site.Text);
         }
+
+        /// <summary>
+        /// Issue 64, a letter template come in by use: uploaded on CREATE LETTER TEMPLATE (its fields read from the template
+        /// through the report application's stand-in), found PENDING and approved on REVIEW LETTER TEMPLATE, a free-form
+        /// letter of it generated for 500171, shown as a PDF and its delivery listed; the same id uploaded again refused.
+        /// </summary>
+        [Fact]
+        public void A_letter_template_uploaded_and_approved_gives_a_letter()
+        {
+            using var site = new EntSite(reports: true);
+            site.signIn("ADMIN", "Admin#2000");
+            byte[] template = System.Text.Encoding.ASCII.GetBytes("Dear customer {CUSTOMER.CU_CUSTOMER_NO}");
+            (string, string)[] fields = { ("form_button_Name", "Proceed"), ("TemplateId", "NOTICE64"), ("TemplateCategory", "ADM"), ("ApplicationCode", "ENT"), ("Description", "notice") };
+            site.menu("CREATE LETTER TEMPLATE");
+            site.upload("CorrespondenceManagement/ProcessRequest/CreateReportTemplate", "FileUpload", "notice.rpt", template, fields);
+            Assert.Contains("Template NOTICE64 is created.", site.Text);
+            JsonElement field = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillTemplateFieldGrid", ("TemplateId", "NOTICE64"), ("VersionNbr", "1"), ("sColumns", "TEMPLATE_ID"))).RootElement.GetProperty("aaData")[0];
+            Assert.Equal("CUSTOMER NUMBER", field[2].GetString());                                 // the template's {CUSTOMER.CU_CUSTOMER_NO}
+            site.post("CorrespondenceManagement/ProcessRequest/CreateReportTemplate", ("form_button_Name", "Update"), ("TemplateFieldGridRows[0].fieldID", field[1].ToString()),
+                ("TemplateFieldGridRows[0].templateID", "NOTICE64"), ("TemplateFieldGridRows[0].templateVersion", "1"), ("TemplateFieldGridRows[0].SelectFlag", "true"));
+            Assert.Contains("Template is saved.", site.Text);
+            site.upload("CorrespondenceManagement/ProcessRequest/CreateReportTemplate", "FileUpload", "notice.rpt", template, fields);
+            Assert.Contains("Template NOTICE64 already exists.", site.Text);
+
+            site.menu("REPORTEDITTEMP");
+            site.post("CorrespondenceManagement/ProcessRequest/ReviewReportTemplatePage", ("form_button_Name", "Proceed"), ("TemplateId", "NOTICE64"));
+            JsonElement row = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillTemplateSearchGrid", ("TemplateId", "NOTICE64"), ("TemplateCategory", ""), ("Application", ""),
+                ("IsLatestVersion", "True"), ("sColumns", "TEMPLATE_ID"))).RootElement.GetProperty("aaData")[0];
+            Assert.Equal("PENDING", row[6].GetString());
+            site.get("CorrespondenceManagement/ProcessRequest/ReportReviewTemplatePage?TemplateId=" + WebUtility.UrlDecode(row[12].GetString()) + "&Version=" + WebUtility.UrlDecode(row[13].GetString())
+                + "&appType=" + WebUtility.UrlDecode(row[14].GetString()) + "&TemplateCategory=" + WebUtility.UrlDecode(row[15].GetString()) + "&buttonName=Status");
+            site.post("CorrespondenceManagement/ProcessRequest/ReportReviewTemplatePage", ("form_button_Name", "Proceed"), ("TemplateStat", "A"));
+            Assert.Contains("Template NOTICE64 is APPROVED.", site.Text);
+
+            site.menu("FREE_FORM_LETTER");
+            site.post("CorrespondenceManagement/ProcessRequest/TemplateSearchPage", ("form_button_Name", "Proceed"), ("TemplateId", "NOTICE64"));
+            row = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillFreeTemplateSearchGrid", ("TemplateId", "NOTICE64"))).RootElement.GetProperty("aaData")[0];
+            site.get("CorrespondenceManagement/ProcessRequest/FreeFormEntryLetterPage?encTemplateId=" + WebUtility.UrlDecode(row[9].GetString()) + "&encVersion=" + WebUtility.UrlDecode(row[10].GetString()));
+            site.post("CorrespondenceManagement/ProcessRequest/FreeFormEntryLetterPage", ("form_button_Name", "Proceed"), ("LabelList[0].DataValue", "500171"));
+            object letter = site.scalar("SELECT LETTER_ID FROM dbo.LETTER WHERE TEMPLATE_ID = 'NOTICE64' AND CAN = 500171");
+            Assert.Contains("Letter " + letter + " is generated.", site.Text);
+            site.menu("VIEW LETTER");
+            site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "Proceed"), ("Can", "500171"));
+            site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "ViewReport"), ("grid_argument", letter + "#NOTICE64#1"), ("ElecDevType", "D"));
+            using (var pdf = new iTextSharp.text.pdf.PdfReader(site.download("General/ProcessRequest/FreeEntryTemplate?id=1&getFile=Y")))
+                Assert.Contains("(500171)", System.Text.Encoding.ASCII.GetString(pdf.GetPageContent(1)));
+            site.menu("NOTIFICATION RECIPIENTS");
+            site.post("CorrespondenceManagement/ProcessRequest/NotificationReceipents", ("form_button_Name", "Proceed"), ("LetterID", letter.ToString()));
+            Assert.Contains("\"" + letter + "\",\"500171\",\"PDF\"", site.grid("CorrespondenceManagement/FillNotificationGrid", ("LetterID", letter.ToString()), ("AccountNo", ""), ("EDCSelect", ""), ("LetterCreatedDate", "")));
+        }
     }
 }

@@ -201,7 +201,7 @@ namespace EntMvc.Core.Controllers
                             emailVo.Subject = "JALROTOR";
                             string templateID = "cor001";
                             string fileName = letterTemplates[letterTemplates.Count - 1].FileName;
-                            string templetPath = Constants.UtilSettings.EmailTemplate + "cor001" + "\\" + fileName;
+                            string templetPath = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + "cor001" + "\\" + fileName);
                             List<string> fileList = new List<string>();
                             fileList.Add(model.hiddenPath);
                             Outbounderrors.addAppErrors(_CorrespondenceCommandService.sendEmailForAllApp(sessionContext, "ENT", fileList, emailVo, model.EmailId, templateID, "Email",null));
@@ -495,7 +495,7 @@ namespace EntMvc.Core.Controllers
                             emailVo.Subject = "JALROTOR";
                             string templateID = "cor001";
                             string fileName = letterTemplates[letterTemplates.Count - 1].FileName;
-                            string templetPath = Constants.UtilSettings.EmailTemplate + "cor001" + "\\" + fileName;
+                            string templetPath = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + "cor001" + "\\" + fileName);
                             List<string> fileList = new List<string>();
                             fileList.Add(model.hiddenPath);
                             Outbounderrors.addAppErrors(_CorrespondenceCommandService.sendEmailForAllApp(sessionContext, "ENT", fileList, emailVo, model.EmailId, templateID, "Email",null));
@@ -585,7 +585,7 @@ namespace EntMvc.Core.Controllers
             string path = "";
             if (letterTemplateDto != null)
             {
-                path = Constants.IrpSettings.LetterTemplatePath + letterTemplateDto.getTemplateId() + "/" + letterTemplateDto.getFileName();
+                path = StringUtil.resolvePath(Constants.IrpSettings.LetterTemplatePath + letterTemplateDto.getTemplateId() + "/" + letterTemplateDto.getFileName());
             }
             List<LetterFieldValueVODto> letterFieldValueVODtos = _CorrespondenceQueryService.getLetterFieldValueVODto(letterId);
             model.hdLetterId = Convert.ToString(letterId);
@@ -1326,11 +1326,11 @@ namespace EntMvc.Core.Controllers
             }
             if (StringUtil.equalsIgnoreCase(templetcategory, "ADB"))
             {
-                letterpath = Constants.IrpSettings.PdfCorrespondencepath + templateId + "\\" + fileName;
+                letterpath = StringUtil.resolvePath(Constants.IrpSettings.PdfCorrespondencepath + templateId + "\\" + fileName);
             }
             else
             {
-                letterpath = Constants.UtilSettings.LetterTemplatePath + templateId + "\\" + fileName;
+                letterpath = StringUtil.resolvePath(Constants.UtilSettings.LetterTemplatePath + templateId + "\\" + fileName);
             }
             if (isPlainFileName(templateId) && isPlainFileName(fileName) && System.IO.File.Exists(letterpath))
             {
@@ -1366,8 +1366,8 @@ namespace EntMvc.Core.Controllers
                 string[] s = PublishAppType[i].Split('~');
                 if (s[0].Equals(appType))
                 {
-                    SsourcePath = Constants.IrpSettings.LetterTemplatePath + templateId + "\\" + fileName;
-                    DdestinedPath = Constants.UtilSettings.ReportTemplate + s[1] + "\\" + DESCRIPTION;
+                    SsourcePath = StringUtil.resolvePath(Constants.IrpSettings.LetterTemplatePath + templateId + "\\" + fileName);
+                    DdestinedPath = StringUtil.resolvePath(Constants.UtilSettings.ReportTemplate + s[1] + "\\" + DESCRIPTION);
                     System.IO.File.Copy(SsourcePath, DdestinedPath, true);
                     LetterTemplateDto letterTemplateDto = _CorrespondenceQueryService.getLetterTemplateDto(templateId, StringUtil.ConvertToInt(version), "C", appType);
                     if (letterTemplateDto != null)
@@ -1616,7 +1616,7 @@ namespace EntMvc.Core.Controllers
                     latestVersion = _CorrespondenceQueryService.getmaximumVersionId(model.TemplateId, "C", model.ApplicationCode) + 1;
                     ext = Path.GetFileNameWithoutExtension(uploadFile.FileName);
                     newFileName = letterTemplateDto.TemplateId + "_" + latestVersion + ".rpt";
-                    filePath = Constants.IrpSettings.LetterTemplatePath + letterTemplateDto.TemplateId + "\\" + newFileName;
+                    filePath = StringUtil.resolvePath(Constants.IrpSettings.LetterTemplatePath + letterTemplateDto.TemplateId + "\\" + newFileName);
 
                 }
                 else
@@ -1624,7 +1624,7 @@ namespace EntMvc.Core.Controllers
                     latestVersion = _CorrespondenceQueryService.getmaximumVersionId(model.TemplateId, "P", model.ApplicationCode) + 1;
                     ext = Path.GetFileNameWithoutExtension(uploadFile.FileName);
                     newFileName = letterTemplateDto.TemplateId + "_" + latestVersion + ".pdf";
-                    filePath = Constants.IrpSettings.PdfCorrespondencepath + letterTemplateDto.TemplateId + "\\" + newFileName;
+                    filePath = StringUtil.resolvePath(Constants.IrpSettings.PdfCorrespondencepath + letterTemplateDto.TemplateId + "\\" + newFileName);
 
                 }
 
