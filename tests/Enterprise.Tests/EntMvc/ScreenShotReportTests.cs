@@ -63,6 +63,10 @@ namespace Enterprise.Tests.EntMvc
             Assert.StartsWith(IrpSite.Today, row[7]);
             Assert.Contains("\"iTotalRecords\":0", user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "WEBUSER"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""),
                 ("LocationId", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=SCREENSHOTS&tabId=11");
+            string tomorrow = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy");
+            user.Press("CMD_PROCEED", ("UserId", "ADMIN"), ("FromDate", tomorrow), ("ToDate", tomorrow));
+            Assert.Contains("From Date cannot be a future date.", user.Text);          // the date checker (GEN03): the grid withheld, the page says why
             File.Delete(image);
         }
 
