@@ -44,6 +44,8 @@ namespace Enterprise.Tests.EntMvc
                 Assert.Equal("MERGE.XSLT", site.scalar("SELECT DESCRIPTION FROM LETTER_TEMPLATE WHERE TEMPLATE_ID = 'MERGE01' AND TEMPLATE_VERSION = 1 AND TEMPLATE_TYPE = 'N' AND TEMPLATE_STAT = 'Y'"));
                 Assert.Contains("MERGED", File.ReadAllText(file));
                 Assert.Contains("The sender and recipient of CUSTOMER MERGE are saved.", site.Text);      // the page Quit leads to
+                // reopened, the report type reads its template back (stored as MERGE01_1.XSLT, written MERGE01/MERGE01_1.xslt)
+                Assert.Contains("MERGED", site.grid("EmailManagement/ReportType_onchange", ("SelectedApplicationType", "ENT"), ("SelectedReportType", "ExistingCustomerMerge")));
             }
             finally
             {
