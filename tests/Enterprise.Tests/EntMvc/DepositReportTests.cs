@@ -64,5 +64,39 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("[I] The Bank Deposit Control is shown.", cashier.Messages());
             Assert.Contains("HQ,HEADOFFICE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
         }
+
+        /// <summary>
+        /// Issue 64: a drawer that took cash and a cheque, held, reconciled and deposited at the totals the system has; BANK
+        /// DEPOSIT CONTROL's totals hold both (saved reconciled as deposited, no correction takes the cash back out).
+        /// </summary>
+        [Fact]
+        public void The_bank_deposit_control_totals_a_deposits_cash_and_cheque()
+        {
+            using var own = new CashierProgram();
+            CashierProgram.Cashier cashier = own.SignIn();
+            own.OpenDayAndDrawer();
+            foreach (var pay in new[] { ("UICSH", ""), ("UICHQ", "555") })
+            {
+                own.ToPaymentCollection(cashier, own.InvoiceFee(cashier));
+                cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", pay.Item1), ("paymentVos[0].PaymentNo", pay.Item2), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+                cashier.Press("PAYMENT_CONFIRM");
+            }
+            string drawer = own.Scalar("SELECT MAX(CASH_DR_ID) FROM dbo.MV_CASH_DR").ToString();
+            (string, string)[] counted(string list, string total, decimal cash) => cashier.Form().Item2.Where(f => Regex.IsMatch(f.Item1, "^" + list + "\\[\\d+\\]\\.SystemTotal$"))
+                .Select(f => (f.Item1.Replace("SystemTotal", total), (decimal.Parse(f.Item2) + (f.Item1.Contains("[0]") ? cash : 0m)).ToString("0.00"))).ToArray();
+            cashier.Menu("CASH_DRAWER_HOLD");
+            cashier.Press("Btn_Proceed", counted("MvCdReconPayTypeVMList", "Total", 150m));
+            cashier.Press("Btn_Proceed");
+            cashier.Menu("RECONCILE");
+            cashier.Press("btnSelect", ("grid_argument", drawer + "#" + own.Scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer)));
+            cashier.Press("Btn_Proceed", counted("ReconcileCashDrVoList", "UserTotal", 0m).Append(("CloseCashDrawerFlag", "true")).Append(("ClosingFloat", "150.00")).ToArray());
+            cashier.Press("Btn_Proceed");
+            cashier.Menu("CASH_DR_DEPOSIT");
+            cashier.Press("Btn_Proceed");
+            cashier.Press("Btn_Proceed");
+            cashier.Menu("Bank Deposit Control");
+            cashier.Press("PROCEED", ("Month", DateTime.Today.Month.ToString()), ("Year", DateTime.Today.Year.ToString()), ("ServiceLocation", "ALL"), ("ElecDevType", "D"));
+            Assert.Contains("230.000.000.00160.0010.00170.00", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));   // report 23: no CAD; USD cash 160.00, cheque 10.00, net 170.00
+        }
     }
 }
