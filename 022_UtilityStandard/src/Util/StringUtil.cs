@@ -351,10 +351,11 @@ namespace Utility.Standard.Util
             return str == null ? null : str.ToLower();
         }
 
-        /// <summary>A file path as Windows finds it ("\\" joins, names in any case): on this machine, "/" joins and an
-        /// existing entry of the same name, case aside, is taken.</summary>
+        /// <summary>A file path as Windows finds it ("\\" joins, names in any case): on this machine, the path as given if
+        /// it exists, else "/" joins and an existing entry of the same name, case aside, is taken.</summary>
         public static string resolvePath(string path)
         {
+            if (File.Exists(path) || Directory.Exists(path)) return path;
             string p = (path ?? string.Empty).Replace('\\', '/');
             string dir = Path.GetDirectoryName(p);
             if (File.Exists(p) || Directory.Exists(p) || string.IsNullOrEmpty(dir)) return p;
