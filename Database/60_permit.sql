@@ -364,6 +364,15 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('LOADDESC', 'O', 'OPERATING', 'FONCTIONNEMENT', '2000-01-01', 'SYSTEM');
 GO
 
+-- The annual load details' categories and sub-categories (ALOADCAT, ALOADSCT: the permit definition of category AN and
+-- its load step; OTR is the code's "other", ODOWConstants.ANNUAL_OTHER_LOAD_CAT/SUB_CAT).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('ALOADCAT', 'EQP', 'EQUIPMENT', 'EQUIPEMENT', '2000-01-01', 'SYSTEM'),
+('ALOADCAT', 'OTR', 'OTHER',     'AUTRE',      '2000-01-01', 'SYSTEM'),
+('ALOADSCT', 'CRN', 'CRANE',     'GRUE',       '2000-01-01', 'SYSTEM'),
+('ALOADSCT', 'OTR', 'OTHER',     'AUTRE',      '2000-01-01', 'SYSTEM');
+GO
+
 -- The single load's types (SLOADTYP) the code names (ODOWConstants.LoadTypeCodes: crane and boom dolly, other, and the
 -- mobile crane and road building machine the VCE check compares), and those each permit type offers by load description
 -- (properties 137 towing, 138 carrying, 139 operating: UCSingleLoadDetails lists them from the definition).
