@@ -29,11 +29,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheStatusOfTheUsersOwnApplicationIsGivenAndAnotherAccountsIsNot()
         {
-            // The caller: an administrator-role user, its password held as 009's DAO reads it (Base64 outside the encryption phase).
-            site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND) VALUES ('STATUSAPI7072', 'STATUS API 7072', 'I', 'A')");
-            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD) VALUES ('STATUSAPI7072', GETDATE(), @p)",
-                "@p", Convert.ToBase64String(Encoding.UTF8.GetBytes("Status#2000")));
-            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT) VALUES ('STATUSAPI7072', 1, 'HQ', '2000-01-01')");
+            // The caller: the shipped STATUSAPI (administrator role, its password held in Base64 as 009's DAO reads it).
             // The carrier's web user (PSUID PSU-7070, account 7070) and two issued single trips: its own and account 7071's.
             site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, ACCOUNT_NBR) VALUES ('CARRIER7070', 'STATUS CARRIER 7070', 'W', 'A', 7070)");
             site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, SSO_OID) VALUES ('CARRIER7070', GETDATE(), 'PSU-7070')");
@@ -45,15 +41,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, PERMIT_NBR) " +
                     "VALUES (@c, 'SN01', 2026, 1, 1, 0, 'NPF', 'C', @c, @n)", "@c", can, "@n", "SN" + can);
             }
-            var (status, body) = Post("STATUSAPI7072", "Status#2000", "{\"PSUID\":\"PSU-7070\",\"applicationNo\":[\"7070\",\"7071\"]}");
+            var (status, body) = Post("STATUSAPI", "Status#2000", "{\"PSUID\":\"PSU-7070\",\"applicationNo\":[\"7070\",\"7071\"]}");
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Contains("\"PSUID\":\"PSU-7070\"", body);
             Assert.Contains("\"permitNo\":\"SN7070\"", body);
             Assert.Contains("\"applicationStatus\":\"IS\"", body);
             Assert.Contains("\"applicationNo\":\"7071\",\"errorCode\":\"FORBIDDEN\"", body);
             // Only the other account's application asked for: refused as a whole; a wrong password is refused first.
-            Assert.Equal(HttpStatusCode.Forbidden, Post("STATUSAPI7072", "Status#2000", "{\"PSUID\":\"PSU-7070\",\"applicationNo\":[\"7071\"]}").Item1);
-            Assert.Equal(HttpStatusCode.Unauthorized, Post("STATUSAPI7072", "wrong", "{\"PSUID\":\"PSU-7070\",\"applicationNo\":[\"7070\"]}").Item1);
+            Assert.Equal(HttpStatusCode.Forbidden, Post("STATUSAPI", "Status#2000", "{\"PSUID\":\"PSU-7070\",\"applicationNo\":[\"7071\"]}").Item1);
+            Assert.Equal(HttpStatusCode.Unauthorized, Post("STATUSAPI", "wrong", "{\"PSUID\":\"PSU-7070\",\"applicationNo\":[\"7070\"]}").Item1);
         }
     }
 }
