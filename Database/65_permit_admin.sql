@@ -322,6 +322,19 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_S
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6596, '2000-01-01', 'SYSTEM');
 GO
+-- A new permit account (the function "APR", ODOWConstants.ODOWFunctions.NEW_ACCOUNT, which the account search and details
+-- switch on: a customer of 004 found, its account details saved as a permit account), on the permit menu's NEW PERMIT
+-- group, granted to the administrator role.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6597, 'APR', '~/Account/AccountSearch.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6597, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6597, 'NEW ACCOUNT', 'NEW ACCOUNT', 4, 6571, 0, 6597, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 6597, '2000-01-01', 'SYSTEM');
+GO
 
 -- The reprints (the functions "ReprintPermitSearch" and "ReprintRenewalNoticeSearch", which 021 Reprint/ReprintPermit.aspx
 -- switches on, ODOWConstants' REPRINT_RENEWAL page), on the permit menu's MAINTENANCE group, granted to the administrator role.
