@@ -44,6 +44,52 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return admin;
         }
 
+        /// <summary>A customer entered on 004 (New Client, exempt, addresses in the base jurisdiction), made a permit account through the permit
+        /// menu's NEW ACCOUNT (found by its number; a contact and the service location given); its number.</summary>
+        internal static int NewAccount(PermitSite site, string name, string tin)
+        {
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Menu("New Client");
+            admin.Press("Proceed", ("TIN", tin), ("LegalName", name), ("ChkExempCode", "true"));
+            admin.Press("cmdSubmit", ("TIN", tin), ("BN", tin), ("LegalName", name), ("EmailID", "ops@" + tin + ".example"), ("CredLangPref", "E"),
+                ("McsStatusID", "A"), ("PrimaryContactName", "ANNA MAPLE"), ("BusinessPhone", "6145551234"), ("Addressess[0].AddrLine1", "100 MAIN ST"),
+                ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"), ("Addressess[0].Country", "US"), ("Addressess[1].AddrLine1", "PO BOX 9"),
+                ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"), ("Addressess[1].Country", "US"));
+            Assert.Contains("id=\"Proceed\"", admin.Page); // the confirmation
+            admin.Press("Proceed");
+            int can = Convert.ToInt32(site.Scalar("SELECT CAN FROM dbo.MCS_BUS_CLIENT WHERE BUS_NAME = @n", "@n", name));
+            admin = OpenNewAccount(site, can);
+            Assert.EndsWith("/PermitWebApp/Account/AccountDetails.aspx", admin.Address);
+            Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("GEN4291 : Contact Info is required.", admin.Page); // no contact added: refused
+            const string Contact = "ctl00$MainContent$UcContactsInfoEdit$";
+            Press(admin, (Contact + "txtConNm", "ANNA MAPLE"), (Contact + "txtBussPhNo", "4165550199"), (Contact + "txtEmailId", "anna@" + tin + ".example"), (Contact + "btnAddCont", "Add"));
+            Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Press(admin, ("ctl00$MainContent$btnCProceed", "Proceed"));
+            Assert.Contains("Account " + can + " is created.", admin.Page); // PERMITACC13
+            return can;
+        }
+
+        /// <summary>004's permit pick of NEW ACCOUNT (APR), the customer's number searched for.</summary>
+        static EntCounter OpenNewAccount(PermitSite site, int can)
+        {
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=APR&appType=O%2FO");
+            Assert.EndsWith("/PermitWebApp/Account/AccountSearch.aspx", admin.Address);
+            Press(admin, ("ctl00$MainContent$txtClientId", can.ToString()), ("ctl00$MainContent$btnProceed", "Proceed"));
+            return admin;
+        }
+
+        [Fact]
+        public void ANewAccountIsMadeOnceFromA004Customer()
+        {
+            int can = NewAccount(site, "MAPLE HEAVY HAUL", "555666701");
+            Assert.Equal("A/PO/C1/ANNA MAPLE", site.Scalar("SELECT p.AC_STAT_IND + '/' + p.SRVC_LOCATION + '/' + c.CONTACT_TYPE_IND + '/' + c.CONTACT_NAME"
+                + " FROM coo.MCS_PERMIT_CLIENT p JOIN coo.MCS_PERMIT_CONTACTS c ON c.ACCOUNT_NBR = p.ACCOUNT_NBR WHERE p.ACCOUNT_NBR = @c", "@c", can));
+            Assert.Contains("PERMITACC04 : The customer already has a permit account.", OpenNewAccount(site, can).Page);
+            Assert.Contains("PERMITACC67 : No customer matches the search.", OpenNewAccount(site, 99999).Page);
+        }
+
         [Fact]
         public void TheDetailsProceedSavesTheServiceLocationPicked()
         {

@@ -19,9 +19,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk (a user whose role holds the type's new-permit function, whose page the search is) handed on with a permit type.</summary>
         PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null, string webOffice = null)
         {
-            site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
-            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
-            site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
+            if (Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = @c", "@c", can)) == 0) // not made through the pages
+            {
+                site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
+                site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @n, GETDATE(), 'TEST')", "@c", can, "@n", name);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
+            }
             var visit = new PermitSite.Visit();
             var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "ADMIN", "NewPermit-" + permitCd, webOffice: webOffice), visit);
             Assert.EndsWith("/Permit/PermitSearchPage.aspx", entry.Headers["Location"]);
@@ -321,22 +324,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheSingleTripsBillApprovedAndPaidInCashIssuesItsPermit()
         {
-            // The account's contact and address, as the account job keeps them (the trip's queue summary names the contact).
-            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (83, 7013, 1, 'P', 'OWEN PARK', 'owen@northshore.example')");
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7013, 1, 'P', '4 SHORE ROAD', 'SUDBURY', 'ON', 'CA', 'P3A1A1')");
-            string bill = SingleTripAtItsBill(7013, "NORTHSHORE MOVERS", out var clerk, "ADMIN");
+            // The carrier's permit account made through the pages: a 004 customer, its NEW ACCOUNT with its contact and addresses.
+            int can = AccountSearchTests.NewAccount(site, "NORTHSHORE MOVERS", "555000013");
+            string bill = SingleTripAtItsBill(can, "NORTHSHORE MOVERS", out var clerk, "ADMIN");
             string approval;
             using (var proceed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
                 approval = proceed.Headers["Location"];
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
-            int invoice = ApprovedInCart(7013, approval, clerk);
+            int invoice = ApprovedInCart(can, approval, clerk);
             // The invoice carries the trip's fee (CAD).
             Assert.Equal(45.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
-            var cashier = PaidInCash(7013, "NORTHSHORE MOVERS", invoice);
+            var cashier = PaidInCash(can, "NORTHSHORE MOVERS", invoice);
 
             // Paid at the counter: the permit issued, and its document (the single trip's report on the permits' data set) opens.
             Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
-            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7013")).Trim());
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c", "@c", can)).Trim());
             Assert.Contains("The permit is issued.", cashier.Page);
             byte[] documents = cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(documents, 0, 4));
@@ -690,7 +692,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         /// <summary>An annual application billed, approved by an issuer and its invoice added to a cart (as the test above); the invoice.</summary>
         int ApprovedApplicationInCart(int can, string name, int contactUid)
         {
-            return ApprovedInCart(can, BilledAnnualApplication(can, name, contactUid, out var clerk), clerk);
+            string approval = BilledAnnualApplication(can, name, contactUid, out var clerk);
+            site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
+            return ApprovedInCart(can, approval, clerk);
         }
 
         /// <summary>The billed application's approval (where its bill's Proceed sent the clerk) by an issuer, then the clerk's bill
@@ -698,7 +702,6 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         int ApprovedInCart(int can, string approvalAddress, PermitSite.Visit clerk)
         {
             string approvalUrl = approvalAddress.Substring("/PermitWebApp/".Length);
-            site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
             var issuer = new PermitSite.Visit();
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUER"), issuer).Close();
             string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
