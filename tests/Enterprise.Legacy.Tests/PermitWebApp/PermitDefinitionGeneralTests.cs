@@ -132,6 +132,28 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 + " + '/' + CAST(ALLWD_HEIGHT AS VARCHAR) + '/' + CAST(ALLWD_LENGTH AS VARCHAR) + '/' + WEIGHT_STD_ONLY + '/' + AUTHORIZING_LOAD_DESC_E FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'SN61' AND PERMIT_SEQ_NBR = 1"));
         }
 
+        /// <summary>An annual type's load detail (category AN: the annual load categories and sub-categories, ALOADCAT/ALOADSCT) saved with it.</summary>
+        [Fact]
+        public void AnAnnualLoadDetailIsSavedWithTheDefinition()
+        {
+            var visit = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", irpFunction: "PermitDefGeneral"), visit).Close();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|AN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt2";
+            string page = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)), ("__EVENTTARGET|ctl00$MainContent$ddlPermitCategory|" + Keep).Split('|')));
+            Assert.Contains(">EQUIPMENT</option>", page);
+            page = PermitSite.Body(site.PostBack(Page, visit, page, ("__EVENTTARGET|ctl00$MainContent$ddlLoadCategory|ctl00$MainContent$ddlLoadCategory|EQP|" + Keep).Split('|')));
+            Assert.Contains(">CRANE</option>", page);
+            string load = Keep + "|ctl00$MainContent$ddlLoadCategory|EQP|ctl00$MainContent$ddlSubCategory|CRN|ctl00$MainContent$txtTwoLane|3.7"
+                + "|ctl00$MainContent$txtMultiLane|4.2|ctl00$MainContent$txtMaxHeight|4.5|ctl00$MainContent$txtMaxLoadLength|23|ctl00$MainContent$txtAuthMvtOfE|MOBILE CRANES"
+                + "|ctl00$MainContent$txtAuthMvtOfF|GRUES|ctl00$MainContent$btnAddLoadDetails|Add Load Details";
+            Assert.Contains("GEN4075 : Load Details: tick at least one weight.", PermitSite.Body(site.PostBack(Page, visit, page, load.Split('|'))));
+            page = PermitSite.Body(site.PostBack(Page, visit, page, (load + "|ctl00$MainContent$chkStdAnnual|on").Split('|')));
+            using (var response = site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$txtPermitCode|AN61|ctl00$MainContent$txtPermitNameEn|ANNUAL 61"
+                + "|ctl00$MainContent$txtPermitNameFr|ANNUEL 61|ctl00$MainContent$txtDuration|12|ctl00$MainContent$ddlDuration|M|ctl00$MainContent$btnProceed|Proceed").Split('|')))
+                Assert.EndsWith("/Permit/PermitDefinitionFeeLogic.aspx", response.Headers["Location"]);
+            Assert.Equal("EQUIPMENT/CRANE", site.Scalar("SELECT LOAD_CATEGORY_E + '/' + LOAD_SUB_CATEGORY_E FROM coo.MCS_PERMIT_LOAD_CHART WHERE PERMIT_CD = 'AN61' AND PERMIT_SEQ_NBR = 1"));
+        }
+
         /// <summary>A special field the permit type adds to the application (a text box on the permit screen's details): added to
         /// its grid (its name once only), saved with the definition.</summary>
         [Fact]
