@@ -111,7 +111,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void LoadAndDimensionsWithoutTheAxlesAreRefused()
         {
-            var visit = ClerkAtPermitDetails(7003, "EASTERN MOVERS", "SN01");
+            var visit = ClerkAtPermitDetails(AccountSearchTests.NewAccount(site, "EASTERN MOVERS", "555000003"), "EASTERN MOVERS", "SN01"); // an account made through the pages
             string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
             site.PostBack("Permit/PermitDetails.aspx", visit, details,
                 "ctl00$MainContent$txtEffDate", "21/12/2026", "ctl00$MainContent$btnProceed", "Proceed").Close();
