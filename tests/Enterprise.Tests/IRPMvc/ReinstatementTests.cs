@@ -83,7 +83,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("REI Supplement Status R - REINSTATED", user.Text);
             user.Press("cmdCancel");
             Assert.EndsWith("/IRP/General/ProcessRequest/Home", user.Address);   // backed out (016 backOut): the home page with its message, the supplement gone
-            Assert.Equal(new[] { "[I] The payment is cancelled." }, user.Messages());
+            Assert.Equal(new[] { "[I] The transaction is cancelled." }, user.Messages());
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500191 AND SUP_TYPE_IND = 'REI'")));
         }
 

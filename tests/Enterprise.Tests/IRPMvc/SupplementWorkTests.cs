@@ -111,7 +111,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED", ("AccountNo", "500017"));
             user.Press("BAN");
             Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
-            Assert.Equal(new[] { "[I] The payment is cancelled." }, user.Messages());
+            Assert.Equal(new[] { "[I] The transaction is cancelled." }, user.Messages());
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500017")));   // the new account's supplement and fleet are gone
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500017")));
         }

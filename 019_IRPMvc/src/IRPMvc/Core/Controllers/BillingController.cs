@@ -340,7 +340,7 @@ namespace IRPMvc.Core.Controllers
                 // through to default, which proceeds exactly like NextPage.
                 switch (model.form_button_Name)
                 {
-                    case Buttons.CancelBilling:
+                    case Buttons.CancelBill:
                         _Billing = Billing_CancelBtn(model);
                         break;
                     case Buttons.PreviousPage:

@@ -271,7 +271,7 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
                 FleetDto fleetobj = _iFleetQueryService.getFleet(iAcctNbr, sFleetNbr, (short)sFleetExpCcyy, sFleetExpMm);
-                if (fleetobj.EMailID.isBlank())
+                if (fleetobj != null && fleetobj.EMailID.isBlank())
                 {
                     lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP74));
                 }
