@@ -204,6 +204,8 @@ namespace IRPMvc.Core.Controllers
             sessionContext.FleetNumber = iFleetNo;
             sessionContext.FleetExpCcYy = iExpCcyy;
             sessionContext.FleetExpMm = iExpMm;
+            // The row picked names no supplement: the fleet's distance and weight-group comments of every supplement.
+            sessionContext.setSupplementNbr(StringUtil.isBlank(model.SupplementNo) ? (short)-1 : iSuppNbr);
             List<Utility.Standard.Vo.Enterprise.CommentDtoVO> FleetComments =
                 _iCommentQueryService.getCommentDtosForIRP(sessionContext, -1, "FLT", -1);
             if (!webContext.IsInternal)
