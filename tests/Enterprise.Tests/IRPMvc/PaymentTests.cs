@@ -204,8 +204,13 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("This payment was made today and is not yet sent to RMS", user.Text);   // IRPPAY55
             program.Execute("INSERT INTO dbo.MCS_RMS_BATCH (CMCS_ID, FIN_PAY_DT, REQUEST_TYPE, RECORD_COUNT, SCAN_NBR, STATUS) VALUES (" + cart + ", GETDATE(), 'SUPPLEMENT', 1, 1, 'S')");   // as RMS's batch sends it
             select();
-            Assert.Contains("Only a supervisor can cancel this payment.", user.Messages());   // IRPPAY58: ADMINISTRATOR not among the SuperRoles (none shipped)
-            System.IO.File.WriteAllText(program.IrpConfig, System.IO.File.ReadAllText(program.IrpConfig).Replace("</config>", "<add key=\"SuperRoles\" value=\"ADMINISTRATOR\" /></config>"));
+            Assert.Contains("Only a supervisor can cancel this payment.", user.Messages());   // IRPPAY58: ADMINISTRATOR is not among the SuperRoles
+            user = new IrpSite.User(program);   // the shipped supervisor (SUPERVISOR, the SuperRoles' role) signed in, the payment searched and picked
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "SUPER"), ("Password", "Super#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            user.Menu("CANCEL PAYMENT");
+            user.Press("PROCEED", ("AccountNo", "500081"), ("FleetNbr", "1"), ("FltExpYear", year));
             select();
             Assert.Contains("The cash drawer that took this payment is still open: close it before the payment is cancelled.", user.Messages());   // IRPPAY68
             program.Execute("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'C'");   // as the drawer's close leaves it
