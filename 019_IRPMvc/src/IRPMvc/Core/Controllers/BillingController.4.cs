@@ -470,7 +470,8 @@ namespace IRPMvc.Core.Controllers
                 // non-Canadian entries to the foreign-currency rows (JRF, JRFC).
                 foreach (KeyValuePair<string, Decimal[]> keyval in listJurisFees)
                 {
-                    if (Constants.AppUtil.getCountryCode(keyval.Key) == "CA")
+                    // The base jurisdiction's own country (Canada for ON, the US for OH) is the home currency.
+                    if (Constants.AppUtil.getCountryCode(keyval.Key) == Constants.AppUtil.getCountryCode(Constants.UtilSettings.BaseJuris.Trim()))
                     {
                         if (keyval.Key.Trim() == Constants.UtilSettings.BaseJuris.Trim())
                         {
@@ -505,6 +506,13 @@ namespace IRPMvc.Core.Controllers
                 // both of its totals are equal.
                 Decimal lNetTotalDue = Convert.ToDecimal(lOriginalInvoiceAmtCad - ManualAdjBaseJurAmt);
                 Decimal lTotalDue = lOriginalInvoiceAmtCad;
+                // Outside a Canadian base the billing keeps the vehicles' fees in the USD amount and the supplement fees in the
+                // CAD one (as the payment page takes them): the invoice owes both.
+                if (!Constants.IsCanadianJurisdiction)
+                {
+                    lNetTotalDue += lOriginalInvoiceAmtUsd;
+                    lTotalDue += lOriginalInvoiceAmtUsd;
+                }
                 Decimal lNetTotalDueForeignCurrency = lOriginalInvoiceAmtUsd;
                 Decimal lTotalDueForeignCurrency = lOriginalInvoiceAmtUsd;
 
