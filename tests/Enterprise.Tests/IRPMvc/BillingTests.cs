@@ -185,7 +185,40 @@ namespace Enterprise.Tests.IRPMvc
                 user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + row[9]);
                 Assert.Contains("name=\"LegalName\" type=\"text\" value=\"" + name + "\"", user.Page);   // was empty: the link carried another page's name
                 Assert.Equal(can == "511021", user.Text.Contains("FLT CARRIER CALLED ABOUT ITS CAB CARDS ADMIN"));
+                Assert.Equal(can == "511021", user.Text.Contains("ALL UNITS AT 80000"));   // its weight group's comment (the row names no supplement: all of the fleet's)
             }
+        }
+        /// <summary>
+        /// Issue 63: the billed page of a tractor (OH base, its fees in the invoice's USD amount) shows what the invoice owes by
+        /// jurisdiction and in total; its Cancel Bill is refused while the supplement has vehicles and backs a billing without them out.
+        /// </summary>
+        [Fact]
+        public void The_billed_page_shows_the_invoices_total_and_its_cancel_bill_backs_it_out()
+        {
+            VehicleTests.Customer(program, 563731, "LARKSPUR HAULING");
+            IrpSite.User user = onBilling(563731);
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ363731", "101"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            Assert.Contains("Registration Fee 1020.00", user.Text);                                   // OH, the base (was 0.00: the fees are USD)
+            Assert.Contains("Foreign Jurisdiction Fee 488.00", user.Text);                            // IN
+            Assert.Contains("Total Due 1519.00 Blank Heading Net Amount Due 1519.00", user.Text);    // the invoice's USD and CAD amounts (was the CAD 11.00 alone)
+            user.Press("CancelBill");
+            Assert.Contains("The supplement has vehicles: cancel each of its vehicles before the supplement.", user.Text);   // the back-out's refusal (the press went on to payment)
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563731 AND SUP_NBR = 0"));
+
+            VehicleTests.Customer(program, 563732, "MAPLEWOOD CARTAGE");
+            user = onBilling(563732);
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("CancelBill");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Home", user.Address);                        // without vehicles the billing is backed out
+            Assert.Equal(new[] { "[I] The transaction is cancelled." }, user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563732 AND SUP_STAT_IND = 'I'")));
         }
     }
 }

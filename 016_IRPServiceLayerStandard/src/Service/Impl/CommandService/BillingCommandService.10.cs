@@ -1379,15 +1379,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             SetAmountInInvoiceDtoForBilling(irpSessionContext, suppDto, entInvDto, actBal, VehFeeSum,mDueCons,mCredCons,mDueConsWeight,mCredExcess);
 
                             // The first scope above inserted this invoice (same number); inserted again, the cart listed it twice.
+                            // Its insert is logged there once: a second insert row made the back-out (Cancel Bill) delete the
+                            // invoice and then find none for the second row.
                             _entInvoiceDao.updateEntInv(entInvDto);
 
-                            transLog.insertTransLog(irpSessionContext,
-                                                    irpSessionContext.getTransectionId(),
-                                                    DBTablesNames.MCS_INVOICE,
-                                                    "I",
-                                                    "A",
-                                                    GenServiceLayer.Standard.Util.TransLog.INVOICE_PROGRAM_IND,
-                                                    entInvDto.getString());
                             // As before, the previous-invoice date and number are set only while
                             // the date is still DateTime.MinValue.
                             if (currSupplementDto.getPrevInvDate() == DateTime.MinValue)
