@@ -473,12 +473,18 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, 
 ('INVSTAT', 'STO', 'STOLEN', 'VOLE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('INVSTAT', 'DAM', 'DAMAGED', 'ENDOMMAGE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('INVSTAT', 'VOI', 'VOID', 'ANNULE', '2000-01-01', '2000-01-01', 'SYSTEM'),
-('IRPINVTYPE', 'PLT', 'PLATE', 'PLAQUE', '2000-01-01', '2000-01-01', 'SYSTEM');
+('IRPINVTYPE', 'PLT', 'PLATE', 'PLAQUE', '2000-01-01', '2000-01-01', 'SYSTEM'),
+-- The plate types the IRP credential assignment draws with the shipped base (016 CredencialAssignment.getPlateType: a tractor
+-- body TR single plates, other bodies double).
+('IRPINVTYPE', 'SINGLE_PLATES', 'SINGLE PLATES', 'PLAQUES SIMPLES', '2000-01-01', '2000-01-01', 'SYSTEM'),
+('IRPINVTYPE', 'DOUBLE_PLATES', 'DOUBLE PLATES', 'PLAQUES DOUBLES', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO
 -- The inventory the screens receive and assign (CD_INVENTORY: an application's inventory types, the screens' application
 -- and type lists): IRP plates, a two-letter prefix (@@) and numbers 1 to 99999.
 INSERT INTO dbo.CD_INVENTORY (APP_TYPE, INVENTORY_TYPE, VEH_YEAR_INTERVAL, BASE_YEAR, YEAR_INTERVAL, PREFIX_REGEX, SUFFIX_REGEX, START_RANGE, END_RANGE, PREFIX_DISABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('IRP', 'PLT', 0, 0, 0, '@@', '', '1', '99999', 'N', '2000-01-01', 'SYSTEM');
+('IRP', 'PLT', 0, 0, 0, '@@', '', '1', '99999', 'N', '2000-01-01', 'SYSTEM'),
+('IRP', 'SINGLE_PLATES', 0, 0, 0, '@@', '', '1', '99999', 'N', '2000-01-01', 'SYSTEM'),
+('IRP', 'DOUBLE_PLATES', 0, 0, 0, '@@', '', '1', '99999', 'N', '2000-01-01', 'SYSTEM');
 GO
 
 -- The e-mail notices queued for the notification batch (CorrespondenceCommandService.insertForEmailNotification: an open

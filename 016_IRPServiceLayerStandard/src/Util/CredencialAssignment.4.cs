@@ -360,6 +360,7 @@ namespace IRPServiceLayer.Standard.Util
                         if (updatedRows > 0)
                         {
                             McsInventoryDto mcsInventoryDto = null;
+                            McsInventoryDto plateDto = null;
                             if (vehicleSupplementDto.NewPlateF == Constants.YesNoFlag.CHAR_Y)
                             {
                                 int SBAAccount = 0;
@@ -378,6 +379,10 @@ namespace IRPServiceLayer.Standard.Util
                                      fleet.FltType.equalsIgnoreCase(Constants.CMVFleetTypes.Logo_Fleet_Type) &&
                                       fleet.AccountNbr.ToString().equalsIgnoreCaseOr(Constants.UtilSettings.LogoPlateAssignmentAccount.Split(',')) ? fleet.AccountNbr : 0;
                                 }
+                                // The plate of the vehicle's plate type, from the user's own stock at the office, else the office's
+                                // (as the stickers below).
+                                plateDto = _mcsInventoryDao.allocateInventory(pltType, "", userId, officeId, 0, string.Empty, SBAAccount, plateSubType)
+                                    ?? _mcsInventoryDao.allocateInventory(pltType, "", string.Empty, officeId, 0, string.Empty, SBAAccount, plateSubType);
                             }
                             // Stickers are drawn from inventory only when sticker-as-inventory is
                             // enabled. Trailer fleets with permanent stickers draw "PERM" stock.
@@ -452,6 +457,23 @@ namespace IRPServiceLayer.Standard.Util
                                 {
                                     using (var rtnVal = new TransactionScope(TransactionScopeOption.Required, txOptions))
                                     {
+                                        // The plate is taken (ALO) and logged as the sticker below, and the registration carries it.
+                                        if (plateDto != null)
+                                        {
+                                            plateDto = updateAllocateInventory(plateDto, vehicleSupplementDto, registrantDto);
+                                            plateDto.ProdStatusInd = "DEL";
+                                            irpTransLog.insertTransLog(this.irpSessionContext, this.irpSessionContext.getTransectionId(), DBTablesNames.MCS_INVENTORY, "U", "B", TransLog.MICRO_PAYMENT_PROCESS, plateDto.getString());
+                                            plateDto.ProdStatusInd = "ALO";
+                                            plateDto.StatusEffDt = timestamp;
+                                            plateDto.UserIdInv = userId;
+                                            plateDto.ProdIssueDt = timestamp;
+                                            plateDto.LastUpdTs = timestamp;
+                                            plateDto.LastUpdUserid = userId;
+                                            plateDto.WorkStationId = this.irpSessionContext.getWorkstationId();
+                                            _mcsInventoryDao.updateMcsInventoryDto(plateDto);
+                                            irpTransLog.insertTransLog(this.irpSessionContext, this.irpSessionContext.getTransectionId(), DBTablesNames.MCS_INVENTORY, "U", "A", TransLog.MICRO_PAYMENT_PROCESS, plateDto.getString());
+                                            registrantDto = updateRegistrantDtoforPlate(plateDto, registrantDto);
+                                        }
                                         if (mcsInventoryDto != null)
                                         {
                                             mcsInventoryDto = updateAllocateInventory(mcsInventoryDto,
