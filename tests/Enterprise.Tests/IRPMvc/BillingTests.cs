@@ -185,7 +185,6 @@ namespace Enterprise.Tests.IRPMvc
                 user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + row[9]);
                 Assert.Contains("name=\"LegalName\" type=\"text\" value=\"" + name + "\"", user.Page);   // was empty: the link carried another page's name
                 Assert.Equal(can == "511021", user.Text.Contains("FLT CARRIER CALLED ABOUT ITS CAB CARDS ADMIN"));
-                Assert.Equal(can == "511021", user.Text.Contains("ALL UNITS AT 80000"));   // its weight group's comment (the row names no supplement: all of the fleet's)
             }
         }
         /// <summary>

@@ -200,6 +200,10 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Empty(user.Messages());
             string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 0").ToString();
 
+            // Without its reason: refused on the vehicle entry (ReplaceTagEntry, a 500 for want of it).
+            user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
+                ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"), ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", ""));
+            Assert.Equal(new[] { "Select the reason for vehicle 1XKAD49X0CJ302122." }, user.Messages());
             // The tractor's row ticked in the fleet's grid (as its script posts it) with its reason, Proceed: it is taken onto the supplement for a new plate.
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
                 ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
@@ -288,6 +292,48 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the new 80,000 lb tractor's full year: OH and IN by distance (1508.00) and the administration fee (11.00)
             Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));
+        }
+
+        /// <summary>
+        /// Issue 63: double plates (those of a TT tractor) received and assigned to the clerk at 004's inventory are handed out when the ADD VEHICLE
+        /// supplement is paid: the new tractor's registration carries one (the fleet's first, paid after, the other), the plates allocated.
+        /// </summary>
+        [Fact]
+        public void A_plate_received_at_the_agency_is_assigned_to_the_added_tractor_when_its_supplement_is_paid()
+        {
+            IrpSite.User user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=NEW%20INVENTORY&tabId=11");
+            user.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", "741"), ("ToNbr", "742"));
+            user.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory received.", user.Text);
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ASSIGN%20INVENTORY&tabId=11");
+            user.Press("Proceed_OnClick", ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", "741"), ("ToNbr", "742"), ("UserId", "ADMIN"));
+            user.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory assigned.", user.Text);
+
+            user = onPaidFleet(program, 563741, "1XKAD49X0CJ363741", "ADD VEHICLE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ363742", "102"));
+            user.Press("PROCEED");
+            billedAndPaidInCash(program, user, 563741, "ORBIT CARRIERS", 1);
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 1 assigned, 0 not assigned.", user.Messages());
+            Assert.Contains("[I] The payment receipt and the credentials are shown.", user.Messages());   // the cab card with the receipt
+            Assert.Equal("PU742", program.Scalar("SELECT R.PLATE_NBR FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID AND V.SEQ_NBR = VS.SEQ_NBR WHERE VS.ACCOUNT_NBR = 563741 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ363742'"));
+            Assert.Equal("ALO ALO", program.Scalar("SELECT STRING_AGG(PROD_STATUS_IND, ' ') FROM dbo.MCS_INVENTORY WHERE PROD_CNTL_NBR LIKE 'PU74%'"));   // the fleet's first tractor, paid after, took PU741
+
+            // By use, its cab card and its shipping document reprinted (they listed nothing without a plate).
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563741 AND SUP_NBR = 1").ToString();
+            string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563741 AND SUP_NBR = 1").ToString();
+            user = program.SignIn();
+            user.Menu("REPRINT CAB CARD");
+            user.Press("ReprintCabCard_Generate", ("AccountNo", "563741"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMM", month), ("SupNbr", "1"),
+                ("PlateNbr", "PU742"), ("ReprintAllVehicle", "true"));
+            Assert.Contains("The Cab Card is shown.", user.Text);
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(user.Download("/IRP/General/ProcessRequest/FileReportDownload"), 0, 4));
+            user.Menu("REPRINT SHIPPING");
+            user.Press("FormProceed", ("AccountNo", "563741"), ("FleetNbr", "1"), ("FltExpYear", year), ("SupNbr", "1"), ("SelectedElectronicDelieveryType", "D"));
+            Assert.Contains("The Shipping Document is shown.", user.Text);
         }
 
         /// <summary>

@@ -78,6 +78,11 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("AJU", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 510301 AND SUP_NBR = 1"));   // the supplement opened
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);   // on the fleet's distance
 
+            // OH's distance lowered: its check's notice (IRPMLG27, not an error) has its text (a 500 for want of it); the page stays.
+            user.Press("AGR", ("DistanceType", "A"), ("MileageDataVMList[0].Mileage", "50000"), ("MileageDataVMList[0].MileageTypeString", "A"), ("MileageDataVMList[1].Mileage", "40000"),
+                ("MileageDataVMList[1].MileageTypeString", "A"), ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"),
+                ("MileageDataVMList[2].Percent", "0"));
+            Assert.EndsWith("/IRP/Mileage/ProcessRequest/MileageDetail", user.Address);
             // KY added with its distance (the fleet's OH and IN as they were), then KY's weight on weight group 1.
             user.Press("AGR", ("DistanceType", "A"), ("MileageDataVMList[0].Mileage", "60000"), ("MileageDataVMList[0].MileageTypeString", "A"), ("MileageDataVMList[1].Mileage", "40000"),
                 ("MileageDataVMList[1].MileageTypeString", "A"), ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"),

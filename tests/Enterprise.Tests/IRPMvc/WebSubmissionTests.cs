@@ -70,6 +70,8 @@ namespace Enterprise.Tests.IRPMvc
             string month = Convert.ToString(site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500002"));
             user.Get("/IRP/General/ProcessRequest/Default");
             user.Menu("WEB SUBMIT");
+            user.Press("WebSubmitSubmit", ("AccountNo", ""), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("OfficeLoc", "986"), ("Status", "PEN"));
+            Assert.Contains("Enter a valid Account No.", user.Text);   // no account: its message (was the error page: the fleet not found read for its e-mail)
             user.Press("WebSubmitSubmit", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("OfficeLoc", "986"), ("Status", "PEN"));
             Assert.Equal(new[] { "[I] The supplement is submitted." }, user.Messages());
             Assert.Equal("PEN", site.Scalar(status));
