@@ -336,6 +336,34 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("The Shipping Document is shown.", user.Text);
         }
 
+        /// <summary>DELETE VEHICLE of the tractor an earlier ADD VEHICLE supplement added: the deletion billed and paid, the tractor deleted from the fleet.</summary>
+        [Fact]
+        public void An_added_tractor_is_deleted_on_a_later_supplement_billed_and_paid()
+        {
+            IrpSite.User user = onPaidFleet(program, 563751, "1XKAD49X0CJ363751", "ADD VEHICLE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ363752", "102"));
+            user.Press("PROCEED");
+            billedAndPaidInCash(program, user, 563751, "ORBIT CARRIERS", 1);
+
+            user.Menu("DELETE VEHICLE");
+            user.Press("Proceed", ("AccountNo", "563751"), ("suppEffectiveDate", IrpSite.Today));
+            string fleets = user.Post("/IRP/Supplement/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,CMV_FL_TYPE,"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("AccountNo", "563751"), ("FleetNbr", "0"), ("FltExpYear", "0"), ("FltExpMonth", "0"));
+            string[] fleet = JObject.Parse(fleets)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementSearch");
+            user.Press("Search", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[4] + "#" + fleet[3]), ("suppEffectiveDate", IrpSite.Today));
+            user.Press("Find", ("VIN", "1XKAD49X0CJ363752"));
+            string grid = user.Post("/IRP/VEHICLE/LoadVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", "1XKAD49X0CJ363752"), ("PlateNo", ""));
+            string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
+            deleted(user, row);
+            billedAndPaidInCash(program, user, 563751, "ORBIT CARRIERS", 2);   // issue 63: its payment was reported to end in a 500 (the delete vehicle letter's vehicle read as null)
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563751 AND SUP_NBR = 2"));
+            Assert.Equal("D", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 563751 AND VEH_ID = " + row[4]));
+        }
+
         /// <summary>
         /// Issue 33, the vehicle search by plate (api/VehicleSearchByPlate, the outside callers' service): a paid fleet's tractor
         /// found by its plate with its fleet and mailing address; a plate no active vehicle carries refused (EXTSRVC002).

@@ -83,6 +83,7 @@ namespace Enterprise.Tests.IRPMvc
                 ("MileageDataVMList[1].MileageTypeString", "A"), ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"),
                 ("MileageDataVMList[2].Percent", "0"));
             Assert.EndsWith("/IRP/Mileage/ProcessRequest/MileageDetail", user.Address);
+            user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
             // KY added with its distance (the fleet's OH and IN as they were), then KY's weight on weight group 1.
             user.Press("AGR", ("DistanceType", "A"), ("MileageDataVMList[0].Mileage", "60000"), ("MileageDataVMList[0].MileageTypeString", "A"), ("MileageDataVMList[1].Mileage", "40000"),
                 ("MileageDataVMList[1].MileageTypeString", "A"), ("MileageDataVMList[2].JurCode", "KY"), ("MileageDataVMList[2].Mileage", "20000"), ("MileageDataVMList[2].MileageTypeString", "A"),
