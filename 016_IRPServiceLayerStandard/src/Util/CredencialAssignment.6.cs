@@ -49,11 +49,13 @@ namespace IRPServiceLayer.Standard.Util {
                     // written, so every before/after log entry in this call carries the same id.
                     irpSessionContext.TransectionId = _serviceTransDao.getMaxServiceTransId(irpSessionContext.getSessionNbr());
 
-                    if (isNewPlateNtoA) {
+                    // A deleted vehicle (DEV) has no PhxRegFail row (InsertVehiclesToPhxRegFailTable queues none), though
+                    // DoPlate passes it here too: a COMBINED supplement's payment ended in a 500 on it.
+                    var oldVehRegFaiDto = isNewPlateNtoA ? _phxRegFailDao.getPhxRegFailDto(vehSuppDto.AccountNo, vehSuppDto.FleetNo, vehSuppDto.FltExpYr, vehSuppDto.FltExpM, vehSuppDto.SuppNo, vehSuppDto.VehID) : null;
+                    if (oldVehRegFaiDto != null) {
                         // Only the new-plate path touches PhxRegFail: the row is logged as it was,
                         // marked "P", then logged again, so the audit pair brackets exactly one
                         // status change.
-                        var oldVehRegFaiDto = _phxRegFailDao.getPhxRegFailDto(vehSuppDto.AccountNo, vehSuppDto.FleetNo, vehSuppDto.FltExpYr, vehSuppDto.FltExpM, vehSuppDto.SuppNo, vehSuppDto.VehID);
                         irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(),
                                                           DBTablesNames.MCS_IR_PHX_REG_FAIL, "U", "B", GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS + Convert.ToString(vehSuppDto.VehID), oldVehRegFaiDto.getString());
 

@@ -193,15 +193,14 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed");
             Assert.Equal("DEV", program.Scalar("SELECT SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 540401 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
 
-            // Back on the vehicle processing page, Done: billed (a deletion: no fee), its invoice generated for payment (the payment's credential step fails on the deleted tractor: left).
+            // Back on the vehicle processing page, Done: billed (a deletion: no fee) and paid (its credential step ended in a 500 on the deleted tractor).
             user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
             Assert.Contains("NoOfDelVeh 1", user.Text);
             user.Press("SummaryButton");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
-            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue");
-            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
-            Assert.Equal(0m, Convert.ToDecimal(program.Scalar("SELECT I.INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_IR_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.ACCOUNT_NBR = 540401 AND S.SUP_NBR = 1")));
+            int invoice = billedAndPaid(user, 540401, 1, true);
+            Assert.Equal(0m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
+            Assert.Equal("D", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 540401 AND VEH_ID = " + row[4]));
         }
     }
 }
