@@ -42,6 +42,8 @@ namespace EntMvc.Core.Controllers
             model.ShowHideFieldsDetails.MiscellaneousFeeReport = true;
 
             bool bReturn = false;
+            // The office list's all-office entry is "ALL"; the report's query takes all offices as "O".
+            string serviceLocation = model.ServiceLocation == "ALL" ? "O" : model.ServiceLocation;
             string reportName = null;
             AppErrors errors2 = new AppErrors();
             bindDropdownsforMiscellaneousReport(model);
@@ -54,7 +56,7 @@ namespace EntMvc.Core.Controllers
                 {
                     // The upper date bound is ToDate plus one day, so the whole last day falls
                     // inside the range. For example, ToDate 03/31 is passed as 04/01.
-                    fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
+                    fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), serviceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
                     {
                         errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "D", Constants.UtilSettings.AppUrl, out reportName, webContext, null));
@@ -92,7 +94,7 @@ namespace EntMvc.Core.Controllers
                     if (Constants.AppUtil.extractErrors(errors2) == null)
                     {
                         
-                        fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
+                        fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), serviceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
 
                         EmailVo mail = new EmailVo();
                         mail.Subject = AppResources.lblMiscellaneousFeeReport;
@@ -107,7 +109,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else if (model.ElecDevType.Equals("P"))
                 {
-                    fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
+                    fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), serviceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
                     // Print delivery puts the generator's Message into the page as a message
                     // rather than an error. It is flagged false so the screen still renders as a
                     // success.
@@ -116,7 +118,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else if (model.ElecDevType.Equals("X")) //Excel for MiscellaneousFeeReport
                 {
-                    fileName = _EntGenerateReport.GenerateMiscellaneousFeeReportInExcel(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), model.ServiceLocation, model.UserId, model.FeeType,errors, ref bReturn, webContext.ToSessionContext());
+                    fileName = _EntGenerateReport.GenerateMiscellaneousFeeReportInExcel(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), serviceLocation, model.UserId, model.FeeType,errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
                     {
                         errors2.addAppErrors(_CoreUtil.ShowOrPrintReport(fileName, AppResources.lblMiscellaneousFeeReport, "X", Constants.UtilSettings.AppUrl, out reportName, webContext, null));
