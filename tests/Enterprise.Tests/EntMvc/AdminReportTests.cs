@@ -54,7 +54,7 @@ namespace Enterprise.Tests.EntMvc
             }
 
             cashier.Menu("MISCELLANEOUS_FEE_REPORT");
-            cashier.Press("PROCEED", ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "HQ"), ("ElecDevType", "X"));
+            cashier.Press("PROCEED", ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "ALL"), ("ElecDevType", "X"));
             Assert.Contains("[I] The Miscellaneous Fee Report is shown.", cashier.Messages());
             cashier.Get("/General/ProcessRequest/FileReportDownload");      // an Excel file is offered first
             IWorkbook book = new HSSFWorkbook(new MemoryStream(cashier.Download("/General/ProcessRequest/FileReportDownload?getFile=Y")));
