@@ -31,7 +31,11 @@ namespace Enterprise.Tests.EntMvc
         public const int Account = 500001;
         public static string Today => DateTime.Today.ToString("MM/dd/yyyy");
 
-        public CashierProgram()
+        /// <param name="permitService">026's WCF services too (stubs/WcfHost under Mono), 004 pointed at them: the payment of an
+        /// IRP invoice (an IRP escrow deposit) asks them the invoice's program area.</param>
+        public CashierProgram() : this(false) { }
+
+        internal CashierProgram(bool permitService)
         {
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root);
@@ -56,7 +60,23 @@ namespace Enterprise.Tests.EntMvc
             File.WriteAllText(config + ".irp", SingleHostConfig(irp));
             processes.Add(Start(irp, "IRPMvc.Core.dll --urls http://localhost:" + IrpPort + database + " \"" + EnvConfig(irp, config + ".irp") + "\""));
             processes.Add(Start(Path.Combine(root, "stubs/MIWebPayment/bin/Debug/net10.0"), "MIWebPayment.dll --port " + GatewayPort));
-            processes.Add(Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database
+            string permit = "";
+            if (permitService)
+            {
+                int permitPort = FreePort();
+                string source = Path.Combine(root, "026_PermitUICservice", "src"), site = data + ".permit";
+                Process.Start("cp", "-rs \"" + source + "\" \"" + site + "\"").WaitForExit();
+                File.Delete(Path.Combine(site, "web.config"));
+                File.WriteAllText(Path.Combine(site, "web.config"), File.ReadAllText(Path.Combine(source, "web.config")).Replace("localhost,1433;", "127.0.0.1," + SqlPort + ";"));
+                Process wcf = Process.Start(new ProcessStartInfo("mono", Path.Combine(root, "stubs/WcfHost/bin/Debug/net48/WcfHost.exe") + " " + site + " " + permitPort) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                wcf.BeginOutputReadLine();
+                wcf.BeginErrorReadLine();
+                processes.Add(wcf);
+                permit = " --EndpointAddresses:PermitPostPaymentProxy=http://localhost:" + permitPort + "/WebServices/PostPaymentActivity.svc/ws"
+                    + " --EndpointAddresses:PermitService=http://localhost:" + permitPort + "/WCF/OOService.svc/ws";
+                Wait(permitPort);
+            }
+            processes.Add(Start(ent, "EntMvc.Core.dll --urls http://localhost:" + WebPort + database + permit
                 + " \"" + EnvConfig(ent, config) + "\" --AppSettings:mcs:commonKeys:StatusCheck=~/Xml/StatusCheck.xml"
                 + " --EndpointAddresses:MIWebPayment=http://localhost:" + GatewayPort + "/ --EndpointAddresses:WebUserCardPaymentServiceProxy=http://localhost:" + GatewayPort + "/PaymentService"));
             Wait(IrpPort);
@@ -309,6 +329,7 @@ namespace Enterprise.Tests.EntMvc
                 try { if (!process.HasExited) { process.Kill(true); process.WaitForExit(10000); } } catch (InvalidOperationException) { }
             }
             foreach (string file in new[] { data, config, config + ".irp" }) try { File.Delete(file); } catch (IOException) { }
+            try { if (Directory.Exists(data + ".permit")) Directory.Delete(data + ".permit", true); } catch (IOException) { }
         }
     }
 

@@ -145,7 +145,7 @@ namespace Enterprise.Tests.EntMvc
         [Fact]
         public void The_account_credit_inquiry_opens_the_accounts_pre_payment_balance_from_its_tree()
         {
-            using var program = new CashierProgram();                          // its own: the pre-payment below leaves a pending one, which refuses the escrow
+            using var program = new CashierProgram(permitService: true);                          // its own: the pre-payment below leaves a pending one, which refuses the escrow
             program.Execute("UPDATE dbo.MCS_CLIENT SET PARENT_RIN = 0, NSC = '' WHERE CAN = 500001");   // as the customer pages write them (the seed leaves them null)
             CashierProgram.Cashier clerk = EscrowRefundTests.escrow(program);
             clerk.Menu("ACCOUNT_CREDIT_INQUIRY");

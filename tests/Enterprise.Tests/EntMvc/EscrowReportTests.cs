@@ -27,7 +27,7 @@ namespace Enterprise.Tests.EntMvc
         [Fact]
         public void The_escrow_detail_report_lists_the_days_escrow_deposit_and_then_its_refund()
         {
-            using var program = new CashierProgram();
+            using var program = new CashierProgram(permitService: true);
             CashierProgram.Cashier clerk = EscrowRefundTests.escrow(program);
             string deposit = detailReport(clerk);
             Assert.Contains("500001", deposit);

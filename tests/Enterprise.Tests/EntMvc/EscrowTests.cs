@@ -209,7 +209,7 @@ namespace Enterprise.Tests.EntMvc
             string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", clerk.Field("escrowTypeCode")),
                 ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));     // the page's type as it opens: blank, every type
             Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\"", grid);
-            string row = Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value;
+            string row = System.Net.WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);   // the row's key, URL-decoded as the page's grid posts it
             clerk.Menu("ESCROW_REFUND");
             clerk.Press("Submit", ("AccountNo", "500001"), ("grid_argument", row));
             clerk.Press("Proceed", ("RefundAmt", amount));
@@ -218,7 +218,7 @@ namespace Enterprise.Tests.EntMvc
         [Fact]
         public void A_refund_of_escrow_above_its_balance_is_refused_and_one_within_it_goes_for_approval()
         {
-            using var program = new CashierProgram();
+            using var program = new CashierProgram(permitService: true);
             CashierProgram.Cashier clerk = escrow(program);
             refund(clerk, "300.00");
             Assert.Equal("250.00", clerk.Field("CreditAvailable"));
@@ -232,7 +232,7 @@ namespace Enterprise.Tests.EntMvc
         [Fact]
         public void Of_two_pending_refunds_one_is_approved_and_one_denied_with_its_reason()
         {
-            using var program = new CashierProgram();
+            using var program = new CashierProgram(permitService: true);
             CashierProgram.Cashier clerk = escrow(program);
             refund(clerk, "100.00");
             refund(clerk, "50.00");

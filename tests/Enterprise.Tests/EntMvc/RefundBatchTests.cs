@@ -15,7 +15,7 @@ namespace Enterprise.Tests.EntMvc
         [Fact]
         public void The_approved_refunds_batch_marks_the_days_approved_refund_paid_and_an_unknown_office_is_refused()
         {
-            using var program = new CashierProgram();
+            using var program = new CashierProgram(permitService: true);
             CashierProgram.Cashier clerk = EscrowRefundTests.escrow(program);
             EscrowRefundTests.refund(clerk, "100.00");
             string refund = program.Scalar("SELECT MAX(REFUND_TRANS) FROM dbo.MCS_REFUND_TRANS WHERE REFUND_STATUS_IND = 'PEN'").ToString();
