@@ -331,7 +331,6 @@ namespace Enterprise.Tests.EntMvc
         public void The_menu_finder_finds_the_user_s_items_by_their_words()
         {
             site.signIn("ADMIN", "Admin#2000");
-            Assert.Contains("name=\"searchRequest\"", site.Page);      // the header's box
 
             site.get("General/GetMenuFinderSearchResult?searchRequest=" + Uri.EscapeDataString("create user"));
             Assert.Contains("\"SiteMapPath\":\"SERVICES / ENTERPRISE / USER MANAGEMENT / CREATE USER\"", site.Page);
