@@ -602,8 +602,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         string BilledAnnualApplication(int can, string name, int contactUid, out PermitSite.Visit visit)
         {
             visit = ClerkAtPermitDetails(can, name, "AN01", "ADMIN");
-            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@u, @c, 1, 'P', 'ANNA HILL', 'anna@highland.example')", "@u", contactUid, "@c", can);
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (@c, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CA', 'P7B1A1')", "@c", can);
+            if (contactUid > 0) // 0: an account made through the pages, with its own contact and address
+            {
+                site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (@u, @c, 1, 'P', 'ANNA HILL', 'anna@highland.example')", "@u", contactUid, "@c", can);
+                site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (@c, 1, 'P', '12 LAKE ROAD', 'THUNDER BAY', 'ON', 'CA', 'P7B1A1')", "@c", can);
+            }
             ThroughLoadAndDimensions(visit, "28/12/2026", "CND").Close();
             string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
             site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
@@ -693,6 +696,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         int ApprovedApplicationInCart(int can, string name, int contactUid)
         {
             string approval = BilledAnnualApplication(can, name, contactUid, out var clerk);
+            if (contactUid > 0) // rows inserted with SQL leave these NULL, which the account's reads refuse; a page-made account has them
             site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = @c WHERE ACCOUNT_NBR = @c", "@c", can);
             return ApprovedInCart(can, approval, clerk);
         }
@@ -752,10 +756,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheApprovedPermitsCartPaidInCashIssuesThePermit()
         {
-            int invoice = ApprovedApplicationInCart(7012, "LAKEVIEW CRANES", 82);
+            int can = AccountSearchTests.NewAccount(site, "LAKEVIEW CRANES", "555000012"); // an account made through the pages
+            int invoice = ApprovedApplicationInCart(can, "LAKEVIEW CRANES", 0);
             // The invoice carries the permit's new-permit fee (CAD), as its bill showed it.
             Assert.Equal(250.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
-            var cashier = PaidInCash(7012, "LAKEVIEW CRANES", invoice);
+            var cashier = PaidInCash(can, "LAKEVIEW CRANES", invoice);
             Assert.DoesNotContain("generatePermitReport", cashier.Page);
             // The cashier's pop-up opens the payment's documents: the receipt merged with the permit's document (the stand-in
             // report prints its data set's table, AnnualPermit).
@@ -767,9 +772,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
             // 005's O/O post payment through 026: the invoice paid, the supplement closed and the permit issued under its number.
             Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
-            Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim(), cashier.Page);
-            Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7012")).Trim());
-            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7012")).Trim());
+            Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim(), cashier.Page);
+            Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim());
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c", "@c", can)).Trim());
         }
 
         [Fact]
