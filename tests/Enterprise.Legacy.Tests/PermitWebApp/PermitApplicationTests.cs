@@ -350,10 +350,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             // The carrier's own account (a web user of the office WEB), the single trip a carrier applies for himself (SN01's
             // definition 119): through its route and its conditions, confirmed at once, to the trip's bill and its fee.
-            // The account's contact and address, as the account job keeps them (the queue's summary and the permit's tags read them).
-            site.Sql("INSERT INTO coo.MCS_PERMIT_CONTACTS (CONTACT_UID, ACCOUNT_NBR, ACCOUNT_UID, CONTACT_TYPE_IND, CONTACT_NAME, EMAIL_ID) VALUES (5801, 7801, 1, 'P', 'WEB CONTACT', 'web@k8.example')");
-            site.Sql("INSERT INTO coo.MCS_PERMIT_ADDR (ACCOUNT_NBR, ADDR_UID, ADDR_TYPE_IND, ADDR_LINE1, CITY, JUR, COUNTRY, ZIP) VALUES (7801, 1, 'P', '8 WEB ROAD', 'SUDBURY', 'ON', 'CA', 'P3A1A1')");
-            string bill = SingleTripAtItsBill(7801, "K8 WEB HAULERS", out var carrier, "WEBUSER", "WEB");
+            // His permit account made as the code has it: NEW ACCOUNT (APR) is the administrator's, from the carrier's 004 customer.
+            int can = AccountSearchTests.NewAccount(site, "K8 WEB HAULERS", "555000801");
+            string bill = SingleTripAtItsBill(can, "K8 WEB HAULERS", out var carrier, "WEBUSER", "WEB");
             Assert.Contains("value=\"30/12/2026\" name=\"ctl00$MainContent$txtEndDate1\"", bill);
             Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
 
@@ -362,8 +361,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             using (var proceed = site.PostBack("Billing/Billing.aspx", carrier, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
                 Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", proceed.Headers["Location"]);
             Assert.Equal("SINGLE|S|ISSUER", Convert.ToString(site.Scalar("SELECT q.QUEUE_TYPE + '|' + q.STATUS + '|' + a.ASSIGN_TO_GROUP FROM coo.MCS_WORK_QUEUE q " +
-                "JOIN coo.MCS_WORK_QUEUE_ASSIGN a ON a.QUEUE_ID = q.QUEUE_ID JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = 7801")));
-            Assert.Equal("PEN|61", Convert.ToString(site.Scalar("SELECT STATUS_IND + '|' + SRVC_LOCATION FROM coo.MCS_PERMIT_WEB_PROCESS WHERE ACCOUNT_NBR = 7801")));
+                "JOIN coo.MCS_WORK_QUEUE_ASSIGN a ON a.QUEUE_ID = q.QUEUE_ID JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = q.QUEUE_ID WHERE s.ACCOUNT_NBR = @c", "@c", can)));
+            Assert.Equal("PEN|61", Convert.ToString(site.Scalar("SELECT STATUS_IND + '|' + SRVC_LOCATION FROM coo.MCS_PERMIT_WEB_PROCESS WHERE ACCOUNT_NBR = @c", "@c", can)));
         }
 
         [Fact]
