@@ -66,6 +66,22 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(Convert.ToDecimal(due), Convert.ToDecimal(program.Scalar("SELECT M.PAY_AMT FROM dbo.MV_FIN_PAY_METHOD M JOIN dbo.MV_FIN_PAY F ON F.FINANCIAL_TRANS = M.FINANCIAL_TRANS WHERE F.PAY_CAN = 500002 AND M.PAY_TYPE = 'UICRD'")));
             // The approval is kept on the web payment (V); the gateway reports no card number, so the card is not logged and the row is not marked paid.
             Assert.Equal("V A3137", program.Scalar("SELECT PAY_STAT_IND + ' ' + AUTH_CD FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + webPay));
+
+            // So the batch posts nothing (only a web payment marked paid is posted): the supplement waits, paid (P), and POST PAYMENT SEARCH
+            // lists its cart; the clerk's Select (signed in, IRP opened) posts it: its credentials, the supplement completed.
+            Assert.Equal("P", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0"));
+            string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice).ToString();
+            user = program.SignIn();
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=POST_PAYMENT_SEARCH&tabId=11");
+            user.Press("Search", ("AccountNo", "500002"));
+            string found = user.Post("/Enterprise/Payment/bindGVPostPaymentSearch", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("sColumns", "CAN"), ("iSortCol_0", "0"),
+                ("sSortDir_0", "asc"), ("CartId", ""), ("AccountNo", "500002"), ("CustomerName", ""), ("DbaName", ""), ("InvoiceNo", ""), ("PaymentDate", ""));
+            Assert.Contains("[\"" + cart + "\",\"500002\",\"PAID\"", found);
+            Assert.Contains("\"" + invoice + "\"", found);
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=POST_PAYMENT_SEARCH&tabId=11");
+            user.Press("GridSelect", ("grid_target", "PostPaymentSearchGrid"), ("grid_argument", cart + "#500002"));
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 0 assigned, 1 not assigned.", user.Messages());
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0"));
         }
     }
 }

@@ -270,6 +270,7 @@ namespace EntMvc.Core.Controllers
                 string[] arg_array = arg.Split('#');
                 cartIdToPost = Utility.Standard.Util.StringUtil.ConvertToInt(arg_array[0]);
                 legacyNbr = Utility.Standard.Util.StringUtil.ConvertToInt(arg_array[1]);
+                webContext.AccountNumber = legacyNbr;   // the row's account, as the dashboard's post sets it: the credential assignment checks its status
             }
             Utility.Standard.Util.SessionContext inSessionContext = webContext.ToSessionContext();
             appErrors.addAppErrors(_paymentCommandService.CompletePostPayment(legacyNbr, cartIdToPost, inSessionContext, ref outArray, ref isError));

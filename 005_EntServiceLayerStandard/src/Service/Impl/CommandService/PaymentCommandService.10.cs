@@ -205,7 +205,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                             if (dtoEntinvoice != null)
                             {
-                                if (dtoEntinvoice.ProgramArea.equalsIgnoreCase(Utility.Standard.Util.AppType.IRP))
+                                if (dtoEntinvoice.ProgramArea.equalsIgnoreCase("IRP"))
                                 {
                                     List<SupplementDto> supplementsOfInvoice = _irpQueryService.getSupplementByInvoiceNbrs(new List<int>() { dtoEntinvoice.InvoiceNo });
 
@@ -244,7 +244,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     // When a cart holds both IRP and O/O rows, only the IRP branch runs, because
                     // the else-if never reaches the O/O handling.
-                    if (lpostPaymentSearchDto1.Any(a => a.ApplicationType.Equals(Utility.Standard.Util.AppType.IRP)))
+                    if (lpostPaymentSearchDto1.Any(a => a.ApplicationType.Equals("IRP")))
                     {
                         List<int> invNbrs = lpostPaymentSearchDto1.Select(a => a.InvoiceNbr).ToList();
                         foreach (var dto in lpostPaymentSearchDto1)
