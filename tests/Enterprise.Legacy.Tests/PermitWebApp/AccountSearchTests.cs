@@ -147,18 +147,18 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void ACommentsHistoryShowsItsEarlierText()
         {
-            Account(520531, "CEDAR FREIGHT", "NSC520531");
+            int can = NewAccount(site, "CEDAR FREIGHT", "555000031"); // an account made through the pages
             const string Comment = "ctl00$MainContent$CommentView1$";
             foreach (var text in new[] { "Escort booked", "Escort cancelled" })
             {
-                var admin = OpenDetails(site, 520531);
+                var admin = OpenDetails(site, can);
                 if (text == "Escort cancelled") Press(admin, ("__EVENTTARGET", Comment + "grdComment$ctl02$ctl00"));
                 Press(admin, (Comment + "commentTxt", text), (Comment + "addUpdateCommentBtn", "add Update Comment"));
                 Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
                 Press(admin, ("ctl00$MainContent$btnCProceed", "Proceed"));
-                Assert.Contains("Account 520531 is updated.", admin.Page);
+                Assert.Contains("Account " + can + " is updated.", admin.Page);
             }
-            var user = OpenDetails(site, 520531);
+            var user = OpenDetails(site, can);
             Assert.Contains("ESCORT CANCELLED", user.Page);
             Press(user, ("__EVENTTARGET", Comment + "grdComment$ctl02$HistoryLbtn"));
             string link = System.Text.RegularExpressions.Regex.Match(user.Page, @"[^']*/Comment/CommentHistoryInquiry\.aspx\?[^']+").Value; // the window it opens

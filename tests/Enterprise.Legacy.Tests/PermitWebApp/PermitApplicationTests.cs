@@ -241,7 +241,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
         /// <summary>A single trip through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
-        string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null)
+        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null)
         {
             visit = ClerkAtPermitDetails(can, name, "SN01", userId, webOffice);
             string routingUrl;
@@ -321,20 +321,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
         }
 
-        [Fact]
-        public void TheSingleTripsBillApprovedAndPaidInCashIssuesItsPermit()
+        /// <summary>The carrier's permit account made through the pages (a 004 customer, its NEW ACCOUNT), its single trip billed,
+        /// approved, invoiced, paid in cash at 004's counter and issued; the account.</summary>
+        internal int IssuedSingleTrip(string name, string tin, out EntCounter cashier, out int invoice)
         {
-            // The carrier's permit account made through the pages: a 004 customer, its NEW ACCOUNT with its contact and addresses.
-            int can = AccountSearchTests.NewAccount(site, "NORTHSHORE MOVERS", "555000013");
-            string bill = SingleTripAtItsBill(can, "NORTHSHORE MOVERS", out var clerk, "ADMIN");
+            int can = AccountSearchTests.NewAccount(site, name, tin);
+            string bill = SingleTripAtItsBill(can, name, out var clerk, "ADMIN");
             string approval;
             using (var proceed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
                 approval = proceed.Headers["Location"];
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
-            int invoice = ApprovedInCart(can, approval, clerk);
-            // The invoice carries the trip's fee (CAD).
+            invoice = ApprovedInCart(can, approval, clerk);
+            cashier = PaidInCash(can, name, invoice);
+            return can;
+        }
+
+        [Fact]
+        public void TheSingleTripsBillApprovedAndPaidInCashIssuesItsPermit()
+        {
+            int can = IssuedSingleTrip("NORTHSHORE MOVERS", "555000013", out var cashier, out int invoice);
+            // The invoice carried the trip's fee (CAD).
             Assert.Equal(45.00m, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
-            var cashier = PaidInCash(can, "NORTHSHORE MOVERS", invoice);
 
             // Paid at the counter: the permit issued, and its document (the single trip's report on the permits' data set) opens.
             Assert.Equal("P", site.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
@@ -928,8 +935,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheTransactionsRevenueOfAPaidPermitsAccountIsShownWithItsCart()
         {
-            int invoice = ApprovedApplicationInCart(7018, "RIVERBEND CRANES", 88);
-            PaidInCash(7018, "RIVERBEND CRANES", invoice);
+            int can = IssuedSingleTrip("RIVERBEND CRANES", "555000018", out _, out int invoice);
             string cart = Convert.ToString(site.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = @i", "@i", invoice));
 
             // The menu's transactions revenue (function TransactionsRevenue): the account's payments of today, shown (D).
@@ -939,7 +945,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string today = DateTime.Today.ToString("dd/MM/yyyy"), search = PermitSite.Body(site.Get(Page, visit));
-            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAcctNo", "7018",
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$txtAcctNo", can.ToString(),
                 "ctl00$MainContent$txtPaymentStartDt", today, "ctl00$MainContent$txtPaymentEndDt", today,
                 "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("../DisplayPage.aspx", page);
@@ -952,7 +958,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 string text = PdfText(body.ToArray());
                 Assert.Contains("(RIVERBEND)Tj", text); // its cell wraps the name (the search criteria's columns share the page's width)
                 Assert.Contains("(" + cart + ")Tj", text);
-                Assert.Contains("(ACCOUNT#:7018;)Tj", text);
+                Assert.Contains("ACCOUNT#:" + can + ";", text); // the invoice's program transaction
             }
 
             // An account that does not exist is refused as the page checks it.

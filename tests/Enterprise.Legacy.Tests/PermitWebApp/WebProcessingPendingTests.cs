@@ -33,11 +33,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void AClerksInsertPutsASubmittedApplicationOnTheQueueInProcessOnce()
         {
-            Application(7200, 1, "O", "S");
-            Assert.Contains("The application is added to the web processing queue.", Insert(7201)); // GEN4174
-            Assert.Equal("INP/L/ADMIN", site.Scalar("SELECT STATUS_IND + '/' + PRIORITY_IND + '/' + WEB_USERID FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 7201"));
-            Assert.Contains("No records found.", Insert(7201)); // already queued
-            Assert.Equal(1, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 7201")));
+            // A single trip of an account made through the pages, billed and waiting for approval; its application number.
+            var permits = new PermitApplicationTests(site);
+            int can = AccountSearchTests.NewAccount(site, "FERRYSIDE HAULING", "555000051");
+            permits.SingleTripAtItsBill(can, "FERRYSIDE HAULING", out var clerk, "ADMIN");
+            site.PostBack("Billing/Billing.aspx", clerk, PermitSite.Body(site.Get("Billing/Billing.aspx", clerk)), "ctl00$MainContent$ProceedBtn", "ProceedBtn").Close();
+            int application = System.Convert.ToInt32(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can));
+            Assert.Contains("The application is added to the web processing queue.", Insert(application)); // GEN4174
+            Assert.Equal("INP/L/ADMIN", site.Scalar("SELECT STATUS_IND + '/' + PRIORITY_IND + '/' + WEB_USERID FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = @n", "@n", application));
+            Assert.Contains("No records found.", Insert(application)); // already queued
+            Assert.Equal(1, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = @n", "@n", application)));
+
+            // An issued (paid) permit's application is refused.
+            can = permits.IssuedSingleTrip("FERRYSIDE CRANES", "555000052", out _, out _);
+            application = System.Convert.ToInt32(site.Scalar("SELECT APPLICATION_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can));
+            Assert.Contains("The application is COMPLETED: it cannot be added to the web processing queue.", Insert(application)); // GEN4175
+            Assert.Equal(0, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = @n", "@n", application)));
         }
 
         /// <summary>A web user's submission (PEN) of the application (account + month), as the web submit leaves it (at office 61).</summary>
@@ -133,14 +144,6 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("No e-mail could be sent to dispatch@millrace.example.", page); // GEN4138
             Assert.Contains("The web processing status is updated.", page);
             Assert.Equal("DEN/H", Status(510763));
-        }
-
-        [Fact]
-        public void APaidApplicationIsRefused()
-        {
-            Application(7210, 2, "P", "A");
-            Assert.Contains("The application is PAID: it cannot be added to the web processing queue.", Insert(7212)); // GEN4175
-            Assert.Equal(0, System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_WEB_PROCESS WHERE APPLICATION_NBR = 7212")));
         }
     }
 }
