@@ -241,7 +241,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
         /// <summary>A single trip through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
-        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null)
+        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null, bool escorted = false)
         {
             visit = ClerkAtPermitDetails(can, name, "SN01", userId, webOffice);
             string routingUrl;
@@ -302,6 +302,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                     fields.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value).Trim() });
                 foreach (Match m in Regex.Matches(conditions, "<input id=\"[^\"]*\" type=\"checkbox\" name=\"([^\"]*)\" checked=\"checked\""))
                     fields.AddRange(new[] { m.Groups[1].Value, "on" });
+                if (escorted) fields.AddRange(new[] { "ctl00$MainContent$gvConditonNonStandard$ctl02$chkSelectCondition", "on" }); // the pilot vehicle
                 fields.AddRange(new[] { "ctl00$MainContent$btnProceed", "Proceed" });
                 confirm = PermitSite.Body(site.PostBack("Permit/PermitConditions.aspx", visit, conditions, fields.ToArray()));
             }
@@ -309,7 +310,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
             confirmed.Close();
             Assert.Equal("Y", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 1", "@c", can)));
-            Assert.Equal("N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 2", "@c", can)));
+            Assert.Equal(escorted ? "Y" : "N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 2", "@c", can)));
             return PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
         }
 
@@ -323,10 +324,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         /// <summary>The carrier's permit account made through the pages (a 004 customer, its NEW ACCOUNT), its single trip billed,
         /// approved, invoiced, paid in cash at 004's counter and issued; the account.</summary>
-        internal int IssuedSingleTrip(string name, string tin, out EntCounter cashier, out int invoice)
+        internal int IssuedSingleTrip(string name, string tin, out EntCounter cashier, out int invoice, bool escorted = false)
         {
             int can = AccountSearchTests.NewAccount(site, name, tin);
-            string bill = SingleTripAtItsBill(can, name, out var clerk, "ADMIN");
+            string bill = SingleTripAtItsBill(can, name, out var clerk, "ADMIN", escorted: escorted);
             string approval;
             using (var proceed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
                 approval = proceed.Headers["Location"];
