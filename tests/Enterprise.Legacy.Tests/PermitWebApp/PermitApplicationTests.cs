@@ -717,6 +717,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUER"), issuer).Close();
             string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
             const string inquiry = "ctl00$MainContent$InquiryView1$PermitApprovalInquiry1$";
+            // Done saves the approval, then answers ErrorPage.aspx: its continueWIP runs the WIP search's given SQL, refused (README).
             site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
                 "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
