@@ -234,9 +234,11 @@ namespace Enterprise.Tests.IRPMvc
             /// <summary>The messages the page lists (its validation summary).</summary>
             public List<string> Messages()
             {
-                Match list = Regex.Match(Page, "validation-summary-errors[^>]*>\\s*<ul>(.*?)</ul>", RegexOptions.Singleline);
-                return list.Success ? Regex.Matches(list.Groups[1].Value, "<li[^>]*>(.*?)</li>", RegexOptions.Singleline)
-                    .Select(m => WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).Trim()).Where(m => m.Length > 0).ToList() : new List<string>();
+                // Html.ValidationSummary's list, or the first commit's cValidationSummary's (one list per kind of message).
+                string lists = string.Concat(Regex.Matches(Page, "validation-summary-errors[^>]*>\\s*<ul>(.*?)</ul>|<ul class=\"errorMessage\">(.*?)</ul>", RegexOptions.Singleline)
+                    .Select(l => l.Groups[1].Value + l.Groups[2].Value));
+                return Regex.Matches(lists, "<li[^>]*>(.*?)</li>", RegexOptions.Singleline)
+                    .Select(m => WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).Trim()).Where(m => m.Length > 0).ToList();
             }
 
             /// <summary>The page's text, its tags removed.</summary>

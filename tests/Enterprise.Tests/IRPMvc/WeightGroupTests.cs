@@ -137,6 +137,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "60000"));
 
             Assert.Contains(user.Messages(), m => m.StartsWith("The weight differs from the base jurisdiction's weight by more than ten percent") && m.Contains("( IN)"));   // OH's 80000 is the base
+            Assert.Contains("jurisdictions<Br>( IN)", user.Page);   // its line break as the message writes it (was shown as a literal &lt;Br&gt;)
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 500002")));
         }
 
