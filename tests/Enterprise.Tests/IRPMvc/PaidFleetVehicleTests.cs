@@ -204,10 +204,16 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
                 ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"), ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", ""));
             Assert.Equal(new[] { "Select the reason for vehicle 1XKAD49X0CJ302122." }, user.Messages());
+            // A vanity plate (its check read the fleet the entry did not post, then SQL with its filter after ORDER BY: 500s) beside an
+            // existing plate of no plate's form: refused for the existing plate alone.
+            user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"), ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"),
+                ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"), ("ReplaceTagVMList[0].Reason", "LILW"), ("ReplaceTagVMList[0].VanityPlateNbr", "ORBIT1"),
+                ("ReplaceTagVMList[0].UseExistingPlate", "Y"), ("ReplaceTagVMList[0].ExistingPlate", "ZZ"));
+            Assert.Equal(new[] { "The Plate No is not valid for vehicle 1XKAD49X0CJ302122." }, user.Messages());
             // The tractor's row ticked in the fleet's grid (as its script posts it) with its reason, Proceed: it is taken onto the supplement for a new plate.
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
                 ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
-                ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
+                ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"), ("ReplaceTagVMList[0].ExistingPlate", ""), ("ReplaceTagVMList[0].VanityPlateNbr", ""));
             Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
             Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
 

@@ -484,18 +484,19 @@ namespace IRPDataLayer.Standard.Dao
             IDataReader         dbReader                      = null;
             try
             {
-                String imSql = getRegVehDTOquery;
+                // The query without its own ORDER BY, so the filter goes before it (concateSqlQuery adds the AND itself).
+                String imSql = getRegVehDTOquery.Substring(0, getRegVehDTOquery.IndexOf("ORDER"));
 
                 // Any non-blank VehicleStatus adds the same fixed filter on status 'A'; the value
                 // passed is not itself used in the SQL.
                 if (StringUtil.isNotBlank(VehicleStatus))
                 {
-                    imSql = ConcateSqlQueryUtil.concateSqlQuery(imSql, "AND VEH.VEH_STATUS_IND = 'A'");
+                    imSql = ConcateSqlQueryUtil.concateSqlQuery(imSql, "VEH.VEH_STATUS_IND = 'A'");
                 }
                 
                 // Appended after the optional status filter so ORDER BY stays last; newest expiry
                 // year comes first.
-                imSql                                       = ConcateSqlQueryUtil.concateSqlQuery(imSql, " ORDER  BY VEH.FL_EXP_CCYY DESC ");
+                imSql                                       = imSql + " ORDER  BY VEH.FL_EXP_CCYY DESC ";
 
                 dbConnection                                = _daoImpl.getDatabaseConnection();
 
