@@ -38,11 +38,11 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
-        /// <summary>The comment the comment panel's script adds to the form.</summary>
+        /// <summary>The comment the comment panel's script adds to the form (a new row: CommentNbr -1, as _CommentView's addCommentToList sets it).</summary>
         internal static readonly (string, string)[] comment =
         {
             ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
-            ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
+            ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
             ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),
             ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"),
         };
@@ -72,6 +72,12 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("BTN_DONE");
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
             Assert.Contains("name=\"VehDtlVin\"", user.Page);
+            user.Menu("COMMENT INQUIRY");   // the weight group's comment saved (fleet 1, supplement 1) and shown on the fleet's row
+            user.Press("Proceed", ("AccountNO", "500001"));
+            string found = user.Post("/IRP/Supplement/getCommentInqDS", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
+                ("sColumns", ",ACCOUNT_NBR"), ("AccountNo", "500001"), ("FleetNo", ""), ("FleetExpYear", ""), ("CVOR", ""), ("TIN", ""), ("LegalName", ""));
+            user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + Newtonsoft.Json.Linq.JObject.Parse(found)["data"].Single()[9]);
+            Assert.Contains("ALL UNITS AT 80000", user.Text);
         }
 
         [Fact]
