@@ -162,6 +162,27 @@ namespace Enterprise.Tests.IRPMvc
             return due;
         }
 
+        /// <summary>At 004, ADMIN's drawer held and reconciled with its close (as CashDrawerCloseTests.Reconcile), each pay type counted at its system total (the cash with the 150.00 float atTheCounter gives).</summary>
+        internal static void DrawerClosed(IrpSite program, string drawer)
+        {
+            var cashier = new IrpSite.User(program);
+            cashier.Get("/Enterprise/");
+            cashier.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            Func<string, string, (string, string)[]> counted = (list, total) => System.Text.RegularExpressions.Regex.Matches(cashier.Page, "name=\"(" + list + "\\[\\d+\\]\\.)SystemTotal\"[^>]*value=\"([^\"]*)\"")
+                .Select(m => (m.Groups[1].Value + total, m.Groups[2].Value)).ToArray();
+            cashier.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CASH_DRAWER_HOLD&tabId=11");
+            var count = counted("MvCdReconPayTypeVMList(?:ForCa)?", "Total");
+            count[0].Item2 = (decimal.Parse(count[0].Item2) + 150.00m).ToString("0.00");   // the cash (first row) with the drawer's float
+            cashier.Press("Btn_Proceed", count);
+            cashier.Press("Btn_Proceed");
+            object recon = program.Scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer);
+            cashier.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=RECONCILE&tabId=11");
+            cashier.Press("btnSelect", ("grid_argument", drawer + "#" + recon));
+            cashier.Press("Btn_Proceed", counted("ReconcileCashDrVoList(?:CAD)?", "UserTotal").Append(("CloseCashDrawerFlag", "true")).Append(("ClosingFloat", "150.00")).ToArray());
+            cashier.Press("Btn_Proceed");
+            Assert.Equal("C", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
+        }
+
         [Fact]
         public void An_invoiced_supplements_fee_notice_is_reprinted()
         {
@@ -180,7 +201,9 @@ namespace Enterprise.Tests.IRPMvc
 
         /// <summary>
         /// CANCEL PAYMENT (IRP menu): the paid fleet's supplement found and picked in its grid; refused while its cart is not sent
-        /// to RMS, for a role outside SuperRoles and while the drawer that took it is open, then its payment page's cancel backs the payment out.
+        /// to RMS (then sent by BATCH PROCESS's RMS run), for a role outside SuperRoles and while the drawer that took it is open (then held and
+        /// closed at 004), then its payment page's cancel backs the payment out. The cart's clerk ADMIN has the MAINFRAME_USERID the RMS posting
+        /// needs from Database/50_irp_account.sql.
         /// </summary>
         [Fact]
         public void A_paid_supplements_payment_is_cancelled_from_the_cancel_payment_search()
@@ -196,24 +219,29 @@ namespace Enterprise.Tests.IRPMvc
                 ("sSortDir_0", "asc"), ("sColumns", "SUP_NBR"), ("AccountNo", "500081"), ("FleetNo", "1"), ("FleetExpYear", year), ("CMVFleetType", ""));
             Assert.True(found.Contains("[\"\",\"000\",\"AAC\",\"C - COMPLETED\""), found);   // the grid's row: the new registrant's supplement 000, completed
             string[] row = Newtonsoft.Json.Linq.JObject.Parse(found)["aaData"].Single().ToObject<string[]>();
-            user.Menu("CANCEL PAYMENT");
-            user.Press("PROCEED", ("AccountNo", "500081"), ("FleetNbr", "1"), ("FltExpYear", year));
-            Assert.Empty(user.Messages());
-            Func<string> select = () => user.Press("SELECT", ("grid_argument", row[1] + "#" + row[4] + "#" + row[5] + "#" + row[6]));   // its Select: supplement#account#fleet#year
+            Func<string> select = () =>
+            {
+                user.Menu("CANCEL PAYMENT");
+                user.Press("PROCEED", ("AccountNo", "500081"), ("FleetNbr", "1"), ("FltExpYear", year));
+                Assert.Empty(user.Messages());
+                return user.Press("SELECT", ("grid_argument", row[1] + "#" + row[4] + "#" + row[5] + "#" + row[6]));   // its Select: supplement#account#fleet#year
+            };
             select();
             Assert.Contains("This payment was made today and is not yet sent to RMS", user.Text);   // IRPPAY55
-            program.Execute("INSERT INTO dbo.MCS_RMS_BATCH (CMCS_ID, FIN_PAY_DT, REQUEST_TYPE, RECORD_COUNT, SCAN_NBR, STATUS) VALUES (" + cart + ", GETDATE(), 'SUPPLEMENT', 1, 1, 'S')");   // as RMS's batch sends it
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS'"));
+            user.Menu("BATCH PROCESS");   // the day's paid carts sent to RMS (run in the background, as AdminAndServiceApiTests waits for it)
+            user.Press("Proceed", ("BatchProcess", "RMS_BATCH_PROCESS"), ("ProcessDate", IrpSite.Today));
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_RMS_BATCH WHERE REQUEST_TYPE = 'SUPPLEMENT' AND CMCS_ID = " + cart)));
             select();
             Assert.Contains("Only a supervisor can cancel this payment.", user.Messages());   // IRPPAY58: ADMINISTRATOR is not among the SuperRoles
             user = new IrpSite.User(program);   // the shipped supervisor (SUPERVISOR, the SuperRoles' role) signed in, the payment searched and picked
             user.Get("/Enterprise/");
             user.Press("Login", ("UserName", "SUPER"), ("Password", "Super#2000"));
             user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
-            user.Menu("CANCEL PAYMENT");
-            user.Press("PROCEED", ("AccountNo", "500081"), ("FleetNbr", "1"), ("FltExpYear", year));
             select();
             Assert.Contains("The cash drawer that took this payment is still open: close it before the payment is cancelled.", user.Messages());   // IRPPAY68
-            program.Execute("UPDATE dbo.MV_CASH_DR SET DR_STAT = 'C'");   // as the drawer's close leaves it
+            DrawerClosed(program, program.Scalar("SELECT F.CASH_DR_ID FROM dbo.MV_FIN_PAY F JOIN dbo.MV_INVOICE_PAY P ON P.PAY_REF_ID = F.PAY_REF_ID WHERE P.INV_ID = " + invoice).ToString());
             select();
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/Supplement_CancelPaymentSearchSelect", user.Address);
             user.Press("InitPaymentCancel");
