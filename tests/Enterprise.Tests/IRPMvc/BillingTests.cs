@@ -205,6 +205,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             Assert.Contains("Registration Fee 1020.00", user.Text);                                   // OH, the base (was 0.00: the fees are USD)
             Assert.Contains("Foreign Jurisdiction Fee 488.00", user.Text);                            // IN
+            Assert.Contains("Administration Fees 11.00", user.Text);                                  // the OH fee calculator's administration fee, BMV (was 0.00: on no row)
             Assert.Contains("Total Due 1519.00 Blank Heading Net Amount Due 1519.00", user.Text);    // the invoice's USD and CAD amounts (was the CAD 11.00 alone)
             user.Press("CancelBill");
             Assert.Contains("The supplement has vehicles: cancel each of its vehicles before the supplement.", user.Text);   // the back-out's refusal (the press went on to payment)

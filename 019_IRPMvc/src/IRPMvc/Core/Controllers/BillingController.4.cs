@@ -413,7 +413,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         tobeRverifiedFeeAmt = suppFeeDto.getAdmFeeM();
                     }
-                    else if (StringUtil.equalsIgnoreCaseOr(suppFeeDto.getAdmFeeType(), new String[] { "ADM", "APL", "APR" }))
+                    else if (StringUtil.equalsIgnoreCaseOr(suppFeeDto.getAdmFeeType(), new String[] { "ADM", "APL", "APR", "BMV" }))   // BMV: the administration fee as the OH fee calculator names it (AdminFeeTypesInFees.BMV)
                     {
                         Admfee = Admfee + suppFeeDto.getAdmFeeM();
                         if (StringUtil.equalsIgnoreCase(suppFeeDto.getWaiveFlag(), "Y"))
