@@ -248,8 +248,7 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500081 AND SUP_NBR = 0"));
-            Assert.Equal(program.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice),
-                program.Scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500081 AND ESCROW_PAY_TYPE = 'CIESCENT'"));   // the invoice's amount (as backOut takes it) credited to the customer's escrow
+            Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT SUM(CR_AMT_CUR) FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500081 AND ESCROW_STAT_IND = 'AVL'")));   // what was paid credited to the customer's escrow, once (was 1530.00: the CAD 11.00 again beside the USD due that holds it)
             Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT CANCEL_DT FROM dbo.MV_INVOICE_PAY_CANCEL WHERE INV_ID = " + invoice)).Date);
         }
     }

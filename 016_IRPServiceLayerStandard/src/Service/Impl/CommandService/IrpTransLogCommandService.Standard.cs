@@ -356,7 +356,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             else
                             {
                                 escrowPayTypeListDebit.Add("UIESCENT");
-                                escrowPayTypeListCredit.Add("CIESCENT");   // the cancelled payment credited to the enterprise escrow (the credit list is read at [0] below; empty, the cancel threw)
+                                escrowPayTypeListCredit.Add("CIESCENT");   // a Canadian base's CAD part of the cancelled payment credited to the enterprise escrow (the credit list is read at [0] below; empty, the cancel threw)
                             }
                             aPPTypeList.Add("ENT");
                             aPPTypeString = StringUtil.equalsIgnoreCase("ON", Constants.UtilSettings.BaseJuris) ? "IRP" : "ENT";
@@ -382,7 +382,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         new List<int>(), escrowPayTypeListDebit, Constants.paymentStatusInd.AVIALABLE,
                                         true, false);
 
-                                if (entInvoiceDto.InvoiceAmtDueCad > 0)
+                                // Outside a Canadian base the payment wrote the whole net due, this CAD part with it, as the USD due
+                                // (PaymentCommandService), which is credited below: the CAD part is not credited again.
+                                if (entInvoiceDto.InvoiceAmtDueCad > 0 && Constants.IsCanadianJurisdiction)
                                 {  // update CI records backout if exists and insert to UI
 
                                     MvFinPayDto fintrans = _iIRPUICPaymentQueryService.getMvFinPayDtoByFinancialTrans(sfinTransid);
