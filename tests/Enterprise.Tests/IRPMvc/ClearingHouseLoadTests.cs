@@ -46,6 +46,9 @@ namespace Enterprise.Tests.IRPMvc
                 ("OperationCode", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
             JsonElement file = grid.GetProperty("aaData").EnumerateArray().Single(r => r[1].GetString() == name);
             user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today));   // no file ticked
+            Assert.Equal(new[] { "Select at least one item in the list." }, user.Messages());   // GEN1333 (was a 500: no text)
+            user.Menu("BATCH PROCESS");
             user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today), ("BatchFileList[0].isSelect", "true"), ("BatchFileList[0].FullName", file[2].GetString()));
             Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
             for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
