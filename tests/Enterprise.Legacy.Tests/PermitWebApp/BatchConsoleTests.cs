@@ -64,5 +64,17 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("GEN1226", refused); // the To date is required too (AppUtil.ValidateDate)
             Assert.DoesNotContain("batchProcessGrid", refused);
         }
+
+        [Fact]
+        public void TheConsoleRefusesAnExpiryRunDatedInTheFuture()
+        {
+            var visit = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "BatchProcess", role: "ADMINISTRATOR", permitMenu: "<Menu />"), visit).Close();
+            string console = PermitSite.Body(site.PostBack(Console, visit, PermitSite.Body(site.Get(Console, visit)),
+                "__EVENTTARGET", "ctl00$MainContent$ddlBatchProcess", "ctl00$MainContent$ddlBatchProcess", "EXP")); // its run date and mode shown
+            string refused = PermitSite.Body(site.PostBack(Console, visit, console, "ctl00$MainContent$ddlBatchProcess", "EXP",
+                "ctl00$MainContent$txtRunDate", "01/01/2099", "ctl00$MainContent$ddlOperationMode", "R", "ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("ENTUSER37 : Date cannot be a future date.", refused);
+        }
     }
 }

@@ -57,6 +57,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // The next step opens on the application: its load and dimensions.
             string loadAndDimensions = PermitSite.Body(site.Get("LoadDimension/LoadDimensionDetails.aspx", visit));
             Assert.Contains("id=\"ctl00_MainContent_txtApplicationNo\"", loadAndDimensions);
+
+            // Its Cancel backs the application out and goes home with the back-out's notice (GEN4015, no error).
+            var cancelled = site.PostBack("LoadDimension/LoadDimensionDetails.aspx", visit, loadAndDimensions, "ctl00$MainContent$btnCancel", "Cancel");
+            Assert.EndsWith("/ODOW_Default.aspx", cancelled.Headers["Location"]);
+            cancelled.Close();
+            Assert.Contains("The transaction has been cancelled.", PermitSite.Body(site.Get("ODOW_Default.aspx", visit)));
+            Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7001")));
         }
 
         [Fact]
