@@ -757,7 +757,7 @@ namespace EntServiceLayer.Standard.Util
                                     export.setCellValue((AppResources.hdrAccount + "s").ToUpper());
                                     export.setCellStyle(formHeaderNames, formLeftCellFormat, true);
                                     afterFilterRow = export.getCell(rowNumDS, 3);
-                                    export.setCellValue((AppResources.lblLocations + "s").ToUpper());
+                                    export.setCellValue((AppResources.lblLocation + "s").ToUpper());
                                     export.setCellStyle(formHeaderNames, formLeftCellFormat, true);
                                     afterFilterRow = export.getCell(rowNumDS, 5);
                                     export.setCellValue((AppResources.hdrTaxReturn + "s").ToUpper());
