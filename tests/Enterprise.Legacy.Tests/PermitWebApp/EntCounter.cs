@@ -28,6 +28,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Press("Login", ("UserName", user), ("Password", password));
         }
 
+        public CookieContainer Cookies { get { return cookies; } }
+
         public string Url(string path) { return path.StartsWith("http") ? path : baseUrl + path; }
 
         public string Get(string path) { return Send(Url(path), null, null); }

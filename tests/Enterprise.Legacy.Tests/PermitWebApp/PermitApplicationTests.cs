@@ -17,8 +17,25 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public PermitApplicationTests(PermitSite site) { this.site = site; }
 
         /// <summary>A carrier with a permit account, as the account jobs leave it; the clerk (a user whose role holds the type's new-permit function, whose page the search is) handed on with a permit type.</summary>
-        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null, string webOffice = null)
+        PermitSite.Visit ClerkAtPermitDetails(int can, string name, string permitCd, string userId = null, string webOffice = null, EntCounter carrier = null)
         {
+            if (carrier != null) // a web user signed in on 004: his permit menu's type, his own account filled in and locked on the search
+            {
+                carrier.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+                Assert.DoesNotContain("lnkBtnANNUAL_OVERSIZE", carrier.Page); // the annual type is not applied for online
+                var menu = carrier.Form();
+                menu.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
+                menu.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnSINGLE_TRIP_OVERSIZE"));
+                carrier.Post(new Uri(new Uri(carrier.Address), menu.Item1).ToString(), menu.Item2.ToArray());
+                Assert.EndsWith("/PermitWebApp/Permit/PermitSearchPage.aspx", carrier.Address);
+                Assert.Contains("value=\"" + can + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtAccNo\"", carrier.Page);
+                var own = new PermitSite.Visit { Cookies = carrier.Cookies };
+                var mine = site.PostBack("Permit/PermitSearchPage.aspx", own, carrier.Page,
+                    "ctl00$MainContent$txtAccNo", can.ToString(), "ctl00$MainContent$btnProceed", "Proceed");
+                Assert.EndsWith("/Permit/PermitDetails.aspx", mine.Headers["Location"]);
+                mine.Close();
+                return own;
+            }
             if (Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = @c", "@c", can)) == 0) // not made through the pages
             {
                 site.Sql("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, CLIENT_STATUS, CLIENT_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, 'A', 'B', GETDATE(), 'TEST')", "@c", can);
@@ -79,21 +96,6 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
             Assert.EndsWith("/PermitWebApp/Permit/PermitDetails.aspx", admin.Address);
             Assert.Contains("Annual Oversize", admin.Page);
-        }
-
-        [Fact]
-        public void ACarrierSignedInOn004PicksTheSingleTripOnHisPermitMenu()
-        {
-            // The web user's permit home lists the type a carrier applies for himself (SN01), not the annual one.
-            var carrier = new EntCounter(site.EntUrl, "WEBUSER", "Web#2000");
-            carrier.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
-            Assert.DoesNotContain("lnkBtnANNUAL_OVERSIZE", carrier.Page);
-            var form = carrier.Form();
-            form.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
-            form.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnSINGLE_TRIP_OVERSIZE"));
-            carrier.Post(new Uri(new Uri(carrier.Address), form.Item1).ToString(), form.Item2.ToArray());
-            Assert.EndsWith("/PermitWebApp/Permit/PermitSearchPage.aspx", carrier.Address);
-            Assert.Contains("Single Trip Oversize", carrier.Page);
         }
 
         [Fact]
@@ -241,9 +243,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
         /// <summary>A single trip through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
-        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null, bool escorted = false)
+        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null, bool escorted = false, EntCounter carrier = null)
         {
-            visit = ClerkAtPermitDetails(can, name, "SN01", userId, webOffice);
+            visit = ClerkAtPermitDetails(can, name, "SN01", userId, webOffice, carrier);
             string routingUrl;
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
@@ -353,14 +355,37 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("AnnualPermit", PdfText(documents));
         }
 
+        /// <summary>The customer's web user as the administrator's CREATE USER makes him (type W, role WEB USER at the web office, the
+        /// customer's account, a first password), signed in on 004: his first sign-in sets his own password, then the disclaimer.</summary>
+        EntCounter WebUser(int can, string userId)
+        {
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Menu("CREATE_USER");
+            admin.Press("ENT_USERTYPEMASTER_CHANGE", ("UserId", userId), ("UserType", "W"));
+            admin.Press("ALL1099_PROCEED", ("UserName", "CARRIER DISPATCH"), ("Status", "A"), ("EmailAddress", userId.ToLower() + "@example.com"),
+                ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("AccountNbr", can.ToString()), ("DefaultLocationId", "WEB"),
+                ("RoleList.index", "0"), ("RoleList[0].RoleId", "2"), ("RoleList[0].RoleName", "WEB USER"), ("RoleList[0].LocationId", "WEB"), ("RoleList[0].Location", "WEB"),
+                ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"), ("Addressess[0].Country", "US"));
+            admin.Press("PROCEED");
+            Assert.Contains("User " + userId + " is created.", admin.Page);
+            var carrier = new EntCounter(site.EntUrl, userId, "Temp#1234");
+            Assert.Contains("/UserManagement/ProcessRequest/RenderResetPasswordPage", carrier.Address);
+            carrier.Press("PROCEED", ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "DAYTON"), ("Password", "Haul#5678x"), ("ConfirmPassword", "Haul#5678x"));
+            Assert.Contains("The password of " + userId + " is changed.", carrier.Page);
+            carrier = new EntCounter(site.EntUrl, userId, "Haul#5678x");
+            carrier.Press("Agree");
+            return carrier;
+        }
+
         [Fact]
         public void ACarriersOwnSingleTripAppliedForOnlineGoesFromItsBillToTheApprovalQueue()
         {
             // The carrier's own account (a web user of the office WEB), the single trip a carrier applies for himself (SN01's
             // definition 119): through its route and its conditions, confirmed at once, to the trip's bill and its fee.
-            // His permit account made as the code has it: NEW ACCOUNT (APR) is the administrator's, from the carrier's 004 customer.
+            // His permit account made as the code has it: NEW ACCOUNT (APR) is the administrator's, from the carrier's 004 customer;
+            // his web user the administrator's CREATE USER on that customer, signed in on 004 and handed on with his account.
             int can = AccountSearchTests.NewAccount(site, "K8 WEB HAULERS", "555000801");
-            string bill = SingleTripAtItsBill(can, "K8 WEB HAULERS", out var carrier, "WEBUSER", "WEB");
+            string bill = SingleTripAtItsBill(can, "K8 WEB HAULERS", out var carrier, webOffice: "WEB", carrier: WebUser(can, "K8WEB801"));
             Assert.Contains("value=\"30/12/2026\" name=\"ctl00$MainContent$txtEndDate1\"", bill);
             Assert.Contains("value=\"45.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
 
