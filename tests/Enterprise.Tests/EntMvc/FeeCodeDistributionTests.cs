@@ -11,7 +11,8 @@ namespace Enterprise.Tests.EntMvc
     /// Issue 30, the fee code distribution report (AdminReport FeeCodesDistributionAR2724Dispersement): a drawer that took a
     /// miscellaneous fee in cash held, reconciled and deposited; the report asked for from the menu by the deposit's date, the
     /// deposit picked from the date's list and its summary fetched as a PDF (its title, office and date, the fee's row); asked
-    /// for with no date, refused.
+    /// for with no date, refused. Issue 69: the fee has a later version saved through ADMINISTRATIVE FEES, under the type
+    /// its first one has (the report takes each type's latest version: under another, the fee's row was counted twice).
     /// </summary>
     public class FeeCodeDistributionTests : IClassFixture<CashierProgram>
     {
@@ -23,6 +24,11 @@ namespace Enterprise.Tests.EntMvc
         public void The_fee_code_summary_of_a_deposit_lists_its_fees()
         {
             CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("ADMINISTRATIVE_FEES");
+            cashier.Press("ADD", ("AdminFeeType", "DUPRC"), ("FeeAmt", "7.50"), ("ServiceEffectiveDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")),
+                ("ServiceExpirationDate", "12/31/9999"), ("GlCode", "4100"));
+            cashier.Press("PROCEED");
+            Assert.Equal(new[] { "[I] Record added successfully." }, cashier.Messages());
             program.OpenDayAndDrawer();
             program.ToPaymentCollection(cashier, program.InvoiceFee(cashier));
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
