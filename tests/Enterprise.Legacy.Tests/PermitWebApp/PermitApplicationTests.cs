@@ -752,7 +752,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.True(listed.Contains("\"" + dueCad + "\",\"" + due + "\""), listed);
             cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
             cashier.Press("Pay", ("AccountNo", can.ToString()), ("payerAccountNo", can.ToString()), ("payerName", name), ("recieptDate", today),
-                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%" + dueCad + "%" + due + "%" + cart + "%%D"));
+                ("addToCartInvoiceNbr", can + "^" + can + "%" + name + "%" + invoice + "%" + today + "%AC#:" + can + ";NEW PERMIT%0%" + dueCad + "%" + due + "%" + due + "%%" + cart));
             cashier.Press("Proceed");
             Assert.True(due == cashier.Field("hftxtTotalAmountDueFooter"), cashier.Page);
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));

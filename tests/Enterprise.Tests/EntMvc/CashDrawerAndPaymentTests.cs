@@ -397,6 +397,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(10m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
         }
 
+        /// <summary>Issue 69: three duplicate receipts adjusted by 2.00 ask for a comment (ENTMSF005), which the comment panel then
+        /// takes; the fee is invoiced at 17.00 with its comment.</summary>
+        [Fact]
+        public void An_adjusted_fee_asks_for_a_comment_and_is_invoiced_with_it()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("MISCELLANEOUS_FEE");
+            cashier.Press("proceed", ("CustomerNbr", CashierProgram.Account.ToString()));
+            cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", CashierProgram.Today), ("receiptdate", CashierProgram.Today),
+                ("FeeDetailRows[0].Quntity", "3"), ("FeeDetailRows[0].Adjustment", "2.00"));
+            Assert.Equal(new[] { "A comment is required when a fee is adjusted." }, cashier.Messages());
+            cashier.Press("proceed", ("commentsVM1.CommentList[0].CommentTxt", "ADJUSTED FOR A LATE COPY"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+            cashier.Press("proceed");
+            int invoice = Convert.ToInt32(program.Scalar("SELECT MAX(INVOICE_NBR) FROM dbo.MCS_INVOICE"));
+            Assert.Equal(17m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
+            Assert.Equal("ADJUSTED FOR A LATE COPY", program.Scalar("SELECT COMMENT_TXT FROM dbo.MCS_COMMENT WHERE COMMENT_NBR = (SELECT MAX(COMMENT_NBR) FROM dbo.MCS_COMMENT)"));
+        }
+
         [Fact]
         public void A_cart_paid_in_cash_pays_its_invoice_into_the_cashiers_drawer()
         {
@@ -448,7 +467,8 @@ namespace Enterprise.Tests.EntMvc
 
         /// <summary>
         /// The fee's Pay Order Hold: its invoice saved in the cashier's open cart to be paid later, the cart IRPPAY53 names; the cart
-        /// page lists it there and its Remove takes it out of the cart.
+        /// page lists it there and its Remove takes it out of the cart. Issue 69: the row kept beside it (a second fee held) is drawn
+        /// again with its amounts, not its cart id in the rounded amount's column.
         /// </summary>
         [Fact]
         public void A_fee_held_for_later_is_saved_in_the_cart_its_message_names()
@@ -458,14 +478,20 @@ namespace Enterprise.Tests.EntMvc
             int invoice = program.InvoiceFee(cashier, button: "payorderhold");
             object cart = program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice);
             Assert.Contains("[I] The invoice is saved in cart " + cart + " to be paid later.", cashier.Messages());
+            int kept = program.InvoiceFee(cashier, button: "payorderhold");
 
             cashier.Menu("CART_PAYMENT");
             Func<string, string, string, string> grid = (load, removed, selected) => cashier.Post("/CartPayment/bindGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
                 ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"), ("PageLoadAddRemove", load), ("RemovedInvoiceNbrs", removed), ("PrvslySelectedRecords", selected));
-            string row = CashierProgram.Account + "^" + CashierProgram.Account + "%ACME TRUCKING%" + invoice + "%" + CashierProgram.Today + "%AC#:" + CashierProgram.Account + ";MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D";
+            Func<int, string> row = number => CashierProgram.Account + "^" + CashierProgram.Account + "%ACME TRUCKING%" + number + "%" + CashierProgram.Today + "%AC#:" + CashierProgram.Account
+                + ";MISCELLANEOUS FEE%0%0.00%10.00%10.00%%" + cart + "^";   // as the page writes a ticked row: ...%CAD%USD%rounded USD%type%cart
             Assert.Contains("[\"true\",\"" + CashierProgram.Account + "\",\"ACME TRUCKING\",\"" + invoice + "\"", grid("P", "", ""));   // the page's grid: the open cart's item
-            Assert.Contains("\"errors\":\"The selected invoices are removed from the cart.\"", grid("R", row, ""));   // its Remove
+            string answer = grid("R", row(invoice), row(kept));   // its Remove
+            Assert.Contains("\"errors\":\"The selected invoices are removed from the cart.\"", answer);
+            Assert.Contains("\"" + kept + "\",\"" + CashierProgram.Today + "\",\"AC#:" + CashierProgram.Account + ";MISCELLANEOUS FEE\",\"1\",\"0.00\",\"10.00\",\"10.00\",\"" + cart + "\"", answer);
             Assert.Null(program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + invoice));
+            Assert.Equal(cart, program.Scalar("SELECT CART_ID FROM dbo.MV_CART_INVOICE_PAY WHERE INV_ID = " + kept));
+            grid("R", row(kept), "");   // the cart left empty for the other tests' fees
         }
 
         /// <summary>The cart payment page opened from the menu by an internal user at HQ with no cash drawer open: ENTPAY64's text.</summary>

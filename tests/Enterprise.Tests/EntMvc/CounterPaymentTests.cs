@@ -91,7 +91,7 @@ namespace Enterprise.Tests.EntMvc
                 ("sColumns", "InvoiceNo,InvoiceDt"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()), ("PrvslySelectedRecords", ""));
             payer.Get("/CartPayment/ProcessRequest/Cart_Payment");
             payer.Press("Pay", ("AccountNo", "500127"), ("payerAccountNo", "500127"), ("payerName", "WEBPAY HAULING"), ("recieptDate", CashierProgram.Today),
-                ("addToCartInvoiceNbr", "500127^500127%WEBPAY HAULING%" + invoice + "%" + CashierProgram.Today + "%AC#:500127;MISCELLANEOUS FEE%0%0.00%10.00%" + cart + "%%D"));
+                ("addToCartInvoiceNbr", "500127^500127%WEBPAY HAULING%" + invoice + "%" + CashierProgram.Today + "%AC#:500127;MISCELLANEOUS FEE%0%0.00%10.00%10.00%%" + cart));
             payer.Press("Proceed");
             Assert.Contains("[I] Pay the amount due by card: press Credit Card and complete the payment on the card payment page.", payer.Messages());
             payer.Press("CREDITCARD", ("paymentVos[0].PayType", ""), ("paymentVos[0].PaymentAmount", ""), ("outPutModelSelect", "D"));

@@ -83,7 +83,7 @@ namespace Enterprise.Tests.EntMvc
                 ("PageLoadAddRemove", "P"), ("InvoiceNbrs", ""), ("PrvslySelectedRecords", ""));   // the cart's items as the page loads them
             Assert.Contains("\"" + invoice + "\"", listed);
             string due = Convert.ToDecimal(site.scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
-            string row = "500103^500103%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:500103;PERMIT%0%0.00%" + due + "%" + cart + "%%D";
+            string row = "500103^500103%ACME TRUCKING%" + invoice + "%" + Today + "%AC#:500103;PERMIT%0%0.00%" + due + "%" + due + "%%" + cart;
             site.grid("CartPayment/bindGVAddToCart", ("iDisplayLength", "10"), ("AccountNo", "500103"), ("AllTransaction", "false"), ("sColumns", "InvoiceNo,InvoiceDt"),
                 ("PageLoadAddRemove", "R"), ("RemovedInvoiceNbrs", row), ("PrvslySelectedRecords", row));
 

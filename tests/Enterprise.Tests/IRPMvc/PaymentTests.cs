@@ -132,7 +132,7 @@ namespace Enterprise.Tests.IRPMvc
             string[] row = items.Single(r => r[3] == fee.ToString());
             clerk.Get("/Enterprise/CartPayment/ProcessRequest/Cart_Payment");
             clerk.Press("Pay", ("payerAccountNo", can.ToString()), ("payerName", "ONE CART LINES"), ("recieptDate", IrpSite.Today),
-                ("addToCartInvoiceNbr", can + "^" + can + "%" + row[2] + "%" + row[3] + "%" + row[4] + "%" + row[5] + "%0%" + row[7] + "%" + row[8] + "%" + cart + "%%" + row[12]));   // the fee's row picked
+                ("addToCartInvoiceNbr", can + "^" + can + "%" + row[2] + "%" + row[3] + "%" + row[4] + "%" + row[5] + "%0%" + row[7] + "%" + row[8] + "%" + row[9] + "%" + row[12] + "%" + cart));   // the fee's row picked
             clerk.Press("Proceed");
             clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
             clerk.Press("PAYMENT_CONFIRM");

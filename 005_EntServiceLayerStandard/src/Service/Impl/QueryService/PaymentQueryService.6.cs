@@ -47,7 +47,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     invVo.CART_PAY_AMT_USD = StringUtil.ConvertToDecimal(eachInvoice[7]);
                     invVo.InvoiceAmtDueUsd = StringUtil.ConvertToDecimal(eachInvoice[7]);
                     invVo.InvoiceAmtDueRoundedUsd = StringUtil.ConvertToDecimal(eachInvoice[8]);
-                    invVo.CartId = StringUtil.ConvertToInt(eachInvoice[8]); // the cart id follows the USD amount, as the cart page writes the selection
+                    invVo.CartId = StringUtil.ConvertToInt(eachInvoice[10]); // the cart id follows the type, as the cart page writes the selection
                     invVo.ProgramArea = outInvo != null ? outInvo.ProgramArea: "";
 
                     list.Add(invVo);
