@@ -189,6 +189,16 @@ namespace Enterprise.Tests.EntMvc
         /// <summary>An IRP escrow of 250.00 USD for account 500001 (allowed pre-payment, an IRP account), paid at the cart.</summary>
         internal static CashierProgram.Cashier escrow(CashierProgram program)
         {
+            CashierProgram.Cashier clerk = deposit(program);
+            clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "250.00"), ("netAmountPaid", "250.00"), ("totalAmount", "250.00"), ("outPutModelSelect", "D"));
+            clerk.Press("PAYMENT_CONFIRM");                                                        // the deposit paid at the counter: its escrow available
+            Assert.Equal("AVL", program.Scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW"));
+            return clerk;
+        }
+
+        /// <summary>The escrow deposit entered, on to its payment at the cart; its escrow pending.</summary>
+        private static CashierProgram.Cashier deposit(CashierProgram program)
+        {
             program.Execute("UPDATE dbo.MCS_CLIENT SET PRE_PAID_F = 'Y' WHERE CAN = 500001; INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (500001);");
             program.OpenDayAndDrawer();
             CashierProgram.Cashier clerk = program.SignIn();
@@ -196,10 +206,29 @@ namespace Enterprise.Tests.EntMvc
             clerk.Press("CONTINUE", ("AccountNo", "500001"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"), ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
             clerk.Press("Proceed");
             Assert.Equal("PND", program.Scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW"));
-            clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "250.00"), ("netAmountPaid", "250.00"), ("totalAmount", "250.00"), ("outPutModelSelect", "D"));
-            clerk.Press("PAYMENT_CONFIRM");                                                        // the deposit paid at the counter: its escrow available
-            Assert.Equal("AVL", program.Scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW"));
             return clerk;
+        }
+
+        [Fact]
+        public void An_escrow_deposit_paid_by_check_is_refused_for_its_pay_type()
+        {
+            using var program = new CashierProgram(permitService: true);
+            CashierProgram.Cashier clerk = deposit(program);
+            clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICHK"), ("paymentVos[0].PaymentNo", "5235"), ("paymentVos[0].PaymentAmount", "250.00"), ("netAmountPaid", "250.00"), ("totalAmount", "250.00"), ("outPutModelSelect", "D"));
+            Assert.Contains("A pre-payment cannot be paid by Check (USD): pay it by cash, cheque, card or EFT.", clerk.Messages());   // ENTPAY60
+            Assert.Equal("PND", program.Scalar("SELECT ESCROW_STAT_IND FROM dbo.MV_CUST_CR_ESCROW"));
+        }
+
+        [Fact]
+        public void A_fee_of_a_customer_with_IRP_pre_paid_credit_is_refused_in_cash()
+        {
+            using var program = new CashierProgram(permitService: true);
+            CashierProgram.Cashier clerk = escrow(program);                          // the deposit paid: IRP pre-paid credit available
+            int fee = program.InvoiceFee(clerk);
+            program.ToPaymentCollection(clerk, fee);
+            clerk.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            Assert.Contains("The customer has IRP pre-paid credit: pay with IRP PRE-PAYMENT.", clerk.Messages());   // ENTPAY147
+            Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + fee));
         }
 
         /// <summary>Escrow To Refund: the account's available escrow picked in the grid, the refund's amount proceeded.</summary>
