@@ -23,7 +23,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("KINGSTON ON K7L 3N6 CA", user.Text);
             user.Post("/IRP/AddressSuggestion/ProcessRequest/addressSuggestionView", ("zip", "K7L9Z9"));
             Assert.DoesNotContain("KINGSTON", user.Text);
-            Assert.Contains("WEBPEN02", user.Text);
+            Assert.Contains("No address is found for the postal code.", user.Text);   // WEBPEN02
         }
 
         /// <summary>004's dialog (customer pages): the postal code as the clerk typed it, with its space.</summary>

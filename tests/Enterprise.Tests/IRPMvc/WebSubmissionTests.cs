@@ -35,7 +35,7 @@ namespace Enterprise.Tests.IRPMvc
 
             string reply = user.Upload("/IRP/WebSubmit/UploadFiles?fileCount=0", "FileUpload", "title.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 title"),
                 ("fileInfo", "500001#2027#6#1#0#VIN500001#TTL"));
-            Assert.Equal(new[] { "GEN4073" }, JArray.Parse(reply).Select(m => (string)m));
+            Assert.Equal(new[] { "The file is uploaded." }, JArray.Parse(reply).Select(m => (string)m));   // GEN4073
             string saved = Directory.GetFiles(root, stem + "*500001_2027_6_1_0_VIN500001_1_TTL.pdf").Single();
             Assert.Equal("%PDF-1.4 title", File.ReadAllText(saved));
 
