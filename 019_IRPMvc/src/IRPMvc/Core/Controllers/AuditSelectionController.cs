@@ -298,7 +298,7 @@ namespace IRPMvc.Core.Controllers
                 // The percentage must be 1 to 100, except for sampling type "N", which skips the
                 // check.
                 if ((model.SamplePercentage > 100 || model.SamplePercentage < 1) && !model.SamplingType.Equals("N"))
-                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13),AppResources.lblSamplePercentage));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13),AppResources.lblSamplePercentage, "1", "100"));
                 else
                 {
                     var _mcsAuditSamplingDto = new McsAuditSamplingDto();
@@ -558,11 +558,11 @@ namespace IRPMvc.Core.Controllers
 
                 // An empty stratum percentage is allowed; a filled one must be 1 to 100.
                 if (model.LargeAccount != null && (model.LargeAccount > 100 || model.LargeAccount < 1))
-                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblLargeAccount));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblLargeAccount, "1", "100"));
                 if (model.MediumAccount != null && (model.MediumAccount > 100 || model.MediumAccount < 1))
-                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblMediumAccount));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblMediumAccount, "1", "100"));
                 if (model.smallAccount != null && (model.smallAccount > 100 || model.smallAccount < 1))
-                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblSmallAccount));
+                    appError.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPAUDSEL13), AppResources.lblSmallAccount, "1", "100"));
                 if (!appError.isErrorFound())
                 {
                     // grid_argument holds '#'-separated report codes. "0" is accounts by weight,
