@@ -1176,6 +1176,14 @@ namespace Utility.Core.Util
             return dictionary;
         }
 
+        /// <summary>
+        /// IRP Error Messages: the code's text from CacheErrormessage, as 018's IrpSettings reads it; the code where no file holds it.
+        /// </summary>
+        public string ErrorMessages(string Irpcode)
+        {
+            return CacheErrormessage(null).TryGetValue(Irpcode, out string message) ? message : Irpcode;
+        }
+
         public Dictionary<string, string> CacheErrormessage(string UserLanguagePref)
         {
 

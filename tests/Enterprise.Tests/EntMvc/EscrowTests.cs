@@ -163,6 +163,9 @@ namespace Enterprise.Tests.EntMvc
             site.post("Payment/ProcessRequest/Escrow", ("form_button_Name", "CONTINUE"), ("AccountNo", "1"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"),
                 ("EscrowDepAmt", ""), ("USDDepositAmt", ""), ("CADDepositAmt", ""));
             Assert.Contains("Enter CAD Deposit Amount or USD Deposit Amount.", site.Text);
+            site.post("Payment/ProcessRequest/Escrow", ("form_button_Name", "CONTINUE"), ("AccountNo", "1"), ("ApplicationType", "IRP"), ("EscrowType", "UIESCIRP"),
+                ("EscrowDepAmt", "0"), ("USDDepositAmt", "0"), ("CADDepositAmt", ""));
+            Assert.Contains("Prepaid Amount (USD) must be more than zero.", site.Text);   // read through IrpSettings.ErrorMessages (the bare PREPAID05 before)
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CUST_CR_ESCROW")));
         }
 
