@@ -100,6 +100,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void ARoutingPopUpLeavesTheUserSignedInOnThePermitSite()
+        {
+            // PERMITS, then 004's ~RESTRICTION_ENQUIRY twice: 021's pop-up controller's page posts on to 034, which signs the
+            // user in there with its own cookie; back on 004's PERMITS the permit home still opens with the role's menu.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            for (int popUp = 0; popUp < 2; popUp++)
+            {
+                admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString("~RESTRICTION_ENQUIRY") + "&appType=O%2FO");
+                var form = admin.Form();
+                admin.Post(form.Item1, form.Item2.ToArray());   // the page's onload submit
+                Assert.EndsWith("/RoutingWebApp/AutomatedRouting/RestrictionManagement.aspx", admin.Address);
+                Assert.Contains("flashvars.UserId='ADMIN'", admin.Page);
+
+                admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+                Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", admin.Address);
+                Assert.Contains(">LEDGER&nbsp;REPORT</a>", admin.Page);
+            }
+        }
+
+        [Fact]
         public void APermitMenuItemTheRoleLacksIsRefusedOn004()
         {
             // An item the user's role (WEB USER) lacks is refused on 004, which stays on its home page.
