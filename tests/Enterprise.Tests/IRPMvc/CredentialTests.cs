@@ -58,6 +58,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("1234PA", program.Scalar("SELECT R.PLATE_NBR" + registration));   // the plate it kept
             Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT R.CAB_CARD_ISSUE_DT" + registration)));   // its cab card printed today
             Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.CAB_CARD_NBR" + registration));
+            // the credentials merged under 019's merge folder (Config.xml currentDirectory + mergeFilePath), not in its output folder
+            Assert.NotEmpty(System.IO.Directory.GetFiles("/tmp/enterprise-output/MergedFiles", "CredenetialReport_500001.*.pdf"));
         }
 
         [Fact]
