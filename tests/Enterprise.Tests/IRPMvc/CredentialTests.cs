@@ -169,6 +169,30 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_paid_IRP_permits_confirmation_for_a_customer_without_an_IRP_account_ends_on_the_IRP_home()
+        {
+            VehicleTests.Customer(program, 500071, "SIGMA CARRIERS");   // a customer of the agency with no IRP account
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            user.Get("/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=ENTERPRISE&tabId=11&appType=ENT");   // 019's side bar back to 004
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRPUNLADENWGTPERMIT&tabId=11");
+            user.Press("PROCEED", ("AccountNo", "500071"));
+            user.Press("Permit_Proceed", ("EffDate", IrpSite.Today), ("VIN", "5NPE24AF8FH000071"), ("UnitNbr", "U1"), ("Plate", "SIG071"), ("Make", "FORD"), ("modelYear", "2021"),
+                ("BodyType", "TK"), ("PermittingPerson", "JOHN DOE"), ("IDViewed", "true"), ("IdentificationDetails", "DL 71"), ("FeeDetailRows[0].FeeDescription", "UNLADEN PERMIT"),
+                ("FeeDetailRows[0].FeeCode", "4100"), ("FeeDetailRows[0].SrvFeeType", "UWT"), ("FeeDetailRows[0].FeeAmount", "20.00"), ("FeeDetailRows[0].OriginalFeeAmount", "20.00"), ("TotalAmtDue", "20.00"));
+            Assert.Contains("is not registered in IRP", user.Text);
+            user.Press("Permit_VINOverride");
+            user.Press("Permit_Proceed");
+            user.Press("cmdProceed");   // the permit view: its invoice to the cart and on to the payment collection
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "20.00"), ("netAmountPaid", "20.00"), ("totalAmount", "20.00"), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");   // handed on to 019's credential assignment, which finds no supplement for the permit's invoice
+
+            Assert.Equal("P", program.Scalar("SELECT I.INVOICE_STATUS FROM dbo.MCS_INVOICE I JOIN dbo.MCS_PMT_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.CAN = 500071"));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("The Credentials is shown.", user.Text);   // the payment receipt and the permit, made at 004
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(user.Download("/IRP/General/ProcessRequest/FileReportDownload"), 0, 4));
+        }
+
+        [Fact]
         public void A_plate_the_licensing_system_does_not_hold_is_refused_on_the_vehicle_page()
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500002, PaymentTests.atTheCounter(program));
