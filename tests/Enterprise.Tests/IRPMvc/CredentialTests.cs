@@ -58,6 +58,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("1234PA", program.Scalar("SELECT R.PLATE_NBR" + registration));   // the plate it kept
             Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT R.CAB_CARD_ISSUE_DT" + registration)));   // its cab card printed today
             Assert.NotEqual(DBNull.Value, program.Scalar("SELECT R.CAB_CARD_NBR" + registration));
+            // the credentials merged under 019's merge folder (Config.xml currentDirectory + mergeFilePath), not in its output folder
+            Assert.NotEmpty(System.IO.Directory.GetFiles("/tmp/enterprise-output/MergedFiles", "CredenetialReport_500001.*.pdf"));
         }
 
         [Fact]
@@ -164,6 +166,30 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("V0000001", program.Scalar("SELECT R.TITLE_NBR FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));
             byte[] permit = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(permit, 0, 4));
+        }
+
+        [Fact]
+        public void A_paid_IRP_permits_confirmation_for_a_customer_without_an_IRP_account_ends_on_the_IRP_home()
+        {
+            VehicleTests.Customer(program, 500071, "SIGMA CARRIERS");   // a customer of the agency with no IRP account
+            IrpSite.User user = PaymentTests.atTheCounter(program);
+            user.Get("/IRP/PVMenu/ProcessRequest/HANDLE_ENT_MENU_ITEM?item=ENTERPRISE&tabId=11&appType=ENT");   // 019's side bar back to 004
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRPUNLADENWGTPERMIT&tabId=11");
+            user.Press("PROCEED", ("AccountNo", "500071"));
+            user.Press("Permit_Proceed", ("EffDate", IrpSite.Today), ("VIN", "5NPE24AF8FH000071"), ("UnitNbr", "U1"), ("Plate", "SIG071"), ("Make", "FORD"), ("modelYear", "2021"),
+                ("BodyType", "TK"), ("PermittingPerson", "JOHN DOE"), ("IDViewed", "true"), ("IdentificationDetails", "DL 71"), ("FeeDetailRows[0].FeeDescription", "UNLADEN PERMIT"),
+                ("FeeDetailRows[0].FeeCode", "4100"), ("FeeDetailRows[0].SrvFeeType", "UWT"), ("FeeDetailRows[0].FeeAmount", "20.00"), ("FeeDetailRows[0].OriginalFeeAmount", "20.00"), ("TotalAmtDue", "20.00"));
+            Assert.Contains("is not registered in IRP", user.Text);
+            user.Press("Permit_VINOverride");
+            user.Press("Permit_Proceed");
+            user.Press("cmdProceed");   // the permit view: its invoice to the cart and on to the payment collection
+            user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "20.00"), ("netAmountPaid", "20.00"), ("totalAmount", "20.00"), ("outPutModelSelect", "D"));
+            user.Press("PAYMENT_CONFIRM");   // handed on to 019's credential assignment, which finds no supplement for the permit's invoice
+
+            Assert.Equal("P", program.Scalar("SELECT I.INVOICE_STATUS FROM dbo.MCS_INVOICE I JOIN dbo.MCS_PMT_SUP S ON S.INVOICE_NBR = I.INVOICE_NBR WHERE S.CAN = 500071"));
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            Assert.Contains("The Credentials is shown.", user.Text);   // the payment receipt and the permit, made at 004
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(user.Download("/IRP/General/ProcessRequest/FileReportDownload"), 0, 4));
         }
 
         [Fact]
