@@ -783,6 +783,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.True("C" == Convert.ToString(site.Scalar("SELECT SUP_STAT_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim(), cashier.Page);
             Assert.Matches("^AN" + DateTime.Now.ToString("yy") + "[0-9]{6}$", Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim());
             Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c", "@c", can)).Trim());
+
+            // The day's USER ACTIVITY at 004 (the daily summary of every application): the cashier's permit row, under its application type.
+            cashier.Menu("USER ACTIVITY");
+            cashier.Press("PROCEED", ("ReportType", "DLS"), ("Date", DateTime.Today.ToString("MM/dd/yyyy")), ("ServiceLocation", "ALL"), ("SupplementType", "ALL"), ("ElecDevType", "D"));
+            string summary = string.Concat(Regex.Matches(PdfText(cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"))), "\\(([^)]*)\\)Tj")
+                .Cast<Match>().Select(m => m.Groups[1].Value)).Replace(" ", "");
+            Assert.Contains("HQ-HEADOFFICEO/OPERMITS", summary);
         }
 
         [Fact]
