@@ -127,7 +127,7 @@ namespace Enterprise.Tests.IRPMvc
 
             user.Menu("JURISDICTION FEE INQUIRY");
             user.Press("Search", ("AccountNo", "500031"), ("FleetNo", "1"), ("FleetExpYear", year), ("SupplementNo", "0"));
-            Assert.Contains("OH $1,020.00 $0.00 $1,020.00 $0.00 IN $488.00 $0.00 $488.00 $0.00 $1,508.00", user.Text);   // by distance (60/40) of the 80,000 lb tractor's rates
+            Assert.Contains("OH $1,020.00 $0.00 $1,020.00 $0.00 IN $488.00 $0.00 $488.00 $0.00 Total US Amount $1,508.00", user.Text);   // by distance (60/40) of the 80,000 lb tractor's rates
             Assert.Contains("$11.00", user.Text);                                                                  // the supplement's administration fee
 
             user.Press("Search", ("AccountNo", "500031"), ("FleetNo", "2"), ("FleetExpYear", year), ("SupplementNo", "0"));   // a fleet it has not
