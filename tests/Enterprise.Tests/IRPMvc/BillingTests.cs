@@ -77,6 +77,10 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Contains("is outstanding.", user.Text);   // IRPFLT90, the form's label (lblForm1) is not among the texts
             Assert.DoesNotContain("Plate Transfer Fee", user.Text);
+
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"), ("ManualAdjBaseJur", "10"));
+            Assert.Contains("Enter a comment for the manual adjustment.", user.Messages());   // IRPBILL09 (was the bare key): an adjustment without its comment
+            Assert.DoesNotContain("Plate Transfer Fee", user.Text);
         }
         [Fact]
         public void A_tractor_in_a_54000_lb_weight_group_is_billed_at_its_groups_bracket()

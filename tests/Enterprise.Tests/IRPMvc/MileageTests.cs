@@ -83,6 +83,9 @@ namespace Enterprise.Tests.IRPMvc
             enter(user, "AGR", ("IN", "40000"));
 
             Assert.Contains("The distance must include the base jurisdiction.", user.Messages());
+
+            enter(user, "AGR", ("OH", "2000000000"), ("IN", "2000000000"));   // a total past the largest whole number the distance is kept in
+            Assert.Contains("The total actual distance is too large.", user.Messages());   // IRPMLG03 (was the bare key)
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500002")));
         }
     }
