@@ -84,6 +84,11 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Contains("The distance must include the base jurisdiction.", user.Messages());
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500002")));
+
+            // The base jurisdiction alone: a fleet that is not a trailer fleet needs two (IRPMLG32).
+            enter(user, "AGR", ("OH", "60000"));
+            Assert.Contains("Enter distance for at least two jurisdictions.", user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500002")));
         }
     }
 }

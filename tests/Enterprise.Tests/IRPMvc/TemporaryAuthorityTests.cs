@@ -75,6 +75,9 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"),
                 ("Chk30daysTear", "true"), ("NoOfdaysTear", ""));
             Assert.Contains("No. of Days is required for the temporary authority.", user.Text);
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"),
+                ("Chk30daysTear", "true"), ("NoOfdaysTear", "0"));
+            Assert.Contains("No. of Days must be greater than zero.", user.Text);   // IRPVEH310
             Assert.NotEqual("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500042 AND SUP_NBR = 0"));   // not invoiced
         }
     }
