@@ -120,5 +120,14 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains(user.Messages(), m => m.Contains("From Date cannot be later than To Date."));
             Assert.Equal(runs, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL'")));   // no run started
         }
+
+        [Fact]
+        public void A_sales_tax_run_to_a_date_before_its_from_date_is_refused_on_the_page()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "Sales_Tax"), ("FrmDate", IrpSite.Today), ("ToDate", DateTime.Today.AddDays(-3).ToString("MM/dd/yyyy")));
+            Assert.Equal(new[] { "The To Date cannot be before the From Date." }, user.Messages());   // IRPBATCH21 (was a 500: no text)
+        }
     }
 }
