@@ -41,8 +41,14 @@ namespace Enterprise.Tests.IRPMvc
 
             string refused = user.Upload("/IRP/WebSubmit/UploadFiles?fileCount=0", "FileUpload", "title.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 elsewhere"),
                 ("fileInfo", "500001#2027#6#1#0#../../../tmp/out#TTL"));
-            Assert.Equal(new[] { "IRPWEBP33" }, JArray.Parse(refused).Select(m => (string)m));
+            Assert.Equal(new[] { "Select at least one document." }, JArray.Parse(refused).Select(m => (string)m));   // IRPWEBP33
             Assert.False(Directory.Exists("/tmp/out\\TTL\\"));
+
+            // A sixth file, not an image or a PDF: both refusals with their texts in the one-element reply (IRPWEBP32, IRPWEBP68), nothing saved.
+            string wrong = user.Upload("/IRP/WebSubmit/UploadFiles?fileCount=5", "FileUpload", "title.txt", Encoding.UTF8.GetBytes("title"),
+                ("fileInfo", "500001#2027#6#1#0#VIN500001#TTL"));
+            Assert.Equal(new[] { "Only JPG, JPEG, PDF, GIF, BMP and PNG files can be uploaded.<li>At most 5 files can be uploaded for VIN500001.</li>" }, JArray.Parse(wrong).Select(m => (string)m));
+            Assert.Empty(Directory.GetFiles(root, stem + "*.txt"));
         }
 
         [Fact]
