@@ -48,6 +48,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // An account without an issued permit finds none.
             page = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)), "ctl00$MainContent$txtAccountNbr", "7412", "ctl00$MainContent$btnSearch", "Search"));
             Assert.Contains("No account matches the search.", page);
+
+            // A permit year outside Config.xml's MinYear/MaxYear is refused with GEN1225's text (018 AppUtil.ValidateYear).
+            page = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)), "ctl00$MainContent$txtPermitYear", "1999", "ctl00$MainContent$btnSearch", "Search"));
+            Assert.Contains("Permit Year must be between 2000 and 2099.", page);
         }
     }
 }

@@ -59,6 +59,10 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("are required.", site.Text);
 
             site.post("TransactionLogInquiry/ProcessRequest/TransactionLogInquiry", ("form_button_Name", "Proceed"), ("ApplicationType", "R"),
+                ("AccountNo", "500001"), ("FleetNo", "1"), ("FleetExpYear", "1900"), ("Fromdate", today), ("Todate", today));
+            Assert.Contains("Enter a year from 1901 to 2100.", site.Text);   // GEN1081 (with no text, a 500)
+
+            site.post("TransactionLogInquiry/ProcessRequest/TransactionLogInquiry", ("form_button_Name", "Proceed"), ("ApplicationType", "R"),
                 ("AccountNo", "500001"), ("FleetNo", "2"), ("FleetExpYear", "2027"), ("Fromdate", today), ("Todate", today));
             Assert.Contains("form_button_Name", site.Page);
             Assert.DoesNotContain("GetTransactionLogs", site.Page);          // the search page again, not the rows' page

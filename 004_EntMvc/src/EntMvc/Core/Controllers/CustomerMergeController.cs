@@ -986,7 +986,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
 
 
                     // The fleet number is checked only when nothing else failed. It must be 1–999
-                    // (IRPGEN80) and must exist on the old account (IRPGEN284).
+                    // (GEN1080) and must exist on the old account (IRPGEN284).
                     if (Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         if (StringUtil.isNotBlank(model.oldFlNo))
@@ -994,7 +994,7 @@ public AppErrors CustomerMerge_Validate(CustomerMergeVm model)
                             if (System.Convert.ToInt16(model.oldFlNo) <= 0 || System.Convert.ToInt16(model.oldFlNo) > 999)
                             {
                                 appErrors.addAppError(
-                                new AppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPGEN80).getMessage())
+                                new AppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1080).getMessage())
                                 );
                             }
                             else

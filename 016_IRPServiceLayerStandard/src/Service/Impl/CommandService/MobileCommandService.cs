@@ -79,7 +79,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 result.Account = Problem(account == null ? 1 : 0);
                 if (account == null)
                 {
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMBL011), true));
+                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPACC17), true));
                     return;
                 }
                 FleetDto[] fleets = _fleetQueryService.searchFleetForAcc(can) ?? new FleetDto[0];
@@ -108,7 +108,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 AccountDto account = _accountQueryService.getAccount(can);
                 if (account == null)
                 {
-                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMBL011), true));
+                    errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPACC17), true));
                     return;
                 }
                 result.AccountNo = account.AccountNbr;
