@@ -84,13 +84,12 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Contains("The distance must include the base jurisdiction.", user.Messages());
 
-            enter(user, "AGR", ("OH", "2000000000"), ("IN", "2000000000"));   // a total past the largest whole number the distance is kept in
-            Assert.Contains("The total actual distance is too large.", user.Messages());   // IRPMLG03 (was the bare key)
-            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500002")));
-
             // The base jurisdiction alone: a fleet that is not a trailer fleet needs two (IRPMLG32).
             enter(user, "AGR", ("OH", "60000"));
             Assert.Contains("Enter distance for at least two jurisdictions.", user.Messages());
+
+            enter(user, "AGR", ("OH", "2000000000"), ("IN", "2000000000"));   // a total past the largest whole number the distance is kept in
+            Assert.Contains("The total actual distance is too large.", user.Messages());   // IRPMLG03 (was the bare key)
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 500002")));
         }
     }
