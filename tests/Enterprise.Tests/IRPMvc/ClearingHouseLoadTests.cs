@@ -41,6 +41,7 @@ namespace Enterprise.Tests.IRPMvc
             int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'"));
             IrpSite.User user = program.SignIn();
             user.Menu("BATCH PROCESS");
+            Assert.Contains("Operation Code", user.Text);   // the model's Display resource lblOperartionCode (was the bare property name)
             // The page's file grid of the clearing-house files (its script asks it so).
             JsonElement grid = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillGridViewJquery", ("pageFrom", "BATCH PROCESS"), ("BatchProcess", "CLR"), ("btnClick", "FTP_UPLOAD_FILES"),
                 ("OperationCode", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
