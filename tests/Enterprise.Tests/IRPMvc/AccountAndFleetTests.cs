@@ -37,6 +37,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500003"));
 
             Assert.Contains("This account cannot be processed for IRP: the customer has no parent RIN.", user.Text);
+            Assert.Contains("Licensing system transaction E5 enquiry: The registrant is not found.", user.Text);   // the licensing stand-in's REG0001 (was the bare "E5")
             Assert.EndsWith("/IRPAccount/ProcessRequest/IRPAccountSearch", user.Address);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = 500003")));
         }
