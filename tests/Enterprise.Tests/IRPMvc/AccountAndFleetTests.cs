@@ -34,6 +34,7 @@ namespace Enterprise.Tests.IRPMvc
                 + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500003, 1, 'NO RIN FREIGHT', '2026-01-01', 'TEST');");
             IrpSite.User user = program.SignIn();
             user.Menu("NEW ACCOUNT");
+            Assert.Matches("id=\"TBL_FOOT_SEARCH\"[^>]*value=\"Search\"", user.Page);   // the button's text, AppResources btnTBL_FOOT_SEARCH (was its name)
             user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500003"));
 
             Assert.Contains("This account cannot be processed for IRP: the customer has no parent RIN.", user.Text);
