@@ -159,7 +159,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 510303 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ310304'"));
             user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
             Assert.Equal(new[] { "[I] The vehicle is added." }, user.Messages());
-            Assert.Contains("NoOfAddVeh 1", user.Text);
+            Assert.Contains("No of Added Vehicles 1", user.Text);
             user.Press("SummaryButton");   // Done: on to its billing
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
 
@@ -195,7 +195,7 @@ namespace Enterprise.Tests.IRPMvc
 
             // Back on the vehicle processing page, Done: billed (a deletion: no fee) and paid (its credential step ended in a 500 on the deleted tractor).
             user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
-            Assert.Contains("NoOfDelVeh 1", user.Text);
+            Assert.Contains("No of Deleted Vehicles 1", user.Text);
             user.Press("SummaryButton");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
             int invoice = billedAndPaid(user, 540401, 1, true);
