@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
 using Utility.Core.Models.Payment;
 using Utility.Core.Util;
+using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 
@@ -34,8 +36,10 @@ namespace Utility.Core.Models.CashDrawer
         [cIsAmount]
         public decimal EndFloatAmtCAD { get; set; }
         [cIsAmount]
+        [Display(Name = "lblTotAmount", ResourceType = typeof(AppResources))]
         public decimal TotalAmt { get; set; }
         [cIsAmount]
+        [Display(Name = "lblAmountDeposited", ResourceType = typeof(AppResources))]
         public decimal ActualDepositAmt { get; set; }
         public List<DepositCashDrawerVO> DepositCashDrawerVOList { get; set; }
         public List<DepositCashDrawerVO> DepositCashDrawerVOListForCA { get; set; }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
+using Utility.Standard.Resources;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
 
@@ -13,6 +15,7 @@ namespace Utility.Core.Models.Permit
     /// </summary>
     public class PermitSearchVM : BaseViewModel
     {
+        [Display(Name = "lblAccountNo", ResourceType = typeof(AppResources))]
         public string AccountNo { get; set; }
         public string accountNo { get; set; }
         public string DBA { get; set; }
