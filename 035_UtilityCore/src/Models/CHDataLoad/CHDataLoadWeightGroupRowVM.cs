@@ -1,3 +1,6 @@
+using System.ComponentModel.DataAnnotations;
+using Utility.Standard.Resources;
+
 namespace Utility.Core.Models.CHDataLoad
 {
     /// <summary>
@@ -6,9 +9,13 @@ namespace Utility.Core.Models.CHDataLoad
     /// </summary>
     public class CHDataLoadWeightGroupRowVM
     {
+        [Display(Name = "lblSelect", ResourceType = typeof(AppResources))]
         public bool SelectFlag { get; set; }
+        [Display(Name = "lblWeight", ResourceType = typeof(AppResources))]
         public string Weight { get; set; }
+        [Display(Name = "lblVin", ResourceType = typeof(AppResources))]
         public string VIN { get; set; }
+        [Display(Name = "lblTotalFees", ResourceType = typeof(AppResources))]
         public string TotalFees { get; set; }
     }
 }

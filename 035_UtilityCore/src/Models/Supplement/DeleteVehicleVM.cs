@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using Utility.Core.Extensions;
 using Utility.Core.Models;
 using Utility.Standard.Vo.IRP;
+using System.ComponentModel.DataAnnotations;
+using Utility.Standard.Resources;
 
 namespace Utility.Core.Models.Supplement
 {
@@ -49,20 +51,31 @@ namespace Utility.Core.Models.Supplement
             scanDocumentNowOrLater = vo.scanDocumentNowOrLater;
         }
 
+        [Display(Name = "lblAccountNo", ResourceType = typeof(AppResources))]
         public string AccountNo { get; set; }
+        [Display(Name = "lblFleetNo", ResourceType = typeof(AppResources))]
         public string FleetNo { get; set; }
+        [Display(Name = "lblSupplementNo", ResourceType = typeof(AppResources))]
         public string SupplementNo { get; set; }
+        [Display(Name = "Registrant Name")]
         public string RegistrantName { get; set; }
+        [Display(Name = "lblFleetType", ResourceType = typeof(AppResources))]
         public string CMVFleetType { get; set; }
         public string FleetType { get; set; }
+        [Display(Name = "lblFleetExpirationYear", ResourceType = typeof(AppResources))]
         public string FltExpYear { get; set; }
         public string FltExpMonth { get; set; }
+        [Display(Name = "lblSupplementDesc", ResourceType = typeof(AppResources))]
         public string SupplementDesc { get; set; }
         public string USDOT { get; set; }
+        [Display(Name = "No of Deleted Vehicles")]
         public string NoOfDeletedVehicle { get; set; }
         public bool isDisplayGrid { get; set; }
+        [Display(Name = "lblUnitNo", ResourceType = typeof(AppResources))]
         public string UnitNbr { get; set; }
+        [Display(Name = "lblPlateNo", ResourceType = typeof(AppResources))]
         public string PlateNbr { get; set; }
+        [Display(Name = "lblVin", ResourceType = typeof(AppResources))]
         public string VIN { get; set; }
         public List<SelectListItem> PlateReturnList { get; set; }
         public List<SelectListItem> PlateStatusList { get; set; }

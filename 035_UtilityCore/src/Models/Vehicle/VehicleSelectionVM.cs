@@ -4,6 +4,8 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Utility.Core.Models.Comments;
 using Utility.Standard.Vo;
 using Utility.Standard.Vo.Enterprise;
+using System.ComponentModel.DataAnnotations;
+using Utility.Standard.Resources;
 
 namespace Utility.Core.Models.Vehicle
 {
@@ -60,6 +62,7 @@ namespace Utility.Core.Models.Vehicle
         public string USDOT { get; set; }
         public string UsdotNbr { get; set; }
         public string USDOTNo { get; set; }
+        [Display(Name = "lblUsdot", ResourceType = typeof(AppResources))]
         public string UsdotNo { get; set; }
         public string VehDtlWeightGroupNo { get; set; }
     }
