@@ -51,7 +51,7 @@ namespace AspNetCoreGeneratedDocument
 #nullable restore
 #line 1 "views\Audit\AuditLetterSearch.cshtml"
  
-    ViewBag.Title = "AuditLetterSearch";
+    ViewBag.Title = AppResources.lblAuditLetter + " - " + AppResources.lblDefaultTitleIRP;
     // The page is drawn inside the shared IRP page layout.
     Layout = "~/Views/Shared/_IRPPageLayout.cshtml";
     // Records this view's own path for the layout to read.

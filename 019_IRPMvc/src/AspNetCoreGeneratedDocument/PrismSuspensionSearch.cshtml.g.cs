@@ -20,7 +20,7 @@ namespace AspNetCoreGeneratedDocument
         public override async global::System.Threading.Tasks.Task ExecuteAsync()
         {
 
-            ViewBag.Title = "PrismSuspensionSearch";
+            ViewBag.Title = AppResources.lblPrismSuspension + " - " + AppResources.lblDefaultTitleIRP;
             Layout = "~/Views/Shared/_IRPPageLayout.cshtml";
             ViewBag.ViewPath = "~/views/Admin/PrismSuspensionSearch.cshtml";
             WriteLiteral("\r\n");

@@ -24,7 +24,7 @@ namespace AspNetCoreGeneratedDocument
 
         public async override global::System.Threading.Tasks.Task ExecuteAsync()
         {
-            ViewBag.Title = "UpdateSuppEffctDate";
+            ViewBag.Title = AppResources.hdrUpdateSupplementEffectiveDate + " - " + AppResources.lblDefaultTitleIRP;
             Layout = "~/Views/Shared/_IRPPageLayout.cshtml";
             ViewBag.ViewPath = "~/views/UpdateSuppEffctDate/UpdateSuppEffctDate.cshtml";
 

@@ -46,7 +46,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("\r\n\r\n\r\n\r\n\r\n\r\n");
             WriteLiteral("\r\n\r\n");
 
-            ViewBag.Title = "VehicleInquiry - " + AppResources.lblDefaultTitleIRP;
+            ViewBag.Title = AppResources.hdrVehicleInquiry + " - " + AppResources.lblDefaultTitleIRP;
             Layout = "~/Views/Shared/_BaseLayoutForInquiry.cshtml";
             ViewBag.ViewPath = "~/Views/Vehicle/VehicleInquiry.cshtml";
 

@@ -81,7 +81,7 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
 #line 3 "..\..\Views\Admin\VehicleStatus.cshtml"
   
-    ViewBag.Title = "VehicleStatus";
+    ViewBag.Title = AppResources.hdrvehicleStatsReport + " - " + AppResources.lblDefaultTitleIRP;
     Layout = "~/Views/Shared/_IRPPageLayout.cshtml";
     ViewBag.ViewPath = "~/Views/Admin/VehicleStatus.cshtml";
 

@@ -42,7 +42,7 @@ namespace AspNetCoreGeneratedDocument
         {
             WriteLiteral("\r\n\r\n\r\n\r\n\r\n");
   
-    ViewBag.Title = "VinCorrectionSuppSearch - " + AppResources.lblDefaultTitleIRP;
+    ViewBag.Title = "VIN Correction - " + AppResources.lblDefaultTitleIRP;
     Layout = "~/Views/Shared/_IRPPageLayout.cshtml";
     ViewBag.ViewPath = "~/views/Vehicle/VinCorrectionSuppSearch.cshtml";
 
