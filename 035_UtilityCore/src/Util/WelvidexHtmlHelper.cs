@@ -14,7 +14,7 @@ namespace Utility.Core.Util
     /// <summary>
     /// HTML helpers for the page buttons and read-only values, beside WelvidexGenericHtmlHelper.
     /// A button posts its Buttons name through the form's hidden form_button_Name field, which
-    /// BaseViewModel.form_button_Name binds; its text is the "btn" resource of that name.
+    /// BaseViewModel.form_button_Name binds; its text is the "btn" resource of that name, whatever its case.
     /// </summary>
     public static class WelvidexHtmlHelper
     {
@@ -222,7 +222,9 @@ namespace Utility.Core.Util
             string text = null;
             try
             {
-                text = AppResources.getResourceString("btn" + name, AppResources.Culture) ?? AppResources.getResourceString(name, AppResources.Culture);
+                System.Resources.ResourceSet texts = AppResources.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true);
+                text = AppResources.getResourceString("btn" + name, AppResources.Culture) ?? AppResources.getResourceString(name, AppResources.Culture)
+                    ?? texts.GetString("btn" + name, true) ?? texts.GetString(name, true);
             }
             catch (System.Resources.MissingManifestResourceException)
             {

@@ -23,6 +23,7 @@ namespace Enterprise.Tests.IRPMvc
             IrpProgram.User user = program.SignIn();
             user.Menu("FEES SCHEDULE");
             Assert.EndsWith("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", user.Address);
+            Assert.Matches("id=\"BTN_PROCEED\"[^>]*value=\"Proceed\"", user.Page);   // the button's text, AppResources btnBtn_Proceed whatever the case (was its name)
 
             user.Post("/IRP/FeesSchedule/ProcessRequest/FEES_SCHEDULE_INQUIRY", ("Jurisdiction", "IN"), ("form_button_Name", "BTN_PROCEED"));
             JObject grid = JObject.Parse(user.Grid("/IRP/FeesSchedule/getFeesScheduleInquirySearchList",
