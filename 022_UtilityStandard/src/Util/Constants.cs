@@ -234,10 +234,10 @@ namespace Utility.Standard.Util
 
         #region Pop-up windows and links
 
-        /// <summary>A script block that opens url in a pop-up window named windowName.</summary>
+        /// <summary>A script block that opens url in a pop-up window named windowName (its tag as the JSON callers strip it).</summary>
         public static string GiveJavascriptStringForPopup(string url, string windowName)
         {
-            return "<script type=\"text/javascript\">" + GiveJavascriptStringForPopupWithoutScriptTag(url, windowName) + "</script>";
+            return "<script language='javascript' type='text/javascript'>" + GiveJavascriptStringForPopupWithoutScriptTag(url, windowName) + "</script>";
         }
 
         /// <summary>As above; the url is relative to directory.</summary>
