@@ -25,6 +25,20 @@ namespace Enterprise.Tests.IRPMvc
             return new string(row);
         }
 
+        /// <summary>CLR picked on the batch page, and the named file's row of the file grid its script asks (fillGridViewJquery, with the page's btnClick);
+        /// the user left on the page.</summary>
+        private static JsonElement FileRow(IrpSite.User user, string name)
+        {
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "CLR"));
+            string btnClick = System.Text.RegularExpressions.Regex.Match(user.Page, "\"btnClick\", \"value\": \"(\\w+)\"").Groups[1].Value;
+            JsonElement grid = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillGridViewJquery", ("BatchProcess", "CLR"), ("OperationCode", ""), ("btnClick", btnClick),
+                ("pageFrom", "BATCH PROCESS"))).RootElement;
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "CLR"));   // the page again, for its buttons
+            return grid.GetProperty("aaData").EnumerateArray().Single(r => r[1].GetString() == name);
+        }
+
         [Fact]
         public void A_clearing_house_file_picked_on_the_batch_page_stores_its_carrier()
         {
@@ -42,15 +56,11 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = program.SignIn();
             user.Menu("BATCH PROCESS");
             Assert.Contains("Operation Code", user.Text);   // the model's Display resource lblOperartionCode (was the bare property name)
-            // The page's file grid of the clearing-house files (its script asks it so).
-            JsonElement grid = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillGridViewJquery", ("pageFrom", "BATCH PROCESS"), ("BatchProcess", "CLR"), ("btnClick", "FTP_UPLOAD_FILES"),
-                ("OperationCode", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
-            JsonElement file = grid.GetProperty("aaData").EnumerateArray().Single(r => r[1].GetString() == name);
-            user.Menu("BATCH PROCESS");
-            user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today));   // no file ticked
+            JsonElement file = FileRow(user, name);
+            user.Press("Proceed", ("RunDate", IrpSite.Today));   // no file ticked
             Assert.Equal(new[] { "Select at least one item in the list." }, user.Messages());   // GEN1333 (was a 500: no text)
-            user.Menu("BATCH PROCESS");
-            user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today), ("BatchFileList[0].isSelect", "true"), ("BatchFileList[0].FullName", file[2].GetString()));
+            file = FileRow(user, name);   // the file's tick box in the grid, as its script draws it
+            user.Press("Proceed", ("RunDate", IrpSite.Today), ("BatchFileList[" + file[4] + "].isSelect", "true"), ("BatchFileList[" + file[4] + "].FullName", file[2].GetString()));
             Assert.Contains(user.Messages(), m => m.Contains("The batch process has been started."));
             for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
 
@@ -88,12 +98,8 @@ namespace Enterprise.Tests.IRPMvc
             int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'"));
 
             IrpSite.User user = program.SignIn();
-            user.Menu("BATCH PROCESS");
-            JsonElement grid = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillGridViewJquery", ("pageFrom", "BATCH PROCESS"), ("BatchProcess", "CLR"), ("btnClick", "FTP_UPLOAD_FILES"),
-                ("OperationCode", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
-            JsonElement file = grid.GetProperty("aaData").EnumerateArray().Single(r => r[1].GetString() == name);
-            user.Menu("BATCH PROCESS");
-            user.Press("Proceed", ("BatchProcess", "CLR"), ("RunDate", IrpSite.Today), ("BatchFileList[0].isSelect", "true"), ("BatchFileList[0].FullName", file[2].GetString()));
+            JsonElement file = FileRow(user, name);
+            user.Press("Proceed", ("RunDate", IrpSite.Today), ("BatchFileList[" + file[4] + "].isSelect", "true"), ("BatchFileList[" + file[4] + "].FullName", file[2].GetString()));
             for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
             File.Delete(Path.Combine("/IRP/ClearingHouseReportPath", name));
 
