@@ -95,6 +95,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("INVOICED", user.Page);
+            Assert.Contains("Net Due NetAmountDue 0.00 1519.00", user.Text);   // the invoice's CAD and USD amounts, as its rows add up (was the CAD 11.00 alone)
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             return user;

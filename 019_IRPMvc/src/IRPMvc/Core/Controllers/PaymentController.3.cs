@@ -1080,10 +1080,10 @@ namespace IRPMvc.Core.Controllers
 					if (invoiceDto != null)
 					{
 						// When an invoice is found, its amounts replace the net totals computed
-						// above. The CAD amount feeds the main net due and the USD amount feeds
+						// above. The CAD amount (outside a Canadian base with the USD one) feeds the main net due and the USD amount feeds
 						// the foreign-currency net due. NSU takes the first USD supplement fee
 						// only in this case.
-						netAmountDue = invoiceDto.InvoiceAmtDueCad;
+						netAmountDue = Constants.IsCanadianJurisdiction ? invoiceDto.InvoiceAmtDueCad : invoiceDto.InvoiceAmtDueCad + invoiceDto.InvoiceAmtDueUsd;
 						foreignNetAmountDue = invoiceDto.InvoiceAmtDueUsd;
 						NSUFees = suppFeeUsdAmt;
 					}
