@@ -33,7 +33,9 @@ namespace Enterprise.Tests.EntMvc
             cashier.Menu("USER ACTIVITY");
             cashier.Press("PROCEED", ("ReportType", "DLS"), ("Date", CashierProgram.Today), ("ServiceLocation", "ALL"), ("SupplementType", "ALL"), ("ElecDevType", "D"));
             Assert.Contains("General/ProcessRequest/FileReportDownload", cashier.Page);
-            Assert.Contains(CashierProgram.Today + "ADMINHQ-HEADOFFICE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
+            string text = Text(cashier.Download("/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains(CashierProgram.Today + "ADMINHQ-HEADOFFICE", text);
+            Assert.Contains("HQ-HEADOFFICEHOME", text);   // the enterprise rows' application, plain (was <STRONG>HOME</STRONG>, AppResources lblDefaultTitleEnterprise)
         }
 
         [Fact]
