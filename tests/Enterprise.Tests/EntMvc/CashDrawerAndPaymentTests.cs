@@ -398,7 +398,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>Issue 69: three duplicate receipts adjusted by 2.00 ask for a comment (ENTMSF005), which the comment panel then
-        /// takes; the fee is invoiced at 17.00 with its comment.</summary>
+        /// takes; the fee is invoiced at 17.00 with its comment and its access level. Issue 74: Proceed again with no comment added is refused again.</summary>
         [Fact]
         public void An_adjusted_fee_asks_for_a_comment_and_is_invoiced_with_it()
         {
@@ -409,11 +409,15 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", CashierProgram.Today), ("receiptdate", CashierProgram.Today),
                 ("FeeDetailRows[0].Quntity", "3"), ("FeeDetailRows[0].Adjustment", "2.00"));
             Assert.Equal(new[] { "A comment is required when a fee is adjusted." }, cashier.Messages());
-            cashier.Press("proceed", ("commentsVM1.CommentList[0].CommentTxt", "ADJUSTED FOR A LATE COPY"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+            cashier.Press("proceed");                                      // issue 74: the comment panel posts no empty comment
+            Assert.Equal(new[] { "A comment is required when a fee is adjusted." }, cashier.Messages());
+            cashier.Press("proceed", ("commentsVM1.CommentList[0].CommentTxt", "ADJUSTED FOR A LATE COPY"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
+                ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"), ("commentsVM1.CommentList[0].LastUpdTs", CashierProgram.Today), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
+                ("commentsVM1.CommentList[0].DelAllowed", "false"));             // as its Add appends the comment
             cashier.Press("proceed");
             int invoice = Convert.ToInt32(program.Scalar("SELECT MAX(INVOICE_NBR) FROM dbo.MCS_INVOICE"));
             Assert.Equal(17m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
-            Assert.Equal("ADJUSTED FOR A LATE COPY", program.Scalar("SELECT COMMENT_TXT FROM dbo.MCS_COMMENT WHERE COMMENT_NBR = (SELECT MAX(COMMENT_NBR) FROM dbo.MCS_COMMENT)"));
+            Assert.Equal("ADJUSTED FOR A LATE COPY|I", program.Scalar("SELECT COMMENT_TXT + '|' + ACCESS_LEVEL FROM dbo.MCS_COMMENT WHERE COMMENT_NBR = (SELECT MAX(COMMENT_NBR) FROM dbo.MCS_COMMENT)"));
         }
 
         [Fact]

@@ -26,7 +26,8 @@ namespace Enterprise.Tests.EntMvc
                 ("CredLangPref", "E"), ("McsStatusID", "A"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
                 ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
                 ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"), ("Addressess[1].Country", "US"),
-                ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER " + name), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+                ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER " + name), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
+                ("commentsVM1.CommentList[0].commentType", "CLIENT"), ("commentsVM1.CommentList[0].LastUpdTs", "12/01/2026"));   // as the comment panel's Add appends it
             Assert.Contains("id=\"Proceed\"", site.Page);                // the confirmation (the details page refuses a mailing address without country)
             Assert.Contains(name, site.Text);                      // the confirmation shows what was entered
             site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));

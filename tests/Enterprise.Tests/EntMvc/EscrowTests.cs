@@ -27,7 +27,8 @@ namespace Enterprise.Tests.EntMvc
                 ("CredLangPref", "E"), ("McsStatusID", "A"), ("EscrowAllowed", "true"), ("PrimaryContactName", "JOHN DOE"), ("BusinessPhone", "6145551234"),
                 ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"),
                 ("Addressess[1].AddrLine1", "PO BOX 9"), ("Addressess[1].City", "COLUMBUS"), ("Addressess[1].Jur", "OH"), ("Addressess[1].Zip", "43216"), ("Addressess[1].Country", "US"),
-                ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+                ("commentsVM1.CommentList[0].CommentTxt", "NEW CUSTOMER"), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
+                ("commentsVM1.CommentList[0].commentType", "CLIENT"), ("commentsVM1.CommentList[0].LastUpdTs", "12/01/2026"));   // as the comment panel's Add appends it
             Assert.Contains("id=\"Proceed\"", site.Page);                // the confirmation (the details page refuses a mailing address without country)
             site.post("Customer/ProcessRequest/CustomerView", ("form_button_Name", "Proceed"));
             site.scalar("INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (1)");
@@ -45,7 +46,8 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("ACME TRUCKING", site.Text);
             site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("LicenseType", license), ("BondType", "SRT"), ("BondReason", "IRP"),
                 ("BondAmount", amount), ("BondEffDate", "12/01/2026"), ("BondExpDate", "11/30/2027"), ("BondNbr", "SB-1001"), ("BankName", "FIRST BANK"),
-                ("commentsVM1.CommentList[0].CommentTxt", "SURETY BOND"), ("commentsVM1.CommentList[0].CommentNbr", "-1"));
+                ("commentsVM1.CommentList[0].CommentTxt", "SURETY BOND"), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
+                ("commentsVM1.CommentList[0].commentType", "Bond"), ("commentsVM1.CommentList[0].LastUpdTs", "12/01/2026"));
         }
 
         [Fact]
@@ -78,7 +80,8 @@ namespace Enterprise.Tests.EntMvc
             site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("BondStatus", "DEL"));
             Assert.Contains("A comment is required when the bond status changes.", site.Text);
             site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("BondStatus", "DEL"),
-                ("commentsVM1.CommentList[1].CommentTxt", "BOND RELEASED"), ("commentsVM1.CommentList[1].CommentNbr", "-1"));
+                ("commentsVM1.CommentList[1].CommentTxt", "BOND RELEASED"), ("commentsVM1.CommentList[1].CommentNbr", "-1"),
+                ("commentsVM1.CommentList[1].commentType", "Bond"), ("commentsVM1.CommentList[1].LastUpdTs", "12/02/2026"));
             site.post("BondMgmt/ProcessRequest/BondView", ("form_button_Name", "Proceed"));
 
             Assert.Contains("The bond is updated.", site.Text);
