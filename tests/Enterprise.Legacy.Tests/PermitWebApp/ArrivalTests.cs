@@ -97,6 +97,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString("~ENVELOPE_DELETE") + "&appType=O%2FO");
             Assert.Contains("/PermitWebApp/OOPopupPageController.aspx?action=", admin.Address);
             Assert.Contains("/RoutingMain.aspx?MCSToken=", admin.Page);
+            // The same item on 021's own menu (PERMITS, ROUTING): its pop-up opens the same controller's page.
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            var form = admin.Form();
+            form.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
+            form.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnENVELOPE_DELETE"));
+            admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
+            admin.Get(System.Text.RegularExpressions.Regex.Match(admin.Page, "window.open\\('([^']*)'").Groups[1].Value);
+            Assert.Contains("/PermitWebApp/OOPopupPageController.aspx?action=", admin.Address);
+            Assert.Contains("/RoutingMain.aspx?MCSToken=", admin.Page);
         }
 
         [Fact]
