@@ -84,7 +84,15 @@ namespace SqlServer
             return result;
         }
 
-        public void BeginTransaction() { if (tranCount++ == 0) Database.Exec(Connection, "BEGIN IMMEDIATE"); }
+        public void BeginTransaction()
+        {
+            // A begin that waits out the busy timeout (another session holds the file's one write transaction) is refused, as
+            // SQL Server's lock timeout is, and leaves the session as it was.
+            if (tranCount == 0)
+                try { Database.Exec(Connection, "BEGIN IMMEDIATE"); }
+                catch (SqliteException e) { throw Map(e); }
+            tranCount++;
+        }
 
         public void CommitTransaction()
         {

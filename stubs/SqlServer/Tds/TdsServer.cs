@@ -76,6 +76,8 @@ namespace SqlServer.Tds
                 }
                 catch (System.IO.IOException) { }
                 catch (ObjectDisposedException) { }
+                // Anything else ends this client's connection, not the server: the other programs' sessions go on.
+                catch (Exception e) { Console.Error.WriteLine(e); }
                 finally { session?.Dispose(); }
             }
         }
