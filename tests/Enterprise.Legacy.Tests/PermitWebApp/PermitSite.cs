@@ -116,8 +116,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             public string Referer = "http://localhost/Enterprise/";
         }
 
+        /// <summary>Set when a request to the sites timed out: the tests after it fail at once instead of waiting out theirs.</summary>
+        bool stoppedAnswering;
+
         public HttpWebResponse Get(string path, Visit visit = null, string form = null)
         {
+            Assert.False(stoppedAnswering, "A request to the sites timed out earlier in this run.");
             var req = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : BaseUrl + path);
             req.AllowAutoRedirect = false;
             req.Timeout = 180000;
@@ -131,6 +135,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
             try { return (HttpWebResponse)req.GetResponse(); }
             catch (WebException e) when (e.Response != null) { return (HttpWebResponse)e.Response; }
+            catch (WebException e) when (e.Status == WebExceptionStatus.Timeout) { stoppedAnswering = true; throw; }
         }
 
         /// <summary>
