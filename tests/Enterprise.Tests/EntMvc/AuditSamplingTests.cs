@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -33,6 +34,7 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Contains("1, fleet audit 2031, IRP, STRATIFICATION, 10 %, SMITH, ALL, 2031 (1)", site.Text);
             Assert.Equal("50000#30000", site.scalar("SELECT CONCAT(HIGH_THRES, '#', LOW_THRES) FROM MCS_AUDIT_SAMPLING WHERE SAMPLE_NAME = 'FLEET AUDIT 2031'"));
+            Assert.Contains("AuditSelection/getselectionDetails", site.Page);   // the page draws the sample's fleets, each with its tick
             string fleets = site.grid("AuditSelection/getselectionDetails", ("sColumns", "ACCOUNT_NBR"), ("LargeThreshold", ""), ("SmallThreshold", ""));
             Assert.Contains("\"500071\",\"001\",\"2031\",\"L\",\"100000\"", fleets);
             Assert.Contains("\"500072\",\"001\",\"2031\",\"M\",\"50000\"", fleets);
@@ -42,8 +44,8 @@ namespace Enterprise.Tests.EntMvc
 
             site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "ADD"), ("AccountNo", "500073"));
             Assert.Contains("The account's fleets are added to the sample.", site.Text);
-            string added = site.scalar("SELECT DETAIL_ID FROM MCS_AUDIT_SELECTION_IRP_DTLS WHERE ACCOUNT_NBR = 500073").ToString();
-            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "DELETE"), ("grid_argument", "#" + added));
+            string added = Regex.Match(site.grid("AuditSelection/getselectionDetails", ("sColumns", "ACCOUNT_NBR"), ("LargeThreshold", ""), ("SmallThreshold", "")), "\\[\"(\\d+)\",\"500073\"").Groups[1].Value;
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "DELETE"), ("grid_argument", "#" + added));   // its row ticked
             Assert.Contains("The selected accounts are deleted from the sample.", site.Text);
             Assert.Equal(3, System.Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM MCS_AUDIT_SELECTION_IRP_DTLS")));
 
@@ -55,9 +57,11 @@ namespace Enterprise.Tests.EntMvc
 
             site.menu("AUDIT_WIP");
             site.post("AuditSelection/ProcessRequest/AUDIT_WIP", ("form_button_Name", "PROCEED"), ("SampleName", "fleet audit 2031"));
-            string id = site.scalar("SELECT SAMPLE_ID FROM MCS_AUDIT_SAMPLING").ToString();
-            Assert.Contains("[\"FLEET AUDIT 2031\",\"2031\",\"10\",\"IRP\",\"SMITH\",", site.grid("AuditSelection/getWIPDetails", ("sColumns", "AUDIT_CCYY"), ("Id", ""), ("AuditYear", ""), ("AuditorName", ""), ("SampleName", "fleet audit 2031"), ("Application", "")));
-            site.post("AuditSelection/ProcessRequest/AUDIT_WIP", ("form_button_Name", "SELECT"), ("grid_argument", id));
+            Assert.Contains("AuditSelection/getWIPDetails", site.Page);          // the page draws the samples found, each with its Select
+            Match sample = Regex.Match(site.grid("AuditSelection/getWIPDetails", ("sColumns", "AUDIT_CCYY"), ("Id", ""), ("AuditYear", ""), ("AuditorName", ""), ("SampleName", "fleet audit 2031"), ("Application", "")),
+                "\\[\"FLEET AUDIT 2031\",\"2031\",\"10\",\"IRP\",\"SMITH\",\"[^\"]+\",\"(\\d+)\"\\]");
+            Assert.True(sample.Success);
+            site.post("AuditSelection/ProcessRequest/AUDIT_WIP", ("form_button_Name", "SELECT"), ("grid_argument", sample.Groups[1].Value));   // the row's Select
             Assert.Contains("value=\"50000\"", site.Page);                    // reopened at its thresholds
         }
     
@@ -87,13 +91,14 @@ namespace Enterprise.Tests.EntMvc
 
             site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "SAVE_SELECTION"));
             Assert.Contains("L 1, M 3, S 1", site.Text);
-            string id = site.scalar("SELECT SAMPLE_ID FROM MCS_AUDIT_SAMPLING").ToString();
+            Assert.Contains("AuditSelection/gettrackingDetails", site.Page);     // the page draws the scored fleets, each with its tick
+            string id = Regex.Match(site.Page, "name=\"SampleId\" type=\"hidden\" value=\"(\\d+)\"").Groups[1].Value;
             string scored = site.grid("AuditSelection/gettrackingDetails", ("sColumns", "ACCOUNT_NBR"), ("Id", id));
             Assert.Contains("\"500071\",\"001\",\"12/2031\",\"L\",\"100000\",\"80", scored);   // 5 and 100 divide all its distances
             Assert.Contains("\"500072\",\"001\",\"12/2031\",\"M\",\"50001\",\"0", scored);      // neither divides 50001
 
-            string first = site.scalar("SELECT MIN(DETAIL_ID) FROM MCS_AUDIT_SELECTION_IRP_DTLS").ToString();
-            site.post("AuditSelection/ProcessRequest/AUDIT_TRACKING", ("form_button_Name", "SAVE_SELECTION"), ("grid_argument", "#" + first));
+            string first = Regex.Match(scored, "\\[\"(\\d+)\",\"500071\"").Groups[1].Value;
+            site.post("AuditSelection/ProcessRequest/AUDIT_TRACKING", ("form_button_Name", "SAVE_SELECTION"), ("grid_argument", "#" + first));   // its row alone ticked
             Assert.Contains("The selected accounts are saved for auditing.", site.Text);
             Assert.Equal("T", site.scalar("SELECT SAMPLE_STAT_IND FROM MCS_AUDIT_SAMPLING"));
         }

@@ -352,7 +352,7 @@ namespace Enterprise.Tests.EntMvc
     }
 
     /// <summary>
-    /// Announcements as the administrator enters and finds them (AdministrativeFunction), signed in through the pages.
+    /// Announcements as the administrator enters, finds and picks them to update (AdministrativeFunction), signed in through the pages.
     /// </summary>
     [Collection("EntMvc program")]
     public class AnnouncementTests : IClassFixture<EntMvcProgram>
@@ -377,7 +377,15 @@ namespace Enterprise.Tests.EntMvc
                 ("AnncEffDt", "2026-01-01T08:00"), ("AnncExpDt", "2099-12-31T17:00"), ("Description", "Offices closed on the holiday"));
 
             Assert.Contains("saved", home);
-            Assert.Contains("Offices closed on the holiday", Grid(browser, "holiday"));
+            browser.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=UPDATE_ANNOUNCEMENT&tabId=11");
+            Assert.Contains("AdministrativeFunction/getAnnouncementListForUpdate", browser.Post("/AdministrativeFunction/ProcessRequest/AnnouncementSearch", ("form_button_Name", "BTN"), ("Description", "holiday")));   // the page draws the ones found
+            JsonElement found = JsonDocument.Parse(Grid(browser, "holiday")).RootElement.GetProperty("aaData");
+            Assert.Equal(1, found.GetArrayLength());
+            Assert.Equal("Offices closed on the holiday", found[0][1].GetString());
+            string id = found[0][0].GetString();
+            string picked = browser.Post("/AdministrativeFunction/ProcessRequest/AnnouncementSearch", ("form_button_Name", "SELECT"), ("grid_argument", id), ("Description", "holiday"));   // the row's Select
+            Assert.Contains("name=\"ID\" type=\"text\" value=\"" + id + "\"", picked);   // the announcement's page, to update it
+            Assert.Contains("Offices closed on the holiday</textarea>", picked);
             Assert.Contains("\"iTotalRecords\":0", Grid(browser, "storm"));
         }
 

@@ -180,6 +180,15 @@ namespace Enterprise.Tests.EntMvc
 
             public string Menu(string item) => Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString(item) + "&tabId=11");
 
+            /// <summary>A grid's rows as the page's script asks its data call (these fields); the page stays, for its buttons.</summary>
+            public string Grid(string path, params (string, string)[] fields)
+            {
+                (string page, string address, string from) = (Page, Address, referrer);
+                string rows = Post(path, fields);
+                (Page, Address, referrer) = (page, address, from);
+                return rows;
+            }
+
             /// <summary>The page's form posted as its button would post it: its fields, these changed, and the button's name.</summary>
             public string Press(string button, params (string, string)[] changed)
             {

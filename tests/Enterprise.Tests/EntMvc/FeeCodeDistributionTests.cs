@@ -49,10 +49,9 @@ namespace Enterprise.Tests.EntMvc
 
             cashier.Menu("FEE_CODE_DISTRIBUTION");
             cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
-            string deposits = cashier.Post("/AdminReport/getDepositListFromDepositDate", ("DepositDate", CashierProgram.Today), ("sColumns", "DEP_ID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"));
+            Assert.Contains("AdminReport/getDepositListFromDepositDate", cashier.Page);   // the page draws the date's deposits, each with its Select
+            string deposits = cashier.Grid("/AdminReport/getDepositListFromDepositDate", ("DepositDate", CashierProgram.Today), ("sColumns", "DEP_ID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"));
             string argument = System.Net.WebUtility.UrlDecode(System.Text.Json.JsonDocument.Parse(deposits).RootElement.GetProperty("aaData")[0][5].GetString()); // the row's select argument, URL-encoded in the grid
-            cashier.Menu("FEE_CODE_DISTRIBUTION");
-            cashier.Press("Proceed", ("DepositDate", CashierProgram.Today), ("ReportType", "S"), ("ElecDevType", "D"));
             cashier.Press("Select", ("grid_argument", argument));
             Assert.Contains("General/ProcessRequest/FileReportDownload", cashier.Page);
             using var pdf = new PdfReader(cashier.Download("/General/ProcessRequest/FileReportDownload"));

@@ -1,9 +1,11 @@
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>Issue 30, administrative functions: the IFTA/IRP invoice, an account's IRP audit invoices (019's service API)
-    /// and IFTA invoices (the IFTA application, stubs/Ifta) listed from the menu, and an unknown account refused.</summary>
+    /// and IFTA invoices (the IFTA application, stubs/Ifta) listed from the menu, and an unknown account refused; issue 78: the
+    /// invoice ticked in the grid is generated (none ticked, refused).</summary>
     public class IftaIrpInvoiceTests
     {
         [Fact]
@@ -23,6 +25,18 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("FillInvoiceGrid", site.Page);
             string grid = site.grid("AdministrativeFunction/FillInvoiceGrid", ("AccountNo", "530961"), ("TIN", ""));
             Assert.Contains("[[\"\",\"IRP\",\"530961\",\"73101\",\"IRP AUDIT FLEET 1\",\"125.50\"],[\"\",\"IFTA\",\"530961\",\"73102\",\"IFTA AUDIT 2026 Q2\",\"310.25\"]]", grid);
+            (string, string)[] rows(string ticked) => new[] { ("form_button_Name", "GENERATE"), ("ElecDevType", "D"), ("IftaIrpInvoiceRows[0].InvoiceNo", "73101"), ("IftaIrpInvoiceRows[1].InvoiceNo", "73102"), ("IftaIrpInvoiceRows[1].IsSelected", ticked) };   // the grid's rows, the IFTA invoice's tick as given
+            site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", rows("false"));
+            Assert.Contains("Select at least one invoice.", site.Text);   // GEN2020
+            site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", rows("true"));
+            Assert.Contains("General/ProcessRequest/FileReportDownload", site.Page);   // the report of the invoice ticked, in its window
+            using (var pdf = new iTextSharp.text.pdf.PdfReader(site.download("/Enterprise/General/ProcessRequest/FileReportDownload")))
+            {
+                string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages).SelectMany(p => System.Text.RegularExpressions.Regex.Matches(
+                    System.Text.Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value)));
+                Assert.Contains("73102", text);                                // the IFTA invoice ticked, not the IRP one
+                Assert.DoesNotContain("73101", text);
+            }
 
             site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", ("form_button_Name", "BTN"), ("AccountNo", "530969"));
             Assert.Contains("No customer is found for this Account No or TIN.", site.Text);

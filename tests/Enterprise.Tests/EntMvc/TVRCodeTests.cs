@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Enterprise.Tests.EntMvc
 {
-    /// <summary>Issue 30, administrative functions: the TVR code of a month entered from the menu, listed, and its rules.</summary>
+    /// <summary>Issue 30, administrative functions: the TVR code of a month entered from the menu, listed, and its rules; issue 78: the row's Edit changes its code.</summary>
     public class TVRCodeTests
     {
         [Fact]
@@ -23,6 +23,13 @@ namespace Enterprise.Tests.EntMvc
             site.post("AdministrativeFunction/ProcessRequest/TVRCode", ("form_button_Name", "ADD"), ("TvrYear", "2027"), ("TvrMonth", "4"), ("TvrCodeName", "K"));
             Assert.Contains("TVR code K is already used for March 2027.", site.Text);
             Assert.Equal(1, System.Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM CD_TVR_CODE")));
+
+            site.menu("TVR_CODE");
+            Assert.Contains("AdministrativeFunction/BindTVRCodeGrid", site.Page);   // the page draws the codes, a month to come with its Edit and Delete
+            site.post("AdministrativeFunction/ProcessRequest/TVRCode", ("form_button_Name", "EDIT"), ("grid_target", "TVRCodeGrid"), ("grid_argument", "2027#March#K"));   // the row's Edit
+            site.post("AdministrativeFunction/ProcessRequest/TVRCodeView", ("form_button_Name", "PROCEED"), ("TvrCodeName", "L"));
+            Assert.Contains("Record updated successfully.", site.Text);
+            Assert.Equal("L", site.scalar("SELECT CODE FROM CD_TVR_CODE WHERE YEAR = 2027 AND MONTH = '3'"));
         }
     }
 }

@@ -36,13 +36,15 @@ namespace Enterprise.Tests.EntMvc
             site.post("TransactionLogInquiry/ProcessRequest/TransactionLogInquiry", ("form_button_Name", "Proceed"), ("ApplicationType", "R"),
                 ("AccountNo", "500001"), ("FleetNo", "1"), ("FleetExpYear", "2027"), ("Fromdate", today), ("Todate", today));
             Assert.Contains("001", site.Text);                               // the header: the first row's fleet, padded
+            Assert.Contains("TransactionLogInquiry/GetTransactionLogs", site.Page);   // the page draws the rows, each with its link to the image page
+            Assert.Contains("TransactionLogInquiry/ProcessRequest/TransactionLogInquiryView?data=", site.Page);
 
             string rows = site.grid("TransactionLogInquiry/GetTransactionLogs", ("ApplicationType", "R"), ("AccountNo", "500001"), ("FleetNo", "001"),
                 ("FleetExpYear", "2027"), ("Fromdate", today), ("Todate", today), ("UserId", ""));
             Match row = Regex.Match(rows, "\\[\"([^\"]+)\",\"AAC\",\"3\",\"O\",\" \",\"MCS_IR_SUP\",\"\",\"A\",\"I\",\"ADMIN\",\"[^\"]+\",\"[^\"]+\",\"7001\"\\]");
             Assert.True(row.Success, rows);
 
-            site.get("TransactionLogInquiry/ProcessRequest/TransactionLogInquiryView?data=" + Regex.Unescape(row.Groups[1].Value));   // the grid's link key, URL-encoded as it comes
+            site.get("TransactionLogInquiry/ProcessRequest/TransactionLogInquiryView?data=" + Regex.Unescape(row.Groups[1].Value));   // the row's link: its first cell, URL-encoded as it comes
             Assert.Contains("After Image IRP Supplement Details", site.Text);
             Assert.True(Regex.IsMatch(site.Text, "SuppTypeInd AAC .*AccountNbr 500001"), site.Text);
         }
