@@ -96,12 +96,14 @@ namespace Enterprise.Tests.IRPMvc
             program.AccountWithFleet(user, 500001);
             user.Menu("FLEETINQUIRY");
             user.Press("Proceed", ("AccountNo", "500001"));
-            string grid = user.Post("/IRP/Fleet/getFleetListForEnq", ("AccountNo", "500001"), ("sEcho", "1"), ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,NAME,FL_DBA_NAME,FL_CARRIER_TYPE_IND,TIN,FL_CVOR"),
+            Assert.Contains("Fleet/getFleetListForEnq", user.Page);          // the page draws the fleets found, each with its link to the fleet
+            Assert.Contains("Fleet/ProcessRequest/FleetView?id=", user.Page);
+            string grid = user.Grid("/IRP/Fleet/getFleetListForEnq", ("AccountNo", "500001"), ("sEcho", "1"), ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,NAME,FL_DBA_NAME,FL_CARRIER_TYPE_IND,TIN,FL_CVOR"),
                 ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
 
             Assert.Contains("\"500001\",\"001\"", grid);
             Assert.Contains("\"ACME TRUCKING\",\"ACME\",\"FULL_FEE_FLEET\"", grid);
-            user.Get("/IRP/Fleet/ProcessRequest/FleetView?id=" + Regex.Match(grid, "\"([^\"]{20,})\"\\]\\]").Groups[1].Value);
+            user.Get("/IRP/Fleet/ProcessRequest/FleetView?id=" + Regex.Match(grid, "\"([^\"]{20,})\"\\]\\]").Groups[1].Value);   // the row's link: its last cell
             Assert.Contains("JOHN SMITH", user.Page);
             Assert.Contains("OH123456789", user.Page);
         }

@@ -174,6 +174,15 @@ namespace Enterprise.Tests.IRPMvc
             public string Post(string path, params (string, string)[] fields) =>
                 Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) });
 
+            /// <summary>A grid's rows as the page's script asks its data call (these fields); the page stays, for its buttons.</summary>
+            public string Grid(string path, params (string, string)[] fields)
+            {
+                (string page, string address, string from) = (Page, Address, referrer);
+                string rows = Post(path, fields);
+                (Page, Address, referrer) = (page, address, from);
+                return rows;
+            }
+
             /// <summary>A JSON body posted as the page's script posts it.</summary>
             public string PostJson(string path, string json) =>
                 Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json") });
