@@ -26,12 +26,13 @@ namespace Enterprise.Tests.EntMvc
             site.menu("APPLICATION_LOG");
             Assert.Contains("value=\"" + folder + "\"", site.Page);
             site.post("ClientSupport/ProcessRequest/ApplicationLog", ("form_button_Name", "CMD_PROCEED"), ("ServerName", folder));
-            Assert.Contains("fillGridViewJquery", site.Page);
-
+            // The page's grid: its script asks the data call for the server picked (as Server), each row's link ReportDisplayGridSelect.
+            Assert.Contains("/ClientSupport/fillGridViewJquery", site.Page);
+            Assert.Contains("ClientSupport/ReportDisplayGridSelect?reportPath=", site.Page);
             string grid = site.grid("ClientSupport/fillGridViewJquery", ("Server", folder));
             Match row = Regex.Match(grid, "\\[\"([^\"]+)\",\"" + name + "\"");
             Assert.True(row.Success, grid);
-            // The link as the page's script sends it: the grid's column is encoded twice (UrlEncode of getZenleVikForUrl), its value once.
+            // The link as the page's script draws it: the grid's column is encoded twice (UrlEncode of getZenleVikForUrl), the link decodes it once.
             site.get("ClientSupport/ReportDisplayGridSelect?reportPath=" + Uri.UnescapeDataString(row.Groups[1].Value));
             string download = Regex.Match(site.Page, "General/ProcessRequest/FileReportDownload[^'\"\\\\]*").Value;
             Assert.NotEqual("", download);

@@ -19,7 +19,9 @@ namespace Enterprise.Tests.EntMvc
             Assert.DoesNotContain("BindExceptionReportGrid", site.Page);
 
             site.post("ClientSupport/ProcessRequest/ExceptionReport", ("form_button_Name", "CMD_PROCEED"), ("UserId", "ADMIN"));
-            Assert.Contains("BindExceptionReportGrid", site.Page);
+            // The page's grid: its script asks the data call for the form's search, each row links its log.
+            Assert.Contains("/ClientSupport/BindExceptionReportGrid", site.Page);
+            Assert.Contains("ClientSupport/ProcessRequest/ExceptionReport?id=", site.Page);
             string grid = site.grid("ClientSupport/BindExceptionReportGrid", ("UserID", "ADMIN"), ("FromDate", ""), ("ToDate", ""), ("LogId", ""));
             Match row = Regex.Match(grid, "\\[\"([^\"]+)\",\"(\\d+)\",\"ADMIN\"");
             Assert.True(row.Success, grid);

@@ -80,6 +80,7 @@ namespace Enterprise.Tests.EntMvc
             user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
             user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=SCREENSHOTS&tabId=11");
             user.Press("CMD_PROCEED", ("UserId", "ADMIN"));
+            Assert.Contains("CMD_QUICK_USERID_DELETE", user.Page);                // the grid's rows, each with Select (view), Delete and Download
             string[] row = JsonDocument.Parse(user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "ADMIN"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""), ("LocationId", ""),
                 ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"))).RootElement.GetProperty("aaData")
                 .EnumerateArray().Select(r => r.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(r => r[4] == "CHROMIUM 121");
