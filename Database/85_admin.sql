@@ -95,60 +95,60 @@ CREATE TABLE LETTER_TEMPLATE (
 GO
 
 -- The mail 021's approval work queue sends its group when an application is queued (EmailTemplates/Workflow).
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('WFINTNEWQ', 1, 'E', 'A', 'WorkflowIntUsrNewInQ.xslt', 'Workflow_IntUsrNewInQ.xslt', 'O/O')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('WFINTNEWQ', 1, 'E', 'A', 'WorkflowIntUsrNewInQ.xslt', 'Workflow_IntUsrNewInQ.xslt', 'O/O', GETDATE())
 GO
 
 -- The mail 026's post payment sends a paid permit's documents with (PaymentServiceImpl, doCredAssignEntries: PERMITVCETEMPLATE,
 -- read whatever the delivery; with no row the permit's documents stopped there).
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('PERMITVCETEMPLATE', 1, 'E', 'A', 'Permit documents', 'PermitVCETemplate.xslt', 'O/O', GETDATE())
 GO
 
 -- The minimum escrow notice (API/ENTBatchProcess/executeMinimumEscrowNotificationBatchProcess: 005 EntClientQueryService.
 -- sendNotificationForMinimumEscrow takes the file of the template MinimumEscrowNotification, under EmailTemplate's folder of
 -- that name; with no row the batch stopped on an index error before reading any account).
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('MinimumEscrowNotification', 1, 'E', 'A', 'Minimum escrow notification', 'MinimumEscrowNotification.xslt', 'ENT')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('MinimumEscrowNotification', 1, 'E', 'A', 'Minimum escrow notification', 'MinimumEscrowNotification.xslt', 'ENT', GETDATE())
 GO
 
 -- The notices 021's permit batches mail a permit's contact (020 BatchProcessServiceImpl.sendNotice: the template whose
 -- DESCRIPTION is the batch's template text, its file under EmailTemplate's folder Permit/; with no row the first permit whose
 -- contact has an e-mail address stopped the run): restriction, upcoming restriction, renewal, expiration reminder.
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES
-('RESTRICTION', 1, 'E', 'A', 'RESTRICTION', 'Permit_RestrictionNotification.xslt', 'O/O'),
-('UPCRESTRICTIONEXP', 1, 'E', 'A', 'UpcRestrictionExp.xslt', 'Permit_UpcomingRestriction.xslt', 'O/O'),
-('RENEWAL', 1, 'E', 'A', 'RENEWAL', 'Permit_RenewalNotice.xslt', 'O/O'),
-('EXP_REMINDER_NOTICE', 1, 'E', 'A', 'EXP_REMINDER_NOTICE', 'Permit_ExpirationReminder.xslt', 'O/O')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS) VALUES
+('RESTRICTION', 1, 'E', 'A', 'RESTRICTION', 'Permit_RestrictionNotification.xslt', 'O/O', GETDATE()),
+('UPCRESTRICTIONEXP', 1, 'E', 'A', 'UpcRestrictionExp.xslt', 'Permit_UpcomingRestriction.xslt', 'O/O', GETDATE()),
+('RENEWAL', 1, 'E', 'A', 'RENEWAL', 'Permit_RenewalNotice.xslt', 'O/O', GETDATE()),
+('EXP_REMINDER_NOTICE', 1, 'E', 'A', 'EXP_REMINDER_NOTICE', 'Permit_ExpirationReminder.xslt', 'O/O', GETDATE())
 GO
 
 -- The mail 019's web processing sends the carrier when his web submission is approved (WebProcessingController.
 -- sendWebProcessingEmail: 014 sendEmailForAllApp takes the newest version of WEB_PROC_APR, its file under EmailTemplate's folder
 -- of that id; with no row the approval said 'The e-mail template WEB_PROC_APR is not found').
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('WEB_PROC_APR', 1, 'E', 'A', 'Web processing approved', 'WEB_PROC_APR_1.xslt', 'IRP')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('WEB_PROC_APR', 1, 'E', 'A', 'Web processing approved', 'WEB_PROC_APR_1.xslt', 'IRP', GETDATE())
 GO
 
 -- The mail 021's web processing sends the carrier when his web submission is denied (WebProcessingSubmit.email: the newest
 -- WEBPROC, ODOWConstants.WEBP_ROCESS_DENIAL, its file under EmailTemplate's folder of that id; with no row the denial of a
 -- carrier with an e-mail address ended on the error page after DEN was saved).
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('WEBPROC', 1, 'E', 'A', 'Web processing denied', 'WEBPROC_1.xslt', 'O/O')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('WEBPROC', 1, 'E', 'A', 'Web processing denied', 'WEBPROC_1.xslt', 'O/O', GETDATE())
 GO
 
 -- The mails to a mobile user (004 UserManagementController.SendInvitationMail, the invitation; 005 MRegistrationCommandService,
 -- the registration form's verification code): version 1 of each, its file under EmailTemplate's folder of that id (shipped in
 -- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the registration form stopped after storing the code.
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES
-('MobileInvitation', 1, 'E', 'A', 'Mobile user invitation', 'MobileInvitation.xslt', 'ENT'),
-('MobileSendVerificationCode', 1, 'E', 'A', 'Mobile registration verification code', 'MobileSendVerificationCode.xslt', 'ENT')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS) VALUES
+('MobileInvitation', 1, 'E', 'A', 'Mobile user invitation', 'MobileInvitation.xslt', 'ENT', GETDATE()),
+('MobileSendVerificationCode', 1, 'E', 'A', 'Mobile registration verification code', 'MobileSendVerificationCode.xslt', 'ENT', GETDATE())
 GO
 
 -- A user's registration code mail (004 UserManagementController.GenerateAndSendRegistrationCode, CREATE/UPDATE USER's register
 -- button, and RegistrationCodeController): version 1, its file under EmailTemplate's folder of that id (shipped in
 -- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the page said the template was not found after the code was saved.
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('SSORegistrationCode', 1, 'E', 'A', 'User registration code', 'SSORegistrationCode_1.xslt', 'ENT')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('SSORegistrationCode', 1, 'E', 'A', 'User registration code', 'SSORegistrationCode_1.xslt', 'ENT', GETDATE())
 GO
 
 -- The mail of a forgotten password given with the user's e-mail (004 UserManagementController.ForgotPassword_Proceed: the new
@@ -156,15 +156,15 @@ GO
 -- (the folder MailSender takes from the name), shipped in
 -- 004_EntMvc/src/EntMvc/Core/Templates/EmailTemplate); with no row the password was changed and the page said 'The e-mail
 -- template Customer is not found: no e-mail is sent.'.
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('Customer', 1, 'E', 'A', 'Forgotten password', 'Customer_1.xslt', 'ENT')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('Customer', 1, 'E', 'A', 'Forgotten password', 'Customer_1.xslt', 'ENT', GETDATE())
 GO
 
 -- The mail a report goes out with when e-mail is its delivery (the user report's E - EMAIL: 004 UserManagementController, 014
 -- sendEmailForAllApp, template TemplateVersion, the report attached), its file shipped beside Customer's; with no row the
 -- page said 'The e-mail template TemplateVersion is not found: no e-mail is sent.'.
-INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION)
-VALUES ('TemplateVersion', 1, 'E', 'A', 'Report by e-mail', 'TemplateVersion_1.xslt', 'ENT')
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('TemplateVersion', 1, 'E', 'A', 'Report by e-mail', 'TemplateVersion_1.xslt', 'ENT', GETDATE())
 GO
 
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.

@@ -1,3 +1,5 @@
+using System.Net;
+using System.Text.Json;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -28,7 +30,14 @@ namespace Enterprise.Tests.EntMvc
 
             site.menu("EMAILEDITTEMP");
             site.post("EmailManagement/ProcessRequest/EMAILSEARCHTEMPLATE", ("form_button_Name", "FORM_BTN_PROCEED"), ("TemplateId", "RENEW01"), ("ApplicationCode", "ENT"));
-            Assert.Contains("RENEW01", site.grid("EmailManagement/FillTemplateSearchGrid", ("TemplateId", "RENEW01"), ("Application", "ENT"), ("sColumns", "LINK")));
+            Assert.Contains("EmailManagement/ProcessRequest/EMAILCREATETEMPLATE?Version=", site.Page);    // the grid's rows link the template
+            JsonElement row = JsonDocument.Parse(site.grid("EmailManagement/FillTemplateSearchGrid", ("TemplateId", "RENEW01"), ("Application", "ENT"), ("sColumns", "LINK"))).RootElement.GetProperty("aaData")[0];
+            Assert.Equal("RENEW01", row[1].GetString());
+            // The row's link: its id and version, encoded twice by the grid, decoded once by the link; the template opened to edit.
+            site.get("EmailManagement/ProcessRequest/EMAILCREATETEMPLATE?Version=" + WebUtility.UrlDecode(row[8].GetString()) + "&TemplateId=" + WebUtility.UrlDecode(row[7].GetString()));
+            Assert.Contains("value=\"RENEWAL NOTICE\"", site.Page);
+            // The application's templates, the shipped ones among them (their rows carry a creation time, which the grid shows).
+            Assert.Contains("\"RENEW01\"", site.grid("EmailManagement/FillTemplateSearchGrid", ("TemplateId", ""), ("Application", "ENT"), ("sColumns", "LINK")));
 
             create(site, "RENEW01");
             Assert.Contains("Template RENEW01 already exists.", site.Text);    // refused on the create page

@@ -27,6 +27,7 @@ namespace Enterprise.Tests.EntMvc
             site.post("CorrespondenceManagement/ProcessRequest/TemplateSearchPage", ("form_button_Name", "Proceed"), ("TemplateId", "NOSUCH"));
             Assert.Contains("No template is found.", site.Text);
             site.post("CorrespondenceManagement/ProcessRequest/TemplateSearchPage", ("form_button_Name", "Proceed"), ("TemplateId", "WELCOME"));
+            Assert.Contains("CorrespondenceManagement/ProcessRequest/FreeFormEntryLetterPage?encTemplateId=", site.Page);   // the grid's rows link the letter
             JsonElement row = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillFreeTemplateSearchGrid", ("TemplateId", "WELCOME"))).RootElement.GetProperty("aaData")[0];
             // The row picked: the grid sends each key URL-encoded twice (getZenleVikForUrl encodes, the grid again), the page's link decodes it once.
             site.get("CorrespondenceManagement/ProcessRequest/FreeFormEntryLetterPage?encTemplateId=" + WebUtility.UrlDecode(row[9].GetString()) + "&encVersion=" + WebUtility.UrlDecode(row[10].GetString()));
@@ -45,6 +46,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Enter a letter id or an account number.", site.Text);
             site.post("CorrespondenceManagement/ProcessRequest/ViewLetters", ("form_button_Name", "Proceed"), ("Can", "500001"));
             Assert.DoesNotContain("No letter is found.", site.Text);
+            Assert.Contains("/CorrespondenceManagement/FillViewLettersGrid", site.Page);                 // the letters' grid, each row's Select its View Report
             Assert.Contains("[\"500001\",\"" + letter + "\",\"WELCOME\",\"1\"", site.grid("CorrespondenceManagement/FillViewLettersGrid", ("AccountNo", "500001"), ("LetterID", ""), ("RecordID", ""), ("TemplateId", ""), ("LetterCreatedDate", "")));
         }
 

@@ -20,10 +20,11 @@ namespace Enterprise.Tests.EntMvc
             site.signIn("ADMIN", "Admin#2000");
             site.menu("REPORTEDITTEMP");
             site.post("CorrespondenceManagement/ProcessRequest/ReviewReportTemplatePage", ("form_button_Name", "Proceed"), ("TemplateId", "REVIEW1"));
+            Assert.Contains("CorrespondenceManagement/ProcessRequest/ReportReviewTemplatePage?TemplateId=", site.Page);   // the grid's rows link the template
             JsonElement row = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillTemplateSearchGrid", ("TemplateId", "REVIEW1"), ("TemplateCategory", ""), ("Application", ""),
                 ("IsLatestVersion", "True"), ("sColumns", "TEMPLATE_ID"))).RootElement.GetProperty("aaData")[0];
             Assert.Equal("PENDING", row[6].GetString());
-            // The row's keys, URL-encoded twice by the grid, decoded once by the page's link, as the free-form letter's are.
+            // The row's link (Select: the status): its keys, URL-encoded twice by the grid, decoded once by the link, as the free-form letter's are.
             site.get("CorrespondenceManagement/ProcessRequest/ReportReviewTemplatePage?TemplateId=" + WebUtility.UrlDecode(row[12].GetString()) + "&Version=" + WebUtility.UrlDecode(row[13].GetString())
                 + "&appType=" + WebUtility.UrlDecode(row[14].GetString()) + "&TemplateCategory=" + WebUtility.UrlDecode(row[15].GetString()) + "&buttonName=Status");
             site.post("CorrespondenceManagement/ProcessRequest/ReportReviewTemplatePage", ("form_button_Name", "Proceed"), ("TemplateStat", ""));
