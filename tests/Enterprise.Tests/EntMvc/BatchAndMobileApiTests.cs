@@ -166,7 +166,8 @@ namespace Enterprise.Tests.EntMvc
             EntMvcProgram.Browser browser = program.SignIn("ADMIN", "Admin#2000");
             browser.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=BATCH%20INQUIRY&tabId=11");
             string today = DateTime.Today.ToString("MM/dd/yyyy");
-            browser.Post("/BatchProcesses/ProcessRequest/InqBatchProcess", ("form_button_Name", "Save"), ("RunFrmDate", today), ("RunToDate", today));
+            Assert.Contains("BatchProcesses/ProcessRequest/BatchProcessView?id=", browser.Post("/BatchProcesses/ProcessRequest/InqBatchProcess", ("form_button_Name", "Save"),
+                ("RunFrmDate", today), ("RunToDate", today)));                                    // the runs' grid, each row linking its run
 
             JsonElement runs = JsonDocument.Parse(browser.Post("/BatchProcesses/fillInquiryGridView", ("BatchCode", ""), ("Status", ""), ("FromDate", today), ("ToDate", today),
                 ("IPAddress", ""), ("UserID", ""), ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"))).RootElement;
@@ -177,6 +178,16 @@ namespace Enterprise.Tests.EntMvc
             string view = browser.Get("/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
             Assert.Contains("ENTERING DELETEALLCARTSBEFORERUNDATE()", view);
             Assert.Contains(">END<", view);
+
+            // Its log by View Log (the file grid of the batch and dates), ticked and deleted (the pair BatchProcessInquiry_Delete reads).
+            (string, string)[] search = { ("BatchCode", "CART_CLEANUP_PREVIOUS_DT"), ("RunFrmDate", today), ("RunToDate", today) };
+            Assert.Contains("/BatchProcesses/fillGridViewJquery", browser.Post("/BatchProcesses/ProcessRequest/InqBatchProcess", [("form_button_Name", "Log"), .. search]));
+            Func<JsonElement> logs = () => JsonDocument.Parse(browser.Post("/BatchProcesses/fillGridViewJquery", ("BatchCode", "CART_CLEANUP_PREVIOUS_DT"), ("FromDate", today), ("ToDate", today),
+                ("btnClick", "Log"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"))).RootElement.GetProperty("aaData");
+            JsonElement log = logs()[0];
+            Assert.Contains("1 file(s) deleted.", browser.Post("/BatchProcesses/ProcessRequest/InqBatchProcess", [("form_button_Name", "DeleteFile"), ("PrevButton", "Log"), .. search,
+                ("BatchFileList[0].isGridSelect", "true"), ("BatchFileList[0].FullNameGrid", log[2].GetString())]));
+            Assert.DoesNotContain(logs().EnumerateArray(), l => l[1].GetString() == log[1].GetString());
         }
 
         [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.Json;
 using System.Threading;
 using Xunit;
 
@@ -29,6 +31,33 @@ namespace Enterprise.Tests.EntMvc
 
             site.post("BatchProcesses/ProcessRequest/BatchProcessInquiry", [("BatchProcess", "NOTIFICATION"), .. dates, ("form_button_Name", "Save")]);
             Assert.Contains("The batch process completed: no records to process.", site.Text);
+        }
+
+        /// <summary>
+        /// Issue 83 item 12, the page's files: a run's log listed by View Report (the grid its script asks fillGridViewJquery for:
+        /// the process and the button last pressed), ticked and deleted with Delete (the tick box and path BatchProcess_Delete reads).
+        /// </summary>
+        [Fact]
+        public void A_runs_file_is_listed_by_view_report_and_deleted_when_ticked()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ENT BATCH PROCESS");
+            string today = DateTime.Today.ToString("MM/dd/yyyy");
+            site.post("BatchProcesses/ProcessRequest/BatchProcessInquiry", ("BatchProcess", "ALERT_NOTIFICATION"), ("RunDate", today), ("FromDate", today), ("ToDate", today),
+                ("DepositDate", today), ("form_button_Name", "Save"));
+            Assert.Contains("The batch process completed", site.Text);
+            site.post("BatchProcesses/ProcessRequest/BatchProcessInquiry", ("BatchProcess", "ALERT_NOTIFICATION"), ("form_button_Name", "Report"));
+            Assert.Contains("/BatchProcesses/fillGridViewJquery", site.Page);
+            Func<JsonElement[]> files = () => JsonDocument.Parse(site.grid("BatchProcesses/fillGridViewJquery", ("pageFrom", "ENT_BATCH_PROCESS"), ("BatchProcess", "ALERT_NOTIFICATION"),
+                ("btnClick", "Report"))).RootElement.GetProperty("aaData").EnumerateArray().ToArray();
+            JsonElement file = files()[0];                                                             // the newest: this run's log
+            Assert.StartsWith("SendAllAlertNotification_", file[1].GetString());
+
+            site.post("BatchProcesses/ProcessRequest/BatchProcessInquiry", ("form_button_Name", "DeleteFile"), ("BatchFileList[" + file[4] + "].isSelect", "true"),
+                ("BatchFileList[" + file[4] + "].FullName", file[2].GetString()));
+            Assert.Contains("1 file(s) deleted.", site.Text);
+            Assert.DoesNotContain(files(), f => f[1].GetString() == file[1].GetString());
         }
     }
 }

@@ -353,7 +353,7 @@ namespace EntMvc.Core.Controllers
             else if (batchCode == EntBatchProcessCode.EMAIL_BLAST) { path = root + "EmailBlast"; pathPdf = path; }
 
             string folder = btn == Buttons.Log ? path : (StringUtil.isNotBlank(pathPdf) ? pathPdf : path);
-            return StringUtil.isBlank(folder) ? null : new DirectoryInfo(folder);
+            return StringUtil.isBlank(folder) ? null : new DirectoryInfo(StringUtil.resolvePath(folder));
         }
 
         #endregion

@@ -1352,7 +1352,7 @@ namespace EntMvc.Core.Controllers
 
             if (StringUtil.isNotBlank(pathDisplayFile))
             {
-                DirectoryInfo itm = new DirectoryInfo(pathDisplayFile);
+                DirectoryInfo itm = new DirectoryInfo(StringUtil.resolvePath(pathDisplayFile));
                 if (itm.Exists)
                 {
                     getFilesJquery(reportFilesList, itm, midButtons);
