@@ -195,6 +195,11 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CustomerNewUpdate: // the customer grids' row link (getCustListForEnq: CustomerNewUpdate and the CAN)
                 case DisplayPage.CustomerHistoryDetails: // the history tree's links (ShowTreeView: the account, or a version by its time stamp)
                     {
+                        // With no id, CustomerUpdateSearch_GridSelect's redirect: the customer picked (webContext.AccountNumber) to update.
+                        if ((DisplayPage)displayPage == DisplayPage.CustomerNewUpdate && Utility.Standard.Util.StringUtil.isBlank(Utility.Standard.Util.Constants.AppUtil.getQueryStringValue(nameof(CommonKeys.id))))
+                        {
+                            return this.HandleCustomerDetail(incommingFormCollection);
+                        }
                         return this.HandleCustomerView(incommingFormCollection);
                     }
                 case DisplayPage.CustomerDetail:
