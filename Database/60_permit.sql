@@ -203,7 +203,9 @@ CREATE TABLE coo.MCS_PERMIT_ODOW (
 );
 GO
 
--- A permit's supplements (the application and each later change): ODSupplementDaoSql.
+-- A permit's supplements (the application and each later change): ODSupplementDaoSql. The permit's issue time, dates and
+-- status are what 010 DashboardDaoSql GET_ACTIVE_PEMIT_DETS (the customer page's active permits) reads here; this version's
+-- permit code keeps them on MCS_PERMIT_ODOW and writes none here.
 CREATE TABLE coo.MCS_PERMIT_ODOW_SUP (
     ACCOUNT_NBR                 INT            NOT NULL,
     PERMIT_CD                   VARCHAR(10)    NOT NULL,
@@ -269,6 +271,10 @@ CREATE TABLE coo.MCS_PERMIT_ODOW_SUP (
     LAST_UPD_TS                 DATETIME       NULL,
     LAST_UPD_USERID             VARCHAR(30)    NULL,
     OFFICE_ID                   VARCHAR(10)    NULL,
+    PERMIT_ISSUE_TS             DATETIME       NULL,
+    PERMIT_EFF_DT               DATETIME       NULL,
+    PERMIT_EXP_DT               DATETIME       NULL,
+    PERMIT_STATUS               VARCHAR(2)     NULL,
     CONSTRAINT PK_MCS_PERMIT_ODOW_SUP PRIMARY KEY (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR)
 );
 GO
@@ -1530,7 +1536,8 @@ GO
 -- A permit's vehicles (024 ODVehicleDaoSql: one row per version UID of a vehicle VEH_ID; ODPermitVehDaoSql: the vehicles
 -- of a permit's supplement AMENDMENT_NBR by unit). Columns as they write them, types from ODVehicleDto. The permit
 -- revocation search (GetPermits.asmx GetPermitRevocationData) reads a permit's power unit (UNIT_NBR PU1 or TRP) by VIN
--- and licence; no script created them.
+-- and licence; no script created them. 010 DashboardDaoSql GET_PEMIT_VEH_DETS (the customer page's permit vehicles) names the
+-- version UID1: the same UID.
 CREATE TABLE coo.MCS_PERMIT_VEH (
     VEH_ID              INT            NOT NULL,
     UID                 INT            NOT NULL,
@@ -1571,6 +1578,7 @@ CREATE TABLE coo.MCS_PERMIT_VEH (
     POWER_UNIT_F        VARCHAR(1)     NULL,
     LAST_UPD_TS         DATETIME       NULL,
     LAST_UPD_USERID     VARCHAR(30)    NULL,
+    UID1                AS UID,
     CONSTRAINT PK_MCS_PERMIT_VEH PRIMARY KEY (VEH_ID, UID)
 );
 GO
