@@ -507,7 +507,8 @@ CREATE TABLE dbo.MCS_IF_FL (
 GO
 -- The IFTA application's tax returns and audits (its own schema, kept by it; none here is written by this back office): what
 -- the customer details' IFTA tab and the customer 360 read of an account (010 DashboardDaoSql GET_TOTAL_OUTSTANDING_DUE_FOR_IFTA,
--- GET_IFTA_OUTSTANDING_BALANCE_INFO(_AUDIT), GET_IFTA_DELINQUENT_INFO; 004 CustomerController's widget grids), their columns.
+-- GET_IFTA_OUTSTANDING_BALANCE_INFO(_AUDIT), GET_IFTA_DELINQUENT_INFO; 004 CustomerController's widget grids) and the
+-- dashboards' pending transactions (getPendingTransactionForWIP) read of an account, their columns.
 CREATE TABLE dbo.MCS_IF_TAX_RETURN (
     CAN              int           NOT NULL,
     FL_NBR           smallint      NOT NULL,
@@ -518,7 +519,9 @@ CREATE TABLE dbo.MCS_IF_TAX_RETURN (
     RETURN_TYPE_IND  varchar(4)    NULL,
     RETURN_STATUS    varchar(4)    NULL,
     INVOICE_NBR      int           NULL,
+    INVOICED_DT      datetime      NULL,
     LAST_CALC_DT     datetime      NULL,
+    CREATE_USERID    varchar(50)   NULL,
     LAST_UPD_TS      datetime      NULL,
     LAST_UPD_USERID  varchar(50)   NULL
 );
@@ -544,6 +547,8 @@ CREATE TABLE dbo.MCS_IF_TAX_RETURN_AUDIT (
     FUEL_TYPE        varchar(2)    NULL,
     AUDIT_STATUS     varchar(4)    NULL,
     INVOICE_NBR      int           NULL,
+    AUDIT_UID        int           NULL,
+    CREATE_USERID    varchar(50)   NULL,
     LAST_UPD_TS      datetime      NULL,
     LAST_UPD_USERID  varchar(50)   NULL
 );

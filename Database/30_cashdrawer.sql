@@ -271,7 +271,8 @@ CREATE TABLE dbo.MCS_INVENTORY (
 GO
 
 -- The IFTA application's supplements (its schema; this back office writes none), as the inventory reports join them to
--- the inventory issued on them (010 McsInventoryDaoSql generateUserDetailReport, the decal report).
+-- the inventory issued on them (010 McsInventoryDaoSql generateUserDetailReport, the decal report) and the dashboards'
+-- pending transactions list the open ones (010 DashboardDaoSql getPendingTransactionForWIP).
 CREATE TABLE dbo.MCS_IF_SUP (
     CAN              int           NOT NULL,
     FL_NBR           smallint      NOT NULL,
@@ -279,7 +280,13 @@ CREATE TABLE dbo.MCS_IF_SUP (
     SUP_NBR          smallint      NOT NULL,
     IFTA_DECAL_NBR   varchar(20)   NULL,
     START_DECAL_NBR  varchar(20)   NULL,
-    END_DECAL_NBR    varchar(20)   NULL
+    END_DECAL_NBR    varchar(20)   NULL,
+    SUP_TYPE_IND     varchar(5)    NULL,
+    SUP_STAT_IND     varchar(2)    NULL,
+    INVOICE_NBR      int           NULL,
+    CREATE_USERID    varchar(50)   NULL,
+    LAST_UPD_TS      datetime      NULL,
+    LAST_UPD_USERID  varchar(50)   NULL
 );
 GO
 

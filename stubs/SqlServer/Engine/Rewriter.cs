@@ -49,6 +49,7 @@ namespace SqlServer
             SchemaObjectName or NamedTableReference or FunctionCall or LeftFunctionCall or RightFunctionCall or ConvertCall or CastCall
                 or TryConvertCall or TryCastCall or ParameterlessCall or GlobalVariableExpression or VariableReference or NextValueForExpression
                 or IIfCall or SelectScalarExpression or OffsetClause or SchemaObjectFunctionTableReference or PivotedTableReference => true,
+            BinaryQueryExpression b => b.FirstQueryExpression is QueryParenthesisExpression || b.SecondQueryExpression is QueryParenthesisExpression,
             UnqualifiedJoin u => u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply || u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply,
             QuerySpecification q => q.TopRowFilter != null || q.ForClause != null,
             StringLiteral s => s.IsNational,
@@ -130,10 +131,17 @@ namespace SqlServer
                     return " json_each(tsql_xml_nodes(" + (sf.SchemaObject.DatabaseIdentifier != null ? "[" + sf.SchemaObject.DatabaseIdentifier.Value + "]." : "")
                         + "[" + sf.SchemaObject.SchemaIdentifier.Value + "], " + Emit(sf.Parameters[0]) + ")) AS [" + sf.Alias.Value + "] ";
                 case PivotedTableReference pv: return Pivot(pv);
+                // (SELECT ...) UNION (SELECT ...) (DashboardDaoSql's pending transactions): SQLite takes no parenthesised member
+                // of a compound query, so each is read as a table
+                case BinaryQueryExpression bq:
+                    return Member(bq.FirstQueryExpression) + Range(bq.FirstQueryExpression.LastTokenIndex + 1, bq.SecondQueryExpression.FirstTokenIndex - 1, bq)
+                        + Member(bq.SecondQueryExpression) + Range(bq.SecondQueryExpression.LastTokenIndex + 1, bq.LastTokenIndex, bq);
                 case OffsetClause o: return " LIMIT " + Emit(o.FetchExpression ?? (ScalarExpression)new IntegerLiteral { Value = "-1" }) + " OFFSET " + Emit(o.OffsetExpression) + " ";
             }
             return Default(f);
         }
+
+        string Member(QueryExpression q) => q is QueryParenthesisExpression ? " SELECT * FROM " + Emit(q) + " " : Emit(q);
 
         public static string Quote(string s) => "'" + s.Replace("'", "''") + "'";
 
