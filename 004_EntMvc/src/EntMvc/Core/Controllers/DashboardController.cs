@@ -389,9 +389,7 @@ namespace EntMvc.Core.Controllers {
                 foreach (var widget in widgetConfigVo) {
                     if (widget.IsSelected == true) {
                         MvUserWidgetDto dataRow = new MvUserWidgetDto();
-                        // Convert.ToInt32 throws if UserId is not a valid number in the Int32
-                        // range.
-                        dataRow.UserId = Convert.ToInt32(webContext.UserId).ToString();
+                        dataRow.UserId = webContext.UserId;
                         dataRow.WidgetType = widget.WidgetType;
                         dataRow.Visf = "Y";
                         customerWidgetList.Add(dataRow.WidgetType);
