@@ -33,5 +33,26 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The fee amount must be more than 0.00 and at most 99999.99.", site.Text);
             Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM CD_SRVC_FEE_TYPE WHERE SRVC_FEE_TYPE = 'RCHKF'")));
         }
+
+        [Fact]
+        public void A_fee_picked_from_the_list_is_edited_and_an_exchange_rate_added_is_listed()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADMINISTRATIVE_FEES");
+            string fees = site.grid("AdministrativeFunction/BindAdminFeeGrid");
+            Assert.Contains("[\"\",\"RINST - REINSTATEMENT FEE\",\"01/01/2000\",\"12/31/9999\",\"25.00\",\"4100\",\"RINST\"]", fees);
+            site.post("AdministrativeFunction/ProcessRequest/AdministrativeFees", ("form_button_Name", "EDIT"), ("grid_target", "AdminFeeGrid"),
+                ("grid_argument", "RINST#01/01/2000#12/31/9999#25.00#4100"));   // the row's Select: its type, dates, amount and GL code
+            site.post("AdministrativeFunction/ProcessRequest/AdministrativeFeesView", ("form_button_Name", "PROCEED"), ("FeeAmt", "30.00"));
+            Assert.Contains("Record updated successfully.", site.Text);
+            Assert.Contains("\"RINST - REINSTATEMENT FEE\",\"01/01/2000\",\"12/31/9999\",\"30.00\"", site.grid("AdministrativeFunction/BindAdminFeeGrid"));
+
+            site.post("AdministrativeFunction/ProcessRequest/AdministrativeFees", ("form_button_Name", "ADD"), ("FeeType", "EXR"), ("CountryCode", "CA"),
+                ("ServiceEffectiveDateForExr", DateTime.Today.AddDays(10).ToString("MM/dd/yyyy")), ("ExchangeReate", "1.35"));
+            site.post("AdministrativeFunction/ProcessRequest/AdministrativeFeesView", ("form_button_Name", "PROCEED"));
+            Assert.Contains("Record added successfully.", site.Text);
+            Assert.Contains("[\"\",\"CA\",\"" + DateTime.Today.AddDays(10).ToString("MM/dd/yyyy") + "\",\"1.350000\"]", site.grid("AdministrativeFunction/BindExchangeRateGrid"));
+        }
     }
 }

@@ -364,5 +364,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.DoesNotContain("ACME", byNsc);
             Assert.Contains("\"aaData\":[]", inquiry(("NscNumber", "AB550602")));
         }
+
+        [Fact]
+        public void The_customer_360_saves_the_widgets_ticked_of_the_role_s()
+        {
+            site.scalar("INSERT INTO dbo.MV_ROLE_WIDGET (ROLE_ID, WIDGET_TYPE, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 'CIN', GETDATE(), 'TEST')");   // as the role page gives it
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("CUST_DASHBOARD");
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_CONTINUE"), ("Can", "1"));
+            Assert.Contains("Dashboard/LoadAddwidgets?widgetViewLoc=C", site.Page);
+            site.get("Dashboard/LoadAddwidgets?widgetViewLoc=C");
+            Assert.Contains("{\"Code\":\"CIN\",\"isEnabled\":false,\"widgetsDesc\":\"CUSTOMER INFORMATION\"", site.Page);
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SAVE_WIDGET_CONFIGURATION"), ("Can", "1"),
+                ("addWidgets[0].WidgetType", "CIN"), ("addWidgets[0].IsSelected", "true"));   // the widget's tick box ticked
+            Assert.Contains("ACME TRUCKING", site.Text);                                     // the overview again
+            Assert.Equal("CIN", site.scalar("SELECT WIDGET_TYPE FROM dbo.MV_USER_WIDGET WHERE USER_ID = 'ADMIN'"));
+            site.get("Dashboard/LoadAddwidgets?widgetViewLoc=C");
+            Assert.Contains("{\"Code\":\"CIN\",\"isEnabled\":true", site.Page);
+        }
     }
 }

@@ -44,5 +44,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("JOHN DOE", site.Text);
             Assert.Contains("KAPPA@EXAMPLE.COM", site.Text);
         }
+
+        [Fact]
+        public void A_new_customer_of_a_name_on_file_is_shown_the_customers_of_that_name_and_the_one_picked_opens_to_update()
+        {
+            using var site = new EntSite(irp: true, permitService: true);
+            site.signIn("ADMIN", "Admin#2000");
+            CustomerTests.enter(site, "ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "530700701"), ("LegalName", "ACME TRUCKING"), ("ChkExempCode", "true"), ("cviewCheck", "false"));
+
+            Assert.Contains("Customer/getCustomerListForInsert", site.Page);          // the same page, with the customers of that name
+            var rows = System.Text.Json.JsonDocument.Parse(site.grid("Customer/getCustomerListForInsert", ("CustomerName", "ACME TRUCKING"))).RootElement.GetProperty("aaData");
+            Assert.Equal(1, rows.GetArrayLength());
+            Assert.Equal("ACME TRUCKING", rows[0][3].GetString());
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Grid"), ("grid_target", "CustomerUpdateGrid"), ("grid_argument", rows[0][4].GetString()));
+
+            Assert.EndsWith("/Customer/ProcessRequest/CustomerNewUpdate", site.Location);
+            Assert.Contains("value=\"ACME@EXAMPLE.COM\"", site.Page);                   // his details, to update
+            Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT")));
+        }
     }
 }

@@ -61,5 +61,21 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("ALLOCATEDIS583", text);
             Assert.DoesNotContain("IS580", text);
         }
+
+        [Fact]
+        public void The_status_inquiry_lists_the_plates_received_one_row_a_range()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("NEW INVENTORY");
+            cashier.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "PLT"), ("PreFix", "SQ"), ("FromNbr", "580"), ("ToNbr", "589"));
+            cashier.Press("Proceed_OnClick");
+
+            cashier.Menu("STATUS INQUIRY");
+            cashier.Press("Proceed_OnClick", ("SelectedInventoryType", "PLT"));
+            Assert.Contains("Inventory/FillStatusInquiryGrid", cashier.Page);   // the page asks its plates once Proceed found no error
+            string rows = cashier.Post("/Inventory/FillStatusInquiryGrid", ("appType", "IRP"), ("inventoryType", "PLT"), ("inventoryStatus", ""), ("issueLocation", "HQ"),
+                ("UserId", ""), ("invYear", ""), ("groupID", ""), ("sColumns", "CAN"), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
+            Assert.Contains("\"SQ580\",\"SQ589\",\"PLT\",\"\",\"\",\"IN STOCK\",\"HQ - HEAD OFFICE\",\"0\",\"10\",\"IRP\"", rows);
+        }
     }
 }

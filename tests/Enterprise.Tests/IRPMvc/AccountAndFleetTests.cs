@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -104,6 +105,54 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/Fleet/ProcessRequest/FleetView?id=" + Regex.Match(grid, "\"([^\"]{20,})\"\\]\\]").Groups[1].Value);
             Assert.Contains("JOHN SMITH", user.Page);
             Assert.Contains("OH123456789", user.Page);
+        }
+
+        /// <summary>A 004 grid's data call as the page's script posts it (its criteria, DataTables' paging), the rows.</summary>
+        static System.Text.Json.JsonElement Rows(IrpSite.User user, string call, params (string, string)[] criteria) =>
+            System.Text.Json.JsonDocument.Parse(user.Post("/Enterprise/" + call, criteria.Concat(new[] { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"),
+                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc") }).ToArray())).RootElement.GetProperty("aaData");
+
+        [Fact]
+        public void The_customer_page_lists_the_account_s_fleet_and_its_permit_lists_answer()
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 500001);
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CLIENTINQUIRY&tabId=11");
+            var found = Rows(user, "Customer/getCustListForEnq", ("AccountNo", "500001"), ("USDOT", ""), ("BN", ""), ("ParentRin", ""), ("NscNumber", ""), ("LegalName", ""), ("ClientType", ""), ("DbaName", ""), ("HistCheck", "False"));
+            user.Get("/Enterprise/Customer/ProcessRequest/CustomerNewUpdate?id=" + found[0][found[0].GetArrayLength() - 1].GetString());   // the row's link
+
+            Assert.Contains("Customer/getFleetDetails", user.Page);
+            Assert.StartsWith("[\"001\",\"Active\",", Rows(user, "Customer/getFleetDetails", ("AccountNo", "500001"))[0].GetRawText());
+            Assert.Equal(0, Rows(user, "Customer/GetPermitVehicleDets", ("AccountNo", "500001")).GetArrayLength());   // no permit account: none, and no invalid column
+            Assert.Equal(0, Rows(user, "Customer/GetActivePermits", ("AccountNo", "500001")).GetArrayLength());
+        }
+
+        [Fact]
+        public void The_new_fleet_s_supplement_is_a_pending_transaction_that_the_dashboard_resumes_and_the_customer_360_lists_the_fleet()
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 500002);
+            var pending = Rows(user, "Dashboard/GetPendingTransactions").EnumerateArray().Single(r => r[2].GetString() == "500002");
+            Assert.Equal("ZENITH HAULING", pending[3].GetString());
+            string shipped = System.IO.File.ReadAllText(program.IrpConfig);   // WIP asks 019's own API: README's addresses, as AuditTests puts them
+            System.IO.File.WriteAllText(program.IrpConfig, Regex.Replace(Regex.Replace(Regex.Replace(shipped, "key=\"InternalUrlForRestApi\" value=\"[^\"]*\"", "key=\"InternalUrlForRestApi\" value=\"http://localhost\""),
+                "key=\"IRPPath\" value=\"[^\"]*\"", "key=\"IRPPath\" value=\":" + program.IrpPort + "/IRP\""), "key=\"EntPath\" value=\"[^\"]*\"", "key=\"EntPath\" value=\":" + program.WebPort + "/Enterprise\""));
+            try
+            {
+                user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP_FUNCTIONS_DASHBOARD&tabId=11");
+                user.Press("ACTION_PROOFOFCHARGE", ("grid_target", "PendingTransactionsGrid"), ("grid_argument", pending[7].GetString()));   // the row's Select
+            }
+            finally { System.IO.File.WriteAllText(program.IrpConfig, shipped); }
+
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);   // the supplement resumed at its distance
+            Assert.Contains("value=\"500002\"", user.Page);
+
+            var fleet = Rows(user, "Dashboard/GetIRPSummaryWidgetDets", ("AccountNo", "500002"))[0];
+            Assert.Equal("001", fleet[0].GetString());
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CUST_DASHBOARD&tabId=11");
+            user.Press("ACTION_CONTINUE", ("Can", "500002"));
+            user.Press("ACTION_PROOFOFCHARGE", ("grid_target", "IRPSummaryGrid"), ("grid_argument", fleet[6].GetString()));
+            Assert.Contains("Account No [500002], Fleet No. [001]", user.Text);                // on 019, the fleet picked
         }
 
         [Fact]
