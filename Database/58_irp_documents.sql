@@ -310,6 +310,9 @@ CREATE TABLE dbo.MCS_IR_WEB_PROCESS_DOC (
     LAST_UPD_USERID  varchar(50)   NULL
 );
 GO
+-- Its row numbers (McsIrWebProcessDocDaoSql GET_UID1_SEQ, read for each row a document upload inserts).
+CREATE SEQUENCE dbo.SEQ_MCS_IR_WEB_PROCESS_DOC__UID1 AS int START WITH 1 INCREMENT BY 1;
+GO
 
 -- A carrier's web user starts a supplement from the IRP menu (NEW ACCOUNT, 50_irp_account.sql's card 3200: the account
 -- and its first fleet, supplement 000): the web users' role (2) is given that card and its item; the fleet's save then
@@ -358,6 +361,12 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('QUEUESTAT', 'APR', 'APPROVED',   '2000-01-01', 'SYSTEM'),
 ('QUEUESTAT', 'CLS', 'CLOSED',     '2000-01-01', 'SYSTEM'),
 ('QUEUESTAT', 'DEN', 'DENIED',     '2000-01-01', 'SYSTEM');
+GO
+-- An uploaded document's statuses (code table WPDOCS: Constants.WebprocessingDocStatus, Pending as each upload is saved and
+-- Approved, which sends the document to the document management system; the data layer keeps them in upper case).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('WPDOCS', 'PENDING',  'PENDING',  '2000-01-01', 'SYSTEM'),
+('WPDOCS', 'APPROVED', 'APPROVED', '2000-01-01', 'SYSTEM');
 GO
 
 -- The web process record as it was before each change (014 McsIrWebProcessingCommandService.updateMcsIrWebProcessDto

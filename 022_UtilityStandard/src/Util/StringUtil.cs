@@ -352,10 +352,17 @@ namespace Utility.Standard.Util
         }
 
         /// <summary>A file path as Windows finds it ("\\" joins, names in any case): on this machine, the path as given if
-        /// it exists, else "/" joins and an existing entry of the same name, case aside, is taken.</summary>
+        /// it exists, else the entry of its "/" folder whose name (its "\\" joins part of it, as this machine wrote it) matches
+        /// case aside, else "/" joins and an existing entry of the same name, case aside, is taken.</summary>
         public static string resolvePath(string path)
         {
             if (File.Exists(path) || Directory.Exists(path)) return path;
+            string folder = Path.GetDirectoryName(path ?? string.Empty);
+            if ((path ?? string.Empty).Contains('\\') && !string.IsNullOrEmpty(folder) && Directory.Exists(folder = resolvePath(folder)))
+            {
+                string written = Directory.EnumerateFileSystemEntries(folder).FirstOrDefault(e => string.Equals(Path.GetFileName(e), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase));
+                if (written != null) return written;
+            }
             string p = (path ?? string.Empty).Replace('\\', '/');
             string dir = Path.GetDirectoryName(p);
             if (File.Exists(p) || Directory.Exists(p) || string.IsNullOrEmpty(dir)) return p;

@@ -1413,7 +1413,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 // the queue ids.
                 if (filePath.isNotBlank())
                 {                    
-                    var imageBytes = System.IO.File.ReadAllBytes(filePath);
+                    var imageBytes = System.IO.File.ReadAllBytes(StringUtil.resolvePath(filePath));
                     var imageBase64Str = Convert.ToBase64String(imageBytes);
 
                     // The extension is read from the raw Base64 text before the prefix is added.
