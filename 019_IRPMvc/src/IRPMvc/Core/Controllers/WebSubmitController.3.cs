@@ -82,7 +82,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         else
                         {
-                            irWebProcessDocDtos.Add(docDtos.Where(a => a.DocType != docType).FirstOrDefault());
+                            irWebProcessDocDtos.Add(docDtos.Where(a => a.DocType == docType).FirstOrDefault());
                         }
 
                         model.AttchedDoc = new List<SubmitVM.Attachment>();
@@ -156,7 +156,7 @@ namespace IRPMvc.Core.Controllers
         private ActionResult BackBtnfromWebSubmit()
         {
             string encryptedExecuteFrom = _serviceUtil.getCelticEncrypted("fromSubmit");
-            return RedirectToAction("ProcessRequest".ToString(), "WebProcessing".ToString(), new { fromPage = ControllerConstants.DisplayPage.WebSubmit.ToString(), execuationFrom = encryptedExecuteFrom });
+            return RedirectToAction("ProcessRequest".ToString(), "WebProcessing".ToString(), new { displayPage = ControllerConstants.DisplayPage.SR_Submitted_WP.ToString(), fromSubmit = encryptedExecuteFrom });
         }
 
         [NonAction]

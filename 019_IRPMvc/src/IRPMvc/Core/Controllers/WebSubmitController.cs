@@ -241,11 +241,11 @@ namespace IRPMvc.Core.Controllers
                         // The three flags are tested in turn, and a later true flag overrides an
                         // earlier redirect. With none set, the result stays null.
                         if (submitVM.isFltGotoDocUpdate)
-                            actionResult = RedirectToAction("ProcessRequest", DocumentController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.Supplement.ToString(), supplementQuery = DocumentSupplmentSearchSetSearchQueryString(submitVM) });
+                            actionResult = RedirectToAction("ProcessRequest", DocumentController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.SupplementDocumentsDetails.ToString(), QueryString = DocumentSupplmentSearchSetSearchQueryString(submitVM) });
                         if (submitVM.isVehGotoDocUpdate)
-                            actionResult = RedirectToAction("ProcessRequest", DocumentController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.DocumentTracking.ToString(), trackingQuery = DocumentTrackingSearchSetSearchQueryString(submitVM) });
+                            actionResult = RedirectToAction("ProcessRequest", DocumentController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.DocumentTracking.ToString(), id = DocumentTrackingSearchSetSearchQueryString(submitVM) });
                         if (submitVM.isSuppGotoDocUpdate)
-                            actionResult = RedirectToAction("ProcessRequest", DocumentController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.Supplement.ToString(), supplementQuery = DocumentSupplmentSearchSetSearchQueryString(submitVM) });
+                            actionResult = RedirectToAction("ProcessRequest", DocumentController.ControllerName, new { displayPage = ControllerConstants.DisplayPage.SupplementDocumentsDetails.ToString(), QueryString = DocumentSupplmentSearchSetSearchQueryString(submitVM) });
                         break;
                     // Reload and void confirmation leave the result null.
                     case Buttons.WebSubmitReload:
