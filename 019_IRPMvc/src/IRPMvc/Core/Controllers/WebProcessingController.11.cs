@@ -182,7 +182,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
                 webContext.IrpFunction = "WEB_WIP";
-                actionResult = RedirectToAction(DisplayPage.ProcessRequest.ToString(), DisplayPage.WIP.ToString(), new { id = DisplayPage._567CredentialAssignment.ToString() });
+                actionResult = RedirectToAction(DisplayPage.ProcessRequest.ToString(), DisplayPage.WIP.ToString(), new { displayPage = DisplayPage.WIP.ToString() });
             }
             if ((errs.extractMessages()) != null)
             {

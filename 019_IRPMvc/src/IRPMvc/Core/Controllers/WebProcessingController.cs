@@ -213,13 +213,13 @@ namespace IRPMvc.Core.Controllers
                         {
                             webContext.SupplementDesc = Utility.Standard.Resources.AppResources.hdrSupplementDocuments;
                             webContext.SupplementDescHeader = Utility.Standard.Resources.AppResources.hdrSupplementDocuments;
-                            action = RedirectToAction("ProcessRequest", Controllers.DocumentController.ControllerName, new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage.PE_Supp_Doc_Upd).ToString(), searchQueryString = DocumentSupplmentSearchSetSearchQueryString(model) });
+                            action = RedirectToAction("ProcessRequest", Controllers.DocumentController.ControllerName, new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage.SupplementDocumentsDetails).ToString(), QueryString = DocumentSupplmentSearchSetSearchQueryString(model) });
                         }
                         if (model.isVehGotoDocUpdate == true)
                         {
                             webContext.SupplementDesc = Utility.Standard.Resources.AppResources.hdrVehicletDocuments;
                             webContext.SupplementDescHeader = Utility.Standard.Resources.AppResources.hdrVehicletDocuments;
-                            action = RedirectToAction("ProcessRequest", Controllers.DocumentController.ControllerName, new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage.PE_Document_Upd).ToString(), searchQueryString = DocumentTrackingSearchSetSearchQueryString(model) });
+                            action = RedirectToAction("ProcessRequest", Controllers.DocumentController.ControllerName, new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage.DocumentTracking).ToString(), id = DocumentTrackingSearchSetSearchQueryString(model) });
                         }
                         break;
                     case Utility.Core.Util.Buttons.app_btn_AddVehicle:
@@ -250,7 +250,7 @@ namespace IRPMvc.Core.Controllers
         {
             var retVal = _serviceUtil.getCelticEncrypted("fromSubmit");
 
-            return RedirectToAction("ProcessRequest", "WebProcessing", new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage.SR_Submitted_WP).ToString(), searchQueryString = retVal });
+            return RedirectToAction("ProcessRequest", "WebProcessing", new { displayPage = (Utility.Standard.Util.ControllerConstants.DisplayPage.SR_Submitted_WP).ToString(), fromSubmit = retVal });
         }
 
 
