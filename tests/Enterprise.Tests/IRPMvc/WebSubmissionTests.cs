@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Utility.Standard.Util;
 using Xunit;
@@ -97,6 +98,91 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("APR", site.Scalar(status));
             // The carrier's approval mail rendered from WEB_PROC_APR; outside production no mail domain is allowed, so it is not sent.
             Assert.Contains("No e-mail could be sent to fleet@zenith.example.", agent.Messages());
+        }
+
+        [Fact]
+        public void A_web_users_documents_are_listed_to_the_agency_which_assigns_the_submission_and_reassigns_it_to_another_office()
+        {
+            // The carrier's web user opens customer 500001's IRP account, its fleet, distance, a weight group and a tractor.
+            var user = new IrpSite.User(site);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "WEBUSER"), ("Password", "Web#2000"));
+            user.Press("Agree");
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            user.Menu("NEW ACCOUNT");
+            user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500001"));
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
+            user.Press("BUTTON_PROCEED");
+            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("Email", "fleet@acme.example"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
+            user.Press("Button_Proceed");
+            user.Press("AGR", new[] { ("OH", "60000"), ("IN", "40000") }.SelectMany((j, i) => new[] { ("MileageDataVMList[" + i + "].JurCode", j.Item1), ("MileageDataVMList[" + i + "].Mileage", j.Item2),
+                ("MileageDataVMList[" + i + "].MileageTypeString", "A"), ("MileageDataVMList[" + i + "].Percent", "0"), ("MileageDataVMList[" + i + "].SuppNbr", "0"), ("MileageDataVMList[" + i + "].TypeIndex", "0"),
+                ("MileageDataVMList[" + i + "].VisibilityFlag", "0") }).Append(("DistanceType", "A")).ToArray());
+            user.Press("btnNext");
+            user.Press("APPLY_BUTTON", WeightGroupTests.comment.Concat(new[] { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") }).ToArray());
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8834", "101"));
+            user.Press("PROCEED");
+            string year = Convert.ToString(site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"));
+            string month = Convert.ToString(site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"));
+
+            // WEB SUBMIT: his submission listed, picked (its keys), a bill of sale uploaded for the tractor, submitted to office 986; the document listed.
+            (string, string)[] grid = { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ","), ("iSortCol_0", "0"), ("sSortDir_0", "asc") };
+            user.Menu("WEB SUBMIT");
+            Assert.Contains("[\"\",500001,1,\"" + month.PadLeft(2, '0') + "/" + year + "\",0,", user.Post("/IRP/WebSubmit/BindGrid",
+                grid.Concat(new[] { ("AccountNo", "500001"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", "") }).ToArray()));
+            user.Menu("WEB SUBMIT");
+            user.Press("WebSubmitUpload", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"));
+            string keys = Regex.Match(user.Page, "name=\"gridHiddenValues\" value=\"([^\"]*)\"").Groups[1].Value;
+            Assert.StartsWith("500001#1#" + year + "#" + month + "#0#AAC#", keys);
+            user.Upload("/IRP/WebSubmit/ProcessRequest/WebSubmit", "VehicleDocFileControl_Name", "bill.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 bill of sale"),
+                ("form_button_Name", "WebSubmitCustSubmit"), ("Form_Dropdown_Name", "VehicleDocument"), ("gridHiddenValues", keys), ("AccountNo", "500001"), ("FleetNbr", "1"),
+                ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("vin", "1FUJGLDR0CLBP8834"), ("vehDocumentName", "BOSL"), ("IsForAllDocument", "false"));
+            Assert.Contains("BOSL  is uploaded.", user.Messages());   // IRPWEBP34
+            user.Press("WebSubmitSubmit", ("OfficeLoc", "986"), ("Status", "PEN"));
+            Assert.Equal(new[] { "[I] The supplement is submitted." }, user.Messages());
+            string file = "500001_1_" + year + "_" + month + "_01FUJGLDR0CLBP8834_1_BOSL.PDF";
+            Assert.Contains("\"1FUJGLDR0CLBP8834\",\"BOSL - BOSL\",\"" + file + "\"", user.Post("/IRP/WebSubmit/BindVehiceDocument", grid.Append(("Arguments", keys)).ToArray()));
+
+            // The agency's clerk at office 986 (CREATE USER, his first sign-in): PENDING lists the submission, Select opens it with its document.
+            IrpSite.User admin = site.SignIn();
+            admin.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CREATE_USER&tabId=1");
+            admin.Press("ALL1099_PROCEED", ("UserId", "CLERK986"), ("UserName", "WEB CLERK"), ("UserType", "I"), ("Status", "A"), ("EmailAddress", "clerk986@example.com"),
+                ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("DefaultLocationId", "986"), ("MainframeUserId", "CLERK986"),
+                ("RoleList.index", "0"), ("RoleList[0].RoleId", "1"), ("RoleList[0].RoleName", "ADMINISTRATOR"), ("RoleList[0].LocationId", "986"), ("RoleList[0].Location", "986"));
+            admin.Press("PROCEED");
+            var clerk = new IrpSite.User(site);
+            clerk.Get("/Enterprise/");
+            clerk.Press("Login", ("UserName", "CLERK986"), ("Password", "Temp#1234"));
+            clerk.Press("PROCEED", ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "DAYTON"), ("Password", "Proc#5678x"), ("ConfirmPassword", "Proc#5678x"));
+            clerk.Get("/Enterprise/");
+            clerk.Press("Login", ("UserName", "CLERK986"), ("Password", "Proc#5678x"));
+            clerk.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            string[] queue(string office) => JArray.Parse(JObject.Parse(clerk.Post("/IRP/WebProcessing/BindPendingGrid", grid.Concat(new[] { ("Status", "PEN"), ("OfficeLoc", office),
+                ("FrmDate", DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy")), ("ToDate", IrpSite.Today), ("Id", "true"), ("AssignedTo", "false") }).ToArray()))["aaData"].ToString())
+                .Select(r => r.ToObject<string[]>()).SingleOrDefault(r => r[2] == "500001");
+            clerk.Menu("PENDING");
+            string[] row = queue("986");
+            clerk.Menu("PENDING");
+            clerk.Press("PendingProceed", ("Status", "PEN"), ("OfficeLoc", "986"));
+            clerk.Press("GridSelect", ("grid_argument", Uri.UnescapeDataString(row[19])));
+            // He assigns himself the submission (its document listed to him), then re-assigns it, ticked in the queue, to office 61, whose queue now lists it.
+            clerk.Press("app_btn_SearchUsr", ("AssignUserId", "CLERK986"));
+            Assert.Contains("[I] The Assigned User is saved.", clerk.Messages());
+            Assert.Equal("CLERK986", site.Scalar("SELECT ASSIGNEE_USERID FROM dbo.MCS_IR_WEB_PROCESS WHERE ACCOUNT_NBR = 500001"));
+            Assert.Contains(file, clerk.Post("/IRP/WebProcessing/BindVehiceDocument", grid.Append(("Arguments", "500001#1#" + year + "#" + month + "#0")).ToArray()));
+            clerk.Menu("PENDING");
+            clerk.Press("PendingProceed", ("Status", "PEN"), ("OfficeLoc", "986"));
+            clerk.Press("PendingReAssignPopUpProceed", ("PendingVMs[0].isSelected", "true"), ("PendingVMs[0].AccountNo", row[2]), ("PendingVMs[0].FleetNbr", row[3]), ("PendingVMs[0].FltExpMm", row[4]),
+                ("PendingVMs[0].FltExpYear", row[5]), ("PendingVMs[0].SupplementNo", row[9]), ("PendingVMs[0].Status", row[14]), ("PendingVMs[0].OfficeLoc", row[row.Length - 3]));
+            Assert.Contains("EXTERNAL USERS #986", clerk.Text);   // the re-assignment's office and address
+            clerk.Press("GridReAssign_UpdateLocation", ("ReassignOfficeLoc", "61"));
+            Assert.Contains("[I] The web submissions are reassigned.", clerk.Messages());
+            Assert.Null(queue("986"));
+            Assert.Equal(new[] { "CLERK986", "61" }, new[] { queue("61")[17], queue("61")[row.Length - 3] });
         }
     }
 }
