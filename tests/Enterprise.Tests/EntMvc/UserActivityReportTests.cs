@@ -51,6 +51,25 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("MISCELLANEOUSFEE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
         }
 
+        /// <summary>Issue 79: a summary for a user with no user id lists the users active in the period (the page's grid call, its
+        /// dates as the page shows them); the one picked gets his report.</summary>
+        [Fact]
+        public void With_no_user_id_the_users_of_the_period_are_listed_and_the_one_picked_is_reported()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("USER ACTIVITY");
+            var report = new[] { ("ReportType", "SIN"), ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "ALL"), ("SupplementType", "ALL"), ("ElecDevType", "D") };
+            cashier.Press("PROCEED", report);
+            string grid = cashier.Post("/AdminReport/BindUserGridForReport", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("ReportType", "SIN"), ("FromDate", cashier.Field("FromDate")), ("ToDate", cashier.Field("ToDate")), ("UserId", ""), ("AppType", "ALL"), ("LocationId", "ALL"));
+            string user = Regex.Match(grid, "\\[\"ADMIN\",\"AGENCY ADMINISTRATOR\",[^\\]]*\"([^\"]+)\"\\]").Groups[1].Value;     // the row's key, its last cell
+            cashier.Menu("USER ACTIVITY");
+            cashier.Press("btnUserGrid", report.Append(("grid_argument", System.Net.WebUtility.UrlDecode(user))).ToArray());
+            Assert.Contains("[I] The Summary for Individual User Report is shown.", cashier.Messages());
+            Assert.Contains("ADMIN", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
+        }
+
         [Fact]
         public void The_details_of_a_user_list_the_business_day_opening_and_an_unknown_user_is_refused()
         {
