@@ -34,8 +34,9 @@ namespace Enterprise.Tests.EntMvc
             site.scalar("INSERT INTO dbo.MCS_IR_CLIENT (ACCOUNT_NBR) VALUES (1)");
         }
 
-        /// <summary>New Bond: the account searched, picked in the grid, the bond's details entered; the details page's answer.</summary>
-        private void bond(string license, string amount)
+        /// <summary>New Bond: the account searched, picked in the grid, the bond's details entered (its comment added unless
+        /// <paramref name="comment"/> is false); the details page's answer.</summary>
+        private void bond(string license, string amount, bool comment = true)
         {
             site.menu("NEW_BOND");
             site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
@@ -44,10 +45,10 @@ namespace Enterprise.Tests.EntMvc
             string row = Regex.Match(grid, "\"([^\"]+)\"\\]\\]").Groups[1].Value;        // the row's token, its last column
             site.post("BondMgmt/ProcessRequest/BondMgmt", ("form_button_Name", "Select"), ("grid_target", "NewBondGrid"), ("grid_argument", row));
             Assert.Contains("ACME TRUCKING", site.Text);
-            site.post("BondMgmt/ProcessRequest/BondDetails", ("form_button_Name", "Proceed"), ("LicenseType", license), ("BondType", "SRT"), ("BondReason", "IRP"),
-                ("BondAmount", amount), ("BondEffDate", "12/01/2026"), ("BondExpDate", "11/30/2027"), ("BondNbr", "SB-1001"), ("BankName", "FIRST BANK"),
-                ("commentsVM1.CommentList[0].CommentTxt", "SURETY BOND"), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
-                ("commentsVM1.CommentList[0].commentType", "Bond"), ("commentsVM1.CommentList[0].LastUpdTs", "12/01/2026"));
+            var fields = new[] { ("form_button_Name", "Proceed"), ("LicenseType", license), ("BondType", "SRT"), ("BondReason", "IRP"),
+                ("BondAmount", amount), ("BondEffDate", "12/01/2026"), ("BondExpDate", "11/30/2027"), ("BondNbr", "SB-1001"), ("BankName", "FIRST BANK") };
+            site.post("BondMgmt/ProcessRequest/BondDetails", comment ? fields.Concat(new[] { ("commentsVM1.CommentList[0].CommentTxt", "SURETY BOND"), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
+                ("commentsVM1.CommentList[0].commentType", "Bond"), ("commentsVM1.CommentList[0].LastUpdTs", "12/01/2026") }).ToArray() : fields);
         }
 
         [Fact]
@@ -100,8 +101,12 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Enter at least one search criterion.", site.Text);
             site.post("BondMgmt/ProcessRequest/BondInquiry", ("form_button_Name", "Proceed"), ("AccountNo", "1"));
             (string, string)[] search(string account) => new[] { ("AccountNo", account), ("TIN", ""), ("USDOT", ""), ("BondType", ""), ("LicenseType", ""), ("LegalName", ""), ("DBA", ""), ("Id", ""), ("sColumns", "UID1") };
-            Assert.Contains("SB-1001", site.grid("BondMgmt/getBondInquiryGrid", search("1")));
+            string grid = site.grid("BondMgmt/getBondInquiryGrid", search("1"));
+            Assert.Contains("SB-1001", grid);
             Assert.DoesNotContain("SB-1001", site.grid("BondMgmt/getBondInquiryGrid", search("2")));
+            site.get("BondMgmt/getTreeView?args=" + Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);     // the row's link: the bond's tree
+            Assert.Contains("BondView?id=", site.Page);
+            Assert.Contains("Account No. - 1", site.Page);
         }
 
         [Fact]
@@ -112,6 +117,8 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The account is not a OO account.", site.Text);
             bond("IRP", "0");
             Assert.Contains("The bond amount must be greater than zero.", site.Text);
+            bond("IRP", "5000.00", comment: false);                                 // issue 82: the page posts no comment row
+            Assert.Contains("Comment is required.", site.Text);
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_BOND")));
         }
 
@@ -119,20 +126,21 @@ namespace Enterprise.Tests.EntMvc
         public void A_cash_bond_is_deposited_as_escrow_of_its_bond_pay_type_and_goes_to_the_cart()
         {
             customer();
-            site.scalar("INSERT INTO dbo.MCS_BOND (UID1, CAN, BOND_NBR, BOND_TYPE, BOND_AMOUNT, BOND_STATUS, LICENSE_TYPE) VALUES (NEXT VALUE FOR dbo.SEQ_MCS_BOND__UID1, 1, 'CB-7', 'CSH', 1200.00, 'PST', 'IFTA')");
+            site.scalar("INSERT INTO dbo.MCS_BOND (UID1, CAN, BOND_NBR, BOND_TYPE, BOND_AMOUNT, BOND_STATUS, LICENSE_TYPE) VALUES (NEXT VALUE FOR dbo.SEQ_MCS_BOND__UID1, 1, 'CB-7', 'CSH', 1200.00, 'PST', 'O/O')");   // a permit bond as NEW BOND saves it
             site.menu("BOND_DEPOSIT");
-            site.post("Payment/ProcessRequest/BondDeposit", ("form_button_Name", "PROCEED_BUTTON"), ("AccountNo", "1"), ("EscrowType", "UIBNDIFT"));
+            site.post("Payment/ProcessRequest/BondDeposit", ("form_button_Name", "PROCEED_BUTTON"), ("AccountNo", "1"), ("EscrowType", "UIBNDPMT"));
             Assert.Contains("ACME TRUCKING", site.Text);
-            string grid = site.grid("Payment/getBondDepositGrid", ("AccountNo", "1"), ("LicenseType", "UIBNDIFT"), ("sColumns", "UID1"));
-            Assert.Contains("\"1\",\"1\",\"IFTA\",\"CASH BOND\",\"POSTED\",\"1200.00\"", grid);
+            string grid = site.grid("Payment/getBondDepositGrid", ("AccountNo", "1"), ("LicenseType", "UIBNDPMT"), ("sColumns", "UID1"));
+            Assert.Contains("\"1\",\"1\",\"OVERSIZE/OVERWEIGHT\",\"CASH BOND\",\"POSTED\",\"1200.00\"", grid);
             Assert.Contains("\"aaData\":[]", site.grid("Payment/getBondDepositGrid", ("AccountNo", "1"), ("LicenseType", "UIBNDCNG"), ("sColumns", "UID1")));
             string row = WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);
             site.post("Payment/ProcessRequest/BondDeposit", ("form_button_Name", "SELECT_BUTTON"), ("grid_argument", row));
-            Assert.Contains("UIBNDIFT - IFTA BOND", site.Text);
+            Assert.Contains("UIBNDPMT - PERMIT BOND", site.Text);
             site.post("Payment/ProcessRequest/BondDepositView", ("form_button_Name", "PROCEED_BUTTON"));
 
             Assert.EndsWith("/CartPayment/ProcessRequest/CartPaymentView", site.Location);
-            Assert.Equal(1200.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIBNDIFT' AND ESCROW_STAT_IND = 'PND' AND APP_TYPE = 'IFTA'"));
+            Assert.Contains("You have no open cash drawer", site.Text);                 // the cart page (it answered none before)
+            Assert.Equal(1200.00m, site.scalar("SELECT CR_AMT_CUR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 1 AND ESCROW_PAY_TYPE = 'UIBNDPMT' AND ESCROW_STAT_IND = 'PND' AND APP_TYPE = 'O/O'"));
             Assert.Equal(1200.00m, site.scalar("SELECT I.INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE I JOIN dbo.MCS_BOND B ON B.INV_ID = I.INVOICE_NBR WHERE B.UID1 = 1"));
         }
 

@@ -141,6 +141,7 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CartPayment:
                 case DisplayPage.Cart_payment:  // 019's payment page hands the supplement's invoice on to the cart under this name
                 case DisplayPage.IRPEscrowPrepaidARPayment: // the escrow deposit's invoice (PaymentController.EscrowView_Proceed)
+                case DisplayPage.CartPaymentView:           // the bond deposit's invoice (PaymentController BondDepositView's Proceed)
                     {
                         return handleCartPaymentDetail(incommingFormCollection);
                     }

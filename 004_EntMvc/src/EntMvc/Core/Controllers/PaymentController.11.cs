@@ -101,9 +101,10 @@ namespace EntMvc.Core.Controllers
             // A blank account number becomes 0 instead of failing conversion.
             int can = Request.Form["AccountNo"].ToString().Trim() == string.Empty ? 0 : StringUtil.ConvertToInt(Request.Form["AccountNo"]);
             string licenseType = Request.Form["LicenseType"].ToString().Trim();
-            // Any other license type, including blank, maps to LPG.
+            // Any other license type, including blank, maps to LPG. A permit bond is saved with the licence type O/O
+            // (LICENSETYPE, as NEW BOND and the bond reports name it).
             string bondType = licenseType == "UIBNDIFT" ? "IFTA" :
-                licenseType == "UIBNDPMT" ? "PRMT" :
+                licenseType == "UIBNDPMT" ? "O/O" :
                 licenseType == "UIBNDCNG" ? "CNG" : "LPG";
             // Both totals stay at -1, so overMaxClientDownLoad is false whenever the configured
             // limit is -1 or more.
