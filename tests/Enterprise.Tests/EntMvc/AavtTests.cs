@@ -38,10 +38,19 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The AAVT deposit is saved.", site.Text);
             Assert.Equal(400.00m, site.scalar("SELECT AAVT_AMT FROM dbo.MCS_AAVT_DEPOSIT WHERE JUR_CD = 'AL' AND BATCH_NBR = 1 AND CHECK_NO = 'CK100' AND CREATE_USERID = 'ADMIN'"));
             (string, string)[] period(string jur) => new[] { ("Jur", jur), ("TransPerFormDate", from), ("TransPerToDate", to), ("sColumns", ",JUR_CD,BATCH_NBR"), ("iSortCol_0", "1") };
-            Assert.Contains("\"AL\",\"1\",\"CK100\"", site.grid("AavtManagement/getAavtDepositList", period("AL")));
+            string list = site.grid("AavtManagement/getAavtDepositList", period("AL"));
+            Assert.Contains("\"AL\",\"1\",\"CK100\"", list);
             Assert.Contains("\"aaData\":[]", site.grid("AavtManagement/getAavtDepositList", period("AZ")));
             site.get("AavtManagement/setBatchNumber?param=AL%23" + Uri.EscapeDataString(from));
             Assert.Contains("\"BatNo\":\"2\"", site.Page);
+
+            // issue 79: View List's row picked (Update, its key the row's last cell as the grid posts it) is the next batch to enter
+            site.menu("AAVT_MANAGEMENT");
+            site.post("AavtManagement/ProcessRequest/Displayed_AavtManagement", ("form_button_Name", "ViewList"), ("Jur", "AL"), ("TransPerFormDate", from), ("TransPerToDate", to));
+            site.post("AavtManagement/ProcessRequest/Displayed_AavtManagement", ("form_button_Name", "Update"),
+                ("grid_argument", System.Net.WebUtility.UrlDecode(System.Text.RegularExpressions.Regex.Match(list, "\"([^\"]+)\"\\]\\]").Groups[1].Value)));
+            Assert.Matches("name=\"CheckNo\"[^>]*value=\"CK100\"", site.Page);
+            Assert.Matches("name=\"BatchNo\"[^>]*value=\"2\"", site.Page);                               // its batch number, the next
         }
 
         [Fact]
