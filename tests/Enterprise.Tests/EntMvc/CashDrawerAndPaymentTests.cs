@@ -498,6 +498,35 @@ namespace Enterprise.Tests.EntMvc
             grid("R", row(kept), "");   // the cart left empty for the other tests' fees
         }
 
+        /// <summary>Issue 79: CART PAYMENT's search lists the account's invoices in carts (bindGridResult); the one ticked is added to the
+        /// cart's rows (the cart call's A mode, InvoiceNbrs), Pay takes its row as the page writes it, the next page lists it
+        /// (bindViewGVAddToCart) and it is paid.</summary>
+        [Fact]
+        public void An_invoice_the_cart_search_finds_is_added_to_the_cart_and_paid()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            int invoice = program.InvoiceFee(cashier, button: "payorderhold");
+            cashier.Menu("CART_PAYMENT");
+            var search = new[] { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sColumns", "InvoiceNo,InvoiceDt"),
+                ("AccountNo", CashierProgram.Account.ToString()), ("AllTransaction", "false") };
+            cashier.Post("/CartPayment/bindGVAddToCart", search.Append(("PageLoadAddRemove", "P")).ToArray());   // the page's cart grid as it opens
+            Assert.Contains("\"" + invoice + "\",\"" + CashierProgram.Account + "\"", cashier.Post("/CartPayment/bindGridResult", search));
+            string added = cashier.Post("/CartPayment/bindGVAddToCart", search.Concat(new[] { ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()) }).ToArray());
+            string[] r = System.Text.Json.JsonDocument.Parse(added).RootElement.GetProperty("aaData").EnumerateArray()
+                .Select(x => x.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(x => x[3] == invoice.ToString());
+            Assert.Equal("true", r[0]);                                                                   // ticked
+            cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");                                   // the page still open (the menu would start a new cart)
+            cashier.Press("Pay", ("addToCartInvoiceNbr", r[14] + "^" + string.Join("%", r[1], r[2], r[3], r[4], r[5], "0", r[7], r[8], r[9], r[12], r[10]) + "^"), ("payerAccountNo", r[14]));
+            string paid = cashier.Field("addToCartInvoiceNbr");
+            cashier.Press("Proceed");
+            cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));
+            cashier.Press("PAYMENT_CONFIRM");
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Contains("[\"" + CashierProgram.Account + "\",\"ACME TRUCKING\",\"" + invoice + "\"", cashier.Post("/CartPayment/bindViewGVAddToCart", ("sEcho", "1"), ("iDisplayStart", "0"),
+                ("iDisplayLength", "100"), ("SelectedRecords", paid)));                                  // what Pay's page listed
+        }
+
         /// <summary>The cart payment page opened from the menu by an internal user at HQ with no cash drawer open: ENTPAY64's text.</summary>
         [Fact]
         public void The_cart_payment_page_asks_a_cashier_without_an_open_drawer_to_initialize_one()
