@@ -13,5 +13,14 @@ namespace Utility.Standard.Resources {
                 return getResourceString("hiddenAddToCartInvoiceNbr", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to the VIN override's confirmation on the vehicle pages.
+        /// </summary>
+        public static string msgConfirmVINOverride {
+            get {
+                return getResourceString("msgConfirmVINOverride", resourceCulture);
+            }
+        }
     }
 }
