@@ -195,10 +195,18 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
+            platesAssigned("722", "722");   // the plate the fleet's tractor is paid with
             IrpSite.User user = onPaidFleet(program, 500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
             Assert.Empty(user.Messages());
             string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 0").ToString();
+
+            // The page's grid of the fleet's plated vehicles (its data call), the tractor ticked, Proceed: its entry (the view ReplaceTag, none before: a 500).
+            string grid = user.Post("/IRP/Vehicle/loadGridForReplaceTag", ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""), ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"));
+            Assert.Equal(new[] { "101", "1XKAD49X0CJ302122", "PU722" }, JObject.Parse(grid)["aaData"].Single().ToObject<string[]>().Skip(1).Take(3));
+            user.Get("/IRP/VEHICLE/ProcessRequest/REPLACE_TAG_VIEW");
+            user.Press("Proceed", ("ReplaceTagVMList.Index", "g0"), ("ReplaceTagVMList[g0].Vin", "1XKAD49X0CJ302122"));
+            Assert.Contains("name=\"ReplaceTagVMList[0].Reason\"", user.Page);
 
             // Without its reason: refused on the vehicle entry (ReplaceTagEntry, a 500 for want of it).
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
@@ -210,11 +218,13 @@ namespace Enterprise.Tests.IRPMvc
                 ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"), ("ReplaceTagVMList[0].Reason", "LILW"), ("ReplaceTagVMList[0].VanityPlateNbr", "ORBIT1"),
                 ("ReplaceTagVMList[0].UseExistingPlate", "Y"), ("ReplaceTagVMList[0].ExistingPlate", "ZZ"));
             Assert.Equal(new[] { "The Plate No is not valid for vehicle 1XKAD49X0CJ302122." }, user.Messages());
-            // The tractor's row ticked in the fleet's grid (as its script posts it) with its reason, Proceed: it is taken onto the supplement for a new plate.
+            // The tractor's row on the entry with its reason, Proceed: it is taken onto the supplement for a new plate.
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
                 ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
                 ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"), ("ReplaceTagVMList[0].ExistingPlate", ""), ("ReplaceTagVMList[0].VanityPlateNbr", ""));
             Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
+            user.Press("ShowSupplementData");   // its plates checked with the licensing system (the view REPLACE_TAG, none before)
+            Assert.Equal(new[] { "[I] The plates match the licensing system." }, user.Messages());
             Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
 
             // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
@@ -307,19 +317,9 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_plate_received_at_the_agency_is_assigned_to_the_added_tractor_when_its_supplement_is_paid()
         {
-            IrpSite.User user = new IrpSite.User(program);
-            user.Get("/Enterprise/");
-            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
-            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=NEW%20INVENTORY&tabId=11");
-            user.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", "741"), ("ToNbr", "742"));
-            user.Press("Proceed_OnClick");
-            Assert.Contains("[I] Inventory received.", user.Text);
-            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ASSIGN%20INVENTORY&tabId=11");
-            user.Press("Proceed_OnClick", ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", "741"), ("ToNbr", "742"), ("UserId", "ADMIN"));
-            user.Press("Proceed_OnClick");
-            Assert.Contains("[I] Inventory assigned.", user.Text);
+            platesAssigned("741", "742");
 
-            user = onPaidFleet(program, 563741, "1XKAD49X0CJ363741", "ADD VEHICLE");
+            IrpSite.User user = onPaidFleet(program, 563741, "1XKAD49X0CJ363741", "ADD VEHICLE");
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ363742", "102"));
             user.Press("PROCEED");
             billedAndPaidInCash(program, user, 563741, "ORBIT CARRIERS", 1);
@@ -340,6 +340,22 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("REPRINT SHIPPING");
             user.Press("FormProceed", ("AccountNo", "563741"), ("FleetNbr", "1"), ("FltExpYear", year), ("SupNbr", "1"), ("SelectedElectronicDelieveryType", "D"));
             Assert.Contains("The Shipping Document is shown.", user.Text);
+        }
+
+        /// <summary>Double plates PU{from} to PU{to} received at 004's inventory and assigned to the clerk (NEW INVENTORY, ASSIGN INVENTORY): the next payments hand them out.</summary>
+        private void platesAssigned(string from, string to)
+        {
+            IrpSite.User user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=NEW%20INVENTORY&tabId=11");
+            user.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", from), ("ToNbr", to));
+            user.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory received.", user.Text);
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ASSIGN%20INVENTORY&tabId=11");
+            user.Press("Proceed_OnClick", ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", from), ("ToNbr", to), ("UserId", "ADMIN"));
+            user.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory assigned.", user.Text);
         }
 
         /// <summary>DELETE VEHICLE of the tractor an earlier ADD VEHICLE supplement added: the deletion billed and paid, the tractor deleted from the fleet.</summary>
