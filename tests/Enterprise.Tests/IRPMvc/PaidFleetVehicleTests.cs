@@ -609,6 +609,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562063 AND SUP_TYPE_IND = 'VCV'")));
         }
 
+        /// <summary>A suspended customer's paid supplement picked for its VIN correction: refused with the status check's message, the search shown again (VinCorrectionVehSearch: none before, a 500).</summary>
+        [Fact]
+        public void A_suspended_customers_supplement_is_refused_its_vin_correction()
+        {
+            VehicleTests.Customer(program, 562065, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _, 562065, "ORBIT CARRIERS", "1XKAD49X0CJ562065", PaymentTests.atTheCounter(program));
+            program.Execute("UPDATE dbo.MCS_CLIENT SET CLIENT_STATUS = 'S' WHERE CAN = 562065");   // the customer suspended (004's customer page)
+            user.Menu("VIN CORRECTION");
+            user.Press("search", ("AccountNo", "562065"));
+            user.Press("vicselected", ("grid_argument", "562065#001#" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0") + "#000#FULL_FEE_FLEET#"
+                + program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0")));
+            Assert.Equal(new[] { "The Customer status does not allow this transaction (Customer: SUSPENDED)." }, user.Messages());
+            Assert.Contains("id=\"search\"", user.Page);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_TYPE_IND = 'VCV'")));   // no correction opened
+        }
+
         [Fact]
         public void A_new_vin_of_other_than_letters_and_digits_is_refused()
         {

@@ -55,6 +55,16 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT R.TMP_AUTH_EFF_DT" + registration)).Date);
             Assert.Equal(DateTime.Today.AddDays(29), Convert.ToDateTime(program.Scalar("SELECT R.TMP_AUTH_EXP_DT" + registration)).Date);   // 30 days, today counted
 
+            // TA INQUIRY: the account's vehicles under a TA (the grid's data call), the row's link views it (TAInquiryView: none before, a 500).
+            user.Menu("TA INQUIRY");
+            user.Press("Proceed", ("AccountNbr", "500041"));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Vehicle/FillTAInqGrid", ("AccountNo", "500041"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", ""),
+                ("VIN", ""), ("UnitNo", ""), ("PlateNo", ""), ("TearNo", ""), ("sColumns", "ACCOUNT_NBR"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")))["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(year.Substring(2) + "000001", row[9]);
+            user.Get("/IRP/Vehicle/TAInquiry_View_Click?arguments=" + row[0]);
+            Assert.Contains("TERRA FREIGHT", user.Text);
+            Assert.Contains(year.Substring(2) + "000001", user.Text);
+
             // REPRINT TA: the paid supplement's TA (type REP, all its vehicles) generated again, displayed.
             string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0").ToString();
             user.Menu("REPRINT TEAR");
