@@ -133,6 +133,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             Assert.True(user.Address.Contains("ERROR_CORRECTION_VEHICLE") && !user.Address.EndsWith("_SEARCH"), user.Address + "\n" + user.Text);
             Assert.Contains("value=\"" + vin + "\"", user.Page);
+            user.Press("VinOvrd", ("hfVINValidated", "O"));   // VIN Override, its confirm accepted (VehicleDetailsErrorCorr: none before, a 500)
+            Assert.Equal(new[] { "[I] The VIN is overridden." }, user.Messages());
 
             // The vehicle's weight changed (the lists' values as the vehicle has them), Proceed: the correction's confirmation.
             string color = program.Scalar("SELECT TOP 1 b.COLOR FROM dbo.MCS_IR_VEH b WHERE b.VIN_ID = '" + vin + "'").ToString().Trim();
@@ -144,11 +146,15 @@ namespace Enterprise.Tests.IRPMvc
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()) + "\n" + user.Address);
             Assert.Contains("name=\"VehDtlUnladenWeight\"", user.Page);
             Assert.Contains("ERROR_CORRECTION_VEHICLE_VIEW", user.Page);   // the confirmation, whose Proceed goes to the correction's save
+            user.Press("DESTINATION");   // its Back: the vehicle page as posted (VEHICLE_LIST: none before, a 500), Proceed again
+            Assert.Contains("value=\"15000\"", user.Page);
+            user.Press("Proceed");
 
             // The confirmation's Proceed: the corrected vehicle saved under the correction (its MCS_IR_COR_* after image).
             user.Press("PROCEED");
             Assert.True(user.Address.EndsWith("VEHICLE_CORR_CLICK_OK"), user.Address + "\n" + user.Text);
             Assert.Equal(15000, Convert.ToInt32(program.Scalar("SELECT TOP 1 b.UNLADEN_WGT FROM dbo.MCS_IR_COR_VEH b WHERE b.VIN_ID = '" + vin + "' ORDER BY b.SEQ_NBR DESC")));
+            Assert.Equal("Y", program.Scalar("SELECT VIN_OVERRIDE_F FROM dbo.MCS_IR_COR_VEH_SUP WHERE ACCOUNT_NBR = " + can + " AND SRVC_TYPE_IND = 'CVF'"));   // its VIN kept by the override
             Assert.Contains("value=\"CVF\"", user.Page);   // back on the correction's vehicle search, for the next vehicle
             Assert.Contains("The vehicle is added.", user.Text);
             return user;

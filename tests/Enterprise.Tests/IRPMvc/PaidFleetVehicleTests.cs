@@ -298,10 +298,12 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = onPaidFleet(program, 500250, "1XKAD49X0CJ302250", "ADD VEHICLE");
             Assert.Equal("AVE", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));   // the supplement opened
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);   // the vehicle page, as the fleet's first supplement adds its tractor
+            user.Press("VinOverride", ("hfVINValidated", "O"));   // VIN Override, its confirm accepted (it marks the VIN to keep)
+            Assert.Equal(new[] { "[I] The VIN is overridden." }, user.Messages());
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ302251", "102"));
             Assert.Empty(user.Messages());
             user.Press("PROCEED");
-            Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500250 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ302251'"));
+            Assert.Equal("AVE Y", program.Scalar("SELECT VS.SRVC_TYPE_IND + ' ' + VS.VIN_OVERRIDE_F FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500250 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ302251'"));   // added, its VIN kept by the override
 
             int invoice = billedAndPaidInCash(program, user, 500250, "ORBIT CARRIERS", 1);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
@@ -554,13 +556,15 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("VinCorrectionVehDetails_Update", ("NewVIN", "1XKAD49X0CJ562071"));
             Assert.Empty(user.Messages());
             Assert.Contains("2012", user.Text);
+            user.Press("btnVINCorrVehicleDetails_VINOverride", ("hfVINValidated", "O"));   // VIN Override, its confirm accepted: the new VIN kept as entered
+            Assert.Equal(new[] { "[I] The VIN is overridden." }, user.Messages());
             user.Press("VINCorrVehDetails_PROCEED");
             Assert.Contains("1XKAD49X0CJ562071", user.Text);
             user.Press("VINCorrVehDetails_PROCEED");
             Assert.Equal(new[] { "[I] The vehicle's VIN is corrected on the supplement." }, user.Messages());   // back on the supplement's vehicles
             const string onSupplement = " FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR WHERE S.ACCOUNT_NBR = 562061 AND S.SUP_NBR = 1 AND S.SRVC_TYPE_IND = ";
             Assert.Equal("1XKAD49X0CJ562061", program.Scalar("SELECT V.VIN_ID" + onSupplement + "'VCF'"));   // the old VIN out, the new one in
-            Assert.Equal("1XKAD49X0CJ562071", program.Scalar("SELECT V.VIN_ID" + onSupplement + "'VCT'"));
+            Assert.Equal("1XKAD49X0CJ562071 Y", program.Scalar("SELECT V.VIN_ID + ' ' + S.VIN_OVERRIDE_F" + onSupplement + "'VCT'"));
 
             user.Press("btnDone");
             billedAndPaidInCash(program, user, 562061, "ORBIT CARRIERS", 1);

@@ -887,8 +887,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     vehTransDto.setSrvcTransId(Convert.ToInt32(irpSessionContext.getTransectionId()));
                     vehTransDto.TitleF = "N";
                     // Inspection, re-inspection, late and parking fees, with their originals and
-                    // overrides, come from the caller's vehicle supplement rather than the copied
-                    // row.
+                    // overrides, and the new VIN's override flag come from the caller's vehicle
+                    // supplement rather than the copied row.
+                    vehTransDto.VINOverrideF = vehiclesupplementDto.VINOverrideF;
                     vehTransDto.InspectionFee = vehiclesupplementDto.InspectionFee;
                     vehTransDto.ReInspectionFee = vehiclesupplementDto.ReInspectionFee;
                     vehTransDto.LateInspectionFee = vehiclesupplementDto.LateInspectionFee;

@@ -141,7 +141,7 @@ namespace IRPMvc.Core.Controllers
             if (IsPostBack && Request.Form["form_button_Name"].ToString() != null)
             {
 
-                if (StringUtil.equalsIgnoreCaseOr(model.form_button_Name.ToString(), Buttons.AddDocument.ToString()))
+                if (StringUtil.equalsIgnoreCaseOr(model.form_button_Name.ToString(), Buttons.AddDocument.ToString(), Buttons.Doc_Add.ToString()))
                 {
                     if (model.PrimaryDocument != null && model.PrimaryDocument != "")
                     {
