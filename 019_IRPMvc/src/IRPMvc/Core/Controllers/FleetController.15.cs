@@ -309,14 +309,14 @@ namespace IRPMvc.Core.Controllers
             {
                 _CoreUtil.setModelErrors(appErrors, ModelState);
             }
-            return View(ControllerConstants.DisplayPage.FleetInquiry.ToString(), model);
+            return View(ControllerConstants.DisplayPage.FleetForm.ToString(), model);   // the fleet page it came from (FleetInquiry is the fleet search)
             }
             else
             {
                 // An invalid model skips every address check. ModelState keeps its binding errors
                 // for the view.
                 bindAllDropDowns(model);
-                return View(ControllerConstants.DisplayPage.FleetInquiry.ToString(), model);
+                return View(ControllerConstants.DisplayPage.FleetForm.ToString(), model);
             }
         }
 
