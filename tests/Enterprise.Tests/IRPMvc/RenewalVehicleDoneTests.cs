@@ -39,6 +39,10 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
             user.Press("BTN_DONE");   // the renewal's vehicle page
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 540451 AND SUP_TYPE_IND = 'RWC'").ToString();
+            user.Press("UpdateValueButton");   // the page's update from the previous year (not drawn before): nothing changed there since the renewal opened
+            Assert.Equal(new[] { "No vehicle is copied from the previous year." }, user.Messages());
+            user.Press("ViewDetailsButton");   // and its plate check with the licensing system
+            Assert.Equal(new[] { "[I] The plates match the licensing system." }, user.Messages());
 
             user.Press("SummaryButton");   // Done: the 80,000 lb tractor has no distance of its own
             Assert.Equal(new[] { "The vehicle(s) 1XKAD49X0CJ540451 of 62,000 lb or more have zero mileage." }, user.Messages());
