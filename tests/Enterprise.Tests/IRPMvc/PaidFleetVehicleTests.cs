@@ -226,6 +226,12 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("ShowSupplementData");   // its plates checked with the licensing system (the view REPLACE_TAG, none before)
             Assert.Equal(new[] { "[I] The plates match the licensing system." }, user.Messages());
             Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
+            // Its reason changed on the supplement's vehicles: ticked, Save, its confirmation (ReplaceTagPlates: none before, a 500), Proceed (REPLACE_TAG).
+            user.Press("ViewVehicles");
+            user.Press("Save", ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].Reason", "RTND"));
+            user.Press("Proceed");
+            Assert.Equal(new[] { "[I] The vehicles are updated on the supplement." }, user.Messages());
+            Assert.Equal("RTND", program.Scalar("SELECT DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));
 
             // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
             // registration on it issued today; its credential is not assigned (a new plate: nothing hands out plates in this version).
