@@ -195,10 +195,18 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
+            platesAssigned("722", "722");   // the plate the fleet's tractor is paid with
             IrpSite.User user = onPaidFleet(program, 500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
             Assert.Empty(user.Messages());
             string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 0").ToString();
+
+            // The page's grid of the fleet's plated vehicles (its data call), the tractor ticked, Proceed: its entry (the view ReplaceTag, none before: a 500).
+            string grid = user.Post("/IRP/Vehicle/loadGridForReplaceTag", ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""), ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"));
+            Assert.Equal(new[] { "101", "1XKAD49X0CJ302122", "PU722" }, JObject.Parse(grid)["aaData"].Single().ToObject<string[]>().Skip(1).Take(3));
+            user.Get("/IRP/VEHICLE/ProcessRequest/REPLACE_TAG_VIEW");
+            user.Press("Proceed", ("ReplaceTagVMList.Index", "g0"), ("ReplaceTagVMList[g0].Vin", "1XKAD49X0CJ302122"));
+            Assert.Contains("name=\"ReplaceTagVMList[0].Reason\"", user.Page);
 
             // Without its reason: refused on the vehicle entry (ReplaceTagEntry, a 500 for want of it).
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
@@ -210,12 +218,20 @@ namespace Enterprise.Tests.IRPMvc
                 ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"), ("ReplaceTagVMList[0].Reason", "LILW"), ("ReplaceTagVMList[0].VanityPlateNbr", "ORBIT1"),
                 ("ReplaceTagVMList[0].UseExistingPlate", "Y"), ("ReplaceTagVMList[0].ExistingPlate", "ZZ"));
             Assert.Equal(new[] { "The Plate No is not valid for vehicle 1XKAD49X0CJ302122." }, user.Messages());
-            // The tractor's row ticked in the fleet's grid (as its script posts it) with its reason, Proceed: it is taken onto the supplement for a new plate.
+            // The tractor's row on the entry with its reason, Proceed: it is taken onto the supplement for a new plate.
             user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
                 ("ReplaceTagVMList[0].Vin", "1XKAD49X0CJ302122"), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
                 ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"), ("ReplaceTagVMList[0].ExistingPlate", ""), ("ReplaceTagVMList[0].VanityPlateNbr", ""));
             Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
+            user.Press("ShowSupplementData");   // its plates checked with the licensing system (the view REPLACE_TAG, none before)
+            Assert.Equal(new[] { "[I] The plates match the licensing system." }, user.Messages());
             Assert.Equal("RTG Y LILW", program.Scalar("SELECT SRVC_TYPE_IND + ' ' + NEW_PLATE_F + ' ' + DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));   // a new plate, for reason LILW
+            // Its reason changed on the supplement's vehicles: ticked, Save, its confirmation (ReplaceTagPlates: none before, a 500), Proceed (REPLACE_TAG).
+            user.Press("ViewVehicles");
+            user.Press("Save", ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].Reason", "RTND"));
+            user.Press("Proceed");
+            Assert.Equal(new[] { "[I] The vehicles are updated on the supplement." }, user.Messages());
+            Assert.Equal("RTND", program.Scalar("SELECT DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));
 
             // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
             // registration on it issued today; its credential is not assigned (a new plate: nothing hands out plates in this version).
@@ -288,10 +304,12 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = onPaidFleet(program, 500250, "1XKAD49X0CJ302250", "ADD VEHICLE");
             Assert.Equal("AVE", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500250 AND SUP_NBR = 1"));   // the supplement opened
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);   // the vehicle page, as the fleet's first supplement adds its tractor
+            user.Press("VinOverride", ("hfVINValidated", "O"));   // VIN Override, its confirm accepted (it marks the VIN to keep)
+            Assert.Equal(new[] { "[I] The VIN is overridden." }, user.Messages());
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ302251", "102"));
             Assert.Empty(user.Messages());
             user.Press("PROCEED");
-            Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500250 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ302251'"));
+            Assert.Equal("AVE Y", program.Scalar("SELECT VS.SRVC_TYPE_IND + ' ' + VS.VIN_OVERRIDE_F FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500250 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ302251'"));   // added, its VIN kept by the override
 
             int invoice = billedAndPaidInCash(program, user, 500250, "ORBIT CARRIERS", 1);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
@@ -307,19 +325,9 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_plate_received_at_the_agency_is_assigned_to_the_added_tractor_when_its_supplement_is_paid()
         {
-            IrpSite.User user = new IrpSite.User(program);
-            user.Get("/Enterprise/");
-            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
-            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=NEW%20INVENTORY&tabId=11");
-            user.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", "741"), ("ToNbr", "742"));
-            user.Press("Proceed_OnClick");
-            Assert.Contains("[I] Inventory received.", user.Text);
-            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ASSIGN%20INVENTORY&tabId=11");
-            user.Press("Proceed_OnClick", ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", "741"), ("ToNbr", "742"), ("UserId", "ADMIN"));
-            user.Press("Proceed_OnClick");
-            Assert.Contains("[I] Inventory assigned.", user.Text);
+            platesAssigned("741", "742");
 
-            user = onPaidFleet(program, 563741, "1XKAD49X0CJ363741", "ADD VEHICLE");
+            IrpSite.User user = onPaidFleet(program, 563741, "1XKAD49X0CJ363741", "ADD VEHICLE");
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ363742", "102"));
             user.Press("PROCEED");
             billedAndPaidInCash(program, user, 563741, "ORBIT CARRIERS", 1);
@@ -340,6 +348,22 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("REPRINT SHIPPING");
             user.Press("FormProceed", ("AccountNo", "563741"), ("FleetNbr", "1"), ("FltExpYear", year), ("SupNbr", "1"), ("SelectedElectronicDelieveryType", "D"));
             Assert.Contains("The Shipping Document is shown.", user.Text);
+        }
+
+        /// <summary>Double plates PU{from} to PU{to} received at 004's inventory and assigned to the clerk (NEW INVENTORY, ASSIGN INVENTORY): the next payments hand them out.</summary>
+        private void platesAssigned(string from, string to)
+        {
+            IrpSite.User user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=NEW%20INVENTORY&tabId=11");
+            user.Press("Proceed_OnClick", ("SelectedApplicationType", "IRP"), ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", from), ("ToNbr", to));
+            user.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory received.", user.Text);
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=ASSIGN%20INVENTORY&tabId=11");
+            user.Press("Proceed_OnClick", ("SelectedInventoryType", "DOUBLE_PLATES"), ("PreFix", "PU"), ("FromNbr", from), ("ToNbr", to), ("UserId", "ADMIN"));
+            user.Press("Proceed_OnClick");
+            Assert.Contains("[I] Inventory assigned.", user.Text);
         }
 
         /// <summary>DELETE VEHICLE of the tractor an earlier ADD VEHICLE supplement added: the deletion billed and paid, the tractor deleted from the fleet.</summary>
@@ -538,13 +562,15 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("VinCorrectionVehDetails_Update", ("NewVIN", "1XKAD49X0CJ562071"));
             Assert.Empty(user.Messages());
             Assert.Contains("2012", user.Text);
+            user.Press("btnVINCorrVehicleDetails_VINOverride", ("hfVINValidated", "O"));   // VIN Override, its confirm accepted: the new VIN kept as entered
+            Assert.Equal(new[] { "[I] The VIN is overridden." }, user.Messages());
             user.Press("VINCorrVehDetails_PROCEED");
             Assert.Contains("1XKAD49X0CJ562071", user.Text);
             user.Press("VINCorrVehDetails_PROCEED");
             Assert.Equal(new[] { "[I] The vehicle's VIN is corrected on the supplement." }, user.Messages());   // back on the supplement's vehicles
             const string onSupplement = " FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = S.VEH_ID AND V.SEQ_NBR = S.SEQ_NBR WHERE S.ACCOUNT_NBR = 562061 AND S.SUP_NBR = 1 AND S.SRVC_TYPE_IND = ";
             Assert.Equal("1XKAD49X0CJ562061", program.Scalar("SELECT V.VIN_ID" + onSupplement + "'VCF'"));   // the old VIN out, the new one in
-            Assert.Equal("1XKAD49X0CJ562071", program.Scalar("SELECT V.VIN_ID" + onSupplement + "'VCT'"));
+            Assert.Equal("1XKAD49X0CJ562071 Y", program.Scalar("SELECT V.VIN_ID + ' ' + S.VIN_OVERRIDE_F" + onSupplement + "'VCT'"));
 
             user.Press("btnDone");
             billedAndPaidInCash(program, user, 562061, "ORBIT CARRIERS", 1);
@@ -591,6 +617,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "The fleet already has a supplement of this type open or in progress." }, user.Messages());
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VinCorrectionVehSelection", user.Address);   // the code's rule: a message, the pick goes on (another VCV opened)
             Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562063 AND SUP_TYPE_IND = 'VCV'")));
+        }
+
+        /// <summary>A suspended customer's paid supplement picked for its VIN correction: refused with the status check's message, the search shown again (VinCorrectionVehSearch: none before, a 500).</summary>
+        [Fact]
+        public void A_suspended_customers_supplement_is_refused_its_vin_correction()
+        {
+            VehicleTests.Customer(program, 562065, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _, 562065, "ORBIT CARRIERS", "1XKAD49X0CJ562065", PaymentTests.atTheCounter(program));
+            program.Execute("UPDATE dbo.MCS_CLIENT SET CLIENT_STATUS = 'S' WHERE CAN = 562065");   // the customer suspended (004's customer page)
+            user.Menu("VIN CORRECTION");
+            user.Press("search", ("AccountNo", "562065"));
+            user.Press("vicselected", ("grid_argument", "562065#001#" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0") + "#000#FULL_FEE_FLEET#"
+                + program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0")));
+            Assert.Equal(new[] { "The Customer status does not allow this transaction (Customer: SUSPENDED)." }, user.Messages());
+            Assert.Contains("id=\"search\"", user.Page);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_TYPE_IND = 'VCV'")));   // no correction opened
         }
 
         [Fact]
