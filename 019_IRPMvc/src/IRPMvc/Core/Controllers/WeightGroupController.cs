@@ -159,6 +159,7 @@ namespace IRPMvc.Core.Controllers
             switch (displayPage)
             {
                 case DisplayPage.WgtGrpSelection:
+                case DisplayPage.WeightGroup:   // the selection as the details' Delete and selection button name it
                     result = HandleWgtGrpSelection(incommingFormCollection);
                     break;
                 case DisplayPage.WeightGroupDetails:
