@@ -302,12 +302,14 @@ namespace IRPMvc.Core.Controllers
                         returnToView = DocumentTrackingSearchProceedButton(documentTrackingSearchVM, incommingFormCollection);
                         break;
                     case Buttons.BTNCLEAR:
+                    case Buttons.ClearFields:   // the search page's Clear
                         // Clear discards all posted criteria and reloads the page with a fresh
                         // model.
                         documentTrackingSearchVM = new DocumentTrackingSearchVM();
                         returnToView = DocumentTrackingSearchPageLoad(documentTrackingSearchVM, incommingFormCollection);
                         break;
                     case Buttons.BTNCANCEL:
+                    case Buttons.BreadCrumbMenu:   // the search page's Menu
                         returnToView = Quit();
                         break;
                     // Help, or any unlisted button, leaves the result null.

@@ -190,6 +190,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     case Utility.Core.Util.Buttons.PROCEED:
                     case Utility.Core.Util.Buttons.Search:   // the search page's button (ErrorCorrectionSearch.cshtml)
+                    case Utility.Core.Util.Buttons.DoSearch:   // its other search button
                         result = ErrorCorrectionSearch_Proceed(model);
                         break;
                     case Utility.Core.Util.Buttons.GRIDSELECT:
@@ -197,6 +198,7 @@ namespace IRPMvc.Core.Controllers
                         result = ErrorCorrectionSearch_GridSelect(model);
                         break;
                     case Utility.Core.Util.Buttons.QUIT:
+                    case Utility.Core.Util.Buttons.Cancel:   // the search page's Cancel
                         result = Quit();
                         break;
                     case Utility.Core.Util.Buttons.HELP:
