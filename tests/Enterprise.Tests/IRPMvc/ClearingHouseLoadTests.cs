@@ -66,6 +66,8 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.True("C".Equals(program.Scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR'")),
                 "the run failed: " + program.Scalar("SELECT TOP 1 D.ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'CLR' AND D.ACTIVITY LIKE '%EXCEPTION%'"));
+            Assert.Equal("ACCOUNTS READ: 1, EXCEPTIONS: 0", program.Scalar("SELECT ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY LIKE 'ACCOUNTS READ%' AND BATCH_ID = "
+                + "(SELECT MAX(BATCH_ID) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR')"));   // the run's detail counts the carrier it loaded (was 0)
             Assert.Equal("HOOSIER FREIGHT LLC", program.Scalar("SELECT LEGAL_NAME FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210"));
             Assert.Equal(2043210, Convert.ToInt32(program.Scalar("SELECT USDOT FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210")));
             Assert.Equal("N", program.Scalar("SELECT RECORD_STATUS FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210"));

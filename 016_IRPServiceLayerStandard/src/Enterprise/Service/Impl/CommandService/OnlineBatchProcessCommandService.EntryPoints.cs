@@ -75,8 +75,14 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "File: " + Path.GetFileName(filePath));
                     List<Tuple<int, short, string, string, string, string, string>> totalDetail = new List<Tuple<int, short, string, string, string, string, string>>();
                     List<Exception_40000_Dto> exceptions = new List<Exception_40000_Dto>();
+                    // The loader leaves totalDetail empty and counts in its own fields what it reads: each carrier record
+                    // (WS_ACCOUNT_COUNT) and each exception it stores (LINE_COUNT). It is one instance for the app's life and
+                    // never resets them, so this run's counts are their growth over the upload.
+                    var loader = _iClearingHouseQueryService as IRPServiceLayer.Standard.Service.Impl.QueryService.ClearingHouseQueryService;
+                    int accountsBefore = loader?.WS_ACCOUNT_COUNT ?? 0, exceptionsBefore = loader?.LINE_COUNT ?? 0;
                     batchResponse = _iClearingHouseQueryService.uploadClearingHouseFile(filePath, context, batchLogger, batchResponse, ref totalDetail, ref exceptions);
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Accounts read: " + totalDetail.Count + ", exceptions: " + exceptions.Count);
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Accounts read: " + ((loader?.WS_ACCOUNT_COUNT ?? 0) - accountsBefore)
+                        + ", exceptions: " + ((loader?.LINE_COUNT ?? 0) - exceptionsBefore));
                 }
                 else
                 {
