@@ -196,8 +196,13 @@ namespace IRPMvc.Core.Controllers
             {
                 case ControllerConstants.DisplayPage.PAGE217: url = HandleAuditProcessSearch(incommingFormCollection); break;
                 case ControllerConstants.DisplayPage.PAGE218: url = HandleAuditProcessSearchView(incommingFormCollection); break;
-                case ControllerConstants.DisplayPage.PAGE230: url = HandleAuditFeeAdjustment(incommingFormCollection); break;
-                case ControllerConstants.DisplayPage.PAGE231: url = HandleAuditFeeAdjustmentView(incommingFormCollection); break;
+                case ControllerConstants.DisplayPage.PAGE230:
+                case ControllerConstants.DisplayPage.IRP452_FEE_ADJUSTMENT:   // the audit's step after its distance, as the step's redirect names it
+                case ControllerConstants.DisplayPage.AUDIT_ADJUSTMENT:        // as WIP and the correction's step API name it
+                    url = HandleAuditFeeAdjustment(incommingFormCollection); break;
+                case ControllerConstants.DisplayPage.PAGE231:
+                case ControllerConstants.DisplayPage.AUDIT_SUBMIT_FEE_ADJ:    // the review page's form (AuditFeeAdjustmentView)
+                    url = HandleAuditFeeAdjustmentView(incommingFormCollection); break;
                 case ControllerConstants.DisplayPage.PAGE258: url = HandleAuditLetterIntent(incommingFormCollection); break;
                 case ControllerConstants.DisplayPage.PAGE222: url = HandleAuditSelection(incommingFormCollection); break;
                 case ControllerConstants.DisplayPage.PAGE224: url = HandleAuditGenerateDetailFile(incommingFormCollection); break;
@@ -1336,10 +1341,16 @@ namespace IRPMvc.Core.Controllers
             {
                 switch (auditFeeAdjustmentVm.form_button_Name)
                 {
-                    case Buttons.PROCEED: url = AuditFeeAdjustmentProceedButton(auditFeeAdjustmentVm, incommingFormCollection); break;
+                    case Buttons.PROCEED:
+                    case Buttons.btnSave:   // the fee adjustment page's (PAGE230) buttons: Save, Quit, Clear
+                        url = AuditFeeAdjustmentProceedButton(auditFeeAdjustmentVm, incommingFormCollection); break;
                     case Buttons.CANCEL: url = AuditFeeAdjustmentCancelButton(auditFeeAdjustmentVm, incommingFormCollection); break;
-                    case Buttons.QUIT: url = Quit(); break;
-                    case Buttons.NEW: auditFeeAdjustmentVm = new AuditFeeAdjustmentVM(); url = AuditFeeAdjustmentPageLoad(auditFeeAdjustmentVm, incommingFormCollection); break;
+                    case Buttons.QUIT:
+                    case Buttons.btnQuit:
+                        url = Quit(); break;
+                    case Buttons.NEW:
+                    case Buttons.btnClear:
+                        auditFeeAdjustmentVm = new AuditFeeAdjustmentVM(); url = AuditFeeAdjustmentPageLoad(auditFeeAdjustmentVm, incommingFormCollection); break;
                     case Buttons.VIEW: break;
                     case Buttons.REVIEW_DEDUCTION: break;
                     case Buttons.PRINT: break;
@@ -1513,8 +1524,12 @@ namespace IRPMvc.Core.Controllers
             {
                 switch (auditFeeAdjustmentVm.form_button_Name)
                 {
-                    case Buttons.PROCEED: url = AuditFeeAdjustmentViewProceedButton(auditFeeAdjustmentVm, incommingFormCollection); break;
-                    case Buttons.BACK: url = AuditFeeAdjustmentPageLoad(auditFeeAdjustmentVm, incommingFormCollection); break;
+                    case Buttons.PROCEED:
+                    case Buttons.btn_71:   // the review page's Submit
+                        url = AuditFeeAdjustmentViewProceedButton(auditFeeAdjustmentVm, incommingFormCollection); break;
+                    case Buttons.BACK:
+                    case Buttons.btn_34:   // and its Back
+                        url = AuditFeeAdjustmentPageLoad(auditFeeAdjustmentVm, incommingFormCollection); break;
                 }
             }
             else

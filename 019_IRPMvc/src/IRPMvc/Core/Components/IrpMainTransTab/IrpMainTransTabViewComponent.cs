@@ -68,7 +68,9 @@ namespace IRPMvc.Core.Components.IrpMainTransTab
                 viewComponentResult = HandleIRPTransTab("VEHICLE_RENEWAL", target);
 			else if ( (int)displayPage == 184 || (int)displayPage == 185 )
                 viewComponentResult = HandleIRPErroCorrectionTransTab("ERROR_MILEAGE", target);
-			else if ( (int)displayPage == 230 || (int)displayPage == 231 )
+			else if ( (int)displayPage == 230 || (int)displayPage == 231
+                      // the fee adjustment page and its review as their compiled views name them
+                      || displayPage == ControllerConstants.DisplayPage.AUDIT_FEE_ADJUSTMENT || displayPage == ControllerConstants.DisplayPage.AUDIT_SUBMIT_FEE_ADJ )
                 viewComponentResult = HandleIRPErroCorrectionTransTab("FEE_ADJUSTMENT", target);
 			else if ( (int)displayPage == 49 )
                 viewComponentResult = HandleIRPErroCorrectionTransTab("ERROR_BILLING", target);

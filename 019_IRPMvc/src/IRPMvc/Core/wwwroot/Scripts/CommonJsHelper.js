@@ -1,0 +1,26 @@
+// The helpers the compiled pages' scripts call to draw a row they add (the fee adjustment's Add, the deleted vehicles' grid):
+// an input's markup with the name, value and attributes given. No file of the product held them; written here in their
+// plainest form from their calls.
+var CommonJsHelper = {
+    value: function (v) { return String(v == null ? "" : v).replace(/&/g, "&amp;").replace(/"/g, "&quot;").replace(/</g, "&lt;"); },
+    // (name, checked, disabled) or (name, id, value, attributes, checked, disabled)
+    getCheckboxElementString: function (name, a, b, attributes, checked, disabled) {
+        if (arguments.length <= 3) { checked = a; disabled = b; attributes = ""; }
+        return '<input type="checkbox" name="' + name + '" value="true"' + (checked ? ' checked="checked"' : '') + (disabled ? ' disabled="disabled"' : '') + ' ' + (attributes || '') + '/>';
+    },
+    // list: the page's SelectListItems ({ Text, Value })
+    getDropDownListElementString: function (name, selected, list, attributes) {
+        return '<select name="' + name + '" ' + (attributes || '') + '>' + (list || []).map(function (i) {
+            return '<option value="' + CommonJsHelper.value(i.Value) + '"' + (String(i.Value) == String(selected) ? ' selected="selected"' : '') + '>' + CommonJsHelper.value(i.Text) + '</option>';
+        }).join('') + '</select>';
+    },
+    getTextBoxElementString: function (name, value, attributes, more) {
+        return '<input type="text" name="' + name + '" value="' + CommonJsHelper.value(value) + '" ' + (attributes || '') + ' ' + (more || '') + '/>';
+    },
+    getTextAreaElementString: function (name, value, attributes) {
+        return '<textarea name="' + name + '" ' + (attributes || '') + '>' + CommonJsHelper.value(value) + '</textarea>';
+    },
+    getHiddenElementString: function (name, value) {
+        return '<input type="hidden" name="' + name + '" value="' + CommonJsHelper.value(value) + '"/>';
+    }
+};
