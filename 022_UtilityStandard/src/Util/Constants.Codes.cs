@@ -46,7 +46,8 @@ namespace Utility.Standard.Util
             public const string MAIL = "MAIL";
             public const string PHYSICAL = "PHYSICAL";
         }
-        public static readonly string[] AllowDistanceFileUpload = new string[0];
+        /// <summary>The functions whose distance page loads a distance file (the correction's and the audit's, ErrorCorrMileageDetail's upload): a judgement, the reader's own comment names audit and error correction.</summary>
+        public static readonly string[] AllowDistanceFileUpload = { "AUD", "EOD" };
         public static bool AllowEscrowPayTypes { get; set; }
         public static readonly string[] AllowIRPPrePaymentSupplements = new string[0];
         public static readonly string[] AllowJurToGenerateDeleteVehLetter = new string[0];
