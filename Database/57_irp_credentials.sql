@@ -195,6 +195,19 @@ CREATE TABLE dbo.MCS_BATCH (
     LAST_UPD_USERID varchar(255) NULL
 );
 GO
+-- A batch's queue statuses (BCSTAT: BATCH BILLING's queue status list, which the search filters MCS_BATCH.STATUS by; A ALL
+-- filters none): the letters the code writes and compares (the billing page queues N; 010's batch run takes P and F;
+-- BatchBillingCredential's texts PENDING, FAILED, COMPLETED, DELETED, RUNNING, CANCEL BILL). N's word is a guess.
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('BCSTAT', 'A', 'ALL', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'N', 'QUEUED', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'P', 'PENDING', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'R', 'RUNNING', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'C', 'COMPLETED', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'F', 'FAILED', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'X', 'DELETED', '2000-01-01', 'SYSTEM'),
+('BCSTAT', 'B', 'CANCEL BILL', '2000-01-01', 'SYSTEM');
+GO
 
 -- The vehicles whose registration the licensing system refused when their credentials were assigned (PhxRegFailDaoSql;
 -- the credential assignment lists them: CredencialAssignment.DoDocNPlate).

@@ -88,8 +88,9 @@ namespace Utility.Standard.Util
             public const string ICCRECORDSTATUSPROCESSED = "ICCRECORDSTATUSPROCESSED";
             public const string ICCRECORDSTATUSSKIPPED = "ICCRECORDSTATUSSKIPPED";
         }
-        public const string BATCH_BILLING_ACTION = "BATCH_BILLING_ACTION";
-        public const string BATCH_CREDENTIAL_ACTION = "BATCH_CREDENTIAL_ACTION";
+        /// <summary>MCS_BATCH.BATCH_ACTION_IND of a batch billing and a batch credential: the codes the batch run and the batch pages compare (BB, BC).</summary>
+        public const string BATCH_BILLING_ACTION = "BB";
+        public const string BATCH_CREDENTIAL_ACTION = "BC";
         public const string BC = "BC";
         public const string BEFORE = "B";
         public const string BO_ENVIRONMENT_VARIABLE = "BO_ENVIRONMENT_VARIABLE";
