@@ -224,5 +224,36 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "[I] The transaction is cancelled." }, user.Messages());
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563732 AND SUP_STAT_IND = 'I'")));
         }
+
+        /// <summary>
+        /// Issue 80 item 3: BATCH BILLING lists the supplements queued for batch billing (the billing page queues one for a fleet above
+        /// VehCntUpperLimit4BatchBillingWarning's vehicles; queued here as it leaves it) in its grid, and Proceed takes the ticked ones
+        /// in their priority order to the confirmation, whose Back sends them to batch billing.
+        /// </summary>
+        [Fact]
+        public void Batch_billing_takes_the_ticked_queued_supplements()
+        {
+            VehicleTests.Customer(program, 530031, "BATCH LINES");
+            IrpSite.User user = onBilling(530031);
+            program.Execute("INSERT INTO dbo.MCS_BATCH (BATCH_ID, BATCH_ACTION_IND, STATUS, SUBMITTED_DT, DESCRIPTION, SUBMITTED_BY, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, OFFICE_ID, RESTARTABLE) "
+                + "SELECT 530031, 'BB', 'N', '2026-01-01', 'Billing Batch Process', 'ADMIN', ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, 'HQ', 'N' FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530031");
+
+            user.Menu("BATCH BILLING");
+            user.Press("SEARCH", ("AccountNo", "530031"));
+            Assert.Contains("bindAccountRecordsDisplayGrid", user.Page);
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/BatchBillingCredential/bindAccountRecordsDisplayGrid", ("sEcho", "1"), ("iDisplayStart", "0"),
+                ("AccountNo", "530031"), ("FleetNo", ""), ("FleetExpYear", ""), ("SupplementNo", ""), ("AppType", "A"), ("SupplementStatus", "A")))["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "530031", "001", "OPEN" }, new[] { row[1], row[2], row[8] });
+            user.Menu("BATCH BILLING");
+            user.Press("SEARCH", ("AccountNo", "530031"));
+            (string, string)[] ticked = { ("BatchBillCredGridRows[0].allCheckBox", "true"), ("BatchBillCredGridRows[0].UniqueKey", row[1] + row[2] + row[3] + row[4] + row[5]), ("BatchBillCredGridRows[0].BatchId", row[11]) };
+            user.Press("PROCEED", ticked);
+            Assert.Contains("Enter a priority for each selected batch.", user.Messages());
+            user.Press("PROCEED", ticked.Append(("BatchBillCredGridRows[0].Priority", "1")).ToArray());
+            Assert.Contains("action=\"/IRP/BatchBillingCredential/ProcessRequest/BatchBillingView\"", user.Page);
+            Assert.Contains("530031 1 " + row[3], user.Text);   // the ticked supplement on the confirmation
+            user.Press("BACK");
+            Assert.Contains("[I] The supplements are sent to batch billing.", user.Messages());
+        }
     }
 }

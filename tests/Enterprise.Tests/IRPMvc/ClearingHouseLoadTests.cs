@@ -66,8 +66,21 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.True("C".Equals(program.Scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR'")),
                 "the run failed: " + program.Scalar("SELECT TOP 1 D.ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'CLR' AND D.ACTIVITY LIKE '%EXCEPTION%'"));
-            Assert.Equal("ACCOUNTS READ: 1, EXCEPTIONS: 0", program.Scalar("SELECT ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY LIKE 'ACCOUNTS READ%' AND BATCH_ID = "
-                + "(SELECT MAX(BATCH_ID) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR')"));   // the run's detail counts the carrier it loaded (was 0)
+            // BATCH INQUIRY (issue 80 item 3): the run listed (its grid's call), its view's activities counting the carrier loaded (issue 81: was 0),
+            // and View Report's files, as the pages' grids ask them.
+            user.Menu("IRP BATCH INQUIRY");
+            user.Press("AGENCY", ("AppType", "I"));
+            (string, string)[] criteria = { ("AppType", "I"), ("BatchCode", "CLR"), ("Status", ""), ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("IPAddress", ""), ("UserID", "") };
+            user.Press("PROCEED", ("BatchCode", "CLR"), ("RunFrmDate", IrpSite.Today), ("RunToDate", IrpSite.Today));
+            Assert.Contains("fillInquiryGridView", user.Page);
+            JsonElement run = JsonDocument.Parse(user.Post("/IRP/BatchProcesses/fillInquiryGridView", criteria.Concat(new[] { ("sColumns", "LINK"), ("iSortCol_0", "0"), ("sSortDir_0", "asc") }).ToArray()))
+                .RootElement.GetProperty("data").EnumerateArray().Last();
+            user.Get("/IRP/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
+            Assert.Contains("CLR - CLEARING HOUSE", user.Text);
+            string activities = user.Post("/IRP/BatchProcesses/fillViewGrid", ("Batch ID", run[1].GetString()));
+            Assert.Contains("ACCOUNTS READ: 1, EXCEPTIONS: 0", activities);
+            Assert.Contains(name.ToUpper(), activities);
+            Assert.Contains("\"" + name + "\"", user.Post("/IRP/BatchProcesses/fillGridViewJquery", criteria.Append(("btnClick", "VIEWREPORT")).ToArray()));
             Assert.Equal("HOOSIER FREIGHT LLC", program.Scalar("SELECT LEGAL_NAME FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210"));
             Assert.Equal(2043210, Convert.ToInt32(program.Scalar("SELECT USDOT FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210")));
             Assert.Equal("N", program.Scalar("SELECT RECORD_STATUS FROM dbo.MCS_IR_CLR_CUST WHERE BASE_JUR = 'IN' AND CH_ACCOUNT_NBR = 43210"));

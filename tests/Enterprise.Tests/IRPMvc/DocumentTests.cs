@@ -135,5 +135,17 @@ namespace Enterprise.Tests.IRPMvc
             while (reader.Read()) rows.Add(Convert.ToString(reader.GetValue(0)));
             return rows.ToArray();
         }
+
+        /// <summary>Issue 80 item 6: DOCUMENT TRACKING's Clear empties the search and its Menu returns to the menu (they answered 500).</summary>
+        [Fact]
+        public void Document_trackings_Clear_and_Menu_are_answered()
+        {
+            IrpSite.User user = site.SignIn();
+            user.Menu("DOCUMENT TRACKING");
+            user.Press("ClearFields", ("AccountNo", "500001"));
+            Assert.Matches("name=\"AccountNo\" type=\"text\" value=\"\"", user.Page);
+            user.Press("BreadCrumbMenu");
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+        }
     }
 }

@@ -36,6 +36,13 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
             Assert.Contains("Do Distance is not allowed for fleet type FULL_FEE_FLEET.", user.Text);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
+
+            // The page's other Search and its Cancel are answered as Search and Quit (issue 80 item 6: they answered 500).
+            user.Press("DoSearch", ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
+            Assert.Empty(user.Messages());
+            user.Press("Cancel");
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
         }
 
         /// <summary>

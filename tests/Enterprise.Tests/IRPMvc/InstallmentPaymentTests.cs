@@ -23,10 +23,16 @@ namespace Enterprise.Tests.IRPMvc
 
             // Its remaining installments put in a cart at once; the fleet picked again is refused while that invoice waits there (GENPAY01, was a 500: no text).
             string key = " FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500351 AND SUP_NBR = 0", year = program.Scalar("SELECT FL_EXP_CCYY" + key).ToString();
-            (string, string) fleet = ("grid_argument", "500351#1#" + program.Scalar("SELECT FL_EXP_MM" + key) + "#" + year + "#0");
             IrpSite.User user = PaymentTests.atTheCounter(program);
             user.Menu("INSTALLMENT");
             user.Press("proceed", ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
+            // The fleet picked in the search's grid (issue 80 item 5: none was drawn), its row as the page's script asks it: Select posts account#fleet#month#year#supplement.
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Installment/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("sColumns", "CAN"),
+                ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year)))["aaData"].Single().ToObject<string[]>();
+            (string, string) fleet = ("grid_argument", string.Join("#", row[1], row[2], row[4], row[3], row[6]));
+            user.Menu("INSTALLMENT");
+            user.Press("proceed", ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
+            Assert.Contains("Installment/getFeetList", user.Page);
             user.Press("grid_select", fleet, ("PaymentReceiptDate", IrpSite.Today), ("AllInstallment", "true"));
             user.Press("InstallmentPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InstallmentPaymentConfirmAddToCart");

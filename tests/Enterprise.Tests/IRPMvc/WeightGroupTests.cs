@@ -159,5 +159,57 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("BTNPROCEED");
             Assert.EndsWith("/WeightGroupDetailsSuccess", user.Address);
         }
+
+        /// <summary>Issue 84: the confirmation's Back returns to the group's details (ViewWeightGroupDetails was no view), whose Apply confirms and saves it.</summary>
+        [Fact]
+        public void The_confirmations_Back_returns_to_the_details_which_apply_again()
+        {
+            VehicleTests.Customer(program, 530015, "KAPPA FREIGHT");
+            IrpSite.User user = onWeightGroups(530015);
+            user.Press("APPLY_BUTTON", new System.Collections.Generic.List<(string, string)>(comment)
+                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") }.ToArray());
+
+            user.Press("BTNBACK");
+            Assert.Contains("action=\"/IRP/WeightGroup/ProcessRequest/WeightGroupDetails\"", user.Page);   // the details, posting to their handler
+            Assert.Matches("name=\"WeightList\\[1\\]\\.WeightQ\"[^>]*value=\"80000\"", user.Page);
+            user.Press("APPLY_BUTTON");
+            user.Press("BTNPROCEED");
+            Assert.Equal(80000, Convert.ToInt32(program.Scalar("SELECT MAX_GROSS_WGT_LBS FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 530015 AND WGT_GROUP_NBR = 1")));
+        }
+
+        /// <summary>
+        /// Issue 83 item 6: on the details page a new group copies its weights from a saved one (Copy From) and is saved; a saved
+        /// group's number typed again is refused, and Delete deletes that group.
+        /// </summary>
+        [Fact]
+        public void A_group_is_copied_from_another_and_a_saved_group_deleted_from_the_details()
+        {
+            VehicleTests.Customer(program, 530016, "KAPPA FREIGHT");
+            IrpSite.User user = onWeightGroups(530016);
+            user.Press("APPLY_BUTTON", new System.Collections.Generic.List<(string, string)>(comment)
+                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") }.ToArray());
+            user.Press("BTNPROCEED");
+
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_ADDWEIGHTGROUP");
+            user.Press("APPLY_BUTTON", new System.Collections.Generic.List<(string, string)>(comment)
+                { ("WgtGroupNo", "2"), ("MaxGrossWeight", "12000"), ("WeightList[0].WeightQ", "12000"), ("WeightList[1].WeightQ", "12000") }.ToArray());
+            user.Press("BTNBACK");
+            user.Press("COPY_BUTTON", ("WgtGroupNoOld", "1"));
+            Assert.Matches("name=\"WeightList\\[1\\]\\.WeightQ\"[^>]*value=\"80000\"", user.Page);   // group 1's weights
+            user.Press("APPLY_BUTTON", ("WeightList[1].WeightQ", "60000"));
+            user.Press("BTNPROCEED");
+            Assert.Equal(80000, Convert.ToInt32(program.Scalar("SELECT MAX_GROSS_WGT_LBS FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 530016 AND WGT_GROUP_NBR = 2")));   // group 1's, not the 12000 first given
+            Assert.Equal(60000, Convert.ToInt32(program.Scalar("SELECT WGT_LBS FROM dbo.MCS_IR_WGT WHERE ACCOUNT_NBR = 530016 AND WGT_GROUP_NBR = 2 AND JUR = 'IN'")));   // the weight changed after the copy
+
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_ADDWEIGHTGROUP");
+            user.Press("APPLY_BUTTON", new System.Collections.Generic.List<(string, string)>(comment)
+                { ("WgtGroupNo", "2"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "60000") }.ToArray());
+            Assert.Contains("The weight group number is in use: the next free number is offered.", user.Messages());
+            user.Press("DELETE_BUTTON");
+            Assert.Contains("[I] The weight group is deleted.", user.Messages());
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 530016 AND WGT_GROUP_NBR = 2")));
+        }
     }
 }
