@@ -46,7 +46,8 @@ namespace Utility.Standard.Util
             public const string MAIL = "MAIL";
             public const string PHYSICAL = "PHYSICAL";
         }
-        public static readonly string[] AllowDistanceFileUpload = new string[0];
+        /// <summary>The functions whose distance page loads a distance file (the correction's and the audit's, ErrorCorrMileageDetail's upload): a judgement, the reader's own comment names audit and error correction.</summary>
+        public static readonly string[] AllowDistanceFileUpload = { "AUD", "EOD" };
         public static bool AllowEscrowPayTypes { get; set; }
         public static readonly string[] AllowIRPPrePaymentSupplements = new string[0];
         public static readonly string[] AllowJurToGenerateDeleteVehLetter = new string[0];
@@ -87,8 +88,9 @@ namespace Utility.Standard.Util
             public const string ICCRECORDSTATUSPROCESSED = "ICCRECORDSTATUSPROCESSED";
             public const string ICCRECORDSTATUSSKIPPED = "ICCRECORDSTATUSSKIPPED";
         }
-        public const string BATCH_BILLING_ACTION = "BATCH_BILLING_ACTION";
-        public const string BATCH_CREDENTIAL_ACTION = "BATCH_CREDENTIAL_ACTION";
+        /// <summary>MCS_BATCH.BATCH_ACTION_IND of a batch billing and a batch credential: the codes the batch run and the batch pages compare (BB, BC).</summary>
+        public const string BATCH_BILLING_ACTION = "BB";
+        public const string BATCH_CREDENTIAL_ACTION = "BC";
         public const string BC = "BC";
         public const string BEFORE = "B";
         public const string BO_ENVIRONMENT_VARIABLE = "BO_ENVIRONMENT_VARIABLE";
