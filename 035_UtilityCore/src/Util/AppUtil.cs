@@ -514,7 +514,22 @@ namespace Utility.Core.Util
         public AppErrors ValidateMonth(string month, string monthField)
         {
             AppErrors appErrors = new AppErrors();
-            throw new Exception("Not implemented.");
+
+            // As ValidateYear, for a month "mm" from 01 to 12 (the reprint of a shipping document picked from its grid passes the
+            // fleet's month; this threw "Not implemented." as GenUtil's does).
+            if (month.Trim() == "")
+            {
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1226", new String[] { monthField }));
+            }
+            else if (!StringUtil.IsNumber(month))
+            {
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1224", new String[] { monthField }));
+            }
+            else if (Convert.ToInt32(month) < 1 || Convert.ToInt32(month) > 12)
+            {
+                appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN1225", new String[] { monthField, "1", "12" }));
+            }
+            return appErrors;
         }
 
         public AppErrors ValidateDecimal(string text, string field, int integralRange, int fractionalRange)
