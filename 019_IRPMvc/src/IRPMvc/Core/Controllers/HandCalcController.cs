@@ -74,6 +74,7 @@ namespace IRPMvc.Core.Controllers
             switch (displayPage)
             {
                 case DisplayPage.HandCalCInput:
+                case DisplayPage.HandCalculation:   // the payment page's hand calculation link (HandCalPoppupScript) names the input page so
                     retVal = HandleHandCalCInput();
                     break;
                 case DisplayPage.HandCalcNew:
