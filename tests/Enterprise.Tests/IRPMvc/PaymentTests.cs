@@ -245,6 +245,7 @@ namespace Enterprise.Tests.IRPMvc
             DrawerClosed(program, program.Scalar("SELECT F.CASH_DR_ID FROM dbo.MV_FIN_PAY F JOIN dbo.MV_INVOICE_PAY P ON P.PAY_REF_ID = F.PAY_REF_ID WHERE P.INV_ID = " + invoice).ToString());
             select();
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/Supplement_CancelPaymentSearchSelect", user.Address);
+            Assert.Contains("Net Due NetAmountDue 0.00 1519.00", user.Text);   // the bill's total, as on the payment page (was 1530.00: the payment's USD due holds the CAD 11.00 it kept)
             user.Press("InitPaymentCancel");
 
             Assert.Equal("I", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));

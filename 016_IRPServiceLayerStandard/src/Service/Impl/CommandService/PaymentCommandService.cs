@@ -310,7 +310,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         DBTablesNames.MCS_INVOICE, "U", "B", TransLog.MICRO_PAYMENT_PROCESS, entInvoiceDao.getString());
 
                         // Only one currency's amount due is set, chosen by jurisdiction. The
-                        // original amount is reset to the same net due.
+                        // original amount is reset to the same net due. Outside a Canadian base the
+                        // net due is the invoice's CAD and USD amounts (the payment page's Net Due),
+                        // so the USD due takes it whole and the CAD due, now counted in it, is cleared.
                         if (Constants.IsCanadianJurisdiction)
                         {
                             entInvoiceDao.InvoiceAmtDueCad = Convert.ToDecimal(netDue);
@@ -320,6 +322,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         {
                             entInvoiceDao.InvoiceAmtDueUsd = Convert.ToDecimal(netDue);
                             entInvoiceDao.OriginalInvoiceAmtUsd = entInvoiceDao.InvoiceAmtDueUsd;
+                            entInvoiceDao.InvoiceAmtDueCad = 0;
                         }
 
                         entInvoiceDao.setLastUpdTs(sysDate);
