@@ -79,8 +79,8 @@ namespace Enterprise.Tests.IRPMvc
             string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "101", "1FUJGLDR0CLBP8834", "1234PA", "0" }, new[] { row[1], row[2], row[3], row[5] });
             user.Menu("REPRINT CAB CARD");
-            user.Press("ReprintCabCard_Generate", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMM", month), ("SupNbr", "0"),
-                ("PlateNbr", "1234PA"), ("ReprintAllVehicle", "true"));
+            user.Press("ReprintCabCard_Generate", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMM", month),
+                ("reprintcabcardVM[0].isSelected", "true"), ("reprintcabcardVM[0].VIN", row[2]), ("reprintcabcardVM[0].SupNbr", row[5]));   // its row ticked
 
             Assert.Contains("The Cab Card is shown.", user.Text);
             byte[] card = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
@@ -98,12 +98,18 @@ namespace Enterprise.Tests.IRPMvc
 
             IrpSite.User user = program.SignIn();
             user.Menu("REPRINT SHIPPING");
-            user.Press("FormProceed", ("AccountNo", "500051"), ("FleetNbr", "1"), ("FltExpYear", year), ("SupNbr", "0"), ("SelectedElectronicDelieveryType", "D"));
+            user.Press("FormProceed", ("AccountNo", "500051"), ("FleetNbr", "1"), ("FltExpYear", year), ("SelectedElectronicDelieveryType", "D"));
+            user.Post("/IRP/Reprint/FillShippingGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("sColumns", "SUP_NBR"), ("AccountNo", "500051"), ("FleetNo", "1"), ("FleetExpYear", year), ("SupplementNo", ""), ("FleetExpMonth", ""));   // the fleet's supplements, as the page's grid asks
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "500051", "001", "000", "AAC" }, new[] { row[1], row[2], row[5], row[6] });
+            user.Menu("REPRINT SHIPPING");
+            user.Press("GridEdit", ("grid_argument", Uri.UnescapeDataString(row[0])), ("SelectedElectronicDelieveryType", "D"));   // its Select (the fleet's month in its key)
 
             Assert.Contains("The Shipping Document is shown.", user.Text);
             byte[] document = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(document, 0, 4));
-            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_EVENT_LOG WHERE EVENT_TYPE = 'REPRINT_SHIPPING_DOCUMENT' AND ACCOUNT_NBR = 500051")));
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_EVENT_LOG WHERE EVENT_TYPE = 'REPRINT_SHIPPING_DOCUMENT' AND ACCOUNT_NBR = 500051 AND SUP_NBR = 0")));
         }
 
         [Fact]

@@ -193,7 +193,13 @@ namespace Enterprise.Tests.IRPMvc
             string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
 
             user.Menu("REPRINT INVOICE");
-            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpMonth", month), ("FltExpYear", year), ("SupNbr", "0"), ("SelectedInvoiceReportType", "1"));
+            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpMonth", month), ("FltExpYear", year), ("SelectedInvoiceReportType", "1"));
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Reprint/FillInvoiceGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"),
+                ("sSortDir_0", "asc"), ("sColumns", "ACCOUNT_NBR"), ("AccountNo", "500002"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", month), ("SupplementNo", ""),
+                ("InvoiceNo", "")))["aaData"].Single().ToObject<string[]>();   // the fleet's invoiced supplement, as the page's grid asks
+            Assert.Equal(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString(), row[8]);
+            user.Menu("REPRINT INVOICE");
+            user.Press("SELECT", ("grid_argument", Uri.UnescapeDataString(row[0])), ("SelectedInvoiceReportType", "1"));   // its Select
 
             Assert.Contains("The Fee Notice is shown.", user.Messages().Count > 0 ? string.Join(" ", user.Messages()) : user.Text);
             byte[] notice = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
