@@ -172,6 +172,10 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("V0000001", program.Scalar("SELECT R.TITLE_NBR FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001"));
             byte[] permit = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(permit, 0, 4));
+            Assert.Contains("action=\"/IRP/Reprint/ProcessRequest/REPRINT_VEHICLE_PERMIT_VIEW\"", user.Page);   // the view page of the permit reprinted
+            user.Press("REPRINT_VPERMIT_PROCEED");   // printed by its delivery type (Print)
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_EVENT_LOG WHERE EVENT_TYPE = 'REPRINT_VEHICLE_PERMIT' AND ACCOUNT_NBR = 500001")));
+            Assert.Contains("action=\"/IRP/Reprint/ProcessRequest/REPRINT_VEHICLE_PERMIT\"", user.Page);   // back on the search, its vehicles listed again
         }
 
         [Fact]
