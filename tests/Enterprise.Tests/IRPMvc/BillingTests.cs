@@ -155,6 +155,14 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("NEW_FEE_COMPUTE 440+48=488", user.Text);                            // IN at 80,000 lb: 1100 x 40% and the ownership tax 120 x 40%
             Assert.Contains("NEW_FEE_COMPUTE 1700*(60/100) NEW_FEE_BEFORE_ROUND 1020", user.Text);  // OH at 80,000 lb: 1700 x 60%
 
+            user.Press("OnClickBtnExportToExcel");   // the hand log's workbook, its report window's link downloads it
+            Assert.Contains("General/ProcessRequest/FileReportDownload", user.Page);
+            byte[] book = user.Download("/IRP/General/ProcessRequest/DISPLAY_PAGE?getFile=Y");
+            Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, book.Take(4));   // an .xls workbook
+            Assert.Contains("2HSCNAPR57C405678", System.Text.Encoding.ASCII.GetString(book));
+            user.Press("OnClCkBtnHandCalcNewBack");
+            Assert.Contains(">2HSCNAPR57C405678</option>", user.Page);   // back to the vehicles to pick
+
             user.Post("/IRP/HandCalc/ProcessRequest/HandCalcNew", ("AccountNo", "500031"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month),
                 ("SupplementNo", "0"), ("SelectedVehicle", ""), ("form_button_Name", "OnClickBtnProceed"));   // no vehicle picked
             Assert.Contains("Vehicle is required.", user.Text);
