@@ -91,6 +91,11 @@ namespace Enterprise.Tests.IRPMvc
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 1"));
             user.Press("Continue");
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPayment", user.Address);
+            user.Press("ProceedEscrow", ("AppealFlag", "true"), ("AppealDate", IrpSite.Today));   // the correction under appeal: saved on its supplement
+            Assert.Equal("Y " + DateTime.Today.ToString("yyyy-MM-dd"), program.Scalar("SELECT APPEAL_F + ' ' + CONVERT(varchar(10), APPEAL_DT, 120) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 1"));
+            user.Menu("WIP");
+            user.Press("PROCEED", ("AccountNo", "560001"));   // the correction resumed at its payment
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/PAYMENT_ERRORCORRECTION", user.Address);
             user.Press("Proceed", ("ReceiptDate", IrpSite.Today));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             user.Press("Confirm");

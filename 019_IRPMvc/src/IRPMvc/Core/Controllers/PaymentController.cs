@@ -323,6 +323,7 @@ namespace IRPMvc.Core.Controllers
                     result = HandleInitPaymentConfirm(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.ErrorCorrInitPayment:
+                case ControllerConstants.DisplayPage.PAYMENT_ERRORCORRECTION:   // WIP's resume of an invoiced correction (getCorrespondingPageNameForErrorCorrection)
                     result = HandleErrorCorrInitPayment(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.ErrorCorrInitPaymentConfirm:
