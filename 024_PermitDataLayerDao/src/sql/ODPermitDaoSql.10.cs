@@ -64,7 +64,7 @@ select LOAD_CHART_UID ,(case when MAX(ALLWD_HEIGHT) > (case when  min(ALLWD_HEIG
 where  s.ACCOUNT_NBR = odow.ACCOUNT_NBR and s.PERMIT_CD = odow.PERMIT_CD  and s.PERMIT_CCYY = odow.PERMIT_CCYY and s.PERMIT_MM = odow.PERMIT_MM and s.SEQ_NBR = odow.SEQ_NBR 
 )
 inner join coo.CD_PERMIT_TYPE  pt on sup.PERMIT_CD = pt.PERMIT_CD and sup.PERMIT_SEQ_NBR=pt.PERMIT_SEQ_NBR 
- where PERMIT_STATUS='I' and SUP_STAT_IND ='C'
+ where odow.PERMIT_STATUS='I' and SUP_STAT_IND ='C'
   and ( odow.PERMIT_EXP_DT > GETDATE() AND ((@restrictionEndDate >= odow.PERMIT_EFF_DT AND @restrictionEndDate <= odow.PERMIT_EXP_DT) OR (@restrictionEffDate >= odow.PERMIT_EFF_DT AND @restrictionEffDate <= odow.PERMIT_EXP_DT)
 											OR (odow.PERMIT_EFF_DT >= @restrictionEffDate AND odow.PERMIT_EXP_DT <= @restrictionEndDate)) )
 	 and odow.PERMIT_CD in (
@@ -92,7 +92,7 @@ inner join coo.CD_PERMIT_TYPE  pt on sup.PERMIT_CD = pt.PERMIT_CD and sup.PERMIT
   on odow.ACCOUNT_NBR = sup.ACCOUNT_NBR and odow.PERMIT_CD =sup.PERMIT_CD and odow.PERMIT_CCYY = sup.PERMIT_CCYY
   and odow.PERMIT_MM = sup.PERMIT_MM and odow.SEQ_NBR = sup.SEQ_NBR and sup.SUP_NBR = (select MAX(SUP_NBR) from coo.[MCS_PERMIT_ODOW_SUP] s where  s.ACCOUNT_NBR = odow.ACCOUNT_NBR and s.PERMIT_CD = odow.PERMIT_CD  and s.PERMIT_CCYY = odow.PERMIT_CCYY and s.PERMIT_MM = odow.PERMIT_MM and s.SEQ_NBR = odow.SEQ_NBR )
   inner join coo.CD_PERMIT_TYPE  pt on sup.PERMIT_CD = pt.PERMIT_CD and sup.PERMIT_SEQ_NBR=pt.PERMIT_SEQ_NBR 
-  where PERMIT_STATUS='I' and SUP_STAT_IND ='C'
+  where odow.PERMIT_STATUS='I' and SUP_STAT_IND ='C'
   AND ( CASE WHEN odow.PERMIT_EXP_DT3 IS NULL THEN (CASE WHEN odow.PERMIT_EXP_DT2 IS NULL THEN odow.PERMIT_EXP_DT ELSE odow.PERMIT_EXP_DT2 END) else odow.PERMIT_EXP_DT3 END > GETDATE() AND ((@restrictionEndDate >= odow.PERMIT_EFF_DT AND @restrictionEndDate <= CASE WHEN odow.PERMIT_EXP_DT3 IS NULL THEN (CASE WHEN odow.PERMIT_EXP_DT2 IS NULL THEN odow.PERMIT_EXP_DT ELSE odow.PERMIT_EXP_DT2 END) else odow.PERMIT_EXP_DT3 END) 
 											OR (@restrictionEffDate >= odow.PERMIT_EFF_DT AND @restrictionEffDate <= CASE WHEN odow.PERMIT_EXP_DT3 IS NULL THEN (CASE WHEN odow.PERMIT_EXP_DT2 IS NULL THEN odow.PERMIT_EXP_DT ELSE odow.PERMIT_EXP_DT2 END) else odow.PERMIT_EXP_DT3 END)
 											OR (odow.PERMIT_EFF_DT >= @restrictionEffDate AND (CASE WHEN odow.PERMIT_EXP_DT3 IS NULL THEN (CASE WHEN odow.PERMIT_EXP_DT2 IS NULL THEN odow.PERMIT_EXP_DT ELSE odow.PERMIT_EXP_DT2 END) else odow.PERMIT_EXP_DT3 END) <= @restrictionEndDate)) )
