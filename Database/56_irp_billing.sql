@@ -489,6 +489,14 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UP
 ('SUPPSTS', 'R', 'REINSTATED', '2000-01-01', 'SYSTEM'),
 ('SUPPSTS', 'D', 'DELETED', '2000-01-01', 'SYSTEM');
 GO
+-- The fee notice's report types (IRPTTYPE: billing and REPRINT INVOICE list them; the codes their handlers compare):
+-- 1 the fee notice with its jurisdiction and administration fee pages, 2 also the unit page, 3 also the unit by
+-- jurisdiction pages (REPRINT INVOICE's 4 and 5 repeat 2 and 3, billing prints none for them).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('IRPTTYPE', '1', 'BY JURISDICTION', '2000-01-01', 'SYSTEM'),
+('IRPTTYPE', '2', 'BY JURISDICTION AND UNIT', '2000-01-01', 'SYSTEM'),
+('IRPTTYPE', '3', 'BY JURISDICTION, UNIT AND UNIT BY JURISDICTION', '2000-01-01', 'SYSTEM');
+GO
 
 -- The IRP menu's supplement and fee cards (level-3 tabs under the side-bar tab IRP, 12), each item a function whose name
 -- PageControllerForIRP turns into the transaction (ADD VEHICLE -> AVE, RENEWAL -> RWC, DELETE VEHICLE -> DEV).

@@ -22,7 +22,7 @@ namespace Enterprise.Tests.IRPMvc
 
         public LedgerReportTests(Counter counter) { program = counter.Site; }
 
-        private static string PdfText(byte[] file)
+        internal static string PdfText(byte[] file)
         {
             using var pdf = new iTextSharp.text.pdf.PdfReader(file);
             return string.Concat(Enumerable.Range(1, pdf.NumberOfPages)

@@ -184,20 +184,30 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT DR_STAT FROM dbo.MV_CASH_DR WHERE CASH_DR_ID = " + drawer));
         }
 
+        /// <summary>
+        /// REPRINT INVOICE with the report type the page preselects (3): the fee notice with its jurisdiction, unit and unit by
+        /// jurisdiction pages, the tractor billed on each.
+        /// </summary>
         [Fact]
         public void An_invoiced_supplements_fee_notice_is_reprinted()
         {
             IrpSite.User user = BillingTests.OnBilling(program, 500002);
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1FUJGLDR0CLBP8852", "201"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
             string month = program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0").ToString();
 
             user.Menu("REPRINT INVOICE");
-            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpMonth", month), ("FltExpYear", year), ("SupNbr", "0"), ("SelectedInvoiceReportType", "1"));
+            user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNbr", "1"), ("FltExpMonth", month), ("FltExpYear", year), ("SupNbr", "0"), ("SelectedInvoiceReportType", "3"));
 
             Assert.Contains("The Fee Notice is shown.", user.Messages().Count > 0 ? string.Join(" ", user.Messages()) : user.Text);
-            byte[] notice = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
-            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(notice, 0, 4));
+            string notice = LedgerReportTests.PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("TotalInfo", notice);   // the unit page's totals
+            Assert.True(notice.Split("1FUJGLDR0CLBP8852").Length > 2, notice);   // the tractor on the unit and on the unit by jurisdiction pages
         }
 
         /// <summary>
