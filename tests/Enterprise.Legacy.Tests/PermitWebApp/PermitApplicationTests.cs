@@ -333,7 +333,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         /// <summary>The carrier's permit account made through the pages (a 004 customer, its NEW ACCOUNT), its single trip billed,
         /// approved, invoiced, paid in cash at 004's counter and issued; the account.</summary>
-        internal int IssuedSingleTrip(string name, string tin, out EntCounter cashier, out int invoice, bool escorted = false)
+        internal int IssuedSingleTrip(string name, string tin, out EntCounter cashier, out int invoice, bool escorted = false, string fax = null)
         {
             int can = AccountSearchTests.NewAccount(site, name, tin);
             string bill = SingleTripAtItsBill(can, name, out var clerk, "ADMIN", escorted: escorted);
@@ -341,9 +341,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             using (var proceed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
                 approval = proceed.Headers["Location"];
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
-            invoice = ApprovedInCart(can, approval, clerk);
+            invoice = ApprovedInCart(can, approval, clerk, fax);
             cashier = PaidInCash(can, name, invoice);
             return can;
+        }
+
+        [Fact]
+        public void AFaxedSingleTripsDocumentsStartWithItsCoverSheetNamingTheCustomer()
+        {
+            // The bill delivered by fax (F, its number): the paid permit's documents, merged for the fax (026's post payment
+            // sends them on, so the cashier is shown none), start with the cover sheet (CustomerInfo) naming the customer.
+            IssuedSingleTrip("HARBOUR FAXED LOADS", "555000019", out _, out _, fax: "4165550123");
+            string faxed = System.IO.Directory.GetFiles(site.PermitUicOutput, "*.pdf", System.IO.SearchOption.AllDirectories)
+                .Select(f => PdfText(System.IO.File.ReadAllBytes(f))).FirstOrDefault(t => t.Contains("(CoverSheet") && t.Contains("(SingleTripPermit)Tj"));
+            Assert.NotNull(faxed);
+            int customer = faxed.IndexOf("(HARBOUR FAXED LOADS)Tj");
+            Assert.True(customer > faxed.IndexOf("(CustomerInfo)Tj") && customer < faxed.IndexOf("(SingleTripPermit)Tj"), faxed);
         }
 
         [Fact]
@@ -742,7 +755,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         /// <summary>The billed application's approval (where its bill's Proceed sent the clerk) by an issuer, then the clerk's bill
         /// invoiced and added to a cart (as the approval test above); the invoice.</summary>
-        int ApprovedInCart(int can, string approvalAddress, PermitSite.Visit clerk)
+        /// <param name="fax">The bill delivered by fax to this number: the delivery list's F (its postback shows the fax box), kept by the bill's Proceed.</param>
+        int ApprovedInCart(int can, string approvalAddress, PermitSite.Visit clerk, string fax = null)
         {
             string approvalUrl = approvalAddress.Substring("/PermitWebApp/".Length);
             var issuer = new PermitSite.Visit();
@@ -753,7 +767,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
                 "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
-            site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn").Close();
+            var delivery = new string[0];
+            if (fax != null)
+            {
+                bill = PermitSite.Body(site.PostBack("Billing/Billing.aspx", clerk, bill, "__EVENTTARGET", "ctl00$MainContent$ElecDelDdl", "ctl00$MainContent$ElecDelDdl", "F"));
+                delivery = new[] { "ctl00$MainContent$ElecDelDdl", "F", "ctl00$MainContent$txtFax", fax };
+            }
+            site.PostBack("Billing/Billing.aspx", clerk, bill, delivery.Concat(new[] { "ctl00$MainContent$ProceedBtn", "ProceedBtn" }).ToArray()).Close();
             bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
             site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$btnAddToCart", "AddToCart").Close();
             return Convert.ToInt32(site.Scalar("SELECT INVOICE_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can));
@@ -1142,6 +1162,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.Contains("(NEW PERMIT)Tj", text);
                 Assert.Contains("(250.00)Tj", text);
             }
+
+            // The same as a CSV file (C): the payment date line, the office's row of the new permit and its totals.
+            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "R25", "ctl00$MainContent$ddlOfficeID", "",
+                "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("Payment Date: " + DateTime.Today.ToString("dd/MM/yyyy"), csv);
+            Assert.Contains("LAKESHORE,NEW PERMIT,PO25,1,250.00,", csv);
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>

@@ -25,6 +25,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public readonly string PermitUicUrl;
         public readonly string EntUrl;
         public readonly string IrpUrl;
+        /// <summary>026's output folder (its Config.xml currentDirectory in this run): the paid permits' documents.</summary>
+        public string PermitUicOutput => Path.Combine(temp, "PermitUICservice");
 
         public PermitSite()
         {

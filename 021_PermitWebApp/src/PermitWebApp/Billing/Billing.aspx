@@ -147,7 +147,7 @@
 <table><tr id="trElectronicDelivery" runat="server"><td></td></tr></table>
 <asp:Label ID="EDelTypeLbl" runat="server" />
 <asp:Label ID="lblEDelTypeCol" runat="server" />
-<asp:DropDownList ID="ElecDelDdl" runat="server" />
+<asp:DropDownList ID="ElecDelDdl" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ElecDelDdl_SelectedIndexChanged" />
 <asp:Label ID="EMailLbl" runat="server" />
 <asp:Label ID="FaxLbl" runat="server" />
 <asp:Label ID="lblColon" runat="server" />
