@@ -147,6 +147,19 @@ CREATE TABLE dbo.MCS_SMART_COUNTY (
     OFFICE_ID       VARCHAR(30)   NULL
 );
 GO
+-- The counties' distribution factors by fee type (CdDistFactorDaoSql: the 2516 and mobile machinery distributions).
+CREATE TABLE dbo.CD_COUNTY_DIST_FACTOR (
+    FIPS_CNTY_CD         INT           NOT NULL,
+    SRVC_FEE_TYPE        VARCHAR(30)   NOT NULL,
+    DIST_FEE_TYPE_EFF_DT DATETIME      NOT NULL,
+    DIST_PERCENTAGE      DECIMAL(9,6)  NULL,
+    DOT_PUBLIC_MLG       DECIMAL(13,2) NULL,
+    CREATE_TS            DATETIME      NULL,
+    CREATE_USERID        VARCHAR(30)   NULL,
+    WORKSTATION_ID       VARCHAR(30)   NULL,
+    PRIMARY KEY (FIPS_CNTY_CD, SRVC_FEE_TYPE, DIST_FEE_TYPE_EFF_DT)
+);
+GO
 
 -- RMS posting (the batch page's RMS_BATCH_PROCESS; 028 RMSServiceImpl through RMSAgentCommandService): the day's deposits,
 -- stored credits, refunds, audits and supplement payments booked as accounting transactions, their entries and aliases
