@@ -104,10 +104,11 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS", run[2].GetString());
 
             user.Get("/IRP/BatchProcesses/ProcessRequest/BatchProcessView?id=" + run[0].GetString());
-            // The data layer stores strings upper-cased.
-            Assert.Contains("ENTERING IN STALEDATED SUPPLEMENTS", user.Text);
             Assert.Contains("STALE_DATED_SUPPLEMENTS - STALE DATED SUPPLEMENTS Status C - COMPLETED", user.Text);
-            Assert.Contains("TOTAL NUMBER OF RECORDS :0", user.Text);
+            // The run's activities, as the view's grid asks them; the data layer stores strings upper-cased.
+            string activities = user.Post("/IRP/BatchProcesses/fillViewGrid", ("Batch ID", run[1].GetString()));
+            Assert.Contains("ENTERING IN STALEDATED SUPPLEMENTS", activities);
+            Assert.Contains("TOTAL NUMBER OF RECORDS :0", activities);
             Assert.True(messages.Length > 0);
         }
 
