@@ -220,6 +220,26 @@ namespace Enterprise.Tests.IRPMvc
             Assert.DoesNotContain("ACMETRUCKING", second);
         }
 
+        /// <summary>The search without For All Vehicles lists the fleet's supplements (its grid's call, drawn by nothing before); the one picked gives its report (DISPLAY_PAGE_ADMIN_VEHICLE_STATUS_REPORT: no view).</summary>
+        [Fact]
+        public void A_supplement_picked_in_the_vehicle_status_search_gives_its_report()
+        {
+            VehicleTests.Customer(program, 530041, "ORBIT CARRIERS");
+            IrpSite.User user = PaymentTests.ToConfirmation(program, out _, 530041, "1XKAD49X0CJ530041");   // its tractor billed
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530041").ToString();
+
+            user.Menu("VEHICLE STATUS REPORT");
+            user.Press("Search", ("AccountNO", "530041"), ("FleetNo", "1"), ("FleetExpYear", year), ("ElecDevType", "D"));
+            Assert.Contains("Admin/getGvVehicleStatus", user.Page);
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Grid("/IRP/Admin/getGvVehicleStatus", ("AccountNo", "530041"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", ""),
+                ("SupplementNo", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("sColumns", "ACCOUNT_NBR"), ("iSortCol_0", "0")))["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "530041", "000", "AAC" }, new[] { row[1], row[6], row[7] });
+            user.Press("GridSelectAction", ("grid_argument", Uri.UnescapeDataString(row[^1])));
+            Assert.Contains("IRP/General/ProcessRequest/FileReportDownload", user.Page);
+            using var pdf = new iTextSharp.text.pdf.PdfReader(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("1XKAD49X0CJ530041", string.Concat(Enumerable.Range(1, pdf.NumberOfPages).SelectMany(p => System.Text.RegularExpressions.Regex.Matches(Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))));   // the supplement's tractor
+        }
+
         [Fact]
         public void The_county_distribution_accounting_spreadsheet_of_a_month_lists_each_countys_distributed_fee()
         {
