@@ -177,6 +177,28 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(80000, Convert.ToInt32(program.Scalar("SELECT MAX_GROSS_WGT_LBS FROM dbo.MCS_IR_WGT_GROUP WHERE ACCOUNT_NBR = 530015 AND WGT_GROUP_NBR = 1")));
         }
 
+        /// <summary>The selection page lists the fleet's groups (its grid's call); the group picked there opens its details (it opened group 0: the pick went as grid_arguement, the details read WeightGroupNo).</summary>
+        [Fact]
+        public void A_group_picked_on_the_selection_page_opens_its_details()
+        {
+            VehicleTests.Customer(program, 530017, "KAPPA FREIGHT");
+            IrpSite.User user = onWeightGroups(530017);
+            foreach ((string group, string weight) in new[] { ("1", "80000"), ("2", "60000") })
+            {
+                if (group == "2") { user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection"); user.Press("BTN_ADDWEIGHTGROUP"); }
+                user.Press("APPLY_BUTTON", ("WgtGroupNo", group), ("MaxGrossWeight", weight), ("WeightList[0].WeightQ", weight), ("WeightList[1].WeightQ", weight));
+                user.Press("BTNPROCEED");
+            }
+
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            Assert.Contains("WeightGroup/getWgtGrpList", user.Page);   // the page draws its grid from the call
+            string[][] rows = Newtonsoft.Json.Linq.JObject.Parse(user.Grid("/IRP/WeightGroup/getWgtGrpList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100")))["aaData"].ToObject<string[][]>();
+            string[] second = rows.Single(r => r[1] == "2");
+            user.Press("BTN_GRID_SELECT", ("grid_argument", Uri.UnescapeDataString(second[^1])));
+            Assert.Contains("name=\"WgtGroupNo\" type=\"text\" value=\"2\"", user.Page);
+            Assert.Matches("name=\"WeightList\\[1\\]\\.WeightQ\"[^>]*value=\"60000\"", user.Page);   // group 2's weights
+        }
+
         /// <summary>
         /// Issue 83 item 6: on the details page a new group copies its weights from a saved one (Copy From) and is saved; a saved
         /// group's number typed again is refused, and Delete deletes that group.

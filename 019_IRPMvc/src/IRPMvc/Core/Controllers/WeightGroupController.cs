@@ -248,10 +248,10 @@ namespace IRPMvc.Core.Controllers
         {
             // grid_argument carries the encrypted key built in the last column of the
             // getWgtGrpList rows. It goes to the details page both in TempData["isUpdate"] and as
-            // a route value.
+            // the WeightGroupNo its load reads.
             string gridarguement = (string)Request.Form["grid_argument"];
             TempData["isUpdate"] = gridarguement;
-            return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.WeightGroupDetails, grid_arguement = gridarguement });
+            return RedirectToAction("ProcessRequest", ControllerName, new { displayPage = DisplayPage.WeightGroupDetails, WeightGroupNo = gridarguement });
         }
 
         /// <summary>
