@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
@@ -14,18 +15,17 @@ namespace Enterprise.Tests.IRPMvc
 
         public RenewalVehicleDoneTests(PaidFleetVehicleTests.Counter counter) { program = counter.Site; }
 
-        [Fact]
-        public void A_heavy_vehicle_without_distance_is_refused_then_given_its_distance_and_billed()
+        /// <summary>The customer's paid fleet moved to expire this month (as PaidFleetVehicleTests moves it), renewed (RENEWAL) up to its distance given: on its weight groups.</summary>
+        private IrpSite.User renewedToWeightGroups(int can, string vin)
         {
-            const int can = 540451;
-            IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, can, "1XKAD49X0CJ540451", "RENEWAL", () =>
+            IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, can, vin, "RENEWAL", () =>
             {
                 DateTime expiry = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month));
                 foreach (string table in new[] { "MCS_IR_FL", "MCS_FL_ADDR", "MCS_IR_SUP", "MCS_IR_VEH_SUP", "MCS_IR_REG", "MCS_IR_MLG", "MCS_IR_WGT", "MCS_IR_WGT_GROUP", "MCS_IR_SUP_FEE",
                     "MCS_IR_SUP_FEE_USD", "MCS_IR_VEH_FEES", "MCS_IR_VEH_SUP_FEE", "MCS_IR_BASE_VEH_FEES", "MCS_IR_FL_VEH", "MCS_DOCUMENT_REL_IRP", "MCS_COMMENT_REL_IRP", "MCS_IR_CRED_ASSIGN",
                     "MCS_IR_VEH_SPECIAL_FEES", "MCS_IR_VEH_CREDIT" })
                     program.Execute("UPDATE dbo." + table + " SET FL_EXP_CCYY = " + expiry.Year + ", FL_EXP_MM = " + expiry.Month + (table == "MCS_IR_FL" ? ", FL_EXP_DAY = " + expiry.Day : "") + " WHERE ACCOUNT_NBR = " + can);
-            });   // the fleet expiring this month (as PaidFleetVehicleTests moves it)
+            });
             user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED");
             user.Press("BUTTON_PROCEED");
             user.Press("Proceed");
@@ -36,6 +36,14 @@ namespace Enterprise.Tests.IRPMvc
                 distance.AddRange(new[] { ("MileageDataVMList[" + i + "].JurCode", rows[i][0]), ("MileageDataVMList[" + i + "].Mileage", rows[i][1]), ("MileageDataVMList[" + i + "].MileageTypeString", "A"), ("MileageDataVMList[" + i + "].Percent", "0") });
             user.Press("AGR", distance.ToArray());
             user.Press("btnNext");
+            return user;
+        }
+
+        [Fact]
+        public void A_heavy_vehicle_without_distance_is_refused_then_given_its_distance_and_billed()
+        {
+            const int can = 540451;
+            IrpSite.User user = renewedToWeightGroups(can, "1XKAD49X0CJ540451");
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
             user.Press("BTN_DONE");   // the renewal's vehicle page
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 540451 AND SUP_TYPE_IND = 'RWC'").ToString();
@@ -55,6 +63,23 @@ namespace Enterprise.Tests.IRPMvc
             int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, can, "ORBIT CARRIERS", 0, year);
             Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // by the fleet's distance at 80,000 lb, as PaidFleetVehicleTests' renewal
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 540451 AND SUP_NBR = 0 AND FL_EXP_CCYY = " + year));
+        }
+
+        /// <summary>The renewal left after its distance is resumed from WIP at its vehicles (RENEWAL_ACTIVITY, which the vehicle pages did not answer: a 500).</summary>
+        [Fact]
+        public void A_renewal_left_after_its_distance_resumes_from_WIP_at_its_vehicles()
+        {
+            IrpSite.User user = renewedToWeightGroups(540452, "1XKAD49X0CJ540452");
+            user.Get("/IRP/General/ProcessRequest/Default");
+            user.Menu("WIP");
+            string shipped = System.IO.File.ReadAllText(program.IrpConfig);   // WIP asks 019's own API: README's addresses, as AuditTests puts them
+            System.IO.File.WriteAllText(program.IrpConfig, Regex.Replace(Regex.Replace(Regex.Replace(shipped, "key=\"InternalUrlForRestApi\" value=\"[^\"]*\"", "key=\"InternalUrlForRestApi\" value=\"http://localhost\""),
+                "key=\"IRPPath\" value=\"[^\"]*\"", "key=\"IRPPath\" value=\":" + program.IrpPort + "/IRP\""), "key=\"EntPath\" value=\"[^\"]*\"", "key=\"EntPath\" value=\":" + program.WebPort + "/Enterprise\""));
+            try { user.Press("PROCEED", ("AccountNo", "540452")); }
+            finally { System.IO.File.WriteAllText(program.IrpConfig, shipped); }
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/RENEWAL_ACTIVITY", user.Address);
+            user.Press("SummaryButton");   // its Done answered: the tractor has no distance of its own
+            Assert.Equal(new[] { "The vehicle(s) 1XKAD49X0CJ540452 of 62,000 lb or more have zero mileage." }, user.Messages());
         }
     }
 }

@@ -124,6 +124,7 @@ namespace IRPMvc.Core.Controllers
 
                 case ControllerConstants.DisplayPage.vehfleetedit_s:   // the renewal's (RWC) weight groups done: its vehicles (WeightGroupController)
                 case ControllerConstants.DisplayPage.REPLACE_VEHICLE_RENEW: //Replacement vehicle Renewal Entryapp
+                case ControllerConstants.DisplayPage.RENEWAL_ACTIVITY:   // WIP resumes a renewal (RWC) at its vehicles by this name (WIPController)
                     actionResult = HandleVehicleRenewalEntry(incommingFormCollection);
                     break;
 
