@@ -1141,9 +1141,9 @@ namespace IRPMvc.Core.Controllers
                     if (!isMatching)
                     {
                         // The mismatch goes to the session list, not appErrors, so it does not
-                        // stop the move to PAGE218. The differences are appended after IRPFLT143
-                        // joined with ", ": alerts "A" and "B" end the text with "A, B".
-                        webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPFLT143) + String.Join(", ", authAlerts.ToArray()), false));
+                        // stop the move to PAGE218. The differences fill IRPFLT143's placeholder
+                        // joined with ", ": alerts "A" and "B" give "...in: A, B.".
+                        webContext.AppErrors.AddAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPFLT143), String.Join(", ", authAlerts.ToArray())), false));
                     }
 
                     if (ent_ClientDto != null)
@@ -1344,7 +1344,9 @@ namespace IRPMvc.Core.Controllers
                     case Buttons.PROCEED:
                     case Buttons.btnSave:   // the fee adjustment page's (PAGE230) buttons: Save, Quit, Clear
                         url = AuditFeeAdjustmentProceedButton(auditFeeAdjustmentVm, incommingFormCollection); break;
-                    case Buttons.CANCEL: url = AuditFeeAdjustmentCancelButton(auditFeeAdjustmentVm, incommingFormCollection); break;
+                    case Buttons.CANCEL:
+                    case Buttons.btnBack:   // the page's Back
+                        url = AuditFeeAdjustmentCancelButton(auditFeeAdjustmentVm, incommingFormCollection); break;
                     case Buttons.QUIT:
                     case Buttons.btnQuit:
                         url = Quit(); break;
