@@ -58,10 +58,10 @@ namespace Enterprise.Tests.IRPMvc
             // TA INQUIRY: the account's vehicles under a TA (the grid's data call), the row's link views it (TAInquiryView: none before, a 500).
             user.Menu("TA INQUIRY");
             user.Press("Proceed", ("AccountNbr", "500041"));
-            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Vehicle/FillTAInqGrid", ("AccountNo", "500041"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", ""),
+            string[] inquired = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Vehicle/FillTAInqGrid", ("AccountNo", "500041"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", ""),
                 ("VIN", ""), ("UnitNo", ""), ("PlateNo", ""), ("TearNo", ""), ("sColumns", "ACCOUNT_NBR"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")))["aaData"].Single().ToObject<string[]>();
-            Assert.Equal(year.Substring(2) + "000001", row[9]);
-            user.Get("/IRP/Vehicle/TAInquiry_View_Click?arguments=" + row[0]);
+            Assert.Equal(year.Substring(2) + "000001", inquired[9]);
+            user.Get("/IRP/Vehicle/TAInquiry_View_Click?arguments=" + inquired[0]);
             Assert.Contains("TERRA FREIGHT", user.Text);
             Assert.Contains(year.Substring(2) + "000001", user.Text);
 
