@@ -114,6 +114,17 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "[I] The supplement is completed." }, user.Messages());
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1"));
             Assert.Equal(DateTime.Today, program.Scalar("SELECT DELETE_DT FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));   // the vehicle's row: deleted today
+
+            // REPRINT DELETED VEHICLE: the deleted tractor listed (its grid's call), its row ticked as the grid posts it: its letter reprinted.
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1").ToString();
+            user.Menu("REPRINT DELETED VEHICLE");
+            user.Press("SEARCH", ("AccountNo", "500021"), ("FleetNbr", "1"), ("FltExpYear", year));
+            string[] listed = JObject.Parse(user.Grid("/IRP/Reprint/FillDeleteVehicleGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("sColumns", "UNIT_NBR"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+                ("AccountNo", "500021"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", ""), ("SupNbr", ""), ("VinNbr", ""), ("plateNbr", ""), ("unitNbr", "")))["aaData"].Single().ToObject<string[]>();
+            Assert.Equal(new[] { "101", "1XKAD49X0CJ302101", "1" }, new[] { listed[1], listed[2], listed[5] });
+            user.Press("GENERATE", ("SelectedElectronicDelieveryType", "D"), ("ReprintDeleteVehicleVMList[0].isSelected", "true"), ("ReprintDeleteVehicleVMList[0].VIN", listed[2]), ("ReprintDeleteVehicleVMList[0].SupNo", listed[5]));
+            Assert.Contains("[I] The Delete Vehicle Letter is shown.", user.Messages());
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(user.Download("/IRP/General/ProcessRequest/FileReportDownload"), 0, 4));
         }
 
         [Fact]
