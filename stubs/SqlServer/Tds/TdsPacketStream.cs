@@ -16,7 +16,7 @@ namespace SqlServer.Tds
 
     public sealed class TdsPacketStream
     {
-        public const byte SqlBatch = 0x01, Rpc = 0x03, Reply = 0x04, Attention = 0x06, TransactionManager = 0x0E, Login7 = 0x10, PreLogin = 0x12;
+        public const byte SqlBatch = 0x01, Rpc = 0x03, Reply = 0x04, Attention = 0x06, BulkLoad = 0x07, TransactionManager = 0x0E, Login7 = 0x10, PreLogin = 0x12;
 
         readonly Stream _stream;
         public int PacketSize = 4096;

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: the TDS 7.4 listener. One thread per client connection: PRELOGIN (no encryption), LOGIN7
 // (SQL authentication against the login given at start), SQL batches, RPC (sp_executesql, procedures by name),
-// transaction-manager requests and attention; the statements are handed to the engine's ISession.
+// transaction-manager requests, bulk loads (TdsBulkLoad) and attention; the statements are handed to the engine's ISession.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -48,6 +48,7 @@ namespace SqlServer.Tds
             {
                 var packets = new TdsPacketStream(client.GetStream()) { Spid = (ushort)Interlocked.Increment(ref _nextSpid) };
                 ISession session = null;
+                string bulkTable = null;
                 try
                 {
                     while (true)
@@ -69,7 +70,7 @@ namespace SqlServer.Tds
                             default:
                                 if (session == null) return;
                                 if (m.ResetConnection) session.Reset();
-                                packets.WriteMessage(TdsPacketStream.Reply, Request(session, m));
+                                packets.WriteMessage(TdsPacketStream.Reply, TdsBulkLoad.Answer(session, m, ref bulkTable, out var bulk) ? bulk : Request(session, m));
                                 break;
                         }
                     }
@@ -244,7 +245,7 @@ namespace SqlServer.Tds
         }
 
         /// <summary>Each item: COLMETADATA and ROWs for a result set, then a DONE (DONEINPROC inside an RPC).</summary>
-        static void WriteItems(TdsWriter w, BatchResult result, byte doneToken, bool closeWithFinal)
+        internal static void WriteItems(TdsWriter w, BatchResult result, byte doneToken, bool closeWithFinal)
         {
             for (int i = 0; i < result.Items.Count; i++)
             {
