@@ -1905,6 +1905,77 @@ CREATE TABLE dbo.MCS_IR_AUDIT_FEE_ADJUSTMENT (
 );
 GO
 
+-- An audit's fee actions and its audited jurisdictions as the auditors' results give them (015 McsIrAuditfeesDaoSql,
+-- McsIrAuditjurisdictionsDaoSql; types from McsIrAuditfeesDto, McsIrAuditjurisdictionsDto): the transmittal reports the
+-- jurisdictions of the audits whose CLOSED fee action was released in its period.
+CREATE TABLE dbo.MCS_IR_AUDITFEES (
+    ID                 int NOT NULL PRIMARY KEY,
+    AUDITID            int NULL,
+    AUDITACTION        varchar(10) NULL,
+    ARRIVALDATE        datetime NULL,
+    BACKEDOUTIND       int NULL,
+    CDNFEE             decimal(13,2) NULL,
+    CDNINTEREST        decimal(13,2) NULL,
+    CDNNCC             decimal(13,2) NULL,
+    CDNPENALTY         decimal(13,2) NULL,
+    CDNREFUND          decimal(13,2) NULL,
+    CDNREFUNDDATE      datetime NULL,
+    CDNREFUNDOFFICE    varchar(10) NULL,
+    CDNREFUNDOPERATOR  varchar(30) NULL,
+    CDNREFUNDSTATUS    varchar(10) NULL,
+    CDNSMALLBALANCE    decimal(13,2) NULL,
+    CDNTAX             decimal(13,2) NULL,
+    DUPLICATEREFUNDIND int NULL,
+    LASTCHANGEDATE     datetime NULL,
+    MOFUPLOADDATE      datetime NULL,
+    REGID              int NULL,
+    RELATEDFEEID       int NULL,
+    RELEASEDATE        datetime NULL,
+    REOPENREASON       varchar(255) NULL,
+    RIN                varchar(20) NULL,
+    USFEE              decimal(13,2) NULL,
+    USINTEREST         decimal(13,2) NULL,
+    USREFUND           decimal(13,2) NULL,
+    USREFUNDDATE       datetime NULL,
+    USREFUNDOFFICE     varchar(10) NULL,
+    USREFUNDOPERATOR   varchar(30) NULL,
+    USREFUNDSTATUS     varchar(10) NULL,
+    USSMALLBALANCE     decimal(13,2) NULL,
+    USTAX              decimal(13,2) NULL,
+    SUPPORT_USERID     varchar(30) NULL,
+    WORKSTATION_ID     varchar(50) NULL
+);
+GO
+CREATE TABLE dbo.MCS_IR_AUDITJURISDICTIONS (
+    ID                 int NOT NULL PRIMARY KEY,
+    AUDITID            int NULL,
+    AUDITFEEID         int NULL,
+    JURISDICTIONCODE   varchar(2) NULL,
+    ADJUSTEDDISTANCE   int NULL,
+    ADJUSTEDPRORATEPCT decimal(9,5) NULL,
+    AUDITEDDISTANCE    int NULL,
+    AUDITEDFEES        decimal(13,2) NULL,
+    AUDITEDPRORATEPCT  decimal(9,5) NULL,
+    AUDITEDTAX         decimal(13,2) NULL,
+    LASTCHANGEDATE     datetime NULL,
+    NETFEEDUE          decimal(13,2) NULL,
+    NETTAXDUE          decimal(13,2) NULL,
+    NETTOTALDUE        decimal(13,2) NULL,
+    ORIGINALFEES       decimal(13,2) NULL,
+    ORIGINALTAX        decimal(13,2) NULL,
+    REFUNDDATE         datetime NULL,
+    REFUNDOFFICE       varchar(10) NULL,
+    REFUNDOPERATOR     varchar(30) NULL,
+    REFUNDSTATUS       varchar(10) NULL,
+    REGID              int NULL,
+    REPORTEDDISTANCE   int NULL,
+    REPORTEDPRORATEPCT decimal(9,5) NULL,
+    RIN                varchar(20) NULL,
+    SUPPORT_USERID     varchar(30) NULL,
+    WORKSTATION_ID     varchar(50) NULL
+);
+GO
+
 -- Audit selection (004/019 AuditSelectionController, 003 AuditSamplingDaoSql, AuditSelectionIrpDtlsDaoSql,
 -- AuditSelectionIrpMlgDaoSql): a sample (its criteria, thresholds and status S/M/C/R/T), the IRP fleets its sampling run
 -- selected from MCS_IR_MLG/MCS_IR_FL (one detail row each, sized L/M/S), and the fleets' mileage copied into the sample.

@@ -1023,3 +1023,122 @@ CREATE TABLE dbo.MCS_CVIEW_DRIVER_28_CARRIER_HIST (
     XML_GEN_TS datetime NULL
 );
 GO
+
+-- The transmittal (the batch page's TRANSMITTAL; 016 Transmittal/TransmittalCommandService through 015 TransmittalDaoSql):
+-- its operations (TRANSOP, the codes fetchTransmittalBatch switches on, worded as its mode names them), and the recap of
+-- the supplements paid in the period that its reports and clearing-house files read: a header and a detail row per
+-- supplement and jurisdiction, the supplement's distance by jurisdiction under each (MCS_IR_RECAP_MLG) and each vehicle's
+-- fee by jurisdiction (MCS_IR_RECAP_VEH; both written by SqlBulkCopy). Types from TransmittalHeaderDetailDto,
+-- TransmittalDetailDto, TransmittalMileageDto and TransmittalVehicleDto (the dates and DETAIL_MLG are their strings).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('TRANSOP', '1', 'INITIALIZE DATA', 'INITIALIZE DATA', '2000-01-01', 'SYSTEM'),
+ ('TRANSOP', '2', 'SUMMARY REPORT', 'SUMMARY REPORT', '2000-01-01', 'SYSTEM'),
+ ('TRANSOP', '3', 'CLEARING HOUSE & RECORDS TO BE REMITTED', 'CLEARING HOUSE & RECORDS TO BE REMITTED', '2000-01-01', 'SYSTEM'),
+ ('TRANSOP', '4', 'ALL', 'ALL', '2000-01-01', 'SYSTEM'),
+ ('TRANSOP', '5', 'REPORTS & CH & REMITTAL FILE', 'REPORTS & CH & REMITTAL FILE', '2000-01-01', 'SYSTEM'),
+ ('TRANSOP', '6', 'CH & REMITTAL FILE', 'CH & REMITTAL FILE', '2000-01-01', 'SYSTEM')
+GO
+CREATE TABLE dbo.MCS_IR_RECAP_HEADER (
+    ACCOUNT_NBR         INT           NOT NULL,
+    FL_NBR              SMALLINT      NOT NULL,
+    FL_EXP_CCYY         SMALLINT      NOT NULL,
+    FL_EXP_MM           SMALLINT      NOT NULL,
+    SUP_NBR             SMALLINT      NOT NULL,
+    JUR                 VARCHAR(2)    NOT NULL,
+    P_ADDR_LINE1        VARCHAR(100)  NULL,
+    P_ADDR_LINE2        VARCHAR(100)  NULL,
+    P_CITY              VARCHAR(50)   NULL,
+    P_CNTY_IND          VARCHAR(50)   NULL,
+    P_ZIP               VARCHAR(15)   NULL,
+    P_JUR               VARCHAR(2)    NULL,
+    M_ADDR_LINE1        VARCHAR(100)  NULL,
+    M_ADDR_LINE2        VARCHAR(100)  NULL,
+    M_CITY              VARCHAR(50)   NULL,
+    M_CNTY_IND          VARCHAR(50)   NULL,
+    M_ZIP               VARCHAR(15)   NULL,
+    M_JUR               VARCHAR(2)    NULL,
+    FL_DBA_NAME         VARCHAR(100)  NULL,
+    NO_OF_MONTH         VARCHAR(10)   NULL,
+    RPT_FROM_DT         VARCHAR(10)   NULL,
+    RPT_TO_DT           VARCHAR(10)   NULL,
+    LAST_INVOICE_NBR    VARCHAR(20)   NULL,
+    LAST_PAYMENT_DT     VARCHAR(10)   NULL,
+    LAST_REMIT_DT       VARCHAR(10)   NULL,
+    FL_CARRIER_TYPE_IND VARCHAR(10)   NULL,
+    SUP_TYPE            VARCHAR(3)    NULL,
+    PAID_DT             VARCHAR(10)   NULL,
+    EXCHANGE_RATE       DECIMAL(12,6) NULL,
+    INVOICE_DT          DATETIME      NULL,
+    OFFICE_ID           VARCHAR(10)   NULL,
+    WORKSTATION_ID      VARCHAR(50)   NULL,
+    LAST_UPD_TS         DATETIME      NULL,
+    LAST_UPD_USERID     VARCHAR(30)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_IR_RECAP_DETAIL (
+    ACCOUNT_NBR     INT           NOT NULL,
+    FL_NBR          SMALLINT      NOT NULL,
+    FL_EXP_CCYY     SMALLINT      NOT NULL,
+    FL_EXP_MM       SMALLINT      NOT NULL,
+    SUP_NBR         SMALLINT      NOT NULL,
+    JUR             VARCHAR(2)    NOT NULL,
+    MLG_TOTAL       INT           NULL,
+    MLG_PERCENT     DECIMAL(9,5)  NULL,
+    OFFICE_ID       VARCHAR(10)   NULL,
+    WORKSTATION_ID  VARCHAR(50)   NULL,
+    LAST_UPD_TS     DATETIME      NULL,
+    LAST_UPD_USERID VARCHAR(30)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_IR_RECAP_MLG (
+    ACCOUNT_NBR     INT           NOT NULL,
+    FL_NBR          SMALLINT      NOT NULL,
+    FL_EXP_CCYY     SMALLINT      NOT NULL,
+    FL_EXP_MM       SMALLINT      NOT NULL,
+    SUP_NBR         SMALLINT      NOT NULL,
+    JUR             VARCHAR(2)    NOT NULL,
+    DETAIL_JUR      VARCHAR(2)    NOT NULL,
+    DETAIL_MLG      VARCHAR(15)   NULL,
+    DETAIL_PERCENT  DECIMAL(9,5)  NULL,
+    DETAIL_MLG_TYPE VARCHAR(2)    NULL,
+    DETAIL_PLAN     VARCHAR(1)    NULL,
+    OFFICE_ID       VARCHAR(10)   NULL,
+    WORKSTATION_ID  VARCHAR(50)   NULL,
+    LAST_UPD_TS     DATETIME      NULL,
+    LAST_UPD_USERID VARCHAR(30)   NULL
+);
+GO
+CREATE TABLE dbo.MCS_IR_RECAP_VEH (
+    ACCOUNT_NBR     INT           NOT NULL,
+    FL_NBR          SMALLINT      NOT NULL,
+    FL_EXP_CCYY     SMALLINT      NOT NULL,
+    FL_EXP_MM       SMALLINT      NOT NULL,
+    SUP_NBR         SMALLINT      NOT NULL,
+    VEH_ID          INT           NOT NULL,
+    JUR             VARCHAR(2)    NOT NULL,
+    MODEL_CCYY      VARCHAR(4)    NULL,
+    AXLES           SMALLINT      NULL,
+    COMBINED_AXLES  SMALLINT      NULL,
+    SEATS           SMALLINT      NULL,
+    UNLADEN_WGT     INT           NULL,
+    GROSS_WGT       INT           NULL,
+    GROSS_WGT_OLD   INT           NULL,
+    PURCH_M         DECIMAL(13,2) NULL,
+    FACTORY_M       DECIMAL(13,2) NULL,
+    IRP_FEE_M       DECIMAL(13,2) NULL,
+    CREDIT_M        DECIMAL(13,2) NULL,
+    EXCESS_CREDIT_M DECIMAL(13,2) NULL,
+    VEH_FULL_M      DECIMAL(13,2) NULL,
+    HST_RST_M       DECIMAL(13,2) NULL,
+    MODEL_MAKE_IND  VARCHAR(10)   NULL,
+    BODY_STYLE_IND  VARCHAR(10)   NULL,
+    SRVC_TYPE_IND   VARCHAR(10)   NULL,
+    CALRARIO_F      VARCHAR(1)    NULL,
+    PURCHASE_DT     VARCHAR(10)   NULL,
+    FUEL_TYPE_IND   VARCHAR(10)   NULL,
+    OFFICE_ID       VARCHAR(10)   NULL,
+    WORKSTATION_ID  VARCHAR(50)   NULL,
+    LAST_UPD_TS     DATETIME      NULL,
+    LAST_UPD_USERID VARCHAR(30)   NULL
+);
+GO
