@@ -3457,7 +3457,8 @@ namespace Utility.Standard.Util
             public const string GENREPORT = "GENREPORT";
             public const string UPDATE_ACCOUNT_VEHICLE_STATUS = "UPDATE_ACCOUNT_VEHICLE_STATUS";
         }
-        public static readonly Dictionary<string, string> VehicleSafetyOperations = new Dictionary<string, string>();
+        /// <summary>The vehicle safety batch's operations by their code (VEHSFTYLIST, the batch page's list): what its run does.</summary>
+        public static readonly Dictionary<string, string> VehicleSafetyOperations = new Dictionary<string, string> { { "1", VehicleSafetyOperationCode.GENREPORT }, { "2", VehicleSafetyOperationCode.UPDATE_ACCOUNT_VEHICLE_STATUS }, { "3", VehicleSafetyOperationCode.GENERATE_PRISM_LETTER }, { "4", VehicleSafetyOperationCode.All } };
         public static class VehicleStatus
         {
             public const string ACTIVE = "ACTIVE";
