@@ -508,7 +508,23 @@ namespace Utility.Core.Util
         public AppErrors ValidateNDigitNumber(string text, string field, int n)
         {
             AppErrors appErrors = new AppErrors();
-            throw new Exception("Not implemented.");
+
+            // As Validate9DigitNumber, for a number of at most n digits greater than 0 (1..99 for n 2: the
+            // estimated distance batch's number of years; this threw "Not implemented." as GenUtil's does).
+            decimal max = (decimal)Math.Pow(10, n) - 1;
+            if (text.Trim() == "")
+            {
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN1226"), field));
+            }
+            else if (!StringUtil.isNumeric(text.Trim()))
+            {
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN1224"), field));
+            }
+            else if (decimal.Parse(text.Trim()) < 1 || decimal.Parse(text.Trim()) > max)
+            {
+                appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("GEN1225"), field, 1, max));
+            }
+            return appErrors;
         }
 
         public AppErrors ValidateMonth(string month, string monthField)
