@@ -148,6 +148,49 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(300.00m, program.Scalar("SELECT TOTAL_QTY FROM dbo.ACCOUNTING_CONTROL WHERE TOTAL_CODE = 'ACCOUNTING_ENTRY_TOTAL_DEBIT' AND SCAN_NUMBER = " + scan));
         }
 
+        /// <summary>The batch picked on the batch page and proceeded with the fields given; its run waited for, its status.</summary>
+        private string ranFromThePage(IrpSite.User user, string batch, params (string, string)[] fields)
+        {
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", batch));
+            user.Press("Proceed", fields);
+            Assert.Contains("[I] The batch process has been started.", user.Messages());
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = '" + batch + "' AND STATUS <> 'P'")) == 0; i++) System.Threading.Thread.Sleep(200);
+            return Convert.ToString(program.Scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = '" + batch + "'"));
+        }
+
+        [Fact]
+        public void The_estimated_distance_batch_charts_the_fleets_distance_by_jurisdiction_for_a_number_of_years_of_two_digits()
+        {
+            VehicleTests.Customer(program, 523812, "CHART LINES");
+            IrpSite.User user = BillingTests.OnBilling(program, 523812);   // a fleet's distance: OH 60,000, IN 40,000
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 523812").ToString();
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "ESTIMATED_DISTANCE"));
+            user.Press("Proceed", ("OperationCode", "R"), ("EstimatedYear", year), ("NoOfYears", "100"));
+            Assert.Contains("No. of Years must be between 1 and 99.", user.Messages());   // ValidateNDigitNumber (threw "Not implemented.")
+
+            Assert.Equal("C", ranFromThePage(user, "ESTIMATED_DISTANCE", ("OperationCode", "R"), ("EstimatedYear", year), ("NoOfYears", "1")));
+            user.Press("ViewReport");
+            string path = JsonDocument.Parse(user.Grid("/IRP/BatchProcesses/fillGridViewJquery", ("BatchProcess", "ESTIMATED_DISTANCE"), ("OperationCode", "R"), ("btnClick", "VIEWREPORT"),
+                ("pageFrom", "BATCH PROCESS"))).RootElement.GetProperty("aaData").EnumerateArray().Where(r => r[1].GetString().EndsWith(".pdf")).OrderByDescending(r => r[1].GetString()).First()[2].GetString();
+            user.Get("/IRP/BatchProcesses/ReportDisplayGridSelect?reportPath=" + Uri.UnescapeDataString(path));
+            string chart = LedgerReportTests.PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+            Assert.Matches("EstimatedPercentNoOfVehicleIN\\d+", chart);   // the AvdChart's rows, by jurisdiction
+            Assert.Contains("OH", chart);
+        }
+
+        [Fact]
+        public void The_vehicle_safety_check_picked_from_its_operations_runs_over_the_registered_vehicles()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "VEHICLE_SAFETY_CHECK"));
+            Assert.Contains("4 - ALL", user.Text);   // VEHSFTYLIST
+            Assert.Equal("C", ranFromThePage(user, "VEHICLE_SAFETY_CHECK", ("OperationCode", "4")));   // an operation Constants.VehicleSafetyOperations lacked ended E
+            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'VEHICLE_SAFETY_CHECK' AND D.ACTIVITY = 'GENERATING PRISM LETTER..'")));
+        }
+
         [Fact]
         public void The_RMS_agent_API_books_the_deposit_of_the_date_it_is_given_and_answers_its_scan_number()
         {

@@ -8,6 +8,7 @@ namespace Enterprise.Tests.IRPMvc
     /// <summary>
     /// Issue 37: 019's ledger report (REPORTS card, LEDGER REPORT) of the supplements paid in a date range: a supplement
     /// billed and paid in cash at 004's cart (PaymentTests' steps), then the daily ledger of today's payments shown as a PDF.
+    /// Issue 81: the transmittal of the supplements paid in a period (BATCH PROCESS, TRANSMITTAL), its reports viewed from the page.
     /// </summary>
     [Collection("IRP site")]
     public class LedgerReportTests : IClassFixture<LedgerReportTests.Counter>
@@ -44,6 +45,43 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("1020.00", report);
             Assert.Contains("11.00", report);
             Assert.Contains("1508.00", report);
+        }
+
+        [Fact]
+        public void The_transmittal_of_todays_payments_reports_the_paid_supplement_to_each_jurisdiction_and_lists_it_to_be_remitted()
+        {
+            const int can = 523811;
+            VehicleTests.Customer(program, can, "TRANSMIT LINES");
+            IrpSite.User user = PaymentTests.PaidInCash(program, out int invoice, can, "TRANSMIT LINES", "1XKAD49X0CJ" + can);
+
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "TRANSMITTAL"));
+            Assert.Contains("4 - ALL", user.Text);   // its operations (TRANSOP)
+            user.Press("Proceed", ("OperationCode", "4"), ("FrmDate", IrpSite.Today), ("ToDate", IrpSite.Today));
+            Assert.Contains("[I] The batch process has been started.", user.Messages());
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'TRANSMITTAL' AND STATUS <> 'P'")) == 0; i++) System.Threading.Thread.Sleep(200);
+            Assert.Equal("C", program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'TRANSMITTAL'"));
+
+            // The run's files listed by View Report (the page's grid call), each shown as its link shows it.
+            byte[] report(string prefix)
+            {
+                user.Menu("BATCH PROCESS");
+                user.Press("SelectChanged", ("BatchProcess", "TRANSMITTAL"));
+                user.Press("ViewReport");
+                string path = System.Text.Json.JsonDocument.Parse(user.Grid("/IRP/BatchProcesses/fillGridViewJquery", ("BatchProcess", "TRANSMITTAL"), ("OperationCode", "4"),
+                    ("btnClick", "VIEWREPORT"), ("pageFrom", "BATCH PROCESS"))).RootElement.GetProperty("aaData").EnumerateArray()
+                    .Where(r => r[1].GetString().StartsWith(prefix)).OrderByDescending(r => r[1].GetString()).First()[2].GetString();
+                user.Get("/IRP/BatchProcesses/ReportDisplayGridSelect?reportPath=" + Uri.UnescapeDataString(path));
+                return user.Download("/IRP/General/ProcessRequest/FileReportDownload" + (prefix.StartsWith("Records") ? "?getFile=Y" : ""));
+            }
+            string period = DateTime.Today.ToString("ddMMyy") + "_" + DateTime.Today.ToString("ddMMyy") + "_";
+            string notice = PdfText(report("Uniform_Notice_Report_" + period));
+            Assert.Contains(can + "4ELMST", notice);             // the account at its physical address
+            Assert.Contains("$1,020.00", notice);                // paid to OH (and 488.00 to IN) for the tractor
+            Assert.Contains("$488.00", notice);
+            string remitted = Encoding.ASCII.GetString(report("RecordsToBeRemitted_" + DateTime.Today.ToString("dd.MM.yyyy")));
+            Assert.Contains(can.ToString("000000000") + "0001", remitted);
+            Assert.Contains("AAC" + invoice.ToString("000000000"), remitted);
         }
     }
 }
