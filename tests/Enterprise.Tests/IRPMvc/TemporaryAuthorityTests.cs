@@ -70,7 +70,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Menu("REPRINT TEAR");
             user.Press("btn_Search", ("AccountNo", "500041"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month), ("SupNbr", "0"));
             Assert.Empty(user.Messages());
-            row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Reprint/FillTAGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"),
+            string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Reprint/FillTAGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "0"),
                 ("sSortDir_0", "asc"), ("sColumns", "UNIT_NBR"), ("AccountNo", "500041"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMonth", month), ("SupNbr", "0"),
                 ("VinNbr", ""), ("plateNbr", ""), ("unitNbr", ""), ("TAType", "REP"), ("NoOfDays", ""), ("UserID", "True")))["aaData"].Single().ToObject<string[]>();   // the vehicle with its TA, as the page's grid asks
             Assert.Equal(new[] { "101", "1XKAD49X0CJ302411", "30" }, new[] { row[1], row[2], row[4] });
