@@ -521,6 +521,13 @@ namespace Enterprise.Tests.EntMvc
                 ("AccountNo", CashierProgram.Account.ToString()), ("AllTransaction", "false") };
             cashier.Post("/CartPayment/bindGVAddToCart", search.Append(("PageLoadAddRemove", "P")).ToArray());   // the page's cart grid as it opens
             Assert.Contains("\"" + invoice + "\",\"" + CashierProgram.Account + "\"", cashier.Post("/CartPayment/bindGridResult", search));
+            string year = DateTime.Today.Year.ToString();
+            cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");
+            cashier.Press("Search", ("invDateFrom", "01/01/" + year), ("invDateTo", "12/31/" + year));   // dates as the page writes them (was 'To Date is not valid.')
+            Assert.Empty(cashier.Messages());
+            Assert.Contains("id=\"InvoiceGrid\"", cashier.Page);
+            Assert.Contains("\"" + invoice + "\",\"" + CashierProgram.Account + "\"", cashier.Post("/CartPayment/bindGridResult",
+                search.Concat(new[] { ("FromDate", cashier.Field("invDateFrom")), ("ToDate", cashier.Field("invDateTo")) }).ToArray()));
             string added = cashier.Post("/CartPayment/bindGVAddToCart", search.Concat(new[] { ("PageLoadAddRemove", "A"), ("InvoiceNbrs", invoice.ToString()) }).ToArray());
             string[] r = System.Text.Json.JsonDocument.Parse(added).RootElement.GetProperty("aaData").EnumerateArray()
                 .Select(x => x.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(x => x[3] == invoice.ToString());

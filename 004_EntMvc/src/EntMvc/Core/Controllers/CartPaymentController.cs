@@ -610,8 +610,8 @@ namespace EntMvc.Core.Controllers
         {
             logger.info("Entering cartPaymen_Proceed()");
             AppErrors cartPaymenProceed_Errors = new AppErrors();
-            string invoiceDateFrom = StringUtil.IsNotNull(cartPaymentModel.invDateFrom) ? Convert.ToDateTime(cartPaymentModel.invDateFrom).ToString("dd/MM/yyyy hh:mm:ss tt") : null;
-            string invoiceDateTo = StringUtil.IsNotNull(cartPaymentModel.invDateTo) ? Convert.ToDateTime(cartPaymentModel.invDateTo).ToString("dd/MM/yyyy hh:mm:ss tt") : null;
+            string invoiceDateFrom = StringUtil.IsNotNull(cartPaymentModel.invDateFrom) ? Convert.ToDateTime(cartPaymentModel.invDateFrom).ToString(Constants.FullDateFormat) : null;
+            string invoiceDateTo = StringUtil.IsNotNull(cartPaymentModel.invDateTo) ? Convert.ToDateTime(cartPaymentModel.invDateTo).ToString(Constants.FullDateFormat) : null;
             cartPaymenProceed_Errors = ValidateFromToDate(AppResources.lblFromDate, AppResources.lblToDate, invoiceDateFrom, invoiceDateTo);
             if (Constants.AppUtil.extractErrors(cartPaymenProceed_Errors) != null)
             {
