@@ -509,12 +509,17 @@ namespace Enterprise.Tests.EntMvc
 
         /// <summary>Issue 79: CART PAYMENT's search lists the account's invoices in carts (bindGridResult); the one ticked is added to the
         /// cart's rows (the cart call's A mode, InvoiceNbrs), Pay takes its row as the page writes it, the next page lists it
-        /// (bindViewGVAddToCart) and it is paid.</summary>
+        /// (bindViewGVAddToCart) and it is paid. Paid together with another customer's invoice, it is refused (ENTPAY54; a
+        /// NullReferenceException before: the check read an empty session context).</summary>
         [Fact]
         public void An_invoice_the_cart_search_finds_is_added_to_the_cart_and_paid()
         {
             program.OpenDayAndDrawer();
             CashierProgram.Cashier cashier = program.SignIn();
+            program.Execute("INSERT INTO dbo.MCS_CLIENT (CAN, UID1, TIN_TYPE, TIN, CLIENT_STATUS, CLIENT_TYPE, CLIENT_APP_TYPE, NSF_F, CASH_ONLY_F, CONTACT_SUPERVISOR_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500002, 2, 'F', 987654321, 'A', 'B', 'ENT', 'N', 'N', 'N', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, DBA_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500002, 2, 'BETA HAULING', 'BETA', '2026-01-01', 'TEST');"
+                + "INSERT INTO dbo.MCS_CLIENT_ADDR (CAN, UID1, ADDR_TYPE, ADDR_LINE1, CITY, JUR, ZIP, COUNTRY, LAST_UPD_TS, LAST_UPD_USERID) VALUES (500002, 2, 'P', '2 MAIN ST', 'SPRINGFIELD', 'IL', '62701', 'US', '2026-01-01', 'TEST');");
+            int other = program.InvoiceFee(cashier, 500002, "payLater");                                  // another customer's invoice
             int invoice = program.InvoiceFee(cashier, button: "payorderhold");
             cashier.Menu("CART_PAYMENT");
             var search = new[] { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("sColumns", "InvoiceNo,InvoiceDt"),
@@ -533,7 +538,10 @@ namespace Enterprise.Tests.EntMvc
                 .Select(x => x.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(x => x[3] == invoice.ToString());
             Assert.Equal("true", r[0]);                                                                   // ticked
             cashier.Get("/CartPayment/ProcessRequest/Cart_Payment");                                   // the page still open (the menu would start a new cart)
-            cashier.Press("Pay", ("addToCartInvoiceNbr", r[14] + "^" + string.Join("%", r[1], r[2], r[3], r[4], r[5], "0", r[7], r[8], r[9], r[12], r[10]) + "^"), ("payerAccountNo", r[14]));
+            string mine = r[14] + "^" + string.Join("%", r[1], r[2], r[3], r[4], r[5], "0", r[7], r[8], r[9], r[12], r[10]) + "^";
+            cashier.Press("Pay", ("addToCartInvoiceNbr", mine + "500002^" + string.Join("%", "500002", "BETA HAULING", other, r[4], "AC#:500002;MISCELLANEOUS FEE", "0", "0.00", "10.00", "10.00", "", "0") + "^"), ("payerAccountNo", r[14]));
+            Assert.Contains("The invoices do not all belong to the payer account.", cashier.Messages());
+            cashier.Press("Pay", ("addToCartInvoiceNbr", mine), ("payerAccountNo", r[14]));
             string paid = cashier.Field("addToCartInvoiceNbr");
             cashier.Press("Proceed");
             cashier.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", "10.00"), ("netAmountPaid", "10.00"), ("totalAmount", "10.00"), ("outPutModelSelect", "D"));

@@ -2106,7 +2106,7 @@ namespace EntMvc.Core.Controllers
             bool status = false;
             int tar = 0;
             List<int> srvcPrvdrId = new List<int>();
-            var context = Constants.UtilSettings.SessionContext;
+            var context = webContext;   // the user's session (UtilSettings.SessionContext is a new, empty one at each read: no role, never internal)
 
             srvcPrvdrId = getServiceProviderList(entInvoiceDtoList);          
             for (int i = 0; i < entInvoiceDtoList.Count; i++)
