@@ -695,3 +695,10 @@ GO
 -- The menu finder (CdTabDaoSql.searchAvailableMenusBySearchString) searches TAB_DESC, the ENT and IRP tabs' own names.
 UPDATE dbo.CD_TAB SET TAB_DESC = TAB_NAME WHERE TAB_DESC IS NULL AND APPLICATION_TYPE IN ('ENT', 'IRP');
 GO
+-- The applications of the roles' tabs: the role pages show a role's tabs of the applications MV_APP_ROLE gives it (as
+-- the role's save writes them); without these, EDIT ROLE drew ADMINISTRATOR and the other roles made here with no tab
+-- assigned, and saving one unchanged took its menus away.
+INSERT INTO dbo.MV_APP_ROLE (ROLE_ID, APP_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT DISTINCT R.ROLE_ID, T.APPLICATION_TYPE, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE_TAB R JOIN dbo.CD_TAB T ON T.TAB_ID = R.TAB_ID
+WHERE NOT EXISTS (SELECT 1 FROM dbo.MV_APP_ROLE A WHERE A.ROLE_ID = R.ROLE_ID AND A.APP_ID = T.APPLICATION_TYPE);
+GO

@@ -180,6 +180,12 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Role K7CLERK is updated.", site.Text);
             int role = Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_ROLE WHERE ROLE_NAME = 'K7CLERK'"));
             Assert.Equal(2, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_ROLE_TAB WHERE ROLE_ID = " + role + " AND TAB_ID IN (2504, 2506)")));
+
+            site.menu("EDIT_ROLE");                                                 // a role the scripts make: its tabs drawn assigned, which its save keeps
+            site.post("Role/ProcessRequest/EditRoleSearch", ("form_button_Name", "btnSearch"), ("RoleName", "ADMINISTRATOR"));
+            rows = site.grid("Role/getRoletListForSearch", ("RoleName", "ADMINISTRATOR"), ("RoleDesc", ""));
+            site.post("Role/ProcessRequest/EditRoleSearch", ("form_button_Name", "btnGridSelect"), ("grid_argument", System.Text.RegularExpressions.Regex.Match(rows, "\"ADMINISTRATOR\",\"ADMINISTRATOR\",\"([^\"]*)\"").Groups[1].Value));
+            Assert.Matches("name=\"AssignMenuComponentList[^\"]*\\.TabId\" value=\"2006\"", site.Page);
         }
 
         [Fact]
