@@ -32,6 +32,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Button_Proceed");
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
             Assert.Equal("OH123456789", program.Scalar("SELECT IFTA_ACCT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550061"));
+            Assert.Equal(444555061, Convert.ToInt32(program.Scalar("SELECT TIN FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550061")));   // the customer's TIN, which the page posts as BN (was 0)
         }
 
         [Fact]
