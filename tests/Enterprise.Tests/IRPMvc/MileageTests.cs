@@ -47,10 +47,17 @@ namespace Enterprise.Tests.IRPMvc
             user.Get("/IRP/MILEAGE/ProcessRequest/MileageInquiry");
             user.Press("ProceedWithInquiry", ("AccountNo", "500001"));
             Assert.Empty(user.Messages());
-            user.Post("/IRP/MILEAGE/getMileageInquiryListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "ACCOUNT_NBR,FL_NBR,Fl_EXP_CCYY"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
+            string rows = user.Grid("/IRP/MILEAGE/getMileageInquiryListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "ACCOUNT_NBR,FL_NBR,Fl_EXP_CCYY"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"),
                 ("AccountNo", "500001"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("BN", ""), ("ParentRin", ""), ("CustomerName", ""), ("DbaName", ""), ("FirstName", ""), ("LastName", ""));
-            var line = System.Text.RegularExpressions.Regex.Match(user.Page, "\\[\"\",\"500001\",\"001\",\"[0-9/]+\",\"([^\"]+)\"\\]");
-            Assert.True(line.Success, user.Page);
+            var line = System.Text.RegularExpressions.Regex.Match(rows, "\\[\"\",\"500001\",\"001\",\"[0-9/]+\",\"([^\"]+)\"\\]");
+            Assert.True(line.Success, rows);
+
+            // Refresh shows the inquiry page again, empty (issue 91: its redirect to MILEAGE answered 500).
+            user.Press("Refresh");
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MILEAGE", user.Address);
+            Assert.Contains("name=\"AccountNo\" type=\"text\" value=\"\"", user.Page);
+            Assert.DoesNotContain("MileageGrid", user.Page);
+
             user.Get("/IRP/MILEAGE/ProcessRequest/MileageInquiryView?id=" + System.Text.Json.JsonDocument.Parse("\"" + line.Groups[1].Value + "\"").RootElement.GetString());
             Assert.Contains("ACME TRUCKING", user.Text);
             Assert.Matches("OH 60000 .*IN 40000 |IN 40000 .*OH 60000 ", user.Text);

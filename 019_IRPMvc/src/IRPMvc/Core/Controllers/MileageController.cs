@@ -173,6 +173,7 @@ namespace IRPMvc.Core.Controllers
                     result = MileageList(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.MileageInquiry:
+                case ControllerConstants.DisplayPage.MILEAGE:   // the inquiry's Refresh hands on by this name (MileageInquiry_btnRefresh)
                     result = HandleMileageInquiry(incommingFormCollection);
                     break;
                 case ControllerConstants.DisplayPage.MileageView:
