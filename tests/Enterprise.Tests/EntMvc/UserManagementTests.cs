@@ -464,6 +464,21 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_roles_and_functions_report_lists_the_dashboard_widgets_of_the_role()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADD_ROLE");
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnIn"), ("RoleName", "DASHCLERK"), ("RoleDesc", "DASHBOARD CLERK"),
+                ("DefaultTab", "11"), ("RoleDisabledF", "N"), (site.tab("UnAssign", 2504), "true"));
+            site.post("Role/ProcessRequest/CreateRole", ("form_button_Name", "btnProceed"), ("UserWidgetComponentsList[0].IsSelected", "true"));   // DASHBOARD
+            site.post("Role/ProcessRequest/CreateRoleView", ("form_button_Name", "btnProceed"));
+
+            rolesReport(site.scalar("SELECT ROLE_ID FROM dbo.MV_ROLE WHERE ROLE_NAME = 'DASHCLERK'").ToString());
+
+            Assert.Contains("CurrentDASHBOARDADMIN", shownReport());                // its widget row: record type, widget, who gave it
+        }
+
+        [Fact]
         public void The_user_report_in_Excel_is_downloaded_with_each_user_s_last_update()
         {
             site.signIn("ADMIN", "Admin#2000");
