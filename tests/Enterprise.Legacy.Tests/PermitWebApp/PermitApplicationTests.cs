@@ -963,7 +963,29 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 // The stand-in report prints the data set: the ledger's table with the day asked for.
                 string text = PdfText(body.ToArray());
                 Assert.Contains("LedgerReports", text);
-                Assert.Contains("(" + today.Substring(0, 9) + ")Tj", text);
+                Assert.Contains("(" + today.Substring(0, 8), text); // wrapped in its column
+            }
+        }
+
+        [Fact]
+        public void TheDailyLedgerOfTheDayAPermitWasPaidListsItsAccount()
+        {
+            PaidInCash(7026, "NORTHGATE HAULING", ApprovedApplicationInCart(7026, "NORTHGATE HAULING", 7026));
+
+            // The menu's ledger report: daily (D: its payment date shown once picked) of today, all offices, shown (D) through DisplayPage.
+            const string Page = "Ledger_Report/LedgerReport.aspx";
+            var visit = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "LedgerReport", role: "ADMINISTRATOR"), visit).Close();
+            string daily = PermitSite.Body(site.PostBack(Page, visit, PermitSite.Body(site.Get(Page, visit)),
+                "__EVENTTARGET", "ctl00$MainContent$ddlReportType", "ctl00$MainContent$ddlReportType", "D"));
+            string page = PermitSite.Body(site.PostBack(Page, visit, daily, "ctl00$MainContent$ddlReportType", "D", "ctl00$MainContent$ddlOfficeID", "O",
+                "ctl00$MainContent$txtPaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("../DisplayPage.aspx", page);
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Contains("(7026)Tj", PdfText(body.ToArray())); // the payment's row names its account (LedgerReports' AccountNbr.)
             }
         }
 
