@@ -50,6 +50,71 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("<td>END</td>", view);
         }
 
+        /// <summary>A batch run through the BatchProcesses web service, as its scheduler calls it.</summary>
+        void Run(string method, string parameters)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(site.BaseUrl + "WebServices/BatchProcesses.asmx");
+            request.Method = "POST";
+            request.ContentType = "text/xml; charset=utf-8";
+            request.Headers["SOAPAction"] = "\"http://tempuri.org/" + method + "\"";
+            byte[] body = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><" + method + " xmlns=\"http://tempuri.org/\">"
+                + parameters + "</" + method + "></s:Body></s:Envelope>");
+            using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+            using (var response = (HttpWebResponse)request.GetResponse()) Assert.Contains("<SuccessFlag>true</SuccessFlag>", PermitSite.Body(response));
+        }
+
+        /// <summary>The console's batch picked, View Reports, the newest report's View: the text of the PDF DisplayPage sends.</summary>
+        string NewestReport(string batch)
+        {
+            var visit = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "BatchProcess", role: "ADMINISTRATOR", permitMenu: "<Menu />"), visit).Close();
+            string console = PermitSite.Body(site.PostBack(Console, visit, PermitSite.Body(site.Get(Console, visit)),
+                "__EVENTTARGET", "ctl00$MainContent$ddlBatchProcess", "ctl00$MainContent$ddlBatchProcess", batch));
+            string listed = PermitSite.Body(site.PostBack(Console, visit, console, "ctl00$MainContent$btnViewReports", "View Reports"));
+            site.PostBack(Console, visit, listed, "__EVENTTARGET", "ctl00$MainContent$reportFilesGridView$ctl02$ViewLnk").Close();
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                return PermitApplicationTests.PdfText(body.ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheExpiredPermitRunsReportListsThePermitItExpired()
+        {
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7027, 1, 'ENDED', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_EXP_DT, PERMIT_STATUS) " +
+                "VALUES (7027, 'AN01', 2026, 1, 1, 0, '2026-01-01', @e, 'I')", "@e", System.DateTime.Today.AddDays(-1));
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR, APPLICATION_NBR) " +
+                "VALUES (7027, 'AN01', 2026, 1, 1, 0, 'NPF', 'AN26000427', 427)");
+            Run("executeExpiredPermitBatch", "<processDate>" + System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00</processDate><operationCode>U</operationCode>");
+
+            string report = NewestReport("EXP");
+            Assert.Contains("(AN26000427)Tj", report);
+            Assert.Contains("(7027)Tj", report); // its account (PermitInfo's AccountNbr)
+        }
+
+        [Fact]
+        public void TheHoldQueueRunsReportListsTheEntryItReleased()
+        {
+            // An entry held (2 hold days) for the hold alone, its permit starting today.
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7028, 1, 'HOLDEN', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_APP_STATUS) " +
+                "VALUES (7028, 'SN01', 2026, 1, 1, 0, @e, 'HL')", "@e", System.DateTime.Today);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, QUEUE_ID) " +
+                "VALUES (7028, 'SN01', 2026, 1, 1, 0, 'NPF', 'O', 428, 7028)");
+            site.Sql("INSERT INTO coo.MCS_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, QUEUE_TYPE, STATUS, QUEUE_HOLD_DAYS, APPLICATION_NBR, DUE_DATE, DUE_TIME, CREATE_USERID, CREATE_TS, QUEUE_CYCLE) " +
+                "VALUES (7028, 7028, 'OO', 'HL', 2, 428, GETDATE(), '08:00:00', 'ADMIN', GETDATE(), 1)");
+            site.Sql("INSERT INTO coo.MCS_WORK_QUEUE_REASONS (QUEUE_ID, REASON_UID, REASON_VALUE) VALUES (7028, 1, 'Y')");
+            string today = System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
+            Run("executeHoldQueueBatchProcess", "<validateDate>" + today + "</validateDate><processDate>" + today + "</processDate><operationCode>U</operationCode>");
+
+            string report = NewestReport("HQB");
+            Assert.Contains("(HOLDEN)Tj", report);
+            Assert.Contains("(7028)Tj", report); // its account (PermitInfo's AccountNbr)
+        }
+
         [Fact]
         public void TheEnquiryFindsNoRunOnDaysWithoutOneAndRefusesADateThatIsNone()
         {

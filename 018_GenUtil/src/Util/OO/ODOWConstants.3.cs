@@ -170,7 +170,7 @@ namespace GenUtil.Util.OO
                 public static string ApplicationCertificatePath = currentDirectory + @"OO\ApplicationCertificatePath\";
                 public static string ShippingReportPdfPath = currentDirectory + @"OO\ShippingReport\";
                 public static string RenewalNoticePdfPath = currentDirectory + @"OO/RenewalNotice/";
-                public static string ExpiredPermitReportPath = currentDirectory + @"OOBatchProcessFiles\ExpiredPermits\";
+                public static string ExpiredPermitReportPath = currentDirectory + @"OOBatchProcessFiles/ExpiredPermits/";
                 public static string RenewalNoticeBatchProcess = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\";
                 public static string ExpirationReminderNoticeReportPath = currentDirectory + @"OOBatchProcessFiles\ExpirationReminderNotice\";
                 public static string StaleDatedPermitReportPath = currentDirectory + @"OOBatchProcessFiles\StaleDatedPermits\";
@@ -183,7 +183,7 @@ namespace GenUtil.Util.OO
                 public static string WebProUserImagePathOO = currentDirectory + @"OO\WebProcessingfiles\";
                 public static string RestrictionNotificationReportPath = currentDirectory + @"OOBatchProcessFiles\Restriction Notification\";
                 public static string RestrictionReportPdfPath = currentDirectory + @"OO/TemporaryRestrictionReport/";
-                public static string HoldQueueBatchReportPath = currentDirectory + @"OOBatchProcessFiles\Hold Queue Batch\";
+                public static string HoldQueueBatchReportPath = currentDirectory + @"OOBatchProcessFiles/Hold Queue Batch/";
                 public static string UpcomingRestrictionExpirationReportPath = currentDirectory + @"OOBatchProcessFiles\Upcoming Restriction Expiration\";
                 public static string RenewalNoticeBatchProcessSFTP = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\SFTP\";
                 public static string CoverSheet = currentDirectory + @"OO\Cover Sheet\";

@@ -194,7 +194,8 @@ namespace PermitServiceLayer.Service.Impl
 
         /// <summary>
         /// Issued permits whose expiry date is before processDate become expired (E). Each one is
-        /// named in the run's details before the update.
+        /// named in the run's details and listed in the run's report (the batch console's reports)
+        /// before the update.
         /// </summary>
         public BatchResponse UpdatePermitExpiredStatus(SessionContext context, AppErrors appErrors, String operationCode, DateTime processDate)
         {
@@ -207,6 +208,7 @@ namespace PermitServiceLayer.Service.Impl
                     response.TotalRecords++;
                     insertBatchProcessDetail(batchDto, "Expired permit " + row["PERMIT_NBR"] + " of account " + row["ACCOUNT_NBR"]);
                 }
+                new PermitServiceLayer.Util.PermitReport().generateExpiredPermitReport(context, processDate, ds);
                 response.SuccessRecords = permitDao.updatePermitExpiredStatus(processDate, context);
             });
         }
@@ -348,7 +350,7 @@ namespace PermitServiceLayer.Service.Impl
         /// <summary>
         /// Work queue entries on hold (HL) whose hold days have run out as of ValidateDate leave
         /// the hold: an entry held for the hold alone goes to approved (A), any other goes back to
-        /// submitted (S).
+        /// submitted (S). The run's report (the batch console's reports) lists the entries released.
         /// </summary>
         public BatchResponse ExecuteQueueHoldBatchJob(SessionContext context, AppErrors appErrors, String operationCode, DateTime ValidateDate, DateTime processdate)
         {
@@ -359,6 +361,7 @@ namespace PermitServiceLayer.Service.Impl
                 List<int> forSubmit = workQueueService.getHoldedQueueIdForSubmit(ValidateDate, forApproval);
                 releaseHeldQueues(context, appErrors, batchDto, response, forApproval, ODOWConstants.ApplicationStatus.APPROVED);
                 releaseHeldQueues(context, appErrors, batchDto, response, forSubmit, ODOWConstants.ApplicationStatus.SUBMITTED);
+                new PermitServiceLayer.Util.PermitReport().generateHoldQueueBatchReport(context, odowDaoFactory.getODSupplementDao().getPermitVosByQueueId(forApproval.Concat(forSubmit).ToList()));
             });
         }
 
