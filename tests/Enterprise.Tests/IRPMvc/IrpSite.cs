@@ -123,7 +123,8 @@ namespace Enterprise.Tests.IRPMvc
         /// </summary>
         /// <param name="status">The fleet's status as the clerk types it on the fleet page (the page's own, A for a new fleet, unless given).</param>
         /// <param name="fleetType">The fleet type picked on the fleet page.</param>
-        public void AccountWithFleet(User user, int can, string status = null, string fleetType = "Full_Fee_Fleet")
+        /// <param name="fleet">Other fields of the fleet page as the clerk types them (its effective and expiration dates).</param>
+        public void AccountWithFleet(User user, int can, string status = null, string fleetType = "Full_Fee_Fleet", params (string, string)[] fleet)
         {
             lock (accounts)
             {
@@ -133,8 +134,8 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", Today));
                 user.Press("BUTTON_PROCEED");
                 Assert.EndsWith("/IRP/Fleet/ProcessRequest/IRP112_FLEET", user.Address);
-                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", fleetType), ("CommodityClass", "A"),
-                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", status ?? Regex.Match(user.Page, "name=\"FltStatus\"[^>]*value=\"([^\"]*)\"").Groups[1].Value));
+                user.Press("Proceed", new[] { ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", fleetType), ("CommodityClass", "A"),
+                    ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", status ?? Regex.Match(user.Page, "name=\"FltStatus\"[^>]*value=\"([^\"]*)\"").Groups[1].Value) }.Concat(fleet).ToArray());
                 Assert.Empty(user.Messages());
                 user.Press("Button_Proceed");
             }

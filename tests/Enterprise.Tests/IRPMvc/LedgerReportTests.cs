@@ -9,6 +9,7 @@ namespace Enterprise.Tests.IRPMvc
     /// Issue 37: 019's ledger report (REPORTS card, LEDGER REPORT) of the supplements paid in a date range: a supplement
     /// billed and paid in cash at 004's cart (PaymentTests' steps), then the daily ledger of today's payments shown as a PDF.
     /// Issue 81: the transmittal of the supplements paid in a period (BATCH PROCESS, TRANSMITTAL), its reports viewed from the page.
+    /// Issue 89: the summary ledger of the day's payments; the stale-dated supplements (BATCH PROCESS, STALE DATED SUPPLEMENTS).
     /// </summary>
     [Collection("IRP site")]
     public class LedgerReportTests : IClassFixture<LedgerReportTests.Counter>
@@ -45,6 +46,51 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("1020.00", report);
             Assert.Contains("11.00", report);
             Assert.Contains("1508.00", report);
+        }
+
+        [Fact]
+        public void The_summary_ledger_of_todays_payments_totals_the_paid_supplements_fees_for_the_office_and_clerk()
+        {
+            const int can = 523892;
+            VehicleTests.Customer(program, can, "SUMMARY LINES");
+            IrpSite.User user = PaymentTests.PaidInCash(program, out int invoice, can, "SUMMARY LINES", "1XKAD49X0CJ" + can);
+            user.Menu("LEDGER REPORT");
+            user.Press("PrintReport", ("ReportType", "S"), ("ServiceLocation", "HQ"), ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("ElecDelType", "D"));
+            Assert.Contains("[I] The Summary Ledger is shown.", user.Messages());
+            string report = PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+
+            // HQ's and ADMIN's totals of the day: each paid tractor's base jurisdiction fee 1020.00 and administration fee 11.00
+            // (CAD row), its 1508.00 of US jurisdictions (USD row), for every supplement this site paid today.
+            int paid = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_STATUS = 'P'"));
+            string day = "HQ" + IrpSite.Today + IrpSite.Today + "ADMIN";
+            Assert.Contains(day + "CA" + (1020 * paid).ToString("0.00") + "0" + (11 * paid).ToString("0.00"), report);
+            Assert.Contains(day + "US" + (1508 * paid).ToString("0.00"), report);
+        }
+
+        [Fact]
+        public void The_stale_dated_supplements_batch_reports_the_open_supplement_of_an_expired_fleet_and_019_goes_on()
+        {
+            const int can = 523893;
+            VehicleTests.Customer(program, can, "STALE LINES");
+            IrpSite.User user = program.SignIn();
+            DateTime expiry = new DateTime(DateTime.Today.Year - 1, DateTime.Today.Month, 1).AddDays(-1);   // the fleet page takes a fleet that expired a year ago
+            program.AccountWithFleet(user, can, null, "Full_Fee_Fleet", ("FltEffDate", expiry.AddDays(1).AddYears(-1).ToString("MM/dd/yyyy")), ("FltExpDate", expiry.ToString("MM/dd/yyyy")));
+            Assert.Equal("O", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can));   // its new account supplement, left open
+
+            user.Menu("BATCH PROCESS");
+            user.Press("Proceed", ("BatchProcess", "STALE_DATED_SUPPLEMENTS"));
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'STALE_DATED_SUPPLEMENTS' AND STATUS <> 'P'")) == 0; i++) System.Threading.Thread.Sleep(200);
+            Assert.Equal("C", program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'STALE_DATED_SUPPLEMENTS'"));
+
+            // The run's report (View Report, as the transmittal's), 019 answering after the run: the fleet, its expiry, the supplement.
+            user.Menu("BATCH PROCESS");
+            user.Press("SelectChanged", ("BatchProcess", "STALE_DATED_SUPPLEMENTS"));
+            user.Press("ViewReport");
+            string path = System.Text.Json.JsonDocument.Parse(user.Grid("/IRP/BatchProcesses/fillGridViewJquery", ("BatchProcess", "STALE_DATED_SUPPLEMENTS"), ("OperationCode", ""),
+                ("btnClick", "VIEWREPORT"), ("pageFrom", "BATCH PROCESS"))).RootElement.GetProperty("aaData").EnumerateArray().OrderByDescending(r => r[1].GetString()).First()[2].GetString();
+            user.Get("/IRP/BatchProcesses/ReportDisplayGridSelect?reportPath=" + Uri.UnescapeDataString(path));
+            string report = PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("0010" + expiry.ToString("dd/MM/yyyy") + "AAC" + can + "AAO", report);   // fleet 001, supplement 0, its type, account, account and fleet A, supplement O
         }
 
         [Fact]
