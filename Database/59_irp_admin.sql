@@ -545,6 +545,18 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
  ('LEDREP', 'W', 'WEB SUMMARY', 'WEB SUMMARY', '2000-01-01', 'SYSTEM')
 GO
 
+-- The TA report (AdminController, displayPage ReportMaintenance, function text "TA REPORT": the vehicles whose temporary
+-- authority was issued between its From and To dates): the menu's way to it (REPORTS card).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3916, 'TA REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3916, 'TA REPORT', 4, 3910, 5, 3916, 'IRP', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3916, '2000-01-01', 'SYSTEM');
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3916, '2000-01-01', 'SYSTEM');
+GO
+
 -- The CJIN inquiry service (CJINRequestController.SubmitCJINQuery): the function the service's user must hold
 -- (WebMethodUserNamevalidation checks the caller's role for the function named as the called method), the administrator's.
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES

@@ -3155,8 +3155,8 @@ namespace Utility.Standard.Util
         public static class TearReportTypes
         {
             public const string NON_BILLED = "NON_BILLED";
-            public const string NOT_PAID = "NOT_PAID";
-            public const string PAID = "PAID";
+            public const string NOT_PAID = "N";
+            public const string PAID = "P";
         }
         public const string Temporary = "T";
         public static class TransCodeDescription

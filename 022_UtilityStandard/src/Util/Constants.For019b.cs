@@ -272,7 +272,7 @@ namespace Utility.Standard.Util
             public const string SUPPLEMENT_KEYED = "SUPPLEMENT_KEYED";
             public const string SUPPLEMENT_REPORT = "SUPPLEMENT_REPORT";
             public const string SUPPLEMENT_TRACKING = "SUPPLEMENT_TRACKING";
-            public const string TA_REPORT = "TA_REPORT";
+            public const string TA_REPORT = "TA REPORT";
             public const string VEHICLE_GVW_REPORT = "VEHICLE_GVW_REPORT";
             public const string YEAR_END_VEHICLE = "YEAR_END_VEHICLE";
         }

@@ -22,14 +22,14 @@ namespace Enterprise.Tests.IRPMvc
 
         public TemporaryAuthorityTests(Counter counter) { program = counter.Site; }
 
-        [Fact]
-        public void A_supplement_billed_with_its_TA_is_paid_given_its_TA_number_and_the_TA_is_reprinted()
+        /// <summary>The customer's supplement billed with a tractor and its TA, paid in cash at 004's cart (as PaymentTests pays).</summary>
+        private IrpSite.User paidWithTA(int can, string vin)
         {
-            VehicleTests.Customer(program, 500041, "TERRA FREIGHT");
-            IrpSite.User user = BillingTests.OnBilling(program, 500041, PaymentTests.atTheCounter(program));
+            VehicleTests.Customer(program, can, "TERRA FREIGHT");
+            IrpSite.User user = BillingTests.OnBilling(program, can, PaymentTests.atTheCounter(program));
             user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
             user.Press("BTN_DONE");
-            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ302411", "101"));
+            user.Press("Proceed", VehicleTests.tractor(vin, "101"));
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             Assert.Contains("name=\"Chk30daysTear\"", user.Page);   // the TA offered
@@ -37,18 +37,25 @@ namespace Enterprise.Tests.IRPMvc
                 ("Chk30daysTear", "true"), ("NoOfdaysTear", "30"));   // the TA ticked, its day count as the page's script fills it (TANoOfDays' first)
             user.Press("Continue", ("Chk30daysTear", "false"));   // the invoice's page: the box disabled (DisableProp), so only its hidden false is posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
-            Assert.Equal("Y 30", program.Scalar("SELECT TMP_AUTH_F + ' ' + CAST(TMP_AUTH_DAYS_NBR AS varchar(5)) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0"));
+            Assert.Equal("Y 30", program.Scalar("SELECT TMP_AUTH_F + ' ' + CAST(TMP_AUTH_DAYS_NBR AS varchar(5)) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
 
             // Paid in cash at 004's cart (as PaymentTests pays): the credential assignment draws the vehicle's TA number and prints its TA.
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");
             Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);   // pay now: the invoice put in the user's open cart, the cart page takes it on to the payment collection
-            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0"));
+            int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             string due = Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)).ToString("0.00");
             user.Press("TAKEPAYMENT", ("paymentVos[0].PayType", "UICSH"), ("paymentVos[0].PaymentAmount", due), ("netAmountPaid", due), ("totalAmount", due), ("outPutModelSelect", "D"));
             user.Press("PAYMENT_CONFIRM");
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+            return user;
+        }
+
+        [Fact]
+        public void A_supplement_billed_with_its_TA_is_paid_given_its_TA_number_and_the_TA_is_reprinted()
+        {
+            IrpSite.User user = paidWithTA(500041, "1XKAD49X0CJ302411");
             const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500041 AND VS.SUP_NBR = 0";
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0").ToString();
             Assert.Equal(year.Substring(2) + "000001", program.Scalar("SELECT R.TMP_AUTH_NBR" + registration));   // the TA number: the expiry year's last two digits, the sequence's first
@@ -81,6 +88,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "[I] The Temporary Authority is shown." }, user.Messages());
             byte[] ta = user.Download("/IRP/General/ProcessRequest/FileReportDownload");
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(ta, 0, 4));
+        }
+
+        [Fact]
+        public void The_TA_report_of_the_day_lists_the_vehicle_paid_with_its_TA()
+        {
+            IrpSite.User user = paidWithTA(500043, "1XKAD49X0CJ302413");
+            user.Menu("TA REPORT");
+            user.Press("Proceed", ("FromDt", IrpSite.Today), ("ToDt", IrpSite.Today), ("ReportType", "P"));
+            Assert.Contains("[I] The TEAR Report is shown.", user.Messages());
+            string report = LedgerReportTests.PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+            // The paid supplement's vehicle: account, fleet, the TA's issue and expiry (30 days, today counted), its VIN.
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500043 AND SUP_NBR = 0").ToString();
+            Assert.Contains(year + "001", report);
+            Assert.Contains("000C" + DateTime.Today.AddDays(29).ToString("MM/dd/yyyy") + IrpSite.Today, report);
+            Assert.Contains("1XKAD49X0CJ302413", report);
+            Assert.Contains("TOTALPAIDTAs:", report);
         }
 
         [Fact]
