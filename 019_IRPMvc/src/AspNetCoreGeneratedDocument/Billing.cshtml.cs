@@ -297,7 +297,9 @@ namespace AspNetCoreGeneratedDocument
                     if ((Model.IsChk30daysTearVisible && !isErrorCorr && !isAudit)
                         || (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new[] { "REI" }) && Model.IsChk30daysTearVisible && isErrorCorr))
                     {
-                        WriteCheckField(m => m.Chk30daysTear, AppResources.lblTemporary);
+                        // Drawn disabled where the controller locks it (DisableProp: an invoiced supplement's page, a user the TA is not
+                        // for), as no script of the page disables the listed fields: only its hidden false is posted.
+                        WriteCheckField(m => m.Chk30daysTear, AppResources.lblTemporary, (Model.DisableProp ?? "").Split(',').Contains(Html.cIdFor(m => m.Chk30daysTear)));
                     }
                 }
 
@@ -1608,10 +1610,12 @@ namespace AspNetCoreGeneratedDocument
         /// <summary>
         /// Writes a checkbox column with the shared checkbox and label classes for a bool property.
         /// </summary>
-        private void WriteCheckField(Expression<Func<BillingVM, bool>> expression, string labelText)
+        private void WriteCheckField(Expression<Func<BillingVM, bool>> expression, string labelText, bool disabled = false)
         {
             WriteLiteral(FieldColumn + "<div class=\"input-box labelCheckBox\">\r\n<div class=\"elreria-checkboxes__item\">\r\n");
-            Write(Html.cCheckBoxFor(expression, CheckBoxAttributes()));
+            IDictionary<string, object> attributes = CheckBoxAttributes();
+            if (disabled) attributes.Add("disabled", "disabled");
+            Write(Html.cCheckBoxFor(expression, attributes));
             WriteLiteral("\r\n");
             Write(Html.cLabelFor(expression, labelText, CheckBoxLabelAttributes()));
             WriteLiteral("\r\n</div>\r\n</div>\r\n</div>\r\n");

@@ -36,7 +36,7 @@ namespace Enterprise.Tests.EntMvc
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue");
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the TA box disabled on the invoice's page: only its hidden false posted
             Assert.Contains("INVOICED", user.Page);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             string token = JsonDocument.Parse(user.PostJson("/Enterprise/v1/UserAuthJSONService", "{\"UserId\":\"ADMIN\",\"Password\":\"Admin#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}")).RootElement.GetProperty("TokenID").GetString();

@@ -96,7 +96,7 @@ namespace Enterprise.Tests.IRPMvc
                 ("commentsVM4.CommentList[0].commentType", "INVCH"), ("commentsVM4.CommentList[0].CommentNbr", "-1"));
             Assert.True(user.Messages().Count == 0, string.Join("\n", user.Messages()));
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 1"));
-            user.Press("Continue");
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the TA box disabled on the invoice's page: only its hidden false posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPayment", user.Address);
             user.Press("ProceedEscrow", ("AppealFlag", "true"), ("AppealDate", IrpSite.Today));   // the correction under appeal: saved on its supplement
             Assert.Equal("Y " + DateTime.Today.ToString("yyyy-MM-dd"), program.Scalar("SELECT APPEAL_F + ' ' + CONVERT(varchar(10), APPEAL_DT, 120) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 1"));

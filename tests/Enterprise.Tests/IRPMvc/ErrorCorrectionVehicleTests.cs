@@ -41,7 +41,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_COMMENT WHERE COMMENT_TXT = 'WEIGHT CORRECTED'")));
 
             // The invoiced correction's Continue: its fee notice, on to the correction's payment page.
-            user.Press("Continue");
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the TA box disabled on the invoice's page: only its hidden false posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/ErrorCorrInitPayment", user.Address);
             Assert.Contains("value=\"DO-VEHICLE\"", user.Page);
             Assert.Contains("value=\"" + invoice + "\"", user.Page);

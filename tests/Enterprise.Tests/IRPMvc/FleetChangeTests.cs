@@ -50,7 +50,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Button_Proceed");
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue");
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the TA box disabled on the invoice's page: only its hidden false posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("[I] The invoice is generated.", user.Messages());
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));

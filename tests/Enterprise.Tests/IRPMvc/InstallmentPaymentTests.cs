@@ -113,7 +113,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.DoesNotContain("QuaterPayment", System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"DisableProp\"[^>]*").Value);
 
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"), ("QuaterPayment", "true"));
-            user.Press("Continue");   // the fee notice (with the quarterly voucher), on to the payment page
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the fee notice (with the quarterly voucher), on to the payment page (the TA box disabled: only its hidden false posted)
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             Assert.Equal("Y INSTALLMENT_PAYMENT_TYPE", program.Scalar("SELECT QUAT_PAY_F + ' ' + PAY_OPTION FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));

@@ -49,7 +49,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue");
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the TA box disabled on the invoice's page: only its hidden false posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");

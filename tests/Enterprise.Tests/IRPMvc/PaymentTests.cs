@@ -92,7 +92,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED");
             user.Get("/IRP/BILLING/ProcessRequest/BILLING");
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page
+            user.Press("Continue", ("Chk30daysTear", "false"));   // the invoiced supplement: its fee notice, on to the payment page (the TA box disabled: only its hidden false posted)
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("INVOICED", user.Page);
             Assert.Contains("Net Due NetAmountDue 0.00 1519.00", user.Text);   // the invoice's CAD and USD amounts, as its rows add up (was the CAD 11.00 alone)

@@ -5,16 +5,16 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: the temporary authority (TA). A site of its own whose 019 has the TA's day limits (TANoOfDays, which the shipped
-    /// Config.xml leaves out): the billing page offers the TA, the paid supplement's credential assignment draws the TA number and
-    /// prints the TA, and REPRINT TA prints it again.
+    /// Issue 35: the temporary authority (TA). On the shipped day limits (019 Config.xml TANoOfDays 30,30) the billing page offers
+    /// the TA, the paid supplement's credential assignment draws the TA number and prints the TA, TA INQUIRY lists and views it, and
+    /// REPRINT TA prints it again.
     /// </summary>
     [Collection("IRP site")]
     public class TemporaryAuthorityTests : IClassFixture<TemporaryAuthorityTests.Counter>
     {
         public sealed class Counter : IDisposable
         {
-            public readonly IrpSite Site = new IrpSite(true, "<add key=\"TANoOfDays\" value=\"30,30\" />");
+            public readonly IrpSite Site = new IrpSite(permitService: true);
             public void Dispose() => Site.Dispose();
         }
 
