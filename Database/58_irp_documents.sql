@@ -605,7 +605,8 @@ CREATE TABLE dbo.MCS_IR_DOC_TEMP (
 GO
 
 -- A vehicle's documents the tracking page keeps (code table VDOCTYP: the codes 016 VehicleCommandService.updateDocuTrackingDetails
--- and 019 DocumentController's grid name; no texts in the first commit, each stands as its code).
+-- and 019 DocumentController's grid name, and HVUT, the form 2290 016's document code names (VehicleCommandService.getDocumentVos,
+-- DocumentTrackingCommandService) and the web submission's lists read; no texts in the first commit, each stands as its code).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('VDOCTYP', 'LAPV', 'LAPV', 'LAPV', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'BOSL', 'BOSL', 'BOSL', '2000-01-01', 'SYSTEM'),
 ('VDOCTYP', 'OPOAT', 'OPOAT', 'OPOAT', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OOSP', 'OOSP', 'OOSP', '2000-01-01', 'SYSTEM'),
@@ -617,7 +618,8 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('VDOCTYP', 'IRPPL', 'IRPPL', 'IRPPL', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'PLCRP', 'PLCRP', 'PLCRP', '2000-01-01', 'SYSTEM'),
 ('VDOCTYP', 'PRSZP', 'PRSZP', 'PRSZP', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'STFMG', 'STFMG', 'STFMG', '2000-01-01', 'SYSTEM'),
 ('VDOCTYP', 'STRNU', 'STRNU', 'STRNU', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'ADENS', 'ADENS', 'ADENS', '2000-01-01', 'SYSTEM'),
-('VDOCTYP', 'B3CSF', 'B3CSF', 'B3CSF', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OWGTS', 'OWGTS', 'OWGTS', '2000-01-01', 'SYSTEM');
+('VDOCTYP', 'B3CSF', 'B3CSF', 'B3CSF', '2000-01-01', 'SYSTEM'), ('VDOCTYP', 'OWGTS', 'OWGTS', 'OWGTS', '2000-01-01', 'SYSTEM'),
+('VDOCTYP', 'HVUT', 'HVUT', 'HVUT', '2000-01-01', 'SYSTEM');
 GO
 
 -- The error correction's working copies (016 AuditCommandService.initialisedAudit: transferDataToCorOriginal copies the

@@ -129,7 +129,7 @@ namespace Enterprise.Tests.IRPMvc
             string year = Convert.ToString(site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"));
             string month = Convert.ToString(site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"));
 
-            // WEB SUBMIT: his submission listed, picked (its keys), a bill of sale uploaded for the tractor, submitted to office 986; the document listed.
+            // WEB SUBMIT: his submission listed, picked (its keys), the tractor's heavy vehicle use tax form (HVUT, VDOCTYP) uploaded, submitted to office 986; the document listed.
             (string, string)[] grid = { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ","), ("iSortCol_0", "0"), ("sSortDir_0", "asc") };
             user.Menu("WEB SUBMIT");
             Assert.Contains("[\"\",500001,1,\"" + month.PadLeft(2, '0') + "/" + year + "\",0,", user.Post("/IRP/WebSubmit/BindGrid",
@@ -138,14 +138,14 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("WebSubmitUpload", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"));
             string keys = Regex.Match(user.Page, "name=\"gridHiddenValues\" value=\"([^\"]*)\"").Groups[1].Value;
             Assert.StartsWith("500001#1#" + year + "#" + month + "#0#AAC#", keys);
-            user.Upload("/IRP/WebSubmit/ProcessRequest/WebSubmit", "VehicleDocFileControl_Name", "bill.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 bill of sale"),
+            user.Upload("/IRP/WebSubmit/ProcessRequest/WebSubmit", "VehicleDocFileControl_Name", "hvut.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 form 2290"),
                 ("form_button_Name", "WebSubmitCustSubmit"), ("Form_Dropdown_Name", "VehicleDocument"), ("gridHiddenValues", keys), ("AccountNo", "500001"), ("FleetNbr", "1"),
-                ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("vin", "1FUJGLDR0CLBP8834"), ("vehDocumentName", "BOSL"), ("IsForAllDocument", "false"));
-            Assert.Contains("BOSL  is uploaded.", user.Messages());   // IRPWEBP34
+                ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"), ("vin", "1FUJGLDR0CLBP8834"), ("vehDocumentName", "HVUT"), ("IsForAllDocument", "false"));
+            Assert.Contains("HVUT  is uploaded.", user.Messages());   // IRPWEBP34
             user.Press("WebSubmitSubmit", ("OfficeLoc", "986"), ("Status", "PEN"));
             Assert.Equal(new[] { "[I] The supplement is submitted." }, user.Messages());
-            string file = "500001_1_" + year + "_" + month + "_01FUJGLDR0CLBP8834_1_BOSL.PDF";
-            Assert.Contains("\"1FUJGLDR0CLBP8834\",\"BOSL - BOSL\",\"" + file + "\"", user.Post("/IRP/WebSubmit/BindVehiceDocument", grid.Append(("Arguments", keys)).ToArray()));
+            string file = "500001_1_" + year + "_" + month + "_01FUJGLDR0CLBP8834_1_HVUT.PDF";
+            Assert.Contains("\"1FUJGLDR0CLBP8834\",\"HVUT - HVUT\",\"" + file + "\"", user.Post("/IRP/WebSubmit/BindVehiceDocument", grid.Append(("Arguments", keys)).ToArray()));
 
             // The agency's clerk at office 986 (CREATE USER, his first sign-in): PENDING lists the submission, Select opens it with its document.
             IrpSite.User admin = site.SignIn();
