@@ -1131,13 +1131,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
         {
-            // A permit office (type O) of a region of its own, and its cashier.
-            site.Sql("INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, REGION, BUS_DAY_F, CD_EFF_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('PO25', 'LAKESHORE OFFICE', 'O', 'R25', 'Y', '2000-01-01', GETDATE(), 'TEST')");
-            site.Sql("INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('REGNOO', 'R25', 'LAKESHORE', GETDATE(), 'TEST')");
+            // A cashier of the shipped permit office PO (type O, of the shipped region C, CENTRAL).
             site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
-                + "VALUES ('CASH7025', 'LAKESHORE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'PO25', 'PO25', GETDATE(), 'TEST', GETDATE(), 'TEST')");
-            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', '2000-01-01', 'Cash#2000', 'N', 'OFFICE', 'PO25', GETDATE(), 'TEST', GETDATE(), 'TEST')");
-            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', 1, 'PO25', '2000-01-01', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+                + "VALUES ('CASH7025', 'LAKESHORE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'PO', 'PO', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', '2000-01-01', 'Cash#2000', 'N', 'OFFICE', 'PO', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', 1, 'PO', '2000-01-01', GETDATE(), 'TEST', GETDATE(), 'TEST')");
             PaidInCash(7025, "LAKESHORE CRANES", ApprovedApplicationInCart(7025, "LAKESHORE CRANES", 89), "CASH7025", "Cash#2000");
 
             // The menu's daily production revenue (function DailyProductionRevenueSearch): the region's payments of today, shown (D).
@@ -1147,7 +1145,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get(Page, visit));
-            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "R25", "ctl00$MainContent$ddlOfficeID", "",
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "C", "ctl00$MainContent$ddlOfficeID", "",
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("../DisplayPage.aspx", page);
             using (var shown = site.Get("DisplayPage.aspx", visit))
@@ -1157,17 +1155,17 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.Equal("application/pdf", shown.ContentType);
                 // The stand-in report prints the data set: the region's row of the office, the new permit counted with its fee.
                 string text = PdfText(body.ToArray());
-                Assert.Contains("(LAKESHORE)Tj", text);
-                Assert.Contains("(PO25)Tj", text);
+                Assert.Contains("(CENTRAL)Tj", text);
+                Assert.Contains("(PO)Tj", text);
                 Assert.Contains("(NEW PERMIT)Tj", text);
                 Assert.Contains("(250.00)Tj", text);
             }
 
             // The same as a CSV file (C): the payment date line, the office's row of the new permit and its totals.
-            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "R25", "ctl00$MainContent$ddlOfficeID", "",
+            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "C", "ctl00$MainContent$ddlOfficeID", "",
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("Payment Date: " + DateTime.Today.ToString("dd/MM/yyyy"), csv);
-            Assert.Contains("LAKESHORE,NEW PERMIT,PO25,1,250.00,", csv);
+            Assert.Contains("CENTRAL,NEW PERMIT,PO,1,250.00,", csv);
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
