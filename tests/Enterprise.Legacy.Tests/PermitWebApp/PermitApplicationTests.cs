@@ -970,7 +970,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheDailyLedgerOfTheDayAPermitWasPaidListsItsAccount()
         {
-            PaidInCash(7026, "NORTHGATE HAULING", ApprovedApplicationInCart(7026, "NORTHGATE HAULING", 7026));
+            PaidInCash(7026, "SOUTHGATE HAULING", ApprovedApplicationInCart(7026, "SOUTHGATE HAULING", 7026));
 
             // The menu's ledger report: daily (D: its payment date shown once picked) of today, all offices, shown (D) through DisplayPage.
             const string Page = "Ledger_Report/LedgerReport.aspx";
