@@ -147,8 +147,15 @@ namespace Enterprise.Tests.IRPMvc
             string file = "500001_1_" + year + "_" + month + "_01FUJGLDR0CLBP8834_1_HVUT.PDF";
             Assert.Contains("\"1FUJGLDR0CLBP8834\",\"HVUT - HVUT\",\"" + file + "\"", user.Post("/IRP/WebSubmit/BindVehiceDocument", grid.Append(("Arguments", keys)).ToArray()));
 
-            // The agency's clerk at office 986 (CREATE USER, his first sign-in): PENDING lists the submission, Select opens it with its document.
             IrpSite.User admin = site.SignIn();
+            // The agency's DOCUMENT TRACKING of the supplement saved: the tractor's HVUT upload, not on that page, is kept.
+            admin.Menu("DOCUMENT TRACKING");
+            admin.Press("SearchButton", ("AccountNo", "500001"), ("FleetNo", "1"), ("FltExpYear", year), ("OutstandingF", "false"));
+            admin.Press("BtnProceed", Enumerable.Range(0, 22).Select(d => ("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", ""))
+                .Concat(new[] { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") }).ToArray());
+            Assert.Contains("[I] The documents are updated.", admin.Messages());
+            Assert.Equal("O", site.Scalar("SELECT D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.DOC_TYPE = 'HVUT'"));
+            // The agency's clerk at office 986 (CREATE USER, his first sign-in): PENDING lists the submission, Select opens it with its document.
             admin.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CREATE_USER&tabId=1");
             admin.Press("ALL1099_PROCEED", ("UserId", "CLERK986"), ("UserName", "WEB CLERK"), ("UserType", "I"), ("Status", "A"), ("EmailAddress", "clerk986@example.com"),
                 ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("DefaultLocationId", "986"), ("MainframeUserId", "CLERK986"),

@@ -326,8 +326,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         string docKeyValue = string.Empty;
                         int refNbr = 0;
                         int yrDocNbr = 0;
-                        // A code-table key with no matching case keeps an empty status. That leads
-                        // to no insert, or to deleting an existing row.
+                        // A code-table key with no matching case (HVUT) is not on the tracking page,
+                        // so its document is left as it is.
                         switch (item.Key)
                         {
                             case "LAPV": docKeyValue = docuTempDto.LAPV; break;
@@ -352,6 +352,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             case "ADENS": docKeyValue = docuTempDto.ADENS; break;
                             case "B3CSF": docKeyValue = docuTempDto.B3CSF; break;
                             case "OWGTS": docKeyValue = docuTempDto.OWGTS; break;
+                            default: continue;
                         }
                         Dictionary<string, Dictionary<String, string>> docDetailsAppend = irpSessionContext.getdocumentNameMultiple == null ? new Dictionary<string, Dictionary<string, string>>() : irpSessionContext.getdocumentNameMultiple;
                         for (int j = 0; j < docDetailsAppend.Count; j++)
