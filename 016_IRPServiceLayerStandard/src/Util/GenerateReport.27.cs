@@ -333,7 +333,7 @@ namespace IRPServiceLayer.Standard.Util
 
                                 if (vehicleFees.Length != 0)
                                 {
-                                    ForeignUSFeesMP = ForeignUSFeesMP + vehicleFees.ToList().Where(y => appUtil.getCountryCode(y.getJur()).Equals("US")).Select(y => y.IrpFeeM - y.CreditM).Sum();
+                                    ForeignUSFeesMP = ForeignUSFeesMP + vehicleFees.ToList().Where(y => appUtil.getCountryCode(y.getJur()).Equals("US") && !y.getJur().Equals(utilSettings.BaseJuris)).Select(y => y.IrpFeeM - y.CreditM).Sum();
                                 }
                             }
 

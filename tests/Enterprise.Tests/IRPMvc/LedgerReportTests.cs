@@ -60,11 +60,11 @@ namespace Enterprise.Tests.IRPMvc
             string report = PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
 
             // HQ's and ADMIN's totals of the day: each paid tractor's base jurisdiction fee 1020.00 and administration fee 11.00
-            // (CAD row), its 1508.00 of US jurisdictions (USD row), for every supplement this site paid today.
+            // (CAD row), its 488.00 of the other US jurisdictions (USD row, the base left out), for every supplement this site paid today.
             int paid = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_INVOICE WHERE INVOICE_STATUS = 'P'"));
             string day = "HQ" + IrpSite.Today + IrpSite.Today + "ADMIN";
             Assert.Contains(day + "CA" + (1020 * paid).ToString("0.00") + "0" + (11 * paid).ToString("0.00"), report);
-            Assert.Contains(day + "US" + (1508 * paid).ToString("0.00"), report);
+            Assert.Contains(day + "US" + (488 * paid).ToString("0.00"), report);
         }
 
         [Fact]
@@ -83,11 +83,12 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'STALE_DATED_SUPPLEMENTS'"));
 
             // The run's report (View Report, as the transmittal's), 019 answering after the run: the fleet, its expiry, the supplement.
+            // The grid lists the newest file first (its name's time is on a 12-hour clock, so the names don't sort by time).
             user.Menu("BATCH PROCESS");
             user.Press("SelectChanged", ("BatchProcess", "STALE_DATED_SUPPLEMENTS"));
             user.Press("ViewReport");
             string path = System.Text.Json.JsonDocument.Parse(user.Grid("/IRP/BatchProcesses/fillGridViewJquery", ("BatchProcess", "STALE_DATED_SUPPLEMENTS"), ("OperationCode", ""),
-                ("btnClick", "VIEWREPORT"), ("pageFrom", "BATCH PROCESS"))).RootElement.GetProperty("aaData").EnumerateArray().OrderByDescending(r => r[1].GetString()).First()[2].GetString();
+                ("btnClick", "VIEWREPORT"), ("pageFrom", "BATCH PROCESS"))).RootElement.GetProperty("aaData").EnumerateArray().First()[2].GetString();
             user.Get("/IRP/BatchProcesses/ReportDisplayGridSelect?reportPath=" + Uri.UnescapeDataString(path));
             string report = PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
             Assert.Contains("0010" + expiry.ToString("dd/MM/yyyy") + "AAC" + can + "AAO", report);   // fleet 001, supplement 0, its type, account, account and fleet A, supplement O
