@@ -508,7 +508,8 @@ GO
 -- The IFTA application's tax returns and audits (its own schema, kept by it; none here is written by this back office): what
 -- the customer details' IFTA tab and the customer 360 read of an account (010 DashboardDaoSql GET_TOTAL_OUTSTANDING_DUE_FOR_IFTA,
 -- GET_IFTA_OUTSTANDING_BALANCE_INFO(_AUDIT), GET_IFTA_DELINQUENT_INFO; 004 CustomerController's widget grids) and the
--- dashboards' pending transactions (getPendingTransactionForWIP) read of an account, their columns.
+-- dashboards' pending transactions (getPendingTransactionForWIP) read of an account, their columns; the web summary's
+-- (010 MvWebPayDaoSql) FINANCIAL_TRANS and AUDIT_UID of a return.
 CREATE TABLE dbo.MCS_IF_TAX_RETURN (
     CAN              int           NOT NULL,
     FL_NBR           smallint      NOT NULL,
@@ -521,6 +522,8 @@ CREATE TABLE dbo.MCS_IF_TAX_RETURN (
     INVOICE_NBR      int           NULL,
     INVOICED_DT      datetime      NULL,
     LAST_CALC_DT     datetime      NULL,
+    FINANCIAL_TRANS  int           NULL,
+    AUDIT_UID        int           NULL,
     CREATE_USERID    varchar(50)   NULL,
     LAST_UPD_TS      datetime      NULL,
     LAST_UPD_USERID  varchar(50)   NULL

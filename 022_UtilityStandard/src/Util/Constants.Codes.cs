@@ -650,7 +650,8 @@ namespace Utility.Standard.Util
             public const string WGT_GROUP_SUPP_BASE_INQUIRY = "WGT_GROUP_SUPP_BASE_INQUIRY";
             public const string WIP_PERMIT = "WIP_PERMIT";
         }
-        public static readonly Dictionary<string, string> ENTWebSummaryReportDict = new Dictionary<string, string>();
+        /// <summary>The web summary's report types (code table ENTWEBSUM) and the title each report is headed with.</summary>
+        public static readonly Dictionary<string, string> ENTWebSummaryReportDict = new Dictionary<string, string> { { "S", "WEB SUMMARY - SUSPENSE" }, { "U", "WEB SUMMARY - UNPAID" }, { "P", "WEB SUMMARY - PAID" } };
         public const string ERROR_CORRECTION = "EOD";
         public static class EmailTemplateTxt
         {

@@ -86,6 +86,30 @@ namespace Enterprise.Tests.EntMvc
             Assert.DoesNotContain("FileReportDownload", cashier.Page);
         }
 
+        /// <summary>
+        /// Issue 105, WEB SUMMARY (the ledger page's summary of web payments): it opens on yesterday; a from date after the to date
+        /// is refused; a range without web payments answers the combined report (paid, suspense and unpaid, each headed) as empty.
+        /// </summary>
+        [Fact]
+        public void The_web_summary_opens_on_yesterday_and_reports_a_range_without_web_payments_as_empty()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("WEB_SUMMARY");
+            string yesterday = DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy");
+            Assert.StartsWith(yesterday, cashier.Field("FromDate"));
+            Assert.StartsWith(yesterday, cashier.Field("ToDate"));
+            cashier.Press("PROCEED_BUTTON", ("ReportType", "A"), ("FromDate", CashierProgram.Today), ("ToDate", yesterday));
+            Assert.Contains("Payment From Date cannot be later than To Date.", cashier.Messages());
+            Assert.DoesNotContain("FileReportDownload", cashier.Page);
+
+            cashier.Press("PROCEED_BUTTON", ("ReportType", "A"), ("FromDate", yesterday), ("ToDate", CashierProgram.Today));
+            Assert.Contains("[I] No data found for the given criteria.", cashier.Messages());
+            string text = DepositReportTests.Text(cashier.Download("/General/ProcessRequest/FileReportDownload"));
+            Assert.Contains("ENTERPRISE-WEBSUMMARY-PAID", text);
+            Assert.Contains("ENTERPRISE-WEBSUMMARY-SUSPENSE", text);
+            Assert.Contains("ENTERPRISE-WEBSUMMARY-UNPAID", text);
+        }
+
         [Fact]
         public void The_card_payment_report_lists_a_card_payment_of_the_day_in_an_excel_file_that_opens()
         {
