@@ -555,17 +555,17 @@ namespace PermitServiceLayer.Util
             {
                 if (email == true)
                 {
-                    rptPath = ODOWConstants.ReportFolderPath.Permit.RenewalNoticeBatchProcess + "Notified by Email " + DateTime.Today.ToString("MM-dd-yyyy") + "\\";
+                    rptPath = ODOWConstants.ReportFolderPath.Permit.RenewalNoticeBatchProcess + "Notified by Email " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
 
                 }
                 else
                 {
-                    rptPath = ODOWConstants.ReportFolderPath.Permit.RenewalNoticeBatchProcess + "Transferred for Printing " + DateTime.Today.ToString("MM-dd-yyyy") + "\\";
+                    rptPath = ODOWConstants.ReportFolderPath.Permit.RenewalNoticeBatchProcess + "Transferred for Printing " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
 
                 }
                 // Parent of the batch root, so the copy without attachments sits next to the batch
                 // folders, not inside them.
-                rptPathodnew = new DirectoryInfo(ODOWConstants.ReportFolderPath.Permit.RenewalNoticeBatchProcess).Parent.FullName + "\\Renewal Notice Without Attachment\\Without_Attachment " + DateTime.Today.ToString("MM-dd-yyyy") + "\\";
+                rptPathodnew = new DirectoryInfo(ODOWConstants.ReportFolderPath.Permit.RenewalNoticeBatchProcess).Parent.FullName + "/Renewal Notice Without Attachment/Without_Attachment " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
 
             }
 

@@ -39,17 +39,17 @@ namespace PermitServiceLayer.Util
             // date, so notices from one day share a folder.
             if (email)
             {
-                 repPath = ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath + "Notified by Email " + DateTime.Today.ToString("MM-dd-yyyy") + @"\";
+                 repPath = ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath + "Notified by Email " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
             }
             else
             {
-                 repPath = ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath + "Transferred for Printing " + DateTime.Today.ToString("MM-dd-yyyy") + @"\";
+                 repPath = ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath + "Transferred for Printing " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
             }
             string repPathdummy = "";  
             // The report without its attachment goes to a sibling folder of the reminder folder,
             // beside it rather than inside it, so the intermediate file stays out of the folders
             // that are sent or printed.
-            repPathdummy = new DirectoryInfo(ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath).Parent.FullName + @"\Notice Without Attachment\Without_Attachment " + DateTime.Today.ToString("MM-dd-yyyy") + @"\";
+            repPathdummy = new DirectoryInfo(ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath).Parent.FullName + "/Notice Without Attachment/Without_Attachment " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
             // This intermediate name is stamped with the current time using a 12-hour clock with
             // no AM/PM marker, so runs twelve hours apart give the same stamp; getReportFileName
             // receives it before use.

@@ -63,15 +63,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             using (var response = (HttpWebResponse)request.GetResponse()) Assert.Contains("<SuccessFlag>true</SuccessFlag>", PermitSite.Body(response));
         }
 
-        /// <summary>The console's batch picked, View Reports, the newest report's View: the text of the PDF DisplayPage sends.</summary>
-        string NewestReport(string batch)
+        /// <summary>The console's batch picked, View Reports, the newest report's View (or the row's, newest first): the text of the PDF DisplayPage sends.</summary>
+        string NewestReport(string batch, int row = 2)
         {
             var visit = new PermitSite.Visit();
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "BatchProcess", role: "ADMINISTRATOR", permitMenu: "<Menu />"), visit).Close();
             string console = PermitSite.Body(site.PostBack(Console, visit, PermitSite.Body(site.Get(Console, visit)),
                 "__EVENTTARGET", "ctl00$MainContent$ddlBatchProcess", "ctl00$MainContent$ddlBatchProcess", batch));
             string listed = PermitSite.Body(site.PostBack(Console, visit, console, "ctl00$MainContent$btnViewReports", "View Reports"));
-            site.PostBack(Console, visit, listed, "__EVENTTARGET", "ctl00$MainContent$reportFilesGridView$ctl02$ViewLnk").Close();
+            site.PostBack(Console, visit, listed, "__EVENTTARGET", "ctl00$MainContent$reportFilesGridView$ctl" + row.ToString("00") + "$ViewLnk").Close();
             using (var shown = site.Get("DisplayPage.aspx", visit))
             using (var body = new MemoryStream())
             {
@@ -113,6 +113,49 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string report = NewestReport("HQB");
             Assert.Contains("(HOLDEN)Tj", report);
             Assert.Contains("(7028)Tj", report); // its account (PermitInfo's AccountNbr)
+        }
+
+        [Fact]
+        public void TheStaleDatedRunsReportListsTheApplicationLeftAtItsBill()
+        {
+            // A single trip made through the pages and left at its bill; the run dated past its 90 stale days (StaleDateForOO).
+            int can = AccountSearchTests.NewAccount(site, "STALEWATER HAULING", "555000071");
+            new PermitApplicationTests(site).SingleTripAtItsBill(can, "STALEWATER HAULING", out _, "ADMIN");
+            Run("executeStaleDatedPermitBatch", "<processDate>" + System.DateTime.Today.AddDays(91).ToString("yyyy-MM-dd") + "T00:00:00</processDate><operationCode>U</operationCode>");
+
+            string report = NewestReport("SDP");
+            Assert.Contains("(STALEWATER)Tj", report); // its customer (wrapped in its column)
+            Assert.Contains("(" + can + ")Tj", report);
+        }
+
+        [Fact]
+        public void TheNoticeRunsFileTheIssuedPermitsNoticesAndTheirList()
+        {
+            // A single trip issued through the pages (ending 30/12/2026); its contact has no e-mail address, so its notices are
+            // transferred for printing. The runs of its account and month.
+            int can = new PermitApplicationTests(site).IssuedSingleTrip("NOTICEBAY CARRIERS", "555000072", out _, out _);
+            string permit = System.Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim();
+            string notices = "<operationCode>U</operationCode><month>12</month><year>2026</year><accountNo>" + can + "</accountNo>";
+            Run("executeRenewalNoticeBatch", notices);
+            Assert.Contains("(" + permit + ")Tj", NewestReport("RWC"));
+            Run("executeExpirationReminderNoticeBatch", notices);
+            // The run's list (of the annual types only: AN, PR, SV) and the single trip's reminder, made within the same second.
+            Assert.Contains("(" + permit + ")Tj", NewestReport("ERN") + NewestReport("ERN", 3));
+        }
+
+        [Fact]
+        public void TheRestrictionRunsReportsNameTheSingleTripInForce()
+        {
+            // A single trip issued through the pages, in force from 28/12/2026 to 30/12/2026: the GP restriction tool's run of a
+            // restriction updated on 29/12/2026, and the upcoming restriction run of 27/12/2026 (its next 7 days).
+            int can = new PermitApplicationTests(site).IssuedSingleTrip("RESTRICTA LOADS", "555000073", out _, out _);
+            string permit = System.Convert.ToString(site.Scalar("SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim();
+            Run("ExecuteGPRestrictionNotificationTool", "<operationCode>U</operationCode><restrictionupdatedate>2026-12-29T00:00:00</restrictionupdatedate>");
+            // The console offers no RST (the first commit's filter): its report is read from the folder View Reports would list.
+            string folder = Path.Combine(site.PermitUicOutput, "../PermitWebApp/OOBatchProcessFiles/Restriction Notification");
+            Assert.Contains("(" + permit + ")Tj", PermitApplicationTests.PdfText(File.ReadAllBytes(Directory.GetFiles(folder)[0])));
+            Run("executeURENotificationBatch", "<ProcessDate>2026-12-27T00:00:00</ProcessDate><operationCode>U</operationCode>");
+            Assert.Contains("(account " + can + ")Tj", NewestReport("URE")); // its notice's row: "Permit SN26... of account N", wrapped
         }
 
         [Fact]

@@ -171,9 +171,9 @@ namespace GenUtil.Util.OO
                 public static string ShippingReportPdfPath = currentDirectory + @"OO\ShippingReport\";
                 public static string RenewalNoticePdfPath = currentDirectory + @"OO/RenewalNotice/";
                 public static string ExpiredPermitReportPath = currentDirectory + @"OOBatchProcessFiles/ExpiredPermits/";
-                public static string RenewalNoticeBatchProcess = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\";
-                public static string ExpirationReminderNoticeReportPath = currentDirectory + @"OOBatchProcessFiles\ExpirationReminderNotice\";
-                public static string StaleDatedPermitReportPath = currentDirectory + @"OOBatchProcessFiles\StaleDatedPermits\";
+                public static string RenewalNoticeBatchProcess = currentDirectory + @"OOBatchProcessFiles/RenewalNotice/";
+                public static string ExpirationReminderNoticeReportPath = currentDirectory + @"OOBatchProcessFiles/ExpirationReminderNotice/";
+                public static string StaleDatedPermitReportPath = currentDirectory + @"OOBatchProcessFiles/StaleDatedPermits/";
                 public static string DailyDetailOOReport = currentDirectory + @"OO/DailyDetail/";
                 public static string SummaryLedgerOOReport = currentDirectory + @"OO/SummaryLedger/";
                 public static string DailyLedgerOOReport = currentDirectory + @"OO/DailyLedger/";                
@@ -181,10 +181,10 @@ namespace GenUtil.Util.OO
                 public static string RevenuePermitReport = currentDirectory + @"OO\RevenuePermitReport\";
                 public static string DailyProductionRevenue = currentDirectory + @"OO/DailyProductionRevenue/";
                 public static string WebProUserImagePathOO = currentDirectory + @"OO\WebProcessingfiles\";
-                public static string RestrictionNotificationReportPath = currentDirectory + @"OOBatchProcessFiles\Restriction Notification\";
+                public static string RestrictionNotificationReportPath = currentDirectory + @"OOBatchProcessFiles/Restriction Notification/";
                 public static string RestrictionReportPdfPath = currentDirectory + @"OO/TemporaryRestrictionReport/";
                 public static string HoldQueueBatchReportPath = currentDirectory + @"OOBatchProcessFiles/Hold Queue Batch/";
-                public static string UpcomingRestrictionExpirationReportPath = currentDirectory + @"OOBatchProcessFiles\Upcoming Restriction Expiration\";
+                public static string UpcomingRestrictionExpirationReportPath = currentDirectory + @"OOBatchProcessFiles/Upcoming Restriction Expiration/";
                 public static string RenewalNoticeBatchProcessSFTP = currentDirectory + @"OOBatchProcessFiles\RenewalNotice\SFTP\";
                 public static string CoverSheet = currentDirectory + @"OO\Cover Sheet\";
                 /// <summary>

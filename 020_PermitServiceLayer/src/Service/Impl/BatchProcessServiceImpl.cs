@@ -216,6 +216,7 @@ namespace PermitServiceLayer.Service.Impl
         /// <summary>
         /// Applications found stale-dated on processDate get the application status ST, dated
         /// processDate, on their permit row (the status's table; the supplement has no such column).
+        /// The run's report (the batch console's reports) lists them.
         /// </summary>
         public BatchResponse UpdateStaleDatedPermitApplicationStatus(SessionContext context, AppErrors appErrors, String operationCode, DateTime processDate)
         {
@@ -223,6 +224,7 @@ namespace PermitServiceLayer.Service.Impl
             {
                 ODPermitDao permitDao = odowDaoFactory.getPermitDao();
                 DataSet ds = permitDao.getStaleDatedPermitDataSet(context, processDate);
+                new PermitServiceLayer.Util.PermitReport().generateStaleDatedPermitReport(context, processDate, ds);
                 foreach (DataRow row in rows(ds))
                 {
                     response.TotalRecords++;
@@ -243,7 +245,9 @@ namespace PermitServiceLayer.Service.Impl
         /// <summary>
         /// Mails a renewal notice to the contact of each issued permit of the month and year (of
         /// one account when accountNo is positive), with appUrl as the link to renew. A permit
-        /// whose contact has no e-mail address is named in the run's details.
+        /// whose contact has no e-mail address is named in the run's details. Each notice's document
+        /// is filed in the run's folder (the batch console's reports), as notified by e-mail or
+        /// transferred for printing; the expiration reminder run also lists its permits there.
         /// </summary>
         public BatchResponse UpdateRenewalBatchProcessStatus(SessionContext context, AppErrors appErrors, String operationCode, int month, int year, String appUrl, int accountNo)
         {
@@ -276,7 +280,7 @@ namespace PermitServiceLayer.Service.Impl
         /// <summary>
         /// Stores one restriction notification under jobid for each permit given, numbered from 1,
         /// with the restriction locations and reasons of the permit, and mails it to the permit
-        /// contact.
+        /// contact. The run's report (the batch console's reports) lists the permits notified.
         /// </summary>
         public BatchResponse SendRestrictionNotifications(SessionContext context, AppErrors appErrors, String operationCode
              , DateTime ProcessDate, DateTime restrictionupdatedate, List<RestrictionNotificationVo> restrictionNotificationVos, int jobid)
@@ -311,6 +315,7 @@ namespace PermitServiceLayer.Service.Impl
                     insertBatchProcessDetail(batchDto, "Restriction notification " + (unsent == null ? "sent" : "stored, not sent (" + unsent + ")") + " for permit " + vo.PermitNumber);
                     response.SuccessRecords++;
                 }
+                new PermitServiceLayer.Util.PermitReport().generateRestrictionNotificationReport(context, restrictionNotificationVos ?? new List<RestrictionNotificationVo>());
             });
         }
 
@@ -327,23 +332,38 @@ namespace PermitServiceLayer.Service.Impl
 
         /// <summary>
         /// Mails a notice to the contact of each permit whose period meets a restriction within
-        /// the next UpcomingRestrictionsExpiration days from processDate.
+        /// the next UpcomingRestrictionsExpiration days from processDate. The run's report (the
+        /// batch console's reports) has a row a notice: the permit's restrictions, the permit and
+        /// its period, whether it was sent and to whom.
         /// </summary>
         public BatchResponse ExecuteUpcomingRestrictionExpirations(SessionContext context, AppErrors appErrors, string operationCode, DateTime processDate)
         {
             return runJob(context, appErrors, ODOWConstants.ODOWBatchProcessCode.UPCOMING_RESTRICTION_EXPIRATION, "ExecuteUpcomingRestrictionExpirations", (batchDto, response) =>
             {
                 int days = Convert.ToInt32(ODOWSettings.UpcomingRestrictionsExpiration);
+                List<TemporaryRestriconsVo> notices = new List<TemporaryRestriconsVo>();
                 foreach (RestrictionNotificationVo vo in odowDaoFactory.getPermitDao().GetRestrictionNotificationVo(processDate, processDate.AddDays(days)))
                 {
                     response.TotalRecords++;
-                    string unsent = sendNotice(permitContactUid(vo), restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.UpcRestrictionExp);
+                    int contactUid = permitContactUid(vo);
+                    string unsent = sendNotice(contactUid, restrictionEmailVo(vo), ODOWConstants.EmailTemplateTxt.UpcRestrictionExp);
                     insertBatchProcessDetail(batchDto, "Upcoming restriction notice " + (unsent == null ? "sent" : "not sent (" + unsent + ")") + " for permit " + vo.PermitNumber + " of account " + vo.AccountNbr);
                     if (unsent == null)
                     {
                         response.SuccessRecords++;
                     }
+                    McsPermitContactsDto contact = odowServiceLocator.getMcsPermitContactsService().getMcsPermitContactsDtoByContactUid(contactUid);
+                    TemporaryRestriconsVo notice = new TemporaryRestriconsVo();
+                    notice.HighwayName = vo.RestrictionLocations == null ? "" : string.Join("; ", vo.RestrictionLocations.Select(l => l.Location));
+                    notice.Reason = vo.RestrictionLocations == null ? "" : string.Join("; ", vo.RestrictionLocations.Select(l => l.Reason));
+                    notice.Description = "Permit " + vo.PermitNumber + " of account " + vo.AccountNbr;
+                    notice.Restriction_Eff_Dt = vo.PermitStartDate;
+                    notice.Restriction_Exp_Dt = vo.PermitEndDate;
+                    notice.Status = unsent == null ? "Sent" : "Not sent (" + unsent + ")";
+                    notice.UserEmailId = contact == null || contact.EmailId == null ? "" : contact.EmailId;
+                    notices.Add(notice);
                 }
+                new PermitServiceLayer.Util.PermitReport().generateUpcomingRestrictionExpirationReport(context, processDate, notices, ODOWSettings.RestrictionAdminMailId);
             });
         }
 
@@ -406,6 +426,7 @@ namespace PermitServiceLayer.Service.Impl
             return runJob(context, appErrors, batchCode, method, (batchDto, response) =>
             {
                 DataSet ds = odowServiceLocator.getPermitService().getRenewalNoticeDataSet(context, month, year, accountNo);
+                PermitServiceLayer.Util.PermitReport report = new PermitServiceLayer.Util.PermitReport();
                 foreach (DataRow row in rows(ds))
                 {
                     response.TotalRecords++;
@@ -423,6 +444,25 @@ namespace PermitServiceLayer.Service.Impl
                     {
                         response.SuccessRecords++;
                     }
+                    // The notice's document, filed as notified by e-mail or transferred for printing.
+                    context.PermitAccountNo = emailVo.AccountNbr;
+                    context.PermitCd = emailVo.PermitCd;
+                    context.PermitSeqNbr = Convert.ToInt32(row["PERMIT_SEQ_NBR"]);
+                    List<ODPermitDto> permits = new List<ODPermitDto> { odowServiceLocator.getPermitService().getPermitDto(emailVo.AccountNbr, emailVo.PermitCd,
+                        Convert.ToInt16(row["PERMIT_CCYY"]), Convert.ToInt32(row["SEQ_NBR"]), Convert.ToInt16(row["PERMIT_MM"])) };
+                    string delivery = unsent == null ? "E" : "P";
+                    if (batchCode == ODOWConstants.ODOWBatchProcessCode.RENEWAL_NOTICE)
+                    {
+                        report.generateRenewalNotice(context, permits, unsent == null, false, month, year, delivery, string.Empty);
+                    }
+                    else
+                    {
+                        report.generateExpirationReminderNoticeReport(context, permits, DateTime.Now, unsent == null, month, year, delivery, string.Empty);
+                    }
+                }
+                if (batchCode == ODOWConstants.ODOWBatchProcessCode.EXPIRATION_REMINDER_NOTICE)
+                {
+                    report.generateExpirationReminderReport(context, DateTime.Now, ds);
                 }
             });
         }
