@@ -1153,7 +1153,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
         {
-            // A cashier of the shipped permit office PO (type O, of the shipped region C, CENTRAL).
+            // A cashier of the shipped permit office PO (type O, of the shipped region CENTRAL, coded as the blank BaseJuris).
             site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
                 + "VALUES ('CASH7025', 'LAKESHORE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'PO', 'PO', GETDATE(), 'TEST', GETDATE(), 'TEST')");
             site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', '2000-01-01', 'Cash#2000', 'N', 'OFFICE', 'PO', GETDATE(), 'TEST', GETDATE(), 'TEST')");
@@ -1167,7 +1167,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get(Page, visit));
-            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "C", "ctl00$MainContent$ddlOfficeID", "",
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "", "ctl00$MainContent$ddlOfficeID", "",
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("../DisplayPage.aspx", page);
             using (var shown = site.Get("DisplayPage.aspx", visit))
@@ -1184,10 +1184,24 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
 
             // The same as a CSV file (C): the payment date line, the office's row of the new permit and its totals.
-            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "C", "ctl00$MainContent$ddlOfficeID", "",
+            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "", "ctl00$MainContent$ddlOfficeID", "",
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("Payment Date: " + DateTime.Today.ToString("dd/MM/yyyy"), csv);
             Assert.Contains("CENTRAL,NEW PERMIT,PO,1,250.00,", csv);
+
+            // The daily ledger of the day (all offices) lists the payment at PO, an office of the base jurisdiction.
+            const string Ledger = "Ledger_Report/LedgerReport.aspx";
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "LedgerReport", role: "ADMINISTRATOR"), visit).Close();
+            string daily = PermitSite.Body(site.PostBack(Ledger, visit, PermitSite.Body(site.Get(Ledger, visit)),
+                "__EVENTTARGET", "ctl00$MainContent$ddlReportType", "ctl00$MainContent$ddlReportType", "D"));
+            site.PostBack(Ledger, visit, daily, "ctl00$MainContent$ddlReportType", "D", "ctl00$MainContent$ddlOfficeID", "O",
+                "ctl00$MainContent$txtPaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed").Close();
+            using (var shown = site.Get("DisplayPage.aspx", visit))
+            using (var body = new System.IO.MemoryStream())
+            {
+                shown.GetResponseStream().CopyTo(body);
+                Assert.Contains("(7025)Tj", PdfText(body.ToArray())); // the payment's row names its account (LedgerReports' AccountNbr.)
+            }
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>
