@@ -557,6 +557,77 @@ INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALU
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (1, 3916, '2000-01-01', 'SYSTEM');
 GO
 
+-- The other reports of the report search (AdminController, displayPage ReportMaintenance: its Proceed switch runs the
+-- report its item's function text names, the texts exactly as its case labels): the menu's way to them (REPORTS card).
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3920, 'Annual Report of Plan Activity', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3921, 'ADMINISTRATION FEE REVENUE', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3922, 'OFFICE STATISTICS', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3923, 'CERTIFIED CHEQUE REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3924, 'PRISM SUSPENSION/DENIAL', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3925, 'VEHICLE_GVW_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3926, 'EQUIPMENT_BY_USDOT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3927, 'LARGE_ACCOUNTS', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3928, 'GVW_GREATER_THAN54999', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3929, 'SUPPLEMENT_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3930, 'AUDIT_APPORTIONED_VEH_LISTING', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3931, 'JURIDICTIONAL_DIST/FEE_LISTING', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3932, 'CARRIER_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3933, 'YEAR END VEHICLE', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3934, 'JUR_FEE_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3935, 'NON-RENEWED_ACC_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3936, 'ORIGINALS_NOT_PAID', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3937, 'SUPPLEMENTS_PAID_NOT_COMPLETED', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3938, 'ACCOUNT_PAID_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3939, 'DAILY_USER_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3940, 'NON BILLED TA', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3941, 'SUPPLEMENT_TRACKING', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3942, 'SUPPLEMENT_KEYED', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3943, 'CMV_VEHICLE_REG_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3944, 'INACTIVE_ACCOUNT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3945, 'IRP_IFTA_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM'),
+(3946, 'AGING_REPORT', 'Admin;displayPage=ReportMaintenance', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(3920, 'ANNUAL REPORT OF PLAN ACTIVITY', 4, 3910, 6, 3920, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3921, 'ADMINISTRATION FEE REVENUE', 4, 3910, 7, 3921, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3922, 'OFFICE STATISTICS', 4, 3910, 8, 3922, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3923, 'CERTIFIED CHEQUE REPORT', 4, 3910, 9, 3923, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3924, 'PRISM SUSPENSION/DENIAL', 4, 3910, 10, 3924, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3925, 'VEHICLE GVW REPORT', 4, 3910, 11, 3925, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3926, 'EQUIPMENT BY USDOT', 4, 3910, 12, 3926, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3927, 'LARGE ACCOUNTS', 4, 3910, 13, 3927, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3928, 'GVW GREATER THAN 54999', 4, 3910, 14, 3928, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3929, 'SUPPLEMENT REPORT', 4, 3910, 15, 3929, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3930, 'AUDIT APPORTIONED VEHICLE LISTING', 4, 3910, 16, 3930, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3931, 'JURISDICTIONAL DIST/FEE LISTING', 4, 3910, 17, 3931, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3932, 'CARRIER REPORT', 4, 3910, 18, 3932, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3933, 'YEAR END VEHICLE', 4, 3910, 19, 3933, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3934, 'JURISDICTION FEE REPORT', 4, 3910, 20, 3934, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3935, 'NON-RENEWED ACCOUNT REPORT', 4, 3910, 21, 3935, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3936, 'ORIGINALS NOT PAID', 4, 3910, 22, 3936, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3937, 'SUPPLEMENTS PAID NOT COMPLETED', 4, 3910, 23, 3937, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3938, 'ACCOUNT PAID REPORT', 4, 3910, 24, 3938, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3939, 'DAILY USER REPORT', 4, 3910, 25, 3939, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3940, 'NON BILLED TA', 4, 3910, 26, 3940, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3941, 'SUPPLEMENT TRACKING', 4, 3910, 27, 3941, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3942, 'SUPPLEMENT KEYED', 4, 3910, 28, 3942, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3943, 'CMV VEHICLE REGISTRATION REPORT', 4, 3910, 29, 3943, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3944, 'INACTIVE ACCOUNT', 4, 3910, 30, 3944, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3945, 'IRP IFTA REPORT', 4, 3910, 31, 3945, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3946, 'AGING REPORT', 4, 3910, 32, 3946, 'IRP', 'N', '2000-01-01', 'SYSTEM')
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3920 AND 3946;
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID)
+SELECT 1, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_FUNCTION WHERE FUNCTION_ID BETWEEN 3920 AND 3946;
+GO
+-- OFFICE STATISTICS' processing modes (REPTYPE: the codes its check names, M with a one-year span, W with 16 weeks; names guesses).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('REPTYPE', 'M', 'MONTHLY', 'MONTHLY', '2000-01-01', 'SYSTEM'),
+ ('REPTYPE', 'W', 'WEEKLY', 'WEEKLY', '2000-01-01', 'SYSTEM')
+GO
+
 -- The CJIN inquiry service (CJINRequestController.SubmitCJINQuery): the function the service's user must hold
 -- (WebMethodUserNamevalidation checks the caller's role for the function named as the called method), the administrator's.
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES

@@ -3154,7 +3154,7 @@ namespace Utility.Standard.Util
         }
         public static class TearReportTypes
         {
-            public const string NON_BILLED = "NON_BILLED";
+            public const string NON_BILLED = "NON BILLED TA";
             public const string NOT_PAID = "N";
             public const string PAID = "P";
         }

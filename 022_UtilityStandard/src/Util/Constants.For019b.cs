@@ -75,14 +75,14 @@ namespace Utility.Standard.Util
             {
                 public static partial class OffType
                 {
-                    public const string BACK_OFFICE = "BACK_OFFICE";
-                    public const string INTER_OFFICES = "INTER_OFFICES";
-                    public const string WRAP_AROUND_OFFICE = "WRAP_AROUND_OFFICE";
+                    public const string BACK_OFFICE = "B";
+                    public const string INTER_OFFICES = "I";
+                    public const string WRAP_AROUND_OFFICE = "W";
                 }
             }
             public static partial class TableType
             {
-                public const string Field = "Field";
+                public const string Field = "B";
             }
         }
         public static partial class CdTableName
@@ -248,33 +248,33 @@ namespace Utility.Standard.Util
         public static partial class IrpFunctionCodes
         {
             public const string ACCOUNT_LIST = "ACCOUNT_LIST";
-            public const string ADMINISTRATION_FEE_REVENUE = "ADMINISTRATION_FEE_REVENUE";
+            public const string ADMINISTRATION_FEE_REVENUE = "ADMINISTRATION FEE REVENUE";
             public const string AGING_REPORT = "AGING_REPORT";
-            public const string ANNUAL_REPORT_ACTIVE = "ANNUAL_REPORT_ACTIVE";
-            public const string AUDIT_APPORT_VEH_LIST = "AUDIT_APPORT_VEH_LIST";
+            public const string ANNUAL_REPORT_ACTIVE = "Annual Report of Plan Activity";
+            public const string AUDIT_APPORT_VEH_LIST = "AUDIT_APPORTIONED_VEH_LISTING";
             public const string CARRIER_REPORT = "CARRIER_REPORT";
-            public const string CERTIFIED_CHEQUE_REP = "CERTIFIED_CHEQUE_REP";
+            public const string CERTIFIED_CHEQUE_REP = "CERTIFIED CHEQUE REPORT";
             public const string CMV_VEHICLE_REG_REPORT = "CMV_VEHICLE_REG_REPORT";
-            public const string DAILY_USER_REPORT_ = "DAILY_USER_REPORT_";
+            public const string DAILY_USER_REPORT_ = "DAILY_USER_REPORT";
             public const string EQUIPMENT_BY_USDOT = "EQUIPMENT_BY_USDOT";
             public const string GVW_GREATER_THAN54999 = "GVW_GREATER_THAN54999";
             public const string INACTIVE_ACCOUNT = "INACTIVE_ACCOUNT";
             public const string IRP_IFTA_REPORT = "IRP_IFTA_REPORT";
-            public const string JUR_DST_FEE_LISTING = "JUR_DST_FEE_LISTING";
-            public const string JUR_FEE_RPT = "JUR_FEE_RPT";
+            public const string JUR_DST_FEE_LISTING = "JURIDICTIONAL_DIST/FEE_LISTING";
+            public const string JUR_FEE_RPT = "JUR_FEE_REPORT";
             public const string LARGE_ACCOUNTS = "LARGE_ACCOUNTS";
-            public const string NON_BILLED_TA = "NON_BILLED_TA";
-            public const string NON_RENEWED_ACCOUNT_R = "NON_RENEWED_ACCOUNT_R";
-            public const string OFFICE_STATISTICS = "OFFICE_STATISTICS";
+            public const string NON_BILLED_TA = "NON BILLED TA";
+            public const string NON_RENEWED_ACCOUNT_R = "NON-RENEWED_ACC_REPORT";
+            public const string OFFICE_STATISTICS = "OFFICE STATISTICS";
             public const string ORIGINALS_NOT_PAID = "ORIGINALS_NOT_PAID";
-            public const string PRISM_SUSPENSION_DENIAL = "PRISM_SUSPENSION_DENIAL";
+            public const string PRISM_SUSPENSION_DENIAL = "PRISM SUSPENSION/DENIAL";
             public const string SUPPLEMENTS_PAID_NOT_COMPLETED = "SUPPLEMENTS_PAID_NOT_COMPLETED";
             public const string SUPPLEMENT_KEYED = "SUPPLEMENT_KEYED";
             public const string SUPPLEMENT_REPORT = "SUPPLEMENT_REPORT";
             public const string SUPPLEMENT_TRACKING = "SUPPLEMENT_TRACKING";
             public const string TA_REPORT = "TA REPORT";
             public const string VEHICLE_GVW_REPORT = "VEHICLE_GVW_REPORT";
-            public const string YEAR_END_VEHICLE = "YEAR_END_VEHICLE";
+            public const string YEAR_END_VEHICLE = "YEAR END VEHICLE";
         }
         public static partial class IrpFunctions
         {

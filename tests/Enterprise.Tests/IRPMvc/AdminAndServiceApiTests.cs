@@ -9,7 +9,7 @@ namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
     /// Issue 37: 019's service APIs (IRP API, IRP service, mobile v1/v2), its batch processes and admin reports, from 004's
-    /// sign-in and 019's menu (IrpSite).
+    /// sign-in and 019's menu (IrpSite). Issue 96: the report search's other reports on the REPORTS card.
     /// </summary>
     [Collection("IRP site")]
     public class AdminAndServiceApiTests : IClassFixture<IrpSite>
@@ -311,6 +311,21 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Contains(user.Messages(), m => m.Contains("must be between"));
             Assert.DoesNotContain("FileReportDownload", user.Page);
+        }
+
+        [Fact]
+        public void The_report_search_offers_the_administration_fee_revenue_the_agencys_offices_and_asks_its_dates()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("ADMINISTRATION FEE REVENUE");
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/ReportMaintenance", user.Address);
+            // All offices, then those of types I, B and W (HQ, WEB, 986), not the permit offices.
+            string offices = System.Text.RegularExpressions.Regex.Match(user.Page, "<select[^>]*name=\"ServiceLocation\"[^>]*>(.*?)</select>",
+                System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value;
+            Assert.Equal(new[] { "ALL OFFICE", "986 - EXTERNAL USERS", "HQ - HEAD OFFICE", "WEB - WEB" },
+                System.Text.RegularExpressions.Regex.Matches(offices, "<option[^>]*>([^<]+)<").Select(m => m.Groups[1].Value));
+            user.Press("Proceed");
+            Assert.Equal(new[] { "Enter a valid From Date.", "Enter a valid To Date." }, user.Messages());
         }
     
 

@@ -188,6 +188,8 @@ namespace IRPMvc.Core.Controllers
                         bool ispreviewQuar = false;
                         Util.AppErrors fromDateValid = new Util.AppErrors();
                         Util.AppErrors Todatevalid = new Util.AppErrors();
+                        mdlAdminReportSearch.FromDt = mdlAdminReportSearch.FromDt ?? string.Empty;
+                        mdlAdminReportSearch.ToDt = mdlAdminReportSearch.ToDt ?? string.Empty;
                          formdte = UT.StringUtil.ConvertToDateTime(mdlAdminReportSearch.FromDt);
                          enddte = UT.StringUtil.ConvertToDateTime(mdlAdminReportSearch.ToDt);
                         string Header = AppResources.hdrReports;

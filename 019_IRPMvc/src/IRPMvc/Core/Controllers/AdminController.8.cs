@@ -127,9 +127,9 @@ namespace IRPMvc.Core.Controllers
 
                     break;
                 case "ADMINISTRATION FEE REVENUE":
+                    mdlAdminReportSearch.FromDt = mdlAdminReportSearch.FromDt ?? string.Empty;
+                    mdlAdminReportSearch.ToDt = mdlAdminReportSearch.ToDt ?? string.Empty;
 
-                    // FromDt and ToDt are trimmed directly here, so both must be non-null on entry
-                    // for this report.
                     appErrors.addAppErrors(Constants.AppUtil
                    .ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt.Trim()));
 
@@ -175,6 +175,9 @@ namespace IRPMvc.Core.Controllers
                     }
                     break;
                 case "OFFICE STATISTICS":
+                    mdlAdminReportSearch.FromDt = mdlAdminReportSearch.FromDt ?? string.Empty;
+                    mdlAdminReportSearch.ToDt = mdlAdminReportSearch.ToDt ?? string.Empty;
+                    mdlAdminReportSearch.EmailId = mdlAdminReportSearch.EmailId ?? string.Empty;
                     appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate, mdlAdminReportSearch.FromDt.Trim()));
 
                     appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, mdlAdminReportSearch.ToDt.Trim()));
@@ -187,8 +190,7 @@ namespace IRPMvc.Core.Controllers
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPREP46));
                     }
 
-                    // For e-mail delivery the address is trimmed before validation, so EmailId
-                    // must be non-null when "E" is chosen.
+                    // For e-mail delivery the address is trimmed before validation.
                     if (StringUtil.equalsIgnoreCase(mdlAdminReportSearch.ElecDevType, "E"))
                     {
                         appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmail, mdlAdminReportSearch.EmailId.Trim()));
