@@ -66,6 +66,41 @@ INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF
 ('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
 ('', 'SN01', 1, 119, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
+-- One type of each of the other four categories (OOPMTCAT; codes of their families, as ODOWConstants names PR01, VC01
+-- and SV01, and CF as the certificate queries compare; names: guesses), their definitions as those flows read them: the
+-- project is loaded and routed as a single trip (117, 118), the VCE request loaded and verified (117), the SVC's details
+-- taken on its SVC page (135) with the authorized movement it fills in (142/143, guesses), the certificate has neither
+-- (153 NONE: no load panel, so no load or route checks); 155 the role whose users apply for it (004's menu finder).
+INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME, PERMIT_NAME_F, PERMIT_DESC, PERMIT_EFF_DT, PERMIT_STAT_IND, TRANS_STAT_IND, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'PR01', 1, 'PROJECT OVERSIZE',              'PROJET HORS NORMES',                 'PROJECT OVERSIZE',              '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 'CONVENTIONAL VCE',              'ECV CONVENTIONNELLE',                'CONVENTIONAL VCE',              '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 'SPECIAL VEHICLE CONFIGURATION', 'CONFIGURATION SPECIALE DE VEHICULE', 'SPECIAL VEHICLE CONFIGURATION', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('', 'CF01', 1, 'OVERSIZE CERTIFICATE',          'CERTIFICAT HORS NORMES',             'OVERSIZE CERTIFICATE',          '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('', 'PR01', 1, 101, 1, 'PROJECT', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 101, 1, 'VCE', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 101, 1, 'SVC', '2000-01-01', 'SYSTEM'),
+('', 'CF01', 1, 101, 1, 'CERTIFICATE', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 103, 1, 'ProjectPermit.rpt', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 103, 1, 'VCEPermit.rpt', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 103, 1, 'SVCPermit.rpt', '2000-01-01', 'SYSTEM'),
+('', 'CF01', 1, 103, 1, 'Certificate.rpt', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 135, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 142, 1, 'TRAVEL BETWEEN THE CARRIER''S YARD AND THE WORK SITE.', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 143, 1, 'DEPLACEMENT ENTRE LA COUR DU TRANSPORTEUR ET LE CHANTIER.', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 153, 1, 'NONE', '2000-01-01', 'SYSTEM'),
+('', 'CF01', 1, 153, 1, 'NONE', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
+('', 'CF01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM');
+GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit
 -- account, ACCOUNT_NBR being the customer's CAN.
@@ -393,7 +428,11 @@ INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF
 ('', 'SN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
 ('', 'AN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 139, 1, 'MCN', '2000-01-01', 'SYSTEM');
+('', 'AN01', 1, 139, 1, 'MCN', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM');
 GO
 
 -- The axles' equipment types (UCAxleDescription lists OEQUPTYP): steer, drive, steer-drive (ODOWConstants.AxleEquipmentType)
@@ -1044,10 +1083,14 @@ CREATE TABLE coo.MCS_PERMIT_DEF_FEE (
     OFFICE_ID               VARCHAR(10)    NULL
 );
 GO
--- The new-permit fee of the two permit types (billing charges a new application its NPF).
+-- The new-permit fee of the permit types (billing charges a new application its NPF, a VCE request its VCF; amounts guesses).
 INSERT INTO coo.MCS_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FEE_CAL_LOGIC, DEF_FEE_EFF_DT, DEF_FEE_EXP_DT, ADM_FEE, FORMULA_FEE, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('', 'SN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 45.00, 0, '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 250.00, 0, '2000-01-01', 'SYSTEM');
+('', 'AN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 250.00, 0, '2000-01-01', 'SYSTEM'),
+('', 'PR01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 150.00, 0, '2000-01-01', 'SYSTEM'),
+('', 'VC01', 1, 'VCF', '', '2000-01-01', '2099-12-31', 120.00, 0, '2000-01-01', 'SYSTEM'),
+('', 'SV01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 90.00, 0, '2000-01-01', 'SYSTEM'),
+('', 'CF01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 60.00, 0, '2000-01-01', 'SYSTEM');
 GO
 
 -- The route numbers automated routing's saved routes take (McsPermitRouteDaoSql.getRouteUID reads the column "seq").
@@ -1447,6 +1490,38 @@ CREATE PROCEDURE coo.SINGLE_PERMIT_NBR_SEQ_NBR_SEQUENCE
 AS
 BEGIN
     SELECT NEXT VALUE FOR coo.SINGLE_PERMIT_NBR_SEQ AS PERMIT_SEQ_NBR;
+END
+GO
+CREATE SEQUENCE coo.PROJECT_PERMIT_NBR_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.PROJECT_PERMIT_NBR_SEQ_NBR_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.PROJECT_PERMIT_NBR_SEQ AS PERMIT_SEQ_NBR;
+END
+GO
+CREATE SEQUENCE coo.SVC_PERMIT_NBR_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.SVC_PERMIT_NBR_SEQ_NBR_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.SVC_PERMIT_NBR_SEQ AS PERMIT_SEQ_NBR;
+END
+GO
+CREATE SEQUENCE coo.CERTIFICATE_PERMIT_NBR_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.CERTIFICATE_PERMIT_NBR_SEQ_NBR_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.CERTIFICATE_PERMIT_NBR_SEQ AS PERMIT_SEQ_NBR;
+END
+GO
+CREATE SEQUENCE coo.VCE_NBR_SEQ AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE PROCEDURE coo.VCE_NBR_SEQ_NBR_SEQUENCE
+AS
+BEGIN
+    SELECT NEXT VALUE FOR coo.VCE_NBR_SEQ AS PERMIT_SEQ_NBR;
 END
 GO
 

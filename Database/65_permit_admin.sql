@@ -288,6 +288,26 @@ GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (1, 6571, '2000-01-01', 'SYSTEM'), (1, 6572, '2000-01-01', 'SYSTEM'), (1, 6573, '2000-01-01', 'SYSTEM');
 GO
+-- The types of the other four categories (60_permit.sql), each with its item on the NEW PERMIT group, granted to the
+-- administrator role as SN01/AN01.
+INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6575, 'NewPermit-PR01', '~/Permit/PermitSearchPage.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(6576, 'NewPermit-VC01', '~/Permit/PermitSearchPage.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(6577, 'NewPermit-SV01', '~/Permit/PermitSearchPage.aspx', 'N', '2000-01-01', 'SYSTEM'),
+(6578, 'NewPermit-CF01', '~/Permit/PermitSearchPage.aspx', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1, 6575, '2000-01-01', 'SYSTEM'), (1, 6576, '2000-01-01', 'SYSTEM'), (1, 6577, '2000-01-01', 'SYSTEM'), (1, 6578, '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_DESC, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(6575, 'PROJECT OVERSIZE',              'PROJECT OVERSIZE',              4, 6571, 3, 6575, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6576, 'CONVENTIONAL VCE',              'CONVENTIONAL VCE',              4, 6571, 4, 6576, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6577, 'SPECIAL VEHICLE CONFIGURATION', 'SPECIAL VEHICLE CONFIGURATION', 4, 6571, 5, 6577, 'O/O', 'N', '2000-01-01', 'SYSTEM'),
+(6578, 'OVERSIZE CERTIFICATE',          'OVERSIZE CERTIFICATE',          4, 6571, 6, 6578, 'O/O', 'N', '2000-01-01', 'SYSTEM');
+GO
+INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1, 6575, '2000-01-01', 'SYSTEM'), (1, 6576, '2000-01-01', 'SYSTEM'), (1, 6577, '2000-01-01', 'SYSTEM'), (1, 6578, '2000-01-01', 'SYSTEM');
+GO
 -- The carrier's own online application (web user role, 2): the single trip, whose definition lets a carrier apply (119).
 INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (2, 6571, '2000-01-01', 'SYSTEM');
 GO

@@ -249,10 +249,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
 
         static string[] Dates(XElement dates, string list) { return dates.Element(Tempuri + list).Elements().Select(e => e.Value.Substring(0, 10)).ToArray(); }
 
-        /// <summary>A single trip through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
-        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null, bool escorted = false, EntCounter carrier = null)
+        /// <summary>A single trip (or another routed type: the project) through its route (450 km from Monday 28/12/2026) and conditions to its bill: the bill's page.</summary>
+        internal string SingleTripAtItsBill(int can, string name, out PermitSite.Visit visit, string userId = null, string webOffice = null, bool escorted = false, EntCounter carrier = null, string permitCd = "SN01")
         {
-            visit = ClerkAtPermitDetails(can, name, "SN01", userId, webOffice, carrier);
+            visit = ClerkAtPermitDetails(can, name, permitCd, userId, webOffice, carrier);
             string routingUrl;
             var routing = new PermitSite.Visit();
             string page = OpenAutomatedRouting(PermitSite.Body(ThroughLoadAndDimensions(visit, "27/12/2026")), routing, out routingUrl);
@@ -271,7 +271,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 new XElement(Tempuri + "restrictionRangeDatesVo", dates.Element(Tempuri + "StartDateList"), dates.Element(Tempuri + "EndDateList")));
             Assert.Equal("true", saved.Element(Tempuri + "IsSucceed").Value);
             Assert.Equal(saved.Element(Tempuri + "RouteUid").Value, Convert.ToString(site.Scalar("SELECT ROUTE_UID FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)));
-            Assert.Equal(new DateTime(2026, 12, 30), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c", "@c", can)).Date);
+            if (permitCd == "SN01") // a single trip's dates are its route's (the project's are not taken from it)
+                Assert.Equal(new DateTime(2026, 12, 30), Convert.ToDateTime(site.Scalar("SELECT PERMIT_EXP_DT FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c", "@c", can)).Date);
 
             // Proceed as the browser posts it: the page's hidden fields and its checked radio buttons.
             var checkedRadios = new List<string>();
@@ -301,8 +302,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 Assert.Contains("value=\"" + name + "\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtLegalName\"", conditions);
                 Assert.Contains("value=\"NEW PERMIT\" readonly=\"ReadOnly\" name=\"ctl00$MainContent$txtTransationType\"", conditions);
                 // SN01's conditions from the catalogue: the standard one every single trip carries, the escort one to choose.
-                Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
-                Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.</textarea>", conditions);
+                if (permitCd == "SN01") Assert.Contains("TRAVEL IS PERMITTED ONLY ON THE ROUTE SHOWN ON THIS PERMIT.</textarea>", conditions);
+                if (permitCd == "SN01") Assert.Contains("A PILOT VEHICLE SHALL ACCOMPANY THE LOAD.</textarea>", conditions);
 
                 // The conditions confirmed, the single trip's bill: its dates from the route (450 km, 3 days) and its fee.
                 // Proceed as the browser posts the grids: the conditions' texts and the checked boxes.
@@ -318,6 +319,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var confirmed = site.PostBack("Permit/PermitConditions.aspx", visit, confirm, "ctl00$MainContent$btnProceeConfrm", "Proceed");
             Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
             confirmed.Close();
+            if (permitCd != "SN01") return PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
             Assert.Equal("Y", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 1", "@c", can)));
             Assert.Equal(escorted ? "Y" : "N", Convert.ToString(site.Scalar("SELECT COND_APPLY_F FROM coo.MCS_PERMIT_ODOW_COND WHERE ACCOUNT_NBR = @c AND COND_ID = 2", "@c", can)));
             return PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
@@ -337,13 +339,126 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             int can = AccountSearchTests.NewAccount(site, name, tin);
             string bill = SingleTripAtItsBill(can, name, out var clerk, "ADMIN", escorted: escorted);
+            cashier = PaidFromItsBill(can, name, bill, clerk, out invoice, fax);
+            return can;
+        }
+
+        /// <summary>The application's bill proceeded to its approval, approved by an issuer, invoiced, added to a cart and paid in
+        /// cash at 004's counter; the cashier.</summary>
+        EntCounter PaidFromItsBill(int can, string name, string bill, PermitSite.Visit clerk, out int invoice, string fax = null, string cashierId = "ADMIN", string password = "Admin#2000")
+        {
             string approval;
             using (var proceed = site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$ProceedBtn", "ProceedBtn"))
                 approval = proceed.Headers["Location"];
             Assert.Contains("/PermitWebApp/WIP/PermitApproval.aspx?accountNbr=", approval);
             invoice = ApprovedInCart(can, approval, clerk, fax);
-            cashier = PaidInCash(can, name, invoice);
-            return can;
+            return PaidInCash(can, name, invoice, cashierId, password);
+        }
+
+        /// <summary>The paid permit: issued under a number of its category's letters and the year, its invoice of the type's fee, the
+        /// payment's documents (a PDF) holding the category's own permit document (the stand-in prints the template's name).</summary>
+        void IssuedWithItsDocument(int can, string permitCd, string letters, int invoice, decimal fee, EntCounter cashier, string template)
+        {
+            Assert.Equal(fee, site.Scalar("SELECT INVOICE_AMT_DUE_CAD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = @i", "@i", invoice));
+            Assert.Contains("The permit is issued.", cashier.Page);
+            Assert.Equal("I", Convert.ToString(site.Scalar("SELECT PERMIT_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = @c AND PERMIT_CD = @p", "@c", can, "@p", permitCd)).Trim());
+            Assert.Matches("^" + letters + DateTime.Now.ToString("yy") + "[0-9]+$", Convert.ToString(site.Scalar(
+                "SELECT PERMIT_NBR FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c AND PERMIT_CD = @p", "@c", can, "@p", permitCd)).Trim());
+            byte[] documents = cashier.Download(cashier.Url("/General/ProcessRequest/FileReportDownload"));
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(documents, 0, 4));
+            Assert.Contains("(" + template + ")Tj", PdfText(documents));
+        }
+
+        /// <summary>The conditions step of a type without conditions of its own, proceeded and confirmed: its bill.</summary>
+        string ConditionsToBill(PermitSite.Visit visit)
+        {
+            string conditions = PermitSite.Body(site.Get("Permit/PermitConditions.aspx", visit));
+            string confirm = PermitSite.Body(site.PostBack("Permit/PermitConditions.aspx", visit, conditions, "ctl00$MainContent$btnProceed", "Proceed"));
+            using (var confirmed = site.PostBack("Permit/PermitConditions.aspx", visit, confirm, "ctl00$MainContent$btnProceeConfrm", "Proceed"))
+                Assert.EndsWith("/Billing/Billing.aspx", confirmed.Headers["Location"]);
+            return PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+        }
+
+        /// <summary>The permit details' Proceed: where it sends the clerk.</summary>
+        string DetailsProceeded(PermitSite.Visit visit, string effectiveDate)
+        {
+            string details = PermitSite.Body(site.Get("Permit/PermitDetails.aspx", visit));
+            using (var proceed = site.PostBack("Permit/PermitDetails.aspx", visit, details, "ctl00$MainContent$txtEffDate", effectiveDate, "ctl00$MainContent$btnProceed", "Proceed"))
+                return proceed.Headers["Location"];
+        }
+
+        [Fact]
+        public void AProjectPermitIsRoutedBilledApprovedAndPaidToItsOwnDocument()
+        {
+            // PROJECT OVERSIZE (PR01): its load, its route (the project's dates from it, as a single trip's), no conditions of its own.
+            int can = AccountSearchTests.NewAccount(site, "K103 PROJECT MOVERS", "555103101");
+            string bill = SingleTripAtItsBill(can, "K103 PROJECT MOVERS", out var clerk, "ADMIN", permitCd: "PR01");
+            Assert.Contains("value=\"150.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+            var cashier = PaidFromItsBill(can, "K103 PROJECT MOVERS", bill, clerk, out int invoice);
+            IssuedWithItsDocument(can, "PR01", "PR", invoice, 150.00m, cashier, "ProjectPermit");
+        }
+
+        [Fact]
+        public void AVceRequestIsVerifiedBilledApprovedAndPaidToItsOwnDocument()
+        {
+            // CONVENTIONAL VCE (VC01): its load (a towed crane and boom dolly), verified; its request fee (VCF).
+            int can = AccountSearchTests.NewAccount(site, "K103 VCE HAULERS", "555103102");
+            var visit = ClerkAtPermitDetails(can, "K103 VCE HAULERS", "VC01", "ADMIN");
+            using (var saved = ThroughLoadAndDimensions(visit, "28/12/2026", "CND"))
+                Assert.EndsWith("/Permit/Verification.aspx", saved.Headers["Location"]);
+            Assert.Equal("VCE", Convert.ToString(site.Scalar("SELECT SUP_TYPE_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim()); // a new request
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
+            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
+            Assert.Contains("value=\"120.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+            var cashier = PaidFromItsBill(can, "K103 VCE HAULERS", bill, visit, out int invoice);
+            IssuedWithItsDocument(can, "VC01", "VCE", invoice, 120.00m, cashier, "VCEPermit");
+        }
+
+        [Fact]
+        public void AnSvcPermitsDetailsAreConfirmedOnItsSvcPageThenBilledApprovedAndPaidToItsOwnDocument()
+        {
+            // SPECIAL VEHICLE CONFIGURATION (SV01): the details go on to the SVC page (135), whose authorized movement the definition
+            // fills (142/143); no load.
+            int can = AccountSearchTests.NewAccount(site, "K103 SVC CARRIERS", "555103103");
+            var visit = ClerkAtPermitDetails(can, "K103 SVC CARRIERS", "SV01", "ADMIN");
+            Assert.EndsWith("/Permit/SVC.aspx", DetailsProceeded(visit, "28/12/2026"));
+            string svc = PermitSite.Body(site.Get("Permit/SVC.aspx", visit));
+            Assert.Contains("TRAVEL BETWEEN THE CARRIER&#39;S YARD AND THE WORK SITE.</textarea>", svc);
+            string confirm = PermitSite.Body(site.PostBack("Permit/SVC.aspx", visit, svc, "ctl00$MainContent$txtAuthMvtE", "TRAVEL BETWEEN THE CARRIER'S YARD AND THE WORK SITE.",
+                "ctl00$MainContent$txtAuthMvtF", "DEPLACEMENT ENTRE LA COUR DU TRANSPORTEUR ET LE CHANTIER.", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("name=\"ctl00$MainContent$btnProceedConfm\"", confirm);
+            using (var saved = site.PostBack("Permit/SVC.aspx", visit, confirm, "ctl00$MainContent$btnProceedConfm", "Proceed"))
+                Assert.EndsWith("/Permit/PermitConditions.aspx", saved.Headers["Location"]);
+            Assert.StartsWith("TRAVEL BETWEEN THE CARRIER'S YARD", Convert.ToString(site.Scalar("SELECT AUTH_MVNT_E FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)));
+            string bill = ConditionsToBill(visit);
+            Assert.Contains("value=\"90.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+            var cashier = PaidFromItsBill(can, "K103 SVC CARRIERS", bill, visit, out int invoice);
+            IssuedWithItsDocument(can, "SV01", "SV", invoice, 90.00m, cashier, "SVCPermit");
+        }
+
+        [Fact]
+        public void ACertificatePaidAtAPermitOfficeIsCountedUnderCertificatesInTheDailyProductionRevenue()
+        {
+            // OVERSIZE CERTIFICATE (CF01): no load, no route; from its details to its conditions and its bill.
+            int can = AccountSearchTests.NewAccount(site, "K103 CERTIFIED LOADS", "555103104");
+            var visit = ClerkAtPermitDetails(can, "K103 CERTIFIED LOADS", "CF01", "ADMIN");
+            Assert.EndsWith("/Permit/PermitConditions.aspx", DetailsProceeded(visit, "28/12/2026"));
+            string bill = ConditionsToBill(visit);
+            Assert.Contains("value=\"60.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
+            // Paid at the permit office 61 (type O, region C) by its cashier.
+            PermitOfficeCashier("CASH103", "61");
+            var cashier = PaidFromItsBill(can, "K103 CERTIFIED LOADS", bill, visit, out int invoice, cashierId: "CASH103", password: "Cash#2000");
+            IssuedWithItsDocument(can, "CF01", "CF", invoice, 60.00m, cashier, "Certificate");
+
+            // The day's production revenue of the region as CSV: the certificate counted once, in the certificate columns
+            // (annual, single, project, certificate, SVC: count and fee each).
+            var daily = new PermitSite.Visit();
+            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "DailyProductionRevenueSearch", role: "ADMINISTRATOR"), daily).Close();
+            string csv = PermitSite.Body(site.PostBack("Reports/DailyProductionRevenueSearch.aspx", daily, PermitSite.Body(site.Get("Reports/DailyProductionRevenueSearch.aspx", daily)),
+                "ctl00$MainContent$ddlRegion", "C", "ctl00$MainContent$ddlOfficeID", "61", "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"),
+                "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
+            Assert.Contains("CENTRAL,NEW PERMIT,61,0,0,0,0,0,0,1,60.00,0,0", csv);
         }
 
         [Fact]
@@ -1154,10 +1269,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
         {
             // A cashier of the shipped permit office PO (type O, of the shipped region C, CENTRAL).
-            site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
-                + "VALUES ('CASH7025', 'LAKESHORE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'PO', 'PO', GETDATE(), 'TEST', GETDATE(), 'TEST')");
-            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', '2000-01-01', 'Cash#2000', 'N', 'OFFICE', 'PO', GETDATE(), 'TEST', GETDATE(), 'TEST')");
-            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('CASH7025', 1, 'PO', '2000-01-01', GETDATE(), 'TEST', GETDATE(), 'TEST')");
+            PermitOfficeCashier("CASH7025", "PO");
             PaidInCash(7025, "LAKESHORE CRANES", ApprovedApplicationInCart(7025, "LAKESHORE CRANES", 89), "CASH7025", "Cash#2000");
 
             // The menu's daily production revenue (function DailyProductionRevenueSearch): the region's payments of today, shown (D).
@@ -1188,6 +1300,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("Payment Date: " + DateTime.Today.ToString("dd/MM/yyyy"), csv);
             Assert.Contains("CENTRAL,NEW PERMIT,PO,1,250.00,", csv);
+        }
+
+        /// <summary>A cashier (password Cash#2000, the administrator role) whose location is the permit office given.</summary>
+        void PermitOfficeCashier(string userId, string office)
+        {
+            site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
+                + "VALUES (@u, 'PERMIT OFFICE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, @o, @o, GETDATE(), 'TEST', GETDATE(), 'TEST')", "@u", userId, "@o", office);
+            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@u, '2000-01-01', 'Cash#2000', 'N', 'OFFICE', @o, GETDATE(), 'TEST', GETDATE(), 'TEST')", "@u", userId, "@o", office);
+            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@u, 1, @o, '2000-01-01', GETDATE(), 'TEST', GETDATE(), 'TEST')", "@u", userId, "@o", office);
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>

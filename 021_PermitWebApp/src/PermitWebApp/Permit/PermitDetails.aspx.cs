@@ -16,8 +16,9 @@ namespace PermitWebApp.Permit
     /// The permit details, the application's first step (ODOWConstants PERMIT_ODOW), which the permit search and the
     /// later steps redirect to and no file held: the account and permit type come from the session (the search put
     /// them there); Proceed creates the application (insertPermitDetails, as the general screen entry does) and goes
-    /// on to the load and dimensions, or to the permit conditions when the type has none (property 117). The application's
-    /// contact is one of the account's contacts (the account details keep them), whom the approval queue's summary names.
+    /// on to the type's SVC details (property 135), its load and dimensions (property 117), or else to the permit
+    /// conditions. The application's contact is one of the account's contacts (the account details keep them), whom the
+    /// approval queue's summary names.
     /// </summary>
     public partial class PermitDetails : McsPage
     {
@@ -35,6 +36,8 @@ namespace PermitWebApp.Permit
             SessionContext context = ODOWSettings.SessionContext;
             if (!IsPostBack)
             {
+                // The wizard's step shown (as each step records itself): the later steps read where the user came from.
+                new OdowTabAction().GetNextLocation(context, ODOWConstants.ModulesName.PERMIT);
                 lblPermitType.Text = PermitServiceUtil.getPageHeader(context.PermitCd.Trim(), context.PermitSeqNbr);
                 lblEffDate.Text = Resources.Text.lblEffectiveDate;
                 ODAccountDto account = odowServiceLocator.getAccountService().getODAccountDtoByAccountNbr(context.getPermitAccountNo());
@@ -75,17 +78,29 @@ namespace PermitWebApp.Permit
             permitDto.AppStatusDate = System.DateTime.Now;
             odowServiceLocator.getPermitService().insertPermitDetails(context, permitDto, Request.UserHostAddress,
                 new List<CommentDtoVO>(), new List<McsPermitSpecialFieldValueDto>(), false, TransLog.BLANK, new ODSupplementDto());
-            // The transaction the application is ("APR - NEW PERMIT"), as resuming one sets it; the later steps and
-            // routing read it from the session.
-            context.setSupplementDesc(GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDescNewWithhif("PMTTRNS", ODOWConstants.PermitSupplementType.NEW_PERMIT));
+            // The transaction the application is ("APR - NEW PERMIT", a VCE's "VCE - NEW REQUEST" as insertPermitDetails
+            // types it), as resuming one sets it; the later steps and routing read it from the session.
+            context.setSupplementDesc(GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDescNewWithhif("PMTTRNS",
+                context.PermitCategory == ODOWConstants.PermitCategory.VCE ? ODOWConstants.PermitSupplementType.NEW_REQUEST : ODOWConstants.PermitSupplementType.NEW_PERMIT));
 
-            CdPermitDefinitionDto loadAndDimension = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto(
-                ODOWSettings.BaseJuris, context.PermitCd, ODOWConstants.PermitDefPropertyID.LOAD_AND_DIMENSION, context.PermitSeqNbr);
-            if (loadAndDimension != null && StringUtil.equalsIgnoreCase(loadAndDimension.getPropertyValue(), Constants.YES))
+            // The next step of the sequence the type's definition switches on (OdowTabAction): its SVC details (135), its load
+            // and dimensions (117), else its conditions.
+            if (IsDefinitionSet(context, ODOWConstants.PermitDefPropertyID.SVC))
+            {
+                Response.Redirect("~/Permit/SVC.aspx");
+            }
+            if (IsDefinitionSet(context, ODOWConstants.PermitDefPropertyID.LOAD_AND_DIMENSION))
             {
                 Response.Redirect("~/LoadDimension/LoadDimensionDetails.aspx");
             }
             Response.Redirect("~/Permit/PermitConditions.aspx");
+        }
+
+        private static bool IsDefinitionSet(SessionContext context, int propertyId)
+        {
+            CdPermitDefinitionDto definition = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto(
+                ODOWSettings.BaseJuris, context.PermitCd, propertyId, context.PermitSeqNbr);
+            return definition != null && StringUtil.equalsIgnoreCase(definition.getPropertyValue(), Constants.YES);
         }
 
         protected void btnQuit_Click(object sender, EventArgs e)

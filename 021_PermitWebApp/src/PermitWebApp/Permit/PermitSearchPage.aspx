@@ -17,11 +17,11 @@
 <td id="tdPermitNoSep" runat="server"></td>
 <td id="tdPermitNoTxt" runat="server"><asp:TextBox ID="txtPermitNo" runat="server" /></td></tr>
 </table>
-<asp:Button ID="btnProceed" runat="server" Text="Proceed" OnClick="btnProceed_Click" />
-<span id="tdCpyFrm" runat="server"><asp:Button ID="btnCopyFrom" runat="server" Text="Copy From" OnClick="btnCopyFrom_Click" /></span>
-<asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" CausesValidation="false" />
-<asp:Button ID="btnQuit" runat="server" Text="Quit" OnClick="QuitBtn_Click" CausesValidation="false" />
-<span id="tdHelp" runat="server"><asp:Button ID="btnHelp" runat="server" Text="Help" OnClick="btnHelp_Click" CausesValidation="false" /></span>
+<table><tr><td><asp:Button ID="btnProceed" runat="server" Text="Proceed" OnClick="btnProceed_Click" /></td>
+<td id="tdCpyFrm" runat="server"><asp:Button ID="btnCopyFrom" runat="server" Text="Copy From" OnClick="btnCopyFrom_Click" /></td>
+<td><asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" CausesValidation="false" /></td>
+<td><asp:Button ID="btnQuit" runat="server" Text="Quit" OnClick="QuitBtn_Click" CausesValidation="false" /></td>
+<td id="tdHelp" runat="server"><asp:Button ID="btnHelp" runat="server" Text="Help" OnClick="btnHelp_Click" CausesValidation="false" /></td></tr></table>
 </asp:Panel>
 <asp:GridView ID="grvPermitDetails" runat="server" AutoGenerateColumns="false" AllowSorting="true"
   OnSelectedIndexChanged="grvPermitDetails_SelectedIndexChanged" OnPageIndexChanged="grvPermitDetails_PageIndexChanged"

@@ -633,6 +633,8 @@ namespace PermitWebApp.Permit
             odSupplementDto.AuthMvmtF = hfAuthMvtF.Value;
             odSupplementDto.PermitCode = context.PermitCd;
             odSupplementDto.PermitDefSeqNbr = context.PermitSeqNbr;
+            // The application's transaction (the view compares an amendment's fields with the supplement before it).
+            odSupplementDto.SuppTypeInd = odowServiceLocator.getODSupplementService().getSupplement(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, context.SupplementNbr, context.PermitMm).SuppTypeInd;
             UCSVCView1.fillConfmPanel(entClientDto, odSupplementDto, odPermitDto1, commentVOList, permitsfVoList, null);
         }
 
