@@ -512,7 +512,12 @@ namespace Utility.Standard.Util
             public const string ReportInfo = "ReportInfo";
             public const string TearSuspension = "TearSuspension";
         }
-        public static readonly List<string> DynamicMenus = new List<string>();
+        /// <summary>
+        /// The permit menu's top tabs (O/O, level 1) under which the permit types of the user's role (definitions holding
+        /// property 155) are offered: the menu finder lists those types under them, and a role's menu trees keep them though
+        /// no item of their own is left under them. The shipped permit menu's one top tab (CD_TAB 6580).
+        /// </summary>
+        public static readonly List<string> DynamicMenus = new List<string> { "PERMITS" };
         public static class ENTFunctions
         {
             public const string ACCOUNTINQUIRY = "ACCOUNTINQUIRY";
