@@ -38,6 +38,7 @@ namespace RoutingWebApp
             {
                 imgProcessing.Src = ODOWSettings.PermitUrl + "/OpenFiles/Images/progressrotate.gif";
                 AppUtil.setJavaScriptAtBottomOfPage(ltPageBottom, "O/O");
+                AppUtil.setJavaScriptReference(ltJSReference, "O/O");
             }
 
             // The help popup is wired only when the content page defines helpDic.

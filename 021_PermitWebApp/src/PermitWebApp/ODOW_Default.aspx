@@ -8,6 +8,7 @@
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
+        GenUtil.Util.AppUtil.setJavaScriptReference(ltJSReference, "O/O");
         lblMessage.Text = GenUtil.Util.UtilSettings.SessionContext.IrpMessage;
         GenUtil.Util.UtilSettings.SessionContext.IrpMessage = null;
         if (GenUtil.Util.UtilSettings.SessionContext.PermitMenu != null)
@@ -15,6 +16,7 @@
     }
 </script>
 <html>
+<head runat="server"><asp:Literal ID="ltJSReference" runat="server" /></head>
 <body>
 <form id="form1" runat="server">
 <ajaxToolkit:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" EnablePartialRendering="false" />

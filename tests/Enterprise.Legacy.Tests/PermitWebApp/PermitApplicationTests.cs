@@ -922,6 +922,14 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("Cancellation is not allowed for this permit type.", admin.Page);
             Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = 7301")));
 
+            // The Permit Type picked (whose expiry row the page's HideExpiryDate shows): its type lists the permit, another none.
+            admin.Get(page);
+            Search(admin, "7301", "AN01");
+            Assert.Matches("PermitNoLbl[^\"]*\">" + permitNbr + "\\s*<", admin.Page);
+            admin.Get(page);
+            Search(admin, "7301", "SN01");
+            Assert.Contains("No account matches the search.", admin.Page);
+
             // An account with no permit: the code's message, no row.
             admin.Get(page);
             Search(admin, "7399");
@@ -929,11 +937,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.DoesNotContain("PermitNoLbl", admin.Page);
         }
 
-        static void Search(EntCounter user, string account)
+        static void Search(EntCounter user, string account, string permitCd = "")
         {
             var form = user.Form();
-            form.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$AccountnoTxt");
+            form.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$AccountnoTxt" || f.Item1 == "ctl00$MainContent$ddlPermitCode");
             form.Item2.Add(("ctl00$MainContent$AccountnoTxt", account));
+            form.Item2.Add(("ctl00$MainContent$ddlPermitCode", permitCd));
             form.Item2.Add(("ctl00$MainContent$ProceedBtn", "Proceed"));
             user.Post(new Uri(new Uri(user.Address), form.Item1).ToString(), form.Item2.ToArray());
         }

@@ -2,6 +2,14 @@
 <%@ Register TagPrefix="uc" TagName="GridPager" Src="~/UserControl/GridPager.ascx" %>
 <%@ Register TagPrefix="uc" TagName="OverrideAuthenticator" Src="~/UserControl/OverrideAuthenticator.ascx" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
+<script type="text/javascript">
+    // Page_PreRender's call with the permit type picked, and the list's own on a change: a type starting VC is searched
+    // without its expiry dates (ProceedBtn_Click drops them), so their row is hidden for it.
+    function HideExpiryDate(permitCode) {
+        var row = document.getElementById('<%= trExpirydate.ClientID %>');
+        if (row) row.style.display = permitCode.indexOf('VC') == 0 ? 'none' : '';
+    }
+</script>
 <asp:ValidationSummary ID="ValidationSummary" runat="server" />
 <asp:CustomValidator ID="CustomValidator" runat="server" Display="None" OnServerValidate="CustomValidator_ServerValidate" />
 <asp:Label ID="lblHeader" runat="server" /> <asp:Label ID="lblHeaderTitle" runat="server" />
@@ -18,7 +26,7 @@
 <td><asp:TextBox ID="PermityearTxt" runat="server" />
 <asp:RangeValidator ID="RangeValidatorPermitYr" runat="server" ControlToValidate="PermityearTxt" Type="Integer" MinimumValue="1900" MaximumValue="9999" Display="None" />
 <ajaxToolkit:FilteredTextBoxExtender ID="Filtereyear" runat="server" TargetControlID="PermityearTxt" FilterType="Numbers" /></td></tr>
-<tr><td><asp:Label ID="Label4" runat="server" Text="Permit Type" /></td><td><asp:DropDownList ID="ddlPermitCode" runat="server" /></td></tr>
+<tr><td><asp:Label ID="Label4" runat="server" Text="Permit Type" /></td><td><asp:DropDownList ID="ddlPermitCode" runat="server" onchange="HideExpiryDate(this.value)" /></td></tr>
 <tr id="trExpirydate" runat="server"><td><asp:Label ID="Label1" runat="server" Text="Expiry From" /></td>
 <td><asp:TextBox ID="txtExpiryFrom" runat="server" />
 <ajaxToolkit:FilteredTextBoxExtender ID="ExpDateFltExt" runat="server" TargetControlID="txtExpiryFrom" FilterType="Custom, Numbers" ValidChars="/" />
