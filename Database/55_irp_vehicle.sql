@@ -1,6 +1,7 @@
 -- IRP mileage, weight groups and vehicles (019 Mileage, WeightGroup, Vehicle; 015 IRPDataLayer's DAOs, 016 services): the tables
 -- as the DAOs read and write them, columns typed from the DTO members they fill.
 
+-- The supplement's status (SUP_STAT_IND) is MCS_IR_SUP's alone: the vehicle searches join the two and name it unqualified.
 CREATE TABLE dbo.MCS_IR_VEH_SUP (
     SRVC_TYPE_IND varchar(10) NULL,
     TMP_AUTH_F varchar(10) NULL,
@@ -155,7 +156,6 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
     TAXABLE_M decimal(15,2) NULL,
     CAB_CARD_COMMENT varchar(255) NULL,
     SUP_TYPE_IND varchar(10) NULL,
-    SUP_STAT_IND varchar(10) NULL,
     PLATE_NBR varchar(255) NULL,
     CAN int NULL,
     UID1 int NULL,

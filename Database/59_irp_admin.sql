@@ -475,6 +475,31 @@ CREATE TABLE dbo.MCS_IR_PRISM_SUSP_VEH (
     WORKSTATION_ID VARCHAR(30) NULL
 );
 GO
+-- The census (CVIEW) inquiries a supplement's vehicles were checked by (CviewInqDaoSql, written by the CVIEW interface's
+-- look-ups): the report search's PRISM SUSPENSION/DENIAL lists those entered between its dates.
+CREATE SEQUENCE dbo.SEQ_MCS_IR_CVIEW_INQ__UID1 AS INT START WITH 1 INCREMENT BY 1;
+GO
+CREATE TABLE dbo.MCS_IR_CVIEW_INQ (
+    UID1 INT NOT NULL PRIMARY KEY,
+    ACCOUNT_NBR INT NULL,
+    FL_NBR SMALLINT NULL,
+    FL_EXP_CCYY SMALLINT NULL,
+    FL_EXP_MM SMALLINT NULL,
+    VIN_ID VARCHAR(30) NULL,
+    USDOT_NBR INT NULL,
+    TIN INT NULL,
+    ENTRY_DT DATETIME2 NULL,
+    MCSIP_FLAG VARCHAR(10) NULL,
+    MCSIP_LEVEL VARCHAR(10) NULL,
+    OPERATION_TYPE VARCHAR(30) NULL,
+    LAST_UPD_TS DATETIME2 NULL,
+    LAST_UPD_USERID VARCHAR(30) NULL,
+    OFFICE_ID VARCHAR(10) NULL,
+    WORKSTATION_ID VARCHAR(30) NULL,
+    SUSPENSION_DT DATETIME2 NULL,
+    REINSTATEMENT_DT DATETIME2 NULL
+);
+GO
 -- The gratis work queue (AdminController GratisWorkQueue, GratisWorkQueueDetails): the menu's way to it (ADMINISTRATION
 -- card), its status (GRTWQSTS; the code names Notify, GratisNotifictionStatus), and the gratis run's header and
 -- vehicle rows the queue lists joined to coo.MCS_WORK_QUEUE (60_permit.sql) by RUN_NBR and UID1 (McsWorkQueueDaoSql;

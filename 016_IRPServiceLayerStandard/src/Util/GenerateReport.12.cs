@@ -405,7 +405,7 @@ namespace IRPServiceLayer.Standard.Util
                 toYear = toYear == 0 ? Convert.ToInt16(-1) : toYear;
                 List<FleetDto> fleetList = _fleetDao.getFleetDtosInYearRange(accountNbr, fleetNbr, fromYear, toYear);
                 _accountDto = _iAccountQueryService.fetchAccount(accountNbr);
-                entClientDto = _iCustomerQueryService.getSearchClientByAccountNoOrTinOrUsdot(_accountDto.Can, StringUtil.ConvertToInt(string.Empty), StringUtil.ConvertToInt(string.Empty));
+                entClientDto = _iCustomerQueryService.getSearchClientByAccountNoOrTinOrUsdot(_accountDto?.Can ?? 0, StringUtil.ConvertToInt(string.Empty), StringUtil.ConvertToInt(string.Empty));
                 if (fleetList.Count != 0)
                 {
                     // fleetDto is the last fleet in the list returned by the query.

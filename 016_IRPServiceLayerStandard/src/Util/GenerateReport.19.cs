@@ -61,7 +61,7 @@ namespace IRPServiceLayer.Standard.Util
 				accountDto = _accountDao.fetchAccount(accountNbr);
 				// Only the account number is used for the customer lookup; the other two criteria
 				// are both built from an empty string.
-				customerSearhResultDto = _iCustomerQueryService.getSearchClientByAccountNoOrTinOrUsdot(accountDto.Can, StringUtil.ConvertToInt(string.Empty), StringUtil.ConvertToInt(string.Empty));
+				customerSearhResultDto = _iCustomerQueryService.getSearchClientByAccountNoOrTinOrUsdot(accountDto?.Can ?? 0, StringUtil.ConvertToInt(string.Empty), StringUtil.ConvertToInt(string.Empty));
 
 				JURISDICTION_DETAILS[] jurisDetails = null;
 				// The table names below must match those defined in this schema file, or the

@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace Enterprise.Tests.IRPMvc
+{
+    /// <summary>
+    /// Issue 97: the report search's account, carrier and audit reports (REPORTS card), on two accounts made through the pages
+    /// once: each billed with a tractor and paid in cash at 004's cart (PaymentTests' steps).
+    /// </summary>
+    [Collection("IRP site")]
+    public class AccountReportTests : IClassFixture<AccountReportTests.Accounts>
+    {
+        public sealed class Accounts : IDisposable
+        {
+            public const int First = 530971, Second = 530972;
+            public readonly IrpSite Site = new IrpSite(permitService: true);
+            public readonly string Year, Month;
+
+            public Accounts()
+            {
+                foreach ((int can, string name) in new[] { (First, "NORTH REPORT LINES"), (Second, "SOUTH REPORT LINES") })
+                {
+                    VehicleTests.Customer(Site, can, name);
+                    PaymentTests.PaidInCash(Site, out _, can, name, "1XKAD49X0CJ" + can);
+                }
+                Year = Site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + First).ToString();
+                Month = Site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + First).ToString();
+            }
+
+            public void Dispose() => Site.Dispose();
+        }
+
+        private readonly Accounts accounts;
+        private readonly IrpSite program;
+
+        public AccountReportTests(Accounts accounts) { this.accounts = accounts; program = accounts.Site; }
+
+        /// <summary>The report of the item given, proceeded with these fields: the page's messages.</summary>
+        private IrpSite.User report(string item, params (string, string)[] fields)
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu(item);
+            Assert.EndsWith("/IRP/Admin/ProcessRequest/ReportMaintenance", user.Address);
+            user.Press("Proceed", fields);
+            return user;
+        }
+
+        private static string pdf(IrpSite.User user) => LedgerReportTests.PdfText(user.Download("/IRP/General/ProcessRequest/FileReportDownload"));
+
+        private static string workbook(IrpSite.User user)
+        {
+            user.Get("/IRP/General/ProcessRequest/FileReportDownload");      // an Excel file is offered first
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook(new System.IO.MemoryStream(user.Download("/IRP/General/ProcessRequest/FileReportDownload?getFile=Y")));
+            var sheet = book.GetSheetAt(0);
+            return string.Join("|", Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()));
+        }
+
+        [Fact]
+        public void The_non_renewed_account_report_lists_both_fleets_of_their_expiry_as_a_PDF_and_a_workbook_and_none_of_another_month()
+        {
+            // The page offers display (D) and Excel (X): EMAIL_SECURE is the display code its Proceed switches on.
+            IrpSite.User user = report("NON-RENEWED_ACC_REPORT", ("FleetExpYear", accounts.Year), ("FleetExpMonth", accounts.Month), ("ElecDevType", "D"));
+            Assert.Contains("<option selected=\"selected\" value=\"D\">D - DISPLAY</option>", user.Page);
+            string shown = pdf(user);
+            Assert.Contains("NORTHREPORTLINES", shown);
+            Assert.Contains("SOUTHREPORTLINES", shown);
+            user = report("NON-RENEWED_ACC_REPORT", ("FleetExpYear", accounts.Year), ("FleetExpMonth", accounts.Month), ("ElecDevType", "X"));
+            string book = workbook(user);
+            Assert.Contains("NORTH REPORT LINES|", book);
+            Assert.Contains((Accounts.First + 1000000).ToString("000000000"), book);   // its US DOT #
+            Assert.Contains("SOUTH REPORT LINES", book);
+            user = report("NON-RENEWED_ACC_REPORT", ("FleetExpYear", accounts.Year), ("FleetExpMonth", (int.Parse(accounts.Month) % 12 + 1).ToString()), ("ElecDevType", "X"));
+            Assert.DoesNotContain("REPORT LINES", workbook(user));
+        }
+
+        [Fact]
+        public void The_carrier_report_of_the_registration_year_lists_both_carriers_and_none_of_the_year_before()
+        {
+            string book = workbook(report("CARRIER_REPORT", ("RegistrationYear", accounts.Year)));
+            Assert.Contains("NORTH REPORT LINES", book);
+            Assert.Contains((Accounts.Second + 1000000).ToString(), book);
+            Assert.DoesNotContain("REPORT LINES", workbook(report("CARRIER_REPORT", ("RegistrationYear", (int.Parse(accounts.Year) - 1).ToString()))));
+        }
+
+        [Fact]
+        public void The_apportioned_vehicle_listing_of_an_account_lists_its_vehicle_and_an_unknown_account_has_none()
+        {
+            IrpSite.User user = report("AUDIT_APPORTIONED_VEH_LISTING", ("AccountNO", Accounts.Second.ToString()), ("FleetNo", "1"), ("ElecDevType", "D"));
+            string shown = pdf(user);
+            Assert.Contains("1XKAD49X0CJ" + Accounts.Second, shown);
+            Assert.DoesNotContain("1XKAD49X0CJ" + Accounts.First, shown);
+            Assert.Equal(new[] { "[I] No data found for the given criteria." }, report("AUDIT_APPORTIONED_VEH_LISTING", ("AccountNO", "999999"), ("FleetNo", "1"), ("ElecDevType", "D")).Messages());
+        }
+
+        [Fact]
+        public void The_jurisdiction_distance_fee_listing_of_an_account_lists_its_distances_and_an_unknown_account_has_none()
+        {
+            IrpSite.User user = report("JURIDICTIONAL_DIST/FEE_LISTING", ("AccountNO", Accounts.First.ToString()), ("FleetNo", "1"), ("ElecDevType", "D"));
+            Assert.Contains("[I] The Jurisdiction Distance Fee Listing Report is shown.", user.Messages());
+            string shown = pdf(user);
+            Assert.Contains("NORTHREPORTLINES", shown);
+            Assert.Contains("OH60,000", shown);
+            Assert.Contains("IN40,000", shown);
+            Assert.Equal(new[] { "[I] No data found for the given criteria." }, report("JURIDICTIONAL_DIST/FEE_LISTING", ("AccountNO", "999999"), ("FleetNo", "1"), ("ElecDevType", "D")).Messages());
+        }
+
+        [Fact]
+        public void The_PRISM_suspension_and_denial_report_asks_its_dates_and_reads_the_census_inquiries_of_the_period()
+        {
+            Assert.Equal(new[] { "Enter a valid From Date.", "Enter a valid To Date." }, report("PRISM SUSPENSION/DENIAL", ("FromDt", ""), ("ToDt", "")).Messages());
+            // No census inquiry is made here (the census service is off): the period has none.
+            Assert.Equal(new[] { "[I] No data found for the given criteria." }, report("PRISM SUSPENSION/DENIAL", ("FromDt", IrpSite.Today), ("ToDt", IrpSite.Today), ("SupplementType", "A")).Messages());
+        }
+    }
+}
