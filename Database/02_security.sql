@@ -331,15 +331,15 @@ GO
 -- internal users' renewed permits, web users' pick-up and web submissions, the permit view's fallback; type O as they
 -- filter it, in Ontario as the permit view shows its address). The two permit offices are of one region (code table REGNOO:
 -- 021's daily production revenue counts only payments at offices of type O or W that have one; its name a guess), coded as
--- 021's BaseJuris (blank): its daily ledger keeps the offices whose region is the base jurisdiction.
+-- the base jurisdiction (BaseJuris OH): 021's daily ledger keeps the offices whose region is the base jurisdiction.
 INSERT INTO dbo.CD_LOCATION (LOC_ID, LOC_NAME, OFF_TYPE, JUR, REGION, BUS_DAY_F, CD_EFF_DT, CD_EXP_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('HQ',  'HEAD OFFICE', 'I', NULL, NULL, 'Y', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM'),
 ('WEB', 'WEB',         'W', NULL, NULL, 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM'),
 ('PIO', 'PERMIT ISSUE OFFICE', 'P', NULL, NULL, 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM'),
-('PO',  'PERMIT OFFICE',       'O', NULL, '', 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM'),
-('61',  'ST CATHARINES',       'O', 'ON', '', 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM');
+('PO',  'PERMIT OFFICE',       'O', NULL, 'OH', 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM'),
+('61',  'ST CATHARINES',       'O', 'ON', 'OH', 'N', '2000-01-01', '9999-12-31', '2000-01-01', 'SYSTEM');
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('REGNOO', '', 'CENTRAL', 'CENTRAL', '2000-01-01', 'SYSTEM');
+('REGNOO', 'OH', 'CENTRAL', 'CENTRAL', '2000-01-01', 'SYSTEM');
 GO
 
 -- Roles: the agency's staff (internal users, type I) and the carriers' users (types W and E).

@@ -46,25 +46,25 @@ CREATE TABLE coo.CD_PERMIT_DEF (
 GO
 
 -- Two permit types to apply for, one single-trip and one annual (the codes of the SN and AN families
--- ODOWConstants names), their definitions as the application reads them. BASE_JUR is the site's BaseJuris (blank).
+-- ODOWConstants names), their definitions as the application reads them. BASE_JUR is the site's BaseJuris (OH, as 004's).
 INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME, PERMIT_NAME_F, PERMIT_DESC, PERMIT_EFF_DT, PERMIT_STAT_IND, TRANS_STAT_IND, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
+('OH', 'SN01', 1, 'SINGLE TRIP OVERSIZE', 'DEPLACEMENT UNIQUE HORS NORMES', 'SINGLE TRIP OVERSIZE', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 'ANNUAL OVERSIZE',      'ANNUEL HORS NORMES',             'ANNUAL OVERSIZE',      '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
 -- 101 the permit category, 103 the permit document's report file (in the report folder's PermitReport/), 117 load and dimensions asked for, 153 the load panel (OPT-1: one load's details), 118 the
 -- route drawn by automated routing after the load (a single trip's dates come from its route), 119 self-issuance: the type a carrier
 -- applies for online (an external user's permit search refuses a type without it, GEN4282).
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 103, 1, 'AnnualPermit.rpt', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 103, 1, 'SingleTripPermit.rpt', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 119, 1, 'Y', '2000-01-01', 'SYSTEM');
+('OH', 'SN01', 1, 101, 1, 'SINGLE', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 101, 1, 'ANNUAL', '2000-01-01', 'SYSTEM'),
+('OH', 'SN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'SN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 103, 1, 'AnnualPermit.rpt', '2000-01-01', 'SYSTEM'),
+('OH', 'SN01', 1, 103, 1, 'SingleTripPermit.rpt', '2000-01-01', 'SYSTEM'),
+('OH', 'SN01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'SN01', 1, 119, 1, 'Y', '2000-01-01', 'SYSTEM');
 GO
 -- One type of each of the other four categories (OOPMTCAT; codes of their families, as ODOWConstants names PR01, VC01
 -- and SV01, and CF as the certificate queries compare; names: guesses), their definitions as those flows read them: the
@@ -72,34 +72,34 @@ GO
 -- taken on its SVC page (135) with the authorized movement it fills in (142/143, guesses), the certificate has neither
 -- (153 NONE: no load panel, so no load or route checks); 155 the role whose users apply for it (004's menu finder).
 INSERT INTO coo.CD_PERMIT_TYPE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PERMIT_NAME, PERMIT_NAME_F, PERMIT_DESC, PERMIT_EFF_DT, PERMIT_STAT_IND, TRANS_STAT_IND, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'PR01', 1, 'PROJECT OVERSIZE',              'PROJET HORS NORMES',                 'PROJECT OVERSIZE',              '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 'CONVENTIONAL VCE',              'ECV CONVENTIONNELLE',                'CONVENTIONAL VCE',              '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 'SPECIAL VEHICLE CONFIGURATION', 'CONFIGURATION SPECIALE DE VEHICULE', 'SPECIAL VEHICLE CONFIGURATION', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
-('', 'CF01', 1, 'OVERSIZE CERTIFICATE',          'CERTIFICAT HORS NORMES',             'OVERSIZE CERTIFICATE',          '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
+('OH', 'PR01', 1, 'PROJECT OVERSIZE',              'PROJET HORS NORMES',                 'PROJECT OVERSIZE',              '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 'CONVENTIONAL VCE',              'ECV CONVENTIONNELLE',                'CONVENTIONAL VCE',              '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 'SPECIAL VEHICLE CONFIGURATION', 'CONFIGURATION SPECIALE DE VEHICULE', 'SPECIAL VEHICLE CONFIGURATION', '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM'),
+('OH', 'CF01', 1, 'OVERSIZE CERTIFICATE',          'CERTIFICAT HORS NORMES',             'OVERSIZE CERTIFICATE',          '2000-01-01', 'A', 'C', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'PR01', 1, 101, 1, 'PROJECT', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 101, 1, 'VCE', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 101, 1, 'SVC', '2000-01-01', 'SYSTEM'),
-('', 'CF01', 1, 101, 1, 'CERTIFICATE', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 103, 1, 'ProjectPermit.rpt', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 103, 1, 'VCEPermit.rpt', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 103, 1, 'SVCPermit.rpt', '2000-01-01', 'SYSTEM'),
-('', 'CF01', 1, 103, 1, 'Certificate.rpt', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 135, 1, 'Y', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 142, 1, 'TRAVEL BETWEEN THE CARRIER''S YARD AND THE WORK SITE.', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 143, 1, 'DEPLACEMENT ENTRE LA COUR DU TRANSPORTEUR ET LE CHANTIER.', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 153, 1, 'NONE', '2000-01-01', 'SYSTEM'),
-('', 'CF01', 1, 153, 1, 'NONE', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
-('', 'CF01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM');
+('OH', 'PR01', 1, 101, 1, 'PROJECT', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 101, 1, 'VCE', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 101, 1, 'SVC', '2000-01-01', 'SYSTEM'),
+('OH', 'CF01', 1, 101, 1, 'CERTIFICATE', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 103, 1, 'ProjectPermit.rpt', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 103, 1, 'VCEPermit.rpt', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 103, 1, 'SVCPermit.rpt', '2000-01-01', 'SYSTEM'),
+('OH', 'CF01', 1, 103, 1, 'Certificate.rpt', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 117, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 118, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 135, 1, 'Y', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 142, 1, 'TRAVEL BETWEEN THE CARRIER''S YARD AND THE WORK SITE.', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 143, 1, 'DEPLACEMENT ENTRE LA COUR DU TRANSPORTEUR ET LE CHANTIER.', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 153, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 153, 1, 'NONE', '2000-01-01', 'SYSTEM'),
+('OH', 'CF01', 1, 153, 1, 'NONE', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM'),
+('OH', 'CF01', 1, 155, 1, 'ADMINISTRATOR', '2000-01-01', 'SYSTEM');
 GO
 
 -- Permit accounts (ODAccountDaoSql): one row per version (ACCOUNT_UID) of a customer's (MCS_CLIENT.CAN) permit
@@ -424,15 +424,15 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('SLOADTYP', 'OTR', 'OTHER',                  'AUTRE',                        '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'SN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
-('', 'SN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 139, 1, 'MCN', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM');
+('OH', 'SN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('OH', 'SN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 139, 1, 'MCN', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 137, 1, 'CND', '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 137, 2, 'OTR', '2000-01-01', 'SYSTEM');
 GO
 
 -- The axles' equipment types (UCAxleDescription lists OEQUPTYP): steer, drive, steer-drive (ODOWConstants.AxleEquipmentType)
@@ -1050,21 +1050,21 @@ GO
 
 -- The fee types ODOWConstants.FeeTypePD names (fixed fees, FEE_OPR 'F'; FEE_CAT ODOWConstants.FeeCategory, F fee, T taxes); billing shows each fee under its description.
 INSERT INTO coo.CD_PERMIT_FEE_TYPE (BASE_JUR, FEE_TYPE, FEE_CAT, FEE_OPR, FEE_DESC_E, FEE_DESC_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'AFE', 'F', 'F', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
-('', 'AFF', 'F', 'F', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
-('', 'AMF', 'F', 'F', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
-('', 'HPT', 'F', 'F', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
-('', 'NPF', 'F', 'F', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
-('', 'NFP', 'F', 'F', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
-('', 'ODF', 'F', 'F', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
-('', 'RFF', 'F', 'F', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
-('', 'RNF', 'F', 'F', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
-('', 'RLF', 'F', 'F', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
-('', 'RPF', 'F', 'F', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
-('', 'RFP', 'F', 'F', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
-('', 'VCF', 'F', 'F', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
-('', 'ADJ', 'F', 'F', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
-('', 'TXF', 'T', 'F', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
+('OH', 'AFE', 'F', 'F', 'ADMIN FEE EMAIL', 'FRAIS ADMINISTRATIFS COURRIEL', '2000-01-01', 'SYSTEM'),
+('OH', 'AFF', 'F', 'F', 'ADMIN FEE FAX', 'FRAIS ADMINISTRATIFS TELECOPIEUR', '2000-01-01', 'SYSTEM'),
+('OH', 'AMF', 'F', 'F', 'AMENDMENT', 'MODIFICATION', '2000-01-01', 'SYSTEM'),
+('OH', 'HPT', 'F', 'F', 'HOLD', 'RETENUE', '2000-01-01', 'SYSTEM'),
+('OH', 'NPF', 'F', 'F', 'NEW PERMIT', 'NOUVEAU PERMIS', '2000-01-01', 'SYSTEM'),
+('OH', 'NFP', 'F', 'F', 'NEW FLEET PERMIT', 'NOUVEAU PERMIS DE PARC', '2000-01-01', 'SYSTEM'),
+('OH', 'ODF', 'F', 'F', 'OVER DIMENSION', 'HORS NORMES', '2000-01-01', 'SYSTEM'),
+('OH', 'RFF', 'F', 'F', 'REFUND', 'REMBOURSEMENT', '2000-01-01', 'SYSTEM'),
+('OH', 'RNF', 'F', 'F', 'RENEWAL', 'RENOUVELLEMENT', '2000-01-01', 'SYSTEM'),
+('OH', 'RLF', 'F', 'F', 'FLEET RENEWAL', 'RENOUVELLEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('OH', 'RPF', 'F', 'F', 'REPLACEMENT', 'REMPLACEMENT', '2000-01-01', 'SYSTEM'),
+('OH', 'RFP', 'F', 'F', 'FLEET REPLACEMENT', 'REMPLACEMENT DE PARC', '2000-01-01', 'SYSTEM'),
+('OH', 'VCF', 'F', 'F', 'NEW REQUEST', 'NOUVELLE DEMANDE', '2000-01-01', 'SYSTEM'),
+('OH', 'ADJ', 'F', 'F', 'ADJUSTMENT', 'AJUSTEMENT', '2000-01-01', 'SYSTEM'),
+('OH', 'TXF', 'T', 'F', 'TAX FEE', 'TAXE', '2000-01-01', 'SYSTEM');
 GO
 
 -- A permit definition's fee logic (PermitDefFeeDaoSql): per fee type, a fixed admin fee or a calculation.
@@ -1085,12 +1085,12 @@ CREATE TABLE coo.MCS_PERMIT_DEF_FEE (
 GO
 -- The new-permit fee of the permit types (billing charges a new application its NPF, a VCE request its VCF; amounts guesses).
 INSERT INTO coo.MCS_PERMIT_DEF_FEE (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, FEE_TYPE, FEE_CAL_LOGIC, DEF_FEE_EFF_DT, DEF_FEE_EXP_DT, ADM_FEE, FORMULA_FEE, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'SN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 45.00, 0, '2000-01-01', 'SYSTEM'),
-('', 'AN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 250.00, 0, '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 150.00, 0, '2000-01-01', 'SYSTEM'),
-('', 'VC01', 1, 'VCF', '', '2000-01-01', '2099-12-31', 120.00, 0, '2000-01-01', 'SYSTEM'),
-('', 'SV01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 90.00, 0, '2000-01-01', 'SYSTEM'),
-('', 'CF01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 60.00, 0, '2000-01-01', 'SYSTEM');
+('OH', 'SN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 45.00, 0, '2000-01-01', 'SYSTEM'),
+('OH', 'AN01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 250.00, 0, '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 150.00, 0, '2000-01-01', 'SYSTEM'),
+('OH', 'VC01', 1, 'VCF', '', '2000-01-01', '2099-12-31', 120.00, 0, '2000-01-01', 'SYSTEM'),
+('OH', 'SV01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 90.00, 0, '2000-01-01', 'SYSTEM'),
+('OH', 'CF01', 1, 'NPF', '', '2000-01-01', '2099-12-31', 60.00, 0, '2000-01-01', 'SYSTEM');
 GO
 
 -- The route numbers automated routing's saved routes take (McsPermitRouteDaoSql.getRouteUID reads the column "seq").

@@ -441,8 +441,8 @@ GO
 -- The single trip's and the project's HTA weight option (CD_PERMIT_DEF property 147, ODOWConstants HTA_WEIGHT_OPTION): OPT-1, its load
 -- held to the legal overall dimensions (Config.xml OVERALL_*) when its conditions are drawn up from its route.
 INSERT INTO coo.CD_PERMIT_DEF (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, PROP_ID, DEF_SEQ_NBR, PROP_VAL, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('', 'SN01', 1, 147, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
-('', 'PR01', 1, 147, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
+('OH', 'SN01', 1, 147, 1, 'OPT-1', '2000-01-01', 'SYSTEM'),
+('OH', 'PR01', 1, 147, 1, 'OPT-1', '2000-01-01', 'SYSTEM');
 GO
 
 -- The conditions the single trip's conditions page draws up (McsPermitOdowCondService.executeRuleForDefaultCondSelection

@@ -66,7 +66,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             // Definition 7101 of SN01 requires its document INS7101 (a document type of the agency's code table) for a new permit.
             site.Sql("INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('OODOCTYP', 'INS7101', 'PROOF OF INSURANCE', 'PREUVE D ASSURANCE', GETDATE(), 'TEST')");
-            site.Sql("INSERT INTO coo.MCS_PERMIT_DEF_DOC (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, DOC_ID, DOC_NAME, DOC_DESC, MANDATORY_F) VALUES ('', 'SN01', 7101, 1, 'INS7101', 'PROOF OF INSURANCE', 'Y')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_DEF_DOC (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, DOC_ID, DOC_NAME, DOC_DESC, MANDATORY_F) VALUES ('OH', 'SN01', 7101, 1, 'INS7101', 'PROOF OF INSURANCE', 'Y')");
             ClosedPermitWithDocument(7101, "BRIDGEWAY FREIGHT", 7101, "INS7101");
             var visit = new PermitSite.Visit();
             string details = OpenDetails(visit, 7101);

@@ -446,7 +446,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/Permit/PermitConditions.aspx", DetailsProceeded(visit, "28/12/2026"));
             string bill = ConditionsToBill(visit);
             Assert.Contains("value=\"60.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
-            // Paid at the permit office 61 (type O, region C) by its cashier.
+            // Paid at the permit office 61 (type O, region OH) by its cashier.
             PermitOfficeCashier("CASH103", "61");
             var cashier = PaidFromItsBill(can, "K103 CERTIFIED LOADS", bill, visit, out int invoice, cashierId: "CASH103", password: "Cash#2000");
             IssuedWithItsDocument(can, "CF01", "CF", invoice, 60.00m, cashier, "Certificate");
@@ -456,7 +456,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var daily = new PermitSite.Visit();
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "DailyProductionRevenueSearch", role: "ADMINISTRATOR"), daily).Close();
             string csv = PermitSite.Body(site.PostBack("Reports/DailyProductionRevenueSearch.aspx", daily, PermitSite.Body(site.Get("Reports/DailyProductionRevenueSearch.aspx", daily)),
-                "ctl00$MainContent$ddlRegion", "C", "ctl00$MainContent$ddlOfficeID", "61", "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"),
+                "ctl00$MainContent$ddlRegion", "OH", "ctl00$MainContent$ddlOfficeID", "61", "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"),
                 "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("CENTRAL,NEW PERMIT,61,0,0,0,0,0,0,1,60.00,0,0", csv);
         }
@@ -1083,9 +1083,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
-        public void TheDailyLedgerOfTheDayAPermitWasPaidListsItsAccount()
+        public void TheDailyLedgerListsThePaymentsAtTheBaseJurisdictionsOfficesOnly()
         {
-            PaidInCash(7026, "SOUTHGATE HAULING", ApprovedApplicationInCart(7026, "SOUTHGATE HAULING", 7026));
+            // One permit paid at the permit office PO (region OH, the base jurisdiction) by its cashier, one at the head office
+            // (no region) by ADMIN.
+            PermitOfficeCashier("CPO26", "PO");
+            PaidInCash(7026, "SOUTHGATE HAULING", ApprovedApplicationInCart(7026, "SOUTHGATE HAULING", 7026), "CPO26", "Cash#2000");
+            PaidInCash(7037, "NORTHWAY HAULING", ApprovedApplicationInCart(7037, "NORTHWAY HAULING", 7037));
 
             // The menu's ledger report: daily (D: its payment date shown once picked) of today, all offices, shown (D) through DisplayPage.
             const string Page = "Ledger_Report/LedgerReport.aspx";
@@ -1100,7 +1104,12 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             using (var body = new System.IO.MemoryStream())
             {
                 shown.GetResponseStream().CopyTo(body);
-                Assert.Contains("(7026)Tj", PdfText(body.ToArray())); // the payment's row names its account (LedgerReports' AccountNbr.)
+                string text = PdfText(body.ToArray());
+                // The PO payment's row (LedgerReports): its office, its cashier and its account; the head office's is left out.
+                Assert.Contains("(PO-)Tj", text);
+                Assert.Contains("(CPO26)Tj", text);
+                Assert.Contains("(7026)Tj", text);
+                Assert.DoesNotContain("(7037)Tj", text);
             }
         }
 
@@ -1268,7 +1277,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void TheDailyProductionRevenueOfAPermitOfficeCountsThePermitPaidThere()
         {
-            // A cashier of the shipped permit office PO (type O, of the shipped region CENTRAL, coded as the blank BaseJuris).
+            // A cashier of the shipped permit office PO (type O, of the shipped region CENTRAL, coded as the base jurisdiction OH).
             PermitOfficeCashier("CASH7025", "PO");
             PaidInCash(7025, "LAKESHORE CRANES", ApprovedApplicationInCart(7025, "LAKESHORE CRANES", 89), "CASH7025", "Cash#2000");
 
@@ -1279,7 +1288,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.EndsWith("/" + Page, entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get(Page, visit));
-            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "", "ctl00$MainContent$ddlOfficeID", "",
+            // The region's offices to pick: the permit offices only (HQ, WEB and 986 have no region).
+            Assert.Equal(new[] { "", "61", "PO" }, Regex.Matches(Regex.Match(search, "name=\"ctl00\\$MainContent\\$ddlOfficeID\"[\\s\\S]*?</select>").Value,
+                "<option[^>]* value=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+            string page = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "OH", "ctl00$MainContent$ddlOfficeID", "",
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("../DisplayPage.aspx", page);
             using (var shown = site.Get("DisplayPage.aspx", visit))
@@ -1296,24 +1308,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             }
 
             // The same as a CSV file (C): the payment date line, the office's row of the new permit and its totals.
-            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "", "ctl00$MainContent$ddlOfficeID", "",
+            string csv = PermitSite.Body(site.PostBack(Page, visit, search, "ctl00$MainContent$ddlRegion", "OH", "ctl00$MainContent$ddlOfficeID", "",
                 "ctl00$MainContent$txtpaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "C", "ctl00$MainContent$ProceedBtn", "Proceed"));
             Assert.Contains("Payment Date: " + DateTime.Today.ToString("dd/MM/yyyy"), csv);
             Assert.Contains("CENTRAL,NEW PERMIT,PO,1,250.00,", csv);
-
-            // The daily ledger of the day (all offices) lists the payment at PO, an office of the base jurisdiction.
-            const string Ledger = "Ledger_Report/LedgerReport.aspx";
-            site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ADMIN", "LedgerReport", role: "ADMINISTRATOR"), visit).Close();
-            string daily = PermitSite.Body(site.PostBack(Ledger, visit, PermitSite.Body(site.Get(Ledger, visit)),
-                "__EVENTTARGET", "ctl00$MainContent$ddlReportType", "ctl00$MainContent$ddlReportType", "D"));
-            site.PostBack(Ledger, visit, daily, "ctl00$MainContent$ddlReportType", "D", "ctl00$MainContent$ddlOfficeID", "O",
-                "ctl00$MainContent$txtPaymentDate", DateTime.Today.ToString("dd/MM/yyyy"), "ctl00$MainContent$ddlElecDelType", "D", "ctl00$MainContent$ProceedBtn", "Proceed").Close();
-            using (var shown = site.Get("DisplayPage.aspx", visit))
-            using (var body = new System.IO.MemoryStream())
-            {
-                shown.GetResponseStream().CopyTo(body);
-                Assert.Contains("(7025)Tj", PdfText(body.ToArray())); // the payment's row names its account (LedgerReports' AccountNbr.)
-            }
         }
 
         /// <summary>A cashier (password Cash#2000, the administrator role) whose location is the permit office given.</summary>

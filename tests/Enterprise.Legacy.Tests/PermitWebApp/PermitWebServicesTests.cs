@@ -63,8 +63,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void BothAutoCompleteServicesListTheCitiesAndZipsAnExtenderAsksFor()
         {
             // A county of the base jurisdiction, two of its cities and their zips.
-            site.Sql("INSERT INTO coo.CD_CNTY_DET (JUR, CNTY_CD, CNTY_DESC) VALUES ('', 'Q1', 'QUILLWORTH')");
-            site.Sql("INSERT INTO coo.CD_CITY_DET (JUR, CNTY_CD, CITY_CD, CITY_DESC) VALUES ('', 'Q1', 'Q10', 'QUARRY BAY'), ('', 'Q1', 'Q11', 'QUARTZ HILL')");
+            site.Sql("INSERT INTO coo.CD_CNTY_DET (JUR, CNTY_CD, CNTY_DESC) VALUES ('OH', 'Q1', 'QUILLWORTH')");
+            site.Sql("INSERT INTO coo.CD_CITY_DET (JUR, CNTY_CD, CITY_CD, CITY_DESC) VALUES ('OH', 'Q1', 'Q10', 'QUARRY BAY'), ('OH', 'Q1', 'Q11', 'QUARTZ HILL')");
             site.Sql("INSERT INTO coo.CD_CNTY_CITY_ZIP (ZIP, CITY_CD, CNTY_CD) VALUES ('Q0A', 'Q10', 'Q1'), ('Q0B', 'Q10', 'Q1'), ('Q0C', 'Q11', 'Q1')");
             foreach (string service in new[] { "WebServices/AutoCompleteService.asmx", "AutoCompleteService.asmx" })
             {

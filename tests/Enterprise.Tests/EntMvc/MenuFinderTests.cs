@@ -24,5 +24,20 @@ namespace Enterprise.Tests.EntMvc
             site.get(item);
             Assert.Contains("/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", site.Location);   // the permit site's arrival
         }
+
+        [Fact]
+        public void The_menu_finder_lists_a_shipped_permit_type_of_the_users_role()
+        {
+            // PROJECT OVERSIZE (PR01, of 004's base jurisdiction) names the administrator role (definition property 155):
+            // listed under the permit menu's top tab (Constants.DynamicMenus), its link the type's new permit.
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.get("General/GetMenuFinderSearchResult?searchRequest=" + System.Uri.EscapeDataString("project"));
+            string item = System.Text.RegularExpressions.Regex.Match(site.Page,
+                "\"SiteMapPath\":\"SERVICES / OO / PERMITS / PROJECT OVERSIZE\",\"Remark\":\"\",\"Url\":\"\\.\\./\\.\\./([^\"]*)\"").Groups[1].Value;
+            Assert.Contains("item=NewPermit-PR01&", item);
+            site.get(item);
+            Assert.Contains("/PermitWebApp/ODOWEnterprise.aspx?MCSToken=", site.Location);
+        }
     }
 }
