@@ -515,9 +515,8 @@ namespace ExcelUtility.Excel
                 BorderStyle BorderLeft = BorderStyle.None;
                 BorderStyle BorderRight = BorderStyle.None;
                 BorderStyle BorderTop = BorderStyle.None;
-                // cellFormat is read here before the null check below, so a null cellFormat fails
-                // at this line.
-                Boolean wrapText = cellFormat.WrapText;
+                // A null cellFormat (the callers' setCellStyle(null, null)) keeps the defaults, as below.
+                Boolean wrapText = cellFormat != null && cellFormat.WrapText;
                 short DataFormat = 0;
                 VerticalAlignment verticalAlignment = VerticalAlignment.Justify;
 

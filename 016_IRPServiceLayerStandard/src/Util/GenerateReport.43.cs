@@ -345,15 +345,17 @@ namespace IRPServiceLayer.Standard.Util
                     // the returned path empty.
                     if (StringUtil.equalsIgnoreCase(reportType, "D"))
                     {
-                        // isDataFound is passed by reference to each call in turn, so after all
-                        // three it holds the value set by the last call.
+                        // isDataFound is passed by reference to each call in turn; the intrastate part starts it afresh, so
+                        // the IRP part's finding is kept beside it.
                         string iRPDetailsFile = generateSupplementKeyedByUSerIRP(StartDate, EndDate, iRP_Supplement_Keyed_ByUser_dataset, iTES_Supplement_Keyed_ByUser_dataset, outputFile, strFilePath, newFilePath, reportType, "I", ref isDataFound, context);
+                        bool irpFound = isDataFound;
 
                         // A new empty dataset is created before each call so that each part is
                         // filled into its own set and does not reuse the one the previous call
                         // filled.
                         iTES_Supplement_Keyed_ByUser_dataset = new DataSet();
                         string iTESDetailsFile = generateSupplementKeyedByUSerIRP(StartDate, EndDate, Supplement_Keyed_ByUser_itesdataset, iTES_Supplement_Keyed_ByUser_dataset, outputFile2, strFilePath, newFilePath, reportType, "C", ref isDataFound, context);
+                        isDataFound = isDataFound || irpFound;
 
                         // Generate PDF for Permit Report Table
                         iTES_Supplement_Keyed_ByUser_dataset = new DataSet();
@@ -378,12 +380,14 @@ namespace IRPServiceLayer.Standard.Util
                     else if (StringUtil.equalsIgnoreCase(reportType, "X"))
                     {
                         generateSupplementKeyedByUSerIRP(StartDate, EndDate, iRP_Supplement_Keyed_ByUser_dataset, iTES_Supplement_Keyed_ByUser_dataset, outputFile, strFilePath, newFilePath, reportType, "I", ref isDataFound, context);
+                        bool irpFound = isDataFound;
 
                         // The three datasets filled here, one for I, one for C and one for
                         // permits, are the ones passed on to the Excel builder, so each part needs
                         // its own instance.
                         DataSet iTES_Supplement_Keyed_ByUser_dataset1 = new DataSet();
                         generateSupplementKeyedByUSerIRP(StartDate, EndDate, Supplement_Keyed_ByUser_itesdataset, iTES_Supplement_Keyed_ByUser_dataset1, outputFile2, strFilePath, newFilePath, reportType, "C", ref isDataFound, context);
+                        isDataFound = isDataFound || irpFound;
 
                         DataSet permit_Supplement_Keyed_ByUser_dataset1 = new DataSet();
                         generateSupplementKeyedByUSerPMT(StartDate, EndDate, Permit_Supplement_Keyed_ByUser_dataset, permit_Supplement_Keyed_ByUser_dataset1, outputFile1, strFilePath, newFilePath, reportType, fleetType, ref isDataFound, context);

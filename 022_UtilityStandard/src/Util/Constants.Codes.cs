@@ -3129,7 +3129,16 @@ namespace Utility.Standard.Util
             public const string FLEET_TRANSFER = "FLEET_TRANSFER";
             public const string WEIGHT_CHANGE = "WEIGHT_CHANGE";
         }
-        public static readonly Dictionary<string, string> SupplementType = new Dictionary<string, string>();
+        /// <summary>The supplement types by code, each named as the IRP menu item that opens it (the page header finds its
+        /// function by this name; the supplement tracking report names its rows so).</summary>
+        public static readonly Dictionary<string, string> SupplementType = new Dictionary<string, string>
+        {
+            { "AAC", "NEW ACCOUNT" }, { "AFL", "NEW FLEET" }, { "RWC", "RENEWAL" }, { "AVE", "ADD VEHICLE" }, { "AXV", "ADD WITH TRANSFER VEHICLE" },
+            { "CFN", "CHANGE DBA NAME" }, { "CMB", "COMBINED" }, { "CVF", "AMEND VEHICLE WITH FEE" }, { "CVN", "AMEND VEHICLE WITHOUT FEE" },
+            { "DEV", "DELETE VEHICLE" }, { "VCV", "VIN CORRECTION" }, { "RCC", "REPLACE CAB CARD" }, { "RTG", "REPLACE PLATE" }, { "REI", "REINSTATEMENT" },
+            { "AJU", "ADD JURISDICTION" }, { "XFF", "FLEET TO FLEET TRANSFER" }, { "CFF", "CHANGE CARRIER TYPE" }, { "CWT", "UPDATE WEIGHT GROUP" },
+            { "EOD", "ERROR CORRECTION" }, { "EOU", "UNDO VEHICLE" }, { "AUD", "AUDIT" }, { "RST", "REPLACE STICKER" },
+        };
         public static class SupplementTypeInd
         {
             public const string CMB = "CMB";

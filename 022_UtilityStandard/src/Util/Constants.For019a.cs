@@ -42,7 +42,8 @@ namespace Utility.Standard.Util
     }
 
     /// <summary>
-    /// The DELTYPE code-table codes of the electronic delivery types (Constants.ERDlivTypes),
+    /// The DELTYPE code-table codes of the electronic delivery types (Constants.ERDlivTypes): EMAIL_SECURE,
+    /// which the report search offers first (and alone for several reports), is the display D its handlers show;
     /// and list forms the Admin report search calls on code tables, counties and locations.
     /// </summary>
     public static class ConstantsExtensionsFor019a
@@ -53,7 +54,7 @@ namespace Utility.Standard.Util
             {
                 case Constants.ERDlivTypes.CERTIFIED_CHECK: return "C";
                 case Constants.ERDlivTypes.CSV: return "C";
-                case Constants.ERDlivTypes.EMAIL_SECURE: return "E";
+                case Constants.ERDlivTypes.EMAIL_SECURE: return "D";
                 case Constants.ERDlivTypes.EXCEL: return "X";
                 case Constants.ERDlivTypes.FAX: return "F";
                 case Constants.ERDlivTypes.PDF: return "D";

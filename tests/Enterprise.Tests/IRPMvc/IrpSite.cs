@@ -161,6 +161,8 @@ namespace Enterprise.Tests.IRPMvc
             private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
             private string referrer;
             public string Page { get; private set; } = "";
+            /// <summary>Set, the next answers' redirects are not followed (a browser closed before the page it is sent on to).</summary>
+            public bool StayOnRedirect { get; set; }
             public string Address { get; private set; } = "";
 
             public User(IrpSite program) { this.program = program; }
@@ -262,7 +264,7 @@ namespace Enterprise.Tests.IRPMvc
                     HttpResponseMessage response = client.SendAsync(request).Result;
                     referrer = request.RequestUri.ToString();
                     Address = request.RequestUri.AbsolutePath;                 // the page's path (either app's)
-                    if ((int)response.StatusCode / 100 != 3 || hop > 10)
+                    if ((int)response.StatusCode / 100 != 3 || hop > 10 || StayOnRedirect)
                     {
                         Page = response.Content.ReadAsStringAsync().Result;
                         Assert.True((int)response.StatusCode < 500, request.RequestUri + " answered " + (int)response.StatusCode + ": " + Text);

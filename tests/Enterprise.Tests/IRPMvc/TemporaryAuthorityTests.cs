@@ -23,7 +23,7 @@ namespace Enterprise.Tests.IRPMvc
         public TemporaryAuthorityTests(Counter counter) { program = counter.Site; }
 
         /// <summary>The customer's supplement billed with a tractor and its TA, paid in cash at 004's cart (as PaymentTests pays).</summary>
-        private IrpSite.User paidWithTA(int can, string vin)
+        internal static IrpSite.User paidWithTA(IrpSite program, int can, string vin)
         {
             VehicleTests.Customer(program, can, "TERRA FREIGHT");
             IrpSite.User user = BillingTests.OnBilling(program, can, PaymentTests.atTheCounter(program));
@@ -55,7 +55,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_supplement_billed_with_its_TA_is_paid_given_its_TA_number_and_the_TA_is_reprinted()
         {
-            IrpSite.User user = paidWithTA(500041, "1XKAD49X0CJ302411");
+            IrpSite.User user = paidWithTA(program, 500041, "1XKAD49X0CJ302411");
             const string registration = " FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500041 AND VS.SUP_NBR = 0";
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500041 AND SUP_NBR = 0").ToString();
             Assert.Equal(year.Substring(2) + "000001", program.Scalar("SELECT R.TMP_AUTH_NBR" + registration));   // the TA number: the expiry year's last two digits, the sequence's first
@@ -93,7 +93,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_TA_report_of_the_day_lists_the_vehicle_paid_with_its_TA()
         {
-            IrpSite.User user = paidWithTA(500043, "1XKAD49X0CJ302413");
+            IrpSite.User user = paidWithTA(program, 500043, "1XKAD49X0CJ302413");
             user.Menu("TA REPORT");
             user.Press("Proceed", ("FromDt", IrpSite.Today), ("ToDt", IrpSite.Today), ("ReportType", "P"));
             Assert.Contains("[I] The TEAR Report is shown.", user.Messages());
