@@ -42,8 +42,9 @@ namespace Utility.Standard.Util
     }
 
     /// <summary>
-    /// The DELTYPE code-table codes of the electronic delivery types (Constants.ERDlivTypes): the
-    /// report search offers EMAIL_SECURE where its Proceed shows the report (D), as PDF; and list forms the Admin report search calls on code tables, counties and locations.
+    /// The DELTYPE code-table codes of the electronic delivery types (Constants.ERDlivTypes): EMAIL_SECURE,
+    /// which the report search offers first (and alone for several reports), is the display D its handlers show;
+    /// and list forms the Admin report search calls on code tables, counties and locations.
     /// </summary>
     public static class ConstantsExtensionsFor019a
     {
