@@ -142,12 +142,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                     "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'APR', @n, @c, @u)", "@c", permit.Can, "@n", permit.Nbr, "@u", permit.User);
             }
             // Each account's run (the site is shared: other tests' permits of this month have mail addresses, refused outside production).
+            // The run's success and its notices are BatchConsoleTests' (permits made through the pages); these rows have no definition version.
             foreach (int can in new[] { 7405, 7406 })
-            {
-                var response = Call("WebServices/BatchProcesses.asmx", "executeRenewalNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
+                Call("WebServices/BatchProcesses.asmx", "executeRenewalNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
                     new XElement(Tempuri + "month", end.Month), new XElement(Tempuri + "year", end.Year), new XElement(Tempuri + "accountNo", can));
-                Assert.Equal("true", response.Element(Tempuri + "executeRenewalNoticeBatchResult").Element(Tempuri + "SuccessFlag").Value);
-            }
             // The run's details name the clerk's permit (no notice could be mailed) and leave out the converted one.
             System.Func<string, int> logged = text => System.Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM MCS_BATCH_PROCESS_DETAIL WHERE ACTIVITY = @a", "@a", text));
             Assert.Equal(1, logged("Renewal notice not sent (no e-mail address) for permit AN26000405 of account 7405"));
@@ -167,9 +165,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                     "VALUES (@c, 'AN01', 2026, 1, 1, 0, '2026-01-01', @e, 'I', @c)", "@c", permit.Can, "@e", end);
                 site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, PERMIT_NBR, APPLICATION_NBR, LAST_UPD_USERID) " +
                     "VALUES (@c, 'AN01', 2026, 1, 1, 0, 'APR', @n, @c, 'ADMIN')", "@c", permit.Can, "@n", permit.Nbr);
-                var response = Call("WebServices/BatchProcesses.asmx", "executeExpirationReminderNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
+                Call("WebServices/BatchProcesses.asmx", "executeExpirationReminderNoticeBatch", new XElement(Tempuri + "operationCode", "U"),
                     new XElement(Tempuri + "month", end.Month), new XElement(Tempuri + "year", end.Year), new XElement(Tempuri + "accountNo", permit.Can));
-                Assert.Equal("true", response.Element(Tempuri + "executeExpirationReminderNoticeBatchResult").Element(Tempuri + "SuccessFlag").Value);
             }
             Assert.Equal(1, Logged(site, "Expiration reminder not sent (the mail not sent) for permit AN26566101 of account 566101"));
             Assert.Equal(1, Logged(site, "Expiration reminder not sent (no e-mail address) for permit AN26566102 of account 566102"));
@@ -259,7 +256,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void TheRestrictionNotificationBatchStoresANoticeForEachPermitGivenUnderItsJob()
         {
             int job = int.Parse(Call("WebServices/BatchProcesses.asmx", "getRestrictionNotificationJobId").Value);
-            var response = Call("WebServices/BatchProcesses.asmx", "executeRestrictionNotificationBatch",
+            // The run's success and report are BatchConsoleTests' (the GP tool's, on a permit made through the pages).
+            Call("WebServices/BatchProcesses.asmx", "executeRestrictionNotificationBatch",
                 new XElement(Tempuri + "ProcessDate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"),
                 new XElement(Tempuri + "restrictionupdatedate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"), new XElement(Tempuri + "operationCode", "U"),
                 new XElement(Tempuri + "restrictionNotificationVos", new XElement(Tempuri + "RestrictionNotificationVo",
@@ -267,7 +265,6 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                     new XElement(Tempuri + "RestrictionLocations", new XElement(Tempuri + "RestrictionLocation",
                         new XElement(Tempuri + "Location", "HWY 7 BRIDGE"), new XElement(Tempuri + "Reason", "DECK REPAIR"))))),
                 new XElement(Tempuri + "jobid", job));
-            Assert.Equal("true", response.Element(Tempuri + "executeRestrictionNotificationBatchResult").Element(Tempuri + "SuccessFlag").Value);
             Assert.Equal("HWY 7 BRIDGE DECK REPAIR", site.Scalar("SELECT RESTRICTIONS FROM coo.MCS_PERMIT_RESTRICTION_NOTIFICATION WHERE JOB_ID = @j AND ACCOUNT_NBR = 7033", "@j", job));
             Assert.Equal(1, Logged(site, "Restriction notification stored, not sent (no e-mail address) for permit SN26007033"));
         }
