@@ -256,15 +256,15 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         public void TheRestrictionNotificationBatchStoresANoticeForEachPermitGivenUnderItsJob()
         {
             int job = int.Parse(Call("WebServices/BatchProcesses.asmx", "getRestrictionNotificationJobId").Value);
-            // The run's success and report are BatchConsoleTests' (the GP tool's, on a permit made through the pages).
-            Call("WebServices/BatchProcesses.asmx", "executeRestrictionNotificationBatch",
+            var response = Call("WebServices/BatchProcesses.asmx", "executeRestrictionNotificationBatch",
                 new XElement(Tempuri + "ProcessDate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"),
                 new XElement(Tempuri + "restrictionupdatedate", System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00"), new XElement(Tempuri + "operationCode", "U"),
                 new XElement(Tempuri + "restrictionNotificationVos", new XElement(Tempuri + "RestrictionNotificationVo",
-                    new XElement(Tempuri + "AccountNbr", 7033), new XElement(Tempuri + "PermitNumber", "SN26007033"), new XElement(Tempuri + "PermitCode", "SN01"),
+                    new XElement(Tempuri + "AccountNbr", 7033), new XElement(Tempuri + "PermitNumber", "SN26007033"), new XElement(Tempuri + "PermitCode", "SN01"), new XElement(Tempuri + "LegalName", "RESTRICTED HAULING"),
                     new XElement(Tempuri + "RestrictionLocations", new XElement(Tempuri + "RestrictionLocation",
                         new XElement(Tempuri + "Location", "HWY 7 BRIDGE"), new XElement(Tempuri + "Reason", "DECK REPAIR"))))),
                 new XElement(Tempuri + "jobid", job));
+            Assert.Equal("true", response.Element(Tempuri + "executeRestrictionNotificationBatchResult").Element(Tempuri + "SuccessFlag").Value);
             Assert.Equal("HWY 7 BRIDGE DECK REPAIR", site.Scalar("SELECT RESTRICTIONS FROM coo.MCS_PERMIT_RESTRICTION_NOTIFICATION WHERE JOB_ID = @j AND ACCOUNT_NBR = 7033", "@j", job));
             Assert.Equal(1, Logged(site, "Restriction notification stored, not sent (no e-mail address) for permit SN26007033"));
         }
