@@ -556,6 +556,27 @@ CREATE TABLE dbo.MCS_IF_TAX_RETURN_AUDIT (
     LAST_UPD_USERID  varchar(50)   NULL
 );
 GO
+-- A carrier's IFTA distance by jurisdiction and quarter of a reporting year (015 IFTAMileageDaoSql, filled by the IFTA
+-- distance batch, 016 IFTAMileageCommandService, from the IFTA application's returns; 019's IRP_IFTA_REPORT reads it).
+CREATE TABLE dbo.MCS_IF_MLG (
+    TIN               int          NOT NULL,
+    REG_YEAR_CCYY     smallint     NOT NULL,
+    JUR_CD            varchar(2)   NOT NULL,
+    CAN               int          NULL,
+    Q1_MLG_TOTAL      int          NULL,
+    Q2_MLG_TOTAL      int          NULL,
+    Q3_MLG_TOTAL      int          NULL,
+    Q4_MLG_TOTAL      int          NULL,
+    Q1_TXBL_MLG_TOTAL int          NULL,
+    Q2_TXBL_MLG_TOTAL int          NULL,
+    Q3_TXBL_MLG_TOTAL int          NULL,
+    Q4_TXBL_MLG_TOTAL int          NULL,
+    LAST_UPD_TS       datetime     NULL,
+    LAST_UPD_USERID   varchar(50)  NULL,
+    OFFICE_ID         varchar(10)  NULL,
+    WORKSTATION_ID    varchar(50)  NULL
+);
+GO
 CREATE TABLE coo.MCS_PERMIT_SRVC_PROVIDER (
     ACCOUNT_NBR       int          NOT NULL,
     UID               int          NOT NULL,

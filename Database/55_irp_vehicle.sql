@@ -167,8 +167,7 @@ CREATE TABLE dbo.MCS_IR_VEH_SUP (
     EFFECTIVE_DT datetime NULL,
     FINE_DUE_DT datetime NULL,
     MO_IN_SER_NBR int NULL,
-    LIC_ISSUE_DT datetime NULL,
-    PAYMENT_DT datetime NULL
+    LIC_ISSUE_DT datetime NULL
 );
 GO
 

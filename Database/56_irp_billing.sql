@@ -1073,6 +1073,13 @@ INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARR
 ('KY', 'CF', 'AA', 0, 'A', 'A', 0, 80000, '200001', 1200.00, 1100.00, 1000.00, 900.00, 800.00, 700.00, 600.00, 500.00, 400.00, 300.00, 200.00, 100.00, '2000-01-01', 'SYSTEM'),
 ('KY', 'TR', 'AA', 0, 'A', 'A', 0, 99, '200001', 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, 5.00, '2000-01-01', 'SYSTEM');
 GO
+-- CT, whose fees 019's VEHICLE_GVW_REPORT sums by gross weight (VehicleSupplementDaoSql GET_GVW_DATA_Ct): its apportionable fee
+-- of any vehicle (AA, as its calculator asks) up to 80000 lb (guesses, as KY's).
+INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT,
+    FEE_EFF_CCYYMM, FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M,
+    FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('CT', 'CF', 'AA', 0, 'A', 'A', 0, 80000, '200001', 1500.00, 1375.00, 1250.00, 1125.00, 1000.00, 875.00, 750.00, 625.00, 500.00, 375.00, 250.00, 125.00, '2000-01-01', 'SYSTEM');
+GO
 
 -- The denial fees of a supplement (McsDenialFeeDetailDaoSql; the payment's receipt reads them by account, fleet year,
 -- fleet and supplement: generatePaymentDetailWithDenial).

@@ -627,6 +627,23 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
  ('REPTYPE', 'M', 'MONTHLY', 'MONTHLY', '2000-01-01', 'SYSTEM'),
  ('REPTYPE', 'W', 'WEEKLY', 'WEEKLY', '2000-01-01', 'SYSTEM')
 GO
+-- IRP_IFTA_REPORT's distance types (MLGIRPIFT: the codes its DAO and generator compare, AT the actual distance, EM the
+-- estimated (E1/E2), ES the estimated without the IFTA side; names guesses).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('MLGIRPIFT', 'AT', 'ACTUAL', 'ACTUAL', '2000-01-01', 'SYSTEM'),
+ ('MLGIRPIFT', 'EM', 'ESTIMATED', 'ESTIMATED', '2000-01-01', 'SYSTEM'),
+ ('MLGIRPIFT', 'ES', 'ESTIMATED, NO IFTA', 'ESTIMATED, NO IFTA', '2000-01-01', 'SYSTEM')
+GO
+-- ADMINISTRATION FEE REVENUE's fee rates (016 generateAdministrationFeeRevenue: FetchRecordByAdminFeeType of the
+-- administration fee and the replacement plate, new plate, validation sticker and cab card fees; with none it ended on a
+-- 500). The administration fee is the agency's IRP administration fee (BMV's 11.00); the others are guesses.
+INSERT INTO dbo.CD_SRVC_FEE_TYPE (SRVC_FEE_TYPE, CD_DESC, SRVC_FEE_TYPE_EFF_DT, CD_EXP_DT, APP_TYPE, FEE_GL_CD, FEE_DISBURSE_CD, OVERRIDE_F, OR_SUPERVISOR_F, SRVC_FEE_AMT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+ ('ADM', 'ADMINISTRATION FEE', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 11.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('RTG', 'REPLACE PLATE FEE', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 10.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('RTN', 'REPLACE PLATE FEE FOR NEW PLATE', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 10.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('RVT', 'REPLACE VALIDATION STICKER FEE', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM'),
+ ('RCC', 'REPLACE CAB CARD FEE', '2000-01-01', '9999-12-31', 'I', '4100', 'S', 'N', 'N', 5.00, '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM')
+GO
 
 -- The CJIN inquiry service (CJINRequestController.SubmitCJINQuery): the function the service's user must hold
 -- (WebMethodUserNamevalidation checks the caller's role for the function named as the called method), the administrator's.

@@ -166,6 +166,12 @@ GO
 INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
 VALUES ('TemplateVersion', 1, 'E', 'A', 'Report by e-mail', 'TemplateVersion_1.xslt', 'ENT', GETDATE())
 GO
+-- The mail 019's certified cheque report goes out with when e-mail is its delivery (AdminController, 014 sendEmailForAllApp,
+-- template Template, the report attached), its file under 019's EmailTemplate folder of that id; with no row the page said
+-- 'The e-mail template Template is not found: no e-mail is sent.'.
+INSERT INTO LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION, CREATE_TS)
+VALUES ('Template', 1, 'E', 'A', 'Report by e-mail', 'Template_1.xslt', 'IRP', GETDATE())
+GO
 
 -- Who receives which report or notice (sender/recipient management); a batch's mail goes to the newest row of its template.
 CREATE TABLE MCS_REPORT_NOTIFICATION (

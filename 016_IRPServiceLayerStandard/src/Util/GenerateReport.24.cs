@@ -252,6 +252,8 @@ namespace IRPServiceLayer.Standard.Util
                     }
                     int noOfReg = 0;
                     noOfReg = _vehicleDao.getTotalVeh(startDate, endDate, locationLst[n].ToString(), "ADM");
+                    // The administration fee as the OH fee calculator bills it (AdminFeeTypesInFees.BMV) counts as ADM does.
+                    noOfReg += _vehicleDao.getTotalVeh(startDate, endDate, locationLst[n].ToString(), "BMV");
                     Decimal cabcardsold = Decimal.Zero;
                     cabcardsold = _vehicleDao.getTotalVehFeesNyFeesType(startDate, endDate, locationLst[n].ToString(), "RCC");
                     Decimal plareValidationSticker = Decimal.Zero;

@@ -2659,9 +2659,10 @@ namespace Utility.Standard.Util
         public static class OfficeStatReportMode
         {
             public const string AllReport = "AllReport";
-            public const string SupplementCount = "SupplementCount";
-            public const string UserSupplementCount = "UserSupplementCount";
-            public const string VehicleCount = "VehicleCount";
+            // The report types OFFICE STATISTICS posts (AdminController's list: SC total, VC unit, UC individual).
+            public const string SupplementCount = "SC";
+            public const string UserSupplementCount = "UC";
+            public const string VehicleCount = "VC";
         }
         public static bool OnlyAllowBaseJurForPhysicalJur { get; set; }
         public static class OpenBusinessPeriodModes

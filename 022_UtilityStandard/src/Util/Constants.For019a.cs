@@ -53,7 +53,8 @@ namespace Utility.Standard.Util
             {
                 case Constants.ERDlivTypes.CERTIFIED_CHECK: return "C";
                 case Constants.ERDlivTypes.CSV: return "C";
-                case Constants.ERDlivTypes.EMAIL_SECURE: return "E";
+                // The default and often the only type the report search offers, where its handlers show the report (D).
+                case Constants.ERDlivTypes.EMAIL_SECURE: return "D";
                 case Constants.ERDlivTypes.EXCEL: return "X";
                 case Constants.ERDlivTypes.FAX: return "F";
                 case Constants.ERDlivTypes.PDF: return "D";

@@ -38,7 +38,7 @@ namespace SqlServer
             public override void Visit(TSqlFragment node)
             {
                 r.order[node] = r.order.Count;
-                if (node.FirstTokenIndex < 0 || !Overridden(node)) return;
+                if (node.FirstTokenIndex < 0 || !r.Overrides(node)) return;
                 if (!r.byStart.TryGetValue(node.FirstTokenIndex, out var l)) r.byStart[node.FirstTokenIndex] = l = new List<TSqlFragment>();
                 l.Add(node);
             }
@@ -58,6 +58,20 @@ namespace SqlServer
             ColumnReferenceExpression c => c.MultiPartIdentifier != null && c.MultiPartIdentifier.Count > 2,
             _ => false
         };
+
+        bool Overrides(TSqlFragment f) => Overridden(f) || f is BooleanComparisonExpression b && TextAgainstNumber(b) != null;
+
+        /// <summary>
+        /// The side of a comparison that is a character variable while the other is an integer (YEAR(X) = @year, the year
+        /// passed as text): SQL Server converts the text to the integer (int precedes varchar); SQLite finds a number and a
+        /// text unequal.
+        /// </summary>
+        ScalarExpression TextAgainstNumber(BooleanComparisonExpression b)
+        {
+            bool number(ScalarExpression e) => TypeOf(e)?.Name is "int" or "bigint" or "smallint" or "tinyint";
+            bool text(ScalarExpression e) => e is VariableReference v && varType(v.Name.ToLowerInvariant())?.Name is "char" or "varchar" or "nchar" or "nvarchar";
+            return number(b.FirstExpression) && text(b.SecondExpression) ? b.SecondExpression : number(b.SecondExpression) && text(b.FirstExpression) ? b.FirstExpression : null;
+        }
 
         public static TSqlError Refuse(string what) => new TSqlError(50000, "The SQL Server stand-in does not handle " + what + ".");
 
@@ -93,7 +107,7 @@ namespace SqlServer
         public string Emit(TSqlFragment f)
         {
             if (f == null) return "";
-            if (!Overridden(f)) return Default(f);
+            if (!Overrides(f)) return Default(f);
             switch (f)
             {
                 case SchemaObjectName n: return Name(n);
@@ -131,6 +145,9 @@ namespace SqlServer
                     return " json_each(tsql_xml_nodes(" + (sf.SchemaObject.DatabaseIdentifier != null ? "[" + sf.SchemaObject.DatabaseIdentifier.Value + "]." : "")
                         + "[" + sf.SchemaObject.SchemaIdentifier.Value + "], " + Emit(sf.Parameters[0]) + ")) AS [" + sf.Alias.Value + "] ";
                 case PivotedTableReference pv: return Pivot(pv);
+                case BooleanComparisonExpression bc:
+                    var text = TextAgainstNumber(bc);
+                    return Range(bc.FirstTokenIndex, text.FirstTokenIndex - 1, bc) + " tsql_convert('int', " + Emit(text) + ", NULL, 0) " + Range(text.LastTokenIndex + 1, bc.LastTokenIndex, bc);
                 // (SELECT ...) UNION (SELECT ...) (DashboardDaoSql's pending transactions): SQLite takes no parenthesised member
                 // of a compound query, so each is read as a table
                 case BinaryQueryExpression bq:

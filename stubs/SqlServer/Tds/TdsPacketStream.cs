@@ -38,6 +38,10 @@ namespace SqlServer.Tds
                 var data = new byte[length - 8];
                 if (!ReadExactly(data, data.Length)) return null;
                 if (first) { message.Type = header[0]; message.Status = header[1]; first = false; }
+                // An attention amid a message: the client gave up the message it had partly sent (SqlClient does so when it
+                // cannot write a parameter's value, e.g. a date before 1753 as datetime); the part sent is dropped and the
+                // attention answered, as SQL Server does.
+                else if (header[0] == Attention) { body.SetLength(0); message.Type = Attention; message.Status = header[1]; }
                 body.Write(data, 0, data.Length);
                 if ((header[1] & 0x01) != 0) break;
             }

@@ -20,6 +20,8 @@ namespace Enterprise.Tests.IRPMvc
     public sealed class IrpSite : IDisposable
     {
         public readonly int WebPort = CashierProgram.FreePort(), IrpPort = CashierProgram.FreePort(), VellenoPort = CashierProgram.FreePort(), DmsPort = CashierProgram.FreePort();
+        /// <summary>The port 004's and 019's MailPort name (a free one; a test starts the mail server stand-in on it).</summary>
+        public readonly int MailPort = CashierProgram.FreePort();
         private readonly string root = Directory.CreateTempSubdirectory("irpprogram").FullName;
         private readonly SqlServer.Tds.TdsServer sql;
         private readonly List<Process> processes = new List<Process>();
@@ -85,7 +87,8 @@ namespace Enterprise.Tests.IRPMvc
         private string Config(string app, string shipped, string here, string settings = "")
         {
             string file = Path.Combine(root, Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(app)))) + ".xml");
-            File.WriteAllText(file, CashierProgram.SingleHostConfig(app).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl).Replace("</config>", settings + "</config>"));
+            File.WriteAllText(file, CashierProgram.SingleHostConfig(app).Replace(shipped, here).Replace("http://localhost:5592/", DmsUrl).Replace("key=\"MailPort\" value=\"2525\"", "key=\"MailPort\" value=\"" + MailPort + "\"")
+                .Replace("</config>", settings + "</config>"));
             return file;
         }
 
