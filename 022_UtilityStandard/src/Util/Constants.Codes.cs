@@ -109,9 +109,9 @@ namespace Utility.Standard.Util
         }
         public static class BaseJurisCodes
         {
-            public const string ELRERIA_CODE = "ELRERIA_CODE";
-            public const string IXTAVAN_CODE = "IXTAVAN_CODE";
-            public const string MISSOURI_CODE = "MISSOURI_CODE";
+            public const string ELRERIA_CODE = "ON";
+            public const string IXTAVAN_CODE = "ID";
+            public const string MISSOURI_CODE = "MO";
         }
         public static class BasicFormats
         {
@@ -309,7 +309,7 @@ namespace Utility.Standard.Util
             }
             public static class ConfigFlag
             {
-                public const string Yflag = "Yflag";
+                public const string Yflag = "Y";
             }
         }
         /// <summary>Which of a vehicle's two colours to read (AppUtil.getColor's vehicleColorNo).</summary>
@@ -320,7 +320,7 @@ namespace Utility.Standard.Util
         }
         public static partial class CommonConstants
         {
-            public const string CONST_Y = "CONST_Y";
+            public const string CONST_Y = "Y";
             public const string CmndStrSep = "CmndStrSep";
             public const string HASH_CHAR = "HASH_CHAR";
             public const string INDICATOR_Y = "INDICATOR_Y";
@@ -2142,7 +2142,7 @@ namespace Utility.Standard.Util
         public const string ID = "ID";
         public const string INACTIVE_CD = "I";
         public const string INSERT = "I";
-        public const string INVOICE_STATUS_POSTED = "INVOICE_STATUS_POSTED";
+        public const string INVOICE_STATUS_POSTED = "P";
         public static partial class IRPBatchProcessCode
         {
             public const string CARRIER_STATUS_CHECK_REPORT = "CARRIER_STATUS_CHECK_REPORT";
@@ -2356,8 +2356,8 @@ namespace Utility.Standard.Util
             public const string WV = "WV";
             public const string WY = "WY";
         }
-        public const string JURISDICTION_BASE_CT = "JURISDICTION_BASE_CT";
-        public const string JURISDICTION_BASE_ID = "JURISDICTION_BASE_ID";
+        public const string JURISDICTION_BASE_CT = "CT";
+        public const string JURISDICTION_BASE_ID = "ID";
         public static class JurIndex
         {
             public const string A = "A";
@@ -2409,7 +2409,7 @@ namespace Utility.Standard.Util
                 public const string WY = "WY";
             }
             public const string IXTAVAN = "IXTAVAN";
-            public const string JurisdictionOH = "JurisdictionOH";
+            public const string JurisdictionOH = "OH";
         }
         public static class JurisdictionCode
         {
@@ -2627,7 +2627,7 @@ namespace Utility.Standard.Util
             }
             public static class SupplementStatusCode
             {
-                public const string INVOICED = "INVOICED";
+                public const string INVOICED = "I";
             }
             public static class Transaction
             {
@@ -2679,7 +2679,7 @@ namespace Utility.Standard.Util
         {
             public const string OverrideCViewPrismCheckFlag = "OverrideCViewPrismCheckFlag";
         }
-        public const string PELLAVEL_JURIS = "PELLAVEL_JURIS";
+        public const string PELLAVEL_JURIS = "WY";
         public const string POP_UP_END = "POP_UP_END";
         public const string POP_UP_START = "POP_UP_START";
         public const string PROXY = "P";
@@ -2691,7 +2691,7 @@ namespace Utility.Standard.Util
             public const string ESCROW = "ESCROW";
             public const string ESCROW_NAME = "ESCROW_NAME";
             public const string MISCELLSNEOUDFEE = "MISCELLANEOUS FEE";  // the miscellaneous fee invoice's text (MiscellaneousFeeController: "AC#:n;MISCELLANEOUS FEE")
-            public const string PRE_PAY = "PRE_PAY";
+            public const string PRE_PAY = "PRE-PAID";
         }
         public static readonly Dictionary<string, string> PaymentStatusFullName = new Dictionary<string, string>();
         public static class PaymentType
@@ -2700,7 +2700,7 @@ namespace Utility.Standard.Util
         }
         public static class PaymentTypeForIRP
         {
-            public const string INSTALLMENT_PAYMENT_TYPE = "INSTALLMENT_PAYMENT_TYPE";
+            public const string INSTALLMENT_PAYMENT_TYPE = "Q";
         }
         /// <summary>The permit CVIEW daily run's operation codes (PermitDailyCommandService: 1 loads, 2 writes the XML, 3 both), named in its log and batch row.</summary>
         public static readonly Dictionary<string, string> PermitwOperationCodeDic = new Dictionary<string, string> { { "1", "Initialize Data" }, { "2", "Generate XML" }, { "3", "All" } };

@@ -178,7 +178,7 @@ namespace Utility.Standard.Util
         /// <summary>Supplement descriptions of the permit processes.</summary>
         public static partial class PermitProcess
         {
-            public const string UNLADEN_WEIGHT_TEXT = "UNLADEN_WEIGHT_TEXT";
+            public const string UNLADEN_WEIGHT_TEXT = "IRPUNLADENWGTPERMIT";
             public const string VALHaz_TEXT = "VALHaz_TEXT";
             public const string HTWMV_TEXT = "HTWMV_TEXT";
             public const string NEW_TEXT = "NEW_TEXT";

@@ -105,7 +105,7 @@ namespace Utility.Standard.Util
         }
         public static partial class ClientAdreSSType
         {
-            public const string PHYSICAL = "PHYSICAL";
+            public const string PHYSICAL = "P";
         }
         public static partial class CodeTableCodes
         {
@@ -137,11 +137,11 @@ namespace Utility.Standard.Util
         }
         public static partial class ConstantVariable
         {
-            public const string Display = "Display";
-            public const string Elreria = "Elreria";
-            public const string Email = "Email";
-            public const string ForeignEmail = "ForeignEmail";
-            public const string Printer = "Printer";
+            public const string Display = "D";
+            public const string Elreria = "ON";
+            public const string Email = "E";
+            public const string ForeignEmail = "F";
+            public const string Printer = "P";
         }
         public static partial class CustConst
         {
@@ -206,8 +206,8 @@ namespace Utility.Standard.Util
             public const string ERROR_CORRECTION_WGT_GROUP_SELECTION = "ERROR_CORRECTION_WGT_GROUP_SELECTION";
             public const string PLATE_NBR = "PLATE_NBR";
             public const string PRODIND_RST = "PRODIND_RST";
-            public const string SUPP_INPUT_STATE = "SUPP_INPUT_STATE";
-            public const string SUPP_OPEN_STATE = "SUPP_OPEN_STATE";
+            public const string SUPP_INPUT_STATE = "I";
+            public const string SUPP_OPEN_STATE = "O";
             public const string SUPP_STATUS_IN_PAY = "SUPP_STATUS_IN_PAY";
         }
         public static partial class IRP_FUNCTIONS
@@ -296,9 +296,9 @@ namespace Utility.Standard.Util
         }
         public static partial class JURISDICTIONS
         {
-            public const string Connecticut = "Connecticut";
-            public const string ELRERIA = "ELRERIA";
-            public const string IXTAVAN = "IXTAVAN";
+            public const string Connecticut = "CT";
+            public const string ELRERIA = "ON";
+            public const string IXTAVAN = "ID";
         }
         public static partial class JurisTypes
         {
@@ -352,7 +352,7 @@ namespace Utility.Standard.Util
         }
         public static partial class StandardIndicator
         {
-            public const string Yes = "Yes";
+            public const string Yes = "Y";
         }
         public static partial class SuppTypeInd
         {

@@ -83,6 +83,24 @@ namespace Enterprise.Tests.IRPMvc
             Assert.DoesNotContain("Plate Transfer Fee", user.Text);
         }
         [Fact]
+        public void The_billing_of_an_account_marked_NSF_US_says_so()
+        {
+            VehicleTests.Customer(program, 510452, "NSF CARRIERS");
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 510452);
+            IrpSite.User clerk = program.SignIn();   // another clerk ticks the account's NSF US box (NSF_US_FLAG Y)
+            clerk.Menu("UPDATE ACCOUNT");
+            clerk.Press("BTN_NX_NEXT", ("AccountNo", "510452"));
+            clerk.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("NsfUS", "true"));
+            clerk.Press("BUTTON_PROCEED");
+            Assert.Contains("Account 510452 has been updated.", clerk.Text);
+
+            OnBilling(program, 510452, user);
+            Assert.Contains("The account has an NSF (returned) payment on record.", user.Messages());   // IRPACC34
+            Assert.Matches("name=\"NsfUsFlag\"[^>]*value=\"True\"", user.Page);
+        }
+
+        [Fact]
         public void A_tractor_in_a_54000_lb_weight_group_is_billed_at_its_groups_bracket()
         {
             VehicleTests.Customer(program, 510451, "ORBIT CARRIERS");

@@ -116,8 +116,12 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Continue", ("Chk30daysTear", "false"));   // the fee notice (with the quarterly voucher), on to the payment page (the TA box disabled: only its hidden false posted)
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
-            Assert.Equal("Y INSTALLMENT_PAYMENT_TYPE", program.Scalar("SELECT QUAT_PAY_F + ' ' + PAY_OPTION FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
+            Assert.Equal("Y Q", program.Scalar("SELECT QUAT_PAY_F + ' ' + PAY_OPTION FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             Assert.Equal("1:I", program.Scalar("SELECT STRING_AGG(CAST(PLAN_NBR AS varchar(5)) + ':' + PAY_PLAN_STATUS, ',') FROM dbo.MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = " + invoice));   // its first installment invoiced
+
+            // The payment page's Invoice: the quarterly supplement's installment vouchers (each names account-MMyy-quarter-date) and agreement go before the invoice.
+            Assert.Contains("INVOICE_REPORT_DELIVERY_POPUP", user.Grid("/IRP/Payment/RegInitPaymentInvoiceScript"));   // the script that opens its pop-up; the payment page stays
+            Assert.Matches(can + "-\\d{4}-1-\\d{6}.*" + can + "-\\d{4}-4-", LedgerReportTests.PdfText(user.Download("/IRP/General/ProcessRequest/INVOICE_REPORT_DELIVERY_POPUP")));
 
             user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
             user.Press("InitpaymentConfirmProceed");   // pay now: the invoice put in the user's open cart, the cart page takes it on to the payment collection

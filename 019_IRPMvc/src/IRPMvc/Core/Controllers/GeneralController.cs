@@ -143,6 +143,7 @@ namespace IRPMvc.Core.Controllers
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DISPLAY_PAGE: // PVMenu without a menu item
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.DisplayPage:
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.FileReportDownload: // 014 ServiceUtil.ShowOrPrintReport's pop-up: the report file the session holds
+                case Utility.Standard.Util.ControllerConstants.DisplayPage.INVOICE_REPORT_DELIVERY_POPUP: // the payment page's invoice and TA pop-up (PaymentController): the merged file the session holds
                     result = handleDisplayPage(incommingFormCollection);
                     break;
                 case Utility.Standard.Util.ControllerConstants.DisplayPage.IRPDASHBOARD: // 035 BasePageController's hand-on (RedirectToIrpBydb/ByFormPost)
