@@ -702,3 +702,38 @@ INSERT INTO dbo.MV_APP_ROLE (ROLE_ID, APP_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT DISTINCT R.ROLE_ID, T.APPLICATION_TYPE, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE_TAB R JOIN dbo.CD_TAB T ON T.TAB_ID = R.TAB_ID
 WHERE NOT EXISTS (SELECT 1 FROM dbo.MV_APP_ROLE A WHERE A.ROLE_ID = R.ROLE_ID AND A.APP_ID = T.APPLICATION_TYPE);
 GO
+-- VERSION_INFO's list (003 McsUserActivityDaoSql.getDatabaseChangeLog: the code tables' and the transactions' change log,
+-- both served from this one table): a row for each script that made this data file, applied when it ran (RELEASE_ID the
+-- script's place, VERSION_NBR 1.0: guesses).
+CREATE TABLE DATABASECHANGELOG (
+    RELEASE_ID      INT           NOT NULL PRIMARY KEY,
+    DATE_APPLIED    DATETIME      NOT NULL,
+    APPLICATION_CD  VARCHAR(10)   NOT NULL,
+    VERSION_NBR     VARCHAR(20)   NOT NULL,
+    SCRIPT_NAME     VARCHAR(100)  NOT NULL,
+    RELEASE_NOTES   VARCHAR(500)  NULL,
+    LAST_UPD_TS     DATETIME      NOT NULL,
+    LAST_UPD_USERID VARCHAR(30)   NOT NULL
+)
+GO
+INSERT INTO DATABASECHANGELOG (RELEASE_ID, DATE_APPLIED, APPLICATION_CD, VERSION_NBR, SCRIPT_NAME, RELEASE_NOTES, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+(1,  GETDATE(), 'ENT', '1.0', '01_start.sql',          'The start of 004 and 019: jurisdictions, code tables, sessions', GETDATE(), 'SYSTEM'),
+(2,  GETDATE(), 'ENT', '1.0', '02_security.sql',       'Sign-in and the shell: offices, roles, users, the menu', GETDATE(), 'SYSTEM'),
+(3,  GETDATE(), 'ENT', '1.0', '20_users.sql',          'User management', GETDATE(), 'SYSTEM'),
+(4,  GETDATE(), 'ENT', '1.0', '25_customer.sql',       'Customers', GETDATE(), 'SYSTEM'),
+(5,  GETDATE(), 'ENT', '1.0', '30_cashdrawer.sql',     'Cash drawer, business day and inventory', GETDATE(), 'SYSTEM'),
+(6,  GETDATE(), 'ENT', '1.0', '40_payment.sql',        'Cart, payments, fees, cancellations and receipts', GETDATE(), 'SYSTEM'),
+(7,  GETDATE(), 'ENT', '1.0', '45_escrow.sql',         'Escrow, bonds, refunds and AAVT', GETDATE(), 'SYSTEM'),
+(8,  GETDATE(), 'ENT', '1.0', '47_irp_permit.sql',     'IRP permits issued on the Enterprise side', GETDATE(), 'SYSTEM'),
+(9,  GETDATE(), 'IRP', '1.0', '50_irp_account.sql',    'IRP accounts and fleets', GETDATE(), 'SYSTEM'),
+(10, GETDATE(), 'IRP', '1.0', '55_irp_vehicle.sql',    'IRP mileage, weight groups and vehicles', GETDATE(), 'SYSTEM'),
+(11, GETDATE(), 'IRP', '1.0', '56_irp_billing.sql',    'IRP supplements, their billing and fees', GETDATE(), 'SYSTEM'),
+(12, GETDATE(), 'IRP', '1.0', '57_irp_credentials.sql', 'IRP installments and credentials', GETDATE(), 'SYSTEM'),
+(13, GETDATE(), 'IRP', '1.0', '58_irp_documents.sql',  'IRP documents, web submissions, error correction and audits', GETDATE(), 'SYSTEM'),
+(14, GETDATE(), 'IRP', '1.0', '59_irp_admin.sql',      'IRP administration and batch processes', GETDATE(), 'SYSTEM'),
+(15, GETDATE(), 'O/O', '1.0', '60_permit.sql',         'Permits', GETDATE(), 'SYSTEM'),
+(16, GETDATE(), 'O/O', '1.0', '65_permit_admin.sql',   'Permit administration, inquiries, reports and batches', GETDATE(), 'SYSTEM'),
+(17, GETDATE(), 'O/O', '1.0', '70_routing.sql',        'Routing', GETDATE(), 'SYSTEM'),
+(18, GETDATE(), 'ENT', '1.0', '80_batch.sql',          'Batch processes', GETDATE(), 'SYSTEM'),
+(19, GETDATE(), 'ENT', '1.0', '85_admin.sql',          'Administration and correspondence', GETDATE(), 'SYSTEM')
+GO

@@ -24,3 +24,16 @@ var CommonJsHelper = {
         return '<input type="hidden" name="' + name + '" value="' + CommonJsHelper.value(value) + '"/>';
     }
 };
+
+// The page helpers the views' scripts call and no file of the product held, in their plainest form from their calls.
+// An element is given as a selector, a DOM element or a jQuery object.
+function paddLeft(width, value, fill) { return String(value).padStart(width, fill); }
+function disableControlByElement(element) { $(element).prop("disabled", true); }
+function enableControlByElement(element) { $(element).prop("disabled", false); }
+// A field made required or not (the server checks the value; the second argument some pages give changes nothing here).
+function setRequiredFieldValidation(element) { $(element).attr("aria-required", "true"); }
+function removeRequiredFieldValidation(element) { $(element).removeAttr("aria-required"); }
+// A link or a page address opened in a window of its own.
+function openPopup(event, element, url) { window.open(url || element.href); return false; }
+// The field the page names in Form_Focus_Ele (a selector) given the focus.
+var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
