@@ -82,5 +82,24 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("[I] The Detail User Activity Report is shown.", cashier.Messages());
             Assert.Contains("BUSINESSDAY", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
         }
+
+        /// <summary>
+        /// VERSION_INFO (issue 108): the page's grid, as its script asks its data call (VersionInfo/SelectRecord, the server-side
+        /// grid's columns and the page's blank filters), lists the changes that made the data file (DATABASECHANGELOG), one a script.
+        /// </summary>
+        [Fact]
+        public void Version_info_lists_the_scripts_that_made_the_data_file()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("VERSION_INFO");
+            Assert.Contains("VersionInfoGrid", cashier.Page);
+            string rows = cashier.Grid("/VersionInfo/SelectRecord", ("sEcho", "1"), ("iColumns", "8"), ("sColumns", "RELEASE_ID,DATE_APPLIED,APPLICATION_CD,VERSION_NBR,SCRIPT_NAME,RELEASE_NOTES,LAST_UPD_TS,LAST_UPD_USERID"),
+                ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("iSortingCols", "1"), ("ReleaseId", ""), ("ApplicationCd", ""), ("VersionNbr", ""),
+                ("ScriptName", ""), ("DateApplied", ""), ("Comment", ""), ("LastUpdTs", ""), ("LastUpdUserid", ""), ("DatabaseType", ""));
+            string[][] changes = Newtonsoft.Json.Linq.JObject.Parse(rows)["aaData"].ToObject<string[][]>();
+            Assert.Equal(19, changes.Length);
+            Assert.Equal(new[] { "1", "ENT", "01_start.sql" }, new[] { changes[0][0], changes[0][2], changes[0][4] });
+            Assert.Contains(changes, c => c[4] == "85_admin.sql" && c[7] == "SYSTEM");
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -86,28 +87,21 @@ namespace Enterprise.Tests.IRPMvc
                 ("PurchasePrice", "95000"), ("PurchaseDate", DateTime.Today.AddYears(-1).ToString("MM/dd/yyyy")), ("FactoryPrice", "120000"), ("OwnerDtlName", "ACME TRUCKING"));
             user.Press("PROCEED");
             string year = site.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
-            string month = site.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
 
             user.Menu("DOCUMENT TRACKING");
             user.Press("SearchButton", ("AccountNo", "500001"), ("FleetNo", "1"), ("FltExpYear", year), ("OutstandingF", "false"));
             Assert.EndsWith("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection", user.Address);
             Assert.Contains("value=\"500001\"", user.Page);
 
-            user.Post("/IRP/Document/DocumentTrackingFetchRecords", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",PLATE_NBR,VIN_ID"), ("iSortCol_0", "2"), ("sSortDir_0", "asc"),
-                ("AccountNo", "500001"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", month), ("SupplementNo", "0"), ("VehicleId", "0"), ("StartRecordNo", "0"));
-            string[] row = JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
-            Assert.Equal("1FUJGLDR0CLBP8834#0", row[2]);
-            Assert.Equal("101#0", row.Last());
-            Assert.Contains("\"DocType\":\"LAPV\"", row[3]);
+            // The tracking page's grid, as its script asks its data call and draws the rows: the tractor with its documents.
+            Assert.Equal("1FUJGLDR0CLBP8834", TrackingRows(user).Single(f => f.Item1 == "DocumentTrackingGridRows[0].Vin").Item2);
 
             // The clerk marks the vehicle's first document outstanding, then satisfied, and proceeds (the rows as the page's grid posts them);
             // outstanding only (ticked as the page opens) finds the supplement while it is outstanding (O), none once it is collected (C).
             foreach (string status in new[] { "O", "C" })
             {
                 user.Get("/IRP/Document/ProcessRequest/IRPDocTSRCHCollection");
-                var fields = new List<(string, string)> { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") };
-                for (int d = 0; d < 22; d++) fields.Add(("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", d == 0 ? status : ""));
-                user.Press("BtnProceed", fields.ToArray());
+                user.Press("BtnProceed", TrackingRows(user, status));
                 Assert.Contains("[I] The documents are updated.", user.Messages());
                 user.Menu("DOCUMENT TRACKING");
                 user.Press("SearchButton", ("AccountNo", "500001"), ("FleetNo", "1"), ("FltExpYear", year));
@@ -115,6 +109,35 @@ namespace Enterprise.Tests.IRPMvc
             }
             Assert.Contains("No record was found.", user.Text);
             Assert.Equal(new[] { "LAPV:C" }, Rows("SELECT R.DOC_TYPE + ':' + D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.MODULE_NAME = 'VEH' AND R.VEH_ID = 1"));
+        }
+
+        /// <summary>
+        /// The tracking page's rows as its grid's script posts them: the data call asked with the page's supplement (the fields
+        /// the script sends), each vehicle's keys, plate and VIN and each document's status as drawn (a select at its status, a
+        /// status the page may not change as it stands); the first vehicle's first document set to <paramref name="first"/>.
+        /// </summary>
+        internal static (string, string)[] TrackingRows(IrpSite.User user, string first = null)
+        {
+            string field(string name) => WebUtility.HtmlDecode(Regex.Match(user.Page, "name=\"" + name + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value);
+            string rows = user.Grid("/IRP/Document/DocumentTrackingFetchRecords", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",PLATE_NBR,VIN_ID"),
+                ("iSortCol_0", "2"), ("sSortDir_0", "asc"), ("AccountNo", field("AccountNo")), ("FleetNo", field("FleetNo")), ("FleetExpYear", field("FleetExpiryYear")),
+                ("FleetExpMonth", field("FleetExpiryMonth")), ("SupplementNo", field("SupplementNo")), ("VehicleId", field("VehicleId")));
+            var fields = new List<(string, string)>();
+            string[][] grid = JObject.Parse(rows)["aaData"].ToObject<string[][]>();
+            for (int i = 0; i < grid.Length; i++)
+            {
+                string[] row = grid[i];
+                string cell(string v) => v.Substring(0, v.LastIndexOf('#'));
+                string name = "DocumentTrackingGridRows[" + i + "].";
+                fields.AddRange(new[] { (name + "vehId", cell(row[row.Length - 2])), (name + "unitNumber", cell(row[row.Length - 1])), (name + "PlateNbr", cell(row[1])), (name + "Vin", cell(row[2])) });
+                for (int c = 3; c < row.Length - 2; c++)
+                    for (int k = 0; k < 2; k++)
+                    {
+                        int d = 2 * (c - 3) + k;
+                        fields.Add((name + "Documents[" + d + "].DocStatInd", i == 0 && d == 0 && first != null ? first : (string)JObject.Parse(row[c].Split('#')[k])["DocStatInd"] ?? ""));
+                    }
+            }
+            return fields.ToArray();
         }
 
         /// <summary>The account's supplement searched on the menu's page: its one supplement (the new fleet's) is opened at once.</summary>

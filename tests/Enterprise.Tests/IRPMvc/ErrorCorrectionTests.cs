@@ -25,8 +25,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// The grid's data call (the Vehicle controller's getErrCorrListForInq, with the fields the first commit's grid script
-        /// sends) lists the account's correction: its correction supplement and the fleet as the correction holds it. The
+        /// The grid's data call (the Vehicle controller's getErrCorrListForInq, with the fields the page's grid script sends) lists the account's correction: its correction supplement and the fleet as the correction holds it. The
         /// correction's rows are put in here as a vehicle correction leaves them (initialisedAudit's correction row on the
         /// fleet's supplement, the fleet copied for it): the correction transaction itself does not run yet.
         /// </summary>
@@ -45,9 +44,9 @@ namespace Enterprise.Tests.IRPMvc
 
             user.Menu("ERROR CORRECTION INQUIRY");
             user.Press("PROCEED", ("AccountNo", "500002"), ("FleetNo", "1"), ("FleetExpirationMonth", year));
-            string source = System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"gvErrCorrList\" data-source=\"([^\"]*)\"").Groups[1].Value;
-            user.Post(source, ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
-                ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,COR_SUP_NBR,OPERATION_TYPE,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND,PAYMENT_DT,PAYMENT_DT"),
+            Assert.Contains("'/IRP/Vehicle/getErrCorrListForInq'", user.Page);   // the grid's script asks the Vehicle controller's call
+            user.Post("/IRP/Vehicle/getErrCorrListForInq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,COR_SUP_NBR,OPERATION_TYPE,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND,PAYMENT_DT,PAYMENT_DT"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("AccountNo", "500002"), ("FleetNo", "1"), ("FleetExpYear", year), ("FleetExpMonth", ""), ("paymentDtFrom", ""), ("paymentDtTo", ""), ("CorUID", ""));
 
             Assert.Contains("\"iTotalRecords\":1", user.Page);

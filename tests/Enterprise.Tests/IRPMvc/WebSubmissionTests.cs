@@ -151,8 +151,7 @@ namespace Enterprise.Tests.IRPMvc
             // The agency's DOCUMENT TRACKING of the supplement saved: the tractor's HVUT upload, not on that page, is kept.
             admin.Menu("DOCUMENT TRACKING");
             admin.Press("SearchButton", ("AccountNo", "500001"), ("FleetNo", "1"), ("FltExpYear", year), ("OutstandingF", "false"));
-            admin.Press("BtnProceed", Enumerable.Range(0, 22).Select(d => ("DocumentTrackingGridRows[0].Documents[" + d + "].DocStatInd", ""))
-                .Concat(new[] { ("DocumentTrackingGridRows[0].vehId", "1"), ("DocumentTrackingGridRows[0].unitNumber", "101"), ("DocumentTrackingGridRows[0].Vin", "1FUJGLDR0CLBP8834") }).ToArray());
+            admin.Press("BtnProceed", DocumentTests.TrackingRows(admin, "O"));   // the rows as the page's grid posts them, its first document marked outstanding
             Assert.Contains("[I] The documents are updated.", admin.Messages());
             Assert.Equal("O", site.Scalar("SELECT D.DOC_STAT_IND FROM dbo.MCS_DOCUMENT D JOIN dbo.MCS_DOCUMENT_REL_IRP R ON R.DOC_NBR = D.DOC_NBR WHERE R.ACCOUNT_NBR = 500001 AND R.DOC_TYPE = 'HVUT'"));
             // The agency's clerk at office 986 (CREATE USER, his first sign-in): PENDING lists the submission, Select opens it with its document.

@@ -99,9 +99,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Enter at least one search value.", user.Messages());   // no criterion (GEN1001)
             user.Press("Continue", ("AccountNo", "530011"));
             Assert.Contains("WgtGroupInquiryGrid", user.Page);
-            user.Post("/IRP/WeightGroup/getWeightGroupList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "5"), ("sSortDir_0", "asc"),
-                ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,WGT_GROUP_NBR,MAX_GROSS_WGT_LBS,OLD_MAX_GROSS_WGT_KGS,OLD_MAX_GROSS_WGT_LBS,NO_OF_VEH"),
-                ("AccountNo", "530011"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("WgtGroupNo", ""), ("NoOfActiveVehiclesw", ""), ("CVOR", ""), ("TIN", ""), ("BN", ""));
+            user.Post("/IRP/WeightGroup/getWeightGroupList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,WGT_GROUP_NBR,MAX_GROSS_WGT_LBS,OLD_MAX_GROSS_WGT_KGS,OLD_MAX_GROSS_WGT_LBS,NO_OF_VEH"),
+                ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("AccountNo", "530011"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("WgtGroupNo", ""), ("CVOR", ""), ("BN", ""));   // as the page's grid asks
             string[][] rows = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].ToObject<string[][]>();
             Assert.Equal(new[] { "1 80000", "2 60000" }, rows.Select(r => r[5] + " " + r[7]).OrderBy(r => r));   // each group with its maximum gross weight
             Assert.All(rows, r => Assert.Equal("530011", r[1]));
@@ -126,8 +125,8 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("WgtGroupSupBaseInquiryGrid", user.Page);
             string[][] rows(string group)
             {
-                user.Post("/IRP/WeightGroup/getWeightGroupSupplementBaseListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
-                    ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,SUP_NBR,WGT_GROUP_NBR"), ("AccountNo", "530012"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("SupplementNo", ""), ("WgtGroupNo", group));
+                user.Post("/IRP/WeightGroup/getWeightGroupSupplementBaseListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
+                    ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,SUP_NBR,WGT_GROUP_NBR"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("AccountNo", "530012"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("SupplementNo", ""), ("WgtGroupNo", group));
                 return Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].ToObject<string[][]>();
             }
             string[] row = rows("").Single();

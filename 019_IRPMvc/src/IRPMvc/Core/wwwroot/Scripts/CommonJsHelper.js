@@ -35,5 +35,11 @@ function setRequiredFieldValidation(element) { $(element).attr("aria-required", 
 function removeRequiredFieldValidation(element) { $(element).removeAttr("aria-required"); }
 // A link or a page address opened in a window of its own.
 function openPopup(event, element, url) { window.open(url || element.href); return false; }
+// An inquiry's view (the link's page) opened in a window of its own (the title and the dialog's element the pages name aside).
+function openInquiryViewInModal(event, element, title, dialog) { window.open(element.href); return false; }
+// VEHICLE INQUIRY's form names its Back button as its submit handler (onsubmit="btnbtnBack"): nothing is done on submit.
+var btnbtnBack;
 // The field the page names in Form_Focus_Ele (a selector) given the focus.
 var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
+// A field's watermark (its placeholder) put and taken off, as the inventory pages set it for the inventory type.
+var WaterMark = { Init: function () { }, AddWaterMark: function (element, text) { $(element).attr("placeholder", text); }, RemoveWaterMark: function (element) { $(element).removeAttr("placeholder"); } };
