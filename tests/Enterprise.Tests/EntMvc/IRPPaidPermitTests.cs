@@ -349,7 +349,7 @@ namespace Enterprise.Tests.EntMvc
             string key = Regex.Unescape(Regex.Match(found, "\"([^\"]*)\"\\]\\]").Groups[1].Value);   // the row's last cell: the account's key
             site.post("IRPPermit/ProcessRequest/PERMITBULKRENEWALSEARCH", ("form_button_Name", "GRID_SELECT"), ("grid_argument", key));
             Assert.Contains("BulkRenewalPermitGrid", site.Page);                        // the account's permits to renew
-            string listed = site.grid("IRPPermit/getDataForBulkRenewalPermitDetails", ("AccountNo", "500113"), ("LegalName", ""), ("PermitYear", ""), ("PermitType", "UWT"), ("PermitExpYear", expires));
+            string listed = site.grid("IRPPermit/getDataForBulkRenewalPermitDetails", ("sColumns", "PERMIT_NBR"), ("AccountNo", "500113"), ("LegalName", ""), ("PermitYear", ""), ("PermitType", "UWT"), ("PermitExpYear", expires));
             Assert.Contains("1FDUF5GT0BEA54324", listed);
 
             site.post("IRPPermit/ProcessRequest/BULKRENEWALPERMITDETAILS", ("form_button_Name", "cmdProceed"), ("AccountNo", "500113"), ("PermitType", "UWT"), ("PermitExpYr", expires),

@@ -29,6 +29,7 @@ var CommonJsHelper = {
 // An element is given as a selector, a DOM element or a jQuery object.
 function paddLeft(width, value, fill) { return String(value).padStart(width, fill); }
 function disableControlByElement(element) { $(element).prop("disabled", true); }
+function disableControlDuringSpinningWheel(element) { $(element).prop("disabled", true); }
 function enableControlByElement(element) { $(element).prop("disabled", false); }
 // A field made required or not (the server checks the value; the second argument some pages give changes nothing here).
 function setRequiredFieldValidation(element) { $(element).attr("aria-required", "true"); }
@@ -39,6 +40,10 @@ function openPopup(event, element, url) { window.open(url || element.href); retu
 function openInquiryViewInModal(event, element, title, dialog) { window.open(element.href); return false; }
 // VEHICLE INQUIRY's form names its Back button as its submit handler (onsubmit="btnbtnBack"): nothing is done on submit.
 var btnbtnBack;
+// A form's validation made anew at its next validate() (jQuery Validation; the pages' rules are the server's), and the page's
+// message lists emptied.
+function parseFormAgainForUnObtrusiveValidation(form) { $(form).removeData("validator"); }
+function resetValidationSummaryFromJavaScript() { $(".validation-summary-errors ul, ul.errorMessage").empty(); }
 // The field the page names in Form_Focus_Ele (a selector) given the focus.
 var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
 // A field's watermark (its placeholder) put and taken off, as the inventory pages set it for the inventory type.
