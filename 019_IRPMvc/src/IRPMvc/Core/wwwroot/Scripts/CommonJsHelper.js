@@ -24,3 +24,27 @@ var CommonJsHelper = {
         return '<input type="hidden" name="' + name + '" value="' + CommonJsHelper.value(value) + '"/>';
     }
 };
+
+// The page helpers the views' scripts call and no file of the product held, in their plainest form from their calls.
+// An element is given as a selector, a DOM element or a jQuery object.
+function paddLeft(width, value, fill) { return String(value).padStart(width, fill); }
+function disableControlByElement(element) { $(element).prop("disabled", true); }
+function disableControlDuringSpinningWheel(element) { $(element).prop("disabled", true); }
+function enableControlByElement(element) { $(element).prop("disabled", false); }
+// A field made required or not (the server checks the value; the second argument some pages give changes nothing here).
+function setRequiredFieldValidation(element) { $(element).attr("aria-required", "true"); }
+function removeRequiredFieldValidation(element) { $(element).removeAttr("aria-required"); }
+// A link or a page address opened in a window of its own.
+function openPopup(event, element, url) { window.open(url || element.href); return false; }
+// An inquiry's view (the link's page) opened in a window of its own (the title and the dialog's element the pages name aside).
+function openInquiryViewInModal(event, element, title, dialog) { window.open(element.href); return false; }
+// VEHICLE INQUIRY's form names its Back button as its submit handler (onsubmit="btnbtnBack"): nothing is done on submit.
+var btnbtnBack;
+// A form's validation made anew at its next validate() (jQuery Validation; the pages' rules are the server's), and the page's
+// message lists emptied.
+function parseFormAgainForUnObtrusiveValidation(form) { $(form).removeData("validator"); }
+function resetValidationSummaryFromJavaScript() { $(".validation-summary-errors ul, ul.errorMessage").empty(); }
+// The field the page names in Form_Focus_Ele (a selector) given the focus.
+var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
+// A field's watermark (its placeholder) put and taken off, as the inventory pages set it for the inventory type.
+var WaterMark = { Init: function () { }, AddWaterMark: function (element, text) { $(element).attr("placeholder", text); }, RemoveWaterMark: function (element) { $(element).removeAttr("placeholder"); } };
