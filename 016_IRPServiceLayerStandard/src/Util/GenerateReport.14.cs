@@ -440,7 +440,8 @@ namespace IRPServiceLayer.Standard.Util
             return path;
         }
         /// <summary>
-        /// This always returns an empty path. isDataFound and the other arguments are not read.
+        /// Exports the accounts with at least NumberofVehicles active or suspended vehicles in the fleet expiration year as a
+        /// PDF and returns its path. isDataFound is set by the DataSet helper.
         /// </summary>
         public String GenerateLargeAccountsReport(short FleetExpYear, int NumberofVehicles, ref bool isDataFound, String ReportType = "D")
         {
@@ -448,26 +449,123 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateLargeAccountsReport()");
 
             AppErrors appErrors = new AppErrors();
-            String path = "";
-
+            String filePath = Constants.ReportFolderPath.IRP.AccountListReportPath;
+            String path = appUtil.getReportFileName(filePath + "Large_Accounts_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.PDF, String.Empty);
+            try
+            {
+                if (!System.IO.Directory.Exists(filePath))
+                    System.IO.Directory.CreateDirectory(filePath);
+                DataSet crystalDataSet = new DataSet();
+                getLargeAccountsDataSet(crystalDataSet, FleetExpYear, NumberofVehicles, ref isDataFound);
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.LargeAccountsReport, crystalDataSet, string.Empty, string.Empty, path, false, ExportFormatType.PortableDocFormat);
+            }
+            catch (Exception ex)
+            {
+                logger.fatal("Exception in GenerateReport.GenerateLargeAccountsReport():" + ex);
+                throw new Exception("Exception in GenerateReport.GenerateLargeAccountsReport():" + ex.Message, ex);
+            }
 
             logger.debug("Exiting GenerateReport.GenerateLargeAccountsReport()");
             return path;
         }
 
         /// <summary>
-        /// This always returns an empty file name. isDataFound keeps the caller's value.
+        /// The large accounts of GenerateLargeAccountsReport as a workbook; returns its file name.
         /// </summary>
         public String generateExcelForLeargeAccounts(short FleetExpYear, int NumberofVehicles, ref bool isDataFound, String ReportType = "X")
         {
             logger.debug("Entering GenerateReport.generateExcelForLeargeAccounts()");
 
             AppErrors appErrors = new AppErrors();
-            String fileName = "";
-
+            String filePath = Constants.ReportFolderPath.IRP.AccountListReportPath;
+            String fileName = appUtil.getReportFileName(filePath + "Large_Accounts_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.XLS, String.Empty);
+            DataSet ds = new DataSet();
+            getLargeAccountsDataSet(ds, FleetExpYear, NumberofVehicles, ref isDataFound);
+            try
+            {
+                if (!System.IO.Directory.Exists(filePath))
+                    System.IO.Directory.CreateDirectory(filePath);
+                ExcelFileUtility excelFile = new ExcelFileUtility(AppResources.lblLargeAccounts);
+                BaseExcelFileUtility.CustomCellFormat formatData = new BaseExcelFileUtility.CustomCellFormat();
+                formatData.HAlignment = BaseExcelFileUtility.HAlign.Left;
+                formatData.VAlignment = BaseExcelFileUtility.VAlign.Center;
+                BaseExcelFileUtility.CustomFont fontBold = new BaseExcelFileUtility.CustomFont();
+                fontBold.Bold = true;
+                fontBold.FontName = "Arial";
+                fontBold.FontSize = 10;
+                BaseExcelFileUtility.CustomFont fontNormal = new BaseExcelFileUtility.CustomFont();
+                fontNormal.Bold = false;
+                fontNormal.FontName = "Arial";
+                fontNormal.FontSize = 10;
+                excelFile.InitializeSheet(AppResources.lblLargeAccounts, true);
+                excelFile.setColumnWidth(0, 20);
+                excelFile.setColumnWidth(1, 40);
+                excelFile.setColumnWidth(2, 25);
+                // Title, run date and criteria, the column heads, one row a large account, then the number of accounts.
+                int rowIndex = 0;
+                void writeRow(BaseExcelFileUtility.CustomFont font, params object[] values)
+                {
+                    for (int cell = 0; cell < values.Length; cell++)
+                    {
+                        excelFile.getCell(rowIndex, cell);
+                        excelFile.setCellValue(values[cell]);
+                        excelFile.setCellStyle(font, formatData, true);
+                    }
+                    rowIndex++;
+                }
+                writeRow(fontBold, AppResources.lblLargeAccounts.ToUpper(), string.Empty, AppResources.lblRunDate.ToUpper() + " : " + StringUtil.DateToString(DateTime.Now));
+                writeRow(fontNormal, AppResources.lblFleetExpirationYear.ToUpper() + " : " + FleetExpYear, string.Empty, AppResources.lblNumberofVehicles.ToUpper() + " : " + NumberofVehicles);
+                rowIndex++;
+                writeRow(fontBold, AppResources.lblAccountNo.ToUpper(), AppResources.lblCustomerName.ToUpper(), AppResources.lblTotalNoOfVehicles.ToUpper());
+                foreach (DataRow row in ds.Tables[CRTables.LargeAccountListRpt].Rows)
+                {
+                    writeRow(fontNormal, row["AccountNo"], row["CustomerName"], row["TotalVehicles"]);
+                }
+                rowIndex++;
+                writeRow(fontBold, AppResources.lblttlrecord.ToUpper() + " : " + ds.Tables[CRTables.LargeAccountRpt].Rows[0]["TotalAccounts"]);
+                excelFile.saveFile(fileName);
+            }
+            catch (Exception ex)
+            {
+                logger.fatal("Exception in GenerateReport.generateExcelForLeargeAccounts():" + ex);
+                throw new Exception("Exception in GenerateReport.generateExcelForLeargeAccounts():" + ex.Message, ex);
+            }
 
             logger.debug("Ending GenerateReport.generateExcelForLeargeAccounts()");
             return fileName;
+        }
+
+        /// <summary>
+        /// Fills ReportInfo, one LargeAccountListRpt row a large account (an individual registrant by his name's parts)
+        /// and LargeAccountRpt's number of accounts; isDataFound tells whether any account was found.
+        /// </summary>
+        private void getLargeAccountsDataSet(DataSet ds, short FleetExpYear, int NumberofVehicles, ref bool isDataFound)
+        {
+            ds.ReadXmlSchema(appUtil.getPhysicalPath("~/Reports/CrystalReport.xsd"));
+            List<LargeAccountDto> largeAccounts = _vehicleDao.fetchLargeAccounts(FleetExpYear, NumberofVehicles);
+            isDataFound = largeAccounts.Count > 0;
+
+            DataRow reportInfoRow = ds.Tables[CRTables.ReportInfo].NewRow();
+            reportInfoRow["Header1"] = AppResources.lblLargeAccounts;
+            reportInfoRow["RunDate"] = StringUtil.DateToString(DateTime.Now);
+            reportInfoRow["Key1"] = FleetExpYear;
+            reportInfoRow["Key2"] = NumberofVehicles;
+            reportInfoRow["watermark"] = irpSettings.WaterMarkTxt;
+            ds.Tables[CRTables.ReportInfo].Rows.Add(reportInfoRow);
+
+            DataTable largeAccountList = ds.Tables[CRTables.LargeAccountListRpt];
+            foreach (LargeAccountDto largeAccount in largeAccounts)
+            {
+                DataRow row = largeAccountList.NewRow();
+                row["AccountNo"] = largeAccount.AccountNo;
+                row["CustomerName"] = StringUtil.equalsIgnoreCase(largeAccount.CustomerType, "I")
+                    ? appUtil.getIndividualCustomerName(largeAccount.FirstName, largeAccount.LastName, largeAccount.MiddleName, largeAccount.NameSuffix) : largeAccount.CustomerName;
+                row["TotalVehicles"] = largeAccount.TotalVehicles;
+                largeAccountList.Rows.Add(row);
+            }
+            DataRow totalRow = ds.Tables[CRTables.LargeAccountRpt].NewRow();
+            totalRow["TotalAccounts"] = largeAccounts.Count;
+            ds.Tables[CRTables.LargeAccountRpt].Rows.Add(totalRow);
         }
         /// <summary>
         /// Always exports a PDF and returns its path. userId is passed in directly rather than read

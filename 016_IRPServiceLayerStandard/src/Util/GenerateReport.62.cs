@@ -528,12 +528,48 @@ namespace IRPServiceLayer.Standard.Util
 
 
         /// <summary>
-        /// This always returns an empty string and leaves isRecordFound unchanged.
+        /// Exports the inactive accounts (their number, status and status date) as a PDF and returns its path; printed when
+        /// ElectronicDeliveryType is P (Message then holds the print's answer). isRecordFound tells whether any was found.
         /// </summary>
         public string generateInactiveAccountReport(ref bool isRecordFound)
         {
             logger.debug("Entering GenerateReport.generateInactiveAccountReport()");
-            string reportFile = "";
+            string folderPath = Constants.ReportFolderPath.IRP.AccountListReportPath;
+            string reportFile = appUtil.getReportFileName(folderPath + "Inactive_Account_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.PDF, string.Empty);
+            try
+            {
+                if (!Directory.Exists(folderPath))
+                {
+                    Directory.CreateDirectory(folderPath);
+                }
+                DataSet dataSet = new DataSet();
+                dataSet.ReadXmlSchema(appUtil.getPhysicalPath("~/Reports/CrystalReport.xsd"));
+                List<AccountDto> accountDtos = _iAccountQueryService.getInactiveClientDto();
+                isRecordFound = accountDtos.Count > 0;
+
+                DataRow reportInfoRow = dataSet.Tables[CRTables.ReportInfo].NewRow();
+                reportInfoRow["Header1"] = AppResources.lblInactiveAccount;
+                reportInfoRow["RunDate"] = StringUtil.DateToString(DateTime.Now);
+                reportInfoRow["count"] = accountDtos.Count;
+                reportInfoRow["watermark"] = irpSettings.WaterMarkTxt;
+                dataSet.Tables[CRTables.ReportInfo].Rows.Add(reportInfoRow);
+                DataTable inactiveAccountTable = dataSet.Tables[CRTables.InactiveAccount];
+                foreach (AccountDto accountDto in accountDtos)
+                {
+                    DataRow row = inactiveAccountTable.NewRow();
+                    row["AccountNbr"] = accountDto.AccountNbr;
+                    row["AcStatusInd"] = accountDto.AcStatusInd;
+                    row["AcStatEffDt"] = StringUtil.DateToString(accountDto.AcStatEffDt);
+                    inactiveAccountTable.Rows.Add(row);
+                }
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.InactiveAccountReport, dataSet, string.Empty, string.Empty, reportFile, false, ExportFormatType.PortableDocFormat);
+                printReport(reportFile, AppResources.lblInactiveAccount, null);
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in GenerateReport.generateInactiveAccountReport():" + e);
+                throw new Exception("Exception in GenerateReport.generateInactiveAccountReport():" + e.Message, e);
+            }
             logger.debug("Exiting GenerateReport.generateInactiveAccountReport()");
             return reportFile;
         }

@@ -26,6 +26,9 @@ namespace Utility.Standard.Util
                 public const string IrpRenewalNoticeVehicles = "IrpRenewalNoticeVehicles";
                 public const string IrpRenewalNoticeMileage = "IrpRenewalNoticeMileage";
                 public const string IrpRenewalInstructions = "IrpRenewalInstructions";
+                /// <summary>The report search's LARGE_ACCOUNTS and INACTIVE_ACCOUNT (016's GenerateReport).</summary>
+                public const string LargeAccountsReport = "LargeAccountsReport";
+                public const string InactiveAccountReport = "InactiveAccountReport";
             }
         }
     }

@@ -107,6 +107,53 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void The_large_accounts_report_lists_both_accounts_of_a_vehicle_as_a_PDF_and_a_workbook_and_none_of_two()
+        {
+            string shown = pdf(report("LARGE_ACCOUNTS", ("FleetExpYear", accounts.Year), ("NumberofVehicles", "1"), ("ElecDevType", "D")));
+            Assert.Contains(Accounts.First + "NORTHREPORTLINES1", shown);   // the account, its name and its number of vehicles
+            Assert.Contains(Accounts.Second + "SOUTHREPORTLINES1", shown);
+            Assert.Contains(Accounts.Second + "|SOUTH REPORT LINES|1", workbook(report("LARGE_ACCOUNTS", ("FleetExpYear", accounts.Year), ("NumberofVehicles", "1"), ("ElecDevType", "X"))));
+            IrpSite.User user = report("LARGE_ACCOUNTS", ("FleetExpYear", accounts.Year), ("NumberofVehicles", "2"), ("ElecDevType", "X"));
+            Assert.Equal(new[] { "[I] No data found for the given criteria." }, user.Messages());
+            Assert.DoesNotContain("REPORT LINES", workbook(user));
+        }
+
+        [Fact]
+        public void The_inactive_account_report_lists_the_account_made_inactive_on_its_page_and_not_the_active_one()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Menu("UPDATE ACCOUNT");
+            user.Press("BTN_NX_NEXT", ("AccountNo", Accounts.Second.ToString()));
+            user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("AccountStatus", "I"), ("StatusEffectiveDate", IrpSite.Today));
+            user.Press("BUTTON_PROCEED");
+            Assert.Contains("Account " + Accounts.Second + " has been updated.", user.Text);
+
+            user = report("INACTIVE_ACCOUNT", ("ElecDevType", "D"));
+            Assert.Equal(new[] { "[I] The Inactive Accounts is shown." }, user.Messages());
+            string shown = pdf(user);
+            Assert.Contains(Accounts.Second + "I" + IrpSite.Today, shown);   // the account, its status and status date
+            Assert.DoesNotContain(Accounts.First.ToString(), shown);
+        }
+
+        [Fact]
+        public void The_equipment_by_USDOT_report_lists_the_vehicle_amended_with_its_safety_USDOT_and_none_for_a_USDOT_no_vehicle_has()
+        {
+            // AMEND VEHICLE WITHOUT FEE: the vehicle page draws the safety USDOT only on its amend panel (a new vehicle's is 0).
+            IrpSite.User user = PaidFleetVehicleTests.onSupplement(program, PaymentTests.atTheCounter(program), Accounts.First, "AMEND VEHICLE WITHOUT FEE");
+            user.Press("VehicleAmend", ("ChangeVehVIN", "1XKAD49X0CJ" + Accounts.First));
+            string usdot = (Accounts.First + 1000000).ToString();
+            user.Press("Proceed", ("VehDtlColor", "WH"), ("VehDtlFuleType", "D"), ("VehDtlTitleJurisdiction", "OH"), ("VehDtlMake", "FRHT"), ("VehDtlSafetyUsdot", usdot));
+            user.Press("PROCEED");
+            PaidFleetVehicleTests.billedAndPaidInCash(program, user, Accounts.First, "NORTH REPORT LINES", 1);
+
+            user = report("EQUIPMENT_BY_USDOT", ("UsdotNo", usdot), ("FleetExpYear", accounts.Year), ("ElecDevType", "D"));
+            Assert.Equal(new[] { "[I] The Equipment By Usdot Report is shown." }, user.Messages());
+            Assert.Contains("1XKAD49X0CJ" + Accounts.First, pdf(user));
+            Assert.Contains("1XKAD49X0CJ" + Accounts.First, workbook(report("EQUIPMENT_BY_USDOT", ("UsdotNo", usdot), ("FleetExpYear", accounts.Year), ("ElecDevType", "X"))));
+            Assert.Equal(new[] { "[I] No data found for the given criteria." }, report("EQUIPMENT_BY_USDOT", ("UsdotNo", (Accounts.Second + 1000000).ToString()), ("FleetExpYear", accounts.Year), ("ElecDevType", "D")).Messages());
+        }
+
+        [Fact]
         public void The_PRISM_suspension_and_denial_report_asks_its_dates_and_reads_the_census_inquiries_of_the_period()
         {
             Assert.Equal(new[] { "Enter a valid From Date.", "Enter a valid To Date." }, report("PRISM SUSPENSION/DENIAL", ("FromDt", ""), ("ToDt", "")).Messages());

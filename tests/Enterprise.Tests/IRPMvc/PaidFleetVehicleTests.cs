@@ -31,6 +31,12 @@ namespace Enterprise.Tests.IRPMvc
             PaymentTests.PaidInCash(program, out _, can, "ORBIT CARRIERS", vin, user);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             paid?.Invoke();
+            return onSupplement(program, user, can, item);
+        }
+
+        /// <summary>The supplement item picked on the customer's paid fleet (its only one, picked in the supplement's fleet list), effective today.</summary>
+        internal static IrpSite.User onSupplement(IrpSite program, IrpSite.User user, int can, string item)
+        {
             user.Menu(item);
             user.Press("Proceed", ("AccountNo", can.ToString()), ("suppEffectiveDate", IrpSite.Today));
             Assert.Empty(user.Messages());
