@@ -325,19 +325,20 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS
 ('FLTSTS', 'P', 'SUSPENDED - PAYMENT', 'SUSPENDU - PAIEMENT','2000-01-01', 'SYSTEM');
 GO
 
--- The fleet page's lists: the fleet types the code tests (Constants.CMVFleetTypes and FleetTypes) and the commodity class it names.
+-- The fleet page's lists: an IRP fleet's types (FLTTYPE: Constants.FleetTypes, 008's CarrierTypes codes), an intrastate
+-- fleet's (FLTTYPEI: Constants.CMVFleetTypes, 008's IntrastateFleetTypes codes) and the commodity class it names.
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
-('FLTTYPE', 'Full_Fee_Fleet',          'FULL FEE FLEET',          'PARC A PLEIN TARIF',      '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Full_Fee_Power',          'FULL FEE POWER',          'TRACTEURS A PLEIN TARIF', '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Foreign_Power_Fleet',     'FOREIGN POWER FLEET',     'PARC DE TRACTEURS ETRANGERS', '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Annual_Trailer_Fleet',    'ANNUAL TRAILER FLEET',    'PARC DE REMORQUES ANNUEL', '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Permanent_Trailer_Fleet', 'PERMANENT TRAILER FLEET', 'PARC DE REMORQUES PERMANENT', '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Rental_Trailer_Fleet',    'RENTAL TRAILER FLEET',    'PARC DE REMORQUES DE LOCATION', '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Logo_Fleet_Type',         'LOGO FLEET',              'PARC LOGO',               '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'For_Hire',                'FOR HIRE',                'POUR COMPTE D''AUTRUI',   '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'For_Hire_rental',         'FOR HIRE RENTAL',         'LOCATION POUR COMPTE D''AUTRUI', '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Private',                 'PRIVATE',                 'PRIVE',                   '2000-01-01', 'SYSTEM'),
-('FLTTYPE', 'Trailer',                 'TRAILER',                 'REMORQUE',                '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'FOR', 'FOR HIRE',        'POUR COMPTE D''AUTRUI',   '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'FHR', 'FOR HIRE RENTAL', 'LOCATION POUR COMPTE D''AUTRUI', '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'PVT', 'PRIVATE',         'PRIVE',                   '2000-01-01', 'SYSTEM'),
+('FLTTYPE', 'TRL', 'TRAILER',         'REMORQUE',                '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'FFF', 'FULL FEE FLEET',          'PARC A PLEIN TARIF',      '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'FFP', 'FULL FEE POWER',          'TRACTEURS A PLEIN TARIF', '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'FPF', 'FOREIGN POWER FLEET',     'PARC DE TRACTEURS ETRANGERS', '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'ATF', 'ANNUAL TRAILER FLEET',    'PARC DE REMORQUES ANNUEL', '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'PTF', 'PERMANENT TRAILER FLEET', 'PARC DE REMORQUES PERMANENT', '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'RTF', 'RENTAL TRAILER FLEET',    'PARC DE REMORQUES DE LOCATION', '2000-01-01', 'SYSTEM'),
+('FLTTYPEI', 'LFT', 'LOGO FLEET',              'PARC LOGO',               '2000-01-01', 'SYSTEM'),
 ('COMMCLS', 'A', 'ALL COMMODITIES', 'TOUTES MARCHANDISES', '2000-01-01', 'SYSTEM');
 GO
 
@@ -351,7 +352,8 @@ INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_D
 (3211, 'NEW FLEET',      'Fleet;displayPage=FleetSearch',                 'N', '2000-01-01', 'SYSTEM'),
 (3212, 'FLEETINQUIRY',   'Fleet;displayPage=FleetInquiry',                'N', '2000-01-01', 'SYSTEM'),
 (3213, 'UPDATE FLEET',   'Fleet;displayPage=UpdateFleetSearch',           'N', '2000-01-01', 'SYSTEM'),
-(3214, 'DISTANCE ENQUIRY', 'Mileage;displayPage=MileageInquiry',          'N', '2000-01-01', 'SYSTEM');
+(3214, 'DISTANCE ENQUIRY', 'Mileage;displayPage=MileageInquiry',          'N', '2000-01-01', 'SYSTEM'),
+(3215, 'NEW INTRASTATE FLEET', 'Fleet;displayPage=FleetSearch',           'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3200, 'ACCOUNT',         3, 12,   1, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
@@ -362,7 +364,8 @@ INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FU
 (3211, 'NEW FLEET',       4, 3210, 1, 3211, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3212, 'FLEET INQUIRY',   4, 3210, 2, 3212, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3213, 'UPDATE FLEET',    4, 3210, 3, 3213, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
-(3214, 'DISTANCE INQUIRY', 4, 3210, 4, 3214, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+(3214, 'DISTANCE INQUIRY', 4, 3210, 4, 3214, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3215, 'NEW INTRASTATE FLEET', 4, 3210, 5, 3215, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3200 AND 3219;

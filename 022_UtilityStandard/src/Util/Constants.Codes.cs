@@ -22,11 +22,11 @@ namespace Utility.Standard.Util
         public const string AccStatusDescription = "AccStatusDescription";
         public static class AccountStatus
         {
-            public const string AccountClosed = "AccountClosed";
-            public const string AccountInActive = "AccountInActive";
-            public const string AccountSuspendedNonPayment = "AccountSuspendedNonPayment";
+            public const string AccountClosed = "C";
+            public const string AccountInActive = "I";
+            public const string AccountSuspendedNonPayment = "P";
             public const string AccountSuspendedOOS = "AccountSuspendedOOS";
-            public const string AccountSuspendedOther = "AccountSuspendedOther";
+            public const string AccountSuspendedOther = "S";
         }
         public static class Action
         {
@@ -152,17 +152,17 @@ namespace Utility.Standard.Util
         public const string CMCS_ALLOW = "CMCS_ALLOW";
         public static class CMVFleetTypes
         {
-            public const string Annual_Trailer_Fleet = "Annual_Trailer_Fleet";
-            public const string COMMERCIAL_VEHICLE = "COMMERCIAL_VEHICLE";
+            public const string Annual_Trailer_Fleet = "ATF";
+            public const string COMMERCIAL_VEHICLE = "CMV";
             public const string CONVERTER_GEAR = "CONVERTER_GEAR";
-            public const string Foreign_Power_Fleet = "Foreign_Power_Fleet";
-            public const string Full_Fee_Fleet = "Full_Fee_Fleet";
-            public const string Full_Fee_Power = "Full_Fee_Power";
+            public const string Foreign_Power_Fleet = "FPF";
+            public const string Full_Fee_Fleet = "FFF";
+            public const string Full_Fee_Power = "FFP";
             public const string INTRASTATE = "INTRASTATE";
-            public const string Logo_Fleet_Type = "Logo_Fleet_Type";
+            public const string Logo_Fleet_Type = "LFT";
             public const string PUBLIC_UTILITY = "PUBLIC_UTILITY";
-            public const string Permanent_Trailer_Fleet = "Permanent_Trailer_Fleet";
-            public const string Rental_Trailer_Fleet = "Rental_Trailer_Fleet";
+            public const string Permanent_Trailer_Fleet = "PTF";
+            public const string Rental_Trailer_Fleet = "RTF";
             public const string TRAILER_FLEET = "TRAILER_FLEET";
             public const string UTILITY_TRAILER = "UTILITY_TRAILER";
         }
@@ -175,19 +175,19 @@ namespace Utility.Standard.Util
         }
         public static class CMVTrailerFleetTypes
         {
-            public const string Annual_Trailer_Fleet = "Annual_Trailer_Fleet";
-            public const string Logo_Fleet_Type = "Logo_Fleet_Type";
-            public const string Permanent_Trailer_Fleet = "Permanent_Trailer_Fleet";
-            public const string Rental_Trailer_Fleet = "Rental_Trailer_Fleet";
+            public const string Annual_Trailer_Fleet = "ATF";
+            public const string Logo_Fleet_Type = "LFT";
+            public const string Permanent_Trailer_Fleet = "PTF";
+            public const string Rental_Trailer_Fleet = "RTF";
         }
         public static class CMV_FLEET_TYPES
         {
-            public const string CMV = "CMV";
-            public const string INTRASTATE = "INTRASTATE";
+            public const string CMV = "C";
+            public const string INTRASTATE = "C";
             // The fleet's CMV_FL_TYPE code (AppType.IRP): the DAOs' SQL selects IRP fleets by 'I' and shows them as 'IRP'.
             public const string IRP = "I";
             public const string OO = "OO";
-            public const string RESTRICTED = "RESTRICTED";
+            public const string RESTRICTED = "R";
         }
         public const string CONFIGURATION = "CONFIGURATION";
         public static class CONSTNUM
@@ -365,14 +365,14 @@ namespace Utility.Standard.Util
         public static bool CreateT0028FileForCviewIntrastate { get; set; }
         public static class CredentialDocumentStatus
         {
-            public const string Active = "Active";
+            public const string Active = "A";
             public const string Intermediate = "Intermediate";
             public const string NotEligibleToPrint = "NotEligibleToPrint";
             public const string Printed = "Printed";
         }
         public static class CredentialDocumentTypes
         {
-            public const string CABCARD = "CABCARD";
+            public const string CABCARD = "CAB";
             public const string FS6T = "FS6T";
             public const string MV1 = "MV1";
             public const string MV2 = "MV2";
@@ -2086,20 +2086,20 @@ namespace Utility.Standard.Util
         }
         public static class FleetStatusCodes
         {
-            public const string ACTIVE = "ACTIVE";
-            public const string CLOSED = "CLOSED";
-            public const string INACTIVE = "INACTIVE";
-            public const string REVOKED = "REVOKED";
-            public const string SUSPENDED = "SUSPENDED";
+            public const string ACTIVE = "A";
+            public const string CLOSED = "C";
+            public const string INACTIVE = "I";
+            public const string REVOKED = "R";
+            public const string SUSPENDED = "S";
         }
         public static readonly Dictionary<string, string> FleetStatusList = new Dictionary<string, string>();
         public static class FleetTypes
         {
             public const string ALL = "ALL";
-            public const string For_Hire = "For_Hire";
-            public const string For_Hire_rental = "For_Hire_rental";
-            public const string Private = "Private";
-            public const string Trailer = "Trailer";
+            public const string For_Hire = "FOR";
+            public const string For_Hire_rental = "FHR";
+            public const string Private = "PVT";
+            public const string Trailer = "TRL";
         }
         public static class FleetVehicleStatus
         {
@@ -2200,7 +2200,7 @@ namespace Utility.Standard.Util
         }
         public const string IRP_AUDIT_ENTRY = "IRP_AUDIT_ENTRY";
         public const string IRP_FUNCTION_AJU = "AJU";   // the function code the weight group selection compares IrpFunction with
-        public const string IRP_FUNCTION_RWC = "IRP_FUNCTION_RWC";
+        public const string IRP_FUNCTION_RWC = "RWC";
         public static class IRP_JURIS
         {
             public const string ID = "ID";
@@ -2215,10 +2215,10 @@ namespace Utility.Standard.Util
         public const string Inactive = "I";
         public static class IndicatorType
         {
-            public const string AUTO = "AUTO";
-            public const string EXISTING = "EXISTING";
-            public const string NO = "NO";
-            public const string YES = "YES";
+            public const string AUTO = "A";
+            public const string EXISTING = "E";
+            public const string NO = "N";
+            public const string YES = "Y";
         }
         public const int InstallPlanPaymentNoticeDayRange = 0;
         public const string Installment = " Installment";
@@ -2409,7 +2409,7 @@ namespace Utility.Standard.Util
                 public const string WY = "WY";
             }
             public const string IXTAVAN = "IXTAVAN";
-            public const string JurisdictionOH = "JurisdictionOH";
+            public const string JurisdictionOH = "OH";
         }
         public static class JurisdictionCode
         {
@@ -2673,13 +2673,13 @@ namespace Utility.Standard.Util
         }
         public static class OperationType
         {
-            public const string HaulForHire = "HaulForHire";
+            public const string HaulForHire = "H";
         }
         public static class OverrideCViewPrismValidationCheckFlag
         {
             public const string OverrideCViewPrismCheckFlag = "OverrideCViewPrismCheckFlag";
         }
-        public const string PELLAVEL_JURIS = "PELLAVEL_JURIS";
+        public const string PELLAVEL_JURIS = "WY";
         public const string POP_UP_END = "POP_UP_END";
         public const string POP_UP_START = "POP_UP_START";
         public const string PROXY = "P";
@@ -3122,7 +3122,7 @@ namespace Utility.Standard.Util
         public static class SupplementServiceTypes
         {
             public const string AMEND_VEHICLE = "AMEND_VEHICLE";
-            public const string CHANGE_CARRIER_TYPE = "CHANGE_CARRIER_TYPE";
+            public const string CHANGE_CARRIER_TYPE = "CFF";
             public const string COMBINED = "COMBINED";
             public const string DELETE_VEHICLE = "DELETE_VEHICLE";
             public const string FLEET_TRANSFER = "FLEET_TRANSFER";
@@ -3445,7 +3445,7 @@ namespace Utility.Standard.Util
         {
             public const string Estimated = "Estimated";
             public const string Estimated2 = "Estimated2";
-            public const string Non = "Non";
+            public const string Non = "N";
         }
         public static class VehicleCustomerType
         {
@@ -3463,7 +3463,7 @@ namespace Utility.Standard.Util
         {
             public const string ACTIVE = "ACTIVE";
             public const string DELETED = "DELETED";
-            public const string SUSPENDED = "SUSPENDED";
+            public const string SUSPENDED = "SUS";
             public const string cshtml = "cshtml";
         }
         public static readonly Dictionary<string, string> VehicleStatusList = new Dictionary<string, string>();

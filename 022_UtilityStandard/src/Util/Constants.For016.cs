@@ -64,7 +64,7 @@ namespace Utility.Standard.Util
 
         public static class CviewVehicleStatus
         {
-            public const string VehicleDeleted = "VehicleDeleted";
+            public const string VehicleDeleted = "D";
         }
 
         public static class MileageTypes

@@ -105,7 +105,7 @@ namespace Utility.Standard.Util
         }
         public static partial class ClientAdreSSType
         {
-            public const string PHYSICAL = "PHYSICAL";
+            public const string PHYSICAL = "P";
         }
         public static partial class CodeTableCodes
         {
@@ -182,13 +182,13 @@ namespace Utility.Standard.Util
         public static partial class IRPCodes
         {
             public const string AUD = "AUD";
-            public const string CREDASTYPEADDIT = "CREDASTYPEADDIT";
-            public const string CREDASTYPEADDUID = "CREDASTYPEADDUID";
+            public const string CREDASTYPEADDIT = "AFT";
+            public const string CREDASTYPEADDUID = "AXT";
             public const string CREDASTYPEADDUIDOTHERS = "CREDASTYPEADDUIDOTHERS";
             public const string CREDASTYPEAFLEETLOCAL = "CREDASTYPEAFLEETLOCAL";
-            public const string CREDASTYPECVIF = "CREDASTYPECVIF";
-            public const string CREDASTYPEDEVICE = "CREDASTYPEDEVICE";
-            public const string CREDASTYPERECYCLE = "CREDASTYPERECYCLE";
+            public const string CREDASTYPECVIF = "CVF";
+            public const string CREDASTYPEDEVICE = "DEV";
+            public const string CREDASTYPERECYCLE = "RWC";
             public const string CREDASTYPERETURNEDGOODS = "CREDASTYPERETURNEDGOODS";
             public const string CREDASTYPESEMITRAILERSAFLEET = "CREDASTYPESEMITRAILERSAFLEET";
             public const string DBAFLEETADDITION = "DBAFLEETADDITION";
@@ -205,7 +205,7 @@ namespace Utility.Standard.Util
             public const string ERROR_CORRECTION_WEIGHT = "ERROR_WEIGHT";
             public const string ERROR_CORRECTION_WGT_GROUP_SELECTION = "ERROR_CORRECTION_WGT_GROUP_SELECTION";
             public const string PLATE_NBR = "PLATE_NBR";
-            public const string PRODIND_RST = "PRODIND_RST";
+            public const string PRODIND_RST = "RST";
             public const string SUPP_INPUT_STATE = "SUPP_INPUT_STATE";
             public const string SUPP_OPEN_STATE = "SUPP_OPEN_STATE";
             public const string SUPP_STATUS_IN_PAY = "SUPP_STATUS_IN_PAY";
@@ -235,8 +235,8 @@ namespace Utility.Standard.Util
             {
                 public static partial class NEW_PLATE_F
                 {
-                    public const string NO = "NO";
-                    public const string YES = "YES";
+                    public const string NO = "N";
+                    public const string YES = "Y";
                 }
             }
         }
@@ -340,9 +340,9 @@ namespace Utility.Standard.Util
         }
         public static partial class SCuAcronyms
         {
-            public const string Actual = "Actual";
-            public const string Estimated = "Estimated";
-            public const string Non = "Non";
+            public const string Actual = "A";
+            public const string Estimated = "E";
+            public const string Non = "N";
         }
         public static partial class SUPP_TYPE
         {
@@ -402,8 +402,8 @@ namespace Utility.Standard.Util
             public const string E14Code = "E14Code";
             public const string E15Code = "E15Code";
             public const string E18Code = "E18Code";
-            public const string GenericNo = "GenericNo";
-            public const string GenericYes = "GenericYes";
+            public const string GenericNo = "N";
+            public const string GenericYes = "Y";
             public const string GetVehicleRegInfoOperation = "GetVehicleRegInfoOperation";
             public const string PRINTOPTION_BOTH = "PRINTOPTION_BOTH";
             public const string PermitReissueUpdate = "PermitReissueUpdate";

@@ -76,7 +76,7 @@ namespace Enterprise.Tests.EntMvc
             user.Press("TBL_FOOT_SEARCH", ("AccountNo", "500002"));
             user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
             user.Press("BUTTON_PROCEED");
-            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
+            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "FOR"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
                 ("PolicyNbr", "P123"), ("InsuranceExpiryDate", System.DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A"),
                 ("Addressess[1].AddrLine1", "PO BOX 5"), ("Addressess[1].City", "KINGSTON"), ("Addressess[1].Jur", "ON"), ("Addressess[1].Zip", "K7L9Z9"), ("Addressess[1].Country", "CA"));
             Assert.Contains("40007 Unknown Postal Code [Mailing Address]", user.Messages());

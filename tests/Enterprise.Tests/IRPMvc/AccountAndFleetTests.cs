@@ -22,7 +22,7 @@ namespace Enterprise.Tests.IRPMvc
             foreach (int can in IrpSite.Customers)
             {
                 Assert.Equal("A", program.Scalar("SELECT AC_STAT_IND FROM dbo.MCS_IR_CLIENT WHERE ACCOUNT_NBR = " + can));
-                Assert.Equal("FULL_FEE_FLEET", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));
+                Assert.Equal("FOR", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));
                 Assert.Equal("A", program.Scalar("SELECT FL_STATUS_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 1"));   // the new fleet page's status
             }
             Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(DISTINCT FL_RIN) FROM dbo.MCS_IR_FL WHERE FL_RIN > 0")));
@@ -103,7 +103,7 @@ namespace Enterprise.Tests.IRPMvc
                 ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
 
             Assert.Contains("\"500001\",\"001\"", grid);
-            Assert.Contains("\"ACME TRUCKING\",\"ACME\",\"FULL_FEE_FLEET\"", grid);
+            Assert.Contains("\"ACME TRUCKING\",\"ACME\",\"FOR\"", grid);
             user.Get("/IRP/Fleet/ProcessRequest/FleetView?id=" + Regex.Match(grid, "\"([^\"]{20,})\"\\]\\]").Groups[1].Value);   // the row's link: its last cell
             Assert.Contains("JOHN SMITH", user.Page);
             Assert.Contains("OH123456789", user.Page);

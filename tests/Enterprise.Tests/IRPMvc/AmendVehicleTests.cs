@@ -69,6 +69,21 @@ namespace Enterprise.Tests.IRPMvc
         }
     
 
+        /// <summary>A tractor paid with the one plate of 004's inventory (PU761) amended without fee: the amendment keeps its plate (no new
+        /// plate, NEW_PLATE_F N, as the paid supplement's plate was assigned, A), and its credentials, paid, are given that plate again.</summary>
+        [Fact]
+        public void A_plated_tractor_amended_without_fee_keeps_its_plate()
+        {
+            PaidFleetVehicleTests.PlatesAssigned(program, "761", "761");   // the one plate: a new plate for the amendment would find none
+            IrpSite.User user = amended(520764, "1XKAD49X0CJ520764", "AMEND VEHICLE WITHOUT FEE", "CVN", ("VehDtlColor", "BK"));
+            const string amendment = " FROM dbo.MCS_IR_VEH_SUP S JOIN dbo.MCS_IR_REG R ON R.REG_ID = S.REG_ID WHERE S.ACCOUNT_NBR = 520764 AND S.SUP_NBR = ";
+            Assert.Equal("A PU761", program.Scalar("SELECT S.NEW_PLATE_F + ' ' + R.PLATE_NBR" + amendment + "0"));
+            Assert.Equal("N PU761", program.Scalar("SELECT S.NEW_PLATE_F + ' ' + R.PLATE_NBR" + amendment + "1"));
+            PaidFleetVehicleTests.billedAndPaidInCash(program, user, 520764, "ORBIT CARRIERS", 1);
+            Assert.Contains("[I] Credentials requested for 1 vehicle(s): 1 assigned, 0 not assigned.", user.Messages());
+            Assert.Equal("PU761", program.Scalar("SELECT R.PLATE_NBR" + amendment + "1"));
+        }
+
         [Fact]
         public void An_amendment_without_fee_is_refused_a_change_of_unladen_weight()
         {

@@ -19,7 +19,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             public readonly IrpSite Site = new IrpSite(permitService: true, irpSettings: "<add key=\"GenerateIDRFiles\" value=\"Y\" />");
             internal IrpSite.User Initialized;
-            internal string Status;
+            internal string Status, Deleted;
             public void Dispose() => Site.Dispose();
         }
 
@@ -38,7 +38,7 @@ namespace Enterprise.Tests.IRPMvc
             return Convert.ToString(program.Scalar("SELECT STATUS FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_ID = (SELECT MAX(BATCH_ID) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CDL')"));
         }
 
-        /// <summary>Once per site: 540001's fleet paid today, then the daily initialize (operation 1) run on it.</summary>
+        /// <summary>Once per site: 540001's fleet paid today and 540461's tractor deleted on its paid fleet, then the daily initialize (operation 1) run on them.</summary>
         private IrpSite.User initialized()
         {
             lock (counter)
@@ -47,8 +47,14 @@ namespace Enterprise.Tests.IRPMvc
                 {
                     VehicleTests.Customer(program, 540001, "CVIEW CARRIERS");
                     program.Execute("INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, PLATE_NBR) VALUES (990401, 990401, 540001, 1, " + (DateTime.Today.Year - 1) + ", 12, '5401PA')");
-                    counter.Initialized = PaymentTests.PaidInCash(program, out _, 540001, "CVIEW CARRIERS", "1FUJGLDR0CLBP5401", null, ("IsUseExistingPlate", "true"), ("ExistingPlate", "5401PA"));
+                    counter.Initialized = PaymentTests.PaidInCash(program, out _, 540001, "CVIEW CARRIERS", "1FUJGLDR0CLBP5401", null, ("IsUseExistingPlate", "true"), ("ExistingPlate", "5401PA"), ("VehDtlUnitNo", "5401"));   // its own unit: of two accounts' tractors of unit 101 the daily initialize sent one
+                    PaidFleetVehicleTests.PlatesAssigned(program, "461", "461");   // a tractor paid with a plate, then deleted on its paid fleet
+                    string[] row = PaidFleetVehicleTests.ToBeDeleted(program, 540461, "1XKAD49X0CJ540461", out IrpSite.User user);
+                    PaidFleetVehicleTests.Deleted(user, row);
+                    PaidFleetVehicleTests.billedAndPaidInCash(program, user, 540461, "ORBIT CARRIERS", 1);
                     counter.Status = daily(counter.Initialized, "1");
+                    counter.Deleted = program.Scalar("SELECT IRP_STATUS_CODE FROM dbo.MCS_CVIEW_DRIVER_22 WHERE IRP_ACCOUNT_NUMBER = 540461 AND VIN = '1XKAD49X0CJ540461'") + " "
+                        + program.Scalar("SELECT FLEET_STATUS_CODE FROM dbo.MCS_CVIEW_DRIVER_21 WHERE IRP_ACCOUNT_NUMBER = 540461");   // before the baseline reloads them
                 }
                 return counter.Initialized;
             }
@@ -108,6 +114,16 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("5401PA", program.Scalar("SELECT LICENSE_PLATE_NUMBER FROM dbo.MCS_CVIEW_DRIVER_22 WHERE IRP_ACCOUNT_NUMBER = 540001"));
         }
     
+        /// <summary>A tractor deleted on its paid fleet's DEV supplement, the deletion paid: the daily initialize sends the vehicle as
+        /// deleted (900), its fleet still active (100).</summary>
+        [Fact]
+        public void The_daily_initialize_sends_a_vehicle_deleted_on_a_paid_supplement_as_deleted()
+        {
+            initialized();
+            Assert.Equal("D", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 540461"));
+            Assert.Equal("900 100", counter.Deleted);   // the vehicle deleted, its fleet still active
+        }
+
         [Fact]
         public void A_daily_run_from_a_date_after_its_to_date_is_refused_on_the_page()
         {

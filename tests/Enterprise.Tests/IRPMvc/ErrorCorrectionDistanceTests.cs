@@ -19,26 +19,29 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_full_fee_fleets_distance_correction_is_refused()
         {
-            IrpSite.User user = PaymentTests.PaidInCash(program, out _);
-            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+            VehicleTests.Customer(program, 560453, "FULL FEE CARRIERS");
+            IrpSite.User user = PaymentTests.PaidInCash(program, out _, 560453, "FULL FEE CARRIERS", "1XKAD49X0CJ560453");
+            // An intrastate full fee fleet (FLTTYPEI FFF): NEW INTRASTATE FLEET's vehicle page needs the intrastate body styles no part holds.
+            program.Execute("UPDATE dbo.MCS_IR_FL SET CMV_FL_TYPE = 'C', FL_CARRIER_TYPE_IND = 'FFF' WHERE ACCOUNT_NBR = 560453");
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560453 AND SUP_NBR = 0").ToString();
 
             user.Menu("DO DISTANCE");
-            user.Press("Search", ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            user.Press("Search", ("AccountNO", "560453"), ("FleetNo", "1"), ("FleetExpiryYear", year));
             user.Post("/IRP/ErrorCorrection/getErrorCorrList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,FL_CARRIER_TYPE_IND"),
-                ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
-            Match row = Regex.Match(user.Page, "\\[\"\",\"(500001)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\"");
+                ("AccountNO", "560453"), ("FleetNo", "1"), ("FleetExpiryYear", year), ("FleetExpiryMonth", ""), ("SupplementNo", ""));
+            Match row = Regex.Match(user.Page, "\\[\"\",\"(560453)\",\"(001)\",\"(\\d+)\",\"(\\d+)\",\"(0)\",\"AAC\"");
             Assert.True(row.Success, user.Page);
             user.Get("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH");
             user.Press("Select", ("grid_argument", string.Join("#", row.Groups[1].Value, row.Groups[2].Value, row.Groups[3].Value, row.Groups[4].Value, row.Groups[5].Value)));
 
-            // A full-fee fleet (the fleet types the code names are all full-fee, trailer, foreign power or logo fleets) is refused.
+            // A full fee fleet (an intrastate fleet type; a trailer fleet likewise) is refused.
             Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
-            Assert.Contains("Do Distance is not allowed for fleet type FULL_FEE_FLEET.", user.Text);
-            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 500001")));
+            Assert.Contains("Do Distance is not allowed for fleet type FULL FEE FLEET.", user.Text);
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 560453")));
 
             // The page's other Search and its Cancel are answered as Search and Quit (issue 80 item 6: they answered 500).
-            user.Press("DoSearch", ("AccountNO", "500001"), ("FleetNo", "1"), ("FleetExpiryYear", year));
+            user.Press("DoSearch", ("AccountNO", "560453"), ("FleetNo", "1"), ("FleetExpiryYear", year));
             Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
             Assert.Empty(user.Messages());
             user.Press("Cancel");
@@ -55,7 +58,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             VehicleTests.Customer(program, 560001, "MERIDIAN FREIGHT");
             IrpSite.User counter = PaymentTests.atTheCounter(program);
-            program.AccountWithFleet(counter, 560001, fleetType: "For_Hire");
+            program.AccountWithFleet(counter, 560001, fleetType: "FOR");
             IrpSite.User user = PaymentTests.PaidInCash(program, out _, 560001, "MERIDIAN FREIGHT", "1XKAD49X0CJ560001", counter);
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 560001 AND SUP_NBR = 0").ToString();
 

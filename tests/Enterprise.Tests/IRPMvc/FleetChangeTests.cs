@@ -79,11 +79,10 @@ namespace Enterprise.Tests.IRPMvc
         public void A_paid_fleets_carrier_type_is_changed_on_its_supplement_billed_and_paid()
         {
             IrpSite.User user = onPaidFleet(530012, "1XKAD49X0CJ353012", "CHANGE CARRIER TYPE");
-            Assert.Equal("FULL_FEE_FLEET", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530012"));   // as the new fleet was saved
-            Assert.DoesNotContain("Annual_Trailer_Fleet", user.Page);   // no trailer fleet type offered on a carrier type change
-            string paid = savedBilledAndPaid(user, 530012, ("FltType", "Full_Fee_Power"));
+            Assert.Equal("FOR", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530012"));   // as the new fleet was saved
+            string paid = savedBilledAndPaid(user, 530012, ("FltType", "PVT"));
             Assert.Equal("11.00", paid);   // the administration fee: the fee calculator bills the change of the fleet's tractor (old carrier type from the fleet's history), whose 80,000 lb rates are the same for both types
-            Assert.Equal("FULL_FEE_POWER", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530012"));
+            Assert.Equal("PVT", program.Scalar("SELECT FL_CARRIER_TYPE_IND FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 530012"));
             Assert.Equal("CFF C", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 530012 AND SUP_NBR = 1"));
         }
 

@@ -22,7 +22,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("TBL_FOOT_SEARCH", ("AccountNo", "550061"));
             user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
             user.Press("BUTTON_PROCEED");
-            (string, string)[] fleet(string ifta) => new[] { ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
+            (string, string)[] fleet(string ifta) => new[] { ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "FOR"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
                 ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", ifta), ("FltStatus", "A") };
 
             user.Press("Proceed", fleet("OH12"));
@@ -45,7 +45,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
             user.Press("BUTTON_PROCEED");
 
-            user.Press("Proceed", ("ContactName", ""), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
+            user.Press("Proceed", ("ContactName", ""), ("PhoneNumber", "6145550100"), ("FltType", "FOR"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
                 ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A"));
             Assert.Contains("Enter a valid Contact Name.", user.Messages());   // GEN1226 (was a 500: the check read the empty name's ToString())
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550062")));

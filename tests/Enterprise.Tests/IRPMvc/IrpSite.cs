@@ -124,7 +124,7 @@ namespace Enterprise.Tests.IRPMvc
         /// <param name="status">The fleet's status as the clerk types it on the fleet page (the page's own, A for a new fleet, unless given).</param>
         /// <param name="fleetType">The fleet type picked on the fleet page.</param>
         /// <param name="fleet">Other fields of the fleet page as the clerk types them (its effective and expiration dates).</param>
-        public void AccountWithFleet(User user, int can, string status = null, string fleetType = "Full_Fee_Fleet", params (string, string)[] fleet)
+        public void AccountWithFleet(User user, int can, string status = null, string fleetType = "FOR", params (string, string)[] fleet)
         {
             lock (accounts)
             {

@@ -74,7 +74,7 @@ namespace Enterprise.Tests.IRPMvc
             VehicleTests.Customer(program, can, "STALE LINES");
             IrpSite.User user = program.SignIn();
             DateTime expiry = new DateTime(DateTime.Today.Year - 1, DateTime.Today.Month, 1).AddDays(-1);   // the fleet page takes a fleet that expired a year ago
-            program.AccountWithFleet(user, can, null, "Full_Fee_Fleet", ("FltEffDate", expiry.AddDays(1).AddYears(-1).ToString("MM/dd/yyyy")), ("FltExpDate", expiry.ToString("MM/dd/yyyy")));
+            program.AccountWithFleet(user, can, null, "FOR", ("FltEffDate", expiry.AddDays(1).AddYears(-1).ToString("MM/dd/yyyy")), ("FltExpDate", expiry.ToString("MM/dd/yyyy")));
             Assert.Equal("O", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can));   // its new account supplement, left open
 
             user.Menu("BATCH PROCESS");

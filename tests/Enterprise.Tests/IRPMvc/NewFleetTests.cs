@@ -38,7 +38,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", ("AccountNo", can.ToString()));
             Assert.EndsWith("/IRP/Fleet/ProcessRequest/ProcessWebRequest", user.Address);
             Assert.Contains("value=\"002\"", user.Page);
-            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "FOR"), ("CommodityClass", "A"),
                 ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A"));
             Assert.Empty(user.Messages());
             user.Press("Button_Proceed");
@@ -131,6 +131,35 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
             Assert.Equal(865.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // fleet 2's fees for the tractor (IN 854.00, OH 510.00 credited in full) and the administration fee (11.00)
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525011 AND FL_NBR = 2 AND SUP_NBR = 1"));
+        }
+
+        /// <summary>
+        /// NEW INTRASTATE FLEET (IRP menu, FLEET card): the account searched, the fleet page offers the intrastate fleet types (FLTTYPEI);
+        /// the fleet saved is intrastate (CMV type C) of the type picked; another of a type the account holds active is refused (IRPFLT158).
+        /// </summary>
+        [Fact]
+        public void An_intrastate_fleet_is_added_of_its_own_types_and_a_second_of_one_type_refused()
+        {
+            VehicleTests.Customer(program, 525021, "ORBIT CARRIERS");
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 525021, "A");
+            (string, string)[] fleet(string type) => new[] { ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", type), ("CommodityClass", "A"),
+                ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A") };
+
+            user.Menu("NEW INTRASTATE FLEET");
+            user.Press("Proceed", ("AccountNo", "525021"));
+            Assert.Contains(">FFF - FULL FEE FLEET<", user.Page);
+            Assert.DoesNotContain(">FOR - FOR HIRE<", user.Page);
+            user.Press("Proceed", fleet("FFF"));
+            user.Press("Button_Proceed");
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
+            Assert.Equal("FFF C", program.Scalar("SELECT FL_CARRIER_TYPE_IND + ' ' + CMV_FL_TYPE FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 525021 AND FL_NBR = 2"));
+            Assert.Equal("FOR I", program.Scalar("SELECT FL_CARRIER_TYPE_IND + ' ' + CMV_FL_TYPE FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 525021 AND FL_NBR = 1"));
+
+            user.Menu("NEW INTRASTATE FLEET");
+            user.Press("Proceed", ("AccountNo", "525021"));
+            user.Press("Proceed", fleet("FFF"));
+            Assert.Contains("Account 525021 already has an active FULL FEE FLEET fleet: use fleet number 2.", user.Messages());
         }
     }
 }

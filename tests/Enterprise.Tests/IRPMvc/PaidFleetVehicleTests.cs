@@ -62,7 +62,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>DELETE VEHICLE on the customer's paid fleet: its tractor found by VIN; the vehicle's grid row (unit, VIN, plate, vehicle id, sequence).</summary>
-        private string[] toBeDeleted(int can, string vin, out IrpSite.User user)
+        internal static string[] ToBeDeleted(IrpSite program, int can, string vin, out IrpSite.User user)
         {
             user = onPaidFleet(program, can, vin, "DELETE VEHICLE");
             Assert.Equal("DEV", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 1"));   // the supplement opened
@@ -81,7 +81,7 @@ namespace Enterprise.Tests.IRPMvc
             ("DeletedVehicleVMList[0].PlateNbr", row[3]), ("DeletedVehicleVMList[0].vehId", row[4]), ("DeletedVehicleVMList[0].seqNbr", row[5]), ("DeletedVehicleVMList[0].DeleteDate", IrpSite.Today) };
 
         /// <summary>The ticked vehicle deleted (plate returned, status OTH with its comment) and saved on the supplement.</summary>
-        private static void deleted(IrpSite.User user, string[] row)
+        internal static void Deleted(IrpSite.User user, string[] row)
         {
             user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
             user.Press("Proceed", ticked(row).Concat(new[] { ("DeletedVehicleVMList[0].PlateReturnFlag", "Y"), ("DeletedVehicleVMList[0].PlateStatusFlag", "OTH"), ("DeletedVehicleVMList[0].Comment", "SCRAPPED") }).ToArray());
@@ -94,7 +94,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_paid_fleets_vehicle_is_deleted_on_its_supplement_billed_and_paid()
         {
-            string[] row = toBeDeleted(500021, "1XKAD49X0CJ302101", out IrpSite.User user);
+            string[] row = ToBeDeleted(program, 500021, "1XKAD49X0CJ302101", out IrpSite.User user);
 
             // The row ticked with its deletion date, Proceed: its plate return and status are asked for.
             user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
@@ -103,7 +103,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Plate Status is required for unit 101, VIN 1XKAD49X0CJ302101.", user.Text);
 
             // Given (plate returned, status OTH with its comment): the deletion's review page; its Proceed saves the vehicle's DEV row on the supplement.
-            deleted(user, row);
+            Deleted(user, row);
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
 
             // The deletion billed (no fee: 0.00) and its invoice paid in cash at the cart: the supplement is completed (no credentials for a deletion).
@@ -130,8 +130,8 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_vehicles_deletion_is_cancelled_from_the_supplements_deleted_vehicle_list()
         {
-            string[] row = toBeDeleted(560781, "1XKAD49X0CJ360781", out IrpSite.User user);
-            deleted(user, row);
+            string[] row = ToBeDeleted(program, 560781, "1XKAD49X0CJ360781", out IrpSite.User user);
+            Deleted(user, row);
 
             // DELETE VEHICLE's Vehicle List: the supplement's deleted vehicles, the tractor among them; its Select opens its cancel page.
             user.Get("/IRP/VEHICLE/ProcessRequest/DELETE_VEHICLE");
@@ -164,8 +164,8 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_deletion_entered_before_the_production_live_date_is_not_cancelled()
         {
-            string[] row = toBeDeleted(560782, "1XKAD49X0CJ360782", out IrpSite.User user);
-            deleted(user, row);
+            string[] row = ToBeDeleted(program, 560782, "1XKAD49X0CJ360782", out IrpSite.User user);
+            Deleted(user, row);
             program.Execute("UPDATE dbo.MCS_IR_VEH_SUP SET CREATE_TS = '2000-01-01' WHERE ACCOUNT_NBR = 560782 AND SUP_NBR = 1");   // the deletion dated on the live date (ProductionLiveDate 01/01/2000)
 
             user.Get("/IRP/VEHICLE/DeleteVehicle_Select?VehID=" + row[4] + "&SeqNbr" + row[5]);
@@ -178,8 +178,8 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void The_completed_deletions_letter_is_reprinted()
         {
-            string[] row = toBeDeleted(500203, "1XKAD49X0CJ302203", out IrpSite.User user);
-            deleted(user, row);
+            string[] row = ToBeDeleted(program, 500203, "1XKAD49X0CJ302203", out IrpSite.User user);
+            Deleted(user, row);
             billedAndPaidInCash(program, user, 500203, "ORBIT CARRIERS", 1);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500203 AND SUP_NBR = 1"));
             string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500203 AND SUP_NBR = 1").ToString();
@@ -206,7 +206,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_paid_fleets_tractor_gets_a_new_plate_on_its_replace_plate_supplement_billed_and_paid()
         {
-            platesAssigned("722", "722");   // the plate the fleet's tractor is paid with
+            PlatesAssigned(program, "722", "722");   // the plate the fleet's tractor is paid with
             IrpSite.User user = onPaidFleet(program, 500022, "1XKAD49X0CJ302122", "REPLACE PLATE");
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
             Assert.Empty(user.Messages());
@@ -336,7 +336,7 @@ namespace Enterprise.Tests.IRPMvc
         [Fact]
         public void A_plate_received_at_the_agency_is_assigned_to_the_added_tractor_when_its_supplement_is_paid()
         {
-            platesAssigned("741", "742");
+            PlatesAssigned(program, "741", "742");
 
             IrpSite.User user = onPaidFleet(program, 563741, "1XKAD49X0CJ363741", "ADD VEHICLE");
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ363742", "102"));
@@ -362,7 +362,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>Double plates PU{from} to PU{to} received at 004's inventory and assigned to the clerk (NEW INVENTORY, ASSIGN INVENTORY): the next payments hand them out.</summary>
-        private void platesAssigned(string from, string to)
+        internal static void PlatesAssigned(IrpSite program, string from, string to)
         {
             IrpSite.User user = new IrpSite.User(program);
             user.Get("/Enterprise/");
@@ -398,7 +398,7 @@ namespace Enterprise.Tests.IRPMvc
             string grid = user.Post("/IRP/VEHICLE/LoadVehiclesGrd", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", "1XKAD49X0CJ363752"), ("PlateNo", ""));
             string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
-            deleted(user, row);
+            Deleted(user, row);
             billedAndPaidInCash(program, user, 563751, "ORBIT CARRIERS", 2);   // issue 63: its payment was reported to end in a 500 (the delete vehicle letter's vehicle read as null)
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563751 AND SUP_NBR = 2"));
@@ -639,7 +639,7 @@ namespace Enterprise.Tests.IRPMvc
             program.Execute("UPDATE dbo.MCS_CLIENT SET CLIENT_STATUS = 'S' WHERE CAN = 562065");   // the customer suspended (004's customer page)
             user.Menu("VIN CORRECTION");
             user.Press("search", ("AccountNo", "562065"));
-            user.Press("vicselected", ("grid_argument", "562065#001#" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0") + "#000#FULL_FEE_FLEET#"
+            user.Press("vicselected", ("grid_argument", "562065#001#" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0") + "#000#FOR#"
                 + program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 562065 AND SUP_NBR = 0")));
             Assert.Equal(new[] { "The Customer status does not allow this transaction (Customer: SUSPENDED)." }, user.Messages());
             Assert.Contains("id=\"search\"", user.Page);

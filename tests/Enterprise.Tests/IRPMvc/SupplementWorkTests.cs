@@ -33,7 +33,7 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("TBL_FOOT_SEARCH", ("AccountNo", can.ToString()));
                 user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", DateTime.Today.ToString("MM/dd/yyyy")));
                 user.Press("BUTTON_PROCEED");
-                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "FOR"), ("CommodityClass", "A"),
                     ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
                 user.Press("Button_Proceed");
                 Assert.EndsWith("/MileageDetail", user.Address);

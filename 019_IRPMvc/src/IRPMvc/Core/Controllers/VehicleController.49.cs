@@ -151,7 +151,7 @@ namespace IRPMvc.Core.Controllers
             }
             else if (regStatusCode.Equals(VehicleStatus.SUSPENDED))
             {
-                type = statusList.Where(v => v.Key == VehicleStatus.SUSPENDED).FirstOrDefault().Key.Substring(0, 1);
+                type = VehicleStatus.SUSPENDED.Substring(0, 1);
             }
             return type;
         }
