@@ -88,7 +88,7 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("TBL_FOOT_SEARCH", ("AccountNo", can.ToString()));
                 user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED", ("StatusEffectiveDate", IrpSite.Today));
                 user.Press("BUTTON_PROCEED");
-                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("Email", "fleet@example.com"), ("FltType", "Full_Fee_Fleet"), ("CommodityClass", "A"),
+                user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("Email", "fleet@example.com"), ("FltType", "FOR"), ("CommodityClass", "A"),
                     ("InsuranceCompany", "STATE INS"), ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"));
                 user.Press("Button_Proceed");
                 user.Press("AGR", new[] { ("OH", "60000"), ("IN", "40000") }.SelectMany((j, i) => new[] { ("MileageDataVMList[" + i + "].JurCode", j.Item1), ("MileageDataVMList[" + i + "].Mileage", j.Item2),
