@@ -116,7 +116,7 @@ namespace Enterprise.Tests.IRPMvc
             string shown = pdf(user);
             Assert.Contains("NEWACCOUNT022206", shown);   // opened 0, invoiced 2 (A, B), paid 2 (C, D), completed 2 (E, F), remitted 0, total 6
             Assert.Contains("ADDVEHICLE020002", shown);
-            Assert.Contains("NEWACCOUNT000000", pdf(report("SUPPLEMENT_TRACKING", ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("CMVFleetType", "For_Hire"))));
+            Assert.Contains("NEWACCOUNT000000", pdf(report("SUPPLEMENT_TRACKING", ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("CMVFleetType", "PVT"))));
         }
 
         [Fact]
@@ -127,7 +127,7 @@ namespace Enterprise.Tests.IRPMvc
             user = report("SUPPLEMENT_KEYED", ("StartDate", IrpSite.Today), ("EndDate", IrpSite.Today), ("ElecDevType", "X"));   // was a 500: the workbook's unstyled heads
             string book = workbook(user);
             foreach (int can in new[] { Accounts.A, Accounts.B, Accounts.C, Accounts.D, Accounts.E, Accounts.F }) Assert.Contains(can + "|001|", book);
-            Assert.Contains(Accounts.E + "|001|" + accounts.Year + "/" + accounts.Month.PadLeft(2, '0') + "|FULL_FEE_FLEET|ORBIT CARRIERS|001|ADD VEHICLE|1|", book);
+            Assert.Contains(Accounts.E + "|001|" + accounts.Year + "/" + accounts.Month.PadLeft(2, '0') + "|FOR|ORBIT CARRIERS|001|ADD VEHICLE|1|", book);
             Assert.Contains("Record Count|8", book);
             Assert.Contains("Enter a valid Start Date.", report("SUPPLEMENT_KEYED", ("StartDate", ""), ("EndDate", IrpSite.Today)).Messages());
         }

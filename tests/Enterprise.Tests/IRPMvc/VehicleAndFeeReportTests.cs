@@ -183,7 +183,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = proceed("GVW_GREATER_THAN54999", ("ElecDevType", "X"), ("FleetExpYear", year(Delta)));
             string rows = string.Join("\n", workbook(user));
-            Assert.Contains(Delta + "|001|FULL_FEE_FLEET|101|1XKAD49X0CJ" + Delta, rows);
+            Assert.Contains(Delta + "|001|FOR|101|1XKAD49X0CJ" + Delta, rows);
             Assert.Contains("1XKAD49X0CJ" + Echo, rows);
             Assert.DoesNotContain("1XKAD49X0CJ" + Alpha, rows);   // no 2290 on record for the agency's fleets
             user = proceed("GVW_GREATER_THAN54999", ("FleetExpYear", year(Delta)));
