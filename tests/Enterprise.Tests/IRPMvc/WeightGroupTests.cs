@@ -99,12 +99,19 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Enter at least one search value.", user.Messages());   // no criterion (GEN1001)
             user.Press("Continue", ("AccountNo", "530011"));
             Assert.Contains("WgtGroupInquiryGrid", user.Page);
+            string link = pick(user.Page);
             user.Post("/IRP/WeightGroup/getWeightGroupList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,WGT_GROUP_NBR,MAX_GROSS_WGT_LBS,OLD_MAX_GROSS_WGT_KGS,OLD_MAX_GROSS_WGT_LBS,NO_OF_VEH"),
                 ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("AccountNo", "530011"), ("FleetNo", ""), ("FleetExpMonth", ""), ("FleetExpYear", ""), ("WgtGroupNo", ""), ("CVOR", ""), ("BN", ""));   // as the page's grid asks
             string[][] rows = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].ToObject<string[][]>();
             Assert.Equal(new[] { "1 80000", "2 60000" }, rows.Select(r => r[5] + " " + r[7]).OrderBy(r => r));   // each group with its maximum gross weight
             Assert.All(rows, r => Assert.Equal("530011", r[1]));
+
+            user.Get(link + rows.Single(r => r[5] == "2")[^1]);   // a row's Select opens its group (its key named a page nothing answered)
+            Assert.Contains("Weight Group # 2 Max Gross Weight 60000", user.Text);
         }
+
+        /// <summary>The address a grid row's Select link opens, as the inquiry page's script writes it before the row's key.</summary>
+        private static string pick(string page) => System.Text.RegularExpressions.Regex.Match(page, "<a href=\"([^\"]*)' \\+ full\\[full.length - 1\\]").Groups[1].Value;
 
         [Fact]
         public void The_weight_group_supplement_inquiry_lists_the_groups_of_the_supplements_vehicles()
@@ -123,6 +130,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", ("AccountNo", "530012"));
             Assert.Empty(user.Messages());
             Assert.Contains("WgtGroupSupBaseInquiryGrid", user.Page);
+            string link = pick(user.Page);
             string[][] rows(string group)
             {
                 user.Post("/IRP/WeightGroup/getWeightGroupSupplementBaseListForGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"),
@@ -132,6 +140,10 @@ namespace Enterprise.Tests.IRPMvc
             string[] row = rows("").Single();
             Assert.Equal(new[] { "530012", "001", "000", "1" }, new[] { row[1], row[2], row[4], row[5] });   // the supplement and the group its vehicle is registered in
             Assert.Empty(rows("2"));                                                                        // no vehicle of group 2
+
+            user.Get(link + row[^1]);   // the row's Select opens its group as of the supplement
+            Assert.Contains("Supplement No 000 Legal Name KAPPA FREIGHT", user.Text);
+            Assert.Contains("Weight Group # 1 Max Gross Weight 80000", user.Text);
         }
 
         [Fact]

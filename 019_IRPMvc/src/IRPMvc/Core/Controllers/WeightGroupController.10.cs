@@ -101,7 +101,7 @@ namespace IRPMvc.Core.Controllers
                             t.Field<object>("BaseJurWgt").ToString(),
                             t.Field<object>("MaxGrossWeight").ToString(), 
                             t.Field<object>("NoOfActiveVehiclesw").ToString(), 
-                            _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupMaintenance.ToString() + CmndStrSep + t.Field<object>("ACCOUNT_NBR").ToString() + CmndStrSep + t.Field<object>("FL_NBR").ToString() + CmndStrSep + t.Field<object>("Fl_EXP_CCYY").ToString() + CmndStrSep + t.Field<object>("FL_EXP_MM").ToString() + CmndStrSep + "" + CmndStrSep +  t.Field<object>("WGT_GROUP_NBR").ToString() + CmndStrSep + t.Field<object>("NoOfActiveVehiclesw").ToString())
+                            _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupInquiry.ToString() + CmndStrSep + t.Field<object>("ACCOUNT_NBR").ToString() + CmndStrSep + t.Field<object>("FL_NBR").ToString() + CmndStrSep + t.Field<object>("Fl_EXP_CCYY").ToString() + CmndStrSep + t.Field<object>("FL_EXP_MM").ToString() + CmndStrSep + "" + CmndStrSep +  t.Field<object>("WGT_GROUP_NBR").ToString() + CmndStrSep + t.Field<object>("NoOfActiveVehiclesw").ToString())
             });
             // This projection replaces the one above it. It adds MaxGrossWeightCA before
             // MaxGrossWeight, so each row has 11 cells instead of 10, and the grid's columns must
@@ -118,7 +118,7 @@ namespace IRPMvc.Core.Controllers
                             t.Field<object>("MaxGrossWeightCA").ToString(),
                             t.Field<object>("MaxGrossWeight").ToString(), 
                             t.Field<object>("NoOfActiveVehiclesw").ToString(), 
-                            _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupMaintenance.ToString() + CmndStrSep + t.Field<object>("ACCOUNT_NBR").ToString() + CmndStrSep + t.Field<object>("FL_NBR").ToString() + CmndStrSep + t.Field<object>("Fl_EXP_CCYY").ToString() + CmndStrSep + t.Field<object>("FL_EXP_MM").ToString() + CmndStrSep + "" + CmndStrSep + t.Field<object>("WGT_GROUP_NBR").ToString() + CmndStrSep + t.Field<object>("NoOfActiveVehiclesw").ToString())
+                            _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupInquiry.ToString() + CmndStrSep + t.Field<object>("ACCOUNT_NBR").ToString() + CmndStrSep + t.Field<object>("FL_NBR").ToString() + CmndStrSep + t.Field<object>("Fl_EXP_CCYY").ToString() + CmndStrSep + t.Field<object>("FL_EXP_MM").ToString() + CmndStrSep + "" + CmndStrSep + t.Field<object>("WGT_GROUP_NBR").ToString() + CmndStrSep + t.Field<object>("NoOfActiveVehiclesw").ToString())
             });
             }
             // and fill it with Json object

@@ -72,7 +72,7 @@ namespace IRPMvc.Core.Controllers
                 // The supplement number goes through Convert.ToInt32 here and in the row links, so
                 // both produce identical tokens. Column lookup by name ignores case, so
                 // "Fl_EXP_CCYY" finds FL_EXP_CCYY.
-                encryptedQueryStr = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WEIGHT_GROUP_INQUIRY_PAGE.ToString() + Constants.CmndStrSep + dataSet.Tables[0].Rows[0]["ACCOUNT_NBR"] + Constants.CmndStrSep +
+                encryptedQueryStr = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupSupplementBaseInquiry.ToString() + Constants.CmndStrSep + dataSet.Tables[0].Rows[0]["ACCOUNT_NBR"] + Constants.CmndStrSep +
                                                                                                               dataSet.Tables[0].Rows[0]["FL_NBR"] + Constants.CmndStrSep +
                                                                                                               dataSet.Tables[0].Rows[0]["Fl_EXP_CCYY"] + Constants.CmndStrSep +
                                                                                                               dataSet.Tables[0].Rows[0]["FL_EXP_MM"] + Constants.CmndStrSep +
@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
                                     t.Field<object>("Fl_EXP_CCYY").ToString(),
                                     t.Field<object>("SUP_NBR").ToString().PadLeft(3,'0'),
                                     t.Field<object>("WGT_GROUP_NBR").ToString(),
-                                    _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WEIGHT_GROUP_INQUIRY_PAGE.ToString() + Constants.CmndStrSep + 
+                                    _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupSupplementBaseInquiry.ToString() + Constants.CmndStrSep + 
                                                                            t.Field<object>("ACCOUNT_NBR").ToString() + Constants.CmndStrSep +
                                                                            t.Field<object>("FL_NBR").ToString() + Constants.CmndStrSep  +
                                                                            t.Field<object>("Fl_EXP_CCYY").ToString() + Constants.CmndStrSep  +
