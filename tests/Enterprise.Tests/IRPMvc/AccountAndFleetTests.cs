@@ -60,6 +60,21 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void Account_inquiry_finding_one_account_shows_its_tree()
+        {
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 500001);
+            user.Menu("ACCOUNTINQUIRY");
+            user.Press("BTN_NX_NEXT", ("AccountNo", "500001"));
+            string grid = user.Grid("/IRP/IRPAccount/getAcctListForEnq", ("AccountNo", "500001"), ("sEcho", "1"), ("sColumns", ",CAN"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
+            string args = System.Text.Json.JsonDocument.Parse(grid).RootElement.GetProperty("ValueForTree").GetString();   // one row: the page's script asks its tree
+            string tree = System.Text.Json.JsonDocument.Parse(user.Post("/IRP/PVTreeView/getTreeView", ("args", args))).RootElement.GetString();
+
+            Assert.Contains(">Account No - 500001</a>", tree);
+            Assert.Contains("Year-" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"), tree);   // its fleet's year
+        }
+
+        [Fact]
         public void Update_account_saves_the_account_page_as_changed()
         {
             IrpSite.User user = program.SignIn();

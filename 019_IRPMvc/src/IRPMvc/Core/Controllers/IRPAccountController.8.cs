@@ -345,10 +345,11 @@ namespace IRPMvc.Core.Controllers
             //No of records to display in the grid (page size)
             int pageSize = StringUtil.ConvertToInt(Constants.UtilSettings.BlockSize);
             acctDtoDataSet = _iAccountQueryService.getDsAccountDtosForInquiry(AccountNum, ParenRin, Tin, usDotNum, CustomerName, string.Empty, string.Empty, DbaName, startRowIndex, sortingCol, sortingOrder, pageSize, ref totalRecord);
-            string URLForDetailsPage = string.Empty;
+            string URLForDetailsPage = string.Empty, ValueForTree = string.Empty;
             if (acctDtoDataSet.Tables[0].Rows.Count == 1)
             {
                 URLForDetailsPage = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.MainMenu.ToString() + Constants.CmndStrSep + acctDtoDataSet.Tables[0].Rows[0]["ACCOUNT_NBR"].ToString());
+                ValueForTree = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.AccountHistoryInquiry.ToString() + Constants.CmndStrSep + acctDtoDataSet.Tables[0].Rows[0]["ACCOUNT_NBR"].ToString());   // the account's tree, as PVTreeView's getTreeView takes it
             }
             var AllItems = _iCodeTableQueryService.getAllCodeTable("IACCSTS", webContext.UserLanguagePref);
             var CustomerTypes = _iCodeTableQueryService.getAllCodeTable("REGTYP", webContext.UserLanguagePref);
@@ -364,7 +365,7 @@ namespace IRPMvc.Core.Controllers
                                         _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.MainMenu.ToString() + Constants.CmndStrSep + t.Field<object>("ACCOUNT_NBR").ToString())
             });
 
-            return Json(new { sEcho = param.sEcho, iTotalRecords = totalRecord, iTotalDisplayRecords = totalRecord, aaData = result, showError = (totalRecord > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)), RedirectTo = HttpUtility.UrlDecode(URLForDetailsPage) });
+            return Json(new { sEcho = param.sEcho, iTotalRecords = totalRecord, iTotalDisplayRecords = totalRecord, aaData = result, showError = (totalRecord > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)), RedirectTo = HttpUtility.UrlDecode(URLForDetailsPage), ValueForTree = HttpUtility.UrlDecode(ValueForTree) });
         }
 
         private List<string[]> GetResultofAccInqGrid(DataSet dt)
