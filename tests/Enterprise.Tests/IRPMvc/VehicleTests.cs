@@ -132,6 +132,24 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_vehicle_found_alone_opens_its_accounts_tree()
+        {
+            IrpSite.User user = billedFleet(500008, "1XKAD49X0CJ308401", "1XPWD49X1ED308402");
+            user.Menu("VEHICLE INQUIRY");
+            // One row found: the vehicle, vehicle transaction and vehicle maintenance inquiries' scripts ask its tree (showTreeView(data.ValueForTree)).
+            foreach (string call in new[] { "getVehicleListForInq", "getVehicleTransactionInquiryListForGrid", "getVehicleListForMaintenance" })
+            {
+                var rows = Newtonsoft.Json.Linq.JObject.Parse(user.Grid("/IRP/VEHICLE/" + call, ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("sColumns", ",ACCOUNT_NBR"),
+                    ("AccountNo", "500008"), ("FleetNo", ""), ("FleetExpYear", ""), ("SupplementNo", ""), ("VIN", "1XPWD49X1ED308402"), ("SystemVIN", ""), ("PlateNo", ""), ("UnitNo", ""), ("WgtGroupNo", ""),
+                    ("FuelType", ""), ("MCSIP", ""), ("VehicleStatus", ""), ("Title", ""), ("CMVFleetType", ""), ("SupplementType", ""), ("USDOT", ""), ("PermitNo", "")));
+                Assert.Single(rows["aaData"]);
+                string tree = Newtonsoft.Json.Linq.JToken.Parse(user.Post("/IRP/PVTreeView/getTreeView", ("args", (string)rows["ValueForTree"]))).ToString();
+                Assert.Contains(">Account No - 500008</a>", tree);
+                Assert.Contains("-402</a>", tree);   // down to the vehicle
+            }
+        }
+
+        [Fact]
         public void A_vehicle_with_a_temporary_authority_is_found_by_the_TA_inquiry()
         {
             IrpSite.User user = billedFleet(500005, "2HSCNAPR57C401234", "2HSCNAPR57C405678");

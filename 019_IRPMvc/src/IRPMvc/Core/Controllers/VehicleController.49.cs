@@ -133,7 +133,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalDisplayRecords = recordCount,
                 aaData = d,
                 clientSideDownload = !(recordCount > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
-                welvidexEncryptedString = HttpUtility.UrlDecode(welvidexEncryptedString)
+                ValueForTree = HttpUtility.UrlDecode(welvidexEncryptedString)
             });
         }
 

@@ -104,7 +104,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalDisplayRecords = vehiclecount,
                 aaData = data,
                 isReccountExceeded = (vehiclecount > Convert.ToInt32(Utility.Standard.Util.Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS)),
-                homesubmitVehicleRenewalCelticURL = HttpUtility.UrlDecode(ulrString)
+                ValueForTree = HttpUtility.UrlDecode(ulrString)
             }); ;
         }
 

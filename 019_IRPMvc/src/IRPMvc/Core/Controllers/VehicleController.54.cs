@@ -294,12 +294,12 @@ namespace IRPMvc.Core.Controllers
 
             return Json(new
             {
-                Echo = param.sEcho,
-                Power = totalRecords,
-                TotalDisplayRecords = totalRecords,
-                Data = query,
+                sEcho = param.sEcho,
+                iTotalRecords = totalRecords,
+                iTotalDisplayRecords = totalRecords,
+                aaData = query,
                 LastPage = totalRecords > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS),
-                NewUrlLink = System.Web.HttpUtility.UrlDecode(newUrl),
+                ValueForTree = System.Web.HttpUtility.UrlDecode(newUrl),
             });
         }
 

@@ -544,7 +544,7 @@ namespace IRPMvc.Core.Controllers
                 iTotalDisplayRecords = iTotalRecords,               
                 aaData,
                 TotalRecordViewPopUp = iTotalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
-                Url = System.Web.HttpUtility.UrlDecode(id)
+                ValueForTree = System.Web.HttpUtility.UrlDecode(id)
             });
 
         }
