@@ -209,8 +209,10 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("Proceed", ("AccountNO", can));
                 string rows = user.Post("/IRP/Supplement/getCommentInqDS", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                     ("sColumns", ",ACCOUNT_NBR"), ("AccountNo", can), ("FleetNo", ""), ("FleetExpYear", ""), ("CVOR", ""), ("TIN", ""), ("LegalName", ""));
-                string[] row = Newtonsoft.Json.Linq.JObject.Parse(rows)["data"].Single().ToObject<string[]>();
+                string[] row = Newtonsoft.Json.Linq.JObject.Parse(rows)["aaData"].Single().ToObject<string[]>();
                 Assert.Equal(new[] { can, "001", name }, new[] { row[1], row[2], row[5] });
+                string tree = Newtonsoft.Json.Linq.JToken.Parse(user.Post("/IRP/PVTreeView/getTreeView", ("args", (string)Newtonsoft.Json.Linq.JObject.Parse(rows)["ValueForTree"]))).ToString();
+                Assert.Contains(">Account No - " + can + "</a>", tree);   // one row: the page's script asks its tree
 
                 user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + row[9]);
                 Assert.Contains("name=\"LegalName\" type=\"text\" value=\"" + name + "\"", user.Page);   // was empty: the link carried another page's name

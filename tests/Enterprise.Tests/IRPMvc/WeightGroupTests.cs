@@ -76,7 +76,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", ("AccountNO", "500001"));
             string found = user.Post("/IRP/Supplement/getCommentInqDS", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"),
                 ("sColumns", ",ACCOUNT_NBR"), ("AccountNo", "500001"), ("FleetNo", ""), ("FleetExpYear", ""), ("CVOR", ""), ("TIN", ""), ("LegalName", ""));
-            user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + Newtonsoft.Json.Linq.JObject.Parse(found)["data"].Single()[9]);
+            user.Get("/IRP/Supplement/ProcessRequest/CommentInquiryView?id=" + Newtonsoft.Json.Linq.JObject.Parse(found)["aaData"].Single()[9]);
             Assert.Contains("ALL UNITS AT 80000", user.Text);
         }
 

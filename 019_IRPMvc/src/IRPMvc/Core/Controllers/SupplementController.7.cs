@@ -386,7 +386,7 @@ namespace IRPMvc.Core.Controllers {
             // Fields are page, account, fleet, expiry year, registrant, TIN and CVOR, then an
             // empty field, each followed by CmndStrSep. Otherwise enq_param stays empty.
             if(dtCommentInquiry.Tables[0].Rows.Count == 1) {
-                enq_param = _serviceUtil.getZenleVikForUrl(DisplayPage.displaySupplementAccountSummary + Constants.CmndStrSep +
+                enq_param = _serviceUtil.getZenleVikForUrl(DisplayPage.displaySupplementAccountSummary.ToString() + Constants.CmndStrSep +
                     dtCommentInquiry.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString() + Constants.CmndStrSep +
                     dtCommentInquiry.Tables[0].Rows[0]["FL_NBR"]?.ToString() + Constants.CmndStrSep +
                     dtCommentInquiry.Tables[0].Rows[0]["Fl_EXP_CCYY"]?.ToString() + Constants.CmndStrSep +
@@ -401,9 +401,9 @@ namespace IRPMvc.Core.Controllers {
                 sEcho = param.sEcho,
                 iTotalRecords = totRecords,
                 iTotalDisplayRecords = totRecords,
-                data = data,
+                aaData = data,
                 castAsList = totRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
-                enq_param = System.Web.HttpUtility.UrlDecode(enq_param)
+                ValueForTree = System.Web.HttpUtility.UrlDecode(enq_param)
             });
         }
 
