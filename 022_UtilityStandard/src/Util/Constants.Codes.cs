@@ -2246,7 +2246,6 @@ namespace Utility.Standard.Util
             public const string MANAGE_BUSINESSDAY = "4";
             public const string RECONCILE = "2";
         }
-        public static readonly Dictionary<string, string[]> IntrastateFleetBodyStyles = new Dictionary<string, string[]>();
         public static class InventoryStatus
         {
             public const string INSTOCK = "IST";

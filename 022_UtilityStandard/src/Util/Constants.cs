@@ -194,6 +194,19 @@ namespace Utility.Standard.Util
         /// <summary>Body styles of power units (buses, passenger cars, trucks, truck tractors).</summary>
         public static readonly List<string> PowerUnitFleetBodyTypes = new List<string> { "BS", "PC", "TB", "TK", "TT" };
 
+        /// <summary>
+        /// The body styles a vehicle of each intrastate fleet type (FLTTYPEI) may have, by which the vehicle page narrows its
+        /// list: the trailer fleets (and the logo fleet, as CMVTrailerFleetTypes and the fee calculator's trailer fee group it)
+        /// take trailers, the others power units. Here, after the two lists it is built from (they must be set first).
+        /// </summary>
+        public static readonly Dictionary<string, string[]> IntrastateFleetBodyStyles = new Dictionary<string, string[]>
+        {
+            { CMVFleetTypes.Full_Fee_Fleet, PowerUnitFleetBodyTypes.ToArray() }, { CMVFleetTypes.Full_Fee_Power, PowerUnitFleetBodyTypes.ToArray() },
+            { CMVFleetTypes.Foreign_Power_Fleet, PowerUnitFleetBodyTypes.ToArray() }, { CMVTrailerFleetTypes.Annual_Trailer_Fleet, TrailerFleetBodyTypes.ToArray() },
+            { CMVTrailerFleetTypes.Permanent_Trailer_Fleet, TrailerFleetBodyTypes.ToArray() }, { CMVTrailerFleetTypes.Rental_Trailer_Fleet, TrailerFleetBodyTypes.ToArray() },
+            { CMVTrailerFleetTypes.Logo_Fleet_Type, TrailerFleetBodyTypes.ToArray() },
+        };
+
         /// <summary>"P" for power unit, "T" for trailer, by body style.</summary>
         public static string getVehicleType(string bodyStyle)
         {

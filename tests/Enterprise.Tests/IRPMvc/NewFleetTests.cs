@@ -161,5 +161,50 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", fleet("FFF"));
             Assert.Contains("Account 525021 already has an active FULL FEE FLEET fleet: use fleet number 2.", user.Messages());
         }
+
+        /// <summary>
+        /// Issue 116: NEW INTRASTATE FLEET of the type given (fleet 2 of the customer's account, whose IRP fleet is saved), its distance
+        /// (OH 90,000, IN 10,000) and one weight group at the weight given: on its vehicle page.
+        /// </summary>
+        internal static IrpSite.User onIntrastateVehicles(IrpSite program, IrpSite.User user, int can, string type, string weight)
+        {
+            program.AccountWithFleet(user, can, "A");
+            user.Menu("NEW INTRASTATE FLEET");
+            user.Press("Proceed", ("AccountNo", can.ToString()));
+            user.Press("Proceed", ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", type), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
+                ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", "OH123456789"), ("FltStatus", "A"));
+            user.Press("Button_Proceed");
+            user.Press("AGR", ("DistanceType", "A"), ("MileageDataVMList[0].JurCode", "OH"), ("MileageDataVMList[0].Mileage", "90000"), ("MileageDataVMList[0].MileageTypeString", "A"),
+                ("MileageDataVMList[0].Percent", "0"), ("MileageDataVMList[1].JurCode", "IN"), ("MileageDataVMList[1].Mileage", "10000"), ("MileageDataVMList[1].MileageTypeString", "A"), ("MileageDataVMList[1].Percent", "0"));
+            user.Press("btnNext");
+            user.Press("APPLY_BUTTON", WeightGroupTests.comment.Concat(new[] { ("WgtGroupNo", "1"), ("MaxGrossWeight", weight), ("WeightList[0].WeightQ", weight) }).ToArray());   // an intrastate fleet's group: the base jurisdiction's weight alone
+            user.Press("BTNPROCEED");
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
+            return user;
+        }
+
+        /// <summary>
+        /// Issue 116: an annual trailer fleet's vehicle page offers the trailers' body styles (it ended 500 on the fleet type, which
+        /// Constants.IntrastateFleetBodyStyles did not hold); its semi-trailer is saved, billed and paid at 004's cart as an IRP fleet's vehicle is.
+        /// </summary>
+        [Fact]
+        public void An_intrastate_trailer_fleets_vehicle_is_offered_the_trailer_body_styles_billed_and_paid()
+        {
+            VehicleTests.Customer(program, 525031, "ORBIT CARRIERS");
+            IrpSite.User user = onIntrastateVehicles(program, PaymentTests.atTheCounter(program), 525031, "ATF", "12000");
+            Assert.Contains(">ST - SEMI-TRAILER<", user.Page);
+            Assert.DoesNotContain(">TT - TRUCK TRACTOR<", user.Page);
+            user.Press("Proceed", VehicleTests.tractor("1JJV532D0CL525031", "301").Concat(new[] { ("VehDtlBodyStyle", "ST"), ("VehDtlAxles", "2"), ("VehDtlCombinedAxles", "2"),
+                ("VehDtlSeats", "0"), ("VehDtlUnladenWeight", "8000"), ("VehDtlMaxDesiredWeight", "12000") }).ToArray());
+            Assert.Empty(user.Messages());
+            user.Press("PROCEED");
+            int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 525031, "ORBIT CARRIERS", 0, null, 2);
+            Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
+            Assert.Equal(69.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the 12,000 lb semi-trailer's fees by the fleet's distance
+            Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525031 AND FL_NBR = 2 AND SUP_NBR = 0"));
+            Assert.Equal("ST C", program.Scalar("SELECT V.BODY_STYLE_IND + ' ' + F.CMV_FL_TYPE FROM dbo.MCS_IR_FL_VEH FV JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = FV.VEH_ID JOIN dbo.MCS_IR_FL F ON F.ACCOUNT_NBR = FV.ACCOUNT_NBR AND F.FL_NBR = FV.FL_NBR WHERE FV.ACCOUNT_NBR = 525031"));
+        }
     }
 }

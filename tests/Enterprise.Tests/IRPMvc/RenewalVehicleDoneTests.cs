@@ -25,7 +25,7 @@ namespace Enterprise.Tests.IRPMvc
                     "MCS_IR_SUP_FEE_USD", "MCS_IR_VEH_FEES", "MCS_IR_VEH_SUP_FEE", "MCS_IR_BASE_VEH_FEES", "MCS_IR_FL_VEH", "MCS_DOCUMENT_REL_IRP", "MCS_COMMENT_REL_IRP", "MCS_IR_CRED_ASSIGN",
                     "MCS_IR_VEH_SPECIAL_FEES", "MCS_IR_VEH_CREDIT" })
                     program.Execute("UPDATE dbo." + table + " SET FL_EXP_CCYY = " + expiry.Year + ", FL_EXP_MM = " + expiry.Month + (table == "MCS_IR_FL" ? ", FL_EXP_DAY = " + expiry.Day : "") + " WHERE ACCOUNT_NBR = " + can);
-                // A full fee fleet (FLTTYPEI FFF), intrastate: NEW INTRASTATE FLEET's vehicle page needs the intrastate body styles no part holds.
+                // A full fee fleet (FLTTYPEI FFF), intrastate.
                 program.Execute("UPDATE dbo.MCS_IR_FL SET FL_CARRIER_TYPE_IND = 'FFF', CMV_FL_TYPE = 'C' WHERE ACCOUNT_NBR = " + can);
             });
             user.Press("ACCOUNT_INQUIRY_SEARCH_AND_ACCOUNT_DETAIL_PROCEED");
