@@ -360,10 +360,54 @@ namespace IRPServiceLayer.Standard.Util
             return rptFile;
         }
         //generate CMV Vehicele Registration Report
+        /// <summary>
+        /// Exports the vehicles of the intrastate (CMV) fleets registered in runYear (account, fleet, fleet type, unit, VIN,
+        /// plate, body style, gross weight) as a PDF and returns its path; isDatafound tells whether any was found.
+        /// </summary>
         public String generateCMVVehiceleRegistrationReport(Int16 runYear, Boolean chkForPrefrdLoc, ref bool isDatafound)
         {
             logger.debug("Entering GenerateReport.generateCMVVehiceleRegistrationReport()");
-            String returnFile = "";
+            String folderPath = Constants.ReportFolderPath.IRP.AccountListReportPath;
+            String returnFile = appUtil.getReportFileName(folderPath + "CMV_Vehicle_Registration_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.PDF, String.Empty);
+            try
+            {
+                if (!System.IO.Directory.Exists(folderPath))
+                {
+                    System.IO.Directory.CreateDirectory(folderPath);
+                }
+                DataSet dataSet = new DataSet();
+                dataSet.ReadXmlSchema(appUtil.getPhysicalPath("~/Reports/CrystalReport.xsd"));
+                DataTable registrations = _vehicleDao.fetchCMVVehicleRegistrations(runYear).Tables[0];
+                isDatafound = registrations.Rows.Count > 0;
+
+                DataRow reportInfoRow = dataSet.Tables[CRTables.ReportInfo].NewRow();
+                reportInfoRow["Header1"] = AppResources.lblCMVVehRegistration;
+                reportInfoRow["RunDate"] = StringUtil.DateToString(DateTime.Now);
+                reportInfoRow["Key1"] = runYear;
+                reportInfoRow["count"] = registrations.Rows.Count;
+                reportInfoRow["watermark"] = irpSettings.WaterMarkTxt;
+                dataSet.Tables[CRTables.ReportInfo].Rows.Add(reportInfoRow);
+                DataTable vehicleTable = dataSet.Tables["CMVVehicleRegistration"];
+                foreach (DataRow registration in registrations.Rows)
+                {
+                    DataRow row = vehicleTable.NewRow();
+                    row["AccountNo"] = registration["ACCOUNT_NBR"];
+                    row["FleetNo"] = registration["FL_NBR"];
+                    row["FleetType"] = registration["FL_CARRIER_TYPE_IND"];
+                    row["UnitNo"] = registration["UNIT_NBR"];
+                    row["VIN"] = registration["VIN_ID"];
+                    row["PlateNo"] = registration["PLATE_NBR"];
+                    row["BodyStyle"] = registration["BODY_STYLE_IND"];
+                    row["GrossWeight"] = registration["GROSS_WGT_LBS"];
+                    vehicleTable.Rows.Add(row);
+                }
+                appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.CMVVehicleRegistrationReport, dataSet, string.Empty, string.Empty, returnFile, false, Utility.Standard.Vo.ExportFormatType.PortableDocFormat);
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in GenerateReport.generateCMVVehiceleRegistrationReport():" + e);
+                throw new Exception("Exception in GenerateReport.generateCMVVehiceleRegistrationReport():" + e.Message, e);
+            }
             logger.debug("Exiting GenerateReport.generateCMVVehiceleRegistrationReport()");
             return returnFile;
         }

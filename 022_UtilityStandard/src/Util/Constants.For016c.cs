@@ -29,6 +29,8 @@ namespace Utility.Standard.Util
                 /// <summary>The report search's LARGE_ACCOUNTS and INACTIVE_ACCOUNT (016's GenerateReport).</summary>
                 public const string LargeAccountsReport = "LargeAccountsReport";
                 public const string InactiveAccountReport = "InactiveAccountReport";
+                /// <summary>The report search's CMV_VEHICLE_REG_REPORT (016's GenerateReport).</summary>
+                public const string CMVVehicleRegistrationReport = "CMVVehicleRegistrationReport";
             }
         }
     }

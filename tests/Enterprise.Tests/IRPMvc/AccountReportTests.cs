@@ -153,6 +153,28 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "[I] No data found for the given criteria." }, report("EQUIPMENT_BY_USDOT", ("UsdotNo", (Accounts.Second + 1000000).ToString()), ("FleetExpYear", accounts.Year), ("ElecDevType", "D")).Messages());
         }
 
+        /// <summary>
+        /// Issue 116: CMV_VEHICLE_REG_REPORT lists the vehicles of the intrastate fleets registered in the year given: a truck of a full
+        /// fee fleet (NEW INTRASTATE FLEET) paid today, not the IRP fleets' tractors; none the year before.
+        /// </summary>
+        [Fact]
+        public void The_CMV_vehicle_registration_report_lists_the_intrastate_fleets_vehicle_of_its_year_and_none_of_the_year_before()
+        {
+            const int can = 530973;
+            VehicleTests.Customer(program, can, "INTRASTATE CMV CARRIERS");
+            IrpSite.User user = NewFleetTests.onIntrastateVehicles(program, PaymentTests.atTheCounter(program), can, "FFF", "26000");
+            user.Press("Proceed", VehicleTests.tractor("1FVACWDT0CHBK" + can % 10000, "601").Concat(new[] { ("VehDtlBodyStyle", "TK"), ("VehDtlMaxDesiredWeight", "26000") }).ToArray());
+            user.Press("PROCEED");
+            PaidFleetVehicleTests.billedAndPaidInCash(program, user, can, "INTRASTATE CMV CARRIERS", 0, null, 2);
+
+            user = report("CMV_VEHICLE_REG_REPORT", ("ReportYear", DateTime.Today.Year.ToString()), ("ElecDevType", "D"));
+            Assert.Equal(new[] { "[I] The CMV Vehicle Registration is shown." }, user.Messages());
+            string shown = pdf(user);
+            Assert.Contains(can + "2FFF6011FVACWDT0CHBK" + can % 10000 + "TK26000", shown);   // account, fleet, its type, unit, VIN, (no plate,) body style, gross weight
+            Assert.DoesNotContain("1XKAD49X0CJ" + Accounts.First, shown);
+            Assert.Equal(new[] { "[I] No data found for the given criteria." }, report("CMV_VEHICLE_REG_REPORT", ("ReportYear", (DateTime.Today.Year - 1).ToString()), ("ElecDevType", "D")).Messages());
+        }
+
         [Fact]
         public void The_PRISM_suspension_and_denial_report_asks_its_dates_and_reads_the_census_inquiries_of_the_period()
         {

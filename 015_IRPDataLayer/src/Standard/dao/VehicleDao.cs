@@ -108,6 +108,9 @@ namespace IRPDataLayer.Standard.Dao
 
         List<LargeAccountDto> fetchLargeAccounts(Int16 FleetExpYear, Int32 NumberofVehicles);
 
+        /// <summary>The vehicles of the intrastate (CMV) fleets whose registration was issued in the year (CMV VEHICLE REG REPORT).</summary>
+        DataSet fetchCMVVehicleRegistrations(Int16 runYear);
+
         /// <summary>
         /// This overload counts across the fleet without an expiry year and month, while the
         /// overload above limits the count to a single expiry.

@@ -592,6 +592,50 @@ namespace IRPDataLayer.Standard.Dao
         }
 
         /// <summary>
+        /// One row a registration of an intrastate (CMV type C) fleet's vehicle issued in runYear: account, fleet, fleet type,
+        /// unit, VIN, plate, body style and registered gross weight, by account, fleet and unit.
+        /// </summary>
+        public DataSet fetchCMVVehicleRegistrations(short runYear)
+        {
+            logger.debug("Entering VehicleDaoSql.fetchCMVVehicleRegistrations()");
+            IDbConnection connection = null;
+            IDbCommand command = null;
+            DataSet registrations = new DataSet();
+            try
+            {
+                IDbDataAdapter adapter = _daoImpl.CreateIDbDataAdapter();
+                connection = _daoImpl.getDatabaseConnection();
+                command = _daoImpl.CreateIDbCommand(connection, FETCH_CMV_VEHICLE_REGISTRATIONS);
+                IDbDataParameter[] dbParameters = _daoImpl.CreateIDbDataParameter(command, 2);
+                _daoImpl.PopulateIDbDataParameter(dbParameters[0], "CMV_FL_TYPE", Constants.CMV_FLEET_TYPES.INTRASTATE);
+                _daoImpl.PopulateIDbDataParameter(dbParameters[1], "RUN_YEAR", runYear);
+                _daoImpl.AddRange(command, dbParameters);
+                adapter.SelectCommand = command;
+                adapter.Fill(registrations);
+            }
+            catch (Exception e)
+            {
+                logger.fatal("Exception in VehicleDaoSql.fetchCMVVehicleRegistrations() -Data[" + runYear + "] @ " + e.Message, e);
+                throw new Exception("Exception in VehicleDaoSql.fetchCMVVehicleRegistrations()@" + e.Message, e);
+            }
+            finally
+            {
+                if (command != null) { command.Dispose(); }
+                if (connection != null) { connection.Close(); }
+            }
+            logger.debug("Exiting VehicleDaoSql.fetchCMVVehicleRegistrations()");
+            return registrations;
+        }
+
+        private static readonly string FETCH_CMV_VEHICLE_REGISTRATIONS = @"SELECT FV.ACCOUNT_NBR, FV.FL_NBR, F.FL_CARRIER_TYPE_IND, R.UNIT_NBR, V.VIN_ID, R.PLATE_NBR, V.BODY_STYLE_IND, R.GROSS_WGT_LBS
+            FROM " + SCHEMA_TRANS + @".MCS_IR_FL_VEH FV
+            JOIN " + SCHEMA_TRANS + @".MCS_IR_FL F ON F.ACCOUNT_NBR = FV.ACCOUNT_NBR AND F.FL_NBR = FV.FL_NBR AND F.FL_EXP_CCYY = FV.FL_EXP_CCYY AND F.FL_EXP_MM = FV.FL_EXP_MM
+            JOIN " + SCHEMA_TRANS + @".MCS_IR_REG R ON R.REG_ID = FV.REG_ID
+            JOIN " + SCHEMA_TRANS + @".MCS_IR_VEH V ON V.VEH_ID = FV.VEH_ID AND V.SEQ_NBR = FV.SEQ_NBR
+            WHERE F.CMV_FL_TYPE = @CMV_FL_TYPE AND YEAR(R.REG_ISSUE_DT) = @RUN_YEAR
+            ORDER BY FV.ACCOUNT_NBR, FV.FL_NBR, R.UNIT_NBR";
+
+        /// <summary>
         /// Null or empty input is returned unchanged. Otherwise each dot-separated part is trimmed
         /// and quoted through SqlCommandBuilder.QuoteIdentifier; for example " V.VIN_ID " becomes
         /// "[V].[VIN_ID]".
