@@ -327,6 +327,21 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed");
             Assert.Equal(new[] { "Enter a valid From Date.", "Enter a valid To Date." }, user.Messages());
         }
+
+        /// <summary>Issue 115: each report's page draws the fields its Proceed reads (its row's field, * where marked required), not every report's.</summary>
+        [Fact]
+        public void The_report_search_draws_only_the_fields_of_the_report_picked_its_required_ones_marked()
+        {
+            IrpSite.User user = program.SignIn();
+            string[] fields() => System.Text.RegularExpressions.Regex.Matches(user.Page, "<tr><td>(.*?)</tr>", System.Text.RegularExpressions.RegexOptions.Singleline).Select(row => System.Text.RegularExpressions.Regex.Match(row.Value, "<(?:input|select)[^>]*name=\"(\\w+)\"").Groups[1].Value
+                + (row.Value.Contains("elreria-label__flag") ? "*" : "")).ToArray();
+            user.Menu("LARGE_ACCOUNTS");
+            Assert.Equal(new[] { "ElecDevType", "FleetExpYear*", "NumberofVehicles*" }, fields());
+            user.Menu("CERTIFIED CHEQUE REPORT");
+            Assert.Equal(new[] { "ElecDevType", "FromDate", "EmailId" }, fields());
+            // Its Proceed shows (D), e-mails (E) or writes a CSV (C): no Excel, which it has no branch for.
+            Assert.Equal(new[] { "D", "E", "C" }, System.Text.RegularExpressions.Regex.Matches(user.Page, "<option[^>]*value=\"(\\w)\"").Select(m => m.Groups[1].Value));
+        }
     
 
         [Fact]

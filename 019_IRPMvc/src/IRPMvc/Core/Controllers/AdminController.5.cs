@@ -195,6 +195,9 @@ namespace IRPMvc.Core.Controllers
                 case "CERTIFIED CHEQUE REPORT":
                     mdlAdminReportSearch.ShowHideFieldsDetails.ChequeNotification = true;
                     break;
+                case "ACCOUNT_PAID_REPORT":
+                    mdlAdminReportSearch.ShowHideFieldsDetails.AccountPaidReport = true;
+                    break;
             }
         }
 

@@ -87,6 +87,7 @@ namespace IRPMvc.Core.Controllers
 					var eDevTypePT = lElectronicDevTypeDict.ToDictionary(a => a.Key, a => a.Value);
 					eDevTypePT.Remove(ERDlivTypes.FAX.GetStringValue());
 					eDevTypePT.Remove(ERDlivTypes.PRINT.GetStringValue());					
+					eDevTypePT.Remove(ERDlivTypes.EXCEL.GetStringValue());
 					mdlAdminReportSearch.ElecDevTypeList = eDevTypePT.getSelectListItemsWithCode(false, ERDlivTypes.EMAIL_SECURE.GetStringValue()).ToSelectListItems();
 					// CSV is appended after conversion because it is not in the delivery-type
 					// table. Its text is built as the code followed by " - CSV".
@@ -471,8 +472,8 @@ namespace IRPMvc.Core.Controllers
 					fleettypesettingsSK.Add("P", CdFleetApportionedType.PERMIT.ToUpper());
 					mdlAdminReportSearch.Fleettypes = fleettypesettingsSK.getSelectListItemsWithCode(true, "").ToSelectListItems();
 					var mdlSupplementKeyedsettings = new List<string>();
-					mdlSupplementKeyedsettings.Add(WelvidexGenericHtmlHelper.cIdForController(_htmlHelperAdminReportSearchVM, m => m.FromDt).ToString());
-					mdlSupplementKeyedsettings.Add(WelvidexGenericHtmlHelper.cIdForController(_htmlHelperAdminReportSearchVM, m => m.ToDt).ToString());
+					mdlSupplementKeyedsettings.Add(WelvidexGenericHtmlHelper.cIdForController(_htmlHelperAdminReportSearchVM, m => m.StartDate).ToString());
+					mdlSupplementKeyedsettings.Add(WelvidexGenericHtmlHelper.cIdForController(_htmlHelperAdminReportSearchVM, m => m.EndDate).ToString());
 					mdlAdminReportSearch.setRequiredProps(mdlSupplementKeyedsettings);
 					break;
 
