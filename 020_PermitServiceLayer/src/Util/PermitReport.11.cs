@@ -388,11 +388,9 @@ namespace PermitServiceLayer.Util
 
                                 if (suppFeeDto.Count > 0)
                                 {
-                                    // Only entries whose FeeShortDescription is empty are taken,
-                                    // so the selected value is an empty string and none of the
-                                    // code branches below match; every fee column then stays zero
-                                    // for the row.
-                                    suppfeetransactiontype = suppFeeDto.Where(c => c.FeeShortDescription == "")
+                                    // The first fee row that has a code (its fee type) picks the
+                                    // row's column below.
+                                    suppfeetransactiontype = suppFeeDto.Where(c => !string.IsNullOrEmpty(c.FeeShortDescription))
                                                     .Select(c => c.FeeShortDescription).FirstOrDefault() ?? string.Empty;
                                 }
                                 // The first matching code wins and puts the whole IndvidualFee

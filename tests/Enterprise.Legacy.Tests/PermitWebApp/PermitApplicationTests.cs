@@ -403,16 +403,22 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         {
             // CONVENTIONAL VCE (VC01): its load (a towed crane and boom dolly), verified; its request fee (VCF).
             int can = AccountSearchTests.NewAccount(site, "K103 VCE HAULERS", "555103102");
-            var visit = ClerkAtPermitDetails(can, "K103 VCE HAULERS", "VC01", "ADMIN");
-            using (var saved = ThroughLoadAndDimensions(visit, "28/12/2026", "CND"))
-                Assert.EndsWith("/Permit/Verification.aspx", saved.Headers["Location"]);
+            string bill = VceRequestAtItsBill(can, "K103 VCE HAULERS", out var visit);
             Assert.Equal("VCE", Convert.ToString(site.Scalar("SELECT SUP_TYPE_IND FROM coo.MCS_PERMIT_ODOW_SUP WHERE ACCOUNT_NBR = @c", "@c", can)).Trim()); // a new request
-            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
-            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
-            string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
             Assert.Contains("value=\"120.00\" name=\"ctl00$MainContent$TotalDueTxt\"", bill);
             var cashier = PaidFromItsBill(can, "K103 VCE HAULERS", bill, visit, out int invoice);
             IssuedWithItsDocument(can, "VC01", "VCE", invoice, 120.00m, cashier, "VCEPermit");
+        }
+
+        /// <summary>A CONVENTIONAL VCE request (VC01) of the account: its load (a towed crane and boom dolly), verified; its bill.</summary>
+        string VceRequestAtItsBill(int can, string name, out PermitSite.Visit visit)
+        {
+            visit = ClerkAtPermitDetails(can, name, "VC01", "ADMIN");
+            using (var saved = ThroughLoadAndDimensions(visit, "28/12/2026", "CND"))
+                Assert.EndsWith("/Permit/Verification.aspx", saved.Headers["Location"]);
+            string verification = PermitSite.Body(site.Get("Permit/Verification.aspx", visit));
+            site.PostBack("Permit/Verification.aspx", visit, verification, "ctl00$MainContent$btnProceed", "Proceed").Close();
+            return PermitSite.Body(site.Get("Billing/Billing.aspx", visit));
         }
 
         [Fact]
@@ -490,24 +496,31 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("AnnualPermit", PdfText(documents));
         }
 
-        /// <summary>The customer's web user as the administrator's CREATE USER makes him (type W, role WEB USER at the web office, the
-        /// customer's account, a first password), signed in on 004: his first sign-in sets his own password, then the disclaimer.</summary>
-        EntCounter WebUser(int can, string userId)
+        /// <summary>A user as the administrator's CREATE USER makes him (his type, one role at a location that is also his default
+        /// location, the customer's account of a web user, a first password), then his first sign-in setting his own password.</summary>
+        void CreatedUser(string userId, string name, string type, string roleId, string roleName, string location, string account, string password)
         {
             var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
             admin.Menu("CREATE_USER");
-            admin.Press("ENT_USERTYPEMASTER_CHANGE", ("UserId", userId), ("UserType", "W"));
-            admin.Press("ALL1099_PROCEED", ("UserName", "CARRIER DISPATCH"), ("Status", "A"), ("EmailAddress", userId.ToLower() + "@example.com"),
-                ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("AccountNbr", can.ToString()), ("DefaultLocationId", "WEB"),
-                ("RoleList.index", "0"), ("RoleList[0].RoleId", "2"), ("RoleList[0].RoleName", "WEB USER"), ("RoleList[0].LocationId", "WEB"), ("RoleList[0].Location", "WEB"),
+            admin.Press("ENT_USERTYPEMASTER_CHANGE", ("UserId", userId), ("UserType", type));
+            admin.Press("ALL1099_PROCEED", ("UserName", name), ("Status", "A"), ("EmailAddress", userId.ToLower() + "@example.com"),
+                ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("AccountNbr", account), ("DefaultLocationId", location),
+                ("RoleList.index", "0"), ("RoleList[0].RoleId", roleId), ("RoleList[0].RoleName", roleName), ("RoleList[0].LocationId", location), ("RoleList[0].Location", location),
                 ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"), ("Addressess[0].Country", "US"));
             admin.Press("PROCEED");
             Assert.Contains("User " + userId + " is created.", admin.Page);
-            var carrier = new EntCounter(site.EntUrl, userId, "Temp#1234");
-            Assert.Contains("/UserManagement/ProcessRequest/RenderResetPasswordPage", carrier.Address);
-            carrier.Press("PROCEED", ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "DAYTON"), ("Password", "Haul#5678x"), ("ConfirmPassword", "Haul#5678x"));
-            Assert.Contains("The password of " + userId + " is changed.", carrier.Page);
-            carrier = new EntCounter(site.EntUrl, userId, "Haul#5678x");
+            var user = new EntCounter(site.EntUrl, userId, "Temp#1234");
+            Assert.Contains("/UserManagement/ProcessRequest/RenderResetPasswordPage", user.Address);
+            user.Press("PROCEED", ("SecretQuestion", "IN WHAT CITY WERE YOU BORN?"), ("SecretAnwer", "DAYTON"), ("Password", password), ("ConfirmPassword", password));
+            Assert.Contains("The password of " + userId + " is changed.", user.Page);
+        }
+
+        /// <summary>The customer's web user as the administrator's CREATE USER makes him (type W, role WEB USER at the web office, the
+        /// customer's account), signed in on 004 with his own password, the disclaimer agreed.</summary>
+        EntCounter WebUser(int can, string userId)
+        {
+            CreatedUser(userId, "CARRIER DISPATCH", "W", "2", "WEB USER", "WEB", can.ToString(), "Haul#5678x");
+            var carrier = new EntCounter(site.EntUrl, userId, "Haul#5678x");
             carrier.Press("Agree");
             return carrier;
         }
@@ -1092,12 +1105,16 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
-        public void TheDailyLedgerListsThePaymentsAtTheBaseJurisdictionsOfficesOnly()
+        public void TheDailyLedgerListsThePaymentsAtTheBaseJurisdictionsOfficesOnlyEachFeeInItsTypesColumn()
         {
-            // One permit paid at the permit office PO (region OH, the base jurisdiction) by its cashier, one at the head office
-            // (no region) by ADMIN.
+            // Two permits of different types paid at the permit office PO (region OH, the base jurisdiction) by its cashier, of accounts
+            // made through the pages: an annual (its fee NPF) and a VCE request (VCF); one at the head office (no region) by ADMIN.
             PermitOfficeCashier("CPO26", "PO");
-            PaidInCash(7026, "SOUTHGATE HAULING", ApprovedApplicationInCart(7026, "SOUTHGATE HAULING", 7026), "CPO26", "Cash#2000");
+            int annual = AccountSearchTests.NewAccount(site, "SOUTHGATE HAULING", "555026001");
+            int annualInvoice = ApprovedApplicationInCart(annual, "SOUTHGATE HAULING", 0);
+            PaidInCash(annual, "SOUTHGATE HAULING", annualInvoice, "CPO26", "Cash#2000");
+            int vce = AccountSearchTests.NewAccount(site, "SOUTHGATE VCE LOADS", "555026002");
+            PaidFromItsBill(vce, "SOUTHGATE VCE LOADS", VceRequestAtItsBill(vce, "SOUTHGATE VCE LOADS", out var clerk), clerk, out int vceInvoice, cashierId: "CPO26", password: "Cash#2000");
             PaidInCash(7037, "NORTHWAY HAULING", ApprovedApplicationInCart(7037, "NORTHWAY HAULING", 7037));
 
             // The menu's ledger report: daily (D: its payment date shown once picked) of today, all offices, shown (D) through DisplayPage.
@@ -1114,11 +1131,17 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             {
                 shown.GetResponseStream().CopyTo(body);
                 string text = PdfText(body.ToArray());
-                // The PO payment's row (LedgerReports): its office, its cashier and its account; the head office's is left out.
+                // The PO payments' rows (LedgerReports): their office, cashier and accounts; the head office's is left out.
                 Assert.Contains("(PO-)Tj", text);
                 Assert.Contains("(CPO26)Tj", text);
-                Assert.Contains("(7026)Tj", text);
+                Assert.Contains("(" + annual + ")Tj", text);
+                Assert.Contains("(" + vce + ")Tj", text);
                 Assert.DoesNotContain("(7037)Tj", text);
+                // After each row's invoice its fee columns (AMENDMENT, HOLD, NEW_FLEET_PERMIT, NEW_PERMIT, REFUND, FLEET_RENEWAL,
+                // FLEET_REPLACEMENT, RENEWAL, REPLACEMENT, NEW_VCE): the fee in its type's column alone.
+                string cells = "|" + string.Join("|", Regex.Matches(text, "\\(([^)]*)\\)Tj").Cast<Match>().Select(m => m.Groups[1].Value)) + "|";
+                Assert.Contains("|" + annualInvoice + "|0.00|0.00|0.00|250.00|0.00|0.00|0.00|0.00|0.00|0.00|", cells);
+                Assert.Contains("|" + vceInvoice + "|0.00|0.00|0.00|0.00|0.00|0.00|0.00|0.00|0.00|120.00|", cells);
             }
         }
 
@@ -1323,13 +1346,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Contains("CENTRAL,NEW PERMIT,PO,1,250.00,", csv);
         }
 
-        /// <summary>A cashier (password Cash#2000, the administrator role) whose location is the permit office given.</summary>
+        /// <summary>A cashier of the permit office given (CREATE USER: internal, the administrator role there, his location), password Cash#2000.</summary>
         void PermitOfficeCashier(string userId, string office)
         {
-            site.Sql("INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) "
-                + "VALUES (@u, 'PERMIT OFFICE CASHIER', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, @o, @o, GETDATE(), 'TEST', GETDATE(), 'TEST')", "@u", userId, "@o", office);
-            site.Sql("INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@u, '2000-01-01', 'Cash#2000', 'N', 'OFFICE', @o, GETDATE(), 'TEST', GETDATE(), 'TEST')", "@u", userId, "@o", office);
-            site.Sql("INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@u, 1, @o, '2000-01-01', GETDATE(), 'TEST', GETDATE(), 'TEST')", "@u", userId, "@o", office);
+            CreatedUser(userId, "PERMIT OFFICE CASHIER", "I", "1", "ADMINISTRATOR", office, "", "Cash#2000");
         }
 
         /// <summary>The text of a PDF's compressed streams (zlib: a 2-byte header, then deflate).</summary>

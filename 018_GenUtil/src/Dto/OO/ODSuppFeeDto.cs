@@ -335,7 +335,12 @@ namespace GenUtil.Dto.OO
             set { Adm_FeeAmount = value; }
         }
 
-        public string FeeShortDescription { get; set; }
+        /// <summary>The fee's code (its fee type, e.g. NPF), under the name the ledger report reads.</summary>
+        public string FeeShortDescription
+        {
+            get { return Adm_FeeType; }
+            set { Adm_FeeType = value; }
+        }
 
         /// <summary>Fee code of the supplement performed (e.g. AM, HP, NF).</summary>
         public string PerfFeeCd { get; set; }
