@@ -63,12 +63,25 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
             admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=" + Uri.EscapeDataString("~PERMITENQUIRY") + "&appType=O%2FO");
             Assert.EndsWith("/PermitWebApp/Supplement/TransactionEnquiry.aspx", admin.Address);
+            void search()
+            {
+                var inquiry = admin.Form();
+                inquiry.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$txtAccountNbr");
+                inquiry.Item2.Add(("ctl00$MainContent$txtAccountNbr", "530399"));
+                inquiry.Item2.Add(("ctl00$MainContent$btnProceed", "Proceed"));
+                admin.Post(new Uri(new Uri(admin.Address), inquiry.Item1).ToString(), inquiry.Item2.ToArray());
+                Assert.Contains("No account matches the search.", admin.Page);
+            }
+            search();
+            // The same item on 021's own menu (PERMITS, INQUIRY): its pop-up's address, under the site's folder, runs the search too.
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
             var form = admin.Form();
-            form.Item2.RemoveAll(f => f.Item1 == "ctl00$MainContent$txtAccountNbr");
-            form.Item2.Add(("ctl00$MainContent$txtAccountNbr", "530399"));
-            form.Item2.Add(("ctl00$MainContent$btnProceed", "Proceed"));
+            form.Item2.RemoveAll(f => f.Item1 == "__EVENTTARGET");
+            form.Item2.Add(("__EVENTTARGET", "UcAodaMenu1$lnkBtnPERMIT_INQUIRY"));
             admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
-            Assert.Contains("No account matches the search.", admin.Page);
+            admin.Get(System.Text.RegularExpressions.Regex.Match(admin.Page, "window.open\\('([^']*)'").Groups[1].Value);
+            Assert.EndsWith(":" + new Uri(admin.Address).Port + "/PermitWebApp/Supplement/TransactionEnquiry.aspx", admin.Address);
+            search();
         }
 
         [Fact]

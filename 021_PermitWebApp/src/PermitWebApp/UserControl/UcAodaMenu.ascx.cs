@@ -229,10 +229,10 @@ namespace PermitWebApp.UserControl
                 if (target != null && target.Trim() != string.Empty && target.Substring(0, 1) == "~")
                 {
                     String url = "";
-                    // The "~" is removed after the encrypted redirect URL is built, so the path is
-                    // appended to the permit base URL.
+                    // The "~" (and the "/" after it) is removed after the encrypted redirect URL is
+                    // built, so the path is appended to the permit base URL, which ends in "/".
                     var urlString = IRPConstants.myFunction(ODOWSettings.PermitUrl + GenServiceLayer.Util.PageControllerForPermit.
-                                                       redirectToPage(GenServiceLayer.Util.ServiceUtil.getCelticEncrypted(target), true, true,true).Replace("~", string.Empty), url, "Inquiry");
+                                                       redirectToPage(GenServiceLayer.Util.ServiceUtil.getCelticEncrypted(target), true, true,true).Replace("~", string.Empty).TrimStart('/'), url, "Inquiry");
                     ScriptManager.RegisterStartupScript(Page, Page.GetType(), "PopupScript", urlString, true);
 
                     // The styling scripts are registered under separate keys so that each one is
