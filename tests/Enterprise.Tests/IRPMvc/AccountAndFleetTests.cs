@@ -60,18 +60,24 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
-        public void Account_inquiry_finding_one_account_shows_its_tree()
+        public void Account_inquiry_shows_the_found_accounts_tree_and_each_rows_tree()
         {
             IrpSite.User user = program.SignIn();
-            program.AccountWithFleet(user, 500001);
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(user, can);
             user.Menu("ACCOUNTINQUIRY");
             user.Press("BTN_NX_NEXT", ("AccountNo", "500001"));
-            string grid = user.Grid("/IRP/IRPAccount/getAcctListForEnq", ("AccountNo", "500001"), ("sEcho", "1"), ("sColumns", ",CAN"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"));
-            string args = System.Text.Json.JsonDocument.Parse(grid).RootElement.GetProperty("ValueForTree").GetString();   // one row: the page's script asks its tree
-            string tree = System.Text.Json.JsonDocument.Parse(user.Post("/IRP/PVTreeView/getTreeView", ("args", args))).RootElement.GetString();
-
-            Assert.Contains(">Account No - 500001</a>", tree);
-            Assert.Contains("Year-" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 500001"), tree);   // its fleet's year
+            foreach (int can in IrpSite.Customers)
+            {
+                var found = System.Text.Json.JsonDocument.Parse(user.Grid("/IRP/IRPAccount/getAcctListForEnq", ("AccountNo", can.ToString()), ("sEcho", "1"), ("sColumns", ",CAN"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"), ("iDisplayStart", "0"), ("iDisplayLength", "10"))).RootElement;
+                // one row: the page's script asks its tree; the row's tree button (a javascript: link, its key percent-decoded) asks its key,
+                // MainMenu and the account (it answered 500: read as a fleet's key)
+                foreach (string args in new[] { found.GetProperty("ValueForTree").GetString(), Uri.UnescapeDataString(found.GetProperty("aaData")[0][8].GetString()) })
+                {
+                    string tree = System.Text.Json.JsonDocument.Parse(user.Post("/IRP/PVTreeView/getTreeView", ("args", args))).RootElement.GetString();
+                    Assert.Contains(">Account No - " + can + "</a>", tree);
+                    Assert.Contains("Year-" + program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can), tree);   // its fleet's year
+                }
+            }
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace IRPMvc.Core.Controllers
             treeViewVm.AccountNo = StringUtil.ConvertToInt(str[1]);
             treeViewVm.InquiryType = str[0];
 
-            if (!StringUtil.equalsIgnoreCase(treeViewVm.InquiryType, ControllerConstants.DisplayPage.AccountHistoryInquiry.ToString()))
+            if (!StringUtil.equalsIgnoreCaseOr(treeViewVm.InquiryType, new[] { ControllerConstants.DisplayPage.AccountHistoryInquiry.ToString(), ControllerConstants.DisplayPage.MainMenu.ToString() }))   // ACCOUNTINQUIRY's row key (MainMenu, account) is the account alone
             {
                 treeViewVm.FleetNbr = Convert.ToInt32(str[2]);
                 treeViewVm.Year = Convert.ToInt32(str[3]);
