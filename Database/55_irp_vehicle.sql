@@ -395,18 +395,21 @@ CREATE TABLE dbo.MCS_IR_COR_REG_OWNER_ADDR (
 GO
 
 -- The IRP menu's vehicle card (level-3 tab under the side-bar tab IRP, 12): the vehicle search (VehicleController,
--- VEHICLE_INQUIRY), the temporary authority inquiry (TA_INQUIRY) and REPLACE PLATE (PageControllerForIRP's RTG: the
--- supplement search, a fleet picked, its replace tag page); PageControllerForIRP keeps the context for the inquiries' names.
+-- VEHICLE_INQUIRY), the temporary authority inquiry (TA_INQUIRY), REPLACE PLATE (PageControllerForIRP's RTG: the
+-- supplement search, a fleet picked, its replace tag page) and VEHICLE MAINTENANCE (VEHICLE_MAINTENANCE: the vehicles
+-- found, a row's vehicle and its registration status); PageControllerForIRP keeps the context for the inquiries' names.
 INSERT INTO dbo.CD_FUNCTION (FUNCTION_ID, FUNCTION_TXT, FUNCTION_URL, FUNCTION_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3301, 'VEHICLE INQUIRY', 'Vehicle;displayPage=VEHICLE_INQUIRY', 'N', '2000-01-01', 'SYSTEM'),
 (3302, 'TA INQUIRY',      'Vehicle;displayPage=TA_INQUIRY',      'N', '2000-01-01', 'SYSTEM'),
-(3303, 'REPLACE PLATE',   'Supplement;displayPage=SupplementSearch', 'N', '2000-01-01', 'SYSTEM');
+(3303, 'REPLACE PLATE',   'Supplement;displayPage=SupplementSearch', 'N', '2000-01-01', 'SYSTEM'),
+(3304, 'VEHICLE MAINTENANCE', 'Vehicle;displayPage=VEHICLE_MAINTENANCE', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.CD_TAB (TAB_ID, TAB_NAME, TAB_LEVEL, TAB_PARENT, TAB_SEQ_NBR, FUNCTION_ID, APPLICATION_TYPE, TAB_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 (3300, 'VEHICLE',         3, 12,   7, NULL, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3301, 'VEHICLE INQUIRY', 4, 3300, 1, 3301, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
 (3302, 'TA INQUIRY',      4, 3300, 2, 3302, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
-(3303, 'REPLACE PLATE',   4, 3300, 3, 3303, 'IRP', 'N', '2000-01-01', 'SYSTEM');
+(3303, 'REPLACE PLATE',   4, 3300, 3, 3303, 'IRP', 'N', '2000-01-01', 'SYSTEM'),
+(3304, 'VEHICLE MAINTENANCE', 4, 3300, 7, 3304, 'IRP', 'N', '2000-01-01', 'SYSTEM');
 GO
 INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID)
 SELECT 1, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.CD_TAB WHERE TAB_ID BETWEEN 3300 AND 3319;

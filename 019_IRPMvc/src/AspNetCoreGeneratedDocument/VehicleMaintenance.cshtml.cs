@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VehicleMaintenance), @"mvc.1.0.view", @"/Views/Vehicle/VehicleMaintenance.cshtml")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCoreGeneratedDocument.Views_Vehicle_VehicleMaintenance), @"mvc.1.0.view", @"/Views/Vehicle/vehicleMaintenanceView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::Microsoft.AspNetCore.Mvc.Rendering;
-    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/VehicleMaintenance.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Vehicle/vehicleMaintenanceView.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Views_Vehicle_VehicleMaintenance : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<Utility.Core.Models.Vehicle.VehicleDetailsVM>
     {

@@ -147,6 +147,12 @@ namespace Enterprise.Tests.IRPMvc
                 Assert.Contains(">Account No - 500008</a>", tree);
                 Assert.Contains("-402</a>", tree);   // down to the vehicle
             }
+            user.Menu("VEHICLE MAINTENANCE");   // its page (view vehicleMaintenanceView) and its Search (VehMaintSearch): no page and a 500 before
+            user.Press("VehMaintSearch");
+            Assert.Contains("Enter at least one search value.", user.Messages());
+            user.Press("VehMaintSearch", ("AccountNo", "500008"));
+            Assert.Empty(user.Messages());
+            Assert.Contains("id=\"VehMaintenanceGrid\"", user.Page);
         }
 
         [Fact]

@@ -360,6 +360,7 @@ namespace IRPMvc.Core.Controllers
 
 
                     case Utility.Core.Util.Buttons.Proceed:
+                    case Utility.Core.Util.Buttons.VehMaintSearch:   // the page's Search
 
                         vehMaintView = VehicleMaintenance_Proceed(model, incommingFormCollection);
 
