@@ -716,6 +716,11 @@ INSERT INTO MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_
 GO
 INSERT INTO MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('SUPER', 4, 'HQ', '2000-01-01', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM')
 GO
+-- The shipped internal users (this supervisor, ISSUER, STATUSAPI, BATCHRESUB) get their user id as mainframe user id, as the
+-- administrator is given his (50_irp_account.sql) and CREATE USER gives each new user one: the RMS batch posts a payment or credit
+-- under the last character of its user's (RMSServiceImpl), and the credit of a payment SUPER cancels is his.
+UPDATE dbo.MV_USER SET MAINFRAME_USERID = USER_ID WHERE USER_TYPE = 'I' AND MAINFRAME_USERID IS NULL;
+GO
 -- The menu finder (CdTabDaoSql.searchAvailableMenusBySearchString) searches TAB_DESC, the ENT and IRP tabs' own names.
 UPDATE dbo.CD_TAB SET TAB_DESC = TAB_NAME WHERE TAB_DESC IS NULL AND APPLICATION_TYPE IN ('ENT', 'IRP');
 GO

@@ -220,7 +220,7 @@ namespace Enterprise.Tests.IRPMvc
         /// CANCEL PAYMENT (IRP menu): the paid fleet's supplement found and picked in its grid; refused while its cart is not sent
         /// to RMS (then sent by BATCH PROCESS's RMS run), for a role outside SuperRoles and while the drawer that took it is open (then held and
         /// closed at 004), then its payment page's cancel backs the payment out. The cart's clerk ADMIN has the MAINFRAME_USERID the RMS posting
-        /// needs from Database/50_irp_account.sql.
+        /// needs from Database/50_irp_account.sql, SUPER, whose credit the next RMS run sends, his from 85_admin.sql.
         /// </summary>
         [Fact]
         public void A_paid_supplements_payment_is_cancelled_from_the_cancel_payment_search()
@@ -245,10 +245,14 @@ namespace Enterprise.Tests.IRPMvc
             };
             select();
             Assert.Contains("This payment was made today and is not yet sent to RMS", user.Text);   // IRPPAY55
-            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS'"));
-            user.Menu("BATCH PROCESS");   // the day's paid carts sent to RMS (run in the background, as AdminAndServiceApiTests waits for it)
-            user.Press("Proceed", ("BatchProcess", "RMS_BATCH_PROCESS"), ("ProcessDate", IrpSite.Today));
-            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+            Action sentToRms = () =>
+            {
+                int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS'"));
+                user.Menu("BATCH PROCESS");   // the day's paid carts and credits sent to RMS (run in the background, as AdminAndServiceApiTests waits for it)
+                user.Press("Proceed", ("BatchProcess", "RMS_BATCH_PROCESS"), ("ProcessDate", IrpSite.Today));
+                for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'RMS_BATCH_PROCESS' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+            };
+            sentToRms();
             Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_RMS_BATCH WHERE REQUEST_TYPE = 'SUPPLEMENT' AND CMCS_ID = " + cart)));
             select();
             Assert.Contains("Only a supervisor can cancel this payment.", user.Messages());   // IRPPAY58: ADMINISTRATOR is not among the SuperRoles
@@ -268,6 +272,13 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500081 AND SUP_NBR = 0"));
             Assert.Equal(1519.00m, Convert.ToDecimal(program.Scalar("SELECT SUM(CR_AMT_CUR) FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500081 AND ESCROW_STAT_IND = 'AVL'")));   // what was paid credited to the customer's escrow, once (was 1530.00: the CAD 11.00 again beside the USD due that holds it)
             Assert.Equal(DateTime.Today, Convert.ToDateTime(program.Scalar("SELECT CANCEL_DT FROM dbo.MV_INVOICE_PAY_CANCEL WHERE INV_ID = " + invoice)).Date);
+
+            // The next RMS run sends the credit: posted under the last character of the mainframe user id of SUPER, who made it
+            // (85_admin.sql; without one its batch row stayed START, ArgumentOutOfRange), its batch row processed.
+            string escrow = program.Scalar("SELECT ESCROW_NBR FROM dbo.MV_CUST_CR_ESCROW WHERE CAN = 500081 AND ESCROW_REASON = 'PAYMENT_CANCEL'").ToString();
+            sentToRms();
+            Assert.Equal("R", program.Scalar("SELECT OPERATOR_IDENTIFIER FROM dbo.ACCOUNTING_TRANSACTION WHERE SOURCE_IDENTIFIER LIKE '%CI500081%'"));
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_RMS_BATCH WHERE STATUS = 'START' AND CMCS_ID = " + escrow)));
         }
     }
 }
