@@ -252,8 +252,6 @@ namespace IRPServiceLayer.Standard.Util
                     }
                     int noOfReg = 0;
                     noOfReg = _vehicleDao.getTotalVeh(startDate, endDate, locationLst[n].ToString(), "ADM");
-                    // The administration fee as the OH fee calculator bills it (AdminFeeTypesInFees.BMV) counts as ADM does.
-                    noOfReg += _vehicleDao.getTotalVeh(startDate, endDate, locationLst[n].ToString(), "BMV");
                     Decimal cabcardsold = Decimal.Zero;
                     cabcardsold = _vehicleDao.getTotalVehFeesNyFeesType(startDate, endDate, locationLst[n].ToString(), "RCC");
                     Decimal plareValidationSticker = Decimal.Zero;
@@ -276,6 +274,9 @@ namespace IRPServiceLayer.Standard.Util
                     rtn = _iCodeTableQueryService.FetchRecordByAdminFeeType("RTN").SrvcFeeAmt;
                     rvt = _iCodeTableQueryService.FetchRecordByAdminFeeType("RVT").SrvcFeeAmt;
                     rcc = _iCodeTableQueryService.FetchRecordByAdminFeeType("RCC").SrvcFeeAmt;
+                    // The administration fee as the OH fee calculator bills it (AdminFeeTypesInFees.BMV) is billed a vehicle, on the
+                    // supplement's one BMV row: it counts as ADM does, by its billed amount over the ADM rate (22.00 for two vehicles: 2).
+                    noOfReg += Decimal.ToInt32(_vehicleDao.getTotalVehFeesNyFeesType(startDate, endDate, locationLst[n].ToString(), "BMV") / adminFee);
                     // The registration revenue is the count of ADM vehicles times the current ADM
                     // fee from the code table. For example, 40 vehicles at 12.50 gives 500.00. The
                     // other fee totals are taken directly as summed amounts, not recomputed from

@@ -9,7 +9,7 @@ namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
     /// Issue 98: the report search's vehicle, fee and revenue reports (REPORTS card), each from its item on accounts made
-    /// through the pages once: two fleets paid today at HQ whose distance takes CT (80,000 and 60,000 lb), one billed and not
+    /// through the pages once: two fleets paid today at HQ whose distance takes CT (a tractor at 80,000, two on one supplement at 60,000 lb), one billed and not
     /// paid, and two web users' fleets (80,000 and 60,000 lb) whose tractors' 2290 (HVUT) the web user uploaded, billed by the agency.
     /// </summary>
     [Collection("IRP site")]
@@ -29,7 +29,7 @@ namespace Enterprise.Tests.IRPMvc
                 CashierProgram.Wait(Site.MailPort);
                 IrpSite.User counter = PaymentTests.atTheCounter(Site);
                 paid(counter, Alpha, "ALPHA HAULERS", "80000");
-                paid(counter, Bravo, "BRAVO FREIGHT", "60000");
+                paid(counter, Bravo, "BRAVO FREIGHT", "60000", "1XKAD49X0CK" + Bravo);
                 VehicleTests.Customer(Site, Charlie, "CHARLIE LINES");   // billed, not paid
                 IrpSite.User user = BillingTests.OnBilling(Site, Charlie, counter);
                 user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
@@ -42,8 +42,8 @@ namespace Enterprise.Tests.IRPMvc
                 submittedWith2290(Echo, "ECHO TRANSPORT", "60000");
             }
 
-            /// <summary>The customer's new fleet: its distance OH 60,000, IN 30,000 and CT 10,000 (CT not contiguous: the override and its comment), a tractor at the weight given, billed and paid in cash at 004's cart.</summary>
-            private void paid(IrpSite.User user, int can, string name, string weight)
+            /// <summary>The customer's new fleet: its distance OH 60,000, IN 30,000 and CT 10,000 (CT not contiguous: the override and its comment), a tractor at the weight given (and the second given), billed and paid in cash at 004's cart.</summary>
+            private void paid(IrpSite.User user, int can, string name, string weight, string second = null)
             {
                 VehicleTests.Customer(Site, can, name);
                 Site.AccountWithFleet(user, can);
@@ -62,6 +62,12 @@ namespace Enterprise.Tests.IRPMvc
                 user.Press("BTN_DONE");
                 user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ" + can, "101").Append(("VehDtlMaxDesiredWeight", weight)).ToArray());
                 user.Press("PROCEED");
+                if (second != null)
+                {
+                    user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
+                    user.Press("Proceed", VehicleTests.tractor(second, "102").Append(("VehDtlMaxDesiredWeight", weight)).ToArray());
+                    user.Press("PROCEED");
+                }
                 user.Get("/IRP/BILLING/ProcessRequest/BILLING");
                 user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
                 user.Press("Continue", ("Chk30daysTear", "false"));
@@ -172,10 +178,10 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = proceed("VEHICLE_GVW_REPORT", ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("CMVFleetType", "IRP"));
             Assert.Contains("[I] The Vehicle GVW Fees Report is shown.", user.Messages());
             string report = pdf(user);
-            Assert.Contains(fee + "160000", report);   // 60,000 lb: its fee, one vehicle
-            Assert.Contains(fee + "1800002", report);   // 80,000 lb, one vehicle; two in all
+            Assert.Contains(2 * int.Parse(fee) + "260000", report);   // 60,000 lb: its two tractors' fees, two vehicles
+            Assert.Contains(fee + "1800003", report);   // 80,000 lb, one vehicle; three in all
             user = proceed("VEHICLE_GVW_REPORT", ("ElecDevType", "X"), ("FromDate", IrpSite.Today), ("ToDate", IrpSite.Today), ("CMVFleetType", "IRP"));
-            Assert.Contains("$" + 2 * int.Parse(fee) + ".0", string.Join("|", workbook(user)));   // the total fees
+            Assert.Contains("$" + 3 * int.Parse(fee) + ".0", string.Join("|", workbook(user)));   // the total fees
         }
 
         [Fact]
@@ -195,8 +201,8 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = proceed("Annual Report of Plan Activity", ("ReportYear", DateTime.Today.Year.ToString()));
             Assert.Contains("[I] The Annual Report of Planning Activity is shown.", user.Messages());
-            // Of the paid new accounts (not the billed and unpaid ones): no renewal, 2 power units, 2 registrants, 2 new fleets, 2 fleets.
-            Assert.Contains("Dec31\\02222", pdf(user));
+            // Of the paid new accounts (not the billed and unpaid ones): no renewal, 3 power units, 2 registrants, 2 new fleets, 2 fleets.
+            Assert.Contains("Dec31\\03222", pdf(user));
             user = proceed("Annual Report of Plan Activity", ("ReportYear", ""));
             Assert.Equal(new[] { "Enter a valid Report Year." }, user.Messages());
         }
@@ -214,7 +220,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = proceed("ADMINISTRATION FEE REVENUE", ("FromDt", IrpSite.Today), ("ToDt", IrpSite.Today), ("ServiceLocation", "HQ"));
             Assert.Contains("The fee revenue report is generated.", user.Text);
-            Assert.Contains(IrpSite.Today + IrpSite.Today + "$11.002$22.00", pdf(user));   // the two paid supplements' administration fee (BMV) at HQ
+            Assert.Contains(IrpSite.Today + IrpSite.Today + "$11.003$33.00", pdf(user));   // the two paid supplements' administration fee (BMV, billed a vehicle: 11.00 and Bravo's two tractors' 22.00) at HQ
         }
 
         [Fact]
@@ -225,7 +231,7 @@ namespace Enterprise.Tests.IRPMvc
             string csv = Encoding.UTF8.GetString(user.Download("/IRP/General/ProcessRequest/FileReportDownload?getFile=Y"));
             Assert.Contains("AAC,2,2", csv);   // the two paid new accounts (not the billed and unpaid ones)
             user = proceed("OFFICE STATISTICS", ("FromDt", IrpSite.Today), ("ToDt", IrpSite.Today), ("ServiceLocation", "HQ"), ("ProccessMode", "M"), ("ReportType", "VC"));
-            Assert.Contains("MonthNameAAC2" + DateTime.Today.ToString("yyyyMM"), pdf(user));   // the vehicles of the paid new accounts, by month
+            Assert.Contains("MonthNameAAC3" + DateTime.Today.ToString("yyyyMM"), pdf(user));   // the vehicles of the paid new accounts, by month
         }
 
         [Fact]
@@ -248,8 +254,8 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = proceed("JUR_FEE_REPORT", ("FromDt", IrpSite.Today), ("ToDt", IrpSite.Today), ("CMVFleetType", "ALL"));
             Assert.Contains("[I] The Jurisdiction Fee Summary is shown.", user.Messages());
             string report = pdf(user);
-            Assert.Contains("OHIO$2,040.00ALL", report);   // the two paid fleets' OH fees (1,020.00 each); the unpaid left out
-            Assert.Contains("CONNECTICUT$300.00", report);
+            Assert.Contains("OHIO$3,060.00ALL", report);   // the two paid fleets' OH fees (1,020.00 a tractor); the unpaid left out
+            Assert.Contains("CONNECTICUT$450.00", report);
             Assert.Equal(new[] { "Enter a valid From Date.", "Enter a valid To Date." }, proceed("JUR_FEE_REPORT", ("CMVFleetType", "ALL")).Messages());
         }
 
