@@ -890,18 +890,26 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
-        public void A_reconciled_drawer_is_deposited_and_a_deposit_of_no_drawer_is_refused()
+        public void Of_two_reconciled_drawers_the_one_ticked_is_deposited_with_its_totals_and_a_deposit_of_no_drawer_is_refused()
         {
             CashierProgram.Cashier cashier = program.SignIn();
-            string drawer = Reconcile(cashier);
+            string other = Reconcile(cashier), drawer = Reconcile(cashier);
+            string recon = program.Scalar("SELECT MAX(RECON_ID) FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer).ToString();
             cashier.Menu("CASH_DR_DEPOSIT");
-            cashier.Press("Btn_Proceed", cashier.Form().Item2.Where(f => f.Item1.EndsWith(".SelectedFlag")).Select(f => (f.Item1, "false")).Distinct().ToArray());
+            var ticks = cashier.Form().Item2.Where(f => f.Item1.EndsWith(".SelectedFlag")).Select(f => f.Item1).Distinct().ToList();
+            Assert.True(ticks.Count >= 2);
+            cashier.Press("Btn_Proceed", ticks.Select(t => (t, "false")).ToArray());
             Assert.Contains("Select at least one cash drawer to deposit for business day " + CashierProgram.Today + ".", cashier.Messages());
+            // the drawer alone ticked, and the amount to deposit its cash, as the page's script sets them
             cashier.Menu("CASH_DR_DEPOSIT");
-            cashier.Press("Btn_Proceed");
+            cashier.Press("Btn_Proceed", ticks.Select(t => (t, cashier.Field(t.Replace(".SelectedFlag", ".ReconcileId")) == recon ? "true" : "false"))
+                .Append(("ActualDepositByPaymentTypeUs[0].TotalAmt", "160.00")).ToArray());
+            Assert.Equal("160.00", cashier.Field("totalByPaymentTypeUs[0].TotalAmt"));   // the confirmation's cash total: the drawer's float 150.00 and its 10.00 fee
             cashier.Press("Btn_Proceed");
             Assert.Contains("[I] The deposit is saved.", cashier.Messages());
-            Assert.Equal(1, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON WHERE DEP_ID > 0 AND CASH_DR_ID = " + drawer)));
+            object deposit = program.Scalar("SELECT DEP_ID FROM dbo.MV_CD_RECON WHERE CASH_DR_ID = " + drawer);
+            Assert.Equal(160m, Convert.ToDecimal(program.Scalar("SELECT TOTAL_RECON_AMT_USD FROM dbo.MV_DEPOSIT_PAY_TYPE WHERE PAY_TYPE = 'UICSH' AND DEP_ID = " + deposit)));
+            Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_CD_RECON WHERE DEP_ID > 0 AND CASH_DR_ID = " + other)));
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace Enterprise.Tests.EntMvc
             site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("UserId", userId), ("UserName", name),
                 ("UserType", "I"), ("Status", "A"), ("EmailAddress", userId + "@example.com"), ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"),
                 ("UserLanguagePref", "E"), ("DefaultLocationId", "HQ"), ("MainframeUserId", "MF" + userId),
-                ("+RoleList.index", "0"), ("RoleList[0].RoleId", roleId), ("RoleList[0].RoleName", roleName), ("RoleList[0].LocationId", "HQ"), ("RoleList[0].Location", "HQ"));
+                ("+RoleList.index", "0"), ("RoleList[0].RoleId", roleId), ("RoleList[0].RoleName", roleName), ("RoleList[0].LocationId", "HQ"), ("RoleList[0].Location", "HQ-HEAD OFFICE"));
             if (confirm) site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
         }
 
@@ -72,7 +72,7 @@ namespace Enterprise.Tests.EntMvc
             site.post("UserManagement/ProcessRequest/DisplayPage164", ("form_button_Name", "SELECT"), ("grid_argument", "CLERK2"));
             Assert.Contains("<option value=\"Deleted\">Deleted</option>", site.Page);   // the role row can be ended
             site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("RoleList[0].Status", "Deleted"),
-                ("+RoleList.index", "1"), ("RoleList[1].RoleId", "60"), ("RoleList[1].RoleName", "ISSUER"), ("RoleList[1].LocationId", "HQ"), ("RoleList[1].Location", "HQ"));
+                ("+RoleList.index", "1"), ("RoleList[1].RoleId", "60"), ("RoleList[1].RoleName", "ISSUER"), ("RoleList[1].LocationId", "HQ"), ("RoleList[1].Location", "HQ-HEAD OFFICE"));
             site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
             Assert.Equal(60, Convert.ToInt32(site.scalar("SELECT ROLE_ID FROM dbo.MV_USER_ROLE WHERE USER_ID = 'CLERK2'")));
         }

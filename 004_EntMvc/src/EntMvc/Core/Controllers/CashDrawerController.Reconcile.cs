@@ -780,8 +780,6 @@ namespace EntMvc.Core.Controllers
             fillDeposit(model, 0);
             model.ActualDepositByPaymentTypeUs = model.totalByPaymentTypeUs.Select(a => new DepositPayTypeTotalVM { payType = a.payType, TotalAmt = a.TotalAmt }).ToList();
             model.ActualDepositByPaymentTypeCa = model.totalByPaymentTypeCa.Select(a => new DepositPayTypeTotalVM { payType = a.payType, TotalAmt = a.TotalAmt }).ToList();
-            model.ReconcileCashDrawerVOList.ForEach(a => a.SelectedFlag = true);
-            model.ReconcileCashDrawerVOListForCa.ForEach(a => a.SelectedFlag = true);
             return View(DisplayPage.CashDrawerDeposit.ToString(), model);
         }
 
@@ -817,14 +815,16 @@ namespace EntMvc.Core.Controllers
 
         /// <summary>
         /// The drawers of the deposit (reconciled, or those of the deposit being adjusted) split by currency, with the
-        /// pay types deposited in the bank (those not skipped) and the system total of each.
+        /// pay types deposited in the bank (those not skipped) and the system total of each over the drawers
+        /// <paramref name="selected"/> (all when none are named).
         /// </summary>
-        private void fillDeposit(CashDrawerDepositVM model, int depId)
+        private void fillDeposit(CashDrawerDepositVM model, int depId, HashSet<int> selected = null)
         {
             List<DepositCashDrawerVO> depositPayTypes;
             List<MvDepositPayTypeDto> mvDepositPayTypeDtos;
             string locId = StringUtil.isBlank(model.hfLocId) ? webContext.LocId : model.hfLocId;
             List<ReconcileCashDrawerVO> drawers = depositDrawers(locId, model.BusDt, depId, out depositPayTypes, out mvDepositPayTypeDtos);
+            drawers.ForEach(a => a.SelectedFlag = selected == null || selected.Contains(a.ReconcileId));
             CdLocationDto location = _CdLocationQueryService.getCdLocationDto(locId);
             model.hfLocId = location != null ? location.LocId : webContext.LocId;
             model.ServiseLoc = location != null ? location.LocName : webContext.LocId;
@@ -833,13 +833,11 @@ namespace EntMvc.Core.Controllers
             model.DepositCashDrawerVOListForCA = depositPayTypes.Where(isCadDeposit).ToList();
             model.ReconcileCashDrawerVOList = drawers.Select(a => byCurrency(a, false)).ToList();
             model.ReconcileCashDrawerVOListForCa = drawers.Select(a => byCurrency(a, true)).ToList();
-            // The drawers' reconciled totals by pay type: the service adds a reconciliation's first pay type to the
-            // pay type's TotalReconAmt and its further pay types to TotalDepositAmt, so a total is the two together (read
-            // from TotalDepositAmt alone, a drawer of cash only deposited nothing).
+            // The ticked drawers' reconciled totals by pay type (the service sums every drawer it lists).
             model.totalByPaymentTypeUs = mvDepositPayTypeDtos.Where(a => !isCadDeposit(a.CurrType))
-                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = a.TotalReconAmtUsd + a.TotalDepositAmtUsd }).ToList();
+                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = selectedTotal(drawers, a.PayType, false) }).ToList();
             model.totalByPaymentTypeCa = mvDepositPayTypeDtos.Where(a => isCadDeposit(a.CurrType))
-                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = a.TotalReconAmtCad + a.TotalDepositAmtCad }).ToList();
+                .Select(a => new DepositPayTypeTotalVM { payType = a.PayType, TotalAmt = selectedTotal(drawers, a.PayType, true) }).ToList();
             model.TotalAmt = model.totalByPaymentTypeUs.Sum(a => a.TotalAmt) + model.totalByPaymentTypeCa.Sum(a => a.TotalAmt);
             model.ElecDelTypeList = Constants.AppUtil.getSelectListItemsWithCode(_CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref), true).ToSelectListItems();
             model.denomination = model.denomination ?? new List<Utility.Core.Models.Payment.Denomination>();
@@ -857,9 +855,7 @@ namespace EntMvc.Core.Controllers
             HashSet<int> selected = new HashSet<int>((model.ReconcileCashDrawerVOList ?? new List<ReconcileCashDrawerVO>())
                 .Concat(model.ReconcileCashDrawerVOListForCa ?? new List<ReconcileCashDrawerVO>()).Where(a => a.SelectedFlag).Select(a => a.ReconcileId));
             ModelState.Clear();
-            fillDeposit(model, model.DepId);
-            model.ReconcileCashDrawerVOList.ForEach(a => a.SelectedFlag = selected.Contains(a.ReconcileId));
-            model.ReconcileCashDrawerVOListForCa.ForEach(a => a.SelectedFlag = selected.Contains(a.ReconcileId));
+            fillDeposit(model, model.DepId, selected);
             model.ActualDepositByPaymentTypeUs = model.ActualDepositByPaymentTypeUs ?? new List<DepositPayTypeTotalVM>();
             model.ActualDepositByPaymentTypeCa = model.ActualDepositByPaymentTypeCa ?? new List<DepositPayTypeTotalVM>();
         }
@@ -880,6 +876,13 @@ namespace EntMvc.Core.Controllers
             }
             return _cashDrawerQueryService.searchByTxnTypeStatInd("R", "R", locId, busDt, depositPayTypes, mvDepositPayTypeDtos, 0m,
                 depId, webContext.ToSessionContext()) ?? new List<ReconcileCashDrawerVO>();
+        }
+
+        /// <summary>What the drawers ticked took in a pay type (CAD amounts or USD).</summary>
+        private static decimal selectedTotal(List<ReconcileCashDrawerVO> drawers, string payType, bool cad)
+        {
+            return drawers.Where(a => a.SelectedFlag).SelectMany(a => a.PaymentList ?? new List<DepositCashDrawerVO>())
+                .Where(a => a.PayType == payType).Sum(a => cad ? a.TotAmt : a.TotAmtUsd);
         }
 
         private static bool isCadDeposit(DepositCashDrawerVO payType)
@@ -938,9 +941,9 @@ namespace EntMvc.Core.Controllers
                     .Concat(model.ReconcileCashDrawerVOListForCa ?? new List<ReconcileCashDrawerVO>())
                     .Where(a => a.SelectedFlag).Select(a => a.ReconcileId));
                 drawers.ForEach(a => a.SelectedFlag = selected.Contains(a.ReconcileId));
-                // Saved, a pay type's reconciled total is the two parts the service split it into (as the page shows it),
-                // before TotalDepositAmt takes the amount deposited (TotalReconAmt alone left a drawer's cash unreconciled).
-                mvDepositPayTypeDtos.ForEach(a => { a.TotalReconAmtUsd += a.TotalDepositAmtUsd; a.TotalReconAmtCad += a.TotalDepositAmtCad; });
+                // Saved, a pay type's reconciled total is that of the drawers ticked (as the page shows it), before
+                // TotalDepositAmt takes the amount deposited.
+                mvDepositPayTypeDtos.ForEach(a => { a.TotalReconAmtUsd = selectedTotal(drawers, a.PayType, false); a.TotalReconAmtCad = selectedTotal(drawers, a.PayType, true); });
                 applyDeposited(model, mvDepositPayTypeDtos);
                 List<MvBusinessDayDto> businessDays = _businessDayQueryService.fetchBusinessDay(webContext.LocId, model.BusDt, new string[] { "O" });
                 MvBusinessDayDto businessDay = businessDays != null && businessDays.Count > 0 ? businessDays[0] : new MvBusinessDayDto { BusDt = model.BusDt, LocId = webContext.LocId };
