@@ -1988,7 +1988,13 @@ namespace Utility.Standard.Util
             public const string ESCPMT = "ESCPMT";
             public const string PREIRP = "PREIRP";
         }
-        public static readonly List<string> EscrowPayTypes = new List<string>();
+        /// <summary>
+        /// The pre-paid, stored credit and escrow pay types an account's credit is held under (ESCROW TO REFUND's and the escrow
+        /// reports' type lists): the codes the refund (IRP CIIPR/CIISC/UIIPR/UIISC, O/O CIOPR/CIOSC) and the payment page's
+        /// escrow filter (UIESC.., CIESC..) name, and CNG's escrow of CD_PAY_TYPE.
+        /// </summary>
+        public static readonly List<string> EscrowPayTypes = new List<string> { "UIIPR", "CIIPR", "UIISC", "CIISC", "CIOPR", "CIOSC",
+            "UIESCENT", "UIESCIRP", "UIESCIFT", "UIESCLPG", "UIESCCNG", "UIESCPMT", "CIESCENT", "CIESCIRP", "CIESCIFT", "CIESCLPG", "CIESCPMT" };
         public static class EscrowPaymentType
         {
             public const string CNG = "CNG";

@@ -41,8 +41,9 @@ namespace Enterprise.Tests.EntMvc
             string list = site.grid("AavtManagement/getAavtDepositList", period("AL"));
             Assert.Contains("\"AL\",\"1\",\"CK100\"", list);
             Assert.Contains("\"aaData\":[]", site.grid("AavtManagement/getAavtDepositList", period("AZ")));
-            site.get("AavtManagement/setBatchNumber?param=AL%23" + Uri.EscapeDataString(from));
-            Assert.Contains("\"BatNo\":\"2\"", site.Page);
+            // the page's jurisdiction or period end changed: the batch number of the month, the next one locked
+            Assert.Contains("\"BatNo\":\"2\",\"isDisable\":\"true\"", site.grid("AavtManagement/setBatchNumber", ("param", "AL#" + to)));
+            Assert.Contains("\"BatNo\":\"1\",\"isDisable\":\"false\"", site.grid("AavtManagement/setBatchNumber", ("param", "AZ#" + to)));
 
             // issue 79: View List's row picked (Update, its key the row's last cell as the grid posts it) is the next batch to enter
             site.menu("AAVT_MANAGEMENT");

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.EntMvc
@@ -21,11 +22,18 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The query is saved.", site.Text);
             Assert.Equal(Query, site.scalar("SELECT SQL_QUERY FROM MCS_AD_HOC WHERE NICK_NAME = 'MY USERS' AND USER_ID = 'ADMIN'"));
             Assert.Contains("MY USERS", site.Page);                            // in the saved queries' list
+            Assert.Contains("{\"query\":\"" + Query + "\"}", site.grid("AdHoc/getQueryofSelectedNickName", ("SelectedNickName", "MY USERS")));   // picked, it fills the box
 
             site.post("AdHoc/ProcessRequest/AdHoc", ("form_button_Name", "Proceed"), ("QueryTxt", Query), ("hiddenSelectedQuery", Query), ("NoOfRows", "10"));
             Assert.Contains("<th>NICK_NAME</th>", site.Page);
             string rows = site.grid("AdHoc/FillGrid", ("hiddenQuery", Query), ("blockSize", "10"), ("iDisplayLength", "10"));
             Assert.Contains("[\"MY USERS\",\"ADMIN\"]", rows);
+
+            site.post("AdHoc/ProcessRequest/AdHoc", ("form_button_Name", "Execute"), ("QueryTxt", Query), ("hiddenSelectedQuery", Query), ("NoOfRows", "10"));
+            Assert.Contains("General/ProcessRequest/FileReportDownload", site.Page);   // the workbook's pop-up, whose link gets the file
+            byte[] workbook = site.download("General/ProcessRequest/DisplayPage?getFile=Y");
+            Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, workbook.Take(4).ToArray());
+            Assert.Contains("MY USERS", System.Text.Encoding.ASCII.GetString(workbook));
         }
 
         [Fact]

@@ -249,8 +249,11 @@ namespace Enterprise.Tests.EntMvc
         internal static void refund(CashierProgram.Cashier clerk, string amount)
         {
             clerk.Menu("ESCROW_REFUND");
-            string grid = clerk.Post("/Payment/getEscrowListForRefund", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", clerk.Field("escrowTypeCode")),
-                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));     // the page's type as it opens: blank, every type
+            Assert.Contains("<option value=\"UIIPR\">IRP PRE-PAYMENT-USD</option>", clerk.Page);   // the escrow types to pick
+            (string, string)[] search(string type) => new[] { ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("AccountNo", "500001"), ("AppType", type),
+                ("sColumns", "CAN"), ("iSortCol_0", "0"), ("sSortDir_0", "asc") };
+            Assert.Contains("\"aaData\":[]", clerk.Post("/Payment/getEscrowListForRefund", search("UIESCENT")));   // another type's: none
+            string grid = clerk.Post("/Payment/getEscrowListForRefund", search("UIIPR"));
             Assert.Contains("\"500001\",\"ACME TRUCKING\",\"IRP PRE-PAYMENT\"", grid);
             string row = System.Net.WebUtility.UrlDecode(Regex.Match(grid, "\\[\\[\"([^\"]+)\"").Groups[1].Value);   // the row's key, URL-decoded as the page's grid posts it
             clerk.Menu("ESCROW_REFUND");

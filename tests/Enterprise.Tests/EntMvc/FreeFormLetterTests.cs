@@ -107,7 +107,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Template NOTICE64 is created.", site.Text);
             JsonElement field = JsonDocument.Parse(site.grid("CorrespondenceManagement/FillTemplateFieldGrid", ("TemplateId", "NOTICE64"), ("VersionNbr", "1"), ("sColumns", "TEMPLATE_ID"))).RootElement.GetProperty("aaData")[0];
             Assert.Equal("CUSTOMER NUMBER", field[2].GetString());                                 // the template's {CUSTOMER.CU_CUSTOMER_NO}
-            site.post("CorrespondenceManagement/ProcessRequest/CreateReportTemplate", ("form_button_Name", "Update"), ("TemplateFieldGridRows[0].fieldID", field[1].ToString()),
+            site.post("CorrespondenceManagement/ProcessRequest/CreateReportTemplate", ("form_button_Name", "Update"), ("TemplateId", "NOTICE64"), ("TemplateVersion", "1"), ("TemplateFieldGridRows[0].fieldID", field[1].ToString()),
                 ("TemplateFieldGridRows[0].templateID", "NOTICE64"), ("TemplateFieldGridRows[0].templateVersion", "1"), ("TemplateFieldGridRows[0].SelectFlag", "true"));
             Assert.Contains("Template is saved.", site.Text);
             site.upload("CorrespondenceManagement/ProcessRequest/CreateReportTemplate", "FileUpload", "notice.rpt", template, fields);

@@ -338,7 +338,7 @@ namespace EntMvc.Core.Controllers
                 if (dto != null)
                     query = dto.SqlQuery;
             }
-            var jsonResult = new { Query = query };
+            var jsonResult = new { query };
             return Json(jsonResult);
         }
 
