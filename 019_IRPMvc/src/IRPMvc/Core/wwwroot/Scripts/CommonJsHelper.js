@@ -31,6 +31,9 @@ function paddLeft(width, value, fill) { return String(value).padStart(width, fil
 function disableControlByElement(element) { $(element).prop("disabled", true); }
 function disableControlDuringSpinningWheel(element) { $(element).prop("disabled", true); }
 function enableControlByElement(element) { $(element).prop("disabled", false); }
+// A date box (Kendo's date picker in the product; a text box here) enabled (true) or disabled, and a masked box given its value.
+function enableDisableKendoDatePicker(element, enable) { $(element).prop("disabled", !enable); }
+function setDataInKendoMaskedTextbox(element, value) { $(element).val(value); }
 // A field made required or not (the server checks the value; the second argument some pages give changes nothing here).
 function setRequiredFieldValidation(element) { $(element).attr("aria-required", "true"); }
 function removeRequiredFieldValidation(element) { $(element).removeAttr("aria-required"); }
