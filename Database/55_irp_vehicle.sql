@@ -194,6 +194,14 @@ CREATE TABLE dbo.MCS_IR_MLG (
 );
 GO
 
+-- The distance page's types (MileageController.BindDistanceTypeDdl, DISTTYPE: its Distance Type and each row's type): the codes
+-- the mileage checks total (A actual, E estimated, N no distance; names guesses).
+INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES
+('DISTTYPE', 'A', 'ACTUAL', 'REELLE', '2000-01-01', 'SYSTEM'),
+('DISTTYPE', 'E', 'ESTIMATED', 'ESTIMEE', '2000-01-01', 'SYSTEM'),
+('DISTTYPE', 'N', 'NO DISTANCE', 'AUCUNE DISTANCE', '2000-01-01', 'SYSTEM');
+GO
+
 -- The estimated distance chart (015 EstimatedMileageDaoSql: the AVD chart inquiry and the estimates of the mileage step),
 -- by base jurisdiction, jurisdiction and effective date.
 CREATE TABLE dbo.CD_ESTIMATED_JUR (
