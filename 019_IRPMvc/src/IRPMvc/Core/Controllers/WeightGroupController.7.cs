@@ -470,23 +470,23 @@ namespace IRPMvc.Core.Controllers
             mdlWeightGroup.WgtGroupTypes = AppUtil.getSelectListItemsWithCode(lstWeightGroupTypes, false).ToSelectListItems();
 
             #region check weight group type has to be updated with value or when screen is ready for update
-            // A blank type is derived here. An async add gives "P". Otherwise a weight equal to
-            // the MaxGrossWeights setting gives "T" and any other weight gives "P".
+            // A blank type, or none (the details page draws it disabled: a browser posts none), is derived here. An
+            // async add gives "P". Otherwise a weight equal to the MaxGrossWeights setting gives "T" and any other weight gives "P".
             if (mdlWeightGroup.MaxGrossWeight != null)
             {
                 if(webContext.IsAync && !mdlWeightGroup.IsUpdatable)
                 {
-                    mdlWeightGroup.WgtGroupType = StringUtil.equalsIgnoreCase(mdlWeightGroup.WgtGroupType, string.Empty) ? "P" : mdlWeightGroup.WgtGroupType;
+                    mdlWeightGroup.WgtGroupType = StringUtil.isBlank(mdlWeightGroup.WgtGroupType) ? "P" : mdlWeightGroup.WgtGroupType;
                 }
                 else
                 {
-                    mdlWeightGroup.WgtGroupType = StringUtil.equalsIgnoreCase(mdlWeightGroup.WgtGroupType, string.Empty) ? StringUtil.equalsIgnoreCase(mdlWeightGroup.MaxGrossWeight, UtilSettings.MaxGrossWeights) ? "T" : "P" : mdlWeightGroup.WgtGroupType;
+                    mdlWeightGroup.WgtGroupType = StringUtil.isBlank(mdlWeightGroup.WgtGroupType) ? StringUtil.equalsIgnoreCase(mdlWeightGroup.MaxGrossWeight, UtilSettings.MaxGrossWeights) ? "T" : "P" : mdlWeightGroup.WgtGroupType;
                 }
             }
             else
             {
                 // With no weight selected, a blank type or an add screen always gives "P".
-                mdlWeightGroup.WgtGroupType = StringUtil.equalsIgnoreCase(mdlWeightGroup.WgtGroupType, string.Empty) ? "P" : mdlWeightGroup.IsAddWeightGroup ? "P" : mdlWeightGroup.WgtGroupType;
+                mdlWeightGroup.WgtGroupType = StringUtil.isBlank(mdlWeightGroup.WgtGroupType) ? "P" : mdlWeightGroup.IsAddWeightGroup ? "P" : mdlWeightGroup.WgtGroupType;
             }
             // A trailer fleet overrides everything above: the type is "T" and the only option is
             // the setting value.
