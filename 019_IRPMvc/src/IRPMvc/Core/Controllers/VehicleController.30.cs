@@ -468,7 +468,7 @@ namespace IRPMvc.Core.Controllers
                                 setMessageForHSTRSTFee(irpSessionContext, vehicleSuppFeeDto);
                                 webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH002), false));
                             }
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString() });
 
                         }
                     }
@@ -559,7 +559,7 @@ namespace IRPMvc.Core.Controllers
                             webContext.AppErrors.AddAppErrors(irpSessionContext.AppErrors);
                             irpSessionContext.AppErrors.clear();
 
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString() });
                         }
                     }
                     else
@@ -715,7 +715,7 @@ namespace IRPMvc.Core.Controllers
                             // the inquiry page.
                             webContext.AppErrors.AddAppErrors(irpSessionContext.AppErrors);
 
-                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_INQUIRY.ToString() });
+                            result = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VEHICLE_DETAILS.ToString() });
 
                         }
                     }

@@ -436,16 +436,17 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                // External users always get a page from this block: preview, weights, or web
+                // External users always get a page from this block: preview, billing, or web
                 // submit results. Only internal functions outside the two lists fall through to
-                // the program predictor.
+                // the program predictor. (The functions that named the vehicle weights page, which
+                // no version of 019 holds, go on to billing, as the fallback below.)
                 if (!webContext.IsInternal)
                 {
                     if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "RWC", "CMB"))
                         retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.WebPreviewInformation });
                     else if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AVE", "AXV", "CVF", "CVN", "RTG"))
                     {
-                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleWeights });
+                        retPage = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.Billing });
                     }
                     else
                         retPage = RedirectToAction("ProcessRequest", "WebSubmit", new { displayPage = DisplayPage.WebSubmitResults });
@@ -458,7 +459,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     else if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "AVE", "AXV", "AXT", "CVF", "CVN", "RTG", "AAC", "AFL"))
                     {
-                        retPage = RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = DisplayPage.VehicleWeights });
+                        retPage = RedirectToAction("ProcessRequest", "BILLING", new { displayPage = DisplayPage.Billing });
                     }
                 }
 
