@@ -22,21 +22,9 @@ namespace Enterprise.Tests.IRPMvc
             user ??= program.SignIn();
             program.AccountWithFleet(user, can);
             user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
-            var fields = new List<(string, string)> { ("DistanceType", "A") };
-            string[][] rows = { new[] { "OH", "60000" }, new[] { "IN", "40000" } };
-            for (int i = 0; i < rows.Length; i++)
-            {
-                fields.Add(("MileageDataVMList[" + i + "].JurCode", rows[i][0]));
-                fields.Add(("MileageDataVMList[" + i + "].Mileage", rows[i][1]));
-                fields.Add(("MileageDataVMList[" + i + "].MileageTypeString", "A"));
-                fields.Add(("MileageDataVMList[" + i + "].Percent", "0"));
-                fields.Add(("MileageDataVMList[" + i + "].SuppNbr", "0"));
-                fields.Add(("MileageDataVMList[" + i + "].TypeIndex", "0"));
-                fields.Add(("MileageDataVMList[" + i + "].VisibilityFlag", "0"));
-            }
-            user.Press("AGR", fields.ToArray());
+            WeightGroupTests.Distance(user, ("OH", "60000"), ("IN", "40000"));
             user.Press("btnNext");
-            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", weight), ("WeightList[0].WeightQ", weight), ("WeightList[1].WeightQ", weight),
+            user.Press("APPLY_BUTTON", ("MaxGrossWeight", weight), ("WeightList[0].WeightQ", weight), ("WeightList[1].WeightQ", weight),
                 ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT " + weight), ("commentsVM1.CommentList[0].AccessLevel", "I"),
                 ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
                 ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),

@@ -202,7 +202,7 @@ namespace Enterprise.Tests.IRPMvc
                 return Send(new HttpRequestMessage(HttpMethod.Post, Url(path)) { Content = form });
             }
 
-            /// <summary>The page's form posted as its button would post it (to the button's formaction if it has one): its fields, these changed, and the button's name.</summary>
+            /// <summary>The page's form posted as its button would post it (to the button's formaction if it has one): its fields (a disabled one left out, as a browser leaves it), these changed, and the button's name.</summary>
             public string Press(string button, params (string, string)[] changed)
             {
                 Match form = Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline);
@@ -212,7 +212,7 @@ namespace Enterprise.Tests.IRPMvc
                 {
                     string attributes = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[4].Value;
                     Match name = Regex.Match(attributes, "\\bname=\"([^\"]*)\"");
-                    if (!name.Success) continue;
+                    if (!name.Success || Regex.IsMatch(attributes, "\\sdisabled(=|\\s|/|$)")) continue;   // a browser posts no disabled field
                     string value;
                     if (m.Groups[1].Success)
                     {

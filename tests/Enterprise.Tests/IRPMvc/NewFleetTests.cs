@@ -45,23 +45,19 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
             Assert.Equal("AFL O", program.Scalar("SELECT SUP_TYPE_IND + ' ' + SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 2 AND SUP_NBR = 0"));
 
-            var distance = new List<(string, string)> { ("DistanceType", "A") };
-            string[][] rows = { new[] { "OH", "30000" }, new[] { "IN", "70000" } };
-            for (int i = 0; i < rows.Length; i++)
-                distance.AddRange(new[] { ("MileageDataVMList[" + i + "].JurCode", rows[i][0]), ("MileageDataVMList[" + i + "].Mileage", rows[i][1]), ("MileageDataVMList[" + i + "].MileageTypeString", "A"), ("MileageDataVMList[" + i + "].Percent", "0") });
-            user.Press("AGR", distance.ToArray());
+            WeightGroupTests.Distance(user, ("OH", "30000"), ("IN", "70000"));
             user.Press("btnNext");
             Assert.Equal(70000L, Convert.ToInt64(program.Scalar("SELECT MLG FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = " + can + " AND FL_NBR = 2 AND JUR = 'IN'")));
-            user.Press("APPLY_BUTTON", ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"),
+            user.Press("APPLY_BUTTON", ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000"),
                 ("commentsVM1.CommentList[0].CommentTxt", "ALL UNITS AT 80000"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
                 ("commentsVM1.CommentList[0].commentType", "WGT"), ("commentsVM1.CommentList[0].CommentNbr", "0"),
                 ("commentsVM1.CommentList[0].DelAllowed", "false"), ("commentsVM1.CommentList[0].CmntDeleted", "false"),
                 ("commentsVM1.CommentList[0].officeId", "HQ"), ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"));
             user.Press("BTNPROCEED");
-            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
             user.Press("BTN_DONE");
             user.Press("Proceed", VehicleTests.tractor(vin2, "201"));
             user.Press("PROCEED");
+            user.Press("Done");   // the vehicle page's Done: on to billing
 
             invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, can, "ORBIT CARRIERS", 0, null, 2);
             return user;

@@ -53,11 +53,11 @@ namespace Enterprise.Tests.IRPMvc
         /// <summary>The open supplement billed (its documents satisfied, its fee notice), its invoice put in a cart and paid in cash at 004's cart, as PaymentTests pays the fleet's first; the invoice's number (of the fleet given, or the account's only one).</summary>
         internal static int billedAndPaidInCash(IrpSite program, IrpSite.User user, int can, string name, int sup, string year = null, int fleet = 0)
         {
-            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            if (!user.Address.EndsWith("/IRP/BILLING/ProcessRequest/Billing")) user.Get("/IRP/BILLING/ProcessRequest/BILLING");   // the Billing tab, unless the vehicle page's Done went on to it
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue", ("Chk30daysTear", "false"));   // the TA box disabled on the invoice's page: only its hidden false posted
+            user.Press("Continue");   // the TA box disabled on the invoice's page: only its hidden false posted
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
-            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitPaymentProceed");   // the receipt date as the page draws it
             user.Press("InitpaymentConfirmProceed");
             Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);   // pay now: the invoice put in the user's open cart, the cart page takes it on to the payment collection
             int invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = " + sup + (year == null ? "" : " AND FL_EXP_CCYY = " + year) + (fleet == 0 ? "" : " AND FL_NBR = " + fleet)));

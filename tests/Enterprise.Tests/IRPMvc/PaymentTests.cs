@@ -90,13 +90,13 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("BTN_DONE");
             user.Press("Proceed", VehicleTests.tractor(vin, "101").Concat(vehicle).ToArray());
             user.Press("PROCEED");
-            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Done");   // the vehicle page's Done: on to billing
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
-            user.Press("Continue", ("Chk30daysTear", "false"));   // the invoiced supplement: its fee notice, on to the payment page (the TA box disabled: only its hidden false posted)
+            user.Press("Continue");   // the invoiced supplement: its fee notice, on to the payment page (the TA box disabled: only its hidden false posted)
             Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
             Assert.Contains("INVOICED", user.Page);
             Assert.Contains("Net Due NetAmountDue 0.00 1519.00", user.Text);   // the invoice's CAD and USD amounts, as its rows add up (was the CAD 11.00 alone)
-            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitPaymentProceed");   // the receipt date as the page draws it: today
             invoice = Convert.ToInt32(program.Scalar("SELECT INVOICE_NBR FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             return user;
         }

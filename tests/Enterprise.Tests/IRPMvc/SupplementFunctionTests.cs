@@ -156,9 +156,9 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ310304", "102"));
             Assert.Empty(user.Messages());
             user.Press("PROCEED");
+            Assert.Equal(new[] { "[I] The vehicle is added." }, user.Messages());   // on the vehicle page again
             Assert.Equal("AVE", program.Scalar("SELECT VS.SRVC_TYPE_IND FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 510303 AND VS.SUP_NBR = 1 AND V.VIN_ID = '1XKAD49X0CJ310304'"));
             user.Get("/IRP/VEHICLE/ProcessRequest/vehfleetedit_s");
-            Assert.Equal(new[] { "[I] The vehicle is added." }, user.Messages());
             Assert.Contains("No of Added Vehicles 1", user.Text);
             user.Press("SummaryButton");   // Done: on to its billing
             Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);

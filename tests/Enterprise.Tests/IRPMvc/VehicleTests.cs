@@ -17,11 +17,10 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = WeightGroupTests.OnWeightGroups(program, can);
             var fields = new System.Collections.Generic.List<(string, string)>(WeightGroupTests.comment)
-                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
+                { ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
             user.Press("APPLY_BUTTON", fields.ToArray());
             user.Press("BTNPROCEED");
-            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
-            user.Press("BTN_DONE");
+            user.Press("BTN_DONE");   // the fleet's groups listed
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
             return user;
         }
@@ -47,13 +46,12 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("120000", user.Text);
             user.Press("PROCEED");
 
-            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address);
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);   // the vehicle page again, for the next
+            Assert.Contains("[I] The vehicle is added.", user.Messages());
             Assert.Equal("101", program.Scalar("SELECT R.UNIT_NBR FROM dbo.MCS_IR_VEH_SUP VS JOIN dbo.MCS_IR_REG R ON R.REG_ID = VS.REG_ID JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = VS.VEH_ID WHERE VS.ACCOUNT_NBR = 500001 AND V.VIN_ID = '1FUJGLDR0CLBP8834'"));
             Assert.Equal(120000m, Convert.ToDecimal(program.Scalar("SELECT R.FACTORY_M FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001")));
-            user.Post("/IRP/VEHICLE/GetVehicleList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc"));
-            Assert.Contains("[\"\",\"101\",\"1FUJGLDR0CLBP8834\",", user.Page);
+            Assert.Contains("[\"\",\"101\",\"1FUJGLDR0CLBP8834\",", user.Grid("/IRP/VEHICLE/GetVehicleList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "UNIT_NBR,VIN_ID,TITLE_NBR,PHX_VEH_ID,SRVC_TYPE_IND,CC_PERMANENT_F"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")));
 
-            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
             user.Press("Proceed", tractor("3AKJGLDR5HSHX1234", "102"));
             Assert.Empty(user.Messages());
             user.Press("PROCEED");
@@ -96,11 +94,9 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = onVehicles(can);
             user.Press("Proceed", tractor(vin401, "401"));
             user.Press("PROCEED");
-            user.Get("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS");
             user.Press("Proceed", tractor(vin402, "402"));
             user.Press("PROCEED");
-            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_INQUIRY", user.Address);
-            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");   // the Billing tab (Done refuses two vehicles on a fleet whose distance counted one power unit)
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             return user;

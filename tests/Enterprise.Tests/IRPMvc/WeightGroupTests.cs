@@ -20,22 +20,21 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = program.SignIn();
             program.AccountWithFleet(user, can);
             user.Get("/IRP/MILEAGE/ProcessRequest/MileageDetail");
-            var fields = new System.Collections.Generic.List<(string, string)> { ("DistanceType", "A") };
-            string[][] rows = { new[] { "OH", "60000" }, new[] { "IN", "40000" } };
-            for (int i = 0; i < rows.Length; i++)
-            {
-                fields.Add(("MileageDataVMList[" + i + "].JurCode", rows[i][0]));
-                fields.Add(("MileageDataVMList[" + i + "].Mileage", rows[i][1]));
-                fields.Add(("MileageDataVMList[" + i + "].MileageTypeString", "A"));
-                fields.Add(("MileageDataVMList[" + i + "].Percent", "0"));
-                fields.Add(("MileageDataVMList[" + i + "].SuppNbr", "0"));
-                fields.Add(("MileageDataVMList[" + i + "].TypeIndex", "0"));
-                fields.Add(("MileageDataVMList[" + i + "].VisibilityFlag", "0"));
-            }
-            user.Press("AGR", fields.ToArray());
+            Distance(user, ("OH", "60000"), ("IN", "40000"));
             user.Press("btnNext");
             Assert.EndsWith("/IRP/WeightGroup/ProcessRequest/WeightGroupDetails", user.Address);
             return user;
+        }
+
+        /// <summary>
+        /// The distance page's rows as a clerk enters them: the page draws one blank row, so each jurisdiction is typed in it
+        /// (its type the page's A) and proceeded; one row alone is refused and the page drawn again with a blank row for the next.
+        /// </summary>
+        internal static void Distance(IrpSite.User user, params (string, string)[] rows)
+        {
+            for (int i = 0; i < rows.Length; i++)
+                user.Press("AGR", ("MileageDataVMList[" + i + "].JurCode", rows[i].Item1), ("MileageDataVMList[" + i + "].Mileage", rows[i].Item2));
+            Assert.Contains("id=\"btnNext\"", user.Page);   // the distance's confirmation
         }
 
         /// <summary>The comment the comment panel's script adds to the form (a new row: CommentNbr -1, as _CommentView's addCommentToList sets it).</summary>
@@ -52,8 +51,9 @@ namespace Enterprise.Tests.IRPMvc
         {
             IrpSite.User user = onWeightGroups(500001);
 
+            Assert.Contains("name=\"WgtGroupNo\" type=\"text\" value=\"1\"", user.Page);   // the fleet's next group offered, the type (drawn disabled, not posted) taken as a power unit's
             var fields = new System.Collections.Generic.List<(string, string)>(comment)
-                { ("WgtGroupNo", "1"), ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
+                { ("MaxGrossWeight", "80000"), ("WeightList[0].WeightQ", "80000"), ("WeightList[1].WeightQ", "80000") };
             user.Press("APPLY_BUTTON", fields.ToArray());
             Assert.EndsWith("/WeightGroupDetailsConfirm", new Uri(new Uri("http://h"), System.Text.RegularExpressions.Regex.Match(user.Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value).AbsolutePath);
             user.Press("BTNPROCEED");
