@@ -68,10 +68,16 @@ namespace WebHost
                     catch (Exception) { return; }
                     new Thread(() =>
                     {
-                        // A request that throws past ASP.NET (a path outside the site: "Failed to map path") answers 500, as IIS does,
-                        // and the host keeps serving.
+                        // A path outside the site's virtual path (the browser's /favicon.ico) is no file of the site: 404, as IIS answers.
+                        // A request that throws past ASP.NET answers 500, as IIS does, and the host keeps serving.
                         try
                         {
+                            if (!ListenerWorkerRequest.InSite(ctx.Request.Url.AbsolutePath, vpath))
+                            {
+                                ctx.Response.StatusCode = 404;
+                                ctx.Response.Close();
+                                return;
+                            }
                             var wr = new ListenerWorkerRequest(ctx, vpath, site);
                             HttpRuntime.ProcessRequest(wr);
                             wr.Done.WaitOne();
@@ -104,6 +110,13 @@ namespace WebHost
             var ms = new MemoryStream();
             if (ctx.Request.HasEntityBody) ctx.Request.InputStream.CopyTo(ms);
             entity = ms.ToArray();
+        }
+
+        /// <summary>Whether a request path is under the site's virtual path (the path itself or below it).</summary>
+        public static bool InSite(string path, string vpath)
+        {
+            string root = vpath.TrimEnd('/');
+            return root.Length == 0 || path.Equals(root, StringComparison.OrdinalIgnoreCase) || path.StartsWith(root + "/", StringComparison.OrdinalIgnoreCase);
         }
 
         public override string GetUriPath() { return ctx.Request.Url.AbsolutePath; }
