@@ -43,7 +43,8 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 site.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, MCS_CLIENT_UID, AC_STAT_IND, AC_STAT_EFF_DT, OTHER_VIOLATION_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@c, 1, @c, 1, 'A', GETDATE(), 'N', GETDATE(), 'TEST')", "@c", can);
             }
             var visit = new PermitSite.Visit();
-            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "ADMIN", "NewPermit-" + permitCd, webOffice: webOffice), visit);
+            // 004 hands on the clerk's role (ADMIN's ADMINISTRATOR), which his approval page reads.
+            var entry = site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn(userId ?? "ADMIN", "NewPermit-" + permitCd, role: "ADMINISTRATOR", webOffice: webOffice), visit);
             Assert.EndsWith("/Permit/PermitSearchPage.aspx", entry.Headers["Location"]);
             entry.Close();
             string search = PermitSite.Body(site.Get("Permit/PermitSearchPage.aspx", visit));
@@ -828,7 +829,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(250.00m, Convert.ToDecimal(site.Scalar("SELECT ADM_FEE_M FROM coo.MCS_PERMIT_ODOW_SUP_FEE WHERE ACCOUNT_NBR = 7011 AND ADM_FEE_TYPE = 'NPF'")));
             // The approved application's invoice goes on to the cart.
             bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
-            Assert.Contains("name=\"ctl00$MainContent$btnAddToCart\" value=\"AddToCart\" id=", bill);
+            Assert.Contains("name=\"ctl00$MainContent$btnAddToCart\" value=\"Add To Cart\" id=", bill);
 
             // Add to cart: the invoice lands in a cart of 004's (its API pushInvoiceTocart).
             string added = PermitSite.Body(site.PostBack("Billing/Billing.aspx", clerk, bill, "ctl00$MainContent$btnAddToCart", "AddToCart"));
@@ -868,12 +869,13 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             return ApprovedInCart(can, approval, clerk);
         }
 
-        /// <summary>The billed application's approval (where its bill's Proceed sent the clerk) by an issuer, then the clerk's bill
-        /// invoiced and added to a cart (as the approval test above); the invoice.</summary>
+        /// <summary>The billed application's approval (where its bill's Proceed sent the clerk) by an issuer, then the clerk's Back to
+        /// his bill, invoiced and added to a cart (as the approval test above); the invoice.</summary>
         /// <param name="fax">The bill delivered by fax to this number: the delivery list's F (its postback shows the fax box), kept by the bill's Proceed.</param>
         int ApprovedInCart(int can, string approvalAddress, PermitSite.Visit clerk, string fax = null)
         {
             string approvalUrl = approvalAddress.Substring("/PermitWebApp/".Length);
+            string clerksApproval = PermitSite.Body(site.Get(approvalUrl, clerk)); // the page the bill's Proceed sent the clerk to
             var issuer = new PermitSite.Visit();
             site.Get("ODOWEnterprise.aspx?MCSToken=" + site.HandOn("ISSUER", role: "ISSUER"), issuer).Close();
             string approval = PermitSite.Body(site.Get(approvalUrl, issuer));
@@ -881,6 +883,9 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             // Done saves the approval, then answers ErrorPage.aspx: its continueWIP runs the WIP search's given SQL, refused (README).
             site.PostBack(approvalUrl, issuer, approval, inquiry + "ddlApplStatus", "A", inquiry + "ddlAssignedtoUser", "ISSUER",
                 "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
+            // The clerk's Back on his approval page returns him to the bill.
+            using (var back = site.PostBack(approvalUrl, clerk, clerksApproval, "ctl00$MainContent$InquiryView1$BackBtn", "Back"))
+                Assert.EndsWith("/Billing/Billing.aspx", back.Headers["Location"]);
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));
             var delivery = new string[0];
             if (fax != null)
