@@ -6,7 +6,7 @@
 <asp:CustomValidator ID="CustValForUpdateAccount" runat="server" Display="None" OnServerValidate="CustValForUpdateAccount_ServerValidate" />
 <asp:Label ID="ShowCAnTinLbl" runat="server" />
 <asp:Panel ID="NewSearchPnl" runat="server">
-<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" />
+<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" Visible="false" />
 <asp:Label ID="lblHdrAccount" runat="server" Text="Account" /> <asp:Label ID="lblHdrNewAccount" runat="server" Text="New Account Search" />
 <table>
 <tr><td><asp:Label ID="lblClientId" runat="server" Text="Account No" /></td>

@@ -5,7 +5,7 @@
 <asp:Label ID="lblPermitType" runat="server" />
 <table>
 <tr><td><asp:Label ID="lblEffDate" runat="server" /></td><td><asp:TextBox ID="txtEffDate" runat="server" /></td></tr>
-<tr><td></td><td><asp:DropDownList ID="ddlContact" runat="server" /></td></tr>
+<tr><td>Contact</td><td><asp:DropDownList ID="ddlContact" runat="server" /></td></tr>
 </table>
 <asp:Button ID="btnProceed" runat="server" Text="Proceed" OnClick="btnProceed_Click" />
 <asp:Button ID="btnQuit" runat="server" Text="Quit" OnClick="btnQuit_Click" CausesValidation="false" />

@@ -9,7 +9,7 @@
 <uc:ODOWTransactTab ID="TransactTabMenu" runat="server" />
 <asp:ValidationSummary ID="ValidationSummary" runat="server" />
 <asp:Panel ID="MainPnl" runat="server">
-<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" />
+<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" Visible="false" />
 <asp:Panel ID="PermitHdr" runat="server"><asp:Label ID="LeftHdrLbl" runat="server" /> <asp:Label ID="RightHdr" runat="server" /><img id="Img1" runat="server" alt="" /></asp:Panel>
 <asp:Panel ID="ClientPnl" runat="server">
 <table>

@@ -10,7 +10,7 @@
 <asp:CustomValidator ID="CustomValidator1" runat="server" OnServerValidate="CustomValidator1_ServerValidate" Display="None" />
 <uc:ODOWTransactTab ID="TransactTabMenu" runat="server" />
 <asp:ValidationSummary ID="ValidationSummary" runat="server" />
-<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" />
+<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" Visible="false" />
 <asp:HiddenField ID="hdfTotalReqWeight1" runat="server" />
 <asp:HiddenField ID="hdfTotalReqWeight2" runat="server" />
 <asp:Button ID="btnHidden" runat="server" Text="Hidden" />

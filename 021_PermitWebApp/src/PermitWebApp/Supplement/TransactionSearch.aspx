@@ -14,7 +14,7 @@
 <asp:CustomValidator ID="CustomValidator" runat="server" Display="None" OnServerValidate="CustomValidator_ServerValidate" />
 <asp:Label ID="lblHeader" runat="server" /> <asp:Label ID="lblHeaderTitle" runat="server" />
 <asp:Panel ID="pnlSearchRenewal" runat="server">
-<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" />
+<uc:OverrideAuthenticator ID="OverrideAuthenticator1" runat="server" Visible="false" />
 <table>
 <tr><td><asp:Label ID="lblAccountNo" runat="server" Text="Account No" /></td>
 <td><asp:TextBox ID="AccountnoTxt" runat="server" />
