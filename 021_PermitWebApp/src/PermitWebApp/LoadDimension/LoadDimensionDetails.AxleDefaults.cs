@@ -5,8 +5,8 @@ namespace PermitWebApp.LoadDimension
         /// <summary>
         /// The two axle description grids and the axle details' special fields go into their placeholders
         /// (UCAxleDescriptionEditPH, ...Edit2PH, UCSpecialFieldViewEditAXLDETPH), the grids
-        /// bridge-formula and clear buttons to the page's handlers of those names, and the page's single load details
-        /// are the ones they read (UCSingleLoadDetailsEdit); nothing else creates or joins them.
+        /// bridge-formula and clear buttons to the page's handlers of those names, and the page's single load and dimension
+        /// details are the ones they read (UCSingleLoadDetailsEdit, UCSingleDimensionDetailsEdit); nothing else creates or joins them.
         /// </summary>
         protected override void OnInit(System.EventArgs e)
         {
@@ -15,12 +15,14 @@ namespace PermitWebApp.LoadDimension
             UCAxleDescriptionEdit.BridgeFormulaClicked += UCAxleDescriptionEdit_BridgeFormulaClicked;
             UCAxleDescriptionEdit.ClearBtnClicked += UCAxleDescriptionEdit_ClearbtnClicked;
             UCAxleDescriptionEdit.UCSingleLoadDetailsEdit = UCSingleLoadDetailsEdit;
+            UCAxleDescriptionEdit.UCSingleDimensionDetailsEdit = UCSingleDimensionDetailsEdit;
             UCAxleDescriptionEditPH.Controls.Add(UCAxleDescriptionEdit);
             UCAxleDescriptionEdit2 = (PermitWebApp.UserControl.UCAxleDescription)LoadControl("~/UserControl/UCAxleDescription.ascx");
             UCAxleDescriptionEdit2.ID = "UCAxleDescriptionEdit2";
             UCAxleDescriptionEdit2.BridgeFormulaClicked += UCAxleDescriptionEdit2_BridgeFormulaClicked;
             UCAxleDescriptionEdit2.ClearBtnClicked += UCAxleDescriptionEdit2_ClearbtnClicked;
             UCAxleDescriptionEdit2.UCSingleLoadDetailsEdit = UCSingleLoadDetailsEdit;
+            UCAxleDescriptionEdit2.UCSingleDimensionDetailsEdit = UCSingleDimensionDetailsEdit;
             UCAxleDescriptionEdit2PH.Controls.Add(UCAxleDescriptionEdit2);
             // The axle details' special fields: screen 302, control 407 (as LoadAndDimension and Verification read them).
             UCSpecialFieldViewEditAXLDET = (PermitWebApp.UserControl.UCSpecialFieldView)LoadControl("~/UserControl/UCSpecialFieldView.ascx");

@@ -1,13 +1,12 @@
 <%@ Control Language="C#" Inherits="PermitWebApp.UserControl.UCLoadDimensionDetailsView" %>
 <%@ Register TagPrefix="uc" TagName="UCSingleDimensionDetails" Src="~/UserControl/UCSingleDimensionDetails.ascx" %>
-<asp:Label ID="lblAccountNameView" runat="server" />
-<asp:Label ID="lblPermitNbrView" runat="server" />
-<asp:Label ID="lblApplicationNbrView" runat="server" />
-<asp:Label ID="lblPowerUnitAxlesView" runat="server" />
-<asp:Label ID="lblTrailerAxlesView" runat="server" />
-<asp:GridView ID="gvLoadDetailsView" runat="server" AutoGenerateColumns="false" />
+<table>
+<tr><td>Legal Name</td><td><asp:Label ID="lblAccountNameView" runat="server" /></td><td>Permit No</td><td><asp:Label ID="lblPermitNbrView" runat="server" /></td><td>Application No</td><td><asp:Label ID="lblApplicationNbrView" runat="server" /></td></tr>
+<tr><td>Power Unit Axles</td><td><asp:Label ID="lblPowerUnitAxlesView" runat="server" /></td><td>Trailer Axles</td><td><asp:Label ID="lblTrailerAxlesView" runat="server" /></td></tr>
+</table>
+<asp:GridView ID="gvLoadDetailsView" runat="server" AutoGenerateColumns="false"><Columns><asp:BoundField HeaderText="Load Category" DataField="LoadCategory" /><asp:BoundField HeaderText="Load Sub Category" DataField="LoadSubCategory" /><asp:BoundField HeaderText="Load Type" DataField="ALoadType" /><asp:BoundField HeaderText="Equipment Type" DataField="EquipType" /></Columns></asp:GridView>
 <uc:UCSingleDimensionDetails ID="UCSingleDimensionDetailsView" runat="server" />
-<asp:GridView ID="gvAxleDetailsView" runat="server" AutoGenerateColumns="false" />
-<asp:GridView ID="gvAxleDetailsView2" runat="server" AutoGenerateColumns="false" />
-<asp:GridView ID="gvSpecialFieldsView" runat="server" AutoGenerateColumns="false" />
-<asp:GridView ID="gvCommentsView" runat="server" AutoGenerateColumns="false" />
+<asp:GridView ID="gvAxleDetailsView" runat="server" AutoGenerateColumns="false"><Columns><asp:BoundField HeaderText="Axle" DataField="AxleNbr" /><asp:BoundField HeaderText="Equipment Type" DataField="EquipType" /><asp:BoundField HeaderText="No Of Tires" DataField="NbrOfTires" /><asp:BoundField HeaderText="Mfg Rating" DataField="MfgRating" /><asp:BoundField HeaderText="Tire Size" DataField="TireWidth" /><asp:BoundField HeaderText="Tire Rating" DataField="TireRating" /><asp:BoundField HeaderText="Requested Weight" DataField="ReqWgtPerAxle" /><asp:BoundField HeaderText="Intra Axle Spacing" DataField="InterAxleSpacing" /></Columns></asp:GridView>
+<asp:GridView ID="gvAxleDetailsView2" runat="server" AutoGenerateColumns="false"><Columns><asp:BoundField HeaderText="Axle" DataField="AxleNbr" /><asp:BoundField HeaderText="Equipment Type" DataField="EquipType" /><asp:BoundField HeaderText="No Of Tires" DataField="NbrOfTires" /><asp:BoundField HeaderText="Mfg Rating" DataField="MfgRating" /><asp:BoundField HeaderText="Tire Size" DataField="TireWidth" /><asp:BoundField HeaderText="Tire Rating" DataField="TireRating" /><asp:BoundField HeaderText="Requested Weight" DataField="ReqWgtPerAxle" /><asp:BoundField HeaderText="Intra Axle Spacing" DataField="InterAxleSpacing" /></Columns></asp:GridView>
+<asp:GridView ID="gvSpecialFieldsView" runat="server" AutoGenerateColumns="false"><Columns><asp:BoundField HeaderText="Special Field" DataField="SpecialFieldId" /><asp:BoundField HeaderText="Value" DataField="FieldValue" /></Columns></asp:GridView>
+<asp:GridView ID="gvCommentsView" runat="server" AutoGenerateColumns="false"><Columns><asp:BoundField HeaderText="Comment" DataField="CommentTxt" /><asp:BoundField HeaderText="User" DataField="LastUpdUserid" /></Columns></asp:GridView>
