@@ -34,7 +34,7 @@
 <tr><td><asp:Label ID="Label5" runat="server" Text="Exemption Code" /></td><td><asp:Label ID="lblExcemptuibCdConrm" runat="server" /></td></tr>
 </table>
 </asp:Panel>
-<asp:Panel ID="Panel2" runat="server"><uc:UCDocumentCollection ID="UCDocumentCollection2" runat="server" /></asp:Panel>
+<asp:Panel ID="Panel2" runat="server"><uc:UCDocumentCollection ID="UCDocumentCollection2" runat="server" ViewMode="false" /></asp:Panel>
 <asp:Button ID="btnProceedConfm" runat="server" Text="Proceed" OnClick="btnProceedConfm_Click" />
 <asp:Button ID="brnBack" runat="server" Text="Back" OnClick="brnBack_Click" CausesValidation="false" />
 </asp:Panel>

@@ -28,10 +28,10 @@
 <asp:Button ID="btnWIP" runat="server" OnClick="btnWIP_Click" Text="WIP" />
 <asp:Button ID="BackBtn" runat="server" OnClick="BackBtn_Click" Text="Back" />
 <asp:Button ID="closebtn" runat="server" Text="Close" />
-<asp:Button ID="ViewMapBtn" runat="server" OnClick="ViewMapBtn_Click" Text="ViewMap" />
-<asp:Button ID="viewHisBtn" runat="server" OnClick="viewHisBtn_Click" Text="ViewHistory" />
-<asp:Button ID="btnApplInquiry" runat="server" OnClick="btnApplInquiry_Click" Text="ApplInquiry" />
+<asp:Button ID="ViewMapBtn" runat="server" OnClick="ViewMapBtn_Click" Text="View Map" />
+<asp:Button ID="viewHisBtn" runat="server" OnClick="viewHisBtn_Click" Text="View History" />
+<asp:Button ID="btnApplInquiry" runat="server" OnClick="btnApplInquiry_Click" Text="Application Inquiry" />
 <asp:Button ID="btnQuit" runat="server" OnClick="btnQuit_Click" Text="Quit" />
-<asp:Button ID="btnAppSummary" runat="server" OnClick="btnAppSummary_Click" Text="AppSummary" />
-<asp:Button ID="btnHidden" runat="server" Text="Hidden" />
+<asp:Button ID="btnAppSummary" runat="server" OnClick="btnAppSummary_Click" Text="Application Summary" />
+<asp:Button ID="btnHidden" runat="server" Text="Hidden" style="display:none" />
 <asp:HiddenField ID="hdfTabIndex" runat="server" />
