@@ -39,7 +39,6 @@ CREATE TABLE dbo.CD_LOCATION (
     CONTACT_NAME varchar(255) NULL,
     PRINTER_NAME varchar(255) NULL,
     BNK_CODE varchar(255) NULL,
-    QUEUE_ID int NULL,
     ASSIGN_TO_GROUP varchar(255) NULL,
     ASSIGN_TO_USER varchar(255) NULL,
     SRVC_LOC_ID varchar(255) NULL,

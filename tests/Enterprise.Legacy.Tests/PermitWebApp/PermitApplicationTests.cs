@@ -817,6 +817,7 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             string approvalUrl = BilledAnnualApplication(7011, "RIVERSIDE CRANES", 81, out var clerk).Substring("/PermitWebApp/".Length);
             // The account's tax number, application type and USDOT number, as the account job keeps them (the approval's notice reads them).
             site.Sql("UPDATE coo.MCS_PERMIT_CLIENT SET TIN_TYPE = 'F', TIN = 123456789, PERMIT_APP_TYPE = 'C', USDOT_NBR = 7011 WHERE ACCOUNT_NBR = 7011");
+            string clerksApproval = PermitSite.Body(site.Get(approvalUrl, clerk));
 
             // A user of the queue's group opens the approval Proceed named: the queue, its group and the application.
             var issuer = new PermitSite.Visit();
@@ -833,6 +834,11 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
                 "ctl00$MainContent$InquiryView1$DoneBtn", "Done").Close();
             Assert.Equal("A", Convert.ToString(site.Scalar("SELECT PERMIT_APP_STATUS FROM coo.MCS_PERMIT_ODOW WHERE ACCOUNT_NBR = 7011")).Trim());
             Assert.Equal("A", Convert.ToString(site.Scalar("SELECT a.STATUS FROM coo.MCS_WORK_QUEUE_ASSIGN a JOIN coo.MCS_PERMIT_ODOW_SUP s ON s.QUEUE_ID = a.QUEUE_ID WHERE s.ACCOUNT_NBR = 7011")).Trim());
+            // The clerk's View History: the entry as he submitted it (annual queue, S) and its assignment to the issuers' group at
+            // the head office, pending, each as the approval found it.
+            string history = PermitSite.Body(site.PostBack(approvalUrl, clerk, clerksApproval, "ctl00$MainContent$InquiryView1$viewHisBtn", "View History"));
+            Assert.Matches("<td>7011</td>\\s*<td>ANNUAL</td>\\s*<td>S</td>\\s*<td>ADMIN</td>", history);
+            Assert.Matches("<td>0</td>\\s*<td>ISSUER</td>\\s*<td>[^<]*</td>\\s*<td>ST CATHARINES</td>\\s*<td>P</td>", history);
 
             // The clerk's bill of the approved application: invoiced with its fee, waiting for the payment.
             string bill = PermitSite.Body(site.Get("Billing/Billing.aspx", clerk));

@@ -1,8 +1,9 @@
 <%@ Control Language="C#" Inherits="WebApp.UserControl.InquiryView" %>
+<%@ Register TagPrefix="uc" TagName="PermitApprovalHistInq" Src="~/UserControl/PermitApprovalHistInq.ascx" %>
 <%@ Register TagPrefix="uc" TagName="PermitApprovalHistTempInq" Src="~/UserControl/PermitApprovalHistTempInq.ascx" %>
 <%@ Register TagPrefix="uc" TagName="PermitApprovalInquiry" Src="~/UserControl/PermitApprovalInquiry.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Transaction" Src="~/UserControl/Transaction.ascx" %>
-<%-- The inquiry's panels and buttons; of its inquiries the permit approval's control, the temporary permit history (Back resets its page) and the permit's billing tab (the View's) are held here. --%>
+<%-- The inquiry's panels and buttons; of its inquiries the permit approval's control, its history (View History), the temporary permit history (Back resets its page) and the permit's billing tab (the View's) are held here. --%>
 <ajaxToolkit:TabContainer ID="MainPnlContainer" runat="server">
 <ajaxToolkit:TabPanel ID="tabPnlGeneral" runat="server"><asp:Panel ID="pnlApplicationEnquiry" runat="server" /></ajaxToolkit:TabPanel>
 <ajaxToolkit:TabPanel ID="tabPnlSvc" runat="server"><asp:Panel ID="pnlSVC" runat="server" /></ajaxToolkit:TabPanel>
@@ -18,7 +19,7 @@
 <asp:CustomValidator ID="CustomValidator1" runat="server" Display="None" />
 <uc:PermitApprovalInquiry ID="PermitApprovalInquiry1" runat="server" />
 </asp:Panel>
-<asp:Panel ID="pnlPermitApprovalHistInq" runat="server" />
+<asp:Panel ID="pnlPermitApprovalHistInq" runat="server"><uc:PermitApprovalHistInq ID="PermitApprovalHistInq1" runat="server" /></asp:Panel>
 <asp:Panel ID="pnlPermitHistTempInqView" runat="server"><uc:PermitApprovalHistTempInq ID="PermitApprovalHistTempInq1" runat="server" /></asp:Panel>
 <asp:Panel ID="pnlApplicationSummary" runat="server" />
 <asp:Label ID="lblLegenTextForInq" runat="server" />
