@@ -85,6 +85,33 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void TheTransactionTabsPermitInquiryOpensSingleSlashedAndAnswersItsSearch()
+        {
+            int can = AccountSearchTests.NewAccount(site, "TAB INQUIRY HAULERS", "555000122");
+            // The permit menu's PERMIT INQUIRY first (the tab's link opens the page in the pop-up context the menu's item sets),
+            // then ACCOUNT SEARCH: the account's details, under the transaction tab.
+            var admin = new EntCounter(site.EntUrl, "ADMIN", "Admin#2000");
+            admin.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");
+            void press(params (string, string)[] fields)
+            {
+                var form = admin.Form();
+                foreach (var f in fields) { form.Item2.RemoveAll(x => x.Item1 == f.Item1); form.Item2.Add(f); }
+                admin.Post(new Uri(new Uri(admin.Address), form.Item1).ToString(), form.Item2.ToArray());
+            }
+            press(("__EVENTTARGET", "UcAodaMenu1$lnkBtnPERMIT_INQUIRY"));
+            press(("__EVENTTARGET", "UcAodaMenu1$lnkBtnACCOUNT_SEARCH"));
+            press(("ctl00$MainContent$txtUOOAccountNo", can.ToString()), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.EndsWith("/PermitWebApp/Account/AccountDetails.aspx", admin.Address);
+
+            // The tab's Permit VCE link: its window's address under the site's folder, single-slashed; its search answers.
+            string link = System.Text.RegularExpressions.Regex.Match(admin.Page, "lbtnPermitVCE\" onclick=\"[^\"]*?window\\.open\\(&#39;([^&]*)&#39;").Groups[1].Value;
+            admin.Get(link);
+            Assert.Contains(":" + new Uri(admin.Address).Port + "/PermitWebApp/Supplement/TransactionEnquiry.aspx?IRPFunction=", admin.Address);
+            press(("ctl00$MainContent$txtAccountNbr", can.ToString()), ("ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("No account matches the search.", admin.Page);
+        }
+
+        [Fact]
         public void ThePermitHomeShowsTheRolesPermitMenuWhoseItemsOpenTheirPages()
         {
             // PERMITS on 004's side bar: the permit home with the menu of the role's O/O tabs; CANCEL PERMIT opens its search.

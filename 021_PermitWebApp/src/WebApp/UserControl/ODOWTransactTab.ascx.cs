@@ -83,20 +83,22 @@ namespace WebApp.UserControl
 
                 String confBoxMess = string.Empty;
 
+                // Each page's "~/" is taken off: the permit base URL ends in "/" (a "//" address made Mono take
+                // each post of the pop-up as a cross-page post).
                 lbtnAccount.OnClientClick = IRPConstants.myFunction(ODOWSettings.PermitUrl +
-                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~AccInquirySearch"), true, true, false)
+                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~AccInquirySearch"), true, true, false).TrimStart('~', '/')
                                + "?IRPFunction=" + HttpUtility.UrlEncode(ServiceUtil.getCelticEncrypted("~~AccInquirySearch")), confBoxMess, "Inquiry") + "return false;";
 
                 lbtnApplication.OnClientClick = IRPConstants.myFunction(ODOWSettings.PermitUrl +
-                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~APPLICATIONENQUIRY"), true, true, false)
+                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~APPLICATIONENQUIRY"), true, true, false).TrimStart('~', '/')
                                + "?IRPFunction=" + HttpUtility.UrlEncode(ServiceUtil.getCelticEncrypted("~~APPLICATIONENQUIRY")), confBoxMess, "Inquiry") + "return false;";
 
                 lbtnPermitVCE.OnClientClick = IRPConstants.myFunction(ODOWSettings.PermitUrl +
-                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~PERMITENQUIRY"), true, true, false)
+                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~PERMITENQUIRY"), true, true, false).TrimStart('~', '/')
                                + "?IRPFunction=" + HttpUtility.UrlEncode(ServiceUtil.getCelticEncrypted("~~PERMITENQUIRY")), confBoxMess, "Inquiry") + "return false;";
 
                 lbtnTransaction.OnClientClick = IRPConstants.myFunction(ODOWSettings.PermitUrl +
-                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~TRANSACTIONENQUIRY"), true, true, false)
+                    PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted("~~TRANSACTIONENQUIRY"), true, true, false).TrimStart('~', '/')
                                + "?IRPFunction=" + HttpUtility.UrlEncode(ServiceUtil.getCelticEncrypted("~~TRANSACTIONENQUIRY")), confBoxMess, "Inquiry") + "return false;";
 
             }
