@@ -63,6 +63,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Matches("OH 60000 .*IN 40000 |IN 40000 .*OH 60000 ", user.Text);
         }
 
+        /// <summary>Issue 120's follow-up: a third jurisdiction, in a row the page's Add Blank draws (three more; the last left blank, dropped).</summary>
+        [Fact]
+        public void A_new_fleets_third_jurisdiction_in_a_row_Add_Blank_draws_is_saved()
+        {
+            VehicleTests.Customer(program, 550121, "TRIAD LINES");
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 550121);
+
+            enter(user, "AGR", ("OH", "60000"), ("IN", "25000"), ("KY", "15000"), ("", ""));
+            Assert.Contains("value=\"KY\"", user.Page);   // the confirmation
+            user.Press("btnNext");
+
+            Assert.Equal(3, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 550121")));
+            Assert.Equal(15m, Convert.ToDecimal(program.Scalar("SELECT MLG_PERCENT FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = 550121 AND JUR = 'KY'")));
+        }
+
         [Fact]
         public void The_AVD_chart_shows_the_estimates_of_the_latest_year_up_to_the_one_asked_for()
         {
