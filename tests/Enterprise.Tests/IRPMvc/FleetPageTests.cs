@@ -14,7 +14,7 @@ namespace Enterprise.Tests.IRPMvc
         public FleetPageTests(IrpSite program) { this.program = program; }
 
         [Fact]
-        public void A_first_fleet_with_a_malformed_IFTA_account_number_is_refused_then_saved_once_corrected()
+        public void A_first_fleet_with_a_blank_or_malformed_IFTA_account_number_is_refused_then_saved_once_corrected()
         {
             VehicleTests.Customer(program, 550061, "ORBIT CARRIERS");
             IrpSite.User user = program.SignIn();
@@ -25,6 +25,8 @@ namespace Enterprise.Tests.IRPMvc
             (string, string)[] fleet(string ifta) => new[] { ("ContactName", "JOHN SMITH"), ("PhoneNumber", "6145550100"), ("FltType", "FOR"), ("CommodityClass", "A"), ("InsuranceCompany", "STATE INS"),
                 ("PolicyNbr", "P123"), ("InsuranceExpiryDate", DateTime.Today.AddYears(1).ToString("MM/dd/yyyy")), ("IftaAcctNbr", ifta), ("FltStatus", "A") };
 
+            user.Press("Proceed", fleet(""));   // no IFTA account unticked: the format check's message (a 500 when the blank bound as null)
+            Assert.Equal(new[] { "The IFTA account number must be two letters followed by nine digits." }, user.Messages());
             user.Press("Proceed", fleet("OH12"));
             Assert.Equal(new[] { "The IFTA account number must be two letters followed by nine digits." }, user.Messages());
             user.Press("Proceed", fleet("OH123456789"));   // saved again from the page its errors show on

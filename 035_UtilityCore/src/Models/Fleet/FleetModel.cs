@@ -616,6 +616,7 @@ namespace Utility.Core.Models.Fleet
         [cTextBoxMaxlength(11)]
         [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.AlphaNumeric)]
         [Display(Name = "lblIFTAAccountNo", ResourceType = typeof(AppResources))]
+        [cDisplayFormat(ConvertEmptyStringToNull = false)]   // a blank number binds as "", which the format check (IRPFLT73) reads
         public string IftaAcctNbr { get; set; }
         /// <summary>
         /// Gets or sets a value indicating whether [ifta mileage chk].
