@@ -2398,8 +2398,10 @@ namespace Utility.Standard.Util
             public const string HIDE_ROW_INPUT_OFF = "3";
             public const string INPUT_ENABLED = "1";
             public const string INPUT_OFF = "5";
-            public const string INSERTION_DISABLED = "20";
-            public const string NOT_ENABLED = "21";
+            // 019 SetVisibilityForNewAccountNewFleet's marks, as 016's method of that name sets them (HIDE_ROW_INPUT_ENABLED, kept by the save;
+            // INPUT_OFF left): a new fleet's distance shown again keeps its rows when saved again.
+            public const string INSERTION_DISABLED = "0";
+            public const string NOT_ENABLED = "5";
             public const string READ_ONLY_AUD_NA = "4";
             public const string READ_ONLY_AUD_P = "0";
             public const string READ_ONLY_INCLUDING_TFC = "4";

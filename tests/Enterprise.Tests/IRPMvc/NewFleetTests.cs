@@ -198,7 +198,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED");
             int invoice = PaidFleetVehicleTests.billedAndPaidInCash(program, user, 525031, "ORBIT CARRIERS", 0, null, 2);
             Assert.Equal("P", program.Scalar("SELECT INVOICE_STATUS FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice));
-            Assert.Equal(69.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the 12,000 lb semi-trailer's fees by the fleet's distance
+            Assert.Equal(710.00m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));   // the 12,000 lb semi-trailer's fees by the fleet's distance, OH 90% and IN 10% (69.00, IN's alone, while the page's own OH row was left out of the save)
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 525031 AND FL_NBR = 2 AND SUP_NBR = 0"));
             Assert.Equal("ST C", program.Scalar("SELECT V.BODY_STYLE_IND + ' ' + F.CMV_FL_TYPE FROM dbo.MCS_IR_FL_VEH FV JOIN dbo.MCS_IR_VEH V ON V.VEH_ID = FV.VEH_ID JOIN dbo.MCS_IR_FL F ON F.ACCOUNT_NBR = FV.ACCOUNT_NBR AND F.FL_NBR = FV.FL_NBR WHERE FV.ACCOUNT_NBR = 525031"));
         }
