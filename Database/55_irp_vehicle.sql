@@ -275,6 +275,32 @@ CREATE TABLE dbo.MCS_IR_FL_VEH (
 );
 GO
 
+-- A page's unsaved screen kept for the session (015 TempFormDataDaoSql), one row per ID1: the vehicle page reached by a tab
+-- (IrpMainTransTab, e.g. after the Distance tab the vehicle count's message clicks) looks its VEHICLE screen up.
+CREATE TABLE dbo.MCS_IR_TEMP_FORM_DATA (
+    ACCOUNT_NBR int NOT NULL,
+    FL_NBR smallint NOT NULL,
+    FL_EXP_CCYY smallint NOT NULL,
+    FL_EXP_MM smallint NOT NULL,
+    SUP_NBR smallint NOT NULL,
+    FORM_NAME varchar(50) NOT NULL,
+    ID1 varchar(100) NOT NULL,
+    SCREEN_DATA varchar(max) NULL,
+    TO_PROG varchar(50) NULL,
+    FROM_PROG varchar(50) NULL,
+    IRP_FUNCTION varchar(10) NULL,
+    IRP_EDIT varchar(10) NULL,
+    SUP_DESC varchar(255) NULL,
+    SUP_STATUS varchar(10) NULL,
+    TRANSACTION_ID bigint NULL,
+    SESSION_NBR int NULL,
+    LAST_UPD_TS datetime NULL,
+    LAST_UPD_USERID varchar(30) NULL,
+    OFFICE_ID varchar(10) NULL,
+    WORKSTATION_ID varchar(50) NULL
+);
+GO
+
 -- The weight group page's lists (WeightGroupController.FillDropDownList): the group types the code tests (P, T) and the
 -- maximum gross weights it names (12000, 80000; the Canadian list's 37000, which the page looks up).
 INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES

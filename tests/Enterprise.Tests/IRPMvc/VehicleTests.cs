@@ -96,7 +96,18 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("PROCEED");
             user.Press("Proceed", tractor(vin402, "402"));
             user.Press("PROCEED");
-            user.Get("/IRP/BILLING/ProcessRequest/BILLING");   // the Billing tab (Done refuses two vehicles on a fleet whose distance counted one power unit)
+            // Done refuses two vehicles on a fleet whose distance counted one power unit; its message's link clicks the Distance tab
+            // (MileageBtn): the distance as saved, its power units counted again, Proceed and Next back to the vehicles, Done to billing.
+            user.Press("Done");
+            Assert.Contains("2 vehicles are on the supplement but its vehicle count is 1. To change the count: Click here!", user.Messages());
+            user.Get(System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(user.Page, "id=\"MileageBtn\"[^>]*location.href='([^']+)'").Groups[1].Value));
+            Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MileageDetail", user.Address);
+            user.Press("AGR");
+            user.Press("btnNext");
+            Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);   // the vehicle page after a tab reads its kept screen (MCS_IR_TEMP_FORM_DATA)
+            user.Press("Done");
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/Billing", user.Address);
+            Assert.Equal(2, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_MLG WHERE ACCOUNT_NBR = " + can)));   // the distance saved again keeps its rows
             user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
             Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0"));
             return user;
