@@ -136,6 +136,13 @@ namespace Enterprise.Tests.IRPMvc
             user.Post("/IRP/VEHICLE/getVehicleListForInq", grid("", "401"));
             row = Newtonsoft.Json.Linq.JObject.Parse(user.Page)["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "1XKAD49X0CJ301234", "401" }, new[] { row[4], row[5] });
+
+            // The search page's Clear gives it blank, its Back the menu (each a 500 before: no case took the names the page posts).
+            user.Menu("VEHICLE INQUIRY");
+            user.Press("btnClear", ("AccountNo", "500004"));
+            Assert.Contains("name=\"AccountNo\" type=\"text\" value=\"\"", user.Page);
+            user.Press("btnBack");
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
         }
 
         [Fact]

@@ -163,11 +163,13 @@ namespace IRPMvc.Core.Controllers
                             showUIView = VehicleInquiry_Proceed(model, incommingFormCollection);
                             break;
                         }
+                    case Buttons.btnBack:   // VEHICLE INQUIRY's Back: the menu
                     case Buttons.Quit:
                         {
                             showUIView = VehicleInquiry_Quit();
                             break;
                         }
+                    case Buttons.btnClear:   // its Clear: the blank form
                     case Buttons.vehicle_inquiry:
                         {
                             showUIView = VehicleInquiry();
