@@ -21,8 +21,8 @@ namespace Enterprise.Tests.IRPMvc
 
         public AmendVehicleTests(Counter counter) { program = counter.Site; }
 
-        /// <summary>The amendment picked on the customer's paid fleet, its tractor found by VIN on the vehicle page, the change given (the colour,
-        /// fuel, title jurisdiction and make picked again: the page shows them as "code - description"), Proceed.</summary>
+        /// <summary>The amendment picked on the customer's paid fleet, its tractor found by VIN on the vehicle page (its colour, fuel and title
+        /// jurisdiction, held as "code - description", picked in their lists: the page posts them as drawn), the change and the safety USDOT given, Proceed.</summary>
         private IrpSite.User amending(int can, string vin, string item, string code, params (string, string)[] change)
         {
             IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, can, vin, item);
@@ -30,8 +30,11 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
             user.Press("VehicleAmend", ("ChangeVehVIN", vin));
             Assert.Contains(vin, user.Page);
+            Assert.Contains("<option selected=\"selected\" value=\"WH\">", user.Page);   // nothing was selected: Proceed posted them empty (a 500)
+            Assert.Contains("<option selected=\"selected\" value=\"D\">", user.Page);
+            Assert.Contains("<option selected=\"selected\" value=\"OH\">", user.Page);
             string usdot = program.Scalar("SELECT USDOT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString();
-            user.Press("Proceed", new[] { ("VehDtlColor", "WH"), ("VehDtlFuleType", "D"), ("VehDtlTitleJurisdiction", "OH"), ("VehDtlMake", "FRHT"), ("VehDtlSafetyUsdot", usdot) }.Concat(change).ToArray());
+            user.Press("Proceed", new[] { ("VehDtlSafetyUsdot", usdot) }.Concat(change).ToArray());
             return user;
         }
 
