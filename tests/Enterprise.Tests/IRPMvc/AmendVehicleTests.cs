@@ -72,6 +72,29 @@ namespace Enterprise.Tests.IRPMvc
         }
     
 
+        /// <summary>Pay Now of a fleet's supplement while an earlier one is invoiced and unpaid: the payment edit matrix (XML/payment_edit_demo.xml,
+        /// which no file held: a 500) lets an amendment without fee be paid before the amendment with fee, so its invoice goes on to the cart.</summary>
+        [Fact]
+        public void An_amendment_is_paid_now_while_an_earlier_amendment_is_unpaid()
+        {
+            IrpSite.User user = amended(520765, "1XKAD49X0CJ520765", "AMEND VEHICLE WITH FEE", "CVF", ("VehDtlUnladenWeight", "19000"));
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 520765 AND SUP_NBR = 1"));   // invoiced, left unpaid
+
+            PaidFleetVehicleTests.onSupplement(program, user, 520765, "AMEND VEHICLE WITHOUT FEE");
+            user.Press("VehicleAmend", ("ChangeVehVIN", "1XKAD49X0CJ520765"));
+            user.Press("Proceed", ("VehDtlSafetyUsdot", program.Scalar("SELECT USDOT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 520765").ToString()), ("VehDtlColor", "BK"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            user.Press("Continue", ("Chk30daysTear", "false"));
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
+            Assert.Contains("SUPP#:002", user.Text);   // the amendment without fee in the cart
+        }
+
         /// <summary>A tractor paid with the one plate of 004's inventory (PU761) amended without fee: the amendment keeps its plate (no new
         /// plate, NEW_PLATE_F N, as the paid supplement's plate was assigned, A), and its credentials, paid, are given that plate again.</summary>
         [Fact]
