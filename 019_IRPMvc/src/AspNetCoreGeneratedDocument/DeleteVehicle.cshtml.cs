@@ -1086,6 +1086,8 @@ WriteAttributeValue("", 19560, docNumber, 19560, 10, false);
                Write(Html.cButton(Buttons.Proceed, "createHiddenFieldForCurrentPage()"));
             WriteLiteral("</li>\r\n                <li>");
             Write(Html.cButton(Buttons.VehicleList, "createHiddenFieldForCurrentPage()"));   // the supplement's deleted vehicles (DeleteVehicle_VehicleList: their list, a deletion cancelled)
+            WriteLiteral("</li>\r\n                <li>");
+            Write(Html.cButton(Buttons.Done, "createHiddenFieldForCurrentPage()"));   // on to the supplement's billing (DeleteVehicle_Done; refused while a vehicle is ticked and not proceeded)
 
 #line default
 #line hidden
@@ -1125,7 +1127,7 @@ WriteAttributeValue("", 19560, docNumber, 19560, 10, false);
             WriteLiteral("</li>\r\n                <li>");
 #nullable restore
 #line 251 "C:\forked\Spire_AZ_23_11\Common\23.10.4\IRPMvc.Core\IRPMvc.Core\Views\Vehicle\DeleteVehicle.cshtml"
-               Write(Html.cButton(Buttons.btnQuit, "if(!giveAlertMessageForQuit()) return false"));
+               Write(Html.cButton(Buttons.Quit, "if(!giveAlertMessageForQuit()) return false"));   // Quit, the name HandleDeleteVehicle answers (btnQuit: none)
 
 #line default
 #line hidden

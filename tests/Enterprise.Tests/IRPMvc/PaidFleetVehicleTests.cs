@@ -111,6 +111,12 @@ namespace Enterprise.Tests.IRPMvc
             // Given (plate returned, status OTH with its comment): the deletion's review page; its Proceed saves the vehicle's DEV row on the supplement.
             Deleted(user, row);
             Assert.Equal("OTH Y", program.Scalar("SELECT DEL_REASON_IND + ' ' + PLATE_RETURN_F FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500021 AND SUP_NBR = 1 AND VEH_ID = " + row[4]));
+            // Its Done (DeleteVehicle_Done; the page drew none): refused while a vehicle is ticked and not proceeded, else on to the supplement's billing.
+            Assert.Contains("id=\"Done\"", user.Page);
+            user.Press("Done", ticked(row));
+            Assert.Equal(new[] { "Delete the selected vehicles or clear their selection before you press Done." }, user.Messages());
+            user.Press("Done", ("DeletedVehicleVMList[0].SelectFlag", "false"));   // its tick cleared
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
 
             // The deletion billed (no fee: 0.00) and its invoice paid in cash at the cart: the supplement is completed (no credentials for a deletion).
             int invoice = billedAndPaidInCash(program, user, 500021, "ORBIT CARRIERS", 1);

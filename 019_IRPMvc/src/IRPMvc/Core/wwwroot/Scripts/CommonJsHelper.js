@@ -31,6 +31,13 @@ function paddLeft(width, value, fill) { return String(value).padStart(width, fil
 function disableControlByElement(element) { $(element).prop("disabled", true); }
 function disableControlDuringSpinningWheel(element) { $(element).prop("disabled", true); }
 function enableControlByElement(element) { $(element).prop("disabled", false); }
+// The text boxes' masks and calendars (Kendo's masked box and date picker in the product; plain text boxes here, the server
+// checks the values), and whether a box is empty or holds only its mask's blanks.
+var SetMaskAttributes = { Init: function () { } };
+var SetCalendarToTextBoxes = { Init: function () { } };
+function checkIfEmptyElementOrMask(element) { return !/[^_\s\/:()-]/.test($(element).val() || ""); }
+// A page's Exit asks before leaving it (the tab bar's own words).
+function giveAlertMessageForQuit() { return confirm("Unsaved data can be lost. Would you like to proceed?"); }
 // A field made required or not (the server checks the value; the second argument some pages give changes nothing here).
 function setRequiredFieldValidation(element) { $(element).attr("aria-required", "true"); }
 function removeRequiredFieldValidation(element) { $(element).removeAttr("aria-required"); }
