@@ -223,6 +223,10 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("RTG", program.Scalar("SELECT SUP_TYPE_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1"));   // the supplement opened
             Assert.Empty(user.Messages());
             string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 0").ToString();
+            // Go to Billing with no vehicle on the supplement: its (empty) vehicles page, whose Back shows the replace plate page again (it posted the state it came from, Main: a 500).
+            user.Press("GoToBilling");
+            user.Press("Back");
+            Assert.Contains("id=\"GoToBilling\"", user.Page);
 
             // The page's grid of the fleet's plated vehicles (its data call), the tractor ticked, Proceed: its entry (the view ReplaceTag, none before: a 500).
             string grid = user.Post("/IRP/Vehicle/loadGridForReplaceTag", ("UnitNo", ""), ("VIN", ""), ("PlateNo", ""), ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,"), ("iSortCol_0", "1"), ("sSortDir_0", "asc"));
@@ -255,6 +259,8 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("Proceed");
             Assert.Equal(new[] { "[I] The vehicles are updated on the supplement." }, user.Messages());
             Assert.Equal("RTND", program.Scalar("SELECT DEL_REASON_IND FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = 500022 AND SUP_NBR = 1 AND VEH_ID = " + vehId));
+            user.Press("GoToBilling");   // the supplement's vehicles counted (VehiclesProcessed, which the pages did not post: its vehicles' page again)
+            Assert.EndsWith("/IRP/BILLING/ProcessRequest/BILLING", user.Address);
 
             // The replacement billed (the administration fee, 11.00) and its invoice paid in cash at the cart: the supplement is completed, the tractor's
             // registration on it issued today; its credential is not assigned (a new plate: nothing hands out plates in this version).
@@ -274,9 +280,8 @@ namespace Enterprise.Tests.IRPMvc
         {
             user = onPaidFleet(program, can, vin, "REPLACE PLATE");
             string vehId = program.Scalar("SELECT VEH_ID FROM dbo.MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = " + can + " AND SUP_NBR = 0").ToString();
-            user.Press("Proceed", ("ViewType", "SelectVehicle"), ("ReplaceTagVMList[0].SelectFlag", "true"), ("ReplaceTagVMList[0].UnitNbr", "101"),
-                ("ReplaceTagVMList[0].Vin", vin), ("ReplaceTagVMList[0].VehId", vehId), ("ReplaceTagVMList[0].Plate", "true"),
-                ("ReplaceTagVMList[0].UseExistingPlate", "N"), ("ReplaceTagVMList[0].Reason", "LILW"));
+            user.Press("Proceed", ("ReplaceTagVMList.Index", "g0"), ("ReplaceTagVMList[g0].Vin", vin));   // its grid's row ticked
+            user.Press("Proceed", ("ReplaceTagVMList[0].Reason", "LILW"));   // the entry as drawn, its reason picked (its existing plate N: posted empty, a 500)
             Assert.Equal(new[] { "[I] The vehicles are added to the supplement." }, user.Messages());
             user.Press("ViewVehicles");
             Assert.Contains(vin, user.Text);
