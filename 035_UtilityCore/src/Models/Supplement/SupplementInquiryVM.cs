@@ -154,7 +154,7 @@ namespace Utility.Core.Models.Supplement
         /// </summary>
         [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.SupplementNo)]
         [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.Numbers)]
-        [Display(Name = "lblFleetExpirationYear", ResourceType = typeof(AppResources))]
+        [Display(Name = "lblSupplementNo", ResourceType = typeof(AppResources))]
         public Int16? SupplementNo { get; set; }
 
         [Display(Name = "lblLegalName", ResourceType = typeof(AppResources))]
