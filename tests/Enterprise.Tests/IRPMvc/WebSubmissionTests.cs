@@ -136,6 +136,7 @@ namespace Enterprise.Tests.IRPMvc
                 grid.Concat(new[] { ("AccountNo", "500001"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", "") }).ToArray()));
             user.Menu("WEB SUBMIT");
             user.Press("WebSubmitUpload", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("FltExpMm", month), ("SupplementNo", "0"));
+            Assert.Contains("[I] An uploaded file cannot be larger than the upload size limit.", user.Messages());   // the picked submission's notices (GEN1285's [E] turned [I]: it read as a refusal)
             string keys = Regex.Match(user.Page, "name=\"gridHiddenValues\" value=\"([^\"]*)\"").Groups[1].Value;
             Assert.StartsWith("500001#1#" + year + "#" + month + "#0#AAC#", keys);
             user.Upload("/IRP/WebSubmit/ProcessRequest/WebSubmit", "VehicleDocFileControl_Name", "hvut.pdf", Encoding.UTF8.GetBytes("%PDF-1.4 form 2290"),
