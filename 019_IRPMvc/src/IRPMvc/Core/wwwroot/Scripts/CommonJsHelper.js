@@ -50,6 +50,7 @@ var btnbtnBack;
 // A form's validation made anew at its next validate() (jQuery Validation; the pages' rules are the server's), and the page's
 // message lists emptied.
 function parseFormAgainForUnObtrusiveValidation(form) { $(form).removeData("validator"); }
+function resetValidationSummary() { resetValidationSummaryFromJavaScript(); }
 function resetValidationSummaryFromJavaScript() { $(".validation-summary-errors ul, ul.errorMessage").empty(); }
 // The field the page names in Form_Focus_Ele (a selector) given the focus.
 var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
