@@ -31,6 +31,9 @@ function paddLeft(width, value, fill) { return String(value).padStart(width, fil
 function disableControlByElement(element) { $(element).prop("disabled", true); }
 function disableControlDuringSpinningWheel(element) { $(element).prop("disabled", true); }
 function enableControlByElement(element) { $(element).prop("disabled", false); }
+// A date box (Kendo's date picker in the product; a text box here) enabled (true) or disabled, and a masked box given its value.
+function enableDisableKendoDatePicker(element, enable) { $(element).prop("disabled", !enable); }
+function setDataInKendoMaskedTextbox(element, value) { $(element).val(value); }
 // The text boxes' masks and calendars (Kendo's masked box and date picker in the product; plain text boxes here, the server
 // checks the values), and whether a box is empty or holds only its mask's blanks.
 var SetMaskAttributes = { Init: function () { } };
