@@ -55,6 +55,12 @@ var btnbtnBack;
 function parseFormAgainForUnObtrusiveValidation(form) { $(form).removeData("validator"); }
 function resetValidationSummary() { resetValidationSummaryFromJavaScript(); }
 function resetValidationSummaryFromJavaScript() { $(".validation-summary-errors ul, ul.errorMessage").empty(); }
+// A message the page's script gives (a text, or a list of them) added to the page's message list, and a text made safe to write into the page.
+function displayAjaxErrorMessages(messages) {
+    var summary = $("[data-valmsg-summary=true]").first().removeClass("validation-summary-valid").addClass("validation-summary-errors");
+    $.each($.isArray(messages) ? messages : [messages], function (i, m) { $("<li/>").text(m).appendTo(summary.find("ul")); });
+}
+function encodeHtml(value) { return $("<div/>").text(value == null ? "" : value).html(); }
 // The field the page names in Form_Focus_Ele (a selector) given the focus.
 var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
 // A field's watermark (its placeholder) put and taken off, as the inventory pages set it for the inventory type.
