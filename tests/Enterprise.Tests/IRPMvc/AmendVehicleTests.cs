@@ -21,8 +21,8 @@ namespace Enterprise.Tests.IRPMvc
 
         public AmendVehicleTests(Counter counter) { program = counter.Site; }
 
-        /// <summary>The amendment picked on the customer's paid fleet, its tractor found by VIN on the vehicle page, the change given (the colour,
-        /// fuel, title jurisdiction and make picked again: the page shows them as "code - description"), Proceed.</summary>
+        /// <summary>The amendment picked on the customer's paid fleet, its tractor found by VIN on the vehicle page (its colour, fuel and title
+        /// jurisdiction, held as "code - description", picked in their lists: the page posts them as drawn), the change and the safety USDOT given, Proceed.</summary>
         private IrpSite.User amending(int can, string vin, string item, string code, params (string, string)[] change)
         {
             IrpSite.User user = PaidFleetVehicleTests.onPaidFleet(program, can, vin, item);
@@ -30,8 +30,11 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
             user.Press("VehicleAmend", ("ChangeVehVIN", vin));
             Assert.Contains(vin, user.Page);
+            Assert.Contains("<option selected=\"selected\" value=\"WH\">", user.Page);   // nothing was selected: Proceed posted them empty (a 500)
+            Assert.Contains("<option selected=\"selected\" value=\"D\">", user.Page);
+            Assert.Contains("<option selected=\"selected\" value=\"OH\">", user.Page);
             string usdot = program.Scalar("SELECT USDOT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can).ToString();
-            user.Press("Proceed", new[] { ("VehDtlColor", "WH"), ("VehDtlFuleType", "D"), ("VehDtlTitleJurisdiction", "OH"), ("VehDtlMake", "FRHT"), ("VehDtlSafetyUsdot", usdot) }.Concat(change).ToArray());
+            user.Press("Proceed", new[] { ("VehDtlSafetyUsdot", usdot) }.Concat(change).ToArray());
             return user;
         }
 
@@ -68,6 +71,29 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 520762 AND SUP_NBR = 1"));
         }
     
+
+        /// <summary>Pay Now of a fleet's supplement while an earlier one is invoiced and unpaid: the payment edit matrix (XML/payment_edit_demo.xml,
+        /// which no file held: a 500) lets an amendment without fee be paid before the amendment with fee, so its invoice goes on to the cart.</summary>
+        [Fact]
+        public void An_amendment_is_paid_now_while_an_earlier_amendment_is_unpaid()
+        {
+            IrpSite.User user = amended(520765, "1XKAD49X0CJ520765", "AMEND VEHICLE WITH FEE", "CVF", ("VehDtlUnladenWeight", "19000"));
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            Assert.Equal("I", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 520765 AND SUP_NBR = 1"));   // invoiced, left unpaid
+
+            PaidFleetVehicleTests.onSupplement(program, user, 520765, "AMEND VEHICLE WITHOUT FEE");
+            user.Press("VehicleAmend", ("ChangeVehVIN", "1XKAD49X0CJ520765"));
+            user.Press("Proceed", ("VehDtlSafetyUsdot", program.Scalar("SELECT USDOT_NBR FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 520765").ToString()), ("VehDtlColor", "BK"));
+            user.Press("PROCEED");
+            user.Get("/IRP/BILLING/ProcessRequest/BILLING");
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            user.Press("Continue", ("Chk30daysTear", "false"));
+            user.Press("InitPaymentProceed", ("ReceiptDate", IrpSite.Today));
+            user.Press("InitpaymentConfirmProceed");
+            Assert.EndsWith("/Enterprise/PaymentCollection/ProcessRequest/Payment_Collection", user.Address);
+            Assert.Contains("SUPP#:002", user.Text);   // the amendment without fee in the cart
+        }
 
         /// <summary>A tractor paid with the one plate of 004's inventory (PU761) amended without fee: the amendment keeps its plate (no new
         /// plate, NEW_PLATE_F N, as the paid supplement's plate was assigned, A), and its credentials, paid, are given that plate again.</summary>

@@ -34,6 +34,13 @@ function enableControlByElement(element) { $(element).prop("disabled", false); }
 // A date box (Kendo's date picker in the product; a text box here) enabled (true) or disabled, and a masked box given its value.
 function enableDisableKendoDatePicker(element, enable) { $(element).prop("disabled", !enable); }
 function setDataInKendoMaskedTextbox(element, value) { $(element).val(value); }
+// The text boxes' masks and calendars (Kendo's masked box and date picker in the product; plain text boxes here, the server
+// checks the values), and whether a box is empty or holds only its mask's blanks.
+var SetMaskAttributes = { Init: function () { } };
+var SetCalendarToTextBoxes = { Init: function () { } };
+function checkIfEmptyElementOrMask(element) { return !/[^_\s\/:()-]/.test($(element).val() || ""); }
+// A page's Exit asks before leaving it (the tab bar's own words).
+function giveAlertMessageForQuit() { return confirm("Unsaved data can be lost. Would you like to proceed?"); }
 // A field made required or not (the server checks the value; the second argument some pages give changes nothing here).
 function setRequiredFieldValidation(element) { $(element).attr("aria-required", "true"); }
 function removeRequiredFieldValidation(element) { $(element).removeAttr("aria-required"); }
@@ -46,7 +53,14 @@ var btnbtnBack;
 // A form's validation made anew at its next validate() (jQuery Validation; the pages' rules are the server's), and the page's
 // message lists emptied.
 function parseFormAgainForUnObtrusiveValidation(form) { $(form).removeData("validator"); }
+function resetValidationSummary() { resetValidationSummaryFromJavaScript(); }
 function resetValidationSummaryFromJavaScript() { $(".validation-summary-errors ul, ul.errorMessage").empty(); }
+// A message the page's script gives (a text, or a list of them) added to the page's message list, and a text made safe to write into the page.
+function displayAjaxErrorMessages(messages) {
+    var summary = $("[data-valmsg-summary=true]").first().removeClass("validation-summary-valid").addClass("validation-summary-errors");
+    $.each($.isArray(messages) ? messages : [messages], function (i, m) { $("<li/>").text(m).appendTo(summary.find("ul")); });
+}
+function encodeHtml(value) { return $("<div/>").text(value == null ? "" : value).html(); }
 // The field the page names in Form_Focus_Ele (a selector) given the focus.
 var FocusManager = { Load: function () { var s = $("#Form_Focus_Ele").val(); if (s) $(s).first().focus(); } };
 // A field's watermark (its placeholder) put and taken off, as the inventory pages set it for the inventory type.
