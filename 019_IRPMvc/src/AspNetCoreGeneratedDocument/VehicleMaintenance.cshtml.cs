@@ -21,7 +21,7 @@ namespace AspNetCoreGeneratedDocument
             
             #line 8 "Views\Vehicle\VehicleMaintenance.cshtml"
   
-    ViewBag.Title = "VehicleMaintenance - " + @Utility.Standard.Resources.AppResources.lblDefaultTitleIRP;
+    ViewBag.Title = "Vehicle Maintenance - " + @Utility.Standard.Resources.AppResources.lblDefaultTitleIRP;
     // The layout is the inquiry variant. The page depends on it for jQuery, DataTables and the
     // shared script helpers.
     Layout = "~/Views/Shared/_BaseLayoutForInquiry.cshtml";
