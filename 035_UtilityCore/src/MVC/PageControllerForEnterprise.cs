@@ -631,6 +631,8 @@ namespace Utility.Core.MVC
 							case "CREDENCIALASSIGNMENT":
 								userContext.IrpFunction = "CREDENTIAL_ASSIGNMENT";
 								userContext.ApplicationType = "IRP";
+								userContext.tokenValidfromTime = StringUtil.DateTimeToString(DateTime.Now);
+								userContext.tokenValidToTime = StringUtil.DateTimeToString(DateTime.Now.AddSeconds(Constants.UtilSettings.RequestTimeOut));
 								url = Constants.UtilSettings.StartUrl + Constants.UtilSettings._IRPPath + "/CredentialAssignment/ProcessRequest/" + ControllerConstants.DisplayPage.CREDENTIAL_ASSIGNMENT.ToString();
 								_basePageController.setDefaultTabIdByFunctionText("IRP", userContext, false);
 								if (Constants.UtilSettings.IsSessionUsingDB == Constants.YES)

@@ -68,10 +68,12 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal("V A3137", program.Scalar("SELECT PAY_STAT_IND + ' ' + AUTH_CD FROM dbo.MV_WEB_PAY WHERE WEB_PAY_UID = " + webPay));
 
             // So the batch posts nothing (only a web payment marked paid is posted): the supplement waits, paid (P), and POST PAYMENT SEARCH
-            // lists its cart; the clerk's Select (signed in, IRP opened) posts it: its credentials, the supplement completed.
+            // lists its cart; the clerk's Select (signed in again, IRP never opened) posts it: its credentials, the supplement completed.
             Assert.Equal("P", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500002 AND SUP_NBR = 0"));
             string cart = program.Scalar("SELECT CART_ID FROM dbo.MV_INVOICE_PAY WHERE INV_ID = " + invoice).ToString();
-            user = program.SignIn();
+            user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "ADMIN"), ("Password", "Admin#2000"));
             user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=POST_PAYMENT_SEARCH&tabId=11");
             user.Press("Search", ("AccountNo", "500002"));
             string found = user.Post("/Enterprise/Payment/bindGVPostPaymentSearch", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("sColumns", "CAN"), ("iSortCol_0", "0"),
