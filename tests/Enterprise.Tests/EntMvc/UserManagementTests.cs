@@ -13,7 +13,7 @@ namespace Enterprise.Tests.EntMvc
     [Collection("EntMvc host")]
     public class UserManagementTests : IDisposable
     {
-        private readonly EntSite site = new EntSite();
+        private EntSite site = new EntSite();
 
         public void Dispose() => site.Dispose();
 
@@ -61,6 +61,36 @@ namespace Enterprise.Tests.EntMvc
             site.post("UserManagement/ProcessRequest/DisplayPage350", ("form_button_Name", "UserReport_Proceed"), ("UserType", "I"), ("UserId", "ALL"),
                 ("Status", "ALL"), ("RoleId", "ALL"), ("ElecDevType", "D"));
             Assert.Contains("The User's Report is shown", site.Text);
+        }
+
+        [Fact]
+        public void A_web_user_of_a_customer_typed_Web_by_the_change_button_gets_the_web_office_and_signs_in_to_his_menu()
+        {
+            site.Dispose();
+            site = new EntSite(irp: true);                                          // the check of his customer's accounts asks 019
+            site.signIn("ADMIN", "Admin#2000");
+            CustomerTests.enter(site, "K9 WEB HAULERS", "555000901", "ops@k9.example");
+            string can = site.scalar("SELECT CAN FROM dbo.MCS_BUS_CLIENT WHERE BUS_NAME = 'K9 WEB HAULERS'").ToString();
+            site.menu("CREATE_USER");
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ENT_USERTYPEMASTER_CHANGE"), ("UserId", "K9WEB01"), ("UserType", "W"));
+            Assert.Contains("<option value=\"WEB\">WEB-WEB</option>", site.Page);   // the web office offered (Config.xml ExternalLocation)
+            string add = System.Text.RegularExpressions.Regex.Match(site.Page, "type=\"checkbox\" name=\"RoleList.index\" value=\"([^\"]*)\"").Groups[1].Value;
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("+RoleList.index", add), ("RoleList[" + add + "].RoleId", "2"),
+                ("RoleList[" + add + "].RoleName", "WEB USER"), ("RoleList[" + add + "].LocationId", "WEB"), ("RoleList[" + add + "].Location", "WEB-WEB"));   // the add-row ticked
+            Assert.Contains("User Name is required.", site.Text);
+            site.post("UserManagement/ProcessRequest/CreateUser", ("form_button_Name", "ALL1099_PROCEED"), ("UserName", "K9 DISPATCH"), ("Status", "A"),
+                ("EmailAddress", "k9web01@example.com"), ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("AccountNbr", can),
+                ("DefaultLocationId", "WEB"), ("Addressess[0].AddrLine1", "100 MAIN ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"),
+                ("Addressess[0].Zip", "43215"), ("Addressess[0].Country", "US"));
+            site.post("UserManagement/ProcessRequest/DisplayPage148", ("form_button_Name", "PROCEED"));
+            Assert.Contains("User K9WEB01 is created.", site.Text);
+            Assert.Equal("2|WEB", site.scalar("SELECT CAST(ROLE_ID AS VARCHAR) + '|' + LOC_ID FROM dbo.MV_USER_ROLE WHERE USER_ID = 'K9WEB01'"));
+
+            firstSignIn("K9WEB01", "Haul#5678x");
+            site.signIn("K9WEB01", "Haul#5678x");
+            site.post("General/ProcessRequest/Disclaimer", ("form_button_Name", "Agree"));
+
+            Assert.Contains("CART PAYMENT", site.Text);                             // the web user's menu
         }
 
         [Fact]
