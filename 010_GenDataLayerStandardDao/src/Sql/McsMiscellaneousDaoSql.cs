@@ -108,7 +108,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// highest UID1). A transaction without an invoice row shows -1 as invoice date. The
         /// invoice status condition is appended by the caller.
         /// </summary>
-        private static String SQL_SEARCH_MCS_MISCELLANEOUS = @"SELECT DISTINCT A.ACCOUNT_NBR, A.SESSION_NBR, A.INVOICE_NBR,
+        private static String SQL_SEARCH_MCS_MISCELLANEOUS = @"SELECT DISTINCT A.INVOICE_NBR, A.ACCOUNT_NBR, A.SESSION_NBR,
                    ISNULL(CONVERT(VARCHAR(10), I.INVOICE_DT, 101), '-1') AS INVOICE_DT,
                    C.BUS_NAME, C.DBA_NAME, A.CREATE_TS
               FROM " + SCHEMA_TRANS + @".MCS_MISCELLANEOUS A

@@ -932,6 +932,7 @@ namespace Enterprise.Tests.EntMvc
             string grid = cashier.Post("/Reprint/FillReprintDepositStatementGrid", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "LOC_ID,BUS_DT"),
                 ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("BusDt", CashierProgram.Today), ("DepositDate", ""), ("SrvcLocation", ""));
             Assert.Contains("[" + deposit + ",\"" + CashierProgram.Today + "\",\"" + CashierProgram.Today + "\",\"HQ\"", grid);
+            Assert.DoesNotContain("\\u0000", grid);   // the amount's "$" taken off, not turned into a NUL
             cashier.Menu("REPRINT_DEPOSIT_STATEMENT");
             cashier.Press("ReprintDepositStatement_Proceed", ("BusinessDate", CashierProgram.Today), ("ElecDelType", "D"));
             cashier.Press("grid_select", ("grid_argument", deposit + "#" + CashierProgram.Today + "#" + CashierProgram.Today + "#HQ"));

@@ -954,7 +954,7 @@ namespace EntMvc.Core.Controllers
                 from t in ds.Tables[0].AsEnumerable()
                 select new object[]
                 {
-                    t.Field<object>("DEP_ID"), StringUtil.DateToString(t.Field<DateTime>("BUS_DT")), StringUtil.DateToString(t.Field<DateTime>("DEPOSIT_DT")), t.Field<object>("LOC_ID"), StringUtil.amtToString(t.Field<decimal>("DEPOSIT_AMT"),true).Replace('$','\0'), t.Field<object>("CREATE_USERID")
+                    t.Field<object>("DEP_ID"), StringUtil.DateToString(t.Field<DateTime>("BUS_DT")), StringUtil.DateToString(t.Field<DateTime>("DEPOSIT_DT")), t.Field<object>("LOC_ID"), StringUtil.amtToString(t.Field<decimal>("DEPOSIT_AMT"),true).Replace("$", ""), t.Field<object>("CREATE_USERID")
                 };
             // The warning flag is set only when the total is above CLIENT_SIDE_MAX_RECORDS. The
             // payment grid always sets it.
