@@ -481,8 +481,8 @@ INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, CD_EFF_DT, 
 ('INVSTAT', 'DAM', 'DAMAGED', 'ENDOMMAGE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('INVSTAT', 'VOI', 'VOID', 'ANNULE', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('IRPINVTYPE', 'PLT', 'PLATE', 'PLAQUE', '2000-01-01', '2000-01-01', 'SYSTEM'),
--- The plate types the IRP credential assignment draws with the shipped base (016 CredencialAssignment.getPlateType: a tractor
--- body TR single plates, other bodies double).
+-- The plate types the IRP credential assignment draws with the shipped base (016 CredencialAssignment.getPlateType: a trailer
+-- body TR single plates, other bodies, a truck tractor TT among them, double).
 ('IRPINVTYPE', 'SINGLE_PLATES', 'SINGLE PLATES', 'PLAQUES SIMPLES', '2000-01-01', '2000-01-01', 'SYSTEM'),
 ('IRPINVTYPE', 'DOUBLE_PLATES', 'DOUBLE PLATES', 'PLAQUES DOUBLES', '2000-01-01', '2000-01-01', 'SYSTEM');
 GO
