@@ -159,7 +159,7 @@ namespace Enterprise.Tests.IRPMvc
             admin.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=CREATE_USER&tabId=1");
             admin.Press("ALL1099_PROCEED", ("UserId", "CLERK986"), ("UserName", "WEB CLERK"), ("UserType", "I"), ("Status", "A"), ("EmailAddress", "clerk986@example.com"),
                 ("Password", "Temp#1234"), ("ConfirmPassword", "Temp#1234"), ("UserLanguagePref", "E"), ("DefaultLocationId", "986"), ("MainframeUserId", "CLERK986"),
-                ("RoleList.index", "0"), ("RoleList[0].RoleId", "1"), ("RoleList[0].RoleName", "ADMINISTRATOR"), ("RoleList[0].LocationId", "986"), ("RoleList[0].Location", "986-EXTERNAL USERS"));
+                ("RoleList.index", "0"), ("RoleList[0].RoleId", "1"), ("RoleList[0].RoleName", "ADMINISTRATOR"), ("RoleList[0].LocationId", "986"), ("RoleList[0].Location", "986-EXTERNAL USERS"), ("RoleList[0].Status", "New"));
             admin.Press("PROCEED");
             var clerk = new IrpSite.User(site);
             clerk.Get("/Enterprise/");
