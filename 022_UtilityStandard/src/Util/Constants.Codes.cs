@@ -268,7 +268,7 @@ namespace Utility.Standard.Util
         }
         public static class ClientSupportPopupBlockerEnabledF
         {
-            public static readonly Dictionary<string, string> getFullForm = new Dictionary<string, string>();
+            public static readonly System.Collections.Hashtable getFullForm = new System.Collections.Hashtable();    // a value it does not hold answers null
         }
         public static class ClientType
         {
