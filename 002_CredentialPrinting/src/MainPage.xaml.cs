@@ -28,7 +28,7 @@ namespace CredentialPrinting
             outlook.openPopupFormForPrintCredentials(accountNo, fltNo, FltExpYr, fltExpMn, suppNo, vehId, serviceUrl, userId, officeId, langPref);
         }
 
-        [ScriptableMember()]
+        [ScriptableMember(ScriptAlias = "LoadDocumentsForUser")]
         public void LoadDocuments(string serviceUrl, string userId, string officeId, string langPref)
         {
             outlook = AutomationFactory.CreateObject("ActiveXUserControl.PrintCredentials");
