@@ -216,16 +216,16 @@ namespace EntDataLayer.Standard.Dao.Sql
             IDbDataAdapter da = null;
             DataSet ds = new DataSet();
 
-            query = query.ToUpper();
+            String upperQuery = query.ToUpper();
             int iIndex = 6;    // 6 is the length of the string 'SELECT'.
             // to get the index of DISTINCT in the query
             for (int n = 6; n < query.Length - 6; n++)
             {
-                if (query.Substring(n, 1) == " ")
+                if (upperQuery.Substring(n, 1) == " ")
                 {
                     continue;
                 }
-                else if (query.Substring(n, 8) == "DISTINCT")
+                else if (upperQuery.Substring(n, 8) == "DISTINCT")
                 {
                     iIndex = n + 8;
                     break;
@@ -299,6 +299,10 @@ namespace EntDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (command != null)
+                {
+                    command.Dispose();
+                }
                 if (connection != null)
                 {
                     connection.Close();
