@@ -59,7 +59,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                                                   + SCHEMA_TRANS
                                                   + ".MCS_IR_MLG  where FL_EXP_CCYY= @FL_EXP_CCYY"
                                                   + "  and  MLG_TYPE_IND!='N' group by ACCOUNT_NBR,"
-                                                  + "  FL_NBR, FL_EXP_CCYY, FL_EXP_MM)";
+                                                  + "  FL_NBR, FL_EXP_CCYY, FL_EXP_MM) as mlgTotals";
 
         /// <summary>
         /// Returns six string entries, keyed smallAcStart through largeAcEnd, that bound the small,
@@ -157,7 +157,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                                                      + "  WHERE A.FL_EXP_CCYY >= @FL_EXP_CCYY_FROM and A.FL_EXP_CCYY <= @FL_EXP_CCYY_TO AND A.MLG_TYPE_IND!='N' "
                                                      + "\t     "
                                                 + "\t GROUP BY A.ACCOUNT_NBR, A.FL_NBR, A.FL_EXP_CCYY, A.FL_EXP_MM ) as mlgTemp    "
-                                                    + "\t order by mlgTemp.mlgSum desc  Select @:Rowcount size "
+                                                    + "\t order by mlgTemp.mlgSum desc  Select @@Rowcount size "
                                                     ;
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace EntDataLayer.Standard.Dao.Sql
         /// </summary>
         private static String SQL_MILEAGE = "Select FL_EXP_CCYY ,MLG_TYPE_IND, SUM(MLG) as MLG_Q ,count(*) as TOTAL_JUR_CNT "
                                                         + " from " + SCHEMA_TRANS + ".MCS_IR_MLG where ACCOUNT_NBR = @ACCOUNT_NBR "
-                                                        + "and FL_NBR = @FL_NBR  "
+                                                        + "and FL_NBR = @FL_NBR and MLG_TYPE_IND != 'N' "
                                                         + " and FL_EXP_CCYY in ( @FL_EXP_CCYY_FROM , @FL_EXP_CCYY_TO ) "
                                                         + "and FL_EXP_MM = @FL_EXP_MM "
                                                         + "group by ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM,MLG_TYPE_IND";
@@ -865,7 +865,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                                               + ", SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) AS MLGSUM FROM "
                                               + IftaSCHEMA_TRANS
                                               + ".MCS_IF_MLG WHERE REG_YEAR_CCYY = @FL_EXP_CCYY_TO GROUP BY CAN"
-                                              + ",REG_YEAR_CCYY HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) > 0 ORDER BY MLGSUM desc select @@RowCount Total";
+                                              + ",FL_NBR,REG_YEAR_CCYY HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) > 0 ORDER BY MLGSUM desc select @@RowCount Total";
 
         /// <summary>
         /// The same query as the random variant, but without the row-count statement.
@@ -876,7 +876,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                                                + ", SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) AS MLGSUM FROM "
                                                + IftaSCHEMA_TRANS
                                                + ".MCS_IF_MLG WHERE REG_YEAR_CCYY = @FL_EXP_CCYY_TO GROUP BY CAN"
-                                               + ",REG_YEAR_CCYY HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) > 0 ORDER BY MLGSUM desc "
+                                               + ",FL_NBR,REG_YEAR_CCYY HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) > 0 ORDER BY MLGSUM desc "
                                                 ;
 
         /// <summary>
@@ -1021,7 +1021,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                     }
                     else if (StringUtil.equals(application, "COMBINED"))
                     {
-                        tempSQL = SQL_SMALL_MEDIUM_LARGE_ACCOUNT_STA_IFTA;
+                        tempSQL = SQL_SMALL_MEDIUM_LARGE_ACCOUNT_NTH_IFTA;
                     }
 
                     conn = _daoImpl.getDatabaseConnection();
@@ -1254,6 +1254,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                         _daoImpl.PopulateIDbDataParameter(parameters[paramCount++], "RETURN_YEAR_FROM", fromYear);
                         _daoImpl.PopulateIDbDataParameter(parameters[paramCount++], "RETURN_YEAR_TO", toYear);
                     }
+                    else if (StringUtil.equals(application, "COMBINED"))
+                    {
+                        _daoImpl.PopulateIDbDataParameter(parameters[paramCount++], "FL_EXP_CCYY_TO", toYear - 1);
+                    }
 
                     _daoImpl.AddRange(command, parameters);
                     adapter.SelectCommand = command;
@@ -1437,6 +1441,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                         _daoImpl.PopulateIDbDataParameter(parameters[paramCount++], "RETURN_YEAR_FROM", fromYear);
                         _daoImpl.PopulateIDbDataParameter(parameters[paramCount++], "RETURN_YEAR_TO", toYear);
                     }
+                    else if (StringUtil.equals(application, "COMBINED"))
+                    {
+                        _daoImpl.PopulateIDbDataParameter(parameters[paramCount++], "FL_EXP_CCYY_TO", toYear - 1);
+                    }
                     _daoImpl.AddRange(command, parameters);
                     adapter.SelectCommand = command;
                     adapter.Fill(dataSet);
@@ -1512,8 +1520,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             var accountList = new List<AuditSelectionIrpDtlsVO>();
             // Rows are re-sorted here by MLGSUM or by the "unit" vehicle count, following the
             // AuditSelection_Mileage setting. The SQL ordering is therefore not relied on. The
-            // "unit" column exists only in the IRP query, so unit ordering needs IRP data.
-            string type = Constants.UtilSettings.AuditSelection_Mileage.Equals("Y") ? "MLGSUM" : "unit"; var dataList = ds.Tables[0].Rows.Cast<DataRow>().OrderByDescending(a => a[type]).ToList<DataRow>();
+            // "unit" column exists only in the IRP query; where it is absent, rows are ordered by MLGSUM.
+            string type = Constants.UtilSettings.AuditSelection_Mileage.Equals("Y") || !ds.Tables[0].Columns.Contains("unit") ? "MLGSUM" : "unit"; var dataList = ds.Tables[0].Rows.Cast<DataRow>().OrderByDescending(a => a[type]).ToList<DataRow>();
 
             foreach (DataRow dr in dataList)
             {
