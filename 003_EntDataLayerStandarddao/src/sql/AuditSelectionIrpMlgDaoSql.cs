@@ -162,6 +162,7 @@ namespace EntDataLayer.Standard.Dao.Sql
 			"AND jur.AMENDMENT_NBR= t1.AMENDMENT_NBR\r\n" +
 			"\r\n" +
 			"\tAND\tjur.CAN = @ACCOUNT_NBR\r\n" +
+			"\tAND\tjur.FL_NBR = @FL_NBR\r\n" +
 			"          {1}\r\n" +
 			"       AND jur.RETURN_YEAR = @FL_EXP_CCYY\r\n" +
 			"       AND jur.RETURN_QTR BETWEEN @RETURN_QTR_FROM AND @RETURN_QTR_TO AND SURCHARGE_F='N'\r\n" +
