@@ -214,7 +214,8 @@ public FleetDto[] getFleetDtoForMaxYear(int accountNbr, short fleetNumber,
 					strSQLQuery = ConcateSqlQueryUtil.concateSqlQuery(strSQLQuery," a.FL_EXP_MM = @FL_EXP_MM_IN ");
 					lengthOfParameter = lengthOfParameter + 1;
 				}
-				strSQLQuery = strSQLQuery + " order by " +  sortColumn +" "+ dirColumn;
+				if (sortColumn != " A.")
+					strSQLQuery = strSQLQuery + " order by " +  sortColumn +" "+ dirColumn;
                 dbConn = _daoImpl.getDatabaseConnection();
                 command = _daoImpl.CreateIDbCommand(dbConn, GET_FLEET_DTO_FOR_MAX_YEAR_SQL + strSQLQuery);
                 IDbDataParameter[] vars = _daoImpl.CreateIDbDataParameter(command, lengthOfParameter);
@@ -806,7 +807,7 @@ public MileageDto[] getMileageInformation(int account_Nbr, short fleet_Nbr, shor
             "               veh_sup.REG_ID,\r\n" +
             "               veh_sup.SEQ_NBR,\r\n" +
             "               veh_sup.VEH_SUP_EFF_DT,\r\n" +
-            "               Rank()\r\n" +
+            "               Dense_Rank()\r\n" +
             "                 OVER(\r\n" +
             "                   PARTITION BY veh_sup.ACCOUNT_NBR, veh_sup.FL_NBR, veh_sup.FL_EXP_CCYY, veh_sup.FL_EXP_MM\r\n" +
             "                   ORDER BY veh_sup.VEH_ID ) AS RANK\r\n" +
