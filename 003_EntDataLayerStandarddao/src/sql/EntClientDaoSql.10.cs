@@ -224,8 +224,8 @@ namespace EntDataLayer.Standard.Dao.Sql
                 }
 
                 string paramSQL = SQL_QUERY + paramString;
-                // A second connection is opened here. Only this later one is closed in finally.
-                con = _daoImpl.getDatabaseConnection();
+                // The connection opened above is reused here and closed in finally.
+                if (con == null) con = _daoImpl.getDatabaseConnection();
                 command = _daoImpl.CreateIDbCommand(con, paramSQL);
                 IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, i);
 
