@@ -249,6 +249,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 /* Disconnect the connection object */
+                if (comm != null)
+                    comm.Dispose();
                 if (conn != null)
                     conn.Close();
             }
