@@ -51,6 +51,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             {
                 if (dr != null)
                     dr.Close();
+                if (cmd != null)
+                    cmd.Dispose();
                 if (conn != null)
                     conn.Close();
             }
@@ -165,6 +167,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                 {
                     sqlQuery = sqlQuery + "  c.ADDR_LINE1 = @ADDR_LINE1";
                     parameterCount++;
+                }
+                else if (DBAName.Length > 0 || BusName.Length > 0)
+                {
+                    sqlQuery = sqlQuery + ((zipcode.Length > 0 || County.Length > 0 || Jur.Length > 0 || Country.Length > 0) ? " 1=1" : " 1=0");
                 }
                 if (zipcode.Length > 0)
                 {
