@@ -24,7 +24,7 @@ namespace EntDataLayer.Standard.Dao.Sql
         private static string SEARCH_TIN =
           "SELECT * FROM " + BasicDao.SCHEMA_TRANS + ".MCS_CLIENT C WHERE  TIN = @TIN  \r\n            AND C.UID1=(SELECT MAX(UID1) FROM " + BasicDao.SCHEMA_TRANS + ".MCS_CLIENT WHERE CAN = C.CAN)";
 
-        private static string SEARCH_TIN_CAN = "SELECT *\r\n              FROM   " + BasicDao.SCHEMA_TRANS + ".MCS_CLIENT\r\n              WHERE  CAN = @CAN\r\n                      OR TIN = @TIN_IN\r\n                         AND UID1 IN (SELECT Max(UID1)\r\n                                      FROM   " + BasicDao.SCHEMA_TRANS + ".MCS_CLIENT\r\n                                      WHERE  CAN = @CAN\r\n                                              OR TIN = @TIN_IN) \r\n              ";
+        private static string SEARCH_TIN_CAN = "SELECT *\r\n              FROM   " + BasicDao.SCHEMA_TRANS + ".MCS_CLIENT\r\n              WHERE  ( CAN = @CAN\r\n                      OR TIN = @TIN_IN )\r\n                         AND UID1 IN (SELECT Max(UID1)\r\n                                      FROM   " + BasicDao.SCHEMA_TRANS + ".MCS_CLIENT\r\n                                      WHERE  CAN = @CAN\r\n                                              OR TIN = @TIN_IN) \r\n              ";
 
         /// <summary>
         /// Both CAN and TIN must match, and only the newest version of that CAN counts. If the
@@ -609,8 +609,9 @@ AP_VENDOR_ID,AP_VENDOR_ADDR_SEQ,IRP_JUR,IFTA_JUR,MOBILE_IND)
                                                                                          AND ";
 
         private static string SQL_GET_BY_ACCOUNT_NAME =
-            @"Select * from " + BasicDao.SCHEMA_TRANS + @".MCS_CLIENT
-            where BUS_NAME like :BUS_NAME";
+            @"Select A.* from " + BasicDao.SCHEMA_TRANS + @".MCS_CLIENT A, " + BasicDao.SCHEMA_TRANS + @".MCS_BUS_CLIENT B
+            where A.CAN = B.CAN AND B.UID1 = (SELECT Max(UID1) FROM " + BasicDao.SCHEMA_TRANS + @".MCS_BUS_CLIENT WHERE CAN = B.CAN)
+            AND B.BUS_NAME like @BUS_NAME";
 
         /// <summary>
         /// Same P/M current-address rule as above, without the client join.
@@ -628,7 +629,7 @@ AP_VENDOR_ID,AP_VENDOR_ADDR_SEQ,IRP_JUR,IFTA_JUR,MOBILE_IND)
                                                            ";
 
         private static String SQL_GET_CMCS_CUSTOMERS =
-           @" SELECT * FROM(SELECT A.*,
+           @" SELECT TOP 100 A.*,
                                                                B.*,
                                                                I.*
                                                         FROM   " + BasicDao.SCHEMA_TRANS + @".MCS_CLIENT A
@@ -648,7 +649,7 @@ AP_VENDOR_ID,AP_VENDOR_ADDR_SEQ,IRP_JUR,IFTA_JUR,MOBILE_IND)
                                                                                       AND D.ADDR_TYPE = 'P'), (SELECT Max(UID1)
                                                                                                              FROM " + BasicDao.SCHEMA_TRANS + @".MCS_CLIENT_ADDR D
                                                                                                              WHERE  D.CAN = A.CAN
-                                                                                                                    AND D.ADDR_TYPE = 'M') )) WHERE ROWNUM <= 100";
+                                                                                                                    AND D.ADDR_TYPE = 'M') )";
 
         /// <summary>
         /// Updates every version row of the account at once.
