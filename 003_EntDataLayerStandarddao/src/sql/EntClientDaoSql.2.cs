@@ -147,6 +147,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 if (rs != null) { rs.Close(); }
+                if (dbCmd != null) { dbCmd.Dispose(); }
                 if (dbConn != null) { dbConn.Close(); }
             }
             logger.debug("Exiting from EntClientDaoSql.getAddrByCAN()");
@@ -192,6 +193,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 if (rs != null) { rs.Close(); }
+                if (dbCmd != null) { dbCmd.Dispose(); }
                 if (dbConn != null) { dbConn.Close(); }
             }
             logger.debug("Exiting from EntClientDaoSql.getAddrByCANAndLastUpdTs()");
@@ -283,6 +285,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 //close resources
+                if (dbCmd != null) { dbCmd.Dispose(); }
                 if (dbConn != null) { dbConn.Close(); }
             }
             logger.debug("Exiting from EntClientDaoSql.GetMaxCan()");
@@ -314,6 +317,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 //close resources
+                if (dbCmd != null) { dbCmd.Dispose(); }
                 if (dbConn != null) { dbConn.Close(); }
             }
             logger.debug("Exiting from EntClientDaoSql.GetMaxCanValue()");
@@ -399,8 +403,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                 // The filter is built first with the filter text and then passed on for paging, so
                 // the count and the page see the same WHERE clause and parameters.
                 string sqlString = GET_DS_CLIENT_DTO_FOR1 + filterExpression;
-                // A second connection and command replace the ones opened above; the finally block
-                // closes only this second connection.
+                // A second connection and command replace the ones opened above, which are released
+                // first; the finally block releases the second ones.
+                if (dbCmd != null) { dbCmd.Dispose(); }
+                if (dbConn != null) { dbConn.Close(); }
                 dbConn = _daoImpl.getDatabaseConnection();
                 dbCmd = _daoImpl.CreateIDbCommand(dbConn, sqlString);
                 // The array is sized to the number of filters added, and the fill order below must
@@ -458,6 +464,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 //close resources
+                if (dbCmd != null) { dbCmd.Dispose(); }
                 if (dbConn != null) { dbConn.Close(); }
             }
             logger.debug("Ending in EntClientDaoSql.getDsClientDtoFor() ");
