@@ -324,25 +324,25 @@ namespace EntDataLayer.Standard.Dao.Sql
                 // or a slot stays empty.
                 IDbDataParameter[] argParams = _daoImpl.CreateIDbDataParameter(dbCmd, argCount);
                 int dbParam = 0;
-                if (can > 0)
+                if (!IsWithoutUSDOT_TIN && can > 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "CAN", can);
                 }
-                if (tin > 0)
+                if (!IsWithoutUSDOT_TIN && tin > 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "TIN", tin);
                 }
-                if (parentRin > 0)
+                if (!IsWithoutUSDOT_TIN && parentRin > 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "PARENT_RIN", parentRin);
                 }
-                if (StringUtil.isNotBlank(nscNo))
+                if (!IsWithoutUSDOT_TIN && StringUtil.isNotBlank(nscNo))
                 {
                     // Name-style values are upper-cased and wrapped by getNameSearchWildCard to
                     // match the LIKE placeholders.
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "NSC", _daoImpl.getNameSearchWildCard(nscNo.ToUpper()));
                 }
-                if (usdotNo > 0)
+                if (!IsWithoutUSDOT_TIN && usdotNo > 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "USDOT_NBR", usdotNo);
                 }
@@ -350,7 +350,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "BUS_NAME", _daoImpl.getNameSearchWildCard(legalnm.ToUpper()));
                 }
-                if (StringUtil.isNotBlank(clientType))
+                if (!IsWithoutUSDOT_TIN && StringUtil.isNotBlank(clientType))
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "CLIENT_TYPE", clientType);
                 }
@@ -359,14 +359,14 @@ namespace EntDataLayer.Standard.Dao.Sql
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "DBA_NAME", _daoImpl.getNameSearchWildCard(firstName.ToUpper()));
                 }
-                if (StringUtil.isNotBlank(lastName))
+                if (!IsWithoutUSDOT_TIN && StringUtil.isNotBlank(lastName))
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "LAST_NAME", _daoImpl.getNameSearchWildCard(lastName.ToUpper()));
                 }
                 // SRVC_PRVDR_ID is filled last, matching the single argCount increment for
                 // service-provider searches. One named parameter serves every union branch that
                 // uses @SRVC_PRVDR_ID.
-                if (isServiceProvider)
+                if (!IsWithoutUSDOT_TIN && isServiceProvider)
                 {
                     _daoImpl.PopulateIDbDataParameter(argParams[dbParam++], "SRVC_PRVDR_ID", serviceProviderID);
                 }
