@@ -322,9 +322,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                 object SRVC_PRVDR_ID = _daoImpl.getStringValue(rs, "SRVC_PRVDR_ID");
                 busClientDto.setSrvcProviderId((SRVC_PRVDR_ID == null) ? 0 : Convert.ToInt32(SRVC_PRVDR_ID));
                 object eFiler = _daoImpl.getStringValue(rs, "CELL_PHONE_CARRIER");
-                busClientDto.CellPhoneCarrier = eFiler.ToString();
+                busClientDto.CellPhoneCarrier = (eFiler == null) ? "" : eFiler.ToString();
                 object mileageTrackingDeviceId = _daoImpl.getStringValue(rs, "OFFICE_ID");
-                busClientDto.OfficeId = mileageTrackingDeviceId.ToString();
+                busClientDto.OfficeId = (mileageTrackingDeviceId == null) ? "" : mileageTrackingDeviceId.ToString();
                 busClientDto.FirstName = _daoImpl.getStringValue(rs, "FIRST_NAME");
                 busClientDto.MiddleName = _daoImpl.getStringValue(rs, "MIDDLE_NAME");
                 busClientDto.dbaName = _daoImpl.getStringValue(rs, "DBA_NAME");
@@ -388,9 +388,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                 object E_FILER_F = _daoImpl.getStringValue(rs, "E_FILER_F");
                 busClientDto.setEfiler((E_FILER_F == null) ? "N" : E_FILER_F.ToString().Trim());
                 object CELL_PHONE_CARRIER = _daoImpl.getStringValue(rs, "CELL_PHONE_CARRIER");
-                busClientDto.CellPhoneCarrier = CELL_PHONE_CARRIER.ToString();
+                busClientDto.CellPhoneCarrier = (CELL_PHONE_CARRIER == null) ? "" : CELL_PHONE_CARRIER.ToString();
                 object OFFICE_ID = _daoImpl.getStringValue(rs, "OFFICE_ID");
-                busClientDto.OfficeId = OFFICE_ID.ToString();
+                busClientDto.OfficeId = (OFFICE_ID == null) ? "" : OFFICE_ID.ToString();
                 busClientDto.FirstName = _daoImpl.getStringValue(rs, "FIRST_NAME");
                 busClientDto.MiddleName = _daoImpl.getStringValue(rs, "MIDDLE_NAME");
                 busClientDto.dbaName = _daoImpl.getStringValue(rs, "DBA_NAME");
@@ -570,8 +570,10 @@ namespace EntDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // The connection is closed on success and on failure. The command object is not
-                // disposed here.
+                // The connection is closed on success and on failure. The command object is
+                // disposed here as well.
+                if (idbCmd != null)
+                    idbCmd.Dispose();
                 if (idbConnection != null)
                     idbConnection.Close();
             }
