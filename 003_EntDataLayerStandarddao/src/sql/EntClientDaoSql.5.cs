@@ -106,6 +106,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             int uid = 0;
             IDbConnection conn = null;
             IDbCommand command = null;
+            IDataReader rs = null;
             try
             {
                 conn = _daoImpl.getDatabaseConnection();
@@ -113,7 +114,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, 1);
                 _daoImpl.PopulateIDbDataParameter(parameters[0], "CAN", can);
                 _daoImpl.AddRange(command, parameters);
-                IDataReader rs = command.ExecuteReader();
+                rs = command.ExecuteReader();
                 if (rs.Read())
                 {
                     if ((rs["maxid"] != System.DBNull.Value))
@@ -127,6 +128,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (rs != null)
+                    rs.Close();
                 if (conn != null)
                     conn.Close();
             }
