@@ -181,6 +181,8 @@ namespace EntDataLayer.Standard.Dao.Sql
                 // An empty id array runs no queries and returns an empty array.
                 foreach (int entClientId in clientIds)
                 {
+                    objEntClientDto = null;
+                    addressList = null;
                     //Loading EntClient Info to EntClientDto
                     _daoImpl.PopulateIDbDataParameter(entClientPrms[0], "CAN", entClientId);
                     _daoImpl.PopulateIDbDataParameter(entClientPrms[1], "CAN_IN", entClientId);
@@ -206,10 +208,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                     if (result.Read())
                     {
                         objBusinessClient = rsToBusinessClientDto(result);
-                        // The null-conditional matters here. objEntClientDto keeps its value from
-                        // earlier ids, so a missing client row leaves it pointing at the previous
-                        // id's entry. The business name and address can then land on that previous
-                        // entry.
+                        // The null-conditional matters here. objEntClientDto is reset for each id,
+                        // so a missing client row leaves it null and the business name and address
+                        // are skipped for that id.
                         objEntClientDto?.setBussClient(objBusinessClient);
                     }
 
@@ -224,8 +225,8 @@ namespace EntDataLayer.Standard.Dao.Sql
 
                     _daoImpl.AddRange(ClientAdrss_Cmd, ClientAdrsPrms);
                     resultAddr = ClientAdrss_Cmd.ExecuteReader();
-                    // Only the first address row is kept. When no row is found, addressList keeps
-                    // its value from an earlier id, or stays null if no earlier id had one.
+                    // Only the first address row is kept. When no row is found, addressList stays
+                    // null for this id.
                     if (resultAddr.Read())
                     {
                         addressList = new List<EntClientAddressDto>();
