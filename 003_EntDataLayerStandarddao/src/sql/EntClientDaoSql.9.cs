@@ -386,6 +386,9 @@ namespace EntDataLayer.Standard.Dao.Sql {
 				if (rs != null) {
 					rs.Close();
 				}
+				if (cmd != null) {
+					cmd.Dispose();
+				}
 				if (conn != null) {
 					conn.Close();
 				}
@@ -416,15 +419,15 @@ namespace EntDataLayer.Standard.Dao.Sql {
 					pIndex++;
 				}
 				if (nscNo != "") {
-					query = query + "B.CAN=A.CAN AND A.NSC = @NSC";
+					query = query + (pIndex > 0 ? " AND " : "") + "B.CAN=A.CAN AND A.NSC = @NSC";
 					pIndex++;
 				}
 				if (cvor > 0) {
-					query = query + "B.CAN=A.CAN AND A.LEGACY_CUST_ID='C' AND A.LEGACY_CUST_ID = @LEGACY_CUST_ID";
+					query = query + (pIndex > 0 ? " AND " : "") + "B.CAN=A.CAN AND A.LEGACY_CUST_ID='C' AND A.LEGACY_CUST_ID = @LEGACY_CUST_ID";
 					pIndex++;
 				}
 				if (legalName != "") {
-					query = query + "A.CAN=B.CAN AND  B.BUS_NAME LIKE @BUS_NAME";
+					query = query + (pIndex > 0 ? " AND " : "") + "A.CAN=B.CAN AND  B.BUS_NAME LIKE @BUS_NAME";
 					pIndex++;
 				}
 				conn = _daoImpl.getDatabaseConnection();
@@ -460,6 +463,9 @@ namespace EntDataLayer.Standard.Dao.Sql {
 			finally {
 				if (rs != null) {
 					rs.Close();
+				}
+				if (cmd != null) {
+					cmd.Dispose();
 				}
 				if (conn != null) {
 					conn.Close();
@@ -576,10 +582,10 @@ namespace EntDataLayer.Standard.Dao.Sql {
 				// an int.
 				_daoImpl.PopulateIDbDataParameter(pa[j++], "FL_EXP_CCYY", fleetExpyear);
 				_daoImpl.AddRange(cmd, pa);
-				IDataReader resultSet1 = cmd.ExecuteReader();
+				rs = cmd.ExecuteReader();
 				// RecordsAffected gives the count of rows deleted by the statement rather than
 				// rows read.
-				i = resultSet1.RecordsAffected;
+				i = rs.RecordsAffected;
 			}
 			catch (Exception e) {
 				logger.fatal("Exception in EntClientDaoSql().deleteForCleanUpBatch():" + e);
@@ -620,8 +626,9 @@ namespace EntDataLayer.Standard.Dao.Sql {
 				// transactions from sessions tied to tax returns that are PAID or CLOS and older
 				// than the given year. Accounts whose latest client record (highest AC_SEQ_NBR)
 				// has NO_PURGE_F = 'Y' or AC_STAT_IND = 'R' are excluded.
+				string transLogQuery = DELETE_MCS_TRANS_LOG;
 				if (tableName == IFTA_IRPAccountMergeQueryConstants.TableNames.MCS_TRANS_LOG && Constants.IsIFTAAppPresent) {
-					DELETE_MCS_TRANS_LOG = DELETE_MCS_TRANS_LOG + @" OR ( SRVC_TRANS_ID IN (SELECT SRVC_TRANS_ID
+					transLogQuery = transLogQuery + @" OR ( SRVC_TRANS_ID IN (SELECT SRVC_TRANS_ID
                                FROM   " + BasicDao.SCHEMA_TRANS + @".MCS_SRVC_TRANS b
                                       INNER JOIN " + BasicDao.IftaSCHEMA_TRANS + @".MCS_IF_TAX_RETURN c
                                               ON b.SESSION_NBR = c.SESSION_NBR
@@ -640,7 +647,7 @@ namespace EntDataLayer.Standard.Dao.Sql {
 				// query empty.
 				switch (tableName) {
 					case IFTA_IRPAccountMergeQueryConstants.TableNames.MCS_TRANS_LOG:
-						query = DELETE_MCS_TRANS_LOG;
+						query = transLogQuery;
 						break;
 					case IFTA_IRPAccountMergeQueryConstants.TableNames.MCS_EVENT_LOG:
 						query = DELETE_MCS_EVENT_LOG;
@@ -684,8 +691,8 @@ namespace EntDataLayer.Standard.Dao.Sql {
 				}
 
 				_daoImpl.AddRange(cmd, pa);
-				IDataReader resultSet1 = cmd.ExecuteReader();
-				i = resultSet1.RecordsAffected;
+				rs = cmd.ExecuteReader();
+				i = rs.RecordsAffected;
 			}
 			catch (Exception e) {
 				logger.fatal("Exception in EntClientDaoSql().deleteForCleanUpLog():" + e);
