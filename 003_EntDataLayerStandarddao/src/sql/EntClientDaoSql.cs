@@ -242,7 +242,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(UID, "UID1", addUid);
                 dbCmd.Parameters.Add(UID);
 
-                dbCmd.ExecuteReader();
+                dbCmd.ExecuteNonQuery();
 
                 success = true;
             }
@@ -255,7 +255,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed here; the command is not disposed in this method.
+                // The command is disposed and the connection is closed here.
+                if (dbCmd != null) dbCmd.Dispose();
                 if (dbConn != null) dbConn.Close();
 
             }
@@ -587,6 +588,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 if (dataReader != null) dataReader.Close();
+                if (dbCmd != null) dbCmd.Dispose();
                 if (dbConn != null) dbConn.Close();
 
             }
@@ -718,7 +720,8 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 if (dataReader != null) dataReader.Close();
-                // The command is not disposed here; only the reader and the connection are closed.
+                // The reader is closed, the command disposed and the connection closed.
+                if (dbCmd != null) dbCmd.Dispose();
                 if (dbConn != null) dbConn.Close();
             }
 
