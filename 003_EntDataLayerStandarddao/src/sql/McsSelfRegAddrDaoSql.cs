@@ -213,6 +213,7 @@ namespace EntDataLayer.Standard.Dao.Sql
 			{
 				if (dr != null) dr.Close();
 				if (sqlCmd != null) sqlCmd.Cancel();
+				if (sqlCmd != null) sqlCmd.Dispose();
 				if (sqlCon != null) sqlCon.Close();
 
 			}
