@@ -199,6 +199,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 if (command != null)
                 {
                     command.Cancel();
+                    command.Dispose();
                 }
                 if (cn != null)
                 {
