@@ -232,7 +232,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             finally
             {
                 if (dr != null) dr.Close();
-                if (stmt != null) stmt.Cancel();
+                if (stmt != null) stmt.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Ending of McsSelfRegistrationDaoSql.getSelfRegUIDSeqId()");
