@@ -153,7 +153,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 }
                 if (cmd != null)
                 {
-                    cmd.Cancel();
+                    cmd.Dispose();
                 }
                 if (conn != null)
                 {
@@ -378,9 +378,7 @@ namespace EntDataLayer.Standard.Dao.Sql
 			mcsSelfRegistrationHistDto.BusPhone = _daoImpl.getStringValue(dr, "BUS_PHONE");
 			mcsSelfRegistrationHistDto.BusPhoneExt = _daoImpl.getStringValue(dr, "BUS_PHONE_EXT");
 			mcsSelfRegistrationHistDto.CellPhone = _daoImpl.getStringValue(dr, "CELL_PHONE");
-			// COMB_LIABILITY is read through getIntValue and then widened to decimal, so the dto
-			// receives whatever whole value that reader helper returns.
-			mcsSelfRegistrationHistDto.CombLiability = (decimal)_daoImpl.getIntValue(dr, "COMB_LIABILITY");
+			mcsSelfRegistrationHistDto.CombLiability = _daoImpl.getDecimalValue(dr, "COMB_LIABILITY");
 			mcsSelfRegistrationHistDto.ContactName = _daoImpl.getStringValue(dr, "CONTACT_NAME");
 			mcsSelfRegistrationHistDto.CreateTs = _daoImpl.getDateTimeValue(dr, "CREATE_TS");
 			mcsSelfRegistrationHistDto.CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID");
