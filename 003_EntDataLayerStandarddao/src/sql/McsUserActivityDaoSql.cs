@@ -360,8 +360,9 @@ namespace EntDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed here. The command built by givePaged is owned by
-                // the adapter.
+                // The command created here is disposed and the connection closed. The command
+                // built by givePaged is owned by the adapter.
+                if (dbCommand != null) dbCommand.Dispose();
                 if (dbConnection != null) dbConnection.Close();
             }
             logger.debug("Exiting McsUserActivityDaoSql.getDatabaseChangeLog()");
@@ -416,7 +417,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 String sqlstmt = query + concatQry;
                 dbConnection = _daoImpl.getDatabaseConnection();
                 dbCommand = _daoImpl.CreateIDbCommand(dbConnection, sqlstmt);
-                IDbDataParameter[] prams = _daoImpl.CreateIDbDataParameter(dbCommand, 2);
+                IDbDataParameter[] prams = _daoImpl.CreateIDbDataParameter(dbCommand, cntConBindVar);
 
                 // Parameters are filled in the same order as the conditions above. The value
                 // counter therefore matches how many filters were appended: 0, 1 or 2.
