@@ -625,7 +625,7 @@ namespace EntDataLayer.Standard.Dao.Sql
 				
 					if (!endTs.Equals(System.DateTime.MinValue))
 					{
-					_daoImpl.PopulateIDbDataParameter(parameters[j++],"END_TS",System.DateTime.Now); 
+					_daoImpl.PopulateIDbDataParameter(parameters[j++],"END_TS",endTs); 
 					}
 				
 				_daoImpl.AddRange(sqlCommand,parameters);
