@@ -356,6 +356,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 dto.Uid = _daoImpl.getIntValue(dr, "UID1");
                 dto.UserId = _daoImpl.getStringValue(dr, "USER_ID");
                 dto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
+                dto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
             }
             return dto;
         }
