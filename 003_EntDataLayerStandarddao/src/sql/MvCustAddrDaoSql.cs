@@ -32,7 +32,7 @@ namespace EntDataLayer.Standard.Dao.Sql
         /// </summary>
         private static string SQL_GET_MV_CUST_ADDR_DTOS =
         @"SELECT CAN,
-                     UID,
+                     UID1,
                      APP_TYPE_IND,
                      ADDR_TYPE,
                      ADDR_LINE1,
@@ -48,10 +48,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                      CNTY,
                      ADDR_EFF_DT,
                      ADDR_EXP_DT,
-                     CNTY_CD
+                     NULLIF(CNTY_CD, '') AS CNTY_CD
               FROM   " + SCHEMA_TRANS + @".MCS_CLIENT_ADDR
               WHERE  CAN = @CAN
-                     AND UID = (SELECT Max(UID)
+                     AND UID1 = (SELECT Max(UID1)
                                 FROM   " + SCHEMA_TRANS + @".MCS_CLIENT_ADDR AS MCS_CLIENT_ADDR_1
                                 WHERE  CAN = @CAN) 
               ";
@@ -70,22 +70,15 @@ namespace EntDataLayer.Standard.Dao.Sql
                 mvCustAddrDto.AddrExpDt = _daoImpl.getDateTimeValue(dr, "ADDR_EXP_DT");
                 mvCustAddrDto.AddrLine1 = _daoImpl.getStringValue(dr, "ADDR_LINE1");
                 mvCustAddrDto.AddrLine2 = _daoImpl.getStringValue(dr, "ADDR_LINE2");
-                mvCustAddrDto.AddrStatDt = _daoImpl.getDateTimeValue(dr, "ADDR_STAT_DT");
-                mvCustAddrDto.AddrStatus = _daoImpl.getStringValue(dr, "ADDR_STATUS");
                 mvCustAddrDto.AddrType = _daoImpl.getStringValue(dr, "ADDR_TYPE");
                 mvCustAddrDto.Can = _daoImpl.getIntValue(dr, "CAN");
                 mvCustAddrDto.City = _daoImpl.getStringValue(dr, "CITY");
                 mvCustAddrDto.Cnty = _daoImpl.getStringValue(dr, "CNTY");
                 mvCustAddrDto.CntyCd = _daoImpl.getIntValue(dr, "CNTY_CD");
                 mvCustAddrDto.Country = _daoImpl.getStringValue(dr, "COUNTRY");
-                mvCustAddrDto.CreateTs = _daoImpl.getDateTimeValue(dr, "CREATE_TS");
-                mvCustAddrDto.CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID");
                 mvCustAddrDto.Jur = _daoImpl.getStringValue(dr, "JUR");
                 mvCustAddrDto.LastUpdTs = _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS");
                 mvCustAddrDto.LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
-                mvCustAddrDto.PostCd = _daoImpl.getStringValue(dr, "POST_CD");
-                mvCustAddrDto.VehId = _daoImpl.getIntValue(dr, "VEH_ID");
-                mvCustAddrDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
             }
             return mvCustAddrDto;
         }
