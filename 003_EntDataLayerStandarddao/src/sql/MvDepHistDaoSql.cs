@@ -355,7 +355,8 @@ namespace EntDataLayer.Standard.Dao.Sql
           CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID"),
           DepId = _daoImpl.getIntValue(dr, "DEP_ID"),
           DepositDt = _daoImpl.getDateTimeValue(dr, "DEPOSIT_DT"),
-          EndFlAmtCad = _daoImpl.getDecimalValue(dr, "END_FL_AMT"),
+          EndFlAmtCad = _daoImpl.getDecimalValue(dr, "END_FL_AMT_CAD"),
+          USEndFlAmt = _daoImpl.getDecimalValue(dr, "END_FL_AMT_USD"),
           HistTs = _daoImpl.getDateTimeValue(dr, "HIST_TS"),
           LastUpdTs = _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS"),
           LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID"),
@@ -363,6 +364,8 @@ namespace EntDataLayer.Standard.Dao.Sql
           BusDt = _daoImpl.getDateTimeValue(dr, "BUS_DT"),
           Uid = _daoImpl.getIntValue(dr, "UID1"),
           WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID"),
+          OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID"),
+          DepStatInd = _daoImpl.getStringValue(dr, "DEP_STAT_IND"),
           
           EvrevanAccountingDt = _daoImpl.getDateTimeValue(dr, "EVREVAN_ACCOUNTING_DT"),
           EvrevanBatchId = _daoImpl.getIntValue(dr, "EVREVAN_BATCH_ID"),
