@@ -630,9 +630,9 @@ namespace EntDataLayer.Standard.Dao.Sql
         public List<MvDepositDto> getAdjustDiscardDepositListForReport(String locId)
         {
             logger.debug("Entering MvDepositDaoSql().getAdjustDiscardDepositListForReport()");
-            // Both tables have a BUS_DT column, so the reader sees two columns with that name. The
-            // loop below therefore sets BusDt a second time, after rsToDto.
-            string sql = @"SELECT A.*,C.BUS_DT FROM " + SCHEMA_TRANS + @".MV_DEPOSIT A, " + SCHEMA_TRANS + @".MV_CD_RECON C WHERE A.LOC_ID= @LOC_ID AND 
+            // Both tables have a BUS_DT column, so the reconciliation one is read under an alias.
+            // The loop below therefore sets BusDt a second time, after rsToDto.
+            string sql = @"SELECT A.*,C.BUS_DT AS RECON_BUS_DT FROM " + SCHEMA_TRANS + @".MV_DEPOSIT A, " + SCHEMA_TRANS + @".MV_CD_RECON C WHERE A.LOC_ID= @LOC_ID AND 
                                         A.DEP_STAT_IND= @DEP_STAT_IND    AND  C.DEP_ID=A.DEP_ID  AND C.RECON_ID = (SELECT MAX(RECON_ID) FROM " + SCHEMA_TRANS + @".MV_CD_RECON WHERE DEP_ID=C.DEP_ID) ORDER BY A.DEP_ID DESC";
             List<MvDepositDto> retVal = new List<MvDepositDto>();
             String depStatInd = "C";
@@ -654,10 +654,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                 while (reader.Read())
                 {
                     MvDepositDto mvDepositDto = rsToDto(reader);
-                    // The value read here for the ambiguous BUS_DT name is what the caller
-                    // receives. Which of the two columns it comes from depends on how the reader
-                    // resolves duplicate names.
-                    mvDepositDto.BusDt = _daoImpl.getDateTimeValue(reader, "BUS_DT");
+                    // The reconciliation BUS_DT read here under its alias is what the caller
+                    // receives.
+                    mvDepositDto.BusDt = _daoImpl.getDateTimeValue(reader, "RECON_BUS_DT");
                     retVal.Add(mvDepositDto);
                 }
             }
@@ -698,7 +697,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             logger.debug("Entering MvDepositDaoSql().getAdjustDiscardDepositList()");
             // noOfBusDays is joined directly into the TOP clause, because TOP with a parameter
             // would need parentheses in this statement.
-            string sql = @"SELECT A.*,C.BUS_DT FROM " + SCHEMA_TRANS + @".MV_DEPOSIT A, " + SCHEMA_TRANS + @".MV_CD_RECON C WHERE A.LOC_ID= @LOC_ID AND 
+            string sql = @"SELECT A.*,C.BUS_DT AS RECON_BUS_DT FROM " + SCHEMA_TRANS + @".MV_DEPOSIT A, " + SCHEMA_TRANS + @".MV_CD_RECON C WHERE A.LOC_ID= @LOC_ID AND 
                                         A.DEP_STAT_IND= @DEP_STAT_IND   AND (A.EVREVAN_BATCH_ID IS NULL OR A.EVREVAN_BATCH_ID = 0) AND C.BUS_DT IN (SELECT  TOP " + noOfBusDays + " B.BUS_DT FROM " + SCHEMA_TRANS + @".MV_BUSINESS_DAY B WHERE B.LOC_ID= @LOC_ID " + @"ORDER BY B.BUS_DT DESC) AND C.DEP_ID=A.DEP_ID  AND C.RECON_ID = (SELECT MAX(RECON_ID) FROM " + SCHEMA_TRANS + @".MV_CD_RECON WHERE DEP_ID=C.DEP_ID) ORDER BY A.DEP_ID DESC";
            List<MvDepositDto> retVal = new List<MvDepositDto>();
             String depStatInd = "C";
@@ -719,7 +718,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 while (reader.Read())
                 {
                     MvDepositDto mvDepositDto = rsToDto(reader);
-                    mvDepositDto.BusDt = _daoImpl.getDateTimeValue(reader, "BUS_DT");
+                    mvDepositDto.BusDt = _daoImpl.getDateTimeValue(reader, "RECON_BUS_DT");
                     retVal.Add(mvDepositDto);
                 }
             }
