@@ -79,7 +79,7 @@ namespace EntDataLayer.Standard.Dao.Sql
 
 		private static String SQL_Fetch_MV_DEPOSIT_PAY_TYPE_BY_DATE = "Select p.*, c.CURRENCY_TYPE,c.PAY_TYPE_DESC from " + BasicDao.SCHEMA_TRANS + ".MV_DEPOSIT_PAY_TYPE p,\r\n" +
 			"                                                                        " + BasicDao.SCHEMA_CD + ".CD_PAY_TYPE c where p.PAY_TYPE = c.PAY_TYPE and\r\n" +
-			" c.CD_EFF_DT = (select MAX(CD_EFF_DT) from " + BasicDao.SCHEMA_CD + ".CD_PAY_TYPE  where PAY_TYPE = p.PAY_TYPE)  and Charindex(cast(DEP_ID as varchar(8000)), @DEP_ID) > 0 order by c.priority_order";
+			" c.CD_EFF_DT = (select MAX(CD_EFF_DT) from " + BasicDao.SCHEMA_CD + ".CD_PAY_TYPE  where PAY_TYPE = p.PAY_TYPE)  and Charindex(',' + cast(DEP_ID as varchar(8000)) + ',', ',' + @DEP_ID + ',') > 0 order by c.priority_order";
 		/// <summary>
 		/// Only pay types ending in ICSH, ICHQ, ICEF or IEFT are summed, and the LIKE patterns are
 		/// suffix matches on the code. Deposits whose header row in MV_DEPOSIT has DEP_STAT_IND 'D'
@@ -103,15 +103,14 @@ namespace EntDataLayer.Standard.Dao.Sql
 		/// <summary>
 		/// The correction figure is reconciled minus deposited for each row, so it is positive when
 		/// reconciliation exceeds the deposit. For example, recon 1,050.00 against deposit 1,000.00
-		/// gives 50.00. The group by includes all four amount columns, so rows are not summed: rows
-		/// with the same office, description, currency and amounts collapse into one, and other
-		/// rows stay separate.
+		/// gives 50.00. The group by includes all four amount columns and the deposit id and pay
+		/// type, so rows are not summed and each deposit pay type row stays separate.
 		/// </summary>
 		private static String SQL_GET_DTO_FOR_BANKDEPO_CORRECTION = "select a.OFFICE_ID ,(a.TOTAL_RECON_AMT_CAD-a.TOTAL_DEPOSIT_AMT_CAD) as CAD, (a.TOTAL_RECON_AMT_USD-a.TOTAL_DEPOSIT_AMT_USD) as USD ,b.PAY_TYPE_DESC, b.CURRENCY_TYPE " +
 			"from  " + BasicDao.SCHEMA_TRANS + ".MV_DEPOSIT_PAY_TYPE a," + BasicDao.SCHEMA_CD + ".CD_PAY_TYPE b where " +
 			"  a.PAY_TYPE = b.PAY_TYPE and (b.PAY_TYPE like '%ICSH' OR b.PAY_TYPE LIKE '%ICHQ' OR b.PAY_TYPE LIKE '%ICEF' OR b.PAY_TYPE LIKE '%IEFT')\r\n" +
 			"            and  a.CREATE_TS >= @FROM_TS and a.CREATE_TS <= @TO_TS and a.OFFICE_ID= @OFFICE_ID " +
-			"  group by b.PAY_TYPE_DESC,a.OFFICE_ID,b.CURRENCY_TYPE,a.TOTAL_RECON_AMT_CAD,a.TOTAL_RECON_AMT_USD,a.TOTAL_DEPOSIT_AMT_CAD,a.TOTAL_DEPOSIT_AMT_USD ";
+			"  group by b.PAY_TYPE_DESC,a.OFFICE_ID,b.CURRENCY_TYPE,a.TOTAL_RECON_AMT_CAD,a.TOTAL_RECON_AMT_USD,a.TOTAL_DEPOSIT_AMT_CAD,a.TOTAL_DEPOSIT_AMT_USD,a.DEP_ID,a.PAY_TYPE ";
 		/// <summary>
 		/// Same as the per-office correction query without the OFFICE_ID filter. Unlike the
 		/// month-to-date queries, it does not join MV_DEPOSIT, so rows under deposits with status
@@ -121,7 +120,7 @@ namespace EntDataLayer.Standard.Dao.Sql
 			"from  " + BasicDao.SCHEMA_TRANS + ".MV_DEPOSIT_PAY_TYPE a," + BasicDao.SCHEMA_CD + ".CD_PAY_TYPE b where " +
 			"  a.PAY_TYPE = b.PAY_TYPE and (b.PAY_TYPE like '%ICSH' OR b.PAY_TYPE LIKE '%ICHQ' OR b.PAY_TYPE LIKE '%ICEF' OR b.PAY_TYPE LIKE '%IEFT')\r\n" +
 			"            and  a.CREATE_TS >= @FROM_TS and a.CREATE_TS <= @TO_TS  " +
-			"  group by b.PAY_TYPE_DESC,a.OFFICE_ID,b.CURRENCY_TYPE,a.TOTAL_RECON_AMT_CAD,a.TOTAL_RECON_AMT_USD,a.TOTAL_DEPOSIT_AMT_CAD,a.TOTAL_DEPOSIT_AMT_USD ";
+			"  group by b.PAY_TYPE_DESC,a.OFFICE_ID,b.CURRENCY_TYPE,a.TOTAL_RECON_AMT_CAD,a.TOTAL_RECON_AMT_USD,a.TOTAL_DEPOSIT_AMT_CAD,a.TOTAL_DEPOSIT_AMT_USD,a.DEP_ID,a.PAY_TYPE ";
 
 		/// <summary>
 		/// The object is marked initialized as soon as the data access implementation is stored;
@@ -285,8 +284,8 @@ namespace EntDataLayer.Standard.Dao.Sql
 		}
 
 		/// <summary>
-		/// Dep_Ids is one string searched by substring, not a parsed list. See the query for how
-		/// false matches can arise. The list is in the code table's priority order and is empty
+		/// Dep_Ids is one comma-separated string, such as "12,15", in which each id is matched
+		/// whole between the commas, not a parsed list. The list is in the code table's priority order and is empty
 		/// when nothing matches.
 		/// </summary>
 		public List<MvDepositPayTypeDto> getMvDepositPayTypeDtosByDate(String Dep_Ids)
