@@ -659,7 +659,7 @@ namespace EntDataLayer.Standard.Dao.Sql
             else
             {
                 amtType = "FP.FIN_PAY_AMT_USD";
-                payTypeCd = "'UIISC'";
+                payTypeCd = "'UIOPR','UIOSC','UIIPR','UIISC'";
             }
 
             // Net reconciliation amount for one drawer session, computed as A + B - C - D. A is
