@@ -70,7 +70,7 @@ OFFICE_ID= @OFFICE_ID
 ";
 
     private static string SQL_DELETE_MV_FIN_PAY_METHOD = "Delete from " + SCHEMA_TRANS + @".MV_FIN_PAY_METHOD
-            where UID1 = @UID1";
+            where UID = @UID";
 
         private static string GET_FIN_METHOD_UID_SEQ = SCHEMA + ".MV_FIN_PAY_METHOD_SEQUENCE";
 
@@ -373,7 +373,7 @@ OFFICE_ID= @OFFICE_ID
     }
 
     /// <summary>
-    /// Rows are removed by UID1, not by UID, so the argument is matched against the UID1 column.
+    /// Rows are removed by UID, so the argument is matched against the UID column.
     /// Any number of rows may be deleted, including none.
     /// </summary>
     public void deleteMvFinPayMethodDto(int uid)
@@ -394,7 +394,7 @@ OFFICE_ID= @OFFICE_ID
         int counter = 0;
         IDbDataParameter[] p = _daoImpl.CreateIDbDataParameter(cmd, 1);
 
-        _daoImpl.PopulateIDbDataParameter(p[counter++], "UID1", (object)uid);
+        _daoImpl.PopulateIDbDataParameter(p[counter++], "UID", (object)uid);
 
         _daoImpl.AddRange(cmd, p);
 
