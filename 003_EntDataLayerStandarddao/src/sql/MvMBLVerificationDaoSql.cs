@@ -137,6 +137,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                 {
                     cmd.Dispose();
                 }
+                if (rs != null)
+                {
+                    rs.Close();
+                }
                 if (conn != null)
                 {
                     conn.Close();
@@ -181,6 +185,10 @@ namespace EntDataLayer.Standard.Dao.Sql
                 if (cmd != null)
                 {
                     cmd.Dispose();
+                }
+                if (rs != null)
+                {
+                    rs.Close();
                 }
                 if (conn != null)
                 {
