@@ -136,7 +136,6 @@ namespace EntDataLayer.Standard.Dao.Sql
                                                                               AND CD_EFF_DT = (SELECT Max(CD_EFF_DT)
                                                                                                FROM   " + SCHEMA_CD + @".CD_GL_CODE
                                                                                                WHERE  g.GL_CD = GL_CD
-                                                                                                      AND g.CD_EFF_DT = CD_EFF_DT
                                                                                                       AND CD_EFF_DT <= Getdate()
                                                                                                       AND CD_EXP_DT > DATEADD(DAY,1,getdate()))
                                                                    INNER JOIN "+ SCHEMA_TRANS + @".MV_INVOICE_PAY p
