@@ -17,10 +17,10 @@ namespace EntDataLayer.Standard.Dao.Sql
         /// </summary>
         private static string SQL_GET_ALL_QUESTIONS = $"Select *from {SCHEMA_TRANS}.MV_QUESTIONS";
         /// <summary>
-        /// Parameter uses the ':' prefix, unlike the '@' prefix in the other statements, and reads
-        /// from a different schema and table name than SQL_GET_ALL_QUESTIONS.
+        /// Parameter uses the '@' prefix like the other statements, and reads from the same schema
+        /// and table as SQL_GET_ALL_QUESTIONS.
         /// </summary>
-        private static string SQL_GET_ALL_QUESTIONS_SQL = $"Select *from {SCHEMA}.MV_QUESTIONSn WHERE QUES_ID = :QUES_ID";
+        private static string SQL_GET_ALL_QUESTIONS_SQL = $"Select *from {SCHEMA_TRANS}.MV_QUESTIONS WHERE QUES_ID = @QUES_ID";
 
         /// <summary>
         /// Thirteen columns and placeholders; SUPPORT_USERID appears here, so any change to this
@@ -146,9 +146,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 DBConn = _daoImpl.getDatabaseConnection();
                 dbCmd = _daoImpl.CreateIDbCommand(DBConn, SQL_GET_ALL_QUESTIONS_SQL);
 
-                // Five parameter slots are created but only the first is populated before
-                // AddRange.
-                IDbDataParameter[] dbParams = _daoImpl.CreateIDbDataParameter(dbCmd, 5);
+                IDbDataParameter[] dbParams = _daoImpl.CreateIDbDataParameter(dbCmd, 1);
                 int i = 0;
 
                 _daoImpl.PopulateIDbDataParameter(dbParams[i++], "QUES_ID", QuesId);
@@ -211,9 +209,9 @@ namespace EntDataLayer.Standard.Dao.Sql
                 DBConn = _daoImpl.getDatabaseConnection();
                 dbCmd = _daoImpl.CreateIDbCommand(DBConn, SQL_INSERT_MV_USER_ANSWERS);
 
-                // Twelve parameter slots are created and twelve are populated below, one for each
+                // Thirteen parameter slots are created and thirteen are populated below, one for each
                 // value taken from the DTO.
-                IDbDataParameter[] dbParams = _daoImpl.CreateIDbDataParameter(dbCmd, 12);
+                IDbDataParameter[] dbParams = _daoImpl.CreateIDbDataParameter(dbCmd, 13);
                 int i = 0;
 
                 _daoImpl.PopulateIDbDataParameter(dbParams[i++], "SELF_REG_UID1", mvSelfRegUserAnswerDto.SelfRegUid);
@@ -227,6 +225,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(dbParams[i++], "CREATE_USERID", mvSelfRegUserAnswerDto.CreateUserid);
                 _daoImpl.PopulateIDbDataParameter(dbParams[i++], "LAST_UPD_TS", mvSelfRegUserAnswerDto.LastUpdTs);
                 _daoImpl.PopulateIDbDataParameter(dbParams[i++], "LAST_UPD_USERID", mvSelfRegUserAnswerDto.LastUpdUserid);
+                _daoImpl.PopulateIDbDataParameter(dbParams[i++], "SUPPORT_USERID", mvSelfRegUserAnswerDto.SupportUserid);
                 _daoImpl.PopulateIDbDataParameter(dbParams[i++], "OFFICE_ID", mvSelfRegUserAnswerDto.Officeid);
 
 
