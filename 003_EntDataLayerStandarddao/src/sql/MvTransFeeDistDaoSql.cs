@@ -572,7 +572,7 @@ namespace EntDataLayer.Standard.Dao.Sql
         /// at run time.
         /// </summary>
         private static string SQL_GET_TRANSFEEDTO_RUS = "select MST.SRVC_TRANS_GL_CD,MST.SRVC_TRANS_FEE_NM,SUM(MST.SRVC_FEE_AMT)As TOTAL,MST.SRVC_TRANS_ID\r\n                from " +
-                (SCHEMA_TRANS + ".MCS_SRVC_TRANS MCT, MV_SRVC_TRANS_FEE MST \r\n                where MCT.SRVC_TRANS_ID= MST.SRVC_TRANS_ID \r\n                AND EXISTS (select MIN(SRVC_TRANS_ID) \r\n                from ") + SCHEMA_TRANS + ".MCS_SRVC_TRANS st where SESSION_NBR = MCT.SESSION_NBR and \r\n" +
+                (SCHEMA_TRANS + ".MCS_SRVC_TRANS MCT, " + SCHEMA_TRANS + ".MV_SRVC_TRANS_FEE MST \r\n                where MCT.SRVC_TRANS_ID= MST.SRVC_TRANS_ID \r\n                AND EXISTS (select MIN(SRVC_TRANS_ID) \r\n                from ") + SCHEMA_TRANS + ".MCS_SRVC_TRANS st where SESSION_NBR = MCT.SESSION_NBR and \r\n" +
                 "                st.SRVC_TRANS_ID = MST.SRVC_TRANS_ID)";
         /// <summary>
         /// Sums fee amounts per fee type, fee GL code and payment row of one financial transaction.
