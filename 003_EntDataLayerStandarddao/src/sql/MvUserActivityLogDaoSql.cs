@@ -337,11 +337,14 @@ namespace EntDataLayer.Standard.Dao.Sql
                 }
                 else
                 {
-                    // The deposit subquery always uses both FROM_DATE and TO_DATE. The {0}
+                    // The deposit subquery uses FROM_DATE and TO_DATE only when each is set. The {0}
                     // placeholder must be filled by one of the string.Format calls below before
                     // execution, or the literal braces stay in the SQL.
-                    conditionStr += @" AND F.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + @".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM  " + SCHEMA_TRANS + @".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C' AND DEPOSIT_DT >= @FROM_DATE AND DEPOSIT_DT < @TO_DATE and DEP_ID > 0  {0}))";
-                    paramCount += 2;
+                    conditionStr += @" AND F.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + @".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM  " + SCHEMA_TRANS + @".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C'"
+                        + (fromDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT >= @FROM_DATE")
+                        + (toDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT < @TO_DATE")
+                        + @" and DEP_ID > 0  {0}))";
+                    paramCount += (fromDate.Equals(DateTime.MinValue) ? 0 : 1) + (toDate.Equals(DateTime.MinValue) ? 0 : 1);
                 }
 
                 // A blank office ID or "O" means no office filter. officeID must not be null,
