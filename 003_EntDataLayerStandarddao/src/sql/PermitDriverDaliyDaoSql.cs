@@ -583,7 +583,7 @@ WHERE  RESULT.ROW_NUM BETWEEN @LOWERLIMIT AND @UPPERLIMIT";
         }
 
         /// <summary>
-        /// Finds the latest row, by highest UID1, for one account, permit number and TIN, and
+        /// Finds the latest row, by highest UID1, for one account, USDOT number and TIN, and
         /// matches the parameters against those same columns.
         /// </summary>
         private static string SQL_GET_MCS_PERMIT_CVIEW_DRIVER_ACNO_USDOT_TIN = @"SELECT *
@@ -591,10 +591,10 @@ WHERE  RESULT.ROW_NUM BETWEEN @LOWERLIMIT AND @UPPERLIMIT";
                                                     WHERE  UID1 = (SELECT Max(UID1)
                                                                    FROM " + SCHEMA + @".MCS_PMT_DRIVER
                                                                    WHERE  PD.ACCOUNT_NUMBER = ACCOUNT_NUMBER
-                                                                          AND PD.PERMIT_NUMBER = PERMIT_NUMBER
+                                                                          AND PD.USDOT = USDOT
                                                                           AND PD.TIN = TIN)
                                                            AND PD.ACCOUNT_NUMBER = @ACCOUNT_NUMBER
-                                                           AND PD.PERMIT_NUMBER = @PERMIT_NUMBER
+                                                           AND PD.USDOT = @USDOT
                                                            AND PD.TIN = @TIN";
 
         public PermitDriverDailyDto getPermitDriverDtosByAccUsdot(int accountNbr, int usdotNbr, int tin)
@@ -616,8 +616,8 @@ WHERE  RESULT.ROW_NUM BETWEEN @LOWERLIMIT AND @UPPERLIMIT";
                 IDbDataParameter[] workParams = _daoImpl.CreateIDbDataParameter(oCmdObj, 3);
                 int j = 0;
                 _daoImpl.PopulateIDbDataParameter(workParams[j++], "ACCOUNT_NUMBER", accountNbr);
-                // The value bound to @PERMIT_NUMBER is the usdotNbr argument.
-                _daoImpl.PopulateIDbDataParameter(workParams[j++], "PERMIT_NUMBER", usdotNbr);
+                // The value bound to @USDOT is the usdotNbr argument.
+                _daoImpl.PopulateIDbDataParameter(workParams[j++], "USDOT", usdotNbr);
                 _daoImpl.PopulateIDbDataParameter(workParams[j++], "TIN", tin);
 
                 _daoImpl.AddRange(oCmdObj, workParams);
