@@ -87,8 +87,6 @@ namespace AspNetCoreGeneratedDocument
                 // only default values.
                 Write(Html.HiddenFor(m => m.DepId));
                 Write(Html.HiddenFor(m => m.DenFlag));
-                // hfButtonName is read by giveAlertMessageForProceed through its generated id.
-                // Renaming the property changes the id, and the script follows it automatically.
                 Write(Html.HiddenFor(m => m.hfButtonName));
                 Write(Html.HiddenFor(m => m.hfIsCheckDetails));
                 Write(Html.HiddenFor(m => m.hfLocId));
@@ -894,20 +892,22 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("\r\n                </li>\r\n                <li>\r\n                    ");
 #nullable restore
 #line 256 "/home/developer/Desktop/EntMvc/EntMvc.Core/Views/CashDrawer/DepositCashDrawerView.cshtml"
-               // The Discard button has no click handler of its own here.
-               Write(Utility.Core.Util.CelticHtmlHelper.cButton(Html, Utility.Core.Util.Buttons.cmdDiscard));
+               // The Discard button runs giveAlertMessageForProceed on click. A false result stops
+               // the click, and with it the form post.
+               Write(Utility.Core.Util.CelticHtmlHelper.cButton(Html, Utility.Core.Util.Buttons.cmdDiscard, "if(!giveAlertMessageForProceed()) return false", false));
 
 #line default
 #line hidden
 #nullable disable
                 WriteLiteral("\r\n                </li>\r\n            </ul>\r\n        </div>\r\n    </div>\r\n");
-                // Confirms only when the hidden button name equals the Discard button text. Any
+                // Confirms only when the form_button_Name field, which each button sets to its
+                // name on click, holds the Discard button's name. Any
                 // other value returns true without a prompt. When the user cancels, the progress
                 // bar is hidden, because the post it was shown for will not happen.
                 WriteLiteral("    <script type=\"text/javascript\">\r\n        function giveAlertMessageForProceed() {\r\n            var buttonName = $(\'#");
 #nullable restore
 #line 264 "/home/developer/Desktop/EntMvc/EntMvc.Core/Views/CashDrawer/DepositCashDrawerView.cshtml"
-                          Write(Html.IdFor(m => m.hfButtonName).ToString());
+                          Write(Html.IdFor(m => m.form_button_Name).ToString());
 
 #line default
 #line hidden
@@ -915,7 +915,7 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("\').val();\r\n            var val = true;\r\n            if (buttonName == \'");
 #nullable restore
 #line 266 "/home/developer/Desktop/EntMvc/EntMvc.Core/Views/CashDrawer/DepositCashDrawerView.cshtml"
-                         Write(Utility.Standard.Resources.AppResources.btnDiscard.ToString());
+                         Write(Utility.Core.Util.Buttons.cmdDiscard.ToString());
 
 #line default
 #line hidden
