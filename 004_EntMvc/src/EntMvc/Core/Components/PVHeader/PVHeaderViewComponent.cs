@@ -93,7 +93,7 @@ namespace EntMvc.Core.Components.PVHeader
                 entHeaderVM.LoginName = context.UserId;
                 entHeaderVM.OfficeId = context.OfficeId;
                 entHeaderVM.OfficeName = cdLoc.LocName.Trim();
-                if (businessDayList.Count > 0)
+                if (businessDayList != null && businessDayList.Count > 0)
                 {
                     entHeaderVM.ShowBusinessDay = true;
                     entHeaderVM.BusinessDay = StringUtil.DateToString(businessDayList[0].BusDt);
