@@ -220,6 +220,15 @@ namespace EntMvc.Core.Controllers.API
                 uicMaster.ReturnStatus = "-1";
             }
 
+            try
+            {
+                InsertUpdateIntoUicMaster(true);
+            }
+            catch (Exception)
+            {
+                // Audit persistence must not alter the response returned to the caller.
+            }
+
             return responseDto;
         }
 
@@ -360,6 +369,15 @@ namespace EntMvc.Core.Controllers.API
                 uicMaster.ReturnStatus = "-1";
             }
 
+            try
+            {
+                InsertUpdateIntoUicMaster(true);
+            }
+            catch (Exception)
+            {
+                // Audit persistence must not alter the response returned to the caller.
+            }
+
             return responseDto;
         }
 
@@ -409,7 +427,7 @@ namespace EntMvc.Core.Controllers.API
                             responseDto.HAZMAT_PMT_EXP_DT = permitInfoServiceDto.PermitExpDt;
                         }
 
-                        permitInfoServiceDto = permitInfoServiceList.FirstOrDefault(p => p.PermitType == "HAP");
+                        permitInfoServiceDto = permitInfoServiceList.FirstOrDefault(p => p.PermitType == "HAP" || p.PermitType == "HSP");
                         if (permitInfoServiceDto != null)
                         {
                             responseDto.HAZWASTE_PMT_NBR = permitInfoServiceDto.PermitNbr;
@@ -455,6 +473,15 @@ namespace EntMvc.Core.Controllers.API
 
                 uicMaster.FailureReason = ex.Message + ", " + ex.ToString();
                 uicMaster.ReturnStatus = "-1";
+            }
+
+            try
+            {
+                InsertUpdateIntoUicMaster(true);
+            }
+            catch (Exception)
+            {
+                // Audit persistence must not alter the response returned to the caller.
             }
 
             return responseDto;
