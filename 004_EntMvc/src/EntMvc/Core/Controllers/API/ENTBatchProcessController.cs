@@ -271,6 +271,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executeInternetCashDrawerBatchProcess()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
@@ -346,6 +347,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executeNotificationBatchProcess()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
@@ -382,6 +384,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executeServiceProviderBatchProcess()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
@@ -466,6 +469,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executeOpenBusinessPeriodBatch()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
@@ -749,6 +753,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executeAlertBatchProcess()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
@@ -780,6 +785,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executePayReceiptFinancialInterfaceBatchProcess()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
@@ -939,6 +945,7 @@ namespace EntMvc.Core.Controllers.API
             {
                 _batchLogger.CommonProcess("Exception in executeBatchProcessStatusNotification()");
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
+                batchResponse.SuccessFlag = false;
             }
             finally
             {
