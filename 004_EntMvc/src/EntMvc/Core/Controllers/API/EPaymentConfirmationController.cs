@@ -133,7 +133,7 @@ namespace EntMvc.Core.Controllers.API
                     if (this.HttpContext.Request != null)
                     {
                         IpAddress = this.HttpContext.Connection.RemoteIpAddress.ToString(); // the caller's address (the processor's call has no signed-in session)
-                        webContext.IPAddress = (IpAddress.Length > 20 ? IpAddress.Substring(0, 19) : IpAddress);
+                        webContext.IPAddress = (IpAddress.Length > 20 ? IpAddress.Substring(0, 20) : IpAddress);
                         webContext.WorkstationId = webContext.IPAddress;
 
                     }
@@ -149,15 +149,18 @@ namespace EntMvc.Core.Controllers.API
                         {
                             String PayMethodInd = string.Empty;
                             List<MvInvPayDto> invPayDtos = _MvInvPayDao.getInvPayDtosGivenPayRefId(mvWebPayFoundDto.PayRefId);
-                            if (invPayDtos != null)
+                            if (invPayDtos != null && invPayDtos.Count > 0)
                             {
                                 MvCartDto mvCartDto = _CartQueryService.getMvCartDto(invPayDtos[0].CartId);
-                                /* Following code is to update the sessionContext details. */
-                                webContext.UserId = mvCartDto.UserId;
-                                webContext.OfficeId = mvCartDto.OfficeId;
-                                webContext.WorkstationId = mvCartDto.WorkstationId;
-                                MvUserDto userDto = _MvUserQueryService.getMvUserDto(webContext.UserId);
-                                webContext.IsInternal = (userDto == null ? false : (userDto.UserType == "I" ? true : false));
+                                if (mvCartDto != null)
+                                {
+                                    /* Following code is to update the sessionContext details. */
+                                    webContext.UserId = mvCartDto.UserId;
+                                    webContext.OfficeId = mvCartDto.OfficeId;
+                                    webContext.WorkstationId = mvCartDto.WorkstationId;
+                                    MvUserDto userDto = _MvUserQueryService.getMvUserDto(webContext.UserId);
+                                    webContext.IsInternal = (userDto == null ? false : (userDto.UserType == "I" ? true : false));
+                                }
                             }
 
                             /* ConfirmationNbr Check */
@@ -240,6 +243,7 @@ namespace EntMvc.Core.Controllers.API
                                 )
                                 {
                                     IsSucess_webpayDtoUpdated = false;
+                                    mvWebPayFoundDto.PayStatInd = "W";
                                     appErrors.addAppErrors(updateWebPayTables(mvWebPayFoundDto, "D", ref webPayChildDtos));
                                     if (
                                         appErrors.extractErrors() != null
