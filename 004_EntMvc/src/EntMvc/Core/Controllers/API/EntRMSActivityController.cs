@@ -124,7 +124,7 @@ namespace EntMvc.Core.Controllers.API
             try
             {
                 CustCrEscrowDtoList = _mvCustCrEscrowDao.getMaxAvailableProcessedCustCrEscrowDtoList(can, tuple.Item1, tuple.Item2, tuple.Item3,
-                   paymentStatusInd.AVIALABLE, true, false);
+                   escrowPaymentStatus, considerCurAmtF, false);
             }
             catch (Exception ex)
             {
