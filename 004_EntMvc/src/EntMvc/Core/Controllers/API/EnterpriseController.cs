@@ -112,7 +112,7 @@ namespace EntMvc.Core.Controllers.API
             bool bPasswordExpired = false;
             string exceptionPid = "";
 
-            _userQueryService.AuthenticateUser(context, errorVo, userId, password, ref bQueryFound, ref bPasswordExpired, ref exceptionPid, skipPasswordChecking, string.Empty);
+            _userQueryService.AuthenticateUser(context, errorVo, userId, password, ref bQueryFound, ref bPasswordExpired, ref exceptionPid, false, string.Empty);
 
             if (!bQueryFound)
             {
