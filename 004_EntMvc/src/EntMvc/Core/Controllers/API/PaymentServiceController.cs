@@ -282,7 +282,7 @@ namespace EntMvc.Core.Controllers.API
                     }
                 }
 
-                _ActivityLog.addActivityToLog('E', webContext.UserId, webContext.OfficeId, webContext.WorkstationId, "", "PAYMENT CANCEL CC", mvCustCrEscrowDto.Can, 0, 0, 0, 0, "", Convert.ToInt32(tmpMvWebPayDto.PayRefId), posPadResponse, webContext.ToSessionContext());
+                _ActivityLog.addActivityToLog('E', webContext.UserId, webContext.OfficeId, webContext.WorkstationId, "", "PAYMENT CANCEL CC", can, 0, 0, 0, 0, "", Convert.ToInt32(tmpMvWebPayDto.PayRefId), posPadResponse, webContext.ToSessionContext());
             }
             catch (Exception e)
             {
@@ -456,7 +456,7 @@ namespace EntMvc.Core.Controllers.API
 
             try
             {
-                mvCustCrEscrowDtoList = _MvCustCrEscrowDao.getMaxAvailableProcessedCustCrEscrowDtoList(can, tuple.Item1, tuple.Item2, tuple.Item3, Constants.paymentStatusInd.AVIALABLE, true, false);
+                mvCustCrEscrowDtoList = _MvCustCrEscrowDao.getMaxAvailableProcessedCustCrEscrowDtoList(can, tuple.Item1, tuple.Item2, tuple.Item3, escrowPaymentStatus, considerCurAmtF, false);
             }
             catch (Exception e)
             {
