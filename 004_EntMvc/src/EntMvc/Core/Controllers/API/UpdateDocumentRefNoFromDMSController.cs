@@ -123,13 +123,16 @@ namespace EntMvc.Core.Controllers.API
                                             switch (mcsdocumentDto.ApplicationType.ToUpper())
                                             {
                                                 case "ENT":
-                                                    _ActivityLog.addActivityToLog(Convert.ToChar(AppType.ENTERPRISE), mcsdocumentDto.LastUpdUserid, McsDocumentRelIrpDto.OfficeId, McsDocumentRelIrpDto.WorkStationId, webContext.IPAddress, activityName, McsDocumentRelIrpDto.AccountNbr, (int)McsDocumentRelIrpDto.FlNbr, (int)McsDocumentRelIrpDto.FlExpCcyy, (int)McsDocumentRelIrpDto.FlExpMm, (int)McsDocumentRelIrpDto.SupNbr, "", McsDocumentRelIrpDto.VehId, activityData, webContext.ToSessionContext());
+                                                    if (McsDocumentRelIrpDto != null)
+                                                        _ActivityLog.addActivityToLog(Convert.ToChar(AppType.ENTERPRISE), mcsdocumentDto.LastUpdUserid, McsDocumentRelIrpDto.OfficeId, McsDocumentRelIrpDto.WorkStationId, webContext.IPAddress, activityName, McsDocumentRelIrpDto.AccountNbr, (int)McsDocumentRelIrpDto.FlNbr, (int)McsDocumentRelIrpDto.FlExpCcyy, (int)McsDocumentRelIrpDto.FlExpMm, (int)McsDocumentRelIrpDto.SupNbr, "", McsDocumentRelIrpDto.VehId, activityData, webContext.ToSessionContext());
                                                     break;
                                                 case "IRP":
-                                                    _ActivityLog.addActivityToLog(Convert.ToChar(AppType.IRP), mcsdocumentDto.LastUpdUserid, McsDocumentRelIrpDto.OfficeId, McsDocumentRelIrpDto.WorkStationId, webContext.IPAddress, activityName, McsDocumentRelIrpDto.AccountNbr, (int)McsDocumentRelIrpDto.FlNbr, (int)McsDocumentRelIrpDto.FlExpCcyy, (int)McsDocumentRelIrpDto.FlExpMm, (int)McsDocumentRelIrpDto.SupNbr, "", McsDocumentRelIrpDto.VehId, activityData, webContext.ToSessionContext());
+                                                    if (McsDocumentRelIrpDto != null)
+                                                        _ActivityLog.addActivityToLog(Convert.ToChar(AppType.IRP), mcsdocumentDto.LastUpdUserid, McsDocumentRelIrpDto.OfficeId, McsDocumentRelIrpDto.WorkStationId, webContext.IPAddress, activityName, McsDocumentRelIrpDto.AccountNbr, (int)McsDocumentRelIrpDto.FlNbr, (int)McsDocumentRelIrpDto.FlExpCcyy, (int)McsDocumentRelIrpDto.FlExpMm, (int)McsDocumentRelIrpDto.SupNbr, "", McsDocumentRelIrpDto.VehId, activityData, webContext.ToSessionContext());
                                                     break;
                                                 case "O/O":
-                                                    _ActivityLog.addActivityToLog(Convert.ToChar(AppType.OO), mcsdocumentDto.LastUpdUserid, mcsDocumentRelCparsDto.OfficeId, mcsDocumentRelCparsDto.WorkStationId, webContext.IPAddress, activityName, mcsDocumentRelCparsDto.AccountNbr, (int)mcsDocumentRelCparsDto.SupNbr, mcsDocumentRelCparsDto.PermitCd, mcsDocumentRelCparsDto.PermitCcyy, 0, mcsDocumentRelCparsDto.SeqNbr, 0, mcsDocumentRelCparsDto.PermitNbr, string.Empty, activityData, mcsDocumentRelCparsDto.PermitMm, webContext.ToSessionContext());
+                                                    if (mcsDocumentRelCparsDto != null)
+                                                        _ActivityLog.addActivityToLog(Convert.ToChar(AppType.OO), mcsdocumentDto.LastUpdUserid, mcsDocumentRelCparsDto.OfficeId, mcsDocumentRelCparsDto.WorkStationId, webContext.IPAddress, activityName, mcsDocumentRelCparsDto.AccountNbr, (int)mcsDocumentRelCparsDto.SupNbr, mcsDocumentRelCparsDto.PermitCd, mcsDocumentRelCparsDto.PermitCcyy, 0, mcsDocumentRelCparsDto.SeqNbr, 0, mcsDocumentRelCparsDto.PermitNbr, string.Empty, activityData, mcsDocumentRelCparsDto.PermitMm, webContext.ToSessionContext());
                                                     break;
                                             }
 
