@@ -304,8 +304,8 @@ namespace EntMvc.Core.Controllers
                 {
                     // The batch field's locked state must be restored before the form is
                     // redisplayed with errors. Otherwise a follow-up batch number would become
-                    // editable. BatchNo is required to have a value at this point.
-                    setEnableDisableBatchNo((int)(model.BatchNo.Value), model);
+                    // editable. A blank BatchNo is treated as a first batch.
+                    setEnableDisableBatchNo((int)(model.BatchNo ?? 0), model);
                     _CoreUtil.setModelErrors(serverErrors, this.ModelState);
                     retVal = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
                 }
@@ -809,8 +809,9 @@ namespace EntMvc.Core.Controllers
             // D4P84 'To Get McsAavtDeposit Details for the selected node
             DtoToModel(_aavTManagementQueryService.getMcsAavtDepositDto(StringUtil.ConvertToInt(UID)), model);
             // The selected deposit is loaded as the template for a follow-up batch, so its batch
-            // number is increased by one. A deposit loaded as batch 2 is submitted as batch 3.
-            model.BatchNo = (model.BatchNo == null) ? null : (short?)(model.BatchNo + 1);
+            // number is replaced by the next free batch number for its period and jurisdiction.
+            DateTime transmittalPeriod = StringUtil.ConvertToDateTime(model.TransPerToDate);
+            model.BatchNo = (model.BatchNo == null) ? null : (short?)_aavTManagementQueryService.getBatchNo(transmittalPeriod.Month.ToString("00"), transmittalPeriod.Year.ToString(), model.Jur);
             model.IsUpdate = true;
             retVal = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
             return retVal;
