@@ -46,6 +46,7 @@ namespace EntMvc.Core.Controllers
 
         public static string ControllerName => "AdHoc";
         private AppErrors appErrors = new AppErrors();
+        private string _adHocTempFilePath;
 
         public AdHocController(IAdHocCommandService adHocCommandService, IAdHocQueryService adHocQueryService, ServiceUtil serviceUtil, IMcsSessionActivityCommandService
              mcsSessionActivityCommandService, IUtilSettings utilSettings, IHttpContextAccessor httpContextAccessor,
@@ -400,7 +401,7 @@ namespace EntMvc.Core.Controllers
                             model.GridStruct = ds;
                         }
 
-                        FileInfo fileInfo = new FileInfo(Constants.IrpSettings.AdHocTempFilePath);
+                        FileInfo fileInfo = new FileInfo(_adHocTempFilePath);
                         string js;
 
                         _CoreUtil.ShowOrPrintReport(fileInfo.FullName, Utility.Standard.Resources.AppResources.hdrAdHoc, "D", Constants.UtilSettings.AppUrl, out js,webContext);
@@ -462,13 +463,14 @@ namespace EntMvc.Core.Controllers
                 }
 
             }
-            string tmpFile = Constants.IrpSettings.AdHocTempFilePath;
+            string tmpFile = Path.Combine(Path.GetDirectoryName(Constants.IrpSettings.AdHocTempFilePath), Path.GetFileNameWithoutExtension(Constants.IrpSettings.AdHocTempFilePath) + "_" + Guid.NewGuid().ToString("N") + Path.GetExtension(Constants.IrpSettings.AdHocTempFilePath));
+            _adHocTempFilePath = tmpFile;
 
             if (!Directory.Exists(Path.GetDirectoryName(Constants.IrpSettings.AdHocTempFilePath)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Constants.IrpSettings.AdHocTempFilePath));
             }
-            ef.saveFile(Constants.IrpSettings.AdHocTempFilePath);
+            ef.saveFile(tmpFile);
 
         }
     }
