@@ -149,7 +149,7 @@ namespace EntMvc.Core.Controllers
             GetAddressSuggestionsRequest getAddressSuggestionsRequest = new GetAddressSuggestionsRequest { zipCode = zipCode };
             uicInput = new UICInput { ParameterDto = getAddressSuggestionsRequest, InterfaceName = "VELLENOService", UNAME = webContext.UserId, OperationName = "GetAddressSuggestions" };
             uicOutput = _iUICConnectorQueryService.execute(uicInput, webContext.ToSessionContext());
-            if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null && Constants.AppUtil.extractString(uicOutput.AppErrors) != null)
+            if (uicOutput != null && Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null && Constants.AppUtil.extractString(uicOutput.AppErrors) != null)
             {
                 appErrors.addAppErrors(uicOutput.AppErrors);
             }
