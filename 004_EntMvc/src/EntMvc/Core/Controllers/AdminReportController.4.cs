@@ -152,6 +152,7 @@ public partial class AdminReportController : BaseController
                             else
                             {
                                 _CoreUtil.ShowOrPrintReport(url, header, "D", UtilSettings.AppUrl, out status, webContext,null);
+                                webContext.FromSessionContextVO(sessionContext);
                                 myErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                         }
@@ -175,6 +176,7 @@ public partial class AdminReportController : BaseController
                             else
                             {
                                 _CoreUtil.ShowOrPrintReport(url, header, "X", UtilSettings.AppUrl, out status, webContext,null);
+                                webContext.FromSessionContextVO(sessionContext);
                                 myErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.GEN1355));
                             }
                         }
@@ -217,7 +219,7 @@ public partial class AdminReportController : BaseController
                         bool success = true;
                         bool messageDisplay = false; 
                         // The id is trimmed before the lookup. The generator call below receives
-                        // the untrimmed model.UserId.
+                        // the same trimmed id.
                         string userId = model.UserId.Trim();
                         MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(userId);
                         if (mvUserDto == null)
@@ -237,7 +239,7 @@ public partial class AdminReportController : BaseController
                                 model.Printer = session.Get<string>("Printer");
                                 _EntGenerateReport.ElectronicDeliveryDetails = model.Printer;
                             }
-                            string url = _EntGenerateReport.generateSummaryIndividualUser(model.UserId, fromDate, toDate, 
+                            string url = _EntGenerateReport.generateSummaryIndividualUser(userId, fromDate, toDate, 
                             model.ElecDevType, model.ServiceLocation, serviceLocationForReport, model.Printer, ref messageDisplay,webContext.ToSessionContext());
                             
                             if (StringUtil.isNotBlank(url))
@@ -298,7 +300,7 @@ public partial class AdminReportController : BaseController
                     string userId = "";
                     DateTime fromDate = StringUtil.ConvertToDateTime(model.FromDate);
                     DateTime toDate = StringUtil.ConvertToDateTime(model.ToDate);
-                    // Same flow as SIN, except that the trimmed userId is the one passed to
+                    // Same flow as SIN, with the trimmed userId passed to
                     // generateDetails.
                     if (model.UserId == null)
                     {
@@ -766,6 +768,7 @@ public partial class AdminReportController : BaseController
                             myErrors.clear();
                             AppErrors appErrors = _CoreUtil.ShowOrPrintReport(reportUrl, AppResources.lblDepositFinancial,
                             "D", UtilSettings.AppUrl, out status, webContext,null);
+                            webContext.FromSessionContextVO(sessionContext);
                             if (AppUtil.extractMessages(appErrors) != null || AppUtil.extractErrors(appErrors) != null)
                             {
                                 myErrors.addAppErrors(appErrors);
