@@ -360,11 +360,11 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                if (StringUtil.equalsIgnoreCase(model.FromDate, ""))
+                if (!StringUtil.isBlank(model.FromDate) || !StringUtil.isBlank(model.ToDate))
                 {
                     
                     if ((StringUtil.equalsIgnoreCaseAnd("", new string[]{model.SelectedInventoryType}) &&
-                         StringUtil.equalsIgnoreCase("", model.UserId)) || !StringUtil.equalsIgnoreCase("", model.ToDate))
+                         StringUtil.equalsIgnoreCase("", model.UserId)) || !StringUtil.isBlank(model.ToDate) || !StringUtil.isBlank(model.FromDate))
                     {
                     
                         errorsfromdate.addAppErrors(Constants.AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.lblFromDate, model.FromDate));
@@ -380,9 +380,9 @@ namespace EntMvc.Core.Controllers
                         }
                     }
                 }
-                if (StringUtil.equalsIgnoreCase(model.ToDate, ""))
+                if (!StringUtil.isBlank(model.ToDate) || !StringUtil.isBlank(model.FromDate))
                 {
-                    if ((StringUtil.equalsIgnoreCaseAnd("", new string[] { model.SelectedInventoryType }) && StringUtil.equalsIgnoreCase("", model.UserId)) || !StringUtil.equalsIgnoreCase("", model.FromDate))
+                    if ((StringUtil.equalsIgnoreCaseAnd("", new string[] { model.SelectedInventoryType }) && StringUtil.equalsIgnoreCase("", model.UserId)) || !StringUtil.isBlank(model.FromDate) || !StringUtil.isBlank(model.ToDate))
                     {
                         errorstodate.addAppErrors(Constants.AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.lblToDate, model.ToDate));
                         errors.addAppErrors(Constants.AppUtil.ValidateDate(Utility.Standard.Resources.AppResources.lblToDate, model.ToDate));
@@ -410,11 +410,7 @@ namespace EntMvc.Core.Controllers
                     UserId = model.UserId;
                     MvUserDto mvUserDto = new MvUserDto();
                     mvUserDto = _MvUserQueryService.getMvUserDto(UserId);
-                    if (model.ElecDevType != null && (model.EmailId == "" || model.EmailId == null))
-                    {
-                        errors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY01));
-                    }
-                    else if (mvUserDto != null && (model.EmailId == "" || model.EmailId == null) && mvUserDto.UserEmail.Trim() != null && mvUserDto.UserEmail.Trim() != "")
+                    if (mvUserDto != null && (model.EmailId == "" || model.EmailId == null) && !StringUtil.isBlank(mvUserDto.UserEmail))
                     {
                         model.EmailId = mvUserDto.UserEmail;
                         errors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY50, Utility.Standard.Resources.AppResources.lblEmailAddress).getMessage(), false));
@@ -556,7 +552,7 @@ namespace EntMvc.Core.Controllers
             {
                 MvUserDto mvUserDto = new MvUserDto();
                 mvUserDto = _MvUserQueryService.getMvUserDto(UserId);
-                if (UserId != null)
+                if (mvUserDto != null)
                 {
                     if (ElecDevType == "E")
                     {
