@@ -273,7 +273,7 @@ namespace EntMvc.Core.Controllers
                 {
                     errors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY01));
                 }
-                if (model.EmailId == "" || model.EmailId == null)
+                else if (model.EmailId == "" || model.EmailId == null)
                 {
                     errors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY01));
                 }
