@@ -655,8 +655,8 @@ namespace EntMvc.Core.Controllers
             model.BaseJur = this._CodeTableQueryService.getJurisDescription(Constants.UtilSettings.BaseJuris);
             // The screen always opens in ADM mode.
             model.FeeType = "ADM";
-            // Defaults to "I" when nothing was posted; bindAllDropDowns below sets it again from
-            // the configured list.
+            // Defaults to "I" when nothing was posted; bindAllDropDowns below replaces it with the
+            // first configured type when it is not in the configured list.
             model.AppType = (model.AppType ?? "I");
             model.setRequiredProps(new List<string>()
             {
@@ -782,11 +782,11 @@ namespace EntMvc.Core.Controllers
                                      Text = t,
                                      Value = t
                                  }).ToList<SelectListItem>();
-            // AppType is set to the first configured application type on every call. This replaces
-            // any posted value and the "I" default from AdministrativeFees, so the EXR removal
-            // below tests that first type. An empty setting splits into one empty entry, so
-            // First() does not throw.
-            model.AppType = array.First<string>();
+            // A posted AppType that is in the configured list is kept; any other value, including
+            // the "I" default from AdministrativeFees when "I" is not configured, is replaced by
+            // the first configured type. The EXR removal below tests the resulting type. An empty
+            // setting splits into one empty entry, so First() does not throw.
+            model.AppType = array.Contains(model.AppType) ? model.AppType : array.First<string>();
             Dictionary<string, string> allCodeTable = this._CodeTableQueryService.getAllCodeTable("FEETYPE", webContext.UserLanguagePref);
             if (StringUtil.equalsIgnoreCaseOr(model.AppType, new string[]
             {
@@ -1186,8 +1186,8 @@ namespace EntMvc.Core.Controllers
         }
 
         /// <summary>
-        /// Used for add. ApplicationType comes from AppType, which bindAllDropDowns has set to the
-        /// first configured type.
+        /// Used for add. ApplicationType comes from AppType, which bindAllDropDowns has kept when
+        /// configured or set to the first configured type.
         /// </summary>
         protected CdSrvcFeeTypeDto fillAdmindtofromconfirmpnl(AdministrativeFeesVM model)
         {
@@ -1812,7 +1812,7 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                actionResult = base.View(ControllerConstants.DisplayPage.AdministrativeFeesView.ToString(), model);
+                actionResult = base.View(ControllerConstants.DisplayPage.AlertNotificationView.ToString(), model);
             }
             return actionResult;
         }
@@ -2881,9 +2881,8 @@ namespace EntMvc.Core.Controllers
                             flag = model.IftaIrpInvoiceRows.Any(a => a.IsSelected);
                         }
                     }
-                    // No selected row gives GEN2020. When no rows were posted at all, this check
-                    // is skipped.
-                    if (!flag && model.IftaIrpInvoiceRows != null)
+                    // No selected row gives GEN2020, including when no rows were posted at all.
+                    if (!flag)
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN2020"));
                         if (Constants.AppUtil.extractString(appErrors) != null)
@@ -3037,12 +3036,15 @@ namespace EntMvc.Core.Controllers
             }
 
             // When both values are given, the account's own client must have the posted TIN. If it
-            // does not, validation stops here and the e-mail and printer checks are skipped.
+            // does not, or the account has no client, ENTCLT239 is reported and validation stops
+            // here.
             if (tin != -1 && accountNo != -1)
             {
                 entClientDto = this._entClientQueryService.getEntClientDto(accountNo);
-                if (!StringUtil.equalsIgnoreCase(model.TIN, entClientDto.tin.ToString()))
+                if (entClientDto == null || !StringUtil.equalsIgnoreCase(model.TIN, entClientDto.tin.ToString()))
                 {
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT239"));
+                    model.IsDisplayGrid = false;
                     return appErrors;
                 }
             }
