@@ -170,7 +170,7 @@ namespace EntMvc.Core.Controllers
                 // "~" is stripped.
                 string getCDNBucket = string.IsNullOrEmpty(cdnBucket) ? relativeFolderToAssets : cdnBucket;
 
-                string tempStrings = getCDNBucket + "/" + file + "";
+                string tempStrings = getCDNBucket + "/" + file.Name + "";
                 // Every "~" in the combined string is removed, not only the leading one, before
                 // the start URL and application path are prefixed.
                 string fileHrefFullPath = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath + tempStrings.Replace("~", string.Empty);
