@@ -1751,9 +1751,9 @@ namespace EntMvc.Core.Controllers
         private List<McsAuditTrackingSampleDto> auditedVoToAuditSampleTrackingDto(List<AuditSchedulingFinalDataVO> dtos, string application, string userid, int sampleid, Model model)
         {
             List<McsAuditTrackingSampleDto> auditSampleTrackingDtos = new List<McsAuditTrackingSampleDto>();
-            // grid_argument must not be null here. Empty pieces from the leading "#" match no
+            // A null grid_argument is treated as empty. Empty pieces from the leading "#" match no
             // DetailId.
-            List<string> drrids = model.grid_argument.Split('#').ToList();
+            List<string> drrids = (model.grid_argument ?? "").Split('#').ToList();
 
             foreach (var dto in dtos)
             {
