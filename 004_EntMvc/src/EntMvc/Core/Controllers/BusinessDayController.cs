@@ -473,18 +473,19 @@ namespace EntMvc.Core.Controllers
                 if (cdLocationDto != null)
                 {
                     // BuNbr 1 places the close time on the following calendar day and 0 on the
-                    // business date itself. None of the branches assigns EndTs, so EndTs stays as
-                    // reset left it.
+                    // business date itself. Without a close time, EndTs stays as reset left it.
                     if (cdLocationDto.BuNbr > -1)
                     {
                         if (StringUtil.equalsIgnoreCase(cdLocationDto.BuNbr + "", "1"))
                         {
                             String dateString1 = DateToString(mvBusinessDayDto.BusDt.AddDays(1)) + " " + cdLocationDto.BusCloseTime;
                             DateTime dtBusinessDate1 = ConvertToDateTime(dateString1);
+                            mvBusinessDayDto.EndTs = dtBusinessDate1;
                         }
                         else if (StringUtil.equalsIgnoreCase(cdLocationDto.BuNbr + "", "0") && cdLocationDto.BusCloseTime != TimeSpan.MinValue)
                         {
                             String dateString = DateToString(mvBusinessDayDto.BusDt) + " " + cdLocationDto.BusCloseTime;
+                            mvBusinessDayDto.EndTs = ConvertToDateTime(dateString);
                         }
                         else
                         {
@@ -602,6 +603,7 @@ namespace EntMvc.Core.Controllers
                 }
                 if (mvBusinessDayDto.EndTs != DateTime.MinValue)
                 {
+                    model.EndTs = mvBusinessDayDto.EndTs;
                 }
                 model.UsBusFlAmt = mvBusinessDayDto.UsBusFlAmt;
                 model.BusFlAmt = mvBusinessDayDto.BusFlAmt;
@@ -616,6 +618,7 @@ namespace EntMvc.Core.Controllers
                 model.StartTs = mvBusinessDayDto.StartTs;
                 if (mvBusinessDayDto.EndTs != DateTime.MinValue)
                 {
+                    model.EndTs = mvBusinessDayDto.EndTs;
                 }
                 // Formatting to "0.00" and parsing back rounds the float to two decimal places for
                 // display. For example, 12.345 becomes 12.35 under the default midpoint-to-even
@@ -924,6 +927,8 @@ namespace EntMvc.Core.Controllers
                         {
                             mvBusinessDayDto.BusFlAmt = ConvertToDecimal(mvDepositDto.EndFlAmtCad);
                             mvBusinessDayDto.UsBusFlAmt = ConvertToDecimal(mvDepositDto.USEndFlAmt);
+                            model.BusFlAmt = mvBusinessDayDto.BusFlAmt;
+                            model.UsBusFlAmt = mvBusinessDayDto.UsBusFlAmt;
                         }
                         else
                         {
@@ -1161,12 +1166,11 @@ namespace EntMvc.Core.Controllers
             // reopen the same day from the search selection.
             DateTime dt = Utility.Core.SessionExtensions.Get<DateTime>(session, "busDt");
             session.Remove("busDt");
-            // The boolean result is ignored here. If date validation fails, SetErrors has already
-            // pushed the errors to ModelState, but processing still goes on to insert or update
-            // with the DTO as it stands.
+            // If date validation fails, SetErrors has already pushed the errors to ModelState, and
+            // the confirm page is shown again with nothing saved.
             if (!updateDtoInfo(mvBusinessDayDto, webContext, ref model))
             {
-
+                return View("~/Views/Payment/" + ControllerConstants.DisplayPage.BusinessDayView + ".cshtml", model);
             }
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "OPEN_BUSINESS_DAY"))
             {
@@ -1177,6 +1181,7 @@ namespace EntMvc.Core.Controllers
                 if (_AppErrors.size() > 0)
                 {
                     SetErrors(_AppErrors);
+                    return View("~/Views/Payment/" + ControllerConstants.DisplayPage.BusinessDayView + ".cshtml", model);
                 }
                 else
                 {
@@ -1207,9 +1212,8 @@ namespace EntMvc.Core.Controllers
                     }
                 }
                 
-                // The floats are copied from the posted model, not from the DTO values set by
-                // BusinessDayProceed. On update, a zero float is therefore saved as zero and not
-                // filled from the previous deposit.
+                // The floats are copied from the posted model, which carries any deposit floats
+                // that BusinessDayProceed filled in.
                 mvBusinessDayDto.BusFlAmt = model.BusFlAmt;
                 mvBusinessDayDto.UsBusFlAmt = model.UsBusFlAmt;
                 _businessDayCommandService.update(mvBusinessDayDto, webContext.ToSessionContext());
