@@ -241,10 +241,11 @@ namespace EntMvc.Core.Controllers
 
             if (base.IsPostBack)
             {
+                base.TryUpdateModelAsync(cashDrawerTransReportVM).Wait();
                 switch (cashDrawerTransReportVM.form_button_Name)
                 {
                     case Buttons.Quit:
-                        this.Quit();
+                        actionResult = this.Quit();
                         return actionResult;
                 }
                 return actionResult;
@@ -1304,10 +1305,9 @@ namespace EntMvc.Core.Controllers
                             webContext.AppErrors.AddAppError(new AppError(Constants.UtilSettings.ApplicationMessages(MessageConstants.EntMessage.ENTPAY41, new string[] { cartId.ToString() }).getMessage(), false));
                             if (Constants.AppUtil.extractMessages(appErrors) != null)
                             {
-                                appErrors.addAppErrors(appErrors);
+                                webContext.AppErrors.AddAppErrors(appErrors);
 
                             }
-                            webContext.AppErrors.AddAppErrors(appErrors);
                             return RedirectToAction("ProcessRequest", "General", 
                                 new 
                                 { 
