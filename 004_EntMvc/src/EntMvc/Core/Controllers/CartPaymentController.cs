@@ -511,13 +511,15 @@ namespace EntMvc.Core.Controllers
             {
                 _paymentCommandService.removeInvoiceToCart(removeCartInvoiceDtos, webContext.CartId, webContext.ToSessionContext(), orchestratorError);
                 bool haveOrchestratorError = false;
-                foreach (AppError item in error.getIrpError())
+                foreach (AppError item in orchestratorError.getIrpError() ?? new AppError[0])
                 {
                     if (!(item.getMessage().Contains(Constants.ErrorMessages.GEN1112) || item.getMessage().Contains(Constants.ErrorMessages.GEN4112)))
                     {
                         haveOrchestratorError = true;
                     }
                 }
+                if (haveOrchestratorError)
+                    error.addAppErrors(orchestratorError);
                 if (!(haveOrchestratorError && Constants.AppUtil.extractErrors(error) != null))
                 {
                     if (removeCartInvoiceDtos != null && removeCartInvoiceDtos.Count > 0)
@@ -971,14 +973,14 @@ namespace EntMvc.Core.Controllers
                                 mcsPermitSrvcProviderList = _ooQueryService.getMcsPermitSrvcProviderDtosByAccountNbr(item.AccountNo);
                                 foreach (var record in mcsPermitSrvcProviderList)
                                 {
-                                    if (!accNameList.Any(a => a.Contains(record.SrvcPrvdrId.ToString())))
+                                    if (!accNameList.Any(a => a.EndsWith("-" + record.SrvcPrvdrId.ToString())))
                                     {
                                         payername = _entClientQueryService.getEntClientName(record.SrvcPrvdrId);
                                         accNameList.Add(payername.Trim() + "-" + record.SrvcPrvdrId.ToString());
                                     }
                                 }
 
-                                if (!accNameList.Any(a => a.Contains(item.AccountNo.ToString())))
+                                if (!accNameList.Any(a => a.EndsWith("-" + item.AccountNo.ToString())))
                                 {
                                     payername = _entClientQueryService.getEntClientName(item.AccountNo);
                                     accNameList.Add(payername.Trim() + "-" + item.AccountNo.ToString());
@@ -993,13 +995,13 @@ namespace EntMvc.Core.Controllers
                                 Utility.Standard.Dto.IRP.FleetDto fleetDto = _irpQueryService.getFleet(item.AccountNo, fleetnbr, fleetExpCcyy, (short)0);
                                 if (fleetDto != null && fleetDto.SrvcProviderId > 0)
                                 {
-                                    if (!accNameList.Any(a => a.Contains(fleetDto.SrvcProviderId.ToString())))
+                                    if (!accNameList.Any(a => a.EndsWith("-" + fleetDto.SrvcProviderId.ToString())))
                                     {
                                         payername = _entClientQueryService.getEntClientName(fleetDto.SrvcProviderId);
                                         accNameList.Add(payername.Trim() + "-" + fleetDto.SrvcProviderId.ToString());
                                     }
                                 }
-                                if (!accNameList.Any(a => a.Contains(item.AccountNo.ToString())))
+                                if (!accNameList.Any(a => a.EndsWith("-" + item.AccountNo.ToString())))
                                 {
                                     payername = _entClientQueryService.getEntClientName(item.AccountNo);
                                     accNameList.Add(payername.Trim() + "-" + item.AccountNo.ToString());
@@ -1007,7 +1009,7 @@ namespace EntMvc.Core.Controllers
                             }
                             else
                             {
-                                if (!accNameList.Any(a => a.Contains(item.AccountNo.ToString())))
+                                if (!accNameList.Any(a => a.EndsWith("-" + item.AccountNo.ToString())))
                                 {
                                     payername = _entClientQueryService.getEntClientName(item.AccountNo);
                                     accNameList.Add(payername.Trim() + "-" + item.AccountNo.ToString());
@@ -1296,6 +1298,7 @@ namespace EntMvc.Core.Controllers
                     }
                     if (webContext.IrpMessage != null && webContext.IrpMessage.Trim() != string.Empty)
                     {
+                        errors.addAppError(webContext.IrpMessage);
                         _CoreUtil.setModelErrors(errors, ModelState);
                         webContext.IrpMessage = null;
                     }
@@ -1431,11 +1434,11 @@ namespace EntMvc.Core.Controllers
                                     entInvoiceDtos.Add(selectedEntInvDto);
                                 }
                             }
+                        }
 
-                            if (cardFlag)
-                            {
-                                gotoPaymentCollectionForCardPayDone(webContext, errors, retunCartId, cartIds, cardPaymentInvoice, ref RedirectUrl);
-                            }
+                        if (cardFlag)
+                        {
+                            gotoPaymentCollectionForCardPayDone(webContext, errors, retunCartId, cartIds, cardPaymentInvoice, ref RedirectUrl);
                         }
 
                     }
@@ -1564,7 +1567,10 @@ namespace EntMvc.Core.Controllers
                 webContext.AccountNumber = StringUtil.ConvertToInt(cartPaymentModel.payerAccountNo);
 
                 List<EntInvoiceDto> invoiceDto = _paymentQueryService.getEntInvDtosFromGrid(cartPaymentModel.addToCartInvoiceNbr, webContext.ToSessionContext());
-                webContext.Name1 = invoiceDto[0].Description;
+                if (invoiceDto.Count > 0)
+                    webContext.Name1 = invoiceDto[0].Description;
+                else
+                    cartPayPay_Errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY111", new string[] { AppResources.lblTransaction }));
 
                 List<EntInvoiceDto> removedCartInvoiceDtos = new List<EntInvoiceDto>();
                 removedCartInvoiceDtos = _paymentQueryService.getEntInvDtosFromGrid(cartPaymentModel.addToCartInvoiceNbr, webContext.ToSessionContext());
@@ -1711,7 +1717,7 @@ namespace EntMvc.Core.Controllers
                     var supplementDto = _ooQueryService.getSupplementByInvoiceNo(InvId);
                     if (supplementDto != null && supplementDto.SrvcProviderCan != 0 && supplementDto.SrvcProviderCan != webContext.SrvcProviderCan)
                     {
-                        str = str + (instr.Trim() == "" ? "4" : "*4") + "#";
+                        str = str + (str.Trim() == "" ? "4" : "*4") + "#";
                         flag = true;
                     }
                 }
@@ -1723,12 +1729,12 @@ namespace EntMvc.Core.Controllers
                         combineDetails = mvCartInvPayDto.CartId + "#" + mvCartInvPayDto.CreateUserid + "#" + mvCartInvPayDto.CreateTs.ToString("hh:mm:ss tt") + "#" + Constants.UtilSettings.WaitTimeForCartAdd;
                         if (mvCartInvPayDto != null && mvCartInvPayDto.CreateTs.AddMinutes(Constants.UtilSettings.WaitTimeForCartAdd) > System.DateTime.Now)
                         {
-                            str = str + (instr.Trim() == "" ? "3" : "*3") + "#" + combineDetails.ToString();
+                            str = str + (str.Trim() == "" ? "3" : "*3") + "#" + combineDetails.ToString();
                             isCheckstatus = true;
                         }
                         if (mvCartInvPayDto != null && mvCartInvPayDto.CreateTs.AddMinutes(Constants.UtilSettings.WaitTimeForCartAdd) < System.DateTime.Now)
                         {
-                            str = str + (instr.Trim() == "" ? "1" : "*1") + "#" + combineDetails.ToString();
+                            str = str + (str.Trim() == "" ? "1" : "*1") + "#" + combineDetails.ToString();
                         }
                     }
                     if (mcdto.CartStatInd == Constants.CartStatus.PAID)
@@ -1743,7 +1749,7 @@ namespace EntMvc.Core.Controllers
                     MvWebPayDto mvWebdto = _paymentQueryService.getWebPayDetailForCartInvoice(cartId);
                     if (mvWebdto != null && mvWebdto.PayStatInd == "W" && mvWebdto.Token.Trim() != "" && !isCheckstatus)
                     {
-                        str = str + (instr.Trim() == "" ? "2" : "*2") + "#" + combineDetails.ToString();
+                        str = str + (str.Trim() == "" ? "2" : "*2") + "#" + combineDetails.ToString();
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY173"));
                     }
                 }
@@ -2143,7 +2149,7 @@ namespace EntMvc.Core.Controllers
                     {
                         status = true;
                     }
-                    else if (!context.IsInternal && Constants.UtilSettings.ServiceProviderRole.ToString().Trim().Contains(context.Role) && StringUtil.ConvertToInt(model.payerAccountNo).Equals(context.SrvcProviderCan))
+                    else if (!context.IsInternal && Constants.UtilSettings.ServiceProviderRole.ToString().Trim().Split(',').Contains(context.Role) && StringUtil.ConvertToInt(model.payerAccountNo).Equals(context.SrvcProviderCan))
                     {
                         status = true;
                     }
