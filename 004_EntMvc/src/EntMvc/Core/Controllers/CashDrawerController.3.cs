@@ -181,7 +181,7 @@ namespace EntMvc.Core.Controllers
             {
                 ds = _cashDrawerQueryService.searchByCashDrIdUserId(cashDrawerId, model.CashDrawerUserId, fromDate, toDate,
                    locId, nextBlockStartRec, sortcol, sortdir, StringUtil.ConvertToInt(UtilSettings.BLOCK_SIZE), ref totalRowsReturned);
-                // An empty page renders the full view instead of JSON, even though the request
+                // An empty page is answered with an empty JSON result, because the request
                 // came from the grid.
                 if (ds.Tables[0].Rows.Count != 0)
                 {
@@ -215,7 +215,13 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    return View("TransactionInquiry", model);
+                    return Json(new
+                    {
+                        sEcho = param.sEcho,
+                        iTotalRecords = 0,
+                        iTotalDisplayRecords = 0,
+                        aaData = new object[0]
+                    });
                 }
             }
             else
@@ -249,9 +255,9 @@ namespace EntMvc.Core.Controllers
                     var result = ds.Tables[0].AsEnumerable().Select(t => new object[] {
                                 t.Field<object>("CASH_DR_ID").ToString(),
                                 t.Field<string>("USER_ID").ToString(),
-                                t.Field<object>("BUS_DT").ConvertToDateTime().DateToString(),
+                                t.Field<object>("BUS_DT").ToString(),
                                 t.Field<string>("LOC_ID").ToString(),
-                                t.Field<object>("CASH_DR_ID").ToString()+"-"+ t.Field<object>("BUS_DT").ConvertToDateTime().DateToString()+"-"+t.Field<string>("LOC_ID").ToString(),
+                                t.Field<object>("CASH_DR_ID").ToString()+"-"+ t.Field<object>("BUS_DT").ToString()+"-"+t.Field<string>("LOC_ID").ToString(),
                                 t.Field<object>("CASH_DR_ID").ToString() + "-" + t.Field<string>("LOC_ID").ToString(),
                                 t.Field<object>("CASH_DR_ID")
                             });
