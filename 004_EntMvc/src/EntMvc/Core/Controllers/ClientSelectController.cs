@@ -326,7 +326,7 @@ namespace EntMvc.Core.Controllers
                         if (webContext.SrvcProviderCan > 0)
                         {
                             var dto = _entClientQueryService.getEntDetalsByCAN(webContext.SrvcProviderCan);
-                            if (dto.BondExp_Dt < DateTime.Today)
+                            if (dto != null && dto.BondExp_Dt < DateTime.Today)
                             {
                             }
                         }
@@ -432,7 +432,7 @@ namespace EntMvc.Core.Controllers
                                     }
                                     // The confirmation shows the account, the fleet padded to
                                     // three digits, and the expiry year.
-                                    webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT139", new[] { accountNumber.ToString(), extFleetNumber.ToString("000"), extFleetExpCCYear.ToString() }));
+                                    webContext.AppErrors?.AddAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT139", new[] { accountNumber.ToString(), extFleetNumber.ToString("000"), extFleetExpCCYear.ToString() }));
                                 }
                             }
                         }
