@@ -352,7 +352,7 @@ namespace EntMvc.Core.Controllers
                         result = ViewLetters_GridSelect(viewModel);
                         break;
                     default:
-                        result = View(ControllerConstants.DisplayPage.FreeFormEntryLetterPage.ToString(), viewModel);
+                        result = View(ControllerConstants.DisplayPage.ViewLetters.ToString(), viewModel);
                         break;
                 }
             }
@@ -733,7 +733,7 @@ namespace EntMvc.Core.Controllers
                         result = TemplateSearch_Proceed(viewModel, incommingFormCollection);
                         break;
                     default:
-                        result = View(ControllerConstants.DisplayPage.ReviewReportTemplatePage.ToString(), viewModel);
+                        result = View(ControllerConstants.DisplayPage.TemplateSearchPage.ToString(), viewModel);
                         break;
                 }
             }
@@ -1129,7 +1129,7 @@ namespace EntMvc.Core.Controllers
                 if (letterTemplateDto != null) getEmailTemplateModel(letterTemplateDto, model);
 
                 model.HfTemplateId = ButtonName;
-                model.hdfTemplateType = letterTemplateDto.TemplateType;
+                model.hdfTemplateType = letterTemplateDto != null ? letterTemplateDto.TemplateType : null;
                 model.TemplateVersion = TemplateVersion;
                 if (StringUtil.equalsIgnoreCase(AppResources.btnUpload.ToString(), ButtonName))
                 {
@@ -1411,8 +1411,9 @@ namespace EntMvc.Core.Controllers
             emailVo.MtUrl = Constants.UtilSettings.AppUrlPathForEmailNotification;
             string templetPath = Constants.EmailTemplateTxt.CorrespondenceNotification;
             string emailAddress = Constants.UtilSettings.SupportEmailID;
-            appErrors.addAppErrors(_CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { path }, emailVo, emailAddress, templetPath,"Email",null));
-            return appErrors;
+            AppErrors notificationErrors = new AppErrors();
+            notificationErrors.addAppErrors(_CorrespondenceCommandService.sendEmailForAllApp(webContext.ToSessionContext(), "ENT", new List<string>() { path }, emailVo, emailAddress, templetPath,"Email",null));
+            return notificationErrors;
         }
         public ActionResult getTemplateID(string prefixText, int count)
         {
@@ -1607,6 +1608,12 @@ namespace EntMvc.Core.Controllers
                 int latestVersion = 0;
                 string ext = "";
                 string newFileName = "";
+                if (!isPlainFileName(letterTemplateDto.TemplateId))
+                {
+                    errors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT64", new string[] { AppResources.lblFle }).Message);
+                    _CoreUtil.setModelErrors(errors, this.ModelState);
+                    return errors;
+                }
                 if (!Directory.Exists(Constants.IrpSettings.LetterTemplatePath))
                     Directory.CreateDirectory(Constants.IrpSettings.LetterTemplatePath);
                 if (!Directory.Exists(Constants.IrpSettings.PdfCorrespondencepath))
