@@ -60,7 +60,7 @@ namespace EntMvc.Core.Controllers
 			MainClient.PrePaidF = customerModel.EscrowAllowed ? "Y" : "N";
 			MainClient.ESCROW_ALLOWED_F = customerModel.EscrowAllowed ? "Y" : "N";
 			// This business client is replaced at line 131, so of the values set between here and
-			// there only those set again later survive.
+			// there only those set again later, and the e-filer value, survive.
 			MainClient.bussClient = new BusinessClientDto();
 			MainClient.bussClient.dbaName = customerModel.DBA;
 			MainClient.bussClient.BussName = customerModel.LegalName == null ? string.Empty : customerModel.LegalName.ToString().Trim();
@@ -140,7 +140,9 @@ namespace EntMvc.Core.Controllers
 			MainClient.ContactTitle = customerModel.ContactTitle;
 			MainClient.Bond_M = customerModel.SuretyBondAmount.HasValue ? StringUtil.ConvertToDecimal(customerModel.SuretyBondAmount) : 0.00M;
 			MainClient.Bond_Nbr = customerModel.SuretyBondNo;
+			string efiler = MainClient.bussClient.getEfiler();
 			MainClient.bussClient = new BusinessClientDto();
+			MainClient.bussClient.setEfiler(efiler);
 			MainClient.bussClient.BussName = customerModel.LegalName == null ? string.Empty : customerModel.LegalName.ToString().Trim();
 			MainClient.bussClient.FirstName = customerModel.FirstName == null ? string.Empty : customerModel.FirstName.ToString().Trim();
 			MainClient.bussClient.MiddleName = customerModel.MiddleName == null ? string.Empty : customerModel.MiddleName.ToString().Trim();
@@ -185,10 +187,8 @@ namespace EntMvc.Core.Controllers
 				MainClient.NsfCheck = new List<EntNsfCheckDto>();
 				if (customerModel.NsfClient != null)
 				{
-					// The loop runs exactly NsfCheckEntry times and indexes NsfClient directly, so
-					// NsfClient must hold at least that many rows or an
-					// ArgumentOutOfRangeException follows.
-					for (int i = 0; i < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry); i++)
+					// The loop runs at most NsfCheckEntry times and stops at the last NsfClient row.
+					for (int i = 0; i < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry) && i < customerModel.NsfClient.Count; i++)
 					{
 						EntNsfCheckDto ntDto = new EntNsfCheckDto();
 						ntDto.CheckAmt = customerModel.NsfClient[i].CheckAmt == null ? decimal.Zero : (decimal)customerModel.NsfClient[i].CheckAmt;
