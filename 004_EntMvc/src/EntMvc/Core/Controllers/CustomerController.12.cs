@@ -103,7 +103,7 @@ namespace EntMvc.Core.Controllers
                 recordsTotal = totalRecords,        //2 
                 aaData = EntClientList,             //3
                 blockMode = totalRecords > Convert.ToInt32(Constants.UtilSettings.CLIENT_SIDE_MAX_RECORDS),
-                searchAutoDisplayUrl = HttpUtility.UrlDecode(EinURL)
+                searchAutoDisplayUrl = EinURL
             };
 
             return Json(JSonReturnList);
