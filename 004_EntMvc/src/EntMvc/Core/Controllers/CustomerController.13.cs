@@ -119,7 +119,7 @@ namespace EntMvc.Core.Controllers
                     CommentList = new List<CommentsModel>()
                 };
                 model.commentsVM1.CommentList = model.commentsVM1.SetCommentList(commentdtolist);
-                model.commentsVM1.CommentList.OrderBy(a => a.LastUpdTs);
+                model.commentsVM1.CommentList = model.commentsVM1.CommentList.OrderBy(a => a.LastUpdTs).ToList();
             }
             else
             {
@@ -374,7 +374,7 @@ namespace EntMvc.Core.Controllers
         {
             if (model.NsfClient != null && model.NsfClient.Count > 0)
             {
-                for (int iNsfClient = 0; iNsfClient < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry); iNsfClient++)
+                for (int iNsfClient = 0; iNsfClient < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry) && iNsfClient < model.NsfClient.Count; iNsfClient++)
                 {
                     if (model.NsfClient[iNsfClient].CheckAmt != null || model.NsfClient[iNsfClient].CheckDate != null || model.NsfClient[iNsfClient].CheckNbr != null)
                     {
