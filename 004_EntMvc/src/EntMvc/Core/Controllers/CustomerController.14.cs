@@ -22,7 +22,7 @@ namespace EntMvc.Core.Controllers
             int totalCount = -1;
             SortDirection sortDirection;
             String sortExp = String.Empty;
-            String[] sortCols = { "FL_NBR", "FL_EXP_CCYY", "SUP_NBR", "CREATE_TS", "CR_AMT_CUR", "INVOICE_AMT_DUE_USD", "MLG_FROM_DT", "MLG_TO_DT" };
+            String[] sortCols = { "FL_NBR", "FL_EXP_CCYY", "SUP_STAT_IND", "INVOICE_AMT_DUE_USD", "CREATE_TS", "CR_AMT_CUR", "MLG_FROM_DT", "MLG_TO_DT" };
             _CoreUtil.getSortExpressionsForDataTable(Request, param, sortCols, out sortExp, out sortDirection);
             if (StringUtil.isBlank(sortExp)) sortExp = "FL_NBR";
             Int32 page = param.iDisplayStart / StringUtil.ConvertToInt(param.iDisplayLength) + 1;
@@ -178,7 +178,7 @@ namespace EntMvc.Core.Controllers
             int totalCount = -1;
             SortDirection sortDirection;
             String sortExp = String.Empty;
-            String[] sortCols = { "FL_NBR", "FUEL_TYPE", "LAST_UPD_TS", "INVOICE_AMT_DUE_USD" };
+            String[] sortCols = { "FL_NBR", "FROM_RETURN_YEAR", "TO_RETURN_YEAR", "FUEL_TYPE", "LAST_UPD_TS", "INVOICE_AMT_DUE_USD" };
             _CoreUtil.getSortExpressionsForDataTable(Request, param, sortCols, out sortExp, out sortDirection);
 
             if (StringUtil.isBlank(sortExp)) sortExp = "FL_NBR";
