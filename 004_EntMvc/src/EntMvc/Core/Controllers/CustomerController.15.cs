@@ -90,6 +90,7 @@ namespace EntMvc.Core.Controllers
             int totalCount = -1;
             IEntClientQueryService sQuery = _entClientQueryService;
             List<EntClientDto> searchResult = sQuery.getClientsDetByMultiFields(0, 0, 0, "", "", custName.ToString());
+            totalCount = searchResult.Count();
             var customerSearchVMValues = new string[searchResult.Count()][];
             int count = 0;
             foreach (EntClientDto row in searchResult)
@@ -348,8 +349,8 @@ namespace EntMvc.Core.Controllers
         private void makeAddressParsing(CustomerDetailsVM model)
         {
             logger.debug("Entering CustomerController.makeAddressParsing()");
-            string PhyCity = model.Addressess[0].City.Trim();
-            string MailCity = model.Addressess[1].City.Trim();
+            string PhyCity = (model.Addressess[0].City ?? string.Empty).Trim();
+            string MailCity = (model.Addressess[1].City ?? string.Empty).Trim();
             string LastCode = string.Empty;
             string MailLastCode = string.Empty;
             if (StringUtil.isNotEmpty(PhyCity) && PhyCity.Length > 3)
@@ -363,7 +364,7 @@ namespace EntMvc.Core.Controllers
 
             }
 
-            PhyCity = model.Addressess[0].City.Trim();
+            PhyCity = (model.Addressess[0].City ?? string.Empty).Trim();
             if (StringUtil.isNotEmpty(PhyCity) && PhyCity.Length > 2)
             {
                 PhyCity = PhyCity.Substring(Math.Max(0, PhyCity.Length - 3));
@@ -388,7 +389,7 @@ namespace EntMvc.Core.Controllers
                 }
             }
 
-            MailCity = model.Addressess[1].City.Trim();
+            MailCity = (model.Addressess[1].City ?? string.Empty).Trim();
             if (StringUtil.isNotEmpty(MailCity) && MailCity.Length > 2)
             {
                 MailCity = MailCity.Substring(Math.Max(0, MailCity.Length - 3));
