@@ -291,7 +291,7 @@ namespace EntMvc.Core.Controllers
             // When the client has no returned-check rows, blank rows are added up to the
             // NsfCheckEntry setting, so the screen always offers entry slots. For example, a
             // setting of 3 gives three empty rows.
-            if (!(MainClient.NsfCheck.Count > 0))
+            if (MainClient.NsfCheck == null || !(MainClient.NsfCheck.Count > 0))
             {
                 for (int i = 0; (i < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry)); i++)
                 {
@@ -322,7 +322,7 @@ namespace EntMvc.Core.Controllers
             mdlCustomerDetails.FaxNo = Constants.AppUtil.convertPhoneNo(mdlCustomerDetails.FaxNo);
 
             bindDdlCustomerDetials(mdlCustomerDetails);
-            mdlCustomerDetails.isDisplayAppTabs = true;
+            mdlCustomerDetails.isDisplayAppTabs = MainClient.clientType != "S";
 
             Dictionary<string, string> clientype = new();
             clientype.Add("C", AppResources.hdrCarrier);
