@@ -109,7 +109,15 @@ namespace EntMvc.Core.Controllers
         {
             if ((model.USDOTNo != null) && (StringUtil.isNotBlank(model.USDOTNo.ToString())))
             {
-                webContext.UsdotNo = Convert.ToInt32(model.USDOTNo.ToString());
+                int usdotNo;
+                if (!Int32.TryParse(model.USDOTNo.ToString(), out usdotNo))
+                {
+                    AppErrors err = new AppErrors();
+                    err.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1225, new string[] { Utility.Standard.Resources.AppResources.lblUSDotNo, "1", "999999999" }));
+                    _CoreUtil.setModelErrors(err, ModelState);
+                    return View(ControllerConstants.DisplayPage.CustomerSearch.ToString(), model);
+                }
+                webContext.UsdotNo = usdotNo;
             }
 
             if ((StringUtil.isNotEmpty(webContext.CurrentData)))
