@@ -135,10 +135,9 @@ namespace EntMvc.Core.Controllers
                                         // ", ", so fleets 7 and 12 give "007, 012".
                                         fleetProcessReqString = StringUtil.isBlank(fleetProcessReqString) ? fleetDto.FleetNbr.ToString("000") : string.Format("{0}, {1}", (object)fleetProcessReqString, (object)fleetDto.FleetNbr.ToString("000"));
                                     }
-                                    // This needs a TIN or USDOT change and also a name, DBA or
-                                    // address change. A lone address change passes this test even
-                                    // though it opened the outer block.
-                                    if (fleetDtosByCan != null && fleetDtosByCan.Count > 0 && ((intEntClientDtoTmp.tin != StringUtil.ConvertToInt(model.TIN) || !(intEntClientDtoTmp.usdotNo == StringUtil.ConvertToInt(model.USDOTNo)))) &&
+                                    // This needs a TIN or USDOT change, or a name, DBA or
+                                    // address change, while active fleets exist.
+                                    if (fleetDtosByCan != null && fleetDtosByCan.Count > 0 && ((intEntClientDtoTmp.tin != StringUtil.ConvertToInt(model.TIN) || !(intEntClientDtoTmp.usdotNo == StringUtil.ConvertToInt(model.USDOTNo)))) ||
                                         fleetDtosByCan != null && fleetDtosByCan.Count > 0 && ((!StringUtil.equalsIgnoreCase(intEntClientDtoTmp.bussClient.BussName, model.LegalName) || !StringUtil.equalsIgnoreCase(intEntClientDtoTmp.bussClient.dbaName, model.DBA)) || physicalAddrChanged || mailingAddrChanged))
                                     {
                                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT279", fleetProcessReqString, model.Can.ToString()));
@@ -225,8 +224,8 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    // appErrors is added to itself here, which doubles every entry.
-                    appErrors.addAppErrors(appErrors);
+                    // The missing-document errors are added to appErrors here.
+                    appErrors.addAppErrors(appErrorsOverridableMissingCustomerDocuments);
                     VM.Errors = Constants.AppUtil.extractOverridableErrors(appErrors);
                     model.overrideAuthenticatorVM = VM;
 
