@@ -76,9 +76,9 @@ namespace EntMvc.Core.Controllers
 
                 }
                 // By && precedence, this reads as a new mailing address with no stored match, or
-                // any matched address whose stored line 1 is set but whose submitted line 1 is
-                // empty. The second case does not check the type.
-                if (dto == null && StringUtil.equalsIgnoreCase(model.Addressess[i].AddressType, "M") || (dto != null && !StringUtil.isEmpty(dto.addrlineOne) && StringUtil.isEmpty(model.Addressess[i].AddrLine1)))
+                // a matched mailing address whose stored line 1 is set but whose submitted line 1 is
+                // empty. Both cases check the type.
+                if (dto == null && StringUtil.equalsIgnoreCase(model.Addressess[i].AddressType, "M") || (dto != null && StringUtil.equalsIgnoreCase(model.Addressess[i].AddressType, "M") && !StringUtil.isEmpty(dto.addrlineOne) && StringUtil.isEmpty(model.Addressess[i].AddrLine1)))
                 {
                     // A newly submitted address with a blank line 1 does not count as added.
                     if (StringUtil.isNotBlank(model.Addressess[i].AddrLine1) || (dto != null && StringUtil.isNotBlank(dto.addrlineOne)))
@@ -86,7 +86,7 @@ namespace EntMvc.Core.Controllers
                 }
                 // Same rule as above, applied to the physical flag.
                 if (dto == null && StringUtil.equalsIgnoreCase(model.Addressess[i].AddressType, "P")
-                    || (dto != null && !StringUtil.isEmpty(dto.addrlineOne) && StringUtil.isEmpty(model.Addressess[i].AddrLine1)))
+                    || (dto != null && StringUtil.equalsIgnoreCase(model.Addressess[i].AddressType, "P") && !StringUtil.isEmpty(dto.addrlineOne) && StringUtil.isEmpty(model.Addressess[i].AddrLine1)))
                 {
                     if (StringUtil.isNotBlank(model.Addressess[i].AddrLine1) || (dto != null && StringUtil.isNotBlank(dto.addrlineOne)))
                         physicalAddrChange = true;
