@@ -64,7 +64,7 @@ namespace EntMvc.Core.Controllers
             }
             // A service provider has no editable contact block, parent RIN, clear link or
             // create-client button.
-            if (StringUtil.equalsIgnoreCase(model.ClientType, Constants.ClientType.ServiceProvider))
+            if (StringUtil.equalsIgnoreCase(model.ClientType, Constants.ClientType.ServiceProvider) || StringUtil.equalsIgnoreCase(webContext.IrpFunction, "New Service Provider"))
             {
                 Disabled.Add(CelticGenericHtmlHelper.cNameFor<CustomerDetailsVM, string>(_HtmlHelperCustomerDetailsVM, x => x.ContactDetail.Name).ToString());
                 Disabled.Add(CelticGenericHtmlHelper.cNameFor<CustomerDetailsVM, string>(_HtmlHelperCustomerDetailsVM, x => x.ContactDetail.PhoneNo).ToString());
