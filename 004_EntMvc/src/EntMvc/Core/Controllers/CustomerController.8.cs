@@ -146,7 +146,7 @@ namespace EntMvc.Core.Controllers
                 EntClientDto clientDto = _entClientQueryService.getEntDetalsByCAN(acNo);
 
                 TreeViewNode root = new TreeViewNode();
-                root.Text = acNo.ToString() + "-" + clientDto.bussClient.BussName;
+                root.Text = acNo.ToString() + "-" + System.Text.Encodings.Web.HtmlEncoder.Default.Encode(clientDto.bussClient.BussName ?? string.Empty);
                 root.Action = TreeNodeSelectAction.DoNothing;
 
                 TreeViewNode historyNode = new TreeViewNode();
@@ -180,7 +180,7 @@ namespace EntMvc.Core.Controllers
                 TreeViewNode childNode = new TreeViewNode();
                 // The current-record link encodes only the CAN and no timestamp, which is how it
                 // differs from a history link.
-                Parameter = "<a onclick=\"return openInquiryViewInModal(event,this, '" + AppResources.hdrCustomerInquiry + "', 'divInquiryModal')\" href=\"/" + ControllerName + "/ProcessRequest/" + DisplayPage.CustomerHistoryDetails.ToString() + "?id=" + _ServiceUtil.getZenleVikForUrl(clientDto.can.ToString()) + "\">" + clientDto.bussClient.BussName + "</a>";
+                Parameter = "<a onclick=\"return openInquiryViewInModal(event,this, '" + AppResources.hdrCustomerInquiry + "', 'divInquiryModal')\" href=\"/" + ControllerName + "/ProcessRequest/" + DisplayPage.CustomerHistoryDetails.ToString() + "?id=" + _ServiceUtil.getZenleVikForUrl(clientDto.can.ToString()) + "\">" + System.Net.WebUtility.HtmlEncode(clientDto.bussClient.BussName) + "</a>";
                 childNode.Text = Parameter;
                 childNode.Action = TreeNodeSelectAction.Navigate;
                 root.List.Add(childNode);
