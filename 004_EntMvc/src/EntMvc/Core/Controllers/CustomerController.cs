@@ -523,7 +523,7 @@ namespace EntMvc.Core.Controllers
                     String history = string.Empty;
                     int can = 0;
                     EntClientDto entClientDtoTemp = new EntClientDto();
-                    if ((decryptedURLComp != null) && (decryptedURLComp.Length > 0))
+                    if ((decryptedURLComp != null) && (decryptedURLComp.Length > 1))
                     {
                         // ConvertToInt turns the CAN text into the int used for every lookup
                         // below.
@@ -537,7 +537,7 @@ namespace EntMvc.Core.Controllers
                         model.IrpFunction = DisplayPage.CustomerInquiry.ToString();
                         model.isOverridenFlagDisplay = true;
                         oldModel.isOverridenFlagDisplay = true;
-                        if (decryptedURLComp.Length > 2)
+                        if (decryptedURLComp.Length > 3)
                         {
                             // The history lookup runs only when component 3 names
                             // CustomerHistoryInquiry, compared without regard to case. Otherwise
@@ -557,6 +557,15 @@ namespace EntMvc.Core.Controllers
                                 {
                                     // The previous version is looked up by the CAN and by the
                                     // last-update timestamp of the record just read.
+                                    entClientPrevDto = _entClientQueryService.getEntClientPrevDtoByCANAndLastUpdTs(canvalue, entClientDtoTemp.lastUpdTs);
+                                }
+                            }
+                            else
+                            {
+                                entClientDtoTemp = _entClientQueryService.getEntDetalsByCAN(canvalue);
+
+                                if (IsCustomerHistoryWorksAsExpected)
+                                {
                                     entClientPrevDto = _entClientQueryService.getEntClientPrevDtoByCANAndLastUpdTs(canvalue, entClientDtoTemp.lastUpdTs);
                                 }
                             }
