@@ -400,13 +400,13 @@ namespace EntMvc.Core.Controllers
                 t.Field<object>("ACCOUNT_NBR").ToString(),
                 t.Field<object>("AUD_ID").ToString(),
                 t.Field<object>("APPLICATION").ToString(),
-                StringUtil.isNotBlank(t.Field<object>("OPERATION_TYPE").ToString()) ? operationTypes[t.Field<object>("OPERATION_TYPE").ToString()] : string.Empty,
+                StringUtil.isNotBlank(t.Field<object>("OPERATION_TYPE").ToString()) && operationTypes.ContainsKey(t.Field<object>("OPERATION_TYPE").ToString()) ? operationTypes[t.Field<object>("OPERATION_TYPE").ToString()] : string.Empty,
                 (auditStatusDictionary.ContainsKey(t.Field<object>("AUD_STAT_IND").ToString())) ? auditStatusDictionary[t.Field<object>("AUD_STAT_IND").ToString()] : t.Field<object>("AUD_STAT_IND").ToString(),
                 _ServiceUtil.getCelticEncrypted("AUDT".ToString() + " # " +
                                                 t.Field<object>("AUD_STAT_IND").ToString() + " # " +
                                                 t.Field<object>("AUD_ID").ToString() + " # " +
                                                 t.Field<object>("ACCOUNT_NBR").ToString() + " # " +
-                                                (StringUtil.isNotBlank(t.Field<object>("OPERATION_TYPE").ToString()) ? operationTypes[t.Field<object>("OPERATION_TYPE").ToString()] : string.Empty))
+                                                (StringUtil.isNotBlank(t.Field<object>("OPERATION_TYPE").ToString()) && operationTypes.ContainsKey(t.Field<object>("OPERATION_TYPE").ToString()) ? operationTypes[t.Field<object>("OPERATION_TYPE").ToString()] : string.Empty))
                 }).ToList();
             }
 
