@@ -479,6 +479,7 @@ namespace EntMvc.Core.Controllers
             int pageNo = param.iDisplayStart / UtilSettings.DASHBOARD_BLOCK_SIZE.ConvertToInt() + 1;
             int pageSize = UtilSettings.DASHBOARD_BLOCK_SIZE.ConvertToInt();
 
+            if (webContext.SrvcProviderCan == 0)
             delRtnSummaryDs = _dashboardQueryService.getFTAXDelinquentInfo(accountNo, pageNo,
                                                                        sortColumnName,
                                                                        direction,
