@@ -29,8 +29,15 @@ namespace EntMvc.Core.Controllers
             DataSet ds = null;
             int iTotalRecords = -1;
 
-            string sortKey = "RETURN_YEAR";
+            string sortKey = "APPLICATION_NO";
             int col = StringUtil.ConvertToInt(Request.Form["iSortCol_0"]);
+            string[] sortHeader = isTransitType
+                ? new string[] { "APPLICATION_NO", "PERMIT_TYPE", "SUBMITTED_ON", "EFFECTIVE_DATE", "TOTAL_FEES" }
+                : new string[] { "APPLICATION_NO", "PERMIT_TYPE", "SUBMITTED_ON", "EFFECTIVE_DATE", "STATUS" };
+            if (col >= 0 && col < sortHeader.Length)
+            {
+                sortKey = sortHeader[col];
+            }
             var sort = Request.Form["sSortDir_0"].ToString();
             SortDirection sortDir = (sort == "asc" || sort == null) ? Utility.Standard.Vo.Enterprise.SortDirection.ASC : Utility.Standard.Vo.Enterprise.SortDirection.DESC;
             int pageNumber = param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
