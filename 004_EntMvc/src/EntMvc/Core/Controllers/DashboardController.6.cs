@@ -155,8 +155,8 @@ namespace EntMvc.Core.Controllers
                 var quartersDto = GiveCurrentQtr(fleetDto.LiabilityDate);
                 if (quartersDto != null)
                 {
-                    if ((Convert.ToInt32(quartersDto.QuaterNo) > returnQtr)
-                                                && (quartersDto.ReturnYear > returnYear || quartersDto.ReturnYear == returnYear)
+                    if ((quartersDto.ReturnYear > returnYear
+                                                || (quartersDto.ReturnYear == returnYear && Convert.ToInt32(quartersDto.QuaterNo) > returnQtr))
                                                 && taxReturnDto == null)
 
                     {
@@ -180,7 +180,7 @@ namespace EntMvc.Core.Controllers
                 {
                     currentYear = appCdQtr.ReturnYear + 1;
                 }
-                DateTime qtrEndDate = new DateTime(appCdQtr.ReturnYear,
+                DateTime qtrEndDate = new DateTime(currentYear,
                     Convert.ToInt32(appCdQtr.EndMonthDay.Substring(0, 2)),
                     Convert.ToInt32(appCdQtr.EndMonthDay.Substring(2)));
 
