@@ -271,8 +271,8 @@ namespace EntMvc.Core.Controllers {
         private ActionResult Customer360Refresh() {
             Customer360ViewVM model = new Customer360ViewVM();
             ModelState.Clear();
-            // Unlike the page load, this split keeps empty entries.
-            List<string> customerWidgets = webContext.CustomerWidgetList.Split(new string[] { "##" }, StringSplitOptions.None).ToList();
+            // As in the page load, this split drops empty entries.
+            List<string> customerWidgets = webContext.CustomerWidgetList.Split(new string[] { "##" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             model.addWidgets = customerWidgets.Select(a => new DashBoarWidgetConfigVo() { WidgetType = a, IsSelected = true }).ToList();
             return View(DisplayPage.CUSTOMER_360.ToString(), model);
         }
