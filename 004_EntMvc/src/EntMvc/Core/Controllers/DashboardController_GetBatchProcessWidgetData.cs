@@ -22,7 +22,7 @@ namespace EntMvc.Core.Controllers
         public ActionResult GetBatchProcessWidgetData(JQueryDataTableParamModel param)
         {
             DataSet basicDt = null;
-            // The total is never set here, so the grid always gets -1 as its record count.
+            // The total is set from the returned rows; it stays -1 when no data set comes back.
             int totalRecordFiltered = -1;
             // Sort column and direction
             int sortColId = StringUtil.ConvertToInt(Request.Form["iSortCol_0"]);
@@ -32,6 +32,8 @@ namespace EntMvc.Core.Controllers
             int startRecord = param.iDisplayStart / StringUtil.ConvertToInt(Constants.UtilSettings.DASHBOARD_BLOCK_SIZE) + 1;
             int blockSize = StringUtil.ConvertToInt( Constants.UtilSettings.DASHBOARD_BLOCK_SIZE);            
             basicDt = _dashboardQueryService.getBatchProcessLogData(webContext.OfficeId,webContext.UserId);
+            if (basicDt != null)
+                totalRecordFiltered = basicDt.Tables[0].Rows.Count;
             var result = new object();
             if (basicDt != null)
                 result = from t in basicDt.Tables[0].AsEnumerable()
