@@ -18,12 +18,23 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         public ActionResult GetCustListForEnq(JQueryDataTableParamModel param)
         {
-            // A blank field means "no filter" and becomes 0. Non-numeric text makes
-            // Convert.ToInt32 throw.
-            int accountNumber = Request.Form["AccountNo"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["AccountNo"]);
-            int usDOT = Request.Form["USDOT"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["USDOT"]);
-            int brandNo = Request.Form["BN"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["BN"]);
-            int parentRIN = Request.Form["ParentRin"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["ParentRin"]);            
+            // A blank field means "no filter" and becomes 0. Non-numeric text gives an empty
+            // result.
+            bool numericFiltersValid = TryGetNumericFilter(Request.Form["AccountNo"].ToString(), out int accountNumber)
+                & TryGetNumericFilter(Request.Form["USDOT"].ToString(), out int usDOT)
+                & TryGetNumericFilter(Request.Form["BN"].ToString(), out int brandNo)
+                & TryGetNumericFilter(Request.Form["ParentRin"].ToString(), out int parentRIN);
+            if (!numericFiltersValid)
+            {
+                return Json(new
+                {
+                    sEcho = param.sEcho,
+                    iTotalRecords = 0,
+                    iTotalDisplayRecords = 0,
+                    aaData = new string[0][],
+                    isOverLimit = false
+                });
+            }
             string nscNumber = Request.Form["NscNumber"].ToString().Trim();
             string opsName = Request.Form["CustomerName"].ToString().Trim();
             // A posted service provider id greater than zero limits the search to that provider's
@@ -35,7 +46,7 @@ namespace EntMvc.Core.Controllers
             SortDirection sortOrder = SortDirection.Ascending;
             // Index order must match the grid's column order so the sort column maps to the right
             // database column.
-            string[] colName = new string[] { "CAN", "TIN", "USDOT_NBR", "BUS_NAME", "DBA_NAME", "CITY", "JUR", "CITY_M","JUR_M" };
+            string[] colName = new string[] { "CAN", "TIN", Constants.UtilSettings.COL_NAME_PARENT_RIN, "BUS_NAME", "DBA_NAME", "CITY", "JUR", "CITY_M","JUR_M" };
             _CoreUtil.getSortExpressionsForDataTable(Request, param, colName, out sortExpression, out sortOrder);
 
             // Falls back to sorting by account number when the request gives no sort column.
@@ -74,6 +85,13 @@ namespace EntMvc.Core.Controllers
         }
 
 
+
+        private static bool TryGetNumericFilter(string text, out int value)
+        {
+            value = 0;
+            string trimmed = (text ?? string.Empty).Trim();
+            return trimmed == string.Empty || int.TryParse(trimmed, out value);
+        }
 
         public string ShowApplicationType(string applicationType)
         {
