@@ -212,7 +212,7 @@ namespace EntMvc.Core.Controllers
                     webContext.OfficeId = UtilSettings.Mobile_Office_ID;
                     webContext.LocId = UtilSettings.WebUserLocation;
                 }
-                if (StringUtil.equalsIgnoreCaseOr(mvWebPayDto.InterfaceType, "FIS"))
+                if (mvWebPayDto != null && StringUtil.equalsIgnoreCaseOr(mvWebPayDto.InterfaceType, "FIS"))
                 {
                     if (StringUtil.isBlank(webContext.UserId) && StringUtil.isBlank(webContext.OfficeId) && StringUtil.isBlank(webContext.LocId) && isPostBack)
                     {
@@ -266,9 +266,9 @@ namespace EntMvc.Core.Controllers
                 dto.Operation = isPostBack ? "FISPOSTBACK" : "FISRETURNURL";
                 dto.RequestXml = responseXMLData;
                 dto.LastUpdTs = System.DateTime.Now;
-                dto.LastUpdUser = mvWebPayDto.LastUpdUserid;
-                dto.OfficeId = mvWebPayDto.OfficeId;
-                dto.WorkStation = mvWebPayDto.WorkstationId;
+                dto.LastUpdUser = mvWebPayDto?.LastUpdUserid;
+                dto.OfficeId = mvWebPayDto?.OfficeId;
+                dto.WorkStation = mvWebPayDto?.WorkstationId;
                 _UICMasterCommandService.InsertUICMaster(dto);
                 _webPaymentCommandService.checkStatusForFISWebPayment(token, errors, WebPayErrors, webContext.ToSessionContext(), response);
                 if (!isFromPaymentCollectionPageLoad && (StringUtil.isNotBlank(AppUtil.extractString(errors))))
