@@ -477,9 +477,12 @@ namespace EntMvc.Core.Controllers
 									   where StringUtil.isNotBlank(temp2.FunctionDto?.FunctionUrl)
 									   select new string[] { temp1.TabName, temp2.TabName, temp1.FunctionDto?.FunctionTxt, temp1.TabId.ToString(), temp2.TabId.ToString() });
 					}
-					defaultVm.CurrentMenu = currentMenu.First()[0] + "##" + currentMenu.First()[1];
-					webContext.ActiveSideMenu = currentMenu.First()[0] + "##" + currentMenu.First()[2] + "##" + currentMenu.First()[3];
-					webContext.DefaultTabId = currentMenu.First()[4];
+					if (currentMenu.Any())
+					{
+						defaultVm.CurrentMenu = currentMenu.First()[0] + "##" + currentMenu.First()[1];
+						webContext.ActiveSideMenu = currentMenu.First()[0] + "##" + currentMenu.First()[2] + "##" + currentMenu.First()[3];
+						webContext.DefaultTabId = currentMenu.First()[4];
+					}
 				}
 
 				List<MenuListVo> mcsKeyToRenderCard = _CacheManager.GetData<List<MenuListVo>>(mcsKeyToDisplayPage);
