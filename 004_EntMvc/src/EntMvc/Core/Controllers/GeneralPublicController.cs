@@ -825,8 +825,8 @@ namespace EntMvc.Core.Controllers
                     }
                     // Looks up the log by user and session first, then falls back to the session
                     // alone.
-                    ExceptionLogsDto exceptionLogsDto = _ExceptionLogsQueryService.getExceptionLogsDto(webContext.UserId, session.Id);
-                    if (exceptionLogsDto == null)
+                    ExceptionLogsDto exceptionLogsDto = session != null ? _ExceptionLogsQueryService.getExceptionLogsDto(webContext.UserId, session.Id) : null;
+                    if (exceptionLogsDto == null && session != null)
                     {
                         exceptionLogsDto = _ExceptionLogsQueryService.getExceptionLogsDto(session.Id);
                     }
