@@ -51,7 +51,10 @@ namespace EntMvc.Core.Controllers
                 mdlPermitDetails.Ext = "";
             }
             mdlPermitDetails.RegistrantTypeID = _CodeTableQueryService.getCodeTableDescWithHyphen("REGTYP", entClientDto.regType, webContext.UserLanguagePref);
-            mdlPermitDetails.supStatus = _CodeTableQueryService.getCodeTableDescWithHyphen("SUPPSTS", permitSuppDto.SupStatInd, webContext.UserLanguagePref);
+            if (permitSuppDto != null)
+            {
+                mdlPermitDetails.supStatus = _CodeTableQueryService.getCodeTableDescWithHyphen("SUPPSTS", permitSuppDto.SupStatInd, webContext.UserLanguagePref);
+            }
             mdlPermitDetails.Permityear = permitdto.PermitYear.ToString();
             mdlPermitDetails.Email = permitdto.EmailAddr;
             mdlPermitDetails.EffDate = StringUtil.DateTimeToString(permitdto.PermitEffDate);
@@ -62,8 +65,8 @@ namespace EntMvc.Core.Controllers
             // Zero or a negative value shows as blank.
             mdlPermitDetails.USDOTNo = permitdto.UsdotNo > 0 ? permitdto.UsdotNo.ToString("000000000") : "";
             mdlPermitDetails.Fax = Constants.AppUtil.convertPhoneNo(permitdto.Fax);
-            mdlPermitDetails.EDC = permitSuppDto.ElecDelType;
-            mdlPermitDetails.chkOwnership = StringUtil.equalsIgnoreCase(permitSuppDto.VerifyOwnership, "Y");
+            mdlPermitDetails.EDC = permitSuppDto?.ElecDelType;
+            mdlPermitDetails.chkOwnership = permitSuppDto != null && StringUtil.equalsIgnoreCase(permitSuppDto.VerifyOwnership, "Y");
             // Only "E" (email) and "P" (printer) copy the delivery detail. Any other code,
             // including fax, leaves both fields untouched.
             if (mdlPermitDetails.EDC == "E")
@@ -130,7 +133,10 @@ namespace EntMvc.Core.Controllers
             bindAllDropDown(mdlPermitDetails);
             mdlPermitDetails.TIN = entClientDto.tin.ToString();
             mdlPermitDetails.PrimaryContactName = entClientDto.bussClient.contactName;
-            mdlPermitDetails.TransactionType = string.Format("{0} - {1}", permitSuppDto.SupTypeInd, GetFullNameTransType(permitSuppDto.SupTypeInd));
+            if (permitSuppDto != null)
+            {
+                mdlPermitDetails.TransactionType = string.Format("{0} - {1}", permitSuppDto.SupTypeInd, GetFullNameTransType(permitSuppDto.SupTypeInd));
+            }
             mdlPermitDetails.NumberOfPermits = Convert.ToString(permitdto.NumberOfPermits);
             mdlPermitDetails.PermitStatus = permitdto.PermitStatus;
             mdlPermitDetails.Duration = permitdto.Duration;
