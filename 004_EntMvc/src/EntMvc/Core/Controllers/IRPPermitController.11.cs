@@ -225,9 +225,9 @@ namespace EntMvc.Core.Controllers
                     permitSuppDto.setSupTypeInd("NPMT");
                 }
                 permitSuppDto.setSupStatInd(IFTAConstants.SupplementStatusCode.OPEN);
-                // Trim is called directly, so a null EffDate throws here and is reported through
-                // the catch below. Other places in this method use isNotBlank instead.
-                if (model.EffDate.Trim() != string.Empty)
+                // A null or blank EffDate falls back to the current date, like the other
+                // isNotBlank checks in this method.
+                if (StringUtil.isNotBlank(model.EffDate))
                 {
                     permitSuppDto.setSupEffDt(StringUtil.ConvertToDateTime(model.EffDate));
                 }
