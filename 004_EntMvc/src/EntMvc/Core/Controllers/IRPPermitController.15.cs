@@ -249,8 +249,8 @@ namespace EntMvc.Core.Controllers
             SortDirection searchSortDirection = SortDirection.Ascending;
             string searchSortExpression = string.Empty;
             // The order here is expected to match the client column indexes used for sorting.
-            // SUP_TYPE_IND appears twice, so two columns sort by the same field.
-            string[] sortColNames = new string[] { "CAN", "BUS_NAME", "PERMIT_TYPE", "PERMIT_NBR", "SUP_NBR", "PERMIT_CCYY", "PERMIT_STATUS", "SUP_TYPE_IND", "SUP_TYPE_IND", "PERMIT_EFF_DT", "PERMIT_EXP_DT", "PERMIT_ISSUE_DT", "VIN_ID", "PLATE_NBR", "UNIT_NBR" };
+            // The supplement type and supplement status columns sort by their own fields.
+            string[] sortColNames = new string[] { "CAN", "BUS_NAME", "PERMIT_TYPE", "PERMIT_NBR", "SUP_NBR", "PERMIT_CCYY", "PERMIT_STATUS", "SUP_TYPE_IND", "SUP_STAT_IND", "PERMIT_EFF_DT", "PERMIT_EXP_DT", "PERMIT_ISSUE_DT", "VIN_ID", "PLATE_NBR", "UNIT_NBR" };
 
             _CoreUtil.getSortExpressionsForDataTable(Request, param, sortColNames, out searchSortExpression, out searchSortDirection);
             // Falls back to sorting by CAN when the request names no usable sort column.
