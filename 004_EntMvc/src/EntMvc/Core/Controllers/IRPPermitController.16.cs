@@ -50,7 +50,7 @@ namespace EntMvc.Core.Controllers
 				EntClientDto EntClientDto = _entClientQueryService.getEntDetalsByCAN(acNo);
 				//Node1
 				TreeViewNode node1 = new TreeViewNode();
-				node1.Text = acNo.ToString() + "-" + EntClientDto.bussClient.BussName;
+				node1.Text = acNo.ToString() + "-" + HtmlEncoder.Default.Encode(EntClientDto.bussClient.BussName ?? string.Empty);
 				node1.Action = TreeNodeSelectAction.SetChecked;
 
 				TreeViewNode hNode = new TreeViewNode();
@@ -99,7 +99,7 @@ namespace EntMvc.Core.Controllers
 						   "', 'divInquiryModal')\" href=\"/Customer/ProcessRequest/" +
 								  DisplayPage.GenPermitInquiryCoreRe.ToString() + "?id=" +
 								  _ServiceUtil.getZenleVikForUrl
-								  (EntClientDto.can.ToString()) + "\">" + EntClientDto.bussClient.BussName + "</a>";
+								  (EntClientDto.can.ToString()) + "\">" + HtmlEncoder.Default.Encode(EntClientDto.bussClient.BussName ?? string.Empty) + "</a>";
 
 				searchNode.Text = onClick;
 				searchNode.Action = TreeNodeSelectAction.Expand;
