@@ -369,10 +369,10 @@ namespace EntMvc.Core.Controllers
                         var recs = _PermitQueryService.getValidatePermitDtoList(model.PermitType, model.Can.ConvertToInt(), model.VIN, model.EffDate.ConvertToDateTime().Year);
 
                         // If no permits exist yet for that year, the requested quantity alone is
-                        // never compared with the limit.
-                        if (recs != null && recs.Count > 0)
+                        // compared with the limit.
                         {
-                            permitQty = recs.Where(p => p.PermitStatus.equalsIgnoreCase("A") && p.ExemtionType.isBlank()).Sum(p => p.NumberOfPermits);
+                            if (recs != null && recs.Count > 0)
+                                permitQty = recs.Where(p => p.PermitStatus.equalsIgnoreCase("A") && p.ExemtionType.isBlank()).Sum(p => p.NumberOfPermits);
                             permitQty = permitQty + model.NumberOfPermits.ConvertToInt();
 
                             var cdPmtTypeDto = _cdPmtTypeQueryService.getCdPmtTypeDto(model.PermitType);
@@ -388,7 +388,7 @@ namespace EntMvc.Core.Controllers
                                     {
                                         if (permitVehSup != null)
                                         {
-                                            if (permitVehSup.VinId != model.VIN)
+                                            if (!permitVehSup.VinId.equalsIgnoreCase(model.VIN))
                                             {
                                                 appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("PERMIT10", true), cdPmtTypeDto.IssuanceLimit.ToString()));
                                             }
