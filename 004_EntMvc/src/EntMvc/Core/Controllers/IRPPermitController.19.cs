@@ -25,7 +25,7 @@ namespace EntMvc.Core.Controllers
             string editedAddress = "";
             string hdnCompleteAddress = "";
             // A placeholder from SetBlankAddressDto stands in when no earlier address was posted,
-            // so the comparison below always has a previous address to compare against.
+            // so the first owner's comparison below has a previous address to compare against.
             if (model.HdnVehAddressString != null && model.HdnVehAddressString != "")
             {
                 hdnCompleteAddress = model.HdnVehAddressString;
@@ -39,15 +39,15 @@ namespace EntMvc.Core.Controllers
             }
             if (model.VehicleOwnerDetails != null)
             {
-                // Every owner row is compared with previousAddressDtos[0] only, whatever the value
-                // of i.
+                // Each owner row is compared with the previous address at the same index, if one
+                // was posted.
                 for (int i = 0; i < model.VehicleOwnerDetails.Count; i++)
                 {
                     AddressDto address = new AddressDto();
                     AddressDto previousAddressDto = null;
-                    if (StringUtil.IsNotNull(previousAddressDtos) && previousAddressDtos.Count > 0)
+                    if (StringUtil.IsNotNull(previousAddressDtos) && previousAddressDtos.Count > i)
                     {
-                        previousAddressDto = previousAddressDtos[0];
+                        previousAddressDto = previousAddressDtos[i];
                     }
                     // Null fields become empty strings so the Trim and Equals calls below cannot
                     // fail on this side of the comparison.
