@@ -495,9 +495,9 @@ namespace EntMvc.Core.Controllers
             appErrors.clear();
             appErrors.addAppErrors(this.webContext.AppErrors.Get());
             this.webContext.AppErrors.Clear();
-            // ValidatePermitSearch returns the shared appErrors, so this assignment replaces
+            // ValidatePermitSearch returns the shared appErrors, whose errors are added to
             // whatever was collected just above.
-            appErrors = ValidatePermitSearch(model);
+            appErrors.addAppErrors(ValidatePermitSearch(model));
             string tinAsString = model.TIN;
             appErrors.addAppErrors(this.validateTin(tinAsString));
             if ((Constants.AppUtil.extractErrors(appErrors) != null))
