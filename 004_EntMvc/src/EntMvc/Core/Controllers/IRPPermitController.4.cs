@@ -364,6 +364,7 @@ namespace EntMvc.Core.Controllers
                         PermitDetailsVM.FeeDetailRow feeDetailRow = null;
                         if (cdSrvcFeeTypeDtos != null && cdSrvcFeeTypeDtos.Count > 0)
                         {
+                            model.TotalAmtDue = 0;
                             foreach (CdSrvcFeeTypeDto cdSrvcFeeType in cdSrvcFeeTypeDtos)
                             {
                                 feeDetailRow = new PermitDetailsVM.FeeDetailRow();
@@ -374,7 +375,7 @@ namespace EntMvc.Core.Controllers
                                 feeDetailRow.SrvFeeType = cdSrvcFeeType.SrvcFeeType;
                                 feeDetailRow.WaiveF = false;
                                 feeDetailRow.TotalDue = cdSrvcFeeType.SrvcFeeAmt;
-                                model.TotalAmtDue = cdSrvcFeeType.SrvcFeeAmt;
+                                model.TotalAmtDue += cdSrvcFeeType.SrvcFeeAmt;
                                 model.FeeDetailRows.Add(feeDetailRow);
                             }
                         }
