@@ -293,6 +293,7 @@ public partial class IRPPermitController : BaseController
         if (model.TrailerDetailRows.Count > 2)
         {
             appErrors.addAppError(UtilSettings.ApplicationMessages("PERMIT12"));
+            _CoreUtil.setModelErrors(appErrors, ModelState);
         }
         else
         {
@@ -335,7 +336,7 @@ public partial class IRPPermitController : BaseController
                 webContext.UserId,
                 webContext.OfficeId,
                 webContext.WorkstationId,
-                webContext.WorkstationId,
+                webContext.IPAddress,
                 "TRAILER VIN OVERRIDE",
                 webContext.AccountNumber,
                 (int)webContext.SupplementNbr,
@@ -658,7 +659,7 @@ public partial class IRPPermitController : BaseController
                 }
 
                 addressDtos[currAddIndex] = addressDto;
-                string zip = AppUtil.convertZipCode(model.Addressess[0].Zip, UtilSettings.BaseJuris);
+                string zip = AppUtil.convertZipCode(addressDtos[currAddIndex].ZIP, UtilSettings.BaseJuris);
                 if (StringUtil.equalsIgnoreCase("N", UtilSettings.AddressValidationType) && StringUtil.equalsIgnoreCase(addressDtos[currAddIndex].JUR, UtilSettings.BaseJuris))
                 {
                     if (!_CodeTableQueryService.checkZipCountyAndCityValidity(zip, addressDtos[currAddIndex].CityDesc, addressDtos[currAddIndex].CountyDesc, addressDtos[currAddIndex].JUR))
