@@ -137,15 +137,19 @@ namespace EntMvc.Core.Controllers
                     model.Addressess[0].index = 0;
                     model.Addressess[0].ParentPropertyName = "Addressess";
                 }
-                if (model.Addressess[1] != null)
+                if (model.Addressess.Count > 1 && model.Addressess[1] != null)
                 {
                     model.Addressess[1].JurList = this._cdJurQueryService.getJur(true).ToSelectListItems();
                     model.Addressess[1].index = 1;
                     model.Addressess[1].ParentPropertyName = "Addressess";
                 }
-                if (model.Addressess[1] == null)
+                if (model.Addressess.Count < 2 || model.Addressess[1] == null)
                 {
-                    model.Addressess.Add(new AddressVM() { index = 1, ParentPropertyName = "Addressess", AddressType = "M" });
+                    AddressVM mailAddress = new AddressVM() { index = 1, ParentPropertyName = "Addressess", AddressType = "M" };
+                    if (model.Addressess.Count < 2)
+                        model.Addressess.Add(mailAddress);
+                    else
+                        model.Addressess[1] = mailAddress;
                     model.Addressess[1].JurList = this._cdJurQueryService.getJur(true).ToSelectListItems();
                 }
             }
