@@ -302,8 +302,8 @@ public partial class IRPPermitController : BaseController
                 // TBT permits load no documents or comments, so both lists stay empty.
                 if (permitSuppDto.PermitType != "TBT")
                 {
-                    documents = _DocumentQueryService.getMcsDocumentRelIrpDtoListWithVehId(webContext.AccountNumber, 0, (int)webContext.FleetExpCcYy, 0, permitSuppDto.SupNo, 0, permitDto.PermitType);
-                    comments = _CommentQueryService.getCommentDtosForIRP(webContext.ToSessionContext(), 0, permitDto.PermitType, 0);
+                    documents = _DocumentQueryService.getMcsDocumentRelIrpDtoListWithVehId(webContext.AccountNumber, 0, (int)webContext.FleetExpCcYy, 0, permitSuppDto.SupNo, 0, permitSuppDto.PermitType);
+                    comments = _CommentQueryService.getCommentDtosForIRP(webContext.ToSessionContext(), 0, permitSuppDto.PermitType, 0);
                 }
                 if (documents.Count > 0)
                 {
@@ -314,7 +314,7 @@ public partial class IRPPermitController : BaseController
                 model.ExpDate = Convert.ToString((permitDto != null ? permitDto.getPermitExpDate() : DateTime.MinValue));
                 // Only trip-permit code "S" reaches this block, so the "G" check below always
                 // yields "Individual" here.
-                if (StringUtil.equalsIgnoreCaseOr(permitSuppDto.getTripPermit(),new String[] { "S"}))
+                if (permitDto != null && StringUtil.equalsIgnoreCaseOr(permitSuppDto.getTripPermit(),new String[] { "S"}))
                 {
                     model.Can = StringUtil.ConvertToInt(permitDto.getCan().ToString());
                     model.RegistrantTypeID =entClientDto.regType == null ? String.Empty : entClientDto.regType;
