@@ -280,8 +280,7 @@ namespace EntMvc.Core.Controllers
         public PermitDetailsVM setModelFromEntClientDto(WebSessionContext webContext, EntClientDto entClientDto, PermitDetailsVM mdlPermitDetails)
         {
             mdlPermitDetails.Can = entClientDto.can;
-            // BN is formatted to nine digits or left blank here, but line 262 overwrites it with
-            // the unpadded tin, including "0".
+            // BN is formatted to nine digits, or left blank when the tin is zero.
             mdlPermitDetails.BN = (entClientDto.tin == 0 ? string.Empty : entClientDto.tin.ToString("000000000"));
             mdlPermitDetails.CvorRinType = entClientDto.RinCoveInd;
             mdlPermitDetails.CvorRin = entClientDto.getparentRin().ToString("000000000");
@@ -302,7 +301,7 @@ namespace EntMvc.Core.Controllers
 
             mdlPermitDetails.RegistrantTypeID = entClientDto.regType;
             mdlPermitDetails.EffDate = StringUtil.DateTimeToString(DateTime.Now);
-            mdlPermitDetails.BN = entClientDto.tin.ToString();
+            mdlPermitDetails.BN = (entClientDto.tin == 0 ? string.Empty : entClientDto.tin.ToString("000000000"));
             // USDOT is zero-padded to nine digits, and only when positive.
             mdlPermitDetails.USDOTNo = entClientDto.usdotNo > 0 ? entClientDto.usdotNo.ToString().PadLeft(9, '0') : string.Empty;
             mdlPermitDetails.PrimaryContactName = entClientDto.bussClient.contactName;
@@ -321,9 +320,11 @@ namespace EntMvc.Core.Controllers
             {
                 AddressVM addVo = new AddressVM();
                 // The slot is matched by address type. A client address with no matching slot
-                // makes addVo null, and the assignments below then throw. The AddressVM created
+                // makes addVo null and is skipped. The AddressVM created
                 // above is discarded.
                 addVo = mdlPermitDetails.Addressess.Where(x => x.AddressType == addrDto.addrType).FirstOrDefault();
+                if (addVo == null)
+                    continue;
 
                 addVo.AddrLine1 = addrDto.addrlineOne;
                 addVo.AddrLine2 = addrDto.addrlineTwo;
