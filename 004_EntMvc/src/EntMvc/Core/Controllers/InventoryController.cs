@@ -1180,9 +1180,21 @@ namespace EntMvc.Core.Controllers
                         [AppResources.lblToNo]).getMessage());
                 }
 
+                // From and To must be whole numbers before they are converted below.
+                if (appErrors.extractErrors() == null && !int.TryParse(model.FromNbr, out _))
+                {
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV01,
+                        [AppResources.lblFromNo]).getMessage());
+                }
+
+                if (appErrors.extractErrors() == null && !int.TryParse(model.ToNbr, out _))
+                {
+                    appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTINV01,
+                        [AppResources.lblToNo]).getMessage());
+                }
+
                 // The service range check runs last, and only when nothing else failed.
-                // Convert.ToInt32 gives 0 for a null year and throws on a non-numeric From, To or
-                // year.
+                // Convert.ToInt32 gives 0 for a null year and throws on a non-numeric year.
                 if (appErrors.extractErrors() == null)
                 {
                     appErrors.addAppErrors(_McsInventoryQueryService.ValidateFromNbrToNbr(
@@ -1421,6 +1433,22 @@ namespace EntMvc.Core.Controllers
                 string postfix = "", prefix = "";
                 int from = 0, to = 0, howmanyissue = 0;
 
+                // The posted values are checked again with the entry-page rules before saving.
+                // Update locks the user and location on the entry page, so they are checked there
+                // as the entry page checked them: blank.
+                model.slfIssueAccountTypeUserId = "N";
+                string userId = model.UserId, issueLocation = model.SelectedIssueLocation;
+                if (webContext.IrpFunction.Equals("UPDATE INVENTORY"))
+                    model.UserId = model.SelectedIssueLocation = string.Empty;
+                appErrors = ValidateInventoryPage(model);
+                model.UserId = userId;
+                model.SelectedIssueLocation = issueLocation;
+                if (appErrors.extractErrors() != null)
+                {
+                    _CoreUtil.setModelErrors(appErrors, ModelState);
+                    return returnInventory(model);
+                }
+
                 from = Convert.ToInt32(model.FromNbr);
                 to = Convert.ToInt32(model.ToNbr);
                 prefix = model.PreFix.trimToEmpty();
@@ -1534,7 +1562,7 @@ namespace EntMvc.Core.Controllers
                 // into one statement.
                 if (model.IsCustomerInventory && StringUtil.ConvertToInt(model.GROUP_ID) > 0)
                 {
-                    string activityStatement = "AppType#" + model.SelectedApplicationType + "InventoryType#" +
+                    string activityStatement = "AppType#" + model.SelectedApplicationType + ";InventoryType#" +
                                                model.SelectedInventoryType +
                                                ";InventoryStatus#" +
                                                model.SelectedInventoryStatus
@@ -3158,7 +3186,8 @@ namespace EntMvc.Core.Controllers
 
                         if (inventorymodel.ElecDevType.Equals("P"))
                         {
-                            appErrors.addAppError(new AppError(_EntGenerateReport.Message, false));
+                            if (_EntGenerateReport.Message != null)
+                                appErrors.addAppError(new AppError(_EntGenerateReport.Message, false));
                         }
 
                         break;
@@ -3214,7 +3243,8 @@ namespace EntMvc.Core.Controllers
                         model.SelectedInventoryType);
                 if (cdInventoryData != null)
                 {
-                    if (cdInventoryData.PrefixRegex.containsNone('#', '@', '*') &&
+                    if (cdInventoryData.PrefixRegex.isNotBlank() &&
+                        cdInventoryData.PrefixRegex.containsNone('#', '@', '*') &&
                         cdInventoryData.PrefixDisableF.equalsIgnoreCase("Y"))
                     {
                         model.PreFix = cdInventoryData.PrefixRegex;
