@@ -294,6 +294,10 @@ namespace EntMvc.Core.Controllers
 					sNextView = DisplayPage.LOCATION.ToString();
 				}
 			}
+			else
+			{
+				sNextView = DisplayPage.LOCATION.ToString();
+			}
 
 			if (sNextView == DisplayPage.LOCATION_VIEW.ToString())
 			{
@@ -629,7 +633,7 @@ namespace EntMvc.Core.Controllers
 				}
 			}
 
-			if (!StringUtil.isBlank(cdLocationDto.WeekDay) && !Regex.IsMatch(cdLocationDto.WeekDay, @"([N,n]|[Y,y]){7}"))  // Check for valid weekdays chars
+			if (!StringUtil.isBlank(cdLocationDto.WeekDay) && !Regex.IsMatch(cdLocationDto.WeekDay, @"^[NnYy]{7}$"))  // Check for valid weekdays chars
 			{
 				appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT228", new string[] { AppResources.lblWeekDays }));
 			}
@@ -1036,7 +1040,7 @@ namespace EntMvc.Core.Controllers
 			else
 			{
 				List<CdLocationDto> lstLocs = _CdLocationQueryService.getCdLocationDtoList("P").Where(a => a.LocId == model.LocationId).ToList();
-				if (lstLocs != null)
+				if (lstLocs != null && lstLocs.Count > 0)
 				{
 					CdLocationDto cdLocationDto = lstLocs.FirstOrDefault();
 					location = string.Format("{0}-{1}", model.LocationId, cdLocationDto.LocName);
