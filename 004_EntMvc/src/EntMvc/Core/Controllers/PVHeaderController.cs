@@ -231,7 +231,7 @@ namespace EntMvc.Core.Controllers
                 // The first returned day is shown and also stored in the session context. With no
                 // open day, BusinessDate is reset to DateTime.MinValue so an earlier session value
                 // is not kept.
-                if (mvBusDayList.Count > 0)
+                if (mvBusDayList != null && mvBusDayList.Count > 0)
                 {
                     vm.ShowBusinessDay = true;
                     vm.BusinessDay = StringUtil.DateToString(mvBusDayList[0].BusDt);
