@@ -215,13 +215,13 @@ namespace EntMvc.Core.Controllers
                         // item. The payloads differ only in Operation, and RequestArgs is itself
                         // an escaped JSON string nested inside.
                         case "^STATUS CHECK": 
-                            webContext.ScriptToOpenActiveXForCredential = "{\r\n  \"ApplicationType\": \"pospaid\",\r\n  \"Operation\": \"StatusCheck\",\r\n  \"RequestArgs\": \"{\\r\\n \\\"LangPref\\\": \\\"E\\\",\\r\\n  \\\"MainFrameUserId\\\": \\\"QAUSER01\\\",\\r\\n}\"\r\n}";
+                            webContext.ScriptToOpenActiveXForCredential = GetTerminalPayload("StatusCheck");
                             break;
                         case "^CLOSE BATCH":
-                            webContext.ScriptToOpenActiveXForCredential = "{\r\n  \"ApplicationType\": \"pospaid\",\r\n  \"Operation\": \"CloseBatch\",\r\n  \"RequestArgs\": \"{\\r\\n \\\"LangPref\\\": \\\"E\\\",\\r\\n  \\\"MainFrameUserId\\\": \\\"QAUSER01\\\",\\r\\n}\"\r\n}";
+                            webContext.ScriptToOpenActiveXForCredential = GetTerminalPayload("CloseBatch");
                             break;
                         case "^REPRINT RECEIPT":
-                            webContext.ScriptToOpenActiveXForCredential = "{\r\n  \"ApplicationType\": \"pospaid\",\r\n  \"Operation\": \"ReprintReceipt\",\r\n  \"RequestArgs\": \"{\\r\\n \\\"LangPref\\\": \\\"E\\\",\\r\\n  \\\"MainFrameUserId\\\": \\\"QAUSER01\\\",\\r\\n}\"\r\n}";
+                            webContext.ScriptToOpenActiveXForCredential = GetTerminalPayload("ReprintReceipt");
                             break;
                     }
                     // Every non-blank item reaches this point, including ones that match no case
@@ -329,7 +329,7 @@ namespace EntMvc.Core.Controllers
             // Starts with an empty menu so the view never gets a null SidebarMenu when the cached
             // list is empty.
             viewModel.SidebarMenu = new GenMenus();
-            if (lstMenu.Count > 0)
+            if (lstMenu != null && lstMenu.Count > 0)
             {
                 viewModel.SidebarMenu = Constants.AppUtil.getGenMenuFromMenuListVo(lstMenu, true, webContext.DefaultTabId, webContext.UserCulture);
                 if (viewModel.SidebarMenu != null && viewModel.SidebarMenu.Menus != null)
@@ -350,6 +350,12 @@ namespace EntMvc.Core.Controllers
                 viewModel.PortLocation = codeTable != null ? codeTable.getTableE() : string.Empty;
             }
             return PartialView("~/Views/Shared/PartialView/_SideBarMenu.cshtml", viewModel);
+        }
+
+        private string GetTerminalPayload(string operation)
+        {
+            var langPref = _HttpContextAccessor.HttpContext.Session.GetSessionContext().UserLanguagePref;
+            return "{\r\n  \"ApplicationType\": \"pospaid\",\r\n  \"Operation\": \"" + operation + "\",\r\n  \"RequestArgs\": \"{\\r\\n \\\"LangPref\\\": \\\"" + langPref + "\\\",\\r\\n  \\\"MainFrameUserId\\\": \\\"" + webContext.UserId + "\\\"\\r\\n}\"\r\n}";
         }
 
         private static AppLogger logger = new AppLogger(typeof(PVMenuController));
