@@ -111,7 +111,7 @@ namespace EntMvc.Core.Controllers
 
                 List<MvFinPayMethodDto> moreAmtDetails = lstPayMethodDtos;
 
-                List<InvoiceReportVO> invoiceReportVos = payCollModel.invoiceVOs?.Select(a => a.ToInvoiceReportVO()).ToList();
+                List<InvoiceReportVO> invoiceReportVos = payCollModel.invoiceVOs?.Select(a => a.ToInvoiceReportVO()).ToList() ?? new List<InvoiceReportVO>();
                 decimal TotalPayment = paymentList.Sum(x => x.PayAmt);
                 decimal AmountReceived = StringUtil.ConvertToDecimal(netAmountPaymentAmt);
                 decimal ChangeAmt = StringUtil.ConvertToDecimal(changeAmount);
@@ -289,7 +289,7 @@ namespace EntMvc.Core.Controllers
                 // This is set when any invoice belongs to an escrow, bond or pre-pay program area.
                 // It later suppresses the overpayment destination prompt.
                 bool invisibleCreditCoucnil = false;
-                // invoiceReportVos is null when the model has no invoices, and Count is read
+                // invoiceReportVos is empty when the model has no invoices, and Count is read
                 // directly here. The program area comes from the first invoice's PgmArea, up to
                 // the first ';'.
                 if (invoiceReportVos.Count > 0)
