@@ -318,11 +318,11 @@ namespace EntMvc.Core.Controllers
                 Utility.Standard.Vo.Enterprise.PaymentCollectionVo paymentCollectionVo = paymentCollectionModel.ToPaymentCollectionVo();
                 _paymentQueryService.setAllPayTypesUs(paymentVos, paymentCollectionVo, webContext.ToSessionContext(), "USD", false, "");
 
-                if (Constants.IsCanadianJurisdiction)
+                if (Constants.IsCanadianJurisdiction && paymentCollectionModel.paymentVosCAD != null)
                 {
-                    // The CAD pass is built from the US rows (paymentVos), not from paymentVosCAD,
-                    // and no pay type is preselected.
-                    _paymentQueryService.setAllPayTypesUs(paymentCollectionModel.paymentVos.Select(a => a.ToPaymentVo()).ToList(), paymentCollectionVo, webContext.ToSessionContext(), "CAD", false, "");
+                    // The CAD pass is built from the CAD rows (paymentVosCAD), and no pay type is
+                    // preselected.
+                    _paymentQueryService.setAllPayTypesUs(paymentCollectionModel.paymentVosCAD.Select(a => a.ToPaymentVo()).ToList(), paymentCollectionVo, webContext.ToSessionContext(), "CAD", false, "");
                 }
 
                 switch (paymentCollectionModel.form_button_Name)
@@ -426,8 +426,9 @@ namespace EntMvc.Core.Controllers
                     // payment is never marked "D" because a token request failed.
                     if (Utility.Standard.Util.StringUtil.isEmptyTrim(mvWebPayDto.Auth))
                     {
-                        // If output itself is null, this line throws a NullReferenceException.
-                        errors.addAppErrors(output.AppErrors);
+                        // If output itself is null, there are no errors to copy.
+                        if (output != null)
+                            errors.addAppErrors(output.AppErrors);
                         mvWebPayDto.PayStatInd = "D";
                         _webPaymentCommandService.UpdateWebPaymentDto(mvWebPayDto, mvWebPayDto.PayStatInd, webContext.ToSessionContext(), false);
                     }
