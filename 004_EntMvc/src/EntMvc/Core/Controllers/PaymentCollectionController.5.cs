@@ -162,11 +162,11 @@ namespace EntMvc.Core.Controllers
                     List<MvFinPayMethodDto> eftListDTONew = _paymentQueryService.getpaymentList(payCollModel.paymentVosCAD.ToVOs());
                     var paymentTypeDTOMap = _paymentQueryService.getPaymentTypeMap(eftListDTONew);
 
-                    // This replaces the USD result in appErrors, so in a Canadian jurisdiction the
-                    // check further down sees only the CAD validation errors.
-                    appErrors = _paymentQueryService.validatePayPage("CAD", totalAmount, accountCreditAmount, totalSubTotalFeesCAD, eftListDTONew, webContext.ToSessionContext(), supplementEntry.equalsIgnoreCase("Y") ? true : false, null, null, null, null, null, null, originalPayMethods,
+                    // The CAD errors are added to the USD result in appErrors, so in a Canadian
+                    // jurisdiction the check further down sees the errors of both currencies.
+                    appErrors.addAppErrors(_paymentQueryService.validatePayPage("CAD", totalAmount, accountCreditAmount, totalSubTotalFeesCAD, eftListDTONew, webContext.ToSessionContext(), supplementEntry.equalsIgnoreCase("Y") ? true : false, null, null, null, null, null, null, originalPayMethods,
                                    paymentTypeDTOMap, invoiceVOs, changeAmount, overPaymentAmount, netAmountPaid, StringUtil.ConvertToInt(payCollModel.payerCustAccountNo), payCollModel.hdfProgramArea,
-                                   agencyCart, false, true, payCollModel.isNegativeEscrow);
+                                   agencyCart, false, true, payCollModel.isNegativeEscrow));
 
                     foreach (MvFinPayMethodDto eftDTO in eftListDTONew)
                     {
@@ -407,7 +407,7 @@ namespace EntMvc.Core.Controllers
                     webContext.AppErrors.Clear();
                     if (webContext.Reports.Count == 0 && (!StringUtil.containsIgnoreCase(entInvoiceDtos1[0].getProgramTxn(), Constants.PayTypedESC.ESCROW) && !StringUtil.containsIgnoreCase(entInvoiceDtos1[0].getProgramTxn(), Constants.PayTypedESC.BOND) && !StringUtil.containsIgnoreCase(entInvoiceDtos1[0].getProgramTxn(), Constants.PayTypedESC.PRE_PAY)))
                     {
-                        if (electronicDeliveryType == "D" && (webContext.Reports.Count > 0))
+                        if (electronicDeliveryType == "D")
 
                             errors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN24", new string[] { "Payment Receipt" }));
                     }
