@@ -379,12 +379,12 @@ namespace EntMvc.Core.Controllers
                     // matching UI child becomes a "false*type*auth*amount" row, and rows are
                     // joined with '%'. The grid is rebuilt from the whole string after every
                     // child, so it ends up holding all of them.
+                    string strcreditcardPayment = "";
                     foreach (var webPayDetail in webPaymntDtos)
                     {
                         if ( webPayDetail != null && StringUtil.isNotBlank(webPayDetail.Auth) && StringUtil.equalsIgnoreCaseOr(webPayDetail.PayStatInd, "V", "B", "P") )
                          {
                             var webpayList = _paymentQueryService.getMvWebPayChildDto(webPayDetail.WebPayUid);
-                            string strcreditcardPayment = "";
                             if (webpayList.Count > 0)
                             {
                                 foreach (var childdto in webpayList)
@@ -552,12 +552,12 @@ namespace EntMvc.Core.Controllers
 
                         var webUrlValue1 = _ServiceUtil.getCelticDecrypted(Constants.AppUtil.getQueryStringValue("WebPayment") == null ? string.Empty : Constants.AppUtil.getQueryStringValue("WebPayment"));
 
+                        strcreditcardPayment = "";
                         foreach (var webPayDetail in webPaymntDtos1)
                         {
                             if ( webPayDetail != null && StringUtil.isNotBlank(webPayDetail.Auth) && StringUtil.equalsIgnoreCaseOr(webPayDetail.PayStatInd, "V", "B", "P") )
                             {
                                 var webpayList = _paymentQueryService.getMvWebPayChildDto(webPayDetail.WebPayUid);
-                                string strcreditcardPayment = "";
                                 if (webpayList.Count > 0)
                                 {
                                     foreach (var childdto in webpayList)
@@ -870,6 +870,8 @@ namespace EntMvc.Core.Controllers
                                 }
                             }
                         }
+                        availablePrePaidCad = prepaidAmountInUs;
+                        availablePrePaidUsd = prepaidAmountInCa;
                     }
                 else
                 {
