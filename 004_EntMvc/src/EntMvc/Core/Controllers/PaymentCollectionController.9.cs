@@ -245,11 +245,15 @@ namespace EntMvc.Core.Controllers
             AppErrors outappErr = new AppErrors();
 
             // renList is set only when the first caret-separated field is not blank. When it is
-            // blank, renList stays null and renList.Count throws NullReferenceException.
+            // blank, no rows are returned.
             if (StringUtil.isNotBlank(getPayTypeGridRowsStringArray[0]))
             {
                 renList = addnewRowinGrid(currencyType);
                 this._paymentQueryService.setAllPayTypesUs(renList, null, this.webContext.ToSessionContext(), currencyType, false, "");
+            }
+            if (renList == null)
+            {
+                return Json(new { RowIDandNames = new List<string[]>() });
             }
             rowCounter = renList.Count;
             // Only "CAD", matched case-sensitively, picks the CAD list; every other currency uses
@@ -516,7 +520,7 @@ namespace EntMvc.Core.Controllers
             catch (Exception wpe)
             {
                 logger.fatal("Exception in PaymentCollectionController.creditCardPaymentPassOrFail(). Exception :" + wpe, wpe);
-                outAppErr.addAppError(new AppError("Exception in PaymentCollectionController.creditCardPaymentPassOrFail(). Exception :" + wpe));
+                outAppErr.addAppError(new AppError("An error occurred while checking the payment status."));
             }
 
            
