@@ -90,11 +90,11 @@ namespace EntMvc.Core.Controllers
             // produced.
             ValidateModelInIndexMethod(model);
 
-            // The View result is discarded here. What the action returns is ExecuteCommand's
-            // result.
+            // The View result is produced inside ExecuteCommand. What the action returns is
+            // ExecuteCommand's result.
             return ExecuteCommand((page) =>
             {
-                _ = View(viewName, model);
+                return View(viewName, model);
             });
         }
 
@@ -359,7 +359,6 @@ namespace EntMvc.Core.Controllers
                 // The display data is handed to the modal once and then cleared.
                 context.ModalDisplayData = null;
                 model = GetPageModelForPostBack<PaymentCollectionModel>(serverData, modalModel);
-                model.hdnChangeUS = model.changeAmount;
 # pragma warning disable 0184
                 // A null model from the service stops the load with an ApplicationException.
                 if ((model is null) == true)
@@ -370,6 +369,7 @@ namespace EntMvc.Core.Controllers
                 {
 # pragma warning restore 0184
 
+                    model.hdnChangeUS = model.changeAmount;
                     model = model.AlignPaymentCollectionModelValues(model);
 
                     // PROCESS_WEBPAY with the web pay flag replaces the model with a second
