@@ -127,6 +127,7 @@ namespace EntMvc.Core.Controllers
                     // StartsWith is case-sensitive and throws on a null value.
                     pdListAllRecords.AddRange(pdList.Where(a => a.TransactionType.StartsWith("PMT")).ToList());
                 }
+                pdListAllRecords = pdListAllRecords.Distinct().ToList();
             }
 
 
@@ -226,9 +227,8 @@ namespace EntMvc.Core.Controllers
                 data.Add(tempList.ToArray());
             }
 
-            // The total counts pdList, not the rows sent back. After provider or external
-            // filtering, data can be shorter than iTotalRecords.
-            totalRecords = pdList.Count;
+            // The total counts the rows sent back after provider or external filtering.
+            totalRecords = pdListAllRecords.Count;
             return Json(new
             {
                 sEcho = param.sEcho,
@@ -284,9 +284,8 @@ namespace EntMvc.Core.Controllers
                 model.isGridDisplay = true;
                 actionResult = View(Utility.Standard.Util.ControllerConstants.DisplayPage.PostPayment.ToString(), model);
             }
-            // This condition is checked even after an error view is set, and when true it replaces
-            // that view with the credential assignment redirect.
-            if (Utility.Standard.Util.Constants.AppUtil.extractErrors(appErrors) == null || Utility.Standard.Util.Constants.AppUtil.extractMessages(appErrors) == null)
+            // This condition is checked only when no error view has been set.
+            if (actionResult == null && (Utility.Standard.Util.Constants.AppUtil.extractErrors(appErrors) == null || Utility.Standard.Util.Constants.AppUtil.extractMessages(appErrors) == null))
             {
                 webContext.InvoiceNbrs = inSessionContext.InvoiceNbrs;
                 webContext.ModuleName = "CREDENTIAL_ASSIGNMENT";
@@ -518,7 +517,7 @@ namespace EntMvc.Core.Controllers
                     string message = "";
                     // The article is chosen to fit the escrow description. "A" is used for the
                     // three listed codes and "An" for all others.
-                    if (Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(model.EscrowType, new string[] { "UIESCCNG", "UIESCLPG", "UIESCPMT" }))
+                    if (Utility.Standard.Util.StringUtil.equalsIgnoreCaseOr(model.EscrowType.Split('-')[0].Trim(), new string[] { "UIESCCNG", "UIESCLPG", "UIESCPMT" }))
                     {
                         message = "A";
                     }
@@ -527,9 +526,8 @@ namespace EntMvc.Core.Controllers
                         message = "An";
                     }
                     Dictionary<string, string> appTypes = Utility.Standard.Util.Constants.EscrowWithdescription.EscrowWithdesc;
-                    // appTypes is indexed with the full EscrowType. This throws if the field holds
-                    // "code - description" rather than a bare code.
-                    appError.addAppError(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages("PREPAID07", new string[] { message + " " + appTypes[model.EscrowType] }));
+                    // appTypes is indexed with the pay type code before the '-' in EscrowType.
+                    appError.addAppError(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages("PREPAID07", new string[] { message + " " + appTypes[model.EscrowType.Split('-')[0].Trim()] }));
                     _CoreUtil.setModelErrors(appError, ModelState);
                     model.isBondDepsGrid = true;
                     return View(Utility.Standard.Util.ControllerConstants.DisplayPage.BondDeposit.ToString(), model);
