@@ -47,12 +47,12 @@ namespace EntMvc.Core.Controllers
                 appErrors1.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.ENTINV01, AppResources.lblAppType));
             }
 
-            if (StringUtil.isNull(model.USDDepositAmt) && StringUtil.isNull(model.CADDepositAmt) && model.ApplicationType.Equals("IRP")
+            if (StringUtil.isNull(model.USDDepositAmt) && StringUtil.isNull(model.CADDepositAmt) && "IRP".Equals(model.ApplicationType)
                     && webContext.IsInternal) //Internal User consider as Admin
             {
                 appErrors1.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID03", AppResources.lblCADDepositAmount, AppResources.lblUSDDepositAmount));
             }
-            else if (StringUtil.isNull(model.CADDepositAmt) && model.ApplicationType.Equals("O/O"))
+            else if (StringUtil.isNull(model.CADDepositAmt) && "O/O".Equals(model.ApplicationType))
             {
                 appErrors1.addAppError(Constants.UtilSettings.ApplicationMessages("PREPAID23", AppResources.lblCADDepositAmount));
             }
