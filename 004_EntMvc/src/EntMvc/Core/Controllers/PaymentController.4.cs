@@ -481,13 +481,13 @@ namespace EntMvc.Core.Controllers
                         case "CIIPR":
                             emailVo.Subject = "CA Pre-Paid Refund";
                             break;
-                        case "CIESCIRP":
+                        case "CIISC":
                             emailVo.Subject = "CA Stored Credit";
                             break;
                         case "UIIPR":
                             emailVo.Subject = "US Pre-Paid Refund";
                             break;
-                        case "UIESCIRP":
+                        case "UIISC":
                             emailVo.Subject = "US Stored Credit";
                             break;
                     }
