@@ -252,7 +252,7 @@ namespace EntMvc.Core.Controllers
             if (StringUtil.isBlank(sortExp))
                 sortExp = "CAN";
             DataSet myDataSet = _entClientQueryService.getDsClientDtoForEscrowInq(CAN, TIN, cvorNo, ParRIN, 0 , legalName.Trim(),
-                nscNumber, providerDUNS, 1, "", SortDirection.DESC, 0, ref totalRecords);
+                nscNumber, providerDUNS, 1, sortExp, sortDir, 0, ref totalRecords);
 
             string encryptedURL = string.Empty;
 
