@@ -130,7 +130,8 @@ namespace EntMvc.Core.Controllers
             List<MvCustCrEscrowDto> sortMvCustCrEscrowDtos = mvCustCrEscrowDtos;
             if (sortDir == SortDirection.Ascending)
             {
-                sortMvCustCrEscrowDtos = sortMvCustCrEscrowDtos.OrderBy(a => sortExpr).ToList();
+                var sortProp = typeof(MvCustCrEscrowDto).GetProperty(sortExpr);
+                sortMvCustCrEscrowDtos = sortMvCustCrEscrowDtos.OrderBy(a => sortProp == null ? null : sortProp.GetValue(a, null)).ToList();
             }
 
             sortMvCustCrEscrowDtos.ForEach(a => a.EscrowStatInd = _CodeTableQueryService.getCodeTableDesc("ESCSTAT", a.EscrowStatInd, webContext.UserLanguagePref));
@@ -171,12 +172,12 @@ namespace EntMvc.Core.Controllers
             ActionResult ReturnActionResult = null;
             if (IsPostBack)
             {
-
+                TryUpdateModelAsync<CashDrawerTransReportVM>(model).Wait();
 
                 switch (model.form_button_Name)
                 {
                     case Buttons.BUTTON_CANCEL:
-                        Quit();
+                        ReturnActionResult = Quit();
                         break;
 
                 }
