@@ -221,7 +221,7 @@ namespace EntMvc.Core.Controllers
 
             // Distinct keeps a financial transaction shared by several invoice payments from being
             // added twice to the state accounting distribution.
-            foreach (int finTransId in mvInvPayDtoList.Select(a => a.FinTransId).Distinct())
+            foreach (int finTransId in (mvInvPayDtoList ?? new List<MvInvPayDto>()).Select(a => a.FinTransId).Distinct())
             {
                 model.EVREVANCodeDistibution.AddRange(getEvrevanCodeDistributionForCashDrawerTransactionInquiry(mvSrvcTransFeeDtoList, finTransId));
             }
@@ -414,13 +414,14 @@ namespace EntMvc.Core.Controllers
         public ActionResult PostPayment_Refresh(Utility.Core.Models.Payment.PostPaymentSearchVM model, IFormCollection incommingFormCollection)
         {
             // The model state is cleared so the view shows the emptied values and not the posted
-            // ones. DBAName is not reset here, so it keeps its posted value.
+            // ones. Every search criterion, DBAName included, is reset here.
             ModelState.Clear();
             model.AccountNo = null;
             model.cartId = null;
             model.PaymentDate = null;
             model.InvoiceNbr = null;
             model.LegalName = null;
+            model.DBAName = null;
             return View(ControllerConstants.DisplayPage.PostPaymentSearch.ToString(), model);
         }
     }
