@@ -77,7 +77,7 @@ namespace EntMvc.Core.Controllers
 			RegistrationCodeModel viewModel = new RegistrationCodeModel();
 			ActionResult actionResult = null;
 
-			TryUpdateModelAsync<RegistrationCodeModel>(viewModel);
+			TryUpdateModelAsync<RegistrationCodeModel>(viewModel).GetAwaiter().GetResult();
 			if (IsPostBack)
 			{
 				// CommandName_None, or any unlisted button, leaves the result null.
