@@ -823,7 +823,7 @@ namespace EntMvc.Core.Controllers
                 }
                 if (srcList == null)
                 {
-                    chkTabIds = new int[0];
+                    chkTabIds = new int[chkList.Count];
                     for (int i = 0; i < chkList.Count; i++)
                     {
                         chkTabIds[i] = Convert.ToInt32(chkList[i]);
@@ -1364,7 +1364,7 @@ namespace EntMvc.Core.Controllers
                 model.AssignMenuComponentList = assignedmenuList;
                 model.UnAssignMenuComponentList = unAssignedmenuList;
                 model.assignedMenuListVO = assignedmenuListVo;
-                model.unAsssignedMenuListVo = templist;
+                model.unAsssignedMenuListVo = unAssignedmenuListVo;
 
                 actionResult = View(ControllerConstants.DisplayPage.CreateRole.ToString(), model);
             }
