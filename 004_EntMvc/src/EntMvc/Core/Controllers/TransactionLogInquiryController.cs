@@ -966,7 +966,7 @@ namespace EntMvc.Core.Controllers
                 arrFromDate[1] == arrToDate[1] && arrFromDate[2] == arrToDate[2])
             {
                 int OneDayAheadDate = Convert.ToInt32(arrFromDate[0]) - 1;
-                model.Todate = OneDayAheadDate + arrFromDate[1].ToString() + arrFromDate[2].ToString();
+                model.Todate = StringUtil.DateTimeToString(StringUtil.ConvertToDateTime(model.Fromdate).AddDays(1));
             }
             fillDropdown(ref model);
             return View(ControllerConstants.DisplayPage.TransactionLogInquiry.ToString(), model);
