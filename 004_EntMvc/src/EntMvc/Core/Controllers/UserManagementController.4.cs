@@ -206,10 +206,11 @@ namespace EntMvc.Core.Controllers
                             }
                             else
                             {
-                                // A badge number that does not convert to an integer above zero is
-                                // rejected. The message is given the badge label and the two
+                                // A badge number that does not convert to an integer from 1000 to
+                                // 9999 is rejected. The message is given the badge label and the two
                                 // bounds as its arguments.
-                                if (!(StringUtil.ConvertToInt(model.BadgeNbr) > 0))
+                                var badgeNbr = StringUtil.ConvertToInt(model.BadgeNbr);
+                                if (!(badgeNbr >= 1000 && badgeNbr <= 9999))
                                 {
                                    perrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTCLT234", new string[] { AppResources.lblBadgeNo, "1000", "9999" }));
                                 }
