@@ -50,7 +50,7 @@ namespace EntMvc.Core.Controllers
                         appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT254"), AppResources.lblUserId, "10"));
                     }
                 }
-                else if (StringUtil.equalsIgnoreCase(userType, "I"))
+                else if (StringUtil.isNotBlank(userId))
                 {
                     if (userId.Trim().Length > Constants.UtilSettings.MaxUserIdLength || userId.Trim().Length < Constants.UtilSettings.MinUserIdLength)
                         appErrors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT208"), AppResources.lblUserId, "between " + Constants.UtilSettings.MinUserIdLength + " to " + Constants.UtilSettings.MaxUserIdLength));
@@ -66,11 +66,11 @@ namespace EntMvc.Core.Controllers
               
                 // The external ID pattern starts here. The first two characters of the trimmed ID
                 // must be letters.
-                if (!userId.Trim().Substring(0, 2).All(Char.IsLetter))
+                if (userId.Trim().Length < 2 || !userId.Trim().Substring(0, 2).All(Char.IsLetter))
                 {
                     validAlphaNumeric = false;
                 }
-                alphanum = userId.Substring(2);
+                alphanum = userId.Length >= 2 ? userId.Substring(2) : string.Empty;
                 int alphanumlen = alphanum.Trim().Length;
                 // Letters are counted in everything after the two-character prefix. More than one
                 // clears the flag.
