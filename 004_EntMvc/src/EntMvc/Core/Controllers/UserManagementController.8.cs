@@ -258,7 +258,7 @@ namespace EntMvc.Core.Controllers
                         {
                             if (StringUtil.equalsIgnoreCaseOr(model.RoleId, "ALL", AppResources.lblExternal, AppResources.lblServiceProvider))
                             {
-                                if (StringUtil.equalsIgnoreCaseOr(model.UserType, "W", "W"))
+                                if (StringUtil.equalsIgnoreCaseOr(model.UserType, "E", "W"))
                                 {
                                     if (StringUtil.equalsIgnoreCase(model.UserType, "W")) //To send callout and service_P
                                         roleDto = _MvRoleQueryService.getMvRoleDtoByName(AppResources.lblsrvcprvdr);
