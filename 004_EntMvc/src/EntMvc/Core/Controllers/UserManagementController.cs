@@ -242,6 +242,8 @@ namespace EntMvc.Core.Controllers
             setOfficeLocationsToModel(model);
             // Keeps the role held before the switch, so it can be restored when any check fails.
             string role = webContext.Role;
+            var roleId = webContext.RoleId;
+            var roleDesc = webContext.RoleDesc;
             // The default result is to redisplay the change-location page. It is replaced only
             // when every check passes.
             actionResult = View(ControllerConstants.DisplayPage.DisplayPage307.ToString(), model);
@@ -322,6 +324,8 @@ namespace EntMvc.Core.Controllers
                     if (StringUtil.isNotBlank(role))
                     {
                         webContext.Role = role;
+                        webContext.RoleId = roleId;
+                        webContext.RoleDesc = roleDesc;
                         _userQueryService.loadMenu(webContext.ToSessionContext());
                     }
                 }
@@ -352,18 +356,15 @@ namespace EntMvc.Core.Controllers
         private void setOfficeLocationsToModel(CreateUserVM model)
         {
             MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(model.UserId);
-            // mvUserDto is dereferenced here before the null check further down. That check
-            // therefore only guards the DefaultLocation test.
-            List<CdLocationDto> cdLocationDtos = _CdLocationQueryService.getCdLocationGivenUserId(mvUserDto.UserId);
+            // A missing user yields an empty office list.
+            List<CdLocationDto> cdLocationDtos = mvUserDto != null ? _CdLocationQueryService.getCdLocationGivenUserId(mvUserDto.UserId) : new List<CdLocationDto>();
             // RestrictOffice is a comma-separated list. Entries are upper-cased so the comparison
             // ignores case.
             var setRestrictedOffice = Constants.UtilSettings.RestrictOffice.Split(',').ToList();
             setRestrictedOffice = setRestrictedOffice.Select(x => x.ToUpper()).ToList();
-            // Keeps offices whose expiry date is today or later, compared against the current
-            // time. An office expiring today therefore drops out once midnight has passed.
-            // Example: an office with CdExpDt on day D and a Now of day D at 09:00 gives D 00:00
-            // >= D 09:00, which is false, so it is removed.
-            cdLocationDtos = cdLocationDtos.Where(x => x.CdExpDt.Date >= DateTime.Now).Select(x => x).ToList();
+            // Keeps offices with no expiry date (DateTime.MinValue) or whose expiry date is after
+            // today; an office expiring today counts as closed, as in the change of location.
+            cdLocationDtos = cdLocationDtos.Where(x => x.CdExpDt == DateTime.MinValue || x.CdExpDt.Date > DateTime.Today).Select(x => x).ToList();
             Dictionary<string, string> hshOfficeloc = new Dictionary<string, string>();
             foreach (CdLocationDto cdLocationDto in cdLocationDtos)
             {
