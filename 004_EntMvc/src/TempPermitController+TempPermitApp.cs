@@ -21,7 +21,7 @@ public partial class TempPermitController
 		// A general-admin start in the StrC application type always begins a blank permit instead
 		// of looking up an existing one.
 		if (pTempPermitApptype == ControllerConstants.AppType.GeneralAdmin && CSession.ApplicationType.Equals(Util.AppValue.StrC))
-			TempApp = new DataLayer.EFModels.DisplayModels.TempTablesModel();
+			TempApp = null;
 		else
 			TempApp = _TempPermitService.SearchExisting(new TempTablesModel() { TempPermitno = psearch.TempPermitNo, CustomerID = (int)custID });
 		// When an existing permit is found, it is saved and opened directly in maintenance at the
