@@ -53,14 +53,14 @@ namespace EntServiceLayer.Standard.Service
 
         public static IMobileQueryService getMobileQueryService(string serviceVersion)
         {
-            entMobileQueryService = null;
-            return getMobileQueryService<IMobileQueryService>(ref entMobileQueryService, serviceVersion);
+            IMobileQueryService queryService = null;
+            return getMobileQueryService<IMobileQueryService>(ref queryService, serviceVersion);
         }
 
         public static IMobileCommandService getMobileCommandService(string serviceVersion)
         {
-            entMobileCommandService = null;
-            return getMobileCommandService<IMobileCommandService>(ref entMobileCommandService, serviceVersion);
+            IMobileCommandService commandService = null;
+            return getMobileCommandService<IMobileCommandService>(ref commandService, serviceVersion);
         }
     }
 }
