@@ -434,6 +434,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 mcsAuditSchedulingResultDto.setDetailId(auditSelectionIrpDtlsDtoTemp.getDetailId());
                 mcsAuditSchedulingResultDto.setLastUpdUserid(auditSelectionIrpDtlsDtoTemp.getLastUpdUserid());
                 mcsAuditSchedulingResultDto.setLastUpdTs(DateTime.Now);
+                _auditSchedulingResultCommandService.insertMcsAuditSchedulingResultDto(mcsAuditSchedulingResultDto);
             }
             catch (Exception e)
             {
@@ -463,6 +464,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 mcsAuditSchedulingResultDto.setDetailId(auditSelectionIrpDtlsDtoTemp.getDetailId());
                 mcsAuditSchedulingResultDto.setLastUpdUserid(auditSelectionIrpDtlsDtoTemp.getLastUpdUserid());
                 mcsAuditSchedulingResultDto.setLastUpdTs(DateTime.Now);
+                _auditSchedulingResultCommandService.insertMcsAuditSchedulingResultDto(mcsAuditSchedulingResultDto);
             }
             catch (Exception e)
             {
@@ -562,6 +564,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 mcsAuditSchedulingResultDto.setDetailId(auditSelectionIrpDtlsTemp.getDetailId());
                 mcsAuditSchedulingResultDto.setLastUpdUserid(auditSelectionIrpDtlsTemp.getLastUpdUserid());
                 mcsAuditSchedulingResultDto.setLastUpdTs(DateTime.Now);
+                _auditSchedulingResultCommandService.insertMcsAuditSchedulingResultDto(mcsAuditSchedulingResultDto);
             }
             catch (Exception e)
             {
@@ -651,6 +654,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             mcsAuditSchedulingResultDto.setDetailId(irpDtlDto.getDetailId());
                             mcsAuditSchedulingResultDto.setLastUpdUserid(irpDtlDto.getLastUpdUserid());
                             mcsAuditSchedulingResultDto.setLastUpdTs(DateTime.Now);
+                            _auditSchedulingResultCommandService.insertMcsAuditSchedulingResultDto(mcsAuditSchedulingResultDto);
                            
                         }
                     }
