@@ -71,9 +71,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     mvBusinessDayDto.OfficeId = context.OfficeId;
                     // Creation stamps come from the stored record, so an update keeps the original
-                    // creator and time. Last-update fields stay as the caller supplied them.
+                    // creator and time. Last-update fields are stamped from the session.
                     mvBusinessDayDto.CreateTs = existingDto.CreateTs;
                     mvBusinessDayDto.CreateUserid = existingDto.CreateUserid;
+                    mvBusinessDayDto.LastUpdTs = DateTime.Now;
+                    mvBusinessDayDto.LastUpdUserid = context.UserId;
                     mvBusinessDayDto.WorkStationId = context.WorkstationId;
                     mvBusinessDayDao.updateMvBusinessDayDto(mvBusinessDayDto);
                     _ActivityLog.addActivityToLog(Convert.ToChar(AppType.ENTERPRISE), context.getUserId(), context.getOfficeId(), context.getWorkstationId(), context.IPAddress, "Update Business Day", 0, context);
