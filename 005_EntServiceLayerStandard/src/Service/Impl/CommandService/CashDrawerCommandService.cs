@@ -659,7 +659,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         MvCdReconDto mvCdReconDto = _mvCdReconDao.getMaxNonDepMvCdReconDto(cashDrId);
                         // A missing deposit id is normalised to 0 for the history copy and set
                         // back to null on the live row below.
-                        if (!(mvCdReconDto.DepId != null) || mvCdReconDto.DepId == 0)
+                        if (mvCdReconDto != null && (!(mvCdReconDto.DepId != null) || mvCdReconDto.DepId == 0))
                         {
                             mvCdReconDto.DepId = 0;
                         }
@@ -1870,10 +1870,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     if (output != null)
                     {
                         appErrors.addAppErrors(output.AppErrors);
-                    }
 
-                    // The response is read from output.
-                    paymentServiceResponseVo = (PaymentServiceResponseVo)output.ResponseDto;
+                        // The response is read from output.
+                        paymentServiceResponseVo = (PaymentServiceResponseVo)output.ResponseDto;
+                    }
                 }
                 else
                 {
