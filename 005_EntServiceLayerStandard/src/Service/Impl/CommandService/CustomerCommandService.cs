@@ -139,9 +139,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             mvCustContHistDto.Can = contactDto.Can;
             mvCustContHistDto.ContactCan = contactDto.ContactCan;
             mvCustContHistDto.ContactType = contactDto.ContactType;
-            mvCustContHistDto.ContactUid = mvCustContHistDto.ContactUid;
+            mvCustContHistDto.ContactUid = contactDto.ContactUid;
             mvCustContHistDto.CreateTs = DateTime.Now;
-            mvCustContHistDto.DocNbr = mvCustContHistDto.DocNbr;
+            mvCustContHistDto.DocNbr = contactDto.DocNbr;
             mvCustContHistDto.Email = contactDto.Email;
             mvCustContHistDto.Fax = contactDto.Fax;
             mvCustContHistDto.FirstName = contactDto.FirstName;
