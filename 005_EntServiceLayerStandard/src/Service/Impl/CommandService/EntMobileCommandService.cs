@@ -97,6 +97,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 string userType = string.Empty;
                 bool isPasswordChange = false;
                 bool isLocked = false;
+                userName = userName.Trim();
                 MvUserDto mvUser = _MvUserQueryService.getMvUserDto(userName);
                 bool isAuthorized = _userQueryService.AuthenticateUser(sessionContext, appErrors, userName.Trim(), password, ref isPasswordChange, ref isLocked, ref userType, false, string.Empty);
                 if (isAuthorized)
@@ -127,7 +128,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             {
                                 authDto.IsActivated = true;
                             }
-                            if (authDto.IsActivated)
+                            if (authDto.IsActivated && mvUserRoleDtos.Count > 0)
                             {
                                 MvRoleDto mvRole = _MvRoleQueryService.getMvRoleDto(mvUserRoleDtos[0].RoleId);
 
@@ -410,19 +411,22 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             {
                 #region UICMaster Initialization
                 string xml = StringUtil.getSerializedXml(typeof(Utility.Standard.Dto.Mobile.MPaymentRespDto), paymentRespDto);
-                if (StringUtil.isNotBlank(exceptionMessage))
+                if (uicMaster != null)
                 {
-                    uicMaster.FailureReason = exceptionMessage;
-                    uicMaster.ResponseXml = string.Empty;
-                    uicMaster.ReturnStatus = "01";
+                    if (StringUtil.isNotBlank(exceptionMessage))
+                    {
+                        uicMaster.FailureReason = exceptionMessage;
+                        uicMaster.ResponseXml = string.Empty;
+                        uicMaster.ReturnStatus = "01";
+                    }
+                    else
+                    {
+                        uicMaster.ResponseXml = xml;
+                        uicMaster.ReturnStatus = "00";
+                    }
+                    uicMaster.LastUpdTs = System.DateTime.Now;
+                    _mobileServiceUtil.AlterUICMasterNew(sessionContext, uicMaster, "MD", "IPA", data, uicMaster.ResponseXml, "MD", false);
                 }
-                else
-                {
-                    uicMaster.ResponseXml = xml;
-                    uicMaster.ReturnStatus = "00";
-                }
-                uicMaster.LastUpdTs = System.DateTime.Now;
-                _mobileServiceUtil.AlterUICMasterNew(sessionContext, uicMaster, "MD", "IPA", data, uicMaster.ResponseXml, "MD", false);
                 #endregion
                 logger.info("InitPaymentAddToCart - Response: " + xml);
                 logger.info("InitPaymentAddToCart - Response TimeStamp: " + System.DateTime.Now.ToString());
@@ -767,7 +771,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     InterfaceType = "MD",
                     Operation = "AUTH",
-                    RequestXml = Newtonsoft.Json.JsonConvert.SerializeObject(mForgotPasswordReqDto),
+                    RequestXml = Newtonsoft.Json.JsonConvert.SerializeObject(new { mForgotPasswordReqDto.UserId, mForgotPasswordReqDto.ForgotPasswordStep, mForgotPasswordReqDto.SecretQuestion }),
                     LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now),
                     LastUpdUser = "MD",
                     WorkStation = sessionContext.WorkstationId,
@@ -812,14 +816,14 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             if (isReset)
                             {
                                 mFpasswordRespDto.IsValidUser = true;
-                                mFpasswordRespDto.IsResetPassword = false;
+                                mFpasswordRespDto.IsResetPassword = true;
                             }
                             else
                             {
                                 if (Constants.AppUtil.extractErrors(appErrors) == null)
                                 {
                                     mFpasswordRespDto.IsValidUser = true;
-                                    mFpasswordRespDto.IsResetPassword = true;
+                                    mFpasswordRespDto.IsResetPassword = false;
                                 }
                                 else
                                 {
