@@ -64,8 +64,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             logger.debug("Entering EntOnlineBatchProcesssServiceImpl.executeRefundBatchProcessForOSS()");
 
             BatchResponse batchResponse = new BatchResponse();
-            // The response starts out failed and is set to success only after the report call
-            // returns without throwing. Any exception therefore leaves the run recorded as failed.
+            // The response starts out failed and takes the report call's result only after that
+            // call returns without throwing. Any exception therefore leaves the run recorded as failed.
             batchResponse.SuccessFlag = false;
             DateTime runDate = DateTime.Now;
             batchResponse.AddPara("RunDate", StringUtil.DateToString(runDate));
@@ -87,7 +87,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                  // totals stay at their defaults.
                  bool success=   _EntGenerateReport.generateRefundNoticeBatchProcessOSS(startDate, endDate, ref successRecordCount, ref totalRecords, operationMode, batchResponse, sessionContext);
 
-                batchResponse.SuccessFlag = true;
+                batchResponse.SuccessFlag = success;
                 batchResponse.SuccessRecords = successRecordCount;
                 batchResponse.TotalRecords = totalRecords;
                 batchLogger.CommonProcess(batchResponse.toString());
