@@ -486,8 +486,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
         /// how many sends reported success. Every account is added to the dictionary with key i + 1
         /// (1, 2, 3, ...) and value "account-email", even when the address is empty. Because of
         /// that, a dictionary passed in that already holds those keys throws on Add. Any exception
-        /// stops the remaining sends and is only logged at info level, so the count returned covers
-        /// just the mails sent before the failure.
+        /// stops the remaining sends and is logged and rethrown to the caller.
         /// </summary>
         public int MailSenderForServiceProvider(BatchLogger batchlogger, BatchResponse batchResponse, List<int> listOfAccount, ref Dictionary<int, string> list)
         {
@@ -505,7 +504,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 // The list is read by index after the OrderByDescending call, whose result is
                 // discarded, so the list keeps the order the query service returned it in. The
                 // file name comes from the last entry, and an empty list throws here, which the
-                // catch below only logs.
+                // catch below logs and rethrows.
                 string templateFile = reminderNoticeNotificationDto[reminderNoticeNotificationDto.Count - 1].FileName;
                 // The template path is the configured e-mail template folder, then the
                 // notification type as a subfolder, then the file name, joined with backslashes.
@@ -551,7 +550,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             }
             catch(System.Exception e)
             {
-                logger.info("Error While Sending mail-" + e.Message);
+                logger.fatal("Error While Sending mail-" + e.Message, e);
+                throw;
             }
             return totalMailSent;
         }
@@ -637,9 +637,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     if (reportMode == "REP")
                     {
-                        // This branch uses a fixed 30-day window instead of the configured
-                        // reminder key that the "RN" branch uses.
-                        listOfAccForReminder = _entClientDao.getServiceProviderListForReminder(runDate.AddDays(30));
+                        // This branch uses the same configured reminder key as the "RN" branch.
+                        listOfAccForReminder = _entClientDao.getServiceProviderListForReminder(runDate.AddDays(Convert.ToInt32(Constants.UtilSettings.ServiceProviderReminderKey)));
                         if (listOfAccForReminder.Count > 0)
                         {
                             batchResponse.SuccessFlag = true;
@@ -650,7 +649,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                     else
                     {
-                        listOfAccForReminder = _entClientDao.getServiceProviderListForReminder(runDate.AddDays(30));
+                        listOfAccForReminder = _entClientDao.getServiceProviderListForReminder(runDate.AddDays(Convert.ToInt32(Constants.UtilSettings.ServiceProviderReminderKey)));
                         if (listOfAccForReminder.Count > 0)
                         {
                             batchResponse.SuccessFlag = true;
