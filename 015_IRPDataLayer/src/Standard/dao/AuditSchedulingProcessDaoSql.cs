@@ -34,7 +34,7 @@ namespace IRPDataLayer.Standard.Dao
         private static string SQL_SMALL_MEDIUM_LARGE_MLG_DEFN = " select min(mlg) AS MIN_VALUE, max(mlg) AS MAX_VALUE from (Select ACCOUNT_NBR, sum(MLG) as mlg from " + SCHEMA_TRANS + ".MCS_IR_MLG " +
            " where FL_EXP_CCYY= @FL_EXP_CCYY " +
            " and  MLG_TYPE_IND!='N' " +
-           "group by ACCOUNT_NBR,  FL_NBR, FL_EXP_CCYY, FL_EXP_MM)";
+           "group by ACCOUNT_NBR,  FL_NBR, FL_EXP_CCYY, FL_EXP_MM) as mlgTotals";
 
         /// <summary>
         /// Two result sets come back. The first holds the per fleet mileage sums, largest first.
@@ -45,7 +45,7 @@ namespace IRPDataLayer.Standard.Dao
                        "   WHERE A.FL_EXP_CCYY >= @FL_EXP_CCYY_FROM and A.FL_EXP_CCYY <= @FL_EXP_CCYY_TO AND A.MLG_TYPE_IND!='N' " +
                        "\t     \t GROUP BY A.ACCOUNT_NBR, A.FL_NBR, A.FL_EXP_CCYY, A.FL_EXP_MM ) as mlgTemp    " +
                        "\t order by mlgTemp.mlgSum desc  " +
-                       "Select @:Rowcount size ";
+                       "Select @@Rowcount size ";
 
         /// <summary>
         /// The IN list fetches both years at once, the current one and the year before. Grouping by
@@ -197,7 +197,7 @@ namespace IRPDataLayer.Standard.Dao
                                    "GROUP BY CAN, FL_NBR, REG_YEAR_CCYY " +
                                    "HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL + Q3_MLG_TOTAL + Q4_MLG_TOTAL) > 0 " +
                                    "ORDER BY MLGSUM desc " +
-                                   "Select @:RowCount AS Total";
+                                   "Select @@RowCount AS Total";
 
         private static String SQL_SMALL_MEDIUM_LARGE_ACCOUNT_RANDOM_IFTA = "SELECT CAN,REG_YEAR_CCYY AS FL_EXP_CCYY, SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) AS MLGSUM " +
                                    "FROM "+IftaSCHEMA_TRANS+ ".MCS_IF_MLG " +
@@ -205,7 +205,7 @@ namespace IRPDataLayer.Standard.Dao
                                    "GROUP BY CAN,REG_YEAR_CCYY " +
                                    "HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) > 0 " +
                                    "ORDER BY MLGSUM desc " +
-                                   "select @:RowCount Total";
+                                   "select @@RowCount Total";
 
         private static String SQL_SMALL_MEDIUM_LARGE_ACCOUNT_NTH_IFTA = "SELECT CAN ,REG_YEAR_CCYY AS FL_EXP_CCYY , SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL +Q3_MLG_TOTAL) AS MLGSUM " +
                                    "FROM "+IftaSCHEMA_TRANS+ ".MCS_IF_MLG " +
