@@ -4,8 +4,7 @@ namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
     /// Issue 25, the CMCS customer service (API/CMCSCustomer, 004's answer to the agency's CMCS system): a customer it sends
-    /// is saved with his addresses; a TIN already held is refused, a search without values too (the search's given SQL is
-    /// Oracle's: it stays, and finds nothing here).
+    /// is saved with his addresses and found by his TIN; a TIN already held is refused, a search without values too.
     /// </summary>
     public class CmcsCustomerTests
     {
@@ -32,6 +31,17 @@ namespace Enterprise.Tests.EntMvc
 
             insert(site, "DELTA AGAIN", "571000001", "0");
             Assert.Contains("TIN 571000001 already exists.", site.Page);
+        }
+
+        [Fact]
+        public void A_customer_CMCS_sends_is_found_by_his_TIN()
+        {
+            using var site = new EntSite();
+            insert(site, "DELTA CMCS CARRIERS", "571000001", "5710001");
+            insert(site, "EPSILON CMCS FREIGHT", "571000002", "0");
+            site.get("API/CMCSCustomer/getCMCSCustomers?TinOrSSN=571000001");
+            Assert.Contains("DELTA CMCS CARRIERS", site.Page);
+            Assert.DoesNotContain("EPSILON", site.Page);
         }
     }
 }
