@@ -37,6 +37,16 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_querys_quoted_text_is_kept_as_typed()
+        {
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADHOC");
+            string rows = site.grid("AdHoc/FillGrid", ("hiddenQuery", "SELECT 'Fleet one' AS LABEL"), ("blockSize", "10"), ("iDisplayLength", "10"));
+            Assert.Contains("[\"Fleet one\"]", rows);
+        }
+
+        [Fact]
         public void A_query_that_is_not_a_select_is_refused()
         {
             using var site = new EntSite();
