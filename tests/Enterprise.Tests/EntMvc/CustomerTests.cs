@@ -191,6 +191,17 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_customer_service_answers_a_customer_s_latest_address()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+
+            site.get("API/Customer/getMvCustAddrDtos?can=1");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("COLUMBUS", site.Page);
+        }
+
+        [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {
             site.signIn("ADMIN", "Admin#2000");
