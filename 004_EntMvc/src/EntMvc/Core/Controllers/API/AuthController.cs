@@ -70,7 +70,7 @@ namespace EntMvc.Core.Controllers.API
             bool accountLocked = false;
             bool isPasswordSame = false;
             string token = "";
-            _userQueryService.AuthenticateUser(context, appErrors, userId, password, ref accountLocked, ref isPasswordSame, ref token, skipPasswordChecking, string.Empty);
+            _userQueryService.AuthenticateUser(context, appErrors, userId, password, ref accountLocked, ref isPasswordSame, ref token, false, string.Empty);
             if (accountLocked)
             {
                 authenticateUserResponseDto.IsSuccess = true;
