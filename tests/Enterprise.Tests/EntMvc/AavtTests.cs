@@ -55,6 +55,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void An_aavt_transmittal_without_a_batch_number_is_shown_again_with_its_error()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AAVT_MANAGEMENT");
+            site.post("AavtManagement/ProcessRequest/Displayed_AavtManagement", ("form_button_Name", "Proceed"), ("Jur", "AL"), ("TransPerFormDate", from), ("TransPerToDate", to),
+                ("BatchNo", ""), ("CheckNo", "CK100"), ("DateCheckRec", date(today)), ("CheckAmt", "1000.00"), ("RegPerc", "50"), ("ForJurPostDate", date(today)),
+                ("DateTransRec", date(today)), ("TransAmt", "1000.00"), ("RegAmt", "500.00"), ("AavtAmt", "400.00"));
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.DoesNotContain("Displayed_AavtManagementView", site.Page);                   // the entry page again with its error, not the confirmation
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_AAVT_DEPOSIT")));
+        }
+
+        [Fact]
         public void An_aavt_amount_above_the_check_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
