@@ -42,6 +42,19 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("No customer is found for this Account No or TIN.", site.Text);
         }
 
+        /// <summary>Issue 136: Generate posted for a known account before any invoice row is in the form is refused as one with none ticked.</summary>
+        [Fact]
+        public void Generate_without_invoice_rows_is_refused()
+        {
+            using var site = new EntSite();
+            IRPPermitTests.customer(site, 530962);
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("IFTA_IRP_INVOICE");
+            site.post("AdministrativeFunction/ProcessRequest/IftaIrpInvoice", ("form_button_Name", "GENERATE"), ("ElecDevType", "D"), ("AccountNo", "530962"));
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("Select at least one invoice.", site.Text);   // GEN2020
+        }
+
         /// <summary>With IFTA on (IFTAPath), the details a new customer opens on also read the IFTA accounts and returns (none yet).</summary>
         [Fact]
         public void A_new_customer_s_details_open_with_IFTA_on()
