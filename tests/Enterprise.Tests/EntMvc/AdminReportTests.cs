@@ -151,5 +151,17 @@ namespace Enterprise.Tests.EntMvc
                 Assert.Contains("PRMTCLERKGVNone", text);
             }
         }
+
+        /// <summary>Issue 136: the audit manual permit report asked for up to a day after today is refused; asked for a user alone, without dates, it is shown.</summary>
+        [Fact]
+        public void The_audit_manual_permit_report_refuses_a_date_after_today()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("MANUAL_PERMIT_REPORT");
+            cashier.Press("PROCEED_BUTTON", ("UserId", "PRMTCLERK"), ("SelectedInventoryType", "ALL"), ("FromDate", CashierProgram.Today), ("ToDate", DateTime.Today.AddDays(1).ToString("MM/dd/yyyy")), ("ElecDevType", "D"));
+            Assert.Contains("To Date cannot be later than today.", cashier.Messages());   // IRPVEH289
+            cashier.Press("PROCEED_BUTTON", ("UserId", "PRMTCLERK"), ("SelectedInventoryType", "ALL"), ("FromDate", ""), ("ToDate", ""), ("ElecDevType", "D"));
+            Assert.DoesNotContain(cashier.Messages(), m => m.StartsWith("Enter a valid"));   // no date asked for (GEN1226)
+        }
     }
 }
