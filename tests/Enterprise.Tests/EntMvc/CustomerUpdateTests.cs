@@ -64,5 +64,19 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("value=\"ACME@EXAMPLE.COM\"", site.Page);                   // his details, to update
             Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_CLIENT")));
         }
+
+        [Fact]
+        public void The_customers_of_a_name_on_file_are_counted_for_their_grid()
+        {
+            using var site = new EntSite(irp: true, permitService: true);
+            site.signIn("ADMIN", "Admin#2000");
+            CustomerTests.enter(site, "ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("New Client");
+            site.post("Customer/ProcessRequest/CustomerSearch", ("form_button_Name", "Proceed"), ("TIN", "530700701"), ("LegalName", "ACME TRUCKING"), ("ChkExempCode", "true"), ("cviewCheck", "false"));
+
+            var grid = System.Text.Json.JsonDocument.Parse(site.grid("Customer/getCustomerListForInsert", ("CustomerName", "ACME TRUCKING"))).RootElement;
+            Assert.Equal(1, grid.GetProperty("iTotalRecords").GetInt32());
+            Assert.Equal(1, grid.GetProperty("iTotalDisplayRecords").GetInt32());
+        }
     }
 }
