@@ -693,6 +693,18 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("[I] The Mini-Float Total - To Reconcile is shown.", cashier.Messages());
         }
 
+        /// <summary>The transaction inquiry's grid for a day without drawers: an empty grid, as the grid asks, not the page.</summary>
+        [Fact]
+        public void The_transaction_inquiry_grid_of_a_day_without_drawers_is_empty()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("TRANSACTION_INQUIRY");
+            string grid = cashier.Post("/CashDrawer/getCAshDrawerListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("sColumns", "CASH_DR_ID,USER_ID,BUS_DT"),
+                ("iSortCol_0", "1"), ("sSortDir_0", "asc"), ("CashDrawerId", ""), ("CashDrawerUserId", "ADMIN"), ("FromDate", "01/02/2001"), ("ToDate", "01/02/2001"),
+                ("AppType", ""), ("CartId", ""), ("InvoiceNo", ""));
+            Assert.Contains("\"aaData\":[]", grid);
+        }
+
         [Fact]
         public void Plates_are_received_assigned_and_found_by_the_status_inquiry()
         {
