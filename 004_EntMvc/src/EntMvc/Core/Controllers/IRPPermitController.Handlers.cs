@@ -231,7 +231,7 @@ namespace EntMvc.Core.Controllers
                     webContext.UserId,
                     webContext.OfficeId,
                     webContext.WorkstationId,
-                    webContext.WorkstationId,
+                    webContext.IPAddress,
                     "VIN OVERRIDE",
                     webContext.AccountNumber,
                     (int)webContext.SupplementNbr,
