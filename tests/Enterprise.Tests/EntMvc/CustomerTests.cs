@@ -334,6 +334,18 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_customer_360_grid_given_letters_for_the_account_number_finds_no_customers()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("CUST_DASHBOARD");
+
+            string found = site.grid("Dashboard/GetCustListForEnq", ("AccountNo", "ACME"), ("BN", ""), ("USDOT", ""), ("ParentRin", ""), ("CustomerName", ""));
+
+            Assert.Contains("\"aaData\":[]", found);
+        }
+
+        [Fact]
         public void A_customer_entered_with_US_DOT_and_DBA_is_found_by_each()
         {
             site.signIn("ADMIN", "Admin#2000");
