@@ -124,6 +124,19 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_first_permits_of_the_year_above_the_types_issuance_limit_are_refused()
+        {
+            site.scalar("UPDATE dbo.CD_PMT_TYPE SET ISSUANCE_LIMIT = 1 WHERE PERMIT_TYPE = 'UWT'");
+            site.signIn("ADMIN", "Admin#2000");
+            details(site);
+            site.post("IRPPermit/ProcessRequest/PermitIssuance", ("form_button_Name", "Permit_Proceed"), ("EffDate", Today), ("VIN", "1HGCM82633A004352"), ("UnitNbr", "U1"), ("Plate", "ABC123"), ("Make", "FORD"),
+                ("modelYear", "2020"), ("BodyType", "TK"), ("PermittingPerson", "JOHN DOE"), ("IDViewed", "true"), ("IdentificationDetails", "DL 12345"), ("NumberOfPermits", "2"));
+
+            Assert.Contains("No more than 1 permits of this type can be issued.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_PMT_PERMIT")));
+        }
+
+        [Fact]
         public void The_handwritten_permit_report_of_a_day_without_handwritten_permits_says_so()
         {
             site.signIn("ADMIN", "Admin#2000");
