@@ -113,6 +113,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 bool isAfterLastLogin = false;
                 bool isMustChange = false;
 
+                userId = userId.Trim();
                 MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(userId);
                 if (_userQueryService.AuthenticateUser(sessionContext, errors, userId.Trim(), password, ref isMustChange, ref isAfterLastLogin, ref lastLoginDateStr, false, string.Empty))
                 {
@@ -151,7 +152,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                                 userDto.IsActivated = true;
                             }
 
-                            if (userDto.IsActivated)
+                            if (userDto.IsActivated && mvUserRoleDtos.Count > 0)
                             {
 
 
@@ -761,7 +762,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
             {
                 mForgotPasswordRespDto.ProblemDto = new MProblemDtos();
 
-                uicMaster = new UICMasterDto() { InterfaceType = "MD", Operation = "AUTH", RequestXml = Newtonsoft.Json.JsonConvert.SerializeObject(mForgotPasswordReqDto), LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now), LastUpdUser = "MD", WorkStation = ((BaseSessionContext)sessionContext).WorkstationId, OfficeId = UtilSettings.Mobile_Office_ID };
+                uicMaster = new UICMasterDto() { InterfaceType = "MD", Operation = "AUTH", RequestXml = Newtonsoft.Json.JsonConvert.SerializeObject(new { mForgotPasswordReqDto.UserId, mForgotPasswordReqDto.ForgotPasswordStep, mForgotPasswordReqDto.SecretQuestion }), LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now), LastUpdUser = "MD", WorkStation = ((BaseSessionContext)sessionContext).WorkstationId, OfficeId = UtilSettings.Mobile_Office_ID };
                 this.AlterUICMaster(uicMaster, true);
                 MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(mForgotPasswordReqDto.UserId);
 
