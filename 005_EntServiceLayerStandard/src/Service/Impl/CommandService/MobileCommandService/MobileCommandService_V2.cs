@@ -119,6 +119,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
 
                 bool passwordExpired = false;
                 bool isPasswordBlank = false;
+                userName = userName.Trim();
                 MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(userName);
 
                 if (_userQueryService.AuthenticateUser(sessionContext, errors, userName.Trim(), password, ref passwordExpired, ref isPasswordBlank, ref userStatusInd, false, string.Empty))
@@ -767,7 +768,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 {
                     InterfaceType = "MD",
                     Operation = "AUTH",
-                    RequestXml = JsonConvert.SerializeObject(mForgotPasswordReqDto),
+                    RequestXml = JsonConvert.SerializeObject(new { mForgotPasswordReqDto.UserId, mForgotPasswordReqDto.ForgotPasswordStep, mForgotPasswordReqDto.SecretQuestion }),
                     LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now),
                     LastUpdUser = "MD",
                     WorkStation = sessionContext.WorkstationId,
