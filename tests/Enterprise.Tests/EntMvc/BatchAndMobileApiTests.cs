@@ -212,6 +212,12 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void Mobile_sign_in_with_spaces_around_the_user_id_is_accepted()
+        {
+            Assert.True(program.Post("/v1/UserAuthJSONService", "{\"UserId\":\" WEBUSER \",\"Password\":\"Web#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("IsAuthenticated").GetBoolean());
+        }
+
+        [Fact]
         public void A_mobile_user_who_forgot_his_password_is_known_by_his_secret_answer()
         {
             string request(string answer) => "{\"CORE_APP_VRSN\":\"1.0.0\",\"UserId\":\"WEBUSER\",\"ForgotPasswordStep\":\"FPASSVER\",\"SecretQuestion\":\"OFFICE\",\"SecretAnwer\":\"" + answer + "\",\"Jur\":\"OH\"}";
