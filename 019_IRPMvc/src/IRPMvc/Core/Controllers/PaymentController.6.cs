@@ -388,7 +388,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // Internal users get unexpired I, B and O offices that are not in the non-public
                 // list. External users get location 986 only.
-                locCodes = locCodes.Where(a => a.OffType == "I" || a.OffType == "B" || a.OffType == "O").Where(x => x.CdExpDt.Date >= DateTime.Now).Where(x => !StringUtil.equalsIgnoreCaseOr(x.LocId, Constants.NonPublicLocations)).Select(x => x).ToList();
+                locCodes = locCodes.Where(a => a.OffType == "I" || a.OffType == "B" || a.OffType == "O").Where(x => x.CdExpDt == DateTime.MinValue || x.CdExpDt.Date >= DateTime.Now).Where(x => !StringUtil.equalsIgnoreCaseOr(x.LocId, Constants.NonPublicLocations)).Select(x => x).ToList();
             } else
             {
                 locCodes = locCodes.Where(a => a.LocId == "986").ToList();
