@@ -77,7 +77,7 @@ namespace IRPMvc.Core.Controllers
             List<CdLocationDto> cdLocationList = _iCdLocationQueryService.getCdLocationDtoList("F");
 
             Dictionary<string, string> dictLocation = new Dictionary<string, string>();
-            cdLocationList = cdLocationList.Where(a => a.OffType == "I" || a.OffType == "B").Where(x => x.CdExpDt.Date >= DateTime.Now).Select(x => x).ToList();
+            cdLocationList = cdLocationList.Where(a => a.OffType == "I" || a.OffType == "B").Where(x => x.CdExpDt == DateTime.MinValue || x.CdExpDt.Date >= DateTime.Now).Select(x => x).ToList();
             foreach (CdLocationDto cdloc in cdLocationList)
             {
                 dictLocation.Add(cdloc.LocId.ToString(), cdloc.LocName);
