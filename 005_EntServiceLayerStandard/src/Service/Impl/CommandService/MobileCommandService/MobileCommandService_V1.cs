@@ -802,14 +802,14 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                             if (isReset)
                             {
                                 mForgotPasswordRespDto.IsValidUser = true;
-                                mForgotPasswordRespDto.IsResetPassword = false;
+                                mForgotPasswordRespDto.IsResetPassword = true;
                             }
                             else
                             {
                                 if (AppUtil.extractErrors(appErrors) == null)
                                 {
                                     mForgotPasswordRespDto.IsValidUser = true;
-                                    mForgotPasswordRespDto.IsResetPassword = true;
+                                    mForgotPasswordRespDto.IsResetPassword = false;
                                 }
                                 else
                                 {

@@ -813,14 +813,14 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                             if (isResetPasswordSuccess)
                             {
                                 mForgotPasswordResponseDto.IsValidUser = true;
-                                mForgotPasswordResponseDto.IsResetPassword = false;
+                                mForgotPasswordResponseDto.IsResetPassword = true;
                             }
                             else
                             {
                                 if (AppUtil.extractErrors(errors) == null)
                                 {
                                     mForgotPasswordResponseDto.IsValidUser = true;
-                                    mForgotPasswordResponseDto.IsResetPassword = true;
+                                    mForgotPasswordResponseDto.IsResetPassword = false;
                                 }
                                 else
                                 {
