@@ -74,14 +74,14 @@ namespace EntMvc.Core.Controllers
             try
             {
                 // The error list returned by the service replaces the local list. If the service
-                // throws, the exception text is put into the original empty list instead.
+                // throws, a plain error message is put into the original empty list instead.
                 appErrors = this._webPaymentCommandService.ProcessIRPWebPaymentProcess(tokenID,this.webContext.ToSessionContext());
             }
 
             catch (Exception ex)
             {
                 logger.fatal("Exception in PaymentCollectionController.ProcessIRPWebPaymentProcess(). Exception :" + ex, ex);
-                appErrors.addAppError(new AppError("Exception in PaymentCollectionController.ProcessIRPWebPaymentProcess(). Exception :" + ex));
+                appErrors.addAppError(new AppError("An error occurred while processing the web payment."));
             }
             {
                 // The client always gets a JSON object with one msg field. It is empty when no
