@@ -181,6 +181,17 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void An_escrow_deposit_without_application_type_is_refused()
+        {
+            customer();
+            site.menu("ESCROW_DEPOSIT");
+            site.post("Payment/ProcessRequest/Escrow", ("form_button_Name", "CONTINUE"), ("AccountNo", "1"), ("ApplicationType", ""), ("EscrowType", "UIESCIRP"),
+                ("EscrowDepAmt", "250.00"), ("USDDepositAmt", "250.00"));
+            Assert.Contains("Application Type is required.", site.Text);
+            Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MV_CUST_CR_ESCROW")));
+        }
+
+        [Fact]
         public void The_account_credit_inquiry_lists_the_available_escrow_of_the_account()
         {
             customer();
