@@ -374,5 +374,17 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Location NORTH OFFICE is added.", site.Text);
             Assert.Equal("COLUMBUS", site.scalar("SELECT CITY FROM dbo.CD_LOCATION WHERE LOC_ID = 'NTH'"));
         }
+
+        [Fact]
+        public void An_office_with_week_days_of_eight_letters_is_refused()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADD_LOCATION");
+            site.post("Location/ProcessRequest/LOCATION", ("form_button_Name", "NEXT"), ("LocationId", "NTH"), ("LocationName", "NORTH OFFICE"), ("OfficeType", "H"),
+                ("EffectiveDate", DateTime.Today.AddDays(1).ToString("MM/dd/yyyy")), ("BusinessdayStartTime", "08:00:00"), ("BusinessdayCloseTime", "17:00:00"), ("WeekDays", "YYYYYNNY"),
+                ("Addressess[0].AddrLine1", "1 KING ST"), ("Addressess[0].City", "COLUMBUS"), ("Addressess[0].Jur", "OH"), ("Addressess[0].Zip", "43215"));
+
+            Assert.Contains("Week Days must be seven letters Y or N.", site.Text);
+        }
     }
 }
