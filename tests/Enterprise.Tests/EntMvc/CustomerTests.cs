@@ -191,6 +191,17 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_customer_service_answers_a_customer_s_latest_address()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+
+            site.get("API/Customer/getMvCustAddrDtos?can=1");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("COLUMBUS", site.Page);
+        }
+
+        [Fact]
         public void The_customer_360_shows_the_customer_a_clerk_names()
         {
             site.signIn("ADMIN", "Admin#2000");
@@ -320,6 +331,18 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Contains("TIN must be 9 digits.", site.Text);
             Assert.DoesNotContain("GetCustListForEnq", site.Page);                          // no grid
+        }
+
+        [Fact]
+        public void The_customer_360_grid_given_letters_for_the_account_number_finds_no_customers()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("CUST_DASHBOARD");
+
+            string found = site.grid("Dashboard/GetCustListForEnq", ("AccountNo", "ACME"), ("BN", ""), ("USDOT", ""), ("ParentRin", ""), ("CustomerName", ""));
+
+            Assert.Contains("\"aaData\":[]", found);
         }
 
         [Fact]

@@ -119,6 +119,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
 
                 bool passwordExpired = false;
                 bool isPasswordBlank = false;
+                userName = userName.Trim();
                 MvUserDto mvUserDto = _MvUserQueryService.getMvUserDto(userName);
 
                 if (_userQueryService.AuthenticateUser(sessionContext, errors, userName.Trim(), password, ref passwordExpired, ref isPasswordBlank, ref userStatusInd, false, string.Empty))
@@ -767,7 +768,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 {
                     InterfaceType = "MD",
                     Operation = "AUTH",
-                    RequestXml = JsonConvert.SerializeObject(mForgotPasswordReqDto),
+                    RequestXml = JsonConvert.SerializeObject(new { mForgotPasswordReqDto.UserId, mForgotPasswordReqDto.ForgotPasswordStep, mForgotPasswordReqDto.SecretQuestion }),
                     LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now),
                     LastUpdUser = "MD",
                     WorkStation = sessionContext.WorkstationId,
@@ -812,14 +813,14 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                             if (isResetPasswordSuccess)
                             {
                                 mForgotPasswordResponseDto.IsValidUser = true;
-                                mForgotPasswordResponseDto.IsResetPassword = false;
+                                mForgotPasswordResponseDto.IsResetPassword = true;
                             }
                             else
                             {
                                 if (AppUtil.extractErrors(errors) == null)
                                 {
                                     mForgotPasswordResponseDto.IsValidUser = true;
-                                    mForgotPasswordResponseDto.IsResetPassword = true;
+                                    mForgotPasswordResponseDto.IsResetPassword = false;
                                 }
                                 else
                                 {
