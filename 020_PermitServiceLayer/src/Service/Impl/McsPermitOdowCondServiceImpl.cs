@@ -184,7 +184,7 @@ namespace PermitServiceLayer.Service.Impl
                 //substitute English Text;
                 regexPattern = "Condition[\\s][\\d][\\d]*";
                 MatchCollection matches = Regex.Matches(mcsPermitOdowCondDtoVo.EnText, regexPattern, RegexOptions.Multiline);
-                for (int i = 0; i < matches.Count; i++)
+                for (int i = matches.Count - 1; i >= 0; i--)
                 {
                     // The number is taken as the second space-separated token of the match, so
                     // this relies on a single space between "Condition" and the digits.
@@ -196,14 +196,13 @@ namespace PermitServiceLayer.Service.Impl
                         replaceNbr = mcsPermitOdowCondDtoVos.IndexOf(items.FirstOrDefault());
                     }
 
-                    // A target at index 0, or a number with no matching RowSeqNbr, leaves the
-                    // reference text as it is.
-                    if (replaceNbr > 0)
+                    // A number with no matching RowSeqNbr leaves the reference text as it is.
+                    if (items.Count() > 0)
                     {
                         enFormatedTxt = "Condition ";
-                        // string.Replace rewrites every occurrence of the matched text in the
-                        // whole string, not only this match.
-                        mcsPermitOdowCondDtoVo.EnText = mcsPermitOdowCondDtoVo.EnText.Replace(matches[i].Value.Trim(), enFormatedTxt + (replaceNbr + 1 + fixNbrOfCond).ToString());
+                        // Only this match is rewritten, at its own position. Matches are taken
+                        // from last to first, so earlier positions stay valid.
+                        mcsPermitOdowCondDtoVo.EnText = mcsPermitOdowCondDtoVo.EnText.Remove(matches[i].Index, matches[i].Length).Insert(matches[i].Index, enFormatedTxt + (replaceNbr + 1 + fixNbrOfCond).ToString());
 
                     }
                 }
@@ -212,7 +211,7 @@ namespace PermitServiceLayer.Service.Impl
                 index = 1;
                 regexPattern = "Condition[\\s][\\d][\\d]*";
                 matches = Regex.Matches(mcsPermitOdowCondDtoVo.FrText, regexPattern, RegexOptions.Multiline);
-                for (int i = 0; i < matches.Count; i++)
+                for (int i = matches.Count - 1; i >= 0; i--)
                 {
                     string value = (matches[i].Value.ToString().Split(' ')[index]).Trim();
                     IEnumerable<McsPermitOdowCondDtoVo> items = mcsPermitOdowCondDtoVos.Where(a => a.RowSeqNbr == Convert.ToInt32(value));
@@ -222,10 +221,10 @@ namespace PermitServiceLayer.Service.Impl
                         replaceNbr = mcsPermitOdowCondDtoVos.IndexOf(items.FirstOrDefault());
                     }
 
-                    if (replaceNbr > 0)
+                    if (items.Count() > 0)
                     {
                         frFormatedTxt = "Condition ";
-                        mcsPermitOdowCondDtoVo.FrText = mcsPermitOdowCondDtoVo.FrText.Replace(matches[i].Value.Trim(), frFormatedTxt + (replaceNbr + 1 + fixNbrOfCond).ToString());
+                        mcsPermitOdowCondDtoVo.FrText = mcsPermitOdowCondDtoVo.FrText.Remove(matches[i].Index, matches[i].Length).Insert(matches[i].Index, frFormatedTxt + (replaceNbr + 1 + fixNbrOfCond).ToString());
                     }
                 }
             }
@@ -455,10 +454,14 @@ namespace PermitServiceLayer.Service.Impl
                 for (int z = 0; z < mcsPermitLoadChartValDtoVos.Count; z++)
                 {
                     string refpermitnbr = mcsPermitLoadChartValDtoVos.Count > 0 ? mcsPermitLoadChartValDtoVos[z].VceFileNbr : "";
-                    if (!refpermitnbr.Trim().Equals(string.Empty))
+                    if (refpermitnbr != null && !refpermitnbr.Trim().Equals(string.Empty))
                     {
                         string VceWgtType = mcsPermitLoadChartValDtoVos.Count > 0 ? mcsPermitLoadChartValDtoVos[z].VceWeightType : "";
                         ODSupplementDto refpermitODSupplementDto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(refpermitnbr);
+                        if (refpermitODSupplementDto == null)
+                        {
+                            continue;
+                        }
                         List<McsPermitOdowCondDtoVo> odows = odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(refpermitODSupplementDto.AccountNbr, refpermitODSupplementDto.PermitYear, refpermitODSupplementDto.PermitCode, refpermitODSupplementDto.SupplimentSeqNbr, refpermitODSupplementDto.SuppNbr, refpermitODSupplementDto.PermitMm, context.PermitSeqNbr);
                         if (odows.Count > 0)
                         {
@@ -1141,7 +1144,7 @@ namespace PermitServiceLayer.Service.Impl
                 }
             }
             LoadCategory.ParamValue = loadcatTmp;
-            List<PermitConditionsDtoVo> cons_static = permitConditionsDtoVos;
+            List<PermitConditionsDtoVo> cons_static = permitConditionsDtoVos.Where(a => a.AllwaysInclude == false).ToList();
             bool hasVCE = false;
             bool isCMVLoad = false;
             bool isFitsWithinWidth = false;
@@ -1529,13 +1532,13 @@ namespace PermitServiceLayer.Service.Impl
                                 condition.DeleteChk = false;
                             else
                                 condition.DeleteChk = true;
-                            // After a pass, the remaining rows for this rule are skipped. A
-                            // standard condition ends with DeleteChk false, so the rule loop keeps
-                            // going for it. Any other condition stops at its first pass.
+                            // After a pass, the remaining rows for this rule are skipped. The rule
+                            // loop keeps going for a standard condition. Any other condition stops
+                            // once it is switched on.
                             break;
                         }
                     }
-                    if (condition.DeleteChk == true)
+                    if (condition.Category != "S" && condition.DeleteChk == true)
                         break;
                 }
             }
@@ -1723,11 +1726,14 @@ namespace PermitServiceLayer.Service.Impl
                     {
                         // For load description "O" with a chart row whose power-unit axle count
                         // equals the number of axle rows, HTA_LENGTH switches to the
-                        // single-operate length. It is not reset afterwards, so later rows and
-                        // conditions keep that value.
+                        // single-operate length. Other rows use the standard HTA length.
                         if (mcsPermitOdowLoadDimDto.LdDesc == "O" && CHARts.NbrOfAxlePwrUnit == axleTires.Count)
                         {
                             HTA_LENGTH.ParamValue = ODOWSettings.HTA_LENGTH_SINGLE_OPERATE;
+                        }
+                        else
+                        {
+                            HTA_LENGTH.ParamValue = ODOWSettings.HTA_LENGTH;
                         }
 
                         LoadType.ParamValue = CHARts.LoadType;
