@@ -210,7 +210,7 @@ namespace PermitServiceLayer.Service.Impl
             {
                 // The postal code comes from the physical address only. With a null address list
                 // the parameter stays empty.
-                POSTAL_CODE.ParamValue = mcsPermitAddrDtos.Find(a => a.AddrTypeInd.Trim() == ODOWConstants.AddressType.PHYSICAL).Zip;
+                POSTAL_CODE.ParamValue = mcsPermitAddrDtos.Find(a => a.AddrTypeInd.Trim() == ODOWConstants.AddressType.PHYSICAL)?.Zip ?? String.Empty;
             }
             // With no route record, origin, destination and via stops all stay empty for the
             // rules.
