@@ -715,6 +715,21 @@ namespace PermitServiceLayer.Service.Impl
                             }
                             for (int i = 0; i < mcsDocDtoList.Count; i++)
                             {
+                                if (!mcsDocumentRelCparsDtoExisting.Any(o => StringUtil.equalsIgnoreCase(o.DocType, mcsDocumentRelCparsDtoList[i].DocType)))
+                                {
+                                    mcsDocDtoList[i].LastUpdTs = DateTime.Now;
+                                    mcsDocDtoList[i].LastUpdUserid = context.UserId.ToUpper().Trim();
+                                    mcsDocDtoList[i].WorkStationId = context.WorkstationId;
+                                    GenServiceFactory.getDocumentService().insertMcsDocumentDto(mcsDocDtoList[i]);
+                                    transLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT, "I", "A", TransLog.BLANK, mcsDocDtoList[i].getString());
+                                    mcsDocumentRelCparsDtoList[i].LastUpdTs = DateTime.Now;
+                                    mcsDocumentRelCparsDtoList[i].LastUpdUserid = context.UserId.ToUpper().Trim();
+                                    mcsDocumentRelCparsDtoList[i].OfficeId = context.OfficeId;
+                                    mcsDocumentRelCparsDtoList[i].DocNbr = mcsDocDtoList[i].DocNbr;
+                                    GenDaoFactory.getMcsDocumentRelCparsDao().insertMcsDocumentRelCparsDto(mcsDocumentRelCparsDtoList[i]);
+                                    transLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT_REL_CPARS, "I", "A", TransLog.BLANK, mcsDocumentRelCparsDtoList[i].getString());
+                                    continue;
+                                }
                                 transLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT, "U", "B", TransLog.BLANK, mcsDocDtoList[i].getString());
                                 // Each document takes its DocNbr from the rel entry at the same
                                 // index. That entry only holds a stored number if its DocType
