@@ -456,7 +456,7 @@ namespace PermitServiceLayer.Service.Impl
 
                     // Comments are saved only on the "O" path.
                     GenServiceLayer.service.GenServiceFactory.getCommentService().insertupdateCommentDto(AppType.OO, Context, CommentList, "BILLING", permitGrpInd);
-                    response.setPaymentRefId(invoiceNo.ToString());
+                    response.setPaymentRefId(invNumber.ToString());
                 }
                 else if (SuppDto.getSuppStateInd() == "I" || SuppDto.SuppStateInd == "B")
                 {
