@@ -56,14 +56,12 @@ namespace PermitServiceLayer.Service.Impl
                 {
                     ODFeeDto odFeeDto = new ODFeeDto();
                     odFeeDto.setAdminFeeType(feesToBeCalculated[i].ToString());
-                    // A rate is fetched for every fee type, including those whose result is
-                    // dropped by the check below. A failure on any of them aborts the whole
-                    // calculation.
+                    // A rate is fetched for every fee type. A failure on any of them aborts the
+                    // whole calculation.
                     double resultFee = FeeDao.getFeeRate(Convert.ToString(feesToBeCalculated[i]), baseJuris, effDate);
-                    // Only an STP entry gets its looked-up rate copied onto the DTO. AOD, AOW, EMT
-                    // and BEX entries are still looked up and returned, but their fee amount stays
-                    // unset.
-                    if (StringUtil.equalsIgnoreCaseOr(odFeeDto.getAdminFeeType(), new string[] { "STP" }))
+                    // STP, AOD, AOW, EMT and BEX entries all get their looked-up rate copied onto
+                    // the DTO.
+                    if (StringUtil.equalsIgnoreCaseOr(odFeeDto.getAdminFeeType(), new string[] { "STP", "AOD", "AOW", "EMT", "BEX" }))
                     {
                         odFeeDto.setAdminFeeM(resultFee);
                     }
