@@ -100,7 +100,7 @@ namespace PermitServiceLayer.Service.Impl
 			odloadDimensionHistDto.AuxillaryWinchF = oldODLoadDimensionDto.AuxillaryWinchF;
 			odloadDimensionHistDto.BoomScopedF = oldODLoadDimensionDto.BoomScopedF;
 			odloadDimensionHistDto.BoomScoped = oldODLoadDimensionDto.BoomScoped;
-			odloadDimensionHistDto.CraneWgtF = oldODLoadDimensionDto.CounterWgtF;
+			odloadDimensionHistDto.CraneWgtF = oldODLoadDimensionDto.CraneWgtF;
 			odloadDimensionHistDto.CraneWgtLoc = oldODLoadDimensionDto.CraneWgtLoc;
 			odloadDimensionHistDto.CraneWgtDate = oldODLoadDimensionDto.CraneWgtDate;
 
@@ -288,16 +288,21 @@ namespace PermitServiceLayer.Service.Impl
 			logger.debug("Entering ODLoadDimensionServiceImpl.setAxleType()");
 			try
 			{
+				int lastGrouped = -1;
 				for (int i = 0; i < odAxleDtos.Count; i++)
 				{
-					// The current axle is reset to SINGLE before it is tested. A label that an
-					// earlier step gave this axle as a neighbour is therefore worked out again
-					// from this axle's own spacing.
+					// An axle that an earlier step labelled as a neighbour keeps that label and
+					// is skipped. Any other axle is reset to SINGLE before it is tested.
+					if (i <= lastGrouped)
+					{
+						continue;
+					}
 					odAxleDtos[i].AxleType = AxleTypes.SINGLE;
 					if (i < odAxleDtos.Count - 1 && odAxleDtos[i].AxleSpacing < 97 && odAxleDtos[i].AxleSpacing > 40)
 					{
 						odAxleDtos[i].AxleType = AxleTypes.TANDEM;
 						odAxleDtos[i + 1].AxleType = AxleTypes.TANDEM;
+						lastGrouped = i + 1;
 					}
 					// The bound i < Count-2 keeps i+2 in range. This check only applies when the
 					// step above has just made the current axle a tandem.
@@ -306,6 +311,7 @@ namespace PermitServiceLayer.Service.Impl
 						odAxleDtos[i].AxleType = AxleTypes.BOGIE;
 						odAxleDtos[i + 1].AxleType = AxleTypes.BOGIE;
 						odAxleDtos[i + 2].AxleType = AxleTypes.BOGIE;
+						lastGrouped = i + 2;
 					}
 					if (odAxleDtos[i].AxleType == AxleTypes.TANDEM ||
 						(odAxleDtos[i].AxleType == AxleTypes.BOGIE))
@@ -318,6 +324,7 @@ namespace PermitServiceLayer.Service.Impl
 							odAxleDtos[i + 1].AxleType = AxleTypes.TRIDEM;
 							odAxleDtos[i + 2].AxleType = AxleTypes.TRIDEM;
 							odAxleDtos[i + 3].AxleType = AxleTypes.TRIDEM;
+							lastGrouped = i + 3;
 						}
 					}
 				}
