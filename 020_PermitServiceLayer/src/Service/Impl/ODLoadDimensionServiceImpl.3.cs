@@ -149,7 +149,7 @@ namespace PermitServiceLayer.Service.Impl
                                 }
 
                                 appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4155",
-                                    new string[] { (NoOfAxlesPowerUnit + 1).ToString(), equipType, rm.GetString("Text.lblNoOfAxlePowerUnit") }));
+                                    new string[] { (NoOfAxlesPowerUnit + 1).ToString(), equipType, rm.GetString("lblNoOfAxlePowerUnit") }));
                             }
                         }
                         #endregion
@@ -531,27 +531,26 @@ namespace PermitServiceLayer.Service.Impl
                     }
                     if (loadType.Trim().ToUpper() == Mobil_Cranes_LoadCategory.Trim().ToUpper())
                     {
-                        // Max() throws on an empty axle list unless the right-hand conditions
-                        // short-circuit first. Each tire rule is added when the maximum is at
-                        // least 0, or when gross weight is not "YES", or when not coming from
-                        // proceed.
-                        if ((PermitAxleWgtDtoVos.Select(a => a.NbrOfTires).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        // Max() is only evaluated on a non-empty axle list. Each tire rule is
+                        // added when the maximum is at least 0, or when gross weight is not
+                        // "YES", or when not coming from proceed.
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.NbrOfTires).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 65, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.MfgRating).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.MfgRating).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 66, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.TireWidth).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.TireWidth).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 67, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.TireRating).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.TireRating).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 68, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.ReqWgtPerAxle).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.ReqWgtPerAxle).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 69, false));
                         }
@@ -571,23 +570,23 @@ namespace PermitServiceLayer.Service.Impl
                     }
                     else if (loadType.Trim().ToUpper() == Road_Building_Machines_LoadCategory.Trim().ToUpper())
                     {
-                        if ((PermitAxleWgtDtoVos.Select(a => a.NbrOfTires).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.NbrOfTires).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 73, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.MfgRating).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.MfgRating).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 74, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.TireWidth).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.TireWidth).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 75, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.TireRating).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.TireRating).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 76, false));
                         }
-                        if ((PermitAxleWgtDtoVos.Select(a => a.ReqWgtPerAxle).Max() >= 0) || !isValidationRequired || !fromProceed)
+                        if (!isValidationRequired || !fromProceed || (PermitAxleWgtDtoVos.Count > 0 && PermitAxleWgtDtoVos.Select(a => a.ReqWgtPerAxle).Max() >= 0))
                         {
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 77, false));
                         }
@@ -609,9 +608,9 @@ namespace PermitServiceLayer.Service.Impl
                 }
                 else
                 {
-                    // When fromProceed is false, both this block and the next one add rules 51 to
-                    // 55. Each copy is then evaluated separately in the loop below.
-                    if (GrossWeightHtaF != (Constants.YES) || !fromProceed)
+                    // Depending on the gross-weight flag, exactly one of this block and the next
+                    // one adds rules 51 to 55.
+                    if (GrossWeightHtaF != (Constants.YES))
                     {
                         rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 51, false));
                         rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 52, false));
@@ -625,7 +624,7 @@ namespace PermitServiceLayer.Service.Impl
                             rules.AddRange(conditionService.GetRulsetCollection(XmlValidation.XmlCollectionElement.Business, XmlValidation.ExecutionType.validations, 111, false));
                         }
                     }
-                    if (GrossWeightHtaF == (Constants.YES) || !fromProceed)
+                    if (GrossWeightHtaF == (Constants.YES))
                     {
                         // This guard keeps the Max() calls below off an empty list.
                         if (PermitAxleWgtDtoVos.Count > 0)
