@@ -538,10 +538,9 @@ namespace PermitServiceLayer.Service.Impl
                 }
             }
 
-            // The bridge-formula rule sets (126 to 132) are already in this list, so the loop
-            // below evaluates them a second time against the full parameter list, this time with
-            // the last axle summary and axle group values left in the per-vehicle and per-group
-            // parameters.
+            // The bridge-formula rule sets (126 to 132) were evaluated above, so the list is
+            // cleared before the page rule sets are loaded for the loop below.
+            orderedRuleSetCollection.Clear();
             orderedRuleSetCollection.AddRange(spcService.GetRulsetCollectionByPermit(XmlCollectionElement.Validation, ExecutionType.Sequential, context.PermitCd, 302.ToString(), false));
 
             // Under OPT-1, trailers of equipment type FBT get rule set 121; every other case,
