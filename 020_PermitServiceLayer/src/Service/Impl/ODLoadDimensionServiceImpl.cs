@@ -330,12 +330,11 @@ namespace PermitServiceLayer.Service.Impl
                                         
                     // An existing load dimension is updated only when it differs from the incoming
                     // one. Then the old row goes to history first, followed by before and after
-                    // audit rows. When they are equal, nothing is written here, including the
-                    // supplement update. The new axle and chart rows inserted above remain, but
-                    // the load dimension is not pointed at them.
+                    // audit rows. It is also updated when its axle or chart uids differ from the
+                    // rows inserted above, so that it is pointed at them.
                     if (loadDimUid > 0 && currLoadDim != null)
                     {
-                        if (!currLoadDim.equals(odLoadDimensionDto))
+                        if (!currLoadDim.equals(odLoadDimensionDto) || currLoadDim.AxleUid != axleWgtUid || currLoadDim.LoadChartUid != loadChartUid)
                         {
                             ODLoadDimensionHistDto currLoadDimHist = convertToLoadDimensionHistDto(currLoadDim);
                             odLoadDimensionDao.insertLoadDimensionHist(currLoadDimHist);
