@@ -234,7 +234,7 @@ namespace PermitServiceLayer.Service.Impl
                     // and refund steps never run on this path.
                     if (totalpayment < difference) // checking for under payment
                     {
-                        // This inner catch swallows the exception and returns a response with
+                        // This inner catch logs the exception and returns a response with
                         // status "E" instead of rethrowing. Because tran.Complete() is then never
                         // reached, disposing the scope rolls back the payment, check and track
                         // rows inserted above.
@@ -296,6 +296,8 @@ namespace PermitServiceLayer.Service.Impl
                         }
                         catch (Exception e)
                         {
+                            logger.fatal("Exception occured at PaymentServiceImpl.doPaymentCollection() underpayment" + "-Data[" + StringUtil.InvokeMethods(paymentDto) + "," + StringUtil.InvokeMethods(dailyDepositDto)
+                                                                            + "," + StringUtil.GiveStringOfParas(data) + "]" + e.Message, e);
                             paymentCollResponseDto.setPaymentStatus("E");
                             paymentCollResponseDto.setMessage("Error occured while processing underpayment insertion.:" + e.Message);
                         }
