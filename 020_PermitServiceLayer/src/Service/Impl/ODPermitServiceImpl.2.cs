@@ -96,12 +96,13 @@ namespace PermitServiceLayer.Service.Impl
 			}
 			catch (DaoException de)
 			{
-				// On a timeout nothing is thrown. The caller gets the empty DataSet created above,
-				// and totalCount keeps whatever value it held before the call.
+				// A timeout is logged and rethrown as a BusinessException, so the caller can tell
+				// it apart from a search with no matching permits.
 				if (de.isTimedOut())
 				{
 					logger.fatal("Time out Exception at ODPermitServiceImpl.getPermitDsForAnnualOverDimension()-Data[" + StringUtil.GiveStringOfParas(data) + "]" +
 						de.Message, de);
+					throw new BusinessException("Time out Exception at ODPermitServiceImpl.getPermitDsForAnnualOverDimension() : " + de.Message, de);
 				}
 				else
 				{
@@ -138,12 +139,13 @@ namespace PermitServiceLayer.Service.Impl
 			}
 			catch (DaoException de)
 			{
-				// On a timeout nothing is thrown, and the caller receives null because ds is never
-				// assigned.
+				// A timeout is logged and rethrown as a BusinessException rather than returning
+				// null.
 				if (de.isTimedOut())
 				{
 					logger.fatal("Time out Exception at ODPermitServiceImpl.getPermitDsForVCEOverDimension()-Data[" + StringUtil.GiveStringOfParas(data) + "]" +
 						de.Message, de);
+					throw new BusinessException("Time out Exception at ODPermitServiceImpl.getPermitDsForVCEOverDimension() : " + de.Message, de);
 				}
 				else
 				{
