@@ -423,7 +423,7 @@ namespace PermitServiceLayer.Service.Impl
             permitHistDo.CreateTS = permitDto.CreateTS;
             permitHistDo.CreateUserId = permitDto.CreateUserId;
             permitHistDo.LastUpdTs = permitDto.LastUpdTs;
-            permitHistDo.LastUpdUserId = permitDto.CreateUserId;
+            permitHistDo.LastUpdUserId = permitDto.LastUpdUserId;
             permitHistDo.OfficeId = permitDto.OfficeId;
             permitHistDo.IdenticalPermits = permitDto.IdenticalPermits;
             permitHistDo.BilingualF = permitDto.BilingualF;
@@ -600,12 +600,17 @@ namespace PermitServiceLayer.Service.Impl
             }
             catch (DaoException de)
             {
-                // Any DaoException is swallowed here. A timeout sets isTimeOut, but either way the
-                // caller receives the empty DataSet created above.
+                // A timed-out query is swallowed here and sets isTimeOut, so the caller receives
+                // the empty DataSet created above. Any other DaoException is logged and rethrown.
                 if (de.isTimedOut())
                 {
                     logger.fatal("Time out Exception at ActivityLogServiceImpl.getDetailsOfUserDS() -Data[" + StringUtil.GiveStringOfParas(keyValuePairs) + "]" + de.Message, de);
                     isTimeOut = true;
+                }
+                else
+                {
+                    logger.fatal("Exception in ODPermitServiceImpl.getPermitDtoListForSearch()-Data[" + StringUtil.GiveStringOfParas(keyValuePairs) + "]" + de.Message, de);
+                    throw new Exception("Exception in ODPermitServiceImpl.getPermitDtoListForSearch()" + de.Message, de);
                 }
             }
             catch (Exception e)
