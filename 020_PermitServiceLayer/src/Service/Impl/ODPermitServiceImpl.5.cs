@@ -409,7 +409,7 @@ namespace PermitServiceLayer.Service.Impl
                         context.PermitCd = odSupplementDto.PermitCode;
                         context.PermitCcYy = odSupplementDto.PermitYear;
                         context.PermitMm = odSupplementDto.PermitMm;
-                        context.SupplementNbr = Convert.ToInt16(odSupplementDto.SupplimentSeqNbr);
+                        context.SupplementNbr = Convert.ToInt16(odSupplementDto.SuppNbr);
                         context.PermitSupSeqNo = odSupplementDto.SupplimentSeqNbr;
                         context.PermitNo = odSupplementDto.PermitNbr;
                         context.PermitSeqNbr = odSupplementDto.PermitDefSeqNbr;
