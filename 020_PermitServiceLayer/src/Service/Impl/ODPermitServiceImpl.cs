@@ -451,10 +451,11 @@ namespace PermitServiceLayer.Service.Impl
                     // existing row is left in place.
                     if (requestToAddrDto != null && StringUtil.notNullNotEmpty(requestToAddrDto.getAddrlineOne()))
                     {
-                        // existingAddress and its fields are dereferenced with no null check, so
-                        // an account with no "Q" address will throw here.
-                        if (existingAddress.getAddrlineOne().Trim() != requestToAddrDto.getAddrlineOne().Trim() ||
-                            existingAddress.getAddrlineTwo().Trim() != requestToAddrDto.getAddrlineTwo().Trim() ||
+                        // An account with no "Q" address always takes the new address, and a
+                        // missing second line compares as empty.
+                        if (existingAddress == null ||
+                            existingAddress.getAddrlineOne().Trim() != requestToAddrDto.getAddrlineOne().Trim() ||
+                            (existingAddress.getAddrlineTwo() ?? "").Trim() != (requestToAddrDto.getAddrlineTwo() ?? "").Trim() ||
                             existingAddress.getCity().Trim() != requestToAddrDto.getCity().Trim() ||
                             existingAddress.getZip().Trim() != requestToAddrDto.getZip().Trim())
                         {
@@ -579,8 +580,8 @@ namespace PermitServiceLayer.Service.Impl
                             odowDaoFactory.getPermitSpecialFieldValueDao().getPermitSpecialFieldValueDto(permitSPFieldsValueList[cnt].AccountNbr, permitSPFieldsValueList[cnt].PermitCd, permitSPFieldsValueList[cnt].PermitCcyy, permitSPFieldsValueList[cnt].SupSeqNbr, permitSPFieldsValueList[cnt].SupNbr
                             , permitSPFieldsValueList[cnt].ScreenId, permitSPFieldsValueList[cnt].UserControlId, permitSPFieldsValueList[cnt].SpecialFieldId, permitSPFieldsValueList[cnt].RowId, permitSPFieldsValueList[cnt].PermitMm);
                         // An insert happens only for an amend with no existing row. In every other
-                        // case the row is updated, and the before image is read from the existing
-                        // value, which may be null.
+                        // case the row is updated, and the before image is logged only when an
+                        // existing value is found.
                         if (StringUtil.equalsIgnoreCase(context.getIrpFunction(), "CPR") && existingPermitSpecialFileValue == null)
                         {
                             odowDaoFactory.getPermitSpecialFieldValueDao().insertMcsPermitSpecialFieldValueDto(permitSPFieldsValueList[cnt]);
@@ -589,7 +590,10 @@ namespace PermitServiceLayer.Service.Impl
                         else
                         {
                             odowDaoFactory.getPermitSpecialFieldValueDao().updateMcsPermitSpecialFieldValueDto(permitSPFieldsValueList[cnt]);
-                            tLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_PERMIT_SPL_FIELD_VAL, "U", "B", "", existingPermitSpecialFileValue.getString());
+                            if (existingPermitSpecialFileValue != null)
+                            {
+                                tLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_PERMIT_SPL_FIELD_VAL, "U", "B", "", existingPermitSpecialFileValue.getString());
+                            }
                             tLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_PERMIT_SPL_FIELD_VAL, "U", "A", "", permitSPFieldsValueList[cnt].getString());
                         }
                     }
