@@ -543,7 +543,7 @@ namespace PermitServiceLayer.Service.Impl
             data.Add("PERMIT_ISSUE_TS", issueDate);
 
 
-            // Starts as an empty DataSet rather than null. If the call fails with a DaoException,
+            // Starts as an empty DataSet rather than null. If the call times out,
             // this empty set is what gets returned.
             DataSet ds = new DataSet();
             isTimeOut = false;
@@ -554,14 +554,19 @@ namespace PermitServiceLayer.Service.Impl
             }
             catch (DaoException daoEx)
             {
-                // Only a timeout is handled here: isTimeOut becomes true and ds stays the empty
-                // DataSet created above. Any other DaoException is caught by this clause and
-                // nothing is thrown, so the caller gets the empty DataSet with isTimeOut false.
+                // On a timeout, isTimeOut becomes true and ds stays the empty
+                // DataSet created above. Any other DaoException is logged and
+                // rethrown as a BusinessException.
                 if (daoEx.isTimedOut())
                 {
                     logger.fatal("Time out Exception at OdPermitServiceImpl.getDSForReprintPermit() -Data[" + StringUtil.GiveStringOfParas(data) + "]" + daoEx.Message, daoEx);
 
                     isTimeOut = true;
+                }
+                else
+                {
+                    logger.fatal("Exception at OdPermitServiceImpl.getDSForReprintPermit() -Data[" + StringUtil.GiveStringOfParas(data) + "]" + daoEx.Message, daoEx);
+                    throw new BusinessException("Exception at OdPermitServiceImpl.getDSForReprintPermit() from database : " + daoEx.Message, daoEx);
                 }
             }
             catch (Exception ex)
