@@ -180,8 +180,7 @@ namespace PermitServiceLayer.Service.Impl
 
                 EntClientDto entClientDto = PermitUICFactory.getEntCustomerService().getEntClientDtoByCan(accountno);
                 // An inactive client account blocks the resume. A null client lookup does not
-                // block it here, but entClientDto is dereferenced later when session fields are
-                // filled.
+                // block it here, and the client-derived session fields are then not filled.
                 if (entClientDto != null && !StringUtil.equalsIgnoreCase(entClientDto.getClientStatus(), "A"))
                 {
                     customvaliacc.ErrorMessage = IrpSettings.ApplicationMessages("PERMITACC02", new String[] { entClientDto.Can1.ToString(), GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDescNew("ENTCLSTS", entClientDto.clientStatus) }).getMessage();
@@ -266,8 +265,11 @@ namespace PermitServiceLayer.Service.Impl
                         }
 
                         context.setPermitAccountNo(accountno);
-                        context.DbaName = entClientDto.bussClient.BussName;
-                        context.NscNumber = entClientDto.NscNo;
+                        if (entClientDto != null)
+                        {
+                            context.DbaName = entClientDto.bussClient.BussName;
+                            context.NscNumber = entClientDto.NscNo;
+                        }
                         context.setCan(accountno);
                         context.setPermitCd(permitcode);
                         context.setPermitCcYy(permityear);
@@ -403,7 +405,7 @@ namespace PermitServiceLayer.Service.Impl
                         if ((odSupplementDto.getSuppStateInd() != "I" ||
                             !StringUtil.equalsIgnoreCaseOr(permitDto.PermitAppStatus,
                                              new String[] { "NS", "A" }))
-                            && odAccountDto.ViolationF == "Y")
+                            && odAccountDto != null && odAccountDto.ViolationF == "Y")
                         {
                             appErrors = new AppErrors();
                             appErrors.addAppError(new AppError(IrpSettings.ApplicationMessages("GEN4111").getMessage(), false));
@@ -728,7 +730,7 @@ namespace PermitServiceLayer.Service.Impl
                         {
                             odPermitDto.PermitEffDt2 = DateTime.MinValue;
                             odPermitDto.PermitExpDt2 = DateTime.MinValue;
-                            odPermitDto.PermitExpDt3 = DateTime.MinValue;
+                            odPermitDto.PermitEffDt3 = DateTime.MinValue;
                             odPermitDto.PermitExpDt3 = DateTime.MinValue;
                         }
 
@@ -1432,12 +1434,17 @@ namespace PermitServiceLayer.Service.Impl
             }
             catch (DaoException ex)
             {
-                // A DaoException that is not a timeout is not rethrown here. The method then
-                // returns null with isTimeOut false.
+                // On a timeout, the method returns null with isTimeOut set. Other DAO failures
+                // are rethrown.
                 if (ex.isTimedOut())
                 {
                     logger.fatal("Time out Exception at ODSupplementServiceImpl.getSupplementData() -Data[" + StringUtil.GiveStringOfParas(data) + "]" + ex.Message, ex);
                     isTimeOut = true;
+                }
+                else
+                {
+                    logger.fatal("Exception at ODSupplementServiceImpl.getSupplementData() -Data[" + StringUtil.GiveStringOfParas(data) + "]" + ex.Message, ex);
+                    throw new BusinessException("Exception at ODSupplementServiceImpl.getSupplementData() from database : " + ex.Message, ex);
                 }
             }
             catch (Exception ex)
@@ -2324,9 +2331,12 @@ namespace PermitServiceLayer.Service.Impl
                     if (odSupplementDto.RouteUid == 0)
                     {
                         McsPermitRouteDto = odowServiceLocator.getMcsPermitRouteService().getMaxMcsPermitRouteDto(prevOdSupplementDto.RouteUid);
-                        McsPermitRouteDto.RouteUid = routeUid;
-                        odowServiceLocator.getMcsPermitRouteService().insertRoute(McsPermitRouteDto, context, ref routeUid, ref totalTollCost, ref isCommdetySafetyRatingChanges);
-                        transLog.insertTransLog(context, trans_seq, DBTablesNames.MCS_PERMIT_ROUTE, "I", "A", GenServiceLayer.Util.TransLog.BLANK, McsPermitRouteDto.getString());
+                        if (McsPermitRouteDto != null)
+                        {
+                            McsPermitRouteDto.RouteUid = routeUid;
+                            odowServiceLocator.getMcsPermitRouteService().insertRoute(McsPermitRouteDto, context, ref routeUid, ref totalTollCost, ref isCommdetySafetyRatingChanges);
+                            transLog.insertTransLog(context, trans_seq, DBTablesNames.MCS_PERMIT_ROUTE, "I", "A", GenServiceLayer.Util.TransLog.BLANK, McsPermitRouteDto.getString());
+                        }
                     }
                     transLog.insertTransLog(context, trans_seq, DBTablesNames.MCS_PERMIT_ODOW_SUP, "U", "B", GenServiceLayer.Util.TransLog.BLANK, odSupplementDto.getString());
                     odSupplementDto.RouteUid = routeUid == -1 ? odSupplementDto.RouteUid : routeUid;
