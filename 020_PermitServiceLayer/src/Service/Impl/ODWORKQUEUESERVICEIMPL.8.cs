@@ -327,10 +327,10 @@ namespace PermitServiceLayer.Service.Impl
             foreach (var item in applcationNbss)
             {
                 // Re-queries one application number at a time, so each notification resolves its
-                // own queue row. If the number returns no row, workQueueDt is null and the lookup
-                // of its QueueId throws.
+                // own queue row. If the number returns no row, workQueueDt is null and no
+                // notification is sent for it.
                 var workQueueDt = odowDaoFactory.getODWorkQueueDao().getWorkQueueDtoFromApplicationNbrs(new List<int>() { item }).FirstOrDefault();
-                var persistMcsWorkQueueAssignment = mcsWorkQueueAssignDtos.Where(a => a.QUEUE_ID == workQueueDt.QueueId).FirstOrDefault();
+                var persistMcsWorkQueueAssignment = mcsWorkQueueAssignDtos.Where(a => workQueueDt != null && a.QUEUE_ID == workQueueDt.QueueId).FirstOrDefault();
                 // Only queues that were updated in the first loop get a notification. The QUEUE_ID
                 // > 0 check also skips an assignment record whose id was never set.
                 if (persistMcsWorkQueueAssignment != null && persistMcsWorkQueueAssignment.QUEUE_ID > 0)
