@@ -59,10 +59,9 @@ namespace PermitServiceLayer.Service.Impl
                    PermitCcYy, PermitSupSeqNo, permitSupplementNo, PermitMm);
                 ODPermitDto odPermitDto = odowServiceLocator.getPermitService().getPermitDto(permitAccountNo, PermitCd,
                     PermitCcYy, PermitSupSeqNo, PermitMm);
-                // This dereferences the supplement before the null check below, so a missing
-                // supplement fails here and surfaces as a BusinessException rather than returning
-                // an empty string.
-                odWorkQueueDto = odowServiceLocator.getODWorkQueueService().getWorkQueueDto(odSupplementDto.QueueId);
+                // The queue lookup needs the supplement, so it is skipped when no supplement exists
+                // and the null check below returns an empty string.
+                odWorkQueueDto = odSupplementDto != null ? odowServiceLocator.getODWorkQueueService().getWorkQueueDto(odSupplementDto.QueueId) : null;
                 oDPermitConditionDtoList = odowServiceLocator.getMcsPermitOdowCondService().
                     getMcsPermitOdowCondDtos(permitAccountNo, PermitCcYy, PermitCd, PermitSupSeqNo,
                     permitSupplementNo, PermitMm, context.PermitSeqNbr);
