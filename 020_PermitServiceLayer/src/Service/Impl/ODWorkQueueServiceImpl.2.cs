@@ -41,6 +41,8 @@ namespace PermitServiceLayer.Service.Impl
             tranOptions.Timeout = new TimeSpan(0, ODOWSettings.TransactionTimeout, 0); ;
             try
             {
+                using (TransactionScope tranScope = new TransactionScope(TransactionScopeOption.Required, tranOptions))
+                {
 
                 ODWorkQueueDto odWorkQueueDto = new ODWorkQueueDto();
                 ODSupplementDto odSupplementDto;
@@ -243,7 +245,7 @@ namespace PermitServiceLayer.Service.Impl
                     //Step-2 : Get the Json Data For the retrieved Current workqueue entry
                     McsPrmtJsonDataDto mcsPrmtJsonDataDto = odowDaoFactory.getMcsPrmtJSonDataDao().getMcsPrmtJsonDataDto(jsonId);
 
-                    if (mcsPrmtJsonDataDto != null && mcsPrmtJsonDataDto.Uid1 > 0)
+                    if (appSummaryVo != null && mcsPrmtJsonDataDto != null && mcsPrmtJsonDataDto.Uid1 > 0)
                     {
                         //Step-3 : Move the DB retrived Summary Json data to VO
                         appSummaryVoDb = SerializationUtil.JsonDeSerializeObject<ApplicationSummaryVo>(mcsPrmtJsonDataDto.JsonData);
@@ -431,7 +433,9 @@ namespace PermitServiceLayer.Service.Impl
 
                 odowServiceLocator.getODQueueNotifService().insertQueueNotification(context, newQNotificationDTO);
 
+                tranScope.Complete();
                 ret = true;
+                }
 
             }
             catch (Exception ex)
