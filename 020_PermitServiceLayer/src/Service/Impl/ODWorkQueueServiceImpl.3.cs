@@ -174,9 +174,13 @@ namespace PermitServiceLayer.Service.Impl
                 }
                 else applicationSummaryVo.OverallWeight = ODOWConstants.AnnualPermitValue.PER_HTA;
 
-                // The description comes from the first chart row only. FirstOrDefault returns null
-                // when the chart has no rows, so this branch expects at least one row.
-                if ((ODOWConstants.SINGLE_OTHER_LOAD_TYPE).Contains(permitLoadChartValDtoVos.FirstOrDefault().LoadType))
+                // The description comes from the first chart row only. When the chart has no rows
+                // the description stays at the default.
+                if (permitLoadChartValDtoVos.Count == 0)
+                {
+                    applicationSummaryVo.LoadDesc = defaultVal;
+                }
+                else if ((ODOWConstants.SINGLE_OTHER_LOAD_TYPE).Contains(permitLoadChartValDtoVos.FirstOrDefault().LoadType))
                 {
                     applicationSummaryVo.LoadDesc = HttpUtility.HtmlEncode(permitLoadChartValDtoVos.FirstOrDefault().OtherLdCat);
                 }
