@@ -140,8 +140,8 @@ namespace PermitServiceLayer.Service.Impl
                 }
 
                 // Status-change mails need either a resolved primary assignee or an extra
-                // recipient. The sender below is still built with AssignedEmailId, even when that
-                // is empty and only the extra address was given.
+                // recipient. The primary mail is sent only when AssignedEmailId is not empty, so
+                // when only the extra address was given, only the extra mail goes out.
                 if (!StringUtil.isBlank(AssignedEmailId) || primaryEmailid.Trim() != string.Empty)
                 {
                     #region status changed Notification to Primary assignee
@@ -164,7 +164,7 @@ namespace PermitServiceLayer.Service.Impl
                         alertMailVo.AssignedWorkGroup = statusChangedAssignDto.ASSIGN_TO_GROUP;
                         // Regional and co-ordinator groups get mails without the BF details
                         // section.
-                        if (StringUtil.equalsIgnoreCaseOr(statusChangedAssignDto.ASSIGN_TO_GROUP, "PROVINCIAL CO-ORDINATOR", "CENTRAL REGION", "EASTERN REGION", "NORTH-EASTERN REGION", "NORTH-WESTERN REGION", "WEST REGION"))
+                        if (StringUtil.equalsIgnoreCaseOr(statusChangedAssignDto.ASSIGN_TO_GROUP.Trim(), "PROVINCIAL CO-ORDINATOR", "CENTRAL REGION", "EASTERN REGION", "NORTH-EASTERN REGION", "NORTH-WESTERN REGION", "WEST REGION"))
                         {
                             alertMailVo.IsDisplayBFDetails = Constants.NO;
                         }
@@ -200,7 +200,7 @@ namespace PermitServiceLayer.Service.Impl
 
                         var letterIdLevelSkip = GenDaoFactory.getLetterTemplateDao().getLetterTemplateId("WorkflowIntUsrStatusChng.xslt");
                         var letterFileNameLevelSkip = GenDaoFactory.getLetterTemplateDao().getLetterTemplateFileName(letterIdLevelSkip);
-                        if (!PrimaryMailSender.SendEmailFromTemplate(letterFileNameLevelSkip, alertMailVo, "ENT", null))
+                        if (!StringUtil.isBlank(AssignedEmailId) && !PrimaryMailSender.SendEmailFromTemplate(letterFileNameLevelSkip, alertMailVo, "ENT", null))
                         {
                             context.AppErrors.addAppError(UtilSettings.ApplicationMessages("GEN4138", AssignedEmailId));
                         }
@@ -466,7 +466,7 @@ namespace PermitServiceLayer.Service.Impl
                                     defaultMailvo.FeedbackComment = "No Comments";
                                 }
 
-                                var letterId = GenDaoFactory.getLetterTemplateDao().getLetterTemplateId(" WorkflowExtUsrDenied.xslt");
+                                var letterId = GenDaoFactory.getLetterTemplateDao().getLetterTemplateId("WorkflowExtUsrDenied.xslt");
 
                                 var letterName = GenDaoFactory.getLetterTemplateDao().getLetterTemplateFileName(letterId);
                                 if (assignClientMailSender != null)
