@@ -116,7 +116,9 @@ namespace PermitServiceLayer.Service.Impl
                 // For OPT-1 the load description comes from the first chart row only. Listed
                 // "other" load types show their free-text category, and all other types use the
                 // SLOADTYP code table description.
-                if (ODOWConstants.SINGLE_OTHER_LOAD_TYPE.Contains(permitLoadChartValDtoVos.FirstOrDefault().LoadType))
+                if (permitLoadChartValDtoVos.Count == 0)
+                    emailVo.LoadDesc = _naStr;
+                else if (ODOWConstants.SINGLE_OTHER_LOAD_TYPE.Contains(permitLoadChartValDtoVos.FirstOrDefault().LoadType))
                     emailVo.LoadDesc = HttpUtility.HtmlEncode(permitLoadChartValDtoVos.FirstOrDefault().OtherLdCat);
                 else
                 {
@@ -221,7 +223,7 @@ namespace PermitServiceLayer.Service.Impl
                             currentItem.ReducedBrdgFact = item.ReducedBrdgFact;
                             currentItem.ExceptionalBrdgFact = item.ExceptionalBrdgFact;
                             currentItem.AllBrdgWgt = item.AllBrdgWgt;
-                            currentItem.AxleSpacings = item.InterAxleSpacing.ToString();
+                            currentItem.AxleSpacings = item.InterAxleSpacing != -1 ? item.InterAxleSpacing.ToString() : string.Empty;
                             newList.Add(currentItem);
                         }
                         else
