@@ -258,7 +258,7 @@ namespace PermitServiceLayer.Service.Impl
                             }
                             else
                             {
-                                entClent = entClientBalDao.getEntClientBalForAppType(int.Parse(canId), GenUtil.Util.OO.ODOWConstants.AppTypeCode.PERMIT_ESCROW);
+                                entClent = entClientBalDao.getEntClientBalForAppType(int.Parse(canId), GenUtil.Util.OO.ODOWConstants.AppTypeCode.ESCROW);
                             }
                             // No existing balance row is treated as a zero balance, so the first
                             // credit starts from a fresh dto.
@@ -274,8 +274,7 @@ namespace PermitServiceLayer.Service.Impl
                             entClent.CurrentBal = (entClent.getCurrentBal() + Convert.ToDouble(payTotal));
                             entClent.setUid(entClientBalDao.getNewClientBalanceUId());
                             // The app type written depends on whether a deposit type was given,
-                            // and can differ from the PERMIT_ESCROW type used for the lookup
-                            // above.
+                            // and matches the type used for the lookup above.
                             if (!StringUtil.isBlank(depositType))
                             {
                                 entClent.setApplicationType(GenUtil.Util.OO.ODOWConstants.AppTypeCode.PERMIT_ESCROW);
@@ -1119,6 +1118,53 @@ namespace PermitServiceLayer.Service.Impl
                                 return paymentCollectionResponseDto;
                             }
                         }
+                        // With no non-EF line, the full payTotal is credited to escrow here in the
+                        // same way, and the pay reference is marked "U".
+                        try
+                        {
+                            entClient = entClientBalDao.getEntClientBalForAppType(int.Parse(canId), GenUtil.Util.OO.ODOWConstants.AppTypeCode.ESCROW);
+                            if (entClient == null)
+                            {
+                                entClient = new EntClientBalDto();
+                            }
+                            entClient.setClientAccountNbr(int.Parse(canId));
+                            entClient.setPreviousBal(entClient.getCurrentBal());
+                            entClient.setCurrentBal(entClient.getCurrentBal() + Convert.ToDouble(payTotal));
+                            entClient.setUid(entClientBalDao.getNewClientBalanceUId());
+                            entClient.setApplicationType(GenUtil.Util.OO.ODOWConstants.AppTypeCode.ESCROW);
+                            entClient.setLastUpdTs(DateTime.Now);
+                            entClient.setLastUpdUserId(userId);
+                            int clientBalUid = entClient.getUid();
+                            entClientBalDao.insert(entClient);
+                            depositTrackDto = new DepositTrackDto();
+                            depositTrackDto.setAudTrans(depositTrackDao.getNewDepositTrackUId());
+                            depositTrackDto.setFinancialTrans(finTransId);
+                            depositTrackDto.setOverPayM(0);
+                            depositTrackDto.setDepositM(payTotal);
+                            depositTrackDto.setAdjOverPayM(0);
+                            depositTrackDto.setAdjDepositM(0);
+                            depositTrackDto.setAdjCashM(0);
+                            depositTrackDto.setAdjWireTfrM(0);
+                            depositTrackDto.setAdjCashM(0);
+                            depositTrackDto.setAdjCreditCardM(0);
+                            depositTrackDto.setActionInd(DOC_TRACK_ACTION_CREDIT);
+                            depositTrackDto.setLastUpdTs(appTime);
+                            depositTrackDto.setLastUpdUserId(userId);
+                            depositTrackDto.setClientBalUid(clientBalUid);
+                            depositTrackDto.setTransType(GenUtil.Util.OO.ODOWConstants.EscrowTransType.CREDIT);
+                            depositTrackId = depositTrackDao.insert(depositTrackDto);
+                            entPayDao.updateForPayRefId(paymentDto.getPayRefNbr(),
+                                    finTransId, PAYMENT_UNDERPAYMENT_STATUS);
+                            trans.Complete();
+                            paymentCollectionResponseDto.setPaymentStatus("U");
+                            paymentCollectionResponseDto.setMessage("Payment not completed because of low amount,the amount will be taken as the account credit.");
+                        }
+                        catch (Exception e)
+                        {
+                            paymentCollectionResponseDto.setPaymentStatus("E");
+                            paymentCollectionResponseDto.setMessage("Error occured while processing underpayment insertion.:" + e.Message);
+                        }
+                        return paymentCollectionResponseDto;
                     }
                     // Excess prepayment: when more was prepaid than is now due, the difference is
                     // returned to the account.
@@ -1231,9 +1277,9 @@ namespace PermitServiceLayer.Service.Impl
                         {
                             entClient.setClientAccountNbr(int.Parse(canId));
                             entClient.setPreviousBal(entClient.getCurrentBal());
-                            // totalDue is negative, so adding it lowers the balance. Example:
-                            // balance 100 and totalDue -40 give current 60.
-                            entClient.setCurrentBal(entClient.getCurrentBal() + Convert.ToDouble(totalDue));
+                            // totalDue is negative, so subtracting it raises the balance. Example:
+                            // balance 100 and totalDue -40 give current 140.
+                            entClient.setCurrentBal(entClient.getCurrentBal() - Convert.ToDouble(totalDue));
                             entClient.setUid(entClientBalDao.getNewClientBalanceUId());
                             entClient.setApplicationType(GenUtil.Util.OO.ODOWConstants.AppTypeCode.ESCROW);
                             // Two seconds are added so this row sorts after the prepayment row
@@ -1267,7 +1313,7 @@ namespace PermitServiceLayer.Service.Impl
                             refundTransDto.RefundTrans = refundTransDao.getNewRefundTransId();
                             refundTransDto.FinancialTrans = finTransId;
                             refundTransDto.RefundMCad = Convert
-                                    .ToDecimal(totalDue);
+                                    .ToDecimal(Math.Abs(totalDue));
                             refundTransDto.RefundAppvUserid = "";
                             refundTransDto.WarrantNbr = "";
                             refundTransDto.RefundTypeInd = GenUtil.Util.OO.ODOWConstants.AppTypeCode.IRP;
@@ -2792,7 +2838,7 @@ namespace PermitServiceLayer.Service.Impl
             if (stringBuider.Length >= 200)
             {
                 // Recurses at most once, because the second call passes isMaxLength true.
-                if (!isMaxLength)
+                if (!isMaxLength && isRangeFound)
                 {
                     transactionKey = getTransactionKey(context, transLog, splitvalues, permitNbrRange, isRangeFound, true);
                 }
@@ -2940,7 +2986,7 @@ namespace PermitServiceLayer.Service.Impl
                         tempFile = permitReportBean.generateCertificateReport(context, ref noOfPages, true, isLastPrint, supplementDto.DeliveryType, phoneNumber);
                         // The last certificate closes the current batch. Example: 5 certificates
                         // with a batch size of 2 give files for 1-2, 3-4 and 5.
-                        if (noOfCertificateGenerated == odPermitDtos.Count() - 1)
+                        if (noOfCertificateGenerated == odPermitDtos.Count() - 1 && noOfIdentialpermitsize < maxNoOfIdentialPermitValue)
                         {
                             reportList.Add(tempFile);
                             mergeFilestoSetOrignalList.Add(odSuppDto.PermitNbr);
@@ -3032,6 +3078,10 @@ namespace PermitServiceLayer.Service.Impl
                             mergeFilestoSetOrignalList = new List<string>();
                             reportList.Add(tempFile);
                             mergeFilestoSetOrignalList.Add(odSuppDto.PermitNbr);
+                            if (noOfCertificateGenerated == odPermitDtos.Count() - 1)
+                            {
+                                mergedReportToDictionary.Add(tempFile, mergeFilestoSetOrignalList);
+                            }
                         }
                         noOfIdentialpermitsize++;
                         noOfCertificateGenerated++;
