@@ -5,6 +5,7 @@ using PermitDataLayer.Dao;
 using System.CodeDom.Compiler;
 using System.Linq;
 using System.Reflection;
+using System.IO;
 using GenUtil.Dto.OO;
 using GenUtil.Util.OO;
 
@@ -108,7 +109,7 @@ namespace FeeCalculation {
                 CodeDomProvider objCodeCompiler = System.CodeDom.Compiler.CodeDomProvider.CreateProvider("C#");
                 CompilerParameters cp = new CompilerParameters();
                 cp.ReferencedAssemblies.Add("System.dll");
-                cp.GenerateInMemory = true;
+                cp.GenerateInMemory = false;
                 CompilerResults results = objCodeCompiler.CompileAssemblyFromSource(cp, feeCode);
                 //// Check for Errors during Compile Process. If no Errors then call the method 
                 if (results.Errors.HasErrors)
@@ -128,16 +129,21 @@ namespace FeeCalculation {
                 }
                 else
                 {
-                    //Compile Success then get the instance from created assembly
-                    object instance = results.CompiledAssembly.CreateInstance("FeeCalculation.FeeCalculation");
-                    if (instance == null)
+                    //Compile Success then get the instance from created assembly in a separate domain that is unloaded afterwards
+                    AppDomain feeDomain = AppDomain.CreateDomain("FeeCodeValidation", null, AppDomain.CurrentDomain.SetupInformation);
+                    try
                     {
-                        appErrors.addAppError("Couldn't load class.");
+                        feeDomain.SetData("FeeAssemblyPath", results.PathToAssembly);
+                        feeDomain.DoCallBack(new CrossAppDomainDelegate(FeeCodeRunner.Run));
+                        if (feeDomain.GetData("FeeInstanceLoaded") == null)
+                        {
+                            appErrors.addAppError("Couldn't load class.");
+                        }
                     }
-                    else
+                    finally
                     {
-                        object[] paramArr = new object[0];
-                        instance.GetType().InvokeMember("CalculateFee", BindingFlags.InvokeMethod, null, instance, paramArr);
+                        AppDomain.Unload(feeDomain);
+                        File.Delete(results.PathToAssembly);
                     }
                 }
             }
@@ -154,6 +160,20 @@ namespace FeeCalculation {
 
             logger.debug("Exiting PermitDefFeeServiceImpl.validateFeeCode()");
             return appErrors;
+        }
+        private static class FeeCodeRunner
+        {
+            public static void Run()
+            {
+                Assembly feeAssembly = Assembly.LoadFrom((string)AppDomain.CurrentDomain.GetData("FeeAssemblyPath"));
+                object instance = feeAssembly.CreateInstance("FeeCalculation.FeeCalculation");
+                if (instance != null)
+                {
+                    AppDomain.CurrentDomain.SetData("FeeInstanceLoaded", true);
+                    object[] paramArr = new object[0];
+                    instance.GetType().InvokeMember("CalculateFee", BindingFlags.InvokeMethod, null, instance, paramArr);
+                }
+            }
         }
         public List<PermitDefFeeDto> getPermitDefFeeDtoList(string baseJuris, string permitCode, int permitSeqNbr)
         {
