@@ -111,6 +111,7 @@ namespace PermitServiceLayer.Service.Impl
                     invoiceDto.setLastUpdTs(DateTime.Now);
                     invoiceDto.setLastUpdUserId("BatchUser");
                 }
+                result = true;
             }
             catch (Exception ex)
             {
