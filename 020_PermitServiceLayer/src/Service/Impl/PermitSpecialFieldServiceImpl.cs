@@ -425,7 +425,7 @@ namespace PermitServiceLayer.Service.Impl
             List<PermitSpecialFieldDto> permitSpecialFieldList = new List<PermitSpecialFieldDto>();
             if(odSupplementDto != null)
             {
-                permitSpecialFieldList = getPermitSpecialFieldsDtosBySequenceNo(sessionContext.PermitCd,
+                permitSpecialFieldList = getPermitSpecialFieldsDtosBySequenceNo(odSupplementDto.PermitCode,
             odSupplementDto.PermitDefSeqNbr, ODOWSettings.BaseJuris);
             }
             else
