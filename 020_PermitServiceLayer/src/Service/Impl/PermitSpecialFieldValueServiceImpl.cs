@@ -543,7 +543,7 @@ using PermitServiceLayer.Util;
             if (permitSpecialFieldDtoYear != null)
             {
                 PermitSpecialFieldValueDtoVO psfv = PermitSpecialFieldValueDtoVOs.Find(delegate (PermitSpecialFieldValueDtoVO psfValue) { return psfValue.SpecialFieldId == permitSpecialFieldDtoYear.SpecialFieldId; });
-                PermitSpecialFieldValueDtoVO psfvTrailer = PermitSpecialFieldValueDtoVOs.Find(delegate (PermitSpecialFieldValueDtoVO psfValue) { return psfValue.SpecialFieldId == permitSpecialFieldDtoTrailerType.SpecialFieldId; });
+                PermitSpecialFieldValueDtoVO psfvTrailer = PermitSpecialFieldValueDtoVOs.Find(delegate (PermitSpecialFieldValueDtoVO psfValue) { return permitSpecialFieldDtoTrailerType != null && psfValue.SpecialFieldId == permitSpecialFieldDtoTrailerType.SpecialFieldId; });
 
                 // A blank year is not checked.
                 if (psfv != null && StringUtil.isNotBlank(psfv.FieldValue))
@@ -552,19 +552,19 @@ using PermitServiceLayer.Util;
                     int maxValue = 0;
 
                     //If its not blank then value of trailer type is validated for Min and max year
-                    if (StringUtil.equalsIgnoreCase(psfvTrailer.FieldValue, "END DUMP SEMI TRAILER"))
+                    if (psfvTrailer != null && StringUtil.equalsIgnoreCase(psfvTrailer.FieldValue, "END DUMP SEMI TRAILER"))
                     {
                         // The year bounds come from settings for each trailer type and are
                         // inclusive. With 2010–2020, 2010 passes and 2021 fails.
                         minValue = Convert.ToInt32(ODOWSettings.ExtendedSvcEndDumpMinYrOfManf); maxValue = Convert.ToInt32(ODOWSettings.ExtendedSvcEndDumpMaxYrOfManf);
                     }
-                    else if (StringUtil.equalsIgnoreCase(psfvTrailer.FieldValue, "OPEN TOP HOPPER DUMP SEMI TRAILER"))
+                    else if (psfvTrailer != null && StringUtil.equalsIgnoreCase(psfvTrailer.FieldValue, "OPEN TOP HOPPER DUMP SEMI TRAILER"))
                     {
                         minValue = Convert.ToInt32(ODOWSettings.ExtendedSvcOpenTopMinYrOfManf); maxValue = Convert.ToInt32(ODOWSettings.ExtendedSvcOpenTopMaxYrOfManf);
                     }
 
                     //If Year is not between mentioned year then throw error (Regular permit doesnot have this validation hence user free text)
-                    if (System.Convert.ToInt32(psfv.FieldValue) < minValue || System.Convert.ToInt32(psfv.FieldValue) > maxValue)
+                    if ((minValue != 0 || maxValue != 0) && (System.Convert.ToInt32(psfv.FieldValue) < minValue || System.Convert.ToInt32(psfv.FieldValue) > maxValue))
                     {
                         String specialFieldDisplayName = "";
 
