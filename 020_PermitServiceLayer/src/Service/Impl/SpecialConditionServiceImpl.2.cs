@@ -369,6 +369,7 @@ namespace PermitServiceLayer.Service.Impl
                 parameters.GenerateInMemory = true;
                 parameters.GenerateExecutable = false;
                 CompilerResults results = provider.CompileAssemblyFromSource(parameters, codeFinal);
+                provider.Dispose();
 
                 // Check for compile time errors.
                 if (results.Errors.HasErrors)
@@ -410,6 +411,7 @@ namespace PermitServiceLayer.Service.Impl
                 parameters.GenerateInMemory = true;
                 parameters.GenerateExecutable = false;
                 CompilerResults results = provider.CompileAssemblyFromSource(parameters, codeFinal);
+                provider.Dispose();
 
                 // Check for compile time errors.
                 if (results.Errors.HasErrors)
@@ -447,9 +449,13 @@ namespace PermitServiceLayer.Service.Impl
             McsPermitEditsDao mcsPermitEditsDao = odowDaoFactory.GetMcsPermitEditsDao();
             
             
+            var transOp = new TransactionOptions();
+            transOp.IsolationLevel = IsolationLevel.ReadCommitted;
+            transOp.Timeout = new TimeSpan(0, ODOWSettings.TransactionTimeout, 0);
             try
             {
-
+                using (var scope = new TransactionScope(TransactionScopeOption.Required, transOp))
+                {
                 SessionContext sessionContext = UtilSettings.SessionContext;
 
                 mcsPermitEditsDao.DeleteMcsPermitEditsByPermit(permitcode, permitsequence);
@@ -497,6 +503,9 @@ namespace PermitServiceLayer.Service.Impl
                         mcsPermitEditsDto.ScreenId = ODOWConstants.PermitScreens.PermitScreensList[mcsPermitEditsDtoVo.ScreenIdString];
                     }
                     mcsPermitEditsDao.insertMcsPermitEditsDto(mcsPermitEditsDto);
+                }
+
+                scope.Complete();
                 } 
                 
             }
