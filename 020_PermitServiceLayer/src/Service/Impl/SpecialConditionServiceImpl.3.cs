@@ -221,7 +221,7 @@ namespace PermitServiceLayer.Service.Impl
                         if (errorPermit && StringUtil.equalsIgnoreCase(odSupplementDto.SuppTypeInd, "CPR"))
                         {
                             bool isChanged = false;
-                            if (StringUtil.isNotBlank(permitEditsDtoVo.DynamicCode))
+                            if (StringUtil.isNotBlank(permitEditsDtoVo.DynamicCode) && StringUtil.isNotBlank(permitEditsDtoVo.DynamicCodeParams))
                             {
                                 // Dynamic-code parameters are matched by name. A name missing from
                                 // the previous list counts as a change, and the first change ends
@@ -286,10 +286,9 @@ namespace PermitServiceLayer.Service.Impl
                             // collections.
                             if (!isChanged)
                             {
-                                // The first reason with the same English text is updated. If two
-                                // edits share that text, the earlier reason is the one marked
-                                // approved.
-                                mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == permitEditsDtoVo.MessageDisplayE).FirstOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
+                                // The last reason with the same English text, the one just added
+                                // for this edit, is marked approved.
+                                mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == permitEditsDtoVo.MessageDisplayE).LastOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
                             }
                             else
                             {
