@@ -269,11 +269,11 @@ namespace PermitServiceLayer.Service.Impl{
                                     }
                                     if (!violatedEffectiveness)
                                     {
-                                        // The approval is written to the first reason row whose
+                                        // The approval is written to the last reason row whose
                                         // English text matches, found by message rather than by
-                                        // position. FirstOrDefault returning null here would
+                                        // position. LastOrDefault returning null here would
                                         // throw, but a row with this text was appended just above.
-                                        mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).FirstOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
+                                        mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).LastOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
                                     }
                                     else
                                     {
@@ -411,6 +411,14 @@ namespace PermitServiceLayer.Service.Impl{
                     PermitRuleParamVo noOfAxlePerGroup = new PermitRuleParamVo() { ParamName = "NO_OF_AXLE_PER_GROUP", DataType = "INT", ParamValue = "0" };
                     PermitRuleParamVo normaalGroupRatio = new PermitRuleParamVo() { ParamName = "NormalGroupRatio", DataType = "DECIMAL", ParamValue = "0" };
 
+                    PermitRuleParamVo previousHtaWidth = new PermitRuleParamVo() { ParamName = "HTA_WIDTH", DataType = "DECIMAL", ParamValue = ODOWSettings.HTA_WIDTH };
+                    PermitRuleParamVo previousHtaHeight = new PermitRuleParamVo() { ParamName = "HTA_HEIGHT", DataType = "DECIMAL", ParamValue = ODOWSettings.HTA_HEIGHT };
+                    PermitRuleParamVo previousNoOfAxlePerVehicle = new PermitRuleParamVo() { ParamName = "NO_OF_AXLE_PER_VEHICLE", DataType = "INT", ParamValue = "0" };
+                    PermitRuleParamVo previousNormalBridgeFactor = new PermitRuleParamVo() { ParamName = "NormalBridgeFactor", DataType = "DECIMAL", ParamValue = "0" };
+                    PermitRuleParamVo previousNormalPvmntFactor = new PermitRuleParamVo() { ParamName = "NormalPvmntFactor", DataType = "DECIMAL", ParamValue = "0" };
+                    PermitRuleParamVo previousNoOfAxlePerGroup = new PermitRuleParamVo() { ParamName = "NO_OF_AXLE_PER_GROUP", DataType = "INT", ParamValue = "0" };
+                    PermitRuleParamVo previousNormalGroupRatio = new PermitRuleParamVo() { ParamName = "NormalGroupRatio", DataType = "DECIMAL", ParamValue = "0" };
+
                     permitRuleParamVoList.Add(AxleGroupVehicleWeightRatio);
                     permitRuleParamVoList.Add(noOfAxle);
                     permitRuleParamVoList.Add(htaWidth);
@@ -423,17 +431,17 @@ namespace PermitServiceLayer.Service.Impl{
 
                     if (isVariance)
                     {
-                        // In this branch the previous list receives the same objects as the
-                        // current list.
-                        prevPermitRuleParamVoList.Add(AxleGroupVehicleWeightRatio);
-                        prevPermitRuleParamVoList.Add(noOfAxle);
-                        prevPermitRuleParamVoList.Add(htaWidth);
-                        prevPermitRuleParamVoList.Add(htaHeight);
-                        prevPermitRuleParamVoList.Add(normalPvmntFactor);
-                        prevPermitRuleParamVoList.Add(noOfAxlePerVehicle);
-                        prevPermitRuleParamVoList.Add(normalBridgeFactor);
-                        prevPermitRuleParamVoList.Add(noOfAxlePerGroup);
-                        prevPermitRuleParamVoList.Add(normaalGroupRatio);
+                        // In this branch the previous list receives its own objects holding the
+                        // previous values.
+                        prevPermitRuleParamVoList.Add(previousAxleGroupVehicleWeightRatio);
+                        prevPermitRuleParamVoList.Add(previousNoOfAxle);
+                        prevPermitRuleParamVoList.Add(previousHtaWidth);
+                        prevPermitRuleParamVoList.Add(previousHtaHeight);
+                        prevPermitRuleParamVoList.Add(previousNormalPvmntFactor);
+                        prevPermitRuleParamVoList.Add(previousNoOfAxlePerVehicle);
+                        prevPermitRuleParamVoList.Add(previousNormalBridgeFactor);
+                        prevPermitRuleParamVoList.Add(previousNoOfAxlePerGroup);
+                        prevPermitRuleParamVoList.Add(previousNormalGroupRatio);
                     }
 
                     McsPermitOdowLoadDimDto mcsPermitOdowLoadDimDto = odowServiceLocator.getODLoadDimensionService().fetchLoadDimensionRecord(odSupplementDto.LdUid);
@@ -493,11 +501,12 @@ namespace PermitServiceLayer.Service.Impl{
 
                         List<BridgeFormulaAxleSummaryVo> bridgeFormulaAxleSummaryPrev = new List<BridgeFormulaAxleSummaryVo>();
 
-                        List<BridgeFormulaAxleGroupVo> bridgeFormulaAxleGroupoVoPrev = mcsPermitAxleWgtService.getBridgeFormulaAxleGroupVosFromPermitAxleWgtDtoVos(permitAxleWgtDtoVo, true);
-                        if (isVariance)
+                        List<BridgeFormulaAxleGroupVo> bridgeFormulaAxleGroupoVoPrev = new List<BridgeFormulaAxleGroupVo>();
+                        if (isVariance && prevPermitLoadChartVos.Count >= i + 1)
                         {
-                            bridgeFormulaAxleSummaryPrev = mcsPermitAxleWgtService.getBridgeFormulaAxleSummaryVosFromPermitAxleWgtDtoVos(permitAxleWgtDtoVo, true);
-                            bridgeFormulaAxleGroupoVoPrev = mcsPermitAxleWgtService.getBridgeFormulaAxleGroupVosFromPermitAxleWgtDtoVos(permitAxleWgtDtoVo, true);
+                            List<PermitAxleWgtDtoVo> permitAxleWgtDtoVoPrevSet = odowServiceLocator.getMcsPermitAxleWgtService().getMcsPermitAxleWgtDtos(prevPermitLoadChartVos[i]);
+                            bridgeFormulaAxleSummaryPrev = mcsPermitAxleWgtService.getBridgeFormulaAxleSummaryVosFromPermitAxleWgtDtoVos(permitAxleWgtDtoVoPrevSet, true);
+                            bridgeFormulaAxleGroupoVoPrev = mcsPermitAxleWgtService.getBridgeFormulaAxleGroupVosFromPermitAxleWgtDtoVos(permitAxleWgtDtoVoPrevSet, true);
                         }
                         
                         foreach (XElement xElement in xelementsAxleSummary)
@@ -523,11 +532,11 @@ namespace PermitServiceLayer.Service.Impl{
                                      // marked approved.
                                      if (prevPermitLoadChartVos.Count >= i + 1 && bridgeFormulaAxleSummaryPrev.Count >= j + 1)
                                         {
-                                            // These assignments write into the current parameter
+                                            // These assignments write into the previous parameter
                                             // objects.
-                                            normalPvmntFactor.ParamValue = bridgeFormulaAxleSummaryPrev[j].NormalPvmntFactor.ToString();
-                                            noOfAxlePerVehicle.ParamValue = bridgeFormulaAxleSummaryPrev[j].NoOfAxlePerVehicle.ToString();
-                                            normalBridgeFactor.ParamValue = bridgeFormulaAxleSummaryPrev[j].NormalBridgeFactor.ToString();
+                                            previousNormalPvmntFactor.ParamValue = bridgeFormulaAxleSummaryPrev[j].NormalPvmntFactor.ToString();
+                                            previousNoOfAxlePerVehicle.ParamValue = bridgeFormulaAxleSummaryPrev[j].NoOfAxlePerVehicle.ToString();
+                                            previousNormalBridgeFactor.ParamValue = bridgeFormulaAxleSummaryPrev[j].NormalBridgeFactor.ToString();
 
 
                                             List<string> paramNames = xMLEditBusinessRuleVO.XMLBussinessRuleVOObj.XMLRuleGroups.SelectMany(a => a.XMLRules).ToArray().Select(a => a.ParamName).Distinct().ToList();
@@ -609,8 +618,8 @@ namespace PermitServiceLayer.Service.Impl{
                                         
                                         if (prevPermitLoadChartVos.Count >= i + 1 && bridgeFormulaAxleGroupoVoPrev.Count >= j + 1)
                                         {
-                                            noOfAxlePerGroup.ParamValue = bridgeFormulaAxleGroupoVoPrev[j].NoOfAxle.ToString();
-                                            normaalGroupRatio.ParamValue = bridgeFormulaAxleGroupoVoPrev[j].NAxleGroupRatio.ToString();
+                                            previousNoOfAxlePerGroup.ParamValue = bridgeFormulaAxleGroupoVoPrev[j].NoOfAxle.ToString();
+                                            previousNormalGroupRatio.ParamValue = bridgeFormulaAxleGroupoVoPrev[j].NAxleGroupRatio.ToString();
                                             List<string> paramNames = xMLEditBusinessRuleVO.XMLBussinessRuleVOObj.XMLRuleGroups.SelectMany(a => a.XMLRules).ToArray().Select(a => a.ParamName).Distinct().ToList();
                                             foreach (string paramName in paramNames)
                                             {
@@ -712,7 +721,7 @@ namespace PermitServiceLayer.Service.Impl{
                         if (isVariance)
                         {
                             prevMcsPermitOdowLoadDimDto1 = odowServiceLocator.getODLoadDimensionService().fetchLoadDimensionRecord(prevSuppDto.LdUid);
-                            permitLoadChartValDtoVos = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, prevSuppDto.PermitCode, prevSuppDto.PermitDefSeqNbr, prevMcsPermitOdowLoadDimDto1.LoadChartUid, context.UserLanguagePref);
+                            permitLoadChartValDtoVosPrev = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, prevSuppDto.PermitCode, prevSuppDto.PermitDefSeqNbr, prevMcsPermitOdowLoadDimDto1.LoadChartUid, context.UserLanguagePref);
                         }
 
 
@@ -821,7 +830,7 @@ namespace PermitServiceLayer.Service.Impl{
                                                 if (context.UserLanguagePref == Constants.LanguagePreferences.ENGLISH)
                                                 {
                                                     previousOTHER_PROPERTY.ParamValue = GenServiceFactory.getCodeTableService().getCodeTableCd("ALOADSCT", permitLoadChartValDtoVosPrev[i].LoadSubCategory).getTableCode().Trim().ToUpper();
-                                                    if (permitLoadChartValDtoVos[i].EquipType != null && permitLoadChartValDtoVos[i].EquipType != string.Empty)
+                                                    if (permitLoadChartValDtoVosPrev[i].EquipType != null && permitLoadChartValDtoVosPrev[i].EquipType != string.Empty)
                                                     {
                                                         previousEQUIPMENT_PROPERTY.ParamValue = GenServiceFactory.getCodeTableService().getCodeTableCd("ALOADETP", permitLoadChartValDtoVosPrev[i].EquipType).getTableCode().Trim().ToUpper();
                                                     }
@@ -853,7 +862,7 @@ namespace PermitServiceLayer.Service.Impl{
                                                 else
                                                 {
                                                     previousLOAD_TYPE_PROPERTY.ParamValue = GenServiceFactory.getCodeTableService().getCodeTableByTableF("PLOADTYP", permitLoadChartValDtoVosPrev[i].ALoadType).getTableCode().Trim().ToUpper();
-                                                    if (permitLoadChartValDtoVos[i].EquipType.Trim() != null && permitLoadChartValDtoVos[i].EquipType.Trim() != string.Empty)
+                                                    if (permitLoadChartValDtoVosPrev[i].EquipType.Trim() != null && permitLoadChartValDtoVosPrev[i].EquipType.Trim() != string.Empty)
                                                     {
                                                         previousEQUIPMENT_PROPERTY.ParamValue = GenServiceFactory.getCodeTableService().getCodeTableByTableF("PLOADETP", permitLoadChartValDtoVosPrev[i].EquipType).getTableCode().Trim().ToUpper();
                                                     }
