@@ -67,6 +67,9 @@ namespace PermitServiceLayer.Service.Impl
                 foreach (var permitLoadChartValDtoVo in permitLoadChartValDtoVos)
                 {
                    
+                    PermitAxleWgtDtoVos.Clear();
+                    isVCEUsed = false;
+                    vceWeightTypeParam.ParamValue = string.Empty;
                     // The loop visits both params, but only "VCE WEIGHT TYPE" is ever acted on.
                     // "AXLE WEIGHT" keeps its empty value.
                     foreach (var pms in permitRuleParamVoList)
@@ -106,10 +109,9 @@ namespace PermitServiceLayer.Service.Impl
                                 if (permitLoadChartValDtoVo.AxleUid != 0)
                                 {
                                     var permitAxlwgtDtoVoList = odowServiceLocator.getMcsPermitAxleWgtService().getMcsPermitAxleWgtDtos(permitLoadChartValDtoVo.AxleUid);
-                                    // Axle weights accumulate across chart rows and are not
-                                    // cleared between iterations. isVCEUsed and the param value
-                                    // likewise carry over from earlier rows, so later rows are
-                                    // checked against all earlier axles and earlier state.
+                                    // Axle weights, isVCEUsed and the param value are reset at
+                                    // the start of each chart row, so each row is checked only
+                                    // against its own axles and state.
                                     PermitAxleWgtDtoVos.AddRange(permitAxlwgtDtoVoList);
                                     isVCEUsed = false;
                                 }
