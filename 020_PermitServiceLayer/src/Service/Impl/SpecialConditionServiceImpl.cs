@@ -87,8 +87,8 @@ namespace PermitServiceLayer.Service.Impl
 
                     decimal dparamValue = Convert.ToDecimal(param.ParamValue);
                     decimal drulevalue = Convert.ToDecimal(rulevalue);
-                    // DOUBLE is compared as decimal, and the decimal overload is the only numeric
-                    // one that supports "6" (not equal).
+                    // DOUBLE is compared as decimal, and the decimal overload supports "6"
+                    // (not equal).
                     result = Compare(dparamValue, drulevalue, ParameterOperator);
                     break;
 
@@ -96,8 +96,7 @@ namespace PermitServiceLayer.Service.Impl
 
                     int iparamValue = Convert.ToInt32(param.ParamValue);
                     int irulevalue = Convert.ToInt32(rulevalue);
-                    // INT, LONG and SHORT all widen to the Int64 overload. That overload has no
-                    // "6", so "not equal" is false for whole numbers.
+                    // INT, LONG and SHORT all widen to the Int64 overload.
                     result = Compare(iparamValue, irulevalue, ParameterOperator);
                     break;
 
@@ -129,8 +128,8 @@ namespace PermitServiceLayer.Service.Impl
         {
             bool result = false;
 
-            // Operator codes: 1 equal, 2 greater, 3 less, 4 greater or equal, 5 less or equal. Any
-            // other code gives false.
+            // Operator codes: 1 equal, 2 greater, 3 less, 4 greater or equal, 5 less or equal,
+            // 6 not equal. Any other code gives false.
             switch (ParameterOperator.ToString())
             {
                 case "1": //EQ
@@ -147,6 +146,9 @@ namespace PermitServiceLayer.Service.Impl
                     break;
                 case "5": //LTE
                     result = paramvalue <= rulevalue;
+                    break;
+                case "6": //NE
+                    result = paramvalue != rulevalue;
                     break;
                 default:
                     break;
