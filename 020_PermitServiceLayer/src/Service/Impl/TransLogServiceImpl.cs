@@ -103,9 +103,9 @@ namespace PermitServiceLayer.Service.Impl
             PermitTransLog transLogHelper = new PermitTransLog();
             AppErrors appErrors = new AppErrors();
             TransactionOptions txOptions = new TransactionOptions();
-            // ReadUncommitted lets the reads inside this scope see rows that other sessions have
-            // not committed yet.
-            txOptions.IsolationLevel = System.Transactions.IsolationLevel.ReadUncommitted;
+            // Serializable keeps the escrow rows read inside this scope stable until it ends, so
+            // the balance cannot change under a running cancellation.
+            txOptions.IsolationLevel = System.Transactions.IsolationLevel.Serializable;
             // The timeout is in whole minutes taken from ODOWSettings. For example, a setting of 5
             // gives a TimeSpan of 00:05:00.
             txOptions.Timeout = new TimeSpan(0, ODOWSettings.TransactionTimeout, 0);
