@@ -116,8 +116,7 @@ namespace PermitServiceLayer.Service.Impl
             dictParams.Add("status", status);
             dictParams.Add("ServiceLocation", ServiceLocation);
 
-            // Stays false when the data layer times out, so a timeout reads the same as "nothing
-            // found".
+            // Stays false unless the data layer reports that matching web information exists.
             bool WebInformationFound = false;
             try
             {
@@ -125,12 +124,12 @@ namespace PermitServiceLayer.Service.Impl
             }
             catch (DaoException dex)
             {
-                // As in the search, a timeout is swallowed and the method returns false instead of
-                // throwing.
+                // Unlike the search, a timeout is rethrown so it cannot be read as "nothing found".
                 if (dex.isTimedOut())
                 {
                     logger.fatal("Time out Exception at WebProcessingServiceImpl.checkWebInformation()-Data[" +
                        StringUtil.GiveStringOfParas(dictParams) + "]" + dex.Message, dex);
+                    throw new BusinessException("Time out Exception at WebProcessingServiceImpl.checkWebInformation() from database : " + dex.Message, dex);
                 }
                 else
                 {
