@@ -33,6 +33,8 @@ namespace PermitServiceLayer.Util
             Font oWeightFont = new Font(oFontFamily, 6);
             SolidBrush oSolidBrush = new SolidBrush(System.Drawing.Color.Blue);
             SolidBrush oSolidBlackBrush = new SolidBrush(System.Drawing.Color.Black);
+            try
+            {
             char[] chars = new char[] { '-' };
             string[] spaceArray = configuration.Split(chars);
             int numberOfColumn = numberOfAxles;
@@ -188,6 +190,18 @@ namespace PermitServiceLayer.Util
             point5.X = points[points.Length - 1].X;
             point6.X = point5.X;
             oGrahics.DrawLine(oPen, point5, point6);
+            }
+            finally
+            {
+                oGrahics.Dispose();
+                oPen.Dispose();
+                oFont.Dispose();
+                oStringFont.Dispose();
+                oWeightFont.Dispose();
+                oFontFamily.Dispose();
+                oSolidBrush.Dispose();
+                oSolidBlackBrush.Dispose();
+            }
             return oBitmap;
         }
 
@@ -219,6 +233,8 @@ namespace PermitServiceLayer.Util
                 oSolidBrush = new SolidBrush(System.Drawing.Color.Blue);
             }
             SolidBrush oSolidBlackBrush = new SolidBrush(System.Drawing.Color.Black);
+            try
+            {
         
             
             // Point is a struct, so each Add stores a copy. Reusing point1 and point2 for every
@@ -560,6 +576,18 @@ namespace PermitServiceLayer.Util
                 // Requires an HttpContext with a global "Text" resource file holding "Weight".
                 // Otherwise the resource lookup returns null and ToString throws.
                 oGrahics.DrawString("Total Weight:" + totalWeight.ToString() + HttpContext.GetGlobalResourceObject("Text", "Weight").ToString(), oFont, oSolidBrush, startX, points1[points1.Length - 1].Y + 95);
+            }
+            }
+            finally
+            {
+                oGrahics.Dispose();
+                oPen.Dispose();
+                oFont.Dispose();
+                oStringFont.Dispose();
+                oWeightFont.Dispose();
+                oFontFamily.Dispose();
+                oSolidBrush.Dispose();
+                oSolidBlackBrush.Dispose();
             }
 
             return oBitmap;
