@@ -56,17 +56,18 @@ namespace PermitServiceLayer.Util
                 SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", Speed);
 
             }
-            // The lookup result is held in one shared variable. Once it is set, these blocks keep
-            // reusing it for later fields.
+            // The lookup result is held in one shared variable. It is cleared before each later
+            // field is looked up.
             if (SpecificationdescForSpeed != null)
             {
                 Speed = SpecificationdescForSpeed.getTableE().Trim();
             }
             returnstring += "##" + "Speed:" + Speed;
             RoadwayWidth = xmlDoc.SelectSingleNode("/" + ODOWConstants.PermitSpecificationNodeNames.PERMITSPECIFICATION + "/" + PermitCode + "/" + ODOWConstants.PermitSpecificationNodeNames.ROADWAYWIDTH).InnerText;
+            SpecificationdescForSpeed = null;
             if (RoadwayWidth != null && RoadwayWidth != "")
             {
-                SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", Speed);
+                SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", RoadwayWidth);
 
             }
             if (SpecificationdescForSpeed != null)
@@ -75,9 +76,10 @@ namespace PermitServiceLayer.Util
             }
             returnstring += "##" + "Roadway Width:" + RoadwayWidth;
             Distance = xmlDoc.SelectSingleNode("/" + ODOWConstants.PermitSpecificationNodeNames.PERMITSPECIFICATION + "/" + PermitCode + "/" + ODOWConstants.PermitSpecificationNodeNames.DISTANCE).InnerText;
+            SpecificationdescForSpeed = null;
             if (Distance != null && Distance != "")
             {
-                SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", Speed);
+                SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", Distance);
 
             }
             if (SpecificationdescForSpeed != null)
@@ -86,9 +88,10 @@ namespace PermitServiceLayer.Util
             }
             returnstring += "##" + "Distance:" + Distance;
             InterstateDistance = xmlDoc.SelectSingleNode("/" + ODOWConstants.PermitSpecificationNodeNames.PERMITSPECIFICATION + "/" + PermitCode + "/" + ODOWConstants.PermitSpecificationNodeNames.INTERSTATEDISTANCE).InnerText;
+            SpecificationdescForSpeed = null;
             if (InterstateDistance != null && InterstateDistance != "")
             {
-                SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", Speed);
+                SpecificationdescForSpeed = GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", InterstateDistance);
 
             }
             if (SpecificationdescForSpeed != null)
@@ -181,31 +184,31 @@ namespace PermitServiceLayer.Util
                     MaxHeight = xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_HEIGHT).InnerText;
                     if (MaxHeight != "")
                     {
-                        Maxheight = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        Maxheight = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_WIDTH).InnerText != "")
                     {
-                        MinWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        MinWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_WIDTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_WIDTH).InnerText != "")
                     {
-                        MaxWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        MaxWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_WIDTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_LENGTH).InnerText != "")
                     {
-                        MinLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        MinLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_LENGTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_LENGTH).InnerText != "")
                     {
-                        MaxLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        MaxLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_LENGTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_GROSS_WEIGHT).InnerText != "")
                     {
-                        MinGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        MinGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_GROSS_WEIGHT).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_GROSS_WEIGHT).InnerText != "")
                     {
-                        MaxGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MinHeight).getTableE().Trim());
+                        MaxGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_GROSS_WEIGHT).InnerText).getTableE().Trim());
                     }
                     // A measured value of 0 counts as passing for this dimension. With both limits
                     // at 0 any value passes. With only one limit set, the check is one-sided and
@@ -458,27 +461,27 @@ namespace PermitServiceLayer.Util
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_WIDTH).InnerText != "")
                     {
-                        MinWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
+                        MinWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_WIDTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_WIDTH).InnerText != "")
                     {
-                        MaxWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
+                        MaxWidth1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_WIDTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_LENGTH).InnerText != "")
                     {
-                        MinLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
+                        MinLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_LENGTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_LENGTH).InnerText != "")
                     {
-                        MaxLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
+                        MaxLength1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_LENGTH).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_GROSS_WEIGHT).InnerText != "")
                     {
-                        MinGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
+                        MinGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MIN_GROSS_WEIGHT).InnerText).getTableE().Trim());
                     }
                     if (xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_GROSS_WEIGHT).InnerText != "")
                     {
-                        MaxGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", MaxHeight).getTableE().Trim());
+                        MaxGrossWeight1 = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", xmlDoc.SelectSingleNode("/" + ODOWConstants.DimensionNodeNames.DIMENSION + "/" + nodeName + "/" + ODOWConstants.DimensionNodeNames.MAX_GROSS_WEIGHT).InnerText).getTableE().Trim());
                     }
                     // A measured value of 0 records "T#" without testing any limits.
                     if (height != 0)
@@ -797,11 +800,9 @@ namespace PermitServiceLayer.Util
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Height", convertToFtInch(definedMaxHeight) }));
 
                         }
-                        // Because of this else, isHeight records only the minimum test. A height
-                        // over the maximum still gets an error, but the flag is set to true when
-                        // the minimum passes. The same pattern holds for width, length and gross
-                        // weight below.
-                        if (definedMinHeight != 0 && height < definedMinHeight)
+                        // isHeight is set to true only when both the maximum and minimum tests
+                        // pass. The same pattern holds for width, length and gross weight below.
+                        else if (definedMinHeight != 0 && height < definedMinHeight)
                         {
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Height", convertToFtInch(definedMinHeight) }));
 
@@ -818,7 +819,7 @@ namespace PermitServiceLayer.Util
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Width", convertToFtInch(definedMaxWidth) }));
 
                         }
-                        if (definedMinWidth != 0 && width < definedMinWidth)
+                        else if (definedMinWidth != 0 && width < definedMinWidth)
                         {
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Width", convertToFtInch(definedMinWidth) }));
 
@@ -835,7 +836,7 @@ namespace PermitServiceLayer.Util
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Length", convertToFtInch(definedMaxLength) }));
 
                         }
-                        if (definedMinLength != 0 && length < definedMinLength)
+                        else if (definedMinLength != 0 && length < definedMinLength)
                         {
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Length", convertToFtInch(definedMinLength) }));
 
@@ -852,7 +853,7 @@ namespace PermitServiceLayer.Util
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Maximum", "Gross Weight", convertToKg(definedMaxGrossWeight) }));
 
                         }
-                        if (definedMinGrossWeight != 0 && grossWeight < definedMinGrossWeight)
+                        else if (definedMinGrossWeight != 0 && grossWeight < definedMinGrossWeight)
                         {
                             errors.addAppError(IrpSettings.ApplicationMessages("DIMENTION/WEIGHT OVERRIDE", "GEN4220", new string[] { "Minimum", "Gross Weight", convertToKg(definedMinGrossWeight) }));
 
