@@ -1315,22 +1315,21 @@ namespace PermitServiceLayer.Util
                         }
                     }
 
-                    // Here the overhang bounds are looked up in the "LIMFPJ" and "LIMRPJ" tables.
-                    // The extra-comments method uses "LIMFOH" and "LIMROH" instead, so the same
-                    // band can match differently in the two methods.
+                    // Here the overhang bounds are looked up in the "LIMFOH" and "LIMROH" tables,
+                    // as in the extra-comments method.
                     if (frontOverHang != 0)
                     {
                         minValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MINFRONTOVERHANG).InnerText;
                         if (minValue != "")
                         {
-                            minfrontOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMFPJ", minValue).getTableE().Trim());
+                            minfrontOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMFOH", minValue).getTableE().Trim());
                         }
 
                         maxValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MAXFRONTOVERHANG).InnerText;
 
                         if (maxValue != "")
                         {
-                            maxFrontOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMFPJ", maxValue).getTableE().Trim());
+                            maxFrontOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMFOH", maxValue).getTableE().Trim());
                         }
 
                         if (minfrontOverHangValue != 0 && maxFrontOverHangValue != 0)
@@ -1364,14 +1363,14 @@ namespace PermitServiceLayer.Util
 
                         if (minValue != "")
                         {
-                            minRearOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMRPJ", minValue).getTableE().Trim());
+                            minRearOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMROH", minValue).getTableE().Trim());
                         }
 
                         maxValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MAXREAROVERHANG).InnerText;
 
                         if (maxValue != "")
                         {
-                            maxRearOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMRPJ", maxValue).getTableE().Trim());
+                            maxRearOverHangValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMROH", maxValue).getTableE().Trim());
                         }
 
                         if (minRearOverHangValue != 0 && maxRearOverHangValue != 0)
@@ -1608,16 +1607,16 @@ namespace PermitServiceLayer.Util
                         minValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MINWIDTH).InnerText;
                         if (minValue != "")
                         {
-                            // The width bounds for this node are looked up in the "LIMHGT" table,
-                            // not "LIMWDT". The minimum is read but not used in the comparison
+                            // The width bounds for this node are looked up in the "LIMWDT" table.
+                            // The minimum is read but not used in the comparison
                             // below.
-                            minWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", minValue).getTableE().Trim());
+                            minWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMWDT", minValue).getTableE().Trim());
                         }
 
                         maxValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MAXWIDTH).InnerText;
                         if (maxValue != "")
                         {
-                            maxWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", maxValue).getTableE().Trim());
+                            maxWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMWDT", maxValue).getTableE().Trim());
                         }
 
                         // A width exactly equal to the max takes neither branch, so it adds
@@ -1632,7 +1631,7 @@ namespace PermitServiceLayer.Util
                             }
                             else
                             {
-                                warningsAndEscortString = "OR Rear Escort is required when travel on 4 lane";
+                                warningsAndEscortString = "Rear Escort is required when travel on 4 lane";
                                 isRestrictionOnRearEscortFlag = true;
                             }
                         }
@@ -1717,15 +1716,15 @@ namespace PermitServiceLayer.Util
                         minValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MINWIDTH).InnerText;
                         if (minValue != "")
                         {
-                            // As for RearEscorts, the width bounds are looked up in the "LIMHGT"
+                            // As for RearEscorts, the width bounds are looked up in the "LIMWDT"
                             // table.
-                            minWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", minValue).getTableE().Trim());
+                            minWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMWDT", minValue).getTableE().Trim());
                         }
 
                         maxValue = xmlDoc.SelectSingleNode("/" + ODOWConstants.WarningsAndEscortsNodeNames.WARNINGSANDESCORTS + "/" + nodeName + "/" + ODOWConstants.WarningsAndEscortsNodeNames.MAXWIDTH).InnerText;
                         if (maxValue != "")
                         {
-                            maxWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMHGT", maxValue).getTableE().Trim());
+                            maxWidthValue = Convert.ToDouble(GenServiceFactory.getCodeTableService().getCodeTableDesc("LIMWDT", maxValue).getTableE().Trim());
                         }
 
                         if (width > maxWidthValue)
@@ -1805,7 +1804,7 @@ namespace PermitServiceLayer.Util
 
             if (nodeName == "DaylightMovment")
             {
-                returnString = @"Vehicles and loads may travel by permit between 1/2 hour after sunset and 1/2 hour before sunrise.";
+                returnString = @"Vehicles and loads may travel by permit between 1/2 hour before sunrise and 1/2 hour after sunset.";
             }
 
             return returnString;
