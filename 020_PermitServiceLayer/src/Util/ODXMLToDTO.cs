@@ -169,7 +169,7 @@ namespace PermitServiceLayer.Util
             cViewDto.ValidationFlag = getXmlValue(xnList,"ValidationFlag");            
             cViewDto.MCMIS_STATUS = getXmlValue(xnList,"MCMIS_STATUS");
             cViewDto.ENTITY_TYPE = getXmlValue(xnList,"ENTITY_TYPE");
-            cViewDto.CARRIER_INTRASTATE_NHM = getXmlValue(xnList,"CARRIER_INTERSTATE");
+            cViewDto.CARRIER_INTERSTATE = getXmlValue(xnList,"CARRIER_INTERSTATE");
             cViewDto.FromCView = true;
             return cViewDto;
 
