@@ -63,7 +63,7 @@ namespace PermitServiceLayer.Util
                 var newMaxSingleAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxSingleAxleWeight");
                 var newMaxTandemAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxTandemAxleWeight");
                 var newMaxTripleAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxTripleAxleWeight");
-                var newMaxQuadAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxTripleAxleWeight");
+                var newMaxQuadAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxQuadAxleWeight");
 
                 foreach (XElement node in newHeights)
                 {
@@ -150,7 +150,7 @@ namespace PermitServiceLayer.Util
                 var newMaxSingleAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxSingleAxleWeight");
                 var newMaxTandemAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxTandemAxleWeight");
                 var newMaxTripleAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxTripleAxleWeight");
-                var newMaxQuadAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxTripleAxleWeight");
+                var newMaxQuadAxleWeights = from el in xmlDoc.Elements(dimension.Section).Where(r => ((string)r.Element("Type")) == dimension.Type) select el.Element("MaxQuadAxleWeight");
 
                 foreach (XElement node in newHeights)
                 {
