@@ -257,9 +257,9 @@ namespace PermitServiceLayer.Util
             //  Load and set the permit information table
             System.Data.DataTable permitTable = dataSet.Tables["PermitInfo"];
             System.Data.DataRow permitRow = null;
-            // One PermitInfo row is added per permit passed in, fetching each permit's own
-            // supplement.
-            foreach (ODPermitDto odPermitDto in renewalPermitsDto)
+            // One PermitInfo row is added per permit of the request gathered above, fetching each
+            // permit's own supplement.
+            foreach (ODPermitDto odPermitDto in multiplePermitDtos)
             {
                 permitRow = permitTable.NewRow();
                 int accountNumber = odPermitDto.AccountNbr;
@@ -459,13 +459,12 @@ namespace PermitServiceLayer.Util
                                 string feeCode = string.Empty;
                                 var supplementFees = odowServiceLocator.getODSupplementFeeService().getSupplementFeeList(ledger.AccountNbr, ledger.PermitCD, ledger.PermitYear, ledger.SeqNo, ledger.SuppNbr, ledger.PermitMm);
                                 decimal adminfee = ledger.AdminFeeAmount;
-                                // The first matching two-letter fee code of the supplement is
-                                // taken. The branches below compare against three-letter codes, so
-                                // a record adds to a category column only when both forms match.
-                                feeCode = supplementFees.Count > 0 ? (supplementFees.Where(a => a.PerfFeeCd == "AM" || a.PerfFeeCd == "HP" || a.PerfFeeCd == "NF"
-                                              || a.PerfFeeCd == "NP" || a.PerfFeeCd == "RF" || a.PerfFeeCd == "RL" || a.PerfFeeCd == "RP" || a.PerfFeeCd == "RN"
-                                              || a.PerfFeeCd == "RP" || a.PerfFeeCd == "VC")
-                                              .Select(a => a.PerfFeeCd).FirstOrDefault() ?? string.Empty) : string.Empty;
+                                // The first matching fee code of the supplement is taken, and the
+                                // branches below add the admin fee to that code's category column.
+                                feeCode = supplementFees.Count > 0 ? (supplementFees.Where(a => a.FeeShortDescription == "AMF" || a.FeeShortDescription == "HPT" || a.FeeShortDescription == "NFP"
+                                              || a.FeeShortDescription == "NPF" || a.FeeShortDescription == "RFF" || a.FeeShortDescription == "RLF" || a.FeeShortDescription == "RFP" || a.FeeShortDescription == "RNF"
+                                              || a.FeeShortDescription == "RPF" || a.FeeShortDescription == "VCF")
+                                              .Select(a => a.FeeShortDescription).FirstOrDefault() ?? string.Empty) : string.Empty;
 
                                 if (feeCode.ToUpper() == "AMF")
                                 {
