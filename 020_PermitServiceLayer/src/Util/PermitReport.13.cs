@@ -58,10 +58,19 @@ namespace PermitServiceLayer.Util
                 for (int i = 0; i < dataTablesForMerge[1].Rows.Count; i++)
                 {
                     DataRow r1 = dataTablesForMerge[1].Rows[i];
-                    // Rows are paired by position, so the second table must not have more rows
-                    // than the first or this indexer throws; extra rows in the first table keep
-                    // null for the added columns.
-                    DataRow r2 = returnTable.Rows[i];
+                    // Rows are paired by position; extra rows in the second table are appended
+                    // with null for the first table's columns, and extra rows in the first table
+                    // keep null for the added columns.
+                    DataRow r2;
+                    if (i < returnTable.Rows.Count)
+                    {
+                        r2 = returnTable.Rows[i];
+                    }
+                    else
+                    {
+                        r2 = returnTable.NewRow();
+                        returnTable.Rows.Add(r2);
+                    }
                     foreach (DataColumn col in addedColumns)
                     {
                         r2[col.ColumnName] = r1[col.ColumnName];
