@@ -234,9 +234,9 @@ namespace PermitServiceLayer.Util
                 foreach (DataRow row in distinctWithCount1.Rows)
                 {
                     // Rows are already keyed by region description. The requested code is
-                    // converted to its description before comparing. Only the row's side is
+                    // converted to its description before comparing. Both sides are
                     // upper-cased.
-                    if (row["REGION"].ToString().ToUpper() == GenServiceFactory.getCodeTableService().getCodeTableDesc("REGNOO", region.ToString().ToUpper()).TableE.ToString())
+                    if (row["REGION"].ToString().ToUpper() == GenServiceFactory.getCodeTableService().getCodeTableDesc("REGNOO", region.ToString().ToUpper()).TableE.ToString().ToUpper())
                     {
                         DataRow rw1 = dt2.NewRow();
                         rw1["Region"] = row["REGION"];
