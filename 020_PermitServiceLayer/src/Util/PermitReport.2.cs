@@ -134,7 +134,7 @@ namespace PermitServiceLayer.Util
                         foreach (McsPermitLoadChartDto dto in mobileloadchart)
                         {
                             dto.AuthorizingLoadDescE += ",TO CROSS HIGHWAY ONLY";
-                            dto.AuthorizingLoadDescF += "TRAVERSER UNE AUTOROUTE SEULEMENT";
+                            dto.AuthorizingLoadDescF += ",TRAVERSER UNE AUTOROUTE SEULEMENT";
                         }
                         drpermitData[PermitCRFields.originE] = "Crossing a highway or operate on a highway within a construction zone.";
                         drpermitData[PermitCRFields.originF] = "Traverser une autoroute ou circuler sur une autoroute dans une zone de construction.";
@@ -169,7 +169,7 @@ namespace PermitServiceLayer.Util
                 // Three load-panel layouts fill the same size and weight fields. OPT-1 describes a
                 // single vehicle from its axle list, while OPT-2 and OPT-3 list lettered
                 // load-chart items. Any other value leaves these fields empty.
-                if (StringUtil.equalsIgnoreCase(LoadPanelType, "OPT-1"))
+                if (StringUtil.equalsIgnoreCase(LoadPanelType, "OPT-1") && loadDimDto != null)
                 {
                     List<PermitAxleWgtDtoVo> list = new List<PermitAxleWgtDtoVo>();
                     List<PermitLoadChartValDtoVo> values = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, context.PermitCd, context.PermitSeqNbr, loadDimDto.LoadChartUid, context.UserLanguagePref);
@@ -640,12 +640,11 @@ namespace PermitServiceLayer.Util
                                 PermitAxleWgtDtoVo previousEquipType = null;
                                 totalWeight = 0;
                                 reduced_weight = 0;
-                                // itemDetail indexes both the per-axle lists and spcLdchartwgtOnly
-                                // in parallel. It advances only for rows flagged special-weight,
-                                // so each such row consumes the next fetched axle set. The axle
-                                // sets were fetched per distinct AxleUid, so two special rows
-                                // sharing one AxleUid leave fewer sets than rows.
-                                getAxlesforAll(mcsPermitAxleWgtDtos[itemDetail], previousEquipType, ref totalWeight, ref reduced_weight, stmList, spcLdchartwgtOnly[itemDetail++].NbrOfAxlePwrUnit, context);
+                                // itemDetail indexes spcLdchartwgtOnly. It advances only for rows
+                                // flagged special-weight, so each such row consumes the next
+                                // special chart row. The axle sets were fetched per distinct
+                                // AxleUid, so the set is picked by that row's AxleUid.
+                                getAxlesforAll(mcsPermitAxleWgtDtos[spcLdchartwgtOnly.Select(a => a.AxleUid).Distinct().ToList().IndexOf(spcLdchartwgtOnly[itemDetail].AxleUid)], previousEquipType, ref totalWeight, ref reduced_weight, stmList, spcLdchartwgtOnly[itemDetail++].NbrOfAxlePwrUnit, context);
                                 int noOfAxlleInADump = 0;
                                 TotalOverAllWeight = string.Empty;
                                 TotalOverAllWeight_F = string.Empty;
@@ -823,7 +822,7 @@ namespace PermitServiceLayer.Util
                 else if (StringUtil.equalsIgnoreCase(LoadPanelType, "OPT-3"))
                 {
                     int itemDetail = 0;
-                    if (PermitLoadChartValDtoVos.Count > 0)
+                    if (PermitLoadChartValDtoVos != null && PermitLoadChartValDtoVos.Count > 0)
                     {
                         // The overall width and height for the route report are the largest
                         // allowed values across all chart rows, taking the greater of the two lane
@@ -839,8 +838,8 @@ namespace PermitServiceLayer.Util
                     CodeTableDto LoadDescriptionDtocarry = LoadType.Find(a => a.TableCode == "C");
                     CodeTableDto LoadDescriptionDtoTow = LoadType.Find(a => a.TableCode == "T");
 
-                    if (PermitLoadChartValDtoVos.Where(a => StringUtil.equalsIgnoreCase(a.LoadCategoryEn, LoadDescriptionDtocarry.TableE)).ToList().Count > 0 ||
-                      PermitLoadChartValDtoVos.Where(a => StringUtil.equalsIgnoreCase(a.LoadCategoryEn, LoadDescriptionDtoTow.TableE)).ToList().Count > 0)
+                    if (PermitLoadChartValDtoVos != null && (PermitLoadChartValDtoVos.Where(a => StringUtil.equalsIgnoreCase(a.LoadCategoryEn, LoadDescriptionDtocarry.TableE)).ToList().Count > 0 ||
+                      PermitLoadChartValDtoVos.Where(a => StringUtil.equalsIgnoreCase(a.LoadCategoryEn, LoadDescriptionDtoTow.TableE)).ToList().Count > 0))
                     {
                         CodeTableDto LoadtypeDtoModularHome = GenServiceFactory.getCodeTableService().getCodeTableDesc("PLOADTYP", ODOWConstants.LoadTypeCodes.MODULAR_BUILDING_FOR_PROJECT);
                         string LoadType_en = (context.UserLanguagePref == Constants.LanguagePreferences.FRENCH) ? LoadtypeDtoModularHome.TableF : LoadtypeDtoModularHome.TableE;
@@ -953,7 +952,7 @@ namespace PermitServiceLayer.Util
                                 // This is the same parallel-index scheme as the load panel above,
                                 // but the axle sets are re-fetched on every loop pass. Only
                                 // itemDetail carries across iterations.
-                                getAxlesforAll(mcsPermitAxleWgtDtos[itemDetail], previousEquipType, ref totalWeight, ref reduced_weight, stmList, spcLdchartwgtOnly[itemDetail++].NbrOfAxlePwrUnit, context);
+                                getAxlesforAll(mcsPermitAxleWgtDtos[spcLdchartwgtOnly.Select(a => a.AxleUid).Distinct().ToList().IndexOf(spcLdchartwgtOnly[itemDetail].AxleUid)], previousEquipType, ref totalWeight, ref reduced_weight, stmList, spcLdchartwgtOnly[itemDetail++].NbrOfAxlePwrUnit, context);
                                 int noOfAxlleInADump = 0;
                                 TotalOverAllWeight = string.Empty;
                                 TotalOverAllWeight_F = string.Empty;
@@ -1369,9 +1368,9 @@ namespace PermitServiceLayer.Util
                     System.IO.Directory.CreateDirectory(barCodePath);
                 }
                 pDF417Barcode1.DataToEncode = barcode.getBarCode(context, draft);
-                // Barcode file names have one-second resolution. Two reports generated within the
-                // same second write to the same image path.
-                string barcodeName = "Barcode" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
+                // Barcode file names carry the time and a unique suffix, so reports generated
+                // within the same second write to separate image paths.
+                string barcodeName = "Barcode" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "_" + Guid.NewGuid().ToString("N") + ".jpg";
                 pDF417Barcode1.SaveImageAs(barCodePath + barcodeName, a_ImageFormat);
                 drpermitData["BarcodeImage2"] = barCodePath + barcodeName;
 
@@ -1433,9 +1432,9 @@ namespace PermitServiceLayer.Util
                     int NoofPagesinPDF = 0;
                     reportNameRoutInst = PermitUICFactory.getRouteService().GenerateRoutingDirectionandRestrictionReport(mcsPermitRouteDto.RouteUid, routeLoadInof, routelegs, draft, ref NoofPagesinPDF, mcsPermitRouteDto.SeqNbr);
                 }
-                // "hh" is a 12-hour clock with no AM/PM marker, so 09:00 and 21:00 on the same day
-                // produce the same file name.
-                string today = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                // "HH" is a 24-hour clock, so 09:00 and 21:00 on the same day produce different
+                // file names.
+                string today = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                 if (StringUtil.equalsIgnoreCaseOr(suppDto.SuppTypeInd, ODOWConstants.PermitSupplementType.NEW_PERMIT, ODOWConstants.PermitSupplementType.REPLACEMENT, ODOWConstants.PermitSupplementType.RENEW_PERMIT))
                 {
                     fileName = (StringUtil.isBlank(suppDto.PermitNbr) ? suppDto.ApplicationNbr + "_" : suppDto.PermitNbr + "_") + today + ".pdf";
