@@ -110,7 +110,7 @@ namespace PermitServiceLayer.Util
                 //Load Chart Info
                 List<McsPermitLoadChartDto> mcsPermitLoadChartDtos = null;
                 // Without a load dimension record the gross weight stays 0 and the load chart list
-                // stays null. The OPT-1 and OPT-3 branches still read these values.
+                // stays null. The OPT-1 and OPT-3 branches then leave the height and width at 0.
                 if (loadDim != null)
                 {
                     grossWt = Convert.ToDecimal(loadDim.GroupWeight);
@@ -143,9 +143,12 @@ namespace PermitServiceLayer.Util
                 #region LoadPanel data based on Param 153 value for the permit type
                 if (StringUtil.equalsIgnoreCaseOr(LoadPanelType, new string[] { "OPT-1" }))
                 {
-                    // OPT-1 reads loadDim directly, so it assumes a load dimension record exists.
-                    height = loadDim.OverAllHeight;
-                    width = loadDim.OverAllWidth;
+                    // OPT-1 takes the sizes from loadDim when a load dimension record exists.
+                    if (loadDim != null)
+                    {
+                        height = loadDim.OverAllHeight;
+                        width = loadDim.OverAllWidth;
+                    }
                     // A second or third validity period is printed only when its effective date is
                     // set. DateTime.MinValue means there is no such period.
                     if (permit.PermitEffDt2 != DateTime.MinValue)
@@ -208,10 +211,13 @@ namespace PermitServiceLayer.Util
                     // Max() throws on an empty list, and the list is null when there is no load
                     // dimension record. The width is the larger of the two-lane and multi-lane
                     // maximums. For example, maximums of 4.5 and 5.0 give a width of 5.0.
-                    decimal maxTwoLaneWidth = mcsPermitLoadChartDtos.Select(a => a.AllwdWidthTwoLane).Max();
-                    decimal maxMultiLaneWidth = mcsPermitLoadChartDtos.Select(a => a.AllwdWidthMultiLane).Max();
-                    width = maxTwoLaneWidth > maxMultiLaneWidth ? maxTwoLaneWidth : maxMultiLaneWidth;
-                    height = mcsPermitLoadChartDtos.Select(a => a.AllwdHeight).Max();
+                    if (mcsPermitLoadChartDtos != null && mcsPermitLoadChartDtos.Count > 0)
+                    {
+                        decimal maxTwoLaneWidth = mcsPermitLoadChartDtos.Select(a => a.AllwdWidthTwoLane).Max();
+                        decimal maxMultiLaneWidth = mcsPermitLoadChartDtos.Select(a => a.AllwdWidthMultiLane).Max();
+                        width = maxTwoLaneWidth > maxMultiLaneWidth ? maxTwoLaneWidth : maxMultiLaneWidth;
+                        height = mcsPermitLoadChartDtos.Select(a => a.AllwdHeight).Max();
+                    }
                 }
                 #endregion
                 {
@@ -370,9 +376,9 @@ namespace PermitServiceLayer.Util
                 pdf417.DataToEncode = bc.getBarCode(context,draft);
 
 
-                // The barcode file name has one-second resolution. Two reports generated in the
-                // same second would write to the same file.
-                String barcodeFile = "Barcode" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
+                // The barcode file name has one-second resolution plus a unique identifier, so
+                // reports generated in the same second write to separate files.
+                String barcodeFile = "Barcode" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "_" + Guid.NewGuid().ToString("N") + ".jpg";
                 pdf417.SaveImageAs(barcodePath + barcodeFile, imageFormat);
                 dataRow["BarcodeImage2"] = barcodePath + barcodeFile;
                 int pageCount = 0;
