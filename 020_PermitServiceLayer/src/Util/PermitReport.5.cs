@@ -245,7 +245,8 @@ namespace PermitServiceLayer.Util
                     && a.UserControlId == item.UserControlId).FieldName.Trim() +
                                           "@@" + item.FieldValue.Trim();
                     vEEDimensionsValueF = vEEDimensionsValueF + specialFieldDtoLts.Find(a =>
-                    a.SpecialFieldId == item.SpecialFieldId).FieldNameF.Trim() +
+                    a.SpecialFieldId == item.SpecialFieldId && a.ScreenId == item.ScreenId
+                    && a.UserControlId == item.UserControlId).FieldNameF.Trim() +
                                           "@@" + item.FieldValue.Trim();
                     // counter is 1-based, so it equals Count only on the final item. This is what
                     // stops a "~" being added after the last entry.
@@ -556,9 +557,9 @@ namespace PermitServiceLayer.Util
                 }
                 // The barcode content depends on whether this is a draft.
                 pdf417Barcode.DataToEncode = barcode.getBarCode(context, draft);
-                // The file name has a resolution of one second, so two calls in the same second
-                // produce the same path.
-                string fileName = "Barcode" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
+                // The file name carries a unique suffix, so two calls in the same second still
+                // produce different paths.
+                string fileName = "Barcode" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "_" + Guid.NewGuid().ToString("N") + ".jpg";
                 pdf417Barcode.SaveImageAs(strPath + fileName, imageFormat);
                 // The report reads the barcode from this path, so the image must be saved before
                 // export.
@@ -586,7 +587,7 @@ namespace PermitServiceLayer.Util
                 {
                     Directory.CreateDirectory(permitPdfPath);
                 }
-                string dateTime = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                string dateTime = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                 if (StringUtil.equalsIgnoreCaseOr(odSupplementDto.SuppTypeInd, ODOWConstants.PermitSupplementType.NEW_PERMIT,
                     ODOWConstants.PermitSupplementType.REPLACEMENT, ODOWConstants.PermitSupplementType.RENEW_PERMIT))
                 {
