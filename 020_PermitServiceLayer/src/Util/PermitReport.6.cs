@@ -46,7 +46,7 @@ namespace PermitServiceLayer.Util
                     // the plain attachment name, e.g. "route.pdf" with application 1234 looks
                     // first for "route_1234.pdf". Attachments found under neither name are skipped
                     // without error.
-                    if (File.Exists(ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfPath + item.AttachmentName.Replace(fileInfo.Extension, string.Empty) + "_" + odSupplementDto.ApplicationNbr.ToString() + fileInfo.Extension))
+                    if (fileInfo.Extension != string.Empty && File.Exists(ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfPath + item.AttachmentName.Replace(fileInfo.Extension, string.Empty) + "_" + odSupplementDto.ApplicationNbr.ToString() + fileInfo.Extension))
                     {
                         mergePath.Add(ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfPath + item.AttachmentName.Replace(fileInfo.Extension, string.Empty) + "_" + odSupplementDto.ApplicationNbr.ToString() + fileInfo.Extension);
                     }
@@ -204,8 +204,8 @@ namespace PermitServiceLayer.Util
             }
             // For a new heavy-haul tow truck permit, the linked vehicle combination permit is
             // found through special field "VCE" on the first supplement of the application and its
-            // report is appended. vce[0] and suppdtoLst[0] assume both lookups return at least one
-            // row; an empty result throws.
+            // report is appended when a VCE value is found. suppdtoLst[0] assumes the lookup returns
+            // at least one row; an empty result throws.
             if (context.PermitCd == ODOWConstants.SVCPermitTypes.HEAVY_HAUL_TOW_TRUCK && StringUtil.equalsIgnoreCase(odSupplementDto.SuppTypeInd, ODOWConstants.PermitSupplementType.NEW_PERMIT))
             {
                 int serialNo = 0;
@@ -218,7 +218,7 @@ namespace PermitServiceLayer.Util
                 // A separate context is used so the VCE report is generated without changing the
                 // caller's session context.
                 SessionContext vceContext = new SessionContext();
-                ODSupplementDto vceSuppdto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(vce[0]);
+                ODSupplementDto vceSuppdto = vce.Count > 0 ? odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(vce[0]) : null;
                 if (vceSuppdto != null)
                 {
                     // A cancelled combination permit adds a warning with its last update time and
