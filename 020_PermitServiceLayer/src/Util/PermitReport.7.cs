@@ -388,7 +388,7 @@ namespace PermitServiceLayer.Util
                 {
                     // Issue date uses the full month name, e.g. "March 05 …", unlike the
                     // abbreviated evaluation date.
-                    permitDataRow["IssueDate"] = DateTime.Now.ToString("MMMM dd yyyy");
+                    permitDataRow["IssueDate"] = odPermitDto.PermitIssueTS.ToString("MMMM dd yyyy");
                 }
                 else
                 {
@@ -590,9 +590,9 @@ namespace PermitServiceLayer.Util
                 objBarcode.DataToEncode = barCodeResult.getBarCode(context, draft);
                 string filenmae = "Barcode";
 
-                // The name has one-second resolution, so two barcodes made in the same second get
-                // the same file name.
-                string fnBarCodeOutput = filenmae + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
+                // The time part has one-second resolution, so a unique suffix keeps barcodes made
+                // in the same second apart.
+                string fnBarCodeOutput = filenmae + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "_" + Guid.NewGuid().ToString("N") + ".jpg";
 
                 objBarcode.SaveImageAs(BarCodeBasePath + fnBarCodeOutput, format);
 
@@ -606,8 +606,8 @@ namespace PermitServiceLayer.Util
                 }
                 string reportName = string.Empty;
                 DateTime dateTime = DateTime.Now;
-                // "hh" is a 12-hour clock with no AM/PM, e.g. 13:05:09 gives "010509".
-                String dateString = dateTime.ToString("yyyyMMdd_hhmmss");
+                // "HH" is a 24-hour clock, e.g. 13:05:09 gives "130509".
+                String dateString = dateTime.ToString("yyyyMMdd_HHmmss");
 
 
                 reportName = string.Empty;
