@@ -201,9 +201,9 @@ namespace PermitServiceLayer.Util
                 }
                 // The barcode content differs for drafts, so the draft flag is passed through.
                 pdfbc.DataToEncode = barcode.getBarCode(context, draft);
-                // The image name has one-second resolution, so two certificates generated in the
-                // same second write to the same barcode file.
-                String barcodeFileName = "Barcode" + (DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss")) + ".jpg";
+                // The image name carries a timestamp and a unique suffix, so each certificate
+                // writes its own barcode file.
+                String barcodeFileName = "Barcode" + (DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss")) + "_" + Guid.NewGuid().ToString("N") + ".jpg";
                 // The image file must exist before export because the report row holds only its
                 // path, not the image bytes.
                 pdfbc.SaveImageAs(barcodeFolderPath + barcodeFileName, ifmt);
