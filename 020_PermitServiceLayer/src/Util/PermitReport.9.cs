@@ -51,8 +51,8 @@ namespace PermitServiceLayer.Util
             string strFileName = string.Empty;
             string strReptPath = string.Empty;
             string strFileType = "";
-            // formattype only selects the file suffix. Any value other than "D" or "X" leaves the
-            // suffix empty. The export below always writes PDF.
+            // formattype selects the file suffix and the export format. Any value other than "D" or "X" leaves the
+            // suffix empty. The export below writes Excel for "X" and PDF otherwise.
             if (formattype == "D")
                 strFileType = Constants.CredentialFileSuffix.PDF;
             else if (formattype == "X")
@@ -63,7 +63,7 @@ namespace PermitServiceLayer.Util
             strReptPath = ODOWConstants.Urls.CrystalReports.TransactionRevenueReprotFilePath;
 
 
-            String filename = strPath + strFileName + "_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            String filename = strPath + strFileName + "_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
 
             ReportDocument cryRpt = new ReportDocument();
             try
@@ -79,7 +79,7 @@ namespace PermitServiceLayer.Util
                     DataSet ds = new DataSet();                    
                     // The schema defines the Searchcriteria, TransactionRevenue and ReportInfo
                     // tables. The names used below must match it.
-                    ds.ReadXmlSchema(HttpContext.Current.Server.MapPath("~/Permit Report/CrystalReport.xsd"));
+                    ds.ReadXmlSchema(AppUtil.getServerMapPathForAsync("~/Permit Report/CrystalReport.xsd"));
                     DataTable dans = ds.Tables["Searchcriteria"];
                     DataTable dtTrans = ds.Tables["TransactionRevenue"];
                     DataTable dtArt = ds.Tables["ReportInfo"];
@@ -163,7 +163,7 @@ namespace PermitServiceLayer.Util
                         cryRptTmp.SetDataSource(ds);
                     }
                     cryRpt.SetDataSource(ds);
-                    cryRpt.ExportToDisk(ExportFormatType.PortableDocFormat, filename);
+                    cryRpt.ExportToDisk(formattype == "X" ? ExportFormatType.Excel : ExportFormatType.PortableDocFormat, filename);
                 
             }
             catch (Exception e)
@@ -273,7 +273,7 @@ namespace PermitServiceLayer.Util
                                 }
                             }
                         }
-                        else if (StringUtil.isEmpty(issuedDate))
+                        else if (lstODSupplementDto != null && StringUtil.isEmpty(issuedDate))
                         {
                             foreach (ODSupplementDto lstODSupplementDtObject in lstODSupplementDto)
                             {
