@@ -275,7 +275,7 @@ namespace PermitServiceLayer.Util
                 if (permitDto != null)
                 {
                     //Do not show the Identical Permits number if the permit is Cargo
-                    if (!StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, "CPT", "HPT"))
+                    if (supplementDto == null || !StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, "CPT", "HPT"))
                     {
                         noOfPermitsTobePrinted = permitDto.IdenticalPermits;
                     }
@@ -321,7 +321,7 @@ namespace PermitServiceLayer.Util
                 // The timestamp goes to the second. Together with the account, year, code and
                 // sequence number, it keeps repeated invoices for the same supplement in separate
                 // files.
-                string timeStamp = DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+                string timeStamp = DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
                 // The output folder is created on first use, so the export does not fail on a new
                 // server.
                 if (!Directory.Exists(directoryPath))
