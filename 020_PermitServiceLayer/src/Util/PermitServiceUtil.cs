@@ -49,25 +49,23 @@ namespace PermitServiceLayer.Util
                                                                    , "P");
                 List<ODWebServiceDto> odWebServiceDtoForUsdot = odowServiceLocator.getODWebService().getPermitsForCan(odClientAddrDto.getAccountNbr());
 
-                // Values are concatenated into the markup without escaping, so a name or address
-                // containing '<' or '&' makes the result malformed XML.
-                strBldr.Append("<USDOT>" + odAccDto.getUSDOTNo() + "</USDOT>");
+                // Values are escaped before they are concatenated into the markup.
+                strBldr.Append("<USDOT>" + System.Security.SecurityElement.Escape(Convert.ToString(odAccDto.getUSDOTNo())) + "</USDOT>");
                 strBldr.Append(Environment.NewLine);
                 strBldr.Append("<ValidationFlag>Y</ValidationFlag>");
                 strBldr.Append(Environment.NewLine);
-                strBldr.Append("<HAULER_NAME>" + odAccDto.getCarrierName() + "</HAULER_NAME>");
+                strBldr.Append("<HAULER_NAME>" + System.Security.SecurityElement.Escape(Convert.ToString(odAccDto.getCarrierName())) + "</HAULER_NAME>");
                 strBldr.Append(Environment.NewLine);
-                // The space before the closing tag is written into the FEDERALID value, so
-                // consumers get the TIN with a trailing blank.
-                strBldr.Append("<FEDERALID>" + odAccDto.getTIN() + " </FEDERALID>");
+                // The TIN is written with nothing between it and the closing tag.
+                strBldr.Append("<FEDERALID>" + System.Security.SecurityElement.Escape(Convert.ToString(odAccDto.getTIN())) + "</FEDERALID>");
                 strBldr.Append(Environment.NewLine);
-                strBldr.Append("<STATE>" + odClientAddrDto.getJur() + "</STATE>");
+                strBldr.Append("<STATE>" + System.Security.SecurityElement.Escape(Convert.ToString(odClientAddrDto.getJur())) + "</STATE>");
                 strBldr.Append(Environment.NewLine);
-                strBldr.Append("<CITY>" + odClientAddrDto.getCity() + "</CITY>");
+                strBldr.Append("<CITY>" + System.Security.SecurityElement.Escape(Convert.ToString(odClientAddrDto.getCity())) + "</CITY>");
                 strBldr.Append(Environment.NewLine);
-                strBldr.Append("<STREET_ADDR>" + odClientAddrDto.getAddrlineOne() + "</STREET_ADDR>");
+                strBldr.Append("<STREET_ADDR>" + System.Security.SecurityElement.Escape(Convert.ToString(odClientAddrDto.getAddrlineOne())) + "</STREET_ADDR>");
                 strBldr.Append(Environment.NewLine);
-                strBldr.Append("<ZIP_CODE>" + odClientAddrDto.getZip() + "</ZIP_CODE>");
+                strBldr.Append("<ZIP_CODE>" + System.Security.SecurityElement.Escape(Convert.ToString(odClientAddrDto.getZip())) + "</ZIP_CODE>");
                 strBldr.Append(Environment.NewLine);
                 foreach (ODWebServiceDto odwsDto in odWebServiceDtoForUsdot)
                 {
@@ -93,13 +91,13 @@ namespace PermitServiceLayer.Util
                     if (StringUtil.isNotBlank(origin))
                     {
                         char[] delimiterChars = { ';' };
-                        string[] originArr = origin.Split(delimiterChars);
+                        string[] originArr = origin.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                         foreach (String str in originArr)
                         {
                             // Each segment is read by its first character: 'N' gives the origin
-                            // and 'T' the destination, and any other prefix is ignored. An empty
-                            // segment, as from "Nabc;;Txyz" or a trailing ';', has no first
-                            // character, so this index throws.
+                            // and 'T' the destination, and any other prefix is ignored. Empty
+                            // segments, as from "Nabc;;Txyz" or a trailing ';', are dropped by
+                            // the split.
                             if (str[0] =='N')
                             {
                                 // A later 'N' segment overwrites an earlier one, so "NA;NB" yields
@@ -154,9 +152,9 @@ namespace PermitServiceLayer.Util
                     String trlrLength = "";
                     String trlrState = "";
                     String trlrLicense = "";
-                    // Truck and trailer fields are filled only when at least two vehicles come
-                    // back. A single power unit leaves every TRK and TRLR element empty.
-                    if (odVehicleDtoList.Count > 1)
+                    // Truck and trailer fields are filled when at least one vehicle comes
+                    // back.
+                    if (odVehicleDtoList.Count > 0)
                     {
                         // Only the first two vehicles are read. If both are power units, the
                         // second overwrites the first and the trailer fields stay empty.
@@ -265,11 +263,11 @@ namespace PermitServiceLayer.Util
                 if (StringUtil.isNotBlank(origin))
                 {
                     char[] delimiterChars = { ';' };
-                    string[] originArr = origin.Split(delimiterChars);
+                    string[] originArr = origin.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                     foreach (String str in originArr)
                     {
-                        // Same N/T origin parsing as the USDOT variant; an empty segment throws
-                        // here too.
+                        // Same N/T origin parsing as the USDOT variant; empty segments are
+                        // dropped here too.
                         if (str[0] == 'N')
                         {
                             oriOrigin = str.Substring(1);
@@ -323,8 +321,8 @@ namespace PermitServiceLayer.Util
                 String trlrLength = "";
                 String trlrState = "";
                 String trlrLicense = "";
-                // Needs two or more vehicles, the same as the USDOT variant.
-                if (odVehicleDtoList.Count > 1)
+                // Needs one or more vehicles, the same as the USDOT variant.
+                if (odVehicleDtoList.Count > 0)
                 {
                     for (int i = 0; i < odVehicleDtoList.Count && i < 2; i++)
                     {
@@ -482,9 +480,8 @@ namespace PermitServiceLayer.Util
             get
             {
                 SessionContext sessionContext = UtilSettings.SessionContext;
-                // The French name is upper-cased but not trimmed, while the English name is both
-                // upper-cased and trimmed.
-                return odowServiceLocator.getCdPermitTypesService().getPermitTypesDtoList(ODOWSettings.BaseJuris).ToDictionary(a => a.PermitCd.ToUpper().Trim(), a => a.PermitCd.ToUpper().Trim() + " - " + (sessionContext.UserLanguagePref.Equals(Constants.LanguagePreferences.FRENCH) ? a.PermitNameFr.ToUpper() : a.PermitName.ToUpper().Trim()));
+                // The French and English names are both upper-cased and trimmed.
+                return odowServiceLocator.getCdPermitTypesService().getPermitTypesDtoList(ODOWSettings.BaseJuris).ToDictionary(a => a.PermitCd.ToUpper().Trim(), a => a.PermitCd.ToUpper().Trim() + " - " + (sessionContext.UserLanguagePref.Equals(Constants.LanguagePreferences.FRENCH) ? a.PermitNameFr.ToUpper().Trim() : a.PermitName.ToUpper().Trim()));
             }
         }
 
