@@ -443,10 +443,9 @@ namespace PermitServiceLayer.Util
                         if (transLogDto.getRowImageTyeInd()[0] == 'A')
                         {
                             ODSaveRouteTripDto newOdowSaveRouteTripDto = new ODSaveRouteTripDto();
-                            // tempOdowSaveRouteTripDtos is always empty at this point, so indexing
-                            // element 0 throws ArgumentOutOfRangeException. That becomes a
-                            // BusinessException.
-                            if (!margeOdowSaveRouteTripDto(tempOdowSaveRouteTripDtos[0],
+                            // tempOdowSaveRouteTripDtos is always empty at this point, so an empty
+                            // dto stands in for the current row.
+                            if (!margeOdowSaveRouteTripDto(tempOdowSaveRouteTripDtos.Count > 0 ? tempOdowSaveRouteTripDtos[0] : new ODSaveRouteTripDto(),
                                 transLogOdowSaveRouteTripDto, new ODSaveRouteTripDto(), newOdowSaveRouteTripDto))
                             {
                                 transLogDao.updateTransLog(transLogDto.getServiceTransID(),
@@ -467,7 +466,7 @@ namespace PermitServiceLayer.Util
                             transLogOdowSaveRouteTripDto1.setObject(transLogGet.getRowImageText());
 
                             ODSaveRouteTripDto newOdowSaveRouteTripDto = new ODSaveRouteTripDto();
-                            if (!margeOdowSaveRouteTripDto(tempOdowSaveRouteTripDtos[0],
+                            if (!margeOdowSaveRouteTripDto(tempOdowSaveRouteTripDtos.Count > 0 ? tempOdowSaveRouteTripDtos[0] : new ODSaveRouteTripDto(),
                             transLogOdowSaveRouteTripDto, transLogOdowSaveRouteTripDto1, newOdowSaveRouteTripDto))
                             {
                                 transLogDao.updateTransLog(transLogDto.getServiceTransID(),
