@@ -48,7 +48,7 @@ namespace PermitServiceLayer.Util.framework
             {
                 // Only a close script is written. The rest of the page lifecycle still runs for
                 // the unauthenticated request.
-                Response.Write("<script type='text/javascript'>window.close()</script>'");
+                Response.Write("<script type='text/javascript'>window.close()</script>");
             }
         }
 
