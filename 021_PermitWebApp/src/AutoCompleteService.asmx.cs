@@ -340,7 +340,10 @@ public class AutoCompleteService : System.Web.Services.WebService
             {
                 foreach (var user in users)
                 {
-                    UserList.Add(user);
+                    if (!UserList.Contains(user) && (count <= 0 || UserList.Count < count))
+                    {
+                        UserList.Add(user);
+                    }
                 }
             }
         }
