@@ -133,10 +133,10 @@ namespace PermitWebApp.Account
                         if (entClientDtoTempList.Count == 1)
                         {
                             int entClientcanNo = entClientDtoTempList[0].can;
-                            // The errors returned by CheckStatus are discarded here; only
-                            // ValidateEntClient decides whether the redirect happens.
-                            CheckStatus(entClientcanNo);
-                            errors = ValidateEntClient(entClientDtoTempList[0]);
+                            // The errors returned by CheckStatus and by ValidateEntClient both
+                            // decide whether the redirect happens.
+                            errors = CheckStatus(entClientcanNo);
+                            errors.addAppErrors(ValidateEntClient(entClientDtoTempList[0]));
                             if (AppUtil.extractErrors(errors) == null)
                             {
                                 // The selected account number is stored in the session before
@@ -474,9 +474,8 @@ namespace PermitWebApp.Account
 
         protected void Fillgridview()
         {
-            // Unlike the first update search, which uses the account service, this rebind calls
-            // the customer service.
-            List<EntClientDto> entClientDtoTempList = PermitUICFactory.getEntCustomerService().getSearchClientBYAccountNoOrNscNoOrCVOROrLegalName(
+            // Like the first update search, this rebind calls the account service.
+            List<EntClientDto> entClientDtoTempList = odowServiceLocator.getAccountService().getUpdateClientBYAccountNoOrNscNoOrCVOROrLegalName(
                         StringUtil.ConvertToInt(txtUOOAccountNo.Text.Trim()), txtUNscNumber.Text.Trim(),
                             StringUtil.ConvertToInt(txtUCVOR.Text.Trim()), txtULegalName.Text.Trim());
 
