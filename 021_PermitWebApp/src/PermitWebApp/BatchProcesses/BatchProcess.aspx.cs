@@ -504,6 +504,7 @@ namespace PermitWebApp.BatchProcesses
         protected void deleteRepBtn_Click(object sender, EventArgs e)
         {            
             int deletedFileCount = 0;
+            bool deleteFailed = false;
             for (int count = 0; count < reportFilesGridView.Rows.Count; count++)
             {
                 CheckBox chekToDelete = reportFilesGridView.Rows[count].FindControl("ChkDelete") as CheckBox;
@@ -522,14 +523,15 @@ namespace PermitWebApp.BatchProcesses
 
                         if (fi != null)
                         {
-                            // The counter is increased before Delete is called, so a file whose
-                            // deletion throws is still counted in the ENTBATCH10 total.
-                            deletedFileCount++;
+                            // The counter is increased only after Delete returns, so a file whose
+                            // deletion throws is not counted in the ENTBATCH10 total.
                             fi.Delete();
+                            deletedFileCount++;
                         }
                     }
                     catch
                     {
+                        deleteFailed = true;
                         CustomValidator.ErrorMessage = UtilSettings.ApplicationMessages("ENTBATCH4").getMessage();
                         CustomValidator.IsValid = false;
                     }
@@ -545,9 +547,10 @@ namespace PermitWebApp.BatchProcesses
             {
                 fillGridView(Buttons.Viewlog);
             }                
-            // This overwrites any ENTBATCH4 failure message set in the loop above, so only the
-            // deleted-count message is shown.
-            CustomValidator.ErrorMessage = UtilSettings.ApplicationMessages("ENTBATCH10", new string[] { deletedFileCount.ToString() }).getMessage();
+            // If any deletion failed in the loop above, the ENTBATCH4 failure message is shown;
+            // otherwise the deleted-count message is shown.
+            CustomValidator.ErrorMessage = deleteFailed ? UtilSettings.ApplicationMessages("ENTBATCH4").getMessage()
+                : UtilSettings.ApplicationMessages("ENTBATCH10", new string[] { deletedFileCount.ToString() }).getMessage();
             CustomValidator.IsValid = false;
         }
 
