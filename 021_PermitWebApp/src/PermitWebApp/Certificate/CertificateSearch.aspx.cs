@@ -261,9 +261,8 @@ namespace PermitWebApp.Certificate
                         GridPager1.Execute(dsPermitRecord, totalCount, 1, 
                             SortDirection.Descending, "APPLICATION_NBR");
                     }
-                    // This throws IndexOutOfRange if the DataSet has no tables, because only the
-                    // null check guards it.
-                    if (dsPermitRecord != null && dsPermitRecord.Tables[0] != null )
+                    // A DataSet with no tables is skipped here, as in the check above.
+                    if (dsPermitRecord != null && dsPermitRecord.Tables.Count > 0 && dsPermitRecord.Tables[0] != null )
                     {
                         if (dsPermitRecord.Tables[0].Rows.Count > 0)
                         {
