@@ -104,7 +104,7 @@ namespace PermitWebApp.Documents
                 // Lookup here uses the bare DocName as the key, whereas validateDocs uses "DocName
                 // - DocDesc"; a row is marked "C" only if the session dictionary holds the bare
                 // form.
-                if (documentNameArray.ContainsKey(dto.DocName))
+                if (documentNameArray != null && documentNameArray.ContainsKey(dto.DocName))
                 {
                     dto.Status = "C";
                     dto.DocumentRefNo = StringUtil.ConvertToInt(documentNameArray.Where(a => a.Key == dto.DocName).FirstOrDefault().Value);
@@ -219,14 +219,15 @@ namespace PermitWebApp.Documents
                 mcsDocDto.AccountNbr = context.PermitAccountNo;
                 mcsDocDto.ApplicationType = AppType.OO;
                 
-                // Keys in the grid dictionary carry a description after a dash; only the text
-                // before the first '-' is used as the lookup key here, so a code that itself
-                // contains a dash would be cut short.
-                if (documentNameArray.ContainsKey(pair.Key.Split(new char[] { '-' })[0].Trim()))    // Scanned
+                // Keys in the grid dictionary are "DocName - DocDesc", the form validateDocs looks
+                // up in the session; a session key holding only the text before the first '-' is
+                // still accepted.
+                string scanKey = documentNameArray.ContainsKey(pair.Key) ? pair.Key : pair.Key.Split(new char[] { '-' })[0].Trim();
+                if (documentNameArray.ContainsKey(scanKey))    // Scanned
                 {
                     // A scanned document takes its reference number from the session and is stored
                     // with status "C"; Convert.ToInt32 throws if the stored value is not numeric.
-                    mcsDocDto.DocRefNbr = Convert.ToInt32(documentNameArray[pair.Key.Split(new char[] { '-' })[0].Trim()]);
+                    mcsDocDto.DocRefNbr = Convert.ToInt32(documentNameArray[scanKey]);
                     mcsDocDto.DocStatInd = "C";
                 }
                 else
@@ -364,10 +365,9 @@ namespace PermitWebApp.Documents
                 {
                     List<McsPermitDefDocDtoVo> scanDocumentList = null;
                     // SVDOC and OTHR act as group codes: a requirement for exactly "SVDOC" or
-                    // "OTHR" is met by any grid row whose name starts with that prefix. A
-                    // requirement that starts with either prefix but is longer matches no branch,
-                    // leaving scanDocumentList null.
-                    if (!mandatoryDocumentNameInDb[i].DocName.StartsWith("SVDOC") && !mandatoryDocumentNameInDb[i].DocName.StartsWith("OTHR"))
+                    // "OTHR" is met by any grid row whose name starts with that prefix. Any other
+                    // requirement is met only by a grid row with exactly that name.
+                    if (!mandatoryDocumentNameInDb[i].DocName.Equals("SVDOC") && !mandatoryDocumentNameInDb[i].DocName.Equals("OTHR"))
                     {
                         scanDocumentList = documentCollection.Where(a => a.DocName == mandatoryDocumentNameInDb[i].DocName).ToList();
                     }
