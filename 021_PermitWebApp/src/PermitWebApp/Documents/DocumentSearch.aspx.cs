@@ -227,8 +227,8 @@ namespace PermitWebApp.Documents
             int applicationNbr = txtApplicationNo.Text.Trim() == string.Empty ? 0 : Convert.ToInt32(txtApplicationNo.Text.Trim());
             string legalName = txtLegalName.Text.Trim();
 
-            // ds is a new, empty DataSet here, so it has no tables and indexing Tables[0] throws.
-            if (ds.Tables[0].Rows.Count > 0)
+            // ds is a new, empty DataSet here, so it has no tables and nothing is rebound.
+            if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 gvDocumentUpdate.DataSource = ds;
                 gvDocumentUpdate.DataBind();
