@@ -64,8 +64,8 @@ namespace PermitWebApp
                     }
 
                     exceptionLogsDto.AppType = AppType.OO;
-                    exceptionLogsDto.LogUserid = sessionContext.UserId.ToUpper().Trim();
-                    exceptionLogsDto.LogSessionId = HttpContext.Current.Session.SessionID != null ? HttpContext.Current.Session.SessionID : String.Empty;
+                    exceptionLogsDto.LogUserid = sessionContext != null && sessionContext.UserId != null ? sessionContext.UserId.ToUpper().Trim() : String.Empty;
+                    exceptionLogsDto.LogSessionId = HttpContext.Current.Session != null && HttpContext.Current.Session.SessionID != null ? HttpContext.Current.Session.SessionID : String.Empty;
                     exceptionLogsDto.LogDetail = AppUtil.InvokeMethods(exceptions);
 
                     exceptionLogsDto.LastPageUrl = Request.RawUrl;
