@@ -170,7 +170,7 @@ namespace PermitWebApp.LoadDimension
                 sessionContext.CurrentData2 = null;
 
                 var PermitAxleWgtDtoVos = PermitAxleWgtDtoVosGlobal;
-                if (PermitAxleWgtDtoVos!=null)
+                if (PermitAxleWgtDtoVos!=null && PermitAxleWgtDtoVos.Count>0)
                 {
                     PermitAxleWgtDtoVos = setMinusValuestoZero(PermitAxleWgtDtoVos);
                     // The calculation needs at least two axles. With fewer, the grids stay unbound
