@@ -155,11 +155,13 @@ namespace PermitWebApp.LoadDimension
                             loadDescriptionF = loadDescriptionF.Replace("<<#LOAD TYPE#>>", aLdTypcode.TableF.ToString());
                         }
 
-                        // This branch reads code.TableE without a null check, so a LoadSubCategory
-                        // that matches no ALOADSCT entry throws here. The same holds for
-                        // code.TableCode in the permit check below.
-                        loadDescriptionE = loadDescriptionE.Replace("<<#SUB CATEGORY#>>", code.TableE.ToString());
-                        loadDescriptionF = loadDescriptionF.Replace("<<#SUB CATEGORY#>>", code.TableF.ToString());
+                        // A LoadSubCategory that matches no ALOADSCT entry leaves the placeholder
+                        // for later steps, and the permit check below skips it as well.
+                        if (code != null)
+                        {
+                            loadDescriptionE = loadDescriptionE.Replace("<<#SUB CATEGORY#>>", code.TableE.ToString());
+                            loadDescriptionF = loadDescriptionF.Replace("<<#SUB CATEGORY#>>", code.TableF.ToString());
+                        }
                     }
 
                     // For general-load annual and single-trip subtypes with a towed device sub
@@ -169,7 +171,7 @@ namespace PermitWebApp.LoadDimension
                         new string[] {ODOWConstants.AnnualSubtypes.ANNUAL_GENERAL_LOADS,
                             ODOWConstants.AnnualSubtypes.ENHANCED_GENERAL_LOADS,
                             ODOWConstants.SingleTripSubtypes.SINGLE_TRIP_GENERAL_LOADS_ANNUAL_DIMENSIONS
-                        }) && StringUtil.equalsIgnoreCase(code.TableCode, ODOWConstants.LoadSubCategoryCodes.TOWED_DEVICE_OR_APPARATUS))
+                        }) && code != null && StringUtil.equalsIgnoreCase(code.TableCode, ODOWConstants.LoadSubCategoryCodes.TOWED_DEVICE_OR_APPARATUS))
                     {
                         decimal.TryParse("7.5", out decimal plfInTandemAxleSpacing);
                         item.RearOverhang = plfInTandemAxleSpacing;
