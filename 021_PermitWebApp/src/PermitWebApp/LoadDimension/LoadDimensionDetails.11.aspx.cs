@@ -160,16 +160,17 @@ namespace PermitWebApp.LoadDimension
 
                 string file = loadDimensionRptFiles.generateLoadDimensionRptfile(fromDate, toDate,sourceLoc, ref count, statusCode);
 
-                // Zero rows adds a no-data message, yet the file is still handed to
-                // ShowOrPrintReport below.
+                // Zero rows adds a no-data message and the file is not shown.
                 if (count == 0)
                 {
                     appError.addAppError(IrpSettings.ErrorMessages(IRPConstants.ErrorMessages.IRPLEDGER05));
                 }
-
-                // Delivery mode "D" shows the file on screen; "../" is the path prefix passed for
-                // it.
-                appError.addAppError(AppUtil.ShowOrPrintReport(Page, file, Text.hdrLoadDimensionDetailsReport, "D", "../"));
+                else
+                {
+                    // Delivery mode "D" shows the file on screen; "../" is the path prefix passed for
+                    // it.
+                    appError.addAppError(AppUtil.ShowOrPrintReport(Page, file, Text.hdrLoadDimensionDetailsReport, "D", "../"));
+                }
 
                 // Errors and the show-or-print result both reach the user through the custom
                 // validator.
