@@ -49,7 +49,7 @@ namespace PermitWebApp.LoadDimension
                     else
                     {
                         // An edited row that had no slot number yet falls back to slot "1".
-                        if (skipSelected && selectedRow.SpcWgtNbr == string.Empty)
+                        if (skipSelected && string.IsNullOrEmpty(selectedRow.SpcWgtNbr))
                         {
                             newRow.SpcWgtNbr = "1";
                         }
@@ -327,8 +327,7 @@ namespace PermitWebApp.LoadDimension
                 CodeTableDto code = null;
                 if (ODOWSettings.SessionContext.UserLanguagePref == Constants.LanguagePreferences.ENGLISH)
                 {
-                    // Unlike the annual branch, this match is exact and case-sensitive, and code
-                    // is used without a null check.
+                    // Unlike the annual branch, this match is exact and case-sensitive.
                     code = loadTypes.Where(a => a.TableE == hdfLoadTypeVal.Value.Trim()).FirstOrDefault();
                 }
                 else
@@ -336,7 +335,7 @@ namespace PermitWebApp.LoadDimension
                     code = loadTypes.Where(a => a.TableF == hdfLoadTypeVal.Value.Trim()).FirstOrDefault();
                 }
 
-                if (ODOWConstants.PROJECT_OTHER_LOAD_TYPE.Any(a => a == code.TableCode))
+                if (code != null && ODOWConstants.PROJECT_OTHER_LOAD_TYPE.Any(a => a == code.TableCode))
                 {
                     newLoadDetails.ALoadType = loadTyp;
                     newLoadDetails.OtherLdCat = txtLoadTypePr.Text.Trim();
@@ -540,8 +539,16 @@ namespace PermitWebApp.LoadDimension
                     UCAxleDescriptionEdit.doEnabled();
                     txtSVceNO2.Text = string.Empty;
                     UCAxleDescriptionEdit2.setBlank();
-                    btnFindVce.Enabled = false;
-                    UCAxleDescriptionEdit.setCleartBtn = true;
+                    if (StringUtil.isNotEmpty(txtSVceNO.Text))
+                    {
+                        btnFindVce.Enabled = false;
+                        UCAxleDescriptionEdit.setCleartBtn = false;
+                    }
+                    else
+                    {
+                        btnFindVce.Enabled = true;
+                        UCAxleDescriptionEdit.setCleartBtn = true;
+                    }
                 }
             }
             else
