@@ -47,9 +47,9 @@ namespace PermitWebApp.LoadDimension
                 ODSupplementDto SuppDto = odowServiceLocator.getODSupplementService().getSupplementDtoByVCENbr(SVceNO);
                 if (SuppDto != null)
                 {
-                    // The VCE errors replace the whole error set, so any special field errors
-                    // found above are dropped when a supplement is found.
-                    irpErrorsField = this.validateVCENbr(SuppDto);
+                    // The VCE errors are added to the error set, so any special field errors
+                    // found above are kept when a supplement is found.
+                    irpErrorsField.addAppErrors(this.validateVCENbr(SuppDto));
                 }
             }
             // The grid rows are read once here and the same list is passed to every axle group
@@ -94,9 +94,9 @@ namespace PermitWebApp.LoadDimension
                 int numOfRows = UCAxleDescriptionEdit2.NoOfRows;
                 int axleGrpNbr = 2;
                 string grossWeight = UCSingleDimensionDetailsEdit.GrossWeightHtaF.Value;
-                // Group 2 is still passed the group 1 VCE number here; the group 2 number is
+                // Group 2 is passed its own VCE number here; the group 2 number is also
                 // matched against its hidden field further down.
-                string VceNo = this.txtSVceNO.Text.Trim();
+                string VceNo = this.txtSVceNO2.Text.Trim();
                 string loadtype = UCSingleLoadDetailsEdit.SLoadType.Trim();
                 List<PermitAxleWgtDtoVo> axleWghtVOList = this.UCAxleDescriptionEdit2.getPermitAxleWgtDtoVosConfirm(false);
                 List<PermitRuleParamVo> permitRuleParamUDFVOList = new List<PermitRuleParamVo>();
