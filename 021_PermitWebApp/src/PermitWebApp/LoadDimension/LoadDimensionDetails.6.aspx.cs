@@ -112,7 +112,7 @@ namespace PermitWebApp.LoadDimension
                     appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4089", new string[] { Resources.Text.lblLoadDescription }));
                 return;
             }
-            else if (txtOther.Text.Trim() == string.Empty)
+            else if (txtOther.Text.Trim() == string.Empty && StringUtil.equalsIgnoreCase(loadCategory.Trim(), codeTableServ.getCodeTableDescNew("LOADDESC", "O")))
             {
                 appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4223", new string[] { lblOther.Text }));
             }
