@@ -134,13 +134,14 @@ namespace PermitWebApp.LoadDimension
             // not exceed 36.05, and the rear overhang is required and must be at least 4.66.
             if (StringUtil.equalsIgnoreCase(sessionContext.getPermitCd(), ODOWConstants.SingleTripSubtypes.SINGLE_TRIP_GENERAL_LOADS_ENHANCED))
             {
-                // Convert.ToDecimal throws on non-numeric text here. Nothing on this path checks
-                // the format first.
-                if (!StringUtil.isEmpty(txtMaxLoadLength.Text) && Convert.ToDecimal(txtMaxLoadLength.Text) > 36.05M)
+                // Text that is not a number is reported with the same message as an out-of-range
+                // value.
+                decimal maxLoadLength, rearOverhang;
+                if (!StringUtil.isEmpty(txtMaxLoadLength.Text) && (!decimal.TryParse(txtMaxLoadLength.Text, out maxLoadLength) || maxLoadLength > 36.05M))
                 {
                     appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4495"));
                 }
-                if (StringUtil.isEmptyTrim(txtRearOverhang.Text) || Convert.ToDecimal(txtRearOverhang.Text) < 4.66M)
+                if (StringUtil.isEmptyTrim(txtRearOverhang.Text) || !decimal.TryParse(txtRearOverhang.Text, out rearOverhang) || rearOverhang < 4.66M)
                 {
                     appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4496"));
                 }
