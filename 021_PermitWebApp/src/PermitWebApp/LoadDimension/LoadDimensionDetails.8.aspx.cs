@@ -136,10 +136,17 @@ namespace PermitWebApp.LoadDimension
                                                 // boom test below therefore applies to the second
                                                 // piece of equipment, and the GEN4163 error is
                                                 // raised only when both carry a boom.
-                                                loadDimensionDtoRecord = odLoadDimensionService.fetchLoadDimensionRecord(odSupplementDtoRecord.LdUid);
+                                                if (odSupplementDtoRecord == null)
+                                                {
+                                                    appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4251", Resources.Text.lblVceNo.ToString()));
+                                                }
+                                                else
+                                                {
+                                                    loadDimensionDtoRecord = odLoadDimensionService.fetchLoadDimensionRecord(odSupplementDtoRecord.LdUid);
 
-                                                if (loadDimensionDtoRecord.BoomScoped != null && loadDimensionDtoRecord.BoomScoped.Trim() != string.Empty)
-                                                    appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", Resources.Text.lblVceNo));
+                                                    if (loadDimensionDtoRecord.BoomScoped != null && loadDimensionDtoRecord.BoomScoped.Trim() != string.Empty)
+                                                        appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", Resources.Text.lblVceNo));
+                                                }
                                             }
                                         }
                                     }
@@ -185,10 +192,17 @@ namespace PermitWebApp.LoadDimension
                                             {
                                                 var odSupplementDtoRecord = odowServiceLocator.getODSupplementService().getSupplementDtoByVCENbr(loadChartAddition[0].VceFileNbr);
 
-                                                loadDimensionDtoRecord = odLoadDimensionService.fetchLoadDimensionRecord(odSupplementDtoRecord.LdUid);
+                                                if (odSupplementDtoRecord == null)
+                                                {
+                                                    appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4251", Resources.Text.lblVceNo.ToString()));
+                                                }
+                                                else
+                                                {
+                                                    loadDimensionDtoRecord = odLoadDimensionService.fetchLoadDimensionRecord(odSupplementDtoRecord.LdUid);
 
-                                                if (loadDimensionDtoRecord.BoomScoped != null && loadDimensionDtoRecord.BoomScoped.Trim() != string.Empty)
-                                                    appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", Resources.Text.lblVceNo));
+                                                    if (loadDimensionDtoRecord.BoomScoped != null && loadDimensionDtoRecord.BoomScoped.Trim() != string.Empty)
+                                                        appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", Resources.Text.lblVceNo));
+                                                }
                                             }
                                         }
                                     }
