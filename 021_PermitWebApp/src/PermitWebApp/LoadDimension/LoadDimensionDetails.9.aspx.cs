@@ -246,10 +246,10 @@ namespace PermitWebApp.LoadDimension
                                         UCAxleDescriptionEditWithVceNo.Data = permitAxleWgtDtoVos;
                                         // Axles loaded from a number are read-only; the clear
                                         // button is hidden only when the number textbox is
-                                        // read-only. Only txtSVceNO is checked, even for the
-                                        // second lookup.
+                                        // read-only. Each lookup checks its own number
+                                        // textbox.
                                         UCAxleDescriptionEditWithVceNo.setEnable = false;
-                                        if (txtSVceNO.ReadOnly)
+                                        if ((((Button)sender).ID == "btnFindVce2" ? txtSVceNO2 : txtSVceNO).ReadOnly)
                                         {
                                             UCAxleDescriptionEditWithVceNo.setCleartBtn = false;
                                         }
