@@ -135,7 +135,8 @@ namespace PermitWebApp.Permit
             // The blank check comes first so that an empty minimum is reported once, by the
             // required check above, instead of also reaching the integer comparison; any whole
             // number below 2 adds a second error for this field.
-            if (StringUtil.isNotBlank(txtNoTiersMinValue.Text.Trim()) && Convert.ToInt32(txtNoTiersMinValue.Text.Trim()) < 2)
+            int _iNoTiersMinValue;
+            if (StringUtil.isNotBlank(txtNoTiersMinValue.Text.Trim()) && (!int.TryParse(txtNoTiersMinValue.Text.Trim(), out _iNoTiersMinValue) || _iNoTiersMinValue < 2))
             {
                 // GEN4245 is filled with the field caption and the text "1" as its two arguments;
                 // those argument positions have to match the message template.
@@ -342,8 +343,8 @@ namespace PermitWebApp.Permit
                 
                 _oAppErrors.addAppErrors(AppUtil.ValidateDecimal(txtBorderDist.Text.Trim(), Resources.Text.lblBorderCrossing + " - " + Resources.Text.lblDistTravel, 9, 2));
                 isRequired(txtNoOfDaysB1.Text, Resources.Text.lblBorderCrossing + " - " + Resources.Text.lblNoOfDays, _oAppErrors);
-                isRequired(txtNoOfDaysB1.Text, Resources.Text.lblBorderCrossing + " - " + Resources.Text.lblNoOfDaysForSummer, _oAppErrors);
-                isRequired(txtNoOfDaysB1.Text, Resources.Text.lblBorderCrossing + " - " + Resources.Text.lblNoOfDaysForEastern, _oAppErrors);
+                isRequired(txtNoOfDaysB2.Text, Resources.Text.lblBorderCrossing + " - " + Resources.Text.lblNoOfDaysForSummer, _oAppErrors);
+                isRequired(txtNoOfDaysB3.Text, Resources.Text.lblBorderCrossing + " - " + Resources.Text.lblNoOfDaysForEastern, _oAppErrors);
             }
 
             // Every check above appends to the same collection instead of returning early, so the
