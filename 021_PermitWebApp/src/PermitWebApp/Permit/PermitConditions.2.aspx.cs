@@ -73,9 +73,7 @@ namespace PermitWebApp.Permit
                     string pattern = string.Empty;
                     int index = 1;
                     // Matches "Condition" followed by one whitespace character and one or more
-                    // digits. After splitting on a space, element 1 is the number, so a tab or
-                    // other whitespace between the word and the digits leaves no element 1 and
-                    // throws.
+                    // digits. After splitting on whitespace, element 1 is the number.
                     pattern = @"Condition[\s][\d][\d]*";
 
                     var trimVales = Regex.Matches(conditionsDtoVo.EnText, pattern,
@@ -83,7 +81,7 @@ namespace PermitWebApp.Permit
 
                     for (int i = 0; i < trimVales.Count; i++)
                     {
-                        var no = trimVales[i].Value.ToString().Split(new[] { ' ' })[index].Trim();
+                        var no = trimVales[i].Value.ToString().Split((char[])null)[index].Trim();
                         // Only references to a row number present on this page are checked; a
                         // cited number with no matching row is skipped silently. Only CondApplyF
                         // is tested on the cited row, so its reduced or exceptional flags do not
