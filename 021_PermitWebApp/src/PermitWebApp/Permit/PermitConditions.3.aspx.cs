@@ -115,8 +115,8 @@ namespace PermitWebApp.Permit {
 
         /// <summary>
         /// Runs the operator, private and PC escort rulesets against the condition's PrismCondID.
-        /// Each ruleset overwrites EscortType, so only the last ruleset evaluated decides it: a
-        /// later failing rule clears an earlier match to "".
+        /// Evaluation stops at the first ruleset that sets an escort type, so a later failing rule
+        /// does not clear an earlier match.
         /// </summary>
         public void setEscorttype(PermitConditionsDtoVo permitConditionsDtoVo, SessionContext context) {
             SpecialConditionService specialService = odowServiceLocator.GetSpecialConditionService();
@@ -151,6 +151,7 @@ namespace PermitWebApp.Permit {
                             permitConditionsDtoVo.EscortType = "";
                             break;
                     }
+                    if (permitConditionsDtoVo.EscortType != "") break;
                 }
                 else {
                     permitConditionsDtoVo.EscortType = "";
