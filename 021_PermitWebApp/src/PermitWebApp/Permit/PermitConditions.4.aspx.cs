@@ -356,9 +356,9 @@ namespace PermitWebApp.Permit
             else if (context.getIrpFunction().Equals("RWC"))
             {
                 var prevPermitDtoMaxEffDT = PermitServiceLayer.Service.odowServiceLocator.getPermitService().getPrevPermitDtoMaxEffDT(context.getCan(), context.getPermitCd(), context.getPermitSupSeqNo(), context.SupplementNbr);
-                // The account, code, year and month come from the previous permit, but the
-                // sequence and supplement numbers come from the current context.
-                ODSupplementDto prevsupplement = odowServiceLocator.getODSupplementService().getSupplement(prevPermitDtoMaxEffDT.AccountNbr, prevPermitDtoMaxEffDT.PermitCD, prevPermitDtoMaxEffDT.PermitCCYY, context.PermitSupSeqNo, context.SupplementNbr, prevPermitDtoMaxEffDT.PermitMm);
+                // The account, code, year, month, sequence and supplement numbers all come from
+                // the previous permit.
+                ODSupplementDto prevsupplement = odowServiceLocator.getODSupplementService().getSupplement(prevPermitDtoMaxEffDT.AccountNbr, prevPermitDtoMaxEffDT.PermitCD, prevPermitDtoMaxEffDT.PermitCCYY, prevPermitDtoMaxEffDT.SeqNbr, prevPermitDtoMaxEffDT.SuppNbr, prevPermitDtoMaxEffDT.PermitMm);
                 txtPermitNo.Text = prevsupplement.PermitNbr;
             }
 
@@ -379,7 +379,7 @@ namespace PermitWebApp.Permit
                 {
                     ((CheckBox)row.FindControl("chkSelectCondition")).Enabled = false;
                     ((TextBox)row.FindControl("txtEnglish")).ReadOnly = true;
-                    ((TextBox)row.FindControl("txtFrench")).ReadOnly = false;
+                    ((TextBox)row.FindControl("txtFrench")).ReadOnly = true;
                 }
                 foreach (GridViewRow row in gvConditonAdHoc.Rows)
                 {
