@@ -1358,7 +1358,7 @@ namespace PermitWebApp.Permit
 
                         // to display From Origin-> Destination
                         if (originE.Trim() != origin1E.Trim()
-                            || destE.Trim() != dest1E
+                            || destE.Trim() != dest1E.Trim()
                             || routeE.Trim() != route1E.Trim()
                             )
                         {
