@@ -100,10 +100,10 @@ namespace PermitWebApp.Permit
             if (Page.IsValid)
             {
                 SessionContext sessionContext = ODOWSettings.SessionContext;
-                // Only rows with both English and French text are saved. This drops fully blank
-                // lines, which validation let through. Status and LinkStatus are set to "A" on
-                // every kept row before the insert.
-                List<PermitConditionsDtoVo> uccondVoDtos = UCCondition1.GetPermitConditionsDtoVos().Where(a => a.EnText.Trim()!=string.Empty && a.FrText.Trim() != string.Empty).ToList();
+                // Only rows with English text, and French text unless in English-only mode, are
+                // saved. This drops fully blank lines, which validation let through. Status and
+                // LinkStatus are set to "A" on every kept row before the insert.
+                List<PermitConditionsDtoVo> uccondVoDtos = UCCondition1.GetPermitConditionsDtoVos().Where(a => a.EnText.Trim()!=string.Empty && (UCCondition1.ShowEnglisgOnly || a.FrText.Trim() != string.Empty)).ToList();
                 uccondVoDtos = uccondVoDtos.Select(a => { a.Status = "A"; a.LinkStatus = "A"; return a; }).ToList();
 
                 odowServiceLocator.getCdPermitDefinitionService().insertCdPermitDefinition3(sessionContext, uccondVoDtos);
@@ -339,10 +339,10 @@ namespace PermitWebApp.Permit
                     ++count;
                 }
 
-                // When all three fields are blank (count == 3) the row is taken as an empty grid
-                // line and gets no missing-field error. A row missing one or two fields does get
-                // one, e.g. blank English text and order number gives "English text, Order No".
-                if (count != 3 && errorColumns.Length > 0)
+                // When all checked fields are blank the row is taken as an empty grid line and
+                // gets no missing-field error. A row missing only some fields does get one,
+                // e.g. blank English text and order number gives "English text, Order No".
+                if (count != (UCCondition1.ShowEnglisgOnly ? 2 : 3) && errorColumns.Length > 0)
                 {
                     // Drops the trailing comma that each Format step appends.
                     errorColumns = errorColumns.Substring(0, errorColumns.Length - 1);
@@ -391,7 +391,7 @@ namespace PermitWebApp.Permit
                 {
                     // Skips order numbers already reported in an earlier duplicate group, so each
                     // group of identical rows is reported once and not once per member.
-                    if (!listOrderNo.Any(b => b.Trim() == cond.OrderNo.Trim()))
+                    if (!StringUtil.isBlank(cond.OrderNo) && !listOrderNo.Any(b => b.Trim() == cond.OrderNo.Trim()))
                     {
                         // Rows count as identical when their trimmed English text, French text,
                         // Category and Notes all match. Order number is not part of the
