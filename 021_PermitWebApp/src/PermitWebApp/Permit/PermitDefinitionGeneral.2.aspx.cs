@@ -102,6 +102,7 @@ namespace PermitWebApp.Permit
                 txtHoldDuration.Enabled = ddlHoldDuration.Enabled = txtNoOftimesHold.Enabled = chkAllowHold.Checked;
                 txtNoOfReplace.Enabled = chkAllowReplace.Checked;
                 txtNoOfidenticalPermit.Enabled = chkAllowIdenticalPermits.Checked;
+                txtPercentageValue.Enabled = txtAllowNoOfPermit.Enabled = chkAllowPercentageRule.Checked;
                 chkForwardToHeadOffice.Enabled = chkForwToThunderBay.Enabled = chkAutoIssuance.Checked;
                 // The width, height and length textboxes are the reverse of the others: they are
                 // enabled only while neither the fillable nor the HTA checkbox for that dimension
