@@ -440,9 +440,9 @@ namespace PermitWebApp.Permit
 
             if (CitationRoleDtoList != null && CitationRoleDtoList.Any())
             {
-                // The permit sequence number of each role row is reused as its row index in the
-                // roles grid.
-                var rolesAssignedDto = CitationRoleDtoList.Select(x => new RoleAssignedDto { RoleName = x.PropertyValue, RowIndex = x.PermitSeqNbr }).ToList();
+                // Each role row takes its position in the list as its row index in the roles
+                // grid.
+                var rolesAssignedDto = CitationRoleDtoList.Select((x, idx) => new RoleAssignedDto { RoleName = x.PropertyValue, RowIndex = idx }).ToList();
                 bindGvRolesOf(rolesAssignedDto);
             }
         }
