@@ -412,10 +412,12 @@ namespace PermitWebApp.Permit
                 // For "R" and "G" the text default is made read-only, so fillSpecialFieldsGrid
                 // stores no default for them.
                 txtDefaultValue.ReadOnly = true;
+                chkDefaultValue.Visible = false;
             }
             else if (ddlFieldType.SelectedValue.Equals("G"))
             {
                 txtDefaultValue.ReadOnly = true;
+                chkDefaultValue.Visible = false;
             }
             if (ddlFieldDataType.Items.Count > 0)
             {
