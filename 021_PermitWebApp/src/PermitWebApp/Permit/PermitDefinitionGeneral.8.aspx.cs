@@ -332,6 +332,8 @@ namespace PermitWebApp.Permit
                 txtMaxValue_FilteredTextBoxExtender.FilterType = FilterTypes.Custom | FilterTypes.Numbers;
                 txtMaxValue_FilteredTextBoxExtender.FilterMode = FilterModes.ValidChars;
                 txtMaxValue_FilteredTextBoxExtender.ValidChars = ".";
+
+                txtMaxLength.ReadOnly = false;
             }
             else if (ddlFieldDataType.SelectedValue == "E")
             {
@@ -431,13 +433,16 @@ namespace PermitWebApp.Permit
                 var codeTableDto = GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDesc("OODOCTYP", lblDoc.Text.Trim());
 
                 // Any language preference other than E falls back to the French description.
-                if (sessionContext.UserLanguagePref == "E")
+                if (codeTableDto != null)
                 {
-                    lblDesc.Text = codeTableDto.TableE;
-                }
-                else
-                {
-                    lblDesc.Text = codeTableDto.TableF;
+                    if (sessionContext.UserLanguagePref == "E")
+                    {
+                        lblDesc.Text = codeTableDto.TableE;
+                    }
+                    else
+                    {
+                        lblDesc.Text = codeTableDto.TableF;
+                    }
                 }
             }
         }
@@ -457,9 +462,12 @@ namespace PermitWebApp.Permit
                 else
                 {
                     List<CdPermitDefinitionDto> fileList = GetFileList(false);
-                    // The new name is compared with names already listed before the timestamp is
-                    // added to it.
-                    if (fileList.Select(a => a.PropertyValue).ToList().Contains(fileName))
+                    // The new name is compared with names already listed, both as given and with
+                    // the timestamp that an upload adds to it.
+                    if (fileList.Select(a => a.PropertyValue).ToList().Contains(fileName)
+                        || fileList.Any(a => a.PropertyValue != null && a.PropertyValue.Length == fileName.Length + 16
+                            && a.PropertyValue.StartsWith(fileName.Substring(0, fileName.Length - 4) + "_")
+                            && a.PropertyValue.EndsWith(".pdf")))
                     {
                         appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4081"));
                     }
@@ -473,9 +481,9 @@ namespace PermitWebApp.Permit
                         }
 
                         // The last four characters, the ".pdf" extension, are cut off and a
-                        // timestamp is added, giving name_yyyyMMdd_hhmmss.pdf. hh is a 12-hour
+                        // timestamp is added, giving name_yyyyMMdd_HHmmss.pdf. HH is a 24-hour
                         // clock value.
-                        fileName = fileName.Substring(0, fileName.Length - 4) + "_" + DateTime.Now.ToString("yyyyMMdd_hhmmss") + ".pdf";
+                        fileName = fileName.Substring(0, fileName.Length - 4) + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".pdf";
                         string FilePath = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfTempPath + fileName;
                         fuPmtAtt.SaveAs(FilePath);
 
