@@ -369,9 +369,14 @@ namespace PermitWebApp.Permit
 
                 CSharpCodeProvider provider = new CSharpCodeProvider();
                 CompilerParameters compilerparams = new CompilerParameters();
-                compilerparams.GenerateInMemory = true;
+                compilerparams.GenerateInMemory = false;
                 compilerparams.GenerateExecutable = false;
                 CompilerResults results = provider.CompileAssemblyFromSource(compilerparams, fullCode);
+                provider.Dispose();
+                if (!string.IsNullOrEmpty(results.PathToAssembly) && System.IO.File.Exists(results.PathToAssembly))
+                {
+                    System.IO.File.Delete(results.PathToAssembly);
+                }
 
 
                 if (results.Errors.HasErrors)
@@ -486,7 +491,7 @@ namespace PermitWebApp.Permit
         protected void btnRoleDelete_Click(object sender, System.EventArgs e)
         {
             List<RoleAssignedDto> roleAssignedDtos = new List<RoleAssignedDto>();
-            roleAssignedDtos = GetRowsFromRolesGrid(true);
+            roleAssignedDtos = GetRowsFromRolesGrid(false);
 
             if (roleAssignedDtos.Where(a => a.IsSelect).ToList().Count > 0)
             {
@@ -497,7 +502,7 @@ namespace PermitWebApp.Permit
 
                 if (roleAssignedDtos.Count == 0)
                 {
-                    btnDeleteAttachments.Visible = false;
+                    pnlRolesMvtOfGrid.Visible = false;
                 }
             }
             else
