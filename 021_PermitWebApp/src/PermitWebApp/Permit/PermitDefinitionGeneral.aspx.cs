@@ -408,6 +408,8 @@ namespace PermitWebApp.Permit
         {
             get
             {
+                lock (StatusDictionary)
+                {
                 if (StatusDictionary.Count == 0)
                 {
                     DropDownList ddlStatus = new DropDownList();
@@ -419,6 +421,7 @@ namespace PermitWebApp.Permit
                     {
                         StatusDictionary.Add(li.Value, li.Text);
                     }
+                }
                 }
                 
                 return StatusDictionary;
