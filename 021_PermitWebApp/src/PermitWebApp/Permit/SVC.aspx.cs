@@ -186,7 +186,7 @@ namespace PermitWebApp.Permit
             {
                 ODPermitDto odPermitDto = odowServiceLocator.getPermitService().getPrevPermitDtoMaxEffDT(context.getCan(), context.getPermitCd(), context.getPermitSupSeqNo(), context.SupplementNbr);
                 ODSupplementDto prevsupplement = odowServiceLocator.getODSupplementService().getSupplement(odPermitDto.AccountNbr, odPermitDto.PermitCD, odPermitDto.PermitCCYY,
-                    context.PermitSupSeqNo, context.SupplementNbr, odPermitDto.PermitMm);
+                    odPermitDto.SeqNbr, odPermitDto.SuppNbr, odPermitDto.PermitMm);
                 txtPermitNbr.Text = prevsupplement.PermitNbr;
             }
         }
@@ -315,7 +315,7 @@ namespace PermitWebApp.Permit
                     setDefaultAuthMvt(sessionContext, prevSuppl, false);
                     UCSpecialFieldViewEditSVC.Data = mpsfVoList;
                     UCSpecialFieldViewEditSVC.DataBind();
-                    commentVoList = GenServiceFactory.getCommentService().getCommentVOList(accNo, year, permitSeqNo, sessionContext.getSupplementNbr(),
+                    commentVoList = GenServiceFactory.getCommentService().getCommentVOList(accNo, year, permitSeqNo, sessionContext.getIrpFunction().Equals("RWC") ? supplNo : sessionContext.getSupplementNbr(),
                             sessionContext.PermitNo, permitCode, CommentView1.CommentType, permitMonth);
                 }
             }
@@ -703,7 +703,7 @@ namespace PermitWebApp.Permit
                 pstDtoList.AddRange(list1);
             }
 
-            List<McsPermitSpecialFieldValueDto> permitVOList = service.getPermitSpecialFieldValueList(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, context.SupplementNbr, 301, 412, context.PermitMm);
+            List<McsPermitSpecialFieldValueDto> permitVOList = service.getPermitSpecialFieldValueList(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, context.SupplementNbr, 301, 401, context.PermitMm);
 
             List<McsPermitSpecialFieldValueDto> searchSfvVoList = UCSpecialFieldViewEditSVC.GetMcsPermitSpecialFieldValueList();
             if (searchSfvVoList.Count > 0)
@@ -780,7 +780,7 @@ namespace PermitWebApp.Permit
         public void fillComment(List<CommentDtoVO> commentVoList)
         {
             SessionContext context = UtilSettings.SessionContext;
-            if (commentVoList.Count == 0)
+            if (commentVoList == null || commentVoList.Count == 0)
                 commentVoList = GenServiceFactory.getCommentService().getCommentVOList(context.Can, context.PermitCcYy,
                     context.PermitSupSeqNo,context.getSupplementNbr(),
                     context.PermitNo, context.PermitCd, CommentView1.CommentType, context.PermitMm);
