@@ -878,7 +878,7 @@ namespace PermitWebApp.Permit
                        errors.addAppErrors(appWarnings);
                        errors.addAppErrors(factorError);
 
-                       if (!SetValidateMessage(allErrors))
+                       if (!SetValidateMessage(errors))
                        {
                            allErrors.addAppError(IrpSettings.ApplicationMessages("GEN4327"));
                            if (AppUtil.extractOverridableErrors(appWarnings) != null && OverrideAuthenticator1.IsAuthenticated)
