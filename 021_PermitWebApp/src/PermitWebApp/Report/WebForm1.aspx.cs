@@ -198,9 +198,11 @@ namespace PermitWebApp.Report
                     reportPath = permitReport.generateEscortypeReport(StringUtil.ConvertToDateTime(txtFromTravelDate.Text.Trim()), StringUtil.ConvertToDateTime(txtToTravelDate.Text),
                     txtLegalName.Text, txtOrigin.Text, txtDestination.Text, ddlEscortCategory.SelectedValue.ToString(), ddlElecDevType.SelectedValue, appErrors);
 
-                    // Unlike the on-screen branch, this does not check reportPath for blank before
-                    // sending the file.
-                    AppUtil.fileOpenSaveCancelDisplay(Response, reportPath);
+                    // As in the on-screen branch, the file is sent only when a report path came back.
+                    if (StringUtil.isNotBlank(reportPath))
+                    {
+                        AppUtil.fileOpenSaveCancelDisplay(Response, reportPath);
+                    }
                 }
                 else if (ddlElecDevType.SelectedValue == "C")
                 {
@@ -215,28 +217,31 @@ namespace PermitWebApp.Report
                     reportPath = permitReport.generateEscortypeReport(StringUtil.ConvertToDateTime(txtFromTravelDate.Text.Trim()), StringUtil.ConvertToDateTime(txtToTravelDate.Text),
                     txtLegalName.Text, txtOrigin.Text, txtDestination.Text, ddlEscortCategory.SelectedValue.ToString(), "D", appErrors);
 
-                    MailSender SendMail = new MailSender(EmailTxt.Text.Trim(), "", string.Empty);
-                    SendMail.attachFile(reportPath);
-                    string LTRCode = "ENT";
-                    EmailVo emailVo = new EmailVo();
-                    emailVo.Subject = Resources.Text.hdrEscortedLoadsbyType;
-                    List<LetterTemplateDto> LTRDtoList_TERM = GenServiceLayer.service.GenServiceFactory.getCorrespondenceService().getLetterTemplateDtos("PermitAttachment", null, "E", string.Empty);
-
-                    // The last template returned is used; an empty list makes this index -1 and
-                    // throws.
-                    string EmailBodyFile = LTRDtoList_TERM[LTRDtoList_TERM.Count - 1].FileName;
-
-                    string[] dataItems = null;
-
-                    if (SendMail.SendEmailFromTemplate(EmailBodyFile, emailVo, LTRCode, dataItems))
+                    if (StringUtil.isNotBlank(reportPath))
                     {
-                        message = string.Format(IrpSettings.ApplicationMessages("GEN4091", new string[] { EmailTxt.Text.Trim() }).getMessage());
+                        MailSender SendMail = new MailSender(EmailTxt.Text.Trim(), "", string.Empty);
+                        SendMail.attachFile(reportPath);
+                        string LTRCode = "ENT";
+                        EmailVo emailVo = new EmailVo();
+                        emailVo.Subject = Resources.Text.hdrEscortedLoadsbyType;
+                        List<LetterTemplateDto> LTRDtoList_TERM = GenServiceLayer.service.GenServiceFactory.getCorrespondenceService().getLetterTemplateDtos("PermitAttachment", null, "E", string.Empty);
+
+                        // The last template returned is used; an empty list makes this index -1 and
+                        // throws.
+                        string EmailBodyFile = LTRDtoList_TERM[LTRDtoList_TERM.Count - 1].FileName;
+
+                        string[] dataItems = null;
+
+                        if (SendMail.SendEmailFromTemplate(EmailBodyFile, emailVo, LTRCode, dataItems))
+                        {
+                            message = string.Format(IrpSettings.ApplicationMessages("GEN4091", new string[] { EmailTxt.Text.Trim() }).getMessage());
+                        }
+                        else
+                        {
+                            message = string.Format(IrpSettings.ApplicationMessages("GEN4138", new string[] { EmailTxt.Text.Trim() }).getMessage());
+                        }
+                        appErrors.addAppError(new AppError(message));
                     }
-                    else
-                    {
-                        message = string.Format(IrpSettings.ApplicationMessages("GEN4138", new string[] { EmailTxt.Text.Trim() }).getMessage());
-                    }
-                    appErrors.addAppError(new AppError(message));
                 }
 
                 // Called after the report runs so that errors filled in by the report calls, and
