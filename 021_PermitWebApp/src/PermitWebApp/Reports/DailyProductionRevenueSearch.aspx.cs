@@ -43,9 +43,13 @@ namespace PermitWebApp.Reports
                 List<CdLocationDto> master = GenServiceFactory.getCdLocationService().getCdLocationDtoList();
                 master = master.Where(a => a.OffType == "O").ToList();
                 loadOfficeID(ddlRegion.SelectedValue);
-                // The user's office is preselected. This only works if that office has OffType "O"
-                // or "W" and is not excluded, since only those offices are listed.
-                ddlOfficeID.SelectedValue=UtilSettings.SessionContext.OfficeId;
+                // The user's office is preselected when it is listed. Only offices with OffType "O"
+                // or "W" that are not excluded are listed.
+                ListItem officeItem = ddlOfficeID.Items.Cast<ListItem>().FirstOrDefault(a => a.Value.Trim().ToUpper() == UtilSettings.SessionContext.OfficeId.Trim().ToUpper());
+                if (officeItem != null)
+                {
+                    ddlOfficeID.SelectedValue = officeItem.Value;
+                }
             }
 
             // File downloads (CSV "C" and Excel "X") write straight to the Response, so ProceedBtn
@@ -81,10 +85,14 @@ namespace PermitWebApp.Reports
                 regions.Add(new ListItem(ctx.UserLanguagePref.Equals("E") ? codeTableRegion[i].TableE : codeTableRegion[i].TableF, codeTableRegion[i].TableCode.ToString()));
             }
             ddlRegion.Items.AddRange(regions.ToArray());
-            // Precondition: the session office must be in the filtered location list, or First()
-            // throws. The match trims and upper-cases LocId but only upper-cases OfficeId.
-            string region = cdLocationDtos.Where(a => a.LocId.Trim().ToUpper() == UtilSettings.SessionContext.OfficeId.ToUpper()).First().Region;
-            ddlRegion.SelectedValue = region;
+            // The region is preselected only when the session office is in the filtered location
+            // list. The match trims and upper-cases both LocId and OfficeId.
+            CdLocationDto userLocation = cdLocationDtos.Where(a => a.LocId.Trim().ToUpper() == UtilSettings.SessionContext.OfficeId.Trim().ToUpper()).FirstOrDefault();
+            if (userLocation != null)
+            {
+                string region = userLocation.Region;
+                ddlRegion.SelectedValue = region;
+            }
         }
 
         private void loadElectDelChannel()
