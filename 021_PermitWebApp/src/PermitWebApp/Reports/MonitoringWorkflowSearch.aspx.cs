@@ -239,7 +239,6 @@ namespace PermitWebApp.Reports
                     if (filePath.isNotBlank())
                     {
                         result = AppUtil.ShowOrPrintReport(Page, filePath, reportTitle, "D", "../");
-                        appErrors.addAppError(new AppError(result));
                     }
                 }
                 else if (ddlElecDelType.SelectedValue == "X")
@@ -357,7 +356,7 @@ namespace PermitWebApp.Reports
                         // Jan 2020 and an end of 31 Dec 2024 (1826 days, counting leap days) is
                         // rejected, while an end one day earlier passes. The limit is fixed in
                         // days, so leap days are not added.
-                        if ((txtPaymentEndDate.Text.ConvertToDateTime() - startDT).TotalDays >= 1825d)
+                        if ((txtPaymentEndDate.Text.ConvertToDateTime() - startDT).TotalDays > 1825d)
                         {
                             args.IsValid = false;
                             appErrors.addAppError(new AppError(IrpSettings.ApplicationMessages
