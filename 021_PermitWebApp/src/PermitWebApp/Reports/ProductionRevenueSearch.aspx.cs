@@ -83,7 +83,7 @@ namespace PermitWebApp.Reports
                         // Each selected work group is quoted with single quotes doubled and added
                         // to a comma list, e.g. groups A and B give 'A','B', — the trailing comma
                         // is removed below.
-                        sbQuery.AppendFormat("'{0}',", new FileInfo(item.Text).Name.Replace("'", "''"));
+                        sbQuery.AppendFormat("'{0}',", item.Text.Replace("'", "''"));
                     }
                 }
 
