@@ -148,7 +148,6 @@ namespace PermitWebApp.Reports {
                     if (StringUtil.isNotBlank(appReportPath)) {
                         message = AppUtil.ShowOrPrintReport(Page, appReportPath, Resources.Text.lblTransRevenue, "D",
                             "../");
-                        appErrors.addAppError(new AppError(message));
                     }
                 }
                 else if (ddlElecDelType.SelectedValue == "E") {
@@ -163,6 +162,7 @@ namespace PermitWebApp.Reports {
                         StringUtil.ConvertToDateTime(txtPaymentEndDt.Text), "D",
                         ddlReportingSrvsProvider.SelectedItem.ToString(), ddlIssuedLocation.SelectedItem.ToString(),
                         appErrors);
+                    if (StringUtil.isNotBlank(appReportPath)) {
                     var sendMail = new MailSender(EmailTxt.Text.Trim(), "", string.Empty);
                     sendMail.attachFile(appReportPath);
                     var emailVo = new EmailVo();
@@ -185,6 +185,7 @@ namespace PermitWebApp.Reports {
                         message = string.Format(
                             IrpSettings.ApplicationMessages("GEN4138",
                                 EmailTxt.Text.Trim()).getMessage());
+                    }
                     }
                 }
 
