@@ -271,7 +271,7 @@ namespace PermitWebApp.Reprint
 
                     string singleRunFlag = PermitServiceLayer.Service.odowServiceLocator.getCdPermitDefinitionService()
                             .getCdPermitDefinitionDto(ODOWSettings.BaseJuris, sessionContext.PermitCd,
-                                ODOWConstants.ConfigProperties.SingleRun, sessionContext.PermitSeqNbr).PropertyValue;
+                                ODOWConstants.ConfigProperties.SingleRun, sessionContext.PermitSeqNbr)?.PropertyValue ?? string.Empty;
                     // Generate demands account, permit number, year, type and legal name together,
                     // while the search validator only needs one of them. Choosing a grid row fills
                     // all five fields, so a blank one here means no row was chosen or a field was
