@@ -346,12 +346,12 @@ namespace PermitServiceLayer.Service.Impl
                     // isvehicleType, even if the referenced permit yields no conditions, in which
                     // case the result reads "N/A".
                     string vceFileNbr = mcsPermitLoadChartValDtoVos.Count > 0 ? mcsPermitLoadChartValDtoVos[i].VceFileNbr : "";
-                    if (!vceFileNbr.Trim().Equals(string.Empty))
+                    if (vceFileNbr != null && !vceFileNbr.Trim().Equals(string.Empty))
                     {
                         isvehicleType = true;
                         string VceWgtType = mcsPermitLoadChartValDtoVos.Count > 0 ? mcsPermitLoadChartValDtoVos[i].VceWeightType : "";
                         ODSupplementDto VPtcODSupplementDto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(vceFileNbr);
-                        List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
+                        List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = VPtcODSupplementDto == null ? new List<McsPermitOdowCondDtoVo>() : odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
                           VPtcODSupplementDto.SuppNbr, VPtcODSupplementDto.PermitMm, odsupplementdto.PermitDefSeqNbr);
 
                         if (mcsPermitOdowCondDtoVosTemp.Count > 0)
@@ -375,7 +375,7 @@ namespace PermitServiceLayer.Service.Impl
                 if (mcsPermitOdowLoadDimDto != null && (mcsPermitOdowLoadDimDto.VceFileNbr != null) && (mcsPermitOdowLoadDimDto.VceFileNbr.Trim()) != "")
                 {
                     ODSupplementDto VPtcODSupplementDto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(mcsPermitOdowLoadDimDto.VceFileNbr);
-                    List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
+                    List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = VPtcODSupplementDto == null ? new List<McsPermitOdowCondDtoVo>() : odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
                         VPtcODSupplementDto.SuppNbr, VPtcODSupplementDto.PermitMm, odsupplementdto.PermitDefSeqNbr);
                     if (mcsPermitOdowCondDtoVosTemp.Count > 0)
                     {
