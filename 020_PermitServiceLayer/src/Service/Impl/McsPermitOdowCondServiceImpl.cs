@@ -186,9 +186,8 @@ namespace PermitServiceLayer.Service.Impl
                 MatchCollection matches = Regex.Matches(mcsPermitOdowCondDtoVo.EnText, regexPattern, RegexOptions.Multiline);
                 for (int i = matches.Count - 1; i >= 0; i--)
                 {
-                    // The number is taken as the second space-separated token of the match, so
-                    // this relies on a single space between "Condition" and the digits.
-                    string value = matches[i].Value.ToString().Split(' ')[index].Trim();
+                    // The number is taken as the second whitespace-separated token of the match.
+                    string value = matches[i].Value.ToString().Split((char[])null)[index].Trim();
                     IEnumerable<McsPermitOdowCondDtoVo> items = mcsPermitOdowCondDtoVos.Where(a => a.RowSeqNbr == Convert.ToInt32(value));
                     int replaceNbr = 0;
                     if (items.Count() > 0)
@@ -213,7 +212,7 @@ namespace PermitServiceLayer.Service.Impl
                 matches = Regex.Matches(mcsPermitOdowCondDtoVo.FrText, regexPattern, RegexOptions.Multiline);
                 for (int i = matches.Count - 1; i >= 0; i--)
                 {
-                    string value = (matches[i].Value.ToString().Split(' ')[index]).Trim();
+                    string value = (matches[i].Value.ToString().Split((char[])null)[index]).Trim();
                     IEnumerable<McsPermitOdowCondDtoVo> items = mcsPermitOdowCondDtoVos.Where(a => a.RowSeqNbr == Convert.ToInt32(value));
                     int replaceNbr = 0;
                     if (items.Count() > 0)
