@@ -523,7 +523,7 @@ namespace PermitServiceLayer.Service.Impl
                 if (mcsPermitOdowLoadDimDto != null && mcsPermitOdowLoadDimDto.VceFileNbr != null && mcsPermitOdowLoadDimDto.VceFileNbr.Trim() != "")
                 {
                     ODSupplementDto refpermitODSupplementDto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(mcsPermitOdowLoadDimDto.VceFileNbr);
-                    List<McsPermitOdowCondDtoVo> odows = odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(refpermitODSupplementDto.AccountNbr, refpermitODSupplementDto.PermitYear, refpermitODSupplementDto.PermitCode, refpermitODSupplementDto.SupplimentSeqNbr, refpermitODSupplementDto.SuppNbr, refpermitODSupplementDto.PermitMm, context.PermitSeqNbr);
+                    List<McsPermitOdowCondDtoVo> odows = refpermitODSupplementDto == null ? new List<McsPermitOdowCondDtoVo>() : odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(refpermitODSupplementDto.AccountNbr, refpermitODSupplementDto.PermitYear, refpermitODSupplementDto.PermitCode, refpermitODSupplementDto.SupplimentSeqNbr, refpermitODSupplementDto.SuppNbr, refpermitODSupplementDto.PermitMm, context.PermitSeqNbr);
                     if (odows.Count > 0)
                     {
                         resultCondStdVCE = odows.Where(a => a.Category == "S" && a.CondApplyF == Constants.YES && (a.WeightType == mcsPermitOdowLoadDimDto.VceWeightType)).ToList(); //Added via VCE addendum for OPT-1, need to look up VCE to see which included, this all relies on 1 FIT refered by Combination Load
