@@ -55,6 +55,18 @@ namespace Enterprise.Legacy.Tests.PermitService
         }
 
         [Fact]
+        public void AnAnnualOversizePermitIsChargedTheAodRateOfItsJurisdiction()
+        {
+            var rates = new RateTable();
+            rates.Rates["AOD"] = 120.0;
+
+            ODFeeDto fee = Assert.Single(Fees("oaod", rates));
+
+            Assert.Equal("AOD", fee.getAdminFeeType());
+            Assert.Equal(120.0, fee.getAdminFeeM());
+        }
+
+        [Fact]
         public void AnUnmappedPermitHasNoAdminFeeAndAMissingRateFailsTheCalculation()
         {
             Assert.Empty(Fees("XXXX", new RateTable()));
