@@ -69,5 +69,21 @@ namespace Enterprise.Legacy.Tests.PermitService
             bool satisfied;
             Assert.Throws<Exception>(() => service.ValidateXMLEditBusinessRuleVO(rule, new List<PermitRuleParamVo> { Param("LENGTH", "DECIMAL", "1") }, out satisfied));
         }
+
+        [Fact]
+        public void AConditionReferenceIsRenumberedToItsReferencedConditionsPlaceOnThePermit()
+        {
+            // The permit's conditions 4 and 5 print third and fourth, after two fixed conditions.
+            var conditions = new List<McsPermitOdowCondDtoVo>
+            {
+                new McsPermitOdowCondDtoVo { RowSeqNbr = 4, EnText = "Lights on.", FrText = "Phares allumes." },
+                new McsPermitOdowCondDtoVo { RowSeqNbr = 5, EnText = "See Condition 4 and Condition 5.", FrText = "Voir Condition 4 et Condition 5." }
+            };
+
+            new McsPermitOdowCondServiceImpl().substituteCond(conditions, 2);
+
+            Assert.Equal("See Condition 3 and Condition 4.", conditions[1].EnText);
+            Assert.Equal("Voir Condition 3 et Condition 4.", conditions[1].FrText);
+        }
     }
 }
