@@ -301,9 +301,8 @@ namespace PermitServiceLayer.Service.Impl
                             }
                             else PreviousPermitAxleWgtDtoVoFlat.EquipType = permitAxleWgtDtoVo.EquipType;
                             PreviousPermitAxleWgtDtoVoFlat.AxleNbr = 1;
-                            // The first axle's spacing is copied even when it is -1, whereas later
-                            // groups turn -1 into an empty string.
-                            PreviousPermitAxleWgtDtoVoFlat.AxleSpacings = permitAxleWgtDtoVo.InterAxleSpacing.ToString();
+                            // A spacing of -1 shows as an empty string, as in later groups.
+                            PreviousPermitAxleWgtDtoVoFlat.AxleSpacings = permitAxleWgtDtoVo.InterAxleSpacing == -1 ? string.Empty : permitAxleWgtDtoVo.InterAxleSpacing.ToString();
                             PermitAxleWgtEquipTypeFlattenedDtos.Add(PreviousPermitAxleWgtDtoVoFlat);
                             continue;
                         }
