@@ -356,7 +356,7 @@ namespace PermitServiceLayer.Service.Impl{
 
                                     if (!violatedEffectiveness)
                                     {
-                                        mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).FirstOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
+                                        mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).LastOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
                                     }
                                     else
                                     {
@@ -563,7 +563,7 @@ namespace PermitServiceLayer.Service.Impl{
 
                                         if (!violatedEffectiveness)
                                         {
-                                            mcsWorkQueueReasonsDtos.Where(b => b.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).FirstOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
+                                            mcsWorkQueueReasonsDtos.Where(b => b.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).LastOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
                                         }
                                         else
                                         {
@@ -643,7 +643,7 @@ namespace PermitServiceLayer.Service.Impl{
                                         }
                                         if (!violatedEffectiveness)
                                         {
-                                            mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).FirstOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
+                                            mcsWorkQueueReasonsDtos.Where(a => a.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).LastOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
                                         }
                                         else
                                         {
@@ -892,7 +892,7 @@ namespace PermitServiceLayer.Service.Impl{
                                     }
                                     if (!violatedEffectiveness)
                                     {
-                                        mcsWorkQueueReasonsDtos.Where(b => b.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).FirstOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
+                                        mcsWorkQueueReasonsDtos.Where(b => b.ReasonEnText == xMLEditBusinessRuleVO.XMLValCommonVOObj.EnMessage).LastOrDefault().ReasonValue = ODOWConstants.ApprovalStatus.APPROVED;
                                     }
                                     else
                                     {
