@@ -277,9 +277,14 @@ namespace PermitWebApp.UserControl
                 codeActual = codeActual.Replace("func_code", txtDynamicCode.Text);
                 CSharpCodeProvider provider = new CSharpCodeProvider();
                 CompilerParameters compileParams = new CompilerParameters();
-                compileParams.GenerateInMemory = true;
+                compileParams.GenerateInMemory = false;
                 compileParams.GenerateExecutable = false;
                 CompilerResults results = provider.CompileAssemblyFromSource(compileParams, codeActual);
+                provider.Dispose();
+                if (!string.IsNullOrEmpty(results.PathToAssembly) && System.IO.File.Exists(results.PathToAssembly))
+                {
+                    System.IO.File.Delete(results.PathToAssembly);
+                }
                 if (results.Errors.HasErrors)
                 {
                     foreach (CompilerError error in results.Errors)
