@@ -63,6 +63,24 @@ namespace Enterprise.Legacy.Tests.PermitService
         }
 
         [Fact]
+        public void NotEqualHoldsForWholeNumbersThatDiffer()
+        {
+            // Group 1 with "AXLES not equal 5" in place of "AXLES in 5, 6".
+            var rule = service.XEelementToXMLEditBusinessRuleVO(XElement.Parse(Rule.Replace("<Operator>7</Operator><ParamName>AXLES</ParamName><type>VALUE</type><value>5##6</value>",
+                "<Operator>6</Operator><ParamName>AXLES</ParamName><type>VALUE</type><value>5</value>")), new SessionContext { UserLanguagePref = "E" });
+            foreach (var axles in new[] { "6", "5" })
+            {
+                bool satisfied;
+                service.ValidateXMLEditBusinessRuleVO(rule, new List<PermitRuleParamVo>
+                {
+                    Param("LENGTH", "DECIMAL", "24.5"), Param("MAX_LENGTH", "DECIMAL", "23"),
+                    Param("AXLES", "INT", axles), Param("TRAILER", "TEXT", "flatbed")
+                }, out satisfied);
+                Assert.Equal(axles == "6", satisfied);
+            }
+        }
+
+        [Fact]
         public void AParameterTheRuleNamesButTheCallerLacksFailsTheRuleSet()
         {
             var rule = service.XEelementToXMLEditBusinessRuleVO(XElement.Parse(Rule), new SessionContext { UserLanguagePref = "E" });
