@@ -277,7 +277,10 @@ namespace WebApp.WebServices
                 {
                     foreach (string user in userNames)
                     {
-                        items.Add(user);
+                        if (!items.Contains(user) && (count <= 0 || items.Count < count))
+                        {
+                            items.Add(user);
+                        }
                     }
                 }
             }
