@@ -60,8 +60,8 @@ namespace RoutingWebApp
 
 
                     exceptionLog.AppType = GenUtil.Util.AppType.OO;
-                    exceptionLog.LogUserid = sessionContext.UserId.ToUpper().Trim();
-                    exceptionLog.LogSessionId = HttpContext.Current.Session.SessionID != null ? HttpContext.Current.Session.SessionID : string.Empty;
+                    exceptionLog.LogUserid = sessionContext != null && sessionContext.UserId != null ? sessionContext.UserId.ToUpper().Trim() : string.Empty;
+                    exceptionLog.LogSessionId = HttpContext.Current.Session != null && HttpContext.Current.Session.SessionID != null ? HttpContext.Current.Session.SessionID : string.Empty;
                     // This value and LastPageUrl are overwritten below; the stored detail is the
                     // serialized ExceptionLogDetailVo and the stored URL is the request path
                     // without query string.
