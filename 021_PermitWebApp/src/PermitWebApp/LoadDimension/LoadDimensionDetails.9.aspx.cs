@@ -187,9 +187,16 @@ namespace PermitWebApp.LoadDimension
                                     if (loadChardData1.Count > 0)
                                     {
                                         ODSupplementDto supplementDtoVceNbr1 = odowServiceLocator.getODSupplementService().getSupplementDtoByVCENbr( loadChardData1[0].VceFileNbr);
-                                        permitOdowLoadDimDto = oDLoadDimensionService.fetchLoadDimensionRecord(supplementDtoVceNbr1.LdUid);
-                                        if (permitOdowLoadDimDto.BoomScoped != null && permitOdowLoadDimDto.BoomScoped.Trim() != string.Empty)
-                                            appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", new String[] { Resources.Text.lblVceNo }));
+                                        if (supplementDtoVceNbr1 == null)
+                                        {
+                                            appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4251", new String[] { Resources.Text.lblVceNo.ToString() }));
+                                        }
+                                        else
+                                        {
+                                            permitOdowLoadDimDto = oDLoadDimensionService.fetchLoadDimensionRecord(supplementDtoVceNbr1.LdUid);
+                                            if (permitOdowLoadDimDto.BoomScoped != null && permitOdowLoadDimDto.BoomScoped.Trim() != string.Empty)
+                                                appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4163", new String[] { Resources.Text.lblVceNo }));
+                                        }
                                     }
                                 }
                             }
