@@ -193,13 +193,12 @@ namespace PermitWebApp.Permit {
             string pattern = string.Empty;
             int shiftLength = 1;
             // Matches the word "Condition", one whitespace character, then one or more digits;
-            // Split(' ') below takes the digits as the second token, so a tab or other non-space
-            // separator leaves only one token and index 1 fails.
+            // splitting on whitespace below takes the digits as the second token.
             pattern = "Condition[\\s][\\d][\\d]*";
 
             var matchList = Regex.Matches(item.EnText, pattern, RegexOptions.Multiline);
             for(int i = 0; i < matchList.Count; i++) {
-                string no = matchList[i].Value.ToString().Split(' ')[shiftLength].Trim();
+                string no = matchList[i].Value.ToString().Split((char[])null)[shiftLength].Trim();
                 
                 // RowSeqNbr is matched against the number written in the English text, so a
                 // reference like "Condition 12" pulls in the row whose sequence number is 12.
