@@ -75,5 +75,20 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.DoesNotContain("btnProceedConfm", refused);
             Assert.Equal("O", site.Scalar("SELECT DOC_STAT_IND FROM dbo.MCS_DOCUMENT WHERE DOC_NBR = 7101"));
         }
+
+        [Fact]
+        public void ADocumentTheDefinitionRequiresUnderACodeLongerThanOthrIsRefusedWhenOutstanding()
+        {
+            // Definition 7102 of SN01 requires OTHR7102, a document type of the agency's code table whose code starts with the OTHR
+            // group code but is not that code (the grid shows it under the OTHR group's description).
+            site.Sql("INSERT INTO dbo.CD_TABLE_OF (TABLE_NAME, TABLE_CD, TABLE_E, TABLE_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('OODOCTYP', 'OTHR7102', 'ROUTE SURVEY', 'ETUDE DU PARCOURS', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_DEF_DOC (BASE_JUR, PERMIT_CD, PERMIT_SEQ_NBR, DOC_ID, DOC_NAME, DOC_DESC, MANDATORY_F) VALUES ('OH', 'SN01', 7102, 1, 'OTHR7102', 'ROUTE SURVEY', 'Y')");
+            ClosedPermitWithDocument(7102, "HILLCREST HAULAGE", 7102, "OTHR7102");
+            var visit = new PermitSite.Visit();
+            string details = OpenDetails(visit, 7102);
+            string refused = PermitSite.Body(site.PostBack(Details, visit, details, StatusList(details), "O", "ctl00$MainContent$btnProceed", "Proceed"));
+            Assert.Contains("The document OTHER is outstanding", refused); // GEN4261
+            Assert.DoesNotContain("btnProceedConfm", refused);
+        }
     }
 }
