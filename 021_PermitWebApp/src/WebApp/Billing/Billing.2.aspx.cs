@@ -101,7 +101,7 @@ namespace WebApp.Billing
             {
                 ODPermitDto permitForMaxEffectiveDate = odowServiceLocator.getPermitService().getPrevPermitDtoMaxEffDT(sessionContext.getCan(), sessionContext.getPermitCd(), sessionContext.getPermitSupSeqNo(), sessionContext.SupplementNbr);
                 ODSupplementDto suppDto = odowServiceLocator.getODSupplementService().getSupplement(permitForMaxEffectiveDate.AccountNbr, permitForMaxEffectiveDate.PermitCD, permitForMaxEffectiveDate.PermitCCYY,
-                    sessionContext.PermitSupSeqNo, sessionContext.SupplementNbr, permitForMaxEffectiveDate.PermitMm);
+                    permitForMaxEffectiveDate.SeqNbr, permitForMaxEffectiveDate.SuppNbr, permitForMaxEffectiveDate.PermitMm);
                 PermitNoTxt.Text = suppDto.PermitNbr;
             }
         }
