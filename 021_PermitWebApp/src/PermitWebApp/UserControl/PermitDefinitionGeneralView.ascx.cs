@@ -37,8 +37,10 @@ namespace PermitWebApp.UserControl
             get
             {
                 // The dictionary is static and filled once on the first read, then shared by all
-                // requests and callers. It is not refilled if the code table changes, and two
-                // threads reading it while it is still empty could both add the same keys.
+                // requests and callers. It is not refilled if the code table changes. It is filled
+                // under a lock, so two threads reading it while it is still empty fill it once.
+                lock (StatusDictionary)
+                {
                 if (StatusDictionary.Count == 0)
                 {
                     DropDownList ddlStatus = new DropDownList();
@@ -48,6 +50,7 @@ namespace PermitWebApp.UserControl
                     AppUtil.fillDropdownlistWithoutCode(ddlStatus, statusCdTbldtoList, false, true);
                     foreach (ListItem li in ddlStatus.Items)
                         StatusDictionary.Add(li.Value, li.Text);
+                }
                 }
 
                 return StatusDictionary;
