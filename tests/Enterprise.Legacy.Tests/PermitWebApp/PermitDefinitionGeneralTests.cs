@@ -72,6 +72,21 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.Equal(0, site.Scalar("SELECT COUNT(*) FROM coo.CD_PERMIT_TYPE WHERE PERMIT_CD = 'SN74'"));
         }
 
+        /// <summary>Two roles added to the roles grid, the first picked for update, the second ticked and deleted: the first stays.</summary>
+        [Fact]
+        public void DeletingATickedRoleKeepsThePickedOne()
+        {
+            var visit = new PermitSite.Visit();
+            const string Keep = "ctl00$MainContent$ddlPermitCategory|SN|ctl00$MainContent$LoadPanel|rdoLoadPanelOpt1";
+            string page = PermitSite.Body(site.PostBack(Page, visit, SingleTripCategory(visit), (Keep + "|ctl00$MainContent$ddlRoles|ADMINISTRATOR|ctl00$MainContent$btnRoleAddDoc|Role Add Doc").Split('|')));
+            page = PermitSite.Body(site.PostBack(Page, visit, page, (Keep + "|ctl00$MainContent$ddlRoles|WEB USER|ctl00$MainContent$btnRoleAddDoc|Role Add Doc").Split('|')));
+            page = PermitSite.Body(site.PostBack(Page, visit, page, ("__EVENTTARGET|" + Regex.Match(page, "__doPostBack\\(&#39;([^&]*lbtnRoleName)").Groups[1].Value + "|" + Keep).Split('|')));
+            string webUserBox = Regex.Matches(page, "name=\"([^\"]*gvUserRoles[^\"]*chkDelete)\"")[1].Groups[1].Value;
+            page = PermitSite.Body(site.PostBack(Page, visit, page, (Keep + "|" + webUserBox + "|on|ctl00$MainContent$btnRoleDelete|Role Delete").Split('|')));
+            Assert.Contains(">ADMINISTRATOR</a>", page);
+            Assert.DoesNotContain(">WEB USER</a>", page);
+        }
+
         /// <summary>A document the definition asks for: picked into the document grid (once only), marked for new applications,
         /// saved with the definition (Done: complete, back to the main menu) and shown again when the type is picked.</summary>
         [Fact]
