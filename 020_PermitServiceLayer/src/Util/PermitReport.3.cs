@@ -452,9 +452,9 @@ namespace PermitServiceLayer.Util
                     }
                 }
             
-                // The timestamp uses a 12-hour clock with no AM/PM marker, so runs twelve hours
-                // apart in the same second produce the same file name.
-                var timeStamp = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                // The timestamp uses a 24-hour clock, so runs twelve hours apart produce
+                // different file names.
+                var timeStamp = DateTime.Now.ToString("yyyyMMdd_HHmmss");
 
 
                 if (StringUtil.equalsIgnoreCaseOr(context.PermitCategory, new string[]{ODOWConstants.PermitCategory.VCE}))
