@@ -235,10 +235,9 @@ namespace PermitServiceLayer.Util
                     Directory.CreateDirectory(pdfFilePath);
                 }
                 // Both branches name the file the same way: permit number when present, otherwise
-                // application number, then a 12-hour timestamp, e.g. "12345_20240101_031522.pdf".
-                // The hh format means morning and afternoon runs at the same clock time share a
-                // name.
-                String tmpDate = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                // application number, then a 24-hour timestamp, e.g. "12345_20240101_151522.pdf".
+                // The HH format keeps morning and afternoon runs at the same clock time apart.
+                String tmpDate = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                 if (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, ODOWConstants.PermitSupplementType.NEW_PERMIT, 
                     ODOWConstants.PermitSupplementType.REPLACEMENT, ODOWConstants.PermitSupplementType.RENEW_PERMIT))
                 {
@@ -321,7 +320,7 @@ namespace PermitServiceLayer.Util
             {
                 reportExt = GenUtil.Util.Constants.CredentialFileSuffix.XLS;
             }
-            string reportPath = path + "ESCORTED_LOADS_BY_TYPE" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPath = path + "ESCORTED_LOADS_BY_TYPE" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
 
             if (!Directory.Exists(path))
             {
@@ -480,7 +479,7 @@ namespace PermitServiceLayer.Util
                 reportDocPath = ODOWConstants.Urls.CrystalReports.PermitApplicationWorkflowQueueReprotPath;
             }
             
-            String reportPath = path + file + "_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            String reportPath = path + file + "_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
 
             if (!Directory.Exists(path))
             {
