@@ -36,10 +36,10 @@ namespace PermitServiceLayer.Util
             logger.debug("Entering PermitReport.generateWebSummaryReports()");
             string[] genSummaryReportFiles = new string[2];
             string dirPath = ODOWSettings.LedgerWebSummary;
-            // The name starts from a dd.MM.yyyy.hh.mm.ss timestamp, which uses a 12-hour clock.
+            // The name starts from a dd.MM.yyyy.HH.mm.ss timestamp.
             // getReportFileName then adds the PDF suffix and the user id, or an empty id when
             // there is no session.
-            string generatedReportName = dirPath + "WEB_SUMMARY_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string generatedReportName = dirPath + "WEB_SUMMARY_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             generatedReportName = AppUtil.getReportFileName(generatedReportName, Constants.CredentialFileSuffix.PDF, HttpContext.Current.Session == null ? "" : UtilSettings.SessionContext.getUserId());
             ReportDocument crystalReport = new ReportDocument();
             string strCrystalReport = string.Empty;
@@ -168,7 +168,7 @@ namespace PermitServiceLayer.Util
         {
             logger.debug("Entering PermitReport.generateUpcomingRestrictionExpirationReport()");
             string dirPath = ODOWConstants.ReportFolderPath.Permit.UpcomingRestrictionExpirationReportPath;
-            string generatedReportName = dirPath + "Upcoming_Restriction_Expiration_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string generatedReportName = dirPath + "Upcoming_Restriction_Expiration_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // Unlike the web summary, this path checks HttpContext.Current rather than the
             // session, and takes the user id from the context passed in. That lets it run outside
             // a request.
@@ -286,13 +286,13 @@ namespace PermitServiceLayer.Util
             logger.debug("Entering PermitReport.GenerateCoverSheet()");
 
             string dirPath = ODOWConstants.ReportFolderPath.Permit.CoverSheet;
-            string datetoday = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+            string datetoday = DateTime.Now.ToString("yyyyMMdd_HHmmss");
             string reportType = null;
             ReportDocument crystalReport = new ReportDocument();
             if (StringUtil.equalsIgnoreCaseOr(oDSupplementDto.SuppTypeInd, ODOWConstants.PermitSupplementType.NEW_PERMIT, ODOWConstants.PermitSupplementType.REPLACEMENT, ODOWConstants.PermitSupplementType.RENEW_PERMIT))
             {
                 // The file name is the permit number, or the application number when no permit
-                // number exists yet, followed by "_", a yyyyMMdd_hhmmss stamp and ".pdf". For
+                // number exists yet, followed by "_", a yyyyMMdd_HHmmss stamp and ".pdf". For
                 // example, application 5512 gives "5512_<stamp>.pdf". Both branches build the same
                 // name.
                 reportType = (StringUtil.isBlank(oDSupplementDto.PermitNbr) ? oDSupplementDto.ApplicationNbr.ToString() + "_" : oDSupplementDto.PermitNbr + "_") + datetoday + ".pdf";
