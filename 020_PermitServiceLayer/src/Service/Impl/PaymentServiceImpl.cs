@@ -2990,7 +2990,7 @@ namespace PermitServiceLayer.Service.Impl
                         {
                             reportList.Add(tempFile);
                             mergeFilestoSetOrignalList.Add(odSuppDto.PermitNbr);
-                            string date = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                            string date = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                             // Merged file name: first and last permit numbers plus a timestamp,
                             // such as "P1_P3_20240101_101500".
                             mergeFileOutput = mergeFilestoSetOrignalList[0] + "_" + mergeFilestoSetOrignalList[mergeFilestoSetOrignalList.Count - 1] + "_" + date;
@@ -3039,7 +3039,7 @@ namespace PermitServiceLayer.Service.Impl
                         else
                         {
                             noOfIdentialpermitsize = 0;
-                            string date = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                            string date = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                             mergeFileOutput = mergeFilestoSetOrignalList[0] + "_" + mergeFilestoSetOrignalList[mergeFilestoSetOrignalList.Count - 1] + "_" + date;
                             if (reportList.Count > 1)
                             {
@@ -3106,7 +3106,7 @@ namespace PermitServiceLayer.Service.Impl
                     context.PermitSupSeqNo = supplementDto.SupplimentSeqNbr;
                     context.PermitNo = supplementDto.PermitNbr;
                     context.PermitMm = supplementDto.PermitMm;
-                    string date = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                    string date = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                     if (mergeFilestoSetDictionary.Count > 1)
                     {
                         tempFile = "Permit_VCE_ " + date + ".pdf";
