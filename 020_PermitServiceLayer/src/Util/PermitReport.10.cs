@@ -30,9 +30,7 @@ namespace PermitServiceLayer.Util
             /* To create a printable permit using Crystal Report on Temporary Data */
             String reportDestinationPath = ODOWConstants.ReportFolderPath.Permit.PrintPermitPdfPath;
             String reportDestinationFilePath = ODOWConstants.ReportFolderPath.Permit.ShippingReportPdfPath;
-            // "hh" is the 12-hour clock with no AM/PM marker, so runs twelve hours apart in the
-            // same day get the same stamp.
-            String reportDestinationFile = reportDestinationFilePath + "OO_Shipping " + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            String reportDestinationFile = reportDestinationFilePath + "OO_Shipping " + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // The user id is added to the file name only inside a web request; without a request
             // context an empty string is passed.
             reportDestinationFile = AppUtil.getReportFileName(reportDestinationFile, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
@@ -392,7 +390,7 @@ namespace PermitServiceLayer.Util
             string reportDestinationPath = ODOWConstants.ReportFolderPath.Permit.ExpiredPermitReportPath;
             // The file name uses the current time, not processDate. processDate only sets the
             // RunDate shown on the report.
-            string reportDestinationFile = reportDestinationPath + "Expired_Permit_" + DateTime.Now.ToString("yyyy.MM.dd") + "_" + DateTime.Now.ToString("hh.mm.ss");
+            string reportDestinationFile = reportDestinationPath + "Expired_Permit_" + DateTime.Now.ToString("yyyy.MM.dd") + "_" + DateTime.Now.ToString("HH.mm.ss");
             reportDestinationFile = AppUtil.getReportFileName(reportDestinationFile, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
 
             ReportDocument rpt = new ReportDocument();
@@ -477,7 +475,7 @@ namespace PermitServiceLayer.Util
             string reportDestinationPath = ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath;
             // This name is stamped from processDate, so two runs with the same processDate give
             // the same base name.
-            string reportDestinationFile = reportDestinationPath + "Expiration_Reminder_Notice_" + processDate.ToString("yyyy.MM.dd") + "_" + processDate.ToString("hh.mm.ss");
+            string reportDestinationFile = reportDestinationPath + "Expiration_Reminder_Notice_" + processDate.ToString("yyyy.MM.dd") + "_" + processDate.ToString("HH.mm.ss");
             reportDestinationFile = AppUtil.getReportFileName(reportDestinationFile, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
 
             ReportDocument rpt = new ReportDocument();
@@ -561,7 +559,7 @@ namespace PermitServiceLayer.Util
 
             /* To create a printable permit using Crystal Report on Temporary Data */
             string reportDestinationPath = ODOWConstants.ReportFolderPath.Permit.StaleDatedPermitReportPath;
-            string reportDestinationFile = reportDestinationPath + "Stale_Dated_Permit " + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportDestinationFile = reportDestinationPath + "Stale_Dated_Permit " + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             reportDestinationFile = AppUtil.getReportFileName(reportDestinationFile, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
 
             ReportDocument rpt = new ReportDocument();
