@@ -35,7 +35,7 @@ namespace PermitServiceLayer.Util
         {
             logger.debug("Entering PermitReport.generateRestrictionNotificationReport()");
             string rptPath = ODOWConstants.ReportFolderPath.Permit.RestrictionNotificationReportPath;
-            string fileName = rptPath + "Restriction_Notification " + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string fileName = rptPath + "Restriction_Notification " + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // The user id is only added to the file name inside a web request; batch callers with
             // no HttpContext get an empty suffix.
             fileName = AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
@@ -125,7 +125,7 @@ namespace PermitServiceLayer.Util
         {
             logger.debug("Entering PermitReport.generateHoldQueueBatchReport()");
             string rptPath = ODOWConstants.ReportFolderPath.Permit.HoldQueueBatchReportPath;
-            string fileName = rptPath + "HOLD_QUEUE " + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string fileName = rptPath + "HOLD_QUEUE " + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             fileName = AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
             ReportDocument cryRpt = new ReportDocument();
             try
@@ -266,7 +266,7 @@ namespace PermitServiceLayer.Util
             string officename = "";
             logger.debug("Entering PermitReport.generateDailyDetailReport()");
             string rptPath = ODOWConstants.ReportFolderPath.Permit.DailyDetailOOReport;
-            string fileName = rptPath + "DAILY_DETAILS_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string fileName = rptPath + "DAILY_DETAILS_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // Unlike the other reports, this reads HttpContext.Current.Session, so it throws when
             // there is no HTTP context.
             fileName = AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, HttpContext.Current.Session == null ? "" : context.getUserId());
@@ -569,10 +569,10 @@ namespace PermitServiceLayer.Util
 
             //Save file withour AC(Attachment)
 
-            string fileNameod = rptPathodnew + "Renewal_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string fileNameod = rptPathodnew + "Renewal_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             fileNameod = AppUtil.getReportFileName(fileNameod, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
 
-            string fileName = rptPath + "Renewal_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string fileName = rptPath + "Renewal_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             fileName = AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, HttpContext.Current == null ? "" : context.UserId.ToUpper().Trim());
             // This base name is what gets handed to the merge step; the value returned is whatever
             // name the merge step gives back.
