@@ -50,10 +50,9 @@ namespace PermitServiceLayer.Util
             // beside it rather than inside it, so the intermediate file stays out of the folders
             // that are sent or printed.
             repPathdummy = new DirectoryInfo(ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath).Parent.FullName + "/Notice Without Attachment/Without_Attachment " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
-            // This intermediate name is stamped with the current time using a 12-hour clock with
-            // no AM/PM marker, so runs twelve hours apart give the same stamp; getReportFileName
+            // This intermediate name is stamped with the current time; getReportFileName
             // receives it before use.
-            string reportPathWithOutAttachment = repPathdummy + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPathWithOutAttachment = repPathdummy + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // The user id is added to the file name only inside a web request; a run without an
             // HttpContext passes an empty string.
             reportPathWithOutAttachment = AppUtil.getReportFileName(reportPathWithOutAttachment, Constants.CredentialFileSuffix.PDF,
@@ -64,7 +63,7 @@ namespace PermitServiceLayer.Util
 
             // The final name is stamped with processDate, not the current time, so two notices for
             // the same account, permit and process date get the same base name.
-            string reportPath = repPath + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + processDate.ToString("yyyy.MM.dd") + "_" + processDate.ToString("hh.mm.ss");
+            string reportPath = repPath + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + processDate.ToString("yyyy.MM.dd") + "_" + processDate.ToString("HH.mm.ss");
             reportPath = AppUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF,
                                         HttpContext.Current == null ?
                                         "" :
@@ -366,7 +365,7 @@ namespace PermitServiceLayer.Util
             logger.debug("Entering PermitReport.generateDailySummaryReport()");
             var officeName = "";
             string reportName = ODOWConstants.ReportFolderPath.Permit.SummaryLedgerOOReport;
-            string reportPath = reportName + "SUMMARY_DAILY_RECEIPT_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPath = reportName + "SUMMARY_DAILY_RECEIPT_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // This reads HttpContext.Current.Session, so it needs a current HTTP context, unlike
             // the reminder notice, which checks for the context itself.
             reportPath = AppUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF,
@@ -590,7 +589,7 @@ namespace PermitServiceLayer.Util
             logger.debug("Entering PermitReport.generateDailyLedgerReport()");
             string reportName = ODOWConstants.ReportFolderPath.Permit.DailyLedgerOOReport;
             // The name gets no folder prefix here; the folder is passed to the merge separately.
-            string reportPath = "DAILY_LEDGER_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPath = "DAILY_LEDGER_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             reportPath = AppUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF,
                                         HttpContext.Current.Session == null ?
                                         "" : context.getUserId());
