@@ -28,7 +28,7 @@ namespace PermitServiceLayer.Util
         {
             logger.debug("Entering PermitReport.generateDailyProductionRevenue()");
             string fileName = ODOWConstants.ReportFolderPath.Permit.DailyProductionRevenue;
-            string filePath = fileName + "OO_Daily_Production_Revenue_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string filePath = fileName + "OO_Daily_Production_Revenue_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // Any value of pdf other than true gives the XLS suffix. The CSV branch builds its own
             // path further down, so this name is used only for the Crystal export.
             filePath = AppUtil.getReportFileName(filePath, (pdf) ? Constants.CredentialFileSuffix.PDF : Constants.CredentialFileSuffix.XLS, (System.Web.HttpContext.Current.Session == null) ? "" : UtilSettings.SessionContext.getUserId());
@@ -488,7 +488,7 @@ namespace PermitServiceLayer.Util
                     fileName = ODOWConstants.ReportFolderPath.Permit.DailyProductionRevenue;
                     // The CSV gets its own timestamped name and suffix, independent of the pdf
                     // flag.
-                    filePath = fileName + "OO_Daily_Production_Revenue_CSV_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+                    filePath = fileName + "OO_Daily_Production_Revenue_CSV_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
                     filePath = AppUtil.getReportFileName(filePath, (Constants.CredentialFileSuffix.CSV), (System.Web.HttpContext.Current.Session == null) ? "" : UtilSettings.SessionContext.getUserId());
                     List<DataTable> resultDataTableList = new List<DataTable>
                     {
