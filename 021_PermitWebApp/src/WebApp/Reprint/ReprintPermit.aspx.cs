@@ -540,12 +540,11 @@ namespace WebApp.Reprint
                     }
                     if (crt2Path.Count > 0)
                     {
-                        string time = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                        string time = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                         string destinationPath = ODOWConstants.ReportFolderPath.Permit.ReprintMerge;
                         string fileName = string.Empty;
                         // A single row keeps its generated file name. Several rows are merged
-                        // under a timestamped name, for example Permit_VCE_20240105_031522.pdf.
-                        // The hh format is a 12-hour clock.
+                        // under a timestamped name, for example Permit_VCE_20240105_151522.pdf.
                         if (crt2Path.Count == 1)
                         {
                             fileName = Path.GetFileName(crt2Path[0]);
