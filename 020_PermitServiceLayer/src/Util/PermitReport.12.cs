@@ -50,10 +50,9 @@ namespace PermitServiceLayer.Util
             // beside it rather than inside it, so the intermediate file stays out of the folders
             // that are sent or printed.
             repPathdummy = new DirectoryInfo(ODOWConstants.ReportFolderPath.Permit.ExpirationReminderNoticeReportPath).Parent.FullName + "/Notice Without Attachment/Without_Attachment " + DateTime.Today.ToString("MM-dd-yyyy") + "/";
-            // This intermediate name is stamped with the current time using a 12-hour clock with
-            // no AM/PM marker, so runs twelve hours apart give the same stamp; getReportFileName
+            // This intermediate name is stamped with the current time; getReportFileName
             // receives it before use.
-            string reportPathWithOutAttachment = repPathdummy + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPathWithOutAttachment = repPathdummy + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // The user id is added to the file name only inside a web request; a run without an
             // HttpContext passes an empty string.
             reportPathWithOutAttachment = AppUtil.getReportFileName(reportPathWithOutAttachment, Constants.CredentialFileSuffix.PDF,
@@ -64,7 +63,7 @@ namespace PermitServiceLayer.Util
 
             // The final name is stamped with processDate, not the current time, so two notices for
             // the same account, permit and process date get the same base name.
-            string reportPath = repPath + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + processDate.ToString("yyyy.MM.dd") + "_" + processDate.ToString("hh.mm.ss");
+            string reportPath = repPath + "Reminder_" + context.PermitAccountNo.ToString() + "_" + context.PermitCd + "_" + processDate.ToString("yyyy.MM.dd") + "_" + processDate.ToString("HH.mm.ss");
             reportPath = AppUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF,
                                         HttpContext.Current == null ?
                                         "" :
@@ -257,9 +256,9 @@ namespace PermitServiceLayer.Util
             //  Load and set the permit information table
             System.Data.DataTable permitTable = dataSet.Tables["PermitInfo"];
             System.Data.DataRow permitRow = null;
-            // One PermitInfo row is added per permit passed in, fetching each permit's own
-            // supplement.
-            foreach (ODPermitDto odPermitDto in renewalPermitsDto)
+            // One PermitInfo row is added per permit of the request gathered above, fetching each
+            // permit's own supplement.
+            foreach (ODPermitDto odPermitDto in multiplePermitDtos)
             {
                 permitRow = permitTable.NewRow();
                 int accountNumber = odPermitDto.AccountNbr;
@@ -366,7 +365,7 @@ namespace PermitServiceLayer.Util
             logger.debug("Entering PermitReport.generateDailySummaryReport()");
             var officeName = "";
             string reportName = ODOWConstants.ReportFolderPath.Permit.SummaryLedgerOOReport;
-            string reportPath = reportName + "SUMMARY_DAILY_RECEIPT_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPath = reportName + "SUMMARY_DAILY_RECEIPT_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             // This reads HttpContext.Current.Session, so it needs a current HTTP context, unlike
             // the reminder notice, which checks for the context itself.
             reportPath = AppUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF,
@@ -459,13 +458,12 @@ namespace PermitServiceLayer.Util
                                 string feeCode = string.Empty;
                                 var supplementFees = odowServiceLocator.getODSupplementFeeService().getSupplementFeeList(ledger.AccountNbr, ledger.PermitCD, ledger.PermitYear, ledger.SeqNo, ledger.SuppNbr, ledger.PermitMm);
                                 decimal adminfee = ledger.AdminFeeAmount;
-                                // The first matching two-letter fee code of the supplement is
-                                // taken. The branches below compare against three-letter codes, so
-                                // a record adds to a category column only when both forms match.
-                                feeCode = supplementFees.Count > 0 ? (supplementFees.Where(a => a.PerfFeeCd == "AM" || a.PerfFeeCd == "HP" || a.PerfFeeCd == "NF"
-                                              || a.PerfFeeCd == "NP" || a.PerfFeeCd == "RF" || a.PerfFeeCd == "RL" || a.PerfFeeCd == "RP" || a.PerfFeeCd == "RN"
-                                              || a.PerfFeeCd == "RP" || a.PerfFeeCd == "VC")
-                                              .Select(a => a.PerfFeeCd).FirstOrDefault() ?? string.Empty) : string.Empty;
+                                // The first matching fee code of the supplement is taken, and the
+                                // branches below add the admin fee to that code's category column.
+                                feeCode = supplementFees.Count > 0 ? (supplementFees.Where(a => a.FeeShortDescription == "AMF" || a.FeeShortDescription == "HPT" || a.FeeShortDescription == "NFP"
+                                              || a.FeeShortDescription == "NPF" || a.FeeShortDescription == "RFF" || a.FeeShortDescription == "RLF" || a.FeeShortDescription == "RFP" || a.FeeShortDescription == "RNF"
+                                              || a.FeeShortDescription == "RPF" || a.FeeShortDescription == "VCF")
+                                              .Select(a => a.FeeShortDescription).FirstOrDefault() ?? string.Empty) : string.Empty;
 
                                 if (feeCode.ToUpper() == "AMF")
                                 {
@@ -591,7 +589,7 @@ namespace PermitServiceLayer.Util
             logger.debug("Entering PermitReport.generateDailyLedgerReport()");
             string reportName = ODOWConstants.ReportFolderPath.Permit.DailyLedgerOOReport;
             // The name gets no folder prefix here; the folder is passed to the merge separately.
-            string reportPath = "DAILY_LEDGER_" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss");
+            string reportPath = "DAILY_LEDGER_" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss");
             reportPath = AppUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF,
                                         HttpContext.Current.Session == null ?
                                         "" : context.getUserId());

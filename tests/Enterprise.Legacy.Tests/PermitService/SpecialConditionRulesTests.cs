@@ -63,11 +63,45 @@ namespace Enterprise.Legacy.Tests.PermitService
         }
 
         [Fact]
+        public void NotEqualHoldsForWholeNumbersThatDiffer()
+        {
+            // Group 1 with "AXLES not equal 5" in place of "AXLES in 5, 6".
+            var rule = service.XEelementToXMLEditBusinessRuleVO(XElement.Parse(Rule.Replace("<Operator>7</Operator><ParamName>AXLES</ParamName><type>VALUE</type><value>5##6</value>",
+                "<Operator>6</Operator><ParamName>AXLES</ParamName><type>VALUE</type><value>5</value>")), new SessionContext { UserLanguagePref = "E" });
+            foreach (var axles in new[] { "6", "5" })
+            {
+                bool satisfied;
+                service.ValidateXMLEditBusinessRuleVO(rule, new List<PermitRuleParamVo>
+                {
+                    Param("LENGTH", "DECIMAL", "24.5"), Param("MAX_LENGTH", "DECIMAL", "23"),
+                    Param("AXLES", "INT", axles), Param("TRAILER", "TEXT", "flatbed")
+                }, out satisfied);
+                Assert.Equal(axles == "6", satisfied);
+            }
+        }
+
+        [Fact]
         public void AParameterTheRuleNamesButTheCallerLacksFailsTheRuleSet()
         {
             var rule = service.XEelementToXMLEditBusinessRuleVO(XElement.Parse(Rule), new SessionContext { UserLanguagePref = "E" });
             bool satisfied;
             Assert.Throws<Exception>(() => service.ValidateXMLEditBusinessRuleVO(rule, new List<PermitRuleParamVo> { Param("LENGTH", "DECIMAL", "1") }, out satisfied));
+        }
+
+        [Fact]
+        public void AConditionReferenceIsRenumberedToItsReferencedConditionsPlaceOnThePermit()
+        {
+            // The permit's conditions 4 and 5 print third and fourth, after two fixed conditions.
+            var conditions = new List<McsPermitOdowCondDtoVo>
+            {
+                new McsPermitOdowCondDtoVo { RowSeqNbr = 4, EnText = "Lights on.", FrText = "Phares allumes." },
+                new McsPermitOdowCondDtoVo { RowSeqNbr = 5, EnText = "See Condition 4 and Condition 5.", FrText = "Voir Condition 4 et Condition 5." }
+            };
+
+            new McsPermitOdowCondServiceImpl().substituteCond(conditions, 2);
+
+            Assert.Equal("See Condition 3 and Condition 4.", conditions[1].EnText);
+            Assert.Equal("Voir Condition 3 et Condition 4.", conditions[1].FrText);
         }
     }
 }

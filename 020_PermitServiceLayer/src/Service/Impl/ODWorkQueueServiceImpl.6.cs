@@ -116,7 +116,9 @@ namespace PermitServiceLayer.Service.Impl
                 // For OPT-1 the load description comes from the first chart row only. Listed
                 // "other" load types show their free-text category, and all other types use the
                 // SLOADTYP code table description.
-                if (ODOWConstants.SINGLE_OTHER_LOAD_TYPE.Contains(permitLoadChartValDtoVos.FirstOrDefault().LoadType))
+                if (permitLoadChartValDtoVos.Count == 0)
+                    emailVo.LoadDesc = _naStr;
+                else if (ODOWConstants.SINGLE_OTHER_LOAD_TYPE.Contains(permitLoadChartValDtoVos.FirstOrDefault().LoadType))
                     emailVo.LoadDesc = HttpUtility.HtmlEncode(permitLoadChartValDtoVos.FirstOrDefault().OtherLdCat);
                 else
                 {
@@ -221,7 +223,7 @@ namespace PermitServiceLayer.Service.Impl
                             currentItem.ReducedBrdgFact = item.ReducedBrdgFact;
                             currentItem.ExceptionalBrdgFact = item.ExceptionalBrdgFact;
                             currentItem.AllBrdgWgt = item.AllBrdgWgt;
-                            currentItem.AxleSpacings = item.InterAxleSpacing.ToString();
+                            currentItem.AxleSpacings = item.InterAxleSpacing != -1 ? item.InterAxleSpacing.ToString() : string.Empty;
                             newList.Add(currentItem);
                         }
                         else
@@ -344,12 +346,12 @@ namespace PermitServiceLayer.Service.Impl
                     // isvehicleType, even if the referenced permit yields no conditions, in which
                     // case the result reads "N/A".
                     string vceFileNbr = mcsPermitLoadChartValDtoVos.Count > 0 ? mcsPermitLoadChartValDtoVos[i].VceFileNbr : "";
-                    if (!vceFileNbr.Trim().Equals(string.Empty))
+                    if (vceFileNbr != null && !vceFileNbr.Trim().Equals(string.Empty))
                     {
                         isvehicleType = true;
                         string VceWgtType = mcsPermitLoadChartValDtoVos.Count > 0 ? mcsPermitLoadChartValDtoVos[i].VceWeightType : "";
                         ODSupplementDto VPtcODSupplementDto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(vceFileNbr);
-                        List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
+                        List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = VPtcODSupplementDto == null ? new List<McsPermitOdowCondDtoVo>() : odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
                           VPtcODSupplementDto.SuppNbr, VPtcODSupplementDto.PermitMm, odsupplementdto.PermitDefSeqNbr);
 
                         if (mcsPermitOdowCondDtoVosTemp.Count > 0)
@@ -373,7 +375,7 @@ namespace PermitServiceLayer.Service.Impl
                 if (mcsPermitOdowLoadDimDto != null && (mcsPermitOdowLoadDimDto.VceFileNbr != null) && (mcsPermitOdowLoadDimDto.VceFileNbr.Trim()) != "")
                 {
                     ODSupplementDto VPtcODSupplementDto = odowServiceLocator.getODSupplementService().getPermitDtoByPermitNbr(mcsPermitOdowLoadDimDto.VceFileNbr);
-                    List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
+                    List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosTemp = VPtcODSupplementDto == null ? new List<McsPermitOdowCondDtoVo>() : odowServiceLocator.getMcsPermitOdowCondService().getMcsPermitOdowCondDtos(VPtcODSupplementDto.AccountNbr, VPtcODSupplementDto.PermitYear, VPtcODSupplementDto.PermitCode, VPtcODSupplementDto.SupplimentSeqNbr,
                         VPtcODSupplementDto.SuppNbr, VPtcODSupplementDto.PermitMm, odsupplementdto.PermitDefSeqNbr);
                     if (mcsPermitOdowCondDtoVosTemp.Count > 0)
                     {
