@@ -874,6 +874,7 @@ namespace PermitWebApp.Supplement
                     {
                         string strSupNbr = string.Join(", ", vceValidationDtoResultSet.Select(dto => dto.ActiveSupplements.ToString())) ?? string.Empty;
 
+                        appErrors = new AppErrors();
                         appErrors.addAppError(new AppError(IrpSettings.ApplicationMessages(ODOWConstants.Messages.GEN4510, strSupNbr).getMessage(), false));
                         ctx.AppErrors.addAppErrors(appErrors);
                     }
@@ -956,9 +957,10 @@ namespace PermitWebApp.Supplement
                             odowServiceLocator.getODSupplementService().doInsertLoadDimensionScreenEntry(lastSupplementDto, ctx, Request.UserHostAddress);
                             objTransScope.Complete();
                         }
-                        // After the OPT-3 redirect, the OPT-2 check below still runs. Its else
-                        // branches can insert again for SVC or CERTIFICATE.
+                        // After the OPT-3 redirect, the method returns so the OPT-2 check below
+                        // does not run.
                         PageControllerForPermit.redirectToPage(ServiceUtil.getCelticEncrypted(ODOWConstants.Pages.FORWARD_TO_ROUTING_AUTOMATED), false, false, true);
+                        return;
                     }
 
                     // cptFlag = "OPT-2" AND Forward to Additional Conditions
@@ -1146,9 +1148,10 @@ namespace PermitWebApp.Supplement
 
             bool IsTimeOut = false;
             DataSet dt = getSupplementDataDs(ref totalCount, navigateTo, sortExp, sortDir, out IsTimeOut);
-            // dt is null when every search field is blank, so this loop expects a search that has
-            // already been accepted. The permit-number rewrite must match ProceedBtn_Click so
+            // dt is null when every search field is blank, so the loop is skipped then. The
+            // permit-number rewrite must match ProceedBtn_Click so
             // paged and sorted results show the same numbers as the first page.
+            if (dt != null)
             foreach (DataRow item in dt.Tables[0].Rows)
             {
                 if (item["ORIGINAL_APPLICATION_F"].ToString() == "Y" && (StringUtil.ConvertToInt(item["NBR_OF_IDENTICAL_PERMIT"].ToString()) > 1))
@@ -1159,7 +1162,7 @@ namespace PermitWebApp.Supplement
             // Results are only shown while the validator is valid. A timeout or blank search from
             // getSupplementDataDs leaves the previous grid page in place.
             if (CustomValidator.IsValid)
-                this.GridPager.Execute(dt, sender.TotalCount, navigateTo, sortDir, sortExp);
+                this.GridPager.Execute(dt, totalCount, navigateTo, sortDir, sortExp);
         }
         /// <summary>
         /// Builds the search from the form fields and asks the supplement service for one page of
