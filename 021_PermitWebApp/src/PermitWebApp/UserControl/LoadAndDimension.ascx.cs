@@ -321,20 +321,20 @@ namespace PermitWebApp.UserControl
                 }
 
                 // These comparisons run for every permit category and panel type, not only VCE, so
-                // labels on hidden panels still get a colour. Equals is called on the current
-                // value, so each current field must not be null.
-                lblConCarrierIdentification.ForeColor = !curLoadDimDto.CarrriersIdentification.Equals(prevLoadDimDto.CarrriersIdentification) ? Color.Red : Color.Black;
-                lblConMakeVCE.ForeColor = !curLoadDimDto.Make.Equals(prevLoadDimDto.Make) ? Color.Red : Color.Black;
-                lblConModel.ForeColor = !curLoadDimDto.ModelNbr.Equals(prevLoadDimDto.ModelNbr) ? Color.Red : Color.Black;
-                lblConSerialNoVCE.ForeColor = !curLoadDimDto.SerialNo.Equals(prevLoadDimDto.SerialNo) ? Color.Red : Color.Black;
-                lblConWidth.ForeColor = !curLoadDimDto.LoadWidth.Equals(prevLoadDimDto.LoadWidth) ? Color.Red : Color.Black;
-                lblConLength.ForeColor = !curLoadDimDto.LoadLength.Equals(prevLoadDimDto.LoadLength) ? Color.Red : Color.Black;
-                lblConExstAPmtNo.ForeColor = !curLoadDimDto.VceAnPermitNbr.Equals(prevLoadDimDto.VceAnPermitNbr) ? Color.Red : Color.Black;
-                lblUnitNbrGroup.ForeColor = !curLoadDimDto.UnitNbrGroup.Equals(prevLoadDimDto.UnitNbrGroup) ? Color.Red : Color.Black;
-                lblVinGroup.ForeColor = !curLoadDimDto.VinGroup.Equals(prevLoadDimDto.VinGroup) ? Color.Red : Color.Black;
-                lblPlateNbrGroup.ForeColor = !curLoadDimDto.PlateNbrGroup.Equals(prevLoadDimDto.PlateNbrGroup) ? Color.Red : Color.Black;
-                lblSVceNoConfirm.ForeColor = !curLoadDimDto.VceFileNbr.Equals(prevLoadDimDto.VceFileNbr) ? Color.Red : Color.Black;
-                lblSVceWeightType.ForeColor = !curLoadDimDto.VceWeightType.Equals(prevLoadDimDto.VceWeightType) ? Color.Red : Color.Black;
+                // labels on hidden panels still get a colour. Values are compared with
+                // object.Equals, so a null field compares without error.
+                lblConCarrierIdentification.ForeColor = !object.Equals(curLoadDimDto.CarrriersIdentification, prevLoadDimDto.CarrriersIdentification) ? Color.Red : Color.Black;
+                lblConMakeVCE.ForeColor = !object.Equals(curLoadDimDto.Make, prevLoadDimDto.Make) ? Color.Red : Color.Black;
+                lblConModel.ForeColor = !object.Equals(curLoadDimDto.ModelNbr, prevLoadDimDto.ModelNbr) ? Color.Red : Color.Black;
+                lblConSerialNoVCE.ForeColor = !object.Equals(curLoadDimDto.SerialNo, prevLoadDimDto.SerialNo) ? Color.Red : Color.Black;
+                lblConWidth.ForeColor = !object.Equals(curLoadDimDto.LoadWidth, prevLoadDimDto.LoadWidth) ? Color.Red : Color.Black;
+                lblConLength.ForeColor = !object.Equals(curLoadDimDto.LoadLength, prevLoadDimDto.LoadLength) ? Color.Red : Color.Black;
+                lblConExstAPmtNo.ForeColor = !object.Equals(curLoadDimDto.VceAnPermitNbr, prevLoadDimDto.VceAnPermitNbr) ? Color.Red : Color.Black;
+                lblUnitNbrGroup.ForeColor = !object.Equals(curLoadDimDto.UnitNbrGroup, prevLoadDimDto.UnitNbrGroup) ? Color.Red : Color.Black;
+                lblVinGroup.ForeColor = !object.Equals(curLoadDimDto.VinGroup, prevLoadDimDto.VinGroup) ? Color.Red : Color.Black;
+                lblPlateNbrGroup.ForeColor = !object.Equals(curLoadDimDto.PlateNbrGroup, prevLoadDimDto.PlateNbrGroup) ? Color.Red : Color.Black;
+                lblSVceNoConfirm.ForeColor = !object.Equals(curLoadDimDto.VceFileNbr, prevLoadDimDto.VceFileNbr) ? Color.Red : Color.Black;
+                lblSVceWeightType.ForeColor = !object.Equals(curLoadDimDto.VceWeightType, prevLoadDimDto.VceWeightType) ? Color.Red : Color.Black;
             }
         }
 
@@ -475,9 +475,9 @@ namespace PermitWebApp.UserControl
                     int axleCnt = mcsPermitAxleWgtDtos.Count;
                     if (axleCnt > 0)
                     {
-                        // This reads the label before line 422 fills it in this request, so it
-                        // sees the value setBlank left, not this record's file number.
-                        if (StringUtil.isNotBlank(lblSVceNoConfirm.Text))
+                        // This checks the record's own file number, which is shown in the label
+                        // further below.
+                        if (StringUtil.isNotBlank(mcsPermitOdowLoadDimDto.VceFileNbr))
                         {
 
                             UCAxleDescriptionConfirm.setEnable = false;
@@ -560,13 +560,13 @@ namespace PermitWebApp.UserControl
             }
 
             // The file number and weight type for the first description come from the first
-            // filtered row. Those for the second come from the second row only when exactly two
-            // rows passed the filter. For example, with three rows the second description gets
-            // empty labels. The rows are matched by position, not by AxleUid.
+            // filtered row. Those for the second come from the first filtered row whose AxleUid
+            // differs from the first row's, which is the row that gave the second axle set.
+            var secondAxleRow = permitLoadChartValDtoVo2s.FirstOrDefault(a => a.AxleUid != permitLoadChartValDtoVo2s[0].AxleUid);
             var permitLoadChartDto = permitLoadChartValDtoVo2s.Count > 0 ? permitLoadChartValDtoVo2s[0].VceFileNbr : string.Empty;
-            var permitLoadChartDto2 = permitLoadChartValDtoVo2s.Count == 2 ? permitLoadChartValDtoVo2s[1].VceFileNbr : string.Empty;
+            var permitLoadChartDto2 = secondAxleRow != null ? secondAxleRow.VceFileNbr : string.Empty;
             var weightType = permitLoadChartValDtoVo2s.Count > 0 ? permitLoadChartValDtoVo2s[0].VceWeightType : string.Empty;
-            var weightType2 = permitLoadChartValDtoVo2s.Count == 2 ? permitLoadChartValDtoVo2s[1].VceWeightType : string.Empty;
+            var weightType2 = secondAxleRow != null ? secondAxleRow.VceWeightType : string.Empty;
 
             if (StringUtil.isNotBlank(weightType))
             {
