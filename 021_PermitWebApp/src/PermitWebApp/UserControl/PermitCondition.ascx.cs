@@ -25,6 +25,16 @@ namespace PermitWebApp.UserControl
 
 
         private static AppLogger logger = new AppLogger(typeof(PermitCondition));
+
+        // Width of the ad hoc grid as declared in markup, read before view state is loaded.
+        private Unit adHocConfmDefaultWidth;
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            adHocConfmDefaultWidth = gvAdHocConfm.Width;
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
 
@@ -99,6 +109,7 @@ namespace PermitWebApp.UserControl
                 gvAdHocConfm.Columns[1].Visible = true;
                 pnlAgvwrHdrConf.Visible = false;
                 pnlAgvwrDtlsConf.Visible = false;
+                gvAdHocConfm.Width = adHocConfmDefaultWidth;
             }
 
             ODPermitDto odPermitDto = odowServiceLocator.getPermitService().getPermitDto(paraCan, paraPmtCd, paraAppNo, paraSupNo, paraPmtNo);
