@@ -138,7 +138,10 @@ namespace PermitWebApp.UserControl
 
                     feesvo.FeeOperation = feesvo.FeeOperations.FindByValue(feesvo.FeeOperation).Text;
                     feesvo.FeeCategory = feesvo.FeeCategorys.FindByValue(feesvo.FeeCategory).Text;
-                    feesvo.FixedFeeType = feesvo.FixedFeeTypes.FindByValue(permitFeeList[i].getFeeType()).Text;
+                    if (permitFeeList[i].FeeOperation == "F")
+                    {
+                        feesvo.FixedFeeType = feesvo.FixedFeeTypes.FindByValue(permitFeeList[i].getFeeType()).Text;
+                    }
 
                     fees.Add(feesvo);
                 }
