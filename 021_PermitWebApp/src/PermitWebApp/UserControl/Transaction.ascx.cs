@@ -135,8 +135,8 @@ namespace PermitWebApp.UserControl {
 
             // The ADJ fee is pulled out of the list and shown on its own as the manual adjustment.
             // It is left out of the fee grid and the total due.
-            ODSuppFeeDto adjFeeDto = (from m in suppFeeList where m.Adm_FeeType == "ADJ" select m).FirstOrDefault();
-            suppFeeList = (from m in suppFeeList where m.Adm_FeeType != "ADJ" select m).ToList();
+            ODSuppFeeDto adjFeeDto = suppFeeList == null ? null : (from m in suppFeeList where m.Adm_FeeType == "ADJ" select m).FirstOrDefault();
+            suppFeeList = suppFeeList == null ? null : (from m in suppFeeList where m.Adm_FeeType != "ADJ" select m).ToList();
 
             GenServiceFactory.getEntInvoiceService().fetchInvDtls(supplementDto.InvoiceNbr);
 
@@ -171,7 +171,7 @@ namespace PermitWebApp.UserControl {
                 this.lblAccountNbr.Text = ent.can.ToString();
                 this.lblLegalName.Text = ent.bussClient.BussName;
                 this.lblApplicationNbr.Text = supplementDto.ApplicationNbr.ToString();
-                this.lblExcemptionCode.Text = permitDto.ExemptionCode;
+                this.lblExcemptionCode.Text = permitDto != null ? permitDto.ExemptionCode : "";
                 this.lblNscNumber.Text = ent.NscNo;
                 // For a CVOR client the parent number is padded to nine digits, so 12345 shows as
                 // 000012345. Any other client gets an empty label.
