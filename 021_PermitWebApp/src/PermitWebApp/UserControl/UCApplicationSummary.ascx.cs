@@ -111,19 +111,21 @@ public partial class UCApplicationSummary : System.Web.UI.UserControl
         
         EmailVo emailvoComp = fillEmailVo(context, supplementDestination, odPermitDtoDestination, jsonDataUidDestination);
 
-        // This runs before displayValuesfromEmailVo, so the hidden fields take the label text left
-        // from the previous render, not the values loaded in this call.
+        // The hidden fields take the primary assignee values loaded in this call.
         if (oDSupplementDto.SuppNbr > 0)
         {
-            hdfPrmryAsgUName.Value = lblPrmryAsgUName.Text;
-            hdfPrmryAsgUEmail.Value = lblPrmryAsgUEmail.Text;
+            hdfPrmryAsgUName.Value = emailvoSource.PrimaryAssignUserName.Trim();
+            hdfPrmryAsgUEmail.Value = emailvoSource.PrimaryAssignUserEmail.Trim();
         }
         lblLegenTextForInq.Text = "   **" + Resources.Text.lblLegendTextForInq;
         lblLegenTextForInq.Visible = true;
         bindAxleDetails(emailvoSource, emailvoComp);        
         // Conditions is rebuilt from the condition list as HTML, with new lines coloured red. An
         // empty list produces "N/A", which hides the conditions row.
-        emailvoSource.Conditions = setNHighlightCond(emailvoSource, emailvoComp);
+        if (context.Role == "WEIGHT AND LOAD ENGINEER")
+        {
+            emailvoSource.Conditions = setNHighlightCond(emailvoSource, emailvoComp);
+        }
         // The load description is regenerated only for the "OPT-2" and "OPT-3" panel types, and
         // only when the source has load chart values. The destination chart is passed so the two
         // can be compared.
@@ -184,17 +186,17 @@ public partial class UCApplicationSummary : System.Web.UI.UserControl
     }
 
     /// <summary>
-    /// The return value is always the current work queue's JSON uid, whatever cycle is asked for.
-    /// The destination uid and cycle come back through the ref parameters. workQueueDto is
-    /// dereferenced right away, so it must not be null here.
+    /// The return value is always the current work queue's JSON uid, whatever cycle is asked for,
+    /// or 0 when workQueueDto is null. The destination uid and cycle come back through the ref
+    /// parameters.
     /// </summary>
     private static int getJsonDataUid(ODWorkQueueDto workQueueDto, ODSupplementDto oDSupplementDtoDestination, int applicationNbrSource, int applicationNbrDestination, ref int queueCycleDestination, ref int jsonDataUidDestination)
     {
-        var jsonDataUidSource = workQueueDto.JSonDataUid;
+        var jsonDataUidSource = (workQueueDto != null) ? workQueueDto.JSonDataUid : 0;
 
         // Comparing an application with its own current cycle reuses the source snapshot and needs
         // no second lookup.
-        if (applicationNbrSource == applicationNbrDestination && workQueueDto.QueueCycle == queueCycleDestination)
+        if (applicationNbrSource == applicationNbrDestination && workQueueDto != null && workQueueDto.QueueCycle == queueCycleDestination)
         {
             jsonDataUidDestination = workQueueDto.JSonDataUid;
             return jsonDataUidSource;
@@ -206,7 +208,7 @@ public partial class UCApplicationSummary : System.Web.UI.UserControl
         // A destination cycle of -1 means "whatever cycle the destination queue is on now". The
         // real cycle is written back through the ref parameter. Amendment and new-permit entries
         // in the dropdown carry -1 in their values.
-        if (workQueueDtoDestination.QueueCycle == queueCycleDestination || queueCycleDestination == -1)
+        if (workQueueDtoDestination != null && (workQueueDtoDestination.QueueCycle == queueCycleDestination || queueCycleDestination == -1))
         {
             queueCycleDestination = workQueueDtoDestination.QueueCycle;
             jsonDataUidDestination = workQueueDtoDestination.JSonDataUid;
