@@ -630,8 +630,13 @@ namespace PermitWebApp.UserControl
             string powerUnitOrTrailer = "Power Unit";
             string propValue = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDto(ODOWSettings.BaseJuris, sessionContext.PermitCd, 153, sessionContext.PermitSeqNbr).PropertyValue;
 
-            // IsMobileCrane is kept in ViewState and is only ever set to "Y" here, never back to
-            // "N". Once a crane is detected, later calls in the same page life keep the flag.
+            // IsMobileCrane is kept in ViewState. For OPT-2 the page sets it from the load
+            // category; otherwise it is worked out again on each call from the permit and the
+            // current load type.
+            if (!StringUtil.equalsIgnoreCase(propValue, "OPT-2"))
+            {
+                IsMobileCrane = "N";
+            }
             if (ODOWSettings.MobileCraneVCEApplication.Split(',').Contains(sessionContext.PermitCd))
             {
                 IsMobileCrane = "Y";
@@ -1386,7 +1391,7 @@ function changeWeightOnPost(control) {
                 {
                     appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4223", Resources.Text.lblTotalNoOfAxles));
                 }
-                if (txtNoOfAxles.Text != string.Empty)
+                if (txtNoOfAxles.Text.Trim() != string.Empty)
                 {
                     // Only counts from 2 to 20 are accepted. Convert.ToInt32 throws on non-numeric
                     // text, so this relies on the filtered text box.
