@@ -278,7 +278,7 @@ namespace PermitWebApp.UserControl
             // Counts OTHR rows already in the grid. With two present (OTHR1, OTHR2) the add still
             // passes, which lets a third be added; a fourth attempt is rejected, matching the
             // limit of 3 in the message.
-            if (lstOTHR.Count > 2)
+            if (ddlPrimaryDocs.SelectedItem.Value.Trim() == "OTHR" && lstOTHR.Count > 2)
             {
                 appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4092", new string[] { "3", "OTHR" }));
             }
@@ -362,10 +362,8 @@ namespace PermitWebApp.UserControl
 
             foreach (GridViewRow gvr in gvDocuments.Rows)
             {
-                // The row at SelectedIndex is left out, so every caller that rebuilds the grid
-                // from these rows also drops the selected row. With no selection, SelectedIndex is
-                // -1 and every data row is kept.
-                if (gvr.RowType == DataControlRowType.DataRow && gvr.RowIndex != gvDocuments.SelectedIndex)
+                // Every data row is kept, including the selected one.
+                if (gvr.RowType == DataControlRowType.DataRow)
                 {
                     McsPermitDefDocDtoVo dto = getMcsPermitDefDocDto(gvr);
                     list.Add(dto);
@@ -513,7 +511,7 @@ namespace PermitWebApp.UserControl
                             {
                                 // The same LTOAP lookup runs once per code in CodeList, so the
                                 // result does not depend on how many codes there are.
-                                var disableRestriction = finalDocList.Find(a => a.DocName == "LTOAP");
+                                var disableRestriction = duplicatedDocList.Find(a => a.DocName == "LTOAP");
                                 if (disableRestriction != null)
                                 {
                                     disableRestriction.IsMandatory = GenUtil.Util.Constants.YES;
@@ -526,8 +524,7 @@ namespace PermitWebApp.UserControl
             }
 
             // Only mandatory documents are pre-filled. The earlier step that sets LTOAP mandatory
-            // changes finalDocList, which this branch then replaces with a filtered
-            // duplicatedDocList.
+            // changes the shared default document objects, so both branches see it.
             if (xelist.Count == 0)
             {
                 finalDocList = duplicatedDocList.Where(a => a.IsMandatory == "Y").ToList();
@@ -747,11 +744,10 @@ namespace PermitWebApp.UserControl
 
                     if ((permitCategory.Equals(ODOWConstants.PermitCategory.SVC) && dto.DocType.StartsWith("SVDOC")) || dto.DocType.StartsWith("OTHR"))
                     {
-                        // Strips one trailing character to reach the base code, e.g. "OTHR2"
-                        // becomes "OTHR". A two-digit suffix such as "OTHR12" would give "OTHR1".
+                        // Looks up the base code, e.g. "OTHR2" or "OTHR12" uses "OTHR".
                         // Unlike CparsDtoToDefDocDtoVo there is no null fallback for the
                         // description here.
-                        ApptypDescCode = GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDesc("OODOCTYP", dto.DocType.Trim().Substring(0, dto.DocType.Trim().Length - 1));
+                        ApptypDescCode = GenServiceLayer.service.GenServiceFactory.getCodeTableService().getCodeTableDesc("OODOCTYP", dto.DocType.StartsWith("SVDOC") ? "SVDOC" : "OTHR");
                     }
                     else
                     {
