@@ -257,11 +257,11 @@ namespace PermitWebApp.UserControl
             else if (!StringUtil.isBlank(txtOnDate.Text.Trim()))
             {
                 appErrors.addAppErrors(AppUtil.ValidateDate(Text.lblCraneWeightsOnDate, txtOnDate.Text.Trim()));
-            }
-            else if (StringUtil.ConvertToDateTime(txtOnDate.Text.Trim()) > DateTime.Today)
-            {
-                appErrors.addAppError(IrpSettings.ApplicationMessages("ENTPAY26", new String[]
-                                                             { Resources.Text.lblCraneWeightsOnDate }).getMessage());
+                if (StringUtil.isDateInFormat(txtOnDate.Text.Trim()) && StringUtil.ConvertToDateTime(txtOnDate.Text.Trim()) > DateTime.Today)
+                {
+                    appErrors.addAppError(IrpSettings.ApplicationMessages("ENTPAY26", new String[]
+                                                                 { Resources.Text.lblCraneWeightsOnDate }).getMessage());
+                }
             }
 
             // The weighing location is required only when crane weights is checked. It has no
