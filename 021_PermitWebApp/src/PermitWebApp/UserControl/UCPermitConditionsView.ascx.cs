@@ -242,7 +242,7 @@ namespace PermitWebApp.UserControl
                     List<McsPermitOdowCondDtoVo> mcsPermitOdowCondDtoVosAs = new List<McsPermitOdowCondDtoVo>();
                     if (context.PermitCategory == ODOWConstants.PermitCategory.VCE)
                     {
-                        if (prevMcsPermitBridgeCalcDto != null)
+                        if (prevMcsPermitBridgeCalcDto != null && mcsPermitBridgeCalcDto != null)
                         {
                             // Axle weights compare as exact values through Equals; any difference,
                             // however small, turns the label red.
