@@ -380,7 +380,7 @@ namespace PermitWebApp.UserControl
 
         public void FillSingleLoadDetail(GenUtil.Dto.OO.McsPermitOdowLoadDimDto mcsPermitOdowLoadDimDto)
         {
-            this.lblLoadTypeConfirm.Text = HttpUtility.HtmlEncode(mcsPermitOdowLoadDimDto.LdDesc);
+            this.lblLoadDescriptionConfirm.Text = HttpUtility.HtmlEncode(mcsPermitOdowLoadDimDto.LdDesc);
             this.lblMakeConfirm.Text = HttpUtility.HtmlEncode(mcsPermitOdowLoadDimDto.Make);
             this.lblModelNoConfirm.Text = HttpUtility.HtmlEncode(mcsPermitOdowLoadDimDto.ModelNbr);
             this.lblSerialNoConfirm.Text = HttpUtility.HtmlEncode(mcsPermitOdowLoadDimDto.SerialNo.ToString());
