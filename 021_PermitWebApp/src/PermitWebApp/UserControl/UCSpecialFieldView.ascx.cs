@@ -937,6 +937,10 @@ namespace PermitWebApp.UserControl
                     {
                         ((DropDownList)(SFDropDownList)controls).SelectedValue = ObjMcsPermitSpecialFieldValueDtoobj.FieldValue;
                     }
+                    else if (controls is SFLabel)
+                    {
+                        ((Label)(SFLabel)controls).Text = ObjMcsPermitSpecialFieldValueDtoobj.FieldValue;
+                    }
                 }
             }
             //------------------------------ Bind grid data for "R"---------------------------
@@ -1497,10 +1501,10 @@ namespace PermitWebApp.UserControl
                         if (row.Cells[0].ColumnSpan == 3)
                         {
                             cellno = 1;
-                            // After a group in column one, the value of Cells[3].ColumnSpan tells
+                            // After a group in column one, the value of Cells[1].ColumnSpan tells
                             // the two possible shapes of column two apart. In an untouched row,
                             // column three starts at index 6.
-                            if (row.Cells[3].ColumnSpan == 3)
+                            if (row.Cells[1].ColumnSpan == 3)
                             {
                                 cellno = cellno + 1;
                             }
