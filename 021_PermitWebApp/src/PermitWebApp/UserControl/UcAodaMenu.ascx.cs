@@ -55,15 +55,15 @@ namespace PermitWebApp.UserControl
                 HtmlGenericControl unorderedList = new HtmlGenericControl();
                 if (item.InnerXml != string.Empty || item.Attributes != null)
                 {
-                    target = !item.Attributes["Target"].Equals(null) ?
+                    target = item.Attributes["Target"] != null ?
                              item.Attributes["Target"].Value : "";
                     if (sessionCntxt.UserLanguagePref.Equals("F"))
                     {
-                        innerText = !item.Attributes["Text"].Equals(null) ?
+                        innerText = item.Attributes["Text"] != null ?
                                 item.Attributes["Text"].Value : "";
                     }
                     else {
-                        innerText = !item.Attributes["En_Text"].Equals(null) ?
+                        innerText = item.Attributes["En_Text"] != null ?
                               item.Attributes["En_Text"].Value : "";
                     }
                     unorderedList.TagName = "li";
@@ -152,15 +152,15 @@ namespace PermitWebApp.UserControl
                 HtmlGenericControl unorderedList = new HtmlGenericControl();
                 if (item.InnerXml != string.Empty || item.Attributes != null)
                 {
-                    target = !item.Attributes["Target"].Equals(null) ?
+                    target = item.Attributes["Target"] != null ?
                              item.Attributes["Target"].Value : "";
                     if (sessionCntxt.UserLanguagePref.Equals("F"))
                     {
-                        innerText = !item.Attributes["Text"].Equals(null) ?
+                        innerText = item.Attributes["Text"] != null ?
                                 item.Attributes["Text"].Value : "";
                     }
                     else {
-                        innerText = !item.Attributes["En_Text"].Equals(null) ?
+                        innerText = item.Attributes["En_Text"] != null ?
                                item.Attributes["En_Text"].Value : "";
                     }
                     unorderedList.TagName = "li";
