@@ -425,22 +425,35 @@ namespace PermitWebApp.UserControl
                 string Buss = lblBussPhNo.Text.Trim().Contains("-") ? lblBussPhNo.Text.Trim().Replace("-", "") : string.Empty;
 
                 // Only numbers of exactly 10 digits are copied back into the edit boxes; any other
-                // stored value leaves the previous box text in place.
+                // stored value clears the box.
                 if (Buss.Length == 10)
                 {
                     txtBussPhNo.Text = Buss;
                     txtExtBussPh.Text = lblExtention.Text.Trim();
+                }
+                else
+                {
+                    txtBussPhNo.Text = string.Empty;
+                    txtExtBussPh.Text = string.Empty;
                 }
                 string CellPhone = lblCellPhoneNo.Text.Trim().Contains("-") ? lblCellPhoneNo.Text.Trim().Replace("-", "") : string.Empty;
                 if (CellPhone.Length == 10)
                 {
                     txtCellPh.Text = CellPhone;
                 }
+                else
+                {
+                    txtCellPh.Text = string.Empty;
+                }
                 string Fax = lblFaxNo.Text.Trim().Contains("-") ? lblFaxNo.Text.Trim().Replace("-", "") : string.Empty;
 
                 if (Fax.Length == 10)
                 {
                     txtFaxNoCont.Text = Fax;
+                }
+                else
+                {
+                    txtFaxNoCont.Text = string.Empty;
                 }
                 txtEmailId.Text = lblEmail.Text.Trim();
 
@@ -480,6 +493,7 @@ namespace PermitWebApp.UserControl
                 list = list.Where(a => a.IsSelect == false).ToList();
                 Data = list;
                 this.DataBind();
+                clearAll();
                 if (list.Count == 0)
                 {
                     btnDeleteContact.Visible = false;
