@@ -274,7 +274,7 @@ namespace PermitWebApp.WebProcess
             string filePath = ODOWConstants.ReportFolderPath.Permit.WebProUserImagePathOO + lblFile.Text.Trim();
 
             FileInfo actualFile = new FileInfo(filePath);
-            if (actualFile.Exists)
+            if (actualFile.Exists && tempFile.Exists)
             {
                 actualFile.Delete();
             }
