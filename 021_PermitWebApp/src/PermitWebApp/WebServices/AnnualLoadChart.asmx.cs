@@ -186,6 +186,7 @@ namespace PermitWebApp.WebServices
             if (startindex == 2)
             {
                 flag = FillSubCategory(context, loadchartTest, catgory);
+                subcategory = string.Empty;
                 loadtype = string.Empty;
                 equipmenttype = string.Empty;
                 if (flag)
