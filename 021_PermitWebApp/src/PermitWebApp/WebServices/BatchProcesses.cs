@@ -18,6 +18,7 @@ namespace PermitWebApp.WebServices
     [System.ComponentModel.ToolboxItem(false)]
     public class BatchProcesses : System.Web.Services.WebService
     {
+        private static AppLogger logger = new AppLogger(typeof(BatchProcesses));
 
         [WebMethod(EnableSession = true)]
         public string getSelectedBatchProcessStatus(string batchCd, string processStat)
@@ -53,6 +54,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeExpiredPermitBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -75,6 +77,7 @@ namespace PermitWebApp.WebServices
             }
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeRenewalNoticeBatch()", ex);
                 response.SuccessFlag = false;
 
             }
@@ -168,6 +171,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeRestrictionNotificationBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
