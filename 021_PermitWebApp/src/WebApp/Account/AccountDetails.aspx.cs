@@ -300,10 +300,10 @@ namespace WebApp.Account
                     reportingServiceVo.Country = entClientAddressDto.getCountry() + "";
 
                     reportingServiceVoList.Add(reportingServiceVo);
-                    // This compares the description (AddressType), not the code, against PHYSICAL.
-                    if (reportingServiceVo.AddressType == ODOWConstants.AddressType.PHYSICAL)
+                    // This compares the type code (AddressTypeCode) against PHYSICAL.
+                    if (reportingServiceVo.AddressTypeCode == ODOWConstants.AddressType.PHYSICAL)
                     {
-                        if (entClientAddressDto.juris != "ON")
+                        if (entClientAddressDto.juris != ODOWSettings.BaseJuris)
                         {
                             appErrors.addAppError(IrpSettings.ApplicationMessages("PERMITACC10"));
                             context.AppErrors = appErrors;
