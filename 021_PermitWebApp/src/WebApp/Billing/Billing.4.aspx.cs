@@ -765,9 +765,11 @@ namespace WebApp.Billing
 
                 // Origin, destination and via stops are compared only when the current supplement
                 // has a route. The current route record is the one loaded in the weight
-                // restriction check.
+                // restriction check, or is loaded here when that check did not load it.
                 if (oDsupplementDto.RouteUid > 0)
                 {
+                    if (supplementDtoNbrOfElementsExceeded == null)
+                        supplementDtoNbrOfElementsExceeded = odowServiceLocator.getMcsPermitRouteService().getMaxMcsPermitRouteDto(oDsupplementDto.RouteUid);
                     McsPermitRouteDto prevSupplementDtoNbrOfElementsExceeded =
                         odowServiceLocator.getMcsPermitRouteService().getMaxMcsPermitRouteDto(prevsupplement.RouteUid);
 
