@@ -203,7 +203,7 @@ namespace WebApp.Billing
                     // SVDOC and OTHR act as families: a required "SVDOC" or "OTHR" entry is
                     // satisfied by any grid row whose name starts with that prefix, while every
                     // other document must match by exact name.
-                    if (!((tranDocs[i].DocName.StartsWith("SVDOC")) || (tranDocs[i].DocName.StartsWith("OTHR"))))
+                    if (!((tranDocs[i].DocName.Equals("SVDOC")) || (tranDocs[i].DocName.Equals("OTHR"))))
                     {
                         tranList = rows.Where(a => a.DocName == tranDocs[i].DocName).ToList();
                     }
@@ -217,7 +217,7 @@ namespace WebApp.Billing
                     }
 
                     // A required document whose name starts with SVDOC or OTHR but is not exactly
-                    // that word leaves tranList null here.
+                    // that word is matched by exact name.
                     if (tranList.Count == 0)
                     {
                         appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4261", tranDocs[i].DocDesc));
@@ -356,7 +356,7 @@ namespace WebApp.Billing
 
                     // For the CPT function eligibility is never checked, so it stays false and the
                     // error depends only on the permit subtype.
-                    if(!StringUtil.equalsIgnoreCase(context.IrpFunction, "CPT"))//MSP-Modify Permit(27-OCT-2021)
+                    if(!StringUtil.equalsIgnoreCase(context.IrpFunction, "CPT") && mcsPermitRouteDto != null)//MSP-Modify Permit(27-OCT-2021)
                     {
                         isEligibleForUnlimitied = odowServiceLocator.getPermitService().SingleTripWeekendEligibleCheck(StringUtil.ConvertToDateTime(txtStartDate1.Text), mcsPermitOdowLoadDimDto, mcsPermitRouteDto.LaneType, context);
                     }
