@@ -49,8 +49,8 @@ namespace WebApp.Billing
                     {
                         FileInfo fileInfo = null;
                         fileInfo = new FileInfo(attachment.AttachmentName);
-                        string tempPath = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfTempPath + attachment.AttachmentName.Replace(fileInfo.Extension, string.Empty) + "_" + sessionContext.ApplNbr + fileInfo.Extension;
-                        string targetPath = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfPath + attachment.AttachmentName.Replace(fileInfo.Extension, string.Empty) + "_" + sessionContext.ApplNbr + fileInfo.Extension;
+                        string tempPath = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfTempPath + (fileInfo.Extension.Length == 0 ? attachment.AttachmentName : attachment.AttachmentName.Replace(fileInfo.Extension, string.Empty)) + "_" + sessionContext.ApplNbr + fileInfo.Extension;
+                        string targetPath = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfPath + (fileInfo.Extension.Length == 0 ? attachment.AttachmentName : attachment.AttachmentName.Replace(fileInfo.Extension, string.Empty)) + "_" + sessionContext.ApplNbr + fileInfo.Extension;
                         FileInfo tempFile = new FileInfo(tempPath);
                         if (tempFile.Exists)
                         {
