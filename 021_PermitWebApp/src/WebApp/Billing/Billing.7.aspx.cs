@@ -456,9 +456,10 @@ namespace WebApp.Billing
         {
             string fileName = ((Label)(object)gvDocuments.SelectedRow.FindControl("lblFile")).Text;
             // Path.GetFileName keeps only the file name from the grid label, so the delete stays
-            // inside the temp folder. The stored file carries an "_<ApplNbr>" suffix, while this
-            // path is built from the bare name in the label.
-            fileName = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfTempPath + Path.GetFileName(fileName);
+            // inside the temp folder. The stored file carries an "_<ApplNbr>" suffix, so the
+            // path is built from the label name in the same way as on upload.
+            fileName = Path.GetFileName(fileName);
+            fileName = ODOWConstants.ReportFolderPath.Permit.ApplicationFromPdfTempPath + fileName.Replace(Path.GetExtension(fileName), string.Empty) + "_" + UtilSettings.SessionContext.ApplNbr.ToString() + Path.GetExtension(fileName);
             FileInfo fi = new FileInfo(fileName);
             fi.Delete();
             List<McsPermitAttachmentsDto> odattDtolist = GetFileList(true);
