@@ -713,7 +713,7 @@ namespace WebApp.Billing
             }
             else
             {
-                ElecDelDdl.SelectedValue = "M";
+                ElecDelDdl.SelectedValue = ElecDelDdl.Items.FindByValue("M") != null ? "M" : "P";
             }
 
             // External users cannot change delivery choices, unless the fleet return above skipped
