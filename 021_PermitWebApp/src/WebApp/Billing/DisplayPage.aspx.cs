@@ -20,9 +20,15 @@ namespace WebApp.Billing
             logger.debug("Entering in DisplayPage.Page_Load()");
             this.setPageTitle(Resources.Text.ttlDisplayPage);
 
-            // The report URL is read once and the session value is cleared, so a refresh will
-            // throw on the null.
-            String reportUrl = ODOWSettings.SessionContext.CurrentData.ToString();
+            // The report URL is read once and the session value is cleared, so a later load
+            // with no value returns without fetching a report.
+            Object currentData = ODOWSettings.SessionContext.CurrentData;
+            if (currentData == null)
+            {
+                logger.debug("Ending in DisplayPage.Page_Load()");
+                return;
+            }
+            String reportUrl = currentData.ToString();
             ODOWSettings.SessionContext.CurrentData = null;            
 
             WebClient wClient = new WebClient();
