@@ -110,7 +110,7 @@ namespace WebApp
                 }
                 else if (StringUtil.equalsIgnoreCase(extension, ".docx"))
                 {
-                    Response.ContentType = "application/docx";
+                    Response.ContentType = "application/vnd.openxmlformats-officedocument.wordprocessingml.document";
                     Response.AddHeader("content-disposition", "attachment;filename=" + Path.GetFileName(pValue));
                 }
 
