@@ -151,9 +151,9 @@ namespace WebApp.LoadDimension
                 int totalAxel = 0;
                 totalAxel = Convert.ToInt32(AxleTxt.Text.Trim());
 
-                // A blank inch box is set to 0 so that the string concatenation below stays
-                // numeric.
+                // A blank inch or feet box is set to 0 so that it parses as a number below.
                 if (DisInTxt.Text.Trim().Length == 0) { DisInTxt.Text = "0"; }
+                if (DisFtTxt.Text.Trim().Length == 0) { DisFtTxt.Text = "0"; }
 
                 // One axle makes the n-1 divisor zero, and a zero feet value is refused even when
                 // inches are present.
@@ -163,9 +163,9 @@ namespace WebApp.LoadDimension
                    return;
                 }
 
-                // The distance is rebuilt as the text "feet.inches", so 40 ft 6 in becomes 40.6
-                // and 40 ft 10 in becomes 40.10, which parses as 40.1.
-                double totalDis = Convert.ToDouble(DisFtTxt.Text.Trim() + "." + DisInTxt.Text.Trim());
+                // The distance is converted to decimal feet, so 40 ft 6 in becomes 40.5
+                // and 40 ft 10 in becomes about 40.83.
+                double totalDis = Convert.ToDouble(DisFtTxt.Text.Trim()) + Convert.ToDouble(DisInTxt.Text.Trim()) / 12;
 
                 // With 40.6 ft and 3 axles: 500 × (40.6×3/2 + 36 + 36) = 66450.
                 maxWeight = 500 * (totalDis * totalAxel / (totalAxel -1) + 12 * totalAxel + 36);
