@@ -237,7 +237,8 @@ namespace WebApp.Permit
                             // A violation flag does not block. A new error set holds only the
                             // non-blocking GEN4111 notice, which is kept in the session for the
                             // details page.
-                            if (odowServiceLocator.getAccountService().getODAccountDtoByAccountNbr(accountno).ViolationF == "Y")
+                            ODAccountDto odAccountDto = odowServiceLocator.getAccountService().getODAccountDtoByAccountNbr(accountno);
+                            if (odAccountDto != null && odAccountDto.ViolationF == "Y")
                             {
                                 appErrors = new AppErrors();
                                 appErrors.addAppError(new AppError(GenUtil.Util.IrpSettings.ApplicationMessages("GEN4111").getMessage(), false));
