@@ -138,10 +138,6 @@ namespace WebApp.Permit
                 {
                     aex.addAppError(UtilSettings.ApplicationMessages("ENTPAY26", new String[] { this.lblPermitCategory.Text }));
                 }
-                if (StringUtil.isEmptyTrim(ddlPermitCategory.SelectedValue.Trim()))
-                {
-                    aex.addAppError(UtilSettings.ApplicationMessages("ENTPAY26", new String[] { this.lblPermitType.Text }));
-                }
             }
             return aex;
         }
@@ -333,8 +329,11 @@ namespace WebApp.Permit
                 string[] inputStringView = ((String)("PermitDefinition" + sepChar + Convert.ToString(e.CommandArgument))).Split(delimiter);
                 childSessionContext.PermitCd = inputStringView[1].Trim().ToString();
                 // GetCommandArg writes "" for a null sequence number, and Convert.ToInt32 throws
-                // on "".
-                childSessionContext.PermitSupSeqNo = Convert.ToInt32(inputStringView[2].Trim());
+                // on "", so the conversion runs only when a sequence is present.
+                if (inputStringView[2].Trim() != "")
+                {
+                    childSessionContext.PermitSupSeqNo = Convert.ToInt32(inputStringView[2].Trim());
+                }
                 pnlView.Visible = true;
                 pnlDefinitionEnquiryMain.Visible = false;
                 InquiryPermitDefinitionView1.Visible = true;
