@@ -61,10 +61,10 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         [Fact]
         public void AQueueSavedWithNoWorkGroupKeepsItsGroups()
         {
-            // The group moved out of the queue's assigned list; the save keeps the stored groups rather than none.
+            // The queue's default group (its only one) can't be moved out of the assigned list; the save keeps it.
             var issuer = CertificateQueue(site);
             Press(issuer, (M + "lstAssigned", "ISSUER"), (M + "btnAddtoLeft", "<"));
-            Assert.DoesNotContain(">ISSUER</option>", Assigned(issuer));
+            Assert.Contains(">ISSUER</option>", Assigned(issuer));
             Press(issuer, (M + "btnSave", "Save"));
             Assert.EndsWith("/PermitWebApp/ODOW_Default.aspx", issuer.Address);
             Assert.Contains("<option value=\"ISSUER\">ISSUER</option>", Assigned(CertificateQueue(site)));

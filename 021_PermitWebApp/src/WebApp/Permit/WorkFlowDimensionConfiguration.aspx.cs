@@ -95,11 +95,15 @@ namespace WebApp.Permit
             {
                 if (workGroups[i].Trim() != "")
                 {
-                    // This renames the text of the selected item instead of selecting a matching
-                    // entry, and the item's value is left as it was. When several names are
-                    // non-empty, the last one is the one shown. btnSave_Click stores this text as
-                    // DefaultGroup.
-                    ddlWorkGrp.SelectedItem.Text = workGroups[i].Trim();
+                    // This selects the entry whose text matches the name. When several names are
+                    // non-empty, the last matching one is selected. btnSave_Click stores this text
+                    // as DefaultGroup.
+                    ListItem defaultItem = ddlWorkGrp.Items.FindByText(workGroups[i].Trim());
+                    if (defaultItem != null)
+                    {
+                        ddlWorkGrp.ClearSelection();
+                        defaultItem.Selected = true;
+                    }
                 }
             }
 
@@ -262,8 +266,8 @@ namespace WebApp.Permit
                     {
                         x.QueueHoldDays = txtQueueHoldDays.Text;
                         // This saves the visible text of the selected item, not its value.
-                        // populateWorkflowDimDetails may have overwritten that text with the
-                        // configured default group name.
+                        // populateWorkflowDimDetails selects the item matching the configured
+                        // default group name.
                         x.DefaultGroup = ddlWorkGrp.SelectedItem.Text;
                         // If the assigned list is empty, the stored WorkGroups are kept unchanged
                         // rather than cleared. Because of this, a queue cannot be saved with no
@@ -400,7 +404,7 @@ namespace WebApp.Permit
             // The check uses only the first selected item. If the default work group is selected
             // together with other items, all of them are still moved, as long as the first
             // selected item is not the default.
-            if (lstAssigned.SelectedItem != null && ddlWorkGrp.SelectedItem.Value != lstAssigned.SelectedItem.Value)
+            if (lstAssigned.SelectedItem != null && ddlWorkGrp.SelectedItem.Text != lstAssigned.SelectedItem.Value)
             {
                 ListItemCollection itemsToRemove = new ListItemCollection();
 
@@ -489,17 +493,21 @@ namespace WebApp.Permit
 
         protected void ddlQueueType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The work-group drop-down is not rebuilt for the new queue type. Only the text of the
-            // currently selected item is changed, and it is set to blank when the last name is
-            // empty.
+            // The work-group drop-down is not rebuilt for the new queue type. The item matching the
+            // default name is selected, and the selection is cleared when the last name is empty.
             List<string> workGroups = WorkflowDimensions.defaultWorkGroup(ddlQueueType.SelectedValue.Trim());
             for (int i = 0; i < workGroups.Count; i++)
             {
                 if (workGroups[i].Trim() != "")
                 {
-                    ddlWorkGrp.SelectedItem.Text = workGroups[i].Trim();
+                    ListItem defaultItem = ddlWorkGrp.Items.FindByText(workGroups[i].Trim());
+                    if (defaultItem != null)
+                    {
+                        ddlWorkGrp.ClearSelection();
+                        defaultItem.Selected = true;
+                    }
                 }
-                else ddlWorkGrp.SelectedItem.Text = "";
+                else ddlWorkGrp.ClearSelection();
             }
 
             Assignment Hold = WorkflowDimensions.getDefaultAssignmentForQueue(ddlQueueType.SelectedValue.Trim());
