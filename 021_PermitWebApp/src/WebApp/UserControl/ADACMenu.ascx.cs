@@ -27,7 +27,14 @@ namespace WebApp.UserControl
 				XmlTextReader Reader = new XmlTextReader(Server.MapPath(this.SourceXMLFile));
 				Reader.WhitespaceHandling = WhitespaceHandling.None;
 				XmlDocument myXmlDocument = new XmlDocument();
-				myXmlDocument.Load(Reader);
+				try
+				{
+					myXmlDocument.Load(Reader);
+				}
+				finally
+				{
+					Reader.Close();
+				}
 				myXmlDocument.LoadXml(myXmlDocument.InnerXml);
 				XmlNodeList tmpNodeList;
 				tmpNodeList = myXmlDocument.DocumentElement.ChildNodes;
