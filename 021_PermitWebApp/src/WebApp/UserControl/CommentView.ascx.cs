@@ -159,10 +159,9 @@ namespace WebApp.UserControl
                         commentDto.LastUpdTs = DateTime.Now;
 
                         commentDto.setLastUpdUserid(sc.getUserId().ToUpper());
-                        // New rows take the visible row count plus one as their temp index. If
-                        // rows were deleted earlier, this can equal an index still in use, and the
-                        // update step would then change every row with that index.
-                        commentDto.setTempRowIndex(grdComment.Rows.Count + 1);
+                        // New rows take the highest temp index in the grid plus one, so an index
+                        // still in use is never given out again.
+                        commentDto.setTempRowIndex(getCommentList().Select(c => c.TempRowIndex).DefaultIfEmpty(0).Max() + 1);
                         commentDto.DelAllowed = deleteChk.Checked ? "Y" : "N";
                         commentDto.AccessLevel = ddlAccessLevel.SelectedValue;
 
