@@ -44,7 +44,11 @@ namespace WebApp.UserControl
 
                 if (bitMap != null)
                 {
-                    bitMap.Save(Response.OutputStream, getFormat((int)ImageType));
+                    using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                    {
+                        bitMap.Save(ms, getFormat((int)ImageType));
+                        ms.WriteTo(Response.OutputStream);
+                    }
                 }
 
                 Response.End();
