@@ -1748,9 +1748,9 @@ namespace WebApp.UserControl
             }
 
             this.TotalPagesLbl.Text = decimal.Ceiling(DivResult).ToString();
-            // This overwrites the label set from currentIndex above with _PageIndex, so the last
-            // value written wins.
-            this.CurrentPageLbl.Text = this._PageIndex.ToString();
+            // This writes the label from currentIndex again, so the last value written matches the
+            // page passed in.
+            this.CurrentPageLbl.Text = currentIndex.ToString();
         }
 
         /// <summary>
@@ -1856,10 +1856,9 @@ namespace WebApp.UserControl
 
             if (this._CallBackMethodCount != null)
             {
-                // The final argument passes zero rather than the PermitMm property, so the count
-                // query never sees the stored permit mode, even though the data query on the page
-                // path does.
-                this.recordCount = this.CallBackMethodCount(this.Can, this.Tin, this.UsdotNo, this.BusName, this.SuppNo, this.DBA, this.VinId, this.PlateNo, this.UnitNo, this.VehStatus, this.InvoiceNo, this.ViewAllRecordsInQueue, this.QTypesforLoggedInUser, 0);
+                // The final argument passes the PermitMm property, so the count query sees the
+                // same stored permit mode as the data query on the page path.
+                this.recordCount = this.CallBackMethodCount(this.Can, this.Tin, this.UsdotNo, this.BusName, this.SuppNo, this.DBA, this.VinId, this.PlateNo, this.UnitNo, this.VehStatus, this.InvoiceNo, this.ViewAllRecordsInQueue, this.QTypesforLoggedInUser, this.PermitMm);
             }
 
             // The maximum is read from the XML configuration on every call. Convert.ToInt32
@@ -2169,11 +2168,10 @@ namespace WebApp.UserControl
 
             foreach (DataRow drw in Result.Tables[0].Rows)
             {
-                // ItemArray returns a copy of the row values, so these assignments leave the row
-                // data unchanged.
-                drw.ItemArray[10] = false;
-                drw.ItemArray[3] = "";
-                drw.ItemArray[3] = "";
+                // The row indexer writes the values straight into the added check columns.
+                drw[DeleteColumn] = false;
+                drw[AddColumn] = "";
+                drw[UpdateColumn] = "";
             }
 
             gridView.DataSource = Result;
