@@ -514,10 +514,9 @@ namespace WebApp.UserControl
                 if (!StringUtil.equalsIgnoreCaseOr(suppDto.SuppTypeInd, new string[] { "HPT", "CPT" }))
                 {
                     // Routing shows for project and single permits. Certificates are checked
-                    // against the permit code held in the session context, not against this node's
-                    // code.
+                    // against this node's permit code.
                     if (PermitCategory1.ToUpper().Equals(PermitCategory.PROJECT.ToUpper()) || PermitCategory1.ToUpper().Equals(PermitCategory.SINGLE.ToUpper())
-                        || (PermitCategory1.ToUpper().Equals(PermitCategory.CERTIFICATE.ToUpper()) && ODOWSettings.SingleTripBatchCertificates.Split(',').Contains(childSessionCtx.PermitCd)
+                        || (PermitCategory1.ToUpper().Equals(PermitCategory.CERTIFICATE.ToUpper()) && ODOWSettings.SingleTripBatchCertificates.Split(',').Contains(PermitCode)
                         ))
                     {
                         TreeNode RoutingNode = new TreeNode();
@@ -734,13 +733,15 @@ namespace WebApp.UserControl
                         else
                         if (childSessionCtx.IrpFunction.ToUpper().Equals("~ApplicationEnquiry".ToUpper()))
                         {
-                            // When a repeated application row is skipped, childNode keeps empty
-                            // text. It is still given a value and added below, because only the
-                            // text setting sits under this check.
+                            // A repeated application row is skipped, so no node is added for it.
                             if (permitStr != dr["APPLICATION_NBR"].ToString().Trim())
                             {
                                 childNode.Text = Resources.Text.lblApplicationNo + "-" + dr["APPLICATION_NBR"].ToString().Trim();
                                 permitStr = dr["APPLICATION_NBR"].ToString().Trim();
+                            }
+                            else
+                            {
+                                continue;
                             }
                         }
 
@@ -1040,8 +1041,10 @@ namespace WebApp.UserControl
             TreeNode newPermitNode = new TreeNode();
             newPermitNode.Text = Resources.Text.lblNewPermitVCE;
             // The "new permit" entry uses supplement 0 and takes the other key parts from the
-            // first amendment. An empty amendment list makes countdto[0] throw.
-            newPermitNode.Value = "APPLICATION_SUMMARY" + splitstring + countdto[0].AccountNbr.ToString() + splitstring + countdto[0].PermitCode + splitstring + countdto[0].PermitMm.ToString() + splitstring + countdto[0].PermitYear.ToString() + splitstring + countdto[0].getSupplimentSeqNbr().ToString() + splitstring + 0;
+            // first amendment. With no amendments, the requested permit's parts are used.
+            newPermitNode.Value = countdto.Count > 0
+                ? "APPLICATION_SUMMARY" + splitstring + countdto[0].AccountNbr.ToString() + splitstring + countdto[0].PermitCode + splitstring + countdto[0].PermitMm.ToString() + splitstring + countdto[0].PermitYear.ToString() + splitstring + countdto[0].getSupplimentSeqNbr().ToString() + splitstring + 0
+                : "APPLICATION_SUMMARY" + splitstring + this.accountNbr.ToString() + splitstring + permitCode + splitstring + permitMm.ToString() + splitstring + year.ToString() + splitstring + seqNbr.ToString() + splitstring + 0;
             newPermitNode.Expanded = false;
             newPermitNode.SelectAction = TreeNodeSelectAction.Expand;
             RootNode.ChildNodes.Add(newPermitNode);
@@ -1239,7 +1242,7 @@ namespace WebApp.UserControl
                                                     // Picks the page that holds the selected row.
                                                     // Example: rnum 23 gives nth 21, so rows 21–30 show
                                                     // and Prev starts at 11.
-                                                    long nth =  ss / 10;
+                                                    long nth =  (ss - 1) / 10;
                                                     nth = (nth * 10) + 1;
                                                     PrevPageNbr = Convert.ToInt32(nth - 10);
                                                     dr2 =
@@ -1603,7 +1606,7 @@ namespace WebApp.UserControl
                                     // Same page arithmetic as the year branch. rnum 15 gives nth
                                     // 11, so rows 11–20 show and Prev starts at 1. Prev is hidden
                                     // for start row 1.
-                                    long nth = ss / 10;
+                                    long nth = (ss - 1) / 10;
                                     nth = (nth * 10) + 1;
                                     PrevPageNbr = Convert.ToInt32(nth - 10);
                                     dr2 =
@@ -1950,9 +1953,9 @@ namespace WebApp.UserControl
                     queueHistoryNode.Text = Resources.Text.lblQueueHistory;
                     queueHistoryNode.Value = guid + sepChar + "ApplicationSummary" + sepChar + "-1";
                     queueHistoryNode.Expanded = false;
-                    // The node starts collapsed and is not filled on demand. Its children are
+                    // The node starts collapsed and is filled on demand. Its children are
                     // filled through the "ApplicationSummary" branch of InqiryTV_TreeNodeExpanded.
-                    queueHistoryNode.PopulateOnDemand = false;
+                    queueHistoryNode.PopulateOnDemand = true;
                     queueHistoryNode.SelectAction = TreeNodeSelectAction.Expand;
                     Node.ChildNodes.Add(queueHistoryNode);
                     queueHistoryNode.Text = GiveTextForTreeNode(queueHistoryNode.Text, queueHistoryNode.ValuePath, false);
