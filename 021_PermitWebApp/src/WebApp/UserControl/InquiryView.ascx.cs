@@ -448,13 +448,12 @@ namespace WebApp.UserControl
                     Convert.ToInt32(seqNbr), permitCode, Convert.ToInt16(applNbr),
                         Convert.ToInt32(permitNumber), Convert.ToInt16(permitCcyy), Convert.ToInt16(permitMonth));
 
-            // When no supplement is found, permitTypeCode stays empty. The next lines read supp
-            // without a null check.
+            // When no supplement is found, permitTypeCode stays empty.
             if (supp != null) permitTypeCode = supp.SuppTypeInd;
 
 
-            var specialConds = odowServiceLocator.GetSpecialConditionService().getMcsPermitCondLnkDefDto(permitCode, supp.PermitDefSeqNbr);
-            var permitDefinitions = odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDtoList(UtilSettings.BaseJuris, permitCode, supp.PermitDefSeqNbr);
+            var specialConds = supp == null ? null : odowServiceLocator.GetSpecialConditionService().getMcsPermitCondLnkDefDto(permitCode, supp.PermitDefSeqNbr);
+            var permitDefinitions = supp == null ? null : odowServiceLocator.getCdPermitDefinitionService().getCdPermitDefinitionDtoList(UtilSettings.BaseJuris, permitCode, supp.PermitDefSeqNbr);
 
             var type = PermitServiceUtil.getPermitCategory(permitCode);
 
@@ -473,6 +472,9 @@ namespace WebApp.UserControl
             {
                 tabPnlGeneral.Visible = true;
             }
+
+            // Without a supplement record the definition-based rules below cannot apply.
+            if (supp == null) return;
 
             if (StringUtil.equalsIgnoreCaseOr(type.ToUpper().Trim(), ODOWConstants.PermitCategory.ANNUAL.ToUpper(), ODOWConstants.PermitCategory.SINGLE.ToUpper(), ODOWConstants.PermitCategory.PROJECT.ToUpper(), ODOWConstants.PermitCategory.VCE.ToUpper()))
             {
