@@ -42,12 +42,17 @@ namespace WebApp.UserControl
                         ErrorMessage.Visible = false;
 
                         ActivityLog activityLog = new ActivityLog();
-                        foreach (String activityCode in OverrideUserActivityCodeHF.Value.Split(','))
+                        String logKey = userId + "|" + OverrideUserActivityCodeHF.Value + "|" + sessionContext.getPermitAccountNo() + "|" + sessionContext.getApplNbr() + "|" + sessionContext.getPermitNo();
+                        if (!logKey.Equals(ViewState["OverrideLogKey"]))
                         {
-                            activityLog.addActivityToLog(Convert.ToChar(AppType.OO), userId, sessionContext.OfficeId, sessionContext.WorkstationId,
-                                Request.UserHostAddress, activityCode, sessionContext.getPermitAccountNo(), (int)sessionContext.SupplementNbr, sessionContext.getPermitCd()
-                                , sessionContext.getPermitCcYy(), sessionContext.PermitSeqNbr, sessionContext.PermitSupSeqNo, sessionContext.getApplNbr(),
-                                sessionContext.getPermitNo(), sessionContext.PermitCategory, string.Empty, sessionContext.PermitMm);
+                            foreach (String activityCode in OverrideUserActivityCodeHF.Value.Split(','))
+                            {
+                                activityLog.addActivityToLog(Convert.ToChar(AppType.OO), userId, sessionContext.OfficeId, sessionContext.WorkstationId,
+                                    Request.UserHostAddress, activityCode, sessionContext.getPermitAccountNo(), (int)sessionContext.SupplementNbr, sessionContext.getPermitCd()
+                                    , sessionContext.getPermitCcYy(), sessionContext.PermitSeqNbr, sessionContext.PermitSupSeqNo, sessionContext.getApplNbr(),
+                                    sessionContext.getPermitNo(), sessionContext.PermitCategory, string.Empty, sessionContext.PermitMm);
+                            }
+                            ViewState["OverrideLogKey"] = logKey;
                         }
                     }
                     else
