@@ -42,9 +42,13 @@ namespace WebApp.UserControl
                     ConMPStreet1Lbl.Text = MPStreet1Txt.Text = odClientAddrDto.getAddrlineOne().Trim();
                     ConMPStreet2Lbl.Text = MPStreet2Txt.Text = odClientAddrDto.getAddrlineTwo().Trim();
                     ConMPJurisLbl.Text = MPJurisDdl.SelectedValue = odClientAddrDto.getJur().Trim();
-                    // City and zip are shown only for base-jurisdiction addresses. For any other
-                    // jurisdiction these fields keep their markup defaults.
+                    // City and zip are loaded for base-jurisdiction and other addresses alike.
                     if (ODOWSettings.BaseJuris == odClientAddrDto.getJur().Trim())
+                    {
+                        ConMPCityLbl.Text = MPCityTxt.Text = odClientAddrDto.getCity().Trim();
+                        ConMPZipLbl.Text = MPZipTxt.Text = odClientAddrDto.getZip().Trim();
+                    }
+                    else
                     {
                         ConMPCityLbl.Text = MPCityTxt.Text = odClientAddrDto.getCity().Trim();
                         ConMPZipLbl.Text = MPZipTxt.Text = odClientAddrDto.getZip().Trim();
@@ -57,6 +61,11 @@ namespace WebApp.UserControl
                     ConMMStreet2Lbl.Text = MMStreet2Txt.Text = odClientAddrDto.getAddrlineTwo().Trim();
                     ConMMJurisLbl.Text = MMJurisDdl.SelectedValue = odClientAddrDto.getJur().Trim();
                     if (odClientAddrDto.getJur().Trim() == ODOWSettings.BaseJuris)
+                    {
+                        ConMMCityLbl.Text = MMCityTxt.Text = odClientAddrDto.getCity().Trim();
+                        ConMMZipLbl.Text = MMZipTxt.Text = odClientAddrDto.getZip().Trim();
+                    }
+                    else
                     {
                         ConMMCityLbl.Text = MMCityTxt.Text = odClientAddrDto.getCity().Trim();
                         ConMMZipLbl.Text = MMZipTxt.Text = odClientAddrDto.getZip().Trim();
@@ -281,7 +290,7 @@ namespace WebApp.UserControl
         /// </summary>
         private ODClientAddrDto CheckAddressDto(ODClientAddrDto value)
         {
-            if ((string.IsNullOrEmpty(value.getAddrlineOne())) && (string.IsNullOrEmpty(value.getAddrlineTwo())) && (string.IsNullOrEmpty(value.getJur())) && (string.IsNullOrEmpty(value.getCityCd()))
+            if ((string.IsNullOrEmpty(value.getAddrlineOne())) && (string.IsNullOrEmpty(value.getAddrlineTwo())) && (string.IsNullOrEmpty(value.getJur())) && (string.IsNullOrEmpty(value.getCity()))
               && (string.IsNullOrEmpty(value.getZip())) && (string.IsNullOrEmpty(value.getCountry())))
             {
                 return null;
