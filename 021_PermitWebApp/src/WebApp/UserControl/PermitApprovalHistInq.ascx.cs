@@ -78,7 +78,7 @@ namespace WebApp.UserControl
             }
             else
             {
-                GridPager2.Execute(PermitAssignHistDs, assignTotalcount, 1, GridPager1.ControlSortDirection,"HIST_UID");
+                GridPager2.Execute(PermitAssignHistDs, assignTotalcount, 1, GridPager2.ControlSortDirection,"HIST_UID");
                 GridPager2.Visible = true;
                 gvQueueAssignHistory.Visible = true;
             }
@@ -100,7 +100,8 @@ namespace WebApp.UserControl
                                                "QUEUE_PRIORITY",
                                                "DUE_DATE",
                                                "LAST_UPD_TS",
-                                               "LAST_UPD_USERID"}; 
+                                               "LAST_UPD_USERID",
+                                               "HISTORY_TS"}; 
 
             // The requested sort column is passed through getSortExpressionsForGrid with this list
             // before it reaches the data service.
@@ -141,7 +142,8 @@ namespace WebApp.UserControl
                                                "CREATE_USERID", 
                                                "CREATE_TS", 
                                                "LAST_UPD_TS", 
-                                              "LAST_UPD_USERID" };
+                                              "LAST_UPD_USERID",
+                                              "HIST_UID" };
 
             sortExpr = GridPager1.getSortExpressionsForGrid(sortExpr, allowedSortExpressions);
             
