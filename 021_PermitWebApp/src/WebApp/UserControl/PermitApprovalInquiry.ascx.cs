@@ -927,13 +927,13 @@ namespace WebApp.UserControl
 
                 // If this queue category has no positive hold days, status "HL" is removed from
                 // the application status choices.
+                var appStatus = GenServiceFactory.getCodeTableService().getAllCodeTable("OOAPPSTS");
+                appStatus = appStatus.Where(a => !ODOWSettings.NotRequiredAppStatuses.Split(',').ToList().Contains(a.TableCode)).ToList();
                 if(Convert.ToInt32(myObjAssignment.getDefaultAssignmentForQueue(queuePermitCategory).QueueHoldDays) <= 0) 
                 {
-                    var appStatus = GenServiceFactory.getCodeTableService().getAllCodeTable("OOAPPSTS");
-                    appStatus = appStatus.Where(a => !ODOWSettings.NotRequiredAppStatuses.Split(',').ToList().Contains(a.TableCode)).ToList();
                     appStatus = appStatus.Where(a => a.TableCode != "HL").ToList();
-                    AppUtil.fillDropdownlistWithoutCode(ddlApplStatus, appStatus, false, true);
                 }
+                AppUtil.fillDropdownlistWithoutCode(ddlApplStatus, appStatus, false, true);
             }
             fillAccDetails(entClientDto);
             fillPermitDetails(odSupplementDto);
@@ -1100,7 +1100,7 @@ namespace WebApp.UserControl
             }
             else
             {
-                emailIdTxt.ReadOnly = false;
+                emailIdTxt.ReadOnly = !ddlAssignedtoGrp.Enabled;
                 permitQueuePnl.Enabled = true;
                 pnlAssignment.Enabled = true;
                 pnlComment.Enabled = true;
