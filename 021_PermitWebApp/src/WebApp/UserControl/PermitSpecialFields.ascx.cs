@@ -114,7 +114,7 @@ namespace WebApp.UserControl
                             {
                                 minVal = Convert.ToInt32(valTypeSplit[1]);
                             }
-                            if ((maxVal != 0) && (minVal != 0))
+                            if ((maxVal != 0) && (i == valType.Length - 1))
                             {
                                 bool val1 = int.TryParse(tCtrl.Text, out int val);
                                 bool val2 = int.TryParse(tCtrl.Text, out int val3);
@@ -319,7 +319,7 @@ namespace WebApp.UserControl
 
             if (cntforEmptyRow <= 3)
             {
-                for (int i = 0; i != cntforEmptyRow; i++)
+                for (int i = 0; i != 3 - cntforEmptyRow; i++)
                 {
                     TableCell emptyLbl = new TableCell();
                     TableCell emptyTxtbox = new TableCell();
@@ -440,7 +440,7 @@ namespace WebApp.UserControl
                         if (StringUtil.equalsIgnoreCase(ctrl.ID, "lblValue_" + splfieldValueDto[Cnt].getSpecialFieldId().ToString()))
                         {
                             Label tCtrl = (Label)ctrl;
-                            tCtrl.Text = splfieldValueDto[Cnt].getFieldValue();
+                            tCtrl.Text = HttpUtility.HtmlEncode(splfieldValueDto[Cnt].getFieldValue());
                             break;
                         }
                     }
