@@ -444,15 +444,14 @@ namespace WebApp.UserControl
                 CheckBox ChkDelete = row.FindControl("ChkDelete") as CheckBox;
                 string jurisdiction = string.Empty;
                 
-                // A blank city label means no jurisdiction is known, so the postal code is kept as
-                // shown instead of being converted.
-                if (StringUtil.isNotBlank(CityLbl.Text))
+                // A blank city label, or one without a comma, means no jurisdiction is known, so
+                // the postal code is kept as shown instead of being converted.
+                if (StringUtil.isNotBlank(CityLbl.Text) && CityLbl.Text.Contains(","))
                 {
                     // The text before the first comma is skipped and the part before the first
                     // dash after it is taken as the jurisdiction, so a city like "Springfield, OH
                     // - Ixletec" yields "OH". It relies on the city label being built as "city,
-                    // jurisdiction description". A non-blank city with no comma makes index 1 out
-                    // of range and throws.
+                    // jurisdiction description".
                     jurisdiction = CityLbl.Text.Split(',')[1].Trim().Split('-')[0].Trim();
                     serviceVo.PostZip = AppUtil.convertZipCode(PostalZipCodeLbl.Text.Trim(), jurisdiction, "None"); 
                 }
