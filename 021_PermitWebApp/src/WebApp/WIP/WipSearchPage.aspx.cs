@@ -427,7 +427,7 @@ namespace WebApp.WIP
 
                         lblSavePoint.Text = "VERIFICATION";
                 }
-                else if (StringUtil.equalsIgnoreCaseOr(lblWipDescription.Text.Split('-')[0].Trim(), new string[] { "RWC" }))
+                else if (odSupplementDto != null && StringUtil.equalsIgnoreCaseOr(lblWipDescription.Text.Split('-')[0].Trim(), new string[] { "RWC" }))
                 {
                     // For RWC, the bridge posting type of the permit definition decides this. Only
                     // OPT-1 and OPT-2 turn the earlier save points into VERIFICATION.
