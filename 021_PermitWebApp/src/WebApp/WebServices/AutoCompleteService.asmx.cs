@@ -300,11 +300,11 @@ namespace WebApp.WebServices
                 {
                     System.IO.Directory.CreateDirectory(GenUtil.Util.OO.ODOWConstants.ReportFolderPath.Permit.TruckImages);
                 }
+                byte[] data = Convert.FromBase64String(ImageData);
                 using (System.IO.FileStream fs = new System.IO.FileStream(GenUtil.Util.OO.ODOWConstants.ReportFolderPath.Permit.TruckImages + sessionContext.PermitCd + "_" + sessionContext.getAccountNumber().ToString() + "_" + sessionContext.PermitCcYy.ToString() + "_" + dto.RequesterNbr.ToString() + "_" + sessionContext.ApplNbr.ToString() + "_" + ImageNbr.ToString() + ".JPG", System.IO.FileMode.Create))
                 {
                     using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(fs))
                     {
-                        byte[] data = Convert.FromBase64String(ImageData);
                         bw.Write(data);
                         bw.Close();
                     }
