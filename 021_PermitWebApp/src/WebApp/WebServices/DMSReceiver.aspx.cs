@@ -30,7 +30,7 @@ namespace WebApp.WebServices
 
             String documentTypeSelectionArray = Request.QueryString["documentTypeSelectionArray"];
             String documentNbrSelectionArray = Request.QueryString["documentNbrSelectionArray"];
-            String idType = Request.QueryString["idType"].ToString();
+            String idType = Request.QueryString["idType"];
             String idNumber = ServiceUtil.getCelticDecrypted(Request.QueryString["idNumber"]);
             String tokenId = ServiceUtil.getCelticDecrypted(Request.QueryString["tokenId"]);
             String uId = ServiceUtil.getCelticDecrypted(Request.QueryString["uId"]);
