@@ -57,7 +57,7 @@ namespace WebApp.WebServices
                 bLogger.CommonProcess("Exception in GetPermitRevocationData:");
                 bLogger.CommonProcess("Exception Message :" + ex.Message);
                 bLogger.CommonProcess("Exception StackTrace :" + ex.StackTrace);
-                throw ex;
+                throw;
             }
             finally
             {
