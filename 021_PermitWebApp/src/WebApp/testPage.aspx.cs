@@ -19,12 +19,14 @@ namespace WebApp
     {
         protected HtmlForm form1;
 
+        private static readonly object xmlFileLock = new object();
+
         protected void Page_Load(object sender, EventArgs e)
         {
 
             {
                 // Every request, postback or not, rebuilds the templates and overwrites the XML
-                // file, so concurrent requests write to the same path.
+                // file; the lock below keeps concurrent requests from writing it at the same time.
                 CorrSQLs corrsql = new CorrSQLs();
                 // The general template has an empty TemplateId; the per-template entries below are
                 // keyed by their ids.
@@ -73,6 +75,8 @@ namespace WebApp
 
                 // The path is absolute on the server's drive; the worker process needs write
                 // access there or Create throws.
+                lock (xmlFileLock)
+                {
                 XmlWriter myWriter = XmlWriter.Create("C://a.xml");
 
                 XmlSerializer _serializer = new XmlSerializer(typeof(CorrSQLs));
@@ -80,6 +84,7 @@ namespace WebApp
                 // stays open.
                 _serializer.Serialize(myWriter, corrsql);
                 myWriter.Close();
+                }
             }
 
 
