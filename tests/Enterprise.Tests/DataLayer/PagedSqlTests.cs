@@ -30,7 +30,7 @@ namespace Enterprise.Tests.DataLayer
             IDbCommand command = dao.givePaged(connection, loc("L01"), "select a, b from t where loc_id = @LOC_ID order by b", 3, 25, "A", "DESC", 100);
 
             Assert.Equal("select RESULT.* from (select ROW_NUMBER() over (order by A  DESC) as rnum, result.* from ("
-                + "SELECT A, B FROM T WHERE LOC_ID = @LOC_ID ) result)RESULT where RESULT.rnum between (@PageIndex - 1) * (@PageSize) + 1 and (@PageIndex) * (@PageSize)",
+                + "select a, b from t where loc_id = @LOC_ID ) result)RESULT where RESULT.rnum between (@PageIndex - 1) * (@PageSize) + 1 and (@PageIndex) * (@PageSize)",
                 command.CommandText);
             Assert.Equal(new Dictionary<string, object> { ["@LOC_ID"] = "L01", ["@PageIndex"] = 3, ["@PageSize"] = 25 },
                 command.Parameters.Cast<IDbDataParameter>().ToDictionary(p => p.ParameterName, p => p.Value));
@@ -42,7 +42,7 @@ namespace Enterprise.Tests.DataLayer
             Assert.ThrowsAny<Exception>(() => dao.givePagedCount(connection, loc("L01"), "(select a from t where loc_id = @LOC_ID order by a)"));
 
             IDbCommand command = connection.Commands.Single();
-            Assert.Equal("select count(1) as rcount from ((SELECT A FROM T WHERE LOC_ID = @LOC_ID ))as mytable", command.CommandText);
+            Assert.Equal("select count(1) as rcount from ((select a from t where loc_id = @LOC_ID ))as mytable", command.CommandText);
         }
     }
 }

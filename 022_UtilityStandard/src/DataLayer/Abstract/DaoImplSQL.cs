@@ -99,7 +99,7 @@ namespace Utility.Standard.DataLayer.Abstract
                     {
                         rmbr = true;
                     }
-                    query = query.ToUpper().Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
+                    query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                     if (rmbr) query += ")";
 
                 }
@@ -111,6 +111,10 @@ namespace Utility.Standard.DataLayer.Abstract
                 else if (StringUtil.isNotBlank(firstField))
                 {
                     gp.Append("select ROW_NUMBER() over (order by " + firstField + "  " + dir + ") as rnum, result.* from (");
+                }
+                else
+                {
+                    gp.Append("select ROW_NUMBER() over (order by (select null)) as rnum, result.* from (");
                 }
                 gp.Append(query);
                 gp.Append(") result");
@@ -148,7 +152,7 @@ namespace Utility.Standard.DataLayer.Abstract
                 {
                     rmbr = true;
                 }
-                query = query.ToUpper().Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
+                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (rmbr) query += ")";
             }
 
