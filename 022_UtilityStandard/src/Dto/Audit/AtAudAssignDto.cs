@@ -32,8 +32,8 @@ namespace Utility.Standard.Dto.Audit
         }
 
         /// <summary>
-        /// Copy constructor. QcrSupervisorId, HearingUserId, CounsUserId and OperationType are not
-        /// copied, so a copy holds null for all four.
+        /// Copy constructor. Every field, QcrSupervisorId, HearingUserId, CounsUserId and
+        /// OperationType included, is copied.
         /// </summary>
         public AtAudAssignDto(AtAudAssignDto atAudAssign)
         {
@@ -48,6 +48,10 @@ namespace Utility.Standard.Dto.Audit
             supvUserId = atAudAssign.SupvUserId;
             qcrUserId = atAudAssign.QcrUserId;
             adminUserId = atAudAssign.AdminUserId;
+            QcrSupervisorId = atAudAssign.QcrSupervisorId;
+            hearingUserId = atAudAssign.HearingUserId;
+            counsUserId = atAudAssign.CounsUserId;
+            operationType = atAudAssign.OperationType;
         }
         #endregion constructor
 
