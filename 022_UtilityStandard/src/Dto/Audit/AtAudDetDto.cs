@@ -129,6 +129,7 @@ namespace Utility.Standard.Dto.Audit
             trailerCount = atAudDet.trailerCount;
             truckCount = atAudDet.truckCount;
             usdot = atAudDet.usdot;
+            auditorName = atAudDet.auditorName;
             audWorkbookName = atAudDet.audWorkbookName;
             audWorkbookPath = atAudDet.audWorkbookPath;
         }
