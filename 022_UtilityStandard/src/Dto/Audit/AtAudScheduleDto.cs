@@ -105,6 +105,29 @@ namespace Utility.Standard.Dto.Audit
             pnltyWaiveQcrAprF = atAudSchedule.PnltyWaiveQcrAprF;
             pnltyWaiveQcrsAprF = atAudSchedule.PnltyWaiveQcrsAprF;
             pnltyWaiveAdmAprF = atAudSchedule.PnltyWaiveAdmAprF;
+            formalHearingDt = atAudSchedule.FormalHearingDt;
+            inFormalHearingDt = atAudSchedule.InFormalHearingDt;
+            recomOrderDt = atAudSchedule.RecomOrderDt;
+            finalOrderDt = atAudSchedule.FinalOrderDt;
+            operationType = atAudSchedule.OperationType;
+            audStatDt = atAudSchedule.AudStatDt;
+            nOPADt = atAudSchedule.NOPADt;
+            IRPAssessmentFee = atAudSchedule.IRPAssessmentFee;
+            IFTAAssessmentFee = atAudSchedule.IFTAAssessmentFee;
+            irpIntrestM = atAudSchedule.IRPIntrestM;
+            iftaIntrestM = atAudSchedule.IFTAIntrestM;
+            irpPenaltyM = atAudSchedule.IRPPenaltyM;
+            iftaPenaltyM = atAudSchedule.IFTAPenaltyM;
+            irpTotalDueM = atAudSchedule.IRPTotalDueM;
+            iftaTotalDueM = atAudSchedule.IFTATotalDueM;
+            supvAprF = atAudSchedule.SupvAprF;
+            qcrAprF = atAudSchedule.QCRAprF;
+            admAprF = atAudSchedule.AdmAprF;
+            infrmlHearingReqF = atAudSchedule.InfrmlHearingReqF;
+            frmlHearingReqF = atAudSchedule.FrmlHearingReqF;
+            hearingF = atAudSchedule.HearingF;
+            hearingAprF = atAudSchedule.HearingAprF;
+            NOAADt = atAudSchedule.NOAADt;
         }
 
         public int AccountNbr
@@ -784,7 +807,7 @@ namespace Utility.Standard.Dto.Audit
         /// <param name="tempString">string</param>
         public void setObject(String tempString)
         {
-            const int COLUMN_COUNT = 47;
+            const int COLUMN_COUNT = 55;
             String[] strTemp = new String[COLUMN_COUNT];
             DtoEncryptDecrypt objDecryptEncrypt = new DtoEncryptDecrypt();
             try
