@@ -18,8 +18,7 @@ namespace Utility.Standard.Dto.CMVS
         }
 
         /// <summary>
-        /// Copy constructor. ContactName is not copied, so a copy made here always has a null
-        /// ContactName whatever the source held.
+        /// Copy constructor.
         /// </summary>
         public CmvsCustomerOrganisationResponseDto(CmvsCustomerOrganisationResponseDto cmvsCustomerOrganisationResponseDto)
         {
@@ -29,6 +28,7 @@ namespace Utility.Standard.Dto.CMVS
             BusName = cmvsCustomerOrganisationResponseDto.BusName;
             BusType = cmvsCustomerOrganisationResponseDto.BusType;
             Can = cmvsCustomerOrganisationResponseDto.Can;
+            ContactName = cmvsCustomerOrganisationResponseDto.ContactName;
             CreateTs = cmvsCustomerOrganisationResponseDto.CreateTs;
             CreateUserId = cmvsCustomerOrganisationResponseDto.CreateUserId;
             DbaName = cmvsCustomerOrganisationResponseDto.DbaName;
