@@ -352,51 +352,46 @@ namespace Utility.Standard.Dto.Enterprise {
             DtoEncryptDecrypt ende = new DtoEncryptDecrypt();
             try {
 
-                // Each step assigns tempString instead of appending to it, so only the last field
-                // and its "##" are in the returned string.
+                // Each step appends one field and its "##" to tempString.
                 tempString = ende.stringEncryption(jur == null ? "" : jur.Trim()) + "##";
 
-                tempString = ende.stringEncryption(cntyCd == null ? "" : cntyCd.Trim()) + "##";
+                tempString += ende.stringEncryption(cntyCd == null ? "" : cntyCd.Trim()) + "##";
 
-                tempString = ende.stringEncryption(cityCd == null ? "" : cityCd.Trim()) + "##";
+                tempString += ende.stringEncryption(cityCd == null ? "" : cityCd.Trim()) + "##";
 
                 // Convert.ToString on a DateTime uses the current culture's format, so setObject
                 // can read it back only under a compatible culture.
-                tempString = ende.stringEncryption((getEffDt() == DateTime.MinValue) ? "" : Convert.ToString(getEffDt())) + "##";
+                tempString += ende.stringEncryption((getEffDt() == DateTime.MinValue) ? "" : Convert.ToString(getEffDt())) + "##";
 
-                tempString = ende.stringEncryption(cityDesc == null ? "" : cityDesc.Trim()) + "##";
+                tempString += ende.stringEncryption(cityDesc == null ? "" : cityDesc.Trim()) + "##";
 
-                tempString = ende.stringEncryption(cityTin == null ? "" : cityTin.Trim()) + "##";
+                tempString += ende.stringEncryption(cityTin == null ? "" : cityTin.Trim()) + "##";
 
-                tempString = ende.stringEncryption(addrLine1 == null ? "" : addrLine1.Trim()) + "##";
+                tempString += ende.stringEncryption(addrLine1 == null ? "" : addrLine1.Trim()) + "##";
 
-                tempString = ende.stringEncryption(addrLine2 == null ? "" : addrLine2.Trim()) + "##";
+                tempString += ende.stringEncryption(addrLine2 == null ? "" : addrLine2.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactName == null ? "" : contactName.Trim()) + "##";
+                tempString += ende.stringEncryption(contactName == null ? "" : contactName.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactPhone == null ? "" : contactPhone.Trim()) + "##";
+                tempString += ende.stringEncryption(contactPhone == null ? "" : contactPhone.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactPhoneExt == null ? "" : contactPhoneExt.Trim()) + "##";
+                tempString += ende.stringEncryption(contactPhoneExt == null ? "" : contactPhoneExt.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactFax == null ? "" : contactFax.Trim()) + "##";
+                tempString += ende.stringEncryption(contactFax == null ? "" : contactFax.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactEmail == null ? "" : contactEmail.Trim()) + "##";
+                tempString += ende.stringEncryption(contactEmail == null ? "" : contactEmail.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankRoutNbr == null ? "" : bankRoutNbr.Trim()) + "##";
+                tempString += ende.stringEncryption(bankRoutNbr == null ? "" : bankRoutNbr.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankAcNbr == null ? "" : bankAcNbr.Trim()) + "##";
+                tempString += ende.stringEncryption(bankAcNbr == null ? "" : bankAcNbr.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankAcName == null ? "" : bankAcName.Trim()) + "##";
+                tempString += ende.stringEncryption(bankAcName == null ? "" : bankAcName.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankAcType == null ? "" : bankAcType.Trim()) + "##";
+                tempString += ende.stringEncryption(bankAcType == null ? "" : bankAcType.Trim()) + "##";
 
-                // bankAcNbr is written a second time in this slot, making 20 fields where
-                // setObject expects 19.
-                tempString = ende.stringEncryption(bankAcNbr == null ? "" : bankAcNbr.Trim()) + "##";
+                tempString += ende.stringEncryption((getLastUpdTs() == DateTime.MinValue) ? "" : Convert.ToString(getLastUpdTs())) + "##";
 
-                tempString = ende.stringEncryption((getLastUpdTs() == DateTime.MinValue) ? "" : Convert.ToString(getLastUpdTs())) + "##";
-
-                tempString = ende.stringEncryption(lastUpdUserId == null ? "" : lastUpdUserId.Trim()) + "##";
+                tempString += ende.stringEncryption(lastUpdUserId == null ? "" : lastUpdUserId.Trim()) + "##";
 
             } catch (Exception ne) {
                 throw ne;
@@ -427,21 +422,18 @@ namespace Utility.Standard.Dto.Enterprise {
                 setEffDt((substrings[3]).Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(substrings[3]));
                 setCityDesc((substrings[4]).Equals("") ? null : substrings[4]);
                 setCityTin((substrings[5]).Equals("") ? null : substrings[5]);
-                // From here on the indexes run one behind the getString order, since addrLine2 has
-                // no slot.
+                // From here on the indexes follow the getString order.
                 setAddrLine1((substrings[6]).Equals("") ? null : substrings[6]);
-                setContactName((substrings[7]).Equals("") ? null : substrings[7]);
-                setContactPhone((substrings[8]).Equals("") ? null : substrings[8]);
-                setContactPhoneExt((substrings[9]).Equals("") ? null : substrings[9]);
-                setContactFax((substrings[10]).Equals("") ? null : substrings[10]);
-                setContactEmail((substrings[11]).Equals("") ? null : substrings[11]);
-                setBankRoutNbr((substrings[12]).Equals("") ? null : substrings[12]);
-                setBankAcNbr((substrings[13]).Equals("") ? null : substrings[13]);
-                setBankAcName((substrings[14]).Equals("") ? null : substrings[14]);
-                setBankAcType((substrings[15]).Equals("") ? null : substrings[15]);
-                // bankAcName is set a second time, from index 16, and this value replaces the one
-                // read from index 14.
-                setBankAcName((substrings[16]).Equals("") ? null : substrings[16]);
+                setAddrLine2((substrings[7]).Equals("") ? null : substrings[7]);
+                setContactName((substrings[8]).Equals("") ? null : substrings[8]);
+                setContactPhone((substrings[9]).Equals("") ? null : substrings[9]);
+                setContactPhoneExt((substrings[10]).Equals("") ? null : substrings[10]);
+                setContactFax((substrings[11]).Equals("") ? null : substrings[11]);
+                setContactEmail((substrings[12]).Equals("") ? null : substrings[12]);
+                setBankRoutNbr((substrings[13]).Equals("") ? null : substrings[13]);
+                setBankAcNbr((substrings[14]).Equals("") ? null : substrings[14]);
+                setBankAcName((substrings[15]).Equals("") ? null : substrings[15]);
+                setBankAcType((substrings[16]).Equals("") ? null : substrings[16]);
                 setLastUpdTs((substrings[17]).Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(substrings[17]));
                 setLastUpdUserId((substrings[18]).Equals("") ? null : substrings[18]);
 
