@@ -132,8 +132,8 @@ namespace Utility.Standard.Dto.Enterprise {
         }
 
         /// <summary>
-        /// Reads 12 fields but assigns only 10, starting at index 0 with City. The two date fields
-        /// that lead in getString are not read here.
+        /// Reads 12 fields and assigns all 12, starting at index 0 with the two date fields that
+        /// lead in getString.
         /// </summary>
         public void setObject(string tempString) {
             int tokenSize = 12;
@@ -142,6 +142,8 @@ namespace Utility.Standard.Dto.Enterprise {
             try {
                 int subStringCounter = 0;
                 substrings = ende.stringDecryption(tempString, tokenSize);
+                CdEffDt = StringUtil.ConvertToDateTime(substrings[subStringCounter++]);
+                CdExpDt = StringUtil.ConvertToDateTime(substrings[subStringCounter++]);
                 City = substrings[subStringCounter++];
                 // Convert.ToInt32 throws a FormatException on empty or non-numeric text, and the
                 // catch below rethrows it.
