@@ -334,49 +334,44 @@ namespace Utility.Standard.Dto.Enterprise {
             DtoEncryptDecrypt ende = new DtoEncryptDecrypt();
             try {
 
-                // Each line assigns tempString instead of appending, so the result holds only the
-                // final lastUpdUserId field.
+                // The first line starts tempString and each later line appends one field to it.
                 tempString = ende.stringEncryption(jur == null ? "" : jur.Trim()) + "##";
 
-                tempString = ende.stringEncryption(cntyCd == null ? "" : cntyCd.Trim()) + "##";
+                tempString += ende.stringEncryption(cntyCd == null ? "" : cntyCd.Trim()) + "##";
 
                 // Convert.ToString uses the current culture's date format, so the text parses back
                 // only under a compatible culture.
-                tempString = ende.stringEncryption((getEffDt() == DateTime.MinValue) ? "" : Convert.ToString(getEffDt())) + "##";
+                tempString += ende.stringEncryption((getEffDt() == DateTime.MinValue) ? "" : Convert.ToString(getEffDt())) + "##";
 
-                tempString = ende.stringEncryption(cntyDesc == null ? "" : cntyDesc.Trim()) + "##";
+                tempString += ende.stringEncryption(cntyDesc == null ? "" : cntyDesc.Trim()) + "##";
 
-                tempString = ende.stringEncryption(cntyTin == null ? "" : cntyTin.Trim()) + "##";
+                tempString += ende.stringEncryption(cntyTin == null ? "" : cntyTin.Trim()) + "##";
 
-                tempString = ende.stringEncryption(addrLine1 == null ? "" : addrLine1.Trim()) + "##";
+                tempString += ende.stringEncryption(addrLine1 == null ? "" : addrLine1.Trim()) + "##";
 
-                tempString = ende.stringEncryption(addrLine2 == null ? "" : addrLine2.Trim()) + "##";
+                tempString += ende.stringEncryption(addrLine2 == null ? "" : addrLine2.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactName == null ? "" : contactName.Trim()) + "##";
+                tempString += ende.stringEncryption(contactName == null ? "" : contactName.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactPhone == null ? "" : contactPhone.Trim()) + "##";
+                tempString += ende.stringEncryption(contactPhone == null ? "" : contactPhone.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactPhoneExt == null ? "" : contactPhoneExt.Trim()) + "##";
+                tempString += ende.stringEncryption(contactPhoneExt == null ? "" : contactPhoneExt.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactFax == null ? "" : contactFax.Trim()) + "##";
+                tempString += ende.stringEncryption(contactFax == null ? "" : contactFax.Trim()) + "##";
 
-                tempString = ende.stringEncryption(contactEmail == null ? "" : contactEmail.Trim()) + "##";
+                tempString += ende.stringEncryption(contactEmail == null ? "" : contactEmail.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankRoutNbr == null ? "" : bankRoutNbr.Trim()) + "##";
+                tempString += ende.stringEncryption(bankRoutNbr == null ? "" : bankRoutNbr.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankAcNbr == null ? "" : bankAcNbr.Trim()) + "##";
+                tempString += ende.stringEncryption(bankAcNbr == null ? "" : bankAcNbr.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankAcName == null ? "" : bankAcName.Trim()) + "##";
+                tempString += ende.stringEncryption(bankAcName == null ? "" : bankAcName.Trim()) + "##";
 
-                tempString = ende.stringEncryption(bankAcType == null ? "" : bankAcType.Trim()) + "##";
+                tempString += ende.stringEncryption(bankAcType == null ? "" : bankAcType.Trim()) + "##";
 
-                // bankAcNbr is written again here, which gives 19 fields against the 18 that
-                // setObject reads.
-                tempString = ende.stringEncryption(bankAcNbr == null ? "" : bankAcNbr.Trim()) + "##";
+                tempString += ende.stringEncryption((getLastUpdTs() == DateTime.MinValue) ? "" : Convert.ToString(getLastUpdTs())) + "##";
 
-                tempString = ende.stringEncryption((getLastUpdTs() == DateTime.MinValue) ? "" : Convert.ToString(getLastUpdTs())) + "##";
-
-                tempString = ende.stringEncryption(lastUpdUserId == null ? "" : lastUpdUserId.Trim()) + "##";
+                tempString += ende.stringEncryption(lastUpdUserId == null ? "" : lastUpdUserId.Trim()) + "##";
 
             } catch (Exception ne) {
                 throw ne;
@@ -406,21 +401,18 @@ namespace Utility.Standard.Dto.Enterprise {
                 setEffDt((substrings[2]).Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(substrings[2]));
                 setCntyDesc((substrings[3]).Equals("") ? null : substrings[3]);
                 setCntyTin((substrings[4]).Equals("") ? null : substrings[4]);
-                // addrLine2 has no slot, so the indexes from here on are one behind the order
-                // getString writes.
+                // The indexes follow the order getString writes.
                 setAddrLine1((substrings[5]).Equals("") ? null : substrings[5]);
-                setContactName((substrings[6]).Equals("") ? null : substrings[6]);
-                setContactPhone((substrings[7]).Equals("") ? null : substrings[7]);
-                setContactPhoneExt((substrings[8]).Equals("") ? null : substrings[8]);
-                setContactFax((substrings[9]).Equals("") ? null : substrings[9]);
-                setContactEmail((substrings[10]).Equals("") ? null : substrings[10]);
-                setBankRoutNbr((substrings[11]).Equals("") ? null : substrings[11]);
-                setBankAcNbr((substrings[12]).Equals("") ? null : substrings[12]);
-                setBankAcName((substrings[13]).Equals("") ? null : substrings[13]);
-                setBankAcType((substrings[14]).Equals("") ? null : substrings[14]);
-                // bankAcName is set again from index 15, and this value replaces the one read from
-                // index 13.
-                setBankAcName((substrings[15]).Equals("") ? null : substrings[15]);
+                setAddrLine2((substrings[6]).Equals("") ? null : substrings[6]);
+                setContactName((substrings[7]).Equals("") ? null : substrings[7]);
+                setContactPhone((substrings[8]).Equals("") ? null : substrings[8]);
+                setContactPhoneExt((substrings[9]).Equals("") ? null : substrings[9]);
+                setContactFax((substrings[10]).Equals("") ? null : substrings[10]);
+                setContactEmail((substrings[11]).Equals("") ? null : substrings[11]);
+                setBankRoutNbr((substrings[12]).Equals("") ? null : substrings[12]);
+                setBankAcNbr((substrings[13]).Equals("") ? null : substrings[13]);
+                setBankAcName((substrings[14]).Equals("") ? null : substrings[14]);
+                setBankAcType((substrings[15]).Equals("") ? null : substrings[15]);
                 setLastUpdTs((substrings[16]).Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(substrings[16]));
                 setLastUpdUserId((substrings[17]).Equals("") ? null : substrings[17]);
 
