@@ -277,6 +277,8 @@ namespace Utility.Standard.Dto.Enterprise {
 
                 // Setters run one after another, so an exception on a later field leaves the
                 // earlier fields already overwritten.
+                setCdEffDt(Convert.ToDateTime(cdCounty[index++]));
+                setCdExpDt(Convert.ToDateTime(cdCounty[index++]));
                 setCntyName(cdCounty[index++]);
                 // index has already been advanced, so index-1 is the same element just compared
                 // with "". String == compares values. A null element is not equal to "", and
