@@ -130,7 +130,7 @@ namespace Utility.Standard.Dto.Enterprise
         /// </summary>
         public void setObject(string tempString)
         {
-            int numberParam = 15;
+            int numberParam = 8;
             string[] tokens = new string[numberParam];
             DtoEncryptDecrypt edVal = new DtoEncryptDecrypt();
             try
