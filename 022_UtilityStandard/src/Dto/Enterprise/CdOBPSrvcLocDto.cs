@@ -228,7 +228,7 @@ namespace Utility.Standard.Dto.Enterprise
             public void setObject(string tempString)
             {
                 // Passed to the decryption as the number of fields to return.
-                int colCount = 9;
+                int colCount = 11;
 
                 string[] strArr   = new string[colCount];
                 DtoEncryptDecrypt dtoEncryptDecrypt  = new DtoEncryptDecrypt();
@@ -241,9 +241,11 @@ namespace Utility.Standard.Dto.Enterprise
 
 					LocId = strArr[i++];
 					LocName = strArr[i++];
+					BusStartTime = ParseTime(strArr[i++]);
+					BusCloseTime = ParseTime(strArr[i++]);
+					CdEffDt = StringUtil.ConvertToDateTime(strArr[i++]);
 					OffType = strArr[i++];
 					WeekDay = strArr[i++];
-					CdEffDt = StringUtil.ConvertToDateTime(strArr[i++]);
 					CreateTs = StringUtil.ConvertToDateTime(strArr[i++]);
 					CreateUserid = strArr[i++];
 					LastUpdTs = StringUtil.ConvertToDateTime(strArr[i++]);
@@ -255,5 +257,10 @@ namespace Utility.Standard.Dto.Enterprise
                     throw ex;
                 }
             } // setObject Finish
+
+            private static TimeSpan ParseTime(string text)
+            {
+                return string.IsNullOrEmpty(text) ? TimeSpan.MinValue : TimeSpan.Parse(text);
+            }
     }
 }
