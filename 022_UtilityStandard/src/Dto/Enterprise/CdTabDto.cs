@@ -165,9 +165,10 @@ namespace Utility.Standard.Dto.Enterprise
         ApplicationType = paValues[paInd++]; 
           CreateTs = StringUtil.ConvertToDateTime(paValues[paInd++]); 
           CreateUserid = paValues[paInd++]; 
-          // An empty value from a null FunctionId makes Convert.ToInt32 throw FormatException, so
-          // a null FunctionId does not survive the round trip.
-          FunctionId = Convert.ToInt32(paValues[paInd++]); 
+          // An empty value from a null FunctionId is read back as null, so
+          // a null FunctionId survives the round trip.
+          string functionIdValue = paValues[paInd++];
+          FunctionId = string.IsNullOrEmpty(functionIdValue) ? (int?)null : Convert.ToInt32(functionIdValue); 
           LastUpdTs = StringUtil.ConvertToDateTime(paValues[paInd++]); 
           LastUpdUserid = paValues[paInd++]; 
           TabDesc = paValues[paInd++]; 
