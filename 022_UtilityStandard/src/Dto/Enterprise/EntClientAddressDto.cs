@@ -829,10 +829,10 @@ namespace Utility.Standard.Dto.Enterprise
                 this.setCountry(tokens[11]);
                 this.setCounty(tokens[12]);
                 this.setCountyCd(tokens[13]);
-                // The effective and expiration dates are read as a tick count, so these tokens
-                // must hold a whole Int64 value.
-                this.setAddEffDate(new DateTime(Convert.ToInt64(tokens[14])));
-                this.setAddExpDate(new DateTime(Convert.ToInt64(tokens[15])));
+                // The effective and expiration dates are read back from their date text, so these
+                // tokens must hold a parsable date.
+                this.setAddEffDate(System.Convert.ToDateTime(tokens[14]));
+                this.setAddExpDate(System.Convert.ToDateTime(tokens[15]));
                 // An empty last update token restores DateTime.MinValue instead of failing to
                 // parse.
                 if (tokens[16].Equals(""))
