@@ -943,11 +943,11 @@ namespace Utility.Standard.Dto.Enterprise
             try
             {
 
-                // This runs ToString on the result of getTinType(), which can be null because
-                // _tinType starts as null. Set tinType before calling this method.
+                // A null tin type, the default because _tinType starts as null, is written as an
+                // empty field.
                 str = encrypt.stringEncryption(getCan().ToString()) + "##";
                 str = str + encrypt.stringEncryption(getUid().ToString()) + "##";
-                str = str + encrypt.stringEncryption(getTinType().ToString()) + "##";
+                str = str + encrypt.stringEncryption(getTinType() == null ? "" : getTinType()) + "##";
                 str = str + encrypt.stringEncryption(getTin().ToString()) + "##";
                 str = str + encrypt.stringEncryption(getClientAppType() == null ? "" : getClientAppType()) + "##";
                 str = str + encrypt.stringEncryption(getClientStatus() == null ? "" : getClientStatus()) + "##";
@@ -1071,15 +1071,14 @@ namespace Utility.Standard.Dto.Enterprise
                 this._NameChgCnd = array[39];
                 this.nyId = Convert.ToInt32(array[40]);
                 this._INFO_FRM_GRATIS_F = array[41];
-                // Bond_M is assigned twice, first from index 42 and then from index 47. The second
-                // assignment decides the final value.
+                // Bond_M is read from index 42.
                 this.Bond_M = StringUtil.ConvertToDecimal(array[42]);
                 this.ContactTitle = array[43];
                 this.Bond_Nbr = array[44];
                 this.BondExp_Dt = StringUtil.ConvertToDateTime(array[45]);
                 this.WorkstationId = array[46];
-                // This overwrites the Bond_M value set from index 42.
-                this.Bond_M = StringUtil.ConvertToDecimal(array[47]);
+                // Index 47 holds the minimum escrow balance.
+                this.MinEscrowBalM = StringUtil.ConvertToDecimal(array[47]);
             }
             catch (Exception e)
             {
