@@ -20,29 +20,29 @@ namespace Utility.Standard.Dto.Enterprise
 
         public string ClientId
         {
-            // Reading a property that was never set throws NullReferenceException, since its field
+            // Reading a property that was never set returns null, since its field
             // starts null.
-            get => _ClientId.Trim();
+            get => _ClientId?.Trim();
             set => _ClientId = value;
         }
         public string OpeningBalance
         {
-            get => _OpeningBalance.Trim();
+            get => _OpeningBalance?.Trim();
             set => _OpeningBalance = value;
         }
         public string Credit
         {
-            get => _Credit.Trim();
+            get => _Credit?.Trim();
             set => _Credit = value;
         }
         public string Debit
         {
-            get => _Debit.Trim();
+            get => _Debit?.Trim();
             set => _Debit = value;
         }
         public string ClosingBalance
         {
-            get => _ClosingBalance.Trim();
+            get => _ClosingBalance?.Trim();
             set => _ClosingBalance = value;
         }
     }
