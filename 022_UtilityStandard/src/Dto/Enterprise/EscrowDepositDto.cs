@@ -291,9 +291,8 @@ namespace Utility.Standard.Dto.Enterprise
                 // Sets the field directly rather than through the property; both have the same
                 // effect.
                 this.officeId = tempToken[16];
-                // Reads WorkStationId from index 18, while getString writes it as the 18th field,
-                // which is index 17; index 17 is skipped.
-                this.WorkStationId = tempToken[18];
+                // Reads WorkStationId from index 17, matching the 18th field written by getString.
+                this.WorkStationId = tempToken[17];
             }
             catch (Exception ex)
             {
