@@ -40,6 +40,7 @@ namespace Utility.Standard.Dto.Enterprise
 		{
 
 			this.appType = mcsExceptionLogs.AppType;
+			this.lastPageUrl = mcsExceptionLogs.LastPageUrl;
 			this.lastUpdTs = mcsExceptionLogs.LastUpdTs;
 			this.lastUpdUserid = mcsExceptionLogs.LastUpdUserid;
 			this.logDetail = mcsExceptionLogs.LogDetail;
