@@ -526,8 +526,8 @@ namespace Utility.Standard.Dto.Enterprise
 		}
 
 		/// <summary>
-		/// Copy constructor. It leaves flExpCcyy, flExpMm, carrierAcNbr, flNbr and supNbr at their
-		/// default of zero instead of copying them.
+		/// Copy constructor. It copies every field, including flExpCcyy, flExpMm, carrierAcNbr,
+		/// flNbr and supNbr.
 		/// </summary>
 		public InventryDto(InventryDto inventryDto)
 		{
@@ -535,7 +535,12 @@ namespace Utility.Standard.Dto.Enterprise
 			prodType = inventryDto.ProdType;
 			prodCcyy = inventryDto.ProdCcyy;
 			userIdInv = inventryDto.UserIdInv;
+			flExpCcyy = inventryDto.FlExpCcyy;
+			flExpMm = inventryDto.FlExpMm;
 			vehId = inventryDto.VehId;
+			carrierAcNbr = inventryDto.accountNbr;
+			flNbr = inventryDto.FlNbr;
+			supNbr = inventryDto.SupNbr;
 			prodStatusInd = inventryDto.ProdStatusInd;
 			plateIssueLocInd = inventryDto.PlateIssueLocInd;
 			unitNbrInd = inventryDto.UnitNbrInd;
