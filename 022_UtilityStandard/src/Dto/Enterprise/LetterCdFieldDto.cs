@@ -224,9 +224,9 @@ namespace Utility.Standard.Dto.Enterprise
 				tempString = tempString + dtoTool.stringEncryption((getCreateUserid() == null) ? "" : getCreateUserid().Trim()) + "##";
 				tempString = tempString + dtoTool.stringEncryption((getFieldCategory() == null) ? "" : getFieldCategory().Trim()) + "##";
 				tempString = tempString + dtoTool.stringEncryption((getFieldDesc() == null) ? "" : getFieldDesc().Trim()) + "##";
-				// FieldId has no null check, unlike the other text fields, so a null FieldId
-				// throws a NullReferenceException here.
-				tempString = tempString + dtoTool.stringEncryption(getFieldId().ToString()) + "##";
+				// FieldId is not trimmed, unlike the other text fields; a null FieldId becomes
+				// an empty field.
+				tempString = tempString + dtoTool.stringEncryption((getFieldId() == null) ? "" : getFieldId().ToString()) + "##";
 				tempString = tempString + dtoTool.stringEncryption((getFieldLabel() == null) ? "" : getFieldLabel().Trim()) + "##";
 				tempString = tempString + dtoTool.stringEncryption((getFieldType() == null) ? "" : getFieldType().Trim()) + "##";
 				tempString = tempString + dtoTool.stringEncryption((getFreeEntryF() == null) ? "" : getFreeEntryF().Trim()) + "##";
