@@ -29,6 +29,8 @@ namespace Utility.Standard.Dto.Enterprise
 			letterId = letterFieldValue.getLetterId();
 			value = letterFieldValue.getValue();
 			officeId = letterFieldValue.OfficeId ;
+			tableId = letterFieldValue.getTableId();
+			rowId = letterFieldValue.getRowId();
 		}
 
 		private System.DateTime createTs;
