@@ -31,6 +31,17 @@ namespace Utility.Standard.Dto.Enterprise
 			notificationType = letterNotification.getNotificationType();
 			can = letterNotification.getCAN();
 			officeId = letterNotification.OfficeId ;
+			accountNbr = letterNotification.AccountNbr;
+			fltNbr = letterNotification.FltNbr;
+			fltExpCcyy = letterNotification.FltExpCcyy;
+			fltExpMm = letterNotification.FltExpMm;
+			supNbr = letterNotification.SupNbr;
+			emailTemplateId = letterNotification.EmailTemplateId;
+			notifyParameters = letterNotification.NotifyParameters;
+			notifyStatus = letterNotification.NotifyStatus;
+			notifyDt = letterNotification.NotifyDt;
+			attachPath = letterNotification.AttachPath;
+			workstationId = letterNotification.WorkstationId;
 		}
 
 		private int can;
