@@ -318,7 +318,7 @@ namespace Utility.Standard.Dto.Enterprise
 	 */
         public void setObject(String tempString)
         {
-            int strTokenCount = 16;
+            int strTokenCount = 17;
 
             String[] tempParameters = new String[strTokenCount];
             DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
