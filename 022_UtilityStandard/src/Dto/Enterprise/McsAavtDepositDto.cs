@@ -288,6 +288,7 @@ namespace Utility.Standard.Dto.Enterprise
 				// Convert.ToString, so an unset value is written as the current culture's text for
 				// DateTime.MinValue. setObject parses it back with Convert.ToDateTime.
 				tempString = tempString + enDe.stringEncryption(System.Convert.ToString(ForeignJurPostDt))+ "##";
+				tempString = tempString + enDe.stringEncryption((WorkstationId== null)? "": WorkstationId.Trim()) + "##";
 
 			}
 			catch(Exception e)
@@ -338,6 +339,7 @@ namespace Utility.Standard.Dto.Enterprise
 				// Matches the Convert.ToString used on the write side, under the same culture. An
 				// empty entry throws FormatException.
 				ForeignJurPostDt = System.Convert.ToDateTime(objectValues[index++]);
+				WorkstationId = objectValues[index++]	;
 			}
 			catch(Exception e)
 			{
