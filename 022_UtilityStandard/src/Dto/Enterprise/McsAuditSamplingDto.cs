@@ -98,6 +98,12 @@ namespace Utility.Standard.Dto.Enterprise
             this.toCcyy = mcsAuditSampling.getToCcyy();
             this.totalMilprVeh = mcsAuditSampling.TotalMilprVeh;
             this.maxMilprVeh = mcsAuditSampling.MaxMilprVeh;
+            this.workStationId = mcsAuditSampling.WorkStationId;
+            this.fromReturnQtr = mcsAuditSampling.FromReturnQtr;
+            this.toReturnQtr = mcsAuditSampling.ToReturnQtr;
+            this.fuelType = mcsAuditSampling.FuelType;
+            this.highMpg = mcsAuditSampling.HighMpg;
+            this.lowMpg = mcsAuditSampling.LowMpg;
         }
 
         public decimal TotalMilprVeh
