@@ -43,6 +43,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.lastUpdUserid = mcsAuditSchedulingResult.getLastUpdUserid();
             this.unWgtPoint = mcsAuditSchedulingResult.getUnWgtPoint();
             this.wgtPoint = mcsAuditSchedulingResult.getWgtPoint();
+            this.workStationId = mcsAuditSchedulingResult.WorkStationId;
         }
 
         public int CriteriaId
