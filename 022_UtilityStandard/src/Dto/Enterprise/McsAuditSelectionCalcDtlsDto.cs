@@ -52,6 +52,7 @@ namespace Utility.Standard.Dto.Enterprise
             sampleId = mcsAuditSelectionCalcDtls.getSampleId();
             unWgtPoint = mcsAuditSelectionCalcDtls.getUnWgtPoint();
             wgtPoint = mcsAuditSelectionCalcDtls.getWgtPoint();
+            workStationId = mcsAuditSelectionCalcDtls.WorkStationId;
         }
 
         public int AnalysisId
