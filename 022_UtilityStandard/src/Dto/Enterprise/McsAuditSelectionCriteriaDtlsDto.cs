@@ -46,6 +46,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.lastUpdUserid = mcsAuditSelectionCriteriaDtls.getLastUpdUserid();
             this.sampleId = mcsAuditSelectionCriteriaDtls.getSampleId();
             this.wgt = mcsAuditSelectionCriteriaDtls.getWgt();
+            this.workStationId = mcsAuditSelectionCriteriaDtls.WorkStationId;
         }
 
         public int AnalysisId
