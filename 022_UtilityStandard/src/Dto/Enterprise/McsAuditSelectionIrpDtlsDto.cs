@@ -49,7 +49,8 @@ namespace Utility.Standard.Dto.Enterprise
         {
         }
         /// <summary>
-        /// Copies field by field from another instance, reading through its getter methods.
+        /// Copies field by field from another instance, reading through its getter methods, or its
+        /// properties where a field has no getter method.
         /// </summary>
         public McsAuditSelectionIrpDtlsDto(McsAuditSelectionIrpDtlsDto mcsAuditSelectionIrpDtls)
         {
@@ -76,6 +77,15 @@ namespace Utility.Standard.Dto.Enterprise
             totalYrE2JurCnt = mcsAuditSelectionIrpDtls.getTotalYrE2JurCnt();
             totalYrV10AddJurCnt = mcsAuditSelectionIrpDtls.getTotalYrV10AddJurCnt();
             yearsAuditedCnt = mcsAuditSelectionIrpDtls.getYearsAuditedCnt();
+            totalUnit = mcsAuditSelectionIrpDtls.TotalUnit;
+            totalHighMpgCnt = mcsAuditSelectionIrpDtls.TotalHighMpgCnt;
+            totalLowMpgCnt = mcsAuditSelectionIrpDtls.TotalLowMpgCnt;
+            totalStaticMpgCnt = mcsAuditSelectionIrpDtls.TotalStaticMpgCnt;
+            totalZeroFuelCnt = mcsAuditSelectionIrpDtls.TotalZeroFuelCnt;
+            totalSameMlgCnt = mcsAuditSelectionIrpDtls.TotalSameMlgCnt;
+            totalQtrCnt = mcsAuditSelectionIrpDtls.TotalQtrCnt;
+            totalDistinctJurCnt = mcsAuditSelectionIrpDtls.TotalDistinctJurCnt;
+            totalRepMilCnt = mcsAuditSelectionIrpDtls.TotalRepMilCnt;
         }
         /// <summary>
         /// Each property and its get/set method pair read and write the same backing field, so
@@ -251,7 +261,7 @@ namespace Utility.Standard.Dto.Enterprise
                 setBaseMlgQ(Convert.ToInt32(arrString[i++]));
                 // This is the only field taken as text without conversion.
                 setBasePercentLowerF(arrString[i++]);
-                setMlgSum(Convert.ToInt32(arrString[i++]));
+                setMlgSum(Convert.ToInt64(arrString[i++]));
                 setPrevYrAJurMtchCnt(Convert.ToInt32(arrString[i++]));
                 // Convert.ToInt16 throws an OverflowException for values outside -32768 to 32767,
                 // and the exception is rethrown from the catch below.
@@ -278,7 +288,7 @@ namespace Utility.Standard.Dto.Enterprise
                 totalHighMpgCnt = Convert.ToInt32(arrString[i++]);
                 totalLowMpgCnt = Convert.ToInt32(arrString[i++]);
                 totalStaticMpgCnt = Convert.ToInt32(arrString[i++]);
-                totalZeroFuelCnt = Convert.ToInt32(arrString[i++]);
+                totalZeroFuelCnt = Convert.ToDecimal(arrString[i++]);
                 totalSameMlgCnt = Convert.ToInt32(arrString[i++]);
                 totalQtrCnt = Convert.ToInt32(arrString[i++]);
                 totalDistinctJurCnt = Convert.ToInt32(arrString[i++]);
