@@ -69,6 +69,8 @@ namespace Utility.Standard.Dto.Enterprise {
             this.uid = mcsBond.Uid;
             this.usdotNbr = mcsBond.UsdotNbr;
             this.workstationId = mcsBond.WorkstationId;
+            this.invId = mcsBond.InvId;
+            this.escrowNo = mcsBond.EscrowNo;
         }
 
         public string BankName {
@@ -264,8 +266,8 @@ namespace Utility.Standard.Dto.Enterprise {
                 returnStr += des.stringEncryption (Convert.ToString (Uid)) + "##";
                 returnStr += des.stringEncryption (Convert.ToString (UsdotNbr)) + "##";
                 returnStr += des.stringEncryption (WorkstationId == null ? "" : WorkstationId.Trim ()) + "##";
-                returnStr += des.stringEncryption (Convert.ToString (InvId))==null? "": Convert.ToString(InvId) + "##";
-                returnStr += des.stringEncryption (Convert.ToString (EscrowNo))==null? "": Convert.ToString(EscrowNo) + "##";
+                returnStr += des.stringEncryption (Convert.ToString (InvId)) + "##";
+                returnStr += des.stringEncryption (Convert.ToString (EscrowNo)) + "##";
             } catch (Exception e) {
                 throw e;
             }
