@@ -278,8 +278,8 @@ namespace Utility.Standard.Dto.Enterprise {
                 returnStr += des.stringEncryption (Convert.ToString (Uid)) + "##";
                 returnStr += des.stringEncryption (Convert.ToString (UsdotNbr)) + "##";
                 returnStr += des.stringEncryption (WorkstationId == null ? "" : WorkstationId.Trim ()) + "##";
-                returnStr += des.stringEncryption (Convert.ToString (InvId))==null?"": Convert.ToString(InvId) + "##";
-                returnStr += des.stringEncryption (Convert.ToString (EscrowNo))==null? "": Convert.ToString(EscrowNo)+ "##";
+                returnStr += des.stringEncryption (Convert.ToString (InvId)) + "##";
+                returnStr += des.stringEncryption (Convert.ToString (EscrowNo)) + "##";
             } catch (Exception e) {
                 throw e;
             }
