@@ -113,7 +113,7 @@ namespace Utility.Standard.Dto.Enterprise
         /// </summary>
         public void setObject(string tempString)
         {
-            int paramCount = 11;
+            int paramCount = 21;
             String[] tempData = new String[paramCount];
             DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 
