@@ -78,7 +78,7 @@ namespace Utility.Standard.Dto.Enterprise
         /// </summary>
         public void setObject(string tempString)
         {
-            int paramCount = 10;
+            int paramCount = 11;
             String[] tempData = new String[paramCount];
             DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 
