@@ -52,6 +52,7 @@ namespace Utility.Standard.Dto.Enterprise
 			this.status = mcsSessionActivity.Status;
 			this.supNbr = mcsSessionActivity.SupNbr;
 			this.workstationId = mcsSessionActivity.WorkstationId;
+			this.batchId = mcsSessionActivity.BatchID;
 		}
 
 		#region Property Area
