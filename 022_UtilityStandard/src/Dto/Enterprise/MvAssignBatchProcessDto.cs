@@ -42,6 +42,7 @@ namespace Utility.Standard.Dto.Enterprise
             lastUpdUserid = mvAssignBatchProcess.LastUpdUserid;
             userId = mvAssignBatchProcess.UserId;
             workstationId = mvAssignBatchProcess.WorkstationId;
+            status = mvAssignBatchProcess.Status;
         }
         #endregion
 
