@@ -448,9 +448,9 @@ namespace Utility.Standard.Dto.Enterprise
                 CartTs = StringUtil.ConvertToDateTime(values[position++]);
                 CreateTs = StringUtil.ConvertToDateTime(values[position++]);
                 CreateUserid = values[position++];
-                // EscrowLckNbr is read with Convert.ToInt32, so a read always produces a number
-                // and never restores null.
-                EscrowLckNbr = Convert.ToInt32(values[position++]);
+                // EscrowLckNbr is read with Convert.ToInt32, and an empty slot restores null.
+                string escrowLckText = values[position++];
+                EscrowLckNbr = string.IsNullOrEmpty(escrowLckText) ? (int?)null : Convert.ToInt32(escrowLckText);
                 LastUpdTs = StringUtil.ConvertToDateTime(values[position++]);
                 LastUpdUserid = values[position++];
                 LocId = values[position++];
