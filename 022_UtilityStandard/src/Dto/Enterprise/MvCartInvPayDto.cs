@@ -51,8 +51,8 @@ namespace Utility.Standard.Dto.Enterprise
         {
             //get and set attribute values
             cartId = mvCartInvPay.CartId;
-            // Only the first fifteen fields are copied. OfficeId, UnderOverPayAllow_F,
-            // UtilizeEscrowF and AccNo start at their defaults on a new copy.
+            // All fields are copied, including OfficeId, UnderOverPayAllow_F,
+            // UtilizeEscrowF and AccNo.
             cartPayAmtCad = mvCartInvPay.CartPayAmtCad;
             cartPayAmtUsd = mvCartInvPay.CartPayAmtUsd;
             createTs = mvCartInvPay.CreateTs;
@@ -67,6 +67,10 @@ namespace Utility.Standard.Dto.Enterprise
             returnUrl = mvCartInvPay.ReturnUrl;
             validDt = mvCartInvPay.ValidDt;
             workstationId = mvCartInvPay.WorkstationId;
+            _officeId = mvCartInvPay.OfficeId;
+            underOverPayAllow_F = mvCartInvPay.UnderOverPayAllow_F;
+            utilizeEscrowF = mvCartInvPay.UtilizeEscrowF;
+            accNo = mvCartInvPay.AccNo;
         }
 
         /// <summary>
@@ -301,8 +305,8 @@ namespace Utility.Standard.Dto.Enterprise
         }//end of method setObject
 
         /// <summary>
-        /// AccNo lies outside the delimited form and the copy constructor, so it is kept only on
-        /// this instance.
+        /// AccNo lies outside the delimited form, so it does not survive getString and
+        /// setObject.
         /// </summary>
         public int AccNo
         {
