@@ -90,8 +90,7 @@ namespace Utility.Standard.Dto.Enterprise
         {
             //get and set attribute values
             busDt = mvCashDr.BusDt;
-            // The copy constructor copies every field except bankCd, so a copy made this way
-            // starts with a null BankCd.
+            // The copy constructor copies every field, bankCd included.
             cashDrId = mvCashDr.CashDrId;
             createTs = mvCashDr.CreateTs;
             createUserid = mvCashDr.CreateUserid;
@@ -106,6 +105,7 @@ namespace Utility.Standard.Dto.Enterprise
             officeId = mvCashDr.OfficeId;
             endFlAmtUsd = mvCashDr.EndFlAmtUsd;
             startFlAmtUsd = mvCashDr.StartFlAmtUsd;
+            bankCd = mvCashDr.BankCd;
         }//end of method MvCashDrDto
 
 
@@ -335,7 +335,7 @@ namespace Utility.Standard.Dto.Enterprise
 
         /// <summary>
         /// BankCd is written last in getString and read last in setObject. A copy made through the
-        /// delimited form keeps it, while the copy constructor does not.
+        /// delimited form keeps it, as does a copy made with the copy constructor.
         /// </summary>
         public string BankCd
         {
