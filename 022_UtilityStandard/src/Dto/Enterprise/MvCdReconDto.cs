@@ -180,9 +180,10 @@ namespace Utility.Standard.Dto.Enterprise
                 this.CdStatInd = objMvCdReconTokens[iIndex++];
                 this.CreateTs = StringUtil.ConvertToDateTime(objMvCdReconTokens[iIndex++]);
                 this.CreateUserid = objMvCdReconTokens[iIndex++];
-                // DepId is read with Convert.ToInt32 on the token, so the result is stored as a
-                // plain int value.
-                this.DepId = Convert.ToInt32(objMvCdReconTokens[iIndex++]);
+                // DepId is read with Convert.ToInt32 on the token; an empty token is stored as
+                // null.
+                this.DepId = String.IsNullOrEmpty(objMvCdReconTokens[iIndex]) ? (int?)null : Convert.ToInt32(objMvCdReconTokens[iIndex]);
+                iIndex++;
                 this.LastUpdTs = StringUtil.ConvertToDateTime(objMvCdReconTokens[iIndex++]);
                 this.LastUpdUserid = objMvCdReconTokens[iIndex++];
                 this.ReconId = Convert.ToInt32(objMvCdReconTokens[iIndex++]);
