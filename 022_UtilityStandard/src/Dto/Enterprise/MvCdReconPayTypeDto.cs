@@ -215,11 +215,11 @@ namespace Utility.Standard.Dto.Enterprise
             return strMvCdReconPayTypeDto;
         }
         /// <summary>
-        /// Reads tokens in write order. The 18 is the token count passed to stringDecryption.
+        /// Reads tokens in write order. The 19 is the token count passed to stringDecryption.
         /// </summary>
         public void setObject(String tempString)
         {
-            int iMvCdReconPayTypeDtoTokens = 18;
+            int iMvCdReconPayTypeDtoTokens = 19;
             String[] objMvCdReconPayTypeTokens = new String[iMvCdReconPayTypeDtoTokens];
             DtoEncryptDecrypt objDtoEncryptDecrypt = new DtoEncryptDecrypt();
             try
@@ -247,6 +247,7 @@ namespace Utility.Standard.Dto.Enterprise
                 // Unlike the other ints in this record, this one is read through
                 // StringUtil.ConvertToInt rather than Convert.ToInt32.
                 this.Priority_Order =StringUtil.ConvertToInt(objMvCdReconPayTypeTokens[iIndex++]);
+                this.CurrencyType = objMvCdReconPayTypeTokens[iIndex++];
             }
             catch (Exception exception)
             {
