@@ -81,6 +81,12 @@ namespace Utility.Standard.Dto.Enterprise
    srvcTransId = mvCustCrEscrow.SrvcTransId;
    crAmtCurUs = mvCustCrEscrow.CrAmtCurUs;
    invId = mvCustCrEscrow.InvId;
+   decritption = mvCustCrEscrow.Decritption;
+   transactionType = mvCustCrEscrow.TransactionType;
+   escrowReason = mvCustCrEscrow.EscrowReason;
+   cartId = mvCustCrEscrow.CartId;
+   invoiceId = mvCustCrEscrow.InvoiceId;
+   busName = mvCustCrEscrow.BusName;
   }
 
   [DataMember]
