@@ -42,6 +42,7 @@ namespace Utility.Standard.Dto.Enterprise
    lastUpdTs = mvCustEscrLck.LastUpdTs;
    lastUpdUserid = mvCustEscrLck.LastUpdUserid;
    workstationId = mvCustEscrLck.WorkstationId;
+   officeId = mvCustEscrLck.OfficeId;
   }
 
   public int Can
