@@ -253,7 +253,7 @@ namespace Utility.Standard.Dto.Enterprise {
         /// it.
         /// </summary>
         public void setObject(String tempString) {
-            int tokenCount = 13;
+            int tokenCount = 14;
             String[] returnToken = new String[tokenCount];
             DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
             try {
