@@ -89,6 +89,8 @@ namespace Utility.Standard.Dto.Enterprise
             workstationId = mvCustomer.WorkstationId;
             accountOpenDate = mvCustomer.accountOpenDate;
             credentialLanguagePreference = mvCustomer.credentialLanguagePreference;
+            custRin = mvCustomer.CustRin;
+            officeId = mvCustomer.OfficeId;
             gratisCustomerId = mvCustomer.GratisCustomerId;
         }
 
