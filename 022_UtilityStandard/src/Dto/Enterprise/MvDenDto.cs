@@ -66,6 +66,7 @@ namespace Utility.Standard.Dto.Enterprise {
 			this.reconId = mvDen.ReconId;
 			this.updCnt = mvDen.UpdCnt;
 			this.workstationId = mvDen.WorkstationId;
+			this.officeId = mvDen.OfficeId;
 		}
 
 		/// <summary>
