@@ -55,15 +55,18 @@ namespace Utility.Standard.Dto.Enterprise
             this.createTs = mvDeposit.CreateTs;
             this.createUserid = mvDeposit.CreateUserid;
             this.depId = mvDeposit.DepId;
+            this.depStatSeqNbr = mvDeposit.DepStatSeqNbr;
             this.depStatInd = mvDeposit.DepStatInd;
             this.depositDt = mvDeposit.DepositDt;
             this.endFlAmtCad = mvDeposit.EndFlAmtCad;
+            this.endFlAmtUsd = mvDeposit.EndFlAmtUsd;
             this.usendFlAmt = mvDeposit.USEndFlAmt;
             this.lastUpdTs = mvDeposit.LastUpdTs;
             this.lastUpdUserid = mvDeposit.LastUpdUserid;
             this.locId = mvDeposit.LocId;
             this.BusDt = mvDeposit.BusDt;
             this.workstationId = mvDeposit.WorkstationId;
+            this.officeId = mvDeposit.OfficeId;
 
             this.totalDepositAmtUSD = mvDeposit.TotalDepositAmtUSD;
             this.totalReconAmtUSD = mvDeposit.TotalReconAmtUSD;
