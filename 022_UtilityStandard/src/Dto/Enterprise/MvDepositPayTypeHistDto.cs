@@ -107,7 +107,8 @@ namespace Utility.Standard.Dto.Enterprise
                 int j = 0;
 
                 fields = encobj.stringDecryption(tempString, ind);
-                this.HistTs = Convert.ToDateTime(fields[j++]);
+                string histTsText = fields[j++];
+                this.HistTs = string.IsNullOrEmpty(histTsText) ? DateTime.MinValue : Convert.ToDateTime(histTsText);
                 this.Uid = Convert.ToInt32(fields[j++]);
 
             }
