@@ -251,9 +251,10 @@ namespace Utility.Standard.Dto.Enterprise
                 // fields written for DateTime.MinValue are handled by that helper.
                 CreateTs = StringUtil.ConvertToDateTime(tempArray[index++]);
                 CreateUserid = tempArray[index++];
-                // Convert.ToInt32 returns a plain int, so EscrowNbr is never set back to null by
-                // this method.
-                EscrowNbr = Convert.ToInt32(tempArray[index++]);
+                // An empty field sets EscrowNbr back to null, matching the empty string that
+                // getString writes for a null EscrowNbr.
+                string escrowText = tempArray[index++];
+                EscrowNbr = string.IsNullOrEmpty(escrowText) ? (int?)null : Convert.ToInt32(escrowText);
                 FinPayAmtCad = Convert.ToDecimal(tempArray[index++]);
                 FinPayAmtUsd = Convert.ToDecimal(tempArray[index++]);
                 FinPayDt = StringUtil.ConvertToDateTime(tempArray[index++]);
