@@ -41,6 +41,7 @@ namespace Utility.Standard.Dto.Enterprise
             payRefId = mvInvPay.PayRefId;
             workstationId = mvInvPay.WorkstationId;
             OfficeId = mvInvPay.OfficeId;
+            srvcTransId = mvInvPay.SrvcTransId;
 
         }
 
