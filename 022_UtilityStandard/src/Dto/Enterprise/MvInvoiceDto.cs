@@ -392,7 +392,7 @@ namespace Utility.Standard.Dto.Enterprise
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int num = 18;
+			int num = 21;
 			string[] dtoStringArray = new string[num];
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
