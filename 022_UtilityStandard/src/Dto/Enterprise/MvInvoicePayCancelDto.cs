@@ -50,6 +50,8 @@ namespace Utility.Standard.Dto.Enterprise
             appType = mvSrvcTransDistDto.AppType;
             cancelDt = mvSrvcTransDistDto.CancelDt;
             programTxtData = mvSrvcTransDistDto.ProgramTxtData;
+            srvcTransFeeType = mvSrvcTransDistDto.SrvcTransFeeType;
+            invoiceNbr = mvSrvcTransDistDto.InvoiceNbr;
         }
 
         public int FinTransId
