@@ -43,6 +43,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.roleId = mvRoleFunction.RoleId;
             this.workstationId = mvRoleFunction.WorkstationId;
             this.FunctionId = mvRoleFunction.FunctionId;
+            this.OfficeId = mvRoleFunction.OfficeId;
 
         }
         public System.DateTime CreateTs
