@@ -34,6 +34,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.LastUpdUserid = mvRoleFunction.LastUpdUserid;
             this.RoleId = mvRoleFunction.RoleId;
             this.WorkstationId = mvRoleFunction.WorkstationId;
+            this.OfficeId = mvRoleFunction.OfficeId;
             this.FunctionId = mvRoleFunction.FunctionId;
 
         }
