@@ -22,7 +22,17 @@ namespace Utility.Standard.Dto.Enterprise
 		/// <param name="mvRoleHist">an object of MvRoleHistDto</param>
         public MvRoleHistDto(MvRoleHistDto mvRoleHist)
         {
-            
+            this.CreateTs = mvRoleHist.CreateTs;
+            this.CreateUserid = mvRoleHist.CreateUserid;
+            this.DefaultTabId = mvRoleHist.DefaultTabId;
+            this.LastUpdTs = mvRoleHist.LastUpdTs;
+            this.LastUpdUserid = mvRoleHist.LastUpdUserid;
+            this.RoleDesc = mvRoleHist.RoleDesc;
+            this.RoleDisabledF = mvRoleHist.RoleDisabledF;
+            this.RoleId = mvRoleHist.RoleId;
+            this.RoleName = mvRoleHist.RoleName;
+            this.WorkstationId = mvRoleHist.WorkstationId;
+            this.OfficeId = mvRoleHist.OfficeId;
             this.uid = mvRoleHist.Uid;
 
         }
