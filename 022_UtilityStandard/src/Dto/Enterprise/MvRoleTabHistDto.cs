@@ -34,6 +34,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.TabId = mvRoleTab.TabId;
             this.WorkstationId = mvRoleTab.WorkstationId;
             this.OfficeId = mvRoleTab.OfficeId;
+            this.AppType = mvRoleTab.AppType;
 
         }
 
