@@ -91,7 +91,7 @@ namespace Utility.Standard.Dto.Enterprise
 		{
 			// This count is passed to stringDecryption as the number of fields to expect, so it
 			// must change whenever a field is added or removed.
-			int strElement = 13;
+			int strElement = 14;
 			string[] strArray = new string[strElement];
 			DtoEncryptDecrypt enc = new DtoEncryptDecrypt();
 			try
