@@ -619,7 +619,7 @@ namespace Utility.Standard.Dto.Enterprise
         public void setObject(string tempString)
         {
             // This is the field count passed to stringDecryption for splitting.
-            int noOfFields = 31;
+            int noOfFields = 33;
             string[] ar = new string[noOfFields];
             DtoEncryptDecrypt eD = new DtoEncryptDecrypt();
             try
