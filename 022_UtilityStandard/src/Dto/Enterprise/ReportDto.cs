@@ -372,11 +372,11 @@ namespace Utility.Standard.Dto.Enterprise {
       if(accountNbr == reportDto.getAccountNbr()
           && flNbr == reportDto.getFlNbr()
           && flExpCcyy == reportDto.getFlExpCcyy()
-          && preparerName.Trim().equals(reportDto.getPreparerName().Trim())
-          && preparerPhone.Trim().equals(reportDto.getPreparerPhone().Trim())
-          && preparerPhoneExt.Trim().equals(reportDto.getPreparerPhoneExt().Trim())
-          && preparerFax.Trim().equals(reportDto.getPreparerFax().Trim())
-          && internetAddr.Trim().equals(reportDto.getInternetAddr().Trim())) {
+          && (preparerName ?? "").Trim().equals((reportDto.getPreparerName() ?? "").Trim())
+          && (preparerPhone ?? "").Trim().equals((reportDto.getPreparerPhone() ?? "").Trim())
+          && (preparerPhoneExt ?? "").Trim().equals((reportDto.getPreparerPhoneExt() ?? "").Trim())
+          && (preparerFax ?? "").Trim().equals((reportDto.getPreparerFax() ?? "").Trim())
+          && (internetAddr ?? "").Trim().equals((reportDto.getInternetAddr() ?? "").Trim())) {
         check = true;
       }
       return check;
