@@ -243,9 +243,9 @@ namespace Utility.Standard.Dto.Enterprise {
       String str = "";
       DtoEncryptDecrypt com = new DtoEncryptDecrypt();
       try {
-        // The field id is written as is, without the null check or Trim applied to the other
-        // strings.
-        str += com.stringEncryption(this.getFieldId().ToString()) + "##";
+        // The field id is written without the Trim applied to the other strings; a null id is
+        // written as an empty entry.
+        str += com.stringEncryption(this.getFieldId() == null ? "" : this.getFieldId().ToString()) + "##";
         // The timestamp is written with plain ToString and read back with Convert.ToDateTime, so
         // both sides rely on the same date format. An unset MinValue is written as an empty entry.
         str += com.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : this.getLastUpdTs().ToString()) + "##";
