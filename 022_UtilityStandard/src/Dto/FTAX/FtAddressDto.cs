@@ -235,28 +235,28 @@ namespace Utility.Standard.Dto.FTAX
             {
                 s = dtClCrypt.stringDecryption(addString, len);
                 AccountNbr = StringUtil.ConvertToInt(s[0]);
-                TypeInd = s[3];
+                TypeInd = s[1];
                 // An empty field means no timestamp; otherwise the value is the Int64 produced by
                 // ToBinary.
-                ServiceTs = ((s[4]).Equals(string.Empty) ? System.DateTime.MinValue : (System.DateTime.FromBinary(System.Convert.ToInt64(s[4]))));
-                LocExpYear = StringUtil.ConvertToShort(s[5]);
-                LocExpMonth = StringUtil.ConvertToShort(s[6]);
-                Line1 = s[7];
-                Line2 = s[8];
-                CityCd = s[9];
-                CityDesc = s[10];
-                JUR = s[11];
-                ZIP = s[12];
-                LocNbr = StringUtil.ConvertToShort(s[13]);
-                CountyCode = s[14];
-                LastUpdTs = (s[15]).Equals(string.Empty) ? System.DateTime.MinValue : StringUtil.ConvertToDateTime(s[15]);
-                LastUpdUserId = s[16];
-                ValidAddressInd = s[17];
-                Uid1 = StringUtil.ConvertToInt(s[18]);
-                OfficeId = s[19];
+                ServiceTs = ((s[2]).Equals(string.Empty) ? System.DateTime.MinValue : (System.DateTime.FromBinary(System.Convert.ToInt64(s[2]))));
+                LocExpYear = StringUtil.ConvertToShort(s[3]);
+                LocExpMonth = StringUtil.ConvertToShort(s[4]);
+                Line1 = s[5];
+                Line2 = s[6];
+                CityCd = s[7];
+                CityDesc = s[8];
+                JUR = s[9];
+                ZIP = s[10];
+                LocNbr = StringUtil.ConvertToShort(s[11]);
+                CountyCode = s[12];
+                LastUpdTs = (s[13]).Equals(string.Empty) ? System.DateTime.MinValue : StringUtil.ConvertToDateTime(s[13]);
+                LastUpdUserId = s[14];
+                ValidAddressInd = s[15];
+                Uid1 = StringUtil.ConvertToInt(s[16]);
+                OfficeId = s[17];
                 // An empty field yields 0; any other text must parse as an int or Convert throws.
-                NyId = (s[20]).Equals(string.Empty) ? 0 : (System.Convert.ToInt32(s[20]));
-                WorkStationId = s[21];
+                NyId = (s[18]).Equals(string.Empty) ? 0 : (System.Convert.ToInt32(s[18]));
+                WorkStationId = s[19];
             }
             catch (System.Exception e)
             {
