@@ -130,11 +130,11 @@ namespace Utility.Standard.Dto.FTAX
                 LastUpdTs = s[4].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[4]);
                 // An empty user id is restored as null, not as an empty string.
                 LastUpdUserId = s[5].Equals("") ? null : s[5];
-                WorkstationId = s[7];
-                OfficeId = s[8];
-                CreateTs = s[9].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[9]);
-                CreateUserid = s[10];
-                OldAccountNbr = System.Int32.Parse(s[11]);
+                WorkstationId = s[6];
+                OfficeId = s[7];
+                CreateTs = s[8].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[8]);
+                CreateUserid = s[9];
+                OldAccountNbr = System.Int32.Parse(s[10]);
             }
             catch (Exception e)
             {
