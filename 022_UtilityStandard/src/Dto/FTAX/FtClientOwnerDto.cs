@@ -142,11 +142,11 @@ namespace Utility.Standard.Dto.FTAX
                 LastUpdTs = s[5].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[5]);
                 // An empty user id is restored as null.
                 LastUpdUserId = s[6].Equals("") ? null : s[6];
-                WorkstationId = s[8];
-                OfficeId = s[9];
+                WorkstationId = s[7];
+                OfficeId = s[8];
                 // An empty CreateTs field becomes MinValue.
-                CreateTs = s[10].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[10]);
-                CreateUserid = s[11];
+                CreateTs = s[9].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[9]);
+                CreateUserid = s[10];
             }
             catch (Exception e)
             {
