@@ -27,6 +27,7 @@ namespace Utility.Standard.Dto.FTAX
             appId = ftLedgerReportSearchDto.appId;
             transId = ftLedgerReportSearchDto.transId;
             refundToEscrow = ftLedgerReportSearchDto.refundToEscrow;
+            refundToCarrier = ftLedgerReportSearchDto.refundToCarrier;
             baseIrpFee = ftLedgerReportSearchDto.baseIrpFee;
             foreignIrpFee = ftLedgerReportSearchDto.foreignIrpFee;
             penaltyIntFee = ftLedgerReportSearchDto.penaltyIntFee;
@@ -40,6 +41,7 @@ namespace Utility.Standard.Dto.FTAX
             totalCash = ftLedgerReportSearchDto.totalCash;
             totalPrepay = ftLedgerReportSearchDto.totalPrepay;
             totalMail = ftLedgerReportSearchDto.totalMail;
+            totalAcCredit = ftLedgerReportSearchDto.totalAcCredit;
             totalWire = ftLedgerReportSearchDto.totalWire;
             totalPayment = ftLedgerReportSearchDto.totalPayment;
             paymentDate = ftLedgerReportSearchDto.paymentDate;
@@ -51,6 +53,7 @@ namespace Utility.Standard.Dto.FTAX
             fltYr = ftLedgerReportSearchDto.fltYr;
             returnQtr = ftLedgerReportSearchDto.returnQtr;
             returnYear = ftLedgerReportSearchDto.returnYear;
+            receiptDt = ftLedgerReportSearchDto.receiptDt;
             totCreditCard = ftLedgerReportSearchDto.totCreditCard;
             phoenixPaidAmt = ftLedgerReportSearchDto.phoenixPaidAmt;
             transType = ftLedgerReportSearchDto.transType;
