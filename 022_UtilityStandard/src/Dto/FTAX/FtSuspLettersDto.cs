@@ -292,9 +292,9 @@ namespace Utility.Standard.Dto.FTAX
                 LetterVariable3 = strArr[currIndex++];
                 LetterVariable4 = strArr[currIndex++];
                 LetterVariable5 = strArr[currIndex++];
-                // LocNbr, ReturnQtr and ReturnYear are also read as Int16, so a year such as 2024
-                // fits but a location number above 32767 does not.
-                LocNbr = Convert.ToInt16(strArr[currIndex++]);
+                // ReturnQtr and ReturnYear are also read as Int16, so a year such as 2024
+                // fits; LocNbr is read as Int32.
+                LocNbr = Convert.ToInt32(strArr[currIndex++]);
                 OfficeId = strArr[currIndex++];
                 ReturnQtr = Convert.ToInt16(strArr[currIndex++]);
                 ReturnYear = Convert.ToInt16(strArr[currIndex++]);
