@@ -12,8 +12,8 @@ namespace Utility.Standard.Dto.FTAX
         { }
 
         /// <summary>
-        /// Copy constructor; ToReturnYear is not copied, so a copy always has ToReturnYear 0, while
-        /// ToReturnQtr is copied.
+        /// Copy constructor; ToReturnYear and ToReturnQtr are both copied, so the copy keeps the
+        /// same range of return periods.
         /// </summary>
         public FtTaxNonFilerReportVO(FtTaxNonFilerReportVO ifTaxNonFilerReportVO)
         {
@@ -31,6 +31,7 @@ namespace Utility.Standard.Dto.FTAX
             RegistrantName = ifTaxNonFilerReportVO.RegistrantName;
             ReturnQtr = ifTaxNonFilerReportVO.ReturnQtr;
             ReturnYear = ifTaxNonFilerReportVO.ReturnYear;
+            ToReturnYear = ifTaxNonFilerReportVO.ToReturnYear;
             ToReturnQtr = ifTaxNonFilerReportVO.ToReturnQtr;
             TotalDue = ifTaxNonFilerReportVO.TotalDue;
             Can = ifTaxNonFilerReportVO.Can;
