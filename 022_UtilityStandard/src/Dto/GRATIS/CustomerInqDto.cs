@@ -86,6 +86,7 @@ namespace Utility.Standard.Dto.GRATIS {
         /// One customer in the reply. IRP and GRATIS physical addresses are kept as separate sets,
         /// and only the GRATIS side has a mailing address.
         /// </summary>
+        [Serializable()]
         public class custDetail {
             public custDetail() {
             }
@@ -300,6 +301,7 @@ namespace Utility.Standard.Dto.GRATIS {
         /// <summary>
         /// The class wraps a single code, so each error becomes one list entry.
         /// </summary>
+        [Serializable()]
         public class errDetail {
             public errDetail() {
             }
