@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Globalization;
 using Utility.Standard.Util;
 #endregion
 
@@ -602,16 +603,16 @@ namespace Utility.Standard.Dto.IFTA
 				addressString		+= crypt.stringEncryption(getCityCd()==null?"":getCityCd().Trim())+"##";
 				addressString		+= crypt.stringEncryption(getCityDesc()==null?"":getCityDesc().Trim())+"##";
 				// Only the first two characters of the jurisdiction are kept, and a trimmed value
-				// shorter than two goes in as empty; the length is tested after Trim but the
-				// Substring is taken from the untrimmed value.
-				addressString		+= crypt.stringEncryption(getJuris()==null ? "" : getJuris().Trim().Length>=2? getJuris().Substring(0,2):"")+"##";
+				// shorter than two goes in as empty; both the length test and the Substring use
+				// the trimmed value.
+				addressString		+= crypt.stringEncryption(getJuris()==null ? "" : getJuris().Trim().Length>=2? getJuris().Trim().Substring(0,2):"")+"##";
 				addressString		+= crypt.stringEncryption(getZip()==null?"":getZip().Trim())+"##";
 				addressString		+= crypt.stringEncryption(Convert.ToString(getFltNbr()))+"##";
 				addressString		+= crypt.stringEncryption(getCountyCode()==null?"":getCountyCode().Trim())+"##";
 				// An unset LastUpdTs (DateTime.MinValue) goes in as empty, and setObject turns
-				// empty back into MinValue; any other value goes through ToString, so reading it
-				// back depends on the current culture.
-				addressString		+= crypt.stringEncryption(getLastUpdTs()== DateTime.MinValue ? "" : getLastUpdTs().ToString()   )+"##";
+				// empty back into MinValue; any other value is written in the round-trip format,
+				// so setObject restores its ticks and kind.
+				addressString		+= crypt.stringEncryption(getLastUpdTs()== DateTime.MinValue ? "" : getLastUpdTs().ToString("o")   )+"##";
 				addressString		+= crypt.stringEncryption(getLastUpdUserId()==null?"":getLastUpdUserId().Trim())+"##";
 				addressString		+= crypt.stringEncryption(getValidAddressInd()==null?"":getValidAddressInd().Trim())+"##";
 				addressString		+= crypt.stringEncryption(Convert.ToString(getUid1()))+"##";
@@ -653,7 +654,7 @@ namespace Utility.Standard.Dto.IFTA
 				this.setZip( 	tokenData	[11]);
 				this.setFltNbr(Convert.ToInt16(tokenData	[12]));
 				this.setCountyCode( 	tokenData	[13]);
-				this.setLastUpdTs(		tokenData	[14].Equals("")?DateTime.MinValue : Convert.ToDateTime(tokenData	[14]));
+				this.setLastUpdTs(		tokenData	[14].Equals("")?DateTime.MinValue : DateTime.Parse(tokenData	[14], null, DateTimeStyles.RoundtripKind));
 				this.setLastUpdUserId( 	tokenData	[15]);
 				this.setValidAddressInd( tokenData	[16]);
 				this.setUid1(Convert.ToInt32(tokenData	[17]));
