@@ -907,11 +907,11 @@ namespace Utility.Standard.Dto.IFTA
                 //
                 //Append Old Account Number
                 //
-                ifFleetHistoryString += textEncryptDecrypt.stringEncryption(this.OldAccountNbr) + "##";
+                ifFleetHistoryString += textEncryptDecrypt.stringEncryption(this.OldAccountNbr == null ? "" : this.OldAccountNbr) + "##";
                 //
                 //Append Old FlNbr
                 //
-                ifFleetHistoryString += textEncryptDecrypt.stringEncryption(this.OldFlNbr) + "##";
+                ifFleetHistoryString += textEncryptDecrypt.stringEncryption(this.OldFlNbr == null ? "" : this.OldFlNbr) + "##";
 
                 //
                 //Append Workstation id
@@ -942,7 +942,7 @@ namespace Utility.Standard.Dto.IFTA
         public override void setObject(string accString)
         {
             // Passed to stringDecryption as the expected field count.
-            int len = 43;
+            int len = 42;
 
             string[] handlerDataArray = new string[len];
             Utility.Standard.Util.DtoEncryptDecrypt textEncryptDecrypt = new Utility.Standard.Util.DtoEncryptDecrypt();
@@ -1002,8 +1002,8 @@ namespace Utility.Standard.Dto.IFTA
                 this.LastupdUserId = handlerDataArray[35];
                 this.LastAuditDate = handlerDataArray[36] == "" ? DateTime.MinValue : StringUtil.ConvertToDateTime(handlerDataArray[36]);
                 this.AuditFlag = handlerDataArray[37];
-                // These two are stored exactly as decrypted; getString passes them to the
-                // encryptor without a null check or a trim.
+                // These two are stored exactly as decrypted; getString writes null as "" and
+                // passes them to the encryptor without a trim.
                 this.OldAccountNbr = handlerDataArray[38];
                 this.OldFlNbr = handlerDataArray[39];
 
