@@ -224,9 +224,9 @@ namespace Utility.Standard.Dto.IFTA
                 // rounds halves to even. For example, 12345 ticks becomes 12340, and 12355 becomes
                 // 12360.
                 numberTicks = ((long)Math.Round((decimal)numberTicks / 10)) * 10;
-				// new DateTime(ticks) gives Kind Unspecified, so the Kind read by FromBinary does
-				// not survive this step.
-				tempDate = new DateTime(numberTicks);
+				// The Kind read by FromBinary is passed to new DateTime, so it survives this
+				// step.
+				tempDate = new DateTime(numberTicks, tempDate.Kind);
 				this.FuelServiceTs = tempDate;
 				this.LastUpdUserID = arrParams[5];
 				this.LastUpdTs = arrParams[6].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(arrParams[6]);
