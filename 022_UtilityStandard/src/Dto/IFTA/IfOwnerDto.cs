@@ -227,20 +227,20 @@ namespace Utility.Standard.Dto.IFTA
                 if (o.GetType() == typeof(IfOwnerDto))
                 {
                     IfOwnerDto ifOwnerDto = (IfOwnerDto)o;
-                    // Every compared field must be non-null on both objects, or Trim or Equals
-                    // throws NullReferenceException. Text is compared trimmed and case-sensitive.
+                    // A field that is null on both objects compares equal. Text is compared
+                    // trimmed and case-sensitive.
                     // DL_NBR and DL_Jur must match exactly, spaces included.
                     if (
-                         (OwnerType.Trim().Equals(ifOwnerDto.OwnerType.Trim())) &&
-                         (OwnerTypeOther.Trim().Equals(ifOwnerDto.OwnerTypeOther.Trim())) &&
-                         (OwnerName.Trim().Equals(ifOwnerDto.OwnerName.Trim())) &&
-                         (OwnerTitle.Trim().Equals(ifOwnerDto.OwnerTitle.Trim())) &&
-                         (DL_NBR.Equals(ifOwnerDto.DL_NBR)) &&
-                         (OwnerEmail.Trim().Equals(ifOwnerDto.OwnerEmail.Trim())) &&
-                         (OwnerPhone.Trim().Equals(ifOwnerDto.OwnerPhone.Trim())) &&
-                         (OwnerPhoneExt.Trim().Equals(ifOwnerDto.OwnerPhoneExt.Trim()))
+                         (string.Equals(OwnerType?.Trim(), ifOwnerDto.OwnerType?.Trim())) &&
+                         (string.Equals(OwnerTypeOther?.Trim(), ifOwnerDto.OwnerTypeOther?.Trim())) &&
+                         (string.Equals(OwnerName?.Trim(), ifOwnerDto.OwnerName?.Trim())) &&
+                         (string.Equals(OwnerTitle?.Trim(), ifOwnerDto.OwnerTitle?.Trim())) &&
+                         (string.Equals(DL_NBR, ifOwnerDto.DL_NBR)) &&
+                         (string.Equals(OwnerEmail?.Trim(), ifOwnerDto.OwnerEmail?.Trim())) &&
+                         (string.Equals(OwnerPhone?.Trim(), ifOwnerDto.OwnerPhone?.Trim())) &&
+                         (string.Equals(OwnerPhoneExt?.Trim(), ifOwnerDto.OwnerPhoneExt?.Trim()))
                          &&
-                         (DL_Jur.Equals(ifOwnerDto.DL_Jur)))
+                         (string.Equals(DL_Jur, ifOwnerDto.DL_Jur)))
                     {
                         equal = true;
                     }
@@ -269,9 +269,8 @@ namespace Utility.Standard.Dto.IFTA
                 retStr = retStr + dec.stringEncryption(OwnerType == null ? "" : OwnerType.Trim()) + "##";
                 retStr = retStr + dec.stringEncryption(OwnerName == null ? "" : OwnerName.Trim()) + "##";
                 retStr = retStr + dec.stringEncryption(OwnerTitle == null ? "" : OwnerTitle.Trim()) + "##";
-                // DL_NBR is not null-checked like the other strings, so it must be set before this
-                // is called. It is also written untrimmed.
-                retStr = retStr + dec.stringEncryption(DL_NBR.ToString()) + "##";
+                // DL_NBR is written untrimmed.
+                retStr = retStr + dec.stringEncryption(DL_NBR == null ? "" : DL_NBR.ToString()) + "##";
                 retStr = retStr + dec.stringEncryption(OwnerEmail == null ? "" : OwnerEmail.Trim()) + "##";
                 retStr = retStr + dec.stringEncryption(OwnerPhone == null ? "" : OwnerPhone.Trim()) + "##";
                 retStr = retStr + dec.stringEncryption(OwnerPhoneExt == null ? "" : OwnerPhoneExt.Trim()) + "##";
@@ -312,8 +311,7 @@ namespace Utility.Standard.Dto.IFTA
                 Can = System.Convert.ToInt32(str[0]);
                 OwnerId = System.Convert.ToInt32(str[1]);
                 OwnerSeqNbr = System.Convert.ToInt32(str[2]);
-                // Blank pieces go back to null here, mirroring how getString wrote null as "". A
-                // rebuilt owner with any of these fields blank will throw inside equals.
+                // Blank pieces go back to null here, mirroring how getString wrote null as "".
                 OwnerType = str[3].Equals("") ? null : str[3];
                 OwnerName = str[4].Equals("") ? null : str[4];
                 OwnerTitle = str[5].Equals("") ? null : str[5];
