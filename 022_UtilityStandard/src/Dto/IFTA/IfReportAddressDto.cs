@@ -116,13 +116,13 @@ namespace Utility.Standard.Dto.IFTA
         public bool equals(IfReportAddressDto reportAddressDto)
         {
             bool equals = false;
-            if ((this.can != reportAddressDto.Can) && (this.flNbr != reportAddressDto.FlNbr) && (this.flExpCcyy != reportAddressDto.FlExpCcyy))
+            if ((this.can == reportAddressDto.Can) && (this.flNbr == reportAddressDto.FlNbr) && (this.flExpCcyy == reportAddressDto.FlExpCcyy))
             {
                 equals = StringUtil.isEqual(this.addrServiceTs, reportAddressDto.AddrServiceTs);
             }
             else
             {
-                equals = true;
+                equals = false;
             }
             return equals;
         }
