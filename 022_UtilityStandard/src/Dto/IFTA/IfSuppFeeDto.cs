@@ -128,6 +128,8 @@ namespace Utility.Standard.Dto.IFTA
                 // Each field is followed by "##", the last one included. Null strings become empty
                 // fields and others are trimmed, so surrounding spaces are lost.
                 baseDto = baseDto + dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
+                baseDto = baseDto + dtoEncryptDecrypt.stringEncryption(Convert.ToString(CreateTs)) + "##";
+                baseDto = baseDto + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
             }
             catch (Exception e)
             {
