@@ -289,10 +289,9 @@ namespace Utility.Standard.Dto.IFTA {
                 FUEL_TYPE = dtoParts[4];
                 AMENDMENT_NBR = Int32.Parse(dtoParts[5]);
                 JUR = dtoParts[6];
-                // getString writes an empty value for DateTime.MinValue, and DateTime.Parse throws
-                // on an empty string, so a record with no rate date cannot be rebuilt from its own
-                // text.
-                RATE_EFF_DT =DateTime.Parse(dtoParts[7]);
+                // getString writes an empty value for DateTime.MinValue, and an empty value is
+                // read back here as DateTime.MinValue.
+                RATE_EFF_DT = (dtoParts[7]).Equals("") ? DateTime.MinValue : DateTime.Parse(dtoParts[7]);
                 SURCHARGE_F = dtoParts[8];
                 TOTAL_MILES = Int32.Parse(dtoParts[9]);
                 TOTAL_TAX_MILES = Int32.Parse(dtoParts[10]);
@@ -308,9 +307,9 @@ namespace Utility.Standard.Dto.IFTA {
                 RTN_INT_AMT_DUE = decimal.Parse(dtoParts[20]);
                 ORI_RTN_INT_AMT_DUE = decimal.Parse(dtoParts[21]);
                 WAIVE_INT_F = dtoParts[22];
-                // Same as the rate date: an unset LAST_UPD_TS goes out as empty and fails to parse
-                // here.
-                LAST_UPD_TS = DateTime.Parse(dtoParts[23]);
+                // Same as the rate date: an unset LAST_UPD_TS goes out as empty and is read back
+                // here as DateTime.MinValue.
+                LAST_UPD_TS = (dtoParts[23]).Equals("") ? DateTime.MinValue : DateTime.Parse(dtoParts[23]);
                 LAST_UPD_USERID = dtoParts[24];
                 MILE_PERCENTAGE_F = dtoParts[25];
                 FUEL_PERCENTAGE_F = dtoParts[26];
