@@ -195,8 +195,10 @@ namespace Utility.Standard.Dto.IFTA
                 FUEL_TYPE = dtoParts[7];
                 AMENDMENT_NBR = Int32.Parse(dtoParts[8]);
                 WAIVE_FEE_F = dtoParts[9];
-                // An unset LAST_UPD_TS is written as empty, and DateTime.Parse throws on it here.
-                LAST_UPD_TS = DateTime.Parse(dtoParts[10]);
+                // An unset LAST_UPD_TS is written as empty and read back as DateTime.MinValue.
+                LAST_UPD_TS = (dtoParts[10]).Equals("")
+                                    ? DateTime.MinValue
+                                    : DateTime.Parse(dtoParts[10]);
                 LAST_UPD_USERID = dtoParts[11];
 
                 WorkstationId = dtoParts[12];
