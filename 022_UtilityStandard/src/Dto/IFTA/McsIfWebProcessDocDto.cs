@@ -60,6 +60,9 @@ namespace Utility.Standard.Dto.IFTA
 
             this.lastUpdUserId = mcsIfWebProcessDoc.LastUpdUserId;
             this.officeId = mcsIfWebProcessDoc.OfficeId;
+            this.docRefNbr = mcsIfWebProcessDoc.DocRefNbr;
+            this.queueId = mcsIfWebProcessDoc.QueueId;
+            this.docNbr = mcsIfWebProcessDoc.DocNbr;
 
         }
 
