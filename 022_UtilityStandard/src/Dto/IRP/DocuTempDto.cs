@@ -770,9 +770,9 @@ namespace Utility.Standard.Dto.IRP
 
                 inputStr = encryptDecrypt.stringEncryption(this.getSessionId() == null ? "" : this.getSessionId().Trim()) + "##";
 
-                inputStr = encryptDecrypt.stringEncryption(Convert.ToString(this.getSrNo())) + "##";
-                inputStr = encryptDecrypt.stringEncryption(Convert.ToString(this.getPageNo())) + "##";
-                inputStr = encryptDecrypt.stringEncryption(Convert.ToString(this.getAccountNo())) + "##";
+                inputStr += encryptDecrypt.stringEncryption(Convert.ToString(this.getSrNo())) + "##";
+                inputStr += encryptDecrypt.stringEncryption(Convert.ToString(this.getPageNo())) + "##";
+                inputStr += encryptDecrypt.stringEncryption(Convert.ToString(this.getAccountNo())) + "##";
                 inputStr += encryptDecrypt.stringEncryption(Convert.ToString(this.getFleetNo())) + "##";
                 inputStr += encryptDecrypt.stringEncryption(Convert.ToString(this.getFltExpCcYy())) + "##";
                 inputStr += encryptDecrypt.stringEncryption(Convert.ToString(this.getFltExpMm())) + "##";
@@ -808,7 +808,7 @@ namespace Utility.Standard.Dto.IRP
                 inputStr += encryptDecrypt.stringEncryption(this.getUpdateF() == null ? "" : this.getUpdateF().Trim()) + "##";
 
                 inputStr += encryptDecrypt.stringEncryption((this.getTitleNbr() == null) ? "" : getTitleNbr().Trim()) + "##";
-                inputStr += encryptDecrypt.stringEncryption((this.getTitleJur() == null) ? "" : getTitleJur().Trim());
+                inputStr += encryptDecrypt.stringEncryption((this.getTitleJur() == null) ? "" : getTitleJur().Trim()) + "##";
                 // Dates are turned into text by StringUtil before encryption, so setObject must
                 // read them back with the matching StringUtil.ConvertToDateTime.
                 inputStr += encryptDecrypt.stringEncryption(StringUtil.DateTimeToString(getDeleteDate())) + "##";
