@@ -208,11 +208,11 @@ namespace Utility.Standard.Dto.IRP
         }
         public string getFleetType()
         {
-            return this.modelMakeInd;
+            return this.fleetType;
         }
         public void setFleetType(string value)
         {
-            this.modelMakeInd = value;
+            this.fleetType = value;
         }
 
         //fleet_no
@@ -225,11 +225,11 @@ namespace Utility.Standard.Dto.IRP
         }
         public string getfleetNo()
         {
-            return this.modelMakeInd;
+            return this.fleetNo.ToString();
         }
         public void setfleetNo(string value)
         {
-            this.modelMakeInd = value;
+            this.fleetNo = System.Convert.ToInt16(value);
         }
     }
 }
