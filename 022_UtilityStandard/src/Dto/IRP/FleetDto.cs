@@ -1162,9 +1162,9 @@ namespace Utility.Standard.Dto.IRP
 		        // not survive a round trip. Dba is the exception and is turned back into null by
 		        // setObject.
 		        DtoAsStr = DtoAsStr +DtoCrypt.stringEncryption( getDba() == null ? "": getDba().Trim()  ) + "##";
-		        // PhNbr is not null-checked, unlike its neighbours; it starts as "" but a caller
-		        // setting it to null makes ToString throw here and the whole pack fails.
-		        DtoAsStr = DtoAsStr + DtoCrypt.stringEncryption( getPhNbr().ToString() ) + "##";
+		        // PhNbr is packed untrimmed; like its neighbours, a null is packed as empty
+		        // text.
+		        DtoAsStr = DtoAsStr + DtoCrypt.stringEncryption( getPhNbr() == null ? "" : getPhNbr().ToString() ) + "##";
 		        // BondHolder is packed untrimmed, unlike most other strings, so surrounding spaces
 		        // are kept.
 		        DtoAsStr = DtoAsStr +DtoCrypt.stringEncryption( getBondHolder() == null ? "":getBondHolder().ToString()  ) + "##";
