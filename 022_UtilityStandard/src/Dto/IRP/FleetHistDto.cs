@@ -1233,10 +1233,10 @@ namespace Utility.Standard.Dto.IRP
 				tempStr = tempStr + encryptDecrypt.stringEncryption(getNaicNbr().ToString()) + "##";
 				// From here on, the values are read through their properties, because these fields
 				// have no get methods. Some calls have no null fallback.
-				tempStr = tempStr + encryptDecrypt.stringEncryption(CourierAcctNbr.ToString()) + "##";
-				tempStr = tempStr + encryptDecrypt.stringEncryption(CourierN.ToString()) + "##";
-				tempStr = tempStr + encryptDecrypt.stringEncryption(CredLangPref.ToString()) + "##";
-				tempStr = tempStr + encryptDecrypt.stringEncryption(FlCellNbr.ToString()) + "##";
+				tempStr = tempStr + encryptDecrypt.stringEncryption(CourierAcctNbr == null ? "" : CourierAcctNbr.ToString()) + "##";
+				tempStr = tempStr + encryptDecrypt.stringEncryption(CourierN == null ? "" : CourierN.ToString()) + "##";
+				tempStr = tempStr + encryptDecrypt.stringEncryption(CredLangPref == null ? "" : CredLangPref.ToString()) + "##";
+				tempStr = tempStr + encryptDecrypt.stringEncryption(FlCellNbr == null ? "" : FlCellNbr.ToString()) + "##";
 				tempStr = tempStr + encryptDecrypt.stringEncryption(FlCvor.ToString()) + "##";
 				tempStr = tempStr + encryptDecrypt.stringEncryption(FlGratisDbaCustId.ToString()) + "##";
 				tempStr = tempStr + encryptDecrypt.stringEncryption(IftaAcctNbr == null ? "" : IftaAcctNbr.ToString()) + "##";
@@ -1245,8 +1245,8 @@ namespace Utility.Standard.Dto.IRP
 				// The insurance expiry date is formatted with no MinValue check. setObject reads
 				// position 54 with ConvertToDateTime directly.
 				tempStr = tempStr + encryptDecrypt.stringEncryption(StringUtil.DateTimeToString(InsExpDt)) + "##";
-				tempStr = tempStr + encryptDecrypt.stringEncryption(OfficeId.ToString()) + "##";
-				tempStr = tempStr + encryptDecrypt.stringEncryption(SrvcLocation.ToString()) + "##";
+				tempStr = tempStr + encryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.ToString()) + "##";
+				tempStr = tempStr + encryptDecrypt.stringEncryption(SrvcLocation == null ? "" : SrvcLocation.ToString()) + "##";
 				tempStr = tempStr + encryptDecrypt.stringEncryption(CustomHarvestF == null ? "" : CustomHarvestF) + "##";
 				tempStr = tempStr + encryptDecrypt.stringEncryption(SalesTaxExemptF == null ? "" : SalesTaxExemptF) + "##";
 				tempStr = tempStr + encryptDecrypt.stringEncryption(VehicleCount.ToString()) + "##";
