@@ -252,7 +252,7 @@ namespace Utility.Standard.Dto.IRP
         /// </summary>
         public void setObject(String fleetVehicleString)
         {
-            // The number of pieces asked of stringDecryption; indexes 0 to 13 are read from its
+            // The number of pieces asked of stringDecryption; indexes 0 to 12 are read from its
             // result.
             int noFieldValues = 14;
             String[] strPiece = new String[noFieldValues];
@@ -276,9 +276,9 @@ namespace Utility.Standard.Dto.IRP
                 this.setLastUpdUserId(strPiece[8].Equals("") ? null : strPiece[8]);
                 this.setSeqNo(Convert.ToInt32(strPiece[9]));
                 this.setRegId(Convert.ToInt32(strPiece[10]));
-                // Piece 12 is not read; the workstation id is taken from piece 13.
+                // The workstation id is taken from piece 12.
                 this.officeId = strPiece[11].Equals("") ? null : strPiece[11];
-                this.workStationId = strPiece[13];
+                this.workStationId = strPiece[12];
             }
             catch (Exception e)
             {
