@@ -622,7 +622,6 @@ namespace Utility.Standard.Dto.IRP
                 tempString = tempString + encDec.stringEncryption(getModelYear().ToString()) + "##";
                 tempString = tempString + encDec.stringEncryption(getModelMake().ToString()) + "##";
                 tempString = tempString + encDec.stringEncryption(getVINNbr().ToString()) + "##";
-                tempString = tempString + encDec.stringEncryption(getVINNbr().ToString()) + "##";
                 tempString = tempString + encDec.stringEncryption(getCreatedUpdTs().ToString()) + "##";
                 tempString = tempString + encDec.stringEncryption(getCreatedUserID().ToString()) + "##";
                 // The workstation value is null-guarded and trimmed like the fleet type and status
