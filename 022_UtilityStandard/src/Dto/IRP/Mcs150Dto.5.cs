@@ -651,7 +651,7 @@ namespace Utility.Standard.Dto.IRP
             sb.Append(this.mcs150ReviewDocNo);
             sb.Append("]");
             sb.Append("\n 218. mcs150RecAccRate = [");
-            sb.Append(this.mcs150NameFiler02);
+            sb.Append(this.mcs150RecAccRate);
             sb.Append("]");
             sb.Append("\n 219. mcs150PrvntAccRate = [");
             sb.Append(this.mcs150PrvntAccRate);
