@@ -442,9 +442,9 @@ namespace Utility.Standard.Dto.IRP
 		// decrypt
 		public void setObject(String tempString)
 		{
-			// The number of fields handed to stringDecryption. getString writes twenty fields, so
+			// The number of fields handed to stringDecryption. getString writes twenty-one fields, so
 			// this count must change whenever a field is added or removed.
-			int noOfElement = 20;	// no. of parameters need to be set in the object
+			int noOfElement = 21;	// no. of parameters need to be set in the object
 			String [] data = new String [noOfElement];		
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();		// DTO String decryptor
 
