@@ -45,6 +45,7 @@ namespace Utility.Standard.Dto.IRP
 			this.recordCount = mcsGratisWorkqueueHeader.RecordCount ; 
 			this.recordType = mcsGratisWorkqueueHeader.RecordType ; 
 			this.runNbr = mcsGratisWorkqueueHeader.RunNbr ;
+			this.workstationId = mcsGratisWorkqueueHeader.WorkstationId ;
 		}
 
 		#endregion
