@@ -37,6 +37,7 @@ namespace Utility.Standard.Dto.IRP {
             totalJur = mcsIrAuditHdr.TotalJur;
             uid = mcsIrAuditHdr.Uid;
             upldDt = mcsIrAuditHdr.UpldDt;
+            suppNo = mcsIrAuditHdr.SuppNo;
             workStationId = mcsIrAuditHdr.WorkStationId;
         }
 
