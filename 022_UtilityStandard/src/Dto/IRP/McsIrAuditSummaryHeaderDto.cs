@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Globalization;
 using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.IRP
@@ -170,8 +171,8 @@ namespace Utility.Standard.Dto.IRP
 				// Null strings are sent as empty text, and other text is trimmed.
 				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.Description == null ? "" : this.Description.Trim())), "##");
 				// An unset timestamp (DateTime.MinValue) is sent as empty text; other values use
-				// the current culture's default format.
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.LastUpdTs == DateTime.MinValue ? "" : this.LastUpdTs.ToString())), "##");
+				// a culture-invariant sortable format.
+				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.LastUpdTs == DateTime.MinValue ? "" : this.LastUpdTs.ToString("s", CultureInfo.InvariantCulture))), "##");
 				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.LastUpdUserid == null ? "" : this.LastUpdUserid.Trim())), "##");
 				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.OfficeId == null ? "" : this.OfficeId.Trim())), "##");
 				// Numbers are always written, so zero is sent as "0" rather than empty.
