@@ -422,7 +422,7 @@ namespace Utility.Standard.Dto.IRP /// <summary>
         /// <summary> Full constructor</summary>
         public McsIrSalestaxSmartDto(McsIrSalestaxSmartDto mcsIrSalestaxSmart)
 		{
-			// Copies only through the Java-style getters, plus AAVTFlType. A field is copied only
+			// Copies through the Java-style getters, plus the properties that have no getter. A field is copied only
 			// if it has a line here, so a new field needs its own line.
 			this.accountNbr = mcsIrSalestaxSmart.getAccountNbr();
 			this.city = mcsIrSalestaxSmart.getCity();
@@ -446,6 +446,10 @@ namespace Utility.Standard.Dto.IRP /// <summary>
 			this.tin = mcsIrSalestaxSmart.getTin();
 			this.toDate = mcsIrSalestaxSmart.getToDate();
 			this.vehId = mcsIrSalestaxSmart.getVehId();
+			this.taxRate = mcsIrSalestaxSmart.TaxRate;
+			this.salesTaxType = mcsIrSalestaxSmart.SalesTaxType;
+			this.officeId = mcsIrSalestaxSmart.OfficeId;
+			this.workStationId = mcsIrSalestaxSmart.WorkStationId;
 		}
 		
 		
@@ -665,10 +669,10 @@ namespace Utility.Standard.Dto.IRP /// <summary>
 				strReturn = strReturn + dtoEncryptDecrypt.stringEncryption(System.Convert.ToString(this.taxRate)) + "##";
 
 				//Sales Tax Type - STO Add
-				strReturn = strReturn + dtoEncryptDecrypt.stringEncryption((SalesTaxType == null?"":this.SalesTaxType.Trim().ToString() + "##"));
+				strReturn = strReturn + dtoEncryptDecrypt.stringEncryption((SalesTaxType == null?"":this.SalesTaxType.Trim().ToString())) + "##";
 
 				//Office Id - STO Add
-				strReturn = strReturn + dtoEncryptDecrypt.stringEncryption((OfficeId == null?"":this.OfficeId.Trim().ToString() + "##"));
+				strReturn = strReturn + dtoEncryptDecrypt.stringEncryption((OfficeId == null?"":this.OfficeId.Trim().ToString())) + "##";
 
 				//WorkStation Id - STO Add
 				strReturn = strReturn + dtoEncryptDecrypt.stringEncryption(System.Convert.ToString(WorkStationId)) + "##";
