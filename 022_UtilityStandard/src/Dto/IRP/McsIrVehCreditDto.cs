@@ -71,6 +71,7 @@ namespace Utility.Standard.Dto.IRP
             this.refundTransId = mcsIrVehCredit.getRefundTransId();
             this.supNbr = mcsIrVehCredit.getSupNbr();
             this.vehId = mcsIrVehCredit.getVehId();
+            this.vinId = mcsIrVehCredit.getVinId();
             this.workStationId = mcsIrVehCredit.WorkStationId;
             this.Uid = mcsIrVehCredit.Uid;
         }
@@ -426,6 +427,7 @@ namespace Utility.Standard.Dto.IRP
                 tempStr = tempStr + encryptDecrypt.stringEncryption(Convert.ToString(getVehId())) + "##";
                 tempStr = tempStr + encryptDecrypt.stringEncryption(Convert.ToString(WorkStationId)) + "##";
                 tempStr = tempStr + encryptDecrypt.stringEncryption(Convert.ToString(Uid)) + "##";
+                tempStr = tempStr + encryptDecrypt.stringEncryption(getVinId() == null ? "" : getVinId().Trim()) + "##";
             }
             catch (Exception ex)
             {
@@ -480,6 +482,7 @@ namespace Utility.Standard.Dto.IRP
                 // Uid is an int, so this token must hold a whole number in Int32 range, or
                 // Convert.ToInt32 throws.
                 Uid = Convert.ToInt32(fieldTokens[pos++]);
+                setVinId(fieldTokens[pos++]);
             }
             catch (Exception ex)
             {
