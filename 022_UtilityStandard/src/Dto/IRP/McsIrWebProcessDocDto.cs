@@ -63,6 +63,10 @@ namespace Utility.Standard.Dto.IRP
             workstationId = mcsIrWebProcessDoc.WorkstationId;
             docStatus = mcsIrWebProcessDoc.DocStatus;
             vehid = mcsIrWebProcessDoc.vehid;
+            docRefNbr = mcsIrWebProcessDoc.DocRefNbr;
+            queueId = mcsIrWebProcessDoc.QueueId;
+            docNbr = mcsIrWebProcessDoc.DocNbr;
+            rejectCode = mcsIrWebProcessDoc.RejectCode;
         }
 
         public string WorkstationId
