@@ -81,7 +81,7 @@ namespace Utility.Standard.Dto.IRP
             supTypeInd = mcsIrWebProcess.SupTypeInd;
             uid1 = mcsIrWebProcess.Uid1;
             webUserid = mcsIrWebProcess.WebUserid;
-            IsFaxDoc = mcsIrWebProcess.IsFaxDoc;
+            assignUserId = mcsIrWebProcess.AssignUserId;
             workStationId = mcsIrWebProcess.WorkStationId;
         }
 
@@ -785,6 +785,7 @@ namespace Utility.Standard.Dto.IRP
             Uid1 = mcsIrWebProcessDto.Uid1;
             WebUserid = mcsIrWebProcessDto.WebUserid;
             WorkStationId = mcsIrWebProcessDto.WorkStationId;
+            IsFaxDoc = mcsIrWebProcessDto.IsFaxDoc;
 
         }
         /// <summary>
