@@ -286,7 +286,7 @@ namespace Utility.Standard.Dto.IRP
                 setLastUpdUserId(strValue[13].Equals("") ? null : strValue[13]);
                 // The office id is kept as empty text rather than null, unlike the other strings.
                 this.officeId = strValue[14].Equals("") ? string.Empty : strValue[14];
-                this.WorkStationId = strValue[16];
+                this.WorkStationId = strValue[15];
             }
             catch (Exception ex) 
             {
