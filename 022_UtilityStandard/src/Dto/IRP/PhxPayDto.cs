@@ -518,6 +518,7 @@ namespace Utility.Standard.Dto.IRP
 				// Entries are added only while the dictionary is empty, so the six codes go in
 				// once. A caller that clears the returned dictionary causes a refill on the next
 				// read.
+				lock (paymentStatuses)
 				if (paymentStatuses.Count == 0)
 				{
 					paymentStatuses.Add(PaymentStatus.BackedOut, "BACKED OUT");
