@@ -189,8 +189,8 @@ namespace Utility.Standard.Dto.IRP
                 setAttroneyExt(EncryStringSplit[7]);
                 setStatusInd(EncryStringSplit[8]);
                 setStatusEffDate(EncryStringSplit[9].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(EncryStringSplit[9]));
-                setLastUpdTs(EncryStringSplit[10].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(EncryStringSplit[10]));
-                setLastUpdUserId(EncryStringSplit[11]);
+                setLastUpdUserId(EncryStringSplit[10]);
+                setLastUpdTs(EncryStringSplit[11].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(EncryStringSplit[11]));
                 setPwrServiceTs(EncryStringSplit[12].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(EncryStringSplit[12]));
             }
             catch (Exception f)
