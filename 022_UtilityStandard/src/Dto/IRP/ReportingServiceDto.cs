@@ -409,9 +409,9 @@ namespace Utility.Standard.Dto.IRP
                 reportSoup += encryptDecrypt.stringEncryption(getCompName() == null ? "" : getCompName().Trim()) + "##";
                 reportSoup += encryptDecrypt.stringEncryption(getContactName() == null ? "" : getContactName().Trim()) + "##";
                 reportSoup += encryptDecrypt.stringEncryption(getInternetAddr() == null ? "" : getInternetAddr().Trim()) + "##";
-                // Fax is written at index 4 and phone at index 5, while setObject reads phone from
-                // 4 and fax from 6; changing either order changes which value lands in which
-                // field.
+                // Fax is written at index 4, phone at index 5 and extension at index 6, and setObject
+                // reads them from the same positions; changing either order changes which value
+                // lands in which field.
                 reportSoup += encryptDecrypt.stringEncryption(getRspFax() == null ? "" : getRspFax().Trim()) + "##";
                 reportSoup += encryptDecrypt.stringEncryption(getRspPhone() == null ? "" : getRspPhone().Trim()) + "##";
                 reportSoup += encryptDecrypt.stringEncryption(getRspPhoneExt() == null ? "" : getRspPhoneExt().Trim()) + "##";
@@ -452,9 +452,9 @@ namespace Utility.Standard.Dto.IRP
                 setCompName(retReportingSrvc[1]);
                 setContactName(retReportingSrvc[2]);
                 setInternetAddr(retReportingSrvc[3]);
-                setRspPhone(retReportingSrvc[4]);
-                setRspPhoneExt(retReportingSrvc[5]);
-                setRspFax(retReportingSrvc[6]);
+                setRspFax(retReportingSrvc[4]);
+                setRspPhone(retReportingSrvc[5]);
+                setRspPhoneExt(retReportingSrvc[6]);
                 setRspAddrLine1(retReportingSrvc[7]);
                 setRspAddrLine2(retReportingSrvc[8]);
                 setRspCity(retReportingSrvc[9]);
@@ -475,26 +475,25 @@ namespace Utility.Standard.Dto.IRP
 
         /// <summary>
         /// Compares the id and all trimmed text fields; the timestamp and user id are left out.
-        /// Trim is called on every field of both objects, so a null field throws
-        /// NullReferenceException.
+        /// A null field is compared as an empty string.
         /// </summary>
         public bool equals(ReportingServiceDto reportSerDto)
         {
             bool returnType = false;
             if ((this.srvcProviderId == reportSerDto.getSrvcProvId())
-                && (StringUtil.equals(this.compName.Trim(), reportSerDto.getCompName().Trim()))
-                && (StringUtil.equals(this.contactName.Trim(), reportSerDto.getContactName().Trim()))
-                && (StringUtil.equals(this.internetAddr.Trim(), reportSerDto.getInternetAddr().Trim()))
-                && (StringUtil.equals(this.rspPhone.Trim(), reportSerDto.getRspPhone().Trim()))
-                && (StringUtil.equals(this.rspPhoneExt.Trim(), reportSerDto.getRspPhoneExt().Trim()))
-                && (StringUtil.equals(this.rspFax.Trim(), reportSerDto.getRspFax().Trim()))
-                && (StringUtil.equals(this.rspAddrLine1.Trim(), reportSerDto.getRspAddrLine1().Trim()))
-                && (StringUtil.equals(this.rspAddrLine2.Trim(), reportSerDto.getRspAddrLine2().Trim()))
-                && (StringUtil.equals(this.rspCity.Trim(), reportSerDto.getRspCity().Trim()))
-                && (StringUtil.equals(this.rspZip.Trim(), reportSerDto.getRspZip().Trim()))
-                && (StringUtil.equals(this.rspCountry.Trim(), reportSerDto.getRspCountry().Trim()))
-                && (StringUtil.equals(this.rspJur.Trim(), reportSerDto.getRspJur().Trim()))
-                && (StringUtil.equals(this.rspCounty.Trim(), reportSerDto.getRspCounty().Trim())))
+                && (StringUtil.equals((this.compName ?? "").Trim(), (reportSerDto.getCompName() ?? "").Trim()))
+                && (StringUtil.equals((this.contactName ?? "").Trim(), (reportSerDto.getContactName() ?? "").Trim()))
+                && (StringUtil.equals((this.internetAddr ?? "").Trim(), (reportSerDto.getInternetAddr() ?? "").Trim()))
+                && (StringUtil.equals((this.rspPhone ?? "").Trim(), (reportSerDto.getRspPhone() ?? "").Trim()))
+                && (StringUtil.equals((this.rspPhoneExt ?? "").Trim(), (reportSerDto.getRspPhoneExt() ?? "").Trim()))
+                && (StringUtil.equals((this.rspFax ?? "").Trim(), (reportSerDto.getRspFax() ?? "").Trim()))
+                && (StringUtil.equals((this.rspAddrLine1 ?? "").Trim(), (reportSerDto.getRspAddrLine1() ?? "").Trim()))
+                && (StringUtil.equals((this.rspAddrLine2 ?? "").Trim(), (reportSerDto.getRspAddrLine2() ?? "").Trim()))
+                && (StringUtil.equals((this.rspCity ?? "").Trim(), (reportSerDto.getRspCity() ?? "").Trim()))
+                && (StringUtil.equals((this.rspZip ?? "").Trim(), (reportSerDto.getRspZip() ?? "").Trim()))
+                && (StringUtil.equals((this.rspCountry ?? "").Trim(), (reportSerDto.getRspCountry() ?? "").Trim()))
+                && (StringUtil.equals((this.rspJur ?? "").Trim(), (reportSerDto.getRspJur() ?? "").Trim()))
+                && (StringUtil.equals((this.rspCounty ?? "").Trim(), (reportSerDto.getRspCounty() ?? "").Trim())))
             {
                 returnType = true;
             }
