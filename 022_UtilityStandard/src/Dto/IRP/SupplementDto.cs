@@ -2248,6 +2248,7 @@ namespace Utility.Standard.Dto.IRP
                 AAVTSmartDt = StringUtil.ConvertToDateTime(ret[70]);
                 CntySmartDt = StringUtil.ConvertToDateTime(ret[71]);
                 SalesSmartDt = StringUtil.ConvertToDateTime(ret[72]);
+                ExtractSmartDt = StringUtil.ConvertToDateTime(ret[73]);
                 BusinessDt = StringUtil.ConvertToDateTime(ret[74]);
                 WorkStationId = ret[75];
                 LeaseContractF = ret[76];
