@@ -538,9 +538,9 @@ namespace Utility.Standard.Dto.IRP
                 setBodyStyleInd(vehicleDtoArray[11]);
                 // The timestamp slots are read through StringUtil.ConvertToDateTime.
                 // DateTime.MinValue is the fallback value meant for a missing date.
-                setVehicleSrvcTs(!StringUtil.ConvertToDateTime(vehicleDtoArray[12]).Equals("") ?
+                setVehicleSrvcTs(!String.IsNullOrEmpty(vehicleDtoArray[12]) ?
                                             StringUtil.ConvertToDateTime(vehicleDtoArray[12]) : DateTime.MinValue);
-                setLastUpdTs(!StringUtil.ConvertToDateTime(vehicleDtoArray[13]).Equals("") ?
+                setLastUpdTs(!String.IsNullOrEmpty(vehicleDtoArray[13]) ?
                                             StringUtil.ConvertToDateTime(vehicleDtoArray[13]) : DateTime.MinValue);
                 setLastUpdUserId(vehicleDtoArray[14]);
                 setSharedF(vehicleDtoArray[15]);
