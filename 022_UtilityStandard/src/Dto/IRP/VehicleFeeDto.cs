@@ -270,7 +270,7 @@ namespace Utility.Standard.Dto.IRP
         /// </summary>
         public void setObject(String fleetVehicleString)
         {
-            int arrSize = 14;
+            int arrSize = 15;
             String[] vehicleFeeDtoArray = new String[arrSize];
             DtoEncryptDecrypt encDec = new DtoEncryptDecrypt();
             logger.debug("start - VehicleFeesDto.setObject()");
@@ -295,6 +295,7 @@ namespace Utility.Standard.Dto.IRP
                 this.IrpFeeM = Convert.ToDecimal(vehicleFeeDtoArray[11]);
                 this.OfficeId = vehicleFeeDtoArray[12];
                 this.VehFullM = Convert.ToDecimal(vehicleFeeDtoArray[13]);
+                this.WorkStationId = vehicleFeeDtoArray[14];
             }
             catch (Exception ex)
             {
