@@ -1726,6 +1726,7 @@ namespace Utility.Standard.Dto.IRP
             this.newStkrF = vehSuppDto.getNewStkrF();
             this.newPlateF = vehSuppDto.getNewPlateF();
             this.cntyPlateType = vehSuppDto.getCntyPlateType();
+            this.cntyUseTaxExempt = vehSuppDto.getCntyUseTaxExempt();
             this.safeF = vehSuppDto.getSafeF();
             this.calrarioTrlF = vehSuppDto.getCalrarioTrlF();
             this.calrarioF = vehSuppDto.getCalrarioF();
@@ -1773,6 +1774,7 @@ namespace Utility.Standard.Dto.IRP
 
 
             this.existingPlateF = vehSuppDto.existingPlateF;
+            this.plateReturnDate = vehSuppDto.PlateReturnDate;
             this.existingPlateNbr = vehSuppDto.existingPlateNbr;
             this.waiveF = vehSuppDto.waiveF;
             this.ForReporting = vehSuppDto.ForReporting;
