@@ -40,13 +40,12 @@ namespace WebApp
             {
                 if (numberValue.Equals("1"))
                 {
-                    pValue = ODOWSettings.SessionContext.CurrentData.ToString();
+                    pValue = Convert.ToString(ODOWSettings.SessionContext.CurrentData);
                     isCurrentD1 = true;
                 }
                 else if (numberValue.Equals("2"))
                 {
-                    // When slot 2 is empty, pValue stays empty and the download below receives an
-                    // empty address.
+                    // When slot 2 is empty, pValue stays empty and the page returns below.
                     if (ODOWSettings.SessionContext.CurrentData2 != null)
                     {
                         pValue = ODOWSettings.SessionContext.CurrentData2.ToString();
@@ -56,8 +55,16 @@ namespace WebApp
             }
             else
             {
-                pValue = ODOWSettings.SessionContext.CurrentData.ToString();
+                pValue = Convert.ToString(ODOWSettings.SessionContext.CurrentData);
                 isCurrentD1 = true;
+            }
+
+            // A slot already served (cleared below) or never filled gives no document: a refresh
+            // returns without fetching one.
+            if (pValue == string.Empty)
+            {
+                logger.debug("Ending in DisplayPage.Page_Load()");
+                return;
             }
 
             WebClient webClient = new WebClient();
