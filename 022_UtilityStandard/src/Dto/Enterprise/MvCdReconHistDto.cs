@@ -101,7 +101,8 @@ namespace Utility.Standard.Dto.Enterprise
                 this.CdStatInd = objMvCdReconHistTokens[iIndex++];
                 this.CreateTs = StringUtil.ConvertToDateTime(objMvCdReconHistTokens[iIndex++]);
                 this.CreateUserid = objMvCdReconHistTokens[iIndex++];
-                this.DepId = Convert.ToInt32(objMvCdReconHistTokens[iIndex++]);
+                this.DepId = String.IsNullOrEmpty(objMvCdReconHistTokens[iIndex]) ? (int?)null : Convert.ToInt32(objMvCdReconHistTokens[iIndex]);
+                iIndex++;
                 this.HistTs = StringUtil.ConvertToDateTime(objMvCdReconHistTokens[iIndex++]);
                 this.LastUpdTs = StringUtil.ConvertToDateTime(objMvCdReconHistTokens[iIndex++]);
                 this.LastUpdUserid = objMvCdReconHistTokens[iIndex++];
