@@ -39,6 +39,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.EndFlAmtUsd = mvCashDrHist.EndFlAmtUsd;
             this.StartFlAmtUsd = mvCashDrHist.StartFlAmtUsd;
             this.OfficeId = mvCashDrHist.OfficeId;
+            this.BankCd = mvCashDrHist.BankCd;
         }
         public DateTime HistTs
         {
