@@ -30,8 +30,10 @@ namespace Utility.Standard.Dto.Enterprise {
 			this.CreateTs = mvDepHist.CreateTs;
 			this.CreateUserid = mvDepHist.CreateUserid;
 			this.DepId = mvDepHist.DepId;
+			this.DepStatSeqNbr = mvDepHist.DepStatSeqNbr;
 			this.DepositDt = mvDepHist.DepositDt;
 			this.EndFlAmtCad = mvDepHist.EndFlAmtCad;
+			this.EndFlAmtUsd = mvDepHist.EndFlAmtUsd;
 			this.histTs = mvDepHist.HistTs;
 			this.LastUpdTs = mvDepHist.LastUpdTs;
 			this.LastUpdUserid = mvDepHist.LastUpdUserid;
@@ -39,6 +41,7 @@ namespace Utility.Standard.Dto.Enterprise {
 			this.BusDt = mvDepHist.BusDt;
 			this.uid = mvDepHist.Uid;
 			this.WorkstationId = mvDepHist.WorkstationId;
+			this.OfficeId = mvDepHist.OfficeId;
 			this.EvrevanAccountingDt = mvDepHist.EvrevanAccountingDt;
 			this.EvrevanBatchId = mvDepHist.EvrevanBatchId;
 		}
