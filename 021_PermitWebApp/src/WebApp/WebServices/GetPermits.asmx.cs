@@ -88,7 +88,7 @@ namespace WebApp.WebServices
                 bLogger.CommonProcess("Exception in UpdateStatusThruPermitRevocation:");
                 bLogger.CommonProcess("Exception Message :" + ex.Message);
                 bLogger.CommonProcess("Exception StackTrace :" + ex.StackTrace);
-                throw ex;
+                throw;
             }
             finally
             {
