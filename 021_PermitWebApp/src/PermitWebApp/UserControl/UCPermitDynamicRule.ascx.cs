@@ -90,7 +90,7 @@ namespace PermitWebApp.UserControl
                 StringBuilder sbParamList = new StringBuilder();
                 foreach(PermitRuleParamVo param in Parameters)
                 {
-                    if (txtDynamicCode.Text.Contains(param.ParamNameDisplay))
+                    if (Regex.IsMatch(txtDynamicCode.Text, @"\b" + Regex.Escape(param.ParamNameDisplay) + @"\b"))
                     {
                         sbParamList.Append(param.ParamName + ODOWConstants.Seperator);
                     }
@@ -263,7 +263,7 @@ namespace PermitWebApp.UserControl
 
             PermitDynamicRuleDtoVO data = this.Data;
             this.txtDynamicCode.Text = data.DynamicCode;
-            this.divDynamicCode.InnerHtml = "<pre>" + data.DynamicCode + "</pre>";
+            this.divDynamicCode.InnerHtml = "<pre>" + Server.HtmlEncode(data.DynamicCode) + "</pre>";
             this.chkIsEnabled.Checked = data.IsEnabled;
         }
 
@@ -296,25 +296,33 @@ namespace PermitWebApp.UserControl
             }
             return retValue;
         }
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Type> compiledTypes = new System.Collections.Concurrent.ConcurrentDictionary<string, Type>();
         public bool Execute()
         {
             string codeActual = code.Replace("func_var_declaration", VarDeclarationString);
             codeActual = codeActual.Replace("func_code", txtDynamicCode.Text);
-            CSharpCodeProvider provider = new CSharpCodeProvider();
-            CompilerParameters compileParams = new CompilerParameters();
-            compileParams.GenerateInMemory = true;
-            compileParams.GenerateExecutable = false;
-            CompilerResults results = provider.CompileAssemblyFromSource(compileParams, codeActual);
-            if (results.Errors.HasErrors)
+            // Each code text is compiled once; its in-memory assembly cannot be unloaded.
+            Type compiledType;
+            if (!compiledTypes.TryGetValue(codeActual, out compiledType))
             {
-                StringBuilder errorMessage = new StringBuilder();
-                foreach (CompilerError error in results.Errors)
+                CSharpCodeProvider provider = new CSharpCodeProvider();
+                CompilerParameters compileParams = new CompilerParameters();
+                compileParams.GenerateInMemory = true;
+                compileParams.GenerateExecutable = false;
+                CompilerResults results = provider.CompileAssemblyFromSource(compileParams, codeActual);
+                provider.Dispose();
+                if (results.Errors.HasErrors)
                 {
-                    errorMessage.AppendLine(String.Format("Error ({0}): {1}", error.ErrorNumber, error.ErrorText));
+                    StringBuilder errorMessage = new StringBuilder();
+                    foreach (CompilerError error in results.Errors)
+                    {
+                        errorMessage.AppendLine(String.Format("Error ({0}): {1}", error.ErrorNumber, error.ErrorText));
+                    }
+                    throw new InvalidOperationException(errorMessage.ToString());
                 }
-                throw new InvalidOperationException(errorMessage.ToString());
+                compiledType = results.CompiledAssembly.GetType("Dynamic.Code.DynamicCode");
+                compiledTypes[codeActual] = compiledType;
             }
-            var compiledType = results.CompiledAssembly.GetType("Dynamic.Code.DynamicCode");
             var evalMethod = compiledType.GetMethod("Verify");
             object instance = Activator.CreateInstance(compiledType);
 
