@@ -302,7 +302,7 @@ namespace PermitWebApp.Permit
                 foreach (PermitRuleParamVo paramVo in Parameters)
                 {
 
-                    if (txtDynamicCode.Text.Contains(paramVo.ParamNameDisplay))
+                    if (Regex.IsMatch(txtDynamicCode.Text, @"\b" + Regex.Escape(paramVo.ParamNameDisplay) + @"\b"))
                     {
                         sb.Append(paramVo.ParamName + ODOWConstants.Seperator.ToString());
                     }
