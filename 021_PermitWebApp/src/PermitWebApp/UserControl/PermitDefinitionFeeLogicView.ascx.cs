@@ -129,7 +129,7 @@ namespace PermitWebApp.UserControl
                     feesvo.ExpDtStr = StringUtil.DateToString(permitFeeList[i].getDefFeeExpDt());
                     if (feesvo.FeeOperation == "D")
                     {
-                        feesvo.FeeLogic = "<pre>"+permitFeeList[i].getFeeCalLogic()+ "</pre>";
+                        feesvo.FeeLogic = "<pre>"+Server.HtmlEncode(permitFeeList[i].getFeeCalLogic())+ "</pre>";
                     }
                     else
                     {
