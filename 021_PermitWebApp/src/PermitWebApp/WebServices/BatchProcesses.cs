@@ -105,6 +105,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeExpirationReminderNoticeBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -127,6 +128,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeStaleDatedPermitBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -149,6 +151,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeHoldQueueBatchProcess()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -195,6 +198,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.ExecuteGPRestrictionNotificationTool()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -217,6 +221,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeURENotificationBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
