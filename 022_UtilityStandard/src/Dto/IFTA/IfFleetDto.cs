@@ -962,9 +962,8 @@ namespace Utility.Standard.Dto.IFTA
                 // half to even to give 1234, and the result is 12340 ticks. Rounding happens after
                 // FromBinary, so for a local value it applies to the converted local ticks.
                 ticks = ((long)Math.Round((decimal)ticks / 10, 0)) * 10;
-                // new DateTime(ticks) gives DateTimeKind.Unspecified, so the Kind restored by
-                // FromBinary is dropped here.
-                dateTime = new DateTime(ticks);
+                // The Kind restored by FromBinary is passed to new DateTime, so it is kept.
+                dateTime = new DateTime(ticks, dateTime.Kind);
                 this.FlSrvcTs = dateTime;
                 this.FlEffDt = handlerDataArray[4].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(handlerDataArray[4]);
                 this.FlStatusInd = handlerDataArray[5];
