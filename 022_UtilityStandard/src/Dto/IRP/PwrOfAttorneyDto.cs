@@ -244,9 +244,8 @@ namespace Utility.Standard.Dto.IRP
                 // Rounds the ticks to the nearest multiple of 10. For example, 1234567 becomes
                 // 1234570 and 1234564 becomes 1234560.
                 temp = ((long)Math.Round((decimal)temp / 10, 0)) * 10;
-                // new DateTime(ticks) yields Kind Unspecified, so the Kind restored by FromBinary
-                // is not kept.
-                pwrSrvcTs = new DateTime(temp);
+                // The Kind restored by FromBinary is passed to new DateTime, so it is kept.
+                pwrSrvcTs = new DateTime(temp, pwrSrvcTs.Kind);
 
                 setPwrSrvcTs(pwrSrvcTs);
                 setClientAppType(EncryStringSplit[5]);
