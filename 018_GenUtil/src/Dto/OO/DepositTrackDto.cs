@@ -12,7 +12,7 @@ namespace GenUtil.Dto.OO
         /// <summary>
         /// One logger instance per object.
         /// </summary>
-        private GenUtil.Util.AppLogger logger = new GenUtil.Util.AppLogger(typeof(AccountDto));
+        private GenUtil.Util.AppLogger logger = new GenUtil.Util.AppLogger(typeof(DepositTrackDto));
         private int audTrans;
         private int financialTrans;
         private decimal overPayMCad;
@@ -426,13 +426,15 @@ namespace GenUtil.Dto.OO
                 dsString = dsString + objDecryptEncrypt.stringEncryption(getAdjCheckM().ToString()) + "##";
                 dsString = dsString + objDecryptEncrypt.stringEncryption(getAdjCreditCardM().ToString()) + "##";
                 // Null strings are written as empty, so the encrypter never receives null.
-                // setObject turns empty back into null only for ActionInd and TransType.
+                // setObject turns empty back into null only for ActionInd, LastUpdUserId and TransType.
                 dsString = dsString + objDecryptEncrypt.stringEncryption(
                     getActionInd() == null ? "" : getActionInd()) + "##";
                 // DateTime.ToString() is culture-dependent too. The reader must use a format that
                 // StringUtil.ConvertToDateTime accepts.
                 dsString = dsString +
                            objDecryptEncrypt.stringEncryption(getLastUpdTs().ToString()) + "##";
+                dsString = dsString + objDecryptEncrypt.stringEncryption(
+                    getLastUpdUserId() == null ? "" : getLastUpdUserId()) + "##";
                 dsString = dsString + objDecryptEncrypt.stringEncryption(
                     currencyType == null ? "" : currencyType) + "##";
                 dsString = dsString + objDecryptEncrypt.stringEncryption(DepositMCad.ToString()) + "##";
@@ -466,8 +468,8 @@ namespace GenUtil.Dto.OO
         /// </summary>
         public void setObject(string depositTrackString)
         {
-            // The decrypted array is sized for 20 slots, which is more than the 19 fields
-            // getString writes. Slots after the last one read stay unused.
+            // The decrypted array is sized for 20 slots, one for each of the 20 fields
+            // getString writes.
             int arrLen = 20;
             int depositTrackStringIndex = 0;
             string[] depositTrackStringTemp = new String[arrLen];
@@ -480,7 +482,7 @@ namespace GenUtil.Dto.OO
                 depositTrackStringTemp = objDecryptEncrypt.stringDecryption(depositTrackString, arrLen);
                 // The index is post-incremented, so this reads slot 0 and then moves on to 1.
                 setAudTrans(int.Parse(depositTrackStringTemp[depositTrackStringIndex++]));
-                setFinancialTrans(int.Parse(depositTrackStringTemp[1]));
+                setFinancialTrans(int.Parse(depositTrackStringTemp[depositTrackStringIndex++]));
                 setAdjOverPayM(decimal.Parse(
                     depositTrackStringTemp[depositTrackStringIndex++]));
                 setAdjDepositM(decimal.Parse(
