@@ -393,7 +393,7 @@ namespace GenUtil.Dto {
 				// Jurisdiction is cut to its first two characters. For example, "TXA" becomes
 				// "TX". A value whose trimmed length is under 2, or a null value, is written as
 				// empty.
-				returnStr += enDecrypt.stringEncryption(this.getJuris() == null || this.getJuris().Trim().Length < 2 ? "" : this.getJuris().Substring(0, 2)) + "##";
+				returnStr += enDecrypt.stringEncryption(this.getJuris() == null || this.getJuris().Trim().Length < 2 ? "" : this.getJuris().Trim().Substring(0, 2)) + "##";
 				returnStr += enDecrypt.stringEncryption(this.getZip() == null ? "" : this.getZip().Trim()) + "##";
 				returnStr += enDecrypt.stringEncryption(Convert.ToString(this.getFltNbr())) + "##";
 				returnStr += enDecrypt.stringEncryption(this.getCountyCode() == null ? "" : this.getCountyCode().Trim()) + "##";
