@@ -338,7 +338,7 @@ namespace Utility.Standard.Dto.IRP
 				addString = addString + dataEncryption.stringEncryption(Line2 == null ? string.Empty : Line2).Trim() +"##";
 				addString = addString + dataEncryption.stringEncryption(CityCd == null ? string.Empty : CityCd).Trim() +"##";
                 addString = addString + dataEncryption.stringEncryption(CityDesc == null ? string.Empty : CityDesc).Trim() + "##";
-				addString = addString + dataEncryption.stringEncryption((JUR==null || JUR.Trim().Length<2)? string.Empty : JUR.Substring(0,2)).Trim() +"##";
+				addString = addString + dataEncryption.stringEncryption((JUR==null || JUR.Trim().Length<2)? string.Empty : JUR.Trim().Substring(0,2)).Trim() +"##";
 				addString = addString + dataEncryption.stringEncryption(ZIP == null ? string.Empty : ZIP).Trim() +"##";
 				addString = addString + dataEncryption.stringEncryption(System.Convert.ToString(FltNbr)) +"##";
 				addString = addString + dataEncryption.stringEncryption(CountyCode == null ? string.Empty : CountyCode).Trim() +"##";
