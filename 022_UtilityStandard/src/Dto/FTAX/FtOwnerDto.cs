@@ -159,17 +159,16 @@ namespace Utility.Standard.Dto.FTAX
                 {
                     FtOwnerDto mcsIftOwner = (FtOwnerDto)o;
 
-                    // Trim is called on each side without a null check, so any of these fields
-                    // being null on either object throws NullReferenceException. DL_NBR and DL_Jur
+                    // A field that is null on both objects compares equal. DL_NBR and DL_Jur
                     // are compared without trimming.
-                    if (this.OwnerType.Trim().Equals(mcsIftOwner.OwnerType.Trim()) &&
-                        this.OwnerName.Trim().Equals(mcsIftOwner.OwnerName.Trim()) &&
-                        this.OwnerTitle.Trim().Equals(mcsIftOwner.OwnerTitle.Trim()) &&
-                        DL_NBR.Equals(mcsIftOwner.DL_NBR) &&
-                        this.OwnerEmail.Trim().Equals(mcsIftOwner.OwnerEmail.Trim()) &&
-                        this.OwnerPhone.Trim().Equals(mcsIftOwner.OwnerPhone.Trim()) &&
-                        this.OwnerPhoneExt.Trim().Equals(mcsIftOwner.OwnerPhoneExt.Trim()) &&
-                        DL_Jur.Equals(mcsIftOwner.DL_Jur))
+                    if (string.Equals(this.OwnerType?.Trim(), mcsIftOwner.OwnerType?.Trim()) &&
+                        string.Equals(this.OwnerName?.Trim(), mcsIftOwner.OwnerName?.Trim()) &&
+                        string.Equals(this.OwnerTitle?.Trim(), mcsIftOwner.OwnerTitle?.Trim()) &&
+                        string.Equals(DL_NBR, mcsIftOwner.DL_NBR) &&
+                        string.Equals(this.OwnerEmail?.Trim(), mcsIftOwner.OwnerEmail?.Trim()) &&
+                        string.Equals(this.OwnerPhone?.Trim(), mcsIftOwner.OwnerPhone?.Trim()) &&
+                        string.Equals(this.OwnerPhoneExt?.Trim(), mcsIftOwner.OwnerPhoneExt?.Trim()) &&
+                        string.Equals(DL_Jur, mcsIftOwner.DL_Jur))
                         isSame = true;
                 }
             }
@@ -191,8 +190,7 @@ namespace Utility.Standard.Dto.FTAX
                 addString = addString + dtoEncryptDecrypt.stringEncryption((OwnerType == null ? "" : OwnerType.Trim())) + "##";
                 addString = addString + dtoEncryptDecrypt.stringEncryption((OwnerName == null ? "" : OwnerName.Trim())) + "##";
                 addString = addString + dtoEncryptDecrypt.stringEncryption((OwnerTitle == null ? "" : OwnerTitle.Trim())) + "##";
-                // DL_NBR has no null guard, so a null licence number throws here.
-                addString = addString + dtoEncryptDecrypt.stringEncryption(DL_NBR.ToString()) + "##";
+                addString = addString + dtoEncryptDecrypt.stringEncryption(DL_NBR == null ? "" : DL_NBR.ToString()) + "##";
                 addString = addString + dtoEncryptDecrypt.stringEncryption((OwnerEmail == null ? "" : OwnerEmail.Trim())) + "##";
                 addString = addString + dtoEncryptDecrypt.stringEncryption((OwnerPhone == null ? "" : OwnerPhone.Trim())) + "##";
                 addString = addString + dtoEncryptDecrypt.stringEncryption((OwnerPhoneExt == null ? "" : OwnerPhoneExt.Trim())) + "##";
