@@ -401,11 +401,10 @@ namespace GenDataLayer.Dao.Sql
             {
                 bool removeBrace = false;
                 // A trailing ')' is put back after the cut. Everything from the last ORDER BY
-                // onward is dropped, along with the uppercasing of the whole query, string
-                // literals included.
+                // onward is dropped.
                 if (query[query.Length - 1] == ')')
                     removeBrace = true;
-                query = query.ToUpper().Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
+                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (removeBrace)
                     query += ")";
             }
@@ -446,7 +445,7 @@ namespace GenDataLayer.Dao.Sql
                 bool removeBrace = false;
                 if (query[query.Length - 1] == ')')
                     removeBrace = true;
-                query = query.ToUpper().Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
+                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (removeBrace)
                     query += ")";
             }
