@@ -479,8 +479,7 @@ namespace PermitDataLayer.Dao.sql
 			StringBuilder sb= new StringBuilder();
 			Int32 pageSize=ODOWSettings.BlockSize;
 			// Any ORDER BY after the first character is cut at its last occurrence, because ORDER
-			// BY is not allowed inside the derived table. The rest of the query is upper-cased,
-			// including any string literals.
+			// BY is not allowed inside the derived table.
 			if(query.ToUpper().IndexOf("ORDER BY") > 0 )
 			{
 				Boolean needClose=false;
@@ -490,7 +489,7 @@ namespace PermitDataLayer.Dao.sql
 				{
 					needClose=true;
 				}
-				query=query.ToUpper().Substring(0,query.ToUpper().LastIndexOf("ORDER BY"));
+				query=query.Substring(0,query.ToUpper().LastIndexOf("ORDER BY"));
 				if(needClose)
 				{
 					query=query +")";
@@ -534,7 +533,7 @@ namespace PermitDataLayer.Dao.sql
 				{
 					needClose=true;
 				}
-				query=query.ToUpper().Substring(0,query.ToUpper().LastIndexOf("ORDER BY"));
+				query=query.Substring(0,query.ToUpper().LastIndexOf("ORDER BY"));
 				if(needClose)
 				{
 					query=query +")";
@@ -580,7 +579,7 @@ namespace PermitDataLayer.Dao.sql
 				{
 					needClose=true;
 				}
-				query=query.ToUpper().Substring(0,query.ToUpper().LastIndexOf("ORDER BY"));
+				query=query.Substring(0,query.ToUpper().LastIndexOf("ORDER BY"));
 				if(needClose)
 				{
 					query=query +")";
