@@ -326,8 +326,7 @@ namespace RMSAgent.Standard.Dao.sql
             DbDataReader dr=null;
             // A leading ORDER BY at index 0 is not removed. Everything from the last ORDER BY
             // onward is cut. If the query ended in ')', one ')' is added back so the wrapping
-            // stays balanced. The whole query is upper-cased, which also changes the case of any
-            // string literals in it.
+            // stays balanced.
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
                 bool isBracea = false;
@@ -335,7 +334,7 @@ namespace RMSAgent.Standard.Dao.sql
                 {
                     isBracea = true;
                 }
-                query = query.ToUpper().Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
+                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (isBracea) query += ")";
 
             }
@@ -381,7 +380,7 @@ namespace RMSAgent.Standard.Dao.sql
                 {
                     isBracea = true;
                 }
-                query = query.ToUpper().Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
+                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (isBracea) query += ")";
             }
 
