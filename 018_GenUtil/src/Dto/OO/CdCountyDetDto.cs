@@ -301,7 +301,6 @@ namespace GenUtil.Dto.OO
                 compStr += encDycobj.stringEncryption(getBankAcNbr() == null ? "" : getBankAcNbr().Trim()) + "##";
                 compStr += encDycobj.stringEncryption(getBankAcName() == null ? "" : getBankAcName().Trim()) + "##";
                 compStr += encDycobj.stringEncryption(getBankAcType() == null ? "" : getBankAcType().Trim()) + "##";
-                compStr += encDycobj.stringEncryption(getBankAcNbr() == null ? "" : getBankAcNbr().Trim()) + "##";
                 compStr += encDycobj.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : Convert.ToString(getLastUpdTs())) + "##";
                 compStr += encDycobj.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId().Trim()) + "##";
             }
@@ -333,16 +332,16 @@ namespace GenUtil.Dto.OO
                 setCntyDesc(dtoArray[3].Equals("") ? null : dtoArray[3]);
                 setCntyTin(dtoArray[4].Equals("") ? null : dtoArray[4]);
                 setAddrLine1(dtoArray[5].Equals("") ? null : dtoArray[5]);
-                setContactName(dtoArray[6].Equals("") ? null : dtoArray[6]);
-                setContactPhone(dtoArray[7].Equals("") ? null : dtoArray[7]);
-                setContactPhoneExt(dtoArray[8].Equals("") ? null : dtoArray[8]);
-                setContactFax(dtoArray[9].Equals("") ? null : dtoArray[9]);
-                setContactEmail(dtoArray[10].Equals("") ? null : dtoArray[10]);
-                setBankRoutNbr(dtoArray[11].Equals("") ? null : dtoArray[11]);
-                setBankAcNbr(dtoArray[12].Equals("") ? null : dtoArray[12]);
-                setBankAcName(dtoArray[13].Equals("") ? null : dtoArray[13]);
-                setBankAcType(dtoArray[14].Equals("") ? null : dtoArray[14]);
-                setBankAcName(dtoArray[15].Equals("") ? null : dtoArray[15]);
+                setAddrLine2(dtoArray[6].Equals("") ? null : dtoArray[6]);
+                setContactName(dtoArray[7].Equals("") ? null : dtoArray[7]);
+                setContactPhone(dtoArray[8].Equals("") ? null : dtoArray[8]);
+                setContactPhoneExt(dtoArray[9].Equals("") ? null : dtoArray[9]);
+                setContactFax(dtoArray[10].Equals("") ? null : dtoArray[10]);
+                setContactEmail(dtoArray[11].Equals("") ? null : dtoArray[11]);
+                setBankRoutNbr(dtoArray[12].Equals("") ? null : dtoArray[12]);
+                setBankAcNbr(dtoArray[13].Equals("") ? null : dtoArray[13]);
+                setBankAcName(dtoArray[14].Equals("") ? null : dtoArray[14]);
+                setBankAcType(dtoArray[15].Equals("") ? null : dtoArray[15]);
                 // The timestamp is parsed from the segment at index 16, and the user id follows at
                 // index 17.
                 setLastUpdTs(dtoArray[16].Equals("") ? DateTime.MinValue : Convert.ToDateTime(dtoArray[16]));
