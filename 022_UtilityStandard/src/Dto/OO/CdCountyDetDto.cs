@@ -215,8 +215,8 @@ public class CdCountyDetDto
 
     
     /// <summary>
-    /// Each value is encrypted and followed by "##"; nineteen values are written, bank account
-    /// number twice, at the fourteenth and seventeenth positions.
+    /// Each value is encrypted and followed by "##"; eighteen values are written, in the order
+    /// setObject reads them.
     /// </summary>
     public string getString()    {
       string tempUser="";
@@ -240,7 +240,6 @@ public class CdCountyDetDto
           tempUser = tempUser + encryptDecrypt.stringEncryption((getBankAcNbr() == null) ? "" : getBankAcNbr().Trim()) + "##" ;
           tempUser = tempUser + encryptDecrypt.stringEncryption((getBankAcName() == null) ? "" : getBankAcName().Trim()) + "##" ;
           tempUser = tempUser + encryptDecrypt.stringEncryption((getBankAcType() == null) ? "" : getBankAcType().Trim()) + "##" ;
-          tempUser = tempUser + encryptDecrypt.stringEncryption((getBankAcNbr() == null) ? "" : getBankAcNbr().Trim()) + "##" ;
           tempUser = tempUser + encryptDecrypt.stringEncryption((getLastUpdTs() == new DateTime()) ? "" : Convert.ToString(getLastUpdTs())) + "##" ;
           tempUser = tempUser + encryptDecrypt.stringEncryption((getLastUpdUserId() == null) ? "" : getLastUpdUserId().Trim()) + "##" ;
       }
@@ -273,16 +272,16 @@ public class CdCountyDetDto
             setCntyDesc((tempArray[3].Equals("")) ? null : tempArray[3]);
             setCntyTin((tempArray[4].Equals("")) ? null : tempArray[4]);
             setAddrLine1((tempArray[5].Equals("")) ? null : tempArray[5]);
-            setContactName((tempArray[6].Equals("")) ? null : tempArray[6]);
-            setContactPhone((tempArray[7].Equals("")) ? null : tempArray[7]);
-            setContactPhoneExt((tempArray[8].Equals("")) ? null : tempArray[8]);
-            setContactFax((tempArray[9].Equals("")) ? null : tempArray[9]);
-            setContactEmail((tempArray[10].Equals("")) ? null : tempArray[10]);
-            setBankRoutNbr((tempArray[11].Equals("")) ? null : tempArray[11]);
-            setBankAcNbr((tempArray[12].Equals("")) ? null : tempArray[12]);
-            setBankAcName((tempArray[13].Equals("")) ? null : tempArray[13]);
-            setBankAcType((tempArray[14].Equals("")) ? null : tempArray[14]);
-            setBankAcName((tempArray[15].Equals("")) ? null : tempArray[15]);
+            setAddrLine2((tempArray[6].Equals("")) ? null : tempArray[6]);
+            setContactName((tempArray[7].Equals("")) ? null : tempArray[7]);
+            setContactPhone((tempArray[8].Equals("")) ? null : tempArray[8]);
+            setContactPhoneExt((tempArray[9].Equals("")) ? null : tempArray[9]);
+            setContactFax((tempArray[10].Equals("")) ? null : tempArray[10]);
+            setContactEmail((tempArray[11].Equals("")) ? null : tempArray[11]);
+            setBankRoutNbr((tempArray[12].Equals("")) ? null : tempArray[12]);
+            setBankAcNbr((tempArray[13].Equals("")) ? null : tempArray[13]);
+            setBankAcName((tempArray[14].Equals("")) ? null : tempArray[14]);
+            setBankAcType((tempArray[15].Equals("")) ? null : tempArray[15]);
             setLastUpdTs((tempArray[16].Equals("")) ? DateTime.MinValue : Convert.ToDateTime(tempArray[16]));
             setLastUpdUserId((tempArray[17].Equals("")) ? null : tempArray[17]);
         }
