@@ -315,7 +315,6 @@ namespace GenUtil.Dto.OO
                 compStr += encDycobj.stringEncryption(getBankAcNbr() == null ? "" : getBankAcNbr().Trim()) + "##";
                 compStr += encDycobj.stringEncryption(getBankAcName() == null ? "" : getBankAcName().Trim()) + "##";
                 compStr += encDycobj.stringEncryption(getBankAcType() == null ? "" : getBankAcType().Trim()) + "##";
-                compStr += encDycobj.stringEncryption(getBankAcNbr() == null ? "" : getBankAcNbr().Trim()) + "##";
                 // LastUpdTs is written as the second-last segment and LastUpdUserId as the last.
                 compStr += encDycobj.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : Convert.ToString(getLastUpdTs())) + "##";
                 compStr += encDycobj.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId().Trim()) + "##";
@@ -352,16 +351,16 @@ namespace GenUtil.Dto.OO
                 setCityDesc(dtoArray[4].Equals("") ? null : dtoArray[4]);
                 setCityTin(dtoArray[5].Equals("") ? null : dtoArray[5]);
                 setAddrLine1(dtoArray[6].Equals("") ? null : dtoArray[6]);
-                setContactName(dtoArray[7].Equals("") ? null : dtoArray[7]);
-                setContactPhone(dtoArray[8].Equals("") ? null : dtoArray[8]);
-                setContactPhoneExt(dtoArray[9].Equals("") ? null : dtoArray[9]);
-                setContactFax(dtoArray[10].Equals("") ? null : dtoArray[10]);
-                setContactEmail(dtoArray[11].Equals("") ? null : dtoArray[11]);
-                setBankRoutNbr(dtoArray[12].Equals("") ? null : dtoArray[12]);
-                setBankAcNbr(dtoArray[13].Equals("") ? null : dtoArray[13]);
-                setBankAcName(dtoArray[14].Equals("") ? null : dtoArray[14]);
-                setBankAcType(dtoArray[15].Equals("") ? null : dtoArray[15]);
-                setBankAcName(dtoArray[16].Equals("") ? null : dtoArray[16]);
+                setAddrLine2(dtoArray[7].Equals("") ? null : dtoArray[7]);
+                setContactName(dtoArray[8].Equals("") ? null : dtoArray[8]);
+                setContactPhone(dtoArray[9].Equals("") ? null : dtoArray[9]);
+                setContactPhoneExt(dtoArray[10].Equals("") ? null : dtoArray[10]);
+                setContactFax(dtoArray[11].Equals("") ? null : dtoArray[11]);
+                setContactEmail(dtoArray[12].Equals("") ? null : dtoArray[12]);
+                setBankRoutNbr(dtoArray[13].Equals("") ? null : dtoArray[13]);
+                setBankAcNbr(dtoArray[14].Equals("") ? null : dtoArray[14]);
+                setBankAcName(dtoArray[15].Equals("") ? null : dtoArray[15]);
+                setBankAcType(dtoArray[16].Equals("") ? null : dtoArray[16]);
                 // A malformed timestamp makes Convert.ToDateTime throw, which is rethrown with a
                 // reset stack trace.
                 setLastUpdTs(dtoArray[17].Equals("") ? DateTime.MinValue : Convert.ToDateTime(dtoArray[17]));
