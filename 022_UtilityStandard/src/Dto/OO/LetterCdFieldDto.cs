@@ -194,8 +194,7 @@ namespace Utility.Standard.Dto.OO
 					tempString += de.stringEncryption((getCreateUserid() == null) ? "" : getCreateUserid().Trim()) + "##";
 					tempString += de.stringEncryption((getFieldCategory() == null) ? "" : getFieldCategory().Trim()) + "##";
 					tempString += de.stringEncryption((getFieldDesc() == null) ? "" : getFieldDesc().Trim()) + "##";
-					// No null check here: fieldId must be set before calling, or ToString throws.
-					tempString += de.stringEncryption(getFieldId().ToString()) + "##";
+					tempString += de.stringEncryption((getFieldId() == null) ? "" : getFieldId().ToString()) + "##";
 					tempString += de.stringEncryption((getFieldLabel() == null) ? "" : getFieldLabel().Trim()) + "##";
 					tempString += de.stringEncryption((getFieldType() == null) ? "" : getFieldType().Trim()) + "##";
 					tempString += de.stringEncryption((getFreeEntryF() == null) ? "" : getFreeEntryF().Trim()) + "##";
