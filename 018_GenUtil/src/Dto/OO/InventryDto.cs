@@ -456,7 +456,12 @@ namespace GenUtil.Dto.OO
 			this.prodType = inventryDto.ProdType;
 			this.prodCcyy = inventryDto.ProdCcyy;
 			this.userIdInv = inventryDto.UserIdInv;
+			this.flExpCcyy = inventryDto.FlExpCcyy;
+			this.flExpMm = inventryDto.FlExpMm;
 			this.vehId = inventryDto.VehId;
+			this.carrierAcNbr = inventryDto.accountNbr;
+			this.flNbr = inventryDto.FlNbr;
+			this.supNbr = inventryDto.SupNbr;
 			this.prodStatusInd = inventryDto.ProdStatusInd;
 			this.plateIssueLocInd = inventryDto.PlateIssueLocInd;
 			this.unitNbrInd = inventryDto.UnitNbrInd;
