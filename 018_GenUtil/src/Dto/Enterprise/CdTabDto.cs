@@ -211,9 +211,10 @@ namespace GenUtil.Dto.Enterprise
                 ApplicationType = splitArray[i++];                
                 CreateTs = Util.StringUtil.ConvertToDateTime(splitArray[i++]);
                 CreateUserid = splitArray[i++];
-                // Convert.ToInt32 throws on an empty value, which is what a null FunctionId was
-                // written as, so a null FunctionId does not survive the round trip.
-                FunctionId = Convert.ToInt32(splitArray[i++]);
+                // An empty value, which is what a null FunctionId was written as, is read back as
+                // null, so a null FunctionId survives the round trip.
+                string functionIdValue = splitArray[i++];
+                FunctionId = string.IsNullOrEmpty(functionIdValue) ? (int?)null : Convert.ToInt32(functionIdValue);
                 LastUpdTs = Util.StringUtil.ConvertToDateTime(splitArray[i++]);
                 LastUpdUserid = splitArray[i++];
                 TabDesc = splitArray[i++];
