@@ -460,7 +460,7 @@ namespace GenUtil.Permit.Dto
         {
             // This count is passed to stringDecryption along with the text. Change it together
             // with the field list.
-            int variablesInDto = 14;
+            int variablesInDto = 15;
             string [] strArray = new string [variablesInDto];
             DtoEncryptDecrypt enDec = new DtoEncryptDecrypt();
             try
