@@ -445,7 +445,7 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int size = 13;
+			int size = 14;
 			string[] strArray = new string[size];
 			Util.DtoEncryptDecrypt DtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
 
