@@ -29,7 +29,8 @@ namespace GenUtil.Dto.OO
 		}
 
 		/// <summary>
-		/// Copies the timestamps, field id, last-update user, letter id and value from the source.
+		/// Copies the timestamps, field id, last-update user, letter id, value, table id and row id
+		/// from the source.
 		/// Every field is a string or a value type.
 		/// </summary>
 		public LetterFieldValueDto(LetterFieldValueDto letterFieldValue)
@@ -40,6 +41,8 @@ namespace GenUtil.Dto.OO
 			this.lastUpdUserid = letterFieldValue.getLastUpdUserid();
 			this.letterId = letterFieldValue.getLetterId();
 			this.value = letterFieldValue.getValue();
+			this.tableId = letterFieldValue.getTableId();
+			this.rowId = letterFieldValue.getRowId();
 		}
 
 		#endregion
