@@ -353,7 +353,7 @@ public class LetterTemplateDto
     /// </summary>
     public void setObject(string tempString)
     {
-        int arraySize = 13;
+        int arraySize = 14;
 
         string[] stringPart = new string[arraySize];
 
