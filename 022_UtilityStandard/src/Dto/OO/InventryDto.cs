@@ -524,8 +524,7 @@ namespace Utility.Standard.Dto.OO
 
         /// <summary>
         /// Copy constructor that copies field by field. The issue date is read with getProdIssueDt
-        /// so that the DateTime is copied instead of the short-date text from the property. Fields
-        /// not listed keep their defaults.
+        /// so that the DateTime is copied instead of the short-date text from the property.
         /// </summary>
         public InventryDto(InventryDto inventryDto)
         {
@@ -533,7 +532,12 @@ namespace Utility.Standard.Dto.OO
             this.prodType = inventryDto.ProdType;
             this.prodCcyy = inventryDto.ProdCcyy;
             this.userIdInv = inventryDto.UserIdInv;
+            this.flExpCcyy = inventryDto.FlExpCcyy;
+            this.flExpMm = inventryDto.FlExpMm;
             this.vehId = inventryDto.VehId;
+            this.carrierAcNbr = inventryDto.accountNbr;
+            this.flNbr = inventryDto.FlNbr;
+            this.supNbr = inventryDto.SupNbr;
             this.prodStatusInd = inventryDto.ProdStatusInd;
             this.plateIssueLocInd = inventryDto.PlateIssueLocInd;
             this.unitNbrInd = inventryDto.UnitNbrInd;
