@@ -254,28 +254,27 @@ namespace Utility.Standard.Dto.OO
             try
             {
                 dtoString = tDtoEncryptDecrypt.stringEncryption((getJur() == null ? "" : getJur().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getCntyCd() == null ? "" : getCntyCd().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getCityCd() == null ? "" : getCityCd().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getCntyCd() == null ? "" : getCntyCd().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getCityCd() == null ? "" : getCityCd().Trim())) + "##";
                 // Convert.ToString on a DateTime uses the current culture and drops fractional
                 // seconds, so setObject must run under the same culture, and the value read back
                 // may lose precision.
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getEffDt() == DateTime.MinValue ? "" : Convert.ToString(getEffDt()))) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getCityDesc() == null ? "" : getCityDesc().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getCityTin() == null ? "" : getCityTin().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getAddrLine1() == null ? "" : getAddrLine1().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getAddrLine2() == null ? "" : getAddrLine2().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getContactName() == null ? "" : getContactName().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getContactPhone() == null ? "" : getContactPhone().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getContactPhoneExt() == null ? "" : getContactPhoneExt().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getContactFax() == null ? "" : getContactFax().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getContactEmail() == null ? "" : getContactEmail().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getBankRoutNbr() == null ? "" : getBankRoutNbr().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getBankAcNbr() == null ? "" : getBankAcNbr().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getBankAcName() == null ? "" : getBankAcName().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getBankAcType() == null ? "" : getBankAcType().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getBankAcNbr() == null ? "" : getBankAcNbr().Trim())) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getLastUpdTs() == DateTime.MinValue ? "" : Convert.ToString(getLastUpdTs()))) + "##";
-                dtoString = tDtoEncryptDecrypt.stringEncryption((getLastUpdUserId() == null ? "" : getLastUpdUserId().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getEffDt() == DateTime.MinValue ? "" : Convert.ToString(getEffDt()))) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getCityDesc() == null ? "" : getCityDesc().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getCityTin() == null ? "" : getCityTin().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getAddrLine1() == null ? "" : getAddrLine1().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getAddrLine2() == null ? "" : getAddrLine2().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getContactName() == null ? "" : getContactName().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getContactPhone() == null ? "" : getContactPhone().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getContactPhoneExt() == null ? "" : getContactPhoneExt().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getContactFax() == null ? "" : getContactFax().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getContactEmail() == null ? "" : getContactEmail().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getBankRoutNbr() == null ? "" : getBankRoutNbr().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getBankAcNbr() == null ? "" : getBankAcNbr().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getBankAcName() == null ? "" : getBankAcName().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getBankAcType() == null ? "" : getBankAcType().Trim())) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getLastUpdTs() == DateTime.MinValue ? "" : Convert.ToString(getLastUpdTs()))) + "##";
+                dtoString += tDtoEncryptDecrypt.stringEncryption((getLastUpdUserId() == null ? "" : getLastUpdUserId().Trim())) + "##";
             }
             catch (Exception e)
             {
@@ -306,17 +305,17 @@ namespace Utility.Standard.Dto.OO
                 setCityDesc((strArray[4].Equals("") ? null : strArray[4]));
                 setCityTin((strArray[5].Equals("") ? null : strArray[5]));
                 setAddrLine1((strArray[6].Equals("") ? null : strArray[6]));
-                setContactName((strArray[7].Equals("") ? null : strArray[7]));
-                setContactPhone((strArray[8].Equals("") ? null : strArray[8]));
-                setContactPhoneExt((strArray[9].Equals("") ? null : strArray[9]));
+                setAddrLine2((strArray[7].Equals("") ? null : strArray[7]));
+                setContactName((strArray[8].Equals("") ? null : strArray[8]));
+                setContactPhone((strArray[9].Equals("") ? null : strArray[9]));
+                setContactPhoneExt((strArray[10].Equals("") ? null : strArray[10]));
 
-                setContactFax((strArray[10].Equals("") ? null : strArray[10]));
-                setContactEmail((strArray[11].Equals("") ? null : strArray[11]));
-                setBankRoutNbr((strArray[12].Equals("") ? null : strArray[12]));
-                setBankAcNbr((strArray[13].Equals("") ? null : strArray[13]));
-                setBankAcName((strArray[14].Equals("") ? null : strArray[14]));
-                setBankAcType((strArray[15].Equals("") ? null : strArray[15]));
-                setBankAcName((strArray[16].Equals("") ? null : strArray[16]));
+                setContactFax((strArray[11].Equals("") ? null : strArray[11]));
+                setContactEmail((strArray[12].Equals("") ? null : strArray[12]));
+                setBankRoutNbr((strArray[13].Equals("") ? null : strArray[13]));
+                setBankAcNbr((strArray[14].Equals("") ? null : strArray[14]));
+                setBankAcName((strArray[15].Equals("") ? null : strArray[15]));
+                setBankAcType((strArray[16].Equals("") ? null : strArray[16]));
                 setLastUpdTs((strArray[17].Equals("") ? DateTime.MinValue : Convert.ToDateTime(strArray[17])));
                 setLastUpdUserId((strArray[18].Equals("") ? null : strArray[18]));
             }
