@@ -242,8 +242,7 @@ namespace GenUtil.Dto.OO
 				text = text + dtoEncryptDecrypt.stringEncryption((this.getCreateUserid() == null) ? "" : this.getCreateUserid().Trim()) + "##";
 				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldCategory() == null) ? "" : this.getFieldCategory().Trim()) + "##";
 				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldDesc() == null) ? "" : this.getFieldDesc().Trim()) + "##";
-				// FieldId is encrypted without a null guard.
-				text = text + dtoEncryptDecrypt.stringEncryption(this.getFieldId().ToString()) + "##";
+				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldId() == null) ? "" : this.getFieldId().ToString()) + "##";
 				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldLabel() == null) ? "" : this.getFieldLabel().Trim()) + "##";
 				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldType() == null) ? "" : this.getFieldType().Trim()) + "##";
 				text = text + dtoEncryptDecrypt.stringEncryption((this.getFreeEntryF() == null) ? "" : this.getFreeEntryF().Trim()) + "##";
