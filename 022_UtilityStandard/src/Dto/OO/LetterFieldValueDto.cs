@@ -22,6 +22,8 @@ namespace Utility.Standard.Dto.OO
 			this.lastUpdUserid = letterFieldValue.getLastUpdUserid();
 			this.letterId = letterFieldValue.getLetterId();
 			this.value = letterFieldValue.getValue();
+			this.tableId = letterFieldValue.getTableId();
+			this.rowId = letterFieldValue.getRowId();
 		}
 
         private System.DateTime createTs;
