@@ -37,6 +37,15 @@ namespace Enterprise.Tests.DataLayer
         }
 
         [Fact]
+        public void AListWithoutASortFieldIsNumberedInAnyOrder()
+        {
+            IDbCommand command = dao.givePaged(connection, loc("L01"), "select a from t where loc_id = @LOC_ID", 1, 25, "", "", 100);
+
+            Assert.StartsWith("select RESULT.* from (select ROW_NUMBER() over (order by (select null)) as rnum, result.* from (select a from t where loc_id = @LOC_ID) result)RESULT where RESULT.rnum between",
+                command.CommandText);
+        }
+
+        [Fact]
         public void TheCountWrapsTheQueryWithoutItsOrderByAndKeepsAClosingBracket()
         {
             Assert.ThrowsAny<Exception>(() => dao.givePagedCount(connection, loc("L01"), "(select a from t where loc_id = @LOC_ID order by a)"));
