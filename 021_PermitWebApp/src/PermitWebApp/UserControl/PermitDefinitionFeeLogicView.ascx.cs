@@ -129,7 +129,7 @@ namespace PermitWebApp.UserControl
                     feesvo.ExpDtStr = StringUtil.DateToString(permitFeeList[i].getDefFeeExpDt());
                     if (feesvo.FeeOperation == "D")
                     {
-                        feesvo.FeeLogic = "<pre>"+permitFeeList[i].getFeeCalLogic()+ "</pre>";
+                        feesvo.FeeLogic = "<pre>"+Server.HtmlEncode(permitFeeList[i].getFeeCalLogic())+ "</pre>";
                     }
                     else
                     {
@@ -138,7 +138,10 @@ namespace PermitWebApp.UserControl
 
                     feesvo.FeeOperation = feesvo.FeeOperations.FindByValue(feesvo.FeeOperation).Text;
                     feesvo.FeeCategory = feesvo.FeeCategorys.FindByValue(feesvo.FeeCategory).Text;
-                    feesvo.FixedFeeType = feesvo.FixedFeeTypes.FindByValue(permitFeeList[i].getFeeType()).Text;
+                    if (permitFeeList[i].FeeOperation == "F")
+                    {
+                        feesvo.FixedFeeType = feesvo.FixedFeeTypes.FindByValue(permitFeeList[i].getFeeType()).Text;
+                    }
 
                     fees.Add(feesvo);
                 }

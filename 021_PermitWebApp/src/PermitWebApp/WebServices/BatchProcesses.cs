@@ -18,6 +18,7 @@ namespace PermitWebApp.WebServices
     [System.ComponentModel.ToolboxItem(false)]
     public class BatchProcesses : System.Web.Services.WebService
     {
+        private static AppLogger logger = new AppLogger(typeof(BatchProcesses));
 
         [WebMethod(EnableSession = true)]
         public string getSelectedBatchProcessStatus(string batchCd, string processStat)
@@ -53,6 +54,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeExpiredPermitBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -75,6 +77,7 @@ namespace PermitWebApp.WebServices
             }
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeRenewalNoticeBatch()", ex);
                 response.SuccessFlag = false;
 
             }
@@ -102,6 +105,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeExpirationReminderNoticeBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -124,6 +128,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeStaleDatedPermitBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -146,6 +151,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeHoldQueueBatchProcess()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -168,6 +174,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeRestrictionNotificationBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -191,6 +198,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.ExecuteGPRestrictionNotificationTool()", ex);
                 response.SuccessFlag = false;
             }
             return response;
@@ -213,6 +221,7 @@ namespace PermitWebApp.WebServices
 
             catch (Exception ex)
             {
+                logger.fatal("Exception in BatchProcesses.executeURENotificationBatch()", ex);
                 response.SuccessFlag = false;
             }
             return response;
