@@ -97,6 +97,8 @@ namespace Utility.Standard.Dto.IRP
             string startTag = "<" + xmlNodeName + ">";
             string endTag = "</" + xmlNodeName + ">";
             int startIndex = xml.IndexOf(startTag);
+            if (startIndex < 0)
+                return nodeValue;
             int endIndex = xml.IndexOf(endTag, startIndex);
             // The length check adds 2 for "<" and ">"; for "<Id>42</Id>" the value starts at index
             // 4 and has length 2, giving "42".
