@@ -442,6 +442,9 @@ namespace Utility.Standard.Dto.License {
 			this.PolicyOwnerZip = mcsLicInsuranceHist.PolicyOwnerZip;
 			this.Uid1 = mcsLicInsuranceHist.Uid1;
 			this.WorkstationId = mcsLicInsuranceHist.WorkstationId;
+			this.PrimaryF = mcsLicInsuranceHist.PrimaryF;
+			this.CanFormTypeInd = mcsLicInsuranceHist.CanFormTypeInd;
+			this.TrfFromInsuranceId = mcsLicInsuranceHist.TrfFromInsuranceId;
 		}
 		/// <summary>
 		/// Copies every base column through the base copy constructor; Uid1 keeps its default of 0.
