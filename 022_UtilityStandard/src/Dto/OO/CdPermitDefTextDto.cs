@@ -60,6 +60,7 @@ namespace Utility.Standard.Dto.OO
             this.lastUpdUserid = CdPermitDefText.getLastUpdUserid();
             this.splCondition = CdPermitDefText.getSplCondition();
             this.office_id = CdPermitDefText.getOffice_id();
+            this.workStationId = CdPermitDefText.WorkStationId;
         }
 
 
@@ -514,7 +515,7 @@ namespace Utility.Standard.Dto.OO
         /// </summary>
         public void setObject(String tempString)
         {
-            int totalNumberColsInDTO = 10;
+            int totalNumberColsInDTO = 11;
             String[] tempArray = new String[totalNumberColsInDTO];
             Utility.Standard.Util.DtoEncryptDecrypt encDecr = new Utility.Standard.Util.DtoEncryptDecrypt();
             try
