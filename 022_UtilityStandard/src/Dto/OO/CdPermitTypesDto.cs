@@ -60,6 +60,7 @@ namespace Utility.Standard.Dto.OO
             this.permitCd = cdPermitTypes.PermitCd;
             this.permitSeqNbr = cdPermitTypes.PermitSeqNbr;
             this.permitName = cdPermitTypes.PermitName;
+            this.permitNameFr = cdPermitTypes.PermitNameFr;
             this.permitDesc = cdPermitTypes.PermitDesc;
             this.permitEffDt = cdPermitTypes.PermitEffDt;
             this.permitExpDt = cdPermitTypes.PermitExpDt;
