@@ -237,7 +237,7 @@ namespace Utility.Standard.Dto.OO
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int tokenCount = 10;
+			int tokenCount = 11;
 			string[] temp = new string[tokenCount];
 			DtoEncryptDecrypt de = new DtoEncryptDecrypt();
 			try
