@@ -183,7 +183,7 @@ namespace Utility.Standard.Dto.OO
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int tokenCount = 7;
+			int tokenCount = 8;
 			string[] temp = new string[tokenCount];
 			DtoEncryptDecrypt de = new DtoEncryptDecrypt();
 			try
@@ -200,6 +200,7 @@ namespace Utility.Standard.Dto.OO
 					setNotificationId(Convert.ToInt32(temp[j++]));
 					setNotificationTarget(temp[j++]);
 					setNotificationType(temp[j++]);
+					setCAN(Convert.ToInt32(temp[j++]));
 				}
 			}
 			catch (Exception ex)
