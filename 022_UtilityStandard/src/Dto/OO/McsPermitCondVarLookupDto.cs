@@ -192,7 +192,7 @@ namespace Utility.Standard.Dto.OO
                 tempString += enc.stringEncryption(Convert.ToString(VarId)) + "##";
                 tempString += enc.stringEncryption((VarName == null) ? "" : VarName.Trim()) + "##";
                 tempString += enc.stringEncryption(Convert.ToString(VarType)) + "##";
-                tempString += enc.stringEncryption(OfficeId) + "##";
+                tempString += enc.stringEncryption((OfficeId == null) ? "" : OfficeId.Trim()) + "##";
                 tempString += enc.stringEncryption((WorkStationId == null) ? "" : WorkStationId.Trim()) + "##";
 
             }
