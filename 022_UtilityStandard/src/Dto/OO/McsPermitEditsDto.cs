@@ -71,6 +71,7 @@ namespace Utility.Standard.Dto.OO
             MessageF = mcsPermitEdits.MessageF;
             OfficeId = mcsPermitEdits.OfficeId;
             WorkStationId = mcsPermitEdits.WorkStationId;
+            ScreenId = mcsPermitEdits.ScreenId;
         }
 
 
