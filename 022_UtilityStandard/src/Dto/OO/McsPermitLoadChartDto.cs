@@ -170,6 +170,7 @@ namespace Utility.Standard.Dto.OO
                 tempString += dtoEncDec.stringEncryption(WeightStdOnly == null ? "" : WeightStdOnly.Trim()) + "##";
                 tempString += dtoEncDec.stringEncryption(WidthHtaOnly == null ? "" : WidthHtaOnly.Trim()) + "##";
                 tempString += dtoEncDec.stringEncryption(AuthorizingLoadDescE == null ? "" : AuthorizingLoadDescE.Trim()) + "##";
+                tempString += dtoEncDec.stringEncryption(AuthorizingLoadDescF == null ? "" : AuthorizingLoadDescF.Trim()) + "##";
                 tempString += dtoEncDec.stringEncryption(HeightFillableF == null ? "" : HeightFillableF.Trim()) + "##";
                 tempString += dtoEncDec.stringEncryption(WidthFillableF == null ? "" : WidthFillableF.Trim()) + "##";
                 tempString += dtoEncDec.stringEncryption(LengthFillableF == null ? "" : LengthFillableF.Trim()) + "##";
