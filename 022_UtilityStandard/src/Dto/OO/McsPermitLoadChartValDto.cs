@@ -239,9 +239,9 @@ namespace Utility.Standard.Dto.OO
                 // because the ternary does not increment it.
                 this.NbrOfAxlePwrUnit = StringUtil.isNotBlank(stringArray[p]) ? Convert.ToInt32(stringArray[p]) : 0;
                 p++;
-                // Although NbrOfAxleBoomDly is nullable, a blank field gives 0 instead of null. A
-                // null sent by getString therefore comes back as 0.
-                this.NbrOfAxleBoomDly = StringUtil.isNotBlank(stringArray[p]) ? Convert.ToInt32(stringArray[p]) : 0;
+                // NbrOfAxleBoomDly is nullable, so a blank field gives null. A
+                // null sent by getString therefore comes back as null.
+                this.NbrOfAxleBoomDly = StringUtil.isNotBlank(stringArray[p]) ? Convert.ToInt32(stringArray[p]) : (int?)null;
                 p++;
                 // StringUtil.ConvertToDecimal is used here rather than Convert.ToDecimal. Its
                 // handling of blank text is defined by StringUtil.
