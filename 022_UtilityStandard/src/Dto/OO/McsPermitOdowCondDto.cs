@@ -70,6 +70,7 @@ namespace Utility.Standard.Dto.OO
             // Reading through WeightType means a null weight type on the source becomes "N" on the
             // copy.
             weightType = mcsPermitOdowCond.WeightType;
+            isEnabled = mcsPermitOdowCond.IsEnabled;
             PermitMm = mcsPermitOdowCond.PermitMm;
             Notes = mcsPermitOdowCond.Notes;
             // Reads the source's private field directly; this has the same result as the property,
