@@ -39,6 +39,7 @@ namespace Utility.Standard.Dto.OO
             RoleId = mcsPermitRoleWidget.RoleId;
             WidgetType = mcsPermitRoleWidget.WidgetType;
             WorkstationId = mcsPermitRoleWidget.WorkstationId;
+            WidgetDesc = mcsPermitRoleWidget.WidgetDesc;
         }
         #endregion
 
