@@ -50,6 +50,7 @@ namespace Utility.Standard.Dto.OO
             RulesetId = mcsPermitRule.RulesetId;
             RulesetVersion = mcsPermitRule.RulesetVersion;
             OfficeId = mcsPermitRule.OfficeId;
+            WorkStationId = mcsPermitRule.WorkStationId;
         }
         #endregion
 
