@@ -1,6 +1,7 @@
 namespace Utility.Standard.Dto.OO
 {
     using System;
+    using System.Collections;
     using Utility.Standard.Util;
 
     /// <summary>
@@ -25,8 +26,7 @@ namespace Utility.Standard.Dto.OO
         public string Description { get; set; }
 
         /// <summary>
-        /// Stored as object, so any comparison of this value is on the reference unless the runtime
-        /// type overrides ==.
+        /// Stored as object; equals compares this value structurally, element by element for arrays.
         /// </summary>
         public object MapFileContent { get; set; }
 
@@ -75,9 +75,9 @@ namespace Utility.Standard.Dto.OO
                     // tester.ContentType is null, the content fields are ignored.
                     if (tester.ContentType != null)
                     {
-                        // == on two object-typed values compares references, so equal content held
-                        // in separate instances counts as different.
-                        if (!(this.ContentType == tester.ContentType))
+                        // Values are compared with Equals, so equal content held in separate
+                        // instances counts as the same.
+                        if (!object.Equals(this.ContentType, tester.ContentType))
                         {
                             flag = false;
                         }
@@ -86,7 +86,7 @@ namespace Utility.Standard.Dto.OO
                     // not when its MapFileContent is set.
                     if (tester.ContentType != null)
                     {
-                        if (!(this.MapFileContent == tester.MapFileContent))
+                        if (!StructuralComparisons.StructuralEqualityComparer.Equals(this.MapFileContent, tester.MapFileContent))
                         {
                             flag = false;
                         }
