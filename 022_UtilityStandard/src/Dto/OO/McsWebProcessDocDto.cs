@@ -197,7 +197,7 @@ namespace Utility.Standard.Dto.OO
                 FileName = strArray[intArrayPos++];
                 WorkstationID = strArray[intArrayPos++];
                 CreateUserId = strArray[intArrayPos++];
-                CreateTs = StringUtil.ConvertToDateTime(strArray[intArrayPos++]);
+                LastUpdTs = StringUtil.ConvertToDateTime(strArray[intArrayPos++]);
                 LastUpdUserId = strArray[intArrayPos++];
                 OfficeId = strArray[intArrayPos++];
             }
