@@ -286,9 +286,9 @@ namespace Utility.Standard.Dto.OO
                 OfficeId = Convert.ToString(st[12]);
                 NotifyCarrierF = Convert.ToString(st[13]);
                 NotifyPrimaryF = Convert.ToString(st[14]);
-                WorkStationId = st[16];
-                EmailId = st[17];
-                QueueCycle = StringUtil.ConvertToInt(st[18]);
+                WorkStationId = st[15];
+                EmailId = st[16];
+                QueueCycle = StringUtil.ConvertToInt(st[17]);
             }
             catch (Exception e)
             {
