@@ -356,8 +356,7 @@ namespace Utility.Standard.Dto.OO
                 NotifyPrimaryF = Convert.ToString(st[15]);
                 WorkStationId = st[16];
                 EmailId = st[17];
-                EmailId = st[18];
-                QueueCycle = StringUtil.ConvertToInt(st[19]);
+                QueueCycle = StringUtil.ConvertToInt(st[18]);
             }
             catch (Exception e)
             {
