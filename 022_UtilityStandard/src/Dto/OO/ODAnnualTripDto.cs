@@ -167,12 +167,11 @@ namespace Utility.Standard.Dto.OO
                 setPermitCCYY(Convert.ToInt16(strVal[2]));
                 setPermitCD(strVal[3]);
                 setSupNbr(Convert.ToInt16(strVal[4]));
-                // Parsed with Convert.ToInt16, so a SeqNbr, VehID or VehUID outside -32768..32767,
-                // such as 40000, throws OverflowException even though the properties are int.
-                setSeqNbr(Convert.ToInt16(strVal[5]));
+                // SeqNbr, VehID and VehUID are parsed with Convert.ToInt32 to match their int properties.
+                setSeqNbr(Convert.ToInt32(strVal[5]));
                 setTripNbr(Convert.ToInt32(strVal[6]));
-                setVehID(Convert.ToInt16(strVal[7]));
-                setVehUID(Convert.ToInt16(strVal[8]));
+                setVehID(Convert.ToInt32(strVal[7]));
+                setVehUID(Convert.ToInt32(strVal[8]));
                 setUnitNbr(strVal[9]);
                 setLastUpdTs(strVal[10] == "" ? DateTime.MinValue : Convert.ToDateTime(strVal[10]));
                 setLastUpdUserId(strVal[11]);
