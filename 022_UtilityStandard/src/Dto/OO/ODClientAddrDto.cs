@@ -355,10 +355,10 @@ namespace Utility.Standard.Dto.OO
                 setZipDelPoint(arr[10]);
                 setCountry(arr[11]);
                 setCounty(arr[12]);
-                // Indexes 13 and 14 are read as a tick count. A part that is not a whole number
-                // makes Convert.ToInt64 throw.
-                setAddEffDate(new DateTime(Convert.ToInt64(arr[13])));
-                setAddExpDate(new DateTime(Convert.ToInt64(arr[14])));
+                // Indexes 13 and 14 are parsed as date text in the current culture. A part that is
+                // not a date makes Convert.ToDateTime throw.
+                setAddEffDate(Convert.ToDateTime(arr[13]));
+                setAddExpDate(Convert.ToDateTime(arr[14]));
                 setCountyCd(arr[15]);
                 // An empty last-update part becomes DateTime.MinValue. Any other value is parsed
                 // as date text in the current culture.
