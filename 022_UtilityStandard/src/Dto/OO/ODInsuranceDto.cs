@@ -175,9 +175,8 @@ namespace Utility.Standard.Dto.OO{
                 setAccountNbr(Convert.ToInt32(strArr[0]));
                 setPermitCd(strArr[1]);
                 setPermitCcyy(Convert.ToInt16(strArr[2]));
-                // The value is read as Int16, so a sequence number above 32767 fails to parse even
-                // though SeqNbr is an int.
-                setSeqNbr(Convert.ToInt16(strArr[3]));
+                // The value is read as Int32, matching the int type of SeqNbr.
+                setSeqNbr(Convert.ToInt32(strArr[3]));
                 setInsType(strArr[4]);
                 setInsM(Convert.ToDecimal(strArr[5]));
                 setInsCompany(strArr[6]);
