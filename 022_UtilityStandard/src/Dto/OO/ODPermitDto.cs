@@ -84,6 +84,9 @@ namespace Utility.Standard.Dto.OO
             SrvcProviderMailingAddF = oDPermitDto.SrvcProviderMailingAddF;
             PermitEffDt3 = oDPermitDto.PermitEffDt3;
             PermitExpDt3 = oDPermitDto.PermitExpDt3;
+            EscortF = oDPermitDto.EscortF;
+            LessorName = oDPermitDto.LessorName;
+            SafetyUsdot = oDPermitDto.SafetyUsdot;
         }
 
 
@@ -1472,9 +1475,8 @@ namespace Utility.Standard.Dto.OO
                 setAccountNbr(Convert.ToInt32(s[0]));
                 setPermitCD(s[1]);
                 setPermitCCYY(Convert.ToInt16(s[2]));
-                // SeqNbr is read with ToInt16 although it is an int, so a sequence number above
-                // 32767 fails to parse here.
-                setSeqNbr(Convert.ToInt16(s[3]));
+                // SeqNbr is an int and is read with ToInt32.
+                setSeqNbr(Convert.ToInt32(s[3]));
                 setAccUID(Convert.ToInt32(s[4]));
                 setPermitIssueTS((s[5] == "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[5]));
                 // PermitEffDT has no empty-field check, so an empty effective date is passed
@@ -1524,6 +1526,7 @@ namespace Utility.Standard.Dto.OO
                 if (s.Length > 44) SrvcProviderMailingAddF = s[44]; else SrvcProviderMailingAddF = "N";
                 if (s.Length > 45) PermitEffDt3 = (s[45] == "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[45]); else PermitEffDt3 = DateTime.MinValue;
                 if (s.Length > 46) PermitExpDt3 = (s[46] == "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(s[46]); else PermitExpDt3 = DateTime.MinValue;
+                if (s.Length > 47) WorkStationId = s[47];
 
 
             }
@@ -1550,7 +1553,7 @@ namespace Utility.Standard.Dto.OO
             this.AccountNbr =Convert.ToInt32(fields[j++]);
             this.PermitCD =fields[j++];
             this.PermitCCYY =Convert.ToInt16(fields[j++]);
-            this.SeqNbr =Convert.ToInt16(fields[j++]);
+            this.SeqNbr =Convert.ToInt32(fields[j++]);
             this.AccUID =Convert.ToInt32(fields[j++]);
             this.RequesterName =fields[j++];
             this.RequesterNbr =Convert.ToInt32(fields[j++]);            
@@ -1621,7 +1624,7 @@ namespace Utility.Standard.Dto.OO
                         && Object.Equals(getPermitEffDT(), odPermitDto.getPermitEffDT())
                         && Object.Equals(getPermitExpDT(), odPermitDto.getPermitExpDT())
                         && Object.Equals(getPermitIssueTS(), odPermitDto.getPermitIssueTS())
-                        && String.Equals(getPermitStatus().Trim(), odPermitDto.getPermitStatus())
+                        && String.Equals(getPermitStatus()?.Trim(), odPermitDto.getPermitStatus()?.Trim())
                         && Object.Equals(getPermitStatusDT(), odPermitDto.getPermitStatusDT())
                         && Object.Equals(getRequestDt(), odPermitDto.getRequestDt())
                         && String.Equals(getRequesterName(), odPermitDto.getRequesterName())
