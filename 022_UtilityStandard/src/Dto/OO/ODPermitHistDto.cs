@@ -729,9 +729,9 @@ namespace Utility.Standard.Dto.OO
                 this.setAccountNbr(Convert.ToInt32(strArr[0]));
                 this.setPermitCD(strArr[1]);
                 this.setPermitCCYY(Convert.ToInt16(strArr[2]));
-                // SeqNbr passes through Convert.ToInt16, so the value must fit in the Int16 range
-                // (-32768 to 32767) even though SeqNbr is an int.
-                this.setSeqNbr(Convert.ToInt16(strArr[3]));
+                // SeqNbr passes through Convert.ToInt32, so the value may use the full int range
+                // that getString writes.
+                this.setSeqNbr(Convert.ToInt32(strArr[3]));
                 this.PermitTs = Convert.ToDateTime(strArr[4]);
                 this.setAccUID(Convert.ToInt32(strArr[5]));
                 this.setPermitIssueTS(strArr[6] == "" ? DateTime.MinValue : StringUtil.ConvertToDateTime(strArr[6]));
