@@ -13,7 +13,7 @@ namespace Utility.Standard.Dto.OO
         /// <summary>
         /// The logger is created per instance with the type passed here.
         /// </summary>
-        private AppLogger logger = new AppLogger(typeof(ODWorkQueueDto));
+        private AppLogger logger = new AppLogger(typeof(ODQueueNotificationDto));
         
         /// <summary>
         /// getString writes NotificationId before QueueId, the reverse of field order. setObject
