@@ -210,7 +210,7 @@ namespace Utility.Standard.Dto.OO
 	
 		public void setObject(String accString)
 		{
-			int totalstrings = 14;
+			int totalstrings = 13;
 			String[] arrayString = new String[totalstrings];
 			DtoEncryptDecrypt encDes = new DtoEncryptDecrypt();
 			try
@@ -232,7 +232,7 @@ namespace Utility.Standard.Dto.OO
 				// date.
 				setLastUpdTs(arrayString[10].Equals("") ? DateTime.MinValue : Convert.ToDateTime(arrayString[10]));
 				setLastUpdUserid(arrayString[11]);
-				WorkStationId = arrayString[13];
+				WorkStationId = arrayString[12];
 			}
 			catch (Exception e)
 			{
