@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.OO
@@ -162,7 +163,7 @@ namespace Utility.Standard.Dto.OO
                 // The expiry date is written as two-digit month, two-digit day and four-digit year
                 // with dashes. This differs from the StringUtil format used by the other carriers,
                 // and MinValue is written as empty.
-                returnValue += DtoEnDe.stringEncryption(getPermitExpDT() == DateTime.MinValue ? "" : getPermitExpDT().ToString("MM-dd-yyyy")) + "##";
+                returnValue += DtoEnDe.stringEncryption(getPermitExpDT() == DateTime.MinValue ? "" : getPermitExpDT().ToString("MM-dd-yyyy", CultureInfo.InvariantCulture)) + "##";
                 returnValue += DtoEnDe.stringEncryption(Convert.ToString(getVehID())) + "##";
                 returnValue += DtoEnDe.stringEncryption(getVIN() == null ? "" : getVIN().Trim()) + "##";
                 // PLATE_NBR is not trimmed, unlike VIN.
@@ -205,9 +206,9 @@ namespace Utility.Standard.Dto.OO
                 setPermitNbr(values[5]);
                 // The effective date stays as text; only the expiry date is parsed.
                 setPermitEffDT(values[6]);
-                // Convert.ToDateTime uses the current culture, which has to read the month-first
+                // Convert.ToDateTime uses the invariant culture, which reads the month-first
                 // form written by getString.
-                setPermitExpDT(values[7].Equals("") ? DateTime.MinValue : Convert.ToDateTime(values[7]));
+                setPermitExpDT(values[7].Equals("") ? DateTime.MinValue : Convert.ToDateTime(values[7], CultureInfo.InvariantCulture));
                 setVehID(Convert.ToInt32(values[8]));
                 setVIN(values[9]);
                 setPLATE_NBR(values[10]);
