@@ -70,6 +70,7 @@ namespace Utility.Standard.Dto.OO
             QueueAgent = item.QueueAgent;
             QueuePriority = item.QueuePriority;
             DueDate = item.DueDate;
+            DueTime = item.DueTime;
             QueueRecipientAck = item.QueueRecipientAck;
             CreateTS = item.CreateTS;
             CreateUserId = item.CreateUserId;
