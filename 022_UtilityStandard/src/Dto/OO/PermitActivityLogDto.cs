@@ -349,7 +349,7 @@ namespace Utility.Standard.Dto.OO
         /// </summary>
         public void setObject(String tempString)
         {
-            int tempLenfth = 20;
+            int tempLenfth = 22;
             String[] templatestring = new String[tempLenfth];
             DtoEncryptDecrypt dtoEncrypterDecrypter = new DtoEncryptDecrypt();
             try
