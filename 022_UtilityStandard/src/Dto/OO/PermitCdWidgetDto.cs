@@ -46,8 +46,8 @@ namespace Utility.Standard.Dto.OO
         private String workstationId;
 
         /// <summary>
-        /// Visible has only a property. It is neither copied by the copy constructor nor written by
-        /// getString, so it is lost on a copy or a round trip.
+        /// Visible has only a property. It is not written by getString, so it is lost on a
+        /// round trip.
         /// </summary>
         private String visible;
 
@@ -56,7 +56,7 @@ namespace Utility.Standard.Dto.OO
         }
 
         /// <summary>
-        /// Field-by-field copy of everything except Visible. The strings are shared references,
+        /// Field-by-field copy of every field, including Visible. The strings are shared references,
         /// which is harmless because strings are immutable.
         /// </summary>
         public PermitCdWidgetDto(PermitCdWidgetDto cdWidget)
@@ -74,6 +74,7 @@ namespace Utility.Standard.Dto.OO
             vwLoc = cdWidget.getVwLoc();
             widgetType = cdWidget.getWidgetType();
             workstationId = cdWidget.getWorkstationId();
+            visible = cdWidget.Visible;
         }
 
         public String CdDesc
