@@ -94,6 +94,7 @@ namespace Utility.Standard.Dto.OO
             this.userControlId = mcsPermitSpecialField.getUserControlId();
             this.specialFieldId = mcsPermitSpecialField.getSpecialFieldId();
             this.fieldName = mcsPermitSpecialField.getFieldName();
+            this.fieldNameF = mcsPermitSpecialField.FieldNameF;
 
             this.fieldStatInd = mcsPermitSpecialField.getFieldStatInd();
             this.fieldDesc = mcsPermitSpecialField.getFieldDesc();
@@ -117,6 +118,7 @@ namespace Utility.Standard.Dto.OO
             this.RowID = mcsPermitSpecialField.RowID;
             this.ColumnID = mcsPermitSpecialField.ColumnID;
             this.TableID = mcsPermitSpecialField.TableID;
+            this.WorkStationId = mcsPermitSpecialField.WorkStationId;
 
         }
 
