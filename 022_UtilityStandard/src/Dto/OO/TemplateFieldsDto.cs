@@ -107,7 +107,7 @@ namespace Utility.Standard.Dto.OO
         /// </summary>
         public void setObject(string tempString)
         {
-            int noOfFields = 5;
+            int noOfFields = 8;
             string[] fielValue = new string[noOfFields];
 
             DtoEncryptDecrypt encrptDec = new DtoEncryptDecrypt();
