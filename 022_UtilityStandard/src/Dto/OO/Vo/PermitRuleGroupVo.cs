@@ -39,9 +39,9 @@ namespace Utility.Standard.Dto.OO.Vo
         [XmlArray]
         public List<PermitRuleDtoVO> PermitRuleDtoVOList
         {
-            // When the field is null, a new empty list is returned but not stored, so items added
-            // to that list are not kept.
-            get { return permitRuleDtoVOList ?? new List<PermitRuleDtoVO>(); }
+            // When the field is null, a new empty list is stored and returned, so items added
+            // to that list are kept.
+            get { return permitRuleDtoVOList ?? (permitRuleDtoVOList = new List<PermitRuleDtoVO>()); }
             set { permitRuleDtoVOList = value; }
         }
     }
