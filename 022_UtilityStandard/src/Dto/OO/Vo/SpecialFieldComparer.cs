@@ -87,7 +87,7 @@ namespace Utility.Standard.Dto.OO.Vo
 
             _PropertyInfo2 = typeof(T).GetProperty(propertyName2, BindingFlags.GetProperty | BindingFlags.Instance | BindingFlags.Public);
 
-            if (_PropertyInfo1 == null)
+            if (_PropertyInfo2 == null)
                 throw new ArgumentException(string.Format("{0} is not a property of type {1}.", propertyName2, typeof(T)));
         }
 
