@@ -38,6 +38,8 @@ namespace Utility.Standard.Dto.OO
         {
             // A null argument throws NullReferenceException on this first read.
             can = mcsWebPayment.getCan();
+            financialTrans = mcsWebPayment.getFinancialTrans();
+            payAuthorization = mcsWebPayment.getPayAuthorization();
             confirmationNbr = mcsWebPayment.getConfirmationNbr();
             invoiceNbr = mcsWebPayment.getInvoiceNbr();
             lastUpdTs = mcsWebPayment.getLastUpdTs();
