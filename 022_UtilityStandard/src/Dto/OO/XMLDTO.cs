@@ -27,9 +27,10 @@ namespace Utility.Standard.Dto.OO
             SiteMapDto dto = new SiteMapDto();
 
             XmlDocument doc = new XmlDocument();
-            XmlReader reader = XmlFileUtility.getXmlReader(fileName);
-
-            doc.Load(reader);
+            using (XmlReader reader = XmlFileUtility.getXmlReader(fileName))
+            {
+                doc.Load(reader);
+            }
 
             // The root element is taken as the second child of the document, for example after an
             // XML declaration. The layout of the file must keep the root at that position, and a
@@ -79,7 +80,7 @@ namespace Utility.Standard.Dto.OO
                     siteMapDtoList.AddRange(getIRPDtos(siteMapNodeList[i].ChildNodes, parent));
                     // Removes the segment that was just added so later siblings get the same
                     // parent. For example, "/Admin/Users" goes back to "/Admin".
-                    parent = parent.Remove(parent.LastIndexOf("/"));
+                    parent = parent.Remove(parent.Length - siteMapNodeList[i].Attributes[1].Value.Length - 1);
                 }
                 else
                 {
