@@ -83,6 +83,7 @@ namespace Utility.Standard.Dto.Routing
             this.WorkstationID = onLineRestrictions.WorkstationID;
             this.SupportUserID = onLineRestrictions.SupportUserID;
             this.OfficeId = onLineRestrictions.OfficeId;
+            this.Shape = onLineRestrictions.Shape;
         }
 
         //============================================================
