@@ -30,8 +30,8 @@ namespace Utility.Standard.Util
 		static string[] acronymArray;
 		/// <summary>
 		/// A null name throws on ToUpper. An empty name, or one with no tokens left, returns an
-		/// empty string. Example: "First National Bank of Ixletec" becomes "FIRSNATBAOH", because "OF"
-		/// is not in the removal list.
+		/// empty string. Example: "First National Bank of Ixletec" becomes "FIRSNATBAIX", because "OF"
+		/// is in the removal list.
 		/// </summary>
 		public static string getAcronymOf(string name)
 		{		
@@ -83,13 +83,13 @@ namespace Utility.Standard.Util
 		{
 			for(removeKeywordCount=0; removeKeywordCount<wordCount; removeKeywordCount++)
 		    {
-				if(wordArray[removeKeywordCount].Equals("MR ") || wordArray[removeKeywordCount].Equals("MR.") || wordArray[removeKeywordCount].Equals("MISS ") || wordArray[removeKeywordCount].Equals("MISS.") || wordArray[removeKeywordCount].Equals("MRS ") || wordArray[removeKeywordCount].Equals("MRS.") || wordArray[removeKeywordCount].Equals("MS ") || wordArray[removeKeywordCount].Equals("MS.") || wordArray[removeKeywordCount].Equals("DR ") || wordArray[removeKeywordCount].Equals("DR.") || wordArray[removeKeywordCount].Equals("PROF ") || wordArray[removeKeywordCount].Equals("PROF.") || wordArray[removeKeywordCount].Equals("JR ") || wordArray[removeKeywordCount].Equals("JR.") || wordArray[removeKeywordCount].Equals("SR ") || wordArray[removeKeywordCount].Equals("SR."))
+				if(wordArray[removeKeywordCount].Equals("MR") || wordArray[removeKeywordCount].Equals("MR.") || wordArray[removeKeywordCount].Equals("MISS") || wordArray[removeKeywordCount].Equals("MISS.") || wordArray[removeKeywordCount].Equals("MRS") || wordArray[removeKeywordCount].Equals("MRS.") || wordArray[removeKeywordCount].Equals("MS") || wordArray[removeKeywordCount].Equals("MS.") || wordArray[removeKeywordCount].Equals("DR") || wordArray[removeKeywordCount].Equals("DR.") || wordArray[removeKeywordCount].Equals("PROF") || wordArray[removeKeywordCount].Equals("PROF.") || wordArray[removeKeywordCount].Equals("JR") || wordArray[removeKeywordCount].Equals("JR.") || wordArray[removeKeywordCount].Equals("SR") || wordArray[removeKeywordCount].Equals("SR."))
 					wordArray[removeKeywordCount]="";
 		  		
-				if(wordArray[removeKeywordCount].Equals("OF ") || wordArray[removeKeywordCount].Equals("AN ")  || wordArray[removeKeywordCount].Equals("THE ") || wordArray[removeKeywordCount].Equals("AND "))
+				if(wordArray[removeKeywordCount].Equals("OF") || wordArray[removeKeywordCount].Equals("AN")  || wordArray[removeKeywordCount].Equals("THE") || wordArray[removeKeywordCount].Equals("AND"))
 					wordArray[removeKeywordCount]="";		  
 				
-				if(wordArray[removeKeywordCount].Equals("CO ") || wordArray[removeKeywordCount].Equals("CO.") || wordArray[removeKeywordCount].Equals("COMPANY ") || wordArray[removeKeywordCount].Equals("CORP ") || wordArray[removeKeywordCount].Equals("CORP.") || wordArray[removeKeywordCount].Equals("CORPORATION ") || wordArray[removeKeywordCount].Equals("INC ") || wordArray[removeKeywordCount].Equals("INC.") || wordArray[removeKeywordCount].Equals("INCORPORATED ") || wordArray[removeKeywordCount].Equals("LTD ") || wordArray[removeKeywordCount].Equals("LTD.") || wordArray[removeKeywordCount].Equals("LIMITED ") || wordArray[removeKeywordCount].Equals("LLC ") || wordArray[removeKeywordCount].Equals("LLC."))
+				if(wordArray[removeKeywordCount].Equals("CO") || wordArray[removeKeywordCount].Equals("CO.") || wordArray[removeKeywordCount].Equals("COMPANY") || wordArray[removeKeywordCount].Equals("CORP") || wordArray[removeKeywordCount].Equals("CORP.") || wordArray[removeKeywordCount].Equals("CORPORATION") || wordArray[removeKeywordCount].Equals("INC") || wordArray[removeKeywordCount].Equals("INC.") || wordArray[removeKeywordCount].Equals("INCORPORATED") || wordArray[removeKeywordCount].Equals("LTD") || wordArray[removeKeywordCount].Equals("LTD.") || wordArray[removeKeywordCount].Equals("LIMITED") || wordArray[removeKeywordCount].Equals("LLC") || wordArray[removeKeywordCount].Equals("LLC."))
 					wordArray[removeKeywordCount]="";
 		     }
 		     
