@@ -458,7 +458,7 @@ namespace Utility.Standard.Util
                     if ((channelList.Length == 1) || (!(i == channelList.Length - 1)))
                     {
                         channel = channel + channelList[i];
-                        if (!(i == channelList.Length - 2))
+                        if (i < channelList.Length - 2)
                         {
                             channel = channel + "_";
                         }
