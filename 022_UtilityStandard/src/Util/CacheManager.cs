@@ -17,6 +17,7 @@ namespace Utility.Standard.Util
     {
         private readonly IMemoryCache _Cache;
         private readonly String CachedKeyCollection = "CachedKeyCollection";
+        private readonly object _KeyListLock = new object();
         #region constructor
         public CacheManager(IMemoryCache distributedCache)
         {
@@ -41,26 +42,31 @@ namespace Utility.Standard.Util
         public T GetData<T>(string key)
         {
             var item = _Cache.Get(key);
-            // A missing key gives null. For a value type T that cast throws, and a stored value of
+            // A missing key gives default(T), and a stored value of
             // a different type throws InvalidCastException.
+            if (item == null)
+                return default(T);
             return (T)item;
         }
 
         public void SetData<T>(string key, T value)
         {
             _Cache.Set(key, value);
-            // The tracked list is changed in place, without locking, while it is still cached.
-            // Concurrent SetData calls can therefore lose keys or corrupt the list.
-            List<String> list = new List<String>();
-            if (GetData<List<String>>(CachedKeyCollection) != null)
+            // The tracked list is changed in place while it is still cached, so every access to it
+            // is made under the instance lock.
+            lock (_KeyListLock)
             {
-                list = GetData<List<String>>(CachedKeyCollection);
+                List<String> list = new List<String>();
+                if (GetData<List<String>>(CachedKeyCollection) != null)
+                {
+                    list = GetData<List<String>>(CachedKeyCollection);
+                }
+                if (!list.Contains(key))
+                {
+                    list.Add(key);
+                }
+                _Cache.Set(CachedKeyCollection, list);
             }
-            if (!list.Contains(key))
-            {
-                list.Add(key);
-            }
-            _Cache.Set(CachedKeyCollection, list);
         }
 
         /// <summary>
@@ -75,16 +81,19 @@ namespace Utility.Standard.Util
             // The expiry is relative to now. After an entry expires, its key stays in the tracked
             // list until ClearCache runs.
             _Cache.Set(key, value, expiresIn);
-            List<String> list = new List<String>();
-            if (GetData<List<String>>(CachedKeyCollection) != null)
+            lock (_KeyListLock)
             {
-                list = GetData<List<String>>(CachedKeyCollection);
+                List<String> list = new List<String>();
+                if (GetData<List<String>>(CachedKeyCollection) != null)
+                {
+                    list = GetData<List<String>>(CachedKeyCollection);
+                }
+                if (!list.Contains(key))
+                {
+                    list.Add(key);
+                }
+                _Cache.Set(CachedKeyCollection, list);
             }
-            if (!list.Contains(key))
-            {
-                list.Add(key);
-            }
-            _Cache.Set(CachedKeyCollection, list);
         }
 
         /// <summary>
@@ -110,17 +119,20 @@ namespace Utility.Standard.Util
         /// </summary>
         public void ClearCache()
         {
-            List<String> list = new List<String>();
-            if (GetData<List<String>>(CachedKeyCollection) != null)
+            lock (_KeyListLock)
             {
-                list = GetData<List<String>>(CachedKeyCollection);
+                List<String> list = new List<String>();
+                if (GetData<List<String>>(CachedKeyCollection) != null)
+                {
+                    list = GetData<List<String>>(CachedKeyCollection);
+                }
+                foreach (String key in list)
+                {
+                    _Cache.Remove(key);
+                }
+                // Removes the list itself last, so tracking starts empty again.
+                _Cache.Remove(CachedKeyCollection);
             }
-            foreach (String key in list)
-            {
-                _Cache.Remove(key);
-            }
-            // Removes the list itself last, so tracking starts empty again.
-            _Cache.Remove(CachedKeyCollection);
         }
 
         /// <summary>
