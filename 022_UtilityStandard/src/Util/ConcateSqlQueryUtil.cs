@@ -68,7 +68,7 @@ namespace Utility.Standard.Util
             if (cdEffDt == DateTime.MinValue)
             {
                 whereClause.Append(" WHERE CD_EXP_DT >= @CD_EXP_DT OR CD_EXP_DT IS NULL ");
-                outparam.Add("CD_EXP_DT", cdEffDt);
+                outparam.Add("CD_EXP_DT", cdExpDt);
             }
 
             // Both this block and the one above add "CD_EXP_DT", but never in the same call, since
