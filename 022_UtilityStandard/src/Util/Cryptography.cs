@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 using System.Security.Cryptography;
+using System.Linq;
 using Utility.Standard.Interface;
 
 namespace Utility.Standard.Util {
@@ -46,7 +47,7 @@ namespace Utility.Standard.Util {
             SHA256Managed objHashSHA = new SHA256Managed();
                         
             //Hashcode for Key
-            objDES.Key = objHashSHA.ComputeHash(Encoding.ASCII.GetBytes(strKey));
+            objDES.Key = objHashSHA.ComputeHash(Encoding.ASCII.GetBytes(strKey)).Take(objDES.KeySize / 8).ToArray();
 
             //Mode
             objDES.Mode = CipherMode.ECB;
@@ -68,7 +69,7 @@ namespace Utility.Standard.Util {
             SHA256Managed objHashSHA = new SHA256Managed();
             
             //Hashcode for Key
-            objDES.Key = objHashSHA.ComputeHash(Encoding.ASCII.GetBytes(strKey)); 
+            objDES.Key = objHashSHA.ComputeHash(Encoding.ASCII.GetBytes(strKey)).Take(objDES.KeySize / 8).ToArray(); 
           
             //Mode           
             objDES.Mode = CipherMode.ECB;
@@ -259,9 +260,10 @@ namespace Utility.Standard.Util {
         {
             string inputStr = Cryptography.Decrypt(securityToken, encryptionKey, false);
             int ipLen = 0;
-            if (!int.TryParse(inputStr.Substring(0, 2), out ipLen)) return false;
+            if (inputStr.Length < 4 || !int.TryParse(inputStr.Substring(0, 2), out ipLen)) return false;
             int tranLen = 0;
             if (!int.TryParse(inputStr.Substring(2, 2), out tranLen)) return false;
+            if (ipLen < 0 || tranLen < 0 || inputStr.Length < 4 + ipLen + tranLen) return false;
 
             ipAddr = inputStr.Substring(4, ipLen);
             tranID = inputStr.Substring(4 + ipLen, tranLen);
@@ -272,7 +274,7 @@ namespace Utility.Standard.Util {
         public static string Decrypt(string inputString, string key, bool urlDecode) {
             if (key.Length < 8) key = key.PadRight(8, '(');
 
-            keyBytes = Encoding.UTF8.GetBytes(key.Substring(0, 8));
+            byte[] keyBytes = Encoding.UTF8.GetBytes(key.Substring(0, 8));
 
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             
@@ -293,7 +295,7 @@ namespace Utility.Standard.Util {
         public static string Encrypt(string inputString, string key, bool urlEncode) {
             if (key.Length < 8) key = key.PadRight(8, '(');
 
-            keyBytes = Encoding.UTF8.GetBytes(key.Substring(0, 8));
+            byte[] keyBytes = Encoding.UTF8.GetBytes(key.Substring(0, 8));
 
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             byte[] inputByteArray = Encoding.UTF8.GetBytes(inputString);
