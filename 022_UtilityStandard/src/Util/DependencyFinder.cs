@@ -14,8 +14,8 @@ namespace Utility.Standard.Util
     public class DependencyFinder
     {
         /// <summary>
-        /// Both collections are static and shared by all calls. Only the verified list is cleared
-        /// on each call, so mappings from earlier containers stay in place.
+        /// Both collections are static and shared by all calls. Both are cleared on each call, so
+        /// mappings from earlier containers do not carry over.
         /// </summary>
         static List<Type> typesAlreadyVerified = new List<Type>();
         static Dictionary<Type, Type> typeMaps = new Dictionary<Type, Type>();
@@ -26,6 +26,7 @@ namespace Utility.Standard.Util
         public static string FindDependency(Assembly assembly, IUnityContainer unityContainer)
         {
             typesAlreadyVerified.Clear();
+            typeMaps.Clear();
             foreach(IContainerRegistration registration in unityContainer.Registrations)
             {
                 // Only the first mapping seen for a registered type is kept. Later registrations
@@ -65,10 +66,9 @@ namespace Utility.Standard.Util
                 {
                     if (!typeMaps.ContainsKey(innerType))
                     {
-                        // A missing mapping is reported only if the interface itself passes
-                        // isTypeToBeChecked. Since interfaces are not classes, that check is never
-                        // true for them.
-                        if (isTypeToBeChecked(innerType))
+                        // A missing mapping is reported unless the interface belongs to a System
+                        // or Microsoft namespace.
+                        if (innerType.Namespace == null || (!innerType.Namespace.StartsWith("Microsoft.") && !innerType.Namespace.StartsWith("System.") && innerType.Namespace != "System"))
                         {
                             StringBuilder sb1 = new StringBuilder();
                             foreach(Type t in currentChainTypes)
@@ -120,9 +120,8 @@ namespace Utility.Standard.Util
         }
         private static bool isTypeToBeChecked(Type type)
         {
-            // Namespace is null for types in the global namespace, so calling StartsWith on it
-            // would throw for such a class.
-            if (type.IsClass && !type.FullName.StartsWith("<") && type.GetConstructors().Length > 0 && !typesAlreadyVerified.Contains(type) && !type.Namespace.StartsWith("Microsoft.") && !type.Namespace.StartsWith("System."))
+            // Namespace is null for types in the global namespace; such classes are checked.
+            if (type.IsClass && !type.FullName.StartsWith("<") && type.GetConstructors().Length > 0 && !typesAlreadyVerified.Contains(type) && (type.Namespace == null || (!type.Namespace.StartsWith("Microsoft.") && !type.Namespace.StartsWith("System.") && type.Namespace != "System")))
             {
                 return true;
             }
