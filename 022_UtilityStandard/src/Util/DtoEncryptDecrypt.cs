@@ -169,6 +169,10 @@ namespace Utility.Standard.Util
 			try
 			{
 				fields = new System.String[fieldSize];
+				fieldSizeIndex = 0;
+				wholeStringIndex = 0;
+				strIndex = 0;
+				field = "";
 				
 				// initializing array fields
 				while (fieldSizeIndex < fieldSize)
