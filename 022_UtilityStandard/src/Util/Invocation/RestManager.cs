@@ -54,6 +54,7 @@ namespace Utility.Standard.Util.Invocation
         }
         private void prepareParams()
         {
+            parameterBuilder.Clear();
             foreach (KeyValuePair<string, object> entry in parameters)
             {
                 parameterBuilder.Append(StringUtil.isNotBlank(parameterBuilder.ToString()) ? "&" : "?");
@@ -81,7 +82,7 @@ namespace Utility.Standard.Util.Invocation
                     finalString = getPreparedUrl();
                     if (StringUtil.isNotBlank(TimeoutInMinutes))
                     {
-                        client.Timeout = TimeSpan.FromMinutes(Convert.ToDouble(TimeoutInMinutes));
+                        client.Timeout = TimeSpan.FromMinutes(Convert.ToDouble(TimeoutInMinutes, System.Globalization.CultureInfo.InvariantCulture));
                     }
                     var responseTask = client.GetAsync(finalString);
                     // Blocking on .Result waits synchronously for the reply.
@@ -173,8 +174,11 @@ namespace Utility.Standard.Util.Invocation
                 client.Timeout = TimeSpan.FromMinutes(Convert.ToDouble(Constants.UtilSettings.TimeOutForGenerateReport));
                 string preparedUrl = getPreparedUrl();
                 var responseTask = client.PostAsync(preparedUrl, uploadContent);
-                // The reply is read and deserialized without a status check, so an error body ends
-                // up in the deserialization attempt.
+                // A non-success reply throws; otherwise the reply is read and deserialized.
+                if (!responseTask.Result.IsSuccessStatusCode)
+                {
+                    throw new Exception("Exception From API - URL: " + preparedUrl + ", Result: " + responseTask.Result.ReasonPhrase);
+                }
                 string data = responseTask.Result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
                 T myDeserializedObjList;
                 try
@@ -209,8 +213,12 @@ namespace Utility.Standard.Util.Invocation
             using (var client = new HttpClient())
             {
                 _MandatoryRequestHeaders.ToList().ForEach(item => { client.DefaultRequestHeaders.Add(item.Key, item.Value); });
-                // The reply status is not checked, so a failed delete raises no error here.
+                // A non-success reply status throws.
                 var responseTask = client.DeleteAsync(getPreparedUrl());
+                if (!responseTask.Result.IsSuccessStatusCode)
+                {
+                    throw new Exception("Exception From API - Result: " + responseTask.Result.ReasonPhrase);
+                }
                 string data = responseTask.Result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
             }
         }
