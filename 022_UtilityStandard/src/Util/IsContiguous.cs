@@ -267,9 +267,9 @@ namespace Utility.Standard.Util
             while (stack.Count != 0)
             {
                 string currJuris = stack.Pop();
-                // A single null slot stands in until a row matches; if currJuris is not in the
-                // table, neigh[0] is null and the comparison below throws.
-                string[] neigh = new string[1];
+                // currJuris alone stands in until a row matches; if it is not in the table it
+                // has no neighbours and only blanks its own entry.
+                string[] neigh = new string[] { currJuris };
 
                 for (int i = 0; i < jurNeighStringArray.Length; i++)
                 {
