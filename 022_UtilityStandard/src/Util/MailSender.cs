@@ -2,6 +2,7 @@ using MailKit.Net.Smtp;
 using MailKit.Security;
 using MimeKit;
 using System;
+using System.Linq;
 using Utility.Standard;
 
 namespace Utility.Standard.Util
@@ -15,16 +16,16 @@ namespace Utility.Standard.Util
         private AppLogger logger = new AppLogger(typeof(BaseMailSender));
 
         /// <summary>
-        /// Static and rewritten by every constructor call through getMailAddressFrom, so concurrent
-        /// senders of different types share the last value written.
+        /// Static; getMailAddressFrom resolves the application type into a local variable and does
+        /// not write this field.
         /// </summary>
         private static string applicationType = "";
 
         /// <summary>
-        /// The customer address is passed for both the address and display-name positions of the
-        /// base constructor, so customerMailAddressDisplayName is not used.
+        /// The customer address and customerMailAddressDisplayName are passed to the address and
+        /// display-name positions of the base constructor.
         /// </summary>
-        public MailSender(string customerMailAddress, string customerMailAddressDisplayName, string appType = "") : base(customerMailAddress, customerMailAddress, getMailAddressFrom(appType, ""))
+        public MailSender(string customerMailAddress, string customerMailAddressDisplayName, string appType = "") : base(customerMailAddress, customerMailAddressDisplayName, getMailAddressFrom(appType, ""))
         {
 
         }
@@ -66,7 +67,7 @@ namespace Utility.Standard.Util
         private static MailboxAddress getMailAddressFrom(string appType, string mailAddress)
         {
             MailboxAddress mailBoxAddress = null;
-            applicationType = getApplicationType(appType);
+            string applicationType = getApplicationType(appType);
             if (applicationType == "IRP") // IRP
             {
                 if (StringUtil.isBlank(mailAddress))
@@ -150,13 +151,12 @@ namespace Utility.Standard.Util
             try
             {
 
-                // Outside PROD, the first To address's host must match one of the comma-separated
-                // allowed domains, ignoring case; entries are not trimmed, so "a.com, b.com" never
-                // matches "b.com".
+                // Outside PROD, every To address's host must match one of the comma-separated
+                // allowed domains, ignoring case and surrounding spaces.
                 if (Constants.IrpSettings.DeploymentEnvironmentVariable != "PROD")
                 {
                     string[] mailDomains = Constants.IrpSettings.EmailDomainForDeploymentEnv.Split(',');
-                    if (Array.Exists(mailDomains, element => element.Equals(new System.Net.Mail.MailAddress(mailMessage.To[0].ToString()).Host, StringComparison.CurrentCultureIgnoreCase)))
+                    if (mailMessage.To.All(to => Array.Exists(mailDomains, element => element.Trim().Equals(new System.Net.Mail.MailAddress(to.ToString()).Host, StringComparison.CurrentCultureIgnoreCase))))
                     {
                         initSMTPClientObjet(smtpClient, mailServer);
                         smtpClient.Send(mailMessage);
