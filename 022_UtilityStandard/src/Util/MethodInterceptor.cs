@@ -52,8 +52,8 @@ namespace Utility.Standard.Util
                             using (System.IO.StringWriter writer = new System.IO.StringWriter(sb))
                             {
                                 // XmlSerializer throws for types it cannot serialize, such as
-                                // interfaces or types with no parameterless constructor; the empty
-                                // catch below then drops the whole log entry.
+                                // interfaces or types with no parameterless constructor; the
+                                // catch below then logs the exception without the parameters.
                                 XmlSerializer serializer = new XmlSerializer(input.Arguments[i].GetType());
                                 serializer.Serialize(writer, input.Arguments[i]);
                             }
@@ -65,6 +65,7 @@ namespace Utility.Standard.Util
                 }
                 catch
                 {
+                    Log.Error(result.Exception, string.Format("Captured by MethodInterceptor in {0}.{1}.", input.Target, input.MethodBase.Name));
                 }
                 return result;
             }
