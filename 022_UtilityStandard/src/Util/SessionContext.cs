@@ -2555,6 +2555,10 @@ namespace Utility.Standard.Util
             // The null-conditional call allows for DocumentNameArray having been set to null, or
             // left null by data-contract deserialization.
             this._documentNameArray?.Clear();
+            if (this.vehIDList == null)
+            {
+                this.vehIDList = new Dictionary<string, string>();
+            }
             this.vehIDList.Clear();
             this.IsTrailerFleet = false;
             this.IsIntrastateFleet = false;
