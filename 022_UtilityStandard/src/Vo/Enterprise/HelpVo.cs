@@ -62,7 +62,7 @@ namespace Utility.Standard.Vo.Enterprise
             if (content != null)
             {
                 if (StringUtil.equalsIgnoreCase(langPref, Constants.LanguagePreferences.FRENCH)
-                    && (content.FrenchContent != ""))
+                    && !string.IsNullOrEmpty(content.FrenchContent))
                 {
                     //Always get the French content when this language preference
                     contentList.Add(content.FrenchContent);
