@@ -81,9 +81,9 @@ namespace Utility.Standard.Vo.Routing
                 }
                 else if (stopDt.routetype == "LATITUDE/LONGITUDE")
                 {
-                    stopDt.streetName1 = ColumnValues[9];
-                    stopDt.streetName2 = ColumnValues[10];
-                    stopDt.fullStopString = stopDt.streetName1;
+                    stopDt.streetName1 = ColumnValues.Length > 9 ? ColumnValues[9] : null;
+                    stopDt.streetName2 = ColumnValues.Length > 10 ? ColumnValues[10] : null;
+                    stopDt.fullStopString = ColumnValues.Length > 9 ? stopDt.streetName1 : stopDt.stop1;
 
                 }
                 else if (stopDt.routetype == "USE MAP" || stopDt.routetype == "ADDRESS")
