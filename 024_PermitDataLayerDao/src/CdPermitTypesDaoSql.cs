@@ -1266,7 +1266,8 @@ order by PD.PROP_VAL, PERMIT_NAME";
                        AND cd.table_cd = PD.PROP_VAL) permitcategory
         FROM   coo.CD_PERMIT_TYPE PT,
                coo.CD_PERMIT_DEF PD
-        WHERE  PT.PERMIT_CD = PD.PERMIT_CD
+        WHERE  PT.BASE_JUR = PD.BASE_JUR
+               AND PT.PERMIT_CD = PD.PERMIT_CD
                AND PT.PERMIT_SEQ_NBR = PD.PERMIT_SEQ_NBR
                AND PT.BASE_JUR = @BASE_JUR
                AND PD.PROP_ID = " + 101 + @"
