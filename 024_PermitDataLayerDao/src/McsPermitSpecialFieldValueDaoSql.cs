@@ -394,11 +394,14 @@ public class McsPermitSpecialFieldValueDaoSql : BasicDaoSql, PermitSpecialFieldV
         }
         finally
         {
-            // The reader is closed before the connection. The command itself is not disposed in
-            // this method.
+            // The reader is closed before the command and the connection.
             if (dr != null)
             {
                 dr.Close();
+            }
+            if (cmdSelect != null)
+            {
+                cmdSelect.Dispose();
             }
             if (conn != null)
             {
@@ -498,6 +501,10 @@ public class McsPermitSpecialFieldValueDaoSql : BasicDaoSql, PermitSpecialFieldV
             {
                 dr.Close();
             }
+            if (cmdSelect != null)
+            {
+                cmdSelect.Dispose();
+            }
             if (conn != null)
             {
                 conn.Close();
@@ -574,6 +581,10 @@ public class McsPermitSpecialFieldValueDaoSql : BasicDaoSql, PermitSpecialFieldV
             if (dr != null)
             {
                 dr.Close();
+            }
+            if (cmdSelect != null)
+            {
+                cmdSelect.Dispose();
             }
             if (conn != null)
             {
@@ -663,6 +674,10 @@ public class McsPermitSpecialFieldValueDaoSql : BasicDaoSql, PermitSpecialFieldV
             if (dr != null)
             {
                 dr.Close();
+            }
+            if (cmdSelect != null)
+            {
+                cmdSelect.Dispose();
             }
             if (conn != null)
             {
