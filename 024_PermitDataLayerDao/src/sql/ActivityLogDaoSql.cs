@@ -167,7 +167,7 @@ namespace PermitDataLayer.Dao.sql
                                          " E  WHERE USER_ID = @USER_ID GROUP BY E.USER_ID ";
 
         private string SQL_GET_USER_DETAIL = " SELECT USER_TS, ACTIVITY_CODE, FL_EXP_MM, PAN, " +
-                                        " FL_NBR, PERMIT_CCYY, SUP_NBR,IP_ADDR, VEH_ID, FUEL_TYPE,APPLICATION_TYPE,PERMIT_CD,SEQ_NBR" +
+                                        " FL_NBR, PERMIT_CCYY, SUP_NBR,IP_ADDR, VEH_ID, FUEL_TYPE,APPLICATION_TYPE,PERMIT_CD,SEQ_NBR,PERMIT_MM" +
                                         " FROM coo.MCS_USER_ACTIVITY " +
                                         " WHERE USER_ID = @USER_ID AND " +
                                         " CONVERT(CHAR(8),USER_TS,112) >= CONVERT(CHAR(8), @FROM_USER_TS, 112)" +
@@ -267,19 +267,19 @@ namespace PermitDataLayer.Dao.sql
             try
             {
                 connection = getDatabaseConnection();
-                pstmt.Connection = connection;
+                pstmt = connection.CreateCommand();
                 pstmt.CommandText = SQL_GET_TOT_ACTIVITIES;
                 pstmt.CommandType = CommandType.Text;
 
                 System.Data.Common.DbParameter[] param = new System.Data.Common.DbParameter[2];
                
                 param[0] = pstmt.CreateParameter();
-                param[0].ParameterName = getParameterString("USER_TS");                
-                param[0].Value = new DateTime(fromDate.Year, fromDate.Month-1, fromDate.Day);
+                param[0].ParameterName = getParameterString("FROM_USER_TS");
+                param[0].Value = fromDate;
 
                 param[1] = pstmt.CreateParameter();
-                param[1].ParameterName = getParameterString("USER_TS_IN");
-                param[1].Value = new DateTime(toDate.Year, toDate.Month-1, toDate.Day);
+                param[1].ParameterName = getParameterString("TO_USER_TS");
+                param[1].Value = toDate;
                 
 
                 pstmt.Parameters.AddRange(param);
@@ -291,10 +291,16 @@ namespace PermitDataLayer.Dao.sql
                         PermitActivityLogDto userActivityDto = new PermitActivityLogDto();
                         userActivityDto.setUserId(((rs["USER_ID"] == DBNull.Value) ? "" : Convert.ToString(rs["USER_ID"]).Trim()));                        
                         userActivityDto.setTotActivities(((rs["TOTACTIVITIES"] == DBNull.Value) ? 0 : Convert.ToInt32(rs["TOTACTIVITIES"])));
-
+                        userActivitiesList.Add(userActivityDto);
+                    }
+                    // The counts run on the same command, so the users are read first and each
+                    // reader is closed before the next query runs.
+                    rs.Close();
+                    foreach (PermitActivityLogDto userActivityDto in userActivitiesList)
+                    {
                         //Clear the parameters 
                         pstmt.Parameters.Clear();
-                        pstmt.CommandText = SQL_GET_TOT_ACTIVITIES;
+                        pstmt.CommandText = SQL_GET_TOT_ACCOUNTS;
                         pstmt.CommandType = CommandType.Text;
 
                         //Create new parameters
@@ -303,11 +309,11 @@ namespace PermitDataLayer.Dao.sql
                         for (int x = 0; x < param.Length; x++)
                             param[x] = pstmt.CreateParameter();
 
-                        param[0].ParameterName = getParameterString("USER_TS");
-                        param[0].Value = new DateTime(fromDate.Year, fromDate.Month-1, fromDate.Day);
+                        param[0].ParameterName = getParameterString("FROM_USER_TS");
+                        param[0].Value = fromDate;
 
-                        param[1].ParameterName = getParameterString("USER_TS_IN");
-                        param[1].Value = new DateTime(toDate.Year, toDate.Month-1, toDate.Day);
+                        param[1].ParameterName = getParameterString("TO_USER_TS");
+                        param[1].Value = toDate;
 
                         param[2].ParameterName = getParameterString("USER_ID");
                         param[2].Value = userActivityDto.getUserId();
@@ -321,6 +327,7 @@ namespace PermitDataLayer.Dao.sql
                         }
                         else
                             userActivityDto.setTotAccounts(0);
+                        rs1.Close();
 
                         pstmt.CommandText = SQL_GET_TOT_PERMITS;
                         rs2 = pstmt.ExecuteReader();
@@ -330,6 +337,7 @@ namespace PermitDataLayer.Dao.sql
                         }
                         else
                             userActivityDto.setTotalPermits(0);
+                        rs2.Close();
 
                         pstmt.CommandText = SQL_GET_TOT_SUPPLEMENTS;
                         rs3 = pstmt.ExecuteReader();
@@ -339,8 +347,7 @@ namespace PermitDataLayer.Dao.sql
                         }
                         else
                             userActivityDto.setTotSupplements(0);
-
-                        userActivitiesList.Add(userActivityDto);
+                        rs3.Close();
                     }
                 }
             }
@@ -1464,7 +1471,8 @@ namespace PermitDataLayer.Dao.sql
                                           "FL_NBR, PERMIT_CCYY, SUP_NBR, IP_ADDR, VEH_ID, FUEL_TYPE, APPLICATION_TYPE, WEB_USER, LAST_UPD_TS, LAST_UPD_USERID";
                 String sqlStatement2 = " FROM coo.MCS_USER_ACTIVITY " +
                                                 "WHERE CONVERT(CHAR(8),USER_TS,112) >= CONVERT(CHAR(8), @FROM_USER_TS, 112) " +
-                                                "AND CONVERT(CHAR(8),USER_TS,112) <= CONVERT(CHAR(8), @TO_USER_TS, 112) ";
+                                                "AND CONVERT(CHAR(8),USER_TS,112) <= CONVERT(CHAR(8), @TO_USER_TS, 112) " +
+                                                "AND (ACTIVITY_CODE = 'CANCEL PAYMENT') ";
 
                 int i = 0;
                 int no_of_param = 2;
@@ -1641,7 +1649,7 @@ namespace PermitDataLayer.Dao.sql
             try
             {
                 String sqlStatement1 = "SELECT USER_TS, ACTIVITY_CODE, FL_EXP_MM, PAN," +
-                                       " FL_NBR, PERMIT_CCYY, SUP_NBR, IP_ADDR, VEH_ID , FUEL_TYPE, APPLICATION_TYPE, WEB_USER, LAST_UPD_TS, LAST_UPD_USERID, PERMIT_CD";
+                                       " FL_NBR, PERMIT_CCYY, SUP_NBR, IP_ADDR, VEH_ID , FUEL_TYPE, APPLICATION_TYPE, WEB_USER, LAST_UPD_TS, LAST_UPD_USERID, PERMIT_CD, PERMIT_MM";
                 String sqlStatement2 = " FROM coo.MCS_USER_ACTIVITY " +
                                        " WHERE CONVERT(CHAR(8),USER_TS,112) >= CONVERT(CHAR(8), @FROM_USER_TS, 112)" +
                                        " AND CONVERT(CHAR(8),USER_TS,112) <= CONVERT(CHAR(8), @TO_USER_TS, 112) " +
@@ -1661,9 +1669,9 @@ namespace PermitDataLayer.Dao.sql
                 String sqlStatement = sqlStatement1 + sqlStatement2;
                 pstmt = CreateDBCommand(db, sqlStatement);
 
-                DbParameter[] col = CreateDBParameter(pstmt, no_of_param);
+                DbParameter[] col = CreateDBParameter(pstmt, StringUtil.isNotBlank(userID) ? no_of_param : no_of_param - 1);
 
-                // The array has three slots, but when the user is blank only two are filled.
+                // The array has three slots, or two when the user is blank.
                 if (StringUtil.isNotBlank(userID))
                 {
                     PopulateDBParameter(col[i++], "USER_ID", userID);
@@ -1827,7 +1835,7 @@ namespace PermitDataLayer.Dao.sql
 
         /// <summary>
         /// Both dates MinValue means no date filter, only the activity code. Both dates set adds
-        /// the inclusive day range. Setting only one of the two dates leaves paraCount at 0.
+        /// the inclusive day range. Setting only one of the two dates is treated as no date filter.
         /// </summary>
         public List<PermitActivityLogDto> getActivityLogDtoForPermitDefinition(string activityCode, DateTime fromDate, DateTime ToDate)
         {
@@ -1850,7 +1858,7 @@ namespace PermitDataLayer.Dao.sql
                 conn = getDatabaseConnection();
                 string SQLstmt = GET_LOG_FOR_PERMIT_DEFINITION;
 
-                if (fromDate == DateTime.MinValue && ToDate == DateTime.MinValue)
+                if (fromDate == DateTime.MinValue || ToDate == DateTime.MinValue)
                 {
                     paraCount = 1;
                 }
@@ -1870,7 +1878,7 @@ namespace PermitDataLayer.Dao.sql
 
                 // These conditions mirror those above that built the SQL text, and must stay in
                 // step with them.
-                if (fromDate == DateTime.MinValue && ToDate == DateTime.MinValue)
+                if (fromDate == DateTime.MinValue || ToDate == DateTime.MinValue)
                 {
                     PopulateDBParameter(col[0], "ACTIVITY_CODE", activityCode);
                 }
@@ -1932,7 +1940,7 @@ namespace PermitDataLayer.Dao.sql
             if (rs != null)
             {
                 ActLogDto1 = new PermitActivityLogDto();
-                ActLogDto1.setLastUpdTs(getDateTimeValue(rs, "USER_TS"));
+                ActLogDto1.setUserTs(getDateTimeValue(rs, "USER_TS"));
                 ActLogDto1.setActivityCode(getStringValue(rs, "ACTIVITY_CODE"));
                 ActLogDto1.setPan(getIntValue(rs, "PAN"));
                 ActLogDto1.setPermitCcyy(getIntValue(rs, "PERMIT_CCYY"));
@@ -2013,7 +2021,8 @@ namespace PermitDataLayer.Dao.sql
                                                        "             VEH_ID," +
                                                        "             WEB_USER," +
                                                        "             LAST_UPD_TS," +
-                                                       "             LAST_UPD_USERID" +
+                                                       "             LAST_UPD_USERID," +
+                                                       "             PERMIT_MM" +
                                                        " FROM coo.MCS_USER_ACTIVITY " +
                                                        "             WHERE ";
 
@@ -2039,7 +2048,7 @@ namespace PermitDataLayer.Dao.sql
                 rs = stmt.ExecuteReader();
                 while (rs.Read())
                 {
-                    userActivityUid = Convert.ToInt32(rs["seq"]);
+                    userActivityUid = Convert.ToInt64(rs["seq"]);
                 }
             }
             catch (Exception e)
