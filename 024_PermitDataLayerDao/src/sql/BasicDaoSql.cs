@@ -597,14 +597,20 @@ namespace PermitDataLayer.Dao.sql
 					pstmt.Parameters.AddRange(para);				
 				}
 				rs=pstmt.ExecuteReader();
-				if(rs.Read())
+				try
 				{
-					count=Convert.ToInt32(rs["rcount"]);
+					if(rs.Read())
+					{
+						count=Convert.ToInt32(rs["rcount"]);
+					}
+					// The caller's parameters are detached so the same array can be added to the paged
+					// command; a parameter can belong to only one collection at a time.
+					pstmt.Parameters.Clear();
 				}
-				// The caller's parameters are detached so the same array can be added to the paged
-				// command; a parameter can belong to only one collection at a time.
-				pstmt.Parameters.Clear();
-				rs.Close();
+				finally
+				{
+					rs.Close();
+				}
 			}
 			return count;
 		}
