@@ -348,6 +348,10 @@ namespace PermitDataLayer.Dao.sql
                 {
                     rs.Close();
                 }
+                if (command != null)
+                {
+                    command.Dispose();
+                }
                 if (connection != null)
                 {
                     connection.Close();
@@ -411,6 +415,10 @@ namespace PermitDataLayer.Dao.sql
                 {
                     rs.Close();
                 }
+                if (command != null)
+                {
+                    command.Dispose();
+                }
                 if (connection != null)
                 {
                     connection.Close();
@@ -469,6 +477,10 @@ namespace PermitDataLayer.Dao.sql
                 if (rs != null)
                 {
                     rs.Close();
+                }
+                if (command != null)
+                {
+                    command.Dispose();
                 }
                 if (connection != null)
                 {
