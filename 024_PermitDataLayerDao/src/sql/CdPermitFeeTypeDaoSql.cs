@@ -443,6 +443,10 @@ return dto;
             }
             finally
             {
+                if (dr != null)
+                {
+                    dr.Close();
+                }
                 if (dbCommand != null)
                 {
                     dbCommand.Dispose();
@@ -470,8 +474,12 @@ return dto;
                 // list.
                 for (int i = 0; i < dtoList.Count; i++)
                 {
-                    // The command variable is reassigned every pass, so only the last command is
-                    // disposed in the finally block.
+                    // The previous pass's command is disposed before the variable is reassigned;
+                    // the last command is disposed in the finally block.
+                    if (dbCommand != null)
+                    {
+                        dbCommand.Dispose();
+                    }
                     dbCommand = CreateDBCommand(dbConn,UPDATE_CD_PERMIT_FEE_TYPE);
                     Int32 seqno = 0;
                     // Nine parameters are bound but the statement names only seven; FEE_CAT is
@@ -571,10 +579,12 @@ return dto;
                 PopulateDBParameter(param[0], "BASE_JUR", baseJur);
                 PopulateDBParameter(param[1], "FEE_TYPE", feeType);
                 dbCommand.Parameters.AddRange(param);
-                DbDataReader dr = dbCommand.ExecuteReader();
-                if (dr.Read())
+                using (DbDataReader dr = dbCommand.ExecuteReader())
                 {
-                    status = true;
+                    if (dr.Read())
+                    {
+                        status = true;
+                    }
                 }
             }
             catch (Exception ex)
@@ -614,10 +624,12 @@ return dto;
                 DbParameter[] param = CreateDBParameter(dbCommand, 1);
                 PopulateDBParameter(param[0], "FEE_TYPE", FeeCategory);
                 dbCommand.Parameters.AddRange(param);
-                DbDataReader dr = dbCommand.ExecuteReader();
-                if (dr.Read())
+                using (DbDataReader dr = dbCommand.ExecuteReader())
                 {
-                    status = true;
+                    if (dr.Read())
+                    {
+                        status = true;
+                    }
                 }
             }
             catch (Exception ex)
