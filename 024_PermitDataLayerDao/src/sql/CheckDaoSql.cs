@@ -24,8 +24,9 @@ namespace PermitDataLayer.Dao.sql
         private static String INSERT_CHECK = "INSERT INTO coo.MCS_CHECK" +
        "(CHECK_SEQ_NBR," +
        "FINANCIAL_TRANS, CHECK_M,ACCOUNT_NBR,CHECK_NBR,CHECK_DT,LAST_UPD_TS,LAST_UPD_USERID)" +
-        "VALUES(@CHECK_SEQ_NBR_IN,@FINANCIAL_TRANS_IN,@CHECK_M_IN," +
-       "@CARRIER_AC_NBR_IN,@CHECK_NBR_IN,@CHECK_DT_IN,@LAST_UPD_TS_IN,@LAST_UPD_USERID_IN)";
+        " SELECT ISNULL(MAX(CHECK_SEQ_NBR), 0) + 1,@FINANCIAL_TRANS_IN,@CHECK_M_IN," +
+       "@CARRIER_AC_NBR_IN,@CHECK_NBR_IN,@CHECK_DT_IN,@LAST_UPD_TS_IN,@LAST_UPD_USERID_IN" +
+       " FROM coo.MCS_CHECK WITH (UPDLOCK, HOLDLOCK)";
 
         /// <summary>
         /// MAX is NULL on an empty table; fetchMaxCheckSeqNbr turns that NULL into 0.
@@ -58,8 +59,8 @@ namespace PermitDataLayer.Dao.sql
             {
                 con = getDatabaseConnection();
                 stmt = CreateDBCommand(con, INSERT_CHECK);
-                // The sequence number is fetched inside this call, on a connection separate from
-                // con.
+                // The stored sequence number is computed by INSERT_CHECK itself, under lock, in
+                // the same statement as the insert.
                 setStatement(null, stmt, checkDto);
                 stmt.ExecuteNonQuery();
                 outValue = 1;
@@ -96,9 +97,9 @@ namespace PermitDataLayer.Dao.sql
             {
                 DbParameter[] param = CreateDBParameter(cStmt, 8);
 
-                // The next number is read on its own connection before the insert runs, so two
-                // inserts at the same time can read the same maximum and build the same
-                // CHECK_SEQ_NBR.
+                // The next number is read on its own connection before the insert runs; the
+                // stored CHECK_SEQ_NBR is taken by INSERT_CHECK from the table under lock, so
+                // this bound value is not what is saved.
                 int maxCheckSeqNbr = fetchMaxCheckSeqNbr();
 
                 // An empty table gives 0, so the first check gets 1. With 0 the else branch would
