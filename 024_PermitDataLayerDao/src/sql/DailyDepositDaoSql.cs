@@ -534,7 +534,7 @@ namespace PermitDataLayer.Dao.sql
 
 				// Removes every receipt-track row for the transaction, whatever its user or open
 				// date.
-				cStmt.ExecuteNonQuery();
+				recordsFetched = cStmt.ExecuteNonQuery();
 
 			}
 			catch (Exception exe)
