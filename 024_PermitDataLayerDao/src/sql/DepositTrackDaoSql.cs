@@ -66,9 +66,10 @@ namespace PermitDataLayer.Dao.sql
             }
             finally
             {
-                // The reader is never opened in this method, so only the connection is closed. The
-                // command is not disposed here, unlike in the other methods.
+                // The reader is never opened in this method, so only the command and connection are
+                // released. The command is disposed here, as in the other methods.
                 if (recordSet != null) recordSet.Close();
+                if (cStmt != null) cStmt.Dispose();
                 if (cnnDB != null) cnnDB.Close();
             }
 
