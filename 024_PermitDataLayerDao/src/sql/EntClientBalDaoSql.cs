@@ -553,9 +553,9 @@ namespace PermitDataLayer.Dao.sql {
                 DbParameter[] parameters = CreateDBParameter(stmt, 2);
 
                 PopulateDBParameter(parameters[0], "CAN_IN", can);
-                // The DateTime is passed as is and compared against the mm/dd/yyyy text produced
-                // by CONVERT in the query.
-                PopulateDBParameter(parameters[1], "LAST_UPD_TS_IN", date);
+                // Only the date part is passed, so it compares equal to the mm/dd/yyyy text
+                // produced by CONVERT in the query.
+                PopulateDBParameter(parameters[1], "LAST_UPD_TS_IN", date.Date);
 
                 stmt.Parameters.AddRange(parameters);
                 rs = stmt.ExecuteReader();
