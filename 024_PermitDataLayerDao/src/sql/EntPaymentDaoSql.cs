@@ -49,15 +49,15 @@ namespace PermitDataLayer.Dao.sql
                                            " WHERE PAY_REF_NBR = @PAY_REF_NBR_IN" +
                                            " AND INVOICE_NBR = @INVOICE_NBR_IN";
         /// <summary>
-        /// This query reads from the dbo schema while every other statement in this class uses coo.
+        /// This query reads from the coo schema, like every other statement in this class.
         /// MAX(PAY_REF_NBR) picks the highest reference number for the invoice, e.g. references
         /// 101, 105 and 103 yield the row for 105, whatever the timestamps say.
         /// </summary>
         private static string SEARCH_LATEST_PAY_INFO = " SELECT * " +
-                                                        " FROM dbo.MCS_PAY_COLLECTION A WHERE A.INVOICE_NBR = @INVOICE_NBR_IN " +
+                                                        " FROM coo.MCS_PAY_COLLECTION A WHERE A.INVOICE_NBR = @INVOICE_NBR_IN " +
                                                         " AND A.PAY_REF_NBR = " +
                                                         " (SELECT MAX(B.PAY_REF_NBR) " +
-                                                        " FROM dbo.MCS_PAY_COLLECTION B " +
+                                                        " FROM coo.MCS_PAY_COLLECTION B " +
                                                         " WHERE B.INVOICE_NBR = @INVOICE_NBR_IN ) ";
         /// <summary>
         /// Rows come newest first by LAST_UPD_TS, so the first list item is the most recently
