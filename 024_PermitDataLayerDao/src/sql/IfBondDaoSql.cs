@@ -100,7 +100,7 @@ namespace PermitDataLayer.Dao.sql
         /// most recent history state. The correlated subquery looks only at rows for that CAN, so
         /// another holder's higher UID never hides this one.
         /// </summary>
-        private static string GET_BOND_HISTORY_DETAILS = @"SELECT * FROM coo.MCS_IF_BOND_HIST B WHERE B.CAN=@CAN AND BOND_UID=(SELECT MAX(H.BOND_UID) FROM MCS_IF_BOND_HIST H WHERE H.CAN=B.CAN)";
+        private static string GET_BOND_HISTORY_DETAILS = @"SELECT * FROM coo.MCS_IF_BOND_HIST B WHERE B.CAN=@CAN AND BOND_UID=(SELECT MAX(H.BOND_UID) FROM coo.MCS_IF_BOND_HIST H WHERE H.CAN=B.CAN)";
 
         #endregion
 
