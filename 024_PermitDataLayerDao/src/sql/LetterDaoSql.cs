@@ -100,9 +100,10 @@ namespace PermitDataLayer.Dao.sql
             }
             finally
             {
-                // The reader is never closed here. Only the command is disposed and the connection
+                // The reader is closed, the command disposed and the connection
                 // closed.
                 if (dbCmd != null) dbCmd.Dispose();
+                if (dr != null) dr.Close();
                 if (dbConn != null) dbConn.Close();
             }
 
@@ -208,9 +209,9 @@ namespace PermitDataLayer.Dao.sql
                     criteria += " AND RECORD_ID = @RECORD_ID";
                     totalParams++;
                 }
-                // templateId is trimmed before it is compared, so a null templateId throws
-                // NullReferenceException here rather than skipping the filter.
-                if (templateId.Trim() != "")
+                // templateId is trimmed before it is compared; a null templateId skips
+                // the filter.
+                if (templateId != null && templateId.Trim() != "")
                 {
                     criteria += " AND TEMPLATE_ID = @TEMPLATE_ID";
                     totalParams++;
@@ -243,7 +244,7 @@ namespace PermitDataLayer.Dao.sql
                 if (recordId > 0)
                 {  PopulateDBParameter(paras[paraCnt++], "RECORD_ID", recordId);
                 }
-                if (templateId.Trim() != "")
+                if (templateId != null && templateId.Trim() != "")
                 {  PopulateDBParameter(paras[paraCnt++], "TEMPLATE_ID", templateId);
                 }
                 if (can > 0)
