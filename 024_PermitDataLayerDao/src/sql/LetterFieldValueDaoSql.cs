@@ -152,8 +152,8 @@ namespace PermitDataLayer.Dao.sql
         }
 
         /// <summary>
-        /// The WHERE clause ignores TABLE_ID and ROW_ID, so every row with the same field and
-        /// letter gets the same VALUE and timestamps. CREATE_TS is overwritten as well.
+        /// The WHERE clause matches FIELD_ID, LETTER_ID, TABLE_ID and ROW_ID, so only that one row
+        /// gets the new VALUE and timestamps. CREATE_TS is overwritten as well.
         /// </summary>
         private static string SQL_UPDATE_LETTER_FIELD_VALUE = @"Update coo.LETTER_FIELD_VALUE
             set CREATE_TS = @CREATE_TS,
@@ -162,6 +162,8 @@ namespace PermitDataLayer.Dao.sql
                 VALUE = @VALUE
             where FIELD_ID = @FIELD_ID
               and LETTER_ID = @LETTER_ID
+              and TABLE_ID = @TABLE_ID
+              and ROW_ID = @ROW_ID
 ";
       
         public void updateLetterFieldValueDto(LetterFieldValueDto letterFieldValueDto)
@@ -176,8 +178,8 @@ namespace PermitDataLayer.Dao.sql
                 dbConn = getDatabaseConnection();
                 dbCmd = CreateDBCommand(dbConn, SQL_UPDATE_LETTER_FIELD_VALUE);
 
-                 // Six parameters. FIELD_ID and LETTER_ID serve only as keys and are not changed.
-                 DbParameter[] paras = CreateDBParameter(dbCmd,6);
+                 // Eight parameters. FIELD_ID, LETTER_ID, TABLE_ID and ROW_ID serve only as keys and are not changed.
+                 DbParameter[] paras = CreateDBParameter(dbCmd,8);
                  int paraCnt = 0;
                  PopulateDBParameter(paras[paraCnt++], "CREATE_TS", letterFieldValueDto.getCreateTs());
                  PopulateDBParameter(paras[paraCnt++], "FIELD_ID", letterFieldValueDto.getFieldId());
@@ -185,6 +187,8 @@ namespace PermitDataLayer.Dao.sql
                  PopulateDBParameter(paras[paraCnt++], "LAST_UPD_USERID", letterFieldValueDto.getLastUpdUserid());
                  PopulateDBParameter(paras[paraCnt++], "LETTER_ID", letterFieldValueDto.getLetterId());
                  PopulateDBParameter(paras[paraCnt++], "VALUE", letterFieldValueDto.getValue());
+                 PopulateDBParameter(paras[paraCnt++], "TABLE_ID", letterFieldValueDto.getTableId());
+                 PopulateDBParameter(paras[paraCnt++], "ROW_ID", letterFieldValueDto.getRowId());
                 dbCmd.Parameters.AddRange(paras);
 
                 //There are no output parameters to be fetched for cmd
