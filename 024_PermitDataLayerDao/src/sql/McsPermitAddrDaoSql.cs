@@ -352,7 +352,7 @@ namespace PermitDataLayer.Dao.sql {
             }
             finally {
                 if (dr != null) { dr.Close(); }
-                if (cmd != null) { cmd.Cancel(); }
+                if (cmd != null) { cmd.Dispose(); }
                 if (conn != null) { conn.Close(); }
             }
             logger.debug("Ending of McsPermitAddrDaoSql.getAddressUIDSeqId()");
@@ -434,6 +434,9 @@ namespace PermitDataLayer.Dao.sql {
             } finally {
                 if (dr != null) {
                     dr.Close();
+                }
+                if (cmd != null) {
+                    cmd.Dispose();
                 }
                 if (conn != null) {
                     conn.Close();
