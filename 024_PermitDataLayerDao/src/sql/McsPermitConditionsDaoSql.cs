@@ -83,7 +83,7 @@ namespace PermitDataLayer.Dao.sql
         private const string SQL_MCS_PERMIT_CONDITIONS_BY_PERMIT = @"select pc.*,pcl.ALWAYS_INC,pcl.RULESET_ID,pcl.RULESET_VERSION,pcl.STATUS as LinkStatus, pcl.ORDER_NBR ,pcl.COND_LOGIC, pcl.COND_LOGIC_PARAMS from coo.MCS_PERMIT_CONDITIONS  pc
 inner join coo.MCS_PERMIT_COND_LNK_DEF pcl
 on pc.COND_ID=pcl.COND_ID and pc.COND_VERSION=pcl.COND_VERSION
-where  ";
+where 1=1 ";
 
         /// <summary>
         /// Returns only the highest COND_VERSION of each COND_ID. The link columns are filled with
@@ -396,7 +396,7 @@ where COND_VERSION=(select max(COND_VERSION) from coo.MCS_PERMIT_CONDITIONS wher
                 // full size.
                 if (!StringUtil.isBlank(permitCode) && permitCode != null)
                 {
-                    strQuerry += " pcl.PERMIT_CD=@PERMIT_CD";
+                    strQuerry += " AND pcl.PERMIT_CD=@PERMIT_CD";
                     counter++;
                 }
                 if (permitSeqNbr > 0)
@@ -425,7 +425,7 @@ where COND_VERSION=(select max(COND_VERSION) from coo.MCS_PERMIT_CONDITIONS wher
 
                 // Repeats the filter tests in the order they were appended. This keeps
                 // parametersCnt in step with the array created from counter.
-                if (!StringUtil.isBlank(permitCode.Trim()))
+                if (!StringUtil.isBlank(permitCode) && permitCode != null)
                 {
                     PopulateDBParameter(parameters[parametersCnt++], "PERMIT_CD", permitCode);
                 }
