@@ -616,7 +616,7 @@ and C.PERMIT_CD = a.PERMIT_CD where a.PERMIT_CD=@PERMIT_CD and a.PERMIT_SEQ_NBR=
 
             try
             {
-                // The LIKE pattern has a leading wildcard and ends with the separator constant.
+                // The LIKE pattern wraps the name and the separator constant in wildcards.
                 // The name must therefore be followed directly by the separator inside
                 // EDIT_LOGIC_PARAMS to match, and a name that only shares a prefix with another
                 // does not match. Wildcard characters inside parameterName are not escaped and
@@ -628,7 +628,7 @@ and C.PERMIT_CD = a.PERMIT_CD where a.PERMIT_CD=@PERMIT_CD and a.PERMIT_SEQ_NBR=
                 int i = 0;
                 PopulateDBParameter(parameter[i++], "PERMIT_CD",permitCode);
                 PopulateDBParameter(parameter[i++], "PERMIT_SEQ_NBR", permitDefSeqNbr);
-                PopulateDBParameterNoCase(parameter[i++], "PARAM_PATTERN", "%" + parameterName + GenUtil.Util.OO.ODOWConstants.Seperator);
+                PopulateDBParameterNoCase(parameter[i++], "PARAM_PATTERN", "%" + parameterName + GenUtil.Util.OO.ODOWConstants.Seperator + "%");
                 command.Parameters.AddRange(parameter);
                 reader = command.ExecuteReader();
                 while (reader.Read())
