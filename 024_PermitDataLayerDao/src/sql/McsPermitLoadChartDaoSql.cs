@@ -86,6 +86,7 @@ namespace PermitDataLayer.Dao.sql
             finally
             {
                 if (dbCommand != null) { dbCommand.Dispose(); }
+                if (dataReader != null) { dataReader.Close(); }
                 if (dbConnection != null) { dbConnection.Close(); }
             }
             logger.debug("Exiting McsPermitLoadChartValDaoSql.GetPermitLoadChartValDtoVos()");
