@@ -793,9 +793,9 @@ ORDER  BY C.ROW_SEQ_NBR ";
 				PopulateDBParameter(objParams[i++], "COND_UID", mcsPermitOdowCondDto.CondUid);
 				PopulateDBParameter(objParams[i++], "WEIGHT_TYPE", mcsPermitOdowCondDto.WeightType);
 				PopulateDBParameter(objParams[i++], "PERMIT_MM", mcsPermitOdowCondDto.PermitMm);
-				// Unlike the insert paths, NOTES goes through PopulateDBParameter here, not the
-				// NoCase variant.
-				PopulateDBParameter(objParams[i++], "NOTES", mcsPermitOdowCondDto.Notes);
+				// As in the insert paths, NOTES goes through the NoCase variant so free text keeps
+				// its case.
+				PopulateDBParameterNoCase(objParams[i++], "NOTES", mcsPermitOdowCondDto.Notes);
 				PopulateDBParameter(objParams[i++], "PRISM_COND_ID", mcsPermitOdowCondDto.PrismCondId);
 				PopulateDBParameter(objParams[i++], "CND_CATEGORY", mcsPermitOdowCondDto.CondCategory);
 
