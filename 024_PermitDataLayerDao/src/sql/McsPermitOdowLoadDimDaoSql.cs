@@ -113,7 +113,7 @@ namespace PermitDataLayer.Dao.sql
                 if (resultSet != null)
                     resultSet.Close();
                 if (command != null)
-                    command.Cancel();
+                    command.Dispose();
                 if (dbconnection != null)
                     dbconnection.Close();
             }
@@ -346,8 +346,7 @@ namespace PermitDataLayer.Dao.sql
 
         /// <summary>
         /// Maps the current row of an open reader to a history DTO and returns null for a null
-        /// reader. NO_OF_TIRES, TIRE_WIDTH, TIRE_RATING, AXLE_UID and LOAD_CHART_UID are not
-        /// mapped, so a history DTO read here has no values for them.
+        /// reader.
         /// </summary>
         public ODLoadDimensionHistDto rsToDtoHist(DbDataReader rs)
         {
@@ -382,7 +381,12 @@ namespace PermitDataLayer.Dao.sql
                 dto.setRAROverhang(getDoubleValue(rs, "RAR_OH"));
                 dto.setSerialNo(getStringValue(rs, "SERIAL_NBR"));
                 dto.setTotalAxleSpacing(getDoubleValue(rs, "TOTAL_AXLE_SPACING"));
+                dto.setNoOfTires(getStringValue(rs, "NO_OF_TIRES"));
+                dto.setTireWidth(getStringValue(rs, "TIRE_WIDTH"));
+                dto.setTireRating(getStringValue(rs, "TIRE_RATING"));
                 dto.OfficeId = getStringValue(rs, "OFFICE_ID");
+                dto.AxleUid = getIntValue(rs, "AXLE_UID");
+                dto.LoadChartUid = getIntValue(rs, "LOAD_CHART_UID");
                 dto.SpecialWgtF = getStringValue(rs, "SPECIAL_WGT_F");
                 dto.CarrriersIdentification = getStringValue(rs, "CARRIERS_IDENTIFICATION");
                 dto.VceFileNbr = getStringValue(rs, "VCE_FILE_NBR");
@@ -539,7 +543,7 @@ namespace PermitDataLayer.Dao.sql
             finally
             {
                 if (command != null)
-                    command.Cancel();
+                    command.Dispose();
                 if (dbconnection != null)
                     dbconnection.Close();
             }
@@ -731,7 +735,7 @@ namespace PermitDataLayer.Dao.sql
             finally
             {
                 if (command != null)
-                    command.Cancel();
+                    command.Dispose();
                 if (dbconnection != null)
                     dbconnection.Close();
             }
@@ -935,7 +939,7 @@ namespace PermitDataLayer.Dao.sql
             finally
             {
                 if (command != null)
-                    command.Cancel();
+                    command.Dispose();
                 if (dbconnection != null)
                     dbconnection.Close();
             }
@@ -984,7 +988,7 @@ namespace PermitDataLayer.Dao.sql
             finally
             {
                 if (command != null)
-                    command.Cancel();
+                    command.Dispose();
                 if (dbconnection != null)
                     dbconnection.Close();
                 if (resultSet != null)
@@ -1047,7 +1051,7 @@ namespace PermitDataLayer.Dao.sql
             finally
             {
                 if (command != null)
-                    command.Cancel();
+                    command.Dispose();
                 if (dbconnection != null)
                     dbconnection.Close();
                 if (resultSet != null)
@@ -1069,6 +1073,7 @@ namespace PermitDataLayer.Dao.sql
             DbConnection dbconnection = null;
             DbCommand command = null;
             bool isAvailable = false;
+            DbDataReader resultSet = null;
             
 
             try
@@ -1080,7 +1085,7 @@ namespace PermitDataLayer.Dao.sql
                 PopulateDBParameter(dbParameter[0], "LD_CD", loadCode);
                 command.Parameters.AddRange(dbParameter);
                 
-                DbDataReader resultSet = command.ExecuteReader();
+                resultSet = command.ExecuteReader();
                 // A single row is enough to report the code as present. A null or unmatched code
                 // gives false.
                 if (resultSet.Read())
@@ -1097,6 +1102,8 @@ namespace PermitDataLayer.Dao.sql
             }
             finally
             {
+                if (resultSet != null)
+                    resultSet.Close();
                 if (command != null)
                     command.Dispose();
                 if (dbconnection != null)
