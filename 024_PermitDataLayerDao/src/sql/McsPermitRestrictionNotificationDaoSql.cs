@@ -137,18 +137,18 @@ namespace PermitDataLayer.Dao.sql
                     command.Parameters["@APPLICATION_NBR"].Value = mcsPermitRestrictionNotificationDto.ApplicationNbr;
                     command.Parameters["@JOB_ID"].Value = mcsPermitRestrictionNotificationDto.JobId;
                     command.Parameters["@LAST_UPD_TS"].Value = mcsPermitRestrictionNotificationDto.LastUpdTs;
-                    command.Parameters["@LAST_UPD_USERID"].Value = mcsPermitRestrictionNotificationDto.LastUpdUserid;
+                    command.Parameters["@LAST_UPD_USERID"].Value = mcsPermitRestrictionNotificationDto.LastUpdUserid ?? (object)DBNull.Value;
                     command.Parameters["@NOTIFICATION_ID"].Value = mcsPermitRestrictionNotificationDto.NotificationId;
-                    command.Parameters["@OFFICE_ID"].Value = mcsPermitRestrictionNotificationDto.OfficeId;
+                    command.Parameters["@OFFICE_ID"].Value = mcsPermitRestrictionNotificationDto.OfficeId ?? (object)DBNull.Value;
                     command.Parameters["@PERMIT_CCYY"].Value = mcsPermitRestrictionNotificationDto.PermitCcyy;
-                    command.Parameters["@PERMIT_CD"].Value = mcsPermitRestrictionNotificationDto.PermitCd;
+                    command.Parameters["@PERMIT_CD"].Value = mcsPermitRestrictionNotificationDto.PermitCd ?? (object)DBNull.Value;
                     command.Parameters["@PERMIT_MM"].Value = mcsPermitRestrictionNotificationDto.PermitMm;
-                    command.Parameters["@PERMIT_NBR"].Value = mcsPermitRestrictionNotificationDto.PermitNbr;
-                    command.Parameters["@RESTRICTIONS"].Value = mcsPermitRestrictionNotificationDto.Restrictions;
+                    command.Parameters["@PERMIT_NBR"].Value = mcsPermitRestrictionNotificationDto.PermitNbr ?? (object)DBNull.Value;
+                    command.Parameters["@RESTRICTIONS"].Value = mcsPermitRestrictionNotificationDto.Restrictions ?? (object)DBNull.Value;
                     command.Parameters["@RUN_DATE"].Value = mcsPermitRestrictionNotificationDto.RunDate;
                     command.Parameters["@SEQ_NBR"].Value = mcsPermitRestrictionNotificationDto.SeqNbr;
                     command.Parameters["@SUP_NBR"].Value = mcsPermitRestrictionNotificationDto.SupNbr;
-                    command.Parameters["@WARNINGS"].Value = mcsPermitRestrictionNotificationDto.Warnings;
+                    command.Parameters["@WARNINGS"].Value = mcsPermitRestrictionNotificationDto.Warnings ?? (object)DBNull.Value;
 
                     command.ExecuteNonQuery();
                 }
