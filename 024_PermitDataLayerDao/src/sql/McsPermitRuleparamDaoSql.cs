@@ -458,7 +458,7 @@ WHERE ( a.PERMIT_CD = @PERMIT_CD
 
                 // An empty rule list never opens a connection and returns an empty list. A null
                 // list throws, and the error is wrapped by the catch below.
-                if (permitRuleDtos.Count > 0)
+                if (permitRuleDtos.Any(a => a.ParamId != 0))
                 {
                     // Correlated subquery on alias pr (from SQL_PERMIT_RULEPARAM): for each
                     // PARAM_ID only the row with the highest PERMIT_SEQ_NBR is returned, so older
@@ -846,7 +846,7 @@ WHERE ( a.PERMIT_CD = @PERMIT_CD
                     dbDataReader.Close();
 
                 if (dbCommand != null)
-                    dbCommand.Cancel();
+                    dbCommand.Dispose();
 
                 if (dbConnection != null)
                     dbConnection.Close();
@@ -872,23 +872,23 @@ WHERE ( a.PERMIT_CD = @PERMIT_CD
             {
                 string sql = SQL_PERMIT_RULEPARAM_MISSING;
 
-                sql +=  " AND a.PARAM_NAME  in(@PARAM_NAME) ";
+                sql +=  " AND a.PARAM_NAME  in(" + string.Join(",", paramnamearray.Select((n, i) => "@PARAM_NAME" + i).ToArray()) + ") ";
 
                 // open database connection
                 dbConnection = this.getDatabaseConnection();
                 // create database command
                 dbCommand = this.CreateDBCommand(dbConnection, sql);
 
-                DbParameter[] dbParameters = this.CreateDBParameter(dbCommand, 2);
+                DbParameter[] dbParameters = this.CreateDBParameter(dbCommand, 2 + paramnamearray.Length);
 
                 int parameterIndex = 0;
 
                 // populate database command parameters
                 this.PopulateDBParameter(dbParameters[parameterIndex++], "PERMIT_CD", permitcode);
-                this.PopulateDBParameter(dbParameters[parameterIndex++], "PERMIT_SEQ_NBR", permitsequence);
-                // The names are joined into one comma-separated string and bound to the single
-                // @PARAM_NAME placeholder.
-                this.PopulateDBParameter(dbParameters[parameterIndex++], "PARAM_NAME", StringUtil.getCommaSeparatedStringFromArray(paramnamearray));
+                this.PopulateDBParameter(dbParameters[parameterIndex++], "PERMIT_OLD_SEQ_NBR", permitsequence);
+                // Each name is bound to its own @PARAM_NAMEn placeholder.
+                for (int i = 0; i < paramnamearray.Length; i++)
+                    this.PopulateDBParameter(dbParameters[parameterIndex++], "PARAM_NAME" + i, paramnamearray[i]);
 
                 dbCommand.Parameters.AddRange(dbParameters);
 
