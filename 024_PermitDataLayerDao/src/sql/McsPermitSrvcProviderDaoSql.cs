@@ -364,7 +364,7 @@ WHERE  [UID] = (SELECT MAX([UID])
                 }
                 if (command != null)
                 {
-                    command.Cancel();
+                    command.Dispose();
                 }
                 if (connection != null)
                 {
