@@ -385,6 +385,10 @@ namespace PermitDataLayer.Dao.sql
              }
              finally
              {
+                 if (rs != null)
+                 {
+                     rs.Close();
+                 }
                  if (cStmt != null)
                  {
                      cStmt.Dispose();
