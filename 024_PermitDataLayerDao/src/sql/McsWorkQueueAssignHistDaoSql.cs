@@ -335,9 +335,9 @@ namespace PermitDataLayer.Dao.sql
         {
             logger.debug("Entering McsWorkQueueAssignHistDaoSql.GetMscWorkQueueAssignHistoryDs()");
             DataSet userWQDs = new DataSet();
+            DbConnection adaptionConnection = null;
             try
             {
-                DbConnection adaptionConnection = null;
                 DbCommand paramCmd = null;
               
                 adaptionConnection = getDatabaseConnection();
@@ -371,6 +371,10 @@ namespace PermitDataLayer.Dao.sql
                 // Unlike the other methods this rethrows a plain Exception, not DaoException, so
                 // callers catching DaoException will not catch it.
                 throw new Exception("Exception in McsWorkQueueAssignHistDaoSql.GetMscWorkQueueAssignHistoryDs():" + e.Message, e);
+            }
+            finally
+            {
+                if (adaptionConnection != null) adaptionConnection.Close();
             }
             logger.debug("Exiting McsWorkQueueAssignHistDaoSql.GetMscWorkQueueAssignHistoryDs()");
             return userWQDs;
