@@ -40,10 +40,10 @@ namespace PermitDataLayer.Dao.sql
                                                                             @REASON_FR_TEXT, @REASON_VALUE,@REASON_SEQ_NBR)";
 
         /// <summary>
-        /// The WHERE clause matches on queue, REASON_UID and REASON_EN_TEXT together. The English
-        /// text in the DTO must therefore equal the stored text for a row to be found. A DTO
-        /// carrying new English text updates nothing and raises no error, because the affected-row
-        /// count is not checked.
+        /// The WHERE clause matches on queue, REASON_UID and REASON_SEQ_NBR together. The sequence
+        /// number in the DTO must therefore equal the stored one for a row to be found. A DTO
+        /// carrying a new sequence number updates nothing and raises no error, because the
+        /// affected-row count is not checked.
         /// </summary>
         private static string SQL_UPDATE_MCS_WORK_QUEUE_REASONS =
                         @"UPDATE coo.MCS_WORK_QUEUE_REASONS
@@ -59,7 +59,7 @@ namespace PermitDataLayer.Dao.sql
                                                                        REASON_VALUE =@REASON_VALUE,
                                                                        REASON_SEQ_NBR = @REASON_SEQ_NBR
                                                                      where  QUEUE_ID =@QUEUE_ID and REASON_UID =@REASON_UID
-                                                                     and  REASON_EN_TEXT = @REASON_EN_TEXT
+                                                                     and  REASON_SEQ_NBR = @REASON_SEQ_NBR
 ";
 
         private static string SQL_DELETE_MCS_WORK_QUEUE_REASONS_BY_QUEUEID =
@@ -328,7 +328,7 @@ FROM coo.[MCS_WORK_QUEUE_REASONS]
         /// update coo.MCS_WORK_QUEUE_REASONS set CREATE_TS=@CREATE_TS,CREATE_USERID=@CREATE_USERID,LAST_UPD_TS=@LAST_UPD_TS,
         /// LAST_UPD_USERID=@LAST_UPD_USERID,OFFICE_ID=@OFFICE_ID,QUEUE_ID=@QUEUE_ID,REASON_UID=@REASON_UID,
         /// REASON_EN_TEXT=@REASON_EN_TEXT,REASON_FR_TEXT=@REASON_FR_TEXT,REASON_VALUE=@REASON_VALUE,REASON_SEQ_NBR=@REASON_SEQ_NBR
-        /// where QUEUE_ID =@QUEUE_ID AND REASON_UID =@REASON_UID AND REASON_EN_TEXT =@REASON_EN_TEXT
+        /// where QUEUE_ID =@QUEUE_ID AND REASON_UID =@REASON_UID AND REASON_SEQ_NBR =@REASON_SEQ_NBR
         /// </pre></td></tr></table>
         ///
         /// </summary>
@@ -344,7 +344,7 @@ FROM coo.[MCS_WORK_QUEUE_REASONS]
                 database = getDatabaseConnection();
                 dbCmd = CreateDBCommand(database, SQL_UPDATE_MCS_WORK_QUEUE_REASONS);
                 // This must stay at 11, matching the calls below. The SET list and the WHERE
-                // clause reuse the same @QUEUE_ID, @REASON_UID and @REASON_EN_TEXT parameters, so
+                // clause reuse the same @QUEUE_ID, @REASON_UID and @REASON_SEQ_NBR parameters, so
                 // no extra parameters are needed for the WHERE.
                 DbParameter[] parms = CreateDBParameter(dbCmd, 11);
 
