@@ -60,7 +60,7 @@ namespace PermitDataLayer.Dao.sql
             {
                 if (command != null)
                 {
-                    command.Cancel();
+                    command.Dispose();
                 }
                 if (connection != null)
                 {
@@ -173,7 +173,8 @@ namespace PermitDataLayer.Dao.sql
                 PopulateDBParameter(sp[3], "SEQ_NBR", seqNo);
                 PopulateDBParameter(sp[4], "SUP_NBR", suppNo);
                 command.Parameters.AddRange(sp);
-                count = Convert.ToDouble(command.ExecuteScalar());
+                object result = command.ExecuteScalar();
+                count = (result == null || result == System.DBNull.Value) ? 0 : Convert.ToDouble(result);
             }
             catch (Exception e)
             {
@@ -189,7 +190,7 @@ namespace PermitDataLayer.Dao.sql
                 }
                 if (command != null)
                 {
-                    command.Cancel();
+                    command.Dispose();
                 }
                 if (connection != null)
                 {
