@@ -531,10 +531,10 @@ namespace PermitDataLayer.Dao.sql
             data.Add("bondStatus", bondStatus);
 
             string sql = "(SELECT COUNT (*) AS RecordCount ";
-            // The upper bound is exclusive (<), so rows dated exactly at toDate are not counted.
+            // The upper bound is inclusive (<=), so rows dated exactly at toDate are counted.
             // Both dates are sent as strings and cast to DATETIME in SQL, so the string format
             // from DateToString must be one the server can parse.
-            string fromClause = "FROM coo.MCS_PERMIT_BOND B WHERE  (BOND_EFF_DT IS NOT NULL) AND  (BOND_EFF_DT >= CAST(@FROM_DATE AS DATETIME)) AND  (BOND_EFF_DT < CAST(@TO_DATE AS DATETIME)) ";
+            string fromClause = "FROM coo.MCS_PERMIT_BOND B WHERE  (BOND_EFF_DT IS NOT NULL) AND  (BOND_EFF_DT >= CAST(@FROM_DATE AS DATETIME)) AND  (BOND_EFF_DT <= CAST(@TO_DATE AS DATETIME)) ";
             string query = "";
 
             try
@@ -658,9 +658,8 @@ namespace PermitDataLayer.Dao.sql
 
             string selectClause = "WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY " + sortexpression + " " + orderBy + ")Row,B.ACCOUNT_NBR , B.BOND_STATUS, B.BOND_EFF_DT ";
           
-            // The upper bound here is inclusive (<=), while the count query uses an exclusive
-            // bound (<). Keep both in mind when the count and the page rows are compared for the
-            // same dates.
+            // The upper bound here is inclusive (<=), the same as in the count query, so the
+            // count and the page rows agree for the same dates.
             string fromClause = " FROM coo.MCS_PERMIT_BOND B  WHERE  (BOND_EFF_DT IS NOT NULL) AND  (BOND_EFF_DT >= CAST(@FROM_DATE AS DATETIME)) AND  (BOND_EFF_DT <= CAST(@TO_DATE AS DATETIME)) ";
             
             try
