@@ -70,7 +70,7 @@ namespace PermitDataLayer.Dao.sql
         /// A row is identified by jurisdiction, fee type and both service dates. All four must
         /// equal the stored values exactly, or nothing is deleted and no error is raised.
         /// </summary>
-        private static string SQL_DELETE_FEE_RECORD = "DELETE FROM MCS_SRVC_FEE " +
+        private static string SQL_DELETE_FEE_RECORD = "DELETE FROM coo.MCS_SRVC_FEE " +
             "WHERE BASE_JUR = @BASE_JUR " +
             "AND ADM_FEE_TYPE = @ADM_FEE_TYPE " +
             "AND SRVC_EFF_DT = @SRVC_EFF_DT " +
