@@ -174,12 +174,24 @@ inner join coo.CD_PERMIT_TYPE  pt on sup.PERMIT_CD = pt.PERMIT_CD and sup.PERMIT
             {
                 dbConnection = getDatabaseConnection();
                 // The constant is followed directly by "AND", so its text must end at a point
-                // where another condition can follow, with a trailing space. The whole list is
-                // bound as one string parameter.
-                String sql = SQL_GET_NO_OF_IDENTICAL_PERMIT + "AND S.INVOICE_NBR in (@INVOICE_NBR)";
+                // where another condition can follow, with a trailing space. Each invoice number
+                // is bound as its own parameter.
+                var names = new List<string>();
+                for (int i = 0; i < invoiceNos.Count; i++)
+                {
+                    names.Add("@INVOICE_NBR" + i);
+                }
+                if (names.Count == 0)
+                {
+                    names.Add("NULL");
+                }
+                String sql = SQL_GET_NO_OF_IDENTICAL_PERMIT + "AND S.INVOICE_NBR in (" + String.Join(",", names.ToArray()) + ")";
                 dbCommand = CreateDBCommand(dbConnection, sql);
-                DbParameter[] parameters = CreateDBParameter(dbCommand, 1);
-                PopulateDBParameter(parameters[0], "INVOICE_NBR", StringUtil.getCommaSeparatedStringFromList(invoiceNos));
+                DbParameter[] parameters = CreateDBParameter(dbCommand, invoiceNos.Count);
+                for (int i = 0; i < invoiceNos.Count; i++)
+                {
+                    PopulateDBParameter(parameters[i], "INVOICE_NBR" + i, invoiceNos[i]);
+                }
                 dbCommand.Parameters.AddRange(parameters);
                 rdr = dbCommand.ExecuteReader();
                 while (rdr.Read())
