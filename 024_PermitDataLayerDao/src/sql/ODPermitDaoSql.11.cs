@@ -695,6 +695,7 @@ namespace PermitDataLayer.Dao.sql
 									AND O.SEQ_NBR = SUP.SEQ_NBR
 									AND O.SUP_NBR = SUP.SUP_NBR
 									AND O.PERMIT_CCYY = SUP.PERMIT_CCYY
+									AND O.PERMIT_MM = SUP.PERMIT_MM
 									AND SUP.SUP_STAT_IND = 'C' 
 									  
 							 ";
@@ -874,7 +875,7 @@ namespace PermitDataLayer.Dao.sql
 					"INNER JOIN  coo.MCS_PERMIT_ODOW_LOAD_DIM LdDim On OdSup.LD_UID=LdDim.LD_UID\r\n" +
 					"where\r\n" +
 					"OdSup.SUP_TYPE_IND != 'CPT' and Od.SUP_NBR=(SELECT MAX(SUP_NBR) FROM  coo.MCS_PERMIT_ODOW_SUP C WHERE OdSup.ACCOUNT_NBR = C.ACCOUNT_NBR\r\n" +
-					"	AND OdSup.PERMIT_CD = @MAPPING_PERMIT_CD AND OdSup.PERMIT_CCYY = C.PERMIT_CCYY AND OdSup.PERMIT_MM = C.PERMIT_MM AND OdSup.SEQ_NBR = C.SEQ_NBR AND C.SUP_STAT_IND IN('P','C'))\r\n" +
+					"	AND OdSup.PERMIT_CD = @MAPPING_PERMIT_CD AND OdSup.PERMIT_CD = C.PERMIT_CD AND OdSup.PERMIT_CCYY = C.PERMIT_CCYY AND OdSup.PERMIT_MM = C.PERMIT_MM AND OdSup.SEQ_NBR = C.SEQ_NBR AND C.SUP_STAT_IND IN('P','C'))\r\n" +
 					" AND cast(od.PERMIT_ISSUE_TS as date) between cast (DATEADD (dd, 0,DATEADD(mm," +
 						ODOWConstants.No_Of_Month_Back + ",DATEADD(dd,-(DAY(CONVERT(VARCHAR(10),@CREATE_TS,101))-1),CONVERT(VARCHAR(10),@CREATE_TS,101)))) as date) \r\n" +
 					"and cast(CONVERT(VARCHAR(10),@CREATE_TS,101) as date)        \r\n" +
@@ -921,7 +922,7 @@ namespace PermitDataLayer.Dao.sql
 					"INNER JOIN  coo.MCS_PERMIT_ODOW_LOAD_DIM LdDim On OdSup.LD_UID=LdDim.LD_UID\r\n" +
 					"where\r\n" +
 					"OdSup.SUP_TYPE_IND != 'CPT' and Od.SUP_NBR=(SELECT MAX(SUP_NBR) FROM  coo.MCS_PERMIT_ODOW_SUP C WHERE OdSup.ACCOUNT_NBR = C.ACCOUNT_NBR\r\n" +
-					"	AND OdSup.PERMIT_CD = @MAPPING_PERMIT_CD AND OdSup.PERMIT_CCYY = C.PERMIT_CCYY AND OdSup.PERMIT_MM = C.PERMIT_MM AND OdSup.SEQ_NBR = C.SEQ_NBR AND C.SUP_STAT_IND IN('P','C'))\r\n" +
+					"	AND OdSup.PERMIT_CD = @MAPPING_PERMIT_CD AND OdSup.PERMIT_CD = C.PERMIT_CD AND OdSup.PERMIT_CCYY = C.PERMIT_CCYY AND OdSup.PERMIT_MM = C.PERMIT_MM AND OdSup.SEQ_NBR = C.SEQ_NBR AND C.SUP_STAT_IND IN('P','C'))\r\n" +
 					" AND cast(od.PERMIT_ISSUE_TS as date) between cast (DATEADD (dd, 0,DATEADD(mm," +
 						ODOWConstants.No_Of_Month_Back + ",DATEADD(dd,-(DAY(CONVERT(VARCHAR(10),@CREATE_TS,101))-1),CONVERT(VARCHAR(10),@CREATE_TS,101)))) as date) \r\n" +
 					"and cast(CONVERT(VARCHAR(10),@CREATE_TS,101) as date)\r\n" +
