@@ -197,9 +197,8 @@ namespace PermitDataLayer.Dao.sql
                 }
                 if (currentDate > DateTime.MinValue)
                 {
-                    // The date is bound as its string form through Convert.ToString, so it follows
-                    // the current culture's date format.
-                    PopulateDBParameter(parameters[paraCounter], "PERMIT_EXP_DT", Convert.ToString(currentDate));
+                    // The date is bound as a DateTime value, so no culture-specific text format is involved.
+                    PopulateDBParameter(parameters[paraCounter], "PERMIT_EXP_DT", currentDate);
                     paraCounter++;
                 }
                 if (permitMm > 0)
