@@ -411,6 +411,8 @@ namespace PermitDataLayer.Dao.sql
             }
             finally
             {
+                if (resultDataReader != null)
+                    resultDataReader.Dispose();
                 if (dbCmd != null)
                     dbCmd.Dispose();
                 if (dbCn != null)
