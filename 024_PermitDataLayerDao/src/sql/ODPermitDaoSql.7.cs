@@ -102,8 +102,11 @@ namespace PermitDataLayer.Dao.sql
                 PopulateDBParameter(parameters[1], "PERMIT_CD", odPermitDto.getPermitCD());
                 PopulateDBParameter(parameters[2], "PERMIT_CCYY", odPermitDto.getPermitCCYY());
                 PopulateDBParameter(parameters[3], "SEQ_NBR", odPermitDto.getSeqNbr());
+                PopulateDBParameter(parameters[4], "PERMIT_TS", odPermitDto.PermitTs);
                 PopulateDBParameter(parameters[5], "AC_UID", odPermitDto.getAccUID());
+                PopulateDBParameter(parameters[6], "PERMIT_ISSUE_TS", odPermitDto.PermitIssueTS);
                 PopulateDBParameter(parameters[7], "PERMIT_STATUS", odPermitDto.getPermitStatus().Trim());
+                PopulateDBParameter(parameters[8], "PERMIT_STATUS_DT", odPermitDto.PermitStatusDT);
                 PopulateDBParameter(parameters[9], "LAST_UPD_TS", odPermitDto.getLastUpdTs());
                 PopulateDBParameter(parameters[10], "LAST_UPD_USERID", odPermitDto.getLastUpdUserId());
                 PopulateDBParameter(parameters[11], "PERMIT_MM", odPermitDto.PermitMm);
@@ -224,7 +227,6 @@ namespace PermitDataLayer.Dao.sql
                     var sqlGetMaxYear = " AND A.PERMIT_CCYY=(SELECT MAX(B.PERMIT_CCYY)" +
                         "  FROM coo.MCS_PERMIT_ODOW  B  \r\n\t\t\t\t\t\t\t\t" +
                                 " WHERE B.ACCOUNT_NBR = A.ACCOUNT_NBR" +
-                        "  AND B.PERMIT_CCYY = A.PERMIT_CCYY" +
                         "  AND B.SEQ_NBR = A.SEQ_NBR  \r\n\t\t\t\t\t\t\t\t" +
                                 " AND B.PERMIT_CD = A.PERMIT_CD and B.PERMIT_MM = A.PERMIT_MM )";
                     SQL_GETDTO_FOR_MAX_YEAR += sqlGetMaxYear;
