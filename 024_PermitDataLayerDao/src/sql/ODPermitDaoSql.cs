@@ -62,7 +62,7 @@ namespace PermitDataLayer.Dao.sql
         private String COMMON_SEARCH_PERMIT_REVOCATION = " FROM MCS_PERMIT_ODOW A,\r\n\t\t\t\t\t\t  MCS_PERMIT_ODOW_SUP B,\r\n\t\t\t\t\t\t  MCS_PERMIT_ODOW_VEH C, \r\n\t\t\t\t\t\t  MCS_PERMIT_VEH D\r\n\t\t\t\t\t WHERE A.PERMIT_CCYY = (SELECT MAX(PERMIT_CCYY) FROM MCS_PERMIT_ODOW\r\n\t\t\t\t\t\t\t\t\t\t\tWHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND\t\t\r\n\t\t\t\t\t\t   B.ACCOUNT_NBR = A.ACCOUNT_NBR AND\r\n\t\t\t\t\t\t   B.PERMIT_CD = A.PERMIT_CD AND\r\n\t\t\t\t\t\t   B.PERMIT_CCYY = A.PERMIT_CCYY AND\r\n\t\t\t\t\t\t   B.SEQ_NBR = A.SEQ_NBR AND\r\n\t\t\t\t\t\t   C.ACCOUNT_NBR = A.ACCOUNT_NBR AND\r\n\t\t\t\t\t\t   C.PERMIT_CD = A.PERMIT_CD AND\r\n\t\t\t\t\t\t   C.PERMIT_CCYY = A.PERMIT_CCYY AND\r\n\t\t\t\t\t\t   C.SEQ_NBR = A.SEQ_NBR AND\r\n\t\t\t\t\t\t   C.AMENDMENT_NBR = B.SUP_NBR AND\r\n\t\t\t\t\t\t   C.VEH_ID = D.VEH_ID AND \r\n\t\t\t\t\t\t   C.VEH_UID = D.UID AND \r\n\t\t\t\t\t\t   (C.UNIT_NBR = 'PU1' OR C.UNIT_NBR = 'TRP') ";
 
         private String SQL_PERMIT_DTO_FROM = "Select * from coo.MCS_PERMIT_ODOW O,coo.MCS_PERMIT_ODOW_SUP S, coo.MCS_PERMIT_ROUTE R ";
-        private String SQL_PERMIT_DTO_WHERE = "where \r\n\t\t\t\t\t\t\t\t\t\tO.ACCOUNT_NBR = @ACCOUNT_NBR AND \r\n\t\t\t\t\t\t\t\t\t\tS.PERMIT_NBR = @PERMIT_NBR AND\r\n\t\t\t\t\t\t\t\t\t\tO.ACCOUNT_NBR = S.ACCOUNT_NBR AND  \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CD=S.PERMIT_CD AND \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CCYY=S.PERMIT_CCYY AND O.PERMIT_MM = S.PERMIT_MM AND \r\n\t\t\t\t\t\t\t\t\t\tO.SEQ_NBR=S.SEQ_NBR AND\r\n\t\t\t\t\t\t\t\t\t\tR.R_UID = (Select ROUTE_UID from MCS_PERMIT_ODOW_SUP OS \r\n\t\t\t\t\t\t\t\t\t\twhere  O.ACCOUNT_NBR = OS.ACCOUNT_NBR AND  \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CD= OS.PERMIT_CD AND O.PERMIT_MM = OS.PERMIT_MM AND \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CCYY=OS.PERMIT_CCYY AND O.\r\n\t\t\t\t\t\t\t\t\t\tO.SEQ_NBR=OS.SEQ_NBR) ";
+        private String SQL_PERMIT_DTO_WHERE = "where \r\n\t\t\t\t\t\t\t\t\t\tO.ACCOUNT_NBR = @ACCOUNT_NBR AND \r\n\t\t\t\t\t\t\t\t\t\tS.PERMIT_NBR = @PERMIT_NBR AND\r\n\t\t\t\t\t\t\t\t\t\tO.ACCOUNT_NBR = S.ACCOUNT_NBR AND  \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CD=S.PERMIT_CD AND \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CCYY=S.PERMIT_CCYY AND O.PERMIT_MM = S.PERMIT_MM AND \r\n\t\t\t\t\t\t\t\t\t\tO.SEQ_NBR=S.SEQ_NBR AND\r\n\t\t\t\t\t\t\t\t\t\tR.R_UID = (Select ROUTE_UID from MCS_PERMIT_ODOW_SUP OS \r\n\t\t\t\t\t\t\t\t\t\twhere  O.ACCOUNT_NBR = OS.ACCOUNT_NBR AND  \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CD= OS.PERMIT_CD AND O.PERMIT_MM = OS.PERMIT_MM AND \r\n\t\t\t\t\t\t\t\t\t\tO.PERMIT_CCYY=OS.PERMIT_CCYY AND \r\n\t\t\t\t\t\t\t\t\t\tO.SEQ_NBR=OS.SEQ_NBR) ";
         public String GET_PERMIT_DTO_LIST_BY_REQUEST_NBR = "SELECT * FROM coo.MCS_PERMIT_ODOW WHERE REQUEST_NBR = @REQUEST_NBR_IN ORDER BY SEQ_NBR";
         /// <summary>
         /// These strings hold database sequence object names, not SQL statements, so they are used
@@ -178,11 +178,11 @@ namespace PermitDataLayer.Dao.sql
             }
             finally
             {
-                // The command is cancelled and the connection closed on both the success path and
+                // The command is disposed and the connection closed on both the success path and
                 // the failure path. A failure in setup leaves stmt or conn null, which these
                 // checks skip.
                 if (stmt != null)
-                    stmt.Cancel();
+                    stmt.Dispose();
                 if (conn != null)
                     conn.Close();
             }
@@ -217,7 +217,7 @@ namespace PermitDataLayer.Dao.sql
                 // This cleanup runs even when the insert throws, so the connection is released on
                 // every path.
                 if (stmt != null)
-                    stmt.Cancel();
+                    stmt.Dispose();
                 if (conn != null)
                     conn.Close();
             }
