@@ -24,7 +24,7 @@ namespace PermitDataLayer.Dao.sql
  " ACCOUNT_NBR = @ACCOUNT_NBR," +
  " PERMIT_CD = @PERMIT_CD," +
  " PERMIT_CCYY = @PERMIT_CCYY," +
- " SEQ_NBR = @SEQ_NBR " +
+ " SEQ_NBR = @SEQ_NBR," +
  " AMENDMENT_NBR = @AMENDMENT_NBR," +
  " UNIT_NBR = @UNIT_NBR," +
  " VEH_ID = @VEH_ID," +
@@ -33,7 +33,15 @@ namespace PermitDataLayer.Dao.sql
  " VEH_STATUS_EFF_DT = @VEH_STATUS_EFF_DT," +
  " VEH_COMMENT = @VEH_COMMENT," +
  " LAST_UPD_TS = @LAST_UPD_TS," +
- " LAST_UPD_USERID = @LAST_UPD_USERID" ;
+ " LAST_UPD_USERID = @LAST_UPD_USERID" +
+ " WHERE" +
+ " ACCOUNT_NBR = @ACCOUNT_NBR " +
+ " AND PERMIT_CD = @PERMIT_CD " +
+ " AND PERMIT_CCYY = @PERMIT_CCYY " +
+ " AND SEQ_NBR = @SEQ_NBR " +
+ " AND AMENDMENT_NBR = @AMENDMENT_NBR " +
+ " AND VEH_ID = @VEH_ID " +
+ " AND VEH_UID = @VEH_UID ";
 
         private static string GET_PERMIT_VEH_DETAIL = "SELECT * FROM MCS_PERMIT_ODOW_VEH WHERE ACCOUNT_NBR=@ACCOUNT_NBR\r\n" +
            "            AND PERMIT_CD=@PERMIT_CD AND PERMIT_CCYY=@PERMIT_CCYY AND SEQ_NBR=@SEQ_NBR AND AMENDMENT_NBR=@AMENDMENT_NBR";
@@ -581,15 +589,12 @@ namespace PermitDataLayer.Dao.sql
                     strSql = SQL_FETCH_PERMIT_VEHICLE_TREE4 + SQL_FETCH_PERMIT_VEHICLE_TREE3;
                 }
 
-                // The year filter is appended after the paging text, so it narrows the rows
-                // already numbered inside tempdata. Row numbers still run over every year, so a
-                // page can hold fewer than COUNT rows. A permityear of 0 means no year filter.
+                // The year filter is placed inside tempdata, so rows are numbered within the
+                // chosen year only. A permityear of 0 means no year filter.
                 if (permityear != 0)
                 {
-                    // There is no table alias here because the condition applies to the tempdata
-                    // columns. The count query instead appends B.PERMIT_CCYY, because it has no
-                    // CTE.
-                    strSql += " AND PERMIT_CCYY = @PERMIT_CCYY ";
+                    // The condition uses alias B inside the CTE, the same as the count query.
+                    strSql = strSql.Replace("@ACCOUNT_NBR )", "@ACCOUNT_NBR AND B.PERMIT_CCYY = @PERMIT_CCYY )");
                     paramcount++;
                 }
 
