@@ -70,6 +70,10 @@ namespace PermitDataLayer.Dao.sql
                     // connection.
                     rs.Close();
                 }
+                if (cmd != null)
+                {
+                    cmd.Dispose();
+                }
                 if (conn != null)
                 {
                     conn.Close();
@@ -191,6 +195,7 @@ namespace PermitDataLayer.Dao.sql
                 if (cmd != null)
                 {
                     cmd.Cancel();
+                    cmd.Dispose();
                 }
                 if (conn != null)
                 {
