@@ -205,9 +205,10 @@ namespace PermitDataLayer.Dao.sql
             }
             return queueNotificationDto;
         }
+        private static String SQL_GET_QUEUE_NOTIFICATION_DTO_BY_QUEUE_UID_NOTIFICATION_ID = "SELECT * FROM coo.MCS_QUEUE_NOTIFICATION WHERE QUEUE_UID=@QUEUE_UID AND NOTIFICATION_ID=@NOTIFICATION_ID";
         /// <summary>
-        /// Runs the same latest-for-queue statement, so the row it returns is chosen by the queue
-        /// alone. The extra NOTIFICATION_ID parameter does not appear in that SQL.
+        /// Returns the notification matched on both the queue id and the notification id, or null
+        /// when no such row exists.
         /// </summary>
         public ODQueueNotificationDto getQueueNotificationDtoByQueueIdNotificationId(int queueId, int notificationId)
         {
@@ -223,10 +224,10 @@ namespace PermitDataLayer.Dao.sql
             try
             {
                 conn = getDatabaseConnection();
-                cmd = CreateDBCommand(conn, SQL_GET_QUEUE_NOTIFICATION_DTO);
+                cmd = CreateDBCommand(conn, SQL_GET_QUEUE_NOTIFICATION_DTO_BY_QUEUE_UID_NOTIFICATION_ID);
                 DbParameter[] parameters = CreateDBParameter(cmd, 2);
                 PopulateDBParameter(parameters[i++], "QUEUE_UID", queueId);
-                PopulateDBParameter(parameters[i++], "NOTIFICATION_ID", queueId);
+                PopulateDBParameter(parameters[i++], "NOTIFICATION_ID", notificationId);
                 cmd.Parameters.AddRange(parameters);
                 dr = cmd.ExecuteReader();
                 // Only the first row is read. No row gives null.
