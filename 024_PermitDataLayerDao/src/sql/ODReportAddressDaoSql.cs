@@ -142,10 +142,10 @@ namespace PermitDataLayer.Dao.sql
         {
             ODReportAddressDto reportAddressDto = new ODReportAddressDto();
             reportAddressDto.setAccountNbr((rs["ACCOUNT_NBR"] == DBNull.Value) ? -1 : Convert.ToInt32((rs["ACCOUNT_NBR"])));
-            // Reads the column MCS_CLIENT_ADDR_UID, while the insert writes
-            // MCS_PERMIT_CLIENT_ADDR_UID. The name read here must exist in the result of SELECT *,
+            // Reads the column MCS_PERMIT_CLIENT_ADDR_UID, the same one the insert writes.
+            // The name read here must exist in the result of SELECT *,
             // or the indexer throws.
-            reportAddressDto.setPermitClientAddrUID((rs["MCS_CLIENT_ADDR_UID"] == DBNull.Value) ? 0 : Convert.ToInt32((rs["MCS_CLIENT_ADDR_UID"])));
+            reportAddressDto.setPermitClientAddrUID((rs["MCS_PERMIT_CLIENT_ADDR_UID"] == DBNull.Value) ? 0 : Convert.ToInt32((rs["MCS_PERMIT_CLIENT_ADDR_UID"])));
             reportAddressDto.setReportSeqNbr((rs["REPORT_SEQ_NBR"] == DBNull.Value) ? 0 : Convert.ToInt32((rs["REPORT_SEQ_NBR"])));
             reportAddressDto.setPermitUID((rs["PERMIT_UID"] == DBNull.Value) ? 0 : Convert.ToInt32((rs["PERMIT_UID"])));
             reportAddressDto.setLastUpdTs((rs["LAST_UPD_TS"] == DBNull.Value) ? System.DateTime.MinValue : Convert.ToDateTime((rs["LAST_UPD_TS"])));
