@@ -392,9 +392,9 @@ namespace PermitDataLayer.Dao.sql
             }
 
             logger.debug("Ending of CdPermitTypesDaoDb2sp.getPermitTypesMenuList()");
-            // Drops the trailing comma left by the loop. With no rows, result is empty and Remove
-            // is given -1, which throws ArgumentOutOfRangeException outside the try.
-            return result.Remove(result.Length - 1);
+            // Drops the trailing comma left by the loop. With no rows, result is empty and is
+            // returned as it is.
+            return result.Length > 0 ? result.Remove(result.Length - 1) : result;
         }
 
         /// <summary>
