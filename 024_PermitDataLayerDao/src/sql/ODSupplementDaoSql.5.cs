@@ -60,6 +60,11 @@ namespace PermitDataLayer.Dao.sql
 			}
 			finally
 			{
+				if (rs != null)
+				{
+					rs.Close();
+				}
+
 				if (cmd != null)
 				{
 					cmd.Cancel();
@@ -462,7 +467,7 @@ namespace PermitDataLayer.Dao.sql
 					SQLparamsCount++;
 				}
 
-				if (permitNbr != "")
+				if (StringUtil.isNotBlank(permitNbr))
 				{
 					whereClause = whereClause + " AND SUP.PERMIT_NBR = @PERMIT_NBR ";
 					SQLparamsCount++;
@@ -534,7 +539,7 @@ namespace PermitDataLayer.Dao.sql
 					PopulateDBParameter(dbparam[counter++], "PERMIT_MM", permitMm);
 				}
 
-				if (permitNbr != "")
+				if (StringUtil.isNotBlank(permitNbr))
 				{
 					PopulateDBParameter(dbparam[counter++], "PERMIT_NBR", permitNbr);
 				}
