@@ -515,8 +515,8 @@ wfconditioncolumns+
                 // base query.
                 string strSQL = GET_GROUP_DATA_BY_YEAR_DATE + " ";
 
-                // The date filter is added only when both ends are given. The binding below checks
-                // each end separately, so the two checks must agree for the count to match.
+                // The date filter is added only when both ends are given. The binding below uses
+                // the same check, so the two checks agree for the count to match.
                 if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     strSQL += " AND F.FIN_PAY_DT >= @FROM_DATE_IN AND F.FIN_PAY_DT < @TO_DATE_IN";
@@ -575,11 +575,11 @@ wfconditioncolumns+
                 DbParameter[] parameters = CreateDBParameter(selectCommand, paramCount);
                 int parameterIndex = 0;
 
-                if (fromDate != DateTime.MinValue)
+                if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     PopulateDBParameter(parameters[parameterIndex++], "FROM_DATE_IN", fromDate);
                 }
-                if (toDate != DateTime.MinValue)
+                if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     // One day is added because the SQL uses "<". For example, a toDate of 31 March
                     // binds 1 April, which keeps every payment made on 31 March.
@@ -700,11 +700,11 @@ wfconditioncolumns+
                 selectCommand = CreateDBCommand(dbConn, strSQL);
                 DbParameter[] parameters = CreateDBParameter(selectCommand, paramCount);
                 int parameterIndex = 0;
-                if (fromDate != DateTime.MinValue)
+                if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     PopulateDBParameter(parameters[parameterIndex++], "FROM_DATE_IN", fromDate);
                 }
-                if (toDate != DateTime.MinValue)
+                if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     // The end date is moved forward one day to pair with "<", so the whole toDate
                     // day is included.
