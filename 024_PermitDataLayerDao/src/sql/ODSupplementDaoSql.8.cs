@@ -66,7 +66,7 @@ namespace PermitDataLayer.Dao.sql
                 // Pass a negative value to sum across all supplements.
                 if (supNbr >= 0)
                 {
-                    SQL_SUM_SUPPLEMENT_TEMP += " AND SUP_NBR = @SUP_NBR_IN";
+                    SQL_SUM_SUPPLEMENT_TEMP += " AND SUP_NBR <= @SUP_NBR_IN";
                     par += 1;
                 }
                 if (permitMm > 0)
