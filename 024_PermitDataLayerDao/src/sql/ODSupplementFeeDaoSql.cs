@@ -397,6 +397,8 @@ namespace PermitDataLayer.Dao.sql
             {
                 // Runs on both success and failure, so the connection is always closed.
                 if (cmd != null) { cmd.Cancel(); }
+                if (rs != null) { rs.Close(); }
+                if (cmd != null) { cmd.Dispose(); }
                 if (con != null) { con.Close(); }
             }
             logger.debug("Exiting ODSupplementFeeDaoDb2sp.getSupplementFeeList()");
