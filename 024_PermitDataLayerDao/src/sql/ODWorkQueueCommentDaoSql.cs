@@ -54,8 +54,10 @@ namespace PermitDataLayer.Dao.sql
             }
             finally
             {
-                // Only the connection is closed here. No reader is opened, since ExecuteScalar
+                // The command is disposed and the connection is closed here. No reader is opened, since ExecuteScalar
                 // returns a single value.
+                if (command != null)
+                    command.Dispose();
                 if (connection != null)
                     connection.Close();
             }
@@ -89,9 +91,10 @@ namespace PermitDataLayer.Dao.sql
             {
                 if (cStmt != null)
                 {
-                    // The command is cancelled rather than disposed once the insert has finished
+                    // The command is cancelled and disposed once the insert has finished
                     // or failed, and then the connection is closed.
                     cStmt.Cancel();
+                    cStmt.Dispose();
                 }
 
                 if (connection != null)
