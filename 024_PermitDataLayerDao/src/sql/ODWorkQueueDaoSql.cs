@@ -30,7 +30,7 @@ select COUNT(r.QUEUE_ID)AS REASONS_COUNT ,r.QUEUE_ID from (SELECT d.QUEUE_ID
   and d.STATUS ='HL' 
   where  d.QUEUE_HOLD_DAYS >0
   -- and d.QUEUE_ID not in(149)
-  and DATEADD(day,(d.QUEUE_HOLD_DAYS-1)*-1,b.PERMIT_EFF_DT) <= GETDATE()
+  and DATEADD(day,(d.QUEUE_HOLD_DAYS-1)*-1,b.PERMIT_EFF_DT) <= @date
   ) as result
   inner join coo.MCS_WORK_QUEUE_REASONS r
   on result.QUEUE_ID =r.QUEUE_ID
@@ -51,7 +51,7 @@ select COUNT(r.QUEUE_ID)AS REASONS_COUNT ,r.QUEUE_ID from (SELECT d.QUEUE_ID
   inner join coo.MCS_WORK_QUEUE d on a.QUEUE_ID = d.QUEUE_ID
   and d.STATUS ='HL' 
   where  d.QUEUE_HOLD_DAYS >0
- and DATEADD(day,(d.QUEUE_HOLD_DAYS-1)*-1,b.PERMIT_EFF_DT) <= GETDATE()";
+ and DATEADD(day,(d.QUEUE_HOLD_DAYS-1)*-1,b.PERMIT_EFF_DT) <= @date";
 
         private static string SQL_INSERT_WORK_QUEUE = @" INSERT INTO coo.MCS_WORK_QUEUE 
              (QUEUE_ID,ACCOUNT_NBR,QUEUE_TYPE,STATUS,ALT_INDEX_TYPE,ALTERNATIVE_INDEX,QUEUE_AGENT,
@@ -567,7 +567,7 @@ select COUNT(r.QUEUE_ID)AS REASONS_COUNT ,r.QUEUE_ID from (SELECT d.QUEUE_ID
 
                 if (approvalChk == "N")
                 {
-                    sqlwhere = ConcateSqlQueryUtil.concateSqlQuery(sqlwhere, @" ( S.QUEUE_ID NOT IN (SELECT TOP 1 QUEUE_ID FROM coo.MCS_WORK_QUEUE_ASSIGN 
+                    sqlwhere = ConcateSqlQueryUtil.concateSqlQuery(sqlwhere, @" ( S.QUEUE_ID NOT IN (SELECT QUEUE_ID FROM coo.MCS_WORK_QUEUE_ASSIGN 
                                 WHERE  STATUS='P' AND APPROVAL_ORDER =1 ) ");
 
 
