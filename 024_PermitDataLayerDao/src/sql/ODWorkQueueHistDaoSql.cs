@@ -477,13 +477,9 @@ namespace PermitDataLayer.Dao.sql
                 DbParameter[] prepStmt_parameters = CreateDBParameter(prepStmt, w_cnt);
                 int psCtr = 0;
 
-                // The can argument is bound as the queue id, and the parameter is filled only for
-                // positive values.
-                if (can > 0)
-                {
-                    PopulateDBParameter(prepStmt_parameters[psCtr], "QUEUE_UID", (object)can);
-                    psCtr++;
-                }
+                // The can argument is bound as the queue id, and the parameter is always filled.
+                PopulateDBParameter(prepStmt_parameters[psCtr], "QUEUE_UID", (object)can);
+                psCtr++;
 
 
                 prepStmt.Parameters.AddRange(prepStmt_parameters);
