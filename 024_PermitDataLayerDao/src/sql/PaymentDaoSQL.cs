@@ -413,7 +413,7 @@ namespace PermitDataLayer.Dao.sql
                     PO.PERMIT_NBR, S.PAYMENT_DT, P.PAY_REF_NBR, S.SUP_NBR, P.FINANCIAL_TRANS
                 FROM coo.MCS_PAY_COLLECTION P, coo.MCS_PERMIT_ODOW_SUP S, coo.MCS_PERMIT_ODOW PO WHERE S.INVOICE_NBR = P.INVOICE_NBR
                         AND S.SUP_STAT_IND='P'
-                        AND S.SEQ_NBR = (SELECT MAX(SEQ_NBR) FROM MCS_PERMIT_ODOW_SUP
+                        AND S.SEQ_NBR = (SELECT MAX(SEQ_NBR) FROM coo.MCS_PERMIT_ODOW_SUP
                         WHERE ACCOUNT_NBR = S.ACCOUNT_NBR
                         AND S.PERMIT_CD = PERMIT_CD
                         AND S.PERMIT_CCYY = PERMIT_CCYY
