@@ -349,6 +349,8 @@ private static string GET_MCS_PERMIT_DEF_FEE =
 				finally
 				{
 					//closing objects...
+					if(dr != null)
+						dr.Close();
 					if(cmd != null)
 						cmd.Dispose();
 					if(conn != null)
@@ -480,6 +482,8 @@ private static string GET_MCS_PERMIT_DEF_FEE_BY_FEE_TYPE =
 				finally
 				{
 					//closing objects...
+					if(dr != null)
+						dr.Close();
 					if(cmd != null)
 						cmd.Dispose();
 					if(conn != null)
