@@ -208,8 +208,8 @@ namespace PermitDataLayer.Dao.sql
         }
 
         /// <summary>
-        /// Inserts one refund row and returns the highest REFUND_TRANS in the table, read
-        /// afterwards on a separate connection. The key is whatever the caller put on the DTO;
+        /// Inserts one refund row and returns the REFUND_TRANS that was inserted for it.
+        /// The key is whatever the caller put on the DTO;
         /// nothing is generated here.
         /// </summary>
         public int insertRefund(McsRefundTransDto refundTransDto)
@@ -233,9 +233,8 @@ namespace PermitDataLayer.Dao.sql
                 // the insert and update must pass null.
                 setStatement(null, cmd, refundTransDto);
                 cmd.ExecuteNonQuery();
-                // This returns MAX(REFUND_TRANS) over the whole table, read after the insert,
-                // rather than a value taken from the insert itself.
-                refundTransInd = fetchMaxRefundTrans();
+                // This returns the REFUND_TRANS bound in the insert itself.
+                refundTransInd = refundTrans;
             }
             catch (DbException e)
             {
