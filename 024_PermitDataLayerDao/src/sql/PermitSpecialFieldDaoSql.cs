@@ -132,9 +132,9 @@ namespace PermitDataLayer.Dao.sql
                 + "              and PERMIT_CD=@PERMIT_CD\r\n"
                 + "              and PERMIT_SEQ_NBR=@PERMIT_SEQ_NBR\r\n"
                 + "              and (ENABLED_RULESETID<>0 or VISIBLE_RULESETID<>0 or REQUIRE_RULESETID<>0)\r\n"
-                + "            and  (ENABLED_RULESETID=@RULESETID and ENABLED_RULESET_VERSION =@RULESET_VERSION) \r\n"
+                + "            and  ((ENABLED_RULESETID=@RULESETID and ENABLED_RULESET_VERSION =@RULESET_VERSION) \r\n"
                 + "            OR (VISIBLE_RULESETID=@RULESETID and VISIBLE_RULESET_VERSION =@RULESET_VERSION) \r\n"
-                + "            OR (REQUIRE_RULESETID=@RULESETID and REQUIRE_RULESET_VERSION =@RULESET_VERSION)";
+                + "            OR (REQUIRE_RULESETID=@RULESETID and REQUIRE_RULESET_VERSION =@RULESET_VERSION))";
 
         /// <summary>
         /// UNION of the three rule set slots, renamed to RULESETID and RULESET_VERSION, so a pair
