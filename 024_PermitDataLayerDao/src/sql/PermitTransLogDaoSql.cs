@@ -27,10 +27,10 @@ namespace PermitDataLayer.Dao.sql
         private static string SQL_INSERT_TRANSLOG = " INSERT INTO dbo.MCS_TRANS_LOG  VALUES(@SRVC_TRANS_ID,@LOG_SRVC_TS,@DB2_TABLE_NAME,@CONTROL_RECORD_F,@ROW_IMAGE_TXT,@TABLE_ACTION_IND,@ROW_IMAGE_TYPE_IND,@PROGRAM_GROUP_IND,@LAST_UPD_TS,@LAST_UPD_USERID)";
         /// <summary>
         /// Picks the IRP_FLEET entry with the greatest LOG_SRVC_TS for the transaction within the
-        /// session. Unlike the other reads, this one does not exclude 'B' rows. Each parameter name
-        /// appears twice in the text, once in the outer filter and once in the MAX subquery.
+        /// session. Unlike the other reads, this one does not exclude 'B' rows. The outer filter
+        /// and the MAX subquery take the same values under separate parameter names.
         /// </summary>
-        private static string SQL_FETCH_FlEET_TRANSLOG = " SELECT *  FROM dbo.MCS_TRANS_LOG  WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID  AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID  FROM dbo.MCS_SRVC_TRANS  WHERE SESSION_NBR = @SESSION_NBR)  AND DB2_TABLE_NAME='IRP_FLEET'  AND LOG_SRVC_TS IN( SELECT MAX(LOG_SRVC_TS)  FROM dbo.MCS_TRANS_LOG  WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID  AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID  FROM dbo.MCS_SRVC_TRANS  WHERE SESSION_NBR =@SESSION_NBR)  AND DB2_TABLE_NAME='IRP_FLEET')";
+        private static string SQL_FETCH_FlEET_TRANSLOG = " SELECT *  FROM dbo.MCS_TRANS_LOG  WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID  AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID  FROM dbo.MCS_SRVC_TRANS  WHERE SESSION_NBR = @SESSION_NBR)  AND DB2_TABLE_NAME='IRP_FLEET'  AND LOG_SRVC_TS IN( SELECT MAX(LOG_SRVC_TS)  FROM dbo.MCS_TRANS_LOG  WHERE SRVC_TRANS_ID=@MAX_SRVC_TRANS_ID  AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID  FROM dbo.MCS_SRVC_TRANS  WHERE SESSION_NBR =@MAX_SESSION_NBR)  AND DB2_TABLE_NAME='IRP_FLEET')";
         /// <summary>
         /// This is the only statement that sets CONTROL_RECORD_F to 'B'. Every read query except
         /// the fleet query filters those rows out. SRVC_TRANS_ID plus LOG_SRVC_TS is expected to
@@ -203,7 +203,7 @@ namespace PermitDataLayer.Dao.sql
                 if (rs.Read())
                 {
                     permitTransLogDto = new PermitTransLogDto();
-                    permitTransLogDto.setServiceTransID(rs.GetInt64(rs.GetOrdinal("SRVC_TRANS_ID")));
+                    permitTransLogDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));
                     DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
                     permitTransLogDto.setLogServiceTs(datetime);
                     String text = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
@@ -557,10 +557,10 @@ namespace PermitDataLayer.Dao.sql
                 paramArr[1].ParameterName = base.getParameterString("SESSION_NBR");
                 paramArr[1].Value = sessionNbr;
                 paramArr[2] = stmt.CreateParameter();
-                paramArr[2].ParameterName = base.getParameterString("SRVC_TRANS_ID");
+                paramArr[2].ParameterName = base.getParameterString("MAX_SRVC_TRANS_ID");
                 paramArr[2].Value = serviceTransID;
                 paramArr[3] = stmt.CreateParameter();
-                paramArr[3].ParameterName = base.getParameterString("SESSION_NBR");
+                paramArr[3].ParameterName = base.getParameterString("MAX_SESSION_NBR");
                 paramArr[3].Value = sessionNbr;
                 stmt.Parameters.AddRange(paramArr);
                 rs = stmt.ExecuteReader();
@@ -591,7 +591,7 @@ namespace PermitDataLayer.Dao.sql
                     // trimming. For example, a 20-character id keeps characters 1 to 14.
                     if (text6 != null && !text6.Equals(""))
                     {
-                        if (text6.Length > 14)
+                        if (text6.Trim().Length > 14)
                         {
                             text6 = text6.Trim().Substring(0, 14);
                         }
@@ -842,7 +842,7 @@ namespace PermitDataLayer.Dao.sql
                 // last row read wins.
                 while (rs.Read())
                 {
-                    transLogDto.setServiceTransID(rs.GetInt64(rs.GetOrdinal("SRVC_TRANS_ID")));
+                    transLogDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));
                 }
             }
             catch (DbException ex)
