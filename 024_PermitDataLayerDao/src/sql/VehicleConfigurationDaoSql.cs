@@ -191,6 +191,11 @@ namespace PermitDataLayer.Dao.sql
                     rs.Close();
                 }
 
+                if (sqlStmt != null)
+                {
+                    sqlStmt.Dispose();
+                }
+
                 if (conn != null)
                 {
                     conn.Close();
