@@ -185,6 +185,10 @@ namespace PermitDataLayer.Dao.sql
 				{
 					dr.Close();
 				}
+				if (cmd != null)
+				{
+					cmd.Dispose();
+				}
 				if (connection != null)
 				{
 					connection.Close();
@@ -437,6 +441,10 @@ namespace PermitDataLayer.Dao.sql
 				if (dr != null)
 				{
 					dr.Close();
+				}
+				if (cmd != null)
+				{
+					cmd.Dispose();
 				}
 				if (connection != null)
 				{
