@@ -483,11 +483,12 @@ namespace PermitDataLayer.Dao.sql
             if (dr != null)
             {
                 mcsWebPaymentDto = new WebPaymentDto();
-                // FINANCIAL_TRANS and PAY_AUTHORIZATION are written by insert and update but are
-                // not read back here. A DTO fetched and then updated sends whatever those getters
-                // return for unset fields.
+                // FINANCIAL_TRANS and PAY_AUTHORIZATION are written by insert and update, so they
+                // are read back here as well.
                 mcsWebPaymentDto.setCan(getIntValue(dr, "CAN"));
                 mcsWebPaymentDto.setConfirmationNbr(getStringValue(dr, "CONFIRMATION_NBR"));
+                mcsWebPaymentDto.setFinancialTrans(getIntValue(dr, "FINANCIAL_TRANS"));
+                mcsWebPaymentDto.setPayAuthorization(getStringValue(dr, "PAY_AUTHORIZATION"));
                 mcsWebPaymentDto.setInvoiceNbr(getIntValue(dr, "INVOICE_NBR"));
                 mcsWebPaymentDto.setLastUpdTs(getDateTimeValue(dr, "LAST_UPD_TS"));
                 mcsWebPaymentDto.setLastUpdUserid(getStringValue(dr, "LAST_UPD_USERID"));
