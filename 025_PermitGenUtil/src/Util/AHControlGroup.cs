@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using GenUtil.Util;
 using System.Xml;
 
@@ -90,10 +91,10 @@ namespace PermitGenUtil.Util
             {
                 if (controlList.Count != 0)
                 {
-                    // The previous Left and Width must parse as numbers in the current culture.
+                    // The previous Left and Width must parse as numbers in the invariant culture.
                     // They always do when the previous control went through addControl with
                     // numeric Start values. A non-numeric value throws FormatException.
-                    control.Left = (Convert.ToString(Convert.ToDouble((controlList[controlList.Count - 1]).Left) + Convert.ToDouble((controlList[controlList.Count - 1]).Width)));
+                    control.Left = (Convert.ToString(Convert.ToDouble((controlList[controlList.Count - 1]).Left, CultureInfo.InvariantCulture) + Convert.ToDouble((controlList[controlList.Count - 1]).Width, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
                 }
                 else
                 {
@@ -120,7 +121,7 @@ namespace PermitGenUtil.Util
             {
                 if (controlList.Count != 0)
                 {
-                    control.Top = (Convert.ToString(Convert.ToDouble((controlList[controlList.Count - 1]).Top) + Convert.ToDouble((controlList[controlList.Count - 1]).Height)));
+                    control.Top = (Convert.ToString(Convert.ToDouble((controlList[controlList.Count - 1]).Top, CultureInfo.InvariantCulture) + Convert.ToDouble((controlList[controlList.Count - 1]).Height, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
                 }
                 else
                 {
