@@ -64,11 +64,11 @@ namespace PermitGenUtil.Util
         }
         private void ExportSetup()
         {
-            // The output path is treated as a directory and created when absent, while the same
-            // string also becomes the disk file name.
-            if (!(System.IO.Directory.Exists(exportPath)))
+            // The output path is the disk file name; its containing directory is created when absent.
+            string exportDirectory = System.IO.Path.GetDirectoryName(exportPath);
+            if (!string.IsNullOrEmpty(exportDirectory) && !(System.IO.Directory.Exists(exportDirectory)))
             {
-                System.IO.Directory.CreateDirectory(exportPath);
+                System.IO.Directory.CreateDirectory(exportDirectory);
             }
             diskFileDestinationOptions = new DiskFileDestinationOptions();
             diskFileDestinationOptions.DiskFileName = exportPath;
