@@ -179,9 +179,9 @@ namespace PermitGenUtil.Util.CustomControls
                         // FindControl returns null when the key has no control in this row, and
                         // GetType then throws.
                         Control control = row.FindControl(field.Key);
-                        // Type tests are exact, so subclasses fall through. A plain CheckBox or
-                        // DropDownList matches, but an SFGVCheckbox or SFGVDropDownList throws
-                        // "Unknown Control Type" here.
+                        // Textbox tests are exact, but the CheckBox and DropDownList tests also
+                        // match subclasses such as SFGVCheckbox and SFGVDropDownList. Any other
+                        // control throws "Unknown Control Type" here.
                         if (typeof(SFTextBox) == control.GetType() || typeof(SFGVTextBox) == control.GetType())
                         {
                             returnRow.FieldValue = ((TextBox)control).Text.Trim();
@@ -190,11 +190,11 @@ namespace PermitGenUtil.Util.CustomControls
                                 isValuesset = true;
                             }
                         }
-                        else if (typeof(CheckBox) == control.GetType())
+                        else if (control is CheckBox)
                         {
                             returnRow.FieldValue = ((CheckBox)control).Checked ? YorN.YES : YorN.NO;
                         }
-                        else if (typeof(DropDownList) == control.GetType())
+                        else if (control is DropDownList)
                         {
                             returnRow.FieldValue = ((DropDownList)control).SelectedValue;
                             if (!StringUtil.isBlank(returnRow.FieldValue))
