@@ -248,6 +248,8 @@ namespace PermitGenUtil.Util
         /// <param name="margeFileName">Marged file name</param>
         public static string margePdfFiles(List<string> files, string margeFilePath, string margeFileName)
         {
+            List<PdfReader> readers = new List<PdfReader>();
+            FileStream output = null;
             try
             {
                 List<string> margedPdfFiles = new List<string>();
@@ -259,22 +261,21 @@ namespace PermitGenUtil.Util
                     Directory.CreateDirectory(margeFilePath);
                 }
 
-                // The output document is created only when the entry at index 0 is read. If the
-                // first entry is blank, document and writer stay null and the steps below fail
-                // with a null reference.
+                // The output document is created when the first non-blank entry is read.
                 for (int PdfFile = 0; PdfFile < files.Count; PdfFile++)
                 {
                     // Blank entries are skipped. A null entry throws at Trim().
                     if (files[PdfFile].Trim() != "")
                     {
                         PdfReader reader = new PdfReader(files[PdfFile]);
+                        readers.Add(reader);
 
                         reader.ConsolidateNamedDestinations();
 
                         int pages = reader.NumberOfPages;
 
                         // (A) Open new Document based on first file and start it
-                        if (PdfFile == 0)
+                        if (document == null)
                         {
                             // The page size of the merged file comes from page 1 of the first
                             // file. PdfCopy still keeps the size of each imported page.
@@ -282,7 +283,7 @@ namespace PermitGenUtil.Util
                             // The path is built by plain concatenation, so margeFilePath has to
                             // end with a directory separator. FileMode.Create overwrites any file
                             // that is already there.
-                            writer = new PdfCopy(document, File.Open(margeFilePath + margeFileName, FileMode.Create, FileAccess.Write));
+                            writer = new PdfCopy(document, output = File.Open(margeFilePath + margeFileName, FileMode.Create, FileAccess.Write));
                             document.Open();
                         }
                         // (B) Add pages of current PDF to the end of merged PDF
@@ -306,6 +307,13 @@ namespace PermitGenUtil.Util
                 // 'throw e' resets the stack trace to this line.
                 throw e;
             }
+            finally
+            {
+                foreach (PdfReader openReader in readers)
+                    openReader.Close();
+                if (output != null)
+                    output.Close();
+            }
             return margeFilePath + margeFileName;
         }
 
@@ -317,9 +325,8 @@ namespace PermitGenUtil.Util
         /// <returns>A form object instantiated from the input string.</returns>
         public static object InvokeMethodsToDeserialize(string str, Type objectType)
         {
-            // The string is encoded as ASCII, so any non-ASCII character becomes '?' before it is
-            // parsed.
-            MemoryStream ms = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(str));
+            // The string is encoded as UTF-8 before it is parsed.
+            MemoryStream ms = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(str));
             XmlSerializer serializer = new XmlSerializer(objectType);
             object DeserializedObject = serializer.Deserialize(ms);
             ms.Close();
@@ -759,12 +766,10 @@ namespace PermitGenUtil.Util
             double Totlenth = 0;
             double meter = MeterToFeet(Meter);
 
-            Totlenth = CentimeterToInch(Centimeter);
+            Totlenth = CentimeterToInch(Meter * 100 + Centimeter);
 
-            // Centimetres become whole inches, and then that inch count is divided by 100 as if it
-            // were centimetres. The inch count is added to the floored feet as whole units, with
-            // Convert.ToInt32 rounding half to even.
-            return Math.Floor(meter + Convert.ToInt32(Totlenth / 100));
+            // The total length in centimetres becomes whole inches, and then whole feet.
+            return Math.Floor(Totlenth / 12);
 
         }
 
@@ -791,10 +796,9 @@ namespace PermitGenUtil.Util
         {
             double Totlenth = 0;
             double meter = FeetToMeter(Feet);
-            Totlenth = InchToCentimeter(Inch);
-            // Follows the same pattern as above: inches go to floored centimetres, then divided by
-            // 100 and rounded to whole meters before being added.
-            return Math.Floor(meter + Convert.ToInt32(Totlenth / 100));
+            Totlenth = InchToCentimeter(Feet * 12 + Inch);
+            // The total length in inches becomes whole centimetres, and then whole meters.
+            return Math.Floor(Totlenth / 100);
         }
 
         public static List<int> convertFtIn(double distance)
@@ -863,13 +867,12 @@ namespace PermitGenUtil.Util
         {
             double value1 = 0;
             // value is in inches and the sign is dropped. 30 gives 2.5, so the result is "2' 6"".
-            // Because the inch part subtracts the rounded value, fractions of 0.5 or more give
-            // negative inches.
+            // The inch part is the fraction left after the whole feet.
             value1 = Math.Abs(value / 12);
             if (Math.Round(value1, 0) == value1)
                 return value1.ToString() + "'";
             else
-                return Math.Floor(value1).ToString() + "' " + ((value1 - Math.Round(value1)) * 12).ToString() + "\"";
+                return Math.Floor(value1).ToString() + "' " + ((value1 - Math.Floor(value1)) * 12).ToString() + "\"";
         }
 
         public static string formatFtInMCm(string value)
@@ -1059,11 +1062,10 @@ namespace PermitGenUtil.Util
                 v = strQuery.ToString();
                 v1 = strQueryFrench.ToString();
                 String cacheKey = item.ToString() + "_" + Constants.LanguagePreferences.ENGLISH;
-                // An existing entry is overwritten in place. The indexer setter inserts with no
-                // file dependency, so a replaced entry no longer expires when help.xml changes.
+                // An existing entry is replaced in place with the same dependency on help.xml.
                 if (HttpRuntime.Cache[cacheKey] != null)
                 {
-                    HttpRuntime.Cache[cacheKey] = v;
+                    HttpRuntime.Cache.Insert(cacheKey, v, new CacheDependency(HttpContext.Current.Server.MapPath(@"~/XML/help.xml")));
                 }
                 else
                 {
@@ -1077,7 +1079,7 @@ namespace PermitGenUtil.Util
                 String cacheKeyForChangedCulture = item.ToString() + "_" + Constants.LanguagePreferences.FRENCH;
                 if (HttpRuntime.Cache[cacheKeyForChangedCulture] != null)
                 {
-                    HttpRuntime.Cache[cacheKeyForChangedCulture] = v1;
+                    HttpRuntime.Cache.Insert(cacheKeyForChangedCulture, v1, new CacheDependency(HttpContext.Current.Server.MapPath(@"~/XML/help.xml")));
                 }
                 else
                 {
