@@ -620,7 +620,9 @@ namespace PermitUIC.service.Impl
             
                 result=odowServiceLocator.getPermitService().getPermitDtoListByPermitAccountNbr(accountNo);
                 totalCount = result.Count;
-                if (totalCount > to)
+                if (from >= totalCount)
+                    result = new List<ODPermitDto>();
+                else if (totalCount > to)
                     result = result.GetRange(from, to-from );
                 else
                     result = result.GetRange(from, totalCount-from );
