@@ -4,6 +4,7 @@ using GenUtil.Util;
 using GenUtil.Util.Invocation;
 using System;
 using System.Collections.Generic;
+using System.ServiceModel;
 
 namespace PermitUICOutbound.Service.Impl
 {
@@ -44,7 +45,10 @@ base64RoutingRptContent =  routingServiceClient.GenerateRoutingDirectionandRestr
             {
                 if (routingServiceClient != null)
                 {
-                    routingServiceClient.Close();
+                    if (routingServiceClient.State == CommunicationState.Faulted)
+                        routingServiceClient.Abort();
+                    else
+                        routingServiceClient.Close();
                 }
             }
             logger.debug("Exiting RouteServiceImpl.GenerateRoutingDirectionandRestrictionReport()");
@@ -77,7 +81,10 @@ base64RoutingRptContent =  routingServiceClient.GenerateRoutingDirectionandRestr
             {
                 if (routingServiceClient != null)
                 {
-                    routingServiceClient.Close();
+                    if (routingServiceClient.State == CommunicationState.Faulted)
+                        routingServiceClient.Abort();
+                    else
+                        routingServiceClient.Close();
                 }
             }
             logger.debug("Exiting RouteServiceImpl.getPermanantRestrictionDtoForRestrictionType()");
@@ -112,7 +119,10 @@ base64RoutingRptContent =  routingServiceClient.GenerateRoutingDirectionandRestr
             {
                 if (routingServiceClient != null)
                 {
-                    routingServiceClient.Close();
+                    if (routingServiceClient.State == CommunicationState.Faulted)
+                        routingServiceClient.Abort();
+                    else
+                        routingServiceClient.Close();
                 }
             }
             logger.debug("Exiting RouteServiceImpl.getMcsPermitSeasonalRestrictionsDto()");
@@ -145,7 +155,10 @@ base64RoutingRptContent =  routingServiceClient.GenerateRoutingDirectionandRestr
             {
                 if (routingServiceClient != null)
                 {
-                    routingServiceClient.Close();
+                    if (routingServiceClient.State == CommunicationState.Faulted)
+                        routingServiceClient.Abort();
+                    else
+                        routingServiceClient.Close();
                 }
             }
             logger.debug("Exiting RouteServiceImpl.isSeasonalRestrictionsExists()");
