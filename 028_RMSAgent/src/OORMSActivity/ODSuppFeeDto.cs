@@ -199,6 +199,7 @@ namespace OORMSActivity {
             System.Collections.Generic.List<Utility.Standard.Dto.OO.ODSuppFeeDto> rt = new System.Collections.Generic.List<Utility.Standard.Dto.OO.ODSuppFeeDto>();
             Utility.Standard.Dto.OO.ODSuppFeeDto dto  = null;
             foreach (var item in odSuppFeeDto) {
+                dto = null;
                 if (item != null) {
                     dto = new Utility.Standard.Dto.OO.ODSuppFeeDto();
                     dto.AccountNbr = item.AccountNbr;
