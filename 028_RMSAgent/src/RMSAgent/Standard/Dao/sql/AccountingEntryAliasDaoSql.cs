@@ -307,6 +307,8 @@ namespace RMSAgent.Standard.Dao.sql
             {
                 if (command != null)
                     command.Dispose();
+                if (dr != null)
+                    dr.Close();
                 if (connection != null)
                     connection.Close();
             }
