@@ -309,6 +309,8 @@ namespace RMSAgent.Standard.Dao.sql
             {
                 if (command != null)
                     command.Dispose();
+                if (dr != null)
+                    dr.Close();
                 if (connection != null)
                     connection.Close();
             }
