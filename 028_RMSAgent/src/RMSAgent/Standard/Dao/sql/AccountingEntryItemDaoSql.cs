@@ -372,6 +372,8 @@ namespace RMSAgent.Standard.Dao.sql
                }
                finally
                {
+                    if (dataReader != null)
+                        dataReader.Close();
                     if (command != null)
                         command.Dispose();
                     if (connection != null)
