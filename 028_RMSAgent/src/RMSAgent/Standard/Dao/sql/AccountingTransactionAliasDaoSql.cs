@@ -326,6 +326,8 @@ namespace RMSAgent.Standard.Dao.sql
                {
                     if (command != null)
                         command.Dispose();
+                    if (dataReader != null)
+                        dataReader.Close();
                     if (connection != null)
                         connection.Close();
                }
