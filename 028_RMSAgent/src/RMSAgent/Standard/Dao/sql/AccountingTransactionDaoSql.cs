@@ -482,7 +482,7 @@ namespace RMSAgent.Standard.Dao.sql
                 mvCartDto.UserId = _daoImpl.getStringValue(dr, "USER_ID");
                 mvCartDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
                 mvCartDto.MultipleInvAllowedF = _daoImpl.getStringValue(dr, "MULTIPLE_INV_ALLOWED_F");
-                mvCartDto.OfficeId = _daoImpl.getStringValue(dr, "MULTIPLE_INV_ALLOWED_F");
+                mvCartDto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
                 mvCartDto.FinTransId = _daoImpl.getIntValue(dr, "FINANCIAL_TRANS");
                 mvCartDto.FinPayDt = _daoImpl.getDateTimeValue(dr, "FIN_PAY_DT");
                 mvCartDto.ProgramArea = _daoImpl.getStringValue(dr, "PROGRAM_AREA");
