@@ -50,7 +50,7 @@ namespace RMSAgent.Standard.Dao.sql
                 "                  and REQUEST_TYPE = @REQUEST_TYPE";
 
         /// <summary>
-        /// The WHERE clause matches on FIN_PAY_DT, not REQUEST_TYPE. LAST_UPD_TS and
+        /// The WHERE clause matches on FIN_PAY_DT and REQUEST_TYPE. LAST_UPD_TS and
         /// LAST_UPD_USERID are populated below but do not appear in this SQL.
         /// </summary>
         private static String SQL_UPDATE_MCS_RMS_BATCH = "Update " + SCHEMA + ".MCS_RMS_BATCH\r\n" +
@@ -60,7 +60,7 @@ namespace RMSAgent.Standard.Dao.sql
                 "                    SCAN_NBR = @SCAN_NBR,\r\n" +
                 "                    STATUS = @STATUS\r\n" +
                 "                    WHERE CMCS_ID = @CMCS_ID AND \r\n" +
-                "                    FIN_PAY_DT = @FIN_PAY_DT\r\n" + 
+                "                    FIN_PAY_DT = @FIN_PAY_DT AND REQUEST_TYPE = @REQUEST_TYPE\r\n" + 
                 "    ";
 
         private static String SQL_DELETE_MCS_RMS_BATCH = "Delete from " + SCHEMA + ".MCS_RMS_BATCH\r\n" +
