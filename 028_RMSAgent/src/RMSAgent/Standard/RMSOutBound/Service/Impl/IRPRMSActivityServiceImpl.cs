@@ -137,6 +137,7 @@ namespace RMSAgent.Standard.RMSOutBound.Service.Impl
                 rest.addParameter("accNo", accNo);
                 rest.addParameter("fltNbr", fltNbr);
                 rest.addParameter("fltExpYr", fltExpYr);
+                rest.addParameter("fltExpMn", fltExpMn);
                 rest.addParameter("suppNbr", suppNbr);
 
                 reRegRslt = rest.getForObject<BaseVehFeesDto>(string.Empty);
@@ -277,6 +278,7 @@ namespace RMSAgent.Standard.RMSOutBound.Service.Impl
                 rest.addParameter("fltNbr", fltNbr);
                 rest.addParameter("fltExpYr", fltExpYr);
                 rest.addParameter("fltExpMn", fltExpMn);
+                rest.addParameter("suppNbr", suppNbr);
 
                 count = rest.getForObject<int>(string.Empty);
             }
