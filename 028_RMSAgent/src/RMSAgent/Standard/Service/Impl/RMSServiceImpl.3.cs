@@ -42,28 +42,30 @@ namespace RMSAgent.Standard.Service.Impl
                 // EFT passes read this list again, not the combined one built below.
                 var finPayDtoList = _entRMSActivityService.getPaymentListByFinTransId(cartDto.FinTransId);
                 var finPayDtoList1 = new List<MvFinPayMethodDto>();
+                var payAmtByType = new Dictionary<string, decimal>();
 
                 //Combine data
                 foreach (var finPayDto in finPayDtoList) {
                     // Combines rows by exact PayType, so there is one cash entry per pay type. For
                     // example, two CICHQ rows of 40 and 60 give a single 100 entry. The first row
-                    // of each type is kept and its PayAmt is increased in place.
+                    // of each type is kept and the combined amount is held per pay type.
                     if (finPayDtoList1.Any(a => a.PayType.Equals(finPayDto.PayType))) {
-                        var oldFinPayDto = finPayDtoList1.Where(a => a.PayType.Equals(finPayDto.PayType)).FirstOrDefault();
-                        oldFinPayDto.PayAmt += finPayDto.PayAmt;
+                        payAmtByType[finPayDto.PayType] += finPayDto.PayAmt;
                     } else {
                         finPayDtoList1.Add(finPayDto);
+                        payAmtByType[finPayDto.PayType] = finPayDto.PayAmt;
                     }
                 }
                 foreach (var finPayDto in finPayDtoList1) {
                 // Zero and negative amounts post nothing here, including no alias and no Q alias.
-                if (finPayDto.PayAmt > 0)
+                var payAmt = payAmtByType[finPayDto.PayType];
+                if (payAmt > 0)
                 {
                     // The CI prefix marks the CAD side; any other prefix is booked as USD.
                     var accountingEntryCashDto = new AccountingEntryDto
                     {
                         DebitFlag = "Y",
-                        TransactionAmt = finPayDto.PayAmt,
+                        TransactionAmt = payAmt,
                         CurrencyUomIdentifier = finPayDto.PayType.StartsWith("CI") ? "CAD" : "USD",
                     };
                     // Default account for the pay type. The card and debit branches below may
@@ -706,7 +708,7 @@ namespace RMSAgent.Standard.Service.Impl
 
                     // A negative due-minus-adjustment marks a credit covered by the adjustment.
                     // The code posts an entry for it only on O/O carts.
-                    if (invoiceDto.InvoiceAmtDueCad - invoiceDto.InvoiceAdjAmtCad < 0)
+                    if (invoiceDto != null && invoiceDto.InvoiceAmtDueCad - invoiceDto.InvoiceAdjAmtCad < 0)
                     {
                         //AcccountingEntry for ON
                         if (cartDto.ProgramArea == "O/O")
@@ -747,7 +749,7 @@ namespace RMSAgent.Standard.Service.Impl
                             var oDSupplementDto = _ooRMSActivityService.getSupplemetDetailsByInvoiceNbr(invoiceDto.InvoiceNo);
 
                             //Alias Item for Fees
-                            var accountingEntryItemAdminDto = convertAdminFeesToAcciuntingEntryItemDto(ooPermitCount, "PER", "REF", "OO", "ADM", oDSupplementDto);
+                            var accountingEntryItemAdminDto = convertAdminFeesToAcciuntingEntryItemDto(oDSupplementDto != null ? oDSupplementDto.PermitCount : 0, "PER", "REF", "OO", "ADM", oDSupplementDto);
                             accountingEntryItemAdminDto.AccountingEntryId = accountingEntryAdminDto.Id;
                             _accountingEntryItemDao.insertAccountingEntryItemDto(accountingEntryItemAdminDto);
                             accountingEntryItemList.Add(accountingEntryItemAdminDto);
