@@ -247,7 +247,7 @@ namespace RMSAgent.Standard.Service.Impl
                 accountingTransactionDto.SourceBusinessDate = depositDto.BusDt;
                 accountingTransactionDto.SourceSystemDatetime = depositDto.DepositDt;
                 //SourceID = Office/Loc_id + Operator_id + Bus_Dt
-                accountingTransactionDto.SourceIdentifier = mvDepositDtoList[0].OfficeId.PadLeft(3, '0') + operatorId + depositDto.BusDt.ToString("yyyyMMddhhmmss");
+                accountingTransactionDto.SourceIdentifier = mvDepositDtoList[0].OfficeId.PadLeft(3, '0') + operatorId + depositDto.BusDt.ToString("yyyyMMddHHmmss");
                 // The transaction description "F07" is used only for exactly "CAD"; any other
                 // currency gets "F27".
                 accountingTransactionDto.TransactionDesc = (currencyType == "CAD") ? "F07" : "F27"; //if CAD "F07" else "F27"
@@ -431,7 +431,7 @@ namespace RMSAgent.Standard.Service.Impl
                     // This is a row total, not an error code. Example: CAD only gives 1
                     // transaction + 2 transaction aliases + 2 entries + 4 entry aliases + 6 = 15.
                     // CAD and USD together give 2 + 4 + 4 + 8 + 6 = 24. It stays 0 when there is
-                    // no transaction or an exception is caught.
+                    // no transaction.
                     errorCode = accountingTransDtoList.Count + accTransactionAliasDtoList.Count + accountingEntryDtoList.Count + accEntryAliasDtoList.Count + 6;
 
                 }
@@ -439,6 +439,7 @@ namespace RMSAgent.Standard.Service.Impl
             catch (Exception e)
             {
                 logger.fatal("Exception in RMSServiceImpl.insertAccountingEntryDetailsListForDeposit():" + e);
+                throw;
             }
 
             logger.debug("Exiting RMSServiceImpl.insertAccountingEntryDetailsListForDeposit()");
