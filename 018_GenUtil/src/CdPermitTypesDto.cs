@@ -27,7 +27,7 @@ public class CdPermitTypesDto
     public CdPermitTypesDto() { }
 
     /// <summary>
-    /// Copy constructor; permitNameFr is not copied and stays null in the copy.
+    /// Copy constructor.
     /// </summary>
     public CdPermitTypesDto(CdPermitTypesDto cdPermitTypes)
     {
@@ -35,6 +35,7 @@ public class CdPermitTypesDto
         permitCd = cdPermitTypes.PermitCd;
         permitSeqNbr = cdPermitTypes.PermitSeqNbr;
         permitName = cdPermitTypes.PermitName;
+        permitNameFr = cdPermitTypes.PermitNameFr;
         permitDesc = cdPermitTypes.PermitDesc;
         permitEffDt = cdPermitTypes.PermitEffDt;
         permitExpDt = cdPermitTypes.PermitExpDt;
