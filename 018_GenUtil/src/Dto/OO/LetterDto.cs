@@ -375,7 +375,7 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int size = 10;
+			int size = 11;
 			string[] strArray = new string[size];
 			Util.DtoEncryptDecrypt DtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
 
