@@ -282,7 +282,7 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int size = 7;
+			int size = 8;
 			string[] strArray = new string[size];
 			Util.DtoEncryptDecrypt DtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
 
@@ -301,6 +301,7 @@ namespace GenUtil.Dto.OO
 				this.setNotificationId(Convert.ToInt32(strArray[j++]));
 				this.setNotificationTarget(strArray[j++]);
 				this.setNotificationType(strArray[j++]);
+				this.setCAN(Convert.ToInt32(strArray[j++]));
 			}
 			catch (Exception ex)
 			{
