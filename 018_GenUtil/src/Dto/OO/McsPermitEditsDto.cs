@@ -42,8 +42,7 @@ namespace GenUtil.Dto.OO {
         }
         
         /// <summary>
-        /// ScreenId, DynamicCode and DynamicCodeParams are not copied, so the copy starts with zero
-        /// and nulls for them.
+        /// DynamicCode and DynamicCodeParams are not copied, so the copy starts with nulls for them.
         /// </summary>
         public McsPermitEditsDto(McsPermitEditsDto mcsPermitEdits) {
             this.editId = mcsPermitEdits.EditId;
@@ -59,6 +58,7 @@ namespace GenUtil.Dto.OO {
             this.MessageE = mcsPermitEdits.MessageE;
             this.MessageF = mcsPermitEdits.MessageF;
             this.officeId = mcsPermitEdits.OfficeId;
+            this.screenId = mcsPermitEdits.ScreenId;
         }
         
         public int EditId {
