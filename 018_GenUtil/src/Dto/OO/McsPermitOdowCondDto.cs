@@ -50,7 +50,6 @@ namespace GenUtil.Dto.OO
 		/// <param name="mcsPermitOdowCond">an object of class <c>McsPermitOdowCondDto</c></param>
 		public McsPermitOdowCondDto(McsPermitOdowCondDto mcsPermitOdowCond) 
 		{
-			// Copies every field except isEnabled, so a copy always starts with IsEnabled null.
 			accountNbr = mcsPermitOdowCond.AccountNbr;
 			category = mcsPermitOdowCond.Category;
 			condId = mcsPermitOdowCond.CondId;
@@ -68,6 +67,7 @@ namespace GenUtil.Dto.OO
 			CondApplyF = mcsPermitOdowCond.CondApplyF;
 			condUid = mcsPermitOdowCond.CondUid;
 			weightType = mcsPermitOdowCond.WeightType;
+			isEnabled = mcsPermitOdowCond.IsEnabled;
 			PermitMm = mcsPermitOdowCond.PermitMm;
 			Notes = mcsPermitOdowCond.Notes;
 			// Reads the private field of the source directly, which gives the same value as the
