@@ -48,6 +48,7 @@ namespace GenUtil.Dto.OO
             LastUpdTs = mcsPermitRestrictionNotification.LastUpdTs;
             LastUpdUserid = mcsPermitRestrictionNotification.LastUpdUserid;
             NotificationId = mcsPermitRestrictionNotification.NotificationId;
+            JobId = mcsPermitRestrictionNotification.JobId;
             OfficeId = mcsPermitRestrictionNotification.OfficeId;
             PermitCcyy = mcsPermitRestrictionNotification.PermitCcyy;
             PermitCd = mcsPermitRestrictionNotification.PermitCd;
