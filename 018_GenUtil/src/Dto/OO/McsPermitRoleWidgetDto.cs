@@ -10,8 +10,7 @@ namespace GenUtil.Dto.OO
 	{
 		#region Private Instance Variables
 		/// <summary>
-		/// getString writes only the first seven fields; widgetDesc is neither copied nor
-		/// serialized.
+		/// getString writes only the first seven fields; widgetDesc is not serialized.
 		/// </summary>
 		private DateTime createTs;
 		private string  createUserid;
@@ -40,8 +39,8 @@ namespace GenUtil.Dto.OO
 			lastUpdUserid = mcsPermitRoleWidget.LastUpdUserid;
 			roleId = mcsPermitRoleWidget.RoleId;
 			widgetType = mcsPermitRoleWidget.WidgetType;
-			// WidgetDesc is not copied, so a copy starts with it null.
 			workstationId = mcsPermitRoleWidget.WorkstationId;
+			widgetDesc = mcsPermitRoleWidget.WidgetDesc;
 		}
 		#region Public Properties
 		/// <summary>
