@@ -126,9 +126,7 @@ namespace GenUtil.Dto.OO {
                 tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(VarId)) + "##";
                 tempString += dtoEncryptDecrypt.stringEncryption(VarName == null ? "" : VarName.Trim()) + "##";
                 tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(VarType)) + "##";
-                // Unlike the other string fields, OfficeId is passed through as is: it is neither
-                // null-checked nor trimmed.
-                tempString += dtoEncryptDecrypt.stringEncryption(OfficeId) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
             }
             catch (System.Exception ex) {
                 throw ex;
