@@ -293,9 +293,7 @@ namespace GenUtil.Dto.OO
                 setPermitCCYY(Convert.ToInt16(values[2]));
                 setPermitCD(values[3]);
                 setSupNbr(Convert.ToInt16(values[4]));
-                // SeqNbr is an int but is parsed with Convert.ToInt16, so a stored sequence above
-                // 32767 throws OverflowException on the way back in.
-                setSeqNbr(Convert.ToInt16(values[5]));
+                setSeqNbr(Convert.ToInt32(values[5]));
                 setTripNbr(Convert.ToInt32(values[6]));
                 setVehID(Convert.ToInt32(values[7]));
                 setVehUID(Convert.ToInt32(values[8]));
