@@ -320,10 +320,10 @@ namespace GenUtil.Dto.OO
                 this.setZipDelPoint(decryptedStringFragments[10]);
                 this.setCountry(decryptedStringFragments[11]);
                 this.setCounty(decryptedStringFragments[12]);
-                // Fields 13 and 14 are parsed as Int64 tick counts. For example, "0" becomes
-                // DateTime.MinValue. Text that is not numeric throws a FormatException.
-                this.setAddEffDate(new DateTime(Convert.ToInt64(decryptedStringFragments[13])));
-                this.setAddExpDate(new DateTime(Convert.ToInt64(decryptedStringFragments[14])));
+                // Fields 13 and 14 are parsed as date text in the current culture, as getString
+                // writes them with Convert.ToString.
+                this.setAddEffDate(Convert.ToDateTime(decryptedStringFragments[13]));
+                this.setAddExpDate(Convert.ToDateTime(decryptedStringFragments[14]));
                 this.setCountyCd(decryptedStringFragments[15]);
                 // An empty last-update timestamp becomes DateTime.MinValue. Any other value is
                 // parsed with the current culture.
