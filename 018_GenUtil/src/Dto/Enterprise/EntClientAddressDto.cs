@@ -485,8 +485,8 @@ namespace GenUtil.Dto.Enterprise
                 setCountry(splitArray[11]);
                 setCounty(splitArray[12]);
                 setCountyCd(splitArray[13]);
-                setAddEffDate(new DateTime(Convert.ToInt64(splitArray[14])));
-                setAddExpDate(new DateTime(Convert.ToInt64(splitArray[15])));
+                setAddEffDate(Convert.ToDateTime(splitArray[14]));
+                setAddExpDate(Convert.ToDateTime(splitArray[15]));
                 // An empty timestamp maps back to DateTime.MinValue.
                 setLastUpdTs((splitArray[16].Equals("")) ? DateTime.MinValue : Convert.ToDateTime(splitArray[16]));
                 setLastUpdUserId(splitArray[17]);
