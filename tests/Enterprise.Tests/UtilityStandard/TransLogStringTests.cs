@@ -31,5 +31,47 @@ namespace Enterprise.Tests.UtilityStandardTests
 
             Assert.Equal("WS1", read.WorkStationId);
         }
+
+        [Fact]
+        public void AClientAddressReadsBackItsEffectiveAndExpiryDates()
+        {
+            Utility.Standard.Dto.OO.ODClientAddrDto logged = new Utility.Standard.Dto.OO.ODClientAddrDto();
+            logged.setAddEffDate(new System.DateTime(2026, 1, 15));
+            logged.setAddExpDate(new System.DateTime(2027, 1, 14));
+
+            Utility.Standard.Dto.OO.ODClientAddrDto read = new Utility.Standard.Dto.OO.ODClientAddrDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(new System.DateTime(2026, 1, 15), read.getAddEffDate());
+            Assert.Equal(new System.DateTime(2027, 1, 14), read.getAddExpDate());
+        }
+
+        [Fact]
+        public void AWorkQueueAssignmentReadsBackWorkstationEmailAndCycle()
+        {
+            Utility.Standard.Dto.OO.McsWorkQueueAssignDto logged = new Utility.Standard.Dto.OO.McsWorkQueueAssignDto
+            { WorkStationId = "WS1", EmailId = "a@b.ca", QueueCycle = 3 };
+
+            Utility.Standard.Dto.OO.McsWorkQueueAssignDto read = new Utility.Standard.Dto.OO.McsWorkQueueAssignDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal("WS1", read.WorkStationId);
+            Assert.Equal("a@b.ca", read.EmailId);
+            Assert.Equal(3, read.QueueCycle);
+        }
+
+        [Fact]
+        public void ALetterReadsBackItsTemplateVersion()
+        {
+            Utility.Standard.Dto.OO.LetterDto logged = new Utility.Standard.Dto.OO.LetterDto();
+            logged.setLetterId(7);
+            logged.setTemplateVersion(2);
+
+            Utility.Standard.Dto.OO.LetterDto read = new Utility.Standard.Dto.OO.LetterDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(7, read.getLetterId());
+            Assert.Equal(2, read.getTemplateVersion());
+        }
     }
 }
