@@ -362,7 +362,7 @@ namespace GenUtil.Dto.OO
 				setAccountNbr(System.Convert.ToInt32(tempString1[0]));
 				setPermitCd(tempString1[1]);
 				setPermitCcyy (System.Convert.ToInt16 (tempString1[2]));
-				setSeqNbr(System.Convert.ToInt16(tempString1[3]));
+				setSeqNbr(System.Convert.ToInt32(tempString1[3]));
 				setInsType(tempString1[4]);
 				setInsM (System.Convert.ToDecimal (tempString1[5]));
 				setInsCompany (tempString1[6]);
