@@ -92,7 +92,7 @@ namespace GenUtil.Dto.OO
                 tempString = tempString + encryption.stringEncryption(Convert.ToString(getInvoiceNbr())) + "##";
                 tempString = tempString + encryption.stringEncryption(getInvoiceDt() == DateTime.MinValue ? "" : StringUtil.DateToString(getInvoiceDt())) + "##";
                 tempString = tempString + encryption.stringEncryption(Convert.ToString(getInvAmtDue())) + "##";
-                tempString = tempString + encryption.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : StringUtil.DateToString(getLastUpdTs())) + "##";
+                tempString = tempString + encryption.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(getLastUpdTs())) + "##";
                 tempString = tempString + encryption.stringEncryption(getLastUpdUserId() == null ? "" : Convert.ToString(getLastUpdUserId())) + "##";
             }
             catch (Exception e)
