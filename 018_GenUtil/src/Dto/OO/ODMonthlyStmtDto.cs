@@ -457,9 +457,7 @@ namespace GenUtil.Dto.OO
                 rtnStr = rtnStr + enDec.stringEncryption(this.getPenaltyM().ToString("#################0.00")) + "##";
                 rtnStr = rtnStr + enDec.stringEncryption(this.getDueDt() == DateTime.MinValue ? "" : StringUtil.DateToString(this.getDueDt())) + "##";
                 rtnStr = rtnStr + enDec.stringEncryption(this.getInterestAmt().ToString("#################0.00")) + "##";
-                // Unlike the other text fields there is no null check here; a null status throws
-                // and is reported through the catch below.
-                rtnStr = rtnStr + enDec.stringEncryption(this.getStmt_Status().Trim()) + "##";
+                rtnStr = rtnStr + enDec.stringEncryption(this.getStmt_Status() == null ? "" : this.getStmt_Status().Trim()) + "##";
                 rtnStr = rtnStr + enDec.stringEncryption(this.getComment() == null ? "" : this.getComment().Trim()) + "##";
                 // The last-update timestamp uses DateTimeToString, while the other dates use
                 // DateToString.
