@@ -1162,10 +1162,7 @@ namespace GenUtil.Dto.OO
                 this.setAccountNbr(Convert.ToInt32(tempString[0]));                             //1
                 this.setPermitCD(tempString[1]);                                                //2
                 this.setPermitCCYY(Convert.ToInt16(tempString[2]));                             //3
-                // SeqNbr is an int but is read back with Convert.ToInt16. A stored value outside
-                // -32768..32767 makes this throw OverflowException, which the catch below logs and
-                // rethrows.
-                this.setSeqNbr(Convert.ToInt16(tempString[3]));                                 //4
+                this.setSeqNbr(Convert.ToInt32(tempString[3]));                                 //4
                 // PermitTs is written with DateTime.ToString and read with Convert.ToDateTime
                 // rather than the StringUtil pair. Both use the current culture, so writer and
                 // reader must run under the same culture for the value to come back.
