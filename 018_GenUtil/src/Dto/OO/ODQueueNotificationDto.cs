@@ -9,11 +9,7 @@ namespace GenUtil.Dto.OO
     /// </summary>
     public class ODQueueNotificationDto
     {
-         /// <summary>
-         /// The logger is created for ODWorkQueueDto, so entries from this class are logged under
-         /// that type's name.
-         /// </summary>
-         private AppLogger logger = new AppLogger(typeof(ODWorkQueueDto));
+         private AppLogger logger = new AppLogger(typeof(ODQueueNotificationDto));
 
 		/**
 		 * 
