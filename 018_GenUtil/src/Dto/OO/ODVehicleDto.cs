@@ -907,13 +907,12 @@ namespace GenUtil.Dto.OO
                     // VehID, VehUID, PermitNoTemp, LastUpdTs, LastUpdUserId and the fields outside
                     // the text record are not compared, so two vehicles that differ only in those
                     // are equal. Text is compared ordinally and case-sensitively, and two nulls
-                    // count as equal. The Trim calls require BodyStyleInd, ModelMakeInd and
-                    // PowerUnitF to be non-null on this instance, and ModelMakeInd and PowerUnitF
-                    // to be non-null on o; otherwise a NullReferenceException is thrown. Doubles
+                    // count as equal. BodyStyleInd, ModelMakeInd and PowerUnitF are trimmed on
+                    // both sides before comparing, and a null value stays null. Doubles
                     // are compared exactly, so 8.5 and 8.5000001 differ.
                     if (Object.Equals(this.getAccountNo(), ODVehicleDto.getAccountNo()) &&
                      Object.Equals(this.getAxlesWeight(), ODVehicleDto.getAxlesWeight()) &&
-                     String.Equals(this.getBodyStyleInd().Trim(), ODVehicleDto.getBodyStyleInd()) &&
+                     String.Equals(this.getBodyStyleInd()?.Trim(), ODVehicleDto.getBodyStyleInd()?.Trim()) &&
                      String.Equals(this.getDealerName(), ODVehicleDto.getDealerName()) &&
                      String.Equals(this.getDealerPltState(), ODVehicleDto.getDealerPltState()) &&
                      String.Equals(this.getFuelTypeInd(), ODVehicleDto.getFuelTypeInd()) &&
@@ -923,12 +922,12 @@ namespace GenUtil.Dto.OO
                      Object.Equals(this.getMaxGrossWeight(), ODVehicleDto.getMaxGrossWeight()) &&
                      Object.Equals(this.getMCSIPStep(), ODVehicleDto.getMCSIPStep()) &&
                      String.Equals(this.getModelCcYy(), ODVehicleDto.getModelCcYy()) &&
-                     String.Equals(this.getModelMakeInd().Trim(), ODVehicleDto.getModelMakeInd().Trim()) &&
+                     String.Equals(this.getModelMakeInd()?.Trim(), ODVehicleDto.getModelMakeInd()?.Trim()) &&
                      Object.Equals(this.getNumberOfAxle(), ODVehicleDto.getNumberOfAxle()) &&
                      Object.Equals(this.getODAccountDto(), ODVehicleDto.getODAccountDto()) &&
                      String.Equals(this.getPlateNumber(), ODVehicleDto.getPlateNumber()) &&
                      Object.Equals(this.getPltExpDate(), ODVehicleDto.getPltExpDate()) &&
-                     String.Equals(this.getPowerUnitF().Trim(), ODVehicleDto.getPowerUnitF().Trim()) &&
+                     String.Equals(this.getPowerUnitF()?.Trim(), ODVehicleDto.getPowerUnitF()?.Trim()) &&
                      String.Equals(this.getRegisteredState(), ODVehicleDto.getRegisteredState()) &&
                      Object.Equals(this.getTHDate(), ODVehicleDto.getTHDate()) &&
                      String.Equals(this.getTHInd(), ODVehicleDto.getTHInd()) &&
