@@ -92,9 +92,8 @@ namespace GenUtil.Dto.OO
         }
 
         /// <summary>
-        /// Copies field by field from another permit; the source must not be null. EscortF,
-        /// LessorName, Length's companions in the route section, SafetyUsdot and RegName are not
-        /// copied. They keep their defaults: null, 0, or "" for LessorName.
+        /// Copies field by field from another permit; the source must not be null. Length's
+        /// companions in the route section and RegName are not copied. They keep their defaults.
         /// </summary>
         public ODPermitDto(ODPermitDto oDPermitDto)
         {
@@ -159,6 +158,9 @@ namespace GenUtil.Dto.OO
             // going through the properties.
             this.permitEffDt3 = oDPermitDto.permitEffDt3;
             this.permitExpDt3 = oDPermitDto.permitExpDt3;
+            this.EscortF = oDPermitDto.EscortF;
+            this.LessorName = oDPermitDto.LessorName;
+            this.SafetyUsdot = oDPermitDto.SafetyUsdot;
            
         }
 
@@ -1384,9 +1386,7 @@ namespace GenUtil.Dto.OO
                 this.setAccountNbr(Convert.ToInt32(data[0]));
                 this.setPermitCD(data[1]);
                 this.setPermitCCYY(Convert.ToInt16(data[2]));
-                // The sequence number is parsed as a 16-bit value before being stored in an int
-                // field. A stored sequence above 32767 therefore fails to parse.
-                this.setSeqNbr(Convert.ToInt16(data[3]));
+                this.setSeqNbr(Convert.ToInt32(data[3]));
                 this.setAccUID(Convert.ToInt32(data[4]));
                 // An empty field stands for DateTime.MinValue, mirroring how getString writes an
                 // unset timestamp. Any other text must be a date StringUtil.ConvertToDateTime can
@@ -1493,7 +1493,7 @@ namespace GenUtil.Dto.OO
                      && Object.Equals(this.getPermitEffDT(), that.getPermitEffDT())
                      && Object.Equals(this.getPermitExpDT(), that.getPermitExpDT())
                      && Object.Equals(this.getPermitIssueTS(), that.getPermitIssueTS())
-                     && String.Equals((this.getPermitStatus()).Trim(), that.getPermitStatus())
+                     && String.Equals(this.getPermitStatus()?.Trim(), that.getPermitStatus()?.Trim())
                      && Object.Equals(this.getPermitStatusDT(), that.getPermitStatusDT())
                      && Object.Equals(this.getRequestDt(), that.getRequestDt())
                      && String.Equals(this.getRequesterName(), that.getRequesterName())
