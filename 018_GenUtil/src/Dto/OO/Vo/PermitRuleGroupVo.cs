@@ -59,9 +59,9 @@ namespace GenUtil.Dto.OO.Vo
         [XmlArray]
         public List<PermitRuleDtoVO> PermitRuleDtoVOList
         {
-            // Never returns null. When the field is null, a new empty list is returned but not
-            // stored, so items added to it are not kept.
-            get { return permitRuleDtoVOList ?? new List<PermitRuleDtoVO>(); }
+            // Never returns null. When the field is null, a new empty list is stored and
+            // returned, so items added to it are kept.
+            get { return permitRuleDtoVOList ?? (permitRuleDtoVOList = new List<PermitRuleDtoVO>()); }
             set { permitRuleDtoVOList = value; }
         }
 
