@@ -58,6 +58,7 @@ private int rowID;
         userControlId=branelorPermitSpecialField.getUserControlId();
         specialFieldId=branelorPermitSpecialField.getSpecialFieldId();
         fieldName=branelorPermitSpecialField.getFieldName();
+        fieldNameF=branelorPermitSpecialField.FieldNameF;
         fieldStatInd=branelorPermitSpecialField.getFieldStatInd();
         fieldDesc=branelorPermitSpecialField.getFieldDesc();
         fieldType=branelorPermitSpecialField.getFieldType();
