@@ -26,7 +26,7 @@ namespace GenUtil.Dto.OO
         public PermitCdWidgetDto() { }
 
         /// <summary>
-        /// Copy constructor. Visible is not copied, so the new instance starts with a null Visible.
+        /// Copy constructor.
         /// </summary>
         public PermitCdWidgetDto(PermitCdWidgetDto cdWidget)
         {
@@ -43,6 +43,7 @@ namespace GenUtil.Dto.OO
             this.vwLoc = cdWidget.getVwLoc();
             this.widgetType = cdWidget.getWidgetType();
             this.workstationId = cdWidget.getWorkstationId();
+            this.visible = cdWidget.Visible;
         }
         public string CdDesc
         {
