@@ -92,12 +92,13 @@ namespace GenUtil.Dto.OO
         }
 
         /// <summary>
-        /// Copies every field except financialTrans and payAuthorization, so those two stay at 0
-        /// and null on the copy.
+        /// Copies every field.
         /// </summary>
         public WebPaymentDto(WebPaymentDto mcsWebPayment)
         {
             can = mcsWebPayment.getCan();
+            financialTrans = mcsWebPayment.getFinancialTrans();
+            payAuthorization = mcsWebPayment.getPayAuthorization();
             confirmationNbr = mcsWebPayment.getConfirmationNbr();
             invoiceNbr = mcsWebPayment.getInvoiceNbr();
             lastUpdTs = mcsWebPayment.getLastUpdTs();
