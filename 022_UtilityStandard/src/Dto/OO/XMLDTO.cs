@@ -161,7 +161,7 @@ namespace Utility.Standard.Dto.OO
                 {
                     parent = parent + "/" + siteMapNodeList[i].Attributes[1].Value;
                     siteMapDtoList.AddRange(getEntIFTADtos(siteMapNodeList[i].ChildNodes, parent));
-                    parent = parent.Remove(parent.LastIndexOf("/"));
+                    parent = parent.Remove(parent.Length - siteMapNodeList[i].Attributes[1].Value.Length - 1);
                 }
                 else
                 {
