@@ -23,8 +23,10 @@ namespace GenUtil.Dto.OO
             List<SiteMapDto> listSiteMapDto = new List<SiteMapDto>();
             SiteMapDto siteMapDto = new SiteMapDto();
             XmlDocument xmlDoc = new XmlDocument();
-            XmlReader xmlReader = XmlFileUtility.getXmlReader(fileName);
-            xmlDoc.Load(xmlReader);
+            using (XmlReader xmlReader = XmlFileUtility.getXmlReader(fileName))
+            {
+                xmlDoc.Load(xmlReader);
+            }
             // Index 1 assumes the document's first child is the XML declaration and the second is
             // the root element. A file with no declaration would shift the root to index 0.
             XmlNodeList xmlNodeList = xmlDoc.ChildNodes;
@@ -65,7 +67,7 @@ namespace GenUtil.Dto.OO
                     siteMapDtoList.AddRange(getIRPDtos(siteMapNodeList[i].ChildNodes, parent));
                     // Strips the segment just added, so the sibling nodes that follow keep the
                     // same parent path.
-                    parent = parent.Remove(parent.LastIndexOf("/"));
+                    parent = parent.Remove(parent.Length - siteMapNodeList[i].Attributes[1].Value.Length - 1);
                 }
                 else
                 {
@@ -132,7 +134,7 @@ namespace GenUtil.Dto.OO
                 {
                     parent += "/" + siteMapNodeList[i].Attributes[1].Value;
                     siteMapDtoList.AddRange(getEntIFTADtos(siteMapNodeList[i].ChildNodes, parent));
-                    parent = parent.Remove(parent.LastIndexOf("/"));
+                    parent = parent.Remove(parent.Length - siteMapNodeList[i].Attributes[1].Value.Length - 1);
                 }
                 else
                 {
