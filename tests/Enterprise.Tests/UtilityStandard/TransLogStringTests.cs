@@ -73,5 +73,42 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal(7, read.getLetterId());
             Assert.Equal(2, read.getTemplateVersion());
         }
+
+        [Fact]
+        public void APermitActivityReadsBackItsOfficeWorkstationAndMonth()
+        {
+            Utility.Standard.Dto.OO.PermitActivityLogDto logged = new Utility.Standard.Dto.OO.PermitActivityLogDto();
+            logged.setActivityCode("ISSUE");
+            logged.setOfficeId("OF1");
+            logged.setWorkStationId("WS1");
+            logged.PermitMm = 7;
+
+            Utility.Standard.Dto.OO.PermitActivityLogDto read = new Utility.Standard.Dto.OO.PermitActivityLogDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal("ISSUE", read.getActivityCode());
+            Assert.Equal("OF1", read.getOfficeId());
+            Assert.Equal("WS1", read.getWorkStationId());
+            Assert.Equal(7, read.PermitMm);
+        }
+
+        [Fact]
+        public void ATemplateFieldReadsBackItsTypeAndFreeEntryFlag()
+        {
+            Utility.Standard.Dto.OO.TemplateFieldsDto logged = new Utility.Standard.Dto.OO.TemplateFieldsDto();
+            logged.setFieldId("F1");
+            logged.setTemplateId("T1");
+            logged.setTemplateVersion(2);
+            logged.setTableId(3);
+            logged.setTemplateType("P");
+            logged.setFreeEntryF("Y");
+
+            Utility.Standard.Dto.OO.TemplateFieldsDto read = new Utility.Standard.Dto.OO.TemplateFieldsDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(3, read.getTableId());
+            Assert.Equal("P", read.getTemplateType());
+            Assert.Equal("Y", read.getFreeEntryF());
+        }
     }
 }
