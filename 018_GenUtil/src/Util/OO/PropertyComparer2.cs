@@ -22,7 +22,7 @@ namespace GenUtil.Util.OO
             }
             _PropertyInfo2 = typeof(T).GetProperty(propertyName2,
                 BindingFlags.GetProperty | BindingFlags.Instance | BindingFlags.Public);
-            if (_PropertyInfo1 == null)
+            if (_PropertyInfo2 == null)
             {
                 throw new ArgumentException(string.Format("{0} is not a property of type {1}.", propertyName2, typeof(T)));
             }
