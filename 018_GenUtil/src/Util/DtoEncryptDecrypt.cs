@@ -4,7 +4,7 @@ namespace GenUtil.Util
 {
     /// <summary>
     /// Escapes text so that '#' can delimit fields. The decoder splits on "##". Instance fields
-    /// carry state between calls.
+    /// hold the state of the last call.
     /// </summary>
     [Serializable]
     public class DtoEncryptDecrypt
@@ -101,6 +101,10 @@ namespace GenUtil.Util
             try
             {
                 this.fields = new string[fieldSize];
+                this.fieldSizeIndex = 0;
+                this.wholeStringIndex = 0;
+                this.strIndex = 0;
+                this.field = "";
 
                 while (this.fieldSizeIndex < fieldSize)
                 {
