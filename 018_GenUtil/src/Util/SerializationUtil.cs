@@ -156,11 +156,10 @@ namespace GenUtil.Util
             MemoryStream Stream = new MemoryStream();
             xml.Serialize(Stream, obj);
             byte[] byt = Stream.ToArray();
-            foreach (byte b in byt)
+            // The bytes are decoded as UTF-8 and any byte order mark is skipped.
+            using (StreamReader reader = new StreamReader(new MemoryStream(byt), Encoding.UTF8, true))
             {
-                // Each byte becomes one char, so multi-byte UTF-8 sequences turn into several
-                // Latin-1 characters instead of the original text.
-                strtmp.Append((char)b);
+                strtmp.Append(reader.ReadToEnd());
             }
 
             Stream.Close();
@@ -179,9 +178,8 @@ namespace GenUtil.Util
 
             doc.LoadXml(xmlstring);
             XmlSerializer xml = new XmlSerializer(obj.GetType());
-            // ASCII encoding turns any character above 127 into '?', so non-ASCII text does not
-            // survive the round trip.
-            byte[] byts = System.Text.Encoding.ASCII.GetBytes(doc.InnerXml);
+            // UTF-8 encoding keeps non-ASCII text intact through the round trip.
+            byte[] byts = System.Text.Encoding.UTF8.GetBytes(doc.InnerXml);
             MemoryStream Stream = new MemoryStream(byts);
 
             obj = (T)xml.Deserialize(Stream);
