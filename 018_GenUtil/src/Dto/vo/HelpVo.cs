@@ -53,9 +53,9 @@ namespace GenUtil.Dto.vo
             }
             if (fc != null)
             {
-                // French is used only when preferred and FrenchContent is not an empty string;
+                // French is used only when preferred and FrenchContent is not null or empty;
                 // otherwise English is returned.
-                if (StringUtil.equalsIgnoreCase(langPref, Constants.LanguagePreferences.FRENCH) && fc.FrenchContent != "")
+                if (StringUtil.equalsIgnoreCase(langPref, Constants.LanguagePreferences.FRENCH) && !string.IsNullOrEmpty(fc.FrenchContent))
                 {
                     // Single quotes are escaped with a backslash only in French text, which
                     // typically contains apostrophes.
