@@ -134,10 +134,10 @@ namespace GenUtil.Dto.Routing.VO
            }
            else if (stopDto.routetype == "LATITUDE/LONGITUDE")
            {
-               stopDto.streetName1 = _split[9];
-               stopDto.streetName2 = _split[10];
+               stopDto.streetName1 = _split.Length > 9 ? _split[9] : null;
+               stopDto.streetName2 = _split.Length > 10 ? _split[10] : null;
 
-               stopDto.fullStopString = stopDto.streetName1 ;
+               stopDto.fullStopString = _split.Length > 9 ? stopDto.streetName1 : stopDto.stop1;
            }
            else if (stopDto.routetype == "USE MAP" || stopDto.routetype=="ADDRESS")
            {
