@@ -15,8 +15,8 @@ using System.Web;
 namespace GenUtil.Util.Invocation
 {
     /// <summary>
-    /// An instance is meant for one call: parameters build up across calls, and each request method
-    /// appends them to the query string again.
+    /// Parameters build up across calls, and each request method rebuilds the query string from
+    /// them.
     /// </summary>
     public class RestManager
     {
@@ -82,6 +82,7 @@ namespace GenUtil.Util.Invocation
         /// </summary>
         private void prepareParams()
         {
+            parameterBuilder.Clear();
             foreach (KeyValuePair<String, Object> entry in parameters)
             {
                 // The first parameter starts with "?" and the rest with "&"; keys are not encoded,
@@ -206,9 +207,13 @@ namespace GenUtil.Util.Invocation
                 StringContent content = new StringContent(JsonSerializer(t), Encoding.UTF8, "application/json");
                 _MandatoryRequestHeaders.ToList().ForEach(item => client.DefaultRequestHeaders.Add(item.Key, item.Value));
                 String requestUrl = getPreparedUrl();
-                // The status code is not checked; an error body is passed to the deserializer and
-                // shows in the exception text if it fails.
-                String responseData = client.PostAsync(requestUrl, content).Result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                // A non-success reply throws; otherwise the reply is read and deserialized.
+                HttpResponseMessage response = client.PostAsync(requestUrl, content).Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new Exception("Exception From API - URL: " + requestUrl + ", Result: " + response.ReasonPhrase);
+                }
+                String responseData = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
                 T deserializedResponse;
 
                 try
@@ -248,7 +253,12 @@ namespace GenUtil.Util.Invocation
             using (HttpClient client = new HttpClient())
             {
                 _MandatoryRequestHeaders.ToList().ForEach(item => client.DefaultRequestHeaders.Add(item.Key, item.Value));
-                client.DeleteAsync(getPreparedUrl()).Result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                HttpResponseMessage response = client.DeleteAsync(getPreparedUrl()).Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new Exception("Exception From API - Result: " + response.ReasonPhrase);
+                }
+                response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
             }
         }
 
