@@ -341,9 +341,9 @@ namespace GenUtil.Util
                     // Only the first To address is checked; CC recipients and any further To
                     // addresses are not.
                     String emailaddress = new System.Net.Mail.MailAddress(mailMessage.To[0].ToString()).Host;
-                    // Domains are split on commas with no trimming, so a space after a comma in
-                    // the setting stops that domain from matching.
-                    if (UtilSettings.EmailDomainForDeploymentEnv.Split(',').Contains(emailaddress, StringComparer.CurrentCultureIgnoreCase))
+                    // Domains are split on commas and trimmed, so a space after a comma in the
+                    // setting does not stop that domain from matching.
+                    if (UtilSettings.EmailDomainForDeploymentEnv.Split(',').Select(d => d.Trim()).Contains(emailaddress, StringComparer.CurrentCultureIgnoreCase))
                     {
                         smtpClient.Send(mailMessage);
                         logger.info("MailSender.send() : email send to: " + mailMessage.To[0].ToString());
@@ -390,7 +390,7 @@ namespace GenUtil.Util
                     if (UtilSettings.DeploymentEnvironmentVariable != "PROD")
                     {
                         String emailaddress = new System.Net.Mail.MailAddress(mailMessage.To[0].ToString()).Host;
-                        if (UtilSettings.EmailDomainForDeploymentEnv.Split(',').Contains(emailaddress, StringComparer.CurrentCultureIgnoreCase))
+                        if (UtilSettings.EmailDomainForDeploymentEnv.Split(',').Select(d => d.Trim()).Contains(emailaddress, StringComparer.CurrentCultureIgnoreCase))
                         {
                             smtpClient.Send(tmpMail);
                         }
