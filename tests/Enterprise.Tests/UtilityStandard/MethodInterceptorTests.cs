@@ -23,6 +23,19 @@ namespace Enterprise.Tests.UtilityStandardTests
         }
     }
 
+    public interface IFeeTable
+    {
+        int Share(Dictionary<string, int> fees, string feeCode, int parts);
+    }
+
+    public class FeeTable : IFeeTable
+    {
+        public int Share(Dictionary<string, int> fees, string feeCode, int parts)
+        {
+            return fees[feeCode] / parts;
+        }
+    }
+
     public class FixedTraceIdentifier : IHttpTraceIdentifier
     {
         public string Id { get { return "t-1"; } }
@@ -63,6 +76,28 @@ namespace Enterprise.Tests.UtilityStandardTests
                 Assert.Equal(LogEventLevel.Error, logged.Level);
                 Assert.Contains("Divide", logged.RenderMessage());
                 Assert.Contains("parts=", logged.RenderMessage());
+            }
+        }
+
+        [Fact]
+        public void FailingCallWithAnArgumentXmlCannotWriteIsStillLogged()
+        {
+            ListSink sink = new ListSink();
+            Log.Logger = new LoggerConfiguration().WriteTo.Sink(sink).CreateLogger();
+            IUnityContainer container = new UnityContainer();
+            container.AddNewExtension<Unity.Interception.Interception>();
+            container.RegisterType<IHttpTraceIdentifier, FixedTraceIdentifier>();
+            container.RegisterTypeWithInterception<IFeeTable, FeeTable>();
+
+            IFeeTable table = container.Resolve<IFeeTable>();
+            Dictionary<string, int> fees = new Dictionary<string, int> { { "IRP", 100 } };
+
+            Assert.Throws<DivideByZeroException>(() => table.Share(fees, "IRP", 0));
+            lock (sink.Events)
+            {
+                LogEvent logged = Assert.Single(sink.Events, e => e.Exception is DivideByZeroException);
+                Assert.Equal(LogEventLevel.Error, logged.Level);
+                Assert.Contains("Share", logged.RenderMessage());
             }
         }
     }
