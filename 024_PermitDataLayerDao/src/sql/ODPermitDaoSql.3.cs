@@ -143,7 +143,7 @@ namespace PermitDataLayer.Dao.sql
                                  " BC.ACCOUNT_NBR = B.ACCOUNT_NBR and " +
                                  " BC.BUS_UID = (SELECT MAX(BUS_UID) FROM coo.MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = B.ACCOUNT_NBR) " +
                                  " and BC.ACCOUNT_NBR = PC.ACCOUNT_NBR " +
-                                 " AND PC.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM DBO.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = PC.ACCOUNT_NBR) " +
+                                 " AND PC.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT WHERE ACCOUNT_NBR = PC.ACCOUNT_NBR) " +
                                  " AND A.CONSECUTIVE_DAYS is not NULL " +
                                  " AND A.CONSECUTIVE_DAYS <> 'N'";
 
