@@ -575,14 +575,14 @@ namespace PermitDataLayer.Dao.sql
 						"							BC.BUS_UID = (\r\n" +
 						"							SELECT MAX(BUS_UID) \r\n" +
 						"							FROM \r\n" +
-						"							dbo.MCS_PERMIT_BUS_CLIENT \r\n" +
+						"							coo.MCS_PERMIT_BUS_CLIENT \r\n" +
 						"							WHERE \r\n" +
 						"							ACCOUNT_NBR = B.ACCOUNT_NBR )  and \r\n" +
 						"							BC.ACCOUNT_NBR = PC.ACCOUNT_NBR  AND \r\n" +
 						"							PC.ACCOUNT_UID = (\r\n" +
 						"							SELECT MAX(ACCOUNT_UID) \r\n" +
 						"							FROM \r\n" +
-						"							DBO.MCS_PERMIT_CLIENT \r\n" +
+						"							coo.MCS_PERMIT_CLIENT \r\n" +
 						"							WHERE \r\n" +
 						"							ACCOUNT_NBR = PC.ACCOUNT_NBR) AND \r\n" +
 						"							A.CONSECUTIVE_DAYS is not NULL  AND \r\n" +
