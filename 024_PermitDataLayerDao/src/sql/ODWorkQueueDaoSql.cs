@@ -573,7 +573,7 @@ select COUNT(r.QUEUE_ID)AS REASONS_COUNT ,r.QUEUE_ID from (SELECT d.QUEUE_ID
 
                     if (StringUtil.isNotBlank(workGroup))
                     {
-                        sqlwhere += @" OR S.QUEUE_ID IN (SELECT TOP 1 QUEUE_ID FROM coo.MCS_WORK_QUEUE_ASSIGN 
+                        sqlwhere += @" OR S.QUEUE_ID IN (SELECT QUEUE_ID FROM coo.MCS_WORK_QUEUE_ASSIGN 
                                 WHERE APPROVAL_ORDER =1  AND ASSIGN_TO_GROUP IN (" + workGroup + ") ) ";
                     }
                     sqlwhere += @" ) ";
