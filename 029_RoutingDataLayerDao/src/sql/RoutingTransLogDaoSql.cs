@@ -84,9 +84,9 @@ namespace RoutingDataLayer.Dao.sql
 			+ " FROM "+SCHEMA+".MCS_SRVC_TRANS "+" WHERE SESSION_NBR = @SESSION_NBR) " 
 			+ " AND DB2_TABLE_NAME='IRP_FLEET' "
 			+ " AND LOG_SRVC_TS IN( SELECT MAX(LOG_SRVC_TS) "
-			+ " FROM "+SCHEMA+".MCS_TRANS_LOG "+" WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID "
+			+ " FROM "+SCHEMA+".MCS_TRANS_LOG "+" WHERE SRVC_TRANS_ID=@MAX_SRVC_TRANS_ID "
 			+ " AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID " 
-			+ " FROM "+SCHEMA+".MCS_SRVC_TRANS "+" WHERE SESSION_NBR =@SESSION_NBR) " 
+			+ " FROM "+SCHEMA+".MCS_SRVC_TRANS "+" WHERE SESSION_NBR =@MAX_SESSION_NBR) " 
 			+ " AND DB2_TABLE_NAME='IRP_FLEET')";
 
 		/// <summary>
@@ -327,7 +327,7 @@ namespace RoutingDataLayer.Dao.sql
 					# region for fetching transLog
 
 					//setting the transLog Dto
-					translogDto.setServiceTransID(rs.GetInt64(rs.GetOrdinal("SRVC_TRANS_ID")));					
+					translogDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));					
 					
 					DateTime logServ_Ts=rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
 
@@ -824,8 +824,8 @@ namespace RoutingDataLayer.Dao.sql
 
 				stmt.CommandType = CommandType.Text;
                 
-				// The query uses each placeholder twice, once in the outer filter and once in the
-				// MAX subquery, so a parameter is created for each use in the same order.
+				// The outer filter and the MAX subquery take the same values under separate
+				// parameter names, so a parameter is created for each.
 				DbParameter[] param={stmt.CreateParameter()
 									,stmt.CreateParameter()
 									,stmt.CreateParameter()
@@ -838,10 +838,10 @@ namespace RoutingDataLayer.Dao.sql
 				param[1].ParameterName = getParameterString("SESSION_NBR");
 				param[1].Value =  sessionNbr;
 
-				param[2].ParameterName = getParameterString("SRVC_TRANS_ID");
+				param[2].ParameterName = getParameterString("MAX_SRVC_TRANS_ID");
 				param[2].Value =  serviceTransID;
 
-				param[3].ParameterName = getParameterString("SESSION_NBR");
+				param[3].ParameterName = getParameterString("MAX_SESSION_NBR");
 				param[3].Value= sessionNbr;
 
 				stmt.Parameters.AddRange(param);
@@ -1190,7 +1190,7 @@ namespace RoutingDataLayer.Dao.sql
                 // matches, the DTO comes back with its default id rather than null.
                 while (rs.Read())
                 {
-                    retDto.setServiceTransID(rs.GetInt64(rs.GetOrdinal("SRVC_TRANS_ID")));
+                    retDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));
                 }
             }
             catch(DbException dse)
