@@ -112,11 +112,11 @@ namespace GenDataLayer.Standard.Dao.Sql
                               (@SRVC_TRANS_ID,@TRANS_LOG_UID,@DB2_TABLE_NAME,@CONTROL_RECORD_F,@ROW_IMAGE_TXT,@TABLE_ACTION_IND,@ROW_IMAGE_TYPE_IND,@PROGRAM_GROUP_IND,@LAST_UPD_TS,@LAST_UPD_USERID,@OFFICE_ID,@LOG_SRVC_TS,@WORKSTATION_ID)";
 
 			/// <summary>
-			/// SRVC_TRANS_ID and SESSION_NBR each appear twice. The subquery repeats the outer
-			/// filter so that the MAX is taken only over this transaction's IRP_FLEET rows.
+			/// The subquery repeats the outer filter under its own parameter names so that the MAX is
+			/// taken only over this transaction's IRP_FLEET rows.
 			/// </summary>
 			static string SQL_FETCH_FlEET_TRANSLOG =  @"SELECT *
-                FROM                                              " + SCHEMA_TRANS + @".MCS_TRANS_LOG                       WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID                AND SRVC_TRANS_ID IN                             ( SELECT SRVC_TRANS_ID                  FROM " + SCHEMA_TRANS + @".MCS_SRVC_TRANS    WHERE SESSION_NBR =@SESSION_NBR)     AND DB2_TABLE_NAME=""IRP_FLEET""               AND TRANS_LOG_UID IN( SELECT MAX(LOS_SRVC_TS)  FROM " + SCHEMA_TRANS + @".MCS_TRANS_LOG  WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID  AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID  FROM " + SCHEMA_TRANS + @".MCS_SRVC_TRANS  WHERE SESSION_NBR =@SESSION_NBR)  AND DB2_TABLE_NAME=""IRP_FLEET"")";
+                FROM                                              " + SCHEMA_TRANS + @".MCS_TRANS_LOG                       WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID                AND SRVC_TRANS_ID IN                             ( SELECT SRVC_TRANS_ID                  FROM " + SCHEMA_TRANS + @".MCS_SRVC_TRANS    WHERE SESSION_NBR =@SESSION_NBR)     AND DB2_TABLE_NAME=""IRP_FLEET""               AND TRANS_LOG_UID IN( SELECT MAX(LOS_SRVC_TS)  FROM " + SCHEMA_TRANS + @".MCS_TRANS_LOG  WHERE SRVC_TRANS_ID=@MAX_SRVC_TRANS_ID  AND SRVC_TRANS_ID IN ( SELECT SRVC_TRANS_ID  FROM " + SCHEMA_TRANS + @".MCS_SRVC_TRANS  WHERE SESSION_NBR =@MAX_SESSION_NBR)  AND DB2_TABLE_NAME=""IRP_FLEET"")";
 
 			/// <summary>
 			/// Marks an entry as backed out. Only the flag and the audit user and time change, and
@@ -627,17 +627,17 @@ namespace GenDataLayer.Standard.Dao.Sql
 				{
 					ct = _daoImpl.getDatabaseConnection();
 					cmd = _daoImpl.CreateIDbCommand(ct, SQL_FETCH_FlEET_TRANSLOG);
-					// Four parameters are created, with two pairs of the same name, for the two
-					// occurrences of each placeholder in SQL_FETCH_FlEET_TRANSLOG.
+					// Four parameters are created, one for each placeholder in
+					// SQL_FETCH_FlEET_TRANSLOG.
 					IDbDataParameter[] arParms = new IDbDataParameter[4];
 					arParms[0] = cmd.CreateParameter();
 					_daoImpl.PopulateIDbDataParameter( arParms[0], "SRVC_TRANS_ID", serviceTransID);
 					arParms[1] = cmd.CreateParameter();
 					_daoImpl.PopulateIDbDataParameter( arParms[1], "SESSION_NBR", sessionNbr);
 					arParms[2] = cmd.CreateParameter();
-					_daoImpl.PopulateIDbDataParameter( arParms[2], "SRVC_TRANS_ID", serviceTransID);
+					_daoImpl.PopulateIDbDataParameter( arParms[2], "MAX_SRVC_TRANS_ID", serviceTransID);
 					arParms[3] = cmd.CreateParameter();
-					_daoImpl.PopulateIDbDataParameter( arParms[3], "SESSION_NBR", sessionNbr);
+					_daoImpl.PopulateIDbDataParameter( arParms[3], "MAX_SESSION_NBR", sessionNbr);
 					_daoImpl.AddRange(cmd, arParms);
 					rs = cmd.ExecuteReader();
 					while(rs.Read())
