@@ -100,6 +100,22 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void TheIdenticalPermitCountsOfACartsSeveralInvoicesAreReadTogether()
+        {
+            hosts.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, NBR_OF_IDENTICAL_PERMIT) " +
+                      "VALUES (4410001, 'AN01', 2031, 3, 1, 0, '2031-03-10', 4), (4410001, 'AN01', 2031, 3, 2, 0, '2031-03-11', 2); " +
+                      "INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, INVOICE_NBR, PERMIT_NBR, OFFICE_ID, LAST_UPD_USERID) " +
+                      "VALUES (4410001, 'AN01', 2031, 3, 1, 0, 881001, 'AN31000011', 'HQ', 'CLERK'), (4410001, 'AN01', 2031, 3, 2, 0, 881002, 'AN31000012', 'HQ', 'CLERK')");
+            var client = new OOServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, new EndpointAddress(hosts.PermitUicUrl("/WCF/OOService.svc")));
+
+            var counts = client.getNoOfIdenticalPermit(new System.Collections.Generic.List<int> { 881001, 881002 });
+
+            Assert.Equal(2, counts.Count);
+            Assert.Equal(4, counts[881001]);
+            Assert.Equal(2, counts[881002]);
+        }
+
+        [Fact]
         public void ThePaymentReadsTheAccountsLastBadCheckDate()
         {
             hosts.Sql("INSERT INTO coo.MCS_PERMIT_CLIENT (ACCOUNT_NBR, ACCOUNT_UID, MCS_CAN, BAD_CHECK_LAST_DT) VALUES (4500001, 1, 4500001, '2030-01-05'), (4500001, 2, 4500001, '2031-02-14'), (4500002, 1, 4500002, NULL)");
