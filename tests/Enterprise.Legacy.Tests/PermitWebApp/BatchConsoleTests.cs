@@ -116,6 +116,27 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
         }
 
         [Fact]
+        public void AHoldQueueRunReleasesOnlyWhatIsDueByItsOwnDate()
+        {
+            // An entry held (1 hold day) for the hold alone, its permit starting today: due today, not five days ago.
+            site.Sql("INSERT INTO dbo.MCS_BUS_CLIENT (CAN, UID1, BUS_NAME, LAST_UPD_TS, LAST_UPD_USERID) VALUES (7039, 1, 'HELD BACK', GETDATE(), 'TEST')");
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, PERMIT_EFF_DT, PERMIT_APP_STATUS) " +
+                "VALUES (7039, 'SN01', 2026, 1, 1, 0, @e, 'HL')", "@e", System.DateTime.Today);
+            site.Sql("INSERT INTO coo.MCS_PERMIT_ODOW_SUP (ACCOUNT_NBR, PERMIT_CD, PERMIT_CCYY, PERMIT_MM, SEQ_NBR, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, APPLICATION_NBR, QUEUE_ID) " +
+                "VALUES (7039, 'SN01', 2026, 1, 1, 0, 'NPF', 'O', 439, 7039)");
+            site.Sql("INSERT INTO coo.MCS_WORK_QUEUE (QUEUE_ID, ACCOUNT_NBR, QUEUE_TYPE, STATUS, QUEUE_HOLD_DAYS, APPLICATION_NBR, DUE_DATE, DUE_TIME, CREATE_USERID, CREATE_TS, QUEUE_CYCLE) " +
+                "VALUES (7039, 7039, 'OO', 'HL', 1, 439, GETDATE(), '08:00:00', 'ADMIN', GETDATE(), 1)");
+            site.Sql("INSERT INTO coo.MCS_WORK_QUEUE_REASONS (QUEUE_ID, REASON_UID, REASON_VALUE) VALUES (7039, 1, 'Y')");
+            string earlier = System.DateTime.Today.AddDays(-5).ToString("yyyy-MM-dd") + "T00:00:00";
+            Run("executeHoldQueueBatchProcess", "<validateDate>" + earlier + "</validateDate><processDate>" + earlier + "</processDate><operationCode>U</operationCode>");
+            Assert.Equal("HL", System.Convert.ToString(site.Scalar("SELECT STATUS FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 7039")).Trim());
+
+            string today = System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
+            Run("executeHoldQueueBatchProcess", "<validateDate>" + today + "</validateDate><processDate>" + today + "</processDate><operationCode>U</operationCode>");
+            Assert.NotEqual("HL", System.Convert.ToString(site.Scalar("SELECT STATUS FROM coo.MCS_WORK_QUEUE WHERE QUEUE_ID = 7039")).Trim());
+        }
+
+        [Fact]
         public void TheStaleDatedRunsReportListsTheApplicationLeftAtItsBill()
         {
             // A single trip made through the pages and left at its bill; the run dated past its 90 stale days (StaleDateForOO).
