@@ -691,6 +691,8 @@ namespace RMSAgent.Standard.Dao.sql
             {
                 if (cmd != null)
                     cmd.Dispose();
+                if (dr != null)
+                    dr.Close();
                 if (conn != null)
                     conn.Close();
             }
