@@ -94,6 +94,8 @@ namespace PermitProxy {
 
             foreach (PermitAxleWgtDtoVo mcsPermitAxleWgtObject in mcsPermitAxleWgt)
             {
+                dto = null;
+
                 if (mcsPermitAxleWgtObject != null)
                 {
                     dto = new Utility.Standard.Dto.OO.Vo.PermitAxleWgtDtoVo();
@@ -530,6 +532,8 @@ namespace PermitProxy {
 
             foreach (McsPermitAxleWgtDto mcsPermitAxleWgtObject in mcsPermitAxleWgt)
             {
+                dto = null;
+
                 if (mcsPermitAxleWgtObject != null)
                 {
                     dto = new Utility.Standard.Dto.OO.McsPermitAxleWgtDto();
