@@ -170,6 +170,7 @@ namespace PermitProxy {
 
             foreach (PermitLoadChartValDtoVo permitLoadChartValDtoVo in mcsPermitLoadChartVal)
             {
+                permitLoadChartVal = null;
                 if (permitLoadChartValDtoVo != null)
                 {
                     permitLoadChartVal = new Utility.Standard.Dto.OO.Vo.PermitLoadChartValDtoVo();
