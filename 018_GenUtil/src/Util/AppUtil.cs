@@ -994,9 +994,8 @@ namespace GenUtil.Util
                         pdfreader.ConsolidateNamedDestinations();
                         int noOfPages = pdfreader.NumberOfPages;
 
-                        // The output is created while reading list entry 0, so that entry must be
-                        // a real path.
-                        if (fileCount == 0)
+                        // The output is created while reading the first non-blank entry.
+                        if (document == null)
                         {
                             document = new Document(pdfreader.GetPageSizeWithRotation(1));
                             margeFile = File.Open(margeFilePath + margeFileName, FileMode.Create, FileAccess.Write);
