@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using RMSAgent.Standard.Dao;
 using RMSAgent.Standard.Dto;
+using RMSAgent.Standard.RMSOutBound.Service;
 using RMSAgent.Standard.Service.Impl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Rms;
@@ -79,6 +80,39 @@ namespace Enterprise.Tests.RMSAgent
             var (entries, _) = Run("CIISC", 80m, 80m);
 
             Assert.Empty(entries);
+        }
+
+        /// <summary>The cart's payment rows; other lookups answer as RecordingDao does.</summary>
+        public class PaymentRows : RecordingDao
+        {
+            public List<MvFinPayMethodDto> Rows;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                return targetMethod.Name == "getPaymentListByFinTransId" ? Rows : base.Invoke(targetMethod, args);
+            }
+        }
+
+        [Fact]
+        public void TwoEftPaymentsOfOneCartPostEachAmountOnce()
+        {
+            AccountingEntryDao entryDao = Dao<AccountingEntryDao>();
+            EntRMSActivityService activity = DispatchProxy.Create<EntRMSActivityService, PaymentRows>();
+            ((PaymentRows)(object)activity).Rows = new List<MvFinPayMethodDto>
+            {
+                new MvFinPayMethodDto { FinTransId = 99, PayType = "CIEFT", PayAmt = 40m, PayRefNbr = "A1" },
+                new MvFinPayMethodDto { FinTransId = 99, PayType = "CIEFT", PayAmt = 60m, PayRefNbr = "A2" }
+            };
+            var service = new RMSServiceImpl(null, null, null, null, null, null, null,
+                Dao<AccountingControlDao>(), Dao<AccountingEntryAliasDao>(), entryDao, Dao<AccountingEntryItemDao>(),
+                Dao<AccountingTransactionAliasDao>(), Dao<AccountingTransactionDao>(), Dao<McsRmsBatchDao>(), activity, null, null);
+            MethodInfo build = typeof(RMSServiceImpl).GetMethod("insertAccountingEntryDetails", BindingFlags.Instance | BindingFlags.NonPublic);
+            build.Invoke(service, new object[] { new AccountingTransactionDto { Id = 1 }, new List<AccountingTransactionAliasDto>(),
+                new MvCartDto { CartId = 5, FinTransId = 99, Can = 12345 }, new RMSResponseDto { RmsBatchResponse = new BatchResponse() } });
+            var entries = ((RecordingDao)(object)entryDao).Inserted.Cast<AccountingEntryDto>().ToList();
+
+            Assert.Equal(100m, entries.Where(e => e.AccountIdentifier == "0011" && e.DebitFlag == "N").Sum(e => e.TransactionAmt));
+            Assert.Equal(100m, entries.Where(e => e.AccountIdentifier == "0071").Sum(e => e.TransactionAmt));
         }
     }
 }
