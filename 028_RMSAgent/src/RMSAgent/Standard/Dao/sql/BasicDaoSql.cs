@@ -325,12 +325,12 @@ namespace RMSAgent.Standard.Dao.sql
             int iRetVal = 0;
             DbDataReader dr=null;
             // A leading ORDER BY at index 0 is not removed. Everything from the last ORDER BY
-            // onward is cut. If the query ended in ')', one ')' is added back so the wrapping
-            // stays balanced.
+            // onward is cut. If the cut part closed a bracket opened before it, one ')' is added
+            // back so the wrapping stays balanced.
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
                 bool isBracea = false;
-                if (query[query.Length - 1] == ')')
+                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
                 {
                     isBracea = true;
                 }
@@ -376,7 +376,7 @@ namespace RMSAgent.Standard.Dao.sql
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
                 bool isBracea = false;
-                if (query[query.Length - 1] == ')')
+                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
                 {
                     isBracea = true;
                 }
@@ -391,8 +391,9 @@ namespace RMSAgent.Standard.Dao.sql
             sbSQL.Append(query);
             sbSQL.Append(") result");
             // PageIndex is 1-based. For example, PageIndex 3 and PageSize 10 select rnum 21 to 30.
-            // The @ names work only with SqlClient.
-            sbSQL.Append(")RESULT where RESULT.rnum between (@PageIndex - 1) * (@PageSize) + 1 and (@PageIndex) * (@PageSize)");
+            // OleDb gets positional markers, with the row bounds computed here.
+            bool positional = ProviderName == "System.Data.OleDb";
+            sbSQL.Append(positional ? ")RESULT where RESULT.rnum between ? and ?" : ")RESULT where RESULT.rnum between (@PageIndex - 1) * (@PageSize) + 1 and (@PageIndex) * (@PageSize)");
 
 
             cmd.CommandText = sbSQL.ToString();
@@ -403,8 +404,8 @@ namespace RMSAgent.Standard.Dao.sql
             }
 
             DbParameter[] paraPaged = CreateDBParameter(cmd, 2);
-            PopulateDBParameter(paraPaged[0], "PageIndex", index);
-            PopulateDBParameter(paraPaged[1], "PageSize", count);
+            PopulateDBParameter(paraPaged[0], "PageIndex", positional ? (index - 1) * count + 1 : index);
+            PopulateDBParameter(paraPaged[1], "PageSize", positional ? index * count : count);
             cmd.Parameters.AddRange(paraPaged);
 
             return cmd;
