@@ -95,7 +95,7 @@ namespace Utility.Standard.DataLayer.Abstract
                 if (query.ToUpper().IndexOf("ORDER BY") > 0)
                 {
                     bool rmbr = false;
-                    if (query[query.Length - 1] == ')')
+                    if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
                     {
                         rmbr = true;
                     }
@@ -148,7 +148,7 @@ namespace Utility.Standard.DataLayer.Abstract
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
                 bool rmbr = false;
-                if (query[query.Length - 1] == ')')
+                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
                 {
                     rmbr = true;
                 }
