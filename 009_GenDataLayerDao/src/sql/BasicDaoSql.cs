@@ -402,7 +402,7 @@ namespace GenDataLayer.Dao.Sql
                 bool removeBrace = false;
                 // A trailing ')' is put back after the cut. Everything from the last ORDER BY
                 // onward is dropped.
-                if (query[query.Length - 1] == ')')
+                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
                     removeBrace = true;
                 query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (removeBrace)
@@ -443,7 +443,7 @@ namespace GenDataLayer.Dao.Sql
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
                 bool removeBrace = false;
-                if (query[query.Length - 1] == ')')
+                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
                     removeBrace = true;
                 query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
                 if (removeBrace)
