@@ -53,5 +53,13 @@ namespace Enterprise.Tests.DataLayer
             IDbCommand command = connection.Commands.Single();
             Assert.Equal("select count(1) as rcount from ((select a from t where loc_id = @LOC_ID ))as mytable", command.CommandText);
         }
+
+        [Fact]
+        public void ACountOfAListSortedOnAFunctionAddsNoBracket()
+        {
+            Assert.ThrowsAny<Exception>(() => dao.givePagedCount(connection, loc("L01"), "select a from t where loc_id = @LOC_ID order by isnull(a, 0)"));
+
+            Assert.Equal("select count(1) as rcount from (select a from t where loc_id = @LOC_ID )as mytable", connection.Commands.Single().CommandText);
+        }
     }
 }
