@@ -61,8 +61,8 @@ namespace RMSAgent.Standard.Service.Impl
                         {
                             foreach (MvCustCrEscrowDto escrowDto in custCrEscrowDtos)
                             {
-                                // Each record gets its own try/catch inside the helper, so one bad
-                                // record is logged and skipped without stopping the loop.
+                                // The helper logs a failing record's exception and rethrows it, which
+                                // ends the loop and leaves the scope uncompleted.
                                 insertCanCelPaymentDetails(request, escrowDto, responseDto, ref isRecordExits);
                             }
 
@@ -93,7 +93,7 @@ namespace RMSAgent.Standard.Service.Impl
                     }
 
                     // isRecordExits is set only when a record's entry helper returns a positive
-                    // count. A run where every record was skipped, or threw, still reports "No
+                    // count. A run where every record was skipped still reports "No
                     // Data Found."
                     if (!isRecordExits)
                     {
@@ -107,8 +107,8 @@ namespace RMSAgent.Standard.Service.Impl
 
                     batchLogger.CommonProcess("End - RMSServiceImpl.insertCancelPaymentDetailsIntoRMS().");
                     // These shared fields hold per-run state. Clearing them keeps totals from
-                    // carrying into the next call. They sit inside the scope, so an exception
-                    // skips the reset.
+                    // carrying into the next call. The finally block repeats the reset when an
+                    // exception skips this one.
                     seperatorLength = 0;
                     triplet4CreditDebit.Clear();
                     // This must be the last step in the scope. Any earlier throw leaves the
@@ -119,6 +119,8 @@ namespace RMSAgent.Standard.Service.Impl
             catch (Exception exception)
             {
                 logger.fatal("Exception in RMSServiceImpl.insertCancelPaymentDetailsIntoRMS():" + exception);
+                responseDto.ErrorMsg = exception.Message;
+                responseDto.ErrorCode = 1;
                 responseDto.RmsBatchResponse.SuccessFlag = false;
                 batchLogger.CommonProcess("Exception in RMSServiceImpl.insertCancelPaymentDetailsIntoRMS()");
                 batchLogger.CommonProcess(responseDto.ErrorCode.ToString());
@@ -131,6 +133,8 @@ namespace RMSAgent.Standard.Service.Impl
             finally
             {
                 batchLogger.CommonProcess("Exiting RMSServiceImpl.insertCancelPaymentDetailsIntoRMS().");
+                seperatorLength = 0;
+                triplet4CreditDebit.Clear();
                 batchLogger?.DisplayLogByDiffFileNameSingFolder("RMSBatchProcess_CancelPayment");
             }
             logger.debug("Exiting RMSServiceImpl.insertCancelPaymentDetailsIntoRMS()");
@@ -142,8 +146,8 @@ namespace RMSAgent.Standard.Service.Impl
         /// <summary>
         /// Writes the balanced debit/credit entries for one cancelled payment. It appends that
         /// record's row to the match report and adds its debits to the running date totals. It
-        /// returns the number of rows counted for the batch record, or 0 if an exception was
-        /// caught.
+        /// returns the number of rows counted for the batch record. An exception is logged and
+        /// rethrown.
         /// </summary>
         private int insertAccountingEntryDetailsForCancelPayment(AccountingTransactionDto accTransactionDto, AccountingTransactionAliasDto accTransactionAliasDto, MvCustCrEscrowDto escrowDto, RMSResponseDto responseDto)
         {
@@ -292,6 +296,7 @@ namespace RMSAgent.Standard.Service.Impl
             catch (Exception exception)
             {
                 logger.fatal("Exception in RMSServiceImpl.insertAccountingEntryDetailsForCancelPayment():" + exception);
+                throw;
             }
             logger.debug("Exiting RMSServiceImpl.insertAccountingEntryDetailsForCancelPayment()");
             return count;
@@ -299,7 +304,7 @@ namespace RMSAgent.Standard.Service.Impl
         }
         /// <summary>
         /// Writes the batch row, transaction, alias and entries for one cancelled payment, then
-        /// marks the batch row PROCESSED. Exceptions are logged and swallowed, so SuccessRecords is
+        /// marks the batch row PROCESSED. Exceptions are logged and rethrown, so SuccessRecords is
         /// not incremented for a failed record.
         /// </summary>
         private void insertCanCelPaymentDetails(RMSRequestDto request, MvCustCrEscrowDto escrowDto, RMSResponseDto responseDto, ref bool isRecordExits)
@@ -357,6 +362,7 @@ namespace RMSAgent.Standard.Service.Impl
             catch (Exception exception)
             {
                 logger.fatal("Exception in RMSServiceImpl.insertCanCelPaymentDetails():" + exception);
+                throw;
             }
             logger.debug("Exiting RMSServiceImpl.insertCanCelPaymentDetails()");
         }
@@ -366,7 +372,7 @@ namespace RMSAgent.Standard.Service.Impl
 
         /// <summary>
         /// Posts stored-credit refunds for the given date, following the same per-record steps as
-        /// cancelled payments. No TransactionScope is opened in this method.
+        /// cancelled payments. Each record's writes share a TransactionScope of their own.
         /// </summary>
         public RMSResponseDto insertStoredCreditToRefundDetailsToRms(RMSRequestDto request)
         {
@@ -407,6 +413,12 @@ namespace RMSAgent.Standard.Service.Impl
                             // reruns do not post it twice.
                             if (NotExistInMcsRMSBatch(escrowDto.EscrowNbr, request.Mode))
                             {
+                                using (TransactionScope recordScope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions
+                                {
+                                    IsolationLevel = IsolationLevel.ReadCommitted,
+                                    Timeout = new TimeSpan(0, UtilSettings.TransactionTimeout, 0)
+                                }))
+                                {
                                 McsRmsBatchDto batchDto = ConvertToMcsRmsBatchDto(escrowDto.EscrowNbr, request);
                                 _mcsRmsBatchDao.insertMcsRmsBatchDto(batchDto);
 
@@ -445,6 +457,8 @@ namespace RMSAgent.Standard.Service.Impl
                                 _mcsRmsBatchDao.updateMcsRmsBatchDto(batchDto);
                                 responseDto.ScanNbr = batchDto.ScanNbr;
                                 responseDto.RmsBatchResponse.SuccessRecords++;
+                                recordScope.Complete();
+                                }
                             }
                         }
 
@@ -456,8 +470,8 @@ namespace RMSAgent.Standard.Service.Impl
                     {
                         responseDto.RmsBatchResponse.MessageToUser = "No Records found for Refund Date " + StringUtil.DateToString(request.PaymentDate) + ".";
                     }
-                    // The shared report state is reset only when a date was given, and only if no
-                    // exception occurred first.
+                    // The shared report state is reset here, and again in the finally block when
+                    // an exception skips this reset.
                     seperatorLength = 0;
                     triplet4CreditDebit.Clear();
                 }
@@ -487,7 +501,7 @@ namespace RMSAgent.Standard.Service.Impl
             }
             catch (Exception exception)
             {
-                // Unlike the cancel-payment run, this catch sets ErrorCode and ErrorMsg, so
+                // As in the cancel-payment run, this catch sets ErrorCode and ErrorMsg, so
                 // callers see the failure in the response fields.
                 responseDto.ErrorMsg = exception.Message;
                 responseDto.ErrorCode = 1;
@@ -503,6 +517,8 @@ namespace RMSAgent.Standard.Service.Impl
             finally
             {
                 batchLogger.CommonProcess("Exiting RMSServiceImpl.insertStoredCreditToRefundDetailsToRms().");
+                seperatorLength = 0;
+                triplet4CreditDebit.Clear();
                 batchLogger?.DisplayLogByDiffFileNameSingFolder("RMSBatchProcess_StoredCreditToRefundDets");
             }
             logger.debug("Exiting RMSServiceImpl.insertStoredCreditToRefundDetailsToRms()");
