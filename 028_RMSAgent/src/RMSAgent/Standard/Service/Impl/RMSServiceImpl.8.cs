@@ -342,8 +342,8 @@ namespace RMSAgent.Standard.Service.Impl
                 batchLogger.CommonProcess(rmsResponseDto.RmsBatchResponse.toString());
                 batchLogger.CommonProcess("End - RMSServiceImpl.insertAuditDetailsIntoRMS().");
                 // The separator width and the per-date triplets are instance state shared by the
-                // report helpers; they are reset only on the success path, so after an exception
-                // they carry into the next call on this instance.
+                // report helpers; they are reset here and again after an exception, so they do not
+                // carry into the next call on this instance.
                 seperatorLength = 0;
                 triplet4CreditDebit.Clear();
             }
@@ -359,9 +359,11 @@ namespace RMSAgent.Standard.Service.Impl
                     rmsResponseDto.ErrorMsg = rmsResponseDto.ErrorMsg + ", Mainframe Userid should be required for user '" + userIdOfMainFrameUserIdBlank + "'";
 
                 }
-                // SuccessFlag is set true even after an exception; callers must check ErrorCode to
-                // tell failure from success.
-                rmsResponseDto.RmsBatchResponse.SuccessFlag = true;
+                // SuccessFlag is false after an exception; ErrorCode also tells failure from
+                // success.
+                rmsResponseDto.RmsBatchResponse.SuccessFlag = false;
+                seperatorLength = 0;
+                triplet4CreditDebit.Clear();
                 batchLogger.CommonProcess("Exception in RMSServiceImpl.insertAuditDetailsIntoRMS()");
                 batchLogger.CommonProcess(rmsResponseDto.ErrorCode.ToString());
                 batchLogger.CommonProcess(rmsResponseDto.ErrorMsg);
