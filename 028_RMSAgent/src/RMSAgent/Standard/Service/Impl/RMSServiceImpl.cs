@@ -275,7 +275,7 @@ namespace RMSAgent.Standard.Service.Impl
                 {
                     responseDto.ErrorMsg = responseDto.ErrorMsg + ", Mainframe Userid should be required for user '" + userIdOfMainFrameUserIdBlank + "'";
                 }
-                responseDto.RmsBatchResponse.SuccessFlag = true;
+                responseDto.RmsBatchResponse.SuccessFlag = false;
                 batchLogger.CommonProcess("Exception in RMSServiceImpl.insertPaymentDetailsintoRMS()");
                 batchLogger.CommonProcess(responseDto.ErrorCode.ToString());
                 batchLogger.CommonProcess(responseDto.ErrorMsg);
@@ -362,7 +362,7 @@ namespace RMSAgent.Standard.Service.Impl
 
         /// <summary>
         /// Writes one cart's batch record, accounting transaction, aliases and entries. Exceptions
-        /// here are logged and not rethrown, so the caller still completes its transaction scope.
+        /// here are logged and rethrown, so the caller does not complete its transaction scope.
         /// </summary>
         private void insertDetailsInRMS(MvCartDto cartDto, RMSRequestDto request, RMSResponseDto responseDto, ref Boolean isRecordExits)
         {
@@ -439,6 +439,7 @@ namespace RMSAgent.Standard.Service.Impl
             catch (Exception ex)
             {
                 logger.fatal("Exception in RMSServiceImpl.insertDetailsInRMS():" + ex);
+                throw;
             }
             logger.debug("Exiting RMSServiceImpl.insertDetailsInRMS()");
         }
