@@ -43,9 +43,9 @@ namespace RMSAgent.Standard
 
             //RMSSubmit
             container.RegisterType<IRestManagerFactory, RestManagerFactory>();
-            container.RegisterType<EntRMSActivityService, EntRMSActivityServiceImpl>();
-            container.RegisterType<IRPRMSActivityService, IRPRMSActivityServiceImpl>();
-            container.RegisterType<OORMSActivityService, OORMSActivityServiceImpl>();
+            container.RegisterSingleton<EntRMSActivityService, EntRMSActivityServiceImpl>();
+            container.RegisterSingleton<IRPRMSActivityService, IRPRMSActivityServiceImpl>();
+            container.RegisterSingleton<OORMSActivityService, OORMSActivityServiceImpl>();
         }
 
 
