@@ -110,6 +110,7 @@ namespace RoutingDataLayer.Dao.sql
                 Warning = @Warning,
                 WarningMsg = @WarningMsg,
                 Width = @Width
+            where OBJECTID = @OBJECTID
 ";
 
         /// <summary>
