@@ -118,7 +118,7 @@ namespace RoutingDataLayer.Dao.sql
                 Width = @Width,
                 X = @X,
                 Y = @Y
-";
+            WHERE OBJECTID = @OBJECTID";
 
 
         private static string SQL_DELETE_MCS_PERMIT_POINT_RESTRICTIONS = @"Delete from " + SCHEMA + @".MCS_PERMIT_POINT_RESTRICTIONS";
