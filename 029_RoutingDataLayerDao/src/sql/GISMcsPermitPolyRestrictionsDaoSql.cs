@@ -118,7 +118,8 @@ namespace RoutingDataLayer.Dao.sql
                                                            "                TotalLanes = @TotalLanes,\r\n" +
                                                            "                Warning = @Warning,\r\n" +
                                                            "                WarningMsg = @WarningMsg,\r\n" +
-                                                           "                Width = @Width\r\n";
+                                                           "                Width = @Width\r\n" +
+                                                           "            WHERE OBJECTID = @OBJECTID";
 
         private static String SQL_DELETE_MCS_PERMIT_POLY_RESTRICTIONS = "Delete from " + SCHEMA + ".MCS_PERMIT_POLY_RESTRICTIONS";
 
