@@ -193,9 +193,8 @@ namespace RoutingDataLayer.Dao.sql
                 dto.setStructure(getStringValue(dr, "Structure"));
                 dto.setFeatureCrossed(getStringValue(dr, "FeatureCross"));
                 // The query selects KB.AREA_ without an alias, so the reader column is named
-                // AREA_, not Area; this read depends on how getIntValue handles a column name it
-                // cannot find.
-                dto.setArea(getIntValue(dr, "Area"));
+                // AREA_, not Area.
+                dto.setArea(getIntValue(dr, "AREA_"));
                 dto.setDistrict(getStringValue(dr, "District"));
                 // STR_NAME must contain a '-' or array[1] throws IndexOutOfRange, and the part
                 // after the dash must be at least one character long because its first character
