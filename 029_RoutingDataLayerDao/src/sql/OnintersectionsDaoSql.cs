@@ -62,8 +62,7 @@ namespace RoutingDataLayer.Dao.sql
      ints1.junction_id=ints2.junction_id)
 ";
         /// <summary>
-        /// There is no WHERE clause, so this statement sets every row in the table to the same
-        /// values.
+        /// Sets the values of the row whose OBJECTID matches the DTO.
         /// </summary>
         private static string SQL_UPDATE_ONINTERSECTIONS = "Update " + SCHEMA + ".ONINTERSECTIONS" + @"
             set ALT_STREET_NAME = @ALT_STREET_NAME,
@@ -75,6 +74,7 @@ namespace RoutingDataLayer.Dao.sql
                 ROAD_CLASS_NBR = @ROAD_CLASS_NBR,
                 Shape = @Shape,
                 STREET_NAME = @STREET_NAME
+            where OBJECTID = @OBJECTID
 ";
         /// <summary>
         /// There is no WHERE clause, so this removes every intersection row.
@@ -178,8 +178,7 @@ namespace RoutingDataLayer.Dao.sql
 
         }
         /// <summary>
-        /// Writes the DTO's values. Because the UPDATE has no filter, every row receives them,
-        /// including JUNCTION_ID and OBJECTID.
+        /// Writes the DTO's values to the row with the DTO's OBJECTID.
         /// </summary>
         public void updateOnintersectionsDto(OnintersectionsDto onintersectionsDto)
         {
