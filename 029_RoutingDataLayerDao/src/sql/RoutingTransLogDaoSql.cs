@@ -102,18 +102,16 @@ namespace RoutingDataLayer.Dao.sql
 			+ " and LOG_SRVC_TS=@LOG_SRVC_TS";
 
 		/// <summary>
-		/// Finds the transaction of the newest log entry whose row text matches the pattern. The
-		/// outer query matches on the timestamp alone, so every entry sharing that newest timestamp
-		/// is returned, whatever its table or transaction.
+		/// Finds the transaction of the newest log entry whose row text matches the pattern.
+		/// Matching entries are returned newest first, and only the first row read is used.
 		/// </summary>
 		private static String SQL_GET_SRVC_TRANS_ID 
 			= " SELECT SRVC_TRANS_ID " 
-			+ " FROM "+SCHEMA+".MCS_TRANS_LOG "+" WHERE LOG_SRVC_TS = " 
-			+ " ( SELECT MAX(LOG_SRVC_TS) "
 			+ " FROM "+SCHEMA+".MCS_TRANS_LOG "+" WHERE DB2_TABLE_NAME = @DB2_TABLE_NAME " 
 			+ " AND CONTROL_RECORD_F <> @CONTROL_RECORD_F"
 			+ " AND ROW_IMAGE_TYPE_IND = @ROW_IMAGE_TYPE_IND " 
-			+ " AND ROW_IMAGE_TXT LIKE @ROW_IMAGE_TXT )";
+			+ " AND ROW_IMAGE_TXT LIKE @ROW_IMAGE_TXT "
+			+ " ORDER BY LOG_SRVC_TS DESC";
 
 		/// <summary>
 		/// Picks earlier before-images of updates for one transaction. Entries are newest first and
@@ -1186,9 +1184,9 @@ namespace RoutingDataLayer.Dao.sql
 
                 rs = pstmt.ExecuteReader();
 
-                // Every matching row overwrites the id, so the last row read wins. If nothing
+                // Only the first row, the newest match, is read. If nothing
                 // matches, the DTO comes back with its default id rather than null.
-                while (rs.Read())
+                if (rs.Read())
                 {
                     retDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));
                 }
@@ -1236,6 +1234,7 @@ namespace RoutingDataLayer.Dao.sql
             DbConnection conn = null;
             DbCommand pstmt = null;
             DbDataReader rs = null;
+            bool cursorOpened = false;
 
             Dictionary<String, Object> debugData = new Dictionary<String, Object>(); 
 
@@ -1266,7 +1265,8 @@ namespace RoutingDataLayer.Dao.sql
 
                 pstmt.Parameters.AddRange(param);
 
-                rs = pstmt.ExecuteReader();
+                rs = pstmt.ExecuteReader(CommandBehavior.CloseConnection);
+                cursorOpened = true;
             }
 
             catch (DbException dse)
@@ -1284,16 +1284,19 @@ namespace RoutingDataLayer.Dao.sql
 		    }
             finally
             {
-                // The reader is closed here before it is returned, so a caller receives a reader
-                // that has already been closed, and fetchCursor on it does not yield rows.
-                if (pstmt != null)
-                    pstmt.Cancel();
+                // Resources are released here only on failure. An opened reader is returned for
+                // fetchCursor, and closing it later also closes the connection.
+                if (!cursorOpened)
+                {
+                    if (pstmt != null)
+                        pstmt.Cancel();
 
-                if (rs != null)
-                    rs.Close();
+                    if (rs != null)
+                        rs.Close();
 
-                if (conn != null)
-                    conn.Close();
+                    if (conn != null)
+                        conn.Close();
+                }
             }
             logger.debug("Ending RoutingTransLogDaoSql.openCursor()");
 
