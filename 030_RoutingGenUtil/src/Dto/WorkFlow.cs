@@ -6,6 +6,7 @@ namespace RoutingGenUtil.Dto
    public class WorkFlow
     {
         private string section;
+        private WorkFlowEditMatrix editMatrix;
         public void SerializetoXML()
         {
         }
@@ -20,14 +21,19 @@ namespace RoutingGenUtil.Dto
             // WorkFlowEditMatrix.
             XmlNodeReader reader = new XmlNodeReader(doc.DocumentElement);
             XmlSerializer ser = new XmlSerializer(obj.GetType());
-            // The result lives only in a local, so the loaded matrix is not kept after this method
+            // The result is kept in a field so the loaded matrix is available after this method
             // returns.
             obj = (WorkFlowEditMatrix)ser.Deserialize(reader);
+            editMatrix = obj;
         }
         public string Section
         {
             get { return section; }
             set { section = value; }
+        }
+        public WorkFlowEditMatrix EditMatrix
+        {
+            get { return editMatrix; }
         }
     }
 }
