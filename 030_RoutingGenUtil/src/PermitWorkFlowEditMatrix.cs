@@ -152,9 +152,9 @@ namespace RoutingGenUtil
                 }
                 foreach (string item in GroupNames)
                 {
-                    // This check is case-sensitive, unlike the Role match, so "Admin" is excluded
-                    // when only "ADMIN" is allowed.
-                    if (!AssignToGroupList.Contains(item))
+                    // This check ignores case, like the Role match, so "Admin" is kept
+                    // when "ADMIN" is allowed.
+                    if (!AssignToGroupList.Contains(item, StringComparer.OrdinalIgnoreCase))
                         ExcludedItemList.Add(item);
                 }
 
