@@ -137,6 +137,8 @@ namespace RoutingGenUtil
             }
             for (int i = 0; i < nodes.Count; i++)
             {
+                if (nodes[i].NodeType != XmlNodeType.Element)
+                    continue;
                 XmlNodeList nodesCustList;
                 nodesCustList = nodes[i].SelectNodes("add");
                 setTagetDictionary = new Dictionary<string, string>();
@@ -159,9 +161,10 @@ namespace RoutingGenUtil
 
             // Entries are keyed by the virtual path and dropped when the file changes, through the
             // file dependency.
-            if (System.Web.HttpContext.Current.Cache[filename] != null)
+            object cached = System.Web.HttpContext.Current.Cache[filename];
+            if (cached != null)
             {
-                return (Dictionary<string, Dictionary<string, string>>)System.Web.HttpContext.Current.Cache[filename];
+                return (Dictionary<string, Dictionary<string, string>>)cached;
             }
             else
             {
