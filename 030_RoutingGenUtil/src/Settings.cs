@@ -28,15 +28,26 @@ namespace RoutingGenUtil
         {
             get
             {
-                // The check and the Add below are not locked, so two first requests can both see
-                // null; Application.Add then stores a second value under the same key, and later
-                // indexer reads return the first one.
+                // The creating check and the Add below run under the application lock, so only one
+                // first request stores a context and the others read that same instance.
                 ApplicationContext ctx =
                     (ApplicationContext) HttpContext.Current.Application["AppContext"];
                 if (ctx == null)
                 {
-                    ctx = new ApplicationContext();
-                    HttpContext.Current.Application.Add("AppContext", ctx);
+                    HttpContext.Current.Application.Lock();
+                    try
+                    {
+                        ctx = (ApplicationContext) HttpContext.Current.Application["AppContext"];
+                        if (ctx == null)
+                        {
+                            ctx = new ApplicationContext();
+                            HttpContext.Current.Application.Add("AppContext", ctx);
+                        }
+                    }
+                    finally
+                    {
+                        HttpContext.Current.Application.UnLock();
+                    }
                 }
                 return ctx;
             }
@@ -363,8 +374,8 @@ namespace RoutingGenUtil
         }
 
         /// <summary>
-        /// Hides the given controls when the user's first role is ExtUser or ProcessingAgent; any
-        /// later roles are not checked, so the outcome depends on role order.
+        /// Hides the given controls when any of the user's roles is ExtUser or ProcessingAgent,
+        /// regardless of role order.
         /// </summary>
         public static void HideControlsIfWebPro(params WebControl[] controls)
         {
@@ -375,7 +386,7 @@ namespace RoutingGenUtil
                 {
                     if (controls.Length > 0)
                     {
-                        if ((roles[0] == CustomRoles.ExtUser) || (roles[0] == CustomRoles.ProcessingAgent))
+                        if ((Array.IndexOf(roles, CustomRoles.ExtUser) >= 0) || (Array.IndexOf(roles, CustomRoles.ProcessingAgent) >= 0))
                         {
                             foreach (WebControl control in controls)
                             {
