@@ -57,11 +57,11 @@ namespace RoutingGenUtil.Util
                     string content = reg.Replace(help.Element("CONTENT").Value, "");
                     string contentFR = reg.Replace(help.Element("CONTENT_FR").Value, "");
 
-                    // Only double quotes are escaped. For example, say "go" becomes say \"go\". An
-                    // existing backslash is left as is, and the ID is put inside single quotes
-                    // without escaping.
-                    xmlEN.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim() + "'] = \"" + content.Trim().Replace("\"", @"\"+ "\"") + "\";");
-                    xmlFR.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim() + "'] = \"" + contentFR.Trim().Replace("\"", @"\" + "\"") + "\";");
+                    // Backslashes and double quotes are escaped. For example, say "go" becomes say
+                    // \"go\". The ID is put inside single quotes with backslashes and single quotes
+                    // escaped.
+                    xmlEN.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim().Replace(@"\", @"\\").Replace("'", @"\'") + "'] = \"" + content.Trim().Replace(@"\", @"\\").Replace("\"", @"\"+ "\"") + "\";");
+                    xmlFR.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim().Replace(@"\", @"\\").Replace("'", @"\'") + "'] = \"" + contentFR.Trim().Replace(@"\", @"\\").Replace("\"", @"\" + "\"") + "\";");
 
                 }
                 xmlHelp = xmlEN.ToString();
@@ -69,10 +69,10 @@ namespace RoutingGenUtil.Util
 
                 string enkey_cache = item + "_" + LanguagePreferences.ENGLISH;
                 // Cache.Add does not overwrite an existing key, so an entry that already exists is
-                // replaced through the indexer instead. That path drops the file dependency.
+                // replaced through Cache.Insert instead, keeping the file dependency.
                 if (HttpRuntime.Cache[enkey_cache] != null)
                 {
-                    HttpRuntime.Cache[enkey_cache] = xmlHelp;
+                    HttpRuntime.Cache.Insert(enkey_cache, xmlHelp, new CacheDependency(HttpContext.Current.Server.MapPath("~/XML/help.xml")));
                 }
                 else
                 {
@@ -82,7 +82,7 @@ namespace RoutingGenUtil.Util
                 string frkey_cache = item + "_" + LanguagePreferences.FRENCH;
                 if (HttpRuntime.Cache[frkey_cache] != null)
                 {
-                    HttpRuntime.Cache[frkey_cache] = xmlHelpFR;
+                    HttpRuntime.Cache.Insert(frkey_cache, xmlHelpFR, new CacheDependency(HttpContext.Current.Server.MapPath("~/XML/help.xml")));
                 }
                 else
                 {
