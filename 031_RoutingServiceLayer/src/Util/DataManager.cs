@@ -136,7 +136,7 @@ namespace RoutingServiceLayer.Util
                 cmd.Connection = conn;
 
                 cmd.CommandText = Command;
-                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandType = Type;
 
                 // A null dictionary means the command gets no parameters. An empty dictionary has
                 // the same effect.
@@ -307,7 +307,7 @@ namespace RoutingServiceLayer.Util
 
                         cmd.CommandText = Command[i];
                         currentCommand = Command[i];
-                        cmd.CommandType = CommandType.StoredProcedure;
+                        cmd.CommandType = Type;
 
                         // check if there is a parameter for this order or i have previous parameters else none for this order
                         if (Parameter.Count > i && Parameter[i] != null)
@@ -390,7 +390,7 @@ namespace RoutingServiceLayer.Util
                 cmd.Connection = conn;
 
                 cmd.CommandText = Command;
-                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandType = Type;
 
                 if (Parameter != null)
                 {
