@@ -58,16 +58,14 @@ namespace RoutingServiceLayer.Util
                             if (content == "1")
                             {
                                 //checking Gross weight
-                                grossweightVal = node.SelectSingleNode("//" + ODOWConstants.permitApprovalNodeNames.RULE + "/" + ODOWConstants.permitApprovalNodeNames.VALUE).InnerText;
-                                // The XPath starts with "//", so it searches the whole document,
-                                // not this node. It therefore takes the first Rule/Value in the
-                                // file.
+                                grossweightVal = node.SelectSingleNode(ODOWConstants.permitApprovalNodeNames.VALUE).InnerText;
+                                // The XPath is relative, so it reads the Value of this rule node.
                                 if (grossWeight > Convert.ToDouble(grossweightVal))
                                 {
                                     // The status comes from the Yes element and the description
-                                    // from the No element under the same group key.
-                                    ruleSubStatus = xmlDoc.SelectSingleNode("//" + ODOWConstants.permitApprovalNodeNames.PERMITAPPROVAL + "/" + key + "/" + ODOWConstants.permitApprovalNodeNames.RULE + "/" + ODOWConstants.permitApprovalNodeNames.YES).InnerText;
-                                    finalRuleDescription = xmlDoc.SelectSingleNode("//" + ODOWConstants.permitApprovalNodeNames.PERMITAPPROVAL + "/" + key + "/" + ODOWConstants.permitApprovalNodeNames.RULE + "/" + ODOWConstants.permitApprovalNodeNames.NO).InnerText;
+                                    // from the No element of this rule node.
+                                    ruleSubStatus = node.SelectSingleNode(ODOWConstants.permitApprovalNodeNames.YES).InnerText;
+                                    finalRuleDescription = node.SelectSingleNode(ODOWConstants.permitApprovalNodeNames.NO).InnerText;
                                     returnFinalXmlContent = returnFinalXmlContent + ruleSubStatus + "#" + grossweightVal;
                                     return returnFinalXmlContent;
                                 }
