@@ -294,6 +294,8 @@ namespace RoutingServiceLayer.Util
 
                 generaltable.Rows.Add(dr);
                 ReportDocument rptDoc = new ReportDocument();
+                try
+                {
                 rptDoc.Load(ODOWConstants.Urls.CrystalReports.RoutingDirectionandRestriction);
                 // Subreports are given the same DataSet as the main report. Without this they
                 // render no data.
@@ -313,10 +315,13 @@ namespace RoutingServiceLayer.Util
                     totalNoOfPages = noOfPages;
                 }
 
-                // The document is only closed on success. If export fails, the exception path
-                // skips Close and Dispose.
-                rptDoc.Close();
-                rptDoc.Dispose();
+                }
+                finally
+                {
+                    // The document is closed whether or not export and page counting succeed.
+                    rptDoc.Close();
+                    rptDoc.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -437,9 +442,17 @@ namespace RoutingServiceLayer.Util
 			// order does not change the output.
 			SI.Rows.Add(dr1);
 			ReportDocument rptDoc = new ReportDocument();
-			rptDoc.Load(ODOWConstants.Urls.CrystalReports.RestrictionReport);
-			rptDoc.SetDataSource(ds);
-			rptDoc.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, filename);
+			try
+			{
+				rptDoc.Load(ODOWConstants.Urls.CrystalReports.RestrictionReport);
+				rptDoc.SetDataSource(ds);
+				rptDoc.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, filename);
+			}
+			finally
+			{
+				rptDoc.Close();
+				rptDoc.Dispose();
+			}
 			return filename;
 		}
         /// <summary>
