@@ -54,7 +54,17 @@ namespace RoutingServiceLayer.Util
         {
             String title = "";
             OOServiceClient oOServiceClient = new OOServiceClient();
-            CdPermitTypesDto permitTyeDto = oOServiceClient.getCdPermitTypesDto(ODOWSettings.BaseJuris, odowFunctionName, permitSeqNbr);
+            CdPermitTypesDto permitTyeDto;
+            try
+            {
+                permitTyeDto = oOServiceClient.getCdPermitTypesDto(ODOWSettings.BaseJuris, odowFunctionName, permitSeqNbr);
+                oOServiceClient.Close();
+            }
+            catch
+            {
+                oOServiceClient.Abort();
+                throw;
+            }
             if (UtilSettings.SessionContext.UserLanguagePref.Equals("F"))
             {
                 title = StringUtil.ChangeToProperCase(permitTyeDto.PermitNameFr.Trim());
