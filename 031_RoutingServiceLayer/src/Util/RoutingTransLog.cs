@@ -36,10 +36,11 @@ namespace RoutingServiceLayer.Util
         public static String MICRO_TAX_RETURN_PAYMENT_PROCESS = "TXPY";
         public static String INVOICE_PROGRAM_ID = "INV";
         /// <summary>
-        /// Static and shared by every instance in the process. It is read and written without a
-        /// lock, so two threads can pick the same timestamp.
+        /// Static and shared by every instance in the process. It is read and written under
+        /// lastLogServiceTsLock, so two threads cannot pick the same timestamp.
         /// </summary>
         private static DateTime lastLogServiceTs = DateTime.Now;
+        private static readonly object lastLogServiceTsLock = new object();
 
         /** constructor */
         public RoutingTransLog()
@@ -135,6 +136,8 @@ namespace RoutingServiceLayer.Util
 
                 routingTransLogDto.setRowImageText(rowImageText);
 
+                lock (lastLogServiceTsLock)
+                {
                 DateTime currentDateTime = System.DateTime.Now;
 
                 // Logging time needs to be unique to preserve the log service timestamp key
@@ -152,6 +155,7 @@ namespace RoutingServiceLayer.Util
                 // Updated only after the insert succeeds, so a failed insert does not move the key
                 // sequence forward.
                 lastLogServiceTs = currentDateTime;
+                }
 
             }
             catch (Exception e)
