@@ -175,11 +175,11 @@ namespace RoutingWebApp.AutomatedRouting
                     if (StringUtil.equalsIgnoreCase(loadEntryOption, "OPT-3"))
                     {
                         List<PermitLoadChartValDtoVo> listLoadChartValVo = oOService.getAllPermitLoadChartVos(context.PermitAccountNo, context.PermitCd, context.PermitCcYy, context.PermitSupSeqNo, ODOWSettings.BaseJuris, prmLoadDim.LoadChartUid, context.UserLanguagePref);
-                        decimal maximumValueTwoLanes = listLoadChartValVo.Select(a => a.AllwdWidthTwoLane).Max();
-                        decimal maximumValueMultiLane = listLoadChartValVo.Select(a => a.AllwdWidthMultiLane).Max();
+                        decimal maximumValueTwoLanes = listLoadChartValVo.Select(a => a.AllwdWidthTwoLane).DefaultIfEmpty().Max();
+                        decimal maximumValueMultiLane = listLoadChartValVo.Select(a => a.AllwdWidthMultiLane).DefaultIfEmpty().Max();
                         windshieldWidthAllowed = maximumValueTwoLanes > maximumValueMultiLane ? maximumValueTwoLanes : maximumValueMultiLane;
-                        windshieldHeightAllowed = listLoadChartValVo.Select(a => a.AllwdHeight).Max();
-                        windshieldLengthAllowed = listLoadChartValVo.Select(a => a.AllwdLength).Max();
+                        windshieldHeightAllowed = listLoadChartValVo.Select(a => a.AllwdHeight).DefaultIfEmpty().Max();
+                        windshieldLengthAllowed = listLoadChartValVo.Select(a => a.AllwdLength).DefaultIfEmpty().Max();
 
                         //Checking for Markings
                         if (listLoadChartValVo.Where(a => a.WidthHtaOnly == Constants.YES).Count() > 0)
@@ -249,7 +249,7 @@ namespace RoutingWebApp.AutomatedRouting
                         if (context.IrpFunction == "CPR")
                         {
                             ODPermitHistDto odPermitHistoryDto = oOService.getPermitHistDtos(Oldsupplement.AccountNbr, Oldsupplement.PermitCode, Oldsupplement.PermitYear, Oldsupplement.SupplimentSeqNbr, Oldsupplement.PermitMm, Oldsupplement.SuppNbr);
-                            if ((odPermitDtoParm.PermitEffDT.Date != odPermitHistoryDto.PermitEffDT || odPermitDtoParm.PermitEffDt2.Date != odPermitHistoryDto.PermitEffDt2.Date || odPermitDtoParm.PermitEffDt3.Date != odPermitHistoryDto.PermitEffDt3.Date || odPermitDtoParm.PermitExpDT.Date != odPermitHistoryDto.PermitExpDT.Date || odPermitDtoParm.PermitExpDt2.Date != odPermitHistoryDto.PermitExpDt2.Date || odPermitDtoParm.PermitExpDt3.Date != odPermitHistoryDto.PermitExpDt3.Date) && (mcsPermitRouteDto == null || mcsPermitRouteDto.RouteStatusDate == DateTime.MinValue))
+                            if ((odPermitDtoParm.PermitEffDT.Date != odPermitHistoryDto.PermitEffDT.Date || odPermitDtoParm.PermitEffDt2.Date != odPermitHistoryDto.PermitEffDt2.Date || odPermitDtoParm.PermitEffDt3.Date != odPermitHistoryDto.PermitEffDt3.Date || odPermitDtoParm.PermitExpDT.Date != odPermitHistoryDto.PermitExpDT.Date || odPermitDtoParm.PermitExpDt2.Date != odPermitHistoryDto.PermitExpDt2.Date || odPermitDtoParm.PermitExpDt3.Date != odPermitHistoryDto.PermitExpDt3.Date) && (mcsPermitRouteDto == null || mcsPermitRouteDto.RouteStatusDate == DateTime.MinValue))
                             {
                                 isComRoute = true;
                             }
