@@ -26,11 +26,12 @@ namespace RoutingWebApp
                 // A posted communicationString is the signed hand-off; validating it fills the
                 // shared session context used below.
                 SessionContext sessionContext = ServiceUtil.ValidateCommunicationString();
-                UtilSettings.SessionContext.ApplicationType = "ROUTING";
                 if (StringUtil.isEmpty(sessionContext.UserId))
                 {
                     Response.Write("User id not found.");
+                    return;
                 }
+                UtilSettings.SessionContext.ApplicationType = "ROUTING";
                 if (StringUtil.isNotBlank(UtilSettings.SessionContext.IrpFunction))
                 {
                     pageURL = PageControllerForAutomatedRouting.redirectToPage(ServiceUtil.getCelticEncrypted(UtilSettings.SessionContext.IrpFunction), false, true);
