@@ -275,7 +275,7 @@ namespace RoutingWebApp.WebServices
                 {
                     weight = "= " + Convert.ToDouble(weight);
                 }
-                else if (StringUtil.equalsIgnoreCase(cmpOperator.ToLower(), "not equal to"))
+                else if (StringUtil.equalsIgnoreCase(cmpOperator, "not equal to"))
                 {
                     weight = "<> " + Convert.ToDouble(weight);
                 }
@@ -381,13 +381,15 @@ namespace RoutingWebApp.WebServices
                 byte[] imagearray = flexImageVoObj.ImageData;
                 if (imagearray != null && imagearray.Length > 0)
                 {
-                    System.Drawing.Image convertedImage = System.Drawing.Image.FromStream(new System.IO.MemoryStream(imagearray));
-
-                    System.Drawing.Bitmap oBitmap = new System.Drawing.Bitmap(convertedImage.Width, convertedImage.Height);
-                    System.Drawing.Graphics oGraphic = System.Drawing.Graphics.FromImage(oBitmap);
-                    oGraphic.Clear(System.Drawing.Color.White);
-                    oGraphic.DrawImage(convertedImage, 0, 0, convertedImage.Width, convertedImage.Height);
-                    oBitmap.Save(filePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    using (System.IO.MemoryStream imageStream = new System.IO.MemoryStream(imagearray))
+                    using (System.Drawing.Image convertedImage = System.Drawing.Image.FromStream(imageStream))
+                    using (System.Drawing.Bitmap oBitmap = new System.Drawing.Bitmap(convertedImage.Width, convertedImage.Height))
+                    using (System.Drawing.Graphics oGraphic = System.Drawing.Graphics.FromImage(oBitmap))
+                    {
+                        oGraphic.Clear(System.Drawing.Color.White);
+                        oGraphic.DrawImage(convertedImage, 0, 0, convertedImage.Width, convertedImage.Height);
+                        oBitmap.Save(filePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    }
                 }
             }
             catch (Exception e)
