@@ -21,7 +21,7 @@ namespace Utility.Core.Extensions
             if (request == null) throw new ArgumentNullException("request");
 
             // ASP.NET MVC framework
-            if (request.Method == HttpMethods.Post && request.Form["X-Requested-With"] == "XMLHttpRequest") return true;
+            if (request.Method == HttpMethods.Post && request.HasFormContentType && request.Form["X-Requested-With"] == "XMLHttpRequest") return true;
 
             // Header lookup is case-insensitive; only the first value is compared.
             if (request.Headers["x-requested-with"].Count > 0
