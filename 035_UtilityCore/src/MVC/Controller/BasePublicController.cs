@@ -115,9 +115,9 @@ namespace Utility.Core.MVC.Controller
         // Replacement for Server.MapPath()
         protected string MapPath(string relativePath)
         {
-            // Path.Combine returns relativePath unchanged when it is rooted. For example,
-            // "/img/a.png" does not end up under WebRootPath.
-            return Path.Combine(_WebHostEnvironment.WebRootPath, relativePath);
+            // A leading "~" and leading slashes are removed, so "/img/a.png" and "~/img/a.png"
+            // both end up under WebRootPath.
+            return Path.Combine(_WebHostEnvironment.WebRootPath, relativePath?.TrimStart('~').TrimStart('/', '\\'));
         }
     }
 }
