@@ -188,7 +188,7 @@ namespace Utility.Core.MVC.Controller
                                 // in a query string. CommentView_History reads the same commentNbr
                                 // and HistTS names. An empty HistTS leaves its timestamp at
                                 // DateTime.MinValue.
-                                string comHistUrl = applicationUrl + "/PVComments/ProcessRequest/" + ControllerConstants.DisplayPage.CommentHistoryInquiry.ToString() + "?commentNbr="
+                                string comHistUrl = applicationUrl + "/PVComments/ProcessRequest/" + ControllerConstants.DisplayPage.CommentHistory.ToString() + "?commentNbr="
                                     + HttpUtility.UrlEncode(serviceUtil.getCelticEncrypted(item.CommentNbr.ToString())) + "&HistTS=" + HttpUtility.UrlEncode(serviceUtil.getCelticEncrypted(""));
                                 item.Popupscript = Constants.GiveJavascriptStringForPopupWithoutScriptTag(comHistUrl, "Inquiry");
                             }
