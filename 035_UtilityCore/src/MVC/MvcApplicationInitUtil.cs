@@ -109,11 +109,11 @@ namespace Utility.Core.MVC
                 if (!Constants.IsDemo)
                 {
                     string strJur = Constants.IsDemo ? "Demo" : Constants.UtilSettings.BaseJuris;
-                    // The same "_<TemplateVersion>.XSLT" filter is applied here and in the loop.
-                    // Every template that reaches the loop has already passed it, so
-                    // invalidFileNames stays empty. For example, version 3 needs a name ending
+                    // The "_<TemplateVersion>.XSLT" suffix is checked in the loop below.
+                    // Every active template reaches the loop, and names without the suffix are
+                    // collected in invalidFileNames. For example, version 3 needs a name ending
                     // "_3.XSLT".
-                    List<LetterTemplateDto> templateDtos = _LetterTemplateDao.getAllMaxActiveLetterTemplates().Where(a => a.FileName.ToUpper().EndsWith("_" + a.TemplateVersion.ToString() + ".XSLT")).ToList();
+                    List<LetterTemplateDto> templateDtos = _LetterTemplateDao.getAllMaxActiveLetterTemplates().ToList();
                     List<string> nullJurTemplateIds = new List<string>();
 
                     List<string> invalidFileNames = new List<string>();
