@@ -209,6 +209,7 @@ namespace Utility.Core.MVC
                                 break;
 
                             case "BACKTOWEBPENDING":
+                                setData = false;
                                 RemotePost remoteBackForwardJurillisdictionList = new RemotePost(httpContextAccessor);
                                 remoteBackForwardJurillisdictionList.Url = sessionContext.ReturnPath;
                                 sessionContext.IrpFunction = "WEB_SUBMIT";
@@ -261,6 +262,7 @@ namespace Utility.Core.MVC
                                 break;
 
                             case "Finish":
+                                setData = false;
                                 RemotePost remoteFinish = new RemotePost(httpContextAccessor);
                                 sessionContext.IrpFunction = "LOGIN";
                                 remoteFinish.Url = Constants.UtilSettings.EntPath;
