@@ -245,13 +245,13 @@ namespace Utility.Core.MVC
 
                     // Any appType other than "O/O" goes to the other-application redirect. That
                     // call may change toSendAwayCommand through ref. The query text is taken from
-                    // anything after "?" in the path value.
+                    // anything after "?" in the request URL.
                     if (!StringUtil.equalsIgnoreCase(appType, "O/O"))
                     {
                         string queryParams = string.Empty;
                         if (StringUtil.isNotBlank(HttpContext.Request.Path))
                         {
-                            string[] componentsQuery = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] componentsQuery = (HttpContext.Request.Path.Value + HttpContext.Request.QueryString.Value).Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
 
                             if (componentsQuery.Length > 1)
                             {
@@ -564,7 +564,7 @@ namespace Utility.Core.MVC
                                 string queryparams = string.Empty;
                                 if (HttpContext.Request.Path.HasValue)
                                 {
-                                    string[] componentsQuery = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                                    string[] componentsQuery = (HttpContext.Request.Path.Value + HttpContext.Request.QueryString.Value).Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
 
                                     if (componentsQuery.Length > 1)
                                     {
@@ -577,7 +577,7 @@ namespace Utility.Core.MVC
 
                         // The inquiry popups return their raw FunctionUrl in url and clear the
                         // popup and redirect-URL flags. url is not used when building the result.
-                        if (StringUtil.equalsIgnoreCaseOr(function, "~ROUTEENVELOPEINQUIRY", "~RESTRICTIONINQUIRY"))
+                        if (StringUtil.equalsIgnoreCaseOr(locAction, "~ROUTEENVELOPEINQUIRY", "~RESTRICTIONINQUIRY"))
                         {
                             CdFunctionDto cdTabDto11 = _cdFunctionDao.getCdFunctionDto(locAction);
                             isPopup = false;
