@@ -39,7 +39,7 @@ namespace Utility.Core.MVC
 
         /// <summary>
         /// Builds a redirect from the function URL stored for action. isPopup and getRedirectUrl
-        /// are not read. A blank or unknown action leaves routeValues null, so the fallback throws.
+        /// are not read. A blank or unknown action leaves routeValues null and gives a not-found result.
         /// </summary>
         public ActionResult redirectToPage(string action, bool isPopup,bool getRedirectUrl =false)
         {
@@ -72,7 +72,11 @@ namespace Utility.Core.MVC
                     }
                 }
 
-                if (locActionResult == null)
+                if (routeValues == null)
+                {
+                    locActionResult = new NotFoundResult();
+                }
+                else if (locActionResult == null)
                 {
                     routeValues.Item2.Add("controller", routeValues.Item1);
                     routeValues.Item2.Add("action", "ProcessRequest");
