@@ -123,7 +123,8 @@ namespace Utility.Core.MVC
 				temp = function;
 				if (function.Substring(0, 2) == "~~")
 				{
-					function = function.Substring(1);
+					function = function.Substring(2);
+					redirectFlag = false;
 				}
 				else if (function.Substring(0, 1) == "~")
 				{
@@ -166,7 +167,7 @@ namespace Utility.Core.MVC
 						userContext.DefaultTabId = cdTabDTO.TabId.ToString();
 						userContext.AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN41"));
 						actionResult = _basePageController.redirectToCommonFunctions(userContext, "ENTERPRISE");
-						if (cdfunctionDTO.FunctionTxt.Contains("~"))
+						if (cdfunctionDTO != null && cdfunctionDTO.FunctionTxt.Contains("~"))
 						{
 							// Closing session for wrong access to URL,
 							if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.AllowSingleSessionForUser, Constants.YES))
@@ -693,7 +694,7 @@ namespace Utility.Core.MVC
 							logMsg += "\nendTime=" + appUtil.getCanadianTime().AddSeconds(Constants.UtilSettings.RequestTimeOut).ToString("ddMMyyyyHHmmss");
 							logMsg += "\nTokenId=" + _ServiceUtil.getTokenId();
 							logMsg += "\nThemeSelected=" + userContext.UserThemePref;
-							logger.info("LCS URL : " + pageUrl);
+							logger.info("LCS URL : " + Constants.UtilSettings.LcsTransactionUrl);
 							logger.info("LCS Parameters : " + logMsg.Replace("\n", System.Environment.NewLine));
 							if (!getRedirectUrl)
 							{
@@ -720,7 +721,7 @@ namespace Utility.Core.MVC
 				if (getRedirectUrl && StringUtil.isNotBlank(pageUrl)) pageName = pageUrl;
 			}
 			session.FromSessionContextVO(userContext);
-			if (actionResult == null && !StringUtil.equalsIgnoreCase(function, "CVIEW"))
+			if (actionResult == null && tuple != null && !StringUtil.equalsIgnoreCase(function, "CVIEW"))
 			{
 				tuple.Item2.Add("controller", tuple.Item1);
 				tuple.Item2.Add("action", "ProcessRequest");
