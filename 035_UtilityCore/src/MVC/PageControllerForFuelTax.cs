@@ -134,13 +134,13 @@ namespace Utility.Core.MVC
                     }
                 }
                 // Any application type other than "FTAX" is sent to the other application, along
-                // with the text after "?" in the path.
+                // with the text after "?" in the request URL.
                 if (appType != "FTAX")
                 {
                     string path = string.Empty;
-                    if (HttpContext.Request.Path.HasValue)
+                    if (HttpContext.Request.QueryString.HasValue)
                     {
-                        String[] pathvalues = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                        String[] pathvalues = (HttpContext.Request.Path.Value + HttpContext.Request.QueryString.Value).Split(new char[] { '?' }, 2);
                         if (pathvalues.Length > 1)
                         {
                             path = pathvalues[1];
