@@ -130,13 +130,13 @@ namespace Utility.Core.MVC
                     }
                 }
                 // Any application type other than "IFTA" is sent to the other application, along
-                // with the text after "?" in the path.
+                // with the text after "?" in the query string.
                 if (appType != "IFTA")
                 {
                     string path = string.Empty;
-                    if (HttpContext.Request.Path.HasValue)
+                    if (HttpContext.Request.QueryString.HasValue)
                     {
-                        String[] pathvalues = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                        String[] pathvalues = HttpContext.Request.QueryString.Value.Split(new string[] { "?" }, 2, StringSplitOptions.None);
                         if (pathvalues.Length > 1)
                         {
                             path = pathvalues[1];
