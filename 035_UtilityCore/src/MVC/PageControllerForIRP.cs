@@ -152,9 +152,8 @@ namespace Utility.Core.MVC
                         returnView = _basePageController.redirectToCommonFunctions(context, "IRP");
 
                         // Denied tilde functions also end the application session.
-                        // actionCdFunctionDto is not null-checked, so an action with no function
-                        // row throws here.
-                        if (actionCdFunctionDto.FunctionTxt.Contains("~"))
+                        // An action with no function row skips this step.
+                        if (actionCdFunctionDto != null && actionCdFunctionDto.FunctionTxt.Contains("~"))
                         {
                             _basePageController.logOffApplication(context);
                         }
@@ -361,7 +360,7 @@ namespace Utility.Core.MVC
                             // Reinstatement" rather than the add-vehicle description.
                             case "VEHICLE REINSTATEMENT": actionTest = "AVE"; action2 = intermediate; break;
                             case "WEB SUBMIT":
-                                webSessionContext.ApplicationType = AppType.IRP;
+                                ((BaseSessionContext)context).ApplicationType = AppType.IRP;
                                 break;
                             case "REPRINT RENEWAL NOTICE": actionTest = "REPRINT_RENEWAL_NOTICE"; break;
                             case "REPRINT INVOICE": actionTest = "REPRINT_INVOICE"; break;
@@ -413,6 +412,7 @@ namespace Utility.Core.MVC
                                 RemotePost backRP = new RemotePost(httpContextAccessor);
                                 backRP.Url = context.ReturnPath;
                                 context.IrpFunction = "WEB_SUBMIT";
+                                newPageRedirect = false;
                                 context.IsDirectPayment = "Y";
                                 backRP.Add("communicationString", string.Empty);
                                 break;
@@ -508,7 +508,8 @@ namespace Utility.Core.MVC
                                 }
                             case "INTERMEDIATEPAGE_4_OLD_CREDENTIAL_ASSIGNMENT":
                                 {
-                                    webSessionContext.IrpFunction = "OLD_CREDENTIAL_ASSIGNMENT";
+                                    actionTest = "OLD_CREDENTIAL_ASSIGNMENT";
+                                    context.IrpFunction = actionTest;
                                     strDestPage = "IntermediatePage.aspx?Action=" +
                                                   HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted("OLD_CREDENTIAL_ASSIGNMENT"));
                                     break;
@@ -516,6 +517,7 @@ namespace Utility.Core.MVC
                             case "Finish":
                                 RemotePost rPost = new RemotePost(httpContextAccessor);
                                 context.IrpFunction = "LOGIN";
+                                newPageRedirect = false;
                                 rPost.Url = Constants.UtilSettings.EntPath;
                                 rPost.Add("communicationString", string.Empty);
                                 break;
@@ -594,6 +596,7 @@ namespace Utility.Core.MVC
                             case "SUPPORT":
                                 ((BaseSessionContext)context).ApplicationType = "ENT";
                                 _basePageController.setDefaultTabIdByFunctionText("SUPPORT", context);
+                                context.ActiveSideMenu = "SUPPORT";
                                 string supportUrl = Constants.UtilSettings.StartUrl + Constants.UtilSettings._EntPath +
                                                          "/Support/ProcessRequest/" +
                                                          ControllerConstants.DisplayPage.Support;
@@ -605,9 +608,6 @@ namespace Utility.Core.MVC
                                 {
                                     returnView = _basePageController.RedirectToEnterpriseByFormPost(supportUrl, context);
                                 }
-                                // This is set after the hand-off call, so it only reaches the
-                                // local session save, not the enterprise redirect.
-                                context.ActiveSideMenu = "SUPPORT";
                                 break;
                             }
 
@@ -676,8 +676,7 @@ namespace Utility.Core.MVC
             if (systemCodeTable.ContainsKey(irpFunction))
             {
                 string suppDesc = systemCodeTable[irpFunction];
-                // VCV sets a fixed header here, but the else branch below then runs and overwrites
-                // it with the table description, since VCV matches none of the later conditions.
+                // VCV sets a fixed header here, and the conditions below are then skipped.
                 if (StringUtil.equalsIgnoreCase(irpFunction, "VCV"))
                 {
                     if (StringUtil.equalsIgnoreCase(context.UserLanguagePref, LanguagePreferences.ENGLISH))
@@ -692,7 +691,7 @@ namespace Utility.Core.MVC
                 // Checks IsTrailerFleet from the context, so it must run after the caller has
                 // copied the local flags; the restricted header wins over the intrastate one when
                 // both flags are set.
-                if (StringUtil.equalsIgnoreCase(irpFunction, "AFL") && context.IsTrailerFleet)
+                else if (StringUtil.equalsIgnoreCase(irpFunction, "AFL") && context.IsTrailerFleet)
                 {
                     if (context.IsTrailerFleet)
                     {
