@@ -68,7 +68,7 @@ namespace Utility.Core.MVC
 
                 string actionName = _ServiceUtil.getCelticDecrypted(action);
 
-                if (HttpContext.Request.Form["communicationString"].Count > 0)
+                if (HttpContext.Request.HasFormContentType && HttpContext.Request.Form["communicationString"].Count > 0)
                 { 
                     if (StringUtil.isNotBlank(sessionContext.CurrentAction))
                         sessionContext.IrpFunction = sessionContext.CurrentAction; 
@@ -225,7 +225,7 @@ namespace Utility.Core.MVC
                         string querystr = string.Empty;
                         if (HttpContext.Request.Path.HasValue)
                         {
-                            var arrqrystring = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                            var arrqrystring = (HttpContext.Request.Path.Value + HttpContext.Request.QueryString.Value).Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
                             if (arrqrystring.Length > 1)
                             {
                                 querystr = arrqrystring[1];
@@ -516,7 +516,7 @@ namespace Utility.Core.MVC
                                     string querystr = string.Empty;
                                     if (HttpContext.Request.Path.HasValue)
                                     {
-                                        var arrqrystring = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                                        var arrqrystring = (HttpContext.Request.Path.Value + HttpContext.Request.QueryString.Value).Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
                                         if (arrqrystring.Length > 1)
                                         {
                                             querystr = arrqrystring[1];
@@ -612,7 +612,7 @@ namespace Utility.Core.MVC
                     }
                 }
                 
-                if (actionResult == null)
+                if (actionResult == null && tuple != null)
                 {
                     tuple.Item2.Add("controller", tuple.Item1);
                     tuple.Item2.Add("action", "ProcessRequest");
