@@ -2,6 +2,7 @@ namespace Utility.Core.Middleware
 {
     using GenServiceLayer.Standard.Service.Impl.CommandService;
     using Microsoft.AspNetCore.Http;
+    using Microsoft.AspNetCore.Http.Features;
     using Serilog;
     using System;
     using System.Collections.Generic;
@@ -48,8 +49,15 @@ namespace Utility.Core.Middleware
             {
                 string fullMethodName = $"'{context.Request?.Method} {context.Request.HttpContext.Request?.Path}'";
 
-                Log.Error($"Captured by ErrorLoggingMiddleware in {fullMethodName}.", ex);
-                logError(context, ex, context.Request.HttpContext.Request?.Path.ToString());
+                Log.Error(ex, $"Captured by ErrorLoggingMiddleware in {fullMethodName}.");
+                try
+                {
+                    logError(context, ex, context.Request.HttpContext.Request?.Path.ToString());
+                }
+                catch (Exception)
+                {
+                    // Failures while logging were already written to the Serilog log inside logError.
+                }
                 // Bare throw keeps the original stack trace for outer error handlers.
                 throw;
             }
@@ -65,9 +73,9 @@ namespace Utility.Core.Middleware
         private void logError(HttpContext context, Exception exception
             , string lastPageUrl)
         {
-            // Null when the request has no session or the session holds no context; later steps
-            // use this value directly.
-            WebSessionContext webSessionContext = context.Session?.GetSessionContext();
+            // Null when the request has no session (reading context.Session without the session
+            // feature throws); later steps allow for that.
+            WebSessionContext webSessionContext = context.Features.Get<ISessionFeature>() != null ? context.Session.GetSessionContext() : null;
             ExceptionLogsDto exceptionLogsDto = new ExceptionLogsDto();
             try
             {
@@ -93,7 +101,7 @@ namespace Utility.Core.Middleware
                 string applicationType = string.Empty;
                 // Maps the session's short application code to an AppType value; unknown codes
                 // give an empty string.
-                switch (webSessionContext.ApplicationType)
+                switch (webSessionContext?.ApplicationType)
                 {
                     case "ENT":
                         applicationType = AppType.ENTERPRISE;
@@ -112,11 +120,9 @@ namespace Utility.Core.Middleware
                         break;
                 }
                 exceptionLogsDto.AppType = applicationType;
-                // This assignment overwrites the mapped value, so AppType is always stored empty.
-                exceptionLogsDto.AppType = string.Empty;
 
                 exceptionLogsDto.LogUserid = webSessionContext?.UserId;
-                exceptionLogsDto.LogSessionId = context.Session?.Id ?? string.Empty;
+                exceptionLogsDto.LogSessionId = webSessionContext != null ? context.Session.Id : string.Empty;
 
                 ExceptionLogDetailVo exceptionLogDetailVo = new ExceptionLogDetailVo();
 
@@ -143,7 +149,7 @@ namespace Utility.Core.Middleware
 
                 exceptionLogsDto.LastPageUrl = lastPageUrl;
 
-                _ExceptionLogsCommandService.insertExceptionLogsDto(exceptionLogsDto, webSessionContext.ToSessionContext());
+                _ExceptionLogsCommandService.insertExceptionLogsDto(exceptionLogsDto, webSessionContext?.ToSessionContext());
             }
             catch (Exception e)
             {
