@@ -37,7 +37,7 @@ namespace Utility.Core.Middleware
             // Both properties stay on every log event written while later middleware runs and are
             // removed when the using blocks end.
             using (LogContext.PushProperty("TrackingId", sessionFeture != null ? context.Session.GetString("DL:TrackingId") : string.Empty))
-            using (LogContext.PushProperty("SessionId", context?.Session?.Id))
+            using (LogContext.PushProperty("SessionId", sessionFeture != null ? context.Session.Id : string.Empty))
             {
                 await _next(context);
             }
