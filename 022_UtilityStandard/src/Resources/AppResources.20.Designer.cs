@@ -187,6 +187,12 @@ namespace Utility.Standard.Resources {
             }
         }
         
+        public static string lblAuditHeader3C4 {
+            get {
+                return getResourceString("lblAuditHeader3C4", resourceCulture);
+            }
+        }
+        
         public static string lblAuditHeader3B4 {
             get {
                 return getResourceString("lblAuditHeader3B4", resourceCulture);

@@ -162,7 +162,7 @@ namespace Utility.Core.Models.AuditTracking
             /// <summary>
             /// Gets the task for Recondite Petroleum Product Permit.
             /// </summary>
-            public TaskVM Task3C4 { get; set; } = new TaskVM { ParentModelName = $"{nameof(FuelExam)}.{nameof(Task3C4)}", TaskType = "3C4", Message = R.lblAuditHeader3B4 };
+            public TaskVM Task3C4 { get; set; } = new TaskVM { ParentModelName = $"{nameof(FuelExam)}.{nameof(Task3C4)}", TaskType = "3C4", Message = R.lblAuditHeader3C4 };
 
             /// <summary>
             /// Gets the task for Catacarb Fuel Purchased.
