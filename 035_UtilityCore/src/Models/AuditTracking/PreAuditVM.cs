@@ -491,19 +491,19 @@ namespace Utility.Core.Models.AuditTracking
             /// The header text comes from the R-prefixed resource keys, which keeps these labels
             /// apart from Task1C1 to Task1C3.
             /// </summary>
-            private TaskVM taskR1C1=new(){ParentModelName = "NotificationPackage.task1C1", TaskType = "1C1",Message = AppResources.lblAuditHeaderR1C1};
+            private TaskVM taskR1C1=new(){ParentModelName = "NotificationPackage.TaskR1C1", TaskType = "1C1",Message = AppResources.lblAuditHeaderR1C1};
             public TaskVM TaskR1C1
             {
                 get { return taskR1C1; }
                 set { taskR1C1 = value; }
             }
-            private TaskVM taskR1C2=new(){ParentModelName = "NotificationPackage.task1C2", TaskType = "1C2",Message = AppResources.lblAuditHeaderR1C2};
+            private TaskVM taskR1C2=new(){ParentModelName = "NotificationPackage.TaskR1C2", TaskType = "1C2",Message = AppResources.lblAuditHeaderR1C2};
             public TaskVM TaskR1C2
             {
                 get { return taskR1C2; }
                 set { taskR1C2 = value; }
             }
-            private TaskVM taskR1C3=new(){ParentModelName = "NotificationPackage.task1C3", TaskType = "1C3",Message = AppResources.lblAuditHeaderR1C3};
+            private TaskVM taskR1C3=new(){ParentModelName = "NotificationPackage.TaskR1C3", TaskType = "1C3",Message = AppResources.lblAuditHeaderR1C3};
             public TaskVM TaskR1C3
             {
                 get { return taskR1C3; }
