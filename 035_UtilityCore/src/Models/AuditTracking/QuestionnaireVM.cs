@@ -525,7 +525,7 @@ namespace Utility.Core.Models.AuditTracking
         public QuestionVM Question4C6 { get; set; } = new QuestionVM
         {
             Question = AppResources.lblQuestionSecD3f,
-            QuestionCode = "4B6",
+            QuestionCode = "4C6",
             QueOptions = constants.AuditTracking.YesNoList,
             ParentModelName = "IRPIFTAQuestionnaire.Question4C6"
         };
