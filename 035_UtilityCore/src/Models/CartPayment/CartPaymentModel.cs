@@ -7,8 +7,8 @@ namespace Utility.Core.Models.CartPayment
     /// <summary>
     /// Search criteria for cart payments. The account, invoice and cart filters are nullable so an
     /// empty field binds as no filter. The invoice dates are plain DateTime and bind to
-    /// DateTime.MinValue when left blank. The allTransaction flag carries the same "Legal Name"
-    /// label as legalName, so a label rendered from it reads as Legal Name.
+    /// DateTime.MinValue when left blank. The allTransaction flag carries its own "All Transactions"
+    /// label, distinct from the one on legalName.
     /// </summary>
     public class CartPaymentModel : BaseViewModel
     {
@@ -48,7 +48,7 @@ namespace Utility.Core.Models.CartPayment
         /// <summary> 
         /// This property gets or sets the value for 'allTransaction'. 
         /// </summary>
-        [Display(Name = "Legal Name")]
+        [Display(Name = "All Transactions")]
         public bool allTransaction { get; set; }
         #endregion
     }
