@@ -65,7 +65,7 @@ namespace Utility.Core.Models
         /// <summary>
         /// Supplement number is numeric here but a string in InstallmentSearchViewModel.
         /// </summary>
-        [Display(Name = nameof(AppResources.lblFleetExpirationYear), ResourceType = typeof(AppResources))]
+        [Display(Name = nameof(AppResources.lblSupplementNo), ResourceType = typeof(AppResources))]
         public short? SupplementNo { get; set; }
 
         public string cmvFleetType { get; set; }
