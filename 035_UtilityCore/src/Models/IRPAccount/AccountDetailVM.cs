@@ -540,19 +540,19 @@ namespace Utility.Core.Models.IRPAccount
         /// <summary>
         ///  OfficeId
         /// </summary>
-        [Display(Name = "lblReturnDate", ResourceType = typeof(AppResources))]
+        [Display(Name = "Office Id")]
         public string OfficeId { get; set; }
 
         /// <summary>
         ///  LastUpdUserId
         /// </summary>
-        [Display(Name = "lblReturnDate", ResourceType = typeof(AppResources))]
+        [Display(Name = "Last Updated User Id")]
         public string LastUpdUserId { get; set; }
 
         /// <summary>
         ///  LastUpdTs
         /// </summary>
-        [Display(Name = "lblReturnDate", ResourceType = typeof(AppResources))]
+        [Display(Name = "Last Updated Timestamp")]
         [cTextBoxMask(cTextBoxMaskAttribute.PatternType.DateTime)]
         public string LastUpdTs { get; set; }
 
