@@ -361,10 +361,9 @@ public class MileageVM : BaseViewModel
     public List<MileageDataVM> setMileageDataDtoList(List<MileageDataDto>? mileageDataDtos)
     {
         List<MileageDataVM> vmList = new List<MileageDataVM>();
-        // Iterates the argument directly, so a null list throws NullReferenceException even though
-        // the parameter type allows null. An empty list yields an empty, non-null row list. Row
-        // order follows the input order.
-        foreach (MileageDataDto tmpMileageDataDto in mileageDataDtos)
+        // A null list is treated as empty, since the parameter type allows null. An empty list
+        // yields an empty, non-null row list. Row order follows the input order.
+        foreach (MileageDataDto tmpMileageDataDto in mileageDataDtos ?? new List<MileageDataDto>())
         {
             vmList.Add(setMileageDataDto(tmpMileageDataDto));
         }
