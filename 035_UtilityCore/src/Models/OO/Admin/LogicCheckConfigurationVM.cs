@@ -991,6 +991,7 @@ namespace Utility.Core.Models.OO.Admin
         /// </summary>
         [Display(Name = "lblMaxValue", ResourceType = typeof(AppResources))]
         [cTextBoxMaxlength(10)]
+        [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.DecimalNumbers)]
         public string LdWgtWithinHtaMaxValue { get; set; }
         #endregion
 
