@@ -49,9 +49,9 @@ namespace Utility.Core.Models.OO.OOPermitDef
         {
             get
             {
-                // A null backing list yields a fresh empty list on every read, so items added to
-                // the returned list are lost until a list is assigned through the setter.
-                return _CheckBoxItems ?? new List<CheckBox>();
+                // A null backing list is replaced by an empty list on first read, and that list is
+                // kept so items added to it are not lost.
+                return _CheckBoxItems ?? (_CheckBoxItems = new List<CheckBox>());
             }
 
             set
@@ -173,7 +173,7 @@ namespace Utility.Core.Models.OO.OOPermitDef
             get
             {
                 // Created on first read so views and binding can add rules without a null check;
-                // unlike CheckBoxList, the created list is kept.
+                // as in CheckBoxList, the created list is kept.
                 if (_PermitRuleCollection == null)
                 {
                     _PermitRuleCollection = new List<PermitRuleVM>();
