@@ -55,11 +55,11 @@ namespace Utility.Core.Models.OPA
         public String OrgMemberPhoneExt { get; set; }
 
         /// <summary>
-        /// The cell number shares the phone mask but is capped at 10, so a fully masked value may
-        /// not fit the cap. Keep this in mind before changing either attribute.
+        /// The cell number shares the phone mask and allows 13 like the office phone, so a fully
+        /// masked value fits the cap. Keep this in mind before changing either attribute.
         /// </summary>
         [Display(Name = "lblOrgMemberCell", ResourceType = typeof(AppResources))]
-        [cTextBoxMaxlength(10)]
+        [cTextBoxMaxlength(13)]
         [cTextBoxMask(cTextBoxMaskAttribute.PatternType.Phone)]
         [cTextBoxMaskLengthValidator]
         public String OrgMemberCell { get; set; }
