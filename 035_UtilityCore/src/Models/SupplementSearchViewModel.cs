@@ -20,8 +20,7 @@ namespace Utility.Core.Models
 
         /// <summary>
         /// The argument must not be null, or the first read throws NullReferenceException. This
-        /// constructor does not read the vo's InspectionFeeCompliance, so that property stays null
-        /// here.
+        /// constructor also reads the vo's InspectionFeeCompliance.
         /// </summary>
         public SupplementSearchViewModel(SupplementSearchViewVo supplementSearchViewVo)
         {
@@ -49,6 +48,7 @@ namespace Utility.Core.Models
             SafetyResponsibilityForm = supplementSearchViewVo.SafetyResponsibilityForm;
             OwnerPermissionToRegister = supplementSearchViewVo.OwnerPermissionToRegister;
             InspectionReport = supplementSearchViewVo.InspectionReport;
+            InspectionFeeCompliance = supplementSearchViewVo.InspectionFeeCompliance;
             DistanceCertification = supplementSearchViewVo.DistanceCertification;
             InsuranceDocumentForFlt = supplementSearchViewVo.InsuranceDocumentForFlt;
             TitleDocument = supplementSearchViewVo.TitleDocument;
