@@ -237,22 +237,17 @@ namespace Utility.Core.Models.TransactionLogInquiry
                 TransactionLogDto.setTransId(-1);
             }
 
-            // Fromdate and Todate must both be non-null and contain at least two slashes; a null
-            // value throws here, and fewer parts throw on the index reads below.
-            string[] FromDateParam = model.Fromdate.Split('/');
-            string[] ToDateParam = model.Todate.Split('/');
-
-            // The day-of-month is what gets compared: when both dates share the same second and
-            // third parts and their first parts differ by at most one, Todate is rewritten as
-            // From's first part plus one. Example: "05/12/2023" to "06/12/2023" becomes "61223",
-            // joined with no separators.
-            int inToDateCheck = Convert.ToInt32(FromDateParam[0]) - Convert.ToInt32(ToDateParam[0]);
-            if ((inToDateCheck == 1 || inToDateCheck == -1 || inToDateCheck == 0) && FromDateParam[1] == ToDateParam[1] && FromDateParam[2] == ToDateParam[2])
+            // When Fromdate and Todate are both filled in, fall in the same month and year and are
+            // at most one day apart, Todate is rewritten as the day after Fromdate, in the
+            // application's date format, so the search covers the whole day.
+            if (model.Fromdate.isNotBlank() && model.Todate.isNotBlank())
             {
-                var Todateincrement = Convert.ToInt32(FromDateParam[0]) + 1;
-                // The rebuilt Todate has no slashes, so the ConvertToDateTime call below receives
-                // a different shape of string than the one typed in.
-                model.Todate = Todateincrement.ToString() + FromDateParam[1].ToString() + FromDateParam[2].ToString();
+                DateTime FromDay = StringUtil.ConvertToDateTime(model.Fromdate);
+                DateTime ToDay = StringUtil.ConvertToDateTime(model.Todate);
+                if (Math.Abs((ToDay - FromDay).TotalDays) <= 1 && FromDay.Month == ToDay.Month && FromDay.Year == ToDay.Year)
+                {
+                    model.Todate = StringUtil.DateToString(FromDay.AddDays(1));
+                }
             }
 
             DateTime Frmdte = model.Fromdate.isNotBlank() ? StringUtil.ConvertToDateTime(model.Fromdate) : DateTime.MinValue;
