@@ -177,7 +177,7 @@ namespace Utility.Core.Models.Vehicle
 
 
             [Display(Name = nameof(AppResources.lblExistingPlate), ResourceType = typeof(AppResources))]
-            [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.CHAccountNo)]
+            [cTextBoxMaxlength(cTextBoxMaxlengthAttribute.MaxLengthType.PlateNo)]
             [cTextboxFilter(cBaseTextboxFilterAttribute.FilterType.CustomValidCharacters, customFilter: "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-")]
             public string ExistingPlate { get; set; }
 
