@@ -12,6 +12,7 @@ using GenServiceLayer.Standard.Interface;
 using Utility.Core.Models.General;
 using Serilog;
 using System.Web;
+using Microsoft.AspNetCore.Authentication;
 
 namespace Utility.Core.Util
 {
@@ -895,7 +896,7 @@ namespace Utility.Core.Util
       String web_id = context.WebTokenPsuid;
       String post_logout_redirect_uri = Constants.UtilSettings.PSSignOutRedirectUriPath;
       String redirectPath = $"{Constants.UtilSettings.PSAuthorizationServerId}/v1/logout?id_token_hint={web_id}&post_logout_redirect_uri={post_logout_redirect_uri}";
-      this.SignOut();
+      HttpContext.SignOutAsync().GetAwaiter().GetResult();
       return Redirect(redirectPath);
     }
 
