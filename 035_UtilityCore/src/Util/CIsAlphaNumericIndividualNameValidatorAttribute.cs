@@ -46,6 +46,10 @@ namespace Utility.Core.Util
                                 errorFlag = false;
                             }
                         }
+                        if (!StringUtil.isAlphanumeric(nonAlphaNumeric.Replace(Individual, "")))
+                        {
+                            errorFlag = false;
+                        }
                     }
                 }
                 else
