@@ -7,7 +7,7 @@ using Utility.Standard.Util;
 namespace Utility.Core.Util
 {
     /// <summary>
-    /// Fails when a non-blank date is earlier than the current moment. Null and blank values pass,
+    /// Fails when a non-blank date is earlier than today. Null and blank values pass,
     /// so pair this with a required rule if the field must be filled.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property, Inherited = true, AllowMultiple = false)]
@@ -18,7 +18,7 @@ namespace Utility.Core.Util
             bool valid = true;
 
             if (value != null && StringUtil.isNotBlank(value.ToString()))
-                valid = StringUtil.ConvertToDateTime(value) >= DateTime.Now;
+                valid = StringUtil.ConvertToDateTime(value) >= DateTime.Today;
 
             if (!valid)
             {
