@@ -57,7 +57,8 @@ namespace Utility.Core.Util
         /// </summary>
         public cTextboxFilterAttribute(cTextboxFilterAttribute.AppFilterType filterType) : base(getFilterType(filterType))
         {
-
+            this.type = getFilterType(filterType);
+            setDataRegexValue(this.type, validCharacters, invalidCharacters);
         }
 
         /// <summary>
