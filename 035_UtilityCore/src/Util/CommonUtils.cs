@@ -107,14 +107,14 @@ namespace Utility.Core.Util
                     }
                     // Escaping keeps characters such as '.', '^' or '$' literal in the class. For
                     // "ab." the pattern is [^ab\.].
-                    data_regex = string.Format(@"[^{0}]", System.Text.RegularExpressions.Regex.Escape(validCharacters));
+                    data_regex = string.Format(@"[^{0}]", System.Text.RegularExpressions.Regex.Escape(validCharacters).Replace("]", @"\]").Replace("-", @"\-"));
                     break;
                 case FilterType.CustomInvalidCharacters:
                     if (StringUtil.isBlank(invalidCharacters))
                     {
                         throw new ArgumentNullException("The invalidCharacters should not be null for CustomInvalidCharacters filterType");
                     }
-                    data_regex = string.Format(@"[{0}]", System.Text.RegularExpressions.Regex.Escape(invalidCharacters));
+                    data_regex = string.Format(@"[{0}]", System.Text.RegularExpressions.Regex.Escape(invalidCharacters).Replace("]", @"\]").Replace("-", @"\-"));
                     break;
                 case FilterType.AlphaNumeric:
                     this.data_regex = @"[^A-Za-z0-9]+"; break;
@@ -123,7 +123,7 @@ namespace Utility.Core.Util
                 case FilterType.DateTime:
                     // Only the capitals A, M and P are accepted, so "10:30 PM" needs no lowercase
                     // letters.
-                    this.data_regex = @"[^0-9/:AMP]+"; break;
+                    this.data_regex = @"[^0-9/:AMP ]+"; break;
                 case FilterType.AnyCharsExceptAnyNumbers:
                     this.data_regex = @"[0-9]+"; break;
                 case FilterType.AlphaNumericSpace:
