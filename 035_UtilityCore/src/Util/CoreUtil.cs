@@ -328,7 +328,7 @@ namespace Utility.Core.Util
             // iSortCol_1=1/"desc" builds "Name ASC,  Date DESC, " (22 characters), which is cut to
             // "Name ASC,  Date " (16), with dir set to DESC. The last column's direction travels
             // only in dir.
-            sortTextStr = sortText.ToString().Substring(0, (sortText.Length - 6));
+            sortTextStr = sortText.Length < 6 ? string.Empty : sortText.ToString().Substring(0, (sortText.Length - 6));
 
         }
 
@@ -781,6 +781,7 @@ namespace Utility.Core.Util
                         disabledProps.Add("AccountNo");
                     }
                     IRPActSrchModel.setDisableProp(disabledProps);
+                    IRPActSrchModel.setRequiredProps(requiredProps);
                 }
                 else if (model.GetType() == typeof(FTAXAccount.AccountSearchVM))
                 {
@@ -799,6 +800,7 @@ namespace Utility.Core.Util
                         disabledProps.Add("AccountNo");
                     }
                     FTActSrchModel.setDisableProp(disabledProps);
+                    FTActSrchModel.setRequiredProps(requiredProps);
                 }
                 else if (model.GetType() == typeof(IFTAAccount.AccountSearchVM))
                 {
@@ -1043,6 +1045,7 @@ namespace Utility.Core.Util
                         disabledProps.Add("AccountNo");
                     }
                     mileageInqueryModel.setDisableProp(disabledProps);
+                    mileageInqueryModel.setRequiredProps(requiredProps);
                 }
                 else if (model.GetType() == typeof(VehicleDetailsVM))
                 {
@@ -1481,12 +1484,12 @@ namespace Utility.Core.Util
                     else if (Constants.UtilSettings.WebUserRole.ToString().Trim().Split(',').Contains(context.Role))
                     {
                         vinCorrModel.AccountNo = acctNbr;
-                        disabledProps.Add("AccountNo");
 
                         if (vinCorrModel.DisableProp != null && vinCorrModel.DisableProp.Split(',').ToList().Count() > 0)
                         {
                             disabledProps = vinCorrModel.DisableProp.Split(',').ToList();
                         }
+                        disabledProps.Add("AccountNo");
                     }
                     vinCorrModel.setDisableProp(disabledProps);
                     vinCorrModel.setRequiredProps(requiredProps);
@@ -1501,11 +1504,11 @@ namespace Utility.Core.Util
                     else if (Constants.UtilSettings.WebUserRole.ToString().Trim().Split(',').Contains(context.Role))
                     {
                         cancelModel.AccountNo = acctNbr.ToString();
-                        disabledProps.Add("AccountNo");
                         if (cancelModel.DisableProp != null && cancelModel.DisableProp.Split(',').ToList().Count() > 0)
                         {
                             disabledProps = cancelModel.DisableProp.Split(',').ToList();
                         }
+                        disabledProps.Add("AccountNo");
                     }
                     cancelModel.setDisableProp(disabledProps);
                 }
@@ -1525,7 +1528,7 @@ namespace Utility.Core.Util
                     }
                     if (WPSubmtModel.DisableProp != null && WPSubmtModel.DisableProp.Split(',').ToList().Count() > 0)
                     {
-                        disabledProps = WPSubmtModel.DisableProp.Split(',').ToList();
+                        disabledProps.InsertRange(0, WPSubmtModel.DisableProp.Split(',').ToList());
                     }
                     WPSubmtModel.setDisableProp(disabledProps);
                 }
@@ -1654,6 +1657,7 @@ namespace Utility.Core.Util
                         requiredProps.Add("FleetNo");
                     }
                     ATRPSvm.setDisableProp(disabledProps);
+                    ATRPSvm.setRequiredProps(requiredProps);
 
                 }
                 else if (model.GetType() == typeof(AuditDownloadSearchVM))
@@ -1671,6 +1675,7 @@ namespace Utility.Core.Util
                         requiredProps.Add("FleetNo");
                     }
                     ADSvm.setDisableProp(disabledProps);
+                    ADSvm.setRequiredProps(requiredProps);
 
                 }
                 else if (model.GetType() == typeof(IftaWIPVM))
@@ -1832,6 +1837,7 @@ namespace Utility.Core.Util
                         }
                     }
                     ADvm.setDisableProp(disabledProps);
+                    ADvm.setRequiredProps(requiredProps);
 
                 }
                 else if (model.GetType() == typeof(IFTASupplementInquiryVM))
@@ -2567,6 +2573,7 @@ namespace Utility.Core.Util
                         requiredProps.Add("FleetNo");
                     }
                     ReprintQtrTaxReturnVM.setDisableProp(disabledProps);
+                    ReprintQtrTaxReturnVM.setRequiredProps(requiredProps);
                 }
                 else if (model.GetType() == typeof(EscrowInquiryVM))
                 {
