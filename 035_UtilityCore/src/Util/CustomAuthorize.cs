@@ -129,7 +129,7 @@ namespace Utility.Core.Util
         public ActionResult GetFunctionAndValidateAccess(string actionName, WebSessionContext webContext, ActionExecutingContext context)
         {
             ActionResult result = null;
-            var actionValue = Enum.Parse(typeof(Utility.Standard.Util.ControllerConstants.DisplayPage), actionName);
+            var actionValue = Enum.TryParse(actionName, out Utility.Standard.Util.ControllerConstants.DisplayPage parsedPage) ? (object)parsedPage : null;
             string strActionValue = string.Empty;
             List<string> functionNameList = new List<string>();
 
