@@ -165,7 +165,7 @@ namespace Utility.Core.Util
         {
             get
             {
-                return CurrentDirectory + configManager.getProperty("config", "VehSafetyEmailSubject");
+                return configManager.getProperty("config", "VehSafetyEmailSubject");
             }
         }
 
@@ -1205,7 +1205,7 @@ namespace Utility.Core.Util
                 else
                 {
                     Dictionary<string, string> dictionary = getdictionaryforCache("errormessages", appSettings.ErrorMessagesFrenchFilePath);
-                    cacheManager.SetData<Dictionary<string, string>>("errormessages", dictionary);
+                    cacheManager.SetData<Dictionary<string, string>>("Message_fr", dictionary);
                     return dictionary;
                 }
             }
@@ -1873,7 +1873,7 @@ namespace Utility.Core.Util
         {
             get
             {
-                return Convert.ToDecimal(configManager.getProperty("config", "AuditSchedulingMinimumYear"));
+                return Convert.ToDecimal(configManager.getProperty("config", "AuditSchedulingPercentageOfAccounts"));
             }
         }
         public string ExtUserOfficeId
