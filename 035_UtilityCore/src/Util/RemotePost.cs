@@ -47,22 +47,22 @@ namespace Utility.Core.Util
      {
          HttpResponse httpResponse = httpContextAccessor.HttpContext.Response;
          httpResponse.Clear();
-         httpResponse.WriteAsync("<html><head><link rel=\"Shortcut Icon\" href=\"#\" />");
-         httpResponse.WriteAsync(string.Format("</head><body onload=\"document.{0}.submit()\">", this.FormName));
+         httpResponse.WriteAsync("<html><head><link rel=\"Shortcut Icon\" href=\"#\" />").GetAwaiter().GetResult();
+         httpResponse.WriteAsync(string.Format("</head><body onload=\"document.{0}.submit()\">", this.FormName)).GetAwaiter().GetResult();
          string target = string.Empty;
          if (targetTop)
              target = "target=\"_parent\"";
-         httpResponse.WriteAsync(string.Format("<form " + target + " name=\"{0}\" method=\"{1}\" action=\"{2}\" style='display:none'>", WebUtility.HtmlEncode(this.FormName), WebUtility.HtmlEncode(this.Method), WebUtility.HtmlEncode(this.Url)));
+         httpResponse.WriteAsync(string.Format("<form " + target + " name=\"{0}\" method=\"{1}\" action=\"{2}\" style='display:none'>", WebUtility.HtmlEncode(this.FormName), WebUtility.HtmlEncode(this.Method), WebUtility.HtmlEncode(this.Url))).GetAwaiter().GetResult();
          for (int i = 0; i < Inputs.Keys.Count; i++)
          {
              if (i == 0)
-             { httpResponse.WriteAsync(string.Format("<input name=\"{0}\" type=\"hidden\" value=\"{1}\" />", WebUtility.HtmlEncode(Inputs.Keys[i]), WebUtility.HtmlEncode(Inputs[Inputs.Keys[i]]))); }
+             { httpResponse.WriteAsync(string.Format("<input name=\"{0}\" type=\"hidden\" value=\"{1}\" />", WebUtility.HtmlEncode(Inputs.Keys[i]), WebUtility.HtmlEncode(Inputs[Inputs.Keys[i]]))).GetAwaiter().GetResult(); }
              else
-             { httpResponse.WriteAsync(string.Format("<input name=\"{0}\" type=\"text\" value=\"{1}\" />", WebUtility.HtmlEncode(Inputs.Keys[i]), WebUtility.HtmlEncode(Inputs[Inputs.Keys[i]]))); }
+             { httpResponse.WriteAsync(string.Format("<input name=\"{0}\" type=\"text\" value=\"{1}\" />", WebUtility.HtmlEncode(Inputs.Keys[i]), WebUtility.HtmlEncode(Inputs[Inputs.Keys[i]]))).GetAwaiter().GetResult(); }
 
          }
-         httpResponse.WriteAsync("</form>");
-         httpResponse.WriteAsync("</body></html>");
+         httpResponse.WriteAsync("</form>").GetAwaiter().GetResult();
+         httpResponse.WriteAsync("</body></html>").GetAwaiter().GetResult();
          if (logRequestInfo)
          {
              StringBuilder sb = new StringBuilder();
@@ -111,7 +111,7 @@ namespace Utility.Core.Util
         sb.AppendLine("<div><img src=\"" + WebUtility.HtmlEncode(AbsoluteBackGroundImagePath) + "\" class=\"loading\" align=\"center\" /></div>");
         sb.AppendLine(string.Format("<form " + target + " name=\"{0}\" method=\"{1}\" action=\"{2}\" >", WebUtility.HtmlEncode(this.FormName), WebUtility.HtmlEncode(this.Method), WebUtility.HtmlEncode(this.Url)));
          sb.AppendLine("<textarea name=\"ORDER_XML\" id=\"ORDER_XML\"  cols=\"90\" rows=\"27\" style=\"display: none;\" >");
-         sb.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>" + StringUtil.getSerializedXml(typeof(MultiLineFormPostRequest), multiLineFormPostRequest));
+         sb.AppendLine(WebUtility.HtmlEncode("<?xml version=\"1.0\" encoding=\"utf-8\"?>" + StringUtil.getSerializedXml(typeof(MultiLineFormPostRequest), multiLineFormPostRequest)));
          sb.AppendLine("</textarea>");
          sb.AppendLine("</form></body></html>");
             if (logRequestInfo)
@@ -152,17 +152,17 @@ namespace Utility.Core.Util
 
          HttpResponse httpResponse = httpContextAccessor.HttpContext.Response;
          httpResponse.Clear();
-         httpResponse.WriteAsync(strHeadTag);
-         httpResponse.WriteAsync(strBodyTag);
-         httpResponse.WriteAsync(strFormTag);
+         httpResponse.WriteAsync(strHeadTag).GetAwaiter().GetResult();
+         httpResponse.WriteAsync(strBodyTag).GetAwaiter().GetResult();
+         httpResponse.WriteAsync(strFormTag).GetAwaiter().GetResult();
             for (int i = 0; i < Inputs.Keys.Count; i++)
             {
                 strInputTag = String.Format("<input name=\"{0}\" type=\"hidden\" value=\"{1}\">", WebUtility.HtmlEncode(Inputs.Keys[i]), WebUtility.HtmlEncode(Inputs[Inputs.Keys[i]]));
-                httpResponse.WriteAsync(strInputTag);
+                httpResponse.WriteAsync(strInputTag).GetAwaiter().GetResult();
             }
                 
-         httpResponse.WriteAsync(strFormCloseTag);
-         httpResponse.WriteAsync(strHTMLClosetag);
+         httpResponse.WriteAsync(strFormCloseTag).GetAwaiter().GetResult();
+         httpResponse.WriteAsync(strHTMLClosetag).GetAwaiter().GetResult();
      }
         [XmlRoot(ElementName = "productLines")]
              
