@@ -165,7 +165,7 @@ namespace Utility.Core.Util
                 string externalServerUrl = configManager.getENTProperty("config", "ExternalApplicationUrl");
                 string applicationUrl = configManager.getENTProperty("config", "ApplicationUrl");
                 string clientAppUrl = string.Empty;
-                if (applicationUrl.Substring(0, 1).Equals(":"))
+                if (!string.IsNullOrEmpty(applicationUrl) && applicationUrl.Substring(0, 1).Equals(":"))
                 {
                     clientAppUrl = externalServerUrl + applicationUrl;
                 }
