@@ -3019,6 +3019,7 @@ namespace Utility.Core.Util
             sessionContext.OldFleetNumber = OldFleetNumber;
             sessionContext.OldSupplementNbr = OldSupplementNbr;
             sessionContext.OldVehId = OldVehId;
+            sessionContext.OldVinId = OldVinId;
             sessionContext.OperationLevel = OperationLevel;
             sessionContext.RoleId = RoleId;
             sessionContext.RoleDesc = RoleDesc;
@@ -3197,7 +3198,7 @@ namespace Utility.Core.Util
             this.MainFrameUserId = context.MainFrameUserId;
             this.CorUid = context.CorUid;
             this.AccountName = context.AccountName;
-            this.Can = context.AccountNumber;
+            this.Can = context.Can;
             this.AccountNumber = context.AccountNumber;
             this.FleetExpCcYy = context.FleetExpCcYy;
             this.FleetExpMm = context.FleetExpMm;
@@ -3220,6 +3221,7 @@ namespace Utility.Core.Util
             this.OldFleetNumber = context.OldFleetNumber;
             this.OldSupplementNbr = context.OldSupplementNbr;
             this.OldVehId = context.OldVehId;
+            this.OldVinId = context.OldVinId;
             this.OperationLevel = context.OperationLevel;
             this.RoleId = context.RoleId;
             this.RoleDesc = context.RoleDesc;
@@ -3361,6 +3363,8 @@ namespace Utility.Core.Util
             this.PermitMenu = context.PermitMenu;
             this.Theme = context.Theme;
             this.ScriptToOpenActiveXForCredential = context.ScriptToOpenActiveXForCredential;
+            this.SsoOid = context.SsoOid;
+            this.WebTokenPsuid = context.WebTokenPsuid;
         }
     }
 }
