@@ -460,7 +460,7 @@ namespace Utility.Core.Util
         /// <returns> HTML string for Label. </returns>
         public static IHtmlContent cLabel(this IHtmlHelper helper, String labelText, IDictionary<String, Object> attributes)
         {
-            return helper.Label(labelText, "", attributes);
+            return helper.Label(labelText, labelText, attributes);
         }
 
         /// <summary> .NET MVC html helper to generate HTML label for a property. </summary>
@@ -699,7 +699,7 @@ namespace Utility.Core.Util
             if (dropdownlist != null)
             {
                 var cValue = helper.Display(expression, additionalViewData).ToHtmlString();
-                string resultText = dropdownlist.Exists(a => a.Value == cValue) ? dropdownlist.Where(a => a.Value == cValue).First().Text : cValue;
+                string resultText = dropdownlist.Exists(a => a.Value == cValue) ? HtmlEncoder.Default.Encode(dropdownlist.Where(a => a.Value == cValue).First().Text ?? string.Empty) : cValue;
                 return new HtmlString(
                              resultText +
                               helper.cHidden(expression, additionalViewData).ToHtmlString()
@@ -1065,7 +1065,7 @@ namespace Utility.Core.Util
                         }
                         else
                         {
-                            helper.ViewData.ModelState["E"].Errors.Add(item);
+                            helper.ViewData.ModelState["E"].Errors.Add(HtmlEncoder.Default.Encode(item.ErrorMessage + (item.Exception != null ? item.Exception.Message : "")));
                         }
                     }
                 }
@@ -1187,7 +1187,7 @@ namespace Utility.Core.Util
                         }
                         else
                         {
-                            helper.ViewData.ModelState["E"].Errors.Add(item);
+                            helper.ViewData.ModelState["E"].Errors.Add(HtmlEncoder.Default.Encode(item.ErrorMessage + (item.Exception != null ? item.Exception.Message : "")));
                         }
                     }
                 }
