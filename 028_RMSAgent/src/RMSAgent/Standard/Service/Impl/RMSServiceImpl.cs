@@ -276,6 +276,8 @@ namespace RMSAgent.Standard.Service.Impl
                     responseDto.ErrorMsg = responseDto.ErrorMsg + ", Mainframe Userid should be required for user '" + userIdOfMainFrameUserIdBlank + "'";
                 }
                 responseDto.RmsBatchResponse.SuccessFlag = false;
+                seperatorLength = 0;
+                triplet4CreditDebit.Clear();
                 batchLogger.CommonProcess("Exception in RMSServiceImpl.insertPaymentDetailsintoRMS()");
                 batchLogger.CommonProcess(responseDto.ErrorCode.ToString());
                 batchLogger.CommonProcess(responseDto.ErrorMsg);
