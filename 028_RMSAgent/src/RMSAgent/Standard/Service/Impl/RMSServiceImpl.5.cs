@@ -186,7 +186,7 @@ namespace RMSAgent.Standard.Service.Impl
                     newLogger.CommonProcess("End - RMSServiceImpl.insertDepositDetailsIntoRMS().");
                     seperatorLength = 0;
                     // triplet4CreditDebit and seperatorLength are instance state. They are reset
-                    // here only on the success path, so the next run starts empty.
+                    // here and again after an exception, so the next run starts empty.
                     triplet4CreditDebit.Clear();
 
                     // Committing here is the only way any of the run's inserts persist. An
@@ -199,6 +199,8 @@ namespace RMSAgent.Standard.Service.Impl
             {
                 logger.fatal("Exception in RMSServiceImpl.insertDepositDetailsIntoRMS():" + e);
                 responseDto.RmsBatchResponse.SuccessFlag = false;
+                seperatorLength = 0;
+                triplet4CreditDebit.Clear();
                 newLogger.CommonProcess("Exception in RMSServiceImpl.insertDepositDetailsIntoRMS()");
                 newLogger.CommonProcess(responseDto.ErrorCode.ToString());
                 newLogger.CommonProcess(responseDto.ErrorMsg);
