@@ -109,8 +109,8 @@ namespace RMSAgent.Standard.Service.Impl
            List<AccountingTransactionAliasDto> accTransactionAliasDtoList = new List<AccountingTransactionAliasDto>();
            accTransactionAliasDtoList.Add(accTransactionAliasDto);
            
-           // Control totals are updated before the report lines are built, so a failure logged
-           // inside that method does not stop the report output.
+           // Control totals are updated before the report lines are built, so a failure there
+           // stops the record before its report output.
            insertUpdateAccountingControlTable(accountingTransactionDtoList, accTransactionAliasDtoList,
                accEntryDtoList, accEntryAliasDtoList, accEntryItemDtoList);
 
@@ -209,7 +209,7 @@ namespace RMSAgent.Standard.Service.Impl
            try
            {
                // The scan number of the first transaction keys every control row written here. An
-               // empty list throws at this index, and that exception is caught and logged below.
+               // empty list throws at this index, and that exception is logged and rethrown below.
                List<AccountingControlDto> accountingControlDtoList = _accountingControlDao.getAccountingControlDtoList(accountingTransactionDtoList[0].ScanNumber);
                // When some control rows already exist, each total code is looked up on its own. A
                // code that is found is incremented and a code that is missing is inserted with
@@ -442,6 +442,7 @@ namespace RMSAgent.Standard.Service.Impl
            catch (Exception ex)
            {
                logger.fatal("Exception in RMSServiceImpl.insertUpdateAccountingControlTable():" + ex);
+               throw;
            }
            logger.debug("Exiting RMSServiceImpl.insertUpdateAccountingControlTable()");
        }
