@@ -38,11 +38,10 @@ namespace PermitDataLayer.Dao.sql
         /// </summary>
         private static string SQL_UPD_TRANSLOG = " UPDATE dbo.MCS_TRANS_LOG  SET CONTROL_RECORD_F='B',LAST_UPD_USERID = @LAST_UPDATED_USERID,LAST_UPD_TS= @LAST_UPDATED_TS  WHERE SRVC_TRANS_ID=@SRVC_TRANS_ID  and LOG_SRVC_TS=@LOG_SRVC_TS";
         /// <summary>
-        /// The outer query matches on LOG_SRVC_TS alone, using the latest timestamp found by the
-        /// inner filters. ROW_IMAGE_TXT is compared with LIKE, so the caller's value is used as a
-        /// pattern.
+        /// Matching entries are returned newest first. ROW_IMAGE_TXT is compared with LIKE, so the
+        /// caller's value is used as a pattern.
         /// </summary>
-        private static string SQL_GET_SRVC_TRANS_ID = " SELECT SRVC_TRANS_ID  FROM dbo.MCS_TRANS_LOG  WHERE LOG_SRVC_TS = ( SELECT MAX(LOG_SRVC_TS)  FROM dbo.MCS_TRANS_LOG  WHERE DB2_TABLE_NAME = @DB2_TABLE_NAME  AND CONTROL_RECORD_F <> @CONTROL_RECORD_F  AND ROW_IMAGE_TYPE_IND = @ROW_IMAGE_TYPE_IND  AND ROW_IMAGE_TXT LIKE @ROW_IMAGE_TXT)";
+        private static string SQL_GET_SRVC_TRANS_ID = " SELECT SRVC_TRANS_ID  FROM dbo.MCS_TRANS_LOG  WHERE DB2_TABLE_NAME = @DB2_TABLE_NAME  AND CONTROL_RECORD_F <> @CONTROL_RECORD_F  AND ROW_IMAGE_TYPE_IND = @ROW_IMAGE_TYPE_IND  AND ROW_IMAGE_TXT LIKE @ROW_IMAGE_TXT  ORDER BY LOG_SRVC_TS DESC";
         /// <summary>
         /// Finds update before-images ('U' action, 'B' image type) of the same transaction logged
         /// strictly earlier than a given time. The newest of those comes first, so the first row
@@ -838,9 +837,8 @@ namespace PermitDataLayer.Dao.sql
                 stmt.Parameters.AddRange(paramArr);
 
                 rs = stmt.ExecuteReader();
-                // Several rows can share the maximum timestamp. Each overwrites the id, so the
-                // last row read wins.
-                while (rs.Read())
+                // Only the first row, the newest match, is read.
+                if (rs.Read())
                 {
                     transLogDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));
                 }
