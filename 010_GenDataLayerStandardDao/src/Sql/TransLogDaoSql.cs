@@ -863,6 +863,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 				IDbConnection ct = null;
 				IDbCommand cmd = null;
 				IDataReader rs =null;
+				bool opened = false;
 				Dictionary<string, object> dataValues = new Dictionary<string, object>();
                 dataValues.Add("sessionNbr", sessionNbr);
                 dataValues.Add("serviceTransId", serviceTransId);
@@ -877,7 +878,8 @@ namespace GenDataLayer.Standard.Dao.Sql
 					arParms[1] = cmd.CreateParameter();
 					_daoImpl.PopulateIDbDataParameter( arParms[1], "SESSION_NBR", sessionNbr);
 					_daoImpl.AddRange(cmd, arParms);
-					rs = cmd.ExecuteReader();
+					rs = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+					opened = true;
 				}
 				    catch(Exception e)
 					{
@@ -886,9 +888,14 @@ namespace GenDataLayer.Standard.Dao.Sql
 					} 
 					finally 
 					{
-						if(rs!=null) rs.Close();
-						if(cmd != null) cmd.Dispose(); 
-						if(ct != null) ct.Close();
+						// Released here only on failure. The opened reader is returned for fetchCursor,
+						// and closing it later also closes the connection.
+						if(!opened)
+						{
+							if(rs!=null) rs.Close();
+							if(cmd != null) cmd.Dispose(); 
+							if(ct != null) ct.Close();
+						}
 					}
 					logger.debug("Ending TransLogDaoSql.openCursor()");
 				return rs;
