@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using GenServiceLayer.Standard.Service.IQuery;
 using RMSAgent.Standard.Dao;
 using RMSAgent.Standard.Dto;
 using RMSAgent.Standard.RMSOutBound.Service;
 using RMSAgent.Standard.Service.Impl;
 using Utility.Standard.Dto.Enterprise;
 using Utility.Standard.Dto.Rms;
+using Utility.Standard.Interface;
+using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
 using Xunit;
 
@@ -113,6 +117,52 @@ namespace Enterprise.Tests.RMSAgent
 
             Assert.Equal(100m, entries.Where(e => e.AccountIdentifier == "0011" && e.DebitFlag == "N").Sum(e => e.TransactionAmt));
             Assert.Equal(100m, entries.Where(e => e.AccountIdentifier == "0071").Sum(e => e.TransactionAmt));
+        }
+
+        /// <summary>The escrow rows and users of a run: the cancelled payment was taken by a user with no mainframe id.</summary>
+        public class CancelRun : RecordingDao
+        {
+            public static string Output;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                switch (targetMethod.Name)
+                {
+                    case "getMvCustCrEscrowDtoByTransDtAndEscrowReason":
+                        return new List<MvCustCrEscrowDto> { new MvCustCrEscrowDto { Can = 12345, EscrowNbr = 7, EscrowPayType = "CIISC", CrAmtPrev = 50m, CrAmtCur = 175.25m, TransDt = new DateTime(2024, 3, 15), CreateUserid = "WEBUSER" } };
+                    case "getMvUserDto":
+                        return new MvUserDto { UserId = "WEBUSER", MainframeUserId = "" };
+                    case "get_OutPutPath":
+                        return Output;
+                    default:
+                        return base.Invoke(targetMethod, args);
+                }
+            }
+        }
+
+        [Fact]
+        public void ACancelledPaymentThatCannotBePostedFailsTheRun()
+        {
+            IUtilSettings published = Constants.UtilSettings;
+            CancelRun.Output = Path.Combine(Path.GetTempPath(), "rms-test-" + Guid.NewGuid().ToString("N"));
+            Constants.UtilSettings = DispatchProxy.Create<IUtilSettings, CancelRun>();
+            try
+            {
+                var service = new RMSServiceImpl(null, null, null, DispatchProxy.Create<IMvUserQueryService, CancelRun>(), null, null, null,
+                    Dao<AccountingControlDao>(), Dao<AccountingEntryAliasDao>(), Dao<AccountingEntryDao>(), Dao<AccountingEntryItemDao>(),
+                    Dao<AccountingTransactionAliasDao>(), Dao<AccountingTransactionDao>(), Dao<McsRmsBatchDao>(), DispatchProxy.Create<EntRMSActivityService, CancelRun>(), null, null);
+
+                RMSResponseDto response = service.insertCancelPaymentDetailsIntoRMS(new RMSRequestDto { PaymentDate = new DateTime(2024, 3, 15), Mode = Constants.RMSRequestTypes.STORED_CREDIT });
+
+                Assert.Equal(1, response.ErrorCode);
+                Assert.False(response.RmsBatchResponse.SuccessFlag);
+                Assert.Equal(0, response.RmsBatchResponse.SuccessRecords);
+            }
+            finally
+            {
+                Constants.UtilSettings = published;
+                if (Directory.Exists(CancelRun.Output)) Directory.Delete(CancelRun.Output, true);
+            }
         }
     }
 }
