@@ -146,9 +146,8 @@ namespace PermitGenUtil
                 }
                 foreach (string s in AllWorkGroups)
                 {
-                    // Contains is case-sensitive, even though the Role match above ignores case.
-                    // An assigned name must have the same case as the GroupName to be excluded.
-                    if (!Alreadyassigned.Contains(s))
+                    // The assigned names are matched ignoring case, like the Role match above.
+                    if (!Alreadyassigned.Exists(a => GenUtil.Util.StringUtil.equalsIgnoreCase(a, s)))
                     {
                         NotassignedWorkGroups.Add(s);
                     }
