@@ -190,9 +190,10 @@ namespace GenUtil.Util
                 string configFile = UtilSettings.ConfigFile;
                 string configFileForEnv = UtilSettings.ConfigFileForEnv;
 
-                if (HttpContext.Current.Cache[filename] != null)
+                object cached = HttpContext.Current.Cache[filename];
+                if (cached != null)
                 {
-                    return (Dictionary<string, Dictionary<string, string>>)HttpContext.Current.Cache[filename];
+                    return (Dictionary<string, Dictionary<string, string>>)cached;
                 }
                 else
                 {
@@ -208,9 +209,10 @@ namespace GenUtil.Util
             else//winservs
             {
                 // Outside a request, filename itself is loaded without any environment overrides.
-                if (HttpRuntime.Cache[filename] != null)
+                object cached = HttpRuntime.Cache[filename];
+                if (cached != null)
                 {
-                    return (Dictionary<string, Dictionary<string, string>>)HttpRuntime.Cache[filename];
+                    return (Dictionary<string, Dictionary<string, string>>)cached;
                 }
                 else
                 {
@@ -301,6 +303,8 @@ namespace GenUtil.Util
                 }
                 for (int i = 0; i < nodeList.Count; i++)
                 {
+                    if (nodeList[i].NodeType != XmlNodeType.Element)
+                        continue;
                     localConfigs = new Dictionary<string, string>();
 
                     XmlNodeList list = nodeList[i].SelectNodes("add");
