@@ -129,9 +129,10 @@ namespace GenUtil.Util.OO
                 string configFile = UtilSettings.ConfigFile;
                 string configFileForEnv = UtilSettings.ConfigFileForEnv;
 
-                if (HttpContext.Current.Cache[(filename)] != null)
+                object cached = HttpContext.Current.Cache[(filename)];
+                if (cached != null)
                 {
-                    return (Dictionary<string, Dictionary<string, string>>)HttpContext.Current.Cache[(filename)];
+                    return (Dictionary<string, Dictionary<string, string>>)cached;
                 }
                 else
                 {
@@ -156,9 +157,10 @@ namespace GenUtil.Util.OO
             }
             else
             {
-                if (HttpRuntime.Cache[(filename)] != null)
+                object cached = HttpRuntime.Cache[(filename)];
+                if (cached != null)
                 {
-                    return (Dictionary<string, Dictionary<string, string>>)HttpRuntime.Cache[(filename)];
+                    return (Dictionary<string, Dictionary<string, string>>)cached;
                 }
                 else
                 {
@@ -238,7 +240,7 @@ namespace GenUtil.Util.OO
                 XmlDocument doc = new XmlDocument();
                 doc.Load(HttpRuntime.AppDomainAppPath + filename.Replace("~", string.Empty).Replace('/', System.IO.Path.DirectorySeparatorChar));
 
-                // Every child of the root becomes a scope keyed by its element name, so two
+                // Every child element of the root becomes a scope keyed by its name, so two
                 // siblings with the same name throw on the duplicate Add.
                 XmlNodeList nodelist = doc.FirstChild.NextSibling.ChildNodes;
 
@@ -248,6 +250,8 @@ namespace GenUtil.Util.OO
                 }
                 for (int i = 0; i < nodelist.Count; i++)
                 {
+                    if (nodelist[i].NodeType != XmlNodeType.Element)
+                        continue;
                     dictitem = new Dictionary<string, string>();
                     XmlNodeList innernode = nodelist[i].SelectNodes("add");
                     for (int j = 0; j < innernode.Count; j++)
