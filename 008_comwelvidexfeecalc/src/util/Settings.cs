@@ -83,7 +83,7 @@ namespace com.welvidex.feecalc.util
                 doc.Load(currentDirectory + configFile.Replace("~", string.Empty).Replace('\\', '/'));
                
                 // Assumes the declaration is the first node and the root element the second. Each
-                // root child becomes a section keyed by its element name.
+                // root child element becomes a section keyed by its name.
                 XmlNodeList childNodes = doc.FirstChild.NextSibling.ChildNodes;
                 if (childNodes.Count > 0)
                 {
@@ -92,6 +92,8 @@ namespace com.welvidex.feecalc.util
                 }
                 for (int i = 0; i < childNodes.Count; i++)
                 {
+                    if (childNodes[i].NodeType != XmlNodeType.Element)
+                        continue;
                     keyvalue = new Dictionary<string, string>();
                     XmlNodeList addNodes = childNodes[i].SelectNodes("add");
                     for (int j = 0; j < addNodes.Count; j++)
