@@ -1047,16 +1047,16 @@ namespace PermitGenUtil.Util
                 {
 
 
-                    // Line breaks are removed so each entry fits on one line of script. Only
-                    // double quotes are escaped, so backslashes in the content pass through
-                    // unchanged.
+                    // Line breaks are removed so each entry fits on one line of script.
+                    // Backslashes and double quotes in the content, and backslashes and single
+                    // quotes in the ID, are escaped.
                     System.Text.RegularExpressions.Regex rgx = new System.Text.RegularExpressions.Regex("(\r\n|\r|\n)");
 
                     var contnetvalue = rgx.Replace(help.Element("CONTENT").Value, "");
                     var contnetvalueTemp = rgx.Replace(help.Element("CONTENT_FR").Value, "");
 
-                    strQuery.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim() + "'] = \"" + contnetvalue.Trim().Replace("\"", "\\\"") + "\";");
-                    strQueryFrench.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim() + "'] = \"" + contnetvalueTemp.Trim().Replace("\"", "\\\"") + "\";");
+                    strQuery.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim().Replace("\\", "\\\\").Replace("'", "\\'") + "'] = \"" + contnetvalue.Trim().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\";");
+                    strQueryFrench.Append("\r\nhelpDic['" + help.Element("ID").Value.Trim().Replace("\\", "\\\\").Replace("'", "\\'") + "'] = \"" + contnetvalueTemp.Trim().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\";");
                 }
 
                 v = strQuery.ToString();
