@@ -69,9 +69,9 @@ namespace PermitServiceLayer.Util
                 cmd.Connection = connection;
 
                 cmd.CommandText = Command;
-                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandType = Type;
                 
-                // A null dictionary means the procedure is called with no parameters.
+                // A null dictionary means the command is run with no parameters.
                 if (Parameter != null)
                 {
                     foreach (KeyValuePair<string, object> kvp in Parameter)
@@ -113,7 +113,7 @@ namespace PermitServiceLayer.Util
         }
 
         /// <summary>
-        /// Fills one table per result set the command returns. Unlike the other methods, it honours
+        /// Fills one table per result set the command returns. Like the other methods, it honours
         /// the Type argument.
         /// </summary>
         public DataSet ReturnDataSet(string Command, CommandType Type, Dictionary<string, object> Parameter)
@@ -201,7 +201,7 @@ namespace PermitServiceLayer.Util
                         cmd.Transaction = transaction;
                         cmd.CommandText = Command[i];
 
-                        cmd.CommandType = CommandType.StoredProcedure;
+                        cmd.CommandType = Type;
 
                         // Parameter sets match commands by position. When the list is shorter than
                         // Command, the remaining commands run with no parameters. A null entry
@@ -275,7 +275,7 @@ namespace PermitServiceLayer.Util
                 cmd.Connection = connection;
 
                 cmd.CommandText = Command;
-                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandType = Type;
 
                 if (Parameter != null)
                 {
