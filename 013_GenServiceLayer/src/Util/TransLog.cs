@@ -93,6 +93,7 @@ namespace GenServiceLayer.Util
         /// ordered across all callers, not just within one instance.
         /// </summary>
         private static DateTime lastLogServiceTs = DateTime.Now;
+        private static readonly object lastLogServiceTsLock = new object();
         //---------------------------------------------------------------------
         // Public methods
         //---------------------------------------------------------------------
@@ -190,6 +191,10 @@ namespace GenServiceLayer.Util
                     retVal = 5;
                 }
                 transLogDto.setRowImageText(rowImageText);
+                // The timestamp is picked, written and recorded under lastLogServiceTsLock, so two
+                // threads cannot pick the same one.
+                lock (lastLogServiceTsLock)
+                {
                 // LogSrvcTs must be more than 4 ms after the previous logged value. Rows written
                 // within the same few milliseconds therefore still get distinct, increasing
                 // timestamps.
@@ -214,6 +219,7 @@ namespace GenServiceLayer.Util
                 // Updated only after the insert succeeds, so a failed insert does not push the
                 // next timestamp forward.
                 lastLogServiceTs = logServiceTs;
+                }
                 // The value returned is the uid of the row just inserted.
                 retVal = transLogDto.getTransLogUid();
 
