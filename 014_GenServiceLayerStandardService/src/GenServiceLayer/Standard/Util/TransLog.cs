@@ -136,6 +136,7 @@ namespace GenServiceLayer.Standard.Util
         /// </summary>
         protected TransLogDto[] tlogDtos = null;
         protected int transLogCounter = 0;
+        private static readonly object lastLogServiceTsLock = new object();
 
 
         /// <summary>
@@ -225,6 +226,10 @@ namespace GenServiceLayer.Standard.Util
                 tlogDto.setRowImageText(rowImageText);
 
                 // O.K. -- Write out the TRANS-LOG record  
+                // The timestamp is picked, written and recorded under lastLogServiceTsLock, so two
+                // threads cannot pick the same one.
+                lock (lastLogServiceTsLock)
+                {
                 DateTime ts = DateTime.Now;
                 // Each log timestamp is pushed more than 4 ms past the previous one, so entries
                 // written in quick succession stay ordered and distinct. For example, if the last
@@ -246,6 +251,7 @@ namespace GenServiceLayer.Standard.Util
                 // Record the timestamp only after the insert succeeds, so a failed insert does not
                 // push the next entry forward.
                 lastLogServiceTs = ts;
+                }
 
                 rowImageLength = tlogDto.getTransLogUid();
             }
