@@ -86,6 +86,8 @@ namespace PermitServiceLayer.Util
 
         #region Public Method
 
+        private static readonly object lastLogServiceTsLock = new object();
+
         /// <summary>
         /// Insert TranLog Record
         /// </summary>
@@ -175,6 +177,10 @@ namespace PermitServiceLayer.Util
                 }
                 transLogDto.setRowImageText(rowImageText);
  
+                // The timestamp is picked, written and recorded under lastLogServiceTsLock, so two
+                // threads cannot pick the same one.
+                lock (lastLogServiceTsLock)
+                {
                 System.DateTime logServiceTs = System.DateTime.Now;
 
                 // Each log entry gets a timestamp at least 4 ms after the previous one from this
@@ -201,6 +207,7 @@ namespace PermitServiceLayer.Util
                 // This is recorded only after the insert succeeds, so a failed insert does not
                 // move the ordering baseline forward.
                 lastLogServiceTs = logServiceTs;
+                }
             }
             catch (Exception e)
             {
