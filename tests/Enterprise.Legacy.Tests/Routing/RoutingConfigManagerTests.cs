@@ -49,6 +49,18 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void CommentsUnderTheRootDoNotStopTheScopesBeingRead()
+        {
+            File.WriteAllText(Path.Combine(root, "XML", "Commented.xml"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration><!-- invoices -->" +
+                "<invoicesetting><add key=\"Timeout\" value=\"20\" /></invoicesetting><!-- general -->" +
+                "<generic><add key=\"Timeout\" value=\"5\" /></generic></configuration>");
+            RoutingConfigManager manager = new RoutingConfigManager("~/XML/", "Commented.xml");
+            Assert.Equal("20", manager.getProperty("invoicesetting", "Timeout"));
+            Assert.Equal("5", manager.getProperty("generic", "Timeout"));
+        }
+
+        [Fact]
         public void SetDictionaryFillsOnlyTheKeysTheCallerHolds()
         {
             RoutingConfigManager manager = new RoutingConfigManager("Routing.xml");
