@@ -143,10 +143,10 @@ namespace EntMvc.Core.Controllers
         }
 
         /// <summary>
-        /// Path.Combine returns relativePath alone when it is rooted, so callers must pass a path
-        /// relative to the web root.
+        /// A leading "~" and leading slashes are removed, so "/img/a.png" and "~/img/a.png" both
+        /// end up under the web root.
         /// </summary>
         protected string MapPath(string relativePath) =>
-            Path.Combine(_WebHostEnvironment.WebRootPath, relativePath);
+            Path.Combine(_WebHostEnvironment.WebRootPath, relativePath?.TrimStart('~').TrimStart('/', '\\'));
     }
 }
