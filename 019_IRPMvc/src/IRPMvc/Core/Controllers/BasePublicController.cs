@@ -96,7 +96,7 @@ namespace IRPMvc.Core.Controllers
 
         protected string MapPath(string relativePath)
         {
-            return Path.Combine(_WebHostEnvironment.WebRootPath, relativePath);
+            return Path.Combine(_WebHostEnvironment.WebRootPath, relativePath?.TrimStart('~').TrimStart('/', '\\'));
         }
     }
 }
