@@ -201,16 +201,15 @@ namespace PermitWebApp.UserControl
                     // Width takes the larger of the two-lane and multi-lane maximums. For example,
                     // a two-lane maximum of 4.5 and a multi-lane maximum of 4.8 give 4.8. If a row
                     // has WidthHtaOnly "Y" and HTA_WIDTH is 5.0, the shown width becomes 5.0.
-                    // Enumerable.Max throws on an empty chart list, so the chart must return at
-                    // least one row.
+                    // An empty chart list gives 0 for each dimension.
                     decimal curWidthOne = 0;
                     decimal curWidthMul = 0;
-                    curWidthOne = chartValsListOption_Three.Select(a => a.AllwdWidthTwoLane).Max();
+                    curWidthOne = chartValsListOption_Three.Select(a => a.AllwdWidthTwoLane).DefaultIfEmpty().Max();
 
-                    curWidthMul = chartValsListOption_Three.Select(a => a.AllwdWidthMultiLane).Max();
+                    curWidthMul = chartValsListOption_Three.Select(a => a.AllwdWidthMultiLane).DefaultIfEmpty().Max();
                     CurrWidth = curWidthOne > curWidthMul ? curWidthOne : curWidthMul;
-                CurrHeight = chartValsListOption_Three.Select(a => a.AllwdHeight).Max();
-                CurrLength = chartValsListOption_Three.Select(a => a.AllwdLength).Max();
+                CurrHeight = chartValsListOption_Three.Select(a => a.AllwdHeight).DefaultIfEmpty().Max();
+                CurrLength = chartValsListOption_Three.Select(a => a.AllwdLength).DefaultIfEmpty().Max();
 
                 if (chartValsListOption_Three.Where(a => a.WidthHtaOnly == "Y").Count() > 0)
                 {
@@ -365,14 +364,14 @@ namespace PermitWebApp.UserControl
                         var prevchartValsListOption_Three = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, prevSupplementDto.PermitCode, prevSupplementDto.PermitDefSeqNbr, LoadDimDto1.LoadChartUid, session.UserLanguagePref);
                         decimal precurWidthOne = 0;
                         decimal precurWidthMul = 0;
-                        precurWidthOne = prevchartValsListOption_Three.Select(a => a.AllwdWidthTwoLane).Max();
+                        precurWidthOne = prevchartValsListOption_Three.Select(a => a.AllwdWidthTwoLane).DefaultIfEmpty().Max();
 
-                        precurWidthMul = prevchartValsListOption_Three.Select(a => a.AllwdWidthMultiLane).Max();
+                        precurWidthMul = prevchartValsListOption_Three.Select(a => a.AllwdWidthMultiLane).DefaultIfEmpty().Max();
                         PrevWidth = precurWidthOne > precurWidthMul ? precurWidthOne : precurWidthMul;
 
-                        PrevHeight = prevchartValsListOption_Three.Select(a => a.AllwdHeight).Max();
+                        PrevHeight = prevchartValsListOption_Three.Select(a => a.AllwdHeight).DefaultIfEmpty().Max();
 
-                        PrevLength = prevchartValsListOption_Three.Select(a => a.AllwdLength).Max();
+                        PrevLength = prevchartValsListOption_Three.Select(a => a.AllwdLength).DefaultIfEmpty().Max();
 
                         if (prevchartValsListOption_Three.Where(a => a.WidthHtaOnly == "Y").Count() > 0)
                         {
@@ -390,14 +389,14 @@ namespace PermitWebApp.UserControl
                         var currchartValsListOption_Three = odowServiceLocator.getMcsPermitLoadChartService().GetPermitLoadChartValDtoVos(ODOWSettings.BaseJuris, prevSupplementDto.PermitCode, supplementDto.PermitDefSeqNbr, LoadDimDto.LoadChartUid, session.UserLanguagePref);
                         decimal curWidthOne = 0;
                         decimal curWidthMul = 0;
-                        curWidthOne = currchartValsListOption_Three.Select(a => a.AllwdWidthTwoLane).Max();
+                        curWidthOne = currchartValsListOption_Three.Select(a => a.AllwdWidthTwoLane).DefaultIfEmpty().Max();
 
-                        curWidthMul = currchartValsListOption_Three.Select(a => a.AllwdWidthMultiLane).Max();
+                        curWidthMul = currchartValsListOption_Three.Select(a => a.AllwdWidthMultiLane).DefaultIfEmpty().Max();
                         CurrWidth = curWidthOne > curWidthMul ? curWidthOne : curWidthMul;
 
-                        CurrHeight = currchartValsListOption_Three.Select(a => a.AllwdHeight).Max();
+                        CurrHeight = currchartValsListOption_Three.Select(a => a.AllwdHeight).DefaultIfEmpty().Max();
 
-                        CurrLength = currchartValsListOption_Three.Select(a => a.AllwdLength).Max();
+                        CurrLength = currchartValsListOption_Three.Select(a => a.AllwdLength).DefaultIfEmpty().Max();
 
                         if (currchartValsListOption_Three.Where(a => a.WidthHtaOnly == "Y").Count() > 0)
                         {
