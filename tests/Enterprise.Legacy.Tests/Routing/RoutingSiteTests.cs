@@ -272,6 +272,15 @@ namespace Enterprise.Legacy.Tests.Routing
         }
 
         [Fact]
+        public void AHandOnWithoutAUserIdGoesNowhere()
+        {
+            string main = Arrive(HandOnToken("", "FORWARD_TO_RESTRICTION"));
+
+            Assert.Contains("User id not found.", main);
+            Assert.DoesNotContain("RestrictionManagement.aspx", main);
+        }
+
+        [Fact]
         public void AnUnknownTokenEndsAtTheTimeOut()
         {
             string main = Arrive(new Base64Encoder().getEncoded(ZenleVik.ZenleVik.EncryptData("NOBODY" + Guid.NewGuid().ToString("N"), "CELTICENC", AppUtil.getCanadianTime())));
