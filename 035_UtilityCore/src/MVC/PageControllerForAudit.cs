@@ -324,8 +324,8 @@ namespace Utility.Core.MVC
             finally { }
             // When nothing produced a result, the redirect goes to the route taken from
             // FunctionUrl with action ProcessRequest. If no function record resolved,
-            // routeValueDictionary is still null at this point.
-            if (actionResult == null)
+            // routeValueDictionary is still null and the result stays null.
+            if (actionResult == null && routeValueDictionary != null)
             {
                 routeValueDictionary.Item2.Add("controller", routeValueDictionary.Item1);
                 routeValueDictionary.Item2.Add("action", "ProcessRequest");
