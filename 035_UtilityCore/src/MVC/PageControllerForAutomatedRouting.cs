@@ -92,7 +92,7 @@ namespace Utility.Core.MVC
                 // A posted communicationString field carries the previous CurrentAction into
                 // IrpFunction. This happens before any routing decision, so later branches may
                 // overwrite it.
-                if (HttpContext.Request.Form["communicationString"].Count > 0)
+                if (HttpContext.Request.HasFormContentType && HttpContext.Request.Form["communicationString"].Count > 0)
                 {
                     if (StringUtil.isNotBlank(locSessionContext.CurrentAction))
                     {
@@ -156,8 +156,8 @@ namespace Utility.Core.MVC
                     if (!defaultCondition)
                     {
                         // The function row is loaded before the role check because the denial path
-                        // below reads FunctionTxt from it. If the row is missing, that access
-                        // throws and the catch below rewraps it.
+                        // below reads FunctionTxt from it. If the row is missing, that step is
+                        // skipped.
                         CdFunctionDto locCdFunctionDto = _cdFunctionDao.getCdFunctionDto(functionName);
 
                         defaultCondition = _MvRoleFunctionDao.isFunctionAssignedToUser(locSessionContext.UserId, functionName);
@@ -178,7 +178,7 @@ namespace Utility.Core.MVC
                             // When single-session mode is "Y", the stored session row is deleted
                             // first, but only if its GUID matches this session, so that another
                             // live login is not removed.
-                            if (locCdFunctionDto.FunctionTxt.Contains("~"))
+                            if (locCdFunctionDto != null && locCdFunctionDto.FunctionTxt.Contains("~"))
                             {
                                 if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.AllowSingleSessionForUser, "Y"))
                                 {
@@ -614,9 +614,10 @@ namespace Utility.Core.MVC
                 }
 
                 // When no branch produced a result, routing falls back to the parsed function URL.
-                // If no function row was found, routeValues is still null and this throws. Adding
-                // "controller" or "action" throws when the stored URL already defines either key.
-                if (locActionResult == null)
+                // If no function row was found, routeValues is still null and the result stays
+                // null. Adding "controller" or "action" throws when the stored URL already defines
+                // either key.
+                if (locActionResult == null && routeValues != null)
                 {
                     routeValues.Item2.Add("controller", routeValues.Item1);
                     routeValues.Item2.Add("action", "ProcessRequest");
