@@ -345,6 +345,7 @@ namespace Utility.Core.MVC
                             break;
 
                         case "Finish":
+                            existingMenu = false;
                             RemotePost postTrip = new RemotePost(httpContextAccessor);
                             context.IrpFunction = "LOGIN";
                             postTrip.Url = Constants.UtilSettings.EntPath;
@@ -428,8 +429,8 @@ namespace Utility.Core.MVC
 
             }
             // Reached when no branch produced a redirect. tupleUrl is null if neither lookup found
-            // a function row, and then this throws.
-            if (returnValue == null)
+            // a function row, and then the result stays null.
+            if (returnValue == null && tupleUrl != null)
             {
 
                 tupleUrl.Item2.Add("controller", tupleUrl.Item1);
