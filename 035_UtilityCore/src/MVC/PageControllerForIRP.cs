@@ -133,7 +133,7 @@ namespace Utility.Core.MVC
                     actionEncr = "PostPayment";
                 }
                 // Stays false when the action is blank, which skips all routing and leaves
-                // returnView null; the final route step then dereferences a null redirectuState.
+                // returnView null; the final route step is then skipped too.
                 bool isRoleAssigned = false;
                 if (StringUtil.isNotBlank(actionEncr))
                 {
@@ -652,8 +652,8 @@ namespace Utility.Core.MVC
             }
 
             // The fallback route needs redirectuState. It stays null when neither lookup found a
-            // function row, and then this throws outside the try block, so it is not wrapped.
-            if (returnView == null)
+            // function row, and then the result stays null.
+            if (returnView == null && redirectuState != null)
             {
                 redirectuState.Item2.Add("controller", redirectuState.Item1);
                 redirectuState.Item2.Add("action", "ProcessRequest");
