@@ -117,8 +117,7 @@ namespace Utility.Core.MVC
 
 
                 // This stays false for a blank function. Nothing is resolved in that case, so
-                // actionResult and actionName stay null and the final redirect step dereferences a
-                // null actionName.
+                // actionResult and actionName stay null and the final redirect step is skipped.
                 bool _isFunctionAssigned = false;
                 // Check whether the function is assigned to the user.
                 if (StringUtil.isNotBlank(tempInner))
@@ -282,6 +281,7 @@ namespace Utility.Core.MVC
                             // communication string, but the post is not sent in this method. Only
                             // the session changes made here take effect.
                             case LicenseMenuConstants.BACKTOWEBPENDING:
+                                refreshPage = false;
                                 RemotePost backToWebPending = new RemotePost(httpContextAccessor);
                                 backToWebPending.Url = context.ReturnPath;
                                 context.IrpFunction = "WEB_SUBMIT";
@@ -353,6 +353,7 @@ namespace Utility.Core.MVC
                             // The timer-expiry action marks the session for login. The RemotePost
                             // it builds is not sent in this method.
                             case "Finish":
+                                refreshPage = false;
                                 RemotePost timeOutRemotePost = new RemotePost(httpContextAccessor);
                                 context.IrpFunction = "LOGIN";
                                 timeOutRemotePost.Url = Constants.UtilSettings.EntPath;
@@ -431,9 +432,9 @@ namespace Utility.Core.MVC
             }
 
             // With no result chosen, the redirect goes to ProcessRequest on the controller from
-            // FunctionUrl. This throws if no function was resolved, and Add throws if the
-            // FunctionUrl already defines "controller" or "action".
-            if (actionResult == null)
+            // FunctionUrl. The result stays null if no function was resolved, and Add throws if
+            // the FunctionUrl already defines "controller" or "action".
+            if (actionResult == null && actionName != null)
             {
                 actionName.Item2.Add("controller", actionName.Item1);
                 actionName.Item2.Add("action", "ProcessRequest");
