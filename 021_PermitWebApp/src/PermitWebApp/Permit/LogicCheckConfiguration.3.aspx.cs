@@ -107,9 +107,8 @@ namespace PermitWebApp.Permit
                 isRequired(txtLdWgtWithinHtaMsgEnglish.Text, Resources.Text.lblLdWgtWitHta + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
                 isRequired(txtLdWgtWithinHtaMsgFrench.Text, Resources.Text.lblLdWgtWitHta + " - " + Resources.Text.lblMessageFrench, _oAppErrors);
                 _oAppErrors.addAppErrors(AppUtil.ValidateDecimal(txtLdWgtWithinHtaMinValue.Text.Trim(), Resources.Text.lblLdWgtWitHta + " - " + Resources.Text.lblMinValue, 9, 2));
-                // Only presence is enforced for this maximum; unlike the paired groups above, it
-                // gets no decimal format check and no min/max order check.
-                isRequired(txtLdWgtWithinHtaMaxValue.Text, Resources.Text.lblLdWgtWitHta + " - " + Resources.Text.lblMaxValue, _oAppErrors);
+                // Unlike the paired groups above, this maximum gets no min/max order check.
+                _oAppErrors.addAppErrors(AppUtil.ValidateDecimal(txtLdWgtWithinHtaMaxValue.Text.Trim(), Resources.Text.lblLdWgtWitHta + " - " + Resources.Text.lblMaxValue, 9, 2));
 
                 //Load Destined Disassembly
                 isRequired(txtLdDestinedMsgEnglish.Text, Resources.Text.lblLdDestDisassembly + " - " + Resources.Text.lblMessageEnglish, _oAppErrors);
