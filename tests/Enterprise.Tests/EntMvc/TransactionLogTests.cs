@@ -50,6 +50,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_search_of_yesterday_alone_does_not_find_a_change_logged_today()
+        {
+            using var site = new EntSite();
+            loggedSupplement(site);
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("TRANSACTION_LOG_INQUIRY");
+            string yesterday = DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy");
+            site.post("TransactionLogInquiry/ProcessRequest/TransactionLogInquiry", ("form_button_Name", "Proceed"), ("ApplicationType", "R"),
+                ("AccountNo", "500001"), ("FleetNo", "1"), ("FleetExpYear", "2027"), ("Fromdate", yesterday), ("Todate", yesterday));
+            Assert.Contains("form_button_Name", site.Page);
+            Assert.DoesNotContain("GetTransactionLogs", site.Page);          // the search page again: the day ends at today's midnight
+        }
+
+        [Fact]
         public void A_search_without_the_fleet_is_refused_and_one_of_another_fleet_finds_nothing()
         {
             using var site = new EntSite();
