@@ -2321,7 +2321,7 @@ namespace Utility.Core.Util
 				String ExternalApplicationURL = configManager.getProperty("config", "ExternalApplicationUrl");
 				String ApplicationUrl = configManager.getProperty("config", "ApplicationUrl");
 				string EntExternalApplicationUrl_ = string.Empty;
-				if (ApplicationUrl.Substring(0, 1).Equals(":"))
+				if (!string.IsNullOrEmpty(ApplicationUrl) && ApplicationUrl.Substring(0, 1).Equals(":"))
 				{
 					EntExternalApplicationUrl_ = ExternalApplicationURL + ApplicationUrl;
 				}
