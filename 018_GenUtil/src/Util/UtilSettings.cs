@@ -709,7 +709,7 @@ namespace GenUtil.Util
                 string externalURl = configManager.getProperty(ConfigPropertiesKeys.CONFIG, ConfigPropertiesKeys.ExternalApplicationUrl);
                 string EntUrl = configManager.getProperty(ConfigPropertiesKeys.CONFIG, ConfigPropertiesKeys.ApplicationUrl);
                 string LienPath = string.Empty;
-                if (EntUrl.Substring(0, 1).Equals(":"))
+                if (!string.IsNullOrEmpty(EntUrl) && EntUrl.Substring(0, 1).Equals(":"))
                 {
                     LienPath = externalURl + EntUrl;
                 }
