@@ -102,5 +102,17 @@ namespace Enterprise.Tests.UtilityCoreTests
             filter.OnActionExecuting(signedOut);
             Assert.EndsWith("/GeneralPublic/ProcessRequest/HOME?IsPopUpPage=false", Assert.IsType<RedirectResult>(signedOut.Result).Url);
         }
+
+        [Fact]
+        public void UnknownPageNameIsLeftToTheNotFoundHandling()
+        {
+            Constants.UtilSettings = DispatchProxy.Create<IUtilSettings, SessionSettingsProxy>();
+            CustomAuthorize filter = new CustomAuthorize(null, DispatchProxy.Create<MvRoleFunctionDao, DaoProxy>(), null,
+                DispatchProxy.Create<ICacheManager, DaoProxy>(), DispatchProxy.Create<MvUserDao, DaoProxy>());
+
+            (ActionExecutingContext unknown, _) = request("USER1", "NO_SUCH_PAGE");
+            filter.OnActionExecuting(unknown);
+            Assert.Null(unknown.Result);
+        }
     }
 }
