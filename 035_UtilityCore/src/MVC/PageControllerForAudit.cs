@@ -209,6 +209,7 @@ namespace Utility.Core.MVC
                                 break;
 
                             case "BACKTOWEBPENDING":
+                                setData = false;
                                 RemotePost remoteBackForwardJurillisdictionList = new RemotePost(httpContextAccessor);
                                 remoteBackForwardJurillisdictionList.Url = sessionContext.ReturnPath;
                                 sessionContext.IrpFunction = "WEB_SUBMIT";
@@ -261,6 +262,7 @@ namespace Utility.Core.MVC
                                 break;
 
                             case "Finish":
+                                setData = false;
                                 RemotePost remoteFinish = new RemotePost(httpContextAccessor);
                                 sessionContext.IrpFunction = "LOGIN";
                                 remoteFinish.Url = Constants.UtilSettings.EntPath;
@@ -322,8 +324,8 @@ namespace Utility.Core.MVC
             finally { }
             // When nothing produced a result, the redirect goes to the route taken from
             // FunctionUrl with action ProcessRequest. If no function record resolved,
-            // routeValueDictionary is still null at this point.
-            if (actionResult == null)
+            // routeValueDictionary is still null and the result stays null.
+            if (actionResult == null && routeValueDictionary != null)
             {
                 routeValueDictionary.Item2.Add("controller", routeValueDictionary.Item1);
                 routeValueDictionary.Item2.Add("action", "ProcessRequest");

@@ -134,13 +134,13 @@ namespace Utility.Core.MVC
                     }
                 }
                 // Any application type other than "FTAX" is sent to the other application, along
-                // with the text after "?" in the path.
+                // with the text after "?" in the request URL.
                 if (appType != "FTAX")
                 {
                     string path = string.Empty;
-                    if (HttpContext.Request.Path.HasValue)
+                    if (HttpContext.Request.QueryString.HasValue)
                     {
-                        String[] pathvalues = HttpContext.Request.Path.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
+                        String[] pathvalues = (HttpContext.Request.Path.Value + HttpContext.Request.QueryString.Value).Split(new char[] { '?' }, 2);
                         if (pathvalues.Length > 1)
                         {
                             path = pathvalues[1];
@@ -226,6 +226,7 @@ namespace Utility.Core.MVC
                             break;
 
                         case "Finish":
+                            existingMenu = false;
                             RemotePost postTrip = new RemotePost(httpContextAccessor);
                             context.IrpFunction = "LOGIN";
                             postTrip.Url = Constants.UtilSettings.EntPath;
@@ -278,8 +279,8 @@ namespace Utility.Core.MVC
             {
             }
             // Reached when no branch produced a redirect. tupleUrl is null if neither lookup found
-            // a function row, and then this throws.
-            if (returnValue == null)
+            // a function row, and then the result stays null.
+            if (returnValue == null && tupleUrl != null)
             {
 
                 tupleUrl.Item2.Add("controller", tupleUrl.Item1);
